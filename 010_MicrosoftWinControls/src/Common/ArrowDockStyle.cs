@@ -1,0 +1,29 @@
+namespace Microsoft.WinControls.Common
+{
+    /// <summary>
+    /// Side an arrow points to; None is the zero value, so an unset field means no arrow.
+    /// </summary>
+    public enum ArrowDockStyle
+    {
+        /// <summary>
+        /// 不定义
+        /// </summary>
+        None,
+        /// <summary>
+        /// 箭头向上
+        /// </summary>
+        Top,
+        /// <summary>
+        /// 箭头向下
+        /// </summary>
+        Bottom,
+        /// <summary>
+        /// 箭头向左
+        /// </summary>
+        Left,
+        /// <summary>
+        /// 箭头向右
+        /// </summary>
+        Right
+    }
+}

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+
+namespace Microsoft.WinControls.Common
+{
+    /// <summary>
+    /// Values are explicit and not in declaration order: NumericTip is 3 and TextTip is 4. Stored
+    /// or compared numbers depend on these values, so keep each one when adding or reordering
+    /// members.
+    /// </summary>
+    public enum RichLabelType
+    {
+        /// <summary>
+        /// 基本类型：文本
+        /// </summary>
+        Text = 0,
+        /// <summary>
+        /// 基本类型：图片
+        /// </summary>
+        Image = 1,
+        /// <summary>
+        /// 基本类型：列表项，数据
+        /// </summary>
+        List = 2,
+        /// <summary>
+        /// 基本类型：文本左箭头
+        /// </summary>
+        TextTip = 4,
+        /// <summary>
+        /// 基本类型：带数字的左箭头
+        /// </summary>
+        NumericTip = 3,
+        /// <summary>
+        /// 基本类型：圆圈+
+        /// </summary>
+        CircleAdd = 5,
+        /// <summary>
+        /// 基本类型：圆圈-
+        /// </summary>
+        CircleSubtract = 6,
+        /// <summary>
+        /// 基本类型：左箭头-
+        /// </summary>
+        ArrowSubtract = 7,
+        /// <summary>
+        /// 按钮 
+        /// </summary>
+        Button = 8,
+        /// <summary>
+        /// 清除按钮 ‘x’
+        /// </summary>
+        ButtonClear = 9,
+        /// <summary>
+        /// 底部线条
+        /// </summary>
+        BottomLine = 10,
+        /// <summary>
+        /// 数字设置控件
+        /// </summary>
+        NumericSpinner = 11
+    }
+
+}

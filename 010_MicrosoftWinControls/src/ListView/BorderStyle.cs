@@ -1,0 +1,12 @@
+namespace Microsoft.WinControls.ListView
+{
+    /// <summary>
+    /// Item border line style; None is the zero default.
+    /// </summary>
+    public enum BorderStyle
+    {
+        None,
+        Solid,
+        Dot
+    }
+}

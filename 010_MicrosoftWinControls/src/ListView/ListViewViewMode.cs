@@ -1,0 +1,12 @@
+namespace Microsoft.WinControls.ListView
+{
+    /// <summary>
+    /// List view display mode; Text is the zero default.
+    /// </summary>
+    public enum ListViewViewMode
+    {
+        Text,
+        Picture,
+        Grid
+    }
+}

@@ -1,0 +1,13 @@
+namespace Microsoft.WinControls.ListView
+{
+    /// <summary>
+    /// None is the zero value and is separate from Top.
+    /// </summary>
+    public enum TextVerticalAlign
+    {
+        None,
+        Top,
+        Middle,
+        Bottom
+    }
+}

@@ -1,0 +1,11 @@
+namespace Microsoft.WinControls.ScrollNavigate
+{
+    /// <summary>
+    /// Scroll navigation shows arrows or a More entry.
+    /// </summary>
+    public enum DisplayStyle
+    {
+        Arrow,
+        More
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Microsoft.WinControls.ScrollNavigate
+{
+    /// <summary>
+    /// Arrow glyph style; Char is the zero default.
+    /// </summary>
+    public enum NavigateScrollArrowStyle
+    {
+        Char,
+        LargeArrow
+    }
+}

@@ -1,0 +1,10 @@
+namespace Microsoft.WinControls.ScrollNavigate
+{
+    /// <summary>
+    /// Only one member exists, so every value is Flat.
+    /// </summary>
+    public enum NavigateScrollStyle
+    {
+        Flat
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace Microsoft.WinControls.SelectControl.Config
+{
+    /// <summary>
+    /// Kind of drop-down content, a list or a tree.
+    /// </summary>
+    public enum DropDownType
+    {
+        List,
+        Tree
+    }
+}

@@ -1,0 +1,11 @@
+namespace Microsoft.WinControls.SelectControl
+{
+    /// <summary>
+    /// Where the selection dialog appears.
+    /// </summary>
+    public enum DialogPresentPosition
+    {
+        DropdownList,
+        ScreenCetner
+    }
+}

@@ -1,0 +1,12 @@
+namespace Microsoft.WinControls.SelectControl
+{
+    /// <summary>
+    /// What a selection returns: a single field, the source data item or the source list.
+    /// </summary>
+    public enum ReturnValueType
+    {
+        Field,
+        SourceData,
+        SourceList
+    }
+}

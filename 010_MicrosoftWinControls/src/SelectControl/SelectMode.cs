@@ -1,0 +1,11 @@
+namespace Microsoft.WinControls.SelectControl
+{
+    /// <summary>
+    /// Single or multiple selection; One is the zero value and matches the DefaultValue above.
+    /// </summary>
+    public enum SelectMode
+    {
+        One,
+        Mutil
+    }
+}

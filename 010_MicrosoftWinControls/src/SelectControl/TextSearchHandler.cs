@@ -1,0 +1,7 @@
+namespace Microsoft.WinControls.SelectControl
+{
+    /// <summary>
+    /// 文前搜索回调
+    /// </summary>
+    public delegate object TextSearchHandler(string _action, string _text);
+}

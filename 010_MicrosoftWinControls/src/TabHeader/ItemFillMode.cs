@@ -1,0 +1,11 @@
+namespace Microsoft.WinControls.TabHeader
+{
+    /// <summary>
+    /// Tab items keep a fixed width or fill the bar.
+    /// </summary>
+    public enum ItemFillMode
+    {
+        Fixed,
+        Fill
+    }
+}

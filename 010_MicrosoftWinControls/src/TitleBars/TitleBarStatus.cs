@@ -1,0 +1,11 @@
+namespace Microsoft.WinControls.TitleBars
+{
+    /// <summary>
+    /// Title bar state; normal is the zero value.
+    /// </summary>
+    public enum TitleBarStatus
+    {
+        normal,
+        click
+    }
+}

@@ -1,0 +1,21 @@
+using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.SaleMan;
+using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.SaleMan;
+using System.Windows.Forms;
+
+namespace Evmetor.Client.WinApps.POS.SmartPos.BaseInfo.SaleMan
+{
+    /// <summary>
+    /// 选择营业员
+    /// </summary>
+    public partial class FrmSelectSaleMan : Microsoft.WinControls.Base.FlatMaskBase
+    {
+        /// <summary>
+        /// Layout only; the designer sets the salesperson list to allow exactly one selection and
+        /// never none.
+        /// </summary>
+        public FrmSelectSaleMan()
+        {
+            InitializeComponent();
+        }
+    }
+}

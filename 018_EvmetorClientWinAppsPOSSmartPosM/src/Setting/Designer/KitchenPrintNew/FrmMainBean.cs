@@ -1,0 +1,22 @@
+using Evmetor.Client.WinApps.POS.SysBase.Base;
+using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.KitchenPrintNew;
+
+namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrintNew
+{
+    public class FrmMainBean : FrmBaseBean
+    {
+        private KitchenPrintNewData m_kitchenPrintNewData;
+        
+        #region "属性"
+        /// <summary>
+        /// Null until FrmMainProcessor.InitData stores what Proxy.GetAll returns; the setter does
+        /// no copying or checking.
+        /// </summary>
+        public KitchenPrintNewData KitchenPrintNewData
+        {
+            get { return m_kitchenPrintNewData; }
+            set { m_kitchenPrintNewData = value; }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,117 @@
+namespace Microsoft.WinControls.Default.KeyBoard
+{
+    #region 键盘类型
+
+    /// <summary>
+    /// 键盘类型
+    /// </summary>
+    public enum KeyBoarType
+    {
+        /// <summary>
+        /// 纯数字键盘
+        /// </summary>
+        Numeric,
+
+        /// <summary>
+        /// 金额键盘
+        /// </summary>
+        Money,
+
+        /// <summary>
+        /// 键盘
+        /// </summary>
+        Default,
+
+        /// <summary>
+        /// 手功录入（可空）
+        /// </summary>
+        Mnemonic,
+    }
+    #endregion
+
+    #region 键盘外观枚举
+
+    /// <summary>
+    /// 设置键盘外观枚举
+    /// </summary>
+    public enum KeyBoardStyle
+    {
+        /// <summary>
+        /// None applies no preset look; the members with numeric suffixes are variants of the same
+        /// base colour with custom font, colour or key colours.
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// 白色
+        /// </summary>
+        White,
+
+        /// <summary>
+        /// 白色,自定义字体和颜色
+        /// </summary>
+        White01,
+
+        /// <summary>
+        /// 蓝色
+        /// </summary>
+        Blue,
+
+        /// <summary>
+        /// 深蓝色
+        /// </summary>
+        DeepBlue,
+
+        /// <summary>
+        /// 银色
+        /// </summary>
+        Silver,
+
+        /// <summary>
+        /// 灰色
+        /// </summary>
+        Gray,
+
+        /// <summary>
+        /// 黑色
+        /// </summary>
+        Black,
+
+        /// <summary>
+        /// 浅红色
+        /// </summary>
+        LightRed,
+
+        /// <summary>
+        /// 浅红色,自定义字体和颜色
+        /// </summary>
+        LightRed01,
+
+        /// <summary>
+        /// 浅红色,特殊按键颜色与其它按键颜色相同
+        /// </summary>
+        LightRed02,
+
+        /// <summary>
+        /// 黄色
+        /// </summary>
+        Yellow,
+
+        /// <summary>
+        /// 橙色
+        /// </summary>
+        Orange,
+
+        /// <summary>
+        /// 橙色，自定义字体和颜色
+        /// </summary>
+        Orange02,
+
+        /// <summary>
+        /// 绿色
+        /// </summary>
+        Green
+    }
+
+    #endregion
+}

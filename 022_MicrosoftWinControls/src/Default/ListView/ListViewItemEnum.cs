@@ -1,0 +1,170 @@
+namespace Microsoft.WinControls.Default.ListView
+{
+    /// <summary>
+    /// Whether the icon sits before or after the item content.
+    /// </summary>
+    public enum IconAlign
+    {
+        Head,
+        Tail
+    }
+
+    #region 页面
+
+    /// <summary>
+    /// 翻页方向
+    /// </summary>
+    public enum PageDiction
+    {
+        /// <summary>
+        /// Direction of a page turn.
+        /// </summary>
+        Up,
+
+        Down
+    }
+
+    #endregion
+
+    #region item type
+
+    /// <summary>
+    /// 项目类型
+    /// </summary>
+    public enum ContentItemType
+    {
+        /// <summary>
+        /// Numeric_Add_Sub is an item holding a number with add and subtract controls.
+        /// </summary>
+        Label,
+
+        Picture,
+
+        Numeric_Add_Sub
+    }
+
+    public enum ContentType
+    {
+        Text,
+
+        Picture,
+
+        Icon,
+
+        /// <summary>
+        /// NumericAddSub matches Numeric_Add_Sub in the item type enum.
+        /// </summary>
+        NumericAddSub
+    }
+
+    /// <summary>
+    /// 边框风格
+    /// </summary>
+    public enum BorderStyle
+    {
+        /// <summary>
+        /// Border line style; None draws no border.
+        /// </summary>
+        None,
+
+        Solid,
+
+        Dot,
+    }
+
+    /// <summary>
+    /// 视图模式
+    /// </summary>
+    public enum ListViewViewMode
+    {
+        /// <summary>
+        /// How the list view lays items out: as text, as pictures, or as a grid.
+        /// </summary>
+        Text,
+        Picture,
+        Grid,
+    }
+    #endregion
+
+    #region 图片尺寸调整模式
+
+    /// <summary>
+    /// 图片尺寸调整模式
+    /// </summary>
+    public enum SizeZoomMode
+    {
+        /// <summary>
+        /// Auto lets the control pick between shrinking and enlarging the picture.
+        /// </summary>
+        Auto,
+
+        /// <summary>
+        /// 图片尺寸太大则缩小
+        /// </summary>
+        Reduce,
+
+        /// <summary>
+        /// 图片尺寸太小则放大
+        /// </summary>
+        Enlarge
+    }
+    #endregion
+
+    //排列方式
+
+    public enum ContentItemDockStyle
+    {
+        /// <summary>
+        /// Float_Left places items one after another from the left; the rest pin an item to an
+        /// edge, corner or centre.
+        /// </summary>
+        Float_Left,
+        Top,
+        Top_Left,
+        Top_Center,
+        Top_Right,
+        Center,
+        Bottom,
+        Bottom_Left,
+        Bottom_Center,
+        Bottom_Right,
+        Middle_Left,
+        Middle_Right,
+    }
+
+    #region 文本对齐方式
+
+    public enum TextHorizontalAlign
+    {
+        /// <summary>
+        /// None leaves the horizontal alignment unset.
+        /// </summary>
+        None,
+
+        Left,
+
+        Center,
+
+        Right
+    }
+
+    #endregion
+
+    #region  垂直对齐方式
+
+    public enum TextVerticalAlign
+    {
+        /// <summary>
+        /// None leaves the vertical alignment unset.
+        /// </summary>
+        None,
+
+        Top,
+
+        Middle,
+
+        Bottom
+    }
+
+    #endregion
+}

@@ -1,0 +1,53 @@
+using System;
+
+namespace Microsoft.WinControls.Default.ScrollNavigate
+{
+    /// <summary>
+    /// 导航放置类型 蒙板/断层
+    /// </summary>
+    public enum NavigateScrollStyle
+    {
+        /// <summary>
+        /// 蒙板
+        /// </summary>
+        Flat,
+
+        /// <summary>
+        /// 断层
+        /// </summary>
+        Round
+    }
+
+    /// <summary>
+    /// 箭头风格
+    /// </summary>
+    public enum NavigateScrollArrowStyle
+    {
+        /// <summary>
+        /// 字符
+        /// </summary>
+        Char,
+
+        /// <summary>
+        /// 大箭头
+        /// </summary>
+        LargeArrow,
+
+        /// <summary>
+        /// 小箭头
+        /// </summary>
+        SmallArrow
+    }
+
+    /// <summary>
+    /// 按钮显示样式
+    /// </summary>
+    public enum DisplayStyle
+    {
+        /// <summary>
+        /// Arrow shows direction arrows; More shows a more button.
+        /// </summary>
+        Arrow,
+        More
+    }
+}

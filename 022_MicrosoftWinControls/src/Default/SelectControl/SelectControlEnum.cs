@@ -1,0 +1,68 @@
+namespace Microsoft.WinControls.Default.SelectControl
+{
+    /// <summary>
+    /// 模糊搜索弹出对话框模式
+    /// </summary>
+    public enum SearchDialogPresentMode
+    {
+        /// <summary>
+        /// 不显示
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// 静态
+        /// </summary>
+        Static,
+
+        /// <summary>
+        /// 随搜索条件动态放置
+        /// </summary>
+        Dynamic
+    }
+
+    /// <summary>
+    /// 下拉框呈现位置
+    /// </summary>
+    public enum DialogPresentPosition
+    {
+        /// <summary>
+        /// 像下拉框一样放置于控件下面
+        /// </summary>
+        DropdownList,
+
+        /// <summary>
+        /// Shows the dialog centred on the screen instead of under the control.
+        /// </summary>
+        ScreenCetner
+    }
+
+    /// <summary>
+    /// 返回值类型
+    /// </summary>
+    public enum ReturnValueType
+    {
+        /// <summary>
+        /// Field returns a single field value; SourceData returns the source data object;
+        /// SourceList returns the source list.
+        /// </summary>
+        Field,
+
+        SourceData,
+
+        SourceList
+    }
+
+    /// <summary>
+    /// 选择控件的响应模式
+    /// </summary>
+    public enum SelectMode
+    {
+        /// <summary>
+        /// One allows a single selection; Mutil allows several.
+        /// </summary>
+        One,
+
+        Mutil
+    }
+}

@@ -1,0 +1,294 @@
+namespace EVMETOR.Renbenor.Client.Modules
+{
+    partial class FrmSheetDY
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.ucConsigner = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
+            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.uctvWorkDate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
+            this.ucDBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
+            this.uctvConfirmMan = new EVMETOR.Renbenor.Client.UControls.UCTextView();
+            this.uctvOperDate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
+            this.uctvOperId = new EVMETOR.Renbenor.Client.UControls.UCTextView();
+            this.ucBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
+            this.ucValidData = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.pnlContent.SuspendLayout();
+            this.pnlMasterInfo.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlMasterInfo
+            // 
+            this.pnlMasterInfo.Controls.Add(this.ucValidData);
+            this.pnlMasterInfo.Controls.Add(this.txtMemo);
+            this.pnlMasterInfo.Controls.Add(this.lbmeno);
+            this.pnlMasterInfo.Controls.Add(this.ucConsigner);
+            this.pnlMasterInfo.Controls.Add(this.lbSheetNo);
+            this.pnlMasterInfo.Controls.Add(this.uctvWorkDate);
+            this.pnlMasterInfo.Controls.Add(this.ucDBranchNO);
+            this.pnlMasterInfo.Controls.Add(this.uctvConfirmMan);
+            this.pnlMasterInfo.Controls.Add(this.uctvOperDate);
+            this.pnlMasterInfo.Controls.Add(this.uctvOperId);
+            this.pnlMasterInfo.Controls.Add(this.ucBranchNO);
+            this.pnlMasterInfo.Controls.Add(this.uctlSheetNo);
+            this.pnlMasterInfo.Size = new System.Drawing.Size(1000, 150);
+            this.pnlMasterInfo.Controls.SetChildIndex(this.uctlSheetNo, 0);
+            this.pnlMasterInfo.Controls.SetChildIndex(this.ucBranchNO, 0);
+            this.pnlMasterInfo.Controls.SetChildIndex(this.uctvOperId, 0);
+            this.pnlMasterInfo.Controls.SetChildIndex(this.uctvOperDate, 0);
+            this.pnlMasterInfo.Controls.SetChildIndex(this.uctvConfirmMan, 0);
+            this.pnlMasterInfo.Controls.SetChildIndex(this.ucDBranchNO, 0);
+            this.pnlMasterInfo.Controls.SetChildIndex(this.uctvWorkDate, 0);
+            this.pnlMasterInfo.Controls.SetChildIndex(this.lbSheetNo, 0);
+            this.pnlMasterInfo.Controls.SetChildIndex(this.ucConsigner, 0);
+            this.pnlMasterInfo.Controls.SetChildIndex(this.lbmeno, 0);
+            this.pnlMasterInfo.Controls.SetChildIndex(this.txtMemo, 0);
+            this.pnlMasterInfo.Controls.SetChildIndex(this.ucValidData, 0);
+            // 
+            // txtMemo
+            // 
+            this.txtMemo.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.txtMemo.ByteCount = 60;
+            this.txtMemo.ImeMode = System.Windows.Forms.ImeMode.Off;
+            this.txtMemo.Location = new System.Drawing.Point(76, 117);
+            this.txtMemo.MaxLength = 30;
+            this.txtMemo.Name = "txtMemo";
+            this.txtMemo.Size = new System.Drawing.Size(635, 21);
+            this.txtMemo.TabIndex = 92;
+            // 
+            // lbmeno
+            // 
+            this.lbmeno.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.lbmeno.AutoSize = true;
+            this.lbmeno.BackColor = System.Drawing.Color.Transparent;
+            this.lbmeno.Location = new System.Drawing.Point(14, 121);
+            this.lbmeno.Name = "lbmeno";
+            this.lbmeno.Size = new System.Drawing.Size(59, 12);
+            this.lbmeno.TabIndex = 93;
+            this.lbmeno.Text = "备    注:";
+            this.lbmeno.UserProperty = "";
+            // 
+            // ucConsigner
+            // 
+            this.ucConsigner.Ctl1Width = 80;
+            this.ucConsigner.Ctl2Width = 150;
+            this.ucConsigner.isButtonEnable = true;
+            this.ucConsigner.IsCancelTxtValueLeave = false;
+            this.ucConsigner.isEnable = true;
+            this.ucConsigner.IsValidate = true;
+            this.ucConsigner.Location = new System.Drawing.Point(13, 89);
+            this.ucConsigner.Name = "ucConsigner";
+            this.ucConsigner.ObjName = "";
+            this.ucConsigner.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.cf_itemtrans_order_man;
+            this.ucConsigner.Size = new System.Drawing.Size(350, 23);
+            this.ucConsigner.TabIndex = 90;
+            this.ucConsigner.Title = "业 务 员:";
+            this.ucConsigner.Value = "";
+            // 
+            // lbSheetNo
+            // 
+            this.lbSheetNo.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.lbSheetNo.AutoSize = true;
+            this.lbSheetNo.BackColor = System.Drawing.Color.Transparent;
+            this.lbSheetNo.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.lbSheetNo.Location = new System.Drawing.Point(16, 39);
+            this.lbSheetNo.Name = "lbSheetNo";
+            this.lbSheetNo.Size = new System.Drawing.Size(59, 12);
+            this.lbSheetNo.TabIndex = 89;
+            this.lbSheetNo.Text = "单   号:";
+            this.lbSheetNo.UserProperty = "";
+            // 
+            // uctvWorkDate
+            // 
+            this.uctvWorkDate.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.uctvWorkDate.ByteCount = 20000;
+            this.uctvWorkDate.CtlWidth = 120;
+            this.uctvWorkDate.isReadOnly = true;
+            this.uctvWorkDate.Location = new System.Drawing.Point(745, 112);
+            this.uctvWorkDate.MaxLength = 32767;
+            this.uctvWorkDate.Name = "uctvWorkDate";
+            this.uctvWorkDate.PasswordChar = '\0';
+            this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
+            this.uctvWorkDate.TabIndex = 87;
+            this.uctvWorkDate.TabStop = false;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.Common.Global.GlobalFormatType.GF_STR_STR;
+            this.uctvWorkDate.Title = "审核日期:";
+            this.uctvWorkDate.txtEnabled = true;
+            this.uctvWorkDate.Value = "";
+            // 
+            // ucDBranchNO
+            // 
+            this.ucDBranchNO.Ctl1Width = 80;
+            this.ucDBranchNO.Ctl2Width = 150;
+            this.ucDBranchNO.isButtonEnable = true;
+            this.ucDBranchNO.IsCancelTxtValueLeave = false;
+            this.ucDBranchNO.isEnable = true;
+            this.ucDBranchNO.IsValidate = true;
+            this.ucDBranchNO.Location = new System.Drawing.Point(378, 60);
+            this.ucDBranchNO.Name = "ucDBranchNO";
+            this.ucDBranchNO.ObjName = "";
+            this.ucDBranchNO.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.cf_input_shopno;
+            this.ucDBranchNO.Size = new System.Drawing.Size(350, 23);
+            this.ucDBranchNO.TabIndex = 88;
+            this.ucDBranchNO.Title = "发货分店:";
+            this.ucDBranchNO.Value = "";
+            // 
+            // uctvConfirmMan
+            // 
+            this.uctvConfirmMan.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.uctvConfirmMan.ByteCount = 20000;
+            this.uctvConfirmMan.CtlWidth = 120;
+            this.uctvConfirmMan.isReadOnly = true;
+            this.uctvConfirmMan.Location = new System.Drawing.Point(745, 85);
+            this.uctvConfirmMan.MaxLength = 32767;
+            this.uctvConfirmMan.Name = "uctvConfirmMan";
+            this.uctvConfirmMan.PasswordChar = '\0';
+            this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
+            this.uctvConfirmMan.TabIndex = 86;
+            this.uctvConfirmMan.TabStop = false;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.Common.Global.GlobalFormatType.GF_STR_STR;
+            this.uctvConfirmMan.Title = "审 核 人:";
+            this.uctvConfirmMan.txtEnabled = true;
+            this.uctvConfirmMan.Value = "";
+            // 
+            // uctvOperDate
+            // 
+            this.uctvOperDate.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.uctvOperDate.ByteCount = 20000;
+            this.uctvOperDate.CtlWidth = 120;
+            this.uctvOperDate.isReadOnly = true;
+            this.uctvOperDate.Location = new System.Drawing.Point(745, 59);
+            this.uctvOperDate.MaxLength = 32767;
+            this.uctvOperDate.Name = "uctvOperDate";
+            this.uctvOperDate.PasswordChar = '\0';
+            this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
+            this.uctvOperDate.TabIndex = 85;
+            this.uctvOperDate.TabStop = false;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.Common.Global.GlobalFormatType.GF_STR_STR;
+            this.uctvOperDate.Title = "制单日期:";
+            this.uctvOperDate.txtEnabled = true;
+            this.uctvOperDate.Value = "";
+            // 
+            // uctvOperId
+            // 
+            this.uctvOperId.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.uctvOperId.ByteCount = 20000;
+            this.uctvOperId.CtlWidth = 120;
+            this.uctvOperId.isReadOnly = true;
+            this.uctvOperId.Location = new System.Drawing.Point(745, 33);
+            this.uctvOperId.MaxLength = 32767;
+            this.uctvOperId.Name = "uctvOperId";
+            this.uctvOperId.PasswordChar = '\0';
+            this.uctvOperId.Size = new System.Drawing.Size(200, 30);
+            this.uctvOperId.TabIndex = 84;
+            this.uctvOperId.TabStop = false;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.Common.Global.GlobalFormatType.GF_STR_STR;
+            this.uctvOperId.Title = "制 单 人:";
+            this.uctvOperId.txtEnabled = true;
+            this.uctvOperId.Value = "";
+            // 
+            // ucBranchNO
+            // 
+            this.ucBranchNO.Ctl1Width = 80;
+            this.ucBranchNO.Ctl2Width = 150;
+            this.ucBranchNO.isButtonEnable = false;
+            this.ucBranchNO.IsCancelTxtValueLeave = false;
+            this.ucBranchNO.isEnable = false;
+            this.ucBranchNO.IsValidate = false;
+            this.ucBranchNO.Location = new System.Drawing.Point(13, 60);
+            this.ucBranchNO.Name = "ucBranchNO";
+            this.ucBranchNO.ObjName = "";
+            this.ucBranchNO.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.cf_input_shoptype;
+            this.ucBranchNO.Size = new System.Drawing.Size(350, 23);
+            this.ucBranchNO.TabIndex = 83;
+            this.ucBranchNO.TabStop = false;
+            this.ucBranchNO.Title = "申请分店:";
+            this.ucBranchNO.Value = "";
+            // 
+            // uctlSheetNo
+            // 
+            this.uctlSheetNo.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.uctlSheetNo.CtlWidth = 635;
+            this.uctlSheetNo.isReadOnly = true;
+            this.uctlSheetNo.Location = new System.Drawing.Point(70, 32);
+            this.uctlSheetNo.Name = "uctlSheetNo";
+            this.uctlSheetNo.Size = new System.Drawing.Size(641, 22);
+            this.uctlSheetNo.TabIndex = 82;
+            this.uctlSheetNo.TabStop = false;
+            this.uctlSheetNo.TextFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.uctlSheetNo.Value = "";
+            // 
+            // ucValidData
+            // 
+            this.ucValidData.CtlWidth = 135;
+            this.ucValidData.CustomFormat = "yyyy-MM-dd";
+            this.ucValidData.DateValue = new System.DateTime(2015, 1, 7, 18, 18, 38, 244);
+            this.ucValidData.EndDate = false;
+            this.ucValidData.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucValidData.IsEnable = true;
+            this.ucValidData.Location = new System.Drawing.Point(378, 89);
+            this.ucValidData.MinDate = new System.DateTime(1753, 1, 1, 0, 0, 0, 0);
+            this.ucValidData.Name = "ucValidData";
+            this.ucValidData.Size = new System.Drawing.Size(200, 22);
+            this.ucValidData.TabIndex = 94;
+            this.ucValidData.Title = "送货期限:";
+            // 
+            // FrmSheetDY
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1016, 720);
+            this.Name = "FrmSheetDY";
+            this.Text = "调货申请单";
+            this.pnlContent.ResumeLayout(false);
+            this.pnlContent.PerformLayout();
+            this.pnlMasterInfo.ResumeLayout(false);
+            this.pnlMasterInfo.PerformLayout();
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private EVMETOR.Renbenor.Client.UControls.UCTextView uctvWorkDate;
+        private EVMETOR.Renbenor.Client.UControls.UCTextView uctvConfirmMan;
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucBranchNO;
+        private EVMETOR.Renbenor.Client.UControls.UCTextView uctvOperDate;
+        private EVMETOR.Renbenor.Client.UControls.UCTextView uctvOperId;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucDBranchNO;
+        private EVMETOR.Renbenor.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucConsigner;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
+        private EVMETOR.Renbenor.ExControls.LabelEx lbmeno;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucValidData;
+    }
+}

@@ -1,0 +1,210 @@
+namespace EVMETOR.Renbenor.Client.Modules
+{
+    partial class FrmSheetListDO
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucscOperNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.ucscBranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.lbApprove = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.pnlCondition.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.lbApprove);
+            this.pnlCondition.Controls.Add(this.rdoUn);
+            this.pnlCondition.Controls.Add(this.rdoAll);
+            this.pnlCondition.Controls.Add(this.rdoEn);
+            this.pnlCondition.Controls.Add(this.ucscOperNo);
+            this.pnlCondition.Controls.Add(this.txtSheetNo);
+            this.pnlCondition.Controls.Add(this.labelEx1);
+            this.pnlCondition.Controls.Add(this.ucscBranch);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.SetChildIndex(this.btnQuery, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscBranch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.labelEx1, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.txtSheetNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscOperNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.rdoEn, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.rdoAll, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.rdoUn, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lbApprove, 0);
+            // 
+            // btnQuery
+            // 
+            this.btnQuery.Location = new System.Drawing.Point(645, 40);
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 130;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2011, 9, 21, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(10, 39);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(208, 24);
+            this.ucdtStart.TabIndex = 46;
+            this.ucdtStart.Title = "开始时间:";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 130;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2011, 10, 6, 23, 59, 59, 0);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(10, 65);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(208, 24);
+            this.ucdtEnd.TabIndex = 47;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // ucscOperNo
+            // 
+            this.ucscOperNo.BackValue = null;
+            this.ucscOperNo.CtlWidth = 105;
+            this.ucscOperNo.isButtonEnable = true;
+            this.ucscOperNo.isEnable = true;
+            this.ucscOperNo.Location = new System.Drawing.Point(213, 64);
+            this.ucscOperNo.MuteChoose = false;
+            this.ucscOperNo.Name = "ucscOperNo";
+            this.ucscOperNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Operator;
+            this.ucscOperNo.Size = new System.Drawing.Size(205, 25);
+            this.ucscOperNo.TabIndex = 64;
+            this.ucscOperNo.Title = "操 作 员:";
+            this.ucscOperNo.TitleIsVisble = true;
+            this.ucscOperNo.Value = "";
+            // 
+            // txtSheetNo
+            // 
+            this.txtSheetNo.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.txtSheetNo.Location = new System.Drawing.Point(278, 39);
+            this.txtSheetNo.Name = "txtSheetNo";
+            this.txtSheetNo.Size = new System.Drawing.Size(138, 21);
+            this.txtSheetNo.TabIndex = 63;
+            this.txtSheetNo.TextType = 5;
+            // 
+            // labelEx1
+            // 
+            this.labelEx1.AutoSize = true;
+            this.labelEx1.BackColor = System.Drawing.Color.Transparent;
+            this.labelEx1.Location = new System.Drawing.Point(218, 43);
+            this.labelEx1.Name = "labelEx1";
+            this.labelEx1.Size = new System.Drawing.Size(59, 12);
+            this.labelEx1.TabIndex = 62;
+            this.labelEx1.Text = "单    号:";
+            this.labelEx1.UserProperty = "";
+            // 
+            // ucscBranch
+            // 
+            this.ucscBranch.BackValue = null;
+            this.ucscBranch.CtlWidth = 105;
+            this.ucscBranch.isButtonEnable = true;
+            this.ucscBranch.isEnable = true;
+            this.ucscBranch.Location = new System.Drawing.Point(427, 39);
+            this.ucscBranch.MuteChoose = false;
+            this.ucscBranch.Name = "ucscBranch";
+            this.ucscBranch.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.BranchDepot;
+            this.ucscBranch.Size = new System.Drawing.Size(205, 23);
+            this.ucscBranch.TabIndex = 60;
+            this.ucscBranch.Title = "调入分店:";
+            this.ucscBranch.TitleIsVisble = true;
+            this.ucscBranch.Value = "";
+            // 
+            // lbApprove
+            // 
+            this.lbApprove.AutoSize = true;
+            this.lbApprove.BackColor = System.Drawing.Color.Transparent;
+            this.lbApprove.Location = new System.Drawing.Point(433, 72);
+            this.lbApprove.Name = "lbApprove";
+            this.lbApprove.Size = new System.Drawing.Size(59, 12);
+            this.lbApprove.TabIndex = 101;
+            this.lbApprove.Text = "审核状态:";
+            this.lbApprove.UserProperty = "";
+            // 
+            // rdoUn
+            // 
+            this.rdoUn.AutoSize = true;
+            this.rdoUn.Checked = true;
+            this.rdoUn.Location = new System.Drawing.Point(568, 70);
+            this.rdoUn.Name = "rdoUn";
+            this.rdoUn.Size = new System.Drawing.Size(59, 16);
+            this.rdoUn.TabIndex = 103;
+            this.rdoUn.TabStop = true;
+            this.rdoUn.Text = "未审核";
+            this.rdoUn.UseVisualStyleBackColor = true;
+            // 
+            // rdoAll
+            // 
+            this.rdoAll.AutoSize = true;
+            this.rdoAll.Location = new System.Drawing.Point(498, 70);
+            this.rdoAll.Name = "rdoAll";
+            this.rdoAll.Size = new System.Drawing.Size(47, 16);
+            this.rdoAll.TabIndex = 102;
+            this.rdoAll.TabStop = true;
+            this.rdoAll.Text = "全部";
+            this.rdoAll.UseVisualStyleBackColor = true;
+            // 
+            // rdoEn
+            // 
+            this.rdoEn.AutoSize = true;
+            this.rdoEn.Location = new System.Drawing.Point(644, 70);
+            this.rdoEn.Name = "rdoEn";
+            this.rdoEn.Size = new System.Drawing.Size(59, 16);
+            this.rdoEn.TabIndex = 104;
+            this.rdoEn.Text = "已审核";
+            this.rdoEn.UseVisualStyleBackColor = true;
+            // 
+            // FrmSheetListDO
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1016, 598);
+            this.Name = "FrmSheetListDO";
+            this.Text = "直调出库单";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlCondition.PerformLayout();
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscOperNo;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
+        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscBranch;
+        private EVMETOR.Renbenor.ExControls.LabelEx lbApprove;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
+    }
+}

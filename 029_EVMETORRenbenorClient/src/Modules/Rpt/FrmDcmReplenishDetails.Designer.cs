@@ -1,0 +1,202 @@
+namespace EVMETOR.Renbenor.Client.Modules.Rpt
+{
+    partial class FrmDcmReplenishDetails
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucBrandNO;
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucClsNO;
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucItemNO;
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucDBranchNO;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+     
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.ucBrandNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucClsNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucItemNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucDBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.ucBrandNO);
+            this.pnlCondition.Controls.Add(this.ucClsNO);
+            this.pnlCondition.Controls.Add(this.ucItemNO);
+            this.pnlCondition.Controls.Add(this.ucDBranchNO);
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Size = new System.Drawing.Size(1019, 101);
+            this.pnlCondition.Controls.SetChildIndex(this.btnExtQuery, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucDBranchNO, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucItemNO, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucClsNO, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucBrandNO, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Size = new System.Drawing.Size(1019, 431);
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            // 
+            // lblListTitle
+            // 
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Location = new System.Drawing.Point(656, 38);
+            this.btnSearch.Size = new System.Drawing.Size(74, 23);
+            // 
+            // btnExtQuery
+            // 
+            this.btnExtQuery.Location = new System.Drawing.Point(744, 52);
+            // 
+            // ucBrandNO
+            // 
+            this.ucBrandNO.BackValue = null;
+            this.ucBrandNO.CodeName = null;
+            this.ucBrandNO.CtlWidth = 100;
+            this.ucBrandNO.isButtonEnable = true;
+            this.ucBrandNO.isEnable = true;
+            this.ucBrandNO.Location = new System.Drawing.Point(207, 64);
+            this.ucBrandNO.MuteChoose = false;
+            this.ucBrandNO.Name = "ucBrandNO";
+            this.ucBrandNO.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.品牌;
+            this.ucBrandNO.ShowName = false;
+            this.ucBrandNO.Size = new System.Drawing.Size(200, 23);
+            this.ucBrandNO.TabIndex = 132;
+            this.ucBrandNO.Title = "品    牌:";
+            this.ucBrandNO.TitleIsVisble = true;
+            this.ucBrandNO.Value = "";
+            // 
+            // ucClsNO
+            // 
+            this.ucClsNO.BackValue = null;
+            this.ucClsNO.CodeName = null;
+            this.ucClsNO.CtlWidth = 100;
+            this.ucClsNO.isButtonEnable = true;
+            this.ucClsNO.isEnable = true;
+            this.ucClsNO.Location = new System.Drawing.Point(429, 64);
+            this.ucClsNO.MuteChoose = false;
+            this.ucClsNO.Name = "ucClsNO";
+            this.ucClsNO.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.分类;
+            this.ucClsNO.ShowName = false;
+            this.ucClsNO.Size = new System.Drawing.Size(200, 23);
+            this.ucClsNO.TabIndex = 131;
+            this.ucClsNO.Title = "类    别:";
+            this.ucClsNO.TitleIsVisble = true;
+            this.ucClsNO.Value = "";
+            // 
+            // ucItemNO
+            // 
+            this.ucItemNO.BackValue = null;
+            this.ucItemNO.CodeName = null;
+            this.ucItemNO.CtlWidth = 100;
+            this.ucItemNO.isButtonEnable = true;
+            this.ucItemNO.isEnable = true;
+            this.ucItemNO.Location = new System.Drawing.Point(429, 35);
+            this.ucItemNO.MuteChoose = false;
+            this.ucItemNO.Name = "ucItemNO";
+            this.ucItemNO.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.商品;
+            this.ucItemNO.ShowName = false;
+            this.ucItemNO.Size = new System.Drawing.Size(200, 23);
+            this.ucItemNO.TabIndex = 130;
+            this.ucItemNO.Title = "货    号:";
+            this.ucItemNO.TitleIsVisble = true;
+            this.ucItemNO.Value = "";
+            // 
+            // ucDBranchNO
+            // 
+            this.ucDBranchNO.BackValue = null;
+            this.ucDBranchNO.CodeName = null;
+            this.ucDBranchNO.CtlWidth = 100;
+            this.ucDBranchNO.isButtonEnable = true;
+            this.ucDBranchNO.isEnable = true;
+            this.ucDBranchNO.Location = new System.Drawing.Point(207, 35);
+            this.ucDBranchNO.MuteChoose = false;
+            this.ucDBranchNO.Name = "ucDBranchNO";
+            this.ucDBranchNO.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.分店;
+            this.ucDBranchNO.ShowName = false;
+            this.ucDBranchNO.Size = new System.Drawing.Size(200, 23);
+            this.ucDBranchNO.TabIndex = 129;
+            this.ucDBranchNO.Title = "要货分店:";
+            this.ucDBranchNO.TitleIsVisble = true;
+            this.ucDBranchNO.Value = "";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 100;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2012, 12, 27, 23, 59, 59, 0);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(21, 65);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(171, 22);
+            this.ucdtEnd.TabIndex = 127;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 100;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2012, 12, 4, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(22, 37);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(170, 21);
+            this.ucdtStart.TabIndex = 126;
+            this.ucdtStart.Title = "开始日期:";
+            // 
+            // FrmDcmReplenishDetails
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmDcmReplenishDetails";
+            this.Text = "要货明细";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+    }
+}

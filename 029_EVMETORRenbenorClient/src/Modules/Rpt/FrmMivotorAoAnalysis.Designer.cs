@@ -1,0 +1,126 @@
+namespace EVMETOR.Renbenor.Client.Modules.Rpt
+{
+  partial class FrmMivotorAoAnalysis
+  {
+    /// <summary>
+    /// 必需的设计器变量。
+    /// </summary>
+    private System.ComponentModel.IContainer components = null;
+
+    /// <summary>
+    /// 清理所有正在使用的资源。
+    /// </summary>
+    /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && (components != null))
+      {
+        components.Dispose();
+      }
+      base.Dispose(disposing);
+    }
+
+    #region Windows 窗体设计器生成的代码
+
+    /// <summary>
+    /// 设计器支持所需的方法 - 不要
+    /// 使用代码编辑器修改此方法的内容。
+    /// </summary>
+    private void InitializeComponent()
+    {
+        this.components = new System.ComponentModel.Container();
+        this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+        this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+        this.ucFeeCode = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+        this.pnlCondition.SuspendLayout();
+        this.pnlQuerry.SuspendLayout();
+        this.pnlContent.SuspendLayout();
+        this.SuspendLayout();
+        // 
+        // pnlCondition
+        // 
+        this.pnlCondition.Controls.Add(this.ucdtStart);
+        this.pnlCondition.Controls.Add(this.ucdtEnd);
+        this.pnlCondition.Controls.Add(this.ucFeeCode);
+        this.pnlCondition.Size = new System.Drawing.Size(1019, 80);
+        this.pnlCondition.Controls.SetChildIndex(this.ucFeeCode, 0);
+        this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+        this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+        this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+        this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+        // 
+        // pnlQuerry
+        // 
+        this.pnlQuerry.Size = new System.Drawing.Size(1019, 452);
+        this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+        // 
+        // lblListTitle
+        // 
+        this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+        // 
+        // btnSearch
+        // 
+        this.btnSearch.Location = new System.Drawing.Point(397, 37);
+        // 
+        // ucdtStart
+        // 
+        this.ucdtStart.CtlWidth = 100;
+        this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+        this.ucdtStart.DateValue = new System.DateTime(2012, 12, 4, 0, 0, 0, 0);
+        this.ucdtStart.EndDate = false;
+        this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+        this.ucdtStart.IsEnable = true;
+        this.ucdtStart.Location = new System.Drawing.Point(20, 37);
+        this.ucdtStart.Name = "ucdtStart";
+        this.ucdtStart.Size = new System.Drawing.Size(170, 21);
+        this.ucdtStart.TabIndex = 134;
+        this.ucdtStart.Title = "开始日期:";
+        // 
+        // ucdtEnd
+        // 
+        this.ucdtEnd.CtlWidth = 100;
+        this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+        this.ucdtEnd.DateValue = new System.DateTime(2013, 1, 2, 14, 50, 48, 124);
+        this.ucdtEnd.EndDate = true;
+        this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+        this.ucdtEnd.IsEnable = true;
+        this.ucdtEnd.Location = new System.Drawing.Point(206, 38);
+        this.ucdtEnd.Name = "ucdtEnd";
+        this.ucdtEnd.Size = new System.Drawing.Size(171, 22);
+        this.ucdtEnd.TabIndex = 135;
+        this.ucdtEnd.Title = "结束时间:";
+        // 
+        // ucFeeCode
+        // 
+        this.ucFeeCode.CtlWidth = 100;
+        this.ucFeeCode.isButtonEnable = true;
+        this.ucFeeCode.isEnable = true;
+        this.ucFeeCode.Location = new System.Drawing.Point(458, 37);
+        this.ucFeeCode.Name = "ucFeeCode";
+        this.ucFeeCode.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.BFEE_REVENUE;
+        this.ucFeeCode.Size = new System.Drawing.Size(200, 23);
+        this.ucFeeCode.TabIndex = 137;
+        this.ucFeeCode.Title = "收支类别:";
+        this.ucFeeCode.Value = "";
+        this.ucFeeCode.Visible = false;
+        // 
+        // FrmMivotorAoAnalysis
+        // 
+        this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+        this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+        this.ClientSize = new System.Drawing.Size(1021, 537);
+        this.Name = "FrmMivotorAoAnalysis";
+        this.Text = "FrmMivotorAoAnalysis";
+        this.pnlCondition.ResumeLayout(false);
+        this.pnlQuerry.ResumeLayout(false);
+        this.pnlContent.ResumeLayout(false);
+        this.ResumeLayout(false);
+
+    }
+
+    #endregion
+    private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+    private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+    private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucFeeCode;
+  }
+}

@@ -1,0 +1,194 @@
+using EVMETOR.Renbenor.Client.FormBase;
+using EVMETOR.Renbenor.Client.UControls;
+using EVMETOR.Renbenor.Model;
+using EVMETOR.Renbenor.ExControls;
+
+namespace EVMETOR.Renbenor.Client.Modules.Rpt
+{
+    partial class FrmMivotorClsBranchSummary
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMivotorClsBranchSummary));
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucscClsNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucscitemNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucscPPNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucscSupcustNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.Add(this.ucBranchNo);
+            this.pnlCondition.Controls.Add(this.ucscSupcustNo);
+            this.pnlCondition.Controls.Add(this.ucscPPNo);
+            this.pnlCondition.Controls.Add(this.ucscitemNo);
+            this.pnlCondition.Controls.Add(this.ucscClsNo);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Size = new System.Drawing.Size(1019, 109);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscClsNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscitemNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscPPNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscSupcustNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucBranchNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Size = new System.Drawing.Size(1019, 423);
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            this.btnSearch.Location = new System.Drawing.Point(654, 66);
+            this.btnSearch.Size = new System.Drawing.Size(62, 23);
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 100;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2012, 12, 4, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(16, 36);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(166, 21);
+            this.ucdtStart.TabIndex = 86;
+            this.ucdtStart.Title = "开始日期:";
+            // 
+            // ucscClsNo
+            // 
+            this.ucscClsNo.CtlWidth = 80;
+            this.ucscClsNo.isButtonEnable = true;
+            this.ucscClsNo.isEnable = true;
+            this.ucscClsNo.Location = new System.Drawing.Point(391, 37);
+            this.ucscClsNo.Name = "ucscClsNo";
+            this.ucscClsNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.ItemClass;
+            this.ucscClsNo.Size = new System.Drawing.Size(178, 23);
+            this.ucscClsNo.TabIndex = 91;
+            this.ucscClsNo.Title = "类    别:";
+            this.ucscClsNo.Value = "";
+            // 
+            // ucscitemNo
+            // 
+            this.ucscitemNo.CtlWidth = 90;
+            this.ucscitemNo.isButtonEnable = true;
+            this.ucscitemNo.isEnable = true;
+            this.ucscitemNo.Location = new System.Drawing.Point(196, 37);
+            this.ucscitemNo.Name = "ucscitemNo";
+            this.ucscitemNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.ItemNo;
+            this.ucscitemNo.Size = new System.Drawing.Size(187, 23);
+            this.ucscitemNo.TabIndex = 97;
+            this.ucscitemNo.Title = "货    号:";
+            this.ucscitemNo.Value = "";
+            // 
+            // ucscPPNo
+            // 
+            this.ucscPPNo.CtlWidth = 80;
+            this.ucscPPNo.isButtonEnable = true;
+            this.ucscPPNo.isEnable = true;
+            this.ucscPPNo.Location = new System.Drawing.Point(391, 64);
+            this.ucscPPNo.Name = "ucscPPNo";
+            this.ucscPPNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Brand;
+            this.ucscPPNo.Size = new System.Drawing.Size(178, 23);
+            this.ucscPPNo.TabIndex = 98;
+            this.ucscPPNo.Title = "品    牌:";
+            this.ucscPPNo.Value = "";
+            // 
+            // ucscSupcustNo
+            // 
+            this.ucscSupcustNo.CtlWidth = 80;
+            this.ucscSupcustNo.isButtonEnable = true;
+            this.ucscSupcustNo.isEnable = true;
+            this.ucscSupcustNo.Location = new System.Drawing.Point(578, 37);
+            this.ucscSupcustNo.Name = "ucscSupcustNo";
+            this.ucscSupcustNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Supplier;
+            this.ucscSupcustNo.Size = new System.Drawing.Size(178, 23);
+            this.ucscSupcustNo.TabIndex = 99;
+            this.ucscSupcustNo.Title = "主供应商:";
+            this.ucscSupcustNo.Value = "";
+            // 
+            // ucBranchNo
+            // 
+            this.ucBranchNo.CtlWidth = 90;
+            this.ucBranchNo.isButtonEnable = false;
+            this.ucBranchNo.isEnable = false;
+            this.ucBranchNo.Location = new System.Drawing.Point(196, 63);
+            this.ucBranchNo.Name = "ucBranchNo";
+            this.ucBranchNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Branch;
+            this.ucBranchNo.Size = new System.Drawing.Size(187, 23);
+            this.ucBranchNo.TabIndex = 103;
+            this.ucBranchNo.Title = "仓    库:";
+            this.ucBranchNo.Value = "000";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 100;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2012, 12, 12, 14, 51, 9, 124);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(15, 63);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(167, 22);
+            this.ucdtEnd.TabIndex = 108;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // FrmMivotorClsBranchSummary
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmMivotorClsBranchSummary";
+            this.Text = "类别-分店汇总";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
+        private UCDateTime ucdtStart;
+        private UCSearchCode ucscClsNo;
+        private UCSearchCode ucscitemNo;
+        private UCSearchCode ucscPPNo;
+        private UCSearchCode ucscSupcustNo;
+        private UCSearchCode ucBranchNo;
+        private UCDateTime ucdtEnd;
+    }
+}

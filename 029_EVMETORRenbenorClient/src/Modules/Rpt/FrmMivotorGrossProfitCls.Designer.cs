@@ -1,0 +1,150 @@
+namespace EVMETOR.Renbenor.Client.Modules.Rpt
+{
+    partial class FrmMivotorGrossProfitCls
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucsCls = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.ucsCls);
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.Add(this.ucBranchNo);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Size = new System.Drawing.Size(1019, 109);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucBranchNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucsCls, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Size = new System.Drawing.Size(1019, 423);
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            // 
+            // lblListTitle
+            // 
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Location = new System.Drawing.Point(654, 66);
+            this.btnSearch.Size = new System.Drawing.Size(62, 23);
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 100;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2012, 12, 4, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(16, 36);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(170, 21);
+            this.ucdtStart.TabIndex = 86;
+            this.ucdtStart.Title = "开始日期:";
+            // 
+            // ucBranchNo
+            // 
+            this.ucBranchNo.BackValue = null;
+            this.ucBranchNo.CtlWidth = 90;
+            this.ucBranchNo.isButtonEnable = false;
+            this.ucBranchNo.isEnable = false;
+            this.ucBranchNo.Location = new System.Drawing.Point(194, 64);
+            this.ucBranchNo.MuteChoose = false;
+            this.ucBranchNo.Name = "ucBranchNo";
+            this.ucBranchNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Branch;
+            this.ucBranchNo.Size = new System.Drawing.Size(187, 23);
+            this.ucBranchNo.TabIndex = 103;
+            this.ucBranchNo.Title = "仓    库:";
+            this.ucBranchNo.TitleIsVisble = true;
+            this.ucBranchNo.Value = "000";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 100;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2012, 12, 12, 23, 59, 59, 0);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(15, 63);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(171, 22);
+            this.ucdtEnd.TabIndex = 108;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // ucsCls
+            // 
+            this.ucsCls.BackValue = null;
+            this.ucsCls.CtlWidth = 89;
+            this.ucsCls.isButtonEnable = true;
+            this.ucsCls.isEnable = true;
+            this.ucsCls.Location = new System.Drawing.Point(195, 37);
+            this.ucsCls.MuteChoose = false;
+            this.ucsCls.Name = "ucsCls";
+            this.ucsCls.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.ItemCls;
+            this.ucsCls.Size = new System.Drawing.Size(185, 23);
+            this.ucsCls.TabIndex = 109;
+            this.ucsCls.Title = "类    别:";
+            this.ucsCls.TitleIsVisble = true;
+            this.ucsCls.Value = "";
+            // 
+            // FrmMivotorGrossProfitCls
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmMivotorGrossProfitCls";
+            this.Text = "类别毛利";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucBranchNo;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucsCls;
+
+    }
+}

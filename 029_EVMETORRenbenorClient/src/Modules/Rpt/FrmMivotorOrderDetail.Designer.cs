@@ -1,0 +1,338 @@
+namespace EVMETOR.Renbenor.Client.Modules.Rpt
+{
+  partial class FrmMivotorOrderDetail
+  {
+    /// <summary>
+    /// 必需的设计器变量。
+    /// </summary>
+    private System.ComponentModel.IContainer components = null;
+
+    /// <summary>
+    /// 清理所有正在使用的资源。
+    /// </summary>
+    /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && (components != null))
+      {
+        components.Dispose();
+      }
+      base.Dispose(disposing);
+    }
+
+    #region Windows 窗体设计器生成的代码
+
+    /// <summary>
+    /// 设计器支持所需的方法 - 不要
+    /// 使用代码编辑器修改此方法的内容。
+    /// </summary>
+    private void InitializeComponent()
+    {
+      this.components = new System.ComponentModel.Container();
+      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMivotorOrderDetail));
+      this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+      this.ucscClsNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+      this.ucscitemNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+      this.ucscPPNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+      this.ucscSupcustNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+      this.ucPosNo = new EVMETOR.Renbenor.Client.UControls.UCTextView();
+      this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+      this.cbSellWay = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
+      this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+      this.ucVipNo = new EVMETOR.Renbenor.Client.UControls.UCTextView();
+      this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+      this.ucscOperId = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+      this.ucscSaleman = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+      this.ucSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextView();
+      this.ucCardID = new EVMETOR.Renbenor.Client.UControls.UCTextView();
+      this.pnlCondition.SuspendLayout();
+      this.pnlQuerry.SuspendLayout();
+      this.pnlContent.SuspendLayout();
+      this.SuspendLayout();
+      // 
+      // pnlCondition
+      // 
+      this.pnlCondition.Controls.Add(this.ucCardID);
+      this.pnlCondition.Controls.Add(this.ucSheetNo);
+      this.pnlCondition.Controls.Add(this.ucscSaleman);
+      this.pnlCondition.Controls.Add(this.ucscOperId);
+      this.pnlCondition.Controls.Add(this.ucdtEnd);
+      this.pnlCondition.Controls.Add(this.ucVipNo);
+      this.pnlCondition.Controls.Add(this.labelEx1);
+      this.pnlCondition.Controls.Add(this.cbSellWay);
+      this.pnlCondition.Controls.Add(this.ucBranchNo);
+      this.pnlCondition.Controls.Add(this.ucPosNo);
+      this.pnlCondition.Controls.Add(this.ucscSupcustNo);
+      this.pnlCondition.Controls.Add(this.ucscPPNo);
+      this.pnlCondition.Controls.Add(this.ucscitemNo);
+      this.pnlCondition.Controls.Add(this.ucscClsNo);
+      this.pnlCondition.Controls.Add(this.ucdtStart);
+      this.pnlCondition.Size = new System.Drawing.Size(1019, 140);
+      this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucscClsNo, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucscitemNo, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucscPPNo, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucscSupcustNo, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucPosNo, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucBranchNo, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.cbSellWay, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.labelEx1, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucVipNo, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucscOperId, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucscSaleman, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucSheetNo, 0);
+      this.pnlCondition.Controls.SetChildIndex(this.ucCardID, 0);
+      // 
+      // pnlQuerry
+      // 
+      this.pnlQuerry.Size = new System.Drawing.Size(1019, 392);
+      this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+      // 
+      // lblListTitle
+      // 
+      this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+      // 
+      // btnSearch
+      // 
+      this.btnSearch.Location = new System.Drawing.Point(467, 109);
+      this.btnSearch.Size = new System.Drawing.Size(62, 23);
+      // 
+      // ucdtStart
+      // 
+      this.ucdtStart.CtlWidth = 120;
+      this.ucdtStart.CustomFormat = "yyyy-MM-dd HH:mm";
+      this.ucdtStart.DateValue = new System.DateTime(2012, 12, 4, 0, 0, 0, 0);
+      this.ucdtStart.EndDate = false;
+      this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+      this.ucdtStart.IsEnable = true;
+      this.ucdtStart.Location = new System.Drawing.Point(16, 29);
+      this.ucdtStart.Name = "ucdtStart";
+      this.ucdtStart.Size = new System.Drawing.Size(200, 21);
+      this.ucdtStart.TabIndex = 86;
+      this.ucdtStart.Title = "开始日期:";
+      // 
+      // ucscClsNo
+      // 
+      this.ucscClsNo.CtlWidth = 80;
+      this.ucscClsNo.isButtonEnable = true;
+      this.ucscClsNo.isEnable = true;
+      this.ucscClsNo.Location = new System.Drawing.Point(391, 30);
+      this.ucscClsNo.Name = "ucscClsNo";
+      this.ucscClsNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.BITEM_CLSNO;
+      this.ucscClsNo.Size = new System.Drawing.Size(178, 23);
+      this.ucscClsNo.TabIndex = 91;
+      this.ucscClsNo.Title = "类    别:";
+      this.ucscClsNo.Value = "";
+      // 
+      // ucscitemNo
+      // 
+      this.ucscitemNo.CtlWidth = 90;
+      this.ucscitemNo.isButtonEnable = true;
+      this.ucscitemNo.isEnable = true;
+      this.ucscitemNo.Location = new System.Drawing.Point(16, 82);
+      this.ucscitemNo.Name = "ucscitemNo";
+      this.ucscitemNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.NONE;
+      this.ucscitemNo.Size = new System.Drawing.Size(187, 23);
+      this.ucscitemNo.TabIndex = 97;
+      this.ucscitemNo.Title = "货    号:";
+      this.ucscitemNo.Value = "";
+      // 
+      // ucscPPNo
+      // 
+      this.ucscPPNo.CtlWidth = 80;
+      this.ucscPPNo.isButtonEnable = true;
+      this.ucscPPNo.isEnable = true;
+      this.ucscPPNo.Location = new System.Drawing.Point(391, 57);
+      this.ucscPPNo.Name = "ucscPPNo";
+      this.ucscPPNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.BITEM_BRAND;
+      this.ucscPPNo.Size = new System.Drawing.Size(178, 23);
+      this.ucscPPNo.TabIndex = 98;
+      this.ucscPPNo.Title = "品    牌:";
+      this.ucscPPNo.Value = "";
+      // 
+      // ucscSupcustNo
+      // 
+      this.ucscSupcustNo.CtlWidth = 80;
+      this.ucscSupcustNo.isButtonEnable = true;
+      this.ucscSupcustNo.isEnable = true;
+      this.ucscSupcustNo.Location = new System.Drawing.Point(578, 30);
+      this.ucscSupcustNo.Name = "ucscSupcustNo";
+      this.ucscSupcustNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.BITEM_SUPNO;
+      this.ucscSupcustNo.Size = new System.Drawing.Size(178, 23);
+      this.ucscSupcustNo.TabIndex = 99;
+      this.ucscSupcustNo.Title = "主供应商:";
+      this.ucscSupcustNo.Value = "";
+      // 
+      // ucPosNo
+      // 
+      this.ucPosNo.ByteCount = 20000;
+      this.ucPosNo.CtlWidth = 110;
+      this.ucPosNo.isReadOnly = false;
+      this.ucPosNo.Location = new System.Drawing.Point(391, 83);
+      this.ucPosNo.Name = "ucPosNo";
+      this.ucPosNo.PasswordChar = '\0';
+      this.ucPosNo.Size = new System.Drawing.Size(199, 23);
+      this.ucPosNo.TabIndex = 102;
+      this.ucPosNo.TextType = 5;
+      this.ucPosNo.Title = "POS机 号:";
+      this.ucPosNo.txtEnabled = true;
+      this.ucPosNo.Value = "";
+      // 
+      // ucBranchNo
+      // 
+      this.ucBranchNo.CtlWidth = 80;
+      this.ucBranchNo.isButtonEnable = true;
+      this.ucBranchNo.isEnable = true;
+      this.ucBranchNo.Location = new System.Drawing.Point(578, 56);
+      this.ucBranchNo.Name = "ucBranchNo";
+      this.ucBranchNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.BGOODS_BRANCHNO;
+      this.ucBranchNo.Size = new System.Drawing.Size(178, 23);
+      this.ucBranchNo.TabIndex = 103;
+      this.ucBranchNo.Title = "仓    库:";
+      this.ucBranchNo.Value = "000";
+      // 
+      // cbSellWay
+      // 
+      this.cbSellWay.FormattingEnabled = true;
+      this.cbSellWay.Items.AddRange(new object[] {
+            "全部",
+            "销售",
+            "退货",
+            "赠送"});
+      this.cbSellWay.Location = new System.Drawing.Point(643, 83);
+      this.cbSellWay.Name = "cbSellWay";
+      this.cbSellWay.Size = new System.Drawing.Size(111, 20);
+      this.cbSellWay.TabIndex = 104;
+      // 
+      // labelEx1
+      // 
+      this.labelEx1.AutoSize = true;
+      this.labelEx1.BackColor = System.Drawing.Color.Transparent;
+      this.labelEx1.Location = new System.Drawing.Point(583, 86);
+      this.labelEx1.Name = "labelEx1";
+      this.labelEx1.Size = new System.Drawing.Size(59, 12);
+      this.labelEx1.TabIndex = 105;
+      this.labelEx1.Text = "销售方式:";
+      this.labelEx1.UserProperty = "";
+      // 
+      // ucVipNo
+      // 
+      this.ucVipNo.ByteCount = 20000;
+      this.ucVipNo.CtlWidth = 122;
+      this.ucVipNo.isReadOnly = false;
+      this.ucVipNo.Location = new System.Drawing.Point(15, 109);
+      this.ucVipNo.Name = "ucVipNo";
+      this.ucVipNo.PasswordChar = '\0';
+      this.ucVipNo.Size = new System.Drawing.Size(194, 22);
+      this.ucVipNo.TabIndex = 106;
+      this.ucVipNo.TextType = 5;
+      this.ucVipNo.Title = "会 员 号:";
+      this.ucVipNo.txtEnabled = true;
+      this.ucVipNo.Value = "";
+      // 
+      // ucdtEnd
+      // 
+      this.ucdtEnd.CtlWidth = 120;
+      this.ucdtEnd.CustomFormat = "yyyy-MM-dd HH:mm";
+      this.ucdtEnd.DateValue = new System.DateTime(2012, 12, 9, 14, 51, 12, 124);
+      this.ucdtEnd.EndDate = true;
+      this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+      this.ucdtEnd.IsEnable = true;
+      this.ucdtEnd.Location = new System.Drawing.Point(15, 56);
+      this.ucdtEnd.Name = "ucdtEnd";
+      this.ucdtEnd.Size = new System.Drawing.Size(196, 22);
+      this.ucdtEnd.TabIndex = 108;
+      this.ucdtEnd.Title = "结束时间:";
+      // 
+      // ucscOperId
+      // 
+      this.ucscOperId.CtlWidth = 80;
+      this.ucscOperId.isButtonEnable = true;
+      this.ucscOperId.isEnable = true;
+      this.ucscOperId.Location = new System.Drawing.Point(212, 29);
+      this.ucscOperId.Name = "ucscOperId";
+      this.ucscOperId.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.BPARAMS_OPER_ID;
+      this.ucscOperId.Size = new System.Drawing.Size(178, 23);
+      this.ucscOperId.TabIndex = 109;
+      this.ucscOperId.Title = "收 银 员:";
+      this.ucscOperId.Value = "";
+      // 
+      // ucscSaleman
+      // 
+      this.ucscSaleman.CtlWidth = 80;
+      this.ucscSaleman.isButtonEnable = true;
+      this.ucscSaleman.isEnable = true;
+      this.ucscSaleman.Location = new System.Drawing.Point(212, 55);
+      this.ucscSaleman.Name = "ucscSaleman";
+      this.ucscSaleman.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.BPARAMS_SALE_MAN;
+      this.ucscSaleman.Size = new System.Drawing.Size(178, 23);
+      this.ucscSaleman.TabIndex = 110;
+      this.ucscSaleman.Title = "营 业 员:";
+      this.ucscSaleman.Value = "";
+      // 
+      // ucSheetNo
+      // 
+      this.ucSheetNo.ByteCount = 20000;
+      this.ucSheetNo.CtlWidth = 110;
+      this.ucSheetNo.isReadOnly = false;
+      this.ucSheetNo.Location = new System.Drawing.Point(212, 81);
+      this.ucSheetNo.Name = "ucSheetNo";
+      this.ucSheetNo.PasswordChar = '\0';
+      this.ucSheetNo.Size = new System.Drawing.Size(178, 22);
+      this.ucSheetNo.TabIndex = 111;
+      this.ucSheetNo.TextType = 5;
+      this.ucSheetNo.Title = "单    号:";
+      this.ucSheetNo.txtEnabled = true;
+      this.ucSheetNo.Value = "";
+      // 
+      // ucCardID
+      // 
+      this.ucCardID.ByteCount = 20000;
+      this.ucCardID.CtlWidth = 110;
+      this.ucCardID.isReadOnly = false;
+      this.ucCardID.Location = new System.Drawing.Point(212, 108);
+      this.ucCardID.Name = "ucCardID";
+      this.ucCardID.PasswordChar = '\0';
+      this.ucCardID.Size = new System.Drawing.Size(178, 22);
+      this.ucCardID.TabIndex = 112;
+      this.ucCardID.TextType = 5;
+      this.ucCardID.Title = "卡 券 号:";
+      this.ucCardID.txtEnabled = true;
+      this.ucCardID.Value = "";
+      // 
+      // FrmMivotorOrderDetail
+      // 
+      this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+      this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+      this.ClientSize = new System.Drawing.Size(1021, 537);
+      this.Name = "FrmMivotorOrderDetail";
+      this.Text = "客户销售汇总";
+      this.pnlCondition.ResumeLayout(false);
+      this.pnlCondition.PerformLayout();
+      this.pnlQuerry.ResumeLayout(false);
+      this.pnlContent.ResumeLayout(false);
+      this.ResumeLayout(false);
+
+    }
+
+    #endregion
+    private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+    private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscClsNo;
+    private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscitemNo;
+    private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscPPNo;
+    private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscSupcustNo;
+    private EVMETOR.Renbenor.Client.UControls.UCTextView ucPosNo;
+    private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucBranchNo;
+    private EVMETOR.Renbenor.ExControls.ComboBoxEx cbSellWay;
+    private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+    private EVMETOR.Renbenor.Client.UControls.UCTextView ucVipNo;
+    private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+    private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscOperId;
+    private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscSaleman;
+    private EVMETOR.Renbenor.Client.UControls.UCTextView ucSheetNo;
+    private EVMETOR.Renbenor.Client.UControls.UCTextView ucCardID;
+  }
+}

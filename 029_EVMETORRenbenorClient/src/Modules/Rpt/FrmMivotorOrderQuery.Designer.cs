@@ -1,0 +1,137 @@
+using EVMETOR.Renbenor.Client.UControls;
+namespace EVMETOR.Renbenor.Client.Modules.Rpt
+{
+    partial class FrmMivotorOrderQuery
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 窗体设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.Add(this.ucBranchNo);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Size = new System.Drawing.Size(1019, 88);
+            this.pnlCondition.Controls.SetChildIndex(this.btnExtQuery, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucBranchNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Size = new System.Drawing.Size(1019, 444);
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            // 
+            // lblListTitle
+            // 
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Location = new System.Drawing.Point(688, 41);
+            this.btnSearch.Size = new System.Drawing.Size(62, 23);
+            // 
+            // btnExtQuery
+            // 
+            this.btnExtQuery.Location = new System.Drawing.Point(765, 41);
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 120;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd HH:mm";
+            this.ucdtStart.DateValue = new System.DateTime(2012, 12, 4, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(16, 41);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(200, 21);
+            this.ucdtStart.TabIndex = 86;
+            this.ucdtStart.Title = "开始日期:";
+            // 
+            // ucBranchNo
+            // 
+            this.ucBranchNo.BackValue = null;
+            this.ucBranchNo.CodeName = null;
+            this.ucBranchNo.CtlWidth = 80;
+            this.ucBranchNo.isButtonEnable = true;
+            this.ucBranchNo.isEnable = false;
+            this.ucBranchNo.Location = new System.Drawing.Point(467, 41);
+            this.ucBranchNo.MuteChoose = false;
+            this.ucBranchNo.Name = "ucBranchNo";
+            this.ucBranchNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.LocalPosition;
+            this.ucBranchNo.ShowName = false;
+            this.ucBranchNo.Size = new System.Drawing.Size(178, 23);
+            this.ucBranchNo.TabIndex = 103;
+            this.ucBranchNo.Title = "分店仓库:";
+            this.ucBranchNo.TitleIsVisble = true;
+            this.ucBranchNo.Value = "";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 120;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd HH:mm";
+            this.ucdtEnd.DateValue = new System.DateTime(2012, 12, 11, 14, 51, 10, 124);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(241, 41);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(196, 22);
+            this.ucdtEnd.TabIndex = 108;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // FrmMivotorOrderQuery
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmMivotorOrderQuery";
+            this.Text = "订金和挂账查询";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private UCDateTime ucdtStart;
+        private UCSearchCode ucBranchNo;
+        private UCDateTime ucdtEnd;
+    }
+}

@@ -1,0 +1,215 @@
+namespace EVMETOR.Renbenor.Client.Modules.Rpt
+{
+    partial class FrmPurItemSummary
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows ?舐謘丨?蝟餌絞閬紦?脣
+
+        private void InitializeComponent()
+        {
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucscClsNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucscitemNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucscPPNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucscSupcustNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.Add(this.ucBranchNo);
+            this.pnlCondition.Controls.Add(this.ucscSupcustNo);
+            this.pnlCondition.Controls.Add(this.ucscPPNo);
+            this.pnlCondition.Controls.Add(this.ucscitemNo);
+            this.pnlCondition.Controls.Add(this.ucscClsNo);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Size = new System.Drawing.Size(1019, 91);
+            this.pnlCondition.Controls.SetChildIndex(this.btnExtQuery, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscClsNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscitemNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscPPNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscSupcustNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucBranchNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Size = new System.Drawing.Size(1019, 441);
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            // 
+            // lblListTitle
+            // 
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            this.lblListTitle.Text = "";
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Location = new System.Drawing.Point(682, 56);
+            this.btnSearch.Size = new System.Drawing.Size(62, 23);
+            // 
+            // btnExtQuery
+            // 
+            this.btnExtQuery.Location = new System.Drawing.Point(750, 57);
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 120;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd HH:mm";
+            this.ucdtStart.DateValue = new System.DateTime(2012, 12, 4, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(16, 29);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(200, 21);
+            this.ucdtStart.TabIndex = 86;
+            this.ucdtStart.Title = "开始日期:";
+            // 
+            // ucscClsNo
+            // 
+            this.ucscClsNo.BackValue = null;
+            this.ucscClsNo.CodeName = null;
+            this.ucscClsNo.CtlWidth = 80;
+            this.ucscClsNo.isButtonEnable = true;
+            this.ucscClsNo.isEnable = true;
+            this.ucscClsNo.Location = new System.Drawing.Point(385, 30);
+            this.ucscClsNo.MuteChoose = false;
+            this.ucscClsNo.Name = "ucscClsNo";
+            this.ucscClsNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Class_All;
+            this.ucscClsNo.ShowName = false;
+            this.ucscClsNo.Size = new System.Drawing.Size(177, 23);
+            this.ucscClsNo.TabIndex = 91;
+            this.ucscClsNo.Title = "类    别:";
+            this.ucscClsNo.TitleIsVisble = true;
+            this.ucscClsNo.Value = "";
+            // 
+            // ucscitemNo
+            // 
+            this.ucscitemNo.BackValue = null;
+            this.ucscitemNo.CodeName = null;
+            this.ucscitemNo.CtlWidth = 90;
+            this.ucscitemNo.isButtonEnable = true;
+            this.ucscitemNo.isEnable = true;
+            this.ucscitemNo.Location = new System.Drawing.Point(559, 30);
+            this.ucscitemNo.MuteChoose = false;
+            this.ucscitemNo.Name = "ucscitemNo";
+            this.ucscitemNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Item_NOSTOP;
+            this.ucscitemNo.ShowName = false;
+            this.ucscitemNo.Size = new System.Drawing.Size(187, 23);
+            this.ucscitemNo.TabIndex = 97;
+            this.ucscitemNo.Title = "货    号:";
+            this.ucscitemNo.TitleIsVisble = true;
+            this.ucscitemNo.Value = "";
+            // 
+            // ucscPPNo
+            // 
+            this.ucscPPNo.BackValue = null;
+            this.ucscPPNo.CodeName = null;
+            this.ucscPPNo.CtlWidth = 80;
+            this.ucscPPNo.isButtonEnable = true;
+            this.ucscPPNo.isEnable = true;
+            this.ucscPPNo.Location = new System.Drawing.Point(385, 57);
+            this.ucscPPNo.MuteChoose = false;
+            this.ucscPPNo.Name = "ucscPPNo";
+            this.ucscPPNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Brand;
+            this.ucscPPNo.ShowName = false;
+            this.ucscPPNo.Size = new System.Drawing.Size(177, 23);
+            this.ucscPPNo.TabIndex = 98;
+            this.ucscPPNo.Title = "品    牌:";
+            this.ucscPPNo.TitleIsVisble = true;
+            this.ucscPPNo.Value = "";
+            // 
+            // ucscSupcustNo
+            // 
+            this.ucscSupcustNo.BackValue = null;
+            this.ucscSupcustNo.CodeName = null;
+            this.ucscSupcustNo.CtlWidth = 80;
+            this.ucscSupcustNo.isButtonEnable = true;
+            this.ucscSupcustNo.isEnable = true;
+            this.ucscSupcustNo.Location = new System.Drawing.Point(206, 30);
+            this.ucscSupcustNo.MuteChoose = false;
+            this.ucscSupcustNo.Name = "ucscSupcustNo";
+            this.ucscSupcustNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Supcust_UnStop;
+            this.ucscSupcustNo.ShowName = false;
+            this.ucscSupcustNo.Size = new System.Drawing.Size(178, 23);
+            this.ucscSupcustNo.TabIndex = 99;
+            this.ucscSupcustNo.Title = "主供应商:";
+            this.ucscSupcustNo.TitleIsVisble = true;
+            this.ucscSupcustNo.Value = "";
+            // 
+            // ucBranchNo
+            // 
+            this.ucBranchNo.BackValue = null;
+            this.ucBranchNo.CodeName = null;
+            this.ucBranchNo.CtlWidth = 80;
+            this.ucBranchNo.isButtonEnable = false;
+            this.ucBranchNo.isEnable = false;
+            this.ucBranchNo.Location = new System.Drawing.Point(206, 57);
+            this.ucBranchNo.MuteChoose = false;
+            this.ucBranchNo.Name = "ucBranchNo";
+            this.ucBranchNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Branch_Available_For_User;
+            this.ucBranchNo.ShowName = false;
+            this.ucBranchNo.Size = new System.Drawing.Size(178, 23);
+            this.ucBranchNo.TabIndex = 103;
+            this.ucBranchNo.Title = "分店仓库:";
+            this.ucBranchNo.TitleIsVisble = true;
+            this.ucBranchNo.Value = "";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 120;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd HH:mm";
+            this.ucdtEnd.DateValue = new System.DateTime(2012, 12, 16, 23, 59, 59, 0);
+            this.ucdtEnd.EndDate = false;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(15, 56);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(196, 22);
+            this.ucdtEnd.TabIndex = 108;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // FrmPurItemSummary
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmPurItemSummary";
+            this.Text = "采购商品汇总";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+
+        #endregion
+
+        private UControls.UCDateTime ucdtStart;
+        private UControls.UCSearchCode ucscClsNo;
+        private UControls.UCSearchCode ucscitemNo;
+        private UControls.UCSearchCode ucscPPNo;
+        private UControls.UCSearchCode ucscSupcustNo;
+        private UControls.UCSearchCode ucBranchNo;
+        private UControls.UCDateTime ucdtEnd;
+    }
+}

@@ -1,0 +1,203 @@
+namespace EVMETOR.Renbenor.Client.Modules.Rpt
+{
+    partial class FrmStmPDPpSummary
+    {
+        /// <summary> 
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        /// <summary> 
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucscitemNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucscCheckNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucPpNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.ucPpNo);
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.Add(this.ucBranchNo);
+            this.pnlCondition.Controls.Add(this.ucscCheckNo);
+            this.pnlCondition.Controls.Add(this.ucscitemNo);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Size = new System.Drawing.Size(1019, 109);
+            this.pnlCondition.Controls.SetChildIndex(this.btnExtQuery, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscitemNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscCheckNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucBranchNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucPpNo, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Size = new System.Drawing.Size(1019, 423);
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            // 
+            // lblListTitle
+            // 
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Location = new System.Drawing.Point(590, 67);
+            this.btnSearch.Size = new System.Drawing.Size(62, 23);
+            // 
+            // btnExtQuery
+            // 
+            this.btnExtQuery.Location = new System.Drawing.Point(744, 52);
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 100;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2012, 12, 4, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(16, 36);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(169, 21);
+            this.ucdtStart.TabIndex = 86;
+            this.ucdtStart.Title = "开始日期:";
+            // 
+            // ucscitemNo
+            // 
+            this.ucscitemNo.BackValue = null;
+            this.ucscitemNo.CodeName = null;
+            this.ucscitemNo.CtlWidth = 85;
+            this.ucscitemNo.isButtonEnable = true;
+            this.ucscitemNo.isEnable = true;
+            this.ucscitemNo.Location = new System.Drawing.Point(195, 38);
+            this.ucscitemNo.MuteChoose = false;
+            this.ucscitemNo.Name = "ucscitemNo";
+            this.ucscitemNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.DefaultFlag;
+            this.ucscitemNo.ShowName = false;
+            this.ucscitemNo.Size = new System.Drawing.Size(182, 23);
+            this.ucscitemNo.TabIndex = 97;
+            this.ucscitemNo.Title = "货    号:";
+            this.ucscitemNo.TitleIsVisble = true;
+            this.ucscitemNo.Value = "";
+            // 
+            // ucscCheckNo
+            // 
+            this.ucscCheckNo.BackValue = null;
+            this.ucscCheckNo.CodeName = null;
+            this.ucscCheckNo.CtlWidth = 85;
+            this.ucscCheckNo.isButtonEnable = true;
+            this.ucscCheckNo.isEnable = true;
+            this.ucscCheckNo.Location = new System.Drawing.Point(392, 38);
+            this.ucscCheckNo.MuteChoose = false;
+            this.ucscCheckNo.Name = "ucscCheckNo";
+            this.ucscCheckNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.StockCheck;
+            this.ucscCheckNo.ShowName = false;
+            this.ucscCheckNo.Size = new System.Drawing.Size(183, 23);
+            this.ucscCheckNo.TabIndex = 99;
+            this.ucscCheckNo.Title = "盘点批号:";
+            this.ucscCheckNo.TitleIsVisble = true;
+            this.ucscCheckNo.Value = "";
+            // 
+            // ucBranchNo
+            // 
+            this.ucBranchNo.BackValue = null;
+            this.ucBranchNo.CodeName = null;
+            this.ucBranchNo.CtlWidth = 85;
+            this.ucBranchNo.isButtonEnable = true;
+            this.ucBranchNo.isEnable = true;
+            this.ucBranchNo.Location = new System.Drawing.Point(392, 67);
+            this.ucBranchNo.MuteChoose = false;
+            this.ucBranchNo.Name = "ucBranchNo";
+            this.ucBranchNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.BranchNo;
+            this.ucBranchNo.ShowName = false;
+            this.ucBranchNo.Size = new System.Drawing.Size(183, 23);
+            this.ucBranchNo.TabIndex = 103;
+            this.ucBranchNo.Title = "仓    库:";
+            this.ucBranchNo.TitleIsVisble = true;
+            this.ucBranchNo.Value = "";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 100;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2012, 12, 20, 23, 59, 52, 0);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(15, 63);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(172, 22);
+            this.ucdtEnd.TabIndex = 108;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // ucPpNo
+            // 
+            this.ucPpNo.BackValue = null;
+            this.ucPpNo.CodeName = null;
+            this.ucPpNo.CtlWidth = 85;
+            this.ucPpNo.isButtonEnable = true;
+            this.ucPpNo.isEnable = true;
+            this.ucPpNo.Location = new System.Drawing.Point(195, 67);
+            this.ucPpNo.MuteChoose = false;
+            this.ucPpNo.Name = "ucPpNo";
+            this.ucPpNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.BrandCode;
+            this.ucPpNo.ShowName = false;
+            this.ucPpNo.Size = new System.Drawing.Size(183, 23);
+            this.ucPpNo.TabIndex = 109;
+            this.ucPpNo.Title = "品    牌:";
+            this.ucPpNo.TitleIsVisble = true;
+            this.ucPpNo.Value = "";
+            // 
+            // FrmStmPDPpSummary
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmStmPDPpSummary";
+            this.Text = "商品汇总";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private Client.UControls.UCDateTime ucdtStart;
+        private Client.UControls.UCSearchCode ucscitemNo;
+        private Client.UControls.UCSearchCode ucscCheckNo;
+        private Client.UControls.UCSearchCode ucBranchNo;
+        private Client.UControls.UCDateTime ucdtEnd;
+        private Client.UControls.UCSearchCode ucPpNo;
+
+    }
+}

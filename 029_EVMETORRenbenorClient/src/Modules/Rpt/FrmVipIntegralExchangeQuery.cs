@@ -1,0 +1,319 @@
+using EVMETOR.Renbenor.BLL;
+using EVMETOR.Renbenor.Common;
+using EVMETOR.Renbenor.Common.Global;
+using EVMETOR.Renbenor.ExControls;
+using EVMETOR.Renbenor.Model;
+using EVMETOR.Renbenor.Util;
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace EVMETOR.Renbenor.Client.Modules.Rpt
+{
+    /// <summary>
+    /// Report form for loyalty members' point-for-gift exchanges, filtered by date range, card ID
+    /// and branch.
+    /// </summary>
+    public class FrmVipIntegralExchangeQuery : EVMETOR.Renbenor.Client.FormBase.FrmRptQuery
+    {
+        private System.ComponentModel.IContainer components;
+     
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCTextView ucCardId;
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucBranchNo;
+        private EVMETOR.Renbenor.ExControls.ButtonEx btnShow;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
+        private EVMETOR.Renbenor.ExControls.ButtonEx buttonEx1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx1;
+        private EVMETOR.Renbenor.ExControls.ButtonEx buttonEx2;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx2;
+        public FrmVipIntegralExchangeQuery()
+        {
+            
+            InitializeComponent();
+            // Set after InitializeComponent so this title replaces whatever the designer assigned.
+            this.Text = "积分兑换查询";
+        }
+        /// <summary>
+        /// 表格列初始化
+        /// </summary>
+        protected override void InitGridViewColumns()
+        {
+            //生成动态表头
+            dgvSearch.ListColumn.Clear();
+            this.dgvSearch.Add("branch_no", "分店编码", 100);
+            this.dgvSearch.Add("branch_name", "分店名称", 100);
+            this.dgvSearch.Add("card_id", "会员ID", 100);
+            this.dgvSearch.Add("vip_no", "卡号", 100);
+            this.dgvSearch.Add("vip_name", "会员姓名", 100);
+
+
+            this.dgvSearch.Add("vip_tel", "电话号码", 100);
+            this.dgvSearch.Add("mobile", "手机号码", 100);
+            this.dgvSearch.Add("item_no", "礼品编码", 100);
+            this.dgvSearch.Add("item_name", "礼品名称", 100);
+            this.dgvSearch.Add("item_clsno", "类别", 100);
+            this.dgvSearch.Add("item_num", "数量", 100, AlignmentMethod.Right, true, GlobalFormatType.QtyDigits, PriceGrantType.Null);
+            this.dgvSearch.Add("vip_num", "积分", 100, AlignmentMethod.Right, true, GlobalFormatType.AmtDigits, PriceGrantType.Null);
+            // Purchase price and total amount are tagged PriceGrantType.Pur, unlike the other
+            // columns, which use PriceGrantType.Null.
+            this.dgvSearch.Add("price", "进价", 100, AlignmentMethod.Right, true, GlobalFormatType.AmtDigits, PriceGrantType.Pur);
+            this.dgvSearch.Add("TotalAmt", "总金额", 100, AlignmentMethod.Right, true, GlobalFormatType.AmtDigits, PriceGrantType.Pur);
+            this.dgvSearch.Add("oper_id", "兑换人", 100);
+            this.dgvSearch.Add("oper_date", "兑换日期", 100);
+            this.dgvSearch.Add("memo", "备注", 100);
+
+            // Runs after every column is added, so the complete list is passed in together with
+            // this form's Name.
+            base.SetDataGridViewColumns(this.dgvSearch, this.Name, 1);
+        }
+
+
+
+        /// <summary>
+        /// 清空
+        /// </summary>
+        protected override void InitControls()
+        {
+            // The default start date goes back the number of days in system parameter
+            // Report_Query_day, or 30 when it is unset. For example, 30 days on 15 March gives a
+            // range from 14 February to 15 March.
+            int queryDay = SIString.TryInt(GCommonBll.GetSysParm("000", "Report_Query_day", "30"));
+            ucdtStart.DateValue = DateTime.Today.AddDays(-queryDay);
+            ucdtEnd.DateValue = DateTime.Today;
+
+            // The branch defaults to the logged-in branch. The designer leaves the picker
+            // disabled, so only VipSale_qry_oth_branch = "1" lets the user choose another branch.
+            ucBranchNo.Value = GVar.BranchNo;
+
+            string para = "0";
+            para = GCommonBll.GetSysParm("000", "VipSale_qry_oth_branch", "0");
+            if (para == "1")
+            {
+                ucBranchNo.isButtonEnable = true;
+                ucBranchNo.isEnable = true;
+            }
+        }
+
+        protected override SheetQueryParamsEntity GetSqlWhereCondtions()
+        {
+            return new SheetQueryParamsEntity()
+            {
+                BeginDate = this.ucdtStart.DateValue.ToString("yyyy-MM-dd HH:mm:ss"),
+                EndDate = this.ucdtEnd.DateValue.ToString("yyyy-MM-dd HH:mm:ss"),
+                CardID = this.ucCardId.Value.Trim(),
+                OperID = GOper.OperId,
+                BranchNo = this.ucBranchNo.Value.Trim() 
+            };
+        }
+
+        #region 自动生成代码
+        /// <summary> 
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        ///<param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary> 
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucCardId = new EVMETOR.Renbenor.Client.UControls.UCTextView();
+            this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.btnShow = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.buttonEx1 = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.textBoxEx1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.buttonEx2 = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.textBoxEx2 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.ucBranchNo.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.ucBranchNo);
+            this.pnlCondition.Controls.Add(this.ucCardId);
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Size = new System.Drawing.Size(1019, 92);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucCardId, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucBranchNo, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Size = new System.Drawing.Size(1019, 440);
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            this.btnSearch.Location = new System.Drawing.Point(438, 56);
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 100;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2011, 12, 3, 23, 59, 59, 0);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(24, 56);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(190, 22);
+            this.ucdtEnd.TabIndex = 96;
+            this.ucdtEnd.Title = "结束日期:";
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 100;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2011, 10, 9, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(24, 30);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(180, 21);
+            this.ucdtStart.TabIndex = 95;
+            this.ucdtStart.Title = "开始日期:";
+            // 
+            // ucCardId
+            // 
+            this.ucCardId.ByteCount = 20000;
+            this.ucCardId.CtlWidth = 133;
+            this.ucCardId.isReadOnly = false;
+            this.ucCardId.Location = new System.Drawing.Point(229, 30);
+            this.ucCardId.Name = "ucCardId";
+            this.ucCardId.PasswordChar = '\0';
+            this.ucCardId.Size = new System.Drawing.Size(208, 22);
+            this.ucCardId.TabIndex = 97;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.IntegerNumber;
+            this.ucCardId.Title = "卡   ID:";
+            this.ucCardId.txtEnabled = true;
+            this.ucCardId.Value = "";
+            // 
+            // ucBranchNo
+            // 
+            this.ucBranchNo.BackValue = null;
+            this.ucBranchNo.Controls.Add(this.btnShow);
+            this.ucBranchNo.Controls.Add(this.txtValue);
+            this.ucBranchNo.Controls.Add(this.buttonEx1);
+            this.ucBranchNo.Controls.Add(this.textBoxEx1);
+            this.ucBranchNo.Controls.Add(this.buttonEx2);
+            this.ucBranchNo.Controls.Add(this.textBoxEx2);
+            this.ucBranchNo.CtlWidth = 100;
+            this.ucBranchNo.isButtonEnable = false;
+            this.ucBranchNo.isEnable = false;
+            this.ucBranchNo.Location = new System.Drawing.Point(229, 55);
+            this.ucBranchNo.MuteChoose = false;
+            this.ucBranchNo.Name = "ucBranchNo";
+            this.ucBranchNo.SearchFlag = ((EVMETOR.Renbenor.Model.SearchCodeFlag)((EVMETOR.Renbenor.Model.SearchCodeFlag.SearchBase | EVMETOR.Renbenor.Model.SearchCodeFlag.DC)));
+            this.ucBranchNo.Size = new System.Drawing.Size(200, 23);
+            this.ucBranchNo.TabIndex = 103;
+            this.ucBranchNo.Title = "分店仓库:";
+            this.ucBranchNo.TitleIsVisble = true;
+            this.ucBranchNo.Value = "";
+            // 
+            // btnShow
+            // 
+            this.btnShow.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnShow.Enabled = false;
+            this.btnShow.ForeColor = System.Drawing.Color.Transparent;
+            this.btnShow.Location = new System.Drawing.Point(169, 0);
+            this.btnShow.Name = "btnShow";
+            this.btnShow.Size = new System.Drawing.Size(30, 22);
+            this.btnShow.TabIndex = 9;
+            this.btnShow.Text = "…";
+            this.btnShow.UseVisualStyleBackColor = true;
+            // 
+            // txtValue
+            // 
+            this.txtValue.Enabled = false;
+            this.txtValue.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.txtValue.Location = new System.Drawing.Point(65, 0);
+            this.txtValue.Name = "txtValue";
+            this.txtValue.Size = new System.Drawing.Size(100, 21);
+            this.txtValue.TabIndex = 4;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.IntegerNumber;
+            // 
+            // buttonEx1
+            // 
+            this.buttonEx1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonEx1.Enabled = false;
+            this.buttonEx1.ForeColor = System.Drawing.Color.Transparent;
+            this.buttonEx1.Location = new System.Drawing.Point(169, 0);
+            this.buttonEx1.Name = "buttonEx1";
+            this.buttonEx1.Size = new System.Drawing.Size(30, 22);
+            this.buttonEx1.TabIndex = 9;
+            this.buttonEx1.Text = "…";
+            this.buttonEx1.UseVisualStyleBackColor = true;
+            // 
+            // textBoxEx1
+            // 
+            this.textBoxEx1.Enabled = false;
+            this.textBoxEx1.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.textBoxEx1.Location = new System.Drawing.Point(65, 0);
+            this.textBoxEx1.Name = "textBoxEx1";
+            this.textBoxEx1.Size = new System.Drawing.Size(100, 21);
+            this.textBoxEx1.TabIndex = 4;
+            this.textBoxEx1.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.IntegerNumber;
+            // 
+            // buttonEx2
+            // 
+            this.buttonEx2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonEx2.Enabled = false;
+            this.buttonEx2.ForeColor = System.Drawing.Color.Transparent;
+            this.buttonEx2.Location = new System.Drawing.Point(169, 0);
+            this.buttonEx2.Name = "buttonEx2";
+            this.buttonEx2.Size = new System.Drawing.Size(30, 22);
+            this.buttonEx2.TabIndex = 9;
+            this.buttonEx2.Text = "…";
+            this.buttonEx2.UseVisualStyleBackColor = true;
+            // 
+            // textBoxEx2
+            // 
+            this.textBoxEx2.Enabled = false;
+            this.textBoxEx2.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.textBoxEx2.Location = new System.Drawing.Point(65, 0);
+            this.textBoxEx2.Name = "textBoxEx2";
+            this.textBoxEx2.Size = new System.Drawing.Size(100, 21);
+            this.textBoxEx2.TabIndex = 4;
+            this.textBoxEx2.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.IntegerNumber;
+            // 
+            // FrmVipIntegralExchangeQuery
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmVipIntegralExchangeQuery";
+            this.Text = "积分兑换查询";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ucBranchNo.ResumeLayout(false);
+            this.ucBranchNo.PerformLayout();
+            this.ResumeLayout(false);
+
+        }
+        #endregion
+
+    }
+}

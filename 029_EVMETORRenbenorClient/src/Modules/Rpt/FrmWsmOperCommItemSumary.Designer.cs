@@ -1,0 +1,201 @@
+namespace EVMETOR.Renbenor.Client.Modules.Rpt
+{
+    partial class FrmWsmOperCommItemSumary
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
+            this.lbtrans = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.ucscOperId = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
+            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.txtRate = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.labelEx2);
+            this.pnlCondition.Controls.Add(this.txtRate);
+            this.pnlCondition.Controls.Add(this.labelEx1);
+            this.pnlCondition.Controls.Add(this.ucscOperId);
+            this.pnlCondition.Controls.Add(this.cbbTransNo);
+            this.pnlCondition.Controls.Add(this.lbtrans);
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Size = new System.Drawing.Size(1019, 80);
+            this.pnlCondition.Controls.SetChildIndex(this.btnExtQuery, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lbtrans, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.cbbTransNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscOperId, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.labelEx1, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.txtRate, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.labelEx2, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Size = new System.Drawing.Size(1019, 452);
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            // 
+            // lblListTitle
+            // 
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Location = new System.Drawing.Point(838, 35);
+            // 
+            // btnExtQuery
+            // 
+            this.btnExtQuery.Location = new System.Drawing.Point(924, 35);
+            this.btnExtQuery.Size = new System.Drawing.Size(84, 23);
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 100;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2011, 10, 9, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(4, 34);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(180, 21);
+            this.ucdtStart.TabIndex = 91;
+            this.ucdtStart.Title = "开始日期:";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 100;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2011, 12, 2, 23, 59, 59, 0);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(181, 33);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(200, 22);
+            this.ucdtEnd.TabIndex = 95;
+            this.ucdtEnd.Title = "结束日期:";
+            // 
+            // cbbTransNo
+            // 
+            this.cbbTransNo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbbTransNo.FormattingEnabled = true;
+            this.cbbTransNo.Items.AddRange(new object[] {
+            "全部",
+            "销售",
+            "退货"});
+            this.cbbTransNo.Location = new System.Drawing.Point(598, 36);
+            this.cbbTransNo.Name = "cbbTransNo";
+            this.cbbTransNo.Size = new System.Drawing.Size(84, 20);
+            this.cbbTransNo.TabIndex = 97;
+            // 
+            // lbtrans
+            // 
+            this.lbtrans.AutoSize = true;
+            this.lbtrans.BackColor = System.Drawing.Color.Transparent;
+            this.lbtrans.Location = new System.Drawing.Point(536, 40);
+            this.lbtrans.Name = "lbtrans";
+            this.lbtrans.Size = new System.Drawing.Size(59, 12);
+            this.lbtrans.TabIndex = 96;
+            this.lbtrans.Text = "单据类型:";
+            this.lbtrans.UserProperty = "";
+            // 
+            // ucscOperId
+            // 
+            this.ucscOperId.BackValue = null;
+            this.ucscOperId.CodeName = null;
+            this.ucscOperId.CtlWidth = 80;
+            this.ucscOperId.isButtonEnable = true;
+            this.ucscOperId.isEnable = true;
+            this.ucscOperId.Location = new System.Drawing.Point(349, 34);
+            this.ucscOperId.MuteChoose = false;
+            this.ucscOperId.Name = "ucscOperId";
+            this.ucscOperId.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Operator;
+            this.ucscOperId.ShowName = false;
+            this.ucscOperId.Size = new System.Drawing.Size(180, 23);
+            this.ucscOperId.TabIndex = 98;
+            this.ucscOperId.Title = "业务员:";
+            this.ucscOperId.TitleIsVisble = true;
+            this.ucscOperId.Value = "";
+            // 
+            // labelEx2
+            // 
+            this.labelEx2.AutoSize = true;
+            this.labelEx2.BackColor = System.Drawing.Color.Transparent;
+            this.labelEx2.Location = new System.Drawing.Point(690, 63);
+            this.labelEx2.Name = "labelEx2";
+            this.labelEx2.Size = new System.Drawing.Size(131, 12);
+            this.labelEx2.TabIndex = 118;
+            this.labelEx2.Text = "为0时取商品或类别比率";
+            this.labelEx2.UserProperty = "";
+            // 
+            // txtRate
+            // 
+            this.txtRate.Location = new System.Drawing.Point(751, 35);
+            this.txtRate.Name = "txtRate";
+            this.txtRate.Size = new System.Drawing.Size(70, 21);
+            this.txtRate.TabIndex = 117;
+            this.txtRate.Text = "0.00";
+            this.txtRate.TextType = 6;
+            // 
+            // labelEx1
+            // 
+            this.labelEx1.AutoSize = true;
+            this.labelEx1.BackColor = System.Drawing.Color.Transparent;
+            this.labelEx1.Location = new System.Drawing.Point(688, 40);
+            this.labelEx1.Name = "labelEx1";
+            this.labelEx1.Size = new System.Drawing.Size(59, 12);
+            this.labelEx1.TabIndex = 116;
+            this.labelEx1.Text = "提成比率:";
+            this.labelEx1.UserProperty = "";
+            // 
+            // FrmWsmOperCommItemSumary
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmWsmOperCommItemSumary";
+            this.Text = "FrmWsmOperCommItemSumary";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlCondition.PerformLayout();
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbTransNo;
+        private EVMETOR.Renbenor.ExControls.LabelEx lbtrans;
+        private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscOperId;
+        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtRate;
+        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+    }
+}

@@ -1,0 +1,202 @@
+using System.Collections.Generic;
+
+namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
+{
+    partial class FrmMftMB_SheetDetails
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.cbxClass = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
+            this.cbxBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
+            this.cbxItemNo = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
+            this.dateEdit2 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
+            this.dateEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
+            this.comboxEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.ComboxEdit();
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.comboxEdit1);
+            this.pnlCondition.Controls.Add(this.cbxClass);
+            this.pnlCondition.Controls.Add(this.cbxBranch);
+            this.pnlCondition.Controls.Add(this.cbxItemNo);
+            this.pnlCondition.Controls.Add(this.dateEdit2);
+            this.pnlCondition.Controls.Add(this.dateEdit1);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.btnExtQuery, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.dateEdit1, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.dateEdit2, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.cbxItemNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.cbxBranch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.cbxClass, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.comboxEdit1, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Location = new System.Drawing.Point(734, 52);
+            // 
+            // btnExtQuery
+            // 
+            this.btnExtQuery.Location = new System.Drawing.Point(816, 52);
+            // 
+            // cbxClass
+            // 
+            this.cbxClass.BackColor = System.Drawing.Color.Transparent;
+            this.cbxClass.BindingName = "ClassNo";
+            this.cbxClass.CanOpenPopupPanel = true;
+            this.cbxClass.CanResizePopupPanel = true;
+            this.cbxClass.Caption = "Caption：";
+            this.cbxClass.ChangeRegion = false;
+            this.cbxClass.DataFilterClass = "EVMETOR.Renbenor.Client.Filter.ItemClassFilter";
+            this.cbxClass.DataSource = null;
+            this.cbxClass.DisplayMember = "item_clsname";
+            this.cbxClass.IsCenterPopupPanel = false;
+            this.cbxClass.Location = new System.Drawing.Point(286, 71);
+            this.cbxClass.Mapping = new Dictionary<string, string>();
+            this.cbxClass.Name = "cbxClass";
+            this.cbxClass.Opacity = 1D;
+            this.cbxClass.OpenFocused = false;
+            this.cbxClass.ReadOnly = false;
+            this.cbxClass.Size = new System.Drawing.Size(200, 21);
+            this.cbxClass.TabIndex = 108;
+            this.cbxClass.Target = null;
+            this.cbxClass.TextColor = System.Drawing.SystemColors.Window;
+            this.cbxClass.Value = null;
+            this.cbxClass.ValueMember = "item_clsno";
+            // 
+            // cbxBranch
+            // 
+            this.cbxBranch.BackColor = System.Drawing.Color.Transparent;
+            this.cbxBranch.BindingName = "BranchNo";
+            this.cbxBranch.CanOpenPopupPanel = true;
+            this.cbxBranch.CanResizePopupPanel = true;
+            this.cbxBranch.Caption = "Caption：";
+            this.cbxBranch.ChangeRegion = false;
+            this.cbxBranch.DataFilterClass = "EVMETOR.Renbenor.Client.Filter.BranchFilter";
+            this.cbxBranch.DataSource = null;
+            this.cbxBranch.DisplayMember = "branch_no";
+            this.cbxBranch.IsCenterPopupPanel = false;
+            this.cbxBranch.Location = new System.Drawing.Point(513, 36);
+            this.cbxBranch.Mapping = new Dictionary<string, string>();
+            this.cbxBranch.Name = "cbxBranch";
+            this.cbxBranch.Opacity = 1D;
+            this.cbxBranch.OpenFocused = false;
+            this.cbxBranch.ReadOnly = false;
+            this.cbxBranch.Size = new System.Drawing.Size(200, 21);
+            this.cbxBranch.TabIndex = 109;
+            this.cbxBranch.Target = null;
+            this.cbxBranch.TextColor = System.Drawing.SystemColors.Window;
+            this.cbxBranch.Value = null;
+            this.cbxBranch.ValueMember = "branch_no";
+            // 
+            // cbxItemNo
+            // 
+            this.cbxItemNo.BackColor = System.Drawing.Color.Transparent;
+            this.cbxItemNo.BindingName = "ItemNo";
+            this.cbxItemNo.CanOpenPopupPanel = true;
+            this.cbxItemNo.CanResizePopupPanel = true;
+            this.cbxItemNo.Caption = "Caption：";
+            this.cbxItemNo.ChangeRegion = false;
+            this.cbxItemNo.DataFilterClass = "EVMETOR.Renbenor.Client.Filter.ItemFilter";
+            this.cbxItemNo.DataSource = null;
+            this.cbxItemNo.DisplayMember = "item_no";
+            this.cbxItemNo.IsCenterPopupPanel = false;
+            this.cbxItemNo.Location = new System.Drawing.Point(286, 36);
+            this.cbxItemNo.Mapping = new Dictionary<string, string>();
+            this.cbxItemNo.Name = "cbxItemNo";
+            this.cbxItemNo.Opacity = 1D;
+            this.cbxItemNo.OpenFocused = false;
+            this.cbxItemNo.ReadOnly = false;
+            this.cbxItemNo.Size = new System.Drawing.Size(200, 21);
+            this.cbxItemNo.TabIndex = 107;
+            this.cbxItemNo.Target = null;
+            this.cbxItemNo.TextColor = System.Drawing.SystemColors.Window;
+            this.cbxItemNo.Value = null;
+            this.cbxItemNo.ValueMember = "item_no";
+            // 
+            // dateEdit2
+            // 
+            this.dateEdit2.BackColor = System.Drawing.Color.Transparent;
+            this.dateEdit2.BindingName = "EndDate";
+            this.dateEdit2.Caption = "绑定到#EndDate#";
+            this.dateEdit2.DateTimeFormat = null;
+            this.dateEdit2.Location = new System.Drawing.Point(66, 67);
+            this.dateEdit2.Name = "dateEdit2";
+            this.dateEdit2.Size = new System.Drawing.Size(200, 25);
+            this.dateEdit2.TabIndex = 105;
+            this.dateEdit2.Value = new System.DateTime(2015, 1, 6, 15, 34, 52, 0);
+            // 
+            // dateEdit1
+            // 
+            this.dateEdit1.BackColor = System.Drawing.Color.Transparent;
+            this.dateEdit1.BindingName = "BeginDate";
+            this.dateEdit1.Caption = "绑定到#BeginDate#";
+            this.dateEdit1.DateTimeFormat = null;
+            this.dateEdit1.Location = new System.Drawing.Point(66, 36);
+            this.dateEdit1.Name = "dateEdit1";
+            this.dateEdit1.Size = new System.Drawing.Size(200, 25);
+            this.dateEdit1.TabIndex = 106;
+            this.dateEdit1.Value = new System.DateTime(2015, 1, 6, 15, 34, 52, 0);
+            // 
+            // comboxEdit1
+            // 
+            this.comboxEdit1.BackColor = System.Drawing.Color.Transparent;
+            this.comboxEdit1.BindingName = "SheetStatus";
+            this.comboxEdit1.Caption = "绑定到#SheetStatus#";
+            this.comboxEdit1.Location = new System.Drawing.Point(513, 67);
+            this.comboxEdit1.Name = "comboxEdit1";
+            this.comboxEdit1.Size = new System.Drawing.Size(200, 25);
+            this.comboxEdit1.TabIndex = 118;
+            this.comboxEdit1.Value = null;
+            // 
+            // FrmMftMB_SheetDetails
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmMftMB_SheetDetails";
+            this.Text = "FrmMftMB_SheetDetails";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
+        private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxClass;
+        private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxBranch;
+        private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxItemNo;
+        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit2;
+        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit1;
+        private EVMETOR.Renbenor.ExControls.NextCtl.ComboxEdit comboxEdit1;
+    }
+}

@@ -1,0 +1,214 @@
+namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
+{
+    partial class FrmMftME_ClassSummary
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMftME_ClassSummary));
+            this.textEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
+            this.cbxClass = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
+            this.cbxBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
+            this.cbxItemNo = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
+            this.dateEdit2 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
+            this.dateEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.textEdit1);
+            this.pnlCondition.Controls.Add(this.cbxClass);
+            this.pnlCondition.Controls.Add(this.cbxBranch);
+            this.pnlCondition.Controls.Add(this.cbxItemNo);
+            this.pnlCondition.Controls.Add(this.dateEdit2);
+            this.pnlCondition.Controls.Add(this.dateEdit1);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.btnExtQuery, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.dateEdit1, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.dateEdit2, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.cbxItemNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.cbxBranch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.cbxClass, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.textEdit1, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            // 
+            // lblListTitle
+            // 
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Location = new System.Drawing.Point(751, 52);
+            // 
+            // btnExtQuery
+            // 
+            this.btnExtQuery.Location = new System.Drawing.Point(833, 52);
+            // 
+            // textEdit1
+            // 
+            this.textEdit1.BackColor = System.Drawing.Color.Transparent;
+            this.textEdit1.BindingName = "SheetNo";
+            this.textEdit1.Caption = "Caption：";
+            this.textEdit1.IsMultiline = false;
+            this.textEdit1.Location = new System.Drawing.Point(509, 65);
+            this.textEdit1.Name = "textEdit1";
+            this.textEdit1.ReadOnly = false;
+            this.textEdit1.Size = new System.Drawing.Size(200, 25);
+            this.textEdit1.TabIndex = 106;
+            this.textEdit1.TextFormat = null;
+            this.textEdit1.Value = "绑定到#SheetNo#";
+            this.textEdit1.Visible = false;
+            // 
+            // cbxClass
+            // 
+            this.cbxClass.BackColor = System.Drawing.Color.Transparent;
+            this.cbxClass.BindingName = "ClassNo";
+            this.cbxClass.CanOpenPopupPanel = true;
+            this.cbxClass.CanResizePopupPanel = true;
+            this.cbxClass.Caption = "Caption：";
+            this.cbxClass.ChangeRegion = false;
+            this.cbxClass.DataFilterClass = "EVMETOR.Renbenor.Client.Filter.ItemClassFilter";
+            this.cbxClass.DataSource = null;
+            this.cbxClass.DisplayMember = "item_clsname";
+            this.cbxClass.IsCenterPopupPanel = false;
+            this.cbxClass.Location = new System.Drawing.Point(282, 70);
+            this.cbxClass.Mapping = ((System.Collections.Generic.Dictionary<string, string>)(resources.GetObject("cbxClass.Mapping")));
+            this.cbxClass.Name = "cbxClass";
+            this.cbxClass.Opacity = 1D;
+            this.cbxClass.OpenFocused = false;
+            this.cbxClass.ReadOnly = false;
+            this.cbxClass.Size = new System.Drawing.Size(200, 21);
+            this.cbxClass.TabIndex = 104;
+            this.cbxClass.Target = null;
+            this.cbxClass.TextColor = System.Drawing.SystemColors.Window;
+            this.cbxClass.Value = null;
+            this.cbxClass.ValueMember = "item_clsno";
+            // 
+            // cbxBranch
+            // 
+            this.cbxBranch.BackColor = System.Drawing.Color.Transparent;
+            this.cbxBranch.BindingName = "BranchNo";
+            this.cbxBranch.CanOpenPopupPanel = true;
+            this.cbxBranch.CanResizePopupPanel = true;
+            this.cbxBranch.Caption = "Caption：";
+            this.cbxBranch.ChangeRegion = false;
+            this.cbxBranch.DataFilterClass = "EVMETOR.Renbenor.Client.Filter.BranchFilter";
+            this.cbxBranch.DataSource = null;
+            this.cbxBranch.DisplayMember = "branch_no";
+            this.cbxBranch.IsCenterPopupPanel = false;
+            this.cbxBranch.Location = new System.Drawing.Point(509, 35);
+            this.cbxBranch.Mapping = ((System.Collections.Generic.Dictionary<string, string>)(resources.GetObject("cbxBranch.Mapping")));
+            this.cbxBranch.Name = "cbxBranch";
+            this.cbxBranch.Opacity = 1D;
+            this.cbxBranch.OpenFocused = false;
+            this.cbxBranch.ReadOnly = false;
+            this.cbxBranch.Size = new System.Drawing.Size(200, 21);
+            this.cbxBranch.TabIndex = 105;
+            this.cbxBranch.Target = null;
+            this.cbxBranch.TextColor = System.Drawing.SystemColors.Window;
+            this.cbxBranch.Value = null;
+            this.cbxBranch.ValueMember = "branch_no";
+            // 
+            // cbxItemNo
+            // 
+            this.cbxItemNo.BackColor = System.Drawing.Color.Transparent;
+            this.cbxItemNo.BindingName = "ItemNo";
+            this.cbxItemNo.CanOpenPopupPanel = true;
+            this.cbxItemNo.CanResizePopupPanel = true;
+            this.cbxItemNo.Caption = "Caption：";
+            this.cbxItemNo.ChangeRegion = false;
+            this.cbxItemNo.DataFilterClass = "EVMETOR.Renbenor.Client.Filter.ItemFilter";
+            this.cbxItemNo.DataSource = null;
+            this.cbxItemNo.DisplayMember = "item_no";
+            this.cbxItemNo.IsCenterPopupPanel = false;
+            this.cbxItemNo.Location = new System.Drawing.Point(282, 35);
+            this.cbxItemNo.Mapping = ((System.Collections.Generic.Dictionary<string, string>)(resources.GetObject("cbxItemNo.Mapping")));
+            this.cbxItemNo.Name = "cbxItemNo";
+            this.cbxItemNo.Opacity = 1D;
+            this.cbxItemNo.OpenFocused = false;
+            this.cbxItemNo.ReadOnly = false;
+            this.cbxItemNo.Size = new System.Drawing.Size(200, 21);
+            this.cbxItemNo.TabIndex = 103;
+            this.cbxItemNo.Target = null;
+            this.cbxItemNo.TextColor = System.Drawing.SystemColors.Window;
+            this.cbxItemNo.Value = null;
+            this.cbxItemNo.ValueMember = "item_no";
+            // 
+            // dateEdit2
+            // 
+            this.dateEdit2.BackColor = System.Drawing.Color.Transparent;
+            this.dateEdit2.BindingName = "EndDate";
+            this.dateEdit2.Caption = "绑定到#EndDate#";
+            this.dateEdit2.DateTimeFormat = null;
+            this.dateEdit2.Location = new System.Drawing.Point(62, 66);
+            this.dateEdit2.Name = "dateEdit2";
+            this.dateEdit2.Size = new System.Drawing.Size(200, 25);
+            this.dateEdit2.TabIndex = 101;
+            this.dateEdit2.Value = new System.DateTime(2015, 1, 6, 15, 34, 52, 0);
+            // 
+            // dateEdit1
+            // 
+            this.dateEdit1.BackColor = System.Drawing.Color.Transparent;
+            this.dateEdit1.BindingName = "BeginDate";
+            this.dateEdit1.Caption = "绑定到#BeginDate#";
+            this.dateEdit1.DateTimeFormat = null;
+            this.dateEdit1.Location = new System.Drawing.Point(62, 35);
+            this.dateEdit1.Name = "dateEdit1";
+            this.dateEdit1.Size = new System.Drawing.Size(200, 25);
+            this.dateEdit1.TabIndex = 102;
+            this.dateEdit1.Value = new System.DateTime(2015, 1, 6, 15, 34, 52, 0);
+            // 
+            // FrmMftME_ClassSummary
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmMftME_ClassSummary";
+            this.Text = "FrmMftME_ClassSummary";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit textEdit1;
+        private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxClass;
+        private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxBranch;
+        private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxItemNo;
+        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit2;
+        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit1;
+    }
+}

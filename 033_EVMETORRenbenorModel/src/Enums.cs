@@ -1,0 +1,63 @@
+namespace EVMETOR.Renbenor.Model 
+{
+    /// <summary>
+    /// 条件表达式比较符枚举
+    /// </summary>
+    public enum ComparOperators
+    {
+        /// <summary>
+        /// 等于(=)
+        /// </summary>
+        Equal,
+        /// <summary>
+        /// 大于(>)
+        /// </summary>
+        Greater,
+        /// <summary>
+        /// 小于(<)
+        /// </summary>
+        Less,
+        /// <summary>
+        /// 大于等于(>=)
+        /// </summary>
+        GreaterAndEqual,
+        /// <summary>
+        /// 小于等于(<=)
+        /// </summary>
+        LessAndEqual,
+        /// <summary>
+        /// 包含(like)
+        /// </summary>
+        Like,
+        /// <summary>
+        /// 属于(in)
+        /// </summary>
+        In,
+        /// <summary>
+        /// 不属于(not in)
+        /// </summary>
+        NotIn,
+        /// <summary>
+        /// 是(is)空值
+        /// </summary>
+        Is,
+        /// <summary>
+        /// 不等于(<>)
+        /// </summary>
+        NotEqual
+    }
+    /// <summary>
+    /// 条件表达式的逻辑运算符
+    /// </summary>
+    public enum LogicalOperator
+    {
+        /// <summary>
+        /// 并且(and)
+        /// </summary>
+        And,
+        /// <summary>
+        /// 或者(or)
+        /// </summary>
+        Or
+    }
+}

@@ -1,0 +1,30 @@
+namespace EVMETOR.Renbenor.Model
+{
+    /// <summary>
+    /// 选择商品类型
+    /// </summary>
+    public enum ItemSelectType
+    {
+        /// <summary>
+        /// 选择的值
+        /// </summary>
+        NONE = 0,
+        /// <summary>
+        /// 显示类别
+        /// </summary>
+        ItemCls,
+        /// <summary>
+        /// 显示品牌
+        /// </summary>
+        ItemBrand,
+        /// <summary>
+        /// 显示供应商
+        /// </summary>
+        ItemSupcust,
+        /// <summary>
+        /// 显示所有
+        /// </summary>
+        ItemAll
+    }
+
+}

@@ -1,0 +1,45 @@
+using System;
+
+namespace EVMETOR.Renbenor.Model 
+{
+    /// <summary>
+    /// 商品类型
+    /// </summary>
+    [Serializable]
+public enum ItemType{
+        /// <summary>
+        /// 普通商品
+        /// </summary>
+        普通商品 = 0,
+    /// <summary>
+    /// 捆绑商品
+    /// </summary>
+	捆绑商品 = 1,
+    /// <summary>
+    /// 制单拆分
+    /// </summary>
+	制单拆分 = 2,
+    /// <summary>
+    /// 制单组合
+    /// </summary>
+	制单组合 = 3,
+    /// <summary>
+    /// 原料
+    /// </summary>
+	原料 = 4,
+    /// <summary>
+    /// 包装辅料
+    /// </summary>
+	包装辅料 = 5,
+    /// <summary>
+    /// 半成品
+    /// </summary>
+	半成品 = 6,
+    /// <summary>
+    /// 成品
+    /// </summary>
+	成品 = 7
+}
+
+    
+}

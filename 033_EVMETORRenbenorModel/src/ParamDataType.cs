@@ -1,0 +1,26 @@
+using System;
+
+namespace EVMETOR.Renbenor.Model 
+{
+      /// <summary>
+      /// DataType
+      /// </summary>
+     public enum ParamDataType
+    {
+        /// <summary>
+        /// 字符串
+        /// </summary>
+
+        String,
+        /// <summary>
+        /// 整型
+        /// </summary>
+        Integer,
+        /// <summary>
+        /// Decimal is fixed at 3, so 2 is unused. DateTime then becomes 4 and DBNull becomes 5.
+        /// </summary>
+        Decimal = 3,
+        DateTime,
+        DBNull
+    }
+}

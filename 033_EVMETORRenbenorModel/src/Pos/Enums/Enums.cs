@@ -1,0 +1,209 @@
+namespace EVMETOR.Renbenor.Model.Pos.Enums
+{
+    /// <summary>
+    /// 后台权限
+    /// </summary>
+    public enum PosGrant
+    {
+        /// <summary>   退货
+        /// </summary>
+        Return = 0,
+        /// <summary>   酬宾
+        /// </summary>
+        ItemSend = 1,
+        /// <summary>   单品折扣
+        /// </summary>
+        SingleDiscount = 2,
+        /// <summary>   整单折扣
+        /// </summary>
+        AllDiscount = 3,
+        /// <summary>   整单取消
+        /// </summary>
+        AllDelete = 5,
+        /// <summary>   结算
+        /// </summary>
+        Account = 6,
+        /// <summary>   挂单
+        /// </summary>
+        HungBill = 7,
+        /// <summary>   查询
+        /// </summary>
+        SingleDelete = 8,
+        /// <summary>   单品改价
+        /// </summary>
+        SinglePrice = 9,
+
+        /// <summary>   小票 
+        /// </summary>
+        BillQuery = 10,
+        /// <summary>   扫描器更改码
+        /// </summary>
+        OpenDraw = 11,
+        /// <summary>   查询
+        /// </summary>
+        ItemQuery = 15,
+        /// <summary>挂单结算</summary>  
+        HungAccount = 16,
+
+        /// <summary>重打印</summary>  
+        RePrint = 17,
+        /// <summary>减货</summary>  
+        ReduceQty = 18,
+        /// <summary>商品替换</summary>  
+        ItemChange = 19,
+        /// <summary>VIP充值</summary>
+        VipRecharge = 20
+
+    }
+    /// <summary>
+    /// 业务操作
+    /// </summary>
+    public enum PosOpState
+    {
+        /// <summary>
+        /// 商品
+        /// </summary>
+        PLU = 0,
+        /// <summary>
+        /// 支付
+        /// </summary>
+        PAY = 1,
+        /// <summary>
+        /// 功能键
+        /// </summary>
+        CHG = 2,
+
+        /// <summary>
+        /// CMD is fixed at 99, well apart from the 0 to 2 range of the other members.
+        /// </summary>
+        CMD = 99
+    }
+
+    /// <summary>
+    /// 支付方式
+    /// </summary>
+    public enum PayWayType
+    {
+        /// <summary>
+        /// These values are implicit: SAV is 0, VIP is 1 and NONE is 2. Reordering them changes any
+        /// stored value.
+        /// </summary>
+        SAV, VIP, NONE
+    }
+
+    /// <summary>
+    /// 交易状态（TRADE_SUCCESS为交易成功那交易状态）
+    /// </summary>
+    public enum TradeStatus
+    {
+        /// <summary>
+        /// 等待买家付款
+        /// </summary>
+        WAIT_BUYER_PAY = 0,
+
+        /// <summary>
+        /// 在指定时间段内未支付时关闭的交易
+        /// </summary>
+        TRADE_CLOSED = 1,
+
+        /// <summary>
+        /// 在交易完成全额付款后的交易
+        /// </summary>
+        TRADE_SUCCESS = 2,
+        /// <summary>
+        /// 调用可用接口交易失败了
+        /// </summary>
+        NO_TRADE = 3,
+        /// <summary>
+        /// 交易发生错误
+        /// </summary>
+        TRADE_EXCEPT = 4,
+        /// <summary>
+        /// 交易所在服务器处理中
+        /// </summary>
+        TRADE_BUSY = 5
+
+    }
+
+
+    /// <summary>
+    /// None (0) is the default, so an unset field reads as "no sale data".
+    /// </summary>
+    public enum ReBackDataType
+    {
+        /// <summary>
+        /// 没有销售数据
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// 存在未结算商品
+        /// </summary>
+        ReBackItem = 1,
+        /// <summary>
+        /// 整单退货
+        /// </summary>
+        ReBackAll = 2
+    }
+
+    /// <summary>
+    /// PayAmt is 0, so an unset value reads as a recharge.
+    /// </summary>
+    public enum SavPayState
+    {
+        /// <summary>购物卡充值</summary>
+        PayAmt = 0,
+        /// <summary>购物卡充退</summary>        
+        PayCancel = 1,
+        /// <summary>购物卡退货支付</summary>  
+        BackAmt = 2
+    }
+
+    /// <summary>
+    /// 异常类别
+    /// </summary>
+    public enum ExceptionType
+    {
+        /// <summary>
+        /// These values are implicit and run from 0 to 2, so their order is significant.
+        /// </summary>
+        Connect,
+
+        SQLError,
+
+        Error
+    }
+
+    /// <summary>
+    /// 窗体状态
+    /// </summary>
+    public enum PosFormState
+    {
+        /// <summary>
+        /// The values are explicit, from 0 to 2.
+        /// </summary>
+        Open = 0,//新增
+        Close = 1,//关闭窗体
+        Lock = 2,//锁屏
+    }
+
+    public enum PdjDownType
+    {
+        /// <summary>
+        /// Implicit values from 0 to 2; keep this order if they are ever stored.
+        /// </summary>
+        Item,
+        Supply,
+        ORg
+    }
+
+    /// <summary>
+    /// 销售方式
+    /// </summary>
+    public enum PosSaleWay
+    {
+        /// <summary>销售</summary>        
+        Sale = 65,  //大写“A”
+        /// <summary>销售退货</summary>    
+        Return = 66 //大写“B”
+    }
+}

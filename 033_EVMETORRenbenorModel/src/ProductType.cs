@@ -1,0 +1,15 @@
+namespace EVMETOR.Renbenor.Model
+{
+    /// <summary>
+    /// 产品类型
+    /// </summary>
+    public enum ProductType
+    {
+        /// <summary>
+        /// The values start at 1, so default(ProductType) is not a named member.
+        /// </summary>
+        Standard = 1,
+        XYT = 2,
+        KLD = 3
+    }
+}

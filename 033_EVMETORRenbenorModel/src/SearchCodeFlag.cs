@@ -1,0 +1,253 @@
+namespace EVMETOR.Renbenor.Model 
+{
+    /// <summary>
+    /// 查询代码类别标志
+    /// </summary>
+    public enum SearchCodeFlag
+    {
+        /// <summary>
+        /// 0商品编码
+        /// </summary>
+        ItemNo,
+        /// <summary>
+        /// 1门店编码
+        /// </summary>
+        BranchNo,
+        /// <summary>
+        /// 2客户编码
+        /// </summary>
+        Custom,
+        /// <summary>
+        /// 3供应商编码
+        /// </summary>
+        Supply,
+        /// <summary>
+        /// 4系统操作员编码
+        /// </summary>
+        Opertor,
+        /// <summary>
+        /// 5商品类别号
+        /// </summary>
+        ClsNo,
+        /// <summary>
+        /// 6品牌编号
+        /// </summary>
+        BrandNo,
+        /// <summary>
+        /// 7供应方区域
+        /// </summary>
+        SupplyArea,
+        /// <summary>
+        /// 8销售方区域
+        /// </summary>
+        CustomerArea,
+        /// <summary>
+        /// 9业务员
+        /// </summary>
+        SaleMan,
+        /// <summary>
+        /// 10客户往来账户
+        /// </summary>
+        CustomValiad,
+        /// <summary>
+        /// 11供应商往来账户
+        /// </summary>
+        SupplyAccount,
+        /// <summary>
+        /// 12供应方往来管理
+        /// </summary>
+        CustomAccount,
+        /// <summary>
+        /// 13供应商往来账户
+        /// </summary>
+        SupplyValiad,
+        /// <summary>
+        /// 库存查询
+        /// </summary>
+        StockNo,
+        /// <summary>
+        /// VIP设置查询
+        /// </summary>
+        VipType,
+        /// <summary>
+        /// 盘点单号
+        /// </summary>
+        CheckNo,
+        /// <summary>
+        /// 盘点单号(appachive)
+        /// </summary>
+        CheckNoApp=60,
+        /// <summary>
+        /// VIP
+        /// </summary>
+        VipList=17,
+        /// <summary>
+        /// 进价方式
+        /// </summary>
+        POListForPI,
+        /// <summary>
+        /// 销价方式
+        /// </summary>
+        SSListForSO,
+        /// <summary>
+        /// 销价方式
+        /// </summary>
+        SOListForSS,
+        /// <summary>
+        /// POS有卡支付方式
+        /// </summary>
+        PosPayWay,
+        /// <summary>
+        /// POS无卡支付方式
+        /// </summary>
+        PosNoSavPayWay,
+        /// <summary>
+        /// 单据业务支付方式
+        /// </summary>
+        PayWay,
+        /// <summary>
+        /// Pos，Pad商品产地查询
+        /// </summary>
+        PlaceNo,
+        /// <summary>
+        /// Pos条码查询
+        /// </summary>
+        ItemSubno,
+        /// <summary>
+        /// 营业员回单
+        /// </summary>
+        TransNo,
+        /// <summary>
+        /// 到店不单的接收门店
+        /// </summary>
+        APToBranchNo,
+        /// <summary>
+        /// 到店调的接收门店
+        /// </summary>
+        DYToBranchNo,
+        /// <summary>
+        /// 送补单号
+        /// </summary>
+        DISelectDOSheetNO,
+        /// <summary>
+        /// 送补单号
+        /// </summary>
+        DOSelectAPSheetNO,
+        /// <summary>
+        /// 送补单号
+        /// </summary>
+        DOSelectPISheetNO,
+        /// <summary>
+        /// 送补单号
+        /// </summary>
+        DOSelectDYSheetNO,
+        /// <summary>
+        /// 送补的门店
+        /// </summary>
+        DOToBranchNO,
+        /// <summary>
+        /// 所有的门店
+        /// </summary>
+        ALLBranchNO,
+        /// <summary>
+        /// 所有的库位
+        /// </summary>
+        ALLStockNO,
+        /// <summary>
+        /// 所有的门店和库位
+        /// </summary>
+        ALlBranchStockNO,
+        /// <summary>
+        /// 上级配送中心
+        /// </summary>
+        SubBranchNO,
+        /// <summary>
+        /// 收入分类
+        /// </summary>
+        BaseCodeIN,
+        /// <summary>
+        /// 支出分类
+        /// </summary>
+        BaseCodeOO,
+        /// <summary>
+        /// 支付方式
+        /// </summary>
+        SaleWay,
+        /// <summary>
+        /// 门店的POS
+        /// </summary>
+        BranchCustom,
+        /// <summary>
+        /// 门店系统参数
+        /// </summary>
+        BranchSysParam,
+        /// <summary>
+        /// POS系统参数
+        /// </summary>
+        PosSysParam,
+        /// <summary>
+        /// CardID查询
+        /// </summary>
+        CardID,
+        /// <summary>
+        /// CardNo
+        /// </summary>
+        CardNo,
+        /// <summary>
+        /// VipName
+        /// </summary>
+        VipName,
+        /// <summary>
+        /// BeginDate
+        /// </summary>
+        BeginDate,
+        /// <summary>
+        /// EndDate
+        /// </summary>
+        EndDate,
+        /// <summary>
+        /// VipSpe10 takes the next implicit value, 49. VipSpe1 then jumps to 51, leaving 50 unused.
+        /// VipSpe9 ends at 59, directly under CheckNoApp at 60, so adding a VipSpe member here
+        /// would collide with it.
+        /// </summary>
+        VipSpe10,
+        VipSpe1=51,
+        VipSpe2,
+        VipSpe3,
+        VipSpe4,
+        VipSpe5,
+        VipSpe6,
+        VipSpe7,
+        VipSpe8,
+        VipSpe9,
+        /// <summary>
+        /// OpertorAll is fixed at 70. The members after it count on from 71, so ROSelectDISheetNO
+        /// is 71 and GigtListForQB is 76.
+        /// </summary>
+        OpertorAll=70,
+        /// <summary>
+        /// 门店销退的调出单号
+        /// </summary>
+        ROSelectDISheetNO,
+        /// <summary>
+        /// 门店送货的门店调整单号
+        /// </summary>
+        DOSelectMDSheetNO,
+        /// <summary>
+        /// 风险装拆
+        /// </summary>
+        CHSelectCH,
+        /// <summary>
+        /// 风险移配
+        /// </summary>
+        CRSelectYPSheetNO,
+        /// <summary>
+        /// POS报表查询动态调价单
+        /// </summary>
+        RptSelectDYDheetN0,
+        /// <summary>
+        /// 提取所有买赠单号
+        /// </summary>
+        GigtListForQB
+    }
+}

@@ -1,0 +1,9 @@
+namespace EVMETOR.Client.Common.KitchenPrintClass
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    public class PrinterSheetTaskManager
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Evmetor.Client.WinApps.POS.Common.BarcodeLib
+{
+    /// <summary>
+    /// Image Alignment
+    /// </summary>
+    public enum AlignmentPositions
+    {
+        CENTER,
+        LEFT,
+        RIGHT
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace Evmetor.Client.WinApps.POS.PrintDriver.Enum
+{
+    /// <summary>
+    /// 打印驱动通讯方式(stpye)
+    /// </summary>
+    public enum PrinterTypeEnum
+    {
+        /// <summary>
+        /// The numeric values are the stpye codes and may be stored or passed around as integers.
+        /// Changing a value breaks any mapping that already exists.
+        /// </summary>
+        TCP = 1,
+        BLUETOOTH = 2,
+        COM = 3,
+        LPT = 4,
+        WIN = 5,//03版win打印机驱动
+        YTJ = 6,//深圳一体机驱动
+    }
+}

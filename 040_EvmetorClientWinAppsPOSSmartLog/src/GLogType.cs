@@ -1,0 +1,3 @@
+namespace Evmetor.Client.WinApps.POS.SmartLog
+{
+}

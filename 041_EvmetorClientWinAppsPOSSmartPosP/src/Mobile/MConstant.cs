@@ -1,0 +1,61 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
+{
+    /// <summary>
+    /// 付款状态
+    /// </summary>
+    public enum PayStatus : byte
+    {
+        /// <summary>
+        /// The value is stored as a byte; changing the numbers changes how stored values are read.
+        /// </summary>
+        NoPay = 0,
+
+        Pay = 1,
+
+    }
+
+    /// <summary>
+    /// 订单状态
+    /// </summary>
+    public enum MOrderStatus : byte
+    {
+        /// <summary>
+        /// Byte codes for mobile order states; stored data depends on these numbers staying fixed.
+        /// </summary>
+        Unanswered = 0,
+
+        CheckOut = 1,
+
+        Refusal = 2,
+
+        Receipt = 3,
+
+        Refund = 4,
+
+        UserCanceled = 5,
+
+        AutoCanceled = 6
+    }
+
+    /// <summary>
+    /// 付款类型
+    /// </summary>
+    public enum PayType : byte
+    {
+        Empty = 0,
+
+        Offline = 1,
+
+        /// <summary>
+        /// The numbers are not consecutive (2, 3, 5 and 6 are unused), so the codes must not be
+        /// renumbered.
+        /// </summary>
+        AliPay = 4,
+
+        Weixin = 7,
+
+        ZalreNo_Wx = 8,
+
+        ZalreNo_Ali = 9
+    }
+}

@@ -1,0 +1,16 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
+{
+    /// <summary>
+    /// All is the first member and so has the value 0; it works as a filter meaning every sub-state
+    /// rather than as a real state.
+    /// </summary>
+    public enum DeskSubState
+    {
+        All,
+        Booked,
+        Canceled,
+        Opened,
+        Expired,
+        Tran
+    }
+}

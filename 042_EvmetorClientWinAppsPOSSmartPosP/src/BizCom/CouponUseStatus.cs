@@ -1,0 +1,14 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// Stored as a byte; MarkUsed is kept apart from Used so a coupon flagged by hand can be told
+    /// from one redeemed in a sale.
+    /// </summary>
+    public enum CouponUseStatus : byte
+    {
+        UnUse = 0,
+        Used = 1,
+        Expied = 2,
+        MarkUsed = 3
+    }
+}

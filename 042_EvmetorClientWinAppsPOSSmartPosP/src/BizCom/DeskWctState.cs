@@ -1,0 +1,12 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// None is -99, outside the range of real states, which start at 1.
+    /// </summary>
+    public enum DeskWctState
+    {
+        None = -99,
+        UnReceive = 1,
+        Receive = 2
+    }
+}

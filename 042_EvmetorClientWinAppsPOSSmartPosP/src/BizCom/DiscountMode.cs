@@ -1,0 +1,11 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// Precent is 0, so an unset mode is read as a percentage.
+    /// </summary>
+    public enum DiscountMode
+    {
+        Precent,
+        Amount
+    }
+}

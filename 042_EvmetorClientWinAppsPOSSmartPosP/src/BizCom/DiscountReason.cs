@@ -1,0 +1,17 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// Zero is None, so a line with no discount reason needs no value set.
+    /// </summary>
+    public enum DiscountReason
+    {
+        None = 0,
+        Member = 1,
+        Promotion = 2,
+        Manual = 3,
+        Reward = 4,
+        Coupon = 5,
+        WctOnlinePrice = 6,
+        DiscountSchemeReason = 7
+    }
+}

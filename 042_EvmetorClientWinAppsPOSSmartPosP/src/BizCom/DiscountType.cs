@@ -1,0 +1,41 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    using System.ComponentModel;
+    using Evmetor.Client.WinApps.POS.Common;
+
+    /// <summary>
+    /// Values mix decimal and hex: PromotionsSpecPrice is 20 (0x14) and Coupon is 30 (0x1e), so
+    /// promotion codes run 20 to 27, 29 and 31 to 34, with 28 unused, and PosSaleReturn is 41. Keep
+    /// new values clear of these.
+    /// </summary>
+    public enum DiscountType
+    {
+        None = 0,
+        MemberPrice = 1,
+        ChangePriceOne = 2,
+        DiscountOne = 3,
+        DiscountBill = 4,
+        PosPresent = 5,
+        Free = 6,
+        OffMemberPrice = 7,
+        PromotionsSpecPrice = 20,
+        PromotionsSpecDiscount = 0x15,
+        PromotionsQntySpecPrice = 0x16,
+        PromotionsQntySpecDiscount = 0x17,
+        PromotionsEvenPrice = 0x18,
+        PromotionsAutoPresent = 0x19,
+        PromotionsToofer = 0x1a,
+        PromotionsEvenHalfPrice = 0x1b,
+        FullReduction = 0x1d,
+        Coupon = 30,
+        [Description("满量")]
+        FullCapacity = 0x1f,
+        [Description("满赠")]
+        FullReductionGift = 0x20,
+        [Description("折扣方案")]
+        DiscountScheme = 0x21,
+        [Description("买一送一(可选)")]
+        TooferChoice = 0x22,
+        PosSaleReturn = 0x29
+    }
+}

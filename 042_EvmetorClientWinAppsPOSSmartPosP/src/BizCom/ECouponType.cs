@@ -1,0 +1,11 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// Stored as a byte; FoodCoupon is 0 and is what an unset type reads as.
+    /// </summary>
+    public enum ECouponType : byte
+    {
+        FoodCoupon = 0,
+        CashCoupon = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// Stored as a byte; Custom is 0 and is what an unset validity reads as.
+    /// </summary>
+    public enum ECouponValidType : byte
+    {
+        Custom = 0,
+        FixedDate = 1
+    }
+}

@@ -1,0 +1,16 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    using System.ComponentModel;
+
+    /// <summary>
+    /// Stored as a byte; None is 0 and has no Description.
+    /// </summary>
+    public enum MainLockType : byte
+    {
+        None = 0,
+        [Description("Order")]
+        Order = 1,
+        [Description("Table")]
+        Table = 2
+    }
+}

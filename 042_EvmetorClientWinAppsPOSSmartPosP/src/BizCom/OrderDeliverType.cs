@@ -1,0 +1,11 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// None is 0, so an order with no delivery mode set is not treated as self-pickup.
+    /// </summary>
+    public enum OrderDeliverType
+    {
+        None = 0,
+        SelfTake = 1
+    }
+}

@@ -1,0 +1,16 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// Empty is -1, below every real type.
+    /// </summary>
+    public enum OrderType
+    {
+        SALE = 0,
+        RETURN = 1,
+        GIFT = 2,
+        SAVING = 3,
+        SAVINGRETURN = 4,
+        ANEWSALE = 5,
+        Empty = -1
+    }
+}

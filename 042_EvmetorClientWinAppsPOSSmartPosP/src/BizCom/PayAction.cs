@@ -1,0 +1,14 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// Pay is 0, the default action for a payment line.
+    /// </summary>
+    public enum PayAction
+    {
+        Pay = 0,
+        Round = 1,
+        Change = 2,
+        Free = 3,
+        ODD = 4
+    }
+}

@@ -1,0 +1,12 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// Normal is 0, the state of a record that has not been checked.
+    /// </summary>
+    public enum ReturnItemDataStatus
+    {
+        Normal = 0,
+        Checking = 1,
+        Error = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// Zero returns one item, 1 returns the whole order.
+    /// </summary>
+    public enum ReturnItemType
+    {
+        ReturnItem = 0,
+        ReturnOrder = 1
+    }
+}

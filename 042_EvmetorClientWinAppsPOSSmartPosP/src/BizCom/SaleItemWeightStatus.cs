@@ -1,0 +1,13 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// None is 0 for items that are not sold by weight.
+    /// </summary>
+    public enum SaleItemWeightStatus
+    {
+        None = 0,
+        WaitWeight = 1,
+        FinishWeight = 2,
+        Confirmed = 3
+    }
+}

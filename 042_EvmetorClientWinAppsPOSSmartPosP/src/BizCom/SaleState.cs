@@ -1,0 +1,12 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
+{
+    /// <summary>
+    /// disabled is 0, so a value left unset reads as disabled.
+    /// </summary>
+    public enum SaleState
+    {
+        disabled = 0,
+        normal = 1,
+        over = 2
+    }
+}

@@ -1,0 +1,18 @@
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
+{
+    /// <summary>
+    /// Values start at 1, so a default of 0 matches no mode.
+    /// </summary>
+    public enum DoubleScreenModel
+    {
+        /// <summary>
+        /// 全屏模式
+        /// </summary>
+        FullScreenModel = 1,       
+
+        /// <summary>
+        /// 列表模式
+        /// </summary>
+        ListModel = 2
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Threading;
+using System.Collections.Concurrent;
+using EVMETOR.Core;
+using EVMETOR.Core.Data;
+
+namespace EVMETOR.DeliveryService.DataQueue
+{
+    /// <summary>
+    /// Process-wide queue that runs database actions one at a time on a single background thread.
+    /// </summary>
+    public class ElmDataBaseQueueTask
+    {
+        private static object _lock = new object();
+
+        /// <summary>
+        /// The singleton is created lazily without a lock, so concurrent first access may build two
+        /// instances.
+        /// </summary>
+        public static ElmDataBaseQueueTask Current
+        {
+            get
+            {
+                if (Singleton<ElmDataBaseQueueTask>.Instance == null)
+                    Singleton<ElmDataBaseQueueTask>.Instance = new ElmDataBaseQueueTask();
+                return Singleton<ElmDataBaseQueueTask>.Instance;
+            }
+        }
+        private IDatabaseHelper _dataHelper;
+        private Thread _workThread;
+        /// <summary>
+        /// This flag is true while a worker exists, and it is guarded by _lock.
+        /// </summary>
+        private Boolean _threadlockState = false;
+        private ConcurrentQueue<QueueInvokeItem> _currentInvokeQueue = new ConcurrentQueue<QueueInvokeItem>();
+
+        public ElmDataBaseQueueTask()
+        {
+            _dataHelper = new MsSqlHelper(AppSetting.ConnectionString);
+        }
+
+        /// <summary>
+        /// A new thread is started only when the flag shows that no worker is running.
+        /// </summary>
+        public void AddQueue(QueueInvokeItem item)
+        {
+            lock (_lock)
+            {
+                _currentInvokeQueue.Enqueue(item);
+                if (!_threadlockState)//如果工作线程是休眠状态，则唤醒线程
+
+                {
+                    _threadlockState = true;
+                    _workThread = new Thread(DequeueSyncToDb);
+                    _workThread.IsBackground = true;
+                    _workThread.Start();
+                }
+            }
+        }
+
+        private void DequeueSyncToDb()
+        {
+            do
+            {
+                QueueInvokeItem item = null;
+                bool isSucess = false;
+                lock (_lock)
+                {
+                    isSucess = _currentInvokeQueue.TryDequeue(out item);
+                }
+                if (isSucess && item != null && item.Action != null)
+                {
+                    try
+                    {
+                        item.Action(item.Args, _dataHelper);
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.Error(new Exception("美团订单处理异常：" + ex.Message + "-- 请求信息：" + item.Args), "MT");
+                    }
+                }
+            } while (_currentInvokeQueue.Count > 0);
+            lock (_lock)
+            {
+                _threadlockState = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,188 @@
+using System;
+using System.Windows.Forms;
+using EVMETOR.FOOD.Client.Controller;
+using EVMETOR.FOOD.Client.DlgSheet;
+using EVMETOR.FOOD.Client.Form;
+using EVMETOR.FOOD.Client.FormCommon;
+using EVMETOR.FOOD.Model;
+using EVMETOR.FOOD.BLL;
+using EVMETOR.FOOD.Common;
+using EVMETOR.FOOD.ExControls;
+using Ipos;
+using EVMETOR.FOOD.Client.Properties;
+using System.Data;
+using EVMETOR.FOOD.Util;
+using System.Threading;
+using EVMETOR.FOOD.Client.Utils;
+using Newtonsoft.Json;
+
+namespace EVMETOR.FOOD.Client.FormBase
+{
+    /// <summary>
+    /// 单据处理无弹窗子窗体
+    /// </summary>
+    public partial class FrmSheet : FrmBase
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            // components stays null unless the designer added components, and they are released
+            // only on the disposing path, not from the finalizer.
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            // The base form is always disposed, whether or not disposing is true, so its controls
+            // and handle are released too.
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Protected controls can be reached and laid out by the sheet forms derived from this
+        /// base; private ones stay fixed here.
+        /// </summary>
+        protected System.Windows.Forms.Panel pnlContent;
+        protected EVMETOR.FOOD.ExControls.PanelFrameEx pnlMasterInfo;
+        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx lblInfoTitl;
+        private EVMETOR.FOOD.ExControls.PanelEx pnlDetailContainer;
+        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlDetailList;
+        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx lblListTitle;
+        protected EVMETOR.FOOD.ExControls.ToolStripEx tlDetailList;
+        public EVMETOR.FOOD.ExControls.DataGridViewEx dgvDetail;
+        private EVMETOR.FOOD.ExControls.PictureBoxEx picWindowCtrl;
+        private EVMETOR.FOOD.ExControls.PictureBoxEx picTitle;
+        protected EVMETOR.FOOD.ExControls.ToolStripEx tlMain;
+        private EVMETOR.FOOD.ExControls.PanelEx pnlTitle;
+        protected EVMETOR.FOOD.ExControls.PanelEx pnlTop;
+        protected EVMETOR.FOOD.ExControls.PanelEx pnlFooter;
+        protected EVMETOR.FOOD.ExControls.PanelEx pnlRight;
+        private EVMETOR.FOOD.ExControls.TableLayoutPanelEx tbpNumPad;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNumDot;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNum00;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNum0;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNumReset;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNum6;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNum5;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNum4;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNumBack;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNum9;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNum8;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNum7;
+        private EVMETOR.FOOD.ExControls.PanelEx pnlSalePosNum;
+        private EVMETOR.FOOD.ExControls.LabelEx lblInput;
+        private System.Windows.Forms.Label lblCursor;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNum3;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNum2;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNum1;
+        private EVMETOR.FOOD.ExControls.ButtonForPos btnNumEnter;
+        private System.Windows.Forms.Timer timerCursor;
+
+        #region  变量、属性
+
+        #region 系统变量
+        
+        /// <summary>
+        /// 当前单据数据实体
+        /// </summary>
+        protected IEntity _domainModel=null;
+        /// <summary>
+        /// 控件存储
+        /// </summary>
+        protected BaseSheetBll _baseSheetBll=null;
+        /// <summary>
+        /// 当前表单状态
+        /// </summary>
+        protected SheetState _sheetState;
+        /// <summary>
+        /// 当前单据数据实体备份
+        /// </summary>
+        protected object _backUpData;
+        /// <summary>
+        /// 随机凭证号
+        /// </summary>
+        protected string _Msg;
+        /// <summary>
+        /// 是否发生数据变更
+        /// </summary>
+        public bool _isChange = false;
+        /// <summary>
+        /// 扫描框
+        /// </summary>
+        protected FrmItemScan _frmScan;
+        /// <summary>
+        /// These are Win32 values: the system-command message, the move command, and the hit-test
+        /// code for a title bar.
+        /// </summary>
+        public const int WM_SYSCOMMAND = 0x112;
+        public const int SC_MOVE = 0xF010;
+        public const int HTCAPTION = 0x0002;
+        /// <summary>
+        /// 保存完单据是否进行审批操作
+        /// </summary>
+        protected bool _isApproveAftSave = false;
+        #endregion
+
+
+        #region//单元格编辑前委托事件
+        /// <summary>
+        /// 单元格编辑前委托事件
+        /// </summary>
+        /// <param name="sendingGrid"></param>
+        /// <param name="e"></param>
+        public delegate void DlgCellEndEdit(Object sendingGrid, DataGridViewCellEditingControlShowingEventArgs e);
+        /// <summary>
+        /// 单元格编辑前委托事件
+        /// </summary>
+        public DlgCellEndEdit InsCellEndEdit;
+        #endregion
+        #endregion
+        #region 导入
+        /// <summary>
+        /// 用于保存导入之后的数据,临时放在Form中，待用完之后释放
+        /// </summary>
+        protected DataTable av;
+        /// <summary>
+        /// Holds the imported rows until the form has used them.
+        /// </summary>
+        protected DataTable _DtImprot;
+        /// <summary>
+        /// The import runs on this worker thread. Controls may only be touched on the UI thread, so
+        /// anything that reaches the grid from here has to go through Invoke.
+        /// </summary>
+        Thread _ThdImport;
+        /// <summary>
+        /// The callback the form sets to receive the imported table once the import finishes.
+        /// </summary>
+        _DlgAfterImport _InsAfterImport;
+        /// <summary>
+        /// Set while an import is in progress.
+        /// </summary>
+        bool _Importing;
+        /// <summary>
+        /// 导入之后的回调函数，给Form设定
+        /// </summary>
+        /// <param name="Dt"></param>
+        private delegate void _DlgAfterImport(DataTable Dt);
+        /// <summary>
+        /// 库存查询时做区分
+        /// </summary>
+        protected DataTable _DtPreItemNo;
+        protected DataTable _DtPreTransItem;
+        DataTable _DtImportInput;
+        _DlgDisImportMsg _InsDisImportMsg;
+        /// <summary>
+        /// Holds the rows that were kept out of the import.
+        /// </summary>
+        protected DataTable _DtNotImport;
+        protected bool NeedDelFile;
+        #endregion
+    }
+}

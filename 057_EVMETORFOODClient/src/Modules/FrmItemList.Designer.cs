@@ -1,0 +1,500 @@
+namespace EVMETOR.FOOD.Client.Modules
+{
+    partial class FrmItemList
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmItemList));
+            this.tblpVip = new EVMETOR.FOOD.ExControls.TableLayoutPanelEx(this.components);
+            this.pnlType = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
+            this.tbItemTree = new EVMETOR.FOOD.ExControls.TableLayoutPanelEx(this.components);
+            this.lblTypeTitle = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+            this.panel1 = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
+            this.rdoSupcust = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.rdoBrand = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.rdoCls = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.pnlTree = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
+            this.trvList = new EVMETOR.FOOD.ExControls.TreeViewEx();
+            this.pnlList = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
+            this.dgvList = new EVMETOR.FOOD.ExControls.DataGridViewEx();
+            this.tlMain = new EVMETOR.FOOD.ExControls.ToolStripEx(this.components);
+            this.lblListTitle = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+            this.pnlItemSelect = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
+            this.tableLayoutPanelEx1 = new EVMETOR.FOOD.ExControls.TableLayoutPanelEx(this.components);
+            this.panelEx1 = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
+            this.lbText = new System.Windows.Forms.Label();
+            this.btnQuery = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.txtFilter = new System.Windows.Forms.TextBox();
+            this.pnlSearch = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+            this.panelEx2 = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
+            this.pictureBoxEx1 = new EVMETOR.FOOD.ExControls.PictureBoxEx(this.components);
+            this.pictureBoxEx2 = new EVMETOR.FOOD.ExControls.PictureBoxEx(this.components);
+            this.pnlContent.SuspendLayout();
+            this.tblpVip.SuspendLayout();
+            this.pnlType.SuspendLayout();
+            this.tbItemTree.SuspendLayout();
+            this.panel1.SuspendLayout();
+            this.pnlTree.SuspendLayout();
+            this.pnlList.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvList)).BeginInit();
+            this.pnlItemSelect.SuspendLayout();
+            this.tableLayoutPanelEx1.SuspendLayout();
+            this.panelEx1.SuspendLayout();
+            this.panelEx2.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxEx1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxEx2)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // pnlContent
+            // 
+            this.pnlContent.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlContent.Controls.Add(this.tblpVip);
+            this.pnlContent.Dock = System.Windows.Forms.DockStyle.None;
+            this.pnlContent.Location = new System.Drawing.Point(0, 54);
+            this.pnlContent.Size = new System.Drawing.Size(902, 476);
+            // 
+            // tblpVip
+            // 
+            this.tblpVip.BackColor = System.Drawing.Color.White;
+            this.tblpVip.ColumnCount = 2;
+            this.tblpVip.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 160F));
+            this.tblpVip.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tblpVip.Controls.Add(this.pnlType, 0, 0);
+            this.tblpVip.Controls.Add(this.pnlList, 0, 1);
+            this.tblpVip.Controls.Add(this.pnlItemSelect, 1, 0);
+            this.tblpVip.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tblpVip.Location = new System.Drawing.Point(1, 1);
+            this.tblpVip.Name = "tblpVip";
+            this.tblpVip.RowCount = 1;
+            this.tblpVip.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 55F));
+            this.tblpVip.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tblpVip.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20F));
+            this.tblpVip.Size = new System.Drawing.Size(900, 474);
+            this.tblpVip.TabIndex = 0;
+            // 
+            // pnlType
+            // 
+            this.pnlType.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(233)))), ((int)(((byte)(237)))), ((int)(((byte)(241)))));
+            this.pnlType.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
+            this.pnlType.BorderColorAss = System.Drawing.Color.FromArgb(((int)(((byte)(225)))), ((int)(((byte)(229)))), ((int)(((byte)(233)))));
+            this.pnlType.Controls.Add(this.tbItemTree);
+            this.pnlType.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlType.Location = new System.Drawing.Point(1, 1);
+            this.pnlType.Margin = new System.Windows.Forms.Padding(1);
+            this.pnlType.Name = "pnlType";
+            this.pnlType.Padding = new System.Windows.Forms.Padding(1);
+            this.tblpVip.SetRowSpan(this.pnlType, 2);
+            this.pnlType.ShowBorder = true;
+            this.pnlType.Size = new System.Drawing.Size(158, 472);
+            this.pnlType.TabIndex = 3;
+            // 
+            // tbItemTree
+            // 
+            this.tbItemTree.ColumnCount = 1;
+            this.tbItemTree.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tbItemTree.Controls.Add(this.lblTypeTitle, 0, 0);
+            this.tbItemTree.Controls.Add(this.panel1, 0, 1);
+            this.tbItemTree.Controls.Add(this.pnlTree, 0, 2);
+            this.tbItemTree.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tbItemTree.Location = new System.Drawing.Point(1, 1);
+            this.tbItemTree.Name = "tbItemTree";
+            this.tbItemTree.RowCount = 3;
+            this.tbItemTree.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.tbItemTree.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.tbItemTree.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tbItemTree.Size = new System.Drawing.Size(156, 470);
+            this.tbItemTree.TabIndex = 3;
+            // 
+            // lblTypeTitle
+            // 
+            this.lblTypeTitle.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(222)))), ((int)(((byte)(227)))), ((int)(((byte)(231)))));
+            this.lblTypeTitle.BorderBottomColor = System.Drawing.Color.FromArgb(((int)(((byte)(209)))), ((int)(((byte)(213)))), ((int)(((byte)(218)))));
+            this.lblTypeTitle.Dock = System.Windows.Forms.DockStyle.Top;
+            this.lblTypeTitle.Location = new System.Drawing.Point(3, 0);
+            this.lblTypeTitle.Name = "lblTypeTitle";
+            this.lblTypeTitle.Padding = new System.Windows.Forms.Padding(10, 0, 0, 0);
+            this.lblTypeTitle.Size = new System.Drawing.Size(150, 31);
+            this.lblTypeTitle.TabIndex = 0;
+            this.lblTypeTitle.Text = "商品信息";
+            this.lblTypeTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // panel1
+            // 
+            this.panel1.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
+            this.panel1.BorderType = System.Windows.Forms.DockStyle.Top;
+            this.panel1.Controls.Add(this.rdoSupcust);
+            this.panel1.Controls.Add(this.rdoBrand);
+            this.panel1.Controls.Add(this.rdoCls);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel1.Location = new System.Drawing.Point(1, 32);
+            this.panel1.Margin = new System.Windows.Forms.Padding(1);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(154, 37);
+            this.panel1.TabIndex = 2;
+            // 
+            // rdoSupcust
+            // 
+            this.rdoSupcust.AutoSize = true;
+            this.rdoSupcust.BackColor = System.Drawing.Color.Transparent;
+            this.rdoSupcust.ForeColor = System.Drawing.Color.Black;
+            this.rdoSupcust.Location = new System.Drawing.Point(98, 10);
+            this.rdoSupcust.Name = "rdoSupcust";
+            this.rdoSupcust.Size = new System.Drawing.Size(59, 16);
+            this.rdoSupcust.TabIndex = 9;
+            this.rdoSupcust.Text = "供应商";
+            this.rdoSupcust.UseVisualStyleBackColor = false;
+            this.rdoSupcust.Click += new System.EventHandler(this.rdo_Click);
+            // 
+            // rdoBrand
+            // 
+            this.rdoBrand.AutoSize = true;
+            this.rdoBrand.BackColor = System.Drawing.Color.Transparent;
+            this.rdoBrand.ForeColor = System.Drawing.Color.Black;
+            this.rdoBrand.Location = new System.Drawing.Point(51, 10);
+            this.rdoBrand.Name = "rdoBrand";
+            this.rdoBrand.Size = new System.Drawing.Size(47, 16);
+            this.rdoBrand.TabIndex = 10;
+            this.rdoBrand.Text = "品牌";
+            this.rdoBrand.UseVisualStyleBackColor = false;
+            this.rdoBrand.Click += new System.EventHandler(this.rdo_Click);
+            // 
+            // rdoCls
+            // 
+            this.rdoCls.AutoSize = true;
+            this.rdoCls.BackColor = System.Drawing.Color.Transparent;
+            this.rdoCls.Checked = true;
+            this.rdoCls.ForeColor = System.Drawing.Color.Black;
+            this.rdoCls.Location = new System.Drawing.Point(5, 10);
+            this.rdoCls.Name = "rdoCls";
+            this.rdoCls.Size = new System.Drawing.Size(47, 16);
+            this.rdoCls.TabIndex = 8;
+            this.rdoCls.TabStop = true;
+            this.rdoCls.Text = "类别";
+            this.rdoCls.UseVisualStyleBackColor = false;
+            this.rdoCls.Click += new System.EventHandler(this.rdo_Click);
+            // 
+            // pnlTree
+            // 
+            this.pnlTree.BackColor = System.Drawing.Color.White;
+            this.pnlTree.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
+            this.pnlTree.BorderType = System.Windows.Forms.DockStyle.Fill;
+            this.pnlTree.Controls.Add(this.trvList);
+            this.pnlTree.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlTree.Location = new System.Drawing.Point(1, 71);
+            this.pnlTree.Margin = new System.Windows.Forms.Padding(1);
+            this.pnlTree.Name = "pnlTree";
+            this.pnlTree.Size = new System.Drawing.Size(154, 398);
+            this.pnlTree.TabIndex = 1;
+            // 
+            // trvList
+            // 
+            this.trvList.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.trvList.DispalyNo = true;
+            this.trvList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.trvList.ImageIndex = 0;
+            this.trvList.Location = new System.Drawing.Point(0, 0);
+            this.trvList.Margin = new System.Windows.Forms.Padding(0);
+            this.trvList.Name = "trvList";
+            this.trvList.Root = null;
+            this.trvList.SelectedImageIndex = 0;
+            this.trvList.Size = new System.Drawing.Size(154, 398);
+            this.trvList.TabIndex = 0;
+            this.trvList.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.trvList_AfterSelect);
+            // 
+            // pnlList
+            // 
+            this.pnlList.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(233)))), ((int)(((byte)(237)))), ((int)(((byte)(241)))));
+            this.pnlList.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
+            this.pnlList.BorderColorAss = System.Drawing.Color.FromArgb(((int)(((byte)(225)))), ((int)(((byte)(229)))), ((int)(((byte)(233)))));
+            this.pnlList.Controls.Add(this.dgvList);
+            this.pnlList.Controls.Add(this.tlMain);
+            this.pnlList.Controls.Add(this.lblListTitle);
+            this.pnlList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlList.Location = new System.Drawing.Point(161, 56);
+            this.pnlList.Margin = new System.Windows.Forms.Padding(1);
+            this.pnlList.Name = "pnlList";
+            this.pnlList.Padding = new System.Windows.Forms.Padding(1);
+            this.pnlList.ShowBorder = true;
+            this.pnlList.Size = new System.Drawing.Size(738, 417);
+            this.pnlList.TabIndex = 2;
+            // 
+            // dgvList
+            // 
+            this.dgvList.AllowPaging = true;
+            this.dgvList.AllowUserToAddRows = false;
+            this.dgvList.AllowUserToDeleteRows = false;
+            this.dgvList.AllowUserToResizeRows = false;
+            dataGridViewCellStyle1.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.dgvList.AlternatingRowsDefaultCellStyle = dataGridViewCellStyle1;
+            this.dgvList.BackgroundColor = System.Drawing.Color.White;
+            this.dgvList.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
+            dataGridViewCellStyle2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(241)))), ((int)(((byte)(244)))), ((int)(((byte)(247)))));
+            dataGridViewCellStyle2.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            dataGridViewCellStyle2.ForeColor = System.Drawing.SystemColors.WindowText;
+            dataGridViewCellStyle2.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+            dataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
+            this.dgvList.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle2;
+            this.dgvList.ColumnHeadersHeight = 20;
+            this.dgvList.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            this.dgvList.Direction = null;
+            this.dgvList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dgvList.DtSource = null;
+            this.dgvList.Editcolor = System.Drawing.Color.Snow;
+            this.dgvList.EnableHeadersVisualStyles = false;
+            this.dgvList.FooterVisible = false;
+            this.dgvList.IsDataLoading = false;
+            this.dgvList.ListColumn = ((System.Collections.Generic.List<object>)(resources.GetObject("dgvList.ListColumn")));
+            this.dgvList.Location = new System.Drawing.Point(1, 51);
+            this.dgvList.MultiSelect = false;
+            this.dgvList.Name = "dgvList";
+            this.dgvList.PageCount = 0;
+            this.dgvList.PageIndex = 0;
+            this.dgvList.PageSize = 20;
+            this.dgvList.ReadOnly = true;
+            this.dgvList.RowHeadersVisible = false;
+            this.dgvList.RowNoVisible = true;
+            this.dgvList.RowTemplate.Height = 23;
+            this.dgvList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgvList.Size = new System.Drawing.Size(736, 365);
+            this.dgvList.SortName = "card_id";
+            this.dgvList.SummaryRowSpace = 0;
+            this.dgvList.TabIndex = 0;
+            this.dgvList.TotalCount = 0;
+            this.dgvList.UserKeyDowns = false;
+            this.dgvList.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvList_CellDoubleClick);
+            // 
+            // tlMain
+            // 
+            this.tlMain.AutoSize = false;
+            this.tlMain.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("tlMain.BackgroundImage")));
+            this.tlMain.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.tlMain.Location = new System.Drawing.Point(1, 26);
+            this.tlMain.Name = "tlMain";
+            this.tlMain.Padding = new System.Windows.Forms.Padding(2, 0, 1, 0);
+            this.tlMain.Size = new System.Drawing.Size(736, 25);
+            this.tlMain.TabIndex = 1;
+            this.tlMain.Text = "toolStripEx1";
+            // 
+            // lblListTitle
+            // 
+            this.lblListTitle.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(222)))), ((int)(((byte)(227)))), ((int)(((byte)(231)))));
+            this.lblListTitle.BorderBottomColor = System.Drawing.Color.FromArgb(((int)(((byte)(209)))), ((int)(((byte)(213)))), ((int)(((byte)(218)))));
+            this.lblListTitle.Dock = System.Windows.Forms.DockStyle.Top;
+            this.lblListTitle.Location = new System.Drawing.Point(1, 1);
+            this.lblListTitle.Name = "lblListTitle";
+            this.lblListTitle.Padding = new System.Windows.Forms.Padding(10, 0, 0, 0);
+            this.lblListTitle.Size = new System.Drawing.Size(736, 25);
+            this.lblListTitle.TabIndex = 0;
+            this.lblListTitle.Text = "商品信息";
+            this.lblListTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // pnlItemSelect
+            // 
+            this.pnlItemSelect.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(233)))), ((int)(((byte)(237)))), ((int)(((byte)(241)))));
+            this.pnlItemSelect.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
+            this.pnlItemSelect.BorderColorAss = System.Drawing.Color.FromArgb(((int)(((byte)(225)))), ((int)(((byte)(229)))), ((int)(((byte)(233)))));
+            this.pnlItemSelect.Controls.Add(this.tableLayoutPanelEx1);
+            this.pnlItemSelect.Controls.Add(this.pnlSearch);
+            this.pnlItemSelect.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlItemSelect.Location = new System.Drawing.Point(161, 1);
+            this.pnlItemSelect.Margin = new System.Windows.Forms.Padding(1);
+            this.pnlItemSelect.Name = "pnlItemSelect";
+            this.pnlItemSelect.Padding = new System.Windows.Forms.Padding(1);
+            this.pnlItemSelect.ShowBorder = true;
+            this.pnlItemSelect.Size = new System.Drawing.Size(738, 53);
+            this.pnlItemSelect.TabIndex = 1;
+            // 
+            // tableLayoutPanelEx1
+            // 
+            this.tableLayoutPanelEx1.ColumnCount = 3;
+            this.tableLayoutPanelEx1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 76F));
+            this.tableLayoutPanelEx1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanelEx1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 80F));
+            this.tableLayoutPanelEx1.Controls.Add(this.panelEx1, 0, 0);
+            this.tableLayoutPanelEx1.Controls.Add(this.btnQuery, 2, 0);
+            this.tableLayoutPanelEx1.Controls.Add(this.txtFilter, 1, 0);
+            this.tableLayoutPanelEx1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.tableLayoutPanelEx1.Location = new System.Drawing.Point(1, 24);
+            this.tableLayoutPanelEx1.Name = "tableLayoutPanelEx1";
+            this.tableLayoutPanelEx1.RowCount = 1;
+            this.tableLayoutPanelEx1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanelEx1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28F));
+            this.tableLayoutPanelEx1.Size = new System.Drawing.Size(736, 28);
+            this.tableLayoutPanelEx1.TabIndex = 16;
+            // 
+            // panelEx1
+            // 
+            this.panelEx1.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
+            this.panelEx1.BorderType = System.Windows.Forms.DockStyle.None;
+            this.panelEx1.Controls.Add(this.lbText);
+            this.panelEx1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelEx1.Location = new System.Drawing.Point(0, 0);
+            this.panelEx1.Margin = new System.Windows.Forms.Padding(0);
+            this.panelEx1.Name = "panelEx1";
+            this.panelEx1.Size = new System.Drawing.Size(76, 28);
+            this.panelEx1.TabIndex = 0;
+            // 
+            // lbText
+            // 
+            this.lbText.AutoSize = true;
+            this.lbText.Location = new System.Drawing.Point(24, 8);
+            this.lbText.Name = "lbText";
+            this.lbText.Size = new System.Drawing.Size(47, 12);
+            this.lbText.TabIndex = 15;
+            this.lbText.Text = "关键字:";
+            // 
+            // btnQuery
+            // 
+            this.btnQuery.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnQuery.ForeColor = System.Drawing.Color.Transparent;
+            this.btnQuery.Location = new System.Drawing.Point(659, 3);
+            this.btnQuery.Name = "btnQuery";
+            this.btnQuery.Size = new System.Drawing.Size(74, 22);
+            this.btnQuery.TabIndex = 1;
+            this.btnQuery.Text = "查询(&Q)";
+            this.btnQuery.UseVisualStyleBackColor = true;
+            this.btnQuery.Click += new System.EventHandler(this.btnQuery_Click);
+            // 
+            // txtFilter
+            // 
+            this.txtFilter.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtFilter.ForeColor = System.Drawing.Color.Silver;
+            this.txtFilter.Location = new System.Drawing.Point(79, 3);
+            this.txtFilter.Name = "txtFilter";
+            this.txtFilter.Size = new System.Drawing.Size(574, 21);
+            this.txtFilter.TabIndex = 2;
+            this.txtFilter.Text = "可输入货号、自编码、名称等作为关键字进行搜索";
+            this.txtFilter.Enter += new System.EventHandler(this.txtFilter_Enter);
+            this.txtFilter.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtFilter_KeyUp);
+            this.txtFilter.Leave += new System.EventHandler(this.txtFilter_Leave);
+            // 
+            // pnlSearch
+            // 
+            this.pnlSearch.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(222)))), ((int)(((byte)(227)))), ((int)(((byte)(231)))));
+            this.pnlSearch.BorderBottomColor = System.Drawing.Color.FromArgb(((int)(((byte)(209)))), ((int)(((byte)(213)))), ((int)(((byte)(218)))));
+            this.pnlSearch.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pnlSearch.Location = new System.Drawing.Point(1, 1);
+            this.pnlSearch.Name = "pnlSearch";
+            this.pnlSearch.Padding = new System.Windows.Forms.Padding(10, 0, 0, 0);
+            this.pnlSearch.Size = new System.Drawing.Size(736, 20);
+            this.pnlSearch.TabIndex = 0;
+            this.pnlSearch.Text = "查询商品";
+            this.pnlSearch.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // panelEx2
+            // 
+            this.panelEx2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(140)))), ((int)(((byte)(20)))));
+            this.panelEx2.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
+            this.panelEx2.BorderType = System.Windows.Forms.DockStyle.None;
+            this.panelEx2.Controls.Add(this.pictureBoxEx1);
+            this.panelEx2.Controls.Add(this.pictureBoxEx2);
+            this.panelEx2.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelEx2.Location = new System.Drawing.Point(0, 0);
+            this.panelEx2.Margin = new System.Windows.Forms.Padding(0);
+            this.panelEx2.Name = "panelEx2";
+            this.panelEx2.Size = new System.Drawing.Size(902, 58);
+            this.panelEx2.TabIndex = 5;
+            // 
+            // pictureBoxEx1
+            // 
+            this.pictureBoxEx1.BackgroundImage = global::EVMETOR.FOOD.Client.Properties.Resources.logo;
+            this.pictureBoxEx1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
+            this.pictureBoxEx1.Location = new System.Drawing.Point(3, 0);
+            this.pictureBoxEx1.Name = "pictureBoxEx1";
+            this.pictureBoxEx1.Size = new System.Drawing.Size(350, 48);
+            this.pictureBoxEx1.TabIndex = 2;
+            this.pictureBoxEx1.TabStop = false;
+            // 
+            // pictureBoxEx2
+            // 
+            this.pictureBoxEx2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.pictureBoxEx2.BackColor = System.Drawing.Color.Transparent;
+            this.pictureBoxEx2.BackgroundImage = global::EVMETOR.FOOD.Client.Properties.Resources.evmetor1;
+            this.pictureBoxEx2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
+            this.pictureBoxEx2.Location = new System.Drawing.Point(656, 5);
+            this.pictureBoxEx2.Name = "pictureBoxEx2";
+            this.pictureBoxEx2.Size = new System.Drawing.Size(173, 50);
+            this.pictureBoxEx2.TabIndex = 1;
+            this.pictureBoxEx2.TabStop = false;
+            // 
+            // FrmItemList
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(902, 530);
+            this.Controls.Add(this.panelEx2);
+            this.Name = "FrmItemList";
+            this.Text = "会员档案";
+            this.Load += new System.EventHandler(this.FrmVipInfo_Load);
+            this.Controls.SetChildIndex(this.pnlContent, 0);
+            this.Controls.SetChildIndex(this.panelEx2, 0);
+            this.pnlContent.ResumeLayout(false);
+            this.tblpVip.ResumeLayout(false);
+            this.pnlType.ResumeLayout(false);
+            this.tbItemTree.ResumeLayout(false);
+            this.panel1.ResumeLayout(false);
+            this.panel1.PerformLayout();
+            this.pnlTree.ResumeLayout(false);
+            this.pnlList.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.dgvList)).EndInit();
+            this.pnlItemSelect.ResumeLayout(false);
+            this.tableLayoutPanelEx1.ResumeLayout(false);
+            this.tableLayoutPanelEx1.PerformLayout();
+            this.panelEx1.ResumeLayout(false);
+            this.panelEx1.PerformLayout();
+            this.panelEx2.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxEx1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxEx2)).EndInit();
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private EVMETOR.FOOD.ExControls.TableLayoutPanelEx tblpVip;
+        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlItemSelect;
+        private EVMETOR.FOOD.ExControls.ButtonEx btnQuery;
+        private System.Windows.Forms.TextBox txtFilter;
+        private System.Windows.Forms.Label lbText;
+        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx pnlSearch;
+        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlType;
+        private EVMETOR.FOOD.ExControls.PanelEx pnlTree;
+        private EVMETOR.FOOD.ExControls.TreeViewEx trvList;
+        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx lblTypeTitle;
+        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlList;
+        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvList;
+        private EVMETOR.FOOD.ExControls.ToolStripEx tlMain;
+        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx lblListTitle;
+        private EVMETOR.FOOD.ExControls.TableLayoutPanelEx tableLayoutPanelEx1;
+        private EVMETOR.FOOD.ExControls.PanelEx panelEx1;
+        private EVMETOR.FOOD.ExControls.PanelEx panel1;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoSupcust;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoBrand;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoCls;
+        private EVMETOR.FOOD.ExControls.TableLayoutPanelEx tbItemTree;
+        private EVMETOR.FOOD.ExControls.PanelEx panelEx2;
+        private EVMETOR.FOOD.ExControls.PictureBoxEx pictureBoxEx1;
+        private EVMETOR.FOOD.ExControls.PictureBoxEx pictureBoxEx2;
+    }
+}

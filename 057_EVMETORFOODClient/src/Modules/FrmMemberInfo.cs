@@ -1,0 +1,386 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using EVMETOR.FOOD.Base;
+using EVMETOR.FOOD.BLL;
+using EVMETOR.FOOD.Client.ucSale;
+using EVMETOR.FOOD.Common;
+using EVMETOR.FOOD.DalHelper;
+using EVMETOR.FOOD.Model;
+using EVMETOR.FOOD.Transfer;
+
+
+namespace EVMETOR.FOOD.Client.Modules
+{
+    public partial class FrmMemberInfo : EVMETOR.FOOD.Client.FormBase.FrmPopup
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// These are designer-managed control fields. They are created in InitializeComponent and
+        /// hold null until the constructor has run it.
+        /// </summary>
+        private EVMETOR.FOOD.ExControls.LabelEx lblTitle;
+        private EVMETOR.FOOD.ExControls.LabelEx lblNote;
+        private EVMETOR.FOOD.ExControls.ButtonEx btnPre;
+        private EVMETOR.FOOD.ExControls.ButtonEx btnNext;
+        private EVMETOR.FOOD.ExControls.ButtonEx btnSave;
+        private EVMETOR.FOOD.ExControls.ButtonEx btnNew;
+        private EVMETOR.FOOD.ExControls.ButtonEx btnWrite;
+        private EVMETOR.FOOD.ExControls.TabControlEx tabControlEx;
+        private System.Windows.Forms.TabPage tabBasicInfo;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucCardNum;
+        private EVMETOR.FOOD.ExControls.LabelEx lbsex;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucVipEmail;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucMobile;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucVipTel;
+        private EVMETOR.FOOD.Client.UControls.UCDateTime ucBirthday;
+        private EVMETOR.FOOD.Client.UControls.UCDateTime ucModifyDate;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucResidualNum;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucRalvibexNum;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucVipTax;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucDecNum;
+        private EVMETOR.FOOD.Client.UControls.UCCombList ucCardStatus;
+        private EVMETOR.FOOD.Client.UControls.UCCombList ucCardType;
+        private System.Windows.Forms.TabPage tabDetail;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucRePassword;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucPassword;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucConsumeCount;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucResidualAmt;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucParentCardId;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucConsumeAmt;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucUseLimitNum;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucLivePlace;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucSocialId;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucBranchNo;
+        private System.Windows.Forms.DateTimePicker ucVipEndDate;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx2;
+        private System.Windows.Forms.DateTimePicker ucVipStartDate;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
+        private System.Windows.Forms.DateTimePicker dtpSavEndDate;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx3;
+        private System.Windows.Forms.DateTimePicker dtpSavStartDate;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx4;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucFavor;
+        private System.Windows.Forms.RadioButton radFemal;
+        private System.Windows.Forms.RadioButton radMale;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx5;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucZip;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucDegree;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucAge;
+        private System.Windows.Forms.RadioButton radWork5;
+        private System.Windows.Forms.RadioButton radWork3;
+        private System.Windows.Forms.RadioButton radWork4;
+        private System.Windows.Forms.RadioButton radWork2;
+        private System.Windows.Forms.RadioButton radWork1;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx6;
+        private System.Windows.Forms.RadioButton radWork;
+        private System.Windows.Forms.RadioButton radWork7;
+        private System.Windows.Forms.RadioButton radWork6;
+        private EVMETOR.FOOD.Client.UControls.UCCombList ucSalaryLevel;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtRegPlace;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx7;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucHomePlace;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx8;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucWeight;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucHeight;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx9;
+        private EVMETOR.FOOD.ExControls.TextBoxEx ucMemo;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx10;
+        private EVMETOR.FOOD.ExControls.PanelEx panelEx1;
+        private System.Windows.Forms.RadioButton radIdentity5;
+        private System.Windows.Forms.RadioButton radIdentity3;
+        private System.Windows.Forms.RadioButton radIdentity4;
+        private System.Windows.Forms.RadioButton radIdentity2;
+        private System.Windows.Forms.RadioButton radIdentity1;
+        private System.Windows.Forms.RadioButton radIdentity;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucVipId;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtCompany;
+        private EVMETOR.FOOD.ExControls.PanelEx panelEx2;
+        private System.Windows.Forms.RadioButton radVipIntent1;
+        private System.Windows.Forms.RadioButton radVipIntent3;
+        private System.Windows.Forms.RadioButton radVipIntent;
+        private System.Windows.Forms.RadioButton radVipIntent4;
+        private System.Windows.Forms.RadioButton radVipIntent2;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx11;
+        private EVMETOR.FOOD.ExControls.ComboBoxEx cmbNation;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx12;
+        private EVMETOR.FOOD.ExControls.ComboBoxEx ucBloodType;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx13;
+        private EVMETOR.FOOD.ExControls.ComboBoxEx ucBthFlag;
+        private EVMETOR.FOOD.Client.UControls.UCCombList ucOperID;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx14;
+        private System.Windows.Forms.DateTimePicker ucCreateDate;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx15;
+        private EVMETOR.FOOD.ExControls.ComboBoxEx ucMarriage;
+        private System.Windows.Forms.TabPage tabProperty;
+        private EVMETOR.FOOD.ExControls.LabelEx lblV10;
+        private EVMETOR.FOOD.ExControls.LabelEx lblV9;
+        private EVMETOR.FOOD.ExControls.LabelEx lblV8;
+        private EVMETOR.FOOD.ExControls.LabelEx lblV7;
+        private EVMETOR.FOOD.ExControls.LabelEx lblV6;
+        private EVMETOR.FOOD.ExControls.LabelEx lblV5;
+        private EVMETOR.FOOD.ExControls.LabelEx lblV4;
+        private EVMETOR.FOOD.ExControls.LabelEx lblV3;
+        private EVMETOR.FOOD.ExControls.LabelEx lblV2;
+        private EVMETOR.FOOD.ExControls.LabelEx lblD3;
+        private EVMETOR.FOOD.ExControls.LabelEx lblD2;
+        private EVMETOR.FOOD.ExControls.LabelEx lblD1;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucV1;
+        private EVMETOR.FOOD.ExControls.LabelEx lblV1;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucV10;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucV9;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucV8;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucV7;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucV6;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucV5;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucV4;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucV3;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucV2;
+        private System.Windows.Forms.DateTimePicker dtSpeTime3;
+        private System.Windows.Forms.DateTimePicker dtSpeTime2;
+        private System.Windows.Forms.DateTimePicker dtSpeTime1;
+        private EVMETOR.FOOD.ExControls.ButtonEx btnAlive;
+        private EVMETOR.FOOD.ExControls.TextBoxEx ucVipName;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx16;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtVipRem;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx17;
+        private System.Windows.Forms.TabPage tabHZYP;
+        private System.Windows.Forms.TabPage tabMYYP;
+        private System.Windows.Forms.TabPage tabSPWJ;
+        private System.Windows.Forms.TabPage tabBJSP;
+        private System.Windows.Forms.TabPage tabNZYP;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx18;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoNoHavHZYP;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoHavHZYP;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx19;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx20;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtBabyPro2;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtBabyPro3;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtBabyPro1;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtZJM;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtName;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx24;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx27;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx28;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx26;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx25;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx22;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx21;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx31;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx30;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx29;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx32;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtNowEat3;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtNowEat2;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtNowEat1;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx36;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx35;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx34;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx33;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtForbit3;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtLikeBuy3;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtBeforeEat3;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtForbit2;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtLikeBuy2;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtBeforeEat2;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtForbit1;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtLikeBuy1;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtBeforeEat1;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx48;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx44;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx40;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx47;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx43;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx39;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx46;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx42;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx38;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx45;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx41;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx37;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx49;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtCrop1;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx53;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtAcreage;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx50;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtSpecies5;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtCrop5;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx61;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtSpecies3;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx55;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx60;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtCrop3;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtSpecies4;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx54;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx59;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtCrop4;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtSpecies2;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx52;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx58;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtCrop2;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtSpecies1;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx51;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx57;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtBreading;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx56;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx62;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtCause;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx63;
+        private System.Windows.Forms.DateTimePicker dtpTime;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx65;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx64;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoNHospital;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoHospital;
+        private EVMETOR.FOOD.ExControls.PanelEx plHospital;
+        private EVMETOR.FOOD.ExControls.PanelEx plDermatosis;
+        private System.Windows.Forms.Panel plBother;
+        private System.Windows.Forms.CheckBox checkBox9;
+        private System.Windows.Forms.CheckBox checkBox8;
+        private System.Windows.Forms.CheckBox checkBox7;
+        private System.Windows.Forms.CheckBox checkBox6;
+        private System.Windows.Forms.CheckBox checkBox5;
+        private System.Windows.Forms.CheckBox checkBox4;
+        private System.Windows.Forms.CheckBox checkBox3;
+        private System.Windows.Forms.CheckBox checkBox2;
+        private System.Windows.Forms.CheckBox checkBox1;
+        private System.Windows.Forms.CheckBox checkBox10;
+        private System.Windows.Forms.Panel plAttention;
+        private System.Windows.Forms.CheckBox checkBox14;
+        private System.Windows.Forms.CheckBox checkBox13;
+        private System.Windows.Forms.CheckBox checkBox12;
+        private System.Windows.Forms.CheckBox checkBox11;
+        private System.Windows.Forms.CheckBox checkBox15;
+        private System.Windows.Forms.Panel plSymptom;
+        private System.Windows.Forms.CheckBox checkBox19;
+        private System.Windows.Forms.CheckBox checkBox18;
+        private System.Windows.Forms.CheckBox checkBox17;
+        private System.Windows.Forms.CheckBox checkBox16;
+        private System.Windows.Forms.CheckBox chkSpecial;
+        private System.Windows.Forms.Panel plServices;
+        private System.Windows.Forms.CheckBox checkBox24;
+        private System.Windows.Forms.CheckBox checkBox23;
+        private System.Windows.Forms.Panel plNovely;
+        private System.Windows.Forms.CheckBox checkBox22;
+        private System.Windows.Forms.CheckBox checkBox21;
+        private System.Windows.Forms.CheckBox checkBox20;
+        private System.Windows.Forms.Panel plHealth;
+        private System.Windows.Forms.CheckBox checkBox30;
+        private System.Windows.Forms.CheckBox checkBox29;
+        private System.Windows.Forms.CheckBox checkBox28;
+        private System.Windows.Forms.CheckBox checkBox27;
+        private System.Windows.Forms.CheckBox checkBox26;
+        private System.Windows.Forms.CheckBox chkVipAttention;
+        private System.Windows.Forms.DateTimePicker dtpBabyBirthday;
+        private EVMETOR.FOOD.ExControls.ComboBoxEx cmbBrand;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx23;
+        private EVMETOR.FOOD.ExControls.ComboBoxEx cmbSex;
+        private EVMETOR.FOOD.Client.UControls.UCTextView ucSourceCardID;
+
+        private bool _isNew;
+        private t_rm_vip_info _model;
+        private string _cardId;
+        private FuncMode _menuMode;
+        public bool UpdateData = false;//是否更新数据和列表
+        private bool isView = false;//是否查询 查询为只读
+
+        /// <summary>
+        /// The model is passed by ref so that a handler can assign a different record, such as the
+        /// previous or next row. After the call returns, the caller's own variable then points at
+        /// that record.
+        /// </summary>
+        public delegate void NextOrPreDataRow(ref t_rm_vip_info model);//定义委托
+        /// <summary>
+        /// This is a plain public delegate field, not an event, so any code holding the form can
+        /// replace or invoke it directly. It stays null until something is assigned to it, and
+        /// invoking it while null throws NullReferenceException, so each call must check for null
+        /// first.
+        /// </summary>
+        public NextOrPreDataRow SetDataEvent;    //定义数据更新委托
+
+        public FrmMemberInfo()
+        {
+            // This creates every control field declared above, so nothing on the form may be
+            // touched before it.
+            InitializeComponent();
+            // The chained assignment runs right to left, so btnNew's designer position is the
+            // anchor, and btnNext and btnAlive are moved onto that same column with their Top
+            // values untouched. It must come after InitializeComponent, since the buttons are null
+            // before that call.
+            this.btnAlive.Left = this.btnNext.Left = this.btnNew.Left;
+
+        }
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            // components stays null when the designer created no component that needs it, hence
+            // the check. Managed resources are released only when disposing is true, not on the
+            // finalizer path.
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            // This runs on both paths so the base form can release its own resources whatever the
+            // disposing flag is.
+            base.Dispose(disposing);
+        }
+
+         #region 保留(不启用)
+        /// <summary>
+        /// Each handler in this region copies one control's Checked state onto one panel's Enabled
+        /// flag, which has the same effect as assigning Checked to Enabled directly.
+        /// </summary>
+        private void chkVipAttention_CheckedChanged(object sender, EventArgs e)
+        {
+            // Disabling plAttention also disables every control inside it, but their Checked
+            // values stay as they were, so boxes ticked earlier come back unchanged when the panel
+            // is enabled again.
+            if (chkVipAttention.Checked)
+                plAttention.Enabled = true;
+            else
+                plAttention.Enabled = false;
+        }
+
+        /// <summary>
+        /// 如果选中是否有红汞皂
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void rdoHavHZYP_CheckedChanged(object sender, EventArgs e)
+        {
+            // CheckedChanged fires both when the radio button becomes checked and when it is
+            // cleared, so clearing it disables plDermatosis through this same handler. The
+            // controls inside the panel keep their values while it is disabled.
+            if (rdoHavHZYP.Checked)
+                plDermatosis.Enabled = true;
+            else
+                plDermatosis.Enabled = false;
+        }
+
+        /// <summary>
+        /// 如果选中就医
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void rdoHospital_CheckedChanged(object sender, EventArgs e)
+        {
+            // Same pattern for plHospital: the panel is usable only while rdoHospital is checked,
+            // and its controls keep their contents while it is disabled.
+            if (rdoHospital.Checked)
+                plHospital.Enabled = true;
+            else
+                plHospital.Enabled = false;
+        }
+        #endregion
+
+
+
+    }
+}

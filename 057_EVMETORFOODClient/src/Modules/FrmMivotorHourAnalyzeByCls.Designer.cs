@@ -1,0 +1,147 @@
+namespace EVMETOR.FOOD.Client.Modules
+{
+    partial class FrmMivotorHourAnalyzeByCls
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucClsNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.Add(this.ucClsNo);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Controls.Add(this.ucBranchNo);
+            this.pnlCondition.Size = new System.Drawing.Size(1019, 100);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucBranchNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucClsNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Size = new System.Drawing.Size(1019, 432);
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Location = new System.Drawing.Point(258, 69);
+            this.btnSearch.Size = new System.Drawing.Size(62, 23);
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 100;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2012, 12, 4, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(16, 45);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(173, 21);
+            this.ucdtStart.TabIndex = 86;
+            this.ucdtStart.Title = "开始日期:";
+            // 
+            // ucBranchNo
+            // 
+            this.ucBranchNo.BackValue = null;
+            this.ucBranchNo.CtlWidth = 80;
+            this.ucBranchNo.isButtonEnable = false;
+            this.ucBranchNo.isEnable = false;
+            this.ucBranchNo.Location = new System.Drawing.Point(16, 69);
+            this.ucBranchNo.MuteChoose = false;
+            this.ucBranchNo.Name = "ucBranchNo";
+            this.ucBranchNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.NONELIKE;
+            this.ucBranchNo.Size = new System.Drawing.Size(178, 23);
+            this.ucBranchNo.TabIndex = 103;
+            this.ucBranchNo.Title = "仓    库:";
+            this.ucBranchNo.TitleIsVisble = true;
+            this.ucBranchNo.Value = "000";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 100;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2012, 12, 16, 23, 59, 59, 0);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(187, 45);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(171, 22);
+            this.ucdtEnd.TabIndex = 108;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // ucClsNo
+            // 
+            this.ucClsNo.BackValue = null;
+            this.ucClsNo.CtlWidth = 80;
+            this.ucClsNo.isButtonEnable = true;
+            this.ucClsNo.isEnable = true;
+            this.ucClsNo.Location = new System.Drawing.Point(353, 45);
+            this.ucClsNo.MuteChoose = false;
+            this.ucClsNo.Name = "ucClsNo";
+            this.ucClsNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.ITEM_CLSNO_ALL;
+            this.ucClsNo.Size = new System.Drawing.Size(177, 23);
+            this.ucClsNo.TabIndex = 109;
+            this.ucClsNo.Title = "类    别:";
+            this.ucClsNo.TitleIsVisble = true;
+            this.ucClsNo.Value = "";
+            // 
+            // FrmMivotorHourAnalyzeByCls
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmMivotorHourAnalyzeByCls";
+            this.Text = "收银员对帐";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCode ucBranchNo;
+        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCode ucClsNo;
+    }
+}

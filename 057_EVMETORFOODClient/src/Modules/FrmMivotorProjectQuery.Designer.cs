@@ -1,0 +1,204 @@
+namespace EVMETOR.FOOD.Client.Modules
+{
+    partial class FrmMivotorProjectQuery
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+        private UControls.UCDateTime ucdtStart;
+        private UControls.UCDateTime ucdtEnd;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label label2;
+        private ExControls.ComboBoxEx cbbRule;
+        private ExControls.ComboBoxEx cbbRange;
+        private ExControls.ComboBoxEx cbbStatus;
+        private ExControls.TextBoxEx txtPlanNo;
+        private System.Windows.Forms.Label label1;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.label1 = new System.Windows.Forms.Label();
+            this.txtPlanNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.cbbStatus = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.cbbRange = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.cbbRule = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.label2 = new System.Windows.Forms.Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.label4 = new System.Windows.Forms.Label();
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.label4);
+            this.pnlCondition.Controls.Add(this.label3);
+            this.pnlCondition.Controls.Add(this.label2);
+            this.pnlCondition.Controls.Add(this.cbbRule);
+            this.pnlCondition.Controls.Add(this.cbbRange);
+            this.pnlCondition.Controls.Add(this.cbbStatus);
+            this.pnlCondition.Controls.Add(this.txtPlanNo);
+            this.pnlCondition.Controls.Add(this.label1);
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Size = new System.Drawing.Size(1019, 98);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.label1, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.txtPlanNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.cbbStatus, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.cbbRange, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.cbbRule, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.label2, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.label3, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.label4, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Size = new System.Drawing.Size(1019, 434);
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            this.btnSearch.Location = new System.Drawing.Point(576, 60);
+            this.btnSearch.Size = new System.Drawing.Size(62, 23);
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 100;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2012, 12, 4, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(16, 36);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(168, 21);
+            this.ucdtStart.TabIndex = 86;
+            this.ucdtStart.Title = "开始时间:";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 100;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2012, 12, 22, 23, 59, 59, 0);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(15, 63);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(167, 22);
+            this.ucdtEnd.TabIndex = 108;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(194, 41);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(59, 12);
+            this.label1.TabIndex = 109;
+            this.label1.Text = "促销单号:";
+            // 
+            // txtPlanNo
+            // 
+            this.txtPlanNo.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.txtPlanNo.Location = new System.Drawing.Point(254, 36);
+            this.txtPlanNo.Name = "txtPlanNo";
+            this.txtPlanNo.Size = new System.Drawing.Size(116, 21);
+            this.txtPlanNo.TabIndex = 110;
+            // 
+            // cbbStatus
+            // 
+            this.cbbStatus.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbbStatus.FormattingEnabled = true;
+            this.cbbStatus.Location = new System.Drawing.Point(442, 36);
+            this.cbbStatus.Name = "cbbStatus";
+            this.cbbStatus.Size = new System.Drawing.Size(121, 20);
+            this.cbbStatus.TabIndex = 111;
+            // 
+            // cbbRange
+            // 
+            this.cbbRange.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbbRange.FormattingEnabled = true;
+            this.cbbRange.Location = new System.Drawing.Point(255, 63);
+            this.cbbRange.Name = "cbbRange";
+            this.cbbRange.Size = new System.Drawing.Size(116, 20);
+            this.cbbRange.TabIndex = 112;
+            // 
+            // cbbRule
+            // 
+            this.cbbRule.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbbRule.FormattingEnabled = true;
+            this.cbbRule.Location = new System.Drawing.Point(443, 63);
+            this.cbbRule.Name = "cbbRule";
+            this.cbbRule.Size = new System.Drawing.Size(121, 20);
+            this.cbbRule.TabIndex = 113;
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(194, 68);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(59, 12);
+            this.label2.TabIndex = 114;
+            this.label2.Text = "促销范围:";
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(383, 39);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(59, 12);
+            this.label3.TabIndex = 115;
+            this.label3.Text = "方案状态:";
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(384, 68);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(59, 12);
+            this.label4.TabIndex = 116;
+            this.label4.Text = "促销规则:";
+            // 
+            // FrmMivotorProjectQuery
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmMivotorProjectQuery";
+            this.Text = "商品汇总";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlCondition.PerformLayout();
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+}

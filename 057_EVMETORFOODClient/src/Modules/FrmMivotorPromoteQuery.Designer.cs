@@ -1,0 +1,241 @@
+namespace EVMETOR.FOOD.Client.Modules
+{
+    partial class FrmMivotorPromoteQuery
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.label1 = new System.Windows.Forms.Label();
+            this.txtPlanNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.cbbRange = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.cbbRule = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.label2 = new System.Windows.Forms.Label();
+            this.label4 = new System.Windows.Forms.Label();
+            this.txtItemNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.label3 = new System.Windows.Forms.Label();
+            this.ucCls = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.ucBrand = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.ucBrand);
+            this.pnlCondition.Controls.Add(this.ucCls);
+            this.pnlCondition.Controls.Add(this.txtItemNo);
+            this.pnlCondition.Controls.Add(this.label3);
+            this.pnlCondition.Controls.Add(this.label4);
+            this.pnlCondition.Controls.Add(this.label2);
+            this.pnlCondition.Controls.Add(this.cbbRule);
+            this.pnlCondition.Controls.Add(this.cbbRange);
+            this.pnlCondition.Controls.Add(this.txtPlanNo);
+            this.pnlCondition.Controls.Add(this.label1);
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Size = new System.Drawing.Size(1019, 116);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.label1, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.txtPlanNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.cbbRange, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.cbbRule, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.label2, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.label4, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.label3, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.txtItemNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucCls, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucBrand, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Size = new System.Drawing.Size(1019, 416);
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            // 
+            // lblListTitle
+            // 
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Location = new System.Drawing.Point(471, 82);
+            this.btnSearch.Size = new System.Drawing.Size(62, 23);
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 100;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2012, 12, 4, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(10, 27);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(205, 21);
+            this.ucdtStart.TabIndex = 86;
+            this.ucdtStart.Title = "开始时间:";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 100;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2012, 12, 22, 23, 59, 59, 0);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(9, 54);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(172, 22);
+            this.ucdtEnd.TabIndex = 108;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(178, 32);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(59, 12);
+            this.label1.TabIndex = 109;
+            this.label1.Text = "促销单号:";
+            // 
+            // txtPlanNo
+            // 
+            this.txtPlanNo.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.txtPlanNo.Location = new System.Drawing.Point(238, 27);
+            this.txtPlanNo.Name = "txtPlanNo";
+            this.txtPlanNo.Size = new System.Drawing.Size(116, 21);
+            this.txtPlanNo.TabIndex = 110;
+            // 
+            // cbbRange
+            // 
+            this.cbbRange.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbbRange.FormattingEnabled = true;
+            this.cbbRange.Location = new System.Drawing.Point(417, 27);
+            this.cbbRange.Name = "cbbRange";
+            this.cbbRange.Size = new System.Drawing.Size(116, 20);
+            this.cbbRange.TabIndex = 112;
+            // 
+            // cbbRule
+            // 
+            this.cbbRule.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbbRule.FormattingEnabled = true;
+            this.cbbRule.Location = new System.Drawing.Point(238, 54);
+            this.cbbRule.Name = "cbbRule";
+            this.cbbRule.Size = new System.Drawing.Size(115, 20);
+            this.cbbRule.TabIndex = 113;
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(357, 32);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(59, 12);
+            this.label2.TabIndex = 114;
+            this.label2.Text = "促销范围:";
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(177, 59);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(59, 12);
+            this.label4.TabIndex = 116;
+            this.label4.Text = "特价类型:";
+            // 
+            // txtItemNo
+            // 
+            this.txtItemNo.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.txtItemNo.Location = new System.Drawing.Point(417, 54);
+            this.txtItemNo.Name = "txtItemNo";
+            this.txtItemNo.Size = new System.Drawing.Size(116, 21);
+            this.txtItemNo.TabIndex = 118;
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(357, 59);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(59, 12);
+            this.label3.TabIndex = 117;
+            this.label3.Text = "货    号:";
+            // 
+            // ucCls
+            // 
+            this.ucCls.BackValue = null;
+            this.ucCls.CtlWidth = 100;
+            this.ucCls.isButtonEnable = true;
+            this.ucCls.isEnable = true;
+            this.ucCls.Location = new System.Drawing.Point(15, 82);
+            this.ucCls.MuteChoose = false;
+            this.ucCls.Name = "ucCls";
+            this.ucCls.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.ITEMCLS;
+            this.ucCls.Size = new System.Drawing.Size(200, 22);
+            this.ucCls.TabIndex = 123;
+            this.ucCls.Title = "类    别:";
+            this.ucCls.TitleIsVisble = true;
+            this.ucCls.Value = "";
+            // 
+            // ucBrand
+            // 
+            this.ucBrand.BackValue = null;
+            this.ucBrand.CtlWidth = 100;
+            this.ucBrand.isButtonEnable = true;
+            this.ucBrand.isEnable = true;
+            this.ucBrand.Location = new System.Drawing.Point(236, 82);
+            this.ucBrand.MuteChoose = false;
+            this.ucBrand.Name = "ucBrand";
+            this.ucBrand.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.BRAND;
+            this.ucBrand.Size = new System.Drawing.Size(200, 22);
+            this.ucBrand.TabIndex = 124;
+            this.ucBrand.Title = "品    牌:";
+            this.ucBrand.TitleIsVisble = true;
+            this.ucBrand.Value = "";
+            // 
+            // FrmMivotorPromoteQuery
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmMivotorPromoteQuery";
+            this.Text = "商品汇总";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlCondition.PerformLayout();
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
+        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label label2;
+        private EVMETOR.FOOD.ExControls.ComboBoxEx cbbRule;
+        private EVMETOR.FOOD.ExControls.ComboBoxEx cbbRange;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtPlanNo;
+        private System.Windows.Forms.Label label1;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtItemNo;
+        private System.Windows.Forms.Label label3;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCode ucBrand;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCode ucCls;
+    }
+}

@@ -1,0 +1,45 @@
+namespace EVMETOR.FOOD.Client.Modules
+{
+    partial class FrmRpts
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.splitList.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // trvList
+            // 
+            this.trvList.LineColor = System.Drawing.Color.Black;
+            this.trvList.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.trvList_AfterSelect);
+            // 
+            // FrmRpts
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1005, 583);
+            this.Name = "FrmRpts";
+            this.Text = "一二三四五六七八九十";
+            this.Load += new System.EventHandler(this.FrmRpts_Load);
+            this.splitList.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+    }
+}

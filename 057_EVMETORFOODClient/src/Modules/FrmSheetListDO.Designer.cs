@@ -1,0 +1,248 @@
+namespace EVMETOR.FOOD.Client.Modules
+{
+    partial class FrmSheetListDO
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucscOperNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.ucscBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.lbApprove = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.rdoUn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.rdoAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.rdoEn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.pnlCondition.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // lblConditionTitle
+            // 
+            this.lblConditionTitle.Size = new System.Drawing.Size(677, 20);
+            // 
+            // lblSheetListTitle
+            // 
+            this.lblSheetListTitle.Size = new System.Drawing.Size(677, 26);
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.lbApprove);
+            this.pnlCondition.Controls.Add(this.rdoUn);
+            this.pnlCondition.Controls.Add(this.rdoAll);
+            this.pnlCondition.Controls.Add(this.rdoEn);
+            this.pnlCondition.Controls.Add(this.ucscOperNo);
+            this.pnlCondition.Controls.Add(this.txtSheetNo);
+            this.pnlCondition.Controls.Add(this.labelEx1);
+            this.pnlCondition.Controls.Add(this.ucscBranch);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Size = new System.Drawing.Size(679, 92);
+            this.pnlCondition.Controls.SetChildIndex(this.btnQuery, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscBranch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.labelEx1, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.txtSheetNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscOperNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.rdoEn, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.rdoAll, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.rdoUn, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lbApprove, 0);
+            // 
+            // btnQuery
+            // 
+            this.btnQuery.Location = new System.Drawing.Point(592, 40);
+            // 
+            // btnESC
+            // 
+            this.btnESC.Location = new System.Drawing.Point(579, 3);
+            // 
+            // btnOk
+            // 
+            this.btnOk.Location = new System.Drawing.Point(477, 3);
+            // 
+            // pnlContent
+            // 
+            this.pnlContent.Size = new System.Drawing.Size(685, 455);
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 89;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2011, 9, 21, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(10, 39);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(208, 24);
+            this.ucdtStart.TabIndex = 46;
+            this.ucdtStart.Title = "开始时间:";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 89;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2011, 10, 6, 23, 59, 59, 0);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(10, 65);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(208, 24);
+            this.ucdtEnd.TabIndex = 47;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // ucscOperNo
+            // 
+            this.ucscOperNo.BackValue = null;
+            this.ucscOperNo.CtlWidth = 85;
+            this.ucscOperNo.isButtonEnable = true;
+            this.ucscOperNo.isEnable = true;
+            this.ucscOperNo.Location = new System.Drawing.Point(190, 64);
+            this.ucscOperNo.MuteChoose = false;
+            this.ucscOperNo.Name = "ucscOperNo";
+            this.ucscOperNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.专柜;
+            this.ucscOperNo.Size = new System.Drawing.Size(190, 25);
+            this.ucscOperNo.TabIndex = 64;
+            this.ucscOperNo.Title = "操 作 员:";
+            this.ucscOperNo.TitleIsVisble = true;
+            this.ucscOperNo.Value = "";
+            // 
+            // txtSheetNo
+            // 
+            this.txtSheetNo.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.txtSheetNo.Location = new System.Drawing.Point(255, 39);
+            this.txtSheetNo.Name = "txtSheetNo";
+            this.txtSheetNo.Size = new System.Drawing.Size(118, 21);
+            this.txtSheetNo.TabIndex = 63;
+            this.txtSheetNo.TextType = EVMETOR.FOOD.ExControls.TextType.String;
+            // 
+            // labelEx1
+            // 
+            this.labelEx1.AutoSize = true;
+            this.labelEx1.BackColor = System.Drawing.Color.Transparent;
+            this.labelEx1.Location = new System.Drawing.Point(194, 43);
+            this.labelEx1.Name = "labelEx1";
+            this.labelEx1.Size = new System.Drawing.Size(59, 12);
+            this.labelEx1.TabIndex = 62;
+            this.labelEx1.Text = "单    号:";
+            this.labelEx1.UserProperty = "";
+            // 
+            // ucscBranch
+            // 
+            this.ucscBranch.BackValue = null;
+            this.ucscBranch.CtlWidth = 85;
+            this.ucscBranch.isButtonEnable = true;
+            this.ucscBranch.isEnable = true;
+            this.ucscBranch.Location = new System.Drawing.Point(396, 39);
+            this.ucscBranch.MuteChoose = false;
+            this.ucscBranch.Name = "ucscBranch";
+            this.ucscBranch.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.分店仓库;
+            this.ucscBranch.Size = new System.Drawing.Size(190, 23);
+            this.ucscBranch.TabIndex = 60;
+            this.ucscBranch.Title = "调入分店:";
+            this.ucscBranch.TitleIsVisble = true;
+            this.ucscBranch.Value = "";
+            // 
+            // lbApprove
+            // 
+            this.lbApprove.AutoSize = true;
+            this.lbApprove.BackColor = System.Drawing.Color.Transparent;
+            this.lbApprove.Location = new System.Drawing.Point(403, 72);
+            this.lbApprove.Name = "lbApprove";
+            this.lbApprove.Size = new System.Drawing.Size(59, 12);
+            this.lbApprove.TabIndex = 101;
+            this.lbApprove.Text = "审核状态:";
+            this.lbApprove.UserProperty = "";
+            // 
+            // rdoUn
+            // 
+            this.rdoUn.AutoSize = true;
+            this.rdoUn.Checked = true;
+            this.rdoUn.Location = new System.Drawing.Point(519, 70);
+            this.rdoUn.Name = "rdoUn";
+            this.rdoUn.Size = new System.Drawing.Size(59, 16);
+            this.rdoUn.TabIndex = 103;
+            this.rdoUn.TabStop = true;
+            this.rdoUn.Text = "未审核";
+            this.rdoUn.UseVisualStyleBackColor = true;
+            // 
+            // rdoAll
+            // 
+            this.rdoAll.AutoSize = true;
+            this.rdoAll.Location = new System.Drawing.Point(464, 70);
+            this.rdoAll.Name = "rdoAll";
+            this.rdoAll.Size = new System.Drawing.Size(47, 16);
+            this.rdoAll.TabIndex = 102;
+            this.rdoAll.TabStop = true;
+            this.rdoAll.Text = "全部";
+            this.rdoAll.UseVisualStyleBackColor = true;
+            // 
+            // rdoEn
+            // 
+            this.rdoEn.AutoSize = true;
+            this.rdoEn.Location = new System.Drawing.Point(584, 70);
+            this.rdoEn.Name = "rdoEn";
+            this.rdoEn.Size = new System.Drawing.Size(59, 16);
+            this.rdoEn.TabIndex = 104;
+            this.rdoEn.Text = "已审核";
+            this.rdoEn.UseVisualStyleBackColor = true;
+            // 
+            // FrmSheetListDO
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(685, 455);
+            this.Name = "FrmSheetListDO";
+            this.Text = "直调出库单";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlCondition.PerformLayout();
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private UControls.UCDateTime ucdtStart;
+        private UControls.UCDateTime ucdtEnd;
+        private UControls.UCSearchCode ucscOperNo;
+        private ExControls.TextBoxEx txtSheetNo;
+        private ExControls.LabelEx labelEx1;
+        private UControls.UCSearchCode ucscBranch;
+        private EVMETOR.FOOD.ExControls.LabelEx lbApprove;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoUn;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoAll;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoEn;
+
+    }
+}

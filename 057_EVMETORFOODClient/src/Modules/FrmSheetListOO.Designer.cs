@@ -1,0 +1,213 @@
+namespace EVMETOR.FOOD.Client.Modules
+{
+    partial class FrmSheetListOO
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.ucSCBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
+            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.rdoAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.rdoUn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.rdoEn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.labelEx2 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.pnlCondition.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // lblConditionTitle
+            // 
+            this.lblConditionTitle.Size = new System.Drawing.Size(724, 20);
+            // 
+            // lblSheetListTitle
+            // 
+            this.lblSheetListTitle.Size = new System.Drawing.Size(724, 25);
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.labelEx2);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Controls.Add(this.rdoUn);
+            this.pnlCondition.Controls.Add(this.labelEx1);
+            this.pnlCondition.Controls.Add(this.ucSCBranch);
+            this.pnlCondition.Controls.Add(this.txtSheetNo);
+            this.pnlCondition.Controls.Add(this.rdoEn);
+            this.pnlCondition.Controls.Add(this.rdoAll);
+            this.pnlCondition.Size = new System.Drawing.Size(726, 86);
+            this.pnlCondition.Controls.SetChildIndex(this.rdoAll, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.rdoEn, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.txtSheetNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucSCBranch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.btnQuery, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.labelEx1, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.rdoUn, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.labelEx2, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            // 
+            // btnQuery
+            // 
+            this.btnQuery.Location = new System.Drawing.Point(464, 54);
+            // 
+            // btnESC
+            // 
+            this.btnESC.Location = new System.Drawing.Point(627, 2);
+            // 
+            // btnOk
+            // 
+            this.btnOk.Location = new System.Drawing.Point(546, 2);
+            // 
+            // pnlContent
+            // 
+            this.pnlContent.Size = new System.Drawing.Size(732, 396);
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 120;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2012, 12, 3, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(12, 30);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(200, 22);
+            this.ucdtStart.TabIndex = 46;
+            this.ucdtStart.Title = "开始时间:";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 120;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2012, 12, 5, 23, 59, 59, 0);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(12, 56);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(200, 22);
+            this.ucdtEnd.TabIndex = 47;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // txtSheetNo
+            // 
+            this.txtSheetNo.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.txtSheetNo.Location = new System.Drawing.Point(269, 30);
+            this.txtSheetNo.Name = "txtSheetNo";
+            this.txtSheetNo.Size = new System.Drawing.Size(177, 21);
+            this.txtSheetNo.TabIndex = 48;
+            this.txtSheetNo.TextType = 5;
+            // 
+            // ucSCBranch
+            // 
+            this.ucSCBranch.Ctl1Width = 60;
+            this.ucSCBranch.Ctl2Width = 75;
+            this.ucSCBranch.isButtonEnable = false;
+            this.ucSCBranch.isEnable = false;
+            this.ucSCBranch.IsValidate = false;
+            this.ucSCBranch.Location = new System.Drawing.Point(206, 56);
+            this.ucSCBranch.Name = "ucSCBranch";
+            this.ucSCBranch.ObjName = "";
+            this.ucSCBranch.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Branch;
+            this.ucSCBranch.Size = new System.Drawing.Size(240, 23);
+            this.ucSCBranch.TabIndex = 49;
+            this.ucSCBranch.Title = "仓    库:";
+            this.ucSCBranch.Value = "";
+            // 
+            // labelEx1
+            // 
+            this.labelEx1.AutoSize = true;
+            this.labelEx1.BackColor = System.Drawing.Color.Transparent;
+            this.labelEx1.Location = new System.Drawing.Point(209, 35);
+            this.labelEx1.Name = "labelEx1";
+            this.labelEx1.Size = new System.Drawing.Size(59, 12);
+            this.labelEx1.TabIndex = 50;
+            this.labelEx1.Text = "单    号:";
+            this.labelEx1.UserProperty = "";
+            // 
+            // rdoAll
+            // 
+            this.rdoAll.AutoSize = true;
+            this.rdoAll.Location = new System.Drawing.Point(528, 34);
+            this.rdoAll.Name = "rdoAll";
+            this.rdoAll.Size = new System.Drawing.Size(47, 16);
+            this.rdoAll.TabIndex = 51;
+            this.rdoAll.Text = "全部";
+            this.rdoAll.UseVisualStyleBackColor = true;
+            this.rdoAll.CheckedChanged += new System.EventHandler(this.rdoAll_CheckedChanged);
+            // 
+            // rdoUn
+            // 
+            this.rdoUn.AutoSize = true;
+            this.rdoUn.Checked = true;
+            this.rdoUn.Location = new System.Drawing.Point(593, 34);
+            this.rdoUn.Name = "rdoUn";
+            this.rdoUn.Size = new System.Drawing.Size(59, 16);
+            this.rdoUn.TabIndex = 52;
+            this.rdoUn.TabStop = true;
+            this.rdoUn.Text = "未审核";
+            this.rdoUn.UseVisualStyleBackColor = true;
+            this.rdoUn.CheckedChanged += new System.EventHandler(this.rdoUn_CheckedChanged);
+            // 
+            // rdoEn
+            // 
+            this.rdoEn.AutoSize = true;
+            this.rdoEn.Location = new System.Drawing.Point(661, 34);
+            this.rdoEn.Name = "rdoEn";
+            this.rdoEn.Size = new System.Drawing.Size(59, 16);
+            this.rdoEn.TabIndex = 53;
+            this.rdoEn.Text = "已审核";
+            this.rdoEn.UseVisualStyleBackColor = true;
+            this.rdoEn.CheckedChanged += new System.EventHandler(this.rdoEn_CheckedChanged);
+            // 
+            // labelEx2
+            // 
+            this.labelEx2.AutoSize = true;
+            this.labelEx2.BackColor = System.Drawing.Color.Transparent;
+            this.labelEx2.Location = new System.Drawing.Point(463, 36);
+            this.labelEx2.Name = "labelEx2";
+            this.labelEx2.Size = new System.Drawing.Size(59, 12);
+            this.labelEx2.TabIndex = 54;
+            this.labelEx2.Text = "审核状态:";
+            this.labelEx2.UserProperty = "";
+            // 
+            // FrmSheetListOO
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(732, 396);
+            this.Name = "FrmSheetListOO";
+            this.Text = "FrmSheetListOO";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlCondition.PerformLayout();
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.FOOD.ExControls.TextBoxEx txtSheetNo;
+        private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucSCBranch;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoUn;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoEn;
+        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoAll;
+        private EVMETOR.FOOD.ExControls.LabelEx labelEx2;
+    }
+}

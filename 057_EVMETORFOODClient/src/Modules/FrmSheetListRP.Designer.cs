@@ -1,0 +1,248 @@
+namespace EVMETOR.FOOD.Client.Modules
+{
+    partial class FrmSheetListRP
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.lbApprove = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.rdoUn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.rdoAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.rdoEn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.ucscOperNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.ucCustom = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.pnlCondition.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // lblConditionTitle
+            // 
+            this.lblConditionTitle.Size = new System.Drawing.Size(700, 20);
+            // 
+            // lblSheetListTitle
+            // 
+            this.lblSheetListTitle.Size = new System.Drawing.Size(700, 25);
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.lbApprove);
+            this.pnlCondition.Controls.Add(this.rdoUn);
+            this.pnlCondition.Controls.Add(this.rdoAll);
+            this.pnlCondition.Controls.Add(this.rdoEn);
+            this.pnlCondition.Controls.Add(this.ucscOperNo);
+            this.pnlCondition.Controls.Add(this.txtSheetNo);
+            this.pnlCondition.Controls.Add(this.labelEx1);
+            this.pnlCondition.Controls.Add(this.ucCustom);
+            this.pnlCondition.Controls.Add(this.ucdtStart);
+            this.pnlCondition.Controls.Add(this.ucdtEnd);
+            this.pnlCondition.Size = new System.Drawing.Size(702, 92);
+            this.pnlCondition.Controls.SetChildIndex(this.btnQuery, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtEnd, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucdtStart, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucCustom, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.labelEx1, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.txtSheetNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscOperNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.rdoEn, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.rdoAll, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.rdoUn, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lbApprove, 0);
+            // 
+            // btnQuery
+            // 
+            this.btnQuery.Location = new System.Drawing.Point(618, 35);
+            // 
+            // btnESC
+            // 
+            this.btnESC.Location = new System.Drawing.Point(611, 3);
+            // 
+            // btnOk
+            // 
+            this.btnOk.Location = new System.Drawing.Point(502, 3);
+            // 
+            // pnlContent
+            // 
+            this.pnlContent.Size = new System.Drawing.Size(708, 433);
+            // 
+            // lbApprove
+            // 
+            this.lbApprove.AutoSize = true;
+            this.lbApprove.BackColor = System.Drawing.Color.Transparent;
+            this.lbApprove.Location = new System.Drawing.Point(391, 68);
+            this.lbApprove.Name = "lbApprove";
+            this.lbApprove.Size = new System.Drawing.Size(59, 12);
+            this.lbApprove.TabIndex = 121;
+            this.lbApprove.Text = "审核状态:";
+            this.lbApprove.UserProperty = "";
+            // 
+            // rdoUn
+            // 
+            this.rdoUn.AutoSize = true;
+            this.rdoUn.Checked = true;
+            this.rdoUn.Location = new System.Drawing.Point(516, 66);
+            this.rdoUn.Name = "rdoUn";
+            this.rdoUn.Size = new System.Drawing.Size(59, 16);
+            this.rdoUn.TabIndex = 123;
+            this.rdoUn.TabStop = true;
+            this.rdoUn.Text = "未审核";
+            this.rdoUn.UseVisualStyleBackColor = true;
+            // 
+            // rdoAll
+            // 
+            this.rdoAll.AutoSize = true;
+            this.rdoAll.Location = new System.Drawing.Point(466, 66);
+            this.rdoAll.Name = "rdoAll";
+            this.rdoAll.Size = new System.Drawing.Size(47, 16);
+            this.rdoAll.TabIndex = 122;
+            this.rdoAll.TabStop = true;
+            this.rdoAll.Text = "全部";
+            this.rdoAll.UseVisualStyleBackColor = true;
+            // 
+            // rdoEn
+            // 
+            this.rdoEn.AutoSize = true;
+            this.rdoEn.Location = new System.Drawing.Point(577, 66);
+            this.rdoEn.Name = "rdoEn";
+            this.rdoEn.Size = new System.Drawing.Size(59, 16);
+            this.rdoEn.TabIndex = 124;
+            this.rdoEn.Text = "已审核";
+            this.rdoEn.UseVisualStyleBackColor = true;
+            // 
+            // ucscOperNo
+            // 
+            this.ucscOperNo.BackValue = null;
+            this.ucscOperNo.CtlWidth = 85;
+            this.ucscOperNo.isButtonEnable = true;
+            this.ucscOperNo.isEnable = true;
+            this.ucscOperNo.Location = new System.Drawing.Point(177, 60);
+            this.ucscOperNo.MuteChoose = false;
+            this.ucscOperNo.Name = "ucscOperNo";
+            this.ucscOperNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.LoginUser;
+            this.ucscOperNo.Size = new System.Drawing.Size(190, 25);
+            this.ucscOperNo.TabIndex = 120;
+            this.ucscOperNo.Title = "操 作 员:";
+            this.ucscOperNo.TitleIsVisble = true;
+            this.ucscOperNo.Value = "";
+            // 
+            // txtSheetNo
+            // 
+            this.txtSheetNo.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.txtSheetNo.Location = new System.Drawing.Point(240, 35);
+            this.txtSheetNo.Name = "txtSheetNo";
+            this.txtSheetNo.Size = new System.Drawing.Size(119, 21);
+            this.txtSheetNo.TabIndex = 119;
+            this.txtSheetNo.TextType = EVMETOR.FOOD.ExControls.TextType.IntNumber;
+            // 
+            // labelEx1
+            // 
+            this.labelEx1.AutoSize = true;
+            this.labelEx1.BackColor = System.Drawing.Color.Transparent;
+            this.labelEx1.Location = new System.Drawing.Point(180, 39);
+            this.labelEx1.Name = "labelEx1";
+            this.labelEx1.Size = new System.Drawing.Size(59, 12);
+            this.labelEx1.TabIndex = 118;
+            this.labelEx1.Text = "单    号:";
+            this.labelEx1.UserProperty = "";
+            // 
+            // ucCustom
+            // 
+            this.ucCustom.BackValue = null;
+            this.ucCustom.CtlWidth = 105;
+            this.ucCustom.isButtonEnable = true;
+            this.ucCustom.isEnable = true;
+            this.ucCustom.Location = new System.Drawing.Point(385, 35);
+            this.ucCustom.MuteChoose = false;
+            this.ucCustom.Name = "ucCustom";
+            this.ucCustom.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.CostomNum;
+            this.ucCustom.Size = new System.Drawing.Size(211, 23);
+            this.ucCustom.TabIndex = 117;
+            this.ucCustom.Title = "客    户:";
+            this.ucCustom.TitleIsVisble = true;
+            this.ucCustom.Value = "";
+            // 
+            // ucdtStart
+            // 
+            this.ucdtStart.CtlWidth = 89;
+            this.ucdtStart.CustomFormat = "yyyy-MM-dd";
+            this.ucdtStart.DateValue = new System.DateTime(2011, 9, 21, 0, 0, 0, 0);
+            this.ucdtStart.EndDate = false;
+            this.ucdtStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtStart.IsEnable = true;
+            this.ucdtStart.Location = new System.Drawing.Point(6, 35);
+            this.ucdtStart.Name = "ucdtStart";
+            this.ucdtStart.Size = new System.Drawing.Size(208, 24);
+            this.ucdtStart.TabIndex = 115;
+            this.ucdtStart.Title = "开始时间:";
+            // 
+            // ucdtEnd
+            // 
+            this.ucdtEnd.CtlWidth = 89;
+            this.ucdtEnd.CustomFormat = "yyyy-MM-dd";
+            this.ucdtEnd.DateValue = new System.DateTime(2011, 10, 15, 23, 59, 59, 0);
+            this.ucdtEnd.EndDate = true;
+            this.ucdtEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.ucdtEnd.IsEnable = true;
+            this.ucdtEnd.Location = new System.Drawing.Point(6, 61);
+            this.ucdtEnd.Name = "ucdtEnd";
+            this.ucdtEnd.Size = new System.Drawing.Size(208, 24);
+            this.ucdtEnd.TabIndex = 116;
+            this.ucdtEnd.Title = "结束时间:";
+            // 
+            // FrmSheetListRP
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(708, 433);
+            this.Name = "FrmSheetListRP";
+            this.Text = "客户结算单";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlCondition.PerformLayout();
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private ExControls.LabelEx lbApprove;
+        private ExControls.RadioButtonEx rdoUn;
+        private ExControls.RadioButtonEx rdoAll;
+        private ExControls.RadioButtonEx rdoEn;
+        private UControls.UCSearchCode ucscOperNo;
+        private ExControls.TextBoxEx txtSheetNo;
+        private ExControls.LabelEx labelEx1;
+        private UControls.UCSearchCode ucCustom;
+        private UControls.UCDateTime ucdtStart;
+        private UControls.UCDateTime ucdtEnd;
+
+    }
+}

@@ -1,0 +1,192 @@
+namespace EVMETOR.FOOD.Client.Modules
+{
+    partial class FrmStmItemSumaryE
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ucscClsNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.ucscitemNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.ucscPPNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.ucscItemSubno = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
+            this.chkZero = new System.Windows.Forms.CheckBox();
+            this.pnlCondition.SuspendLayout();
+            this.pnlQuerry.SuspendLayout();
+            this.pnlContent.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlCondition
+            // 
+            this.pnlCondition.Controls.Add(this.chkZero);
+            this.pnlCondition.Controls.Add(this.ucscItemSubno);
+            this.pnlCondition.Controls.Add(this.ucBranchNo);
+            this.pnlCondition.Controls.Add(this.ucscPPNo);
+            this.pnlCondition.Controls.Add(this.ucscitemNo);
+            this.pnlCondition.Controls.Add(this.ucscClsNo);
+            this.pnlCondition.Size = new System.Drawing.Size(1019, 112);
+            this.pnlCondition.Controls.SetChildIndex(this.btnExtQuery, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.btnSearch, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.lblConditionTitle, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscClsNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscitemNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscPPNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucBranchNo, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.ucscItemSubno, 0);
+            this.pnlCondition.Controls.SetChildIndex(this.chkZero, 0);
+            // 
+            // pnlQuerry
+            // 
+            this.pnlQuerry.Size = new System.Drawing.Size(1019, 420);
+            this.pnlQuerry.Controls.SetChildIndex(this.lblListTitle, 0);
+            // 
+            // lblListTitle
+            // 
+            this.lblListTitle.Location = new System.Drawing.Point(1, 26);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Location = new System.Drawing.Point(477, 85);
+            this.btnSearch.Size = new System.Drawing.Size(62, 23);
+            // 
+            // btnExtQuery
+            // 
+            this.btnExtQuery.Location = new System.Drawing.Point(744, 52);
+            // 
+            // ucscClsNo
+            // 
+            this.ucscClsNo.BackValue = null;
+            this.ucscClsNo.CtlWidth = 80;
+            this.ucscClsNo.isButtonEnable = true;
+            this.ucscClsNo.isEnable = true;
+            this.ucscClsNo.Location = new System.Drawing.Point(215, 35);
+            this.ucscClsNo.MuteChoose = false;
+            this.ucscClsNo.Name = "ucscClsNo";
+            this.ucscClsNo.SearchFlag = ((EVMETOR.FOOD.Common.SearchCodeFlag)((EVMETOR.FOOD.Common.SearchCodeFlag.Category | EVMETOR.FOOD.Common.SearchCodeFlag.Code)));
+            this.ucscClsNo.Size = new System.Drawing.Size(178, 23);
+            this.ucscClsNo.TabIndex = 91;
+            this.ucscClsNo.Title = "类    别:";
+            this.ucscClsNo.TitleIsVisble = true;
+            this.ucscClsNo.Value = "";
+            // 
+            // ucscitemNo
+            // 
+            this.ucscitemNo.BackValue = null;
+            this.ucscitemNo.CtlWidth = 90;
+            this.ucscitemNo.isButtonEnable = true;
+            this.ucscitemNo.isEnable = true;
+            this.ucscitemNo.Location = new System.Drawing.Point(19, 35);
+            this.ucscitemNo.MuteChoose = false;
+            this.ucscitemNo.Name = "ucscitemNo";
+            this.ucscitemNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Commodity;
+            this.ucscitemNo.Size = new System.Drawing.Size(187, 23);
+            this.ucscitemNo.TabIndex = 97;
+            this.ucscitemNo.Title = "货    号:";
+            this.ucscitemNo.TitleIsVisble = true;
+            this.ucscitemNo.Value = "";
+            // 
+            // ucscPPNo
+            // 
+            this.ucscPPNo.BackValue = null;
+            this.ucscPPNo.CtlWidth = 80;
+            this.ucscPPNo.isButtonEnable = true;
+            this.ucscPPNo.isEnable = true;
+            this.ucscPPNo.Location = new System.Drawing.Point(215, 64);
+            this.ucscPPNo.MuteChoose = false;
+            this.ucscPPNo.Name = "ucscPPNo";
+            this.ucscPPNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Brand;
+            this.ucscPPNo.Size = new System.Drawing.Size(178, 23);
+            this.ucscPPNo.TabIndex = 98;
+            this.ucscPPNo.Title = "品    牌:";
+            this.ucscPPNo.TitleIsVisble = true;
+            this.ucscPPNo.Value = "";
+            // 
+            // ucBranchNo
+            // 
+            this.ucBranchNo.BackValue = null;
+            this.ucBranchNo.CtlWidth = 80;
+            this.ucBranchNo.isButtonEnable = true;
+            this.ucBranchNo.isEnable = true;
+            this.ucBranchNo.Location = new System.Drawing.Point(409, 35);
+            this.ucBranchNo.MuteChoose = false;
+            this.ucBranchNo.Name = "ucBranchNo";
+            this.ucBranchNo.SearchFlag = ((EVMETOR.FOOD.Common.SearchCodeFlag)((EVMETOR.FOOD.Common.SearchCodeFlag.BraTypId | EVMETOR.FOOD.Common.SearchCodeFlag.FLChain)));
+            this.ucBranchNo.Size = new System.Drawing.Size(178, 23);
+            this.ucBranchNo.TabIndex = 103;
+            this.ucBranchNo.Title = "机    构:";
+            this.ucBranchNo.TitleIsVisble = true;
+            this.ucBranchNo.Value = "";
+            // 
+            // ucscItemSubno
+            // 
+            this.ucscItemSubno.BackValue = null;
+            this.ucscItemSubno.CtlWidth = 90;
+            this.ucscItemSubno.isButtonEnable = true;
+            this.ucscItemSubno.isEnable = true;
+            this.ucscItemSubno.Location = new System.Drawing.Point(19, 64);
+            this.ucscItemSubno.MuteChoose = false;
+            this.ucscItemSubno.Name = "ucscItemSubno";
+            this.ucscItemSubno.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Unit_other_name;
+            this.ucscItemSubno.Size = new System.Drawing.Size(187, 23);
+            this.ucscItemSubno.TabIndex = 109;
+            this.ucscItemSubno.Title = "自 编 码:";
+            this.ucscItemSubno.TitleIsVisble = true;
+            this.ucscItemSubno.Value = "";
+            // 
+            // chkZero
+            // 
+            this.chkZero.AutoSize = true;
+            this.chkZero.Location = new System.Drawing.Point(409, 64);
+            this.chkZero.Name = "chkZero";
+            this.chkZero.Size = new System.Drawing.Size(186, 16);
+            this.chkZero.TabIndex = 111;
+            this.chkZero.Text = "只查询有效库存商品(非0库存)";
+            this.chkZero.UseVisualStyleBackColor = true;
+            // 
+            // FrmStmItemSumaryE
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1021, 537);
+            this.Name = "FrmStmItemSumaryE";
+            this.Text = "商品销售流水";
+            this.pnlCondition.ResumeLayout(false);
+            this.pnlCondition.PerformLayout();
+            this.pnlQuerry.ResumeLayout(false);
+            this.pnlContent.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+        #endregion
+        private UControls.UCSearchCode ucscClsNo;
+        private UControls.UCSearchCode ucscitemNo;
+        private UControls.UCSearchCode ucscPPNo;
+        private UControls.UCSearchCode ucBranchNo;
+        private UControls.UCSearchCode ucscItemSubno;
+        private System.Windows.Forms.CheckBox chkZero;
+    }
+}

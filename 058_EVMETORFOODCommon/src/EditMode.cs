@@ -1,0 +1,19 @@
+namespace EVMETOR.FOOD.Common
+{
+    /// <summary>
+    /// 编辑模式
+    /// </summary>
+    public enum EditMode
+    {
+        /// <summary>
+        /// 新增
+        /// </summary>
+        New,
+        /// <summary>
+        /// 修改
+        /// </summary>
+        Modify,
+    }
+
+
+}

@@ -1,0 +1,25 @@
+namespace EVMETOR.FOOD.Common
+{
+    /// <summary>
+    /// 移动方向
+    /// </summary>
+    public enum MoveFlag
+    {
+        /// <summary>
+        /// 向上移动
+        /// </summary>
+        Up,
+        /// <summary>
+        /// 向下移动
+        /// </summary>
+        Down,
+        /// <summary>
+        /// 向左移动
+        /// </summary>
+        Left,
+        /// <summary>
+        /// 向右移动
+        /// </summary>
+        Right,
+    }
+}

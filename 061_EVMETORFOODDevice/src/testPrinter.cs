@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using Garvabex.Printer;
+
+namespace EVMETOR.FOOD.Device
+{
+    class testPrinter
+    {
+        public void Print()
+        {
+        }
+
+        /// <summary>
+        /// Appends listPrtAdd to listPrtStr in place and returns it. A null first list becomes a
+        /// new list, and a null second list adds nothing.
+        /// </summary>
+        public List<PrintString> AddListPrt(List<PrintString> listPrtStr,   List<PrintString> listPrtAdd)
+        {
+            if (listPrtStr == null)
+            {
+                listPrtStr = new List<PrintString>();
+            }
+            if (listPrtAdd == null)
+            {
+                return listPrtStr;
+            }
+            foreach (PrintString aa in listPrtAdd)
+            {
+                listPrtStr.Add(aa);
+            }
+            return listPrtStr;
+        }
+    }
+}

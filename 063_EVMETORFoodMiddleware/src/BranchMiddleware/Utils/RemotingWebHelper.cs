@@ -1,0 +1,279 @@
+namespace EVMETOR.Food.Middleware.BranchMiddleware.Utils
+{
+    using System;
+    using System.IO;
+    using System.IO.Compression;
+    using System.Net;
+    using System.Reflection;
+    using System.Reflection.Emit;
+    using System.Runtime.Serialization.Json;
+    using System.Text;
+    using System.Text.RegularExpressions;
+
+    /// <summary>
+    /// Defines the <see cref="RemotingWebHelper" />.
+    /// </summary>
+    public static class RemotingWebHelper
+    {
+        /// <summary>
+        /// The GetJsonValue.
+        /// </summary>
+        /// <param name="arg">The arg<see cref="object"/>.</param>
+        /// <returns>The <see cref="string"/>.</returns>
+        static string GetJsonValue(object arg)
+        {
+            string str = string.Empty;
+            // Only types implementing System.IConvertible (numbers, strings, enums, DateTime and
+            // the like) are written as plain text. Everything else becomes JSON. The arg parameter
+            // must not be null, because GetType throws on null.
+            Type[] typeArray1 = arg.GetType().FindInterfaces(new TypeFilter(RemotingWebHelper.MyInterfaceFilter), "System.IConvertible");
+            if (typeArray1.Length > 0)
+            {
+                if (typeof(DateTime) == arg.GetType())
+                {
+                    // Bare DateTime values use the same "yyyy-MM-dd HH:mm:ss" layout as the
+                    // converter below, so a date looks the same on its own and inside an object.
+                    str = Convert.ToDateTime(arg).ToString("yyyy-MM-dd HH:mm:ss");
+                }
+                else
+                {
+                    str = arg.ToString();
+                }
+            }
+            else
+            {
+                Newtonsoft.Json.JsonConverter[] converterArray1 = new Newtonsoft.Json.JsonConverter[] { new Newtonsoft.Json.Converters.IsoDateTimeConverter { DateTimeFormat = "yyyy-MM-dd HH:mm:ss" } };
+
+                str = Newtonsoft.Json.JsonConvert.SerializeObject(arg, converterArray1);
+            }
+            return str;
+        }
+
+        /// <summary>
+        /// The MyInterfaceFilter.
+        /// </summary>
+        /// <param name="typeObj">The typeObj<see cref="Type"/>.</param>
+        /// <param name="criteriaObj">The criteriaObj<see cref="object"/>.</param>
+        /// <returns>The <see cref="bool"/>.</returns>
+        static bool MyInterfaceFilter(Type typeObj, object criteriaObj)
+        {
+            // Exact, case-sensitive match of the type's full name against the name passed as
+            // criteria.
+            if (typeObj.ToString() == criteriaObj.ToString())
+            {
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The ObjectToJsonString.
+        /// </summary>
+        /// <param name="obj">The obj<see cref="object"/>.</param>
+        /// <returns>The <see cref="string"/>.</returns>
+        public static string ObjectToJsonString(object obj)
+        {
+            // A null input gives an empty string, not the JSON literal null.
+            if (obj == null)
+            {
+                return "";
+            }
+            DataContractJsonSerializer serializer1 = new DataContractJsonSerializer(obj.GetType());
+            using (MemoryStream stream1 = new MemoryStream())
+            {
+                serializer1.WriteObject(stream1, obj);
+                stream1.Flush();
+                string str1 = Encoding.UTF8.GetString(stream1.ToArray(), 0, (int) stream1.Length);
+                MatchEvaluator evaluator1 = new MatchEvaluator(RemotingWebHelper.GetDatetimeString2);
+
+                // Matches the escaped text \/Date(digits)\/ as DataContractJsonSerializer writes
+                // it. Only the digits-only form matches, so any other text inside Date( ) is left
+                // unconverted.
+                string pattern = "\\\\/Date\\(\\d+\\)\\\\/";
+                Regex regex1 = new Regex(pattern);
+                str1 = regex1.Replace(str1, evaluator1);
+                // Removes every remaining backslash in the whole text, not only those from date
+                // tokens.
+                return str1.Replace("\\", "");
+            }
+        }
+        /// <summary>
+        /// The GetDatetimeString2.
+        /// </summary>
+        /// <param name="m">The m<see cref="Match"/>.</param>
+        /// <returns>The <see cref="string"/>.</returns>
+        private static string GetDatetimeString2(Match m)
+        {
+            string s = "";
+            try
+            {
+                string str2 = m.Groups[0].Value;
+                str2 = str2.Replace("\\/Date(", "");
+                str2 = str2.Replace(")\\/", "");
+                // The digits are milliseconds from 1970-01-01. For example, Date(0) gives
+                // 1970-01-01 00:00:00 before the next step.
+                DateTime time1 = new DateTime(1970, 1, 1);
+                time1 = time1.AddMilliseconds((double) long.Parse(str2));
+                // ToUniversalTime treats this unspecified-kind value as local time and shifts it
+                // by the machine's UTC offset. On a UTC+8 machine, Date(0) becomes 1969-12-31
+                // 16:00:00.
+                time1 = time1.ToUniversalTime();
+                s = time1.ToString("yyyy-MM-dd HH:mm:ss");
+            }
+            catch
+            {
+            }
+            // If parsing fails, for example when the digits exceed the long range, the result is
+            // empty, so the date token is replaced with nothing.
+            return s;
+        }
+
+        /// <summary>
+        /// The JsonToObject.
+        /// </summary>
+        /// <param name="jsonString">The jsonString<see cref="string"/>.</param>
+        /// <param name="obj">The obj<see cref="object"/>.</param>
+        /// <returns>The <see cref="object"/>.</returns>
+        public static object JsonToObject(string jsonString, object obj)
+        {
+            // The obj parameter only supplies the target type. Its contents are not read, and a
+            // new instance is returned.
+            DataContractJsonSerializer serializer1 = new DataContractJsonSerializer(obj.GetType());
+            MemoryStream stream1 = new MemoryStream(Encoding.UTF8.GetBytes(jsonString));
+            return serializer1.ReadObject(stream1);
+        }
+
+        /// <summary>
+        /// The InovkeQuery.
+        /// </summary>
+        /// <param name="argument">The argument<see cref="string"/>.</param>
+        /// <param name="url">The url<see cref="string"/>.</param>
+        /// <param name="method">The method<see cref="string"/>.</param>
+        /// <returns>The <see cref="string"/>.</returns>
+        public static string InovkeQuery(string argument, string url, string method)
+        {
+            string requestString = argument;
+            byte[] requestBytes = Encoding.UTF8.GetBytes(requestString);
+
+
+            string url2 = url;
+            
+            HttpWebRequest request1 = WebRequest.Create(url2) as HttpWebRequest;
+            request1.Method = method;
+
+            request1.KeepAlive = true;
+            request1.Headers.Add("ContentLength", requestBytes.Length.ToString());
+            // The method check ignores case. GET sends no body.
+            if (method.ToLower() == "get")
+            {
+                request1.ContentType = "application/text";
+            }
+            else
+            {
+                request1.ContentType = "application/text";
+                // Opening the request stream is outside the try block, so a failure here goes to
+                // the caller instead of being logged.
+                Stream stream1 = request1.GetRequestStream();
+                using (StreamWriter writer1 = new StreamWriter(stream1))
+                {
+                    writer1.Write(requestString);
+                }
+            }
+
+            try
+            {
+                HttpWebResponse response1 = request1.GetResponse() as HttpWebResponse;
+                Stream stream2 = response1.GetResponseStream();
+                string str2 = "";
+                using (StreamReader reader1 = new StreamReader(stream2))
+                {
+                    str2 = reader1.ReadToEnd();
+                }
+                // This unwraps a string-encoded reply. The raw body "{\"a\":1}" loses its
+                // backslashes and then one leading and one trailing quote, which leaves {"a":1}.
+                str2 = str2.Replace("\\", "");
+                if (str2.StartsWith("\""))
+                {
+                    str2 = str2.Substring(1);
+                }
+                if (str2.EndsWith("\""))
+                {
+                    str2 = str2.Substring(0, str2.Length - 1);
+                }
+                return str2;
+            }
+            catch (Exception ex)
+            {
+                Logger.Error("url:" + url + " 远程连接报错:" + ex.ToString());
+                // Any failure gives an empty string after logging.
+                return string.Empty;
+            }
+        }
+
+
+
+        /// <summary>
+        /// The InovkeQueryTypeJson.
+        /// </summary>
+        /// <param name="argument">The argument<see cref="string"/>.</param>
+        /// <param name="url">The url<see cref="string"/>.</param>
+        /// <param name="method">The method<see cref="string"/>.</param>
+        /// <returns>The <see cref="string"/>.</returns>
+        public static string InovkeQueryTypeJson(string argument, string url, string method)
+        {
+            string requestString = argument;
+            byte[] requestBytes = Encoding.UTF8.GetBytes(requestString);
+
+
+            string url2 = url;
+            
+            HttpWebRequest request1 = WebRequest.Create(url2) as HttpWebRequest;
+            request1.Method = method;
+
+            request1.KeepAlive = true;
+            request1.Headers.Add("ContentLength", requestBytes.Length.ToString());
+            if (method.ToLower() == "get")
+            {
+                request1.ContentType = "application/text";
+            }
+            else
+            {
+                // Same as InovkeQuery, except that a non-GET body is declared as application/json.
+                request1.ContentType = "application/json";
+                Stream stream1 = request1.GetRequestStream();
+                using (StreamWriter writer1 = new StreamWriter(stream1))
+                {
+                    writer1.Write(requestString);
+                }
+            }
+
+            try
+            {
+                HttpWebResponse response1 = request1.GetResponse() as HttpWebResponse;
+                Stream stream2 = response1.GetResponseStream();
+                string str2 = "";
+                using (StreamReader reader1 = new StreamReader(stream2))
+                {
+                    str2 = reader1.ReadToEnd();
+                }
+                str2 = str2.Replace("\\", "");
+                if (str2.StartsWith("\""))
+                {
+                    str2 = str2.Substring(1);
+                }
+                if (str2.EndsWith("\""))
+                {
+                    str2 = str2.Substring(0, str2.Length - 1);
+                }
+                return str2;
+            }
+            catch (Exception ex)
+            {
+                Logger.Error("url:" + url + " 远程连接报错:" + ex.ToString());
+                // Unlike InovkeQuery, a failure returns the exception text. A non-empty result is
+                // therefore not proof of success.
+                return ex.ToString();
+            }
+        }
+    }
+}

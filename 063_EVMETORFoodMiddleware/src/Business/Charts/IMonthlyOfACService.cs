@@ -1,0 +1,14 @@
+using EVMETOR.Food.Middleware.Models.Charts;
+using EVMETOR.Food.Middleware.Models;
+using EVMETOR.Core.Util;
+
+namespace EVMETOR.Food.Middleware.Business.Charts
+{
+    /// <summary>
+    /// Monthly analysis returned as an untyped object built from the request.
+    /// </summary>
+    public interface IMonthlyOfACService
+    {
+        object GetMonthlyOfACAnalysis(WebRequestModel request);
+    }
+}

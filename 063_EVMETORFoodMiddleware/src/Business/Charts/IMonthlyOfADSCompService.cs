@@ -1,0 +1,13 @@
+using EVMETOR.Food.Middleware.Models;
+using EVMETOR.Core.Util;
+
+namespace EVMETOR.Food.Middleware.Business.Charts
+{
+    /// <summary>
+    /// Monthly comparison analysis, returned as an untyped object.
+    /// </summary>
+    public interface IMonthlyOfADSCompService
+    {
+        object GetMonthlyOfADSCompAnalysis(WebRequestModel request);
+    }
+}

@@ -1,0 +1,14 @@
+using EVMETOR.Food.Middleware.Models;
+using EVMETOR.Core.Util;
+using EVMETOR.Core.Data;
+
+namespace EVMETOR.Food.Middleware.Business.Charts
+{
+    /// <summary>
+    /// Monthly analysis split by time part, returned as an untyped object.
+    /// </summary>
+    public interface IMonthlyOfADTCByTimePartService
+    {
+        object GetMonthlyOfADTCByTimePartAnalysis(WebRequestModel request);
+    }
+}

@@ -1,0 +1,14 @@
+using EVMETOR.Food.Middleware.Models.Charts;
+using EVMETOR.Food.Middleware.Models;
+using EVMETOR.Core.Util;
+
+namespace EVMETOR.Food.Middleware.Business.Charts
+{
+    /// <summary>
+    /// Monthly comparison analysis, returned as an untyped object.
+    /// </summary>
+    public interface IMonthlyOfADTCCompService
+    {
+        object GetMonthlyOfADTCCompAnalysis(WebRequestModel request);
+    }
+}

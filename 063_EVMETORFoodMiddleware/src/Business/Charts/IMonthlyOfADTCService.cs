@@ -1,0 +1,13 @@
+using EVMETOR.Food.Middleware.Models;
+using EVMETOR.Core.Util;
+
+namespace EVMETOR.Food.Middleware.Business.Charts
+{
+    /// <summary>
+    /// Monthly analysis returned as an untyped object built from the request.
+    /// </summary>
+    public interface IMonthlyOfADTCService
+    {
+        object GetMonthlyOfADTCAnalysis(WebRequestModel request);
+    }
+}

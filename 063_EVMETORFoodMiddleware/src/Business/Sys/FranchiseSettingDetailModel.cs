@@ -1,0 +1,17 @@
+using System;
+
+namespace EVMETOR.Food.Middleware.Business.Sys
+{
+    public class FranchiseSettingDetailModel
+    {
+        public int flow_id { get; set; }
+        public string setting_no { get; set; }
+        public string main_shopid { get; set; }
+        public string child_shopid { get; set; }
+        public string account_name { get; set; }
+        public Decimal rate { get; set; }
+        public DateTime operdate { get; set; }
+        public string status_flag { get; set; }
+        public string memo { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+using EVMETOR.Core.Data.Mapping;
+
+namespace EVMETOR.Food.Middleware.Entities.OperatingManagement
+{
+    /// <summary>
+    /// Maps the gift-to-branch link table.
+    /// </summary>
+    public class DishPresentBranchMap : EntityMappingConfiguration<DishPresentBranch>
+    {
+        /// <summary>
+        /// FlowId and BranchNo together form the key, so each branch appears at most once per
+        /// offer.
+        /// </summary>
+        public DishPresentBranchMap()
+        {
+            //需要映射数据库中的物理表名称
+            this.Table("cyhq_bt_dish_present_branch");
+           
+            //将各对象属性与数据库中的表进行映射
+            Property(entity => entity.FlowId).HasColumnName("int_flowid").HasMaxLength(4).HasPrimaryKey().AddToEntityMapping();
+            Property(entity => entity.BranchNo).HasColumnName("ch_branchno").HasMaxLength(4).HasPrimaryKey().AddToEntityMapping();
+            // Trans is a one-character flag, documented as Y or N.
+            Property(entity => entity.Trans).HasColumnName("ch_trans").HasRequired(false).HasMaxLength(1).AddToEntityMapping();
+          
+            AddToEntityMapping();
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Data.Common;
+using System.Dynamic;
+using System.Security.Cryptography;
+using EVMETOR.Core.Utilities;
+using System.Linq.Expressions;
+using EVMETOR.Core.Caching;
+using EVMETOR.Core.Data.Mapping;
+using EVMETOR.Core.Data;
+
+namespace EVMETOR.Food.Middleware.Entities.Vip
+{
+	/// <summary>
+	/// 实体类CardParameter ，表t_hq_m_parameter
+	/// </summary>
+	[Serializable]
+	public class CardParameter : BaseEntity
+	{
+		/// <summary>
+		/// 描述:
+		/// 空值:False
+		/// 主键:True
+		/// </summary>
+		public virtual string Parameter
+		{
+			// Key of t_hq_m_parameter, at most 20 characters, and never null.
+			get;
+			set;
+		}
+		/// <summary>
+		/// 描述:
+		/// 空值:True
+		/// 主键:False
+		/// </summary>
+		public virtual string Value
+		{
+			// The value is kept as text of up to 30 characters, so callers parse it into the type
+			// they need.
+			get;
+			set;
+		}
+		/// <summary>
+		/// 描述:说明
+		/// 空值:True
+		/// 主键:False
+		/// </summary>
+		public virtual string Explain
+		{
+			// The explanation may hold up to 100 characters in this table.
+			get;
+			set;
+		}
+		/// <summary>
+		/// 初始化CardParameter类的新实例
+		/// </summary>
+		public CardParameter()
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace EVMETOR.Food.Middleware.Models.BaseData
+{
+    /// <summary>
+    /// Request sent to get the boss ad settings.
+    /// </summary>
+    public class BossAdRequestModel
+    {
+        public string dogno { get; set; }
+    } 
+}

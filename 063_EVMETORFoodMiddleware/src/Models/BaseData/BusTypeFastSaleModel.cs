@@ -1,0 +1,45 @@
+using System;
+
+namespace EVMETOR.Food.Middleware.Models.BaseData
+{
+    /// <summary>
+    /// Fast-sale time windows and dishes for breakfast, lunch and dinner.
+    /// </summary>
+    [Serializable]
+    public class BusTypeFastSaleModel : BaseViewModel
+    {
+        /// <summary>
+        /// Nullable, so a meal period with no window can be left unset.
+        /// </summary>
+        public virtual DateTime? BreakfastBegin { get; set; }
+
+        public virtual DateTime? BreakfastEnd { get; set; }
+
+        public virtual string BreakfastDishNameAndSpec { get;set; }
+
+        public virtual string BreakfastDishNoAndSpec { get; set; }
+
+        public virtual DateTime? LunchBegin { get; set; }
+
+        public virtual DateTime? LunchEnd { get; set; }
+
+        public virtual string LunchDishNameAndSpec { get; set; }
+
+        public virtual string LunchDishNoAndSpec { get; set; }
+
+        public virtual DateTime? DinnerBegin { get; set; }
+
+        public virtual DateTime? DinnerEnd { get; set; }
+
+        public virtual string DinnerDishNameAndSpec { get; set; }
+
+        public virtual string DinnerDishNoAndSpec { get; set; }
+
+        /// <summary>
+        /// Kept as a string, so callers parse it before comparing.
+        /// </summary>
+        public virtual string CardSpendingLimit { get; set; }
+
+        public virtual string FastSaleTitle { get; set; }
+    }
+}

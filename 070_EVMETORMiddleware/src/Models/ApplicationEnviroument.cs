@@ -1,0 +1,7 @@
+namespace EVMETOR.Middleware.Models
+{
+    public class ApplicationEnviroument
+    {
+        public static bool IsDemo { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace EVMETOR.Middleware.Models.DataTransfer
+{
+    using System;
+
+    [Serializable]
+    public enum DownloadType
+    {
+        /// <summary>
+        /// All is 0 and Increment is 1 by declaration order.
+        /// </summary>
+        All,
+        Increment
+    }
+}

@@ -1,0 +1,16 @@
+namespace EVMETOR.Middleware.Models.Vip
+{
+    using System;
+
+    [Serializable]
+    public enum TicketState
+    {
+        /// <summary>
+        /// Values follow declaration order starting at 0; inserting a member would change stored
+        /// numbers.
+        /// </summary>
+        可用,
+        已使用,
+        不可用
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using EVMETOR.Framework;
+namespace EVMETOR.Middleware.Models.Vip
+{
+    /// <summary>
+    /// 会员赠送抵用券
+    /// </summary>
+    [Serializable]
+    public class VipMemberTicketModel
+    {
+        /// <summary>
+        /// 选中状态
+        /// </summary>
+        public bool Selected
+        {
+            // Only UI state. It is not part of the voucher data.
+            get; set; }
+
+        /// <summary>
+        /// 抵用券号
+        /// </summary>
+        public string TicketNo
+        {
+            get; set; }
+
+        /// <summary>
+        /// 抵用券名称
+        /// </summary>
+        public string TicketName
+        {
+            get; set; }
+        /// <summary>
+        /// 会员卡号
+        /// </summary>
+        public string MemberNo
+        {
+            get; set; }
+
+        /// <summary>
+        /// 会员抵用券张数
+        /// </summary>
+        public decimal TicketAmount
+        {
+            get; set; }
+
+        /// <summary>
+        /// 会员抵用券消费限额
+        /// </summary>
+        public decimal LimitConsumeAmount
+        {
+            get; set; }
+        /// <summary>
+        /// 使用开始日期
+        /// </summary>
+        public DateTime BeginDate
+        {
+            get; set; }
+
+        /// <summary>
+        /// 使用结束日期
+        /// </summary>
+        public DateTime EndDate
+        {
+            get; set; }
+
+        /// <summary>
+        /// 赠送支付方式
+        /// </summary>
+        public string PayNo
+        {
+            get; set; }
+
+        /// <summary>
+        /// 会员抵用券消费金额
+        /// </summary>
+        public decimal Cost
+        {
+            get; set; }
+
+        /// <summary>
+        /// 赠送部门
+        /// </summary>
+        public string BranchNo
+        {
+            get; set; }
+
+        /// <summary>
+        /// 会员抵用券使用标志
+        /// </summary>
+        public string UsedFlag
+        {
+            get; set; }
+
+        /// <summary>
+        /// 会员赠送操作员
+        /// </summary>
+        public string OperId
+        {
+            get; set; }
+        /// <summary>
+        /// 会员赠送时间
+        /// </summary>
+        public DateTime OperDate
+        {
+            get; set; }
+        /// <summary>
+        /// 会员姓名
+        /// </summary>
+        public string MemberName
+        {
+            get; set; }
+        /// <summary>
+        /// 卡号(Memo屏蔽30字符)
+        /// </summary>
+        public string CardNo
+        {
+            get; set; }
+        /// <summary>
+        /// 售价(赠送金额)
+        /// </summary>
+        public decimal Num_buyprice
+        {
+            get; set; }
+        /// <summary>
+        /// 是否按使用部门限制
+        /// </summary>
+        public string IsBranchLimit
+        {
+            get; set; }
+        /// <summary>
+        /// 抵用券描述
+        /// </summary>
+        public string TicketDescription
+        {
+            get; set; }
+        /// <summary>
+        /// 使用部门列表
+        /// </summary>
+        public string UseBranchNo
+        {
+            get; set; }
+
+        /**** 增加外卖使用限制 注意：该属性为字符串类型*****/
+        public String use_env
+        {
+            // This is a string, like use_env on VipDishTicketModel, so compare it as text.
+            get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using EVMETOR.Middleware.Entities.Vip;
+using EVMETOR.Core.Mapping;
+using System.Data.Common;
+using System.Transactions;
+using EVMETOR.Middleware.Models.Vip;
+using EVMETOR.Middleware.BLL.Vip;
+
+namespace EVMETOR.Middleware.Services.Vip
+{
+    /// <summary>
+    /// Returns every coupon sale setting, with no filter.
+    /// </summary>
+    public interface IMemberSaleTicketSetService
+    {
+        IList<MemberSaleTicketSetModel> GetAllMemberSaleTicketSet();
+    }
+}

@@ -1,0 +1,40 @@
+using System.Data.Common;
+using System.Collections.Generic;
+using EVMETOR.Core.Mapping;
+using EVMETOR.Core.Encryption;
+using System.Transactions;
+using EVMETOR.Middleware.Entities.Pos;
+using EVMETOR.Middleware.Entities.Vip;
+using EVMETOR.Middleware.Models.Vip;
+using EVMETOR.Middleware.Models.BaseData;
+using EVMETOR.Middleware.Models.Sys;
+using EVMETOR.Middleware.DAL;
+using EVMETOR.Middleware.DAL.Pos;
+using EVMETOR.Middleware.DAL.Vip;
+using EVMETOR.Middleware.BLL.BaseData;
+using EVMETOR.Middleware.BLL.Vip;
+using EVMETOR.Core.Net;
+
+namespace EVMETOR.Middleware.Services.Vip
+{
+    /// <summary>
+    /// Coupon sale and lookup contract for members.
+    /// </summary>
+    public interface IMemberTicketService
+    {
+        /// <summary>
+        /// 优惠卷销售
+        /// </summary>
+        /// <param name="modelList"></param>
+        /// <param name="payNo"></param>
+        /// <param name="branchNo"></param>
+        /// <param name="memberNo"></param>
+        /// <param name="operId"></param>
+        /// <returns></returns>
+        bool Save(IList<MemberSaleTicketSetModel> modelList, string payNo, string branchNo, string memberNo, string operId);
+        /// <summary>
+        /// Returns the coupons held by one member that apply to the given branch.
+        /// </summary>
+        IList<TicketInfo> GetTicketsByMemberNo(string memberNo, string branchNo);
+    }
+}

@@ -1,0 +1,16 @@
+using Castle.DynamicProxy;
+using SCM.Core.Exception;
+
+namespace SCM.MiddleWare
+{
+    public class ExceptionInterceptor : IInterceptor
+    {
+        #region IInterceptor 成员
+
+        public void Intercept(IInvocation invocation)
+        {
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,17 @@
+using System.Drawing.Drawing2D;
+
+namespace EVMETOR.Win.Controls
+{
+    /// <summary>
+    /// Which corners get rounded; None draws square corners.
+    /// </summary>
+    public enum RoundStyle
+    {
+        None,
+        All,
+        Left,
+        Right,
+        Top,
+        Bottom
+    }
+}

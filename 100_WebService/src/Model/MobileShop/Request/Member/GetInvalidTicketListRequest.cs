@@ -1,0 +1,52 @@
+namespace WebService.Model.MobileShop.Request.Member
+{
+    using WebService.Model.Message.MobileShop.Request;
+    /// <summary>
+    /// Paged like GetAmountListRequest. When they are not sent, both page fields are 0.
+    /// </summary>
+    public class GetInvalidTicketListRequest : BaseMobileShopApiRequest
+    {
+        private string m_memberNo;
+        private int m_pageIndex;
+        private int m_pageSize;
+        public GetInvalidTicketListRequest()
+        {
+        }
+
+        public string memberNo
+        {
+            get
+            {
+                return this.m_memberNo;
+            }
+            set
+            {
+                this.m_memberNo = value;
+            }
+        }
+
+        public int pageIndex
+        {
+            get
+            {
+                return this.m_pageIndex;
+            }
+            set
+            {
+                this.m_pageIndex = value;
+            }
+        }
+
+        public int pageSize
+        {
+            get
+            {
+                return this.m_pageSize;
+            }
+            set
+            {
+                this.m_pageSize = value;
+            }
+        }
+    }
+}

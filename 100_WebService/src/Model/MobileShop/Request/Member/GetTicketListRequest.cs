@@ -1,0 +1,49 @@
+namespace WebService.Model.MobileShop.Request.Member
+{
+    using WebService.Model.Message.MobileShop.Request;
+    /// <summary>
+    /// Paged ticket listing. It has the same shape as GetInvalidTicketListRequest.
+    /// </summary>
+    public class GetTicketListRequest : BaseMobileShopApiRequest
+    {
+        private string m_memberNo;
+        private int m_pageIndex;
+        private int m_pageSize;
+
+        public string memberNo
+        {
+            get
+            {
+                return this.m_memberNo;
+            }
+            set
+            {
+                this.m_memberNo = value;
+            }
+        }
+
+        public int pageIndex
+        {
+            get
+            {
+                return this.m_pageIndex;
+            }
+            set
+            {
+                this.m_pageIndex = value;
+            }
+        }
+
+        public int pageSize
+        {
+            get
+            {
+                return this.m_pageSize;
+            }
+            set
+            {
+                this.m_pageSize = value;
+            }
+        }
+    }
+}
