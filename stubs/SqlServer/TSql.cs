@@ -1,0 +1,432 @@
+// Stand-in for SQL Server: reads T-SQL into tokens and rewrites the forms the project's SQL uses
+// into SQLite's dialect (isnull, top n, convert/cast, + on strings, [names], dbo., nolock hints,
+// @@identity/scope_identity(), alias = expr, delete/insert without from/into).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+
+namespace SqlServerStandIn
+{
+    internal enum TokenKind { Word, Var, Str, Num, Sym, Ident, Blob }
+
+    internal sealed class Token
+    {
+        public TokenKind Kind;
+        public string Text;
+
+        public Token(TokenKind kind, string text) { Kind = kind; Text = text; }
+
+        public bool Is(string word) { return Kind == TokenKind.Word && string.Equals(Text, word, StringComparison.OrdinalIgnoreCase); }
+        public bool IsSym(string s) { return Kind == TokenKind.Sym && Text == s; }
+        public bool IsName { get { return Kind == TokenKind.Word || Kind == TokenKind.Ident; } }
+
+        public override string ToString()
+        {
+            switch (Kind)
+            {
+                case TokenKind.Str: return "'" + Text.Replace("'", "''") + "'";
+                case TokenKind.Ident: return "\"" + Text.Replace("\"", "\"\"") + "\"";
+                case TokenKind.Var: return Text.ToLowerInvariant();
+                case TokenKind.Blob: return "X'" + Text + "'";
+                default: return Text;
+            }
+        }
+    }
+
+    internal static class TSql
+    {
+        private static readonly HashSet<string> Starters = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "select", "insert", "update", "delete", "declare", "set", "exec", "execute", "if", "else", "begin", "end",
+            "while", "return", "print", "raiserror", "create", "drop", "alter", "truncate", "commit", "rollback", "use",
+            "go", "goto", "break", "continue", "open", "close", "fetch", "deallocate", "save", "merge"
+        };
+
+        private static readonly HashSet<string> TableHints = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "nolock", "rowlock", "updlock", "readpast", "holdlock", "tablock", "tablockx", "readuncommitted", "paglock", "xlock"
+        };
+
+        public static bool IsStarter(Token t) { return t.Kind == TokenKind.Word && Starters.Contains(t.Text); }
+
+        public static List<Token> Tokenize(string sql)
+        {
+            var tokens = new List<Token>();
+            int i = 0, n = sql.Length;
+            while (i < n)
+            {
+                char c = sql[i];
+                if (char.IsWhiteSpace(c)) { i++; continue; }
+                if (c == '-' && i + 1 < n && sql[i + 1] == '-') { while (i < n && sql[i] != '\n') i++; continue; }
+                if (c == '/' && i + 1 < n && sql[i + 1] == '*')
+                {
+                    int end = sql.IndexOf("*/", i + 2, StringComparison.Ordinal);
+                    i = end < 0 ? n : end + 2;
+                    continue;
+                }
+                if (c == '\'' || ((c == 'N' || c == 'n') && i + 1 < n && sql[i + 1] == '\''))
+                {
+                    if (c != '\'') i++;
+                    tokens.Add(new Token(TokenKind.Str, Quoted(sql, ref i, '\'')));
+                    continue;
+                }
+                if (c == '[')
+                {
+                    int end = sql.IndexOf(']', i + 1);
+                    if (end < 0) end = n;
+                    tokens.Add(new Token(TokenKind.Ident, sql.Substring(i + 1, end - i - 1)));
+                    i = end + 1;
+                    continue;
+                }
+                if (c == '"') { tokens.Add(new Token(TokenKind.Ident, Quoted(sql, ref i, '"'))); continue; }
+                if (c == '0' && i + 1 < n && (sql[i + 1] == 'x' || sql[i + 1] == 'X'))
+                {
+                    int s = i += 2;
+                    while (i < n && Uri.IsHexDigit(sql[i])) i++;
+                    var hex = sql.Substring(s, i - s);
+                    tokens.Add(new Token(TokenKind.Blob, hex.Length % 2 == 1 ? "0" + hex : hex));
+                    continue;
+                }
+                if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(sql[i + 1])))
+                {
+                    int s = i;
+                    while (i < n && (char.IsDigit(sql[i]) || sql[i] == '.')) i++;
+                    if (i < n && (sql[i] == 'e' || sql[i] == 'E') && i + 1 < n && (char.IsDigit(sql[i + 1]) || sql[i + 1] == '-' || sql[i + 1] == '+'))
+                    {
+                        i += 2;
+                        while (i < n && char.IsDigit(sql[i])) i++;
+                    }
+                    tokens.Add(new Token(TokenKind.Num, sql.Substring(s, i - s)));
+                    continue;
+                }
+                if (c == '@' || c == '#' || c == '_' || char.IsLetter(c))
+                {
+                    int s = i++;
+                    while (i < n && (char.IsLetterOrDigit(sql[i]) || sql[i] == '_' || sql[i] == '@' || sql[i] == '#' || sql[i] == '$')) i++;
+                    var text = sql.Substring(s, i - s);
+                    tokens.Add(new Token(c == '@' && !text.StartsWith("@@") ? TokenKind.Var : TokenKind.Word, text));
+                    continue;
+                }
+                if (i + 1 < n)
+                {
+                    var two = sql.Substring(i, 2);
+                    if (two == "<>" || two == "!=" || two == ">=" || two == "<=" || two == "||" || two == "+=" || two == "-=")
+                    {
+                        tokens.Add(new Token(TokenKind.Sym, two));
+                        i += 2;
+                        continue;
+                    }
+                }
+                tokens.Add(new Token(TokenKind.Sym, c.ToString()));
+                i++;
+            }
+            return Prepare(tokens);
+        }
+
+        private static string Quoted(string sql, ref int i, char quote)
+        {
+            var sb = new StringBuilder();
+            i++;
+            while (i < sql.Length)
+            {
+                if (sql[i] == quote)
+                {
+                    if (i + 1 < sql.Length && sql[i + 1] == quote) { sb.Append(quote); i += 2; continue; }
+                    i++;
+                    return sb.ToString();
+                }
+                sb.Append(sql[i++]);
+            }
+            throw new TsqlException("Unclosed quotation mark after the character string '" + sb + "'.", 105);
+        }
+
+        /// <summary>Drops the dbo. owner prefix and the table hints (nolock...), which SQLite has no use for.</summary>
+        private static List<Token> Prepare(List<Token> t)
+        {
+            var result = new List<Token>();
+            for (int i = 0; i < t.Count; i++)
+            {
+                if (t[i].IsName && t[i].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && i + 1 < t.Count && t[i + 1].IsSym(".")) { i++; continue; }
+                if (t[i].IsSym("(") && i + 1 < t.Count && t[i + 1].Kind == TokenKind.Word && TableHints.Contains(t[i + 1].Text))
+                {
+                    int j = i + 2;
+                    while (j + 1 < t.Count && t[j].IsSym(",") && TableHints.Contains(t[j + 1].Text)) j += 2;
+                    if (j < t.Count && t[j].IsSym(")"))
+                    {
+                        if (result.Count > 0 && result[result.Count - 1].Is("with")) result.RemoveAt(result.Count - 1);
+                        i = j;
+                        continue;
+                    }
+                }
+                result.Add(t[i]);
+            }
+            return result;
+        }
+
+        /// <summary>Index of the parenthesis closing the one at open.</summary>
+        public static int Close(List<Token> t, int open)
+        {
+            int depth = 0;
+            for (int i = open; i < t.Count; i++)
+            {
+                if (t[i].IsSym("(")) depth++;
+                else if (t[i].IsSym(")") && --depth == 0) return i;
+            }
+            throw new TsqlException("Incorrect syntax: missing ')'.", 102);
+        }
+
+        /// <summary>Splits t[start, end) at the commas outside parentheses.</summary>
+        public static List<List<Token>> SplitCommas(List<Token> t, int start, int end)
+        {
+            var parts = new List<List<Token>> { new List<Token>() };
+            int depth = 0;
+            for (int i = start; i < end; i++)
+            {
+                if (t[i].IsSym("(")) depth++;
+                else if (t[i].IsSym(")")) depth--;
+                if (depth == 0 && t[i].IsSym(",")) { parts.Add(new List<Token>()); continue; }
+                parts[parts.Count - 1].Add(t[i]);
+            }
+            return parts;
+        }
+
+        public static string Join(IEnumerable<Token> tokens)
+        {
+            return string.Join(" ", tokens.Select(x => x.ToString()));
+        }
+
+        /// <summary>Rewrites one statement (or expression) into SQLite SQL.</summary>
+        public static string Rewrite(List<Token> statement, Func<string, bool> stringVariable)
+        {
+            var t = new List<Token>(statement);
+            if (t.Count > 1 && t[0].Is("delete") && !t[1].Is("from")) t.Insert(1, new Token(TokenKind.Word, "from"));
+            if (t.Count > 1 && t[0].Is("insert") && !t[1].Is("into")) t.Insert(1, new Token(TokenKind.Word, "into"));
+            if (t.Count > 2 && t[0].Is("truncate") && t[1].Is("table")) t.RemoveRange(0, 2);
+            if (t.Count > 0 && statement[0].Is("truncate")) t.InsertRange(0, new[] { new Token(TokenKind.Word, "delete"), new Token(TokenKind.Word, "from") });
+            Functions(t);
+            Top(t);
+            Aliases(t);
+            Concat(t, 0, t.Count, stringVariable);
+            return Join(t);
+        }
+
+        private static Token Word(string w) { return new Token(TokenKind.Word, w); }
+
+        private static void Functions(List<Token> t)
+        {
+            for (int i = 0; i < t.Count; i++)
+            {
+                var x = t[i];
+                bool call = i + 1 < t.Count && t[i + 1].IsSym("(");
+                if (x.Kind == TokenKind.Word && x.Text.StartsWith("@@"))
+                {
+                    var name = x.Text.ToLowerInvariant();
+                    if (name == "@@identity") t[i] = Word("last_insert_rowid()");
+                    else if (name == "@@error" || name == "@@fetch_status") t[i] = new Token(TokenKind.Num, "0");
+                    else t[i] = new Token(TokenKind.Var, "@__" + name.Substring(2));
+                    continue;
+                }
+                if (!call || x.Kind != TokenKind.Word) continue;
+                switch (x.Text.ToLowerInvariant())
+                {
+                    case "isnull": t[i] = Word("ifnull"); break;
+                    case "substring": t[i] = Word("substr"); break;
+                    case "left": t[i] = Word("tsql_left"); break;
+                    case "right": t[i] = Word("tsql_right"); break;
+                    case "scope_identity": t[i] = Word("last_insert_rowid"); break;
+                    case "datepart": case "dateadd": case "datediff": case "datename":
+                        if (i + 2 < t.Count && t[i + 2].Kind == TokenKind.Word) t[i + 2] = new Token(TokenKind.Str, t[i + 2].Text.ToLowerInvariant());
+                        break;
+                    case "convert":
+                    {
+                        int close = Close(t, i + 1);
+                        int comma = i + 2, depth = 0;
+                        for (; comma < close; comma++)
+                        {
+                            if (t[comma].IsSym("(")) depth++;
+                            else if (t[comma].IsSym(")")) depth--;
+                            else if (depth == 0 && t[comma].IsSym(",")) break;
+                        }
+                        var type = string.Concat(t.GetRange(i + 2, comma - i - 2).Select(y => y.Text));
+                        t.RemoveRange(i + 2, comma - i - 2);
+                        t.Insert(i + 2, new Token(TokenKind.Str, type.ToLowerInvariant()));
+                        t[i] = Word("tsql_convert");
+                        break;
+                    }
+                    case "cast":
+                    {
+                        int close = Close(t, i + 1), asAt = -1, depth = 0;
+                        for (int j = i + 2; j < close; j++)
+                        {
+                            if (t[j].IsSym("(")) depth++;
+                            else if (t[j].IsSym(")")) depth--;
+                            else if (depth == 0 && t[j].Is("as")) asAt = j;
+                        }
+                        if (asAt < 0) break;
+                        var type = string.Concat(t.GetRange(asAt + 1, close - asAt - 1).Select(y => y.Text));
+                        t.RemoveRange(asAt, close - asAt);
+                        t.Insert(i + 2, new Token(TokenKind.Str, type.ToLowerInvariant()));
+                        t.Insert(i + 3, new Token(TokenKind.Sym, ","));
+                        t[i] = Word("tsql_convert");
+                        break;
+                    }
+                }
+            }
+        }
+
+        /// <summary>select [distinct] top n ... becomes select [distinct] ... limit n.</summary>
+        private static void Top(List<Token> t)
+        {
+            for (int i = 0; i < t.Count; i++)
+            {
+                if (!t[i].Is("top") || i == 0) continue;
+                int select = t[i - 1].Is("distinct") ? i - 2 : i - 1;
+                if (select < 0 || !t[select].Is("select")) continue;
+                List<Token> count;
+                int after;
+                if (t[i + 1].IsSym("(")) { int close = Close(t, i + 1); count = t.GetRange(i + 2, close - i - 2); after = close + 1; }
+                else { count = new List<Token> { t[i + 1] }; after = i + 2; }
+                bool percent = after < t.Count && t[after].Is("percent");
+                if (percent) after++;
+                if (after < t.Count && t[after].Is("with") && after + 1 < t.Count && t[after + 1].Is("ties")) after += 2;
+                t.RemoveRange(i, after - i);
+                int depth = 0, end = i;
+                for (; end < t.Count; end++)
+                {
+                    if (t[end].IsSym("(")) depth++;
+                    else if (t[end].IsSym(")") && --depth < 0) break;
+                    else if (depth == 0 && (t[end].IsSym(";") || t[end].Is("union") || t[end].Is("except") || t[end].Is("intersect"))) break;
+                }
+                if (percent) continue;
+                t.Insert(end, Word("limit"));
+                t.InsertRange(end + 1, count);
+            }
+        }
+
+        private static readonly HashSet<string> ListEnd = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        { "from", "where", "group", "order", "having", "union", "into", "except", "intersect", "limit" };
+
+        /// <summary>The T-SQL select-list form alias = expr becomes expr as alias.</summary>
+        private static void Aliases(List<Token> t)
+        {
+            for (int s = 0; s < t.Count; s++)
+            {
+                if (!t[s].Is("select")) continue;
+                int i = s + 1, depth = 0;
+                if (i < t.Count && t[i].Is("distinct")) i++;
+                int itemStart = i;
+                for (; i <= t.Count; i++)
+                {
+                    bool end = i == t.Count || (depth == 0 && (t[i].IsSym(",") || t[i].IsSym(")") || t[i].IsSym(";") || (t[i].Kind == TokenKind.Word && ListEnd.Contains(t[i].Text))));
+                    if (!end)
+                    {
+                        if (t[i].IsSym("(")) depth++;
+                        else if (t[i].IsSym(")")) depth--;
+                        continue;
+                    }
+                    if (i - itemStart > 2 && (t[itemStart].IsName || t[itemStart].Kind == TokenKind.Str) && t[itemStart + 1].IsSym("=")
+                        && !t[itemStart].Is("case"))
+                    {
+                        var alias = t[itemStart];
+                        t.RemoveRange(itemStart, 2);
+                        i -= 2;
+                        t.Insert(i, Word("as"));
+                        t.Insert(i + 1, new Token(TokenKind.Ident, alias.Text));
+                        i += 2;
+                    }
+                    if (i == t.Count || !t[i].IsSym(",")) break;
+                    itemStart = i + 1;
+                }
+            }
+        }
+
+        private static readonly HashSet<string> StringFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        { "ltrim", "rtrim", "trim", "tsql_left", "tsql_right", "substr", "upper", "lower", "replace", "space", "replicate", "newid", "char", "nchar" };
+
+        private static bool IsOperandToken(Token x)
+        {
+            if (x.Kind == TokenKind.Sym) return x.Text == "." || x.Text == "*" || x.Text == "/" || x.Text == "%" || x.Text == "||";
+            if (x.Kind == TokenKind.Word) return !IsKeyword(x.Text);
+            return true;
+        }
+
+        private static readonly HashSet<string> Keywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "select", "from", "where", "and", "or", "not", "as", "on", "case", "when", "then", "else", "end", "like", "in",
+            "is", "null", "between", "set", "values", "group", "order", "by", "having", "union", "all", "into", "join",
+            "left", "right", "inner", "outer", "cross", "distinct", "exists", "limit", "desc", "asc", "escape", "update", "insert", "delete"
+        };
+
+        private static bool IsKeyword(string w) { return Keywords.Contains(w); }
+
+        /// <summary>A + chain with a string operand concatenates in T-SQL: its + become ||.</summary>
+        private static void Concat(List<Token> t, int start, int end, Func<string, bool> stringVariable)
+        {
+            for (int i = start; i < end; i++)
+            {
+                if (!t[i].IsSym("(")) continue;
+                int close = Close(t, i);
+                Concat(t, i + 1, close, stringVariable);
+                i = close;
+            }
+            // operands: runs of operand tokens (with whole parenthesised groups) joined by +
+            var operands = new List<int[]>();
+            var plus = new List<int>();
+            int k = start;
+            while (k < end)
+            {
+                int s = k;
+                while (k < end && (t[k].IsSym("(") || IsOperandToken(t[k]) && !t[k].IsSym("(")))
+                {
+                    if (t[k].IsSym("(")) k = Close(t, k);
+                    k++;
+                }
+                if (k > s) operands.Add(new[] { s, k });
+                bool joined = k < end && t[k].IsSym("+") && k > s;
+                if (joined) { plus.Add(k); k++; continue; }
+                Flush(t, operands, plus, stringVariable);
+                if (k == s) k++;
+            }
+            Flush(t, operands, plus, stringVariable);
+        }
+
+        private static void Flush(List<Token> t, List<int[]> operands, List<int> plus, Func<string, bool> stringVariable)
+        {
+            if (plus.Count > 0 && operands.Any(o => IsString(t, o[0], o[1], stringVariable)))
+                foreach (var p in plus) t[p] = new Token(TokenKind.Sym, "||");
+            operands.Clear();
+            plus.Clear();
+        }
+
+        private static bool IsString(List<Token> t, int s, int e, Func<string, bool> stringVariable)
+        {
+            if (e - s == 1)
+            {
+                if (t[s].Kind == TokenKind.Str) return true;
+                if (t[s].Kind == TokenKind.Var) return stringVariable(t[s].Text.ToLowerInvariant());
+                return false;
+            }
+            if (t[s].IsSym("("))
+            {
+                int close = Close(t, s);
+                if (close == e - 1)
+                    return t.Skip(s + 1).Take(close - s - 1).Any(x => x.IsSym("||")) || IsString(t, s + 1, close, stringVariable);
+                return false;
+            }
+            if (t[s].Kind == TokenKind.Word && e - s >= 3 && t[s + 1].IsSym("(") && Close(t, s + 1) == e - 1)
+            {
+                var name = t[s].Text;
+                if (StringFunctions.Contains(name)) return true;
+                if (name.Equals("tsql_convert", StringComparison.OrdinalIgnoreCase))
+                    return t[s + 2].Kind == TokenKind.Str && t[s + 2].Text.Contains("char");
+                if (name.Equals("ifnull", StringComparison.OrdinalIgnoreCase) || name.Equals("coalesce", StringComparison.OrdinalIgnoreCase))
+                    return SplitCommas(t, s + 2, e - 1).Any(a => a.Count == 1 && a[0].Kind == TokenKind.Str
+                        || a.Count == 1 && a[0].Kind == TokenKind.Var && stringVariable(a[0].Text.ToLowerInvariant())
+                        || a.Any(x => x.IsSym("||")));
+            }
+            return false;
+        }
+    }
+}
