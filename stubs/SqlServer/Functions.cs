@@ -77,7 +77,7 @@ namespace SqlServerStandIn
             {
                 if (a[0] == null) return null;
                 var name = Text(a[0]).Split('.').Last().Trim('[', ']');
-                using (var cmd = new SQLiteCommand("select rowid from sqlite_master where name = @n collate nocase", c))
+                using (var cmd = new SQLiteCommand("select rowid from sqlite_master where name = @n collate nocase union all select rowid from sqlite_temp_master where name = @n collate nocase", c))
                 {
                     cmd.Parameters.AddWithValue("@n", name);
                     return cmd.ExecuteScalar();

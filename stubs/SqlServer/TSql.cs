@@ -106,7 +106,10 @@ namespace SqlServerStandIn
                     int s = i++;
                     while (i < n && (char.IsLetterOrDigit(sql[i]) || sql[i] == '_' || sql[i] == '@' || sql[i] == '#' || sql[i] == '$')) i++;
                     var text = sql.Substring(s, i - s);
-                    tokens.Add(new Token(c == '@' && !text.StartsWith("@@") ? TokenKind.Var : TokenKind.Word, text));
+                    // #temp tables become quoted names; a name after "." is quoted too (t.limit)
+                    var kind = c == '@' && !text.StartsWith("@@") ? TokenKind.Var
+                        : c == '#' || (tokens.Count > 0 && tokens[tokens.Count - 1].IsSym(".") && c != '@') ? TokenKind.Ident : TokenKind.Word;
+                    tokens.Add(new Token(kind, text));
                     continue;
                 }
                 if (i + 1 < n)
@@ -206,6 +209,7 @@ namespace SqlServerStandIn
             if (t.Count > 2 && t[0].Is("truncate") && t[1].Is("table")) t.RemoveRange(0, 2);
             if (t.Count > 0 && statement[0].Is("truncate")) t.InsertRange(0, new[] { new Token(TokenKind.Word, "delete"), new Token(TokenKind.Word, "from") });
             Functions(t);
+            SelectInto(t);
             Top(t);
             Aliases(t);
             Concat(t, 0, t.Count, stringVariable);
@@ -274,6 +278,36 @@ namespace SqlServerStandIn
                     }
                 }
             }
+        }
+
+        /// <summary>select ... into name from ... becomes create [temp] table name as select ... from ...;
+        /// identity(int, 1, 1) numbers the rows in the statement's order.</summary>
+        private static void SelectInto(List<Token> t)
+        {
+            if (t.Count == 0 || !t[0].Is("select")) return;
+            int into = -1, order = -1, depth = 0;
+            for (int i = 1; i < t.Count; i++)
+            {
+                if (t[i].IsSym("(")) depth++;
+                else if (t[i].IsSym(")")) depth--;
+                else if (depth == 0 && t[i].Is("into") && into < 0) into = i;
+                else if (depth == 0 && t[i].Is("order") && i + 1 < t.Count && t[i + 1].Is("by")) order = i + 2;
+            }
+            if (into < 0 || into + 1 >= t.Count) return;
+            var name = t[into + 1];
+            t.RemoveRange(into, 2);
+            if (order > into) order -= 2;
+            for (int i = 1; i < t.Count; i++)
+            {
+                if (!(t[i].Is("identity") && i + 1 < t.Count && t[i + 1].IsSym("("))) continue;
+                int close = Close(t, i + 1);
+                var window = TSql.Tokenize("row_number() over (" + (order > 0 ? "order by " + Join(t.GetRange(order, t.Count - order)) : "") + ")");
+                t.RemoveRange(i, close - i + 1);
+                t.InsertRange(i, window);
+                break;
+            }
+            bool temp = name.Text.StartsWith("#");
+            t.InsertRange(0, new[] { Word("create"), Word(temp ? "temp" : ""), Word("table"), name, Word("as") }.Where(x => x.Text != ""));
         }
 
         /// <summary>select [distinct] top n ... becomes select [distinct] ... limit n.</summary>
