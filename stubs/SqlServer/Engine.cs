@@ -85,7 +85,14 @@ namespace SqlServerStandIn
         public void ExecuteBatch(string sql, List<object> results)
         {
             Functions.BindRoutines(connection, this);
-            Execute(Parse(TSql.Tokenize(sql)), new Scope(), results);
+            var tokens = TSql.Tokenize(sql);
+            if (tokens.Count > 2 && (tokens[0].Is("create") || tokens[0].Is("alter"))
+                && (tokens[1].Is("proc") || tokens[1].Is("procedure") || tokens[1].Is("function")))
+            {
+                SaveRoutine(tokens);
+                return;
+            }
+            Execute(Parse(tokens), new Scope(), results);
         }
 
         /// <summary>sp_executesql: the statement with its named parameters.</summary>
@@ -120,6 +127,32 @@ namespace SqlServerStandIn
             return scope.ReturnValue ?? scope.LastValue;
         }
 
+        private string RoutineFile(string name)
+        {
+            return Path.Combine(dataDirectory, Database, name.Split('.').Last().Trim('[', ']') + ".sql");
+        }
+
+        /// <summary>create/alter procedure|function: the routine is kept as its file (header, "as", body).</summary>
+        private void SaveRoutine(List<Token> t)
+        {
+            int i = 3, depth = 0;
+            var header = new List<Token>();
+            bool parenthesised = i < t.Count && t[i].IsSym("(");
+            if (parenthesised) { int close = TSql.Close(t, i); header.AddRange(t.GetRange(i + 1, close - i - 1)); i = close + 1; }
+            for (; i < t.Count && !(depth == 0 && (t[i].Is("as") || (parenthesised && t[i].Is("begin")))); i++)
+            {
+                if (t[i].IsSym("(")) depth++;
+                else if (t[i].IsSym(")")) depth--;
+                if (t[i].Is("returns") || t[i].Is("with")) { parenthesised = true; continue; }
+                if (!parenthesised) header.Add(t[i]);
+            }
+            if (i >= t.Count) throw new TsqlException("Incorrect syntax: 'as' expected in the routine definition.", 102);
+            var text = (header.Count > 0 ? TSql.Join(header) + "\nas\n" : "") + TSql.Join(t.Skip(t[i].Is("as") ? i + 1 : i));
+            Directory.CreateDirectory(Path.Combine(dataDirectory, Database));
+            File.WriteAllText(RoutineFile(t[2].Text), text);
+            Run("insert or ignore into temp.__routines values (@n, 'P')", new Dictionary<string, object> { { "@n", Path.GetFileNameWithoutExtension(RoutineFile(t[2].Text)) } });
+        }
+
         public IEnumerable<string> RoutineNames()
         {
             var folder = Path.Combine(dataDirectory, Database);
@@ -128,8 +161,7 @@ namespace SqlServerStandIn
 
         private Scope CallRoutine(string name, List<KeyValuePair<string, object>> args, List<object> results)
         {
-            var simpleName = name.Split('.').Last().Trim('[', ']');
-            var file = Path.Combine(dataDirectory, Database, simpleName + ".sql");
+            var file = RoutineFile(name);
             if (!File.Exists(file)) throw new TsqlException("Could not find stored procedure '" + name + "'.", 2812);
             if (++depth > 32) { depth = 0; throw new TsqlException("Maximum stored procedure nesting level exceeded (limit 32).", 217); }
             try
@@ -378,7 +410,17 @@ namespace SqlServerStandIn
                 case "select":
                     if (Assignments(t, scope)) return;
                     break;
-                case "insert": case "update": case "delete": case "create": case "drop": case "alter": case "truncate": case "with":
+                case "drop":
+                    if (t.Count > 2 && (t[1].Is("proc") || t[1].Is("procedure") || t[1].Is("function")))
+                    {
+                        var file = RoutineFile(t[2].Text);
+                        if (!File.Exists(file)) throw new TsqlException("Cannot drop the procedure '" + t[2].Text + "', because it does not exist.", 3701);
+                        File.Delete(file);
+                        Run("delete from temp.__routines where name = @n", new Dictionary<string, object> { { "@n", Path.GetFileNameWithoutExtension(file) } });
+                        return;
+                    }
+                    break;
+                case "insert": case "update": case "delete": case "create": case "alter": case "truncate": case "with":
                     break;
                 default:
                     throw new TsqlException("Incorrect syntax near '" + head.Text + "' (not supported by the SQL Server stand-in).", 102);

@@ -77,15 +77,33 @@ namespace SqlServerStandIn
             {
                 if (a[0] == null) return null;
                 var name = Text(a[0]).Split('.').Last().Trim('[', ']');
-                using (var cmd = new SQLiteCommand("select rowid from sqlite_master where name = @n collate nocase union all select rowid from sqlite_temp_master where name = @n collate nocase", c))
+                using (var cmd = new SQLiteCommand("select id from sysobjects where name = @n collate nocase", c))
                 {
                     cmd.Parameters.AddWithValue("@n", name);
                     return cmd.ExecuteScalar();
                 }
             });
+            using (var cmd = new SQLiteCommand(Catalog, c)) cmd.ExecuteNonQuery();
             lock (Bound) Bound[c] = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             BindRoutines(c, engine);
         }
+
+        /// <summary>The catalog the project's SQL reads (sysobjects, syscolumns, information_schema), as temp views.</summary>
+        private const string Catalog = @"
+create temp table if not exists __routines (name text primary key collate nocase, type text);
+create temp view if not exists sysobjects as
+  select rowid as id, name, case type when 'table' then 'U' when 'view' then 'V' when 'trigger' then 'TR' else 'K' end as xtype,
+         case type when 'table' then 'U' when 'view' then 'V' when 'trigger' then 'TR' else 'K' end as type from main.sqlite_master
+  union all select 1000000 + rowid, name, 'U', 'U' from temp.sqlite_master where type = 'table' and name not like '\_\_%' escape '\'
+  union all select 2000000 + rowid, name, type, type from temp.__routines;
+create temp view if not exists syscolumns as
+  select m.rowid as id, p.name as name, p.type as xtype, p.cid + 1 as colid from main.sqlite_master m join pragma_table_info(m.name) p where m.type in ('table', 'view');
+create temp view if not exists information_schema_tables as
+  select 'main' as TABLE_CATALOG, 'dbo' as TABLE_SCHEMA, name as TABLE_NAME, case type when 'view' then 'VIEW' else 'BASE TABLE' end as TABLE_TYPE
+  from main.sqlite_master where type in ('table', 'view');
+create temp view if not exists information_schema_columns as
+  select 'main' as TABLE_CATALOG, 'dbo' as TABLE_SCHEMA, m.name as TABLE_NAME, p.name as COLUMN_NAME, p.type as DATA_TYPE, p.cid + 1 as ORDINAL_POSITION
+  from main.sqlite_master m join pragma_table_info(m.name) p where m.type in ('table', 'view');";
 
         public static void Unbind(SQLiteConnection c)
         {
@@ -102,6 +120,11 @@ namespace SqlServerStandIn
             {
                 if (!names.Add(name)) continue;
                 var routine = name;
+                using (var cmd = new SQLiteCommand("insert or ignore into temp.__routines values (@n, 'P')", c))
+                {
+                    cmd.Parameters.AddWithValue("@n", routine);
+                    cmd.ExecuteNonQuery();
+                }
                 Add(c, routine, -1, a => engine.CallFunction(routine, a));
             }
         }

@@ -151,7 +151,20 @@ namespace SqlServerStandIn
             var result = new List<Token>();
             for (int i = 0; i < t.Count; i++)
             {
-                if (t[i].IsName && t[i].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && i + 1 < t.Count && t[i + 1].IsSym(".")) { i++; continue; }
+                if (t[i].IsName && (t[i].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) || t[i].Text.Equals("tempdb", StringComparison.OrdinalIgnoreCase))
+                    && i + 1 < t.Count && t[i + 1].IsSym("."))
+                {
+                    i++;
+                    if (i + 1 < t.Count && t[i + 1].IsSym(".")) i++;
+                    continue;
+                }
+                // the catalog views information_schema.tables/columns stand as temp views information_schema_tables/columns
+                if (t[i].Is("information_schema") && i + 2 < t.Count && t[i + 1].IsSym(".") && t[i + 2].IsName)
+                {
+                    result.Add(new Token(TokenKind.Ident, "information_schema_" + t[i + 2].Text.ToLowerInvariant()));
+                    i += 2;
+                    continue;
+                }
                 if (t[i].IsSym("(") && i + 1 < t.Count && t[i + 1].Kind == TokenKind.Word && TableHints.Contains(t[i + 1].Text))
                 {
                     int j = i + 2;

@@ -59,10 +59,12 @@ namespace Enterprise.Tests.SqlServer
         [Fact]
         public void Database_upgrade_stamps_its_version_by_insert_then_update()
         {
-            new Upgrade("1.0.0.5", "create table selrofen_wx_parameter (vch_parameter varchar(50) primary key, vch_value varchar(200), vch_explain varchar(200))").Update();
+            const string createTable = "if not exists(select 1 from sysobjects where id = OBJECT_ID('selrofen_wx_parameter')) " +
+                "create table selrofen_wx_parameter (vch_parameter varchar(50) primary key, vch_value varchar(200), vch_explain varchar(200))";
+            new Upgrade("1.0.0.5", createTable).Update();
             Assert.Equal(new Version("1.0.0.5"), SqlUpgradeStart.GetLastWebVersion());
 
-            new Upgrade("1.0.0.6").Update();
+            new Upgrade("1.0.0.6", createTable).Update();
             Assert.Equal(new Version("1.0.0.6"), SqlUpgradeStart.GetLastWebVersion());
             Assert.Equal(1, Conn.ExecuteScalar<int>("select count(*) from selrofen_wx_parameter where vch_parameter = 'kzdatabase_version'"));
 
