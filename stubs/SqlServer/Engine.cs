@@ -56,6 +56,9 @@ namespace SqlServerStandIn
         private long lastCount;
         private int depth;
 
+        private static int sessions = 50;
+        private readonly int spid = System.Threading.Interlocked.Increment(ref sessions);
+
         public Engine(string dataDirectory) { this.dataDirectory = dataDirectory; }
 
         public string Database { get; private set; }
@@ -519,6 +522,8 @@ namespace SqlServerStandIn
                 if (parameters.ContainsKey(key)) continue;
                 if (key == "@__rowcount") { parameters[key] = lastCount; continue; }
                 if (key == "@__trancount") { parameters[key] = connection.AutoCommit ? 0L : 1L; continue; }
+                if (key == "@__spid") { parameters[key] = (long)spid; continue; }
+                if (key == "@__version") { parameters[key] = "SQL Server stand-in 15.0 on SQLite " + connection.ServerVersion; continue; }
                 object value;
                 if (!scope.Vars.TryGetValue(key, out value)) throw new TsqlException("Must declare the scalar variable \"" + x.Text + "\".", 137);
                 parameters[key] = value;

@@ -73,6 +73,21 @@ namespace SqlServerStandIn
             Add(c, "dateadd", 3, a => a[1] == null || a[2] == null ? null : FormatDate(DateAdd(Text(a[0]), Convert.ToDouble(a[1], Inv), Date(a[2]))));
             Add(c, "datediff", 3, a => a[1] == null || a[2] == null ? null : (object)DateDiff(Text(a[0]), Date(a[1]), Date(a[2])));
             Add(c, "tsql_convert", -1, a => ConvertTo(Text(a[0]), a[1], a.Length > 2 && a[2] != null ? Convert.ToInt32(a[2], Inv) : -1));
+            Add(c, "db_name", -1, a => engine.Database);
+            Add(c, "user_name", -1, a => "dbo");
+            Add(c, "suser_sname", -1, a => "sa");
+            Add(c, "host_name", 0, a => Environment.MachineName);
+            Add(c, "serverproperty", 1, a =>
+            {
+                switch (Text(a[0]).ToLowerInvariant())
+                {
+                    case "productversion": return "15.0.2000.5";
+                    case "engineedition": return 2L;
+                    case "edition": return "Standard Edition";
+                    case "machinename": case "servername": return "127.0.0.1";
+                    default: return null;
+                }
+            });
             Add(c, "object_id", -1, a =>
             {
                 if (a[0] == null) return null;

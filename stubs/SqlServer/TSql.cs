@@ -222,11 +222,76 @@ namespace SqlServerStandIn
             if (t.Count > 2 && t[0].Is("truncate") && t[1].Is("table")) t.RemoveRange(0, 2);
             if (t.Count > 0 && statement[0].Is("truncate")) t.InsertRange(0, new[] { new Token(TokenKind.Word, "delete"), new Token(TokenKind.Word, "from") });
             Functions(t);
+            var after = Ddl(t);
             SelectInto(t);
             Top(t);
             Aliases(t);
             Concat(t, 0, t.Count, stringVariable);
-            return Join(t);
+            return Join(t) + after;
+        }
+
+        private static readonly HashSet<string> CharTypes = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname" };
+
+        /// <summary>create table/index in SQL Server's form: clustered, on [primary] and with (...) options go;
+        /// character columns compare case-insensitively (collate nocase) as under a _CI_ collation;
+        /// identity columns are filled from the rowid by a trigger, which is returned to run after.</summary>
+        private static string Ddl(List<Token> t)
+        {
+            if (t.Count < 3 || !t[0].Is("create")) return "";
+            t.RemoveAll(x => x.Is("clustered") || x.Is("nonclustered"));
+            if (!t[1].Is("table")) return "";
+            if (t[2].Text.StartsWith("#")) t.Insert(1, Word("temp"));
+            int open = t.FindIndex(x => x.IsSym("("));
+            if (open < 0) return "";
+            int close = Close(t, open);
+            t.RemoveRange(close + 1, t.Count - close - 1);
+            var table = t[open - 1];
+            var items = SplitCommas(t, open + 1, close);
+            var after = new StringBuilder();
+            foreach (var item in items)
+            {
+                for (int i = 0; i < item.Count; i++)
+                {
+                    int drop = 0;
+                    if (item[i].Is("with") && i + 1 < item.Count && item[i + 1].IsSym("(")) drop = Close(item, i + 1) - i + 1;
+                    else if (item[i].Is("on") && i + 1 < item.Count && item[i + 1].IsName && !item[i + 1].Is("delete") && !item[i + 1].Is("update") && !item[i + 1].Is("conflict")) drop = 2;
+                    if (drop > 0) item.RemoveRange(i--, drop);
+                }
+                if (item.Count < 2 || item[0].Is("constraint") || item[0].Is("primary") || item[0].Is("unique") || item[0].Is("check") || item[0].Is("foreign")) continue;
+                int typeEnd = 2;
+                if (typeEnd < item.Count && item[typeEnd].IsSym("(")) typeEnd = Close(item, typeEnd) + 1;
+                int collate = item.FindIndex(x => x.Is("collate"));
+                if (collate >= 0 && collate + 1 < item.Count)
+                    item[collate + 1] = Word(item[collate + 1].Text.IndexOf("_CI", StringComparison.OrdinalIgnoreCase) >= 0 ? "nocase" : "binary");
+                else if (CharTypes.Contains(item[1].Text)) item.InsertRange(typeEnd, new[] { Word("collate"), Word("nocase") });
+                int def = item.FindIndex(x => x.Is("default"));
+                if (def >= 0 && def + 1 < item.Count && !item[def + 1].IsSym("("))
+                {
+                    int end = def + 2;
+                    if (end < item.Count && item[end].IsSym("(")) end = Close(item, end) + 1;
+                    item.Insert(end, new Token(TokenKind.Sym, ")"));
+                    item.Insert(def + 1, new Token(TokenKind.Sym, "("));
+                }
+                int identity = item.FindIndex(x => x.Is("identity"));
+                if (identity < 0) continue;
+                int identityEnd = identity + 1 < item.Count && item[identity + 1].IsSym("(") ? Close(item, identity + 1) + 1 : identity + 1;
+                item.RemoveRange(identity, identityEnd - identity);
+                int notNull = item.FindIndex(x => x.Is("not"));
+                if (notNull >= 0 && notNull + 1 < item.Count && item[notNull + 1].Is("null")) item.RemoveRange(notNull, 2);
+                string name = item[0].ToString(), tableName = table.ToString();
+                after.Append("; create trigger \"__identity_" + table.Text + "\" after insert on " + tableName + " for each row when new." + name +
+                    " is null begin update " + tableName + " set " + name + " = new.rowid where rowid = new.rowid; end");
+            }
+            t.RemoveRange(open + 1, close - open - 1);
+            var list = new List<Token>();
+            for (int i = 0; i < items.Count; i++)
+            {
+                if (i > 0) list.Add(new Token(TokenKind.Sym, ","));
+                list.AddRange(items[i]);
+            }
+            t.InsertRange(open + 1, list);
+            return after.ToString();
         }
 
         private static Token Word(string w) { return new Token(TokenKind.Word, w); }
@@ -242,6 +307,7 @@ namespace SqlServerStandIn
                     var name = x.Text.ToLowerInvariant();
                     if (name == "@@identity") t[i] = Word("last_insert_rowid()");
                     else if (name == "@@error" || name == "@@fetch_status") t[i] = new Token(TokenKind.Num, "0");
+                    else if (name == "@@servername") t[i] = new Token(TokenKind.Str, "127.0.0.1");
                     else t[i] = new Token(TokenKind.Var, "@__" + name.Substring(2));
                     continue;
                 }
