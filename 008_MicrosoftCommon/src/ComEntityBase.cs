@@ -549,6 +549,13 @@ namespace Microsoft.Common {
             return Select(_sqlStr, _parameters, _conn, _trans, null, _isAddKey);
         }
         /// <summary>
+        /// 读取数据（带主键信息）
+        /// </summary>
+        protected static SQLData ReadSelect(string _sqlStr, System.Collections.Generic.List<DbParameter> _parameters, DbConnection _conn, DbTransaction _trans, string _fillTableName)
+        {
+            return Select(_sqlStr, _parameters, _conn, _trans, _fillTableName, true);
+        }
+        /// <summary>
         /// 读取数据
         /// </summary>
         /// <param name="_sqlStr">SQL命令</param>
@@ -4554,7 +4561,7 @@ namespace Microsoft.Common {
         /// <param name="_name">参数名称</param>
         /// <param name="_value">参数值</param>
         /// <returns></returns>
-        private static DbParameter CreateParameter(string _dbtype, string _type, string _name, object _value)
+        protected static DbParameter CreateParameter(string _dbtype, string _type, string _name, object _value)
         {
             DbParameter para = null;
             _type = _type.ToLower();

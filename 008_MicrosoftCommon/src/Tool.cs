@@ -319,7 +319,7 @@ namespace Microsoft.Common
         /// <param name="_serachValue"></param>
         /// <param name="_ignoreCase"></param>
         /// <returns></returns>
-        public static bool ArrayExistValue(string[] _strs, string _serachValue, bool _ignoreCase)
+        public static bool ArrayExistValue(string[] _strs, string _serachValue, bool _ignoreCase = false)
         {
             if (_strs == null)
             {

@@ -1,8 +1,7 @@
 using System;
 using ICSharpCode.SharpZipLib.Zip;
-using System.IO;
-using ICSharpCode.SharpZipLib.Checksums;
 using ICSharpCode.SharpZipLib.Tools;
+using System.IO;
 
 namespace Microsoft.Common
 {
@@ -251,7 +250,7 @@ namespace Microsoft.Common
         /// <param name="_zipFileName">压缩后的文件名</param>
         public static void GetZipDir(string _srcPath, string _zipFileName)
         {
-            ZipClass zipClass = new ZipClass();
+            ICSharpCode.SharpZipLib.Tools.ZipClass zipClass = new ICSharpCode.SharpZipLib.Tools.ZipClass();
             zipClass.ZipDir(_srcPath, _zipFileName, 1);
 
         }

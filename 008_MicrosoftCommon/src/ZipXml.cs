@@ -16,7 +16,7 @@ namespace Microsoft.Common
 
     public enum RequestParameterMode
     {
-        Url=0,Post=1
+        Url=0,Post=1,Json=2,Body=3
     }
 
     /// <summary>

@@ -48,6 +48,19 @@ namespace Microsoft.AjaxJsonEx
             return ch.ToString();
         }
 
+        /// <param name="_type">反序列化的数据类型</param>
+        /// <param name="_isThrowException">是否抛出异常</param>
+        public static T Deserialize<T>(string _json, Type _type, bool _isThrowException = false) where T : class ,new(){
+
+            // Null or empty input gives null without parsing, whatever _isThrowException is.
+            if (String.IsNullOrEmpty(_json))
+                return null;
+
+            ScriptData sc = new ScriptData(_json);
+            return sc.GetObject<T>(_isThrowException);
+
+        }
+
      }
     
     public class JsonMappingData

@@ -336,6 +336,17 @@ namespace Microsoft.AjaxJsonEx
         }
 
         /// <summary>
+        /// 获取复杂对象（类型在运行时给出）
+        /// </summary>
+        /// <param name="_type">复杂对象类型</param>
+        /// <param name="_isThrowException">if throw exception while parsing occurs error.</param>
+        public object GetObject(Type _type, bool _isThrowException)
+        {
+            MethodInfo v_method = typeof(ScriptData).GetMethod("GetObject", new Type[] { typeof(string), typeof(string), typeof(bool), typeof(List<JsonMappingData>), typeof(bool), typeof(bool) });
+            return v_method.MakeGenericMethod(_type).Invoke(this, new object[] { null, null, false, null, _isThrowException, false });
+        }
+
+        /// <summary>
         /// 获取复杂对象
         /// </summary>
         /// <typeparam name="T">复杂对象类型</typeparam>
@@ -495,18 +506,6 @@ namespace Microsoft.AjaxJsonEx
         public T GetObject<T>(string _fields, bool _isInclude, bool _isThrowException, bool _isnotProcessList) where T : class,new()
         {
             return this.GetObject<T>(null, _fields, _isInclude, null, _isThrowException, _isnotProcessList);
-        }
-
-        /// <summary>
-        /// 获取复杂对象
-        /// </summary>
-        /// <typeparam name="T">复杂对象类型</typeparam>
-        /// <param name="_jsPath">对象的Json路径，对象属性直接用"."连接</param>
-        /// <param name="_isThrowException">if throw exception while parsing occurs error.</param>
-        /// <param name="_isnotProcessList">if not process list.</param>
-        public T GetObject<T>(string _jsPath, bool _isThrowException, bool _isnotProcessList) where T : class,new()
-        {
-            return this.GetObject<T>(_jsPath, null, false, null, _isThrowException, _isnotProcessList);
         }
 
         /// <summary>
