@@ -2,9 +2,9 @@ using System;
 using System.Net.Sockets;
 using Microsoft.Win32.SafeHandles;
 using Microsoft.Win32;
-using MellaFen.Client.PrintDriver.Enum;
-using MellaFen.Client.PrintDriver.Param;
-using MellaFen.Client.PrintDriver.Channel;
+using Evmetor.Client.WinApps.POS.PrintDriver.Enum;
+using Evmetor.Client.WinApps.POS.PrintDriver.Param;
+using Evmetor.Client.WinApps.POS.PrintDriver.Channel;
 using System.Text;
 using System.Collections.Generic;
 

@@ -178,7 +178,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver
         /// </summary> 
         public bool CheckIsPrint()
         {
-            return this.m_printerDriverBase?.CheckIsPrint().Value;
+            return (this.m_printerDriverBase?.CheckIsPrint()).Value;
 
         }
 

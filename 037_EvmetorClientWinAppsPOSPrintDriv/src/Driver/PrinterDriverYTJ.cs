@@ -1,8 +1,6 @@
 using Evmetor.Client.WinApps.POS.PrintDriver.Channel;
 using Evmetor.Client.WinApps.POS.PrintDriver.Enum;
-using Evmetor.Client.WinApps.POS.PrintDriver.Logger;
 using Evmetor.Client.WinApps.POS.PrintDriver.Param;
-using Evmetor.Client.WinApps.POS.PrintDriver.Utils;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
