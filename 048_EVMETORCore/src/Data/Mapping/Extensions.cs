@@ -13,7 +13,7 @@ namespace EVMETOR.Core.Data.Mapping
         /// <param name="propertyMapping">调用扩展方法参数</param>
         /// <param name="hasRequired">指示属性是否必须有值</param>
         /// <returns>调用扩展方法参数</returns>
-        public static PropertyMapping HasRequired(this PropertyMapping propertyMapping, bool hasRequired)
+        public static PropertyMapping HasRequired(this PropertyMapping propertyMapping, bool hasRequired = true)
         {
             // Required and nullable are opposites here. HasRequired(true) sets IsNullable to
             // false.
@@ -83,6 +83,23 @@ namespace EVMETOR.Core.Data.Mapping
                 throw new ArgumentException("参数:columnName不是有效的值!");
             }
             propertyMapping.ColumnName = columnName;
+            return propertyMapping;
+        }
+
+        /// <summary>
+        /// 指示属性是否必须有值(同HasRequired)
+        /// </summary>
+        public static PropertyMapping IsRequired(this PropertyMapping propertyMapping, bool isRequired = true)
+        {
+            return propertyMapping.HasRequired(isRequired);
+        }
+
+        /// <summary>
+        /// 指示属性是否允许为空
+        /// </summary>
+        public static PropertyMapping IsNullAllowed(this PropertyMapping propertyMapping, bool isNullAllowed)
+        {
+            propertyMapping.IsNullable = isNullAllowed;
             return propertyMapping;
         }
     }

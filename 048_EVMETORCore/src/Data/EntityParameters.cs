@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+using System.Reflection;
+using EVMETOR.Core.Data.Mapping;
+
+namespace EVMETOR.Core.Data
+{
+    /// <summary>
+    /// IDatabaseHelper的查询扩展:从实体生成参数,将查询结果转换为对象列表
+    /// </summary>
+    public static class EntityParameters
+    {
+        /// <summary>
+        /// 为SQL中出现的每个参数(@列名)从实体取值:实体已登记映射时按列名找属性,否则按同名属性(不区分大小写)
+        /// </summary>
+        public static DbParameter[] FromEntity(IDatabaseHelper helper, object entity, string sql)
+        {
+            if (entity == null) throw new ArgumentNullException("entity");
+            Type type = entity.GetType();
+            EntityMapping mapping;
+            EntityMappingCollection.Mappings.TryGetValue(type.FullName, out mapping);
+            var result = new List<DbParameter>();
+            foreach (string name in MsSqlHelper.FindQueryParmeters(sql))
+            {
+                string key = name.Substring(1);
+                PropertyMapping propMapping = mapping == null ? null
+                    : mapping.PropertyMappingCollection.FirstOrDefault(p => string.Equals(p.ColumnName, key, StringComparison.OrdinalIgnoreCase));
+                PropertyInfo prop = propMapping != null ? propMapping.Property
+                    : type.GetProperty(key, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                if (prop == null)
+                {
+                    throw new InvalidOperationException(string.Format("实体{0}中找不到参数{1}对应的属性!", type.Name, name));
+                }
+                result.Add(helper.CreateParameter(name, prop.GetValue(entity, null), ParameterDirection.Input, propMapping));
+            }
+            return result.ToArray();
+        }
+
+        /// <summary>
+        /// 执行查询,按列名与属性名(不区分大小写)填充对象
+        /// </summary>
+        public static IList<T> ExecuteQueryAsList<T>(this IDatabaseHelper helper, string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
+        {
+            DataTable dt = helper.ExecuteQueryAsDataTable(cmdText, cmdType, paras);
+            return ToList<T>(dt, null);
+        }
+
+        /// <summary>
+        /// 执行查询,按实体登记的映射(列名→属性)填充对象;未登记映射时按属性名
+        /// </summary>
+        public static IList<T> ExecuteQueryAsListWithMapper<T>(this IDatabaseHelper helper, string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
+        {
+            DataTable dt = helper.ExecuteQueryAsDataTable(cmdText, cmdType, paras);
+            EntityMapping mapping;
+            EntityMappingCollection.Mappings.TryGetValue(typeof(T).FullName, out mapping);
+            return ToList<T>(dt, mapping);
+        }
+
+        private static IList<T> ToList<T>(DataTable dt, EntityMapping mapping) where T : new()
+        {
+            var props = new Dictionary<DataColumn, PropertyInfo>();
+            foreach (DataColumn column in dt.Columns)
+            {
+                PropertyInfo prop = null;
+                if (mapping != null)
+                {
+                    PropertyMapping pm = mapping.PropertyMappingCollection.FirstOrDefault(p => string.Equals(p.ColumnName, column.ColumnName, StringComparison.OrdinalIgnoreCase));
+                    if (pm != null) prop = pm.Property;
+                }
+                if (prop == null)
+                {
+                    prop = typeof(T).GetProperty(column.ColumnName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                }
+                if (prop != null && prop.CanWrite)
+                {
+                    props[column] = prop;
+                }
+            }
+            var list = new List<T>(dt.Rows.Count);
+            foreach (DataRow row in dt.Rows)
+            {
+                T item = new T();
+                foreach (var pair in props)
+                {
+                    object value = row[pair.Key];
+                    if (value == DBNull.Value) continue;
+                    pair.Value.SetValue(item, value.TryConvert(pair.Value.PropertyType, true), null);
+                }
+                list.Add(item);
+            }
+            return list;
+        }
+    }
+}

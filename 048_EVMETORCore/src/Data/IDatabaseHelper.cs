@@ -1,0 +1,89 @@
+using EVMETOR.Core.Data.Mapping;
+using EVMETOR.Core.Data.Query;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+
+namespace EVMETOR.Core.Data
+{
+    /// <summary>
+    /// Database access contract. DataSet and DataTable queries accept either command text with
+    /// parameters or a CPQuery. ExecuteQueryAsSingle defaults to CommandType.Text, but because
+    /// paras follows it, positional parameters require an explicit CommandType first.
+    /// CreateParameter defaults to an input direction with no property mapping.
+    /// </summary>
+    public interface IDatabaseHelper
+    {
+        /// <summary>
+        /// 连接字符串
+        /// </summary>
+        string ConnectionString { get; }
+
+        /// <summary>
+        /// 命令过期时间
+        /// </summary>
+        int CommandTimeout { get; set; }
+
+        /// <summary>
+        /// 执行查询状语句
+        /// </summary>
+        /// <param name="cmdText">要执行的SQL语句</param>
+        /// <param name="cmdType">语句类型.text or StoredProcedure</param>
+        /// <param name="paras">参数</param>
+        int ExecuteNonQuery(string cmdText, CommandType cmdType, params DbParameter[] paras);
+        /// <summary>
+        /// 执行返回指定的NONQUERY语句
+        /// </summary>
+        bool ExecuteNonQuery(IDictionary<string, DbParameter[]> cmdDic);
+        /// <summary>
+        /// 执行获得DataSet查询
+        /// </summary>
+        /// <param name="cmdText">要执行的SQL语句</param>
+        /// <param name="cmdType">语句类型.text or StoredProcedure</param>
+        /// <param name="paras">参数</param>
+        DataSet ExecuteQueryAsDataSet(string cmdText, CommandType cmdType, params DbParameter[] paras);
+        /// <summary>
+        /// 执行获得DataSet查询
+        /// </summary>
+        DataSet ExecuteQueryAsDataSet(CPQuery query);
+        /// <summary>
+        /// 执行获得DataSet查询
+        /// </summary>
+        /// <param name="cmdText">要执行的SQL语句</param>
+        /// <param name="cmdType">语句类型.text or StoredProcedure</param>
+        /// <param name="paras">参数</param>
+        DataTable ExecuteQueryAsDataTable(string cmdText, CommandType cmdType, params DbParameter[] paras);
+        /// <summary>
+        /// 执行获得DataSet查询
+        /// </summary>
+        /// <param name="query">查询参数</param>
+        DataTable ExecuteQueryAsDataTable(CPQuery query);
+
+        /// <summary>
+        /// 执行并返回指定SQL第一行第一列的值
+        /// </summary>
+        Object ExecuteQueryAsSingle(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras);
+
+        /// <summary>
+        /// 判断表内是否存在指定字段
+        /// </summary>
+        Boolean HasColumnExists(String tableName, String columnName);
+        /// <summary>
+        /// 清除缓存中指定的表
+        /// </summary>
+        void RemoveCachedTableSchema(String tableName);
+        /// <summary>
+        /// 从实体得到Paras
+        /// </summary>
+        DbParameter[] GetParametersFromEntity(Object entity, String sql);
+        /// <summary>
+        /// 创建参数
+        /// </summary>
+        DbParameter CreateParameter(String paraName, Object paraValue, ParameterDirection direction = ParameterDirection.Input, PropertyMapping mapping = null);
+        /// <summary>
+        /// 开始事务
+        /// </summary>
+        IDbTransaction BeginTransaction();
+    }
+}
