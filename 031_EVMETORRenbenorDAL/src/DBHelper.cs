@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using EVMETOR.ElectronicScale;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;

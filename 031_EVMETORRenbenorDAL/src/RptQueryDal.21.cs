@@ -8,7 +8,7 @@ using EVMETOR.Renbenor.Model;
 
 namespace EVMETOR.Renbenor.DAL
 {
-    public class RptQueryDal
+    public partial class RptQueryDal
     {
         /// <summary>
         /// 查询会员出货量

@@ -8,7 +8,7 @@ using System.Linq;
 namespace EVMETOR.Renbenor.DAL
 {
     /// <summary>等值统计查询</summary>
-    public class RptQueryDal
+    public partial class RptQueryDal
     {
         /// <summary>获取会员充值记录查询表(分页)</summary>
         public DataTable GetVipRechargeRecordsQuery(SheetQueryParamsEntity model, PagingDataModel dataModel)

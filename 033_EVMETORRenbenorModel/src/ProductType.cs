@@ -10,6 +10,14 @@ namespace EVMETOR.Renbenor.Model
         /// </summary>
         Standard = 1,
         XYT = 2,
-        KLD = 3
+        KLD = 3,
+        /// <summary>
+        /// 通用版 (registry Flag 1)
+        /// </summary>
+        EvmetorCommon = Standard,
+        /// <summary>
+        /// 专卖店版
+        /// </summary>
+        EvmetorZM = 4
     }
 }

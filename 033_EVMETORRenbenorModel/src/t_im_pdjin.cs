@@ -1,5 +1,4 @@
 using System;
-using Basic.Framework.Common;
 
 namespace EVMETOR.Renbenor.Model
 {

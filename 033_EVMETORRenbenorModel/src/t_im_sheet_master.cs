@@ -1,6 +1,5 @@
 using System;
 using EVMETOR.Renbenor.Model;
-using Basic.Framework.Common;
 
 
 namespace EVMETOR.Renbenor.Model

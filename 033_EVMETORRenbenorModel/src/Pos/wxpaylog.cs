@@ -3,7 +3,7 @@ namespace EVMETOR.Renbenor.Model.Pos
     /// <summary>
     /// 微信支付日志
     /// </summary>
-    public class wxpaylog
+    public partial class wxpaylog
     {
         /// <summary>
         /// 日志id

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Text;
 
-namespace EVMETOR.FOOD.Common
+namespace EVMETOR.Renbenor.Common
 {
     /// <summary>
     /// 加密狗及外部设备接口函数
