@@ -2,7 +2,7 @@ using System.Data;
 using System.Data.SqlClient;
 using EVMETOR.FOOD.Base.Model;
 using System;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Base
 {

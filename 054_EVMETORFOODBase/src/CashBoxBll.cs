@@ -1,4 +1,4 @@
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device;
 
 namespace EVMETOR.FOOD.Base

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Data;
 
 namespace EVMETOR.FOOD.Base

@@ -2,7 +2,7 @@ namespace EVMETOR.FOOD.Base
 {
     using EVMETOR.FOOD.Common;
     using EVMETOR.FOOD.DalHelper;
-    using EVMETOR.FOOD.Util;
+    using EVMETOR.Renbenor.Util;
     using System;
     using System.Collections.Generic;
     using System.Data;

@@ -1,6 +1,8 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Text;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Windows.Forms;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Device.BarScanner;

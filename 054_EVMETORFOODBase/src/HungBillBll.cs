@@ -1,6 +1,6 @@
 using System.Data;
 using System.Collections.Generic;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device;
 
 namespace EVMETOR.FOOD.Base

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using EVMETOR.FOOD.DalHelper.Local;
 using EVMETOR.FOOD.Common.Interface;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Base
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
 

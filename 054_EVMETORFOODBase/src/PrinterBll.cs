@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using EVMETOR.FOOD.Base.Model;
 using EVMETOR.FOOD.IPOS.Device;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Base
 {

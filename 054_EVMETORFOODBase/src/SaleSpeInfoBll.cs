@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using EVMETOR.FOOD.Common;
 using System.Data;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.DalHelper;
 
 namespace EVMETOR.FOOD.Base

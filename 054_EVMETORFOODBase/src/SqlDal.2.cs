@@ -1,4 +1,5 @@
 using System;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
@@ -8,7 +9,7 @@ using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.DBModel;
 using EVMETOR.FOOD.DBModel.Mapper;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Base
 {

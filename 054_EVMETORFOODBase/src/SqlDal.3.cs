@@ -1,10 +1,11 @@
 using System;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Data.SQLite;
 
 namespace EVMETOR.FOOD.Base

@@ -1,8 +1,9 @@
 using System;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Data;
 using System.Text;
 using System.Data.SqlClient;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Common;
 using System.Collections.Generic;

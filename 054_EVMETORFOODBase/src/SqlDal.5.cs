@@ -1,9 +1,10 @@
 using System;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Text;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Data;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;

@@ -1,5 +1,6 @@
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Util;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
+using EVMETOR.Renbenor.Util;
 using System;
 using System.Collections.Generic;
 using System.Data;

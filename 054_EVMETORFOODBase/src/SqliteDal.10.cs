@@ -6,7 +6,7 @@ using EVMETOR.FOOD.DalHelper;
 using System.Data;
 using System.Data.SQLite;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Base
 {

@@ -1,6 +1,6 @@
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -5,7 +5,7 @@ using System.Text;
 using EVMETOR.FOOD.DalHelper;
 using System.Data;
 using System.Data.SQLite;
-using EVMETOR.FOOD.Util; 
+using EVMETOR.Renbenor.Util; 
 using System.Data.SqlClient;
 using System.Data.Common;
 

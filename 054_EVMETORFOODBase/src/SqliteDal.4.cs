@@ -5,7 +5,7 @@ using System;
 using EVMETOR.FOOD.DalHelper;
 using System.Data.SQLite;
 using System.Collections.Generic;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.ExControls;
 
 

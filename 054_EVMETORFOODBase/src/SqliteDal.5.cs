@@ -4,7 +4,7 @@ using System.Linq;
 using EVMETOR.FOOD.DalHelper;
 using System.Data;
 using System.Data.SQLite;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using Newtonsoft.Json;
 using EVMETOR.WeChatOrder.Dal.Modeles;
 using EVMETOR.FOOD.IPOS.sale;

@@ -5,7 +5,7 @@ using EVMETOR.FOOD.DalHelper.Expression;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.IPOS.Device;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.ExControls;
 using System.Windows.Forms;

@@ -1,6 +1,6 @@
 using System;
 using System.Data.SQLite;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Common.VO;
 using EVMETOR.FOOD.Common.Item;

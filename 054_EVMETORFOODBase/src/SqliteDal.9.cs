@@ -4,7 +4,7 @@ using System.Linq;
 using System.Data;
 using EVMETOR.FOOD.DalHelper;
 using System.Data.SQLite;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Base
 {

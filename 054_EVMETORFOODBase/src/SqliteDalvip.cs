@@ -2,7 +2,7 @@ using System.Data;
 using System.Data.SQLite;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Text;
 
 namespace EVMETOR.FOOD.Base

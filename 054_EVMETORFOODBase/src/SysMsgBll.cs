@@ -1,6 +1,6 @@
 using EVMETOR.FOOD.ExControls.Models;
 using System.Collections.Generic;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Base
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Base
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Common;

@@ -1,7 +1,8 @@
 using System;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;
 using System.Data;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.DalHelper;
 
 namespace EVMETOR.FOOD.Base

@@ -1,5 +1,5 @@
 using System.Data;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 
 namespace EVMETOR.FOOD.Base

@@ -3,7 +3,7 @@ using System.Data;
 using EVMETOR.FOOD.DAL;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.BLL
 {

@@ -2,7 +2,7 @@ using System.Data;
 using System.Data.SqlClient;
 using EVMETOR.FOOD.DAL;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 
 namespace EVMETOR.FOOD.BLL

@@ -2,7 +2,7 @@ using System;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DAL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Data;
 
 namespace EVMETOR.FOOD.BLL

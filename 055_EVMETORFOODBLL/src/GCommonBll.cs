@@ -9,7 +9,7 @@ using EVMETOR.FOOD.DAL;
 using EVMETOR.FOOD.DAL.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.BLL
 {

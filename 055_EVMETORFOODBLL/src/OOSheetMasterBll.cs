@@ -5,7 +5,7 @@ using System.Linq;
 using EVMETOR.FOOD.DAL;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 namespace EVMETOR.FOOD.BLL
 {
     /// <summary>

@@ -3,7 +3,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.DAL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.BLL
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DAL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.BLL
 {

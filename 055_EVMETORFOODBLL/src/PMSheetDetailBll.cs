@@ -2,7 +2,7 @@ using System.Linq;
 using EVMETOR.FOOD.DAL;
 using EVMETOR.FOOD.Model;
 using System.Data;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DAL.Common;
 

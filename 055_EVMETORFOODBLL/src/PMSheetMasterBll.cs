@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using EVMETOR.FOOD.DAL;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 
 namespace EVMETOR.FOOD.BLL

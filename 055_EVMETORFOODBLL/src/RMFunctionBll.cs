@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using EVMETOR.FOOD.DAL;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 namespace EVMETOR.FOOD.BLL
 {
     /// <summary>

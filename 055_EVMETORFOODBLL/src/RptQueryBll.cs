@@ -1,7 +1,7 @@
 using System.Data;
 using EVMETOR.FOOD.DAL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.BLL
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.DAL;
 using EVMETOR.FOOD.Common;

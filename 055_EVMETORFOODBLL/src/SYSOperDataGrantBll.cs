@@ -1,7 +1,7 @@
 using System.Linq;
 
 using EVMETOR.FOOD.DAL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Common;
 using System.Data;

@@ -3,7 +3,7 @@ using EVMETOR.FOOD.Model;
 using System.Data;
 using System.Linq;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.BLL
 {

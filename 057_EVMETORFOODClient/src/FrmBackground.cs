@@ -1,4 +1,6 @@
 using System;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
@@ -9,7 +11,7 @@ using System.IO;
 using System.Collections.Specialized;
 using System.Net;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.Modules;
 using EVMETOR.FOOD.Client.Pos;

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 
 namespace EVMETOR.FOOD.Client
 {
@@ -52,7 +53,7 @@ namespace EVMETOR.FOOD.Client
             // btnTest is re-enabled on both paths.
             if (this.TestConn())
             {
-                Common.MsgBox.Show("连接成功！");
+                MsgBox.Show("连接成功！");
                 this.btnOK.Enabled = true;
                 this.btnOK.Focus();
             }
@@ -90,11 +91,11 @@ namespace EVMETOR.FOOD.Client
             {
                 // A failure partway through can leave earlier keys already written, so the
                 // registry may hold a mix of old and new values.
-                Common.MsgBox.Show("保存失败，错误信息：\r\n" + ee.Message);
+                MsgBox.Show("保存失败，错误信息：\r\n" + ee.Message);
                 return;
             }
 
-            Common.MsgBox.Show("保存成功！");
+            MsgBox.Show("保存成功！");
             _isSuccess = true;
             this.Close();
         }
@@ -126,25 +127,25 @@ namespace EVMETOR.FOOD.Client
             // Values are trimmed first, so whitespace-only input counts as empty.
             if (svrName == string.Empty)
             {
-                Common.MsgBox.Show("请输入服务器地址！");
+                MsgBox.Show("请输入服务器地址！");
                 txtServer.Focus();
                 return false;
             }
             if (svrPort == string.Empty)
             {
-                Common.MsgBox.Show("请输入服务器端口！");
+                MsgBox.Show("请输入服务器端口！");
                 txtPort.Focus();
                 return false;
             }
             if (dbName == string.Empty)
             {
-                Common.MsgBox.Show("请输入数据库名称！");
+                MsgBox.Show("请输入数据库名称！");
                 txtDbName.Focus();
                 return false;
             }
             if (dbPass == string.Empty)
             {
-                Common.MsgBox.Show("请输入数据库密码！");
+                MsgBox.Show("请输入数据库密码！");
                 txtPass.Focus();
                 return false;
             }
@@ -156,7 +157,7 @@ namespace EVMETOR.FOOD.Client
             }
             catch (Exception ex)
             {
-                Common.MsgBox.Show("连接失败，错误信息:\r\n" + ex.Message);
+                MsgBox.Show("连接失败，错误信息:\r\n" + ex.Message);
 
                 return false;
             }

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.ExControls;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client
 {

@@ -1,4 +1,6 @@
 using System;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
@@ -6,7 +8,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.ExControls;
 using System.Runtime.InteropServices;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.UControl.FlowDiagram;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model.Sys;

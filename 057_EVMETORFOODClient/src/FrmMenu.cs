@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
@@ -13,7 +14,7 @@ using EVMETOR.FOOD.Client.Modules;
 using EVMETOR.FOOD.Client.Modules.Cxtj;
 using EVMETOR.FOOD.Client.Properties;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Base;

@@ -1,10 +1,11 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
 using System.IO;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client;
 using EVMETOR.FOOD.Client.FunctionForm;
 using EVMETOR.FOOD.ExControls;

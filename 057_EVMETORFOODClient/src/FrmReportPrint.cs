@@ -1,4 +1,5 @@
 using System;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -13,7 +14,7 @@ using EVMETOR.FOOD.Client.FormCommon;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client
 {

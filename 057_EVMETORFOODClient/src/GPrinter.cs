@@ -1,4 +1,6 @@
 using EVMETOR.FOOD.Common;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Model;
 using IPosDevice = EVMETOR.FOOD.IPOS.Device;
 using System;
@@ -10,7 +12,7 @@ using EVMETOR.FOOD.Device.Balance;
 using System.Drawing;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.Balance;
 
 namespace EVMETOR.FOOD.Client {

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
 using System.Data;
 using System.IO;
@@ -9,7 +10,7 @@ using System.Reflection;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client
 {

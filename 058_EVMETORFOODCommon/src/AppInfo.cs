@@ -1,8 +1,10 @@
 using System;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Runtime.InteropServices;
 using System.Text;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Common {
   /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -7,7 +8,7 @@ using System.Data;
 
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.DAL.Common;
 
 namespace EVMETOR.FOOD.DAL

@@ -5,7 +5,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DAL.Common;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.DAL
 {

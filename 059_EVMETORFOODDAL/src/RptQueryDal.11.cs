@@ -1,7 +1,7 @@
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DAL.Common;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Data;
 using EVMETOR.FOOD.DAL.Common;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Data.SqlClient;
 using EVMETOR.FOOD.DALHelper.DataManager;
 using EVMETOR.FOOD.DALHelper.Parameter;

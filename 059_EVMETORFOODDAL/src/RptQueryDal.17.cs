@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Data;
 using EVMETOR.FOOD.DAL.Common;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace   EVMETOR.FOOD.DAL
 {

@@ -6,7 +6,7 @@ using EVMETOR.FOOD.Model;
 using System.Data.SqlClient;
 using System.Data;
 using EVMETOR.FOOD.DAL.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 
 namespace EVMETOR.FOOD.DAL

@@ -6,7 +6,7 @@ using System.Data;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.DAL.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 namespace EVMETOR.FOOD.DAL
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Linq;
 using System.Text;
 using System.Data;
@@ -6,7 +7,7 @@ using System.Data.SqlClient;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.DAL
 {

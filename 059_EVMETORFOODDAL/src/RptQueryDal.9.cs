@@ -4,7 +4,7 @@ using System.Linq;
 using System.Data.SqlClient;
 using System.Data;
 using EVMETOR.FOOD.DAL.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 namespace EVMETOR.FOOD.DAL
 {

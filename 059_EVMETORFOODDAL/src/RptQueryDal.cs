@@ -1,4 +1,5 @@
 using System;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Linq;
 using System.Data;
 using EVMETOR.FOOD.DalHelper;
@@ -6,7 +7,7 @@ using EVMETOR.FOOD.Model;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using EVMETOR.FOOD.DAL.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 namespace EVMETOR.FOOD.DAL
 {

@@ -1,4 +1,5 @@
 using System;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using System.Text;
 using EVMETOR.FOOD.Device.pdj;
 using System.IO;
@@ -25,22 +26,22 @@ namespace EVMETOR.FOOD.Device
                 {
                     if (status == -1)
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show("端口号错误");
+                        EVMETOR.Renbenor.Common.MsgBox.Show("端口号错误");
                         return false;
                     }
                     else if (status == -2)
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show("打开端口失败");
+                        EVMETOR.Renbenor.Common.MsgBox.Show("打开端口失败");
                         return false;
                     }
                     else if (status == -3)
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show("读序列号失败");
+                        EVMETOR.Renbenor.Common.MsgBox.Show("读序列号失败");
                         return false;
                     }
                     else if (status == -4 || status == -5 || status == -6)
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show("非恒远发货");
+                        EVMETOR.Renbenor.Common.MsgBox.Show("非恒远发货");
                         return false;
                     }
                 }
@@ -56,7 +57,7 @@ namespace EVMETOR.FOOD.Device
                 // Either "33SX" or "SX3300" is accepted as the reported model string.
                 if (ctype != "33SX" && ctype != "SX3300")
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show("非SX3300盘点机，请联系购买厂商！");
+                    EVMETOR.Renbenor.Common.MsgBox.Show("非SX3300盘点机，请联系购买厂商！");
                     return false;
                 }
             }
@@ -162,7 +163,7 @@ namespace EVMETOR.FOOD.Device
 
 
             }
-            EVMETOR.FOOD.Common.MsgBox.Show(resultStr);
+            EVMETOR.Renbenor.Common.MsgBox.Show(resultStr);
             return false;
         }
         /// <summary>
@@ -704,7 +705,7 @@ namespace EVMETOR.FOOD.Device
             {
                 Win32Uility.CloseCom();
             }
-            EVMETOR.FOOD.Common.MsgBox.Show(resultStr);
+            EVMETOR.Renbenor.Common.MsgBox.Show(resultStr);
             return false;
           
         }

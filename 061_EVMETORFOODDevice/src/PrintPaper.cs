@@ -6,7 +6,7 @@ using System.Drawing;
 using System.IO.Ports;
 using System.Data;
 using EVMETOR.FOOD.IPOS.Device;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Device
 {

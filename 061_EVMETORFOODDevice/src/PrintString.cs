@@ -1,6 +1,6 @@
 using System.Text;
 using System.Drawing;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Device
 {

@@ -1,9 +1,10 @@
 namespace EVMETOR.FOOD.Promote
 {
     using EVMETOR.FOOD.Base;
+    using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
     using EVMETOR.FOOD.Common;
     using EVMETOR.FOOD.ExControls;
-    using EVMETOR.FOOD.Util;
+    using EVMETOR.Renbenor.Util;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -2,7 +2,7 @@ using System;
 using EVMETOR.FOOD.Base;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 
 namespace EVMETOR.FOOD.Promote
@@ -59,7 +59,7 @@ namespace EVMETOR.FOOD.Promote
                     // one short gift aborts the rest, keeping gifts already added.
                     if (item.Item_Stock && itemStockQty < item.Gift_Qty + saleedQty && !IsNonStockSale && !AppInfo.EnableWCF)
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show("赠送商品库存不足,不允许赠送");
+                        EVMETOR.Renbenor.Common.MsgBox.Show("赠送商品库存不足,不允许赠送");
                         return false;
                     }
                     //将赠送的商品信息作为saleFlow保存

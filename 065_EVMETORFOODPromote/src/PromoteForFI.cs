@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using ControlEx;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Promote
 {
@@ -41,7 +41,7 @@ namespace EVMETOR.FOOD.Promote
                     if (item.Item_Stock && instock < (item.Gift_Qty + tmpQty) && !IsNonStockSale
                         && !EVMETOR.FOOD.Common.AppInfo.EnableWCF)
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show("赠送商品库存不足,不允许赠送");
+                        EVMETOR.Renbenor.Common.MsgBox.Show("赠送商品库存不足,不允许赠送");
                         return false;
                     }
                     else

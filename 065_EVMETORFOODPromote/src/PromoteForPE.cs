@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using ControlEx;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Promote
 {

@@ -1,4 +1,5 @@
 using System;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
@@ -9,7 +10,7 @@ using System.Text;
 using System.Windows.Forms;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 
 namespace EVMETOR.FOOD.Transfer
@@ -3567,7 +3568,7 @@ namespace EVMETOR.FOOD.Transfer
             int posCount2 = SIString.TryInt(_sqliteHelper.GetSingle(sql));
             // Only a different count triggers the prompt. Equal counts with different contents are
             // not detected.
-            if (posCount != posCount2 && EVMETOR.FOOD.Common.MsgBox.ShowYesNo("t_bd_payment_info数据未完全下载，是否重新下载？") == DialogResult.Yes)
+            if (posCount != posCount2 && EVMETOR.Renbenor.Common.MsgBox.ShowYesNo("t_bd_payment_info数据未完全下载，是否重新下载？") == DialogResult.Yes)
             {
                 // The re-download is always a full reload, which clears local payment methods
                 // first.

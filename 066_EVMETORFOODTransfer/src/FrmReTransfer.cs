@@ -1,4 +1,6 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -9,7 +11,7 @@ using EVMETOR.FOOD.Common;
 using System.Threading;
 using EVMETOR.FOOD.DalHelper;
 using System.Data.SqlClient;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.IO;
 
 namespace EVMETOR.FOOD.Transfer

@@ -1,11 +1,12 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using System.IO;
 using System.Threading;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 
 namespace EVMETOR.FOOD.Transfer

@@ -7,7 +7,7 @@ using System.Data.SQLite;
 using System.Windows.Forms;
 using System.Globalization;
 
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL.SaleQuery;
 using EVMETOR.FOOD.BLL.Report;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL.Interface;
 using EVMETOR.FOOD.BLL.SaleQuery;
 using EVMETOR.FOOD.Base.Logger;

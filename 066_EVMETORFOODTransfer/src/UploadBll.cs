@@ -1,8 +1,9 @@
 using EVMETOR.FOOD.Base;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.ExControls;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System;
 using System.Collections.Generic;
 using System.Data;

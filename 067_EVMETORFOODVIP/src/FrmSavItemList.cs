@@ -1,10 +1,11 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.ComponentModel;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Data;
 
 namespace EVMETOR.FOOD.VIP

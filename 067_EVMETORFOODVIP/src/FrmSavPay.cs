@@ -1,7 +1,8 @@
 using EVMETOR.FOOD.Base;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.IPOS.Enums;
 using System;
 using System.Collections.Generic;

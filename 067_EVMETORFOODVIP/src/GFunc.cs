@@ -1,8 +1,9 @@
 using Newtonsoft.Json.Linq;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 using System;
 using System.Windows.Forms;

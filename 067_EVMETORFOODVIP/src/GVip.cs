@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.VIP
 {

@@ -1,5 +1,5 @@
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System;
 
 namespace EVMETOR.FOOD.Base.Model

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Windows.Forms;
 
 namespace EVMETOR.FOOD.Base.Model

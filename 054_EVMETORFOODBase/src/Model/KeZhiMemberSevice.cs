@@ -3,7 +3,7 @@ using System.Text;
 using System.IO;
 using System.Net;
 using EVMETOR.FOOD.Base.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using Newtonsoft.Json;
 
 

@@ -4,7 +4,7 @@ using System.Text;
 using System.IO;
 using System.Net;
 using Newtonsoft.Json;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 
 namespace EVMETOR.FOOD.Base.WcfService

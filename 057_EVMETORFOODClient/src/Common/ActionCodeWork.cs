@@ -1,4 +1,5 @@
 using System;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using System.Collections.Generic;
 using System.Text;
 using System.Net;

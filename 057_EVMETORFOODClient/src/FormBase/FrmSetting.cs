@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormCommon;
@@ -6,7 +7,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 
 using System.Runtime.InteropServices;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Data;
 using System.Drawing;
 

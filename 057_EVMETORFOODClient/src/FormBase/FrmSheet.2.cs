@@ -1,4 +1,6 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -23,7 +25,7 @@ using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Virtual;
 
 namespace EVMETOR.FOOD.Client.FormBase

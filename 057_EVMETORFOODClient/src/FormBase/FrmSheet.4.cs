@@ -8,7 +8,7 @@ using EVMETOR.FOOD.Client.FormCommon;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.IO;
 using EVMETOR.FOOD.Client.Report;
 using System.Threading;
@@ -129,7 +129,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                         // states never ask.
                         if (MenuModel.GrantEdit)
                         {
-                            System.Windows.Forms.DialogResult result = EVMETOR.FOOD.Common.MsgBox.ShowYesNoCancel("单据已修改，是否保存单据? \r\n \r\n[是]--保存，[否]--关闭，[取消]--继续. ");
+                            System.Windows.Forms.DialogResult result = EVMETOR.Renbenor.Common.MsgBox.ShowYesNoCancel("单据已修改，是否保存单据? \r\n \r\n[是]--保存，[否]--关闭，[取消]--继续. ");
                             if (result == DialogResult.Yes)
                             {
                                 // Saving returns without closing, so the form stays open after
@@ -771,13 +771,13 @@ namespace EVMETOR.FOOD.Client.FormBase
                     else
                     {
                         item_no = lineCut[0];
-                        item_qty = isQty ? EVMETOR.FOOD.Util.SIString.TryDec(lineCut[1]) : 0;
+                        item_qty = isQty ? EVMETOR.Renbenor.Util.SIString.TryDec(lineCut[1]) : 0;
                         //配货导入单
                         if (_transNo.Equals(SheetTransNo.TransDispatchRequestImport))
                         {
-                            c_qty = isQty ? EVMETOR.FOOD.Util.SIString.TryDec(lineCut[1]) : 0;
-                            f_qty = isQty ? EVMETOR.FOOD.Util.SIString.TryDec(lineCut[2]) : 0;
-                            item_qty = isQty ? EVMETOR.FOOD.Util.SIString.TryDec(lineCut[3]) : 0;
+                            c_qty = isQty ? EVMETOR.Renbenor.Util.SIString.TryDec(lineCut[1]) : 0;
+                            f_qty = isQty ? EVMETOR.Renbenor.Util.SIString.TryDec(lineCut[2]) : 0;
+                            item_qty = isQty ? EVMETOR.Renbenor.Util.SIString.TryDec(lineCut[3]) : 0;
                         }
                     }
                     // ImportFileReturnItemNo and AutoTransItem place values inside quoted
@@ -802,7 +802,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                     // column; unreadable text gives 0.
                     if (this.dgvDetail.DtSource.Columns.Contains("valid_price") && lineCut.Length >= 3)
                     {
-                        dr["price"] = EVMETOR.FOOD.Util.SIString.TryDec(lineCut[2], 0);
+                        dr["price"] = EVMETOR.Renbenor.Util.SIString.TryDec(lineCut[2], 0);
                     }
                     _DtImportInput.Rows.Add(dr);
                     dr = null;

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
@@ -7,7 +8,7 @@ using System.Data;
 using System.Threading;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.ExControls;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Device.Comm;
 using System.IO;

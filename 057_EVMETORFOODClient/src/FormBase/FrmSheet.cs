@@ -11,7 +11,7 @@ using EVMETOR.FOOD.ExControls;
 using Ipos;
 using EVMETOR.FOOD.Client.Properties;
 using System.Data;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Threading;
 using EVMETOR.FOOD.Client.Utils;
 using Newtonsoft.Json;

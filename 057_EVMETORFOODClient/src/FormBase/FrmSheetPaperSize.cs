@@ -1,5 +1,5 @@
 using EVMETOR.FOOD.ExControls;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System;
 using System.Data;
 using System.Windows.Forms;

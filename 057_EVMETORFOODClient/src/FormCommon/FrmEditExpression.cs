@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
@@ -138,7 +138,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
             }
             else if(this.dgvExpr.Rows.Count >= 1)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show(string.Format("只支持一行公式计算！"));
+                EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("只支持一行公式计算！"));
             }
             
         }
@@ -204,7 +204,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
 
             if (this.dgvExpr.Rows.Count == 0)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show(string.Format("没有任何公式行！"));
+                EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("没有任何公式行！"));
                 return false;
             }
 
@@ -212,7 +212,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
             // SelectedValue.
             if (this.cbeEditCol.Items.Count <= 0)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show(string.Format("没有选择要修改的列！"));
+                EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("没有选择要修改的列！"));
                 return false;
             }
 
@@ -222,18 +222,18 @@ namespace EVMETOR.FOOD.Client.FormCommon
             {
                 if (dgvr.Cells["colbValue"].Value == null || dgvr.Cells["colbValue"].Value == DBNull.Value)
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show(string.Format("第[{0}]行的值不完整！", dgvr.Index + 1));
+                    EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("第[{0}]行的值不完整！", dgvr.Index + 1));
                     return false;
                 }
                 if (string.IsNullOrEmpty(dgvr.Cells["colbValue"].Value.ToString().Trim()))
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show(string.Format("第[{0}]行的值不完整！", dgvr.Index + 1));
+                    EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("第[{0}]行的值不完整！", dgvr.Index + 1));
                     return false;
                 }
                 tempD = 0;
                 if (!decimal.TryParse(dgvr.Cells["colbValue"].Value.ToString().Trim(), out tempD))
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show(string.Format("第[{0}]行的值非法，必须为数字！", dgvr.Index + 1));
+                    EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("第[{0}]行的值非法，必须为数字！", dgvr.Index + 1));
                     return false;
                 }
                 tempO = dgvr.Cells["colbOper1"].Value.ToString();
@@ -241,7 +241,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
                 // either no row is written or every row in range is.
                 if (tempO == "/" && tempD == 0)
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show(string.Format("第[{0}]行的除数不能为零！", dgvr.Index + 1));
+                    EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("第[{0}]行的除数不能为零！", dgvr.Index + 1));
                     return false;
                 }
             }

@@ -14,7 +14,7 @@ using EVMETOR.FOOD.Client.Properties;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Threading;
 
 namespace EVMETOR.FOOD.Client.FormCommon

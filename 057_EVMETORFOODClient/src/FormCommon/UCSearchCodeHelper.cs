@@ -4,7 +4,7 @@ using System.Data;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.FormCommon
 {

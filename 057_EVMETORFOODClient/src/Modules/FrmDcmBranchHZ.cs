@@ -2,7 +2,7 @@ using System;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -5,7 +5,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

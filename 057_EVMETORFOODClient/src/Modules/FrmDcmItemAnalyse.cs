@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

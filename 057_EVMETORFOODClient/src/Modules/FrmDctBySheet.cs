@@ -1,12 +1,13 @@
 #region Using Directives
 
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using Keys = System.Windows.Forms.Keys;
 
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Base;
 #endregion
 

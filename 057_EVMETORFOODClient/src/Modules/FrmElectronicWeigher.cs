@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
@@ -10,7 +11,7 @@ using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.ExControls;
 using System.IO;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device.Comm;
 using System.Diagnostics;
 using EVMETOR.FOOD.Device.Balance;
@@ -447,10 +448,10 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 System.IO.FileStream fsini = System.IO.File.Create(initFile);
                 fsini.Close();
-                EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("CONFIG", "THREADNUM", "0", initFile);
+                EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("CONFIG", "THREADNUM", "0", initFile);
             }
 
-            string THREADNUM = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam("CONFIG", "THREADNUM", "0", initFile);
+            string THREADNUM = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("CONFIG", "THREADNUM", "0", initFile);
 
             string iniFile = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "\\bizerbaconfig.ini";
             // bizerbaconfig.ini is created only for type "N". The "N" send branch refuses to run
@@ -462,7 +463,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 {
                     System.IO.FileStream fsini = System.IO.File.Create(iniFile);
                     fsini.Close();
-                    EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("CONFIG", "THREADNUM", "0", iniFile);
+                    EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("CONFIG", "THREADNUM", "0", iniFile);
                 }
             }
 
@@ -482,23 +483,23 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 irow++;
                 DataRow dr = weighterSet.NewRow();
-                dr["id"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "id", "", initFile);
-                dr["name"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "name", "", initFile);
-                dr["ip"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "ip", "", initFile);
-                dr["port"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "port", "", initFile);
-                dr["describe"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "desc", "", initFile);
-                dr["type_id"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "type_id", "", initFile);
+                dr["id"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "id", "", initFile);
+                dr["name"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "name", "", initFile);
+                dr["ip"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "ip", "", initFile);
+                dr["port"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "port", "", initFile);
+                dr["describe"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "desc", "", initFile);
+                dr["type_id"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "type_id", "", initFile);
                 dr["tag"] = "1";
                 // Only type "K" reads the extra port, model and log fields. Other types get empty
                 // values and as_isk "0".
                 if (ls_barscale == "K")
                 {
-                    dr["as_rxport"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "RxPort", "3000", initFile);
-                    dr["as_model"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "Model", "", initFile);
-                    dr["as_display"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "Display", "", initFile);
-                    dr["as_sections"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "Sections", "", initFile);
-                    dr["as_group"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "Group", "", initFile);
-                    dr["as_logpath"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "LogsPath", AppDomain.CurrentDomain.SetupInformation.ApplicationBase, initFile);
+                    dr["as_rxport"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "RxPort", "3000", initFile);
+                    dr["as_model"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "Model", "", initFile);
+                    dr["as_display"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "Display", "", initFile);
+                    dr["as_sections"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "Sections", "", initFile);
+                    dr["as_group"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "Group", "", initFile);
+                    dr["as_logpath"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(irow.ToString(), "LogsPath", AppDomain.CurrentDomain.SetupInformation.ApplicationBase, initFile);
                     dr["as_isk"] = "1";
                 }
                 else
@@ -519,7 +520,7 @@ namespace EVMETOR.FOOD.Client.Modules
             if (THREADNUMI == 0 && ls_barscale == "K")
             {
                 int num = 0;
-                int.TryParse(EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam("config", "scales", "0", iniFile1), out num);
+                int.TryParse(EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("config", "scales", "0", iniFile1), out num);
 
                 for (int i = 0; i < num; i++)
                 {
@@ -527,15 +528,15 @@ namespace EVMETOR.FOOD.Client.Modules
                     string sid = (i + 1).ToString("00");
                     DataRow dr1 = weighterSet.NewRow();
                     dr1["id"] = sid;
-                    dr1["ip"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam("scale" + sid, "IPAddress", "127.0.0.1", iniFile1);
-                    dr1["port"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam("scale" + sid, "TxPort", "3001", iniFile1);
-                    dr1["as_rxport"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam("scale" + sid, "RxPort", "3000", iniFile1);
+                    dr1["ip"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "IPAddress", "127.0.0.1", iniFile1);
+                    dr1["port"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "TxPort", "3001", iniFile1);
+                    dr1["as_rxport"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "RxPort", "3000", iniFile1);
                     dr1["type_id"] = "K";
-                    dr1["as_model"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Model", "GAMMA500", iniFile1);
-                    dr1["as_display"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Display", "0", iniFile1);
-                    dr1["as_sections"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Sections", "0", iniFile1);
-                    dr1["as_group"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Group", "0", iniFile1);
-                    dr1["as_logpath"] = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam("scale" + sid, "LogsPath", AppDomain.CurrentDomain.SetupInformation.ApplicationBase, iniFile1);
+                    dr1["as_model"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Model", "GAMMA500", iniFile1);
+                    dr1["as_display"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Display", "0", iniFile1);
+                    dr1["as_sections"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Sections", "0", iniFile1);
+                    dr1["as_group"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "Group", "0", iniFile1);
+                    dr1["as_logpath"] = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("scale" + sid, "LogsPath", AppDomain.CurrentDomain.SetupInformation.ApplicationBase, iniFile1);
                     dr1["as_isk"] = "1";
                     dr1["tag"] = "1";
                     weighterSet.Rows.Add(dr1);
@@ -2312,7 +2313,7 @@ namespace EVMETOR.FOOD.Client.Modules
             }
 
             int THREADNUMI = 0;
-            string THREADNUM = EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam("CONFIG", "THREADNUM", "0", initFile);
+            string THREADNUM = EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam("CONFIG", "THREADNUM", "0", initFile);
             if (!int.TryParse(THREADNUM, out THREADNUMI))
             {
                 this.DialogResult = DialogResult.Cancel;
@@ -2325,7 +2326,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 // deleted from the grid do not survive in the file.
                 for (int index = 1; index <= THREADNUMI; index++)
                 {
-                    EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(index.ToString(), null, null, initFile);
+                    EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(index.ToString(), null, null, initFile);
                 }
             }
 
@@ -2340,34 +2341,34 @@ namespace EVMETOR.FOOD.Client.Modules
                     string id = iRow.ToString("00");
                     // MasterAddress takes the row's id, while the section number is the row's
                     // position, so both can differ.
-                    EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("scale" + id, "MasterAddress", dr["id"].ToString().Trim(), iniFile11);
-                    EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("scale" + id, "IPAddress", dr["ip"].ToString().Trim(), iniFile11);
-                    EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("scale" + id, "TxPort", dr["port"].ToString().Trim(), iniFile11);
-                    EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("scale" + id, "RxPort", dr["as_rxport"].ToString().Trim(), iniFile11);
-                    EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("scale" + id, "Model", dr["as_model"].ToString().Trim(), iniFile11);
-                    EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("scale" + id, "Display", dr["as_display"].ToString().Trim(), iniFile11);
-                    EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("scale" + id, "Sections", dr["as_sections"].ToString().Trim(), iniFile11);
-                    EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("scale" + id, "Group", dr["as_group"].ToString().Trim(), iniFile11);
-                    EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("scale" + id, "LogsPath", dr["as_logpath"].ToString().Trim(), iniFile11);
-                    EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("scale" + id, "type_id", dr["type_id"].ToString().Trim(), iniFile11);
+                    EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("scale" + id, "MasterAddress", dr["id"].ToString().Trim(), iniFile11);
+                    EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("scale" + id, "IPAddress", dr["ip"].ToString().Trim(), iniFile11);
+                    EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("scale" + id, "TxPort", dr["port"].ToString().Trim(), iniFile11);
+                    EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("scale" + id, "RxPort", dr["as_rxport"].ToString().Trim(), iniFile11);
+                    EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("scale" + id, "Model", dr["as_model"].ToString().Trim(), iniFile11);
+                    EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("scale" + id, "Display", dr["as_display"].ToString().Trim(), iniFile11);
+                    EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("scale" + id, "Sections", dr["as_sections"].ToString().Trim(), iniFile11);
+                    EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("scale" + id, "Group", dr["as_group"].ToString().Trim(), iniFile11);
+                    EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("scale" + id, "LogsPath", dr["as_logpath"].ToString().Trim(), iniFile11);
+                    EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("scale" + id, "type_id", dr["type_id"].ToString().Trim(), iniFile11);
                 }
 
                 // Sections are renumbered 1..n by grid position, whatever ids the rows carry.
-                EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "id", dr["id"].ToString().Trim(), initFile);
-                EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "ip", dr["ip"].ToString().Trim(), initFile);
-                EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "port", dr["port"].ToString().Trim(), initFile);
-                EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "name", dr["name"].ToString().Trim(), initFile);
-                EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "desc", dr["describe"].ToString().Trim(), initFile);
-                EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "RxPort", dr["as_rxport"].ToString().Trim(), initFile);
-                EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "Model", dr["as_model"].ToString().Trim(), initFile);
-                EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "Display", dr["as_display"].ToString().Trim(), initFile);
-                EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "Sections", dr["as_sections"].ToString().Trim(), initFile);
-                EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "Group", dr["as_group"].ToString().Trim(), initFile);
-                EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "LogsPath", dr["as_logpath"].ToString().Trim(), initFile);
+                EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "id", dr["id"].ToString().Trim(), initFile);
+                EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "ip", dr["ip"].ToString().Trim(), initFile);
+                EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "port", dr["port"].ToString().Trim(), initFile);
+                EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "name", dr["name"].ToString().Trim(), initFile);
+                EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "desc", dr["describe"].ToString().Trim(), initFile);
+                EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "RxPort", dr["as_rxport"].ToString().Trim(), initFile);
+                EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "Model", dr["as_model"].ToString().Trim(), initFile);
+                EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "Display", dr["as_display"].ToString().Trim(), initFile);
+                EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "Sections", dr["as_sections"].ToString().Trim(), initFile);
+                EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "Group", dr["as_group"].ToString().Trim(), initFile);
+                EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(iRow.ToString(), "LogsPath", dr["as_logpath"].ToString().Trim(), initFile);
 
             }
             // The count is written after the sections, and load reads exactly this many.
-            EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam("CONFIG", "THREADNUM", iRow.ToString(), initFile);
+            EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam("CONFIG", "THREADNUM", iRow.ToString(), initFile);
 
             if (ls_barscale == "1")
             {

@@ -18,7 +18,7 @@ using EVMETOR.FOOD.Dal.ERPNEW;
 using EVMETOR.FOOD.Reports;
 using EVMETOR.FOOD.Reports.Studio;
 using EVMETOR.FOOD.Common.InvokeWeb;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -5,7 +5,7 @@ using EVMETOR.FOOD.Client.FormHelper;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.ITF;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.UControls;

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using DateTimePickerFormat = System.Windows.Forms.DateTimePickerFormat;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
@@ -58,7 +58,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // The default range runs back the number of days in system parameter Report_Query_day,
             // with "30" used when the parameter is absent.
-            int days = EVMETOR.FOOD.Util.SIString.TryInt(GCommonBll.GetSysParm("000", "Report_Query_day", "30"));
+            int days = EVMETOR.Renbenor.Util.SIString.TryInt(GCommonBll.GetSysParm("000", "Report_Query_day", "30"));
             this.ucdtStart.DateValue = System.DateTime.Today.AddDays(-days);
             this.ucdtEnd.DateValue = System.DateTime.Today;
         }

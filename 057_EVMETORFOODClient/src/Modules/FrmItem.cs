@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,7 +10,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.ExControls;

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -18,7 +19,7 @@ using EVMETOR.FOOD.Common.FormReport.Models;
 using EVMETOR.FOOD.DalHelper.Entity;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 
 

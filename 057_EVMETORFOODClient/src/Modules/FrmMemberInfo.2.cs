@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.ExControls;

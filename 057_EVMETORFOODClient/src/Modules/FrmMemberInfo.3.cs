@@ -1,4 +1,6 @@
 using EVMETOR.FOOD.BLL;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.Properties;
 using EVMETOR.FOOD.CommSet;
@@ -6,7 +8,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.ExControls.Control;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System;
 using System.Windows.Forms;
 using EVMETOR.FOOD.SysMag;

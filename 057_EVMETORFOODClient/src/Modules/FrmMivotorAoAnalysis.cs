@@ -7,7 +7,7 @@ using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

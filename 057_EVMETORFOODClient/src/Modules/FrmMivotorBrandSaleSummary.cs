@@ -7,7 +7,7 @@ using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.Common;
 using EVMETOR.FOOD.Client.UControls;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.DalHelper;
 namespace EVMETOR.FOOD.Client.Modules
 {

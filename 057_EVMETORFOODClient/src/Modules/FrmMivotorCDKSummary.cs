@@ -4,7 +4,7 @@ using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules

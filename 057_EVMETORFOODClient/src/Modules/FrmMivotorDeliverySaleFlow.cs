@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
@@ -7,7 +8,7 @@ using EVMETOR.FOOD.Client.Properties;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -6,7 +6,7 @@ using EVMETOR.FOOD.Common;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using EVMETOR.FOOD.ExControls;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.Common;
 using EVMETOR.FOOD.BLL;

@@ -8,7 +8,7 @@
 	using EVMETOR.FOOD.Device.Keyboard;
 	using EVMETOR.FOOD.Common.SQLHelper;
 	using EVMETOR.FOOD.Model;
-	using EVMETOR.FOOD.Util;
+	using EVMETOR.Renbenor.Util;
 
 	namespace EVMETOR.FOOD.Client.Modules {
 		public partial class FrmMivotorGrossProfitDay : FormBase.FrmRptQuery {

@@ -4,7 +4,7 @@ using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL.Report;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
 

@@ -5,7 +5,7 @@ namespace EVMETOR.FOOD.Client.Modules
     using EVMETOR.FOOD.ExControls;
     using EVMETOR.FOOD.Model;
     using EVMETOR.FOOD.BLL;
-    using EVMETOR.FOOD.Util;
+    using EVMETOR.Renbenor.Util;
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;

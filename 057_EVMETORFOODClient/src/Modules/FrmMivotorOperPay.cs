@@ -7,7 +7,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Client.Interface;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -7,7 +7,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.Modules.Report;
 using EVMETOR.FOOD.Client.ReportFactory;
 

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;

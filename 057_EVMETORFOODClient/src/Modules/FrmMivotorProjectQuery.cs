@@ -5,7 +5,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device;
 
 namespace EVMETOR.FOOD.Client.Modules

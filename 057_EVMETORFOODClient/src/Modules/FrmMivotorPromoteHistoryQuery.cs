@@ -4,7 +4,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

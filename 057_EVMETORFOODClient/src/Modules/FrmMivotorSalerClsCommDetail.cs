@@ -50,7 +50,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // The default span comes from system parameter Report_Query_day, falling back to "30";
             // with 30 the start date is 30 days before today.
-            int queryDay = EVMETOR.FOOD.Util.SIString.TryInt(GCommonBll.GetSysParm("000", "Report_Query_day", "30"));
+            int queryDay = EVMETOR.Renbenor.Util.SIString.TryInt(GCommonBll.GetSysParm("000", "Report_Query_day", "30"));
             this.ucdtStart.DateValue = DateTime.Today.AddDays(-queryDay);
             // The end control is flagged as an end date in the designer, so its time part may
             // differ from the start's.

@@ -8,7 +8,7 @@ using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.UControls;
 
 
@@ -164,7 +164,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // The default range runs back Report_Query_day days, with "30" used when the parameter
             // is absent.
-            int days = EVMETOR.FOOD.Util.SIString.TryInt(GCommonBll.GetSysParm("000", "Report_Query_day", "30"));
+            int days = EVMETOR.Renbenor.Util.SIString.TryInt(GCommonBll.GetSysParm("000", "Report_Query_day", "30"));
             this.ucdtStart.DateValue = System.DateTime.Today.AddDays(-days);
             this.ucdtEnd.DateValue = System.DateTime.Today;
         }

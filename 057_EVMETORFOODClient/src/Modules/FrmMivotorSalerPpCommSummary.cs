@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.ConstDefines;
 using EVMETOR.FOOD.Client.ControlUtils;

@@ -1,7 +1,7 @@
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.ExControls;
 using System;
 namespace EVMETOR.FOOD.Client.Modules

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Linq;
 using System.Text;
@@ -7,7 +8,7 @@ using KFloat = System.Double;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.IPOS.Device;
 using EVMETOR.FOOD.IPOS.Enums;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Device;

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
@@ -11,7 +12,7 @@ using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.IPOS;
 using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.Modules;
 using EVMETOR.FOOD.Device.Balance;
 

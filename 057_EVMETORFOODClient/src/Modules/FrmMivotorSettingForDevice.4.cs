@@ -6,7 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base.Interface;
 using EVMETOR.FOOD.IPOS.Interface;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
@@ -588,7 +588,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // The port number is taken from the last character of the port setting only. If the
             // port name ends in a non-digit, such as the default "NONE", int.Parse throws, and a
             // two-digit port loses its first digit.
-            int i = EVMETOR.FOOD.Common.LockInfo.checkSX3500(int.Parse(local_port.Substring(local_port.Length - 1, 1)), sissll_baud);
+            int i = EVMETOR.Renbenor.Common.LockInfo.checkSX3500(int.Parse(local_port.Substring(local_port.Length - 1, 1)), sissll_baud);
             // A non-zero result stops the send only for the codes handled below. Any other
             // non-zero value goes on to build and send the file.
             if (i != 0)

@@ -20,7 +20,7 @@ using EVMETOR.FOOD.Device.SmartCard;
 using EVMETOR.FOOD.Device.TaiHao;
 using EVMETOR.FOOD.Device.ThtPrinter;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 using System.Linq;
 using System.Text;

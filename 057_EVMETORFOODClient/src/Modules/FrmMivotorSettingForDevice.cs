@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -8,7 +9,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.IO;
 using EVMETOR.FOOD.Base;
 using System.Data.SqlClient;

@@ -6,7 +6,7 @@ using EVMETOR.FOOD.Client.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device.Printer;
 using EVMETOR.FOOD.Client.Pos;

@@ -1,13 +1,14 @@
 namespace EVMETOR.FOOD.Client.Modules
 {
 	using EVMETOR.FOOD.BLL;
+	using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 	using EVMETOR.FOOD.Client;
 	using EVMETOR.FOOD.Client.FormBase;
 	using EVMETOR.FOOD.Client.FormCommon;
 	using EVMETOR.FOOD.Common;
 	using EVMETOR.FOOD.ExControls;
 	using EVMETOR.FOOD.Model;
-	using EVMETOR.FOOD.Util;
+	using EVMETOR.Renbenor.Util;
 	using System;
 	using System.Collections.Generic;
 	using System.Data;

@@ -1,8 +1,9 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Model;

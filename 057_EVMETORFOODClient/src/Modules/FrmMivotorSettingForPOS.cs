@@ -27,7 +27,7 @@ namespace EVMETOR.FOOD.Client.Modules
     using EVMETOR.FOOD.IPOS.BO;
     using EVMETOR.FOOD.Model;
     using EVMETOR.FOOD.Transfer;
-    using EVMETOR.FOOD.Util;
+    using EVMETOR.Renbenor.Util;
     using EVMETOR.FOOD.Util.IService;
 
     #endregion

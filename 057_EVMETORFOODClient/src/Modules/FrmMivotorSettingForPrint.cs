@@ -1,4 +1,7 @@
 using System;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -13,7 +16,7 @@ using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.IPOS.Device;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
@@ -1093,7 +1096,7 @@ namespace EVMETOR.FOOD.Client.Modules
             bool infoEditFlag = obtFuncGrant.Substring(1, 1) == "1";
             if (!infoEditFlag)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("没有编辑权限！");
+                EVMETOR.Renbenor.Common.MsgBox.Show("没有编辑权限！");
                 return false;
             }
             //

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client.Forms;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;

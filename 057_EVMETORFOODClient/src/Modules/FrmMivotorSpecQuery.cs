@@ -7,7 +7,7 @@ using EVMETOR.FOOD.DalHelper;
 using System;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 using System.Windows;
 namespace EVMETOR.FOOD.Client.Modules {

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Device.Balance;

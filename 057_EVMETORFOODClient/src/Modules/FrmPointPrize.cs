@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
@@ -9,7 +10,7 @@ using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.AutoMan;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.Serials;
 using EVMETOR.FOOD.Client.Common;
 

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Data;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;

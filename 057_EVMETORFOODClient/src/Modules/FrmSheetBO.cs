@@ -1,6 +1,7 @@
 namespace EVMETOR.FOOD.Client.Modules
 {
     using System;
+    using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
     using System.ComponentModel;
     using System.Drawing;
     using System.Collections;
@@ -15,7 +16,7 @@ namespace EVMETOR.FOOD.Client.Modules
     using EVMETOR.FOOD.Client.SysInfoForm;
     using EVMETOR.FOOD.ExControls;
     using EVMETOR.FOOD.Model;
-    using EVMETOR.FOOD.Util;
+    using EVMETOR.Renbenor.Util;
 
 
     /// <summary>

@@ -1,11 +1,12 @@
 using EVMETOR.FOOD.BLL;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Client.Template;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System;
 using System.Collections;
 using System.Collections.Generic;

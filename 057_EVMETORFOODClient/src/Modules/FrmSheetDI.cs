@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -17,7 +18,7 @@ using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Client.Helper;
 using EVMETOR.FOOD.Client.Template;
 using EVMETOR.FOOD.Client.Pos;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -13,7 +14,7 @@ using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Client.Pos;

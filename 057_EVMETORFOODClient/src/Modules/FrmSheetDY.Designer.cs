@@ -478,7 +478,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
             listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("item_no", "货号", 80, EVMETOR.FOOD.ExControls.AlignmentMethod.Left, false, EVMETOR.FOOD.ExControls.GlobalFormatType.None, EVMETOR.FOOD.ExControls.PriceGrantType.Sale_Mny, true, false, true));
             EVMETOR.FOOD.ExControls.DataColumnParm itemsubno = new EVMETOR.FOOD.ExControls.DataColumnParm("item_subno", "自编码", 150, EVMETOR.FOOD.ExControls.AlignmentMethod.Left, false, EVMETOR.FOOD.ExControls.GlobalFormatType.None, EVMETOR.FOOD.ExControls.PriceGrantType.Sale_Mny, false, false, false);
-            if (EVMETOR.FOOD.Util.SIString.TryInt(this._htSysVar["branch_order_disp_item_subno"]) == 1)
+            if (EVMETOR.Renbenor.Util.SIString.TryInt(this._htSysVar["branch_order_disp_item_subno"]) == 1)
             {
                 itemsubno.IsVisiable = true;
             }
@@ -555,7 +555,7 @@ namespace EVMETOR.FOOD.Client.Modules
             }
             if (!masterModel.pay_date.HasValue)
             {
-                int def_pay_date = EVMETOR.FOOD.Util.SIString.TryInt(this._htSysVar["sh_def_pay_date"]);
+                int def_pay_date = EVMETOR.Renbenor.Util.SIString.TryInt(this._htSysVar["sh_def_pay_date"]);
                 masterModel.pay_date = DateTime.Today.AddDays(def_pay_date);
                 masterModel.pay_date = DateTime.Today;
             }
@@ -609,7 +609,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     string itemNo = string.Empty;
                     if (curColumn.Name == "item_subno")
                     {
-                        string str_itemsubno = EVMETOR.FOOD.Util.SIString.TryStr(crRow[curColumn.Name]);
+                        string str_itemsubno = EVMETOR.Renbenor.Util.SIString.TryStr(crRow[curColumn.Name]);
                         if (string.IsNullOrEmpty(str_itemsubno))
                         {
                             itemNo = string.Empty;
@@ -621,7 +621,7 @@ namespace EVMETOR.FOOD.Client.Modules
                                 crRow[curColumn.Name] = this._backUpData.ToString();
                                 if (!string.IsNullOrEmpty(this._Msg))
                                 {
-                                    EVMETOR.FOOD.Common.MsgBox.Show(this._Msg);
+                                    EVMETOR.Renbenor.Common.MsgBox.Show(this._Msg);
                                 }
                                 return;
                             }
@@ -633,12 +633,12 @@ namespace EVMETOR.FOOD.Client.Modules
                                 System.Windows.Forms.MessageBox.Show(strData);
                                 return;
                             }
-                            itemNo = EVMETOR.FOOD.Util.SIString.TryStr(dt.Rows[0]["item_no"]);
+                            itemNo = EVMETOR.Renbenor.Util.SIString.TryStr(dt.Rows[0]["item_no"]);
                         }
                     }
                     else
                     {
-                        itemNo = EVMETOR.FOOD.Util.SIString.TryStr(crRow[curColumn.Name]);
+                        itemNo = EVMETOR.Renbenor.Util.SIString.TryStr(crRow[curColumn.Name]);
                     }
 
                     if (this._backUpData == null)
@@ -716,7 +716,7 @@ namespace EVMETOR.FOOD.Client.Modules
                                     msg = string.Format("该商品[{0}]存在未处理的要货申请单[{1}],是否继续要货?", itemNo, sheetNo);
                                 }
 
-                                if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo(msg) == System.Windows.Forms.DialogResult.No)
+                                if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo(msg) == System.Windows.Forms.DialogResult.No)
                                 {
                                     this.dgvDetail[e.ColumnIndex, e.RowIndex].Value = this._backUpData.ToString().Trim();
                                     return;
@@ -726,15 +726,15 @@ namespace EVMETOR.FOOD.Client.Modules
 
                         #endregion
 
-                        if (EVMETOR.FOOD.Util.SIString.TryStr(itemData["sale_flag"]) != "0" && EVMETOR.FOOD.Util.SIString.TryStr(itemData["sale_flag"]) != "1")
+                        if (EVMETOR.Renbenor.Util.SIString.TryStr(itemData["sale_flag"]) != "0" && EVMETOR.Renbenor.Util.SIString.TryStr(itemData["sale_flag"]) != "1")
                         {
                             if (string.IsNullOrEmpty(mainItemNo))
                             {
-                                EVMETOR.FOOD.Common.MsgBox.Show(string.Format("商品[{0}]为淘汰商品,不允许此操作!", itemNo));
+                                EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("商品[{0}]为淘汰商品,不允许此操作!", itemNo));
                             }
                             else
                             {
-                                EVMETOR.FOOD.Common.MsgBox.Show(string.Format("编码为[{0}]的商品对应的主商品[{1}]为淘汰商品,不允许此操作!", itemNo, mainItemNo));
+                                EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("编码为[{0}]的商品对应的主商品[{1}]为淘汰商品,不允许此操作!", itemNo, mainItemNo));
                             }
 
                             return;
@@ -764,7 +764,7 @@ namespace EVMETOR.FOOD.Client.Modules
                         if (irow > 0)
                         {
                             crRow[e.ColumnIndex] = this._backUpData.ToString();
-                            EVMETOR.FOOD.Common.MsgBox.Show(srow);
+                            EVMETOR.Renbenor.Common.MsgBox.Show(srow);
                             return;
                         }
                         crRow["item_no"] = itemData["item_no"];
@@ -789,7 +789,7 @@ namespace EVMETOR.FOOD.Client.Modules
                         {
                             if (this._frmMain != null)
                             {
-                                (this.dgvDetail.CurrentRow.Cells["real_qty"].Value) = EVMETOR.FOOD.Util.SIString.TryDec(this._frmMain.lbNet.Text);
+                                (this.dgvDetail.CurrentRow.Cells["real_qty"].Value) = EVMETOR.Renbenor.Util.SIString.TryDec(this._frmMain.lbNet.Text);
                                 this.dgvDetail_CellEndEdit(this.dgvDetail, new
                                     System.Windows.Forms.DataGridViewCellEventArgs(this.dgvDetail.Columns["real_qty"].Index, this.dgvDetail.CurrentRow.Index));
                             }
@@ -810,27 +810,27 @@ namespace EVMETOR.FOOD.Client.Modules
                         this.dgvDetail[e.ColumnIndex, e.RowIndex].Value = this._backUpData.ToString().Trim();
                         if (!string.IsNullOrEmpty(mainItemNo))
                         {
-                            EVMETOR.FOOD.Common.MsgBox.Show(string.Format("编码为[{0}]的商品对应的主商品[{1}]不存在，或为淘汰商品!", itemNo, mainItemNo));
+                            EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("编码为[{0}]的商品对应的主商品[{1}]不存在，或为淘汰商品!", itemNo, mainItemNo));
                         }
                         else
                         {
-                            EVMETOR.FOOD.Common.MsgBox.Show(string.Format("该商品[{0}]不存在，或为淘汰商品或为混售商品!", itemNo));
+                            EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("该商品[{0}]不存在，或为淘汰商品或为混售商品!", itemNo));
                         }
                     }
                     break;
 
                 case "valid_price":
-                    crRow["sub_amt"] = EVMETOR.FOOD.Util.SIString.TryDec(crRow["real_qty"]) * EVMETOR.FOOD.Util.SIString.TryDec(crRow["valid_price"]);
+                    crRow["sub_amt"] = EVMETOR.Renbenor.Util.SIString.TryDec(crRow["real_qty"]) * EVMETOR.Renbenor.Util.SIString.TryDec(crRow["valid_price"]);
                     break;
 
                 case "real_qty":
-                    crRow["sub_amt"] = EVMETOR.FOOD.Util.SIString.TryDec(crRow["real_qty"]) * EVMETOR.FOOD.Util.SIString.TryDec(crRow["valid_price"]);
-                    crRow["large_qty"] = EVMETOR.FOOD.Util.SIString.TryDec(crRow["real_qty"]) / EVMETOR.FOOD.Util.SIString.TryDec(crRow["unit_spec"]);
+                    crRow["sub_amt"] = EVMETOR.Renbenor.Util.SIString.TryDec(crRow["real_qty"]) * EVMETOR.Renbenor.Util.SIString.TryDec(crRow["valid_price"]);
+                    crRow["large_qty"] = EVMETOR.Renbenor.Util.SIString.TryDec(crRow["real_qty"]) / EVMETOR.Renbenor.Util.SIString.TryDec(crRow["unit_spec"]);
                     break;
 
                 case "large_qty":
-                    crRow["real_qty"] = EVMETOR.FOOD.Util.SIString.TryDec(crRow["large_qty"]) * EVMETOR.FOOD.Util.SIString.TryDec(crRow["unit_spec"]);
-                    crRow["sub_amt"] = EVMETOR.FOOD.Util.SIString.TryDec(crRow["real_qty"]) * EVMETOR.FOOD.Util.SIString.TryDec(crRow["valid_price"]);
+                    crRow["real_qty"] = EVMETOR.Renbenor.Util.SIString.TryDec(crRow["large_qty"]) * EVMETOR.Renbenor.Util.SIString.TryDec(crRow["unit_spec"]);
+                    crRow["sub_amt"] = EVMETOR.Renbenor.Util.SIString.TryDec(crRow["real_qty"]) * EVMETOR.Renbenor.Util.SIString.TryDec(crRow["valid_price"]);
                     break;
             }
             this.BindUnitNo2Combox();
@@ -858,7 +858,7 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 #region 检查
 
-                strItemNo = EVMETOR.FOOD.Util.SIString.TryStr(e.DataGridViewRows[i].Cells["item_no"].Value);
+                strItemNo = EVMETOR.Renbenor.Util.SIString.TryStr(e.DataGridViewRows[i].Cells["item_no"].Value);
                 string strItemName = e.DataGridViewRows[i].Cells["item_name"].Value.ToString();
 
                 string strUnitNo = e.DataGridViewRows[i].Cells["unit_no"].Value.ToString();
@@ -867,8 +867,8 @@ namespace EVMETOR.FOOD.Client.Modules
                 string strPurchSpec = e.DataGridViewRows[i].Cells["purchase_spec"].Value.ToString();
                 string strItemSize = e.DataGridViewRows[i].Cells["item_size"].Value.ToString();
                 string strItemSubNo = e.DataGridViewRows[i].Cells["item_subno"].Value.ToString();
-                decimal decValidPrice = EVMETOR.FOOD.Util.SIString.TryDec(e.DataGridViewRows[i].Cells["valid_price"].Value);
-                decimal decSchemePrice = EVMETOR.FOOD.Util.SIString.TryDec(e.DataGridViewRows[i].Cells["scheme_price"].Value);
+                decimal decValidPrice = EVMETOR.Renbenor.Util.SIString.TryDec(e.DataGridViewRows[i].Cells["valid_price"].Value);
+                decimal decSchemePrice = EVMETOR.Renbenor.Util.SIString.TryDec(e.DataGridViewRows[i].Cells["scheme_price"].Value);
                 string strItemUnitCode = e.DataGridViewRows[i].Cells["item_unitcode"].Value.ToString();
                 string stritem_sta = e.DataGridViewRows[i].Cells["sale_flag"].Value.ToString();
 
@@ -880,14 +880,14 @@ namespace EVMETOR.FOOD.Client.Modules
                 {
                     if (this.dgvDetail.DtSource.Select(string.Format(" item_no = '{0}'", mainItemNo)).Length > 0)
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show(string.Format("编码为[{0}]的商品对应的的主商品[{1}]已存在第[{2}]行，\r\n单据中不允许重复输入", strItemNo, mainItemNo, this.FindSameItem(mainItemNo, -1)));
+                        EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("编码为[{0}]的商品对应的的主商品[{1}]已存在第[{2}]行，\r\n单据中不允许重复输入", strItemNo, mainItemNo, this.FindSameItem(mainItemNo, -1)));
                         continue;
                     }
 
                     //主商品已淘汰，则跳过
                     if (errInfo.Trim() == "2")
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show(string.Format("编码为[{0}]的商品对应的的主商品[{1}]已淘汰，禁止发生业务！", strItemNo, mainItemNo));
+                        EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("编码为[{0}]的商品对应的的主商品[{1}]已淘汰，禁止发生业务！", strItemNo, mainItemNo));
 
                         continue;
                     }
@@ -899,18 +899,18 @@ namespace EVMETOR.FOOD.Client.Modules
                     {
                         System.Data.DataRow drv = dt2.Rows[0];
 
-                        mainItemNo = EVMETOR.FOOD.Util.SIString.TryStr(drv["item_no"]);
-                        strItemName = EVMETOR.FOOD.Util.SIString.TryStr(drv["item_name"]);
-                        strUnitNo = EVMETOR.FOOD.Util.SIString.TryStr(drv["unit_no"]);
+                        mainItemNo = EVMETOR.Renbenor.Util.SIString.TryStr(drv["item_no"]);
+                        strItemName = EVMETOR.Renbenor.Util.SIString.TryStr(drv["item_name"]);
+                        strUnitNo = EVMETOR.Renbenor.Util.SIString.TryStr(drv["unit_no"]);
                         strUnitNo2 = string.Empty;
                         strUnitSpec = "1";
-                        strPurchSpec = EVMETOR.FOOD.Util.SIString.TryStr(drv["purchase_spec"]);
-                        strItemSize = EVMETOR.FOOD.Util.SIString.TryStr(drv["item_size"]);
-                        strItemSubNo = EVMETOR.FOOD.Util.SIString.TryStr(drv["item_subno"]);
-                        decValidPrice = EVMETOR.FOOD.Util.SIString.TryDec(drv["valid_price"]);
-                        decSchemePrice = EVMETOR.FOOD.Util.SIString.TryDec(drv["scheme_price"]);
+                        strPurchSpec = EVMETOR.Renbenor.Util.SIString.TryStr(drv["purchase_spec"]);
+                        strItemSize = EVMETOR.Renbenor.Util.SIString.TryStr(drv["item_size"]);
+                        strItemSubNo = EVMETOR.Renbenor.Util.SIString.TryStr(drv["item_subno"]);
+                        decValidPrice = EVMETOR.Renbenor.Util.SIString.TryDec(drv["valid_price"]);
+                        decSchemePrice = EVMETOR.Renbenor.Util.SIString.TryDec(drv["scheme_price"]);
                         strItemUnitCode = string.Empty;
-                        stritem_sta = EVMETOR.FOOD.Util.SIString.TryStr(drv["sale_flag"]);
+                        stritem_sta = EVMETOR.Renbenor.Util.SIString.TryStr(drv["sale_flag"]);
                     }
                     else
                     {
@@ -944,7 +944,7 @@ namespace EVMETOR.FOOD.Client.Modules
                             msg = string.Format("该商品[{0}]存在未处理的要货申请单[{1}],是否继续要货?", strItemNo, sheetNo);
                         }
 
-                        if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo(msg) == System.Windows.Forms.DialogResult.No)
+                        if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo(msg) == System.Windows.Forms.DialogResult.No)
                         {
                             continue;
                         }
@@ -957,7 +957,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 {
                     if (this.dgvDetail.DtSource.Select(string.Format(" item_no = '{0}'", strItemNo)).Length > 0)
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show(string.Format("编码为[{0}]的商品已存在第[{1}]行，单据中不允许重复输入", strItemNo, this.FindSameItem(strItemNo, -1)));
+                        EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("编码为[{0}]的商品已存在第[{1}]行，单据中不允许重复输入", strItemNo, this.FindSameItem(strItemNo, -1)));
                         continue;
                     }
                 }                
@@ -968,11 +968,11 @@ namespace EVMETOR.FOOD.Client.Modules
                 {
                     if (string.IsNullOrEmpty(mainItemNo))
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show(string.Format("商品[{0}]为淘汰商品,不允许此操作!", strItemNo));
+                        EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("商品[{0}]为淘汰商品,不允许此操作!", strItemNo));
                     }
                     else
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show(string.Format("编码为[{0}]的商品对应的主商品[{1}]为淘汰商品,不允许此操作!", strItemNo, mainItemNo));
+                        EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("编码为[{0}]的商品对应的主商品[{1}]为淘汰商品,不允许此操作!", strItemNo, mainItemNo));
                     }
 
                     continue;
@@ -1017,7 +1017,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 {
                     if (this._frmMain != null)
                     {
-                        (this.dgvDetail.CurrentRow.Cells["real_qty"].Value) = EVMETOR.FOOD.Util.SIString.TryDec(this._frmMain.lbNet.Text);
+                        (this.dgvDetail.CurrentRow.Cells["real_qty"].Value) = EVMETOR.Renbenor.Util.SIString.TryDec(this._frmMain.lbNet.Text);
                         this.dgvDetail_CellEndEdit(this.dgvDetail, new
                             System.Windows.Forms.DataGridViewCellEventArgs(this.dgvDetail.Columns["real_qty"].Index, this.dgvDetail.CurrentRow.Index));
                     }
@@ -1039,17 +1039,17 @@ namespace EVMETOR.FOOD.Client.Modules
 
             if (string.IsNullOrEmpty(ucBranchNO.Value))
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("请选择申请分店！");
+                EVMETOR.Renbenor.Common.MsgBox.Show("请选择申请分店！");
                 return false;
             }
             if (string.IsNullOrEmpty(ucDBranchNO.Value))
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("请选择发货分店！");
+                EVMETOR.Renbenor.Common.MsgBox.Show("请选择发货分店！");
                 return false;
             }
             if (ucBranchNO.Value.Equals(ucDBranchNO.Value))
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("申请分店与发货分店不能相同！");
+                EVMETOR.Renbenor.Common.MsgBox.Show("申请分店与发货分店不能相同！");
                 return false;
             }
             return true;
@@ -1070,29 +1070,29 @@ namespace EVMETOR.FOOD.Client.Modules
                 System.Collections.Generic.List<string> removeItemRows = new System.Collections.Generic.List<string>();
                 foreach (System.Data.DataRow dtRow in this.dgvDetail.DtSource.Rows)
                 {
-                    string itemNo = EVMETOR.FOOD.Util.SIString.TryStr(dtRow["item_no"]).Trim();
-                    decimal realQty = EVMETOR.FOOD.Util.SIString.TryDec(dtRow["real_qty"]);
-                    string memo = EVMETOR.FOOD.Util.SIString.TryStr(dtRow["memo"]);
+                    string itemNo = EVMETOR.Renbenor.Util.SIString.TryStr(dtRow["item_no"]).Trim();
+                    decimal realQty = EVMETOR.Renbenor.Util.SIString.TryDec(dtRow["real_qty"]);
+                    string memo = EVMETOR.Renbenor.Util.SIString.TryStr(dtRow["memo"]);
 
                     if (dtRow["product_date"] != null && dtRow["product_date"] != DBNull.Value)
                     {
-                        if ((EVMETOR.FOOD.Util.SIString.TryDateTime(dtRow["product_date"]).Value - System.DateTime.Now).Days > 0)
+                        if ((EVMETOR.Renbenor.Util.SIString.TryDateTime(dtRow["product_date"]).Value - System.DateTime.Now).Days > 0)
                         {
-                            EVMETOR.FOOD.Common.MsgBox.Show(string.Format("第{0}行商品的生产日期不能大于当前日期！", colIndex + 1));
+                            EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("第{0}行商品的生产日期不能大于当前日期！", colIndex + 1));
                             return false;
                         }
                     }
 
                     System.Data.DataTable dtBranch = this._itemInfoBll.GetBranchPrice(ucDBranchNO.Value, itemNo);
-                    if (dtBranch.Rows.Count > 0 && EVMETOR.FOOD.Util.SIString.TryStr(dtBranch.Rows[0]["sale_flag"]) == "2")
+                    if (dtBranch.Rows.Count > 0 && EVMETOR.Renbenor.Util.SIString.TryStr(dtBranch.Rows[0]["sale_flag"]) == "2")
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show(string.Format("第{0}行商品的已被淘汰，不能保存！", colIndex + 1));
+                        EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("第{0}行商品的已被淘汰，不能保存！", colIndex + 1));
                         return false;
                     }
 
                     colIndex++;
 
-                    decimal subAmt_1 = EVMETOR.FOOD.Util.SIString.TryDec(dtRow["valid_price"]);
+                    decimal subAmt_1 = EVMETOR.Renbenor.Util.SIString.TryDec(dtRow["valid_price"]);
 
                     #region 捆绑转换
 
@@ -1103,7 +1103,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     if (dtItem != null && dtItem.Rows.Count > 0)
                     {
                         System.Data.DataRow drv = dtItem.Rows[0];
-                        string combine_sta = EVMETOR.FOOD.Util.SIString.TryStr(drv["combine_sta"]);
+                        string combine_sta = EVMETOR.Renbenor.Util.SIString.TryStr(drv["combine_sta"]);
                         if (combine_sta == "1")
                         {
                             isCombine = true;
@@ -1120,13 +1120,13 @@ namespace EVMETOR.FOOD.Client.Modules
                                 decimal sumQty = 0;
                                 foreach (System.Data.DataRow comb_drv in dtComb.Rows)
                                 {
-                                    sumQty += EVMETOR.FOOD.Util.SIString.TryDec(comb_drv["item_qty"]);
+                                    sumQty += EVMETOR.Renbenor.Util.SIString.TryDec(comb_drv["item_qty"]);
                                 }
                                 decimal unitPrice = subAmt_1 / sumQty;
                                 foreach (System.Data.DataRow comb_drv in dtComb.Rows)
                                 {
-                                    string comb_itemsubno = EVMETOR.FOOD.Util.SIString.TryStr(comb_drv["item_no"]);
-                                    decimal comb_qty = EVMETOR.FOOD.Util.SIString.TryDec(comb_drv["item_qty"]);
+                                    string comb_itemsubno = EVMETOR.Renbenor.Util.SIString.TryStr(comb_drv["item_no"]);
+                                    decimal comb_qty = EVMETOR.Renbenor.Util.SIString.TryDec(comb_drv["item_qty"]);
 
                                     System.Data.DataTable dtItem2 = this._itemInfoBll.GetSingleInfoByDcm(ucBranchNO.Value, ucDBranchNO.Value, EVMETOR.FOOD.Client.GVar.BranchNo
                                       , comb_itemsubno, EVMETOR.FOOD.Client.GPubClass.GetItemWhereModel());
@@ -1141,7 +1141,7 @@ namespace EVMETOR.FOOD.Client.Modules
                                         {
                                             //在去捆绑前已经存在该成份商品
                                             removeItemRows.Add(comb_itemsubno.ToLower());
-                                            sumQty_t = EVMETOR.FOOD.Util.SIString.TryDec(drTmps[0]["real_qty"]) + sumQty_t;
+                                            sumQty_t = EVMETOR.Renbenor.Util.SIString.TryDec(drTmps[0]["real_qty"]) + sumQty_t;
                                         }
 
                                         System.Data.DataRow drNew1 = dtTmp.NewRow();
@@ -1153,7 +1153,7 @@ namespace EVMETOR.FOOD.Client.Modules
                                         drNew1["unit_spec"] = drItem2["unit_spec"];
                                         drNew1["purchase_spec"] = drItem2["purchase_spec"];
                                         drNew1["real_qty"] = sumQty_t;
-                                        drNew1["large_qty"] = sumQty_t / EVMETOR.FOOD.Util.SIString.TryDec(drNew1["unit_spec"]);
+                                        drNew1["large_qty"] = sumQty_t / EVMETOR.Renbenor.Util.SIString.TryDec(drNew1["unit_spec"]);
                                         drNew1["valid_price"] = unitPrice;
                                         drNew1["sub_amt"] = sumQty_t * unitPrice;
                                         drNew1["orgi_price"] = drItem2["scheme_price"];
@@ -1175,7 +1175,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 //只有捆绑转换过,才需要进行转换
                 if (isCombine == true)
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show("捆绑商品将被转换成成份商品！");
+                    EVMETOR.Renbenor.Common.MsgBox.Show("捆绑商品将被转换成成份商品！");
                     if (this.dgvDetail.DtSource.Rows.Count > 0)
                     {
                         //删除旧数据  
@@ -1271,16 +1271,16 @@ namespace EVMETOR.FOOD.Client.Modules
                 sheetDetailModel = new EVMETOR.FOOD.Model.t_im_sheet_detail()
                 {
                     sheet_no = sheetModel.sheet_no,
-                    flow_id = EVMETOR.FOOD.Util.SIString.TryDec(this.dgvDetail.DtSource.Rows[i]["flow_id"].ToString()),
+                    flow_id = EVMETOR.Renbenor.Util.SIString.TryDec(this.dgvDetail.DtSource.Rows[i]["flow_id"].ToString()),
                     item_no = this.dgvDetail.DtSource.Rows[i]["item_no"].ToString(),
-                    real_qty = EVMETOR.FOOD.Util.SIString.TryDec(this.dgvDetail.DtSource.Rows[i]["real_qty"].ToString()),
-                    large_qty = EVMETOR.FOOD.Util.SIString.TryDec(this.dgvDetail.DtSource.Rows[i]["large_qty"].ToString()),
-                    orgi_price = EVMETOR.FOOD.Util.SIString.TryDec(this.dgvDetail.DtSource.Rows[i]["orgi_price"].ToString()),
-                    valid_price = EVMETOR.FOOD.Util.SIString.TryDec(this.dgvDetail.DtSource.Rows[i]["valid_price"].ToString()),
-                    memo = EVMETOR.FOOD.Util.SIString.TryStr(this.dgvDetail.DtSource.Rows[i]["memo"]),
-                    product_date = EVMETOR.FOOD.Util.SIString.TryDateTime(this.dgvDetail.DtSource.Rows[i]["product_date"]),
-                    item_unitcode = EVMETOR.FOOD.Util.SIString.TryStr(this.dgvDetail.DtSource.Rows[i]["item_unitcode"]),
-                    unit_no2 = EVMETOR.FOOD.Util.SIString.TryStr(this.dgvDetail.DtSource.Rows[i]["unit_no2"])
+                    real_qty = EVMETOR.Renbenor.Util.SIString.TryDec(this.dgvDetail.DtSource.Rows[i]["real_qty"].ToString()),
+                    large_qty = EVMETOR.Renbenor.Util.SIString.TryDec(this.dgvDetail.DtSource.Rows[i]["large_qty"].ToString()),
+                    orgi_price = EVMETOR.Renbenor.Util.SIString.TryDec(this.dgvDetail.DtSource.Rows[i]["orgi_price"].ToString()),
+                    valid_price = EVMETOR.Renbenor.Util.SIString.TryDec(this.dgvDetail.DtSource.Rows[i]["valid_price"].ToString()),
+                    memo = EVMETOR.Renbenor.Util.SIString.TryStr(this.dgvDetail.DtSource.Rows[i]["memo"]),
+                    product_date = EVMETOR.Renbenor.Util.SIString.TryDateTime(this.dgvDetail.DtSource.Rows[i]["product_date"]),
+                    item_unitcode = EVMETOR.Renbenor.Util.SIString.TryStr(this.dgvDetail.DtSource.Rows[i]["item_unitcode"]),
+                    unit_no2 = EVMETOR.Renbenor.Util.SIString.TryStr(this.dgvDetail.DtSource.Rows[i]["unit_no2"])
                 };
                 sheetDetailModel.sub_amt = sheetDetailModel.real_qty * sheetDetailModel.valid_price;
 
@@ -1299,7 +1299,7 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 if (IsGetWeightAvailable())
                 {
-                    (this.dgvDetail.CurrentRow.Cells["real_qty"].Value) = EVMETOR.FOOD.Util.SIString.TryDec(this._frmMain.lbNet.Text);
+                    (this.dgvDetail.CurrentRow.Cells["real_qty"].Value) = EVMETOR.Renbenor.Util.SIString.TryDec(this._frmMain.lbNet.Text);
                     dgvDetail_CellEndEdit(this.dgvDetail, new System.Windows.Forms.DataGridViewCellEventArgs(this.dgvDetail.Columns["real_qty"].Index, this.dgvDetail.CurrentRow.Index));
                 }
             }
@@ -1363,17 +1363,17 @@ namespace EVMETOR.FOOD.Client.Modules
             foreach (System.Data.DataRow detailRow in this.dgvDetail.DtSource.Rows)
             {
                 printInf = string.Empty;
-                string itemDisPrint = EVMETOR.FOOD.Util.SIString.TryStr(detailRow["item_no"]) + "/" + EVMETOR.FOOD.Util.SIString.TryStr(detailRow["item_name"]);
+                string itemDisPrint = EVMETOR.Renbenor.Util.SIString.TryStr(detailRow["item_no"]) + "/" + EVMETOR.Renbenor.Util.SIString.TryStr(detailRow["item_name"]);
                 if (itemprintType == "0")
                 {
-                    itemDisPrint = EVMETOR.FOOD.Util.SIString.TryStr(detailRow["item_subno"]) + "/" + EVMETOR.FOOD.Util.SIString.TryStr(detailRow["item_name"]);
+                    itemDisPrint = EVMETOR.Renbenor.Util.SIString.TryStr(detailRow["item_subno"]) + "/" + EVMETOR.Renbenor.Util.SIString.TryStr(detailRow["item_name"]);
                 }
                 printInf = EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx(itemDisPrint, EVMETOR.FOOD.Device.PrintInfo.ItemLen, System.Drawing.ContentAlignment.MiddleLeft);
-                printInf += EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx(EVMETOR.FOOD.Util.SIString.TryDec(detailRow["valid_price"]).ToString("0.00")
+                printInf += EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx(EVMETOR.Renbenor.Util.SIString.TryDec(detailRow["valid_price"]).ToString("0.00")
                    , EVMETOR.FOOD.Device.PrintInfo.PrcLen, System.Drawing.ContentAlignment.MiddleCenter);
-                printInf += EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx(EVMETOR.FOOD.Util.SIString.TryDec(detailRow["real_qty"]).ToString("0.00")
+                printInf += EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx(EVMETOR.Renbenor.Util.SIString.TryDec(detailRow["real_qty"]).ToString("0.00")
                    , EVMETOR.FOOD.Device.PrintInfo.QtyLen, System.Drawing.ContentAlignment.MiddleCenter);
-                printInf += EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx(EVMETOR.FOOD.Util.SIString.TryDec(detailRow["sub_amt"]).ToString("0.00")
+                printInf += EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx(EVMETOR.Renbenor.Util.SIString.TryDec(detailRow["sub_amt"]).ToString("0.00")
                    , EVMETOR.FOOD.Device.PrintInfo.CntLen, System.Drawing.ContentAlignment.MiddleRight);
 
                 PrintStrList.Add(new EVMETOR.FOOD.Device.PrintString(printInf));
@@ -1385,9 +1385,9 @@ namespace EVMETOR.FOOD.Client.Modules
             printInf = EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx("合计:", EVMETOR.FOOD.Device.PrintInfo.ItemLen, System.Drawing.ContentAlignment.MiddleLeft);
             printInf += EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx(string.Empty
                , EVMETOR.FOOD.Device.PrintInfo.PrcLen, System.Drawing.ContentAlignment.MiddleCenter);
-            printInf += EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx(EVMETOR.FOOD.Util.SIString.TryDec(this.dgvDetail.DtSource.Compute("Sum(real_qty)", "")).ToString("0.00")
+            printInf += EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx(EVMETOR.Renbenor.Util.SIString.TryDec(this.dgvDetail.DtSource.Compute("Sum(real_qty)", "")).ToString("0.00")
                , EVMETOR.FOOD.Device.PrintInfo.QtyLen, System.Drawing.ContentAlignment.MiddleCenter);
-            printInf += EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx(EVMETOR.FOOD.Util.SIString.TryDec(this.dgvDetail.DtSource.Compute("Sum(sub_amt)", "")).ToString("0.00")
+            printInf += EVMETOR.FOOD.Device.PrintString.PrintStrAlignEx(EVMETOR.Renbenor.Util.SIString.TryDec(this.dgvDetail.DtSource.Compute("Sum(sub_amt)", "")).ToString("0.00")
                , EVMETOR.FOOD.Device.PrintInfo.CntLen, System.Drawing.ContentAlignment.MiddleRight);
 
             PrintStrList.Add(new EVMETOR.FOOD.Device.PrintString(printInf));
@@ -1441,16 +1441,16 @@ namespace EVMETOR.FOOD.Client.Modules
             foreach (System.Data.DataRow inDr in dtIn.Rows)
             {
                 string i_itemno = inDr["item_no"].ToString().Trim();
-                decimal i_qty = EVMETOR.FOOD.Util.SIString.TryDec(inDr["qty"]);
+                decimal i_qty = EVMETOR.Renbenor.Util.SIString.TryDec(inDr["qty"]);
 
                 if (_DtImprot.Columns.Contains("real_qty"))
                 {
                     System.Data.DataRow[] select_rows = _DtImprot.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", i_itemno.Replace("'", "''")));
                     if (select_rows != null && select_rows.Length > 0)
                     {
-                        select_rows[0]["real_qty"] = EVMETOR.FOOD.Util.SIString.TryDec(select_rows[0]["real_qty"]) + i_qty;
-                        select_rows[0]["large_qty"] = EVMETOR.FOOD.Util.SIString.TryDec(select_rows[0]["real_qty"]) / EVMETOR.FOOD.Util.SIString.TryDec(select_rows[0]["unit_spec"]);
-                        select_rows[0]["sub_amt"] = EVMETOR.FOOD.Util.SIString.TryDec(select_rows[0]["real_qty"]) * EVMETOR.FOOD.Util.SIString.TryDec(select_rows[0]["valid_price"]);
+                        select_rows[0]["real_qty"] = EVMETOR.Renbenor.Util.SIString.TryDec(select_rows[0]["real_qty"]) + i_qty;
+                        select_rows[0]["large_qty"] = EVMETOR.Renbenor.Util.SIString.TryDec(select_rows[0]["real_qty"]) / EVMETOR.Renbenor.Util.SIString.TryDec(select_rows[0]["unit_spec"]);
+                        select_rows[0]["sub_amt"] = EVMETOR.Renbenor.Util.SIString.TryDec(select_rows[0]["real_qty"]) * EVMETOR.Renbenor.Util.SIString.TryDec(select_rows[0]["valid_price"]);
                         continue;
                     }
                 }
@@ -1474,9 +1474,9 @@ namespace EVMETOR.FOOD.Client.Modules
                     newRow["purchase_spec"] = rows[0]["purchase_spec"];
                     newRow["item_size"] = rows[0]["item_size"];
                     newRow["real_qty"] = i_qty;
-                    newRow["large_qty"] = i_qty / EVMETOR.FOOD.Util.SIString.TryDec(newRow["unit_spec"]);
-                    newRow["valid_price"] = EVMETOR.FOOD.Util.SIString.TryDec(inDr["price"]) == 0 ? rows[0]["valid_price"] : inDr["price"];
-                    newRow["sub_amt"] = i_qty * EVMETOR.FOOD.Util.SIString.TryDec(newRow["valid_price"]);
+                    newRow["large_qty"] = i_qty / EVMETOR.Renbenor.Util.SIString.TryDec(newRow["unit_spec"]);
+                    newRow["valid_price"] = EVMETOR.Renbenor.Util.SIString.TryDec(inDr["price"]) == 0 ? rows[0]["valid_price"] : inDr["price"];
+                    newRow["sub_amt"] = i_qty * EVMETOR.Renbenor.Util.SIString.TryDec(newRow["valid_price"]);
                     newRow["orgi_price"] = rows[0]["scheme_price"];
                     newRow["memo"] = string.Empty;
                     newRow["sale_price"] = rows[0]["sale_price"];

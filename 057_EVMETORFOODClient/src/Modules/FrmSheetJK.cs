@@ -1,10 +1,11 @@
 using EVMETOR.FOOD.Base;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ namespace EVMETOR.FOOD.Client.Modules
     using EVMETOR.FOOD.Client.FormBase;
     using EVMETOR.FOOD.BLL;
     using EVMETOR.FOOD.Common;
-    using EVMETOR.FOOD.Util;
+    using EVMETOR.Renbenor.Util;
     using EVMETOR.FOOD.Model;
     using EVMETOR.FOOD.ExControls;
     using System.Collections.Generic;

@@ -9,7 +9,7 @@ using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.Reports;
 using EVMETOR.FOOD.Client.UControls;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -5,7 +5,7 @@ using EVMETOR.FOOD.Client.FunctionForm;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -6,7 +6,7 @@ namespace EVMETOR.FOOD.Client.Modules
     using System;
     using EVMETOR.FOOD.Client.FormBase;
     using EVMETOR.FOOD.Common;
-    using EVMETOR.FOOD.Util;
+    using EVMETOR.Renbenor.Util;
     using System.Collections.Generic;
     using EVMETOR.FOOD.BLL;
     using EVMETOR.FOOD.ExControls;

@@ -8,7 +8,7 @@ using EVMETOR.FOOD.Client.FormBase.ToolForm;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -6,7 +6,7 @@ using EVMETOR.FOOD.Common ;
 using EVMETOR.FOOD.Client.UControls ;
 using EVMETOR.FOOD.Util.DbFactory;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

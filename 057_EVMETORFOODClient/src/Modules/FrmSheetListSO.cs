@@ -9,7 +9,7 @@ using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.FormBase;
 using Newtonsoft.Json;
 using EVMETOR.FOOD.ExControls;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

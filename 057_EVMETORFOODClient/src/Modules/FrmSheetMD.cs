@@ -10,7 +10,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.Forms;
 using System.Data;
 using System.Drawing;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.Bll;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.LocalStrategy;

@@ -4,6 +4,7 @@
 // ********************************************************************
 
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -18,7 +19,7 @@ using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.Template;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Device.Balance;

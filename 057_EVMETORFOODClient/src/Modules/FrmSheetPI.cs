@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -16,7 +17,7 @@ using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Client.UControls;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

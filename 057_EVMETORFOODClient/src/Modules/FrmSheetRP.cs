@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +12,7 @@ using EVMETOR.FOOD.Client.Modules;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Client.Template;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

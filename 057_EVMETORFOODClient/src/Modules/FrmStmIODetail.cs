@@ -1,11 +1,12 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Client.FormBase;
 

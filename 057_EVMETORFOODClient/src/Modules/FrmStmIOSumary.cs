@@ -7,7 +7,7 @@ using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -1,4 +1,6 @@
 using System;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
@@ -18,7 +20,7 @@ using System.Drawing;
 using EVMETOR.FOOD.Device.Comm;
 using EVMETOR.FOOD.Device.SISSPDJDLL;
 using EVMETOR.FOOD.Device.pdj;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

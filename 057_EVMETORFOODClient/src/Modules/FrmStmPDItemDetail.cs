@@ -8,7 +8,7 @@ namespace EVMETOR.FOOD.Client.Modules
     using EVMETOR.FOOD.ExControls;
     using System.Windows.Forms;
     using EVMETOR.FOOD.Common;
-    using EVMETOR.FOOD.Util;
+    using EVMETOR.Renbenor.Util;
     using System.Drawing;
     using Microsoft.Reporting.WinForms;
     using System.Drawing.Imaging;

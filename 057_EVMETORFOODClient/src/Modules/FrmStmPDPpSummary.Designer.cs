@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 #endregion
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.BLL;

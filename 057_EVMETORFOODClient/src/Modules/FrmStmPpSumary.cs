@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

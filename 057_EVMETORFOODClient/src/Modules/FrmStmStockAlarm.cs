@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.Forms;

@@ -1,4 +1,6 @@
 using System;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.IO;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Common;

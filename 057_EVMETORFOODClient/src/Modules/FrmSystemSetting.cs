@@ -1,11 +1,12 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO.Ports;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 using KzMemberPay;
 using EVMETOR.FOOD.Client.Modules;

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
@@ -6,7 +7,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
@@ -155,7 +156,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 // reaches a lookup.
                 if (MenuModel.GrantEdit == false)
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show("您没有编辑的权限！");
+                    EVMETOR.Renbenor.Common.MsgBox.Show("您没有编辑的权限！");
                     return;
                 }
 
@@ -249,11 +250,11 @@ namespace EVMETOR.FOOD.Client.Modules
                         // failure here does not undo the card change.
                         if (_vipinfoBll.CopyOldCardInfoToNewCard(enOldInfo.card_id, enNewInfo.card_id))
                         {
-                            EVMETOR.FOOD.Common.MsgBox.Show("资料复制成功!");
+                            EVMETOR.Renbenor.Common.MsgBox.Show("资料复制成功!");
                         }
                         else
                         {
-                            EVMETOR.FOOD.Common.MsgBox.Show("资料复制失败!");
+                            EVMETOR.Renbenor.Common.MsgBox.Show("资料复制失败!");
                         }
                     }
                     // The lookup reruns with the old card number still in txtCardNo. After a
@@ -262,13 +263,13 @@ namespace EVMETOR.FOOD.Client.Modules
                 }
                 else
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show("操作失败," + msg + "！");
+                    EVMETOR.Renbenor.Common.MsgBox.Show("操作失败," + msg + "！");
                     return;
                 }
             }
             catch (Exception ex)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("操作异常！\n" + ex.Message);
+                EVMETOR.Renbenor.Common.MsgBox.Show("操作异常！\n" + ex.Message);
             }
         }
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Client.FormBase;
 

@@ -1,7 +1,7 @@
 using System;
 using EVMETOR.FOOD.Client.FormBase;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.ExControls;

@@ -1,7 +1,7 @@
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Client.FormBase;

@@ -6,7 +6,7 @@ namespace EVMETOR.FOOD.Client.Modules
     using EVMETOR.FOOD.Common;
     using EVMETOR.FOOD.ExControls;
     using EVMETOR.FOOD.Model;
-    using EVMETOR.FOOD.Util;
+    using EVMETOR.Renbenor.Util;
     using System;
     using System.ComponentModel;
     using System.Drawing;

@@ -6,7 +6,7 @@ using System.Drawing;
 using EVMETOR.FOOD.Client.Properties;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
 

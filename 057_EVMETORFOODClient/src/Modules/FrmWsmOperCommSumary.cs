@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.BLL.Report;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
 

@@ -7,7 +7,7 @@ using EVMETOR.FOOD.Client.Util;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Report;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.IPOS.Device;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -1,5 +1,5 @@
 using System;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Data;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
@@ -11,7 +12,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Transfer;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Pos
 {

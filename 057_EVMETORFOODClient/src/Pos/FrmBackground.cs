@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 using EVMETOR.FOOD.Client;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Pos
 {

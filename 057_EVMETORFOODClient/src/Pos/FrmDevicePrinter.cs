@@ -1,4 +1,5 @@
 using EVMETOR.FOOD.Base;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.IPOS.Device;

@@ -67,12 +67,12 @@ namespace EVMETOR.FOOD.Client.Pos
             string flowNo = this.txtInput.Text.Trim();
             if (flowNo == string.Empty)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("单号输入不能为空,请重新输入！");
+                EVMETOR.Renbenor.Common.MsgBox.Show("单号输入不能为空,请重新输入！");
                 return false;
             }
             if (!_retBll.CheckSaleOrderBill(GSale.StoreNo, flowNo))
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("输入订金单号无效或是没有可退金额,请重新输入！");
+                EVMETOR.Renbenor.Common.MsgBox.Show("输入订金单号无效或是没有可退金额,请重新输入！");
                 return false;
             }
             return true;

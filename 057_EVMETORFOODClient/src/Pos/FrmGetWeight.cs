@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device.Balance;
 

@@ -1,6 +1,7 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;

@@ -1,10 +1,11 @@
 #region NameSpaceReference
 
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.ComponentModel;
 using System.Drawing;
 using EVMETOR.FOOD.Model;

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
@@ -7,7 +8,7 @@ using System.Data.SqlTypes;
 using System.Collections.Generic;
 
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Drawing;
 using System.Text;
@@ -18,7 +19,7 @@ using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Base.WcfService.SynData;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 using KzMemberPay.Model;
 

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Drawing;
 using System.Media;
@@ -20,7 +21,7 @@ using EVMETOR.FOOD.Device.Printer;
 using EVMETOR.FOOD.Device.SCAN;
 using EVMETOR.FOOD.Gclass;
 using EVMETOR.FOOD.Interface;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
@@ -929,11 +930,11 @@ namespace EVMETOR.FOOD.Client.Pos
                 {
                     if (downstate == 1)
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show("当前微订单已做过结算！");
+                        EVMETOR.Renbenor.Common.MsgBox.Show("当前微订单已做过结算！");
                     }
                     if (downstate == 2)
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show("当前微订单已取消！");
+                        EVMETOR.Renbenor.Common.MsgBox.Show("当前微订单已取消！");
                     }
 
                     // The VIP state, the order link and the sale lines are reset in this order,

@@ -1,4 +1,5 @@
 using EVMETOR.FOOD.Base;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.BLL.Interface;
 using EVMETOR.FOOD.Client.Base;
@@ -25,7 +26,7 @@ using EVMETOR.FOOD.Interface.VIP;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Model.Com;
 using EVMETOR.FOOD.Model.VIP;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP.BLL;
 using EVMETOR.FOOD.VIP.BLL.Interface;
 using System;

@@ -17,7 +17,7 @@ using EVMETOR.FOOD.GT.BLL;
 using EVMETOR.FOOD.GT.BLL.GetGoodsInfo;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Printer;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.POS;

@@ -10,7 +10,7 @@ using EVMETOR.FOOD.ExControls;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Common;

@@ -1,11 +1,12 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.IPOS;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Base.Model;
 
 namespace EVMETOR.FOOD.Client.Pos
@@ -365,7 +366,7 @@ namespace EVMETOR.FOOD.Client.Pos
                                         if (com_kzResult == null || String.IsNullOrEmpty(com_kzResult.retCode)
                                         || com_kzResult.retCode.ToString().Trim() != "0")
                                         {
-                                            if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo("客至撤销支付失败！原因：" + (com_kzResult == null ? "" : com_kzResult.msg) + "\r\n是否重试？") == System.Windows.Forms.DialogResult.No)
+                                            if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo("客至撤销支付失败！原因：" + (com_kzResult == null ? "" : com_kzResult.msg) + "\r\n是否重试？") == System.Windows.Forms.DialogResult.No)
                                             {
                                                 repet = false;
                                             }
@@ -514,7 +515,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     }
                     if (kzResult.RetCode != "0")
                     {
-                        if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo("客至支付失败！原因：" + kzResult.Msg + "\r\n是否重试？") == DialogResult.No)
+                        if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo("客至支付失败！原因：" + kzResult.Msg + "\r\n是否重试？") == DialogResult.No)
                         {
                             ShowMessage("客至支付失败！");
                             return false;
@@ -570,7 +571,7 @@ namespace EVMETOR.FOOD.Client.Pos
                             if (com_kzResult == null || String.IsNullOrEmpty(com_kzResult.retCode)
                             || com_kzResult.retCode.ToString().Trim() != "0")
                             {
-                                if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo("客至撤销支付失败！原因：" + (com_kzResult == null ? "" : com_kzResult.msg) + "\r\n是否重试？") == System.Windows.Forms.DialogResult.No)
+                                if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo("客至撤销支付失败！原因：" + (com_kzResult == null ? "" : com_kzResult.msg) + "\r\n是否重试？") == System.Windows.Forms.DialogResult.No)
                                 {
                                     repet = false;
                                 }
@@ -824,7 +825,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     {
                         // If the cashier declines to retry, the whole pay form closes as
                         // cancelled, not just this step.
-                        if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo("客至会员销售流水提交失败！原因：" + (kzResult == null ? "" : kzResult.msg) + "\r\n是否重试？") == System.Windows.Forms.DialogResult.No)
+                        if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo("客至会员销售流水提交失败！原因：" + (kzResult == null ? "" : kzResult.msg) + "\r\n是否重试？") == System.Windows.Forms.DialogResult.No)
                         {
                             ShowMessage("客至会员销售流水提交失败！");
                             _retType = -1;
@@ -966,7 +967,7 @@ namespace EVMETOR.FOOD.Client.Pos
                         if (kzResult == null || String.IsNullOrEmpty(kzResult.retCode)
                         || kzResult.retCode.ToString().Trim() != "0")
                         {
-                            if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo("客至退货失败！原因：" + (kzResult == null ? "" : kzResult.msg) + "\r\n是否重试？") == System.Windows.Forms.DialogResult.No)
+                            if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo("客至退货失败！原因：" + (kzResult == null ? "" : kzResult.msg) + "\r\n是否重试？") == System.Windows.Forms.DialogResult.No)
                             {
                                 ShowMessage("客至退货失败！");
                                 _retType = -1;

@@ -1,4 +1,6 @@
 using EVMETOR.FOOD.Base;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Base.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.Admin;
@@ -10,7 +12,7 @@ using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Print.PayOK;
 using EVMETOR.FOOD.Print.Ret;
 using EVMETOR.FOOD.Transfer;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 using EVMETOR.FOOD.VIP.Popedom;
 using System;

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
 using System.Security.Cryptography;
@@ -16,7 +17,7 @@ using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.IPOS.Base;
 using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.ServerBll;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 
 namespace EVMETOR.FOOD.Client.Pos

@@ -1,4 +1,6 @@
 using System;
+using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
@@ -6,7 +8,7 @@ using EVMETOR.FOOD.BLL;
 using System.Net;
 using Newtonsoft.Json;
 using EVMETOR.FOOD.POS;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.IPOS.Enums;
 
 namespace EVMETOR.FOOD.Client.Pos

@@ -1,7 +1,8 @@
 using EVMETOR.FOOD.Base;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -270,7 +271,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 {
                     // The code is kept, but IsCancel reports the choice as cancelled.
                     _isCancel = true;
-                    EVMETOR.FOOD.Common.MsgBox.Show("练习模式下该功能不能使用！");
+                    EVMETOR.Renbenor.Common.MsgBox.Show("练习模式下该功能不能使用！");
                     return;
                 }
             }

@@ -1,4 +1,5 @@
 using EVMETOR.FOOD.Common;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.ExControls;
 using System;
 using System.Windows.Forms;

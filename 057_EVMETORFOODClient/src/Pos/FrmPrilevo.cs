@@ -4,7 +4,7 @@ using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.POS;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
@@ -38,7 +38,7 @@ namespace EVMETOR.FOOD.Client.Pos
             // Nothing is saved and the dialog stays open when the server connection check fails.
             if (!GConn.CheckDbConnect2())
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("与服务器连接失败！不允许保存非交易信息！");
+                EVMETOR.Renbenor.Common.MsgBox.Show("与服务器连接失败！不允许保存非交易信息！");
                 return;
             }
 
@@ -65,14 +65,14 @@ namespace EVMETOR.FOOD.Client.Pos
             string paymemo = txtMemo.Text.Trim();
             if (payway == string.Empty)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("付款名称不能为空，请输入！");
+                EVMETOR.Renbenor.Common.MsgBox.Show("付款名称不能为空，请输入！");
                 CBBPay.Focus();
                 return false;
             }
             // txtAmt starts as "0.00", so this catches only a cleared field. A zero amount passes.
             if (amt == string.Empty)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("金额不能为空，请输入！");
+                EVMETOR.Renbenor.Common.MsgBox.Show("金额不能为空，请输入！");
                 txtAmt.Focus();
                 return false;
             }

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -9,7 +10,7 @@ using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.IPOS;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Transfer;
 

@@ -1,10 +1,11 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.ExControls;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 
 namespace EVMETOR.FOOD.Client.Pos
@@ -106,7 +107,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
             if (this.dgvItem.Columns[e.ColumnIndex].Name == "sale_qnty")
             {
-                decimal d = EVMETOR.FOOD.Util.SIString.TryDec(dgvItem[e.ColumnIndex, e.RowIndex].Value);
+                decimal d = EVMETOR.Renbenor.Util.SIString.TryDec(dgvItem[e.ColumnIndex, e.RowIndex].Value);
                 // Zero is rejected along with negatives, although the message reads otherwise.
                 if (d <= 0)
                 {
@@ -156,7 +157,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
             if (this._retDt.Rows.Count == 0)
             {
-                Common.MsgBox.Show("请选择需要退货商品！");
+                MsgBox.Show("请选择需要退货商品！");
                 return;
             }
 

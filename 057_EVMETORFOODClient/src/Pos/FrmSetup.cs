@@ -1,7 +1,7 @@
 namespace EVMETOR.FOOD.Client.Pos
 {
     using EVMETOR.FOOD.Base;
-    using EVMETOR.FOOD.Util;
+    using EVMETOR.Renbenor.Util;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -7,7 +7,7 @@ using EVMETOR.FOOD.IPOS.Biz;
 using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.IPOS.Model;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.IO;
 using EVMETOR.FOOD.VIP;
 using WSModel = EVMETOR.FOOD.VIP.WsModel;

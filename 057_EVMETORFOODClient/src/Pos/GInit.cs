@@ -67,7 +67,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 {
                     // InitServerConnect has already switched to local mode on failure. Answering
                     // Yes continues offline, and No aborts with 0.
-                    if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo("连接服务器失败，是否进入断网状态！") == DialogResult.No)
+                    if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo("连接服务器失败，是否进入断网状态！") == DialogResult.No)
                     {
                         return 0;
                     }
@@ -92,7 +92,7 @@ namespace EVMETOR.FOOD.Client.Pos
                             {
                                 // Yes drops to local mode with no WCF address. No aborts startup
                                 // with 0.
-                                if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo("当前WCF服务不可用,请检查总部服务是否正确运行，是否进入断网状态！") == DialogResult.Yes)
+                                if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo("当前WCF服务不可用,请检查总部服务是否正确运行，是否进入断网状态！") == DialogResult.Yes)
                                 {
                                     EVMETOR.FOOD.Base.GConn.ChangeToLocal();
                                     EVMETOR.FOOD.Common.AppInfo.WcfAddress = String.Empty;
@@ -105,7 +105,7 @@ namespace EVMETOR.FOOD.Client.Pos
                         }
                         catch (Exception ex)
                         {
-                            if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo("当前WCF服务不可用,请检查总部服务是否正确运行，是否进入断网状态！") == DialogResult.Yes)
+                            if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo("当前WCF服务不可用,请检查总部服务是否正确运行，是否进入断网状态！") == DialogResult.Yes)
                             {
                                 EVMETOR.FOOD.Base.GConn.ChangeToLocal();
                             }
@@ -144,7 +144,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
                     // A warning appears only after more than one day of offline selling, and
                     // startup still continues.
-                    if (days > 1) EVMETOR.FOOD.Common.MsgBox.Show("本机已断网销售【" + days + "】天!");
+                    if (days > 1) EVMETOR.Renbenor.Common.MsgBox.Show("本机已断网销售【" + days + "】天!");
                 }
                 //check是否已达可销售最大天数 end
 
@@ -271,10 +271,10 @@ namespace EVMETOR.FOOD.Client.Pos
             try
             {
                 // 获取mac地址
-                GSys.LocalMac = EVMETOR.FOOD.Util.SILocalSys.GetLocalMac(false);
+                GSys.LocalMac = EVMETOR.Renbenor.Util.SILocalSys.GetLocalMac(false);
 
                 // 获取ip地址
-                GSys.LocalIp = EVMETOR.FOOD.Util.SILocalSys.GetLocalIp();
+                GSys.LocalIp = EVMETOR.Renbenor.Util.SILocalSys.GetLocalIp();
             }
             catch (Exception ex)
             {
@@ -461,7 +461,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 posStatus = pos.GetMachinePosId(EVMETOR.FOOD.Common.SysEnvironment.ComputerName);
                 if (posStatus == null)
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show(string.Format("本机[{0}]尚未在后台指定当前收银机的POS机号！\r\n请在总部的“零售管理->POS登记”中增加POS机。",
+                    EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("本机[{0}]尚未在后台指定当前收银机的POS机号！\r\n请在总部的“零售管理->POS登记”中增加POS机。",
                                                                 EVMETOR.FOOD.Common.SysEnvironment.ComputerName));
                     return false;
                 }
@@ -469,7 +469,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 // into.
                 if (posStatus.hostip != GSale.StoreNo)
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show("本机登录机构为["+GSale.StoreNo+"],POS登记所属机构为["+posStatus.hostip+"],两者不一致，请检查！");
+                    EVMETOR.Renbenor.Common.MsgBox.Show("本机登录机构为["+GSale.StoreNo+"],POS登记所属机构为["+posStatus.hostip+"],两者不一致，请检查！");
                     return false;
                 }
 
@@ -521,21 +521,21 @@ namespace EVMETOR.FOOD.Client.Pos
             string TmpVal = string.Empty;
             /*柯筑支付*/
             string sPayKeZhi = GetDicValue("pay_kezhi", "0");
-            GParam.EnablePayKeZhi = EVMETOR.FOOD.Util.SIString.TryBool(sPayKeZhi);
-            GParam.KeZhiMerchantId = EVMETOR.FOOD.Util.SIString.TryStr(GetDicValue("kezhi_merchantId", ""));
-            GParam.KeZhiKeyt = EVMETOR.FOOD.Util.SIString.TryStr(GetDicValue("kezhi_keyt", ""));
+            GParam.EnablePayKeZhi = EVMETOR.Renbenor.Util.SIString.TryBool(sPayKeZhi);
+            GParam.KeZhiMerchantId = EVMETOR.Renbenor.Util.SIString.TryStr(GetDicValue("kezhi_merchantId", ""));
+            GParam.KeZhiKeyt = EVMETOR.Renbenor.Util.SIString.TryStr(GetDicValue("kezhi_keyt", ""));
 
             /*新柯筑支付*/
             string sPayNewKeZhi = GetDicValue("new_pay_kezhi", "0");
-            GParam.EnableNewPayKeZhi = EVMETOR.FOOD.Util.SIString.TryBool(sPayNewKeZhi);
+            GParam.EnableNewPayKeZhi = EVMETOR.Renbenor.Util.SIString.TryBool(sPayNewKeZhi);
 
             //最大销售数量
             TmpVal = GetDicValue("pos_max_sale_qty", "1000");
-            GParam.MaxSaleQty = EVMETOR.FOOD.Util.SIString.TryDec(TmpVal, 1000M);
+            GParam.MaxSaleQty = EVMETOR.Renbenor.Util.SIString.TryDec(TmpVal, 1000M);
 
             //找零上限金额
             TmpVal = GetDicValue("pos_max_givchg", "100");
-            GParam.GivChgMaxAmt = EVMETOR.FOOD.Util.SIString.TryDec(TmpVal, 100M);
+            GParam.GivChgMaxAmt = EVMETOR.Renbenor.Util.SIString.TryDec(TmpVal, 100M);
 
             //固定销售折扣
             TmpVal = GetDicValue("pos_dct_max", "0");
@@ -543,7 +543,7 @@ namespace EVMETOR.FOOD.Client.Pos
             // "0.10", becomes 0.
             if (TmpVal == "0" || TmpVal == "1.0" || TmpVal == "0.1" || TmpVal == "0.5" || TmpVal == "0.05")
             {
-                GParam.PosDctMax = EVMETOR.FOOD.Util.SIString.TryDec(TmpVal);
+                GParam.PosDctMax = EVMETOR.Renbenor.Util.SIString.TryDec(TmpVal);
             }
             else
             {
@@ -663,7 +663,7 @@ namespace EVMETOR.FOOD.Client.Pos
             GParam.IsShow_Save_Amt = (GetDicValue("isShow_save_amt", "0") == "1");
 
             //赠送的数量默认为？
-            GParam.gift_num = EVMETOR.FOOD.Util.SIString.TryInt(GetDicValue("gift_num", "1"));
+            GParam.gift_num = EVMETOR.Renbenor.Util.SIString.TryInt(GetDicValue("gift_num", "1"));
             //是否显示银联支付
             GParam.IsShow_UnionPay = (GetHqDicValue("union_pay", "0") == "1");
             //是否展开快捷键
@@ -733,13 +733,13 @@ namespace EVMETOR.FOOD.Client.Pos
             GParam.IsZbDctNotPrc = (GetDicValue("pos_zd_dct_not_prc", "0") == "1");
 
             /*累计半年限额控制*/
-            GParam.PosDealMaxAmt = EVMETOR.FOOD.Util.SIString.TryDec(GetDicValue("pos_deal_max_amt", "99999"));
+            GParam.PosDealMaxAmt = EVMETOR.Renbenor.Util.SIString.TryDec(GetDicValue("pos_deal_max_amt", "99999"));
 
             /*自动下载/传送*/
             GParam.IsAutoDown = (GetDicValue("pos_auto_down", "0") == "1");
-            GParam.AutoDownTime = EVMETOR.FOOD.Util.SIString.TryDec(GetDicValue("pos_auto_down_time", "0"));
+            GParam.AutoDownTime = EVMETOR.Renbenor.Util.SIString.TryDec(GetDicValue("pos_auto_down_time", "0"));
             GParam.IsAutoTransfer = (GetDicValue("pos_auto_transfer", "0") == "1");
-            GParam.AutoTransferTime = EVMETOR.FOOD.Util.SIString.TryDec(GetDicValue("pos_auto_transfer_time", "1"));
+            GParam.AutoTransferTime = EVMETOR.Renbenor.Util.SIString.TryDec(GetDicValue("pos_auto_transfer_time", "1"));
 
             /*开启日志记录*/
             GParam.Ispos_PrintAmt = (GetDicValue("pos_PrintAmt", "0") == "1");
@@ -795,7 +795,7 @@ namespace EVMETOR.FOOD.Client.Pos
             // flags are always set together to the same answer.
             if (GParam.IsStudyFlag)
             {
-                if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo("当前POS可进入培训状态，是否进入？") == DialogResult.Yes)
+                if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo("当前POS可进入培训状态，是否进入？") == DialogResult.Yes)
                 {
                     GParam.IsStudyFlag = true;
                     Device.PrintInfo.IsStudyFlag = true;
@@ -812,7 +812,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
             //挂单数量
             TmpVal = GetDicValue("gd_maxnumber", "20");
-            GParam.HungBillMaxNo = EVMETOR.FOOD.Util.SIString.TryInt(TmpVal, 20);
+            GParam.HungBillMaxNo = EVMETOR.Renbenor.Util.SIString.TryInt(TmpVal, 20);
 
             //现金抹零方式
             GParam.MoneyDispWay = (GetDicValue("money_descri", "0") == "1");
@@ -827,7 +827,7 @@ namespace EVMETOR.FOOD.Client.Pos
             TmpVal = GetDicValue("screensave", "0");
             // The setting is in minutes and is stored as seconds. For example, 5 becomes 300, and
             // 0 or an unparsable value gives 0.
-            GParam.ScreenTime = EVMETOR.FOOD.Util.SIString.TryInt(TmpVal, 0) * 60;
+            GParam.ScreenTime = EVMETOR.Renbenor.Util.SIString.TryInt(TmpVal, 0) * 60;
 
             //打印小票后是否打印生鲜条码
             GParam.IsPrtFreshAfterPay = (GetDicValue("print_fresh", "1") == "1");
@@ -837,15 +837,15 @@ namespace EVMETOR.FOOD.Client.Pos
 
             //客显的等待时间
             TmpVal = GetDicValue("screenwait", "0");
-            GParam.WaitTime = EVMETOR.FOOD.Util.SIString.TryInt(TmpVal, 0);
+            GParam.WaitTime = EVMETOR.Renbenor.Util.SIString.TryInt(TmpVal, 0);
 
             //客显警告显示时间
             TmpVal = GetDicValue("alertmsgspan", "5");
-            GParam.AlertMsgSpan = EVMETOR.FOOD.Util.SIString.TryInt(TmpVal, 5);
+            GParam.AlertMsgSpan = EVMETOR.Renbenor.Util.SIString.TryInt(TmpVal, 5);
 
             //销售界面是否自动刷新
             TmpVal = GetHqDicValue("ue_refresh", "1");
-            GParam.AutoRefresh = EVMETOR.FOOD.Util.SIString.TryStr(TmpVal);
+            GParam.AutoRefresh = EVMETOR.Renbenor.Util.SIString.TryStr(TmpVal);
 
             //是否显示物品全名
             GParam.IsShowItemFullName = (GetDicValue("show_item_all", "1") == "1");
@@ -853,14 +853,14 @@ namespace EVMETOR.FOOD.Client.Pos
             TmpVal = GetDicValue("show_item_price", "2");
             // Builds a .NET numeric format string. For example, "3" gives "N3", and an unparsable
             // value gives "N2".
-            GParam.FormatPrice = "N" + EVMETOR.FOOD.Util.SIString.TryInt(TmpVal, 2).ToString();
+            GParam.FormatPrice = "N" + EVMETOR.Renbenor.Util.SIString.TryInt(TmpVal, 2).ToString();
 
             //是否显示物品数量的小数点数量
             TmpVal = GetDicValue("show_item_qty", "2");
-            GParam.FormatQty = "N" + EVMETOR.FOOD.Util.SIString.TryInt(TmpVal, 2).ToString();
+            GParam.FormatQty = "N" + EVMETOR.Renbenor.Util.SIString.TryInt(TmpVal, 2).ToString();
 
             //是否显示物品金额的小数点数量
-            int iLen = EVMETOR.FOOD.Util.SIString.TryInt(GetDicValue("show_item_amt", "2"), 2);
+            int iLen = EVMETOR.Renbenor.Util.SIString.TryInt(GetDicValue("show_item_amt", "2"), 2);
             // Money display is capped at two decimals, so 4 becomes "N2". Values below 2 are kept.
             if (iLen > 2) iLen = 2;
             GParam.FormatMoney = "N" + iLen.ToString();
@@ -922,15 +922,15 @@ namespace EVMETOR.FOOD.Client.Pos
             GParam.pos_itemset_check = (GetPosValue("pos_itemset_check", "0") == "1");
 
             //商品分类显示(暂假逻辑)
-            GParam.itemX = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("item-x", "5"));
-            GParam.itemY = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("item-y", "4"));
-            GParam.itemFontSize = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("item-font-size", "10"));
+            GParam.itemX = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("item-x", "5"));
+            GParam.itemY = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("item-y", "4"));
+            GParam.itemFontSize = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("item-font-size", "10"));
 
             //卡券结算是否清空找零
             GParam.IsRemainAmtEmpty = (GetPosValue("pos_remainamt_empty", "0") == "1");
 
             //问点单弹出间隔时间(默认30S)
-            GParam.WddNumTimer = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("pos_wdd_timer", "10"));
+            GParam.WddNumTimer = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("pos_wdd_timer", "10"));
 
             //问点单的弹出范围
             GParam.WddNumSet = GetPosValue("pos_wdd_num", "全部门店");
@@ -945,7 +945,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
             GParam.IsMobilePaySetByBranch = GetHqDicValue("pos_geto2obybranch", "0") == "1";
 
-            GParam.SmallPayNormSet = EVMETOR.FOOD.Util.SIString.TryInt(GetHqDicValue("set_smallpay_norm", "1"), 1);
+            GParam.SmallPayNormSet = EVMETOR.Renbenor.Util.SIString.TryInt(GetHqDicValue("set_smallpay_norm", "1"), 1);
 
             #region 支付宝初始化信息
 
@@ -1082,7 +1082,7 @@ namespace EVMETOR.FOOD.Client.Pos
             GParam.pos_Gift_exctrl = (GetHqDicValue("pos_gift_exctrl", "0") == "1");
 
             //周期累计计算
-            GParam.pos_Gift_use_days = EVMETOR.FOOD.Util.SIString.TryInt(GetHqDicValue("pos_gift_use_days", "60"), 60);
+            GParam.pos_Gift_use_days = EVMETOR.Renbenor.Util.SIString.TryInt(GetHqDicValue("pos_gift_use_days", "60"), 60);
 
             //统计机构范围赠送类型
             GParam.pos_Gift_exctrl_branch = GetHqDicValue("pos_gift_exctrl_branch", "0") == "1";
@@ -1101,7 +1101,7 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 VIP.GVip.IsVipKeyInput = true;
             }
-            sbuf = EVMETOR.FOOD.Util.SIString.TryStr(GetHqDicValue("pos_vip_card_type", "磁卡或条码卡"));
+            sbuf = EVMETOR.Renbenor.Util.SIString.TryStr(GetHqDicValue("pos_vip_card_type", "磁卡或条码卡"));
 
             // Card type codes: "IC卡" gives 1, "磁卡或条码卡" gives 2, and any other text gives 0.
             if (sbuf == "IC卡")
@@ -1130,7 +1130,7 @@ namespace EVMETOR.FOOD.Client.Pos
             // Password is required when the setting is "0", so "1" turns the check off.
             VIP.GVip.IsVipNeedPwd = (GetHqDicValue("pos_vip_password", "0") == "0");
 
-            sbuf = EVMETOR.FOOD.Util.SIString.TryStr(GetHqDicValue("pos_sav_card_type", "磁卡或条码卡"));
+            sbuf = EVMETOR.Renbenor.Util.SIString.TryStr(GetHqDicValue("pos_sav_card_type", "磁卡或条码卡"));
 
             if (sbuf == "IC卡")
             {
@@ -1151,16 +1151,16 @@ namespace EVMETOR.FOOD.Client.Pos
 
             VIP.GVip.IsVipBirthAwoke = (GetHqDicValue("vip_brith_awoke", "0") == "1");
             sbuf = GetHqDicValue("vip_bthtip_days", "0");
-            VIP.GVip.VipBirthDays = EVMETOR.FOOD.Util.SIString.TryInt(sbuf);
+            VIP.GVip.VipBirthDays = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf);
 
             VIP.GVip.VipJfCheckStock = (GetHqDicValue("stock_vip_check", "0") == "1");
 
-            VIP.GVip.SavMinAmt = EVMETOR.FOOD.Util.SIString.TryDec(GetHqDicValue("pos_sav_min", "0"));
+            VIP.GVip.SavMinAmt = EVMETOR.Renbenor.Util.SIString.TryDec(GetHqDicValue("pos_sav_min", "0"));
 
             VIP.GVip.IsSavPerdateCs = (GetHqDicValue("pos_perdate_cs", "0") == "1");
-            VIP.GVip.SavPerdateCs = EVMETOR.FOOD.Util.SIString.TryLong(GetHqDicValue("pos_perdate_cs_value", "0"));
+            VIP.GVip.SavPerdateCs = EVMETOR.Renbenor.Util.SIString.TryLong(GetHqDicValue("pos_perdate_cs_value", "0"));
             VIP.GVip.IsSavPerbillCs = (GetHqDicValue("pos_perbill", "0") == "1");
-            VIP.GVip.SavPerbillCs = EVMETOR.FOOD.Util.SIString.TryLong(GetHqDicValue("pos_perbill_value", "0"));
+            VIP.GVip.SavPerbillCs = EVMETOR.Renbenor.Util.SIString.TryLong(GetHqDicValue("pos_perbill_value", "0"));
             VIP.GVip.IsPosLastSaleMan = (GetDicValue("pos_last_saleman", "0") == "1");
             VIP.GVip.IsSavCardNoPwd = (GetHqDicValue("pos_sav_nopasswd", "0") == "1");
             VIP.GVip.IsAutoDisplayVip = (GetHqDicValue("pos_display_vip", "0") == "1");
@@ -1211,7 +1211,7 @@ namespace EVMETOR.FOOD.Client.Pos
         {
 
             //空行
-            Device.PrintInfo.HeadEmptyLine = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("pos_prn_headerline", "0"));
+            Device.PrintInfo.HeadEmptyLine = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("pos_prn_headerline", "0"));
 
             //显示详细明细
             Device.PrintInfo.PrtSaleManInDetail = (GetPosValue("sales_more", "0") == "1");
@@ -1220,7 +1220,7 @@ namespace EVMETOR.FOOD.Client.Pos
             Device.PrintInfo.Title = GetPosValue("pos_prn_title", "");
             // When the lock info asks for it, the user number replaces the configured receipt
             // title.
-            if (EVMETOR.FOOD.Common.LockInfo.IsPrintUerNo) Device.PrintInfo.Title = EVMETOR.FOOD.Common.LockInfo.UserNo;
+            if (EVMETOR.Renbenor.Common.LockInfo.IsPrintUerNo) Device.PrintInfo.Title = EVMETOR.Renbenor.Common.LockInfo.UserNo;
 
             //档次字体
             Device.PrintInfo.PrtBigFont = (GetPosValue("pos_prn_title_big", "0") == "1");
@@ -1339,7 +1339,7 @@ namespace EVMETOR.FOOD.Client.Pos
             Device.PrintInfo.OtherPayZh = (GetPosValue("pos_prn_other_zl", "0") == "1");
 
             //脚部空行
-            Device.PrintInfo.FootEmptyLine = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("pos_prn_emptyline", "6"), 6);
+            Device.PrintInfo.FootEmptyLine = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("pos_prn_emptyline", "6"), 6);
 
             //打印技术支持信息
             Device.PrintInfo.PrtEVMETOR = (GetPosValue("pos_prn_evmetor", "1") == "1");
@@ -1357,7 +1357,7 @@ namespace EVMETOR.FOOD.Client.Pos
             GParam.IsPrtAfterPay = (GetPosValue("pos_prn_after_pay", "1") == "1");
 
             //打印份数
-            GParam.BillPrtNum = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("pos_prn_num", "1"), 1);
+            GParam.BillPrtNum = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("pos_prn_num", "1"), 1);
 
             //退货禁止打印旧小票
             GParam.IsNotPrtCanBill = (GetPosValue("pos_prn_can_not", "1") == "1");
@@ -1366,12 +1366,12 @@ namespace EVMETOR.FOOD.Client.Pos
             GParam.IsPrtShpSumAmt = (GetPosValue("pos_prn_lq_sum", "0") == "1");
 
             //内购卡支付小票打印
-            GParam.SaveCardPrnNum = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("savecard_prnnum", "1"), 1);
-            GParam.AliPayPrnNum = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("alipay_prnnum", "1"), 1);
-            GParam.WXPayPrnNum = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("wxpay_prnnum", "1"), 1);
+            GParam.SaveCardPrnNum = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("savecard_prnnum", "1"), 1);
+            GParam.AliPayPrnNum = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("alipay_prnnum", "1"), 1);
+            GParam.WXPayPrnNum = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("wxpay_prnnum", "1"), 1);
 
             //问点单小票数量
-            GParam.WsPrtNum = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("ws_prn_num", "1"), 1);
+            GParam.WsPrtNum = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("ws_prn_num", "1"), 1);
 
             //问点单小票打印模式
             GParam.IsPosTmplPrt = (GetPosValue("ispos_tmpl_prt", "0") == "1");
@@ -1385,18 +1385,18 @@ namespace EVMETOR.FOOD.Client.Pos
             sbuf = GetPosValue("", "xp_prt_len", "40");
             // An empty section means these width keys are looked up without a prefix, for example
             // "XP_PRT_LEN".
-            Device.PrintInfo.PrtLen = EVMETOR.FOOD.Util.SIString.TryInt(sbuf, 40);
+            Device.PrintInfo.PrtLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 40);
 
             //商品/PT-280长度(项目)
             sbuf = GetPosValue("", "xp_item_len", "18");
-            Device.PrintInfo.ItemLen = EVMETOR.FOOD.Util.SIString.TryInt(sbuf, 18);
+            Device.PrintInfo.ItemLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 18);
 
             //商品/PT-280长度(数量)
             if (GetPosValue("", "xp_qty_print", "1") == "1")
             {
                 // A column switched off gets width 0 instead of its configured width.
                 sbuf = GetPosValue("", "xp_qty_len", "6");
-                Device.PrintInfo.QtyLen = EVMETOR.FOOD.Util.SIString.TryInt(sbuf, 6);
+                Device.PrintInfo.QtyLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 6);
             }
             else
             {
@@ -1407,7 +1407,7 @@ namespace EVMETOR.FOOD.Client.Pos
             if (GetPosValue("", "xp_prc_print", "1") == "1")
             {
                 sbuf = GetPosValue("", "xp_prc_len", "8");
-                Device.PrintInfo.PrcLen = EVMETOR.FOOD.Util.SIString.TryInt(sbuf, 8);
+                Device.PrintInfo.PrcLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 8);
             }
             else
             {
@@ -1418,7 +1418,7 @@ namespace EVMETOR.FOOD.Client.Pos
             if (GetPosValue("", "xp_cnt_print", "1") == "1")
             {
                 sbuf = GetPosValue("", "xp_cnt_len", "8");
-                Device.PrintInfo.CntLen = EVMETOR.FOOD.Util.SIString.TryInt(sbuf, 8);
+                Device.PrintInfo.CntLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 8);
             }
             else
             {
@@ -1427,13 +1427,13 @@ namespace EVMETOR.FOOD.Client.Pos
 
             //商品/PT-280长度(折扣)
             sbuf = GetPosValue("", "xp_info_len", "8");
-            Device.PrintInfo.InfoLen = EVMETOR.FOOD.Util.SIString.TryInt(sbuf, 8);
+            Device.PrintInfo.InfoLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 8);
 
             //支付方式/PT-220(项目)
             if (GetPosValue("", "xp_payway_print", "1") == "1")
             {
                 sbuf = GetPosValue("", "xp_payway_len", "22");
-                Device.PrintInfo.PayWayLen = EVMETOR.FOOD.Util.SIString.TryInt(sbuf, 22);
+                Device.PrintInfo.PayWayLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 22);
             }
             else
             {
@@ -1445,7 +1445,7 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 sbuf = GetPosValue("", "xp_pay_len", "10");
                 // The configured default is "10", but an unparsable value falls back to 12.
-                Device.PrintInfo.PayAmtLen = EVMETOR.FOOD.Util.SIString.TryInt(sbuf, 12);
+                Device.PrintInfo.PayAmtLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 12);
             }
             else
             {
@@ -1517,13 +1517,13 @@ namespace EVMETOR.FOOD.Client.Pos
 
             //商品/PT-280长度(项目)
             sbuf = GetPosValue("", "xp_item_len", "18");
-            Device.PrintInfo.ItemLen = EVMETOR.FOOD.Util.SIString.TryInt(sbuf, 18);
+            Device.PrintInfo.ItemLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 18);
 
             //商品/PT-280长度(数量)
             if (GetPosValue("", "xp_qty_print", "1") == "1")
             {
                 sbuf = GetPosValue("", "xp_qty_len", "6");
-                Device.PrintInfo.QtyLen = EVMETOR.FOOD.Util.SIString.TryInt(sbuf, 6);
+                Device.PrintInfo.QtyLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 6);
             }
             else
             {
@@ -1534,7 +1534,7 @@ namespace EVMETOR.FOOD.Client.Pos
             if (GetPosValue("", "xp_prc_print", "1") == "1")
             {
                 sbuf = GetPosValue("", "xp_prc_len", "8");
-                Device.PrintInfo.PrcLen = EVMETOR.FOOD.Util.SIString.TryInt(sbuf, 8);
+                Device.PrintInfo.PrcLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 8);
             }
             else
             {
@@ -1545,7 +1545,7 @@ namespace EVMETOR.FOOD.Client.Pos
             if (GetPosValue("", "xp_cnt_print", "1") == "1")
             {
                 sbuf = GetPosValue("", "xp_cnt_len", "8");
-                Device.PrintInfo.CntLen = EVMETOR.FOOD.Util.SIString.TryInt(sbuf, 8);
+                Device.PrintInfo.CntLen = EVMETOR.Renbenor.Util.SIString.TryInt(sbuf, 8);
             }
             else
             {
@@ -1599,7 +1599,7 @@ namespace EVMETOR.FOOD.Client.Pos
             }
             catch (Exception ex)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("打印机初始化遇到问题，将无法正常使用，请检查打印机设置是否正确。\r\n详细信息如下：" + ex.Message);
+                EVMETOR.Renbenor.Common.MsgBox.Show("打印机初始化遇到问题，将无法正常使用，请检查打印机设置是否正确。\r\n详细信息如下：" + ex.Message);
             }
             #endregion
 
@@ -1685,7 +1685,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
             catch (Exception ex)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("读卡器初始化遇到问题，将无法正常使用，请检查设置是否正确。\r\n详细信息如下：" + ex.Message);
+                EVMETOR.Renbenor.Common.MsgBox.Show("读卡器初始化遇到问题，将无法正常使用，请检查设置是否正确。\r\n详细信息如下：" + ex.Message);
             }
             #endregion
 
@@ -1714,7 +1714,7 @@ namespace EVMETOR.FOOD.Client.Pos
                         // The fourth character of the port name is parsed as an integer and passed
                         // as a char code. For example, "COM3" passes (char)3. A port name shorter
                         // than four characters throws, and the catch below reports it.
-                        GDevice.PosDisplay.IsOpen = Device.CustDisplay.OpenDComm((Char)EVMETOR.FOOD.Util.SIString.TryInt(GDevice.PosDisplay.CustDispPort.Substring(3, 1)), '\0');
+                        GDevice.PosDisplay.IsOpen = Device.CustDisplay.OpenDComm((Char)EVMETOR.Renbenor.Util.SIString.TryInt(GDevice.PosDisplay.CustDispPort.Substring(3, 1)), '\0');
 
                         if (GDevice.PosDisplay.IsOpen)
                         {
@@ -1751,7 +1751,7 @@ namespace EVMETOR.FOOD.Client.Pos
             }
             catch (Exception ex)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("客显初始化遇到问题，将无法正常使用，请检查设置是否正确。\r\n详细信息如下：" + ex.Message);
+                EVMETOR.Renbenor.Common.MsgBox.Show("客显初始化遇到问题，将无法正常使用，请检查设置是否正确。\r\n详细信息如下：" + ex.Message);
             }
             #endregion
 
@@ -1767,7 +1767,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 if (rbuf.Length > 1 && rbuf[0] == "1")
                 {
                     GParam.IsPluBarWght = true;
-                    GParam.WeightLen = EVMETOR.FOOD.Util.SIString.TryInt(rbuf[1], 5);
+                    GParam.WeightLen = EVMETOR.Renbenor.Util.SIString.TryInt(rbuf[1], 5);
                 }
             }
 
@@ -1860,13 +1860,13 @@ namespace EVMETOR.FOOD.Client.Pos
 
             //图像大小
             GParam.IsDoubleSetwh = (GetPosValue("device", "double_set_wh", "0") == "1");
-            GParam.DoubleSetwidth = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("device", "double_set_width", "800"));
-            GParam.DoubleSetheight = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("device", "double_set_height", "600"));
+            GParam.DoubleSetwidth = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("device", "double_set_width", "800"));
+            GParam.DoubleSetheight = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("device", "double_set_height", "600"));
 
             //双屏背景RGB
-            GParam.DoubleColorRed = EVMETOR.FOOD.Util.SIString.TryShort(GetPosValue("device", "color_red", "199"), 199);
-            GParam.DoubleColorGreen = EVMETOR.FOOD.Util.SIString.TryShort(GetPosValue("device", "color_green", "219"), 219);
-            GParam.DoubleColorBlue = EVMETOR.FOOD.Util.SIString.TryShort(GetPosValue("device", "color_blue", "242"), 242);
+            GParam.DoubleColorRed = EVMETOR.Renbenor.Util.SIString.TryShort(GetPosValue("device", "color_red", "199"), 199);
+            GParam.DoubleColorGreen = EVMETOR.Renbenor.Util.SIString.TryShort(GetPosValue("device", "color_green", "219"), 219);
+            GParam.DoubleColorBlue = EVMETOR.Renbenor.Util.SIString.TryShort(GetPosValue("device", "color_blue", "242"), 242);
             #endregion
 
             #region 电子秤
@@ -1876,11 +1876,11 @@ namespace EVMETOR.FOOD.Client.Pos
 
 
             Device.Balance.BalanceFatory.Balance = Device.Balance.BalanceFatory.GetEnums(GetPosValue("device", "scale_name", "NONE"));
-            Device.Balance.BalanceFatory.PrinterPort = EVMETOR.FOOD.Util.SIString.TryStr(GetPosValue("device", "scale_port", "COM1"));
+            Device.Balance.BalanceFatory.PrinterPort = EVMETOR.Renbenor.Util.SIString.TryStr(GetPosValue("device", "scale_port", "COM1"));
             // Convert.ToByte throws on a non-numeric value. That ends startup through InitSystem's
             // catch.
             Device.Balance.BalanceFatory.ByteSize = Convert.ToByte(GetPosValue("device", "scale_databit", "8"));
-            Device.Balance.BalanceFatory.BaudRate = EVMETOR.FOOD.Util.SIString.TryInt(GetPosValue("device", "scale_bond", "2400"));
+            Device.Balance.BalanceFatory.BaudRate = EVMETOR.Renbenor.Util.SIString.TryInt(GetPosValue("device", "scale_bond", "2400"));
             Device.Balance.BalanceFatory.StopBits = Convert.ToByte(GetPosValue("device", "scale_stopbit", "1"));
             // Convert.ToChar needs exactly one character. Empty or longer text throws.
             Device.Balance.BalanceFatory.Cparity = Convert.ToChar(GetPosValue("device", "scale_check", "E"));
@@ -1925,7 +1925,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 fs = new FileStream(GSys.FlowNoFile, FileMode.OpenOrCreate);
                 sr = new StreamReader(fs);
                 sFileRow = sr.ReadLine();
-                sFileRow = EVMETOR.FOOD.Util.SIString.TryStr(sFileRow);
+                sFileRow = EVMETOR.Renbenor.Util.SIString.TryStr(sFileRow);
                 //流水号初始化
                 if (sFileRow != string.Empty)
                 {
@@ -1977,14 +1977,14 @@ namespace EVMETOR.FOOD.Client.Pos
                     // When online, the server's highest receipt number for today wins if it is
                     // ahead of the local file. This keeps two runs of the same till from reusing a
                     // number. For example, file 5 and server 12 give 13.
-                    if (tmpNum != string.Empty && EVMETOR.FOOD.Util.SIString.TryInt(sFileRow) < EVMETOR.FOOD.Util.SIString.TryInt(tmpNum))
+                    if (tmpNum != string.Empty && EVMETOR.Renbenor.Util.SIString.TryInt(sFileRow) < EVMETOR.Renbenor.Util.SIString.TryInt(tmpNum))
                     {
-                        sFileRow = (EVMETOR.FOOD.Util.SIString.TryInt(tmpNum) + 1).ToString();
+                        sFileRow = (EVMETOR.Renbenor.Util.SIString.TryInt(tmpNum) + 1).ToString();
                     }
                 }
 
 
-                GSale.FlowNo = EVMETOR.FOOD.Util.SIString.TryInt(sFileRow);
+                GSale.FlowNo = EVMETOR.Renbenor.Util.SIString.TryInt(sFileRow);
                 // Only 1 to 9998 is accepted. Zero, a negative number, an unparsable value or 9999
                 // and above records an error, and GFunc.SetFlowNo is then asked to supply the
                 // number.
@@ -2105,12 +2105,12 @@ namespace EVMETOR.FOOD.Client.Pos
         private static long SetLocalValue(string section, string key, string value)
         {
 
-            return EVMETOR.FOOD.Util.SIIniFile.SetLocalSysParam(section, key, value, GSys.InitFile);
+            return EVMETOR.Renbenor.Util.SIIniFile.SetLocalSysParam(section, key, value, GSys.InitFile);
         }
 
         private static string GetLocalSysParam(string section, string key, string value)
         {
-            return EVMETOR.FOOD.Util.SIIniFile.GetLocalSysParam(section, key, value, GSys.InitFile);
+            return EVMETOR.Renbenor.Util.SIIniFile.GetLocalSysParam(section, key, value, GSys.InitFile);
         }
         #endregion
     }

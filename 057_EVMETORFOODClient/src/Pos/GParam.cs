@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 
 namespace EVMETOR.FOOD.Client.Pos

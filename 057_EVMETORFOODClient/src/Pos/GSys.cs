@@ -1,4 +1,4 @@
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Windows.Forms;
 
 namespace EVMETOR.FOOD.Client.Pos

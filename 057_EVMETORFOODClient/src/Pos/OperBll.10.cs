@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
@@ -12,7 +13,7 @@ using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Device.DBHelper;
 using EVMETOR.FOOD.Device.Printer;
 using EVMETOR.FOOD.IPOS.Enums;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Util.Logger;
 using EVMETOR.FOOD.VIP;
 using System.Diagnostics;

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
@@ -12,7 +13,7 @@ using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.Model.EnumManage;
 using EVMETOR.FOOD.PrintTemplate;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 using KzMemberPay;
 using KzMemberPay.Model;

@@ -1,10 +1,11 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using EVMETOR.FOOD.Base;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device.Scanner;
 using EVMETOR.FOOD.Common;
 using System.Data;

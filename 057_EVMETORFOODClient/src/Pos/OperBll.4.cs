@@ -18,7 +18,7 @@ using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.Transfer;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Client;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 
 namespace EVMETOR.FOOD.Client.Pos

@@ -1,11 +1,12 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.IPOS.Enums;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 
 namespace EVMETOR.FOOD.Client.Pos
@@ -459,13 +460,13 @@ namespace EVMETOR.FOOD.Client.Pos
         {
             if (GParam.IsStudyFlag)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("练习模式下该功能不能使用！");
+                EVMETOR.Renbenor.Common.MsgBox.Show("练习模式下该功能不能使用！");
                 return false;
             }
             this._frmMain.ShowMessage("微订单操作！");
             if (!GConn.IsConnectServer)
             {
-                EVMETOR.FOOD.Common.MsgBox.Show("断网情况下，不能查询微订单!");
+                EVMETOR.Renbenor.Common.MsgBox.Show("断网情况下，不能查询微订单!");
                 return false;
             }
             if (_frmMain.CurSaleWay == PosSaleWay.Return)
@@ -595,11 +596,11 @@ namespace EVMETOR.FOOD.Client.Pos
                  _frmMain.SendSellDataToVice();
                  if (string.IsNullOrEmpty(frm.ver) || frm.ver != "2")//新微商城不在客显提示
                  {
-                     EVMETOR.FOOD.Common.MsgBox.Show("此微订单已支付！");
+                     EVMETOR.Renbenor.Common.MsgBox.Show("此微订单已支付！");
                  }
                 if (!string.IsNullOrEmpty(_frmMain.WddCusAddr))
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show("此微订单需要外送！");
+                    EVMETOR.Renbenor.Common.MsgBox.Show("此微订单需要外送！");
                 }
                 // Marks the sale as already paid online for the settlement step.
                 _frmMain.PaiedByWx = true;
@@ -611,7 +612,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
                 if (!string.IsNullOrEmpty(_frmMain.WddCusAddr))
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show("此微订单需要外送！");
+                    EVMETOR.Renbenor.Common.MsgBox.Show("此微订单需要外送！");
                 }
             }
             

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -6,7 +7,7 @@ using System.Windows.Forms;
 using System.Data;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.IPOS;
 using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.VIP;
@@ -473,7 +474,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     {
                         this._retMsg = $"货号为[{barcode}]商品不存在！";
                         this._frmMain.ShowMessage(this._retMsg);
-                        EVMETOR.FOOD.Common.MsgBox.Show(this._retMsg);
+                        EVMETOR.Renbenor.Common.MsgBox.Show(this._retMsg);
                         _frmMain.ClearInput();
                         return -2; //-2输入错误，后续保持原有相关处理逻辑
                     }

@@ -7,7 +7,7 @@ using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Base.Common;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Promote;
 using EVMETOR.FOOD.VIP;
 using EVMETOR.FOOD.Client.Pos;
@@ -84,7 +84,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     _retMsg = string.Format("商品{0}价格不能低于最低限价:{1:N2}", saleflow.item_no, minPrice);
                     _frmMain.ShowMessage(_retMsg);
                     _frmMain.ClearInput();
-                    EVMETOR.FOOD.Common.MsgBox.Show(_retMsg);
+                    EVMETOR.Renbenor.Common.MsgBox.Show(_retMsg);
                     return -1;
                 }
                 _frmMain.ShowMessage("");
@@ -105,7 +105,7 @@ namespace EVMETOR.FOOD.Client.Pos
                         if (GParam.IsSaleZeroPrice)
                         {
                             _retMsg = "当前商品售价是零,是否允许销售?";
-                            if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo(_retMsg) != System.Windows.Forms.DialogResult.Yes)
+                            if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo(_retMsg) != System.Windows.Forms.DialogResult.Yes)
                             {
                                 _retMsg = "取消商品！";
                                 _frmMain.ShowMessage(_retMsg);
@@ -160,14 +160,14 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 if (!GParam.IsNonStockSale)
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show(msg);
+                    EVMETOR.Renbenor.Common.MsgBox.Show(msg);
                     return false;
                 }
                 else
                 {
                     if (GParam.IsNonStockAlert)
                     {
-                        if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo(msg) == DialogResult.No)
+                        if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo(msg) == DialogResult.No)
                             return false;
                     }
                 }
@@ -217,7 +217,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 if (!_itemBll.ItemCombine(saleflow.item_no))
                 {
                     string msg = string.Format("货号为[{0}]的捆绑商品未设置成份商品，不允许销售！", saleflow.item_no);
-                    EVMETOR.FOOD.Common.MsgBox.Show(msg);
+                    EVMETOR.Renbenor.Common.MsgBox.Show(msg);
                     return false;
                 }
             }
@@ -232,7 +232,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 DataTable dt = _itemBll.GetItemElementQty(saleflow.item_no, AppInfo.BranchNo);
                 if (dt.Rows.Count == 0)
                 {
-                    EVMETOR.FOOD.Common.MsgBox.Show(String.Format("货号为[{0}]的混售商品未设置成份商品，不允许销售！", saleflow.item_no));
+                    EVMETOR.Renbenor.Common.MsgBox.Show(String.Format("货号为[{0}]的混售商品未设置成份商品，不允许销售！", saleflow.item_no));
                     return false;
                 }
                 else
@@ -241,7 +241,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     // example, 60 and 40 pass, while 60 and 30 block the sale.
                     if (SIString.TryDec(dt.Compute("SUM(item_qty)", string.Empty)) != 100)
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show(String.Format("混售商品[{0}]对应成分商品的比例之和不等于100%，不允许销售！", saleflow.item_no));
+                        EVMETOR.Renbenor.Common.MsgBox.Show(String.Format("混售商品[{0}]对应成分商品的比例之和不等于100%，不允许销售！", saleflow.item_no));
                         return false;
                     }
                 }
@@ -374,7 +374,7 @@ namespace EVMETOR.FOOD.Client.Pos
             // without starting a new return.
             if ((this._frmMain.PosState == PosOpState.Nothing) && (this._frmMain.CurSaleWay == PosSaleWay.Return))
             {
-                if (EVMETOR.FOOD.Common.MsgBox.ShowYesNo("当前状态为退货状态，是否返回至销售状态？") == System.Windows.Forms.DialogResult.Yes)
+                if (EVMETOR.Renbenor.Common.MsgBox.ShowYesNo("当前状态为退货状态，是否返回至销售状态？") == System.Windows.Forms.DialogResult.Yes)
                 {
                     this._frmMain.ResetSaleState(false, false);
                     return false;
@@ -414,7 +414,7 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 // When IsReturnOpenMust is set, return by receipt is forced and the question is
                 // skipped.
-                if (GParam.IsReturnOpenMust||EVMETOR.FOOD.Common.MsgBox.ShowYesNo("是否按单退货？") == System.Windows.Forms.DialogResult.Yes)
+                if (GParam.IsReturnOpenMust||EVMETOR.Renbenor.Common.MsgBox.ShowYesNo("是否按单退货？") == System.Windows.Forms.DialogResult.Yes)
                 {
                     FrmInputRetFlowNo frmInput = new FrmInputRetFlowNo();
                     frmInput.ShowDialog();
@@ -438,7 +438,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     // An unpaid delivery order (pay_flag "0") cannot be returned here.
                     if (custSendMst != null && !string.IsNullOrEmpty(custSendMst.pay_flag) && custSendMst.pay_flag.Trim() == "0")
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show("单号[" + srcFlowNo + "]为未回款外送单，请到[外送]里进行退单操作!");
+                        EVMETOR.Renbenor.Common.MsgBox.Show("单号[" + srcFlowNo + "]为未回款外送单，请到[外送]里进行退单操作!");
                         _frmMain.ShowMessage(String.Format("单号[{0}]为未回款外送单，请到[外送]里进行退单操作!", srcFlowNo));
                         return false;
                     }
@@ -472,7 +472,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     // No returnable lines left means the receipt was already fully returned.
                     if (_frmMain.RetInfo.SaleDt.Rows.Count == 0)
                     {
-                        EVMETOR.FOOD.Common.MsgBox.Show("销售单[" + srcFlowNo + "]的商品已全部退货，不允许再退货!");
+                        EVMETOR.Renbenor.Common.MsgBox.Show("销售单[" + srcFlowNo + "]的商品已全部退货，不允许再退货!");
                         _frmMain.ShowMessage(String.Format("销售单[{0}]的商品已全部退货，不允许再退货!", srcFlowNo));
                         return false;
                     }

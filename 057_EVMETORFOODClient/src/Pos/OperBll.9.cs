@@ -1,9 +1,10 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Text;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Data;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Device.Balance;

@@ -1,11 +1,12 @@
 using System.Windows.Forms;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.IPOS;
 using EVMETOR.FOOD.IPOS.Enums;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System;
 
 namespace EVMETOR.FOOD.Client.Pos

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using EVMETOR.FOOD.Base;
 using System.Data;
@@ -13,7 +14,7 @@ using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.IPOS.Device;
 using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.Balance;
 using EVMETOR.FOOD.Device.Balance;
 using System.Threading;

@@ -1,4 +1,5 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Linq;
 using EVMETOR.FOOD.IPOS;
@@ -8,7 +9,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Base;
 using System.Data;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 
 namespace EVMETOR.FOOD.Client.Pos

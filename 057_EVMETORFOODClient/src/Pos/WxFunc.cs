@@ -1,11 +1,12 @@
 using System;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Net;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using Newtonsoft.Json;
 using EVMETOR.FOOD.Model;

@@ -4,7 +4,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System;
 
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.ExControls;

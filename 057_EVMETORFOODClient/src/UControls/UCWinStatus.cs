@@ -1,4 +1,5 @@
 using EVMETOR.FOOD.Client.Properties;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Common;
 using System;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 using EVMETOR.FOOD.Base.Model;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Windows.Forms;
 
 namespace EVMETOR.FOOD.Client.UnionPay

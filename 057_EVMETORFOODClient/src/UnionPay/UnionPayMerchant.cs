@@ -3,7 +3,7 @@ using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Device.Balance;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,5 @@
 using System;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
@@ -7,7 +8,7 @@ using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Common;
 using System.Collections;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.DAL.Common
 {

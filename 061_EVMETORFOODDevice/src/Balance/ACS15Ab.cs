@@ -1,6 +1,6 @@
 using System;
 using System.IO.Ports;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 using System.Text;
 
 namespace EVMETOR.FOOD.Device.Balance

@@ -1,5 +1,5 @@
 using System.IO.Ports;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Device.Balance
 {

@@ -5,7 +5,7 @@ using System.Data;
 using DotNetDBF;
 using System.IO;
 using System.Data.OleDb;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 namespace EVMETOR.FOOD.Device.Comm
 {
     /// <summary>

@@ -1,5 +1,5 @@
 using System;
-using EVMETOR.FOOD.Util;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Device.Printer.LabelPrinter
 {
