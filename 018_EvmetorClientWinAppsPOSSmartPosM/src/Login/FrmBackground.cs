@@ -13,22 +13,22 @@ using System.Runtime.InteropServices;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.Common.SQLite;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SQLite;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.Common.Extention;
 using Evmetor.Client.WinApps.POS.SysBase.Util;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;
 using EasyConfig;
 using Evmetor.Client.WinApps.POS.Common.Cryptography;
 using Newtonsoft.Json;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Login;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.SystemParm;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.SyncSale;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.SyncSale;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.WinControls.Default.TabHeader;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SQLite;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.Common;
 using System.Threading.Tasks;
@@ -10,7 +10,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
 {
     public partial class FrmDataSynchronization : Form
     {
-        private Evmetor.Client.WinApps.POS.SmartPos.Proxy.SQLite.SQLiteSyncSaleProxy m_sQLiteSyncSaleProxy = new Proxy.SQLite.SQLiteSyncSaleProxy();
+        private Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite.SQLiteSyncSaleProxy m_sQLiteSyncSaleProxy = new SmartPosPro.Proxy.SQLite.SQLiteSyncSaleProxy();
 
         public FrmDataSynchronization()
         {

@@ -723,12 +723,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.RadioButton radioman;
         private System.Windows.Forms.RadioButton radiowoman;
-        private Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Archive.MemberProxy _Proxy = new Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Archive.MemberProxy();
+        private Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive.MemberProxy _Proxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive.MemberProxy();
         private System.Windows.Forms.Label lblCode;
         private Microsoft.WinControls.Default.FlashPanel.FlashMessagePanel flash;
         private ButtonEx btndelecard;
         private ButtonEx btnsetcard;
-        private Evmetor.Client.WinApps.POS.SmartPos.Proxy.CardReader.CardReaderProxy _card = new Evmetor.Client.WinApps.POS.SmartPos.Proxy.CardReader.CardReaderProxy();
+        private Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CardReader.CardReaderProxy _card = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CardReader.CardReaderProxy();
         private TextBoxUC txtMemo;
         private System.Windows.Forms.Label lblMemo;
         private System.Windows.Forms.PictureBox pbHandW;

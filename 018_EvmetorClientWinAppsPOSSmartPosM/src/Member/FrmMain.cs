@@ -7,19 +7,19 @@ using Microsoft.WinControls.Default.Buttons;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.PayMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.StoredValue;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.StoredValue;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Add;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Detail;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Exchange;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Score;
 using Evmetor.Client.WinApps.POS.SmartPos.Properties;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.MemberPromotion;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Member.Archive;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.ComDialogs;
@@ -180,7 +180,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
                     // the top-up goes ahead.
                     if (!SysEnvironment.LoginData.OperatorData.GrantOption.MemberSaving)
                     {
-                        if (SysUIAssistor.ShowMaskFlatDialog(new SysBase.ComDialogs.FrmGaveAuthority(LocalMode.BizCom.PosOperatorGrant.MemberSaving), false, null, true) != DialogResult.OK)
+                        if (SysUIAssistor.ShowMaskFlatDialog(new SysBase.ComDialogs.FrmGaveAuthority(SmartPosPro.LocalMode.BizCom.PosOperatorGrant.MemberSaving), false, null, true) != DialogResult.OK)
                         {
                             txtSearch.Focus();
                             return;
@@ -205,7 +205,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
                 case "btnAdd":
                     if (!SysEnvironment.LoginData.OperatorData.GrantOption.MemberRegister)
                     {
-                        if (SysUIAssistor.ShowMaskFlatDialog(new SysBase.ComDialogs.FrmGaveAuthority(LocalMode.BizCom.PosOperatorGrant.MemberRegister), false, null, true) != DialogResult.OK)
+                        if (SysUIAssistor.ShowMaskFlatDialog(new SysBase.ComDialogs.FrmGaveAuthority(SmartPosPro.LocalMode.BizCom.PosOperatorGrant.MemberRegister), false, null, true) != DialogResult.OK)
                         {
                             txtSearch.Focus();
                             return;
@@ -232,7 +232,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
 
                     if (!SysEnvironment.LoginData.OperatorData.GrantOption.MemberSaving)
                     {
-                        if (SysUIAssistor.ShowMaskFlatDialog(new SysBase.ComDialogs.FrmGaveAuthority(LocalMode.BizCom.PosOperatorGrant.MemberSaving), false, null, true) != DialogResult.OK)
+                        if (SysUIAssistor.ShowMaskFlatDialog(new SysBase.ComDialogs.FrmGaveAuthority(SmartPosPro.LocalMode.BizCom.PosOperatorGrant.MemberSaving), false, null, true) != DialogResult.OK)
                         {
                             txtSearch.Focus();
                             return;
@@ -479,7 +479,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
             _query.TransType = "1";
             _query.OrderBy = "a.operdate desc";
             _query.Limit = 1;
-            _query.UploadState = LocalMode.BizCom.UploadState.NoCheck;
+            _query.UploadState = SmartPosPro.LocalMode.BizCom.UploadState.NoCheck;
 
             SQLResult<StoredValueData> _dataResult = memberService.SelectStoredValueData(_query);
             if (!String.IsNullOrEmpty(_dataResult.ErrMessage))
@@ -534,8 +534,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
             // is already marked.
             if (this.OrderRefund(_refundData, _payItem))
             {
-                Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.StoredValue.StoredValue.StoredValueDao _storedValueDao = new Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.StoredValue.StoredValue.StoredValueDao();
-                _dataResult.Data.RefundState = LocalMode.BizCom.RefundState.Refunded;
+                Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.StoredValue.StoredValue.StoredValueDao _storedValueDao = new Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.StoredValue.StoredValue.StoredValueDao();
+                _dataResult.Data.RefundState = SmartPosPro.LocalMode.BizCom.RefundState.Refunded;
                 _storedValueDao.UpdateRefundState(_dataResult.Data);
                 SQLResult<StoredValueData> _updateResult = processor.Recharge(_refundData, "退充值");
                 if (!String.IsNullOrEmpty(_updateResult.ErrMessage))
@@ -547,7 +547,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
                 try
                 {
                     // A print failure is only reported. The refund is not undone.
-                    new Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate().PrintMemberRefund(_refundData, _memberData, _payItem);
+                    new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate().PrintMemberRefund(_refundData, _memberData, _payItem);
                 }
                 catch (Exception ex)
                 {
@@ -571,7 +571,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
             PayModeQuery _query = new PayModeQuery();
 
             _query.PayModeId = (int)_data.PaymentId;
-            var _payModeProxy = new Proxy.BaseInfo.PayMode.PayModeProxy();
+            var _payModeProxy = new SmartPosPro.Proxy.BaseInfo.PayMode.PayModeProxy();
             var _payMode = _payModeProxy.SelectById(_query);
             if (!string.IsNullOrEmpty(_payMode.ErrMessage))
             {
@@ -651,8 +651,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
             _query.TransType = "1";
             _query.OrderBy = "a.operdate desc";
             _query.Limit = 1;
-            _query.UploadState = LocalMode.BizCom.UploadState.NoCheck;
-            SQLResult<StoredValueData> _result = new Evmetor.Client.WinApps.POS.SmartPos.Proxy.StoredValue.StoredValue.StoredValueProxy().SelectById(_query);
+            _query.UploadState = SmartPosPro.LocalMode.BizCom.UploadState.NoCheck;
+            SQLResult<StoredValueData> _result = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.StoredValue.StoredValue.StoredValueProxy().SelectById(_query);
             if (!String.IsNullOrEmpty(_result.ErrMessage))
             {
                 SysUIAssistor.ShowPrompt("补打异常", _result.ErrMessage);
@@ -692,14 +692,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
                 _result.Data.MemberInfo.RemainScore = (int)((decimal)_result.Data.MemberInfo.RemainScore - _result.Data.RewardScore);
                 // Printing happens only when the PrinterOpened parameter is "Y". A missing
                 // parameter reads as "N" and only the warning is shown.
-                if (Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.GetValue("PrinterOpened", "N", -1) != "Y")
+                if (Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.GetValue("PrinterOpened", "N", -1) != "Y")
                 {
                     _warning = string.Format("小票打印设置未开启");
                 }
 
                 if (string.IsNullOrEmpty(_warning))
                 {
-                    new Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate().PrintMemberRecharge(_result.Data, _memberResult.Data, _payItem,true);
+                    new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate().PrintMemberRecharge(_result.Data, _memberResult.Data, _payItem,true);
                     _warning = string.Format("打印成功");
                 }
                 Evmetor.Client.WinApps.POS.SysBase.Com.SysUIAssistor.ShowPromptWithOffset(_warning);
@@ -812,8 +812,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
             _refundData.OperDate = DateTime.Now;
             _refundData.BillNo = this.GetRefundNo();
             _refundData.Guid = Guid.NewGuid().ToString();
-            _refundData.UploadState = LocalMode.BizCom.UploadState.NoUpload;
-            _refundData.RefundState = LocalMode.BizCom.RefundState.NoRefund;
+            _refundData.UploadState = SmartPosPro.LocalMode.BizCom.UploadState.NoUpload;
+            _refundData.RefundState = SmartPosPro.LocalMode.BizCom.RefundState.NoRefund;
             _refundData.Frequency = 0;
             _refundData.Memo = "退款充值";
             _refundData.RewardAmount = _rewardAmount;

@@ -1,17 +1,17 @@
 using System;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.StoredValue;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.StoredValue;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Member.Archive;
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.StoredValue.StoredValue;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.DataExchange;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.StoredValue.StoredValue;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
 {

@@ -21,11 +21,11 @@ using Evmetor.Client.WinApps.POS.SmartPos.IBLL;
 using System.Linq.Expressions;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail;
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using System.Drawing.Text;
 using Evmetor.Client.WinApps.POS.SmartPos.Printer;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPos.View;
 using Evmetor.Client.WinApps.POS.SysBase.Print;
 

@@ -1,23 +1,23 @@
 using System;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SysBase;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Microsoft.Common.ShareModel;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Microsoft.Common;
 using Microsoft.WinControls.Default.DataGrid;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.PayMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Offline;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
 using System.Linq;
 using Evmetor.Client.WinApps.POS.SmartLog;
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
@@ -96,7 +96,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
         public void SelectHandler()
         {
             //权限参数验证
-            if (!SysEnvironment.LoginData.OperatorData.GrantOption.QueryBill && SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.PosOperatorGrant.查询流水, 0), false, null, true) != DialogResult.OK)
+            if (!SysEnvironment.LoginData.OperatorData.GrantOption.QueryBill && SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.PosOperatorGrant.查询流水, 0), false, null, true) != DialogResult.OK)
             {
                 return;
             }
@@ -264,12 +264,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
             {
                 // Enum.Parse throws if the item's Value is not a name or number of OrderFromType;
                 // the exception reaches the catch in SelectHandler.
-                query.FromType = (LocalMode.BizCom.OrderFromType)(Enum.Parse(typeof(LocalMode.BizCom.OrderFromType), _orderFromType.Value));
+                query.FromType = (SmartPosPro.LocalMode.BizCom.OrderFromType)(Enum.Parse(typeof(SmartPosPro.LocalMode.BizCom.OrderFromType), _orderFromType.Value));
             }
             ComItemData _orderType = this.Face.cmbOrderType.comboBox.SelectedItem as ComItemData;
             if (_orderType != null)
             {
-                query.OrderType = (LocalMode.BizCom.OrderType)(Enum.Parse(typeof(LocalMode.BizCom.OrderType), _orderType.Value));
+                query.OrderType = (SmartPosPro.LocalMode.BizCom.OrderType)(Enum.Parse(typeof(SmartPosPro.LocalMode.BizCom.OrderType), _orderType.Value));
             }
             PayModeData _payModeItemCode = this.Face.cmbPayMode.comboBox.SelectedItem as PayModeData;
             if (_payModeItemCode != null)
@@ -311,12 +311,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
             }
             else
             {
-                query.FromType = (LocalMode.BizCom.OrderFromType)(Enum.Parse(typeof(LocalMode.BizCom.OrderFromType), _orderFromType.Value));
+                query.FromType = (SmartPosPro.LocalMode.BizCom.OrderFromType)(Enum.Parse(typeof(SmartPosPro.LocalMode.BizCom.OrderFromType), _orderFromType.Value));
             }
             ComItemData _orderType = this.Face.cmbOrderType.comboBox.SelectedItem as ComItemData;
             if (_orderType != null)
             {
-                query.OrderType = (LocalMode.BizCom.OrderType)(Enum.Parse(typeof(LocalMode.BizCom.OrderType), _orderType.Value));
+                query.OrderType = (SmartPosPro.LocalMode.BizCom.OrderType)(Enum.Parse(typeof(SmartPosPro.LocalMode.BizCom.OrderType), _orderType.Value));
             }
             PayModeData _payModeItemCode = this.Face.cmbPayMode.comboBox.SelectedItem as PayModeData;
             if (_payModeItemCode != null)
@@ -428,9 +428,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
             ComItemData _orderType = this.Face.cmbOrderType.comboBox.SelectedItem as ComItemData;
             if (_orderType != null && !_orderType.Text.Equals("全部"))
             {
-                LocalMode.BizCom.OrderType _type = (Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.OrderType)(Enum.Parse(typeof(LocalMode.BizCom.OrderType), _orderType.Value));
+                SmartPosPro.LocalMode.BizCom.OrderType _type = (Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderType)(Enum.Parse(typeof(SmartPosPro.LocalMode.BizCom.OrderType), _orderType.Value));
 
-                if (_type == LocalMode.BizCom.OrderType.Return)
+                if (_type == SmartPosPro.LocalMode.BizCom.OrderType.Return)
                 {
                     //退货订单
                     _orders = _orders.Where(f => f.SaleType == _type || f.SaleStatus == "1").ToList();
@@ -450,7 +450,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
             ComItemData _source = this.Face.cmbSource.comboBox.SelectedItem as ComItemData;
             if (_source != null && !_source.Text.Equals("全部"))
             {
-                LocalMode.BizCom.OrderFromType _fromType = (Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.OrderFromType)(Enum.Parse(typeof(LocalMode.BizCom.OrderFromType), _source.Value));
+                SmartPosPro.LocalMode.BizCom.OrderFromType _fromType = (Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderFromType)(Enum.Parse(typeof(SmartPosPro.LocalMode.BizCom.OrderFromType), _source.Value));
                 _orders = _orders.Where(f => f.FromType == _fromType).ToList();
             }
 

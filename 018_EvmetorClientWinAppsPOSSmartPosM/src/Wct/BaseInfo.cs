@@ -1,5 +1,5 @@
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using System;
 using System.Windows.Forms;
 using WCT3.PBWebBrowser;

@@ -1,4 +1,4 @@
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using WCT3.PBWebBrowser;
 

@@ -1350,8 +1350,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Add
         private System.Windows.Forms.Label lbltipMemberCode;
         private System.Windows.Forms.Label lbltipTelephone;
         private System.Windows.Forms.Label lbltipMemberName;
-        private Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Archive.MemberProxy _Proxy = new Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Archive.MemberProxy();
-        private Evmetor.Client.WinApps.POS.SmartPos.Proxy.CardReader.CardReaderProxy _card = new Evmetor.Client.WinApps.POS.SmartPos.Proxy.CardReader.CardReaderProxy();
+        private Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive.MemberProxy _Proxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive.MemberProxy();
+        private Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CardReader.CardReaderProxy _card = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CardReader.CardReaderProxy();
         private Microsoft.WinControls.Default.KeyBoard.KeyBoardIcon keyBoardMemberCode;
         private Microsoft.WinControls.Default.KeyBoard.KeyBoardIcon keyBoardConfirmPassword;
         private Microsoft.WinControls.Default.KeyBoard.KeyBoardIcon keyBoardPassword;

@@ -1,16 +1,16 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.MemberType;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.MemberType;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Microsoft.WinControls.Default.KeyBoard;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.CardReader;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CardReader;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Add
 {

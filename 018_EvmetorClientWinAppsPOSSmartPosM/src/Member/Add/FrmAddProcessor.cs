@@ -1,8 +1,8 @@
 using System;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Microsoft.Common;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Add

@@ -6,7 +6,7 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.DataGrid;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Coupon;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Coupon;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon
 {

@@ -12,12 +12,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon
     using Microsoft.WinControls.Default;
     using Microsoft.WinControls.Default.EventParams;
     using Microsoft.WinControls.Default.KeyBoard;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Coupon;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Coupon;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
     using Evmetor.Client.WinApps.POS.SmartPos.Modules.BaseData;
     using Evmetor.Client.WinApps.POS.SmartPos.Modules.Mask;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BizProcess.Query;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BizProcess.Query;
     using Evmetor.Client.WinApps.POS.SysBase;
     using Evmetor.Client.WinApps.POS.SysBase.Com;
     using System;

@@ -1,4 +1,4 @@
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Exchange

@@ -1,18 +1,18 @@
 using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Default.DataGrid;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using System;
 using System.Linq;
 using System.Windows.Forms;
 using SysUIAssistor = Evmetor.Client.WinApps.POS.SysBase.Com.SysUIAssistor;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.Common;
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
 {
     public partial class FrmSelectOrder : FlatDialogBase
     {
-        public SmartPos.Proxy.Sale.SaleOrder.SaleOrderProxy SaleOrderProxy = new Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder.SaleOrderProxy();
+        public SmartPosPro.Proxy.Sale.SaleOrder.SaleOrderProxy SaleOrderProxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder.SaleOrderProxy();
 
         public OrderList orderList;
 
@@ -30,7 +30,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
         private FrmSelectOrderProcessor processor;
 
 
-        public LocalMode.Sale.SaleOrder.SaleOrderData Result { get; set; }
+        public SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData Result { get; set; }
 
         protected override void OnLoad(EventArgs e)
         {
@@ -127,7 +127,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
             var orderData = dg.CurrentCell != null ? dg.CurrentCell.OwningRow.DataBoundItem as SaleOrderData : null;
 
             //防止预解锁的单据
-            orderData.State = Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.OrderState.LockCheckOut;
+            orderData.State = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderState.LockCheckOut;
             Result = orderData;
             //更改取单
             var result = UpdateTakeOrder(orderData);
@@ -161,7 +161,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
             {
                 SaleOrderQuery saleOrderQuery = new SaleOrderQuery();
                 saleOrderQuery.TenantId = Evmetor.Client.WinApps.POS.Common.SysEnvironment.LoginData.OperatorData.TenantId;
-                saleOrderQuery.State = LocalMode.BizCom.OrderState.LockCheckOut;
+                saleOrderQuery.State = SmartPosPro.LocalMode.BizCom.OrderState.LockCheckOut;
                 var data = SaleOrderProxy.Select(saleOrderQuery);
                 if (!string.IsNullOrEmpty(data.ErrMessage))
                 {

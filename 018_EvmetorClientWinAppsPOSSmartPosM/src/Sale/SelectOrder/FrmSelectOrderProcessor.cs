@@ -1,4 +1,4 @@
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
 {

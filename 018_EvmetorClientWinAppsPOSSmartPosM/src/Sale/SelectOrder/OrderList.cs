@@ -5,11 +5,11 @@ using Microsoft.WinControls.Default.ListView;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using System;
@@ -366,7 +366,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
             #region 判断是否有删除的权限
             if (!SysEnvironment.LoginData.OperatorData.GrantOption.DeleteBill)
             {
-                if (SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(LocalMode.BizCom.PosOperatorGrant.Delete), false, null, true) != DialogResult.OK)
+                if (SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(SmartPosPro.LocalMode.BizCom.PosOperatorGrant.Delete), false, null, true) != DialogResult.OK)
                 {
                     return;
                 }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.SellOff;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SellOff;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index

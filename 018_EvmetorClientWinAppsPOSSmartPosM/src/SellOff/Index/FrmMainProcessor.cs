@@ -5,10 +5,10 @@ using System.Windows.Forms;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.SellOff;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SellOff;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SellOff;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 

@@ -335,7 +335,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         private Panel panel2;
         private ButtonEx btnbackup;
         private PictureBox pictureBox2;
-        private Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.BackupSysParms.BackupSysParmsProxy m_backupProxy = new Proxy.Setting.BackupSysParms.BackupSysParmsProxy();
+        private Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BackupSysParms.BackupSysParmsProxy m_backupProxy = new SmartPosPro.Proxy.Setting.BackupSysParms.BackupSysParmsProxy();
         private Label label2;
         private Label label3;
         private FlowLayoutPanel flpList;

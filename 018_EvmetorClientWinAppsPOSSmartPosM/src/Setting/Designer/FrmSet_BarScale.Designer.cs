@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.BarScale;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BarScale;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using System.Drawing;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer;

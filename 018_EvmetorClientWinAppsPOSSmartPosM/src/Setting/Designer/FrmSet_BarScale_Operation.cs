@@ -8,13 +8,13 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.WinControls.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.DB;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.BarScale;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.DB;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.BarScale;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.BarScale;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.Common;
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 {

@@ -11,9 +11,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
     using Microsoft.WinControls.Default;
     using Microsoft.WinControls.Default.TabHeader;
 
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.CustDisplay;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CustDisplay;
     using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.CustDisplay;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay;
     using Evmetor.Client.WinApps.POS.SysBase.Com;
 
     using Control = System.Windows.Forms.Control;

@@ -11,11 +11,11 @@ using System.Drawing;
 using System.IO.Ports;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.DllAPI;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.DllAPI;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 {

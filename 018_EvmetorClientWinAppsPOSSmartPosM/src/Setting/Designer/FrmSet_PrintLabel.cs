@@ -7,13 +7,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
     using Microsoft.WinControls.Default.ListView;
     using Microsoft.WinControls.Default.TabHeader;
     using Microsoft.WinControls.Default.Tip;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting;
     using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintLabel;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
-    using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.BillData;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintLabel;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData;
     using Evmetor.Client.WinApps.POS.SysBase.Com;
     using System;
     using System.Collections.Generic;
@@ -23,7 +23,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
     using System.Drawing.Text;
     using System.Linq;
     using System.Windows.Forms;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 
     /// <summary>
     /// Settings form for label printing. Field choices live in the bound grid list, and the margins
@@ -109,18 +109,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 BillDate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
                 CardNo = "5号台",
                 TakeNo="888",
-                FromType=LocalMode.BizCom.OrderFromType.FastShop
+                FromType=SmartPosPro.LocalMode.BizCom.OrderFromType.FastShop
             };
-            SaleItemData item = new LocalMode.Sale.SaleOrder.SaleItemData();
+            SaleItemData item = new SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData();
             item.RecNo = "1";
             item.UnitName = "份";
-            item.ItemData = new LocalMode.BaseInfo.Item.ItemData() { ItemName = "青春饭", ItemCode = "111" };
-            item.ItemData.PriceData = new LocalMode.BaseInfo.Item.ItemPriceData() { RetailPrice = 10M };
-            item.ItemData.PrintOptionData = new LocalMode.BaseInfo.Item.ItemOptionPrintData() { LabelPrintOpened = "Y", PrinterNo = "1" };
+            item.ItemData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemData() { ItemName = "青春饭", ItemCode = "111" };
+            item.ItemData.PriceData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemPriceData() { RetailPrice = 10M };
+            item.ItemData.PrintOptionData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemOptionPrintData() { LabelPrintOpened = "Y", PrinterNo = "1" };
             item.SalePrice = 10.00M;
             item.SaleQuantity = 1;
-            item.AttachPropertyItemList = new List<LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData>();
-            LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData itemAttachData1 = new LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
+            item.AttachPropertyItemList = new List<SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData>();
+            SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData itemAttachData1 = new SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
             {
                 PropertyCode = "taste",
                 PropertyItemName = "口味1",
@@ -128,7 +128,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 Quantity = 2M
             };
             item.AttachPropertyItemList.Add(itemAttachData1);
-            LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData itemAttachData2 = new LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
+            SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData itemAttachData2 = new SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
             {
                 PropertyCode = "condiments",
                 PropertyItemName = "加料1",
@@ -136,7 +136,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 Quantity = 2M
             };
             item.AttachPropertyItemList.Add(itemAttachData2);
-            LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData itemAttachData3 = new LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
+            SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData itemAttachData3 = new SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
             {
                 PropertyCode = "spec",
                 PropertyItemName = "规格1",

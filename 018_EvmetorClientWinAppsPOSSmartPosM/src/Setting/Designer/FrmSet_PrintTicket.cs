@@ -1,4 +1,4 @@
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Print;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTicket;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using System.Drawing;
 
@@ -738,11 +738,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         private void btnPrintTest_Click(object sender, EventArgs e)
         {
             //打印模版类用于预览票据格式和打印票据
-            Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate printTemplate = new Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate();
+            Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate printTemplate = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate();
             // A new test order is built for each press. The totals receipt and the sale receipt
             // are printed one after the other, and a failure in the first does not stop the
             // second.
-            Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData = TestSaleOrderData();//打印数据生成
+            Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData = TestSaleOrderData();//打印数据生成
 
             Microsoft.Common.SQLResult<string> resultTotalReceipt = printTemplate.TotalReceipt(_saleOrderData, _saleOrderData.ItemList, false);
             // Errors whose text contains 未开启 are not shown; any other non-empty error is shown.
@@ -836,13 +836,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             // proxy and called PreViewPrint again.
             try
             {
-                Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData = TestSaleOrderData();
-                List<Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleItemData> _saleItemDatas = _saleOrderData.ItemList;
+                Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData = TestSaleOrderData();
+                List<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData> _saleItemDatas = _saleOrderData.ItemList;
                 // Merging is optional. If the merge reports an error or returns no rows, the
                 // unmerged list is used.
                 if (printTicketProxy.IsMergeSameItem)
                 {
-                    Microsoft.Common.SQLResult<List<Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleItemData>> resultSaleItemData = Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderTool.MergeSameSaleItemData(_saleItemDatas);
+                    Microsoft.Common.SQLResult<List<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData>> resultSaleItemData = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderTool.MergeSameSaleItemData(_saleItemDatas);
                     if (string.IsNullOrEmpty(resultSaleItemData.ErrMessage) && resultSaleItemData.Data != null && resultSaleItemData.Data.Count > 0)
                     {
                         _saleItemDatas = resultSaleItemData.Data;
@@ -1067,7 +1067,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         /// </summary>
         /// <param name="_saleOrderData"></param>
         /// <param name="CurrentSroce"></param>
-        private void PrintContentHead(Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData, out int CurrentSroce)
+        private void PrintContentHead(Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData, out int CurrentSroce)
         {
             // Adds the desk, order, cashier, head count, time, member and memo lines. It also
             // returns the points earned, which the footer uses.
@@ -1082,7 +1082,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 // Lists every desk whose name differs from CardNo. The trailing comma is cut and
                 // the list is wrapped in brackets, so desks A1, A2 and A3 with CardNo A1 give
                 // "(A2,A3)". A null or empty DeskList adds nothing.
-                foreach (Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk.DeskData deskData in _saleOrderData.DeskList.FindAll(f => f.DeskName != _saleOrderData.CardNo))
+                foreach (Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk.DeskData deskData in _saleOrderData.DeskList.FindAll(f => f.DeskName != _saleOrderData.CardNo))
                 {
                     othername = othername + deskData.DeskName + ",";
                 }
@@ -1124,7 +1124,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                     }
                     else
                     {
-                        reM8 = "会员:" + Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate.HideStr(_saleOrderData.MemberInfo.MemberCode) + "  " + _saleOrderData.MemberInfo.MemberName;
+                        reM8 = "会员:" + Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate.HideStr(_saleOrderData.MemberInfo.MemberCode) + "  " + _saleOrderData.MemberInfo.MemberName;
                     }
 
                     addlsbBillViewMainItem(reM8);
@@ -1164,22 +1164,22 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                     int _score = 0;
                     // Refund orders earn no points, but the available-points line is still printed
                     // from the current RemainScore.
-                    if (_saleOrderData.SaleType != LocalMode.BizCom.OrderType.Refund)
+                    if (_saleOrderData.SaleType != SmartPosPro.LocalMode.BizCom.OrderType.Refund)
                     {
                         int _scoreCardinal = 0;
                         // A ScoreCardinal that is not a whole number makes int.Parse throw. The
                         // exception leaves this method and is logged by RePrintView's catch, so
                         // the preview stops part way.
-                        _scoreCardinal = int.Parse(Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm.SystemParmProxy.GetValue("ScoreCardinal", "0"));
+                        _scoreCardinal = int.Parse(Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SystemParmProxy.GetValue("ScoreCardinal", "0"));
                         // A cardinal of zero or less awards no points, which also keeps the
                         // division below from dividing by zero.
                         if (_scoreCardinal > 0)
                         {
-                            string isScoreNoScore = Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm.SystemParmProxy.GetValue("IsScorePayingNoScoring", "N");
-                            if (Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm.SystemParmProxy.GetValue("IsAllowScorePaying", "N") == "Y" && isScoreNoScore == "Y")
+                            string isScoreNoScore = Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SystemParmProxy.GetValue("IsScorePayingNoScoring", "N");
+                            if (Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SystemParmProxy.GetValue("IsAllowScorePaying", "N") == "Y" && isScoreNoScore == "Y")
                             {
                                 //当存在积分支付时候
-                                LocalMode.Sale.SaleOrder.PayItemData SCOPayIndffno = _saleOrderData.PayList.Find(p => p.PayMode.PayModeCode == "SCO");
+                                SmartPosPro.LocalMode.Sale.SaleOrder.PayItemData SCOPayIndffno = _saleOrderData.PayList.Find(p => p.PayMode.PayModeCode == "SCO");
                                 decimal PayModeScoreDifference = 0;
                                 if (SCOPayIndffno != null)
                                 {
@@ -1243,14 +1243,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         /// <param name="_sumPrice"></param>
         /// <param name="_sumAmount"></param>
         /// <returns></returns>
-        private void PrintContentDetail(List<Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleItemData> _saleItemDatas, out decimal _sumQty, out decimal _sumPrice, out decimal _sumAmount, bool isFree = false)
+        private void PrintContentDetail(List<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData> _saleItemDatas, out decimal _sumQty, out decimal _sumPrice, out decimal _sumAmount, bool isFree = false)
         {
             _sumQty = 0;
             _sumPrice = 0;
             _sumAmount = 0;
             decimal salePrice = 0, originalRealAmount = 0;
             string printItemName = string.Empty;
-            foreach (Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleItemData saleItemData in _saleItemDatas)
+            foreach (Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData saleItemData in _saleItemDatas)
             {
                 // Sale price is the base sale price plus the spec surcharge, and the original
                 // amount adds both attach-amount parts and the child add-price amount.
@@ -1289,7 +1289,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                     salePrice.ToString("#0.##"));
 
                 //明细增加套餐折扣打印 
-                foreach (Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleItemData itemdata1 in saleItemData.ChildItems)
+                foreach (Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData itemdata1 in saleItemData.ChildItems)
                 {
                     // Set children are listed under their parent with the parent's quantity, zero
                     // prices and a fixed 1x1 font, so they never change the sums.
@@ -1297,9 +1297,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 
                     #region 打印套餐附属
                     // Attributes with code "spec" are left out of the attribute line.
-                    List<LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData> listattachpropertyitem = itemdata1.AttachPropertyItemList.FindAll(f => f.PropertyCode != "spec");
+                    List<SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData> listattachpropertyitem = itemdata1.AttachPropertyItemList.FindAll(f => f.PropertyCode != "spec");
                     string attachProperty = "";
-                    foreach (LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData ap in listattachpropertyitem)
+                    foreach (SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData ap in listattachpropertyitem)
                     {
                         // Each attribute becomes "(name:quantity￥price)". For example, 口味0 with
                         // quantity 1 and price 0 gives "(口味0:1￥0)". All attributes are joined and
@@ -1316,9 +1316,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 }
 
                 #region 打印附属
-                List<LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData> listattachpropertyitem1 = saleItemData.AttachPropertyItemList.FindAll(f => f.PropertyCode != "spec");
+                List<SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData> listattachpropertyitem1 = saleItemData.AttachPropertyItemList.FindAll(f => f.PropertyCode != "spec");
                 string attachProperty1 = "";
-                foreach (LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData ap in listattachpropertyitem1)
+                foreach (SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData ap in listattachpropertyitem1)
                 {
                     attachProperty1 += "(" + ap.PropertyItemName + ":"+  ap.Quantity + "￥" + ap.Price + ")";
                 } 
@@ -1506,13 +1506,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         /// <param name="_sumPrice"></param>
         /// <param name="_sumAmount"></param>
         /// <returns></returns>
-        private void PrintConteFooter(Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData
+        private void PrintConteFooter(Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData
             , decimal _sumQty, decimal _sumPrice, decimal _sumAmount)
         {
             // The absolute value is taken first, so the sign depends only on the order type. A sum
             // of -54 prints 54 on a sale and -54 on a Return.
             decimal mysaleamount = Math.Abs(_sumAmount);
-            if (_saleOrderData.SaleType == LocalMode.BizCom.OrderType.Return)
+            if (_saleOrderData.SaleType == SmartPosPro.LocalMode.BizCom.OrderType.Return)
             {
                 mysaleamount = mysaleamount * -1;
             }
@@ -1551,20 +1551,20 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         /// 打印收银信息
         /// </summary>
         private void PrintFooterConten(
-            Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData, int CurrentSroce = 0)
+            Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData, int CurrentSroce = 0)
         {
             //支付总额
-            List<Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.PayItemData> payItemDatas = _saleOrderData.PayList
-                .FindAll(item => { return item.PayAction == LocalMode.BizCom.PayAction.Pay; });//付款
+            List<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.PayItemData> payItemDatas = _saleOrderData.PayList
+                .FindAll(item => { return item.PayAction == SmartPosPro.LocalMode.BizCom.PayAction.Pay; });//付款
 
             // Payments, change and rounding are printed as three separate blocks, in that order. A
             // block with no entries is left out.
             PrintFooterContenItem(payItemDatas, "付款");
 
-            payItemDatas = _saleOrderData.PayList.FindAll(item => { return item.PayAction == LocalMode.BizCom.PayAction.Change; });//找零
+            payItemDatas = _saleOrderData.PayList.FindAll(item => { return item.PayAction == SmartPosPro.LocalMode.BizCom.PayAction.Change; });//找零
             PrintFooterContenItem(payItemDatas, "找零");
 
-            payItemDatas = _saleOrderData.PayList.FindAll(item => { return item.PayAction == LocalMode.BizCom.PayAction.Ignore; });//抹零
+            payItemDatas = _saleOrderData.PayList.FindAll(item => { return item.PayAction == SmartPosPro.LocalMode.BizCom.PayAction.Ignore; });//抹零
             PrintFooterContenItem(payItemDatas, "抹零");
 
             #region 新增打印积分
@@ -1587,14 +1587,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         /// <param name="_paylist"></param>
         /// <param name="_payactionName"></param>
         /// <returns></returns>
-        private void PrintFooterContenItem(List<Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.PayItemData> _paylist, string _payactionName)
+        private void PrintFooterContenItem(List<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.PayItemData> _paylist, string _payactionName)
         {
             string item = string.Empty;
             // A null or empty list prints nothing, not even the label.
             if (_paylist != null && _paylist.Count > 0)
             {
                 bool _bl = true;
-                foreach (LocalMode.Sale.SaleOrder.PayItemData items in _paylist)
+                foreach (SmartPosPro.LocalMode.Sale.SaleOrder.PayItemData items in _paylist)
                 {
                     if (_bl)
                     {
@@ -1622,34 +1622,34 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         /// order数据用于测试打印
         /// </summary>
         /// <returns></returns>
-        private Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData TestOrderData()
+        private Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData TestOrderData()
         {
             // A one-item order with three attributes. The "spec" attribute would be left out of
             // the printed attribute line.
-            Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData saleOrderData = new Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData()
+            Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData saleOrderData = new Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData()
             {
                 OrderNo = "test888021903181123070001",
                 BillDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
                 CardNo = "5号台",
             };
-            LocalMode.Sale.SaleOrder.SaleItemData saleItemData = new LocalMode.Sale.SaleOrder.SaleItemData();
-            saleItemData.ItemData = new LocalMode.BaseInfo.Item.ItemData()
+            SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData saleItemData = new SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData();
+            saleItemData.ItemData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemData()
             {
                 ItemName = "青春饭馆菜",
                 ItemCode = "111",
             };
-            saleItemData.ItemData.PriceData = new LocalMode.BaseInfo.Item.ItemPriceData()
+            saleItemData.ItemData.PriceData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemPriceData()
             {
                 RetailPrice = 10
             };
-            saleItemData.ItemData.PrintOptionData = new LocalMode.BaseInfo.Item.ItemOptionPrintData()
+            saleItemData.ItemData.PrintOptionData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemOptionPrintData()
             {
                 LabelPrintOpened = "Y",
                 PrinterNo = "1",
             };
             saleItemData.SalePrice = 10;
-            List<LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData> attachPropertyItemDatas = new List<LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData>();
-            LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData attachPropertyItemData_0 = new LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
+            List<SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData> attachPropertyItemDatas = new List<SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData>();
+            SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData attachPropertyItemData_0 = new SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
             {
                 PropertyCode = "taste",
                 PropertyItemName = "口味1",
@@ -1657,7 +1657,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 Quantity = 2
             };
             attachPropertyItemDatas.Add(attachPropertyItemData_0);
-            LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData attachPropertyItemData_1 = new LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
+            SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData attachPropertyItemData_1 = new SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
             {
                 PropertyCode = "condiments",
                 PropertyItemName = "加料1",
@@ -1665,7 +1665,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 Quantity = 2,
             };
             attachPropertyItemDatas.Add(attachPropertyItemData_1);
-            LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData attachPropertyItemData_2 = new LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
+            SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData attachPropertyItemData_2 = new SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
             {
                 PropertyCode = "spec",
                 PropertyItemName = "规格1",
@@ -1676,7 +1676,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 
             saleItemData.AttachPropertyItemList = attachPropertyItemDatas;
 
-            List<LocalMode.Sale.SaleOrder.SaleItemData> saleItemDatas = new List<LocalMode.Sale.SaleOrder.SaleItemData>();
+            List<SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData> saleItemDatas = new List<SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData>();
             saleItemDatas.Add(saleItemData);
 
             saleOrderData.ItemList = saleItemDatas;
@@ -1688,11 +1688,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         /// SaleOrderData数据用于测试打印
         /// </summary>
         /// <returns></returns>
-        private Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData TestSaleOrderData()
+        private Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData TestSaleOrderData()
         {
             // The sample order is rebuilt on each call. Its amounts are fixed and are not worked
             // out from the items.
-            LocalMode.Sale.SaleOrder.SaleOrderData saleOrderData = new LocalMode.Sale.SaleOrder.SaleOrderData();
+            SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData saleOrderData = new SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData();
 
             saleOrderData.OrderNo = "TEST888021903181123070001";
             // Reads the logged-in operator, so this needs SysEnvironment.LoginData to be set.
@@ -1705,23 +1705,23 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             saleOrderData.CardNo = "A1";
             saleOrderData.DiscountRate = 100;
             //折扣类型
-            saleOrderData.DiscountType = LocalMode.BizCom.DiscountType.None;
+            saleOrderData.DiscountType = SmartPosPro.LocalMode.BizCom.DiscountType.None;
             //人数
             saleOrderData.ConsumerCount = 7;
             //订单类型
-            saleOrderData.SaleType = LocalMode.BizCom.OrderType.Sale;
+            saleOrderData.SaleType = SmartPosPro.LocalMode.BizCom.OrderType.Sale;
             //订单来源类型
-            saleOrderData.FromType = LocalMode.BizCom.OrderFromType.POS;
+            saleOrderData.FromType = SmartPosPro.LocalMode.BizCom.OrderFromType.POS;
             //订单状态
-            saleOrderData.State = LocalMode.BizCom.OrderState.AlreadyClose;
+            saleOrderData.State = SmartPosPro.LocalMode.BizCom.OrderState.AlreadyClose;
             //订单支付状态
-            saleOrderData.PayState = LocalMode.BizCom.OrderPayState.NoPayMent;
-            saleOrderData.DeskList = new List<LocalMode.BaseInfo.Desk.DeskData>();
-            LocalMode.Member.Archive.MemberData memberData = new LocalMode.Member.Archive.MemberData();
+            saleOrderData.PayState = SmartPosPro.LocalMode.BizCom.OrderPayState.NoPayMent;
+            saleOrderData.DeskList = new List<SmartPosPro.LocalMode.BaseInfo.Desk.DeskData>();
+            SmartPosPro.LocalMode.Member.Archive.MemberData memberData = new SmartPosPro.LocalMode.Member.Archive.MemberData();
             memberData.MemberId = 10086;
             memberData.MemberCode = "10086";
             memberData.MemberName = "10086";
-            LocalMode.Member.Archive.ConsumeInfoData consumeInfoData = new LocalMode.Member.Archive.ConsumeInfoData()
+            SmartPosPro.LocalMode.Member.Archive.ConsumeInfoData consumeInfoData = new SmartPosPro.LocalMode.Member.Archive.ConsumeInfoData()
             {
                 //消费折扣率
                 DiscountRate = 80  //假定八折
@@ -1729,18 +1729,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 
             memberData.CurrentConsumeInfoData = consumeInfoData;
             memberData.RemainScore = 999;
-            LocalMode.Member.MemberType.MemberTypeData memberTypeData = new LocalMode.Member.MemberType.MemberTypeData();
+            SmartPosPro.LocalMode.Member.MemberType.MemberTypeData memberTypeData = new SmartPosPro.LocalMode.Member.MemberType.MemberTypeData();
             memberTypeData.MemberTypeName = "金卡";
             memberData.MemberTypeData = memberTypeData;
             memberData.MemberTypeData.IsSaving = "1";
             //会员余额
             memberData.RemainAmount = 999;
             saleOrderData.MemberInfo = memberData;
-            Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Authorize.User.UserData user = new LocalMode.Authorize.User.UserData();
+            Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Authorize.User.UserData user = new SmartPosPro.LocalMode.Authorize.User.UserData();
             user = Evmetor.Client.WinApps.POS.Common.SysEnvironment.LoginData.OperatorData;
             saleOrderData.OperatorData = user;
             saleOrderData.Memo = "测试打印数据，金额数据不一定准确";
-            LocalMode.Sale.SaleOrder.OrderCustomerData customerData = new LocalMode.Sale.SaleOrder.OrderCustomerData();
+            SmartPosPro.LocalMode.Sale.SaleOrder.OrderCustomerData customerData = new SmartPosPro.LocalMode.Sale.SaleOrder.OrderCustomerData();
             customerData.CustomerName = "示例餐饮云餐饮";
             customerData.Telephone = "12345678910";
             saleOrderData.CustomerInfo = customerData;
@@ -1750,9 +1750,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             saleOrderData.SourceBillNo = "TEST888021903181123070000";
             saleOrderData.ReturnReason = "测试退款数据";
             // State was set earlier as well; this later value is the one that stays.
-            saleOrderData.State = LocalMode.BizCom.OrderState.WaitToProcessing;
-            saleOrderData.PayState = LocalMode.BizCom.OrderPayState.NoPayMent;
-            saleOrderData.ItemList = new List<LocalMode.Sale.SaleOrder.SaleItemData>();
+            saleOrderData.State = SmartPosPro.LocalMode.BizCom.OrderState.WaitToProcessing;
+            saleOrderData.PayState = SmartPosPro.LocalMode.BizCom.OrderPayState.NoPayMent;
+            saleOrderData.ItemList = new List<SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData>();
             // The five items are two "鸡蛋炒饭" in category 1, one ten-character name, and two long
             // names in category 2. The long names and categories test wrapping and grouping.
             for (int i = 0; i < 2; i++)
@@ -1766,7 +1766,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             }
             // Four payments of 13.5 each, all with code CASH. None has code SCO, so the points
             // rule that subtracts SCO payments finds nothing.
-            saleOrderData.PayList = new List<LocalMode.Sale.SaleOrder.PayItemData>();
+            saleOrderData.PayList = new List<SmartPosPro.LocalMode.Sale.SaleOrder.PayItemData>();
             saleOrderData.PayList.Add(TestPayItemData("示例Pay微信支付"));
             saleOrderData.PayList.Add(TestPayItemData("示例Pay支付宝支付"));
             saleOrderData.PayList.Add(TestPayItemData("储值卡"));
@@ -1778,13 +1778,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         /// SaleItemData数据用于测试打印
         /// </summary>
         /// <returns></returns>
-        private Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleItemData TestSaleItemData(string itemName = "鸡蛋炒饭", int categoryId = 1)
+        private Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData TestSaleItemData(string itemName = "鸡蛋炒饭", int categoryId = 1)
         {
-            LocalMode.Sale.SaleOrder.SaleItemData saleItemData = new LocalMode.Sale.SaleOrder.SaleItemData();
+            SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData saleItemData = new SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData();
             //itemdata 信息
             saleItemData.RowNo = 0;
             saleItemData.ServerRowNo = 0;
-            LocalMode.BaseInfo.Item.ItemData itemData = new LocalMode.BaseInfo.Item.ItemData();
+            SmartPosPro.LocalMode.BaseInfo.Item.ItemData itemData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemData();
             itemData.ItemId = 1;
             itemData.ItemCode = "1002";
             itemData.ItemName = itemName;
@@ -1807,7 +1807,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             // CategoryId is set back to 1 after the category name has been chosen, so only the
             // name differs between the test categories.
             itemData.CategoryId = 1;
-            LocalMode.BaseInfo.Item.ItemPriceData itemPriceData = new LocalMode.BaseInfo.Item.ItemPriceData();
+            SmartPosPro.LocalMode.BaseInfo.Item.ItemPriceData itemPriceData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemPriceData();
             itemPriceData.RetailPrice = 15;
             itemData.PriceData = itemPriceData;
             saleItemData.ItemData = itemData;
@@ -1817,17 +1817,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             // within the same clock tick get the same quantity, and the preview can change on
             // every refresh.
             saleItemData.SaleQuantity = _qtyRandom.Next(1, 10);
-            saleItemData.DiscountType = LocalMode.BizCom.DiscountType.Specials;
+            saleItemData.DiscountType = SmartPosPro.LocalMode.BizCom.DiscountType.Specials;
             saleItemData.Memo = "单品折扣";
-            saleItemData.ActionType = LocalMode.BizCom.SeleItemActionType.Normal;
+            saleItemData.ActionType = SmartPosPro.LocalMode.BizCom.SeleItemActionType.Normal;
             saleItemData.SalePrice = 12;
             saleItemData.SaleAmount = saleItemData.SalePrice * saleItemData.SaleQuantity;
             saleItemData.UnitName = "碟";
             //附属信息
-            List<LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData> attachPropertyItemDatas = new List<LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData>();
+            List<SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData> attachPropertyItemDatas = new List<SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData>();
             for (int i = 0; i < 1; i++)
             {
-                LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData attachPropertyItemData_0 = new LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
+                SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData attachPropertyItemData_0 = new SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
                 {
                     PropertyCode = "taste",
                     PropertyItemName = "口味" + i.ToString(),
@@ -1838,7 +1838,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             }
             for (int i = 0; i < 1; i++)
             {
-                LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData attachPropertyItemData_1 = new LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
+                SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData attachPropertyItemData_1 = new SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
                 {
                     PropertyCode = "condiments",
                     PropertyItemName = "加料" + i.ToString(),
@@ -1847,7 +1847,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 };
                 attachPropertyItemDatas.Add(attachPropertyItemData_1);
             }
-            LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData attachPropertyItemData_2 = new LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
+            SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData attachPropertyItemData_2 = new SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyItemData()
             {
                 PropertyCode = "spec",
                 PropertyItemName = "规格",
@@ -1866,11 +1866,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         /// PayItemData数据用于打印测试
         /// </summary>
         /// <returns></returns>
-        private Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.PayItemData TestPayItemData(string _payModeName = "现金")
+        private Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.PayItemData TestPayItemData(string _payModeName = "现金")
         {
             // Each sample payment is 13.5 with code CASH; only the method name shown on the
             // receipt changes.
-            LocalMode.Sale.SaleOrder.PayItemData payItemData = new LocalMode.Sale.SaleOrder.PayItemData()
+            SmartPosPro.LocalMode.Sale.SaleOrder.PayItemData payItemData = new SmartPosPro.LocalMode.Sale.SaleOrder.PayItemData()
             {
                 //支付行号
                 RowNo = 1,
@@ -1881,7 +1881,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 PayOrderNo = "",
                 Memo = "测试支付备注",
             };
-            LocalMode.BaseInfo.PayMode.PayModeData payModeData = new LocalMode.BaseInfo.PayMode.PayModeData()
+            SmartPosPro.LocalMode.BaseInfo.PayMode.PayModeData payModeData = new SmartPosPro.LocalMode.BaseInfo.PayMode.PayModeData()
             {
                 CurrencyId = 1,
                 CurrencyRate = 1,
@@ -2039,21 +2039,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         /// 获取单据数据
         /// </summary>
         /// <returns></returns>
-        private Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData GetTextOrderData()
+        private Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData GetTextOrderData()
         {
-            Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData saleOrderData = new LocalMode.Sale.SaleOrder.SaleOrderData()
+            Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData saleOrderData = new SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData()
             {
                 BillDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
                 CardNo = "101",
                 EndBillDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
                 FlowNo = "MB8880652215322100001",
             };
-            List<LocalMode.Sale.SaleOrder.SaleItemData> _list = new List<LocalMode.Sale.SaleOrder.SaleItemData>();
-            LocalMode.Sale.SaleOrder.SaleItemData _SaleItemData = new LocalMode.Sale.SaleOrder.SaleItemData();
-            _SaleItemData.ItemData = new LocalMode.BaseInfo.Item.ItemData()
+            List<SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData> _list = new List<SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData>();
+            SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData _SaleItemData = new SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData();
+            _SaleItemData.ItemData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemData()
             {
                 ItemName = "回锅肉",
-                PriceData = new LocalMode.BaseInfo.Item.ItemPriceData()
+                PriceData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemPriceData()
                 {
                     RetailPrice = 35.50M,
                 }
@@ -2063,10 +2063,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 
             _list.Add(_SaleItemData);
 
-            _SaleItemData.ItemData = new LocalMode.BaseInfo.Item.ItemData()
+            _SaleItemData.ItemData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemData()
             {
                 ItemName = "麻辣香锅",
-                PriceData = new LocalMode.BaseInfo.Item.ItemPriceData()
+                PriceData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemPriceData()
                 {
                     RetailPrice = 32.00M,
                 }
@@ -2076,10 +2076,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 
             _list.Add(_SaleItemData);
 
-            _SaleItemData.ItemData = new LocalMode.BaseInfo.Item.ItemData()
+            _SaleItemData.ItemData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemData()
             {
                 ItemName = "剁椒炒鱼头",
-                PriceData = new LocalMode.BaseInfo.Item.ItemPriceData()
+                PriceData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemPriceData()
                 {
                     RetailPrice = 1.50M,
                 }

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 using Microsoft.WinControls.Default.TabHeader;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.CardReader;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CardReader;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.Common;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer

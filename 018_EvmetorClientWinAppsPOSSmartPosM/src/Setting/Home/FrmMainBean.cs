@@ -6,7 +6,7 @@ using Evmetor.Client.WinApps.POS.SmartPos.Properties;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.Home;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.Home;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Home
 {

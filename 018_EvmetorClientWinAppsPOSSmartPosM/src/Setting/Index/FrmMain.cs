@@ -2,7 +2,7 @@ using Microsoft.Common;
 using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Home;

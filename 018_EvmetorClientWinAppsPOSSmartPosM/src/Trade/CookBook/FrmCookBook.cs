@@ -2,21 +2,21 @@ using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPos.Controllers.BusinessQueryController;
 using Evmetor.Client.WinApps.POS.SmartPos.Controllers.BusinessQueryController.ReportData;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.SaleType;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseSet;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.Payment;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SaleType;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseSet;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.Payment;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Basic.Item;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Item; 
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.Payment;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.CustDisplay;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.DataExchange;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item; 
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.Payment;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
@@ -156,7 +156,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
                 }
                 // Items below PackageItem are re-priced at OriginalPrice. Items at or above it
                 // keep their price, and SetMealItem items are not added at all.
-                if (f.DiscountType < Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.DiscountType.PackageItem)
+                if (f.DiscountType < Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.DiscountType.PackageItem)
                 {
                     f.SalePrice = f.OriginalPrice;
                     innerForm.chooseView.cart.AddItem(f);
@@ -164,7 +164,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
                 else
                 {
                     if (
-                            f.DiscountType != Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.DiscountType.SetMealItem
+                            f.DiscountType != Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.DiscountType.SetMealItem
                         )
                     {
                         innerForm.chooseView.cart.AddItem(f);
@@ -191,7 +191,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
             _orderResult.Data.AreaName = SaleOrder.AreaName;
             _orderResult.Data.ConsumerCount = SaleOrder.ConsumerCount;
             _orderResult.Data.Memo = SaleOrder.Memo;
-            _orderResult.Data.SaleType = Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.OrderType.SaleOrder;
+            _orderResult.Data.SaleType = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderType.SaleOrder;
             // The dishes must be read from the old order before SaleOrder is replaced on the next
             // line.
             ItemList = SaleOrder.ItemList;
@@ -206,7 +206,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
             // CloseSucceed.
             if (!_data.OrderNo.StartsWith("MB"))
             {
-                _data.State = Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.OrderState.CloseSucceed;
+                _data.State = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderState.CloseSucceed;
             }
             if (!ValidateData(_data))
             {
@@ -235,7 +235,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
                 if (
                      !SysEnvironment.LoginData.OperatorData.GrantOption.SettleAccounts)
                 {
-                    if (SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.PosOperatorGrant.EditDeskOrder, 0), false, null, true) != DialogResult.OK)
+                    if (SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.PosOperatorGrant.EditDeskOrder, 0), false, null, true) != DialogResult.OK)
                     {
                         return;
                     }
@@ -283,7 +283,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
         {
             SaleOrderData saleData = innerForm.Bean.SaleOrder;
 
-            saleData.SaleManData = new Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.SaleMan.SaleManData();
+            saleData.SaleManData = new Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SaleMan.SaleManData();
 
             saleData.OperatorData = SysEnvironment.LoginData.OperatorData;
             saleData.UpdateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
@@ -294,12 +294,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
                 // SaleAmount is rebuilt from zero over top-level items only, e.g. 20 + 3 + 2 + 0 =
                 // 25 for one item.
                 saleData.SaleAmount += _item.SaleRealAmount + _item.AttachAmount + _item.ChildAttachAmount + _item.ChildddPriceAmount;
-                _item.ProgressState = Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.SaleItemProgressStatus.ItemComplete;
+                _item.ProgressState = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.SaleItemProgressStatus.ItemComplete;
                 if (_item.ChildItems != null)
                 {
                     foreach (SaleItemData _child in _item.ChildItems)
                     {
-                        _child.ProgressState = Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.SaleItemProgressStatus.ItemComplete;
+                        _child.ProgressState = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.SaleItemProgressStatus.ItemComplete;
                     }
                 }
             }

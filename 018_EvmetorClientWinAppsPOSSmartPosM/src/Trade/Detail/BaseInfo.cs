@@ -1,10 +1,10 @@
 using Microsoft.WinControls.Default;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using System;
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.SysBase;
 
@@ -92,7 +92,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
             }
             return _result;
         }
-        private string TransOrderFrom(Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.OrderFromType _fromType)
+        private string TransOrderFrom(Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderFromType _fromType)
         {
             return SaleOrderTool.GetFromTypeText(_fromType);
         }

@@ -6,29 +6,29 @@ using Newtonsoft.Json.Linq;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.Common.Extend;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Mobile;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.SystemParm;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Offline;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.PayMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.ReturnItemLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.ReturnItemLog;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.ReturnInfo;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.SaleInfo;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.ReturnCause;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Offline;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.PayMode;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.ReturnItemLog;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.KitchenPrint;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway.Wwm;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.BillData;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Offline;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.ReturnItemLog;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.Wwm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment;
@@ -153,7 +153,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                     _printMode = (PrintMode)Enum.Parse(typeof(PrintMode), comItem.Value);
                     // The chosen mode is saved so that the next print starts from it. The value is
                     // parsed as a PrintMode name or number.
-                    SmartPos.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.SetValue("TradePrintMode", comItem.Value ?? "1", -1);
+                    SmartPosPro.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.SetValue("TradePrintMode", comItem.Value ?? "1", -1);
                 }
                 List<SaleItemData> _printData = new List<SaleItemData>();
                 _order.ItemList.ForEach(f =>

@@ -1,5 +1,5 @@
 using Evmetor.Client.WinApps.POS.SysBase.Base;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
 {

@@ -1,19 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Payment.PaymentWay;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.ClientInfo;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Payment.PaymentWay;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.ClientInfo;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Drawing.Text;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.ClientInfo;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.ClientInfo;
 using System.Drawing;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.SystemParm;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.TransferShift;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift;
 using System.ComponentModel;
 using Microsoft.Common;
 using EasyConfig;
@@ -104,7 +104,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
                     case "all":
                         break;
                     case "none":
-                        foreach (Evmetor.Client.WinApps.POS.SmartPos.LocalMode.TransferShift.CategorySaleData item in ItemCategoryList)
+                        foreach (Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift.CategorySaleData item in ItemCategoryList)
                         {
                             item.IsPrint = false;
                         }
@@ -113,7 +113,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
                         if (!string.IsNullOrEmpty(m_defaultPrintItems))
                         {
                             var categoryIds = m_defaultPrintItems.Split('|').ToList();
-                            foreach (Evmetor.Client.WinApps.POS.SmartPos.LocalMode.TransferShift.CategorySaleData item in ItemCategoryList)
+                            foreach (Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift.CategorySaleData item in ItemCategoryList)
                             {
                                 // Ids are compared as text. With "3|12", category 3 keeps its flag
                                 // and 7 is unticked.

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.WinControls.Default.DataGrid;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.MealSale;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MealSale;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
 {
@@ -20,7 +20,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
         /// Read once per control. The value is "all", "none", or TypeIds joined by '|'; "all" is
         /// used when nothing has been stored yet.
         /// </summary>
-        private string m_defaultPrintItems = LocalDAL.SystemParm.SystemParamTool.GetValue("CategorySaleDataIdList", "all", -1L, Common.SysTool.GetClientGuid());
+        private string m_defaultPrintItems = SmartPosPro.LocalDAL.SystemParm.SystemParamTool.GetValue("CategorySaleDataIdList", "all", -1L, Common.SysTool.GetClientGuid());
         public ItemReport(FrmMain _mainForm)
            
         {
@@ -70,7 +70,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
         /// <summary>
         /// 刷新界面
         /// </summary>
-        public void ShowData(List<LocalMode.TransferShift.CategorySaleData> CategorySaleDataList)
+        public void ShowData(List<SmartPosPro.LocalMode.TransferShift.CategorySaleData> CategorySaleDataList)
         {
             if (CategorySaleDataList != null)
             {
@@ -130,7 +130,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
             // the stored value stays as it was.
             if (m_defaultPrintItems.Length < 4000)
             {
-                LocalDAL.SystemParm.SystemParamTool.SetValue("CategorySaleDataIdList", m_defaultPrintItems, -1L, Common.SysTool.GetClientGuid());
+                SmartPosPro.LocalDAL.SystemParm.SystemParamTool.SetValue("CategorySaleDataIdList", m_defaultPrintItems, -1L, Common.SysTool.GetClientGuid());
             }
         }
         #endregion
@@ -273,7 +273,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
         }
         private object GetCellItemContent(Graphics _g, DataGridViewColumn _column, DataGridViewCell _cell, Microsoft.WinControls.Common.RichLabelItem _item, object _rowData, object _cellData, object _defaultValue, int _defaultRowCount, Rectangle _referBounds)
         {
-            LocalMode.TransferShift.CategorySaleData row = _rowData as LocalMode.TransferShift.CategorySaleData;
+            SmartPosPro.LocalMode.TransferShift.CategorySaleData row = _rowData as SmartPosPro.LocalMode.TransferShift.CategorySaleData;
             if (row == null || _column == null)
                 return "";
             int curColumnIndex = _column.Index;
@@ -308,7 +308,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
                         var col = (sender as DataGridViewEx)?.Columns[0];
                         if (col != null)
                         {
-                            var items = dg.DataSource as List<LocalMode.TransferShift.CategorySaleData>;
+                            var items = dg.DataSource as List<SmartPosPro.LocalMode.TransferShift.CategorySaleData>;
                             // With an empty or missing list the header text and the stored
                             // selection stay as they are.
                             if (items != null && items.Count > 0 && !string.IsNullOrEmpty(col.HeaderText))
@@ -352,8 +352,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
 
         private void dg_ChangCheck()
         {
-            var items = dg.DataSource as List<LocalMode.TransferShift.CategorySaleData>;
-            var row = dg.CurrentCell.OwningRow.DataBoundItem as LocalMode.TransferShift.CategorySaleData;
+            var items = dg.DataSource as List<SmartPosPro.LocalMode.TransferShift.CategorySaleData>;
+            var row = dg.CurrentCell.OwningRow.DataBoundItem as SmartPosPro.LocalMode.TransferShift.CategorySaleData;
             if (row == null)
             {
                 return;

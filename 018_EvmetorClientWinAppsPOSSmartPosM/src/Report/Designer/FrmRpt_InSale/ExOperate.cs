@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Default.DataGrid;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.TransferShift;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InSale
 {

@@ -1,17 +1,17 @@
 using System.Collections.Generic;
 using System.Linq;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using System;
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleCashRegister;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleCashRegister;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleCashRegister.DBEntity;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleCashRegister.DBEntity;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InSale
 {

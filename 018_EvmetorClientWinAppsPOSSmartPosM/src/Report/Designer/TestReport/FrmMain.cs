@@ -14,8 +14,8 @@ using Microsoft.WinControls.Default.ListView;
 using Microsoft.WinControls.Default.SelectControl;
 using Microsoft.WinControls.Default.TabHeader;
 
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 

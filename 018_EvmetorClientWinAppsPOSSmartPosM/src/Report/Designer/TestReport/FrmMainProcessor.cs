@@ -13,14 +13,14 @@ using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.CommBase;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.SysData;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.PayMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Employee;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Offline;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.SysData;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Employee;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
 {

@@ -9,9 +9,9 @@ using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.Dialog;
 using Microsoft.WinControls.Default.GroupSelect;
 using Microsoft.WinControls.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Microsoft.WinControls.Default.ListView;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Microsoft.WinControls.Default.Buttons;
 using Microsoft.WinControls.Default.ScrollBar;
@@ -52,7 +52,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.FrmPackage
             InitializeComponent();
 
             IsShowCloseButton = false;
-            processor = new FrmPackageProcessor(this, new SmartPos.Proxy.BaseInfo.Item.ItemProxy());
+            processor = new FrmPackageProcessor(this, new SmartPosPro.Proxy.BaseInfo.Item.ItemProxy());
         }
 
         #endregion

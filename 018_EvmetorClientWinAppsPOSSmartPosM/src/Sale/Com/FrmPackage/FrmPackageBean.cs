@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.FrmPackage

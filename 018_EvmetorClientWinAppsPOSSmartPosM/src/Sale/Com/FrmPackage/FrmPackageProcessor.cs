@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Microsoft.Common;
 using Microsoft.WinControls.Default.CheckBoxList;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.FrmPackage

@@ -1,10 +1,10 @@
 using Evmetor.Client.WinApps.POS.SmartPos.Com;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.Balance;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.Balance;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Base;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Base;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Helper;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Base;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Base;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Helper;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -3,22 +3,22 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
     using Microsoft.Common;
     using Microsoft.WinControls.Base;
     using Evmetor.Client.WinApps.POS.SmartLog;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Sale.SaleOrder;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.PayMode;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Coupon;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.Archive;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Coupon;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
     using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.Main.Child;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Odd;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.PayMode;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Coupon;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.CustDisplay;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Archive;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.OtherSetting;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Odd;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.PayMode;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Coupon;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
     using Evmetor.Client.WinApps.POS.SmartPos.Properties;
     using Evmetor.Client.WinApps.POS.SysBase.Com;
     using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment;
@@ -791,7 +791,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                 return false;
             }
 
-            Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.PayMode.PayModeData TenderTypeCode = this.paySelectPanel.GetPayMode(sqlRst.Data.OutPayWay);//(收银BILL_CODE)
+            Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode.PayModeData TenderTypeCode = this.paySelectPanel.GetPayMode(sqlRst.Data.OutPayWay);//(收银BILL_CODE)
 
 
             paySummary.CreatePayItem(TenderTypeCode, tenderAmount, sqlRst.Data.OutTenantRealBillNo, true, false, _order.Memo, true, "", "");

@@ -2,38 +2,38 @@ using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.Common.Helper;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Mobile;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.DishOut;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.ReturnItemLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.Member;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.DishOut;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.ReturnItemLog;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Member;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.Main.Common;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScreen;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.AmountFace.Payment;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Odd;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BizBase;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.CustDisplay;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.DAO.SysInfo;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.DAO.Version;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.ExportData.Offline;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Member;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.ReturnItemLog;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.ComplexMethod;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.DesignerClass;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.KitchenPrint;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.OtherSetting;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SysInit;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.BillData;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.DAO.Version;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.DataSync;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.Member.Member;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.TransData;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AmountFace.Payment;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Odd;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BizBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DAO.SysInfo;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DAO.Version;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.ExportData.Offline;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Member;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.ReturnItemLog;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.ComplexMethod;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DesignerClass;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SysInit;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.DAO.Version;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.DataSync;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Member.Member;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.TransData;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.Common;
@@ -44,10 +44,10 @@ using System.Threading.Tasks;
 using Evmetor.Client.WinApps.POS.SysBase.Base_Visual;
 using Evmetor.Client.WinApps.POS.SysBase.Handler.DataHandler;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main.UCTableOrPinToBrill;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.MeiTuanHotel;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.DataStatistics.Summary;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.DataStatistics.CategoryItemSummary;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.ComBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.MeiTuanHotel;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.DataStatistics.Summary;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.DataStatistics.CategoryItemSummary;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
 {
@@ -230,7 +230,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                 {
                     Task.Factory.StartNew(() =>
                     {
-                        new MobileProxy().UpdateOrderStatus(data, MOrderStatus.已完成, LocalDAL.Mobile.PayType.线下支付);
+                        new MobileProxy().UpdateOrderStatus(data, MOrderStatus.已完成, SmartPosPro.LocalDAL.Mobile.PayType.线下支付);
                     });
                 }
 

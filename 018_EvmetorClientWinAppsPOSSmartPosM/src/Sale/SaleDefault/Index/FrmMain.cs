@@ -6,12 +6,12 @@ using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose.CartPanel;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.ShortcutKey;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SQLite;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
@@ -63,7 +63,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index
             this.chooseView.chooseList.ResetView();
         }
 
-        Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.ShortcutKey.ShortcutKeyProxy m_shortcutKeyProxy = new SmartPos.Proxy.Setting.ShortcutKey.ShortcutKeyProxy(false);
+        Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey.ShortcutKeyProxy m_shortcutKeyProxy = new SmartPosPro.Proxy.Setting.ShortcutKey.ShortcutKeyProxy(false);
 
         /// <summary>
         /// Navigation keys are routed by CurDg. Every other key is looked up in the configured
@@ -122,7 +122,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index
 
                         // The first matching entry wins if a key is configured twice. With no
                         // match, nothing happens and only the finally block runs.
-                        SmartPos.LocalMode.Setting.ShortcutKey.ShortcutKeyData data = new SmartPos.Proxy.Setting.ShortcutKey.ShortcutKeyProxy(false).ShortcutKeyDatas.FirstOrDefault(
+                        SmartPosPro.LocalMode.Setting.ShortcutKey.ShortcutKeyData data = new SmartPosPro.Proxy.Setting.ShortcutKey.ShortcutKeyProxy(false).ShortcutKeyDatas.FirstOrDefault(
                                                                                                                 who => who.Keys == upperKey);
                         if (data != null)
                         {

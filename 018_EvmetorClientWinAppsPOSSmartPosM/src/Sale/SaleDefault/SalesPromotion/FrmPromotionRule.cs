@@ -8,14 +8,14 @@ using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Default.KeyBoard;
 using Microsoft.WinControls.Default.Toast;
 using Microsoft.WinControls.WithButtonDialogs;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.AOP.Promotion;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.AttachProperty;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Category;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Biz;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Category;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Biz;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.Master;
 using Evmetor.Client.WinApps.POS.SysBase.Resources.Resx;
@@ -28,7 +28,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
     {
 
         #region ==========字段==========
-        public Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.Archive.MemberData MemberInfo;
+        public Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive.MemberData MemberInfo;
         Color m_cellDefaultForeColor = Color.FromArgb(71, 71, 71);
         public RegularData m_regularData;
         public Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesPromotion.RegularDataItemListPanel m_regularDataItemListPanel;

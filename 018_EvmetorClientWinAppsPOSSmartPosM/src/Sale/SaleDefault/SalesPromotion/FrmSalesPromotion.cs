@@ -9,18 +9,18 @@ using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default.ListView;
 
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.AOP.Promotion;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 
 
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Microsoft.WinControls.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesPromotion
@@ -1788,7 +1788,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
             i_pro.PrintOptionData = new ItemOptionPrintData();
             i_pro.VipPrice = 0.0M;
             i_pro.LimitQuantity = -1;
-            i_pro.AttachPropertyList = new List<LocalMode.BaseInfo.AttachProperty.AttachPropertyData>();
+            i_pro.AttachPropertyList = new List<SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyData>();
             
             // If CreateSaleItem reports an error, the method returns before m_saleOrder is
             // swapped. Prices already changed by JionNumber or JionAmount remain in place.
@@ -1819,9 +1819,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                         RowNo++;
                         if (item.Tag == null)
                         {
-                            item.Tag = new List<Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion.ApplyResultData>();
+                            item.Tag = new List<Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion.ApplyResultData>();
                         }
-                        (item.Tag as List<Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion.ApplyResultData>).Clear();
+                        (item.Tag as List<Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion.ApplyResultData>).Clear();
                         item.RecNo = RowNo.ToString();
                         older.ItemList.Add(item);
                     }
@@ -1847,9 +1847,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                         }
                         if (item.Tag == null)
                         {
-                            item.Tag = new List<Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion.ApplyResultData>();
+                            item.Tag = new List<Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion.ApplyResultData>();
                         }
-                        (item.Tag as List<Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion.ApplyResultData>).Clear();
+                        (item.Tag as List<Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion.ApplyResultData>).Clear();
                         item.PromotionID = regularData.ProId;
                         item.PromotionName = regularData.Name;
                         older.ItemList.Add(item);
@@ -2207,9 +2207,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                     x.PromotionName = regular.Name;
                     if (x.Tag == null)
                     {
-                        x.Tag = new List<Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion.ApplyResultData>();
+                        x.Tag = new List<Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion.ApplyResultData>();
                     }
-                    (x.Tag as List<Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion.ApplyResultData>).Clear();
+                    (x.Tag as List<Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion.ApplyResultData>).Clear();
                 });
             //删除以前的加菜
             int startRowIndex = 0;

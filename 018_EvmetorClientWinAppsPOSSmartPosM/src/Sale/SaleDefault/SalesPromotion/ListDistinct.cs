@@ -1,4 +1,4 @@
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Category;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Category;
 using System.Collections.Generic;
 
 

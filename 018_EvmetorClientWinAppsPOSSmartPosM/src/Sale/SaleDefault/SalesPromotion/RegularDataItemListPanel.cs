@@ -1,7 +1,7 @@
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.DataGrid;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Category;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Category;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

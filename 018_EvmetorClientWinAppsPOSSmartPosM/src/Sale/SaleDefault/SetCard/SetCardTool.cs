@@ -1,9 +1,9 @@
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.Inventory;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.BaseSetting;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.OtherSetting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Inventory;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BaseSetting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using System.Collections.Generic;
@@ -70,8 +70,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SetCard
             // Orders that already carry a card number, and the two takeaway/dine-in sale types
             // listed here, are left untouched and count as success.
             if (!string.IsNullOrEmpty(_order.CardNo)
-                || _order.SaleType == SmartPos.LocalMode.BizCom.OrderType.外汉堂食
-                || _order.SaleType == SmartPos.LocalMode.BizCom.OrderType.外汉外卖) return true;
+                || _order.SaleType == SmartPosPro.LocalMode.BizCom.OrderType.外汉堂食
+                || _order.SaleType == SmartPosPro.LocalMode.BizCom.OrderType.外汉外卖) return true;
 
             #endregion
 

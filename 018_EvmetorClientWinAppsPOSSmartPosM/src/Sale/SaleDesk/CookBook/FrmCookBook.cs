@@ -3,17 +3,17 @@ using Microsoft.WinControls;
 using Microsoft.WinControls.Default;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.SellOff;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.SellOff;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SellOff;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SellOff;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion;
 using Evmetor.Client.WinApps.POS.SysBase; 
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com; 
@@ -24,7 +24,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq; 
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder; 
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder; 
 using System.Runtime.Serialization.Formatters.Binary;
 using Newtonsoft.Json.Linq;
 
@@ -85,7 +85,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook
     /// <summary>
     /// 台位数据
     /// </summary>
-    public Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk.DeskData DeskData { get; set; }
+    public Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk.DeskData DeskData { get; set; }
     /// <summary>
     /// 订单数据
     /// </summary>
@@ -538,7 +538,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook
         }
 
         #endregion 对原有菜品的后续折扣逻辑
-        _orderData1.SaleManData = new LocalMode.BaseInfo.SaleMan.SaleManData();
+        _orderData1.SaleManData = new SmartPosPro.LocalMode.BaseInfo.SaleMan.SaleManData();
         _orderData1.OperatorData = SysEnvironment.LoginData.OperatorData;
         _orderData1.UpdateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
         //订单处理

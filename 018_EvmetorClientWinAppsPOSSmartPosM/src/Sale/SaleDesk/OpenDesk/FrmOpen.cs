@@ -2,13 +2,13 @@ using Microsoft.Common;
 using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComUI;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComUI;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using System;
 using System.Collections.Generic;
@@ -316,7 +316,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.OpenDesk
                 return;
             }
 
-            Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Desk.DeskProxy _deskProxy = new Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Desk.DeskProxy();
+            Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk.DeskProxy _deskProxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk.DeskProxy();
             _deskProxy.UpdataState(order.DeskList, DeskState.Open, DateTime.Now.ToShortDateString());
 
             if (!String.IsNullOrEmpty(_result.ErrMessage))
@@ -519,7 +519,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.OpenDesk
                     _query.IsAttachDesks = "1";
                     _query.IsAscOrderBy = "1";
 
-                    List<SaleOrderData> _resultData = new Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Desk.DeskProxy().SelectMasterDeskOrders(_query).Data;
+                    List<SaleOrderData> _resultData = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk.DeskProxy().SelectMasterDeskOrders(_query).Data;
                     if (_resultData.Count > 0)
                     {
                         foreach (var _order in _resultData)

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SysBase;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.ViewDefault;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Microsoft.Common;

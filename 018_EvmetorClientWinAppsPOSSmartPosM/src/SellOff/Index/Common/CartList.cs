@@ -7,12 +7,12 @@ using Microsoft.WinControls.Default.ListView;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.DataGrid;
 
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.SellOff;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SellOff;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SellOff;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.Common;
 using SmartLog = Evmetor.Client.WinApps.POS.SmartLog;
@@ -24,7 +24,7 @@ using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.SysManager.Options.OptionEdit;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.SetQuantity;
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Display;
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.Common
 {

@@ -1,5 +1,5 @@
 using Microsoft.WinControls.Default;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose;
 using System;
 using System.Drawing;

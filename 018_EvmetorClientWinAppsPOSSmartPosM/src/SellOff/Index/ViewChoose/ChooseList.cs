@@ -19,13 +19,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
     using Microsoft.WinControls.Default.ScrollNavigate;
     using SmartLog;
     using Evmetor.Client.WinApps.POS.Common;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Category;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.SellOff;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Category;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SellOff;
     using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Category;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Item;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Category;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
     using Evmetor.Client.WinApps.POS.SmartPos.Properties;
 
     /// <summary>

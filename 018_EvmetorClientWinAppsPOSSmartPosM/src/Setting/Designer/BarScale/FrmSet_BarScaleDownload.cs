@@ -1,4 +1,4 @@
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SysBase;
 using System;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using Evmetor.Client.WinApps.POS.SysBase.Com;
 using System.Drawing;
 using System.Net.Sockets;
 using System.IO.Ports;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.BarScale;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.BarScale;
 using System.Text.RegularExpressions;
 using Microsoft.WinControls.Default.Buttons;
 using Microsoft.WinControls.Default.DataGrid;
@@ -22,7 +22,7 @@ using System.Diagnostics;
 using System.Data.OleDb;
 using System.ServiceProcess;
 using System.Data;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.BarScale;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BarScale;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.BarScale

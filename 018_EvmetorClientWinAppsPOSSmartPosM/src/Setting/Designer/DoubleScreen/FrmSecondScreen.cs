@@ -10,17 +10,17 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.DoubleScreen;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.ListView;
 using Microsoft.WinControls.Default.DataGrid.Extension;
 using System.Threading;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Print;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm.SQLite;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.Payment;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.Payment;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScreen
 {

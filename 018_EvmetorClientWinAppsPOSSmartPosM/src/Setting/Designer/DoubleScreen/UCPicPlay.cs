@@ -5,7 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.DoubleScreen;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScreen.Meida;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using System.Threading.Tasks;

@@ -3,20 +3,20 @@ using System.Windows.Forms;
 using Microsoft.WinControls.Default.Controls;
 using Microsoft.WinControls.Default.IconFont;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Printer;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.PrintKitchen;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Printer;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Microsoft.WinControls.Default.Module;
 using System.Collections.Generic;
 using Microsoft.Common.ShareModel;
 using System.Linq.Expressions;
 using Microsoft.WinFormDefault.Balance.Keyin;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.DataArier.Record.Sales;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.DataArier.Record.Sales;
 using System.Runtime.Remoting.Messaging;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.ZFP_ACTApi.Model;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrint
@@ -28,8 +28,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             InitializeComponent();
         }
 
-        private LocalMode.PrintKitchen.KitPrintSchemesData _kitchenPrintSchemes;
-        public LocalMode.PrintKitchen.KitPrintSchemesData KitchenPrintSchemes
+        private SmartPosPro.LocalMode.PrintKitchen.KitPrintSchemesData _kitchenPrintSchemes;
+        public SmartPosPro.LocalMode.PrintKitchen.KitPrintSchemesData KitchenPrintSchemes
         {
             get => _kitchenPrintSchemes;
             set => _kitchenPrintSchemes = value;
@@ -229,7 +229,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
 
 
 
-        public void kitPrintinitData(LocalMode.PrintKitchen.KitPrintSchemesData kitPrintSchemesData, FrmSet_KitchenPrintSetting kitchenPrintSetting, FrmSet_ManufacturePrintSetting manufacturePrintSetting)
+        public void kitPrintinitData(SmartPosPro.LocalMode.PrintKitchen.KitPrintSchemesData kitPrintSchemesData, FrmSet_KitchenPrintSetting kitchenPrintSetting, FrmSet_ManufacturePrintSetting manufacturePrintSetting)
         {
             if (kitPrintSchemesData != null)
             {
@@ -509,7 +509,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                 // This is the same object the caller passed in, not a copy, so every assignment
                 // below edits the caller's scheme directly. KitchenPrintSchemes must be non-null
                 // here; a null scheme throws and is reported by the catch below as a save failure.
-                Evmetor.Client.WinApps.POS.SmartPos.LocalMode.PrintKitchen.KitPrintSchemesData data = KitchenPrintSchemes;
+                Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen.KitPrintSchemesData data = KitchenPrintSchemes;
 
                 data.KitPrintSchemeNo = txtKitPrintSchemeNo.Text;
                 data.KitPrintSchemeName = txtKitPrintSchemeName.Text;
@@ -590,7 +590,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                 // fresh object is created and attached at the end, so the first save of a scheme
                 // with no second group creates one. Its number and name are copied from the shared
                 // header fields, so both groups always carry the same scheme number and name.
-                Evmetor.Client.WinApps.POS.SmartPos.LocalMode.PrintKitchen.KitPrintSchemesData data = this.KitchenPrintSchemes.KitData1 ?? new LocalMode.PrintKitchen.KitPrintSchemesData();
+                Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen.KitPrintSchemesData data = this.KitchenPrintSchemes.KitData1 ?? new SmartPosPro.LocalMode.PrintKitchen.KitPrintSchemesData();
 
                 data.KitPrintSchemeNo = txtKitPrintSchemeNo.Text;
                 data.KitPrintSchemeName = txtKitPrintSchemeName.Text;

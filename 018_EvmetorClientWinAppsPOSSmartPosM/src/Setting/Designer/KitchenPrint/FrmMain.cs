@@ -8,15 +8,15 @@ using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default.ListView;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.PrintKitchen;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrint.Detail;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.KitchenPrint;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
 using Evmetor.Client.WinApps.POS.SmartPos.Properties;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SQLite;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrint {
@@ -802,7 +802,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             _kitchenPrintProxy.IsMergeSameItemKit = chkMergeSameItemKit.Checked;
             _kitchenPrintProxy.IsChangeTableNotPrintItems = chkChangeTableNotPrintItems.Checked;
             SaleOrderData saleOrderData = new SaleOrderData();
-            saleOrderData.OperatorData = new LocalMode.Authorize.User.UserData() { UserCode = "0001", UserName = "李四" };
+            saleOrderData.OperatorData = new SmartPosPro.LocalMode.Authorize.User.UserData() { UserCode = "0001", UserName = "李四" };
             saleOrderData.CardNo = "1号桌";
             saleOrderData.AreaName = "桌位区域";
             saleOrderData.ConsumerCount = 5;

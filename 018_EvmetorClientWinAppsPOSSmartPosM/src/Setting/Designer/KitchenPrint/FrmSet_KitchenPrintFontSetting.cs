@@ -1,9 +1,9 @@
 using Evmetor.Client.WinApps.POS.SmartPos.Common;
 using Evmetor.Client.WinApps.POS.SmartPos.Common.Utility;
 using Evmetor.Client.WinApps.POS.SmartPos.Common.View;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Setting;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -13,19 +13,19 @@ using Microsoft.WinControls.Default.ListView;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
 using Evmetor.Client.WinApps.POS.SysBase.Com.Modules.Table;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.LargeTable;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.SQLite;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SQLite;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SQLite;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SysBase.Com.Modules.Extra;
 using Evmetor.Client.WinApps.POS.SysBase.Com.Modules.Pop;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.PrintKitchen;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrintNew.Detail;
 using static Evmetor.Client.WinApps.POS.SysBase.Com.Modules.Pop.SalePlanAdoptPop;
 using System.Linq;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.KitchenPrintNew;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew;
 using Evmetor.Client.WinApps.POS.SmartLog;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrintNew

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Print;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using System.Windows.Forms;
 

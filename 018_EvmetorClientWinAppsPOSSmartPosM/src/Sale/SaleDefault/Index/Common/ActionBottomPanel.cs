@@ -5,9 +5,9 @@ using System.Collections.Generic;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Customer.Member;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Customer.Member;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.PayMode;
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Common
 {
     /// <summary>
@@ -131,10 +131,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
         /// </summary>
         private List<string> SelectPayMode()
         {
-            var rt = new Microsoft.Common.SQLResult<List<Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.PayMode.PayModeData>>();
+            var rt = new Microsoft.Common.SQLResult<List<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode.PayModeData>>();
 
             string action = "trade-search";
-            var query = new Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.PayMode.PayModeQuery()
+            var query = new Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode.PayModeQuery()
             {
                 TenantId = SysEnvironment.LoginData.OperatorData.TenantId,
                 Action = action,

@@ -63,8 +63,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
         public void SetEnabled()
         {
             var dg = cart.cartList.dg;
-            var model = dg.CurrentRow == null ? null : (dg.CurrentRow.DataBoundItem as Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleItemData);
-            if (model != null && model.SalePrice == 0 && model.DiscountType == LocalMode.BizCom.DiscountType.FullPresent)
+            var model = dg.CurrentRow == null ? null : (dg.CurrentRow.DataBoundItem as Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData);
+            if (model != null && model.SalePrice == 0 && model.DiscountType == SmartPosPro.LocalMode.BizCom.DiscountType.FullPresent)
             {
                 this.btnReward.Text = "撤赠 F7";
             }

@@ -2,17 +2,17 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
 using Evmetor.Client.WinApps.POS.SysBase.Bp;
 using Evmetor.Client.WinApps.POS.SmartPos.LocalDTO.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Base.BaseCrud;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Dinner.WManager;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Dinner.WAssistor;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Dinner.WWaiter;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Base.BaseCrud;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Dinner.WManager;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Dinner.WAssistor;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Dinner.WWaiter;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SmartLog;
 

@@ -3,17 +3,17 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.AOP.Promotion;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.CommonDAO.Sys;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CommonDAO.Sys;
 using System.Linq;
-using SystemParm = Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+using SystemParm = Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Common
 {
@@ -342,7 +342,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             headItem.VipPrice = 0.00M;
             headItem.LimitQuantity = -1;
             new SaleOrderProxy();
-            headItem.AttachPropertyList = new List<Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.AttachProperty.AttachPropertyData>();
+            headItem.AttachPropertyList = new List<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyData>();
             // The new line is created against SaleProOrder. It is added to the order only through
             // the rebuilt list below.
             var itm = orderProxy.CreateSaleItem(mainForm.Bean.SaleProOrder,headItem);

@@ -4,12 +4,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
     using Microsoft.WinControls.Default.DataGrid;
     using Evmetor.Client.WinApps.POS.Common;
     using Evmetor.Client.WinApps.POS.SmartLog;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.AOP.Promotion;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.AttachProperty;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
     using Evmetor.Client.WinApps.POS.SysBase.Com;
     using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
     using System;

@@ -8,24 +8,24 @@ using Microsoft.ServiceAgents;
 using Microsoft.WinControls;
 using Ops.CDP.EVMETORLogin;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.Promotion;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.Promotion.PromotionTool;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Shortcuts;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sys;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.SysBase.BasicData;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.Promotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.Promotion.PromotionTool;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Shortcuts;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sys;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SysBase.BasicData;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.FrmCouponGift;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ChooseView.TotalHandle;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ShortCuts;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrderBusiness;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Member;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.OtherSetting;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Shortcuts;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.ThirdCompany.Wct3;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.ThirdCompany.Wct3.WctSysPortalManage;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.ThirdCompany.Wct3.WctVendorShop;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Member;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Shortcuts;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.ThirdCompany.Wct3;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.ThirdCompany.Wct3.WctSysPortalManage;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.ThirdCompany.Wct3.WctVendorShop;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Evmetor.Client.WinApps.POS.SysBase.ComView;
@@ -341,7 +341,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
 
             // The row is read again after the modal dialog, from whatever row is current at that
             // point.
-            LocalMode.Sale.SaleOrder.SaleItemData saleItem = dg.CurrentRow.DataBoundItem as LocalMode.Sale.SaleOrder.SaleItemData;
+            SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData saleItem = dg.CurrentRow.DataBoundItem as SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData;
 
             SQLResult<bool> _bl = SaleOrderTool.SetSaleItemDiscountPrice(saleItem, f.DiscountMode, f.Value,
                 POS.Common.SysEnvironment.LoginData.OperatorData.GrantOption.DiscountOne
@@ -469,7 +469,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
 
             if (mainForm.Bean.SaleOrder != null && view.cart.IsReturnStatus)
             {
-                mainForm.Bean.SaleOrder.SaleType = LocalMode.BizCom.OrderType.Return;
+                mainForm.Bean.SaleOrder.SaleType = SmartPosPro.LocalMode.BizCom.OrderType.Return;
             }
 
             RefreshSummary();
@@ -529,19 +529,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
         /// <summary>
         /// 单品备注
         /// </summary>
-        public void SetDescription(LocalMode.Sale.SaleOrder.SaleItemData _data = null)
+        public void SetDescription(SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData _data = null)
         {
             // An explicitly passed item takes priority over the current grid row.
             if (_data == null && dg.CurrentCell != null)
             {
-                _data = dg.CurrentCell.OwningRow.DataBoundItem as LocalMode.Sale.SaleOrder.SaleItemData;
+                _data = dg.CurrentCell.OwningRow.DataBoundItem as SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData;
             }
             if (_data == null)
             {
                 return;
             }
             // The memo is then written to the current grid row, not necessarily to _data.
-            LocalMode.Sale.SaleOrder.SaleItemData itemData = dg.Rows[dg.CurrentCell.RowIndex].DataBoundItem as LocalMode.Sale.SaleOrder.SaleItemData;
+            SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData itemData = dg.Rows[dg.CurrentCell.RowIndex].DataBoundItem as SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData;
             //特殊情况整单满量或赠送不允许单独设置菜品备注
             if (itemData.DiscountType == DiscountType.FullGift || itemData.DiscountType == DiscountType.PromotionFulfillment)
             {

@@ -10,9 +10,9 @@ using Microsoft.WinControls.Default.ListView;
 using System.Linq;
 
 using Evmetor.Client.WinApps.POS.SmartPos;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPos.Com;
 
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;

@@ -12,17 +12,17 @@ using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPos.Common;
 using Evmetor.Client.WinApps.POS.SmartPos.Convert;
 using Evmetor.Client.WinApps.POS.SmartPos.Local;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Bas;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Bas.Element;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.MemberInfo;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BLL;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Card;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Res;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.Deposit;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.PrintSale;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Bas;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Bas.Element;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.MemberInfo;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BLL;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Card;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Res;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.Deposit;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.PrintSale;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Base.PosBase;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.FrmPackage;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.FrmPayMemberSalePayMemberSale;
@@ -34,13 +34,13 @@ using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewCho
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScreen;
 using Evmetor.Client.WinApps.POS.SmartPos.PosInterface;
 using Evmetor.Client.WinApps.POS.SmartPos.PosSearch.HeaderButton;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.OutPower;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.PromotionState;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.CustDisplay;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Login;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Stock;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Thirdparty;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.OutPower;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.PromotionState;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Stock;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Thirdparty;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.Com.DataValidateService;
 using Evmetor.Client.WinApps.POS.SysBase.Com.SoundPlay;
@@ -275,7 +275,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
         /// </summary>
         public bool CalculatePromotion(string _action = "add")
         {
-            var result = Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion.CalculateFace.Calculate(mainForm.Bean.SaleOrder, _action);
+            var result = Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion.CalculateFace.Calculate(mainForm.Bean.SaleOrder, _action);
 
             // An error message from the promotion engine is shown at the top, and false tells the
             // caller the calculation failed.
@@ -294,7 +294,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
         public bool CalculatePromotionSing(SaleItemData _saleitemdata)
         {
             // Only this line is priced against the current order, always with the "add" action.
-            var result = Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion.CalculateFace.CalculateSing(mainForm.Bean.SaleOrder, _saleitemdata,mainForm.Bean.SaleCurOrder ,"add");
+            var result = Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion.CalculateFace.CalculateSing(mainForm.Bean.SaleOrder, _saleitemdata,mainForm.Bean.SaleCurOrder ,"add");
 
             if (!string.IsNullOrEmpty(result.ErrMessage))
             {

@@ -5,34 +5,34 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.PayMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.PayMode;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Operator;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.OtherSetting;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrinterSetting;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.StyleConfig;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Tenant;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Offline;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Operator;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrinterSetting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.StyleConfig;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Tenant;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Offline;
 using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Common;
 
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Odd;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Kitchen;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.DataExchange;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.MemberRule;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.MemberCarac;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Odd;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Kitchen;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberRule;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberCarac;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
@@ -89,7 +89,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                 // The setter needs mainForm, so it cannot be used before the constructor stores
                 // it. With no current order only the flag is kept; SetMember applies it to the
                 // order it creates.
-                if (mainForm.Bean.SaleOrder != null) mainForm.Bean.SaleOrder.SaleType = (value ? LocalMode.BizCom.OrderType.Return : LocalMode.BizCom.OrderType.Sell);
+                if (mainForm.Bean.SaleOrder != null) mainForm.Bean.SaleOrder.SaleType = (value ? SmartPosPro.LocalMode.BizCom.OrderType.Return : SmartPosPro.LocalMode.BizCom.OrderType.Sell);
                 m_isReturnStatus = value;
             }
             get
@@ -151,7 +151,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                 // The current desk is excluded from the targets; the value is 0 when no desk is
                 // bound.
                 _filter.RemoveId = mainForm.Bean?.DeskData?.DeskId ?? 0L;
-                _filter.State = LocalMode.BizCom.DeskState.OpensNotHeld;   //现状态等于有台
+                _filter.State = SmartPosPro.LocalMode.BizCom.DeskState.OpensNotHeld;   //现状态等于有台
                 if (mainForm.Bean.DeskData?.OrderData != null &&
                     mainForm.Bean.DeskData.OrderData.DeskList != null && mainForm.Bean.DeskData.OrderData.DeskList.Count > 1)
                 {
@@ -851,7 +851,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                 mainForm.Bean.CreateInitOrder();
                 // The IsReturnStatus setter did nothing while there was no order, so the flag is
                 // applied to the new one here.
-                mainForm.Bean.SaleOrder.SaleType = (IsReturnStatus ? LocalMode.BizCom.OrderType.Return : LocalMode.BizCom.OrderType.Sell);
+                mainForm.Bean.SaleOrder.SaleType = (IsReturnStatus ? SmartPosPro.LocalMode.BizCom.OrderType.Return : SmartPosPro.LocalMode.BizCom.OrderType.Sell);
             }
             SaleOrderData _order = mainForm.Bean.SaleOrder;
             if (_order == null)
@@ -884,7 +884,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                     // Clearing the member undoes only DiscountRate discounts: a rate of 100 means
                     // no discount, and the price returns to OriginalPrice. Other discount types
                     // are kept.
-                    if (i.DiscountType == LocalMode.BizCom.DiscountType.DiscountRate)
+                    if (i.DiscountType == SmartPosPro.LocalMode.BizCom.DiscountType.DiscountRate)
                     {
                         i.DiscountReason = 0;
                         i.DiscountType = 0;

@@ -11,12 +11,12 @@ using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.ListView;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.AttachProperty;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
 using Evmetor.Client.WinApps.POS.SmartPos.Properties;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm.SQLite;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
 using System.IO;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.SetOptions

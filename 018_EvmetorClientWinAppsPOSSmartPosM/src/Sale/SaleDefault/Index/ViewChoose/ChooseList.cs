@@ -12,20 +12,20 @@ using Microsoft.WinControls.Default.ListView;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPos.Com;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.SellOff;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.AOP.Promotion;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Category;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.SellOff;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SellOff;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Category;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SellOff;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Category;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.BarScale;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.OtherSetting;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Category;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BarScale;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Microsoft.WinControls.Default.KeyBoard;
 
@@ -1107,7 +1107,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Vie
                 MessageBox.Show("请在后台【设置-销售设置】中开启临时菜品，并进行数据下传");
                 return;
             }
-            Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item.ItemData _tempitem = new LocalMode.BaseInfo.Item.ItemData();
+            Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item.ItemData _tempitem = new SmartPosPro.LocalMode.BaseInfo.Item.ItemData();
             FrmTempItem dialog = new FrmTempItem(_tempitem);
             // The dialog fills the new dish, which reaches the cart only on OK.
             if (dialog.ShowDialog() == DialogResult.OK)
@@ -1139,19 +1139,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Vie
                         // One-character badge drawn in the FavStatus circle of each cell.
                         string dishav = "";
 
-                        if (item.DiscountType == LocalMode.BizCom.DiscountType.RatioBySingle)
+                        if (item.DiscountType == SmartPosPro.LocalMode.BizCom.DiscountType.RatioBySingle)
                         {
                             dishav = "折";
                         }
-                        if (item.DiscountType == LocalMode.BizCom.DiscountType.RatioHalfBySingle)
+                        if (item.DiscountType == SmartPosPro.LocalMode.BizCom.DiscountType.RatioHalfBySingle)
                         {
                             dishav = "半";
                         }
-                        if (item.DiscountType == LocalMode.BizCom.DiscountType.FixPriceBySingle)
+                        if (item.DiscountType == SmartPosPro.LocalMode.BizCom.DiscountType.FixPriceBySingle)
                         {
                             dishav = "特";
                         }
-                        if (item.DiscountType == LocalMode.BizCom.DiscountType.PresentBySingle)
+                        if (item.DiscountType == SmartPosPro.LocalMode.BizCom.DiscountType.PresentBySingle)
                         {
                             dishav = "送";
                         }
@@ -1164,7 +1164,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Vie
                             // A RatioBySingle badge needs the dish to allow discounts;
                             // RatioHalfBySingle, FixPriceBySingle and PresentBySingle badges
                             // ignore that flag.
-                            if (item.DiscountType != LocalMode.BizCom.DiscountType.RatioBySingle || dish.DefaultOptionData.IsAllowDiscount == "Y")
+                            if (item.DiscountType != SmartPosPro.LocalMode.BizCom.DiscountType.RatioBySingle || dish.DefaultOptionData.IsAllowDiscount == "Y")
                             {
                                 dish.FavStatus = dishav;
                                 dish.FavName = item.Name;

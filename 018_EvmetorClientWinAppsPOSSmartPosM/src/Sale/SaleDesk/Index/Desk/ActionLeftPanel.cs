@@ -3,12 +3,12 @@ using Microsoft.WinControls;
 using Microsoft.WinControls.Default.CheckBoxList;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using System;
@@ -138,7 +138,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
         {
             // The premium is added before the save. If adding it fails, the order is not saved and
             // false is returned.
-            var premiumResult = new Proxy.BaseInfo.Premium.PremiumProxy().AddPremium(_saleOrderData);
+            var premiumResult = new SmartPosPro.Proxy.BaseInfo.Premium.PremiumProxy().AddPremium(_saleOrderData);
             if (!string.IsNullOrEmpty(premiumResult.ErrMessage))
             {
                 SysUIAssistor.ShowErrorMessage(this, premiumResult.ErrMessage, premiumResult);
@@ -368,7 +368,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             }
             if (printType != KitPrintType.PrintCancel)
             {
-                var kitProxy = new Proxy.Setting.KitchenPrint.KitchenPrintProxy();
+                var kitProxy = new SmartPosPro.Proxy.Setting.KitchenPrint.KitchenPrintProxy();
                 // Cancelled lines are left off the kitchen ticket.
                 var itemDatas = orderData.ItemList.Where(s => s.ProgressState != SaleItemProgressStatus.Cancel).ToList();
                 kitProxy.KitPrint(orderData, itemDatas, printType, null);
@@ -378,7 +378,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                     //打印客户单
                     Task.Factory.StartNew(() =>
                     {
-                        var recRes = new Proxy.Setting.PrintTicket.PrintModel.PrintTemplate().TotalReceipt(orderData,
+                        var recRes = new SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate().TotalReceipt(orderData,
                             orderData.ItemList, false, true, 1);
                         if (!string.IsNullOrEmpty(recRes.ErrMessage) && (!recRes.ErrMessage.Contains("未开启")))
                             SysUIAssistor.ShowErrorMessage(recRes.ErrMessage);
@@ -548,7 +548,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             });
 
             //厨打
-            var kitProxy = new Proxy.Setting.KitchenPrint.KitchenPrintProxy();
+            var kitProxy = new SmartPosPro.Proxy.Setting.KitchenPrint.KitchenPrintProxy();
             // The return ticket lists every line of the order, including lines already cancelled.
             kitProxy.KitPrint(orderData, orderData.ItemList, KitPrintType.PrintReturnItem, null);
 
@@ -557,7 +557,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             {
                 // Runs on a worker task so printing does not hold up the UI thread. Errors
                 // containing "未开启" are not shown.
-                var rstRes = new Proxy.Setting.PrintTicket.PrintModel.PrintTemplate().TotalReceipt(orderData,
+                var rstRes = new SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate().TotalReceipt(orderData,
                     orderData.ItemList, false, true, 1);
                 if (!string.IsNullOrEmpty(rstRes.ErrMessage) && (!rstRes.ErrMessage.Contains("未开启")))
                     SysUIAssistor.ShowErrorMessage(rstRes.ErrMessage);
@@ -590,7 +590,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                 return;
             }
 
-            Proxy.Setting.PrintTicket.PrintModel.PrintTemplate print = new Proxy.Setting.PrintTicket.PrintModel.PrintTemplate();
+            SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate print = new SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate();
             try
             {
                 var sqlresult = print.SaleReceipt(orderData, orderData.ItemList, "预结账单", 1);
@@ -603,7 +603,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                 // State is set before the save. If UpdateState fails, the in-memory order still
                 // shows Printed.
                 orderData.State = OrderState.Printed;
-                var osoSqlresult = new Proxy.Sale.SaleOrder.SaleOrderProxy().UpdateState(orderData); //调用消息接口
+                var osoSqlresult = new SmartPosPro.Proxy.Sale.SaleOrder.SaleOrderProxy().UpdateState(orderData); //调用消息接口
                 if (!string.IsNullOrEmpty(osoSqlresult.ErrMessage))
                 {
                     SysUIAssistor.ShowErrorMessage(osoSqlresult.ErrMessage);
@@ -1261,11 +1261,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                 }
             }
 
-            var proxy = new Proxy.Mobile.MobileProxy();
+            var proxy = new SmartPosPro.Proxy.Mobile.MobileProxy();
 
             // The first attempt always uses PayType.TuidanyuanJia.
-            var sqlresult = proxy.UpdateOrderStatus(orderData, SmartPos.LocalDAL.Mobile.MOrderStatus.outbiz_cancel,
-                SmartPos.LocalDAL.Mobile.PayType.TuidanyuanJia);
+            var sqlresult = proxy.UpdateOrderStatus(orderData, SmartPosPro.LocalDAL.Mobile.MOrderStatus.outbiz_cancel,
+                SmartPosPro.LocalDAL.Mobile.PayType.TuidanyuanJia);
             bool rejectStatus = true;
             if (!string.IsNullOrEmpty(sqlresult.ErrMessage))
             {
@@ -1293,15 +1293,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                             if (orderData != null && !string.IsNullOrEmpty(orderData.OrderNo))
                             {
                                 rejectStatus =
-                                    string.IsNullOrEmpty(proxy.UpdateOrderStatus(orderData, SmartPos.LocalDAL.Mobile.MOrderStatus.outbiz_cancel, SmartPos.LocalDAL.Mobile.PayType.Xianjin)
+                                    string.IsNullOrEmpty(proxy.UpdateOrderStatus(orderData, SmartPosPro.LocalDAL.Mobile.MOrderStatus.outbiz_cancel, SmartPosPro.LocalDAL.Mobile.PayType.Xianjin)
                                         .ErrMessage);
                             }
                         }
                         else if (ret == DialogResult.No && orderData.PayState == OrderPayState.PaidAll)
                         {
                             rejectStatus =
-                                string.IsNullOrEmpty(proxy.UpdateOrderStatus(orderData, SmartPos.LocalDAL.Mobile.MOrderStatus.outbiz_cancel,
-                                    SmartPos.LocalDAL.Mobile.PayType.TuidanyuanJia).ErrMessage);
+                                string.IsNullOrEmpty(proxy.UpdateOrderStatus(orderData, SmartPosPro.LocalDAL.Mobile.MOrderStatus.outbiz_cancel,
+                                    SmartPosPro.LocalDAL.Mobile.PayType.TuidanyuanJia).ErrMessage);
                         }
                         else
                         {
@@ -1324,7 +1324,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                 MessageBox.Show("手机拒单成功");
                 proxy.DeleteSaleOrderData(orderData.OrderNo);
 
-                var sqlrest = new Proxy.Sale.SaleOrder.SaleOrderProxy().ReturnOrder(orderData);
+                var sqlrest = new SmartPosPro.Proxy.Sale.SaleOrder.SaleOrderProxy().ReturnOrder(orderData);
                 if (!string.IsNullOrEmpty(sqlrest.ErrMessage))
                 {
                     MessageBox.Show(sqlrest.ErrMessage, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1400,14 +1400,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
 
                         if (i.Tag != null)
                         {
-                            i.Tag = (i.Tag as List<Proxy.AOP.Promotion.ApplyResultData>)?.Where(l => l.Source != "Member").ToList();
+                            i.Tag = (i.Tag as List<SmartPosPro.Proxy.AOP.Promotion.ApplyResultData>)?.Where(l => l.Source != "Member").ToList();
                         }
                     }
                 });
             }
 
             //计算促销活动，不能自己新建一个订单计算，因为行的原始价格计算优惠券需要取Tag中原始订单信息
-            new Proxy.AOP.Promotion.Calculator().BrushMember(orderData);
+            new SmartPosPro.Proxy.AOP.Promotion.Calculator().BrushMember(orderData);
             // Works on Bean.OrderData, the same object as orderData. Its result is not checked,
             // and a failure only shows a top error.
             CalculatePromotion();
@@ -1424,7 +1424,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             // SaleAmount is rebuilt from the lines, e.g. real 30 + attach 5 + child attach 2 +
             // ChildddPriceAmount 3 = 40. The saved order is the one AddPremium returned.
             resultData.SaleAmount = resultData.ItemList.Sum(x => (x.SaleRealAmount + x.AttachAmount + x.ChildAttachAmount + x.ChildddPriceAmount));
-            sqlresult = new Proxy.Sale.SaleOrder.SaleOrderProxy().Update(resultData);
+            sqlresult = new SmartPosPro.Proxy.Sale.SaleOrder.SaleOrderProxy().Update(resultData);
             if (!string.IsNullOrEmpty(sqlresult.ErrMessage))
             {
                 MessageBox.Show(sqlresult.ErrMessage, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1475,7 +1475,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
 
         public bool CalculatePromotion()
         {
-            var sqlresult = Proxy.AOP.Promotion.CalculateFace.Calculate(mainForm.Bean.OrderData, "add");
+            var sqlresult = SmartPosPro.Proxy.AOP.Promotion.CalculateFace.Calculate(mainForm.Bean.OrderData, "add");
             if (!string.IsNullOrEmpty(sqlresult.ErrMessage))
             {
                 SysUIAssistor.ShowTopErrorMessage(sqlresult.ErrMessage);

@@ -9,45 +9,45 @@ using System.Web;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.ViewDefault;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.BaseInfo.PayMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.DataExchange;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.DataExchange;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectMutilOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Default;
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.Enums;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.KitchenPrint;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.KitchenPrint;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Enums;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrint;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.PrintTicket;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket;
 using System.Threading.Tasks;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Setting.Print;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting.Print;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Microsoft.Common.Extensoin;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.BaseInfo.Good;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Good;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Microsoft.Common.Notification;
 using Evmetor.Client.WinApps.POS.SysBase.OnlineUser;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Odd;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Odd;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.MemberPay;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main.PaySelect.Wxpay;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main.Send;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.BindDesk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.BindDesk;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main.PaySelect.Aliay;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Sale.SaleItem;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleItem;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
 
 #endregion
@@ -62,7 +62,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
     public class ActionBottomPanel : UserControl
     {
 
-        private Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder.SaleOrderProxy m_saleOrderProxy = new SaleOrderProxy();
+        private Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder.SaleOrderProxy m_saleOrderProxy = new SaleOrderProxy();
         private SaleOrderDao saleOrderDao = new SaleOrderDao();
 
         private FrmMain mainForm;
@@ -202,7 +202,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
         public void Pay()
         {
             DeskData deskData = mainForm.Bean.DeskData;
-            Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData order =mainForm.Bean.OrderData;
+            Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData order =mainForm.Bean.OrderData;
             if (order.ItemList.Count == 0)
             {
                 Evmetor.Client.WinApps.POS.SysBase.Com.SysUIAssistor.ShowPromptWithOffset("请选择【菜品】！");
@@ -278,7 +278,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
         public void QuickPay(string _payModeCode)
         {
             DeskData desdDeskData = mainForm.Bean.DeskData;
-            Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder.SaleOrderData order = mainForm.Bean.OrderData;
+            Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData order = mainForm.Bean.OrderData;
             if (order.ItemList.Count == 0)
             {
                 SysUIAssistor.ShowPromptWithOffset("请选择【菜品】！", "", 30, null, true);
@@ -859,7 +859,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
                             //如果存在称重菜，那么进行相关处理
                             if (sellItem.ItemData != null && sellItem.ItemData.DefaultOptionData != null &&
                                 sellItem.ItemData.DefaultOptionData.IsWeight == "Y" &&
-                                sellItem.WeightState == Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.SaleItemWeightStatus.未称)
+                                sellItem.WeightState == Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.SaleItemWeightStatus.未称)
                             {
                                 decimal _oldsalequantity = sellItem.SaleQuantity;
 
@@ -878,7 +878,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
                                 // The weighed quantity is kept to three decimals, so 1.23456 is
                                 // stored as 1.235.
                                 sellItem.SaleQuantity = Math.Round(sellItem.SaleQuantity, 3);
-                                sellItem.WeightState = Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.SaleItemWeightStatus.已称;
+                                sellItem.WeightState = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.SaleItemWeightStatus.已称;
                                 // Only the change in quantity is passed. For example, 1 weighed to
                                 // 1.235 passes 0.235.
                                 SellAssistor.UpdateQuantity(sellItem.ItemData, sellItem.SaleQuantity - _oldsalequantity);
@@ -923,7 +923,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
                             //如果存在称重菜，那么不能结账需要先进行称重
                             if (sellItem.ItemData != null && sellItem.ItemData.DefaultOptionData != null &&
                                 sellItem.ItemData.DefaultOptionData.IsWeight == "Y" &&
-                                sellItem.WeightState == Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom.SaleItemWeightStatus.未称)
+                                sellItem.WeightState == Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.SaleItemWeightStatus.未称)
                             {
                                 b = true;
                                 break;
@@ -948,7 +948,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
             payModeQuery.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
             payModeQuery.PayModeCode = "ODD";
             // 根据查询条件查询
-            SQLResult<PayModeData> res = new SmartPos.Proxy.BaseInfo.PayMode.PayModeProxy().SelectById(payModeQuery);
+            SQLResult<PayModeData> res = new SmartPosPro.Proxy.BaseInfo.PayMode.PayModeProxy().SelectById(payModeQuery);
             // On a lookup error the message is shown, and a locally built write-off pay mode is
             // returned so the entry can still be added.
             if (!string.IsNullOrEmpty(res.ErrMessage))
@@ -981,7 +981,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
                 // Orders come back in ascending order, so the first one drives the merged order
                 // number.
                 query.IsAscOrderBy = "1";
-                var proxy = new SmartPos.Proxy.BaseInfo.Desk.DeskProxy();
+                var proxy = new SmartPosPro.Proxy.BaseInfo.Desk.DeskProxy();
                 SQLResult<List<SaleOrderData>> sqlResult = proxy.SelectMasterDeskOrders(query);
                 if (!string.IsNullOrEmpty(sqlResult.ErrMessage))
                 {
@@ -1018,7 +1018,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
 
 
             // 调用更新菜品方案
-            SQLResult<SaleItemData> res = new Proxy.Sale.SaleOrder.SaleOrderProxy().UpdateItemListProgressState(_newOrder.OrderNo, SaleItemProgressStatus.未处理, SaleItemProgressStatus.已处理);
+            SQLResult<SaleItemData> res = new SmartPosPro.Proxy.Sale.SaleOrder.SaleOrderProxy().UpdateItemListProgressState(_newOrder.OrderNo, SaleItemProgressStatus.未处理, SaleItemProgressStatus.已处理);
 
 
             // 判断是否有错误
@@ -1039,7 +1039,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
         }
         private SaleOrderData CreateInitOrder(SaleOrderData _order, string _pix)
         {
-            Proxy.Sale.SaleOrder.SaleOrderProxy proxy = new Proxy.Sale.SaleOrder.SaleOrderProxy();
+            SmartPosPro.Proxy.Sale.SaleOrder.SaleOrderProxy proxy = new SmartPosPro.Proxy.Sale.SaleOrder.SaleOrderProxy();
             SQLResult<SaleOrderData> res = proxy.CreateInitOrder(_order, _pix);
 
             // 判断是否有错误

@@ -7,10 +7,10 @@ using Evmetor.Client.WinApps.POS.PrintDriver;
 
 //本地
 using Evmetor.Client.WinApps.POS.SmartPos.Code.Com;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Set.Proxy;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.ViewDefault;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Code.NotCom;
 using Microsoft.WinControls.Default;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk;

@@ -13,14 +13,14 @@ using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Evmetor.Client.WinApps.POS.SmartLog;
 
 
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common;
 
 
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.PayType;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayType;
 
 
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.ViewDefault;

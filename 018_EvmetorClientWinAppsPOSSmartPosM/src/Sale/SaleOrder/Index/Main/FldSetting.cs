@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using Newtonsoft.Json.Linq;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Microsoft.Common;

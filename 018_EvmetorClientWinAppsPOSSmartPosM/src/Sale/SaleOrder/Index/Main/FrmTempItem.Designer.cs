@@ -6,7 +6,7 @@ using System;
 using System.Linq;
 using System.Drawing;
 using Microsoft.WinControls.Base;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using KeyBoard = Microsoft.WinControls.Default.KeyBoard;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
@@ -611,10 +611,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
         /// </summary>
         private void InitcmbItemPrint()
         {
-            var item = new SmartPos.Proxy.Setting.KitchenPrint.KitchenPrintProxy().GetKitchenPrintSchemes();
+            var item = new SmartPosPro.Proxy.Setting.KitchenPrint.KitchenPrintProxy().GetKitchenPrintSchemes();
             if (item != null && item.Count > 0)
             {
-                item.Add(new SmartPos.LocalMode.PrintKitchen.KitPrintSchemesData() { KitPrintSchemeNo = "0", KitPrintSchemeName = "不打印" });
+                item.Add(new SmartPosPro.LocalMode.PrintKitchen.KitPrintSchemesData() { KitPrintSchemeNo = "0", KitPrintSchemeName = "不打印" });
             }
             cmbItemPrint.comboBox.ValueMember = "KitPrintSchemeNo";
             cmbItemPrint.comboBox.DisplayMember = "KitPrintSchemeName";
@@ -633,12 +633,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
                     m_itemdata.CategoryId = -1;
                     m_itemdata.CategoryName = "临时菜";
                     m_itemdata.ItemName = txtItemName.Text + "[临]";
-                    m_itemdata.PriceData = new SmartPos.LocalMode.BaseInfo.Item.ItemPriceData() { RetailPrice = decimal.Parse(txtItemPrice.Text) };
+                    m_itemdata.PriceData = new SmartPosPro.LocalMode.BaseInfo.Item.ItemPriceData() { RetailPrice = decimal.Parse(txtItemPrice.Text) };
                     m_itemdata.PrintOptionData = new ItemOptionPrintData() { PrinterNo = cmbItemPrint.comboBox.SelectedValue.ToString() };
                     m_itemdata.VipPrice = decimal.Parse(txtItemPrice.Text);
                     m_itemdata.LimitQuantity = decimal.Parse("-1");
 
-                    var attachs = new Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder.SaleOrderProxy().SelectPublicAttach();
+                    var attachs = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder.SaleOrderProxy().SelectPublicAttach();
                     if (string.IsNullOrEmpty(attachs.ErrMessage))
                     {
                         m_itemdata.AttachPropertyList = attachs.Data;

@@ -11,18 +11,18 @@ using Microsoft.WinControls.Default.Buttons;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default.ListView;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Tipcount;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Offline;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Tipcount;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.StatusPanel;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.Default;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.Orders;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.Plateform;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.ViewDefault;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
@@ -46,8 +46,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
         /// <summary>
         /// 页容量对象
         /// </summary>
-        private PaginationResult<List<LocalMode.Sale.SaleOrder.SaleOrderData>> m_pageResult =
-            new PaginationResult<List<LocalMode.Sale.SaleOrder.SaleOrderData>>() { PageIndex = 0 };
+        private PaginationResult<List<SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData>> m_pageResult =
+            new PaginationResult<List<SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData>>() { PageIndex = 0 };
 
         private string m_lastSourceCode = "";
 
@@ -133,7 +133,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
             if (dg.CurrentCell == null) return;
             var data = dg.CurrentCell != null ? dg.CurrentRow.DataBoundItem : null;
             
-            view.RefreshOrder(data as LocalMode.Sale.SaleOrder.SaleOrderData);
+            view.RefreshOrder(data as SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData);
 
             SetEnabled();
         }
@@ -149,7 +149,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
             var col = d.Columns[e.ColumnIndex];
             var row = d.Rows[e.RowIndex];
             var aCell = row.Cells[e.ColumnIndex];
-            var rowData = row.DataBoundItem as LocalMode.Sale.SaleOrder.SaleOrderData;
+            var rowData = row.DataBoundItem as SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData;
 
             switch (col.Name)
             {
@@ -179,29 +179,29 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
                     {
                         switch (rowData.State)
                         {
-                            case LocalMode.BizCom.OrderState.McWaitPrintOrPrepareMuc:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.McWaitPrintOrPrepareMuc:
                                 e.Value = "正在备餐";
                                 break;
-                            case LocalMode.BizCom.OrderState.ReceiveOrderPreFinish:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.ReceiveOrderPreFinish:
                                 e.Value = "备餐完成";
                                 break;
-                            case LocalMode.BizCom.OrderState.Charged:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.Charged:
                                 e.Value = "正在配送";
                                 break;
-                            case LocalMode.BizCom.OrderState.ReceiveOrderFinishPart:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.ReceiveOrderFinishPart:
                                 e.Value = "备餐完成";
                                 break;
-                            case LocalMode.BizCom.OrderState.ReceiveOrderCancel:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.ReceiveOrderCancel:
                                 e.Value = "已取消";
                                 break;
-                            case LocalMode.BizCom.OrderState.ReceiveOrderConfirm:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.ReceiveOrderConfirm:
                                 e.Value = "已确认";
                                 break;
-                            case LocalMode.BizCom.OrderState.ReceiveOrderReturn:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.ReceiveOrderReturn:
                                 break;
-                            case LocalMode.BizCom.OrderState.ReceiveOrderReturnPart:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.ReceiveOrderReturnPart:
                                 break;
-                            case LocalMode.BizCom.OrderState.ReceiveOrderCancelPart:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.ReceiveOrderCancelPart:
                                 break;
                         }
                         e.Value = e.Value + string.Format("({0})", rowData.PayStateName);
@@ -212,10 +212,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
                     {
                         switch (rowData.OrderDeliverType)
                         {
-                            case LocalMode.BizCom.OrderDeliverType.DELIVERY_TAKE_OUT:
+                            case SmartPosPro.LocalMode.BizCom.OrderDeliverType.DELIVERY_TAKE_OUT:
                                 e.Value = "待配送";
                                 break;
-                            case LocalMode.BizCom.OrderDeliverType.HAVE_ME_TAKE_OUT:
+                            case SmartPosPro.LocalMode.BizCom.OrderDeliverType.HAVE_ME_TAKE_OUT:
                                 e.Value = "待自取";
                                 break;
                         }
@@ -228,17 +228,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
                     {
                         switch (rowData.State)
                         {
-                            case LocalMode.BizCom.OrderState.ReceiveOrderCancel:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.ReceiveOrderCancel:
                                 e.Value = "已取消";
                                 break;
-                            case LocalMode.BizCom.OrderState.ReceiveOrderFinish:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.ReceiveOrderFinish:
                                 e.Value = "已结束";
                                 break;
-                            case LocalMode.BizCom.OrderState.ReceiveOrderReturn:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.ReceiveOrderReturn:
                                 e.Value = "已退单";
                                 break;
-                            case LocalMode.BizCom.OrderState.ReceiveOrderFinishPart:
-                            case LocalMode.BizCom.OrderState.ReceiveOrderConfirm:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.ReceiveOrderFinishPart:
+                            case SmartPosPro.LocalMode.BizCom.OrderState.ReceiveOrderConfirm:
                                 break;
                             default:
                                 break;
@@ -247,7 +247,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
                     break;
                 case "CardNo":
                     // For WTA, the pick-up code is shown only for self-pickup orders.
-                    if (m_sourceCode == "WTA" && rowData.OrderDeliverType != LocalMode.BizCom.OrderDeliverType.HAVE_ME_TAKE_OUT)
+                    if (m_sourceCode == "WTA" && rowData.OrderDeliverType != SmartPosPro.LocalMode.BizCom.OrderDeliverType.HAVE_ME_TAKE_OUT)
                     {
                         e.Value = "";
                     }
@@ -316,7 +316,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
             if (e.ColumnIndex != 0)
                 return;
 
-            LocalMode.Sale.SaleOrder.SaleOrderData selectedData = dg.Rows[e.RowIndex].DataBoundItem as LocalMode.Sale.SaleOrder.SaleOrderData;
+            SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData selectedData = dg.Rows[e.RowIndex].DataBoundItem as SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData;
             if (selectedData != null)
             {
                 if (selectedData.Check)
@@ -618,11 +618,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
         /// 获取已打勾的订单
         /// </summary>
         /// <returns></returns>
-        public List<LocalMode.Sale.SaleOrder.SaleOrderData> GetCheckList()
+        public List<SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData> GetCheckList()
         {
             // Returns null when the grid has no rows, and an empty list when rows exist but none
             // is ticked.
-            List<LocalMode.Sale.SaleOrder.SaleOrderData> datas = dg.DataSource as List<LocalMode.Sale.SaleOrder.SaleOrderData>;
+            List<SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData> datas = dg.DataSource as List<SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData>;
             if (datas != null && datas.Count > 0)
             {
                 return datas.FindAll(f => f.Check == true);
@@ -1171,7 +1171,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
             Microsoft.WinControls.Common.RichLabelItem _item, object _rowData, object _cellData, object _defaultData,
             int _defaultRowCount, System.Drawing.Rectangle _referBounds)
         {
-            LocalMode.Sale.SaleOrder.SaleOrderData drv = _rowData as LocalMode.Sale.SaleOrder.SaleOrderData;
+            SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData drv = _rowData as SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData;
             string text = "";
             switch (_item.Name)
             {
@@ -1314,12 +1314,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
         /// 刷新状态栏计数
         /// </summary>
         /// <param name="pairs"></param>
-        public void RefreshCount(Dictionary<string, LocalDAL.Tipcount.Tipcount> pairs)
+        public void RefreshCount(Dictionary<string, SmartPosPro.LocalDAL.Tipcount.Tipcount> pairs)
         {
             statusPanel.RefreshCount(pairs);
         }
 
-        private void CallCellChanged(LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData)
+        private void CallCellChanged(SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData)
         {
         }
 
@@ -1367,7 +1367,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
 
                 #region 组装查询条件
 
-                LocalMode.Sale.SaleOrder.SaleOrderQuery condition = new LocalMode.Sale.SaleOrder.SaleOrderQuery();
+                SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderQuery condition = new SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderQuery();
                 condition.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
                 condition.FromDate = searchPanel.FromDate;
                 condition.ToDate = searchPanel.ToDate;
@@ -1514,7 +1514,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
 
                 #region 组装查询条件
 
-                LocalMode.Sale.SaleOrder.SaleOrderQuery condition = new LocalMode.Sale.SaleOrder.SaleOrderQuery();
+                SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderQuery condition = new SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderQuery();
                 condition.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
                 condition.FromDate = searchPanel.FromDate;
                 condition.ToDate = searchPanel.ToDate;
@@ -1561,7 +1561,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
                     return;
                 }
 
-                LocalMode.Sale.SaleOrder.SaleOrderData orderData = resultPage.Data[0];
+                SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData orderData = resultPage.Data[0];
                 // The found order goes straight to the detail footer; the grid and m_pageResult
                 // are left unchanged.
                 view.detail.netDetail.footer.ScanTakeOrder(orderData);

@@ -20,16 +20,16 @@ using Microsoft.WinControls.Default.CheckBoxList;
 using Microsoft.WinControls.Default.DropDownIcon;
 using Newtonsoft.Json;
 
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.ViewDefault;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.POS.Print.Template;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Operator;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.OrderSource;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Tenant;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Online;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.POS.Print.Template;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Operator;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.OrderSource;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Tenant;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Online;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPos;
@@ -46,8 +46,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
         FrmMain mainForm;
         DefaultView view;
         OrderList orderList;
-        Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.OrderSource.OrderSourceProxy orderSourceProxy = new Proxy.BaseInfo.OrderSource.OrderSourceProxy();
-        Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder.SaleOrderProxy orderProxy = new Proxy.Sale.SaleOrder.SaleOrderProxy();
+        Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.OrderSource.OrderSourceProxy orderSourceProxy = new SmartPosPro.Proxy.BaseInfo.OrderSource.OrderSourceProxy();
+        Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder.SaleOrderProxy orderProxy = new SmartPosPro.Proxy.Sale.SaleOrder.SaleOrderProxy();
 
         /// <summary>
         /// Keyed by order source code. SelectCount replaces it with a new dictionary each time, so
@@ -112,7 +112,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
         /// <summary>
         /// Per-child tip counts taken from the cache and handed to the order list as they are.
         /// </summary>
-        Dictionary<string, Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Tipcount.Tipcount> m_tipCountPair;
+        Dictionary<string, Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Tipcount.Tipcount> m_tipCountPair;
         private void timerRefreshData_tick(object sender, EventArgs e)
         {
             // The 5000 ms timer never queries on its own. It only acts when another part of the

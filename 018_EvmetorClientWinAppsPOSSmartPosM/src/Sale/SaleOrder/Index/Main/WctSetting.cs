@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main {
     public partial class WctSetting : UserControl {
         public WctSetting() {

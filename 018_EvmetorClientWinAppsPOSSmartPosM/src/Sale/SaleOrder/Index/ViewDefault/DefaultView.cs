@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detail;
 

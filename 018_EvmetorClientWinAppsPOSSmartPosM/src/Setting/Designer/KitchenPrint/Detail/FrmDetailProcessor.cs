@@ -1,11 +1,11 @@
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.KitchenPrint;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.KitchenPrintNew.Detail;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.PrintTicket;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrint;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew.Detail;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrint.Detail.Child.RightArea;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.KitchenPrint;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
 using Evmetor.Client.WinApps.POS.SysBase;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
@@ -80,7 +80,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 Proxy.IsPrintPreView = false;
-                var result=Proxy.KitPrint(m_saleOrder, m_saleOrder.ItemList, LocalMode.BizCom.KitPrintType.UnfinishedOrder,null);
+                var result=Proxy.KitPrint(m_saleOrder, m_saleOrder.ItemList, SmartPosPro.LocalMode.BizCom.KitPrintType.UnfinishedOrder,null);
                 if(!string.IsNullOrEmpty(result.ErrMessage))
                 {
                     SysUIAssistor.ShowErrorMessage(result.ErrMessage);
@@ -100,7 +100,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             // This replaces the cached order's item list, so later previews and test prints use
             // only items with this name.
             m_saleOrder.ItemList = m_saleOrder.ItemList.FindAll(f => f.ItemName == "鸡蛋炒饭");
-            var result = Proxy.KitPrint(m_saleOrder, m_saleOrder.ItemList, LocalMode.BizCom.KitPrintType.UnfinishedOrder,null);
+            var result = Proxy.KitPrint(m_saleOrder, m_saleOrder.ItemList, SmartPosPro.LocalMode.BizCom.KitPrintType.UnfinishedOrder,null);
             if (!string.IsNullOrEmpty(result.ErrMessage))
             {
                 SysUIAssistor.ShowErrorMessage(result.ErrMessage);

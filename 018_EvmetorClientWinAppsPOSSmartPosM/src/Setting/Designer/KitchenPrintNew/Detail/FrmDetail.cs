@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SQLite;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 
@@ -15,10 +15,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             processor = new FrmDetailProcessor(this);
 
             //参数模拟
-            var content = new LocalMode.Setting.KitchenPrintNew.Detail.PrintContentData();
-            var line = new LocalMode.Setting.KitchenPrintNew.Detail.PrintLineData();
+            var content = new SmartPosPro.LocalMode.Setting.KitchenPrintNew.Detail.PrintContentData();
+            var line = new SmartPosPro.LocalMode.Setting.KitchenPrintNew.Detail.PrintLineData();
             content.printLineDataList.Add(line);
-            var block = new LocalMode.Setting.KitchenPrintNew.Detail.PrintBlockData();
+            var block = new SmartPosPro.LocalMode.Setting.KitchenPrintNew.Detail.PrintBlockData();
             line.PrintBlockDataList.Add(block);
             block.Text = "测试打印";
             // The preview is filled here with one line holding one sample block, so it shows text

@@ -1,5 +1,5 @@
 using Evmetor.Client.WinApps.POS.SysBase.Base;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.KitchenPrintNew;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrintNew.Detail
 {

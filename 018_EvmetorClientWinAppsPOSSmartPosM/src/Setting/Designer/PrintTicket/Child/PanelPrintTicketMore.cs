@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Print;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTicket.Child

@@ -9,7 +9,7 @@ using Microsoft.WinControls.Default.DataGrid;
 using Evmetor.Client.WinApps.POS.Common.Frame;
 using Evmetor.Client.WinApps.POS.SmartPos.Bean;
 using Evmetor.Client.WinApps.POS.SmartPos.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.ReturnInfo.Panels;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.ReturnInfo

@@ -7,12 +7,12 @@ using System.Windows.Forms;
 using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.PrintDriver;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.AttachProperty;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default.ListView;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.SaleInfo
 {

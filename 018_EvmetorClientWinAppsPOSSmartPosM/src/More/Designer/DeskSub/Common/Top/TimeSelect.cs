@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.SelectControl;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.DeskSub;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DeskSub;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Common.DateCrossList;
 using System.Windows.Forms;
 

@@ -5,14 +5,14 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.Design.Metro.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Dish;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Pay;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Dish;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Pay;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Dish.Category;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Dish.Dish;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Dish.Category;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Dish.Dish;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Properties;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.ListView;
@@ -247,7 +247,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
         private void PrintBill()
         {
             SaleOrderData saleOrderData = mainForm.processor.GetData();
-            Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate Print = new Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate();
+            Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate Print = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate();
 
             Microsoft.Common.SQLResult<string> print = Print.SaleReceipt(saleOrderData, saleOrderData.ItemList, "预结账单", 1);
             if (!string.IsNullOrEmpty(print.ErrMessage))

@@ -7,11 +7,11 @@ using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Child;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Offline;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Offline;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.Main.Child
 {
@@ -245,7 +245,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
                 {
                     continue;
                 }
-                if (payItem.PayAction != LocalMode.BizCom.PayAction.Refund)
+                if (payItem.PayAction != SmartPosPro.LocalMode.BizCom.PayAction.Refund)
                     return true;
             }
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using Microsoft.WinControls.Base;
 
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.OtherSetting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.Main.Common
 {

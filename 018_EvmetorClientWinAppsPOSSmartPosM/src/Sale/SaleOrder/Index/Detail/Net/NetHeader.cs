@@ -1,12 +1,12 @@
 using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Common.Module;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.ViewDefault;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.DataExchange;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using System;
 using System.Windows.Forms;

@@ -4,14 +4,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.DataGrid;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.AttachProperty;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.SetMeal;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SetMeal;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.ViewDefault;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using System.Linq;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detail.Net

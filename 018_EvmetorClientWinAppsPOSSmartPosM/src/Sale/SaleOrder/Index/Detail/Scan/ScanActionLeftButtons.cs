@@ -3,17 +3,17 @@ using Microsoft.WinControls.UIAssistor;
 using Newtonsoft.Json.Linq;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Mobile;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Mobile;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Mobile;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.ViewDefault;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.KitchenPrint;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using System;
@@ -569,7 +569,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
                         }
 
                         // A failed status update is shown but does not stop settling.
-                        SQLResult<JObject> statusResult = mProxy.UpdateOrderStatus(_order, MOrderStatus.Finish, LocalDAL.Mobile.PayType.AlreadyPay);
+                        SQLResult<JObject> statusResult = mProxy.UpdateOrderStatus(_order, MOrderStatus.Finish, SmartPosPro.LocalDAL.Mobile.PayType.AlreadyPay);
                         if (!string.IsNullOrEmpty(statusResult.ErrMessage))
                         {
                             SysUIAssistor.ShowErrorMessage(this.ParentForm, statusResult.ErrMessage, statusResult);

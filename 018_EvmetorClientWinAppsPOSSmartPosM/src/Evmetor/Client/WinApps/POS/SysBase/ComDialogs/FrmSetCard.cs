@@ -8,9 +8,9 @@ using Microsoft.WinControls.Default.KeyBoard;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SetCard;
 

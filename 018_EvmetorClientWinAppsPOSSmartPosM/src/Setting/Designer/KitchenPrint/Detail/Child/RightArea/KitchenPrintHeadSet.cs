@@ -1,4 +1,4 @@
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.PrintTicket;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrint.Detail.Child.RightArea.Common;
 using System;
 using System.Windows.Forms;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Drawing;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.KitchenPrintNew.Detail;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew.Detail;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrintNew.Detail.Child.LeftArea
 {

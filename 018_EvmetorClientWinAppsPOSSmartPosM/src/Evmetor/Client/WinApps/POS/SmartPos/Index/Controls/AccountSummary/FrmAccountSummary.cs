@@ -1,6 +1,6 @@
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Login;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using System;

@@ -8,8 +8,8 @@ using System.Xml;
 using Microsoft.Common;
 using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Login;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SQLite;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Index.Controls.Left

@@ -98,7 +98,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Index.Controls.Top {
             // An operator without the cash-drawer grant must get authorization through the dialog.
             // Anything but OK cancels.
             if (!SysEnvironment.LoginData.OperatorData.GrantOption.OpenCashBox) {
-                if (SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(LocalMode.BizCom.PosOperatorGrant.OpenCashBox, 0), false, null, true) != DialogResult.OK) return;
+                if (SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(SmartPosPro.LocalMode.BizCom.PosOperatorGrant.OpenCashBox, 0), false, null, true) != DialogResult.OK) return;
             }
             // Failure is reported only through ErrMessage. If it is null or empty, no prompt is
             // shown.

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using Microsoft.WinControls;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPos.Index.Controls.AccountSummary;
 using Evmetor.Client.WinApps.POS.SmartPos.Index;
 

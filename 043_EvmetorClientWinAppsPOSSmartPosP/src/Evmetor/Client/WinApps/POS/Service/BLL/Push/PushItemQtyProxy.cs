@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RabbitQMClient;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Push;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Push;
 using System.Collections.Generic;
 
 namespace Evmetor.Client.WinApps.POS.Service.BLL.Push

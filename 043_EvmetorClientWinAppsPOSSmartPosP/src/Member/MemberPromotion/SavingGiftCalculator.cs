@@ -1,20 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.AOP.Promotion;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Goods.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Goods.Item;
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Member.MemberPromotion;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SellOff;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.SmallSaving.SavingGiftData;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member.MemberPromotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.SmallSaving.SavingGiftData;
 using Newtonsoft.Json;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.MemberPromotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.MemberPromotion;
 
-namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.MemberPromotion
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion
 {
     public class SavingGiftCalculator
     {
@@ -399,7 +399,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.MemberPromotion
         {
             if (memberData.RechargeData == null)
             {
-                memberData.RechargeData = new LocalMode.Member.StoredValue.StoredValueData();
+                memberData.RechargeData = new SmartPosPro.LocalMode.Member.StoredValue.StoredValueData();
             }
             memberData.RechargeData.RewardAmount = 0;
             memberData.RechargeData.RewardScore = 0;

@@ -6,17 +6,17 @@ using System.Data;
 using Microsoft.Common;
 
 
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Setting;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.BarScale;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.BarScale;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
 
-namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.BarScale
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BarScale
 {
     /// <summary>
     /// 电子秤格式模型

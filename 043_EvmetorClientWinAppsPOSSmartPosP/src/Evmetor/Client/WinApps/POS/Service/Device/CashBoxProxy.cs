@@ -1,6 +1,6 @@
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintModel;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 using System;
 
 namespace Evmetor.Client.WinApps.POS.Service.Device

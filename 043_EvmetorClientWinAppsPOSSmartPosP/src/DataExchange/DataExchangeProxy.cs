@@ -3,15 +3,15 @@ using Newtonsoft.Json.Linq;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.ServiceMode.BaseInfo.Setting;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.DataExchange;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Setting.Setting;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.DataExchange;
-using Evmetor.Client.WinApps.POS.SmartPos.SerivceDAL.SpecialOperLog;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting.Setting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.DataExchange;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.SpecialOperLog;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common;
 using System;
 using System.Data;
 using System.Data.Common;
@@ -19,9 +19,9 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Offline;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
 
-namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.DataExchange
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange
 {
     /// <summary>
     /// 数据下传、上传
@@ -64,7 +64,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.DataExchange
 
         #region 新增离线订单下传
 
-        public static Evmetor.Client.WinApps.POS.ServiceMode.Order.Bill TranformOrder(Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Offline.OfflineOrderData data)
+        public static Evmetor.Client.WinApps.POS.ServiceMode.Order.Bill TranformOrder(Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline.OfflineOrderData data)
         {
             return new UploadDataService().TransToOrder(data);
         }
@@ -251,7 +251,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.DataExchange
 
         public static SQLResult<bool> DeleteDataByArray(JArray jarr, string tablename)
         {
-            return new Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.DataExchange.DownDataDao().DeleteDataByArray(tablename, jarr);
+            return new Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange.DownDataDao().DeleteDataByArray(tablename, jarr);
         }
 
 

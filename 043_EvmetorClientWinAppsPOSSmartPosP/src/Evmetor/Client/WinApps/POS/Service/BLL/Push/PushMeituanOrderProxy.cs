@@ -3,7 +3,7 @@ using Newtonsoft.Json.Linq;
 using RabbitQMClient;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway;
 using System;
 using System.Collections.Generic;
 

@@ -3,17 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDAL.Member.MemberPromotion;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.SmallSaving.SmallSavingData;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Member.StoredValue;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.PromotionSaleData;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.AOP.Promotion;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SellOff;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member.MemberPromotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.SmallSaving.SmallSavingData;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.StoredValue;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PromotionSaleData;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff;
 
-namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.MemberPromotion
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion
 {
     /// <summary>
     /// Works out the top-up bonus for one member recharge from the cached savings rules and writes

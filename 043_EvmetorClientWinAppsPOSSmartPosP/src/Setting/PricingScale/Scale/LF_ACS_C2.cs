@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
 using System.Text;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Base;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Base;
 using System.IO.Ports;
 using System.Runtime.InteropServices;
-namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PricingScale.Scale
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PricingScale.Scale
 {
     /// <summary>
     /// Reads weight through the LF_ACS_C2 vendor library. The library calls here return 240 on

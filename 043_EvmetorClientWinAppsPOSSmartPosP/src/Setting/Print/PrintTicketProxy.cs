@@ -1,13 +1,13 @@
-namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Print
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print
 {
     using Microsoft.Common;
     using Evmetor.Client.WinApps.POS.Common;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.SystemParme;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BizCom;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Common.ComBase;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.PrintKitchen;
-    using Evmetor.Client.WinApps.POS.SmartPos.LocalMode.PrintTicket;
-    using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm.SQLite;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SystemParme;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintTicket;
+    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
     using System;
     using System.Collections.Generic;
     using System.Text;
@@ -40,7 +40,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Print
         private ReceiptDetailModel receiptDetailModel = new ReceiptDetailModel();
         private ReceiptFootModel receiptFootModel = new ReceiptFootModel();
         private ReceiptHeadModel receiptHeadModel = new ReceiptHeadModel();
-        private Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.PrintTicket.ReceiptBaseMoreModel m_receiptBaseMoreModel = new Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.PrintTicket.ReceiptBaseMoreModel();
+        private Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket.ReceiptBaseMoreModel m_receiptBaseMoreModel = new Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket.ReceiptBaseMoreModel();
         private KitchenReceipModel kitchenReceipModel = new KitchenReceipModel();
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Print
             }
         }
 
-        public Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Setting.PrintTicket.ReceiptBaseMoreModel ReceiptBaseMoreModel
+        public Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket.ReceiptBaseMoreModel ReceiptBaseMoreModel
         {
             get
             {
@@ -432,7 +432,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Print
             }
         }
 
-        public LocalMode.PrintKitchen.KitchenReceipModel KitchenReceipModel
+        public SmartPosPro.LocalMode.PrintKitchen.KitchenReceipModel KitchenReceipModel
         {
             get
             {
@@ -978,7 +978,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Print
                 string modes = this.TryGetValue(_dic, "xp_prt_op_new", "0");
                 int modeInt = 0;
                 int.TryParse(modes, out modeInt);
-                LocalMode.BizCom.TicketPrintItem mode = (LocalMode.BizCom.TicketPrintItem) modeInt;
+                SmartPosPro.LocalMode.BizCom.TicketPrintItem mode = (SmartPosPro.LocalMode.BizCom.TicketPrintItem) modeInt;
                 this.ReceiptDetailModel.IsBillPrintName = (1 & (int) mode) == 1 ? true : false;
                 this.ReceiptDetailModel.IsBillPrintQty = (2 & (int) mode) == 2 ? true : false;
                 this.ReceiptDetailModel.IsBillPrintPrice = (4 & (int) mode) == 4 ? true : false;
@@ -1006,7 +1006,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Print
             string modes = this.TryGetValue(_dic, "xp_prt_op_base_more", "0");
             int modeInt = 0;
             int.TryParse(modes, out modeInt);
-            LocalMode.BizCom.TicketBaseMorePrintItem mode = (LocalMode.BizCom.TicketBaseMorePrintItem) modeInt;
+            SmartPosPro.LocalMode.BizCom.TicketBaseMorePrintItem mode = (SmartPosPro.LocalMode.BizCom.TicketBaseMorePrintItem) modeInt;
             this.m_receiptBaseMoreModel.IsPrintConsumerCount = (1 & (int) mode) == 1;
             this.m_receiptBaseMoreModel.IsPrintCurrentSorce = (2 & (int) mode) == 2;
         }

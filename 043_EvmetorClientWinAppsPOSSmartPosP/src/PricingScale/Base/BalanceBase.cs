@@ -1,8 +1,8 @@
 using System;
 using System.IO.Ports;
-using Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 
-namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Base
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Base
 {
     /// <summary>
     /// Base for every scale driver. It holds the serial port, opens and closes it, and reads the

@@ -1,0 +1,45 @@
+using System.Data;
+using System.Linq;
+using Microsoft.Common;
+using Evmetor.Client.WinApps.POS.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Coupon;
+using Evmetor.Client.WinApps.POS.ServiceMode.BillData;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Coupon;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Coupon;
+
+namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Coupon
+{
+    public class MemberCouponProxy
+    {
+        public MemberCouponProxy()
+        {
+
+        }
+        /// <summary>
+        /// Paging arguments are ignored; the query goes to the server in full.
+        /// </summary>
+        public SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData> Select(MemberCouponQuery _query, int _pageIndex, int _pageSize, bool _isGetRecCount)
+        {
+            SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData> _queryResult = new SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData>();
+
+            return GetServerCouponData(_query);
+        }
+
+        public SQLResult<MemberCoupon> SelectByNo(string OrderNo)
+        {
+            SQLResult<MemberCoupon> result = new SQLResult<MemberCoupon>();
+            SaleOrderService service = new SaleOrderService();
+           
+
+            return result;
+        }
+
+        private SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData> GetServerCouponData(MemberCouponQuery _query)
+        {
+            SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData> _queryResult = new SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData>();
+
+            return new MemberCouponService().Select(_query);
+        }
+    }
+}
