@@ -2830,8 +2830,8 @@ namespace Evmetor.Client.WinApps.POS.Common
         {
             get
             { 
-                // This address is fixed and does not depend on any configured host.
-                return "http://displayer.vendor.example:8168/Query/Check"; 
+                // The appSettings key DisplayerCheckUrl overrides the built-in address.
+                return GetKeyValue("DisplayerCheckUrl") ?? "http://displayer.vendor.example:8168/Query/Check"; 
             }                      
         }
 

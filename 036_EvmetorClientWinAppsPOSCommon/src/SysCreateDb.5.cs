@@ -9,12 +9,6 @@ namespace Evmetor.Client.WinApps.POS.Common
     public partial class SysCreateDb
     {
         /// <summary>
-        /// Holds the single connection shared by every upgrade step.
-        /// UpdateColumnPrimarykeyMakeOutSql disposes it.
-        /// </summary>
-        private static System.Data.Common.DbConnection _connectstring;
-
-        /// <summary>
         /// Adds missing columns one at a time so the method can be rerun safely. Any exception
         /// skips every remaining column, and the error is only logged.
         /// </summary>

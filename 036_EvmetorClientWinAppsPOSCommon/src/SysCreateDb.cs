@@ -5,12 +5,6 @@ namespace Evmetor.Client.WinApps.POS.Common
 {
     public partial class SysCreateDb
     {
-        /// <summary>
-        /// Resolved once when the class is first used; every call to DropTables shares this one
-        /// connection object.
-        /// </summary>
-        private static DbConnection _connectstring = SqlHelper.GetConnectionByName("DB_CONN_LOCAL");
-
         public static void DropTables()
         {
             string sql = @"

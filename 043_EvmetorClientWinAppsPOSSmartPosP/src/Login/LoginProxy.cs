@@ -87,6 +87,29 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login
         }
 
         /// <summary>
+        /// Gets the details of the last login without the branch.
+        /// </summary>
+        public void GetLastLoginData(ref string loginType, ref string tenantCode, ref string userCode, ref string account)
+        {
+            string branchCode = "", branchName = "";
+            _loginLogsDao.GetLastLoginData(ref loginType, ref tenantCode, ref userCode, ref account, ref branchCode, ref branchName);
+        }
+
+        /// <summary>
+        /// 最近登录：帐号、租户编码、租户名称、操作员ID、租户ID
+        /// </summary>
+        public LoginLogsData GetLastLoginData(out string no, out string code, out string username, out string employeeNo, out string erpId)
+        {
+            LoginLogsData data = _loginLogsDao.GetLastLoginData() ?? new LoginLogsData();
+            no = data.Account;
+            code = data.TenantCode;
+            username = data.TenantName;
+            employeeNo = data.OperId.ToString();
+            erpId = data.TenantId.ToString();
+            return data;
+        }
+
+        /// <summary>
         /// 验证管理员密码
         /// </summary>
         /// <param name="_password">管理员密码</param>
