@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Diagnostics;
+using EVMETOR.Utility;
 namespace EVMETOR.Updater
 {
     public class UpdateHelper
@@ -70,7 +71,7 @@ namespace EVMETOR.Updater
 
             //数据缓存路径
             string tempPath1 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Update");
-            string tempPath2 = Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.SetupInformation.ApplicationName);
+            string tempPath2 = Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.SetupInformation.ApplicationName ?? AppDomain.CurrentDomain.FriendlyName);
             if (_isPatchUpgrade)
             {
                 tempPath2 = "Patch";

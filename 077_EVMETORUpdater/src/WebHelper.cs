@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
+using EVMETOR.Utility;
 
 namespace EVMETOR.Updater
 {
