@@ -21,7 +21,11 @@ namespace EVMETOR.UpgradeTool
         /// The install root sits on the system drive. The folder differs between 64-bit and 32-bit
         /// Windows, so the two XML and exe paths below are derived from it at type initialisation.
         /// </summary>
-        public static string AUTOMESSAGE_MULTIV_ROOTPATH = Path.Combine(Path.GetPathRoot(Environment.SystemDirectory), Environment.Is64BitOperatingSystem ? @"Program Files (x86)\evmetor\eRenbenorAutoSendMessage" : @"Program Files\evmetor\eRenbenorAutoSendMessage");
+        /// <summary>
+        /// 系统盘根目录（系统目录为空时取临时目录所在的根）
+        /// </summary>
+        public static string SYSTEM_ROOT = Path.GetPathRoot(string.IsNullOrEmpty(Environment.SystemDirectory) ? Path.GetTempPath() : Environment.SystemDirectory);
+        public static string AUTOMESSAGE_MULTIV_ROOTPATH = Path.Combine(SYSTEM_ROOT, Environment.Is64BitOperatingSystem ? @"Program Files (x86)\evmetor\eRenbenorAutoSendMessage" : @"Program Files\evmetor\eRenbenorAutoSendMessage");
         public static string AUTOMESSAGE_MULTIV_XMLPATH = Path.Combine(AUTOMESSAGE_MULTIV_ROOTPATH, "AppDataConfig.xml");
         public static string AUTOMESSAGE_MULTIV_WINSERVICE_EXEPATH = Path.Combine(AUTOMESSAGE_MULTIV_ROOTPATH, AUTOMESSAGE_MULTIV_SERVICE_NAME);
 
@@ -134,7 +138,7 @@ namespace EVMETOR.UpgradeTool
         /// </summary>
         public static string BOSS3_REG_PATH = Environment.Is64BitOperatingSystem ? @"HKEY_LOCAL_MACHINE\SOFTWARE\WOW6432Node\EVMETOR\sissboss3" : @"HKEY_LOCAL_MACHINE\SOFTWARE\EVMETOR\sissboss3";
         public static string BOSS3_ROOT = "BossAssist3";
-        public static string BOSS3_Install_ROOT=Path.Combine(Path.GetPathRoot(Environment.SystemDirectory), Environment.Is64BitOperatingSystem ? @"Program Files (x86)\evmetor\BossAssist3" : @"Program Files\evmetor\BossAssist3");
+        public static string BOSS3_Install_ROOT=Path.Combine(SYSTEM_ROOT, Environment.Is64BitOperatingSystem ? @"Program Files (x86)\evmetor\BossAssist3" : @"Program Files\evmetor\BossAssist3");
         public const string BOSS3_AUTOREG_RAR = "boss3autoreg.zip";
         public const string BOSS3_WINSRV_RAR = "bosshelper3.zip";
         public const string BOSS3_WINSRV_STARTUP_EXE = "BossHelperOfflineServer.exe";

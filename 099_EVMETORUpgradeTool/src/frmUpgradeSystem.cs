@@ -574,7 +574,7 @@ namespace EVMETOR.UpgradeTool
 
                     // Entry names are decoded as GB2312 instead of the library's default code
                     // page, so Chinese file names extract with their proper names.
-                    using (ZipFile zip = ZipFile.Read(zipFileName, Encoding.GetEncoding("gb2312")))
+                    using (ZipFile zip = ZipFile.Read(zipFileName, new ReadOptions { Encoding = Encoding.GetEncoding("gb2312") }))
                     {
                         //添加读取进度事件
                         zip.ExtractProgress += new EventHandler<ExtractProgressEventArgs>(ZipFile_ExtractProgress);
@@ -610,7 +610,7 @@ namespace EVMETOR.UpgradeTool
                 var properties = Path.Combine(Path.GetDirectoryName(zipFileName), Path.GetFileNameWithoutExtension(zipFileName), "license");
 
                 //目标路径默认为 根路径 + "Program Files\\evmetor\\LicenseServer"
-                var targetPath = Path.Combine(Path.GetPathRoot(Environment.SystemDirectory), Environment.Is64BitOperatingSystem ? "Program Files (x86)\\evmetor\\LicenseServer" : "Program Files\\evmetor\\LicenseServer");
+                var targetPath = Path.Combine(StrContants.SYSTEM_ROOT, Environment.Is64BitOperatingSystem ? "Program Files (x86)\\evmetor\\LicenseServer" : "Program Files\\evmetor\\LicenseServer");
                 bool IsNeedUpgrade = checkIsLicenseNeedUpdate(targetPath, properties);
                 progressBar1.Value = 5;
                 lblProgressPercent.Text = "5%";
@@ -2128,7 +2128,7 @@ namespace EVMETOR.UpgradeTool
                                 if (testSqlLinesCountTotle % 10 == 0)
                                 {
                                     string[] tmpText = sbText.ToString().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                                    string reportText = string.Join("\r\n", tmpText.Reverse().ToArray());
+                                    string reportText = string.Join("\r\n", Enumerable.Reverse(tmpText).ToArray());
                                     ReportLogger(reportText);
                                     ReportPercentProcess("");
                                     sbText.Clear();
