@@ -12,7 +12,7 @@ namespace EVMETOR.PGSwitch.Preparation
     /// <summary>
     /// 关键数据初始化
     /// </summary>
-    public class DatabaseInitTask
+    public partial class DatabaseInitTask
     {
         /// <summary>
         ///  初始化PG数据库

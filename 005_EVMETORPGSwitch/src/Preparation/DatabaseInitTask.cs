@@ -9,7 +9,7 @@ namespace EVMETOR.PGSwitch.Preparation
     /// Creates the tables and views the point-of-sale client expects on PostgreSQL. Existing tables
     /// are left as they are, so running this again on a prepared database changes nothing.
     /// </summary>
-    public class DatabaseInitTask
+    public partial class DatabaseInitTask
     {
         /// <summary>
         /// Each step checks pg_class for the relation name and only issues CREATE when the count is

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using EVMETOR.ConfigAction.BLL;
 using EVMETOR.DeliveryService;
+using EVMETOR.DeliveryService.Services;
 using EVMETOR.DeliveryService.Models.ELMModel;
 using Newtonsoft.Json;
 using System.Text;

@@ -1306,6 +1306,78 @@ namespace EVMETOR.DeliveryService.Services
             }
         }
         #endregion
+
+        /// <summary>
+        /// 确定订单
+        /// </summary>
+        /// <param name="orderno"></param>
+        /// <returns></returns>
+        public string ConfirmOrder(string orderno)
+        {
+            var CommonModel = new BD_CommonModel();
+            CommonModel.body = new BD_ConfirmOrderModel
+            {
+                order_id = orderno
+            };
+            CommonModel.cmd = CommonFunction.GetIniFileValue("BD", "Confirm", "order.confirm");
+            DateTime dt = DateTime.Now;
+            CommonModel.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            CommonModel.ticket = GetTicket(dt);
+            CommonModel.source = source;
+            CommonModel.secret = secret;
+            var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
+            var dicList = new Dictionary<string, string>();
+            CalcSign(CommonModel, ref dicList);
+
+            var text = CommonFunction.BD_Post(BaseURL, dicList);
+            var model = JsonConvert.DeserializeObject<BD_CommonModel>(text);
+            var body = JsonConvert.DeserializeObject<BD_ResponseModel>(JsonConvert.SerializeObject(model.body));
+            if (body.errno.Equals("0"))
+            {
+                return "OK";
+            }
+            else
+            {
+                return "Faile";
+            }
+        }
+
+        /// <summary>
+        /// 取消订单
+        /// </summary>
+        /// <param name="orderno"></param>
+        /// <returns></returns>
+        public string CancelOrder(string orderno, string reason)
+        {
+            var CommonModel = new BD_CommonModel();
+            CommonModel.body = new BD_CancelOrderModel
+            {
+                order_id = orderno,
+                reason = reason,
+                type = "1"
+            };
+            CommonModel.cmd = CommonFunction.GetIniFileValue("BD", "Cancel", "order.cancel"); ;
+            DateTime dt = DateTime.Now;
+            CommonModel.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            CommonModel.ticket = GetTicket(dt);
+            CommonModel.source = source;
+            CommonModel.secret = secret;
+            var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
+            var dicList = new Dictionary<string, string>();
+            CalcSign(CommonModel, ref dicList);
+
+            var text = CommonFunction.BD_Post(BaseURL, dicList);
+            var model = JsonConvert.DeserializeObject<BD_CommonModel>(text);
+            var body = JsonConvert.DeserializeObject<BD_ResponseModel>(JsonConvert.SerializeObject(model.body));
+            if (body.errno.Equals("0"))
+            {
+                return "OK";
+            }
+            else
+            {
+                return "Faile";
+            }
+        }
     }
 
 }

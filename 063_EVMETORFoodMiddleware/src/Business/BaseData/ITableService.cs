@@ -85,7 +85,7 @@ namespace EVMETOR.Food.Middleware.Business.BaseData
         /// </summary>
         DataTable GetAllDishCardsType();
 
-        WebResponseModel SaveDishCardType(EVMETOR.Food.Middleware.BranchMiddleware.Models.BaseData.DishCardModel model);
+        WebResponseModel SaveDishCardType(EVMETOR.Middleware.Models.BaseData.DishCardModel model);
 
         WebResponseModel DeleteDishCardType(string branchno, string cardno);
 

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using EVMETOR.Food.Middleware.BranchMiddleware.Models.BaseData;
-using EVMETOR.Food.Middleware.BranchMiddleware.Models.Stm;
-using EVMETOR.Food.Middleware.BranchMiddleware.Models.Sys;
+using EVMETOR.Middleware.Models.BaseData;
+using EVMETOR.Middleware.Models.Stm;
+using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Utility;
 

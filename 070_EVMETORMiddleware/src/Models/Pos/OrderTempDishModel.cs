@@ -485,4 +485,70 @@ namespace EVMETOR.Middleware.Models.Pos
     }
 
 
+    /// <summary>
+    /// One cooking note or float-price add-on attached to a dish line. Its (NumNum - NumBack) *
+    /// NumPriceAdd feeds the parent's NumPriceAdd.
+    /// </summary>
+    [Serializable]
+    public class OrderTempDishMemoModel
+    {
+        /// <summary>
+        /// 单号
+        /// </summary>
+        public virtual string ChBillno { get; set; }
+        /// <summary>
+        /// 桌号
+        /// </summary>
+        public virtual string ChTableno { get; set; }
+        /// <summary>
+        /// 菜ID
+        /// </summary>
+        public virtual int IntId { get; set; }
+        public virtual int IntPmId { get; set; }
+        /// <summary>
+        /// 打印说明
+        /// </summary>
+        public virtual string VchPrintMemo { get; set; }
+        /// <summary>
+        /// 单价
+        /// </summary>
+        public virtual decimal NumPriceAdd { get; set; }
+        /// <summary>
+        /// 数量
+        /// </summary>
+        public virtual decimal NumNum { get; set; }
+        /// <summary>
+        /// 退数
+        /// </summary>
+        public virtual decimal NumBack { get; set; }
+        /// <summary>
+        /// 厨房已制作标志
+        /// </summary>
+        public virtual string ChHand { get; set; }
+        /// <summary>
+        /// 以下三个字段是为打加送，买加送准备的
+        /// </summary>
+        public virtual string ChQtyflag { get; set; }
+        /// <summary>
+        /// 序号
+        /// </summary>
+        public virtual string ChNo { get; set; }
+        /// <summary>
+        /// 是否上传 1：上传 0：未上传
+        /// </summary>
+        public virtual string ChUpflag { get; set; }
+        /// <summary>
+        /// 标记朴材主菜做法转成的辅菜
+        /// </summary>
+        public virtual string ChMaterialflag { get; set; }
+
+        /// <summary>
+        /// 是否私有口味
+        /// </summary>
+        public virtual bool IsPrivateMemo { get; set; }
+        /// <summary>
+        /// 是否做法
+        /// </summary>
+        public virtual bool IsMemo { get; set; }
+    }
 }

@@ -400,4 +400,60 @@ namespace EVMETOR.Middleware.Models.Pos
         /// </summary>
         public virtual decimal ForecastChangeAmt { get; set; }
     }
+    /// <summary>
+    /// 接口返回数据封装
+    /// </summary>
+    [Serializable]
+    public class WMResultDataModel
+    {
+        /// <summary>
+        /// 错误代码，数字
+        /// </summary>
+        public virtual string ErrorCode { get; set; }
+        /// <summary>
+        /// 错误信息
+        /// </summary>
+        public virtual string ErrorMessage { get; set; }
+        /// <summary>
+        /// 结果标识 ok 成功 error 失败
+        /// </summary>
+        public virtual string Result { get; set; }
+
+        public virtual string data { get; set; }
+    }
+
+    [Serializable]
+    public class OrderToTalDetail
+    {
+        public OrderToTalDetail()
+        {
+            Action = "获取";
+        }
+        /// <summary>
+        /// 内部订单号
+        /// </summary>
+        public string OrderId { get; set; }
+        /// <summary>
+        /// 显示给用户的订单号，APP上用
+        /// </summary>
+        public string OrderIdView { get; set; }
+        /// <summary>
+        /// 推送内容
+        /// </summary>
+        public string PushUrl { get; set; }
+        public string PushMessage { get; set; }
+        public string PushDate { get; set; }
+        public string PushResult { get; set; }
+        /// <summary>
+        /// 订单进度：获取、推送
+        /// </summary>
+        public string Action { get; set; }
+    }
+
+    [Serializable]
+    public class WSResultDataModel
+    {
+        public string state { get; set; }
+        public string message { get; set; }
+    }
 }

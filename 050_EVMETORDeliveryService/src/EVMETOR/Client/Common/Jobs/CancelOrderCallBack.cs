@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using EVMETOR.DeliveryService;
+using EVMETOR.DeliveryService.Services;
 using EVMETOR.DeliveryService.Models;
 using System.Data;
 using System.Data.SqlClient;

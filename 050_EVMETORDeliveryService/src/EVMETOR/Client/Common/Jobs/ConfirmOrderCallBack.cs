@@ -11,6 +11,7 @@ using EVMETOR.Core;
 using EVMETOR.Core.Data;
 
 using EVMETOR.DeliveryService;
+using EVMETOR.DeliveryService.Services;
 using EVMETOR.DeliveryService.Models;
 using EVMETOR.DeliveryService.Models.ELMModel;
 
