@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using EVMETOR.Utility;
 using System.Linq;
 using System.Text;
 using System.Net;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using EVMETOR.Utility;
 
 namespace WCT3.PBWebBrowser
 {

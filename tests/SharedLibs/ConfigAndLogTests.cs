@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using EasyConfig;
+using EasyConfig.Model;
+using Evmetor.Client.WinApps.POS.SmartLog;
+using Xunit;
+
+namespace Enterprise.Tests.SharedLibs
+{
+    [Collection("Cy.config")]
+    public class ConfigAndLogTests
+    {
+        private static string ConfigFile
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'), "Cy.config"); }
+        }
+
+        [Fact]
+        public void EasyConfigCyCreatesCyConfigAndReadsBackASavedValue()
+        {
+            Config config = EasyConfigCy.Instance.Config;
+            Assert.True(File.Exists(ConfigFile));
+            Assert.Contains("全局配置", File.ReadAllText(ConfigFile));
+            double saveDays = config.logConfig.SaveDays;
+            try
+            {
+                config.logConfig.SaveDays = 3;
+                EasyConfigCy.Instance.Config = config;
+                Assert.Equal(3, EasyConfigCy.Instance.Config.logConfig.SaveDays);
+            }
+            finally
+            {
+                config.logConfig.SaveDays = saveDays;
+                EasyConfigCy.Instance.Config = config;
+            }
+        }
+
+        [Fact]
+        public void GLogWritesALineToTheFileOfItsKind()
+        {
+            string marker = "issue4 click " + Guid.NewGuid().ToString("N");
+            GLog.Instance.WriteLog(marker, GLogEnum.ClickLog);
+            string dir = Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase.TrimEnd('/', '\\'), "Log");
+            string file = Path.Combine(dir, "ClickLog" + DateTime.Now.ToString("yyyyMMdd") + ".txt");
+            Assert.True(WaitFor(() => File.Exists(file) && ReadShared(file).Contains(marker)), "no line in " + file);
+        }
+
+        private static string ReadShared(string file)
+        {
+            using (FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (StreamReader reader = new StreamReader(fs))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        private static bool WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                try
+                {
+                    if (done()) return true;
+                }
+                catch (IOException)
+                {
+                }
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+    }
+}
