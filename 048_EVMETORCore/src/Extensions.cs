@@ -278,6 +278,14 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
+        /// CLR类型对应的SqlDbType
+        /// </summary>
+        public static SqlDbType ToSqlDbType(this Type type)
+        {
+            return new System.Data.SqlClient.SqlParameter { DbType = type.ToDbType() }.SqlDbType;
+        }
+
+        /// <summary>
         /// 时间(时分秒)是否在指定的区间内(含边界);结束早于开始时视为跨零点
         /// </summary>
         public static bool IsBetweenTime(this DateTime time, DateTime? begin, DateTime? end)

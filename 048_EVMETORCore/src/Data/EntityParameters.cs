@@ -45,7 +45,7 @@ namespace EVMETOR.Core.Data
         public static IList<T> ExecuteQueryAsList<T>(this IDatabaseHelper helper, string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
         {
             DataTable dt = helper.ExecuteQueryAsDataTable(cmdText, cmdType, paras);
-            return ToList<T>(dt, null);
+            return DataReaderConverter.DataTableToList<T>(dt, null);
         }
 
         /// <summary>
@@ -56,42 +56,7 @@ namespace EVMETOR.Core.Data
             DataTable dt = helper.ExecuteQueryAsDataTable(cmdText, cmdType, paras);
             EntityMapping mapping;
             EntityMappingCollection.Mappings.TryGetValue(typeof(T).FullName, out mapping);
-            return ToList<T>(dt, mapping);
-        }
-
-        private static IList<T> ToList<T>(DataTable dt, EntityMapping mapping) where T : new()
-        {
-            var props = new Dictionary<DataColumn, PropertyInfo>();
-            foreach (DataColumn column in dt.Columns)
-            {
-                PropertyInfo prop = null;
-                if (mapping != null)
-                {
-                    PropertyMapping pm = mapping.PropertyMappingCollection.FirstOrDefault(p => string.Equals(p.ColumnName, column.ColumnName, StringComparison.OrdinalIgnoreCase));
-                    if (pm != null) prop = pm.Property;
-                }
-                if (prop == null)
-                {
-                    prop = typeof(T).GetProperty(column.ColumnName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
-                }
-                if (prop != null && prop.CanWrite)
-                {
-                    props[column] = prop;
-                }
-            }
-            var list = new List<T>(dt.Rows.Count);
-            foreach (DataRow row in dt.Rows)
-            {
-                T item = new T();
-                foreach (var pair in props)
-                {
-                    object value = row[pair.Key];
-                    if (value == DBNull.Value) continue;
-                    pair.Value.SetValue(item, value.TryConvert(pair.Value.PropertyType, true), null);
-                }
-                list.Add(item);
-            }
-            return list;
+            return DataReaderConverter.DataTableToList<T>(dt, mapping);
         }
     }
 }

@@ -1,3 +1,4 @@
+using EVMETOR.Core.BusinessRules;
 using System;
 
 namespace EVMETOR.Food.Branch.Core.BusinessRules

@@ -1,3 +1,4 @@
+using EVMETOR.Core;
 using EVMETOR.Food.Branch.Core;
 using System;
 namespace EVMETOR.Food.Branch.Core.BusinessRules

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Linq.Expressions;
 using EVMETOR.Food.Branch.Core;
+using EVMETOR.Core;
 
 namespace EVMETOR.Food.Branch.Core.Data
 {
@@ -502,7 +503,7 @@ namespace EVMETOR.Food.Branch.Core.Data
         {
             var orders = exp.ResolveProperty();
             // This replaces any earlier ordering; only one sort column is kept.
-            _orderBy = string.Format("{0} {1}", orders, sort == SortDirection.ASC ? "ASC" : "DESC");
+            _orderBy = string.Format("{0} {1}", orders, sort == SortDirection.Asc ? "ASC" : "DESC");
 
             return this;
         }

@@ -5,6 +5,7 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Linq;
 using EVMETOR.Food.Branch.Core.Data.Mapping;
+using EVMETOR.Core.Data;
 
 namespace EVMETOR.Food.Branch.Core.Data
 {

@@ -1,3 +1,4 @@
+using EVMETOR.Core.Data.Query;
 using EVMETOR.Food.Branch.Core.Data.Mapping;
 using EVMETOR.Food.Branch.Core.Data.Query;
 using System;
@@ -13,7 +14,7 @@ namespace EVMETOR.Food.Branch.Core.Data
     /// paras follows it, positional parameters require an explicit CommandType first.
     /// CreateParameter defaults to an input direction with no property mapping.
     /// </summary>
-    public interface IDatabaseHelper
+    public interface IDatabaseHelper : EVMETOR.Core.Data.IDatabaseHelper
     {
         /// <summary>
         /// 连接字符串

@@ -1,4 +1,4 @@
-using EVMETOR.Food.Branch.Core.DataModel;
+using EVMETOR.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;

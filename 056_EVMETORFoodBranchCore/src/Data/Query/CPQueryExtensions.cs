@@ -1,3 +1,4 @@
+using EVMETOR.Core.Data.Query;
 using System;
 using System.Data.Common;
 

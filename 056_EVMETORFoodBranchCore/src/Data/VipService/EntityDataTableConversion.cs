@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Data;
+using EVMETOR.Core.Data;
 
 namespace EVMETOR.Food.Branch.Core.Data.VipService
 {
