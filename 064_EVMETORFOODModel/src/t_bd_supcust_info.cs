@@ -1,4 +1,5 @@
 using System;
+using BaseEntity = EVMETOR.Renbenor.Model.BaseEntity;
 using System.Xml.Serialization;
 
 namespace EVMETOR.FOOD.Model

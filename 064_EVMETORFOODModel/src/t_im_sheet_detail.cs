@@ -1,4 +1,5 @@
 using System;
+using BaseEntity = EVMETOR.Renbenor.Model.BaseEntity;
 
 namespace EVMETOR.FOOD.Model
 {

@@ -1,4 +1,5 @@
 using System;
+using BaseEntity = EVMETOR.Renbenor.Model.BaseEntity;
 using System.Collections.Generic;
 using System.Data;
 
