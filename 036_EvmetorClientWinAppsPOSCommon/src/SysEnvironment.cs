@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Authorize.Login;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Authorize.Tenant;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Authorize.User;
-using Evmetor.Client.WinApps.POS.Common.Log;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Authorize.Grant;
 using Evmetor.Client.WinApps.POS.Common.Extend;
 using System.Windows.Forms;

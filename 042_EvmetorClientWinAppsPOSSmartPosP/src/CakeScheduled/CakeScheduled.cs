@@ -4,7 +4,6 @@ using System.Linq;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Member;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CakeScheduled

@@ -1,5 +1,4 @@
 using Microsoft.WinControls;
-using Microsoft.WinControls.Win32;
 using Evmetor.ShopERP.Server.ModelData;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut

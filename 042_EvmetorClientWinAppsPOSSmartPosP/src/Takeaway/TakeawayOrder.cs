@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using Microsoft.WinControls.Data;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.ShopERP.Server.ModelData.Enums;
 using Newtonsoft.Json;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway

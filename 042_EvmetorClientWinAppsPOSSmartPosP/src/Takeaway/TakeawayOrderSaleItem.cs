@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using Evmetor.ShopERP.Server.ModelApp;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Takeaway;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway

@@ -159,65 +159,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Chronography
     }
 
     /// 
-    /// 计时基本数据
-    /// 
-    public class ChronographyBaseData
-    {
-        //计时时长
-        public string Duration { get; set; }
-
-        //正常计时单位
-        public int NormalTimeUnit = 60;
-
-        //超时计时单位
-        public int TimeOutUnit = 60;
-
-        //周一正常计时计费金额/小时
-        public decimal MondayNormalTime { get; set; } = 1;
-
-        //周一超时计时计费金额/小时
-        public decimal MondayTimeOut { get; set; } = 1;
-
-
-        //周二正常计时计费金额/小时
-        public decimal TuesdayNormalTime { get; set; } = 1;
-
-        //周二超时计时计费金额/小时
-        public decimal TuesdayTimeOut { get; set; } = 1;
-
-        //周三正常计时计费金额/小时
-        public decimal WednesdayNormalTime { get; set; } = 1;
-
-        //周三超时计时计费金额/小时
-        public decimal WednesdayTimeOut { get; set; } = 1;
-
-        //周四正常计时计费金额/小时
-        public decimal ThursdayNormalTime { get; set; } = 1;
-
-        //周四超时计时计费金额/小时
-        public decimal ThursdayTimeOut { get; set; } = 1;
-
-
-        //周五正常计时计费金额/小时
-        public decimal FridayNormalTime { get; set; } = 1;
-
-        //周五超时计时计费金额/小时
-        public decimal FridayTimeOut { get; set; } = 1;
-
-        //周六正常计时计费金额/小时
-        public decimal SaturdayNormalTime { get; set; } = 1;
-
-        //周六超时计时计费金额/小时
-        public decimal SaturdayTimeOut { get; set; } = 1;
-
-        //周日正常计时计费金额/小时
-        public decimal SundayNormalTime { get; set; } = 1;
-
-        //周日超时计时计费金额/小时
-        public decimal SundayTimeOut { get; set; } = 1;
-    }
-
-    /// 
     /// 计时计费配置
     /// 
     [Serializable()]

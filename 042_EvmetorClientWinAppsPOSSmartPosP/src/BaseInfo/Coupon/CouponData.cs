@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Microsoft.WinControls.UI;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Subd;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Coupon

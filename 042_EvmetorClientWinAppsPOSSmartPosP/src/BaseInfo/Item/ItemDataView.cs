@@ -1,8 +1,6 @@
 using System;
 using System.Data.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.MemBiz;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Config;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
 {

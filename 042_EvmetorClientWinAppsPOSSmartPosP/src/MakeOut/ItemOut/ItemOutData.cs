@@ -1,4 +1,3 @@
-using Evmetor.UI.Controls;
 using System;
 using System.Collections.Generic;
 using System.Data;

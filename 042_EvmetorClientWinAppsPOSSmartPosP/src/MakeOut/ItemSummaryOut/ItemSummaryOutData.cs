@@ -1,12 +1,9 @@
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Category;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Subd;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
-using Evmetor.UI.Controls;
-using Evmetor.UI.Design;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Utils;
 
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.ItemSummaryOut

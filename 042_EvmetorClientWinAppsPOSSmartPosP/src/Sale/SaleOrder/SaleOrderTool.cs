@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Promotion;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale;
@@ -11,7 +10,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.Common;
 using Microsoft.Common;
 using Microsoft.Common.ShareModel;
-using Microsoft.Common.ViewModel;
 using Microsoft.WinControls.Common;
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
 {
