@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Timers;
 using System.Windows.Forms;
-using RALRILIO;
+//using RALRILIO;
 
 namespace EVMETOR.ElectronicScale
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using EVMETOR.ElectronicScale.ApiLib;
-using EVMETOR.ElectronicScale.App_GlobalResources;
+//using EVMETOR.ElectronicScale.App_GlobalResources;
 
 namespace EVMETOR.ElectronicScale
 {

@@ -4,7 +4,7 @@ using System.Data;
 using System.Data.SQLite;
 using DotNetDBF;
 using EVMETOR.ElectronicScale.ApiLib;
-using EVMETOR.ElectronicScale.App_GlobalResources;
+//using EVMETOR.ElectronicScale.App_GlobalResources;
 using System.Windows.Forms;
 
 namespace EVMETOR.ElectronicScale
@@ -112,7 +112,16 @@ FROM t_rm_balance a
         /// </summary>
         /// <param name="selectModel">查询条件</param>
         /// <returns></returns>
-        private string GetPublicWhereSql(t_bd_item_info_select selectModel)
+        /// <summary>
+        /// 供各版本数据访问类拼接商品查询条件；条件只用 t_bd_item_info 的列，与查询是否关联品牌表
+        /// （joinsBrand）无关
+        /// </summary>
+        internal static string GetPublicWhereSql(t_bd_item_info_select selectModel, bool joinsBrand)
+        {
+            return GetPublicWhereSql(selectModel);
+        }
+
+        private static string GetPublicWhereSql(t_bd_item_info_select selectModel)
         {
             string strwhere = string.Empty;
 

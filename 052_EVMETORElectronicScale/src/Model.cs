@@ -17,7 +17,8 @@ namespace EVMETOR.ElectronicScale
         ZM9,
         FOOD3,
         ESHOP5,
-        ESHOP4
+        ESHOP4,
+        STOREV8
     }
     #endregion
 

@@ -1,4 +1,4 @@
-using EVMETOR.ElectronicScale.Models;
+//using EVMETOR.ElectronicScale.Models;
 using System.Data.SqlClient;
 using System.Data;
 

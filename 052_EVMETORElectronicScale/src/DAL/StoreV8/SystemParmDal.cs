@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System;
 using System.Collections.Generic;
-using VELTEVIK.Model;
+//using VELTEVIK.Model;
 
 namespace EVMETOR.ElectronicScale.DAL.StoreV8
 {
