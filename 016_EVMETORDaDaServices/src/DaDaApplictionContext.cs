@@ -15,10 +15,8 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Globalization;
-using EVMETOR.DaDaServices.Models.SocketRequestModel;
 using EVMETOR.DaDaServices.Socket;
 using EVMETOR.Core.Utils;
-using EVMETOR.DaDaServices.Models;
 namespace EVMETOR.DaDaServices
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using EVMETOR.Assistant.DCBManager.Forms;
 
 namespace EVMETOR.Assistant.DCBManager
 {

@@ -8,7 +8,6 @@ using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Sys;
-using EVMETOR.Middleware.Models.Financial;
 using EVMETOR.Win;
 using EVMETOR.Core;
 using EVMETOR.Hardware;
@@ -20,7 +19,6 @@ using System.Threading;
 using System.Collections;
 using EVMETOR.Client.Common.SetModels;
 using EVMETOR.Client.Common.Business;
-using EVMETOR.Client.Common.Views;
 using EVMETOR.Client.Common.KitchenPrintClass;
 using EVMETOR.Hardware.Printer;
 

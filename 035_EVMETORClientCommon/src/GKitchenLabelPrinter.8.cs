@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Models.Base;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Sys;

@@ -1,8 +1,6 @@
 using Npgsql;
 using EVMETOR.Client.Common.KitchenPrintClass;
 using EVMETOR.Client.Common.KitchenProjectSet;
-using EVMETOR.Client.SS.Fra.Forms.Fin;
-using EVMETOR.Client.SS.Fra.Forms.Pos;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.Pos;

@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using EVMETOR.Win;
 using EVMETOR.Middleware.Services.Pos;
 using System.Management;
-using EVMETOR.Core.SecurityHelper;
 using EVMETOR.Client.Common.SetModels;
 using System.Security.Cryptography;
 

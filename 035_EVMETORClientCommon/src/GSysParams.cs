@@ -5,7 +5,6 @@ using EVMETOR.Core;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Middleware.Services.Bd;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Client.Common.SetModels;
 

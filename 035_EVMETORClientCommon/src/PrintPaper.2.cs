@@ -9,7 +9,6 @@ using System.Linq.Expressions;
 using EVMETOR.Hardware.Printer;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys.SysSettingModel;
-using EVMETOR.Middleware.Models.Table;
 
 namespace EVMETOR.Client.Common
 {

@@ -1,5 +1,4 @@
 using EVMETOR.Core;
-using EVMETOR.Core.Data.Expressions;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;

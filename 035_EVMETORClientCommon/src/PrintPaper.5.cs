@@ -3,21 +3,12 @@ using EVMETOR.Core;
 using EVMETOR.Hardware;
 using EVMETOR.Hardware.Printer;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Context;
-using EVMETOR.Middleware.Helper;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Models.Reporting;
 using EVMETOR.Middleware.Models.Sys;
-using EVMETOR.Middleware.Models.Sys.Inv;
 using EVMETOR.Middleware.Services;
-using EVMETOR.Middleware.Services.DataSync;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Middleware.Services.Reporting;
 using EVMETOR.Middleware.Services.Sys;
-using EVMETOR.Middleware.Services.Sys.Inv;
-using EVMETOR.Model;
-using EVMETOR.Server.Request;
 using EVMETOR.Win;
 using EVMETOR.Win.XjfCalc.Entities;
 using System;
@@ -30,13 +21,8 @@ using System.Linq;
 using System.Text;
 using System.ServiceModel;
 using System.Windows.Forms;
-using EVMETOR.Model.Entities;
-using EVMETOR.Middleware.Context.DataAccess;
 using BarcodeLib;
-using EVMETOR.Middleware.Models.Pos.Ready;
-using EVMETOR.Client.UIComp;
 using System.Web;
-using EVMETOR.Middleware.Models.Basic;
 
 namespace EVMETOR.Client.Common
 {

@@ -11,9 +11,6 @@ using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Infrastructure;
-using EVMETOR.Core.Logging;
-using EVMETOR.Core.Models;
 using EVMETOR.Toolkit;
 
 namespace EVMETOR.DataImport

@@ -3,8 +3,6 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
-using EVMETOR.Core.Misc;
-using EVMETOR.Core.Log;
 using EVMETOR.Core.Data;
 using System.Text.RegularExpressions;
 

@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using System.Xml;
 using EVMETOR.DeliveryService.Expand;
 using System.Security.Cryptography;
-using EVMETOR.STD.DataAccessLayer;
 using EVMETOR.Core.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;

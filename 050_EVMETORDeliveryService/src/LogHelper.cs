@@ -1,6 +1,4 @@
 using log4net;
-using EVMETOR.Common.DataEntity;
-using EVMETOR.Common.DbHelper;
 using System;
 
 namespace EVMETOR.DeliveryService

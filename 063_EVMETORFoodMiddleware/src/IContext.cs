@@ -1,4 +1,3 @@
-using EVMETOR.Core.Caching;
 using System.Collections.Generic;
 
 namespace EVMETOR.Food.Middleware

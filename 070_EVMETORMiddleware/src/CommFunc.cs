@@ -12,6 +12,7 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text.RegularExpressions;
 using EVMETOR.Middleware.Models.Sys;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Middleware
 {

@@ -1,4 +1,5 @@
 using Castle.DynamicProxy;
+using SCM.MiddleWare;
 using EVMETOR.Core;
 using EVMETOR.Core.Utils;
 using System;

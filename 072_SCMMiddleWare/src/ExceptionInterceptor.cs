@@ -1,5 +1,4 @@
 using Castle.DynamicProxy;
-using SCM.Core.Exception;
 
 namespace SCM.MiddleWare
 {

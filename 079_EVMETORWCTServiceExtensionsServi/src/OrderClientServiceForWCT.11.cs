@@ -1,12 +1,6 @@
   using EVMETOR.Core;
-using EVMETOR.DaDaServices.Delivery;
-using EVMETOR.DaDaServices.Delivery.Enum;
-using EVMETOR.DaDaServices.Delivery.Response;
-using EVMETOR.DaDaServices.Enum;
-using EVMETOR.DaDaServices.Request;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Consts;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
@@ -15,7 +9,6 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.PGSQLServer;
 using EVMETOR.Middleware.Utils;
-using EVMETOR.Middleware.Views.WCT.Views;
 using Dapper;
 using JALVINO.LanguageTransform.Interface;
 using JALVINO.WCTSyncService.Services;
@@ -25,7 +18,6 @@ using JalviNo.Dinner.WCT3.ClientService.Base;
 using JalviNo.Dinner.WCT3.ClientService.Services;
 using JalviNo.Dinner.WCT3.ClientService.UIService;
 using JalviNo.Dinner.WCT3.ClientuMiddleWare.MessageHandler;
-using EVMETOR.Middleware.Instance;
 using JALVINO.BCP;
 using JALVINO.LanguageTransform;
 using JALVINO.WCTSyncService.Services.WorkModeService;
@@ -38,12 +30,9 @@ using System.Data;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
-using EVMETOR.Middleware.EventHandlers;
 using System.Windows.Forms;
 using JalviNo.Dinner.WCT3.Client.Helpers;
-using EVMETOR.Middleware.Consts.CLQ;
 using Npgsql;
-using EVMETOR.Middleware.Data.PGSQLServices;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

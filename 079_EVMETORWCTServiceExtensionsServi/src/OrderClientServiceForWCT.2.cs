@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using EVMETOR.DaDaServices.Services;
-using EVMETOR.DaDaServices.Models;
-using EVMETOR.WCTServiceExtensions.Models;
 using EVMETOR.Middleware.Data;
 using System.Diagnostics;
 using EVMETOR.Middleware.Models.Pos;
@@ -18,12 +15,9 @@ using JalviNo.Dinner.SocketMiddleware.Interface;
 using Newtonsoft.Json;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.Middleware.Models.Print;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Core;
-using EVMETOR.WCTServiceExtensions.Business;
 using JalviNo.Dinner.WCT3.ClientService.Services;
-using EVMETOR.Client.Common.SmartCharges;
 using JalviNo.Dinner.WCT3.ClientService;
 using JalviNo.Dinner.WCT3.ClientMiddleWare;
 using JalviNo.Dinner.WCT3.Client;
@@ -31,11 +25,7 @@ using JalviNo.Dinner.WCT3.Client.Views;
 using EVMETOR.Middleware.Models.BaseData;
 using System.Windows.Forms;
 using System.Collections;
-using EVMETOR.Middleware.Entities.FrontDesk;
-using EVMETOR.Middleware.Entities.BanquetHall;
-using EVMETOR.Client.Common.Business.Interface;
 using Dapper;
-using EVMETOR.Middleware.Entities.Settlement;
 using EVMETOR.Middleware.Entities.BaseData;
 
 namespace EVMETOR.WCTServiceExtensions.Service

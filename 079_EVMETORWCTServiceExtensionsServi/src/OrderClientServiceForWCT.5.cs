@@ -17,8 +17,6 @@ using EVMETOR.Client.Common.KitchenPrintClass;
 using EVMETOR.Core;
 using EVMETOR.Client.Common.Business;
 using Newtonsoft.Json;
-using EVMETOR.Middleware.Extentions;
-using EVMETOR.DaDaServices.Common;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Entities;
 using EVMETOR.Middleware.Models.Vip;

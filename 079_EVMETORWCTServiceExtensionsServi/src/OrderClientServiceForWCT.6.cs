@@ -5,17 +5,14 @@ using Npgsql;
 using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Core;
-using EVMETOR.Core.AutoMapper;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Models.Stra;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Services;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Middleware.Services.Stra;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Middleware.Services.Vip;
 

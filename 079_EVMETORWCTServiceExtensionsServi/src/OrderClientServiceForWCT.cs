@@ -15,7 +15,6 @@ using System.Threading;
 using System.Windows.Forms;
 using EVMETOR.Core;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Common;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Models;

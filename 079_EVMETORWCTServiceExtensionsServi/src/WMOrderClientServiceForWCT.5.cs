@@ -22,12 +22,10 @@ using EVMETOR.Middleware.Entities.Pos;
 using AutoMapper;
 using EVMETOR.Middleware.Services;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Middleware.Session;
 using EVMETOR.Client.Common;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Model;
 using JalviNo.Dinner.WCT3.Business.Business;
 
 namespace EVMETOR.WCTServiceExtensions.Service

@@ -13,7 +13,6 @@ using EVMETOR.Core;
 using JalviNo.Dinner.WCT3.ClientService.Services;
 using Enum = System.Enum;
 using EVMETOR.Client.Common.Business;
-using EVMETOR.Middleware.Models.Pos.Dinner;
 using Newtonsoft.Json;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Client.Common;

@@ -6,17 +6,13 @@ using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Core;
 using EVMETOR.Core.Utils;
-using EVMETOR.Core.WeiXin;
 using EVMETOR.DaDaServices;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.BizRules.Pos;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Models.ShareBranch;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Middleware.Services.ShareBranch;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.PGSQLServer;
 using JALVINO.BCP;
@@ -37,7 +33,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ShareTablesModel = EVMETOR.Middleware.Models.Pos.ShareTablesModel;
-using EVMETOR.Middleware.Services.Print;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

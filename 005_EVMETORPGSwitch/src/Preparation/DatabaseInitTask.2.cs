@@ -1,6 +1,5 @@
 using EVMETOR.Core;
 using EVMETOR.Middleware.Data;
-using EVMETOR.Middleware.Data.SqlServer;
 using System;
 using System.Linq;
 using System.Data.SqlClient;

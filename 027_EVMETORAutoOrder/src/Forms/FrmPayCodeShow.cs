@@ -11,8 +11,6 @@ using EVMETOR.Middleware;
 using EVMETOR.Client.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using EVMETOR.Middleware.Interface;
-using EVMETOR.Middleware.Models.OrderCenter;
 using GalriNex;
 using ObneNex;
 using DalreVo;

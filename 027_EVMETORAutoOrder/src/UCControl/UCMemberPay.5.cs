@@ -2,18 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using EVMETOR.AutoOrder.Helper;
-using EVMETOR.AutoOrder.Model;
 using EVMETOR.Client.Common;
-using EVMETOR.Client.Common.Win;
 using EVMETOR.Core;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Request;
-using EVMETOR.Middleware.RequestHandle;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Utils;
-using EVMETOR.Payment;
 using EVMETOR.Win;
 using EVMETOR.Win.Controls.Pos;
 

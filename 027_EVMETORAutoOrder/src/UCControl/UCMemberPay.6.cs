@@ -3,17 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.WinControls;
-using EVMETOR.Client.Common.Extension;
 using EVMETOR.Client.Common;
 using EVMETOR.Core;
-using EVMETOR.Middleware.Service;
-using EVMETOR.Middleware.Service.Pos;
-using EVMETOR.Middleware.Service.Vip;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.Client.Common.Station;
-using EVMETOR.Middleware.Models.Catering;
-using EVMETOR.Client.Common.Payment;
 using Newtonsoft.Json;
 using EVMETOR.Middleware;
 

@@ -1,15 +1,11 @@
-using EVMETOR.AutoOrder.Caches;
 using EVMETOR.AutoOrder.Forms;
-using EVMETOR.AutoOrder.Print;
 using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
-using EVMETOR.Client.Common.Print.ContextModel.ClientCleaning;
 using EVMETOR.Core;
 using EVMETOR.Core.Utils;
 using EVMETOR.Hardware.PrintPort;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Middleware.Models.Cou;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.BaseData;
@@ -21,21 +17,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using EVMETOR.Middleware.Models.Stock;
 using DalreVo;
 using ObneNex;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
 using System.IO;
 using EVMETOR.AutoOrder.Properties;
-using EVMETOR.Client.Common.Print.Pos;
-using EVMETOR.Client.Common.Print;
-using EVMETOR.Client.Common.Print.ContextModel;
-using EVMETOR.Core.Context;
-using EVMETOR.Core.Logging;
 using System.Threading.Tasks;
 using System.Threading;
-using EVMETOR.Middleware.ServiceApi;
 
 namespace EVMETOR.AutoOrder.UCControl
 {

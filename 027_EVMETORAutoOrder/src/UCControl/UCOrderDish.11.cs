@@ -10,7 +10,6 @@ using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
-using EVMETOR.Middleware.Services.Basic;
 using EVMETOR.Client.Common.SetModels;
 using EVMETOR.AutoOrder.Forms;
 using EVMETOR.AutoOrder.FaceRecognitionServices;
@@ -19,20 +18,13 @@ using GalriNex;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Hardware;
-using EVMETOR.Middleware.Models.Pos.JsonRequest;
-using EVMETOR.AutoOrder.VIPServices;
-using EVMETOR.Client.Common.VIPServices;
 using ObneNex;
 using EVMETOR.Core;
 using System.Threading;
 using DalreVo;
-using EVMETOR.Middleware.UmpWxAlipaySaleService;
-using EVMETOR.Middleware.Models.Log;
 using EVMETOR.Core.Utils;
 using FaceRecognition;
 using FaceRecognition.Model;
-using EVMETOR.Middleware.Models.SystemLog;
-using EVMETOR.Core.Extensions;
 using EVMETOR.Win;
 namespace EVMETOR.AutoOrder.UCControl
 {

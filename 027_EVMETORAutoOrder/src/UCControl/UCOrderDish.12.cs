@@ -8,25 +8,18 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware;
 using EVMETOR.AutoOrder.Forms;
 using EVMETOR.Core.Utils;
-using EVMETOR.AutoOrder.DataRefresh;
 using EVMETOR.Core;
 using EVMETOR.Client.Common;
 using EVMETOR.Win.Commons;
-using EVMETOR.AutoOrder.Services.Pos;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Services;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Services.BaseData;
 using System.Linq;
-using EVMETOR.AutoOrder.UCControl.Member;
 using System.IO;
 using EVMETOR.Hardware;
-using EVMETOR.Middleware.ValueAdd;
 using Microsoft.WinControls.BasicControls;
-using EVMETOR.Core.Http;
 using EVMETOR.Win;
-using EVMETOR.Middleware.Services.Member;
-using EVMETOR.Middleware.Services.Other;
 
 namespace EVMETOR.AutoOrder.UCControl
 {

@@ -1,11 +1,8 @@
 using EVMETOR.Client.Common;
-using EVMETOR.Client.Common.LoadData;
 using EVMETOR.Core;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Enums;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Models.Service;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Win.Images;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.BaseData;
-using EVMETOR.Middleware.Services.Member;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware;
 using EVMETOR.Client.Common.Business;
@@ -15,25 +14,17 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Core.Utils;
 using EVMETOR.Core;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Middleware.Models.Member;
 using EVMETOR.AutoOrder.Forms;
 using EVMETOR.Client.Common;
-using EVMETOR.Middleware.Services.Member.IntegrationAction;
 using EVMETOR.Client.Common.SetModels;
-using EVMETOR.AutoOrder.ViewModel;
 using EVMETOR.Middleware.Services;
 using EVMETOR.Middleware.Models.Sys.SysSettingModel;
-using EVMETOR.Middleware.Util.String;
-using EVMETOR.Middleware.Services.Pos.PSignInfo;
 using GalriNex;
 using Newtonsoft.Json;
 using System.Threading;
 using EVMETOR.Hardware.ReaderYY;
 using EVMETOR.Hardware;
-using EVMETOR.Middleware.Models.Pos.MealTickets;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.Client.Common.Models.Vip;
-using EVMETOR.Client.Common.Config;
 
 namespace EVMETOR.AutoOrder.UCControl
 {

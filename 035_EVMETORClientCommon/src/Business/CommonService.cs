@@ -5,34 +5,20 @@ using EVMETOR.Middleware.Models.Pos;
 using System.IO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using EVMETOR.Client.Common.Models;
 using EVMETOR.Middleware.Models;
 using System.Windows.Forms;
 using EVMETOR.Middleware.Services;
 using BarcodeLib;
 using System.Drawing;
-using EVMETOR.Middleware.Client;
-using EVMETOR.Client.Common.Business.Print;
 using System.Data.Common;
 using System.Data;
-using EVMETOR.Client.Common.Controllers;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware;
-using EVMETOR.Client.Common.Business.WechatOperation.Member;
-using EVMETOR.Middleware.Entities.Member;
-using EVMETOR.Core.Data.DynamicProperty;
 using AutoMapper;
-using EVMETOR.Middleware.Models.Member;
 using EVMETOR.Core;
 using JalviNo.Dinner.SocketMiddleware.TcpSocket;
-using EVMETOR.Client.Common.Business.WechatOperation;
-using EVMETOR.Client.Common.Business.WechatOperation.Stock;
-using EVMETOR.Client.Common.Business.WechatOperation.Material;
 using System.Net.NetworkInformation;
-using EVMETOR.Client.Common.Business.OperationProgress;
-using EVMETOR.Client.Common.Business.OperationProgress.Arguments;
-using EVMETOR.Middleware.Entities.Client;
 
 namespace EVMETOR.Client.Common.Business
 {

@@ -11,7 +11,6 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using EVMETOR.Middleware.Services;
-using EVMETOR.Middleware.Extension;
 using Npgsql;
 
 namespace EVMETOR.Client.Common.Business

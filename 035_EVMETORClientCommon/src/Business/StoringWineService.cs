@@ -8,15 +8,11 @@ using Newtonsoft.Json;
 
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Exceptions;
-using EVMETOR.Core.Utilities;
 
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
-using EVMETOR.Middleware.Models.VipMember;
 using EVMETOR.Middleware.Models.StoringWine;
 using EVMETOR.Middleware.Services.BaseData;
-using EVMETOR.Middleware.Models.PrintModel;
 using EVMETOR.Middleware.Services.Vip;
 
 

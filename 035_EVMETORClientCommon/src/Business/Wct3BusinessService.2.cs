@@ -3,7 +3,6 @@ using EVMETOR.Core;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;

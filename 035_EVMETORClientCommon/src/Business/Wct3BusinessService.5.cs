@@ -1,8 +1,6 @@
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
-using EVMETOR.Middleware.Helper;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Models.SystemModel;
 using EVMETOR.PGSQLServer;
 using System;
 using System.Data;

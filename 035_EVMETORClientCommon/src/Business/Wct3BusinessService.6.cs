@@ -4,7 +4,6 @@ namespace EVMETOR.Client.Common.Business
     using Newtonsoft.Json;
     using Npgsql;
     using EVMETOR.Core;
-    using EVMETOR.Core.Cache;
     using EVMETOR.Core.Data.Mapping;
     using EVMETOR.Core.Utils;
     using EVMETOR.Middleware;
@@ -18,15 +17,10 @@ namespace EVMETOR.Client.Common.Business
     using EVMETOR.Middleware.Models.Pos;
     using EVMETOR.Middleware.Models.Sys;
     using EVMETOR.Middleware.Models.Vip;
-    using EVMETOR.Middleware.Common.Models;
     using EVMETOR.Middleware.Services.BaseData;
     using EVMETOR.Middleware.Services.Pos;
-    using EVMETOR.Middleware.Utility;
-    using EVMETOR.Middleware.Extension;
-    using EVMETOR.Middleware.Services.SessionService;
     using EVMETOR.Middleware.Services.Sys;
     using EVMETOR.Middleware.Services.Vip;
-    using EVMETOR.Middleware.Services.Wct3;
     using EVMETOR.PGSQLServer;
     using EVMETOR.Win.Base;
     using EVMETOR.Win.Common.Utils.Operators;

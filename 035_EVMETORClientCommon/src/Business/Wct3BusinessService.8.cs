@@ -11,7 +11,6 @@ using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
 using EVMETOR.Middleware.Entities.Pos;
-using EVMETOR.Middleware.DTO.Kz;
 using System.Collections.Concurrent;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;

@@ -12,8 +12,6 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
-using EVMETOR.Pos.Managment.Entities;
-using EVMETOR.Pos.Managment.Models;
 using EVMETOR.Win;
 using EVMETOR.Win.SeatManagementPlan;
 using System;

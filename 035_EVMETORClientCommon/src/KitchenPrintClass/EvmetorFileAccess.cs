@@ -14,7 +14,6 @@ using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware;
 using EVMETOR.Core;
-using EVMETOR.Middleware.Models.WCP;
 
 namespace EVMETOR.Client.Common.KitchenPrintClass
 {

@@ -1,4 +1,3 @@
-using EVMETOR.Client.Common.Design;
 using EVMETOR.Middleware;
 using System;
 using System.Collections.Generic;

@@ -4,18 +4,14 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
-using EVMETOR.Client.Common.KitchenPrintClass.Printer;
 using EVMETOR.Client.Common.SetModels;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Enum;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
 using System.Drawing;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Core.BaseData;
-using EVMETOR.Core.Entity;
 using EVMETOR.Core;
 
 namespace EVMETOR.Client.Common.KitchenProjectSet

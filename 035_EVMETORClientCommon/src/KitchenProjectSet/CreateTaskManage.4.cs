@@ -1,5 +1,4 @@
 using EVMETOR.Client.Common.KitchenPrintClass;
-using EVMETOR.Client.Common.KitchenPrintClass.Printer;
 using EVMETOR.Core;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.BaseData;

@@ -6,18 +6,14 @@ using System.Data.Common;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
-using EVMETOR.Middleware.Exceptions;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.Middleware.Reports;
-using EVMETOR.Middleware.Models.Report;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.Win;
-using EVMETOR.Middleware.Utility;
 
 using System.IO;
 using System.Data.OleDb;

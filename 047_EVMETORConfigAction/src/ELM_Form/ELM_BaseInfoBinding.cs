@@ -17,7 +17,6 @@ using EVMETOR.Core.Utils;
 using System.IO;
 using System.Xml;
 using System.Diagnostics;
-using EVMETOR.DeliveryService.Log;
 using System.Web;
 using System.ServiceProcess;
 using EVMETOR.ConfigAction.MT_Form;

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using EVMETOR.Toolkit;
-using EVMETOR.Toolkit.Helpers;
 using System.Windows.Controls;
 
 namespace EVMETOR.DataImport.Views

@@ -15,7 +15,6 @@ using System.Web;
 using System.Windows.Forms;
 using EVMETOR.DeliveryService.Models;
 using EVMETOR.DeliveryService.Models.BaiDuModel;
-using EVMETOR.DeliveryService.Models.MeiTuanModel;
 using EVMETOR.Core.Data;
 using System.Xml.Serialization;
 using System.IO;
@@ -23,10 +22,7 @@ using System.Threading.Tasks;
 using System.Collections;
 using System.Net.Sockets;
 using Newtonsoft.Json.Linq;
-using EVMETOR.DeliveryService.Models.TongChengModel;
 using EVMETOR.Core.Utils;
-using EVMETOR.DeliveryService.Common.Helper;
-using EVMETOR.DeliveryService.Models.HaoDaModel;
 
 namespace EVMETOR.DeliveryService.Services
 {

@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Utility;
 using EVMETOR.Core.Utils;
 using System.Text;
 

@@ -1,4 +1,3 @@
-using EVMETOR.Core.Infrastructure;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Branch.Core.Domains.Menu;
 using EVMETOR.Food.Branch.Core.Data;

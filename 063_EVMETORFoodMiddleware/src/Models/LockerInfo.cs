@@ -1,4 +1,3 @@
-using EVMETOR.Food.Middleware.Tools;
 using EVMETOR.Food.Middleware.Utils;
 using System;
 using System.Linq;

@@ -6,7 +6,6 @@ using System.Runtime.Serialization.Json;
 using System.IO;
 using EVMETOR.Food.Middleware.Utils;
 using System.Data;
-using EVMETOR.Core.Crypt;
 
 namespace EVMETOR.Food.Middleware.Utils
 {

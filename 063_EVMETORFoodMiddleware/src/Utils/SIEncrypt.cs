@@ -3,10 +3,7 @@ using System.Linq;
 using System.Text;
 
 using EVMETOR.Core;
-using EVMETOR.Core.Crypt;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Common;
-using EVMETOR.Core.Logger;
 using System.Security.Cryptography;
 using System.IO;
 

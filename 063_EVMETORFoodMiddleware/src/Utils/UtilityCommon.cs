@@ -5,12 +5,9 @@ using System.Web;
 
 
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Crypt;
 using EVMETOR.Food.Branch.Core;
 using System.Data;
 using EVMETOR.Core;
-using EVMETOR.Core.Common;
-using EVMETOR.Core.Logger;
 using EVMETOR.Food.Middleware.Utils;
 
 namespace EVMETOR.Food.Middleware.Utils

@@ -1,5 +1,4 @@
 using EVMETOR.Core.BusinessRules;
-using EVMETOR.Core.Data.DbEntity;
 using Newtonsoft.Json;
 
 namespace EVMETOR.Middleware.Models

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.ServiceModel; 
-using EVMETOR.Common.Core;
-using EVMETOR.Common.WCF.Server;
 using EVMETOR.Middleware.Models;
 
 namespace EVMETOR.Middleware.SaoMaManagement

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using EVMETOR.Common.Core;
 using Castle.Core; 
 using System.Collections.Concurrent;
 using System.ServiceModel;

@@ -14,7 +14,6 @@ using Castle.Core.Interceptor;
 using System.ServiceModel;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
-using EVMETOR.WCF.Core;
 using Newtonsoft.Json;
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json.Converters;

@@ -1,6 +1,4 @@
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Entity;
-using EVMETOR.Core.Extensions;
 using EVMETOR.Mobile.Common;
 using EVMETOR.Mobile.Common.ServiceModel;
 using EVMETOR.Mobile.Common.Services;

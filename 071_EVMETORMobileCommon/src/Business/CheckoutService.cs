@@ -6,7 +6,6 @@ using Newtonsoft.Json.Linq;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware;
-using EVMETOR.DCBMiddleware;
 using EVMETOR.Mobile.Common.ServiceModel;
 using EVMETOR.Mobile.Common.Services;
 using System.Data;

@@ -7,8 +7,6 @@ using System.Data.Common;
 using EVMETOR.Core;
 using EVMETOR.Mobile.Common.ServiceModel;
 using EVMETOR.Mobile.Common.Services;
-using EVMETOR.DCBMiddlerWare.Utilities;
-using EVMETOR.Mobile.Common.Tools;
 
 namespace EVMETOR.Mobile.Common.Business
 {

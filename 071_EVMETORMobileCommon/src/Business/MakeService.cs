@@ -2,9 +2,7 @@ using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Mobile.Common.Services;
 using System;
-using EVMETOR.Core.Attributes;
 using System.Data;
-using EVMETOR.Core.Extensions;
 using System.Collections.Generic;
 
 namespace EVMETOR.Mobile.Common.Business

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using SBC180713VBAK;
 using EVMETOR.Core.Data;
-using EVMETOR.Mobile.Common.Models;
 using EVMETOR.Mobile.Common.ServiceModel;
 using EVMETOR.Mobile.Common.Services;
 using System;

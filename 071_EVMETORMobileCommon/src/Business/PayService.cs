@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Service;
 using EVMETOR.Mobile.Common.ServiceModel;
 using System.Data.SqlClient;
 using System.Net.Sockets;

@@ -1,11 +1,8 @@
 using EVMETOR.Core;
-using EVMETOR.Middleware.Enums;
-using EVMETOR.Middleware.Messages;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Win;
-using EVMETOR.WCTQueuingNumServices.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -25,7 +25,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.MS.Client.WinApps.POS.Common;
 using EVMETOR.MobileShop;
 using EVMETOR.MobileShop.Common;
-using EVMETOR.MobileShop.Const;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;

@@ -6,7 +6,6 @@ using JALVINO.Dinner.Win;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using JalviNo.Dinner.KB.Client;
-using EVMETOR.Client.Common.General.Setting;
 using JalviNo.Dinner.KB.KBOrderServices;
 
 namespace EVMETOR.KBOrderServices

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Core.Extensions;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;

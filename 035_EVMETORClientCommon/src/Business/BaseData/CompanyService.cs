@@ -5,7 +5,6 @@ using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Entities.Sys;
 using AutoMapper;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Extensions;
 using EVMETOR.Middleware.Services.Sys;
 using System.Data;
 using EVMETOR.Client.Common.Business.BaseData;

@@ -7,7 +7,6 @@ using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Core;
-using EVMETOR.Core.Data.Sql;
 using System.Data.Common;
 using System.Data;
 using EVMETOR.Middleware.Data;

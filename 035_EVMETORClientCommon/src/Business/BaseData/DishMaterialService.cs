@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Data.Sql;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Models.BaseData;

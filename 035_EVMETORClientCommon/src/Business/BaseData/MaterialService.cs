@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using EVMETOR.Client.Common.Data;
 using EVMETOR.Core;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Models.BaseData;
@@ -12,11 +11,9 @@ using System.Data;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Entities.Stm;
 using EVMETOR.Middleware.Models.Stm;
-using EVMETOR.UI.Common.Extension;
 using System.Data.Common;
 using System.Data.SQLite;
 using EVMETOR.Middleware.Services.BaseData;
-using EVMETOR.Middleware.Common;
 
 namespace EVMETOR.Client.Common.Business.BaseData
 {

@@ -1,5 +1,4 @@
 using AutoMapper;
-using EVMETOR.Client.Common.Data;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware;
@@ -12,9 +11,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Windows.Forms;
-using EVMETOR.UI.Common.Extension;
 using EVMETOR.Middleware.Services.BaseData;
-using EVMETOR.Middleware.Common;
 
 namespace EVMETOR.Client.Common.Business.BaseData
 {

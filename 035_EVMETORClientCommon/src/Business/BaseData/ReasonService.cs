@@ -1,5 +1,4 @@
 using AutoMapper;
-using EVMETOR.Client.Common.Data;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
@@ -8,7 +7,6 @@ using EVMETOR.Middleware.Models.BaseData;
 using System;
 using System.Collections.Generic;
 using EVMETOR.Middleware.Services.BaseData;
-using EVMETOR.Middleware.Common;
 
 namespace EVMETOR.Client.Common.Business.BaseData
 {

@@ -1,7 +1,4 @@
-using EVMETOR.Core.Config;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.DataModel.Pos;
-using EVMETOR.Core.Utility;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware.Models.Pos;

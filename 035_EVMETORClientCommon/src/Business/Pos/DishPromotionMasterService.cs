@@ -1,10 +1,6 @@
 using Npgsql;
-using EVMETOR.Client.Common.Utility;
 using EVMETOR.Core;
-using EVMETOR.Core.Config;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.DataModel.Pos;
-using EVMETOR.Core.Utility;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware.Models.Pos;

@@ -6,7 +6,6 @@ using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using System.Data.Common;
 using System.Data;
-using EVMETOR.Middleware.ComponentFactory;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Core.Data;
 

@@ -1,4 +1,3 @@
-using EVMETOR.Client.Common.Controls;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware;

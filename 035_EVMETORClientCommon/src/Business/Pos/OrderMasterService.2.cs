@@ -5,23 +5,17 @@ using System.Data.Common;
 using System.Linq;
 
 using EVMETOR.Core;
-using EVMETOR.Core.Client;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Models.Sale;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.DataTransfer;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Middleware.Services.Sale;
 using EVMETOR.Middleware.Services.Sys;
-using EVMETOR.Middleware.Services.VIP;
-using EVMETOR.Middleware.MiddlewareExOem.Services.Vip;
 using EVMETOR.Middleware.Services.Vip;
-using EVMETOR.Core.Data.DbExt;
 using EVMETOR.Middleware.Models.Vip;
 namespace EVMETOR.Client.Common.Business.Pos
 {

@@ -6,11 +6,8 @@ using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Entities.Kz;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Middleware.Models.Client.Reports;
-using EVMETOR.Middleware.Models.Hardware;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Services.Pos;
@@ -22,15 +19,8 @@ using System.Threading;
 using NPOI.HSSF.Util;
 using NPOI.HSSF.Record.AutoFilter;
 using System.Data;
-using EVMETOR.Middleware.Entities.Bam;
 using System.Threading.Tasks;
-using EVMETOR.Client.Common.BLL.Vip;
-using EVMETOR.Middleware.Models.Kz;
-using EVMETOR.Middleware.Entities.Bas;
 using EVMETOR.Middleware.Services.Vip;
-using EVMETOR.Middleware.Entities.Client.Reports;
-using EVMETOR.Middleware.Requests.Vip;
-using EVMETOR.Middleware.Requests;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {

@@ -1,15 +1,10 @@
-using EVMETOR.Client.Common.QH.ServiceFactory;
 using EVMETOR.Core;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Models.QH;
 using EVMETOR.Middleware.Models.Sys;
-using EVMETOR.Middleware.Services.Common;
-using EVMETOR.Middleware.Services.KC;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Middleware.Services.Vip;
-using EVMETOR.Middleware.Services.WXInterface;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;

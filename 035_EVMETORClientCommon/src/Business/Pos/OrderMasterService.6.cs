@@ -13,11 +13,9 @@ using EVMETOR.Middleware;
 using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Models.Recording;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Middleware.Services.Checkout;
 using EVMETOR.Client.Common.Business.BaseData;
 
 using AutoMapper;

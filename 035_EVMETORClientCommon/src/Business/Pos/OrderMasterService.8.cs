@@ -14,8 +14,6 @@ using EVMETOR.Core;
 using JalviNo.Dinner.KZClient;
 using JalviNo.Dinner.WCT3.Client.SocketClient;
 using WcfService;
-using EVMETOR.Client.Common.Common;
-using EVMETOR.Menu.Entities;
 using EVMETOR.Middleware.Models.Pos;
 using JalviNo.Dinner.WCT3.Client.DiForms;
 using EVMETOR.Middleware.Entities.BaseData;

@@ -3,7 +3,6 @@ using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Entities.Common;
 using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.BaseData;

@@ -9,7 +9,6 @@ using EVMETOR.Core.Data.Mapping;
 
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Entities;
-using EVMETOR.Middleware.Entities.Base;
 using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.BaseData;

@@ -10,7 +10,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
 using EVMETOR.Core;
-using EVMETOR.Core.Cache;
 using System.IO;
 using EVMETOR.Middleware.Entities.Sys;
 using EVMETOR.Middleware.Models.Sys;

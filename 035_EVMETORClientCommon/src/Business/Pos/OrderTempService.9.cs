@@ -3,7 +3,6 @@ using EVMETOR.Core.Data;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Entities.Pos;
-using EVMETOR.Middleware.Extension;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Services.Pos;

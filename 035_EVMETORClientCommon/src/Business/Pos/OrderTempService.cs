@@ -17,7 +17,6 @@ using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Core;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Reports;
-using EVMETOR.Middleware.Entities.Report;
 using EVMETOR.Middleware.Entities;
 using EVMETOR.Middleware.Services.BaseData;
 

@@ -13,10 +13,6 @@ using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Utils;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.Middleware.Models.Authority;
-using EVMETOR.Middleware.Models.Dish;
-using EVMETOR.Middleware.Utils.Pos;
-using EVMETOR.Middleware.Models.Common;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {

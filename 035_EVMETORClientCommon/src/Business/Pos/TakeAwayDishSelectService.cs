@@ -1,8 +1,6 @@
 using Npgsql;
 using EVMETOR.Core.Data;
-using EVMETOR.GarnonixHelp;
 using EVMETOR.Middleware.Data;
-using EVMETOR.Middleware.Enums;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Services.BaseData;

@@ -1,9 +1,7 @@
 using AutoMapper;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Common;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Models;
 using EVMETOR.Middleware.Entities;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Entities.Pos;

@@ -10,7 +10,6 @@ using EVMETOR.Core.Data.Mapping;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Models.BaseData;
 using System.Windows.Forms;
-using EVMETOR.Core.Net;
 using EVMETOR.Client.Common;
 using AutoMapper;
 using EVMETOR.Middleware;

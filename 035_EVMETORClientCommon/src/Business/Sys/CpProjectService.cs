@@ -1,10 +1,8 @@
 using AutoMapper;
-using EVMETOR.Client.Common.Helper;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Business.Rule.Pos;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Entities.Sys;

@@ -14,7 +14,6 @@ using EVMETOR.Core.Utils;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.BaseData;
-using EVMETOR.Middleware.Dto;
 using EVMETOR.Core;
 using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware.Models.Pos;

@@ -8,7 +8,6 @@ using EVMETOR.Middleware.Entities.Sys;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Services.Init;
 using System.Net.Sockets;
-using EVMETOR.Middleware.Services.Clients.CLTrans;
 using Npgsql;
 using System.Data.SQLite;
 

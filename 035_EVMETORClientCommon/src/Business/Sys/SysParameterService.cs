@@ -22,7 +22,6 @@ using System.Linq;
 using System.Reflection;
 using Npgsql;
 using AutoMapper.Configuration;
-using EVMETOR.Middleware.Models.Common;
 
 namespace EVMETOR.Client.Common.Business.Sys
 {

@@ -1,7 +1,6 @@
 using ClientService;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
-using EVMETOR.Core.Extensions;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Entities;

@@ -1,7 +1,6 @@
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Models
 {
     using Newtonsoft.Json;
-    using EVMETOR.Food.Middleware.Common.JsonModel;
     using System;
     using System.Collections.Generic;
 

@@ -1,7 +1,5 @@
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.BaseData;
-using EVMETOR.Core.Log;
-using EVMETOR.Core.Models;
 using System.Collections.Generic;
 using System.Data;
 

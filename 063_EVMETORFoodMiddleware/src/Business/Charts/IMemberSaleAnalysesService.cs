@@ -1,5 +1,4 @@
 using EVMETOR.Core.Data;
-using EVMETOR.Food.Middleware.BranchMiddleware.Daos.Report;
 using EVMETOR.Food.Middleware.Models;
 
 namespace EVMETOR.Food.Middleware.Business.Charts

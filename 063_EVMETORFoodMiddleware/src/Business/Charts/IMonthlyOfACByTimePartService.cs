@@ -1,5 +1,4 @@
 using EVMETOR.Food.Middleware.Models;
-using EVMETOR.Core.Util;
 using EVMETOR.Core.Data;
 
 namespace EVMETOR.Food.Middleware.Business.Charts

@@ -1,6 +1,4 @@
-using EVMETOR.Food.Middleware.Models.Charts;
 using EVMETOR.Food.Middleware.Models;
-using EVMETOR.Core.Util;
 using EVMETOR.Core.Data;
 using EVMETOR.Food.Middleware.Utils;
 

@@ -1,6 +1,5 @@
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Utils;
-using EVMETOR.Core.Util;
 using EVMETOR.Core.Data;
 
 namespace EVMETOR.Food.Middleware.Business.Charts

@@ -1,6 +1,4 @@
 using EVMETOR.Food.Middleware.Models;
-using EVMETOR.Food.Middleware.Models.Charts;
-using EVMETOR.Core.Util;
 
 namespace EVMETOR.Food.Middleware.Business.Charts
 {

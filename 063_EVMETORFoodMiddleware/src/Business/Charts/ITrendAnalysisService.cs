@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using EVMETOR.Food.Middleware.Models;
-using EVMETOR.Food.Middleware.Models.Charts;
 using EVMETOR.Core.Data;
 using EVMETOR.Food.Middleware.Models.Portal;
 

@@ -1,9 +1,6 @@
-using EVMETOR.Food.Middleware.Daos.DistributionCenter;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.DistributionCenter;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Log;
-using EVMETOR.Core.Models;
 using System.Collections.Generic;
 
 namespace EVMETOR.Food.Middleware.Business.DistributionCenter

@@ -1,5 +1,4 @@
 using EVMETOR.Core.Data;
-using EVMETOR.Food.Branch.Models.DistributionCenter;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.DistributionCenter;
 using System.Collections.Generic;

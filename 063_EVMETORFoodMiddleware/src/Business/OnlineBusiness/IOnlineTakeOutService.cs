@@ -1,4 +1,3 @@
-using EVMETOR.Food.Middleware.Entities.Online;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.OperatingManagement;
 using System;

@@ -5,8 +5,6 @@ using EVMETOR.Food.Middleware.Models.BaseData;
 using EVMETOR.Core.Data;
 using Dapper.Contrib.Extensions;
 using Dapper;
-using EVMETOR.Food.Middleware.DataAccess;
-using EVMETOR.Food.Middleware.Utility;
 
 namespace EVMETOR.Food.Middleware.Business.Stock
 {

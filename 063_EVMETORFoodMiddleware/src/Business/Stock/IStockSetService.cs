@@ -1,12 +1,10 @@
 using Dapper;
 using EVMETOR.Core.Data;
 using EVMETOR.Food.Middleware.Models;
-using EVMETOR.Food.Middleware.Utility;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq.Expressions;
 using EVMETOR.Food.Middleware.Models.BaseData;
-using EVMETOR.Food.Middleware.DataAccess;
 
 namespace EVMETOR.Food.Middleware.Business.Stock
 {

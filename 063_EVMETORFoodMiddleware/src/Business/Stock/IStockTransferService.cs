@@ -2,7 +2,6 @@ using EVMETOR.Core.Data;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.BaseData;
 using EVMETOR.Food.Middleware.Models.Pur;
-using EVMETOR.Food.Middleware.Utility;
 using System.Collections.Generic;
 
 namespace EVMETOR.Food.Middleware.Business.Stock

@@ -5,7 +5,6 @@ using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Stm;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Food.Middleware.Models;
-using EVMETOR.Food.Middleware.Utility;
 
 namespace EVMETOR.Food.Middleware.Business.StockBranch
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Data;
 using Newtonsoft.Json;
-using EVMETOR.Food.Middleware.DataAccess;
 using EVMETOR.Food.Middleware.Models;
-using EVMETOR.Food.Middleware.Utility;
-using EVMETOR.Food.Middleware.Utility.ExcelHelper;
 using Dapper;
 
 namespace EVMETOR.Food.Middleware.Business.SupplierPlatform

@@ -1,10 +1,7 @@
 using Newtonsoft.Json;
 using EVMETOR.Core.Data;
-using EVMETOR.Food.Middleware.DataAccess;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.Pur;
-using EVMETOR.Food.Middleware.Utility;
-using EVMETOR.Food.Middleware.Utility.ExcelHelper;
 using System;
 using System.Collections.Generic;
 

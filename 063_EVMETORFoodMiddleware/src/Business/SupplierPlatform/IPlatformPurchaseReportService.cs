@@ -1,9 +1,6 @@
 using Newtonsoft.Json;
-using EVMETOR.Food.Middleware.DataAccess;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.Pur;
-using EVMETOR.Food.Middleware.Utility;
-using EVMETOR.Food.Middleware.Utility.ExcelHelper;
 using System;
 namespace EVMETOR.Food.Middleware.Business.SupplierPlatform
 {

@@ -1,8 +1,6 @@
 using EVMETOR.Core.Data;
-using EVMETOR.Food.Middleware.DataAccess;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.Sys;
-using EVMETOR.Food.Middleware.Utility;
 using System.Collections.Generic;
 using System.Data.Common;
 

@@ -1,7 +1,6 @@
 using EVMETOR.Core.Data;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.Sys;
-using EVMETOR.Food.Middleware.Utility;
 
 namespace EVMETOR.Food.Middleware.Business.Sys
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using EVMETOR.Food.Core;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.BaseData;
 using EVMETOR.Food.Middleware.Models.MobileShop;

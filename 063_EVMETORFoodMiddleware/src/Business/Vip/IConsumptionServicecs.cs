@@ -1,5 +1,4 @@
 using EVMETOR.Food.Middleware.Models;
-using EVMETOR.Food.Middleware.Models.Vip.Consumption;
 
 namespace EVMETOR.Food.Middleware.Business.Vip
 {

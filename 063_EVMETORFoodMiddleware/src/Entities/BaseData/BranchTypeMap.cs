@@ -1,5 +1,4 @@
 using EVMETOR.Food.Middleware.Entities.BaseData;
-using EVMETOR.Core.Data.BusinessRule.Rules;
 using System.Dynamic;
 
 namespace EVMETOR.Food.Middleware.Entities.BaseData

@@ -1,4 +1,3 @@
-using EVMETOR.Core.Data.BusinessRule.Rules;
 using EVMETOR.Core.Data.Mapping;
 using EVMETOR.Food.Middleware.Entities.BaseData;
 

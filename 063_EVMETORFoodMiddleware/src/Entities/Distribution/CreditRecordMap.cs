@@ -1,6 +1,5 @@
 using EVMETOR.Core.Data.Mapping;
 using System;
-using EVMETOR.Food.Middleware.Document;
 
 namespace EVMETOR.Food.Middleware.Entities.Distribution
 {

@@ -1,5 +1,4 @@
 using EVMETOR.Core.Data.Mapping;
-using EVMETOR.Food.Middleware.Document;
 
 namespace EVMETOR.Food.Middleware.Entities.Distribution
 {

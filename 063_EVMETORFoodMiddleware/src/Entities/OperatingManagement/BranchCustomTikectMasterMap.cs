@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using EVMETOR.Core.Json;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
 namespace EVMETOR.Food.Middleware.Entities.OperatingManagement

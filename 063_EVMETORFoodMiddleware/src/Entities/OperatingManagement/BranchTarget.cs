@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using EVMETOR.Core.Json;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
 namespace EVMETOR.Food.Middleware.Entities.OperatingManagement

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
-using EVMETOR.Core.Json;
 namespace EVMETOR.Food.Middleware.Entities.OperatingManagement
 {
     /// <summary>

@@ -2,7 +2,6 @@ namespace EVMETOR.Food.Middleware.Entities.OperatingManagement
 {
  	using System;
 	using System.ComponentModel.DataAnnotations;
-	using EVMETOR.Core.Json;
 	using EVMETOR.Core.Data;
 	using EVMETOR.Core.Data.Mapping;
 

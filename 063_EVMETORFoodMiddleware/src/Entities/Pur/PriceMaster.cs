@@ -1,7 +1,6 @@
 using System;
 
 using EVMETOR.Core.Data;
-using EVMETOR.Food.Middleware.Data;
 
 namespace EVMETOR.Food.Middleware.Entities.Pur
 {

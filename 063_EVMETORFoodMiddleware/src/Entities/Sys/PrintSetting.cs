@@ -1,7 +1,6 @@
 using System;
 using System.Linq.Expressions;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Data.Relational;
 using EVMETOR.Core.Data.Mapping;
 
 namespace EVMETOR.Food.Middleware.Entities.Sys

@@ -1,6 +1,5 @@
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
-using EVMETOR.Core.Data.Relational;
 using System;
 using System.Linq.Expressions;
 

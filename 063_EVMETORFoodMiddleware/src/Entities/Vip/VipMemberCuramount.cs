@@ -2,9 +2,7 @@ using System;
 using System.Data.Common;
 using System.Dynamic;
 using System.Security.Cryptography;
-using EVMETOR.Core.Utilities;
 using System.Linq.Expressions;
-using EVMETOR.Core.Caching;
 using EVMETOR.Core.Data.Mapping;
 using EVMETOR.Core.Data;
 

@@ -1,9 +1,7 @@
 using System.Data.Common;
 using System.Dynamic;
 using System.Security.Cryptography;
-using EVMETOR.Core.Utilities;
 using System.Linq.Expressions;
-using EVMETOR.Core.Caching;
 using EVMETOR.Core.Data.Mapping;
 using System.ComponentModel.DataAnnotations;
 

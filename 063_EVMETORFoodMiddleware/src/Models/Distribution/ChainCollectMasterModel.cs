@@ -1,5 +1,4 @@
 using System;
-using EVMETOR.Food.Middleware.DBUtility.Utility;
 namespace EVMETOR.Food.Middleware.Models.Distribution
 {
     /// <summary>

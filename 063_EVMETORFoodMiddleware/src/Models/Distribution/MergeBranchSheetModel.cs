@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using EVMETOR.Food.Middleware.DBUtility.Utility;
 using EVMETOR.Food.Middleware.Models.Distribution;
 namespace EVMETOR.Food.Middleware.Models.Distribution
 {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using EVMETOR.Food.Middleware.Models.Member;
 using EVMETOR.Food.Middleware.Models.MemberTool;
 
 namespace EVMETOR.Food.Middleware.Models.MemberTool

@@ -1,8 +1,6 @@
 using System.Data;
 using System.Web;
-using EVMETOR.Food.Middleware.Models.Member;
 using EVMETOR.Food.Middleware.Models.MemberTool;
-using EVMETOR.Food.Middleware.Models.Pay;
 
 namespace EVMETOR.Food.Middleware.Models.MemberTool
 {

@@ -1,5 +1,4 @@
 using EVMETOR.Food.Middleware.Models.BaseData;
-using EVMETOR.Food.Middleware.Models.DataAcquisition;
 using EVMETOR.Food.Middleware.Utils;
 using System;
 using System.Collections.Generic;

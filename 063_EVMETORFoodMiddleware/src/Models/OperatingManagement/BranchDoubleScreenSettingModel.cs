@@ -1,4 +1,3 @@
-using EVMETOR.Food.Middleware.Models.DataAcquisition;
 using EVMETOR.Food.Middleware.Utils;
 using System;
 using System.Collections.Generic;

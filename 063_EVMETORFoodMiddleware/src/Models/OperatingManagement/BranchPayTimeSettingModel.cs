@@ -1,4 +1,3 @@
-using EVMETOR.Food.Middleware.Models.DataAcquisition;
 using System;
 
 namespace EVMETOR.Food.Middleware.Models.OperatingManagement

@@ -2,8 +2,6 @@ namespace EVMETOR.Middleware.Entities.Sys
 {
     using System;
     using EVMETOR.Core.Data;
-    using EVMETOR.Core.Domain;
-    using EVMETOR.Core.Attribute;
     using EVMETOR.Core.Data.Mapping;
     
     /// <summary>

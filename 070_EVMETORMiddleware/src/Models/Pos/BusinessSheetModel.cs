@@ -1,5 +1,4 @@
 using EVMETOR.Core;
-using EVMETOR.Food.Core.Common;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using EVMETOR.Core;
 using EVMETOR.Middleware.Models.Vip.MemberHang;
 using EVMETOR.Middleware.Models.Sys;
-using EVMETOR.Middleware.Models.Vip.DishCoupon;
 using EVMETOR.Middleware.Models.Vip;
 using System.Linq;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Middleware.Models.Pos
 {

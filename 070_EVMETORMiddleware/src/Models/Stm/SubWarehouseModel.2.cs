@@ -1,9 +1,7 @@
 using EVMETOR.Middleware.Services.Stm;
-using EVMETOR.Middleware.Util;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Sys.SysSettingModel;
 using EVMETOR.Middleware.Services.Sys;
-using EVMETOR.Contracts.DataContracts.Stm;
 using EVMETOR.Middleware.Services;
 
 namespace EVMETOR.Middleware.Models.Stm

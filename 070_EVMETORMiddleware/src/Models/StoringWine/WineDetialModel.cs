@@ -1,5 +1,4 @@
 using System;
-using EVMETOR.Contracts.DataContracts.Stm.Receipt;
 
 namespace EVMETOR.Middleware.Models.StoringWine
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using EVMETOR.Framework;
 namespace EVMETOR.Middleware.Models.Vip
 {
   /// <summary>

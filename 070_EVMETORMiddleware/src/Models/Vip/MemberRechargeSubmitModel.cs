@@ -1,4 +1,3 @@
-using EVMETOR.Framework;
 
 namespace EVMETOR.Middleware.Models.Vip
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using EVMETOR.Middleware.Models.YKT;
-using EVMETOR.Middleware.Models.YKT.WeiHui;
 
 namespace EVMETOR.Middleware.Models.Vip
 {

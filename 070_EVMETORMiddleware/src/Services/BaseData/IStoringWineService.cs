@@ -1,4 +1,3 @@
-using EVMETOR.Middleware.Entities.StoringWine;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.StoringWine;
 using System.Collections.Generic;

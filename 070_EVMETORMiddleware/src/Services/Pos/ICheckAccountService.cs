@@ -1,4 +1,3 @@
-using EVMETOR.Middleware.Entities.EnumList;
 using EVMETOR.Middleware.Models.Model;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using EVMETOR.Middleware.Entities.EnumList;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using System.Collections.Generic;

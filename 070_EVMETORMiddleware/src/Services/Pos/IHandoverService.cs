@@ -1,6 +1,7 @@
 using System;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Pos;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Middleware.Services.Pos
 {

@@ -1,7 +1,5 @@
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
-using EVMETOR.Middleware.Polices;
-using EVMETOR.Data.Factory;
 using EVMETOR.Middleware.Models.Vip;
 
 namespace EVMETOR.Middleware.Services.Pos

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using EVMETOR.Data.Adapter;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Entities.Pos;
-using EVMETOR.Win.Common.Adapter;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
-using EVMETOR.Data.Factory;
-using EVMETOR.Middleware.Models.JalvinoWM;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Middleware.Services.Pos
 {

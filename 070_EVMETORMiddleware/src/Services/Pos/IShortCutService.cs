@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Data.Factory;
 
 namespace EVMETOR.Middleware.Services.Pos
 {

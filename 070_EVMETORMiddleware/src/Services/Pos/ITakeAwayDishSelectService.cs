@@ -1,5 +1,4 @@
 using System.Data;
-using EVMETOR.Data.Factory;
 
 namespace EVMETOR.Middleware.Services.Pos
 {

@@ -3,6 +3,7 @@ using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Sys;
 using System.Windows.Forms;
 using System.Data;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 namespace EVMETOR.Middleware.Services.Sys
 {
     /// <summary>

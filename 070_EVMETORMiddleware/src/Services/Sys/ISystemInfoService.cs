@@ -4,12 +4,7 @@ using System.Data;
 using System.Data.SQLite;
 
 using EVMETOR.Core;
-using EVMETOR.Core.Plugin;
-using EVMETOR.Core.Translator;
-using EVMETOR.Core.Encryption;
 
-using EVMETOR.Middleware.BLL.Sys;
-using EVMETOR.Middleware.BLL.Vip;
 using EVMETOR.Middleware.Entities.Sys;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Vip;

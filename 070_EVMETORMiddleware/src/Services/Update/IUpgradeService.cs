@@ -1,6 +1,5 @@
 using System.Data.SQLite;
 using EVMETOR.Core;
-using EVMETOR.Middleware.BLL.Update;
 
 namespace EVMETOR.Middleware.Services.Update
 {

@@ -1,5 +1,4 @@
 using EVMETOR.Middleware.Entities.Vip;
-using EVMETOR.Core.Mapping;
 using System.Data.Common;
 using System.Transactions;
 using EVMETOR.Middleware.Models.Vip;

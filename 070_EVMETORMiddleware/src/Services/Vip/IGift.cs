@@ -1,5 +1,4 @@
 using System.Data.Common;
-using EVMETOR.Core.Mapping;
 using System.Transactions;
 using EVMETOR.Middleware.Models.Vip;
 using System.Collections.Generic;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using EVMETOR.Middleware.Entities.Vip;
-using EVMETOR.Core.Mapping;
 using System.Data.Common;
 using System.Transactions;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.Middleware.BLL.Vip;
 
 namespace EVMETOR.Middleware.Services.Vip
 {

@@ -1,19 +1,11 @@
 using System.Data.Common;
 using System.Collections.Generic;
-using EVMETOR.Core.Mapping;
-using EVMETOR.Core.Encryption;
 using System.Transactions;
 using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware.Entities.Vip;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Sys;
-using EVMETOR.Middleware.DAL;
-using EVMETOR.Middleware.DAL.Pos;
-using EVMETOR.Middleware.DAL.Vip;
-using EVMETOR.Middleware.BLL.BaseData;
-using EVMETOR.Middleware.BLL.Vip;
-using EVMETOR.Core.Net;
 
 namespace EVMETOR.Middleware.Services.Vip
 {

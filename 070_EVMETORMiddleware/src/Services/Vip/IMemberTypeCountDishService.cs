@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using EVMETOR.Core.Mapping;
 using EVMETOR.Middleware.Entities.Vip;
-using EVMETOR.Middleware.BLL.Vip;
 using EVMETOR.Middleware.Models.Vip;
 
 namespace EVMETOR.Middleware.Services.Vip

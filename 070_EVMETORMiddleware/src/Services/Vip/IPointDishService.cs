@@ -1,6 +1,5 @@
 using System.Data.Common;
 using EVMETOR.Middleware.Entities.Vip;
-using EVMETOR.Core.Mapping;
 using System.Transactions;
 using EVMETOR.Middleware.Models.Vip;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using EVMETOR.Middleware.Entities.Sys;
 using EVMETOR.Middleware.Models.Sys;
 using System.Data.Common;
-using EVMETOR.Core.Mapping;
 using System.Transactions;
 
 namespace EVMETOR.Middleware.Services.Vip

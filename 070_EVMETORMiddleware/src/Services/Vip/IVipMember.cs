@@ -3,8 +3,6 @@ using System.Data;
 using System.Collections;
 using System.Data.Common;
 using System.Linq.Expressions;
-using EVMETOR.Core.Mapping;
-using EVMETOR.Core.Encryption;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using NPOI.HSSF.UserModel;
@@ -12,19 +10,10 @@ using EVMETOR.Middleware.Entities.Vip;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.WCF.Core;
-using EVMETOR.WCF.Core.SISSDBWcfServices;
 using System.ServiceModel;
-using EVMETOR.Middleware.BLL.Vip;
-using EVMETOR.Middleware.BLL.Reports;
-using EVMETOR.Middleware.BLL.Pos;
 using EVMETOR.Core;
-using EVMETOR.Middleware.BLL.BaseData;
 using EVMETOR.Middleware.Models.Vip.Xiaoxiang;
-using EVMETOR.Middleware.BLL.Sys;
-using EVMETOR.Middleware.Models.Vip.MemberQueryDeposit;
 using System.Web;
-using EVMETOR.Middleware.Models.Vip.CheckoutMember;
 
 namespace EVMETOR.Middleware.Services.Vip
 {

@@ -2,14 +2,9 @@ using System;
 using System.ServiceModel;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using EVMETOR.Core.Mapping;
-using EVMETOR.Core.Encryption;
 using EVMETOR.Core;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.WCF.Core.SISSDBWcfServices;
-using EVMETOR.WCF.Core;
 using EVMETOR.Middleware.Entities.Vip;
-using EVMETOR.Middleware.BLL.Vip;
 using EVMETOR.Middleware.Models.BaseData;
 using System.Transactions;
 

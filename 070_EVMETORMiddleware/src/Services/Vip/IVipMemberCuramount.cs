@@ -1,22 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
-using EVMETOR.Core.Mapping;
-using EVMETOR.Core.Encryption;
 using EVMETOR.Middleware.Entities.Vip;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.Reports;
-using EVMETOR.Middleware.BLL.Vip;
-using EVMETOR.Middleware.BLL.Pos;
 using EVMETOR.Middleware.Entities.Sys;
 using System.Transactions;
 using EVMETOR.Middleware.Models.Sys;
 using Newtonsoft.Json;
-using EVMETOR.Middleware.BLL.Reports;
 using System.ServiceModel;
-using EVMETOR.WCF.Core;
-using EVMETOR.WCF.Core.SISSDBWcfServices;
-using EVMETOR.Middleware.Models.Vip.CheckoutMember;
 
 namespace EVMETOR.Middleware.Services.Vip
 {

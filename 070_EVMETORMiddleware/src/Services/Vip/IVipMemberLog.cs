@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.Middleware.BLL.Vip;
-using EVMETOR.Core.Mapping;
 
 namespace EVMETOR.Middleware.Services.Vip
 {

@@ -1,12 +1,5 @@
 using System.Collections.Generic;
-using EVMETOR.Core.Mapping;
-using EVMETOR.Core.Encryption;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.Middleware.BLL.Vip;
-using EVMETOR.WCF.Core.SISSDBWcfServices;
-using EVMETOR.WCF.Core.Translator;
-using EVMETOR.Core.Translator.Model;
-using EVMETOR.WCF.Core;
 using System.ServiceModel;
 using System.Data;
 

@@ -1,22 +1,13 @@
 using System.Collections.Generic;
 using System.Collections;
-using EVMETOR.Core.Mapping;
-using EVMETOR.Core.Encryption;
 using EVMETOR.Middleware.Models.Vip;
 using System.ServiceModel;
-using EVMETOR.WCF.Core.SISSDBWcfServices;
-using EVMETOR.WCF.Core;
-using EVMETOR.Middleware.BLL.Vip;
 using System.Data;
 using System.Transactions;
-using EVMETOR.Middleware.BLL.Pos;
 using EVMETOR.Core;
-using EVMETOR.Middleware.BLL.BaseData;
-using EVMETOR.Core.Net;
 using EVMETOR.Middleware.Entities.Vip;
 using EVMETOR.Middleware.Entities.Sys;
 using EVMETOR.Middleware.Models.Vip.Xiaoxiang;
-using EVMETOR.Middleware.Models.Vip.CheckoutMember;
 
 namespace EVMETOR.Middleware.Services.Vip
 {

@@ -1,15 +1,7 @@
 using System.Collections.Generic;
 using System.ServiceModel;
-using EVMETOR.Core.Mapping;
-using EVMETOR.Core.Encryption;
-using EVMETOR.Core.Net;
-using EVMETOR.Core.Translator;
 using EVMETOR.Middleware.Entities.Vip;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.WCF.Core.SISSDBWcfServices;
-using EVMETOR.WCF.Core;
-using EVMETOR.Middleware.BLL.Vip;
-using EVMETOR.Middleware.BLL.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 
 namespace EVMETOR.Middleware.Services.Vip

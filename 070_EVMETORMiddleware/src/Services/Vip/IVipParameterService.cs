@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using EVMETOR.Core.Enums;
-using EVMETOR.Core.Mapping;
 using EVMETOR.Middleware.Entities.Vip;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.Middleware.BLL.Vip;
 
 namespace EVMETOR.Middleware.Services.Vip
 {

@@ -1,20 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using EVMETOR.Core.Mapping;
-using EVMETOR.Core.Enums;
 using EVMETOR.Middleware.Entities.Vip;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.Middleware.BLL.Vip;
 using System.Data.Common;
-using EVMETOR.Middleware.BLL.Pos;
-using EVMETOR.Core.Net;
 using System.ServiceModel;
-using EVMETOR.Core.Translator;
-using EVMETOR.WCF.Core;
-using EVMETOR.WCF.Core.SISSDBWcfServices;
-using EVMETOR.Core.Translator.Model;
-using EVMETOR.Middleware.BLL.Sys;
 using EVMETOR.Core;
 
 namespace EVMETOR.Middleware.Services.Vip

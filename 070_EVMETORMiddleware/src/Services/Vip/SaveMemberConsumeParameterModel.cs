@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using EVMETOR.Core.Interfaces;
-using EVMETOR.Middleware.Commands.Vip;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.Vip.MemberHang;
 using EVMETOR.Middleware.Models.Pos;

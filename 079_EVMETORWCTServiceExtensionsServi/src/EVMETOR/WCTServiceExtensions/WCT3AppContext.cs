@@ -15,7 +15,6 @@ using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Middleware.Services.Report;
 using EVMETOR.PGSQLServer;
 using EVMETOR.WCTServiceExtensions.Service;
 using JalviNo.Dinner.SocketMiddleware.Messages;

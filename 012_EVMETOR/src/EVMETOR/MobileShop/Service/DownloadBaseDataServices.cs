@@ -15,7 +15,6 @@ using EVMETOR.PGSQLServer;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware;
-using EVMETOR.MobileShop.Model.Buness;
 using Newtonsoft.Json;
 using EVMETOR.MobileShop.Model;
 using System.Windows.Forms;
@@ -28,7 +27,6 @@ using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Client.Common;
-using EVMETOR.MobileShop.Model.Sys;
 using System.Data.Common;
 using System.Data;
 

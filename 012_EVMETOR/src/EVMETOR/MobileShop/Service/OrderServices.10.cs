@@ -18,7 +18,6 @@ using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Models.Pos;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.DatabaseHelper.Model.Pos;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Config;
-using EVMETOR.Middleware.Events.Pos;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Vip;
@@ -27,18 +26,11 @@ using EVMETOR.Client.Common.Business;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware.Services.Vip;
 using Newtonsoft.Json;
-using EVMETOR.Middleware.Exceptions.Vip;
-using EVMETOR.Client.Common.Printers.Interfaces;
-using EVMETOR.Client.Common.Printers.Models;
 using EVMETOR.Client.Common;
-using EVMETOR.Middleware.Business.Data;
-using EVMETOR.Middleware.Web.Request;
 using EVMETOR.Hardware.Printer;
 using EVMETOR.Core;
 using EVMETOR.Middleware.Models.Sys;
-using EVMETOR.MobileShop.Service.Log;
 using EVMETOR.Middleware.Data;
-using EVMETOR.Middleware.CustomExceptions;
 namespace EVMETOR.MobileShop.Service
 {
     public partial class OrderServices : IOrderServices, IBaseBusiness

@@ -10,7 +10,6 @@ using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 using Newtonsoft.Json;
-using EVMETOR.MobileShop.Service.Model;
 using EVMETOR.MobileShop.Common;
 using EVMETOR.Client.Common;
 using EVMETOR.Hardware;

@@ -5,7 +5,6 @@ using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Extensions.Json;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.MobileShop.Common;

@@ -1,9 +1,6 @@
 using Newtonsoft.Json;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Logging;
-using EVMETOR.Core.Redis;
-using EVMETOR.Middleware.Models.Pos.Table;
 using EVMETOR.MobileShop.Common;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;

@@ -8,7 +8,6 @@ using System.Linq;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Middleware.Models.Report;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.Pos;
@@ -19,7 +18,6 @@ using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Core;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
-using EVMETOR.Middleware.Models.Reverse;
 using EVMETOR.MobileShop.Model;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 

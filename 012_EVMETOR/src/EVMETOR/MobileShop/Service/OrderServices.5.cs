@@ -15,13 +15,11 @@ using System.Web;
 using EVMETOR.Core;
 using EVMETOR.Client.Common;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Models.Sms;
 using EVMETOR.Middleware.Models.Vip;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Enum;
 using Newtonsoft.Json;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Hardware;
-using EVMETOR.Middleware.Models.MYB;
 using EVMETOR.Middleware.Models.Pos;
 
 namespace EVMETOR.MobileShop.Service

@@ -18,8 +18,6 @@ using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.MobileShop.Business.General;
-using EVMETOR.MobileShop.Utils;
 using JalviNo.MobileShop.Core;
 using JalviNo.MobileShop.Context;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;

@@ -4,7 +4,6 @@ using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Middleware.Models.Enum;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Services.Pos;

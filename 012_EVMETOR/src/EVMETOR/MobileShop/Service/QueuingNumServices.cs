@@ -4,7 +4,6 @@ using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware;
 using EVMETOR.MobileShop.Common;
-using EVMETOR.WCTQueuingNumServices.Services;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using System;

@@ -8,8 +8,6 @@ using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 using EVMETOR.Core;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Client.Common;
-using EVMETOR.Client.Common.DBHelper;
-using EVMETOR.Client.Common.Local;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Reports;
 using EVMETOR.Middleware.Models.Sys;

@@ -2,18 +2,14 @@ using JalviNo.Dinner.MobileShop.ClientHost;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using EVMETOR.Client.Common;
-using EVMETOR.Client.DataAccess.DataService;
 using EVMETOR.Hardware;
 using EVMETOR.Hardware.CashBox;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Middleware.Models.OnlineOrderingCommon;
 using EVMETOR.Middleware.Models.Pos;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EVMETOR.Core.ExtensionMethod;
 using EVMETOR.Core.Utils;
-using EVMETOR.Middlerware.Services;
 
 namespace EVMETOR.MobileShop.Service
 {

@@ -9,20 +9,15 @@ using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
-using EVMETOR.Client.Common.Interface;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Models.Rpt;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Sys.SysSettingModel;
 using EVMETOR.Middleware.Services.BaseData;
-using EVMETOR.Middleware.Services.Check;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Middleware.Services.Rpt;
 using EVMETOR.Middleware.Services.Sys;
-using EVMETOR.Middleware.Utilities;
 
 
 namespace EVMETOR.MobileShop.Service

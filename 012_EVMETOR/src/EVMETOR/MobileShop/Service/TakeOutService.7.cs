@@ -5,9 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Services.Impl.Pos;
 using EVMETOR.Middleware.Models.Sys;
-using EVMETOR.Middleware.Printers.Impl;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Core.Utils;

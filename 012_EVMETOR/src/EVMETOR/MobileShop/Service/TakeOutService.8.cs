@@ -6,7 +6,6 @@ using EVMETOR.MobileShop.Common;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Client.Common;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Encrypt;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Pos;

@@ -7,22 +7,15 @@ using Newtonsoft.Json;
 using JalviNo.Dinner.MobileShop.ClientHost;
 using JalviNo.Dinner.MobileShop.ClientService;
 using EVMETOR.Client.Common;
-using EVMETOR.Middleware.Enum;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Mgr;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Middleware.Models.Media;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Models.Rpt;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Sys.SysSettingModel;
 using EVMETOR.Middleware.Services;
 using EVMETOR.Middleware.Services.BaseData;
-using EVMETOR.Middleware.Services.Media;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Middleware.Services.Rpt;
 using EVMETOR.Middleware.Services.Sys;
-using EVMETOR.Middleware.DTO;
 
 namespace EVMETOR.MobileShop.Service
 {

@@ -1,7 +1,6 @@
 using JalviNo.Dinner.KB.ClientService.Services;
 using JalviNo.Dinner.KB.Client;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Foundation.Provider;
 using JalviNo.Dinner.KB.SocketMiddleware.Model;
 using System;
 

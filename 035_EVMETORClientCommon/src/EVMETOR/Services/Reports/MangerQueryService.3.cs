@@ -6,7 +6,6 @@ using System.Text;
 using EVMETOR.Client.Common;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.ORM;
 using EVMETOR.Middleware.Models.Reports;
 using EVMETOR.Middleware.Services.Reports;
 

@@ -1,11 +1,7 @@
-using EVMETOR.Core.Constants;
 using EVMETOR.Core.Data;
 using EVMETOR.Core;
 using EVMETOR.Middleware.Models.Reports;
-using EVMETOR.Middleware.Models.Settle;
-using EVMETOR.Middleware.Models.Common;
 using EVMETOR.Middleware.Services.Reports;
-using EVMETOR.Middleware.Utility;
 
 using System;
 using System.Collections;

@@ -1,7 +1,6 @@
 using EVMETOR.Client.Common;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Model;
 using EVMETOR.Middleware.Models.Reports;
 using EVMETOR.Middleware.Services.Reports;
 using System;

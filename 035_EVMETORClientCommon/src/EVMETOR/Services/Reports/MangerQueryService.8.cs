@@ -7,8 +7,6 @@ using System.Data;
 using System.Data.Common;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
-using EVMETOR.Attributes.ServiceProxy;
-using EVMETOR.Attributes.ServiceProxy.Channels;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Reports;
 

@@ -1,7 +1,6 @@
 using EVMETOR.Food.Branch.Core.Data;
 using EVMETOR.Food.Branch.Core.Data.Mapping;
 using System;
-using EVMETOR.Core.Helper;
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Pos
 {

@@ -1,5 +1,4 @@
 using EVMETOR.Food.Branch.Core.Data.Mapping;
-using EVMETOR.Food.Branch.Common;
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Sys
 {

@@ -1,7 +1,6 @@
 using System;
 using EVMETOR.Food.Branch.Core.Data;
 using EVMETOR.Food.Branch.Core.Data.Mapping;
-using EVMETOR.Food.Branch.Common;
 
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Sys

@@ -1,6 +1,5 @@
 using System;
 using EVMETOR.Food.Branch.Core.Data;
-using EVMETOR.Food.Branch.Common;
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Sys
 {

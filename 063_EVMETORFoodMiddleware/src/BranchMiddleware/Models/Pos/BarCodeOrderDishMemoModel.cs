@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using EVMETOR.Food.Core.Common;
 using System;
 using System.ComponentModel.DataAnnotations;
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.Pos

@@ -1,5 +1,4 @@
 using System.Data;
-using EVMETOR.Food.Middleware.BranchMiddleware.Models.Init;
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Services.Init
 {

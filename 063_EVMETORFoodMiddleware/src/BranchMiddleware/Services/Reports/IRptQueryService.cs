@@ -4,7 +4,6 @@ using System.Data;
 using System.Dynamic;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.BaseData;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.Pos;
-using EVMETOR.Food.Middleware.BranchMiddleware.Models.Reports;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.Stm;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.Sys;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.Vip;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.BaseData;
-using EVMETOR.Food.Middleware.BranchMiddleware.Models.Reports;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.Sys;
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Services.Sys

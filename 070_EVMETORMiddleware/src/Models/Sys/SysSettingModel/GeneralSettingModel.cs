@@ -1,12 +1,8 @@
 using System;
 using System.ComponentModel;
-using EVMETOR.Middleware.Util;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Core;
-using EVMETOR.Core.Security;
 using System.IO;
-using EVMETOR.Core.Log;
-using EVMETOR.Core.Services;
 using System.Globalization;
 
 namespace EVMETOR.Middleware.Models.Sys.SysSettingModel

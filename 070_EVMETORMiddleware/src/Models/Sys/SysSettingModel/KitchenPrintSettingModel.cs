@@ -1,11 +1,7 @@
 using System;
-using EVMETOR.Middleware.Util;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Core;
-using EVMETOR.Core.Security;
 using System.IO;
-using EVMETOR.Core.Log;
-using EVMETOR.Core.Services;
 
 namespace EVMETOR.Middleware.Models.Sys.SysSettingModel
 {

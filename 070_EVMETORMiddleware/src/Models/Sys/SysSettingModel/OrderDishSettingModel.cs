@@ -1,11 +1,6 @@
 using System;
-using EVMETOR.Contracts.DataContracts;
 using EVMETOR.Core;
-using EVMETOR.Core.Log;
-using EVMETOR.Core.Security;
-using EVMETOR.Core.Services;
 using EVMETOR.Middleware.Services.Sys;
-using EVMETOR.Middleware.Util;
 
 namespace EVMETOR.Middleware.Models.Sys.SysSettingModel
 {

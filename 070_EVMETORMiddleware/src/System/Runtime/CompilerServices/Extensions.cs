@@ -1,5 +1,3 @@
-using EVMETOR.DataModel.Oracle;
-using EVMETOR.Middleware.Entity;
 using EVMETOR.Win;
 using System;
 using System.IO;

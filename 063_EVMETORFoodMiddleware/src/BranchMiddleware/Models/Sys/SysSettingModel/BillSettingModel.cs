@@ -1,6 +1,5 @@
 using System;
 using EVMETOR.Food.Branch.Core;
-using EVMETOR.Food.Middleware.BranchMiddleware.Entity;
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.Sys.SysSettingModel
 {

@@ -1,5 +1,4 @@
 using System;
-using EVMETOR.Food.Middleware.BranchMiddleware.Utils.WebUtils;
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.Sys.SysSettingModel
 {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using EVMETOR.Food.Middleware.BranchMiddleware.Utils.WebUtils;
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.Sys.SysSettingModel
 {

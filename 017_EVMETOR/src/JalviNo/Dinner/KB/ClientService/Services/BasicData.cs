@@ -1,7 +1,6 @@
 using JalviNo.Dinner.KB.ClientService.DAL.AliServices;
 using EVMETOR.Core.Data;
 using EVMETOR.KBOrderServices;
-using EVMETOR.Middleware.KBConfig;
 using System;
 using System.Collections.Generic;
 using System.Data;

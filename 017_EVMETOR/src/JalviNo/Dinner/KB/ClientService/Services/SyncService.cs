@@ -14,8 +14,6 @@ namespace JalviNo.Dinner.KB.ClientService.Services
     using EVMETOR.Middleware;
     using JALVINO.BCP;
     using EVMETOR.KBOrderServices;
-    using EVMETOR.KBOrderServices.Models;
-    using EVMETOR.KBOrderServices.Service;
 
     public class SyncService : BaseService, ISyncService, ISocketServiceBase
     {

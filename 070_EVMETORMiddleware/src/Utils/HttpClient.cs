@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+
+namespace EVMETOR.Middleware.Utils
+{
+    /// <summary>
+    /// Posts JSON to the branch web API.
+    /// </summary>
+    public static class HttpClient
+    {
+        /// <summary>
+        /// Posts data as application/json (UTF-8) and returns the body of the reply.
+        /// </summary>
+        public static string PostApi(string url, string data, int timeout)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(url);
+            request.Method = "POST";
+            request.ContentType = "application/json";
+            request.Timeout = timeout;
+            byte[] body = Encoding.UTF8.GetBytes(data ?? string.Empty);
+            request.ContentLength = body.Length;
+            using (Stream stream = request.GetRequestStream())
+            {
+                stream.Write(body, 0, body.Length);
+            }
+            using (var response = (HttpWebResponse)request.GetResponse())
+            using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+    }
+}
