@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
-using System.Linq;
 using Dapper;
+using EVMETOR.Renbenor.DAL;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.KZClientService.SqlUpgrade;
 using SqlServerStandIn;
@@ -12,7 +12,8 @@ using Xunit;
 
 namespace Enterprise.Tests.SqlServer
 {
-    /// <summary>Starts the SQL Server stand-in in-process on a free port of 127.0.0.1, with its own data folder.</summary>
+    /// <summary>Starts the SQL Server stand-in in-process on a free port of 127.0.0.1, with its own data folder,
+    /// and points the bakery DAL (031 DBHelper) and the KZ client service (093) at it.</summary>
     public sealed class SqlServerFixture : IDisposable
     {
         public readonly string DataDirectory = Path.Combine(Path.GetTempPath(), "sqlstandin-" + Guid.NewGuid().ToString("N"));
@@ -22,13 +23,15 @@ namespace Enterprise.Tests.SqlServer
         {
             server = new TdsServer(0, DataDirectory);
             server.Start();
-            ConnectionString = "Data Source=127.0.0.1," + server.Port + ";Initial Catalog=kz_test;User ID=sa;Password=sa;MultipleActiveResultSets=true;Application Name=tests";
+            Connected = DBHelper.SetSqlConn("127.0.0.1", server.Port.ToString(), "renbenor_test", "sa", "sa", "tests");
+            ClientContext.instance.ConnectionString = "Data Source=127.0.0.1," + server.Port + ";Initial Catalog=kz_test;User ID=sa;Password=sa";
         }
 
-        public string ConnectionString { get; private set; }
+        public bool Connected { get; private set; }
 
         public void Dispose()
         {
+            DBHelper.CloseSqlConn();
             SqlConnection.ClearAllPools();
             server.Dispose();
             try { Directory.Delete(DataDirectory, true); } catch (IOException) { }
@@ -42,7 +45,78 @@ namespace Enterprise.Tests.SqlServer
         public SqlServerStandInTests(SqlServerFixture fixture)
         {
             this.fixture = fixture;
-            ClientContext.instance.ConnectionString = fixture.ConnectionString;
+        }
+
+        private static void CreateItems(string table)
+        {
+            DBHelper.ExecuteSql("create table " + table + " (item_no varchar(20) primary key, item_name nvarchar(50), price decimal(16,4), qty int, oper_date datetime)");
+            var insert = "insert into dbo." + table + " (item_no, item_name, price, qty, oper_date) values (@item_no, @item_name, @price, @qty, getdate())";
+            foreach (var item in new[] { new object[] { "0001", "面包", 12.5m, 3 }, new object[] { "0002", "蛋糕", 30m, DBNull.Value }, new object[] { "0003", "蛋挞", 6m, 4 } })
+                Assert.Equal(1, DBHelper.ExecuteSql(insert, new SqlParameter("@item_no", item[0]), new SqlParameter("@item_name", item[1]),
+                    new SqlParameter("@price", item[2]), new SqlParameter("@qty", SqlDbType.Int) { Value = item[3] }));
+        }
+
+        [Fact]
+        public void SetSqlConn_then_parameterised_insert_and_select_with_isnull_and_top()
+        {
+            Assert.True(fixture.Connected);
+            CreateItems("t_bd_item_info");
+
+            var table = DBHelper.GetData("select top 1 item_no, isnull(qty, 0) as qty, price, [item_name] + '/' + rtrim(item_no) as label from t_bd_item_info with(nolock) " +
+                "where item_name like @name + '%' order by price desc", new SqlParameter("@name", "蛋"));
+            Assert.Equal(1, table.Rows.Count);
+            var row = table.Rows[0];
+            Assert.Equal("0002", row["item_no"]);
+            Assert.Equal(0, row["qty"]);
+            Assert.Equal(30m, row["price"]);
+            Assert.Equal("蛋糕/0002", row["label"]);
+        }
+
+        [Fact]
+        public void Paged_list_returns_its_page_the_total_and_the_sums()
+        {
+            CreateItems("t_bd_item_page");
+            var sums = new Dictionary<string, decimal> { { "qty", 0 } };
+            int total;
+            var page = DBHelper.GetPagingDataTable("select item_no, item_name, isnull(qty, 0) as qty from t_bd_item_page where price > @min",
+                new[] { new SqlParameter("@min", 1m) }, "item_no desc", 1, 2, sums, out total);
+
+            Assert.Equal(3, total);
+            Assert.Equal(new[] { "0002", "0001" }, new[] { page.Rows[0]["item_no"], page.Rows[1]["item_no"] });
+            Assert.Equal(7m, sums["qty"]);
+        }
+
+        [Fact]
+        public void Failing_statement_throws_SqlException_and_its_transaction_rolls_back()
+        {
+            DBHelper.ExecuteSql("create table t_sys_log (log_id varchar(10), memo varchar(50))");
+            var tran = DBHelper.BeginSQLTrans();
+            Assert.Equal(1, DBHelper.ExecuteSql("insert into t_sys_log values (@id, 'x')", new[] { new SqlParameter("@id", "L1") }, tran));
+
+            var ex = Assert.Throws<SqlException>(() => DBHelper.ExecuteSql("insert into t_no_such_table values (@id)", new[] { new SqlParameter("@id", "L2") }, tran));
+            Assert.Equal(208, ex.Number);
+            Assert.Contains("t_no_such_table", ex.Message);
+
+            tran.Rollback();
+            Assert.Equal(0, Convert.ToInt32(DBHelper.GetSingle("select count(*) from t_sys_log")));
+        }
+
+        [Fact]
+        public void Stored_procedure_by_name_returns_its_status_and_output()
+        {
+            DBHelper.ExecuteSql("create table t_rm_memo (bill_no varchar(15), memo varchar(50)); insert into t_rm_memo values ('B1', 'x')");
+            DBHelper.ExecuteSql("create procedure pr_memo_delete @bill_no varchar(15), @out_mess varchar(100) output as " +
+                "delete from t_rm_memo where bill_no = @bill_no " +
+                "if @@rowcount = 0 begin set @out_mess = 'no memo for ' + @bill_no return 1 end " +
+                "set @out_mess = 'ok' return 0");
+
+            foreach (var expected in new[] { new { bill = "B1", status = 0, message = "ok" }, new { bill = "B1", status = 1, message = "no memo for B1" } })
+            {
+                var message = new SqlParameter("@out_mess", SqlDbType.VarChar, 100) { Direction = ParameterDirection.Output };
+                int rows;
+                Assert.Equal(expected.status, DBHelper.RunProcedure("pr_memo_delete", new IDataParameter[] { new SqlParameter("@bill_no", expected.bill), message }, out rows));
+                Assert.Equal(expected.message, message.Value);
+            }
         }
 
         private sealed class Upgrade : SqlUpgradeBase
@@ -54,10 +128,8 @@ namespace Enterprise.Tests.SqlServer
             public override void LoadScripts(List<string> sqlStrings) { sqlStrings.AddRange(scripts); }
         }
 
-        private static SqlConnection Conn { get { return new Upgrade("0.0.0.0").Conn; } }
-
         [Fact]
-        public void Database_upgrade_stamps_its_version_by_insert_then_update()
+        public void KZ_database_upgrade_stamps_its_version_by_insert_then_update()
         {
             const string createTable = "if not exists(select 1 from sysobjects where id = OBJECT_ID('selrofen_wx_parameter')) " +
                 "create table selrofen_wx_parameter (vch_parameter varchar(50) primary key, vch_value varchar(200), vch_explain varchar(200))";
@@ -66,79 +138,11 @@ namespace Enterprise.Tests.SqlServer
 
             new Upgrade("1.0.0.6", createTable).Update();
             Assert.Equal(new Version("1.0.0.6"), SqlUpgradeStart.GetLastWebVersion());
-            Assert.Equal(1, Conn.ExecuteScalar<int>("select count(*) from selrofen_wx_parameter where vch_parameter = 'kzdatabase_version'"));
+            Assert.Equal(1, new Upgrade("0").Conn.ExecuteScalar<int>("select count(*) from selrofen_wx_parameter where vch_parameter = 'kzdatabase_version'"));
 
             // a failing script stops the upgrade before its version is stamped
             new Upgrade("1.0.0.7", "insert into no_such_table values (1)").Update();
             Assert.Equal(new Version("1.0.0.6"), SqlUpgradeStart.GetLastWebVersion());
-        }
-
-        [Fact]
-        public void Parameterised_insert_then_select_with_isnull_and_top()
-        {
-            Conn.Execute("create table t_bd_item (item_no varchar(20) primary key, item_name nvarchar(50), price decimal(16,4), qty int, oper_date datetime)");
-            var inserted = Conn.Execute("insert into dbo.t_bd_item (item_no, item_name, price, qty, oper_date) values (@item_no, @item_name, @price, @qty, getdate())",
-                new[]
-                {
-                    new { item_no = "0001", item_name = "面包", price = 12.5m, qty = (int?)3 },
-                    new { item_no = "0002", item_name = "蛋糕", price = 30m, qty = (int?)null },
-                });
-            Assert.Equal(2, inserted);
-
-            var row = Conn.Query("select top 1 item_no, isnull(qty, 0) as qty, price, [item_name] + '/' + rtrim(item_no) as label from t_bd_item with(nolock) where item_name like @name + '%' or item_no = @no order by price desc",
-                new { name = "蛋", no = "0001" }).Single();
-            Assert.Equal("0002", (string)row.item_no);
-            Assert.Equal(0, (int)row.qty);
-            Assert.Equal(30m, (decimal)row.price);
-            Assert.Equal("蛋糕/0002", (string)row.label);
-        }
-
-        [Fact]
-        public void Failing_statement_comes_back_as_SqlException_and_connection_stays_usable()
-        {
-            using (var conn = Conn)
-            {
-                conn.Open();
-                var ex = Assert.Throws<SqlException>(() => conn.Execute("select missing_column from no_such_table"));
-                Assert.Equal(208, ex.Number);
-                Assert.Contains("no_such_table", ex.Message);
-                Assert.Equal(2, conn.ExecuteScalar<int>("select 1 + 1"));
-            }
-        }
-
-        [Fact]
-        public void Stored_procedure_by_name_returns_rows_output_and_status_and_rolls_back()
-        {
-            Directory.CreateDirectory(Path.Combine(fixture.DataDirectory, "kz_test"));
-            File.WriteAllText(Path.Combine(fixture.DataDirectory, "kz_test", "pr_wct_orderdish_memo_delete.sql"),
-                "@billno varchar(15), @out_mess varchar(100) output\nas\n" +
-                "delete from t_memo where billno = @billno\n" +
-                "if @@rowcount = 0 begin set @out_mess = 'no memo for ' + @billno return 1 end\n" +
-                "set @out_mess = 'ok'\nselect count(*) as left_count from t_memo");
-            Conn.Execute("create table t_memo (billno varchar(15), memo varchar(50)); insert into t_memo values ('B1', 'x'); insert into t_memo values ('B2', 'y')");
-
-            using (var conn = Conn)
-            {
-                conn.Open();
-                var tx = conn.BeginTransaction();
-                var p = new DynamicParameters();
-                p.Add("@billno", "B1");
-                p.Add("@out_mess", "", DbType.String, ParameterDirection.Output, 100);
-                p.Add("@ret", dbType: DbType.Int32, direction: ParameterDirection.ReturnValue);
-                Assert.Equal(1, conn.Query<int>("pr_wct_orderdish_memo_delete", p, tx, commandType: CommandType.StoredProcedure).Single());
-                Assert.Equal("ok", p.Get<string>("@out_mess"));
-                Assert.Equal(0, p.Get<int>("@ret"));
-                tx.Rollback();
-                Assert.Equal(2, conn.ExecuteScalar<int>("select count(*) from t_memo"));
-
-                p = new DynamicParameters();
-                p.Add("@billno", "B9");
-                p.Add("@out_mess", "", DbType.String, ParameterDirection.Output, 100);
-                p.Add("@ret", dbType: DbType.Int32, direction: ParameterDirection.ReturnValue);
-                conn.Execute("pr_wct_orderdish_memo_delete", p, commandType: CommandType.StoredProcedure);
-                Assert.Equal("no memo for B9", p.Get<string>("@out_mess"));
-                Assert.Equal(1, p.Get<int>("@ret"));
-            }
         }
     }
 }
