@@ -596,6 +596,18 @@ namespace SqlServerStandIn
             if (type == typeof(int)) return TdsType.Of(TdsType.IntN, 4);
             if (type == typeof(long))
                 return TdsType.Of(TdsType.IntN, declared.Contains("bigint") || values.Any(v => (long)v > int.MaxValue || (long)v < int.MinValue) ? 8 : 4);
+            if ((type == typeof(double) || type == typeof(float)) && declared == ""
+                && values.All(v => !double.IsNaN(Convert.ToDouble(v)) && Math.Abs(Convert.ToDouble(v)) < 1e27))
+            {
+                // an expression over decimal columns (sum, *, isnull...) is decimal in T-SQL; SQLite hands back a double
+                byte scale = 0;
+                foreach (var v in values)
+                {
+                    var m = Math.Round((decimal)Convert.ToDouble(v), 8) / 1.000000000000000000000000000m;
+                    scale = Math.Max(scale, (byte)((decimal.GetBits(m)[3] >> 16) & 0xFF));
+                }
+                return TdsType.Of(TdsType.DecimalN, 17, 38, scale);
+            }
             if (type == typeof(double) || type == typeof(float)) return TdsType.Of(TdsType.FloatN, 8);
             if (type == typeof(decimal))
             {
