@@ -80,7 +80,7 @@ namespace SqlServerStandIn
                     if ((status & 0x08) != 0 || (status & 0x10) != 0) engine.ResetConnection();
                     switch (type)
                     {
-                        case 18: Send(PreLoginReply()); break;
+                        case 18: Send(PreLoginReply(PreLoginMars(message))); break;
                         case 16: Login(message); break;
                         case 1: Batch(message); break;
                         case 3: Rpc(message); break;
@@ -99,30 +99,93 @@ namespace SqlServerStandIn
             }
         }
 
+        // With MARS the client wraps every TDS packet in an SMP header (0x53...) naming its session;
+        // each session gathers its own message and gets its answers back under its own id.
+        private sealed class SmpSession
+        {
+            public MemoryStream Message = new MemoryStream();
+            public uint Sent, Received;
+        }
+
+        private readonly Dictionary<ushort, SmpSession> smpSessions = new Dictionary<ushort, SmpSession>();
+        private SmpSession smp;
+        private ushort smpId;
+
         private byte[] ReadMessage(out byte type, out byte status)
         {
             var body = new MemoryStream();
             type = 0; status = 0;
             var header = new byte[8];
-            do
+            while (true)
             {
-                if (!ReadExactly(header, 8)) return null;
+                if (!ReadExactly(header, 1)) return null;
+                if (header[0] == 0x53)
+                {
+                    var message = ReadSmp(out type, out status);
+                    if (message != null) return message;
+                    continue;
+                }
+                if (!ReadExactly(header, 7, 1)) return null;
+                smp = null;
                 type = header[0];
                 status = header[1];
                 int length = (header[2] << 8) | header[3];
                 var part = new byte[length - 8];
                 if (!ReadExactly(part, part.Length)) return null;
                 body.Write(part, 0, part.Length);
-            } while ((header[1] & 0x01) == 0);
-            return body.ToArray();
+                if ((status & 0x01) != 0) return body.ToArray();
+            }
         }
 
-        private bool ReadExactly(byte[] buffer, int count)
+        /// <summary>One SMP packet (its first byte read); the message when it completes one, else null.</summary>
+        private byte[] ReadSmp(out byte type, out byte status)
+        {
+            type = 0; status = 0;
+            var h = new byte[16];
+            h[0] = 0x53;
+            if (!ReadExactly(h, 15, 1)) throw new IOException("connection closed");
+            byte flags = h[1];
+            ushort id = BitConverter.ToUInt16(h, 2);
+            int length = BitConverter.ToInt32(h, 4);
+            var payload = new byte[length - 16];
+            if (!ReadExactly(payload, payload.Length)) throw new IOException("connection closed");
+            SmpSession session;
+            if (!smpSessions.TryGetValue(id, out session)) smpSessions[id] = session = new SmpSession();
+            if ((flags & 0x04) != 0) { smpSessions.Remove(id); return null; }
+            if ((flags & 0x08) == 0) return null;
+            session.Received = BitConverter.ToUInt32(h, 8);
+            SendSmp(id, session, 0x02, new byte[0]);
+            session.Message.Write(payload, 8, payload.Length - 8);
+            if ((payload[1] & 0x01) == 0) return null;
+            type = payload[0];
+            status = payload[1];
+            var message = session.Message.ToArray();
+            session.Message = new MemoryStream();
+            smp = session;
+            smpId = id;
+            return message;
+        }
+
+        private void SendSmp(ushort id, SmpSession session, byte flags, byte[] packet)
+        {
+            var h = new byte[16 + packet.Length];
+            h[0] = 0x53;
+            h[1] = flags;
+            BitConverter.GetBytes(id).CopyTo(h, 2);
+            BitConverter.GetBytes(h.Length).CopyTo(h, 4);
+            if (flags == 0x08) session.Sent++;
+            BitConverter.GetBytes(session.Sent).CopyTo(h, 8);
+            BitConverter.GetBytes(session.Received + 4).CopyTo(h, 12);
+            packet.CopyTo(h, 16);
+            stream.Write(h, 0, h.Length);
+        }
+
+        private bool ReadExactly(byte[] buffer, int count, int offset = 0)
         {
             int read = 0;
             while (read < count)
             {
-                int n = stream.Read(buffer, read, count - read);
+                int n = stream.Read(buffer, offset + read, count - read);
                 if (n <= 0) return false;
                 read += n;
             }
@@ -132,7 +195,7 @@ namespace SqlServerStandIn
         private void Send(TokenWriter tokens)
         {
             var payload = tokens.ToArray();
-            int chunk = packetSize - 8, offset = 0;
+            int chunk = packetSize - 8 - (smp != null ? 16 : 0), offset = 0;
             byte packetId = 1;
             do
             {
@@ -145,16 +208,25 @@ namespace SqlServerStandIn
                 packet[3] = (byte)(n + 8);
                 packet[6] = packetId++;
                 Buffer.BlockCopy(payload, offset, packet, 8, n);
-                stream.Write(packet, 0, packet.Length);
+                if (smp != null) SendSmp(smpId, smp, 0x08, packet);
+                else stream.Write(packet, 0, packet.Length);
                 offset += n;
             } while (offset < payload.Length);
             stream.Flush();
         }
 
-        private static TokenWriter PreLoginReply()
+        /// <summary>The MARS option of the client's pre-login (1 when it asks for MARS).</summary>
+        private static byte PreLoginMars(byte[] m)
+        {
+            for (int i = 0; i + 4 < m.Length && m[i] != 0xFF; i += 5)
+                if (m[i] == 4 && ((m[i + 1] << 8) | m[i + 2]) < m.Length) return m[(m[i + 1] << 8) | m[i + 2]];
+            return 0;
+        }
+
+        private static TokenWriter PreLoginReply(byte mars)
         {
             // Options: VERSION, ENCRYPTION (not supported), INSTOPT, THREADID, MARS; then their data.
-            var options = new[] { new byte[] { 15, 0, 0x07, 0xD0, 0, 0 }, new byte[] { 2 }, new byte[] { 0 }, new byte[0], new byte[] { 0 } };
+            var options = new[] { new byte[] { 15, 0, 0x07, 0xD0, 0, 0 }, new byte[] { 2 }, new byte[] { 0 }, new byte[0], new byte[] { mars } };
             var w = new TokenWriter();
             int offset = options.Length * 5 + 1;
             for (int i = 0; i < options.Length; i++)
