@@ -63,6 +63,9 @@ namespace SqlServerStandIn
 
         public string Database { get; private set; }
 
+        /// <summary>An error raised inside a function while SQLite ran a statement.</summary>
+        public Exception FunctionError;
+
         public void Use(string database)
         {
             if (database.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || database.Contains(".."))
@@ -536,6 +539,7 @@ namespace SqlServerStandIn
             if (connection == null) throw new TsqlException("No database is open.");
             try
             {
+                FunctionError = null;
                 using (var command = new SQLiteCommand(sql, connection))
                 {
                     foreach (var p in parameters) command.Parameters.AddWithValue(p.Key, p.Value ?? DBNull.Value);
@@ -543,6 +547,7 @@ namespace SqlServerStandIn
                     {
                         if (reader.FieldCount == 0)
                         {
+                            ThrowFunctionError();
                             lastCount = Math.Max(0, reader.RecordsAffected);
                             return lastCount;
                         }
@@ -553,6 +558,7 @@ namespace SqlServerStandIn
                             for (int i = 0; i < row.Length; i++) row[i] = Value(reader, i);
                             set.Rows.Add(row);
                         }
+                        ThrowFunctionError();
                         for (int i = 0; i < set.Names.Length; i++)
                         {
                             var name = reader.GetName(i);
@@ -573,6 +579,13 @@ namespace SqlServerStandIn
                 if (at >= 0) throw new TsqlException("Invalid column name '" + message.Substring(at + 16) + "'.", 207);
                 throw new TsqlException(message, ex.ResultCode == SQLiteErrorCode.Constraint ? 2627 : message.Contains("syntax error") ? 102 : 50000);
             }
+        }
+
+        private void ThrowFunctionError()
+        {
+            var error = FunctionError;
+            FunctionError = null;
+            if (error != null) throw error;
         }
 
         private static object Value(SQLiteDataReader reader, int i)

@@ -14,12 +14,19 @@ namespace SqlServerStandIn
         private sealed class Scalar : SQLiteFunction
         {
             private readonly Func<object[], object> body;
-            public Scalar(Func<object[], object> body) { this.body = body; }
+            private readonly Engine engine;
+            public Scalar(Func<object[], object> body, Engine engine) { this.body = body; this.engine = engine; }
 
             public override object Invoke(object[] args)
             {
                 var plain = args.Select(a => a is DBNull ? null : a).ToArray();
-                return body(plain) ?? DBNull.Value;
+                try { return body(plain) ?? DBNull.Value; }
+                catch (Exception ex)
+                {
+                    // SQLite has no way to fail from here: the engine raises it once the statement ends
+                    engine.FunctionError = ex is TsqlException ? ex : new TsqlException(ex.Message, ex is FormatException ? 245 : 50000);
+                    return DBNull.Value;
+                }
             }
         }
 
@@ -28,26 +35,26 @@ namespace SqlServerStandIn
 
         public static string FormatDate(DateTime d) { return d.ToString("yyyy-MM-dd HH:mm:ss.fff", Inv); }
 
-        private static void Add(SQLiteConnection c, string name, int count, Func<object[], object> f)
+        private static void Add(Engine engine, SQLiteConnection c, string name, int count, Func<object[], object> f)
         {
-            c.BindFunction(new SQLiteFunctionAttribute(name, count, FunctionType.Scalar), new Scalar(f));
+            c.BindFunction(new SQLiteFunctionAttribute(name, count, FunctionType.Scalar), new Scalar(f, engine));
         }
 
         public static void Bind(SQLiteConnection c, Engine engine)
         {
-            Add(c, "getdate", 0, a => FormatDate(DateTime.Now));
-            Add(c, "getutcdate", 0, a => FormatDate(DateTime.UtcNow));
-            Add(c, "newid", 0, a => Guid.NewGuid().ToString().ToUpperInvariant());
-            Add(c, "len", 1, a => a[0] == null ? null : (object)(long)Text(a[0]).TrimEnd(' ').Length);
-            Add(c, "tsql_left", 2, a => a[0] == null || a[1] == null ? null : Left(Text(a[0]), Convert.ToInt32(a[1], Inv)));
-            Add(c, "tsql_right", 2, a =>
+            Add(engine, c, "getdate", 0, a => FormatDate(DateTime.Now));
+            Add(engine, c, "getutcdate", 0, a => FormatDate(DateTime.UtcNow));
+            Add(engine, c, "newid", 0, a => Guid.NewGuid().ToString().ToUpperInvariant());
+            Add(engine, c, "len", 1, a => a[0] == null ? null : (object)(long)Text(a[0]).TrimEnd(' ').Length);
+            Add(engine, c, "tsql_left", 2, a => a[0] == null || a[1] == null ? null : Left(Text(a[0]), Convert.ToInt32(a[1], Inv)));
+            Add(engine, c, "tsql_right", 2, a =>
             {
                 if (a[0] == null || a[1] == null) return null;
                 var s = Text(a[0]);
                 int n = Math.Max(0, Math.Min(s.Length, Convert.ToInt32(a[1], Inv)));
                 return s.Substring(s.Length - n);
             });
-            Add(c, "charindex", -1, a =>
+            Add(engine, c, "charindex", -1, a =>
             {
                 if (a[0] == null || a[1] == null) return null;
                 int start = a.Length > 2 && a[2] != null ? Math.Max(1, Convert.ToInt32(a[2], Inv)) : 1;
@@ -55,29 +62,29 @@ namespace SqlServerStandIn
                 if (start > s.Length) return 0L;
                 return (long)(s.IndexOf(Text(a[0]), start - 1, StringComparison.OrdinalIgnoreCase) + 1);
             });
-            Add(c, "space", 1, a => a[0] == null ? null : new string(' ', Math.Max(0, Convert.ToInt32(a[0], Inv))));
-            Add(c, "replicate", 2, a => a[0] == null || a[1] == null ? null : string.Concat(Enumerable.Repeat(Text(a[0]), Math.Max(0, Convert.ToInt32(a[1], Inv)))));
-            Add(c, "power", 2, a =>
+            Add(engine, c, "space", 1, a => a[0] == null ? null : new string(' ', Math.Max(0, Convert.ToInt32(a[0], Inv))));
+            Add(engine, c, "replicate", 2, a => a[0] == null || a[1] == null ? null : string.Concat(Enumerable.Repeat(Text(a[0]), Math.Max(0, Convert.ToInt32(a[1], Inv)))));
+            Add(engine, c, "power", 2, a =>
             {
                 if (a[0] == null || a[1] == null) return null;
                 double r = Math.Pow(Convert.ToDouble(a[0], Inv), Convert.ToDouble(a[1], Inv));
                 return a[0] is long ? (object)(long)r : r;
             });
-            Add(c, "ceiling", 1, a => a[0] == null ? null : (object)Math.Ceiling(Convert.ToDouble(a[0], Inv)));
-            Add(c, "floor", 1, a => a[0] == null ? null : (object)Math.Floor(Convert.ToDouble(a[0], Inv)));
-            Add(c, "isnumeric", 1, a => { double d; return a[0] != null && double.TryParse(Text(a[0]), NumberStyles.Any, Inv, out d) ? 1L : 0L; });
-            Add(c, "year", 1, a => a[0] == null ? null : (object)(long)Date(a[0]).Year);
-            Add(c, "month", 1, a => a[0] == null ? null : (object)(long)Date(a[0]).Month);
-            Add(c, "day", 1, a => a[0] == null ? null : (object)(long)Date(a[0]).Day);
-            Add(c, "datepart", 2, a => a[1] == null ? null : (object)DatePart(Text(a[0]), Date(a[1])));
-            Add(c, "dateadd", 3, a => a[1] == null || a[2] == null ? null : FormatDate(DateAdd(Text(a[0]), Convert.ToDouble(a[1], Inv), Date(a[2]))));
-            Add(c, "datediff", 3, a => a[1] == null || a[2] == null ? null : (object)DateDiff(Text(a[0]), Date(a[1]), Date(a[2])));
-            Add(c, "tsql_convert", -1, a => ConvertTo(Text(a[0]), a[1], a.Length > 2 && a[2] != null ? Convert.ToInt32(a[2], Inv) : -1));
-            Add(c, "db_name", -1, a => engine.Database);
-            Add(c, "user_name", -1, a => "dbo");
-            Add(c, "suser_sname", -1, a => "sa");
-            Add(c, "host_name", 0, a => Environment.MachineName);
-            Add(c, "serverproperty", 1, a =>
+            Add(engine, c, "ceiling", 1, a => a[0] == null ? null : (object)Math.Ceiling(Convert.ToDouble(a[0], Inv)));
+            Add(engine, c, "floor", 1, a => a[0] == null ? null : (object)Math.Floor(Convert.ToDouble(a[0], Inv)));
+            Add(engine, c, "isnumeric", 1, a => { double d; return a[0] != null && double.TryParse(Text(a[0]), NumberStyles.Any, Inv, out d) ? 1L : 0L; });
+            Add(engine, c, "year", 1, a => a[0] == null ? null : (object)(long)Date(a[0]).Year);
+            Add(engine, c, "month", 1, a => a[0] == null ? null : (object)(long)Date(a[0]).Month);
+            Add(engine, c, "day", 1, a => a[0] == null ? null : (object)(long)Date(a[0]).Day);
+            Add(engine, c, "datepart", 2, a => a[1] == null ? null : (object)DatePart(Text(a[0]), Date(a[1])));
+            Add(engine, c, "dateadd", 3, a => a[1] == null || a[2] == null ? null : FormatDate(DateAdd(Text(a[0]), Convert.ToDouble(a[1], Inv), Date(a[2]))));
+            Add(engine, c, "datediff", 3, a => a[1] == null || a[2] == null ? null : (object)DateDiff(Text(a[0]), Date(a[1]), Date(a[2])));
+            Add(engine, c, "tsql_convert", -1, a => ConvertTo(Text(a[0]), a[1], a.Length > 2 && a[2] != null ? Convert.ToInt32(a[2], Inv) : -1));
+            Add(engine, c, "db_name", -1, a => engine.Database);
+            Add(engine, c, "user_name", -1, a => "dbo");
+            Add(engine, c, "suser_sname", -1, a => "sa");
+            Add(engine, c, "host_name", 0, a => Environment.MachineName);
+            Add(engine, c, "serverproperty", 1, a =>
             {
                 switch (Text(a[0]).ToLowerInvariant())
                 {
@@ -88,7 +95,7 @@ namespace SqlServerStandIn
                     default: return null;
                 }
             });
-            Add(c, "object_id", -1, a =>
+            Add(engine, c, "object_id", -1, a =>
             {
                 if (a[0] == null) return null;
                 var name = Text(a[0]).Split('.').Last().Trim('[', ']');
@@ -140,7 +147,7 @@ create temp view if not exists information_schema_columns as
                     cmd.Parameters.AddWithValue("@n", routine);
                     cmd.ExecuteNonQuery();
                 }
-                Add(c, routine, -1, a => engine.CallFunction(routine, a));
+                Add(engine, c, routine, -1, a => engine.CallFunction(routine, a));
             }
         }
 
