@@ -95,6 +95,24 @@ namespace SqlServerStandIn
                     default: return null;
                 }
             });
+            Add(engine, c, "objectproperty", 2, a =>
+            {
+                if (a[0] == null || a[1] == null) return null;
+                string type;
+                switch (Text(a[1]).ToLowerInvariant())
+                {
+                    case "isusertable": type = "U"; break;
+                    case "isprocedure": type = "P"; break;
+                    case "isview": type = "V"; break;
+                    default: return null;
+                }
+                using (var cmd = new SQLiteCommand("select count(*) from sysobjects where id = @id and type = @type", c))
+                {
+                    cmd.Parameters.AddWithValue("@id", a[0]);
+                    cmd.Parameters.AddWithValue("@type", type);
+                    return cmd.ExecuteScalar();
+                }
+            });
             Add(engine, c, "object_id", -1, a =>
             {
                 if (a[0] == null) return null;

@@ -222,6 +222,7 @@ namespace SqlServerStandIn
             if (t.Count > 2 && t[0].Is("truncate") && t[1].Is("table")) t.RemoveRange(0, 2);
             if (t.Count > 0 && statement[0].Is("truncate")) t.InsertRange(0, new[] { new Token(TokenKind.Word, "delete"), new Token(TokenKind.Word, "from") });
             Functions(t);
+            RightJoins(t);
             var after = Ddl(t);
             SelectInto(t);
             Top(t);
@@ -356,6 +357,54 @@ namespace SqlServerStandIn
                         break;
                     }
                 }
+            }
+        }
+
+        private static readonly HashSet<string> JoinEnd = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        { "join", "left", "right", "inner", "cross", "full", "where", "group", "order", "having", "union", "except", "intersect" };
+
+        /// <summary>SQLite lacks right join: "from A right join B on c" (A first in its join chain)
+        /// becomes "from B left join A on c".</summary>
+        private static void RightJoins(List<Token> t)
+        {
+            for (int j = 2; j + 1 < t.Count; j++)
+            {
+                if (!t[j].Is("right")) continue;
+                int join = t[j + 1].Is("outer") ? j + 2 : j + 1;
+                if (join >= t.Count || !t[join].Is("join")) continue;
+                // the left operand: name or (subquery), then [as] alias, right after from or ","
+                int start = j - 1;
+                if (t[start].IsName && !IsKeyword(t[start].Text) && start > 0 && (t[start - 1].IsSym(")") || t[start - 1].Is("as") || (t[start - 1].IsName && !IsKeyword(t[start - 1].Text))))
+                    start--;
+                if (t[start].Is("as")) start--;
+                if (t[start].IsSym(")"))
+                {
+                    int depth = 0;
+                    for (; start >= 0; start--)
+                    {
+                        if (t[start].IsSym(")")) depth++;
+                        else if (t[start].IsSym("(") && --depth == 0) break;
+                    }
+                }
+                if (start < 1 || !(t[start - 1].Is("from") || t[start - 1].IsSym(","))) continue;
+                // the right operand and its on-condition, up to the next join or clause
+                int right = join + 1, on = right;
+                if (on < t.Count && t[on].IsSym("(")) on = Close(t, on);
+                on++;
+                while (on < t.Count && !t[on].Is("on")) on++;
+                int end = on, level = 0;
+                for (; end < t.Count; end++)
+                {
+                    if (t[end].IsSym("(")) level++;
+                    else if (t[end].IsSym(")") && --level < 0) break;
+                    else if (level == 0 && (t[end].IsSym(",") || t[end].IsSym(";") || (t[end].Kind == TokenKind.Word && JoinEnd.Contains(t[end].Text)))) break;
+                }
+                if (on >= t.Count) continue;
+                var swapped = new List<Token>(t.GetRange(right, on - right)) { Word("left"), Word("join") };
+                swapped.AddRange(t.GetRange(start, j - start));
+                swapped.AddRange(t.GetRange(on, end - on));
+                t.RemoveRange(start, end - start);
+                t.InsertRange(start, swapped);
             }
         }
 
