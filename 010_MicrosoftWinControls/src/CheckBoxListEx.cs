@@ -10,6 +10,7 @@ using Microsoft.WinControls.CheckBoxList;
 using System.Web;
 using Microsoft.WinControls.Common;
 using Microsoft.Common;
+using Microsoft.WinControls.Default;
 
 
 namespace Microsoft.WinControls

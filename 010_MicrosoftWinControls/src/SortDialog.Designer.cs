@@ -1,3 +1,4 @@
+using Microsoft.WinControls.Default;
 namespace Microsoft.WinControls
 {
     partial class SortDialog

@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Microsoft.WinControls.Default;
 
 namespace Microsoft.WinControls.Base
 {

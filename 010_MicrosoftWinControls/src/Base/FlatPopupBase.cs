@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.Common;
+using Microsoft.WinControls.Default;
 
 namespace Microsoft.WinControls.Base
 {

@@ -16,19 +16,6 @@ namespace Microsoft.WinControls.SelectControl
         Multi = 2                 //可以选择多个
     }
 
-    public interface SelectDialogInterface
-    {
-        SelectMode SelectMode
-        {
-            get;set;
-        }
-        void Init(string _text, object _value);
-        void Confirm(bool _isTriggerValueChanged = true);
-
-        void Cancel();
-      
-    }
-
     /// <summary>
     /// SelectDialogBase 
     /// 实现了最基础的选择器外观

@@ -110,5 +110,11 @@ namespace Microsoft.WinControls.SelectControl
         /// </summary>
         void ProcessKey(Keys _key);
 
+        void Init(string _text, object _value);
+
+        void Confirm(bool _isTriggerValueChanged = true);
+
+        void Cancel();
+
     }
 }

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
-namespace Microsoft.WinControls.TabHeader
+namespace Microsoft.WinControls.Default.TabHeader
 {
     /// <summary>
     /// Describes one tab header: its caption, icon, whether it can close, and the window, tree

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using Microsoft.Common.UITool;
+using Microsoft.WinControls.Common;
 
 using Microsoft.Common;
 using Microsoft.WinControls.Composite.Grid;

@@ -1,3 +1,4 @@
+using Microsoft.WinControls.ScrollNavigate;
 namespace Microsoft.WinControls.Default.ScrollNavigate
 {
     using Microsoft.Common;

@@ -8,21 +8,6 @@ using System.ComponentModel.Design;
 
 namespace Microsoft.WinControls.Default.SplitArrow
 {
-    /// <summary>
-    /// 箭头绘制方向
-    /// </summary>
-    public enum ArrowDirection
-    {
-        /// <summary>
-        /// 垂直，箭头尖朝左
-        /// </summary>
-        Vertical,
-
-        /// <summary>
-        /// 水平，箭头尖向上
-        /// </summary>
-        Horizontal,
-    }
 
     /// <summary>
     /// 用于切换两个区域比例的箭头

@@ -9,13 +9,6 @@ using System.Collections.Generic;
 namespace Microsoft.WinControls.Default.TabHeader
 {
     /// <summary>
-    /// 选项项目的绘制事件处理器。
-    /// </summary>
-    /// <param name="sender">控件，一般为 TabHeaderBar 类型</param>
-    /// <param name="data">角标的数据信息</param>
-    public delegate void PaintMarkingHandler(object sender, TabHeaderMarkData data);
-
-    /// <summary>
     /// Badge shape for a non-empty MarkTip: Triangle draws through DrawMark, any other value draws
     /// a circle.
     /// </summary>

@@ -15,20 +15,4 @@ namespace Microsoft.WinControls.Default.TabHeader
         /// </summary>
         Fill
     }
-
-    /// <summary>
-    /// Shape used to draw a tip marker: a flag or a circle.
-    /// </summary>
-    public enum TipStyle
-    {
-        /// <summary>
-        /// 标妃
-        /// </summary>
-        Flag,
-
-        /// <summary>
-        /// 圆形
-        /// </summary>
-        Round
-    }
 }

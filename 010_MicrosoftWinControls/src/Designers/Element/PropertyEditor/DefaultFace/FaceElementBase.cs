@@ -4,7 +4,7 @@ using System.Drawing.Design;
 using System.ComponentModel;
 using System.Drawing;
 using Microsoft.WinControls.Designers.PropertyGrid;
-using Microsoft.Common.UITool;
+using Microsoft.WinControls.Common;
 using System.Windows.Forms.Design;
 
 namespace Microsoft.WinControls.Designers.Element.PropertyEditor.DefaultFace

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Drawing;
-using Microsoft.Common.UITool;
+using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Designers.Element.PropertyEditor;
 using Microsoft.WinControls.Designers.PropertyGrid;
 

@@ -1,0 +1,36 @@
+using System.Drawing;
+
+namespace Microsoft.WinControls.Common
+{
+    /// <summary>
+    /// 树节点后的标记（如小圆点）
+    /// </summary>
+    public class MarkSign
+    {
+        private MarkSignType m_type = MarkSignType.none;
+        private int m_size = 6;
+        private Color m_fillColor = Color.Red;
+
+        public MarkSignType Type
+        {
+            get { return m_type; }
+            set { m_type = value; }
+        }
+
+        public int Size
+        {
+            get { return m_size; }
+            set { m_size = value; }
+        }
+
+        public Color FillColor
+        {
+            get { return m_fillColor; }
+            set { m_fillColor = value; }
+        }
+
+        public int OffstX { get; set; }
+
+        public int OffstY { get; set; }
+    }
+}
