@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Text;
-using Microsoft.WinControls.CheckBoxList;
+using Microsoft.WinControls.Default.CheckBoxList;
 using System.Web;
 using Microsoft.WinControls.Common;
 using Microsoft.Common;
@@ -30,7 +30,7 @@ namespace Microsoft.WinControls
         /// <summary>
         /// 样式
         /// </summary>
-        private Microsoft.WinControls.CheckBoxList.CheckBoxCustomStyle m_itemStyle = Microsoft.WinControls.CheckBoxList.CheckBoxCustomStyle.System;
+        private Microsoft.WinControls.Default.CheckBoxList.CheckBoxCustomStyle m_itemStyle = Microsoft.WinControls.Default.CheckBoxList.CheckBoxCustomStyle.System;
         /// <summary>
         /// 对齐方式
         /// </summary>
@@ -86,7 +86,7 @@ namespace Microsoft.WinControls
         /// <summary>
         /// 选中样式
         /// </summary>
-        private Microsoft.WinControls.CheckBoxList.SelectedStyle m_selectedStyle = SelectedStyle.Default;
+        private Microsoft.WinControls.Default.CheckBoxList.SelectedStyle m_selectedStyle = SelectedStyle.Default;
         /// <summary>
         /// 选中时底部线条宽度
         /// </summary>
@@ -198,7 +198,7 @@ namespace Microsoft.WinControls
         #endregion
 
         #region 生成元素
-        public Microsoft.WinControls.CheckBoxList.CheckBoxCustomStyle ItemStyle
+        public Microsoft.WinControls.Default.CheckBoxList.CheckBoxCustomStyle ItemStyle
         {
             get { return m_itemStyle; }
             set { m_itemStyle = value; }
@@ -315,7 +315,7 @@ namespace Microsoft.WinControls
         #endregion
 
         #region 选中样式设置
-        public Microsoft.WinControls.CheckBoxList.SelectedStyle SelectedStyle
+        public Microsoft.WinControls.Default.CheckBoxList.SelectedStyle SelectedStyle
         {
             get { return m_selectedStyle; }
             set { m_selectedStyle = value; }

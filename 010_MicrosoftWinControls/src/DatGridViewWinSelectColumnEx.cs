@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Microsoft.WinControls.SelectControl;
+using Microsoft.WinControls.Default.SelectControl;
 
 namespace Microsoft.WinControls
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Microsoft.WinControls.SelectControl;
+using Microsoft.WinControls.Default.SelectControl;
 
 namespace Microsoft.WinControls
 {

@@ -1,4 +1,4 @@
-using Microsoft.WinControls.CheckBoxList;
+using Microsoft.WinControls.Default.CheckBoxList;
 
 namespace Microsoft.WinControls.Base
 {
@@ -135,7 +135,7 @@ namespace Microsoft.WinControls.Base
 
 }
 
-namespace Microsoft.WinControls.CheckBoxList
+namespace Microsoft.WinControls.Default.CheckBoxList
 {
 
     /// <summary>

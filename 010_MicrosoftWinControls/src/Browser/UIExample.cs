@@ -245,7 +245,7 @@ namespace Microsoft.WinControls.PrintBrowser
 
     }
 }
-namespace Microsoft.WinControls.Buttons
+namespace Microsoft.WinControls.Default.Buttons
 {
     public class ButtonEx : System.Windows.Forms.Button
     {

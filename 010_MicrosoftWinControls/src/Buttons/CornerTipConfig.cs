@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WinControls.Base;
 
-namespace Microsoft.WinControls.Buttons
+namespace Microsoft.WinControls.Default.Buttons
 {
     /// <summary>
     /// Number badge settings for a ButtonEx; setting Value repaints the parent button.

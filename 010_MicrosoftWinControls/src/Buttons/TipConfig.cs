@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using Microsoft.WinControls.Base;
 
-namespace Microsoft.WinControls.Buttons
+namespace Microsoft.WinControls.Default.Buttons
 {
     /// <summary>
     /// 角标

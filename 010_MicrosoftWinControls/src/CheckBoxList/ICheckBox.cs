@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.CheckBoxList
+namespace Microsoft.WinControls.Default.CheckBoxList
 {
     /// <summary>
     /// Shared contract for check-box items, exposing only checked state and caption text.

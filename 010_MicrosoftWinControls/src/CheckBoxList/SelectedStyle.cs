@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.CheckBoxList
+namespace Microsoft.WinControls.Default.CheckBoxList
 {
     /// <summary>
     /// Selection look for check-box lists; Default is the first member and so the zero value.

@@ -1,5 +1,5 @@
 using Microsoft.WinControls.Base;
-using Microsoft.WinControls.ListView;
+using Microsoft.WinControls.Default.ListView;
 using System.ComponentModel;
 
 namespace Microsoft.WinControls.CheckedSet

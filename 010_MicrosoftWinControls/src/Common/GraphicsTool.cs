@@ -7,7 +7,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using Microsoft.Common;
 using Microsoft.WinControls.Base;
-using Microsoft.WinControls.ListView;
+using Microsoft.WinControls.Default.ListView;
 
 namespace Microsoft.WinControls.Common
 {

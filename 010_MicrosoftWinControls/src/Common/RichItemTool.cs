@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using Microsoft.Common;
 using System.Windows.Forms;
-using Microsoft.WinControls.ListView;
+using Microsoft.WinControls.Default.ListView;
 
 namespace Microsoft.WinControls.Common
 {
@@ -863,7 +863,7 @@ namespace Microsoft.WinControls.Common
                     }
                     break;
                 case "CheckBoxEx":
-                    var callerItemList = _args.Caller as Microsoft.WinControls.CheckBoxList.CheckBoxEx;
+                    var callerItemList = _args.Caller as Microsoft.WinControls.Default.CheckBoxList.CheckBoxEx;
                     if (callerItemList.GetItemContentHandler != null)
                     {
                         _result = callerItemList.GetItemContentHandler(_g, callerItemList, _item, callerItemList.Data, _defaultValue, _defaultLineCount);

@@ -23,7 +23,7 @@ namespace Microsoft.WinControls.Common
         /// border.
         /// </summary>
         private RichLabelType m_labelType = RichLabelType.Text;
-        private Microsoft.WinControls.ListView.ContentItemDockStyle m_dock = Microsoft.WinControls.ListView.ContentItemDockStyle.Float_Left;
+        private Microsoft.WinControls.Default.ListView.ContentItemDockStyle m_dock = Microsoft.WinControls.Default.ListView.ContentItemDockStyle.Float_Left;
         private bool m_isFillLine = false;
         private bool m_isFillHeight = false;
         private System.Drawing.Text.TextRenderingHint m_quality = System.Drawing.Text.TextRenderingHint.SystemDefault;
@@ -53,8 +53,8 @@ namespace Microsoft.WinControls.Common
         private int m_offsetWidth = 0;
         private int m_offsetHeight = 0;
 
-        private Microsoft.WinControls.ListView.TextHorizontalAlign m_textHorizontalAlign = Microsoft.WinControls.ListView.TextHorizontalAlign.Left;
-        private Microsoft.WinControls.ListView.TextVerticalAlign m_textVerticalAlign = Microsoft.WinControls.ListView.TextVerticalAlign.Middle;
+        private Microsoft.WinControls.Default.ListView.TextHorizontalAlign m_textHorizontalAlign = Microsoft.WinControls.Default.ListView.TextHorizontalAlign.Left;
+        private Microsoft.WinControls.Default.ListView.TextVerticalAlign m_textVerticalAlign = Microsoft.WinControls.Default.ListView.TextVerticalAlign.Middle;
         private int m_textOffsetX = 0;
         private int m_textOffsetY = 0;
         private int m_textWidth = 0;
@@ -132,7 +132,7 @@ namespace Microsoft.WinControls.Common
             set { m_labelType = value; }
             get { return m_labelType; }
         }
-        public Microsoft.WinControls.ListView.ContentItemDockStyle Dock
+        public Microsoft.WinControls.Default.ListView.ContentItemDockStyle Dock
         {
             set { m_dock = value; }
             get { return m_dock; }
@@ -219,12 +219,12 @@ namespace Microsoft.WinControls.Common
             set { m_offsetHeight = value; }
             get { return m_offsetHeight; }
         }
-        public Microsoft.WinControls.ListView.TextHorizontalAlign TextHorizontalAlign
+        public Microsoft.WinControls.Default.ListView.TextHorizontalAlign TextHorizontalAlign
         {
             set { m_textHorizontalAlign = value; }
             get { return m_textHorizontalAlign; }
         }
-        public Microsoft.WinControls.ListView.TextVerticalAlign TextVerticalAlign
+        public Microsoft.WinControls.Default.ListView.TextVerticalAlign TextVerticalAlign
         {
             set { m_textVerticalAlign = value; }
             get { return m_textVerticalAlign; }

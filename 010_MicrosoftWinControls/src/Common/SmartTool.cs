@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.WinControls.ListView;
+using Microsoft.WinControls.Default.ListView;
 
 namespace Microsoft.WinControls.Common
 {

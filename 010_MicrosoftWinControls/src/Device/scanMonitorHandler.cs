@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.Device
+namespace Microsoft.WinControls.Default.Device
 {
     /// <summary>
     /// Receives each code read by the scanner as a string.

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.FlashPanel
+namespace Microsoft.WinControls.Default.FlashPanel
 {
     /// <summary>
     /// 消息类型

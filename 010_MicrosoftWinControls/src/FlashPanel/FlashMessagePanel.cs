@@ -5,7 +5,7 @@ using Microsoft.WinControls.Common;
 using Microsoft.WinControls;
 
 
-namespace Microsoft.WinControls.FlashPanel
+namespace Microsoft.WinControls.Default.FlashPanel
 {
     public partial class FlashMessagePanel : UserControl
     {

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.ListView
+namespace Microsoft.WinControls.Default.ListView
 {
     /// <summary>
     /// Item border line style; None is the zero default.

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.ListView{
+namespace Microsoft.WinControls.Default.ListView{
     /// <summary>
     /// 项目支持使用的多种控件
     /// </summary>

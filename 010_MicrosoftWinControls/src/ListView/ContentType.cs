@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.ListView
+namespace Microsoft.WinControls.Default.ListView
 {
     /// <summary>
     /// 产品支持使用的多种控件

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.ListView
+namespace Microsoft.WinControls.Default.ListView
 {
     partial class DefaultViewItem
     {

@@ -2,7 +2,7 @@ using System;
 using Microsoft.WinControls.Base;
 using System.Drawing;
 
-namespace Microsoft.WinControls.ListView
+namespace Microsoft.WinControls.Default.ListView
 {
     /// <summary>
     /// List footer style; each setter reports old and new values to the owner except

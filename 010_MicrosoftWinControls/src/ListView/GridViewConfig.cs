@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.ComponentModel;
 
-namespace Microsoft.WinControls.ListView
+namespace Microsoft.WinControls.Default.ListView
 {
     public class GridViewConfig : Microsoft.WinControls.Base.PropertyBase
     {

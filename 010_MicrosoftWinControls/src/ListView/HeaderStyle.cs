@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using Microsoft.WinControls.Base;
 
-namespace Microsoft.WinControls.ListView
+namespace Microsoft.WinControls.Default.ListView
 {
     /// <summary>
     /// 标题栏的设置

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.ListView
+namespace Microsoft.WinControls.Default.ListView
 {
     /// <summary>
     /// icon在介绍momorney文本中的位置

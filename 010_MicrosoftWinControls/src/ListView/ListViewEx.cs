@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.ListView
+namespace Microsoft.WinControls.Default.ListView
 {
     using System.Collections.Generic;
     using System.Windows.Forms;

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.ListView
+namespace Microsoft.WinControls.Default.ListView
 {
     /// <summary>
     /// ListView page button look; ArrowSmaller is the zero value here but second in the CheckedSet

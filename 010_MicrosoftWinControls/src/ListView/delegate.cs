@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace Microsoft.WinControls.ListView
+namespace Microsoft.WinControls.Default.ListView
 {
     /// <summary>
     /// 获取到数据后触发的事件

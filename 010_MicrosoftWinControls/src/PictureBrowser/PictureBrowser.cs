@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Data;
 using Microsoft.WinControls.Common;
 
-namespace Microsoft.WinControls.PictureBrowser
+namespace Microsoft.WinControls.Default.PictureBrowser
 {
     /// <summary>
     /// Shows picture items in a flowing panel, followed by an add tile. Items are loaded from
@@ -306,7 +306,7 @@ namespace Microsoft.WinControls.PictureBrowser
                 DataRow dr = dt.NewRow();
                 // File stores the chosen file name; otherwise the raw bytes are stored. The target
                 // column or property must accept that type.
-                if (this.PictureSaveMethod == Microsoft.WinControls.PictureBrowser.PictureSaveMethod.File)
+                if (this.PictureSaveMethod == Microsoft.WinControls.Default.PictureBrowser.PictureSaveMethod.File)
                 {
                     dr[this.ImageMember] = _item.Data.FileName;
                 }
@@ -322,7 +322,7 @@ namespace Microsoft.WinControls.PictureBrowser
             {
                 List<object> dataSourceList = Microsoft.Common.Entity.ConvertObjectToList<object>(dataSource);
                 object data = Microsoft.Common.Assemble.CreateInstance(dataSourceList.GetType().GetGenericArguments()[0]);
-                if (this.PictureSaveMethod == Microsoft.WinControls.PictureBrowser.PictureSaveMethod.File)
+                if (this.PictureSaveMethod == Microsoft.WinControls.Default.PictureBrowser.PictureSaveMethod.File)
                 {
                     Microsoft.Common.Entity.SetProperty(data, this.ImageMember, _item.Data.FileName);
                 }

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.PictureBrowser
+namespace Microsoft.WinControls.Default.PictureBrowser
 {
     /// <summary>
     /// picture image保存的方式

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.PictureBrowser
+namespace Microsoft.WinControls.Default.PictureBrowser
 {
     /// <summary>
     /// Action that opens the original picture; None is the zero value.

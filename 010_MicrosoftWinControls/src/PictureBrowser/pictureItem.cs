@@ -12,7 +12,7 @@ using Microsoft.WinControls.Properties;
 using Microsoft.WinControls.Common;
 
 
-namespace Microsoft.WinControls.PictureBrowser
+namespace Microsoft.WinControls.Default.PictureBrowser
 {
     /// <summary>
     /// Thumbnail tile. InitFace builds an ImageInstanceData from Data.Content, and OnPaint draws it

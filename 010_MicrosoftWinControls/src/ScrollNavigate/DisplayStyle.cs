@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.ScrollNavigate
+namespace Microsoft.WinControls.Default.ScrollNavigate
 {
     /// <summary>
     /// Scroll navigation shows arrows or a More entry.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Microsoft.WinControls.ScrollNavigate
+namespace Microsoft.WinControls.Default.ScrollNavigate
 {
     /// <summary>
     /// Arrow glyph style; Char is the zero default.

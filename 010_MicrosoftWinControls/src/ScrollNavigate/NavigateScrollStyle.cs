@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.ScrollNavigate
+namespace Microsoft.WinControls.Default.ScrollNavigate
 {
     /// <summary>
     /// Only one member exists, so every value is Flat.

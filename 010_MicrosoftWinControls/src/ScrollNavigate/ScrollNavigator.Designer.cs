@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.ScrollNavigate
+namespace Microsoft.WinControls.Default.ScrollNavigate
 {
     partial class ScrollNavigator
     {
@@ -32,7 +32,7 @@ namespace Microsoft.WinControls.ScrollNavigate
             this.btnPrevious = new System.Windows.Forms.Label();
             this.btnNext = new System.Windows.Forms.Label();
             this.icc = new System.Windows.Forms.Panel();
-            this.btnDropDown = new Microsoft.WinControls.ScrollNavigate.DropDownArrow();
+            this.btnDropDown = new Microsoft.WinControls.Default.ScrollNavigate.DropDownArrow();
             this.SuspendLayout();
             // 
             // btnPrevious
@@ -90,7 +90,7 @@ namespace Microsoft.WinControls.ScrollNavigate
             this.btnDropDown.BackColor = System.Drawing.SystemColors.Control;
             this.btnDropDown.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnDropDown.BackgroundImage")));
             this.btnDropDown.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.btnDropDown.ButtonStyle = Microsoft.WinControls.ScrollNavigate.SelectButtonStyle.CharArrowDown;
+            this.btnDropDown.ButtonStyle = Microsoft.WinControls.Default.ScrollNavigate.SelectButtonStyle.CharArrowDown;
             this.btnDropDown.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnDropDown.Dock = System.Windows.Forms.DockStyle.Right;
             this.btnDropDown.Location = new System.Drawing.Point(352, 1);

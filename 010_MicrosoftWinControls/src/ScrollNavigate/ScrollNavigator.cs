@@ -15,7 +15,7 @@ using Microsoft.WinControls.ComModel;
 using Microsoft.Common;
 using Microsoft.WinControls.Properties;
 
-namespace Microsoft.WinControls.ScrollNavigate
+namespace Microsoft.WinControls.Default.ScrollNavigate
 {
     public partial class ScrollNavigator : UserControl
     {

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.ScrollNavigate
+namespace Microsoft.WinControls.Default.ScrollNavigate
 {
     partial class ScrollNavigatorChildForm
     {

@@ -6,7 +6,7 @@ using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.ComModel;
 
-namespace Microsoft.WinControls.ScrollNavigate
+namespace Microsoft.WinControls.Default.ScrollNavigate
 {
     /// <summary>
     /// 滚动导航弹出菜单

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     /// <summary>
     /// Called with the dialog and its grid so they can be set up.

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     /// <summary>
     /// What a selection returns: a single field, the source data item or the source list.

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     /// <summary>
     /// How the search dialog is shown; None is the zero default.

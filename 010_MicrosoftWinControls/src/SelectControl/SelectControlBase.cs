@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     #region var
     public partial class SelectControlBase : UserControl

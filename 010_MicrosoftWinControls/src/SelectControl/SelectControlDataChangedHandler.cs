@@ -1,6 +1,6 @@
 using System;
 
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     /// <summary>
     /// Passes the new data, text, value and tag of the select control.

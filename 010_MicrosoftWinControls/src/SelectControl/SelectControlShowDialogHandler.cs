@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     /// <summary>
     /// 是否显示对话框过去

@@ -7,7 +7,7 @@ using Microsoft.WinControls.Common;
  
 using Microsoft.WinControls;
 
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     public enum SelectMode//选择器的使用模式
     {
@@ -35,7 +35,7 @@ namespace Microsoft.WinControls.SelectControl
         private object m_caller = null;
         private string m_action;
 
-        private Microsoft.WinControls.SelectControl.SelectMode m_selectMode;
+        private Microsoft.WinControls.Default.SelectControl.SelectMode m_selectMode;
 
         private object m_config;
 
@@ -73,7 +73,7 @@ namespace Microsoft.WinControls.SelectControl
         /// 显示模式
         /// </summary>
         [DefaultValue(SelectMode.One)]
-        public Microsoft.WinControls.SelectControl.SelectMode SelectMode {get{return m_selectMode;}set{m_selectMode = value;}}
+        public Microsoft.WinControls.Default.SelectControl.SelectMode SelectMode {get{return m_selectMode;}set{m_selectMode = value;}}
 
         /// <summary>
         /// 前端的资料

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     partial class SelectDialogBase
     {

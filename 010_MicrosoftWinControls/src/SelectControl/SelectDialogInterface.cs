@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     /// <summary>
     /// 数据选择对话框接口

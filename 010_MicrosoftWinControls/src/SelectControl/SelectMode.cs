@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     /// <summary>
     /// Single or multiple selection; One is the zero value and matches the DefaultValue above.

@@ -10,7 +10,7 @@ using Microsoft.Common;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.ComModel;
 
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     /// <summary>
     /// 通用对话框

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     /// <summary>
     /// Called with the selected data after a selection is made.

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls;
 
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     public partial class FrmDropDownListMutil : SelectDialogBase
     {

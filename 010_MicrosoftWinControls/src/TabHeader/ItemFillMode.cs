@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.TabHeader
+namespace Microsoft.WinControls.Default.TabHeader
 {
     /// <summary>
     /// Tab items keep a fixed width or fill the bar.

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace Microsoft.WinControls.TabHeader
+namespace Microsoft.WinControls.Default.TabHeader
 {
     /// <summary>
     /// Called with the tab bar and the mark data for that tab.

@@ -5,7 +5,7 @@ using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using Microsoft.WinControls.Common;
 
-namespace Microsoft.WinControls.TabHeader
+namespace Microsoft.WinControls.Default.TabHeader
 {
     /// <summary>
     /// Tab header item; the label fills the whole control and does all the custom drawing in its

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.TabHeader
+namespace Microsoft.WinControls.Default.TabHeader
 {
     /// <summary>
     /// Tab header state; the lower-case names are part of the public surface.

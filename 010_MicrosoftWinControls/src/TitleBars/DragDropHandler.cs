@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.TitleBars
+namespace Microsoft.WinControls.Default.TitleBars
 {
     /// <summary>
     /// Called with the bar being dragged and the bar it is dropped on.

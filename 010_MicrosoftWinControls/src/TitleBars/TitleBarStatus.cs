@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.TitleBars
+namespace Microsoft.WinControls.Default.TitleBars
 {
     /// <summary>
     /// Title bar state; normal is the zero value.

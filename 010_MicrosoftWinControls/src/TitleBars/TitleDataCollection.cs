@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Collections;
 #endregion
 
-namespace Microsoft.WinControls.TitleBars
+namespace Microsoft.WinControls.Default.TitleBars
 {
     /// <summary>
     /// <p>management of the TitleData</p>

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 
-using Microsoft.WinControls.Buttons;
+using Microsoft.WinControls.Default.Buttons;
 using Microsoft.WinControls.ComModel;
 
 
@@ -32,8 +32,8 @@ namespace Microsoft.WinControls.Default.DataGrid
             this.lblTo = new System.Windows.Forms.Label();
             this.timeFrom = new Microsoft.WinControls.DateTimePickerEx();
             this.timeTo = new Microsoft.WinControls.DateTimePickerEx();
-            this.btnConfirm = new Microsoft.WinControls.Buttons.ButtonEx();
-            this.btnCancel = new Microsoft.WinControls.Buttons.ButtonEx();
+            this.btnConfirm = new Microsoft.WinControls.Default.Buttons.ButtonEx();
+            this.btnCancel = new Microsoft.WinControls.Default.Buttons.ButtonEx();
             this.SuspendLayout();
             // 
             // lblFrom

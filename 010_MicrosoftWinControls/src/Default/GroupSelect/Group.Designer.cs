@@ -105,7 +105,7 @@ namespace Microsoft.WinControls.Default.GroupSelect
             this.ckList.ItemMargin = new System.Windows.Forms.Padding(0);
             this.ckList.ItemPadding = new System.Windows.Forms.Padding(10, 0, 0, 0);
             this.ckList.ItemRadius = 8;
-            this.ckList.ItemStyle = Microsoft.WinControls.CheckBoxList.CheckBoxCustomStyle.Default;
+            this.ckList.ItemStyle = Microsoft.WinControls.Default.CheckBoxList.CheckBoxCustomStyle.Default;
             this.ckList.ItemWidth = 150;
             this.ckList.Location = new System.Drawing.Point(0, 0);
             this.ckList.MouseOverBackColor = System.Drawing.SystemColors.Control;

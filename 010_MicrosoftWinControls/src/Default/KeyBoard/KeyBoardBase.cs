@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Microsoft.Common;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Properties;
-using Microsoft.WinControls.SelectControl;
+using Microsoft.WinControls.Default.SelectControl;
 
 namespace Microsoft.WinControls.Default.KeyBoard
 {

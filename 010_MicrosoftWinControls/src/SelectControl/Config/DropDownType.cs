@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Microsoft.WinControls.SelectControl.Config
+namespace Microsoft.WinControls.Default.SelectControl.Config
 {
     /// <summary>
     /// Kind of drop-down content, a list or a tree.

@@ -3,7 +3,7 @@ using System;
 using Microsoft.Common.ObjectManager;
 using Microsoft.Common.DataController;
 
-namespace Microsoft.WinControls.SelectControl.Config
+namespace Microsoft.WinControls.Default.SelectControl.Config
 {
     /// <summary>
     /// Serializable holder for a list's display settings and its data query. Both start null and

@@ -1,7 +1,7 @@
 using Microsoft.Common.DataSource;
 using System;
 
-namespace Microsoft.WinControls.SelectControl.Config
+namespace Microsoft.WinControls.Default.SelectControl.Config
 {
     [Serializable]
     public class SelectTreeConfigData

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.SelectControl.Config
+namespace Microsoft.WinControls.Default.SelectControl.Config
 {
     using System;
 

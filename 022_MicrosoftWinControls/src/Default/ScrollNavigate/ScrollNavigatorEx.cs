@@ -1,4 +1,3 @@
-using Microsoft.WinControls.ScrollNavigate;
 namespace Microsoft.WinControls.Default.ScrollNavigate
 {
     using Microsoft.Common;

@@ -53,16 +53,4 @@ namespace Microsoft.WinControls.Default.SelectControl
         SourceList
     }
 
-    /// <summary>
-    /// 选择控件的响应模式
-    /// </summary>
-    public enum SelectMode
-    {
-        /// <summary>
-        /// One allows a single selection; Mutil allows several.
-        /// </summary>
-        One,
-
-        Mutil
-    }
 }

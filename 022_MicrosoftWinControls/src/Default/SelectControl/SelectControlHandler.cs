@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Microsoft.WinControls.Default.DataGrid;
-using Microsoft.WinControls.SelectControl;
 
 namespace Microsoft.WinControls.Default.SelectControl
 {

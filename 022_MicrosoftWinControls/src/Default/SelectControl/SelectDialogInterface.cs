@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.WinControls.Default.DataGrid;
-using Microsoft.WinControls.SelectControl;
 
 namespace Microsoft.WinControls.Default.SelectControl
 {
