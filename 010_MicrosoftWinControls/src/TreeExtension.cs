@@ -3,7 +3,6 @@
     using System;
     using System.Windows.Forms;
 
-    using Microsoft.WinControls.Control;
     using Microsoft.WinControls.Common;
  
     /// <summary>

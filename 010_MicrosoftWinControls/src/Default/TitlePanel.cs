@@ -5,8 +5,6 @@ using System.Design;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using Microsoft.WinControls.Properties;
-using Microsoft.WinControls.DataFramework;
-using Microsoft.WinControls.Themes.Default;
 using Microsoft.WinControls.Common;
 
 namespace Microsoft.WinControls.Default

@@ -1,4 +1,3 @@
-using Microsoft.WinControls.Designers.Base;
 using System;
 using System.ComponentModel;
 using System.Drawing;

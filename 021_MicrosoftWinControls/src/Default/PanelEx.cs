@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
-using Microsoft.WinControls.SkinFaces;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Base;
 

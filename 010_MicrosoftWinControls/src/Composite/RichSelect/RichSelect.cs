@@ -6,7 +6,6 @@ using System.ComponentModel;
 using Microsoft.WinControls.Common;
 
 using Microsoft.Common;
-using Microsoft.WinControls.Composite.Grid;
 using Microsoft.WinControls.Composite.BaseBlock;
 
 namespace Microsoft.WinControls.Composite.RichSelect

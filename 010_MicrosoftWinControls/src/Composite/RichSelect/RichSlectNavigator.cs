@@ -7,7 +7,6 @@ using System.ComponentModel.Design;
 using System.Drawing.Design;
 using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Composite.BaseBlock;
-using Microsoft.WinControls.DataFramework;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Properties;
 

@@ -3,7 +3,6 @@ namespace Microsoft.WinControls.Default.GroupSelect
     using System.Drawing;
     using System.Windows.Forms;
 
-    using Microsoft.WinControls.Control;
     using Microsoft.WinControls.Base;
     /// <summary>
     /// Layout and style settings for a group header with a title part and a tail part; it only

@@ -8,7 +8,6 @@ using Microsoft.WinControls;
 using Microsoft.WinControls.Base;
 
 using Microsoft.Common;
-using Microsoft.WinControls.Service;
 using Microsoft.WinControls.Common;
 
 namespace Microsoft.WinControls.Default.KeyBoard

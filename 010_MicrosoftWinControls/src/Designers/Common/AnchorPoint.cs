@@ -12,7 +12,6 @@ using System.Security.Permissions;
 
 using Microsoft.WinControls.ComModel;
 using Microsoft.WinControls.Common;
-using Microsoft.WinControls.DataFramework;
 using Microsoft.WinControls.Properties;
 
 

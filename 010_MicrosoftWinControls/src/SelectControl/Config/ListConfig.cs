@@ -1,7 +1,5 @@
 using System;
 
-using Microsoft.Common.ObjectManager;
-using Microsoft.Common.DataController;
 
 namespace Microsoft.WinControls.Default.SelectControl.Config
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Microsoft.WinControls.Base;
 using System.Windows.Forms.Design;
 using Microsoft.WinControls.Common;
-using Microsoft.WinControls.Design;
 
 namespace Microsoft.WinControls.Default.RoundNavigate
 {
