@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using Microsoft.Common;
 using Microsoft.WinControls.Base;
+using Microsoft.WinControls.Default;
 
 namespace Microsoft.WinControls.Common
 {
