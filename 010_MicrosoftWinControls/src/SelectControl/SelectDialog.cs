@@ -7,26 +7,13 @@ using Microsoft.WinControls.Common;
  
 using Microsoft.WinControls;
 
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     public enum SelectMode//选择器的使用模式
     {
         Truncation = 0,   //截断选择器，即允许在里面尽情的操作过滤，改变选择结果和选择框数据，它将不会反馈回选择框,使用单选框形式
         One = 1,              //只能选择一个
         Multi = 2                 //可以选择多个
-    }
-
-    public interface SelectDialogInterface
-    {
-        SelectMode SelectMode
-        {
-            get;set;
-        }
-        void Init(string _text, object _value);
-        void Confirm(bool _isTriggerValueChanged = true);
-
-        void Cancel();
-      
     }
 
     /// <summary>
@@ -48,7 +35,7 @@ namespace Microsoft.WinControls.SelectControl
         private object m_caller = null;
         private string m_action;
 
-        private Microsoft.WinControls.SelectControl.SelectMode m_selectMode;
+        private Microsoft.WinControls.Default.SelectControl.SelectMode m_selectMode;
 
         private object m_config;
 
@@ -86,7 +73,7 @@ namespace Microsoft.WinControls.SelectControl
         /// 显示模式
         /// </summary>
         [DefaultValue(SelectMode.One)]
-        public Microsoft.WinControls.SelectControl.SelectMode SelectMode {get{return m_selectMode;}set{m_selectMode = value;}}
+        public Microsoft.WinControls.Default.SelectControl.SelectMode SelectMode {get{return m_selectMode;}set{m_selectMode = value;}}
 
         /// <summary>
         /// 前端的资料
