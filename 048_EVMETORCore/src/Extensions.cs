@@ -278,6 +278,27 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
+        /// 按字节长度(默认编码)截取字符串,不截断半个汉字
+        /// </summary>
+        public static string GetString(this string source, int byteLength)
+        {
+            if (string.IsNullOrEmpty(source) || byteLength <= 0)
+            {
+                return string.Empty;
+            }
+            var sb = new System.Text.StringBuilder();
+            int length = 0;
+            foreach (char c in source)
+            {
+                int n = System.Text.Encoding.Default.GetByteCount(c.ToString());
+                if (length + n > byteLength) break;
+                sb.Append(c);
+                length += n;
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
         /// CLR类型对应的SqlDbType
         /// </summary>
         public static SqlDbType ToSqlDbType(this Type type)

@@ -3,7 +3,6 @@ using EVMETOR.Core;
 using EVMETOR.Core.Utils;
 using EVMETOR.Hardware.Balance;
 using EVMETOR.Hardware.Device;
-using EVMETOR.Hardware.Print;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

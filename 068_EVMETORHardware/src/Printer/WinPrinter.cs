@@ -615,7 +615,7 @@ namespace EVMETOR.Hardware.Printer
                                 /*绘制的其实位置重置*/
                                 float csX = x;
 
-                                foreach (EVMETOR.Hardware.Printer.Driver.t_pos_printer_out child in one.Child)
+                                foreach (t_pos_printer_out child in one.Child)
                                 {
                                     /*根据当前行需要*/
                                     if (child.nType == MESSAGE_TYPE.BIGFONT)// 大字体

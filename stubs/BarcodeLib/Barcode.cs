@@ -1,0 +1,86 @@
+// Stand-in for the BarcodeLib library, which no registry here serves: the members the callers use,
+// with the bars drawn by ZXing.Net and the label drawn under (or over) them.
+using System;
+using System.Drawing;
+using ZXing;
+using ZXing.Common;
+
+namespace BarcodeLib
+{
+    public enum TYPE
+    {
+        CODE128,
+    }
+
+    public enum AlignmentPositions
+    {
+        CENTER,
+        LEFT,
+        RIGHT
+    }
+
+    public enum LabelPositions
+    {
+        TOPLEFT,
+        TOPCENTER,
+        TOPRIGHT,
+        BOTTOMLEFT,
+        BOTTOMCENTER,
+        BOTTOMRIGHT
+    }
+
+    public class Barcode
+    {
+        public Barcode()
+        {
+            Alignment = AlignmentPositions.CENTER;
+            LabelPosition = LabelPositions.BOTTOMCENTER;
+            LabelFont = new Font("Microsoft Sans Serif", 10, FontStyle.Bold);
+        }
+
+        public AlignmentPositions Alignment { get; set; }
+
+        public bool IncludeLabel { get; set; }
+
+        public LabelPositions LabelPosition { get; set; }
+
+        public Font LabelFont { get; set; }
+
+        /// <summary>
+        /// 生成条码图像(宽width、高height像素;含标签时标签占高度的一部分)
+        /// </summary>
+        public Image Encode(TYPE type, string data, int width, int height)
+        {
+            if (string.IsNullOrEmpty(data))
+            {
+                throw new ArgumentException("条码内容不能为空");
+            }
+            int labelHeight = IncludeLabel ? (int)Math.Ceiling(LabelFont.GetHeight()) + 2 : 0;
+            var writer = new BarcodeWriter
+            {
+                Format = BarcodeFormat.CODE_128,
+                Options = new EncodingOptions { Width = width, Height = Math.Max(1, height - labelHeight), Margin = 0, PureBarcode = true },
+            };
+            Bitmap bars = writer.Write(data);
+            if (!IncludeLabel)
+            {
+                return bars;
+            }
+            var image = new Bitmap(width, height);
+            using (Graphics g = Graphics.FromImage(image))
+            {
+                g.Clear(Color.White);
+                bool top = LabelPosition == LabelPositions.TOPLEFT || LabelPosition == LabelPositions.TOPCENTER || LabelPosition == LabelPositions.TOPRIGHT;
+                g.DrawImage(bars, 0, top ? labelHeight : 0, width, height - labelHeight);
+                var format = new StringFormat
+                {
+                    Alignment = LabelPosition == LabelPositions.TOPLEFT || LabelPosition == LabelPositions.BOTTOMLEFT ? StringAlignment.Near
+                        : LabelPosition == LabelPositions.TOPRIGHT || LabelPosition == LabelPositions.BOTTOMRIGHT ? StringAlignment.Far : StringAlignment.Center,
+                };
+                g.DrawString(data, LabelFont, Brushes.Black, new RectangleF(0, top ? 0 : height - labelHeight, width, labelHeight), format);
+            }
+            bars.Dispose();
+            return image;
+        }
+    }
+}

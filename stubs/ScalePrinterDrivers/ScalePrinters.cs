@@ -1,0 +1,39 @@
+// Stand-in for the drivers of the printers built into label scales, which are devices: no such
+// printer is attached here, so opening reports failure (-1) and text, feed and cut calls print
+// nothing.
+using System.Text;
+
+namespace EVMETOR.Hardware.Balance
+{
+    public static class ZKYT
+    {
+        public static int OpenPrinter() { return -1; }
+        public static int ClosePrinterEx() { return 0; }
+        public static int BeginPrint() { return -1; }
+        public static int PrintText(StringBuilder text, int size) { return -1; }
+    }
+
+    public static class ZKYT_ACS_S313
+    {
+        public static int OpenPrinter() { return -1; }
+        public static int ClosePrinterEx() { return 0; }
+        public static int BeginPrint() { return -1; }
+        public static int PrintText(StringBuilder text, int size) { return -1; }
+    }
+
+    public static class TLDISMART
+    {
+        public static int OpenPrinter_stdcall() { return -1; }
+        public static int ClosePrinterEx_stdcall() { return 0; }
+        public static int BeginPrint_stdcall(int mode) { return -1; }
+        public static int PrintText_stdcall(StringBuilder text, int size) { return -1; }
+    }
+
+    public static class DIGI5800
+    {
+        public static int OpenPrinter() { return -1; }
+        public static int ClosePrinterEx() { return 0; }
+        public static int CutPaper() { return -1; }
+        public static int PrintText(string text, int size) { return -1; }
+    }
+}
