@@ -1,3 +1,4 @@
+using EVMETOR.Hardware.Device;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -37,3 +37,30 @@ namespace EVMETOR.Hardware.Balance
         public static int PrintText(string text, int size) { return -1; }
     }
 }
+
+namespace EVMETOR.Balance
+{
+    /// <summary>
+    /// Driver of the HD 1800A scale's receipt printer and cash drawer: no such device here.
+    /// </summary>
+    public static class YkPosDll
+    {
+        public static int SetCashBoxDriveMode() { return -1; }
+    }
+}
+
+namespace EVMETOR.Balance
+{
+    /// <summary>
+    /// Driver of the AURORA S1 PC scale box: no such device here, every call reports failure (0).
+    /// </summary>
+    public static class SISSRD_Define
+    {
+        public static int pcbox_OpenComm(int port, int baudRate) { return 0; }
+        public static int pcbox_CloseComm() { return 0; }
+        public static int pcbox_GetWeight(ref int net, ref int tare, ref int isStatic, ref int isZero, ref int isTareZero) { return 0; }
+        public static int pcbox_zero() { return 0; }
+        public static int pcbox_tare() { return 0; }
+        public static int pcbox_reset() { return 0; }
+    }
+}
