@@ -1,4 +1,5 @@
 using System;
+using IBindingControl = EVMETOR.Win.IBindingControl;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;

@@ -15,7 +15,7 @@ using EVMETOR.Renbenor.Common.Utils;
 using EVMETOR.Renbenor.DAL.EF;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.DataGrid;
-using EVMETOR.Renbenor.ExControls.NextCtl;
+using EVMETOR.Win.Controls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Mft;
 using EVMETOR.Renbenor.Util;

@@ -31,21 +31,21 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetMC));
-            this.txtBranchName = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
+            this.txtBranchName = new EVMETOR.Win.Controls.TextEdit();
             this.cbxBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
             this.cbxItemNo = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.txtItemName = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
-            this.txtItemQty = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
-            this.txtItemPrice = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
-            this.txtMemo = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
+            this.txtItemName = new EVMETOR.Win.Controls.TextEdit();
+            this.txtItemQty = new EVMETOR.Win.Controls.TextEdit();
+            this.txtItemPrice = new EVMETOR.Win.Controls.TextEdit();
+            this.txtMemo = new EVMETOR.Win.Controls.TextEdit();
             this.cbxOrderMan = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.txtWorkDate = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
-            this.txtConfirmMan = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
-            this.txtOperDate = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
-            this.txtOperId = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
-            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
+            this.txtWorkDate = new EVMETOR.Win.Controls.TextEdit();
+            this.txtConfirmMan = new EVMETOR.Win.Controls.TextEdit();
+            this.txtOperDate = new EVMETOR.Win.Controls.TextEdit();
+            this.txtOperId = new EVMETOR.Win.Controls.TextEdit();
+            this.txtSheetNo = new EVMETOR.Win.Controls.TextEdit();
             this.cbxBomBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.txtBomBranchName = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
+            this.txtBomBranchName = new EVMETOR.Win.Controls.TextEdit();
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();
@@ -354,21 +354,21 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtBranchName;
+        private EVMETOR.Win.Controls.TextEdit txtBranchName;
         private ComplexCombox cbxBranch;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtItemName;
+        private EVMETOR.Win.Controls.TextEdit txtItemName;
         private ComplexCombox cbxItemNo;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtItemPrice;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtItemQty;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtMemo;
+        private EVMETOR.Win.Controls.TextEdit txtItemPrice;
+        private EVMETOR.Win.Controls.TextEdit txtItemQty;
+        private EVMETOR.Win.Controls.TextEdit txtMemo;
         private ComplexCombox cbxOrderMan;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtWorkDate;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtConfirmMan;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtOperDate;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtOperId;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtSheetNo;
+        private EVMETOR.Win.Controls.TextEdit txtWorkDate;
+        private EVMETOR.Win.Controls.TextEdit txtConfirmMan;
+        private EVMETOR.Win.Controls.TextEdit txtOperDate;
+        private EVMETOR.Win.Controls.TextEdit txtOperId;
+        private EVMETOR.Win.Controls.TextEdit txtSheetNo;
         private ComplexCombox cbxBomBranch;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtBomBranchName;
+        private EVMETOR.Win.Controls.TextEdit txtBomBranchName;
 
 
     }

@@ -11,7 +11,7 @@ using EVMETOR.Renbenor.DAL.Bd;
 using EVMETOR.Renbenor.DAL.Mft;
 using EVMETOR.Renbenor.ExControls.ComplexCombox;
 using EVMETOR.Renbenor.ExControls.ComplexControl.StockAdvance;
-using EVMETOR.Renbenor.ExControls.NextCtl;
+using EVMETOR.Win.Controls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Mft;
 using EVMETOR.Renbenor.Util;

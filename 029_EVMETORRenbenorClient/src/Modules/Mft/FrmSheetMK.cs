@@ -11,7 +11,7 @@ using EVMETOR.Renbenor.Common.Utils;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.ComplexCombox;
 using EVMETOR.Renbenor.ExControls.DataGrid;
-using EVMETOR.Renbenor.ExControls.NextCtl;
+using EVMETOR.Win.Controls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Enums;
 using EVMETOR.Renbenor.Model.Mft;

@@ -17,17 +17,17 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetRE));
             this.cbxBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
+            this.txtSheetNo = new EVMETOR.Win.Controls.TextEdit();
             this.cbxOrderMan = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.txtMemo = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
-            this.txtBranchName = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
-            this.txtOperId = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
-            this.txtConfirmMan = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
-            this.txtOperDate = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
-            this.txtWorkDate = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
+            this.txtMemo = new EVMETOR.Win.Controls.TextEdit();
+            this.txtBranchName = new EVMETOR.Win.Controls.TextEdit();
+            this.txtOperId = new EVMETOR.Win.Controls.TextEdit();
+            this.txtConfirmMan = new EVMETOR.Win.Controls.TextEdit();
+            this.txtOperDate = new EVMETOR.Win.Controls.TextEdit();
+            this.txtWorkDate = new EVMETOR.Win.Controls.TextEdit();
             this.cbxDept = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
             this.cbxDBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.txtDBranchName = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
+            this.txtDBranchName = new EVMETOR.Win.Controls.TextEdit();
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();
@@ -288,16 +288,16 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
         #endregion
 
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxBranch;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtSheetNo;
+        private EVMETOR.Win.Controls.TextEdit txtSheetNo;
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxOrderMan;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtMemo;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtBranchName;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtConfirmMan;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtOperId;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtWorkDate;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtOperDate;
+        private EVMETOR.Win.Controls.TextEdit txtMemo;
+        private EVMETOR.Win.Controls.TextEdit txtBranchName;
+        private EVMETOR.Win.Controls.TextEdit txtConfirmMan;
+        private EVMETOR.Win.Controls.TextEdit txtOperId;
+        private EVMETOR.Win.Controls.TextEdit txtWorkDate;
+        private EVMETOR.Win.Controls.TextEdit txtOperDate;
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxDept;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit txtDBranchName;
+        private EVMETOR.Win.Controls.TextEdit txtDBranchName;
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxDBranch;
     }
 }

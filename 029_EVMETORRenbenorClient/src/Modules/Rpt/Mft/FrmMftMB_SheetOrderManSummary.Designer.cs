@@ -30,8 +30,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMftMB_SheetOrderManSummary));
             this.cbxBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.dateEdit2 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
-            this.dateEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
+            this.dateEdit2 = new EVMETOR.Win.Controls.DateEdit();
+            this.dateEdit1 = new EVMETOR.Win.Controls.DateEdit();
             this.ucscOperId = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
@@ -151,8 +151,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             this.ResumeLayout(false);
         }
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxBranch;
-        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit2;
-        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit1;
+        private EVMETOR.Win.Controls.DateEdit dateEdit2;
+        private EVMETOR.Win.Controls.DateEdit dateEdit1;
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox ucscOperId;
 
         #endregion

@@ -22,9 +22,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMftMB_SheetSummary));
             this.cbxBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.dateEdit2 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
-            this.dateEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
-            this.comboxEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.ComboxEdit();
+            this.dateEdit2 = new EVMETOR.Win.Controls.DateEdit();
+            this.dateEdit1 = new EVMETOR.Win.Controls.DateEdit();
+            this.comboxEdit1 = new EVMETOR.Win.Controls.ComboxEdit();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -133,9 +133,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
         #endregion
 
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxBranch;
-        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit2;
-        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit1;
-        private EVMETOR.Renbenor.ExControls.NextCtl.ComboxEdit comboxEdit1;
+        private EVMETOR.Win.Controls.DateEdit dateEdit2;
+        private EVMETOR.Win.Controls.DateEdit dateEdit1;
+        private EVMETOR.Win.Controls.ComboxEdit comboxEdit1;
 
 
     }

@@ -24,8 +24,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             this.cbxClass = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
             this.cbxBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
             this.cbxItemNo = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.dateEdit2 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
-            this.dateEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
+            this.dateEdit2 = new EVMETOR.Win.Controls.DateEdit();
+            this.dateEdit1 = new EVMETOR.Win.Controls.DateEdit();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -181,8 +181,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxClass;
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxBranch;
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxItemNo;
-        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit2;
-        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit1;
+        private EVMETOR.Win.Controls.DateEdit dateEdit2;
+        private EVMETOR.Win.Controls.DateEdit dateEdit1;
 
 
     }

@@ -13,7 +13,7 @@ using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Client.Filter;
 using EVMETOR.Renbenor.DAL;
 using EVMETOR.Renbenor.Model.Rpt;
-using EVMETOR.Renbenor.ExControls.NextCtl;
+using EVMETOR.Win.Controls;
 using EVMETOR.Renbenor.Client.Modules.Rpt;
 using EVMETOR.Renbenor.Client.Filter.Mft;
 using EVMETOR.Renbenor.Util;
@@ -48,12 +48,12 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMftMC_SheetDetails));
-            this.comboxEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.ComboxEdit();
+            this.comboxEdit1 = new EVMETOR.Win.Controls.ComboxEdit();
             this.cbxClass = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
             this.cbxBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
             this.cbxItemNo = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.dateEdit2 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
-            this.dateEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
+            this.dateEdit2 = new EVMETOR.Win.Controls.DateEdit();
+            this.dateEdit1 = new EVMETOR.Win.Controls.DateEdit();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

@@ -28,10 +28,10 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
         /// </summary>
         private void InitializeComponent()
         {
-            this.comboxEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.ComboxEdit();
+            this.comboxEdit1 = new EVMETOR.Win.Controls.ComboxEdit();
             this.cbxBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.dateEdit2 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
-            this.dateEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
+            this.dateEdit2 = new EVMETOR.Win.Controls.DateEdit();
+            this.dateEdit1 = new EVMETOR.Win.Controls.DateEdit();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -135,9 +135,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.NextCtl.ComboxEdit comboxEdit1;
+        private EVMETOR.Win.Controls.ComboxEdit comboxEdit1;
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxBranch;
-        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit2;
-        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit1;
+        private EVMETOR.Win.Controls.DateEdit dateEdit2;
+        private EVMETOR.Win.Controls.DateEdit dateEdit1;
     }
 }

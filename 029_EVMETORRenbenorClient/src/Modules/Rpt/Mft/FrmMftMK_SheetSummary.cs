@@ -13,7 +13,7 @@ using EVMETOR.Renbenor.Common.UI;
 using EVMETOR.Renbenor.DAL;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.ComplexCombox;
-using EVMETOR.Renbenor.ExControls.NextCtl;
+using EVMETOR.Win.Controls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 

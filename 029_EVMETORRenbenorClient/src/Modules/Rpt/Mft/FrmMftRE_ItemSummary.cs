@@ -21,12 +21,12 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
     public class FrmMftRE_ItemSummary : EVMETOR.Renbenor.Client.FormBase.FrmRptQuery
     {
         private System.ComponentModel.IContainer components;
-        private EVMETOR.Renbenor.ExControls.NextCtl.TextEdit textEdit1;
+        private EVMETOR.Win.Controls.TextEdit textEdit1;
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxClass;
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxBranch;
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxItemNo;
-        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit2;
-        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit1;
+        private EVMETOR.Win.Controls.DateEdit dateEdit2;
+        private EVMETOR.Win.Controls.DateEdit dateEdit1;
         public FrmMftRE_ItemSummary()
         {
             InitializeComponent();
@@ -217,12 +217,12 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
         {
 
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EVMETOR.Renbenor.Client.Modules.Rpt.Mft.FrmMftME_ItemSummary));
-            this.textEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.TextEdit();
+            this.textEdit1 = new EVMETOR.Win.Controls.TextEdit();
             this.cbxClass = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
             this.cbxBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
             this.cbxItemNo = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.dateEdit2 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
-            this.dateEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
+            this.dateEdit2 = new EVMETOR.Win.Controls.DateEdit();
+            this.dateEdit1 = new EVMETOR.Win.Controls.DateEdit();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
