@@ -745,7 +745,7 @@ namespace Evmetor.Client.WinApps.POS.Common
                 // The Cache folder sits next to the executable and is created on first access if
                 // it is absent. CreateDirectory throws if the process cannot write there, and
                 // nothing here catches that.
-                string strExePath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\")) + "\\Cache";
+                string strExePath = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\Cache";
                 if (!System.IO.Directory.Exists(strExePath))
                 {
                     System.IO.Directory.CreateDirectory(strExePath);

@@ -10,6 +10,7 @@ using Ionic.Zip;
 using System.Text;
 using Microsoft.Win32;
 using Evmetor.Client.WinApps.POS.SmartUpdatePro.Properties;
+using Evmetor.Client.WinApps.POS.Common;
 
 //美食家3在线升级程序
 namespace Evmetor.Client.WinApps.POS.SmartUpdatePro
@@ -41,11 +42,11 @@ namespace Evmetor.Client.WinApps.POS.SmartUpdatePro
         public FrmCloudCYUpdate()
         {
             InitializeComponent();
-            if (SysConfig.IsBaked)
+            if (SysEnvironment.IsBaked)
             {
                 Icon = Resources.bakedIco;
             }
-            if (SysConfig.IsClique)
+            if (SysEnvironment.IsClique)
             {
                 Icon = Resources.cliqueIco;
             }
@@ -54,11 +55,11 @@ namespace Evmetor.Client.WinApps.POS.SmartUpdatePro
         public FrmCloudCYUpdate(string[] args)
         {
             InitializeComponent();
-            if (SysConfig.IsBaked)
+            if (SysEnvironment.IsBaked)
             {
                 Icon = Resources.bakedIco;
             }
-            if (SysConfig.IsClique)
+            if (SysEnvironment.IsClique)
             {
                 Icon = Resources.cliqueIco;
             }
@@ -89,7 +90,7 @@ namespace Evmetor.Client.WinApps.POS.SmartUpdatePro
                 default:
                     _appName = "美食家3云餐饮收银";
                     _OperName = "Evmetor.Client.WinApps.POS.SmartPosPro";
-                    if (SysConfig.IsClique)
+                    if (SysEnvironment.IsClique)
                     {
                         _appName = "美食家集团版";
                         _OperName = "Evmetor.Client.WinApps.POS.SmartPOSClique";
