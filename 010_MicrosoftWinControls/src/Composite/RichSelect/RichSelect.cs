@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using Microsoft.Common.UITool;
+using Microsoft.WinControls.Common;
 
 using Microsoft.Common;
-using Microsoft.WinControls.Composite.Grid;
 using Microsoft.WinControls.Composite.BaseBlock;
 
 namespace Microsoft.WinControls.Composite.RichSelect
