@@ -37,7 +37,7 @@ namespace EVMETOR.UnionPay
         /// sign-in, settlement and reprint are not handled here and return a message with Response
         /// left at 0.
         /// </summary>
-        public override EVMETOR.BankParm Request(EVMETOR.BankParm input)
+        public override BankParm Request(BankParm input)
         {
             switch (input.TransType)
             {
@@ -48,7 +48,7 @@ namespace EVMETOR.UnionPay
                 case EVMETOR.TransType.Return:
                     return CallMeth(input, "R");
                 default:
-                    return new EVMETOR.BankParm { MessageText = "不支持此接口" };
+                    return new BankParm { MessageText = "不支持此接口" };
             }
         }
         /// <summary>
@@ -56,9 +56,9 @@ namespace EVMETOR.UnionPay
         /// </summary>
         /// <param name="input"></param>
         /// <returns></returns>
-        public EVMETOR.BankParm CallMeth(EVMETOR.BankParm input, string ls_transType) //交易调用
+        public BankParm CallMeth(BankParm input, string ls_transType) //交易调用
         {
-            EVMETOR.BankParm Output = new BankParm();
+            BankParm Output = new BankParm();
             Output.Response = 0;
             #region 初始化
             String paymentid = "银联卡";

@@ -32,7 +32,7 @@ namespace EVMETOR.UnionPay
 
         }
 
-        public override EVMETOR.BankParm Request(EVMETOR.BankParm input)
+        public override BankParm Request(BankParm input)
         {
             switch (input.TransType)
             {
@@ -43,7 +43,7 @@ namespace EVMETOR.UnionPay
                 case EVMETOR.TransType.Return:
                     return CallMeth(input, "R");
                 default:
-                    return new EVMETOR.BankParm { MessageText = "不支持此接口" };
+                    return new BankParm { MessageText = "不支持此接口" };
             }
         }
         /// <summary>
@@ -51,10 +51,10 @@ namespace EVMETOR.UnionPay
         /// </summary>
         /// <param name="input"></param>
         /// <returns></returns>
-        public EVMETOR.BankParm CallMeth(EVMETOR.BankParm input, string ls_transType) //交易调用
+        public BankParm CallMeth(BankParm input, string ls_transType) //交易调用
         {
             #region 初始化
-            EVMETOR.BankParm Output = new BankParm();
+            BankParm Output = new BankParm();
             Output.Response = 0;
             String paymentid = "银联卡";
             string printfile = "";

@@ -48,7 +48,7 @@ namespace EVMETOR.UnionPay
         /// </summary>
         /// <param name="input"></param>
         /// <returns></returns>
-        public override EVMETOR.BankParm Request(EVMETOR.BankParm input)
+        public override BankParm Request(BankParm input)
         {
             switch (input.TransType)
             {
@@ -68,7 +68,7 @@ namespace EVMETOR.UnionPay
                 case EVMETOR.TransType.Settle:
                     return CallMeth(input, "0");
                 default:
-                    return new EVMETOR.BankParm { MessageText = "没有此接口" };
+                    return new BankParm { MessageText = "没有此接口" };
             }
         }
 
@@ -77,7 +77,7 @@ namespace EVMETOR.UnionPay
         /// </summary>
         /// <param name="input"></param>
         /// <returns></returns>
-        public EVMETOR.BankParm CallMeth(EVMETOR.BankParm input, string ls_transType) //交易调用
+        public BankParm CallMeth(BankParm input, string ls_transType) //交易调用
         {
             #region 初始化
 
@@ -85,7 +85,7 @@ namespace EVMETOR.UnionPay
             pos_in = new MIS_POS_STR();
             String paymentid = string.Empty;
             string printfile = string.Empty;
-            EVMETOR.BankParm Output = new BankParm();
+            BankParm Output = new BankParm();
             Output.Response = 0;
             #endregion
 

@@ -20,7 +20,7 @@ namespace EVMETOR.UnionPay
             this.BankName = "拉卡拉MISPOS(20161017)";
         }
 
-        public override EVMETOR.BankParm Request(EVMETOR.BankParm input)
+        public override BankParm Request(BankParm input)
         {
             switch (input.TransType)
             {
@@ -58,7 +58,7 @@ namespace EVMETOR.UnionPay
                     }
                 default:
                     {
-                        return new EVMETOR.BankParm { MessageText = "没有此接口" };
+                        return new BankParm { MessageText = "没有此接口" };
                     }
             }
         }
@@ -92,9 +92,9 @@ namespace EVMETOR.UnionPay
             public string reference;
         }
 
-        public EVMETOR.BankParm CallMeth(EVMETOR.BankParm input, string ls_transType)
+        public BankParm CallMeth(BankParm input, string ls_transType)
         {
-            EVMETOR.BankParm returnParm = new EVMETOR.BankParm();
+            BankParm returnParm = new BankParm();
             MIS_POS_STR MIS_POS_STRStr = new MIS_POS_STR();
             string ls_return = string.Empty;
             returnParm.Response = 0;
@@ -462,7 +462,7 @@ namespace EVMETOR.UnionPay
             WritePrivateProfileString(Section, Key, Value, System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
         }
 
-        public override EVMETOR.BankParm Request(EVMETOR.BankParm input)
+        public override BankParm Request(BankParm input)
         {
             switch (input.TransType)
             {
@@ -472,14 +472,14 @@ namespace EVMETOR.UnionPay
                     }
                 default:
                     {
-                        return new EVMETOR.BankParm { MessageText = "没有此接口" };
+                        return new BankParm { MessageText = "没有此接口" };
                     }
             }
         }
 
-        public EVMETOR.BankParm CallMeth(EVMETOR.BankParm input, string ls_transType)
+        public BankParm CallMeth(BankParm input, string ls_transType)
         {
-            EVMETOR.BankParm returnParm = new EVMETOR.BankParm();
+            BankParm returnParm = new BankParm();
             string ls_return = string.Empty;
             returnParm.Response = 0;
             string ls_tr_amount = string.Empty;
@@ -657,7 +657,7 @@ namespace EVMETOR.UnionPay
         /// </summary>
         /// <param name="str_content"></param>
         /// <returns></returns>
-        public bool WritePrintFiles(EVMETOR.BankParm input,string strPrint)
+        public bool WritePrintFiles(BankParm input,string strPrint)
         {
             string strTmp = "\r\n\r\n";
 
@@ -759,7 +759,7 @@ namespace EVMETOR.UnionPay
             this.NeedRefNo = false;
         }
 
-        public override EVMETOR.BankParm Request(EVMETOR.BankParm input)
+        public override BankParm Request(BankParm input)
         {
             switch (input.TransType)
             {
@@ -799,7 +799,7 @@ namespace EVMETOR.UnionPay
                     }
                 default:
                     {
-                        return new EVMETOR.BankParm { MessageText = "没有此接口" };
+                        return new BankParm { MessageText = "没有此接口" };
                     }
             }
         }
@@ -822,9 +822,9 @@ namespace EVMETOR.UnionPay
             public string tr_amount;
         }
 
-        public EVMETOR.BankParm CallMeth(EVMETOR.BankParm input, string ls_transType)
+        public BankParm CallMeth(BankParm input, string ls_transType)
         {
-            EVMETOR.BankParm returnParm = new EVMETOR.BankParm();
+            BankParm returnParm = new BankParm();
             MIS_POS_STR MIS_POS_STRStr = new MIS_POS_STR();
             string ls_return = string.Empty;
             returnParm.Response = 0;

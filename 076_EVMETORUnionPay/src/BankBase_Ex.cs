@@ -1,4 +1,4 @@
-using EvmetorBase;
+//using EvmetorBase;
 
 namespace EVMETOR.UnionPay
 {

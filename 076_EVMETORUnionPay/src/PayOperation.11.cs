@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace EVMETOR.UnionPay
 {
-    public class PayOperation
+    public partial class PayOperation
     {
         /// <summary>
         /// 上海电e银行付款

@@ -13,7 +13,7 @@ namespace EVMETOR.UnionPay
     /// <summary>
     /// 支付操作（支付、撤销、退款、查询）
     /// </summary>
-    public class PayOperation
+    public partial class PayOperation
     {
         /// <summary>
         /// Places a barcode payment, then polls and, if needed, reverses it. Exactly one callback

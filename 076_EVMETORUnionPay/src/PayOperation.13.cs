@@ -12,7 +12,7 @@ namespace EVMETOR.UnionPay
     /// point returns at once and does its work on a thread-pool thread, reporting back through the
     /// callback. Callback status 0 means progress, 1 means success and 2 means failure.
     /// </summary>
-    public class PayOperation
+    public partial class PayOperation
     {
         /// <summary>
         /// Sends one payment request for the customer's pay code, then polls the query endpoint

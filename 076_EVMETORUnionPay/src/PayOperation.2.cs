@@ -14,7 +14,7 @@ using EVMETOR.UnionPay.ICBCPay;
 
 namespace EVMETOR.UnionPay
 {
-    public class PayOperation
+    public partial class PayOperation
     {
         #region 工银E支付
         public static void ICBCPay(string payCode, BankParm input, Act callBackAction)

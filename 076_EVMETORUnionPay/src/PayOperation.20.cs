@@ -15,7 +15,7 @@ namespace EVMETOR.UnionPay
     /// <summary>
     /// 银行支付操作类
     /// </summary>
-    public class PayOperation
+    public partial class PayOperation
     {
         /// <summary>
         /// 查询交易

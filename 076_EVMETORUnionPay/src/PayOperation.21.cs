@@ -25,7 +25,7 @@ namespace EVMETOR.UnionPay
     /// <para>本类库仅限于支持本地开发者开发C/S项目的银行退款功能,</para>
     /// <para>数据传递和授权关系均由本库统一进行操作,开发者只需获得退款的操作结果结即可</para>
     /// </summary>
-    public class PayOperation
+    public partial class PayOperation
     {
         #region XZRC
         #region XZRCBankRefund

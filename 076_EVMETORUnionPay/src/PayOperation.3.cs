@@ -14,7 +14,7 @@ using System.Windows.Forms;
 
 namespace EVMETOR.UnionPay
 {
-    public class PayOperation
+    public partial class PayOperation
     {
         #region 惠然支付接口
         [DllImport("MisPos.dll", EntryPoint = "MyMisPos", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]

@@ -11,7 +11,7 @@ using EVMETOR.UnionPay.ICBCPay;
 
 namespace EVMETOR.UnionPay
 {
-    public class PayOperation
+    public partial class PayOperation
     {
         /// <summary>
         /// 建行银联聚合扫码支付

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 using WxPayAPI;
 namespace EVMETOR.UnionPay
 {
-    public class PayOperation
+    public partial class PayOperation
     {
         #region 微信扫码支付
         /// <summary>
