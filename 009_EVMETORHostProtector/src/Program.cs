@@ -26,6 +26,7 @@ namespace EVMETOR.Host.Protector
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new MainForm());
         }
     }
 }

@@ -23,6 +23,7 @@ using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.Middleware.Models.BaseData;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

@@ -26,6 +26,7 @@ using EVMETOR.Core;
 using EVMETOR.Core.Utils;
 using EVMETOR.DaDaServices;
 using Dapper;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

@@ -24,6 +24,7 @@ using EVMETOR.Client.Common.Business;
 using EVMETOR.Middleware.Models;
 using Newtonsoft.Json;
 using EVMETOR.Core.Utils;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.AutoOrder.UCControl
 {

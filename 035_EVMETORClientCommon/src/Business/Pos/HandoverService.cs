@@ -16,6 +16,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Text;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {

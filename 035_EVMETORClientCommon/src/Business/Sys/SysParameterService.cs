@@ -22,6 +22,7 @@ using System.Linq;
 using System.Reflection;
 using Npgsql;
 using AutoMapper.Configuration;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Client.Common.Business.Sys
 {

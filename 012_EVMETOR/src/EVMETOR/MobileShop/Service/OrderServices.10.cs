@@ -31,6 +31,7 @@ using EVMETOR.Hardware.Printer;
 using EVMETOR.Core;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Data;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 namespace EVMETOR.MobileShop.Service
 {
     public partial class OrderServices : IOrderServices, IBaseBusiness

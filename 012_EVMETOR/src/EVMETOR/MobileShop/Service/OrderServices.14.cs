@@ -20,6 +20,7 @@ using EVMETOR.Core;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using EVMETOR.MobileShop.Model;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.MobileShop.Service
 {

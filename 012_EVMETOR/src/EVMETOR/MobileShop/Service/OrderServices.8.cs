@@ -36,6 +36,7 @@ using JalviNo.NPOS.Business.Bill;
 using JalviNo.MobileShop.Context;
 using System.Web;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.Pos;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.MobileShop.Service
 {

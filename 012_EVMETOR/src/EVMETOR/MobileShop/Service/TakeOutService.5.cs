@@ -17,6 +17,7 @@ using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.MobileShop.Common;
 using EVMETOR.SelviRio;
 using EVMETOR.SelviRio.Models;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.MobileShop.Service
 {

@@ -12,6 +12,7 @@ using EVMETOR.Middleware.Models.Sys;
 using Newtonsoft.Json;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.MobileShop.Common;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.MobileShop.Service
 {

@@ -29,6 +29,7 @@ using System.Data.Common;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.MobileShop.Service
 {

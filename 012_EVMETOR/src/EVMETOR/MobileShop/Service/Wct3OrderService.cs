@@ -18,6 +18,7 @@ using EVMETOR.Client.Common.Business;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models;
 using GalriNex;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.MobileShop.Service
 {

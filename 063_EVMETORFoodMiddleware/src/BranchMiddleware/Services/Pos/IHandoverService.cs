@@ -2,6 +2,7 @@ using EVMETOR.Food.Middleware.BranchMiddleware.Models.Pos;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.Sys;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.Vip;
 using System;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Services.Pos
 {

@@ -1,6 +1,7 @@
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.Sys;
 using System;
 using System.Data;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Services.Pos
 {

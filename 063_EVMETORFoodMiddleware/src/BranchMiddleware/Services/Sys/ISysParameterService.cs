@@ -3,6 +3,7 @@ using Dapper;
 using System.Data;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.Sys;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Services.Sys
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.BaseData;
 using EVMETOR.Food.Middleware.BranchMiddleware.Models.Sys;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Food.Middleware.BranchMiddleware.Services.Sys
 {

@@ -1,6 +1,6 @@
 using System;
-using EVMETOR.Food.Branch.Core.Data;
-using EVMETOR.Food.Branch.Core.Data.Mapping;
+using EVMETOR.Core.Data;
+using EVMETOR.Core.Data.Mapping;
 
 /// <summary>
 /// 类型代码

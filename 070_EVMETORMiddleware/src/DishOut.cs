@@ -1,9 +1,9 @@
 using System;
-using EVMETOR.Food.Branch.Core.Data;
-using EVMETOR.Food.Branch.Core.Data.Mapping;
+using EVMETOR.Core.Data;
+using EVMETOR.Core.Data.Mapping;
 
 [Serializable]
-public class DishOutLog : BaseEntity
+public class DishOut : BaseEntity
 {
     /// <summary>
     /// int_flowID
@@ -26,9 +26,13 @@ public class DishOutLog : BaseEntity
     /// </summary>
     public virtual string Spec { get; set; }
     /// <summary>
-    /// 退菜数量
+    /// 点单数量
     /// </summary>
     public virtual decimal? Num { get; set; }
+    /// <summary>
+    ///  退菜数量
+    /// </summary>
+    public virtual decimal? Out { get; set; }
     /// <summary>
     /// 单价
     /// </summary>
@@ -38,17 +42,9 @@ public class DishOutLog : BaseEntity
     /// </summary>
     public virtual string PrintMemo { get; set; }
     /// <summary>
-    /// 点单员工号
-    /// </summary>
-    public virtual string OperID { get; set; }
-    /// <summary>
     /// 点单时间
     /// </summary>
     public virtual DateTime? Operdate { get; set; }
-    /// <summary>
-    /// 原点单时间
-    /// </summary>
-    public virtual DateTime? Ordertime { get; set; }
     /// <summary>
     /// 第1次催菜时间
     /// </summary>
@@ -66,6 +62,18 @@ public class DishOutLog : BaseEntity
     /// </summary>
     public virtual string Memo { get; set; }
     /// <summary>
+    /// 打印标记（电脑内部使用）
+    /// </summary>
+    public virtual string Printflag { get; set; }
+    /// <summary>
+    /// 加急标记（Y:加急/N:正常）
+    /// </summary>
+    public virtual string Hurry { get; set; }
+    /// <summary>
+    /// 是否已传菜标志（Y:已传菜/N:未传菜）
+    /// </summary>
+    public virtual string Dishflag { get; set; }
+    /// <summary>
     /// vch_dishname
     /// </summary>
     public virtual string DishName { get; set; }
@@ -76,26 +84,28 @@ public class DishOutLog : BaseEntity
     public virtual int IntId { get; set; }
 }
 
-public class DishOutLogMap : EntityMappingConfiguration<DishOutLog>
+public class DishOutMap : EntityMappingConfiguration<DishOut>
 {
-    public DishOutLogMap()
+    public DishOutMap()
     {
-        this.Table("selrofen_u_out_log");
+        this.Table("selrofen_u_out");
         this.Property(entity => entity.FlowID).HasColumnName("int_flowID").HasMaxLength(10).HasIdentity().HasPrimaryKey().AddToEntityMapping();
         this.Property(entity => entity.Billno).HasColumnName("ch_billno").HasRequired(true).HasMaxLength(15).AddToEntityMapping();
         this.Property(entity => entity.Tableno).HasColumnName("ch_tableno").HasRequired(true).HasMaxLength(4).AddToEntityMapping();
         this.Property(entity => entity.Dishno).HasColumnName("ch_dishno").HasRequired(false).HasMaxLength(7).AddToEntityMapping();
         this.Property(entity => entity.Spec).HasColumnName("vch_spec").HasRequired(false).HasMaxLength(20).AddToEntityMapping();
         this.Property(entity => entity.Num).HasColumnName("num_num").HasRequired(false).AddToEntityMapping();
+        this.Property(entity => entity.Out).HasColumnName("num_out").HasRequired(false).AddToEntityMapping();
         this.Property(entity => entity.Price).HasColumnName("num_price").HasRequired(false).AddToEntityMapping();
         this.Property(entity => entity.PrintMemo).HasColumnName("vch_print_memo").HasRequired(false).HasMaxLength(50).AddToEntityMapping();
-        this.Property(entity => entity.OperID).HasColumnName("vch_operID").HasRequired(false).HasMaxLength(6).AddToEntityMapping();
         this.Property(entity => entity.Operdate).HasColumnName("dt_operdate").HasRequired(false).AddToEntityMapping();
-        this.Property(entity => entity.Ordertime).HasColumnName("dt_ordertime").HasRequired(false).AddToEntityMapping();
         this.Property(entity => entity.Warn).HasColumnName("dt_warn").HasRequired(false).AddToEntityMapping();
         this.Property(entity => entity.Warn2).HasColumnName("dt_warn2").HasRequired(false).AddToEntityMapping();
         this.Property(entity => entity.Barcode).HasColumnName("int_barcode").HasRequired(false).AddToEntityMapping();
         this.Property(entity => entity.Memo).HasColumnName("vch_memo").HasRequired(false).HasMaxLength(30).AddToEntityMapping();
+        this.Property(entity => entity.Printflag).HasColumnName("ch_printflag").HasRequired(false).HasMaxLength(4).AddToEntityMapping();
+        this.Property(entity => entity.Hurry).HasColumnName("ch_hurry").HasRequired(false).HasMaxLength(1).AddToEntityMapping();
+        this.Property(entity => entity.Dishflag).HasColumnName("ch_dishflag").HasRequired(false).HasMaxLength(1).AddToEntityMapping();
         this.Property(entity => entity.DishName).HasColumnName("vch_dishname").HasRequired(false).HasMaxLength(30).AddToEntityMapping();
         this.Property(entity => entity.IntId).HasColumnName("int_id").HasRequired(true).AddToEntityMapping();
         this.Property(entity => entity.TableName).HasColumnName("vch_tablename").HasRequired(false).HasMaxLength(30).AddToEntityMapping();
