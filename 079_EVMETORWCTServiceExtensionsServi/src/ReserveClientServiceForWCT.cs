@@ -24,8 +24,6 @@ using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.PGSQLServer.BLL;
-using EVMETOR.PGSQLServer.Model;
 using EVMETOR.Client.Common.Business;
 using JalviNo.Dinner.WCT3.ClientMiddleWare.Services;
 using JalviNo.Dinner.SocketMiddleware.FOOD.Model;

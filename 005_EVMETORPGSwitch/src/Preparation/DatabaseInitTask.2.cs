@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Data.SqlClient;
 using EVMETOR.PGSQLServer;
-using EVMETOR.PGSQLServer.Common;
 
 namespace EVMETOR.PGSwitch.Preparation
 {

@@ -35,7 +35,6 @@ using JalviNo.MobileShop.Package.SignalR;
 using JalviNo.MobileShop.Package.SignalR.Infrastructure;
 using JalviNo.MobileShop.Package.SignalR.Packets;
 using JalviNo.MobileShop.Package.SignalR.Messages.LoginMessages;
-using EVMETOR.PGSQLServer.Data;
 using JalviNo.Dinner.MobileShop.ClientHost;
 
 

@@ -35,7 +35,6 @@ using EVMETOR.MobileShop;
 using EVMETOR.MobileShop.Common;
 using EVMETOR.MobileShop.Service;
 using EVMETOR.PGSQLServer;
-using EVMETOR.PGSQLServer.SGD;
 using EVMETOR.WCTQueuingNumServices;
 using EvmetorLibrary.HttpRequest.DiningApi.Response;
 using System;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace EVMETOR.Middleware.Models.Pos
+namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.Pos
 {
     /// <summary>
     /// 列表返回基类
