@@ -17,14 +17,13 @@ using EVMETOR.Client.Common.KitchenPrintClass;
 using EVMETOR.Core;
 using EVMETOR.Client.Common.Business;
 using Newtonsoft.Json;
-using EVMETOR.Middleware.Extentions;
-using EVMETOR.DaDaServices.Common;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Entities;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.Middleware.Models.BaseData;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

@@ -22,7 +22,7 @@ using System.Linq;
 using System.Reflection;
 using Npgsql;
 using AutoMapper.Configuration;
-using EVMETOR.Middleware.Models.Common;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Client.Common.Business.Sys
 {
