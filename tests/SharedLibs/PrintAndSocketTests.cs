@@ -6,7 +6,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using Evmetor.Client.WinApps.POS.PrintDriver.Driver;
+using Evmetor.Client.WinApps.POS.PrintDriver;
 using Evmetor.Client.WinApps.POS.PrintDriver.Enum;
 using Evmetor.Client.WinApps.POS.PrintDriver.Param;
 using Evmetor.Client.WinApps.POS.ProcessSocket;
@@ -17,7 +17,7 @@ namespace Enterprise.Tests.SharedLibs
     public class PrintAndSocketTests
     {
         /// <summary>Runs the print job against a printer listening on 127.0.0.1 and returns what it received.</summary>
-        private static byte[] PrintToListener(Action<PrinterDriverCommand> job, int bytesOfLine)
+        private static byte[] PrintToListener(Action<PrinterDriver> job, int bytesOfLine)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -32,7 +32,7 @@ namespace Enterprise.Tests.SharedLibs
                 }
             });
             ChannelInitParam init = new ChannelInitParam() { PrinterType = PrinterTypeEnum.TCP, Ip = "127.0.0.1", Port = port };
-            PrinterDriverCommand driver = new PrinterDriverCommand(init, bytesOfLine);
+            PrinterDriver driver = new PrinterDriver(init, bytesOfLine);
             driver.OpenPrinter();
             job(driver);
             driver.ClosePrinter();
