@@ -78,9 +78,13 @@ namespace SqlServerStandIn
             Functions.Bind(next, this);
         }
 
+        /// <summary>A pooled connection taken again: its transaction and #temp tables go, as on SQL Server.</summary>
         public void ResetConnection()
         {
-            if (connection != null && !connection.AutoCommit) Run("rollback", new Dictionary<string, object>());
+            if (connection == null) return;
+            if (!connection.AutoCommit) Run("rollback", new Dictionary<string, object>());
+            var temp = Run("select name from temp.sqlite_master where type = 'table' and name like '#%'", new Dictionary<string, object>()) as ResultSet;
+            foreach (var row in temp.Rows) Run("drop table temp.\"" + ((string)row[0]).Replace("\"", "\"\"") + "\"", new Dictionary<string, object>());
             nocount = false;
         }
 
@@ -449,7 +453,7 @@ namespace SqlServerStandIn
         private bool Assignments(List<Token> t, Scope scope)
         {
             int start = 1;
-            if (t.Count > start && t[start].Is("top")) start += 2;
+            if (t.Count > start + 1 && t[start].Is("top")) start = t[start + 1].IsSym("(") ? TSql.Close(t, start + 1) + 1 : start + 2;
             if (!(t.Count > start + 1 && t[start].Kind == TokenKind.Var && t[start + 1].IsSym("="))) return false;
             var names = new List<string>();
             var rewritten = t.Take(1).Concat(t.Skip(1).Take(start - 1)).ToList();
