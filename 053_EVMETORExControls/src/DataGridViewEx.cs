@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using System.ComponentModel;
-using MellaFen.Client.Common;
+using Microsoft.WinControls.Buttons;
 using Microsoft.Win32;
 using EVMETOR.ExControls.Properties;
 

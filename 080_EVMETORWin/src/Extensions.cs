@@ -752,7 +752,7 @@ namespace EVMETOR.Win
                             Rectangle rect = new Rectangle(height, width, txtSize.Width, txtSize.Height);
                             using (LinearGradientBrush linearBrush = new LinearGradientBrush(rect, Color.FromArgb(230, 122, 23), Color.FromArgb(230, 122, 23), LinearGradientMode.Vertical))
                             {
-                                using (GraphicsPath path2 = GraphicsPathHelper.CreatePath(rect, 10, RoundStyle.All, false))
+                                using (GraphicsPath path2 = EVMETOR.ExControls.GraphicsPathHelper.CreatePath(rect, 10, EVMETOR.ExControls.RoundStyle.All, false))
                                 {
                                     g.FillPath(linearBrush, path2);
                                 }
@@ -804,7 +804,7 @@ namespace EVMETOR.Win
 
                             using (LinearGradientBrush linearBrush = new LinearGradientBrush(rect, Color.FromArgb(119, 178, 79), Color.FromArgb(119, 178, 79), LinearGradientMode.Vertical))
                             {
-                                using (GraphicsPath path2 = GraphicsPathHelper.CreatePath(rect, 0, RoundStyle.None, false))
+                                using (GraphicsPath path2 = EVMETOR.ExControls.GraphicsPathHelper.CreatePath(rect, 0, EVMETOR.ExControls.RoundStyle.None, false))
                                 {
                                     g.FillPath(linearBrush, path2);
                                 }
@@ -841,7 +841,7 @@ namespace EVMETOR.Win
                             Rectangle rect = new Rectangle(height, width, txtSize.Width, txtSize.Height);
                             using (LinearGradientBrush linearBrush = new LinearGradientBrush(rect, Color.FromArgb(119, 178, 79), Color.FromArgb(119, 178, 79), LinearGradientMode.Vertical))
                             {
-                                using (GraphicsPath path2 = GraphicsPathHelper.CreatePath(rect, 10, RoundStyle.All, false))
+                                using (GraphicsPath path2 = EVMETOR.ExControls.GraphicsPathHelper.CreatePath(rect, 10, EVMETOR.ExControls.RoundStyle.All, false))
                                 {
                                     g.FillPath(linearBrush, path2);
                                 }

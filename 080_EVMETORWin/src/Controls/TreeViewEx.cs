@@ -300,9 +300,9 @@ namespace EVMETOR.Win.Controls
             string _xcheck = string.Empty;
             foreach (DataRow drow in dt.Rows)
             {
-                columNo = Extensions.TryStr(drow[_columNo]);
-                columName = Extensions.TryStr(drow[_columName]);
-                string xcheck = Extensions.TryStr(drow[NextNodeName]);
+                columNo = EVMETOR.Core.Extensions.TryStr(drow[_columNo]);
+                columName = EVMETOR.Core.Extensions.TryStr(drow[_columName]);
+                string xcheck = EVMETOR.Core.Extensions.TryStr(drow[NextNodeName]);
 
                 // Rows with an empty code always go straight under the root. They also clear the
                 // chain, so the next coded row starts a fresh top-level branch.
