@@ -68,7 +68,7 @@ namespace EVMETOR.ExControls
             {
                 return ret;
             }
-            if (displayFormat == ShadowTextDisplay.Text)
+            if (displayFormat == ShadowTextDisplay.Normal)
             {
                 ret = inputText;
                 return ret;
