@@ -1,11 +1,9 @@
 using EVMETOR.Core;
 using EVMETOR.Middleware.Data;
-using EVMETOR.Middleware.Data.SqlServer;
 using System;
 using System.Linq;
 using System.Data.SqlClient;
 using EVMETOR.PGSQLServer;
-using EVMETOR.PGSQLServer.Common;
 
 namespace EVMETOR.PGSwitch.Preparation
 {

@@ -10,7 +10,6 @@ using EVMETOR.Core.Data.Mapping;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Models.BaseData;
 using System.Windows.Forms;
-using EVMETOR.Core.Net;
 using EVMETOR.Client.Common;
 using AutoMapper;
 using EVMETOR.Middleware;
@@ -27,6 +26,7 @@ using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Client.Common.Business.Sys;
 using Npgsql;
 using System.Data.SQLite;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {

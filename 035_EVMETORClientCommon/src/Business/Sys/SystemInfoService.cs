@@ -1,7 +1,6 @@
 using ClientService;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
-using EVMETOR.Core.Extensions;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Entities;
@@ -18,6 +17,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Client.Common.Business.Sys
 {

@@ -6,15 +6,12 @@ using EVMETOR.Core.Data;
 using EVMETOR.Core.Utils;
 using EVMETOR.Hardware;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Common;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Middleware.Models.Local;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.Middleware.Services.Bill;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
@@ -39,6 +36,7 @@ using JalviNo.NPOS.Business.Bill;
 using JalviNo.MobileShop.Context;
 using System.Web;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.Pos;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.MobileShop.Service
 {
