@@ -31,7 +31,6 @@ namespace EVMETOR.Win.Controls
             RoundStyle = RoundStyle.All;
             DisplayStyle = DisplayStyle.Func;
             ImageRelation = TextImageRelation.ImageAboveText;
-            SaleWarnNumber = -1;
         }
 
         #region 外观
@@ -99,7 +98,7 @@ namespace EVMETOR.Win.Controls
         public bool IsShowMiddleDown { get; set; }
         public bool IsShowSpecial { get; set; }
         /// <summary>
-        /// 沽清提醒的剩余数量(小于0不显示)
+        /// 沽清提醒的剩余数量
         /// </summary>
         public decimal SaleWarnNumber { get; set; }
         #endregion
@@ -191,7 +190,7 @@ namespace EVMETOR.Win.Controls
                 }
                 TextRenderer.DrawText(g, _myText, MyFont, textRect, MyForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
                 DrawCorner(g, IsShowLeftUpCorner, LeftUpCornerContent, TextFormatFlags.Left | TextFormatFlags.Top);
-                DrawCorner(g, IsShowRightUpCorner || SaleWarnNumber >= 0, IsShowRightUpCorner ? RightUpCornerContent : SaleWarnNumber.ToString("0.##"), TextFormatFlags.Right | TextFormatFlags.Top);
+                DrawCorner(g, IsShowRightUpCorner, RightUpCornerContent, TextFormatFlags.Right | TextFormatFlags.Top);
                 DrawCorner(g, IsShowLeftDownCorner, LeftDownCornerContent, TextFormatFlags.Left | TextFormatFlags.Bottom);
                 DrawCorner(g, IsShowRightDownCorner, RightDownCornerContent, TextFormatFlags.Right | TextFormatFlags.Bottom);
                 DrawCorner(g, IsShowMiddleUp, MiddleUpContent, TextFormatFlags.HorizontalCenter | TextFormatFlags.Top);
