@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.BLL;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Client.Modules;
 using EVMETOR.Renbenor.Common;

@@ -16,8 +16,8 @@ namespace EVMETOR.Renbenor.Client
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lblTitle = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.lblNote = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtDbName = new System.Windows.Forms.TextBox();
             this.txtPort = new System.Windows.Forms.TextBox();
             this.lbServer = new System.Windows.Forms.Label();
@@ -26,9 +26,9 @@ namespace EVMETOR.Renbenor.Client
             this.lbPort = new System.Windows.Forms.Label();
             this.txtPass = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.btnTest = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.btnOK = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.btnPassDefaut = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnTest = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnPassDefaut = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -226,8 +226,8 @@ namespace EVMETOR.Renbenor.Client
             this.ResumeLayout(false);
         }
 
-        private EVMETOR.Renbenor.ExControls.LabelEx lblTitle;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblNote;
+        private EVMETOR.Win.Controls.LabelEx lblTitle;
+        private EVMETOR.Win.Controls.LabelEx lblNote;
         private System.Windows.Forms.TextBox txtPass;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox txtDbName;
@@ -236,8 +236,8 @@ namespace EVMETOR.Renbenor.Client
         private System.Windows.Forms.TextBox txtServer;
         private System.Windows.Forms.Label lbDbName;
         private System.Windows.Forms.Label lbPort;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnOK;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnTest;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnPassDefaut;
+        private Microsoft.WinControls.Browser.ButtonEx btnOK;
+        private Microsoft.WinControls.Browser.ButtonEx btnTest;
+        private Microsoft.WinControls.Browser.ButtonEx btnPassDefaut;
     }
 }

@@ -41,13 +41,13 @@ namespace EVMETOR.Renbenor.Client
             this.tblTop = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.ucWinStatus = new EVMETOR.Renbenor.Client.UControls.UCWinStatus2();
             this.plTopLeft = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.lbDemo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbDemo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucMode = new EVMETOR.Renbenor.Client.UControls.UCModelList();
             this.tblBottom = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
-            this.lbCompay = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.lbTime = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbCompay = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lbTime = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plBottomOper = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.lbOperator = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbOperator = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plCenter = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.tpMain = new EVMETOR.Renbenor.ExControls.TabControlEx();
             this.tpFlow = new System.Windows.Forms.TabPage();
@@ -399,8 +399,8 @@ namespace EVMETOR.Renbenor.Client
         private EVMETOR.Renbenor.ExControls.TabControlEx tpMain;
         private System.Windows.Forms.TabPage tpFlow;
         private EVMETOR.Renbenor.ExControls.PanelEx plFlow;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbOperator;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbTime;
+        private EVMETOR.Win.Controls.LabelEx lbOperator;
+        private EVMETOR.Win.Controls.LabelEx lbTime;
         private EVMETOR.Renbenor.ExControls.PanelEx plBottomOper;
 
         private string _curModel = "4000";
@@ -409,10 +409,10 @@ namespace EVMETOR.Renbenor.Client
 
         private List<Model.Sys.AlertEntity> _listAlert = new List<Model.Sys.AlertEntity>(); 
 
-        private EVMETOR.Renbenor.ExControls.LabelEx lbCompay;
+        private EVMETOR.Win.Controls.LabelEx lbCompay;
 
         private System.Windows.Forms.Timer timerIdle;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbDemo;
+        private EVMETOR.Win.Controls.LabelEx lbDemo;
         private EVMETOR.Renbenor.Client.UControls.UCOtherFunc ucFunc;
         private Client.UControls.UCOtherFunc ucAlert;
         private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tbMainTab;

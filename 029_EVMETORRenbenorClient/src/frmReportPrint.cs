@@ -1,4 +1,7 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;

@@ -1,8 +1,9 @@
 using System;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 namespace EVMETOR.FOOD.Base     
 {
     public class FrmChild : FrmBase
@@ -91,12 +92,12 @@ namespace EVMETOR.FOOD.Base
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmChild));
-            this.plTitle = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
+            this.plTitle = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.lbTitle = new System.Windows.Forms.Label();
-            this.plMain = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.plBottom = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.btnEsc = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnOK = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.plMain = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.plBottom = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.btnEsc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.plTitle.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.SuspendLayout();

@@ -6,7 +6,7 @@ using EVMETOR.FOOD.DalHelper;
 using System.Data.SQLite;
 using System.Collections.Generic;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 
 namespace EVMETOR.FOOD.Base

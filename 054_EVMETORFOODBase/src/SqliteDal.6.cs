@@ -7,7 +7,7 @@ using EVMETOR.FOOD.IPOS.Device;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using System.Windows.Forms;
 using EVMETOR.FOOD.IPOS.Offline;
 

@@ -1,4 +1,4 @@
-using EVMETOR.FOOD.ExControls.Models;
+using EVMETOR.Renbenor.ExControls.Models;
 using System.Collections.Generic;
 using EVMETOR.Renbenor.Util;
 

@@ -27,7 +27,7 @@ namespace EVMETOR.FOOD.Client
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmBackground));
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.lblLoading = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lblLoading = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
@@ -84,7 +84,7 @@ namespace EVMETOR.FOOD.Client
         #endregion
 
         private System.Windows.Forms.PictureBox pictureBox1;
-        private EVMETOR.FOOD.ExControls.LabelEx lblLoading;
+        private EVMETOR.Win.Controls.LabelEx lblLoading;
         private System.Windows.Forms.Timer timer1;
     }
 }

@@ -6,8 +6,8 @@ namespace EVMETOR.FOOD.Client
         /// 必需的设计器变量。
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private EVMETOR.FOOD.ExControls.LabelEx lblTitle;
-        private EVMETOR.FOOD.ExControls.LabelEx lblNote;
+        private EVMETOR.Win.Controls.LabelEx lblTitle;
+        private EVMETOR.Win.Controls.LabelEx lblNote;
         private System.Windows.Forms.TextBox txtPass;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox txtDbName;
@@ -16,9 +16,9 @@ namespace EVMETOR.FOOD.Client
         private System.Windows.Forms.TextBox txtServer;
         private System.Windows.Forms.Label lbDbName;
         private System.Windows.Forms.Label lbPort;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnOK;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnTest;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnPassDefaut;
+        private Microsoft.WinControls.Browser.ButtonEx btnOK;
+        private Microsoft.WinControls.Browser.ButtonEx btnTest;
+        private Microsoft.WinControls.Browser.ButtonEx btnPassDefaut;
 
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -42,8 +42,8 @@ namespace EVMETOR.FOOD.Client
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lblTitle = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lblNote = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtDbName = new System.Windows.Forms.TextBox();
             this.txtPort = new System.Windows.Forms.TextBox();
             this.lbServer = new System.Windows.Forms.Label();
@@ -52,9 +52,9 @@ namespace EVMETOR.FOOD.Client
             this.lbPort = new System.Windows.Forms.Label();
             this.txtPass = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.btnTest = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnOK = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnPassDefaut = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnTest = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnPassDefaut = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();

@@ -1,8 +1,10 @@
 using System;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client
@@ -103,24 +105,24 @@ namespace EVMETOR.FOOD.Client
         {
             this.components = new System.ComponentModel.Container();
             this.picView = new System.Windows.Forms.PictureBox();
-            this.lblErrorTitle = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx2 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx3 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx4 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx5 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx6 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lblOperator = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lblDate = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lblErrorMess = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lblFrmInfo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lblMethod = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.panelEx1 = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.txtErrorInfo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx7 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx8 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.btnCopyToClipboard = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.labelEx9 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lblErrorTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx5 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx6 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblOperator = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblDate = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblErrorMess = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblFrmInfo = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblMethod = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.txtErrorInfo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx7 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx8 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.btnCopyToClipboard = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx9 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtErrorPath = new System.Windows.Forms.TextBox();
             this.lblVer = new System.Windows.Forms.Label();
             this.pnlFooter.SuspendLayout();
@@ -335,7 +337,7 @@ namespace EVMETOR.FOOD.Client
             this.txtErrorInfo.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.txtErrorInfo.Size = new System.Drawing.Size(391, 107);
             this.txtErrorInfo.TabIndex = 3;
-            this.txtErrorInfo.TextType = EVMETOR.FOOD.ExControls.InputType.OnlyText;
+            this.txtErrorInfo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx7
             // 

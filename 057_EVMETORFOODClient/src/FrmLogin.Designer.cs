@@ -19,10 +19,10 @@ namespace EVMETOR.FOOD.Client
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmLogin));
-            this.plBack = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.plLogin = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
+            this.plBack = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.plLogin = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.lbType = new System.Windows.Forms.Label();
-            this.plF1 = new EVMETOR.FOOD.ExControls.PictureBoxEx(this.components);
+            this.plF1 = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
             this.txtPwd = new System.Windows.Forms.TextBox();
             this.txtUser = new System.Windows.Forms.TextBox();
             this.picNum0 = new System.Windows.Forms.PictureBox();
@@ -365,7 +365,7 @@ namespace EVMETOR.FOOD.Client
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.PanelEx plLogin;
+        private EVMETOR.Renbenor.ExControls.PanelEx plLogin;
         private System.Windows.Forms.TextBox txtPwd;
         private System.Windows.Forms.TextBox txtUser;
         private System.Windows.Forms.PictureBox picNum0;
@@ -382,8 +382,8 @@ namespace EVMETOR.FOOD.Client
         private System.Windows.Forms.PictureBox picNum1;
         private System.Windows.Forms.PictureBox picNum4;
         private System.Windows.Forms.PictureBox picNumLogin;
-        private EVMETOR.FOOD.ExControls.PanelEx plBack;
-        private EVMETOR.FOOD.ExControls.PictureBoxEx plF1;
+        private EVMETOR.Renbenor.ExControls.PanelEx plBack;
+        private EVMETOR.Renbenor.ExControls.PictureBoxEx plF1;
         private System.Windows.Forms.Label lbType;
     }
 }

@@ -20,23 +20,23 @@ namespace EVMETOR.FOOD.Client
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMainEx));
             this.timerIdle = new System.Windows.Forms.Timer(this.components);
-            this.tblMain = new EVMETOR.FOOD.ExControls.TableLayoutPanelEx(this.components);
-            this.tblTop = new EVMETOR.FOOD.ExControls.TableLayoutPanelEx(this.components);
+            this.tblMain = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
+            this.tblTop = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.ucWinStatus = new EVMETOR.FOOD.Client.UControls.UCWinStatus2();
-            this.plTopLeft = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.lbDemo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.plTopLeft = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.lbDemo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucMode = new EVMETOR.FOOD.Client.UControls.UCModelList();
-            this.tblBottom = new EVMETOR.FOOD.ExControls.TableLayoutPanelEx(this.components);
-            this.lbCompay = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lbTime = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.plBottomOper = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.lbOperator = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.plCenter = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.tpMain = new EVMETOR.FOOD.ExControls.TabControlEx();
+            this.tblBottom = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
+            this.lbCompay = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lbTime = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.plBottomOper = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.lbOperator = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.plCenter = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.tpMain = new EVMETOR.Renbenor.ExControls.TabControlEx();
             this.tpFlow = new System.Windows.Forms.TabPage();
-            this.tbMainTab = new EVMETOR.FOOD.ExControls.TableLayoutPanelEx(this.components);
+            this.tbMainTab = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.ucAlert = new EVMETOR.FOOD.Client.UControls.UCOtherFunc();
-            this.plFlow = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
+            this.plFlow = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.ucFunc = new EVMETOR.FOOD.Client.UControls.UCOtherFunc();
             this.ucMenu = new EVMETOR.FOOD.Client.UControls.UCMenuList();
             this.tblMain.SuspendLayout();
@@ -250,7 +250,7 @@ namespace EVMETOR.FOOD.Client
             this.tpMain.TabIndex = 1;
             this.tpMain.DoubleClick += new System.EventHandler(this.tpMain_DoubleClick);
             this.tpMain.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tpMain_KeyDown);
-            this.tpMain.ClosingTabPage += new EVMETOR.FOOD.ExControls.ClosingTabPageEventHandler(this.tpMain_ClosingTabPage);
+            this.tpMain.ClosingTabPage += new EVMETOR.Renbenor.ExControls.ClosingTabPageEventHandler(this.tpMain_ClosingTabPage);
             // 
             // tpFlow
             // 
@@ -364,23 +364,23 @@ namespace EVMETOR.FOOD.Client
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.TableLayoutPanelEx tblMain;
-        private EVMETOR.FOOD.ExControls.TableLayoutPanelEx tblTop;
-        private EVMETOR.FOOD.ExControls.PanelEx plTopLeft;
-        private EVMETOR.FOOD.ExControls.TableLayoutPanelEx tblBottom;
-        private EVMETOR.FOOD.ExControls.PanelEx plCenter;
-        private EVMETOR.FOOD.ExControls.TabControlEx tpMain;
+        private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tblMain;
+        private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tblTop;
+        private EVMETOR.Renbenor.ExControls.PanelEx plTopLeft;
+        private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tblBottom;
+        private EVMETOR.Renbenor.ExControls.PanelEx plCenter;
+        private EVMETOR.Renbenor.ExControls.TabControlEx tpMain;
         private System.Windows.Forms.TabPage tpFlow;
-        private EVMETOR.FOOD.ExControls.PanelEx plFlow;
-        private EVMETOR.FOOD.ExControls.LabelEx lbOperator;
-        private EVMETOR.FOOD.ExControls.LabelEx lbTime;
-        private EVMETOR.FOOD.ExControls.PanelEx plBottomOper;
-        private EVMETOR.FOOD.ExControls.LabelEx lbCompay;
+        private EVMETOR.Renbenor.ExControls.PanelEx plFlow;
+        private EVMETOR.Win.Controls.LabelEx lbOperator;
+        private EVMETOR.Win.Controls.LabelEx lbTime;
+        private EVMETOR.Renbenor.ExControls.PanelEx plBottomOper;
+        private EVMETOR.Win.Controls.LabelEx lbCompay;
         private System.Windows.Forms.Timer timerIdle;
-        private EVMETOR.FOOD.ExControls.LabelEx lbDemo;
+        private EVMETOR.Win.Controls.LabelEx lbDemo;
         private EVMETOR.FOOD.Client.UControls.UCOtherFunc ucFunc;
         private EVMETOR.FOOD.Client.UControls.UCOtherFunc ucAlert;
-        private EVMETOR.FOOD.ExControls.TableLayoutPanelEx tbMainTab;
+        private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tbMainTab;
         private EVMETOR.FOOD.Client.UControls.UCModelList ucMode;
         private EVMETOR.FOOD.Client.UControls.UCWinStatus2 ucWinStatus;
         private EVMETOR.FOOD.Client.UControls.UCMenuList ucMenu;

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using System.Runtime.InteropServices;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.UControl.FlowDiagram;

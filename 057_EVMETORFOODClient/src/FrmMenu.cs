@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Data;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Client;
 using EVMETOR.FOOD.Client.Common;
 using EVMETOR.FOOD.Client.Pos;

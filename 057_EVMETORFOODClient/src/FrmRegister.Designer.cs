@@ -6,10 +6,10 @@ namespace EVMETOR.FOOD.Client
         /// 必需的设计器变量。
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnEsc;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnOK;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnConn;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnPassDefaut;
+        private Microsoft.WinControls.Browser.ButtonEx btnEsc;
+        private Microsoft.WinControls.Browser.ButtonEx btnOK;
+        private Microsoft.WinControls.Browser.ButtonEx btnConn;
+        private Microsoft.WinControls.Browser.ButtonEx btnPassDefaut;
         private System.Windows.Forms.TextBox txtPass;
         private System.Windows.Forms.Label lbServer;
         private System.Windows.Forms.Label label1;
@@ -20,8 +20,8 @@ namespace EVMETOR.FOOD.Client
         private System.Windows.Forms.TextBox txtDbName;
         private System.Windows.Forms.Label lbBranch;
         private System.Windows.Forms.TextBox txtBranch;
-        private EVMETOR.FOOD.ExControls.LabelEx lblTitle;
-        private EVMETOR.FOOD.ExControls.LabelEx lblNote;
+        private EVMETOR.Win.Controls.LabelEx lblTitle;
+        private EVMETOR.Win.Controls.LabelEx lblNote;
 
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -46,8 +46,8 @@ namespace EVMETOR.FOOD.Client
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmRegister));
-            this.lblTitle = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lblNote = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lbPort = new System.Windows.Forms.Label();
             this.lbDbName = new System.Windows.Forms.Label();
             this.txtServer = new System.Windows.Forms.TextBox();
@@ -56,12 +56,12 @@ namespace EVMETOR.FOOD.Client
             this.txtDbName = new System.Windows.Forms.TextBox();
             this.txtBranch = new System.Windows.Forms.TextBox();
             this.lbBranch = new System.Windows.Forms.Label();
-            this.btnOK = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnEsc = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnConn = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnEsc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnConn = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.label1 = new System.Windows.Forms.Label();
             this.txtPass = new System.Windows.Forms.TextBox();
-            this.btnPassDefaut = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnPassDefaut = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();

@@ -7,10 +7,10 @@ namespace EVMETOR.FOOD.Client
         /// </summary>
         private System.ComponentModel.IContainer components = null;
         private Microsoft.Reporting.WinForms.ReportViewer RvPrint;
-        private EVMETOR.FOOD.ExControls.TableLayoutPanelEx tblLayout;
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlFooter;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnExit;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnPrint;
+        private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tblLayout;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlFooter;
+        private Microsoft.WinControls.Browser.ButtonEx btnExit;
+        private Microsoft.WinControls.Browser.ButtonEx btnPrint;
         /// <summary> 
         /// 清理所有正在使用的资源。
         /// </summary>
@@ -34,10 +34,10 @@ namespace EVMETOR.FOOD.Client
         {
             this.components = new System.ComponentModel.Container();
             this.RvPrint = new Microsoft.Reporting.WinForms.ReportViewer();
-            this.tblLayout = new EVMETOR.FOOD.ExControls.TableLayoutPanelEx(this.components);
-            this.pnlFooter = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.btnExit = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnPrint = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.tblLayout = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
+            this.pnlFooter = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.btnExit = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnPrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.tblLayout.SuspendLayout();
             this.pnlFooter.SuspendLayout();
             this.SuspendLayout();

@@ -1,4 +1,7 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using System.ComponentModel;
 using System.Data;
@@ -12,7 +15,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.FormCommon;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 

@@ -1,9 +1,10 @@
 namespace EVMETOR.FOOD.Client
 {
     using EVMETOR.FOOD.Base;
+    using LabelEx = EVMETOR.Win.Controls.LabelEx;
     using EVMETOR.FOOD.Client.FormBase;
     using EVMETOR.FOOD.Client.UControls;
-    using EVMETOR.FOOD.ExControls;
+    using EVMETOR.Renbenor.ExControls;
     using System;
     using System.ComponentModel;
     using System.Drawing;

@@ -1,4 +1,5 @@
 using System;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
@@ -12,7 +13,7 @@ using ReportDesigner.Utils;
 using ReportDesigner;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Client.Template;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 namespace EVMETOR.FOOD.Client
 {
 	internal class PrintSheet2

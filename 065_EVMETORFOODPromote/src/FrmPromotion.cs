@@ -1,7 +1,10 @@
 using EVMETOR.FOOD.Base;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 using System;
 using System.Collections.Generic;
@@ -379,7 +382,7 @@ namespace EVMETOR.FOOD.Promote
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             this.label1 = new System.Windows.Forms.Label();
-            this.dgvItem = new EVMETOR.FOOD.ExControls.DataGridViewEx();
+            this.dgvItem = new EVMETOR.ExControls.DataGridViewEx();
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvItem)).BeginInit();

@@ -1,9 +1,12 @@
 namespace EVMETOR.FOOD.Promote
 {
     using EVMETOR.FOOD.Base;
+    using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+    using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
     using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
     using EVMETOR.FOOD.Common;
-    using EVMETOR.FOOD.ExControls;
+    using EVMETOR.Renbenor.ExControls;
     using EVMETOR.Renbenor.Util;
     using System;
     using System.Collections.Generic;

@@ -18,17 +18,17 @@ namespace EVMETOR.FOOD.Transfer
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.panelFrameEx1 = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.lblMsg = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx3 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.lblMsg = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.dtpStart = new System.Windows.Forms.DateTimePicker();
-            this.labelEx2 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pbSingle = new System.Windows.Forms.ProgressBar();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.panelFrameTitleEx2 = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.panelFrameTitleEx2 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.dtpEnd = new System.Windows.Forms.DateTimePicker();
-            this.btnEnter = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnCancel = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnEnter = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnCancel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.panelFrameEx1.SuspendLayout();
@@ -211,16 +211,16 @@ namespace EVMETOR.FOOD.Transfer
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.PanelFrameEx panelFrameEx1;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
         private System.Windows.Forms.ProgressBar pbSingle;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx panelFrameTitleEx2;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx2;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private System.Windows.Forms.DateTimePicker dtpEnd;
         private System.Windows.Forms.DateTimePicker dtpStart;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx3;
-        private EVMETOR.FOOD.ExControls.LabelEx lblMsg;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnEnter;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnCancel;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx lblMsg;
+        private Microsoft.WinControls.Browser.ButtonEx btnEnter;
+        private Microsoft.WinControls.Browser.ButtonEx btnCancel;
     }
 }

@@ -22,15 +22,15 @@ namespace EVMETOR.FOOD.Transfer
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.btnInc = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnAll = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.panelFrameEx2 = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.panelFrameTitleEx1 = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+            this.btnInc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnAll = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.txtInfo = new System.Windows.Forms.TextBox();
-            this.panelFrameEx1 = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
+            this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.pbSingle = new System.Windows.Forms.ProgressBar();
-            this.panelFrameTitleEx2 = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
-            this.lbMain = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.panelFrameTitleEx2 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.lbMain = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.panelFrameEx2.SuspendLayout();

@@ -2,7 +2,7 @@ using EVMETOR.FOOD.Base;
 using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 using System;
 using System.Collections.Generic;

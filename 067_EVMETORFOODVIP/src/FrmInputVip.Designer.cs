@@ -17,12 +17,12 @@ namespace EVMETOR.FOOD.VIP
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputVip));
-			this.txtCardId = new EVMETOR.FOOD.ExControls.TextBoxExx(this.components);
-			this.NKey = new EVMETOR.FOOD.ExControls.NumKeyBoard();
+			this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxExx(this.components);
+			this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
 			this.lbtips = new System.Windows.Forms.Label();
-			this.btnGetIC = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+			this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
 			this.timer1 = new System.Windows.Forms.Timer(this.components);
-			this.btnScanCode = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+			this.btnScanCode = new Microsoft.WinControls.Browser.ButtonEx(this.components);
 			this.plBottom.SuspendLayout();
 			this.plMain.SuspendLayout();
 			this.SuspendLayout();
@@ -134,11 +134,11 @@ namespace EVMETOR.FOOD.VIP
 			this.ResumeLayout(false);
 		}
 
-		private EVMETOR.FOOD.ExControls.TextBoxExx txtCardId;
-		private EVMETOR.FOOD.ExControls.NumKeyBoard NKey;
+		private EVMETOR.Renbenor.ExControls.TextBoxExx txtCardId;
+		private EVMETOR.Win.Controls.NumKeyBoard NKey;
 		private System.Windows.Forms.Label lbtips;
-		private EVMETOR.FOOD.ExControls.ButtonEx btnGetIC;
+		private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
 		private System.Windows.Forms.Timer timer1;
-		private EVMETOR.FOOD.ExControls.ButtonEx btnScanCode;
+		private Microsoft.WinControls.Browser.ButtonEx btnScanCode;
 	}
 }

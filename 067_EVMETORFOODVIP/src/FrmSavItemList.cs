@@ -1,9 +1,12 @@
 using System;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.ComponentModel;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Util;
 using System.Data;
@@ -37,7 +40,7 @@ namespace EVMETOR.FOOD.VIP
         {
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.dgvItem = new EVMETOR.FOOD.ExControls.DataGridViewEx();
+            this.dgvItem = new EVMETOR.ExControls.DataGridViewEx();
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvItem)).BeginInit();

@@ -30,7 +30,7 @@ namespace EVMETOR.FOOD.VIP
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSavPay));
-            this.panelFrameEx1 = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
+            this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.lbCardNo = new System.Windows.Forms.Label();
             this.label10 = new System.Windows.Forms.Label();
             this.lbSumAmt = new System.Windows.Forms.Label();
@@ -39,7 +39,7 @@ namespace EVMETOR.FOOD.VIP
             this.lbCardName = new System.Windows.Forms.Label();
             this.lbCardType = new System.Windows.Forms.Label();
             this.lbCardId = new System.Windows.Forms.Label();
-            this.panelFrameTitleEx2 = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+            this.panelFrameTitleEx2 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.label9 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
@@ -48,18 +48,18 @@ namespace EVMETOR.FOOD.VIP
             this.label4 = new System.Windows.Forms.Label();
             this.label8 = new System.Windows.Forms.Label();
             this.label5 = new System.Windows.Forms.Label();
-            this.keyBoard = new EVMETOR.FOOD.ExControls.NumKeyBoard();
-            this.txtCardId = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtCardPwd = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtPayAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.keyBoard = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtCardPwd = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtPayAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.label7 = new System.Windows.Forms.Label();
-            this.panelFrameEx2 = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.btnGetIC = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.panelFrameTitleEx1 = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+            this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.lbtips = new System.Windows.Forms.Label();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.label11 = new System.Windows.Forms.Label();
-            this.btnScanCode = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnScanCode = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.panelFrameEx1.SuspendLayout();
@@ -466,12 +466,12 @@ namespace EVMETOR.FOOD.VIP
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.PanelFrameEx panelFrameEx1;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtPayAmt;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPayAmt;
         private System.Windows.Forms.Label label7;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtCardPwd;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtCardId;
-        private EVMETOR.FOOD.ExControls.NumKeyBoard keyBoard;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardPwd;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardId;
+        private EVMETOR.Win.Controls.NumKeyBoard keyBoard;
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.Label label6;
@@ -479,9 +479,9 @@ namespace EVMETOR.FOOD.VIP
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label4;
-        private EVMETOR.FOOD.ExControls.PanelFrameEx panelFrameEx2;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx panelFrameTitleEx1;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx panelFrameTitleEx2;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx2;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx1;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx2;
         private System.Windows.Forms.Label label9;
         private System.Windows.Forms.Label lbtips;
         private System.Windows.Forms.Label lbSumAmt;
@@ -492,9 +492,9 @@ namespace EVMETOR.FOOD.VIP
         private System.Windows.Forms.Label lbCardId;
         private System.Windows.Forms.Label lbCardNo;
         private System.Windows.Forms.Label label10;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
         private System.Windows.Forms.Timer timer1;
         private System.Windows.Forms.Label label11;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnScanCode;
+        private Microsoft.WinControls.Browser.ButtonEx btnScanCode;
     }
 }

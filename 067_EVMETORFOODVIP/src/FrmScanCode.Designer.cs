@@ -17,8 +17,8 @@ namespace EVMETOR.FOOD.VIP
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmScanCode));
-			this.txtCodeNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-			this.Nkey = new EVMETOR.FOOD.ExControls.NumKeyBoard();
+			this.txtCodeNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+			this.Nkey = new EVMETOR.Win.Controls.NumKeyBoard();
 			this.plBottom.SuspendLayout();
 			this.plMain.SuspendLayout();
 			this.SuspendLayout();
@@ -72,7 +72,7 @@ namespace EVMETOR.FOOD.VIP
 			this.ResumeLayout(false);
 		}
 
-		private EVMETOR.FOOD.ExControls.TextBoxEx txtCodeNo;
-		private EVMETOR.FOOD.ExControls.NumKeyBoard Nkey;
+		private EVMETOR.Renbenor.ExControls.TextBoxEx txtCodeNo;
+		private EVMETOR.Win.Controls.NumKeyBoard Nkey;
 	}
 }

@@ -1,4 +1,9 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using IBindingControl = EVMETOR.Win.IBindingControl;
 using System.Collections.Generic;
 using System.ComponentModel;

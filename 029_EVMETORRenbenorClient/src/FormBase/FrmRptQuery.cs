@@ -110,10 +110,10 @@ namespace EVMETOR.Renbenor.Client.FormBase
         protected EVMETOR.Renbenor.ExControls.PanelFrameEx pnlQuerry;
         protected EVMETOR.Renbenor.ExControls.ToolStripEx tlMain;
         private System.Windows.Forms.Panel pnlRpt;
-        protected EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblConditionTitle;
-        protected EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblListTitle;
-        protected EVMETOR.Renbenor.ExControls.ButtonEx btnSearch;
-        protected EVMETOR.Renbenor.ExControls.ButtonEx btnExtQuery;
+        protected EVMETOR.Win.Controls.PanelFrameTitleEx lblConditionTitle;
+        protected EVMETOR.Win.Controls.PanelFrameTitleEx lblListTitle;
+        protected Microsoft.WinControls.Browser.ButtonEx btnSearch;
+        protected Microsoft.WinControls.Browser.ButtonEx btnExtQuery;
 
         private void InitializeComponent()
         {
@@ -123,12 +123,12 @@ namespace EVMETOR.Renbenor.Client.FormBase
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmRptQuery));
             this.dgvSearch = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.pnlCondition = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnExtQuery = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.btnSearch = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.lblConditionTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.btnExtQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.lblConditionTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlQuerry = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
-            this.lblListTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.lblListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlRpt = new System.Windows.Forms.Panel();
             this.pnlContent.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvSearch)).BeginInit();

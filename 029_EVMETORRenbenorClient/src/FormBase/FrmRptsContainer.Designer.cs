@@ -34,7 +34,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
             this.pnlClsTree = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.pnlTree = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.trvList = new EVMETOR.Renbenor.ExControls.TreeViewEx();
-            this.lblClsTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.lblClsTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlControl = new System.Windows.Forms.Panel();
             ((System.ComponentModel.ISupportInitialize)(this.splitList)).BeginInit();
             this.splitList.Panel1.SuspendLayout();
@@ -170,7 +170,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlCls;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlClsTree;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlTree;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblClsTitle;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx lblClsTitle;
         protected EVMETOR.Renbenor.ExControls.TreeViewEx trvList;
     }
 }

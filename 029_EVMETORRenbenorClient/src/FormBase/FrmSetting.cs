@@ -1,4 +1,6 @@
 using System;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;

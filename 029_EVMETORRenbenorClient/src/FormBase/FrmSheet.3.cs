@@ -1,6 +1,8 @@
 namespace EVMETOR.Renbenor.Client.FormBase
 {
     using NPOI.HSSF.Record.Chart;
+    using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+    using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
     using NPOI.SS.Util;
     using EVMETOR.Renbenor.BLL;
     using EVMETOR.Renbenor.Client;

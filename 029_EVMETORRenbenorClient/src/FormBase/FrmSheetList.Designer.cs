@@ -32,13 +32,13 @@ namespace EVMETOR.Renbenor.Client.FormBase
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetList));
             this.pnlCondition = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.lblConditionTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
-            this.btnQuery = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.lblConditionTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.pnlSheetListContainer = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.pnlSheetList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvMaster = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
-            this.lblSheetListTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.lblSheetListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlCondition.SuspendLayout();
             this.pnlSheetListContainer.SuspendLayout();
@@ -199,13 +199,13 @@ namespace EVMETOR.Renbenor.Client.FormBase
 
         #endregion
 
-        protected EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblConditionTitle;
+        protected EVMETOR.Win.Controls.PanelFrameTitleEx lblConditionTitle;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlSheetListContainer;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlSheetList;
-        protected EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblSheetListTitle;
+        protected EVMETOR.Win.Controls.PanelFrameTitleEx lblSheetListTitle;
         protected EVMETOR.Renbenor.ExControls.PanelFrameEx pnlCondition;
         protected EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvMaster;
         public EVMETOR.Renbenor.ExControls.ToolStripEx tlMain;
-        protected EVMETOR.Renbenor.ExControls.ButtonEx btnQuery;
+        protected Microsoft.WinControls.Browser.ButtonEx btnQuery;
     }
 }

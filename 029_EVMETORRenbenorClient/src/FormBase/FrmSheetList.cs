@@ -1,4 +1,5 @@
 using System;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -19,19 +19,19 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmAbout));
             this.logoPictureBox = new System.Windows.Forms.PictureBox();
             this.likWebSize = new System.Windows.Forms.LinkLabel();
-            this.labelEx7 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx3 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx6 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx5 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx4 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.lblEVMETOR = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.lblCompanyInfo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.lblVersion = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.btnClose = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.btnRegister = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.labelEx8 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx7 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx6 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx5 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblEVMETOR = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblCompanyInfo = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblVersion = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.btnClose = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnRegister = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx8 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.likHigherVersion = new System.Windows.Forms.LinkLabel();
             ((System.ComponentModel.ISupportInitialize)(this.logoPictureBox)).BeginInit();
             this.SuspendLayout();
@@ -257,20 +257,20 @@ namespace EVMETOR.Renbenor.Client.FormCommon
         }
 
         private System.Windows.Forms.PictureBox logoPictureBox;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnRegister;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnClose;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblVersion;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblCompanyInfo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblEVMETOR;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx4;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx5;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx6;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
+        private Microsoft.WinControls.Browser.ButtonEx btnRegister;
+        private Microsoft.WinControls.Browser.ButtonEx btnClose;
+        private EVMETOR.Win.Controls.LabelEx lblVersion;
+        private EVMETOR.Win.Controls.LabelEx lblCompanyInfo;
+        private EVMETOR.Win.Controls.LabelEx lblEVMETOR;
+        private EVMETOR.Win.Controls.LabelEx labelEx4;
+        private EVMETOR.Win.Controls.LabelEx labelEx5;
+        private EVMETOR.Win.Controls.LabelEx labelEx6;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
         private System.Windows.Forms.LinkLabel likWebSize;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx3;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx7;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx8;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx labelEx7;
+        private EVMETOR.Win.Controls.LabelEx labelEx8;
         private System.Windows.Forms.LinkLabel likHigherVersion;
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;

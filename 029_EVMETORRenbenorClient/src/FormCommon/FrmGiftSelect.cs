@@ -1,4 +1,8 @@
 using EVMETOR.Renbenor.Common;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Util;
 using System;

@@ -28,28 +28,28 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmItemSelect));
-            this.lblTitle = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.lblNote = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.btnConfirm = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.btnConfirm = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnQuery = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.txtFilter = new System.Windows.Forms.TextBox();
             this.lbText = new System.Windows.Forms.Label();
-            this.pnlSearch = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.plClsTree = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.trvList = new EVMETOR.Renbenor.ExControls.TreeViewEx();
             this.panel1 = new System.Windows.Forms.Panel();
             this.rdoBrand = new System.Windows.Forms.RadioButton();
             this.rdoSupcust = new System.Windows.Forms.RadioButton();
             this.rdoCls = new System.Windows.Forms.RadioButton();
-            this.plClsTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.plClsTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlItemList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.pnlItem = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
-            this.plClsInfo = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.plClsInfo = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.tblLayout = new System.Windows.Forms.TableLayoutPanel();
-            this.buttonEx1 = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.chkTop100 = new System.Windows.Forms.CheckBox();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
@@ -461,28 +461,28 @@ namespace EVMETOR.Renbenor.Client.FormCommon
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.LabelEx lblTitle;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblNote;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnConfirm;
+        private EVMETOR.Win.Controls.LabelEx lblTitle;
+        private EVMETOR.Win.Controls.LabelEx lblNote;
+        private Microsoft.WinControls.Browser.ButtonEx btnConfirm;
         private System.Windows.Forms.TableLayoutPanel tblLayout;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemList;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvItem;
         private EVMETOR.Renbenor.ExControls.ToolStripEx tlMain;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx plClsInfo;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx plClsInfo;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx plClsTree;
         private EVMETOR.Renbenor.ExControls.TreeViewEx trvList;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.RadioButton rdoSupcust;
         private System.Windows.Forms.RadioButton rdoCls;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx plClsTitle;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx plClsTitle;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnQuery;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
         private System.Windows.Forms.TextBox txtFilter;
         private System.Windows.Forms.Label lbText;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx pnlSearch;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
         private System.Windows.Forms.RadioButton rdoBrand;
-        private EVMETOR.Renbenor.ExControls.ButtonEx buttonEx1;
+        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
         private System.Windows.Forms.CheckBox chkTop100;
     }
 }

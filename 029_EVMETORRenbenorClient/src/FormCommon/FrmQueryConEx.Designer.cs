@@ -1,4 +1,7 @@
 using EVMETOR.Renbenor.ExControls;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -217,7 +220,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             this.dgvColList.EnableHeadersVisualStyles = false;
             this.dgvColList.FooterVisible = false;
             this.dgvColList.IsDataLoading = false;
-            this.dgvColList.ListColumn = ((System.Collections.Generic.List<EVMETOR.Renbenor.ExControls.DataColumnParm>)(resources.GetObject("dgvColList.ListColumn")));
+            this.dgvColList.ListColumn = ((System.Collections.Generic.List<EVMETOR.ExControls.DataColumnParm>)(resources.GetObject("dgvColList.ListColumn")));
             this.dgvColList.Location = new System.Drawing.Point(0, 24);
             this.dgvColList.MultiSelect = false;
             this.dgvColList.Name = "dgvColList";
@@ -387,7 +390,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             this.dgvCondition.EnableHeadersVisualStyles = false;
             this.dgvCondition.FooterVisible = false;
             this.dgvCondition.IsDataLoading = false;
-            this.dgvCondition.ListColumn = ((System.Collections.Generic.List<EVMETOR.Renbenor.ExControls.DataColumnParm>)(resources.GetObject("dgvCondition.ListColumn")));
+            this.dgvCondition.ListColumn = ((System.Collections.Generic.List<EVMETOR.ExControls.DataColumnParm>)(resources.GetObject("dgvCondition.ListColumn")));
             this.dgvCondition.Location = new System.Drawing.Point(183, 24);
             this.dgvCondition.MultiSelect = false;
             this.dgvCondition.Name = "dgvCondition";

@@ -16,18 +16,18 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.groupBoxEx2 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
             this.cbxSetPrice = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
-            this.labelEx8 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx8 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.numRound = new EVMETOR.Renbenor.ExControls.NumericUpDownEx(this.components);
-            this.labelEx7 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx6 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx7 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx6 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtRate = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx5 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx5 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.cbxPriceType = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
-            this.labelEx4 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.btnSetPrice = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.btnSetPrice = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -208,17 +208,17 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ResumeLayout(false);
         }
 
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.GroupBoxEx groupBoxEx2;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx4;
+        private EVMETOR.Win.Controls.LabelEx labelEx4;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbxPriceType;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx5;
+        private EVMETOR.Win.Controls.LabelEx labelEx5;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtRate;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx6;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx7;
+        private EVMETOR.Win.Controls.LabelEx labelEx6;
+        private EVMETOR.Win.Controls.LabelEx labelEx7;
         private EVMETOR.Renbenor.ExControls.NumericUpDownEx numRound;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx8;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnSetPrice;
+        private EVMETOR.Win.Controls.LabelEx labelEx8;
+        private Microsoft.WinControls.Browser.ButtonEx btnSetPrice;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbxSetPrice;
     }
 }

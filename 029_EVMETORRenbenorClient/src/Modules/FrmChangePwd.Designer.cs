@@ -16,18 +16,18 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lblTitle = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.lblNote = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx3 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx4 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtCashier = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtOPwd = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtNewPwd1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtNewPwd2 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnOK = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.btnEsc = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnEsc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -203,17 +203,17 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         }
 
-        private EVMETOR.Renbenor.ExControls.LabelEx lblTitle;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblNote;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx4;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx3;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx lblTitle;
+        private EVMETOR.Win.Controls.LabelEx lblNote;
+        private EVMETOR.Win.Controls.LabelEx labelEx4;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtNewPwd2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtNewPwd1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtOPwd;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCashier;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnOK;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnEsc;
+        private Microsoft.WinControls.Browser.ButtonEx btnOK;
+        private Microsoft.WinControls.Browser.ButtonEx btnEsc;
     }
 }

@@ -24,7 +24,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtSearch = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -85,7 +85,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSearch;
     }
 }

@@ -24,7 +24,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.tblpVip = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.pnlType = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.tbItemTree = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
-            this.lblTypeTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.lblTypeTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.panel1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.rdoSupcust = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoBrand = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
@@ -34,14 +34,14 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.pnlList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvList = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
-            this.lblListTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.lblListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.tableLayoutPanelEx1 = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.lbText = new System.Windows.Forms.Label();
-            this.btnQuery = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.txtFilter = new System.Windows.Forms.TextBox();
-            this.pnlSearch = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlContent.SuspendLayout();
             this.tblpVip.SuspendLayout();
             this.pnlType.SuspendLayout();
@@ -250,7 +250,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.dgvList.EnableHeadersVisualStyles = false;
             this.dgvList.FooterVisible = false;
             this.dgvList.IsDataLoading = false;
-            this.dgvList.ListColumn = ((System.Collections.Generic.List<EVMETOR.Renbenor.ExControls.DataColumnParm>)(resources.GetObject("dgvList.ListColumn")));
+            this.dgvList.ListColumn = ((System.Collections.Generic.List<EVMETOR.ExControls.DataColumnParm>)(resources.GetObject("dgvList.ListColumn")));
             this.dgvList.Location = new System.Drawing.Point(1, 51);
             this.dgvList.MultiSelect = false;
             this.dgvList.Name = "dgvList";
@@ -413,18 +413,18 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tblpVip;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnQuery;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
         private System.Windows.Forms.TextBox txtFilter;
         private System.Windows.Forms.Label lbText;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx pnlSearch;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlType;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlTree;
         private EVMETOR.Renbenor.ExControls.TreeViewEx trvList;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblTypeTitle;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx lblTypeTitle;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlList;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvList;
         private EVMETOR.Renbenor.ExControls.ToolStripEx tlMain;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblListTitle;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx lblListTitle;
         private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tableLayoutPanelEx1;
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx1;
         private EVMETOR.Renbenor.ExControls.PanelEx panel1;

@@ -2,6 +2,27 @@
 
 
 using System;
+
+
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+
+
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+
+
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+
+
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+
+
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+
+
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+
+
+using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Data;

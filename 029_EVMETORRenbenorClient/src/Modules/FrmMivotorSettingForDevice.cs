@@ -1,4 +1,7 @@
 using System;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;

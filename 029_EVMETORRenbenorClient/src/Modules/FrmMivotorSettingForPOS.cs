@@ -1,4 +1,7 @@
 using EVMETOR.Renbenor.Client.FormBase;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using System.ComponentModel;

@@ -119,7 +119,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtMoreTitle4 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtMoreTitle3 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.tpPrtHead = new System.Windows.Forms.TabPage();
-            this.lblMemo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lblMemo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.label21 = new System.Windows.Forms.Label();
             this.btnHeadLogoPath = new System.Windows.Forms.Button();
             this.txtHeadLogoPath = new System.Windows.Forms.TextBox();
@@ -157,14 +157,14 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.cbItemNo = new System.Windows.Forms.CheckBox();
             this.rbFullNo = new System.Windows.Forms.RadioButton();
             this.tpPosTemplatePrint = new System.Windows.Forms.TabPage();
-            this.btnViewPosTmplDoc = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnViewPosTmplDoc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.label26 = new System.Windows.Forms.Label();
             this.label25 = new System.Windows.Forms.Label();
             this.nudTmplRowCount = new System.Windows.Forms.NumericUpDown();
             this.cbxEnablePOStmpPrint = new System.Windows.Forms.CheckBox();
-            this.btnTestPosTemplate = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.btnEnterPosTemplate = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.btnTestPosTemplate = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnEnterPosTemplate = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ofdHeadLogo = new System.Windows.Forms.OpenFileDialog();
             this.pnlMain.SuspendLayout();
             this.pnlFooter.SuspendLayout();
@@ -2006,7 +2006,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         private System.Windows.Forms.CheckBox cbItemNum;
         private System.Windows.Forms.TabPage tpPrtView;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtPrtView;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private System.Windows.Forms.CheckBox cbxprint_savcount_detail;
         private System.Windows.Forms.CheckBox cbxprint_savcount;
         private System.Windows.Forms.NumericUpDown nudTotalDp;
@@ -2039,9 +2039,9 @@ namespace EVMETOR.Renbenor.Client.Modules
         private System.Windows.Forms.Label label25;
         private System.Windows.Forms.NumericUpDown nudTmplRowCount;
         private System.Windows.Forms.CheckBox cbxEnablePOStmpPrint;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnTestPosTemplate;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnEnterPosTemplate;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnViewPosTmplDoc;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblMemo;
+        private Microsoft.WinControls.Browser.ButtonEx btnTestPosTemplate;
+        private Microsoft.WinControls.Browser.ButtonEx btnEnterPosTemplate;
+        private Microsoft.WinControls.Browser.ButtonEx btnViewPosTmplDoc;
+        private EVMETOR.Win.Controls.LabelEx lblMemo;
     }
 }

@@ -6,8 +6,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// 必需的设计器变量。
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblTitle;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblNote;
+        private EVMETOR.Win.Controls.LabelEx lblTitle;
+        private EVMETOR.Win.Controls.LabelEx lblNote;
 
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -31,36 +31,36 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lblTitle = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.lblNote = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.btnSearch = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.btnPointPrize = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.btnPointPrize = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtPointValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plInfo = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.txtResidualAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx9 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx9 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtRalvibexNum = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx5 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx5 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtCardStatus = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx17 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx17 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txttel = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx11 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx11 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtSocialId = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lblCredential = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lblCredential = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtCardName = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx8 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx8 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtCardFlow = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx4 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtCard = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx3 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtRemark = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx6 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx6 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lbinfo = new System.Windows.Forms.Label();
-            this.btnGetIC = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.btnPrint = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnPrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -467,33 +467,33 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnPointPrize;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnSearch;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
+        private Microsoft.WinControls.Browser.ButtonEx btnPointPrize;
+        private Microsoft.WinControls.Browser.ButtonEx btnSearch;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtPointValue;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardId;
         private EVMETOR.Renbenor.ExControls.PanelEx plInfo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardStatus;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx17;
+        private EVMETOR.Win.Controls.LabelEx labelEx17;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txttel;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx11;
+        private EVMETOR.Win.Controls.LabelEx labelEx11;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSocialId;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblCredential;
+        private EVMETOR.Win.Controls.LabelEx lblCredential;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardName;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx8;
+        private EVMETOR.Win.Controls.LabelEx labelEx8;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardFlow;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx4;
+        private EVMETOR.Win.Controls.LabelEx labelEx4;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCard;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtRalvibexNum;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx5;
+        private EVMETOR.Win.Controls.LabelEx labelEx5;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtResidualAmt;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx9;
+        private EVMETOR.Win.Controls.LabelEx labelEx9;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtRemark;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx6;
+        private EVMETOR.Win.Controls.LabelEx labelEx6;
         private System.Windows.Forms.Label lbinfo;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnGetIC;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnPrint;
+        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Browser.ButtonEx btnPrint;
     }
 }

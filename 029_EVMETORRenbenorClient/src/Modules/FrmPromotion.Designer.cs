@@ -20,9 +20,9 @@ namespace EVMETOR.Renbenor.Client.Modules
             System.Windows.Forms.DataGridViewCellStyle headerStyle = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle cellStyle = new System.Windows.Forms.DataGridViewCellStyle();
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.btnOK = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -154,8 +154,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         }
 
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvItem;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnOK;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
+        private Microsoft.WinControls.Browser.ButtonEx btnOK;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
     }
 }

@@ -149,7 +149,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         protected override List<ExControls.DataColumnParm> SetMasterSheetColumns()
         {
 
-            return new List<EVMETOR.Renbenor.ExControls.DataColumnParm>() {               
+            return new List<EVMETOR.ExControls.DataColumnParm>() {               
                 new ExControls.DataColumnParm("chk", "选择", 60, ExControls.ColumnType.CheckBox),
                 new ExControls.DataColumnParm("stop_day", "暂停天数", 80, ExControls.AlignmentMethod.Right,false,ExControls.GlobalFormatType.BaseCount,ExControls.PriceGrantType.No,true,false) ,
                 new ExControls.DataColumnParm("stop_date", "暂停后开始日期", 130, ExControls.AlignmentMethod.Center, false, ExControls.GlobalFormatType.Date, ExControls.PriceGrantType.No, true, false, true),

@@ -1,6 +1,10 @@
 namespace EVMETOR.Renbenor.Client.Modules
 {
     using EVMETOR.Renbenor.BLL;
+    using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+    using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+    using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
     using EVMETOR.Renbenor.Client.Common;
     using EVMETOR.Renbenor.Client.FormBase;
     using EVMETOR.Renbenor.Client.Properties;

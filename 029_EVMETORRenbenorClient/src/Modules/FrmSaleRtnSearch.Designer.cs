@@ -20,14 +20,14 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucscOperNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucscCustNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
-            this.lbApprove = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
-            this.lbSheetAmt = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.radioButtonEx1 = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.ucscBranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();
@@ -270,14 +270,14 @@ namespace EVMETOR.Renbenor.Client.Modules
 		private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscOperNo;
 		private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscCustNo;
 		private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
-		private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+		private EVMETOR.Win.Controls.LabelEx labelEx1;
 		private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
-		private EVMETOR.Renbenor.ExControls.LabelEx lbApprove;
+		private EVMETOR.Win.Controls.LabelEx lbApprove;
 		private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
 		private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
 		private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
 		private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
-		private EVMETOR.Renbenor.ExControls.LabelEx lbSheetAmt;
+		private EVMETOR.Win.Controls.LabelEx lbSheetAmt;
 		private EVMETOR.Renbenor.ExControls.RadioButtonEx radioButtonEx1;
         private UControls.UCSearchCode ucscBranch;
 	}

@@ -1,4 +1,6 @@
 using EVMETOR.Renbenor.ExControls;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 namespace EVMETOR.Renbenor.Client.Modules
 {
     partial class FrmSheetCF
@@ -44,11 +46,11 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
-            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtComments = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lbOrderAmt = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbOrderAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvOperId = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.uctvConfirmMan = new EVMETOR.Renbenor.Client.UControls.UCTextView();
@@ -57,7 +59,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucCardId = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.ucOperId = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.ucPayway = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
-            this.btnGetIC = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();

@@ -23,21 +23,21 @@ namespace EVMETOR.Renbenor.Client.Modules
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetCFMge));
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.btnSearch = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucSchValue = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.pnlContent = new System.Windows.Forms.Panel();
             this.pnlDetailContainer = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.pnlDetailList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvDetail = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.tlDetailList = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
-            this.lblListTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.lblListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlMasterInfo = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvMaster = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.panelFrameEx3 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.cmbSchCondition = new System.Windows.Forms.ComboBox();
             this.cmbSchType = new System.Windows.Forms.ComboBox();
-            this.lblInfoTitl = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.lblInfoTitl = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlDetailContainer.SuspendLayout();
             this.pnlDetailList.SuspendLayout();
@@ -319,17 +319,17 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucSchValue;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnSearch;
+        private Microsoft.WinControls.Browser.ButtonEx btnSearch;
         protected System.Windows.Forms.Panel pnlContent;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlDetailContainer;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlDetailList;
         public EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvDetail;
         protected EVMETOR.Renbenor.ExControls.ToolStripEx tlDetailList;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblListTitle;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx lblListTitle;
         protected EVMETOR.Renbenor.ExControls.PanelFrameEx pnlMasterInfo;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblInfoTitl;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx lblInfoTitl;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx3;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvMaster;
         private System.Windows.Forms.ComboBox cmbSchType;

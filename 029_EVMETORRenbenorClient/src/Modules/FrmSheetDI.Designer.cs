@@ -30,9 +30,9 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucConsigner = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
-            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvWorkDate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.ucBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.uctvConfirmMan = new EVMETOR.Renbenor.Client.UControls.UCTextView();
@@ -282,9 +282,9 @@ namespace EVMETOR.Renbenor.Client.Modules
         #endregion
 
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucConsigner;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvWorkDate;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucBranchNO;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvConfirmMan;

@@ -25,10 +25,10 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperId = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.ucBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
-            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucConsigner = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucVoucherNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.rdbAP = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdbPI = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
@@ -336,10 +336,10 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvOperId;
         private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucBranchNO;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucConsigner;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucVoucherNo;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdbPI;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdbAP;

@@ -30,9 +30,9 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucConsigner = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
-            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvWorkDate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.ucDBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.uctvConfirmMan = new EVMETOR.Renbenor.Client.UControls.UCTextView();
@@ -285,10 +285,10 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvOperId;
         private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucDBranchNO;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucConsigner;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucValidData;
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -15,7 +18,7 @@ using EVMETOR.Renbenor.Device;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
-using GlobalFormatType = EVMETOR.Renbenor.ExControls.GlobalFormatType;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {

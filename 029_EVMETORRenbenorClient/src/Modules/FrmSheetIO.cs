@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -27,10 +31,10 @@ namespace EVMETOR.Renbenor.Client.Modules
     public class FrmSheetIO : FrmSheet
     {
         private System.ComponentModel.IContainer components;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucOutBranchNO;
         private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx4;
+        private EVMETOR.Win.Controls.LabelEx labelEx4;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvWorkDate;
         private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx1;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvConfirmMan;
@@ -58,8 +62,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx4 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.ucOutBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.txtMemo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();

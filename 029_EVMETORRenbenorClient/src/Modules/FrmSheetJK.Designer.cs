@@ -30,8 +30,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvWorkDate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.uctvConfirmMan = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.Renbenor.Client.UControls.UCTextView();

@@ -16,13 +16,13 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbApprove = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.ucscOperNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.pnlCondition.SuspendLayout();
@@ -181,13 +181,13 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ResumeLayout(false);
         }
 
-        private EVMETOR.Renbenor.ExControls.LabelEx lbApprove;
+        private EVMETOR.Win.Controls.LabelEx lbApprove;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscOperNo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
     }

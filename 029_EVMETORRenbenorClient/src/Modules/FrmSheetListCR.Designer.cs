@@ -4,7 +4,7 @@ namespace EVMETOR.Renbenor.Client.Modules
     {
         private System.ComponentModel.IContainer components = null;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucCheckNo;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
@@ -23,7 +23,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucCheckNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();

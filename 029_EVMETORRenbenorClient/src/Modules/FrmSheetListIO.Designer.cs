@@ -1,4 +1,5 @@
 using System;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.UControls;
 using EVMETOR.Renbenor.ExControls;
@@ -37,9 +38,9 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);

@@ -1,4 +1,7 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Common.Global;
@@ -41,22 +44,22 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// 单据头表数据列
         /// </summary>
         /// <returns></returns>
-        protected override List<EVMETOR.Renbenor.ExControls.DataColumnParm> SetMasterSheetColumns()
+        protected override List<EVMETOR.ExControls.DataColumnParm> SetMasterSheetColumns()
         {
             // The two branch_no/branch_name pairs share captions; the d_ pair holds the target
             // warehouse.
-            return new List<EVMETOR.Renbenor.ExControls.DataColumnParm>
+            return new List<EVMETOR.ExControls.DataColumnParm>
                 {
-                    new EVMETOR.Renbenor.ExControls.DataColumnParm("approve_flag", "审核状态", 100, EVMETOR.Renbenor.ExControls.ColumnType.ComboBox, GPubClass.GetComboTableData("system", "approve_flag")),
-                    new DataColumnParm("sheet_no", "单号", 130, EVMETOR.Renbenor.ExControls.AlignmentMethod.MiddleCenter),
+                    new EVMETOR.ExControls.DataColumnParm("approve_flag", "审核状态", 100, EVMETOR.Renbenor.ExControls.ColumnType.ComboBox, GPubClass.GetComboTableData("system", "approve_flag")),
+                    new DataColumnParm("sheet_no", "单号", 130, EVMETOR.ExControls.AlignmentMethod.MiddleCenter),
                     new DataColumnParm("branch_no", "仓库编码"),
                     new DataColumnParm("branch_name", "仓库名称" ,150),
                     new DataColumnParm("d_branch_no", "仓库编码"),
                     new DataColumnParm("d_branch_name", "仓库名称" ,150),
                     new DataColumnParm("oper_id", "操作员"),
                     new DataColumnParm("oper_name", "操作员名称"),
-                    new DataColumnParm("oper_date", "操作日期" ,120,EVMETOR.Renbenor.ExControls.AlignmentMethod.MiddleCenter),
-                    new DataColumnParm("sheet_amt", "单据金额" , 100,EVMETOR.Renbenor.ExControls.AlignmentMethod.DownRight,GlobalFormatType.金额格式,PriceGrantType.进价权限),
+                    new DataColumnParm("oper_date", "操作日期" ,120,EVMETOR.ExControls.AlignmentMethod.MiddleCenter),
+                    new DataColumnParm("sheet_amt", "单据金额" , 100,EVMETOR.ExControls.AlignmentMethod.DownRight,GlobalFormatType.金额格式,PriceGrantType.进价权限),
                     new DataColumnParm("memo", "备注" ,200),
                 };
         }

@@ -1,6 +1,11 @@
 namespace EVMETOR.Renbenor.Client.Modules
 {
     using EVMETOR.Renbenor.BLL;
+    using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+    using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+    using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+    using LabelEx = EVMETOR.Win.Controls.LabelEx;
     using EVMETOR.Renbenor.Client.Common;
     using EVMETOR.Renbenor.Client.FormBase;
     using EVMETOR.Renbenor.Client.UControls;
@@ -56,11 +61,11 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucSCBranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlContent.SuspendLayout();
             this.SuspendLayout();

@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.ComponentModel;
 using System.Collections.Generic;
 using EVMETOR.Renbenor.BLL;
@@ -122,7 +126,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucdtEnd = new UControls.UCDateTime();
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucSCBranch = new UControls.UCSearchCodeName();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlContent.SuspendLayout();
             this.SuspendLayout();

@@ -1,4 +1,5 @@
 using System;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -48,16 +49,16 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// <returns></returns>
         protected override List<DataColumnParm> SetMasterSheetColumns()
         {
-            List<EVMETOR.Renbenor.ExControls.DataColumnParm> cols = new List<EVMETOR.Renbenor.ExControls.DataColumnParm>() 
+            List<EVMETOR.ExControls.DataColumnParm> cols = new List<EVMETOR.ExControls.DataColumnParm>() 
             { 
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("approve_flag", "审核状态", 60, ExControls.ColumnType.Combox, GPubClass.GetComboTableData("system", "approve_flag")),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("sheet_no", "盘点批号", 120),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("branch_no", "仓库编码", 60),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("branch_name", "仓库名称", 120),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("oper_id", "操作员", 60),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("oper_name", "操作员名称", 80),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("oper_date", "操作日期", 120, ExControls.AlignmentMethod.Center),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("memo", "备注", 200),
+                new EVMETOR.ExControls.DataColumnParm("approve_flag", "审核状态", 60, ExControls.ColumnType.Combox, GPubClass.GetComboTableData("system", "approve_flag")),
+                new EVMETOR.ExControls.DataColumnParm("sheet_no", "盘点批号", 120),
+                new EVMETOR.ExControls.DataColumnParm("branch_no", "仓库编码", 60),
+                new EVMETOR.ExControls.DataColumnParm("branch_name", "仓库名称", 120),
+                new EVMETOR.ExControls.DataColumnParm("oper_id", "操作员", 60),
+                new EVMETOR.ExControls.DataColumnParm("oper_name", "操作员名称", 80),
+                new EVMETOR.ExControls.DataColumnParm("oper_date", "操作日期", 120, ExControls.AlignmentMethod.Center),
+                new EVMETOR.ExControls.DataColumnParm("memo", "备注", 200),
             };
             return cols;
         }
@@ -188,7 +189,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucSearchCheckNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();
             this.pnlContent.SuspendLayout();

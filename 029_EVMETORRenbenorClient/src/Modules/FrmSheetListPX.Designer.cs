@@ -32,15 +32,15 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucscOperNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucscSupcustNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
-            this.lbApprove = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.txtSheetAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lbSheetAmt = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucscBranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();
             this.pnlContent.SuspendLayout();

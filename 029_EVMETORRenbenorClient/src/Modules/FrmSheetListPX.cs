@@ -10,6 +10,10 @@ namespace EVMETOR.Renbenor.Client.Modules
     #endregion << 程式档案说明 >>
 
     using System;
+
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+
+    using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
     using System.Collections.Generic;
     using System.Windows.Forms;
 

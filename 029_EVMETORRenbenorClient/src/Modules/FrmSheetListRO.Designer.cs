@@ -32,15 +32,15 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucscOperNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucscSupcustNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
-            this.lbApprove = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.txtSheetAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lbSheetAmt = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucscBranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -269,12 +269,12 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetAmt;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscOperNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbSheetAmt;
+        private EVMETOR.Win.Controls.LabelEx lbSheetAmt;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscSupcustNo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbApprove;
+        private EVMETOR.Win.Controls.LabelEx lbApprove;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;

@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;

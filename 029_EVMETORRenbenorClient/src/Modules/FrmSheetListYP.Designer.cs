@@ -30,7 +30,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();

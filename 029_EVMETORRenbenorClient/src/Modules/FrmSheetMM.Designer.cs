@@ -30,9 +30,9 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucConsigner = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
-            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvWorkDate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.ucBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.uctvConfirmMan = new EVMETOR.Renbenor.Client.UControls.UCTextView();
@@ -298,26 +298,26 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// 设置明细单列，子类可复写
         /// 列名要按顺序，否则程序自动判断行合计会异常
         /// </summary>
-        protected override List<EVMETOR.Renbenor.ExControls.DataColumnParm> SetDetailSheetColumns()
+        protected override List<EVMETOR.ExControls.DataColumnParm> SetDetailSheetColumns()
         {
-            List<EVMETOR.Renbenor.ExControls.DataColumnParm> columns = new List<EVMETOR.Renbenor.ExControls.DataColumnParm>() {
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("item_no","货号",80,EVMETOR.Renbenor.ExControls.AlignmentMethod.Center,false,
-                    EVMETOR.Renbenor.ExControls.GlobalFormatType.Word,EVMETOR.Renbenor.ExControls.PriceGrantType.NONE,true,false,true),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("item_name","品名",150,EVMETOR.Renbenor.ExControls.AlignmentMethod.Center,true,true),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("unit_no","单位",40,true),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("purchase_spec", "进货规格", 70, EVMETOR.Renbenor.ExControls.AlignmentMethod.Center, true),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("large_qty","箱数",60,EVMETOR.Renbenor.ExControls.AlignmentMethod.Right,true,
-                    EVMETOR.Renbenor.ExControls.GlobalFormatType.BigQtyDecimal, EVMETOR.Renbenor.ExControls.PriceGrantType.NONE,true,false,true),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("real_qty","数量",60,EVMETOR.Renbenor.ExControls.AlignmentMethod.Right,true,
-                    EVMETOR.Renbenor.ExControls.GlobalFormatType.BigQtyDecimal, EVMETOR.Renbenor.ExControls.PriceGrantType.NONE,true,false,true),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("valid_price","单价",80,EVMETOR.Renbenor.ExControls.AlignmentMethod.Right,false,
-                    EVMETOR.Renbenor.ExControls.GlobalFormatType.Cost,EVMETOR.Renbenor.ExControls.PriceGrantType.AmtPriceEdit,true,false,true),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("sub_amt","金额",80,EVMETOR.Renbenor.ExControls.AlignmentMethod.Right,true,
-                    EVMETOR.Renbenor.ExControls.GlobalFormatType.Money,EVMETOR.Renbenor.ExControls.PriceGrantType.AmtPriceEdit,true,true,true),
-                new EVMETOR.Renbenor.ExControls.DataColumnParm("orgi_price","配送价",100,EVMETOR.Renbenor.ExControls.AlignmentMethod.Right,false,
-                    EVMETOR.Renbenor.ExControls.GlobalFormatType.Money,EVMETOR.Renbenor.ExControls.PriceGrantType.PriceShow,true,true,false),               
-                 new EVMETOR.Renbenor.ExControls.DataColumnParm("memo","备注",150,EVMETOR.Renbenor.ExControls.AlignmentMethod.Center,false,
-                    EVMETOR.Renbenor.ExControls.GlobalFormatType.Word,EVMETOR.Renbenor.ExControls.PriceGrantType.NONE,true,false,false),
+            List<EVMETOR.ExControls.DataColumnParm> columns = new List<EVMETOR.ExControls.DataColumnParm>() {
+                new EVMETOR.ExControls.DataColumnParm("item_no","货号",80,EVMETOR.ExControls.AlignmentMethod.Center,false,
+                    EVMETOR.ExControls.GlobalFormatType.Word,EVMETOR.ExControls.PriceGrantType.NONE,true,false,true),
+                new EVMETOR.ExControls.DataColumnParm("item_name","品名",150,EVMETOR.ExControls.AlignmentMethod.Center,true,true),
+                new EVMETOR.ExControls.DataColumnParm("unit_no","单位",40,true),
+                new EVMETOR.ExControls.DataColumnParm("purchase_spec", "进货规格", 70, EVMETOR.ExControls.AlignmentMethod.Center, true),
+                new EVMETOR.ExControls.DataColumnParm("large_qty","箱数",60,EVMETOR.ExControls.AlignmentMethod.Right,true,
+                    EVMETOR.ExControls.GlobalFormatType.BigQtyDecimal, EVMETOR.ExControls.PriceGrantType.NONE,true,false,true),
+                new EVMETOR.ExControls.DataColumnParm("real_qty","数量",60,EVMETOR.ExControls.AlignmentMethod.Right,true,
+                    EVMETOR.ExControls.GlobalFormatType.BigQtyDecimal, EVMETOR.ExControls.PriceGrantType.NONE,true,false,true),
+                new EVMETOR.ExControls.DataColumnParm("valid_price","单价",80,EVMETOR.ExControls.AlignmentMethod.Right,false,
+                    EVMETOR.ExControls.GlobalFormatType.Cost,EVMETOR.ExControls.PriceGrantType.AmtPriceEdit,true,false,true),
+                new EVMETOR.ExControls.DataColumnParm("sub_amt","金额",80,EVMETOR.ExControls.AlignmentMethod.Right,true,
+                    EVMETOR.ExControls.GlobalFormatType.Money,EVMETOR.ExControls.PriceGrantType.AmtPriceEdit,true,true,true),
+                new EVMETOR.ExControls.DataColumnParm("orgi_price","配送价",100,EVMETOR.ExControls.AlignmentMethod.Right,false,
+                    EVMETOR.ExControls.GlobalFormatType.Money,EVMETOR.ExControls.PriceGrantType.PriceShow,true,true,false),               
+                 new EVMETOR.ExControls.DataColumnParm("memo","备注",150,EVMETOR.ExControls.AlignmentMethod.Center,false,
+                    EVMETOR.ExControls.GlobalFormatType.Word,EVMETOR.ExControls.PriceGrantType.NONE,true,false,false),
                 };
             return columns;
         }
@@ -460,9 +460,9 @@ namespace EVMETOR.Renbenor.Client.Modules
         }
         #endregion
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucConsigner;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvWorkDate;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucBranchNO;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvConfirmMan;

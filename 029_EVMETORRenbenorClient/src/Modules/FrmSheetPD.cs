@@ -1,4 +1,9 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;

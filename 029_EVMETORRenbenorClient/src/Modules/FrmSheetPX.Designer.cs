@@ -24,12 +24,12 @@ namespace EVMETOR.Renbenor.Client.Modules {
         /// </summary>
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
-            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtValidDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lbOrderAmt = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbOrderAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvOperId = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.uctvConfirmMan = new EVMETOR.Renbenor.Client.UControls.UCTextView();
@@ -406,12 +406,12 @@ namespace EVMETOR.Renbenor.Client.Modules {
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtValidDate;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbOrderAmt;
+        private EVMETOR.Win.Controls.LabelEx lbOrderAmt;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvOperId;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvWorkDate;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvConfirmMan;

@@ -1,4 +1,9 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -1356,9 +1361,9 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
-            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtValidDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucOrder = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();

@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -1623,12 +1627,12 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
-            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtValidDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lbOrderAmt = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbOrderAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucOrder = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.uctvOperId = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
@@ -1966,12 +1970,12 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtValidDate;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbOrderAmt;
+        private EVMETOR.Win.Controls.LabelEx lbOrderAmt;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucOrder;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvOperId;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvWorkDate;

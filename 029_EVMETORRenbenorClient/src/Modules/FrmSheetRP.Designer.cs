@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.Client.FormBase;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using EVMETOR.Renbenor.Client.UControls;
 using EVMETOR.Renbenor.ExControls;
 
@@ -42,7 +43,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperId = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.ucCustom = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
-            this.lblAmt = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lblAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucPayWay = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.pnlContent.SuspendLayout();
@@ -273,8 +274,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvOperId;
         private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbmeno;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucCustom;
         private TextBoxEx txtAmt;
         private LabelEx lblAmt;

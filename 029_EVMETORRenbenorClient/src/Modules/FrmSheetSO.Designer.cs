@@ -25,9 +25,9 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
-            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtValidDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucOrder = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
@@ -40,24 +40,24 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucOpertor = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.ucPayway = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.txtSheetAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.textBoxEx2 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.textBoxEx3 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx3 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.textBoxEx4 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx4 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.textBoxEx5 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.textBoxEx6 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtRcAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx5 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx6 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx7 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx5 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx6 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx7 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucSaleWay = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.textBoxEx8 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx8 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx8 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucRate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
-            this.btnRate = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnRate = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();
@@ -599,9 +599,9 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtValidDate;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucOrder;
@@ -613,24 +613,24 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucBranchNO;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucOpertor;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucPayway;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetAmt;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx4;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx3;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx4;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx4;
         private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx3;
         private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx2;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx7;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx6;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx5;
+        private EVMETOR.Win.Controls.LabelEx labelEx7;
+        private EVMETOR.Win.Controls.LabelEx labelEx6;
+        private EVMETOR.Win.Controls.LabelEx labelEx5;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtRcAmt;
         private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx6;
         private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx5;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucSaleWay;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx8;
+        private EVMETOR.Win.Controls.LabelEx labelEx8;
         private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx8;
         private EVMETOR.Renbenor.Client.UControls.UCTextView ucRate;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnRate;
+        private Microsoft.WinControls.Browser.ButtonEx btnRate;
     }
 }

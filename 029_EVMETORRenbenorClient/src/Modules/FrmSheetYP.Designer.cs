@@ -29,9 +29,9 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.ucSearchBranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.uctvOperId = new EVMETOR.Renbenor.Client.UControls.UCTextView();
@@ -172,9 +172,9 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.Renbenor.Client.UControls.UCTextLine txtSheetNo;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucSearchBranch;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvOperId;

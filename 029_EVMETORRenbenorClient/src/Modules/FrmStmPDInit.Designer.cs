@@ -29,19 +29,19 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.label1 = new System.Windows.Forms.Label();
             this.txtMemo = new System.Windows.Forms.TextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.ucclRange = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
-            this.btnNew = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.btnSave = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnNew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.ucscClsBrandNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucclBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.btn_download = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btn_download = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.waiting1 = new EVMETOR.Renbenor.Client.Common.Waiting();
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -258,18 +258,18 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox txtMemo;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx ucclRange;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnSave;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnNew;
+        private Microsoft.WinControls.Browser.ButtonEx btnSave;
+        private Microsoft.WinControls.Browser.ButtonEx btnNew;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscClsBrandNo;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucclBranchNO;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btn_download;
+        private Microsoft.WinControls.Browser.ButtonEx btn_download;
         private EVMETOR.Renbenor.Client.Common.Waiting waiting1;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
     }
 }

@@ -32,14 +32,14 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucBranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucMsgSubject = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.ucOper = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
-            this.btnQuery = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
-            this.panelFrameTitleEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvDetails = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
-            this.lblSheetListTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.lblSheetListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.panelFrameEx1.SuspendLayout();
             this.panelFrameEx2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvDetails)).BeginInit();
@@ -212,7 +212,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.dgvDetails.EnableHeadersVisualStyles = false;
             this.dgvDetails.FooterVisible = false;
             this.dgvDetails.IsDataLoading = false;
-            this.dgvDetails.ListColumn = ((System.Collections.Generic.List<EVMETOR.Renbenor.ExControls.DataColumnParm>)(resources.GetObject("dgvDetails.ListColumn")));
+            this.dgvDetails.ListColumn = ((System.Collections.Generic.List<EVMETOR.ExControls.DataColumnParm>)(resources.GetObject("dgvDetails.ListColumn")));
             this.dgvDetails.Location = new System.Drawing.Point(1, 50);
             this.dgvDetails.Name = "dgvDetails";
             this.dgvDetails.RowHeadersVisible = false;
@@ -269,12 +269,12 @@ namespace EVMETOR.Renbenor.Client.Modules
         #endregion
 
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx panelFrameTitleEx1;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx1;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx2;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblSheetListTitle;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx lblSheetListTitle;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
-        protected EVMETOR.Renbenor.ExControls.ButtonEx btnQuery;
+        protected Microsoft.WinControls.Browser.ButtonEx btnQuery;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvDetails;
         private EVMETOR.Renbenor.ExControls.ToolStripEx tlMain;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucOper;

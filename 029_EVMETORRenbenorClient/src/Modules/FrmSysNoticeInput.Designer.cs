@@ -29,14 +29,14 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lblTitle = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.lblNote = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtOperId = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.txtOperDate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.txtMsgSubject = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.txtMsgDetail = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.btnSave = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.txtMsgBranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
@@ -206,14 +206,14 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.LabelEx lblTitle;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblNote;
+        private EVMETOR.Win.Controls.LabelEx lblTitle;
+        private EVMETOR.Win.Controls.LabelEx lblNote;
         private EVMETOR.Renbenor.Client.UControls.UCTextView txtOperId;
         private EVMETOR.Renbenor.Client.UControls.UCTextView txtOperDate;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMsgDetail;
         private EVMETOR.Renbenor.Client.UControls.UCTextView txtMsgSubject;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnSave;
+        private Microsoft.WinControls.Browser.ButtonEx btnSave;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode txtMsgBranch;
     }
 }

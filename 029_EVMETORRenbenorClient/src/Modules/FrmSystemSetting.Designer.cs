@@ -1,4 +1,5 @@
 using System;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -54,7 +55,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.tpSheet = new System.Windows.Forms.TabPage();
             this.nudSheetDefQueryItemCnt = new System.Windows.Forms.NumericUpDown();
             this.label1 = new System.Windows.Forms.Label();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.chkSheetPaperSize = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.tpKzSet = new System.Windows.Forms.TabPage();
             this.label3 = new System.Windows.Forms.Label();

@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.ExControls;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 
 
 namespace EVMETOR.Renbenor.Client.Modules

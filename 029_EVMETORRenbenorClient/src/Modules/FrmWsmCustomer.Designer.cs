@@ -23,16 +23,16 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.pnlType = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.pnlTree = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.trvList = new EVMETOR.Renbenor.ExControls.TreeViewEx();
-            this.lblTypeTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.lblTypeTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvList = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
-            this.lblListTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.lblListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnQuery = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.txtFilter = new System.Windows.Forms.TextBox();
             this.lbText = new System.Windows.Forms.Label();
-            this.pnlSearch = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.tableLayoutPanelEx1 = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.pnlContent.SuspendLayout();
@@ -325,18 +325,18 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tblpVip;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnQuery;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
         private System.Windows.Forms.TextBox txtFilter;
         private System.Windows.Forms.Label lbText;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx pnlSearch;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlType;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlTree;
         private EVMETOR.Renbenor.ExControls.TreeViewEx trvList;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblTypeTitle;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx lblTypeTitle;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlList;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvList;
         private EVMETOR.Renbenor.ExControls.ToolStripEx tlMain;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblListTitle;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx lblListTitle;
         private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tableLayoutPanelEx1;
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx1;
     }

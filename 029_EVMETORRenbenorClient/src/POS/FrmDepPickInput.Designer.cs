@@ -7,7 +7,7 @@ namespace EVMETOR.Renbenor.Client.POS
         /// </summary>
         private System.ComponentModel.IContainer components = null;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtInput;
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard NKey;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
         private ExControls.ButtonEx btnGetIC;
 
         /// <summary> 
@@ -34,8 +34,8 @@ namespace EVMETOR.Renbenor.Client.POS
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmDepPickInput));
             this.txtInput = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.NKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
-            this.btnGetIC = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.SuspendLayout();

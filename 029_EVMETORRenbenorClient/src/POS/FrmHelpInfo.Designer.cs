@@ -37,9 +37,9 @@ namespace EVMETOR.Renbenor.Client.POS
             this.lblHelpInfo = new System.Windows.Forms.Label();
             this.lblVersionID = new System.Windows.Forms.Label();
             this.picLog = new System.Windows.Forms.PictureBox();
-            this.btnExit = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnExit = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.plBack = new System.Windows.Forms.Panel();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plFuncBack.SuspendLayout();
             this.plFunc.SuspendLayout();
             this.plTopBack.SuspendLayout();
@@ -206,8 +206,8 @@ namespace EVMETOR.Renbenor.Client.POS
         private System.Windows.Forms.Label lblHelpInfo;
         private System.Windows.Forms.Label lblVersionID;
         private System.Windows.Forms.PictureBox picLog;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnExit;
+        private Microsoft.WinControls.Browser.ButtonEx btnExit;
         private System.Windows.Forms.Panel plBack;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
     }
 }

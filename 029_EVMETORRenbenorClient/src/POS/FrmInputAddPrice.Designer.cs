@@ -7,7 +7,7 @@ namespace EVMETOR.Renbenor.Client.POS
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard NKey;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtInput;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label lab_price;
@@ -36,7 +36,7 @@ namespace EVMETOR.Renbenor.Client.POS
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputAddPrice));
-            this.NKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtInput = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();

@@ -7,11 +7,11 @@ namespace EVMETOR.Renbenor.Client.POS
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard NKey;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtInput;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnQuery;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx pnlSearch;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
         private System.Windows.Forms.RadioButton rdoAmt;
         private System.Windows.Forms.RadioButton rdoDiscount; 
         /// <summary>
@@ -37,13 +37,13 @@ namespace EVMETOR.Renbenor.Client.POS
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputDct));
-            this.NKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtInput = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.rdoAmt = new System.Windows.Forms.RadioButton();
             this.rdoDiscount = new System.Windows.Forms.RadioButton();
-            this.btnQuery = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.pnlSearch = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.pnlItemSelect.SuspendLayout();

@@ -21,7 +21,7 @@ namespace EVMETOR.Renbenor.Client.POS
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputNum));
-            this.NKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtInput = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
@@ -77,7 +77,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.ResumeLayout(false);
         }
 
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard NKey;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtInput;
     }
 }

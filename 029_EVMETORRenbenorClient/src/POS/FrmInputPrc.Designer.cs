@@ -20,9 +20,9 @@ namespace EVMETOR.Renbenor.Client.POS
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.rdoAmt = new System.Windows.Forms.RadioButton();
             this.rdoDiscount = new System.Windows.Forms.RadioButton();
-            this.btnQuery = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.pnlSearch = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
-            this.NKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtInput = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
@@ -148,9 +148,9 @@ namespace EVMETOR.Renbenor.Client.POS
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
         private System.Windows.Forms.RadioButton rdoAmt;
         private System.Windows.Forms.RadioButton rdoDiscount;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnQuery;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx pnlSearch;
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard NKey;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtInput;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
 using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;

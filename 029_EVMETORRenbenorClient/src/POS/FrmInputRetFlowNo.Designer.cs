@@ -30,7 +30,7 @@ namespace EVMETOR.Renbenor.Client.POS
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputRetFlowNo));
-            this.NKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtInput = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
@@ -87,7 +87,7 @@ namespace EVMETOR.Renbenor.Client.POS
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard NKey;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtInput;
 
     }

@@ -17,7 +17,7 @@ namespace EVMETOR.Renbenor.Client.POS
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputSaler));
-            this.NKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.plBottom.SuspendLayout();
@@ -89,7 +89,7 @@ namespace EVMETOR.Renbenor.Client.POS
 
         }
 
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard NKey;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardId;
         private System.Windows.Forms.Timer timer1;
     }

@@ -30,7 +30,7 @@ namespace EVMETOR.Renbenor.Client.POS
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmJudgeGrant));
-            this.NKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtUser = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtPwd = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lblPwd = new System.Windows.Forms.Label();
@@ -130,7 +130,7 @@ namespace EVMETOR.Renbenor.Client.POS
         private System.Windows.Forms.Label lblPwd;
         private System.Windows.Forms.Label lblUser;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtPwd;
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard NKey;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtUser;
     }
 }

@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.Client.POS.Bll;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Pos;

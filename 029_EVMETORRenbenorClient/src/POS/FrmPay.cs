@@ -1,4 +1,5 @@
 using System;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;

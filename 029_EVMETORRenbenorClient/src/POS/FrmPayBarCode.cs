@@ -20,7 +20,7 @@ namespace EVMETOR.Renbenor.Client.POS
 		private bool isBusy = false;
 		private IContainer components;
 		private Label label2;
-		private EVMETOR.Renbenor.ExControls.NumKeyBoard keyBoard1;
+		private EVMETOR.Win.Controls.NumKeyBoard keyBoard1;
 		private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
 		private Label label4;
 		private TextBoxEx txtAmount;
@@ -414,7 +414,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.label2 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.keyBoard1 = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.keyBoard1 = new EVMETOR.Win.Controls.NumKeyBoard();
             this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.lblMessage = new System.Windows.Forms.Label();
             this.txtPayMoney = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);

@@ -1,4 +1,5 @@
 using System;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;

@@ -30,13 +30,13 @@ namespace EVMETOR.Renbenor.Client.POS
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmPaySHPAmtSelect));
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.panelEx4 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.buttonEx2 = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.buttonEx1 = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.buttonEx2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.panelEx3 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvShpInfo = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.panelEx2 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.txtCls = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.panelEx1.SuspendLayout();
             this.panelEx4.SuspendLayout();
             this.panelEx3.SuspendLayout();
@@ -197,9 +197,9 @@ namespace EVMETOR.Renbenor.Client.POS
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvShpInfo;
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCls;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx4;
-        private EVMETOR.Renbenor.ExControls.ButtonEx buttonEx2;
-        private EVMETOR.Renbenor.ExControls.ButtonEx buttonEx1;
+        private Microsoft.WinControls.Browser.ButtonEx buttonEx2;
+        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
     }
 }

@@ -30,21 +30,21 @@ namespace EVMETOR.Renbenor.Client.POS
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmPayScore));
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx3 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx4 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.numKeyBoard1 = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
-            this.labelEx6 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx5 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.numKeyBoard1 = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.labelEx6 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx5 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.tbxMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.tBxNeedPay = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbRule = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbMaxAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbTranRMB = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbScore = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.panelFrameTitleEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.panelFrameEx1.SuspendLayout();
@@ -265,20 +265,20 @@ namespace EVMETOR.Renbenor.Client.POS
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx4;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx3;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx4;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx panelFrameTitleEx1;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx lbRule;
         private EVMETOR.Renbenor.ExControls.TextBoxEx lbMaxAmt;
         private EVMETOR.Renbenor.ExControls.TextBoxEx lbTranRMB;
         private EVMETOR.Renbenor.ExControls.TextBoxEx lbScore;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx6;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx5;
+        private EVMETOR.Win.Controls.LabelEx labelEx6;
+        private EVMETOR.Win.Controls.LabelEx labelEx5;
         private EVMETOR.Renbenor.ExControls.TextBoxEx tbxMemo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx tBxNeedPay;
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard numKeyBoard1;
+        private EVMETOR.Win.Controls.NumKeyBoard numKeyBoard1;
     }
 } 

@@ -1,6 +1,12 @@
 #region
 
 using System.ComponentModel;
+
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+
+using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
+
+using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;

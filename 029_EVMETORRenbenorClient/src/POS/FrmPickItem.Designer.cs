@@ -27,8 +27,8 @@ namespace EVMETOR.Renbenor.Client.POS
             this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.panelFrameTitleEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
-            this.btnAllRet = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.btnAllRet = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.panelFrameEx1.SuspendLayout();
@@ -170,7 +170,7 @@ namespace EVMETOR.Renbenor.Client.POS
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx1;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvItem;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx panelFrameTitleEx1;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnAllRet;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx1;
+        private Microsoft.WinControls.Browser.ButtonEx btnAllRet;
     }
 }

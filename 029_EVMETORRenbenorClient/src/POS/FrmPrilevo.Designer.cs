@@ -4,12 +4,12 @@ namespace EVMETOR.Renbenor.Client.POS
     {
         private System.ComponentModel.IContainer components;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx CBBPay;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx4;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx labelEx4;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtAmt;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx radIn;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx radOut;
 
@@ -28,12 +28,12 @@ namespace EVMETOR.Renbenor.Client.POS
             this.CBBPay = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.radOut = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.radIn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx3 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx4 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.SuspendLayout();

@@ -1,4 +1,8 @@
 using System;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
@@ -128,8 +132,8 @@ namespace EVMETOR.Renbenor.Client.POS
             this.pnlItemList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.pnlItem = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.pneClsInfo = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.pneClsInfo = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.pnlItemList.SuspendLayout();

@@ -38,10 +38,10 @@ namespace EVMETOR.Renbenor.Client.POS
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.chkLimit = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.pneClsInfo = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.pneClsInfo = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvItem)).BeginInit();
@@ -168,9 +168,9 @@ namespace EVMETOR.Renbenor.Client.POS
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.CheckBoxEx chkLimit;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx pneClsInfo;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pneClsInfo;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvItem;
     }
 }

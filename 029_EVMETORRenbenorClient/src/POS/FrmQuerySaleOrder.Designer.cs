@@ -29,17 +29,17 @@ namespace EVMETOR.Renbenor.Client.POS
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnQuery = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.txtFilter = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbText = new System.Windows.Forms.Label();
-            this.pnlSearch = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlItemList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.pnlItemEx = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvItemEx = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.pnlItem = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.pneClsInfo = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.pneClsInfo = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.chkLimit = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
@@ -320,15 +320,15 @@ namespace EVMETOR.Renbenor.Client.POS
         #endregion
 
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnQuery;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtFilter;
         private System.Windows.Forms.Label lbText;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx pnlSearch;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemList;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvItem;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx pneClsInfo;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pneClsInfo;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.CheckBoxEx chkLimit;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlItemEx;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvItemEx;

@@ -37,10 +37,10 @@ namespace EVMETOR.Renbenor.Client.POS
             this.dGVSaleFlow = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.dGVPayFlow = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.txtFilter = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.btnQuery = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.btnUp = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.btnDown = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnUp = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnDown = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dGVSaleFlow)).BeginInit();
@@ -219,10 +219,10 @@ namespace EVMETOR.Renbenor.Client.POS
 
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dGVSaleFlow;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dGVPayFlow;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnQuery;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtFilter;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnDown;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnUp;
+        private Microsoft.WinControls.Browser.ButtonEx btnDown;
+        private Microsoft.WinControls.Browser.ButtonEx btnUp;
     }
 }

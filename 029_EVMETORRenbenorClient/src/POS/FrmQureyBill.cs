@@ -1,6 +1,10 @@
 namespace EVMETOR.Renbenor.Client.POS
 {
     using EVMETOR.Renbenor.Client.Common;
+    using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+    using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+    using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
     using EVMETOR.Renbenor.Client.POS.Bll.Base;
     using EVMETOR.Renbenor.Client.POS.FrmBase;
     using EVMETOR.Renbenor.Common;

@@ -34,9 +34,9 @@ namespace EVMETOR.Renbenor.Client.POS
             this.pnlItemList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.pnlItem = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.pneClsInfo = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
-            this.btnAllRet = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.pneClsInfo = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.btnAllRet = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.pnlItemList.SuspendLayout();
@@ -195,8 +195,8 @@ namespace EVMETOR.Renbenor.Client.POS
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemList;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvItem;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx pneClsInfo;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnAllRet;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pneClsInfo;
+        private Microsoft.WinControls.Browser.ButtonEx btnAllRet;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
     }
 }

@@ -31,7 +31,7 @@ namespace EVMETOR.Renbenor.Client.POS
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSerialInput));
-            this.NKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxExx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
@@ -89,7 +89,7 @@ namespace EVMETOR.Renbenor.Client.POS
 
         #endregion
         private EVMETOR.Renbenor.ExControls.TextBoxExx txtCardId;
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard NKey;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
 
     }
 }

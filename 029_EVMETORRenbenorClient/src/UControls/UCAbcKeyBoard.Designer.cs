@@ -19,7 +19,7 @@ namespace EVMETOR.Renbenor.Client.UControls
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.tableLayoutPanelEx1 = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.btnCloseBack = new EVMETOR.Renbenor.ExControls.ButtonForPos();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtInputZjm = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.numAbcKeyBoard1 = new EVMETOR.Renbenor.ExControls.NumAbcKeyBoard();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
@@ -153,7 +153,7 @@ namespace EVMETOR.Renbenor.Client.UControls
 
         private System.Windows.Forms.SplitContainer splitContainer1;
         private EVMETOR.Renbenor.ExControls.NumAbcKeyBoard numAbcKeyBoard1;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtInputZjm;
         private EVMETOR.Renbenor.ExControls.ButtonForPos btnCloseBack;
         private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tableLayoutPanelEx1;

@@ -17,13 +17,13 @@ namespace EVMETOR.Renbenor.Client.UControls
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCSet));
-			this.lblFormat = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-			this.lblCode = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+			this.lblFormat = new EVMETOR.Win.Controls.LabelEx(this.components);
+			this.lblCode = new EVMETOR.Win.Controls.LabelEx(this.components);
 			this.txtWidth = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
 			this.txtHeader = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-			this.lblContext = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+			this.lblContext = new EVMETOR.Win.Controls.LabelEx(this.components);
 			this.cboSelect = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
-			this.lblText = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+			this.lblText = new EVMETOR.Win.Controls.LabelEx(this.components);
 			this.picBox_MoveUp = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
 			this.picBox_MoveDown = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
 			this.cboPrint = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
@@ -163,13 +163,13 @@ namespace EVMETOR.Renbenor.Client.UControls
 			this.PerformLayout();
 		}
 
-		private EVMETOR.Renbenor.ExControls.LabelEx lblText;
+		private EVMETOR.Win.Controls.LabelEx lblText;
 		private EVMETOR.Renbenor.ExControls.CheckBoxEx cboSelect;
-		private EVMETOR.Renbenor.ExControls.LabelEx lblContext;
+		private EVMETOR.Win.Controls.LabelEx lblContext;
 		private EVMETOR.Renbenor.ExControls.TextBoxEx txtHeader;
 		private EVMETOR.Renbenor.ExControls.TextBoxEx txtWidth;
-		private EVMETOR.Renbenor.ExControls.LabelEx lblCode;
-		private EVMETOR.Renbenor.ExControls.LabelEx lblFormat;
+		private EVMETOR.Win.Controls.LabelEx lblCode;
+		private EVMETOR.Win.Controls.LabelEx lblFormat;
 		public EVMETOR.Renbenor.ExControls.PictureBoxEx picBox_MoveUp;
 		public EVMETOR.Renbenor.ExControls.PictureBoxEx picBox_MoveDown;
 		private EVMETOR.Renbenor.ExControls.CheckBoxEx cboPrint;

@@ -11,10 +11,10 @@ namespace EVMETOR.FOOD.Client.FormBase
     public class FrmPopup : FrmBase
     {
         private IContainer components;
-        protected EVMETOR.FOOD.ExControls.PanelEx pnlFooter;
-        protected EVMETOR.FOOD.ExControls.PanelEx pnlMain;
-        protected EVMETOR.FOOD.ExControls.ButtonEx btnClose;
-        protected EVMETOR.FOOD.ExControls.PanelEx pnlTitle;
+        protected EVMETOR.Renbenor.ExControls.PanelEx pnlFooter;
+        protected EVMETOR.Renbenor.ExControls.PanelEx pnlMain;
+        protected Microsoft.WinControls.Browser.ButtonEx btnClose;
+        protected EVMETOR.Renbenor.ExControls.PanelEx pnlTitle;
         protected override void Dispose(bool disposing)
         {
             if (disposing && this.components != null)
@@ -30,10 +30,10 @@ namespace EVMETOR.FOOD.Client.FormBase
         private void InitializeComponent()
         {
             this.components = new Container();
-            this.pnlFooter = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.btnClose = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.pnlMain = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.pnlTitle = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
+            this.pnlFooter = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.btnClose = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.pnlMain = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.pnlTitle = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.pnlFooter.SuspendLayout();
             base.SuspendLayout();
             this.pnlFooter.BackColor = Color.FromArgb(233, 237, 241);

@@ -19,14 +19,14 @@ namespace EVMETOR.FOOD.Client.FormBase
 			System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
 			System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmRptQuery));
-			this.dgvSearch = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-			this.pnlCondition = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-			this.btnExtQuery = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-			this.btnSearch = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-			this.lblConditionTitle = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
-			this.pnlQuerry = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-			this.tlMain = new EVMETOR.FOOD.ExControls.ToolStripEx(this.components);
-			this.lblListTitle = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+			this.dgvSearch = new EVMETOR.ExControls.DataGridViewEx();
+			this.pnlCondition = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+			this.btnExtQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+			this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+			this.lblConditionTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+			this.pnlQuerry = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+			this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
+			this.lblListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
 			this.pnlRpt = new System.Windows.Forms.Panel();
 			this.pnlContent.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.dgvSearch)).BeginInit();
@@ -211,14 +211,14 @@ namespace EVMETOR.FOOD.Client.FormBase
 			this.ResumeLayout(false);
 		}
 
-		protected EVMETOR.FOOD.ExControls.DataGridViewEx dgvSearch;
-		protected EVMETOR.FOOD.ExControls.PanelFrameEx pnlCondition;
-		protected EVMETOR.FOOD.ExControls.PanelFrameEx pnlQuerry;
-		protected EVMETOR.FOOD.ExControls.ToolStripEx tlMain;
+		protected EVMETOR.ExControls.DataGridViewEx dgvSearch;
+		protected EVMETOR.Renbenor.ExControls.PanelFrameEx pnlCondition;
+		protected EVMETOR.Renbenor.ExControls.PanelFrameEx pnlQuerry;
+		protected EVMETOR.Renbenor.ExControls.ToolStripEx tlMain;
 		private System.Windows.Forms.Panel pnlRpt;
-		protected EVMETOR.FOOD.ExControls.PanelFrameTitleEx lblConditionTitle;
-		protected EVMETOR.FOOD.ExControls.PanelFrameTitleEx lblListTitle;
-		protected EVMETOR.FOOD.ExControls.ButtonEx btnSearch;
-		protected EVMETOR.FOOD.ExControls.ButtonEx btnExtQuery;
+		protected EVMETOR.Win.Controls.PanelFrameTitleEx lblConditionTitle;
+		protected EVMETOR.Win.Controls.PanelFrameTitleEx lblListTitle;
+		protected Microsoft.WinControls.Browser.ButtonEx btnSearch;
+		protected Microsoft.WinControls.Browser.ButtonEx btnExtQuery;
 	}
 }

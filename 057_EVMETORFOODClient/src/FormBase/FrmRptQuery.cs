@@ -1,4 +1,6 @@
 using System;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Drawing;
@@ -10,7 +12,7 @@ using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Interfaces.Report;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.FormCommon;

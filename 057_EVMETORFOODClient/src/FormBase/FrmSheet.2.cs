@@ -1,4 +1,5 @@
 using System;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections;
@@ -23,7 +24,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Device.Balance;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Virtual;

@@ -7,7 +7,7 @@ using EVMETOR.FOOD.Common;
 using System.Data;
 using System.Threading;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Device.Comm;

@@ -28,14 +28,14 @@ namespace EVMETOR.FOOD.Client.FormBase
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetListNew));
-            this.pnlCondition = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.lblConditionTitle = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
-            this.btnQuery = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.pnlSheetListContainer = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.pnlSheetList = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.dgvMaster = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.tlMain = new EVMETOR.FOOD.ExControls.ToolStripEx(this.components);
-            this.lblSheetListTitle = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+            this.pnlCondition = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.lblConditionTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.pnlSheetListContainer = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.pnlSheetList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.dgvMaster = new EVMETOR.ExControls.DataGridViewEx();
+            this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
+            this.lblSheetListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlCondition.SuspendLayout();
             this.pnlSheetListContainer.SuspendLayout();
@@ -208,13 +208,13 @@ namespace EVMETOR.FOOD.Client.FormBase
 
         #endregion
 
-        protected EVMETOR.FOOD.ExControls.PanelFrameTitleEx lblConditionTitle;
-        private EVMETOR.FOOD.ExControls.PanelEx pnlSheetListContainer;
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlSheetList;
-        protected EVMETOR.FOOD.ExControls.PanelFrameTitleEx lblSheetListTitle;
-        protected EVMETOR.FOOD.ExControls.PanelFrameEx pnlCondition;
-        protected EVMETOR.FOOD.ExControls.DataGridViewEx dgvMaster;
-        public EVMETOR.FOOD.ExControls.ToolStripEx tlMain;
-        protected EVMETOR.FOOD.ExControls.ButtonEx btnQuery;
+        protected EVMETOR.Win.Controls.PanelFrameTitleEx lblConditionTitle;
+        private EVMETOR.Renbenor.ExControls.PanelEx pnlSheetListContainer;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlSheetList;
+        protected EVMETOR.Win.Controls.PanelFrameTitleEx lblSheetListTitle;
+        protected EVMETOR.Renbenor.ExControls.PanelFrameEx pnlCondition;
+        protected EVMETOR.ExControls.DataGridViewEx dgvMaster;
+        public EVMETOR.Renbenor.ExControls.ToolStripEx tlMain;
+        protected Microsoft.WinControls.Browser.ButtonEx btnQuery;
     }
 }

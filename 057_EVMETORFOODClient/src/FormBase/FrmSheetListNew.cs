@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using System.Diagnostics;
 

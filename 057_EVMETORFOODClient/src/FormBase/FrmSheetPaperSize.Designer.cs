@@ -29,25 +29,25 @@ namespace EVMETOR.FOOD.Client.FormBase
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.pnlFooter = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.btnClose = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnSelect = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.pnlFooter = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.btnClose = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSelect = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.btnExit = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.labelEx2 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.btnDelete = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnExit = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.btnDelete = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.lstPaperSize = new System.Windows.Forms.ListBox();
-            this.groupBoxEx1 = new EVMETOR.FOOD.ExControls.GroupBoxEx(this.components);
-            this.btnAdd = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.txtPaperName = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtPaperWidth = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx16 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx15 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx13 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtPaperHeight = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.btnSave = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.panelEx1 = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
+            this.groupBoxEx1 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
+            this.btnAdd = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.txtPaperName = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtPaperWidth = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx16 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx15 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx13 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtPaperHeight = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.groupBox1.SuspendLayout();
             this.groupBoxEx1.SuspendLayout();
@@ -306,25 +306,25 @@ namespace EVMETOR.FOOD.Client.FormBase
         
         #endregion
 
-        protected EVMETOR.FOOD.ExControls.PanelEx pnlFooter;
-        protected EVMETOR.FOOD.ExControls.ButtonEx btnClose;
-        protected EVMETOR.FOOD.ExControls.ButtonEx btnSelect;
+        protected EVMETOR.Renbenor.ExControls.PanelEx pnlFooter;
+        protected Microsoft.WinControls.Browser.ButtonEx btnClose;
+        protected Microsoft.WinControls.Browser.ButtonEx btnSelect;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.ListBox lstPaperSize;
-        protected EVMETOR.FOOD.ExControls.ButtonEx btnDelete;
-        private EVMETOR.FOOD.ExControls.GroupBoxEx groupBoxEx1;
-        protected EVMETOR.FOOD.ExControls.ButtonEx btnSave;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtPaperName;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtPaperWidth;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx16;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx15;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx13;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtPaperHeight;
-        protected EVMETOR.FOOD.ExControls.ButtonEx btnAdd;
-        private EVMETOR.FOOD.ExControls.PanelEx panelEx1;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx2;
-        protected EVMETOR.FOOD.ExControls.ButtonEx btnExit;
+        protected Microsoft.WinControls.Browser.ButtonEx btnDelete;
+        private EVMETOR.Renbenor.ExControls.GroupBoxEx groupBoxEx1;
+        protected Microsoft.WinControls.Browser.ButtonEx btnSave;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPaperName;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPaperWidth;
+        private EVMETOR.Win.Controls.LabelEx labelEx16;
+        private EVMETOR.Win.Controls.LabelEx labelEx15;
+        private EVMETOR.Win.Controls.LabelEx labelEx13;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPaperHeight;
+        protected Microsoft.WinControls.Browser.ButtonEx btnAdd;
+        private EVMETOR.Renbenor.ExControls.PanelEx panelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
+        protected Microsoft.WinControls.Browser.ButtonEx btnExit;
 
     }
 }

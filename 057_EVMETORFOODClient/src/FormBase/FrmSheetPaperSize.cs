@@ -1,4 +1,4 @@
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 using System;
 using System.Data;

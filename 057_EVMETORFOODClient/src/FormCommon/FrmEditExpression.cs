@@ -1,10 +1,13 @@
 using System;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Model.Query;
 using EVMETOR.FOOD.BLL;

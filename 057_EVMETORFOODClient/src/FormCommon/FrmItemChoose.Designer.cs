@@ -8,9 +8,9 @@ namespace EVMETOR.FOOD.Client.FormCommon
         /// 必需的设计器变量。
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnConfirm;
+        private Microsoft.WinControls.Browser.ButtonEx btnConfirm;
         private System.Windows.Forms.TableLayoutPanel tblLayout;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvItem;
+        private EVMETOR.ExControls.DataGridViewEx dgvItem;
         /// <summary>
         /// 清理所有正在使用的资源。
         /// </summary>
@@ -38,9 +38,9 @@ namespace EVMETOR.FOOD.Client.FormCommon
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.btnConfirm = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnConfirm = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.tblLayout = new System.Windows.Forms.TableLayoutPanel();
-            this.dgvItem = new EVMETOR.FOOD.ExControls.DataGridViewEx();
+            this.dgvItem = new EVMETOR.ExControls.DataGridViewEx();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.tblLayout.SuspendLayout();

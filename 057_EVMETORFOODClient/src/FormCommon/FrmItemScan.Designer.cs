@@ -30,12 +30,12 @@ namespace EVMETOR.FOOD.Client.FormCommon
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmItemScan));
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx2 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtItemNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtItemQty = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.btnOK = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.numKeyBoard1 = new EVMETOR.FOOD.ExControls.NumKeyBoard();
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtItemNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtItemQty = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.numKeyBoard1 = new EVMETOR.Win.Controls.NumKeyBoard();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.SuspendLayout();
@@ -148,11 +148,11 @@ namespace EVMETOR.FOOD.Client.FormCommon
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtItemQty;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtItemNo;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx2;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnOK;
-        private EVMETOR.FOOD.ExControls.NumKeyBoard numKeyBoard1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemQty;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemNo;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private Microsoft.WinControls.Browser.ButtonEx btnOK;
+        private EVMETOR.Win.Controls.NumKeyBoard numKeyBoard1;
     }
 }

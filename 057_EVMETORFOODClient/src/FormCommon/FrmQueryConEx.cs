@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 #endregion
 
 namespace EVMETOR.FOOD.Client.FormCommon

@@ -1,11 +1,13 @@
 using System;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model.BtSetup;
 using EVMETOR.FOOD.Model.Retailed;
 using EVMETOR.Renbenor.Util;
@@ -111,13 +113,13 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lbSheetAmt = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.buttonEx1 = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.groupBoxEx1 = new EVMETOR.FOOD.ExControls.GroupBoxEx(this.components);
-            this.lbInputAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.rbPart = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rbAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lbSheetAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.groupBoxEx1 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
+            this.lbInputAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.rbPart = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rbAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();

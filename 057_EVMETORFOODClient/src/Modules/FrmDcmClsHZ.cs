@@ -1,6 +1,7 @@
 using EVMETOR.FOOD.Client.UControls;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using System;

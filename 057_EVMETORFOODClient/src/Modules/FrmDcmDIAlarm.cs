@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Util;
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.BLL;
 
 namespace EVMETOR.FOOD.Client.Modules

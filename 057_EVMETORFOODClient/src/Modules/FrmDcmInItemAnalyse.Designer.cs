@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;

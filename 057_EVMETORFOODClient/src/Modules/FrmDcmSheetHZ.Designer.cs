@@ -20,10 +20,10 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.lbApprove = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.rdoUn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoEn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -189,9 +189,9 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucBranchNO;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
-        private EVMETOR.FOOD.ExControls.LabelEx lbApprove;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoUn;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoAll;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoEn;
+        private EVMETOR.Win.Controls.LabelEx lbApprove;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
     }
 }

@@ -1,10 +1,12 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

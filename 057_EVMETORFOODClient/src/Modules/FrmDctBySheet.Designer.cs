@@ -18,13 +18,13 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lbSheetAmt = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.buttonEx1 = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.groupBoxEx1 = new EVMETOR.FOOD.ExControls.GroupBoxEx(this.components);
-            this.lbInputAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.rbPart = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rbAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lbSheetAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.groupBoxEx1 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
+            this.lbInputAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.rbPart = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rbAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -163,12 +163,12 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
-        private EVMETOR.FOOD.ExControls.LabelEx lbSheetAmt;
-        private EVMETOR.FOOD.ExControls.ButtonEx buttonEx1;
-        private EVMETOR.FOOD.ExControls.GroupBoxEx groupBoxEx1;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rbPart;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rbAll;
-        private EVMETOR.FOOD.ExControls.TextBoxEx lbInputAmt;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx lbSheetAmt;
+        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
+        private EVMETOR.Renbenor.ExControls.GroupBoxEx groupBoxEx1;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rbPart;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rbAll;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx lbInputAmt;
     }
 }

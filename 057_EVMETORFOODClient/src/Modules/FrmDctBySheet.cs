@@ -5,7 +5,7 @@ using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using Keys = System.Windows.Forms.Keys;
 
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Base;

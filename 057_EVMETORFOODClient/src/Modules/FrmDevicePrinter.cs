@@ -1,4 +1,6 @@
 using System;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.ComponentModel;
 using System.Drawing;
@@ -6,7 +8,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Util.Reflect;
 using EVMETOR.FOOD.VerInfo;

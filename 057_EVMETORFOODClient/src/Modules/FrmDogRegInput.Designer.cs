@@ -30,14 +30,14 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lblTitle = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lblNote = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.btnReg = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.txtRegNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.btnReg = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.txtRegNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.rdoRegNo = new System.Windows.Forms.RadioButton();
             this.rdoRegFile = new System.Windows.Forms.RadioButton();
-            this.txtRegFile = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.btnFile = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.txtRegFile = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.btnFile = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -177,12 +177,12 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private System.Windows.Forms.RadioButton rdoRegFile;
         private System.Windows.Forms.RadioButton rdoRegNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lblTitle;
-        private EVMETOR.FOOD.ExControls.LabelEx lblNote;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnReg;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtRegNo;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnFile;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtRegFile;
+        private EVMETOR.Win.Controls.LabelEx lblTitle;
+        private EVMETOR.Win.Controls.LabelEx lblNote;
+        private Microsoft.WinControls.Browser.ButtonEx btnReg;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtRegNo;
+        private Microsoft.WinControls.Browser.ButtonEx btnFile;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtRegFile;
 
     }
 }

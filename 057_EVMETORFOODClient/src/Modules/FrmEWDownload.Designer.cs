@@ -3,12 +3,12 @@ namespace EVMETOR.FOOD.Client.Modules
     partial class FrmEWDownload
     {
         private System.ComponentModel.IContainer components;
-        private EVMETOR.FOOD.ExControls.GroupBoxEx groupBoxEx3;
-        private EVMETOR.FOOD.ExControls.ButtonEx buttonEx4;
-        private EVMETOR.FOOD.ExControls.ButtonEx buttonEx2;
-        private EVMETOR.FOOD.ExControls.ButtonEx buttonEx1;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgv1;
-        private EVMETOR.FOOD.ExControls.ButtonEx buttonEx6;
+        private EVMETOR.Renbenor.ExControls.GroupBoxEx groupBoxEx3;
+        private Microsoft.WinControls.Browser.ButtonEx buttonEx4;
+        private Microsoft.WinControls.Browser.ButtonEx buttonEx2;
+        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
+        private EVMETOR.ExControls.DataGridViewEx dgv1;
+        private Microsoft.WinControls.Browser.ButtonEx buttonEx6;
         private System.Windows.Forms.CheckBox checkBox1;
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
 
@@ -26,12 +26,12 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle alternatingStyle = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle headerStyle = new System.Windows.Forms.DataGridViewCellStyle();
-            this.groupBoxEx3 = new EVMETOR.FOOD.ExControls.GroupBoxEx(this.components);
-            this.buttonEx6 = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.buttonEx4 = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.buttonEx2 = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.buttonEx1 = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.dgv1 = new EVMETOR.FOOD.ExControls.DataGridViewEx();
+            this.groupBoxEx3 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
+            this.buttonEx6 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx4 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.dgv1 = new EVMETOR.ExControls.DataGridViewEx();
             this.checkBox1 = new System.Windows.Forms.CheckBox();
             this.folderBrowserDialog1 = new System.Windows.Forms.FolderBrowserDialog();
             this.pnlMain.SuspendLayout();

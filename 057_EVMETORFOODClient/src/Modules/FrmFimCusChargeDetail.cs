@@ -19,7 +19,7 @@ using EVMETOR.FOOD.Reports;
 using EVMETOR.FOOD.Reports.Studio;
 using EVMETOR.FOOD.Common.InvokeWeb;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

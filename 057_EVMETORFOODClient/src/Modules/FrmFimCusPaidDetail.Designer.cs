@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;

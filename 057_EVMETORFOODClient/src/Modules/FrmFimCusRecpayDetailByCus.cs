@@ -1,4 +1,6 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
@@ -8,7 +10,7 @@ using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.UControls;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

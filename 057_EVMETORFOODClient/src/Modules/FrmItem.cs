@@ -1,4 +1,6 @@
 using System;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Collections.Generic;
@@ -13,7 +15,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -16,9 +16,9 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbtrans = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtQuery = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.chkQuery = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtQuery = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.chkQuery = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -100,8 +100,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ResumeLayout(false);
         }
 
-        private EVMETOR.FOOD.ExControls.LabelEx lbtrans;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx chkQuery;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtQuery;
+        private EVMETOR.Win.Controls.LabelEx lbtrans;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx chkQuery;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtQuery;
     }
 }

@@ -29,13 +29,13 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.txtQuery = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lbtrans = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.chkQuery = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.lblValid_days = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtValid_days = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.chkEliminate = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
+            this.txtQuery = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.chkQuery = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.lblValid_days = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtValid_days = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.chkEliminate = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -129,7 +129,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtValid_days.Name = "txtValid_days";
             this.txtValid_days.Size = new System.Drawing.Size(44, 21);
             this.txtValid_days.TabIndex = 98;
-            this.txtValid_days.TextType = EVMETOR.FOOD.ExControls.TextBoxGrantType.Int;
+            this.txtValid_days.TextType = EVMETOR.Renbenor.ExControls.TextBoxGrantType.Int;
             // 
             // labelEx1
             // 
@@ -172,12 +172,12 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtQuery;
-        private EVMETOR.FOOD.ExControls.LabelEx lbtrans;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx chkQuery;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtValid_days;
-        private EVMETOR.FOOD.ExControls.LabelEx lblValid_days;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx chkEliminate;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtQuery;
+        private EVMETOR.Win.Controls.LabelEx lbtrans;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx chkQuery;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtValid_days;
+        private EVMETOR.Win.Controls.LabelEx lblValid_days;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx chkEliminate;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -9,7 +10,7 @@ using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 
 namespace EVMETOR.FOOD.Client.Modules

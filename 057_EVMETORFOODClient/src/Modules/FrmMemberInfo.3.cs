@@ -6,7 +6,7 @@ using EVMETOR.FOOD.Client.Properties;
 using EVMETOR.FOOD.CommSet;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.ExControls.Control;
+using EVMETOR.Renbenor.ExControls.Control;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using System;

@@ -1,11 +1,13 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.ComponentModel;
 using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 

@@ -1,8 +1,11 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.Common;

@@ -1,9 +1,11 @@
 namespace EVMETOR.FOOD.Client.Modules
 {
     using EVMETOR.FOOD.Client.FormBase;
+    using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
     using EVMETOR.FOOD.Client.UControls;
     using EVMETOR.FOOD.Common;
-    using EVMETOR.FOOD.ExControls;
+    using EVMETOR.Renbenor.ExControls;
     using EVMETOR.FOOD.Model;
     using EVMETOR.Renbenor.Util;
     using System;

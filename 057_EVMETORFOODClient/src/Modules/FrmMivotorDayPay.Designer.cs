@@ -1,10 +1,13 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using EVMETOR.FOOD.Client.UControls;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 namespace EVMETOR.FOOD.Client.Modules
 {
     public class FrmMivotorDayPay : FrmRptQuery

@@ -1,10 +1,14 @@
 	using System;
+	using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+	using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+	using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+	using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 	using System.Linq;
 	using System.Windows.Forms;
 	using EVMETOR.FOOD.BLL;
 	using EVMETOR.FOOD.Client.FormBase;
 	using EVMETOR.FOOD.Common;
-	using EVMETOR.FOOD.ExControls;
+	using EVMETOR.Renbenor.ExControls;
 	using EVMETOR.FOOD.Device.Keyboard;
 	using EVMETOR.FOOD.Common.SQLHelper;
 	using EVMETOR.FOOD.Model;

@@ -2,7 +2,7 @@ namespace EVMETOR.FOOD.Client.Modules
 {
     using EVMETOR.FOOD.Client.FormBase;
     using EVMETOR.FOOD.Common;
-    using EVMETOR.FOOD.ExControls;
+    using EVMETOR.Renbenor.ExControls;
     using EVMETOR.FOOD.Model;
     using EVMETOR.FOOD.BLL;
     using EVMETOR.Renbenor.Util;
@@ -36,17 +36,17 @@ namespace EVMETOR.FOOD.Client.Modules
             this.dgvSearch.Add("item_size", "规格", 80);
             this.dgvSearch.Add("unit_no", "单位", 80);
             this.dgvSearch.Add("oper_date", "销售日期", 100);
-            this.dgvSearch.Add("sale_price", "平均售价", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.后对齐, false, EVMETOR.FOOD.ExControls.GlobalFormatType.平均率价格, EVMETOR.FOOD.ExControls.PriceGrantType.售价取位);
+            this.dgvSearch.Add("sale_price", "平均售价", 100, EVMETOR.ExControls.AlignmentMethod.后对齐, false, EVMETOR.ExControls.GlobalFormatType.平均率价格, EVMETOR.ExControls.PriceGrantType.售价取位);
             // Quantity and amount columns pass true where sale_price passes false, so the average
             // price is the only numeric column handled differently.
-            this.dgvSearch.Add("sale_qnty", "销售数量", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.后对齐, true, EVMETOR.FOOD.ExControls.GlobalFormatType.数量取位, EVMETOR.FOOD.ExControls.PriceGrantType.无);
-            this.dgvSearch.Add("sale_money", "销售金额", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.后对齐, true, EVMETOR.FOOD.ExControls.GlobalFormatType.价格取位, EVMETOR.FOOD.ExControls.PriceGrantType.售价取位);
-            this.dgvSearch.Add("ret_qnty", "退货数量", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.后对齐, true, EVMETOR.FOOD.ExControls.GlobalFormatType.数量取位, EVMETOR.FOOD.ExControls.PriceGrantType.无);
-            this.dgvSearch.Add("ret_money", "退货金额", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.后对齐, true, EVMETOR.FOOD.ExControls.GlobalFormatType.价格取位, EVMETOR.FOOD.ExControls.PriceGrantType.售价取位);
-            this.dgvSearch.Add("giv_qnty", "赠送数量", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.后对齐, true, EVMETOR.FOOD.ExControls.GlobalFormatType.数量取位, EVMETOR.FOOD.ExControls.PriceGrantType.无);
-            this.dgvSearch.Add("giv_money", "赠送金额", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.后对齐, true, EVMETOR.FOOD.ExControls.GlobalFormatType.价格取位, EVMETOR.FOOD.ExControls.PriceGrantType.售价取位);
-            this.dgvSearch.Add("sum_qnty", "数量小计", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.后对齐, true, EVMETOR.FOOD.ExControls.GlobalFormatType.数量取位, EVMETOR.FOOD.ExControls.PriceGrantType.无);
-            this.dgvSearch.Add("sum_money", "金额小计", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.后对齐, true, EVMETOR.FOOD.ExControls.GlobalFormatType.价格取位, EVMETOR.FOOD.ExControls.PriceGrantType.售价取位);
+            this.dgvSearch.Add("sale_qnty", "销售数量", 100, EVMETOR.ExControls.AlignmentMethod.后对齐, true, EVMETOR.ExControls.GlobalFormatType.数量取位, EVMETOR.ExControls.PriceGrantType.无);
+            this.dgvSearch.Add("sale_money", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.后对齐, true, EVMETOR.ExControls.GlobalFormatType.价格取位, EVMETOR.ExControls.PriceGrantType.售价取位);
+            this.dgvSearch.Add("ret_qnty", "退货数量", 100, EVMETOR.ExControls.AlignmentMethod.后对齐, true, EVMETOR.ExControls.GlobalFormatType.数量取位, EVMETOR.ExControls.PriceGrantType.无);
+            this.dgvSearch.Add("ret_money", "退货金额", 100, EVMETOR.ExControls.AlignmentMethod.后对齐, true, EVMETOR.ExControls.GlobalFormatType.价格取位, EVMETOR.ExControls.PriceGrantType.售价取位);
+            this.dgvSearch.Add("giv_qnty", "赠送数量", 100, EVMETOR.ExControls.AlignmentMethod.后对齐, true, EVMETOR.ExControls.GlobalFormatType.数量取位, EVMETOR.ExControls.PriceGrantType.无);
+            this.dgvSearch.Add("giv_money", "赠送金额", 100, EVMETOR.ExControls.AlignmentMethod.后对齐, true, EVMETOR.ExControls.GlobalFormatType.价格取位, EVMETOR.ExControls.PriceGrantType.售价取位);
+            this.dgvSearch.Add("sum_qnty", "数量小计", 100, EVMETOR.ExControls.AlignmentMethod.后对齐, true, EVMETOR.ExControls.GlobalFormatType.数量取位, EVMETOR.ExControls.PriceGrantType.无);
+            this.dgvSearch.Add("sum_money", "金额小计", 100, EVMETOR.ExControls.AlignmentMethod.后对齐, true, EVMETOR.ExControls.GlobalFormatType.价格取位, EVMETOR.ExControls.PriceGrantType.售价取位);
             this.dgvSearch.Add("item_clsno", "类别编号", 100);
             this.dgvSearch.Add("item_clsname", "类别名称", 100);
             // Columns must all be added before this call, because it applies the layout saved

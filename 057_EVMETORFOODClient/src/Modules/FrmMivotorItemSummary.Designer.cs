@@ -38,7 +38,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.txtBuildDays = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtBuildDays = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -218,7 +218,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtBuildDays.Size = new System.Drawing.Size(36, 21);
             this.txtBuildDays.TabIndex = 112;
             this.txtBuildDays.Text = "0";
-            this.txtBuildDays.TextType = EVMETOR.FOOD.ExControls.TextType.Digit;
+            this.txtBuildDays.TextType = EVMETOR.Renbenor.ExControls.TextType.Digit;
             // 
             // FrmMivotorItemSummary
             // 
@@ -245,6 +245,6 @@ namespace EVMETOR.FOOD.Client.Modules
         private UControls.UCDateTime ucdtEnd;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtBuildDays;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtBuildDays;
     }
 }

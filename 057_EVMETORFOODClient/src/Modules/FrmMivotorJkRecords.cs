@@ -1,4 +1,7 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.ComponentModel;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client.FormBase;
@@ -9,7 +12,7 @@ using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.ConstDefines;
 using EVMETOR.FOOD.Client.ControlUtils;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -27,14 +27,14 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("item_brand", "品牌编码", 100);
             dgvSearch.Add("item_brandname", "品牌名称", 100);
 
-            dgvSearch.Add("sale_qnty", "销售数量", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, true, EVMETOR.FOOD.ExControls.GlobalFormatType.QTY, EVMETOR.FOOD.ExControls.PriceGrantType.None);
-            dgvSearch.Add("sale_money", "销售金额", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, true, EVMETOR.FOOD.ExControls.GlobalFormatType.MONEY, EVMETOR.FOOD.ExControls.PriceGrantType.None);
-            dgvSearch.Add("deduct_amt", "提成金额", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, true, EVMETOR.FOOD.ExControls.GlobalFormatType.MONEY, EVMETOR.FOOD.ExControls.PriceGrantType.None);
-            dgvSearch.Add("deduct_rate", "提成比率", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, false, EVMETOR.FOOD.ExControls.GlobalFormatType.PROFIT, EVMETOR.FOOD.ExControls.PriceGrantType.None);
+            dgvSearch.Add("sale_qnty", "销售数量", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.QTY, EVMETOR.ExControls.PriceGrantType.None);
+            dgvSearch.Add("sale_money", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.MONEY, EVMETOR.ExControls.PriceGrantType.None);
+            dgvSearch.Add("deduct_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.MONEY, EVMETOR.ExControls.PriceGrantType.None);
+            dgvSearch.Add("deduct_rate", "提成比率", 100, EVMETOR.ExControls.AlignmentMethod.Right, false, EVMETOR.ExControls.GlobalFormatType.PROFIT, EVMETOR.ExControls.PriceGrantType.None);
             // The reference gross profit column is added only when system parameter
             // saleman_deduct_profit is "1"; otherwise the grid has no profit_amt column at all.
             if (GCommonBll.GetSysParm("000", "saleman_deduct_profit", "0") == "1")
-                dgvSearch.Add("profit_amt", "参考毛利", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, true, EVMETOR.FOOD.ExControls.GlobalFormatType.MONEY, EVMETOR.FOOD.ExControls.PriceGrantType.None);
+                dgvSearch.Add("profit_amt", "参考毛利", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.MONEY, EVMETOR.ExControls.PriceGrantType.None);
 
             // Runs after every column is added, so the optional profit column is included in the
             // saved layout for this form name.

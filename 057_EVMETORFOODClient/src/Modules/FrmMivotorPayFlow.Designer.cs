@@ -37,8 +37,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucscPayWay = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucPosNo = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.cbSellWay = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.cbSellWay = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucVipNo = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucscOperId = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
@@ -350,8 +350,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private UCSearchCode ucscPayWay;
         private UCTextView ucPosNo;
         private UCSearchCode ucBranchNo;
-        private EVMETOR.FOOD.ExControls.ComboBoxEx cbSellWay;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbSellWay;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private UCTextView ucVipNo;
         private UCDateTime ucdtEnd;
         private UCSearchCode ucscOperId;

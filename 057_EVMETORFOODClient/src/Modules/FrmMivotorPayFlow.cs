@@ -1,4 +1,6 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Drawing;
@@ -7,7 +9,7 @@ using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Model;
 namespace EVMETOR.FOOD.Client.Modules

@@ -39,10 +39,10 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.label1 = new System.Windows.Forms.Label();
-            this.txtPlanNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.cbbStatus = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
-            this.cbbRange = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
-            this.cbbRule = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.txtPlanNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.cbbStatus = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
+            this.cbbRange = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
+            this.cbbRule = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.label2 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();

@@ -31,9 +31,9 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.cbbType = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.cbbType = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.label4 = new System.Windows.Forms.Label();
-            this.txtItemNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtItemNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.label3 = new System.Windows.Forms.Label();
             this.ucCls = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucBrand = new EVMETOR.FOOD.Client.UControls.UCSearchCode();

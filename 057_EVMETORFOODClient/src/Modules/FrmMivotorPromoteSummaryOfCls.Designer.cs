@@ -6,8 +6,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
         private System.Windows.Forms.Label label4;
-        private EVMETOR.FOOD.ExControls.ComboBoxEx cbbRule;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtPlanNo;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbRule;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPlanNo;
         private System.Windows.Forms.Label label1;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucCls;
 
@@ -29,8 +29,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.label1 = new System.Windows.Forms.Label();
-            this.txtPlanNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.cbbRule = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.txtPlanNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.cbbRule = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.label4 = new System.Windows.Forms.Label();
             this.ucCls = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();

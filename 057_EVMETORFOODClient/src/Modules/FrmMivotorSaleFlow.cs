@@ -1,11 +1,14 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Common.UExcel;
 using EVMETOR.FOOD.Client.FormBase;
 using System.Collections.Generic;
@@ -259,8 +262,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucscSupcustNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucPosNo = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.cbSellWay = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.cbSellWay = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucVipNo = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucscOperId = new EVMETOR.FOOD.Client.UControls.UCSearchCode();

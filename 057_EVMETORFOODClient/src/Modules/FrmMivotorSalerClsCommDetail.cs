@@ -33,11 +33,11 @@ namespace EVMETOR.FOOD.Client.Modules
             this.dgvSearch.Add("item_clsname", "类别名称", 100);
             this.dgvSearch.Add("item_no", "商品编码", 100);
             this.dgvSearch.Add("item_name", "商品名称", 100);
-            this.dgvSearch.Add("sale_money", "销售金额", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, true, EVMETOR.FOOD.ExControls.GlobalFormatType.Money, EVMETOR.FOOD.ExControls.PriceGrantType.Purchase);
-            this.dgvSearch.Add("porfit_amt", "毛利", false, true, 100, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, true, EVMETOR.FOOD.ExControls.GlobalFormatType.Money, EVMETOR.FOOD.ExControls.PriceGrantType.Cost);
-            this.dgvSearch.Add("porfit_rate", "毛利率", false, true, 100, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, false, EVMETOR.FOOD.ExControls.GlobalFormatType.Percent, EVMETOR.FOOD.ExControls.PriceGrantType.Cost);
-            this.dgvSearch.Add("dpfm_amt", "提成金额", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, true, EVMETOR.FOOD.ExControls.GlobalFormatType.Money, EVMETOR.FOOD.ExControls.PriceGrantType.Purchase);
-            this.dgvSearch.Add("dpfm_rate", "提成额占销售额的百分比", 150, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, false, EVMETOR.FOOD.ExControls.GlobalFormatType.Percent, EVMETOR.FOOD.ExControls.PriceGrantType.Purchase);
+            this.dgvSearch.Add("sale_money", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money, EVMETOR.ExControls.PriceGrantType.Purchase);
+            this.dgvSearch.Add("porfit_amt", "毛利", false, true, 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money, EVMETOR.ExControls.PriceGrantType.Cost);
+            this.dgvSearch.Add("porfit_rate", "毛利率", false, true, 100, EVMETOR.ExControls.AlignmentMethod.Right, false, EVMETOR.ExControls.GlobalFormatType.Percent, EVMETOR.ExControls.PriceGrantType.Cost);
+            this.dgvSearch.Add("dpfm_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money, EVMETOR.ExControls.PriceGrantType.Purchase);
+            this.dgvSearch.Add("dpfm_rate", "提成额占销售额的百分比", 150, EVMETOR.ExControls.AlignmentMethod.Right, false, EVMETOR.ExControls.GlobalFormatType.Percent, EVMETOR.ExControls.PriceGrantType.Purchase);
             // Column widths are applied only after the full list is built, so columns added after
             // this call would miss the saved layout for this form name.
             SetDataGridViewColumns(this.dgvSearch, this.Name, 1);

@@ -20,8 +20,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucscOperId = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscVipNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtItemNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtItemNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -155,7 +155,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscOperId;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscVipNo;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtItemNo;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemNo;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Base.Message;
@@ -7,7 +10,7 @@ using EVMETOR.FOOD.Client.FormBase;
 
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 

@@ -1,12 +1,13 @@
 namespace EVMETOR.FOOD.Client.Modules
 {
 	using EVMETOR.FOOD.BLL;
+	using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 	using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 	using EVMETOR.FOOD.Client;
 	using EVMETOR.FOOD.Client.FormBase;
 	using EVMETOR.FOOD.Client.FormCommon;
 	using EVMETOR.FOOD.Common;
-	using EVMETOR.FOOD.ExControls;
+	using EVMETOR.Renbenor.ExControls;
 	using EVMETOR.FOOD.Model;
 	using EVMETOR.Renbenor.Util;
 	using System;

@@ -1,4 +1,6 @@
 using System;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Drawing;
@@ -10,7 +12,7 @@ using EVMETOR.FOOD.Model;
 using System.Data;
 using EVMETOR.FOOD.BLL;
 using System.Data.Odbc;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.FormCommon;
 using System.Data.OleDb;

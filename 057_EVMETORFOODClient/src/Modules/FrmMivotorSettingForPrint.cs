@@ -14,7 +14,7 @@ using EVMETOR.FOOD.Client.Template;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.IPOS.Device;
 using EVMETOR.Renbenor.Util;
 

@@ -1,4 +1,6 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -10,7 +12,7 @@ using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Transfer;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.Modules.WCF;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 /**
  * 微客户 临时客户 销售明细汇总表
  */

@@ -31,18 +31,18 @@ namespace EVMETOR.FOOD.Client.Modules
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle5 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle6 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmNormal));
-            this.groupBoxEx1 = new EVMETOR.FOOD.ExControls.GroupBoxEx(this.components);
-            this.dgvList = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.btnChoose = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnCancel = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.groupBoxEx2 = new EVMETOR.FOOD.ExControls.GroupBoxEx(this.components);
-            this.dgvNormal = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.btnUp = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnDown = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnClear = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnSave = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.lblTitle = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lblNote = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.groupBoxEx1 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
+            this.dgvList = new EVMETOR.ExControls.DataGridViewEx();
+            this.btnChoose = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnCancel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.groupBoxEx2 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
+            this.dgvNormal = new EVMETOR.ExControls.DataGridViewEx();
+            this.btnUp = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnDown = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnClear = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -298,17 +298,17 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.GroupBoxEx groupBoxEx1;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvList;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnCancel;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnChoose;
-        private EVMETOR.FOOD.ExControls.GroupBoxEx groupBoxEx2;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvNormal;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnUp;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnSave;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnClear;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnDown;
-        private EVMETOR.FOOD.ExControls.LabelEx lblTitle;
-        private EVMETOR.FOOD.ExControls.LabelEx lblNote;
+        private EVMETOR.Renbenor.ExControls.GroupBoxEx groupBoxEx1;
+        private EVMETOR.ExControls.DataGridViewEx dgvList;
+        private Microsoft.WinControls.Browser.ButtonEx btnCancel;
+        private Microsoft.WinControls.Browser.ButtonEx btnChoose;
+        private EVMETOR.Renbenor.ExControls.GroupBoxEx groupBoxEx2;
+        private EVMETOR.ExControls.DataGridViewEx dgvNormal;
+        private Microsoft.WinControls.Browser.ButtonEx btnUp;
+        private Microsoft.WinControls.Browser.ButtonEx btnSave;
+        private Microsoft.WinControls.Browser.ButtonEx btnClear;
+        private Microsoft.WinControls.Browser.ButtonEx btnDown;
+        private EVMETOR.Win.Controls.LabelEx lblTitle;
+        private EVMETOR.Win.Controls.LabelEx lblNote;
     }
 }

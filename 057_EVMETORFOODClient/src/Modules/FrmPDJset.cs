@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
@@ -11,7 +15,7 @@ using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.IPOS;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Device.pdj;
 using EVMETOR.FOOD.Device.Comm;
 using EVMETOR.FOOD.Client.FormCommon;

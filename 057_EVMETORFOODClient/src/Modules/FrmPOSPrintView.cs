@@ -1,4 +1,6 @@
 using System;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -14,7 +16,7 @@ using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.IPOS.Device;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
@@ -71,11 +73,11 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.btnFind = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.btnPrint = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.buttonEx3 = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnFind = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.btnPrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx3 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.listBox1 = new System.Windows.Forms.ListBox();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();

@@ -7,7 +7,7 @@ using System.Drawing.Text;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.AutoMan;
 using EVMETOR.Renbenor.Util;

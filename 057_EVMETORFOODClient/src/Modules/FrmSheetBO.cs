@@ -1,6 +1,11 @@
 namespace EVMETOR.FOOD.Client.Modules
 {
     using System;
+    using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+    using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+    using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+    using LabelEx = EVMETOR.Win.Controls.LabelEx;
     using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
     using System.ComponentModel;
     using System.Drawing;
@@ -14,7 +19,7 @@ namespace EVMETOR.FOOD.Client.Modules
     using EVMETOR.FOOD.Client.Template;
     using EVMETOR.FOOD.Client.FormBase;
     using EVMETOR.FOOD.Client.SysInfoForm;
-    using EVMETOR.FOOD.ExControls;
+    using EVMETOR.Renbenor.ExControls;
     using EVMETOR.FOOD.Model;
     using EVMETOR.Renbenor.Util;
 

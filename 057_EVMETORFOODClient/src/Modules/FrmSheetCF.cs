@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,7 +13,7 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 
@@ -756,20 +760,20 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #region 窗体设计器生成的代码
         private System.ComponentModel.IContainer components;
-        private EVMETOR.FOOD.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbSheetNo;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtComments;
-        private EVMETOR.FOOD.ExControls.LabelEx lbOrderAmt;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtComments;
+        private EVMETOR.Win.Controls.LabelEx lbOrderAmt;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvWorkDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvConfirmMan;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperDate;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtSheetAmt;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetAmt;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucCardId;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucOperId;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucPayway;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
 
         protected override void Dispose(bool disposing)
         {
@@ -783,20 +787,20 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbmeno = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
-            this.lbSheetNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtComments = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lbOrderAmt = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtComments = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbOrderAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvConfirmMan = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvWorkDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.txtSheetAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtSheetAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.ucOperId = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.ucPayway = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.btnGetIC = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();

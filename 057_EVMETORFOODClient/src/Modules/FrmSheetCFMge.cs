@@ -1,4 +1,12 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -11,7 +19,7 @@ using EVMETOR.FOOD.Client.FormCommon;
 using EVMETOR.FOOD.Client.Properties;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 

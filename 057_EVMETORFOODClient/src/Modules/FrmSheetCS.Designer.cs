@@ -6,25 +6,25 @@ namespace EVMETOR.FOOD.Client.Modules
         /// 必需的设计器变量。
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private EVMETOR.FOOD.ExControls.ComboBoxEx cbbDealType;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbDealType;
         private UControls.UCTextLine uctlSheetNo;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx2;//方式
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;//单号
+        private EVMETOR.Win.Controls.LabelEx labelEx2;//方式
+        private EVMETOR.Win.Controls.LabelEx labelEx1;//单号
         private UControls.UCSearchCodeName ucBranchNO;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
         private UControls.UCTextView uctvWorkDate;//审核时间
         private UControls.UCTextView uctvOperDate;//制单日期
         private UControls.UCTextView uctvConfirmMan;//审核人
         private UControls.UCTextView uctvOperId;//制单人
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtQty;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx4;//数量
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtPrice;//单价
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx5;//单价
-        private EVMETOR.FOOD.ExControls.ButtonEx btnSearchItem;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx6;//商品
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtItemNo;//商品号码
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtItemName;//商品名称
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtQty;
+        private EVMETOR.Win.Controls.LabelEx labelEx4;//数量
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPrice;//单价
+        private EVMETOR.Win.Controls.LabelEx labelEx5;//单价
+        private Microsoft.WinControls.Browser.ButtonEx btnSearchItem;
+        private EVMETOR.Win.Controls.LabelEx labelEx6;//商品
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemNo;//商品号码
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemName;//商品名称
 
         /// <summary> 
         /// 清理所有正在使用的资源。
@@ -49,25 +49,25 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetCS));
-            this.cbbDealType = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.cbbDealType = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx2 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.labelEx3 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvConfirmMan = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvWorkDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx4 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtQty = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx5 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtPrice = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.btnSearchItem = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.labelEx6 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtItemNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtItemName = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtQty = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx5 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtPrice = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.btnSearchItem = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx6 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtItemNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtItemName = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();

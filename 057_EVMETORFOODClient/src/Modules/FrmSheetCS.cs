@@ -1,10 +1,14 @@
 using EVMETOR.FOOD.BLL;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Client.Template;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using System;

@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +13,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.FormCommon;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using System.Drawing;
 using EVMETOR.FOOD.Device.Balance;
@@ -28,10 +32,10 @@ namespace EVMETOR.FOOD.Client.Modules
     public class FrmSheetDI : FrmSheet
     {
         private System.ComponentModel.IContainer components;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbmeno;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucConsigner;
-        private EVMETOR.FOOD.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvWorkDate;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucBranchNO;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvConfirmMan;
@@ -58,10 +62,10 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lbmeno = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucConsigner = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.lbSheetNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvWorkDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.uctvConfirmMan = new EVMETOR.FOOD.Client.UControls.UCTextView();

@@ -24,15 +24,15 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.lbSheetNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucConsigner = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lbmeno = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucVoucherNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.rdbAP = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdbPI = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdbDY = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdbMD = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.rdbAP = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdbPI = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdbDY = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdbMD = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();
@@ -324,14 +324,14 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;
         private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucBranchNO;
-        private EVMETOR.FOOD.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucConsigner;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbmeno;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucVoucherNo;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdbPI;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdbAP;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdbDY;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdbMD;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdbPI;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdbAP;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdbDY;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdbMD;
     }
 }

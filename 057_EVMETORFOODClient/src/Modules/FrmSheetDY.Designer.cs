@@ -31,10 +31,10 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lbmeno = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucConsigner = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.lbSheetNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvWorkDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucDBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.uctvConfirmMan = new EVMETOR.FOOD.Client.UControls.UCTextView();
@@ -135,7 +135,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvWorkDate.PasswordChar = '\0';
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 87;
-            this.uctvWorkDate.TextType = EVMETOR.FOOD.ExControls.TextBoxType.ReadOnlyTypeCheck;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -167,7 +167,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvConfirmMan.PasswordChar = '\0';
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 86;
-            this.uctvConfirmMan.TextType = EVMETOR.FOOD.ExControls.TextBoxType.ReadOnlyTypeCheck;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -183,7 +183,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate.PasswordChar = '\0';
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 85;
-            this.uctvOperDate.TextType = EVMETOR.FOOD.ExControls.TextBoxType.ReadOnlyTypeCheck;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -199,7 +199,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId.PasswordChar = '\0';
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 84;
-            this.uctvOperId.TextType = EVMETOR.FOOD.ExControls.TextBoxType.ReadOnlyTypeCheck;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -254,7 +254,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.BLL.BDItemInfoBll _itemInfoBll = new EVMETOR.FOOD.BLL.BDItemInfoBll();
         private EVMETOR.FOOD.BLL.BDBaseCodeBll _baseInfoBll = new EVMETOR.FOOD.BLL.BDBaseCodeBll();
         private EVMETOR.FOOD.BLL.BDSupcustInfoBll _supcustInfoBll = new EVMETOR.FOOD.BLL.BDSupcustInfoBll();
-        private EVMETOR.FOOD.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvWorkDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvConfirmMan;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucBranchNO;
@@ -264,8 +264,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.Collections.Hashtable _htSysVar = new System.Collections.Hashtable();
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucDBranchNO;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucConsigner;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbmeno;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
 
         #endregion
 
@@ -351,7 +351,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvWorkDate.PasswordChar = '\0';
                 this.uctvWorkDate.Size = new System.Drawing.Size(187, 22);
                 this.uctvWorkDate.TabIndex = 87;
-                this.uctvWorkDate.TextType = EVMETOR.FOOD.ExControls.TextBoxType.ReadOnlyTypeCheck;
+                this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
                 this.uctvWorkDate.Title = "审核日期:";
                 this.uctvWorkDate.txtEnabled = true;
                 this.uctvWorkDate.Value = "";
@@ -383,7 +383,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvConfirmMan.PasswordChar = '\0';
                 this.uctvConfirmMan.Size = new System.Drawing.Size(187, 22);
                 this.uctvConfirmMan.TabIndex = 86;
-                this.uctvConfirmMan.TextType = EVMETOR.FOOD.ExControls.TextBoxType.ReadOnlyTypeCheck;
+                this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
                 this.uctvConfirmMan.Title = "审 核 人:";
                 this.uctvConfirmMan.txtEnabled = true;
                 this.uctvConfirmMan.Value = "";
@@ -399,7 +399,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperDate.PasswordChar = '\0';
                 this.uctvOperDate.Size = new System.Drawing.Size(188, 21);
                 this.uctvOperDate.TabIndex = 85;
-                this.uctvOperDate.TextType = EVMETOR.FOOD.ExControls.TextBoxType.ReadOnlyTypeCheck;
+                this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
                 this.uctvOperDate.Title = "制单日期:";
                 this.uctvOperDate.txtEnabled = true;
                 this.uctvOperDate.Value = "";
@@ -415,7 +415,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperId.PasswordChar = '\0';
                 this.uctvOperId.Size = new System.Drawing.Size(187, 21);
                 this.uctvOperId.TabIndex = 84;
-                this.uctvOperId.TextType = EVMETOR.FOOD.ExControls.TextBoxType.ReadOnlyTypeCheck;
+                this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
                 this.uctvOperId.Title = "制 单 人:";
                 this.uctvOperId.txtEnabled = true;
                 this.uctvOperId.Value = "";
@@ -476,25 +476,25 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             System.Collections.Generic.List<object> listDataColPar = new System.Collections.Generic.List<object>();
 
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("item_no", "货号", 80, EVMETOR.FOOD.ExControls.AlignmentMethod.Left, false, EVMETOR.FOOD.ExControls.GlobalFormatType.None, EVMETOR.FOOD.ExControls.PriceGrantType.Sale_Mny, true, false, true));
-            EVMETOR.FOOD.ExControls.DataColumnParm itemsubno = new EVMETOR.FOOD.ExControls.DataColumnParm("item_subno", "自编码", 150, EVMETOR.FOOD.ExControls.AlignmentMethod.Left, false, EVMETOR.FOOD.ExControls.GlobalFormatType.None, EVMETOR.FOOD.ExControls.PriceGrantType.Sale_Mny, false, false, false);
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("item_no", "货号", 80, EVMETOR.ExControls.AlignmentMethod.Left, false, EVMETOR.ExControls.GlobalFormatType.None, EVMETOR.ExControls.PriceGrantType.Sale_Mny, true, false, true));
+            EVMETOR.ExControls.DataColumnParm itemsubno = new EVMETOR.ExControls.DataColumnParm("item_subno", "自编码", 150, EVMETOR.ExControls.AlignmentMethod.Left, false, EVMETOR.ExControls.GlobalFormatType.None, EVMETOR.ExControls.PriceGrantType.Sale_Mny, false, false, false);
             if (EVMETOR.Renbenor.Util.SIString.TryInt(this._htSysVar["branch_order_disp_item_subno"]) == 1)
             {
                 itemsubno.IsVisiable = true;
             }
             listDataColPar.Add(itemsubno);
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("item_name", "品名", 150, EVMETOR.FOOD.ExControls.AlignmentMethod.Left, true));
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("unit_no", "单位", 40, true));
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("item_size", "商品规格", 70, EVMETOR.FOOD.ExControls.AlignmentMethod.Left));
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("unit_no2", "辅助单位", 70, EVMETOR.FOOD.ExControls.ColumnControl.ComboList, this._baseInfoBll.GetDataForMuchUnit()));
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("large_qty", "单位数量", 70, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, true, EVMETOR.FOOD.ExControls.GlobalFormatType.Qty, EVMETOR.FOOD.ExControls.PriceGrantType.Sale_Mny, true, false, true));
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("real_qty", "数量", 60, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, true, EVMETOR.FOOD.ExControls.GlobalFormatType.Qty, EVMETOR.FOOD.ExControls.PriceGrantType.Sale_Mny, true, false, true));
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("valid_price", "单价", 80, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, false, EVMETOR.FOOD.ExControls.GlobalFormatType.Price, EVMETOR.FOOD.ExControls.PriceGrantType.Cost_Prc, true, false, true));
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("sub_amt", "金额", 80, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, true, EVMETOR.FOOD.ExControls.GlobalFormatType.Amt, EVMETOR.FOOD.ExControls.PriceGrantType.Cost_Prc, true, true, true));
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("orgi_price", "配送价", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.Right, false, EVMETOR.FOOD.ExControls.GlobalFormatType.Amt, EVMETOR.FOOD.ExControls.PriceGrantType.None, true, true, false));
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("product_date", "生产日期", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.Left, false, EVMETOR.FOOD.ExControls.GlobalFormatType.ShortDate, EVMETOR.FOOD.ExControls.PriceGrantType.Sale_Mny, true, false, false));
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("memo", "备注", 150, EVMETOR.FOOD.ExControls.AlignmentMethod.Left, false, EVMETOR.FOOD.ExControls.GlobalFormatType.None, EVMETOR.FOOD.ExControls.PriceGrantType.Sale_Mny, true, false, false));
-            listDataColPar.Add(new EVMETOR.FOOD.ExControls.DataColumnParm("item_unitcode", "单位条码", 80, EVMETOR.FOOD.ExControls.AlignmentMethod.Left, true));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("item_name", "品名", 150, EVMETOR.ExControls.AlignmentMethod.Left, true));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("unit_no", "单位", 40, true));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("item_size", "商品规格", 70, EVMETOR.ExControls.AlignmentMethod.Left));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("unit_no2", "辅助单位", 70, EVMETOR.Renbenor.ExControls.ColumnControl.ComboList, this._baseInfoBll.GetDataForMuchUnit()));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("large_qty", "单位数量", 70, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Qty, EVMETOR.ExControls.PriceGrantType.Sale_Mny, true, false, true));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("real_qty", "数量", 60, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Qty, EVMETOR.ExControls.PriceGrantType.Sale_Mny, true, false, true));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("valid_price", "单价", 80, EVMETOR.ExControls.AlignmentMethod.Right, false, EVMETOR.ExControls.GlobalFormatType.Price, EVMETOR.ExControls.PriceGrantType.Cost_Prc, true, false, true));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("sub_amt", "金额", 80, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Amt, EVMETOR.ExControls.PriceGrantType.Cost_Prc, true, true, true));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("orgi_price", "配送价", 100, EVMETOR.ExControls.AlignmentMethod.Right, false, EVMETOR.ExControls.GlobalFormatType.Amt, EVMETOR.ExControls.PriceGrantType.None, true, true, false));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("product_date", "生产日期", 100, EVMETOR.ExControls.AlignmentMethod.Left, false, EVMETOR.ExControls.GlobalFormatType.ShortDate, EVMETOR.ExControls.PriceGrantType.Sale_Mny, true, false, false));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("memo", "备注", 150, EVMETOR.ExControls.AlignmentMethod.Left, false, EVMETOR.ExControls.GlobalFormatType.None, EVMETOR.ExControls.PriceGrantType.Sale_Mny, true, false, false));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("item_unitcode", "单位条码", 80, EVMETOR.ExControls.AlignmentMethod.Left, true));
             return listDataColPar;
         }
 

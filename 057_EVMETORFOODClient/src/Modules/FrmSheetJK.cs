@@ -1,9 +1,14 @@
 using EVMETOR.FOOD.Base;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using System;
@@ -645,9 +650,9 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetJK));
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lbmeno = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lbSheetNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvWorkDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvConfirmMan = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();

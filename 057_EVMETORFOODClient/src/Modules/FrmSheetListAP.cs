@@ -1,11 +1,16 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormInterface;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 

@@ -1,4 +1,5 @@
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 namespace EVMETOR.FOOD.Client.Modules
 {
     partial class FrmSheetListBO

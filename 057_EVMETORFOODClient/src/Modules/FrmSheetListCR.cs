@@ -1,12 +1,15 @@
 namespace EVMETOR.FOOD.Client.Modules
 {
     using System;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+    using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+    using LabelEx = EVMETOR.Win.Controls.LabelEx;
     using EVMETOR.FOOD.Client.FormBase;
     using EVMETOR.FOOD.BLL;
     using EVMETOR.FOOD.Common;
     using EVMETOR.Renbenor.Util;
     using EVMETOR.FOOD.Model;
-    using EVMETOR.FOOD.ExControls;
+    using EVMETOR.Renbenor.ExControls;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
@@ -110,8 +113,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucCheckNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();

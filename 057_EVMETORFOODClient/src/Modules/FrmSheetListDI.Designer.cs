@@ -1,7 +1,8 @@
 using System;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Windows.Forms;
 using System.Drawing;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
 
@@ -33,13 +34,13 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbApprove = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.rdoUn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoEn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.ucscOperNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucscBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
@@ -164,7 +165,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(121, 21);
             this.txtSheetNo.TabIndex = 109;
-            this.txtSheetNo.TextType = EVMETOR.FOOD.ExControls.TextBoxEx.TextTypeEnum.ENG_CH_NUM;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.TextTypeEnum.ENG_CH_NUM;
             // 
             // labelEx1
             // 
@@ -234,7 +235,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ResumeLayout(false);
         }
 
-        private EVMETOR.FOOD.ExControls.LabelEx lbApprove;
+        private EVMETOR.Win.Controls.LabelEx lbApprove;
         private RadioButtonEx rdoUn;
         private RadioButtonEx rdoAll;
         private RadioButtonEx rdoEn;

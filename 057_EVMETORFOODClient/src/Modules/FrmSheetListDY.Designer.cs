@@ -6,13 +6,13 @@ namespace EVMETOR.FOOD.Client.Modules
         /// 必需的设计器变量。
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private EVMETOR.FOOD.ExControls.LabelEx lbApprove;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoUn;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoAll;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoEn;
+        private EVMETOR.Win.Controls.LabelEx lbApprove;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscOperNo;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtSheetNo;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscBranch;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
@@ -38,13 +38,13 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbApprove = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.rdoUn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoEn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.ucscOperNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucscBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
@@ -169,7 +169,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(115, 21);
             this.txtSheetNo.TabIndex = 109;
-            this.txtSheetNo.TextType = EVMETOR.FOOD.ExControls.TextBoxType.Chinese;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.Chinese;
             // 
             // labelEx1
             // 

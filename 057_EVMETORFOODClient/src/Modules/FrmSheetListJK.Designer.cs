@@ -29,13 +29,13 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbApprove = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.rdoUn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoEn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
+            this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.ucscOperNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.pnlCondition.SuspendLayout();
@@ -157,7 +157,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(138, 21);
             this.txtSheetNo.TabIndex = 129;
-            this.txtSheetNo.TextType = EVMETOR.FOOD.ExControls.TextType.String;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextType.String;
             // 
             // labelEx1
             // 
@@ -214,10 +214,10 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.LabelEx lbApprove;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoUn;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoAll;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoEn;
+        private EVMETOR.Win.Controls.LabelEx lbApprove;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
         private UControls.UCSearchCode ucscOperNo;
         private ExControls.TextBoxEx txtSheetNo;
         private ExControls.LabelEx labelEx1;

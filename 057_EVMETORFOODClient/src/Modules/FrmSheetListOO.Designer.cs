@@ -18,13 +18,13 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucSCBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.rdoAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoUn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoEn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.labelEx2 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlContent.SuspendLayout();
             this.SuspendLayout();
@@ -202,12 +202,12 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtSheetNo;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucSCBranch;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoUn;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoEn;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoAll;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
     }
 }

@@ -1,4 +1,7 @@
 using System.Drawing;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Windows.Forms;
 
 namespace EVMETOR.FOOD.Client.Modules
@@ -9,7 +12,7 @@ namespace EVMETOR.FOOD.Client.Modules
     using EVMETOR.Renbenor.Util;
     using System.Collections.Generic;
     using EVMETOR.FOOD.BLL;
-    using EVMETOR.FOOD.ExControls;
+    using EVMETOR.Renbenor.ExControls;
     using EVMETOR.FOOD.Model;
     using System.ComponentModel;
 

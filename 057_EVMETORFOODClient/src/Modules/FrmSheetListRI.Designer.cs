@@ -6,19 +6,19 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.ComponentModel.IContainer components = null;
 
         
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtSheetAmt;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetAmt;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscOperNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbSheetAmt;
+        private EVMETOR.Win.Controls.LabelEx lbSheetAmt;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscSupcustNo;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtSheetNo;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscBranch;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoUn;
-        private EVMETOR.FOOD.ExControls.LabelEx lbApprove;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
+        private EVMETOR.Win.Controls.LabelEx lbApprove;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoAll;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoEn;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
 
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -43,17 +43,17 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.ucscOperNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscSupcustNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucscBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.rdoUn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.lbApprove = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.rdoAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoEn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.txtSheetAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lbSheetAmt = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.txtSheetAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbSheetAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlContent.SuspendLayout();
             this.SuspendLayout();
@@ -153,7 +153,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(104, 21);
             this.txtSheetNo.TabIndex = 50;
-            this.txtSheetNo.TextType = EVMETOR.FOOD.ExControls.InputTextType.One;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputTextType.One;
             // 
             // ucscBranch
             // 
@@ -265,7 +265,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetAmt.Size = new System.Drawing.Size(76, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.FOOD.ExControls.InputTextType.Decimal;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputTextType.Decimal;
             // 
             // lbSheetAmt
             // 

@@ -31,16 +31,16 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.ucscOperNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscSupcustNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.rdoUn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.lbApprove = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.rdoAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoEn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.txtSheetAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lbSheetAmt = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.txtSheetAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbSheetAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucscBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -141,7 +141,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(91, 21);
             this.txtSheetNo.TabIndex = 50;
-            this.txtSheetNo.TextType = EVMETOR.FOOD.ExControls.TextBoxEx.ExTextType.ftFreeText;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.ExTextType.ftFreeText;
             // 
             // labelEx1
             // 
@@ -237,7 +237,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetAmt.Size = new System.Drawing.Size(78, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.FOOD.ExControls.TextBoxEx.ExTextType.ftCurrency;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.ExTextType.ftCurrency;
             // 
             // lbSheetAmt
             // 
@@ -281,18 +281,18 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtSheetAmt;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetAmt;
         private UControls.UCSearchCode ucscOperNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbSheetAmt;
+        private EVMETOR.Win.Controls.LabelEx lbSheetAmt;
         private UControls.UCSearchCode ucscSupcustNo;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtSheetNo;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoUn;
-        private EVMETOR.FOOD.ExControls.LabelEx lbApprove;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
+        private EVMETOR.Win.Controls.LabelEx lbApprove;
         private UControls.UCDateTime ucdtEnd;
         private UControls.UCDateTime ucdtStart;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoAll;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoEn;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
         private UControls.UCSearchCode ucscBranch;
     }
 }

@@ -30,10 +30,10 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lbmeno = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucConsigner = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.lbSheetNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvWorkDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.uctvConfirmMan = new EVMETOR.FOOD.Client.UControls.UCTextView();
@@ -269,10 +269,10 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbmeno;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucConsigner;
-        private EVMETOR.FOOD.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvWorkDate;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucBranchNO;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvConfirmMan;

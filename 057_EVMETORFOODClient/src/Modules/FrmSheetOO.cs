@@ -4,6 +4,14 @@
 // ********************************************************************
 
 using System;
+
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +23,7 @@ using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.FormCommon;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Device.Printer;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Base;
@@ -46,18 +54,18 @@ namespace EVMETOR.FOOD.Client.Modules
         private bool _stockCtrl;
 
         private System.ComponentModel.IContainer components;
-        private EVMETOR.FOOD.ExControls.ComboBoxEx cbbDbNo;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbDbNo;
         private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx2;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucSReason;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucBranchNO;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvWorkDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvConfirmMan;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtMemo;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucscnOrderMan;
 
         /// <summary>
@@ -1184,18 +1192,18 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.cbbDbNo = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.cbbDbNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx2 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.ucSReason = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.labelEx3 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvConfirmMan = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvWorkDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucscnOrderMan = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();

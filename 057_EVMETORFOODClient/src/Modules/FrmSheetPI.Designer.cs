@@ -1,6 +1,6 @@
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
@@ -22,18 +22,18 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetPI));
-            this.lbmeno = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
-            this.lbSheetNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtValidDate = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lbOrderAmt = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbOrderAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucOrder = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvConfirmMan = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvWorkDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.txtOrderAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtOrderAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucunSupcut = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.ucclOpertor = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
@@ -345,18 +345,18 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ResumeLayout(false);
         }
 
-        private EVMETOR.FOOD.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtValidDate;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbOrderAmt;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
+        private EVMETOR.Win.Controls.LabelEx lbOrderAmt;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucOrder;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvWorkDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvConfirmMan;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperDate;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtOrderAmt;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtOrderAmt;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucunSupcut;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucBranchNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucclOpertor;

@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +19,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.Renbenor.Util;
 

@@ -10,15 +10,15 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
         private UCDateTime ucdtEnd;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtSheetNo;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
-        private EVMETOR.FOOD.ExControls.LabelEx lbApprove;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoUn;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoAll;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoEn;
-        private EVMETOR.FOOD.ExControls.RadioButtonEx rdoStop;
-        private EVMETOR.FOOD.ExControls.ComboBoxEx cmbVipType;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx2;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx lbApprove;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoStop;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cmbVipType;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
         private System.Windows.Forms.ToolStrip toolStrip1;
         private System.Windows.Forms.ToolStripButton tsbPrint;
         private System.Windows.Forms.ToolStripButton tsbAdd;
@@ -27,7 +27,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.Windows.Forms.ToolStripButton tsbCheck;
         private System.Windows.Forms.ToolStripButton tsbStop;
         private System.Windows.Forms.ToolStripButton tsbExit;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
 
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -53,15 +53,15 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lbApprove = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.rdoUn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoAll = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoEn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.rdoStop = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.cmbVipType = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
-            this.labelEx2 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.rdoStop = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.cmbVipType = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.tsbAdd = new System.Windows.Forms.ToolStripButton();
             this.tsbEdit = new System.Windows.Forms.ToolStripButton();
@@ -70,7 +70,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.tsbStop = new System.Windows.Forms.ToolStripButton();
             this.tsbPrint = new System.Windows.Forms.ToolStripButton();
             this.tsbExit = new System.Windows.Forms.ToolStripButton();
-            this.labelEx3 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.SuspendLayout();
@@ -186,7 +186,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(118, 21);
             this.txtSheetNo.TabIndex = 111;
-            this.txtSheetNo.TextType = EVMETOR.FOOD.ExControls.TextBoxTextType.String;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextBoxTextType.String;
             // 
             // labelEx1
             // 

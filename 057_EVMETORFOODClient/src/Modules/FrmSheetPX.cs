@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +19,7 @@ using EVMETOR.FOOD.Client.Template;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 
@@ -27,35 +31,35 @@ namespace EVMETOR.FOOD.Client.Modules
     public class FrmSheetPX : FrmSheet
     {
         private System.ComponentModel.IContainer components;
-        private EVMETOR.FOOD.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtValidDate;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbOrderAmt;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
+        private EVMETOR.Win.Controls.LabelEx lbOrderAmt;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvWorkDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvConfirmMan;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperDate;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtBranchList2;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtBranchList2;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscBranch;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbWsPrice5;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbWsPrice4;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbWsPrice3;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbWsPrice2;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbWsPrice1;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbVip5;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbVip4;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbVip3;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbVip2;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbVip1;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbDcmPrice;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbSalePrice;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbWsPrice;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbInPrice;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbWsPrice8;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbWsPrice7;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx cbWsPrice6;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbWsPrice5;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbWsPrice4;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbWsPrice3;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbWsPrice2;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbWsPrice1;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbVip5;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbVip4;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbVip3;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbVip2;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbVip1;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbDcmPrice;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbSalePrice;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbWsPrice;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbInPrice;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbWsPrice8;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbWsPrice7;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx cbWsPrice6;
 
         private PCPriceFlowMasterBll _pcPriceFlowMasterBll = new PCPriceFlowMasterBll();
         private BDItemInfoBll _itemInfoBll = new BDItemInfoBll();
@@ -75,35 +79,35 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbmeno = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
-            this.lbSheetNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtValidDate = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lbOrderAmt = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbOrderAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvConfirmMan = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvWorkDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.txtBranchList2 = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtBranchList2 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucscBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.cbInPrice = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbWsPrice = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbSalePrice = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbDcmPrice = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbVip1 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbVip2 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbWsPrice3 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbWsPrice2 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbWsPrice1 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbVip5 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbVip4 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbVip3 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbWsPrice5 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbWsPrice4 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbWsPrice8 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbWsPrice7 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.cbWsPrice6 = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
+            this.cbInPrice = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbWsPrice = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbSalePrice = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbDcmPrice = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbVip1 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbVip2 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbWsPrice3 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbWsPrice2 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbWsPrice1 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbVip5 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbVip4 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbVip3 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbWsPrice5 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbWsPrice4 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbWsPrice8 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbWsPrice7 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.cbWsPrice6 = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();
@@ -269,7 +273,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId.PasswordChar = '\0';
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 60;
-            this.uctvOperId.TextType = EVMETOR.FOOD.ExControls.TextBoxExType.String;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -285,7 +289,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate.PasswordChar = '\0';
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 61;
-            this.uctvOperDate.TextType = EVMETOR.FOOD.ExControls.TextBoxExType.String;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -301,7 +305,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvConfirmMan.PasswordChar = '\0';
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 62;
-            this.uctvConfirmMan.TextType = EVMETOR.FOOD.ExControls.TextBoxExType.String;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -317,7 +321,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvWorkDate.PasswordChar = '\0';
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 63;
-            this.uctvWorkDate.TextType = EVMETOR.FOOD.ExControls.TextBoxExType.String;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -330,7 +334,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtBranchList2.Name = "txtBranchList2";
             this.txtBranchList2.Size = new System.Drawing.Size(100, 21);
             this.txtBranchList2.TabIndex = 7;
-            this.txtBranchList2.TextType = EVMETOR.FOOD.ExControls.TextBoxExType.String;
+            this.txtBranchList2.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
             this.txtBranchList2.Visible = false;
             // 
             // ucscBranch
@@ -637,7 +641,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvOperId.PasswordChar = '\0';
                 uctvOperId.Size = new System.Drawing.Size(187, 21);
                 uctvOperId.TabIndex = 60;
-                uctvOperId.TextType = EVMETOR.FOOD.ExControls.TextBoxExType.String;
+                uctvOperId.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
                 uctvOperId.Title = "制 单 人:";
 
                 uctvOperId.txtEnabled = true;
@@ -651,7 +655,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvOperDate.PasswordChar = '\0';
                 uctvOperDate.Size = new System.Drawing.Size(186, 21);
                 uctvOperDate.TabIndex = 61;
-                uctvOperDate.TextType = EVMETOR.FOOD.ExControls.TextBoxExType.String;
+                uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
                 uctvOperDate.Title = "制单日期:";
                 uctvOperDate.txtEnabled = true;
                 uctvOperDate.Value = "";
@@ -664,7 +668,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvConfirmMan.PasswordChar = '\0';
                 uctvConfirmMan.Size = new System.Drawing.Size(185, 22);
                 uctvConfirmMan.TabIndex = 62;
-                uctvConfirmMan.TextType = EVMETOR.FOOD.ExControls.TextBoxExType.String;
+                uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
                 uctvConfirmMan.Title = "审 核 人:";
                 uctvConfirmMan.txtEnabled = true;
                 uctvConfirmMan.Value = "";
@@ -677,7 +681,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvWorkDate.PasswordChar = '\0';
                 uctvWorkDate.Size = new System.Drawing.Size(186, 21);
                 uctvWorkDate.TabIndex = 63;
-                uctvWorkDate.TextType = EVMETOR.FOOD.ExControls.TextBoxExType.String;
+                uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
                 uctvWorkDate.Title = "审核日期:";
                 uctvWorkDate.txtEnabled = true;
                 uctvWorkDate.Value = "";
@@ -687,7 +691,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 txtBranchList2.Name = "txtBranchList2";
                 txtBranchList2.Size = new System.Drawing.Size(98, 21);
                 txtBranchList2.TabIndex = 7;
-                txtBranchList2.TextType = EVMETOR.FOOD.ExControls.TextBoxExType.String;
+                txtBranchList2.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
                 txtBranchList2.Visible = false;
                 ucscBranch.BackValue = null;
                 ucscBranch.CtlWidth = 80;

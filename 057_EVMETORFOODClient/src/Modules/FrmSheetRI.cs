@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +16,7 @@ using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Device.Balance;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Client.Template;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.FormCommon;
@@ -144,7 +148,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperId.PasswordChar = '\0';
                 this.uctvOperId.Size = new System.Drawing.Size(187, 30);
                 this.uctvOperId.TabIndex = 60;
-                this.uctvOperId.TextType = EVMETOR.FOOD.ExControls.TxtType.STRING;
+                this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.TxtType.STRING;
                 this.uctvOperId.Title = "制 单 人:";
                 this.uctvOperId.txtEnabled = true;
                 this.uctvOperId.Value = "";
@@ -158,7 +162,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperDate.PasswordChar = '\0';
                 this.uctvOperDate.Size = new System.Drawing.Size(185, 30);
                 this.uctvOperDate.TabIndex = 61;
-                this.uctvOperDate.TextType = EVMETOR.FOOD.ExControls.TxtType.STRING;
+                this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.TxtType.STRING;
                 this.uctvOperDate.Title = "制单日期:";
                 this.uctvOperDate.txtEnabled = true;
                 this.uctvOperDate.Value = "";
@@ -172,7 +176,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvConfirmMan.PasswordChar = '\0';
                 this.uctvConfirmMan.Size = new System.Drawing.Size(185, 30);
                 this.uctvConfirmMan.TabIndex = 62;
-                this.uctvConfirmMan.TextType = EVMETOR.FOOD.ExControls.TxtType.STRING;
+                this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.TxtType.STRING;
                 this.uctvConfirmMan.Title = "审 核 人:";
                 this.uctvConfirmMan.txtEnabled = true;
                 this.uctvConfirmMan.Value = "";
@@ -186,7 +190,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvWorkDate.PasswordChar = '\0';
                 this.uctvWorkDate.Size = new System.Drawing.Size(185, 26);
                 this.uctvWorkDate.TabIndex = 63;
-                this.uctvWorkDate.TextType = EVMETOR.FOOD.ExControls.TxtType.STRING;
+                this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.TxtType.STRING;
                 this.uctvWorkDate.Title = "审核日期:";
                 this.uctvWorkDate.txtEnabled = true;
                 this.uctvWorkDate.Value = "";

@@ -25,17 +25,17 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lbmeno = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lbSheetNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvWorkDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvConfirmMan = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
             this.ucCustom = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.lblAmt = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.lblAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucPayWay = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
@@ -250,17 +250,17 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbmeno;
-        private EVMETOR.FOOD.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvWorkDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvConfirmMan;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;
         private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucCustom;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtAmt;
-        private EVMETOR.FOOD.ExControls.LabelEx lblAmt;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtAmt;
+        private EVMETOR.Win.Controls.LabelEx lblAmt;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucPayWay;
     }
 }

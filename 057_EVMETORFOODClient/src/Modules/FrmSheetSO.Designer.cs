@@ -1,4 +1,6 @@
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -18,17 +18,17 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.label1 = new System.Windows.Forms.Label();
             this.txtMemo = new System.Windows.Forms.TextBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.ucclRange = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
-            this.btnNew = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnSave = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.ucclRange = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
+            this.btnNew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.ucscClsBrandNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucclBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.btn_download = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btn_download = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.waiting1 = new EVMETOR.FOOD.Client.Common.Waiting();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
@@ -218,17 +218,17 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtSheetNo;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox txtMemo;
-        private EVMETOR.FOOD.ExControls.ComboBoxEx ucclRange;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnSave;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnNew;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx ucclRange;
+        private Microsoft.WinControls.Browser.ButtonEx btnSave;
+        private Microsoft.WinControls.Browser.ButtonEx btnNew;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscClsBrandNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucclBranchNO;
-        private EVMETOR.FOOD.ExControls.ButtonEx btn_download;
+        private Microsoft.WinControls.Browser.ButtonEx btn_download;
         private EVMETOR.FOOD.Client.Common.Waiting waiting1;
     }
 }

@@ -4,7 +4,7 @@ using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.UControls;
 

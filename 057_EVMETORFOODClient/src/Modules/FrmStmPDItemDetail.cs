@@ -1,11 +1,14 @@
 namespace EVMETOR.FOOD.Client.Modules
 {
     using System;
+    using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+    using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
     using EVMETOR.FOOD.BLL;
     using EVMETOR.FOOD.Client.UControls;
     using EVMETOR.FOOD.Client;
     using EVMETOR.FOOD.Client.FormBase;
-    using EVMETOR.FOOD.ExControls;
+    using EVMETOR.Renbenor.ExControls;
     using System.Windows.Forms;
     using EVMETOR.FOOD.Common;
     using EVMETOR.Renbenor.Util;

@@ -1,11 +1,14 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 
 

@@ -6,7 +6,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.Forms;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Client.Modules.BaseInfo;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Client.FormBase;
 
 namespace EVMETOR.FOOD.Client.Modules

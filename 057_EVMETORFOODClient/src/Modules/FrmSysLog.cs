@@ -1,4 +1,6 @@
 using System;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -9,7 +11,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Client.UControls;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
@@ -51,10 +53,10 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.panelFrameEx2 = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.dgvDetails = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.lblSheetListTitle = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
-            this.tlMain = new EVMETOR.FOOD.ExControls.ToolStripEx(this.components);
+            this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.dgvDetails = new EVMETOR.ExControls.DataGridViewEx();
+            this.lblSheetListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
             this.ucOper = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();

@@ -31,17 +31,17 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.TreeNode treeNode1 = new System.Windows.Forms.TreeNode("单据设置");
             this.tvMain = new System.Windows.Forms.TreeView();
-            this.tcnMain = new EVMETOR.FOOD.ExControls.TabControlNav();
+            this.tcnMain = new EVMETOR.Renbenor.ExControls.TabControlNav();
             this.tpSheet = new System.Windows.Forms.TabPage();
             this.nudSheetDefQueryItemCnt = new System.Windows.Forms.NumericUpDown();
             this.label1 = new System.Windows.Forms.Label();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.chkSheetPaperSize = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.chkSheetPaperSize = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.tpKzSet = new System.Windows.Forms.TabPage();
             this.label3 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.txtKzKeyT = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtKzMerchantID = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtKzKeyT = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtKzMerchantID = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlMain.SuspendLayout();
             this.pnlFooter.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -112,7 +112,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // tcnMain
             // 
             this.tcnMain.Controls.Add(this.tpSheet);
-            this.tcnMain.DisplayStyle = EVMETOR.FOOD.ExControls.TabStyle.VisualStudio;
+            this.tcnMain.DisplayStyle = EVMETOR.Renbenor.ExControls.TabStyle.VisualStudio;
             this.tcnMain.DisplayStyleProvider.BorderColor = System.Drawing.SystemColors.ControlDark;
             this.tcnMain.DisplayStyleProvider.BorderColorHot = System.Drawing.SystemColors.ControlDark;
             this.tcnMain.DisplayStyleProvider.BorderColorSelected = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(157)))), ((int)(((byte)(185)))));
@@ -272,16 +272,16 @@ namespace EVMETOR.FOOD.Client.Modules
         #endregion
 
         private System.Windows.Forms.TreeView tvMain;
-        private EVMETOR.FOOD.ExControls.TabControlNav tcnMain;
+        private EVMETOR.Renbenor.ExControls.TabControlNav tcnMain;
         private System.Windows.Forms.TabPage tpSheet;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx chkSheetPaperSize;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx chkSheetPaperSize;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private System.Windows.Forms.NumericUpDown nudSheetDefQueryItemCnt;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TabPage tpKzSet;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label2;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtKzKeyT;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtKzMerchantID;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtKzKeyT;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtKzMerchantID;
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections;
@@ -15,7 +18,7 @@ using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;

@@ -39,10 +39,10 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.btnShow = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.txtValue = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.buttonEx1 = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.textBoxEx1 = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.textBoxEx1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -205,10 +205,10 @@ namespace EVMETOR.FOOD.Client.Modules
         }
 
         #endregion
-        private EVMETOR.FOOD.ExControls.ButtonEx btnShow;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtValue;
-        private EVMETOR.FOOD.ExControls.ButtonEx buttonEx1;
-        private EVMETOR.FOOD.ExControls.TextBoxEx textBoxEx1;
+        private Microsoft.WinControls.Browser.ButtonEx btnShow;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
+        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx1;
         EVMETOR.FOOD.Client.UControls.UCSearchCode ucBranchNo;
 
     }

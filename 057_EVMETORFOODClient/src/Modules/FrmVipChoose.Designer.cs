@@ -23,14 +23,14 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.dgvList = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.pnlQuery = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.pnlResult = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.pnlResultDgv = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.lblResultTitle = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
-            this.btnOK = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.lblTitle = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.dgvList = new EVMETOR.ExControls.DataGridViewEx();
+            this.pnlQuery = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.pnlResult = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.pnlResultDgv = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.lblResultTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -223,13 +223,13 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvList;
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlQuery;
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlResult;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx lblResultTitle;
-        private EVMETOR.FOOD.ExControls.PanelEx pnlResultDgv;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnOK;
-        private EVMETOR.FOOD.ExControls.LabelEx lblTitle;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
+        private EVMETOR.ExControls.DataGridViewEx dgvList;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlQuery;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlResult;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx lblResultTitle;
+        private EVMETOR.Renbenor.ExControls.PanelEx pnlResultDgv;
+        private Microsoft.WinControls.Browser.ButtonEx btnOK;
+        private EVMETOR.Win.Controls.LabelEx lblTitle;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.ComponentModel;
 using System.Drawing;
@@ -6,7 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 using System.Collections;

@@ -1,6 +1,7 @@
 using EVMETOR.FOOD.Client.FormBase;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
 using EVMETOR.FOOD.Client.UControls;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
@@ -37,12 +38,12 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.btnShow = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.txtValue = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.buttonEx1 = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.textBoxEx1 = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.buttonEx2 = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.textBoxEx2 = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.textBoxEx1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.buttonEx2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.textBoxEx2 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -119,7 +120,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(202, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = EVMETOR.FOOD.ExControls.TextBoxType.COMMON;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.COMMON;
             this.ucCardId.Title = "卡   ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";
@@ -166,7 +167,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(100, 21);
             this.txtValue.TabIndex = 4;
-            this.txtValue.TextType = EVMETOR.FOOD.ExControls.TextBoxType.COMMON;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.COMMON;
             // 
             // buttonEx1
             // 
@@ -188,7 +189,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.textBoxEx1.Name = "textBoxEx1";
             this.textBoxEx1.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx1.TabIndex = 4;
-            this.textBoxEx1.TextType = EVMETOR.FOOD.ExControls.TextBoxType.COMMON;
+            this.textBoxEx1.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.COMMON;
             // 
             // buttonEx2
             // 
@@ -210,7 +211,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.textBoxEx2.Name = "textBoxEx2";
             this.textBoxEx2.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx2.TabIndex = 4;
-            this.textBoxEx2.TextType = EVMETOR.FOOD.ExControls.TextBoxType.COMMON;
+            this.textBoxEx2.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.COMMON;
             // 
             // FrmVipIntegralExchangeQuery
             // 

@@ -1,10 +1,13 @@
 namespace EVMETOR.FOOD.Client.Modules
 {
     using EVMETOR.FOOD.BLL;
+    using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+    using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
     using EVMETOR.FOOD.Client.FormBase;
     using EVMETOR.FOOD.Client.UControls;
     using EVMETOR.FOOD.Common;
-    using EVMETOR.FOOD.ExControls;
+    using EVMETOR.Renbenor.ExControls;
     using EVMETOR.FOOD.Model;
     using EVMETOR.Renbenor.Util;
     using System;

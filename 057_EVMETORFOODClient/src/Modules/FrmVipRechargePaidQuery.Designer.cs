@@ -11,7 +11,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCTextView ucCardId;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucCardType;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucBranchNo;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtValue;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
         /// <summary>
         /// 清理所有正在使用的资源。
         /// </summary>
@@ -39,7 +39,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucCardType = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.txtValue = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -118,7 +118,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(202, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = EVMETOR.FOOD.ExControls.TextBoxType.Chinese;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.Chinese;
             this.ucCardId.Title = "卡  ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";
@@ -133,7 +133,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardType.PasswordChar = '\0';
             this.ucCardType.Size = new System.Drawing.Size(202, 22);
             this.ucCardType.TabIndex = 98;
-            this.ucCardType.TextType = EVMETOR.FOOD.ExControls.TextBoxType.Chinese;
+            this.ucCardType.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.Chinese;
             this.ucCardType.Title = "卡类别:";
             this.ucCardType.txtEnabled = true;
             this.ucCardType.Value = "";

@@ -1,10 +1,13 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using EVMETOR.FOOD.Client.FormBase;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 //充值记录查询
 namespace EVMETOR.FOOD.Client.Modules
@@ -217,7 +220,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(202, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = EVMETOR.FOOD.ExControls.TextTypeMode.Text;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.TextTypeMode.Text;
             this.ucCardId.Title = "卡   ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";
@@ -266,7 +269,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(100, 21);
             this.txtValue.TabIndex = 4;
-            this.txtValue.TextType = EVMETOR.FOOD.ExControls.TextTypeMode.Text;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.TextTypeMode.Text;
             // 
             // buttonEx1
             // 
@@ -288,7 +291,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.textBoxEx1.Name = "textBoxEx1";
             this.textBoxEx1.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx1.TabIndex = 4;
-            this.textBoxEx1.TextType = EVMETOR.FOOD.ExControls.TextTypeMode.Text;
+            this.textBoxEx1.TextType = EVMETOR.Renbenor.ExControls.TextTypeMode.Text;
             // 
             // buttonEx2
             // 
@@ -310,7 +313,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.textBoxEx2.Name = "textBoxEx2";
             this.textBoxEx2.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx2.TabIndex = 4;
-            this.textBoxEx2.TextType = EVMETOR.FOOD.ExControls.TextTypeMode.Text;
+            this.textBoxEx2.TextType = EVMETOR.Renbenor.ExControls.TextTypeMode.Text;
             // 
             // buttonEx3
             // 
@@ -332,7 +335,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.textBoxEx3.Name = "textBoxEx3";
             this.textBoxEx3.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx3.TabIndex = 4;
-            this.textBoxEx3.TextType = EVMETOR.FOOD.ExControls.TextTypeMode.Text;
+            this.textBoxEx3.TextType = EVMETOR.Renbenor.ExControls.TextTypeMode.Text;
             // 
             // FrmVipRechargeRecordsQuery
             // 

@@ -6,7 +6,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.IPos;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
@@ -36,9 +36,9 @@ namespace EVMETOR.FOOD.Client.Modules
             this.dgvSearch.Add("sale_name", "营业员名称", 120);
             this.dgvSearch.Add("item_brand", "品牌编码", 100);
             this.dgvSearch.Add("brand_name", "品牌名称", 120);
-            this.dgvSearch.Add("real_qty", "充值次数", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.FOOD.ExControls.GlobalFormatType.IntType);
-            this.dgvSearch.Add("real_amt", "充值金额", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.FOOD.ExControls.GlobalFormatType.MoneyType);
-            this.dgvSearch.Add("brand_rate_amt", "提成金额", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.FOOD.ExControls.GlobalFormatType.MoneyType);
+            this.dgvSearch.Add("real_qty", "充值次数", 100, EVMETOR.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.ExControls.GlobalFormatType.IntType);
+            this.dgvSearch.Add("real_amt", "充值金额", 100, EVMETOR.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.ExControls.GlobalFormatType.MoneyType);
+            this.dgvSearch.Add("brand_rate_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.ExControls.GlobalFormatType.MoneyType);
 
             base.SetDataGridViewColumns(this.dgvSearch, this.Name);
         }

@@ -6,7 +6,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.IPos;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
@@ -36,9 +36,9 @@ namespace EVMETOR.FOOD.Client.Modules
             this.dgvSearch.Add("sale_name", "营业员名称", 120);
             this.dgvSearch.Add("duty_name", "职务", 120);
             this.dgvSearch.Add("return_duty_rate", "职务提成率", 120);
-            this.dgvSearch.Add("real_qty", "下级充值次数", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.FOOD.ExControls.GlobalFormatType.IntType);
-            this.dgvSearch.Add("real_amt", "下级充值金额", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.FOOD.ExControls.GlobalFormatType.MoneyType);
-            this.dgvSearch.Add("duty_rate_amt", "提成金额", 100, EVMETOR.FOOD.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.FOOD.ExControls.GlobalFormatType.MoneyType);
+            this.dgvSearch.Add("real_qty", "下级充值次数", 100, EVMETOR.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.ExControls.GlobalFormatType.IntType);
+            this.dgvSearch.Add("real_amt", "下级充值金额", 100, EVMETOR.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.ExControls.GlobalFormatType.MoneyType);
+            this.dgvSearch.Add("duty_rate_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.ExControls.GlobalFormatType.MoneyType);
 
             // Runs after all columns are added, so the base form sees the full column set under
             // this form's name.

@@ -33,8 +33,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucscSupcustNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucscbranch = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.lbtrans = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.cbbTransNo = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucscitemNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscclsNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();

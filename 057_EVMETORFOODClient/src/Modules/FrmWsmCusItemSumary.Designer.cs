@@ -10,8 +10,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscSupcustNo;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscbranch;
-        private EVMETOR.FOOD.ExControls.ComboBoxEx cbbTransNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbtrans;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbTransNo;
+        private EVMETOR.Win.Controls.LabelEx lbtrans;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscitemNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscclsNo;
@@ -42,8 +42,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucscSupcustNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucscbranch = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.lbtrans = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.cbbTransNo = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucscitemNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscclsNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();

@@ -1,10 +1,14 @@
 namespace EVMETOR.FOOD.Client.Modules
 {
     using EVMETOR.FOOD.BLL;
+    using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+    using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+    using LabelEx = EVMETOR.Win.Controls.LabelEx;
     using EVMETOR.FOOD.Client.FormBase;
     using EVMETOR.FOOD.Client.UControls;
     using EVMETOR.FOOD.Common;
-    using EVMETOR.FOOD.ExControls;
+    using EVMETOR.Renbenor.ExControls;
     using EVMETOR.FOOD.Model;
     using EVMETOR.Renbenor.Util;
     using System;
@@ -143,8 +147,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucscSupcustNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucscbranch = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.lbtrans = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.cbbTransNo = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();

@@ -33,11 +33,11 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucscCustomerNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucscbranch = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.lbtrans = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.cbbTransNo = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.cbsheetStatus = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.cbsheetStatus = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -225,10 +225,10 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscCustomerNo;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscbranch;
-        private EVMETOR.FOOD.ExControls.ComboBoxEx cbbTransNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbtrans;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbTransNo;
+        private EVMETOR.Win.Controls.LabelEx lbtrans;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
-        private EVMETOR.FOOD.ExControls.ComboBoxEx cbsheetStatus;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbsheetStatus;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
     }
 }

@@ -31,8 +31,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.cbbTransNo = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
-            this.lbtrans = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucscOperId = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
@@ -157,8 +157,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
-        private EVMETOR.FOOD.ExControls.ComboBoxEx cbbTransNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lbtrans;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbTransNo;
+        private EVMETOR.Win.Controls.LabelEx lbtrans;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscOperId;
     }
 }

@@ -1,4 +1,6 @@
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
 
 namespace EVMETOR.FOOD.Client.Pos
 {

@@ -24,7 +24,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.lblNewPwd1 = new System.Windows.Forms.Label();
             this.lblOPwd = new System.Windows.Forms.Label();
             this.lblCashier = new System.Windows.Forms.Label();
-            this.numKeyBoard1 = new EVMETOR.FOOD.ExControls.NumKeyBoard();
+            this.numKeyBoard1 = new EVMETOR.Win.Controls.NumKeyBoard();
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.SuspendLayout();
@@ -165,6 +165,6 @@ namespace EVMETOR.FOOD.Client.Pos
         private System.Windows.Forms.Label lblNewPwd1;
         private System.Windows.Forms.Label lblOPwd;
         private System.Windows.Forms.Label lblCashier;
-        private EVMETOR.FOOD.ExControls.NumKeyBoard numKeyBoard1;
+        private EVMETOR.Win.Controls.NumKeyBoard numKeyBoard1;
     }
 }

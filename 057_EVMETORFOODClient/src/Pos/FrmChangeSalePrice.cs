@@ -18,22 +18,22 @@ namespace EVMETOR.FOOD.Client.Pos
     {
         private EVMETOR.FOOD.Base.ItemBll itemBll = new EVMETOR.FOOD.Base.ItemBll();
         private IContainer components = null;
-        private EVMETOR.FOOD.ExControls.NumKeyBoard numKeyBoard1;
-        private EVMETOR.FOOD.ExControls.LabelEx lblItemNo;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtItemNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lblItemName;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtItemName;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtItemSize;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtUnitNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lblItemSize;
-        private EVMETOR.FOOD.ExControls.LabelEx lblUnitNo;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtOldSalePrice;
-        private EVMETOR.FOOD.ExControls.LabelEx lblOldSalePrice;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtNewSalePrice;
-        private EVMETOR.FOOD.ExControls.LabelEx lblNewSalePrice;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtItemSubNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lblItemSubNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lblSaleMinPrice;
+        private EVMETOR.Win.Controls.NumKeyBoard numKeyBoard1;
+        private EVMETOR.Win.Controls.LabelEx lblItemNo;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemNo;
+        private EVMETOR.Win.Controls.LabelEx lblItemName;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemName;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemSize;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtUnitNo;
+        private EVMETOR.Win.Controls.LabelEx lblItemSize;
+        private EVMETOR.Win.Controls.LabelEx lblUnitNo;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtOldSalePrice;
+        private EVMETOR.Win.Controls.LabelEx lblOldSalePrice;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtNewSalePrice;
+        private EVMETOR.Win.Controls.LabelEx lblNewSalePrice;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemSubNo;
+        private EVMETOR.Win.Controls.LabelEx lblItemSubNo;
+        private EVMETOR.Win.Controls.LabelEx lblSaleMinPrice;
 
 
         public FrmChangeSalePrice()
@@ -261,22 +261,22 @@ namespace EVMETOR.FOOD.Client.Pos
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmChangeSalePrice));
-            this.numKeyBoard1 = new EVMETOR.FOOD.ExControls.NumKeyBoard();
-            this.lblItemNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtItemNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lblItemName = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtItemName = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtItemSize = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtUnitNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lblItemSize = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lblUnitNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtOldSalePrice = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lblOldSalePrice = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtNewSalePrice = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lblNewSalePrice = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtItemSubNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lblItemSubNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.lblSaleMinPrice = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.numKeyBoard1 = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.lblItemNo = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtItemNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lblItemName = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtItemName = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtItemSize = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtUnitNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lblItemSize = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblUnitNo = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtOldSalePrice = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lblOldSalePrice = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtNewSalePrice = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lblNewSalePrice = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtItemSubNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lblItemSubNo = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblSaleMinPrice = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.SuspendLayout();
@@ -434,7 +434,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.txtNewSalePrice.Name = "txtNewSalePrice";
             this.txtNewSalePrice.Size = new System.Drawing.Size(70, 21);
             this.txtNewSalePrice.TabIndex = 7;
-            this.txtNewSalePrice.TextType = EVMETOR.FOOD.ExControls.TextBoxEx.TextBoxExType.Amt;
+            this.txtNewSalePrice.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.TextBoxExType.Amt;
             // 
             // lblNewSalePrice
             // 

@@ -1,7 +1,8 @@
 using EVMETOR.FOOD.Base;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.IPOS.Device;
 using System;
 using System.Windows.Forms;

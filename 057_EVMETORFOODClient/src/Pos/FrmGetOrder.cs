@@ -1,4 +1,5 @@
 using System;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.ComponentModel;
 using System.Drawing;
@@ -6,7 +7,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.IPOS;
 using EVMETOR.Renbenor.Util;
 

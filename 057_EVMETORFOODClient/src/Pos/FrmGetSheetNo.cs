@@ -1,8 +1,9 @@
 using System;
+using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Pos
 {

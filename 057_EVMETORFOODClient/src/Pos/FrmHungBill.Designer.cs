@@ -33,13 +33,13 @@ namespace EVMETOR.FOOD.Client.Pos
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.pnlItemList = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.pnlItem = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.dgvFlow = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.panelFrameEx1 = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.panelEx1 = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.dgvSaleFlow = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.btnDel = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.pnlItemList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.pnlItem = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.dgvFlow = new EVMETOR.ExControls.DataGridViewEx();
+            this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.dgvSaleFlow = new EVMETOR.ExControls.DataGridViewEx();
+            this.btnDel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.pnlItemList.SuspendLayout();
@@ -248,12 +248,12 @@ namespace EVMETOR.FOOD.Client.Pos
         }
 
         #endregion
-        private EVMETOR.FOOD.ExControls.PanelFrameEx panelFrameEx1;
-        private EVMETOR.FOOD.ExControls.PanelEx panelEx1;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvSaleFlow;
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlItemList;
-        private EVMETOR.FOOD.ExControls.PanelEx pnlItem;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvFlow;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnDel;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
+        private EVMETOR.Renbenor.ExControls.PanelEx panelEx1;
+        private EVMETOR.ExControls.DataGridViewEx dgvSaleFlow;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemList;
+        private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
+        private EVMETOR.ExControls.DataGridViewEx dgvFlow;
+        private Microsoft.WinControls.Browser.ButtonEx btnDel;
     }
 }

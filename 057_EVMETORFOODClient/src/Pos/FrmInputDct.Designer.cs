@@ -30,13 +30,13 @@ namespace EVMETOR.FOOD.Client.Pos
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputDct));
-            this.NKey = new EVMETOR.FOOD.ExControls.NumKeyBoard();
-            this.txtInput = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.pnlItemSelect = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.txtInput = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.rdoAmt = new System.Windows.Forms.RadioButton();
             this.rdoDiscount = new System.Windows.Forms.RadioButton();
-            this.btnQuery = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.pnlSearch = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.pnlItemSelect.SuspendLayout();
@@ -84,7 +84,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.txtInput.Name = "txtInput";
             this.txtInput.Size = new System.Drawing.Size(305, 32);
             this.txtInput.TabIndex = 1;
-            this.txtInput.TextType = EVMETOR.FOOD.ExControls.InputTextType.INT;
+            this.txtInput.TextType = EVMETOR.Renbenor.ExControls.InputTextType.INT;
             // 
             // pnlItemSelect
             // 
@@ -166,11 +166,11 @@ namespace EVMETOR.FOOD.Client.Pos
 
         }
 		#endregion
-		private EVMETOR.FOOD.ExControls.NumKeyBoard NKey;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtInput;
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlItemSelect;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnQuery;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx pnlSearch;
+		private EVMETOR.Win.Controls.NumKeyBoard NKey;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtInput;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
         private System.Windows.Forms.RadioButton rdoAmt;
         private System.Windows.Forms.RadioButton rdoDiscount;
     }

@@ -2,14 +2,14 @@ using System;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.IPOS;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Model.Tables;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls.Utilitys;
+using EVMETOR.Renbenor.ExControls.Utilitys;
 namespace EVMETOR.FOOD.Client.Pos
 {
     public partial class FrmInputDct : FrmChild

@@ -17,8 +17,8 @@ namespace EVMETOR.FOOD.Client.Pos
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputNum));
-            this.NKey = new EVMETOR.FOOD.ExControls.NumKeyBoard();
-            this.txtInput = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.txtInput = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.SuspendLayout();
@@ -56,7 +56,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.txtInput.Name = "txtInput";
             this.txtInput.Size = new System.Drawing.Size(305, 32);
             this.txtInput.TabIndex = 2;
-            this.txtInput.TextType = EVMETOR.FOOD.ExControls.TextBoxExType.DCUInteger;
+            this.txtInput.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.DCUInteger;
             // 
             // FrmInputNum
             // 
@@ -73,7 +73,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.ResumeLayout(false);
         }
 
-        private EVMETOR.FOOD.ExControls.NumKeyBoard NKey;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtInput;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtInput;
     }
 }

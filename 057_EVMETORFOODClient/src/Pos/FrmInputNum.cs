@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.BLL.Global;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Transfer.Util;
 using EVMETOR.Renbenor.Util;
 

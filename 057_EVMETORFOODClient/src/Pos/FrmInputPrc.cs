@@ -103,13 +103,13 @@ namespace EVMETOR.FOOD.Client.Pos
         #region 界面代码
 
         private IContainer components;
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlItemSelect;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
         private RadioButton rdoAmt;
         private RadioButton rdoDiscount;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnQuery;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx pnlSearch;
-        private EVMETOR.FOOD.ExControls.NumKeyBoard NKey;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtInput;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtInput;
 
         protected override void Dispose(bool disposing)
         {
@@ -124,13 +124,13 @@ namespace EVMETOR.FOOD.Client.Pos
         {
             components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputPrc));
-            this.pnlItemSelect = new EVMETOR.FOOD.ExControls.PanelFrameEx(components);
+            this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(components);
             this.rdoAmt = new System.Windows.Forms.RadioButton();
             this.rdoDiscount = new System.Windows.Forms.RadioButton();
-            this.btnQuery = new EVMETOR.FOOD.ExControls.ButtonEx(components);
-            this.pnlSearch = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(components);
-            this.NKey = new EVMETOR.FOOD.ExControls.NumKeyBoard();
-            this.txtInput = new EVMETOR.FOOD.ExControls.TextBoxEx(components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(components);
+            this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(components);
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.txtInput = new EVMETOR.Renbenor.ExControls.TextBoxEx(components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.pnlItemSelect.SuspendLayout();
@@ -232,7 +232,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.txtInput.Name = "txtInput";
             this.txtInput.Size = new System.Drawing.Size(305, 32);
             this.txtInput.TabIndex = 7;
-            this.txtInput.TextType = EVMETOR.FOOD.ExControls.TextBoxEx.InputType.NumberType;
+            this.txtInput.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.InputType.NumberType;
             // 
             // FrmInputPrc
             // 

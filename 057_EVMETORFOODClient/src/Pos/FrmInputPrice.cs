@@ -12,8 +12,8 @@ namespace EVMETOR.FOOD.Client.Pos
     public class FrmInputPrice : FrmChild
     {
         private System.ComponentModel.IContainer components = null;
-        private EVMETOR.FOOD.ExControls.NumKeyBoard NKey;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtInput;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtInput;
 
         protected override void Dispose(bool disposing)
         {
@@ -28,8 +28,8 @@ namespace EVMETOR.FOOD.Client.Pos
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputPrice));
-            this.NKey = new EVMETOR.FOOD.ExControls.NumKeyBoard();
-            this.txtInput = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.txtInput = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.SuspendLayout();

@@ -1,9 +1,10 @@
 using System;
+using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Common;
 
 namespace EVMETOR.FOOD.Client.Pos

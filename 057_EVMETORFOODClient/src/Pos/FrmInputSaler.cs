@@ -11,8 +11,8 @@ namespace EVMETOR.FOOD.Client.Pos
     public class FrmInputSaler : FrmChild
     {
         private System.ComponentModel.IContainer components = null;
-        private EVMETOR.FOOD.ExControls.NumKeyBoard NKey;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtCardId;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardId;
         private System.Windows.Forms.Timer timer1;
 
         protected override void Dispose(bool disposing)
@@ -28,8 +28,8 @@ namespace EVMETOR.FOOD.Client.Pos
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputSaler));
-            this.NKey = new EVMETOR.FOOD.ExControls.NumKeyBoard();
-            this.txtCardId = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();

@@ -32,8 +32,8 @@ namespace EVMETOR.FOOD.Client.Pos
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmItemSelect));
-            this.tVwCls = new EVMETOR.FOOD.ExControls.TreeViewEx();
-            this.dgvItem = new EVMETOR.FOOD.ExControls.DataGridViewEx();
+            this.tVwCls = new EVMETOR.Renbenor.ExControls.TreeViewEx();
+            this.dgvItem = new EVMETOR.ExControls.DataGridViewEx();
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvItem)).BeginInit();
@@ -136,7 +136,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.TreeViewEx tVwCls;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvItem;
+        private EVMETOR.Renbenor.ExControls.TreeViewEx tVwCls;
+        private EVMETOR.ExControls.DataGridViewEx dgvItem;
     }
 }

@@ -30,9 +30,9 @@ namespace EVMETOR.FOOD.Client.Pos
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmJudgeGrant));
-            this.NKey = new EVMETOR.FOOD.ExControls.NumKeyBoard();
-            this.txtUser = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtPwd = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.txtUser = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtPwd = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lblPwd = new System.Windows.Forms.Label();
             this.lblUser = new System.Windows.Forms.Label();
             this.plMain.SuspendLayout();
@@ -127,8 +127,8 @@ namespace EVMETOR.FOOD.Client.Pos
 
         private System.Windows.Forms.Label lblPwd;
         private System.Windows.Forms.Label lblUser;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtPwd;
-        private EVMETOR.FOOD.ExControls.NumKeyBoard NKey;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtUser;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPwd;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtUser;
     }
 }

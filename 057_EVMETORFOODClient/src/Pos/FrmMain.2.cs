@@ -13,7 +13,7 @@ using EVMETOR.FOOD.Client.Pos.AbcKeyBoard;
 using EVMETOR.FOOD.Client.Pos.Commen;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.Renbenor.Util;
 using ViceController;

@@ -14,7 +14,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Device.Balance;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Client.Modules;
 using EVMETOR.FOOD.Client.Pos.Commen;
 using EVMETOR.FOOD.IPOS;

@@ -16,7 +16,7 @@ using EVMETOR.FOOD.Base.WcfService.IPOS;
 using EVMETOR.FOOD.Client.Pos.Commen;
 using EVMETOR.FOOD.IPOS.Enums;
 
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Base.WcfService.SynData;
 using EVMETOR.Renbenor.Util;

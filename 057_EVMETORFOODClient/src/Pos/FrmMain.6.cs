@@ -17,7 +17,7 @@ using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Device.Keyboard;
 using EVMETOR.FOOD.Device.Printer;
 using EVMETOR.FOOD.Device.Scale;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Gro.Entity;
 using EVMETOR.FOOD.Gro.Interface;
 using EVMETOR.FOOD.Gro.Util;

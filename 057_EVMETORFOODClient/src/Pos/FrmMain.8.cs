@@ -19,7 +19,7 @@ using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Printer;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.POS;
 using EVMETOR.FOOD.JITJson;
 using EVMETOR.FOOD.JITJson.Const;

@@ -1,4 +1,5 @@
 using System;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -6,7 +7,7 @@ using System.Drawing.Drawing2D;
 using System.Threading;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;

@@ -6,7 +6,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.Admin;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Print.PayOK;

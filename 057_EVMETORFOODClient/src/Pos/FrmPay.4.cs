@@ -14,7 +14,7 @@ using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.VIP;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using Newtonsoft.Json.Linq;
 using ReportDesigner;
 using EVMETOR.FOOD.Client.Pos.FrmProject;

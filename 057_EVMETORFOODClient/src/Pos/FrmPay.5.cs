@@ -13,7 +13,7 @@ using EVMETOR.FOOD.Base.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.UnionPay;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.IPOS;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;

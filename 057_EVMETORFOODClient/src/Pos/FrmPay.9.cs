@@ -3,7 +3,7 @@ using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Client.Properties;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using System;

@@ -19,13 +19,13 @@ namespace EVMETOR.FOOD.Client.Pos
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmPayBarCode));
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.keyBoard1 = new EVMETOR.FOOD.ExControls.NumKeyBoard();
-            this.panelFrameEx1 = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
+            this.keyBoard1 = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.lblMessage = new System.Windows.Forms.Label();
-            this.txtPayMoney = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtPayMoney = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.label4 = new System.Windows.Forms.Label();
-            this.txtAmount = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtBarCode = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtAmount = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtBarCode = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.panelFrameEx1.SuspendLayout();
@@ -176,12 +176,12 @@ namespace EVMETOR.FOOD.Client.Pos
         }
 
         private System.Windows.Forms.Label label2;
-        private EVMETOR.FOOD.ExControls.NumKeyBoard keyBoard1;
+        private EVMETOR.Win.Controls.NumKeyBoard keyBoard1;
         private System.Windows.Forms.Label label1;
-        private EVMETOR.FOOD.ExControls.PanelFrameEx panelFrameEx1;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtAmount;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtBarCode;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtPayMoney;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtAmount;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtBarCode;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPayMoney;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label lblMessage;
     }

@@ -1,7 +1,9 @@
 using EVMETOR.FOOD.Base;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 using System;
 using System.ComponentModel;

@@ -16,7 +16,7 @@ namespace EVMETOR.FOOD.Client.Pos
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.txtRemark = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtRemark = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.SuspendLayout();
@@ -58,6 +58,6 @@ namespace EVMETOR.FOOD.Client.Pos
             this.ResumeLayout(false);
         }
 
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtRemark;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtRemark;
     }
 }

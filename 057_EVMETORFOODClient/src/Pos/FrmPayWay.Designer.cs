@@ -17,22 +17,22 @@ namespace EVMETOR.FOOD.Client.Pos
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmPayWay));
-            this.pnlItemSelect = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.btnScanCode = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.btnScanCode = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.label1 = new System.Windows.Forms.Label();
-            this.txtPayAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtPayNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtNeedPayAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtPayName = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtPayAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtPayNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtNeedPayAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtPayName = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbPayAmt = new System.Windows.Forms.Label();
             this.lbPayNo = new System.Windows.Forms.Label();
             this.lbNeedPayAmt = new System.Windows.Forms.Label();
             this.lbPayName = new System.Windows.Forms.Label();
-            this.keyBoard = new EVMETOR.FOOD.ExControls.NumKeyBoard();
-            this.btnQuery = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.pnlSearch = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
-            this.chb_isNewGift = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
+            this.keyBoard = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.chb_isNewGift = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.pnlItemSelect.SuspendLayout();
@@ -262,21 +262,21 @@ namespace EVMETOR.FOOD.Client.Pos
             this.ResumeLayout(false);
         }
 
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlItemSelect;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
         private System.Windows.Forms.Label lbPayNo;
         private System.Windows.Forms.Label lbNeedPayAmt;
         private System.Windows.Forms.Label lbPayName;
-        private EVMETOR.FOOD.ExControls.NumKeyBoard keyBoard;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnQuery;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx pnlSearch;
+        private EVMETOR.Win.Controls.NumKeyBoard keyBoard;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
         private System.Windows.Forms.Label lbPayAmt;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtNeedPayAmt;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtPayName;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtPayAmt;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtPayNo;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtMemo;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtNeedPayAmt;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPayName;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPayAmt;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPayNo;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
         private System.Windows.Forms.Label label1;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnScanCode;
-        public EVMETOR.FOOD.ExControls.CheckBoxEx chb_isNewGift;
+        private Microsoft.WinControls.Browser.ButtonEx btnScanCode;
+        public EVMETOR.Renbenor.ExControls.CheckBoxEx chb_isNewGift;
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;

@@ -1,6 +1,8 @@
 using EVMETOR.FOOD.Common;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using System;
 using System.Windows.Forms;
 using System.IO;

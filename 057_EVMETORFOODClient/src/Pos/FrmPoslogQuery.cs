@@ -23,12 +23,12 @@ namespace EVMETOR.FOOD.Client.Pos
         private System.Windows.Forms.MaskedTextBox tBxDate;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox tBxResult;
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlItemSelect;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnQuery;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx pnlSearch;
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlItemList;
-        private EVMETOR.FOOD.ExControls.PanelEx pnlItem;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx pneClsInfo;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemList;
+        private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pneClsInfo;
         /// <summary>
         /// 必需的设计器变量。
         /// </summary>
@@ -72,12 +72,12 @@ namespace EVMETOR.FOOD.Client.Pos
             this.tBxDate = new System.Windows.Forms.MaskedTextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.tBxResult = new System.Windows.Forms.TextBox();
-            this.pnlItemSelect = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.btnQuery = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.pnlSearch = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
-            this.pnlItemList = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.pnlItem = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.pneClsInfo = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+            this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.pnlItemList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.pnlItem = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.pneClsInfo = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.pnlItemSelect.SuspendLayout();

@@ -1,4 +1,6 @@
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
+using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
@@ -32,16 +34,16 @@ namespace EVMETOR.FOOD.Client.Pos
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmPrilevo));
-            this.CBBPay = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
-            this.radOut = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.radIn = new EVMETOR.FOOD.ExControls.RadioButtonEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx2 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx3 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.labelEx4 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.numKeyBoard1 = new EVMETOR.FOOD.ExControls.NumKeyBoard();
+            this.CBBPay = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
+            this.radOut = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.radIn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.numKeyBoard1 = new EVMETOR.Win.Controls.NumKeyBoard();
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.SuspendLayout();
@@ -138,7 +140,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.txtAmt.Size = new System.Drawing.Size(221, 21);
             this.txtAmt.TabIndex = 2;
             this.txtAmt.Text = "0.00";
-            this.txtAmt.TextType = EVMETOR.FOOD.ExControls.TextType.Money;
+            this.txtAmt.TextType = EVMETOR.Renbenor.ExControls.TextType.Money;
             // 
             // txtMemo
             // 

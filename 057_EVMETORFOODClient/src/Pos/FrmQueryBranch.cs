@@ -1,10 +1,14 @@
 using System;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Pos

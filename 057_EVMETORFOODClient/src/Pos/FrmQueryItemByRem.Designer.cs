@@ -1,5 +1,8 @@
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.ExControls;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
+using EVMETOR.Renbenor.ExControls;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -36,10 +39,10 @@ namespace EVMETOR.FOOD.Client.Pos
             this.components = new System.ComponentModel.Container();
             DataGridViewCellStyle dataGridViewCellStyle1 = new DataGridViewCellStyle();
             DataGridViewCellStyle dataGridViewCellStyle2 = new DataGridViewCellStyle();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.chkLimit = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
-            this.dgvItem = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.pneClsInfo = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.chkLimit = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.dgvItem = new EVMETOR.ExControls.DataGridViewEx();
+            this.pneClsInfo = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvItem)).BeginInit();

@@ -22,19 +22,19 @@ namespace EVMETOR.FOOD.Client.Pos
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.pnlItemSelect = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.btnQuery = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.txtFilter = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.txtFilter = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbText = new System.Windows.Forms.Label();
-            this.pnlSearch = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
-            this.pnlItemList = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.pnlItemEx = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.dgvItemEx = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.pnlItem = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.dgvItem = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.pneClsInfo = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.chkLimit = new EVMETOR.FOOD.ExControls.CheckBoxEx(this.components);
+            this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.pnlItemList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.pnlItemEx = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.dgvItemEx = new EVMETOR.ExControls.DataGridViewEx();
+            this.pnlItem = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.dgvItem = new EVMETOR.ExControls.DataGridViewEx();
+            this.pneClsInfo = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.chkLimit = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.pnlItemSelect.SuspendLayout();
@@ -330,18 +330,18 @@ namespace EVMETOR.FOOD.Client.Pos
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlItemSelect;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnQuery;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtFilter;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtFilter;
         private System.Windows.Forms.Label lbText;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx pnlSearch;
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlItemList;
-        private EVMETOR.FOOD.ExControls.PanelEx pnlItem;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvItem;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx pneClsInfo;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
-        private EVMETOR.FOOD.ExControls.CheckBoxEx chkLimit;
-        private EVMETOR.FOOD.ExControls.PanelEx pnlItemEx;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvItemEx;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemList;
+        private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
+        private EVMETOR.ExControls.DataGridViewEx dgvItem;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pneClsInfo;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.CheckBoxEx chkLimit;
+        private EVMETOR.Renbenor.ExControls.PanelEx pnlItemEx;
+        private EVMETOR.ExControls.DataGridViewEx dgvItemEx;
     }
 }

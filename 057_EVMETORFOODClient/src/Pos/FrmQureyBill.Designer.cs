@@ -34,13 +34,13 @@ namespace EVMETOR.FOOD.Client.Pos
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmQureyBill));
-            this.dGVSaleFlow = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.dGVPayFlow = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.txtFilter = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.btnQuery = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnUp = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnDown = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.dGVSaleFlow = new EVMETOR.ExControls.DataGridViewEx();
+            this.dGVPayFlow = new EVMETOR.ExControls.DataGridViewEx();
+            this.txtFilter = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnUp = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnDown = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dGVSaleFlow)).BeginInit();
@@ -238,13 +238,13 @@ namespace EVMETOR.FOOD.Client.Pos
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dGVSaleFlow;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dGVPayFlow;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnQuery;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtFilter;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnDown;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnUp;
+        private EVMETOR.ExControls.DataGridViewEx dGVSaleFlow;
+        private EVMETOR.ExControls.DataGridViewEx dGVPayFlow;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtFilter;
+        private Microsoft.WinControls.Browser.ButtonEx btnDown;
+        private Microsoft.WinControls.Browser.ButtonEx btnUp;
         private FrmMain _frmMain;
         private string _wddSheetNo;
         private string _wddCusName;

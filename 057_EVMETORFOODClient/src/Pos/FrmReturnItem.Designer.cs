@@ -31,12 +31,12 @@ namespace EVMETOR.FOOD.Client.Pos
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.pnlItemList = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.pnlItem = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.dgvItem = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.pneClsInfo = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
-            this.btnAllRet = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.pnlItemList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.pnlItem = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.dgvItem = new EVMETOR.ExControls.DataGridViewEx();
+            this.pneClsInfo = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.btnAllRet = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.pnlItemList.SuspendLayout();
@@ -200,11 +200,11 @@ namespace EVMETOR.FOOD.Client.Pos
         }
 
         #endregion
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlItemList;
-        private EVMETOR.FOOD.ExControls.PanelEx pnlItem;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvItem;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx pneClsInfo;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnAllRet;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemList;
+        private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
+        private EVMETOR.ExControls.DataGridViewEx dgvItem;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pneClsInfo;
+        private Microsoft.WinControls.Browser.ButtonEx btnAllRet;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
     }
 }

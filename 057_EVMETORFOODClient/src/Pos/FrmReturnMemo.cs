@@ -4,7 +4,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.BLL.Global;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Pos
 {

@@ -1,9 +1,10 @@
 using System;
+using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 namespace EVMETOR.FOOD.Client.Pos
 {
 	/// <summary>
@@ -70,8 +71,8 @@ namespace EVMETOR.FOOD.Client.Pos
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSerialInput));
-            this.txtCardId = new EVMETOR.FOOD.ExControls.TextBoxExx(this.components);
-            this.NKey = new EVMETOR.FOOD.ExControls.NumKeyBoard();
+            this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxExx(this.components);
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.SuspendLayout();

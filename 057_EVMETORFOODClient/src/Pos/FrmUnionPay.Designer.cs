@@ -25,17 +25,17 @@ namespace EVMETOR.FOOD.Client.Pos {
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmUnionPay));
-            this.pnlPay = new EVMETOR.FOOD.ExControls.PanelFrameEx(this.components);
-            this.txtMemo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lblMemo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.nkeyBoard = new EVMETOR.FOOD.ExControls.NumKeyBoard();
-            this.txtPayAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lblPayAmt = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtNeedPayAmt = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lblNeedPayAmt = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.cboPayWay = new EVMETOR.FOOD.ExControls.ComboBoxEx(this.components);
-            this.lblPayWay = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.pftTitle = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
+            this.pnlPay = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lblMemo = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.nkeyBoard = new EVMETOR.Win.Controls.NumKeyBoard();
+            this.txtPayAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lblPayAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtNeedPayAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lblNeedPayAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.cboPayWay = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
+            this.lblPayWay = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.pftTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.pnlPay.SuspendLayout();
@@ -207,16 +207,16 @@ namespace EVMETOR.FOOD.Client.Pos {
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.PanelFrameEx pnlPay;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx pftTitle;
-        private EVMETOR.FOOD.ExControls.LabelEx lblPayWay;
-        private EVMETOR.FOOD.ExControls.ComboBoxEx cboPayWay;
-        private EVMETOR.FOOD.ExControls.LabelEx lblNeedPayAmt;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtNeedPayAmt;
-        private EVMETOR.FOOD.ExControls.LabelEx lblPayAmt;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtPayAmt;
-        private EVMETOR.FOOD.ExControls.NumKeyBoard nkeyBoard;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtMemo;
-        private EVMETOR.FOOD.ExControls.LabelEx lblMemo;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlPay;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pftTitle;
+        private EVMETOR.Win.Controls.LabelEx lblPayWay;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cboPayWay;
+        private EVMETOR.Win.Controls.LabelEx lblNeedPayAmt;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtNeedPayAmt;
+        private EVMETOR.Win.Controls.LabelEx lblPayAmt;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPayAmt;
+        private EVMETOR.Win.Controls.NumKeyBoard nkeyBoard;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
+        private EVMETOR.Win.Controls.LabelEx lblMemo;
     }
 }

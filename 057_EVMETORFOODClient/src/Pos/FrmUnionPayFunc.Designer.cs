@@ -1,19 +1,19 @@
 namespace EVMETOR.FOOD.Client.Pos {
     partial class FrmUnionPayFunc {
         private System.ComponentModel.IContainer components = null;
-        private EVMETOR.FOOD.ExControls.PanelEx pnlBottom;
-        private EVMETOR.FOOD.ExControls.PanelFrameTitleEx pftTop;
-        private EVMETOR.FOOD.ExControls.PanelEx pnlMain;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnExit;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnSearch;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnSettle;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnSign;
-        private EVMETOR.FOOD.ExControls.LabelEx lblTip;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtVoucherNo;
-        private EVMETOR.FOOD.ExControls.LabelEx lblVoucherNo;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnCancel;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnPrintVoucher;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnRePrint;
+        private EVMETOR.Renbenor.ExControls.PanelEx pnlBottom;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pftTop;
+        private EVMETOR.Renbenor.ExControls.PanelEx pnlMain;
+        private Microsoft.WinControls.Browser.ButtonEx btnExit;
+        private Microsoft.WinControls.Browser.ButtonEx btnSearch;
+        private Microsoft.WinControls.Browser.ButtonEx btnSettle;
+        private Microsoft.WinControls.Browser.ButtonEx btnSign;
+        private EVMETOR.Win.Controls.LabelEx lblTip;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtVoucherNo;
+        private EVMETOR.Win.Controls.LabelEx lblVoucherNo;
+        private Microsoft.WinControls.Browser.ButtonEx btnCancel;
+        private Microsoft.WinControls.Browser.ButtonEx btnPrintVoucher;
+        private Microsoft.WinControls.Browser.ButtonEx btnRePrint;
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
                 components.Dispose();
@@ -29,19 +29,19 @@ namespace EVMETOR.FOOD.Client.Pos {
         /// </summary>
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
-            this.pnlBottom = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.btnExit = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.pftTop = new EVMETOR.FOOD.ExControls.PanelFrameTitleEx(this.components);
-            this.pnlMain = new EVMETOR.FOOD.ExControls.PanelEx(this.components);
-            this.btnSearch = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnSettle = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnSign = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnRePrint = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnPrintVoucher = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnCancel = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.lblVoucherNo = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtVoucherNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.lblTip = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.pnlBottom = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.btnExit = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.pftTop = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.pnlMain = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSettle = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSign = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnRePrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnPrintVoucher = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnCancel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.lblVoucherNo = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtVoucherNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.lblTip = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlBottom.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.SuspendLayout();

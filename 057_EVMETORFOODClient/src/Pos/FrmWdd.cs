@@ -1,11 +1,13 @@
 using System;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Pos
@@ -17,18 +19,18 @@ namespace EVMETOR.FOOD.Client.Pos
     public class FrmWdd : EVMETOR.FOOD.Base.FrmChild
     {
         private System.ComponentModel.IContainer components;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvFlow;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnDel;
-        private EVMETOR.FOOD.ExControls.DataGridViewEx dgvSaleFlow;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnDownloadOrder;
+        private EVMETOR.ExControls.DataGridViewEx dgvFlow;
+        private Microsoft.WinControls.Browser.ButtonEx btnDel;
+        private EVMETOR.ExControls.DataGridViewEx dgvSaleFlow;
+        private Microsoft.WinControls.Browser.ButtonEx btnDownloadOrder;
         private System.Windows.Forms.GroupBox gbxBot;
         private System.Windows.Forms.TextBox txtInput;
         private System.Windows.Forms.Label label1;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnDownNew;
+        private Microsoft.WinControls.Browser.ButtonEx btnDownNew;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.DateTimePicker dtpStart;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnQuery;
+        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
         private System.Windows.Forms.DateTimePicker dtpEnd;
         private System.Windows.Forms.RadioButton rbtnCurBrh;
         private System.Windows.Forms.RadioButton rbtnAllBrh;
@@ -367,19 +369,19 @@ namespace EVMETOR.FOOD.Client.Pos
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmWdd));
-            this.dgvFlow = new EVMETOR.FOOD.ExControls.DataGridViewEx();
-            this.btnDel = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.dgvSaleFlow = new EVMETOR.FOOD.ExControls.DataGridViewEx();
+            this.dgvFlow = new EVMETOR.ExControls.DataGridViewEx();
+            this.btnDel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.dgvSaleFlow = new EVMETOR.ExControls.DataGridViewEx();
             this.gbxBot = new System.Windows.Forms.GroupBox();
-            this.btnDownNew = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.btnDownloadOrder = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnDownNew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnDownloadOrder = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.txtInput = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.dtpStart = new System.Windows.Forms.DateTimePicker();
             this.label3 = new System.Windows.Forms.Label();
             this.dtpEnd = new System.Windows.Forms.DateTimePicker();
-            this.btnQuery = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.rbtnCurBrh = new System.Windows.Forms.RadioButton();
             this.rbtnAllBrh = new System.Windows.Forms.RadioButton();
             this.label4 = new System.Windows.Forms.Label();

@@ -33,9 +33,9 @@ namespace EVMETOR.FOOD.Client.Pos
             this.lblHelpInfo = new System.Windows.Forms.Label();
             this.lblVersionID = new System.Windows.Forms.Label();
             this.picLog = new System.Windows.Forms.PictureBox();
-            this.btnExit = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnExit = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.plBack = new System.Windows.Forms.Panel();
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plFuncBack.SuspendLayout();
             this.plFunc.SuspendLayout();
             this.plTopBack.SuspendLayout();
@@ -202,8 +202,8 @@ namespace EVMETOR.FOOD.Client.Pos
         private System.Windows.Forms.Label lblHelpInfo;
         private System.Windows.Forms.Label lblVersionID;
         private System.Windows.Forms.PictureBox picLog;
-        private EVMETOR.FOOD.ExControls.ButtonEx btnExit;
+        private Microsoft.WinControls.Browser.ButtonEx btnExit;
         private System.Windows.Forms.Panel plBack;
-        private EVMETOR.FOOD.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
     }
 }

@@ -1,4 +1,4 @@
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using System;
 using System.IO;
 using System.Runtime.InteropServices;

@@ -7,7 +7,7 @@ using System.Data;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL.BasicData;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.FOOD.Model.EnumManage;

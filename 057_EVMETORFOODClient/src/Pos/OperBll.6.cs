@@ -27,7 +27,7 @@ using EVMETOR.FOOD.Transfer;
 using EVMETOR.FOOD.Client.Pos.AbcKeys.AbcKey1;
 using EVMETOR.FOOD.Client.Pos.AbcKeys;
 using System.Security.Principal;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using System.ComponentModel.Design;
 using System.Net.Sockets;
 using KzMemberPay;

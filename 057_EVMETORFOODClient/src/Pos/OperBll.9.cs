@@ -6,7 +6,7 @@ using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Device;
 using EVMETOR.Renbenor.Util;
 using System.Data;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Base.Model;

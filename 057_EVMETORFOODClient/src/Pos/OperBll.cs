@@ -9,7 +9,7 @@ using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.IPOS.Enums;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.Balance;

@@ -26,7 +26,7 @@ namespace EVMETOR.FOOD.Client.UControls
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCModelList));
-            this.tbMain = new EVMETOR.FOOD.ExControls.TableLayoutPanelEx(this.components);
+            this.tbMain = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.ucModelSale = new EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel();
             this.ucModelWsm = new EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel();
             this.ucModelVip = new EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel();
@@ -161,7 +161,7 @@ namespace EVMETOR.FOOD.Client.UControls
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.TableLayoutPanelEx tbMain;
+        private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tbMain;
         private EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel ucModelSale;
         private EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel ucModelWsm;
         private EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel ucModelVip;

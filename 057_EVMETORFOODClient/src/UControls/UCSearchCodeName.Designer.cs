@@ -34,9 +34,9 @@ namespace EVMETOR.FOOD.Client.UControls
         {
             this.components = new System.ComponentModel.Container();
             this.lbText = new System.Windows.Forms.Label();
-            this.txtName = new EVMETOR.FOOD.ExControls.TextBoxEx(components);
-            this.btnShow = new EVMETOR.FOOD.ExControls.ButtonEx(components);
-            this.txtValue = new EVMETOR.FOOD.ExControls.TextBoxEx(components);
+            this.txtName = new EVMETOR.Renbenor.ExControls.TextBoxEx(components);
+            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(components);
+            this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(components);
             this.SuspendLayout();
             //主界面设置
             // 
@@ -58,7 +58,7 @@ namespace EVMETOR.FOOD.Client.UControls
             this.txtName.ReadOnly = true;
             this.txtName.Size = new System.Drawing.Size(113, 21);
             this.txtName.TabIndex = 13;
-            this.txtName.TextType = EVMETOR.FOOD.ExControls.CharType.STR;
+            this.txtName.TextType = EVMETOR.Renbenor.ExControls.CharType.STR;
             // 
             // btnShow
             // 
@@ -78,7 +78,7 @@ namespace EVMETOR.FOOD.Client.UControls
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(100, 21);
             this.txtValue.TabIndex = 10;
-            this.txtValue.TextType = EVMETOR.FOOD.ExControls.CharType.STR;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.CharType.STR;
             this.txtValue.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtValue_KeyDown);
             this.txtValue.Leave += new System.EventHandler(this.txtValue_Leave);
             //

@@ -1,4 +1,5 @@
 using System.Drawing;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System;
@@ -6,7 +7,7 @@ using System;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.UControls
 {

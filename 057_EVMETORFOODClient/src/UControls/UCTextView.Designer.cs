@@ -30,7 +30,7 @@ namespace EVMETOR.FOOD.Client.UControls
         {
             this.components = new System.ComponentModel.Container();
             this.lbTitle = new System.Windows.Forms.Label();
-            this.txtTitle = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
+            this.txtTitle = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.SuspendLayout();
             // 
             // lbTitle
@@ -66,7 +66,7 @@ namespace EVMETOR.FOOD.Client.UControls
         #endregion
 
         private System.Windows.Forms.Label lbTitle;
-        private EVMETOR.FOOD.ExControls.TextBoxEx txtTitle;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtTitle;
 
     }
 }

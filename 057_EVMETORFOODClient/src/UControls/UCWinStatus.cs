@@ -24,13 +24,13 @@ namespace EVMETOR.FOOD.Client.UControls
 
 		private IContainer components;
 
-		private EVMETOR.FOOD.ExControls.PictureBoxEx picMin;
+		private EVMETOR.Renbenor.ExControls.PictureBoxEx picMin;
 
-		private EVMETOR.FOOD.ExControls.PictureBoxEx picMax;
+		private EVMETOR.Renbenor.ExControls.PictureBoxEx picMax;
 
-		private EVMETOR.FOOD.ExControls.PictureBoxEx picClose;
+		private EVMETOR.Renbenor.ExControls.PictureBoxEx picClose;
 
-		private EVMETOR.FOOD.ExControls.TableLayoutPanelEx tableLayoutPanelEx1;
+		private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tableLayoutPanelEx1;
 
 		public UCWinStatus()
 		{
@@ -169,10 +169,10 @@ namespace EVMETOR.FOOD.Client.UControls
 		private void InitializeComponent()
 		{
 			this.components = new Container();
-			this.picMin = new EVMETOR.FOOD.ExControls.PictureBoxEx(this.components);
-			this.picMax = new EVMETOR.FOOD.ExControls.PictureBoxEx(this.components);
-			this.picClose = new EVMETOR.FOOD.ExControls.PictureBoxEx(this.components);
-			this.tableLayoutPanelEx1 = new EVMETOR.FOOD.ExControls.TableLayoutPanelEx(this.components);
+			this.picMin = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
+			this.picMax = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
+			this.picClose = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
+			this.tableLayoutPanelEx1 = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
 			((ISupportInitialize)this.picMin).BeginInit();
 			((ISupportInitialize)this.picMax).BeginInit();
 			((ISupportInitialize)this.picClose).BeginInit();

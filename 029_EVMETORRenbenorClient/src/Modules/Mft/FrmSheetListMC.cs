@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;

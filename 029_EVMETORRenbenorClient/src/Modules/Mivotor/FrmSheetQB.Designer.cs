@@ -16,9 +16,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
-            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.uctvOperId = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
@@ -28,7 +28,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             this.ucBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.ucOpertor = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.ucPayway = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtSheetAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucOrder = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.pnlContent.SuspendLayout();
@@ -325,9 +325,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
 
         }
 
-        private EVMETOR.Renbenor.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvOperId;
         private EVMETOR.Renbenor.Client.UControls.UCTextView uctvWorkDate;
@@ -338,7 +338,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucOpertor;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucPayway;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucOrder;
-        public EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        public EVMETOR.Win.Controls.LabelEx labelEx1;
         public EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetAmt;
     }
 }

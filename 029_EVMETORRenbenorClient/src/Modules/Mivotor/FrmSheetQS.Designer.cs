@@ -9,9 +9,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private EVMETOR.Renbenor.ExControls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
         private UCTextLine uctlSheetNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
         private UCTextView uctvOperId;
         private UCTextView uctvWorkDate;
@@ -21,7 +21,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
         private UCSearchCodeName ucBranchNO;
         private UCSearchCodeName ucOpertor;
         private UCSearchCodeName ucPayway;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetAmt;
         #region 释放托管资源
 
@@ -48,9 +48,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbmeno = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new UCTextLine();
-            this.lbSheetNo = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.uctvOperId = new UCTextView();
             this.uctvOperDate = new UCTextView();
@@ -60,7 +60,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             this.ucBranchNO = new UCSearchCodeName();
             this.ucOpertor = new UCSearchCodeName();
             this.ucPayway = new UCSearchCodeName();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtSheetAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();

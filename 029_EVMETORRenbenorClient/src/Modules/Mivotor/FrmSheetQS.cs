@@ -1,4 +1,7 @@
 using System;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -17,7 +20,7 @@ using EVMETOR.Renbenor.Client.Template;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Client.FormCommon;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
-using GlobalFormatType = EVMETOR.Renbenor.ExControls.GlobalFormatType;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 
 namespace EVMETOR.Renbenor.Client.Modules.Mivotor
 {

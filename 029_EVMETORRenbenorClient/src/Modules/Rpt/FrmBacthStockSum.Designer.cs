@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.ExControls;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using EVMETOR.Renbenor.Client.UControls;
 using System.ComponentModel;
 
@@ -27,7 +28,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         {
             components = new Container();
             this.ucSearchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtBatchNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucscBrand = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();

@@ -1,6 +1,14 @@
 #region Using Directives
 
 using System;
+
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Drawing;
 using System.Windows.Forms;
 

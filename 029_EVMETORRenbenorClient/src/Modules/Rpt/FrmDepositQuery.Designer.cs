@@ -35,11 +35,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucDBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.txtFlowNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtItemNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx3 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -250,10 +250,10 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucDBranchNO;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucBranchNO;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtFlowNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx3;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemNo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardId;
     }

@@ -25,7 +25,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lbtrans = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtQuery = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.chkQuery = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
@@ -106,7 +106,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.LabelEx lbtrans;
+        private EVMETOR.Win.Controls.LabelEx lbtrans;
         private EVMETOR.Renbenor.ExControls.CheckBoxEx chkQuery;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtQuery;
     }

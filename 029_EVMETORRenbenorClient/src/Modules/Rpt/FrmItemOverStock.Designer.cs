@@ -31,9 +31,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.components = new System.ComponentModel.Container();
             this.ucSearchCls = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucSearchBrand = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.btnShow = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.TxtDay = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.TxtMultiple = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
@@ -183,11 +183,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
 
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucSearchCls;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucSearchBrand;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnShow;
+        private Microsoft.WinControls.Browser.ButtonEx btnShow;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
         private EVMETOR.Renbenor.ExControls.TextBoxEx TxtMultiple;
         private EVMETOR.Renbenor.ExControls.TextBoxEx TxtDay;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
 
     }
 }

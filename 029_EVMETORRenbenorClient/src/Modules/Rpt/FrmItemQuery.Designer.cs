@@ -8,14 +8,14 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private System.ComponentModel.IContainer components = null;
 
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtQuery;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbtrans;
+        private EVMETOR.Win.Controls.LabelEx lbtrans;
         private EVMETOR.Renbenor.ExControls.CheckBoxEx chkQuery;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtValid_days;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblValid_days;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx lblValid_days;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private UControls.UCSearchCode ucscMain_Supcust;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx3;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbxSaleMan;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbxOper;
 
@@ -42,16 +42,16 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         {
             this.components = new System.ComponentModel.Container();
             this.txtQuery = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.lbtrans = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.chkQuery = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
-            this.lblValid_days = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lblValid_days = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtValid_days = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucscMain_Supcust = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.cbxOper = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.cbxSaleMan = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx3 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

@@ -18,14 +18,14 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.components = new System.ComponentModel.Container();
             this.ucSearchCls = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucSearchBrand = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.btnShow = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtNewItemDay = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtTop = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -215,10 +215,10 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
 
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucSearchCls;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucSearchBrand;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnShow;
+        private Microsoft.WinControls.Browser.ButtonEx btnShow;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtTop;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtNewItemDay;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;

@@ -1,4 +1,5 @@
 using System;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,5 @@
 using System;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.BLL;
@@ -35,22 +36,22 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("item_no", "货号", 100);
             dgvSearch.Add("item_name", "品名", 100);
             dgvSearch.Add("sale_qnty", "销售数量", 100, AlignmentMethod.Right, true,
-                             EVMETOR.Renbenor.ExControls.GlobalFormatType.QUANTITY, EVMETOR.Renbenor.ExControls.PriceGrantType.SALE);
+                             EVMETOR.ExControls.GlobalFormatType.QUANTITY, EVMETOR.ExControls.PriceGrantType.SALE);
             dgvSearch.Add("sale_money", "销售金额", 100, AlignmentMethod.Right, true,
-                             EVMETOR.Renbenor.ExControls.GlobalFormatType.AMOUNT, EVMETOR.Renbenor.ExControls.PriceGrantType.SALE);
+                             EVMETOR.ExControls.GlobalFormatType.AMOUNT, EVMETOR.ExControls.PriceGrantType.SALE);
             dgvSearch.Add("deduct_amt", "提成金额", 100, AlignmentMethod.Right, true,
-                             EVMETOR.Renbenor.ExControls.GlobalFormatType.AMOUNT, EVMETOR.Renbenor.ExControls.PriceGrantType.SALE);
+                             EVMETOR.ExControls.GlobalFormatType.AMOUNT, EVMETOR.ExControls.PriceGrantType.SALE);
             // Unlike the other numeric columns, the rate column passes false for the flag the
             // amount columns set to true, since a sum of rates has no meaning.
             dgvSearch.Add("deduct_rate", "提成比率", 100, AlignmentMethod.Right, false,
-                             EVMETOR.Renbenor.ExControls.GlobalFormatType.RATE, EVMETOR.Renbenor.ExControls.PriceGrantType.SALE);
+                             EVMETOR.ExControls.GlobalFormatType.RATE, EVMETOR.ExControls.PriceGrantType.SALE);
             // The margin column is added only when this parameter is exactly "1", so the grid's
             // column set depends on configuration; SetDataGridViewColumns runs after it so saved
             // column settings see the final set.
             if (GCommonBll.GetSysParm("000", "saleman_deduct_profit", "0") == "1")
             {
                 dgvSearch.Add("profit_amt", "参考毛利", 100, AlignmentMethod.Right, true,
-                                EVMETOR.Renbenor.ExControls.GlobalFormatType.AMOUNT, EVMETOR.Renbenor.ExControls.PriceGrantType.SALE);
+                                EVMETOR.ExControls.GlobalFormatType.AMOUNT, EVMETOR.ExControls.PriceGrantType.SALE);
             }
             SetDataGridViewColumns(dgvSearch, Name);
         }

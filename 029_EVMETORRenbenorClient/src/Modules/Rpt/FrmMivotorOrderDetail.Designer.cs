@@ -38,7 +38,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
       this.ucPosNo = new EVMETOR.Renbenor.Client.UControls.UCTextView();
       this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
       this.cbSellWay = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
-      this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+      this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
       this.ucVipNo = new EVMETOR.Renbenor.Client.UControls.UCTextView();
       this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
       this.ucscOperId = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
@@ -327,7 +327,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     private EVMETOR.Renbenor.Client.UControls.UCTextView ucPosNo;
     private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucBranchNo;
     private EVMETOR.Renbenor.ExControls.ComboBoxEx cbSellWay;
-    private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+    private EVMETOR.Win.Controls.LabelEx labelEx1;
     private EVMETOR.Renbenor.Client.UControls.UCTextView ucVipNo;
     private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
     private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscOperId;

@@ -1,4 +1,5 @@
 using System;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Client.FormBase;

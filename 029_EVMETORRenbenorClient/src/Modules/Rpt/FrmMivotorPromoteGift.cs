@@ -1,4 +1,6 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Data;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.BLL;

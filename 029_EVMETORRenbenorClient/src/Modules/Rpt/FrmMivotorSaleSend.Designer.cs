@@ -34,7 +34,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucscSaleman = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextView();
-            this.lable1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lable1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtOper = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
@@ -201,7 +201,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private Client.UControls.UCSearchCode ucscSaleman;
         private Client.UControls.UCSearchCode ucBranchNo;
         private Client.UControls.UCTextView ucSheetNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lable1;
+        private EVMETOR.Win.Controls.LabelEx lable1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtOper;
     }
 }

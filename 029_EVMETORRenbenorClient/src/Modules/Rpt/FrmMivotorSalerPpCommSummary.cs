@@ -1,4 +1,8 @@
 using EVMETOR.Renbenor.Client.FormBase;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using EVMETOR.Renbenor.DAL;
 using System;
 using System.Windows.Forms;

@@ -33,7 +33,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscOperId = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucscVipNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtItemNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
@@ -167,6 +167,6 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscOperId;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscVipNo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
     }
 }

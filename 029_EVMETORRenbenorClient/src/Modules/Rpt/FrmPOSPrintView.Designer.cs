@@ -16,11 +16,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.btnFind = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.btnFind = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnPrint = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.buttonEx3 = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnPrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx3 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.listBox1 = new System.Windows.Forms.ListBox();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
@@ -126,11 +126,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ResumeLayout(false);
         }
 
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnFind;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private Microsoft.WinControls.Browser.ButtonEx btnFind;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnPrint;
-        private EVMETOR.Renbenor.ExControls.ButtonEx buttonEx3;
+        private Microsoft.WinControls.Browser.ButtonEx btnPrint;
+        private Microsoft.WinControls.Browser.ButtonEx buttonEx3;
         private System.Windows.Forms.ListBox listBox1;
     }
 }

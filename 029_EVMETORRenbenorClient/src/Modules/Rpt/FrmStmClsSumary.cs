@@ -1,6 +1,12 @@
 #region Using Directives
 
 using System;
+
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;

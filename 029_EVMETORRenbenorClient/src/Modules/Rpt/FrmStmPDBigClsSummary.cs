@@ -1,6 +1,9 @@
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
     using EVMETOR.Renbenor.Common.Global;
+    using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+    using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
     using EVMETOR.Renbenor.ExControls;
     using System;
 

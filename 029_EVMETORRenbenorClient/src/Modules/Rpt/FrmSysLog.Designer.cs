@@ -38,7 +38,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvDetails = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.lblSheetListTitle = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.lblSheetListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.ucOper = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
@@ -192,7 +192,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.dgvDetails.EnableHeadersVisualStyles = false;
             this.dgvDetails.FooterVisible = false;
             this.dgvDetails.IsDataLoading = false;
-            this.dgvDetails.ListColumn = ((System.Collections.Generic.List<EVMETOR.Renbenor.ExControls.DataColumnParm>)(resources.GetObject("dgvDetails.ListColumn")));
+            this.dgvDetails.ListColumn = ((System.Collections.Generic.List<EVMETOR.ExControls.DataColumnParm>)(resources.GetObject("dgvDetails.ListColumn")));
             this.dgvDetails.Location = new System.Drawing.Point(1, 21);
             this.dgvDetails.Name = "dgvDetails";
             this.dgvDetails.RowHeadersVisible = false;
@@ -258,7 +258,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         #endregion
 
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx2;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx lblSheetListTitle;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx lblSheetListTitle;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvDetails;

@@ -25,7 +25,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("card_no", "会员卡号", 100);
             dgvSearch.Add("vip_name", "会员姓名", 100);
             dgvSearch.Add("type_name", "卡类别名称", 100);
-            dgvSearch.Add("ralvibex_num", "积分", 100, EVMETOR.Renbenor.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.Renbenor.ExControls.GlobalFormatType.AccountNumber, EVMETOR.Renbenor.ExControls.PriceGrantType.None);
+            dgvSearch.Add("ralvibex_num", "积分", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.AccountNumber, EVMETOR.ExControls.PriceGrantType.None);
             dgvSearch.Add("oper_des", "业务说明", 100);
             dgvSearch.Add("oper_id", "操作员", 100);
             dgvSearch.Add("ope_date", "操作日期", 100);

@@ -1,4 +1,7 @@
 using EVMETOR.Renbenor.BLL;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.ExControls;
@@ -23,11 +26,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Renbenor.Client.UControls.UCTextView ucCardId;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucBranchNo;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnShow;
+        private Microsoft.WinControls.Browser.ButtonEx btnShow;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
-        private EVMETOR.Renbenor.ExControls.ButtonEx buttonEx1;
+        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx1;
-        private EVMETOR.Renbenor.ExControls.ButtonEx buttonEx2;
+        private Microsoft.WinControls.Browser.ButtonEx buttonEx2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx2;
         public FrmVipIntegralExchangeQuery()
         {
@@ -134,11 +137,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucCardId = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.btnShow = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.buttonEx1 = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.textBoxEx1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.buttonEx2 = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.buttonEx2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.textBoxEx2 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();

@@ -1,4 +1,5 @@
 using System;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.BLL;
@@ -33,7 +34,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("card_id", "会员ID", 100);
             dgvSearch.Add("card_no", "会员卡号", 100);
             dgvSearch.Add("ralvibex_num", "积分", 100, AlignmentMethod.Right, true,
-                             EVMETOR.Renbenor.ExControls.GlobalFormatType.AMOUNT);
+                             EVMETOR.ExControls.GlobalFormatType.AMOUNT);
             dgvSearch.Add("oper_id", "操作员", 100);
             dgvSearch.Add("ope_date", "操作日期", 100);
 

@@ -1,4 +1,6 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;

@@ -1,4 +1,7 @@
 using Newtonsoft.Json;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Client.UCommonClass;

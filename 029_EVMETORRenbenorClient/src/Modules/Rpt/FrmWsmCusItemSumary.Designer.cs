@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.Client.FormBase;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using EVMETOR.Renbenor.Client.UControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.ExControls;
@@ -39,7 +40,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucscSupcustNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscbranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.lbtrans = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscitemNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();

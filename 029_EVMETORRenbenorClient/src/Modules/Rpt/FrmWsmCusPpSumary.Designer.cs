@@ -32,7 +32,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucscSupcustNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscbranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.lbtrans = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscPPNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
@@ -199,7 +199,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscbranch;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbTransNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbtrans;
+        private EVMETOR.Win.Controls.LabelEx lbtrans;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscPPNo;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscclsNo;

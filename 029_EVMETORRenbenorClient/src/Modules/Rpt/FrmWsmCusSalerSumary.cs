@@ -1,4 +1,6 @@
 using System;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
 
 using EVMETOR.Renbenor.Common;
@@ -38,25 +40,25 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.dgvSearch.Add("supcust_no", "客户编码", 80);
             this.dgvSearch.Add("sup_name", "客户名称", 100);
             this.dgvSearch.Add("real_qty", "销售数量", 100, AlignmentMethod.RIGHT, true
-               , EVMETOR.Renbenor.ExControls.GlobalFormatType.FormatInt, PriceGrantType.GrantCost);
+               , EVMETOR.ExControls.GlobalFormatType.FormatInt, PriceGrantType.GrantCost);
             this.dgvSearch.Add("real_amt", "销售金额", 100, AlignmentMethod.RIGHT, true
-               , EVMETOR.Renbenor.ExControls.GlobalFormatType.FormatMoney, PriceGrantType.GrantMoney);
+               , EVMETOR.ExControls.GlobalFormatType.FormatMoney, PriceGrantType.GrantMoney);
             this.dgvSearch.Add("return_qty", "退货数量", 100, AlignmentMethod.RIGHT, true
-               , EVMETOR.Renbenor.ExControls.GlobalFormatType.FormatInt, PriceGrantType.GrantCost);
+               , EVMETOR.ExControls.GlobalFormatType.FormatInt, PriceGrantType.GrantCost);
             this.dgvSearch.Add("return_amt", "退货金额", 100, AlignmentMethod.RIGHT, true
-               , EVMETOR.Renbenor.ExControls.GlobalFormatType.FormatMoney, PriceGrantType.GrantMoney);
+               , EVMETOR.ExControls.GlobalFormatType.FormatMoney, PriceGrantType.GrantMoney);
             this.dgvSearch.Add("send_qty", "赠送数量", 100, AlignmentMethod.RIGHT, true
-               , EVMETOR.Renbenor.ExControls.GlobalFormatType.FormatInt, PriceGrantType.GrantCost);
+               , EVMETOR.ExControls.GlobalFormatType.FormatInt, PriceGrantType.GrantCost);
             this.dgvSearch.Add("send_amt", "赠送金额", 100, AlignmentMethod.RIGHT, true
-               , EVMETOR.Renbenor.ExControls.GlobalFormatType.FormatMoney, PriceGrantType.GrantMoney);
+               , EVMETOR.ExControls.GlobalFormatType.FormatMoney, PriceGrantType.GrantMoney);
             this.dgvSearch.Add("sub_qty", "小计数量", 100, AlignmentMethod.RIGHT, true
-               , EVMETOR.Renbenor.ExControls.GlobalFormatType.FormatInt, PriceGrantType.GrantCost);
+               , EVMETOR.ExControls.GlobalFormatType.FormatInt, PriceGrantType.GrantCost);
             this.dgvSearch.Add("sub_amt", "小计金额", 100, AlignmentMethod.RIGHT, true
-               , EVMETOR.Renbenor.ExControls.GlobalFormatType.FormatMoney, PriceGrantType.GrantMoney);
+               , EVMETOR.ExControls.GlobalFormatType.FormatMoney, PriceGrantType.GrantMoney);
             this.dgvSearch.Add("tax_amt", "税额", 100, AlignmentMethod.RIGHT, true
-                            , EVMETOR.Renbenor.ExControls.GlobalFormatType.FormatMoney, PriceGrantType.GrantMoney);
+                            , EVMETOR.ExControls.GlobalFormatType.FormatMoney, PriceGrantType.GrantMoney);
             this.dgvSearch.Add("notax_amt", "不含税销售金额", 100, AlignmentMethod.RIGHT, true
-                            , EVMETOR.Renbenor.ExControls.GlobalFormatType.FormatMoney, PriceGrantType.GrantMoney);
+                            , EVMETOR.ExControls.GlobalFormatType.FormatMoney, PriceGrantType.GrantMoney);
 
             SetDataGridViewColumns(this.dgvSearch,this.Name,1);
         }

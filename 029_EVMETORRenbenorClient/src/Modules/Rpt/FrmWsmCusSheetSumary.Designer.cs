@@ -30,10 +30,10 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucscCustomerNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscbranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.lbtrans = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.cbsheetStatus = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
@@ -214,9 +214,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscbranch;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbTransNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbtrans;
+        private EVMETOR.Win.Controls.LabelEx lbtrans;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbsheetStatus;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
     }
 }

@@ -21,11 +21,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
-            this.lbtrans = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucscOperId = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtRate = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();
@@ -192,10 +192,10 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbTransNo;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbtrans;
+        private EVMETOR.Win.Controls.LabelEx lbtrans;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscOperId;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtRate;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
     }
 }

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Resources;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.UControls;
@@ -42,7 +43,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucscSupcustNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscbranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.lbtrans = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscitemNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();

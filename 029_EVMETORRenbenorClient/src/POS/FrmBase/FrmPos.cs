@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Linq;
 using System.Data;
 using System.Drawing;

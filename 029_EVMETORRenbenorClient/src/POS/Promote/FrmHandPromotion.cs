@@ -1,4 +1,5 @@
 using System;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -138,14 +139,14 @@ namespace EVMETOR.Renbenor.Client.POS.Promote
             return new List<DataColumnParm>()
             {
                 new DataColumnParm("select_flag", "选择",50,ColumnType.CheckBoxColumn),
-                new DataColumnParm("pro_des", "促销描述", 150, EVMETOR.Renbenor.ExControls.AlignmentMethod.MiddleLeft,true),
-                new DataColumnParm("discount", "促销折扣/金额",80, EVMETOR.Renbenor.ExControls.AlignmentMethod.MiddleLeft,EVMETOR.Renbenor.ExControls.GlobalFormatType.FormatD4,true),
-                new DataColumnParm("item_clsno", "类别品牌", 80, EVMETOR.Renbenor.ExControls.AlignmentMethod.MiddleLeft,true),
-                new DataColumnParm("sheet_no", "促销单号", 80,  EVMETOR.Renbenor.ExControls.AlignmentMethod.MiddleLeft,true),
-                new DataColumnParm("limit_amt", "买满金额", 80,  EVMETOR.Renbenor.ExControls.AlignmentMethod.MiddleLeft,EVMETOR.Renbenor.ExControls.GlobalFormatType.FormatD4,true),
-                new DataColumnParm("limit_qty", "买满数量", 80,  EVMETOR.Renbenor.ExControls.AlignmentMethod.MiddleLeft,true),
-                new DataColumnParm("end_date", "截止日期", 80,  EVMETOR.Renbenor.ExControls.AlignmentMethod.MiddleLeft,true),
-                new DataColumnParm("special_type", "促销类型", 80,  EVMETOR.Renbenor.ExControls.AlignmentMethod.MiddleLeft,true)
+                new DataColumnParm("pro_des", "促销描述", 150, EVMETOR.ExControls.AlignmentMethod.MiddleLeft,true),
+                new DataColumnParm("discount", "促销折扣/金额",80, EVMETOR.ExControls.AlignmentMethod.MiddleLeft,EVMETOR.ExControls.GlobalFormatType.FormatD4,true),
+                new DataColumnParm("item_clsno", "类别品牌", 80, EVMETOR.ExControls.AlignmentMethod.MiddleLeft,true),
+                new DataColumnParm("sheet_no", "促销单号", 80,  EVMETOR.ExControls.AlignmentMethod.MiddleLeft,true),
+                new DataColumnParm("limit_amt", "买满金额", 80,  EVMETOR.ExControls.AlignmentMethod.MiddleLeft,EVMETOR.ExControls.GlobalFormatType.FormatD4,true),
+                new DataColumnParm("limit_qty", "买满数量", 80,  EVMETOR.ExControls.AlignmentMethod.MiddleLeft,true),
+                new DataColumnParm("end_date", "截止日期", 80,  EVMETOR.ExControls.AlignmentMethod.MiddleLeft,true),
+                new DataColumnParm("special_type", "促销类型", 80,  EVMETOR.ExControls.AlignmentMethod.MiddleLeft,true)
             };
         }
 

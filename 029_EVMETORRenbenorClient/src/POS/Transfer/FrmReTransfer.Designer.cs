@@ -17,16 +17,16 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
         {
             this.components = new System.ComponentModel.Container();
             this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.lblMsg = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.labelEx3 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lblMsg = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.dtpStart = new System.Windows.Forms.DateTimePicker();
-            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pbSingle = new System.Windows.Forms.ProgressBar();
-            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
-            this.panelFrameTitleEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.panelFrameTitleEx2 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.dtpEnd = new System.Windows.Forms.DateTimePicker();
-            this.btnEnter = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.btnCancel = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnEnter = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnCancel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.panelFrameEx1.SuspendLayout();
@@ -210,14 +210,14 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
 
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
         private System.Windows.Forms.ProgressBar pbSingle;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx panelFrameTitleEx2;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx2;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private System.Windows.Forms.DateTimePicker dtpEnd;
         private System.Windows.Forms.DateTimePicker dtpStart;
-        private EVMETOR.Renbenor.ExControls.LabelEx labelEx3;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblMsg;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnEnter;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnCancel;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx lblMsg;
+        private Microsoft.WinControls.Browser.ButtonEx btnEnter;
+        private Microsoft.WinControls.Browser.ButtonEx btnCancel;
     }
 }

@@ -32,15 +32,15 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.btnAll = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.btnInc = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnAll = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnInc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.lbMain = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lbMain = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pbSingle = new System.Windows.Forms.ProgressBar();
-            this.panelFrameTitleEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.panelFrameTitleEx2 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.txtInfo = new System.Windows.Forms.TextBox();
-            this.panelFrameTitleEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.panelFrameEx1.SuspendLayout();
@@ -214,17 +214,17 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
 
         #endregion
 
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnInc;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnAll;
+        private Microsoft.WinControls.Browser.ButtonEx btnInc;
+        private Microsoft.WinControls.Browser.ButtonEx btnAll;
 
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx2;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx panelFrameTitleEx1;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx1;
         private System.Windows.Forms.TextBox txtInfo;
 
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
         private System.Windows.Forms.ProgressBar pbSingle;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx panelFrameTitleEx2;
-        private EVMETOR.Renbenor.ExControls.LabelEx lbMain;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx2;
+        private EVMETOR.Win.Controls.LabelEx lbMain;
 
     }
 }

@@ -30,7 +30,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputPwd));
-            this.NKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtCardPwd = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
@@ -88,7 +88,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         }
 
         #endregion
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard NKey;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardPwd;
     }
 }

@@ -18,11 +18,11 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmInputVip));
             this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxExx(this.components);
-            this.NKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.lbtips = new System.Windows.Forms.Label();
-            this.btnGetIC = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.btnConvert = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnConvert = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.SuspendLayout();
@@ -136,10 +136,10 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         }
 
         private EVMETOR.Renbenor.ExControls.TextBoxExx txtCardId;
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard NKey;
+        private EVMETOR.Win.Controls.NumKeyBoard NKey;
         private System.Windows.Forms.Label lbtips;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
         private System.Windows.Forms.Timer timer1;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnConvert;
+        private Microsoft.WinControls.Browser.ButtonEx btnConvert;
     }
 }

@@ -1,4 +1,7 @@
 using EVMETOR.Renbenor.Common;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
+using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
 using EVMETOR.Renbenor.ExControls;
 namespace EVMETOR.Renbenor.Client.POS.Vip
 {
@@ -35,13 +38,13 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.NumKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.NumKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtQuery = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.panelFrameTitleEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
-            this.btnQurey = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.btnQurey = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvUD = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.panelFrameTitleEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.panelFrameTitleEx2 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.lbtips = new System.Windows.Forms.Label();
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();

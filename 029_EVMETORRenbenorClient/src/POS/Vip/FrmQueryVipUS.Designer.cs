@@ -33,13 +33,13 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle15 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EVMETOR.Renbenor.Client.POS.Vip.FrmQueryVipUS));
             this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.NumKey = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.NumKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtQuery = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.panelFrameTitleEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
-            this.btnQurey = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.btnQurey = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvUS = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.panelFrameTitleEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.panelFrameTitleEx2 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.lbtips = new System.Windows.Forms.Label();
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
@@ -234,12 +234,12 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
 
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx2;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx panelFrameTitleEx1;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnQurey;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx1;
+        private Microsoft.WinControls.Browser.ButtonEx btnQurey;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtQuery;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx panelFrameTitleEx2;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx2;
         private System.Windows.Forms.Label lbtips;
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard NumKey;
+        private EVMETOR.Win.Controls.NumKeyBoard NumKey;
         private ExControls.DataGrid.DataGridViewEx dgvUS;
     }
 }

@@ -28,7 +28,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             this.lbCardName = new System.Windows.Forms.Label();
             this.lbCardType = new System.Windows.Forms.Label();
             this.lbCardId = new System.Windows.Forms.Label();
-            this.panelFrameTitleEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.panelFrameTitleEx2 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.label9 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
@@ -37,14 +37,14 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             this.label4 = new System.Windows.Forms.Label();
             this.label8 = new System.Windows.Forms.Label();
             this.label5 = new System.Windows.Forms.Label();
-            this.keyBoard = new EVMETOR.Renbenor.ExControls.NumKeyBoard();
+            this.keyBoard = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxExx(this.components);
             this.txtCardPwd = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtPayAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.label7 = new System.Windows.Forms.Label();
             this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnGetIC = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
-            this.panelFrameTitleEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.lbtips = new System.Windows.Forms.Label();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.label11 = new System.Windows.Forms.Label();
@@ -444,7 +444,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtPayAmt;
         private System.Windows.Forms.Label label7;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardPwd;
-        private EVMETOR.Renbenor.ExControls.NumKeyBoard keyBoard;
+        private EVMETOR.Win.Controls.NumKeyBoard keyBoard;
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.Label label6;
@@ -453,8 +453,8 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label4;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx2;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx panelFrameTitleEx1;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx panelFrameTitleEx2;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx1;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx2;
         private System.Windows.Forms.Label label9;
         private System.Windows.Forms.Label lbtips;
         private System.Windows.Forms.Label lbSumAmt;
@@ -465,7 +465,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         private System.Windows.Forms.Label lbCardId;
         private System.Windows.Forms.Label lbCardNo;
         private System.Windows.Forms.Label label10;
-        private EVMETOR.Renbenor.ExControls.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
         private System.Windows.Forms.Timer timer1;
         private System.Windows.Forms.Label label11;
         private EVMETOR.Renbenor.ExControls.TextBoxExx txtCardId;

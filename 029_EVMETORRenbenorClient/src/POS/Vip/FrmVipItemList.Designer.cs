@@ -21,7 +21,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             this.pnlItemList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.pnlItem = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.pneClsInfo = new EVMETOR.Renbenor.ExControls.PanelFrameTitleEx(this.components);
+            this.pneClsInfo = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.pnlItemList.SuspendLayout();
@@ -146,6 +146,6 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemList;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvItem;
-        private EVMETOR.Renbenor.ExControls.PanelFrameTitleEx pneClsInfo;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx pneClsInfo;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.POS.FrmBase;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;

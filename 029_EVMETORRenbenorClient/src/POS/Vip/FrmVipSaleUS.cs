@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.POS.FrmBase;
 using EVMETOR.Renbenor.Client.Common;

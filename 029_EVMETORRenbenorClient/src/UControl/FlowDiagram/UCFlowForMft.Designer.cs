@@ -32,10 +32,10 @@ namespace EVMETOR.Renbenor.Client.UControl.FlowDiagram
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCFlowForMft));
             this.flowArrow1 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
             this.f1207 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.object_855bd2e5_911c_4123_bf52_8be49ce6aab7 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.object_855bd2e5_911c_4123_bf52_8be49ce6aab7 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.object_9f6fd483_3d30_405b_bf7e_d53f95392c7d = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
             this.ucFunctionICO1 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.lblName = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lblName = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.picICO = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
             this.f5106 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
             this.f5103 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
@@ -226,10 +226,10 @@ namespace EVMETOR.Renbenor.Client.UControl.FlowDiagram
         private EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO ucFunctionICO1;
         private EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO f1206;
         private EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO f5102;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblName;
+        private EVMETOR.Win.Controls.LabelEx lblName;
         private EVMETOR.Renbenor.ExControls.PictureBoxEx picICO;
         private EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO f1207;
-        private EVMETOR.Renbenor.ExControls.LabelEx object_855bd2e5_911c_4123_bf52_8be49ce6aab7;
+        private EVMETOR.Win.Controls.LabelEx object_855bd2e5_911c_4123_bf52_8be49ce6aab7;
         private EVMETOR.Renbenor.ExControls.PictureBoxEx object_9f6fd483_3d30_405b_bf7e_d53f95392c7d;
         private FlowArrow flowArrow1;
         private FlowArrow flowArrow3;

@@ -271,7 +271,7 @@ namespace EVMETOR.Renbenor.Client.UControl.FlowDiagram
         private FlowArrow flowArrow1;
         private FlowArrow flowArrow2;
         private FlowArrow flowArrow3;
-        private EVMETOR.Renbenor.ExControls.LabelEx lblName;
+        private EVMETOR.Win.Controls.LabelEx lblName;
         private EVMETOR.Renbenor.ExControls.PictureBoxEx picICO;
         private UCFunctionICO ucFunctionICO6;
         private UCFunctionICO ucFunctionICO7;

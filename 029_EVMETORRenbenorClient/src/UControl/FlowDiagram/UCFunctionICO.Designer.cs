@@ -29,7 +29,7 @@ namespace EVMETOR.Renbenor.Client.UControl.FlowDiagram
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lblName = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
+            this.lblName = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.picICO = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.picICO)).BeginInit();
             this.SuspendLayout();
@@ -78,6 +78,6 @@ namespace EVMETOR.Renbenor.Client.UControl.FlowDiagram
         #endregion
 
         private global::EVMETOR.Renbenor.ExControls.PictureBoxEx picICO;
-        private global::EVMETOR.Renbenor.ExControls.LabelEx lblName;
+        private global::EVMETOR.Win.Controls.LabelEx lblName;
     }
 }

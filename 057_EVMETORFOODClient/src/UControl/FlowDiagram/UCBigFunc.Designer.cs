@@ -18,8 +18,8 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lblName = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.picICO = new EVMETOR.FOOD.ExControls.PictureBoxEx(this.components);
+            this.lblName = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.picICO = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.picICO)).BeginInit();
             this.SuspendLayout();
             // 
@@ -66,7 +66,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
 
         #endregion
 
-        private EVMETOR.FOOD.ExControls.PictureBoxEx picICO;
-        private EVMETOR.FOOD.ExControls.LabelEx lblName;
+        private EVMETOR.Renbenor.ExControls.PictureBoxEx picICO;
+        private EVMETOR.Win.Controls.LabelEx lblName;
     }
 }

@@ -1,6 +1,10 @@
 namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
 {
     using EVMETOR.Renbenor.Client.FormBase;
+    using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+    using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+    using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
     using EVMETOR.Renbenor.Common.Global;
     using EVMETOR.Renbenor.Common.Report;
     using EVMETOR.Renbenor.Common.UI;
