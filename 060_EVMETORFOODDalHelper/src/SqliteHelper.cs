@@ -44,7 +44,7 @@ namespace EVMETOR.FOOD.DalHelper
             return GetData(strSql, null);
         }
 
-        public DataTable GetData(string strSql, SQLiteParameter[] cmdParams)
+        public DataTable GetData(string strSql, params SQLiteParameter[] cmdParams)
         {
             // Each call opens and disposes its own connection, so ConnectString must be set before
             // any query runs.
@@ -136,7 +136,7 @@ namespace EVMETOR.FOOD.DalHelper
             }
         }
 
-        public int ExecuteSql(string strSql, SQLiteParameter[] cmdParams)
+        public int ExecuteSql(string strSql, params SQLiteParameter[] cmdParams)
         {
             using (var conn = new SQLiteConnection(_connectString))
             {
@@ -170,7 +170,7 @@ namespace EVMETOR.FOOD.DalHelper
             return GetSingle(strSql, null);
         }
 
-        public object GetSingle(string strSql, SQLiteParameter[] cmdParams)
+        public object GetSingle(string strSql, params SQLiteParameter[] cmdParams)
         {
             using (var conn = new SQLiteConnection(_connectString))
             {
@@ -289,6 +289,38 @@ namespace EVMETOR.FOOD.DalHelper
                 }
             }
             return rows;
+        }
+
+        /// <summary>
+        /// 执行一条带参数的查询语句，返回DataTable
+        /// </summary>
+        public DataTable GetData(SqlLiteTranParm tranParm)
+        {
+            return GetData(tranParm.CommandText, tranParm.SqlParam == null ? null : tranParm.SqlParam.ToArray());
+        }
+
+        /// <summary>
+        /// 执行一条带参数的查询语句，返回第一行第一列的值
+        /// </summary>
+        public object GetSingle(SqlLiteTranParm tranParm)
+        {
+            return GetSingle(tranParm.CommandText, tranParm.SqlParam == null ? null : tranParm.SqlParam.ToArray());
+        }
+
+        /// <summary>
+        /// 执行一条带参数的语句
+        /// </summary>
+        public int ExecuteSql(SqlLiteTranParm tranParm)
+        {
+            return ExecuteSql(tranParm.CommandText, tranParm.SqlParam == null ? null : tranParm.SqlParam.ToArray());
+        }
+
+        /// <summary>
+        /// 在一个事务中执行一组SQL语句
+        /// </summary>
+        public int ExecuteSql(List<SqlLiteTranParm> lstSqliteParam)
+        {
+            return ExecBatchSql(lstSqliteParam);
         }
 
         /// <summary>

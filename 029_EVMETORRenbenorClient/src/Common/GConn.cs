@@ -1,4 +1,5 @@
 using System;
+using SqliteHelper = EVMETOR.FOOD.DalHelper.SqliteHelper;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.POS.Dal.SqliteDal;
 using EVMETOR.Renbenor.Client.POS.Dal.SqlDal;

@@ -1,4 +1,5 @@
 using System;
+using SqliteHelper = EVMETOR.FOOD.DalHelper.SqliteHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;

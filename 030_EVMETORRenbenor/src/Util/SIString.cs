@@ -23,12 +23,12 @@ namespace EVMETOR.Renbenor.Util
             return obj == null || obj is DBNull;
         }
 
-        public static string TryStr(object obj, string defValue = "")
+        public static string TryStr(this object obj, string defValue = "")
         {
             return IsEmpty(obj) ? defValue : obj.ToString();
         }
 
-        public static decimal TryDec(object obj, decimal defValue = 0m)
+        public static decimal TryDec(this object obj, decimal defValue = 0m)
         {
             decimal result;
             if (IsEmpty(obj)) return defValue;
@@ -40,12 +40,12 @@ namespace EVMETOR.Renbenor.Util
             return decimal.TryParse(obj.ToString().Trim(), out result) ? result : defValue;
         }
 
-        public static double TryDou(object obj, double defValue = 0d)
+        public static double TryDou(this object obj, double defValue = 0d)
         {
             return (double)TryDec(obj, (decimal)defValue);
         }
 
-        public static int TryInt(object obj, int defValue = 0)
+        public static int TryInt(this object obj, int defValue = 0)
         {
             int result;
             if (IsEmpty(obj)) return defValue;
@@ -55,7 +55,7 @@ namespace EVMETOR.Renbenor.Util
             return dec == decimal.MinValue || dec > int.MaxValue || dec < int.MinValue ? defValue : (int)dec;
         }
 
-        public static long TryLong(object obj, long defValue = 0L)
+        public static long TryLong(this object obj, long defValue = 0L)
         {
             long result;
             if (IsEmpty(obj)) return defValue;
@@ -64,13 +64,13 @@ namespace EVMETOR.Renbenor.Util
             return dec == decimal.MinValue || dec > long.MaxValue || dec < long.MinValue ? defValue : (long)dec;
         }
 
-        public static short TryShort(object obj, short defValue = 0)
+        public static short TryShort(this object obj, short defValue = 0)
         {
             int value = TryInt(obj, defValue);
             return value > short.MaxValue || value < short.MinValue ? defValue : (short)value;
         }
 
-        public static bool TryBool(object obj, bool defValue = false)
+        public static bool TryBool(this object obj, bool defValue = false)
         {
             if (IsEmpty(obj)) return defValue;
             if (obj is bool) return (bool)obj;
@@ -81,13 +81,13 @@ namespace EVMETOR.Renbenor.Util
             return bool.TryParse(text, out result) ? result : defValue;
         }
 
-        public static char TryChar(object obj, char defValue)
+        public static char TryChar(this object obj, char defValue)
         {
             string text = TryStr(obj).Trim();
             return text.Length > 0 ? text[0] : defValue;
         }
 
-        public static DateTime TryDateTime(object obj, DateTime defValue)
+        public static DateTime TryDateTime(this object obj, DateTime defValue)
         {
             DateTime result;
             if (IsEmpty(obj)) return defValue;
@@ -95,7 +95,7 @@ namespace EVMETOR.Renbenor.Util
             return DateTime.TryParse(obj.ToString().Trim(), out result) ? result : defValue;
         }
 
-        public static DateTime TryDateTime(object obj)
+        public static DateTime TryDateTime(this object obj)
         {
             return TryDateTime(obj, DateTime.MinValue);
         }

@@ -1,4 +1,5 @@
 using System;
+using SqliteHelper = EVMETOR.FOOD.DalHelper.SqliteHelper;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;

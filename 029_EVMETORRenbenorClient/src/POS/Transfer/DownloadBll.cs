@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.BLL;
+using SqliteHelper = EVMETOR.FOOD.DalHelper.SqliteHelper;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Util;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using System;
+using SqlLiteTranParm = EVMETOR.FOOD.DalHelper.SqlLiteTranParm;
 using System.Data;
 using EVMETOR.Renbenor.DAL;
 using EVMETOR.Renbenor.Model.Pos;

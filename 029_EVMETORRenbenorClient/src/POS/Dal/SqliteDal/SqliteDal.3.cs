@@ -1,4 +1,5 @@
 using System;
+using SqlLiteTranParm = EVMETOR.FOOD.DalHelper.SqlLiteTranParm;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -93,7 +94,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
                 List<SqlLiteTranParm> sqlTran = new List<SqlLiteTranParm>();
 
                 //删除SQLITE临时付款数据
-                if (deleteModel == EVMETOR.Renbenor.Model.Pos.Model.DeleteModel.All || deleteModel == EVMETOR.Renbenor.Model.Pos.Model.DeleteModel.CurPayFlow)
+                if (deleteModel == EVMETOR.Renbenor.Model.Pos.Model.DeleteModel.All || deleteModel == EVMETOR.Renbenor.Model.Pos.Model.DeleteModel.Payflow)
                 {
                     SqlLiteTranParm newTran = new SqlLiteTranParm();
                     newTran.CommandText = "delete from t_cur_payflow ";
@@ -101,7 +102,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
                 }
 
                 //删除SQLITE临时销售数据
-                if (deleteModel == EVMETOR.Renbenor.Model.Pos.Model.DeleteModel.All || deleteModel == EVMETOR.Renbenor.Model.Pos.Model.DeleteModel.CurSaleFlow)
+                if (deleteModel == EVMETOR.Renbenor.Model.Pos.Model.DeleteModel.All || deleteModel == EVMETOR.Renbenor.Model.Pos.Model.DeleteModel.Saleflow)
                 {
                     SqlLiteTranParm newTran = new SqlLiteTranParm();
                     newTran.CommandText = "delete from t_cur_saleflow ";
@@ -185,13 +186,13 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
             SqlLiteTranParm newTran = new SqlLiteTranParm();
             switch (tableType)
             {
-                case Model.TableType.SaleFlow:
+                case Model.TableType.saleflow:
                     newTran.CommandText = "select * from t_rm_saleflow where flow_no = @flow_no ";
                     break;
-                case Model.TableType.PayFlow:
+                case Model.TableType.payflow:
                     newTran.CommandText = "select * from t_rm_payflow where flow_no = @flow_no ";
                     break;
-                case Model.TableType.VipRalvibexList:
+                case Model.TableType.acclist:
                     newTran.CommandText = "select * from t_rm_vip_acclist where flow_no = @flow_no ";
                     break;
             }
@@ -219,15 +220,15 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
             SqlLiteTranParm newTran = new SqlLiteTranParm();
             switch (tableType)
             {
-                case Model.TableType.SaleFlow:
+                case Model.TableType.saleflow:
                     // Distinct, so each waiting sheet number appears once even though a sale has
                     // many lines.
                     newTran.CommandText = "select distinct flow_no from t_rm_saleflow ";
                     break;
-                case Model.TableType.OperatorLog:
+                case Model.TableType.operatorLog:
                     newTran.CommandText = "select distinct sheet_no from t_rm_operator_log ";
                     break;
-                case Model.TableType.pos_account:
+                case Model.TableType.posAcount:
                     // Only one branch number is needed, so the first distinct value is enough.
                     newTran.CommandText = "select distinct branch_no from t_rm_pos_account limit 1 ";
                     break;

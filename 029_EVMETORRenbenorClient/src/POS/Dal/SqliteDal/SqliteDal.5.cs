@@ -1,4 +1,5 @@
 using System;
+using SqlLiteTranParm = EVMETOR.FOOD.DalHelper.SqlLiteTranParm;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Linq;

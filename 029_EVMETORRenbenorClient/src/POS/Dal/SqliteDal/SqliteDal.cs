@@ -1,4 +1,6 @@
 using EVMETOR.Renbenor.DAL;
+using SqlLiteTranParm = EVMETOR.FOOD.DalHelper.SqlLiteTranParm;
+using SqliteHelper = EVMETOR.FOOD.DalHelper.SqliteHelper;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Util;
