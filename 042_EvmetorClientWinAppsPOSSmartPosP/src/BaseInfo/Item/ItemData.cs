@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
@@ -170,7 +171,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         /// <summary>
         /// 套餐内默认
         /// </summary>
-        public string PackageIsDefault { get; set; }
+        public int PackageIsDefault { get; set; }
 
         /// <summary>
         /// 套餐内价格
@@ -225,7 +226,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         /// <summary>
         /// 菜品提成方式
         /// </summary>
-        public string dishDeduct { get; set; }
+        public CommissionWay dishDeduct { get; set; }
 
         /// <summary>
         /// 菜品提成
@@ -235,7 +236,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         /// <summary>
         /// 服务提成方式
         /// </summary>
-        public string ServiceDeduct { get; set; }
+        public CommissionWay ServiceDeduct { get; set; }
 
         /// <summary>
         /// 服务提成
@@ -245,7 +246,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         /// <summary>
         /// 销售提成方式
         /// </summary>
-        public string SaleDeduct { get; set; }
+        public CommissionWay SaleDeduct { get; set; }
 
         /// <summary>
         /// 销售提成
@@ -310,7 +311,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         /// <summary>
         /// 打包数量
         /// </summary>
-        public decimal PackNum { get; set; }
+        public int PackNum { get; set; }
 
         /// <summary>
         /// 打包价格
@@ -321,6 +322,36 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         /// 打包主商品ID
         /// </summary>
         public long PackParentItemID { get; set; }
+
+        /// <summary>
+        /// 赠送（Y/N）
+        /// </summary>
+        public string IsPresented { get; set; }
+
+        /// <summary>
+        /// 第一提醒值
+        /// </summary>
+        public double WarnOne { get; set; }
+
+        /// <summary>
+        /// 第二提醒值
+        /// </summary>
+        public double WarnTwo { get; set; }
+
+        /// <summary>
+        /// 服务员ID
+        /// </summary>
+        public long WaiterId { get; set; }
+
+        /// <summary>
+        /// 销售员ID
+        /// </summary>
+        public long SaleterId { get; set; }
+
+        /// <summary>
+        /// 点菜操作员ID
+        /// </summary>
+        public long ItemOperId { get; set; }
 
         /// <summary>
         /// 销售时段

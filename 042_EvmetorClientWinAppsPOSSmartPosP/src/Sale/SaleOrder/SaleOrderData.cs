@@ -519,12 +519,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
                         }
                     }
                 }
-                // Only lines whose PayAction is Empty are summed, so rounding, free and odd-change
+                // Only lines whose PayAction is Pay are summed, so rounding, free and odd-change
                 // lines never count here. The extra inequality checks follow from the first one.
                 // Rounding lines are summed separately by RoundAmount.
                 foreach (PayItemData payItem in this.PayList)
                 {
-                    if (payItem.PayAction == PayAction.Empty
+                    if (payItem.PayAction == PayAction.Pay
                         && payItem.PayAction != PayAction.Round
                         && payItem.PayAction != PayAction.Free
                         && payItem.PayAction != PayAction.ODD)
@@ -595,10 +595,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
                         }
                     }
                 }
-                // Only lines with PayAction Empty are counted here, the same as in PayAmount.
+                // Only lines with PayAction Pay are counted here, the same as in PayAmount.
                 foreach (PayItemData payItem in this.PayList)
                 {
-                    if (payItem.PayAction == PayAction.Empty
+                    if (payItem.PayAction == PayAction.Pay
                         && payItem.PayAction != PayAction.Round
                         && payItem.PayAction != PayAction.Free
                         && payItem.PayAction != PayAction.ODD)
