@@ -24,6 +24,13 @@ namespace JalviNo.SocketBase
         /// </summary>
         Ban,
 
-        CallServer
+        CallServer,
+
+        // The names the socket client (095) uses for the same bytes.
+        CallMethod_Server_Response = CallClient,
+        DistributeMessage = ClientBack,
+        CallMethod_HeartBeat_Accept = HeartBeat,
+        Server_Ban = Ban,
+        CallMethod = CallServer
     }
 }

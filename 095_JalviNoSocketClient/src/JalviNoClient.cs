@@ -353,6 +353,7 @@ namespace JalviNo.SocketClient
             while (!this.isClosed)
             {
                 Thread.Sleep(15000);
+                if (this.isClosed) break; // closed while asleep: no heartbeat, no reconnect
 
                 try
                 {

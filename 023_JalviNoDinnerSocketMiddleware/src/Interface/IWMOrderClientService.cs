@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.SocketMiddleware.Helper;
-using SQLHelper;
-using JalviNo.Dinner.SocketMiddleware.IService;
 using JALVINO.BCP;
 
 namespace JalviNo.Dinner.SocketMiddleware.Interface

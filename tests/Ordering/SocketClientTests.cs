@@ -1,0 +1,39 @@
+using System.Net;
+using System.Net.Sockets;
+using JalviNo.SocketBase;
+using JalviNo.SocketClient;
+using Xunit;
+
+namespace Enterprise.Tests.Ordering
+{
+    public class SocketClientTests
+    {
+        [Fact]
+        public void ConnectedClientSendsItsKeyAsACallServerPacket()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var client = new JalviNoClient("1001_02", "isscyms3", "9.0", typeof(SocketClientTests).Assembly, typeof(SocketClientTests).Assembly);
+            try
+            {
+                Assert.True(client.Connect(IPAddress.Loopback, port));
+                using (TcpClient server = listener.AcceptTcpClient())
+                {
+                    server.ReceiveTimeout = 10000;
+                    var packet = new BasePackageInfo(server.GetStream());
+                    var call = new CallServerData(packet.Data);
+
+                    Assert.Equal(CallMethod.CallServer, packet.CallType);
+                    Assert.Equal("SetClientKey", call.Method);
+                    Assert.Equal(new[] { "1001_02", "isscyms3", "9.0" }, call.Data);
+                }
+            }
+            finally
+            {
+                client.CloseClient();
+                listener.Stop();
+            }
+        }
+    }
+}
