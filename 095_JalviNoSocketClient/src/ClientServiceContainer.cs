@@ -5,7 +5,6 @@ using System.Reflection;
 using Castle.Windsor;
 using Castle.Windsor.Installer;
 using JalviNo.SocketBase;
-using JALVINO.BCP;
 using Newtonsoft.Json.Linq;
 using Castle.MicroKernel.Registration;
 using Newtonsoft.Json;

@@ -1,11 +1,10 @@
 namespace JALVINO.BCP
 {
     /// <summary>
-    /// Marks a service interface, and the class that implements it, as callable over the socket:
-    /// the service containers register every type that implements it under each of its other
-    /// interfaces.
+    /// The socket service marker under the name the older contracts (023, 086) and their services
+    /// use; it is the socket base's marker.
     /// </summary>
-    public interface ISocketServiceBase
+    public interface ISocketServiceBase : JalviNo.SocketBase.ISocketServiceBase
     {
     }
 }
