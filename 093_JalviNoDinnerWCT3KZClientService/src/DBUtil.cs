@@ -2,8 +2,6 @@ using Dapper;
 using Dapper.Contrib.Extensions;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare.Config;
-using JalviNo.Dinner.WCT3.KZClientMiddleWare.Models;
-using JalviNo.Dinner.WCT3.KZClientMiddleWare.View;
 using System;
 using System.Data.SqlClient;
 using System.Linq;
