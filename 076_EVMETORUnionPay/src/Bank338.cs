@@ -36,11 +36,11 @@ namespace EVMETOR.UnionPay
         {
             switch (input.TransType)
             {
-                case EVMETOR.TransType.Pay:
+                case TransType.Pay:
                     return CallMeth(input, "C");
-                case EVMETOR.TransType.Cancel:
+                case TransType.Cancel:
                     return CallMeth(input, "D");
-                case EVMETOR.TransType.Return:
+                case TransType.Return:
                     return CallMeth(input, "R");
                 default:
                     return new BankParm { MessageText = "不支持此接口" };
@@ -195,7 +195,7 @@ namespace EVMETOR.UnionPay
                 switch (ls_transType)
                 {
                     case "C":
-                        Output.TransType = EVMETOR.TransType.Pay;
+                        Output.TransType = TransType.Pay;
 
                         FrmManager_in mybanks = new FrmManager_in(input);
                         mybanks.ShowDialog();
@@ -203,7 +203,7 @@ namespace EVMETOR.UnionPay
                         break;
                     case "D":
                     case "R":
-                        Output.TransType = EVMETOR.TransType.Return;
+                        Output.TransType = TransType.Return;
                         String[] arraymemo = input.Memo.Split('/');
                         strResult = string.Empty;
                         string orderNo_sx = string.Empty;
@@ -220,7 +220,7 @@ namespace EVMETOR.UnionPay
                             return Output;
                         }
                         {
-                            input.TransType = EVMETOR.TransType.Return;
+                            input.TransType = TransType.Return;
 
                             FrmManager_in mybanks1 = new FrmManager_in(input);
                             mybanks1.ShowDialog();
@@ -231,9 +231,9 @@ namespace EVMETOR.UnionPay
 
                         break;
                     case "M":
-                        Output.TransType = EVMETOR.TransType.Query;
+                        Output.TransType = TransType.Query;
 
-                        input.TransType = EVMETOR.TransType.Query;
+                        input.TransType = TransType.Query;
                         FrmManager_in mybanks2 = new FrmManager_in(input);
                         mybanks2.ShowDialog();
                         jsApiResult = mybanks2.Ret;

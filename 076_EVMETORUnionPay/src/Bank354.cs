@@ -52,20 +52,20 @@ namespace EVMETOR.UnionPay
         {
             switch (input.TransType)
             {
-                case EVMETOR.TransType.Pay:
+                case TransType.Pay:
                     return CallMeth(input, "C");
-                case EVMETOR.TransType.Cancel:
+                case TransType.Cancel:
                     return CallMeth(input, "D");
-                case EVMETOR.TransType.Return:
+                case TransType.Return:
                     return CallMeth(input, "R");
-                case EVMETOR.TransType.Query:
+                case TransType.Query:
                     return CallMeth(input, "I");
-                case EVMETOR.TransType.SignIn:
+                case TransType.SignIn:
                     return CallMeth(input, "A");
-                case EVMETOR.TransType.PrintLast:
-                case EVMETOR.TransType.PrintTheTrans:
+                case TransType.PrintLast:
+                case TransType.PrintTheTrans:
                     return CallMeth(input, "P");
-                case EVMETOR.TransType.Settle:
+                case TransType.Settle:
                     return CallMeth(input, "0");
                 default:
                     return new BankParm { MessageText = "没有此接口" };
@@ -228,7 +228,7 @@ namespace EVMETOR.UnionPay
                 switch (ls_transType)
                 {
                     case "C":
-                        Output.TransType = EVMETOR.TransType.Pay;
+                        Output.TransType = TransType.Pay;
                         // The amount is sent in cents, zero-padded to 12 digits, for example 12.34
                         // becomes "000000001234". Amounts above int.MaxValue cents throw
                         // OverflowException.
@@ -257,7 +257,7 @@ namespace EVMETOR.UnionPay
 
                     case "D":
                     case "R":
-                        Output.TransType = EVMETOR.TransType.Cancel;//强制撤销到接口
+                        Output.TransType = TransType.Cancel;//强制撤销到接口
                         DateTime defd = DateTime.Now.Date; //当前日期
                         DateTime BeginDate = input.OperDate.Date;
                         string oper_date = "";
@@ -285,7 +285,7 @@ namespace EVMETOR.UnionPay
                         {
                             #region 调用撤销接口的操作
                             GLog.WriteLog("当天整单退款调用撤销接口");
-                            Output.TransType = EVMETOR.TransType.Cancel;
+                            Output.TransType = TransType.Cancel;
                             pos_in.txn_type = "001";
                             pos_in.mis_trade_number = arrays[0].ToString();
                             pos_in.ref_no = arrays[1].ToString();
@@ -305,7 +305,7 @@ namespace EVMETOR.UnionPay
                         {
                             #region 调用退货接口的操作
                             GLog.WriteLog("调用退货接口");
-                            Output.TransType = EVMETOR.TransType.Return;
+                            Output.TransType = TransType.Return;
                             pos_in.txn_type = "002";
                             pos_in.mis_trade_number = arrays[0].ToString();
                             pos_in.ref_no = arrays[1].ToString();//系统参考号，退货要带
@@ -325,7 +325,7 @@ namespace EVMETOR.UnionPay
 
                         break;
                     case "I":
-                        Output.TransType = EVMETOR.TransType.Query;
+                        Output.TransType = TransType.Query;
                         pos_in.txn_type = "003";
                         tempbankstr = pos_in.pos_client_no
                                     + pos_in.oper_no
@@ -338,7 +338,7 @@ namespace EVMETOR.UnionPay
                                     + Space(110);
                         break;
                     case "0":
-                        Output.TransType = EVMETOR.TransType.Settle;
+                        Output.TransType = TransType.Settle;
                         pos_in.txn_type = "006";
                         tempbankstr = pos_in.pos_client_no
                                     + pos_in.oper_no
@@ -351,7 +351,7 @@ namespace EVMETOR.UnionPay
                                     + Space(110);
                         break;
                     case "P":
-                        Output.TransType = EVMETOR.TransType.PrintLast;
+                        Output.TransType = TransType.PrintLast;
                         pos_in.txn_type = "004";
                         // A reprint with a reference number asks for that transaction, left-padded
                         // with zeros, for example "123" becomes "000123". Without one it asks for
@@ -377,7 +377,7 @@ namespace EVMETOR.UnionPay
                         }
                         break;
                     case "A":  // 签到
-                        Output.TransType = EVMETOR.TransType.SignIn;
+                        Output.TransType = TransType.SignIn;
                         pos_in.txn_type = "005";
                         tempbankstr = pos_in.pos_client_no
                                       + pos_in.oper_no
@@ -504,7 +504,7 @@ namespace EVMETOR.UnionPay
                 switch (ls_transType)
                 {
                     case "C":
-                        Output.TransType = EVMETOR.TransType.Pay;
+                        Output.TransType = TransType.Pay;
 
                         FrmManager_in frmmanager = new FrmManager_in(input);
                         frmmanager.ShowDialog();
@@ -512,7 +512,7 @@ namespace EVMETOR.UnionPay
                         break;
                     case "D":
                     case "R":
-                        Output.TransType = EVMETOR.TransType.Return;
+                        Output.TransType = TransType.Return;
                         // A QR refund memo needs at least three '/' fields: payment type, order
                         // number and amount.
                         String[] arraymemo = input.Memo.Split('/');
@@ -532,7 +532,7 @@ namespace EVMETOR.UnionPay
                             return Output;
                         }
                         {
-                            input.TransType = EVMETOR.TransType.Return;
+                            input.TransType = TransType.Return;
 
                             FrmManager_in frmmanager1 = new FrmManager_in(input);
                             frmmanager1.ShowDialog();
@@ -542,9 +542,9 @@ namespace EVMETOR.UnionPay
 
                         break;
                     case "M":
-                        Output.TransType = EVMETOR.TransType.Query;
+                        Output.TransType = TransType.Query;
 
-                        input.TransType = EVMETOR.TransType.Query;
+                        input.TransType = TransType.Query;
 
                         FrmManager_in frmmanager2 = new FrmManager_in(input);
                         frmmanager2.ShowDialog();
@@ -630,11 +630,11 @@ namespace EVMETOR.UnionPay
             result += "操作员号(OPERATOR NO)：\r\n";
             result += "　　" + input.OperID + "\r\n";
             result += "交易类型(TRANS TYPE)：\r\n";
-            if ((input.TransType == EVMETOR.TransType.Pay) || (input.TransType == EVMETOR.TransType.Query))
+            if ((input.TransType == TransType.Pay) || (input.TransType == TransType.Query))
             {
                 result += "　　消费付款\r\n";
             }
-            else if ((input.TransType == EVMETOR.TransType.Cancel) || (input.TransType == EVMETOR.TransType.Return))
+            else if ((input.TransType == TransType.Cancel) || (input.TransType == TransType.Return))
             {
                 result += "　　退款\r\n";
             }

@@ -87,23 +87,23 @@ namespace EVMETOR.UnionPay
         {
             switch (input.TransType)
             {
-                case EVMETOR.TransType.Pay:
+                case TransType.Pay:
                     return CallMeth(input, "C");
 
-                case EVMETOR.TransType.Cancel:
+                case TransType.Cancel:
                     return CallMeth(input, "D");
 
-                case EVMETOR.TransType.Return:
+                case TransType.Return:
                     return CallMeth(input, "R");
 
-                case EVMETOR.TransType.SignIn:
+                case TransType.SignIn:
                     return CallMeth(input, "A");
 
-                case EVMETOR.TransType.PrintLast:
-                case EVMETOR.TransType.PrintTheTrans:
+                case TransType.PrintLast:
+                case TransType.PrintTheTrans:
                     return CallMeth(input, "P");
 
-                case EVMETOR.TransType.Settle:
+                case TransType.Settle:
                     return CallMeth(input, "0");
 
                 default: return new BankParm { MessageText = "没有此接口" };
@@ -202,7 +202,7 @@ namespace EVMETOR.UnionPay
                 switch (ls_transType)
                 {
                     case "C":
-                        output.TransType = EVMETOR.TransType.Pay;
+                        output.TransType = TransType.Pay;
                         // The amount is sent in cents. For example, 12.34 becomes "000000001234"
                         // here, and Convert.ToInt64 at the amount assignment turns it back into
                         // 1234, so the padding is never sent.
@@ -275,7 +275,7 @@ namespace EVMETOR.UnionPay
                         break;
                     case "D":
                     case "R":
-                        output.TransType = EVMETOR.TransType.Cancel;
+                        output.TransType = TransType.Cancel;
                         DateTime now = System.DateTime.Now.Date;
                         ls_amount = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
                         // The Memo must have the layout that a successful payment writes:
@@ -303,7 +303,7 @@ namespace EVMETOR.UnionPay
                                 // the reference number and the original time instead.
                                 if ((0 <= dateCount && dateCount < 1))
                                 {
-                                    output.TransType = EVMETOR.TransType.Cancel;
+                                    output.TransType = TransType.Cancel;
                                     packdata.consumeType = "paymentVoid";
                                     packdata.operatorNo = oper.Trim();
                                     packdata.outOrderNo = ls_outOrderNo;
@@ -316,7 +316,7 @@ namespace EVMETOR.UnionPay
                                 }
                                 else
                                 {
-                                    output.TransType = EVMETOR.TransType.Return;
+                                    output.TransType = TransType.Return;
                                     packdata.consumeType = "refund";
                                     packdata.channelId = "acquire";
                                     packdata.outOrderNo = ls_outOrderNo;
@@ -342,7 +342,7 @@ namespace EVMETOR.UnionPay
                             // Non-card channels always refund, whatever the date. A label not
                             // listed below leaves channelId null, and the text "null" is not
                             // appended; the key is sent empty.
-                            output.TransType = EVMETOR.TransType.Return;
+                            output.TransType = TransType.Return;
                             packdata.consumeType = "refund";
                             if (referenceno == "支付宝")
                                 packdata.channelId = "alipay";
@@ -368,7 +368,7 @@ namespace EVMETOR.UnionPay
                         break;
                     case "0":
                         {
-                            output.TransType = EVMETOR.TransType.Settle;
+                            output.TransType = TransType.Settle;
                             packdata.consumeType = "settle";
                             packdata.channelId = "acquire";
                             ls_in_data.Append(uniform_stretegy_part);
@@ -379,7 +379,7 @@ namespace EVMETOR.UnionPay
 
                     case "P":
                         {
-                            output.TransType = EVMETOR.TransType.PrintLast;
+                            output.TransType = TransType.PrintLast;
                             packdata.consumeType = "reprint";
                             packdata.oriOutOrderNo = input.ReferenceNo.Trim();
                             ls_in_data.Append(uniform_stretegy_part);
@@ -389,7 +389,7 @@ namespace EVMETOR.UnionPay
                         }
                     case "M":
                         {//异常交易查询
-                            output.TransType = EVMETOR.TransType.Pay;
+                            output.TransType = TransType.Pay;
                             packdata.consumeType = "queryOrder";
                             ls_in_data.Append(uniform_stretegy_part);
                             ls_in_data.Append(packdata.consumeType);
@@ -401,7 +401,7 @@ namespace EVMETOR.UnionPay
 
                     case "A":
                         // Sign-in is reported as Query, not as SignIn.
-                        output.TransType = EVMETOR.TransType.Query;
+                        output.TransType = TransType.Query;
                         packdata.consumeType = "login";
                         packdata.operatorNo = oper.Trim();
                         packdata.channelId = "acquire";

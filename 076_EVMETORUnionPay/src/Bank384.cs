@@ -21,22 +21,22 @@ namespace EVMETOR.UnionPay
         {
             switch (input.TransType)
             {
-                case EVMETOR.TransType.Pay:
+                case TransType.Pay:
  return this.CallMeth(input, "C");
-                case EVMETOR.TransType.Cancel:
+                case TransType.Cancel:
  return this.CallMeth(input, "D");
-                case EVMETOR.TransType.Return:
+                case TransType.Return:
  return this.CallMeth(input, "R");
-                case EVMETOR.TransType.Query:
+                case TransType.Query:
  return this.CallMeth(input, "I");
-                case EVMETOR.TransType.SignIn:
+                case TransType.SignIn:
  return this.CallMeth(input, "A");
-                case EVMETOR.TransType.PrintLast:
-                case EVMETOR.TransType.PrintTheTrans:
+                case TransType.PrintLast:
+                case TransType.PrintTheTrans:
  // Both reprint kinds go to the same code, so the caller cannot tell them apart. A reference
  // number in the input picks which receipt gets reprinted.
  return this.CallMeth(input, "P");
-                case EVMETOR.TransType.Settle:
+                case TransType.Settle:
  return this.CallMeth(input, "0");
             }
             // Any other transaction type returns a reply whose Response is left at its default and
@@ -388,7 +388,7 @@ namespace EVMETOR.UnionPay
                 switch (ls_transType)
                 {
                     case "C":
-                        parm.TransType = EVMETOR.TransType.Pay;
+                        parm.TransType = TransType.Pay;
                         num = Convert.ToInt32(input.Amount * 100M);
                         str12 = num.ToString().PadLeft(12, '0');
                         mis_pos_str.transType = this.fun(2, "05");
@@ -432,7 +432,7 @@ namespace EVMETOR.UnionPay
                         // The Memo of a card sale is "order/date/terminal/channel", as written at
                         // the end of the success path below. Index [3] holds the channel code, so
                         // a Memo with fewer than four fields throws here.
-                        parm.TransType = EVMETOR.TransType.Cancel;
+                        parm.TransType = TransType.Cancel;
 
                         DateTime nowTime = DateTime.Now.Date;
                         DateTime time3 = input.OperDate.Date;
@@ -455,7 +455,7 @@ namespace EVMETOR.UnionPay
                         // as "card/order".
                         if (_Paytype == "02" || _Paytype == "03" || _Paytype == "04")
                         {
-                            parm.TransType = EVMETOR.TransType.Cancel;
+                            parm.TransType = TransType.Cancel;
 
                             var form = new FrmBankchooseretinput029();
                             form.ShowDialog();
@@ -481,7 +481,7 @@ namespace EVMETOR.UnionPay
                         // refund path instead.
                         if ((days >= 0) && (days < 1))
                         {
-                            parm.TransType = EVMETOR.TransType.Cancel;
+                            parm.TransType = TransType.Cancel;
                             mis_pos_str.transAmount = this.fun(12, str12);
                             // 0x12 = 18. A Memo of 18 characters or fewer is too short to hold the
                             // reference, date and terminal fields, so the request is refused
@@ -499,7 +499,7 @@ namespace EVMETOR.UnionPay
 
                             break;
                         }
-                        parm.TransType = EVMETOR.TransType.Return;
+                        parm.TransType = TransType.Return;
                         mis_pos_str.transAmount = this.fun(12, str12);
                         if (input.Memo.Length > 0x12)
                         {
@@ -511,17 +511,17 @@ namespace EVMETOR.UnionPay
                         parm.MessageText = "请确认您是否输入有误!";
                         return parm;
                     case "I":
-                        parm.TransType = EVMETOR.TransType.Query;
+                        parm.TransType = TransType.Query;
                         mis_pos_str.transType = this.fun(2, "10");
                         break;
 
                     case "0":
-                        parm.TransType = EVMETOR.TransType.Settle;
+                        parm.TransType = TransType.Settle;
                         mis_pos_str.transType = this.fun(2, "15");
                         break;
 
                     case "P":
-                        parm.TransType = EVMETOR.TransType.PrintLast;
+                        parm.TransType = TransType.PrintLast;
                         mis_pos_str.transType = this.fun(2, "13");
                         if (input.ReferenceNo.Length > 0)
                         {
@@ -532,7 +532,7 @@ namespace EVMETOR.UnionPay
                         break;
 
                     case "A":
-                        parm.TransType = EVMETOR.TransType.SignIn;
+                        parm.TransType = TransType.SignIn;
                         mis_pos_str.transType = this.fun(2, "09");
                         break;
 
@@ -675,7 +675,7 @@ namespace EVMETOR.UnionPay
                 {
                     case "C":
                         qrcode_in.transtype = "01";
-                        parm.TransType = EVMETOR.TransType.Pay;
+                        parm.TransType = TransType.Pay;
                         num = Convert.ToInt32(input.Amount * 100M);
                         qrcode_in.order_amt = num.ToString().PadLeft(12, '0');
                         qrcode_in.platId = input.PosID.PadRight(20, ' ');
@@ -718,7 +718,7 @@ namespace EVMETOR.UnionPay
                             qrcode_in.out_trade_no = temp;
                             qrcode_in.platId = input.PosID.PadRight(20, ' ');
                             qrcode_in.operId = input.OperID.PadRight(20, ' ');
-                            parm.TransType = EVMETOR.TransType.Cancel;
+                            parm.TransType = TransType.Cancel;
                             break;
                         }
                     // Status query for a recovered pending order. Input.Memo holds the order

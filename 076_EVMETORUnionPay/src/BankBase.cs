@@ -24,35 +24,35 @@ namespace EVMETOR.UnionPay
         {
             switch (input.TransType)
             {
-                case EVMETOR.TransType.Pay:                           //消费
+                case TransType.Pay:                           //消费
                     {
                         return this.CallMeth(input, "C");
                     }
-                case EVMETOR.TransType.Cancel:                        //取消
+                case TransType.Cancel:                        //取消
                     {
                         return this.CallMeth(input, "D");
                     }
-                case EVMETOR.TransType.Return:                            //退货
+                case TransType.Return:                            //退货
                     {
                         return this.CallMeth(input, "R");
                     }
-                case EVMETOR.TransType.Query:                             //查询
+                case TransType.Query:                             //查询
                     {
                         return this.CallMeth(input, "I");
                     }
-                case EVMETOR.TransType.SignIn:                            //签到
+                case TransType.SignIn:                            //签到
                     {
                         return this.CallMeth(input, "A");
                     }
-                case EVMETOR.TransType.PrintLast:                            //打印上笔
+                case TransType.PrintLast:                            //打印上笔
                     {
                         return this.CallMeth(input, "P");
                     }
-                case EVMETOR.TransType.PrintTheTrans:
+                case TransType.PrintTheTrans:
                     {
                         return this.CallMeth(input, "P");
                     }
-                case EVMETOR.TransType.Settle:
+                case TransType.Settle:
                     {
                         return this.CallMeth(input, "0");
                     }
@@ -121,7 +121,7 @@ namespace EVMETOR.UnionPay
             switch (ls_transType)
             {
                 case "C":                           //消费
-                    returnParm.TransType = EVMETOR.TransType.Pay;
+                    returnParm.TransType = TransType.Pay;
                     // Yuan are converted to whole fen, so 12.34 becomes 1234 and is written as
                     // "000000001234". Convert.ToInt32 rounds a fractional fen and throws once the
                     // amount passes int range.
@@ -173,7 +173,7 @@ namespace EVMETOR.UnionPay
                     break;
                 case "D":                           //取消 D2消费情况
                 case "R":                           //退货 D2退款情况
-                    returnParm.TransType = EVMETOR.TransType.Cancel;
+                    returnParm.TransType = TransType.Cancel;
 
                     DateTime dtNow = DateTime.Now.Date;
                     DateTime opdt = input.OperDate.Date;
@@ -208,7 +208,7 @@ namespace EVMETOR.UnionPay
                     // Memo.
                     if (days >= 0 && days < 1)  //同一天执行 退货
                     {
-                        returnParm.TransType = EVMETOR.TransType.Cancel;
+                        returnParm.TransType = TransType.Cancel;
 
                         if (ptype == "01")  //银行卡
                         {
@@ -228,7 +228,7 @@ namespace EVMETOR.UnionPay
                     }
                     else//隔天执行 撤销
                     {
-                        returnParm.TransType = EVMETOR.TransType.Return;
+                        returnParm.TransType = TransType.Return;
 
                         if (ptype == "01")  //银行卡
                         {
@@ -247,12 +247,12 @@ namespace EVMETOR.UnionPay
 
                     break;
                 case "0":                           //结算
-                    returnParm.TransType = EVMETOR.TransType.Settle;
+                    returnParm.TransType = TransType.Settle;
                     MIS_POS_STRStr.txn_type = "44";
                     ls_transStr = ls_pos_client_no + ls_oper_no + MIS_POS_STRStr.txn_type + "000000000000" + Space(32) + Space(44);
                     break;
                 case "P":                            //打印上笔
-                    returnParm.TransType = EVMETOR.TransType.PrintLast;
+                    returnParm.TransType = TransType.PrintLast;
 
                     // ReferenceNo must not be null. An empty one takes the else branch, which
                     // sends whatever txn_type and amount are set at this point, and here both are
@@ -270,13 +270,13 @@ namespace EVMETOR.UnionPay
 
                     break;
                 case "A":                            //签到
-                    returnParm.TransType = EVMETOR.TransType.SignIn;
+                    returnParm.TransType = TransType.SignIn;
 
                     MIS_POS_STRStr.txn_type = "05";
                     ls_transStr = ls_pos_client_no + ls_oper_no + MIS_POS_STRStr.txn_type + "000000000000" + Space(32) + Space(44);
                     break;
                 case "I":                              //查询
-                    returnParm.TransType = EVMETOR.TransType.Query;
+                    returnParm.TransType = TransType.Query;
 
                     MIS_POS_STRStr.txn_type = "03";
                     ls_transStr = ls_pos_client_no + ls_oper_no + MIS_POS_STRStr.txn_type + "000000000000" + Space(32) + Space(44);
@@ -466,7 +466,7 @@ namespace EVMETOR.UnionPay
         {
             switch (input.TransType)
             {
-                case EVMETOR.TransType.Pay:                           //消费
+                case TransType.Pay:                           //消费
                     {
                         return this.CallMeth(input, "C");
                     }
@@ -506,7 +506,7 @@ namespace EVMETOR.UnionPay
             {
                 case "C":
                     {
-                        returnParm.TransType = EVMETOR.TransType.Pay;
+                        returnParm.TransType = TransType.Pay;
 
                         // Turns off cross-thread control checks for the whole process, not only
                         // for this call.
@@ -691,11 +691,11 @@ namespace EVMETOR.UnionPay
             strTmp += "操作员号(OPERATOR NO)：\r\n"
                 + "　　" + input.OperID + "\r\n";
             strTmp += "交易类型(TRANS TYPE)：\r\n";
-            if (input.TransType == EVMETOR.TransType.Pay)
+            if (input.TransType == TransType.Pay)
             {
                 strTmp += "　　消费付款\r\n";
             }
-            else if (input.TransType == EVMETOR.TransType.Cancel || input.TransType == EVMETOR.TransType.Return)
+            else if (input.TransType == TransType.Cancel || input.TransType == TransType.Return)
             {
                 strTmp += "　　取消付款\r\n";
             }
@@ -763,37 +763,37 @@ namespace EVMETOR.UnionPay
         {
             switch (input.TransType)
             {
-                case EVMETOR.TransType.Pay:                           //消费
+                case TransType.Pay:                           //消费
                     {
                         return this.CallMeth(input, "C");
                     }
-                case EVMETOR.TransType.Cancel:                        //取消
+                case TransType.Cancel:                        //取消
                     {
                         return this.CallMeth(input, "D");
                     }
-                case EVMETOR.TransType.Return:                            //退货
+                case TransType.Return:                            //退货
                     {
                         return this.CallMeth(input, "R");
                     }
-                case EVMETOR.TransType.Query:                             //查询
+                case TransType.Query:                             //查询
                     {
                         // Query, sign-in, print and settle all map to "0", which sends the settle
                         // request. The "L" branch is not reached from Request.
                         return this.CallMeth(input, "0");
                     }
-                case EVMETOR.TransType.SignIn:                            //签到
+                case TransType.SignIn:                            //签到
                     {
                         return this.CallMeth(input, "0");
                     }
-                case EVMETOR.TransType.PrintLast:                            //打印上笔
+                case TransType.PrintLast:                            //打印上笔
                     {
                         return this.CallMeth(input, "0");
                     }
-                case EVMETOR.TransType.PrintTheTrans:
+                case TransType.PrintTheTrans:
                     {
                         return this.CallMeth(input, "0");
                     }
-                case EVMETOR.TransType.Settle:
+                case TransType.Settle:
                     {
                         return this.CallMeth(input, "0");
                     }
@@ -847,7 +847,7 @@ namespace EVMETOR.UnionPay
             switch (ls_transType)
             {
                 case "C":           //消费
-                    returnParm.TransType = EVMETOR.TransType.Pay;
+                    returnParm.TransType = TransType.Pay;
                     int iAmmount = Convert.ToInt32(input.Amount * 100);
                     ls_tr_amount = iAmmount.ToString().PadLeft(12, '0');
 
@@ -860,7 +860,7 @@ namespace EVMETOR.UnionPay
                     break;
                 case "D":       //取消 D2消费情况
                 case "R":       //退货 D2退款情况
-                    returnParm.TransType = EVMETOR.TransType.Cancel;
+                    returnParm.TransType = TransType.Cancel;
                     DateTime dtNow = DateTime.Now.Date;
                     DateTime opdt = input.OperDate.Date;
                     string ls_operDateStr = opdt.Year.ToString() + opdt.Month.ToString().PadLeft(2, '0') + opdt.Day.ToString().PadLeft(2, '0');
@@ -872,20 +872,20 @@ namespace EVMETOR.UnionPay
                     // reference is passed, only the amount.
                     if (days >= 0 && days < 1)  //同一天执行 退货
                     {
-                        returnParm.TransType = EVMETOR.TransType.Cancel;
+                        returnParm.TransType = TransType.Cancel;
                         MIS_POS_STRStr.txn_type = "D";
                         ls_transStr = ls_pos_client_no + ls_oper_no + MIS_POS_STRStr.txn_type + ls_tr_amount;
                     }
                     else//隔天执行 撤销
                     {
-                        returnParm.TransType = EVMETOR.TransType.Return;
+                        returnParm.TransType = TransType.Return;
                         MIS_POS_STRStr.txn_type = "R";
                         ls_transStr = ls_pos_client_no + ls_oper_no + MIS_POS_STRStr.txn_type + ls_tr_amount;
                     }
 
                     break;
                 case "0":                           //结算
-                    returnParm.TransType = EVMETOR.TransType.Settle;
+                    returnParm.TransType = TransType.Settle;
                     MIS_POS_STRStr.txn_type = "0";
                     // Settle and sign-in send a fixed non-zero amount placeholder in place of a
                     // real amount.
@@ -894,7 +894,7 @@ namespace EVMETOR.UnionPay
 
                     break;
                 case "L":                            //签到
-                    returnParm.TransType = EVMETOR.TransType.SignIn;
+                    returnParm.TransType = TransType.SignIn;
                     MIS_POS_STRStr.txn_type = "0";
                     MIS_POS_STRStr.tr_amount = "000000001234";
                     ls_transStr = ls_pos_client_no + ls_oper_no + MIS_POS_STRStr.txn_type + MIS_POS_STRStr.tr_amount;

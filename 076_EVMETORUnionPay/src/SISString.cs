@@ -27,3 +27,17 @@ namespace EVMETOR.UnionPay
         }
     }
 }
+
+namespace EVMETOR.UnionPay
+{
+    /// <summary>
+    /// 字符串按长度填充的扩展写法，同 Util.fun
+    /// </summary>
+    public static class StringFunExtensions
+    {
+        public static string fun(this string str, int len, char ch, bool isLeft = true)
+        {
+            return Util.fun(str, len, ch, isLeft);
+        }
+    }
+}

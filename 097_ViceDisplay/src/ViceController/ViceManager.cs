@@ -40,6 +40,8 @@ namespace ViceController
 
         public const string IpcObjectUri = "CmdShipper";
 
+        private const string ClientChannelName = "ipc client ViceManager";
+
         /// <summary>
         /// 副屏程序是否已运行并连通
         /// </summary>
@@ -115,8 +117,14 @@ namespace ViceController
         {
             lock (_instanceLock)
             {
-                if (System.Runtime.Remoting.Channels.ChannelServices.GetChannel("ipc client") == null)
-                    System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(new System.Runtime.Remoting.Channels.Ipc.IpcClientChannel(), false);
+                if (System.Runtime.Remoting.Channels.ChannelServices.GetChannel(ClientChannelName) == null)
+                {
+                    // A named client channel, so it can stand beside an IPC server channel of the
+                    // same process.
+                    System.Collections.Hashtable props = new System.Collections.Hashtable();
+                    props["name"] = ClientChannelName;
+                    System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(new System.Runtime.Remoting.Channels.Ipc.IpcClientChannel(props, null), false);
+                }
             }
             string url = string.Format("ipc://{0}/{1}", GetIpcPortName(processId), IpcObjectUri);
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);

@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using EVMETOR.UnionPay;
+using Xunit;
+
+namespace Enterprise.Tests.Payments
+{
+    /// <summary>
+    /// Card payments through the Bank facade (the till's UnionPayProxy path: ParseOutput, Request,
+    /// ParseInput), with bank adapter 006 and the stand-in card terminal of stubs/Terminals.
+    /// </summary>
+    public class BankFacadeTests : IDisposable
+    {
+        private readonly string _saved;
+
+        public BankFacadeTests()
+        {
+            _saved = File.Exists(BankSetting.FilePath) ? File.ReadAllText(BankSetting.FilePath) : null;
+        }
+
+        public void Dispose()
+        {
+            if (_saved == null)
+                File.Delete(BankSetting.FilePath);
+            else
+                File.WriteAllText(BankSetting.FilePath, _saved);
+        }
+
+        private static BankParm Send(BankParm parm)
+        {
+            Bank bank = new Bank();
+            return bank.ParseInput(bank.Request(bank.ParseOutput(parm)));
+        }
+
+        [Fact]
+        public void Payment_is_declined_by_the_terminal_and_the_reply_is_parsed()
+        {
+            new BankSetting { BankCode = "006", PrintNum = 2 }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.Pay, Amount = 12.34m, PosID = "01", OperID = "1001" });
+
+            Assert.Equal(TransType.Pay, result.TransType);
+            Assert.Equal(0, result.Response);
+            Assert.Equal("交易失败 代码: 99", result.MessageText);
+            Assert.Equal(2, new Bank().printNum);
+        }
+
+        [Fact]
+        public void Refund_above_the_original_amount_is_refused_before_the_terminal()
+        {
+            new BankSetting { BankCode = "006" }.Save();
+            string memo = "123456/000123/10.00/" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm");
+
+            BankParm result = Send(new BankParm { TransType = TransType.Return, Amount = 20m, PosID = "01", OperID = "1001", Memo = memo });
+
+            Assert.Equal(0, result.Response);
+            Assert.Contains("大于原付款金额[10.00]", result.MessageText);
+        }
+
+        [Fact]
+        public void Request_without_a_configured_bank_fails()
+        {
+            new BankSetting { BankCode = "" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.Pay, Amount = 1m });
+
+            Assert.Equal(0, result.Response);
+            Assert.Contains("未设置银行接口", result.MessageText);
+        }
+    }
+}
