@@ -745,7 +745,7 @@ namespace Evmetor.Client.WinApps.POS.Common
                 // The Cache folder sits next to the executable and is created on first access if
                 // it is absent. CreateDirectory throws if the process cannot write there, and
                 // nothing here catches that.
-                string strExePath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\")) + "\\Cache";
+                string strExePath = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\Cache";
                 if (!System.IO.Directory.Exists(strExePath))
                 {
                     System.IO.Directory.CreateDirectory(strExePath);
@@ -2830,8 +2830,8 @@ namespace Evmetor.Client.WinApps.POS.Common
         {
             get
             { 
-                // This address is fixed and does not depend on any configured host.
-                return "http://displayer.vendor.example:8168/Query/Check"; 
+                // The appSettings key DisplayerCheckUrl overrides the built-in address.
+                return GetKeyValue("DisplayerCheckUrl") ?? "http://displayer.vendor.example:8168/Query/Check"; 
             }                      
         }
 

@@ -15,7 +15,6 @@ using System.Web;
 using System.Windows.Forms;
 using EVMETOR.DeliveryService.Models;
 using EVMETOR.DeliveryService.Models.BaiDuModel;
-using EVMETOR.DeliveryService.Models.MeiTuanModel;
 using EVMETOR.Core.Data;
 using System.Xml.Serialization;
 using System.IO;
@@ -23,10 +22,7 @@ using System.Threading.Tasks;
 using System.Collections;
 using System.Net.Sockets;
 using Newtonsoft.Json.Linq;
-using EVMETOR.DeliveryService.Models.TongChengModel;
 using EVMETOR.Core.Utils;
-using EVMETOR.DeliveryService.Common.Helper;
-using EVMETOR.DeliveryService.Models.HaoDaModel;
 
 namespace EVMETOR.DeliveryService.Services
 {
@@ -1306,6 +1302,78 @@ namespace EVMETOR.DeliveryService.Services
             }
         }
         #endregion
+
+        /// <summary>
+        /// 确定订单
+        /// </summary>
+        /// <param name="orderno"></param>
+        /// <returns></returns>
+        public string ConfirmOrder(string orderno)
+        {
+            var CommonModel = new BD_CommonModel();
+            CommonModel.body = new BD_ConfirmOrderModel
+            {
+                order_id = orderno
+            };
+            CommonModel.cmd = CommonFunction.GetIniFileValue("BD", "Confirm", "order.confirm");
+            DateTime dt = DateTime.Now;
+            CommonModel.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            CommonModel.ticket = GetTicket(dt);
+            CommonModel.source = source;
+            CommonModel.secret = secret;
+            var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
+            var dicList = new Dictionary<string, string>();
+            CalcSign(CommonModel, ref dicList);
+
+            var text = CommonFunction.BD_Post(BaseURL, dicList);
+            var model = JsonConvert.DeserializeObject<BD_CommonModel>(text);
+            var body = JsonConvert.DeserializeObject<BD_ResponseModel>(JsonConvert.SerializeObject(model.body));
+            if (body.errno.Equals("0"))
+            {
+                return "OK";
+            }
+            else
+            {
+                return "Faile";
+            }
+        }
+
+        /// <summary>
+        /// 取消订单
+        /// </summary>
+        /// <param name="orderno"></param>
+        /// <returns></returns>
+        public string CancelOrder(string orderno, string reason)
+        {
+            var CommonModel = new BD_CommonModel();
+            CommonModel.body = new BD_CancelOrderModel
+            {
+                order_id = orderno,
+                reason = reason,
+                type = "1"
+            };
+            CommonModel.cmd = CommonFunction.GetIniFileValue("BD", "Cancel", "order.cancel"); ;
+            DateTime dt = DateTime.Now;
+            CommonModel.timestamp = Convert.ToInt64(dt.Subtract(DateTime.Parse("1970-01-01")).TotalSeconds);
+            CommonModel.ticket = GetTicket(dt);
+            CommonModel.source = source;
+            CommonModel.secret = secret;
+            var BaseURL = CommonFunction.GetIniFileValue("BD", "BaseURL", "http://api.waimai.baidu.com");
+            var dicList = new Dictionary<string, string>();
+            CalcSign(CommonModel, ref dicList);
+
+            var text = CommonFunction.BD_Post(BaseURL, dicList);
+            var model = JsonConvert.DeserializeObject<BD_CommonModel>(text);
+            var body = JsonConvert.DeserializeObject<BD_ResponseModel>(JsonConvert.SerializeObject(model.body));
+            if (body.errno.Equals("0"))
+            {
+                return "OK";
+            }
+            else
+            {
+                return "Faile";
+            }
+        }
     }
 
 }
