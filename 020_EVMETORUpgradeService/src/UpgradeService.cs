@@ -16,6 +16,7 @@ using EVMETOR.Core;
 using Newtonsoft.Json;
 using System.Windows.Forms;
 using EVMETOR.Core.Utils;
+using EVMETOR.Middleware.Utils;
 
 namespace EVMETOR.UpgradeService
 {

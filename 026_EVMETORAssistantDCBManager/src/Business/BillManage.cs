@@ -4,6 +4,7 @@ using EVMETOR.Mobile.Common.ServiceModel;
 using EVMETOR.Mobile.Common.Services;
 using System;
 using System.Text;
+using JsonHelper = EVMETOR.DCBMiddlerWare.WebHelper;
 
 namespace EVMETOR.Assistant.DCBManager.Business
 {

@@ -2,6 +2,7 @@ using EVMETOR.Core;
 using EVMETOR.Mobile.Common;
 using EVMETOR.Mobile.Common.Services;
 using System.Text;
+using JsonHelper = EVMETOR.DCBMiddlerWare.WebHelper;
 
 namespace EVMETOR.Assistant.DCBManager.Business
 {

@@ -3,6 +3,7 @@ using EVMETOR.Mobile.Common;
 using EVMETOR.Mobile.Common.Services;
 using System;
 using System.Text;
+using JsonHelper = EVMETOR.DCBMiddlerWare.WebHelper;
 
 namespace EVMETOR.Assistant.DCBManager.Business
 {

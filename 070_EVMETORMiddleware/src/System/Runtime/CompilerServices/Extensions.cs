@@ -182,7 +182,7 @@ namespace EVMETOR.Middleware.Utils
                 // size on the 0–9 scale.
                 s.Password = pwd;
                 s.SetLevel(6);
-                ICSharpCode.SharpZipLib.Checksums.Crc32 crc = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+                ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
                 using (FileStream fileStream = new FileStream(strFile, FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                 {
                     StreamReader sr = new StreamReader(fileStream, System.Text.Encoding.Default);
@@ -249,7 +249,7 @@ namespace EVMETOR.Middleware.Utils
             // Adds the separator for recursive calls, because GetFileSystemEntries returns folder
             // paths without one.
             if (strFile[strFile.Length - 1] != Path.DirectorySeparatorChar) strFile += Path.DirectorySeparatorChar;
-            ICSharpCode.SharpZipLib.Checksums.Crc32 crc = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+            ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
             string[] filesystem = Directory.GetFileSystemEntries(strFile);
             foreach (string file in filesystem)
             {
