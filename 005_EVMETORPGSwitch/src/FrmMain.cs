@@ -1,6 +1,7 @@
 using EVMETOR.Core;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Utils;
+using EVMETOR.UpgradeTool;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -28,6 +28,7 @@ using System.Security.Policy;
 using System.ServiceModel;
 using EVMETOR.Middleware;
 using Message.Sockets;
+using EVMETOR.Core.Message;
 
 namespace EVMETOR.Client.Common
 {

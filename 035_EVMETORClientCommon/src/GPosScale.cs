@@ -14,6 +14,7 @@ using EVMETOR.Middleware.Services.Pos;
 using System.Management;
 using EVMETOR.Client.Common.SetModels;
 using System.Security.Cryptography;
+using EVMETOR.Core.SecurityHelper;
 
 
 namespace EVMETOR.Client.Common

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using EVMETOR.Core.Caching;
 
 namespace EVMETOR.Food.Middleware
 {

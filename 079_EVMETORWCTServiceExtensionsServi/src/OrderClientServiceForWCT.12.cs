@@ -35,6 +35,7 @@ using System.Data;
 using JalviNo.Dinner.SocketMiddleware.Utils;
 using JALVINO.BCP;
 using JalviNo.Dinner.WCT3.ClientService.Common;
+using EVMETOR.Core.Extensions;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

@@ -29,6 +29,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using EVMETOR.Core.Extensions;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

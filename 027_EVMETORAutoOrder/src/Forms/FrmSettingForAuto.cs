@@ -20,6 +20,7 @@ using Newtonsoft.Json;
 using EVMETOR.Core;
 using EVMETOR.Core.Utils;
 using EVMETOR.AutoOrder.FaceRecognitionServices;
+using EVMETOR.Core.Enums;
 
 namespace EVMETOR.AutoOrder.Forms
 {

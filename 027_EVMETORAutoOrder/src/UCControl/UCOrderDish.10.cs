@@ -25,6 +25,8 @@ using System.IO;
 using EVMETOR.AutoOrder.Properties;
 using System.Threading.Tasks;
 using System.Threading;
+using EVMETOR.Core.Context;
+using EVMETOR.Core.Logging;
 
 namespace EVMETOR.AutoOrder.UCControl
 {

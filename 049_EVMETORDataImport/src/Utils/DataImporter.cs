@@ -11,6 +11,7 @@ using System.Reflection;
 using System.Text;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
+using EVMETOR.Core.Data.Schema;
 
 namespace EVMETOR.DataImport.Utils
 {

@@ -15,6 +15,7 @@ using System.Text;
 using EVMETOR.DeliveryService.Expand;
 using EVMETOR.DeliveryService.Models;
 using EVMETOR.DeliveryService.Models.ELMModel;
+using EVMETOR.Core.Utility;
 
 namespace EVMETOR.DeliveryService.Services
 {

@@ -14,6 +14,8 @@ using System.Text;
 using Newtonsoft.Json.Linq;
 using EVMETOR.DCBMiddlerWare;
 using System.Windows.Forms;
+using EVMETOR.Core.Entity;
+using EVMETOR.Core.Extensions;
 
 namespace EVMETOR.Mobile.Common.Business
 {

@@ -10,7 +10,9 @@ using System.Net.Sockets;
 using EVMETOR.Mobile.Common.ServiceModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using MobileServiceCore.Middleware.utility.product;
+using EVMETOR.Core.Cache;
+using EVMETOR.Core.Log;
+using EVMETOR.Core.Security;
 
 namespace EVMETOR.Mobile.Common.Business
 {

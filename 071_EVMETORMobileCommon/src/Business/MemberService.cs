@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using SBC180713VBAK;
 using EVMETOR.Core.Data;
 using EVMETOR.Mobile.Common.ServiceModel;
 using EVMETOR.Mobile.Common.Services;

@@ -10,6 +10,7 @@ using EVMETOR.Middleware.Entities.BaseData;
 using System.Linq;
 using EVMETOR.Client.Common.Business.BaseData;
 using System;
+using EVMETOR.Core.Extensions;
 
 namespace EVMETOR.Client.Common.Business.BaseData
 {

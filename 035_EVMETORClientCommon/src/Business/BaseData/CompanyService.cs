@@ -8,6 +8,7 @@ using EVMETOR.Core.Data;
 using EVMETOR.Middleware.Services.Sys;
 using System.Data;
 using EVMETOR.Client.Common.Business.BaseData;
+using EVMETOR.Core.Extensions;
 
 namespace EVMETOR.Client.Common.Business.BaseData
 {

@@ -12,6 +12,7 @@ using System.Data;
 using EVMETOR.Middleware.Data;
 using AutoMapper;
 using EVMETOR.PGSQLServer;
+using EVMETOR.Core.Data.Sql;
 namespace EVMETOR.Client.Common.Business.BaseData
 {
     /// <summary>

@@ -11,6 +11,7 @@ using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Pos;
 using System.Collections;
 using System.Collections.Generic;
+using EVMETOR.Core.Models;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {

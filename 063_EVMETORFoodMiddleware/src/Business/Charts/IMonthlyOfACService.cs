@@ -1,4 +1,5 @@
 using EVMETOR.Food.Middleware.Models;
+using EVMETOR.Core.Util;
 
 namespace EVMETOR.Food.Middleware.Business.Charts
 {

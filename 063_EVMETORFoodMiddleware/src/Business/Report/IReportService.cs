@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using EVMETOR.Food.Middleware.Models.Report;
 using EVMETOR.Food.Middleware.Models.BaseData;
+using EVMETOR.Core.Data.Models.Report;
 
 namespace EVMETOR.Food.Middleware.Business.Report
 {

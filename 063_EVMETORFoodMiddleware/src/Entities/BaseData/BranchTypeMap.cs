@@ -1,5 +1,6 @@
 using EVMETOR.Food.Middleware.Entities.BaseData;
 using System.Dynamic;
+using EVMETOR.Core.Data.BusinessRule.Rules;
 
 namespace EVMETOR.Food.Middleware.Entities.BaseData
 {

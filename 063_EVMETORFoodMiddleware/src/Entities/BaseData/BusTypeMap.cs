@@ -1,4 +1,5 @@
 using EVMETOR.Food.Middleware.Entities.BaseData;
+using EVMETOR.Core.Data.BusinessRule.Rules;
 
 namespace EVMETOR.Food.Middleware.Entities.BaseData
 {

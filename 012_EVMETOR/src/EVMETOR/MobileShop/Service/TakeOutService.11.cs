@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EVMETOR.Core.Utils;
+using EVMETOR.Core.ExtensionMethod;
 
 namespace EVMETOR.MobileShop.Service
 {

@@ -3,6 +3,7 @@ using JalviNo.Dinner.KB.Client;
 using EVMETOR.Core.Data;
 using JalviNo.Dinner.KB.SocketMiddleware.Model;
 using System;
+using EVMETOR.Core.Foundation.Provider;
 
 namespace EVMETOR.KBOrderServices.Business
 {

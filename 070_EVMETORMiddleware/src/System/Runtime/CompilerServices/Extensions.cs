@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace System.Runtime.CompilerServices
 {
-    public class ExtensionAttribute : Attribute
+    internal class ExtensionAttribute : Attribute
     {
 
     }
