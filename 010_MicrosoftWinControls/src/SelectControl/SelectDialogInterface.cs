@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 
-namespace Microsoft.WinControls.SelectControl
+namespace Microsoft.WinControls.Default.SelectControl
 {
     /// <summary>
     /// 数据选择对话框接口
@@ -109,6 +109,12 @@ namespace Microsoft.WinControls.SelectControl
         /// Lets the owning control forward keys to the open dialog.
         /// </summary>
         void ProcessKey(Keys _key);
+
+        void Init(string _text, object _value);
+
+        void Confirm(bool _isTriggerValueChanged = true);
+
+        void Cancel();
 
     }
 }
