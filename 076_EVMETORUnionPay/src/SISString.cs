@@ -7,18 +7,18 @@ namespace EVMETOR.UnionPay
     /// </summary>
     public static class SISString
     {
-        public static string TryStr(object value)
+        public static string TryStr(this object value)
         {
             return value == null || value == DBNull.Value ? string.Empty : value.ToString();
         }
 
-        public static decimal TryDec(object value)
+        public static decimal TryDec(this object value)
         {
             decimal result;
             return decimal.TryParse(TryStr(value).Trim(), out result) ? result : 0m;
         }
 
-        public static int TryInt(object value)
+        public static int TryInt(this object value)
         {
             int result;
             if (int.TryParse(TryStr(value).Trim(), out result))

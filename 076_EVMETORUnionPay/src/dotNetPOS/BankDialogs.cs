@@ -158,3 +158,42 @@ namespace dotNetPOS
         }
     }
 }
+
+namespace dotNetPOS
+{
+    /// <summary>
+    /// 扫码交易结果未知时补录：录入交易单号（bankNo 为单号），ESC 取消时 bankNo 为 "ESC"
+    /// </summary>
+    public class FrmBankSelectquery107 : Form
+    {
+        public string bankNo = "ESC";
+
+        public FrmBankSelectquery107()
+        {
+            this.Text = "交易补录";
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.ControlBox = false;
+            this.TopMost = true;
+            this.ClientSize = new Size(360, 110);
+            TextBox txtNo = new TextBox { Location = new Point(20, 45), Width = 320 };
+            Label lbl = new Label { Text = "交易结果未知，请录入交易单号查询（ESC 取消）：", Location = new Point(20, 15), AutoSize = true };
+            Button btnOk = new Button { Text = "确定", Location = new Point(180, 75) };
+            Button btnEsc = new Button { Text = "取消", Location = new Point(265, 75) };
+            btnOk.Click += (s, e) =>
+            {
+                if (txtNo.Text.Trim().Length == 0)
+                {
+                    txtNo.Focus();
+                    return;
+                }
+                bankNo = txtNo.Text.Trim();
+                this.Close();
+            };
+            btnEsc.Click += (s, e) => { bankNo = "ESC"; this.Close(); };
+            this.AcceptButton = btnOk;
+            this.CancelButton = btnEsc;
+            this.Controls.AddRange(new Control[] { lbl, txtNo, btnOk, btnEsc });
+        }
+    }
+}

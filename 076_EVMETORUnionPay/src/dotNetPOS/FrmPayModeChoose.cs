@@ -36,7 +36,7 @@ namespace dotNetPOS
                     txtCode.Focus();
                     return;
                 }
-                bankNo = codePrefix + txtCode.Text.Trim();
+                bankNo = CodeValue(codePrefix, txtCode.Text.Trim());
                 this.Close();
             };
             this.AcceptButton = btnCode;
@@ -47,6 +47,14 @@ namespace dotNetPOS
             };
             this.Shown += (s, e) => txtCode.Focus();
             this.Controls.AddRange(new Control[] { btnCard, lbl, txtCode, btnCode });
+        }
+
+        /// <summary>
+        /// 扫码支付的返回值
+        /// </summary>
+        protected virtual string CodeValue(string codePrefix, string code)
+        {
+            return codePrefix + code;
         }
     }
 
@@ -64,5 +72,19 @@ namespace dotNetPOS
     public class FrmBankchoose029 : FrmPayModeChoose
     {
         public FrmBankchoose029() : base("普通支付01", "扫码支付/") { }
+    }
+
+    /// <summary>
+    /// 银行卡为 "银行卡"，扫码按付款码类型为 "WX/付款码"（微信）、"ZF/付款码"（支付宝）或 "YL/付款码"（银联等）
+    /// </summary>
+    public class FrmBankchoose073 : FrmPayModeChoose
+    {
+        public FrmBankchoose073() : base("银行卡", string.Empty) { }
+
+        protected override string CodeValue(string codePrefix, string code)
+        {
+            string type = EVMETOR.UnionPay.Util.confirmPayType(code);
+            return (type == "微信" ? "WX/" : type == "支付宝" ? "ZF/" : "YL/") + code;
+        }
     }
 }
