@@ -12,6 +12,7 @@ using System.Runtime.InteropServices;
 using System.Net.Sockets;
 using Newtonsoft.Json;
 using System.Xml;
+using EVMETOR.ExControls;
 
 namespace EVMETOR.ElectronicScale
 {
@@ -135,8 +136,8 @@ namespace EVMETOR.ElectronicScale
         public List<object> GetBalanceItemColumsK345()
         {
             List<object> args = new List<object> {
-                new DataColumnParm("check", "选择", 60, AlignmentMethod.Center, false, ColumnControl.CheckBox)  ,
-                new DataColumnParm("Increment", "是否增量", 60, AlignmentMethod.Center, false, ColumnControl.CheckBox)  ,
+                new DataColumnParm("check", "选择", 60, AlignmentMethod.Center, false) { ColumnCtl = ColumnControl.CheckBox }  ,
+                new DataColumnParm("Increment", "是否增量", 60, AlignmentMethod.Center, false) { ColumnCtl = ColumnControl.CheckBox }  ,
                 new DataColumnParm("id", "秤号", 60, AlignmentMethod.Center, false)  ,
                 new DataColumnParm("name", "秤名", 90, AlignmentMethod.Center, false)  ,
                 new DataColumnParm("ip", "IP地址", 120, AlignmentMethod.Center, false)  ,
@@ -150,7 +151,7 @@ namespace EVMETOR.ElectronicScale
                 new DataColumnParm("as_group", "组号", 150, AlignmentMethod.Center, false)  ,
                 new DataColumnParm("as_logpath", "日志文件路径", 150, AlignmentMethod.Center, false) ,
                 new DataColumnParm("as_result", "传输备注", 150, AlignmentMethod.Center, false) ,
-                new DataColumnParm("tag", "", 100, AlignmentMethod.Left, false, GlobalFormatType.Text, PriceGrantType.None, false, true)
+                new DataColumnParm("tag", "", 100, AlignmentMethod.Left, false, GlobalFormatType.None, PriceGrantType.None, false, true)
             };
             return args;
         }
@@ -158,13 +159,13 @@ namespace EVMETOR.ElectronicScale
         public List<object> GetBalanceItemColums()
         {
             List<object> args = new List<object> {
-                new DataColumnParm("check", "选择", 60, AlignmentMethod.Center, false, ColumnControl.CheckBox)  ,
-                new DataColumnParm("Increment", "是否增量", 60, AlignmentMethod.Center, false, ColumnControl.CheckBox)  ,
+                new DataColumnParm("check", "选择", 60, AlignmentMethod.Center, false) { ColumnCtl = ColumnControl.CheckBox }  ,
+                new DataColumnParm("Increment", "是否增量", 60, AlignmentMethod.Center, false) { ColumnCtl = ColumnControl.CheckBox }  ,
                 new DataColumnParm("id", "秤号", 60, AlignmentMethod.Center, false)  ,
                 new DataColumnParm("name", "秤名", 90, AlignmentMethod.Center, false)  ,
                 new DataColumnParm("ip", "IP地址", 120, AlignmentMethod.Center, false)  ,
                 new DataColumnParm("port", "端口", 100, AlignmentMethod.Center, false)  ,
-                new DataColumnParm("type_id", "电子秤型号", 150, AlignmentMethod.Center, false, ColumnControl.CombBox)  ,
+                new DataColumnParm("type_id", "电子秤型号", 150, AlignmentMethod.Center, false) { ColumnCtl = ColumnControl.CombBox }  ,
                 new DataColumnParm("describe", "描述", 150, AlignmentMethod.Center, false)  ,
                 new DataColumnParm("as_model", "电子秤子类", 150, AlignmentMethod.Center, false)  ,
                 new DataColumnParm("as_display", "显示类型", 150, AlignmentMethod.Center, false)  ,
@@ -172,7 +173,7 @@ namespace EVMETOR.ElectronicScale
                 new DataColumnParm("as_group", "组号", 150, AlignmentMethod.Center, false)  ,
                 new DataColumnParm("as_logpath", "日志文件路径", 150, AlignmentMethod.Center, false) ,
                 new DataColumnParm("as_result", "传输备注", 150, AlignmentMethod.Center, false) ,
-                new DataColumnParm("tag", "", 100, AlignmentMethod.Left, false, GlobalFormatType.Text, PriceGrantType.None, false, true)
+                new DataColumnParm("tag", "", 100, AlignmentMethod.Left, false, GlobalFormatType.None, PriceGrantType.None, false, true)
             };
             return args;
         }

@@ -33,7 +33,7 @@ namespace EVMETOR.ElectronicScale
 				}
 				// Duplicate rows collapse by whatever equality ScaleInfoDTO defines, so a scale
 				// listed twice is only sent to once.
-				List<Model.ScaleInfoDTO> data = Enumerable.ToList(Enumerable.Distinct(dataTable.ToDataList<Model.ScaleInfoDTO>()));
+				List<Model.ScaleInfoDTO> data = Enumerable.ToList(Enumerable.Distinct(dataTable.ToList<Model.ScaleInfoDTO>()));
 				#region 检查未配置机型
 				foreach (var item in data)
 				{

@@ -121,7 +121,7 @@ namespace EVMETOR.ElectronicScale
             {
                 // An exception escaping the message loop is shown and logged, then Main returns
                 // and the process ends.
-                System.Windows.Forms.Application.Run(new Form1());
+                System.Windows.Forms.Application.Run(new FrmElectronicWeigher());
 
             }
             catch (Exception error)
