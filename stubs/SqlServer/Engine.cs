@@ -296,7 +296,7 @@ namespace SqlServerStandIn
                         bool keep = false;
                         if (x.Is("if") && prev != null && (prev.Is("table") || prev.Is("index") || prev.Is("view"))) keep = true;
                         else if (x.Is("select") && prev != null && (prev.Is("union") || prev.Is("all") || prev.Is("except") || prev.Is("intersect"))) keep = true;
-                        else if (x.Is("select") && !condition && first != null && (first.Is("insert") || first.Is("create") || first.Is("alter")) && !selectSeen && !valuesSeen) keep = selectSeen = true;
+                        else if (x.Is("select") && !condition && first != null && (first.Is("insert") || first.Is("create") || first.Is("alter") || first.Is("with")) && !selectSeen && !valuesSeen) keep = selectSeen = true;
                         else if (x.Is("set") && !condition && first != null && first.Is("update") && !setSeen) keep = setSeen = true;
                         if (!keep) break;
                     }
