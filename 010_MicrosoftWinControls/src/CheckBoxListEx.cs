@@ -11,6 +11,7 @@ using System.Web;
 using Microsoft.WinControls.Common;
 using Microsoft.Common;
 using Microsoft.WinControls.Default;
+using Microsoft.WinControls.Default.DataGrid;
 
 
 namespace Microsoft.WinControls
@@ -80,7 +81,7 @@ namespace Microsoft.WinControls
         /// <summary>
         /// 正常项背景颜色
         /// </summary>
-        private System.Drawing.Color m_itemBackColor = System.Windows.Forms.SystemColors.Control;
+        private System.Drawing.Color m_itemBackColor = SystemColors.Control;
 
 
         /// <summary>
@@ -106,7 +107,7 @@ namespace Microsoft.WinControls
         /// <summary>
         /// 选中时背景颜色
         /// </summary>
-        private System.Drawing.Color m_selectedBackColor = System.Windows.Forms.SystemColors.Control;
+        private System.Drawing.Color m_selectedBackColor = SystemColors.Control;
 
 
         /// <summary>
@@ -116,7 +117,7 @@ namespace Microsoft.WinControls
         /// <summary>
         /// 悬停时背景颜色
         /// </summary>
-        private System.Drawing.Color m_mouseOverBackColor = System.Windows.Forms.SystemColors.Control;
+        private System.Drawing.Color m_mouseOverBackColor = SystemColors.Control;
 
         /// <summary>
         /// 选项图标背景色

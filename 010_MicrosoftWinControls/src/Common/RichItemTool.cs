@@ -4,6 +4,7 @@ using System.Drawing;
 using Microsoft.Common;
 using System.Windows.Forms;
 using Microsoft.WinControls.Default.ListView;
+using Microsoft.WinControls.Default.DataGrid;
 
 namespace Microsoft.WinControls.Common
 {
