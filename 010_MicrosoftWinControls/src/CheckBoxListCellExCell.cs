@@ -4,6 +4,8 @@ using System.Data;
 using System.Windows.Forms;
 using System.ComponentModel;
 using Microsoft.Common;
+using Microsoft.WinControls.Default;
+using Microsoft.WinControls.Default.DataGrid;
 
 namespace Microsoft.WinControls
 {

@@ -404,6 +404,16 @@ namespace Microsoft.WinControls.Default.DataGrid
 
         #endregion
 
+        #region Cell editing
+
+        /// <summary>Called with the cell before its editing control is filled (sender: the cell).</summary>
+        public DataGridViewCellEventHandler BeforeShowCellEditControl;
+
+        /// <summary>Called with the cell after its editing control is filled (sender: the cell).</summary>
+        public DataGridViewCellEventHandler AfterShowCellEditControl;
+
+        #endregion
+
         #region Paint
 
         /// <summary>A cell of a row cut by the bottom edge is hidden when IsIgnoreHalfRow is set.</summary>
