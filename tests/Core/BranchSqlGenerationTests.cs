@@ -19,8 +19,8 @@ namespace Enterprise.Tests.Core
         {
             Map(m => m.Table("t_dish"));
             Property(e => e.Id).HasColumnName("int_id").HasIdentity().HasPrimaryKey().AddToEntityMapping();
-            Property(e => e.DishNo).HasColumnName("ch_dishno").HasMaxLength(7).AddToEntityMapping();
-            Property(e => e.Name).HasColumnName("vch_name").HasMaxLength(30).AddToEntityMapping();
+            Property(e => e.DishNo).HasColumnName("ch_dishno").HasMaxLength(7).IsRequired().IsCsvData().AddToEntityMapping();
+            Property(e => e.Name).HasColumnName("vch_name").HasMaxLength(30).IsRequired(false).IsUnicode(false).AddToEntityMapping();
             Property(e => e.CreatedBy).HasColumnName("vch_oper").AddToEntityMapping();
             AddToEntityMapping();
         }

@@ -34,7 +34,12 @@ namespace EVMETOR.Food.Branch.Core.Data
                 param.DbType = mapping.Property.PropertyType.ToDbType();
                 if (mapping.MaxLength > 0 && param.DbType == DbType.String)
                 {
+                    param.DbType = mapping.Unicode ? DbType.String : DbType.AnsiString;
                     param.Size = mapping.MaxLength;
+                }
+                if (mapping.Scale.HasValue && param.DbType == DbType.Decimal)
+                {
+                    param.Scale = mapping.Scale.Value;
                 }
             }
             return param;

@@ -67,5 +67,46 @@ namespace EVMETOR.Food.Branch.Core.Data.Mapping
             
             return propertyMapping;
         }
+
+        /// <summary>
+        /// 是否必填字段;必填时allowBlank指示是否允许空字符串
+        /// </summary>
+        public static PropertyMapping IsRequired(this PropertyMapping propertyMapping, bool required = true, bool allowBlank = false)
+        {
+            propertyMapping.IsNullable = !required;
+            propertyMapping.AllowBlank = required && allowBlank;
+            return propertyMapping;
+        }
+
+        /// <summary>
+        /// 标记为导出到CSV的数据列
+        /// </summary>
+        public static PropertyMapping IsCsvData(this PropertyMapping propertyMapping)
+        {
+            propertyMapping.CsvData = true;
+            return propertyMapping;
+        }
+
+        /// <summary>
+        /// 字符列是否为Unicode
+        /// </summary>
+        public static PropertyMapping IsUnicode(this PropertyMapping propertyMapping, bool isUnicode = true)
+        {
+            propertyMapping.Unicode = isUnicode;
+            return propertyMapping;
+        }
+
+        /// <summary>
+        /// 字段长度与小数位数:length为null时不改变最大长度,scale为数值参数的小数位数
+        /// </summary>
+        public static PropertyMapping HasLength(this PropertyMapping propertyMapping, int? length, int scale)
+        {
+            if (length.HasValue)
+            {
+                propertyMapping.HasMaxLength(length.Value);
+            }
+            propertyMapping.Scale = (byte)scale;
+            return propertyMapping;
+        }
     }
 }

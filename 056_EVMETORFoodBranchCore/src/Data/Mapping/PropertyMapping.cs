@@ -51,6 +51,42 @@ namespace EVMETOR.Food.Branch.Core.Data.Mapping
             set;
         }
 
+        /// <summary>
+        /// 必填字段是否允许空字符串
+        /// </summary>
+        public bool AllowBlank
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 是否为导出到CSV的数据列
+        /// </summary>
+        public bool CsvData
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 字符列是否为Unicode
+        /// </summary>
+        public bool Unicode
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 数值列的小数位数(未指定为null)
+        /// </summary>
+        public byte? Scale
+        {
+            get;
+            set;
+        }
+
         public EntityMapping EntityMapping
         {
             get;
@@ -78,6 +114,7 @@ namespace EVMETOR.Food.Branch.Core.Data.Mapping
         {
             // Columns are nullable until HasRequired(true) or HasPrimaryKey is called.
             IsNullable = true;
+            Unicode = true;
         }
 
         /// <summary>
