@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.IPOS.Device;
+using EVMETOR.Renbenor.Model.Pos.Device;
+using t_sys_pos_display = EVMETOR.Renbenor.Model.t_sys_pos_display;
 
 namespace EVMETOR.FOOD.Base
 {

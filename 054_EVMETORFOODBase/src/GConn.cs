@@ -6,7 +6,7 @@ using EVMETOR.Renbenor.Util;
 using System.Windows.Forms;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Device.BarScanner;
-using EVMETOR.FOOD.IPOS;
+using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.FOOD.Common;
 
 using System.Data.SQLite;

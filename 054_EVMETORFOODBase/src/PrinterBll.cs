@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using EVMETOR.FOOD.Base.Model;
-using EVMETOR.FOOD.IPOS.Device;
+using EVMETOR.Renbenor.Model.Pos.Device;
+using t_sys_pos_printer = EVMETOR.Renbenor.Model.t_sys_pos_printer;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Base

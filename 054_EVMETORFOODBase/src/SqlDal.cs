@@ -1,4 +1,5 @@
 using EVMETOR.FOOD.DalHelper;
+using t_bd_item_info = EVMETOR.Renbenor.Model.t_bd_item_info;
 using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using EVMETOR.Renbenor.Util;
 using System;

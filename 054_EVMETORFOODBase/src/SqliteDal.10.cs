@@ -10,10 +10,8 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Base
 {
-    public class SqliteDal
+    public partial class SqliteDal
     {
-        private SqliteHelper _posItemHelper = null;
-        private SqliteHelper _posSaleHelper = null;
 
         #region 辅助方法
 

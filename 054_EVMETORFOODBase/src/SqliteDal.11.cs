@@ -12,7 +12,7 @@ namespace EVMETOR.FOOD.Base
 	/// <summary>
 	/// 商品基础档案模块Dal
 	/// </summary>
-	public class SqliteDal
+	public partial class SqliteDal
 	{
         private SqliteHelper _posItemHelper;
         private SqliteHelper _posSaleHelper;

@@ -12,7 +12,7 @@ namespace EVMETOR.FOOD.Base
     public partial class SqliteDal
     {
         #region 添加打印机设置信息
-        public bool AddPosPrinter(IPOS.Device.t_sys_pos_printer printer)
+        public bool AddPosPrinter(EVMETOR.Renbenor.Model.t_sys_pos_printer printer)
         {
             // dev_name identifies a printer. Update and delete select rows by it, and the seeding
             // method checks for an existing row by it.
@@ -43,7 +43,7 @@ namespace EVMETOR.FOOD.Base
         #endregion
 
         #region 更新打印机设置信息
-        public bool UpdatePosPrinter(IPOS.Device.t_sys_pos_printer printer)
+        public bool UpdatePosPrinter(EVMETOR.Renbenor.Model.t_sys_pos_printer printer)
         {
             // dev_name and dev_std are not changed by an update. Renaming a printer needs a delete
             // and an insert.
@@ -74,7 +74,7 @@ namespace EVMETOR.FOOD.Base
         #endregion
 
         #region 删除打印机设置信息
-        public bool DelPosPrinter(IPOS.Device.t_sys_pos_printer printer)
+        public bool DelPosPrinter(EVMETOR.Renbenor.Model.t_sys_pos_printer printer)
         {
             string sql = "delete from t_sys_pos_printer where dev_name = @devName ";
             // The name is trimmed before matching, while insert and update use it untrimmed. A
@@ -116,9 +116,9 @@ namespace EVMETOR.FOOD.Base
         {
             try
             {
-                List<IPOS.Device.t_sys_pos_printer> list = new List<IPOS.Device.t_sys_pos_printer>();
+                List<EVMETOR.Renbenor.Model.t_sys_pos_printer> list = new List<EVMETOR.Renbenor.Model.t_sys_pos_printer>();
 
-                IPOS.Device.t_sys_pos_printer pos58NP = new IPOS.Device.t_sys_pos_printer();
+                EVMETOR.Renbenor.Model.t_sys_pos_printer pos58NP = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
                 pos58NP.dev_name = "TP POS58热敏";
                 pos58NP.dev_std = 2;
                 pos58NP.port_type = "COM";
@@ -137,7 +137,7 @@ namespace EVMETOR.FOOD.Base
                 pos58NP.printer_cut = string.Empty;
                 list.Add(pos58NP);
 
-                IPOS.Device.t_sys_pos_printer tm300 = new IPOS.Device.t_sys_pos_printer();
+                EVMETOR.Renbenor.Model.t_sys_pos_printer tm300 = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
                 tm300.dev_name = "Epson TM300兼容针打";
                 tm300.dev_std = 2;
                 tm300.port_type = "COM";
@@ -154,7 +154,7 @@ namespace EVMETOR.FOOD.Base
                 tm300.printer_cut = "27,105";
                 list.Add(tm300);
 
-                IPOS.Device.t_sys_pos_printer tm88 = new IPOS.Device.t_sys_pos_printer();
+                EVMETOR.Renbenor.Model.t_sys_pos_printer tm88 = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
                 tm88.dev_name = "Epson TM88III";
                 tm88.dev_std = 2;
                 tm88.port_type = "COM";
@@ -171,7 +171,7 @@ namespace EVMETOR.FOOD.Base
                 tm88.printer_cut = "29,86,66";
                 list.Add(tm88);
 
-                IPOS.Device.t_sys_pos_printer tmu200 = new IPOS.Device.t_sys_pos_printer();
+                EVMETOR.Renbenor.Model.t_sys_pos_printer tmu200 = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
                 tmu200.dev_name = "EPSON TM-U200";
                 tmu200.dev_std = 2;
                 tmu200.port_type = "COM";
@@ -189,7 +189,7 @@ namespace EVMETOR.FOOD.Base
                 list.Add(tmu200);
 
 
-                IPOS.Device.t_sys_pos_printer rpPos58np = new IPOS.Device.t_sys_pos_printer();
+                EVMETOR.Renbenor.Model.t_sys_pos_printer rpPos58np = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
                 rpPos58np.dev_name = "RP-POS58NS-P热敏并口";
                 rpPos58np.dev_std = 2;
                 rpPos58np.port_type = "COM";
@@ -206,7 +206,7 @@ namespace EVMETOR.FOOD.Base
                 rpPos58np.printer_cut = string.Empty;
                 list.Add(rpPos58np);
 
-                IPOS.Device.t_sys_pos_printer btP2001CP = new IPOS.Device.t_sys_pos_printer();
+                EVMETOR.Renbenor.Model.t_sys_pos_printer btP2001CP = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
                 btP2001CP.dev_name = "北洋BTP-2001CP热敏";
                 btP2001CP.dev_std = 2;
                 btP2001CP.port_type = "COM";
@@ -223,7 +223,7 @@ namespace EVMETOR.FOOD.Base
                 btP2001CP.printer_cut = "29,86,66";
                 list.Add(btP2001CP);
 
-                IPOS.Device.t_sys_pos_printer btP2002CP = new IPOS.Device.t_sys_pos_printer();
+                EVMETOR.Renbenor.Model.t_sys_pos_printer btP2002CP = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
                 btP2002CP.dev_name = "北洋BTP-2002CP热敏";
                 btP2002CP.dev_std = 2;
                 btP2002CP.port_type = "COM";
@@ -240,7 +240,7 @@ namespace EVMETOR.FOOD.Base
                 btP2002CP.printer_cut = "29,86,66";
                 list.Add(btP2002CP);
 
-                IPOS.Device.t_sys_pos_printer btP350 = new IPOS.Device.t_sys_pos_printer();
+                EVMETOR.Renbenor.Model.t_sys_pos_printer btP350 = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
                 btP350.dev_name = "北洋BTP-R350";
                 btP350.dev_std = 2;
                 btP350.port_type = "COM";
@@ -257,7 +257,7 @@ namespace EVMETOR.FOOD.Base
                 btP350.printer_cut = string.Empty;
                 list.Add(btP350);
 
-                IPOS.Device.t_sys_pos_printer ibm4614 = new IPOS.Device.t_sys_pos_printer();
+                EVMETOR.Renbenor.Model.t_sys_pos_printer ibm4614 = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
                 ibm4614.dev_name = "IBM 4614(SureOne)系列";
                 ibm4614.dev_std = 2;
                 ibm4614.port_type = "COM";
@@ -274,7 +274,7 @@ namespace EVMETOR.FOOD.Base
                 ibm4614.printer_cut = "27,100,49";
                 list.Add(ibm4614);
 
-                IPOS.Device.t_sys_pos_printer srtPos58np = new IPOS.Device.t_sys_pos_printer();
+                EVMETOR.Renbenor.Model.t_sys_pos_printer srtPos58np = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
                 srtPos58np.dev_name = "思普瑞特SP-POS58热敏";
                 srtPos58np.dev_std = 2;
                 srtPos58np.port_type = "COM";
@@ -291,7 +291,7 @@ namespace EVMETOR.FOOD.Base
                 srtPos58np.printer_cut = string.Empty;
                 list.Add(srtPos58np);
 
-                IPOS.Device.t_sys_pos_printer srtPos76 = new IPOS.Device.t_sys_pos_printer();
+                EVMETOR.Renbenor.Model.t_sys_pos_printer srtPos76 = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
                 srtPos76.dev_name = "思普瑞特SP-POS76Ⅱ针打";
                 srtPos76.dev_std = 2;
                 srtPos76.port_type = "COM";
@@ -308,7 +308,7 @@ namespace EVMETOR.FOOD.Base
                 srtPos76.printer_cut = "29,86,1";
                 list.Add(srtPos76);
 
-                IPOS.Device.t_sys_pos_printer srtPos88 = new IPOS.Device.t_sys_pos_printer();
+                EVMETOR.Renbenor.Model.t_sys_pos_printer srtPos88 = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
                 srtPos88.dev_name = "思普瑞特SP-POS88Ⅲ热敏";
                 srtPos88.dev_std = 2;
                 srtPos88.port_type = "COM";

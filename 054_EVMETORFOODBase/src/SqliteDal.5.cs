@@ -6,9 +6,8 @@ using System.Data;
 using System.Data.SQLite;
 using EVMETOR.Renbenor.Util;
 using Newtonsoft.Json;
-using EVMETOR.WeChatOrder.Dal.Modeles;
-using EVMETOR.FOOD.IPOS.sale;
-using EVMETOR.FOOD.IPOS.Device;
+using EVMETOR.Renbenor.Model.Pos.Device;
+using t_sys_pos_display = EVMETOR.Renbenor.Model.t_sys_pos_display;
 
 namespace EVMETOR.FOOD.Base
 {

@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using EVMETOR.FOOD.DalHelper.Expression;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.IPOS.Device;
+using EVMETOR.Renbenor.Model.Pos.Device;
+using t_sys_pos_display = EVMETOR.Renbenor.Model.t_sys_pos_display;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device;
 using EVMETOR.Renbenor.ExControls;
 using System.Windows.Forms;
-using EVMETOR.FOOD.IPOS.Offline;
 
 namespace EVMETOR.FOOD.Base
 {

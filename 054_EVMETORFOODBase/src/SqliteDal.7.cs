@@ -2,8 +2,6 @@ using System;
 using System.Data.SQLite;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Common.VO;
-using EVMETOR.FOOD.Common.Item;
 using EVMETOR.FOOD.Common;
 
 namespace EVMETOR.FOOD.Base

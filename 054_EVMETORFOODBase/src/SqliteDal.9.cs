@@ -1,4 +1,5 @@
 using System;
+using t_bd_item_info = EVMETOR.Renbenor.Model.t_bd_item_info;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;

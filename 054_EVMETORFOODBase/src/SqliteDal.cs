@@ -5,7 +5,6 @@ using System.Text;
 using System.Data.SQLite;
 using System.Windows.Forms;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.DalHelper.Base;
 
 
 namespace EVMETOR.FOOD.Base
@@ -22,7 +21,7 @@ namespace EVMETOR.FOOD.Base
         /// </summary>
         /// <param name="entity"></param>
         /// <returns></returns>
-        public SQLiteParameter[] GetModelParamete(t_rm_vip_info entity)
+        public SQLiteParameter[] GetModelParamete(EVMETOR.FOOD.Model.t_rm_vip_info entity)
         {
             // Every value below is set by position, so each entry's index is its place in this
             // array. Inserting or removing an entry shifts every index after it, and each
@@ -721,7 +720,7 @@ namespace EVMETOR.FOOD.Base
         /// </summary>
         /// <param name="model">当前的会员信息实体</param>
         /// <returns></returns>
-        public int UpdateVip(t_rm_vip_info model)
+        public int UpdateVip(EVMETOR.FOOD.Model.t_rm_vip_info model)
         {
             // Builds the statement and its parameters fresh on each call and returns whatever the
             // helper's ExecuteSql returns. Only the columns named in GetUpdateSql are written. All
@@ -770,7 +769,7 @@ namespace EVMETOR.FOOD.Base
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public SQLiteParameter[] GetUpdateParamete(t_rm_vip_info model)
+        public SQLiteParameter[] GetUpdateParamete(EVMETOR.FOOD.Model.t_rm_vip_info model)
         {
             // The twelve names must match the placeholders in GetUpdateSql exactly. A placeholder
             // with no parameter of that name is not bound to any value here. The indices used

@@ -9,9 +9,6 @@ namespace EVMETOR.FOOD.Base
 {
     public partial class SqliteDal
     {
-        private SqliteHelper _posItemHelper = null;
-        private SqliteHelper _posSaleHelper = null;
-
         /// <summary>
         /// 获取会员信息,与摘要字段匹配
         /// </summary>
@@ -441,7 +438,7 @@ namespace EVMETOR.FOOD.Base
         /// <summary>
         /// 插入会员信息
         /// </summary>
-        public int InsertVip(t_rm_vip_info modelInterface)
+        public int InsertVip(EVMETOR.FOOD.Model.t_rm_vip_info modelInterface)
         {
             // The SQL names one parameter per column. GetModelParamete must supply every one of
             // those names, or the insert fails.

@@ -1,6 +1,6 @@
 namespace EVMETOR.FOOD.Base
 {
-    using EVMETOR.FOOD.IPOS.Device;
+    using EVMETOR.Renbenor.Model.Pos.Device;
     using System;
 
     /// <summary>
@@ -413,5 +413,8 @@ namespace EVMETOR.FOOD.Base
                 this._jf_flag = value;
             }
         }
+
+        /// <summary>找零名称 (小票打印)</summary>
+        public string Change_name { get; set; }
     }
 }

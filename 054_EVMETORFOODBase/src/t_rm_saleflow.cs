@@ -6,7 +6,7 @@ namespace EVMETOR.FOOD.Base
     /// t_rm_saleflow
     /// </summary>
     [Serializable]
-    public class t_rm_saleflow : EVMETOR.FOOD.IPOS.Device.IPrintSale
+    public class t_rm_saleflow : EVMETOR.Renbenor.Model.Pos.Device.IPrintSale
     {
         public t_rm_saleflow()
         {
@@ -743,5 +743,10 @@ namespace EVMETOR.FOOD.Base
         public decimal sale_min_price { set; get; }
 
         public bool IsSpecFlagFR { get; set; }
+
+        /// <summary>营业员名称 (小票打印)</summary>
+        public string SaleManName { get; set; }
+        /// <summary>加价</summary>
+        public decimal maf_add_price { get; set; }
     }
 }

@@ -2,7 +2,7 @@ using EVMETOR.FOOD.Common;
 using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Model;
-using IPosDevice = EVMETOR.FOOD.IPOS.Device;
+using IPosDevice = EVMETOR.Renbenor.Model.Pos.Device;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -90,7 +90,7 @@ namespace EVMETOR.FOOD.Client {
                 }
                 return false;
             }
-            _model = new EVMETOR.FOOD.IPOS.Device.t_sys_pos_printer();
+            _model = new EVMETOR.Renbenor.Model.t_sys_pos_printer();
             _model.flag_dtr = posPrinter.flag_dtr.TryShort();
             _model.flag_rts = posPrinter.flag_rts.TryShort();
             // The HZPrinter value comes from the back-office parameters, not from the printer

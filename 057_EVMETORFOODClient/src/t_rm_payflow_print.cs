@@ -4,7 +4,7 @@ namespace EVMETOR.FOOD.Client
     /// One payment line as handed to the device printing layer through IPrintPay. It only stores
     /// values with no checks, so any consistency between the amounts is up to the caller.
     /// </summary>
-    public class t_rm_payflow_print : EVMETOR.FOOD.IPOS.Device.IPrintPay
+    public class t_rm_payflow_print : EVMETOR.Renbenor.Model.Pos.Device.IPrintPay
     {
         #region IPrintPay 成员
 

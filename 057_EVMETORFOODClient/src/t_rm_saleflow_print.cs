@@ -5,7 +5,7 @@ namespace EVMETOR.FOOD.Client
     /// values and does no checking or calculation, so these values are printed exactly as the
     /// caller sets them.
     /// </summary>
-    public class t_rm_saleflow_print : EVMETOR.FOOD.IPOS.Device.IPrintSale
+    public class t_rm_saleflow_print : EVMETOR.Renbenor.Model.Pos.Device.IPrintSale
     {
         #region IPrintSale 成员
 

@@ -54,7 +54,7 @@ namespace EVMETOR.FOOD.Device
         private PortCom _com;
         private bool _moneyDispWay = false;
         private bool _displayByNumChange = false;// 单价是否分司显示分行显示 false为分司，true为分行
-        private EVMETOR.FOOD.IPOS.Device.t_sys_pos_display _displayer = null;
+        private EVMETOR.Renbenor.Model.t_sys_pos_display _displayer = null;
         private byte[] _cmd_line_10 = null;
         private byte[] _cmd_line_11 = null;
         private byte[] _cmd_line_12 = null;
@@ -158,7 +158,7 @@ namespace EVMETOR.FOOD.Device
         /// port does not start with "COM". A port that fails to open is reported but still returns
         /// true, and command tables are parsed either way.
         /// </summary>
-        public bool Open(EVMETOR.FOOD.IPOS.Device.t_sys_pos_display displayer, string port)
+        public bool Open(EVMETOR.Renbenor.Model.t_sys_pos_display displayer, string port)
         {
             if(string.IsNullOrEmpty(displayer.dev_name) ||
                string.IsNullOrEmpty(port))
@@ -400,7 +400,7 @@ namespace EVMETOR.FOOD.Device
         /// <param name="itemQty"></param>
         /// <param name="line1"></param>
         /// <param name="line2"></param>
-        public void Display(IPOS.Enums.PosOpState state, string itemName, string itemQty, string line1, string line2)
+        public void Display(EVMETOR.Renbenor.Model.Pos.Enums.PosOpState state, string itemName, string itemQty, string line1, string line2)
         {
 
             // Does nothing until Open has succeeded, so callers may call this on every update
@@ -411,7 +411,7 @@ namespace EVMETOR.FOOD.Device
                 return;
 
             byte[] outBytes = null;
-            if (state == IPOS.Enums.PosOpState.OpCustDisplay)//IPOS.Enums.PosOpState  枚举类型  OpCustDisplay
+            if (state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpCustDisplay)//EVMETOR.Renbenor.Model.Pos.Enums.PosOpState  枚举类型  OpCustDisplay
             {
                 // Encoding.Default is the system ANSI code page, so Chinese text reaches the
                 // display in that code page's bytes.
@@ -434,12 +434,12 @@ namespace EVMETOR.FOOD.Device
 
                     switch (state)
                     {
-                        case IPOS.Enums.PosOpState.OpTotal:
+                        case EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpTotal:
                             if (_cmd_light_total != null)
                                 _com.Write(_cmd_light_total);//合计
                             System.Threading.Thread.Sleep(_cmd_sleep);
                             break;
-                        case IPOS.Enums.PosOpState.OpChange:
+                        case EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpChange:
                             if (_cmd_light_chge != null)
                                 _com.Write(_cmd_light_chge);//找零
                             System.Threading.Thread.Sleep(_cmd_sleep);
@@ -482,8 +482,8 @@ namespace EVMETOR.FOOD.Device
                     {
                         // On two-line models the first row is blank at total and change, and the
                         // amount goes to the second row.
-                        if (state == IPOS.Enums.PosOpState.OpChange ||
-                            state == IPOS.Enums.PosOpState.OpTotal)
+                        if (state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpChange ||
+                            state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpTotal)
                         {
                             // An empty payload still goes through ConvertCmd, so the "d" slot is
                             // removed and the surrounding command bytes are still sent.
@@ -496,11 +496,11 @@ namespace EVMETOR.FOOD.Device
                     }
                     else
                     {
-                        if (GPAR2.CustDisplayPrice && !_displayByNumChange && state == IPOS.Enums.PosOpState.OpNone)
+                        if (GPAR2.CustDisplayPrice && !_displayByNumChange && state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpNone)
                         {
                             outBytes = ConvertCmd(_cmd_line_11, Encoding.Default.GetBytes(line1));//按单价显示 传入商品名称跟金额文本数据
                         }
-                        else if (_moneyDispWay && (state != IPOS.Enums.PosOpState.OpChange && state != IPOS.Enums.PosOpState.OpTotal))
+                        else if (_moneyDispWay && (state != EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpChange && state != EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpTotal))
                         {
                             outBytes = ConvertCmd(_cmd_line_11, Encoding.Default.GetBytes(line1));//小计
                         }
@@ -555,9 +555,9 @@ namespace EVMETOR.FOOD.Device
                 {
                     if (_displayer.disp_lang.Equals("en"))//英文显示
                     {
-                        if (state == IPOS.Enums.PosOpState.OpTotal)
+                        if (state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpTotal)
                             line20 = "TOT:";//line20
-                        else if (state == IPOS.Enums.PosOpState.OpChange)
+                        else if (state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpChange)
                             line20 = "CHG:";//line20
                         else
                         {
@@ -569,9 +569,9 @@ namespace EVMETOR.FOOD.Device
                     }
                     else//默认中文
                     {
-                        if (state == IPOS.Enums.PosOpState.OpTotal)
+                        if (state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpTotal)
                             line20 = "合计:";//line20
-                        else if (state == IPOS.Enums.PosOpState.OpChange)
+                        else if (state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpChange)
                             line20 = "找零:";//line20
                         else
                         {
@@ -583,7 +583,7 @@ namespace EVMETOR.FOOD.Device
                     }
                     // A subtotal shows line1 only while items are being entered (OpNone); every
                     // other case shows line2.
-                    if (_moneyDispWay && state == IPOS.Enums.PosOpState.OpNone)
+                    if (_moneyDispWay && state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpNone)
                     {
                         // Label padded so the amount ends at disp_length, e.g. "TOT:" + "12.50" at
                         // width 20 becomes "TOT:" + 11 spaces + "12.50". If the two together reach
@@ -624,7 +624,7 @@ namespace EVMETOR.FOOD.Device
                     {
                         // Only cn and en labels are used here; any other language falls back to
                         // the English ones.
-                        if (state == IPOS.Enums.PosOpState.OpNone)//opNone
+                        if (state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpNone)//opNone
                         {
                             line20 = "小计:";//opNone
 
@@ -632,12 +632,12 @@ namespace EVMETOR.FOOD.Device
                     }
                     else
                     {
-                        if (state == IPOS.Enums.PosOpState.OpNone)
+                        if (state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpNone)
                         {
                             line20 = "SUB:";//opNone
                         }
                     }
-                    if (state == IPOS.Enums.PosOpState.OpNone)
+                    if (state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpNone)
                     {
                         if (line20.Length + line1.Length >= _displayer.disp_length)
                             line11 = line20 + line1;
@@ -669,7 +669,7 @@ namespace EVMETOR.FOOD.Device
                     {
                         if (_displayer.disp_lang.Equals("cn"))
                         {
-                             if (state == IPOS.Enums.PosOpState.OpChange)
+                             if (state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpChange)
                                 line20 = "找零:";
                             else
                                 line20 = "合计:";
@@ -677,7 +677,7 @@ namespace EVMETOR.FOOD.Device
                         }
                         else
                         {
-                              if (state == IPOS.Enums.PosOpState.OpChange)
+                              if (state == EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.OpChange)
                                  line20 = "CHG:";
                             else
                                 line20 = "TOT:";

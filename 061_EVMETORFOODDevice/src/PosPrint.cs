@@ -4,9 +4,10 @@ using System.IO.Ports;
 using System.Text;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.IPOS.Device;
+using EVMETOR.Renbenor.Model.Pos.Device;
+using t_sys_pos_printer = EVMETOR.Renbenor.Model.t_sys_pos_printer;
 using PrintString = EVMETOR.FOOD.Device.PrintString;
-using t_pos_printer_out = EVMETOR.FOOD.IPOS.Device.t_pos_printer_out;
+using t_pos_printer_out = EVMETOR.Renbenor.Model.t_pos_printer_out;
 
 
 namespace EVMETOR.FOOD.Device

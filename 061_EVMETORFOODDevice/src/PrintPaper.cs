@@ -5,7 +5,7 @@ using System.Text;
 using System.Drawing;
 using System.IO.Ports;
 using System.Data;
-using EVMETOR.FOOD.IPOS.Device;
+using EVMETOR.Renbenor.Model.Pos.Device;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Device

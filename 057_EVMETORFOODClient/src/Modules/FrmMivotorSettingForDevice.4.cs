@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Base.Interface;
 using EVMETOR.FOOD.IPOS.Interface;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device.Comm;

@@ -22,7 +22,7 @@ namespace EVMETOR.FOOD.Client.Modules
     using EVMETOR.FOOD.Device.Scale;
     using EVMETOR.Renbenor.ExControls;
     using EVMETOR.FOOD.Framework.Data;
-    using EVMETOR.FOOD.IPOS;
+    using EVMETOR.Renbenor.Model.Pos;
     using EVMETOR.FOOD.IPOS.BLL;
     using EVMETOR.FOOD.IPOS.BO;
     using EVMETOR.FOOD.Model;

@@ -15,7 +15,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.IPOS.Device;
+using EVMETOR.Renbenor.Model.Pos.Device;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -8,7 +8,7 @@ using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.IPOS;
+using EVMETOR.Renbenor.Model.Pos;
 namespace EVMETOR.FOOD.Client.Modules {
     partial class FrmMivotorSpecQuery {
         /// <summary>

@@ -12,7 +12,7 @@ using System.IO;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.IPOS;
+using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;

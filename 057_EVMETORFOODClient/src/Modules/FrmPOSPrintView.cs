@@ -15,7 +15,8 @@ using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.IPOS.Device;
+using EVMETOR.Renbenor.Model.Pos.Device;
+using t_pos_printer_out = EVMETOR.Renbenor.Model.t_pos_printer_out;
 using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
@@ -470,9 +471,9 @@ namespace EVMETOR.FOOD.Client.Modules
         /// <summary>
         /// Maps a printer row to the device entity. A missing parity value defaults to 'n'.
         /// </summary>
-        public EVMETOR.FOOD.IPOS.Device.t_sys_pos_printer RowToEntity(DataRow row)
+        public EVMETOR.Renbenor.Model.t_sys_pos_printer RowToEntity(DataRow row)
         {
-            return new EVMETOR.FOOD.IPOS.Device.t_sys_pos_printer
+            return new EVMETOR.Renbenor.Model.t_sys_pos_printer
             {
                 dev_name = SIString.TryStr(row["dev_name"]).Trim(),
                 dev_std = SIString.TryShort(row["dev_std"]),
@@ -495,9 +496,9 @@ namespace EVMETOR.FOOD.Client.Modules
         /// <summary>
         /// Uses only the first matching row and returns null when there is none.
         /// </summary>
-        public EVMETOR.FOOD.IPOS.Device.t_sys_pos_printer GetPosPrinter(string prinerName)
+        public EVMETOR.Renbenor.Model.t_sys_pos_printer GetPosPrinter(string prinerName)
         {
-            EVMETOR.FOOD.IPOS.Device.t_sys_pos_printer rowPrinter = null;
+            EVMETOR.Renbenor.Model.t_sys_pos_printer rowPrinter = null;
             DataTable tbl = _printBll.GetPosPrinter(prinerName);
             if (tbl.Rows.Count > 0)
             {

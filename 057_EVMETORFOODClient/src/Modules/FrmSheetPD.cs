@@ -21,7 +21,7 @@ using EVMETOR.FOOD.Client.FormCommon;
 using EVMETOR.FOOD.Client.Template;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.IPOS;
+using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.FOOD.Base;
 namespace EVMETOR.FOOD.Client.Modules
 {

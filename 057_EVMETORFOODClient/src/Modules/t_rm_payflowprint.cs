@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.IPOS.Device;
+using EVMETOR.Renbenor.Model.Pos.Device;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -9,7 +9,7 @@ namespace EVMETOR.FOOD.Client.Modules
     /// is part of the serialized form.
     /// </summary>
     [Serializable]
-    public class t_rm_saleflowprint : EVMETOR.FOOD.IPOS.Device.IPrintSale
+    public class t_rm_saleflowprint : EVMETOR.Renbenor.Model.Pos.Device.IPrintSale
     {
         #region IEntity 成员
 

@@ -3,7 +3,8 @@ using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.IPOS.Device;
+using EVMETOR.Renbenor.Model.Pos.Device;
+using t_sys_pos_printer = EVMETOR.Renbenor.Model.t_sys_pos_printer;
 using System;
 using System.Windows.Forms;
 

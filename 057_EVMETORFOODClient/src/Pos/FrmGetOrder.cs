@@ -8,7 +8,7 @@ using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.IPOS;
+using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Pos

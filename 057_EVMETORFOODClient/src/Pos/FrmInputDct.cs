@@ -5,7 +5,7 @@ using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.IPOS;
+using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Model.Tables;
 using EVMETOR.FOOD.Common;

@@ -14,7 +14,7 @@ using EVMETOR.FOOD.Client.Pos.Commen;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Util;
 using ViceController;
 using EVMETOR.FOOD.Device.Balance;

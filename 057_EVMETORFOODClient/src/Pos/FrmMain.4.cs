@@ -14,7 +14,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Base.WcfService;
 using EVMETOR.FOOD.Base.WcfService.IPOS;
 using EVMETOR.FOOD.Client.Pos.Commen;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Device.Balance;

@@ -12,7 +12,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
@@ -58,7 +58,7 @@ namespace EVMETOR.FOOD.Client.Pos
         /// <summary>
         /// 销售POS状态
         /// </summary>
-        EVMETOR.FOOD.IPOS.Enums.PosOpState _posState;
+        EVMETOR.Renbenor.Model.Pos.Enums.PosOpState _posState;
 
         /// <summary>
         /// 销售POS主界面状态
@@ -218,7 +218,7 @@ namespace EVMETOR.FOOD.Client.Pos
         /// <summary>
         /// 收银机状态
         /// </summary>
-        public EVMETOR.FOOD.IPOS.Enums.PosOpState PosState
+        public EVMETOR.Renbenor.Model.Pos.Enums.PosOpState PosState
         {
             get { return _posState; }
         }

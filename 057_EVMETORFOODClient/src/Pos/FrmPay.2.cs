@@ -5,7 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.IPOS;
+using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Base.Model;
 

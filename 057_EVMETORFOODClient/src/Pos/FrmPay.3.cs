@@ -7,7 +7,7 @@ using EVMETOR.FOOD.Client.Admin;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Print.PayOK;
 using EVMETOR.FOOD.Print.Ret;

@@ -14,7 +14,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.UnionPay;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.IPOS;
+using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;

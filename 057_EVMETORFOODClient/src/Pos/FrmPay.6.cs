@@ -7,7 +7,7 @@ using EVMETOR.FOOD.Base.Model;
 using EVMETOR.FOOD.Base.Printer;
 using EVMETOR.FOOD.Base.Util;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.Model.Others;
 using EVMETOR.FOOD.Model.Print;
 

@@ -15,7 +15,7 @@ using EVMETOR.FOOD.ClientBll;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.IPOS.Base;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.ServerBll;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;

@@ -9,7 +9,7 @@ using System.Net;
 using Newtonsoft.Json;
 using EVMETOR.FOOD.POS;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 
 namespace EVMETOR.FOOD.Client.Pos
 {

@@ -14,7 +14,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.IPOS;
+using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Transfer;

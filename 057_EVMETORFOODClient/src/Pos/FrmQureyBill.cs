@@ -210,7 +210,7 @@ namespace EVMETOR.FOOD.Client.Pos
             //权限验证
             t_sys_operator oper = GSale.Operator.Clone() as t_sys_operator;
             // Reprinting needs the reprint-invoice grant. If the check fails, nothing is printed.
-            if (!GFunc.PosCheckGrant(ref oper, EVMETOR.FOOD.IPOS.Enums.PosGrant.ReprintInvoice))
+            if (!GFunc.PosCheckGrant(ref oper, EVMETOR.Renbenor.Model.Pos.Enums.PosGrant.ReprintInvoice))
                 return;
 
             List<t_rm_saleflow> list_saleflow = _billBll.GetSaleflowList(GSale.StoreNo, SIString.TryStr(dGVSaleFlow.CurrentRow.Cells["flow_no"].Value), AppInfo.EnableWCF);

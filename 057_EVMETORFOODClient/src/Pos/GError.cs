@@ -1,6 +1,6 @@
 namespace EVMETOR.FOOD.Client.Pos
 {
-    using EVMETOR.FOOD.IPOS.Enums;
+    using EVMETOR.Renbenor.Model.Pos.Enums;
     using System;
     using System.Data.SqlClient;
     using System.Windows.Forms;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.IPOS.Biz;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.IPOS.Model;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Util;

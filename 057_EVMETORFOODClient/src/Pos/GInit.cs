@@ -1725,7 +1725,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     else
                     {
                         EVMETOR.FOOD.Base.DisplayerBll displaybll = new EVMETOR.FOOD.Base.DisplayerBll();
-                        EVMETOR.FOOD.IPOS.Device.t_sys_pos_display info = displaybll.GetPosDisplay(GDevice.PosDisplay.CustDispName);
+                        EVMETOR.Renbenor.Model.t_sys_pos_display info = displaybll.GetPosDisplay(GDevice.PosDisplay.CustDispName);
                         if (info != null)
                         {
                             // The display's rounding flag is the inverse of the cash rounding
@@ -1741,7 +1741,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 if (GParam.DefaultScalesType == Device.Balance.PCScalesTypeEnum.DigiWATT3B && !GParam.IsDisplayModel)
                 {
                     EVMETOR.FOOD.Base.DisplayerBll displaybll = new EVMETOR.FOOD.Base.DisplayerBll();
-                    EVMETOR.FOOD.IPOS.Device.t_sys_pos_display info = displaybll.GetPosDisplay(GetPosValue("device", "custdisp_name", ""));
+                    EVMETOR.Renbenor.Model.t_sys_pos_display info = displaybll.GetPosDisplay(GetPosValue("device", "custdisp_name", ""));
                     if (info != null)
                     {
                         GDevice.PosDisplay.MoneyDispWay = !GParam.MoneyDispWay;

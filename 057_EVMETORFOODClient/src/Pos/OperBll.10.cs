@@ -12,7 +12,7 @@ using EVMETOR.FOOD.Device.BarCode;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Device.DBHelper;
 using EVMETOR.FOOD.Device.Printer;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Util.Logger;
 using EVMETOR.FOOD.VIP;

@@ -9,7 +9,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL.BasicData;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.Model.EnumManage;
 using EVMETOR.FOOD.PrintTemplate;
 using EVMETOR.FOOD.Device;

@@ -13,8 +13,8 @@ using EVMETOR.FOOD.Base.WcfService;
 
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.IPOS;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.Transfer;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Client;

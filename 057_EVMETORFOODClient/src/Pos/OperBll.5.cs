@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 
@@ -22,8 +22,8 @@ namespace EVMETOR.FOOD.Client.Pos
             this._frmMain.ShowMessage("换货开始!");
             this._frmMain.ClearInput();
             // The key is refused only when neither the state nor the sale way is Sale.
-            if (this._frmMain.PosState != EVMETOR.FOOD.IPOS.Enums.PosOpState.Sale &&
-                 this._frmMain.CurSaleWay != EVMETOR.FOOD.IPOS.Enums.PosSaleWay.Sale)
+            if (this._frmMain.PosState != EVMETOR.Renbenor.Model.Pos.Enums.PosOpState.Sale &&
+                 this._frmMain.CurSaleWay != EVMETOR.Renbenor.Model.Pos.Enums.PosSaleWay.Sale)
             {
                 this._frmMain.ShowMessage("当前状态，换货键无效!");
                 return false;

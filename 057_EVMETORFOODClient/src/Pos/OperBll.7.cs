@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Base.Common;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Promote;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using System.Data;

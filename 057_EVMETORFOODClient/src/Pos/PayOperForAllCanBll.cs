@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Balance;
 
 namespace EVMETOR.FOOD.Client.Pos

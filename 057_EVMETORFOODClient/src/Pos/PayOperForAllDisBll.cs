@@ -4,8 +4,8 @@ using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.IPOS;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Util;
 using System;
 

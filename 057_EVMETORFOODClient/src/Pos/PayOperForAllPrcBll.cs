@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.BLL;
 using KzMemberPay.Model;
 

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using EVMETOR.FOOD.Base;
+using EVMETOR.FOOD.DalHelper;
+using Xunit;
+
+namespace Enterprise.Tests.FreshFood
+{
+    public class TillDatabaseTests
+    {
+        [Fact]
+        public void TillCreatesItemAndSaleDatabasesAndKeepsOnlyTheLastHeldSale()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "food-till-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var item = new SqliteHelper { ConnectString = "Data Source=" + Path.Combine(dir, "item.db") };
+                var sale = new SqliteHelper { ConnectString = "Data Source=" + Path.Combine(dir, "sale.db") };
+                var dal = new SqliteDal(item, sale);
+                // the order CreateBll runs them in at GInit.InitSystem
+                dal.CreateItem();
+                dal.UpdateItem();
+                dal.CreateSale();
+                dal.UpdateSale();
+                Assert.True(File.Exists(Path.Combine(dir, "item.db")));
+                Assert.True(File.Exists(Path.Combine(dir, "sale.db")));
+
+                item.ExecuteSql("insert into t_bd_item_info(item_no,item_name,item_clsno,combine_sta,sale_price) values('2001','Apples','01','0',8.8)");
+                Assert.Equal(1, dal.GetItemInfo("2001").Rows.Count);
+
+                var first = new t_rm_saleflow { branch_no = "001", item_no = "2001", item_name = "Apples", last_item_name = "Apples", sale_price = 8.8m, sale_qnty = 1.5m, sale_money = 13.2m, sell_way = "A" };
+                var second = new t_rm_saleflow { branch_no = "001", item_no = "2001", item_name = "Apples", last_item_name = "Apples", sale_price = 8.8m, sale_qnty = 2m, sale_money = 17.6m, sell_way = "A" };
+                dal.SaveTempSaleRow(new List<t_rm_saleflow> { first });
+                dal.SaveTempSaleRow(new List<t_rm_saleflow> { second });
+
+                List<t_rm_saleflow> held = dal.GetTempSaleRow();
+                Assert.Single(held);
+                Assert.Equal("Apples", held[0].item_name);
+                Assert.Equal(17.6m, held[0].sale_money);
+            }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                try { Directory.Delete(dir, true); } catch { }
+            }
+        }
+    }
+}
