@@ -1198,6 +1198,15 @@ namespace EVMETOR.Renbenor.DAL
             }
         }
         /// <summary>
+        /// 在一个事务中执行一组语句或存储过程
+        /// </summary>
+        public static int ExecuteBatchSQL(List<SqlServerParam> lstSqlServerParam)
+        {
+            object retValue = null;
+            return ExecuteSql(lstSqlServerParam, ref retValue);
+        }
+
+        /// <summary>
         /// 组合执行事务方法
         /// </summary>
         /// <param name="retValue">最后一条语句的值</param>

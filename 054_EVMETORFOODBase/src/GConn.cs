@@ -5,7 +5,6 @@ using System.Text;
 using EVMETOR.Renbenor.Util;
 using System.Windows.Forms;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Device.BarScanner;
 using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.FOOD.Common;
 

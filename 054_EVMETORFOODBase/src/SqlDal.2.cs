@@ -1,4 +1,5 @@
 using System;
+using SqlServerParam = EVMETOR.ElectronicScale.SqlServerParam;
 using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;
 using System.Data;
@@ -6,8 +7,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.DBModel;
-using EVMETOR.FOOD.DBModel.Mapper;
 using EVMETOR.FOOD.Device;
 using EVMETOR.Renbenor.Util;
 
@@ -20,7 +19,7 @@ namespace EVMETOR.FOOD.Base
         /// Builds the call to p_saleflow_upload. Each value is set by its position in the list, so
         /// the Add order and the index used must stay in step.
         /// </summary>
-        public SqlServerParam GetSaleflowSqlSerPara(DBModel.t_rm_saleflow saleflow)
+        public SqlServerParam GetSaleflowSqlSerPara(t_rm_saleflow saleflow)
         {
             SqlServerParam sqlsp = new SqlServerParam();
             sqlsp.CommandText = "p_saleflow_upload";
@@ -121,7 +120,7 @@ namespace EVMETOR.FOOD.Base
         /// Builds the call to p_payflow_upload. As in the sale upload, each value is set by list
         /// position, so the Add order and the indexes must match.
         /// </summary>
-        public SqlServerParam GetPayflowSqlSerPara(DBModel.t_rm_payflow payflow)
+        public SqlServerParam GetPayflowSqlSerPara(t_rm_payflow payflow)
         {
             SqlServerParam sqlsp = new SqlServerParam();
             sqlsp.CommandText = "p_payflow_upload";
@@ -198,7 +197,7 @@ namespace EVMETOR.FOOD.Base
         /// Builds the call to p_acclist_upload. Values are set by list position, so the Add order
         /// and the indexes must match.
         /// </summary>
-        public SqlServerParam GetAcclistSqlSerPara(DBModel.t_rm_vip_acclist acclist)
+        public SqlServerParam GetAcclistSqlSerPara(t_rm_vip_acclist acclist)
         {
             SqlServerParam sqlsp = new SqlServerParam();
             sqlsp.CommandText = "p_acclist_upload";
@@ -395,7 +394,7 @@ namespace EVMETOR.FOOD.Base
         /// 保存预约销售流水表
         /// </summary>
         /// <returns></returns>
-        public int SaveOrderSaleFlow(List<DBModel.t_rm_order_saleflow> listSaleflow, IDbTransaction iTrans)
+        public int SaveOrderSaleFlow(List<t_rm_order_saleflow> listSaleflow, IDbTransaction iTrans)
         {
 
             string sqlStr = string.Empty;
@@ -404,7 +403,7 @@ namespace EVMETOR.FOOD.Base
             // parameter names (@flow_no_1, @flow_no_2, ...). Without this, the names would clash
             // inside one batch.
             int index = 1;
-            foreach (DBModel.t_rm_order_saleflow saleflow in listSaleflow)
+            foreach (t_rm_order_saleflow saleflow in listSaleflow)
             {
                 // All inserts are joined into one command text and run as one statement batch
                 // under the caller's transaction. An empty list gives an empty command text.
@@ -441,7 +440,7 @@ namespace EVMETOR.FOOD.Base
             return string.Format(strSql.ToString(), "_" + index.ToString());
         }
 
-        public SqlParameter[] GetOrderSaleParamete(DBModel.t_rm_order_saleflow model, int index)
+        public SqlParameter[] GetOrderSaleParamete(t_rm_order_saleflow model, int index)
         {
             // The order here must match the column list in GetOrderSaleInsertSql and the index
             // positions assigned below. The value slots 0 to 30 rely on this order.

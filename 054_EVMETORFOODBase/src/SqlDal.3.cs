@@ -1,4 +1,5 @@
 using System;
+using SqlServerParam = EVMETOR.ElectronicScale.SqlServerParam;
 using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Text;
 using System.Data;

@@ -35,7 +35,7 @@ namespace EVMETOR.FOOD.Base
         /// <param name="residualAmt">余额（记录用）</param>
         /// <returns>处理结果</returns>
         public bool SavCardAmtUpdate(string branchNo, string sheetNo, string cardType, string cardId, string cardNo, string operId
-            , decimal payAmt, string strResidualAmt, t_rm_vip_info vipSaleFace, string residualAmt, List<PosSqlClass> lstReturnSql)
+            , decimal payAmt, string strResidualAmt, EVMETOR.FOOD.Model.t_rm_vip_info vipSaleFace, string residualAmt, List<PosSqlClass> lstReturnSql)
         {
             string sql = string.Empty;
             if (vipSaleFace != null && !string.IsNullOrEmpty(vipSaleFace.card_id))
@@ -115,7 +115,7 @@ namespace EVMETOR.FOOD.Base
         /// <param name="residualAmt">余额（记录用）</param>
         /// <returns>处理结果</returns>
         public bool SavCardSendAmtUpdate(string branchNo, string sheetNo, string cardType, string cardId, string cardNo, string operId
-            , decimal payAmt, string strResidualAmt, t_rm_vip_info vipSaleFace, string residualAmt, List<PosSqlClass> lstReturnSql)
+            , decimal payAmt, string strResidualAmt, EVMETOR.FOOD.Model.t_rm_vip_info vipSaleFace, string residualAmt, List<PosSqlClass> lstReturnSql)
         {
             string sql = string.Empty;
             if (vipSaleFace != null && !string.IsNullOrEmpty(vipSaleFace.card_id))
@@ -400,7 +400,7 @@ namespace EVMETOR.FOOD.Base
 
         #region ICrudable 成员
 
-        public int Insert(t_rm_vip_info modelInterface)
+        public int Insert(EVMETOR.FOOD.Model.t_rm_vip_info modelInterface)
         {
             return DBHelper.ExecuteSql(this.GetInsertSqlForVip(), GetModelParamete(modelInterface));
         }

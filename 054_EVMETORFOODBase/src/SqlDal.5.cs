@@ -19,12 +19,12 @@ namespace EVMETOR.FOOD.Base
         /// </summary>
         /// <param name="entity"></param>
         /// <returns></returns>
-        public SqlParameter[] GetModelParamete(t_rm_vip_info entity)
+        public SqlParameter[] GetModelParamete(EVMETOR.FOOD.Model.t_rm_vip_info entity)
         {
             // This builds the full parameter set for every column of t_rm_vip_info. The SQL text
             // that uses it is kept elsewhere, so any parameter name added or renamed here must
             // match that statement.
-            t_rm_vip_info model = entity;
+            EVMETOR.FOOD.Model.t_rm_vip_info model = entity;
 
             // Every assignment below addresses an element by index, so the order of this array is
             // part of the contract. Inserting or reordering an entry shifts every index after it.
@@ -661,7 +661,7 @@ namespace EVMETOR.FOOD.Base
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public int Update(t_rm_vip_info model)
+        public int Update(EVMETOR.FOOD.Model.t_rm_vip_info model)
         {
             // This returns the number of rows updated, which is 0 when no member has
             // model.card_id.
@@ -701,7 +701,7 @@ namespace EVMETOR.FOOD.Base
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public SqlParameter[] GetUpdateParamete(t_rm_vip_info model)
+        public SqlParameter[] GetUpdateParamete(EVMETOR.FOOD.Model.t_rm_vip_info model)
         {
             // This is a smaller set than GetModelParamete and covers only what GetUpdateSql uses.
             // Here the order only needs to match the indexes below, because the SQL binds
@@ -930,7 +930,7 @@ namespace EVMETOR.FOOD.Base
         /// <param name="flow_no"></param>
         /// <param name="residualAmt"></param>
         /// <param name="posSqlList"></param>
-        public void UpdateResidualAmtBySmall(t_rm_vip_info vip, decimal payAmt, string oper_id, string flow_no, decimal residualAmt,List<PosSqlClass> posSqlList)
+        public void UpdateResidualAmtBySmall(EVMETOR.FOOD.Model.t_rm_vip_info vip, decimal payAmt, string oper_id, string flow_no, decimal residualAmt,List<PosSqlClass> posSqlList)
         {
             //insert t_rm_vip_savelist
             string sqlSaveList = @"insert into t_rm_vip_savelist(card_id,card_no,card_type,branch_no,flow_no,consum_amt,oper_des,oper_type,oper_id,ope_date,real_amt,memo,payway,residue_amt)

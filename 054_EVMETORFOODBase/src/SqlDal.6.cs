@@ -1,4 +1,5 @@
 using System;
+using SqlServerParam = EVMETOR.ElectronicScale.SqlServerParam;
 using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;
 using System.Data;
@@ -87,7 +88,7 @@ namespace EVMETOR.FOOD.Base
         /// <param name="vipSaleFace"></param>
         /// <param name="lstReturnSql"></param>
         /// <returns></returns>
-        public bool SavCardAmtUpdate2(string cardId, string strResidualAmt, t_rm_vip_info vipSaleFace, List<PosSqlClass> lstReturnSql)
+        public bool SavCardAmtUpdate2(string cardId, string strResidualAmt, EVMETOR.FOOD.Model.t_rm_vip_info vipSaleFace, List<PosSqlClass> lstReturnSql)
         {
             //添加stor卡余额更新语句
             string sqlUpdate = string.Empty;
@@ -180,7 +181,7 @@ namespace EVMETOR.FOOD.Base
         /// <param name="vipSaleFace"></param>
         /// <param name="lstReturnSql"></param>
         /// <returns></returns>
-        public bool SavCardSendAmtUpdate2(string cardId, string strResidualAmt, t_rm_vip_info vipSaleFace, List<PosSqlClass> lstReturnSql)
+        public bool SavCardSendAmtUpdate2(string cardId, string strResidualAmt, EVMETOR.FOOD.Model.t_rm_vip_info vipSaleFace, List<PosSqlClass> lstReturnSql)
         {
             //添加stor卡赠送余额更新语句
             string sqlUpdate = string.Empty;

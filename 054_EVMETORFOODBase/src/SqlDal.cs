@@ -10,7 +10,7 @@ using System.Data.SqlClient;
 
 namespace EVMETOR.FOOD.Base
 {
-    public class SqlDal
+    public partial class SqlDal
     {
         /// <summary>
         /// 获取小票的商品信息

@@ -64,6 +64,8 @@ namespace Enterprise.Tests.Bakery
             Assert.True(SIString.TryBool("1"));
             Assert.Equal('n', SIString.TryChar(DBNull.Value, 'n'));
             Assert.Equal(new DateTime(1900, 1, 1), SIString.TryDateTime("x", new DateTime(1900, 1, 1)));
+            Assert.Null(DBNull.Value.TryDateTime());   // callers fall back with ?? when a date is unreadable
+            Assert.Equal(7, "7".TryInt());
             Assert.Equal(3, SIString.DivRem(21, 10));
             Assert.Equal(2, SIString.DivRem(20, 10));
         }

@@ -16,14 +16,15 @@ namespace Enterprise.Tests.FreshFood
             Directory.CreateDirectory(dir);
             try
             {
-                var item = new SqliteHelper { ConnectString = "Data Source=" + Path.Combine(dir, "item.db") };
-                var sale = new SqliteHelper { ConnectString = "Data Source=" + Path.Combine(dir, "sale.db") };
-                var dal = new SqliteDal(item, sale);
-                // the order CreateBll runs them in at GInit.InitSystem
-                dal.CreateItem();
-                dal.UpdateItem();
-                dal.CreateSale();
-                dal.UpdateSale();
+                // GInit.InitSystem: the local connections, then the schema through CreateBll
+                GConn.InitLocalDal(Path.Combine(dir, "item.db"), Path.Combine(dir, "sale.db"));
+                var create = new CreateBll();
+                create.CreateItem();
+                create.UpdateItem();
+                create.CreateSale();
+                create.UpdateSale();
+                SqliteDal dal = GConn.GetLocalDal();
+                var item = new SqliteHelper { ConnectString = GConn.GetLocalItemHelperStr() };
                 Assert.True(File.Exists(Path.Combine(dir, "item.db")));
                 Assert.True(File.Exists(Path.Combine(dir, "sale.db")));
 

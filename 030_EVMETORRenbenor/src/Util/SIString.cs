@@ -95,9 +95,15 @@ namespace EVMETOR.Renbenor.Util
             return DateTime.TryParse(obj.ToString().Trim(), out result) ? result : defValue;
         }
 
-        public static DateTime TryDateTime(this object obj)
+        /// <summary>
+        /// 转换为日期，不是日期时返回 null
+        /// </summary>
+        public static DateTime? TryDateTime(this object obj)
         {
-            return TryDateTime(obj, DateTime.MinValue);
+            DateTime result;
+            if (IsEmpty(obj)) return null;
+            if (obj is DateTime) return (DateTime)obj;
+            return DateTime.TryParse(obj.ToString().Trim(), out result) ? result : (DateTime?)null;
         }
 
         /// <summary>
