@@ -2,6 +2,7 @@ using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Lock = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Lock;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -9,7 +9,6 @@ using Evmetor.Client.WinApps.POS.Common;
 using System.Data.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL;
 using Newtonsoft.Json.Linq;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.CCommItem;
 using Npgsql;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange

@@ -8,7 +8,6 @@ using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.Common;
 using Newtonsoft.Json.Linq;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.LocalEntity;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange
 {

@@ -2,17 +2,12 @@ using Microsoft.Common;
 using Npgsql;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComModel;
 using System;
 using System.Data;
 using System.Linq;
 using static Microsoft.Common.ComEntityBase;
 using Microsoft.AjaxJsonEx;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Goods.Entity;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Service.Models.CouponModels;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SalesModule.Entity;
 using Newtonsoft.Json.Linq;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Classes.Afterwork;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange
 {

@@ -4,7 +4,6 @@ using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using System.Data.Common;
 using Newtonsoft.Json.Linq;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComModel;
 using Evmetor.Client.WinApps.POS.Common;
 using System.Linq;
 using System.Data;

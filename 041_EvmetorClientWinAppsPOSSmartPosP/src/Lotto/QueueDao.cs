@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using System.Data.Common;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Lotto;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MobileShop;
 using Npgsql;

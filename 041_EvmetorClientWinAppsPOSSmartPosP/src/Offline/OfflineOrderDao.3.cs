@@ -8,11 +8,8 @@ using System.Data.SqlClient;
 using System.Data.Common;
 using System.Text;
 using Npgsql;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseSetting;
 using System.Linq;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Sale;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.BaseData;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
 {

@@ -5,8 +5,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComData;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.OrderQuery;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using System;
 using System.Collections.Generic;

@@ -1,15 +1,9 @@
-using EasyConfig.Common;
 using Microsoft.Common;
 using Newtonsoft.Json.Linq;
 using Npgsql;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Text;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.CICollector;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Print;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.BaseInfo;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using SmartLog;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -10,12 +10,7 @@ using Newtonsoft.Json.Linq;
 using System.Data.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Vice.VipData;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Printing;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Vice.Member;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Orders;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.AfsSettingItem;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Push
 {

@@ -1,6 +1,5 @@
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.DataExchange;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Push

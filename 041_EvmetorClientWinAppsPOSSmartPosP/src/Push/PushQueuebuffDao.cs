@@ -6,7 +6,6 @@ using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.DataItem;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.DataExchange;
 using System;
 using System.Collections.Generic;

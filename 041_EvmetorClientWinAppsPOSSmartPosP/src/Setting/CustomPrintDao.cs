@@ -1,7 +1,6 @@
 using Microsoft.Common;
 using Npgsql;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Org;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintTakeout;
 using System;
 using System.Collections.Generic;

@@ -189,7 +189,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm
         /// <param name="_isOnline"></param>
         /// <param name="_category"></param>
         /// <returns></returns>
-        public static bool SetValue(string _keyId, string _value, long _tenantId = -1, string _clientip = "", int _isOnline = 0,BizCom.SysParmsCategory _category = BizCom.SysParmsCategory.默认)
+        public static bool SetValue(string _keyId, string _value, long _tenantId = -1, string _clientip = "", int _isOnline = 0,BizCom.SysParmsCategory _category = BizCom.SysParmsCategory.None)
         {
             SystemParmDao _systemParmDao = new SystemParmDao();
             // Read first so that an unchanged value causes no write at all.

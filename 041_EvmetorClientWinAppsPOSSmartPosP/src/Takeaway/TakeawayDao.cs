@@ -7,7 +7,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway;
     using Evmetor.Client.WinApps.POS.SmartLog;
-    using Microsoft.Common.Model;
     using Npgsql;
     using System;
     using System.Data;
@@ -16,7 +15,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
     using System.Text;
     using System.Collections.Generic;
     using System.Linq;
-    using Evmetor.Client.WinApps.POS.Common.ComModel;
 
     /// <summary>
     /// 外卖 DataAccessLayer

@@ -465,7 +465,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
 
 
         public SQLResult<bool> UpdateRefundStatus(string _orderId, TakeawayOrderRefundStatus _refundStatus,
-            List<TakeawayOrderRefundReason> _refundReasons, TakeawayOrderStatus _orderStatus = TakeawayOrderStatus.Unknown)
+            List<TakeawayOrderRefundReason> _refundReasons, TakeawayOrderStatus _orderStatus = TakeawayOrderStatus.None)
         {
             SQLResult<bool> _result = new SQLResult<bool>();
             using (NpgsqlConnection _conn = SysConnection.GetNpgsqlConnectionSql())
@@ -486,7 +486,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
                             _str = " , RefundReason = @refundReason ";
                         }
 
-                        if (_orderStatus != TakeawayOrderStatus.Unknown)
+                        if (_orderStatus != TakeawayOrderStatus.None)
                         {
                             _params.Add(new NpgsqlParameter("@orderstatus", (int)_orderStatus));
                             _str += " , orderstatus = @orderstatus ";

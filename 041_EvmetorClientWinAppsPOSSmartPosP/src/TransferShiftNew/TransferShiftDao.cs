@@ -9,7 +9,6 @@ using System.Data;
 using System.Data.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShiftNew;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MemberBenefit;
 using Evmetor.Client.WinApps.POS.Common;
 using System.Reflection.Emit;
 using System.Runtime.CompilerServices;

@@ -9,18 +9,12 @@ using Npgsql;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.Common.Extend;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Invoice.OrdStat;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.System;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase.ComState;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Invoice.OrdStat;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.System;
 using BaseInfo = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Invoice;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.Deposit;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member.Archive;
 using BaseInfo_Item = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
@@ -28,9 +22,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Unit;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member.Deposit;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Brand;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
 {

@@ -8,11 +8,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item;
-using Microsoft.Common.Entity;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Payment;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Payment;
 using System.Data.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Settings.Option;
 using System.Data;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder

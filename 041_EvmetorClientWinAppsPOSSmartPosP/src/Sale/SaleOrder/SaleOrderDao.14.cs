@@ -4,15 +4,11 @@ using System.Data.Common;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SaleMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Utils;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Extendlib.System;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.OrderResettlement;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SoftUpdate;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
 {

@@ -2,31 +2,14 @@ using Microsoft.Common;
 using Npgsql;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.PCDataSync;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Channel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Discount;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Merchant;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Pay;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayCode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Premium;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Printer;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.ProductItem;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Shift;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Sys;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Table;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Bill;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Food.Group;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Food.Kind;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleFlow;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.ThirdPart;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.ThirdPart.Betterfly;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -39,15 +22,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
     //! @{
     public partial class SaleOrderDao
     {
-        /// <summary>
-        /// Doubles each single quote so the value can sit inside a '...' SQL literal; null stays
-        /// null. For example, O'Brien becomes O''Brien.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         /// <summary>
         ///  1.已经点菜并未买单的订单加菜
         /// 1)加菜必须有加菜数据，折台数据可以修改

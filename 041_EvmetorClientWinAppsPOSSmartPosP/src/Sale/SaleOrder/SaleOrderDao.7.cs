@@ -6,17 +6,14 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.CakeScheduled;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.PCDataSync;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Stall;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Request;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Stall;
 using EasyConfig;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder

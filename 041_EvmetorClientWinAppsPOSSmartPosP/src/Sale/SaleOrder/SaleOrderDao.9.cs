@@ -16,7 +16,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
     using System.Linq;
-    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Stock;
     using Npgsql;
     using Microsoft.AjaxJsonEx;
     using Microsoft.Common.Extensoin;

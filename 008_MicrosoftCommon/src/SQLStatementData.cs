@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Data.Common;
 
-namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
+namespace Microsoft.Common
 {
     /// <summary>
     /// 一条待执行的SQL语句及其参数

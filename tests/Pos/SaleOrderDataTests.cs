@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Xunit;
+
+namespace Enterprise.Tests.Pos
+{
+    public class SaleOrderDataTests
+    {
+        /// <summary>
+        /// The paid amount of an order sums its payment lines and leaves rounding lines out.
+        /// </summary>
+        [Fact]
+        public void PayAmountSumsPaymentLinesButNotRounding()
+        {
+            var order = new SaleOrderData()
+            {
+                PayList = new List<PayItemData>()
+                {
+                    new PayItemData() { PayAction = PayAction.Pay, PayAmount = 60m },
+                    new PayItemData() { PayAction = PayAction.Pay, PayAmount = 40m },
+                    new PayItemData() { PayAction = PayAction.Round, PayAmount = 0.5m },
+                },
+            };
+
+            Assert.Equal(100m, order.PayAmount);
+        }
+    }
+}
