@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -15,7 +19,7 @@ using EVMETOR.Renbenor.Common.Utils;
 using EVMETOR.Renbenor.DAL.EF;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.DataGrid;
-using EVMETOR.Renbenor.ExControls.NextCtl;
+using EVMETOR.Win.Controls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Mft;
 using EVMETOR.Renbenor.Util;

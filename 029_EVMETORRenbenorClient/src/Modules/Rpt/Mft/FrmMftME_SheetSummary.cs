@@ -1,6 +1,10 @@
 namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
 {
     using EVMETOR.Renbenor.Client.FormBase;
+    using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+    using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+    using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+    using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
     using EVMETOR.Renbenor.Common.Global;
     using EVMETOR.Renbenor.Common.Report;
     using EVMETOR.Renbenor.Common.UI;
@@ -25,9 +29,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
     {
         private IContainer components;
         private EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox cbxBranch;
-        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit2;
-        private EVMETOR.Renbenor.ExControls.NextCtl.DateEdit dateEdit1;
-        private EVMETOR.Renbenor.ExControls.NextCtl.ComboxEdit comboxEdit1;
+        private EVMETOR.Win.Controls.DateEdit dateEdit2;
+        private EVMETOR.Win.Controls.DateEdit dateEdit1;
+        private EVMETOR.Win.Controls.ComboxEdit comboxEdit1;
 
         protected override void Dispose(bool disposing)
         {
@@ -43,9 +47,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMftME_SheetSummary));
             this.cbxBranch = new EVMETOR.Renbenor.ExControls.ComplexCombox.ComplexCombox();
-            this.dateEdit2 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
-            this.dateEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.DateEdit();
-            this.comboxEdit1 = new EVMETOR.Renbenor.ExControls.NextCtl.ComboxEdit();
+            this.dateEdit2 = new EVMETOR.Win.Controls.DateEdit();
+            this.dateEdit1 = new EVMETOR.Win.Controls.DateEdit();
+            this.comboxEdit1 = new EVMETOR.Win.Controls.ComboxEdit();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -13,7 +17,7 @@ using EVMETOR.Renbenor.Common.UI;
 using EVMETOR.Renbenor.DAL;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.ComplexCombox;
-using EVMETOR.Renbenor.ExControls.NextCtl;
+using EVMETOR.Win.Controls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 
