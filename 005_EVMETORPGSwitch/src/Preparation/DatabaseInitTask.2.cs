@@ -1,18 +1,16 @@
 using EVMETOR.Core;
 using EVMETOR.Middleware.Data;
-using EVMETOR.Middleware.Data.SqlServer;
 using System;
 using System.Linq;
 using System.Data.SqlClient;
 using EVMETOR.PGSQLServer;
-using EVMETOR.PGSQLServer.Common;
 
 namespace EVMETOR.PGSwitch.Preparation
 {
     /// <summary>
     /// 关键数据初始化
     /// </summary>
-    public class DatabaseInitTask
+    public partial class DatabaseInitTask
     {
         /// <summary>
         ///  初始化PG数据库

@@ -1,7 +1,5 @@
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.BaseData;
-using EVMETOR.Core.Log;
-using EVMETOR.Core.Models;
 using System.Collections.Generic;
 using System.Data;
 
@@ -85,7 +83,7 @@ namespace EVMETOR.Food.Middleware.Business.BaseData
         /// </summary>
         DataTable GetAllDishCardsType();
 
-        WebResponseModel SaveDishCardType(EVMETOR.Food.Middleware.BranchMiddleware.Models.BaseData.DishCardModel model);
+        WebResponseModel SaveDishCardType(EVMETOR.Middleware.Models.BaseData.DishCardModel model);
 
         WebResponseModel DeleteDishCardType(string branchno, string cardno);
 

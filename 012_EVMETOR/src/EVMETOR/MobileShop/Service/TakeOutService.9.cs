@@ -6,7 +6,6 @@ using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
-using EVMETOR.Client.Common.Utility;
 using EVMETOR.Core;
 using EVMETOR.Core.Utils;
 using EVMETOR.Hardware;
@@ -15,13 +14,11 @@ using EVMETOR.Middleware.Entities;
 using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Middleware.Models.Group;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Middleware.Utility;
 using EVMETOR.PGSQLServer;
 using DalreVo;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
@@ -32,6 +29,7 @@ using System.Data.Common;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.MobileShop.Service
 {
