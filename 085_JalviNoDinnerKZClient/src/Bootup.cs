@@ -199,7 +199,11 @@ namespace JalviNo.Dinner.KZClient
             /// <summary>
             /// 星食客3
             /// </summary>
-            星食客3
+            星食客3,
+            /// <summary>
+            /// 汇食客9 (the plug-in host of 069)
+            /// </summary>
+            TianZi
         }
 
         /// <summary>
@@ -212,6 +216,7 @@ namespace JalviNo.Dinner.KZClient
             Dictionary<ProductCode, string> dic = new Dictionary<ProductCode, string>();
             dic.Add(ProductCode.食通天8, "issrestv8");
             dic.Add(ProductCode.星食客3, "isscyms3");
+            dic.Add(ProductCode.TianZi, "isshsk9");
 
             ClientContext.Current.ProductCode = dic[code];
 
