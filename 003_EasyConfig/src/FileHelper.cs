@@ -23,14 +23,24 @@ namespace EasyConfig
         }
 
         /// <summary>
-        /// Writes the whole text through a FileStream, replacing any earlier content.
+        /// Writes the whole text to a file beside the target, then puts it in the target's place,
+        /// so a reader never sees the file half written.
         /// </summary>
         public static void WriteTextByFileStream(string path, string text, Encoding encoding)
         {
-            using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.Read))
+            string temp = path + "." + Guid.NewGuid().ToString("N") + ".tmp";
+            using (FileStream fs = new FileStream(temp, FileMode.Create, FileAccess.Write, FileShare.None))
             {
                 byte[] bytes = encoding.GetBytes(text);
                 fs.Write(bytes, 0, bytes.Length);
+            }
+            if (File.Exists(path))
+            {
+                File.Replace(temp, path, null);
+            }
+            else
+            {
+                File.Move(temp, path);
             }
         }
     }
