@@ -124,6 +124,26 @@ namespace Microsoft.Common.Extensoin
         {
             return Entity.GetValueString(_o, _textColName, null, _filterColName, _filterValue, null, _isIncludeSign);
         }
+
+        public static object GetProperty(this Object _o, string _propertyName)
+        {
+            return Entity.GetProperty(_o, _propertyName);
+        }
+
+        public static object GetComplexProperty(this Object _o, string _propertyName)
+        {
+            return Entity.GetComplexProperty(_o, _propertyName);
+        }
+
+        public static T GetValue<T>(this Object _o, string _propertyName)
+        {
+            return Entity.GetValue<T>(_o, _propertyName);
+        }
+
+        public static void SetProperty(this Object _o, string _propertyName, object _value)
+        {
+            Entity.SetProperty(_o, _propertyName, _value);
+        }
     }
 
     public static class HashtableExtension
