@@ -1,8 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
+using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.CheckBoxList;
 using Microsoft.WinControls.Default.DataGrid;
 using Xunit;
@@ -149,6 +153,30 @@ namespace Enterprise.Tests.SharedLibs
                 list.Items[2].Checked = true;
                 Assert.Equal(new[] { "D2" }, list.GetCheckedItems<Dish>().ConvertAll(d => d.Name));
                 Assert.Equal("D2", list.GetText());
+            }
+        }
+
+        [Fact]
+        public void PickerCalendarReturnsTheClickedDay()
+        {
+            using (Form form = new Form())
+            {
+                DateTimePickerEx picker = new DateTimePickerEx { Format = "yyyy-MM-dd HH:mm", Size = new Size(160, 28) };
+                form.Controls.Add(picker);
+                form.Show();
+                picker.InitFace();
+                picker.Value = new DateTime(2026, 3, 10, 9, 30, 0);
+                typeof(DateTimePickerEx).GetMethod("icon_click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(picker, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                Form calendar = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "CalendarEx");
+                Assert.True(calendar.Visible);
+
+                // March 2026 starts on a Sunday: the third week row's Wednesday is the 18th.
+                MouseEventArgs day = new MouseEventArgs(MouseButtons.Left, 1, 3 * 34 + 5, 30 + 26 * 3 + 5, 0);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(calendar, new object[] { day });
+                Assert.Equal(new DateTime(2026, 3, 18, 9, 30, 0), picker.Value);
+                Assert.False(calendar.Visible);
+                calendar.Dispose();
             }
         }
     }

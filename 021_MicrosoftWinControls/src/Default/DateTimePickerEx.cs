@@ -284,7 +284,7 @@ namespace Microsoft.WinControls.Default {
 
                 // With the icon outside the frame the border stops before the icon; inner
                 // placement keeps the icon inside the rounded border.
-                int iconWidth = this.icon != null && this.IconPosition == ControlIconPosition.outer ? this.icon.Width : 0;
+                int iconWidth = this.icon != null && this.IconPosition == ControlIconPosition.outside ? this.icon.Width : 0;
                 Rectangle rect = new Rectangle(0, 0, this.Width - iconWidth, this.Height);
                 // Fills the corners outside the arc with the parent's back colour, so Parent must
                 // be set before the first paint.
