@@ -63,6 +63,9 @@ namespace SqlServerStandIn
 
         public string Database { get; private set; }
 
+        /// <summary>An error raised inside a function while SQLite ran a statement.</summary>
+        public Exception FunctionError;
+
         public void Use(string database)
         {
             if (database.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || database.Contains(".."))
@@ -75,9 +78,13 @@ namespace SqlServerStandIn
             Functions.Bind(next, this);
         }
 
+        /// <summary>A pooled connection taken again: its transaction and #temp tables go, as on SQL Server.</summary>
         public void ResetConnection()
         {
-            if (connection != null && !connection.AutoCommit) Run("rollback", new Dictionary<string, object>());
+            if (connection == null) return;
+            if (!connection.AutoCommit) Run("rollback", new Dictionary<string, object>());
+            var temp = Run("select name from temp.sqlite_master where type = 'table' and name like '#%'", new Dictionary<string, object>()) as ResultSet;
+            foreach (var row in temp.Rows) Run("drop table temp.\"" + ((string)row[0]).Replace("\"", "\"\"") + "\"", new Dictionary<string, object>());
             nocount = false;
         }
 
@@ -289,7 +296,7 @@ namespace SqlServerStandIn
                         bool keep = false;
                         if (x.Is("if") && prev != null && (prev.Is("table") || prev.Is("index") || prev.Is("view"))) keep = true;
                         else if (x.Is("select") && prev != null && (prev.Is("union") || prev.Is("all") || prev.Is("except") || prev.Is("intersect"))) keep = true;
-                        else if (x.Is("select") && !condition && first != null && (first.Is("insert") || first.Is("create") || first.Is("alter")) && !selectSeen && !valuesSeen) keep = selectSeen = true;
+                        else if (x.Is("select") && !condition && first != null && (first.Is("insert") || first.Is("create") || first.Is("alter") || first.Is("with")) && !selectSeen && !valuesSeen) keep = selectSeen = true;
                         else if (x.Is("set") && !condition && first != null && first.Is("update") && !setSeen) keep = setSeen = true;
                         if (!keep) break;
                     }
@@ -446,7 +453,7 @@ namespace SqlServerStandIn
         private bool Assignments(List<Token> t, Scope scope)
         {
             int start = 1;
-            if (t.Count > start && t[start].Is("top")) start += 2;
+            if (t.Count > start + 1 && t[start].Is("top")) start = t[start + 1].IsSym("(") ? TSql.Close(t, start + 1) + 1 : start + 2;
             if (!(t.Count > start + 1 && t[start].Kind == TokenKind.Var && t[start + 1].IsSym("="))) return false;
             var names = new List<string>();
             var rewritten = t.Take(1).Concat(t.Skip(1).Take(start - 1)).ToList();
@@ -536,6 +543,7 @@ namespace SqlServerStandIn
             if (connection == null) throw new TsqlException("No database is open.");
             try
             {
+                FunctionError = null;
                 using (var command = new SQLiteCommand(sql, connection))
                 {
                     foreach (var p in parameters) command.Parameters.AddWithValue(p.Key, p.Value ?? DBNull.Value);
@@ -543,6 +551,7 @@ namespace SqlServerStandIn
                     {
                         if (reader.FieldCount == 0)
                         {
+                            ThrowFunctionError();
                             lastCount = Math.Max(0, reader.RecordsAffected);
                             return lastCount;
                         }
@@ -553,6 +562,7 @@ namespace SqlServerStandIn
                             for (int i = 0; i < row.Length; i++) row[i] = Value(reader, i);
                             set.Rows.Add(row);
                         }
+                        ThrowFunctionError();
                         for (int i = 0; i < set.Names.Length; i++)
                         {
                             var name = reader.GetName(i);
@@ -573,6 +583,13 @@ namespace SqlServerStandIn
                 if (at >= 0) throw new TsqlException("Invalid column name '" + message.Substring(at + 16) + "'.", 207);
                 throw new TsqlException(message, ex.ResultCode == SQLiteErrorCode.Constraint ? 2627 : message.Contains("syntax error") ? 102 : 50000);
             }
+        }
+
+        private void ThrowFunctionError()
+        {
+            var error = FunctionError;
+            FunctionError = null;
+            if (error != null) throw error;
         }
 
         private static object Value(SQLiteDataReader reader, int i)
@@ -596,6 +613,18 @@ namespace SqlServerStandIn
             if (type == typeof(int)) return TdsType.Of(TdsType.IntN, 4);
             if (type == typeof(long))
                 return TdsType.Of(TdsType.IntN, declared.Contains("bigint") || values.Any(v => (long)v > int.MaxValue || (long)v < int.MinValue) ? 8 : 4);
+            if ((type == typeof(double) || type == typeof(float)) && declared == ""
+                && values.All(v => !double.IsNaN(Convert.ToDouble(v)) && Math.Abs(Convert.ToDouble(v)) < 1e27))
+            {
+                // an expression over decimal columns (sum, *, isnull...) is decimal in T-SQL; SQLite hands back a double
+                byte scale = 0;
+                foreach (var v in values)
+                {
+                    var m = Math.Round((decimal)Convert.ToDouble(v), 8) / 1.000000000000000000000000000m;
+                    scale = Math.Max(scale, (byte)((decimal.GetBits(m)[3] >> 16) & 0xFF));
+                }
+                return TdsType.Of(TdsType.DecimalN, 17, 38, scale);
+            }
             if (type == typeof(double) || type == typeof(float)) return TdsType.Of(TdsType.FloatN, 8);
             if (type == typeof(decimal))
             {

@@ -1,4 +1,6 @@
 using System;
+using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -13,8 +15,9 @@ using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.IPOS.Device;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.Model.Pos.Device;
+using t_pos_printer_out = EVMETOR.Renbenor.Model.t_pos_printer_out;
+using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
@@ -71,11 +74,11 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.btnFind = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.labelEx1 = new EVMETOR.FOOD.ExControls.LabelEx(this.components);
-            this.txtSheetNo = new EVMETOR.FOOD.ExControls.TextBoxEx(this.components);
-            this.btnPrint = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
-            this.buttonEx3 = new EVMETOR.FOOD.ExControls.ButtonEx(this.components);
+            this.btnFind = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.btnPrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx3 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
             this.listBox1 = new System.Windows.Forms.ListBox();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
@@ -468,9 +471,9 @@ namespace EVMETOR.FOOD.Client.Modules
         /// <summary>
         /// Maps a printer row to the device entity. A missing parity value defaults to 'n'.
         /// </summary>
-        public EVMETOR.FOOD.IPOS.Device.t_sys_pos_printer RowToEntity(DataRow row)
+        public EVMETOR.Renbenor.Model.t_sys_pos_printer RowToEntity(DataRow row)
         {
-            return new EVMETOR.FOOD.IPOS.Device.t_sys_pos_printer
+            return new EVMETOR.Renbenor.Model.t_sys_pos_printer
             {
                 dev_name = SIString.TryStr(row["dev_name"]).Trim(),
                 dev_std = SIString.TryShort(row["dev_std"]),
@@ -493,9 +496,9 @@ namespace EVMETOR.FOOD.Client.Modules
         /// <summary>
         /// Uses only the first matching row and returns null when there is none.
         /// </summary>
-        public EVMETOR.FOOD.IPOS.Device.t_sys_pos_printer GetPosPrinter(string prinerName)
+        public EVMETOR.Renbenor.Model.t_sys_pos_printer GetPosPrinter(string prinerName)
         {
-            EVMETOR.FOOD.IPOS.Device.t_sys_pos_printer rowPrinter = null;
+            EVMETOR.Renbenor.Model.t_sys_pos_printer rowPrinter = null;
             DataTable tbl = _printBll.GetPosPrinter(prinerName);
             if (tbl.Rows.Count > 0)
             {

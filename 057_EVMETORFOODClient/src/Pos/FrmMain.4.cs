@@ -14,9 +14,9 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Base.WcfService;
 using EVMETOR.FOOD.Base.WcfService.IPOS;
 using EVMETOR.FOOD.Client.Pos.Commen;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Base.WcfService.SynData;
 using EVMETOR.Renbenor.Util;

@@ -1,4 +1,8 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
@@ -6,7 +10,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.ExControls;
+using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.Common;
@@ -206,7 +210,7 @@ namespace EVMETOR.FOOD.Client.Pos
             //权限验证
             t_sys_operator oper = GSale.Operator.Clone() as t_sys_operator;
             // Reprinting needs the reprint-invoice grant. If the check fails, nothing is printed.
-            if (!GFunc.PosCheckGrant(ref oper, EVMETOR.FOOD.IPOS.Enums.PosGrant.ReprintInvoice))
+            if (!GFunc.PosCheckGrant(ref oper, EVMETOR.Renbenor.Model.Pos.Enums.PosGrant.ReprintInvoice))
                 return;
 
             List<t_rm_saleflow> list_saleflow = _billBll.GetSaleflowList(GSale.StoreNo, SIString.TryStr(dGVSaleFlow.CurrentRow.Cells["flow_no"].Value), AppInfo.EnableWCF);
