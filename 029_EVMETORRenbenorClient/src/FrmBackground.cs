@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.BLL;
+using Global = EVMETOR.Renbenor.Common.Global;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Client.Modules;

@@ -1,3 +1,4 @@
+using t_sys_pos_status = EVMETOR.Renbenor.Model.t_sys_pos_status;
 namespace EVMETOR.FOOD.Base
 {
     public class PosInfoBll

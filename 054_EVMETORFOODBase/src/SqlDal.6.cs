@@ -1,4 +1,5 @@
 using System;
+using t_sys_pos_status = EVMETOR.Renbenor.Model.t_sys_pos_status;
 using SqlServerParam = EVMETOR.ElectronicScale.SqlServerParam;
 using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;

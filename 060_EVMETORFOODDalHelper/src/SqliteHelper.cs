@@ -23,6 +23,11 @@ namespace EVMETOR.FOOD.DalHelper
             set { _connectString = value; }
         }
 
+        /// <summary>
+        /// 本地数据库文件路径
+        /// </summary>
+        public string LocalDbPath { get; set; }
+
         public static bool TestLite(string strConn)
         {
             SQLiteConnection conn=new SQLiteConnection(strConn);

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.Renbenor.Client.POS.Dal.SqliteDal;
+using EVMETOR.Renbenor.Client.Common;
+using EVMETOR.Renbenor.Client.POS.Bll.Base;
+using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Pos;
 using Xunit;
 
@@ -17,14 +20,16 @@ namespace Enterprise.Tests.Bakery
             Directory.CreateDirectory(dir);
             try
             {
-                var item = new SqliteHelper { ConnectString = "Data Source=" + Path.Combine(dir, "item.db") };
-                var sale = new SqliteHelper { ConnectString = "Data Source=" + Path.Combine(dir, "sale.db") };
-                var dal = new SqliteDal(item, sale);
-                // the order GInit.InitSystem runs them in through CreateBll
-                dal.CreateItem();
-                dal.UpdateItem();
-                dal.CreateSale();
-                dal.UpdateSale();
+                // GInit.InitSystem: the local connections, then the schema through CreateBll
+                GConn.InitLocalDal(Path.Combine(dir, "item.db"), Path.Combine(dir, "sale.db"));
+                var create = new CreateBll();
+                create.CreateItem();
+                create.UpdateItem();
+                create.CreateSale();
+                create.UpdateSale();
+                SqliteDal dal = GConn.GetLocalDal();
+                var item = new SqliteHelper { ConnectString = GConn.GetLocalItemHelperStr(ItemDbProty.connstr) };
+                Assert.Equal(Path.Combine(dir, "item.db"), GConn.GetLocalItemHelperStr(ItemDbProty.dbpath));
                 Assert.True(File.Exists(Path.Combine(dir, "item.db")));
                 Assert.True(File.Exists(Path.Combine(dir, "sale.db")));
 

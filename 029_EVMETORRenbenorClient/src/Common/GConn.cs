@@ -116,7 +116,7 @@ namespace EVMETOR.Renbenor.Client.Common
                 return string.Empty;
             }
             // Any value other than ConnectString returns the file path.
-            return itemProty == ItemDbProty.ConnectString ? _itemSqliteHelper.ConnectString : _itemSqliteHelper.LocalDbPath;
+            return itemProty == ItemDbProty.connstr ? _itemSqliteHelper.ConnectString : _itemSqliteHelper.LocalDbPath;
         }
         #endregion
 

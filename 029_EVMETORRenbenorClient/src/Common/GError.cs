@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using EVMETOR.Renbenor.Model.Pos;
@@ -14,15 +15,15 @@ namespace EVMETOR.Renbenor.Client.Common
     {
         public static bool ThrowException(Exception e)
         {
-            // SQL errors map to ExceptionType.Print and all others to Other; both end in the same
+            // SQL errors map to ExceptionType.SQLError and all others to Error; both end in the same
             // handler.
             if (e is System.Data.SqlClient.SqlException)
             {
-                return ThrowException(Model.Pos.Enums.ExceptionType.Print, e);
+                return ThrowException(Model.Pos.Enums.ExceptionType.SQLError, e);
             }
             else
             {
-                return ThrowException(Model.Pos.Enums.ExceptionType.Other, e);
+                return ThrowException(Model.Pos.Enums.ExceptionType.Error, e);
             }
         }
 

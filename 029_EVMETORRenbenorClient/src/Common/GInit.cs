@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using System.Text;
 using EVMETOR.Renbenor.Common.Utils;
 using EVMETOR.Renbenor.ExControls;
@@ -409,8 +410,8 @@ namespace EVMETOR.Renbenor.Client.Common
             transferModel.PosId = Global.GSale.PosId;
             transferModel.BranchNo = Global.GSale.BranchNo;
             transferModel.StoreNo = Global.GSale.StoreNo;
-            transferModel.ItemConnectStr = GConn.GetLocalItemHelperStr(ItemDbProty.DBConnStr);
-            transferModel.ItemDbPath = GConn.GetLocalItemHelperStr(ItemDbProty.DbPath);
+            transferModel.ItemConnectStr = GConn.GetLocalItemHelperStr(ItemDbProty.connstr);
+            transferModel.ItemDbPath = GConn.GetLocalItemHelperStr(ItemDbProty.dbpath);
             transferModel.Type = isAllDownload ? DownloadType.ALL : DownloadType.Inc;
 
             TransferManage transferManage = new TransferManage(transferModel);

@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.BLL;
+using Global = EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Model;
 using Microsoft.Win32;

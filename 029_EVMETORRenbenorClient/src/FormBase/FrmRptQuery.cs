@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using System.Collections.Generic; 
 using System.Windows.Forms;
 using System.Threading;

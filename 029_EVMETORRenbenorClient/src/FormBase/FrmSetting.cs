@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.ComponentModel;

@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.BLL;
+using Global = EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.Common;

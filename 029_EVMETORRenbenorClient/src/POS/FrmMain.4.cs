@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.Client.Base;
+using Global = EVMETOR.Renbenor.Common.Global;
 using System;
 using System.Collections.Generic;
 using System.Data;

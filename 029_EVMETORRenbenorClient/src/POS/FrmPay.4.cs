@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using System.Data;
 using System.Diagnostics;
 using System.Drawing;

@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using System.Windows.Forms;
 
 using EVMETOR.Renbenor.Client.Common;

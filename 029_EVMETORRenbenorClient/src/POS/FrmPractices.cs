@@ -156,8 +156,8 @@ namespace EVMETOR.Renbenor.Client.POS
             if (!GConn.IsConnectServer)
             {
                 SqliteHelper db = new SqliteHelper();
-                db.ConnectString = GConn.GetLocalItemHelperStr(ItemDbProty.ConnectString);
-                db.LocalDbPath = GConn.GetLocalItemHelperStr(ItemDbProty.DbPath);
+                db.ConnectString = GConn.GetLocalItemHelperStr(ItemDbProty.connstr);
+                db.LocalDbPath = GConn.GetLocalItemHelperStr(ItemDbProty.dbpath);
                 _allPractices = db.GetData(sql);
             }
             else

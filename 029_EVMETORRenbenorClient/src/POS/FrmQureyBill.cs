@@ -1,6 +1,7 @@
 namespace EVMETOR.Renbenor.Client.POS
 {
     using EVMETOR.Renbenor.Client.Common;
+    using Global = EVMETOR.Renbenor.Common.Global;
     using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
     using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
     using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;

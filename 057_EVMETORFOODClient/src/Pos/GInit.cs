@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.ExControls;
+using t_sys_pos_status = EVMETOR.Renbenor.Model.t_sys_pos_status;
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -457,7 +458,7 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 string sBranchNo = string.Empty;
                 string sStoreNo = string.Empty;
-                EVMETOR.FOOD.Base.t_sys_pos_status posStatus = null;
+                EVMETOR.Renbenor.Model.t_sys_pos_status posStatus = null;
                 posStatus = pos.GetMachinePosId(EVMETOR.FOOD.Common.SysEnvironment.ComputerName);
                 if (posStatus == null)
                 {

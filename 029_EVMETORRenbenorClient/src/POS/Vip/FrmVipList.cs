@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.POS.FrmBase;

@@ -1,4 +1,5 @@
 using System;
+using SqlServerParam = EVMETOR.ElectronicScale.SqlServerParam;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;

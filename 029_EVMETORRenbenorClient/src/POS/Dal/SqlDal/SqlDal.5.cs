@@ -1,5 +1,5 @@
 using Newtonsoft.Json.Linq;
-using EVMETOR.Renbenor.Client.POS.Model.BD;
+using SqlServerParam = EVMETOR.ElectronicScale.SqlServerParam;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Utils;
 using EVMETOR.Renbenor.DAL;

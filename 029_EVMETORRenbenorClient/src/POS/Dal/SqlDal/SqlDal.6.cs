@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SqlServerParam = EVMETOR.ElectronicScale.SqlServerParam;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;

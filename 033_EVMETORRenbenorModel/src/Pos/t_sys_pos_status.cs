@@ -1,6 +1,6 @@
 using System;
 
-namespace EVMETOR.FOOD.Base
+namespace EVMETOR.Renbenor.Model
 {
     /// <summary>
     /// t_sys_pos_status
