@@ -6,10 +6,12 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Text;
-using Microsoft.WinControls.CheckBoxList;
+using Microsoft.WinControls.Default.CheckBoxList;
 using System.Web;
 using Microsoft.WinControls.Common;
 using Microsoft.Common;
+using Microsoft.WinControls.Default;
+using Microsoft.WinControls.Default.DataGrid;
 
 
 namespace Microsoft.WinControls
@@ -29,7 +31,7 @@ namespace Microsoft.WinControls
         /// <summary>
         /// 样式
         /// </summary>
-        private Microsoft.WinControls.CheckBoxList.CheckBoxCustomStyle m_itemStyle = Microsoft.WinControls.CheckBoxList.CheckBoxCustomStyle.System;
+        private Microsoft.WinControls.Default.CheckBoxList.CheckBoxCustomStyle m_itemStyle = Microsoft.WinControls.Default.CheckBoxList.CheckBoxCustomStyle.System;
         /// <summary>
         /// 对齐方式
         /// </summary>
@@ -79,13 +81,13 @@ namespace Microsoft.WinControls
         /// <summary>
         /// 正常项背景颜色
         /// </summary>
-        private System.Drawing.Color m_itemBackColor = System.Windows.Forms.SystemColors.Control;
+        private System.Drawing.Color m_itemBackColor = SystemColors.Control;
 
 
         /// <summary>
         /// 选中样式
         /// </summary>
-        private Microsoft.WinControls.CheckBoxList.SelectedStyle m_selectedStyle = SelectedStyle.Default;
+        private Microsoft.WinControls.Default.CheckBoxList.SelectedStyle m_selectedStyle = SelectedStyle.Default;
         /// <summary>
         /// 选中时底部线条宽度
         /// </summary>
@@ -105,7 +107,7 @@ namespace Microsoft.WinControls
         /// <summary>
         /// 选中时背景颜色
         /// </summary>
-        private System.Drawing.Color m_selectedBackColor = System.Windows.Forms.SystemColors.Control;
+        private System.Drawing.Color m_selectedBackColor = SystemColors.Control;
 
 
         /// <summary>
@@ -115,7 +117,7 @@ namespace Microsoft.WinControls
         /// <summary>
         /// 悬停时背景颜色
         /// </summary>
-        private System.Drawing.Color m_mouseOverBackColor = System.Windows.Forms.SystemColors.Control;
+        private System.Drawing.Color m_mouseOverBackColor = SystemColors.Control;
 
         /// <summary>
         /// 选项图标背景色
@@ -197,7 +199,7 @@ namespace Microsoft.WinControls
         #endregion
 
         #region 生成元素
-        public Microsoft.WinControls.CheckBoxList.CheckBoxCustomStyle ItemStyle
+        public Microsoft.WinControls.Default.CheckBoxList.CheckBoxCustomStyle ItemStyle
         {
             get { return m_itemStyle; }
             set { m_itemStyle = value; }
@@ -314,7 +316,7 @@ namespace Microsoft.WinControls
         #endregion
 
         #region 选中样式设置
-        public Microsoft.WinControls.CheckBoxList.SelectedStyle SelectedStyle
+        public Microsoft.WinControls.Default.CheckBoxList.SelectedStyle SelectedStyle
         {
             get { return m_selectedStyle; }
             set { m_selectedStyle = value; }

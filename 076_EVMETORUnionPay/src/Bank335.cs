@@ -37,18 +37,18 @@ namespace EVMETOR.UnionPay
         /// sign-in, settlement and reprint are not handled here and return a message with Response
         /// left at 0.
         /// </summary>
-        public override EVMETOR.BankParm Request(EVMETOR.BankParm input)
+        public override BankParm Request(BankParm input)
         {
             switch (input.TransType)
             {
-                case EVMETOR.TransType.Pay:
+                case TransType.Pay:
                     return CallMeth(input, "C");
-                case EVMETOR.TransType.Cancel:
+                case TransType.Cancel:
                     return CallMeth(input, "D");
-                case EVMETOR.TransType.Return:
+                case TransType.Return:
                     return CallMeth(input, "R");
                 default:
-                    return new EVMETOR.BankParm { MessageText = "不支持此接口" };
+                    return new BankParm { MessageText = "不支持此接口" };
             }
         }
         /// <summary>
@@ -56,9 +56,9 @@ namespace EVMETOR.UnionPay
         /// </summary>
         /// <param name="input"></param>
         /// <returns></returns>
-        public EVMETOR.BankParm CallMeth(EVMETOR.BankParm input, string ls_transType) //交易调用
+        public BankParm CallMeth(BankParm input, string ls_transType) //交易调用
         {
-            EVMETOR.BankParm Output = new BankParm();
+            BankParm Output = new BankParm();
             Output.Response = 0;
             #region 初始化
             String paymentid = "银联卡";
@@ -199,7 +199,7 @@ namespace EVMETOR.UnionPay
                 switch (ls_transType)
                 {
                     case "C":
-                        Output.TransType = EVMETOR.TransType.Pay;
+                        Output.TransType = TransType.Pay;
 
                         FrmManager_in mybanks = new FrmManager_in(input);
                         mybanks.ShowDialog();
@@ -207,7 +207,7 @@ namespace EVMETOR.UnionPay
                         break;
                     case "D":
                     case "R":
-                        Output.TransType = EVMETOR.TransType.Return;
+                        Output.TransType = TransType.Return;
                         // The refund memo must be "payment type/order number/amount", which is the
                         // same shape this method writes on a successful pay.
                         string[] arraymemo = input.Memo.Split('/');
@@ -227,7 +227,7 @@ namespace EVMETOR.UnionPay
                             return Output;
                         }
                         {
-                            input.TransType = EVMETOR.TransType.Return;
+                            input.TransType = TransType.Return;
 
                             FrmManager_in mybanks1 = new FrmManager_in(input);
                             mybanks1.ShowDialog();
@@ -238,9 +238,9 @@ namespace EVMETOR.UnionPay
 
                         break;
                     case "M":
-                        Output.TransType = EVMETOR.TransType.Query;
+                        Output.TransType = TransType.Query;
 
-                        input.TransType = EVMETOR.TransType.Query;
+                        input.TransType = TransType.Query;
                         FrmManager_in mybanks2 = new FrmManager_in(input);
                         mybanks2.ShowDialog();
                         FinincRet = mybanks2.Ret;

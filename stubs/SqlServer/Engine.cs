@@ -56,9 +56,15 @@ namespace SqlServerStandIn
         private long lastCount;
         private int depth;
 
+        private static int sessions = 50;
+        private readonly int spid = System.Threading.Interlocked.Increment(ref sessions);
+
         public Engine(string dataDirectory) { this.dataDirectory = dataDirectory; }
 
         public string Database { get; private set; }
+
+        /// <summary>An error raised inside a function while SQLite ran a statement.</summary>
+        public Exception FunctionError;
 
         public void Use(string database)
         {
@@ -72,9 +78,13 @@ namespace SqlServerStandIn
             Functions.Bind(next, this);
         }
 
+        /// <summary>A pooled connection taken again: its transaction and #temp tables go, as on SQL Server.</summary>
         public void ResetConnection()
         {
-            if (connection != null && !connection.AutoCommit) Run("rollback", new Dictionary<string, object>());
+            if (connection == null) return;
+            if (!connection.AutoCommit) Run("rollback", new Dictionary<string, object>());
+            var temp = Run("select name from temp.sqlite_master where type = 'table' and name like '#%'", new Dictionary<string, object>()) as ResultSet;
+            foreach (var row in temp.Rows) Run("drop table temp.\"" + ((string)row[0]).Replace("\"", "\"\"") + "\"", new Dictionary<string, object>());
             nocount = false;
         }
 
@@ -85,7 +95,14 @@ namespace SqlServerStandIn
         public void ExecuteBatch(string sql, List<object> results)
         {
             Functions.BindRoutines(connection, this);
-            Execute(Parse(TSql.Tokenize(sql)), new Scope(), results);
+            var tokens = TSql.Tokenize(sql);
+            if (tokens.Count > 2 && (tokens[0].Is("create") || tokens[0].Is("alter"))
+                && (tokens[1].Is("proc") || tokens[1].Is("procedure") || tokens[1].Is("function")))
+            {
+                SaveRoutine(tokens);
+                return;
+            }
+            Execute(Parse(tokens), new Scope(), results);
         }
 
         /// <summary>sp_executesql: the statement with its named parameters.</summary>
@@ -120,6 +137,32 @@ namespace SqlServerStandIn
             return scope.ReturnValue ?? scope.LastValue;
         }
 
+        private string RoutineFile(string name)
+        {
+            return Path.Combine(dataDirectory, Database, name.Split('.').Last().Trim('[', ']') + ".sql");
+        }
+
+        /// <summary>create/alter procedure|function: the routine is kept as its file (header, "as", body).</summary>
+        private void SaveRoutine(List<Token> t)
+        {
+            int i = 3, depth = 0;
+            var header = new List<Token>();
+            bool parenthesised = i < t.Count && t[i].IsSym("(");
+            if (parenthesised) { int close = TSql.Close(t, i); header.AddRange(t.GetRange(i + 1, close - i - 1)); i = close + 1; }
+            for (; i < t.Count && !(depth == 0 && (t[i].Is("as") || (parenthesised && t[i].Is("begin")))); i++)
+            {
+                if (t[i].IsSym("(")) depth++;
+                else if (t[i].IsSym(")")) depth--;
+                if (t[i].Is("returns") || t[i].Is("with")) { parenthesised = true; continue; }
+                if (!parenthesised) header.Add(t[i]);
+            }
+            if (i >= t.Count) throw new TsqlException("Incorrect syntax: 'as' expected in the routine definition.", 102);
+            var text = (header.Count > 0 ? TSql.Join(header) + "\nas\n" : "") + TSql.Join(t.Skip(t[i].Is("as") ? i + 1 : i));
+            Directory.CreateDirectory(Path.Combine(dataDirectory, Database));
+            File.WriteAllText(RoutineFile(t[2].Text), text);
+            Run("insert or ignore into temp.__routines values (@n, 'P')", new Dictionary<string, object> { { "@n", Path.GetFileNameWithoutExtension(RoutineFile(t[2].Text)) } });
+        }
+
         public IEnumerable<string> RoutineNames()
         {
             var folder = Path.Combine(dataDirectory, Database);
@@ -128,8 +171,7 @@ namespace SqlServerStandIn
 
         private Scope CallRoutine(string name, List<KeyValuePair<string, object>> args, List<object> results)
         {
-            var simpleName = name.Split('.').Last().Trim('[', ']');
-            var file = Path.Combine(dataDirectory, Database, simpleName + ".sql");
+            var file = RoutineFile(name);
             if (!File.Exists(file)) throw new TsqlException("Could not find stored procedure '" + name + "'.", 2812);
             if (++depth > 32) { depth = 0; throw new TsqlException("Maximum stored procedure nesting level exceeded (limit 32).", 217); }
             try
@@ -254,7 +296,7 @@ namespace SqlServerStandIn
                         bool keep = false;
                         if (x.Is("if") && prev != null && (prev.Is("table") || prev.Is("index") || prev.Is("view"))) keep = true;
                         else if (x.Is("select") && prev != null && (prev.Is("union") || prev.Is("all") || prev.Is("except") || prev.Is("intersect"))) keep = true;
-                        else if (x.Is("select") && !condition && first != null && (first.Is("insert") || first.Is("create") || first.Is("alter")) && !selectSeen && !valuesSeen) keep = selectSeen = true;
+                        else if (x.Is("select") && !condition && first != null && (first.Is("insert") || first.Is("create") || first.Is("alter") || first.Is("with")) && !selectSeen && !valuesSeen) keep = selectSeen = true;
                         else if (x.Is("set") && !condition && first != null && first.Is("update") && !setSeen) keep = setSeen = true;
                         if (!keep) break;
                     }
@@ -378,7 +420,17 @@ namespace SqlServerStandIn
                 case "select":
                     if (Assignments(t, scope)) return;
                     break;
-                case "insert": case "update": case "delete": case "create": case "drop": case "alter": case "truncate": case "with":
+                case "drop":
+                    if (t.Count > 2 && (t[1].Is("proc") || t[1].Is("procedure") || t[1].Is("function")))
+                    {
+                        var file = RoutineFile(t[2].Text);
+                        if (!File.Exists(file)) throw new TsqlException("Cannot drop the procedure '" + t[2].Text + "', because it does not exist.", 3701);
+                        File.Delete(file);
+                        Run("delete from temp.__routines where name = @n", new Dictionary<string, object> { { "@n", Path.GetFileNameWithoutExtension(file) } });
+                        return;
+                    }
+                    break;
+                case "insert": case "update": case "delete": case "create": case "alter": case "truncate": case "with":
                     break;
                 default:
                     throw new TsqlException("Incorrect syntax near '" + head.Text + "' (not supported by the SQL Server stand-in).", 102);
@@ -401,7 +453,7 @@ namespace SqlServerStandIn
         private bool Assignments(List<Token> t, Scope scope)
         {
             int start = 1;
-            if (t.Count > start && t[start].Is("top")) start += 2;
+            if (t.Count > start + 1 && t[start].Is("top")) start = t[start + 1].IsSym("(") ? TSql.Close(t, start + 1) + 1 : start + 2;
             if (!(t.Count > start + 1 && t[start].Kind == TokenKind.Var && t[start + 1].IsSym("="))) return false;
             var names = new List<string>();
             var rewritten = t.Take(1).Concat(t.Skip(1).Take(start - 1)).ToList();
@@ -477,6 +529,8 @@ namespace SqlServerStandIn
                 if (parameters.ContainsKey(key)) continue;
                 if (key == "@__rowcount") { parameters[key] = lastCount; continue; }
                 if (key == "@__trancount") { parameters[key] = connection.AutoCommit ? 0L : 1L; continue; }
+                if (key == "@__spid") { parameters[key] = (long)spid; continue; }
+                if (key == "@__version") { parameters[key] = "SQL Server stand-in 15.0 on SQLite " + connection.ServerVersion; continue; }
                 object value;
                 if (!scope.Vars.TryGetValue(key, out value)) throw new TsqlException("Must declare the scalar variable \"" + x.Text + "\".", 137);
                 parameters[key] = value;
@@ -489,6 +543,7 @@ namespace SqlServerStandIn
             if (connection == null) throw new TsqlException("No database is open.");
             try
             {
+                FunctionError = null;
                 using (var command = new SQLiteCommand(sql, connection))
                 {
                     foreach (var p in parameters) command.Parameters.AddWithValue(p.Key, p.Value ?? DBNull.Value);
@@ -496,6 +551,7 @@ namespace SqlServerStandIn
                     {
                         if (reader.FieldCount == 0)
                         {
+                            ThrowFunctionError();
                             lastCount = Math.Max(0, reader.RecordsAffected);
                             return lastCount;
                         }
@@ -506,6 +562,7 @@ namespace SqlServerStandIn
                             for (int i = 0; i < row.Length; i++) row[i] = Value(reader, i);
                             set.Rows.Add(row);
                         }
+                        ThrowFunctionError();
                         for (int i = 0; i < set.Names.Length; i++)
                         {
                             var name = reader.GetName(i);
@@ -526,6 +583,13 @@ namespace SqlServerStandIn
                 if (at >= 0) throw new TsqlException("Invalid column name '" + message.Substring(at + 16) + "'.", 207);
                 throw new TsqlException(message, ex.ResultCode == SQLiteErrorCode.Constraint ? 2627 : message.Contains("syntax error") ? 102 : 50000);
             }
+        }
+
+        private void ThrowFunctionError()
+        {
+            var error = FunctionError;
+            FunctionError = null;
+            if (error != null) throw error;
         }
 
         private static object Value(SQLiteDataReader reader, int i)
@@ -549,6 +613,18 @@ namespace SqlServerStandIn
             if (type == typeof(int)) return TdsType.Of(TdsType.IntN, 4);
             if (type == typeof(long))
                 return TdsType.Of(TdsType.IntN, declared.Contains("bigint") || values.Any(v => (long)v > int.MaxValue || (long)v < int.MinValue) ? 8 : 4);
+            if ((type == typeof(double) || type == typeof(float)) && declared == ""
+                && values.All(v => !double.IsNaN(Convert.ToDouble(v)) && Math.Abs(Convert.ToDouble(v)) < 1e27))
+            {
+                // an expression over decimal columns (sum, *, isnull...) is decimal in T-SQL; SQLite hands back a double
+                byte scale = 0;
+                foreach (var v in values)
+                {
+                    var m = Math.Round((decimal)Convert.ToDouble(v), 8) / 1.000000000000000000000000000m;
+                    scale = Math.Max(scale, (byte)((decimal.GetBits(m)[3] >> 16) & 0xFF));
+                }
+                return TdsType.Of(TdsType.DecimalN, 17, 38, scale);
+            }
             if (type == typeof(double) || type == typeof(float)) return TdsType.Of(TdsType.FloatN, 8);
             if (type == typeof(decimal))
             {

@@ -14,12 +14,19 @@ namespace SqlServerStandIn
         private sealed class Scalar : SQLiteFunction
         {
             private readonly Func<object[], object> body;
-            public Scalar(Func<object[], object> body) { this.body = body; }
+            private readonly Engine engine;
+            public Scalar(Func<object[], object> body, Engine engine) { this.body = body; this.engine = engine; }
 
             public override object Invoke(object[] args)
             {
                 var plain = args.Select(a => a is DBNull ? null : a).ToArray();
-                return body(plain) ?? DBNull.Value;
+                try { return body(plain) ?? DBNull.Value; }
+                catch (Exception ex)
+                {
+                    // SQLite has no way to fail from here: the engine raises it once the statement ends
+                    engine.FunctionError = ex is TsqlException ? ex : new TsqlException(ex.Message, ex is FormatException ? 245 : 50000);
+                    return DBNull.Value;
+                }
             }
         }
 
@@ -28,26 +35,26 @@ namespace SqlServerStandIn
 
         public static string FormatDate(DateTime d) { return d.ToString("yyyy-MM-dd HH:mm:ss.fff", Inv); }
 
-        private static void Add(SQLiteConnection c, string name, int count, Func<object[], object> f)
+        private static void Add(Engine engine, SQLiteConnection c, string name, int count, Func<object[], object> f)
         {
-            c.BindFunction(new SQLiteFunctionAttribute(name, count, FunctionType.Scalar), new Scalar(f));
+            c.BindFunction(new SQLiteFunctionAttribute(name, count, FunctionType.Scalar), new Scalar(f, engine));
         }
 
         public static void Bind(SQLiteConnection c, Engine engine)
         {
-            Add(c, "getdate", 0, a => FormatDate(DateTime.Now));
-            Add(c, "getutcdate", 0, a => FormatDate(DateTime.UtcNow));
-            Add(c, "newid", 0, a => Guid.NewGuid().ToString().ToUpperInvariant());
-            Add(c, "len", 1, a => a[0] == null ? null : (object)(long)Text(a[0]).TrimEnd(' ').Length);
-            Add(c, "tsql_left", 2, a => a[0] == null || a[1] == null ? null : Left(Text(a[0]), Convert.ToInt32(a[1], Inv)));
-            Add(c, "tsql_right", 2, a =>
+            Add(engine, c, "getdate", 0, a => FormatDate(DateTime.Now));
+            Add(engine, c, "getutcdate", 0, a => FormatDate(DateTime.UtcNow));
+            Add(engine, c, "newid", 0, a => Guid.NewGuid().ToString().ToUpperInvariant());
+            Add(engine, c, "len", 1, a => a[0] == null ? null : (object)(long)Text(a[0]).TrimEnd(' ').Length);
+            Add(engine, c, "tsql_left", 2, a => a[0] == null || a[1] == null ? null : Left(Text(a[0]), Convert.ToInt32(a[1], Inv)));
+            Add(engine, c, "tsql_right", 2, a =>
             {
                 if (a[0] == null || a[1] == null) return null;
                 var s = Text(a[0]);
                 int n = Math.Max(0, Math.Min(s.Length, Convert.ToInt32(a[1], Inv)));
                 return s.Substring(s.Length - n);
             });
-            Add(c, "charindex", -1, a =>
+            Add(engine, c, "charindex", -1, a =>
             {
                 if (a[0] == null || a[1] == null) return null;
                 int start = a.Length > 2 && a[2] != null ? Math.Max(1, Convert.ToInt32(a[2], Inv)) : 1;
@@ -55,37 +62,88 @@ namespace SqlServerStandIn
                 if (start > s.Length) return 0L;
                 return (long)(s.IndexOf(Text(a[0]), start - 1, StringComparison.OrdinalIgnoreCase) + 1);
             });
-            Add(c, "space", 1, a => a[0] == null ? null : new string(' ', Math.Max(0, Convert.ToInt32(a[0], Inv))));
-            Add(c, "replicate", 2, a => a[0] == null || a[1] == null ? null : string.Concat(Enumerable.Repeat(Text(a[0]), Math.Max(0, Convert.ToInt32(a[1], Inv)))));
-            Add(c, "power", 2, a =>
+            Add(engine, c, "space", 1, a => a[0] == null ? null : new string(' ', Math.Max(0, Convert.ToInt32(a[0], Inv))));
+            Add(engine, c, "replicate", 2, a => a[0] == null || a[1] == null ? null : string.Concat(Enumerable.Repeat(Text(a[0]), Math.Max(0, Convert.ToInt32(a[1], Inv)))));
+            Add(engine, c, "power", 2, a =>
             {
                 if (a[0] == null || a[1] == null) return null;
                 double r = Math.Pow(Convert.ToDouble(a[0], Inv), Convert.ToDouble(a[1], Inv));
                 return a[0] is long ? (object)(long)r : r;
             });
-            Add(c, "ceiling", 1, a => a[0] == null ? null : (object)Math.Ceiling(Convert.ToDouble(a[0], Inv)));
-            Add(c, "floor", 1, a => a[0] == null ? null : (object)Math.Floor(Convert.ToDouble(a[0], Inv)));
-            Add(c, "isnumeric", 1, a => { double d; return a[0] != null && double.TryParse(Text(a[0]), NumberStyles.Any, Inv, out d) ? 1L : 0L; });
-            Add(c, "year", 1, a => a[0] == null ? null : (object)(long)Date(a[0]).Year);
-            Add(c, "month", 1, a => a[0] == null ? null : (object)(long)Date(a[0]).Month);
-            Add(c, "day", 1, a => a[0] == null ? null : (object)(long)Date(a[0]).Day);
-            Add(c, "datepart", 2, a => a[1] == null ? null : (object)DatePart(Text(a[0]), Date(a[1])));
-            Add(c, "dateadd", 3, a => a[1] == null || a[2] == null ? null : FormatDate(DateAdd(Text(a[0]), Convert.ToDouble(a[1], Inv), Date(a[2]))));
-            Add(c, "datediff", 3, a => a[1] == null || a[2] == null ? null : (object)DateDiff(Text(a[0]), Date(a[1]), Date(a[2])));
-            Add(c, "tsql_convert", -1, a => ConvertTo(Text(a[0]), a[1], a.Length > 2 && a[2] != null ? Convert.ToInt32(a[2], Inv) : -1));
-            Add(c, "object_id", -1, a =>
+            Add(engine, c, "ceiling", 1, a => a[0] == null ? null : (object)Math.Ceiling(Convert.ToDouble(a[0], Inv)));
+            Add(engine, c, "floor", 1, a => a[0] == null ? null : (object)Math.Floor(Convert.ToDouble(a[0], Inv)));
+            Add(engine, c, "isnumeric", 1, a => { double d; return a[0] != null && double.TryParse(Text(a[0]), NumberStyles.Any, Inv, out d) ? 1L : 0L; });
+            Add(engine, c, "year", 1, a => a[0] == null ? null : (object)(long)Date(a[0]).Year);
+            Add(engine, c, "month", 1, a => a[0] == null ? null : (object)(long)Date(a[0]).Month);
+            Add(engine, c, "day", 1, a => a[0] == null ? null : (object)(long)Date(a[0]).Day);
+            Add(engine, c, "datepart", 2, a => a[1] == null ? null : (object)DatePart(Text(a[0]), Date(a[1])));
+            Add(engine, c, "dateadd", 3, a => a[1] == null || a[2] == null ? null : FormatDate(DateAdd(Text(a[0]), Convert.ToDouble(a[1], Inv), Date(a[2]))));
+            Add(engine, c, "datediff", 3, a => a[1] == null || a[2] == null ? null : (object)DateDiff(Text(a[0]), Date(a[1]), Date(a[2])));
+            Add(engine, c, "tsql_convert", -1, a => ConvertTo(Text(a[0]), a[1], a.Length > 2 && a[2] != null ? Convert.ToInt32(a[2], Inv) : -1));
+            Add(engine, c, "db_name", -1, a => engine.Database);
+            Add(engine, c, "user_name", -1, a => "dbo");
+            Add(engine, c, "suser_sname", -1, a => "sa");
+            Add(engine, c, "host_name", 0, a => Environment.MachineName);
+            Add(engine, c, "serverproperty", 1, a =>
+            {
+                switch (Text(a[0]).ToLowerInvariant())
+                {
+                    case "productversion": return "15.0.2000.5";
+                    case "engineedition": return 2L;
+                    case "edition": return "Standard Edition";
+                    case "machinename": case "servername": return "127.0.0.1";
+                    default: return null;
+                }
+            });
+            Add(engine, c, "objectproperty", 2, a =>
+            {
+                if (a[0] == null || a[1] == null) return null;
+                string type;
+                switch (Text(a[1]).ToLowerInvariant())
+                {
+                    case "isusertable": type = "U"; break;
+                    case "isprocedure": type = "P"; break;
+                    case "isview": type = "V"; break;
+                    default: return null;
+                }
+                using (var cmd = new SQLiteCommand("select count(*) from sysobjects where id = @id and type = @type", c))
+                {
+                    cmd.Parameters.AddWithValue("@id", a[0]);
+                    cmd.Parameters.AddWithValue("@type", type);
+                    return cmd.ExecuteScalar();
+                }
+            });
+            Add(engine, c, "object_id", -1, a =>
             {
                 if (a[0] == null) return null;
                 var name = Text(a[0]).Split('.').Last().Trim('[', ']');
-                using (var cmd = new SQLiteCommand("select rowid from sqlite_master where name = @n collate nocase union all select rowid from sqlite_temp_master where name = @n collate nocase", c))
+                using (var cmd = new SQLiteCommand("select id from sysobjects where name = @n collate nocase", c))
                 {
                     cmd.Parameters.AddWithValue("@n", name);
                     return cmd.ExecuteScalar();
                 }
             });
+            using (var cmd = new SQLiteCommand(Catalog, c)) cmd.ExecuteNonQuery();
             lock (Bound) Bound[c] = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             BindRoutines(c, engine);
         }
+
+        /// <summary>The catalog the project's SQL reads (sysobjects, syscolumns, information_schema), as temp views.</summary>
+        private const string Catalog = @"
+create temp table if not exists __routines (name text primary key collate nocase, type text);
+create temp view if not exists sysobjects as
+  select rowid as id, name, case type when 'table' then 'U' when 'view' then 'V' when 'trigger' then 'TR' else 'K' end as xtype,
+         case type when 'table' then 'U' when 'view' then 'V' when 'trigger' then 'TR' else 'K' end as type from main.sqlite_master
+  union all select 1000000 + rowid, name, 'U', 'U' from temp.sqlite_master where type = 'table' and name not like '\_\_%' escape '\'
+  union all select 2000000 + rowid, name, type, type from temp.__routines;
+create temp view if not exists syscolumns as
+  select m.rowid as id, p.name as name, p.type as xtype, p.cid + 1 as colid from main.sqlite_master m join pragma_table_info(m.name) p where m.type in ('table', 'view');
+create temp view if not exists information_schema_tables as
+  select 'main' as TABLE_CATALOG, 'dbo' as TABLE_SCHEMA, name as TABLE_NAME, case type when 'view' then 'VIEW' else 'BASE TABLE' end as TABLE_TYPE
+  from main.sqlite_master where type in ('table', 'view');
+create temp view if not exists information_schema_columns as
+  select 'main' as TABLE_CATALOG, 'dbo' as TABLE_SCHEMA, m.name as TABLE_NAME, p.name as COLUMN_NAME, p.type as DATA_TYPE, p.cid + 1 as ORDINAL_POSITION
+  from main.sqlite_master m join pragma_table_info(m.name) p where m.type in ('table', 'view');";
 
         public static void Unbind(SQLiteConnection c)
         {
@@ -102,7 +160,12 @@ namespace SqlServerStandIn
             {
                 if (!names.Add(name)) continue;
                 var routine = name;
-                Add(c, routine, -1, a => engine.CallFunction(routine, a));
+                using (var cmd = new SQLiteCommand("insert or ignore into temp.__routines values (@n, 'P')", c))
+                {
+                    cmd.Parameters.AddWithValue("@n", routine);
+                    cmd.ExecuteNonQuery();
+                }
+                Add(engine, c, routine, -1, a => engine.CallFunction(routine, a));
             }
         }
 
