@@ -1,5 +1,6 @@
 using Microsoft.Common;
 using Microsoft.Win32;
+using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.CheckBoxList;
 using Microsoft.WinControls.Default.DataGrid;
