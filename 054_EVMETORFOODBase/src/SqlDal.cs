@@ -1,4 +1,5 @@
 using EVMETOR.FOOD.DalHelper;
+using t_bd_item_info = EVMETOR.Renbenor.Model.t_bd_item_info;
 using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using EVMETOR.Renbenor.Util;
 using System;
@@ -9,7 +10,7 @@ using System.Data.SqlClient;
 
 namespace EVMETOR.FOOD.Base
 {
-    public class SqlDal
+    public partial class SqlDal
     {
         /// <summary>
         /// 获取小票的商品信息

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.ExControls;
-using EVMETOR.FOOD.IPOS.Enums;
+using EVMETOR.Renbenor.ExControls;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 namespace EVMETOR.FOOD.Client.Pos
