@@ -24,6 +24,8 @@ namespace AutoMapper
         public Type SourceType { get; private set; }
 
         public Type DestinationType { get; private set; }
+
+        internal readonly Dictionary<string, Func<object, object>> MemberResolvers = new Dictionary<string, Func<object, object>>();
     }
 
     /// <summary>
@@ -31,26 +33,62 @@ namespace AutoMapper
     /// </summary>
     public interface IMappingExpression<TSource, TDestination>
     {
+        /// <summary>
+        /// Fills the destination member from what the option's MapFrom reads off the source.
+        /// </summary>
+        IMappingExpression<TSource, TDestination> ForMember(string name, Action<IMemberConfigurationExpression<TSource>> memberOptions);
+    }
+
+    public interface IMemberConfigurationExpression<TSource>
+    {
+        void MapFrom(Func<TSource, object> sourceMember);
     }
 
     public static class Mapper
     {
         private static readonly List<TypeMap> _maps = new List<TypeMap>();
 
-        private class MappingExpression<TSource, TDestination> : IMappingExpression<TSource, TDestination>
+        private class MappingExpression<TSource, TDestination> : IMappingExpression<TSource, TDestination>, IMemberConfigurationExpression<TSource>
         {
+            private readonly TypeMap _map;
+            private Func<TSource, object> _from;
+
+            public MappingExpression(TypeMap map)
+            {
+                _map = map;
+            }
+
+            public IMappingExpression<TSource, TDestination> ForMember(string name, Action<IMemberConfigurationExpression<TSource>> memberOptions)
+            {
+                _from = null;
+                memberOptions(this);
+                if (_from != null)
+                {
+                    Func<TSource, object> from = _from;
+                    _map.MemberResolvers[name] = source => from((TSource)source);
+                }
+                return this;
+            }
+
+            public void MapFrom(Func<TSource, object> sourceMember)
+            {
+                _from = sourceMember;
+            }
         }
 
         public static IMappingExpression<TSource, TDestination> CreateMap<TSource, TDestination>()
         {
+            TypeMap map;
             lock (_maps)
             {
-                if (FindMap(typeof(TSource), typeof(TDestination)) == null)
+                map = _maps.FirstOrDefault(m => m.SourceType == typeof(TSource) && m.DestinationType == typeof(TDestination));
+                if (map == null)
                 {
-                    _maps.Add(new TypeMap(typeof(TSource), typeof(TDestination)));
+                    map = new TypeMap(typeof(TSource), typeof(TDestination));
+                    _maps.Add(map);
                 }
             }
-            return new MappingExpression<TSource, TDestination>();
+            return new MappingExpression<TSource, TDestination>(map);
         }
 
         public static TypeMap[] GetAllTypeMaps()
@@ -140,13 +178,29 @@ namespace AutoMapper
 
         private static void CopyProperties(object source, object destination)
         {
+            TypeMap map = FindMap(source.GetType(), destination.GetType());
             var sourceProperties = source.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.CanRead && p.GetIndexParameters().Length == 0)
                 .GroupBy(p => p.Name).ToDictionary(g => g.Key, g => g.First());
             foreach (PropertyInfo target in destination.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
+                if (!target.CanWrite || target.GetSetMethod() == null || target.GetIndexParameters().Length != 0)
+                {
+                    continue;
+                }
+                Func<object, object> resolver;
+                if (map != null && map.MemberResolvers.TryGetValue(target.Name, out resolver))
+                {
+                    object resolved = resolver(source);
+                    if ((resolved == null || resolved is DBNull) && target.PropertyType.IsValueType && Nullable.GetUnderlyingType(target.PropertyType) == null)
+                    {
+                        continue;
+                    }
+                    target.SetValue(destination, resolved == null || resolved is DBNull ? null : MapObject(resolved, resolved.GetType(), target.PropertyType), null);
+                    continue;
+                }
                 PropertyInfo from;
-                if (!target.CanWrite || target.GetSetMethod() == null || target.GetIndexParameters().Length != 0 || !sourceProperties.TryGetValue(target.Name, out from))
+                if (!sourceProperties.TryGetValue(target.Name, out from))
                 {
                     continue;
                 }

@@ -5,6 +5,7 @@ using System.Data;
 using EVMETOR.Food.Middleware.Models.Report;
 using EVMETOR.Food.Middleware.Models.BaseData;
 using EVMETOR.Core.Data.Models.Report;
+using EVMETOR.Middleware.Models.Reports;
 
 namespace EVMETOR.Food.Middleware.Business.Report
 {

@@ -6,6 +6,7 @@ using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
+using EVMETOR.Middleware.Models.JalvinoWM;
 using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Middleware.Services.Pos

@@ -14,8 +14,6 @@ using System.ServiceModel;
 using EVMETOR.Core;
 using EVMETOR.Middleware.Models.Vip.Xiaoxiang;
 using System.Web;
-using EVMETOR.Core.Mapping;
-using EVMETOR.Core.Encryption;
 
 namespace EVMETOR.Middleware.Services.Vip
 {

@@ -9,8 +9,6 @@ using System.Transactions;
 using EVMETOR.Middleware.Models.Sys;
 using Newtonsoft.Json;
 using System.ServiceModel;
-using EVMETOR.Core.Mapping;
-using EVMETOR.Core.Encryption;
 
 namespace EVMETOR.Middleware.Services.Vip
 {

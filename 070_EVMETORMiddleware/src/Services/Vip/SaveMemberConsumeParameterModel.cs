@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.Vip.MemberHang;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Core.Interfaces;
 
 namespace EVMETOR.Middleware.Services.Vip
 {

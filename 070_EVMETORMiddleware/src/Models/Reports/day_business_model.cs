@@ -1,6 +1,6 @@
 using System;
 
-namespace EVMETOR.Food.Middleware.Models.Report
+namespace EVMETOR.Middleware.Models.Reports
 {
     [Serializable]
     public class DayDraviVioPrintInfoModel

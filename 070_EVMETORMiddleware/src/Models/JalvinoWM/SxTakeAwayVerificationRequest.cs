@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace EVMETOR.Food.Middleware.Models.JalvinoWM
+namespace EVMETOR.Middleware.Models.JalvinoWM
 {
     #region 美团券查询相关
     /// <summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace EVMETOR.Food.Middleware.Models.JalvinoWM
+namespace EVMETOR.Middleware.Models.JalvinoWM
 {
     /// <summary>
     /// 菜品和美团菜品映射关系请求类

@@ -1,4 +1,4 @@
-namespace EVMETOR.Food.Middleware.Models.JalvinoWM
+namespace EVMETOR.Middleware.Models.JalvinoWM
 {
     /// <summary>
     /// 订单拒绝请求类

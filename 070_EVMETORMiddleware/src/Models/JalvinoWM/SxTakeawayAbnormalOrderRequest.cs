@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace EVMETOR.Food.Middleware.Models.JalvinoWM
+namespace EVMETOR.Middleware.Models.JalvinoWM
 {
     /// <summary>
     /// 查询异常订单请求类

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace EVMETOR.Food.Middleware.Models.JalvinoWM
+namespace EVMETOR.Middleware.Models.JalvinoWM
 {
     /// <summary>
     /// 查询验券列表请求类

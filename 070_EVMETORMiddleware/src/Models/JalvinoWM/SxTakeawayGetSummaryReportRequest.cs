@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace EVMETOR.Food.Middleware.Models.JalvinoWM
+namespace EVMETOR.Middleware.Models.JalvinoWM
 {
     /// <summary>
     /// 查询汇总报表请求类
