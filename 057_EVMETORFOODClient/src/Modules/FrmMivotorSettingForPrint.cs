@@ -14,8 +14,8 @@ using EVMETOR.FOOD.Client.Template;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.ExControls;
-using EVMETOR.FOOD.IPOS.Device;
+using EVMETOR.Renbenor.ExControls;
+using EVMETOR.Renbenor.Model.Pos.Device;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
