@@ -1,5 +1,31 @@
+using System.Runtime.CompilerServices;
+using System.Threading;
 using Xunit;
 
 // The programs' settings files (Cy.config, logs) sit beside the test dll and are shared by the
 // code under test, so test classes run one after another.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
+namespace Enterprise.Tests
+{
+    internal static class TestSettings
+    {
+        /// <summary>
+        /// Servers and listeners started by earlier tests keep pool threads busy; the code under
+        /// test hands its writes to the pool, so the pool starts with enough threads.
+        /// </summary>
+        [ModuleInitializer]
+        internal static void Init()
+        {
+            ThreadPool.SetMinThreads(64, 64);
+        }
+    }
+}
