@@ -27,7 +27,10 @@ namespace Enterprise.Tests.SharedLibs
                 using (TcpClient client = listener.AcceptTcpClient())
                 using (MemoryStream ms = new MemoryStream())
                 {
-                    client.GetStream().CopyTo(ms);
+                    // Under Mono the driver's Disconnect(true) may leave the connection open, so
+                    // two idle seconds also end the ticket.
+                    client.ReceiveTimeout = 2000;
+                    try { client.GetStream().CopyTo(ms); } catch (IOException) { }
                     return ms.ToArray();
                 }
             });
