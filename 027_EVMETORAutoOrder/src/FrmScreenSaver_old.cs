@@ -19,7 +19,6 @@ using EVMETOR.Core.Utils;
 using EVMETOR.Core;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.AutoOrder.Properties;
-using EVMETOR.Core.Core.Configuration;
 
 namespace EVMETOR.AutoOrder
 {

@@ -28,7 +28,6 @@ using System.Security.Policy;
 using System.ServiceModel;
 using EVMETOR.Middleware;
 using Message.Sockets;
-using EVMETOR.Core.Message;
 
 namespace EVMETOR.Client.Common
 {

@@ -14,7 +14,6 @@ using EVMETOR.Middleware.Services.Pos;
 using System.Management;
 using EVMETOR.Client.Common.SetModels;
 using System.Security.Cryptography;
-using EVMETOR.Core.SecurityHelper;
 
 
 namespace EVMETOR.Client.Common

@@ -11,7 +11,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using EVMETOR.Core.Data.Expressions;
 
 namespace EVMETOR.Client.Common
 {

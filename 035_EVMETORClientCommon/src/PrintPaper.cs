@@ -7,8 +7,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Text;
-using EVMETOR.Core.DapperModel;
-using EVMETOR.Core.Utils.EasyUIModel;
 
 namespace EVMETOR.Client.Common
 {

@@ -12,9 +12,6 @@ using NPOI.XSSF.UserModel;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Toolkit;
-using EVMETOR.Core.Infrastructure;
-using EVMETOR.Core.Logging;
-using EVMETOR.Core.Models;
 
 namespace EVMETOR.DataImport
 {

@@ -35,7 +35,6 @@ using System.Data;
 using JalviNo.Dinner.SocketMiddleware.Utils;
 using JALVINO.BCP;
 using JalviNo.Dinner.WCT3.ClientService.Common;
-using EVMETOR.Core.Extensions;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

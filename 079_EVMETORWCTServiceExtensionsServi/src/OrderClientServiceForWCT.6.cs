@@ -42,7 +42,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using EVMETOR.Core.AutoMapper;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

@@ -41,7 +41,6 @@ using JALVINO.BCP.Attribute;
 using EVMETOR.Middleware.Services.Vip;
 using JalviNo.Dinner.WCT3.ClientService.ServiceExtend;
 using EVMETOR.DaDaServices;
-using EVMETOR.Core.HttpClients;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

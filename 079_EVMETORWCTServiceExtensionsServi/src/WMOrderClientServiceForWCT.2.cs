@@ -29,7 +29,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using EVMETOR.Core.Extensions;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

@@ -20,7 +20,6 @@ using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.WCT3.ClientMiddleWare;
 using JalviNo.Dinner.WCT3.ClientService.Services;
-using EVMETOR.Core.EVMETORLog;
 namespace EVMETOR.WCTServiceExtensions.Service
 {
     public partial class WMOrderClientServiceForWCT : BaseService, IWMOrderClientService

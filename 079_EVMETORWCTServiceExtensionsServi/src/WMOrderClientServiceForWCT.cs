@@ -32,7 +32,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using EVMETOR.Core.WeiXin;
 using ShareTablesModel = EVMETOR.Middleware.Models.Pos.ShareTablesModel;
 
 namespace EVMETOR.WCTServiceExtensions.Service

@@ -20,7 +20,6 @@ using Newtonsoft.Json;
 using EVMETOR.Core;
 using EVMETOR.Core.Utils;
 using EVMETOR.AutoOrder.FaceRecognitionServices;
-using EVMETOR.Core.Enums;
 
 namespace EVMETOR.AutoOrder.Forms
 {

@@ -25,8 +25,6 @@ using System.IO;
 using EVMETOR.AutoOrder.Properties;
 using System.Threading.Tasks;
 using System.Threading;
-using EVMETOR.Core.Context;
-using EVMETOR.Core.Logging;
 
 namespace EVMETOR.AutoOrder.UCControl
 {

@@ -26,7 +26,6 @@ using EVMETOR.Core.Utils;
 using FaceRecognition;
 using FaceRecognition.Model;
 using EVMETOR.Win;
-using EVMETOR.Core.Extensions;
 namespace EVMETOR.AutoOrder.UCControl
 {
     public partial class UCOrderDish : UserControl

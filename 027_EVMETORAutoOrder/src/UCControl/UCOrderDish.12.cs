@@ -20,7 +20,6 @@ using System.IO;
 using EVMETOR.Hardware;
 using Microsoft.WinControls.BasicControls;
 using EVMETOR.Win;
-using EVMETOR.Core.Http;
 
 namespace EVMETOR.AutoOrder.UCControl
 {

@@ -28,9 +28,6 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Windows.Forms;
-using EVMETOR.Core.Dialog;
-using EVMETOR.Core.DynamicLoader;
-using EVMETOR.Core.Sqlite;
 using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.AutoOrder.UCControl

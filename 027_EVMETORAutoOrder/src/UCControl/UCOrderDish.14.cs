@@ -26,7 +26,6 @@ using EVMETOR.AutoOrder.Forms;
 using static EVMETOR.Middleware.Models.Sys.SysSettingModel;
 using static EVMETOR.Middleware.Models.Sys.SysSettingModel.MobilePaySettingModel;
 using System.Linq.Expressions;
-using EVMETOR.Core.Model;
 
 namespace EVMETOR.AutoOrder.UCControl
 {

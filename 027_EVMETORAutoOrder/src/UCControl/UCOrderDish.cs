@@ -23,7 +23,6 @@ using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.Client.Common.SetModels; 
 using EVMETOR.AutoOrder.Forms;
-using EVMETOR.Core.Plugs.Vip;
 namespace EVMETOR.AutoOrder.UCControl
 {
     public partial class UCOrderDish : UserControl

@@ -14,7 +14,6 @@ using EVMETOR.Win;
 using EVMETOR.Middleware.Data;
 using JalviNo.CYClient;
 using Newtonsoft.Json.Linq;
-using EVMETOR.Core.Project;
 
 namespace EVMETOR.Client.Common.Business
 {

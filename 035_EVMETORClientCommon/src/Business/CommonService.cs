@@ -19,7 +19,6 @@ using AutoMapper;
 using EVMETOR.Core;
 using JalviNo.Dinner.SocketMiddleware.TcpSocket;
 using System.Net.NetworkInformation;
-using EVMETOR.Core.Data.DynamicProperty;
 
 namespace EVMETOR.Client.Common.Business
 {

@@ -14,8 +14,6 @@ using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Models.StoringWine;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Vip;
-using EVMETOR.Core.Exceptions;
-using EVMETOR.Core.Utilities;
 
 
 namespace EVMETOR.Client.Common.Business

@@ -38,7 +38,6 @@ namespace EVMETOR.Client.Common.Business
     using System.Transactions;
     using System.Windows.Forms;
     using ToolkitControls;
-    using EVMETOR.Core.Cache;
     using CommonUtls = EVMETOR.Core.Extensions;
 
     public partial class Wct3BusinessService

@@ -13,8 +13,6 @@ using EVMETOR.Middleware.Services.Sys;
 using System.Drawing;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Core;
-using EVMETOR.Core.BaseData;
-using EVMETOR.Core.Entity;
 
 namespace EVMETOR.Client.Common.KitchenProjectSet
 {

@@ -11,7 +11,6 @@ using System.Reflection;
 using System.Text;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Data.Schema;
 
 namespace EVMETOR.DataImport.Utils
 {

@@ -15,7 +15,6 @@ using System.Text;
 using EVMETOR.DeliveryService.Expand;
 using EVMETOR.DeliveryService.Models;
 using EVMETOR.DeliveryService.Models.ELMModel;
-using EVMETOR.Core.Utility;
 
 namespace EVMETOR.DeliveryService.Services
 {

@@ -5,7 +5,6 @@ using EVMETOR.Food.Branch.Core.Domains.Branch;
 using EVMETOR.Food.Branch.Core.Domains.Sys;
 using EVMETOR.Food.Middleware.Utils;
 using System;
-using EVMETOR.Core.Infrastructure;
 
 namespace EVMETOR.Food.Middleware.Business
 {

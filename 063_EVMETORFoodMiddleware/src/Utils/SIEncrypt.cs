@@ -8,9 +8,6 @@ using System.Security.Cryptography;
 using System.IO;
 
 using EVMETOR.Food.Middleware.Utils;
-using EVMETOR.Core.Crypt;
-using EVMETOR.Core.Common;
-using EVMETOR.Core.Logger;
 
 namespace EVMETOR.Food.Middleware.Utils
 {

@@ -1,4 +1,3 @@
-using EVMETOR.Core.Properties;
 
 namespace EVMETOR.Middleware.Models
 {

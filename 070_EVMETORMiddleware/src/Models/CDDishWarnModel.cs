@@ -1,4 +1,3 @@
-using EVMETOR.Core.Properties;
 using Newtonsoft.Json;
 
 namespace EVMETOR.Middleware.Models

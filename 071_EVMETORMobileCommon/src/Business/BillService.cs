@@ -14,8 +14,7 @@ using System.Text;
 using Newtonsoft.Json.Linq;
 using EVMETOR.DCBMiddlerWare;
 using System.Windows.Forms;
-using EVMETOR.Core.Entity;
-using EVMETOR.Core.Extensions;
+using EVMETOR.Core;
 
 namespace EVMETOR.Mobile.Common.Business
 {

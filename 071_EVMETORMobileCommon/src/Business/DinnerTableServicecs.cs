@@ -10,9 +10,6 @@ using System.Net.Sockets;
 using EVMETOR.Mobile.Common.ServiceModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using EVMETOR.Core.Cache;
-using EVMETOR.Core.Log;
-using EVMETOR.Core.Security;
 
 namespace EVMETOR.Mobile.Common.Business
 {

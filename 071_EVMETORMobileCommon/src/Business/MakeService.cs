@@ -4,8 +4,6 @@ using EVMETOR.Mobile.Common.Services;
 using System;
 using System.Data;
 using System.Collections.Generic;
-using EVMETOR.Core.Attributes;
-using EVMETOR.Core.Extensions;
 
 namespace EVMETOR.Mobile.Common.Business
 {

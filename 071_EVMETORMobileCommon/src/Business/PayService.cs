@@ -13,7 +13,6 @@ using Newtonsoft.Json;
 using System.Text;
 using Newtonsoft.Json.Linq;
 using System.Web.Caching;
-using EVMETOR.Core.Service;
 
 namespace EVMETOR.Mobile.Common.Business
 {

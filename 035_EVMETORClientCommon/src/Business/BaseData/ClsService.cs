@@ -10,7 +10,7 @@ using EVMETOR.Middleware.Entities.BaseData;
 using System.Linq;
 using EVMETOR.Client.Common.Business.BaseData;
 using System;
-using EVMETOR.Core.Extensions;
+using EVMETOR.Core;
 
 namespace EVMETOR.Client.Common.Business.BaseData
 {

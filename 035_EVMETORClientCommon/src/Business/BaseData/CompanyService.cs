@@ -8,7 +8,7 @@ using EVMETOR.Core.Data;
 using EVMETOR.Middleware.Services.Sys;
 using System.Data;
 using EVMETOR.Client.Common.Business.BaseData;
-using EVMETOR.Core.Extensions;
+using EVMETOR.Core;
 
 namespace EVMETOR.Client.Common.Business.BaseData
 {

@@ -12,7 +12,6 @@ using System.Data;
 using EVMETOR.Middleware.Data;
 using AutoMapper;
 using EVMETOR.PGSQLServer;
-using EVMETOR.Core.Data.Sql;
 namespace EVMETOR.Client.Common.Business.BaseData
 {
     /// <summary>

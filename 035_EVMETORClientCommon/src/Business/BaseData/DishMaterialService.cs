@@ -12,7 +12,6 @@ using System.Data;
 using System.Data.Common;
 using EVMETOR.Core.Data.Mapping;
 using EVMETOR.PGSQLServer;
-using EVMETOR.Core.Data.Sql;
 
 namespace EVMETOR.Client.Common.Business.BaseData
 {

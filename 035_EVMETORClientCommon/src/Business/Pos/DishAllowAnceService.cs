@@ -12,9 +12,6 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SQLite;
 using System.Linq;
-using EVMETOR.Core.Config;
-using EVMETOR.Core.DataModel.Pos;
-using EVMETOR.Core.Utility;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {

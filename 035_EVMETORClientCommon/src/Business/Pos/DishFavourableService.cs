@@ -12,9 +12,6 @@ using AutoMapper;
 using EVMETOR.Core;
 using Npgsql;
 using System.Data.SQLite;
-using EVMETOR.Core.Config;
-using EVMETOR.Core.DataModel.Pos;
-using EVMETOR.Core.Utility;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {

@@ -17,8 +17,6 @@ using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.Middleware.Models.Vip;
-using EVMETOR.Core.Client;
-using EVMETOR.Core.Data.DbExt;
 namespace EVMETOR.Client.Common.Business.Pos
 {
     public partial class OrderMasterService : IOrderMasterService

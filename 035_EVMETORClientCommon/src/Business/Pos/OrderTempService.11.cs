@@ -18,7 +18,7 @@ using Newtonsoft.Json.Serialization;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Core.Extensions;
+using EVMETOR.Core;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {

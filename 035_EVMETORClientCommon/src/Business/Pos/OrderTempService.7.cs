@@ -13,7 +13,6 @@ using EVMETOR.Core;
 using System.IO;
 using EVMETOR.Middleware.Entities.Sys;
 using EVMETOR.Middleware.Models.Sys;
-using EVMETOR.Core.Cache;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {

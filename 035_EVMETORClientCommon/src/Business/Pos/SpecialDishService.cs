@@ -19,7 +19,6 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SQLite;
 using System.Linq;
-using EVMETOR.Core.Models;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {

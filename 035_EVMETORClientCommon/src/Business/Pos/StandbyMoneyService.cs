@@ -12,7 +12,6 @@ using EVMETOR.Middleware.Models.Pos;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using EVMETOR.Core.Models;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {

@@ -11,7 +11,6 @@ using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Pos;
 using System.Collections;
 using System.Collections.Generic;
-using EVMETOR.Core.Models;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {

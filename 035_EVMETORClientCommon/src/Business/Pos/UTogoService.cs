@@ -26,7 +26,6 @@ using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Client.Common.Business.Sys;
 using Npgsql;
 using System.Data.SQLite;
-using EVMETOR.Core.Net;
 using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Client.Common.Business.Pos

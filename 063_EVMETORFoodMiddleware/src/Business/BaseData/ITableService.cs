@@ -2,8 +2,6 @@ using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.BaseData;
 using System.Collections.Generic;
 using System.Data;
-using EVMETOR.Core.Log;
-using EVMETOR.Core.Models;
 
 namespace EVMETOR.Food.Middleware.Business.BaseData
 {

@@ -1,5 +1,4 @@
 using EVMETOR.Food.Middleware.Models;
-using EVMETOR.Core.Util;
 
 namespace EVMETOR.Food.Middleware.Business.Charts
 {

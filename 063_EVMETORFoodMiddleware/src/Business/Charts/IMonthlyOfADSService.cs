@@ -1,7 +1,6 @@
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Core.Data;
 using EVMETOR.Food.Middleware.Utils;
-using EVMETOR.Core.Util;
 
 namespace EVMETOR.Food.Middleware.Business.Charts
 {

@@ -1,6 +1,5 @@
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Core.Data;
-using EVMETOR.Core.Util;
 
 namespace EVMETOR.Food.Middleware.Business.Charts
 {

@@ -2,7 +2,6 @@ using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.Distribution;
 using EVMETOR.Food.Middleware.Models.Pur;
 using System.Collections.Generic;
-using EVMETOR.Core.Log;
 
 namespace EVMETOR.Food.Middleware.Business.Distribution
 {

@@ -1,7 +1,6 @@
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.Distribution;
 using System.Collections.Generic;
-using EVMETOR.Core.Log;
 
 namespace EVMETOR.Food.Middleware.Business.Distribution
 {

@@ -2,8 +2,6 @@ using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.DistributionCenter;
 using EVMETOR.Core.Data;
 using System.Collections.Generic;
-using EVMETOR.Core.Log;
-using EVMETOR.Core.Models;
 
 namespace EVMETOR.Food.Middleware.Business.DistributionCenter
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using EVMETOR.Food.Middleware.Models.Report;
 using EVMETOR.Food.Middleware.Models.BaseData;
-using EVMETOR.Core.Data.Models.Report;
 using EVMETOR.Middleware.Models.Reports;
 
 namespace EVMETOR.Food.Middleware.Business.Report

@@ -2,7 +2,6 @@ using EVMETOR.Food.Middleware.Models;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using EVMETOR.Core.Extension;
 
 namespace EVMETOR.Food.Middleware.Business.Stock
 {

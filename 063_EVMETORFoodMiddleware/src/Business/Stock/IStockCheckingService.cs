@@ -3,7 +3,6 @@ using EVMETOR.Food.Middleware.Models.Stock;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using EVMETOR.Core.Extension;
 
 namespace EVMETOR.Food.Middleware.Business.Stock
 {

@@ -1,6 +1,5 @@
 using EVMETOR.Food.Middleware.Entities.BaseData;
 using System.Dynamic;
-using EVMETOR.Core.Data.BusinessRule.Rules;
 
 namespace EVMETOR.Food.Middleware.Entities.BaseData
 {

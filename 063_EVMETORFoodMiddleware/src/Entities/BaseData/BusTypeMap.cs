@@ -1,5 +1,4 @@
 using EVMETOR.Food.Middleware.Entities.BaseData;
-using EVMETOR.Core.Data.BusinessRule.Rules;
 
 namespace EVMETOR.Food.Middleware.Entities.BaseData
 {

@@ -13,7 +13,6 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Windows.Forms;
-using EVMETOR.Core.Extensions.Json;
 namespace EVMETOR.MobileShop.Service
 {
 	public partial class OrderServices : IOrderServices, IBaseBusiness

@@ -16,8 +16,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Net.Sockets;
-using EVMETOR.Core.Logging;
-using EVMETOR.Core.Redis;
 
 namespace EVMETOR.MobileShop.Service
 {

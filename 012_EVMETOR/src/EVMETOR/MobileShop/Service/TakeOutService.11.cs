@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EVMETOR.Core.Utils;
-using EVMETOR.Core.ExtensionMethod;
 
 namespace EVMETOR.MobileShop.Service
 {

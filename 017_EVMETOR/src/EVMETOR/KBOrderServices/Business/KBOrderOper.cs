@@ -3,7 +3,6 @@ using JalviNo.Dinner.KB.Client;
 using EVMETOR.Core.Data;
 using JalviNo.Dinner.KB.SocketMiddleware.Model;
 using System;
-using EVMETOR.Core.Foundation.Provider;
 
 namespace EVMETOR.KBOrderServices.Business
 {

@@ -8,7 +8,6 @@ using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware.Models.Reports;
 using EVMETOR.Middleware.Services.Reports;
-using EVMETOR.Core.ORM;
 
 namespace EVMETOR.Services.Reports
 {

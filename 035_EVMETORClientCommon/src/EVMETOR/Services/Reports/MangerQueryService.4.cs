@@ -10,7 +10,6 @@ using System.Linq;
 using System.Text;
 using System.Data.Common;
 using EVMETOR.Client.Common;
-using EVMETOR.Core.Constants;
 
 namespace EVMETOR.Services.Reports
 {
