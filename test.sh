@@ -8,7 +8,21 @@ packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //'
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 result=$(mktemp)
 status=0
-xvfb-run -a mono "$runner" tests/bin/Debug/net48/Enterprise.Tests.dll -noappdomain -xml "$result" || status=$?
+rm -f "$result"
+xvfb-run -a mono "$runner" tests/bin/Debug/net48/Enterprise.Tests.dll -noappdomain -xml "$result" &
+runner_pid=$!
+# The runner writes its XML when every test has run; threads that the code under test leaves
+# behind (reconnect loops, heartbeats) may keep Mono from exiting after that, so it gets a
+# short grace period and is then stopped.
+while kill -0 "$runner_pid" 2>/dev/null && [ ! -s "$result" ]; do sleep 1; done
+for _ in $(seq 1 20); do kill -0 "$runner_pid" 2>/dev/null || break; sleep 1; done
+if kill -0 "$runner_pid" 2>/dev/null; then
+  pkill -P "$runner_pid" 2>/dev/null || true
+  pkill -f "xunit.console.exe tests/bin/Debug/net48/Enterprise.Tests.dll" 2>/dev/null || true
+  kill "$runner_pid" 2>/dev/null || true
+else
+  wait "$runner_pid" || status=$?
+fi
 python3 - "$result" <<'PY'
 import sys, xml.etree.ElementTree as ET
 root = ET.parse(sys.argv[1]).getroot()

@@ -25,7 +25,7 @@ namespace Enterprise.Tests
         [ModuleInitializer]
         internal static void Init()
         {
-            ThreadPool.SetMinThreads(64, 64);
+            ThreadPool.SetMinThreads(256, 256);
         }
     }
 }
