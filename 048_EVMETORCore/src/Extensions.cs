@@ -89,13 +89,21 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
-        /// 转换为DateTime,无法转换时返回默认值(未指定为DateTime.MinValue)
+        /// 转换为DateTime,无法转换时返回默认值
         /// </summary>
-        public static DateTime TryDateTime(this object obj, DateTime defaultValue = default(DateTime))
+        public static DateTime TryDateTime(this object obj, DateTime defaultValue)
+        {
+            return obj.TryDateTime() ?? defaultValue;
+        }
+
+        /// <summary>
+        /// 转换为DateTime,为空或无法转换时返回null
+        /// </summary>
+        public static DateTime? TryDateTime(this object obj)
         {
             if (IsEmpty(obj))
             {
-                return defaultValue;
+                return null;
             }
             if (obj is DateTime)
             {
@@ -106,7 +114,7 @@ namespace EVMETOR.Core
             {
                 return result;
             }
-            return defaultValue;
+            return null;
         }
 
         /// <summary>

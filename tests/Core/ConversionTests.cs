@@ -22,7 +22,7 @@ namespace Enterprise.Tests.Core
         {
             Assert.Equal("A1", "  A1 ".TryStr());
             Assert.Equal("0.00", DBNull.Value.TryStr("0.00"));
-            Assert.Equal(DateTime.MinValue, "2019-13-45".TryDateTime());
+            Assert.Null("2019-13-45".TryDateTime());
             Assert.Equal(new DateTime(2019, 6, 18), "2019-06-18".TryDateTime());
         }
 

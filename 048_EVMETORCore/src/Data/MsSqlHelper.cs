@@ -195,7 +195,7 @@ namespace EVMETOR.Core.Data
         /// </summary>
         public DbParameter[] GetParametersFromEntity(object entity, string sql)
         {
-            return EntityParameters.FromEntity(this, entity, sql);
+            return DatabaseHelperExtension.FromEntity(this, entity, sql);
         }
 
         public DbParameter CreateParameter(string paraName, object paraValue, ParameterDirection direction = ParameterDirection.Input, PropertyMapping mapping = null)

@@ -53,5 +53,15 @@ namespace EVMETOR.Core.Utils
                 return (T)serializer.Deserialize(reader);
             }
         }
+
+        public static object DeserializeObjectFromXml(string xml, System.Type type)
+        {
+            if (string.IsNullOrWhiteSpace(xml)) return null;
+            var serializer = new XmlSerializer(type);
+            using (var reader = new StringReader(xml))
+            {
+                return serializer.Deserialize(reader);
+            }
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace EVMETOR.Core.Data
     /// <summary>
     /// IDatabaseHelper的查询扩展:从实体生成参数,将查询结果转换为对象列表
     /// </summary>
-    public static class EntityParameters
+    public static class DatabaseHelperExtension
     {
         /// <summary>
         /// 为SQL中出现的每个参数(@列名)从实体取值:实体已登记映射时按列名找属性,否则按同名属性(不区分大小写)
