@@ -401,6 +401,21 @@ namespace Microsoft.Common {
         #endregion
 
         #region Select
+        public static SQLData Select(string _sqlStr, DbConnection _conn)
+        {
+            return Select(_sqlStr, _conn, true);
+        }
+
+        public static SQLData Select(string _sqlStr, System.Collections.Generic.List<DbParameter> _parameters, DbConnection _conn)
+        {
+            return Select(_sqlStr, _parameters, _conn, true);
+        }
+
+        public static SQLData Select(string _sqlStr, System.Collections.Generic.List<DbParameter> _parameters, DbConnection _conn, DbTransaction _trans)
+        {
+            return Select(_sqlStr, _parameters, _conn, _trans, true);
+        }
+
         /// <summary>
         /// 读取数据
         /// </summary>

@@ -3367,6 +3367,14 @@ namespace Microsoft.Common {
             }
         }
 
+        public static PaginationResult<List<T>> ConvertToPaginationResult<T>(PaginationData _srcData) where T : class, new() {
+            return ConvertToPaginationResult<T>(_srcData, null, null);
+        }
+
+        public static PaginationResult<List<T>> ConvertToPaginationResult<T>(PaginationData _srcData, string _mapping) where T : class, new() {
+            return ConvertToPaginationResult<T>(_srcData, _mapping, null);
+        }
+
         /// <summary>
         /// 构建分页数据
         /// </summary>

@@ -448,6 +448,16 @@ namespace Microsoft.Common
             }
         }
 
+        public static T ConvertRowToData<T>(DataRow _row) where T : class, new()
+        {
+            return ConvertRowToData<T>(_row, null, null);
+        }
+
+        public static T ConvertRowToData<T>(DataRow _row, string _mapping) where T : class, new()
+        {
+            return ConvertRowToData<T>(_row, _mapping, null);
+        }
+
         /// <summary>
         /// 将表中的行转换为数据对象
         /// </summary>
@@ -577,6 +587,16 @@ namespace Microsoft.Common
         public static void CopyDataToRow<T>(T _data, DataRow _row, string _mapping, string _excludeProperties, List<CollapseData> _collapseList) where T : class, new()
         {
             ConvertDataToRow<T>(_data, _row, _mapping, _excludeProperties, _collapseList, _row.Table, null);
+        }
+
+        public static List<T> ConvertTableToList<T>(DataTable _table) where T : class, new()
+        {
+            return ConvertTableToList<T>(_table, null, null);
+        }
+
+        public static List<T> ConvertTableToList<T>(DataTable _table, string _mapping) where T : class, new()
+        {
+            return ConvertTableToList<T>(_table, _mapping, null);
         }
 
         /// <summary>
