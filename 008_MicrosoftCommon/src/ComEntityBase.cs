@@ -3232,6 +3232,13 @@ namespace Microsoft.Common {
             return iVal;
         }
         /// <summary>
+        /// 保存数据表,_refreshWhere 为刷新数据区分
+        /// </summary>
+        public static int SaveTable(DataTable _dtSrc, DbTransaction _trans, string _refreshWhere)
+        {
+            return CreateUpdateDataAdapter(_dtSrc.TableName, GetFields(_dtSrc), _trans, _refreshWhere).Update(_dtSrc);
+        }
+        /// <summary>
         /// 通过事务保存插入数据的DataTable至数据库
         /// </summary>
         /// <param name="_dtSrc">数据源</param>

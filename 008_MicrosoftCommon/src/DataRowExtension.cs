@@ -13,19 +13,19 @@ namespace Microsoft.Common
             Table.SetValue(_row, _CN, _value);
         }
 
-        public static T ConvertRowToData<T>(this DataRow _row, string _mapping = null) where T : class, new()
+        public static T ConvertRowToData<T>(this DataRow _row, string _mapping = null, string _excludeFields = null, List<CollapseData> _collapseList = null) where T : class, new()
         {
-            return Table.ConvertRowToData<T>(_row, _mapping, null);
+            return Table.ConvertRowToData<T>(_row, _mapping, _excludeFields, _collapseList);
         }
 
-        public static List<T> ConvertTableToList<T>(this DataTable _table, string _mapping = null) where T : class, new()
+        public static List<T> ConvertTableToList<T>(this DataTable _table, string _mapping = null, string _excludeFields = null, List<CollapseData> _collapseList = null) where T : class, new()
         {
-            return Table.ConvertTableToList<T>(_table, _mapping, null);
+            return Table.ConvertTableToList<T>(_table, _mapping, _excludeFields, _collapseList);
         }
 
-        public static PaginationResult<List<T>> ConvertToPaginationResult<T>(this PaginationData _srcData, string _mapping = null) where T : class, new()
+        public static PaginationResult<List<T>> ConvertToPaginationResult<T>(this PaginationData _srcData, string _mapping = null, List<CollapseData> _cfg = null) where T : class, new()
         {
-            return Entity.ConvertToPaginationResult<T>(_srcData, _mapping, null);
+            return Entity.ConvertToPaginationResult<T>(_srcData, _mapping, _cfg);
         }
     }
 }

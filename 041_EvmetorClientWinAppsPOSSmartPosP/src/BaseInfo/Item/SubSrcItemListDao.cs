@@ -7,6 +7,7 @@ using System.Text;
 using Microsoft.AjaxJsonEx;
 using Microsoft.Common;
 using Npgsql;
+using ComEntity = Microsoft.Common.ComEntityNpgsql;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk;
