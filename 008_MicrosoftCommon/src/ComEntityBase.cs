@@ -401,6 +401,21 @@ namespace Microsoft.Common {
         #endregion
 
         #region Select
+        public static SQLData Select(string _sqlStr, DbConnection _conn)
+        {
+            return Select(_sqlStr, _conn, true);
+        }
+
+        public static SQLData Select(string _sqlStr, System.Collections.Generic.List<DbParameter> _parameters, DbConnection _conn)
+        {
+            return Select(_sqlStr, _parameters, _conn, true);
+        }
+
+        public static SQLData Select(string _sqlStr, System.Collections.Generic.List<DbParameter> _parameters, DbConnection _conn, DbTransaction _trans)
+        {
+            return Select(_sqlStr, _parameters, _conn, _trans, true);
+        }
+
         /// <summary>
         /// 读取数据
         /// </summary>
@@ -3215,6 +3230,13 @@ namespace Microsoft.Common {
                 throw e;
             }
             return iVal;
+        }
+        /// <summary>
+        /// 保存数据表,_refreshWhere 为刷新数据区分
+        /// </summary>
+        public static int SaveTable(DataTable _dtSrc, DbTransaction _trans, string _refreshWhere)
+        {
+            return CreateUpdateDataAdapter(_dtSrc.TableName, GetFields(_dtSrc), _trans, _refreshWhere).Update(_dtSrc);
         }
         /// <summary>
         /// 通过事务保存插入数据的DataTable至数据库
