@@ -12,7 +12,7 @@ namespace EVMETOR.Client.Common.Business
     /// <summary>
     /// 深桔点餐终端业务服务类
     /// </summary>
-    public class Wct3BusinessService
+    public partial class Wct3BusinessService
     {
         /// <summary>
         /// 落单保存数据

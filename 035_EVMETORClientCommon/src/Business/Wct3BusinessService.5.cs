@@ -8,7 +8,7 @@ using System.Data.Common;
 using System.Linq;
 namespace EVMETOR.Client.Common.Business
 {
-	public class Wct3BusinessService
+	public partial class Wct3BusinessService
 	{
 		public static void PrepareTempOrder(OrderMasterModel order)
 		{

@@ -328,10 +328,6 @@ namespace EVMETOR.Client.Common.Business.Pos
         /// Doubles single quotes so a value stays inside one SQL string literal. Null is passed
         /// through as null, and string concatenation then turns it into an empty literal.
         /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 
 }

@@ -24,7 +24,7 @@ namespace EVMETOR.Client.Common.Business.Pos
     /// This service clears opened tables, assembles the pending bill, and checks table state before
     /// orders are saved.
     /// </summary>
-    public class OrderTempService : IOrderTempService
+    public partial class OrderTempService : IOrderTempService
     {
         private IRepository<OrderTempMaster> _masterRepository;//点菜主表repository
         private CommonService _commonService;

@@ -23,10 +23,6 @@ namespace EVMETOR.Client.Common.Business.Pos
         /// Doubles single quotes so that a value can sit inside a quoted SQL literal. Null is
         /// passed through unchanged.
         /// </summary>
-        private static string EscapeSql(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
 
         /// <summary>
         /// Loads the provisional dishes for one bill and table, fills in their catalogue details,

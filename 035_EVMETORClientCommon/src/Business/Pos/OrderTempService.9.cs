@@ -16,10 +16,6 @@ namespace EVMETOR.Client.Common.Business.Pos
 {
     public partial class OrderTempService : IOrderTempService
     {
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
 
         public OrderTempMasterModel GetWCTOrderTempByBillNo(string billNo)
         {

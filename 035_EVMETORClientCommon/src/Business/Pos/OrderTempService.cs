@@ -22,7 +22,7 @@ using EVMETOR.Middleware.Services.BaseData;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {
-    public class OrderTempService : EVMETOR.Middleware.Services.Pos.IOrderTempService
+    public partial class OrderTempService : EVMETOR.Middleware.Services.Pos.IOrderTempService
     {
         private IRepository<OrderTempMaster> _masterRepository = null;
         private static EVMETOR.Middleware.Services.Sys.ICpProjectService _iCpProjectService;
@@ -510,9 +510,5 @@ namespace EVMETOR.Client.Common.Business.Pos
         /// Doubles single quotes for values placed inside quoted SQL literals. A null input returns
         /// null.
         /// </summary>
-        private static string EscapeSql(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 }

@@ -24,9 +24,8 @@ namespace EVMETOR.Services.Reports
     /// <summary>
     /// 经理查询业务
     /// </summary>
-    public class MangerQueryService : IMangerQueryService
+    public partial class MangerQueryService : IMangerQueryService
     {
-        private Core.Data.IDatabaseHelper _dataHelper;
         /// <summary>
         /// 菜品时价备注
         /// </summary>

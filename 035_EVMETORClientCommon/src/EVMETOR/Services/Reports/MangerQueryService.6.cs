@@ -14,9 +14,8 @@ namespace EVMETOR.Services.Reports
     /// <summary>
     /// 管理查询服务。
     /// </summary>
-    public class MangerQueryService : IMangerQueryService
+    public partial class MangerQueryService : IMangerQueryService
     {
-        private IDatabaseHelper _dataHelper;
 
         /// <summary>
         /// Doubles each single quote so the value can sit inside a quoted SQL literal, for example

@@ -12,9 +12,8 @@ namespace EVMETOR.Services.Reports
     /// <summary>
     /// 经理查询服务实现
     /// </summary>
-    public class MangerQueryService:IMangerQueryService
+    public partial class MangerQueryService:IMangerQueryService
     {
-        private EVMETOR.Core.Data.IDatabaseHelper _dataHelper;
         #region 经理查询
 
         /// <summary>

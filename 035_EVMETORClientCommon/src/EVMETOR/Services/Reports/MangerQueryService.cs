@@ -6,7 +6,6 @@ using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Reports;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Reports;
-using EVMETOR.Win.Common;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -21,7 +20,7 @@ namespace EVMETOR.Services.Reports
     /// <summary>
     /// 管理者查询
     /// </summary>
-    public class MangerQueryService : IMangerQueryService
+    public partial class MangerQueryService : IMangerQueryService
     {
         private IDatabaseHelper _dataHelper = null;
 
