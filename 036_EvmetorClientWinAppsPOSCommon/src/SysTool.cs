@@ -5,7 +5,7 @@ using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.CheckBoxList;
 using Microsoft.WinControls.Default.DataGrid;
 using Newtonsoft.Json;
-using SpeechLib;
+using DotNetSpeech;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using System;
 using System.Collections.Generic;

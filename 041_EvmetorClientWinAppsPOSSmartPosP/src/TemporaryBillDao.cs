@@ -67,7 +67,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                         // sell-off data is updated. QR-code orders update sell-off data only when
                         // they actually carry new items.
                         if (_saleOrderData.FromType == OrderFromType.EXoutPos
-                       && _saleOrderData.SaleType == OrderType.销售单)
+                       && _saleOrderData.SaleType == OrderType.SALE)
                         {
                             _saleOrderData.ItemNewList = _saleOrderData.ItemList;
                             saleOrderDao.UpdatesellOffData(_saleOrderData, trans);
@@ -123,7 +123,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
 
                         ret.Data = _saleOrderData;
 
-                        if (_saleOrderData.SaleType == OrderType.销售单)
+                        if (_saleOrderData.SaleType == OrderType.SALE)
                         {
                             //同步POS数据到智能终端.
                             if (PCDataSyncDao.SyncAction != null)
@@ -155,7 +155,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                         if (trans != null)
                         {
                             trans.Dispose();
-                            connect.ClearPool();
+                            NpgsqlConnection.ClearPool(connect);
                             connect.Dispose();
                         }
                     }
@@ -191,7 +191,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                         // first. Otherwise it is freed only when a desk is attached.
                         if (isUpdateForFree)
                         {
-                            if (!deskDao.UpdateState(_saleOrderData.TenantId, _saleOrderData.BranchId, _saleOrderData.DeskData.DeskId, DeskState.空闲, trans))
+                            if (!deskDao.UpdateState(_saleOrderData.TenantId, _saleOrderData.BranchId, _saleOrderData.DeskData.DeskId, DeskState.Free, trans))
                             {
                                 trans.Rollback();
                                 ret.ErrMessage = "error from MemberDao.SaveToTemporaryBill(),保存退单暂结订单信息_更新桌台状态（空闲）失败";
@@ -199,7 +199,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                         }
                         else if (_saleOrderData.DeskData != null && _saleOrderData.DeskData.DeskId > 0)
                         {
-                            if (!deskDao.UpdateState(_saleOrderData.TenantId, _saleOrderData.BranchId, _saleOrderData.DeskData.DeskId, DeskState.空闲, trans))
+                            if (!deskDao.UpdateState(_saleOrderData.TenantId, _saleOrderData.BranchId, _saleOrderData.DeskData.DeskId, DeskState.Free, trans))
                             {
                                 trans.Rollback();
                                 ret.ErrMessage = "error from MemberDao.SaveToTemporaryBill(),保存退单暂结订单信息_更新桌台状态（暂结）失败";
@@ -222,7 +222,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
 
                         ret.Data = _saleOrderData;
 
-                        if (_saleOrderData.SaleType == OrderType.销售单)
+                        if (_saleOrderData.SaleType == OrderType.SALE)
                         {
                             //同步POS数据到智能终端.
                             if (PCDataSyncDao.SyncAction != null)
@@ -250,7 +250,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                         if (trans != null)
                         {
                             trans.Dispose();
-                            connect.ClearPool();
+                            NpgsqlConnection.ClearPool(connect);
                             connect.Dispose();
                         }
                     }
@@ -676,7 +676,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                     try
                     {
                         string workTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                        ComEntityBase.Execute($"update tables set UseState ={(int)DeskState.空闲},usedate ='{workTime}' where id ={deskId}", trans);
+                        ComEntityBase.Execute($"update tables set UseState ={(int)DeskState.Free},usedate ='{workTime}' where id ={deskId}", trans);
                         string whereOrderDeskCode = $" DeskId='{deskId}' AND tenantid='{tenantId}' AND branchid='{branchId}' ";
                         string updatetimeSQL = SysEnvironment.WorkTime;
                         ComEntityBase.Execute($"update temporarybillinfo set state={state}, updatetime='{updatetimeSQL}' where {whereOrderDeskCode}", trans);
@@ -714,7 +714,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                         if (trans != null)
                         {
                             trans.Dispose();
-                            connect.ClearPool();
+                            NpgsqlConnection.ClearPool(connect);
                             connect.Dispose();
                         }
                     }

@@ -54,6 +54,7 @@ namespace DotNetSpeech
 
         public SpObjectToken Voice { get; set; }
         public int Rate { get; set; }
+        public int Volume { get; set; }
         public string LastSpoken { get; private set; }
 
         public ISpeechObjectTokens GetVoices(string requiredAttributes, string optionalAttributes)
@@ -65,6 +66,12 @@ namespace DotNetSpeech
         {
             LastSpoken = text;
             return 0;
+        }
+
+        // Speak produces no sound here, so it is always done.
+        public bool WaitUntilDone(int msTimeout)
+        {
+            return true;
         }
     }
 }

@@ -121,7 +121,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
             #region 菜品原价计算
             // Package list prices are only looked up when at least one XiaoShou line exists.
             // Otherwise itemData stays empty and itemprice has no keys.
-            if (dishItemlist.Any(c => c.SaleFlag == SaleFlowItemSaleType.XiaoShou))
+            if (dishItemlist.Any(c => c.SaleFlag == SaleFlowItemSaleType.General))
             {
                 //查询菜品基础信息
                 ItemQuery queryItem = new ItemQuery
@@ -131,7 +131,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
                     IsAttachProperty = "0",
                 };
                 itemData = new ItemDao().Select(queryItem).Data;
-                var saleitemlist = dishItemlist.FindAll(c => c.SaleFlag == SaleFlowItemSaleType.XiaoShou);
+                var saleitemlist = dishItemlist.FindAll(c => c.SaleFlag == SaleFlowItemSaleType.General);
                 decimal primitem = 0;
                 foreach (var item in saleitemlist)
                 {
@@ -171,7 +171,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
             var sumInput = dishItemlist.Sum(x => x.SaleMoney + x.AttachAmount);//输入产品总金额
             OfflineSaleItemData lastItem =
                 dishItemlist.Where(c => c.ItemType == SaleFlowItemSaleType.ZhengChang ||
-                c.ItemType == SaleFlowItemSaleType.XiaoShou).OrderBy(c => c.RowNo).LastOrDefault();
+                c.ItemType == SaleFlowItemSaleType.General).OrderBy(c => c.RowNo).LastOrDefault();
             for (int ix = 0; ix < dishItemlist.Count; ix++)
             {
                 OfflineSaleItemData _ch = dishItemlist[ix];

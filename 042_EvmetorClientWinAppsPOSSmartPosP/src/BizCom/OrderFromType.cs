@@ -70,6 +70,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [EnumRemark("门店异常")]
         MDYC = 0x60,
         [EnumRemark("空值")]
-        Empty = 0x63
+        Empty = 0x63,
+        [EnumRemark("离线沽清")]
+        OFFLINE_SELLOFF = 100
     }
 }

@@ -1180,7 +1180,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
 
             saleOrder.ItemList = ConvertToSaleItemData(order["orderDetail"]);
             saleOrder.SaleAmount = decimal.Parse(order["total"].ToString());
-            saleOrder.SaleType = OrderType.销售单;//sale
+            saleOrder.SaleType = OrderType.SALE;//sale
             saleOrder.State = ConvertToOrderState((MeituanOrderStatus)int.Parse(order["status"].ToString()));
             saleOrder.PayState = ConvertToOrderPayState((MeituanPayType)int.Parse(order["payType"].ToString()));
             saleOrder.Memo = order["caution"].ToString();

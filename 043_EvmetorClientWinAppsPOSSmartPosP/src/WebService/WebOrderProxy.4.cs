@@ -475,7 +475,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
                     if (targetDesk.UseState == DeskState.Free)
                     {
-                        var targetDeskRet = m_deskProxy.UpdataState(targetOrder.DeskList, DeskState.Used, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")).ErrMessage;
+                        var targetDeskRet = m_deskProxy.UpdataState(targetOrder.DeskList, DeskState.Using, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")).ErrMessage;
                         if (!string.IsNullOrEmpty(targetDeskRet))
                         {
                             m_SQLResult.ErrMessage = $"在目标桌台[{newTableNo}]生成新订单后更新桌台信息失败:{targetDeskRet}";

@@ -253,8 +253,8 @@ select * from (
                             var isSave = result.Data.Find(c => c.DeskId == tbitem.DeskId).OrderList.Any();
                             if (isSave)
                             {
-                                tbitem.UseState = DeskState.Used;
-                                UpdateState(tbitem.TenantId, tbitem.BranchId, tbitem.DeskId, DeskState.Used);
+                                tbitem.UseState = DeskState.Using;
+                                UpdateState(tbitem.TenantId, tbitem.BranchId, tbitem.DeskId, DeskState.Using);
                             }
                         }
                     }
@@ -310,8 +310,8 @@ select * from (
                             var isSave = result.Data.Find(c => c.DeskId == tbitem.DeskId).OrderList.Any();
                             if (isSave)
                             {
-                                tbitem.UseState = DeskState.Used;
-                                UpdateState(tbitem.TenantId, tbitem.BranchId, tbitem.DeskId, DeskState.Used);
+                                tbitem.UseState = DeskState.Using;
+                                UpdateState(tbitem.TenantId, tbitem.BranchId, tbitem.DeskId, DeskState.Using);
                             }
                         }
                     }
@@ -837,13 +837,13 @@ select * from (
                         }
                         filter.Append(" and (a.useState!=2 or a.usestate is null)");
                         break;                    
-                    case DeskState.WaitClean:
+                    case DeskState.UnClean:
                         filter.Append(" and a.usestate='2' ");
                         break;
-                    case DeskState.Waitexpires: //赛选出做过暂结的桌台（在用中）。  6-待暂结
+                    case DeskState.Temporary: //赛选出做过暂结的桌台（在用中）。  6-待暂结
                         filter.Append(" and a.usestate='6' ");
                         break;
-                    case DeskState.Used:
+                    case DeskState.Using:
                         if (!string.IsNullOrEmpty(_usingDeskIds))
                         {
                             filter.AppendFormat(" and (a.id in ({0}) or (a.useState=2))", _usingDeskIds);
@@ -1331,7 +1331,7 @@ select * from (
             {
                 if (_deskQuery.State == DeskState.Free)
                 {
-                    _value = DeskTool.ConvertToOrderStateValue(DeskState.Used);
+                    _value = DeskTool.ConvertToOrderStateValue(DeskState.Using);
                 }
                 else
                 {

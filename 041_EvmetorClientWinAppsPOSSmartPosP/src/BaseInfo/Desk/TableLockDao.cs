@@ -343,7 +343,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk
                             //存在则更新
                             //网台解锁必须是状态 2、3 或者 4 的才可以解锁
                             ComEntitySQL.Execute(string.Format(@"update TableLocks set Locked_State ={1},Locked_LockedTime ='{2}',Locked_OperCode ='{3}',Locked_IP ='{4}'  where DeskName = '{0}' and Locked_State in (2,3,4)",
-                                   EscapeSqlText(deskName), (int)TableLockType.Unlocked, EscapeSqlText(clientatetime), EscapeSqlText(userCode), EscapeSqlText(localIp)), tran);
+                                   EscapeSqlText(deskName), (int)TableLockType.None, EscapeSqlText(clientatetime), EscapeSqlText(userCode), EscapeSqlText(localIp)), tran);
                         }
                         tran.Commit();
                         res.Data = true;
@@ -394,7 +394,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk
                         {
                             //存在则更新
                             ComEntitySQL.Execute(string.Format(@"update TableLocks set Locked_State ={1},Locked_LockedTime ='{2}',Locked_OperCode ='{3}',Locked_IP ='{4}'  where DeskName = '{0}' ",
-                                   EscapeSqlText(deskName), (int)TableLockType.Unlocked, EscapeSqlText(clientatetime), EscapeSqlText(_useCode), EscapeSqlText(localIp)), tran);
+                                   EscapeSqlText(deskName), (int)TableLockType.None, EscapeSqlText(clientatetime), EscapeSqlText(_useCode), EscapeSqlText(localIp)), tran);
                         }
                         tran.Commit();
                         res.Data = true;
@@ -427,7 +427,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk
                     try
                     {
                         ComEntitySQL.Execute(string.Format(@"update TableLocks set Locked_State ={0}",
-                               (int)TableLockType.Unlocked), tran);
+                               (int)TableLockType.None), tran);
 
                         tran.Commit();
                         res.Data = true;

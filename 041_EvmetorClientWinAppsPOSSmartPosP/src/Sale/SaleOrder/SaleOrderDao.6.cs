@@ -507,7 +507,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                             _transaction.Dispose();
                             // The pool is cleared before dispose, so later calls get fresh
                             // connections rather than pooled ones.
-                            conn.ClearPool();
+                            NpgsqlConnection.ClearPool(conn);
                             conn.Dispose();
                         }
                     }

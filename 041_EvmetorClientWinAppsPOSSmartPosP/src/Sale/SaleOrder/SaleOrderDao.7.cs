@@ -42,14 +42,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                     {
 
                         SQLResult<SaleOrderData> srData;
-                        if (_saleOrderData.FromType == OrderFromType.OFFLINE_SELLOFF && _saleOrderData.SaleType == OrderType.RETAIL)
+                        if (_saleOrderData.FromType == OrderFromType.OFFLINE_SELLOFF && _saleOrderData.SaleType == OrderType.SALE)
                         {
                             // For offline sell-off retail orders the whole item list counts as new
                             // items, so the sell-off quantities are adjusted for every line.
                             _saleOrderData.ItemNewList = _saleOrderData.ItemList;
                             UpdatesellOffData(_saleOrderData, trans);
                         }
-                        else if (_saleOrderData.FromType == OrderFromType.DESK && _saleOrderData.ItemNewList != null && _saleOrderData.ItemNewList.Count > 0) //处理割台 
+                        else if (_saleOrderData.FromType == OrderFromType.Desk && _saleOrderData.ItemNewList != null && _saleOrderData.ItemNewList.Count > 0) //处理割台 
                         {
                             UpdatesellOffData(_saleOrderData, trans);
                         }
@@ -180,7 +180,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         dr.Data = _saleOrderData;
 
                         //选择操作台弹出towaybill时
-                        if(_saleOrderData.SaleType == OrderType.RETAIL && PCDataSyncDao.SyncAction!=null)
+                        if(_saleOrderData.SaleType == OrderType.SALE && PCDataSyncDao.SyncAction!=null)
                         {
                             // The quotes are stripped and the list is split on commas to get each
                             // order number for the sync callback. For example, 'A1','B2' becomes
@@ -206,7 +206,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         if (trans != null)
                         {
                             trans.Dispose();
-                            conn.ClearPool();
+                            NpgsqlConnection.ClearPool(conn);
                             conn.Dispose();
                         }
                     }
@@ -237,12 +237,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
 
                     try
                     {
-                        if (_saleOrderData.FromType == OrderFromType.OFFLINE_SELLOFF && _saleOrderData.SaleType == OrderType.RETAIL)
+                        if (_saleOrderData.FromType == OrderFromType.OFFLINE_SELLOFF && _saleOrderData.SaleType == OrderType.SALE)
                         {
                             _saleOrderData.ItemNewList = _saleOrderData.ItemList;
                             UpdatesellOffData(_saleOrderData, trans);
                         }
-                        else if (_saleOrderData.FromType == OrderFromType.DESK && _saleOrderData.ItemNewList != null && _saleOrderData.ItemNewList.Count > 0) //处理割台 
+                        else if (_saleOrderData.FromType == OrderFromType.Desk && _saleOrderData.ItemNewList != null && _saleOrderData.ItemNewList.Count > 0) //处理割台 
                         {
                             UpdatesellOffData(_saleOrderData, trans);
                         }
@@ -303,7 +303,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         dr.Data = _saleOrderData;
 
                         //选择操作台弹出towaybill时
-                        if (_saleOrderData.SaleType == OrderType.RETAIL && PCDataSyncDao.SyncAction != null)
+                        if (_saleOrderData.SaleType == OrderType.SALE && PCDataSyncDao.SyncAction != null)
                         {
                             var orderids = _saleOrderData.SourceNos.Replace("'", "").Split(',');
                             foreach (var item in orderids)
@@ -325,7 +325,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         if (trans != null)
                         {
                             trans.Dispose();
-                            conn.ClearPool();
+                            NpgsqlConnection.ClearPool(conn);
                             conn.Dispose();
                         }
                     }
@@ -555,7 +555,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 //删除移动订单
                 string sql = $@"select b.billno from tablebill as tb
                                 inner join billinfo as b on tb.orderno = b.billno
-                                 where tb.tenantid = '{tenantId}' and tb.deskid='{deskId}' and b.fromtype = '{(int)OrderFromType.DESK}' and b.State = '{9}' and b.salemoney = 0 ";
+                                 where tb.tenantid = '{tenantId}' and tb.deskid='{deskId}' and b.fromtype = '{(int)OrderFromType.Desk}' and b.State = '{9}' and b.salemoney = 0 ";
                                 var dt = Microsoft.Common.ComEntityBase.Select(sql, null, oup_sql_conn, false).Table;
                 if (dt != null && dt.Rows.Count > 0)
                 {

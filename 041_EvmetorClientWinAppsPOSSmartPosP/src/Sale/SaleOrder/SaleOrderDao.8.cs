@@ -131,7 +131,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         if (_trans != null)
                         {
                             _trans.Dispose();
-                            _conn.ClearPool();
+                            NpgsqlConnection.ClearPool(_conn);
                             _conn.Dispose();
                         }
                     }
