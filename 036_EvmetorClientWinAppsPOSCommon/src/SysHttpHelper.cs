@@ -1,6 +1,7 @@
 using Microsoft.Common;
 using Newtonsoft.Json;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -58,6 +59,27 @@ namespace Evmetor.Client.WinApps.POS.Common
                 return default(T);
             }
             return ToResult<T>(result.Data);
+        }
+
+        /// <summary>
+        /// 以JSON POST请求（可附加请求头），响应按T反序列化；请求失败时抛出异常
+        /// </summary>
+        public static T HttpPost<T>(string url, object param, Dictionary<string, string> headers = null)
+        {
+            using (WebClient client = new WebClient())
+            {
+                client.Encoding = Encoding.UTF8;
+                client.Headers[HttpRequestHeader.ContentType] = "application/json; charset=utf-8";
+                if (headers != null)
+                {
+                    foreach (KeyValuePair<string, string> header in headers)
+                    {
+                        client.Headers[header.Key] = header.Value;
+                    }
+                }
+                string body = param as string ?? JsonConvert.SerializeObject(param);
+                return ToResult<T>(client.UploadString(url, "POST", body));
+            }
         }
 
         /// <summary>

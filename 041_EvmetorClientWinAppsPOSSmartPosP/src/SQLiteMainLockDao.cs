@@ -304,7 +304,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                     {
                         // The update has no WHERE clause, so every row in TableLocks is set to
                         // Unlock.
-                        ComEntityBase.Execute(@"update TableLocks set Locked_State =" + (int)TableLockType.Unlock, _trans);
+                        ComEntityBase.Execute(@"update TableLocks set Locked_State =" + (int)TableLockType.None, _trans);
 
                         _trans.Commit();
                         result.Data = true;
