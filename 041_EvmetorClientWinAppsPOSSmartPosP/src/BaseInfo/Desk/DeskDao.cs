@@ -978,7 +978,7 @@ select * from (
             List<SaleOrderData> _orderList = result.Data;
             if (_orderList!=null)
             {
-                _orderList =_orderList.FindAll(f => f.State != OrderState.挂单 || (!string.IsNullOrWhiteSpace(f.sxid) && f.sxid==_deskQuery.sxid));
+                _orderList =_orderList.FindAll(f => f.State != OrderState.Cache || (!string.IsNullOrWhiteSpace(f.sxid) && f.sxid==_deskQuery.sxid));
             }
             
             List<SaleOrderData> _masterList = Microsoft.Common.Entity.GetChildList<SaleOrderData>(_orderList, "IsMaster", "1", "=");
@@ -1194,7 +1194,7 @@ select * from (
             qry.Subdate = _deskQuery.Subdate;
             qry.Phone = _deskQuery.Phone;
             qry.Name = _deskQuery.Name;
-            qry.Desksubstate = DeskSubState.Subscribe;   
+            qry.Desksubstate = DeskSubState.Booked;   
             if(_deskQuery.kind != "1"){
                 qry.Where = "exprietime >= '" + System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + "' and  showtime <= '" + System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + "'";
             }
@@ -1389,7 +1389,7 @@ select * from (
                     {
                         f.OrderId = string.Empty;
                         f.OrderNo = string.Empty;
-                        f.OrderState = OrderState.取消;
+                        f.OrderState = OrderState.Cancel;
                     }
                 }
             });
