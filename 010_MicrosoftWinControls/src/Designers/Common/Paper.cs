@@ -1105,7 +1105,7 @@ namespace Microsoft.WinControls.Designers.Common
         private DesignerElementBase GetFirstFocusElement()
         {
             DesignerElementBase last = null;
-            int order = 9999;
+            long order = 9999;
             foreach (var item in Controls)
             {
                 var control = item as DesignerElementBase;

@@ -1,4 +1,5 @@
 using Microsoft.Common;
+using Microsoft.Common.Extensoin;
 using Microsoft.WinControls.CheckedSet;
 using Microsoft.WinControls.Common;
 using System;

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls.Designers.Common
+﻿namespace Microsoft.WinControls.Designers.Common
 {
     /// <summary>
     /// 拖动工作模式
@@ -81,6 +81,21 @@ namespace Microsoft.WinControls.Designers.Common
         /// <summary>
         /// 数据字段
         /// </summary>
-        Field
+        Field,
+
+        /// <summary>
+        /// 字段文本（010 设计器）
+        /// </summary>
+        FieldLabel,
+
+        /// <summary>
+        /// 字段条码（010 设计器）
+        /// </summary>
+        FieldBarCode,
+
+        /// <summary>
+        /// 字段二维码（010 设计器）
+        /// </summary>
+        FieldQRCode
     }
 }

@@ -43,6 +43,15 @@ namespace Microsoft.WinControls.Designers.Element.PropertyEditor.DefaultFace
         手工调整 = 1,
 
         自动计算 = 0,
+
+        /// <summary>
+        /// The names the 010 designer uses for the same two values.
+        /// </summary>
+        可调整 = 1,
+
+        自动 = 0,
+
+        固定 = 0,
     }
 
     #endregion
