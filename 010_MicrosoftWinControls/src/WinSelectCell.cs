@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.WinControls.Default.SelectControl;
+using Microsoft.WinControls.Default.DataGrid;
 
 namespace Microsoft.WinControls
 {

@@ -837,5 +837,19 @@ namespace Microsoft.WinControls.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static System.Drawing.Bitmap arrowSmallLeft {
+            get {
+                object obj = ResourceManager.GetObject("arrowSmallLeft", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap arrowSmallRight {
+            get {
+                object obj = ResourceManager.GetObject("arrowSmallRight", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }

@@ -32,7 +32,7 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
             this.btnPrevious = new System.Windows.Forms.Label();
             this.btnNext = new System.Windows.Forms.Label();
             this.icc = new System.Windows.Forms.Panel();
-            this.btnDropDown = new Microsoft.WinControls.Default.ScrollNavigate.DropDownArrow();
+            this.btnDropDown = new Microsoft.WinControls.Default.DropDownIcon.DropDownIconEx();
             this.SuspendLayout();
             // 
             // btnPrevious
@@ -90,17 +90,17 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
             this.btnDropDown.BackColor = System.Drawing.SystemColors.Control;
             this.btnDropDown.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnDropDown.BackgroundImage")));
             this.btnDropDown.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.btnDropDown.ButtonStyle = Microsoft.WinControls.Default.ScrollNavigate.SelectButtonStyle.CharArrowDown;
+            this.btnDropDown.ButtonStyle = Microsoft.WinControls.Default.DropDownIcon.SelectButtonStyle.CharArrowDown;
             this.btnDropDown.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnDropDown.Dock = System.Windows.Forms.DockStyle.Right;
             this.btnDropDown.Location = new System.Drawing.Point(352, 1);
             this.btnDropDown.Margin = new System.Windows.Forms.Padding(0);
             this.btnDropDown.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(178)))), ((int)(((byte)(224)))), ((int)(((byte)(249)))));
             this.btnDropDown.Name = "btnDropDown";
-            this.btnDropDown.PopupExtensionData.ArcArgsData.LeftBottom = 16F;
-            this.btnDropDown.PopupExtensionData.ArcArgsData.LeftTop = 16F;
-            this.btnDropDown.PopupExtensionData.ArcArgsData.RightBottom = 16F;
-            this.btnDropDown.PopupExtensionData.ArcArgsData.RightTop = 16F;
+            this.btnDropDown.PopupExtensionData.ArcArgsData.LeftBottom = 16;
+            this.btnDropDown.PopupExtensionData.ArcArgsData.LeftTop = 16;
+            this.btnDropDown.PopupExtensionData.ArcArgsData.RightBottom = 16;
+            this.btnDropDown.PopupExtensionData.ArcArgsData.RightTop = 16;
             this.btnDropDown.PopupExtensionData.ArrowBottomOffset = 0;
             this.btnDropDown.PopupExtensionData.ArrowDockStyle = Microsoft.WinControls.Common.ArrowDockStyle.None;
             this.btnDropDown.PopupExtensionData.ArrowHeight = 13;
@@ -153,6 +153,6 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
         private System.Windows.Forms.Label btnPrevious;
         private System.Windows.Forms.Label btnNext;
         private System.Windows.Forms.Panel icc;
-        private DropDownArrow btnDropDown;
+        private Microsoft.WinControls.Default.DropDownIcon.DropDownIconEx btnDropDown;
     }
 }

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.ComModel;
+using Microsoft.WinControls.Default.DropDownIcon;
 
 using Microsoft.Common;
 using Microsoft.WinControls.Properties;

@@ -330,14 +330,14 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
             // Drawing is suspended while padding and heights change, so one Refresh paints the
             // final layout.
             this.isSupspendDrawing = true;
-            this.contentPanel.isSupspendDrawing = true;
+            this.contentPanel.IsSupspendDrawing = true;
             contentPanel.Padding = new Padding(paddingOther, paddingTopConsume, paddingOther, paddingOther);
             contentPanel.Height = itemHeight + arrowHeightConsume + 10;
             // The form is 5 px taller than the panel: items 100, arrow 10, shadow 3 give a panel
             // of 126 and a form of 131.
             this.Height = itemHeight + arrowHeightConsume + 15;
 
-            this.contentPanel.isSupspendDrawing = false;
+            this.contentPanel.IsSupspendDrawing = false;
             this.isSupspendDrawing = false;
             this.Refresh();
             maskPanel.Visible = false;

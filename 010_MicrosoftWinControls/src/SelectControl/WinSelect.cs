@@ -9,6 +9,7 @@ using System.Drawing.Drawing2D;
 using Microsoft.Common;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.ComModel;
+using Microsoft.WinControls.Default.DropDownIcon;
 
 namespace Microsoft.WinControls.Default.SelectControl
 {
@@ -34,7 +35,7 @@ namespace Microsoft.WinControls.Default.SelectControl
         private System.ComponentModel.IContainer components = null;
         private Timer popupFormColse_timer;
         private ToolTip tip;
-        public DropDownArrow button;
+        public DropDownIconEx button;
 
         #region field define
         private SearchDialogPresentMode m_searchMode = SearchDialogPresentMode.Dynamic;//当文本改变时显示学习对话框的时机
@@ -697,7 +698,7 @@ namespace Microsoft.WinControls.Default.SelectControl
             this.components = new System.ComponentModel.Container();
             this.popupFormColse_timer = new Timer(this.components);
             this.tip = new ToolTip(this.components);
-            this.button = new DropDownArrow();
+            this.button = new DropDownIconEx();
             this.TextBox = new TextBoxEx();
             this.SuspendLayout();
             // 

@@ -76,5 +76,69 @@ namespace Microsoft.WinControls.Default.DropDownIcon
         SysStandard,
 
         #endregion
+
+        #region 图片与其它样式（调用方使用）
+
+        /// <summary>
+        /// 背景图片
+        /// </summary>
+        BackgroundImage,
+
+        /// <summary>
+        /// 图标（背景图片，带鼠标经过底色）
+        /// </summary>
+        Icon,
+
+        /// <summary>
+        /// 只显示图标
+        /// </summary>
+        IconOnly,
+
+        /// <summary>
+        /// 圆角矩形中的下拉箭头
+        /// </summary>
+        RoundRect,
+
+        /// <summary>
+        /// 下拉三角
+        /// </summary>
+        DropDown,
+
+        /// <summary>
+        /// 箭头下带下划线
+        /// </summary>
+        Underline,
+
+        /// <summary>
+        /// “更多”三点
+        /// </summary>
+        More,
+
+        /// <summary>
+        /// 左右双向箭头
+        /// </summary>
+        DoubleSide1,
+
+        /// <summary>
+        /// 圆圈中的箭头
+        /// </summary>
+        AroundZero,
+
+        /// <summary>
+        /// 省略号
+        /// </summary>
+        Ellipsis,
+
+        /// <summary>
+        /// 放大镜
+        /// </summary>
+        Magnifier,
+
+        /// <summary>
+        /// 列表横线
+        /// </summary>
+        ListLine,
+
+        #endregion
     }
 }

@@ -48,6 +48,11 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
         /// Arrow shows direction arrows; More shows a more button.
         /// </summary>
         Arrow,
-        More
+        More,
+
+        /// <summary>
+        /// Text pages with the arrows; the drop-down button stays hidden.
+        /// </summary>
+        Text
     }
 }
