@@ -4,9 +4,10 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using System.ComponentModel;
-using Microsoft.WinControls.Buttons;
+using Microsoft.WinControls.Default.Buttons;
 using Microsoft.Win32;
 using EVMETOR.ExControls.Properties;
+using EVMETOR.Renbenor.Util;
 
 #region 自定义DataGridViewEx
 namespace EVMETOR.ExControls

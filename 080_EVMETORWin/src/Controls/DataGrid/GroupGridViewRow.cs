@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using System.Drawing;
+using EVMETOR.ExControls;
 
 //该类用于定义添加的组行的行为
 namespace EVMETOR.Win.Controls.DataGrid
