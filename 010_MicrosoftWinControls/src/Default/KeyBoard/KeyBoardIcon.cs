@@ -1,4 +1,6 @@
 using Microsoft.Common;
+using Microsoft.Common.Extensoin;
+using Microsoft.WinControls.Default.Numeric;
 using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Common;
 using System;
