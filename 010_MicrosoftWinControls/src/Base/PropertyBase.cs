@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Windows.Forms;
 
 namespace Microsoft.WinControls.Base
 {
@@ -8,5 +9,19 @@ namespace Microsoft.WinControls.Base
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class PropertyBase
     {
+        /// <summary>
+        /// 使用这组设置的控件；设置改变时重画它
+        /// </summary>
+        [Browsable(false)]
+        public Control Owner { get; set; }
+
+        /// <summary>
+        /// 通知使用者某项设置由旧值改为新值（值相同时不通知）
+        /// </summary>
+        protected void NotifyParent(object _oldValue, object _newValue)
+        {
+            if (Equals(_oldValue, _newValue)) return;
+            if (Owner != null) Owner.Invalidate();
+        }
     }
 }
