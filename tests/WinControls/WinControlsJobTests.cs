@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EVMETOR.ExControls;
+using Microsoft.WinControls.Base;
+using Microsoft.WinControls.Common;
+using Microsoft.WinControls.Default.Buttons;
+using Microsoft.WinControls.Default.DropDownIcon;
+using Microsoft.WinControls.Default.KeyBoard;
+using Microsoft.WinControls.Default.Numeric;
+using Microsoft.WinControls.Default.ScrollNavigate;
+using Xunit;
+
+namespace Enterprise.Tests.WinControls
+{
+    /// <summary>
+    /// The controls of Microsoft.WinControls (010+021+022) and EVMETOR.ExControls (053) as the tills use them.
+    /// </summary>
+    public class WinControlsJobTests
+    {
+        private static void Click(Control _control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_control, new object[] { EventArgs.Empty });
+        }
+
+        private static Label Key(Control _keyboard, string _labelName)
+        {
+            return (Label)_keyboard.Controls.Find(_labelName, true).Single();
+        }
+
+        private class Area
+        {
+            public string Code { get; set; }
+            public string Name { get; set; }
+        }
+
+        [Fact]
+        public void ScrollNavigatorSelectsTheItemByValueAndReportsIt()
+        {
+            using (Form form = new Form())
+            {
+                ScrollNavigatorEx navigator = new ScrollNavigatorEx { Size = new Size(400, 40), FaceStyle = NavigateScrollStyle.Round, SelectItemRadius = 6, ItemSpace = 4 };
+                form.Controls.Add(navigator);
+                form.Show();
+                navigator.DisplayMember = "Name";
+                navigator.ValueMember = "Code";
+                navigator.DataSource = new List<Area> { new Area { Code = "A", Name = "Hall" }, new Area { Code = "B", Name = "Terrace" }, new Area { Code = "C", Name = "Room" } };
+                navigator.Create();
+                List<object> selected = new List<object>();
+                navigator.AfterSelect += (s, e) => selected.Add(((ScrollItemBase)s).Data);
+
+                navigator.SetCurrentItem("B", true);
+
+                ScrollItemBase current = navigator.GetCurrentItem();
+                Assert.Equal("Terrace", current.Text);
+                Assert.IsType<ScrollItemRound>(current);
+                Assert.Equal("B", ((Area)Assert.Single(selected)).Code);
+                Assert.True(current.Width > 2 * current.ItemSpace);
+            }
+        }
+
+        [Fact]
+        public void MoneyKeyboardAddsTheQuickAmountAndClearEmptiesTheBox()
+        {
+            using (Form form = new Form())
+            {
+                NumericUpDownUC amount = new NumericUpDownUC();
+                amount.NumericBox.Maximum = 10000;
+                KeyBoardMoney keyboard = new KeyBoardMoney { LinkControl = amount };
+                form.Controls.Add(amount);
+                form.Controls.Add(keyboard);
+                form.Show();
+
+                Click(Key(keyboard, "km50"));
+                Click(Key(keyboard, "km50"));
+                Click(Key(keyboard, "km20"));
+                Assert.Equal(120m, amount.Value);
+
+                Click(Key(keyboard, "kclear"));
+                Assert.Equal(0m, amount.Value);
+            }
+        }
+
+        [Fact]
+        public void DropDownIconShowsItsPopupUnlessTheHandlerRefusesAndHidesItOnTheNextClick()
+        {
+            using (Form form = new Form())
+            using (FlatPopupBase popup = new FlatPopupBase { Size = new Size(200, 150) })
+            {
+                DropDownIconEx icon = new DropDownIconEx { Size = new Size(36, 32), PopupForm = popup, Tag = "orders" };
+                form.Controls.Add(icon);
+                form.Show();
+                List<object> asked = new List<object>();
+                bool refuse = true;
+                icon.BeforeShowDialog = (f, data) => { asked.Add(data); return refuse; };
+
+                Click(icon);
+                Assert.False(popup.Visible);
+
+                refuse = false;
+                Click(icon);
+                Assert.True(popup.Visible);
+                Assert.Equal(new object[] { "orders", "orders" }, asked.ToArray());
+                Assert.Same(icon, icon.PopupExtensionData.LinkControl);
+                Assert.Equal(200, icon.PopupExtensionData.Width);
+
+                Click(icon);
+                Assert.False(popup.Visible);
+            }
+        }
+
+        [Fact]
+        public void ButtonBadgeShowsTheCountOverTheCornerAndHidesAtZero()
+        {
+            using (Form form = new Form())
+            {
+                ButtonEx button = new ButtonEx { Location = new Point(50, 50), Size = new Size(80, 40) };
+                form.Controls.Add(button);
+                form.Show();
+
+                button.Tip.Count = 3;
+                LabelCircle badge = form.Controls.OfType<LabelCircle>().Single();
+                Assert.True(badge.Visible);
+                Assert.Equal("3", badge.Text);
+                Assert.Equal(50 + 80 - button.Tip.Radius, badge.Left);
+
+                button.Tip.Count = 0;
+                Assert.False(badge.Visible);
+            }
+        }
+
+        [Fact]
+        public void WaitBarCoversTheFormOfTheControlUntilHidden()
+        {
+            using (Form form = new Form { Size = new Size(400, 300) })
+            {
+                Panel inner = new Panel { Dock = DockStyle.Fill };
+                form.Controls.Add(inner);
+                form.Show();
+
+                inner.ShowWaitBar();
+                Assert.Single(form.Controls.Find("__WaitBar", false));
+                Assert.Equal(Cursors.WaitCursor, form.Cursor);
+
+                inner.HideWaitBar();
+                Assert.Empty(form.Controls.Find("__WaitBar", false));
+                Assert.Equal(Cursors.Default, form.Cursor);
+            }
+        }
+
+        [Fact]
+        public void GridSortsAllPagesThroughThePagingEventUnlessSortingIsDisabled()
+        {
+            using (Form form = new Form())
+            {
+                DataGridViewEx grid = new DataGridViewEx { AllowPaging = true, PageSortMode = PageSortMode.AllPage };
+                grid.Columns.Add("item_no", "Item");
+                form.Controls.Add(grid);
+                form.Show();
+                int pages = 0;
+                grid.PagingEvent += e => pages++;
+
+                grid.Sort(grid.Columns[0], ListSortDirection.Descending);
+                Assert.Equal(1, pages);
+                Assert.Equal("item_no", grid.SortName);
+                Assert.Equal("desc", grid.Direction);
+
+                grid.PageSortMode = PageSortMode.Disabled;
+                grid.Sort(grid.Columns[0], ListSortDirection.Ascending);
+                Assert.Equal(1, pages);
+                Assert.Equal("desc", grid.Direction);
+            }
+        }
+    }
+}
