@@ -6,6 +6,7 @@ using System.ComponentModel;
 using Microsoft.Common;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.DataGrid;
+using Microsoft.WinControls.Default.CheckBoxList;
 
 namespace Microsoft.WinControls
 {

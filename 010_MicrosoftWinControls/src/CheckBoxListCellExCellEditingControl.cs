@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Microsoft.WinControls.Default.CheckBoxList;
 
 namespace Microsoft.WinControls
 {

@@ -1,4 +1,4 @@
-namespace Microsoft.WinControls
+namespace Microsoft.WinControls.Default.CheckBoxList
 {
     partial class CheckBoxListEx
     {

@@ -14,7 +14,7 @@ using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.DataGrid;
 
 
-namespace Microsoft.WinControls
+namespace Microsoft.WinControls.Default.CheckBoxList
 {
     /// <summary>
     /// CheckBox列表

@@ -3,6 +3,80 @@ using System.Windows.Forms;
 
 namespace Microsoft.WinControls
 {
+
+
+    /// <summary>
+    /// 分割线的样式
+    /// </summary>
+    public enum SplitLineDirection
+    {
+        /// <summary>
+        /// 水平
+        /// </summary>
+        Horizontal,
+
+        /// <summary>
+        /// 垂直
+        /// </summary>
+        Vertical,
+    }
+
+    /// <summary>
+    /// 分割线类型
+    /// </summary>
+    public enum SplitShadowType
+    {
+        /// <summary>
+        /// 无类型
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// 阴影在顶部
+        /// </summary>
+        Shadow_Line,
+
+        /// <summary>
+        /// 阴影在底部
+        /// </summary>
+        Line_Shadow,
+
+
+    }
+
+    /// <summary>
+    /// 编辑框图标样式
+    /// </summary>
+    public enum IconStyle
+    {
+        /// <summary>
+        /// 默认样式
+        /// </summary>
+        Default,
+
+    }
+
+    /// <summary>
+    /// 筛选窗口的确认按钮事件
+    /// </summary>
+    /// <param name="_dc"></param>
+    /// <param name="_data">传递的数据对象</param>
+    public delegate void AfterFilterConfirmHandler(DataGridViewColumn _dc, object _data);
+
+
+    /// <summary>
+    /// 自定义默认单元格绘制数字微调框的回调函数
+    /// </summary>
+    /// <param name="_cell"></param>
+    /// <param name="_data"></param>
+    /// <returns></returns>
+    public delegate bool BeforeDrawDefaultNumericSpinnerHandler(DataGridViewCell _cell, object _data);
+
+
+}
+
+namespace Microsoft.WinControls.Default
+{
     /// <summary>
     /// 日期图标样式
     /// </summary>
@@ -62,74 +136,6 @@ namespace Microsoft.WinControls
         Radius,
     }
 
-
-    /// <summary>
-    /// 停靠方向
-    /// </summary>
-    public enum ArrangeMode
-    {
-        /// <summary>
-        /// 水平停靠
-        /// </summary>
-        Horizontal,
-        /// <summary>
-        /// 垂直停靠
-        /// </summary>
-        Vertical
-    }
-
-
-    /// <summary>
-    /// 分割线的样式
-    /// </summary>
-    public enum SplitLineDirection
-    {
-        /// <summary>
-        /// 水平
-        /// </summary>
-        Horizontal,
-
-        /// <summary>
-        /// 垂直
-        /// </summary>
-        Vertical,
-    }
-
-    /// <summary>
-    /// 分割线类型
-    /// </summary>
-    public enum SplitShadowType
-    {
-        /// <summary>
-        /// 无类型
-        /// </summary>
-        None,
-
-        /// <summary>
-        /// 阴影在顶部
-        /// </summary>
-        Shadow_Line,
-
-        /// <summary>
-        /// 阴影在底部
-        /// </summary>
-        Line_Shadow,
-
-
-    }
-
-    /// <summary>
-    /// 编辑框图标样式
-    /// </summary>
-    public enum IconStyle
-    {
-        /// <summary>
-        /// 默认样式
-        /// </summary>
-        Default,
-
-    }
-
     /// <summary>
     /// 控件图标放置位置
     /// </summary>
@@ -145,22 +151,22 @@ namespace Microsoft.WinControls
         /// </summary>
         inner,
     }
+}
 
+namespace Microsoft.WinControls.Default.CheckBoxList
+{
     /// <summary>
-    /// 筛选窗口的确认按钮事件
+    /// 停靠方向
     /// </summary>
-    /// <param name="_dc"></param>
-    /// <param name="_data">传递的数据对象</param>
-    public delegate void AfterFilterConfirmHandler(DataGridViewColumn _dc, object _data);
-
-
-    /// <summary>
-    /// 自定义默认单元格绘制数字微调框的回调函数
-    /// </summary>
-    /// <param name="_cell"></param>
-    /// <param name="_data"></param>
-    /// <returns></returns>
-    public delegate bool BeforeDrawDefaultNumericSpinnerHandler(DataGridViewCell _cell, object _data);
-
-
+    public enum ArrangeMode
+    {
+        /// <summary>
+        /// 水平停靠
+        /// </summary>
+        Horizontal,
+        /// <summary>
+        /// 垂直停靠
+        /// </summary>
+        Vertical
+    }
 }

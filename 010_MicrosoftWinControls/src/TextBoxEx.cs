@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 
-namespace Microsoft.WinControls
+namespace Microsoft.WinControls.Default
 {
     /// <summary>
     /// 扩展文本框：输入提示、只输入数字（范围、小数位、步长）或中文、回车跳到下一控件、

@@ -5,7 +5,7 @@ using System.Drawing;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.KeyBoard;
 
-namespace Microsoft.WinControls
+namespace Microsoft.WinControls.Default
 {
     /// <summary>
     /// Rounded-border wrapper around a TextBoxEx that adds a greyed unit suffix label, an optional

@@ -244,7 +244,7 @@ namespace Microsoft.WinControls.Base
             this.contentPanel.BackColor = System.Drawing.Color.White;
             this.contentPanel.BorderColor = System.Drawing.Color.White;
             this.contentPanel.BottomBorderIndent = 0;
-            this.contentPanel.CustomBoderStyle = Microsoft.WinControls.CustomBorderStyle.Radius;
+            this.contentPanel.CustomBoderStyle = Microsoft.WinControls.Default.CustomBorderStyle.Radius;
             this.contentPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.contentPanel.HeaderBackColor = System.Drawing.Color.Empty;
             this.contentPanel.HeaderBottomLineColor = System.Drawing.Color.Empty;

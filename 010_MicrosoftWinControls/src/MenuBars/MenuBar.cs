@@ -7,7 +7,7 @@ using mm = Microsoft.WinControls.Common;
 
 
 
-namespace Microsoft.WinControls.MenuBars
+namespace Microsoft.WinControls.Default.MenuBars
 {
     public class MenuBar : UserControl
     {

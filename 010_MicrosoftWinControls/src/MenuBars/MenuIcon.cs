@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Base;
 
-namespace Microsoft.WinControls.MenuBars {
+namespace Microsoft.WinControls.Default.MenuBars {
     
     /// <summary>
     /// 用于构成CarMenuBar的导航按钮

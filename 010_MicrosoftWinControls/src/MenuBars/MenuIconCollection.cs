@@ -3,7 +3,7 @@
 using System.Collections;
 #endregion
 
-namespace Microsoft.WinControls.MenuBars
+namespace Microsoft.WinControls.Default.MenuBars
 {
     /// <summary>
     /// <p>management of the MenuIconCollection</p>

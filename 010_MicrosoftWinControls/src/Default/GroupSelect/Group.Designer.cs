@@ -1,3 +1,4 @@
+using Microsoft.WinControls.Default.CheckBoxList;
 namespace Microsoft.WinControls.Default.GroupSelect
 {
     partial class Group

@@ -7,6 +7,7 @@ using System.Reflection;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Common;
+using Microsoft.WinControls.Default.CheckBoxList;
 
 namespace Microsoft.WinControls.Default.GroupSelect
 {

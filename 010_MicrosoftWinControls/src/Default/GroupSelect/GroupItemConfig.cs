@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.WinControls.Base;
+using Microsoft.WinControls.Default.CheckBoxList;
 
 namespace Microsoft.WinControls.Default.GroupSelect
 {
