@@ -89,6 +89,19 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
+        /// 截取到指定的小数位数(不四舍五入)
+        /// </summary>
+        public static decimal TruncateDec(this decimal value, int decimals)
+        {
+            decimal factor = 1M;
+            for (int i = 0; i < decimals; i++)
+            {
+                factor *= 10M;
+            }
+            return Math.Truncate(value * factor) / factor;
+        }
+
+        /// <summary>
         /// 转换为DateTime,无法转换时返回默认值
         /// </summary>
         public static DateTime TryDateTime(this object obj, DateTime defaultValue)
@@ -230,9 +243,9 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
-        /// 生成按时间顺序递增的GUID(后6字节为时间戳),返回其字符串
+        /// 生成按时间顺序递增的GUID(后6字节为时间戳)
         /// </summary>
-        public static string SequentialGUID(this Guid guid)
+        public static Guid SequentialGUID(this Guid guid)
         {
             byte[] bytes = guid.ToByteArray();
             long ticks = DateTime.Now.Ticks;
@@ -243,7 +256,7 @@ namespace EVMETOR.Core
             }
             // 毫秒计数的低6字节写入GUID末尾(SQL Server排序以末6字节为先)
             Array.Copy(time, time.Length - 6, bytes, bytes.Length - 6, 6);
-            return new Guid(bytes).ToString();
+            return new Guid(bytes);
         }
 
         /// <summary>

@@ -148,9 +148,18 @@ namespace AutoMapper
             {
                 return source is string ? Enum.Parse(targetType, (string)source, true) : Enum.ToObject(targetType, source);
             }
+            if (targetType == typeof(string) && !(source is IConvertible))
+            {
+                return source.ToString();
+            }
             if (targetType.IsPrimitive || targetType == typeof(string) || targetType == typeof(decimal) || targetType == typeof(DateTime))
             {
                 return Convert.ChangeType(source, targetType);
+            }
+            if (targetType == typeof(Guid))
+            {
+                string text = source.ToString();
+                return string.IsNullOrWhiteSpace(text) ? Guid.Empty : new Guid(text);
             }
             if (typeof(IEnumerable).IsAssignableFrom(destinationType) && !(source is string))
             {

@@ -49,7 +49,7 @@ namespace Enterprise.Tests.Core
         {
             new CoreTableMap();
             var helper = new MsSqlHelper("Server=127.0.0.1;Database=none");
-            var entity = new CoreTable { TableNo = "A01", Amount = 12.5M, Memo = null, UUID = Guid.NewGuid().SequentialGUID() };
+            var entity = new CoreTable { TableNo = "A01", Amount = 12.5M, Memo = null, UUID = Guid.NewGuid().SequentialGUID().ToString() };
 
             var parameters = helper.GetParametersFromEntity(entity, EntityMappingCollection.Mappings[typeof(CoreTable).FullName].InsertSql);
 

@@ -14,5 +14,17 @@ namespace EVMETOR.Core.Utils
         {
             return ServerUtils.pbDecrypt(str);
         }
+
+        /// <summary>
+        /// 解密会员账户金额(空值为0)
+        /// </summary>
+        public static decimal MdecryptForVip(string sourceValue)
+        {
+            if (string.IsNullOrWhiteSpace(sourceValue))
+            {
+                return 0M;
+            }
+            return ServerUtils.AmountDecrypt(sourceValue);
+        }
     }
 }

@@ -57,6 +57,16 @@ namespace EVMETOR.Core.Data.Mapping
         }
 
         /// <summary>
+        /// 映射一个属性到指定列并登记到表映射
+        /// </summary>
+        public PropertyMapping Property<TProperty>(Expression<Func<T, TProperty>> property, string columnName)
+        {
+            PropertyMapping mapping = this.Property(property).HasColumnName(columnName);
+            mapping.AddToEntityMapping();
+            return mapping;
+        }
+
+        /// <summary>
         /// 校验映射,生成SQL并登记(同一实体再次登记时替换原映射)
         /// </summary>
         public void AddToEntityMapping()

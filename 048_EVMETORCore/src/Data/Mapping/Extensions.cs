@@ -50,6 +50,30 @@ namespace EVMETOR.Core.Data.Mapping
         }
 
         /// <summary>
+        /// 指示属性是否是主键(指明属性类型的写法)
+        /// </summary>
+        public static PropertyMapping HasPrimaryKey<TProperty>(this PropertyMapping propertyMapping)
+        {
+            return propertyMapping.HasPrimaryKey();
+        }
+
+        /// <summary>
+        /// 指示属性是否允许为空(指明属性类型的写法)
+        /// </summary>
+        public static PropertyMapping HasRequired<TProperty>(this PropertyMapping propertyMapping, bool hasRequired = true)
+        {
+            return propertyMapping.HasRequired(hasRequired);
+        }
+
+        /// <summary>
+        /// 指示属性是否是自动编号(指明属性类型的写法)
+        /// </summary>
+        public static PropertyMapping HasIdentity<TProperty>(this PropertyMapping propertyMapping)
+        {
+            return propertyMapping.HasIdentity();
+        }
+
+        /// <summary>
         /// 字符串的最大长度
         /// </summary>
         /// <param name="propertyMapping">调用扩展方法参数</param>

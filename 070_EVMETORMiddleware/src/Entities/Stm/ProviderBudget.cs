@@ -1,5 +1,6 @@
 using System;
 using EVMETOR.Core.Data;
+using EVMETOR.Core.Data.Mapping;
 
 namespace EVMETOR.Middleware.Entities.Stm
 {

@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using EVMETOR.Core;
 using EVMETOR.Core.Data;
+using EVMETOR.Core.Utils;
+using EVMETOR.Middleware.Models.BaseData;
 
 namespace EVMETOR.Middleware.Models.Pos
 {
@@ -37,10 +42,9 @@ namespace EVMETOR.Middleware.Models.Pos
         { get; set; }
 
         /// <summary>
-        /// Nullable, unlike most numeric fields here, so a missing discount is kept apart from
-        /// zero.
+        /// 折扣(100为原价)
         /// </summary>
-        public virtual int? IntDiscount
+        public virtual int IntDiscount
         { get; set; }
         public virtual string VchMemberno
         { get; set; }
@@ -236,6 +240,247 @@ namespace EVMETOR.Middleware.Models.Pos
         {
             get;
             set;
+        }
+
+        #endregion
+            #region 临时成员
+
+        public OrderDishModel()
+        {
+            // A discount of 100 means full price, as for the other dish lines.
+            this.UUID = Guid.NewGuid().SequentialGUID();
+            this.IntDiscount = 100;
+            this.Memo = new List<OrderDishMemoModel>();
+            this.Logs = new List<OrderDishLogModel>();
+        }
+
+        /// <summary>
+        /// 账单号(同ChBillno)
+        /// </summary>
+        public string Billno
+        {
+            get { return ChBillno; }
+            set { ChBillno = value; }
+        }
+
+        public virtual Guid UUID { get; set; }
+
+        /// <summary>
+        /// 授权人
+        /// </summary>
+        public virtual string vch_impower { get; set; }
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public virtual string VchMemo { get; set; }
+
+        /// <summary>
+        /// 菜品备注(打印用,多个以';'分隔)
+        /// </summary>
+        public string DishMemo { get; set; }
+
+        /// <summary>
+        /// 套菜子项单位备注金额
+        /// </summary>
+        public virtual decimal NumPerPriceAddSuit { get; set; }
+
+        /// <summary>
+        /// 会员价
+        /// </summary>
+        public decimal NumMPrice { get; set; }
+
+        /// <summary>
+        /// 已改换数量
+        /// </summary>
+        public decimal NumOrgChangePrice { get; set; }
+
+        /// <summary>
+        /// 项目名称
+        /// </summary>
+        public string ProjectName { get; set; }
+
+        /// <summary>
+        /// 出品打印标志("1"打印出品单)
+        /// </summary>
+        public string FdOutprintFlag { get; set; }
+
+        /// <summary>
+        /// 菜品
+        /// </summary>
+        public DishModel Dish { get; set; }
+
+        /// <summary>
+        /// 实际做法
+        /// </summary>
+        public DishSpecModel SelectedSpec { get; set; }
+
+        /// <summary>
+        /// 备注信息
+        /// </summary>
+        public IList<OrderDishMemoModel> Memo { get; set; }
+
+        /// <summary>
+        /// 操作日志
+        /// </summary>
+        public IList<OrderDishLogModel> Logs { get; set; }
+
+        /// <summary>
+        /// 厨打记录的菜品信息
+        /// </summary>
+        public string ChDishname { get; set; }
+        public string ChTogether { get; set; }
+        public string ChQty { get; set; }
+        public string ChUnit { get; set; }
+        public string ChSubsidiary { get; set; }
+        public DateTime? ChPerson { get; set; }
+
+        /// <summary>
+        /// 菜品名称
+        /// </summary>
+        public string ChDishName
+        {
+            get { return Dish != null ? Dish.VchDishname : ""; }
+            set { }
+        }
+
+        /// <summary>
+        /// 菜品名称和做法,如 "Soup(Large)"
+        /// </summary>
+        public string DishNameAndSpec
+        {
+            get
+            {
+                string name = string.IsNullOrWhiteSpace(ChDishName) ? "" : ChDishName.Trim();
+                if (!string.IsNullOrWhiteSpace(VchSpec))
+                {
+                    name += "(" + VchSpec.Trim() + ")";
+                }
+                return name;
+            }
+        }
+
+        /// <summary>
+        /// 折扣金额
+        /// </summary>
+        public decimal DiscountAmt { get; set; }
+
+        /// <summary>
+        /// 是否是套菜
+        /// </summary>
+        public bool IfSuit
+        {
+            get { return "Y".Equals(ChSuitflag); }
+            set { }
+        }
+
+        /// <summary>
+        /// 是否赠送
+        /// </summary>
+        public bool IfPresent
+        {
+            get { return "Y".Equals(ChPresentflag); }
+            set { }
+        }
+
+        /// <summary>
+        /// 是否特价
+        /// </summary>
+        public bool IfSpecial
+        {
+            get { return "Y".Equals(ChSpecialflag) || "Y".Equals(ChSpecialflagM); }
+            set { }
+        }
+
+        /// <summary>
+        /// 是否折让
+        /// </summary>
+        public bool IfAllowance
+        {
+            get { return "Y".Equals(ChAllowanceflag); }
+            set { }
+        }
+
+        /// <summary>
+        /// 是否为会员折菜
+        /// </summary>
+        public bool IfMemberPrice { get; set; }
+
+        /// <summary>
+        /// 深拷贝
+        /// </summary>
+        public OrderDishModel DeepClone()
+        {
+            byte[] buffer = SerializationHelper.SerializeObjectToBytes(this);
+            return SerializationHelper.DeserializeObjectFromBytes<OrderDishModel>(buffer);
+        }
+
+        /// <summary>
+        /// 折扣金额:菜品按原价(含套菜备注加价)及备注加价打折后减少的金额,菜品部分记入DiscountAmt
+        /// </summary>
+        public decimal CalcuateDiscount()
+        {
+            decimal memoPrice = decimal.Zero;
+            this.DiscountAmt = ((NumNum - NumBack) * NumPriceOrg + NumPriceAddSuit) * (100 - IntDiscount) * 0.01M;
+            if (Memo != null && Memo.Count > 0)
+            {
+                memoPrice = Memo.Sum(x => (x.NumNum - x.NumBack) * x.NumPriceAdd) * (100 - IntDiscount) * 0.01M;
+            }
+            return DiscountAmt + memoPrice;
+        }
+
+        /// <summary>
+        /// 代金券菜品的折扣金额(菜品类别不参与代金券时为0)
+        /// </summary>
+        public decimal CalcuateDiscountDzq()
+        {
+            return IsDzqDish ? CalcuateDiscount() : decimal.Zero;
+        }
+
+        /// <summary>
+        /// 免单券菜品的折扣金额(菜品类别不参与免单券时为0)
+        /// </summary>
+        public decimal CalcuateDiscountMP()
+        {
+            return IsMPDish ? CalcuateDiscount() : decimal.Zero;
+        }
+
+        /// <summary>
+        /// 代金券菜品的折让金额
+        /// </summary>
+        public decimal CalcuateAllowAnceAmountDzq()
+        {
+            return IsDzqDish ? NumAllowance : decimal.Zero;
+        }
+
+        /// <summary>
+        /// 免单券菜品的折让金额
+        /// </summary>
+        public decimal CalcuateAllowAnceAmountMP()
+        {
+            return IsMPDish ? NumAllowance : decimal.Zero;
+        }
+
+        /// <summary>
+        /// 会员价优惠金额:按会员价(ChSpecialflagM为"Y")点的菜,原价与会员价之差乘以数量
+        /// </summary>
+        public decimal CalcuateMemberPriceYHAmt()
+        {
+            if (!"Y".Equals(ChSpecialflagM))
+            {
+                return decimal.Zero;
+            }
+            return (NumNum - NumBack) * (NumPriceOrg - NumPrice);
+        }
+
+        private bool IsDzqDish
+        {
+            get { return Dish != null && Dish.TypeModel != null && Dish.TypeModel.DzqFlag != null && Dish.TypeModel.DzqFlag != "N"; }
+        }
+
+        private bool IsMPDish
+        {
+            get { return Dish != null && Dish.TypeModel != null && Dish.TypeModel.MPFlag != null && Dish.TypeModel.MPFlag != "N"; }
         }
 
         #endregion

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using EVMETOR.Middleware.Models.Vip;
 
 namespace EVMETOR.Middleware.Models.Pos
 {
@@ -33,6 +36,172 @@ namespace EVMETOR.Middleware.Models.Pos
         public virtual String Business { get; set; }
         public virtual String ChBillnoOnLine { get; set; }
         public virtual String DiscountMemo { get; set; }
+        #endregion
+
+        #region 临时成员
+
+        /// <summary>
+        /// 账单的台位(每台含点菜明细OrderDishes)
+        /// </summary>
+        public IList<OrderTableModel> Tables { get; set; }
+
+        /// <summary>
+        /// 取餐号
+        /// </summary>
+        public string GetFoodNo { get; set; }
+
+        /// <summary>
+        /// 原单号
+        /// </summary>
+        public string Billnoold { get; set; }
+
+        /// <summary>
+        /// 就餐(取餐/送达)时间
+        /// </summary>
+        public DateTime Diningtime { get; set; }
+
+        /// <summary>
+        /// 就餐方式("2"自取)
+        /// </summary>
+        public string fEatModel { get; set; }
+
+        /// <summary>
+        /// 首次点菜时间(未取到为DateTime.MinValue)
+        /// </summary>
+        public DateTime FristOrderDishDate { get; set; }
+
+        /// <summary>
+        /// 打印机名称
+        /// </summary>
+        public string PrintName { get; set; }
+
+        /// <summary>
+        /// 外卖单
+        /// </summary>
+        public bool IsWMOrder { get; set; }
+
+        /// <summary>
+        /// 先付款
+        /// </summary>
+        public bool IsPrePay { get; set; }
+
+        /// <summary>
+        /// 循环结算
+        /// </summary>
+        public bool IsMultPay { get; set; }
+
+        /// <summary>
+        /// 是否厨打
+        /// </summary>
+        public bool IsKitchenPrint { get; set; }
+
+        /// <summary>
+        /// 外卖附加项已选
+        /// </summary>
+        public bool IsWMAdditionalSelected { get; set; }
+
+        /// <summary>
+        /// 外卖/外带操作员
+        /// </summary>
+        public string TogoOperID { get; set; }
+
+        /// <summary>
+        /// 当前使用的会员菜品券
+        /// </summary>
+        public VipDishTicketModel CurUseVipDishTicketModel { get; set; }
+
+        private IEnumerable<OrderTableModel> AllTables
+        {
+            get { return Tables ?? Enumerable.Empty<OrderTableModel>(); }
+        }
+
+        /// <summary>
+        /// 各台菜肴金额之和
+        /// </summary>
+        public decimal CalcuateCostAmount()
+        {
+            return AllTables.Sum(t => t.CalcuateCostAmount());
+        }
+
+        public decimal CalcuateCostAmountDzq()
+        {
+            return AllTables.Sum(t => t.CalcuateCostAmountDzq());
+        }
+
+        public decimal CalcuateCostAmountMP()
+        {
+            return AllTables.Sum(t => t.CalcuateCostAmountMP());
+        }
+
+        /// <summary>
+        /// 各台赠送金额之和
+        /// </summary>
+        public decimal CalcuatePresentAmount()
+        {
+            return AllTables.Sum(t => t.CalcuatePresentAmount());
+        }
+
+        public decimal CalcuatePresentAmountDzq()
+        {
+            return AllTables.Sum(t => t.CalcuatePresentAmountDzq());
+        }
+
+        public decimal CalcuatePresentAmountMP()
+        {
+            return AllTables.Sum(t => t.CalcuatePresentAmountMP());
+        }
+
+        /// <summary>
+        /// 各台优惠(折扣)金额之和
+        /// </summary>
+        public decimal CalcuateDiscountAmount()
+        {
+            return AllTables.Sum(t => t.CalcuateDiscountAmount());
+        }
+
+        public decimal CalcuateDiscountAmountDzq()
+        {
+            return AllTables.Sum(t => t.CalcuateDiscountAmountDzq());
+        }
+
+        public decimal CalcuateDiscountAmountMP()
+        {
+            return AllTables.Sum(t => t.CalcuateDiscountAmountMP());
+        }
+
+        /// <summary>
+        /// 各台折让金额之和
+        /// </summary>
+        public decimal CalcuateAllowAnceAmount()
+        {
+            return AllTables.Sum(t => t.CalcuateAllowAnceAmount());
+        }
+
+        public decimal CalcuateAllowAnceAmountDzq()
+        {
+            return AllTables.Sum(t => t.CalcuateAllowAnceAmountDzq());
+        }
+
+        public decimal CalcuateAllowAnceAmountMP()
+        {
+            return AllTables.Sum(t => t.CalcuateAllowAnceAmountMP());
+        }
+
+        /// <summary>
+        /// 各台积分抵扣金额之和
+        /// </summary>
+        public decimal CalcuatePointsAmount()
+        {
+            return AllTables.Sum(t => t.CalcuatePointAmount());
+        }
+
+        /// <summary>
+        /// 满足促销(低消)条件的菜品总金额
+        /// </summary>
+        public decimal CalcuatePromotionSum(CheckoutMasterModel checkout)
+        {
+            return AllTables.Sum(t => t.CalcuatePromotion(checkout));
+        }
         #endregion
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 
@@ -130,5 +131,10 @@ namespace EVMETOR.Middleware.Models.Pos
             get;
             set;
         }
+    
+        /// <summary>
+        /// 账单的台位(每台含点菜明细OrderDishes)
+        /// </summary>
+        public IList<OrderTempTableModel> Tables { get; set; }
     }
 }
