@@ -29,6 +29,22 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
+        /// 转换为字符串(保留首尾空格),null/DBNull返回空字符串;throwOnError为true时null抛出异常
+        /// </summary>
+        public static string TryString(this object obj, bool throwOnError = false)
+        {
+            if (obj == null || obj is DBNull)
+            {
+                if (throwOnError)
+                {
+                    throw new ArgumentNullException("obj");
+                }
+                return string.Empty;
+            }
+            return obj.ToString();
+        }
+
+        /// <summary>
         /// 转换为int,无法转换时返回默认值(带小数的文本取整数部分)
         /// </summary>
         public static int TryInt(this object obj, int defaultValue = 0)

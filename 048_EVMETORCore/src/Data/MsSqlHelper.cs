@@ -208,6 +208,10 @@ namespace EVMETOR.Core.Data
                 {
                     param.Size = mapping.MaxLength;
                 }
+                if (mapping.Scale.HasValue && param.DbType == DbType.Decimal)
+                {
+                    param.Scale = mapping.Scale.Value;
+                }
             }
             return param;
         }

@@ -329,6 +329,15 @@ namespace EVMETOR.Food.Branch.Core.Data
         }
 
         /// <summary>
+        /// 追加一段条件SQL(原样写入)
+        /// </summary>
+        public WhereClause Where(string whereSql)
+        {
+            _where.Append(whereSql);
+            return this;
+        }
+
+        /// <summary>
         /// AND操作支持
         /// </summary>
         /// <returns></returns>

@@ -1,8 +1,5 @@
 using EVMETOR.Food.Middleware.Models;
-using EVMETOR.Food.Branch.Core.Domains.Menu;
 using EVMETOR.Food.Branch.Core.Data;
-using EVMETOR.Food.Branch.Core.Domains.Branch;
-using EVMETOR.Food.Branch.Core.Domains.Sys;
 using EVMETOR.Food.Middleware.Utils;
 using System;
 

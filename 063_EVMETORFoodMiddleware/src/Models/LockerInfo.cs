@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Web;
-using WebLibrary;
 
 namespace EVMETOR.Food.Middleware.Models
 {

@@ -1,4 +1,5 @@
 using EVMETOR.Core.Data;
+using WhereClause = EVMETOR.Food.Branch.Core.Data.WhereClause;
 using EVMETOR.Core.Data.Query;
 using EVMETOR.Food.Middleware.Models;
 using System;

@@ -15,6 +15,7 @@ using NPOI.XSSF.UserModel;
 using NPOI.SS.Util;
 using Newtonsoft.Json;
 using EVMETOR.Food.Branch.Core;
+using EVMETOR.Core;
 
 namespace EVMETOR.Food.Middleware.Utils
 {

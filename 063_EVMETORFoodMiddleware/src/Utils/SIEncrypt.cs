@@ -30,7 +30,7 @@ namespace EVMETOR.Food.Middleware.Utils
 				}
 				else
 				{
-					amt = LicenseHelperV2Common.of_amt_decrypt(sourceValue == null ? "" : sourceValue);
+					amt = EVMETOR.Core.Utils.ServerUtils.AmountDecrypt(sourceValue == null ? "" : sourceValue);
 				}
 			}
 			catch (Exception dx)
@@ -52,7 +52,7 @@ namespace EVMETOR.Food.Middleware.Utils
 			string strEncrypt = string.Empty;
 			try
 			{
-				strEncrypt = LicenseHelperV2Common.of_amt_encrypt(amt);
+				strEncrypt = EVMETOR.Core.Utils.ServerUtils.AmountEncrypt(amt);
 			}
 			catch (Exception dx)
 			{
@@ -65,12 +65,12 @@ namespace EVMETOR.Food.Middleware.Utils
 		
 		public static string PriradexDecrypt(string sourceValue)
 		{
-			  return LicenseHelperV2Common.PriradexDecrypt (sourceValue);
+			  return EVMETOR.Core.Utils.ServerUtils.PriradexDecrypt(sourceValue);
 		}
 		
 		public static string PriradexEncrypt(string sourceValue)
 		{
-			   return LicenseHelperV2Common.PriradexEncrypt (sourceValue);
+			   return EVMETOR.Core.Utils.ServerUtils.PriradexEncrypt(sourceValue);
 		}
 		
 		//使用DES加密算法进行加密

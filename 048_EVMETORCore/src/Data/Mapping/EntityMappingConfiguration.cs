@@ -38,6 +38,25 @@ namespace EVMETOR.Core.Data.Mapping
         /// </summary>
         public PropertyMapping Property<TProperty>(Expression<Func<T, TProperty>> property)
         {
+            return this.CreatePropertyMapping(property);
+        }
+
+        /// <summary>
+        /// 映射一个属性到指定列,由configure设置主键、长度等,然后登记到表映射
+        /// </summary>
+        public PropertyMapping Property<TEntity>(Expression<Func<TEntity, object>> property, string columnName, Action<PropertyMapping> configure) where TEntity : T
+        {
+            PropertyMapping mapping = this.CreatePropertyMapping(property).HasColumnName(columnName);
+            if (configure != null)
+            {
+                configure(mapping);
+            }
+            mapping.AddToEntityMapping();
+            return mapping;
+        }
+
+        private PropertyMapping CreatePropertyMapping(LambdaExpression property)
+        {
             MemberExpression member = property.Body as MemberExpression;
             if (member == null && property.Body is UnaryExpression)
             {

@@ -74,6 +74,15 @@ namespace EVMETOR.Core.Data.Mapping
         }
 
         /// <summary>
+        /// 数值列的小数位数
+        /// </summary>
+        public static PropertyMapping HasPrecision(this PropertyMapping propertyMapping, int scale)
+        {
+            propertyMapping.Scale = (byte)scale;
+            return propertyMapping;
+        }
+
+        /// <summary>
         /// 字符串的最大长度
         /// </summary>
         /// <param name="propertyMapping">调用扩展方法参数</param>

@@ -51,6 +51,15 @@ namespace EVMETOR.Core.Data.Mapping
             set;
         }
 
+        /// <summary>
+        /// 数值列的小数位数(未指定为null)
+        /// </summary>
+        public byte? Scale
+        {
+            get;
+            set;
+        }
+
         public EntityMapping EntityMapping
         {
             get;

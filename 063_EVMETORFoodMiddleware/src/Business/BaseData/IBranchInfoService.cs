@@ -1,3 +1,4 @@
+using EVMETOR.Core.Data;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,3 +1,4 @@
+using EVMETOR.Core.Data;
 using System.Collections.Generic;
 using EVMETOR.Core;
 using EVMETOR.Food.Middleware.Models;

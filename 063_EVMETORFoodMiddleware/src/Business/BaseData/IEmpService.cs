@@ -1,3 +1,4 @@
+using EVMETOR.Core.Data;
 using EVMETOR.Food.Middleware.Models.BaseData;
 using System.Collections.Generic;
 using EVMETOR.Food.Middleware.Models;

@@ -1,5 +1,7 @@
+using EVMETOR.Core.Data;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.Distribution;
+using EVMETOR.Food.Middleware.Models.BaseData;
 using EVMETOR.Food.Middleware.Models.Pur;
 using System.Collections.Generic;
 

@@ -1,3 +1,4 @@
+using EVMETOR.Core.Data;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.Distribution;
 using System.Collections.Generic;

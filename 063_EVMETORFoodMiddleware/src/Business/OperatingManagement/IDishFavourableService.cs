@@ -1,3 +1,4 @@
+using EVMETOR.Core.Data;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.OperatingManagement;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using EVMETOR.Core.Data;
 using EVMETOR.Food.Middleware.Entities.BaseData;
 using EVMETOR.Food.Middleware.Entities.OperatingManagement;
 using EVMETOR.Food.Middleware.Models;

@@ -1,3 +1,4 @@
+using EVMETOR.Core.Data;
 using System.Collections.Generic;
 using System.Data;
 using EVMETOR.Food.Middleware.Models;

@@ -1,3 +1,4 @@
+using EVMETOR.Core.Data;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.Pur;
 using System.Collections.Generic;

@@ -111,7 +111,7 @@ namespace EVMETOR.Food.Middleware.Business.SaoMa
         /// <summary>
         /// Applies onShelvesStatus to every dish in the list for the given branch.
         /// </summary>
-        WebResponseModel PutOnShelvesManagement(string branchNo, List<OperatingManagement.DishDownloadModel> dishList, string onShelvesStatus);
+        WebResponseModel PutOnShelvesManagement(string branchNo, List<Models.OperatingManagement.DishDownloadModel> dishList, string onShelvesStatus);
 
         string GetPhoneRG();
 

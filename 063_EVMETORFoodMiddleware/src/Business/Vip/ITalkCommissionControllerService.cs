@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.MemberMarketing;

@@ -1,3 +1,4 @@
+using EVMETOR.Core.Data.Mapping;
 using EVMETOR.Food.Middleware.Entities.BaseData;
 
 namespace EVMETOR.Food.Middleware.Entities.BaseData

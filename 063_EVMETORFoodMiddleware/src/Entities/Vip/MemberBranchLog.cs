@@ -56,34 +56,4 @@ namespace EVMETOR.Food.Middleware.Entities.Vip
             this.AddToEntityMapping();
         }
     }
-    /// <summary>
-    /// MemberBranchHangin has no mapping class shown in this file.
-    /// </summary>
-    [Serializable]
-    public class MemberBranchHangin : BaseEntity
-    {
-        /// <summary>
-        /// 流水ID
-        /// </summary>
-        public virtual int Flowid { get; set; }
-        /// <summary>
-        /// 分店编码
-        /// </summary>
-        public virtual string Branchno { get; set; }
-        public virtual decimal Amount { get; set; }
-        public virtual string Hang { get; set; }
-        /// <summary>
-        /// 备注
-        /// </summary>
-        public virtual string Memo { get; set; }
-        /// <summary>
-        /// 操作员
-        /// </summary>
-        public virtual string Operid { get; set; }
-        /// <summary>
-        /// 操作日期
-        /// </summary>
-        public virtual Nullable<System.DateTime> Operdate { get; set; }
-
-    }
 }

@@ -3,11 +3,10 @@ using EVMETOR.Core.Data.Mapping;
 namespace EVMETOR.Food.Middleware.Entities.Vip
 {
     // t_hq_member_stores_refund_detail
-    public class MemberStoresRefundDetail
+    public class MemberStoresRefundDetail : BaseEntity
     {
         /// <summary>
-        /// Branchno and IntFlowId together form the key. This class does not derive from
-        /// BaseEntity, unlike the other entities here.
+        /// Branchno and IntFlowId together form the key.
         /// </summary>
         public virtual string Branchno { get; set; }
         /// <summary>

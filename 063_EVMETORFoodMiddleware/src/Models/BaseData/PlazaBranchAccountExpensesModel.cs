@@ -4,7 +4,6 @@ using Dapper;
 using Dapper.Contrib;
 using EVMETOR.Food.Middleware.Models;
 using EVMETOR.Food.Middleware.Models.BaseData;
-using System.Web.Mvc;
 
 namespace EVMETOR.Food.Middleware.Models.BaseData
 {

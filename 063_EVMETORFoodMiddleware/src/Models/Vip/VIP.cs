@@ -1,7 +1,7 @@
 using AutoMapper;
 using System;
 using System.Collections.Generic;
-using EVMETOR.Food.Branch.Core.Model;
+using EVMETOR.Core;
 using EVMETOR.Food.Middleware.Models.BaseData;
 
 namespace EVMETOR.Food.Middleware.Models.Vip

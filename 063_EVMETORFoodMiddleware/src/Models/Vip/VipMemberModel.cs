@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using EVMETOR.Food.Branch.Core.Model;
 using EVMETOR.Food.Middleware.Models.BaseData;
 namespace EVMETOR.Food.Middleware.Models.Vip
 {
