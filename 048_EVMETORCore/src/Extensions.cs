@@ -45,6 +45,30 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
+        /// string.Format的简写
+        /// </summary>
+        public static string FormatWith(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
+
+        /// <summary>
+        /// 表不为null且至少有一行
+        /// </summary>
+        public static bool IsNotNullOrEmpty(this System.Data.DataTable table)
+        {
+            return table != null && table.Rows.Count > 0;
+        }
+
+        /// <summary>
+        /// 按指定格式输出时间(与区域设置无关,用于SQL与报文)
+        /// </summary>
+        public static string GetGeneralTimeString(this DateTime time, string format)
+        {
+            return time.ToString(format, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// 转换为int,无法转换时返回默认值(带小数的文本取整数部分)
         /// </summary>
         public static int TryInt(this object obj, int defaultValue = 0)

@@ -4,9 +4,10 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Reflection;
+using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
 
-namespace EVMETOR.Core.Data
+namespace EVMETOR.Core
 {
     /// <summary>
     /// IDatabaseHelper的查询扩展:从实体生成参数,将查询结果转换为对象列表
@@ -57,6 +58,19 @@ namespace EVMETOR.Core.Data
             EntityMapping mapping;
             EntityMappingCollection.Mappings.TryGetValue(typeof(T).FullName, out mapping);
             return DataReaderConverter.DataTableToList<T>(dt, mapping);
+        }
+    
+        /// <summary>
+        /// 查询实体登记的表中全部行(按映射填充对象)
+        /// </summary>
+        public static IList<T> GetAll<T>(this IDatabaseHelper helper) where T : new()
+        {
+            EntityMapping mapping;
+            if (!EntityMappingCollection.Mappings.TryGetValue(typeof(T).FullName, out mapping))
+            {
+                throw new InvalidOperationException(string.Format("实体{0}没有登记映射!", typeof(T).FullName));
+            }
+            return helper.ExecuteQueryAsListWithMapper<T>(mapping.SelectSql);
         }
     }
 }

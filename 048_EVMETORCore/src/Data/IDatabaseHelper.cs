@@ -31,7 +31,7 @@ namespace EVMETOR.Core.Data
         /// <param name="cmdText">要执行的SQL语句</param>
         /// <param name="cmdType">语句类型.text or StoredProcedure</param>
         /// <param name="paras">参数</param>
-        int ExecuteNonQuery(string cmdText, CommandType cmdType, params DbParameter[] paras);
+        int ExecuteNonQuery(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras);
         /// <summary>
         /// 执行返回指定的NONQUERY语句
         /// </summary>
@@ -42,7 +42,7 @@ namespace EVMETOR.Core.Data
         /// <param name="cmdText">要执行的SQL语句</param>
         /// <param name="cmdType">语句类型.text or StoredProcedure</param>
         /// <param name="paras">参数</param>
-        DataSet ExecuteQueryAsDataSet(string cmdText, CommandType cmdType, params DbParameter[] paras);
+        DataSet ExecuteQueryAsDataSet(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras);
         /// <summary>
         /// 执行获得DataSet查询
         /// </summary>
@@ -53,7 +53,7 @@ namespace EVMETOR.Core.Data
         /// <param name="cmdText">要执行的SQL语句</param>
         /// <param name="cmdType">语句类型.text or StoredProcedure</param>
         /// <param name="paras">参数</param>
-        DataTable ExecuteQueryAsDataTable(string cmdText, CommandType cmdType, params DbParameter[] paras);
+        DataTable ExecuteQueryAsDataTable(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras);
         /// <summary>
         /// 执行获得DataSet查询
         /// </summary>

@@ -66,7 +66,7 @@ namespace EVMETOR.Core.Data
             return cmd;
         }
 
-        public int ExecuteNonQuery(string cmdText, CommandType cmdType, params DbParameter[] paras)
+        public int ExecuteNonQuery(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
         {
             using (var conn = new SqlConnection(this.ConnectionString))
             {
@@ -113,7 +113,7 @@ namespace EVMETOR.Core.Data
             }
         }
 
-        public DataSet ExecuteQueryAsDataSet(string cmdText, CommandType cmdType, params DbParameter[] paras)
+        public DataSet ExecuteQueryAsDataSet(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
         {
             using (var conn = new SqlConnection(this.ConnectionString))
             {
@@ -134,7 +134,7 @@ namespace EVMETOR.Core.Data
             return ExecuteQueryAsDataSet(query.ToString(), CommandType.Text, query.GetQueryParamters());
         }
 
-        public DataTable ExecuteQueryAsDataTable(string cmdText, CommandType cmdType, params DbParameter[] paras)
+        public DataTable ExecuteQueryAsDataTable(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
         {
             DataSet ds = ExecuteQueryAsDataSet(cmdText, cmdType, paras);
             return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();

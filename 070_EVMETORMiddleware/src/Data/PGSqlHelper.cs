@@ -170,7 +170,7 @@ namespace EVMETOR.Middleware.Data
             set { this.CommandTimeout = value; }
         }
 
-        public int ExecuteNonQuery(string cmdText, CommandType cmdType, params DbParameter[] paras)
+        public int ExecuteNonQuery(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
         {
             return Run(cmdText, cmdType, new object[] { paras }, cmd => cmd.ExecuteNonQuery());
         }
@@ -198,7 +198,7 @@ namespace EVMETOR.Middleware.Data
             }
         }
 
-        public DataSet ExecuteQueryAsDataSet(string cmdText, CommandType cmdType, params DbParameter[] paras)
+        public DataSet ExecuteQueryAsDataSet(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
         {
             return Run(cmdText, cmdType, new object[] { paras }, cmd =>
             {
@@ -217,7 +217,7 @@ namespace EVMETOR.Middleware.Data
             return ExecuteQueryAsDataSet(query.ToString(), CommandType.Text, query.GetQueryParamters());
         }
 
-        public DataTable ExecuteQueryAsDataTable(string cmdText, CommandType cmdType, params DbParameter[] paras)
+        public DataTable ExecuteQueryAsDataTable(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
         {
             DataSet ds = ExecuteQueryAsDataSet(cmdText, cmdType, paras);
             return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();

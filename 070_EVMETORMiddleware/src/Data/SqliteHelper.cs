@@ -54,7 +54,7 @@ namespace EVMETOR.Middleware.Data
 
         public int CommandTimeout { get; set; }
 
-        public int ExecuteNonQuery(string cmdText, CommandType cmdType, params DbParameter[] paras)
+        public int ExecuteNonQuery(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
         {
             int rtv = 0;
             bool isEntered = false;

@@ -13,6 +13,7 @@ using EVMETOR.Middleware;
 using System.Text;
 using Newtonsoft.Json.Linq;
 using EVMETOR.DCBMiddlerWare;
+using Logger = EVMETOR.DCBMiddlerWare.Logger;
 using System.Windows.Forms;
 using EVMETOR.Core;
 
