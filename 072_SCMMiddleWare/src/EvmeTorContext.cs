@@ -1,7 +1,7 @@
 using System;
 using SCM.MiddleWare.Model;
-using SCM.Core.Caching;
-using SCM.Core.Utility;
+using EVMETOR.Food.Branch.Core.Caching;
+using EVMETOR.Core;
 using SCM.MiddleWare.Models;
 
 namespace SCM.MiddleWare

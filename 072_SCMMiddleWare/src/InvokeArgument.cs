@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using SCM.Core.Utility;
+using EVMETOR.Core.Utils;
 
 namespace SCM.MiddleWare
 {

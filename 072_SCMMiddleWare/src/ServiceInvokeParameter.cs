@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using SCM.Core.Utility;
-using SCM.Core.Interceptor;
+using EVMETOR.Core.Utils;
 
 namespace SCM.MiddleWare
 {

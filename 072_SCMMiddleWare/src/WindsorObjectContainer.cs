@@ -9,7 +9,6 @@ using Castle.Windsor;
 using Castle.Windsor.Configuration.Interpreters;
 using System;
 using System.ServiceModel;
-using SCM.Core.Exception;
 
 namespace SCM.MiddleWare
 {

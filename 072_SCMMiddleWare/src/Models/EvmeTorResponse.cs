@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using SCM.Core;
 using SCM.Core.Utility;
 using SCM.MiddleWare.Models;
 

@@ -1,4 +1,3 @@
-using EvmeTorService.Framework;
 using SCM.MiddleWare.Models.Boss.Kpi;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using EvmeTorService.Framework;
 using SCM.MiddleWare.Models.Boss;
 
 namespace SCM.MiddleWare.ProvideServices.Boss

@@ -1,4 +1,3 @@
-using EvmeTorService.Framework;
 using SCM.MiddleWare.Models.Boss;
 using System.Collections.Generic;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using SCM.MiddleWare.Models.Boss;
 using SCM.MiddleWare.Models.Boss.Portal;
 
-using EvmeTorService.Framework;
 
 namespace SCM.MiddleWare.ProvideServices.Boss
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SCM.MiddleWare.Models.NPop;
-using EvmeTorService.Framework;
 
 namespace SCM.MiddleWare.ProvideServices.NPop
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SCM.MiddleWare.Models.NPop;
 using SCM.MiddleWare.Models.NPop.Descision;
-using EvmeTorService.Framework;
 
 namespace SCM.MiddleWare.ProvideServices.NPop
 {

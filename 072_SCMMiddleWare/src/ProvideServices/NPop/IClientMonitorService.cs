@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SCM.MiddleWare.Models.NPop;
-using EvmeTorService.Framework;
 using SCM.MiddleWare.Models.ClientModel;
 
 namespace SCM.MiddleWare.ProvideServices.NPop

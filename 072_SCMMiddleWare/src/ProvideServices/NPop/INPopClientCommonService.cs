@@ -1,5 +1,4 @@
 using SCM.MiddleWare.Models.NPop;
-using EvmeTorService.Framework;
 using SCM.MiddleWare.Models.ClientModel;
 
 namespace SCM.MiddleWare.ProvideServices.NPop

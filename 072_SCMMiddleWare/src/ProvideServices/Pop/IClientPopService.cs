@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SCM.MiddleWare.Models.Pop;
 
-using EvmeTorService.Framework;
 
 namespace SCM.MiddleWare.ProvideServices.Pop
 {
