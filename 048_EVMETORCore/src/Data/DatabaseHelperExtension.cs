@@ -4,10 +4,9 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Reflection;
-using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
 
-namespace EVMETOR.Core
+namespace EVMETOR.Core.Data
 {
     /// <summary>
     /// IDatabaseHelper的查询扩展:从实体生成参数,将查询结果转换为对象列表
@@ -43,7 +42,7 @@ namespace EVMETOR.Core
         /// <summary>
         /// 执行查询,按列名与属性名(不区分大小写)填充对象
         /// </summary>
-        public static IList<T> ExecuteQueryAsList<T>(this IDatabaseHelper helper, string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
+        public static IList<T> ExecuteQueryAsList<T>(IDatabaseHelper helper, string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
         {
             DataTable dt = helper.ExecuteQueryAsDataTable(cmdText, cmdType, paras);
             return DataReaderConverter.DataTableToList<T>(dt, null);
@@ -52,7 +51,7 @@ namespace EVMETOR.Core
         /// <summary>
         /// 执行查询,按实体登记的映射(列名→属性)填充对象;未登记映射时按属性名
         /// </summary>
-        public static IList<T> ExecuteQueryAsListWithMapper<T>(this IDatabaseHelper helper, string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
+        public static IList<T> ExecuteQueryAsListWithMapper<T>(IDatabaseHelper helper, string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
         {
             DataTable dt = helper.ExecuteQueryAsDataTable(cmdText, cmdType, paras);
             EntityMapping mapping;
@@ -63,14 +62,14 @@ namespace EVMETOR.Core
         /// <summary>
         /// 查询实体登记的表中全部行(按映射填充对象)
         /// </summary>
-        public static IList<T> GetAll<T>(this IDatabaseHelper helper) where T : new()
+        public static IList<T> GetAll<T>(IDatabaseHelper helper) where T : new()
         {
             EntityMapping mapping;
             if (!EntityMappingCollection.Mappings.TryGetValue(typeof(T).FullName, out mapping))
             {
                 throw new InvalidOperationException(string.Format("实体{0}没有登记映射!", typeof(T).FullName));
             }
-            return helper.ExecuteQueryAsListWithMapper<T>(mapping.SelectSql);
+            return ExecuteQueryAsListWithMapper<T>(helper, mapping.SelectSql);
         }
     }
 }

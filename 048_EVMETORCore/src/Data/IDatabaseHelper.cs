@@ -61,6 +61,21 @@ namespace EVMETOR.Core.Data
         DataTable ExecuteQueryAsDataTable(CPQuery query);
 
         /// <summary>
+        /// 执行查询,按列名与属性名(不区分大小写)填充对象
+        /// </summary>
+        IList<T> ExecuteQueryAsList<T>(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new();
+
+        /// <summary>
+        /// 执行查询,按实体登记的映射(列名→属性)填充对象;未登记映射时按属性名
+        /// </summary>
+        IList<T> ExecuteQueryAsListWithMapper<T>(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new();
+
+        /// <summary>
+        /// 查询实体登记的表中全部行
+        /// </summary>
+        IList<T> GetAll<T>() where T : new();
+
+        /// <summary>
         /// 执行并返回指定SQL第一行第一列的值
         /// </summary>
         Object ExecuteQueryAsSingle(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras);

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using EVMETOR.Food.Branch.Core.Data.Mapping;
 using EVMETOR.Core.Data;
-using EVMETOR.Core;
 
 namespace EVMETOR.Food.Branch.Core.Data
 {

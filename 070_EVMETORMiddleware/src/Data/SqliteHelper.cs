@@ -194,6 +194,22 @@ namespace EVMETOR.Middleware.Data
             return dataTable;
         }
 
+
+        public IList<T> ExecuteQueryAsList<T>(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
+        {
+            return DatabaseHelperExtension.ExecuteQueryAsList<T>(this, cmdText, cmdType, paras);
+        }
+
+        public IList<T> ExecuteQueryAsListWithMapper<T>(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
+        {
+            return DatabaseHelperExtension.ExecuteQueryAsListWithMapper<T>(this, cmdText, cmdType, paras);
+        }
+
+        public IList<T> GetAll<T>() where T : new()
+        {
+            return DatabaseHelperExtension.GetAll<T>(this);
+        }
+
         public object ExecuteQueryAsSingle(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
         {
             object obj = null;
