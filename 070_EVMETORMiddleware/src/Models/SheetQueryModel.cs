@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace EVMETOR.Middleware.Models
 {
@@ -18,5 +19,35 @@ namespace EVMETOR.Middleware.Models
         public int DistributionSheetStaus { get; set; }
         public string BM { get; set; }
         public string Type { get; set; }
+
+
+        /// <summary>
+        /// 单据类型  B-BM  C-Store  A-ALL
+        /// </summary>
+        public string BranchType { get; set; }
+
+
+        /// <summary>
+        /// 日期类型
+        /// </summary>
+        public string DateType { get; set; }
+
+
+        /// <summary>
+        /// 取部门单据时赋值
+        /// </summary>
+        public string DeptNo { get; set; }
+
+
+        /// <summary>
+        /// 多分店单据
+        /// </summary>
+        public List<string> ListBranchNos { get; set; }
+
+
+        /// <summary>
+        /// 单据号
+        /// </summary>
+        public string SheetNo { get; set; }
     }
 }

@@ -130,5 +130,11 @@ namespace EVMETOR.Middleware.Models.BaseData {
         public decimal StockQty { get; set; }
         public decimal NumMax { get; set; }
         public decimal NumMin { get; set; }
+
+
+        /// <summary>
+        /// 原料名称
+        /// </summary>
+        public virtual string MaterialNmae { get; set; }
     }
 }

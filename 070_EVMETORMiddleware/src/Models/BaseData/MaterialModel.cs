@@ -291,5 +291,84 @@ namespace EVMETOR.Middleware.Models.BaseData {
         public bool useImportPrice { get; set; }
 
         public decimal CostAmt { get; set; }
+
+
+        /// <summary>
+        /// 是否有有效期
+        /// </summary>
+        public string IsValidity { get; set; }
+
+
+        /// <summary>
+        /// 物料有效期
+        /// </summary>
+        public virtual decimal? LabelValidValue { get; set; }
+
+
+        /// <summary>
+        /// 物料有效期警示
+        /// </summary>
+        public virtual decimal? LabelValidWarn { get; set; }
+
+        /// <summary>
+        /// Appends the trimmed spec in brackets, e.g. "Flour" and "25kg" give "Flour(25kg)". The
+        /// name itself is not trimmed and can be null.
+        /// </summary>
+        public string MaterialNameSp
+        {
+            get
+            {
+                string materialNameSp = MaterialName;
+                if (!string.IsNullOrWhiteSpace(Spec))
+                {
+                    materialNameSp = materialNameSp + "(" + Spec.Trim() + ")";
+                }
+
+                return materialNameSp;
+            }
+        }
+
+
+        /// <summary>
+        /// 库存(采购单位1箱2瓶3斤4两) 
+        /// </summary>
+        public string PurchaseStock
+        {
+            get
+            {
+                // Shows the plain quantity when there is nothing to split: zero stock, no rate, a
+                // rate of 0 or 1, or stock below one whole unit. This check also keeps the
+                // division below from dividing by zero.
+                if (StockQty == 0 || !SendRate.HasValue || SendRate.Value == 0 || SendRate.Value == 1 || StockQty < SendRate.Value)
+                {
+                    // Formats to four decimals and then strips trailing zeros and the dot, e.g.
+                    // 2.5000 becomes "2.5" and 3.0000 becomes "3".
+                    return string.Format("{0}{1}", StockQty.ToString("0.0000").TrimEnd(new char[] { '0' }).TrimEnd(new char[] { '.' }), MaterialUnitName);
+                }
+
+                // Splits the stock into whole units and a remainder. For example, with a stock of
+                // 26 and a SendRate of 12, you get 2 whole units and a remainder of 2.
+                decimal drCount = StockQty / SendRate.Value;
+                // The cast to int overflows if StockQty / SendRate is larger than int.MaxValue.
+                int intCount = (int)System.Math.Floor(drCount);
+                decimal drCount2 = StockQty - intCount * SendRate.Value;
+
+                return string.Format("{0}{1}{2}{3}", intCount, PurUnitName, drCount2.ToString("0.0000").TrimEnd(new char[] { '0' }).TrimEnd(new char[] { '.' }), MaterialUnitName);
+            }
+        }
+
+
+        /// <summary>
+        /// 系统金额
+        /// </summary>
+        public decimal SysAmt
+        {
+            get
+            {
+                // Stock value in stock units, e.g. 26 × 3.5 = 91.
+                return StockQty * CostPrice;
+            }
+        }
+
     }
 }

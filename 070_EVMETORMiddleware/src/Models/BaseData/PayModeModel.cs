@@ -91,5 +91,7 @@ namespace EVMETOR.Middleware.Models.BaseData {
         /// 是否是系统隐含付款方式的标识
         /// </summary>
         public virtual string IsSystem { get; set; }
+
+        public virtual string Incomeflag { get; set; }
     }
 }

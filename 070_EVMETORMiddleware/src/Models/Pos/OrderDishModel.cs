@@ -5,6 +5,7 @@ using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware.Models.BaseData;
+using EVMETOR.Middleware.Models.Vip;
 
 namespace EVMETOR.Middleware.Models.Pos
 {
@@ -405,6 +406,11 @@ namespace EVMETOR.Middleware.Models.Pos
         /// 是否为会员折菜
         /// </summary>
         public bool IfMemberPrice { get; set; }
+
+        /// <summary>
+        /// 本菜使用的会员菜品券
+        /// </summary>
+        public VipDishTicketModel VipDishTicket { get; set; }
 
         /// <summary>
         /// 深拷贝

@@ -51,6 +51,11 @@ namespace EVMETOR.Middleware.Models.Pos
         public string GetFoodNo { get; set; }
 
         /// <summary>
+        /// 经营模式标志("Z"等;为空时按门店设置)
+        /// </summary>
+        public string KcFlag { get; set; }
+
+        /// <summary>
         /// 原单号
         /// </summary>
         public string Billnoold { get; set; }

@@ -136,5 +136,10 @@ namespace EVMETOR.Middleware.Models.Pos
         /// 账单的台位(每台含点菜明细OrderDishes)
         /// </summary>
         public IList<OrderTempTableModel> Tables { get; set; }
+
+        /// <summary>
+        /// 营业时段
+        /// </summary>
+        public virtual string sx_id { get; set; }
     }
 }

@@ -269,5 +269,7 @@ namespace EVMETOR.Middleware.Models.Pos
         /// </summary>
         public virtual string DataType { get; set; }
         #endregion
+
+        public virtual string PayShopid { get; set; }
     }
 }

@@ -37,5 +37,14 @@ namespace EVMETOR.Middleware.Models.Stm
         public virtual DateTime? AuditDate { get; set; }
         public virtual string Memo { get; set; }
         public string ProviderName { get; set; }
+
+
+        public string BranchName { get; set; }
+
+
+        public string BranchNo { get; set; }
+
+
+        public virtual int? PrintNum { get; set; }
     }
 }

@@ -21,5 +21,7 @@ namespace EVMETOR.Middleware.Models.Vip
         public bool is_select { get; set; }
 		#endregion Model
         
-	}
+	
+		public virtual Nullable<decimal> AddPrice{get;set;}
+    }
 }

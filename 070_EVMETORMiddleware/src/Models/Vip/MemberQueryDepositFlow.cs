@@ -39,5 +39,11 @@ namespace EVMETOR.Middleware.Models.Vip
         public string use_zalreno_id { get; set; }
         public string use_ali_pay_id { get; set; }
         public string use_wx_pay_id { get; set; }
+
+ // 微信门店号
+        /// <summary>
+        /// 支付门店ID
+        /// </summary>
+        public virtual string vch_payshopid { get; set; }
     }
 }

@@ -68,5 +68,15 @@ namespace EVMETOR.Middleware.Models.Vip
         /// Carried as given. This model does not check it or fill it in.
         /// </summary>
         public string FlowNo_UUID { get; set; }
+
+        /// <summary>
+        /// 会员支付方式类型的MarkID
+        /// </summary>
+        public string MarkId { get; set; }
+
+        /// <summary>
+        /// 支付门店ID
+        /// </summary>
+        public virtual string PayShopid { get; set; }
     }
 }

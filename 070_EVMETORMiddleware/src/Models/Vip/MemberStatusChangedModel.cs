@@ -94,5 +94,11 @@ namespace EVMETOR.Middleware.Models.Vip
         public List<CommonDataModel> PayList { get; set; }
         #endregion Model
 
+
+
+        /// <summary>
+        /// 支付门店ID
+        /// </summary>
+        public virtual string PayShopid { get; set; }
     }
 }

@@ -237,5 +237,11 @@ namespace EVMETOR.Middleware.Models.Vip
         public string statusName { get; set; }
 
 
+
+
+        /// <summary>
+        ///  交款店Id
+        /// </summary>
+        public string PayShopId { get; set; }
     }
 }

@@ -144,5 +144,41 @@ namespace EVMETOR.Middleware.Models.Vip
         {
             // This is a string, like use_env on VipDishTicketModel, so compare it as text.
             get; set; }
+
+        /// <summary>
+        /// 沽清table_no专用
+        /// </summary>
+        public string MarkingTagNo { set; get; }
+
+
+        /// <summary>
+        /// 优惠券预结条数
+        /// </summary>
+        public virtual System.Nullable<int> num_prebill_cnt { get; set; }
+
+
+        /// <summary>
+        /// 预留天数(优惠券预约时需使用该参数。会使用该值和dt_paydate来判断优惠券在多少天后才可使用）
+        /// </summary>
+        public virtual System.Nullable<int> num_preday_cnt { get; set; }
+
+
+        /// <summary>
+        /// Timing:优惠券用餐时段
+        /// </summary>
+        public virtual string use_fw { get; set; }
+
+
+        /// <summary>
+        /// 使用日期
+        /// </summary>
+        public virtual string vch_use_day { get; set; }
+
+
+        /// <summary>
+        /// The week
+        /// </summary>
+        /// <remarks>如果为空，则不限制</remarks>
+        public virtual string week { get; set; }
     }
 }

@@ -161,5 +161,12 @@ namespace EVMETOR.Middleware.Models.Vip
 
         #endregion Model
 
+
+
+        /// <summary>
+        /// 是否退款
+        /// 1退回，0不退回
+        /// </summary>
+		public virtual string IsBackMoney{ get; set; }
     }
 }

@@ -33,5 +33,26 @@ namespace EVMETOR.Middleware.Models.Vip
 		public bool is_select { get; set; }
 		#endregion Model
 		
-	}
+	
+
+        /// <summary>
+        /// 加价兑换，多余的付款金额
+        /// </summary>
+
+		public virtual Nullable<decimal> AddPrice{ get; set; }
+
+
+        /// <summary>
+        /// 支付方式
+        /// </summary>
+
+		public virtual string PayMode{ get; set; }
+
+
+        /// <summary>
+        /// 交易单号
+        /// </summary>
+
+		public virtual string TradeNo{ get; set; }
+    }
 }

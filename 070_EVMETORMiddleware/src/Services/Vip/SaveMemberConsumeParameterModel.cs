@@ -60,6 +60,12 @@ namespace EVMETOR.Middleware.Services.Vip
         /// 外卖团购优惠
         /// </summary>
         public List<Models.JalvinoWM.SxTakeAwayMTCQueryDetail> ListMtTeamBuying { get; set; }
+
+
+        /// <summary>
+        /// Gets or sets the Business.
+        /// </summary>
+        public string Business { get; set; }
     }
     /// <summary>
     /// One card in a member payment. A checkout may hold several cards in PayCards.
@@ -74,6 +80,18 @@ namespace EVMETOR.Middleware.Services.Vip
         public decimal Point { get; set; }
         public string Memo { get; set; }
         public virtual MemberStatusChangedModel StatusModel { get; set; }
+
+
+        /// <summary>
+        /// Gets or sets the PayGiftAmt.
+        /// </summary>
+        public decimal PayGiftAmt { get; set; }
+
+
+        /// <summary>
+        /// Gets or sets the PayTypeMemo.
+        /// </summary>
+        public string PayTypeMemo { get; set; }
     }
 
     /// <summary>

@@ -223,5 +223,36 @@ namespace EVMETOR.Middleware.Models.Sys.SysSettingModel
         /// 点菜界面显示菜品简称(0)还是编号(1)
         /// </summary>
         public int OrderDishShowTitle { get; set; }
+
+
+        /// <summary>
+        ///催菜不厨打
+        /// </summary>
+        public bool CallNotKP { get; set; }
+
+
+        /// <summary>
+        /// 催菜不外带/外卖单
+        /// </summary>
+        public bool CallNotOP { get; set; }
+
+
+
+        /// <summary>
+        /// 挂账是否厨打
+        /// </summary>
+        public bool HangUpKP { get; set; }
+
+
+        /// <summary>
+        /// 结账打开关
+        /// </summary>
+        public bool IXTEREN_AutoCheckout { get; set; }
+
+
+        /// <summary>
+        /// 厨打开关
+        /// </summary>
+        public bool IXTEREN_AutoReadInfo { get; set; }
     }
 }

@@ -334,6 +334,13 @@ namespace EVMETOR.Middleware.Models.Sys.SysSettingModel
         public int TableShowType { get; set; }
         public int OrderDishShowTitle { get; set; }
 
+
+        public bool CallNotKP { get; set; }
+
+        public bool CallNotOP { get; set; }
+
+        //挂单就厨打
+        public bool HangUpKP { get; set; }
     }
 
 }

@@ -68,5 +68,20 @@ namespace EVMETOR.Middleware.Models.Vip.MemberHang
         /// 挂失金额
         /// </summary>
         public virtual decimal Amount { get; set; }
+
+        /// <summary>
+        /// 类型
+        /// </summary>
+        public virtual string Kind { get; set; }
+
+        public virtual string data_type { get; set; }
+
+        public virtual string group_spell { get; set; }
+
+        /// <summary>
+        /// These three columns carry no description; their meaning comes from the view they are
+        /// read from.
+        /// </summary>
+        public virtual string spell { get; set; }
     }
 }

@@ -142,5 +142,20 @@ namespace EVMETOR.Middleware.Models.Vip.Xiaoxiang
         /// 来源标识 0 小象
         /// </summary>
         public int platform { get; set; }
+
+        /// <summary>
+        /// 有效天数
+        /// </summary>
+        public int effectivedays { get; set; }
+
+        /// <summary>
+        /// 有效期类型
+        /// </summary>
+        public string effectiveway { get; set; }
+
+        /// <summary>
+        /// 过期提醒类型
+        /// </summary>
+        public int? isoutdateremind { get; set; }
     }
 }
