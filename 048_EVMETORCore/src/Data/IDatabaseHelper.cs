@@ -31,7 +31,7 @@ namespace EVMETOR.Core.Data
         /// <param name="cmdText">要执行的SQL语句</param>
         /// <param name="cmdType">语句类型.text or StoredProcedure</param>
         /// <param name="paras">参数</param>
-        int ExecuteNonQuery(string cmdText, CommandType cmdType, params DbParameter[] paras);
+        int ExecuteNonQuery(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras);
         /// <summary>
         /// 执行返回指定的NONQUERY语句
         /// </summary>
@@ -42,7 +42,7 @@ namespace EVMETOR.Core.Data
         /// <param name="cmdText">要执行的SQL语句</param>
         /// <param name="cmdType">语句类型.text or StoredProcedure</param>
         /// <param name="paras">参数</param>
-        DataSet ExecuteQueryAsDataSet(string cmdText, CommandType cmdType, params DbParameter[] paras);
+        DataSet ExecuteQueryAsDataSet(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras);
         /// <summary>
         /// 执行获得DataSet查询
         /// </summary>
@@ -53,12 +53,27 @@ namespace EVMETOR.Core.Data
         /// <param name="cmdText">要执行的SQL语句</param>
         /// <param name="cmdType">语句类型.text or StoredProcedure</param>
         /// <param name="paras">参数</param>
-        DataTable ExecuteQueryAsDataTable(string cmdText, CommandType cmdType, params DbParameter[] paras);
+        DataTable ExecuteQueryAsDataTable(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras);
         /// <summary>
         /// 执行获得DataSet查询
         /// </summary>
         /// <param name="query">查询参数</param>
         DataTable ExecuteQueryAsDataTable(CPQuery query);
+
+        /// <summary>
+        /// 执行查询,按列名与属性名(不区分大小写)填充对象
+        /// </summary>
+        IList<T> ExecuteQueryAsList<T>(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new();
+
+        /// <summary>
+        /// 执行查询,按实体登记的映射(列名→属性)填充对象;未登记映射时按属性名
+        /// </summary>
+        IList<T> ExecuteQueryAsListWithMapper<T>(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new();
+
+        /// <summary>
+        /// 查询实体登记的表中全部行
+        /// </summary>
+        IList<T> GetAll<T>() where T : new();
 
         /// <summary>
         /// 执行并返回指定SQL第一行第一列的值
