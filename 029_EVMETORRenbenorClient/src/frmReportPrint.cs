@@ -13,14 +13,12 @@ using EVMETOR.Renbenor.Client.FormBase;
 using System.Xml;
 using EVMETOR.Renbenor.Client.FormCommon;
 using EVMETOR.Renbenor.Client.Common;
-using EVMETOR.Renbenor.Client.PubForm;
 using EVMETOR.Renbenor.Client.Properties;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.DAL;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;
-using EVMETOR.Renbenor.Util.SIExtend;
 using ReportDesigner.DBFHelper;
 
 

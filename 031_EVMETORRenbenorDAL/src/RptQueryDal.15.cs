@@ -5,11 +5,7 @@ using System.Data;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Model;
 using System.Data.SqlClient;
-using EVMETOR.Renbenor.Model.Enum;
-using EVMETOR.Renbenor.DAL.SheetQuery;
-using EVMETOR.Renbenor.Common.Helper;
 using EVMETOR.Renbenor.DAL.Common;
-using EVMETOR.Renbenor.Model.FrequentDbModel;
 
 
 namespace EVMETOR.Renbenor.DAL

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using EVMETOR.Renbenor.Common.LogMgr;
 using EVMETOR.Renbenor.Common;
 using System.Data.SqlClient;
 using EVMETOR.Renbenor.DAL.Common;

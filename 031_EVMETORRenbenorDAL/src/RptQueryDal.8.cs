@@ -1,4 +1,3 @@
-using EVMETOR.Renbenor.Common.Error;
 using EVMETOR.Renbenor.DAL.Common;
 using EVMETOR.Renbenor.Model;
 using System;

@@ -6,8 +6,17 @@ namespace EVMETOR.Renbenor.Model
     /// Common operator and time stamp. Several subclasses declare their own oper_id or oper_date,
     /// which hides these two and stores the values in separate fields.
     /// </summary>
-    public abstract class BaseEntity
+    public abstract class BaseEntity : IEntity
     {
+        /// <summary>
+        /// The entity itself: which of its columns form the key is known to the table's
+        /// data-access class.
+        /// </summary>
+        public virtual object Key
+        {
+            get { return this; }
+        }
+
         /// <summary>
         /// 操作员
         ///</summary>

@@ -44,7 +44,15 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 不等于(<>)
         /// </summary>
-        NotEqual
+        NotEqual,
+        /// <summary>
+        /// Equal 的另一写法
+        /// </summary>
+        Eq = Equal,
+        /// <summary>
+        /// In 的另一写法
+        /// </summary>
+        IN = In
     }
     /// <summary>
     /// 条件表达式的逻辑运算符

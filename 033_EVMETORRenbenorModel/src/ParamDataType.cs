@@ -21,6 +21,10 @@ namespace EVMETOR.Renbenor.Model
         /// </summary>
         Decimal = 3,
         DateTime,
-        DBNull
+        DBNull,
+        /// <summary>
+        /// 定长字符，按字符串传
+        /// </summary>
+        Char = String
     }
 }

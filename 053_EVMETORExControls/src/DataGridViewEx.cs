@@ -4,8 +4,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using System.ComponentModel;
-using Microsoft.WinControls.Buttons;
+using Microsoft.WinControls.Default.Buttons;
 using Microsoft.Win32;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.ExControls.Properties;
 
 #region 自定义DataGridViewEx

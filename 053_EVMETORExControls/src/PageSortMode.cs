@@ -14,5 +14,9 @@ namespace EVMETOR.ExControls
         /// 本页排序
         /// </summary>
         ThisPage,
+        /// <summary>
+        /// 不排序（表头点击也不排序）
+        /// </summary>
+        Disabled,
     }
 }

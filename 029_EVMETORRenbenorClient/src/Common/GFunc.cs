@@ -6,14 +6,9 @@ using System.IO;
 using EVMETOR.Renbenor.Common.Utils;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.PosControl;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Pos;
-using EVMETOR.Renbenor.Client.Menu;
-using EVMETOR.Renbenor.Model.Pos.DatabaseView;
 using EVMETOR.Renbenor.Device;
-using EVMETOR.Renbenor.Device.Printer.Print;
-using EVMETOR.Renbenor.Device.Printer.Print.Printstyle;
 namespace EVMETOR.Renbenor.Client.Common
 {
     /// <summary>

@@ -15,9 +15,7 @@ using EVMETOR.Renbenor.Device;
 using System.Data.SQLite;
 using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Client.POS.Transfer;
-using EVMETOR.Renbenor.Model.Download;
 using EVMETOR.Renbenor.Client.POS.Bll;
-using EVMETOR.Renbenor.Client.POS.Update;
 using System.Runtime.InteropServices;
 
 namespace EVMETOR.Renbenor.Client.Common

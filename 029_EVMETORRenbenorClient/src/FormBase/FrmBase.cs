@@ -21,8 +21,6 @@ using EVMETOR.Renbenor.Common.Report;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.DataGrid;
-using EVMETOR.Renbenor.Client.RptDesigner;
-using EVMETOR.Renbenor.Common.Excel;
 using System.Drawing;
 using EVMETOR.Renbenor.Common.UI;
 

@@ -10,7 +10,6 @@ using EVMETOR.Renbenor.ExControls.DataGrid;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.UI;
-using EVMETOR.Renbenor.Common.Report.Model;
 using EVMETOR.Renbenor.Common.Report;
 
 namespace EVMETOR.Renbenor.Client.FormBase

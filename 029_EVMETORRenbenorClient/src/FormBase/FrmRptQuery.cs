@@ -1,4 +1,5 @@
 using System;
+using PagingEventArg = EVMETOR.ExControls.PagingEventArg;
 using Global = EVMETOR.Renbenor.Common.Global;
 using System.Collections.Generic; 
 using System.Windows.Forms;
@@ -113,8 +114,8 @@ namespace EVMETOR.Renbenor.Client.FormBase
         private System.Windows.Forms.Panel pnlRpt;
         protected EVMETOR.Win.Controls.PanelFrameTitleEx lblConditionTitle;
         protected EVMETOR.Win.Controls.PanelFrameTitleEx lblListTitle;
-        protected Microsoft.WinControls.Browser.ButtonEx btnSearch;
-        protected Microsoft.WinControls.Browser.ButtonEx btnExtQuery;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnSearch;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnExtQuery;
 
         private void InitializeComponent()
         {
@@ -124,8 +125,8 @@ namespace EVMETOR.Renbenor.Client.FormBase
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmRptQuery));
             this.dgvSearch = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.pnlCondition = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnExtQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnExtQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.lblConditionTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlQuerry = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);

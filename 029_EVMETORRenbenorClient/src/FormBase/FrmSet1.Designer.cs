@@ -31,8 +31,8 @@ namespace EVMETOR.Renbenor.Client.FormBase
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSet1));
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnCancel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnCancel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.SuspendLayout();

@@ -10,9 +10,7 @@ using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Client.FormCommon;
 using EVMETOR.Renbenor.Model.Mft;
-using EVMETOR.Renbenor.Model.QueryModel;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.Renbenor.DAL.Helper;
 using System.Data.SqlClient;
 using EVMETOR.Renbenor.DAL.EF;
 

@@ -6,18 +6,13 @@ namespace EVMETOR.Renbenor.Client.FormBase
     using NPOI.SS.Util;
     using EVMETOR.Renbenor.BLL;
     using EVMETOR.Renbenor.Client;
-    using EVMETOR.Renbenor.Client.RENBENOR05;
-    using EVMETOR.Renbenor.Client.COM;
     using EVMETOR.Renbenor.Client.Properties;
     using EVMETOR.Renbenor.Common;
     using EVMETOR.Renbenor.Common.UI;
     using EVMETOR.Renbenor.DAL.EF;
-    using EVMETOR.Renbenor.Event;
     using EVMETOR.Renbenor.ExControls;
     using EVMETOR.Renbenor.ExControls.DataGrid;
-    using EVMETOR.Renbenor.ExControls.SelectDlg;
     using EVMETOR.Renbenor.Model;
-    using EVMETOR.Renbenor.Safe.Core;
     using EVMETOR.Renbenor.Util;
     using System;
     using System.Collections;

@@ -1,4 +1,5 @@
 using System;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using IBindingControl = EVMETOR.Win.IBindingControl;
 using System.Collections.Generic;
 using System.Data;
@@ -16,7 +17,6 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Mft;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.FormCommon;
-using EVMETOR.Renbenor.Client.BLL;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Client.Template;
 

@@ -6,7 +6,6 @@ namespace EVMETOR.Renbenor.Client.FormBase
     using EVMETOR.Renbenor.Common;
     using EVMETOR.Renbenor.Common.Utils;
     using EVMETOR.Renbenor.DAL.Common;
-    using EVMETOR.Renbenor.DAL.Mft;
     using EVMETOR.Renbenor.ExControls;
     using EVMETOR.Renbenor.ExControls.DataGrid;
     using EVMETOR.Renbenor.Model;

@@ -11,7 +11,6 @@ using EVMETOR.Renbenor.DAL.EF;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Mft;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Common.ImportExt;
 using EVMETOR.Renbenor.Common.Global;
 using Microsoft.Reporting.WinForms;
 using EVMETOR.Renbenor.ExControls.DataGrid;

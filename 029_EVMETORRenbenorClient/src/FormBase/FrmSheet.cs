@@ -13,18 +13,13 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.Client.FormBase.SearchItem;
 using EVMETOR.Renbenor.Common;
-using EVMETOR.Renbenor.Common.Log;
 using EVMETOR.Renbenor.Common.UI;
-using EVMETOR.Renbenor.Common.UI.CK;
-using EVMETOR.Renbenor.Common.UI.WareHouseQueryCondition;
 using EVMETOR.Renbenor.DAL.EF;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Mft;
-using EVMETOR.Renbenor.Client.Reports;
 using System.IO.Compression;
 
 namespace EVMETOR.Renbenor.Client.FormBase

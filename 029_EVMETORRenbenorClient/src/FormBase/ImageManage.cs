@@ -1,5 +1,4 @@
 using System.Drawing;
-using EVMETOR.Renbenor.Client.ExForm;
 
 namespace EVMETOR.Renbenor.Client.FormBase
 {

@@ -29,8 +29,8 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             this.lblEVMETOR = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lblCompanyInfo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lblVersion = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnClose = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnRegister = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnClose = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnRegister = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx8 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.likHigherVersion = new System.Windows.Forms.LinkLabel();
             ((System.ComponentModel.ISupportInitialize)(this.logoPictureBox)).BeginInit();
@@ -257,8 +257,8 @@ namespace EVMETOR.Renbenor.Client.FormCommon
         }
 
         private System.Windows.Forms.PictureBox logoPictureBox;
-        private Microsoft.WinControls.Browser.ButtonEx btnRegister;
-        private Microsoft.WinControls.Browser.ButtonEx btnClose;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnRegister;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnClose;
         private EVMETOR.Win.Controls.LabelEx lblVersion;
         private EVMETOR.Win.Controls.LabelEx lblCompanyInfo;
         private EVMETOR.Win.Controls.LabelEx lblEVMETOR;

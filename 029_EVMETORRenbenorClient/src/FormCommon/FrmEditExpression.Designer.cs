@@ -26,9 +26,9 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             this.rbeRangeSelRow = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rbeRangeAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.label3 = new System.Windows.Forms.Label();
-            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnApply = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnCancel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnApply = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnCancel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.lblDescr = new System.Windows.Forms.Label();
             this.cbeSelCol = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.label6 = new System.Windows.Forms.Label();
@@ -295,9 +295,9 @@ namespace EVMETOR.Renbenor.Client.FormCommon
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rbeRangeCurRow;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rbeRangeSelRow;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rbeRangeAll;
-        private Microsoft.WinControls.Browser.ButtonEx btnOK;
-        private Microsoft.WinControls.Browser.ButtonEx btnApply;
-        private Microsoft.WinControls.Browser.ButtonEx btnCancel;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnOK;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnApply;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnCancel;
         private System.Windows.Forms.Label lblDescr;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbeSelCol;
         private System.Windows.Forms.Label label6;

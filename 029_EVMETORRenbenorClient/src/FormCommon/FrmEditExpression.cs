@@ -11,7 +11,6 @@ using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using EVMETOR.Renbenor.Client.FormBase;
-using EVMETOR.Renbenor.Client.FormBase.FrmSheet;
 
 namespace EVMETOR.Renbenor.Client.FormCommon
 {

@@ -33,7 +33,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmImport));
             this.dgv = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgv)).BeginInit();
@@ -127,6 +127,6 @@ namespace EVMETOR.Renbenor.Client.FormCommon
         #endregion
 
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgv;
-        private Microsoft.WinControls.Browser.ButtonEx btnOK;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnOK;
     }
 }

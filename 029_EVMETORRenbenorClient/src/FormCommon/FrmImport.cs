@@ -10,7 +10,6 @@ using EVMETOR.Renbenor.Common.Utils;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Model.Enums;
 using EVMETOR.Renbenor.DAL.EF;
 
 namespace EVMETOR.Renbenor.Client.FormCommon

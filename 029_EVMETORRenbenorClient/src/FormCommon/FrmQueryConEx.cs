@@ -3,7 +3,6 @@ using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Data;
 using System.Windows.Forms;
 
-using EVMETOR.Renbenor.BLL.Query;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.ExControls.DataGrid;

@@ -27,7 +27,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.labelEx5 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.cbxPriceType = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnSetPrice = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSetPrice = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -218,7 +218,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Win.Controls.LabelEx labelEx7;
         private EVMETOR.Renbenor.ExControls.NumericUpDownEx numRound;
         private EVMETOR.Win.Controls.LabelEx labelEx8;
-        private Microsoft.WinControls.Browser.ButtonEx btnSetPrice;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSetPrice;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbxSetPrice;
     }
 }

@@ -26,8 +26,8 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtOPwd = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtNewPwd1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtNewPwd2 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnEsc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnEsc = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -213,7 +213,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtNewPwd1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtOPwd;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCashier;
-        private Microsoft.WinControls.Browser.ButtonEx btnOK;
-        private Microsoft.WinControls.Browser.ButtonEx btnEsc;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnOK;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnEsc;
     }
 }

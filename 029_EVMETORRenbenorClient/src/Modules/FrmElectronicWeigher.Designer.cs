@@ -34,23 +34,23 @@ namespace EVMETOR.Renbenor.Client.Modules
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmElectronicWeigher));
             this.groupBoxEx3 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
             this.waiting1 = new EVMETOR.Renbenor.Client.Common.Waiting();
-            this.buttonEx7 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx6 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx5 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx4 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx3 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx7 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx6 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx5 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx4 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx3 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx2 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.dgv1 = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.checkBox1 = new System.Windows.Forms.CheckBox();
             this.cbBBarscale = new System.Windows.Forms.ComboBox();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.textBox1 = new System.Windows.Forms.TextBox();
-            this.buttonEx8 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx8 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.folderBrowserDialog1 = new System.Windows.Forms.FolderBrowserDialog();
             this.button1 = new System.Windows.Forms.Button();
-            this.butSelectALL = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.butSelectALL = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlMain.SuspendLayout();
             this.pnlFooter.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -337,23 +337,23 @@ namespace EVMETOR.Renbenor.Client.Modules
         #endregion
 
         private EVMETOR.Renbenor.ExControls.GroupBoxEx groupBoxEx3;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx4;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx3;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx2;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx4;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx3;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx2;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx1;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgv1;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx6;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx5;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx6;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx5;
         private System.Windows.Forms.CheckBox checkBox1;
         private System.Windows.Forms.ComboBox cbBBarscale;
         private System.Windows.Forms.Label label1;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx7;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx7;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox textBox1;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx8;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx8;
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
         private System.Windows.Forms.Button button1;
         private EVMETOR.Renbenor.Client.Common.Waiting waiting1;
-        private Microsoft.WinControls.Browser.ButtonEx butSelectALL;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx butSelectALL;
     }
 }

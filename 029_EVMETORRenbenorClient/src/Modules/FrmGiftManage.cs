@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Client.BasicComponents;
-using EVMETOR.Renbenor.Client.FormComponents;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Client.FormCommon;
 using EVMETOR.Renbenor.ExControls;

@@ -28,8 +28,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.btnNew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnNew = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.gbBase = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
             this.txtProductArea = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.textBoxEx1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
@@ -108,7 +108,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.labelEx11 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.labelEx10 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.labelEx14 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnSaveAndNew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSaveAndNew = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.gbBase.SuspendLayout();
@@ -1164,8 +1164,8 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         #endregion
 
-        private Microsoft.WinControls.Browser.ButtonEx btnSave;
-        private Microsoft.WinControls.Browser.ButtonEx btnNew;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSave;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnNew;
         private EVMETOR.Renbenor.ExControls.GroupBoxEx gbOther;
         private EVMETOR.Renbenor.ExControls.GroupBoxEx gbBase;
         private EVMETOR.Renbenor.ExControls.GroupBoxEx gbPrice;
@@ -1236,7 +1236,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Renbenor.Client.UControls.UCTextView ucText3;
         private EVMETOR.Renbenor.Client.UControls.UCTextView ucText2;
         private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb2;
-        private Microsoft.WinControls.Browser.ButtonEx btnSaveAndNew;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSaveAndNew;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtVipPrice2;
         private EVMETOR.Win.Controls.LabelEx labelEx9;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtVipPrice5;

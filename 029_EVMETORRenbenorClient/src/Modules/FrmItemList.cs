@@ -13,7 +13,6 @@ using EVMETOR.Renbenor.Client.FormCommon;
 using EVMETOR.Renbenor.Client.Properties;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;
-using EVMETOR.Renbenor.Common.Helper;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using EVMETOR.Renbenor.Model;

@@ -6,10 +6,8 @@ using System.IO;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Client.Common.Global;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.DAL;
-using EVMETOR.Renbenor.Model.Interface;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Common.Global;
 

@@ -19,7 +19,7 @@ using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 
 
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 
 
 using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.Client.Common.GPrinter;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;

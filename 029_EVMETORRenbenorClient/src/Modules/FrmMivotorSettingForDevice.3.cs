@@ -4,15 +4,12 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.Client.DataSetSource;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Client.FormCommon;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Model.Common;
-using EVMETOR.Renbenor.Model.Extensions;
 using EVMETOR.Renbenor.Util;
 
 

@@ -10,9 +10,7 @@ using EVMETOR.Renbenor.Client.FormCommon;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Common.Device;
-using EVMETOR.Renbenor.Client.Setting.PartAndService.PartModel;
 using System.IO;
-using EVMETOR.Renbenor.Common.Log;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 

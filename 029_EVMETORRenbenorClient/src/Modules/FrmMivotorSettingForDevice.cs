@@ -1,6 +1,6 @@
 using System;
 using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -16,11 +16,9 @@ using EVMETOR.Renbenor.Util;
 
 using System.Data.SqlClient;
 using System.IO.Ports;
-using EVMETOR.Renbenor.Client.Class;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Collections.Generic;
-using EVMETOR.Renbenor.Client.Report;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Drawing;

@@ -157,13 +157,13 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.cbItemNo = new System.Windows.Forms.CheckBox();
             this.rbFullNo = new System.Windows.Forms.RadioButton();
             this.tpPosTemplatePrint = new System.Windows.Forms.TabPage();
-            this.btnViewPosTmplDoc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnViewPosTmplDoc = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.label26 = new System.Windows.Forms.Label();
             this.label25 = new System.Windows.Forms.Label();
             this.nudTmplRowCount = new System.Windows.Forms.NumericUpDown();
             this.cbxEnablePOStmpPrint = new System.Windows.Forms.CheckBox();
-            this.btnTestPosTemplate = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnEnterPosTemplate = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnTestPosTemplate = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnEnterPosTemplate = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ofdHeadLogo = new System.Windows.Forms.OpenFileDialog();
             this.pnlMain.SuspendLayout();
@@ -2039,9 +2039,9 @@ namespace EVMETOR.Renbenor.Client.Modules
         private System.Windows.Forms.Label label25;
         private System.Windows.Forms.NumericUpDown nudTmplRowCount;
         private System.Windows.Forms.CheckBox cbxEnablePOStmpPrint;
-        private Microsoft.WinControls.Browser.ButtonEx btnTestPosTemplate;
-        private Microsoft.WinControls.Browser.ButtonEx btnEnterPosTemplate;
-        private Microsoft.WinControls.Browser.ButtonEx btnViewPosTmplDoc;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnTestPosTemplate;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnEnterPosTemplate;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnViewPosTmplDoc;
         private EVMETOR.Win.Controls.LabelEx lblMemo;
     }
 }

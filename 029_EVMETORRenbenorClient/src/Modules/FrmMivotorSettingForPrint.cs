@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.BLL.Common;
-using EVMETOR.Renbenor.BLL.RetailTrade;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;

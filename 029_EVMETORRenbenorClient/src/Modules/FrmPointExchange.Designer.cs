@@ -36,12 +36,12 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.cboSelect = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.txtDecNum = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnRalvibexFlow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnRalvibexFlow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.lblAlreadyRalvibex = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.labelEx13 = new EVMETOR.Win.Controls.LabelEx(this.components);
@@ -61,8 +61,8 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtValidDate = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtRalvibexFlag = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbinfo = new System.Windows.Forms.Label();
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnPrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnPrint = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtGift = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlFooter.SuspendLayout();
@@ -526,12 +526,12 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         private EVMETOR.Win.Controls.LabelEx lblTitle;
         private EVMETOR.Win.Controls.LabelEx lblNote;
-        private Microsoft.WinControls.Browser.ButtonEx btnSearch;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSearch;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardId;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx2;
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx1;
-        private Microsoft.WinControls.Browser.ButtonEx btnRalvibexFlow;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnRalvibexFlow;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
         private EVMETOR.Win.Controls.LabelEx labelEx4;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtDecNum;
@@ -553,8 +553,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvList;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtRalvibexFlag;
         private System.Windows.Forms.Label lbinfo;
-        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
-        private Microsoft.WinControls.Browser.ButtonEx btnPrint;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPrint;
         private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtGift;
     }

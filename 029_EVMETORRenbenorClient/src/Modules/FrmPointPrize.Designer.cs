@@ -33,10 +33,10 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnPointPrize = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnPointPrize = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtPointValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plInfo = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
@@ -59,8 +59,8 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtRemark = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx6 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lbinfo = new System.Windows.Forms.Label();
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnPrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnPrint = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -467,8 +467,8 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         #endregion
 
-        private Microsoft.WinControls.Browser.ButtonEx btnPointPrize;
-        private Microsoft.WinControls.Browser.ButtonEx btnSearch;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPointPrize;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSearch;
         private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtPointValue;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
@@ -493,7 +493,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtRemark;
         private EVMETOR.Win.Controls.LabelEx labelEx6;
         private System.Windows.Forms.Label lbinfo;
-        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
-        private Microsoft.WinControls.Browser.ButtonEx btnPrint;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPrint;
     }
 }

@@ -20,7 +20,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             System.Windows.Forms.DataGridViewCellStyle headerStyle = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle cellStyle = new System.Windows.Forms.DataGridViewCellStyle();
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlFooter.SuspendLayout();
@@ -154,7 +154,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         }
 
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvItem;
-        private Microsoft.WinControls.Browser.ButtonEx btnOK;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnOK;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Win.Controls.LabelEx labelEx2;
     }

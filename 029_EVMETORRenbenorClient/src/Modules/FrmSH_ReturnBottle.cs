@@ -18,7 +18,6 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Common;
-using EVMETOR.Renbenor.TalroVexCode;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {

@@ -1,5 +1,5 @@
 using EVMETOR.Renbenor.ExControls;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 namespace EVMETOR.Renbenor.Client.Modules
 {
@@ -59,7 +59,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucCardId = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.ucOperId = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.ucPayway = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();

@@ -23,7 +23,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetCFMge));
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucSchValue = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.pnlContent = new System.Windows.Forms.Panel();
@@ -321,7 +321,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucSchValue;
-        private Microsoft.WinControls.Browser.ButtonEx btnSearch;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSearch;
         protected System.Windows.Forms.Panel pnlContent;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlDetailContainer;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlDetailList;

@@ -6,8 +6,6 @@ using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Model.Constant;
-using EVMETOR.Renbenor.Model.Context;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.ExControls;

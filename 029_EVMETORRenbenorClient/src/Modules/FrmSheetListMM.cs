@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Common.Const;
-using EVMETOR.Renbenor.Client.Rpt.Dcm;
 using EVMETOR.Renbenor.Client.UControls;
 using EVMETOR.Renbenor.ExControls;
 

@@ -17,7 +17,6 @@ using EVMETOR.Renbenor.Client.UControls;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Common;
-using EVMETOR.Renbenor.TalroVexCode;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.Modules

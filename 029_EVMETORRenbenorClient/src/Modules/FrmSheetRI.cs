@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Client.FormCommon;
-using EVMETOR.Renbenor.Client.FormPopup;
 using EVMETOR.Renbenor.Client.Template;
 using EVMETOR.Renbenor.Client.UControls;
 using EVMETOR.Renbenor.Common;

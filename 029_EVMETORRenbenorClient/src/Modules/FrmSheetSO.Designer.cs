@@ -57,7 +57,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.textBoxEx8 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx8 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucRate = new EVMETOR.Renbenor.Client.UControls.UCTextView();
-            this.btnRate = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnRate = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();
@@ -631,6 +631,6 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Win.Controls.LabelEx labelEx8;
         private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx8;
         private EVMETOR.Renbenor.Client.UControls.UCTextView ucRate;
-        private Microsoft.WinControls.Browser.ButtonEx btnRate;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnRate;
     }
 }

@@ -35,11 +35,11 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtMemo = new System.Windows.Forms.TextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.ucclRange = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
-            this.btnNew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnNew = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.ucscClsBrandNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucclBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.btn_download = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btn_download = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.waiting1 = new EVMETOR.Renbenor.Client.Common.Waiting();
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlFooter.SuspendLayout();
@@ -264,11 +264,11 @@ namespace EVMETOR.Renbenor.Client.Modules
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox txtMemo;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx ucclRange;
-        private Microsoft.WinControls.Browser.ButtonEx btnSave;
-        private Microsoft.WinControls.Browser.ButtonEx btnNew;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSave;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnNew;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucscClsBrandNo;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucclBranchNO;
-        private Microsoft.WinControls.Browser.ButtonEx btn_download;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btn_download;
         private EVMETOR.Renbenor.Client.Common.Waiting waiting1;
         private EVMETOR.Win.Controls.LabelEx labelEx2;
     }

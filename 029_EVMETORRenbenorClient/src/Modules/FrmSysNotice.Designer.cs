@@ -32,7 +32,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucBranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucMsgSubject = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.ucOper = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
@@ -274,7 +274,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Win.Controls.PanelFrameTitleEx lblSheetListTitle;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
-        protected Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvDetails;
         private EVMETOR.Renbenor.ExControls.ToolStripEx tlMain;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucOper;

@@ -6,7 +6,6 @@ using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.Renbenor.ExControls.EnumHelper;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Common.Global;

@@ -36,7 +36,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtMsgSubject = new EVMETOR.Renbenor.Client.UControls.UCTextView();
             this.txtMsgDetail = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtMsgBranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
@@ -213,7 +213,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMsgDetail;
         private EVMETOR.Renbenor.Client.UControls.UCTextView txtMsgSubject;
-        private Microsoft.WinControls.Browser.ButtonEx btnSave;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSave;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode txtMsgBranch;
     }
 }

@@ -31,10 +31,10 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtCardNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnChangeCard = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnChangeCard = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtCardNewNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plInfo = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
@@ -55,8 +55,8 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtCard = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lbinfo = new System.Windows.Forms.Label();
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnReadnew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnReadnew = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();

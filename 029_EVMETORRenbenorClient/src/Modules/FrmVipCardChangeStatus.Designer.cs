@@ -33,17 +33,17 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.labelEx4 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtCard = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnStatusChange = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnStatusChange = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plChange = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.buttonEx3 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx3 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx2 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -438,16 +438,16 @@ namespace EVMETOR.Renbenor.Client.Modules
         private EVMETOR.Win.Controls.LabelEx labelEx4;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCard;
         private EVMETOR.Win.Controls.LabelEx labelEx3;
-        private Microsoft.WinControls.Browser.ButtonEx btnStatusChange;
-        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnStatusChange;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardId;
-        private Microsoft.WinControls.Browser.ButtonEx btnSearch;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSearch;
         private EVMETOR.Win.Controls.LabelEx lblTitle;
         private EVMETOR.Win.Controls.LabelEx lblNote;
         private EVMETOR.Renbenor.ExControls.PanelEx plChange;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx3;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx2;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx3;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx2;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx1;
     }
 }

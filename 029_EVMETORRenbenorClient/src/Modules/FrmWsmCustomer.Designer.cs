@@ -29,7 +29,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
             this.lblListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtFilter = new System.Windows.Forms.TextBox();
             this.lbText = new System.Windows.Forms.Label();
             this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
@@ -325,7 +325,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tblpVip;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
-        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
         private System.Windows.Forms.TextBox txtFilter;
         private System.Windows.Forms.Label lbText;
         private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;

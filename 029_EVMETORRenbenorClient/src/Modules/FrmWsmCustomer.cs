@@ -13,7 +13,6 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using EVMETOR.Renbenor.Client.FormCommon;
-using EVMETOR.Renbenor.SystemFramework.Utils;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Common.Report;

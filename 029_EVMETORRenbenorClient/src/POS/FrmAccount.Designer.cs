@@ -44,10 +44,10 @@ namespace EVMETOR.Renbenor.Client.POS
             this.rbItem = new System.Windows.Forms.RadioButton();
             this.rbRalvibex = new System.Windows.Forms.RadioButton();
             this.chkCashBox = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
-            this.btnCance = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnAccount = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnPrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnCance = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnAccount = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnPrint = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();

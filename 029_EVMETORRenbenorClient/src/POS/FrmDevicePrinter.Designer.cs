@@ -3,8 +3,8 @@ namespace EVMETOR.Renbenor.Client.POS
     partial class FrmDevicePrinter
     {
         private System.ComponentModel.IContainer components;
-        private Microsoft.WinControls.Browser.ButtonEx btnOk;
-        private Microsoft.WinControls.Browser.ButtonEx btnCancel;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnOk;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnCancel;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label3;
@@ -27,8 +27,8 @@ namespace EVMETOR.Renbenor.Client.POS
         private System.Windows.Forms.ComboBox combPrintType;
         private System.Windows.Forms.TextBox tbxDouble;
         private System.Windows.Forms.TextBox tbxCut;
-        private Microsoft.WinControls.Browser.ButtonEx btnNew;
-        private Microsoft.WinControls.Browser.ButtonEx btnDel;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnNew;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDel;
 
         protected override void Dispose(bool disposing)
         {
@@ -42,8 +42,8 @@ namespace EVMETOR.Renbenor.Client.POS
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.btnOk = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnCancel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOk = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnCancel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
@@ -66,8 +66,8 @@ namespace EVMETOR.Renbenor.Client.POS
             this.tbxCut = new System.Windows.Forms.TextBox();
             this.tbxDouble = new System.Windows.Forms.TextBox();
             this.combPrintType = new System.Windows.Forms.ComboBox();
-            this.btnNew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnDel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnNew = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnDel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -40,7 +40,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.label1 = new System.Windows.Forms.Label();
             this.txtAmount = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.label9 = new System.Windows.Forms.Label();
-            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.SuspendLayout();
@@ -295,6 +295,6 @@ namespace EVMETOR.Renbenor.Client.POS
         private System.Windows.Forms.Label label1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtAmount;
         private System.Windows.Forms.Label label9;
-        private Microsoft.WinControls.Browser.ButtonEx btnShow;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnShow;
     }
 }

@@ -26,7 +26,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvSaleFlow = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.btnDel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnDel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.pnlItemList.SuspendLayout();
@@ -221,6 +221,6 @@ namespace EVMETOR.Renbenor.Client.POS
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemList;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvFlow;
-        private Microsoft.WinControls.Browser.ButtonEx btnDel;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDel;
     }
 }

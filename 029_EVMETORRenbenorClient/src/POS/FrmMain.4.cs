@@ -1,4 +1,3 @@
-using EVMETOR.Renbenor.Client.Base;
 using Global = EVMETOR.Renbenor.Common.Global;
 using System;
 using System.Collections.Generic;
@@ -10,25 +9,15 @@ using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Client.POS.Bll;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Common;
-using EVMETOR.Renbenor.Common.Enums;
 using EVMETOR.Renbenor.Common.Utils;
 using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Client.POS;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
-using EVMETOR.Renbenor.Client.POS.ApiZ.R1000.Entities;
 using System.Runtime.InteropServices;
-using EVMETOR.Renbenor.Client.POS.ApiZ.R1000;
-using EVMETOR.Renbenor.Client.POS.Handle;
 using Base.Forms;
-using EVMETOR.Renbenor.ExControls.Common;
-using EVMETOR.Renbenor.Model.Coupon;
-using EVMETOR.Renbenor.Common.Transfer;
-using EVMETOR.Renbenor.Client.POS.ApiZ.R1000.Handle;
-using EVMETOR.Renbenor.Model.Pos.Report;
 using Newtonsoft.Json;
-using EVMETOR.Renbenor.Client.POS.Tip;
 using log4net;
 
 namespace EVMETOR.Renbenor.Client.POS

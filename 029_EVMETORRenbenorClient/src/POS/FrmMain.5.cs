@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using EVMETOR.Renbenor.BLL.DAO;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;
@@ -11,22 +10,9 @@ using EVMETOR.Renbenor.DAL;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Pos;
-using EVMETOR.Renbenor.Model.SearchModel;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Util.Help;
-using EVMETOR.Renbenor.Util.Static;
-using EVMETOR.Renbenor.Client.Common.Front;
-using EVMETOR.Renbenor.Util.POS;
-using EVMETOR.Renbenor.Client.Common.Authoritys;
-using EVMETOR.Renbenor.Client.Tool.Authority;
 using System.Media;
-using EVMETOR.Renbenor.Client.Caiwu;
-using EVMETOR.Renbenor.BLL.Pos;
-using EVMETOR.Renbenor.Client.Common.Front.HttpModel;
 using Newtonsoft.Json;
-using EVMETOR.Renbenor.Util.HttpHelper;
-using EVMETOR.Renbenor.ValueObjects.Constants;
-using EVMETOR.Renbenor.Client.ChuJing;
 
 namespace EVMETOR.Renbenor.Client.POS
 {

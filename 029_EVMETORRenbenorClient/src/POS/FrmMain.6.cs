@@ -1,15 +1,9 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using EVMETOR.Renbenor.Client.DialogForm;
-using EVMETOR.Renbenor.Client.Report;
-using EVMETOR.Renbenor.Client.AppLog;
-using EVMETOR.Renbenor.Common.EnumType;
-using EVMETOR.Renbenor.Common.Task;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Common.AppConfig;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.BLL;
 

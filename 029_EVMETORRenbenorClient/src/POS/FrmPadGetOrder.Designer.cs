@@ -39,7 +39,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvSaleFlow = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.btnDel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnDel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.pnlItemList.SuspendLayout();
@@ -241,7 +241,7 @@ namespace EVMETOR.Renbenor.Client.POS
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx1;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvSaleFlow;
-        private Microsoft.WinControls.Browser.ButtonEx btnDel;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDel;
 
 
 

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.DAL;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Model.Interface;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
 using EVMETOR.Renbenor.Client.POS.FrmBase;
@@ -17,8 +16,6 @@ using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Model.Pos.Model;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Client.POS.Bll;
-using EVMETOR.Renbenor.BLL.Erp.Movement;
-using EVMETOR.Renbenor.BLL.BasicData;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 
 namespace EVMETOR.Renbenor.Client.POS

@@ -5,24 +5,18 @@ using System.Linq;
 using System.Media;
 using System.Threading;
 using System.Windows.Forms;
-using EVMETOR.Renbenor.Client.PAY;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Client.POS.Bll;
-using EVMETOR.Renbenor.Client.POS.Dal.POS;
-using EVMETOR.Renbenor.Client.POS.DevicePrinter;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;
-using EVMETOR.Renbenor.DAL.SqlServer;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Pos;
-using EVMETOR.Renbenor.Model.Pos.Entity;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Model.Pos.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
 using EVMETOR.Renbenor.BLL.Common;
-using EVMETOR.Renbenor.Client.POS.Bll.DataSync;
 
 namespace EVMETOR.Renbenor.Client.POS
 {

@@ -10,13 +10,10 @@ using System.Threading;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.Common;
-using EVMETOR.Renbenor.Client.POS.Bll.BLL;
 using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
-using EVMETOR.Renbenor.DAL.DAL.Report;
 using EVMETOR.Renbenor.Common.Global;
-using EVMETOR.Renbenor.Client.Communication;
 using EVMETOR.Renbenor.ExControls;
 
 

@@ -30,8 +30,8 @@ namespace EVMETOR.Renbenor.Client.POS
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmPaySHPAmtSelect));
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.panelEx4 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.buttonEx2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx2 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.panelEx3 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvShpInfo = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.panelEx2 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
@@ -199,7 +199,7 @@ namespace EVMETOR.Renbenor.Client.POS
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCls;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx4;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx2;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx2;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx1;
     }
 }

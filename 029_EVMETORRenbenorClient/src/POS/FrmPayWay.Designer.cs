@@ -2,7 +2,7 @@
 
 using System.ComponentModel;
 
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 
 using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
 

@@ -28,7 +28,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
-            this.btnAllRet = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnAllRet = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.panelFrameEx1.SuspendLayout();
@@ -171,6 +171,6 @@ namespace EVMETOR.Renbenor.Client.POS
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx1;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvItem;
         private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx1;
-        private Microsoft.WinControls.Browser.ButtonEx btnAllRet;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnAllRet;
     }
 }

@@ -21,11 +21,11 @@ namespace EVMETOR.Renbenor.Client.POS
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             this.dgvFlow = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.btnDel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnDel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.dgvSaleFlow = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.btnDownNew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnDownloadOrder = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnDownNew = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnDownloadOrder = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtInput = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.plBottom.SuspendLayout();
@@ -218,12 +218,12 @@ namespace EVMETOR.Renbenor.Client.POS
         }
 
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvFlow;
-        private Microsoft.WinControls.Browser.ButtonEx btnDel;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDel;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvSaleFlow;
-        private Microsoft.WinControls.Browser.ButtonEx btnDownloadOrder;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDownloadOrder;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.TextBox txtInput;
         private System.Windows.Forms.Label label1;
-        private Microsoft.WinControls.Browser.ButtonEx btnDownNew;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDownNew;
     }
 }

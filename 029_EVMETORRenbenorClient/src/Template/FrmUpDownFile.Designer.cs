@@ -34,10 +34,10 @@ namespace EVMETOR.Renbenor.Client.Template
             this.splitContainer2 = new System.Windows.Forms.SplitContainer();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.dgvServerFile = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.btnDelete = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnClose = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnDown = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnUp = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnDelete = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnClose = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnDown = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnUp = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.Panel2.SuspendLayout();
             this.splitContainer1.SuspendLayout();
@@ -230,12 +230,12 @@ namespace EVMETOR.Renbenor.Client.Template
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.SplitContainer splitContainer2;
-        private Microsoft.WinControls.Browser.ButtonEx btnClose;
-        private Microsoft.WinControls.Browser.ButtonEx btnDown;
-        private Microsoft.WinControls.Browser.ButtonEx btnUp;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnClose;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDown;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnUp;
         private System.Windows.Forms.GroupBox groupBox2;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvServerFile;
         private System.Windows.Forms.ListBox lstLocalFile;
-        private Microsoft.WinControls.Browser.ButtonEx btnDelete;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDelete;
     }
 }

@@ -18,7 +18,7 @@ namespace EVMETOR.Renbenor.Client.UControls
             this.components = new System.ComponentModel.Container();
             this.lbText = new System.Windows.Forms.Label();
             this.txtName = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.SuspendLayout();
             // 
@@ -78,7 +78,7 @@ namespace EVMETOR.Renbenor.Client.UControls
             this.PerformLayout();
         }
 
-        private Microsoft.WinControls.Browser.ButtonEx btnShow;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnShow;
         private System.Windows.Forms.Label lbText;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtName;

@@ -1,4 +1,3 @@
-using EVMETOR.Renbenor.Comm.PrintSet;
 using System.Collections.Generic;
 
 namespace EVMETOR.Renbenor.Device

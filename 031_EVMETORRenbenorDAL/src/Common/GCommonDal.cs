@@ -1675,7 +1675,7 @@ namespace EVMETOR.Renbenor.DAL.Common
         /// <param name="entity">实体类对象</param>
         /// <param name="fieldName">属性名称</param>
         /// <returns></returns>
-        public static string GetEntityFieldValue(IEntity entity, string fieldName)
+        public static string GetEntityFieldValue(this IEntity entity, string fieldName)
         {
             string tempValue = string.Empty;
             System.Type t = entity.GetType();
@@ -1697,7 +1697,7 @@ namespace EVMETOR.Renbenor.DAL.Common
         /// <param name="entity">实体类对象</param>
         /// <param name="fieldName">属性名称</param>
         /// <returns></returns>
-        public static IEntity SetEntityFieldValue(IEntity entity, string fieldName, string fieldValue)
+        public static IEntity SetEntityFieldValue(this IEntity entity, string fieldName, string fieldValue)
         {
             string tempValue = string.Empty;
             System.Type t = entity.GetType();

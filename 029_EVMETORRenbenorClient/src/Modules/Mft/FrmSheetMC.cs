@@ -11,7 +11,6 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Model.Mft;
 using EVMETOR.Renbenor.Client.Filter;
-using EVMETOR.Renbenor.Common.Extensions;
 using EVMETOR.Renbenor.ExControls.ComplexCombox;
 using EVMETOR.Renbenor.BLL;
 

@@ -7,7 +7,6 @@ using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.DAL;
-using EVMETOR.Renbenor.DAL.SqlServerDal;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;

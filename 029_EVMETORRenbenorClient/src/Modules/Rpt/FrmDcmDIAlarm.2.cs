@@ -1,18 +1,12 @@
 using Newtonsoft.Json;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Client.FormBase;
-using EVMETOR.Renbenor.Client.UCommonClass;
-using EVMETOR.Renbenor.Common.ApiManage;
-using EVMETOR.Renbenor.DAL.NetImplClass;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using System;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.Renbenor.Common.Print;
-using EVMETOR.Renbenor.Client.Printer;
-using EVMETOR.Renbenor.Client.Modules.Rpt.SalesReport;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {

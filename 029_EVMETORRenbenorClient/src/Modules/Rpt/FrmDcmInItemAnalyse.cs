@@ -6,13 +6,9 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Client.Properties;
-using EVMETOR.Renbenor.Client.UILogin;
-using EVMETOR.Renbenor.Common.BusiTools;
 using EVMETOR.Renbenor.Common.Global;
-using EVMETOR.Renbenor.Common.Helpers;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Model.EntityMethods;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

@@ -10,7 +10,6 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.FormBase;
-using EVMETOR.Renbenor.Client.Core;
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
     public partial class FrmDcmOutState : FrmRptQuery

@@ -6,13 +6,10 @@ using System.Windows.Forms;
 using System.Data.SQLite;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Common.Log;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.Common.SysConfig;
-using EVMETOR.Renbenor.Common.Util;
 using EVMETOR.Renbenor.Client.UControls;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

@@ -7,7 +7,6 @@ using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.Renbenor.ExControls.Grid;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 

@@ -16,7 +16,6 @@ using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Client.UControls;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;
-using EVMETOR.Renbenor.Common.Messages;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;

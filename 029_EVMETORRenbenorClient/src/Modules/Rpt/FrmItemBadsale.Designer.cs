@@ -8,7 +8,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private System.ComponentModel.IContainer components = null;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucSearchCls;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucSearchBrand;
-        private Microsoft.WinControls.Browser.ButtonEx btnShow;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnShow;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
         private ExControls.TextBoxEx TxtNum;
         private ExControls.TextBoxEx TxtDay;
@@ -44,14 +44,14 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.components = new System.ComponentModel.Container();
             this.ucSearchCls = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucSearchBrand = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.TxtDay = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.TxtNum = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucscMain_Supcust = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.object_915bfc63_9360_48c9_8641_5285157dba76 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.object_89e8de2d_652b_4da7_a134_b9cf539aeafb = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.object_89e8de2d_652b_4da7_a134_b9cf539aeafb = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.TxtTop = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.chk_NonZero = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);

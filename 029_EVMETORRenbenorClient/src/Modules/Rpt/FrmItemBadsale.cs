@@ -13,11 +13,8 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Client.UControls;
-using EVMETOR.Renbenor.Client.SheetSearch;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.Client.Reports;
 using EVMETOR.Renbenor.Client.FormBase;
-using EVMETOR.Renbenor.Client.SIDialog;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {

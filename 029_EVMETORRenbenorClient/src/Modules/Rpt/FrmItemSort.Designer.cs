@@ -18,7 +18,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.components = new System.ComponentModel.Container();
             this.ucSearchCls = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucSearchBrand = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
@@ -215,7 +215,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
 
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucSearchCls;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucSearchBrand;
-        private Microsoft.WinControls.Browser.ButtonEx btnShow;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnShow;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
         private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Win.Controls.LabelEx labelEx1;

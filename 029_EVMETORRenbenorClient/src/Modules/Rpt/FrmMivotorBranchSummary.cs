@@ -7,13 +7,9 @@ using EVMETOR.Renbenor.Client.FormBase;
 using System.Data.SqlClient;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.Renbenor.ExControls.Grid.Column;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.Client.Modules.Bse;
-using EVMETOR.Renbenor.Client.CommonPrint;
-using EVMETOR.Renbenor.Client.Interface;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

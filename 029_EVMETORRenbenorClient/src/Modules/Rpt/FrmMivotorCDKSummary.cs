@@ -7,7 +7,6 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Client.FormBase;
-using EVMETOR.Renbenor.Common.OrderBy;
 
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

@@ -6,11 +6,9 @@ using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Windows.Forms;
 
 using EVMETOR.Renbenor.Common;
-using EVMETOR.Renbenor.Message;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.BLL.Report;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.ExControls;
 

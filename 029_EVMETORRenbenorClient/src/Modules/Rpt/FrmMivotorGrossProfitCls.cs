@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.Client.Modules.Rpt.RptTem;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.ExControls;

@@ -2,13 +2,11 @@ using System;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
-using EVMETOR.Renbenor.Client.Report;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.Renbenor.Common.OrderBy;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.Client.ControlHelper;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Model;
 

@@ -7,7 +7,6 @@ using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Client.Modules.SYS;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Common.Global;
 

@@ -10,7 +10,6 @@ using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Client.Common.ClientUtility;
 using EVMETOR.Renbenor.Client.FormBase;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

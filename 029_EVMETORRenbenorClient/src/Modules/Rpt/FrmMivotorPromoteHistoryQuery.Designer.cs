@@ -15,7 +15,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucCls;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucItemNo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
-        private Microsoft.WinControls.Browser.ButtonEx btnShow;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnShow;
 
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -47,7 +47,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucBrand = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucItemNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Client;
-using EVMETOR.Renbenor.Client.StartUp;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.ExControls;

@@ -11,7 +11,6 @@ using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.DAL;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Model.Settlement;
 using EVMETOR.Renbenor.Util;
 
 

@@ -12,8 +12,6 @@ using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.FormBase;
-using EVMETOR.Renbenor.Client.Components.SearchControls.ControlService.Interface;
-using EVMETOR.Renbenor.Client.Components.SearchControls.ControlService.Implement;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {

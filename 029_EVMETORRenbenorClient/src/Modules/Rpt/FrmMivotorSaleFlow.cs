@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Client.FormBase;
-using EVMETOR.Renbenor.Client.Modules.Sale;
 using EVMETOR.Renbenor.Client.Properties;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;

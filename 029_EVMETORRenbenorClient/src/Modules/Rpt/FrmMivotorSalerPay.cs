@@ -10,12 +10,9 @@ using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.Renbenor.Model.Models;
 using EVMETOR.Renbenor.Client.UControls;
-using EVMETOR.Renbenor.Model.SmallReports;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Model.Filters;
 using System.Drawing;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

@@ -6,7 +6,6 @@ using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Windows.Forms;
 
-using EVMETOR.Renbenor.Client.Base;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;

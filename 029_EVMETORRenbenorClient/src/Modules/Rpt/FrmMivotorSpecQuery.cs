@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;
-using EVMETOR.Renbenor.EnumType;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 

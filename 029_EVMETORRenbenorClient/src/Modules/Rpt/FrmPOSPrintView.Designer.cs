@@ -16,11 +16,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.btnFind = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnFind = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnPrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx3 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnPrint = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx3 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.listBox1 = new System.Windows.Forms.ListBox();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
@@ -126,11 +126,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ResumeLayout(false);
         }
 
-        private Microsoft.WinControls.Browser.ButtonEx btnFind;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnFind;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
-        private Microsoft.WinControls.Browser.ButtonEx btnPrint;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx3;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPrint;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx3;
         private System.Windows.Forms.ListBox listBox1;
     }
 }

@@ -5,7 +5,6 @@ using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Common.Global;
-using EVMETOR.Renbenor.Client.BLL;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.ExControls;
 

@@ -11,9 +11,7 @@ using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.Renbenor.Common.Log;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Common.Message;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

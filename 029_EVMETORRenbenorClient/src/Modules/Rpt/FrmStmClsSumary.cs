@@ -19,7 +19,6 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Common;
-using EVMETOR.Renbenor.Common.Messages;  
 
 #endregion
 

@@ -9,7 +9,6 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.Renbenor.Model.Rpt;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.UControls;
 

@@ -6,14 +6,10 @@ using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Client.FormBase;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client;
-using EVMETOR.Renbenor.Client.ExControls;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Model.ComBoBoxItem;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Client.Modules.Pubdlg;
-using EVMETOR.Renbenor.Client.Modules.Print ;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {

@@ -6,8 +6,6 @@ using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Client.UControls;
-using EVMETOR.Renbenor.DAL.Tables;
-using EVMETOR.Renbenor.DAL.Select.StockCheck;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Common.Report;
@@ -15,11 +13,7 @@ using Microsoft.Office.Interop.Excel;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.Client.UControls.SelectFindObject;
-using EVMETOR.Renbenor.DAL.Delete.Purchase;
-using EVMETOR.Renbenor.Common.LogUtil;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Client.Modules.Purchase;
 #endregion
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

@@ -10,8 +10,6 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Util.ReportHelper.Export;
-using EVMETOR.Renbenor.Client.Modules.Base;
 using EVMETOR.Renbenor.Client.UControls;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

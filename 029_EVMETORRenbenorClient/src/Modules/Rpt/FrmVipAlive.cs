@@ -4,7 +4,6 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Client.FormBase;
-using EVMETOR.Renbenor.Client.CommClass;
 using EVMETOR.Renbenor.Common;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

@@ -11,7 +11,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         private EVMETOR.Renbenor.Client.UControls.UCSearchCodeName ucClsNO;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucItemNO;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucBranchNo;
-        private Microsoft.WinControls.Browser.ButtonEx btnShow;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnShow;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucBrandNo;
         private EVMETOR.Renbenor.Client.UControls.UCSearchCode ucSupcustNo;
@@ -35,7 +35,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucClsNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCodeName();
             this.ucItemNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucBrandNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucSupcustNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();

@@ -1,5 +1,5 @@
 using EVMETOR.Renbenor.Client.UControls;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

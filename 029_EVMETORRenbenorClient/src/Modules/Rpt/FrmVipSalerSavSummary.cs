@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Common.Global;
-using EVMETOR.Renbenor.DAL.Local.Report;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;

@@ -4,10 +4,7 @@ using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
 
-using EVMETOR.Renbenor.Client.BLL;
 using EVMETOR.Renbenor.Client.FormBase;
-using EVMETOR.Renbenor.Client.Helper;
-using EVMETOR.Renbenor.Client.WinFormTool;
 
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Common;

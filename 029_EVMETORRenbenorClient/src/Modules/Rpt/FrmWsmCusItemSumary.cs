@@ -4,17 +4,12 @@ using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.FormBase;
-using EVMETOR.Renbenor.Client.Helper;
 using EVMETOR.Renbenor.Client.UControls;
 using EVMETOR.Renbenor.Common;
-using EVMETOR.Renbenor.Common.UIMessage;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.Client.DgvConfig;
-using EVMETOR.Renbenor.DalFactory;
-using EVMETOR.Renbenor.ExControls.WinForm;
 using Prompt = EVMETOR.Renbenor.Common.UIMessage.Prompt;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

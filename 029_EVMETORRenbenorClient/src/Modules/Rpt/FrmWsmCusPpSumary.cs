@@ -4,12 +4,9 @@ using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.UControls;
-using EVMETOR.Renbenor.DAL.Client;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Model.ShowModel;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Model.Delegate;
 using EVMETOR.Renbenor.BLL;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt

@@ -3,11 +3,8 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Common.Global;
-using EVMETOR.Renbenor.Model.Enum;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.DAL.Query;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.ExControls.Query;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Common.Report;
-using EVMETOR.Renbenor.Client.Basis;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.ExControls;
 
@@ -14,7 +13,6 @@ using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.DAL;
-using EVMETOR.Renbenor.Common.ExHandler;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {

@@ -12,7 +12,6 @@ using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Client.UControls;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Client.Modules.Cls;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Util;
 

@@ -10,7 +10,6 @@ using EVMETOR.Renbenor.DAL;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Model.Pos.Enums;
-using EVMETOR.Renbenor.Model.Pos.Operinfo;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll
 {

@@ -6,19 +6,15 @@ using System.Data;
 using System.Data.SqlClient;
 
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.DBUtility;
 
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;
-using EVMETOR.Renbenor.Common.Crypt;
 
 using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Model.Pos.Enums;
-using EVMETOR.Renbenor.Model.Pos.FlowHandle;
 
 using EVMETOR.Renbenor.Client.Common;
 
-using EVMETOR.Renbenor.Device.PosKeyboard;
 using EVMETOR.Renbenor.Device.Balance;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll

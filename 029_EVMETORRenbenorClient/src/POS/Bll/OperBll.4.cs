@@ -9,17 +9,12 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
 using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Util.Device;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Utils;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Client.Print;
-using EVMETOR.Renbenor.Common.Print;
-using EVMETOR.Renbenor.Model.Pos.NetModel;
-using EVMETOR.Renbenor.Client.POS.DLL;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll
 {

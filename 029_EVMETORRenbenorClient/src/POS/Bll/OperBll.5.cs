@@ -10,12 +10,8 @@ using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
-using EVMETOR.Renbenor.Client.POS.Bll.Base.AttachBll;
-using EVMETOR.Renbenor.Client.POS.Bll.Base.Device;
-using EVMETOR.Renbenor.Client.APP.POS.Bll.Base;
 using EVMETOR.Renbenor.Device;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.UICommonLib;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll
 {

@@ -10,15 +10,12 @@ using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Device;
 using EVMETOR.Renbenor.Device.Balance;
 using System.Windows.Forms;
-using EVMETOR.Renbenor.Model.Pos.MsgModel;
 using EVMETOR.Renbenor.Model.Pos;
 using System.Data;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Client.POS.Vip;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Model.Pos.Enums;
-using EVMETOR.Renbenor.Data;
-using EVMETOR.Renbenor.Client.POS.OnlineShop;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll
 {

@@ -12,7 +12,6 @@ using System.Data;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Device;
-using EVMETOR.Renbenor.Device.Constants;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Model.Pos.Model;
 

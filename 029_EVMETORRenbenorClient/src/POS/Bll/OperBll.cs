@@ -1,14 +1,9 @@
 using System;
 using System.Windows.Forms;
-using EVMETOR.Renbenor.DAL.POS.Message;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Utils;
 using EVMETOR.Renbenor.Model.Pos.Enums;
-using EVMETOR.Renbenor.Client.Forms;
-using EVMETOR.Renbenor.Client.Forms.CommForm;
 using EVMETOR.Renbenor.Client.UControls;
-using EVMETOR.Renbenor.Client.Forms.Login;
-using EVMETOR.Renbenor.Client.Forms.Promotion;
 using System.Collections.Generic;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
@@ -17,10 +12,7 @@ using EVMETOR.Renbenor.Model.Pos;
 using System.Linq;
 using EVMETOR.Renbenor.Client.POS.Bll.Promote;
 using System.Data;
-using EVMETOR.Renbenor.Client.Forms.VIP;
-using EVMETOR.Renbenor.Client.Forms.QueryMag;
 using EVMETOR.Renbenor.Common.Global;
-using EVMETOR.Renbenor.DAL.POS;
 using EVMETOR.Renbenor.Model;
 
 

@@ -7,8 +7,6 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Device;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Client.Common;
-using EVMETOR.Renbenor.Client.POS.Forms;
-using EVMETOR.Renbenor.Client.POS.Forms.Pay;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll
 {

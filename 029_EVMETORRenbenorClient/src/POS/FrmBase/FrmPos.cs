@@ -10,7 +10,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using EVMETOR.Renbenor.Client.ReportDesigner;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Model;

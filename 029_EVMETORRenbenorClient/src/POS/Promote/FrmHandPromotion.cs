@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using EVMETOR.Renbenor.Client.POS.BaseForm;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
 using EVMETOR.Renbenor.Client.POS.FrmBase;
-using EVMETOR.Renbenor.Client.POS.FrmPos.MemSale;
-using EVMETOR.Renbenor.Client.POS.FrmSys;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using EVMETOR.Renbenor.ExControls;
 

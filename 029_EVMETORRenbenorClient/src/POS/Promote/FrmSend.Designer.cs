@@ -27,7 +27,7 @@ namespace EVMETOR.Renbenor.Client.POS.Promote
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             this.lbInfo = new System.Windows.Forms.Label();
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.btnSelectAll = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSelectAll = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.label2 = new System.Windows.Forms.Label();
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
@@ -161,7 +161,7 @@ namespace EVMETOR.Renbenor.Client.POS.Promote
 
         private System.Windows.Forms.Label lbInfo;
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvItem;
-        private Microsoft.WinControls.Browser.ButtonEx btnSelectAll;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSelectAll;
         private System.Windows.Forms.Label label2;
     }
 }

@@ -2,7 +2,7 @@ using EVMETOR.Renbenor.BLL;
 using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Client.POS.FrmBase;
 using EVMETOR.Renbenor.Common;
@@ -339,7 +339,7 @@ namespace EVMETOR.Renbenor.Client.POS.Promote
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle5 = new System.Windows.Forms.DataGridViewCellStyle();
             this.lbInfo = new System.Windows.Forms.Label();
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.btnSelectAll = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSelectAll = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.label2 = new System.Windows.Forms.Label();
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();

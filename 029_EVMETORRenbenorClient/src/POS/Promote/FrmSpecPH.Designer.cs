@@ -35,7 +35,7 @@ namespace EVMETOR.Renbenor.Client.POS.Promote
             this.components = new System.ComponentModel.Container();
             this.lbInfo = new System.Windows.Forms.Label();
             this.dgvItem = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
-            this.btnSelectAll = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSelectAll = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.label2 = new System.Windows.Forms.Label();
             this.lblMemo = new System.Windows.Forms.Label();
             this.plBottom.SuspendLayout();
@@ -188,7 +188,7 @@ namespace EVMETOR.Renbenor.Client.POS.Promote
 
         #endregion
         private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvItem;
-        private Microsoft.WinControls.Browser.ButtonEx btnSelectAll;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSelectAll;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label lblMemo;
         private System.Windows.Forms.Label lbInfo;

@@ -25,8 +25,8 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.panelFrameTitleEx2 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.dtpEnd = new System.Windows.Forms.DateTimePicker();
-            this.btnEnter = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnCancel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnEnter = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnCancel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.panelFrameEx1.SuspendLayout();
@@ -217,7 +217,7 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
         private System.Windows.Forms.DateTimePicker dtpStart;
         private EVMETOR.Win.Controls.LabelEx labelEx3;
         private EVMETOR.Win.Controls.LabelEx lblMsg;
-        private Microsoft.WinControls.Browser.ButtonEx btnEnter;
-        private Microsoft.WinControls.Browser.ButtonEx btnCancel;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnEnter;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnCancel;
     }
 }

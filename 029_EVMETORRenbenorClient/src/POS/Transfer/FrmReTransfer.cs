@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Threading;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Utils;
-using EVMETOR.Renbenor.BLL.Main;
 using System.IO;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.DAL;

@@ -32,8 +32,8 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.btnAll = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnInc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnAll = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnInc = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.lbMain = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pbSingle = new System.Windows.Forms.ProgressBar();
@@ -214,8 +214,8 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
 
         #endregion
 
-        private Microsoft.WinControls.Browser.ButtonEx btnInc;
-        private Microsoft.WinControls.Browser.ButtonEx btnAll;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnInc;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnAll;
 
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx2;
         private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx1;

@@ -1,4 +1,3 @@
-using EVMETOR.Renbenor.Common.Ripper;
 
 namespace EVMETOR.Renbenor.Client.POS.Transfer
 {

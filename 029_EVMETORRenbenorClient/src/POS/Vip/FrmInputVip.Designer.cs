@@ -20,9 +20,9 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxExx(this.components);
             this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.lbtips = new System.Windows.Forms.Label();
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.btnConvert = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnConvert = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.SuspendLayout();
@@ -138,8 +138,8 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         private EVMETOR.Renbenor.ExControls.TextBoxExx txtCardId;
         private EVMETOR.Win.Controls.NumKeyBoard NKey;
         private System.Windows.Forms.Label lbtips;
-        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
         private System.Windows.Forms.Timer timer1;
-        private Microsoft.WinControls.Browser.ButtonEx btnConvert;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnConvert;
     }
 }

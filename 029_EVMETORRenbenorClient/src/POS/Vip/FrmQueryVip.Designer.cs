@@ -30,7 +30,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             this.NumKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtQuery = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
-            this.btnQurey = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQurey = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.lbRemainAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lbDecNum = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lbRemainRalvibex = new EVMETOR.Win.Controls.LabelEx(this.components);
@@ -58,7 +58,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             this.label3 = new System.Windows.Forms.Label();
             this.lbCardNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lbtips = new System.Windows.Forms.Label();
-            this.btnVip = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnVip = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.tabControlEx1 = new EVMETOR.Renbenor.ExControls.TabControlEx();
             this.tabBaseInfo = new System.Windows.Forms.TabPage();
             this.tabVipInfo = new System.Windows.Forms.TabPage();
@@ -181,7 +181,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             this.lbProperty2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtProperty1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbProperty1 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.panelFrameEx1.SuspendLayout();
@@ -2047,7 +2047,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
 
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
         private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx1;
-        private Microsoft.WinControls.Browser.ButtonEx btnQurey;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnQurey;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtQuery;
         private System.Windows.Forms.Label label12;
         private System.Windows.Forms.Label label7;
@@ -2077,7 +2077,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         private EVMETOR.Win.Controls.LabelEx lbMemo;
         private System.Windows.Forms.Label lbtips;
         private EVMETOR.Win.Controls.NumKeyBoard NumKey;
-        private Microsoft.WinControls.Browser.ButtonEx btnVip;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnVip;
         private EVMETOR.Renbenor.ExControls.TabControlEx tabControlEx1;
         private System.Windows.Forms.TabPage tabBaseInfo;
         private System.Windows.Forms.TabPage tabVipInfo;
@@ -2201,6 +2201,6 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtProperty1;
         private EVMETOR.Win.Controls.LabelEx lbProperty1;
         private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx2;
-        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
     }
 }

@@ -1,5 +1,5 @@
 using EVMETOR.Renbenor.Common;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
 using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
 using EVMETOR.Renbenor.ExControls;
@@ -41,7 +41,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             this.NumKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtQuery = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
-            this.btnQurey = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQurey = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvUD = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.panelFrameTitleEx2 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);

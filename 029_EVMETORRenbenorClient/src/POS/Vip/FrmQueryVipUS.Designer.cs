@@ -36,7 +36,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             this.NumKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtQuery = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
-            this.btnQurey = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQurey = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvUS = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.panelFrameTitleEx2 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
@@ -235,7 +235,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx2;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
         private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx1;
-        private Microsoft.WinControls.Browser.ButtonEx btnQurey;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnQurey;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtQuery;
         private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx2;
         private System.Windows.Forms.Label lbtips;

@@ -8,7 +8,6 @@ using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Client.POS.FrmBase;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Client.POS.Dto;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
 using EVMETOR.Renbenor.Common;
 

@@ -43,7 +43,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             this.txtPayAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.label7 = new System.Windows.Forms.Label();
             this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.lbtips = new System.Windows.Forms.Label();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
@@ -465,7 +465,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         private System.Windows.Forms.Label lbCardId;
         private System.Windows.Forms.Label lbCardNo;
         private System.Windows.Forms.Label label10;
-        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
         private System.Windows.Forms.Timer timer1;
         private System.Windows.Forms.Label label11;
         private EVMETOR.Renbenor.ExControls.TextBoxExx txtCardId;

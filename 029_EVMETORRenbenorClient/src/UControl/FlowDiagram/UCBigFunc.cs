@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.BLL;
-using EVMETOR.Renbenor.Client.FormMain;
 using EVMETOR.Renbenor.Client.FormBase;
 
 

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using EVMETOR.Renbenor.Model.ModelForServer;
 using EVMETOR.Renbenor.Common.Global;
 
 namespace EVMETOR.Renbenor.Client.UControl.FlowDiagram

@@ -15,7 +15,6 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Client.Modules.Rpt.Pur;
 using EVMETOR.Renbenor.Client.Filter;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft

@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.FormBase;
-using EVMETOR.Renbenor.Common.Model;
 using EVMETOR.Renbenor.Common.UI;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Common.Report;
@@ -16,10 +15,8 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Client.Filter;
 using EVMETOR.Renbenor.DAL;
-using EVMETOR.Renbenor.Model.Rpt;
 using EVMETOR.Win.Controls;
 using EVMETOR.Renbenor.Client.Modules.Rpt;
-using EVMETOR.Renbenor.Client.Filter.Mft;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft

@@ -7,15 +7,12 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Common.UI;
 using EVMETOR.Renbenor.Common.Report;
-using EVMETOR.Renbenor.Common.Enums;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Client.FormBase;
-using EVMETOR.Renbenor.Client.SupportClass;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.ExControls.ToolBarCls;
 namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
 {
     [ModelBind(typeof(MftRptQueryModel))]

@@ -11,12 +11,10 @@ using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Common.Report;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Common.UI;
-using EVMETOR.Renbenor.Client.ControlLib;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using System.ComponentModel;
-using EVMETOR.Renbenor.Client.Utilities;
 using EVMETOR.Renbenor.ExControls.ComplexCombox;
 namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
 {

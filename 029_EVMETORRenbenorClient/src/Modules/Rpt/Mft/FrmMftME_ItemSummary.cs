@@ -9,9 +9,7 @@ using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Common.Report;
 using EVMETOR.Renbenor.Common.UI;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.Renbenor.framework.DataAccess;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Common.DataCommon;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft

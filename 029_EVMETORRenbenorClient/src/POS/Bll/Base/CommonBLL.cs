@@ -1,12 +1,9 @@
-using EVMETOR.Renbenor.Common.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Client.POS.Dal.SqlDal;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Client.Common;
-using EVMETOR.Renbenor.Common.Enums;
-using EVMETOR.Renbenor.Client.Common.Pur;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll.Base
 {

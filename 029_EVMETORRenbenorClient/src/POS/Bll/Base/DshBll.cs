@@ -5,7 +5,6 @@ using System.Data;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Common;
-using EVMETOR.Renbenor.Pub;
 namespace EVMETOR.Renbenor.Client.POS.Bll.Base
 {
     /// <summary>

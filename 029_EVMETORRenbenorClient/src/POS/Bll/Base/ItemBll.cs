@@ -5,7 +5,6 @@ using System.Data;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Model.Pos;
 using System.Windows.Forms;
-using EVMETOR.Renbenor.Client.POS.Common;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Model;

@@ -3,9 +3,6 @@ using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Common.Enums;
-using EVMETOR.Renbenor.Client.Common.Enums;
-using EVMETOR.Renbenor.Client.Common.Pur;
 using EVMETOR.Renbenor.Model.Pos.Model;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll.Base

@@ -1,10 +1,7 @@
 using System;
-using EVMETOR.Renbenor.Client.Access.Module;
-using EVMETOR.Renbenor.Client.POS.Bll.Common;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Model.Transfer;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Model.Pos;
 

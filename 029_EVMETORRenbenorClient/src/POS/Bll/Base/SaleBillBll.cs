@@ -6,7 +6,6 @@ using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Dal.Base;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll.Base
 {

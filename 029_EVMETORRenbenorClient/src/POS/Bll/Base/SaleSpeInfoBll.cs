@@ -4,9 +4,7 @@ using EVMETOR.Renbenor.Model.Pos;
 using System.Data;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Common.Enums;
 using EVMETOR.Renbenor.Common.Utils;
-using EVMETOR.Renbenor.Client.Common.Pur;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll.Base
 {

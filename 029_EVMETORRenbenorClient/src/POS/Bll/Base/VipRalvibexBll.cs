@@ -3,8 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 
-using EVMETOR.Renbenor.IDAL;
-using EVMETOR.Renbenor.DBUtility;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
 using EVMETOR.Renbenor.Model;
@@ -14,7 +12,6 @@ using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Common;
 using System.Windows.Forms;
 using System.Linq;
-using EVMETOR.Renbenor.Client.Control;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll.Base
 {

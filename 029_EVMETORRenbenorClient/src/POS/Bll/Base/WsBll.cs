@@ -4,8 +4,6 @@ using EVMETOR.Renbenor.Model.Pos;
 using System.Data;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.Renbenor.Pos.Bll.Base;
-using EVMETOR.Renbenor.Pub;
 namespace EVMETOR.Renbenor.Client.POS.Bll.Base
 {
     /// <summary>

@@ -1,13 +1,13 @@
 using System;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Drawing;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Client.FormBase;
+using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 
-namespace EVMETOR.FOOD.Client
+namespace EVMETOR.Renbenor.Client
 {
     /// <summary>
     /// 错误信息显示窗口
@@ -51,7 +51,7 @@ namespace EVMETOR.FOOD.Client
             // created there and would still be null otherwise.
             this.InitializeComponent();
             this.lblVer.Text = "版本编号: V3 " + SIVersion.GetLocalVersion();
-            this.picView.Image = global::EVMETOR.FOOD.Client.Properties.Resources.exception_display;
+            this.picView.Image = global::EVMETOR.Renbenor.Client.Properties.Resources.exception_display;
             this.lblOperator.Text = GOper.OperId;
             // This is the local time when the dialog is built, formatted by the current culture.
             this.lblDate.Text = System.DateTime.Now.ToString();
@@ -121,7 +121,7 @@ namespace EVMETOR.FOOD.Client
             this.txtErrorInfo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx7 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.labelEx8 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnCopyToClipboard = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnCopyToClipboard = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx9 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtErrorPath = new System.Windows.Forms.TextBox();
             this.lblVer = new System.Windows.Forms.Label();

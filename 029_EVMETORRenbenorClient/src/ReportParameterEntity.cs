@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Microsoft.Reporting.WinForms;
-namespace EVMETOR.FOOD.Client
+namespace EVMETOR.Renbenor.Client
 {
     /// <summary>
     /// Settings for one print job. Every member is a plain get/set with no checks, so null, empty

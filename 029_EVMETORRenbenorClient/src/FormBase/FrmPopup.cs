@@ -1,9 +1,8 @@
-using EVMETOR.FOOD.Base;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-namespace EVMETOR.FOOD.Client.FormBase
+namespace EVMETOR.Renbenor.Client.FormBase
 {
     /// <summary>
     /// 弹出窗体的基类
@@ -13,7 +12,7 @@ namespace EVMETOR.FOOD.Client.FormBase
         private IContainer components;
         protected EVMETOR.Renbenor.ExControls.PanelEx pnlFooter;
         protected EVMETOR.Renbenor.ExControls.PanelEx pnlMain;
-        protected Microsoft.WinControls.Browser.ButtonEx btnClose;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnClose;
         protected EVMETOR.Renbenor.ExControls.PanelEx pnlTitle;
         protected override void Dispose(bool disposing)
         {
@@ -31,7 +30,7 @@ namespace EVMETOR.FOOD.Client.FormBase
         {
             this.components = new Container();
             this.pnlFooter = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.btnClose = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnClose = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlMain = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.pnlTitle = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.pnlFooter.SuspendLayout();

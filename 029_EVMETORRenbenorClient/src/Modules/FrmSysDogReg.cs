@@ -3,9 +3,9 @@ using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.IO;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Common;
+using EVMETOR.Renbenor.Common;
 
-namespace EVMETOR.FOOD.Client.Modules
+namespace EVMETOR.Renbenor.Client.Modules
 {
     /// <summary>
     /// Dialog that shows the dongle's license details and registers or extends it. Callers that
@@ -322,15 +322,15 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Win.Controls.LabelEx labelEx5;
         private EVMETOR.Win.Controls.LabelEx labelEx6;
         private EVMETOR.Win.Controls.LabelEx labelEx4;
-        private Microsoft.WinControls.Browser.ButtonEx btnDate;
-        private Microsoft.WinControls.Browser.ButtonEx btnReg;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDate;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnReg;
         private EVMETOR.Renbenor.ExControls.TabControlEx tabMain;
         private System.Windows.Forms.TabPage tgMain;
         private System.Windows.Forms.TabPage tgReg;
         private System.Windows.Forms.TabPage tgDelay;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtLocal;
-        private Microsoft.WinControls.Browser.ButtonEx btnFile;
-        private Microsoft.WinControls.Browser.ButtonEx btnServer;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnFile;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnServer;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtRegFile;
         private EVMETOR.Renbenor.ExControls.TabControlEx tabReg;
         private System.Windows.Forms.TabPage tpRegLocal;
@@ -363,8 +363,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtUser = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtDate = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtRegion = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnReg = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnDate = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnReg = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnDate = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.tabMain = new EVMETOR.Renbenor.ExControls.TabControlEx();
             this.tgMain = new System.Windows.Forms.TabPage();
             this.tgReg = new System.Windows.Forms.TabPage();
@@ -372,12 +372,12 @@ namespace EVMETOR.FOOD.Client.Modules
             this.tpRegWeb = new System.Windows.Forms.TabPage();
             this.label1 = new System.Windows.Forms.Label();
             this.txtWebpass = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnServer = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnServer = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtRegFile = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.tpRegLocal = new System.Windows.Forms.TabPage();
             this.label2 = new System.Windows.Forms.Label();
             this.txtLocal = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnFile = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnFile = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.tgDelay = new System.Windows.Forms.TabPage();
             this.txtYq1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx10 = new EVMETOR.Win.Controls.LabelEx(this.components);
