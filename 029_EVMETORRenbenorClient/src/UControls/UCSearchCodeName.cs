@@ -227,7 +227,7 @@ namespace EVMETOR.Renbenor.Client.UControls
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btnShow_Click(object sender, EventArgs e)
+        protected virtual void btnShow_Click(object sender, EventArgs e)
         {
             FrmSearchCode selectPage = new FrmSearchCode(SearchFlag, Title);
             selectPage.ShowDialog();
