@@ -16,6 +16,14 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 右括号
         /// </summary>
-        End
+        End,
+        /// <summary>
+        /// 左括号（Begin 的另一写法）
+        /// </summary>
+        OpenBracket = Begin,
+        /// <summary>
+        /// 右括号（End 的另一写法）
+        /// </summary>
+        CloseBracket = End
     }
 }

@@ -52,7 +52,15 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// In 的另一写法
         /// </summary>
-        IN = In
+        IN = In,
+        /// <summary>
+        /// GreaterAndEqual 的另一写法
+        /// </summary>
+        MoreOrEqual = GreaterAndEqual,
+        /// <summary>
+        /// LessAndEqual 的另一写法
+        /// </summary>
+        LessOrEqual = LessAndEqual
     }
     /// <summary>
     /// 条件表达式的逻辑运算符
@@ -66,6 +74,10 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 或者(or)
         /// </summary>
-        Or
+        Or,
+        /// <summary>
+        /// 第一个条件前不加逻辑运算符（与 And 相同处理）
+        /// </summary>
+        Nothing = And
     }
 }

@@ -25,6 +25,18 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 定长字符，按字符串传
         /// </summary>
-        Char = String
+        Char = String,
+        /// <summary>
+        /// 变长字符，按字符串传
+        /// </summary>
+        Varchar = String,
+        /// <summary>
+        /// 字符，按字符串传
+        /// </summary>
+        Chr = String,
+        /// <summary>
+        /// 日期，按日期时间传
+        /// </summary>
+        Date = DateTime
     }
 }

@@ -58,5 +58,21 @@ namespace EVMETOR.Renbenor.DAL
         public string GetUpdateSql() { return _master.GetUpdateSql(); }
 
         public SqlParameter[] GetModelParamete(IEntity entity) { return _master.GetModelParamete(entity); }
+
+        /// <summary>
+        /// 单据主表的一行
+        /// </summary>
+        public DataTable GetMasterSheetDataBySheetNo(string sheetNo)
+        {
+            return DBHelper.GetData("select * from t_fm_cash_master where sheet_no = @sheet_no", GetSheetParamete(sheetNo));
+        }
+
+        /// <summary>
+        /// 引用的原单（订单等，单号 voucherNo）的明细
+        /// </summary>
+        public DataTable GetDetailsBySheetNoByOrder(string voucherNo)
+        {
+            return GetDetailsBySheetNo(voucherNo);
+        }
     }
 }

@@ -87,5 +87,21 @@ namespace EVMETOR.Renbenor.DAL
                 new SqlParameter("@sheet_no", checkNo ?? string.Empty), new SqlParameter("@branch_no", branchNo ?? string.Empty),
                 new SqlParameter("@cls", (clsBrand ?? string.Empty).Trim() + "%"));
         }
+
+        /// <summary>
+        /// 单据主表的一行
+        /// </summary>
+        public DataTable GetMasterSheetDataBySheetNo(string sheetNo)
+        {
+            return DBHelper.GetData("select * from t_im_check_init where sheet_no = @sheet_no", GetSheetParamete(sheetNo));
+        }
+
+        /// <summary>
+        /// 引用的原单（订单等，单号 voucherNo）的明细
+        /// </summary>
+        public DataTable GetDetailsBySheetNoByOrder(string voucherNo)
+        {
+            return GetDetailsBySheetNo(voucherNo);
+        }
     }
 }

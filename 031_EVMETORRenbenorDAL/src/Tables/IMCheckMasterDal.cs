@@ -68,5 +68,21 @@ namespace EVMETOR.Renbenor.DAL
                 new SqlParameter("@sheet_no", sheet_no ?? string.Empty), new SqlParameter("@branch_no", branch_no ?? string.Empty), new SqlParameter("@item_no", item_no ?? string.Empty));
             return v == null || v == System.DBNull.Value ? 0m : System.Convert.ToDecimal(v);
         }
+
+        /// <summary>
+        /// 单据主表的一行
+        /// </summary>
+        public DataTable GetMasterSheetDataBySheetNo(string sheetNo)
+        {
+            return DBHelper.GetData("select * from t_im_check_master where sheet_no = @sheet_no", GetSheetParamete(sheetNo));
+        }
+
+        /// <summary>
+        /// 引用的原单（订单等，单号 voucherNo）的明细
+        /// </summary>
+        public DataTable GetDetailsBySheetNoByOrder(string voucherNo)
+        {
+            return GetDetailsBySheetNo(voucherNo);
+        }
     }
 }

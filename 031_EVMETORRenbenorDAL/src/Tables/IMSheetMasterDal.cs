@@ -58,5 +58,66 @@ namespace EVMETOR.Renbenor.DAL
         public string GetUpdateSql() { return _master.GetUpdateSql(); }
 
         public SqlParameter[] GetModelParamete(IEntity entity) { return _master.GetModelParamete(entity); }
+
+        /// <summary>
+        /// 单据主表的一行
+        /// </summary>
+        public DataTable GetMasterSheetDataBySheetNo(string sheetNo)
+        {
+            return DBHelper.GetData("select * from t_im_sheet_master where sheet_no = @sheet_no", GetSheetParamete(sheetNo));
+        }
+
+        /// <summary>
+        /// 引用的原单（订单等，单号 voucherNo）的明细
+        /// </summary>
+        public DataTable GetDetailsBySheetNoByOrder(string voucherNo)
+        {
+            return GetDetailsBySheetNo(voucherNo);
+        }
+
+        /// <summary>
+        /// 除本单外是否已有单据引用了这张原单
+        /// </summary>
+        public bool ExistsVoucherNo(string voucher_no, string sheet_no)
+        {
+            return DBHelper.Exists("select count(1) from t_im_sheet_master where voucher_no = @voucher_no and sheet_no <> @sheet_no",
+                new SqlParameter("@voucher_no", voucher_no ?? string.Empty), new SqlParameter("@sheet_no", sheet_no ?? string.Empty));
+        }
+
+        private DataTable DetailsWithStock(string sheet_no, string stock_no)
+        {
+            return DBHelper.GetData(@"select d.*, i.item_subno, i.item_name, i.unit_no, i.item_size, isnull(s.stock_qty, 0) as stock_qty
+                                      from t_im_sheet_detail d left join t_bd_item_info i on d.item_no = i.item_no
+                                      left join t_im_branch_stock s on s.item_no = d.item_no and s.branch_no = @stock_no
+                                      where d.sheet_no = @sheet_no",
+                new SqlParameter("@sheet_no", sheet_no ?? string.Empty),
+                new SqlParameter("@stock_no", (stock_no ?? string.Empty).Trim().Length == 3 ? stock_no.Trim() + "001" : (stock_no ?? string.Empty).Trim()));
+        }
+
+        /// <summary>
+        /// 按原单（订单）生成配送/调拨单的明细，带调出机构的库存
+        /// </summary>
+        public DataTable SheetByOrder(string voucher_no, string frombranchNo, string tobranchNo, string loginbranchNo)
+        {
+            return DetailsWithStock(voucher_no, string.IsNullOrEmpty(frombranchNo) ? loginbranchNo : frombranchNo);
+        }
+
+        /// <summary>
+        /// 单据明细，带该机构的库存
+        /// </summary>
+        public DataTable GetDetailsBySheetNo1(string sheet_no, string branch_no)
+        {
+            return DetailsWithStock(sheet_no, branch_no);
+        }
+
+        /// <summary>
+        /// 单据明细（按录入顺序）
+        /// </summary>
+        public DataTable GetDetailsBySheetNo2(string sheet_no)
+        {
+            return DBHelper.GetData(@"select d.*, i.item_subno, i.item_name, i.unit_no, i.item_size
+                                      from t_im_sheet_detail d left join t_bd_item_info i on d.item_no = i.item_no
+                                      where d.sheet_no = @sheet_no order by d.flow_id", GetSheetParamete(sheet_no));
+        }
     }
 }

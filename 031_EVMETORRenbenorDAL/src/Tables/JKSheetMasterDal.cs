@@ -89,5 +89,21 @@ namespace EVMETOR.Renbenor.DAL
                 new SqlParameter("@pay_way", payWay ?? string.Empty), new SqlParameter("@day", dtiOperDate.Date), new SqlParameter("@next", dtiOperDate.Date.AddDays(1)));
             return v == null || v == System.DBNull.Value ? 0m : System.Convert.ToDecimal(v);
         }
+
+        /// <summary>
+        /// 单据主表的一行
+        /// </summary>
+        public DataTable GetMasterSheetDataBySheetNo(string sheetNo)
+        {
+            return DBHelper.GetData("select * from t_rm_payin_master where sheet_no = @sheet_no", GetSheetParamete(sheetNo));
+        }
+
+        /// <summary>
+        /// 引用的原单（订单等，单号 voucherNo）的明细
+        /// </summary>
+        public DataTable GetDetailsBySheetNoByOrder(string voucherNo)
+        {
+            return GetDetailsBySheetNo(voucherNo);
+        }
     }
 }

@@ -82,5 +82,21 @@ namespace EVMETOR.Renbenor.DAL
         {
             return v == null || v == System.DBNull.Value ? string.Empty : v.ToString().Trim();
         }
+
+        /// <summary>
+        /// 单据主表的一行
+        /// </summary>
+        public DataTable GetMasterSheetDataBySheetNo(string sheetNo)
+        {
+            return DBHelper.GetData("select * from t_rm_gift_sheet_master where sheet_no = @sheet_no", GetSheetParamete(sheetNo));
+        }
+
+        /// <summary>
+        /// 引用的原单（订单等，单号 voucherNo）的明细
+        /// </summary>
+        public DataTable GetDetailsBySheetNoByOrder(string voucherNo)
+        {
+            return GetDetailsBySheetNo(voucherNo);
+        }
     }
 }
