@@ -6,6 +6,7 @@ using System.Data;
 using System.ComponentModel;
 using Microsoft.WinControls.Default.Buttons;
 using Microsoft.Win32;
+using EVMETOR.Renbenor.Util;
 using EVMETOR.ExControls.Properties;
 using EVMETOR.Renbenor.Util;
 
