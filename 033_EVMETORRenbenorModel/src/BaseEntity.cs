@@ -6,8 +6,16 @@ namespace EVMETOR.Renbenor.Model
     /// Common operator and time stamp. Several subclasses declare their own oper_id or oper_date,
     /// which hides these two and stores the values in separate fields.
     /// </summary>
-    public abstract class BaseEntity
+    public abstract class BaseEntity : IEntity
     {
+        /// <summary>
+        /// 这些实体没有单一的关键字，表的关键字段由数据层按表指定，所以为 null
+        /// </summary>
+        public virtual object Key
+        {
+            get { return null; }
+        }
+
         /// <summary>
         /// 操作员
         ///</summary>

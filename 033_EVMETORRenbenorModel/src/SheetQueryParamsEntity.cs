@@ -569,6 +569,26 @@ namespace EVMETOR.Renbenor.Model
         public string OperIDEqual { get; set; }
 
         /// <summary>
+        /// 送货员
+        /// </summary>
+        public string SenderID { get; set; }
+
+        /// <summary>
+        /// 是否只查生鲜
+        /// </summary>
+        public bool IsFresh { get; set; }
+
+        /// <summary>
+        /// 是否不含淘汰商品
+        /// </summary>
+        public bool IsNoEliminate { get; set; }
+
+        /// <summary>
+        /// 是否包含找零（CHG）付款
+        /// </summary>
+        public bool IsCHG { get; set; }
+
+        /// <summary>
         ///  是否查询冷冻小票
         /// </summary>
         public bool IsSheetKHHD { get; set; }

@@ -173,6 +173,11 @@ namespace EVMETOR.Renbenor.Model
             get { return _area; }
         }
         /// <summary>
+        /// 分店状态
+        /// </summary>
+        public string status { get; set; }
+
+        /// <summary>
         /// 核价方式
         /// </summary>
         public string trade_type

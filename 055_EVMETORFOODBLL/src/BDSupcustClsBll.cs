@@ -12,7 +12,7 @@ namespace EVMETOR.FOOD.BLL
         /// All of the detail entities are handed to the data layer in a single call, for the given
         /// supplier and use.
         /// </summary>
-        public void insert(string supcustNo, string useWay, List<EVMETOR.FOOD.Model.IEntity> detailEntityCollection)
+        public void insert(string supcustNo, string useWay, List<IEntity> detailEntityCollection)
         {
             _dal.Insert(supcustNo, useWay, detailEntityCollection);
         }

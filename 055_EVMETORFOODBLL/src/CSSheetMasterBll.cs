@@ -19,14 +19,14 @@ namespace EVMETOR.FOOD.BLL
         /// <summary>
         /// Returns null both when the sheet does not exist and when the detail query gives no rows.
         /// </summary>
-        public override EVMETOR.FOOD.Model.IEntity GetEntity(string sheetNo)
+        public override IEntity GetEntity(string sheetNo)
         {
             // Only the sheet number is set, as the existence check needs nothing more.
             EVMETOR.FOOD.Model.t_im_comb_split_master m = new Model.t_im_comb_split_master();
             m.sheet_no = sheetNo;
             if (Exists(m))
             {
-                EVMETOR.FOOD.Model.SheetQueryParamsEntity qpe = new Model.SheetQueryParamsEntity();
+                SheetQueryParamsEntity qpe = new SheetQueryParamsEntity();
                 qpe.SheetNo = sheetNo;
                 // Reads through the base class CommDal, while the existence check goes through
                 // _dal.
@@ -44,7 +44,7 @@ namespace EVMETOR.FOOD.BLL
         /// Maps the master fields together with one item's number, name, quantity and price, so the
         /// row must carry joined item and branch columns.
         /// </summary>
-        public EVMETOR.FOOD.Model.IEntity DataRowToIEntity(DataRow row)
+        public IEntity DataRowToIEntity(DataRow row)
         {
             EVMETOR.FOOD.Model.t_im_comb_split_master result = new Model.t_im_comb_split_master();
 
@@ -71,9 +71,29 @@ namespace EVMETOR.FOOD.BLL
         /// <summary>
         /// 检查该记录是否存在
         /// </summary>
-        public bool Exists(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Exists(IEntity entity)
         {
             return _dal.Exists(entity);
+        }
+
+        public bool Insert(IEntity entity)
+        {
+            return _dal.Insert(entity) > 0;
+        }
+
+        public bool Update(IEntity entity)
+        {
+            return _dal.Update(entity) > 0;
+        }
+
+        public bool Delete(IEntity entity)
+        {
+            return _dal.Delete(entity) > 0;
+        }
+
+        public DataTable Select(ListParams listParms)
+        {
+            return _dal.Select(listParms);
         }
     }
 }

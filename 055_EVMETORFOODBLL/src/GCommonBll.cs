@@ -809,10 +809,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns>自编码</returns>
         public static string GetAutoItemNo(string itemNo,out string mainItemSaleFlag)
         {
-            // The out parameter must be assigned before it can be passed by ref to the data layer,
-            // so it starts as null and keeps that value if the DAL does not set it.
-            mainItemSaleFlag = null;
-            return GCommonDal.GetAutoItemNo(itemNo,ref mainItemSaleFlag);
+            return GCommonDal.GetAutoItemNo(itemNo,out mainItemSaleFlag);
         }
 
         /// <summary>

@@ -102,29 +102,29 @@ namespace EVMETOR.FOOD.BLL
 
         #region IBaseBll 成员
 
-        public bool Exists(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Exists(IEntity entity)
         {
             return _dal.Exists(entity);
         }
 
-        public bool Insert(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Insert(IEntity entity)
         {
             // A positive affected-row count means success; zero or a negative count is reported as
             // false.
             return _dal.Insert(entity) > 0 ? true : false;
         }
 
-        public bool Update(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Update(IEntity entity)
         {
             return _dal.Update(entity) > 0 ? true : false;
         }
 
-        public bool Delete(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Delete(IEntity entity)
         {
             return _dal.Delete(entity) > 0 ? true : false;
         }
 
-        public DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -138,7 +138,7 @@ namespace EVMETOR.FOOD.BLL
         /// Every listed column must exist in the row, since a missing column throws on lookup;
         /// DBNull and bad values are left to the SIString Try helpers.
         /// </summary>
-        public EVMETOR.FOOD.Model.IEntity DataRowToIEntity(DataRow row)
+        public IEntity DataRowToIEntity(DataRow row)
         {
             t_im_sheet_master model = new t_im_sheet_master();
 

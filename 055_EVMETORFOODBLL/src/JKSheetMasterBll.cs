@@ -12,27 +12,27 @@ namespace EVMETOR.FOOD.BLL
         #region IBaseBll 成员
 
 
-        public bool Exists(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Exists(IEntity entity)
         {
             return _dal.Exists(entity);
         }
 
-        public bool Insert(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Insert(IEntity entity)
         {
             return _dal.Insert(entity) > 0 ? true : false;
         }
 
-        public bool Update(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Update(IEntity entity)
         {
             return _dal.Update(entity) > 0 ? true : false;
         }
 
-        public bool Delete(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Delete(IEntity entity)
         {
             return _dal.Delete(entity) > 0 ? true : false;
         }
 
-        public DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -46,7 +46,7 @@ namespace EVMETOR.FOOD.BLL
         /// This generic mapper uses the SIString helpers and does not read memo;
         /// DataRowToIEntityNew reads memo but skips branch_flag.
         /// </summary>
-        public EVMETOR.FOOD.Model.IEntity DataRowToIEntity(DataRow row)
+        public IEntity DataRowToIEntity(DataRow row)
         {
             t_rm_payin_master model = new t_rm_payin_master();
             

@@ -59,7 +59,7 @@ namespace EVMETOR.FOOD.BLL
         }
 
 
-        public System.Data.DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public System.Data.DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -140,7 +140,7 @@ namespace EVMETOR.FOOD.BLL
         }
 
 
-        public System.Data.DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public System.Data.DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -202,7 +202,7 @@ namespace EVMETOR.FOOD.BLL
         }
 
 
-        public System.Data.DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public System.Data.DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -290,7 +290,7 @@ namespace EVMETOR.FOOD.BLL
         }
 
 
-        public System.Data.DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public System.Data.DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -363,7 +363,7 @@ namespace EVMETOR.FOOD.BLL
         }
 
 
-        public System.Data.DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public System.Data.DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -432,7 +432,7 @@ namespace EVMETOR.FOOD.BLL
         }
 
 
-        public System.Data.DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public System.Data.DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -492,7 +492,7 @@ namespace EVMETOR.FOOD.BLL
         }
 
 
-        public System.Data.DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public System.Data.DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -601,7 +601,7 @@ namespace EVMETOR.FOOD.BLL
         }
 
 
-        public System.Data.DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public System.Data.DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -699,7 +699,7 @@ namespace EVMETOR.FOOD.BLL
         }
 
 
-        public System.Data.DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public System.Data.DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -771,7 +771,7 @@ namespace EVMETOR.FOOD.BLL
         }
 
 
-        public System.Data.DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public System.Data.DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -858,7 +858,7 @@ namespace EVMETOR.FOOD.BLL
         }
 
 
-        public System.Data.DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public System.Data.DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }

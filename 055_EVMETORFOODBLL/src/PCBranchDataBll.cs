@@ -24,27 +24,27 @@ namespace EVMETOR.FOOD.BLL
 
         PCBranchDataDal _dal = new PCBranchDataDal();
 
-        public bool Exists(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Exists(IEntity entity)
         {
             return _dal.Exists(entity);
         }
 
-        public bool Insert(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Insert(IEntity entity)
         {
             return _dal.Insert(entity) > 0 ? true : false;
         }
 
-        public bool Update(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Update(IEntity entity)
         {
             return _dal.Update(entity) > 0 ? true : false;
         }
 
-        public bool Delete(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Delete(IEntity entity)
         {
             return _dal.Delete(entity) > 0 ? true : false;
         }
 
-        public DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -54,7 +54,7 @@ namespace EVMETOR.FOOD.BLL
             return _dal.Select();
         }
 
-        public EVMETOR.FOOD.Model.IEntity DataRowToIEntity(DataRow row)
+        public IEntity DataRowToIEntity(DataRow row)
         {
             t_pc_branch_data model = new t_pc_branch_data();
 

@@ -63,28 +63,28 @@ namespace EVMETOR.FOOD.BLL
 
         PCPriceFlowMasterDal _dal = new PCPriceFlowMasterDal();
 
-        public bool Exists(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Exists(IEntity entity)
         {
             return _dal.Exists(entity);
         }
 
-        public bool Insert(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Insert(IEntity entity)
         {
             // A positive affected-row count is read as success.
             return _dal.Insert(entity) > 0 ? true : false;
         }
 
-        public bool Update(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Update(IEntity entity)
         {
             return _dal.Update(entity) > 0 ? true : false;
         }
 
-        public bool Delete(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Delete(IEntity entity)
         {
             return _dal.Delete(entity) > 0 ? true : false;
         }
 
-        public DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -98,7 +98,7 @@ namespace EVMETOR.FOOD.BLL
         /// All these columns must be present in the row; branch_list, branch_list2 and cls_list are
         /// copied as raw strings and are not split or checked.
         /// </summary>
-        public EVMETOR.FOOD.Model.IEntity DataRowToIEntity(DataRow row)
+        public IEntity DataRowToIEntity(DataRow row)
         {
             t_pc_price_flow_master model = new t_pc_price_flow_master();
 

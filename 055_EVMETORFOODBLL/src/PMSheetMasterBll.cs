@@ -113,7 +113,7 @@ namespace EVMETOR.FOOD.BLL
         /// Uses the query by sheet number that also returns sup_name and branch_name, which
         /// DataRowToIEntityNew needs; null when no row is found.
         /// </summary>
-        public override EVMETOR.FOOD.Model.IEntity GetEntity(string sheetNo)
+        public override IEntity GetEntity(string sheetNo)
         {
             DataTable dt = this._pMSheetMasterDal.GetMasterSheetDataBySheetNo(sheetNo);
             if (dt.Rows.Count > 0)

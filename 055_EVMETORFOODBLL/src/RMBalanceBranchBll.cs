@@ -16,7 +16,7 @@ namespace EVMETOR.FOOD.BLL
         /// The branch is passed separately from the list, so how it relates to each record's branch
         /// is decided by the data layer.
         /// </summary>
-        public bool SaveData(string branchNo, List<EVMETOR.FOOD.Model.t_rm_balance_branch> listfunc)
+        public bool SaveData(string branchNo, List<t_rm_balance_branch> listfunc)
         {
             return this._dal.SaveData(branchNo, listfunc);
         }
@@ -37,14 +37,14 @@ namespace EVMETOR.FOOD.BLL
         /// <summary>
         /// 检查该记录是否存在
         /// </summary>
-        public bool Exists(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Exists(IEntity entity)
         {
             return _dal.Exists(entity);
         }
         /// <summary>
         /// 插入一条新录
         /// </summary>
-        public bool Insert(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Insert(IEntity entity)
         {
             // A true result means at least one row was inserted.
             return _dal.Insert(entity) > 0;
@@ -52,14 +52,14 @@ namespace EVMETOR.FOOD.BLL
         /// <summary>
         /// 修改一条录
         /// </summary>
-        public bool Update(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Update(IEntity entity)
         {
             return _dal.Update(entity) > 0;
         }
         /// <summary>
         /// 删除录
         /// </summary>
-        public bool Delete(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Delete(IEntity entity)
         {
             return _dal.Delete(entity) > 0;
         }
@@ -82,9 +82,9 @@ namespace EVMETOR.FOOD.BLL
         /// </summary>
         /// <param name="row">数据行</param>
         /// <returns>对象</returns>
-        public EVMETOR.FOOD.Model.IEntity DataRowToIEntity(DataRow row)
+        public IEntity DataRowToIEntity(DataRow row)
         {
-            EVMETOR.FOOD.Model.t_rm_balance_branch model = new EVMETOR.FOOD.Model.t_rm_balance_branch();
+            t_rm_balance_branch model = new t_rm_balance_branch();
 
             model.flow = SIString.TryStr(row["flow"]);
             model.tare = SIString.TryDec(row["tare"]);

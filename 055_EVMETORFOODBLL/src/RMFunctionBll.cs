@@ -122,28 +122,28 @@ namespace EVMETOR.FOOD.BLL
         /// <summary>
         /// 检查该记录是否存在
         /// </summary>
-        public bool Exists(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Exists(IEntity entity)
         {
             return _dal.Exists(entity);
         }
         /// <summary>
         /// 插入一条新录
         /// </summary>
-        public bool Insert(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Insert(IEntity entity)
         {
             return _dal.Insert(entity) > 0;
         }
         /// <summary>
         /// 修改一条录
         /// </summary>
-        public bool Update(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Update(IEntity entity)
         {
             return _dal.Update(entity) > 0;
         }
         /// <summary>
         /// 删除录
         /// </summary>
-        public bool Delete(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Delete(IEntity entity)
         {
             return _dal.Delete(entity) > 0;
         }
@@ -166,7 +166,7 @@ namespace EVMETOR.FOOD.BLL
         /// </summary>
         /// <param name="row">数据行</param>
         /// <returns>对象</returns>
-        public EVMETOR.FOOD.Model.IEntity DataRowToIEntity(DataRow row)
+        public IEntity DataRowToIEntity(DataRow row)
         {
             EVMETOR.FOOD.Model.t_rm_function model = new EVMETOR.FOOD.Model.t_rm_function();
 

@@ -97,27 +97,27 @@ namespace EVMETOR.FOOD.BLL
         #region IBaseBll 成员
 
 
-        public bool Exists(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Exists(IEntity entity)
         {
             return _dal.Exists(entity);
         }
 
-        public bool Insert(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Insert(IEntity entity)
         {
             return _dal.Insert(entity) > 0 ? true : false;
         }
 
-        public bool Update(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Update(IEntity entity)
         {
             return _dal.Update(entity) > 0 ? true : false;
         }
 
-        public bool Delete(EVMETOR.FOOD.Model.IEntity entity)
+        public bool Delete(IEntity entity)
         {
             return _dal.Delete(entity) > 0 ? true : false;
         }
 
-        public DataTable Select(EVMETOR.FOOD.Common.ListParams listParms)
+        public DataTable Select(ListParams listParms)
         {
             return _dal.Select(listParms);
         }
@@ -131,7 +131,7 @@ namespace EVMETOR.FOOD.BLL
         /// Every listed column must exist in the row; quantities and prices are mapped as decimals
         /// through the SIString helpers.
         /// </summary>
-        public EVMETOR.FOOD.Model.IEntity DataRowToIEntity(DataRow row)
+        public IEntity DataRowToIEntity(DataRow row)
         {
             t_rm_tend_vip_conver_master model = new t_rm_tend_vip_conver_master();
 

@@ -5,10 +5,6 @@ using EVMETOR.FOOD.DAL.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using System.Data.SqlClient;
-using EVMETOR.FOOD.DALHelper.DataManager;
-using EVMETOR.FOOD.DALHelper.Parameter;
-using EVMETOR.FOOD.DALHelper.Enum;
-using EVMETOR.FOOD.DALHelper.Database;
 using EVMETOR.FOOD.Common;
 
 namespace EVMETOR.FOOD.DAL
@@ -16,7 +12,7 @@ namespace EVMETOR.FOOD.DAL
     /// <summary>
     /// 报表查询Dal
     /// </summary>
-    public class RptQueryDal
+    public partial class RptQueryDal
     {
  
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
-using EVMETOR.FOOD.Util.Db;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DAL.Common;
 using EVMETOR.FOOD.Model;

@@ -1,10 +1,8 @@
 using System;
 using System.Data;
 using System.Linq;
-using DataAccess;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.DAL.Common;
 namespace EVMETOR.FOOD.DAL

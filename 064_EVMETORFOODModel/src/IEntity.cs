@@ -1,13 +1,10 @@
 namespace EVMETOR.FOOD.Model
 {
     /// <summary>
-    /// Common contract for entities that can be identified by a single key.
+    /// 实体接口：与 EVMETOR.Renbenor.Model.IEntity 相同（关键字 Key，类型为 object，值类型的关键字会装箱，
+    /// 比较时用 Equals 而不是 ==），两条产品线的业务层与数据层都按那个接口传递实体。
     /// </summary>
-    public interface IEntity
+    public interface IEntity : EVMETOR.Renbenor.Model.IEntity
     {
-        /// <summary>
-        /// Typed as object, so value-type keys are boxed; compare keys with Equals rather than ==.
-        /// </summary>
-        object Key { get; }
     }
 }

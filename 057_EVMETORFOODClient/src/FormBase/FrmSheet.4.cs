@@ -450,7 +450,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                 return;
             }
 
-            EVMETOR.FOOD.Model.IEntity model = this.GetMasterEntityData();
+            IEntity model = this.GetMasterEntityData();
             FrmItemSelect frmItem = null;
             string check_cls = string.Empty;
             switch (_transNo)

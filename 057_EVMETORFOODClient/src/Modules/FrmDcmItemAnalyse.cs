@@ -68,10 +68,10 @@ namespace EVMETOR.FOOD.Client.Modules
             ucdtEnd.DateValue = DateTime.Today;
         }
 
-        protected override Model.SheetQueryParamsEntity GetSqlWhereCondtions()
+        protected override SheetQueryParamsEntity GetSqlWhereCondtions()
         {
             // Blank condition controls are sent as empty strings after Trim, never as null.
-            return new Model.SheetQueryParamsEntity()
+            return new SheetQueryParamsEntity()
             {
                 BeginDate = ucdtStart.DateValue.ToString("yyyy-MM-dd 00:00:00"),
                 EndDate = ucdtEnd.DateValue.ToString("yyyy-MM-dd 23:59:59.997"),

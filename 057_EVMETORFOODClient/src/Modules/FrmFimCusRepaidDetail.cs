@@ -66,7 +66,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtEnd.DateValue = System.DateTime.Today;
         }
 
-        protected override EVMETOR.FOOD.Model.SheetQueryParamsEntity GetSqlWhereCondtions()
+        protected override SheetQueryParamsEntity GetSqlWhereCondtions()
         {
             // The start date is padded to the first moment of its day and the end date to
             // 23:59:59.997, so the whole end day is included at the millisecond precision the

@@ -168,7 +168,7 @@ namespace EVMETOR.FOOD.Client.Modules
             ucdtEnd.DateValue = DateTime.Today;
         }
 
-        protected override EVMETOR.FOOD.Model.SheetQueryParamsEntity GetSqlWhereCondtions()
+        protected override SheetQueryParamsEntity GetSqlWhereCondtions()
         {
             SheetQueryParamsEntity sqlWhereConditon = new SheetQueryParamsEntity()
             {

@@ -171,7 +171,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtStart.DateValue = System.DateTime.Today.AddDays(-days);
             this.ucdtEnd.DateValue = System.DateTime.Today;
         }
-        protected override EVMETOR.FOOD.Model.SheetQueryParamsEntity GetSqlWhereCondtions()
+        protected override SheetQueryParamsEntity GetSqlWhereCondtions()
         {
             // The dates are passed with the default ToString, so their format follows the current
             // culture, and the end date keeps its time of day, which InitControls sets to

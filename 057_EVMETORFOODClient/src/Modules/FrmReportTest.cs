@@ -46,10 +46,10 @@ namespace EVMETOR.FOOD.Client.Modules
             SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
 
-        protected override Model.SheetQueryParamsEntity GetSqlWhereCondtions()
+        protected override SheetQueryParamsEntity GetSqlWhereCondtions()
         {
             // Only the item number is sent; every other filter is left at its default.
-            return new Model.SheetQueryParamsEntity()
+            return new SheetQueryParamsEntity()
             {
                 ItemNo = ucItemNo.Value.Trim()
             };

@@ -1096,7 +1096,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
                     #region 捆绑转换
 
-                    EVMETOR.FOOD.Common.ListParams lstPar = new EVMETOR.FOOD.Common.ListParams();
+                    ListParams lstPar = new ListParams();
                     lstPar.Add("item_no", EVMETOR.FOOD.Common.ComparOperators.Equal,
                         EVMETOR.FOOD.Common.ParamDataType.String, itemNo);
                     System.Data.DataTable dtItem = this._itemInfoBll.Select(lstPar);
@@ -1111,7 +1111,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
                             // 开始捆绑转换，按数量将捆绑商品的价格拆分到捆绑成份商品上面
                             EVMETOR.FOOD.BLL.BDItemCombsplitBll combBll = new EVMETOR.FOOD.BLL.BDItemCombsplitBll();
-                            EVMETOR.FOOD.Common.ListParams lstWhere = new EVMETOR.FOOD.Common.ListParams();
+                            ListParams lstWhere = new ListParams();
                             lstWhere.Add("comb_item_no", EVMETOR.FOOD.Common.ComparOperators.Equal,
                                 EVMETOR.FOOD.Common.ParamDataType.String, itemNo);
                             System.Data.DataTable dtComb = combBll.Select(lstWhere);
@@ -1221,7 +1221,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// <summary>
         /// 获取主表界面输入数据实体
         /// </summary>
-        protected override EVMETOR.FOOD.Model.IEntity GetMasterEntityData()
+        protected override IEntity GetMasterEntityData()
         {
             this.AcceptChanges();
 
@@ -1256,10 +1256,10 @@ namespace EVMETOR.FOOD.Client.Modules
         /// 获取明细表界面输入数据实体此方生成明细信息IEntity对象
         /// </summary>
         /// <param name="masterEntity">主表数据</param>
-        protected override System.Collections.Generic.List<EVMETOR.FOOD.Model.IEntity> GetDetailEntityData(EVMETOR.FOOD.Model.IEntity masterEntity)
+        protected override System.Collections.Generic.List<IEntity> GetDetailEntityData(IEntity masterEntity)
         {
             EVMETOR.FOOD.Model.t_im_sheet_master sheetModel = (EVMETOR.FOOD.Model.t_im_sheet_master)masterEntity;
-            System.Collections.Generic.List<EVMETOR.FOOD.Model.IEntity> ls = new System.Collections.Generic.List<EVMETOR.FOOD.Model.IEntity>();
+            System.Collections.Generic.List<IEntity> ls = new System.Collections.Generic.List<IEntity>();
             sheetModel.sheet_amt = 0;
             EVMETOR.FOOD.Model.t_im_sheet_detail sheetDetailModel;
             for (int i = 0; i < this.dgvDetail.DtSource.Rows.Count; i++)

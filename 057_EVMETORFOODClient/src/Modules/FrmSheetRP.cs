@@ -490,7 +490,7 @@ namespace EVMETOR.FOOD.Client.Modules
             l_data.oper_date = DateTime.Now;
             return l_data;
         }
-        protected override List<IEntity> GetDetailEntityData(EVMETOR.FOOD.Model.IEntity masterEntity)
+        protected override List<IEntity> GetDetailEntityData(IEntity masterEntity)
         {
             t_fm_recpay_master l_data = (t_fm_recpay_master)masterEntity;
             List<IEntity> l_result = new List<IEntity>();

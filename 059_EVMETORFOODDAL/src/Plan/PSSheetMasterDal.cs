@@ -249,6 +249,19 @@ namespace EVMETOR.FOOD.DAL.Plan
 
 
         /// <summary>
+        /// 方案由 SavePlan 整体保存，不走 BaseSheetDal 的通用明细新增
+        /// </summary>
+        public override string GetInsertSql(int index)
+        {
+            throw new NotSupportedException("营销方案由 SavePlan 保存");
+        }
+
+        public override SqlParameter[] GetInsertParamete(IEntity entity, int index)
+        {
+            throw new NotSupportedException("营销方案由 SavePlan 保存");
+        }
+
+        /// <summary>
         /// 保存方案内容，权值会删除后在保存
         /// </summary>
         /// <param name="model"></param>
