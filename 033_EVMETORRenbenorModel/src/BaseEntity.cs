@@ -9,11 +9,12 @@ namespace EVMETOR.Renbenor.Model
     public abstract class BaseEntity : IEntity
     {
         /// <summary>
-        /// 这些实体没有单一的关键字，表的关键字段由数据层按表指定，所以为 null
+        /// The entity itself: which of its columns form the key is known to the table's
+        /// data-access class.
         /// </summary>
         public virtual object Key
         {
-            get { return null; }
+            get { return this; }
         }
 
         /// <summary>

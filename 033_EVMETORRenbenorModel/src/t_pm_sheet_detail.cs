@@ -111,6 +111,16 @@ namespace EVMETOR.Renbenor.Model
             get { return _base_price; }
         }
 
+        /// <summary>
+        /// 生产日期
+        /// </summary>
+        public Nullable<System.DateTime> product_date { get; set; }
+
+        /// <summary>
+        /// 批号
+        /// </summary>
+        public string ph { get; set; }
+
         public bool IsNew
         {
             get { return _isNew; }

@@ -1,5 +1,5 @@
 using System;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -96,8 +96,8 @@ namespace EVMETOR.FOOD.Base
             this.lbTitle = new System.Windows.Forms.Label();
             this.plMain = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.plBottom = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.btnEsc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnEsc = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plTitle.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.SuspendLayout();

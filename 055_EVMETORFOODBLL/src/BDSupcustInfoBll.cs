@@ -34,8 +34,8 @@ namespace EVMETOR.FOOD.BLL
         {
             ListParams parms = new ListParams();
 
-            parms.Add("supcust_flag", ComparOperators.Equal, ParamDataType.Varchar, supcustFlag);
-            parms.Add("supcust_no", ComparOperators.Equal, ParamDataType.Varchar, supcustNo);
+            parms.Add("supcust_flag", ComparOperators.Equal, ParamDataType.String, supcustFlag);
+            parms.Add("supcust_no", ComparOperators.Equal, ParamDataType.String, supcustNo);
 
             DataTable dt = _bDSupcustInfoDal.Select(parms);
 

@@ -26,7 +26,7 @@ namespace EVMETOR.FOOD.BLL
             Dictionary<string, EVMETOR.FOOD.Model.t_rm_function> list = new Dictionary<string, Model.t_rm_function>();
             ListParams listParams = new ListParams();
             // Rows are filtered by branch only, through Select1 rather than Select.
-            listParams.Add("branch_no", ComparOperators.Eq, ParamDataType.Str, String.Format("{0}", branchNo));
+            listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.String, String.Format("{0}", branchNo));
             DataTable dt = _dal.Select1(listParams);
             foreach (DataRow row in dt.Rows)
             {
@@ -57,8 +57,8 @@ namespace EVMETOR.FOOD.BLL
         {
             Dictionary<string, EVMETOR.FOOD.Model.t_rm_function> list = new Dictionary<string, Model.t_rm_function>();
             ListParams listParams = new ListParams();
-            listParams.Add("branch_no", ComparOperators.Eq, ParamDataType.Str, String.Format("{0}", branchNo));
-            listParams.Add("type", ComparOperators.Eq, ParamDataType.Str, String.Format("{0}", type));
+            listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.String, String.Format("{0}", branchNo));
+            listParams.Add("type", ComparOperators.Equal, ParamDataType.String, String.Format("{0}", type));
             DataTable dt = _dal.Select(listParams);
             foreach (DataRow row in dt.Rows)
             {

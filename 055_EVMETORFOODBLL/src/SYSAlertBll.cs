@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using EVMETOR.Renbenor.Util;
+using SYSAlertDal = EVMETOR.Renbenor.DAL.SYSAlertDal;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.DAL;
 using EVMETOR.FOOD.Common;

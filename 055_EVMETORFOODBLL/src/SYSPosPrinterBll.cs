@@ -115,7 +115,8 @@ namespace EVMETOR.FOOD.BLL
             pos.port_type = SIString.TryStr(row["port_type"]);
             // The baud rate is read as a decimal, not an integer.
             pos.baudrate = SIString.TryDec(row["baudrate"]);
-            pos.parity = SIString.TryStr(row["parity"]);
+            string parity = SIString.TryStr(row["parity"]).Trim();
+            pos.parity = parity.Length > 0 ? parity[0] : '\0';
             pos.databit = SIString.TryInt(row["databit"]);
             pos.stopbit = SIString.TryInt(row["stopbit"]);
             return pos;

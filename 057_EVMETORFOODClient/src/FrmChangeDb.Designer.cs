@@ -16,9 +16,9 @@ namespace EVMETOR.FOOD.Client
         private System.Windows.Forms.TextBox txtServer;
         private System.Windows.Forms.Label lbDbName;
         private System.Windows.Forms.Label lbPort;
-        private Microsoft.WinControls.Browser.ButtonEx btnOK;
-        private Microsoft.WinControls.Browser.ButtonEx btnTest;
-        private Microsoft.WinControls.Browser.ButtonEx btnPassDefaut;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnOK;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnTest;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPassDefaut;
 
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -52,9 +52,9 @@ namespace EVMETOR.FOOD.Client
             this.lbPort = new System.Windows.Forms.Label();
             this.txtPass = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.btnTest = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnPassDefaut = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnTest = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnPassDefaut = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();

@@ -1,5 +1,5 @@
 using System;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Drawing;
 using System.Windows.Forms;
@@ -121,7 +121,7 @@ namespace EVMETOR.FOOD.Client
             this.txtErrorInfo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx7 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.labelEx8 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnCopyToClipboard = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnCopyToClipboard = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx9 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtErrorPath = new System.Windows.Forms.TextBox();
             this.lblVer = new System.Windows.Forms.Label();

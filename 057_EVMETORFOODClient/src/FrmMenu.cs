@@ -449,7 +449,7 @@ namespace EVMETOR.FOOD.Client
         {
             SYSMenuBll menuBll = new SYSMenuBll();
             ListParams par = new ListParams();
-            par.Add("net_flag", ComparOperators.Equal, ParamDataType.VarChar, "1");
+            par.Add("net_flag", ComparOperators.Equal, ParamDataType.String, "1");
             DataTable dt = menuBll.Select(par, GVar.BranchNo);
             this._dicCurFuncsList.Clear();
             this._sortNorFuncsList.Clear();

@@ -6,10 +6,10 @@ namespace EVMETOR.FOOD.Client
         /// 必需的设计器变量。
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private Microsoft.WinControls.Browser.ButtonEx btnEsc;
-        private Microsoft.WinControls.Browser.ButtonEx btnOK;
-        private Microsoft.WinControls.Browser.ButtonEx btnConn;
-        private Microsoft.WinControls.Browser.ButtonEx btnPassDefaut;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnEsc;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnOK;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnConn;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPassDefaut;
         private System.Windows.Forms.TextBox txtPass;
         private System.Windows.Forms.Label lbServer;
         private System.Windows.Forms.Label label1;
@@ -56,12 +56,12 @@ namespace EVMETOR.FOOD.Client
             this.txtDbName = new System.Windows.Forms.TextBox();
             this.txtBranch = new System.Windows.Forms.TextBox();
             this.lbBranch = new System.Windows.Forms.Label();
-            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnEsc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnConn = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnEsc = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnConn = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.label1 = new System.Windows.Forms.Label();
             this.txtPass = new System.Windows.Forms.TextBox();
-            this.btnPassDefaut = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnPassDefaut = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();

@@ -7,7 +7,6 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client;
-using EVMETOR.FOOD.Client.FunctionForm;
 using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client

@@ -9,8 +9,8 @@ namespace EVMETOR.FOOD.Client
         private Microsoft.Reporting.WinForms.ReportViewer RvPrint;
         private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tblLayout;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlFooter;
-        private Microsoft.WinControls.Browser.ButtonEx btnExit;
-        private Microsoft.WinControls.Browser.ButtonEx btnPrint;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnExit;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPrint;
         /// <summary> 
         /// 清理所有正在使用的资源。
         /// </summary>
@@ -36,8 +36,8 @@ namespace EVMETOR.FOOD.Client
             this.RvPrint = new Microsoft.Reporting.WinForms.ReportViewer();
             this.tblLayout = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.pnlFooter = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnExit = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnPrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnExit = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnPrint = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.tblLayout.SuspendLayout();
             this.pnlFooter.SuspendLayout();
             this.SuspendLayout();

@@ -818,8 +818,8 @@ namespace EVMETOR.FOOD.Client
 
             SYSMenuBll bll = new SYSMenuBll();
             ListParams lpars = new ListParams();
-            lpars.Add("net_flag", ComparOperators.Eq, ParamDataType.S, "1");
-            lpars.Add("net_menu_code", ComparOperators.Eq, ParamDataType.S, strFormName);
+            lpars.Add("net_flag", ComparOperators.Equal, ParamDataType.String, "1");
+            lpars.Add("net_menu_code", ComparOperators.Equal, ParamDataType.String, strFormName);
             DataTable dt = bll.Select(lpars);
             // If no active menu row matches, a FuncMode with default values is returned, so every
             // Grant flag stays false.

@@ -1,3 +1,4 @@
+using System.Data;
 using System.Data.SqlClient;
 using EVMETOR.FOOD.Model;
 
@@ -22,5 +23,10 @@ namespace EVMETOR.FOOD.DAL
         /// 主表语句的参数
         /// </summary>
         SqlParameter[] GetModelParamete(IEntity entity);
+
+        /// <summary>
+        /// 按条件取主表（BaseSheetBll.GetEntity 用）
+        /// </summary>
+        DataTable Select(ListParams listParms);
     }
 }

@@ -27,8 +27,8 @@ namespace EVMETOR.FOOD.Transfer
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.panelFrameTitleEx2 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.dtpEnd = new System.Windows.Forms.DateTimePicker();
-            this.btnEnter = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnCancel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnEnter = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnCancel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.panelFrameEx1.SuspendLayout();
@@ -220,7 +220,7 @@ namespace EVMETOR.FOOD.Transfer
         private System.Windows.Forms.DateTimePicker dtpStart;
         private EVMETOR.Win.Controls.LabelEx labelEx3;
         private EVMETOR.Win.Controls.LabelEx lblMsg;
-        private Microsoft.WinControls.Browser.ButtonEx btnEnter;
-        private Microsoft.WinControls.Browser.ButtonEx btnCancel;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnEnter;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnCancel;
     }
 }

@@ -22,8 +22,8 @@ namespace EVMETOR.FOOD.Transfer
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.btnInc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnAll = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnInc = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnAll = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.txtInfo = new System.Windows.Forms.TextBox();

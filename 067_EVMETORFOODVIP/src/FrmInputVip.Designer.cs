@@ -20,9 +20,9 @@ namespace EVMETOR.FOOD.VIP
 			this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxExx(this.components);
 			this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
 			this.lbtips = new System.Windows.Forms.Label();
-			this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+			this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
 			this.timer1 = new System.Windows.Forms.Timer(this.components);
-			this.btnScanCode = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+			this.btnScanCode = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
 			this.plBottom.SuspendLayout();
 			this.plMain.SuspendLayout();
 			this.SuspendLayout();
@@ -137,8 +137,8 @@ namespace EVMETOR.FOOD.VIP
 		private EVMETOR.Renbenor.ExControls.TextBoxExx txtCardId;
 		private EVMETOR.Win.Controls.NumKeyBoard NKey;
 		private System.Windows.Forms.Label lbtips;
-		private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
+		private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
 		private System.Windows.Forms.Timer timer1;
-		private Microsoft.WinControls.Browser.ButtonEx btnScanCode;
+		private Microsoft.WinControls.Default.Buttons.ButtonEx btnScanCode;
 	}
 }

@@ -54,12 +54,12 @@ namespace EVMETOR.FOOD.VIP
             this.txtPayAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.label7 = new System.Windows.Forms.Label();
             this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.panelFrameTitleEx1 = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.lbtips = new System.Windows.Forms.Label();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.label11 = new System.Windows.Forms.Label();
-            this.btnScanCode = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnScanCode = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.panelFrameEx1.SuspendLayout();
@@ -492,9 +492,9 @@ namespace EVMETOR.FOOD.VIP
         private System.Windows.Forms.Label lbCardId;
         private System.Windows.Forms.Label lbCardNo;
         private System.Windows.Forms.Label label10;
-        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
         private System.Windows.Forms.Timer timer1;
         private System.Windows.Forms.Label label11;
-        private Microsoft.WinControls.Browser.ButtonEx btnScanCode;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnScanCode;
     }
 }

@@ -13,7 +13,7 @@ namespace EVMETOR.FOOD.Client.FormBase
         private IContainer components;
         protected EVMETOR.Renbenor.ExControls.PanelEx pnlFooter;
         protected EVMETOR.Renbenor.ExControls.PanelEx pnlMain;
-        protected Microsoft.WinControls.Browser.ButtonEx btnClose;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnClose;
         protected EVMETOR.Renbenor.ExControls.PanelEx pnlTitle;
         protected override void Dispose(bool disposing)
         {
@@ -31,7 +31,7 @@ namespace EVMETOR.FOOD.Client.FormBase
         {
             this.components = new Container();
             this.pnlFooter = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.btnClose = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnClose = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlMain = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.pnlTitle = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.pnlFooter.SuspendLayout();

@@ -21,8 +21,8 @@ namespace EVMETOR.FOOD.Client.FormBase
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmRptQuery));
 			this.dgvSearch = new EVMETOR.ExControls.DataGridViewEx();
 			this.pnlCondition = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-			this.btnExtQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-			this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+			this.btnExtQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+			this.btnSearch = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
 			this.lblConditionTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
 			this.pnlQuerry = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
 			this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
@@ -218,7 +218,7 @@ namespace EVMETOR.FOOD.Client.FormBase
 		private System.Windows.Forms.Panel pnlRpt;
 		protected EVMETOR.Win.Controls.PanelFrameTitleEx lblConditionTitle;
 		protected EVMETOR.Win.Controls.PanelFrameTitleEx lblListTitle;
-		protected Microsoft.WinControls.Browser.ButtonEx btnSearch;
-		protected Microsoft.WinControls.Browser.ButtonEx btnExtQuery;
+		protected Microsoft.WinControls.Default.Buttons.ButtonEx btnSearch;
+		protected Microsoft.WinControls.Default.Buttons.ButtonEx btnExtQuery;
 	}
 }

@@ -30,7 +30,7 @@ namespace EVMETOR.FOOD.Client.FormBase
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetListNew));
             this.pnlCondition = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.lblConditionTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlSheetListContainer = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.pnlSheetList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvMaster = new EVMETOR.ExControls.DataGridViewEx();
@@ -215,6 +215,6 @@ namespace EVMETOR.FOOD.Client.FormBase
         protected EVMETOR.Renbenor.ExControls.PanelFrameEx pnlCondition;
         protected EVMETOR.ExControls.DataGridViewEx dgvMaster;
         public EVMETOR.Renbenor.ExControls.ToolStripEx tlMain;
-        protected Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
     }
 }

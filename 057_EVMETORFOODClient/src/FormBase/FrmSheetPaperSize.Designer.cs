@@ -30,15 +30,15 @@ namespace EVMETOR.FOOD.Client.FormBase
         {
             this.components = new System.ComponentModel.Container();
             this.pnlFooter = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.btnClose = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnSelect = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnClose = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSelect = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.btnExit = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnExit = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnDelete = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnDelete = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.lstPaperSize = new System.Windows.Forms.ListBox();
             this.groupBoxEx1 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
-            this.btnAdd = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnAdd = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtPaperName = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtPaperWidth = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx16 = new EVMETOR.Win.Controls.LabelEx(this.components);
@@ -46,7 +46,7 @@ namespace EVMETOR.FOOD.Client.FormBase
             this.labelEx13 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtPaperHeight = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.groupBox1.SuspendLayout();
@@ -307,13 +307,13 @@ namespace EVMETOR.FOOD.Client.FormBase
         #endregion
 
         protected EVMETOR.Renbenor.ExControls.PanelEx pnlFooter;
-        protected Microsoft.WinControls.Browser.ButtonEx btnClose;
-        protected Microsoft.WinControls.Browser.ButtonEx btnSelect;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnClose;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnSelect;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.ListBox lstPaperSize;
-        protected Microsoft.WinControls.Browser.ButtonEx btnDelete;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnDelete;
         private EVMETOR.Renbenor.ExControls.GroupBoxEx groupBoxEx1;
-        protected Microsoft.WinControls.Browser.ButtonEx btnSave;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnSave;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtPaperName;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtPaperWidth;
@@ -321,10 +321,10 @@ namespace EVMETOR.FOOD.Client.FormBase
         private EVMETOR.Win.Controls.LabelEx labelEx15;
         private EVMETOR.Win.Controls.LabelEx labelEx13;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtPaperHeight;
-        protected Microsoft.WinControls.Browser.ButtonEx btnAdd;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnAdd;
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx1;
         private EVMETOR.Win.Controls.LabelEx labelEx2;
-        protected Microsoft.WinControls.Browser.ButtonEx btnExit;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnExit;
 
     }
 }

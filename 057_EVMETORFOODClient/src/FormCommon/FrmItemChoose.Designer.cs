@@ -8,7 +8,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
         /// 必需的设计器变量。
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private Microsoft.WinControls.Browser.ButtonEx btnConfirm;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnConfirm;
         private System.Windows.Forms.TableLayoutPanel tblLayout;
         private EVMETOR.ExControls.DataGridViewEx dgvItem;
         /// <summary>
@@ -38,7 +38,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.btnConfirm = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnConfirm = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.tblLayout = new System.Windows.Forms.TableLayoutPanel();
             this.dgvItem = new EVMETOR.ExControls.DataGridViewEx();
             this.pnlFooter.SuspendLayout();

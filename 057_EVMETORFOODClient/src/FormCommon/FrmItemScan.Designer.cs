@@ -34,7 +34,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtItemNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtItemQty = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.numKeyBoard1 = new EVMETOR.Win.Controls.NumKeyBoard();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
@@ -152,7 +152,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemNo;
         private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
-        private Microsoft.WinControls.Browser.ButtonEx btnOK;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnOK;
         private EVMETOR.Win.Controls.NumKeyBoard numKeyBoard1;
     }
 }

@@ -35,9 +35,9 @@ namespace EVMETOR.FOOD.Client.FormCommon
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnConfirm = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnConfirm = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtFilter = new System.Windows.Forms.TextBox();
             this.lbText = new System.Windows.Forms.Label();
             this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
@@ -54,7 +54,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
             this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
             this.plClsInfo = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.tblLayout = new System.Windows.Forms.TableLayoutPanel();
-            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.chkTop100 = new System.Windows.Forms.CheckBox();
             this.dgvTemp = new EVMETOR.ExControls.DataGridViewEx();
             this.pnlFooter.SuspendLayout();
@@ -525,7 +525,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
 
         private EVMETOR.Win.Controls.LabelEx lblTitle;
         private EVMETOR.Win.Controls.LabelEx lblNote;
-        private Microsoft.WinControls.Browser.ButtonEx btnConfirm;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnConfirm;
         private System.Windows.Forms.TableLayoutPanel tblLayout;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemList;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
@@ -539,12 +539,12 @@ namespace EVMETOR.FOOD.Client.FormCommon
         private System.Windows.Forms.RadioButton rdoCls;
         private EVMETOR.Win.Controls.PanelFrameTitleEx plClsTitle;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
-        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
         private System.Windows.Forms.TextBox txtFilter;
         private System.Windows.Forms.Label lbText;
         private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
         private System.Windows.Forms.RadioButton rdoBrand;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx1;
         private System.Windows.Forms.CheckBox chkTop100;
         private EVMETOR.ExControls.DataGridViewEx dgvTemp;
     }

@@ -307,15 +307,15 @@ namespace EVMETOR.FOOD.Client.FormCommon
                     rdoSupcust.Enabled = true;
 
                     ListParams parm = new ListParams();
-                    parm.Add("supcust_flag", ComparOperators.EqualFilterWord, ParamDataType.String, "S");
-                    parm.Add("supcust_no", ComparOperators.EqualString, ParamDataType.String, this._filterValue);
+                    parm.Add("supcust_flag", ComparOperators.Equal, ParamDataType.String, "S");
+                    parm.Add("supcust_no", ComparOperators.Equal, ParamDataType.String, this._filterValue);
                     trvList.TreeNodeFill(this._supBll.Select(parm), "供应商", "supcust_no",
                         GPAR2.IsReplaceSupcustName ? "supcust_no" : "sup_name");
                 }
                 else
                 {
                     ListParams parm = new ListParams();
-                    parm.Add("supcust_flag", ComparOperators.EqualFilterWord, ParamDataType.String, "S");
+                    parm.Add("supcust_flag", ComparOperators.Equal, ParamDataType.String, "S");
 
                     // 验证供应商配货
                     if (GCommonBll.GetSysParm("000", "supitem_ctrl", "0") == "2")
@@ -323,7 +323,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         t_pm_sheet_master model = _entity as t_pm_sheet_master;
                         if (model != null && !string.IsNullOrEmpty(model.supcust_no))
                         {
-                            parm.Add("supcust_no", ComparOperators.EqualString, ParamDataType.String, model.supcust_no);
+                            parm.Add("supcust_no", ComparOperators.Equal, ParamDataType.String, model.supcust_no);
                         }
                     }
 
@@ -362,13 +362,13 @@ namespace EVMETOR.FOOD.Client.FormCommon
                     foreach (string value in values)
                     {
                         // 根据商品授权品牌第一级生成子级
-                        parm.Add("item_brandno", ComparOperators.EqualFilterWord, ParamDataType.String, value + "%",
-                            LogicalOperator.OR);
+                        parm.Add("item_brandno", ComparOperators.Equal, ParamDataType.String, value + "%",
+                            LogicalOperator.Or);
                         // 根据商品授权品牌顶级生成父级
                         for (int i = 0; i < value.Length; i++)
                         {
-                            parm.Add("item_brandno", ComparOperators.EqualString, ParamDataType.String,
-                                value.GetString(i), LogicalOperator.OR);
+                            parm.Add("item_brandno", ComparOperators.Equal, ParamDataType.String,
+                                value.GetString(i), LogicalOperator.Or);
                         }
                     }
 

@@ -741,8 +741,8 @@ namespace EVMETOR.FOOD.Client.FormCommon
             {
                 case SearchCodeFlag.Item:
                     {
-                        listParams.Add("item_no", ComparOperators.相似, ParamDataType.DBNull, value);
-                        listParams.Add("item_name", ComparOperators.相似, ParamDataType.DBNull, "%" + value, LogicalOperator.OR);
+                        listParams.Add("item_no", ComparOperators.Like, ParamDataType.DBNull, value);
+                        listParams.Add("item_name", ComparOperators.Like, ParamDataType.DBNull, "%" + value, LogicalOperator.Or);
                         break;
                     }
                 case SearchCodeFlag.Item_XZ_or_JX:
@@ -750,20 +750,20 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         // The brackets keep the item_no/item_name OR separate from the combine_sta
                         // and sale_flag filters. Without them, a name match would bypass those
                         // filters.
-                        listParams.Add("item_no", ComparOperators.相似, ParamDataType.DBNull, value, LogicalOperator.NULL, BracketPart.LeftBracket1);
-                        listParams.Add("item_name", ComparOperators.相似, ParamDataType.DBNull, "%" + value, LogicalOperator.OR, BracketPart.RightBracket2);
+                        listParams.Add("item_no", ComparOperators.Like, ParamDataType.DBNull, value, LogicalOperator.And, BracketPart.Begin);
+                        listParams.Add("item_name", ComparOperators.Like, ParamDataType.DBNull, "%" + value, LogicalOperator.Or, BracketPart.End);
                         // Item_XZ_or_JX lists combine_sta "3" and Item_TS_and_TG lists "2". Both
                         // leave out sale_flag "2".
-                        listParams.Add("combine_sta", ComparOperators.等于, ParamDataType.DBNull, "3");
-                        listParams.Add("sale_flag", ComparOperators.不等于, ParamDataType.DBNull, "2");
+                        listParams.Add("combine_sta", ComparOperators.Equal, ParamDataType.DBNull, "3");
+                        listParams.Add("sale_flag", ComparOperators.NotEqual, ParamDataType.DBNull, "2");
                         break;
                     }
                 case SearchCodeFlag.Item_TS_and_TG:
                     {
-                        listParams.Add("item_no", ComparOperators.相似, ParamDataType.DBNull, value, LogicalOperator.NULL, BracketPart.LeftBracket1);
-                        listParams.Add("item_name", ComparOperators.相似, ParamDataType.DBNull, "%" + value, LogicalOperator.OR, BracketPart.RightBracket2);
-                        listParams.Add("combine_sta", ComparOperators.等于, ParamDataType.DBNull, "2");
-                        listParams.Add("sale_flag", ComparOperators.不等于, ParamDataType.DBNull, "2");
+                        listParams.Add("item_no", ComparOperators.Like, ParamDataType.DBNull, value, LogicalOperator.And, BracketPart.Begin);
+                        listParams.Add("item_name", ComparOperators.Like, ParamDataType.DBNull, "%" + value, LogicalOperator.Or, BracketPart.End);
+                        listParams.Add("combine_sta", ComparOperators.Equal, ParamDataType.DBNull, "2");
+                        listParams.Add("sale_flag", ComparOperators.NotEqual, ParamDataType.DBNull, "2");
                         break;
                     }
                 case SearchCodeFlag.Branch:
@@ -771,36 +771,36 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         // Branch needs two branch_no LIKE conditions. The first keeps codes that
                         // start with GVar.BranchUp, and the second keeps codes that contain the
                         // typed value. Both must hold for a row to match.
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchUp));
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchUp));
                         // Branch leaves out trade_type 0, 5 and 6. BranchPO applies no trade_type
                         // filter, and BranchPO_APP leaves out only 0 and 6.
-                        listParams.Add("trade_type", ComparOperators.不等于, ParamDataType.DBNull, "0");
-                        listParams.Add("trade_type", ComparOperators.不等于, ParamDataType.DBNull, "5");
-                        listParams.Add("trade_type", ComparOperators.不等于, ParamDataType.DBNull, "6");
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("trade_type", ComparOperators.NotEqual, ParamDataType.DBNull, "0");
+                        listParams.Add("trade_type", ComparOperators.NotEqual, ParamDataType.DBNull, "5");
+                        listParams.Add("trade_type", ComparOperators.NotEqual, ParamDataType.DBNull, "6");
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         // Rows with status 1 are left out of every branch list built here.
-                        listParams.Add("status", ComparOperators.不等于, ParamDataType.DBNull, "1");
+                        listParams.Add("status", ComparOperators.NotEqual, ParamDataType.DBNull, "1");
                         break;
                     }
                 case SearchCodeFlag.BranchPO:
                     {
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchUp));
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("status", ComparOperators.不等于, ParamDataType.DBNull, "1");
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchUp));
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("status", ComparOperators.NotEqual, ParamDataType.DBNull, "1");
                         break;
                     }
                 case SearchCodeFlag.BranchPO_APP:
                     {
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchUp));
-                        listParams.Add("trade_type", ComparOperators.不等于, ParamDataType.DBNull, "0");
-                        listParams.Add("trade_type", ComparOperators.不等于, ParamDataType.DBNull, "6");
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("status", ComparOperators.不等于, ParamDataType.DBNull, "1");
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchUp));
+                        listParams.Add("trade_type", ComparOperators.NotEqual, ParamDataType.DBNull, "0");
+                        listParams.Add("trade_type", ComparOperators.NotEqual, ParamDataType.DBNull, "6");
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("status", ComparOperators.NotEqual, ParamDataType.DBNull, "1");
                         break;
                     }
                 case SearchCodeFlag.ItemBrand:
                     {
-                        listParams.Add("item_brandno", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("item_brandno", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.ItemCls:
@@ -811,15 +811,15 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         // from a 非映射 test with DBNull and an equality test with an empty string.
                         if (branchNo.Equals("SaleCls"))
                         {
-                            listParams.Add("item_clsno", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                            listParams.Add("item_clsno", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                             // The brackets group the two cls_parent tests into one OR condition,
                             // so the OR does not loosen the item_clsno match that comes before it.
-                            listParams.Add("cls_parent", ComparOperators.非映射, ParamDataType.Int, System.DBNull.Value, LogicalOperator.NULL, BracketPart.LeftBracket1);
-                            listParams.Add("cls_parent", ComparOperators.等于, ParamDataType.DBNull, "", LogicalOperator.OR, BracketPart.RightBracket2);
+                            listParams.Add("cls_parent", ComparOperators.Is, ParamDataType.Integer, System.DBNull.Value, LogicalOperator.And, BracketPart.Begin);
+                            listParams.Add("cls_parent", ComparOperators.Equal, ParamDataType.DBNull, "", LogicalOperator.Or, BracketPart.End);
                         }
                         else
                         {
-                            listParams.Add("item_clsno", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                            listParams.Add("item_clsno", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         }
                         break;
                     }
@@ -832,32 +832,32 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         string use_cust_zb = "0";
                         use_cust_zb = GCommonBll.GetSysParm("000", "use_cust_zb", "0");
                         if (use_cust_zb == "0" || GVar.TradeType == "4")
-                            listParams.Add("mbranch_no", ComparOperators.相似, ParamDataType.DBNull, GVar.BranchNo);
+                            listParams.Add("mbranch_no", ComparOperators.Like, ParamDataType.DBNull, GVar.BranchNo);
                         else
                         {
                             // The bracket keeps the two mbranch_no alternatives inside one OR
                             // group, so the supcust_flag and text filters still apply to both of
                             // them.
-                            listParams.Add("mbranch_no", ComparOperators.相似, ParamDataType.DBNull, GVar.BranchNo, LogicalOperator.NULL, BracketPart.LeftBracket1);
-                            listParams.Add("mbranch_no", ComparOperators.相似, ParamDataType.DBNull, "000", LogicalOperator.OR, BracketPart.RightBracket2);
+                            listParams.Add("mbranch_no", ComparOperators.Like, ParamDataType.DBNull, GVar.BranchNo, LogicalOperator.And, BracketPart.Begin);
+                            listParams.Add("mbranch_no", ComparOperators.Like, ParamDataType.DBNull, "000", LogicalOperator.Or, BracketPart.End);
                         }
-                        listParams.Add("supcust_flag", ComparOperators.等于, ParamDataType.DBNull, "C");
+                        listParams.Add("supcust_flag", ComparOperators.Equal, ParamDataType.DBNull, "C");
                         // Customer search matches the text anywhere in either the code or the
                         // name. The two parts are bracketed so that the OR stays inside the text
                         // match.
-                        listParams.Add("supcust_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value), LogicalOperator.NULL, BracketPart.LeftBracket1);
-                        listParams.Add("sup_name", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value), LogicalOperator.OR, BracketPart.RightBracket2);
+                        listParams.Add("supcust_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value), LogicalOperator.And, BracketPart.Begin);
+                        listParams.Add("sup_name", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value), LogicalOperator.Or, BracketPart.End);
                         break;
                     }
                 case SearchCodeFlag.Supcust:
                     {
-                        listParams.Add("supcust_flag", ComparOperators.等于, ParamDataType.DBNull, "S");
+                        listParams.Add("supcust_flag", ComparOperators.Equal, ParamDataType.DBNull, "S");
                         // Supplier search ORs the code, the name and sub_no inside a single
                         // bracket. The pattern puts a wildcard only in front, and GetData has
                         // already added the trailing "%", so "12" becomes "%12%".
-                        listParams.Add("supcust_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}", value), LogicalOperator.NULL, BracketPart.LeftBracket1);
-                        listParams.Add("sup_name", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}", value), LogicalOperator.OR);
-                        listParams.Add("sub_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}", value), LogicalOperator.OR, BracketPart.RightBracket2);
+                        listParams.Add("supcust_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}", value), LogicalOperator.And, BracketPart.Begin);
+                        listParams.Add("sup_name", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}", value), LogicalOperator.Or);
+                        listParams.Add("sub_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}", value), LogicalOperator.Or, BracketPart.End);
                         break;
                     }
                 case SearchCodeFlag.Operator:
@@ -866,85 +866,85 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         // admits operator "1001", operators whose branch_no is "全部", and operators
                         // whose branch_no matches GVar.StockNo. The typed value then narrows the
                         // group by oper_id.
-                        listParams.Add("oper_id", ComparOperators.等于, ParamDataType.DBNull, "1001", LogicalOperator.OR, BracketPart.LeftBracket1);
-                        listParams.Add("branch_no", ComparOperators.等于, ParamDataType.DBNull, "全部", LogicalOperator.OR);
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, GVar.StockNo, LogicalOperator.OR, BracketPart.RightBracket2);
-                        listParams.Add("oper_id", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("oper_id", ComparOperators.Equal, ParamDataType.DBNull, "1001", LogicalOperator.Or, BracketPart.Begin);
+                        listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.DBNull, "全部", LogicalOperator.Or);
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, GVar.StockNo, LogicalOperator.Or, BracketPart.End);
+                        listParams.Add("oper_id", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
                 case SearchCodeFlag.Operator_Not_Checked:
                     {
                         // Operator_Not_Checked applies only the "1001" condition. The typed value
                         // and the store are not used to filter this list.
-                        listParams.Add("oper_id", ComparOperators.等于, ParamDataType.DBNull, "1001", LogicalOperator.OR);
+                        listParams.Add("oper_id", ComparOperators.Equal, ParamDataType.DBNull, "1001", LogicalOperator.Or);
                         break;
                     }
                 case SearchCodeFlag.SupplyCls:
                     {
-                        listParams.Add("supcust_flag", ComparOperators.等于, ParamDataType.DBNull, "S");
-                        listParams.Add("supcust_clsno", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("supcust_flag", ComparOperators.Equal, ParamDataType.DBNull, "S");
+                        listParams.Add("supcust_clsno", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
                 case SearchCodeFlag.CustomerArea:
                     {
-                        listParams.Add("supcust_flag", ComparOperators.等于, ParamDataType.DBNull, "C");
-                        listParams.Add("supcust_clsno", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("supcust_flag", ComparOperators.Equal, ParamDataType.DBNull, "C");
+                        listParams.Add("supcust_clsno", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
                 case SearchCodeFlag.SaleMan:
                     {
                         // Salesmen of the current store and those marked "ALL" are both listed.
                         // The typed value is matched against sale_id.
-                        listParams.Add("branch_no", ComparOperators.等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("branch_no", ComparOperators.等于, ParamDataType.DBNull, "ALL", LogicalOperator.OR);
-                        listParams.Add("sale_id", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.DBNull, "ALL", LogicalOperator.Or);
+                        listParams.Add("sale_id", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
                 case SearchCodeFlag.OTC_Customer:
                     {
-                        listParams.Add("supcust_flag", ComparOperators.等于, ParamDataType.DBNull, "C");
-                        listParams.Add("order_flag", ComparOperators.相似, ParamDataType.DBNull, "0");
-                        listParams.Add("supcust_no", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("supcust_flag", ComparOperators.Equal, ParamDataType.DBNull, "C");
+                        listParams.Add("order_flag", ComparOperators.Like, ParamDataType.DBNull, "0");
+                        listParams.Add("supcust_no", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
                 case SearchCodeFlag.OTC_Supcust:
                     {
-                        listParams.Add("supcust_flag", ComparOperators.等于, ParamDataType.DBNull, "S");
-                        listParams.Add("pay_flag", ComparOperators.相似, ParamDataType.DBNull, "0");
-                        listParams.Add("supcust_no", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("supcust_flag", ComparOperators.Equal, ParamDataType.DBNull, "S");
+                        listParams.Add("pay_flag", ComparOperators.Like, ParamDataType.DBNull, "0");
+                        listParams.Add("supcust_no", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
                 case SearchCodeFlag.RO_Customer:
                     {
-                        listParams.Add("supcust_flag", ComparOperators.等于, ParamDataType.DBNull, "C");
-                        listParams.Add("pay_flag", ComparOperators.相似, ParamDataType.DBNull, "0");
-                        listParams.Add("supcust_no", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("supcust_flag", ComparOperators.Equal, ParamDataType.DBNull, "C");
+                        listParams.Add("pay_flag", ComparOperators.Like, ParamDataType.DBNull, "0");
+                        listParams.Add("supcust_no", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
                 case SearchCodeFlag.DO_Supcust:
                     {
-                        listParams.Add("supcust_flag", ComparOperators.等于, ParamDataType.DBNull, "S");
-                        listParams.Add("order_flag", ComparOperators.相似, ParamDataType.DBNull, "0");
-                        listParams.Add("supcust_no", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("supcust_flag", ComparOperators.Equal, ParamDataType.DBNull, "S");
+                        listParams.Add("order_flag", ComparOperators.Like, ParamDataType.DBNull, "0");
+                        listParams.Add("supcust_no", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
                 case SearchCodeFlag.Branch_AP:
                     {
-                        listParams.Add("trade_type", ComparOperators.不等于, ParamDataType.DBNull, "3");
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("trade_type", ComparOperators.NotEqual, ParamDataType.DBNull, "3");
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, GVar.BranchNo);
                         break;
                     }
                 case SearchCodeFlag.BranchDiao_AO:
                     {
-                        listParams.Add("type_id", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("type_id", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
                 case SearchCodeFlag.VipList:
                     {
                         // VipList prefixes card_id and card_no here, but GetData never passes
                         // these filters to its VipList query.
-                        listParams.Add("card_id", ComparOperators.相似, ParamDataType.DBNull, SIString.TryStr(value) + "%", LogicalOperator.OR);
-                        listParams.Add("card_no", ComparOperators.相似, ParamDataType.DBNull, SIString.TryStr(value) + "%", LogicalOperator.OR);
+                        listParams.Add("card_id", ComparOperators.Like, ParamDataType.DBNull, SIString.TryStr(value) + "%", LogicalOperator.Or);
+                        listParams.Add("card_no", ComparOperators.Like, ParamDataType.DBNull, SIString.TryStr(value) + "%", LogicalOperator.Or);
                         break;
                     }
                 case SearchCodeFlag.POList:
@@ -954,59 +954,59 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         // up to 23:59:59.997 today. Both bounds are taken from the client clock at
                         // the moment the filter is built.
                         queryDay = SIString.TryInt(GCommonBll.GetSysParm("000", "Query_day", "30"));
-                        listParams.Add("branch_no", ComparOperators.等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("sheet_no", ComparOperators.相似, ParamDataType.DBNull, value);
-                        listParams.Add("trans_no", ComparOperators.等于, ParamDataType.DBNull, "PO");
+                        listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("sheet_no", ComparOperators.Like, ParamDataType.DBNull, value);
+                        listParams.Add("trans_no", ComparOperators.Equal, ParamDataType.DBNull, "PO");
                         // The lower bound is cut back to the start of its day, so a document
                         // created at any hour on the first day of the window is still included.
-                        listParams.Add("oper_date", ComparOperators.大于等于, ParamDataType.Datetime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
-                        listParams.Add("oper_date", ComparOperators.小于等于, ParamDataType.Datetime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
+                        listParams.Add("oper_date", ComparOperators.GreaterAndEqual, ParamDataType.DateTime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
+                        listParams.Add("oper_date", ComparOperators.LessAndEqual, ParamDataType.DateTime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
                         break;
                     }
                 case SearchCodeFlag.SSList:
                     {
                         queryDay = SIString.TryInt(GCommonBll.GetSysParm("000", "Query_day", "30"));
-                        listParams.Add("branch_no", ComparOperators.等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("sheet_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("trans_no", ComparOperators.等于, ParamDataType.DBNull, "SS");
-                        listParams.Add("oper_date", ComparOperators.大于等于, ParamDataType.Datetime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
-                        listParams.Add("oper_date", ComparOperators.小于等于, ParamDataType.Datetime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
+                        listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("sheet_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("trans_no", ComparOperators.Equal, ParamDataType.DBNull, "SS");
+                        listParams.Add("oper_date", ComparOperators.GreaterAndEqual, ParamDataType.DateTime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
+                        listParams.Add("oper_date", ComparOperators.LessAndEqual, ParamDataType.DateTime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
                         break;
                     }
                 case SearchCodeFlag.SOList:
                     {
                         queryDay = SIString.TryInt(GCommonBll.GetSysParm("000", "Query_day", "30"));
-                        listParams.Add("branch_no", ComparOperators.等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("sheet_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("trans_no", ComparOperators.等于, ParamDataType.DBNull, "SO");
-                        listParams.Add("oper_date", ComparOperators.大于等于, ParamDataType.Datetime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
-                        listParams.Add("oper_date", ComparOperators.小于等于, ParamDataType.Datetime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
+                        listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("sheet_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("trans_no", ComparOperators.Equal, ParamDataType.DBNull, "SO");
+                        listParams.Add("oper_date", ComparOperators.GreaterAndEqual, ParamDataType.DateTime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
+                        listParams.Add("oper_date", ComparOperators.LessAndEqual, ParamDataType.DateTime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
                         break;
                     }
                 case SearchCodeFlag.PosPayWay:
                     {
-                        listParams.Add("pay_way", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("pay_way", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
                 case SearchCodeFlag.PayWay:
                     {
-                        listParams.Add("pay_way", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("pay_way", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 #region 商品货位帮助卡
                 case SearchCodeFlag.PlaceNo:
                     {
-                        listParams.Add("item_subno", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("item_subno", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
                 case SearchCodeFlag.PlaceNoForGood:
                     {
-                        listParams.Add("place_no", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("place_no", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
                 case SearchCodeFlag.BillCode:
                     {
-                        listParams.Add("sheet_id", ComparOperators.相似, ParamDataType.DBNull, value);
+                        listParams.Add("sheet_id", ComparOperators.Like, ParamDataType.DBNull, value);
                         break;
                     }
 
@@ -1015,31 +1015,31 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         // The transfer branch lists keep codes under GVar.BranchUp but drop the
                         // current store. BranchListToAO also drops GVar.BranchUp itself, and all
                         // three lists leave out trade_type 6 and status 1.
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchUp));
-                        listParams.Add("branch_no", ComparOperators.不等于, ParamDataType.DBNull, GVar.BranchUp);
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("trade_type", ComparOperators.不等于, ParamDataType.DBNull, "6");
-                        listParams.Add("branch_no", ComparOperators.不等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("status", ComparOperators.不等于, ParamDataType.DBNull, "1");
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchUp));
+                        listParams.Add("branch_no", ComparOperators.NotEqual, ParamDataType.DBNull, GVar.BranchUp);
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("trade_type", ComparOperators.NotEqual, ParamDataType.DBNull, "6");
+                        listParams.Add("branch_no", ComparOperators.NotEqual, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("status", ComparOperators.NotEqual, ParamDataType.DBNull, "1");
                         break;
                     }
 
                 case SearchCodeFlag.BranchListToDY:
                     {
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchUp));
-                        listParams.Add("branch_no", ComparOperators.不等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("trade_type", ComparOperators.不等于, ParamDataType.DBNull, "6");
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("status", ComparOperators.不等于, ParamDataType.DBNull, "1");
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchUp));
+                        listParams.Add("branch_no", ComparOperators.NotEqual, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("trade_type", ComparOperators.NotEqual, ParamDataType.DBNull, "6");
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("status", ComparOperators.NotEqual, ParamDataType.DBNull, "1");
                         break;
                     }
                 case SearchCodeFlag.BranchListToDO:
                     {
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchUp));
-                        listParams.Add("trade_type", ComparOperators.不等于, ParamDataType.DBNull, "6");
-                        listParams.Add("branch_no", ComparOperators.不等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("status", ComparOperators.不等于, ParamDataType.DBNull, "1");
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchUp));
+                        listParams.Add("trade_type", ComparOperators.NotEqual, ParamDataType.DBNull, "6");
+                        listParams.Add("branch_no", ComparOperators.NotEqual, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("status", ComparOperators.NotEqual, ParamDataType.DBNull, "1");
                         break;
                     }
 
@@ -1048,26 +1048,26 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         queryDay = SIString.TryInt(GCommonBll.GetSysParm("000", "Query_day", "30"));
                         // Incoming transfer lists filter on d_branch_no, the destination store.
                         // Outgoing lists filter on branch_no.
-                        listParams.Add("d_branch_no", ComparOperators.等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("sheet_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("oper_date", ComparOperators.大于等于, ParamDataType.Datetime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
-                        listParams.Add("oper_date", ComparOperators.小于等于, ParamDataType.Datetime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
+                        listParams.Add("d_branch_no", ComparOperators.Equal, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("sheet_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("oper_date", ComparOperators.GreaterAndEqual, ParamDataType.DateTime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
+                        listParams.Add("oper_date", ComparOperators.LessAndEqual, ParamDataType.DateTime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
                         break;
                     }
                 case SearchCodeFlag.DOSelectAP:
                     {
                         queryDay = SIString.TryInt(GCommonBll.GetSysParm("000", "Query_day", "30"));
-                        listParams.Add("branch_no", ComparOperators.等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("sheet_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("oper_date", ComparOperators.大于等于, ParamDataType.Datetime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
-                        listParams.Add("oper_date", ComparOperators.小于等于, ParamDataType.Datetime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
+                        listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("sheet_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("oper_date", ComparOperators.GreaterAndEqual, ParamDataType.DateTime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
+                        listParams.Add("oper_date", ComparOperators.LessAndEqual, ParamDataType.DateTime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
                         // The system parameter "part_approve_in_hq" switches the approval filter.
                         // "1" requires other_appr_flag = 1; any other value, including the default
                         // "0", only excludes other_appr_flag 4.
                         if (GCommonBll.GetSysParm("000", "part_approve_in_hq", "0") == "1")
-                        { listParams.Add("other_appr_flag", ComparOperators.等于, ParamDataType.DBNull, "1"); }
+                        { listParams.Add("other_appr_flag", ComparOperators.Equal, ParamDataType.DBNull, "1"); }
                         else
-                        { listParams.Add("other_appr_flag", ComparOperators.不等于, ParamDataType.DBNull, "4"); }
+                        { listParams.Add("other_appr_flag", ComparOperators.NotEqual, ParamDataType.DBNull, "4"); }
                         break;
                     }
                 case SearchCodeFlag.DOSelectRO:
@@ -1075,45 +1075,45 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         queryDay = SIString.TryInt(GCommonBll.GetSysParm("000", "Query_day", "30"));
                         // An empty branchNo falls back to the current store. Any other value,
                         // including null, is used as the destination store exactly as given.
-                        listParams.Add("d_branch_no", ComparOperators.等于, ParamDataType.DBNull, branchNo == "" ? GVar.BranchNo : branchNo);
-                        listParams.Add("sheet_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("oper_date", ComparOperators.大于等于, ParamDataType.Datetime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
-                        listParams.Add("oper_date", ComparOperators.小于等于, ParamDataType.Datetime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
+                        listParams.Add("d_branch_no", ComparOperators.Equal, ParamDataType.DBNull, branchNo == "" ? GVar.BranchNo : branchNo);
+                        listParams.Add("sheet_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("oper_date", ComparOperators.GreaterAndEqual, ParamDataType.DateTime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
+                        listParams.Add("oper_date", ComparOperators.LessAndEqual, ParamDataType.DateTime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
                         break;
                     }
                 case SearchCodeFlag.DOSelectMD:
                     {
                         // DOSelectMD has no date window, unlike the other document lookups, so its
                         // matches are not limited to recent days.
-                        listParams.Add("branch_no", ComparOperators.等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("sheet_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("sheet_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.DOSelectPI:
                     {
                         queryDay = SIString.TryInt(GCommonBll.GetSysParm("000", "Query_day", "30"));
-                        listParams.Add("branch_no", ComparOperators.等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("sheet_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("oper_date", ComparOperators.大于等于, ParamDataType.Datetime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
-                        listParams.Add("oper_date", ComparOperators.小于等于, ParamDataType.Datetime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
+                        listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("sheet_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("oper_date", ComparOperators.GreaterAndEqual, ParamDataType.DateTime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
+                        listParams.Add("oper_date", ComparOperators.LessAndEqual, ParamDataType.DateTime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
                         break;
                     }
                 case SearchCodeFlag.ROSelect:
                     {
                         queryDay = SIString.TryInt(GCommonBll.GetSysParm("000", "Query_day", "30"));
-                        listParams.Add("d_branch_no", ComparOperators.等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("sheet_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("oper_date", ComparOperators.大于等于, ParamDataType.Datetime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
-                        listParams.Add("oper_date", ComparOperators.小于等于, ParamDataType.Datetime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
+                        listParams.Add("d_branch_no", ComparOperators.Equal, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("sheet_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("oper_date", ComparOperators.GreaterAndEqual, ParamDataType.DateTime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
+                        listParams.Add("oper_date", ComparOperators.LessAndEqual, ParamDataType.DateTime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
                         break;
                     }
                 case SearchCodeFlag.ROSelectRT:
                     {
                         queryDay = SIString.TryInt(GCommonBll.GetSysParm("000", "Query_day", "30"));
-                        listParams.Add("branch_no", ComparOperators.等于, ParamDataType.DBNull, GVar.BranchNo);
-                        listParams.Add("sheet_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
-                        listParams.Add("oper_date", ComparOperators.大于等于, ParamDataType.Datetime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
-                        listParams.Add("oper_date", ComparOperators.小于等于, ParamDataType.Datetime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
+                        listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.DBNull, GVar.BranchNo);
+                        listParams.Add("sheet_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("oper_date", ComparOperators.GreaterAndEqual, ParamDataType.DateTime, DateTime.Now.AddDays(-queryDay).ToString("yyyy-MM-dd 00:00:00"));
+                        listParams.Add("oper_date", ComparOperators.LessAndEqual, ParamDataType.DateTime, DateTime.Now.ToString("yyyy-MM-dd 23:59:59.997"));
                         break;
                     }
                 #endregion
@@ -1121,95 +1121,95 @@ namespace EVMETOR.FOOD.Client.FormCommon
                 #region 各种编码帮助卡
                 case SearchCodeFlag.BASECODE_IN:
                     {
-                        listParams.Add("type_no", ComparOperators.等于, ParamDataType.DBNull, "IN");
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("type_no", ComparOperators.Equal, ParamDataType.DBNull, "IN");
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.BASECODE_OO:
                     {
-                        listParams.Add("type_no", ComparOperators.等于, ParamDataType.DBNull, "OO");
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("type_no", ComparOperators.Equal, ParamDataType.DBNull, "OO");
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.BASECODE_V1:
                     {
-                        listParams.Add("type_no", ComparOperators.等于, ParamDataType.DBNull, "V1");
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("type_no", ComparOperators.Equal, ParamDataType.DBNull, "V1");
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.BASECODE_V2:
                     {
-                        listParams.Add("type_no", ComparOperators.等于, ParamDataType.DBNull, "V2");
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("type_no", ComparOperators.Equal, ParamDataType.DBNull, "V2");
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.BASECODE_V3:
                     {
-                        listParams.Add("type_no", ComparOperators.等于, ParamDataType.DBNull, "V3");
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("type_no", ComparOperators.Equal, ParamDataType.DBNull, "V3");
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.BASECODE_V4:
                     {
-                        listParams.Add("type_no", ComparOperators.等于, ParamDataType.DBNull, "V4");
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("type_no", ComparOperators.Equal, ParamDataType.DBNull, "V4");
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.BASECODE_V5:
                     {
-                        listParams.Add("type_no", ComparOperators.等于, ParamDataType.DBNull, "V5");
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("type_no", ComparOperators.Equal, ParamDataType.DBNull, "V5");
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.BASECODE_V6:
                     {
-                        listParams.Add("type_no", ComparOperators.等于, ParamDataType.DBNull, "V6");
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("type_no", ComparOperators.Equal, ParamDataType.DBNull, "V6");
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.BASECODE_V7:
                     {
-                        listParams.Add("type_no", ComparOperators.等于, ParamDataType.DBNull, "V7");
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("type_no", ComparOperators.Equal, ParamDataType.DBNull, "V7");
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.BASECODE_V8:
                     {
-                        listParams.Add("type_no", ComparOperators.等于, ParamDataType.DBNull, "V8");
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("type_no", ComparOperators.Equal, ParamDataType.DBNull, "V8");
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.BASECODE_V9:
                     {
-                        listParams.Add("type_no", ComparOperators.等于, ParamDataType.DBNull, "V9");
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("type_no", ComparOperators.Equal, ParamDataType.DBNull, "V9");
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.BASECODE_WW:
                     {
                         // BASECODE_WW reads the type "V0". The type string does not follow the
                         // flag name, unlike the other BASECODE cases.
-                        listParams.Add("type_no", ComparOperators.等于, ParamDataType.DBNull, "V0");
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("type_no", ComparOperators.Equal, ParamDataType.DBNull, "V0");
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.SaleWayFrm:
                     {
-                        listParams.Add("code_id", ComparOperators.相似, ParamDataType.DBNull, string.Format("%{0}%", value));
+                        listParams.Add("code_id", ComparOperators.Like, ParamDataType.DBNull, string.Format("%{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.APP_CHECKNO:
                     {
                         // Stock-take lists match branch codes that start with the current store
                         // code and sheet numbers that start with the typed value.
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchNo));
-                        listParams.Add("sheet_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("{0}%", value));
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchNo));
+                        listParams.Add("sheet_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("{0}%", value));
                         break;
                     }
                 case SearchCodeFlag.CheckNo:
                     {
-                        listParams.Add("branch_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchNo));
-                        listParams.Add("sheet_no", ComparOperators.相似, ParamDataType.DBNull, string.Format("{0}%", value));
+                        listParams.Add("branch_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("{0}%", GVar.BranchNo));
+                        listParams.Add("sheet_no", ComparOperators.Like, ParamDataType.DBNull, string.Format("{0}%", value));
                         break;
                     }
 
@@ -1218,7 +1218,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
                     {
                         // This lists every branch except GVar.StockNo. The typed value is not used
                         // here.
-                        listParams.Add("branch_no", ComparOperators.不等于, ParamDataType.DBNull, string.Format("{0}", GVar.StockNo));
+                        listParams.Add("branch_no", ComparOperators.NotEqual, ParamDataType.DBNull, string.Format("{0}", GVar.StockNo));
                         break;
                     }
                 case SearchCodeFlag.计算器分POS帮助卡:
@@ -1226,7 +1226,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         // For this flag the typed value is excluded rather than searched for.
                         // Combined with the "%" added by GetData, this becomes branch_no <>
                         // "value%".
-                        listParams.Add("branch_no", ComparOperators.不等于, ParamDataType.DBNull, string.Format("{0}", value));
+                        listParams.Add("branch_no", ComparOperators.NotEqual, ParamDataType.DBNull, string.Format("{0}", value));
                         break;
                     }
             }

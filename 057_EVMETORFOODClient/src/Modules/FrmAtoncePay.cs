@@ -1,5 +1,5 @@
 using System;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.ComponentModel;
@@ -115,7 +115,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lbSheetAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.groupBoxEx1 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
             this.lbInputAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.rbPart = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);

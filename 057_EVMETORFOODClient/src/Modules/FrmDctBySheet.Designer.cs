@@ -20,7 +20,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lbSheetAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.groupBoxEx1 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
             this.lbInputAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.rbPart = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
@@ -165,7 +165,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Win.Controls.LabelEx lbSheetAmt;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx1;
         private EVMETOR.Renbenor.ExControls.GroupBoxEx groupBoxEx1;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rbPart;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rbAll;

@@ -32,12 +32,12 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnReg = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnReg = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtRegNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.rdoRegNo = new System.Windows.Forms.RadioButton();
             this.rdoRegFile = new System.Windows.Forms.RadioButton();
             this.txtRegFile = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnFile = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnFile = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -179,9 +179,9 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.Windows.Forms.RadioButton rdoRegNo;
         private EVMETOR.Win.Controls.LabelEx lblTitle;
         private EVMETOR.Win.Controls.LabelEx lblNote;
-        private Microsoft.WinControls.Browser.ButtonEx btnReg;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnReg;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtRegNo;
-        private Microsoft.WinControls.Browser.ButtonEx btnFile;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnFile;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtRegFile;
 
     }

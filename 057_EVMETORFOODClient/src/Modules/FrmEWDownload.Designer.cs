@@ -4,11 +4,11 @@ namespace EVMETOR.FOOD.Client.Modules
     {
         private System.ComponentModel.IContainer components;
         private EVMETOR.Renbenor.ExControls.GroupBoxEx groupBoxEx3;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx4;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx2;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx4;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx2;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx1;
         private EVMETOR.ExControls.DataGridViewEx dgv1;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx6;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx6;
         private System.Windows.Forms.CheckBox checkBox1;
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
 
@@ -27,10 +27,10 @@ namespace EVMETOR.FOOD.Client.Modules
             System.Windows.Forms.DataGridViewCellStyle alternatingStyle = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle headerStyle = new System.Windows.Forms.DataGridViewCellStyle();
             this.groupBoxEx3 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
-            this.buttonEx6 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx4 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx6 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx4 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx2 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.dgv1 = new EVMETOR.ExControls.DataGridViewEx();
             this.checkBox1 = new System.Windows.Forms.CheckBox();
             this.folderBrowserDialog1 = new System.Windows.Forms.FolderBrowserDialog();

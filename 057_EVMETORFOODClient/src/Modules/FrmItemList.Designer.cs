@@ -39,7 +39,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.tableLayoutPanelEx1 = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.lbText = new System.Windows.Forms.Label();
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtFilter = new System.Windows.Forms.TextBox();
             this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.panelEx2 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
@@ -474,7 +474,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tblpVip;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
-        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
         private System.Windows.Forms.TextBox txtFilter;
         private System.Windows.Forms.Label lbText;
         private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;

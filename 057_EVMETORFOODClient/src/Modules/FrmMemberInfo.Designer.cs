@@ -12,12 +12,12 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMemberInfo));
-            this.btnAlive = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnWrite = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnPre = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnNew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnNext = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnAlive = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnWrite = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnPre = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnNew = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnNext = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.tabControlEx = new EVMETOR.Renbenor.ExControls.TabControlEx();
             this.tabBasicInfo = new System.Windows.Forms.TabPage();
             this.ucSourceCardID = new EVMETOR.FOOD.Client.UControls.UCTextView();

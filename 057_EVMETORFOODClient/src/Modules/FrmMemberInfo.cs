@@ -25,11 +25,11 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         private EVMETOR.Win.Controls.LabelEx lblTitle;
         private EVMETOR.Win.Controls.LabelEx lblNote;
-        private Microsoft.WinControls.Browser.ButtonEx btnPre;
-        private Microsoft.WinControls.Browser.ButtonEx btnNext;
-        private Microsoft.WinControls.Browser.ButtonEx btnSave;
-        private Microsoft.WinControls.Browser.ButtonEx btnNew;
-        private Microsoft.WinControls.Browser.ButtonEx btnWrite;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPre;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnNext;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSave;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnNew;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnWrite;
         private EVMETOR.Renbenor.ExControls.TabControlEx tabControlEx;
         private System.Windows.Forms.TabPage tabBasicInfo;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucCardNum;
@@ -143,7 +143,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.Windows.Forms.DateTimePicker dtSpeTime3;
         private System.Windows.Forms.DateTimePicker dtSpeTime2;
         private System.Windows.Forms.DateTimePicker dtSpeTime1;
-        private Microsoft.WinControls.Browser.ButtonEx btnAlive;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnAlive;
         private EVMETOR.Renbenor.ExControls.TextBoxEx ucVipName;
         private EVMETOR.Win.Controls.LabelEx labelEx16;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtVipRem;

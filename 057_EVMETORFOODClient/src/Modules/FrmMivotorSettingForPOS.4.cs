@@ -1,6 +1,6 @@
 using System;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Drawing;

@@ -157,8 +157,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.label25 = new System.Windows.Forms.Label();
             this.cbxEnablePOStmpPrint = new System.Windows.Forms.CheckBox();
             this.label26 = new System.Windows.Forms.Label();
-            this.btnEnterPosTemplate = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnViewPosTmplDoc = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnEnterPosTemplate = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnViewPosTmplDoc = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ofdHeadLogo = new System.Windows.Forms.OpenFileDialog();
             this.pnlMain.SuspendLayout();
@@ -2052,8 +2052,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.Windows.Forms.CheckBox cbxEnablePOStmpPrint;
         private System.Windows.Forms.NumericUpDown nudTmplRowCount;
         private System.Windows.Forms.Label label25;
-        private Microsoft.WinControls.Browser.ButtonEx btnEnterPosTemplate;
-        private Microsoft.WinControls.Browser.ButtonEx btnViewPosTmplDoc;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnEnterPosTemplate;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnViewPosTmplDoc;
         private System.Windows.Forms.Label label19;
         private System.Windows.Forms.NumericUpDown nudSaveCardPrnNum;
         private System.Windows.Forms.CheckBox chkPosPrtTypeTotal;

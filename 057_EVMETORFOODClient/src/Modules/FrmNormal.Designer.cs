@@ -33,14 +33,14 @@ namespace EVMETOR.FOOD.Client.Modules
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmNormal));
             this.groupBoxEx1 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
             this.dgvList = new EVMETOR.ExControls.DataGridViewEx();
-            this.btnChoose = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnCancel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnChoose = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnCancel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.groupBoxEx2 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
             this.dgvNormal = new EVMETOR.ExControls.DataGridViewEx();
-            this.btnUp = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnDown = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnClear = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnUp = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnDown = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnClear = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlFooter.SuspendLayout();
@@ -300,14 +300,14 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private EVMETOR.Renbenor.ExControls.GroupBoxEx groupBoxEx1;
         private EVMETOR.ExControls.DataGridViewEx dgvList;
-        private Microsoft.WinControls.Browser.ButtonEx btnCancel;
-        private Microsoft.WinControls.Browser.ButtonEx btnChoose;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnCancel;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnChoose;
         private EVMETOR.Renbenor.ExControls.GroupBoxEx groupBoxEx2;
         private EVMETOR.ExControls.DataGridViewEx dgvNormal;
-        private Microsoft.WinControls.Browser.ButtonEx btnUp;
-        private Microsoft.WinControls.Browser.ButtonEx btnSave;
-        private Microsoft.WinControls.Browser.ButtonEx btnClear;
-        private Microsoft.WinControls.Browser.ButtonEx btnDown;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnUp;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSave;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnClear;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDown;
         private EVMETOR.Win.Controls.LabelEx lblTitle;
         private EVMETOR.Win.Controls.LabelEx lblNote;
     }

@@ -34,17 +34,17 @@ namespace EVMETOR.FOOD.Client.Modules
             this.dgv1 = new EVMETOR.ExControls.DataGridViewEx();
             this.radioButton1 = new System.Windows.Forms.RadioButton();
             this.radioButton2 = new System.Windows.Forms.RadioButton();
-            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx3 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx4 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx5 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx2 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx3 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx4 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx5 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.checkBox1 = new System.Windows.Forms.CheckBox();
             this.checkBox2 = new System.Windows.Forms.CheckBox();
             this.checkBox3 = new System.Windows.Forms.CheckBox();
             this.label3 = new System.Windows.Forms.Label();
-            this.buttonEx6 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx7 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx6 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx7 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlMain.SuspendLayout();
             this.pnlFooter.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -430,16 +430,16 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.ExControls.DataGridViewEx dgv1;
         private System.Windows.Forms.RadioButton radioButton1;
         private System.Windows.Forms.RadioButton radioButton2;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx3;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx2;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx4;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx5;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx1;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx3;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx2;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx4;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx5;
         private System.Windows.Forms.CheckBox checkBox1;
         private System.Windows.Forms.CheckBox checkBox3;
         private System.Windows.Forms.CheckBox checkBox2;
         private System.Windows.Forms.Label label3;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx6;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx7;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx6;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx7;
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -74,11 +74,11 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.btnFind = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnFind = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnPrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.buttonEx3 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnPrint = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.buttonEx3 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.listBox1 = new System.Windows.Forms.ListBox();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();

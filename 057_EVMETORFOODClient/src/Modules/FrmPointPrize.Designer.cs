@@ -19,10 +19,10 @@ namespace EVMETOR.FOOD.Client.Modules
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmPointPrize));
             this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnPointPrize = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnPointPrize = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtPointValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plInfo = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
@@ -45,7 +45,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtRemark = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx6 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lbinfo = new System.Windows.Forms.Label();
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.numKeyBoard1 = new EVMETOR.Win.Controls.NumKeyBoard();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
@@ -441,8 +441,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private EVMETOR.Win.Controls.LabelEx lblTitle;
         private EVMETOR.Win.Controls.LabelEx lblNote;
-        private Microsoft.WinControls.Browser.ButtonEx btnPointPrize;
-        private Microsoft.WinControls.Browser.ButtonEx btnSearch;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPointPrize;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSearch;
         private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtPointValue;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
@@ -467,7 +467,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtRemark;
         private EVMETOR.Win.Controls.LabelEx labelEx6;
         private System.Windows.Forms.Label lbinfo;
-        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
         private EVMETOR.Win.Controls.NumKeyBoard numKeyBoard1;
     }
 }

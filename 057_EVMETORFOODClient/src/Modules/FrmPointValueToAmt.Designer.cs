@@ -19,10 +19,10 @@ namespace EVMETOR.FOOD.Client.Modules
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmPointValueToAmt));
             this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtCardId = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnConvert = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnConvert = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtUseAccnum = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plInfo = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
@@ -56,9 +56,9 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtAccingFlag = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtSavingFlag = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbinfo = new System.Windows.Forms.Label();
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.numKeyBoard1 = new EVMETOR.Win.Controls.NumKeyBoard();
-            this.btnPrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnPrint = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.pnlTitle.SuspendLayout();
@@ -600,8 +600,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private EVMETOR.Win.Controls.LabelEx lblTitle;
         private EVMETOR.Win.Controls.LabelEx lblNote;
-        private Microsoft.WinControls.Browser.ButtonEx btnConvert;
-        private Microsoft.WinControls.Browser.ButtonEx btnSearch;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnConvert;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSearch;
         private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtUseAccnum;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
@@ -637,8 +637,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSavingFlag;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtAccingFlag;
         private System.Windows.Forms.Label lbinfo;
-        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
         private EVMETOR.Win.Controls.NumKeyBoard numKeyBoard1;
-        private Microsoft.WinControls.Browser.ButtonEx btnPrint;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPrint;
     }
 }

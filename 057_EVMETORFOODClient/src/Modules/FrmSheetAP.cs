@@ -1085,7 +1085,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 
                 
                 ListParams @params = new ListParams();
-                @params.Add("item_no", ComparOperators.Eq, ParamDataType.String, item_noTmp);
+                @params.Add("item_no", ComparOperators.Equal, ParamDataType.String, item_noTmp);
                 DataTable dtTmp = this._itemInfoBll.Select(@params);
 
                 if (dtTmp != null && dtTmp.Rows.Count > 0)
@@ -1098,7 +1098,7 @@ namespace EVMETOR.FOOD.Client.Modules
                         cmpFlagCheckLst.Add(item_noTmp.ToLower());
                         BDItemCombsplitBll subCmpItemQry = new BDItemCombsplitBll();
                         ListParams @params1 = new ListParams();
-                        @params1.Add("comb_item_no", ComparOperators.Eq, ParamDataType.String, item_noTmp);
+                        @params1.Add("comb_item_no", ComparOperators.Equal, ParamDataType.String, item_noTmp);
                         DataTable subCmpList = subCmpItemQry.Select(@params1);
                         if (subCmpList != null && subCmpList.Rows.Count > 0)
                         {

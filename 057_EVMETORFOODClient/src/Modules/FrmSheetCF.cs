@@ -773,7 +773,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucCardId;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucOperId;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucPayway;
-        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
 
         protected override void Dispose(bool disposing)
         {
@@ -800,7 +800,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.ucOperId = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.ucPayway = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();

@@ -4,7 +4,7 @@ using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
@@ -466,11 +466,11 @@ namespace EVMETOR.FOOD.Client.Modules
             dt.Columns.Add("ID", typeof(ComparOperators));
             dt.Columns.Add("NAME", typeof(string));
             dt.Rows.Add(ComparOperators.Equal, "等于");
-            dt.Rows.Add(ComparOperators.More, "大于");
+            dt.Rows.Add(ComparOperators.Greater, "大于");
             dt.Rows.Add(ComparOperators.Less, "小于");
-            dt.Rows.Add(ComparOperators.MoreAndEqual, "大于等于");
+            dt.Rows.Add(ComparOperators.GreaterAndEqual, "大于等于");
             dt.Rows.Add(ComparOperators.LessAndEqual, "小于等于");
-            dt.Rows.Add(ComparOperators.Include, "含有");
+            dt.Rows.Add(ComparOperators.Like, "含有");
             dt.Rows.Add(ComparOperators.NotInclude, "不含有");
             dt.Rows.Add(ComparOperators.NotEqual, "不等于");
             cmbSchCondition.DataSource = dt;
@@ -538,7 +538,7 @@ namespace EVMETOR.FOOD.Client.Modules
             }
             if ((CombListFlag)cmbSchType.SelectedValue == CombListFlag.ComVipStartDate || (CombListFlag)cmbSchType.SelectedValue == CombListFlag.ComVipEndDate)
             {
-                if ((ComparOperators)cmbSchCondition.SelectedValue == ComparOperators.Include || (ComparOperators)cmbSchCondition.SelectedValue == ComparOperators.NotInclude)
+                if ((ComparOperators)cmbSchCondition.SelectedValue == ComparOperators.Like || (ComparOperators)cmbSchCondition.SelectedValue == ComparOperators.NotInclude)
                 {
                     MsgBox.Show("有效期不能匹配含有或不含有条件");
                     return;
@@ -572,7 +572,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     whereModel = whereModel + " = ";
                     whereModel += string.Format("'{0}' ", schValue);
                     break;
-                case ComparOperators.More:
+                case ComparOperators.Greater:
                     whereModel = whereModel + " > ";
                     whereModel += string.Format("'{0}' ", schValue);
                     break;
@@ -580,7 +580,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     whereModel = whereModel + " < ";
                     whereModel += string.Format("'{0}' ", schValue);
                     break;
-                case ComparOperators.MoreAndEqual:
+                case ComparOperators.GreaterAndEqual:
                     whereModel = whereModel + " >= ";
                     whereModel += string.Format("'{0}' ", schValue);
                     break;
@@ -592,7 +592,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     whereModel = whereModel + " != ";
                     whereModel += string.Format("'{0}' ", schValue);
                     break;
-                case ComparOperators.Include:
+                case ComparOperators.Like:
                     whereModel = whereModel + " like ";
                     whereModel += string.Format("'%{0}%' ", schValue);
                     break;

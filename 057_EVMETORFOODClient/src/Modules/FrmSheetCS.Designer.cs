@@ -21,7 +21,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Win.Controls.LabelEx labelEx4;//数量
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtPrice;//单价
         private EVMETOR.Win.Controls.LabelEx labelEx5;//单价
-        private Microsoft.WinControls.Browser.ButtonEx btnSearchItem;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSearchItem;
         private EVMETOR.Win.Controls.LabelEx labelEx6;//商品
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemNo;//商品号码
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemName;//商品名称
@@ -64,7 +64,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtQty = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx5 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtPrice = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.btnSearchItem = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSearchItem = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx6 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtItemNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.txtItemName = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);

@@ -612,7 +612,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 if (itemNo != this.itemNoSelected)
                 {
                     ListParams _lp = new ListParams();
-                    _lp.Add("item_no", ComparOperators.Equal, ParamDataType.Char, itemNo);
+                    _lp.Add("item_no", ComparOperators.Equal, ParamDataType.String, itemNo);
                     DataTable dtItem = _itemInfoBll.Select(_lp);
                     if (dtItem != null && dtItem.Rows.Count > 0)
                     {

@@ -1142,7 +1142,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 decimal price = SIString.TryDec(row["valid_price"]);
 
                 ListParams itemlist = new ListParams();
-                itemlist.Add("item_no", ComparOperators.Equal, ParamDataType.Varchar, itemNo);
+                itemlist.Add("item_no", ComparOperators.Equal, ParamDataType.String, itemNo);
                 DataTable dtItem = _itemInfoBll.Select(itemlist);
                 if (dtItem != null && dtItem.Rows.Count > 0)
                 {
@@ -1158,7 +1158,7 @@ namespace EVMETOR.FOOD.Client.Modules
                         linkCombine.Add(itemNo.ToLower());
                         BDItemCombsplitBll _itemCombsplitBll = new BDItemCombsplitBll();
                         ListParams listItemComb = new ListParams();
-                        listItemComb.Add("comb_item_no", ComparOperators.Equal, ParamDataType.Varchar, itemNo);
+                        listItemComb.Add("comb_item_no", ComparOperators.Equal, ParamDataType.String, itemNo);
                         DataTable dtspItem = _itemCombsplitBll.Select(listItemComb);
                         if (dtspItem != null && dtspItem.Rows.Count > 0)
                         {

@@ -120,8 +120,8 @@ namespace EVMETOR.FOOD.Client.Modules
             // master row remains for this sheet and branch, so a failed or cancelled delete leaves
             // it in place.
             ListParams parm = new ListParams();
-            parm.Add("sheet_no", ComparOperators.Eq, ParamDataType.String, SheetNo);
-            parm.Add("branch_no", ComparOperators.Eq, ParamDataType.String, BranchNo);
+            parm.Add("sheet_no", ComparOperators.Equal, ParamDataType.String, SheetNo);
+            parm.Add("branch_no", ComparOperators.Equal, ParamDataType.String, BranchNo);
             DataTable price = _pcPriceFlowMasterBll.Select(parm);
             // A null result is treated the same as an empty one, so the branch data is also
             // cleared when the query returns nothing.

@@ -1043,8 +1043,8 @@ namespace EVMETOR.FOOD.Client.Modules
                 foreach (DataRow dr in dt.Rows)
                 {
                     parms = new ListParams();
-                    parms.Add("item_no", ComparOperators.EqualTo, ParamDataType.String, dr["item_no"]);
-                    parms.Add("branch_no", ComparOperators.EqualTo, ParamDataType.String, GVar.BranchNo);
+                    parms.Add("item_no", ComparOperators.Equal, ParamDataType.String, dr["item_no"]);
+                    parms.Add("branch_no", ComparOperators.Equal, ParamDataType.String, GVar.BranchNo);
                     DataTable tempData = this._pcBranchPriceBill.Select(parms);
                     if (tempData != null && tempData.Rows.Count > 0)
                     {
@@ -1389,8 +1389,8 @@ namespace EVMETOR.FOOD.Client.Modules
                             #region 在调价商品属性设置的项目放开权限处理
 
                             ListParams parms = new ListParams();
-                            parms.Add("item_no", ComparOperators.EqualTo, ParamDataType.String, itemStr);
-                            parms.Add("branch_no", ComparOperators.EqualTo, ParamDataType.String, GVar.BranchNo);
+                            parms.Add("item_no", ComparOperators.Equal, ParamDataType.String, itemStr);
+                            parms.Add("branch_no", ComparOperators.Equal, ParamDataType.String, GVar.BranchNo);
                             DataTable tempItemData = this._pcBranchPriceBill.Select(parms);
                             if (tempItemData != null && tempItemData.Rows.Count > 0)
                             {
@@ -1842,8 +1842,8 @@ namespace EVMETOR.FOOD.Client.Modules
                     {
                         string itemStr = e.DataGridViewRows[i].Cells["item_no"].Value.ToString();
                         ListParams parms = new ListParams();
-                        parms.Add("item_no", ComparOperators.EqualTo, ParamDataType.String, itemStr);
-                        parms.Add("branch_no", ComparOperators.EqualTo, ParamDataType.String, GVar.BranchNo);
+                        parms.Add("item_no", ComparOperators.Equal, ParamDataType.String, itemStr);
+                        parms.Add("branch_no", ComparOperators.Equal, ParamDataType.String, GVar.BranchNo);
                         DataTable tempItemData = this._pcBranchPriceBill.Select(parms);
                         if (tempItemData != null && tempItemData.Rows.Count > 0)
                         {
@@ -2394,8 +2394,8 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             base.tlMain_SaveData(sender, e);
             ListParams parms = new ListParams();
-            parms.Add("sheet_no", ComparOperators.EqualTo, ParamDataType.String, this._sheetNo);
-            parms.Add("branch_no", ComparOperators.EqualTo, ParamDataType.String, GVar.BranchNo);
+            parms.Add("sheet_no", ComparOperators.Equal, ParamDataType.String, this._sheetNo);
+            parms.Add("branch_no", ComparOperators.Equal, ParamDataType.String, GVar.BranchNo);
 
             DataTable tempData = this._pcBranchDataBill.Select(parms);
 
@@ -2413,8 +2413,8 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             base.tlMain_DelSheet(sender, e);
             ListParams parms = new ListParams();
-            parms.Add("sheet_no", ComparOperators.EqualTo, ParamDataType.String, this._sheetNo);
-            parms.Add("branch_no", ComparOperators.EqualTo, ParamDataType.String, GVar.BranchNo);
+            parms.Add("sheet_no", ComparOperators.Equal, ParamDataType.String, this._sheetNo);
+            parms.Add("branch_no", ComparOperators.Equal, ParamDataType.String, GVar.BranchNo);
             //如果主档表已经删除了，就删除明细
             DataTable tempData = this._pcPriceFlowMasterBll.Select(parms);
             if (tempData == null || tempData.Rows.Count <= 0)
@@ -2527,8 +2527,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
 
                         ListParams parms = new ListParams();
-                        parms.Add("item_no", ComparOperators.EqualTo, ParamDataType.String, sItem);
-                        parms.Add("branch_no", ComparOperators.EqualTo, ParamDataType.String, GVar.BranchNo);
+                        parms.Add("item_no", ComparOperators.Equal, ParamDataType.String, sItem);
+                        parms.Add("branch_no", ComparOperators.Equal, ParamDataType.String, GVar.BranchNo);
                         DataTable tempItemData = this._pcBranchPriceBill.Select(parms);
                         if (tempItemData != null && tempItemData.Rows.Count > 0)
                         {

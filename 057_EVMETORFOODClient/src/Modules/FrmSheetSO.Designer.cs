@@ -1,5 +1,5 @@
 using EVMETOR.Renbenor.ExControls;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 
 namespace EVMETOR.FOOD.Client.Modules

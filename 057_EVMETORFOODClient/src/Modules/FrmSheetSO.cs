@@ -1095,8 +1095,8 @@ namespace EVMETOR.FOOD.Client.Modules
                         string itemNo2 = curRow["item_no"].ToString().Trim();
                         WMSheetDetailBll wsd = new WMSheetDetailBll();
                         ListParams listParams = new ListParams();
-                        listParams.Add("sheet_no", ComparOperators.EqualTo, ParamDataType.String, ucOrder.Value);
-                        listParams.Add("item_no", ComparOperators.EqualTo, ParamDataType.String, itemNo2);
+                        listParams.Add("sheet_no", ComparOperators.Equal, ParamDataType.String, ucOrder.Value);
+                        listParams.Add("item_no", ComparOperators.Equal, ParamDataType.String, itemNo2);
                         DataTable dt = wsd.Select(listParams);
                         if (dt.Rows.Count > 0)
                         {
@@ -1122,8 +1122,8 @@ namespace EVMETOR.FOOD.Client.Modules
                         string itemNo1 = curRow["item_no"].ToString().Trim();
                         WMSheetDetailBll wsd1 = new WMSheetDetailBll();
                         ListParams listParams1 = new ListParams();
-                        listParams1.Add("sheet_no", ComparOperators.EqualTo, ParamDataType.String, ucOrder.Value);
-                        listParams1.Add("item_no", ComparOperators.EqualTo, ParamDataType.String, itemNo1);
+                        listParams1.Add("sheet_no", ComparOperators.Equal, ParamDataType.String, ucOrder.Value);
+                        listParams1.Add("item_no", ComparOperators.Equal, ParamDataType.String, itemNo1);
                         DataTable dt1 = wsd1.Select(listParams1);
                         if (dt1.Rows.Count > 0)
                         {
@@ -1289,8 +1289,8 @@ namespace EVMETOR.FOOD.Client.Modules
                         //按订单销售则数量不能超过订单未发货数量
                         WMSheetDetailBll wsd = new WMSheetDetailBll();
                         ListParams listParams = new ListParams();
-                        listParams.Add("sheet_no", ComparOperators.EqualTo, ParamDataType.String, ucOrder.Value);
-                        listParams.Add("item_no", ComparOperators.EqualTo, ParamDataType.String, _itemNo);
+                        listParams.Add("sheet_no", ComparOperators.Equal, ParamDataType.String, ucOrder.Value);
+                        listParams.Add("item_no", ComparOperators.Equal, ParamDataType.String, _itemNo);
                         DataTable dt = wsd.Select(listParams);
                         if (dt.Rows.Count > 0)
                         {
@@ -1354,7 +1354,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 decimal number = SIString.TryDec(row["real_qty"]);//单据中的商品数量
                 decimal dNum = SIString.TryDec(row["num1"]);
                 ListParams Params = new ListParams();
-                Params.Add("item_no", ComparOperators.EqualTo, ParamDataType.String, itemNo);
+                Params.Add("item_no", ComparOperators.Equal, ParamDataType.String, itemNo);
                 DataTable DT = _itemInfoBll.Select(Params);//查询商品信息
                 if (DT != null && DT.Rows.Count > 0)
                 {
@@ -1369,7 +1369,7 @@ namespace EVMETOR.FOOD.Client.Modules
                         //查询捆绑表信息
                         BDItemCombsplitBll _itemCombsplitBll = new BDItemCombsplitBll();
                         ListParams Params1 = new ListParams();
-                        Params1.Add("comb_item_no", ComparOperators.EqualTo, ParamDataType.String, itemNo);
+                        Params1.Add("comb_item_no", ComparOperators.Equal, ParamDataType.String, itemNo);
                         DataTable DT1 = _itemCombsplitBll.Select(Params1);
                         if (DT1 != null && DT1.Rows.Count > 0)
                         {

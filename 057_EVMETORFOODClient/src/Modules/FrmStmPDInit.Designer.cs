@@ -24,11 +24,11 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtMemo = new System.Windows.Forms.TextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.ucclRange = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
-            this.btnNew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnNew = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.ucscClsBrandNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucclBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.btn_download = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btn_download = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.waiting1 = new EVMETOR.FOOD.Client.Common.Waiting();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
@@ -224,11 +224,11 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox txtMemo;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx ucclRange;
-        private Microsoft.WinControls.Browser.ButtonEx btnSave;
-        private Microsoft.WinControls.Browser.ButtonEx btnNew;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSave;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnNew;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscClsBrandNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucclBranchNO;
-        private Microsoft.WinControls.Browser.ButtonEx btn_download;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btn_download;
         private EVMETOR.FOOD.Client.Common.Waiting waiting1;
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using LockInfo = EVMETOR.Renbenor.Common.LockInfo;

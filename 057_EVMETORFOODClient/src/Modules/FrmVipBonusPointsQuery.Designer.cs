@@ -39,9 +39,9 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.textBoxEx1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
@@ -205,9 +205,9 @@ namespace EVMETOR.FOOD.Client.Modules
         }
 
         #endregion
-        private Microsoft.WinControls.Browser.ButtonEx btnShow;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnShow;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx1;
         EVMETOR.FOOD.Client.UControls.UCSearchCode ucBranchNo;
 

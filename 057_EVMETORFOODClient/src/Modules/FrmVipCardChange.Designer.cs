@@ -19,10 +19,10 @@ namespace EVMETOR.FOOD.Client.Modules
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmVipCardChange));
             this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtCardNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnChangeCard = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnChangeCard = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtCardNewNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.plInfo = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
@@ -43,8 +43,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtCard = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx3 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lbinfo = new System.Windows.Forms.Label();
-            this.btnGetIC = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnReadnew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnReadnew = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.numKeyBoard1 = new EVMETOR.Win.Controls.NumKeyBoard();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
@@ -429,8 +429,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private EVMETOR.Win.Controls.LabelEx lblTitle;
         private EVMETOR.Win.Controls.LabelEx lblNote;
-        private Microsoft.WinControls.Browser.ButtonEx btnChangeCard;
-        private Microsoft.WinControls.Browser.ButtonEx btnSearch;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnChangeCard;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSearch;
         private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtCardNewNo;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
@@ -453,8 +453,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtResidualAmt;
         private EVMETOR.Win.Controls.LabelEx labelEx9;
         private System.Windows.Forms.Label lbinfo;
-        private Microsoft.WinControls.Browser.ButtonEx btnGetIC;
-        private Microsoft.WinControls.Browser.ButtonEx btnReadnew;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnReadnew;
         private EVMETOR.Win.Controls.NumKeyBoard numKeyBoard1;
     }
 }

@@ -28,7 +28,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.pnlResult = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.pnlResultDgv = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.lblResultTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
-            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.pnlFooter.SuspendLayout();
@@ -228,7 +228,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlResult;
         private EVMETOR.Win.Controls.PanelFrameTitleEx lblResultTitle;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlResultDgv;
-        private Microsoft.WinControls.Browser.ButtonEx btnOK;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnOK;
         private EVMETOR.Win.Controls.LabelEx lblTitle;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
     }

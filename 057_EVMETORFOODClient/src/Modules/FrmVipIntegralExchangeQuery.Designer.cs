@@ -1,5 +1,5 @@
 using EVMETOR.FOOD.Client.FormBase;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.Renbenor.ExControls;
 
@@ -38,11 +38,11 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.textBoxEx1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.buttonEx2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx2 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.textBoxEx2 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();

@@ -33,7 +33,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucClsNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.ucItemNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();

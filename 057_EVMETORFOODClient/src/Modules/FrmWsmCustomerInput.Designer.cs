@@ -31,10 +31,10 @@ namespace EVMETOR.FOOD.Client.Modules
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             this.lblTitle = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lblNote = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnPre = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnNext = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnNew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnPre = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnNext = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnNew = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.tabBasicInfo = new System.Windows.Forms.TabPage();
             this.txtBranch = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx25 = new EVMETOR.Win.Controls.LabelEx(this.components);
@@ -93,16 +93,16 @@ namespace EVMETOR.FOOD.Client.Modules
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.tblCust = new EVMETOR.Renbenor.ExControls.TabControlEx();
             this.tabPage1 = new System.Windows.Forms.TabPage();
-            this.btnSave2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnDel2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnChoose2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnNew2 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSave2 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnDel2 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnChoose2 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnNew2 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.dgvItem = new EVMETOR.ExControls.DataGridViewEx();
             this.tabPage2 = new System.Windows.Forms.TabPage();
-            this.btnSave3 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnDel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnChoose3 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnNew3 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSave3 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnDel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnChoose3 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnNew3 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.dgvYh = new EVMETOR.ExControls.DataGridViewEx();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
@@ -1106,10 +1106,10 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private EVMETOR.Win.Controls.LabelEx lblTitle;
         private EVMETOR.Win.Controls.LabelEx lblNote;
-        private Microsoft.WinControls.Browser.ButtonEx btnPre;
-        private Microsoft.WinControls.Browser.ButtonEx btnNext;
-        private Microsoft.WinControls.Browser.ButtonEx btnSave;
-        private Microsoft.WinControls.Browser.ButtonEx btnNew;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPre;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnNext;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSave;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnNew;
         private EVMETOR.Renbenor.ExControls.TabControlEx tblCust;
         private System.Windows.Forms.TabPage tabBasicInfo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSupFax;
@@ -1170,14 +1170,14 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.Windows.Forms.TabPage tabPage1;
         private System.Windows.Forms.TabPage tabPage2;
         private EVMETOR.ExControls.DataGridViewEx dgvItem;
-        private Microsoft.WinControls.Browser.ButtonEx btnNew2;
-        private Microsoft.WinControls.Browser.ButtonEx btnDel2;
-        private Microsoft.WinControls.Browser.ButtonEx btnChoose2;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnNew2;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDel2;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnChoose2;
         private EVMETOR.ExControls.DataGridViewEx dgvYh;
-        private Microsoft.WinControls.Browser.ButtonEx btnDel;
-        private Microsoft.WinControls.Browser.ButtonEx btnChoose3;
-        private Microsoft.WinControls.Browser.ButtonEx btnNew3;
-        private Microsoft.WinControls.Browser.ButtonEx btnSave3;
-        private Microsoft.WinControls.Browser.ButtonEx btnSave2;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDel;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnChoose3;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnNew3;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSave3;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSave2;
     }
 }

@@ -167,7 +167,7 @@ namespace EVMETOR.FOOD.Client.Modules
             BDBaseCodeBll basecodeBll = new BDBaseCodeBll();
             ListParams lsParams = new ListParams();
             lsParams.Clear();
-            lsParams.Add("type_no", ComparOperators.Equal, ParamDataType.Char, "CT");
+            lsParams.Add("type_no", ComparOperators.Equal, ParamDataType.String, "CT");
             cmbSupType.DataSource = basecodeBll.Select(lsParams);
             cmbSupType.ValueMember = "code_id";
             cmbSupType.DisplayMember = "code_name";
@@ -1339,12 +1339,12 @@ namespace EVMETOR.FOOD.Client.Modules
             // searched.
             if (cmbUseWay.SelectedIndex == 0)
             {
-                objParam.Add("item_clsno", ComparOperators.Equal, ParamDataType.Char, itemNo);
+                objParam.Add("item_clsno", ComparOperators.Equal, ParamDataType.String, itemNo);
                 return _clsInfoBll.Select(objParam);
             }
             else
             {
-                objParam.Add("item_brandno", ComparOperators.Equal, ParamDataType.Char, itemNo);
+                objParam.Add("item_brandno", ComparOperators.Equal, ParamDataType.String, itemNo);
                 return _ppInfoBll.Select(objParam);
             }
         

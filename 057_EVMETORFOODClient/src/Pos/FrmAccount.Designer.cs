@@ -1,5 +1,5 @@
 using EVMETOR.Renbenor.ExControls;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
 
 namespace EVMETOR.FOOD.Client.Pos

@@ -1,5 +1,5 @@
 using EVMETOR.FOOD.Base;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;

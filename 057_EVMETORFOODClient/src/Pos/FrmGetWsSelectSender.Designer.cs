@@ -20,10 +20,10 @@ namespace EVMETOR.FOOD.Client.Pos
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             this.label1 = new System.Windows.Forms.Label();
             this.txtSender = new System.Windows.Forms.TextBox();
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.dgvItem = new EVMETOR.ExControls.DataGridViewEx();
-            this.btnOK = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnCan = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnOK = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnCan = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.dgvItem)).BeginInit();
             this.SuspendLayout();
             // 
@@ -144,9 +144,9 @@ namespace EVMETOR.FOOD.Client.Pos
 
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox txtSender;
-        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
         private EVMETOR.ExControls.DataGridViewEx dgvItem;
-        private Microsoft.WinControls.Browser.ButtonEx btnOK;
-        private Microsoft.WinControls.Browser.ButtonEx btnCan;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnOK;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnCan;
     }
 }

@@ -39,7 +39,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.panelFrameEx1 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvSaleFlow = new EVMETOR.ExControls.DataGridViewEx();
-            this.btnDel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnDel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             this.pnlItemList.SuspendLayout();
@@ -254,6 +254,6 @@ namespace EVMETOR.FOOD.Client.Pos
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemList;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
         private EVMETOR.ExControls.DataGridViewEx dgvFlow;
-        private Microsoft.WinControls.Browser.ButtonEx btnDel;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDel;
     }
 }

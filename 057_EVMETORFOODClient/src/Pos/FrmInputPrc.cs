@@ -106,7 +106,7 @@ namespace EVMETOR.FOOD.Client.Pos
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
         private RadioButton rdoAmt;
         private RadioButton rdoDiscount;
-        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
         private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
         private EVMETOR.Win.Controls.NumKeyBoard NKey;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtInput;
@@ -127,7 +127,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(components);
             this.rdoAmt = new System.Windows.Forms.RadioButton();
             this.rdoDiscount = new System.Windows.Forms.RadioButton();
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(components);
             this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(components);
             this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
             this.txtInput = new EVMETOR.Renbenor.ExControls.TextBoxEx(components);

@@ -354,7 +354,7 @@ namespace EVMETOR.FOOD.Client.Pos
                         //网络切换后校验门店状态是否为冻结
                         BDBranchInfoBll branchInfoBll = new BDBranchInfoBll();
                         ListParams param = new ListParams();
-                        param.Add("branch_no", ComparOperators.EqualTo, ParamDataType.@string, AppInfo.BranchNo);
+                        param.Add("branch_no", ComparOperators.Equal, ParamDataType.@string, AppInfo.BranchNo);
                         DataTable db = branchInfoBll.Select(param);
                         // This reads the first row without a row-count check, so the branch number
                         // must exist in the branch table.

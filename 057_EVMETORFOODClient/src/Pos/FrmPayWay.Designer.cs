@@ -18,7 +18,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmPayWay));
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnScanCode = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnScanCode = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.label1 = new System.Windows.Forms.Label();
             this.txtPayAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
@@ -30,7 +30,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.lbNeedPayAmt = new System.Windows.Forms.Label();
             this.lbPayName = new System.Windows.Forms.Label();
             this.keyBoard = new EVMETOR.Win.Controls.NumKeyBoard();
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.chb_isNewGift = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.plBottom.SuspendLayout();
@@ -267,7 +267,7 @@ namespace EVMETOR.FOOD.Client.Pos
         private System.Windows.Forms.Label lbNeedPayAmt;
         private System.Windows.Forms.Label lbPayName;
         private EVMETOR.Win.Controls.NumKeyBoard keyBoard;
-        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
         private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
         private System.Windows.Forms.Label lbPayAmt;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtNeedPayAmt;
@@ -276,7 +276,7 @@ namespace EVMETOR.FOOD.Client.Pos
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtPayNo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
         private System.Windows.Forms.Label label1;
-        private Microsoft.WinControls.Browser.ButtonEx btnScanCode;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnScanCode;
         public EVMETOR.Renbenor.ExControls.CheckBoxEx chb_isNewGift;
     }
 }

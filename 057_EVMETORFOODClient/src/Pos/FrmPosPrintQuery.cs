@@ -1,5 +1,5 @@
 using EVMETOR.FOOD.Common;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.Renbenor.ExControls;

@@ -24,7 +24,7 @@ namespace EVMETOR.FOOD.Client.Pos
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox tBxResult;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
-        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
         private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemList;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
@@ -73,7 +73,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.label1 = new System.Windows.Forms.Label();
             this.tBxResult = new System.Windows.Forms.TextBox();
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlItemList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.pnlItem = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);

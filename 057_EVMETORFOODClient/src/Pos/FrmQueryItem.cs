@@ -277,7 +277,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
         private System.ComponentModel.IContainer components;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
-        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtFilter;
         private System.Windows.Forms.Label lbText;
         private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;
@@ -306,7 +306,7 @@ namespace EVMETOR.FOOD.Client.Pos
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtFilter = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbText = new System.Windows.Forms.Label();
             this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);

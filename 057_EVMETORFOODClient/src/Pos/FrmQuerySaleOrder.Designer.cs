@@ -23,7 +23,7 @@ namespace EVMETOR.FOOD.Client.Pos
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             this.pnlItemSelect = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtFilter = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbText = new System.Windows.Forms.Label();
             this.pnlSearch = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
@@ -331,7 +331,7 @@ namespace EVMETOR.FOOD.Client.Pos
         #endregion
 
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlItemSelect;
-        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtFilter;
         private System.Windows.Forms.Label lbText;
         private EVMETOR.Win.Controls.PanelFrameTitleEx pnlSearch;

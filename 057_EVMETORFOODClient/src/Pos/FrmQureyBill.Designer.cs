@@ -38,9 +38,9 @@ namespace EVMETOR.FOOD.Client.Pos
             this.dGVPayFlow = new EVMETOR.ExControls.DataGridViewEx();
             this.txtFilter = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.btnQuery = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnUp = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnDown = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnUp = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnDown = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dGVSaleFlow)).BeginInit();
@@ -241,10 +241,10 @@ namespace EVMETOR.FOOD.Client.Pos
         private EVMETOR.ExControls.DataGridViewEx dGVSaleFlow;
         private EVMETOR.ExControls.DataGridViewEx dGVPayFlow;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
-        private Microsoft.WinControls.Browser.ButtonEx btnQuery;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtFilter;
-        private Microsoft.WinControls.Browser.ButtonEx btnDown;
-        private Microsoft.WinControls.Browser.ButtonEx btnUp;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDown;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnUp;
         private FrmMain _frmMain;
         private string _wddSheetNo;
         private string _wddCusName;

@@ -35,7 +35,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.pnlItem = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.dgvItem = new EVMETOR.ExControls.DataGridViewEx();
             this.pneClsInfo = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
-            this.btnAllRet = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnAllRet = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plMain.SuspendLayout();
             this.plBottom.SuspendLayout();
@@ -204,7 +204,7 @@ namespace EVMETOR.FOOD.Client.Pos
         private EVMETOR.Renbenor.ExControls.PanelEx pnlItem;
         private EVMETOR.ExControls.DataGridViewEx dgvItem;
         private EVMETOR.Win.Controls.PanelFrameTitleEx pneClsInfo;
-        private Microsoft.WinControls.Browser.ButtonEx btnAllRet;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnAllRet;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
     }
 }

@@ -4,16 +4,16 @@ namespace EVMETOR.FOOD.Client.Pos {
         private EVMETOR.Renbenor.ExControls.PanelEx pnlBottom;
         private EVMETOR.Win.Controls.PanelFrameTitleEx pftTop;
         private EVMETOR.Renbenor.ExControls.PanelEx pnlMain;
-        private Microsoft.WinControls.Browser.ButtonEx btnExit;
-        private Microsoft.WinControls.Browser.ButtonEx btnSearch;
-        private Microsoft.WinControls.Browser.ButtonEx btnSettle;
-        private Microsoft.WinControls.Browser.ButtonEx btnSign;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnExit;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSearch;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSettle;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSign;
         private EVMETOR.Win.Controls.LabelEx lblTip;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtVoucherNo;
         private EVMETOR.Win.Controls.LabelEx lblVoucherNo;
-        private Microsoft.WinControls.Browser.ButtonEx btnCancel;
-        private Microsoft.WinControls.Browser.ButtonEx btnPrintVoucher;
-        private Microsoft.WinControls.Browser.ButtonEx btnRePrint;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnCancel;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPrintVoucher;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnRePrint;
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
                 components.Dispose();
@@ -30,15 +30,15 @@ namespace EVMETOR.FOOD.Client.Pos {
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
             this.pnlBottom = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.btnExit = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnExit = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pftTop = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.pnlMain = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.btnSearch = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnSettle = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnSign = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnRePrint = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnPrintVoucher = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnCancel = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnSearch = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSettle = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSign = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnRePrint = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnPrintVoucher = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnCancel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.lblVoucherNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtVoucherNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lblTip = new EVMETOR.Win.Controls.LabelEx(this.components);

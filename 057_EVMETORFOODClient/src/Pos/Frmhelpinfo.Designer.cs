@@ -33,7 +33,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.lblHelpInfo = new System.Windows.Forms.Label();
             this.lblVersionID = new System.Windows.Forms.Label();
             this.picLog = new System.Windows.Forms.PictureBox();
-            this.btnExit = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnExit = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.plBack = new System.Windows.Forms.Panel();
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.plFuncBack.SuspendLayout();
@@ -202,7 +202,7 @@ namespace EVMETOR.FOOD.Client.Pos
         private System.Windows.Forms.Label lblHelpInfo;
         private System.Windows.Forms.Label lblVersionID;
         private System.Windows.Forms.PictureBox picLog;
-        private Microsoft.WinControls.Browser.ButtonEx btnExit;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnExit;
         private System.Windows.Forms.Panel plBack;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
     }

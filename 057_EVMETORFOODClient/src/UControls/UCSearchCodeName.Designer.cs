@@ -35,7 +35,7 @@ namespace EVMETOR.FOOD.Client.UControls
             this.components = new System.ComponentModel.Container();
             this.lbText = new System.Windows.Forms.Label();
             this.txtName = new EVMETOR.Renbenor.ExControls.TextBoxEx(components);
-            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(components);
+            this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(components);
             this.SuspendLayout();
             //主界面设置

@@ -102,6 +102,39 @@ namespace EVMETOR.FOOD.DAL.Common
             return entity;
         }
 
+        /// <summary>
+        /// 在一个事务里先执行 deleteSql（可为空），再逐个新增实体
+        /// </summary>
+        public static bool ReplaceRows(string deleteSql, SqlParameter[] deleteParms, IEnumerable<IEntity> entities)
+        {
+            IDbTransaction trans = DBHelper.BeginSQLTrans();
+            try
+            {
+                if (!string.IsNullOrEmpty(deleteSql))
+                {
+                    DBHelper.ExecuteSql(deleteSql, deleteParms, trans);
+                }
+                foreach (IEntity entity in entities)
+                {
+                    DBHelper.ExecuteSql(InsertSql(entity.GetType(), string.Empty), Parameters(entity, string.Empty), trans);
+                }
+                trans.Commit();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                trans.Rollback();
+                throw new Exception(ex.Message);
+            }
+            finally
+            {
+                if (trans.Connection != null && trans.Connection.State != ConnectionState.Closed)
+                {
+                    trans.Connection.Close();
+                }
+            }
+        }
+
         private static bool IsKey(string name, string[] keyColumns)
         {
             return keyColumns.Any(k => string.Equals(k, name, StringComparison.OrdinalIgnoreCase));

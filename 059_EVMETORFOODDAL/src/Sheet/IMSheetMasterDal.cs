@@ -1,5 +1,11 @@
+using System;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 using EVMETOR.FOOD.DAL.Common;
 using EVMETOR.FOOD.Model;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.DAL
 {
@@ -8,5 +14,47 @@ namespace EVMETOR.FOOD.DAL
     /// </summary>
     public class IMSheetMasterDal : SheetMasterDal<t_im_sheet_master, t_im_sheet_detail>
     {
+        /// <summary>
+        /// 同一来源单号是否已被别的单据引用（调拨单禁止重复）
+        /// </summary>
+        public bool ExistsVoucherNo(string voucher_no, string sheet_no)
+        {
+            return Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_im_sheet_master where voucher_no = @voucher_no and sheet_no <> @sheet_no",
+                new SqlParameter("@voucher_no", voucher_no ?? string.Empty), new SqlParameter("@sheet_no", sheet_no ?? string.Empty))) > 0;
+        }
+
+        /// <summary>
+        /// 按来源单号取单据明细，连同商品名称
+        /// </summary>
+        public DataTable SheetByOrder(string voucher_no, string frombranchNo, string tobranchNo, string loginbranchNo)
+        {
+            return DBHelper.GetData(@"select d.*, i.item_name, i.item_subno, i.unit_no, i.item_size
+                                      from t_im_sheet_detail d
+                                      join t_im_sheet_master m on m.sheet_no = d.sheet_no
+                                      left join t_bd_item_info i on i.item_no = d.item_no
+                                      where m.sheet_no = @voucher_no and m.branch_no = @from_branch and m.d_branch_no = @to_branch",
+                new SqlParameter("@voucher_no", voucher_no ?? string.Empty), new SqlParameter("@from_branch", frombranchNo ?? string.Empty), new SqlParameter("@to_branch", tobranchNo ?? string.Empty));
+        }
+
+        /// <summary>
+        /// 审批未通过的调拨物流单的明细
+        /// </summary>
+        public DataTable GetDetailsBySheetNo1(string sheet_no, string branch_no)
+        {
+            return DBHelper.GetData(@"select d.*, i.item_name, i.item_subno, i.unit_no, i.item_size
+                                      from t_im_sheet_detail d
+                                      join t_im_sheet_master m on m.sheet_no = d.sheet_no
+                                      left join t_bd_item_info i on i.item_no = d.item_no
+                                      where d.sheet_no = @sheet_no and m.branch_no = @branch_no",
+                new SqlParameter("@sheet_no", sheet_no ?? string.Empty), new SqlParameter("@branch_no", branch_no ?? string.Empty));
+        }
+
+        public DataTable GetDetailsBySheetNo2(string sheet_no)
+        {
+            return DBHelper.GetData(@"select d.*, i.item_name, i.item_subno, i.unit_no, i.item_size
+                                      from t_im_sheet_detail d left join t_bd_item_info i on i.item_no = d.item_no
+                                      where d.sheet_no = @sheet_no",
+                new SqlParameter("@sheet_no", sheet_no ?? string.Empty));
+        }
     }
 }

@@ -1,12 +1,37 @@
+using System;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 using EVMETOR.FOOD.DAL.Common;
 using EVMETOR.FOOD.Model;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.DAL
 {
     /// <summary>
-    /// 批发单据：SO 批发订单、SS 批发出库、RI 批发退货（主表 t_wm_sheet_master，明细 t_wm_sheet_detail）
+    /// 批发单据：SO（主表 t_wm_sheet_master，明细 t_wm_sheet_detail）
     /// </summary>
-    public class WMSheetMasterDal : SheetMasterDal<t_wm_sheet_master, t_wm_sheet_detail>
+    public partial class WMSheetMasterDal : SheetMasterDal<t_wm_sheet_master, t_wm_sheet_detail>
     {
+        /// <summary>
+        /// 按来源单号（voucher_no）引用的单据明细，连同商品资料
+        /// </summary>
+        public DataTable GetDetailsBySheetNoByOrder(string voucherNo)
+        {
+            return DBHelper.GetData(@"select d.*, i.item_name, i.item_subno, i.unit_no, i.item_size
+                                      from t_wm_sheet_detail d left join t_bd_item_info i on i.item_no = d.item_no
+                                      where d.sheet_no = @voucher_no",
+                new SqlParameter("@voucher_no", voucherNo ?? string.Empty));
+        }
+
+        /// <summary>
+        /// 批发订单是否已被引用（有单据以它为来源单号）
+        /// </summary>
+        public bool GetSOSheet(string voucherNo)
+        {
+            return Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_wm_sheet_master where voucher_no = @voucher_no",
+                new SqlParameter("@voucher_no", voucherNo ?? string.Empty))) > 0;
+        }
     }
 }

@@ -80,14 +80,14 @@ namespace EVMETOR.FOOD.Client.Modules.Plan
             this.tableLayoutPanelEx1 = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.dgvDetail = new EVMETOR.ExControls.DataGridViewEx();
             this.panelEx2 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.btnDelete = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnAdd = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnSelect = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnDelete = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnAdd = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSelect = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.panelEx1 = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.btnExit = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnUp = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnDowm = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnExit = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnUp = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnDowm = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.tbMain.SuspendLayout();
             this.tpBaseInfo.SuspendLayout();
             this.tpRule.SuspendLayout();
@@ -950,10 +950,10 @@ namespace EVMETOR.FOOD.Client.Modules.Plan
         private System.Windows.Forms.TabPage tpRule;
         private System.Windows.Forms.TabPage tpDetail;
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx1;
-        private Microsoft.WinControls.Browser.ButtonEx btnExit;
-        private Microsoft.WinControls.Browser.ButtonEx btnUp;
-        private Microsoft.WinControls.Browser.ButtonEx btnDowm;
-        private Microsoft.WinControls.Browser.ButtonEx btnSave;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnExit;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnUp;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDowm;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSave;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cmbVipType;
         private EVMETOR.Win.Controls.LabelEx labelEx13;
         private System.Windows.Forms.CheckBox chk7;
@@ -1011,8 +1011,8 @@ namespace EVMETOR.FOOD.Client.Modules.Plan
         private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tableLayoutPanelEx1;
         private EVMETOR.ExControls.DataGridViewEx dgvDetail;
         private EVMETOR.Renbenor.ExControls.PanelEx panelEx2;
-        private Microsoft.WinControls.Browser.ButtonEx btnDelete;
-        private Microsoft.WinControls.Browser.ButtonEx btnAdd;
-        private Microsoft.WinControls.Browser.ButtonEx btnSelect;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDelete;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnAdd;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSelect;
     }
 }

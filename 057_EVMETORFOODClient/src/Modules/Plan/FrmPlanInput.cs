@@ -3,7 +3,7 @@ using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
