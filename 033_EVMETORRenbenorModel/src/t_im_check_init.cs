@@ -182,6 +182,11 @@ namespace EVMETOR.Renbenor.Model
         }
 
         private bool _isNew = false;
+        /// <summary>
+        /// 备用字段
+        /// </summary>
+        public string other1 { get; set; }
+
         public bool IsNew
         {
             get

@@ -220,6 +220,16 @@ namespace EVMETOR.Renbenor.Model
          #region Interface IDataEntity
 
          private bool _isNew;
+         /// <summary>
+         /// 销售方式
+         /// </summary>
+         public string sale_way { get; set; }
+
+         /// <summary>
+         /// 总金额
+         /// </summary>
+         public decimal total_money { get; set; }
+
          public bool IsNew
          {
              get { return _isNew; }

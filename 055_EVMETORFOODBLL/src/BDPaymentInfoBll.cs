@@ -95,7 +95,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns>对象</returns>
         public IEntity DataRowToIEntity(DataRow row)
         {
-            Model.t_bd_payment_info model = new Model.t_bd_payment_info();
+            t_bd_payment_info model = new t_bd_payment_info();
 
             model.pay_way = SIString.TryStr(row["pay_way"]);
             model.pay_flag = SIString.TryStr(row["pay_flag"]);

@@ -1,6 +1,7 @@
 using System.Data;
 using System.Data.SqlClient;
 using EVMETOR.FOOD.DAL;
+using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Util;
 namespace EVMETOR.FOOD.BLL
@@ -22,7 +23,7 @@ namespace EVMETOR.FOOD.BLL
         public override IEntity GetEntity(string sheetNo)
         {
             // Only the sheet number is set, as the existence check needs nothing more.
-            EVMETOR.FOOD.Model.t_im_comb_split_master m = new Model.t_im_comb_split_master();
+            t_im_comb_split_master m = new t_im_comb_split_master();
             m.sheet_no = sheetNo;
             if (Exists(m))
             {
@@ -46,7 +47,7 @@ namespace EVMETOR.FOOD.BLL
         /// </summary>
         public IEntity DataRowToIEntity(DataRow row)
         {
-            EVMETOR.FOOD.Model.t_im_comb_split_master result = new Model.t_im_comb_split_master();
+            t_im_comb_split_master result = new t_im_comb_split_master();
 
             result.sheet_no = SIString.TryStr(row["sheet_no"]);
             result.branch_no = SIString.TryStr(row["branch_no"]);

@@ -70,7 +70,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns>对象</returns>
         public IEntity DataRowToIEntity(DataRow row)
         {
-            EVMETOR.FOOD.Model.t_fm_cash_master model = new EVMETOR.FOOD.Model.t_fm_cash_master();
+            t_fm_cash_master model = new t_fm_cash_master();
 
             model.sheet_no = SIString.TryStr(row["sheet_no"]);
             model.account_no = SIString.TryStr(row["account_no"]);

@@ -62,7 +62,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns>对象</returns>
         public IEntity DataRowToIEntity(DataRow row)
         {
-            EVMETOR.FOOD.Model.t_fm_charge_master model = new EVMETOR.FOOD.Model.t_fm_charge_master();
+            t_fm_charge_master model = new t_fm_charge_master();
 
             model.sheet_no = SIString.TryStr(row["sheet_no"]);
             model.supcust_no = SIString.TryStr(row["supcust_no"]);

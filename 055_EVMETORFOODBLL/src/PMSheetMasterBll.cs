@@ -63,7 +63,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns>对象</returns>
         public IEntity DataRowToIEntity(DataRow row)
         {
-            Model.t_pm_sheet_master model = new Model.t_pm_sheet_master();
+            t_pm_sheet_master model = new t_pm_sheet_master();
 
             model.sheet_no = SIString.TryStr(row["sheet_no"]);
             model.pay_date = SIString.TryDateTime(row["pay_date"]);
@@ -167,7 +167,7 @@ namespace EVMETOR.FOOD.BLL
         /// </summary>
         public IEntity DataRowToIEntityNew(DataRow row)
         {
-            Model.t_pm_sheet_master model = DataRowToIEntity(row) as Model.t_pm_sheet_master;
+            t_pm_sheet_master model = DataRowToIEntity(row) as t_pm_sheet_master;
 
             model.supcust_name = SIString.TryStr(row["sup_name"]);
             model.BranchName = SIString.TryStr(row["branch_name"]);

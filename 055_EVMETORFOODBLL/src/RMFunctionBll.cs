@@ -19,18 +19,18 @@ namespace EVMETOR.FOOD.BLL
         /// </summary>
         /// <param name="branchNo">门店编号</param>
         /// <returns>返回按键对应值（键值，功能键ID，功能键昵称）</returns>
-        public Dictionary<string, EVMETOR.FOOD.Model.t_rm_function> GetFuncKey(string branchNo)
+        public Dictionary<string, t_rm_function> GetFuncKey(string branchNo)
         {
             // The result is keyed by the lowercased, trimmed key value, so lookups must use the
             // same form.
-            Dictionary<string, EVMETOR.FOOD.Model.t_rm_function> list = new Dictionary<string, Model.t_rm_function>();
+            Dictionary<string, t_rm_function> list = new Dictionary<string, t_rm_function>();
             ListParams listParams = new ListParams();
             // Rows are filtered by branch only, through Select1 rather than Select.
             listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.String, String.Format("{0}", branchNo));
             DataTable dt = _dal.Select1(listParams);
             foreach (DataRow row in dt.Rows)
             {
-                EVMETOR.FOOD.Model.t_rm_function func = new Model.t_rm_function();
+                t_rm_function func = new t_rm_function();
                 // Key, function ID and name are trimmed and lowercased so a key value differs from
                 // a stored one only by case or padding never gives two entries.
                 func.pos_key = SIString.TryStr(row["pos_key"]).Trim().ToLower();
@@ -53,16 +53,16 @@ namespace EVMETOR.FOOD.BLL
         /// Same mapping as GetFuncKey, but filtered by both branch and type and read through
         /// Select.
         /// </summary>
-        public Dictionary<string, EVMETOR.FOOD.Model.t_rm_function> GetFuncKey2(string branchNo, string type)
+        public Dictionary<string, t_rm_function> GetFuncKey2(string branchNo, string type)
         {
-            Dictionary<string, EVMETOR.FOOD.Model.t_rm_function> list = new Dictionary<string, Model.t_rm_function>();
+            Dictionary<string, t_rm_function> list = new Dictionary<string, t_rm_function>();
             ListParams listParams = new ListParams();
             listParams.Add("branch_no", ComparOperators.Equal, ParamDataType.String, String.Format("{0}", branchNo));
             listParams.Add("type", ComparOperators.Equal, ParamDataType.String, String.Format("{0}", type));
             DataTable dt = _dal.Select(listParams);
             foreach (DataRow row in dt.Rows)
             {
-                EVMETOR.FOOD.Model.t_rm_function func = new Model.t_rm_function();
+                t_rm_function func = new t_rm_function();
                 func.pos_key = SIString.TryStr(row["pos_key"]).Trim().ToLower();
                 func.func_id = SIString.TryStr(row["func_id"]).Trim().ToLower();
                 func.func_name = SIString.TryStr(row["func_name"]).Trim().ToLower();
@@ -82,12 +82,12 @@ namespace EVMETOR.FOOD.BLL
         /// <param name="branchNo">门店编号</param>
         /// <param name="funcKeys">功能按键设置</param>
         /// <returns></returns>
-        public bool SetFuncKey(string branchNo, Dictionary<string, EVMETOR.FOOD.Model.t_rm_function> funcKeys)
+        public bool SetFuncKey(string branchNo, Dictionary<string, t_rm_function> funcKeys)
         {
             // Each dictionary key is written back into the record's key value and the branch is
             // stamped on it, so the dictionary key, not the stored field, decides what is saved.
-            List<EVMETOR.FOOD.Model.t_rm_function> listfunc = new List<Model.t_rm_function>();
-            EVMETOR.FOOD.Model.t_rm_function settemp;
+            List<t_rm_function> listfunc = new List<t_rm_function>();
+            t_rm_function settemp;
             foreach (string p in funcKeys.Keys)
             {
                 // The record in the dictionary is changed in place, so the caller sees the new key
@@ -104,10 +104,10 @@ namespace EVMETOR.FOOD.BLL
         /// Same as SetFuncKey, but every record is also forced to type "p", overwriting whatever
         /// type it carried.
         /// </summary>
-        public bool SetFuncKey2(string branchNo, Dictionary<string, EVMETOR.FOOD.Model.t_rm_function> funcKeys)
+        public bool SetFuncKey2(string branchNo, Dictionary<string, t_rm_function> funcKeys)
         {
-            List<EVMETOR.FOOD.Model.t_rm_function> listfunc = new List<Model.t_rm_function>();
-            EVMETOR.FOOD.Model.t_rm_function settemp;
+            List<t_rm_function> listfunc = new List<t_rm_function>();
+            t_rm_function settemp;
             foreach (string p in funcKeys.Keys)
             {
                 settemp = funcKeys[p];
@@ -168,7 +168,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns>对象</returns>
         public IEntity DataRowToIEntity(DataRow row)
         {
-            EVMETOR.FOOD.Model.t_rm_function model = new EVMETOR.FOOD.Model.t_rm_function();
+            t_rm_function model = new t_rm_function();
 
             model.branch_no = SIString.TryStr(row["branch_no"]);
             model.func_id = SIString.TryStr(row["func_id"]);

@@ -64,7 +64,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns>对象</returns>
         public IEntity DataRowToIEntity(DataRow row)
         {
-            EVMETOR.FOOD.Model.t_sys_plukey model = new EVMETOR.FOOD.Model.t_sys_plukey();
+            t_sys_plukey model = new t_sys_plukey();
             model.branch_no = SIString.TryStr(row["branch_no"]);
             model.item_no = SIString.TryStr(row["item_no"]);
             model.item_name = SIString.TryStr(row["item_name"]);
@@ -90,7 +90,7 @@ namespace EVMETOR.FOOD.BLL
         /// <param name="branchNo">门店编号</param>
         /// <param name="listKey">商品按键设置</param>
         /// <returns></returns>
-        public bool SaveData(string branchNo, List<EVMETOR.FOOD.Model.t_sys_plukey> listKey)
+        public bool SaveData(string branchNo, List<t_sys_plukey> listKey)
         {
             return _dal.SaveData(branchNo, listKey);
         }

@@ -15,6 +15,14 @@ namespace EVMETOR.FOOD.DAL
     public class JKSheetMasterDal : SheetMasterDal<t_rm_payin_master, t_rm_payin_detail>
     {
         /// <summary>
+        /// 按单号取缴款单主表
+        /// </summary>
+        public DataTable GetMasterBySheetNo(string sheetNo)
+        {
+            return GetMasterSheetDataBySheetNo(sheetNo);
+        }
+
+        /// <summary>
         /// 收银员当天按付款方式的销售收款合计（t_rm_payflow）
         /// </summary>
         public decimal GetCashierDaySum(DateTime dtiOperDate, string cashierNo, string branchNo, string payWay)
