@@ -3,11 +3,11 @@ using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Drawing;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Client.FormBase;
+using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 
-namespace EVMETOR.FOOD.Client
+namespace EVMETOR.Renbenor.Client
 {
     /// <summary>
     /// 错误信息显示窗口
@@ -51,7 +51,7 @@ namespace EVMETOR.FOOD.Client
             // created there and would still be null otherwise.
             this.InitializeComponent();
             this.lblVer.Text = "版本编号: V3 " + SIVersion.GetLocalVersion();
-            this.picView.Image = global::EVMETOR.FOOD.Client.Properties.Resources.exception_display;
+            this.picView.Image = global::EVMETOR.Renbenor.Client.Properties.Resources.exception_display;
             this.lblOperator.Text = GOper.OperId;
             // This is the local time when the dialog is built, formatted by the current culture.
             this.lblDate.Text = System.DateTime.Now.ToString();

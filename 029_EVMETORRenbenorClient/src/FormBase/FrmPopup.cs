@@ -1,9 +1,8 @@
-using EVMETOR.FOOD.Base;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-namespace EVMETOR.FOOD.Client.FormBase
+namespace EVMETOR.Renbenor.Client.FormBase
 {
     /// <summary>
     /// 弹出窗体的基类

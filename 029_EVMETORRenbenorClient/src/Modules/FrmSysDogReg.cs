@@ -3,9 +3,9 @@ using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.IO;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Common;
+using EVMETOR.Renbenor.Common;
 
-namespace EVMETOR.FOOD.Client.Modules
+namespace EVMETOR.Renbenor.Client.Modules
 {
     /// <summary>
     /// Dialog that shows the dongle's license details and registers or extends it. Callers that
