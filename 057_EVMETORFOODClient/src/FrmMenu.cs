@@ -1,4 +1,5 @@
 using System;
+using FrmSysDogReg = EVMETOR.Renbenor.Client.Modules.FrmSysDogReg;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
 using System.Drawing;

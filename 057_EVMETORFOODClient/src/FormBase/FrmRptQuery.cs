@@ -1,4 +1,5 @@
 using System;
+using ReportParameterEntity = EVMETOR.Renbenor.Client.ReportParameterEntity;
 using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;

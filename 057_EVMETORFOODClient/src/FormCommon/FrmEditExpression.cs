@@ -1,4 +1,5 @@
 using System;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;

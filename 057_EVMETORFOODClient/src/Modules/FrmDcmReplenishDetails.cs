@@ -141,8 +141,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucItemNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucDBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

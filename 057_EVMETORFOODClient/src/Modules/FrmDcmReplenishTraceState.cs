@@ -106,8 +106,8 @@ namespace EVMETOR.FOOD.Client.Modules {
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
             this.components = new System.ComponentModel.Container();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucDBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucItemNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();

@@ -18,8 +18,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.ucDBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
@@ -187,8 +187,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucDBranchNO;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucBranchNO;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Win.Controls.LabelEx lbApprove;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;

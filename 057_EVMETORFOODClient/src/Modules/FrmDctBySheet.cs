@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using Keys = System.Windows.Forms.Keys;
 

@@ -1,4 +1,5 @@
 using System;
+using ReportParameterEntity = EVMETOR.Renbenor.Client.ReportParameterEntity;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;

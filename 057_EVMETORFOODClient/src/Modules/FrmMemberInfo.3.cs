@@ -1,4 +1,5 @@
 using EVMETOR.FOOD.BLL;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Client.FormBase;

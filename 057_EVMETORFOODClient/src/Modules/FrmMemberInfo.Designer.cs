@@ -54,8 +54,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucVipEmail = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucMobile = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucVipTel = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.ucBirthday = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucModifyDate = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucBirthday = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucModifyDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucResidualNum = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucRalvibexNum = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucVipTax = new EVMETOR.FOOD.Client.UControls.UCTextView();

@@ -1,4 +1,5 @@
 using System;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using System.ComponentModel;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
@@ -12,7 +13,7 @@ using EVMETOR.FOOD.Transfer;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
-    public partial class FrmMemberInfo : EVMETOR.FOOD.Client.FormBase.FrmPopup
+    public partial class FrmMemberInfo : FrmPopup
     {
         /// <summary>
         /// 必需的设计器变量。
@@ -37,8 +38,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCTextView ucVipEmail;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucMobile;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucVipTel;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucBirthday;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucModifyDate;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucBirthday;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucModifyDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucResidualNum;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucRalvibexNum;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucVipTax;

@@ -53,13 +53,13 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscClsNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscitemNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscPPNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscSupcustNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

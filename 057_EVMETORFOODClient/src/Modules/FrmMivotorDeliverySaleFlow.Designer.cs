@@ -29,8 +29,8 @@ namespace EVMETOR.FOOD.Client.Modules
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucFlowNo = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucSender = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
@@ -184,8 +184,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
 		#endregion
 
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucFlowNo;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucSender;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucBranchNo;

@@ -28,8 +28,8 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         private void InitializeComponent()
         {
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscitemNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();

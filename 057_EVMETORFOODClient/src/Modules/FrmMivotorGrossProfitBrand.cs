@@ -188,9 +188,9 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucsBrand = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();

@@ -24,9 +24,9 @@
 			/// 
 			private void InitializeComponent() {
 				this.components = new System.ComponentModel.Container();
-				this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+				this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
 				this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-				this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+				this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
 				this.pnlCondition.SuspendLayout();
 				this.pnlQuerry.SuspendLayout();
 				this.pnlContent.SuspendLayout();

@@ -3,8 +3,8 @@ namespace EVMETOR.FOOD.Client.Modules
     partial class FrmMivotorNewSalerCommSummary
     {
         private System.ComponentModel.IContainer components;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscSaleMan;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscBrand;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscCls;
@@ -22,8 +22,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscSaleMan = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscBrand = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscCls = new EVMETOR.FOOD.Client.UControls.UCSearchCode();

@@ -29,7 +29,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscClsNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscitemNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscPPNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
@@ -39,7 +39,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.cbSellWay = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucVipNo = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscOperId = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscSaleman = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextView();

@@ -36,8 +36,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.label1 = new System.Windows.Forms.Label();
             this.txtPlanNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.cbbStatus = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);

@@ -29,8 +29,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.cbbType = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.label4 = new System.Windows.Forms.Label();
             this.txtItemNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);

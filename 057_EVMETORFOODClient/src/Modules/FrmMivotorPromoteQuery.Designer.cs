@@ -18,8 +18,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.label1 = new System.Windows.Forms.Label();
             this.txtPlanNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.cbbRange = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
@@ -225,8 +225,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label2;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbRule;

@@ -3,8 +3,8 @@ namespace EVMETOR.FOOD.Client.Modules
     partial class FrmMivotorPromoteSummaryOfCls
     {
         private System.ComponentModel.IContainer components;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private System.Windows.Forms.Label label4;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbRule;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtPlanNo;
@@ -26,8 +26,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.label1 = new System.Windows.Forms.Label();
             this.txtPlanNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.cbbRule = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);

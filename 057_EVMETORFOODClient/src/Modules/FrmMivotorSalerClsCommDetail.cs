@@ -10,8 +10,8 @@ namespace EVMETOR.FOOD.Client.Modules
     /// </summary>
     public partial class FrmMivotorSalerClsCommDetail : FrmRptQuery
     {
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscOperId;
 
         public FrmMivotorSalerClsCommDetail()

@@ -173,8 +173,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private Microsoft.WinControls.Default.Buttons.ButtonEx btnTopGood;
         private System.Windows.Forms.CheckBox chk_item_displayprice;
         private System.Windows.Forms.CheckBox chk_pos_zjm_like;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime dtpEndDate;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime dtpBeginDate;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime dtpEndDate;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime dtpBeginDate;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.NumericUpDownEx nudTopNum;
         private System.Windows.Forms.Label label11;

@@ -277,8 +277,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.label11 = new System.Windows.Forms.Label();
             this.nudTopNum = new EVMETOR.Renbenor.ExControls.NumericUpDownEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.dtpEndDate = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.dtpBeginDate = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.dtpEndDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.dtpBeginDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.btnTopGood = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.btnKeyDelete = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.btnKeySelect = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);

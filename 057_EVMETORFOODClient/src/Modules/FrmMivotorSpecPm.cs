@@ -124,7 +124,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscClsNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucdtEnd = new UCDateTime();

@@ -15,8 +15,8 @@ namespace EVMETOR.FOOD.Client.Modules {
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label2;
@@ -44,8 +44,8 @@ namespace EVMETOR.FOOD.Client.Modules {
         /// </summary>
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.label1 = new System.Windows.Forms.Label();
             this.txtPlanNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.cbbStatus = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);

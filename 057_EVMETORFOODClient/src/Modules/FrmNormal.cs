@@ -1,4 +1,5 @@
 using System;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
@@ -12,7 +13,7 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
-    public partial class FrmNormal : EVMETOR.FOOD.Client.FormBase.FrmPopup
+    public partial class FrmNormal : FrmPopup
     {
         private DataTable _menuTable = new DataTable();
         private bool _haveChange;

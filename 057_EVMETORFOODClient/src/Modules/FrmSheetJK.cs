@@ -659,8 +659,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucInBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
-            this.ucJKTime = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucSellDate = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucJKTime = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucSellDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();

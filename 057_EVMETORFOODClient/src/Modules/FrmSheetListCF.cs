@@ -74,8 +74,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.txtSheetAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);

@@ -24,8 +24,8 @@ namespace EVMETOR.FOOD.Client.Modules
     {
         private System.ComponentModel.IContainer components;
 
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucSCBranch;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
@@ -171,8 +171,8 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetListCS));
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucSCBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);

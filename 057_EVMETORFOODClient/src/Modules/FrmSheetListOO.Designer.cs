@@ -16,8 +16,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucSCBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
@@ -200,8 +200,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ResumeLayout(false);
         }
 
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucSCBranch;
         private EVMETOR.Win.Controls.LabelEx labelEx1;

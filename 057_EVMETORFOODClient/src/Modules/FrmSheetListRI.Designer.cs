@@ -15,8 +15,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
         private EVMETOR.Win.Controls.LabelEx lbApprove;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
 
@@ -48,8 +48,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.txtSheetAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);

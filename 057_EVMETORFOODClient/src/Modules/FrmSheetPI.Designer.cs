@@ -25,7 +25,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
             this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.ucdtValidDate = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtValidDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbOrderAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucOrder = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
@@ -37,7 +37,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucunSupcut = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.ucclOpertor = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.ucValid = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucValid = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();
@@ -348,7 +348,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.Win.Controls.LabelEx lbSheetNo;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtValidDate;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtValidDate;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
         private EVMETOR.Win.Controls.LabelEx lbOrderAmt;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucOrder;
@@ -360,6 +360,6 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucunSupcut;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucBranchNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucclOpertor;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucValid;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucValid;
     }
 }

@@ -8,7 +8,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private UCDateTime ucdtEnd;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
@@ -51,8 +51,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);

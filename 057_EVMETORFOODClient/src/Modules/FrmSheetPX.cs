@@ -34,7 +34,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.Win.Controls.LabelEx lbSheetNo;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtValidDate;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtValidDate;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
         private EVMETOR.Win.Controls.LabelEx lbOrderAmt;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;
@@ -82,7 +82,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
             this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.ucdtValidDate = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtValidDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbOrderAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();

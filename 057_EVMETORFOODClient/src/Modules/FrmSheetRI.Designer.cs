@@ -28,7 +28,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
             this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.ucdtValidDate = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtValidDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucOrder = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
@@ -315,7 +315,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Win.Controls.LabelEx lbmeno;
         private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.Win.Controls.LabelEx lbSheetNo;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtValidDate;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtValidDate;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucOrder;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;

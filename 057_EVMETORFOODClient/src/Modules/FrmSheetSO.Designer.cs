@@ -38,7 +38,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.lbmeno = new LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
             this.lbSheetNo = new LabelEx(this.components);
-            this.ucdtValidDate = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtValidDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtMemo = new TextBoxEx(this.components);
             this.ucOrder = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();

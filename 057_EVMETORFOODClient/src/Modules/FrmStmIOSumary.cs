@@ -139,8 +139,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscItemSubno = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscTransNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

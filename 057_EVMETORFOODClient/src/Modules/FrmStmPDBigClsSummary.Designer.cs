@@ -10,7 +10,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// <summary>
         /// 开始日期
         /// </summary>
-        EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         /// <summary>
         /// 商品类别
         /// </summary>
@@ -30,7 +30,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// <summary>
         /// 结束时间
         /// </summary>
-        EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
 
         /// <summary> 
         /// 清理所有正在使用的资源。
@@ -54,12 +54,12 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscClsNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscitemNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscCheckNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

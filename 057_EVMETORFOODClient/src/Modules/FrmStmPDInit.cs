@@ -1,4 +1,5 @@
 using System;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;

@@ -28,11 +28,11 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         private void InitializeComponent()
         {
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscClsNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscitemNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscPPNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscSupcustNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.label1 = new System.Windows.Forms.Label();
@@ -236,11 +236,11 @@ namespace EVMETOR.FOOD.Client.Modules
         }
         #endregion
 
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscClsNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscitemNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucBranchNo;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscPPNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscSupcustNo;
         private System.Windows.Forms.Label label1;

@@ -51,8 +51,8 @@ namespace EVMETOR.FOOD.Client.Modules
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSysLog));
             this.ucTransNo = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.panelFrameEx2 = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.dgvDetails = new EVMETOR.ExControls.DataGridViewEx();
             this.lblSheetListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);

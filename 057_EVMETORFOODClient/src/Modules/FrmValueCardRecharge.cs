@@ -1,4 +1,5 @@
 using System;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;

@@ -7,9 +7,9 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
 
-        EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
 
         EVMETOR.FOOD.Client.UControls.UCTextView ucCardId;
 
@@ -35,8 +35,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);

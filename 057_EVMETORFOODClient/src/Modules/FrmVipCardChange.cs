@@ -1,4 +1,5 @@
 using System;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;
@@ -16,7 +17,7 @@ namespace EVMETOR.FOOD.Client.Modules
     /// 换卡。
     /// 2011-3-26 增加读取硬件所配置盘古卡号、IC卡的功能，直接按下F1
     /// </summary>
-    public partial class FrmVipCardChange : EVMETOR.FOOD.Client.FormBase.FrmPopup
+    public partial class FrmVipCardChange : FrmPopup
     {
         private RMVipInfoBll _vipinfoBll = new RMVipInfoBll();
         private Dictionary<string, string> _dicSys = new Dictionary<string, string>();

@@ -1,4 +1,5 @@
 using System;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;
 using System.Windows.Forms;
@@ -10,7 +11,7 @@ using EVMETOR.FOOD.Model;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
-    public partial class FrmVipCardChangeStatus : EVMETOR.FOOD.Client.FormBase.FrmPopup
+    public partial class FrmVipCardChangeStatus : FrmPopup
     {
         #region 字段
         RMVipInfoBll _vipinfoBll = new RMVipInfoBll();

@@ -1,4 +1,5 @@
 using System;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
@@ -11,7 +12,7 @@ using System.Drawing.Imaging;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
-    public partial class FrmVipChoose : EVMETOR.FOOD.Client.FormBase.FrmPopup
+    public partial class FrmVipChoose : FrmPopup
     {
         /// <summary>
         /// This constructor binds no data and wires no handlers, so no card can be chosen through

@@ -6,8 +6,8 @@ namespace EVMETOR.FOOD.Client.Modules
         /// 必需的设计器变量。
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucCardId;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucCardType;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucBranchNo;
@@ -34,8 +34,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucCardType = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();

@@ -137,8 +137,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.btnShow = new ExControls.ButtonEx(this.components);

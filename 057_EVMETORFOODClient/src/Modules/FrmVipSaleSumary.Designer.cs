@@ -19,8 +19,8 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             this.components = new System.ComponentModel.Container();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucSaleMan = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
@@ -154,8 +154,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucSaleMan;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucCardId;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucBranchNo;

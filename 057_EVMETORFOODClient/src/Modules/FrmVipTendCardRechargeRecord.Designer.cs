@@ -33,8 +33,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.components = new System.ComponentModel.Container();
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucSaleMan = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();

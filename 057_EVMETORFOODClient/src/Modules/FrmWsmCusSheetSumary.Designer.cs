@@ -31,11 +31,11 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.ucscCustomerArea = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscCustomerNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscbranch = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.cbsheetStatus = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
@@ -223,11 +223,11 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscCustomerArea;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscCustomerNo;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscbranch;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbTransNo;
         private EVMETOR.Win.Controls.LabelEx lbtrans;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbsheetStatus;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
     }

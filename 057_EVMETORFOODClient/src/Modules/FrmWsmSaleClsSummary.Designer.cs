@@ -31,11 +31,11 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.ucscCustomerArea = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscSupcustNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscbranch = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscitemNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscclsNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();
