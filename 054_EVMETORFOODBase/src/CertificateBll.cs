@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using EVMETOR.Renbenor.Util;
 using System.Data.SQLite;
-using EVMETOR.FOOD.Dal;
 
 namespace EVMETOR.FOOD.Base
 {

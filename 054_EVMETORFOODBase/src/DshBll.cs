@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using EVMETOR.Renbenor.Util;
+using EVMETOR.Renbenor.Model.Pos;
 using System.Data;
 
 namespace EVMETOR.FOOD.Base

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.ExControls;
+using FrmBase = EVMETOR.Win.FrmBase;
 namespace EVMETOR.FOOD.Base     
 {
     public class FrmChild : FrmBase

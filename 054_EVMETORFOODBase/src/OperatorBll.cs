@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using EVMETOR.FOOD.DalHelper.Local;
-using EVMETOR.FOOD.Common.Interface;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Base

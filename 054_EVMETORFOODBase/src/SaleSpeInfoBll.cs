@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using EVMETOR.FOOD.Common;
 using System.Data;
 using EVMETOR.Renbenor.Util;
+using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.FOOD.DalHelper;
 
 namespace EVMETOR.FOOD.Base

@@ -1,4 +1,3 @@
-using EVMETOR.Renbenor.ExControls.Models;
 using System.Collections.Generic;
 using EVMETOR.Renbenor.Util;
 

@@ -10,8 +10,9 @@ namespace EVMETOR.FOOD.DAL.Common
 {
     /// <summary>
     /// 实体与表的对应：表名就是实体类名（BaseSheetDal.GetMasterName 也这样取），字段就是实体中
-    /// 可读写的简单类型属性，按表字段的写法（小写或带下划线）命名；界面用的 IsNew、BranchName
-    /// 这类属性不算字段。新增、修改、删除语句都由这些属性拼出，值全部走参数。
+    /// 可读写的简单类型属性里表中确有的列（表的列读一次后记下）；读不到表时按表字段的写法
+    /// （小写或带下划线）取，界面用的 IsNew、BranchName 这类属性不算。新增、修改、删除语句都由
+    /// 这些字段拼出，值全部走参数。
     /// </summary>
     public static class EntitySql
     {
@@ -26,11 +27,40 @@ namespace EVMETOR.FOOD.DAL.Common
         /// </summary>
         public static PropertyInfo[] Columns(Type entityType)
         {
+            HashSet<string> tableColumns = TableColumns(entityType.Name);
             return entityType.GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0
-                    && (p.Name.Contains("_") || p.Name == p.Name.ToLowerInvariant())
+                    && (tableColumns == null ? p.Name.Contains("_") || p.Name == p.Name.ToLowerInvariant() : tableColumns.Contains(p.Name))
                     && SimpleTypes.Contains(Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType))
                 .ToArray();
+        }
+
+        private static readonly Dictionary<string, HashSet<string>> tableColumnCache = new Dictionary<string, HashSet<string>>();
+
+        /// <summary>
+        /// 表的列名（不分大小写），表不存在或连不上时为 null
+        /// </summary>
+        private static HashSet<string> TableColumns(string tableName)
+        {
+            lock (tableColumnCache)
+            {
+                HashSet<string> columns;
+                if (tableColumnCache.TryGetValue(tableName, out columns))
+                {
+                    return columns;
+                }
+                try
+                {
+                    DataTable dt = DBHelper.GetData("select * from " + tableName + " where 1 = 0");
+                    columns = new HashSet<string>(dt.Columns.Cast<DataColumn>().Select(c => c.ColumnName), StringComparer.OrdinalIgnoreCase);
+                    tableColumnCache[tableName] = columns;
+                    return columns;
+                }
+                catch (Exception)
+                {
+                    return null;
+                }
+            }
         }
 
         /// <summary>
