@@ -66,7 +66,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtEnd.DateValue = System.DateTime.Today;
         }
 
-        protected override EVMETOR.FOOD.Model.SheetQueryParamsEntity GetSqlWhereCondtions()
+        protected override SheetQueryParamsEntity GetSqlWhereCondtions()
         {
             // The start date is padded to the first moment of its day and the end date to
             // 23:59:59.997, so the whole end day is included at the millisecond precision the
@@ -105,8 +105,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.ucscCustomerArea = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucscSupcustNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

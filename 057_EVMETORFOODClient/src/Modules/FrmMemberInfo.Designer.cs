@@ -12,12 +12,12 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMemberInfo));
-            this.btnAlive = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnWrite = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnPre = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnNew = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnNext = new Microsoft.WinControls.Browser.ButtonEx(this.components);
-            this.btnSave = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnAlive = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnWrite = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnPre = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnNew = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnNext = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSave = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.tabControlEx = new EVMETOR.Renbenor.ExControls.TabControlEx();
             this.tabBasicInfo = new System.Windows.Forms.TabPage();
             this.ucSourceCardID = new EVMETOR.FOOD.Client.UControls.UCTextView();
@@ -54,8 +54,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucVipEmail = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucMobile = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucVipTel = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.ucBirthday = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucModifyDate = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucBirthday = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucModifyDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucResidualNum = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucRalvibexNum = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucVipTax = new EVMETOR.FOOD.Client.UControls.UCTextView();

@@ -39,8 +39,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucFeeCode = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
@@ -168,7 +168,7 @@ namespace EVMETOR.FOOD.Client.Modules
             ucdtEnd.DateValue = DateTime.Today;
         }
 
-        protected override EVMETOR.FOOD.Model.SheetQueryParamsEntity GetSqlWhereCondtions()
+        protected override SheetQueryParamsEntity GetSqlWhereCondtions()
         {
             SheetQueryParamsEntity sqlWhereConditon = new SheetQueryParamsEntity()
             {
