@@ -9,22 +9,15 @@ using Microsoft.WinControls.Common;
 
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.Com;
 using Evmetor.Client.WinApps.POS.SmartPos.Index;
-using Evmetor.Client.WinApps.POS.SmartPos.Index.Controls.AssistDialogs;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintFromModule.Enum;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MasterSetting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SalePromotionSlt;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
-using Evmetor.Client.WinApps.POS.SysBase.AscyncDeskPanel;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
-using Evmetor.Client.WinApps.POS.SysBase.Interface;
 using Evmetor.Client.WinApps.POS.SysBase.Properties;
 using Evmetor.Client.WinApps.POS.PrintDriver;
 

@@ -13,8 +13,6 @@ using Microsoft.WinControls;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.ServiceMode;
 using Newtonsoft.Json.Linq;
-using ICSharpCode.SharpZipLib.Core;
-using ICSharpCode.SharpZipLib.Zip;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartLog;
 

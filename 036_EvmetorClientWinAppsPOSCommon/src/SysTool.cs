@@ -30,7 +30,6 @@ using System.Windows.Forms;
 using System.Net;
 using System.Security.Authentication;
 using System.IO.Compression;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Diagnostics;
 
 namespace Evmetor.Client.WinApps.POS.Common

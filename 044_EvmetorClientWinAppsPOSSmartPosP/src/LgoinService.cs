@@ -21,7 +21,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Authorize.User;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SystemParme;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using MellaFen.AuthorizePay;
 using Newtonsoft.Json.Linq;
 
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;

@@ -9,34 +9,24 @@ using Evmetor.Client.WinApps.POS.SmartPos.Properties;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.ListView;
-using Microsoft.WinControls.Default.DataListView;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default.Buttons;
 using Microsoft.WinControls.Default.TabHeader;
-using Evmetor.Client.WinApps.POS.SysBase.DI;
-using Evmetor.Client.WinApps.POS.SysBase.Param;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Evmetor.Client.WinApps.POS.SmartPos.IBLL;
 using System.Linq.Expressions;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using System.Drawing.Text;
-using Evmetor.Client.WinApps.POS.SmartPos.Printer;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.View;
-using Evmetor.Client.WinApps.POS.SysBase.Print;
 
 using Evmetor.Client.WinApps.POS.SmartLog;
 
 
-using Microsoft.Common.Extended;
 
 
-using Evmetor.Client.WinApps.POS.Common.Config;
-using Evmetor.Client.WinApps.POS.Common.Config.Dto;
 
 using Evmetor.Client.WinApps.POS.PrintDriver;
 

@@ -1,7 +1,6 @@
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
-using Evmetor.Client.WinApps.POS.SysBase.CommonApi;
 using System.Collections.Generic;
 using System.Windows.Forms;
 

@@ -11,7 +11,6 @@ using Microsoft.Common;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.Child.SaleInfo;
 using WCT3.PBWebBrowser;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.ChooseFood;
 using Evmetor.Client.WinApps.POS.PrintDriver;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct

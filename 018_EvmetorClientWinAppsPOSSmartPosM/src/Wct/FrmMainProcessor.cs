@@ -10,13 +10,8 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Newtonsoft.Json;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.Child.SaleInfo.Bean;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.ChooseFood.Proxy;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.ChooseFood.Bean;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.Child.SaleInfo;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.Child.Base;
 using WCT3.PBWebBrowser;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.Usercontrols;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.ComfirmOrder.EditBrowser;
 
 

@@ -1,6 +1,5 @@
 using Microsoft.WinControls;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.Child.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
@@ -12,10 +11,7 @@ using Evmetor.Client.WinApps.POS.Common;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using System.Windows;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.ChooseFood.Proxy;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.ChooseFood.Bean;
 using WCT3.PBWebBrowser;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.ChooseFood;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct
 {

@@ -87,7 +87,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Login
 
                 //操作员列表取得
                 DataTable dt = ComEntityBase.Select(sqlStatementData.SQL, sqlStatementData.Parameters, conn).Table;
-                sqlResult.Data = Table.ConvertTableToList<OperatorData>(dt, "", collapseConfig: collapseConfig);
+                sqlResult.Data = Table.ConvertTableToList<OperatorData>(dt, "", null, collapseConfig);
             }
             catch (Exception e)
             {
@@ -198,7 +198,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Login
 
                 //操作员列表取得
                 DataTable dt = ComEntityBase.Select(strSQL, conn).Table;
-                sqlResult.Data = Table.ConvertTableToList<OperatorData>(dt, "", collapseConfig: collapseConfig);
+                sqlResult.Data = Table.ConvertTableToList<OperatorData>(dt, "", null, collapseConfig);
                 }
             catch (Exception e)
             {
@@ -275,10 +275,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Login
                     case OperType.Waiter:
                         strSQL = string.Format("select * from Operators where TenantId = {0} and (iswaiter = 'Y' or iswaiter is null) and status='Y' order by Code", tenantId);
                         break;
-                    case OperType.Marketer:
+                    case OperType.Marker:
                         strSQL = string.Format("select * from Operators where TenantId = {0} and (ismarketer = 'Y' or ismarketer is null) and status='Y' order by Code", tenantId);
                         break;
-                    case OperType.IsSaleter:
+                    case OperType.Saleter:
                         strSQL = string.Format("select * from Operators where TenantId = {0} and (IsSaleter = 'Y' or IsSaleter is null) and status='Y' order by Code", tenantId);
                         break;
                 }

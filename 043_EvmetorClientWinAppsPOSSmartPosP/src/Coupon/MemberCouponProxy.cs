@@ -4,7 +4,6 @@ using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Coupon;
-using Evmetor.Client.WinApps.POS.ServiceMode.BillData;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Coupon;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Coupon;
 

@@ -1,15 +1,11 @@
 using Microsoft.Common;
 using Newtonsoft.Json.Linq;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.ServiceMode.BaseInfo.Setting;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting.Setting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.DataExchange;
-using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.SpecialOperLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common;
 using System;

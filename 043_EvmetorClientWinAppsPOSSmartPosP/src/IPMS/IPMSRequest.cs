@@ -1,6 +1,5 @@
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.IPMS;
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;

@@ -1,6 +1,5 @@
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Invoice;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Invoice;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;

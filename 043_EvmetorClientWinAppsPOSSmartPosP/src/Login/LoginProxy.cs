@@ -1,4 +1,3 @@
-using MellaFen.Client.MQ;
 using Microsoft.Common;
 using Newtonsoft.Json.Linq;
 using Evmetor.Client.WinApps.POS.Common;

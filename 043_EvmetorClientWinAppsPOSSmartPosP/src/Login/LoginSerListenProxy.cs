@@ -1,4 +1,3 @@
-using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Login;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login
 {

@@ -11,7 +11,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintLabel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
 using System;

@@ -10,7 +10,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Authorize.User;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleDetail;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3;

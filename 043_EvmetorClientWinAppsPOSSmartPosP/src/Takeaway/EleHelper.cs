@@ -4,23 +4,12 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Takeaway;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Bonus;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BuyService;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BuyService.WebService;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Excution;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrderPay;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.VSCard;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrderPay;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using System;
 using System.Collections.Generic;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Takeaway;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
 {

@@ -21,7 +21,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Candao;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Candao.ApiRequest.MeiTuan;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Candao.ApiResponse;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Candao.ApiResponse.MeiTuan;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.EleMessage.OpenPoi;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Takeaway;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Offline;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.PayMode;

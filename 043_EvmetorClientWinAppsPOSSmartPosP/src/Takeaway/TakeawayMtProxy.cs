@@ -20,7 +20,6 @@ using Evmetor.Client.WinApps.POS.PrintDriver.Channel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Offline;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.PrintContent;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item;
@@ -28,8 +27,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Authorize.User;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.Printer;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Printer;
 
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway

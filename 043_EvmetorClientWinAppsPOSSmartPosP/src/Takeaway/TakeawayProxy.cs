@@ -3,14 +3,9 @@ using Newtonsoft.Json.Linq;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.PrintDriver.Channel;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.PayApi;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PayApi;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SetMeal;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Base;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Base.BaseLib;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL;
@@ -18,15 +13,11 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Takeaway;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.Wwm;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Utils;
-using Evmetor.Client.WinApps.POS.ServiceMode.AllInterface;
 using Evmetor.Client.WinApps.POS.ServiceMode.BaseInfo;
-using Evmetor.Client.WinApps.POS.ServiceMode.Enums;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Main.SeatManage;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
 {

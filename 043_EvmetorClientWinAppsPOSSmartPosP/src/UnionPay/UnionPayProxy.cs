@@ -1,5 +1,4 @@
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.ExtensionProxy;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using EVMETOR.UnionPay;
 

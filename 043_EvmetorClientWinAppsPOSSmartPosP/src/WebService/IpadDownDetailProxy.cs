@@ -4,8 +4,6 @@ using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.MobileShop;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MobileShop;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Query;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common.SuperLogin;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using System.Data;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.MobileShop;//数据
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MobileShop;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Response;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService

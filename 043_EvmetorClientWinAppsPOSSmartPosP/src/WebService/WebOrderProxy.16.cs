@@ -11,7 +11,6 @@ using Microsoft.Common;
 using System.AjaxJson;
 
 using MellaFen.Client;
-using MellaFen.MQ;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -20,31 +19,21 @@ using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Login;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Allowance;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Courtesy;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SystemParme;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.DishesPrint;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Login;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Reward;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.OpenMoney;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Allowance;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Market;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Courtesy;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Tts;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.OpenMoney;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Reward;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Shop;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService

@@ -6,7 +6,6 @@ using Microsoft.Common;
 
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.QueryObjectBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Login;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Lock;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket;
@@ -18,20 +17,10 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.WctPushConfirmOrder;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.DishUnitSet;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.DishTaste;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Constant;
 using Evmetor.Client.WinApps.POS.PrintDriver.Channel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Authorize.Grant;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.SalePolicySetting;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.TableLockDAL;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Premium;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Coupon;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Dishes;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.CostVoucher;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SqlSugarClient;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {

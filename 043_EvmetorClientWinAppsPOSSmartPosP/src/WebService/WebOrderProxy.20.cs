@@ -8,7 +8,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.PayMode;
-using MellaFen.AuthorizePay;
 using GalriNex;
 using DalreVo;
 using EVMETOR.UnionPay;

@@ -13,7 +13,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Lock;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Login;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Base;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Lock;
 

@@ -6,25 +6,16 @@ using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Operator;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrint.PrintModel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Lock;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Login;
-using Evmetor.Client.WinApps.POS.Common.Enum;
 using System.Data;
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CashierShift;
-using Evmetor.Client.WinApps.POS.Common.Message;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.DishOutPrintLogData;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift;
 using Evmetor.Client.WinApps.POS.Common.Extend;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Operation;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Terminal;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Allowance;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AlowanceData;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Dish;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.Common;
@@ -41,14 +32,8 @@ using PayMode = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMod
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.TransferShift;
 using System.Windows.Forms.VisualStyles;
 using Microsoft.AjaxJsonEx;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.DiscountReason;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Area;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Lan;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Goods.DisCountGoods;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseCommon;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket;
 using TcpSocketServerLib.Sockets;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ReportType;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {

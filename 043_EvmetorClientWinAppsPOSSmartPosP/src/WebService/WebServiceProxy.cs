@@ -7,15 +7,11 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleReceipt;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Stock.StockEnum;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.ReatilOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.TakeNo;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Stock;
 using System;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService

@@ -9,7 +9,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CakeScheduled;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Goods;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale;

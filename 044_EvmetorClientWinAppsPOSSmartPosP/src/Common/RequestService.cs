@@ -5,9 +5,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common
     using Newtonsoft.Json.Linq;
     using Evmetor.Client.WinApps.POS.Common; 
     using Evmetor.Client.WinApps.POS.SmartLog;
-    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SyncDataMaster;
-    using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.SysParms;
-    using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Login;
     using System;
     using System.Linq;
     using System.Security.Cryptography;

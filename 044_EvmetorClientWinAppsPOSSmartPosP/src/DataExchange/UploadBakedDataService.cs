@@ -8,8 +8,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CakeScheduled;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.FramworkUI;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PayMethod;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Member;

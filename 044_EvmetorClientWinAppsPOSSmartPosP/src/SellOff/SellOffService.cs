@@ -3,7 +3,6 @@ using Evmetor.Client.WinApps.POS.ServiceMode.SellOff;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SellOff;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SpeedService;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
 using System;
 using System.Collections.Generic;

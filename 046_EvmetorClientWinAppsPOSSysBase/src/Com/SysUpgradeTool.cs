@@ -11,10 +11,8 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.ServiceMode.Common;
 using System.IO;
-using Evmetor.Client.WinApps.POS.Common.Tools;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using System.Reflection;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Enum;
 
 namespace Evmetor.Client.WinApps.POS.SysBase.Com
 {

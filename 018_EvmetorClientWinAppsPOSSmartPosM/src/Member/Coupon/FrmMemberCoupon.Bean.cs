@@ -2,7 +2,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Coupon;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
-using MellaFen.DAL.POS;
 using System.Collections.Generic;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon

@@ -4,19 +4,13 @@ using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Coupon;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.ValueCard;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Coupon;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.ValueCard;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Coupon;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Resource.Param;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using MellaFen.DAL.POS;
-using MellaFen.DTO;
-using MellaFen.UIM;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon
 {

@@ -2,22 +2,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon
 {
     using Microsoft.WinControls;
     using Microsoft.WinControls.Base;
-    using Microsoft.WinControls.Common.Base.EventParam;
-    using Microsoft.WinControls.Common.Base.ExecState;
-    using Microsoft.WinControls.Common.Base.EXecuteParamCollection;
-    using Microsoft.WinControls.Common.DataProcess;
-    using Microsoft.WinControls.Common.DataProcess.ActionDataProcess;
-    using Microsoft.WinControls.Common.DataProcess.DataFormat;
-    using Microsoft.WinControls.Common.ExecuteDirect.ExecuteDirectPara;
     using Microsoft.WinControls.Default;
-    using Microsoft.WinControls.Default.EventParams;
     using Microsoft.WinControls.Default.KeyBoard;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Coupon;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-    using Evmetor.Client.WinApps.POS.SmartPos.Modules.BaseData;
-    using Evmetor.Client.WinApps.POS.SmartPos.Modules.Mask;
-    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BizProcess.Query;
     using Evmetor.Client.WinApps.POS.SysBase;
     using Evmetor.Client.WinApps.POS.SysBase.Com;
     using System;

@@ -4,7 +4,6 @@ using Microsoft.WinControls.Base;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.MemberCategory;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;

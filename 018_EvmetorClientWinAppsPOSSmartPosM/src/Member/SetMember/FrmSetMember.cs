@@ -15,7 +15,6 @@ using Microsoft.WinControls.Default.ListView;
 
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Account;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Coupon;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Coupon;
@@ -23,13 +22,11 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Coupon;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
-using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Child;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge;
 using Evmetor.Client.WinApps.POS.SmartPos.Properties;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
-using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.ComDialogs;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon;
 using System.Web.Security;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Microsoft.WinControls;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Common;
-using MellaFen.Client.MQ;
 using Evmetor.Client.WinApps.POS.SmartLog;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Home

@@ -2,9 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPos.COM.TableAssist;
-using Evmetor.Client.WinApps.POS.SmartPos.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Language;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose;
 using Evmetor.Client.WinApps.POS.SmartPos.Properties;
 

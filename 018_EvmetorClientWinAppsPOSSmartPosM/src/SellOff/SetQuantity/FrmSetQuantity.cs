@@ -1,7 +1,6 @@
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.KeyBoard;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SellOff;
-using Evmetor.Client.WinApps.POS.SmartPos.Utility.UI;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using System;
 using System.Drawing;

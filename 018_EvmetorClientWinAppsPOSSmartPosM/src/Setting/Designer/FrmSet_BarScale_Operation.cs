@@ -9,7 +9,6 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.DB;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.BarScale;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.BarScale;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;

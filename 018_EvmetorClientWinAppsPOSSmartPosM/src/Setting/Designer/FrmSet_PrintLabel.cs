@@ -6,12 +6,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
     using Microsoft.WinControls.Default.DataGrid;
     using Microsoft.WinControls.Default.ListView;
     using Microsoft.WinControls.Default.TabHeader;
-    using Microsoft.WinControls.Default.Tip;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting;
     using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
-    using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintLabel;
     using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
     using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData;
     using Evmetor.Client.WinApps.POS.SysBase.Com;

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Microsoft.WinControls;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Base;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Rep_InquiryForms.Common;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.Common;
@@ -19,7 +17,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Helper;
 using Microsoft.WinControls.Default.TabHeader;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
-using Evmetor.Client.WinApps.POS.SmartPos.Com;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 {

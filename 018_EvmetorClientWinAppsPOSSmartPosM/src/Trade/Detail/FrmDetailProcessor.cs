@@ -10,21 +10,12 @@ using Microsoft.Common.ShareModel;
 using Microsoft.Common;
 using EasyConfig;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.SQLite;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SystemParm.Printer;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Trade;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Printer;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.ViewModel;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Common;
-using Microsoft.Common.Serial;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SalePayMode;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Member;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.SQLite.Offline;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
 {

@@ -2,18 +2,9 @@ using System;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Microsoft.WinControls.Default.CheckBoxList;
-using Evmetor.Client.WinApps.POS.SmartPos.Commons.Utils;
-using Evmetor.Client.WinApps.POS.SmartPos.SysBase.Callback;
-using Evmetor.Client.WinApps.POS.SmartPos.Commons.Event;
-using Evmetor.Client.WinApps.POS.SmartPos.Commons.DataTable;
 using EasyConfig;
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.SysBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Interface;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Interface.OrderOp.Read;
-using Evmetor.Client.WinApps.POS.SmartPos.Commons.Comm;
-using Evmetor.Client.WinApps.POS.SmartPos.SysBase.InnerData;
 
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Bottom

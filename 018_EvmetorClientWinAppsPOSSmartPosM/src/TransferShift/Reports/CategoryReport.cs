@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Payment.PaymentWay;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.ClientInfo;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Drawing.Text;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.ClientInfo;
 using System.Drawing;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.WinControls.Default.DataGrid;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MealSale;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
 {

@@ -1,5 +1,4 @@
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.Common.Enums;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.ChronographyConfig;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.ChronographyConfig;
 using System;

@@ -9,7 +9,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.PayDetail;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk
 {

@@ -7,7 +7,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk.Client;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Candao.ApiResponse;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway.Candao.ApiResult;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
 using System;

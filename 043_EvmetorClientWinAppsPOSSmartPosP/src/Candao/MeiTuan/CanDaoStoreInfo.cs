@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evmetor.Local.DAL;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway;
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao.MeiTuan

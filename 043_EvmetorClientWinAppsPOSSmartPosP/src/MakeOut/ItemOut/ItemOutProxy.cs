@@ -12,7 +12,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.ItemOut;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.Set;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL;
-using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Login;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,25 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.Print;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.DeskArea;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Staff;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.DeskArea;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Staff;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComData;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.Set;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.TableOut;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Newtonsoft.Json;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Transfer;
-using Evmetor.Client.WinApps.POS.Session;
 using Microsoft.Common;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.TableOut

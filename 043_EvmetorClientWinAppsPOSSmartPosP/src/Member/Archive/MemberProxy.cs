@@ -7,8 +7,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberType;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.MemberType;
-using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BaseData.BaseData;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseData.BaseData;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Coupon;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Operator;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Login;
@@ -72,7 +70,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive
         {
             // Only the first page of up to 100 salesmen is fetched. A null result or null data
             // gives an empty list rather than null.
-            SQLResult<List<OperatorData>> operatResut = operatorProxy.SelectPageByWaiterType(SysEnvironment.LoginData.OperatorData.TenantId, OperType.Salesman, 0, 100);
+            SQLResult<List<OperatorData>> operatResut = operatorProxy.SelectPageByWaiterType(SysEnvironment.LoginData.OperatorData.TenantId, OperType.Saleter, 0, 100);
             return operatResut?.Data ?? new List<OperatorData>();
         }
 

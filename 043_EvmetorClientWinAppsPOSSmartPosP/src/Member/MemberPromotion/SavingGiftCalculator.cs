@@ -5,7 +5,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Goods.Item;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member.MemberPromotion;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;

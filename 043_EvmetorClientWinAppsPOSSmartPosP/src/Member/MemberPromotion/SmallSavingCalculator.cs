@@ -8,7 +8,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.SmallSaving.SmallSavingData;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.StoredValue;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PromotionSaleData;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff;

@@ -13,7 +13,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway;
-using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.SaleOrder;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,8 +6,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.BusAirRate;
-using Evmetor.Client.WinApps.POS.PrintDriver.PrintXmlInfo.Object;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Temporary;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;

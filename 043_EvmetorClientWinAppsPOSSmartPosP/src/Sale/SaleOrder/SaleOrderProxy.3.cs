@@ -7,27 +7,14 @@ using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.PrintDriver;
-using Evmetor.Client.WinApps.POS.PrintDriver.Model;
-using Evmetor.Client.WinApps.POS.PrintDriver.Model.SaleItemBill;
-using Evmetor.Client.WinApps.POS.PrintDriver.Model.PayBill;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.PaymentOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Branch;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.ChronographyConfig;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.DeskBillReasonNote;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PrintSchema;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Reason;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Salesman;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Valuecard;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.PaymentOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.SystemParam;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.User;
-using Evmetor.Client.WinApps.POS.Common.MessageQueue.MyModel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder

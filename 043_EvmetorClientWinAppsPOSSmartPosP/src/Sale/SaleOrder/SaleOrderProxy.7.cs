@@ -21,7 +21,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.TakeNo;
-using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Desk;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -10,24 +10,8 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.Wwm;
 using Newtonsoft.Json;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.IL;
-using Evmetor.UnionPay.Apis.MerchantQrcode.Models;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile;
 using Newtonsoft.Json.Linq;
-using Evmetor.Wxpay.Apis.WxpayToMicropay;
-using Evmetor.Wxpay.Apis.WxpayToMicropay.Models;
-using ZalreNo.Bizs.AlipayToMPay;
-using ZalreNo.Bizs.AlipayToMPay.Models;
-using ZalreNo.Bizs.YxPay;
-using ZalreNo.Bizs.YxPay.Models;
-using Evmetor.UnionPay.Bizs.YlMicropay;
-using Evmetor.UnionPay.Bizs.YlMicropay.Models;
-using Evmetor.UnionPay.Bizs.YlPayOver;
-using Evmetor.UnionPay.Bizs.YlPayOver.Models;
-using Evmetor.UnionPay.Bizs.YlRefund;
-using Evmetor.UnionPay.Bizs.YlRefund.Models;
-using Evmetor.UnionPay.Bizs.YlOrderQuery;
-using Evmetor.UnionPay.Bizs.YlOrderQuery.Models;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
 {

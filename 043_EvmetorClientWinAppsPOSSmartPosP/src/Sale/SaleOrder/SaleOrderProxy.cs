@@ -7,7 +7,6 @@ using System.Data;
 using System;
 using System.Linq;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Mode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
@@ -17,19 +16,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Take.TakePickupGoods;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Take.TakePickupGoods;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Check;
-using Evmetor.Client.WinApps.POS.Common.Tools;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Take.TakeWay;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Cache.Table;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Check;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.PickUpCode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway;
-using Evmetor.Client.WinApps.POS.PrintDriver.Bean;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.MeiTuan;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.ELeMe;
-using JalviNo.Dinner.WortsSowAll.WTA;
 using ThoughtWorks.QRCode.Codec.Util;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder

@@ -5,7 +5,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.BackupSysParms;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.DataBackup;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.SystemParme;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SystemParme;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen;
 using Newtonsoft.Json.Linq;

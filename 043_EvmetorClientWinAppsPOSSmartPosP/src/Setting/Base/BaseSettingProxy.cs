@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Evmetor.Client.WinApps.POS.Common.Extend;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SystemParme;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Setting;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Setting.SettingUi;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;

@@ -3,28 +3,16 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AutoPrint;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.BankPay;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.MemberCard;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintSale;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.RegionalPrint;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.HistoryReport;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.PrintSaleInnerReceiptBill;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.NewItemData;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleStatistics;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew.Detail;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew.Line;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SettleAccounts.MemberConsume.ResultData;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SmartAccount.Print.FinancialSummary;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
-using Evmetor.Client.WinApps.POS.Common.Tools;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
 {

@@ -1,27 +1,16 @@
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.PrintDriver.Printers;
-using Evmetor.Client.WinApps.POS.PrintDriver.Printers.CommonDoc;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseData.Entity;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.Environment;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintKitchen;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintKitchen.KitPrintParam;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.Robot;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
-using MellaFen.Client.MQ;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.MQ;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Common;
-using MellaFen.Client.MQ.Transform.Messages;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Rpt.Dao;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintServer;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.NetworkMiddleware;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
 {

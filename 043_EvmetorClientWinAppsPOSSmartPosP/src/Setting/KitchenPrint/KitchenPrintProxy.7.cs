@@ -8,9 +8,7 @@ using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleDetail;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using MellaFen.AuthorizePay;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
@@ -18,9 +16,7 @@ using System.Linq;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintKitchen.KitPrintParam;
 using System.Threading.Tasks;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.User;
 using System.Threading;
-using Evmetor.Client.WinApps.POS.LocalMode.Common;
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
 {
     /// <summary>

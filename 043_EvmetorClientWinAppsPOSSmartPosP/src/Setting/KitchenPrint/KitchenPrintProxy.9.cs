@@ -1,32 +1,14 @@
 using System;
 using System.Linq;
-using Evmetor.Client.WinApps.POS.Common.BaseData;
-using Evmetor.Client.WinApps.POS.Common.CommonTools;
-using Evmetor.Client.WinApps.POS.Common.RabbitMQ;
 using Evmetor.Client.WinApps.POS.PrintDriver;
 using Evmetor.Client.WinApps.POS.PrintDriver.Param;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Login;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting.KitchenPrint;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting.OtherSetting;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting.PrintName;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.ProductSet;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Unit;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.GXYCloudVoice.CloudRequest;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.GXYCloudVoice.CloudResponse;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Product.ProductData;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrint;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DailyClosing.DailyClosing;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.GXYCloudVoice;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintName;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.Util;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
 {

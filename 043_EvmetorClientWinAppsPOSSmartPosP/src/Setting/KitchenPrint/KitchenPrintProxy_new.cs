@@ -7,7 +7,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
-using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BusinessPrint;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -12,7 +12,6 @@ using Evmetor.Client.WinApps.POS.PrintDriver.Enum;
 using EasyConfig;
 using EasyConfig.Model;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Foundation;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew.Detail;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.EquipmentOutPut;
 using System.Windows.Forms;

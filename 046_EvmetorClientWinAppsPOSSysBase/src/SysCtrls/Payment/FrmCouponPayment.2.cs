@@ -10,18 +10,11 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Coupon;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComDB;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Others;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleQuery;
-using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BaseInfo.Organ;
-using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BaseInfo.Staff;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
-using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Child;
 
 using Microsoft.Common;
 using Microsoft.WinControls.Default.DataGrid;

@@ -12,8 +12,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Allowance;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
-using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Member.FrmMemberOne;
-using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Child;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge;
 using System;
 using System.Linq;

@@ -26,7 +26,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.ShortcutKey;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Odd;
-using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Child;
 using MobilePayReturnResult = MellaFen.AuthorizePay.Common.MobilePayReturnResult;
 
 namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment

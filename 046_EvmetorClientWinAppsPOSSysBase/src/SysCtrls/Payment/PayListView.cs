@@ -11,7 +11,6 @@ using Evmetor.Client.WinApps.POS.SysBase.Properties;
 using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Child;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartLog;
 namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment

@@ -6,10 +6,7 @@ using System.Windows.Forms;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.DataGrid;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift;
-using Evmetor.Client.WinApps.POS.SmartPos.Common;
 using Microsoft.WinControls;
-using Evmetor.Client.WinApps.POS.SmartPos.Log;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Transfer;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InSale
 {

@@ -6,23 +6,12 @@ using Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Common;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Report;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SysBase.Com.CommBox;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleCashRegister;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleCashRegister;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Main;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Main;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.SaleCash;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Common;
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Swipe.SwipeTable;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Swipe.SwipeTable;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Inventory.InventoryQuery;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Inventory.InventoryQuery;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InSale
 {

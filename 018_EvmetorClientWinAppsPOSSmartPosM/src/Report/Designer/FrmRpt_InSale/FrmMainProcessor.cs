@@ -6,11 +6,9 @@ using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using System;
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleCashRegister;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleCashRegister.DBEntity;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InSale

@@ -1,4 +1,3 @@
-using Evmetor.Client.WinApps.POS.SmartPos.UCOperateBar;
 using System;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;

@@ -38,7 +38,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
-using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.AmoutSummary;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
 {

@@ -1,7 +1,5 @@
-using Evmetor.Client.WinApps.POS.SmartPos.Com;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.Balance;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Base;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Base;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Helper;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;

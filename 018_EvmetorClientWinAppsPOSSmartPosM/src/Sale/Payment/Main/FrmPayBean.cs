@@ -1,21 +1,8 @@
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CrmModel.Customer;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.SMSTemplate;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PaymentSetting;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PaymentSetting.Detail;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PaymentSetting.Master;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.UserSetting.EmployeeInfo;
-using Evmetor.Client.WinApps.POS.SmartPos.ModelMain;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CrmManage.Customer;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberCard;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Operator.Login;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OrganDefine;
-using Evmetor.Client.WinApps.POS.SmartPos.Service;
-using Evmetor.Client.WinApps.POS.SmartPos.Service.db;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 
 using System.Collections.Generic;

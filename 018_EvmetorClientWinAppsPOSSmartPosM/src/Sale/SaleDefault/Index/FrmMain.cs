@@ -9,7 +9,6 @@ using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose.CartPanel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SysBase.Base;

@@ -6,21 +6,14 @@ using System.Windows.Forms;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Default.KeyBoard;
-using Microsoft.WinControls.Default.Toast;
-using Microsoft.WinControls.WithButtonDialogs;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Category;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Biz;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Evmetor.Client.WinApps.POS.SysBase.Master;
-using Evmetor.Client.WinApps.POS.SysBase.Resources.Resx;
-using Evmetor.Client.WinApps.POS.SysBase.Table;
-using Evmetor.Client.WinApps.POS.Common.BaseInfo;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesPromotion
 {

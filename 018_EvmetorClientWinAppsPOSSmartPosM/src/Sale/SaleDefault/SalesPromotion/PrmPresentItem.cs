@@ -12,7 +12,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.SalesSession;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;

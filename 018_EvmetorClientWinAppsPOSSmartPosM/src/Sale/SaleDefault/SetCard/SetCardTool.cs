@@ -1,8 +1,6 @@
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Inventory;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BaseSetting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;

@@ -23,10 +23,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.TransferItem;
 
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Desk.OrderDesk.DeskList;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Common.DeskHandle.ScanDesk;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Common.DeskHandle.MergeDesk;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk
 {

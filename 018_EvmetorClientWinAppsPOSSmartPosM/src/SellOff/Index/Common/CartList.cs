@@ -19,13 +19,10 @@ using SmartLog = Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Evmetor.Client.WinApps.POS.SysBase;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Operators;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.SysManager.Options.OptionEdit;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.SetQuantity;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Display;
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.Common
 {
     /// <summary>    

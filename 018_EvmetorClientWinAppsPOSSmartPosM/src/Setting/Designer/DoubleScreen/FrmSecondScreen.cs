@@ -15,11 +15,9 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.ListView;
-using Microsoft.WinControls.Default.DataGrid.Extension;
 using System.Threading;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.Payment;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScreen

@@ -1,23 +1,17 @@
 using System;
 using System.Windows.Forms;
-using Microsoft.WinControls.Default.Controls;
-using Microsoft.WinControls.Default.IconFont;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Printer;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Microsoft.WinControls.Default.Module;
 using System.Collections.Generic;
 using Microsoft.Common.ShareModel;
 using System.Linq.Expressions;
 using Microsoft.WinFormDefault.Balance.Keyin;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.DataArier.Record.Sales;
 using System.Runtime.Remoting.Messaging;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
-using Evmetor.Client.WinApps.POS.ZFP_ACTApi.Model;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrint
 {

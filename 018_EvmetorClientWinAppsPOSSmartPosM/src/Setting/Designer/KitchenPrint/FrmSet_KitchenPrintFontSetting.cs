@@ -1,6 +1,3 @@
-using Evmetor.Client.WinApps.POS.SmartPos.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Common.Utility;
-using Evmetor.Client.WinApps.POS.SmartPos.Common.View;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;

@@ -5,22 +5,16 @@ using System.Windows.Forms;
 
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.DataGrid;
-using Microsoft.WinControls.Default.PageList;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.Buttons;
 using Microsoft.WinControls.Default.ListView;
 
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
-using Evmetor.Client.WinApps.POS.SysBase.Com.Modules.Table;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.LargeTable;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SQLite;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
-using Evmetor.Client.WinApps.POS.SysBase.Com.Modules.Extra;
-using Evmetor.Client.WinApps.POS.SysBase.Com.Modules.Pop;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrintNew.Detail;
 using static Evmetor.Client.WinApps.POS.SysBase.Com.Modules.Pop.SalePlanAdoptPop;

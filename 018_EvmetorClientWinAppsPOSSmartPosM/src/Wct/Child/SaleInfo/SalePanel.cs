@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPos.WCTModule.Child.SaleInfo;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls;
 using WCT3.PBWebBrowser;
@@ -9,13 +8,9 @@ using Microsoft.WinControls.Common;
 using System.Drawing.Text;
 using System.Drawing;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.DAL;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Microsoft.WinControls.Default;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.ControlPro;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Config;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Enum;
 using Microsoft.WinControls.Default.ListView;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.Child.SaleInfo

@@ -1,4 +1,3 @@
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.DialogFrms.OpenTableOrder;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using System;
 using System.Drawing;

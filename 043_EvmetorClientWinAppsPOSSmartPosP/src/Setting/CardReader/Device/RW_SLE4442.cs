@@ -1,5 +1,4 @@
 using Evmetor.Client.WinApps.POS.PrintDriver;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device.Join;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Utils;
 using System.Windows.Forms;
 
 using System.Runtime.InteropServices;

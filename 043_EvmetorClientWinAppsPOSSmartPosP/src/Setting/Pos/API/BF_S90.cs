@@ -4,7 +4,6 @@ using System.IO.Ports;
 using System.Collections.Generic;
 using System.Text;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.PrintDriver.Drivers;
 using System.Threading;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.DllAPI;
 

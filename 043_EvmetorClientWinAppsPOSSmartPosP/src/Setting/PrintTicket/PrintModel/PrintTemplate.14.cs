@@ -1,11 +1,4 @@
 using Evmetor.Client.WinApps.POS.PrintDriver;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Enum;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintRule;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintRule.PritnItem.Printer;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintRule.PritnItem.PrintModule;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintRule.PritnItem.PrintOther;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintRule.PritnItem.Template;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintTicket.ItemPrintFormat.PrintUnit;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel
 {

@@ -1,12 +1,6 @@
 using System.Collections.Generic;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.Common.Machine;
 using Evmetor.Client.WinApps.POS.PrintDriver;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Common.Business.ReceiptPrint;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Common.Machine;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Entity;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Entity.PrintTicket;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
 

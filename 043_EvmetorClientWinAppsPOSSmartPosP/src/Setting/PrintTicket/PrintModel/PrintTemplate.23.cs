@@ -2,35 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evmetor.Client.WinApps.POS.PrintDriver;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Member;
 using NCExInstantBase = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Branch.NCExInstantBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Printer;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SaleDesk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CrmNet.StoredValue;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CrmNet.StoredValue.MemberDeposit;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CrmNet.StoredValue.MemberScore;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting;
 using Evmetor.Client.WinApps.POS.PrintDriver.Channel;
 using Evmetor.Client.WinApps.POS.PrintDriver.Enum;
 using Evmetor.Client.WinApps.POS.PrintDriver.Param;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.AttachProperty;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.BrachBaseDataImexport;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Member.MemberScore;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintLabel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Keepwealth;
 using Newtonsoft.Json;
 using System.IO;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
-using Evmetor.Client.WinApps.POS.Common.Encryption;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Authorize;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Common.ConstDefine;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.PrintDriver.Channel.Xml;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel
 {

@@ -2,30 +2,17 @@ using Microsoft.Common;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.PrintDriver;
 using Evmetor.Client.WinApps.POS.PrintDriver.Channel;
-using Evmetor.Client.WinApps.POS.PrintDriver.Common;
 using Evmetor.Client.WinApps.POS.PrintDriver.Param;
-using Evmetor.Client.WinApps.POS.Resources;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Entity;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Employee;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.System;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.UI.User;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.ReceiptTicket.SysWriteOff;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SMain;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.UI;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PayMode;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.Customer;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Currency;
 using Evmetor.Client.WinApps.POS.Common;
 using System.IO;
 using Evmetor.Client.WinApps.POS.Common.BarcodeLib;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.Store;
 using System.Windows.Forms;
 
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
@@ -33,37 +20,13 @@ using System.Threading;
 
 using Evmetor.Client.WinApps.POS.SmartLog;
 
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataIEProxy.Excel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Offline;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Member;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Goods;
-using Evmetor.Client.WinApps.POS.Common.Consts;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PackageSale;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.MemberOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Voucher;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Offline.Voucher;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Table;
 
 using System.Data.SqlClient;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Cash;
 
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Alipay;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Rule.PromotionPlan;
 using System.Runtime.InteropServices;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Promotion;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Promotion.PromotionBought.Rule;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Supplier;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.SMS;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.EnterpriseUser;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo;
-using Evmetor.Base.Client.Enterprise;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Report.DailySales;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Barcode;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Guest;
 using Evmetor.Client.WinApps.POS.ProcessSocket;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Exchange.AlipayDianShang;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile.DiancanAPI;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Entity.DiancanAPI;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel
 {

@@ -10,48 +10,28 @@ using System.Threading;
 using EasyConfig;
 using BizOposLib;
 
-using MellaFen.WinApps.Common;
 
 using Evmetor.Client.WinApps.POS.PrintDriver;
 using Evmetor.Client.WinApps.POS.PrintDriver.Param;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Product;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Table;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Table.TableUsageHistory;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.WorkPeriod;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.CookOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew.Detail;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew.Type;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket.ConfigFile;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket.PrintConfig;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Base;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.AttachProperty;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Product;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Table;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Table.TableUsageHistory;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BillPickCode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite.LocalToServer.TableAndStatus;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
 using Evmetor.Client.WinApps.POS.SmartLog;
 
-using JalviNo.Dinner.WCT3.PBWebBrowser;
 
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.CookOrderModel;
 using Microsoft.Common;
 using Newtonsoft.Json.Linq;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Printset;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.ZX;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel
 {

@@ -11,7 +11,6 @@ using Evmetor.Client.WinApps.POS.PrintDriver.Channel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintLabel;
 
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Login;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew.Detail;

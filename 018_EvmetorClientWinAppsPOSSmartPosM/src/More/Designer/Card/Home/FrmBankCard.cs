@@ -2,7 +2,6 @@ using Microsoft.Common;
 using Microsoft.WinControls.Default.TabHeader;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.Common.ICBCMis;
-using Evmetor.Client.WinApps.POS.Common.WinForm;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.PayMode;

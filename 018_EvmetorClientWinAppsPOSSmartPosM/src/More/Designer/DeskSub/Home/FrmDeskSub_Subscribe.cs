@@ -11,20 +11,13 @@ using Microsoft.WinControls.Default;
 using Microsoft.Data;
 using EasyConfig;
 
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SystemManager.Params;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.Common.Info;
-using Evmetor.Client.WinApps.POS.Common.Res;
-using Evmetor.Client.WinApps.POS.Common.Helper;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Common.Top;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Common.Body;
-using Evmetor.Client.WinApps.POS.Common.UI.Control;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.More;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DeskSub;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Common.Info;
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Home {
     /// <summary>
     /// 预定管理

@@ -3,20 +3,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Microsoft.Common;
 using Microsoft.Data;
-using Evmetor.Client.WinApps.POS.Common.Helper;
-using Evmetor.Client.WinApps.POS.Common.Info;
-using Evmetor.Client.WinApps.POS.Common.Res;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.More;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.BaseInfo.Desk.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Pos.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Pos;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
-using Evmetor.Client.WinApps.POS.Common.UI.Control;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SystemManager.Params;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DeskSub;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Common.Info;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Home {
     /// 数据绑定数据处理逻辑

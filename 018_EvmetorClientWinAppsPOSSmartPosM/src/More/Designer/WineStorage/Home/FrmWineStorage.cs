@@ -3,7 +3,6 @@ using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.Common.MiniBlink;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.WineStorage;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.WineStorage.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 using Evmetor.Client.WinApps.POS.SysBase.Com;

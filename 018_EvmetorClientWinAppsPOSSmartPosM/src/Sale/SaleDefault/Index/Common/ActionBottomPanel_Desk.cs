@@ -5,18 +5,9 @@ using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SysContext;
 using Microsoft.WinControls.Default.Buttons;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDTO.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Base.BaseCrud;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SysBase.Bp;
-using Evmetor.Client.WinApps.POS.SmartPos.LocalDTO.Base.DataSource;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Dinner.WManager;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleDefault.DeskChoose;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Dinner.WAssistor;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Dinner.WWaiter;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL;
 using Evmetor.Client.WinApps.POS.SmartLog;
 

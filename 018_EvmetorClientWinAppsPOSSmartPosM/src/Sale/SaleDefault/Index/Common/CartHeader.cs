@@ -6,12 +6,7 @@ using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Dialog;
-using Evmetor.Client.WinApps.POS.SmartLog.W6WPFLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Base.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalModel.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Common.DataFace;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Common
 {

@@ -1,5 +1,4 @@
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.BizApi.CommandBuild.BillLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
@@ -8,21 +7,11 @@ using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using System;
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrderProductProcessType;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrderConsumerMemberInfoData;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrderConsumerMemberInfo;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrderConsumerMemberInfo;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrderProductProcessType;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.GroundDesign.Shops;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Index.RestaurantOdering.RestReserve;
-using Evmetor.Client.WinApps.POS.SmartPos.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Com;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Microsoft.Common;
 using System.Linq.Expressions;
 using Evmetor.Client.WinApps.POS.SysBase;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrderDaySerialData;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SetCard;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting;
 

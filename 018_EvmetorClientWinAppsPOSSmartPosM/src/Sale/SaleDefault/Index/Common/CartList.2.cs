@@ -11,7 +11,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Microsoft.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CommonDAO.Sys;
 using System.Linq;
 using SystemParm = Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 

@@ -13,7 +13,6 @@ using Evmetor.Client.WinApps.POS.SmartPos;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPos.Com;
 
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;

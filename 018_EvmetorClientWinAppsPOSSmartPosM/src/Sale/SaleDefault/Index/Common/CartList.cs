@@ -5,36 +5,21 @@ using System.Linq;
 using System.Windows.Forms;
 using AxWMPLib;
 using Microsoft.Common;
-using Microsoft.WinControls.ChineseCalendarControl;
 using Microsoft.WinControls.Default.DataGrid;
-using Microsoft.WinControls.Default.Themes;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.PrintDriver.USB;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.DictInfo;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SalePromotion;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.OtherSetting;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.SystemSetting;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.BaseInfo;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Charge;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ChargeReceiver;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose.pageMessage;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SalePromotion;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
-using Evmetor.Client.WinApps.POS.SysBase.ComDialogs.DescriptionCategories;
-using Evmetor.Client.WinApps.POS.SysBase.ComDialogs.Guqings;
-using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.AmoutSummary;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Common
 {

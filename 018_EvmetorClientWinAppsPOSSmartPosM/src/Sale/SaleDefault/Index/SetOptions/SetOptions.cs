@@ -1,7 +1,6 @@
 using Microsoft.Common;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Base;
-using Microsoft.WinControls.BaseForm;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.Buttons;
@@ -14,8 +13,6 @@ using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Module.ItemRework;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.ComSelect;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item;
 using System;

@@ -11,7 +11,6 @@ using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default.ListView;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.Com;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SellOff;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Category;

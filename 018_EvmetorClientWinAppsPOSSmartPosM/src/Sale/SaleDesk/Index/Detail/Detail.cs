@@ -6,15 +6,11 @@ using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.PrintDriver;
 
 //本地
-using Evmetor.Client.WinApps.POS.SmartPos.Code.Com;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Set.Proxy;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.ViewDefault;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Code.NotCom;
 using Microsoft.WinControls.Default;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail

@@ -20,7 +20,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common;
 
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayType;
 
 
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.ViewDefault;

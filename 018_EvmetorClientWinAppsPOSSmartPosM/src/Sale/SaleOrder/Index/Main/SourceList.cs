@@ -8,14 +8,7 @@ using Microsoft.Common;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Base;
-using Microsoft.WinControls.Default.TreeList;
-using Microsoft.WinControls.Default.TreeView;
-using Microsoft.WinControls.Default.Tooltip;
-using Microsoft.WinControls.Default.ProgressBar;
-using Microsoft.WinControls.Default.DataList;
 using Microsoft.WinControls.Default.ListView;
-using Microsoft.WinControls.Default.ComboBox;
-using Microsoft.WinControls.Default.ColorPicker;
 using Microsoft.WinControls.Default.CheckBoxList;
 using Microsoft.WinControls.Default.DropDownIcon;
 using Newtonsoft.Json;
@@ -24,16 +17,11 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.ViewDefault;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.POS.Print.Template;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Operator;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.OrderSource;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Tenant;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Online;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPos;
-using Evmetor.Client.WinApps.POS.LocalMode.BaseInfo.OperatingPlan;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
 {

@@ -6,11 +6,7 @@ using System.Windows.Forms;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.DataGrid;
-using Evmetor.Client.WinApps.POS.Common.Frame;
-using Evmetor.Client.WinApps.POS.SmartPos.Bean;
-using Evmetor.Client.WinApps.POS.SmartPos.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.ReturnInfo.Panels;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.ReturnInfo
 {

@@ -1,11 +1,6 @@
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Company;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Retail;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.Payment;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Stock.StockIn;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.RetailOut;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using System;
 using System.Collections.Generic;

@@ -10,7 +10,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Home;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Base;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk;
 using Evmetor.Client.WinApps.POS.SmartPos.Properties;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;

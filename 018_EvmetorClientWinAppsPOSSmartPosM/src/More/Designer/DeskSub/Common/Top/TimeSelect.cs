@@ -5,7 +5,6 @@ using System.Drawing;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.SelectControl;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DeskSub;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Common.DateCrossList;
 using System.Windows.Forms;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Common.Top

@@ -3,7 +3,6 @@
 using Microsoft.Common;
 using Microsoft.WinControls.Base;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.Server.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
@@ -15,7 +14,6 @@ using Evmetor.Client.WinApps.POS.SmartPos.Properties;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
-using Evmetor.Client.WinApps.POS.SysBase.UtilsLogic;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

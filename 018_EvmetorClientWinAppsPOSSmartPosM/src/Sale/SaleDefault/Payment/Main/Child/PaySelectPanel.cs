@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main;
-using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Child;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder;

@@ -9,7 +9,6 @@ using Microsoft.Common;
 using Microsoft.Common.ShareModel;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Default.TabHeader;
-using Microsoft.WinControls.Default.Slider;
 
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Evmetor.Client.WinApps.POS.SmartPos.Utils;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Microsoft.WinControls.Common;
 

@@ -14,7 +14,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.Wwm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.DialogBase;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.ViewDefault;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detail.Net;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment;

@@ -1,11 +1,9 @@
 using Microsoft.Common;
-using Microsoft.WinControls.UIAssistor;
 using Newtonsoft.Json.Linq;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Mobile;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;

@@ -4,25 +4,19 @@ using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.CheckBoxList;
 using Microsoft.WinControls.Default.ListView;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.Common.Controls;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Tipcount;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.ModelSetting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
-using Evmetor.Client.WinApps.POS.SmartPos.Service;
 using Evmetor.Client.WinApps.POS.SysBase;
-using Evmetor.Client.WinApps.POS.SysBase.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Linq;
-using MellaFen.Client.MQ.Model.Events;
-using Evmetor.Client.WinApps.POS.SQLite;
 
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.StatusPanel

@@ -1,5 +1,4 @@
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SaleMan;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.SaleMan;
 using System.Windows.Forms;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.BaseInfo.SaleMan

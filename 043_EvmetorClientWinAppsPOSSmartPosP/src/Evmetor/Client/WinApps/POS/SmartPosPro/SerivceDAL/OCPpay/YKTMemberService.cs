@@ -2,15 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using Evmetor.Client.WinApps.POS.BLL.EleCouSDK;
-using Evmetor.Client.WinApps.POS.BLL.EleCouSDK.Model;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPosPro.BLL.EleCouExtend.Model;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalBLL;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalBLL.Model;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalBLL.Sales;
 
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay

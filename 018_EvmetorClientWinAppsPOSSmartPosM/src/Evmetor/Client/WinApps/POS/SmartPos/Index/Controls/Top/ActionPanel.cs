@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using Evmetor.Client.WinApps.POS.SmartPos.Com;
-using Evmetor.Client.WinApps.POS.SmartPos.Index.Controls.AssistDialogs;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Evmetor.Client.WinApps.POS.Service.Device;
