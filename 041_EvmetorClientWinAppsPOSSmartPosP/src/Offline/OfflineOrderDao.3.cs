@@ -191,7 +191,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
         /// <summary>
         /// 创建新添加数据行
         /// </summary>
-        private DataRow CreateOfflineOrderRow(OfflineOrderData _offlineOrderData, string _exFields, SqlConnection _conn, System.Data.Common.DbTransaction _trans)
+        private DataRow CreateOfflineOrderRow(OfflineOrderData _offlineOrderData, string _exFields = null, SqlConnection _conn = null, System.Data.Common.DbTransaction _trans = null)
         {
             DataRow dr = Microsoft.Common.ComEntityBase.CreateRow("OffBillinfo", _conn, _trans);
 

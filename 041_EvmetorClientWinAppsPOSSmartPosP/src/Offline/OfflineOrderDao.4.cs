@@ -29,7 +29,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
         /// PackageItemFlowAmt for package sub-items. It also writes RowNo, ParentNo, RealPayAmt,
         /// PackageItemFlowAmt, AttachAmount and the times back onto the item objects.
         /// </summary>
-        DataTable CreateSaleFlowTable(OfflineOrderData _offlineOrderData, string _exFields, DbTransaction _trans)
+        DataTable CreateSaleFlowTable(OfflineOrderData _offlineOrderData, string _exFields = null, DbTransaction _trans = null)
         {
             //创建销售流水表
             DataTable table = ComEntityBase.GetTableStruct("OffSaleFlows", _trans);

@@ -16,7 +16,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
 {
     public partial class OfflineOrderDao
     {
-        private DataTable CreatePayFlowTable(OfflineOrderData _offlineOrderData, string _exFields, DbTransaction _trans)
+        private DataTable CreatePayFlowTable(OfflineOrderData _offlineOrderData, string _exFields = null, DbTransaction _trans = null)
         {
             // The table takes its columns from the stored OffPayFlows layout, and the names listed
             // in _exFields are dropped, so later SetValue calls can target columns that no longer

@@ -314,7 +314,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
         /// sale lines whose CardNo equals that table's DeskName. Columns named in _exFields are
         /// removed from the schema first, so SetValue must tolerate columns that no longer exist.
         /// </summary>
-        private DataTable CreateOffCardNoFlowsTable(OfflineOrderData _offlineOrderData, string _exFields, DbTransaction _trans)
+        private DataTable CreateOffCardNoFlowsTable(OfflineOrderData _offlineOrderData, string _exFields = null, DbTransaction _trans = null)
         {
             var dt = ComEntityBase.GetTableStruct("OffCardNoFlows", _trans);
             SysTool.RemoveColumns(dt, _exFields);

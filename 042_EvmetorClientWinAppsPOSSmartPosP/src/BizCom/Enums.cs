@@ -86,7 +86,39 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// <summary>
         /// 外卖点餐
         /// </summary>
-        WmOrderSetting
+        WmOrderSetting,
+        /// <summary>
+        /// 系统参数
+        /// </summary>
+        SystemParam,
+        /// <summary>
+        /// 其它设施
+        /// </summary>
+        其它设施,
+        /// <summary>
+        /// 设备
+        /// </summary>
+        DEVICE,
+        /// <summary>
+        /// 调量率设置
+        /// </summary>
+        调量率设置,
+        /// <summary>
+        /// 通用收银台
+        /// </summary>
+        通用收银台,
+        /// <summary>
+        /// 收银机制作
+        /// </summary>
+        PosMake,
+        /// <summary>
+        /// 共享参数
+        /// </summary>
+        共享参数,
+        /// <summary>
+        /// 开台选人数
+        /// </summary>
+        开台选人数
     }
 
     /// <summary>

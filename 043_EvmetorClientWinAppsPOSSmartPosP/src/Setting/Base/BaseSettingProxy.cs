@@ -38,7 +38,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Base
             return data;
         }
 
-        public bool SaveAll(T data, SysParmsCategory _category = SysParmsCategory.Default)
+        public bool SaveAll(T data, SysParmsCategory _category = SysParmsCategory.None)
         {
             try
             {

@@ -26,7 +26,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 // The stored value is written first, and the cached copy in Npgsysparm is updated
                 // only when that write succeeds. Otherwise later getters keep returning the old
                 // value.
-                if (SystemParmProxy.SetValue("IsOneDishOneBill", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsOneDishOneBill", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsOneDishOneBill", value ? "1" : "0");
                 }
@@ -46,7 +46,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 _isDishDispatch = value;
-                if (SystemParmProxy.SetValue("IsDishDispatch", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsDishDispatch", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsDishDispatch", value ? "1" : "0");
                 }
@@ -66,7 +66,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 _isPrintAmount = value;
-                if (SystemParmProxy.SetValue("IsPrintAmount", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsPrintAmount", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsPrintAmount", value ? "1" : "0");
                 }
@@ -86,7 +86,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 m_isMergeSameItemKit = value;
-                if (SystemParmProxy.SetValue("IsMergeSameItemKit", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsMergeSameItemKit", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsMergeSameItemKit", value ? "1" : "0");
                 }
@@ -106,7 +106,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 m_isSameItemKit = value;
-                if (SystemParmProxy.SetValue("IsSameItemKit", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsSameItemKit", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsSameItemKit", value ? "1" : "0");
                 }
@@ -127,7 +127,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 m_isPrintWaitItems = value;
-                if (SystemParmProxy.SetValue("IsPrintWaitItems", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsPrintWaitItems", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsPrintWaitItems", value ? "1" : "0");
                 }
@@ -148,7 +148,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 m_isChangeTableNotPrintItems = value;
-                if (SystemParmProxy.SetValue("IsChangeTableNotPrintItems", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsChangeTableNotPrintItems", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsChangeTableNotPrintItems", value ? "1" : "0");
                 }
@@ -166,7 +166,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set 
             {
                 m_isHurryUpNotPrintItems = value;
-                if (SystemParmProxy.SetValue("IsHurryUpNotPrintItems", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsHurryUpNotPrintItems", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsHurryUpNotPrintItems", value ? "1" : "0");
                 }
@@ -185,7 +185,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set 
             {
                 m_isHangUpNotPrintItems = value;
-                if (SystemParmProxy.SetValue("IsHangUpNotPrintItems", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsHangUpNotPrintItems", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsHangUpNotPrintItems", value ? "1" : "0");
                 }
@@ -207,7 +207,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 m_isReturnItemNotKitPrint = value;
-                if (SystemParmProxy.SetValue("IsReturnItemNotKitPrint", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsReturnItemNotKitPrint", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsReturnItemNotKitPrint", value ? "1" : "0");
                 }
@@ -227,7 +227,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 m_isReturnItemNotManuPrint = value;
-                if (SystemParmProxy.SetValue("IsReturnItemNotManuPrint", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsReturnItemNotManuPrint", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsReturnItemNotManuPrint", value ? "1" : "0");
                 }
@@ -252,7 +252,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 m_isChangeTableNotPrintItems = value;
-                if (SystemParmProxy.SetValue("IsChangeTableNotPrint", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsChangeTableNotPrint", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsChangeTableNotPrint", value ? "1" : "0");
                 }
@@ -273,7 +273,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 _isAddDeskDish = value;
-                if (SystemParmProxy.SetValue("IsAddDeskDish", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsAddDeskDish", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsAddDeskDish", value ? "1" : "0");
                 }
@@ -293,7 +293,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 _isPrintItemMark = value;
-                if (SystemParmProxy.SetValue("IsPrintItemMark", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("IsPrintItemMark", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsPrintItemMark", value ? "1" : "0");
                 }
@@ -317,7 +317,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 _isOneVoteOneControl = value;
                 // Same pattern as the other flags: the cache is updated only after a successful
                 // save.
-                if (SystemParmProxy.SetValue("IsOneVoteOneControl", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置)) {
+                if (SystemParmProxy.SetValue("IsOneVoteOneControl", value ? "1" : "0", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint)) {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsOneVoteOneControl", value ? "1" : "0");
                 }
             }
@@ -341,7 +341,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 _hxPrintWeightNotice = value;
                 // The write uses the field just assigned, so it stores "Y" for true and "N" for
                 // false.
-                if (SystemParmProxy.SetValue("HxPrintWeightNotice", _hxPrintWeightNotice ? "Y" : "N", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("HxPrintWeightNotice", _hxPrintWeightNotice ? "Y" : "N", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "HxPrintWeightNotice", _hxPrintWeightNotice ? "Y" : "N");
                 }
@@ -363,7 +363,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             {
                 _hxPrintWeightNoticeSchemeNo = value;
                 // The text is stored as given, with no check for null or range.
-                if (SystemParmProxy.SetValue("HxPrintWeightNoticeSchemeNo", _hxPrintWeightNoticeSchemeNo, -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("HxPrintWeightNoticeSchemeNo", _hxPrintWeightNoticeSchemeNo, -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "HxPrintWeightNoticeSchemeNo", _hxPrintWeightNoticeSchemeNo);
                 }
@@ -386,7 +386,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 _kitWeightConfrim = value;
-                if (SystemParmProxy.SetValue("KitWeightConfrim", _kitWeightConfrim ? "Y" : "N", -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("KitWeightConfrim", _kitWeightConfrim ? "Y" : "N", -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "KitWeightConfrim", _kitWeightConfrim ? "Y" : "N");
                 }
@@ -410,7 +410,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 _hand = value;
-                if (SystemParmProxy.SetValue("KitchPrintHand", _hand, -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("KitchPrintHand", _hand, -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "KitchPrintHand", _hand);
                 }
@@ -430,7 +430,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             set
             {
                 _handUp = value;
-                if (SystemParmProxy.SetValue("KitchPrintHandUp", _handUp, -1, null, 0, LocalMode.BizCom.SysParmsCategory.厨打设置))
+                if (SystemParmProxy.SetValue("KitchPrintHandUp", _handUp, -1, null, 0, LocalMode.BizCom.SysParmsCategory.KitchPrint))
                 {
                     SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "KitchPrintHandUp", _handUp);
                 }

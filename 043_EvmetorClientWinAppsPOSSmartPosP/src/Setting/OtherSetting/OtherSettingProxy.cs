@@ -470,10 +470,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
             // the next call.
             if (!preview)
             {
-                SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCurrentCardNo", (cardNo + 1).ToString(), -1L, null, 0, SysParmsCategory.Other);
+                SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCurrentCardNo", (cardNo + 1).ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
             }
             // The last-used date is written even in preview.
-            SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardLastDate", DateTime.Now.ToString("yyyy-MM-dd"), -1L, null, 0, SysParmsCategory.Other);
+            SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardLastDate", DateTime.Now.ToString("yyyy-MM-dd"), -1L, null, 0, SysParmsCategory.SettingOther);
 
             return cardNo;
 
@@ -948,7 +948,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
                     _autoCardNoData.AutoCardResetTime = _autoCardNoData.AutoCardResetTime.AddDays(subday + 1);
                     // The full date and time are written here. SaveAutoCardNoData writes only the
                     // time, and both forms are read back by DateTime.Parse.
-                    SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardResetTime", _autoCardNoData.AutoCardResetTime.ToString("yyyy-MM-dd HH:mm:ss"), -1L, null, 0, SysParmsCategory.Other);
+                    SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardResetTime", _autoCardNoData.AutoCardResetTime.ToString("yyyy-MM-dd HH:mm:ss"), -1L, null, 0, SysParmsCategory.SettingOther);
                     SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "AutoCardResetTime", _autoCardNoData.AutoCardResetTime.ToString("yyyy-MM-dd HH:mm:ss"));
 
                     GLog.Instance.WriteLog(string.Format("重置自动牌号:[{0}],重置时间[{1}],当前时间[{2}]", _autoCardNoData.CurrentCardNo.ToString(), _autoCardNoData.LastDate.ToString("yyyy-MM-dd HH:mm:ss"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")), GLogEnum.Warning);
@@ -964,9 +964,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
 
                 // This is written before the counter, so the next call compares against the moment
                 // this card was handed out.
-                SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardLastDate", _autoCardNoData.LastDate.ToString("yyyy-MM-dd HH:mm:ss"), -1L, null, 0, SysParmsCategory.Other);
+                SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardLastDate", _autoCardNoData.LastDate.ToString("yyyy-MM-dd HH:mm:ss"), -1L, null, 0, SysParmsCategory.SettingOther);
 
-                SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCurrentCardNo", cardNo_new.ToString(), -1L, null, 0, SysParmsCategory.Other);
+                SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCurrentCardNo", cardNo_new.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
 
                 // The number returned is the one before the increment. The field then moves on to
                 // the stored next value.
@@ -986,14 +986,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         {
             // The local store is written first. The server copy is written only after the local
             // write succeeds, and its outcome does not change the result.
-            bool saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoClosePay", _closePay.IsClosePayViewEnabled ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            bool saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoClosePay", _closePay.IsClosePayViewEnabled ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (saveResult)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "AutoClosePay", (_closePay.IsClosePayViewEnabled ? "Y" : "N"));
 
                 // The time is saved only after the flag succeeds. A failure here is not reflected
                 // in the return value.
-                if (SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("ClosePayTime", _closePay.ClosePayTime.ToString(), -1L, null, 0, SysParmsCategory.Other))
+                if (SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("ClosePayTime", _closePay.ClosePayTime.ToString(), -1L, null, 0, SysParmsCategory.SettingOther))
                     SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "ClosePayTime", _closePay.ClosePayTime.ToString());
 
             }
@@ -1005,16 +1005,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         /// <returns></returns>
         private bool SaveDateBiilNo()
         {
-            bool saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("IsOpen", _dateBiilNo.IsOpen ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            bool saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("IsOpen", _dateBiilNo.IsOpen ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (saveResult)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "IsOpen", (_dateBiilNo.IsOpen ? "Y" : "N"));
 
-                if (SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("MinNum", _dateBiilNo.MinNum.ToString(), -1L, null, 0, SysParmsCategory.Other))
+                if (SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("MinNum", _dateBiilNo.MinNum.ToString(), -1L, null, 0, SysParmsCategory.SettingOther))
 
                     SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "MinNum", _dateBiilNo.MinNum.ToString());
 
-                if (SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("MaxNum", _dateBiilNo.MaxNum.ToString(), -1L, null, 0, SysParmsCategory.Other))
+                if (SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("MaxNum", _dateBiilNo.MaxNum.ToString(), -1L, null, 0, SysParmsCategory.SettingOther))
                     SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "MaxNum", _dateBiilNo.MaxNum.ToString());
 
             }
@@ -1029,14 +1029,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
 
             bool saveResult = false;
 
-            saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardNo", _autoCardNoData.IsAutoCardNoEnabled ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardNo", _autoCardNoData.IsAutoCardNoEnabled ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (saveResult)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "AutoCardNo", (_autoCardNoData.IsAutoCardNoEnabled ? "Y" : "N"));
 
                 // The reset time is saved as a time of day only. Its date is rebuilt from the last
                 // date when the data is loaded.
-                saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardResetTime", _autoCardNoData.AutoCardResetTime.ToString("HH:mm:ss"), -1L, null, 0, SysParmsCategory.Other);
+                saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardResetTime", _autoCardNoData.AutoCardResetTime.ToString("HH:mm:ss"), -1L, null, 0, SysParmsCategory.SettingOther);
                 if (saveResult)
                 {
                     SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "AutoCardResetTime", _autoCardNoData.AutoCardResetTime.ToString("HH:mm:ss"));
@@ -1045,7 +1045,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
                 // Saving the settings stamps today as the last date. Together with the reset of
                 // the counter below, this starts the numbering over.
                 _autoCardNoData.LastDate = DateTime.Now;
-                saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardLastDate", _autoCardNoData.LastDate.ToString(), -1L, null, 0, SysParmsCategory.Other);
+                saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardLastDate", _autoCardNoData.LastDate.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
                 if (saveResult)
                 {
                     SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "AutoCardLastDate", _autoCardNoData.LastDate.ToString());
@@ -1057,7 +1057,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
 
             if (saveResult)
             {
-                saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoMaxCardNo", _autoCardNoData.MaxCardNo.ToString(), -1L, null, 0, SysParmsCategory.Other);
+                saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoMaxCardNo", _autoCardNoData.MaxCardNo.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
                 if (saveResult)
                 {
                     SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "AutoMaxCardNo", _autoCardNoData.MaxCardNo.ToString());
@@ -1067,7 +1067,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
 
             if (saveResult)
             {
-                saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoMinCardNo", _autoCardNoData.MinCardNo.ToString(), -1L, null, 0, SysParmsCategory.Other);
+                saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoMinCardNo", _autoCardNoData.MinCardNo.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
                 if (saveResult)
                 {
                     SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "AutoMinCardNo", _autoCardNoData.MinCardNo.ToString());
@@ -1080,7 +1080,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
                 // Any change to the card settings restarts numbering at MinCardNo.
                 _autoCardNoData.CurrentCardNo = _autoCardNoData.MinCardNo;
 
-                saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCurrentCardNo", _autoCardNoData.CurrentCardNo.ToString(), -1L, null, 0, SysParmsCategory.Other);
+                saveResult = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCurrentCardNo", _autoCardNoData.CurrentCardNo.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
                 if (saveResult)
                 {
                     SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "AutoCurrentCardNo", _autoCardNoData.CurrentCardNo.ToString());
@@ -1096,12 +1096,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         private bool SaveCardNoTip()
         {
             // This is written to the local store only, with no server copy.
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("CardNoTip", m_cardNoTip.CardNoTip ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("CardNoTip", m_cardNoTip.CardNoTip ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
 
         }
         private bool SaveAutoClearDesk()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoClearDesk", AutoClearDesk ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoClearDesk", AutoClearDesk ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "AutoClearDesk", AutoClearDesk ? "Y" : "N");
@@ -1112,7 +1112,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         }
         private bool SaveSubdVisible()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("SubdVisible", SubdVisible ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("SubdVisible", SubdVisible ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "SubdVisible", SubdVisible ? "Y" : "N");
@@ -1129,7 +1129,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
             {
                 Evmetor.Client.WinApps.POS.Common.SysEnvironment.KitchenPrintVisible = KitchenPrintVisible;
             }
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("KitchenPrintVisible", KitchenPrintVisible ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("KitchenPrintVisible", KitchenPrintVisible ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             return true;
 		}		
 
@@ -1141,7 +1141,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
 
         private bool SaveKitWeightConfrim()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("KitWeightConfrim", KitWeightConfrim ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("KitWeightConfrim", KitWeightConfrim ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "KitWeightConfrim", KitWeightConfrim ? "Y" : "N");
@@ -1152,7 +1152,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         }
         private bool SaveItemIsSaleter()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("ItemIsSaleter", ItemIsSaleter ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("ItemIsSaleter", ItemIsSaleter ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "ItemIsSaleter", ItemIsSaleter ? "Y" : "N");
@@ -1163,7 +1163,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         }
         private bool SaveItemIsCurOper()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("ItemIsCurOper", ItemIsCurOper ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("ItemIsCurOper", ItemIsCurOper ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "ItemIsCurOper", ItemIsCurOper ? "Y" : "N");
@@ -1173,7 +1173,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         }
         private bool SaveWaiterInType()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("WaiterInType", WaiterInType.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("WaiterInType", WaiterInType.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "WaiterInType", WaiterInType.ToString());
@@ -1183,7 +1183,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         }
         private bool SaveItemSignShow()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("ItemSignShow", ItemSignShow ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("ItemSignShow", ItemSignShow ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "ItemSignShow", ItemSignShow ? "Y" : "N");
@@ -1192,7 +1192,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         }
         private bool SaveSelfRegu()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("SelfRegu", SelfRegu ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("SelfRegu", SelfRegu ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "SelfRegu", SelfRegu ? "Y" : "N");
@@ -1201,7 +1201,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         }
         private bool SaveCodePayOpen()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("CodePayOpen", CodePayOpen ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("CodePayOpen", CodePayOpen ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "CodePayOpen", CodePayOpen ? "Y" : "N");
@@ -1211,7 +1211,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         private bool SaveIsFullScreen()
         {
             // This is written to the local store only.
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("IsFullScreen", IsFullScreen ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("IsFullScreen", IsFullScreen ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
         }
         /// <summary>
         /// 模块启动
@@ -1223,7 +1223,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
             // write fails.
             Evmetor.Client.WinApps.POS.Common.SysEnvironment.InitStartModuleCode = StartModuleCode;
 
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("startMainMenuItem", StartModuleCode, -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("startMainMenuItem", StartModuleCode, -1L, null, 0, SysParmsCategory.SettingOther);
         }
         /// <summary>
         /// 点菜中是否定时截图
@@ -1231,12 +1231,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         /// <returns></returns>
         private bool SaveShowScan()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("ShowScan", ShowScan ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("ShowScan", ShowScan ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "ShowScan", ShowScan ? "Y" : "N");
 
-                if (SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("ShowScanTime", ShowScanTime.ToString(), -1L, null, 0, SysParmsCategory.Other))
+                if (SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("ShowScanTime", ShowScanTime.ToString(), -1L, null, 0, SysParmsCategory.SettingOther))
                 {
                     SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "ShowScanTime", ShowScanTime.ToString());
 
@@ -1257,7 +1257,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         {
             // Takeaway options are filed under the TakeAway category, unlike the other settings,
             // which use Other.
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("WctTakeAwayAuto", WctTakeAwayAuto ? "Y" : "N", -1L, null, 0, SysParmsCategory.TakeAway);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("WctTakeAwayAuto", WctTakeAwayAuto ? "Y" : "N", -1L, null, 0, SysParmsCategory.WmOrderSetting);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "WctTakeAwayAuto", WctTakeAwayAuto ? "Y" : "N");
@@ -1273,7 +1273,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         /// <returns></returns>
         public bool SaveWctTakeAwayAutoDelivery()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("WctTakeAwayAutoDelivery", WctTakeAwayAutoDelivery ? "Y" : "N", -1L, null, 0, SysParmsCategory.TakeAway);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("WctTakeAwayAutoDelivery", WctTakeAwayAutoDelivery ? "Y" : "N", -1L, null, 0, SysParmsCategory.WmOrderSetting);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "WctTakeAwayAutoDelivery", WctTakeAwayAutoDelivery ? "Y" : "N");
@@ -1285,7 +1285,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
 
         private bool SaveLockable()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("Lockable", Lockable ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("Lockable", Lockable ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "Lockable", Lockable ? "Y" : "N");
@@ -1297,7 +1297,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
 
         private bool SaveQuickPay()
         {
-            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("QuickPay", QuickPay, -1L, null, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("QuickPay", QuickPay, -1L, null, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.TrySetValue(SystemParmProxy.Npgsysparm, "QuickPay", QuickPay);
@@ -1310,7 +1310,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         private bool SaveTypeVisible()
         {
             // This is written to the local SQLite store only, matching GetTypeVisible.
-            var result = SmartPosPro.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.SetValue("TypeVisible", TypeVisible, -1L, 0, SysParmsCategory.Other);
+            var result = SmartPosPro.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.SetValue("TypeVisible", TypeVisible, -1L, 0, SysParmsCategory.SettingOther);
             if (result)
             {
                 return true;
@@ -1323,7 +1323,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         /// <returns></returns>
         public bool SavedishWidth()
         {
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("dishWidth", dishWidth.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("dishWidth", dishWidth.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
         /// <summary>
         /// 点菜页面中菜牌的高度
@@ -1331,7 +1331,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         /// <returns></returns>
         public bool SavedishHeight()
         {
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("dishHeight", dishHeight.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("dishHeight", dishHeight.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
         /// <summary>
         /// 点菜页面中菜牌中字体大小
@@ -1339,7 +1339,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         /// <returns></returns>
         public bool SavedishFont()
         {
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("dishFont", dishFont.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("dishFont", dishFont.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
         /// <summary>
         /// 点菜页面中菜牌上方明细窗口显示方式
@@ -1347,7 +1347,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         /// <returns></returns>
         private bool SaverbSelect()
         {
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("rbSelect", rbSelect.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("rbSelect", rbSelect.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
         /// <summary>
         /// 快速点菜模式
@@ -1356,7 +1356,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         public bool SetdishQuickParamete(int _ivalue = 1)
         {
             // Without an argument, this stores 1, which is what the full save does.
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("dishQuick", _ivalue.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("dishQuick", _ivalue.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
         /// <summary>
         /// 开台点菜模式
@@ -1364,7 +1364,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         /// <returns></returns>
         public bool SetdishTableParamete(int _ivalue = 1)
         {
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("dishTable", _ivalue.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("dishTable", _ivalue.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
         /// <summary>
         /// table的宽度
@@ -1372,7 +1372,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         /// <returns></returns>
         private bool SaveTableWidth()
         {
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("tableWidth", tableWidth.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("tableWidth", tableWidth.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
         /// <summary>
         /// table的高度
@@ -1380,15 +1380,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         /// <returns></returns>
         private bool SaveTableHeight()
         {
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("tableHeight", tableHeight.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("tableHeight", tableHeight.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
         private bool SaveTableColumns()
         {
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("tableColumns", tableColumns.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("tableColumns", tableColumns.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
         public bool SetAllSearch(int _ivalue = 0)
         {
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AllSearch", _ivalue.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AllSearch", _ivalue.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
         /// <summary>
         /// 获取外卖税率
@@ -1406,7 +1406,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
             }
             set
             {
-                SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("GetTaxrate", value.ToString(), -1L, null, 0, SysParmsCategory.Other);
+                SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("GetTaxrate", value.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
             }
         }
         /// <summary>
@@ -1425,7 +1425,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
             }
             set
             {
-                SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("IsCheckTaxrate", value ? "Y" : "N", -1L, null, 0, SysParmsCategory.Other);
+                SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("IsCheckTaxrate", value ? "Y" : "N", -1L, null, 0, SysParmsCategory.SettingOther);
             }
         }
 
@@ -1473,7 +1473,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         /// </summary>
         public bool SaveDishSelect()
         {
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("DishSelect", m_dishSelect.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("DishSelect", m_dishSelect.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
 
         public void GetDishSelect()
@@ -1487,7 +1487,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         }
         public bool SaveDishRow()
         {
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("DishRow", m_dishRow.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("DishRow", m_dishRow.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
 
         public void GetDishColumn()
@@ -1496,7 +1496,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
         }
         public bool SaveDishColumn()
         {
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("DishColumn", m_dishColumn.ToString(), -1L, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("DishColumn", m_dishColumn.ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
         }
 
         /// <summary>
@@ -1516,7 +1516,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
             {
                 return false;
             }
-            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AESSecretKey", AESSecretKey, tenantId, null, 0, SysParmsCategory.Other);
+            return SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AESSecretKey", AESSecretKey, tenantId, null, 0, SysParmsCategory.SettingOther);
         }
 
         /// <summary>
@@ -1650,22 +1650,22 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
             // a caller change only some of the four sizes.
             if (dishPageRow > 0)
             {
-                SmartPosPro.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.SetValue("DishPageRow", String.Format("{0}", dishPageRow), -1L, 0, SysParmsCategory.Other);
+                SmartPosPro.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.SetValue("DishPageRow", String.Format("{0}", dishPageRow), -1L, 0, SysParmsCategory.SettingOther);
             }
 
             if (dishPageColumn > 0)
             {
-                SmartPosPro.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.SetValue("DishPageColumn", String.Format("{0}", dishPageColumn), -1L, 0, SysParmsCategory.Other);
+                SmartPosPro.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.SetValue("DishPageColumn", String.Format("{0}", dishPageColumn), -1L, 0, SysParmsCategory.SettingOther);
             }
 
             if (deskPageRow > 0)
             {
-                SmartPosPro.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.SetValue("DeskPageRow", String.Format("{0}", deskPageRow), -1L, 0, SysParmsCategory.Other);
+                SmartPosPro.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.SetValue("DeskPageRow", String.Format("{0}", deskPageRow), -1L, 0, SysParmsCategory.SettingOther);
             }
 
             if (deskPageColumn > 0)
             {
-                SmartPosPro.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.SetValue("DeskPageColumn", String.Format("{0}", deskPageColumn), -1L, 0, SysParmsCategory.Other);
+                SmartPosPro.Proxy.SystemParm.SQLite.SQLiteSystemParmProxy.SetValue("DeskPageColumn", String.Format("{0}", deskPageColumn), -1L, 0, SysParmsCategory.SettingOther);
             }
         }
     }

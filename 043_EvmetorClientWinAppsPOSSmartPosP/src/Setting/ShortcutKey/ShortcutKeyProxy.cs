@@ -271,13 +271,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
             bool result = true;
 
             //common
-            result = result && SystemParmProxy.SetValue("ShortcutKeyDataCommon", Newtonsoft.Json.JsonConvert.SerializeObject(m_shortcutKeyDatasCommon), -1L, null, 0, SysParmsCategory.ShortcutKey);
+            result = result && SystemParmProxy.SetValue("ShortcutKeyDataCommon", Newtonsoft.Json.JsonConvert.SerializeObject(m_shortcutKeyDatasCommon), -1L, null, 0, SysParmsCategory.HotKey);
 
             //desk
-            result = result && SystemParmProxy.SetValue("ShortcutKeyDataDesk", Newtonsoft.Json.JsonConvert.SerializeObject(m_shortcutKeyDatasDesk), -1L, null, 0, SysParmsCategory.ShortcutKey);
+            result = result && SystemParmProxy.SetValue("ShortcutKeyDataDesk", Newtonsoft.Json.JsonConvert.SerializeObject(m_shortcutKeyDatasDesk), -1L, null, 0, SysParmsCategory.HotKey);
 
             //order
-            result = result && SystemParmProxy.SetValue("ShortcutKeyDataOrder", Newtonsoft.Json.JsonConvert.SerializeObject(m_shortcutKeyDatasOrder), -1L, null, 0, SysParmsCategory.ShortcutKey);
+            result = result && SystemParmProxy.SetValue("ShortcutKeyDataOrder", Newtonsoft.Json.JsonConvert.SerializeObject(m_shortcutKeyDatasOrder), -1L, null, 0, SysParmsCategory.HotKey);
 
             return result;
         }
