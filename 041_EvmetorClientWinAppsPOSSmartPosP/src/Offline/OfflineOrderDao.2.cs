@@ -415,7 +415,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
                 {
                     _offlineOrderData.UploadStatus = UploadState.InitNotUpload;
                 }
-                if (_offlineOrderData.SaleType == OrderType.退货单 && !string.IsNullOrEmpty(_offlineOrderData.SourceOrderNo))
+                if (_offlineOrderData.SaleType == OrderType.RETURN && !string.IsNullOrEmpty(_offlineOrderData.SourceOrderNo))
                 {
                     UpdateOfflineSaleItem(_offlineOrderData, _offlineOrderData.ItemList);
                 }

@@ -256,7 +256,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
 
                 // A payment with the Default source inherits a source derived from the order's
                 // FromType. Any explicit source on the payment is kept as it is.
-                if (_pay.PayFromType == PayFromType.Default)
+                if (_pay.PayFromType == PayFromType.None)
                 {
                     _ch_payItem.PayFromType = _saleOrderData.FromType.ConvertToPayFrom();
                 }

@@ -302,7 +302,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SellOff
 
                     // The in-memory item is changed only after the commit succeeds, so it matches
                     // what was stored.
-                    _itemData.StockQuantity = _stockQuantity;
+                    _itemData.StockQty = _stockQuantity;
                     _itemData.LimitQuantity = _remainQuantity;
                     _itemData.IsDisabled = _isDisabled;
                     rlt.Data = _itemData;

@@ -36,6 +36,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         DiscountScheme = 0x21,
         [Description("买一送一(可选)")]
         TooferChoice = 0x22,
-        PosSaleReturn = 0x29
+        PosSaleReturn = 0x29,
+        /// <summary>
+        /// 返台
+        /// </summary>
+        FanTai = 0x2a,
+        FanTai1 = 0x2b,
+        FanTai2 = 0x2c
     }
 }

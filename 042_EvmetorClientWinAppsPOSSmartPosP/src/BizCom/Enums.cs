@@ -286,7 +286,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 待确认
         /// </summary>
         confirm=5,
-        NoUploaded = 6
+        NoUploaded = 6,
+        /// <summary>
+        /// 初始即不上传（如蛋糕预订单）
+        /// </summary>
+        InitNotUpload = 7
     }
 
     /// <summary>

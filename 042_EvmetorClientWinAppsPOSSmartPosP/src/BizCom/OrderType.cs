@@ -11,6 +11,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         SAVING = 3,
         SAVINGRETURN = 4,
         ANEWSALE = 5,
+        /// <summary>
+        /// 外卖结果单
+        /// </summary>
+        ResultTakeAway = 6,
         Empty = -1
     }
 }

@@ -9,6 +9,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Round = 1,
         Change = 2,
         Free = 3,
-        ODD = 4
+        ODD = 4,
+        /// <summary>
+        /// 应收缴款
+        /// </summary>
+        YingShouJiaoKuan = 5,
+        /// <summary>
+        /// 应收返款
+        /// </summary>
+        YingShouFanKuan = 6
     }
 }

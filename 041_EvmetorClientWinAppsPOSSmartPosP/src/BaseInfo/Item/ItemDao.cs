@@ -465,7 +465,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item
             Table.SetValue(row, "ImagePath", _data.PictureData.FileName);
             Table.SetValue(row, "Description", _data.Description);
             Table.SetValue(row, "LimitQty", _data.LimitQuantity);
-            Table.SetValue(row, "StockQty", _data.StockQuantity);
+            Table.SetValue(row, "StockQty", _data.StockQty);
 
             Table.SetValue(row, "DefaultOption_IsLimitQuantity", _data.DefaultOptionData.IsLimitQuantity);
             Table.SetValue(row, "DefaultOption_IsAllowDiscount", _data.DefaultOptionData.IsAllowDiscount);

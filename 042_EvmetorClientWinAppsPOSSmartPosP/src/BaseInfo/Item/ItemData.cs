@@ -124,6 +124,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         public decimal StockQty { get; set; }
 
         /// <summary>
+        /// 销售状态（品项表SaleStatus，一位字符）
+        /// </summary>
+        public string SaleStatus { get; set; }
+
+        /// <summary>
         /// 起售数量
         /// </summary>
         public decimal MinNum { get; set; }

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace Microsoft.Common
+{
+    /// <summary>
+    /// 列表的扩展：取ID串（列表的元素类型即实体类型）
+    /// </summary>
+    public static class ListExtension
+    {
+        /// <summary>
+        /// 取ID的列表
+        /// </summary>
+        /// <param name="_isIncludeSign">是否包含名称描述标识</param>
+        public static string GetIDS<T>(this List<T> _list, string _idColName, bool _isIncludeSign = false) where T : class, new()
+        {
+            return Entity.GetIDS<T>(_list, _idColName, _isIncludeSign);
+        }
+
+        /// <summary>
+        /// 取满足过滤条件的ID的列表
+        /// </summary>
+        /// <param name="_isIncludeSign">是否包含名称描述标识</param>
+        public static string GetIDS<T>(this List<T> _list, string _idColName, string _filterColName, object _filterValue, bool _isIncludeSign = false) where T : class, new()
+        {
+            return Entity.GetIDS<T>(_list, _idColName, _filterColName, _filterValue, _isIncludeSign);
+        }
+    }
+}
