@@ -2590,7 +2590,7 @@ namespace Microsoft.Common {
         /// <param name="_trans">数据库连接事物</param>
         /// <param name="_nullValue">空白时默认值</param>
         /// <returns></returns>
-        public static T GetValue<T>(string _tableName, string _colName, string _filter, DbTransaction _trans, T _nullValue)
+        public static T GetValue<T>(string _tableName, string _colName, string _filter, DbTransaction _trans, T _nullValue = default(T))
         {
             return GetValue<T>(_tableName, _colName, _filter, null, _trans, _nullValue);
         }

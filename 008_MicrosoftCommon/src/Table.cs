@@ -308,10 +308,12 @@ namespace Microsoft.Common
         /// <param name="_row"></param>
         /// <param name="_CN"></param>
         /// <param name="_value"></param>
-        public static void SetValue(DataRow _row, string _CN, Object _value)
+        /// <returns>列存在并已赋值</returns>
+        public static bool SetValue(DataRow _row, string _CN, Object _value)
         {
             // A missing column is ignored without error.
-            if (_row.Table.Columns[_CN] != null)
+            if (_row.Table.Columns[_CN] == null)
+                return false;
             {
                 // Any type whose name contains "Date", such as DateTime, gets the empty-to-null
                 // rule. Other types take the value as given.
@@ -329,6 +331,7 @@ namespace Microsoft.Common
                         _row[_CN] = _value;
                 }
             }
+            return true;
         }
 
         /// <summary>

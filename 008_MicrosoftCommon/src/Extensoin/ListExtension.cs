@@ -15,14 +15,5 @@ namespace Microsoft.Common
         {
             return Entity.GetIDS<T>(_list, _idColName, _isIncludeSign);
         }
-
-        /// <summary>
-        /// 取满足过滤条件的ID的列表
-        /// </summary>
-        /// <param name="_isIncludeSign">是否包含名称描述标识</param>
-        public static string GetIDS<T>(this List<T> _list, string _idColName, string _filterColName, object _filterValue, bool _isIncludeSign = false) where T : class, new()
-        {
-            return Entity.GetIDS<T>(_list, _idColName, _filterColName, _filterValue, _isIncludeSign);
-        }
     }
 }

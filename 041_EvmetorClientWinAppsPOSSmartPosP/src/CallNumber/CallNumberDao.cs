@@ -168,7 +168,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.CallNumber
             string takeMealTimeStr = "";
             // The pickup time is stamped only when moving to 已取餐; other statuses leave
             // takeMealTime unchanged, and SelectByMealTime depends on this column.
-            if (takeMealStatus == TakeMealStatus.已取餐)
+            if (takeMealStatus == TakeMealStatus.MealsTaken)
             {
                 takeMealTimeStr = $",takeMealTime = '{nowTime:yyyy-MM-dd HH:mm:ss}'";
             }
@@ -233,7 +233,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.CallNumber
             SQLResult<bool> sQLResult = new SQLResult<bool>();
             string takeMealTimeStr = "";
             // This matches UpdataStatusByIdList: the pickup time is set only for 已取餐.
-            if (takeMealStatus == TakeMealStatus.已取餐)
+            if (takeMealStatus == TakeMealStatus.MealsTaken)
             {
                 takeMealTimeStr = $",takeMealTime = '{nowTime:yyyy-MM-dd HH:mm:ss}'";
             }
@@ -270,7 +270,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.CallNumber
                 // below must exist in CallNumDatas.
                 var dataTable = ComEntityBase.GetTableStruct("CallNumDatas", conn);
                 DataRow row = dataTable.NewRow();
-                row.SetValue("TakeMealStatus", TakeMealStatus.等待取餐);
+                row.SetValue("TakeMealStatus", TakeMealStatus.WaitTakeMeal);
                 row.SetValue("BillNo", callNumData.BillNo);
                 row.SetValue("CreateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 row.SetValue("MemberId", callNumData.MemberId);

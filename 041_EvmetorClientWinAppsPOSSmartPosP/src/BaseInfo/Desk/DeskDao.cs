@@ -1389,7 +1389,7 @@ select * from (
                     {
                         f.OrderId = string.Empty;
                         f.OrderNo = string.Empty;
-                        f.OrderState = OrderState.Cancel;
+                        f.OrderState = (int)OrderState.Cancel;
                     }
                 }
             });
