@@ -5,9 +5,9 @@ using System.Threading;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.BaseData;
 using System.Data.Common;
-using JalviNo.Dinner.WCT3.ClientMiddleWare.Data;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare.Data;
 using JalviNo.Dinner.WCT3.ClientService.Models.Sys.Sys;
-using JalviNo.Dinner.WCT3.ClientMiddleWare.Services.Employee;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare.Services.Employee;
 using JalviNo.Dinner.WCT3.ClientService.Models.Response.Sys.Sys;
 using System.Data;
 using JALVINO.BCF.Server.App;
@@ -32,7 +32,7 @@ using JALVINO.DDCP.Log;
 using Newtonsoft.Json.Linq;
 using Npgsql;
 using JalviNo.Dinner.WCT3.ClientService.Models.Db.Disk;
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 
 
 using JalviNo.Dinner.WCT3.ClientService;

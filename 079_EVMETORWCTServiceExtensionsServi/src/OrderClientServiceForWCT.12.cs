@@ -34,7 +34,7 @@ using Dapper;
 using System.Data;
 using JalviNo.Dinner.SocketMiddleware.Utils;
 using JALVINO.BCP;
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

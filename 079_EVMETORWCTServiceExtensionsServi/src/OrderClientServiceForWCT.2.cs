@@ -19,7 +19,7 @@ using EVMETOR.Client.Common.Business;
 using EVMETOR.Core;
 using JalviNo.Dinner.WCT3.ClientService.Services;
 using JalviNo.Dinner.WCT3.ClientService;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.Client;
 using JalviNo.Dinner.WCT3.Client.Views;
 using EVMETOR.Middleware.Models.BaseData;

@@ -22,7 +22,7 @@ using JalviNo.Dinner.SocketMiddleware.Helper;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.WCT3.Client;
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 using JalviNo.Dinner.WCT3.ClientService.Mapper;
 using JalviNo.Dinner.WCT3.ClientService.Models.Request;
 using JalviNo.Dinner.WCT3.ClientService.Models.Response;

@@ -16,7 +16,7 @@ using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.PGSQLServer;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 using JalviNo.Dinner.WCT3.ClientService.Services;
 using JALVINO.BCP;
 using Newtonsoft.Json;

@@ -23,7 +23,7 @@ using JalviNo.Dinner.SocketMiddleware.SignalR.Protocol;
 using JalviNo.Dinner.SocketMiddleware.SignalR.Protocol.OrderDish;
 using JalviNo.Dinner.SocketMiddleware.SignalR.Protocol.Pos;
 using JalviNo.Dinner.WCT3.Client;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.ClientService.Services;
 using JalviNo.Dinner.WCT3.PBWebBrowser;
 using JalviNo.WCT3.ClientService.Hubs;

@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 using Npgsql;
 using JalviNo.Dinner.SocketMiddleware;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 using JalviNo.Dinner.WCT3.ClientService.Services;
 using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;

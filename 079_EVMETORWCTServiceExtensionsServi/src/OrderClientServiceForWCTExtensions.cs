@@ -15,7 +15,7 @@ using EVMETOR.Middleware.Services.Vip;
 using JALVINO.BCP;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.ClientService.MSG;
 using JalviNo.Dinner.WCT3.ClientService.Services;
 using JalviNo.Dinner.WCT3.PBWebBrowser;

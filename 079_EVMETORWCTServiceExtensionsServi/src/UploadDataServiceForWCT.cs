@@ -14,9 +14,9 @@ using JalviNo.Dinner.SocketMiddleware;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.SocketMiddleware.Utility;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
-using JalviNo.Dinner.WCT3.ClientMiddleWare.Models;
-using JalviNo.Dinner.WCT3.ClientMiddleWare.Utility;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare.Models;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility;
 using JalviNo.Dinner.WCT3.ClientService;
 using JalviNo.Dinner.WCT3.ClientService.Services;
 using System;
@@ -1118,7 +1118,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 string data = JsonConvert.SerializeObject(itemList);
                 try
                 {
-                    APIResult result = JalviNo.Dinner.WCT3.ClientMiddleWare.Utility.Utils.Post<APIResult>(url, data, true);
+                    APIResult result = JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility.Utils.Post<APIResult>(url, data, true);
 
                     // A failed batch is logged and the loop moves on to the next batch; it is not
                     // retried here.

@@ -20,7 +20,7 @@ using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.PGSQLServer;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.ClientService.Services;
 using System;
 using System.Collections.Generic;

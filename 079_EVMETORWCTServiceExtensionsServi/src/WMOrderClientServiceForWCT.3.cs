@@ -18,7 +18,7 @@ using EVMETOR.Client.Common;
 using JalviNo.Dinner.SocketMiddleware.Helper;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.ClientService.Services;
 namespace EVMETOR.WCTServiceExtensions.Service
 {

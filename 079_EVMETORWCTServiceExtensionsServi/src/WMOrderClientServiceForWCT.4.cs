@@ -10,7 +10,7 @@ using JalviNo.Dinner.WCT3.Client.Forms.KDC;
 using JALVINO.MODS.Middleware;
 using System;
 using JALVINO.BCP.AppForm.AppCore;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.Client;
 using JalviNo.Dinner.SocketMiddleware;
 using JalviNo.Dinner.WCT3.ClientService.Models;

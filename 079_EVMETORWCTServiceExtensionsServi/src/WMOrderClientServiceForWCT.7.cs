@@ -14,7 +14,7 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Middleware.Data;
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 using JalviNo.Dinner.WCT3.ClientService.Services;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Services.Vip;

@@ -1,10 +1,11 @@
 using Newtonsoft.Json;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using System;
 using System.IO;
-using JalviNo.Dinner.WCT3.ClientMiddleWare.Config;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare.Config;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.WCT3.Service;
+using WctConfig = JalviNo.Dinner.SocketMiddleware.Model.WctConfig;
 
 namespace JalviNo.Dinner.WCT3.ClientService
 {

@@ -1,4 +1,4 @@
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.ClientService.ServiceContainer;
 using System;
 using System.Data.SqlClient;

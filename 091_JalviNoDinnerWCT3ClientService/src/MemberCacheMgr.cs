@@ -1,18 +1,13 @@
-using JalviNo.Dinner.SocketMiddleware.Enum;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.SocketMiddleware.Service;
-using JalviNo.Dinner.SocketMiddleware.Utility;
-using JalviNo.Dinner.WCT3.ClientMiddleWare.Services;
 using JalviNo.Dinner.WCT3.ClientService.Services;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using JalviNo.Dinner.WCT3.ClientService.ServiceContainer;
 using JalviNo.Dinner.SocketMiddleware.Interface;
-using JalviNo.Dinner.WCT3.ClientMiddleWare.LocalService;
 
 
-using JalviNo.Dinner.WCT3.ClientMiddleWare.Model;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare.Model;
 
 namespace JalviNo.Dinner.WCT3.ClientService
 {

@@ -4,11 +4,11 @@ using System.Collections.Generic;
 using System.Linq;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.WCT3.ClientService.ServiceContainer;
-using JalviNo.Dinner.WCT3.ClientService.Common;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.SocketMiddleware;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.ClientMiddleWare.Utility;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility;
 using System.Net.Http;
 using System.Windows.Forms;
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Net.Http.Headers;
 
@@ -110,5 +111,40 @@ namespace JalviNo.Dinner.WCT3.KZClientMiddleWare
 
         //总部服务器用到的
         public string KzShopCode { get; set; }
+
+        /// <summary>
+        /// 助手运行模式(餐饮类型), the full helper (090) sets it from its start or the account
+        /// </summary>
+        public OperatingMode OperatingMode { get; set; }
+        /// <summary>
+        /// 美食广场5 (ProductCode issplazav5)
+        /// </summary>
+        public bool Isplazav5 { get { return ProductCode == "issplazav5"; } }
+        /// <summary>
+        /// 食通天8 (ProductCode issrestv8)
+        /// </summary>
+        public bool Isissrestv8 { get { return ProductCode == "issrestv8"; } }
+        /// <summary>
+        /// 星食客3 (ProductCode isscyms3)
+        /// </summary>
+        public bool Iscyms3 { get { return ProductCode == "isscyms3"; } }
+        /// <summary>
+        /// 加盟商编号, "00" when the machine is no franchisee
+        /// </summary>
+        public string FracnchNo { get; set; }
+        public string FracnchName { get; set; }
+        public string FracnchEx { get; set; }
+        public bool IsFracnchisees { get; set; }
+        /// <summary>
+        /// 账号信息 of the logged-in helper account
+        /// </summary>
+        public string LockNo { get; set; }
+        public bool IsAuthorizeWx { get; set; }
+        public string wctphoneno { get; set; }
+        public string wctpassword { get; set; }
+        public string ProductType { get; set; }
+        public DateTime? EndTime { get; set; }
+        public int AuthState { get; set; }
+        public string WebSocketUrl { get; set; }
     }
 }

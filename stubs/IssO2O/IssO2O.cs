@@ -51,5 +51,14 @@ namespace JalviNo.Dinner.WCT3.KZClientService.Common
         {
             throw new InvalidOperationException(Refused);
         }
+
+        /// <summary>
+        /// Order string of a sale bill, signed by the dongle: 0 and the string in result when the
+        /// dongle answers. Always 1 (failed) here.
+        /// </summary>
+        public static int of_cyorderstr(int type, string billNo, string time, string productCode, System.Text.StringBuilder result, int resultSize)
+        {
+            return 1;
+        }
     }
 }

@@ -1,4 +1,4 @@
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using System.Runtime.Remoting.Messaging;
 using System.Data.SqlClient;
 

@@ -1,11 +1,11 @@
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 using System;
 using System.Configuration;
 using System.Data;
 using System.Linq;
 using System.Text;
 using Newtonsoft.Json;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using Dapper;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.SocketMiddleware.Interface;

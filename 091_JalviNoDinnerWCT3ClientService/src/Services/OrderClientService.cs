@@ -6,11 +6,11 @@ using System.Linq;
 using System.Text;
 using JalviNo.Dinner.SocketMiddleware;
 using JalviNo.Dinner.SocketMiddleware.Interface;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using Newtonsoft.Json;
-using JalviNo.Dinner.WCT3.ClientMiddleWare.Model;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare.Model;
 using JalviNo.Dinner.WCT3.ClientService.ServiceContainer;
 using System.Configuration;
 

@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.SocketMiddleware.Model.Reserve;
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

@@ -2,7 +2,7 @@ using Dapper;
 using log4net;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 using JALVINO.BCP;
 using System;
 using System.Data;

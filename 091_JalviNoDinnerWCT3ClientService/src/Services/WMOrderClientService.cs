@@ -8,9 +8,9 @@ using JalviNo.Dinner.SocketMiddleware;
 using Newtonsoft.Json;
 using Dapper;
 using System.Data;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
-using JalviNo.Dinner.WCT3.ClientMiddleWare.Model;
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare.Model;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 using System.Configuration;
 using JalviNo.Dinner.WCT3.ClientService.ServiceContainer;
 

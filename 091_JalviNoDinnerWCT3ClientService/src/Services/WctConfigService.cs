@@ -1,11 +1,9 @@
 using Dapper;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 using JalviNo.Dinner.WCT3.Service;
-using JalviNo.Dinner.WCT3.Service.Inner;
-using JALVINO.BCF;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -2,7 +2,7 @@ using log4net;
 using Newtonsoft.Json;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.ClientService.ServiceContainer;
 using System;
 using System.Collections.Generic;

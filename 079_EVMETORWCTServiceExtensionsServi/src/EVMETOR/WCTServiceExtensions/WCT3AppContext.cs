@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using JalviNo.Dinner.WCT3.Client;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.PBWebBrowser;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;

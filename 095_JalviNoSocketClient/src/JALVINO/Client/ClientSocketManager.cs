@@ -17,7 +17,7 @@ namespace JALVINO.Client
     /// service container and answers them, keeps a heartbeat, reconnects when the line drops and
     /// reports its online state and a ban by the server.
     /// </summary>
-    public class ClientSocketManager
+    public class ClientSocketManager : IDisposable
     {
         private const int GuidLength = 36;
         private readonly string _ip;
@@ -59,6 +59,11 @@ namespace JALVINO.Client
             _closed = true;
             _heartBeat?.Dispose();
             _client?.Close();
+        }
+
+        public void Dispose()
+        {
+            Close();
         }
 
         private void Open()

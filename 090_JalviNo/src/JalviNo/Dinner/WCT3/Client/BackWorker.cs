@@ -5,7 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.ClientService;
 using JalviNo.Dinner.WCT3.ClientService.ServiceContainer;
 using JalviNo.Dinner.WCT3.ClientService.Wx;

@@ -19,7 +19,7 @@ using JalviNo.Dinner.SocketMiddleware;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.WCT3.ClientService;
 using JalviNo.Dinner.WCT3.ClientService.ServiceContainer;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 
 namespace JalviNo.Dinner.WCT3.Client
 {

@@ -2,8 +2,8 @@ using JalviNo.Dinner.SocketMiddleware;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.WCT3.Client.CallDialogs;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
-using JalviNo.Dinner.WCT3.ClientMiddleWare.Utility;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -13,6 +13,7 @@ using System.Web.Http;
 using System.Web.Http.SelfHost;
 using System.Web.UI;
 using System.Windows.Forms;
+using Point = System.Drawing.Point;
 using System.Reflection;
 using System.Diagnostics;
 using JalviNo.Dinner.WCT3.ClientService;
@@ -219,7 +220,7 @@ namespace JalviNo.Dinner.WCT3.Client
         {
             InitializeComponent();
 
-            var helper_mode = JalviNo.Dinner.WCT3.ClientMiddleWare.ClientContext.Current.HelperMode;
+            var helper_mode = JalviNo.Dinner.WCT3.KZClientMiddleWare.ClientContext.Current.HelperMode;
             // "1" shows headquarters and "2" shows chain store. Every other value shows single
             // store or franchise, but only "3" keeps the WeChat menu items below.
             labMode.Text = helper_mode == "1" ? "总部模式" : (helper_mode == "2" ? "连锁门店模式" : "单店/加盟模式");

@@ -2,11 +2,10 @@ using Newtonsoft.Json;
 using JalviNo.Dinner.SocketMiddleware;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.Client.CallControls;
-using JalviNo.Dinner.WCT3.ClientMiddleWare;
-using JalviNo.Dinner.WCT3.ClientMiddleWare.Utility;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility;
 using JalviNo.Dinner.WCT3.ClientService;
-using JalviNo.Dinner.WCT3.ClientService.Common;
+using JalviNo.Dinner.WCT3.KZClientService.Common;
 using JalviNo.Dinner.WCT3.ClientService.ServiceContainer;
 using System;
 using System.Collections.Generic;
@@ -18,6 +17,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Windows.Forms;
+using Point = System.Drawing.Point;
 
 namespace JalviNo.Dinner.WCT3.Client.CallDialogs
 {
@@ -324,7 +324,7 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
                 AddListLog(string.Format("生成上传任务编号{0}", uploadid));
                 var uploadNum = 500;
                 int count = 0;
-                var apiurl = ClientMiddleWare.JalviNoEnv.Wct_Url.TrimEnd('/') + "/api/uploaddata/";
+                var apiurl = KZClientMiddleWare.JalviNoEnv.Wct_Url.TrimEnd('/') + "/api/uploaddata/";
                 // The 1 is the single branchInfo row, sent as its own list. This sum must match
                 // the lists passed to UploadData below, or the progress bar's Maximum is wrong.
                 var recordcount = iteminfos.Count + itemoperations.Count + itemtypes.Count + tabletypes.Count + tableInfos.Count + 1 + promotes.Count + pps.Count + itempms.Count + itempds.Count + itemspprs.Count+ promotetypes.Count;
@@ -396,7 +396,7 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
                 var uploadNum = 200;
                 int count = 0;
 
-                var apiurl = ClientMiddleWare.JalviNoEnv.Wct_Url.TrimEnd('/') + "/api/uploaddata/";
+                var apiurl = KZClientMiddleWare.JalviNoEnv.Wct_Url.TrimEnd('/') + "/api/uploaddata/";
 
                 var recordcount = spus.Count + attrs.Count + categorys.Count;
 
@@ -529,7 +529,7 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
                 var uploadNum = 200;
                 int count = 0;
 
-                var apiurl = ClientMiddleWare.JalviNoEnv.Wct_Url.TrimEnd('/') + "/api/uploaddata/";
+                var apiurl = KZClientMiddleWare.JalviNoEnv.Wct_Url.TrimEnd('/') + "/api/uploaddata/";
 
                 // Includes the three points-shop lists, which Upload does not send.
                 var recordcount = iteminfos.Count + itemoperations.Count + itemtypes.Count + tabletypes.Count + tableInfos.Count + 1 + promotes.Count + pps.Count + itempms.Count + itempds.Count + itemspprs.Count + promotetypes.Count + spus.Count + attrs.Count + categorys.Count;
