@@ -5,6 +5,10 @@ namespace JalviNo.Dinner.WCT3.KZClientMiddleWare.Config
     /// </summary>
     public class RedPacketConfigModel
     {
+        /// <summary>
+        /// 是否启用红包
+        /// </summary>
+        public bool enable { get; set; }
         public string merchantName { get; set; }
         public string mchId { get; set; }
         public string tenpayKey { get; set; }
