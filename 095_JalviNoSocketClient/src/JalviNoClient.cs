@@ -25,6 +25,9 @@ namespace JalviNo.SocketClient
 
         private bool isClosed = false;
 
+        // closed by its owner (CloseClient): a reconnect under way stops retrying
+        private bool isStopped = false;
+
         // 服务容器
         private ClientServiceContainer serviceContainer = null;
 
@@ -163,6 +166,7 @@ namespace JalviNo.SocketClient
         /// </summary>
         public void CloseClient()
         {
+            this.isStopped = true;
             this.isClosed = true;
             this.evmetorClient.Close();
         }
@@ -179,6 +183,14 @@ namespace JalviNo.SocketClient
             if (waitsecond > 0)
             {
                 Thread.Sleep(waitsecond * 1000);
+                if (this.isStopped)
+                {
+                    return false;
+                }
+            }
+            else
+            {
+                this.isStopped = false;
             }
 
             SocketLogger.Info("开始连接服务器");
@@ -193,7 +205,8 @@ namespace JalviNo.SocketClient
 
             if (this.evmetorClient.IsConnected)
             {
-                this.CloseClient();
+                this.isClosed = true;
+                this.evmetorClient.Close();
             }
 
             //初始化服务端回调消息
@@ -304,6 +317,13 @@ namespace JalviNo.SocketClient
                 SocketLogger.Info("Socket客户端连接失败:" + ex.Message);
             }
 
+            if (connectResult && this.isStopped)
+            {
+                // closed by its owner while connecting
+                this.evmetorClient.Close();
+                return false;
+            }
+
             if (connectResult)//创建连接
             {
                 this.isClosed = false;
@@ -313,6 +333,8 @@ namespace JalviNo.SocketClient
                 {
                     //启动心跳线程
                     heartBeatThread = new Thread(new ThreadStart(this.RollHeartBeat));
+                    // the heartbeat (and the reconnects it runs) ends with the program
+                    heartBeatThread.IsBackground = true;
                     heartBeatThread.Start();
                  }
                 return connectResult;

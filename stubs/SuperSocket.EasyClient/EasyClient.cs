@@ -12,6 +12,7 @@ namespace SuperSocket.ClientEngine
     {
         private AsyncTcpSession _session;
         private Action<byte[], int, int> _receive;
+        private TaskCompletionSource<bool> _connecting;
 
         public int ReceiveBufferSize { get; set; }
 
@@ -72,6 +73,7 @@ namespace SuperSocket.ClientEngine
         public Task<bool> ConnectAsync(EndPoint remoteEndPoint)
         {
             var done = new TaskCompletionSource<bool>();
+            _connecting = done;
             var session = new AsyncTcpSession();
             if (ReceiveBufferSize > 0)
             {
@@ -103,9 +105,13 @@ namespace SuperSocket.ClientEngine
             _session.Send(new ArraySegment<byte>(data));
         }
 
+        /// <summary>
+        /// Closes the connection; a connect still under way ends as failed.
+        /// </summary>
         public void Close()
         {
             _session?.Close();
+            _connecting?.TrySetResult(false);
         }
     }
 }
