@@ -4,8 +4,6 @@ using JalviNo.Dinner.KZSocketMiddleware.Interface;
 using JalviNo.Dinner.KZSocketMiddleware.KZModel;
 using JalviNo.Dinner.KZSocketMiddleware.Model;
 using JalviNo.Dinner.WCT3.KZClientService.ServiceContainer;
-using JalviNo.Dinner.WCT3.KZClientService.SignalR;
-using JalviNo.Dinner.WCT3.KZClientService.SocketClient;
 using System;
 using System.CodeDom;
 using System.Collections.Generic;
