@@ -12,6 +12,8 @@ using JalviNo.Dinner.WCT3.KZClientService;
 using JalviNo.Dinner.WCT3.KZClientService.Common;
 using JalviNo.Dinner.WCT3.KZClientService.ServiceContainer;
 using JALVINO.Client;
+using SocketLogger = JalviNo.SocketClient.SocketLogger;
+using DatabaseConfigDialog = JalviNo.Dinner.WCT3.Client.DatabaseConfigDialog;
 using JalviNo.Dinner.WCT3.KZClientService.Notice;
 
 namespace JalviNo.Dinner.KZClient
