@@ -5,6 +5,7 @@ using EvmeTor.Einvoice.FP;
 using EvmeTor.Einvoice.Forms;
 using EvmeTor.Einvoice.Model;
 using EvmeTor;
+using EVMETOR.Utility;
 
 namespace EvmeTor.Einvoice
 {

@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Web;
+using EVMETOR.Utility;
 
 namespace EvmeTor.Einvoice.FP
 {

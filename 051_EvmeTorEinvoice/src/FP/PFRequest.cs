@@ -3,13 +3,11 @@ using System.Net;
 using System.Text;
 using System.IO;
 using System.Web;
-using EvmeTor.Frm;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
-using EVMETOR.FoundationBusiness;
 using EvmeTor.Einvoice.Model;
 using EvmeTor.Einvoice;
 
