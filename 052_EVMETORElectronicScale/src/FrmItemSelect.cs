@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.OleDb;
 using System.Drawing;
 using System.Windows.Forms;
+using EVMETOR.ExControls;
 
 namespace EVMETOR.ElectronicScale
 {

@@ -276,6 +276,14 @@ namespace EVMETOR.ExControls
             _globalFormat = formatType;
             _priceGrant = priceGrantType;
         }
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, GlobalFormatType formatType, PriceGrantType priceGrantType)
+            : this(columnName, headText, width, direction, false, formatType, priceGrantType)
+        {
+        }
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isVisiable, bool isReadonly)
+            : this(columnName, headText, width, direction, false, formatType, priceGrantType, isVisiable, isReadonly)
+        {
+        }
         public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType, PriceGrantType priceGrantType,bool isVisiable,bool isreadOnly)
         {
             _columnName = columnName;
