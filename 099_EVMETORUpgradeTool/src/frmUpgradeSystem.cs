@@ -2500,7 +2500,7 @@ namespace EVMETOR.UpgradeTool
                 }
 
 
-                var zipHelper = new ZipHelper();
+                var zipHelper = new EVMETOR.Utility.ZipHelper();
                 var tempPath = Path.Combine(Path.Combine(Global.clientPath, "update"), product, version);
 
                 if (!Directory.Exists(tempPath))
