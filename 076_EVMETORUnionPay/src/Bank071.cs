@@ -1,4 +1,3 @@
-using BusinessCommon;
 using dotNetPOS;
 using System;
 using System.IO;

@@ -1,4 +1,3 @@
-using EVMETOR.ZalreNo;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;

@@ -1,4 +1,3 @@
-using EVMETOR.ZalreNoInterfaces;
 using System;
 using System.IO;
 using System.Runtime.InteropServices;

@@ -1,6 +1,5 @@
 using dotNetPOS;
 using Newtonsoft.Json;
-using GalriNex.Util;
 using System;
 using System.Runtime.InteropServices;
 using System.Text;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using dotNetPOS;
 using System.IO;
-using ZalreNo.Encasement;
 
 
 namespace EVMETOR.UnionPay

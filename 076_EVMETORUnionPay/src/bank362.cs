@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using EVMETOR.BankUtil;
 using System.Text;
 using dotNetPOS;
 

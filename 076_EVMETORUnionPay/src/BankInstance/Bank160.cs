@@ -9,7 +9,6 @@ using Newtonsoft.Json.Linq;
 using System.Data;
 using System.Drawing.Imaging;
 using System.Web;
-using Bank_Util;
 using System.Xml.Serialization;
 
 namespace EVMETOR.UnionPay.BankInstance

@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.IO.Ports;
 using System.IO;
 
-using EVMETOR.PAY;
 
 namespace EVMETOR.UnionPay.BankInstance
 {

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using EVMETOR.BankUtil;
 namespace EVMETOR.UnionPay.BankInstance
 {
     /// <summary>

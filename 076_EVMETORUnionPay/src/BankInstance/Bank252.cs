@@ -8,7 +8,6 @@ namespace EVMETOR.UnionPay.BankInstance
     using System.Text;
     using TrustPay.Client;
     using TrustPay.Common;
-    using EVMETOR.Business;
 
     /// <summary>
     /// Adapter for the posinf.dll terminal library; every transaction type goes through CallMeth

@@ -4,7 +4,6 @@ using BankUtil;
 using System.IO;
 using System.Windows.Forms;
 using dotNetPOS;
-using EVMETOR.Common;
 using System.Net.Sockets;
 
 namespace EVMETOR.UnionPay.BankInstance

@@ -11,7 +11,6 @@ using System.Linq;
 using System.Threading;
 using GalriNex;
 using System.Reflection;
-using EVMETOR.UnionPay.语音通知;
 
 namespace EVMETOR.UnionPay.BankInstance
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.IO;
-using EVMETOR.UnionPay.BankInstance.bank394;
 using misDLL;
 using BankUtil;
 using dotNetPOS;
