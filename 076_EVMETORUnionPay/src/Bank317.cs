@@ -106,7 +106,7 @@ namespace EVMETOR.UnionPay
                     }
                     type = arrData[0];
                     string colrefer = arrData[1];
-                    FrmDRchoose ObjfrmDRchoose = new FrmDRchoose(this.BankName);
+                    FrmDR ObjfrmDRchoose = new FrmDR(this.BankName);
                     ObjfrmDRchoose.ShowDialog();
                     // The cashier chooses void or refund. Choosing void still turns into a
                     // referenced refund ("4") unless the sale is from today and for the full

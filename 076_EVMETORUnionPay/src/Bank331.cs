@@ -119,7 +119,7 @@ namespace EVMETOR.UnionPay
                     }
                     TparmBankNo = arrList[0];
                     string BankLS = arrList[1];
-                    FrmDRchoose choose = new FrmDRchoose(BankName);
+                    FrmDR choose = new FrmDR(BankName);
                     choose.ShowDialog();
                     // A void is sent only for a same-day sale whose full original amount is being
                     // returned. Otherwise it falls back to a refund.
