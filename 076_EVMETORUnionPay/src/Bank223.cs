@@ -116,7 +116,7 @@ namespace EVMETOR.UnionPay
             ls_markNum = "";
             // The reply buffer starts as 1024 characters; sb copies it, so the DLL writes into sb,
             // not ls_str_out.
-            ls_str_out = Util.Space(1024);
+            ls_str_out = new StringBuilder(Util.Space(1024));
 
             StringBuilder sb = new StringBuilder();
             sb.Append(ls_str_out);

@@ -1,5 +1,3 @@
-using EVMETOR.Core.Business;
-using EVMETOR.Core.Common;
 using System;
 using System.IO;
 using System.Reflection;

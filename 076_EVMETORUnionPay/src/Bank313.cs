@@ -243,7 +243,7 @@ namespace EVMETOR.UnionPay
                             payType = "其它扫码"; break;
                     }
 
-                    output.Response = TransResult.Success;
+                    output.Response = (int)TransResult.Success;
 
                     output.CardNo = lsCardNo;
                     output.Amount = input.Amount;
@@ -264,7 +264,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    output.Response = TransResult.Success;
+                    output.Response = (int)TransResult.Success;
                     output.CardNo = "";
                     output.Amount = 0;
                     output.ReferenceNo = "";

@@ -386,7 +386,7 @@ namespace EVMETOR.UnionPay
                     // This memo layout is what the refund path splits by '/'. For example:
                     // "银联卡/000123/123456789012/12.34/".
                     string lsOutOrderNo = ls_payname + "/" + Bank2OutOrderNo + "/" + Bank2Ref+"/"+ ls_Amount+"/"+strAllNo;
-                    output.Response = TransResult.Success;
+                    output.Response = (int)TransResult.Success;
                     output.CardNo = lsCardNo;
                     output.Amount = input.Amount;
                     if (string.IsNullOrWhiteSpace(Bank2OutOrderNo))
@@ -406,7 +406,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    output.Response = TransResult.Success;
+                    output.Response = (int)TransResult.Success;
                     output.CardNo = "";
                     output.Amount = 0;
                     output.ReferenceNo = "";

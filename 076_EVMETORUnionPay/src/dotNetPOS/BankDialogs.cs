@@ -70,6 +70,30 @@ namespace dotNetPOS
     }
 
     /// <summary>
+    /// 退货录入原交易的二维码信息
+    /// </summary>
+    public class FrmBankchooseretinput057 : FrmRetInput
+    {
+        public FrmBankchooseretinput057() : base("原二维码信息：") { }
+    }
+
+    /// <summary>
+    /// 手工确认的交易退货时录入原卡号与原批次号（retinfo 为 "卡号/批次号"）
+    /// </summary>
+    public class FrmBankchooseretinput073 : FrmRetInput
+    {
+        public FrmBankchooseretinput073() : base("原卡号：", "原批次号：") { }
+    }
+
+    /// <summary>
+    /// 手工确认的交易退货时录入原参考号
+    /// </summary>
+    public class FrmBankchooseretinput0731 : FrmRetInput
+    {
+        public FrmBankchooseretinput0731() : base("原参考号：") { }
+    }
+
+    /// <summary>
     /// 是否询问：bankNo 为 "是" 或 "否"
     /// </summary>
     public class FrmYesNoQuery : Form
