@@ -1,0 +1,72 @@
+using EVMETOR.UnionPay;
+
+namespace dotNetPOS
+{
+    /// <summary>
+    /// 交易方式选择（接口059）：普通消费、积分消费、银联消费、营销联盟
+    /// </summary>
+    public class FrmBankchoose059 : FrmBankchooseBase
+    {
+        public FrmBankchoose059()
+            : base(new PayMode { Label = "普通消费", Value = "普通消费01" },
+                   new PayMode { Label = "积分消费", Value = "积分消费02" },
+                   new PayMode { Label = "银联消费", Value = "银联消费03" },
+                   new PayMode { Label = "营销联盟", Value = "营销联盟04" })
+        {
+        }
+    }
+
+    /// <summary>
+    /// 交易方式选择（接口091）：银联消费、钱包优惠券、钱包积分，或扫入付款码（"JMH/付款码"、"POS/付款码"）
+    /// </summary>
+    public class FrmBankchoose091 : FrmBankchooseBase
+    {
+        public FrmBankchoose091()
+            : base(new PayMode { Label = "银联消费", Value = "银联消费01" },
+                   new PayMode { Label = "钱包优惠券", Value = "钱包优惠卷02" },
+                   new PayMode { Label = "钱包积分", Value = "钱包积分03" },
+                   new PayMode { Label = "JMH扫码", Value = "JMH", NeedsCode = true, CodeInValue = true },
+                   new PayMode { Label = "POS扫码", Value = "POS", NeedsCode = true, CodeInValue = true })
+        {
+        }
+    }
+
+    /// <summary>
+    /// 交易方式选择（接口316）：设备扫码、刷脸支付、银联消费
+    /// </summary>
+    public class FrmBankchoose316 : FrmBankchooseBase
+    {
+        public FrmBankchoose316()
+            : base(new PayMode { Label = "设备扫码", Value = "01设备扫码" },
+                   new PayMode { Label = "刷脸支付", Value = "02刷脸支付" },
+                   new PayMode { Label = "银联消费", Value = "03银联消费" })
+        {
+        }
+    }
+
+    /// <summary>
+    /// 交易渠道选择（接口355）：银联刷卡、银联人脸、微信人脸
+    /// </summary>
+    public class FrmBankchoose355 : FrmBankchooseBase
+    {
+        public FrmBankchoose355()
+            : base(new PayMode { Label = "银联刷卡", Value = "银联刷卡" },
+                   new PayMode { Label = "银联人脸", Value = "银联人脸" },
+                   new PayMode { Label = "微信人脸", Value = "微信人脸" })
+        {
+        }
+    }
+
+    /// <summary>
+    /// 交易方式选择（接口118）：银行卡（"01"）、二维码支付（"02/付款码"）、微信支付宝银联码（"03/付款码"）
+    /// </summary>
+    public class FrmBankchoose092 : FrmBankchooseBase
+    {
+        public FrmBankchoose092()
+            : base(new PayMode { Label = "银行卡", Value = "01" },
+                   new PayMode { Label = "二维码支付", Value = "02", NeedsCode = true, CodeInValue = true },
+                   new PayMode { Label = "微信支付宝银联码", Value = "03", NeedsCode = true, CodeInValue = true })
+        {
+        }
+    }
+}
