@@ -121,7 +121,7 @@ namespace EVMETOR.UnionPay
             // method routes to the QR library.
             if (ls_transType == "A" || ls_transType == "I" || ls_transType == "P" || ls_transType == "0" || ls_transType == "F")
             {
-                FrmBankchoose264 wechatChoose = new FrmBankchoose264();
+                FrmBankchoose159 wechatChoose = new FrmBankchoose159();
                 wechatChoose.ShowDialog();
                 string bankNo = wechatChoose.bankNo;
                 if (string.IsNullOrEmpty(bankNo))
