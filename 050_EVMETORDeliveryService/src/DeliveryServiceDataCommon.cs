@@ -641,6 +641,54 @@ namespace EVMETOR.DeliveryService
 
 
         /// <summary>
+        /// 商家确认订单(美团);成功时返回 {"data":"ok"}
+        /// </summary>
+        public string ConfirmOrder(string orderId, string branchno)
+        {
+            string url = "http://api.open.cater.meituan.com/waimai/order/confirm";
+            TimeSpan stat = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+            string appAuthToken = GetAppAuthToken(branchno);
+            url += string.Format("?appAuthToken={0}&charset={1}&orderId={3}&timestamp={2}&version=1", appAuthToken, "UTF-8", Convert.ToInt64(stat.TotalSeconds), orderId);
+            string reSign = CommonFunction.CalcSign(url);
+            url = url + "&sign=" + reSign.ToLower();
+            return CommonFunction.InovkeQuery("", url, "Post");
+        }
+
+        /// <summary>
+        /// 商家取消订单(美团);成功时返回 {"data":"ok"}
+        /// </summary>
+        public string CancelOrder(string orderId, string branchno)
+        {
+            string url = "http://api.open.cater.meituan.com/waimai/order/cancel";
+            TimeSpan stat = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+            string appAuthToken = GetAppAuthToken(branchno);
+            url += string.Format("?appAuthToken={0}&charset={1}&orderId={3}&timestamp={2}&version=1&reasonCode={4}&reason={5}", appAuthToken, "UTF-8", Convert.ToInt64(stat.TotalSeconds), orderId, "2007", "商家取消订单");
+            string reSign = CommonFunction.CalcSign(url);
+            url = url + "&sign=" + reSign.ToLower();
+            return CommonFunction.InovkeQuery("", url, "Post");
+        }
+
+        /// <summary>
+        /// 查询订单(美团);查询失败时返回null
+        /// </summary>
+        public MTOrder QueryMtOrder(string orderId, string branchno)
+        {
+            string url = "http://api.open.cater.meituan.com/waimai/order/queryById";
+            TimeSpan stat = DateTime.Now.Subtract(DateTime.Parse("1970-01-01"));
+            string appAuthToken = GetAppAuthToken(branchno);
+            url += string.Format("?appAuthToken={0}&charset={1}&orderId={3}&timestamp={2}&version=1", appAuthToken, "UTF-8", Convert.ToInt64(stat.TotalSeconds), orderId);
+            string reSign = CommonFunction.CalcSign(url);
+            url = url + "&sign=" + reSign.ToLower();
+            string result = CommonFunction.InovkeQuery("", url, "Get");
+            if (string.IsNullOrEmpty(result))
+            {
+                return null;
+            }
+            var response = result.ToObject<QueryMtOrderResponse>();
+            return response == null || response.data == null ? null : response.data.ToString().ToObject<MTOrder>();
+        }
+
+        /// <summary>
         /// 拒绝退款(美团)
         /// </summary>
         /// <param name="orderId"></param>

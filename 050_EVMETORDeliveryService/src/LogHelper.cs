@@ -14,6 +14,19 @@ namespace EVMETOR.DeliveryService
         private static ILog _bdlog = log4net.LogManager.GetLogger("BDLoger");
         private static ILog _commonlog = log4net.LogManager.GetLogger("CommonLoger");
         private static ILog _dishlog = log4net.LogManager.GetLogger("DishBindLoger");
+
+        /// <summary>
+        /// The category keys that Info and Error route on.
+        /// </summary>
+        public static class Category
+        {
+            public const string MT = "MT";
+            public const string ELM = "ELM";
+            public const string BD = "BD";
+            public const string Comon = "Comon";
+            public const string Dish = "Dish";
+        }
+
         public static void Info(string message, string type)
         {
             // Keys are case-sensitive exact matches, so "mt" or "Common" log nothing; a null type

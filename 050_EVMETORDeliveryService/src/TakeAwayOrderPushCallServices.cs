@@ -1,5 +1,4 @@
 using JALVINO.BCP;
-using JALVINO.Framework;
 using EVMETOR.Core.Data;
 using EVMETOR.DeliveryService.DataQueue;
 using EVMETOR.DeliveryService.Expand;

@@ -2,7 +2,6 @@ using log4net;
 using EVMETOR.Core.Data;
 using EVMETOR.DeliveryService.Expand;
 using EVMETOR.DeliveryService.Models;
-using EVMETOR.DeliveryService.Properties;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -70,6 +70,11 @@ namespace EVMETOR.DeliveryService.Socket
                 LogHelper.Error(e, LogHelper.Category.Comon);
             }
         }
+        public T GetService<T>()
+        {
+            return windsor.Resolve<T>();
+        }
+
         /// <summary>
         /// Returns null instead of throwing on any failure, because the exception is caught and
         /// logged here.

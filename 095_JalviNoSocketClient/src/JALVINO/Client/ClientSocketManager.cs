@@ -61,6 +61,14 @@ namespace JALVINO.Client
             _client?.Close();
         }
 
+        /// <summary>
+        /// Closes the connection for good.
+        /// </summary>
+        public void Dispose()
+        {
+            Close();
+        }
+
         private void Open()
         {
             if (_closed)
