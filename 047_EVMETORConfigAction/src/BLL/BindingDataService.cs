@@ -9,6 +9,7 @@ using System.Data.SqlClient;
 using System.Xml;
 using System.IO;
 using EVMETOR.DeliveryService;
+using EVMETOR.DeliveryService.Models;
 
 namespace EVMETOR.ConfigAction.BLL
 {
@@ -946,5 +947,64 @@ namespace EVMETOR.ConfigAction.BLL
         
         }
 
+        /// <summary>
+        /// 美团线上门店与线下门店的对应关系(online_branchno, appAuthToken, branchno, vch_company)
+        /// </summary>
+        public DataTable GetBranchRelation()
+        {
+            string strSql = @"select r.online_branchno, r.appAuthToken, r.branchno, c.vch_company
+                from selrofen_bt_branch_online_relation r
+                left join selrofen_sys_company c on c.ch_branchno = r.branchno
+                order by r.online_branchno";
+            return _dataHelper.ExecuteQueryAsDataTable(strSql, CommandType.Text);
+        }
+
+        /// <summary>
+        /// 移除美团线上门店
+        /// </summary>
+        public bool RemoveBranchRelation(string onlineBranchNo)
+        {
+            string strSql = "delete from selrofen_bt_branch_online_relation where online_branchno = @online_branchno";
+            return _dataHelper.ExecuteNonQuery(strSql, CommandType.Text, new SqlParameter("@online_branchno", onlineBranchNo ?? string.Empty)) > 0;
+        }
+
+        /// <summary>
+        /// 已绑定的美团菜品(online_dishEcode, online_spec, dishno, dishspec, vch_dishname);branchNo为空时取全部门店
+        /// </summary>
+        public DataTable GetDishRelation(string branchNo)
+        {
+            string strSql = @"select d.online_branchno, d.online_dishEcode, d.online_spec, d.dishno, d.dishspec, d.vch_dishname
+                from selrofen_bt_dish_online_relation d
+                left join selrofen_bt_branch_online_relation r on r.online_branchno = d.online_branchno
+                where @branchno = '' or r.branchno = @branchno";
+            return _dataHelper.ExecuteQueryAsDataTable(strSql, CommandType.Text, new SqlParameter("@branchno", branchNo ?? string.Empty));
+        }
+
+        /// <summary>
+        /// 保存美团线上门店的菜品绑定:先清除该门店的绑定,再写入已选线下菜品的行
+        /// </summary>
+        public bool SaveDishRelation(List<MT_DishSpecModel> list, string onlineBranchNo)
+        {
+            var cmdDic = new Dictionary<string, DbParameter[]>();
+            cmdDic.Add("delete from selrofen_bt_dish_online_relation where online_branchno = @online_branchno",
+                new DbParameter[] { new SqlParameter("@online_branchno", onlineBranchNo ?? string.Empty) });
+            int i = 0;
+            foreach (var item in list.Where(x => !string.IsNullOrEmpty(x.dishno)))
+            {
+                // Each statement is a dictionary key, so a row number keeps the keys apart.
+                cmdDic.Add(string.Format(@"insert into selrofen_bt_dish_online_relation(online_branchno, online_dishEcode, online_spec, dishno, dishspec, vch_dishname)
+                    values(@online_branchno, @online_dishEcode, @online_spec, @dishno, @dishspec, @vch_dishname) /*{0}*/", i++),
+                    new DbParameter[]
+                    {
+                        new SqlParameter("@online_branchno", onlineBranchNo ?? string.Empty),
+                        new SqlParameter("@online_dishEcode", item.eDishCode ?? string.Empty),
+                        new SqlParameter("@online_spec", item.spec ?? string.Empty),
+                        new SqlParameter("@dishno", item.dishno),
+                        new SqlParameter("@dishspec", item.dishspec ?? string.Empty),
+                        new SqlParameter("@vch_dishname", item.dishname ?? string.Empty)
+                    });
+            }
+            return _dataHelper.ExecuteNonQuery(cmdDic);
+        }
     }
 }

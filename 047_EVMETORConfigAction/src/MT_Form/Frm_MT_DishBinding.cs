@@ -349,7 +349,7 @@ namespace EVMETOR.ConfigAction.MT_Form
                 return;
             }
 
-            DataTable dtDishes = _service.GetDishes(0,"","");
+            DataTable dtDishes = _service.GetLocalDishes(0,"","");
             foreach (MT_DishSpecModel item in datalistSrc)
             {
                 // Only the offline name is trimmed before comparing, and spec must match exactly.
