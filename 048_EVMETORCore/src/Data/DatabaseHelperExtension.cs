@@ -70,6 +70,28 @@ namespace EVMETOR.Core.Data
                 throw new InvalidOperationException(string.Format("实体{0}没有登记映射!", typeof(T).FullName));
             }
             return ExecuteQueryAsListWithMapper<T>(helper, mapping.SelectSql);
+
+        /// 在一个事务中依次执行全部语句,每条语句的超时为timeout秒
+        public static bool ExecuteNonQuery(this IDatabaseHelper helper, IDictionary<string, DbParameter[]> cmdDic, int timeout)
+            int old = helper.CommandTimeout;
+            helper.CommandTimeout = timeout;
+            try
+                return helper.ExecuteNonQuery(cmdDic);
+            finally
+                helper.CommandTimeout = old;
+        }
+
+        /// 打开连接并以指定的隔离级别开始事务;调用方负责提交/回滚并释放连接
+        public static DbTransaction BeginTransaction(this IDatabaseHelper helper, IsolationLevel isolationLevel)
+            IDbTransaction opened = helper.BeginTransaction();
+            var conn = (DbConnection)opened.Connection;
+            opened.Dispose();
+            return conn.BeginTransaction(isolationLevel);
+        }
+
+        /// 执行SQL文本查询
+        public static DataTable ExecuteQueryAsDataTable(this IDatabaseHelper helper, string cmdText)
+            return helper.ExecuteQueryAsDataTable(cmdText, CommandType.Text);
         }
     }
 }

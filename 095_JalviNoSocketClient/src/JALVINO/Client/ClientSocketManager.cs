@@ -61,6 +61,9 @@ namespace JALVINO.Client
             _client?.Close();
         }
 
+        /// <summary>
+        /// Closes the connection for good.
+        /// </summary>
         public void Dispose()
         {
             Close();
