@@ -70,27 +70,41 @@ namespace EVMETOR.Core.Data
                 throw new InvalidOperationException(string.Format("实体{0}没有登记映射!", typeof(T).FullName));
             }
             return ExecuteQueryAsListWithMapper<T>(helper, mapping.SelectSql);
+        }
 
+        /// <summary>
         /// 在一个事务中依次执行全部语句,每条语句的超时为timeout秒
+        /// </summary>
         public static bool ExecuteNonQuery(this IDatabaseHelper helper, IDictionary<string, DbParameter[]> cmdDic, int timeout)
+        {
             int old = helper.CommandTimeout;
             helper.CommandTimeout = timeout;
             try
+            {
                 return helper.ExecuteNonQuery(cmdDic);
+            }
             finally
+            {
                 helper.CommandTimeout = old;
+            }
         }
 
+        /// <summary>
         /// 打开连接并以指定的隔离级别开始事务;调用方负责提交/回滚并释放连接
+        /// </summary>
         public static DbTransaction BeginTransaction(this IDatabaseHelper helper, IsolationLevel isolationLevel)
+        {
             IDbTransaction opened = helper.BeginTransaction();
             var conn = (DbConnection)opened.Connection;
             opened.Dispose();
             return conn.BeginTransaction(isolationLevel);
         }
 
+        /// <summary>
         /// 执行SQL文本查询
+        /// </summary>
         public static DataTable ExecuteQueryAsDataTable(this IDatabaseHelper helper, string cmdText)
+        {
             return helper.ExecuteQueryAsDataTable(cmdText, CommandType.Text);
         }
     }

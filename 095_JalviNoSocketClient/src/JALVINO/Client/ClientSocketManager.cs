@@ -61,9 +61,6 @@ namespace JALVINO.Client
             _client?.Close();
         }
 
-        /// <summary>
-        /// Closes the connection for good.
-        /// </summary>
         public void Dispose()
         {
             Close();
