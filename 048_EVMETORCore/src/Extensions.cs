@@ -61,6 +61,14 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
+        /// 表的每一行按列名(不区分大小写)填充一个对象
+        /// </summary>
+        public static System.Collections.Generic.IList<T> ToList<T>(this DataTable table) where T : new()
+        {
+            return EVMETOR.Core.Data.DataReaderConverter.DataTableToList<T>(table);
+        }
+
+        /// <summary>
         /// 按指定格式输出时间(与区域设置无关,用于SQL与报文)
         /// </summary>
         public static string GetGeneralTimeString(this DateTime time, string format)

@@ -140,6 +140,34 @@ namespace EVMETOR.Middleware
             return null;
         }
 
+        /// <summary>
+        /// 总部服务是否可用(最近一次Connect检查的结果,未检查前视为可用)
+        /// </summary>
+        public static bool IsConnected
+        {
+            get { return _isConnected; }
+        }
+
+        private static volatile bool _isConnected = true;
+
+        /// <summary>
+        /// 重新检查与总部服务的连接(调用总部的CheckConnection)
+        /// </summary>
+        public static bool Connect()
+        {
+            try
+            {
+                var service = Create<Services.ICommonService>(GlobalConfig.Current.ServerWebAddr);
+                _isConnected = service != null && service.CheckConnection();
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex, false);
+                _isConnected = false;
+            }
+            return _isConnected;
+        }
+
         public static bool ShowNetworkError
         {
             get

@@ -9,6 +9,10 @@ namespace EVMETOR.Middleware.Models.DataTransfer
         /// All is 0 and Increment is 1 by declaration order.
         /// </summary>
         All,
-        Increment
+        Increment,
+        /// <summary>
+        /// 全量下载(同All)
+        /// </summary>
+        Full = All
     }
 }
