@@ -466,7 +466,7 @@ namespace EVMETOR.DaDaServices
                 }
                 using (var pgHelper = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
                 {
-                    pgHelper.ExecuteQuery(dic);
+                    pgHelper.ExecuteNonQuery(dic);
                 }
             }
             catch

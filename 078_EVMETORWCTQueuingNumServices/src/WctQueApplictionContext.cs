@@ -135,7 +135,7 @@ namespace EVMETOR.WCTQueuingNumServices
 
                     // Both CREATEs run together inside one transaction. The dictionary is empty
                     // when both tables already exist.
-                    helpr.ExecuteQuery(dicSql);
+                    helpr.ExecuteNonQuery(dicSql);
 
                     helpr.CompleteTransaction();
                 }

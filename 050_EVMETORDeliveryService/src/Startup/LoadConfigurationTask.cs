@@ -133,6 +133,8 @@ namespace EVMETOR.DeliveryService.Startup
             {
                 productName = xmlNode.InnerText;
             }
+            // The setup dialog below reads the product from AppSetting.
+            AppSetting.ProductName = productName;
 
             xmlNode = doc.SelectSingleNode("/Configuration/Connect");
             if (xmlNode != null)
