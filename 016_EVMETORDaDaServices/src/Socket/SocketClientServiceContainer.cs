@@ -74,7 +74,6 @@ namespace EVMETOR.DaDaServices.Socket
             
         }
 
-
         public T GetService<T>()
         {
             return windsor.Resolve<T>();
