@@ -17,11 +17,12 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Authorize.Login;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Authorize.User;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Authorize.User;
 using Microsoft.Common;
+using MellaFen.AuthorizePay;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SystemParme;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-using MellaFen.AuthorizePay;
 using Newtonsoft.Json.Linq;
 
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;

@@ -16,6 +16,7 @@ namespace EVMETOR.ExControls
         ThisPage,
         /// <summary>
         /// 禁止排序（列头点击也不排序）
+        /// 不排序（表头点击也不排序）
         /// </summary>
         Disabled,
     }

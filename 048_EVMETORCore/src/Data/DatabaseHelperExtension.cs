@@ -42,7 +42,7 @@ namespace EVMETOR.Core.Data
         /// <summary>
         /// 执行查询,按列名与属性名(不区分大小写)填充对象
         /// </summary>
-        public static IList<T> ExecuteQueryAsList<T>(this IDatabaseHelper helper, string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
+        public static IList<T> ExecuteQueryAsList<T>(IDatabaseHelper helper, string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
         {
             DataTable dt = helper.ExecuteQueryAsDataTable(cmdText, cmdType, paras);
             return DataReaderConverter.DataTableToList<T>(dt, null);
@@ -51,12 +51,61 @@ namespace EVMETOR.Core.Data
         /// <summary>
         /// 执行查询,按实体登记的映射(列名→属性)填充对象;未登记映射时按属性名
         /// </summary>
-        public static IList<T> ExecuteQueryAsListWithMapper<T>(this IDatabaseHelper helper, string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
+        public static IList<T> ExecuteQueryAsListWithMapper<T>(IDatabaseHelper helper, string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
         {
             DataTable dt = helper.ExecuteQueryAsDataTable(cmdText, cmdType, paras);
             EntityMapping mapping;
             EntityMappingCollection.Mappings.TryGetValue(typeof(T).FullName, out mapping);
             return DataReaderConverter.DataTableToList<T>(dt, mapping);
+        }
+    
+        /// <summary>
+        /// 查询实体登记的表中全部行(按映射填充对象)
+        /// </summary>
+        public static IList<T> GetAll<T>(IDatabaseHelper helper) where T : new()
+        {
+            EntityMapping mapping;
+            if (!EntityMappingCollection.Mappings.TryGetValue(typeof(T).FullName, out mapping))
+            {
+                throw new InvalidOperationException(string.Format("实体{0}没有登记映射!", typeof(T).FullName));
+            }
+            return ExecuteQueryAsListWithMapper<T>(helper, mapping.SelectSql);
+        }
+
+        /// <summary>
+        /// 在一个事务中依次执行全部语句,每条语句的超时为timeout秒
+        /// </summary>
+        public static bool ExecuteNonQuery(this IDatabaseHelper helper, IDictionary<string, DbParameter[]> cmdDic, int timeout)
+        {
+            int old = helper.CommandTimeout;
+            helper.CommandTimeout = timeout;
+            try
+            {
+                return helper.ExecuteNonQuery(cmdDic);
+            }
+            finally
+            {
+                helper.CommandTimeout = old;
+            }
+        }
+
+        /// <summary>
+        /// 打开连接并以指定的隔离级别开始事务;调用方负责提交/回滚并释放连接
+        /// </summary>
+        public static DbTransaction BeginTransaction(this IDatabaseHelper helper, IsolationLevel isolationLevel)
+        {
+            IDbTransaction opened = helper.BeginTransaction();
+            var conn = (DbConnection)opened.Connection;
+            opened.Dispose();
+            return conn.BeginTransaction(isolationLevel);
+        }
+
+        /// <summary>
+        /// 执行SQL文本查询
+        /// </summary>
+        public static DataTable ExecuteQueryAsDataTable(this IDatabaseHelper helper, string cmdText)
+        {
+            return helper.ExecuteQueryAsDataTable(cmdText, CommandType.Text);
         }
     }
 }

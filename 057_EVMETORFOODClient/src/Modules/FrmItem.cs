@@ -1,5 +1,6 @@
 using System;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;

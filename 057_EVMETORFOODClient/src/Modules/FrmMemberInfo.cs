@@ -1,4 +1,5 @@
 using System;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using System.ComponentModel;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
@@ -12,7 +13,7 @@ using EVMETOR.FOOD.Transfer;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
-    public partial class FrmMemberInfo : EVMETOR.FOOD.Client.FormBase.FrmPopup
+    public partial class FrmMemberInfo : FrmPopup
     {
         /// <summary>
         /// 必需的设计器变量。
@@ -25,11 +26,11 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         private EVMETOR.Win.Controls.LabelEx lblTitle;
         private EVMETOR.Win.Controls.LabelEx lblNote;
-        private Microsoft.WinControls.Browser.ButtonEx btnPre;
-        private Microsoft.WinControls.Browser.ButtonEx btnNext;
-        private Microsoft.WinControls.Browser.ButtonEx btnSave;
-        private Microsoft.WinControls.Browser.ButtonEx btnNew;
-        private Microsoft.WinControls.Browser.ButtonEx btnWrite;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPre;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnNext;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSave;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnNew;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnWrite;
         private EVMETOR.Renbenor.ExControls.TabControlEx tabControlEx;
         private System.Windows.Forms.TabPage tabBasicInfo;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucCardNum;
@@ -37,8 +38,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCTextView ucVipEmail;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucMobile;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucVipTel;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucBirthday;
-        private EVMETOR.FOOD.Client.UControls.UCDateTime ucModifyDate;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucBirthday;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucModifyDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucResidualNum;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucRalvibexNum;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucVipTax;
@@ -143,7 +144,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.Windows.Forms.DateTimePicker dtSpeTime3;
         private System.Windows.Forms.DateTimePicker dtSpeTime2;
         private System.Windows.Forms.DateTimePicker dtSpeTime1;
-        private Microsoft.WinControls.Browser.ButtonEx btnAlive;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnAlive;
         private EVMETOR.Renbenor.ExControls.TextBoxEx ucVipName;
         private EVMETOR.Win.Controls.LabelEx labelEx16;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtVipRem;

@@ -54,7 +54,7 @@ namespace EVMETOR.Middleware.Data
 
         public int CommandTimeout { get; set; }
 
-        public int ExecuteNonQuery(string cmdText, CommandType cmdType, params DbParameter[] paras)
+        public int ExecuteNonQuery(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
         {
             int rtv = 0;
             bool isEntered = false;
@@ -192,6 +192,22 @@ namespace EVMETOR.Middleware.Data
                 adapter.Fill(dataTable);
             }
             return dataTable;
+        }
+
+
+        public IList<T> ExecuteQueryAsList<T>(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
+        {
+            return DatabaseHelperExtension.ExecuteQueryAsList<T>(this, cmdText, cmdType, paras);
+        }
+
+        public IList<T> ExecuteQueryAsListWithMapper<T>(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
+        {
+            return DatabaseHelperExtension.ExecuteQueryAsListWithMapper<T>(this, cmdText, cmdType, paras);
+        }
+
+        public IList<T> GetAll<T>() where T : new()
+        {
+            return DatabaseHelperExtension.GetAll<T>(this);
         }
 
         public object ExecuteQueryAsSingle(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
