@@ -8,7 +8,6 @@ using Microsoft.WinControls.Default.Buttons;
 using Microsoft.Win32;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.ExControls.Properties;
-using EVMETOR.Renbenor.Util;
 
 #region 自定义DataGridViewEx
 namespace EVMETOR.ExControls

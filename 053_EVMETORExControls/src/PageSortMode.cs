@@ -16,7 +16,6 @@ namespace EVMETOR.ExControls
         ThisPage,
         /// <summary>
         /// 禁止排序（列头点击也不排序）
-        /// 不排序（表头点击也不排序）
         /// </summary>
         Disabled,
     }
