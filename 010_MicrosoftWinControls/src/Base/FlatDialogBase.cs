@@ -1,0 +1,36 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Microsoft.WinControls.Default;
+
+namespace Microsoft.WinControls.Base
+{
+    /// <summary>
+    /// 无边框对话框的基类：窗体四周留 10 像素（透明），内容放在圆角的 contentPanel 中；
+    /// 子类在设计器中设置 contentPanel 的位置与大小，并把控件加入其中。
+    /// </summary>
+    public class FlatDialogBase : FlatBase
+    {
+        public PanelEx contentPanel;
+
+        public FlatDialogBase()
+        {
+            this.contentPanel = new PanelEx();
+            this.SuspendLayout();
+            this.contentPanel.Name = "contentPanel";
+            this.contentPanel.BackColor = Color.White;
+            this.contentPanel.BorderColor = Color.White;
+            this.contentPanel.CustomBoderStyle = CustomBorderStyle.Radius;
+            this.contentPanel.Radius = 16;
+            this.contentPanel.Location = new Point(10, 10);
+            this.contentPanel.Size = new Size(this.ClientSize.Width - 20, this.ClientSize.Height - 20);
+            this.contentPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.Controls.Add(this.contentPanel);
+
+            this.BackColor = SystemColors.Control;
+            this.TransparencyKey = SystemColors.Control;
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.ShowInTaskbar = false;
+            this.ResumeLayout(false);
+        }
+    }
+}
