@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using SqlHelperDemo;
 using System.Data;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Model;
