@@ -74,5 +74,110 @@ namespace EVMETOR.Renbenor.DAL
         {
             return GetDetailsBySheetNo(voucherNo);
         }
+
+        /// <summary>
+        /// 次卡会员：次卡项目表与会员表联查，sqlWhere 为调用方给出的条件（以 and 开头）
+        /// </summary>
+        public DataTable GetVipInfo(string sqlWhere)
+        {
+            return DBHelper.GetData(@"select distinct v.* from t_rm_vip_info v inner join t_rm_tend_vip_info t on t.card_id = v.card_id where 1 = 1 " + (sqlWhere ?? string.Empty));
+        }
+
+        /// <summary>
+        /// 一张卡的会员资料
+        /// </summary>
+        public DataTable GetTendVipInfo(string card_id)
+        {
+            return DBHelper.GetData("select * from t_rm_vip_info where card_id = @card_id", new SqlParameter("@card_id", card_id ?? string.Empty));
+        }
+
+        /// <summary>
+        /// 卡上的项目：各商品的限用次数、已用次数与单价
+        /// </summary>
+        public DataTable GetProjectDataByCardId(string cardId)
+        {
+            return DBHelper.GetData(@"select t.*, i.item_name, i.unit_no, isnull(t.limit_qty, 0) - isnull(t.real_qty, 0) as remain_qty
+                                      from t_rm_tend_vip_info t left join t_bd_item_info i on i.item_no = t.item_no
+                                      where t.card_id = @card_id order by t.item_no", new SqlParameter("@card_id", cardId ?? string.Empty));
+        }
+
+        /// <summary>
+        /// 这张卡未审核的兑换单张数
+        /// </summary>
+        public int CheckNotApprovedSheet(string cardId)
+        {
+            return System.Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_rm_tend_vip_conver_master where card_id = @card_id and isnull(approve_flag, '0') = '0'",
+                new SqlParameter("@card_id", cardId ?? string.Empty)));
+        }
+
+        /// <summary>
+        /// 一张兑换单的明细（限这张卡）
+        /// </summary>
+        public DataTable GetDetailsBySheetNoCardID(string sheetNo, string cardId)
+        {
+            return DBHelper.GetData(@"select d.*, i.item_name, i.unit_no from t_rm_tend_vip_conver_detail d
+                                      inner join t_rm_tend_vip_conver_master m on m.sheet_no = d.sheet_no
+                                      left join t_bd_item_info i on i.item_no = d.item_no
+                                      where d.sheet_no = @sheet_no and m.card_id = @card_id",
+                new SqlParameter("@sheet_no", sheetNo ?? string.Empty), new SqlParameter("@card_id", cardId ?? string.Empty));
+        }
+
+        /// <summary>
+        /// 保存卡上的项目：表中每行（item_no、limit_qty、sale_price、limit_amt、comments）有则更新、无则插入
+        /// </summary>
+        public void BatchSave(DataTable dt, string card_id, string card_no)
+        {
+            using (IDbTransaction trans = DBHelper.BeginSQLTrans())
+            {
+                try
+                {
+                    foreach (DataRow row in dt.Rows)
+                    {
+                        if (row.RowState == DataRowState.Deleted)
+                            continue;
+                        System.Func<SqlParameter[]> p = () => new[]
+                        {
+                            new SqlParameter("@card_id", card_id ?? string.Empty), new SqlParameter("@card_no", card_no ?? string.Empty),
+                            new SqlParameter("@item_no", Value(row, "item_no")), new SqlParameter("@limit_qty", Value(row, "limit_qty")),
+                            new SqlParameter("@sale_price", Value(row, "sale_price")), new SqlParameter("@limit_amt", Value(row, "limit_amt")),
+                            new SqlParameter("@comments", Value(row, "comments"))
+                        };
+                        int n = DBHelper.ExecuteSql(@"update t_rm_tend_vip_info set limit_qty = @limit_qty, sale_price = @sale_price, limit_amt = @limit_amt, comments = @comments
+                                                      where card_id = @card_id and item_no = @item_no", p(), trans);
+                        if (n == 0)
+                            DBHelper.ExecuteSql(@"insert into t_rm_tend_vip_info (card_id, card_no, item_no, limit_qty, real_qty, sale_price, limit_amt, comments)
+                                                  values (@card_id, @card_no, @item_no, @limit_qty, 0, @sale_price, @limit_amt, @comments)", p(), trans);
+                    }
+                    trans.Commit();
+                }
+                catch
+                {
+                    trans.Rollback();
+                    throw;
+                }
+            }
+        }
+
+        private static object Value(DataRow row, string column)
+        {
+            return row.Table.Columns.Contains(column) && row[column] != null ? row[column] : System.DBNull.Value;
+        }
+
+        /// <summary>
+        /// 从卡上删除一个项目
+        /// </summary>
+        public void DeleteItem(string item_no, string card_id)
+        {
+            DBHelper.ExecuteSql("delete from t_rm_tend_vip_info where item_no = @item_no and card_id = @card_id",
+                new SqlParameter("@item_no", item_no ?? string.Empty), new SqlParameter("@card_id", card_id ?? string.Empty));
+        }
+
+        /// <summary>
+        /// 这个商品是否已是某张卡的项目
+        /// </summary>
+        public bool IsExistsItem(string item_no)
+        {
+            return DBHelper.Exists("select count(1) from t_rm_tend_vip_info where item_no = @item_no", new SqlParameter("@item_no", item_no ?? string.Empty));
+        }
     }
 }
