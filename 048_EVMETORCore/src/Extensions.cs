@@ -29,6 +29,46 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
+        /// 转换为字符串(保留首尾空格),null/DBNull返回空字符串;throwOnError为true时null抛出异常
+        /// </summary>
+        public static string TryString(this object obj, bool throwOnError = false)
+        {
+            if (obj == null || obj is DBNull)
+            {
+                if (throwOnError)
+                {
+                    throw new ArgumentNullException("obj");
+                }
+                return string.Empty;
+            }
+            return obj.ToString();
+        }
+
+        /// <summary>
+        /// string.Format的简写
+        /// </summary>
+        public static string FormatWith(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
+
+        /// <summary>
+        /// 表不为null且至少有一行
+        /// </summary>
+        public static bool IsNotNullOrEmpty(this System.Data.DataTable table)
+        {
+            return table != null && table.Rows.Count > 0;
+        }
+
+        /// <summary>
+        /// 按指定格式输出时间(与区域设置无关,用于SQL与报文)
+        /// </summary>
+        public static string GetGeneralTimeString(this DateTime time, string format)
+        {
+            return time.ToString(format, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// 转换为int,无法转换时返回默认值(带小数的文本取整数部分)
         /// </summary>
         public static int TryInt(this object obj, int defaultValue = 0)
@@ -86,6 +126,19 @@ namespace EVMETOR.Core
         public static decimal TryDecimal(this object obj, decimal defaultValue = 0M)
         {
             return obj.TryDec(defaultValue);
+        }
+
+        /// <summary>
+        /// 截取到指定的小数位数(不四舍五入)
+        /// </summary>
+        public static decimal TruncateDec(this decimal value, int decimals)
+        {
+            decimal factor = 1M;
+            for (int i = 0; i < decimals; i++)
+            {
+                factor *= 10M;
+            }
+            return Math.Truncate(value * factor) / factor;
         }
 
         /// <summary>
@@ -230,9 +283,9 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
-        /// 生成按时间顺序递增的GUID(后6字节为时间戳),返回其字符串
+        /// 生成按时间顺序递增的GUID(后6字节为时间戳)
         /// </summary>
-        public static string SequentialGUID(this Guid guid)
+        public static Guid SequentialGUID(this Guid guid)
         {
             byte[] bytes = guid.ToByteArray();
             long ticks = DateTime.Now.Ticks;
@@ -243,7 +296,7 @@ namespace EVMETOR.Core
             }
             // 毫秒计数的低6字节写入GUID末尾(SQL Server排序以末6字节为先)
             Array.Copy(time, time.Length - 6, bytes, bytes.Length - 6, 6);
-            return new Guid(bytes).ToString();
+            return new Guid(bytes);
         }
 
         /// <summary>

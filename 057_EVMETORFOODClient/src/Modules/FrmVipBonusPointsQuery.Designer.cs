@@ -7,9 +7,9 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        EVMETOR.FOOD.Client.UControls.UCDateTime ucdtEnd;
+        EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
 
-        EVMETOR.FOOD.Client.UControls.UCDateTime ucdtStart;
+        EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
 
         EVMETOR.FOOD.Client.UControls.UCTextView ucCardId;
 
@@ -35,13 +35,13 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.btnShow = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.buttonEx1 = new Microsoft.WinControls.Browser.ButtonEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.textBoxEx1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
@@ -205,9 +205,9 @@ namespace EVMETOR.FOOD.Client.Modules
         }
 
         #endregion
-        private Microsoft.WinControls.Browser.ButtonEx btnShow;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnShow;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
-        private Microsoft.WinControls.Browser.ButtonEx buttonEx1;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx1;
         private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx1;
         EVMETOR.FOOD.Client.UControls.UCSearchCode ucBranchNo;
 
