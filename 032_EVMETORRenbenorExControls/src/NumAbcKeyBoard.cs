@@ -1,4 +1,5 @@
 using System;
+using DisplayStyle = EVMETOR.Win.Controls.DisplayStyle;
 using System.Windows.Forms;
 
 namespace EVMETOR.Renbenor.ExControls
