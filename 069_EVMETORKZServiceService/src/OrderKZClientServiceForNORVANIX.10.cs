@@ -10,7 +10,6 @@ using JalviNo.Dinner.WCT3.KZClientService.Common;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Models.Pos;
-using EVMETOR.Middleware.Models.Pos.Cache;
 using EVMETOR.Middleware.Models.BaseData;
 using JalviNo.Dinner.WCT3.KZClientService.Services;
 using EVMETOR.Middleware.Models;
@@ -21,7 +20,6 @@ using EVMETOR.Core;
 using System.Data.Common;
 using Newtonsoft.Json;
 using JalviNo.Dinner.KZSocketMiddleware;
-using JalviNo.Dinner.KZSocketMiddleware.KZDishModel;
 
 namespace EVMETOR.KZService.Service
 {

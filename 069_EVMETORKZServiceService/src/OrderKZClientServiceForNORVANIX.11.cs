@@ -1,4 +1,4 @@
-using JalviNo.Dinner.KZClientService.Services;
+using JalviNo.Dinner.WCT3.KZClientService.Services;
 using JalviNo.Dinner.WCT3.KZClientService.Services;
 using JalviNo.Dinner.KZSocketMiddleware.Interface;
 using JALVINO.BCP;

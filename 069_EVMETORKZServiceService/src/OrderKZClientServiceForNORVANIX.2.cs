@@ -3,32 +3,21 @@ using System.Collections.Generic;
 using System.Runtime.Remoting.Messaging;
 using AutoMapper;
 using Newtonsoft.Json;
-using JalviNo.Dinner.KZClient.Procedure;
 using JalviNo.Dinner.KZSocketMiddleware.Interface;
 using JalviNo.Dinner.KZSocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.KZClientService.DataBaseSource;
 using JalviNo.Dinner.WCT3.KZClientService.Services;
-using JalviNo.Dinner.WCT3.KZClientService.Common.CommonTo;
 using JalviNo.Dinner.WCT3.KZClientService.Common;
 using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Core;
-using EVMETOR.KZService.Common.Parser;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Models.Pay;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
-using EVMETOR.Middleware.Models.Tools;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
-using EVMETOR.Middleware.Services.Tools;
 using EVMETOR.Middleware.Services.Vip;
-using EVMETOR.PGSQLServer.Unity;
 using JALVINO.BCP;
-using JalviNo.Dinner.WCT3.KZClientService.Common.Args;
-using JalviNo.Dinner.WCT3.KZClientService.Common.Log;
-using JalviNo.Dinner.WCT3.KZClientMiddleWare.Models;
 
 namespace EVMETOR.KZService.Service
 {

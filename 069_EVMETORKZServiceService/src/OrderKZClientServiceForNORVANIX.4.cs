@@ -7,23 +7,17 @@ using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Services;
 using System.Windows.Forms;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Enums;
 using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
-using EVMETOR.Middleware.MemoryData;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Data;
-using EVMETOR.Client.Common.UI;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.BaseData;
-using EVMETOR.Middleware.Cache;
 using Newtonsoft.Json;
 using JalviNo.Dinner.WCT3.KZClientService.Services;
-using EVMETOR.Middleware.Models.Pos.UIBussModels;
-using EVMETOR.Middleware.Models.Pos.Enums;
 using JalviNo.Dinner.KZSocketMiddleware.Interface;
 using JalviNo.Dinner.KZSocketMiddleware.Model;
 using static EVMETOR.Middleware.CommFunc;
@@ -32,7 +26,6 @@ using JalviNo.Dinner.WCT3.KZClientService.Common;
 using EVMETOR.PGSQLServer;
 using EVMETOR.Core;
 using AutoMapper;
-using EVMETOR.Middleware.Models.Notice;
 
 namespace EVMETOR.KZService.Service
 {

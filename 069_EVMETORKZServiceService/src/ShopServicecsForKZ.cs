@@ -1,4 +1,4 @@
-using JalviNo.Dinner.KZClientService.Services;
+using JalviNo.Dinner.WCT3.KZClientService.Services;
 using JalviNo.Dinner.WCT3.KZClientService.Services;
 using JalviNo.Dinner.KZSocketMiddleware.Interface;
 using JALVINO.BCP;
@@ -7,7 +7,6 @@ using System;
 using EVMETOR.Middleware;
 using JalviNo.Dinner.KZClient;
 using EVMETOR.Middleware.Services;
-using EVMETOR.Admin.Common;
 using EVMETOR.Core;
 using EVMETOR.Client.Common;
 using EVMETOR.Middleware.Models;
