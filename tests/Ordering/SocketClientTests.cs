@@ -80,5 +80,37 @@ namespace Enterprise.Tests.Ordering
                 listener.Stop();
             }
         }
+
+        [Fact]
+        public void ClientClosedWhileRetryingAfterTheServerDroppedDoesNotReconnect()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var client = new JalviNoClient("1001_02", "isscyms3", "9.0", typeof(SocketClientTests).Assembly, typeof(SocketClientTests).Assembly);
+            TcpListener again = null;
+            try
+            {
+                Assert.True(client.Connect(IPAddress.Loopback, port));
+                using (TcpClient server = listener.AcceptTcpClient())
+                {
+                    new BasePackageInfo(server.GetStream()); // SetClientKey
+                    listener.Stop();
+                }
+                // the line dropped: the client's reconnect is refused and it waits to retry
+                System.Threading.Thread.Sleep(1500);
+                client.CloseClient();
+
+                again = new TcpListener(IPAddress.Loopback, port);
+                again.Start();
+                System.Threading.Thread.Sleep(6000);
+                Assert.False(again.Pending());
+            }
+            finally
+            {
+                client.CloseClient();
+                again?.Stop();
+            }
+        }
     }
 }
