@@ -21,6 +21,22 @@ namespace EVMETOR.Renbenor.Model
         /// </summary>
         Decimal = 3,
         DateTime,
-        DBNull
+        DBNull,
+        /// <summary>
+        /// 定长字符，按字符串传
+        /// </summary>
+        Char = String,
+        /// <summary>
+        /// 变长字符，按字符串传
+        /// </summary>
+        Varchar = String,
+        /// <summary>
+        /// 字符，按字符串传
+        /// </summary>
+        Chr = String,
+        /// <summary>
+        /// 日期，按日期时间传
+        /// </summary>
+        Date = DateTime
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using FrmSysDogReg = EVMETOR.Renbenor.Client.Modules.FrmSysDogReg;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
 using System.Drawing;
@@ -449,7 +450,7 @@ namespace EVMETOR.FOOD.Client
         {
             SYSMenuBll menuBll = new SYSMenuBll();
             ListParams par = new ListParams();
-            par.Add("net_flag", ComparOperators.Equal, ParamDataType.VarChar, "1");
+            par.Add("net_flag", ComparOperators.Equal, ParamDataType.String, "1");
             DataTable dt = menuBll.Select(par, GVar.BranchNo);
             this._dicCurFuncsList.Clear();
             this._sortNorFuncsList.Clear();

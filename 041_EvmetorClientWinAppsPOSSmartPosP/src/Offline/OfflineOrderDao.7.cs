@@ -256,7 +256,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
 
                 // A payment with the Default source inherits a source derived from the order's
                 // FromType. Any explicit source on the payment is kept as it is.
-                if (_pay.PayFromType == PayFromType.Default)
+                if (_pay.PayFromType == PayFromType.None)
                 {
                     _ch_payItem.PayFromType = _saleOrderData.FromType.ConvertToPayFrom();
                 }
@@ -314,7 +314,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
         /// sale lines whose CardNo equals that table's DeskName. Columns named in _exFields are
         /// removed from the schema first, so SetValue must tolerate columns that no longer exist.
         /// </summary>
-        private DataTable CreateOffCardNoFlowsTable(OfflineOrderData _offlineOrderData, string _exFields, DbTransaction _trans)
+        private DataTable CreateOffCardNoFlowsTable(OfflineOrderData _offlineOrderData, string _exFields = null, DbTransaction _trans = null)
         {
             var dt = ComEntityBase.GetTableStruct("OffCardNoFlows", _trans);
             SysTool.RemoveColumns(dt, _exFields);

@@ -66,7 +66,7 @@ namespace EVMETOR.Core.Data
             return cmd;
         }
 
-        public int ExecuteNonQuery(string cmdText, CommandType cmdType, params DbParameter[] paras)
+        public int ExecuteNonQuery(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
         {
             using (var conn = new SqlConnection(this.ConnectionString))
             {
@@ -113,7 +113,7 @@ namespace EVMETOR.Core.Data
             }
         }
 
-        public DataSet ExecuteQueryAsDataSet(string cmdText, CommandType cmdType, params DbParameter[] paras)
+        public DataSet ExecuteQueryAsDataSet(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
         {
             using (var conn = new SqlConnection(this.ConnectionString))
             {
@@ -134,7 +134,7 @@ namespace EVMETOR.Core.Data
             return ExecuteQueryAsDataSet(query.ToString(), CommandType.Text, query.GetQueryParamters());
         }
 
-        public DataTable ExecuteQueryAsDataTable(string cmdText, CommandType cmdType, params DbParameter[] paras)
+        public DataTable ExecuteQueryAsDataTable(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
         {
             DataSet ds = ExecuteQueryAsDataSet(cmdText, cmdType, paras);
             return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
@@ -143,6 +143,22 @@ namespace EVMETOR.Core.Data
         public DataTable ExecuteQueryAsDataTable(CPQuery query)
         {
             return ExecuteQueryAsDataTable(query.ToString(), CommandType.Text, query.GetQueryParamters());
+        }
+
+
+        public IList<T> ExecuteQueryAsList<T>(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
+        {
+            return DatabaseHelperExtension.ExecuteQueryAsList<T>(this, cmdText, cmdType, paras);
+        }
+
+        public IList<T> ExecuteQueryAsListWithMapper<T>(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
+        {
+            return DatabaseHelperExtension.ExecuteQueryAsListWithMapper<T>(this, cmdText, cmdType, paras);
+        }
+
+        public IList<T> GetAll<T>() where T : new()
+        {
+            return DatabaseHelperExtension.GetAll<T>(this);
         }
 
         public object ExecuteQueryAsSingle(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras)
@@ -207,6 +223,10 @@ namespace EVMETOR.Core.Data
                 if (mapping.MaxLength > 0 && param.DbType == DbType.String)
                 {
                     param.Size = mapping.MaxLength;
+                }
+                if (mapping.Scale.HasValue && param.DbType == DbType.Decimal)
+                {
+                    param.Scale = mapping.Scale.Value;
                 }
             }
             return param;

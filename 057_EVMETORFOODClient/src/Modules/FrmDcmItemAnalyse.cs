@@ -68,10 +68,10 @@ namespace EVMETOR.FOOD.Client.Modules
             ucdtEnd.DateValue = DateTime.Today;
         }
 
-        protected override Model.SheetQueryParamsEntity GetSqlWhereCondtions()
+        protected override SheetQueryParamsEntity GetSqlWhereCondtions()
         {
             // Blank condition controls are sent as empty strings after Trim, never as null.
-            return new Model.SheetQueryParamsEntity()
+            return new SheetQueryParamsEntity()
             {
                 BeginDate = ucdtStart.DateValue.ToString("yyyy-MM-dd 00:00:00"),
                 EndDate = ucdtEnd.DateValue.ToString("yyyy-MM-dd 23:59:59.997"),
@@ -110,8 +110,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucItemNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucDBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.ucdtEnd = new EVMETOR.FOOD.Client.UControls.UCDateTime();
-            this.ucdtStart = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

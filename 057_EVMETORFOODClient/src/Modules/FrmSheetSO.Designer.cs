@@ -1,5 +1,5 @@
 using EVMETOR.Renbenor.ExControls;
-using ButtonEx = Microsoft.WinControls.Browser.ButtonEx;
+using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 
 namespace EVMETOR.FOOD.Client.Modules
@@ -38,7 +38,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.lbmeno = new LabelEx(this.components);
             this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
             this.lbSheetNo = new LabelEx(this.components);
-            this.ucdtValidDate = new EVMETOR.FOOD.Client.UControls.UCDateTime();
+            this.ucdtValidDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtMemo = new TextBoxEx(this.components);
             this.ucOrder = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Evmetor.Client.WinApps.POS.Common.Extend;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.SystemParme;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Setting;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Setting.SettingUi;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
@@ -40,7 +38,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Base
             return data;
         }
 
-        public bool SaveAll(T data, SysParmsCategory _category = SysParmsCategory.Default)
+        public bool SaveAll(T data, SysParmsCategory _category = SysParmsCategory.None)
         {
             try
             {
