@@ -229,7 +229,7 @@ namespace EVMETOR.WCTServiceExtensions
         /// <param name="f"></param>
         public static void ShowMain(Form f)
         {
-            Bootup.ShowConfig(channelId: "2", f: f);
+            Bootup.ShowConfig("2", f);
         }
 
         /// <summary>
