@@ -8,10 +8,7 @@ using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using System.Data;
-using Senparc.Weixin.Entities;
 using JalviNo.Dinner.WCT3.ClientService.Wx;
-using Senparc.Weixin.MP.AppStore;
-using Senparc.Weixin.MP;
 using Senparc.Weixin.TenPay;
 
 namespace JalviNo.Dinner.WCT3.ClientService.Services
