@@ -58,6 +58,17 @@ namespace Enterprise.Tests.Payments
         }
 
         [Fact]
+        public void Adapter_038_refuses_a_transaction_its_terminal_does_not_offer()
+        {
+            new BankSetting { BankCode = "038" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.SignOut, Amount = 0m, PosID = "01", OperID = "1001" });
+
+            Assert.Equal(0, result.Response);
+            Assert.Equal("没有此接口", result.MessageText);
+        }
+
+        [Fact]
         public void Request_without_a_configured_bank_fails()
         {
             new BankSetting { BankCode = "" }.Save();

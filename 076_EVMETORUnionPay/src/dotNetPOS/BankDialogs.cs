@@ -94,6 +94,22 @@ namespace dotNetPOS
     }
 
     /// <summary>
+    /// 重打指定交易时录入原交易参考号（接口347）
+    /// </summary>
+    public class FrmBankchooseinput347 : FrmRetInput
+    {
+        public FrmBankchooseinput347() : base("原参考号：") { }
+    }
+
+    /// <summary>
+    /// 补录交易时录入银行卡号（接口181，取前6位）
+    /// </summary>
+    public class FrmBankchooseinput098 : FrmRetInput
+    {
+        public FrmBankchooseinput098() : base("银行卡号：") { }
+    }
+
+    /// <summary>
     /// 是否询问：bankNo 为 "是" 或 "否"
     /// </summary>
     public class FrmYesNoQuery : Form
