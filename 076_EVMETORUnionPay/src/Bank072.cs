@@ -1,5 +1,3 @@
-using BusinessCommon;
-using dotNetPOS.WSBank0011;
 using Newtonsoft.Json.Linq;
 using System;
 using System.IO;

@@ -3,19 +3,9 @@ using System.Windows.Forms;
 using System.Text;
 using System.IO;
 using System.Runtime.InteropServices;
-using Csci.BizCommon.TL;
 using System.Web;
 using System.Runtime.Serialization.Formatters.Binary;
-using LITJWXLib;
-using UPOP;
-using NetSign;
-using ParseKeyUtil;
-using LITFundLib;
-using SxCZBLib;
-using Struct;
-using BishareBankLib;
 using Newtonsoft.Json;
-using TranLib;
 using TrustPayClient;
 
 namespace EVMETOR.UnionPay {

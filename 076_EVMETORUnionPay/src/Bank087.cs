@@ -1,5 +1,4 @@
 using dotNetPOS;
-using SISSPOS.Common;
 using System;
 using System.IO;
 using System.Runtime.InteropServices;

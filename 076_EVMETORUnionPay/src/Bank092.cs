@@ -1,4 +1,3 @@
-using InterfaceClass;
 using dotNetPOS;
 using System;
 using System.Runtime.InteropServices;

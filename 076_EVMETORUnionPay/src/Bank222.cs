@@ -2,8 +2,6 @@ using System;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using EVMETOR.BLL;
-using EVMETOR.Model;
 using System.IO;
 using dotNetPOS;
 

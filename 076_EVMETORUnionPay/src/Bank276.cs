@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Runtime.InteropServices;
-using dotNetPOS.pubClass;
 namespace EVMETOR.UnionPay
 {
     using dotNetPOS;

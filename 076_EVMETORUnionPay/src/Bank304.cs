@@ -9,7 +9,6 @@ using System.Xml;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Text;
-using TORVONEX.EVMETOR.BackCashier.Common.Gui;
 using System.Collections.Generic;
 
 

@@ -1,6 +1,5 @@
 using BankUtil;
 using dotNetPOS;
-using IVPub.Dialog;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using EVMETOR.UnionPay;

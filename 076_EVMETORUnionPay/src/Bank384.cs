@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using dotNetPOS;
-using MobilePOS.Bank384;
 
 namespace EVMETOR.UnionPay
 {

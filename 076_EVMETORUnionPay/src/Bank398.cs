@@ -1,5 +1,4 @@
 using dotNetPOS;
-using GCL.Utility;
 using System;
 using System.IO;
 using System.Runtime.InteropServices;

@@ -1,5 +1,3 @@
-using EVMETOR.BLL;
-using EVMETOR.UI;
 using System;
 using System.ComponentModel;
 using System.Drawing;

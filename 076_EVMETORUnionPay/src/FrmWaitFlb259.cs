@@ -8,7 +8,6 @@ using GalriNex;
 using Newtonsoft.Json;
 using System.Net;
 using System.IO;
-using ccb.MDSTool;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using Newtonsoft.Json.Linq;

@@ -1,11 +1,8 @@
-using SxCZBLib;
 using System;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Data;
-using Struct;
-using Library;
 using System.IO;
 namespace EVMETOR.UnionPay {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Text;
 using System.Data;
 using dotNetPOS;
 using System.IO;
-using EVMETOR.UnionPay.Web.XML;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 

@@ -1,10 +1,8 @@
 using System;
 using System.Text;
 using dotNetPOS;
-using EVMETOR.BLL;
 using System.IO;
 using System.Windows.Forms;
-using EVMETOR.Model;
 using System.Runtime.InteropServices;
 namespace EVMETOR.UnionPay.BankInstance
 {
