@@ -128,7 +128,7 @@ namespace EVMETOR.UnionPay
             //用银联
             if(ls_transType!="D" && ls_transType!="R")
             {
-                dotNetPOS.FrmBankchoose064 frm=new EVMETOR.dotNetPOS.FrmBankchoose064();
+                dotNetPOS.FrmBankchoose064 frm=new dotNetPOS.FrmBankchoose064();
                 frm.ShowDialog();
                 string bank=frm.bankNo;
                 if(string.IsNullOrEmpty(bank))

@@ -186,7 +186,7 @@ namespace EVMETOR.UnionPay
 					//POS消费
 					case "C":
 						//判断投币方式 （银联 支付宝 微信）
-                        dotNetPOS.FrmBankchoose122 frm=new EVMETOR.dotNetPOS.FrmBankchoose122();
+                        dotNetPOS.FrmBankchoose122 frm=new dotNetPOS.FrmBankchoose122();
                         frm.ShowDialog();
                         // The chooser returns the wallet name, which is later stored as memo part
                         // 0 and compared against on refund.

@@ -69,4 +69,17 @@ namespace dotNetPOS
         {
         }
     }
+
+    /// <summary>
+    /// 交易方式选择（接口122）：银联、支付宝、微信（付款码由终端读取）
+    /// </summary>
+    public class FrmBankchoose122 : FrmBankchooseBase
+    {
+        public FrmBankchoose122()
+            : base(new PayMode { Label = "银联", Value = "银联" },
+                   new PayMode { Label = "支付宝", Value = "支付宝" },
+                   new PayMode { Label = "微信", Value = "微信" })
+        {
+        }
+    }
 }
