@@ -1,4 +1,5 @@
 using System;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -167,7 +168,7 @@ namespace EVMETOR.FOOD.Client.Modules
             BDBaseCodeBll basecodeBll = new BDBaseCodeBll();
             ListParams lsParams = new ListParams();
             lsParams.Clear();
-            lsParams.Add("type_no", ComparOperators.Equal, ParamDataType.Char, "CT");
+            lsParams.Add("type_no", ComparOperators.Equal, ParamDataType.String, "CT");
             cmbSupType.DataSource = basecodeBll.Select(lsParams);
             cmbSupType.ValueMember = "code_id";
             cmbSupType.DisplayMember = "code_name";
@@ -1339,12 +1340,12 @@ namespace EVMETOR.FOOD.Client.Modules
             // searched.
             if (cmbUseWay.SelectedIndex == 0)
             {
-                objParam.Add("item_clsno", ComparOperators.Equal, ParamDataType.Char, itemNo);
+                objParam.Add("item_clsno", ComparOperators.Equal, ParamDataType.String, itemNo);
                 return _clsInfoBll.Select(objParam);
             }
             else
             {
-                objParam.Add("item_brandno", ComparOperators.Equal, ParamDataType.Char, itemNo);
+                objParam.Add("item_brandno", ComparOperators.Equal, ParamDataType.String, itemNo);
                 return _ppInfoBll.Select(objParam);
             }
         
