@@ -4,7 +4,7 @@ using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 
 namespace EVMETOR.FOOD.Client
 {
-    public partial class FrmChangeDb : FormBase.FrmPopup
+    public partial class FrmChangeDb : FrmPopup
     {
         /// <summary>
         /// Set true only after every value has been written to the registry; a caller reading

@@ -12,7 +12,7 @@ using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client
 {
-    public partial class FrmRegister : FormBase.FrmPopup
+    public partial class FrmRegister : FrmPopup
     {
         private bool _isRegisterSuccess = false;
         public bool IsRegisterSuccess

@@ -135,7 +135,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private UControls.UCSearchCode ucDBranchNO;
         private UControls.UCSearchCode ucBranchNO;
-        private UControls.UCDateTime ucdtEnd;
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
     }
 }

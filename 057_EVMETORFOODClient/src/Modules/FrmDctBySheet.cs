@@ -14,7 +14,7 @@ using EVMETOR.FOOD.Base;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
-    public partial class FrmDctBySheet : FormBase.FrmPopup
+    public partial class FrmDctBySheet : FrmPopup
     {
 
         #region 构造函数

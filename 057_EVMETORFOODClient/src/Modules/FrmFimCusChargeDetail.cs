@@ -28,8 +28,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.ComponentModel.IContainer components = null;
         private UControls.UCSearchCode ucscCustomerArea;
         private UControls.UCSearchCode ucscSupcustNo;
-        private UControls.UCDateTime ucdtStart;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
         /// <summary> 
         /// 清理所有正在使用的资源。
         /// </summary>

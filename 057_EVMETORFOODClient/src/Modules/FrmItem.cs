@@ -23,7 +23,7 @@ namespace EVMETOR.FOOD.Client.Modules
     /// <summary>
     /// 商品新建编辑界面
     /// </summary>
-    public class FrmItem : FormBase.FrmPopup
+    public class FrmItem : FrmPopup
     {
         private EditMode _editType;
 

@@ -23,8 +23,8 @@ namespace EVMETOR.FOOD.Client.Modules
     {
        
         private System.ComponentModel.IContainer components;
-        private UControls.UCDateTime ucdtStart;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
         private UControls.UCSearchCode ucFeeCode;
 
         protected override void Dispose(bool disposing)

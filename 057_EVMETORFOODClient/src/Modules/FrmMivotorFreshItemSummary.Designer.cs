@@ -138,8 +138,8 @@ namespace EVMETOR.FOOD.Client.Modules
         }
         #endregion
 
-        private UControls.UCDateTime ucdtEnd;
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
         private UControls.UCSearchCode ucscitemNo;
         private UControls.UCSearchCode ucBranchNo;
 

@@ -197,11 +197,11 @@ namespace EVMETOR.FOOD.Client.Modules
         #endregion
 
         private System.ComponentModel.IContainer components;
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtStart;
         private UControls.UCSearchCode ucscClsNo;
         private UControls.UCSearchCode ucscitemNo;
         private UControls.UCSearchCode ucBranchNo;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtEnd;
         private UControls.UCSearchCode ucscSup;
         private UControls.UCSearchCode ucscBrand;
 

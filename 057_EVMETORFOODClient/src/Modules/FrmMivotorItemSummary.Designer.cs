@@ -236,13 +236,13 @@ namespace EVMETOR.FOOD.Client.Modules
         }
 
         #endregion
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtStart;
         private UControls.UCSearchCode ucscClsNo;
         private UControls.UCSearchCode ucscitemNo;
         private UControls.UCSearchCode ucscPPNo;
         private UControls.UCSearchCode ucscSupcustNo;
         private UControls.UCSearchCode ucBranchNo;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtEnd;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtBuildDays;

@@ -29,9 +29,9 @@ namespace EVMETOR.FOOD.Client.Modules
         /// <summary>
         /// 表单控件
         /// </summary>
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtStart;
         private UControls.UCSearchCode ucBranchNo;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtEnd;
 
         #endregion 属性
 

@@ -337,7 +337,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtStart;
         private UControls.UCSearchCode ucscClsNo;
         private UControls.UCSearchCode ucscitemNo;
         private UControls.UCSearchCode ucscPPNo;
@@ -347,7 +347,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbSellWay;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private UControls.UCTextView ucVipNo;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtEnd;
         private UControls.UCSearchCode ucscOperId;
         private UControls.UCSearchCode ucscSaleman;
         private UControls.UCTextView ucSheetNo;

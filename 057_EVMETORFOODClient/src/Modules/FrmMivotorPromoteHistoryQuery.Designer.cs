@@ -195,8 +195,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private UControls.UCDateTime ucdtStart;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
         private System.Windows.Forms.Label label4;
         private ExControls.ComboBoxEx cbbType;
         private ExControls.TextBoxEx txtItemNo;

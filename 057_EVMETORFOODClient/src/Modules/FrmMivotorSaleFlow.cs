@@ -586,7 +586,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         }
 
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtStart;
         private UControls.UCSearchCode ucscClsNo;
         private UControls.UCSearchCode ucscitemNo;
         private UControls.UCSearchCode ucscPPNo;
@@ -596,7 +596,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private ExControls.ComboBoxEx cbSellWay;
         private ExControls.LabelEx labelEx1;
         private UControls.UCTextView ucVipNo;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtEnd;
         private UControls.UCSearchCode ucscOperId;
         private UControls.UCSearchCode ucscSaleman;
         private UControls.UCTextView ucSheetNo;

@@ -123,8 +123,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private UControls.UCDateTime ucdtStart;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
         private UControls.UCSearchCode ucscOperId;
 
 

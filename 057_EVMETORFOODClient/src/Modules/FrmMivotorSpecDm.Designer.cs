@@ -136,9 +136,9 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtStart;
         private UControls.UCSearchCode ucscClsNo;
         private UControls.UCSearchCode ucBranchNo;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtEnd;
     }
 }

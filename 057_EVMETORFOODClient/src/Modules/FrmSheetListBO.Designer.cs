@@ -222,7 +222,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private UControls.UCSearchCode ucscOperNo;
         private TextBoxEx txtSheetNo;
         private LabelEx labelEx1;
-        private UControls.UCDateTime ucdtStart;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
     }
 }

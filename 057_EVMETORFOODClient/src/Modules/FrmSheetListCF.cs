@@ -39,11 +39,11 @@ namespace EVMETOR.FOOD.Client.Modules
         /// <summary>
         /// 结束时间
         /// </summary>
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtEnd;
         /// <summary>
         /// 起始时间
         /// </summary>
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtStart;
         /// <summary>
         /// 未审核单据
         /// </summary>

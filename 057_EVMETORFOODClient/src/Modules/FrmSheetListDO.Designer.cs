@@ -233,8 +233,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private UControls.UCDateTime ucdtStart;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
         private UControls.UCSearchCode ucscOperNo;
         private ExControls.TextBoxEx txtSheetNo;
         private ExControls.LabelEx labelEx1;

@@ -221,8 +221,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private UControls.UCSearchCode ucscOperNo;
         private ExControls.TextBoxEx txtSheetNo;
         private ExControls.LabelEx labelEx1;
-        private UControls.UCDateTime ucdtStart;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
 
     }
 }

@@ -292,8 +292,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private ExControls.LabelEx labelEx1;
         private ExControls.RadioButtonEx rdoUn;
         private ExControls.LabelEx lbApprove;
-        private UControls.UCDateTime ucdtEnd;
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
         private ExControls.RadioButtonEx rdoAll;
         private ExControls.RadioButtonEx rdoEn;
         private UControls.UCSearchCode ucscBranch;

@@ -289,8 +289,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
         private EVMETOR.Win.Controls.LabelEx lbApprove;
-        private UControls.UCDateTime ucdtEnd;
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
         private UControls.UCSearchCode ucscBranch;

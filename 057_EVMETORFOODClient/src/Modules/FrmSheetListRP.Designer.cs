@@ -241,8 +241,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private ExControls.TextBoxEx txtSheetNo;
         private ExControls.LabelEx labelEx1;
         private UControls.UCSearchCode ucCustom;
-        private UControls.UCDateTime ucdtStart;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
 
     }
 }

@@ -38,7 +38,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private LabelEx lbmeno;
         private UControls.UCTextLine uctlSheetNo;
         private LabelEx lbSheetNo;
-        private UControls.UCDateTime ucdtValidDate;
+        private UCDateTime ucdtValidDate;
         private TextBoxEx txtMemo;
         private LabelEx lbOrderAmt;
         private UControls.UCSearchCodeName ucOrder;
@@ -1796,7 +1796,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.lbmeno = new LabelEx(this.components);
             this.uctlSheetNo = new UControls.UCTextLine();
             this.lbSheetNo = new LabelEx(this.components);
-            this.ucdtValidDate = new UControls.UCDateTime();
+            this.ucdtValidDate = new UCDateTime();
             this.txtMemo = new TextBoxEx(this.components);
             this.lbOrderAmt = new LabelEx(this.components);
             this.ucOrder = new UControls.UCSearchCodeName();

@@ -583,7 +583,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private LabelEx lbmeno;
         private UControls.UCTextLine uctlSheetNo;
         private LabelEx lbSheetNo;
-        private UControls.UCDateTime ucdtValidDate;
+        private UCDateTime ucdtValidDate;
         private TextBoxEx txtMemo;
         private UControls.UCSearchCodeName ucOrder;
         private UControls.UCTextView uctvOperId;

@@ -13,7 +13,7 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
-    public partial class FrmStartScale : FormBase.FrmPopup
+    public partial class FrmStartScale : FrmPopup
     {
         public FrmStartScale()
         {

@@ -174,12 +174,12 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtStart;
         private UControls.UCSearchCode ucscClsNo;
         private UControls.UCSearchCode ucscitemNo;
         private UControls.UCSearchCode ucscCheckNo;
         private UControls.UCSearchCode ucBranchNo;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtEnd;
         
     }
 }

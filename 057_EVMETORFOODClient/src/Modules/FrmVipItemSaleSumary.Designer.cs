@@ -229,8 +229,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private UControls.UCDateTime ucdtEnd;
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
         private UControls.UCTextView ucSaleMan;
         private UControls.UCTextView ucCardId;
         private UControls.UCSearchCodeName ucClsNO;

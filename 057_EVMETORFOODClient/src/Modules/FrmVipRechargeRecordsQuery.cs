@@ -19,8 +19,8 @@ namespace EVMETOR.FOOD.Client.Modules
     public class FrmVipRechargeRecordsQuery : FrmRptQuery
     {
         private System.ComponentModel.IContainer components;
-        private UControls.UCDateTime ucdtEnd;
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtEnd;
+        private UCDateTime ucdtStart;
         private UControls.UCTextView ucCardId; 
         private UControls.UCSearchCode ucBranchNo;
         private ExControls.ButtonEx btnShow;

@@ -250,11 +250,11 @@ namespace EVMETOR.FOOD.Client.Modules
         #endregion
         private UControls.UCSearchCode ucscCustomerArea;
         private UControls.UCSearchCode ucscSupcustNo;
-        private UControls.UCDateTime ucdtStart;
+        private UCDateTime ucdtStart;
         private UControls.UCSearchCode ucscbranch;
         private ComboBoxEx cbbTransNo;
         private LabelEx lbtrans;
-        private UControls.UCDateTime ucdtEnd;
+        private UCDateTime ucdtEnd;
         private UControls.UCSearchCode ucscitemNo;
         private UControls.UCSearchCode ucscclsNo; 
         #endregion

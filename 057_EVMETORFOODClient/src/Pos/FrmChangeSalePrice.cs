@@ -14,7 +14,7 @@ namespace EVMETOR.FOOD.Client.Pos
     /// <summary>
     /// 后台快速改价
     /// </summary>
-    public class FrmChangeSalePrice : EVMETOR.FOOD.Base.FrmChild
+    public class FrmChangeSalePrice : FrmChild
     {
         private EVMETOR.FOOD.Base.ItemBll itemBll = new EVMETOR.FOOD.Base.ItemBll();
         private IContainer components = null;

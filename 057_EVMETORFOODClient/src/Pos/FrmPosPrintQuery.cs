@@ -11,7 +11,7 @@ using System.Drawing;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
-    public class FrmPosPrintQuery : EVMETOR.FOOD.Base.FrmChild
+    public class FrmPosPrintQuery : FrmChild
     {
         private System.ComponentModel.IContainer components;
         private PanelFrameEx pnlItemList;

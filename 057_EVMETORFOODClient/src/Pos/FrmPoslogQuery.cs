@@ -13,7 +13,7 @@ using System.IO;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
-	public class FrmPoslogQuery : EVMETOR.FOOD.Base.FrmChild
+	public class FrmPoslogQuery : FrmChild
     {
 
         #region 变量

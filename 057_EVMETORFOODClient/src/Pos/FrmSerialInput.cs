@@ -10,7 +10,7 @@ namespace EVMETOR.FOOD.Client.Pos
 	/// <summary>
 	/// 说明：输入串号/IMEI的界面
 	/// </summary>
-	public class FrmSerialInput : EVMETOR.FOOD.Base.FrmChild
+	public class FrmSerialInput : FrmChild
 	{
         private NumKeyBoard NKey;
         private System.ComponentModel.IContainer components;

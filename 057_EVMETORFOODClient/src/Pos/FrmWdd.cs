@@ -16,7 +16,7 @@ namespace EVMETOR.FOOD.Client.Pos
     /// A dialog that lists online shop orders and hands the chosen order's details back to the
     /// caller through its public properties.
     /// </summary>
-    public class FrmWdd : EVMETOR.FOOD.Base.FrmChild
+    public class FrmWdd : FrmChild
     {
         private System.ComponentModel.IContainer components;
         private EVMETOR.ExControls.DataGridViewEx dgvFlow;
