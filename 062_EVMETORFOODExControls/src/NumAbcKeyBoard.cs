@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
+using ButtonForPos = EVMETOR.Win.Controls.ButtonForPos;
+using TableLayoutPanelEx = EVMETOR.Renbenor.ExControls.TableLayoutPanelEx;
 
 namespace EVMETOR.FOOD.ExControls
 {
@@ -116,46 +118,46 @@ namespace EVMETOR.FOOD.ExControls
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            this.tableLayoutPanelEx1 = new EVMETOR.FOOD.ExControls.TableLayoutPanelEx(this.components);
-            this.buttonForPos1 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos2 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos3 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos4 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos5 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos6 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos7 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos8 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos9 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos10 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos11 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos12 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos13 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos14 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos15 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos16 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos17 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos18 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos19 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos20 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos21 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos22 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos23 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos24 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos25 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos26 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos27 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos28 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos29 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos30 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos31 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos32 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos33 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos34 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos35 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos36 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.buttonForPos37 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.btnNum00 = new EVMETOR.FOOD.ExControls.ButtonForPos();
-            this.btnNumBack = new EVMETOR.FOOD.ExControls.ButtonForPos();
+            this.tableLayoutPanelEx1 = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
+            this.buttonForPos1 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos2 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos3 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos4 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos5 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos6 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos7 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos8 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos9 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos10 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos11 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos12 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos13 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos14 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos15 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos16 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos17 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos18 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos19 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos20 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos21 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos22 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos23 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos24 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos25 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos26 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos27 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos28 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos29 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos30 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos31 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos32 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos33 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos34 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos35 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos36 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.buttonForPos37 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btnNum00 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btnNumBack = new EVMETOR.Win.Controls.ButtonForPos();
             this.tableLayoutPanelEx1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.buttonForPos1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.buttonForPos2)).BeginInit();
@@ -265,7 +267,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos1.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos1.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos1.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos1.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos1.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -288,7 +290,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos2.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos2.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos2.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos2.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos2.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos2.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -311,7 +313,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos3.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos3.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos3.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos3.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos3.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos3.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos3.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -334,7 +336,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos4.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos4.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos4.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos4.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos4.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos4.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos4.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -357,7 +359,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos5.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos5.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos5.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos5.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos5.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos5.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos5.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -380,7 +382,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos6.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos6.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos6.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos6.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos6.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos6.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos6.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -403,7 +405,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos7.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos7.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos7.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos7.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos7.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos7.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos7.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -426,7 +428,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos8.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos8.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos8.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos8.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos8.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos8.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos8.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -449,7 +451,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos9.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos9.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos9.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos9.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos9.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos9.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos9.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -472,7 +474,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos10.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos10.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos10.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos10.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos10.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos10.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos10.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -495,7 +497,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos11.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos11.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos11.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos11.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos11.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos11.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos11.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -518,7 +520,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos12.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos12.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos12.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos12.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos12.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos12.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos12.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -541,7 +543,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos13.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos13.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos13.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos13.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos13.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos13.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos13.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -564,7 +566,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos14.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos14.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos14.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos14.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos14.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos14.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos14.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -587,7 +589,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos15.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos15.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos15.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos15.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos15.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos15.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos15.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -610,7 +612,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos16.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos16.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos16.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos16.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos16.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos16.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos16.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -633,7 +635,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos17.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos17.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos17.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos17.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos17.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos17.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos17.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -656,7 +658,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos18.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos18.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos18.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos18.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos18.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos18.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos18.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -679,7 +681,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos19.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos19.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos19.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos19.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos19.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos19.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos19.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -702,7 +704,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos20.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos20.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos20.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos20.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos20.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos20.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos20.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -725,7 +727,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos21.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos21.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos21.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos21.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos21.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos21.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos21.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -748,7 +750,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos22.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos22.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos22.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos22.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos22.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos22.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos22.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -771,7 +773,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos23.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos23.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos23.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos23.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos23.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos23.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos23.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -794,7 +796,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos24.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos24.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos24.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos24.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos24.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos24.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos24.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -817,7 +819,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos25.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos25.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos25.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos25.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos25.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos25.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos25.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -840,7 +842,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos26.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos26.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos26.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos26.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos26.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos26.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos26.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -863,7 +865,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos27.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos27.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos27.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos27.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos27.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos27.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos27.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -886,7 +888,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos28.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos28.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos28.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos28.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos28.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos28.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos28.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -909,7 +911,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos29.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos29.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos29.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos29.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos29.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos29.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos29.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -932,7 +934,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos30.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos30.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos30.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos30.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos30.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos30.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos30.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -955,7 +957,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos31.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos31.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos31.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos31.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos31.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos31.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos31.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -978,7 +980,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos32.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos32.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos32.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos32.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos32.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos32.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos32.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -1001,7 +1003,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos33.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos33.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos33.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos33.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos33.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos33.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos33.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -1024,7 +1026,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos34.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos34.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos34.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos34.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos34.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos34.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos34.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -1047,7 +1049,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos35.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos35.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos35.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos35.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos35.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos35.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos35.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -1070,7 +1072,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos36.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos36.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos36.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos36.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos36.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos36.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos36.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -1093,7 +1095,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.buttonForPos37.BackColor = System.Drawing.Color.Transparent;
             this.buttonForPos37.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.buttonForPos37.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.buttonForPos37.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.buttonForPos37.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonForPos37.DownFont = new System.Drawing.Font("宋体", 12F);
             this.buttonForPos37.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -1116,7 +1118,7 @@ namespace EVMETOR.FOOD.ExControls
             // 
             this.btnNum00.BackColor = System.Drawing.Color.Transparent;
             this.btnNum00.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
-            this.btnNum00.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.btnNum00.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.btnNum00.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btnNum00.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btnNum00.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
@@ -1140,7 +1142,7 @@ namespace EVMETOR.FOOD.ExControls
             this.btnNumBack.BackColor = System.Drawing.Color.Transparent;
             this.btnNumBack.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(139)))));
             this.tableLayoutPanelEx1.SetColumnSpan(this.btnNumBack, 2);
-            this.btnNumBack.DisplayStyle = EVMETOR.FOOD.ExControls.DisplayStyle.Func;
+            this.btnNumBack.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Func;
             this.btnNumBack.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btnNumBack.DownFont = new System.Drawing.Font("宋体", 10F);
             this.btnNumBack.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(32)))), ((int)(((byte)(32)))));
