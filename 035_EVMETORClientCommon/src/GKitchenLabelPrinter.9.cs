@@ -16,7 +16,7 @@ using System.Linq;
 
 namespace EVMETOR.Client.Common
 {
-    public static class GKitchenLabelPrinter
+    public static partial class GKitchenLabelPrinter
     {
         /// <summary>
         /// 按配置方案分组处理本单据出品数据

@@ -10,7 +10,6 @@ using EVMETOR.Middleware.Services;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Win;
-using EVMETOR.Win.XjfCalc.Entities;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -8,11 +8,9 @@ using EVMETOR.Middleware.Models.Pos;
 using Newtonsoft.Json;
 using EVMETOR.Middleware;
 using System.Linq;
-using BELNOTORModel.Db.DbLocal;
 using EVMETOR.Core;
 using EVMETOR.Win;
 using EVMETOR.Middleware.Data;
-using JalviNo.CYClient;
 using Newtonsoft.Json.Linq;
 
 namespace EVMETOR.Client.Common.Business

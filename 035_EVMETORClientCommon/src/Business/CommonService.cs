@@ -17,7 +17,6 @@ using EVMETOR.Middleware.Entities.Pos;
 using EVMETOR.Middleware;
 using AutoMapper;
 using EVMETOR.Core;
-using JalviNo.Dinner.SocketMiddleware.TcpSocket;
 using System.Net.NetworkInformation;
 
 namespace EVMETOR.Client.Common.Business

@@ -22,8 +22,6 @@ namespace EVMETOR.Client.Common.Business
     using EVMETOR.Middleware.Services.Sys;
     using EVMETOR.Middleware.Services.Vip;
     using EVMETOR.PGSQLServer;
-    using EVMETOR.Win.Base;
-    using EVMETOR.Win.Common.Utils.Operators;
     using System;
     using System.Collections.Generic;
     using System.Data;

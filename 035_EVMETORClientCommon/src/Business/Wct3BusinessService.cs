@@ -13,7 +13,6 @@ using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Win;
-using EVMETOR.Win.SeatManagementPlan;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -19,7 +19,6 @@ using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Utils;
 using Npgsql;
-using EVMETOR.Win.Models;
 using System.Diagnostics;
 using Newtonsoft.Json;
 

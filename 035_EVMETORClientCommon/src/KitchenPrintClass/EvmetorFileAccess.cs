@@ -5,8 +5,6 @@ using System.Text;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
-using Printer;
-using ClientService;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Middleware.Models.Sys;

@@ -1,7 +1,6 @@
 using System;
 using EVMETOR.Middleware;
 using EVMETOR.Client.Common.KitchenPrintClass;
-using KzCYTheOrder;
 
 namespace EVMETOR.Client.Common.KitchenPrintClass
 {

@@ -6,7 +6,7 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
     /// <summary>
     /// 生成命令
     /// </summary>
-    public static class CreateTaskManage
+    public static partial class CreateTaskManage
     {
         #region 生成命令
         #region 生成锁定字体命令

@@ -21,6 +21,24 @@ namespace EVMETOR.Core.Data
         }
 
         /// <summary>
+        /// 读出全部行,按列名与属性名(不区分大小写)填充对象
+        /// </summary>
+        public static List<T> ToList<T>(this IDataReader reader) where T : new()
+        {
+            var dt = new DataTable();
+            dt.Load(reader);
+            return DataTableToList<T>(dt, null).ToList();
+        }
+
+        /// <summary>
+        /// 表中的行
+        /// </summary>
+        public static IEnumerable<T> OfType<T>(this DataTable table)
+        {
+            return table.Rows.OfType<T>();
+        }
+
+        /// <summary>
         /// 按映射(列名→属性)填充对象,映射中没有的列按属性名
         /// </summary>
         public static IList<T> DataTableToList<T>(DataTable dt, EntityMapping mapping) where T : new()

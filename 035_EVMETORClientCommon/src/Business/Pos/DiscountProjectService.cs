@@ -365,7 +365,7 @@ where   a.ch_stopflag='N'
         /// Loads a member discount scheme by number with its detail lines. Unlike the other
         /// overload, it does not check dates, stop flag or weekday.
         /// </summary>
-        public DisprojectMasterModel GetMemberDiscount(string projectNo)
+        public DisprojectMasterModel GetMemberDiscountByNo(string projectNo)
         {
             string sql = string.Format("select a.*  from selrofen_bt_disproject_master a where a.Ch_projectno='{0}'", EscapeSqlValue(projectNo));
             var projectList = _discountDetailsRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<DisprojectMaster>(sql);

@@ -20,16 +20,6 @@ namespace EVMETOR.Client.Common.Business.Pos
     public partial class OrderMasterService : IOrderMasterService
     {
         /// <summary>
-        /// Doubles each single quote so the value can sit inside a '...' SQL literal, e.g. O'Neil
-        /// becomes O''Neil. A null value stays null, and string.Format then puts nothing between
-        /// the quotes.
-        /// </summary>
-        private static string EscapeSqlValue(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
-        /// <summary>
         /// Splits a comma-separated list whose items may be quoted ('a''b') or bare (c), returning
         /// the raw values with the quotes removed. For example, "'a''b', c" gives ["a'b", "c"].
         /// Null, empty or blank input gives an empty list.

@@ -15,7 +15,6 @@ using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.Win;
 using EVMETOR.Win.Controls;
-using EVMETOR.Win.MessageBox;
 using JalviNo.Dinner.KZClient;
 using JalviNo.Dinner.SocketMiddleware;
 using JalviNo.Dinner.WCT3.Client;

@@ -12,10 +12,8 @@ using Npgsql;
 using NpgsqlTypes;
 using EVMETOR.Core;
 using JalviNo.Dinner.KZClient;
-using JalviNo.Dinner.WCT3.Client.SocketClient;
 using WcfService;
 using EVMETOR.Middleware.Models.Pos;
-using JalviNo.Dinner.WCT3.Client.DiForms;
 using EVMETOR.Middleware.Entities.BaseData;
 
 namespace EVMETOR.Client.Common.Business.Pos

@@ -320,12 +320,5 @@ namespace EVMETOR.Client.Common.Business.Pos
 
             return true;
         }
-
-        private static string EscapeSqlLiteral(string value)
-        {
-            // Doubling single quotes keeps a value inside its quoted literal. Null passes through,
-            // and string.Format writes it as an empty string.
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 }

@@ -8,7 +8,6 @@ using AutoMapper;
 using EVMETOR.Client.Common.Business.BaseData;
 using System.Data.Common;
 using EVMETOR.Middleware.Entities.Sys;
-using static EVMETOR.Middleware.Models.Pos.BackUpModel;
 using Newtonsoft.Json;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;

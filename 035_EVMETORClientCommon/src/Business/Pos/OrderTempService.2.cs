@@ -26,9 +26,6 @@ namespace EVMETOR.Client.Common.Business.Pos
     /// </summary>
     public partial class OrderTempService : IOrderTempService
     {
-        private IRepository<OrderTempMaster> _masterRepository;//点菜主表repository
-        private CommonService _commonService;
-
         /// <summary>
         /// 拼接到SQL语句中的文本值，单引号转义
         /// </summary>

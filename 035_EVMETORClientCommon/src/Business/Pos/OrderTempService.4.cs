@@ -10,7 +10,6 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
-using JalvinoPrint.Utility;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

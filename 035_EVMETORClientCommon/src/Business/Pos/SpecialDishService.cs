@@ -101,6 +101,15 @@ namespace EVMETOR.Client.Common.Business.Pos
         }
 
         /// <summary>
+        /// 全部特价菜:与 GetAllSpecialDish 相同(两者都不按门店过滤)
+        /// </summary>
+        public List<DishSpecialModel> GetAllSpecialDishList()
+        {
+            var list = GetAllSpecialDish();
+            return list == null ? null : list.ToList();
+        }
+
+        /// <summary>
         /// 获取会员类型
         /// </summary>
         public PlusMemberTypeModel GetPMType( string ID) {

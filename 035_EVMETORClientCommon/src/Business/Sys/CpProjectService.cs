@@ -1715,6 +1715,23 @@ LEFT JOIN selrofen_cp_area_detail b ON a.ch_areano = b.ch_areano and b.int_areai
             }
         }
 
+        /// <summary>
+        /// 清除测试打印记录:测试打印以固定单号 Test00000000000 记在 abnormal_kitchen
+        /// </summary>
+        public bool ClearTestPrintHistoryData()
+        {
+            try
+            {
+                _CpProjectRepository.DatabaseHelper.ExecuteNonQuery("DELETE FROM abnormal_kitchen WHERE ch_billno='Test00000000000'", CommandType.Text);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                EVMETOR.Middleware.Logger.Error(ex, true);
+                return false;
+            }
+        }
+
         public DataTable GetTestPrintAbnormalReason(IList<CpProjectModel> projects)
         {
             DataTable dt = new DataTable();

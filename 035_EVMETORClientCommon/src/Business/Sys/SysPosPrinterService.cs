@@ -9,10 +9,8 @@ using EVMETOR.Middleware.Services;
 using EVMETOR.Middleware.Entities.Sys;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Sys;
-using ClientService;
 using System.Data.Common;
 using EVMETOR.Hardware;
-using EVMETOR.Win.Interfaces;
 using System.Drawing.Printing;
 using EVMETOR.Client.Common.SetModels;
 

@@ -1,4 +1,3 @@
-using ClientService;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
 using EVMETOR.Middleware;
