@@ -126,6 +126,26 @@ namespace EVMETOR.Client.Common.Business.Pos
 
 
         /// <summary>
+        /// 修改多个菜品的厨打标记,并把原因记入厨打日志
+        /// </summary>
+        public bool UpdateOrderDishKitchenPrintFlag(List<OrderDishModel> listDishes, string kitchenPrintFlag, string reason)
+        {
+            if (!string.IsNullOrEmpty(reason) && listDishes != null && listDishes.Count > 0)
+            {
+                Logger.WriteKitchenPrintLogs(string.Format("[#3 厨打标记更新日志]单号：{0}，厨打状态：{1}，原因：{2}", listDishes[0].ChBillno, kitchenPrintFlag, reason));
+            }
+            return UpdateOrderDishKitchenPrintFlag(listDishes, kitchenPrintFlag);
+        }
+
+        /// <summary>
+        /// 厨打出错后完成补打的菜品:修改其厨打标记
+        /// </summary>
+        public bool UpdatKitchenPrintFlagForErrorComplete(List<OrderDishModel> listDishes, string kitchenPrintFlag = "1")
+        {
+            return UpdateOrderDishKitchenPrintFlag(listDishes, kitchenPrintFlag);
+        }
+
+        /// <summary>
         /// 修改单个菜品的厨打标记
         /// </summary>
         /// <param name="item"></param>
