@@ -74,6 +74,10 @@ namespace EVMETOR.DaDaServices.Socket
             
         }
 
+        public T GetService<T>()
+        {
+            return windsor.Resolve<T>();
+        }
 
         /// <summary>
         /// Returns null instead of throwing: every exception, including the ones raised here, is
