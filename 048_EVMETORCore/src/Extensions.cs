@@ -29,6 +29,54 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
+        /// 转换为字符串(保留首尾空格),null/DBNull返回空字符串;throwOnError为true时null抛出异常
+        /// </summary>
+        public static string TryString(this object obj, bool throwOnError = false)
+        {
+            if (obj == null || obj is DBNull)
+            {
+                if (throwOnError)
+                {
+                    throw new ArgumentNullException("obj");
+                }
+                return string.Empty;
+            }
+            return obj.ToString();
+        }
+
+        /// <summary>
+        /// string.Format的简写
+        /// </summary>
+        public static string FormatWith(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
+
+        /// <summary>
+        /// 表不为null且至少有一行
+        /// </summary>
+        public static bool IsNotNullOrEmpty(this System.Data.DataTable table)
+        {
+            return table != null && table.Rows.Count > 0;
+        }
+
+        /// <summary>
+        /// 表的每一行按列名(不区分大小写)填充一个对象
+        /// </summary>
+        public static System.Collections.Generic.IList<T> ToList<T>(this DataTable table) where T : new()
+        {
+            return EVMETOR.Core.Data.DataReaderConverter.DataTableToList<T>(table);
+        }
+
+        /// <summary>
+        /// 按指定格式输出时间(与区域设置无关,用于SQL与报文)
+        /// </summary>
+        public static string GetGeneralTimeString(this DateTime time, string format)
+        {
+            return time.ToString(format, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// 转换为int,无法转换时返回默认值(带小数的文本取整数部分)
         /// </summary>
         public static int TryInt(this object obj, int defaultValue = 0)
