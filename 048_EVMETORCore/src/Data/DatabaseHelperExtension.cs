@@ -99,32 +99,5 @@ namespace EVMETOR.Core.Data
             opened.Dispose();
             return conn.BeginTransaction(isolationLevel);
         }
-
-        /// <summary>
-        /// 执行SQL文本
-        /// </summary>
-        public static int ExecuteNonQuery(this IDatabaseHelper helper, string cmdText)
-        {
-            return helper.ExecuteNonQuery(cmdText, CommandType.Text);
-        }
-
-        /// <summary>
-        /// 实体所登记映射的表中的全部行;未登记映射时以类名为表名
-        /// </summary>
-        public static IList<T> GetAll<T>(this IDatabaseHelper helper) where T : new()
-        {
-            EntityMapping mapping;
-            EntityMappingCollection.Mappings.TryGetValue(typeof(T).FullName, out mapping);
-            string table = mapping != null && !string.IsNullOrEmpty(mapping.TableName) ? mapping.TableName : typeof(T).Name;
-            return helper.ExecuteQueryAsListWithMapper<T>("select * from " + table);
-        }
-
-        /// <summary>
-        /// 执行SQL文本查询
-        /// </summary>
-        public static DataTable ExecuteQueryAsDataTable(this IDatabaseHelper helper, string cmdText)
-        {
-            return helper.ExecuteQueryAsDataTable(cmdText, CommandType.Text);
-        }
     }
 }
