@@ -288,7 +288,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm
                 data.ClientIP = _clientIP;
                 data.IsOnline = _isOnline;
                 data.Category = _category;
-                SQLResult<int> result = dao.Insert(data);
+                var result = dao.Insert(data);
                 if (!string.IsNullOrEmpty(result.ErrMessage))
                 {
                     return false;
@@ -301,7 +301,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm
                 data.ClientIP = _clientIP;
                 data.IsOnline = _isOnline;
                 data.Category = _category;
-                SQLResult<int> result = dao.Update(data);
+                var result = dao.Update(data);
                 if (!string.IsNullOrEmpty(result.ErrMessage))
                 {
                     return false;

@@ -124,9 +124,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         public decimal StockQty { get; set; }
 
         /// <summary>
-        /// 销售状态（品项表SaleStatus，一位字符）
+        /// 销售状态
         /// </summary>
-        public string SaleStatus { get; set; }
+        public SaleState SaleStatus { get; set; }
 
         /// <summary>
         /// 起售数量

@@ -158,5 +158,28 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Base
         public virtual bool SetWeight()
         { return true; }
 
+        /// <summary>
+        /// 置零；秤无此命令时返回失败
+        /// </summary>
+        public virtual bool SetZero()
+        { return false; }
+
+        /// <summary>
+        /// 去皮；秤无此命令时返回失败
+        /// </summary>
+        public virtual bool SetTare()
+        { return false; }
+
+        /// <summary>
+        /// 清皮；秤无此命令时返回失败
+        /// </summary>
+        public virtual bool ClearTare()
+        { return false; }
+
+        /// <summary>
+        /// 是否通过厂商动态库而不是串口连接
+        /// </summary>
+        public virtual bool IsDll { get; set; }
+
     }
 }
