@@ -1,4 +1,5 @@
 using System;
+using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
 using System.IO;
@@ -7,7 +8,6 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client;
-using EVMETOR.FOOD.Client.FunctionForm;
 using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client

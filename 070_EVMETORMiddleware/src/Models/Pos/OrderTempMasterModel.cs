@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 
@@ -130,5 +131,15 @@ namespace EVMETOR.Middleware.Models.Pos
             get;
             set;
         }
+    
+        /// <summary>
+        /// 账单的台位(每台含点菜明细OrderDishes)
+        /// </summary>
+        public IList<OrderTempTableModel> Tables { get; set; }
+
+        /// <summary>
+        /// 营业时段
+        /// </summary>
+        public virtual string sx_id { get; set; }
     }
 }
