@@ -15,6 +15,7 @@ using Evmetor.Client.WinApps.POS.Common.SQLite;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
+using Evmetor.Client.WinApps.POS.SysBase.Util;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;
 using EasyConfig;

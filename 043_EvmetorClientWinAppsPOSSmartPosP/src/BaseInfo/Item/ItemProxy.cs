@@ -7,6 +7,7 @@ using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Item;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item
 {
@@ -178,13 +179,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item
                 foreach (var data in _itemList)
                 {
                     /* 处理暂不可售 */
-                    data.SaleStatus = (data.LimitQuantity == 0m) ? SaleState.Disable : SaleState.Open;
+                    data.SaleStatus = (data.LimitQuantity == 0m) ? SaleState.disabled : SaleState.normal;
                 }
             }
             else if (_itemData != null)
             {
                 /* 处理暂不可售 */
-                _itemData.SaleStatus = (_itemData.LimitQuantity == 0m) ? SaleState.Disable : SaleState.Open;
+                _itemData.SaleStatus = (_itemData.LimitQuantity == 0m) ? SaleState.disabled : SaleState.normal;
             }
         }
     }
