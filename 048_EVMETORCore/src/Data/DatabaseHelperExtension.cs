@@ -99,13 +99,5 @@ namespace EVMETOR.Core.Data
             opened.Dispose();
             return conn.BeginTransaction(isolationLevel);
         }
-
-        /// <summary>
-        /// 执行SQL文本查询
-        /// </summary>
-        public static DataTable ExecuteQueryAsDataTable(this IDatabaseHelper helper, string cmdText)
-        {
-            return helper.ExecuteQueryAsDataTable(cmdText, CommandType.Text);
-        }
     }
 }
