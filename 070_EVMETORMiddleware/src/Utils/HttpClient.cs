@@ -3,10 +3,10 @@ using System.IO;
 using System.Net;
 using System.Text;
 
-namespace EVMETOR.Middleware.Utils
+namespace EVMETOR.Middleware
 {
     /// <summary>
-    /// Posts JSON to the branch web API.
+    /// Posts JSON to the branch web API and reads replies of the online-ordering web API.
     /// </summary>
     public static class HttpClient
     {
@@ -25,6 +25,20 @@ namespace EVMETOR.Middleware.Utils
             {
                 stream.Write(body, 0, body.Length);
             }
+            using (var response = (HttpWebResponse)request.GetResponse())
+            using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        /// <summary>
+        /// Sends a GET request and returns the body of the reply (UTF-8).
+        /// </summary>
+        public static string CreateGetHttpResponseToStr(string url)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(url);
+            request.Method = "GET";
             using (var response = (HttpWebResponse)request.GetResponse())
             using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
             {

@@ -20,6 +20,7 @@ using EVMETOR.WCTServiceExtensions.Service;
 using EVMETOR.Client.Common;
 using System.IO;
 using EVMETOR.Core.Utils;
+using CheckOutSumFailModel = EVMETOR.Middleware.Models.CheckOutSumFailModel;
 namespace EVMETOR.WCTServiceExtensions
 {
     /// <summary>
