@@ -248,6 +248,46 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 提取所有买赠单号
         /// </summary>
-        GigtListForQB
+        GigtListForQB,
+
+        // 其他窗体沿用的写法（Branch、In…），取值同上面对应的类别
+        Branch = BranchNo,
+        InItemInfo = ItemNo,
+        InItemInfoSubno = ItemSubno,
+        InCustomer = Custom,
+        InSupply = Supply,
+        InOper = Opertor,
+        InClass = ClsNo,
+        InBrand = BrandNo,
+        InCustomerArea = CustomerArea,
+        InStock = StockNo,
+        InVipType = VipType,
+        InCheckNo = CheckNo,
+        InAPPCheckNo = CheckNoApp,
+        InVipList = VipList,
+        InPO = POListForPI,
+        InSS = SSListForSO,
+        InSO = SOListForSS,
+        InPosPayWay = PosPayWay,
+        InPosNoSavPayWay = PosNoSavPayWay,
+        InPlaceNo = PlaceNo,
+        InTransNo = TransNo,
+        InBranchListToDY = DYToBranchNo,
+        InBranchListToDO = DOToBranchNO,
+        InDISelectDOSheetNO = DISelectDOSheetNO,
+        InDOSelectAPSheetNO = DOSelectAPSheetNO,
+        InDOSelectPISheetNO = DOSelectPISheetNO,
+        InDOSelectDYSheetNO = DOSelectDYSheetNO,
+        InDOSelectMDSheetNO = DOSelectMDSheetNO,
+        InROSelectDISheetNO = ROSelectDISheetNO,
+        InCHSelectCH = CHSelectCH,
+        InCRSelectYPSheetNO = CRSelectYPSheetNO,
+        InRptSelectDYSheetNO = RptSelectDYDheetN0,
+        InSaleWay = SaleWay,
+        InVipCardID = CardID,
+        InVipCardNO = CardNo,
+        InVipName = VipName,
+        InVipStartDate = BeginDate,
+        InVipEndDate = EndDate
     }
 }

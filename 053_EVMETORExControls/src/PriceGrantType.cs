@@ -30,5 +30,19 @@ namespace EVMETOR.ExControls
         /// 折扣价
         /// </summary>
         DcPrice,
+
+        // 线A（烘焙）的权限写法：PriceRight 的第0位管进价/成本，第1位售价，第2位批发价，第3位会员价
+        /// <summary>进价（PriceRight 第0位）</summary>
+        A1 = InPrice,
+        /// <summary>成本价（PriceRight 第0位）</summary>
+        A2 = CostPrice,
+        /// <summary>售价（PriceRight 第1位）</summary>
+        B = SalePrice,
+        /// <summary>批发价（PriceRight 第2位）</summary>
+        C = WsPrice,
+        /// <summary>会员价（PriceRight 第3位）</summary>
+        D = VipPrice,
+        /// <summary>进价</summary>
+        Purprice = InPrice,
     }
 }

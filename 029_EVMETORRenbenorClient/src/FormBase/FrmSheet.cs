@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
@@ -29,6 +29,68 @@ namespace EVMETOR.Renbenor.Client.FormBase
     /// </summary>
     public partial class FrmSheet : FrmBase
     {
+        #region 变量、属性
+        /// <summary>当前单据数据实体</summary>
+        protected IEntity _domainModel = null;
+        /// <summary>当前单据号</summary>
+        protected string _sheetNo = string.Empty;
+        /// <summary>当前表单状态</summary>
+        protected SheetState _sheetState;
+        /// <summary>当前单据数据实体备份</summary>
+        protected object _backUpData;
+        /// <summary>随机凭证号</summary>
+        protected string _Msg;
+        /// <summary>单据主表的存取</summary>
+        protected IRepository<t_ms_sheet_master> _sheetRepository;
+        /// <summary>由盘点录入单生成时的录入单号，保存后清空</summary>
+        protected string _pdj_sheet = string.Empty;
+        /// <summary>明细变更是否记为修改（加载时为 false）</summary>
+        protected bool bIsChangedItem = false;
+        /// <summary>检查时是否提示删除出错的行</summary>
+        protected bool bDelItem = false;
+        /// <summary>单行最大数量（系统参数 pos_max_sale_qty，为 0 时不限）</summary>
+        protected decimal dMaxAmount = decimal.MaxValue;
+        /// <summary>单价列是否允许为空</summary>
+        protected bool _IsPriceEmpty = false;
+        /// <summary>第一次绑定时记下原本只读的控件</summary>
+        protected bool _isFirstBinding = true;
+        protected List<string> _defaultReadonlyControls = new List<string>();
+        /// <summary>单据保存之后的通知</summary>
+        public event EventHandler ew;
+        /// <summary>单据类别</summary>
+        public SheetTransNo TransNo
+        {
+            get { return _transNo; }
+        }
+
+        public DlgCellEndEdit InsCellEndEdit;
+        #endregion
+
+        #region 导入
+        /// <summary>导入之后的数据，用完释放</summary>
+        protected DataTable _DtImprot;
+        /// <summary>导入在此线程上进行，碰到表格须经 Invoke</summary>
+        Thread _ThdImport;
+        /// <summary>导入之后的回调函数，给Form设定</summary>
+        _DlgAfterImport _InsAfterImport;
+        /// <summary>导入进行中</summary>
+        bool _Importing;
+        /// <summary>正在导入的商品编码</summary>
+        string _ImportingItemNo = string.Empty;
+        /// <summary>导入时不自动转换商品</summary>
+        protected bool _SkipAutoTransItemWhenImport = false;
+        /// <summary>库存查询时做区分</summary>
+        protected DataTable _DtPreItemNo;
+        protected DataTable _DtPreTransItem;
+        /// <summary>录入待导入的行</summary>
+        DataTable _DtImportInput;
+        /// <summary>每批处理的行数</summary>
+        int _ProcPerCount = 100;
+        _DlgDisImportMsg _InsDisImportMsg;
+        /// <summary>未导入的行</summary>
+        protected DataTable _DtNotImport;
+        #endregion
+
         private void FrmSheet_Disposed(object sender, EventArgs e)
         {
             if (_ThdImport != null)
