@@ -38,7 +38,17 @@ public enum ItemType{
     /// <summary>
     /// 成品
     /// </summary>
-	成品 = 7
+	成品 = 7,
+
+    // 生产单据沿用的写法（领料、裱花、现烤单的提示文字给出对应的类型）
+    /// <summary>半成品</summary>
+    GoodsZ = 半成品,
+    /// <summary>原辅料</summary>
+    GoodsY = 原料,
+    /// <summary>包装材料</summary>
+    GoodsB = 包装辅料,
+    /// <summary>成品</summary>
+    GoodsC = 成品
 }
 
     

@@ -20,7 +20,23 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 已归档                                         
         /// </summary>
-        End
+        End,
+
+        // 各单据窗体沿用的写法，取值同上面对应的状态
+        /// <summary>新增</summary>
+        Add = New,
+        Insert = New,
+        Creating = New,
+        /// <summary>已保存、可修改</summary>
+        Edit = Save,
+        Modify = Save,
+        Created = Save,
+        /// <summary>已审核</summary>
+        Approved = Approve,
+        Check = Approve,
+        AUDIT = Approve,
+        /// <summary>已终止</summary>
+        AbortAdd = End
     }
 
 }

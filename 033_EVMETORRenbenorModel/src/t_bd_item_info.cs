@@ -49,6 +49,13 @@ namespace EVMETOR.Renbenor.Model
         public virtual string memo { get; set; }
         public virtual string item_subno { get; set; }
         public virtual string combine_sta { get; set; }
+        /// <summary>
+        /// 商品类型，即 combine_sta 的值（0 普通商品 … 7 成品）
+        /// </summary>
+        public ItemType ItemType
+        {
+            get { int v; return int.TryParse(combine_sta, out v) ? (ItemType)v : ItemType.普通商品; }
+        }
         public virtual string status { get; set; }
         public virtual string display_flag { get; set; }
         public virtual decimal? po_cycle { get; set; }
