@@ -187,6 +187,10 @@ namespace EVMETOR.ExControls
             get { return _enabled; }
             set { _enabled = value; }
         }
+        /// <summary>
+        /// 是否打印该列（列设置里保存的打印标志，默认打印）
+        /// </summary>
+        public bool IsPrint { get; set; } = true;
 
         /// <summary>
         /// Leaves IsVisiable true, Width 100 and every other field at its type default.
