@@ -4,7 +4,7 @@ using System.Web.Http;
 
 using Newtonsoft.Json;
 
-using JalviNo.Dinner.MobileShop.ClientService.ClientManage;
+using EVMETOR.Mobile.Common;
 using JalviNo.Dinner.MobileShop.ClientService.Services;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;

@@ -1,6 +1,7 @@
+using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using Newtonsoft.Json;
 
-using JalviNo.Dinner.MobileShop.ClientService.ClientManage;
+using EVMETOR.Mobile.Common;
 using JalviNo.Dinner.MobileShop.ClientService.Services;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;

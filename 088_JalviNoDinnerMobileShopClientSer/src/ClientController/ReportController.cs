@@ -1,4 +1,5 @@
-using JalviNo.Dinner.MobileShop.ClientService.ClientManage;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware;
+using EVMETOR.Mobile.Common;
 using JalviNo.Dinner.MobileShop.ClientService.Services;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.SocketInterface;

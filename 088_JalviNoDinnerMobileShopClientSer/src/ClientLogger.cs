@@ -1,0 +1,20 @@
+using log4net;
+
+namespace JalviNo.Dinner.MobileShop.ClientService
+{
+    /// <summary>
+    /// 移动POS客户端日志（log4net 的 Logger.Info）
+    /// </summary>
+    public static class ClientLogger
+    {
+        private static readonly ILog infolog = LogManager.GetLogger("Logger.Info");
+
+        /// <summary>
+        /// 记录INFO日志
+        /// </summary>
+        public static void Info(string message)
+        {
+            infolog.Info(message);
+        }
+    }
+}

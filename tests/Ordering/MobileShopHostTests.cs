@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Web.Http;
+using System.Web.Http.SelfHost;
+using JalviNo.Dinner.MobileShop.ClientService;
+using JalviNo.Dinner.MobileShop.ClientService.ClientController;
+using Xunit;
+
+namespace Enterprise.Tests.Ordering
+{
+    public class MobileShopHostTests
+    {
+        [Fact]
+        public void PadGetsTheDishImageFromTheImageDirectoryThroughTheLocalApi()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "padimg-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            byte[] png = { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 };
+            File.WriteAllBytes(Path.Combine(dir, "D001.png"), png);
+            string saved = GlobalSettings.PadDishImageDirectory;
+            GlobalSettings.PadDishImageDirectory = dir;
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            var config = new HttpSelfHostConfiguration("http://127.0.0.1:" + port);
+            config.Routes.MapHttpRoute("API Default", "{controller}/{action}/{id}", new { id = RouteParameter.Optional });
+            GC.KeepAlive(typeof(PadDishImageController));
+            var server = new HttpSelfHostServer(config);
+            try
+            {
+                server.OpenAsync().Wait();
+                using (var client = new HttpClient())
+                {
+                    string url = "http://127.0.0.1:" + port + "/PadDishImage/GetDishImageByNo?uuid=pad1&dishNo=";
+                    HttpResponseMessage found = client.GetAsync(url + "D001").Result;
+                    Assert.Equal(HttpStatusCode.OK, found.StatusCode);
+                    Assert.Equal(png, found.Content.ReadAsByteArrayAsync().Result);
+
+                    // a dish without an image, and a dish number that climbs out of the directory
+                    Assert.Equal(HttpStatusCode.NotFound, client.GetAsync(url + "D002").Result.StatusCode);
+                    File.WriteAllBytes(Path.Combine(Path.GetTempPath(), "outside-" + Path.GetFileName(dir) + ".png"), png);
+                    Assert.Equal(HttpStatusCode.NotFound, client.GetAsync(url + "..%2Foutside-" + Path.GetFileName(dir)).Result.StatusCode);
+                }
+            }
+            finally
+            {
+                server.CloseAsync().Wait();
+                GlobalSettings.PadDishImageDirectory = saved;
+                File.Delete(Path.Combine(Path.GetTempPath(), "outside-" + Path.GetFileName(dir) + ".png"));
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
