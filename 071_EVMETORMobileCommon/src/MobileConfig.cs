@@ -93,6 +93,21 @@ namespace EVMETOR.Mobile.Common
         }
 
         /// <summary>
+        /// 记录移动POS日志（有异常时记为错误）
+        /// </summary>
+        public void WriteLog(string message, Exception ex = null)
+        {
+            if (ex == null)
+            {
+                DCBMiddlerWare.Logger.Info(message);
+            }
+            else
+            {
+                DCBMiddlerWare.Logger.Error(message + "\r\n" + ex);
+            }
+        }
+
+        /// <summary>
         /// 供移动点菜宝使用的配置
         /// </summary>
         public static MobileConfig Current

@@ -3,12 +3,10 @@ using System.Web.Http.Controllers;
 using System.Net.Http;
 using System.Web.Http.ModelBinding;
 
-using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientService;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using System.Web.Http.Filters;
 using JalviNo.SocketClient;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 
 namespace JalviNo.Dinner.MobileShop.ClientHost
 {

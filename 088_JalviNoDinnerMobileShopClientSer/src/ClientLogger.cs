@@ -1,3 +1,4 @@
+using System;
 using log4net;
 
 namespace JalviNo.Dinner.MobileShop.ClientService
@@ -12,9 +13,16 @@ namespace JalviNo.Dinner.MobileShop.ClientService
         /// <summary>
         /// 记录INFO日志
         /// </summary>
-        public static void Info(string message)
+        public static void Info(string message, Exception ex = null)
         {
-            infolog.Info(message);
+            if (ex == null)
+            {
+                infolog.Info(message);
+            }
+            else
+            {
+                infolog.Info(message, ex);
+            }
         }
     }
 }

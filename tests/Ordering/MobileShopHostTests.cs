@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Web.Http;
 using System.Web.Http.SelfHost;
+using JalviNo.Dinner.MobileShop.ClientHost;
 using JalviNo.Dinner.MobileShop.ClientService;
 using JalviNo.Dinner.MobileShop.ClientService.ClientController;
 using Xunit;
@@ -14,7 +15,7 @@ namespace Enterprise.Tests.Ordering
     public class MobileShopHostTests
     {
         [Fact]
-        public void PadGetsTheDishImageFromTheImageDirectoryThroughTheLocalApi()
+        public void PadGetsTheDishImageFromTheImageDirectoryThroughTheLocalApiWithCorsHeaders()
         {
             string dir = Path.Combine(Path.GetTempPath(), "padimg-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -30,6 +31,7 @@ namespace Enterprise.Tests.Ordering
 
             var config = new HttpSelfHostConfiguration("http://127.0.0.1:" + port);
             config.Routes.MapHttpRoute("API Default", "{controller}/{action}/{id}", new { id = RouteParameter.Optional });
+            config.Filters.Add(new CorsActionFilterAttribute());
             GC.KeepAlive(typeof(PadDishImageController));
             var server = new HttpSelfHostServer(config);
             try
@@ -41,6 +43,7 @@ namespace Enterprise.Tests.Ordering
                     HttpResponseMessage found = client.GetAsync(url + "D001").Result;
                     Assert.Equal(HttpStatusCode.OK, found.StatusCode);
                     Assert.Equal(png, found.Content.ReadAsByteArrayAsync().Result);
+                    Assert.Equal("*", string.Join(",", found.Headers.GetValues("Access-Control-Allow-Origin")));
 
                     // a dish without an image, and a dish number that climbs out of the directory
                     Assert.Equal(HttpStatusCode.NotFound, client.GetAsync(url + "D002").Result.StatusCode);

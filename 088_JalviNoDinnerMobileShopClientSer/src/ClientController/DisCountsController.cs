@@ -1,3 +1,4 @@
+using EVMETOR.Mobile.Common;
 using JalviNo.Dinner.MobileShop.ClientService.Services;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;

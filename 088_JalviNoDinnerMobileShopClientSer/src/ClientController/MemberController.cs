@@ -1,5 +1,5 @@
-using JalviNo.Dinner.MobileShop.ClientService.Aop;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
+using EVMETOR.Mobile.Common;
+using MobileCofingContext = EVMETOR.Mobile.Common.MobileConfig;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
@@ -20,6 +20,11 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
         public MemberController()
         {
             memberServices = ServiceFactory.CreateService<IMemberServices>();
+        }
+
+        public APIResult GetClientData(string strParam)
+        {
+            return new APIResult { State = true, Data = "ServerDate:" + strParam + " and ClientDate:" + System.DateTime.Now.ToString() };
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
+using EVMETOR.Mobile.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.SocketInterface;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.SocketModel;
 using JalviNo.SocketBase;
 using System.Web.Http;
 
