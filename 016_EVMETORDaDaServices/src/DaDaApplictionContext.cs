@@ -16,6 +16,8 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Globalization;
 using EVMETOR.DaDaServices.Socket;
+using EVMETOR.DeliveryService.Socket;
+using HttpClient = EVMETOR.DeliveryService.CommonFunction;
 using EVMETOR.Core.Utils;
 namespace EVMETOR.DaDaServices
 {

@@ -969,6 +969,11 @@ namespace EVMETOR.Client.Common
         /// </summary>
         public bool IsOpenKZ { get; set; }
 
+        /// <summary>
+        /// 外卖店铺ID(设置后配送推送走外卖通道)
+        /// </summary>
+        public string WaiMai_Shopid { get; set; }
+
         #region 数据备份设置
 
         public bool EnableBackup { get; set; }
