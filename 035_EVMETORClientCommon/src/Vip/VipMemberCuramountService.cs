@@ -10,6 +10,7 @@ using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Vip;
+using EVMETOR.Middleware.Entities.Vip;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Vip;
@@ -87,6 +88,10 @@ namespace EVMETOR.Client.Common.Vip
             return 0;
         }
         public bool CheckBackRecharged(string strMemberNo, ref string strError, ref MemberStatusChangedModel model)
+        {
+            return true;
+        }
+        public bool CheckBackRecharged2(string strMemberNo, MemberStatusChangedModel model, ref string strError)
         {
             return true;
         }
@@ -236,6 +241,27 @@ DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
         public bool UpdateExceptionCheckoutInfo(string payno, string memberNo, string branchNo)
         {
             return false;
+        }
+
+        // The branch holds no stored-value exceptions of its own: nothing to roll back, list or mark.
+        public bool RollBackDepositExceptionDataAction(string operid, string posNo, string branchNo, string beginDate, Dictionary<string, string> offLineDepositInfo, string memberNo = "")
+        {
+            return false;
+        }
+
+        public List<VipMemberPay> QueryVipExceptionOrder(string branchNo, string beginDate, string endDate)
+        {
+            return new List<VipMemberPay>();
+        }
+
+        public bool MarkVipExceptionOrder(string branchNo, string memberno, string payno)
+        {
+            return false;
+        }
+
+        public SaveMemberConsumeParameterModel QueryRollBackDetail(string branchNo, string payno, string memberno)
+        {
+            return null;
         }
 
         public bool SaveMemberPointNew(UTogoModel togoModel, ref SaveMemberConsumeParameterModel memberConsumeParametes, ref string errMsg)

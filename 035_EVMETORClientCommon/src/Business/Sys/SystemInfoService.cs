@@ -394,6 +394,74 @@ WHERE 1= 1 ";
             return false;
         }
 
+        // The head office's branch settings (micro shop, scan ordering, shop versions, WCT3 shop,
+        // soft key) are not held by the local client either: fixed values, as the members above.
+        public string GetBranchConfig(string branchno)
+        {
+            return "";
+        }
+
+        public string GetMicroRegistInfo()
+        {
+            return "";
+        }
+
+        public bool CheckMicroIsOpen(string branchno)
+        {
+            return false;
+        }
+
+        public bool UpLoadMicroUserPosNo(string branchno, string posno, string value)
+        {
+            return false;
+        }
+
+        public bool CheckMicroIsUser(string branchno)
+        {
+            return false;
+        }
+
+        public bool SaoMaoCashRefresh()
+        {
+            return false;
+        }
+
+        public string GetMicroShopWxPwd()
+        {
+            return "";
+        }
+
+        public bool Is_OnlineSerchReport()
+        {
+            return false;
+        }
+
+        public bool GetIsOpenSaoMa(string branchNo)
+        {
+            return false;
+        }
+
+        public bool UpdateShopInfo(string branchno, string shopVersion, string shopServiceVersion, string downLoadLatestZipVersion, string preupgradeShopVersion)
+        {
+            return false;
+        }
+
+        public bool UpdateShopKzInfo(string branchno, string isOpenKZY)
+        {
+            return false;
+        }
+
+        public string GetWCT3ShopID(string branchNo, out string franchiseesNo)
+        {
+            franchiseesNo = "";
+            return "";
+        }
+
+        public string GetZB_SoftKey()
+        {
+            return "";
+        }
+
         /// <summary>
         /// Doubles single quotes so the value can sit inside a quoted SQL literal; null stays null,
         /// which string concatenation turns into an empty string.
