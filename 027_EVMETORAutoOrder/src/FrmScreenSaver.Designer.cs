@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using EVMETOR.Win;
 using EVMETOR.AutoOrder.Properties;
-using Microsoft.WinControls.Controls;
 
 namespace EVMETOR.AutoOrder
 {

@@ -14,12 +14,11 @@ using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
+using EVMETOR.Middleware.Models.Sys.SysSettingModel;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Win;
-using EVMETOR.Win.Forms.Vip;
-using EVMETOR.Win.ProductService;
 using System.IO;
 using WXFrog = FaceRecognition.Model.WXFrog;
 

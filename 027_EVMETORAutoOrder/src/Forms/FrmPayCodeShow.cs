@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using EvmetorAlipaywapQrPay;
-using ToolkitControls;
 using EVMETOR.Win;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware;

@@ -35,11 +35,11 @@ namespace EVMETOR.AutoOrder.Forms
             this.groupBox4 = new System.Windows.Forms.GroupBox();
             this.cbWinFaceDevice = new System.Windows.Forms.ComboBox();
             this.label9 = new System.Windows.Forms.Label();
-            this.btnTechSupport = new EVMETOR.Win.Controls.ButtonEx(this.components);
+            this.btnTechSupport = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.label10 = new System.Windows.Forms.Label();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
-            this.btnfaceQD = new EVMETOR.Win.Controls.ButtonEx(this.components);
-            this.btnFaceSetting = new EVMETOR.Win.Controls.ButtonEx(this.components);
+            this.btnfaceQD = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnFaceSetting = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.cmbFace = new System.Windows.Forms.ComboBox();
             this.lblFaceType = new System.Windows.Forms.Label();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
@@ -64,7 +64,7 @@ namespace EVMETOR.AutoOrder.Forms
             this.combWinPriner = new System.Windows.Forms.ComboBox();
             this.label18 = new System.Windows.Forms.Label();
             this.chkWinPriner = new System.Windows.Forms.CheckBox();
-            this.btnPrinterTest = new EVMETOR.Win.Controls.ButtonEx(this.components);
+            this.btnPrinterTest = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.gpbother = new System.Windows.Forms.GroupBox();
             this.cbThreeInOne = new System.Windows.Forms.CheckBox();
             this.chkSinglePrintSmallTypeNm = new System.Windows.Forms.CheckBox();
@@ -94,7 +94,7 @@ namespace EVMETOR.AutoOrder.Forms
             this.label16 = new System.Windows.Forms.Label();
             this.txtLogo2 = new System.Windows.Forms.TextBox();
             this.label14 = new System.Windows.Forms.Label();
-            this.btnlogo2path = new EVMETOR.Win.Controls.ButtonEx(this.components);
+            this.btnlogo2path = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.lbDishType2 = new System.Windows.Forms.Label();
             this.btnDownDishPicture = new System.Windows.Forms.Button();
             this.numTimeForPic = new System.Windows.Forms.NumericUpDown();
@@ -104,17 +104,17 @@ namespace EVMETOR.AutoOrder.Forms
             this.label177 = new System.Windows.Forms.Label();
             this.txt_sys_SlePicturePath = new System.Windows.Forms.TextBox();
             this.label93 = new System.Windows.Forms.Label();
-            this.btn_sys_PicturePath = new EVMETOR.Win.Controls.ButtonEx(this.components);
+            this.btn_sys_PicturePath = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.label95 = new System.Windows.Forms.Label();
             this.label94 = new System.Windows.Forms.Label();
             this.tabControl2 = new System.Windows.Forms.TabControl();
             this.tabPage3 = new System.Windows.Forms.TabPage();
             this.dgvAdvertPicture = new System.Windows.Forms.DataGridView();
             this.fileNmae = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.btnDownAdvertPicture = new EVMETOR.Win.Controls.ButtonEx(this.components);
-            this.btnUpAdvertPicture = new EVMETOR.Win.Controls.ButtonEx(this.components);
-            this.btnDelAdvertPicture = new EVMETOR.Win.Controls.ButtonEx(this.components);
-            this.btnAddAdvertPicture = new EVMETOR.Win.Controls.ButtonEx(this.components);
+            this.btnDownAdvertPicture = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnUpAdvertPicture = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnDelAdvertPicture = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnAddAdvertPicture = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.btnExit = new System.Windows.Forms.Button();
             this.btnConfirm = new System.Windows.Forms.Button();
             this.pnlMain.SuspendLayout();
@@ -1429,8 +1429,8 @@ namespace EVMETOR.AutoOrder.Forms
         #endregion
 
         private System.Windows.Forms.Label label1;
-        private EVMETOR.Win.Controls.ButtonEx btnUpload;
-        private EVMETOR.Win.Controls.ButtonEx btnGetHQ;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnUpload;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetHQ;
         private EVMETOR.Win.Controls.LabelEx labelEx2;
         private System.Windows.Forms.Label lblTitle;
         private System.Windows.Forms.Panel pnlMain;
@@ -1445,7 +1445,7 @@ namespace EVMETOR.AutoOrder.Forms
         private System.Windows.Forms.GroupBox groupBox33;
         private System.Windows.Forms.ComboBox combWinPriner;
         private System.Windows.Forms.Label label18;
-        private EVMETOR.Win.Controls.ButtonEx btnPrinterTest;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnPrinterTest;
         private System.Windows.Forms.CheckBox chkWinPriner;
         private System.Windows.Forms.CheckBox chkHZ;
         private System.Windows.Forms.ComboBox combPrintName;
@@ -1469,7 +1469,7 @@ namespace EVMETOR.AutoOrder.Forms
         private System.Windows.Forms.Label label177;
         private System.Windows.Forms.TextBox txt_sys_SlePicturePath;
         private System.Windows.Forms.Label label93;
-        private EVMETOR.Win.Controls.ButtonEx btn_sys_PicturePath;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btn_sys_PicturePath;
         private System.Windows.Forms.Label label95;
         private System.Windows.Forms.Label label94;
         private System.Windows.Forms.NumericUpDown numTimeForPic;
@@ -1477,10 +1477,10 @@ namespace EVMETOR.AutoOrder.Forms
         private System.Windows.Forms.TabPage tabPage3;
         private System.Windows.Forms.DataGridView dgvAdvertPicture;
         private System.Windows.Forms.DataGridViewTextBoxColumn fileNmae;
-        private EVMETOR.Win.Controls.ButtonEx btnDownAdvertPicture;
-        private EVMETOR.Win.Controls.ButtonEx btnUpAdvertPicture;
-        private EVMETOR.Win.Controls.ButtonEx btnDelAdvertPicture;
-        private EVMETOR.Win.Controls.ButtonEx btnAddAdvertPicture;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDownAdvertPicture;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnUpAdvertPicture;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnDelAdvertPicture;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnAddAdvertPicture;
         private System.Windows.Forms.Button btnDishPositioning;
         private System.Windows.Forms.RadioButton rdbDishSeries;
         private System.Windows.Forms.RadioButton rdbDishType;
@@ -1500,12 +1500,12 @@ namespace EVMETOR.AutoOrder.Forms
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.ComboBox cmbFace;
         private System.Windows.Forms.Label lblFaceType;
-        private EVMETOR.Win.Controls.ButtonEx btnfaceQD;
-        private EVMETOR.Win.Controls.ButtonEx btnFaceSetting;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnfaceQD;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnFaceSetting;
         private System.Windows.Forms.GroupBox groupBox4;
         private System.Windows.Forms.ComboBox cbWinFaceDevice;
         private System.Windows.Forms.Label label9;
-        private EVMETOR.Win.Controls.ButtonEx btnTechSupport;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnTechSupport;
         private System.Windows.Forms.Label label10;
         private System.Windows.Forms.RadioButton rdbDish;
         private System.Windows.Forms.Label label11;
@@ -1521,7 +1521,7 @@ namespace EVMETOR.AutoOrder.Forms
         private System.Windows.Forms.Button btnDownDishPicture;
         private System.Windows.Forms.TextBox txtLogo2;
         private System.Windows.Forms.Label label14;
-        private EVMETOR.Win.Controls.ButtonEx btnlogo2path;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnlogo2path;
         private System.Windows.Forms.Label label16;
     }
 }

@@ -9,7 +9,6 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Utils;
 using EVMETOR.Win;
-using EVMETOR.Win.Controls.Pos;
 
 namespace EVMETOR.AutoOrder.UCControl
 {

@@ -2,14 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.WinControls.Layout;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using EVMETOR.Hardware;
-using EVMETOR.Win.Controls.ToolKitControls;
 using EVMETOR.Win;
 using EVMETOR.Win.Controls;
-using EVMETOR.Win.Common;
 
 
 namespace EVMETOR.AutoOrder.UCControl

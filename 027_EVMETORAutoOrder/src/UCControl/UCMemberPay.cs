@@ -15,7 +15,6 @@ using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.Win.Controls;
-using QRCode_Scanning_gun;
 
 using System;
 using System.Collections;

@@ -10,7 +10,6 @@ using EVMETOR.AutoOrder.Forms;
 using EVMETOR.Core.Utils;
 using EVMETOR.Core;
 using EVMETOR.Client.Common;
-using EVMETOR.Win.Commons;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Services;
 using EVMETOR.Middleware.Models.BaseData;
@@ -18,7 +17,6 @@ using EVMETOR.Middleware.Services.BaseData;
 using System.Linq;
 using System.IO;
 using EVMETOR.Hardware;
-using Microsoft.WinControls.BasicControls;
 using EVMETOR.Win;
 
 namespace EVMETOR.AutoOrder.UCControl

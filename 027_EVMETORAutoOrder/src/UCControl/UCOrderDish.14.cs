@@ -23,7 +23,7 @@ using EVMETOR.Middleware.Services.BaseData;
 using Newtonsoft.Json;
 using EVMETOR.AutoOrder.Properties;
 using EVMETOR.AutoOrder.Forms;
-using static EVMETOR.Middleware.Models.Sys.SysSettingModel;
+using EVMETOR.Middleware.Models.Sys.SysSettingModel;
 using static EVMETOR.Middleware.Models.Sys.SysSettingModel.MobilePaySettingModel;
 using System.Linq.Expressions;
 
@@ -552,17 +552,5 @@ namespace EVMETOR.AutoOrder.UCControl
             }
         }
 
-        /// <summary>
-        /// 清理所有正在使用的资源
-        /// </summary>
-        /// <param name="disposing"></param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
     }
 }

@@ -21,9 +21,7 @@ namespace EVMETOR.AutoOrder.UCControl
     /// </summary>
     public partial class UCOrderDish : UserControl
     {
-        public int OrderDishIndex { get; set; }
 
-        public OrderDishModel CurrentOrderDishItem { get; set; }
 
         private void SelfDefineDishlayout()
         {

@@ -20,24 +20,8 @@ namespace EVMETOR.AutoOrder.UCControl
     /// </summary>
     public partial class UCOrderDish : System.Windows.Forms.UserControl
     {
-        /// <summary>
-        /// 所有已点菜品集合
-        /// </summary>
-        public List<OrderDishModel> _ListCurrentOrderDish { get; set; }
-
-        private SysSettingModel.OrderDishSettingModel _orderSetting;//菜品设置
-
-
         public int OrderDishIndex { get; set; }
         public OrderDishModel CurrentOrderDishItem { get; set; }
-
-
-        private ISpecialDishService _specialDishService;//特价菜品缓存服务
-        public IList<EVMETOR.Middleware.Models.BaseData.DishPresentModel> _dishGivePresentRules;//买赠规则
-
-        private IDishMemoService _dishMemoService;//菜品做法注意服务
-        public string _OrderType;//上一界面传过来的类型
-
 
         #region 点单
         internal void OrderDishItem(string dishNo, string spec = "", IList<EVMETOR.Middleware.Models.BaseData.DishSuitSetModel> suitDetails = null)

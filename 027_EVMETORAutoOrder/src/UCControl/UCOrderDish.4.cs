@@ -5,9 +5,7 @@ using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Win.Images;
-using EVMETOR.Win.Models;
-using EVMETOR.Win.UserControls;
+using static EVMETOR.Win.Images;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,13 +22,7 @@ namespace EVMETOR.AutoOrder.UCControl
     {
 
         #region 每次点单绑定的数据源
-        public List<OrderDishModel> _ListCurrentOrderDish { get; set; }
         #endregion
-        public IDishPresentService _dishPresentService;
-        public IList<DishPresentModel> _dishGivePresentRules;
-        private IDishSpecService _dishSpecService;
-        private IDishPromotionMasterService _proService;
-        public int OrderDishIndex { get; set; }
 
         internal void AddSuitDishDetails(OrderDishModel suitDish, bool isPromotion = false)
         {

@@ -12,7 +12,6 @@ using Newtonsoft.Json;
 using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.AutoOrder.Forms;
-using ToolkitControls.Forms;
 
 namespace EVMETOR.AutoOrder.UCControl
 {

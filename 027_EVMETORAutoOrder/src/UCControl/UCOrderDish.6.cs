@@ -8,7 +8,6 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Services;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
-using EVMETOR.Win.Utils.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -18,7 +18,6 @@ using EVMETOR.Middleware.Services.Pos;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using PayResult = EVMETOR.AutoOrder.Forms.PayResult;
-using FaceRecognition.SDK;
 using Newtonsoft.Json.Linq;
 using EVMETOR.Client.Common;
 

@@ -16,7 +16,6 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Sys.SysSettingModel;
 using System.IO;
-using EVMETOR.Hardware.ICCard;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
@@ -109,76 +108,16 @@ namespace EVMETOR.AutoOrder.UCControl
         [DllImport("user32.dll", EntryPoint = "GetLastInputInfo")]
         private static extern bool GetLastInputInfo(ref LASTINPUTINFO plii);
 
+        [StructLayout(LayoutKind.Sequential)]
+        private struct LASTINPUTINFO
+        {
+            public int cbSize;
+            public uint dwTime;
+        }
+
         [DllImport("user32", EntryPoint = "HideCaret")]
         private static extern bool HideCaret(IntPtr hWnd);
 
-        private IContainer components;
-        private Panel panelDish;
-        private Panel panelPay;
-        private Panel panelMiddle;
-        private TableLayoutPanel tlpMain;
-        private Label lbTimer;
-        private Button btnBack;
-        private Button btnScanPay;
-        private TableLayoutPanel tlpTitle;
-        private Label lbOrderType;
-        private Label lbyhDes;
-        private Panel panelYH;
-        private Panel panel1;
-        private Label lbzjValue;
-        private Label lbzjdes;
-        private TableLayoutPanel tlpDish;
-        private TableLayoutPanel tlpDishClass;
-        private System.Windows.Forms.Timer timerBack;
-        private UCDishItem ucDish1;
-        private UCDishItem ucDish10;
-        private UCDishItem ucDish2;
-        private UCDishItem ucDish4;
-        private UCDishItem ucDish7;
-        private UCDishItem ucDish8;
-        private UCDishItem ucDish6;
-        private UCDishItem ucDish9;
-        private UCDishItem ucDish14;
-        private UCDishItem ucDish3;
-        private UCDishItem ucDish11;
-        private UCDishItem ucDish13;
-        private UCDishItem ucDish16;
-        private UCDishItem ucDish12;
-        private UCDishItem ucDish5;
-        private UCDishItem ucDish15;
-        private TableLayoutPanel tlpSelect;
-        private UCDishSelect ucDishSelect1;
-        private UCDishSelect ucDishSelect8;
-        private UCDishSelect ucDishSelect7;
-        private UCDishSelect ucDishSelect6;
-        private UCDishSelect ucDishSelect5;
-        private UCDishSelect ucDishSelect4;
-        private UCDishSelect ucDishSelect3;
-        private UCDishSelect ucDishSelect2;
-        private Panel panelPayShow;
-        private TextBox txtBarCode;
-        private Label lbPayMsg;
-        private Button btnXJ;
-        private UCDishItem ucDish17;
-        private UCDishItem ucDish19;
-        private UCDishItem ucDish20;
-        private UCDishItem ucDish18;
-        private LinkLabel lbyhValue;
-        private Panel panelNextClass;
-        private Panel panelDishNext;
-        private Panel panelSelectDishNext;
-        private Button btnClass1;
-        private Button btnClass11;
-        private Button btnClass10;
-        private Button btnClass9;
-        private Button btnClass8;
-        private Button btnClass7;
-        private Button btnClass6;
-        private Button btnClass5;
-        private Button btnClass4;
-        private Button btnClass3;
-        private Button btnClass2;
-        private Button btnClass12;
 
         /// <summary>
         /// type is the order type: "1" shows the dine-in title and "2" the takeaway title. Any

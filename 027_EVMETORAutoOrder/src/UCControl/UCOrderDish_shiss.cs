@@ -22,7 +22,6 @@ using EVMETOR.Middleware.Models.Sys.SysSettingModel;
 using GalriNex;
 using Newtonsoft.Json;
 using System.Threading;
-using EVMETOR.Hardware.ReaderYY;
 using EVMETOR.Hardware;
 using EVMETOR.Middleware.Models.Vip;
 
