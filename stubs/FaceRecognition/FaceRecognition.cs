@@ -188,6 +188,8 @@ namespace FaceRecognition.Model.WXFrog
 
     public class ServerRefModel
     {
+        public string code { get; set; }
+        public string message { get; set; }
     }
 
     public class FrogModelMain<T>
