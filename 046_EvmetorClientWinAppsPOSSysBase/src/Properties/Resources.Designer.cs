@@ -73,6 +73,14 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Properties
         }
 
         /// <summary>
+        /// System.Drawing.Bitmap backspace（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap backspace
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("backspace", resourceCulture); }
+        }
+
+        /// <summary>
         /// System.Drawing.Bitmap btnClose2（占位图）
         /// </summary>
         internal static System.Drawing.Bitmap btnClose2

@@ -110,7 +110,12 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// <summary>
         /// 绿色
         /// </summary>
-        Green
+        Green,
+
+        /// <summary>
+        /// 隐藏的键（与空键编码一起使用）
+        /// </summary>
+        HideButton
     }
 
     #endregion
