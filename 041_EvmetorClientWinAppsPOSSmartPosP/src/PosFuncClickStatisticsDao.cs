@@ -75,7 +75,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                   // PosFunction members splits its history across ids.
                   int funcId =   (int)posFunction;
                   SQLResult<bool> result = new SQLResult<bool>();
-                  funcName = UtilHelper.GetEnumDescription(posFunction);
+                  funcName = EnumRemarkAttribute.GetEnumRemark(posFunction);
                   // The day key is the local date as text, e.g. a click at 23:59 on 3 March 2024
                   // yields "2024-03-03". The next click after midnight therefore starts a new row.
                   string dateFrist = System.DateTime.Now.ToString("yyyy-MM-dd");

@@ -14,6 +14,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [EnumRemark("全退")]
         Refunded,
         [EnumRemark("已完成")]
-        Completed
+        Completed,
+        [EnumRemark("部分退")]
+        PartRefunded
     }
 }

@@ -98,7 +98,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.ChronographyC
                         if (isUpdateItemRecord)
                         {
                             string itemRecordSql = "";
-                            if (chronographyItemData.Status == ChronographyStatus.Started)
+                            if (chronographyItemData.Status == ChronographyStatus.Run)
                             {
                                 itemRecordSql = @"INSERT INTO public.chronographytimerecords(itemid, billid, billno, chronographtitemid, rowno, starttime, createtime) VALUES " +
                                                   string.Format(@"({0},{1},{2},{3},{4},'{5:yyyy-MM-dd HH:mm:ss}','{6:yyyy-MM-dd HH:mm:ss}'); ",
@@ -110,7 +110,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.ChronographyC
                                                             DateTime.Now,
                                                             DateTime.Now);
                             }
-                            else if (chronographyItemData.Status == ChronographyStatus.TimeOut || chronographyItemData.Status == ChronographyStatus.Completed)
+                            else if (chronographyItemData.Status == ChronographyStatus.TimeOut || chronographyItemData.Status == ChronographyStatus.Stop)
                             {
                                 itemRecordSql = string.Format(@"update chronographytimerecords set endtime = '{0:yyyy-MM-dd HH:mm:ss}' where id = (select max(id) from chronographytimerecords where billno={1} and rowno={2})", DateTime.Now, SqlLiteral(chronographyItemData.BillNo), SqlLiteral(chronographyItemData.RowNo));
                             }
@@ -204,7 +204,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.ChronographyC
                     {
                         foreach (var chronographyItem in chronographyItemDatas)
                         {
-                            chronographyItem.Status = ChronographyStatus.Started;
+                            chronographyItem.Status = ChronographyStatus.Run;
                             //修改条目状态
                             string where = string.Empty;
                             where = string.Format("update ChronographyItems set Status ={0}  {1} where id ={2}", (int)chronographyItem.Status, where, chronographyItem.Id);

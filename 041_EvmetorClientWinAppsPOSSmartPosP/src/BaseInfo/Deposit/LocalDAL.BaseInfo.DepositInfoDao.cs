@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Deposit;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Login;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Npgsql;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
@@ -196,7 +197,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Deposit
                     {
                         StringBuilder stringBuilder = new StringBuilder();
                         stringBuilder.AppendFormat("update DepositInfo set Status = {1}, UpdateTime = now() " +
-                        " where  BillNo='{0}'", EscapeSql(_orderNo), (int)DepositInfoStatusEnum.已退);
+                        " where  BillNo='{0}'", EscapeSql(_orderNo), (int)DepositStatus.Refunded);
                         ComEntityBase.Execute(stringBuilder.ToString(), _trans);
                         _trans.Commit();
 
@@ -241,7 +242,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Deposit
                                                     Status = case when Amount-RefundAmount-{1}=0 then {2} else {3} end, 
                                                     UpdateTime = now() 
                                                     where Id= {0}",
-                            _Id, System.Math.Abs(_refund), (int)DepositInfoStatusEnum.全退, (int)DepositInfoStatusEnum.部分退);
+                            _Id, System.Math.Abs(_refund), (int)DepositStatus.Refunded, (int)DepositStatus.PartRefunded);
                         ComEntityBase.Execute(stringBuilder.ToString(), _trans);
                         _trans.Commit();
 
@@ -405,7 +406,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Deposit
 
             if (_query.Action == "transfer")
             {
-                stringBuilder.AppendFormat(" and a.status <> {0} and a.amount-a.refundAmount > 0 ", (int)DepositInfoStatusEnum.已退);
+                stringBuilder.AppendFormat(" and a.status <> {0} and a.amount-a.refundAmount > 0 ", (int)DepositStatus.Refunded);
             }
 
             string str = stringBuilder.ToString();

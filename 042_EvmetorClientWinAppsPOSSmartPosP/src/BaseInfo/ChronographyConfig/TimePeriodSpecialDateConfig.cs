@@ -75,6 +75,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Chronography
         /// <summary>
         /// 已停止
         /// </summary>
-        Stop
+        Stop,
+        /// <summary>
+        /// 已超时
+        /// </summary>
+        TimeOut
     }
 }
