@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DishSeriesDisplayMode = JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.DishSeriesDisplayMode;
 
 namespace WebService.Model.MobileShop
 {

@@ -1,5 +1,4 @@
 using System;
-using WebService.Common.DbHelper;
 
 namespace WebService.Model.MobileShop
 {

@@ -2,6 +2,7 @@ using System.Data;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Collections.Generic;
+using DishSeriesDisplayMode = JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.DishSeriesDisplayMode;
 using WebService.Model.Message.MobileShop;
 using WebService.Model.MobileShop;
 

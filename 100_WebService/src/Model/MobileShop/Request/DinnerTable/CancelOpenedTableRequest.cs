@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.DinnerTable
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Cancels an opened table, identified by both tableNo and billNo.
     /// </summary>

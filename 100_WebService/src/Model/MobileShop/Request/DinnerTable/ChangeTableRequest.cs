@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.DinnerTable
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Moves from originalTableNo to newTableNo. Nothing here stops the two from being equal.
     /// </summary>

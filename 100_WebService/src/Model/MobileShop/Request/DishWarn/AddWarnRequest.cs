@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.DishWarn
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Adds a dish warning. The dates are strings, so their format and the order of beginDate and
     /// endDate are not checked here. The two int thresholds default to 0.

@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.DishWarn
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Has no fields of its own. Everything it carries comes from BaseMobileShopApiRequest.
     /// </summary>

@@ -1,7 +1,7 @@
 namespace WebService.Model.MobileShop.Request.Member
 {
     using System.Collections.Generic;
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Adds stored wine with the owner's contact fields and a detial list. None of the fields is
     /// validated here.

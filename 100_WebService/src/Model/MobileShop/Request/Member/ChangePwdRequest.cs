@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Member
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Password change. changeType is an int that defaults to 0, and its meaning comes from the
     /// receiver. The password fields travel as plain strings inside the request body.

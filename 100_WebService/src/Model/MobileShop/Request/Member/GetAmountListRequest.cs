@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Member
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Paged request. pageIndex and pageSize default to 0 when they are omitted. Whether indexing
     /// starts at 0 or 1 is decided by the receiver.

@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Member
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
 
     /// <summary>
     /// dishnos is a single string, so any list of dishes inside it uses a format the receiver

@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Member
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Paged request. A pageSize left at 0 must be handled by the receiver.
     /// </summary>

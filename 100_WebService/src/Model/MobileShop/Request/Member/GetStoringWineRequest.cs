@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Member
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Paged stored-wine listing for one member. The page fields default to 0 when they are
     /// omitted.

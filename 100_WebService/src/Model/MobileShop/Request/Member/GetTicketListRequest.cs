@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Member
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Paged ticket listing. It has the same shape as GetInvalidTicketListRequest.
     /// </summary>

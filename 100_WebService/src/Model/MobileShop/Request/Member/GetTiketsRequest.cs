@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Member
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
 
     /// <summary>
     /// adecamt is an int, so fractional amounts cannot be carried. It defaults to 0.

@@ -1,7 +1,7 @@
 namespace WebService.Model.MobileShop.Request.Member
 {
     using System.Collections.Generic;
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Takes stored wine out. detial stays null unless it is assigned, and its list is stored by
     /// reference.

@@ -1,7 +1,7 @@
 namespace WebService.Model.MobileShop.Request.Order
 {
     using System.Collections.Generic;
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Request body for checkout with a bill, table, member, coupon and payment fields. Every
     /// property is a plain get/set with no checks, so the receiving service must validate amounts,

@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Order
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Request to confirm an order. The dish details and memos arrive as JSON text in strings, so
     /// their shape is not checked when this object is bound and must be parsed by the receiver.

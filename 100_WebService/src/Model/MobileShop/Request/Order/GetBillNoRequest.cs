@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Order
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Looks up a bill by table and kind. Both stay null when they are omitted.
     /// </summary>

@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Order
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Member lookup that may carry openid, phone, memberno or sxid. Which one takes priority is
     /// decided by the receiver, not by this class.

@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Order
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Carries the bill and table numbers used to fetch an order's internal id.
     /// </summary>

@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Order
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Order query. memberJson is raw JSON text, and isDiscount is a string rather than a bool, so
     /// both are interpreted by the receiver.

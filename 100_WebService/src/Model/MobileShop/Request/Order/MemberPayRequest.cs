@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Order
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Member payment request. Amounts are decimals and default to 0. order holds a nested
     /// ReturnPayOrder that stays null when it is not sent.

@@ -1,7 +1,7 @@
 namespace WebService.Model.MobileShop.Request.Order
 {
     using System.Collections.Generic;
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Payment callback request. It repeats the voucher, miandanAmount and other-pay-mode fields
     /// from CheckOutSumRequest, so a change to one usually needs the same change in the other.

@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Order
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Marks a dish on a table as presented. presentFlag is a string, so its allowed values are set
     /// by the receiver.

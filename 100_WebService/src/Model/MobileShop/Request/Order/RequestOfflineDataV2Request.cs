@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Order
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Submits dishes, memos and member data as raw JSON strings. None of them is validated when
     /// this object is bound.

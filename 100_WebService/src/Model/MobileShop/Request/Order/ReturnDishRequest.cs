@@ -1,6 +1,6 @@
 namespace WebService.Model.MobileShop.Request.Order
 {
-    using WebService.Model.Message.MobileShop.Request;
+    using global::WebService.Model.Message.MobileShop.Request;
     /// <summary>
     /// Returns part of an ordered dish. orderQty and returnQty are independent ints that default to
     /// 0. Nothing here keeps returnQty ≤ orderQty or stops negative values.
