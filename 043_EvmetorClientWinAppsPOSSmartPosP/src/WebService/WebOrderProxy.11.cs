@@ -43,7 +43,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
     /// <summary>
     /// 无线点菜ＭＳＱ
     /// </summary>
-    public class WebOrderProxy : WebBaseMobileShopProxy
+    public partial class WebOrderProxy : WebBaseMobileShopProxy
     {
 
         /// <summary>

@@ -19,10 +19,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {
     public partial class WebOrderProxy : WebBaseMobileShopProxy
     {
-        /// <summary>
-        ///订单类型中文描述，用于报错时提示用
-        /// </summary>
-        private string FromTypeStr { get; }
 
         #region 下单将第三方订单转换为本地订单
 

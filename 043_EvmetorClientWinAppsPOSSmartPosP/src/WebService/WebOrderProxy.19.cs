@@ -27,12 +27,8 @@ using System.Threading.Tasks;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {
-    public class WebOrderProxy : WebBaseMobileShopProxy
+    public partial class WebOrderProxy : WebBaseMobileShopProxy
     {
-        /// <summary>
-        /// This field is shared with the background reprint task, not created for each call.
-        /// </summary>
-        private readonly PrintTemplate m_printtemplate = new PrintTemplate();
 
         /// <summary>
         /// Builds a cash payment line for the given amount, with face, payable and real amount all

@@ -31,7 +31,7 @@ using System.Threading.Tasks;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {
-    public class WebOrderProxy : WebBaseMobileShopProxy
+    public partial class WebOrderProxy : WebBaseMobileShopProxy
     {
         /// <summary>
         /// 微站结账

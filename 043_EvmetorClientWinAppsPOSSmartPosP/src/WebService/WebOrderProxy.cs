@@ -37,7 +37,7 @@ using TcpSocketServerLib.Sockets;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {
-    public class WebOrderProxy: WebBaseMobileShopProxy
+    public partial class WebOrderProxy: WebBaseMobileShopProxy
     {
         private readonly KitchenPrintProxy m_kitchenprintproxy = new KitchenPrintProxy();
         private readonly PrintTemplate m_printtemplate = new PrintTemplate();

@@ -284,7 +284,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
         /// </summary>
         public void ExecutePrintNormalTask()
         {
-            List<KitchenPrintTask> printTasks = new List<KitchenPrintTask>();
+            List<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.KitchenPrintTask> printTasks = new List<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.KitchenPrintTask>();
             try
             {
                 // While IsOperation is true, the whole run is skipped and no tasks are fetched.
@@ -378,7 +378,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
         /// Rebuilds a KitPrintModel from the stored JSON columns and prints it. Returns false
         /// instead of throwing if deserialization or printing fails.
         /// </summary>
-        public bool ExcureNormalKitchenPrint(KitchenPrintTask printItem)
+        public bool ExcureNormalKitchenPrint(Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.KitchenPrintTask printItem)
         {
             
                     
@@ -418,7 +418,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
         /// </summary>
         public void ExecutePrintAbnormalTask()
         {
-            List<KitchenPrintTask> printTasks = new List<KitchenPrintTask>();
+            List<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.KitchenPrintTask> printTasks = new List<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.KitchenPrintTask>();
             try
             {
                 if (!IsOperation)
@@ -475,7 +475,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
         /// Same as ExcureNormalKitchenPrint, but the model is marked IsRetry and carries the stored
         /// RetryCount.
         /// </summary>
-        public bool ExcureAbnormalKitchenPrint(KitchenPrintTask printItem)
+        public bool ExcureAbnormalKitchenPrint(Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.KitchenPrintTask printItem)
         {
             try
             {
@@ -510,7 +510,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
         /// <summary>
         /// 执行普通打印
         /// </summary>
-        public bool ExcureNormalKitchenPrint_Renbenor(KitchenPrintTask printItem)
+        public bool ExcureNormalKitchenPrint_Renbenor(Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.KitchenPrintTask printItem)
         {
 
             int position = 0;
@@ -605,7 +605,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
         /// <summary>
         /// 执行异常打印
         /// </summary>
-        public void ExcureAbnormalKitchenPrint_Renbenor(KitchenPrintTask printItem)
+        public void ExcureAbnormalKitchenPrint_Renbenor(Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.KitchenPrintTask printItem)
         {
             KitPrintModel kitModel = new KitPrintModel
             {
@@ -660,7 +660,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
         /// <summary>
         /// 执行异常打印
         /// </summary>
-        public void ExcureAbnormalBackUpKitchenPrint(KitchenPrintTask printItem)
+        public void ExcureAbnormalBackUpKitchenPrint(Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.KitchenPrintTask printItem)
         {
             KitPrintModel kitModel = new KitPrintModel
             {

@@ -58,7 +58,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                     // OrderData is dereferenced without a null check throughout this initializer.
                     // A job whose OrderData is null therefore throws, and the whole batch ends up
                     // in the catch block.
-                    var task = new KitchenPrintTask()
+                    var task = new Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.KitchenPrintTask()
                     {
                         BillNo = c.OrderData.OrderNo,
                         TenantId = c.OrderData.TenantId,

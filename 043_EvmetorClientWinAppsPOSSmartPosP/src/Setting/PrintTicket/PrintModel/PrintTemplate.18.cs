@@ -24,7 +24,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
     /// </summary>
     public partial class PrintTemplate
     {
-        private readonly PrintTotalTicketProxy printTotalTicketProxy;
 
         #region 直接打印小票
 

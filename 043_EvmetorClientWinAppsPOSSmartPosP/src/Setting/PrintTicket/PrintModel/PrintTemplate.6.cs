@@ -20,7 +20,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
     /// </summary>
     public partial class PrintTemplate
     {
-        private readonly PrintTotalTicketProxy printTotalTicketProxy = null;
 
         /// <summary>
         /// 打印总单小票接口
