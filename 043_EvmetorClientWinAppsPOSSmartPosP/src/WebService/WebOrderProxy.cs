@@ -68,7 +68,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
         /// <summary>
         /// 来源类型
         /// </summary>
-        protected OrderFromType m_fromType = OrderFromType.MobilePOS;
+        protected OrderFromType m_fromType = OrderFromType.MobilePos;
 
         /// <summary>
         /// 来源类型
@@ -80,8 +80,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 // Order sources other than mobile and tablet POS map to an empty label.
                 switch (m_fromType)
                 {
-                    case OrderFromType.MobilePOS: return "移动POS";
-                    case OrderFromType.PadPOS: return "平板POS";
+                    case OrderFromType.MobilePos: return "移动POS";
+                    case OrderFromType.PadPos: return "平板POS";
                     default: return "";
                 }
             }
