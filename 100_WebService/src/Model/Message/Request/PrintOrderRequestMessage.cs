@@ -1,5 +1,3 @@
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
-
 namespace WebService.Model.Message.Request
 {
     /// <summary>
@@ -12,7 +10,7 @@ namespace WebService.Model.Message.Request
         public string BillNo { get; set; }
         public string SaleOrderData { get; set; }
         public string ItemDatas { get; set; }
-        public KitPrintType KitPrintType { get; set; }
+        public int KitPrintType { get; set; }
         public string SourceAreaName { get; set; }
         public string SaleReceiptTitle { get; set; }
         public bool PrintAgain { get; set; }
