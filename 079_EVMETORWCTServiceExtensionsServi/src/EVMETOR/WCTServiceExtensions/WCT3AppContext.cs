@@ -20,6 +20,7 @@ using EVMETOR.WCTServiceExtensions.Service;
 using EVMETOR.Client.Common;
 using System.IO;
 using EVMETOR.Core.Utils;
+using CheckOutSumFailModel = EVMETOR.Middleware.Models.CheckOutSumFailModel;
 namespace EVMETOR.WCTServiceExtensions
 {
     /// <summary>
@@ -229,7 +230,7 @@ namespace EVMETOR.WCTServiceExtensions
         /// <param name="f"></param>
         public static void ShowMain(Form f)
         {
-            Bootup.ShowConfig(channelId: "2", f: f);
+            Bootup.ShowConfig("2", f);
         }
 
         /// <summary>
