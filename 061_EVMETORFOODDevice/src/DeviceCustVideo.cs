@@ -3,6 +3,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Common;
+using PortCom = EVMETOR.Hardware.Device.PortCom;
 
 namespace EVMETOR.FOOD.Device
 {
@@ -761,11 +762,5 @@ namespace EVMETOR.FOOD.Device
         #endregion
     }
 
-    public class t_pos_printer_out
-    {
-        public bool BigFont = false;
-        public string Text = "";
-        
-    }
 
 }

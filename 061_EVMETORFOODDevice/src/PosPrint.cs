@@ -7,7 +7,9 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Model.Pos.Device;
 using t_sys_pos_printer = EVMETOR.Renbenor.Model.t_sys_pos_printer;
 using PrintString = EVMETOR.FOOD.Device.PrintString;
-using t_pos_printer_out = EVMETOR.Renbenor.Model.t_pos_printer_out;
+using t_pos_printer_out = EVMETOR.Hardware.Printer.t_pos_printer_out;
+using PortCom = EVMETOR.Hardware.Device.PortCom;
+using WinPrinter = EVMETOR.Hardware.Printer.WinPrinter;
 
 
 namespace EVMETOR.FOOD.Device

@@ -17,7 +17,7 @@ using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Model.Pos.Device;
-using t_pos_printer_out = EVMETOR.Renbenor.Model.t_pos_printer_out;
+using t_pos_printer_out = EVMETOR.Hardware.Printer.t_pos_printer_out;
 using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -76,7 +76,16 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         /// <summary>
         /// CMD is fixed at 99, well apart from the 0 to 2 range of the other members.
         /// </summary>
-        CMD = 99
+        CMD = 99,
+
+        /// <summary>
+        /// Customer-display states (061 CustDisplay.Display): idle, total, change, and the
+        /// display's own greeting line.
+        /// </summary>
+        OpNone = 100,
+        OpTotal = 101,
+        OpChange = 102,
+        OpCustDisplay = 103
     }
 
     /// <summary>
