@@ -29,11 +29,11 @@ namespace EVMETOR.FOOD.Base
         {
             return GConn.ServerDal.GetWddNumInfo(BranchNo);
         }
-        public DataTable GetWddSaleRow(string FlowNo, string BranchNo)
+        public DataTable GetWddSaleRow(string BranchNo, string FlowNo)
         {
             return GConn.ServerDal.GetWddSaleRowInfo(FlowNo, BranchNo);
         }
-        public int UpdateWddInfo(string FlowNo, string BranchNo)
+        public int UpdateWddInfo(string BranchNo, string FlowNo)
         {
             return GConn.ServerDal.UpdateWddInfo(FlowNo, BranchNo);
         }
