@@ -89,13 +89,32 @@ namespace EVMETOR.Core
                 foreach (Type type in GetTypes(assembly))
                 {
                     if (type == assignTypeFrom || !type.IsClass && !type.IsInterface) continue;
-                    if (!(assignTypeFrom.IsAssignableFrom(type) || DoesTypeImplementOpenGeneric(type, assignTypeFrom))) continue;
+                    if (!IsAssignable(type, assignTypeFrom)) continue;
                     if (type.IsInterface) continue;
                     if (onlyConcreteClasses && (type.IsAbstract || type.IsGenericTypeDefinition)) continue;
                     result.Add(type);
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// 类型的依赖程序集缺失时(加载其字段类型失败)视为不匹配
+        /// </summary>
+        private static bool IsAssignable(Type type, Type assignTypeFrom)
+        {
+            try
+            {
+                return assignTypeFrom.IsAssignableFrom(type) || DoesTypeImplementOpenGeneric(type, assignTypeFrom);
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+                return false;
+            }
         }
 
         private static IEnumerable<Type> GetTypes(Assembly assembly)

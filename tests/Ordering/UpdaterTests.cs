@@ -54,6 +54,13 @@ namespace Enterprise.Tests.Ordering
             {
                 listener.Stop();
                 Directory.Delete(dir, true);
+                // The updater ends the program with Application.Exit once it is done; the quit message
+                // it posts would end the next test's modal dialog, so a throwaway dialog takes it here.
+                using (var form = new System.Windows.Forms.Form())
+                {
+                    form.Shown += (s, e) => form.Close();
+                    form.ShowDialog();
+                }
             }
         }
     }
