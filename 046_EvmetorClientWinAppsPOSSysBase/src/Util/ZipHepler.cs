@@ -1,6 +1,5 @@
 using System;
-using System.IO;
-using System.IO.Compression;
+using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 
 namespace Evmetor.Client.WinApps.POS.SysBase.Util
@@ -20,29 +19,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Util
         {
             try
             {
-                if (!File.Exists(_zipFile))
-                    return false;
-
-                string root = Path.GetFullPath(_targetPath);
-                using (ZipArchive archive = ZipFile.OpenRead(_zipFile))
-                {
-                    foreach (ZipArchiveEntry entry in archive.Entries)
-                    {
-                        string path = Path.GetFullPath(Path.Combine(root, entry.FullName));
-                        // An entry may not leave the target directory.
-                        if (!path.StartsWith(root, StringComparison.OrdinalIgnoreCase))
-                            continue;
-
-                        if (string.IsNullOrEmpty(entry.Name))
-                        {
-                            Directory.CreateDirectory(path);
-                            continue;
-                        }
-
-                        Directory.CreateDirectory(Path.GetDirectoryName(path));
-                        entry.ExtractToFile(path, true);
-                    }
-                }
+                new ZipClass().GetUnZipDir(_zipFile, _targetPath);
                 return true;
             }
             catch (Exception ex)
