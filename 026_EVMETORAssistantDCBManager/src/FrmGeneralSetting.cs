@@ -1,26 +1,13 @@
-using System;
-using System.Windows.Forms;
-
 namespace EVMETOR.Assistant.DCBManager
 {
     /// <summary>
-    /// 点菜宝常用参数设置: stand-in dialog. The form's own layout and settings are not in the source; FrmDCBMain
-    /// only opens it modally, so it shows its title and closes.
+    /// 点菜宝常用参数设置 (stand-in: see FrmSettingStandIn)
     /// </summary>
-    public class FrmGeneralSetting : Form
+    public class FrmGeneralSetting : FrmSettingStandIn
     {
         public FrmGeneralSetting()
+            : base("点菜宝常用参数设置")
         {
-            Text = "点菜宝常用参数设置";
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ClientSize = new System.Drawing.Size(320, 160);
-            var btnClose = new Button { Text = "关闭", DialogResult = DialogResult.Cancel, Size = new System.Drawing.Size(90, 32) };
-            btnClose.Location = new System.Drawing.Point(ClientSize.Width - btnClose.Width - 12, ClientSize.Height - btnClose.Height - 12);
-            Controls.Add(btnClose);
-            CancelButton = btnClose;
         }
     }
 }
