@@ -1,13 +1,9 @@
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace EVMETOR.ConfigAction.MT_Form
 {
     /// <summary>
-    /// 绑定线下门店: stand-in dialog. The form itself is not in the source and its caller only opens it,
-    /// so it shows its title and closes without a result.
+    /// 绑定线下门店 (stand-in: see FrmStandIn)
     /// </summary>
-    public class FrmBindingBranch : Form
+    public class FrmBindingBranch : FrmStandIn
     {
         /// <summary>
         /// 线上餐厅编号
@@ -15,17 +11,8 @@ namespace EVMETOR.ConfigAction.MT_Form
         public string _ePoiID;
 
         public FrmBindingBranch()
+            : base("绑定线下门店")
         {
-            Text = "绑定线下门店";
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ClientSize = new Size(320, 160);
-            var btnClose = new Button { Text = "关闭", DialogResult = DialogResult.Cancel, Size = new Size(90, 32) };
-            btnClose.Location = new Point(ClientSize.Width - btnClose.Width - 12, ClientSize.Height - btnClose.Height - 12);
-            Controls.Add(btnClose);
-            CancelButton = btnClose;
         }
     }
 }

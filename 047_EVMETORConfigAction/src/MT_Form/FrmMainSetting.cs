@@ -1,26 +1,13 @@
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace EVMETOR.ConfigAction.MT_Form
 {
     /// <summary>
-    /// 门店映射: stand-in dialog. The form itself is not in the source and its caller only opens it,
-    /// so it shows its title and closes without a result.
+    /// 门店映射 (stand-in: see FrmStandIn)
     /// </summary>
-    public class FrmMainSetting : Form
+    public class FrmMainSetting : FrmStandIn
     {
         public FrmMainSetting()
+            : base("门店映射")
         {
-            Text = "门店映射";
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ClientSize = new Size(320, 160);
-            var btnClose = new Button { Text = "关闭", DialogResult = DialogResult.Cancel, Size = new Size(90, 32) };
-            btnClose.Location = new Point(ClientSize.Width - btnClose.Width - 12, ClientSize.Height - btnClose.Height - 12);
-            Controls.Add(btnClose);
-            CancelButton = btnClose;
         }
     }
 }

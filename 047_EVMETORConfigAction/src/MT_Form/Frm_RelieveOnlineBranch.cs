@@ -1,26 +1,13 @@
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace EVMETOR.ConfigAction.MT_Form
 {
     /// <summary>
-    /// 门店解绑: stand-in dialog. The form itself is not in the source and its caller only opens it,
-    /// so it shows its title and closes without a result.
+    /// 门店解绑 (stand-in: see FrmStandIn)
     /// </summary>
-    public class Frm_RelieveOnlineBranch : Form
+    public class Frm_RelieveOnlineBranch : FrmStandIn
     {
         public Frm_RelieveOnlineBranch()
+            : base("门店解绑")
         {
-            Text = "门店解绑";
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ClientSize = new Size(320, 160);
-            var btnClose = new Button { Text = "关闭", DialogResult = DialogResult.Cancel, Size = new Size(90, 32) };
-            btnClose.Location = new Point(ClientSize.Width - btnClose.Width - 12, ClientSize.Height - btnClose.Height - 12);
-            Controls.Add(btnClose);
-            CancelButton = btnClose;
         }
     }
 }
