@@ -32,7 +32,7 @@ namespace Enterprise.Tests.Ordering
             var config = new HttpSelfHostConfiguration("http://127.0.0.1:" + port);
             config.Routes.MapHttpRoute("API Default", "{controller}/{action}/{id}", new { id = RouteParameter.Optional });
             config.Filters.Add(new CorsActionFilterAttribute());
-            GC.KeepAlive(typeof(PadDishImageController));
+            config.Services.Replace(typeof(System.Web.Http.Dispatcher.IAssembliesResolver), new HostAssemblies());
             var server = new HttpSelfHostServer(config);
             try
             {
@@ -57,6 +57,18 @@ namespace Enterprise.Tests.Ordering
                 GlobalSettings.PadDishImageDirectory = saved;
                 File.Delete(Path.Combine(Path.GetTempPath(), "outside-" + Path.GetFileName(dir) + ".png"));
                 Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// The host's controllers are 088's; the other assemblies the test run loads (some with types
+        /// whose dependencies are missing) are not searched.
+        /// </summary>
+        private class HostAssemblies : System.Web.Http.Dispatcher.IAssembliesResolver
+        {
+            public System.Collections.Generic.ICollection<System.Reflection.Assembly> GetAssemblies()
+            {
+                return new[] { typeof(PadDishImageController).Assembly };
             }
         }
     }
