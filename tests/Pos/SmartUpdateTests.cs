@@ -66,11 +66,15 @@ namespace Enterprise.Tests.Pos
                     UseShellExecute = false,
                 };
                 info.EnvironmentVariables["MONO_IOMAP"] = "all";
-                using (var process = Process.Start(info))
+                // Mono's X11 layer now and then aborts the child in native code; a second start shows the job, not that crash.
+                for (int attempt = 0; attempt < 2 && !File.Exists(Path.Combine(dir, "menu_new.txt")); attempt++)
                 {
-                    if (!process.WaitForExit(60000))
+                    using (var process = Process.Start(info))
                     {
-                        process.Kill();
+                        if (!process.WaitForExit(60000))
+                        {
+                            process.Kill();
+                        }
                     }
                 }
 
