@@ -8,5 +8,8 @@ namespace EVMETOR.ExControls
         Center,
         Left,
         Right,
+        // Names line B's forms use for the same placements.
+        CenterLeft = Left,
+        CenterRight = Right,
     }   
 }

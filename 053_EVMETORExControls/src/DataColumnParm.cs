@@ -323,6 +323,10 @@ namespace EVMETOR.ExControls
         /// Builds an editable column shown through columnCtl, with dtData as its choices;
         /// visibility stays true and direction keeps its type default.
         /// </summary>
+        public DataColumnParm(string columnName, string headText, int width, ColumnControl columnCtl)
+            : this(columnName, headText, width, columnCtl, null)
+        {
+        }
         public DataColumnParm(string columnName, string headText, int width,ColumnControl columnCtl,DataTable dtData)
         {
             _columnName = columnName;

@@ -1,4 +1,6 @@
 using System;
+using EVMETOR.Hardware;
+using RW_X86_MW_RF35LT_M1 = EVMETOR.FOOD.Device.TBOX;
 using System.Collections.Generic;
 using System.Text;
 using System.Runtime.InteropServices;

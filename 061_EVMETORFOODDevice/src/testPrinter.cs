@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Garvabex.Printer;
 
 namespace EVMETOR.FOOD.Device
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ControlEx;
 using EVMETOR.FOOD.Base;
 
 namespace EVMETOR.FOOD.Promote

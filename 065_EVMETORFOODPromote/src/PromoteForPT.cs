@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using EVMETOR.FOOD.Base;
 using System.Windows.Forms;
-using ControlEx;
 
 namespace EVMETOR.FOOD.Promote
 {

@@ -789,7 +789,7 @@ namespace EVMETOR.FOOD.Transfer
                         // Offset paging sorted by item_no, unit_no; startRecordIndex is the number
                         // of rows already taken. For example, the third call starts at 4000 when
                         // downCount is 2000.
-                        dtResult = DBHelper.GetPagingDataTable("SELECT * FROM t_bd_item_much_unit", null, " item_no, unit_no ", startRecordIndex, downCount, null, ref totalCount);
+                        dtResult = DBHelper.GetPagingDataTable("SELECT * FROM t_bd_item_much_unit", null, " item_no, unit_no ", startRecordIndex, downCount, null, out totalCount);
                         if (dtResult != null && dtResult.Rows.Count > 0)
                         {
                             // The offset grows by rows actually received, so a short last page
@@ -2445,7 +2445,7 @@ namespace EVMETOR.FOOD.Transfer
                 {
                     // Offset paging sorted by type_no, code_id. startRecordIndex counts rows
                     // already loaded.
-                    dtResult = DBHelper.GetPagingDataTable("SELECT * FROM t_bd_base_code", null, " type_no, code_id ", startRecordIndex, downCount, null, ref totalCount);
+                    dtResult = DBHelper.GetPagingDataTable("SELECT * FROM t_bd_base_code", null, " type_no, code_id ", startRecordIndex, downCount, null, out totalCount);
                     if (dtResult != null && dtResult.Rows.Count > 0)
                     {
                         // The offset grows by rows actually received, so a short page ends the

@@ -1,4 +1,5 @@
 using System;
+using SqlServerParam = EVMETOR.ElectronicScale.SqlServerParam;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;

@@ -203,14 +203,14 @@ namespace EVMETOR.FOOD.Transfer
 
         #endregion
 
-        private ExControls.ButtonEx btnInc;
-        private ExControls.ButtonEx btnAll;
-        private ExControls.PanelFrameEx panelFrameEx2;
-        private ExControls.PanelFrameTitleEx panelFrameTitleEx1;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnInc;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnAll;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx2;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx1;
         private System.Windows.Forms.TextBox txtInfo;
-        private ExControls.PanelFrameEx panelFrameEx1;
+        private EVMETOR.Renbenor.ExControls.PanelFrameEx panelFrameEx1;
         private System.Windows.Forms.ProgressBar pbSingle;
-        private ExControls.PanelFrameTitleEx panelFrameTitleEx2;
-        private ExControls.LabelEx lbMain;
+        private EVMETOR.Win.Controls.PanelFrameTitleEx panelFrameTitleEx2;
+        private EVMETOR.Win.Controls.LabelEx lbMain;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using ZipHelper = EVMETOR.Middleware.Utils.ZipHelper;
 using System.Collections.Generic;
 using System.Text;
 
@@ -9,10 +10,7 @@ using System.Globalization;
 
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.BLL.SaleQuery;
-using EVMETOR.FOOD.BLL.Report;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.BLL.Basedata;
 
 namespace EVMETOR.FOOD.Transfer
 {

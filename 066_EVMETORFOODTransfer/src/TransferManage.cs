@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.BLL.Interface;
-using EVMETOR.FOOD.BLL.SaleQuery;
-using EVMETOR.FOOD.Base.Logger;
 
 namespace EVMETOR.FOOD.Transfer
 {

@@ -560,7 +560,7 @@ namespace EVMETOR.FOOD.Transfer
             {
 
                 // The transaction is begun and committed even when there are no rows to send.
-                tran = EVMETOR.FOOD.DalHelper.DBHelper.BeginSQLTrans();
+                tran = EVMETOR.Renbenor.DAL.DBHelper.BeginSQLTrans();
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     List<SqlParameter> parms = new List<SqlParameter>();
@@ -578,7 +578,7 @@ namespace EVMETOR.FOOD.Transfer
                         }
                         index++;
                     }
-                    EVMETOR.FOOD.DalHelper.DBHelper.ExecuteSqlEx(sqlTmp, parms, tran);
+                    EVMETOR.Renbenor.DAL.DBHelper.ExecuteSqlEx(sqlTmp, parms, tran);
                 }
                 tran.Commit();
             }
@@ -737,7 +737,7 @@ namespace EVMETOR.FOOD.Transfer
             try
             {
 
-                tran = EVMETOR.FOOD.DalHelper.DBHelper.BeginSQLTrans();
+                tran = EVMETOR.Renbenor.DAL.DBHelper.BeginSQLTrans();
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     List<SqlParameter> parms = new List<SqlParameter>();
@@ -754,7 +754,7 @@ namespace EVMETOR.FOOD.Transfer
                         }
                         index++;
                     }
-                    EVMETOR.FOOD.DalHelper.DBHelper.ExecuteSqlEx(sqlTmp, parms, tran);
+                    EVMETOR.Renbenor.DAL.DBHelper.ExecuteSqlEx(sqlTmp, parms, tran);
                 }
                 tran.Commit();
             }
@@ -878,7 +878,7 @@ namespace EVMETOR.FOOD.Transfer
             try
             {
 
-                tran = EVMETOR.FOOD.DalHelper.DBHelper.BeginSQLTrans();
+                tran = EVMETOR.Renbenor.DAL.DBHelper.BeginSQLTrans();
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     List<SqlParameter> parms = new List<SqlParameter>();
@@ -893,7 +893,7 @@ namespace EVMETOR.FOOD.Transfer
                         }
                         index++;
                     }
-                    EVMETOR.FOOD.DalHelper.DBHelper.ExecuteSqlEx(sqlTmp, parms, tran);
+                    EVMETOR.Renbenor.DAL.DBHelper.ExecuteSqlEx(sqlTmp, parms, tran);
                 }
                 tran.Commit();
             }

@@ -40,5 +40,10 @@ namespace EVMETOR.Renbenor.Device.Printer.LabelPrinter
         public int TotalPC { get; set; }
 
         public int PCNo { get; set; }
+
+        /// <summary>
+        /// Piece number printed on a multi-unit item's label ("1", or "j/qty").
+        /// </summary>
+        public string Number { get; set; }
     }
 }
