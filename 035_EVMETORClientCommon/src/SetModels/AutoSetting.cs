@@ -132,6 +132,36 @@ namespace EVMETOR.Client.Common.SetModels
         public bool IsOpenVipPay { get; set; }
 
         /// <summary>
+        /// 是否开启银行卡支付
+        /// </summary>
+        public bool IsOpenCardPay { get; set; }
+
+        /// <summary>
+        /// 是否三合一(点餐、结账、支付在一个界面)
+        /// </summary>
+        public bool IsThreeInOne { get; set; }
+
+        /// <summary>
+        /// 首页第二张Logo图片的路径
+        /// </summary>
+        public string LogoPic2 { get; set; }
+
+        /// <summary>
+        /// 菜品分单打印("1"分单),启动时取自Data\HidePara.ini
+        /// </summary>
+        public string IsSplitDish_PosPrint { get; set; }
+
+        /// <summary>
+        /// 分单时是否打印类型名称("1"打印)
+        /// </summary>
+        public string IsPrintDishTypeName_PosPrint { get; set; }
+
+        /// <summary>
+        /// 类型名称是否打大字体("1"大字体)
+        /// </summary>
+        public string IsBigFontPrintDishTypeName_PosPrint { get; set; }
+
+        /// <summary>
         /// Fixed storage name for this model; renaming it would stop existing stored settings from
         /// being found under the old name.
         /// </summary>

@@ -26,5 +26,21 @@ namespace EVMETOR.Core.Utils
             }
             return ServerUtils.AmountDecrypt(sourceValue);
         }
+
+        /// <summary>
+        /// 加密(经加密锁SDK)
+        /// </summary>
+        public static string PriradexEncrypt(string sourceValue)
+        {
+            return ServerUtils.PriradexEncrypt(sourceValue);
+        }
+
+        /// <summary>
+        /// 解密(经加密锁SDK)
+        /// </summary>
+        public static string PriradexDecrypt(string sourceValue)
+        {
+            return ServerUtils.PriradexDecrypt(sourceValue);
+        }
     }
 }

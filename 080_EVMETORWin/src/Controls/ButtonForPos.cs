@@ -80,6 +80,14 @@ namespace EVMETOR.Win.Controls
         public string MyUpText { get; set; }
         public bool MyUpTextMenu { get; set; }
         public bool MyUpTextPos { get; set; }
+        /// <summary>
+        /// 上方文字的对齐:"0"居左,"1"居中(默认),"2"居右
+        /// </summary>
+        public string MyUpTextPosAlignment { get; set; }
+        /// <summary>
+        /// 上方文字是否用UpFont加粗显示
+        /// </summary>
+        public bool IsOpenUpFont { get; set; }
         public Image ImageRenbenor { get; set; }
         public Image ImageOpen { get; set; }
         public Image DishPicImageRenbenor { get; set; }
@@ -159,7 +167,11 @@ namespace EVMETOR.Win.Controls
             if (_selected) back = ControlPaint.Dark(back, 0.1f);
             using (GraphicsPath path = CreatePath(rect))
             {
-                if (BackgroundImage == null)
+                if (BackgroundImage == null && DisplayStyle == DisplayStyle.GradientColor && BeginColor != Color.Empty)
+                {
+                    using (var brush = new LinearGradientBrush(rect, BeginColor, back, LinearGradientMode.Vertical)) g.FillPath(brush, path);
+                }
+                else if (BackgroundImage == null)
                 {
                     using (var brush = new SolidBrush(back)) g.FillPath(brush, path);
                 }
@@ -169,7 +181,9 @@ namespace EVMETOR.Win.Controls
                 }
                 Image image = IsDishPic && DishPicImageRenbenor != null ? DishPicImageRenbenor : (ImageRenbenor ?? Image);
                 Rectangle textRect = rect;
-                if (image != null && DisplayStyle != DisplayStyle.None)
+                bool textOnly = DisplayStyle == DisplayStyle.None || DisplayStyle == DisplayStyle.Text || DisplayStyle == DisplayStyle.TextOnly
+                    || DisplayStyle == DisplayStyle.MiddleText || DisplayStyle == DisplayStyle.Font;
+                if (image != null && !textOnly)
                 {
                     int w = ImageWidth > 0 ? ImageWidth : Math.Min(image.Width, rect.Width);
                     int h = image.Width > 0 ? image.Height * w / image.Width : image.Height;
@@ -186,9 +200,12 @@ namespace EVMETOR.Win.Controls
                 }
                 if (!string.IsNullOrEmpty(MyUpText))
                 {
-                    TextRenderer.DrawText(g, MyUpText, UpFont, new Rectangle(0, 2, Width, UpFont.Height + 2), MyUpForeColor, TextFormatFlags.HorizontalCenter);
+                    Font upFont = IsOpenUpFont ? new Font(UpFont, FontStyle.Bold) : UpFont;
+                    TextFormatFlags upAlign = MyUpTextPosAlignment == "0" ? TextFormatFlags.Left : (MyUpTextPosAlignment == "2" ? TextFormatFlags.Right : TextFormatFlags.HorizontalCenter);
+                    TextRenderer.DrawText(g, MyUpText, upFont, new Rectangle(0, 2, Width, upFont.Height + 2), MyUpForeColor, upAlign);
+                    if (upFont != UpFont) upFont.Dispose();
                 }
-                TextRenderer.DrawText(g, _myText, MyFont, textRect, MyForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
+                if (DisplayStyle != DisplayStyle.Image) TextRenderer.DrawText(g, _myText, MyFont, textRect, MyForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
                 DrawCorner(g, IsShowLeftUpCorner, LeftUpCornerContent, TextFormatFlags.Left | TextFormatFlags.Top);
                 DrawCorner(g, IsShowRightUpCorner, RightUpCornerContent, TextFormatFlags.Right | TextFormatFlags.Top);
                 DrawCorner(g, IsShowLeftDownCorner, LeftDownCornerContent, TextFormatFlags.Left | TextFormatFlags.Bottom);

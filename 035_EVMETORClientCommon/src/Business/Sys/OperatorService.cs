@@ -552,6 +552,60 @@ WHERE   a.int_flowID = b.int_orderflow AND a.ch_presentflag = 'Y' AND ifnull(b.v
         }
         #endregion
 
+        #region 授权管理员与协议
+
+        private static System.Data.Common.DbParameter CreateParameter(string name, string value)
+        {
+            if (ClientConfig.Current.IsSqlite)
+                return new System.Data.SQLite.SQLiteParameter(name, value ?? string.Empty);
+            return new Npgsql.NpgsqlParameter(name, value ?? string.Empty);
+        }
+
+        /// <summary>
+        /// 根据工号获取工号的权限
+        /// </summary>
+        public List<OperPurviewModel> GetOperPurviewsByOperId(string operId)
+        {
+            return _operatorRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<OperPurviewModel>(
+                "SELECT vch_operID AS VchOperID, ch_purviewno AS ChPurviewno, ch_detailflag AS ChDetailflag FROM selrofen_sys_oper_purview WHERE vch_operID = @operid",
+                CommandType.Text, CreateParameter("@operid", operId)).ToList();
+        }
+
+        /// <summary>
+        /// 根据授权ID获取授权管理员
+        /// </summary>
+        public OperatorModel GetOperModelBySxid(string sxid)
+        {
+            return _operatorRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<OperatorModel>(
+                "SELECT * FROM selrofen_sys_operator WHERE sxid = @sxid", CommandType.Text, CreateParameter("@sxid", sxid)).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// 更新授权管理员
+        /// </summary>
+        public bool UpdateAuthrizeWeb(string vch_operID, string sxid)
+        {
+            return _operatorRepository.DatabaseHelper.ExecuteNonQuery("UPDATE selrofen_sys_operator SET sxid = @sxid WHERE vch_operID = @operid",
+                CommandType.Text, CreateParameter("@sxid", sxid), CreateParameter("@operid", vch_operID)) > 0;
+        }
+
+        /// <summary>
+        /// 协议记录在总部,经总部服务读取
+        /// </summary>
+        public protocolrecord GetProtocal(string operid)
+        {
+            return ServiceProxy.Create<IOperatorService>(ClientConfig.Current.ServerAddress).GetProtocal(operid);
+        }
+
+        /// <summary>
+        /// 协议记录在总部,经总部服务保存
+        /// </summary>
+        public void SaveProtocal(protocolrecord record)
+        {
+            ServiceProxy.Create<IOperatorService>(ClientConfig.Current.ServerAddress).SaveProtocal(record);
+        }
+        #endregion
+
         #region 针对DDVP版本相关函数
 
         public IList<SysEmpModel> GetEmpsForComboBox(string branchNo, int type = 1)
