@@ -7,6 +7,7 @@ using OposLineDisplay_1_11_Lib;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Threading;
+using EVMETOR.Hardware.Device;
 
 namespace EVMETOR.Renbenor.Device
 {

@@ -8,6 +8,7 @@ using System.Drawing;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Pos.Device;
 using EVMETOR.Renbenor.Util;
+using EVMETOR.Hardware.Printer;
 
 namespace EVMETOR.Renbenor.Device
 {

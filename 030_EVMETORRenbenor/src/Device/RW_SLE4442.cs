@@ -1,3 +1,4 @@
+using EVMETOR.Hardware;
 namespace EVMETOR.Renbenor.Device
 {
     using System;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using EVMETOR.Renbenor.Common.Device;
+using DeviceApi = EVMETOR.Renbenor.Common.LockFunc;
 
 namespace EVMETOR.Renbenor.Device
 {

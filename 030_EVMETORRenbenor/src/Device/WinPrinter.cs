@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using EVMETOR.Renbenor.Common.Device;
 using System.Drawing.Printing;
+using EVMETOR.Hardware.Printer;
+using EVMETOR.Hardware.Printer.Driver;
 
 namespace EVMETOR.Renbenor.Device
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using EVMETOR.Hardware.Printer;
 
 namespace EVMETOR.Renbenor.Device
 {

@@ -10,7 +10,6 @@ using System.Security.Cryptography;
 using System.Drawing;
 using System.Drawing.Imaging;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
 using System.Web;
 using System.Runtime.CompilerServices;
 

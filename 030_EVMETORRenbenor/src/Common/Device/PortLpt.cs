@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using DeviceApi = EVMETOR.Renbenor.Common.LockFunc;
 
 namespace EVMETOR.Renbenor.Common.Device
 {

@@ -85,7 +85,15 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         OpNone = 100,
         OpTotal = 101,
         OpChange = 102,
-        OpCustDisplay = 103
+        OpCustDisplay = 103,
+
+        /// <summary>
+        /// Names 030's CustDisplay uses for the same states.
+        /// </summary>
+        点货中 = OpNone,
+        收款中 = OpTotal,
+        找零中 = OpChange,
+        客显初始化 = OpCustDisplay
     }
 
     /// <summary>

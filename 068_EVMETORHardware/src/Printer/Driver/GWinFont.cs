@@ -13,6 +13,6 @@ namespace EVMETOR.Hardware.Printer.Driver
 
         public static string FontName { get; set; }
 
-        public static decimal FontSize { get; set; }
+        public static int FontSize { get; set; }
     }
 }
