@@ -4,7 +4,8 @@ namespace EVMETOR.Mobile.Common
 {
     /// <summary>
     /// Product line that the mobile ordering service is installed for (MobileConfig.SetupProduct);
-    /// ServiceFactory picks the service classes flagged with it.
+    /// ServiceFactory picks the service classes flagged with it (the
+    /// members after isshsk9 are the flags of 012's services).
     /// </summary>
     public enum ProductCodes
     {
@@ -12,6 +13,30 @@ namespace EVMETOR.Mobile.Common
         None = 0,
 
         [Description("isshsk9")]
-        isshsk9 = 1
+        isshsk9 = 1,
+
+        [Description("WCT")]
+        WCT = 2,
+
+        [Description("Mobile_Shop")]
+        Mobile_Shop = 3,
+
+        [Description("BusinessMobileShop")]
+        BusinessMobileShop = 4,
+
+        [Description("EvmetorDinner")]
+        EvmetorDinner = 5,
+
+        [Description("Restaurant")]
+        Restaurant = 6,
+
+        [Description("NORVANIX")]
+        NORVANIX = 7,
+
+        [Description("SaleWine")]
+        SaleWine = 8,
+
+        [Description("SystemOper")]
+        SystemOper = 9
     }
 }

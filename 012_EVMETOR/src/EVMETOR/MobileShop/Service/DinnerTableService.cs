@@ -1,13 +1,13 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using JalviNo.Dinner.MobileShop.ClientMiddleware;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using EVMETOR.Core;
 using EVMETOR.MobileShop.Common;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.Pos;
 using System;
+using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
+using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;

@@ -8,11 +8,11 @@ using EVMETOR.Middleware;
 
 using EVMETOR.Middleware.Data;
 
-using JalviNo.Dinner.MobileShop.ClientMiddleware;
 
-using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 
 using System;
+using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
+using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
 
 using System.Collections.Generic;
 

@@ -1,8 +1,7 @@
-using JalviNo.Dinner.MobileShop.ClientMiddleware;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
-using JalviNo.MobileShop.Context;
 using System;
+using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
+using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
 using System.Collections.Generic;
 using System.Linq;
 using EVMETOR.Middleware;
@@ -27,7 +26,6 @@ namespace EVMETOR.MobileShop.Service
     /// <summary>
     /// 点餐服务
     /// </summary>
-    [ProductFlag(ProductCodes.MobileShop)]
     public partial class OrderServices : IOrderServices, IBaseBusiness
     {
         /// <summary>

@@ -14,13 +14,7 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Services.Pos;
 using Newtonsoft.Json;
 using EVMETOR.Client.Common;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.ExceptionEntity;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.Constants;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.ExceptionEntity.OrderExceptions;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.ExceptionEntity.Vip;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.ExceptionEntity.ManagerExceptions;
 using System.Data.Common;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.Request;
 
 namespace EVMETOR.MobileShop.Service
 {
@@ -416,16 +410,6 @@ namespace EVMETOR.MobileShop.Service
             model.Tables.Add(table);
 
             return model;
-        }
-
-        /// <summary>
-        /// 转义SQL文本中的单引号
-        /// </summary>
-        private static string EscapeSqlText(string value)
-        {
-            // Doubling single quotes keeps bill and table numbers from ending the SQL string
-            // literal. Null passes through unchanged.
-            return value == null ? null : value.Replace("'", "''");
         }
 
 
