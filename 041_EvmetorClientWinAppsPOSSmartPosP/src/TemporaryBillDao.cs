@@ -72,7 +72,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                             _saleOrderData.ItemNewList = _saleOrderData.ItemList;
                             saleOrderDao.UpdatesellOffData(_saleOrderData, trans);
                         }
-                        else if (_saleOrderData.FromType == OrderFromType.扫码点餐 || _saleOrderData.FromType == OrderFromType.EXoutQrCode)
+                        else if (_saleOrderData.FromType == OrderFromType.Scan || _saleOrderData.FromType == OrderFromType.EXoutQrCode)
                         {
                             if (_saleOrderData.ItemNewList != null && _saleOrderData.ItemNewList.Count > 0)
                             {
@@ -89,7 +89,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL
                         }
                         if (_saleOrderData.DeskData != null && _saleOrderData.DeskData.DeskId > 0)
                         {
-                            if (!deskDao.UpdateState(_saleOrderData.TenantId, _saleOrderData.BranchId, _saleOrderData.DeskData.DeskId, DeskState.暂结订单, trans))
+                            if (!deskDao.UpdateState(_saleOrderData.TenantId, _saleOrderData.BranchId, _saleOrderData.DeskData.DeskId, DeskState.Temporary, trans))
                             {
                                 trans.Rollback();
                                 ret.ErrMessage = "error from MemberDao.SaveToTemporaryBill(),更新桌台状态（暂结）失败";

@@ -116,7 +116,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Push
             bool _rt = false;
             // limit 1 because only existence matters, not how many rows match.
             string _sql = string.Format("select id from {0} where itemId = '{1}' limit 1", m_table, _obj["ItemId"].ToString().Replace("'", "''"));
-            SQLResult<JObject> result = ComEntitySQL.Select(_sql, _conn);
+            SQLData result = ComEntitySQL.Select(_sql, _conn);
 
             if (result.Row != null)
             {

@@ -32,7 +32,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting
                 // A null filter object yields the bare select with no WHERE, so the first row of
                 // the table is returned.
                 SQLStatementData sqlSmt = GetSQL(_backupSysParmsData, conn);
-                SQLResult rltSelectData = ComEntitySQL.Select(sqlSmt.SQL, sqlSmt.Parameters, conn);
+                SQLData rltSelectData = ComEntitySQL.Select(sqlSmt.SQL, sqlSmt.Parameters, conn);
                 DataRow dr = rltSelectData.Row;
                 ret.Data = Table.ConvertRowToData<BackupSysParmsData>(dr, m_BackupSysParmsMapping, null);
             }
@@ -56,7 +56,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting
             try
             {
                 SQLStatementData sqlSmt = GetSQL(_backupSysParmsDatas, conn);
-                SQLResult rltSelectData = ComEntityNpgsql.Select(sqlSmt.SQL, sqlSmt.Parameters, conn);
+                SQLData rltSelectData = ComEntityNpgsql.Select(sqlSmt.SQL, sqlSmt.Parameters, conn);
                 DataTable dt = rltSelectData.Table;
                 ret.Data = Table.ConvertTableToList<BackupSysParmsData>(dt, m_BackupSysParmsMapping, null);
             }

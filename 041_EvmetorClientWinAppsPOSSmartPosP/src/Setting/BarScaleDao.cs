@@ -65,7 +65,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting
             try
             {                
                 SQLStatementData sqlSmt = GetSQL(_barScaleData, conn);
-                SQLResult rltSelectData = ComEntitySQL.Select(sqlSmt.SQL, sqlSmt.Parameters, conn);
+                SQLData rltSelectData = ComEntitySQL.Select(sqlSmt.SQL, sqlSmt.Parameters, conn);
                 DataRow dr = rltSelectData.Row;                
                 // Only the single row from the SQL helper is converted; with several matches the
                 // ORDER BY item_no decides which one is used.
@@ -89,7 +89,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting
             try
             {
                 SQLStatementData sqlSmt = GetSQL(_BarScaleData, conn);
-                SQLResult rltSelectData = ComEntityNpgsql.Select(sqlSmt.SQL, sqlSmt.Parameters, conn);
+                SQLData rltSelectData = ComEntityNpgsql.Select(sqlSmt.SQL, sqlSmt.Parameters, conn);
                 DataTable dt = rltSelectData.Table;                
                 ret.Data = Table.ConvertTableToList<BarScaleData>(dt, m_ItemBranchMapping, null);               
             }

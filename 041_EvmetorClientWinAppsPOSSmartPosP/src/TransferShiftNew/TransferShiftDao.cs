@@ -145,7 +145,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.TransferShiftNew
 
                 SQLStatementData sdata = GetSQL(transferShiftQuery, conn);
                 DataTable table = ComEntityBase.Select(sdata.SQL, sdata.Parameters, conn, false).Table;
-                ret.Data = Table.ConvertTableToList<TransferShiftData>(table, m_transferShiftMapping, collapses: collapses);
+                ret.Data = Table.ConvertTableToList<TransferShiftData>(table, m_transferShiftMapping, null, collapses);
 
                 if (ret.Data != null && transferShiftQuery.IsHandoverDatas == "1")
                 {
@@ -646,7 +646,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.TransferShiftNew
 
             DataTable table = ComEntityNpgsql.Select(m_handoverDataSQL + " where " + where + " order by Id", _conn, false).Table;
             var cs = new List<CollapseData>() { };
-            List<HandoverData> list = Table.ConvertTableToList<HandoverData>(table, m_transferShiftPaySumMapping, collapses: cs);
+            List<HandoverData> list = Table.ConvertTableToList<HandoverData>(table, m_transferShiftPaySumMapping, null, cs);
 
             if (_data != null)
             {
@@ -701,7 +701,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.TransferShiftNew
 
             DataTable table = ComEntityNpgsql.Select(m_ransferShiftItemSQL + " where " + where + " order by Id", _conn, false).Table;
             var cs = new List<CollapseData>() { };
-            List<CategorySaleData> list = Table.ConvertTableToList<CategorySaleData>(table, m_transferShiftItemMapping, collapses: cs);
+            List<CategorySaleData> list = Table.ConvertTableToList<CategorySaleData>(table, m_transferShiftItemMapping, null, cs);
 
             if (_data != null)
             {

@@ -455,7 +455,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 已使用
         /// </summary>
         [EnumRemark("已使用")]
-        Used
+        Used,
+        [EnumRemark("未预订")]
+        NoSubscrible,
+        [EnumRemark("已预订")]
+        SUBSCRIBED
     }
 
     /// <summary>

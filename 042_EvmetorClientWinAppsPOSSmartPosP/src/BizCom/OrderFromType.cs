@@ -72,6 +72,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [EnumRemark("空值")]
         Empty = 0x63,
         [EnumRemark("离线沽清")]
-        OFFLINE_SELLOFF = 100
+        OFFLINE_SELLOFF = 100,
+        [EnumRemark("外卖自提")]
+        外卖自提 = 101,
+        [EnumRemark("外送")]
+        DELIVERY = 102,
+        [EnumRemark("外卖平台")]
+        FOODPLATFROM = 103,
+        [EnumRemark("外部POS")]
+        EXoutPos = 104,
+        [EnumRemark("外部扫码")]
+        EXoutQrCode = 105
     }
 }

@@ -15,6 +15,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 外卖结果单
         /// </summary>
         ResultTakeAway = 6,
-        Empty = -1
+        Empty = -1,
+        堂食 = 7,
+        RENT = 8,
+        Order = 9,
+        存退货 = 10
     }
 }

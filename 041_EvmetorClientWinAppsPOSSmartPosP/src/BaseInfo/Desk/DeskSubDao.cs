@@ -817,7 +817,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk
                     _substate = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.SubscribleItemStatus.SUBSCRIBED;
                     break;
                 case DeskSubState.CHECKOUT:
-                    _substate = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.SubscribleItemStatus.USED;
+                    _substate = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.SubscribleItemStatus.Used;
                     break;
                 default:
                     break;

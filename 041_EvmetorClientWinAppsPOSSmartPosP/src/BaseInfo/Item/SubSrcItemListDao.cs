@@ -256,7 +256,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item
             };
             new SaleOrderDao().AttachSaleItems_Item(_temp, _saleItemList, _conn, ib);
 
-            Dictionary<string, SaleItemData> _dict = _saleItemList.ConvertListToDictionary<SaleItemData>("OrderNo,RowNo");
+            Dictionary<string, SaleItemData> _dict = Entity.ConvertListToDictionary<SaleItemData>(_saleItemList, "OrderNo,RowNo");
 
             List<SaleItemData> _newList = new List<SaleItemData>();
             foreach (SaleItemData _item in _saleItemList)
@@ -417,7 +417,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item
         private DataTable CreateSubcribleItemFlowTable(SaleOrderData saleOrderData, List<SaleItemData> _itemList, DbTransaction _trans)
         {
             DataTable _tb = ComEntity.GetTableStruct("SubcribleItemFlows", _trans);
-            SubscribleItemStatus subscribleItemStatus = SubscribleItemStatus.unsubscriblestatus;
+            SubscribleItemStatus subscribleItemStatus = SubscribleItemStatus.NoSubscrible;
             if (_itemList == null)
             {
                 return _tb;

@@ -75,9 +75,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 Table.SetValue(dr, "Qty", payItem.Qty);
                 Table.SetValue(dr, "createTime", payItem.CreateTime);
                 Table.SetValue(dr, "updateTime", payItem.UpdateTime);
-                // UNINIT means the pay item never had a source set, so the order's FromType,
+                // None means the pay item never had a source set, so the order's FromType,
                 // converted, is used instead.
-                if (payItem.PayFromType == PayFromType.UNINIT)
+                if (payItem.PayFromType == PayFromType.None)
                 {
                     Table.SetValue(dr, "PayFromType", _saleOrderData.FromType.ConvertToPayFrom());
                 }
@@ -304,7 +304,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
             AttachSaleItems_Item(_saleOrderQuery, itemList, _conn,ib);
 
             //  组合子商品
-            Dictionary<String, SaleItemData> _itemDict = Entity.ConvertListToDictionary(itemList, "OrderNo,RowNo");
+            Dictionary<String, SaleItemData> _itemDict = Entity.ConvertListToDictionary<SaleItemData>(itemList, "OrderNo,RowNo");
             List<SaleItemData> _newList = new List<SaleItemData>();
 
             foreach (var item in itemList)
@@ -420,7 +420,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 AttachSaleItems_Item(_saleOrderQuery, itemList, _conn, ib);
 
                 //  组合子商品
-                Dictionary<String, SaleItemData> _itemDict = Entity.ConvertListToDictionary(itemList, "OrderNo,RowNo");
+                Dictionary<String, SaleItemData> _itemDict = Entity.ConvertListToDictionary<SaleItemData>(itemList, "OrderNo,RowNo");
                 List<SaleItemData> _newList = new List<SaleItemData>();
 
                 foreach (var item in itemList)

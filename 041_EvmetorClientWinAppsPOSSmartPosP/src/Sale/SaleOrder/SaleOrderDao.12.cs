@@ -339,7 +339,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
 
                 try
                 {
-                    Entity.Execute("update tablebill set pendingInfo='" + EscapeSqlText(pendingInfo) + "', updateTime='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' where orderNo='" + EscapeSqlText(orderNo) + "'", _myTrans);
+                    ComEntityBase.Execute("update tablebill set pendingInfo='" + EscapeSqlText(pendingInfo) + "', updateTime='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' where orderNo='" + EscapeSqlText(orderNo) + "'", _myTrans);
                     _myTrans.Commit();
                     _sqlRes.Data = true;
 
@@ -392,7 +392,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
             {
                 // No row, or a null pendingInfo, both come back as an empty string. A caller
                 // cannot tell them apart.
-                var _pendingInfo = Entity.Select("select pendingInfo from  tablebill  where orderNo='" + EscapeSqlText(orderNo) + "'",null,_myConn,_trans).Value;
+                var _pendingInfo = ComEntityBase.Select("select pendingInfo from  tablebill  where orderNo='" + EscapeSqlText(orderNo) + "'",null,_myConn,_trans).Value;
               
                 _sqlRes.Data = _pendingInfo == null ? "" : _pendingInfo.ToString();
                     
@@ -433,17 +433,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
 
                 try
                 {
-                    Entity.Execute(string.Format("update tablebill set deskid='{0}', updateTime='{1}' where orderNo in ({2}) ", _toDesk.DeskId, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),_orderIds), _myTrans);
+                    ComEntityBase.Execute(string.Format("update tablebill set deskid='{0}', updateTime='{1}' where orderNo in ({2}) ", _toDesk.DeskId, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),_orderIds), _myTrans);
 
                     // Only temporary bill rows with state 0 are moved. Rows in any other state
                     // stay on the old desk.
-                    Entity.Execute(string.Format("update temporarybillinfo set deskid='{0}', updateTime='{1}' where billorderno in ({2}) and state=0 ", _toDesk.DeskId, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), _orderIds), _myTrans);
+                    ComEntityBase.Execute(string.Format("update temporarybillinfo set deskid='{0}', updateTime='{1}' where billorderno in ({2}) and state=0 ", _toDesk.DeskId, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), _orderIds), _myTrans);
 
                     // The source desk is reset to state 0 only while it is in state 6, so a desk
                     // already in another state is left alone.
-                    Entity.Execute(string.Format("update tables set usestate='0', usedate='{0}' where id={1} and usestate='6' ",  DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),_fromDesk.DeskId), _myTrans);
+                    ComEntityBase.Execute(string.Format("update tables set usestate='0', usedate='{0}' where id={1} and usestate='6' ",  DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),_fromDesk.DeskId), _myTrans);
                     // The target desk is set to state 6 whatever its current state is.
-                    Entity.Execute(string.Format("update tables set usestate='6', usedate='{0}' where id={1} ", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), _toDesk.DeskId), _myTrans);
+                    ComEntityBase.Execute(string.Format("update tables set usestate='6', usedate='{0}' where id={1} ", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), _toDesk.DeskId), _myTrans);
                     _myTrans.Commit();
                     _sqlRes.Data = true;
                 }
@@ -494,7 +494,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 string _where = string.Format(" TenantId={0} and MemberId={1} and BillNo='{2}' and PaymentId={3}", payItemData.TenantId, payItemData.MemberId, EscapeSqlText(payItemData.OrderNo), payItemData.PayMode.PayModeId);
                 // The existence check runs on _conn, not on _trans. When the caller supplies a
                 // transaction, _conn is null here.
-                DataTable _paydt = Entity.Select("select count(1) from MemberPayFlowAbnormals where " + _where, null, _conn).Table;
+                DataTable _paydt = ComEntityBase.Select("select count(1) from MemberPayFlowAbnormals where " + _where, null, _conn).Table;
 
                 var paydr = CreateMemberPayFlowAbnormalTable(payItemData, _trans);
 
@@ -502,7 +502,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 // This relies on the check and the write seeing the same data.
                 if (int.Parse(_paydt.Rows[0][0].ToString()) > 0)
                 {
-                    Entity.Update(paydr, _where, _trans);
+                    ComEntityBase.Update(paydr, _where, _trans);
                 }
                 else
                 {

@@ -108,7 +108,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                     EmptyValue = ""
                 });
 
-                result.Data = Table.ConvertTableToList<PayItemData>(table, m_saleOrder_memberpayItemMapping, collapseInfos: CollapseDataList);
+                result.Data = Table.ConvertTableToList<PayItemData>(table, m_saleOrder_memberpayItemMapping, null, CollapseDataList);
             }
             catch (Exception ex)
             {

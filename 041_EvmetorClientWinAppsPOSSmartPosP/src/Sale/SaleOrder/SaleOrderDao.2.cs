@@ -387,7 +387,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 }
                 // Self-service queue numbers get the "自助#" prefix once; the Contains test keeps it
                 // from being added again on later updates.
-                if (_saleOrderData.FromType == OrderFromType.自助机客户排队取号码 && !string.IsNullOrWhiteSpace(_saleOrderData.TakeNo) && !_saleOrderData.TakeNo.Contains("自助"))
+                if (_saleOrderData.FromType == OrderFromType.SelfOrder && !string.IsNullOrWhiteSpace(_saleOrderData.TakeNo) && !_saleOrderData.TakeNo.Contains("自助"))
                 {
                     _saleOrderData.TakeNo = "自助#" + _saleOrderData.TakeNo;
                 }

@@ -192,7 +192,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 try
                 {
                     string strWhere = "isMaster='1'";
-                    ret.Data = ComEntitySQL.GetIDS("TableBill", "OrderId", strWhere, _conn);
+                    ret.Data = ComEntitySQL.GetIDS("TableBill", "OrderId", strWhere, _conn, false);
                 }
                 catch (System.Exception ex)
                 {

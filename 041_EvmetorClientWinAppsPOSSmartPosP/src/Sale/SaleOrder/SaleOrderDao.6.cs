@@ -389,7 +389,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         // Mobile POS dine-in orders treat all items as new, so sell-off is charged
                         // for the whole order. Pickup or takeaway orders are charged only for
                         // their new items.
-                        if (_saleOrderData.FromType == OrderFromType.SOLBENIA_MobilePos && _saleOrderData.SaleType == OrderType.堂食)
+                        if (_saleOrderData.FromType == OrderFromType.MobilePos && _saleOrderData.SaleType == OrderType.堂食)
                         {
                             _saleOrderData.ItemNewList = _saleOrderData.ItemList;
                             UpdatesellOffData(_saleOrderData, _transaction);

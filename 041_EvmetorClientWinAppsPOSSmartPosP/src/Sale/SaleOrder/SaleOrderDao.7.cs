@@ -55,7 +55,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                         }
 
                         // 处理增菜，有增加菜品时，处理数量
-                        if (_saleOrderData.FromType == OrderFromType.MOBILE)
+                        if (_saleOrderData.FromType == OrderFromType.App)
                         {
                             if (_saleOrderData.AddItemList?.Count > 0)
                             {
@@ -97,7 +97,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                                 if (!deskDao.UpdateState(_saleOrderData.TenantId,
                                                              _saleOrderData.BranchId,
                                                              _saleOrderData.DeskData.DeskId,
-                                                             DeskState.SETTLED,
+                                                             DeskState.Temporary,
                                                              trans))
                                 {
                                     if (trans != null)
@@ -362,7 +362,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
             if (_saleOrderData.SaleType == OrderType.RENT)
             {
 
-                if (_saleOrderData.DeskData != null && _saleOrderData.DeskData.UseState != DeskState.SETTLED)
+                if (_saleOrderData.DeskData != null && _saleOrderData.DeskData.UseState != DeskState.Temporary)
                 {
                     state = 1; //正常结账之前的暂结没有进行确认台，需要确认台以收回桌台资源
                 }

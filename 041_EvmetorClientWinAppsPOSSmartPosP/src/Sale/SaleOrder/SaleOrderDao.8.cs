@@ -254,7 +254,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 _filterBuilder.Append(" and a.id != @removeId");
             }
 
-            if (_saleOrderQuery.FromType != OrderFromType.All)
+            if (_saleOrderQuery.FromType != OrderFromType.Empty)
             {
                 _filterBuilder.AppendFormat(" and a.fromType = '{0}' ", (int)_saleOrderQuery.FromType);
             }
@@ -301,15 +301,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 _filterBuilder.Append(" and a.timeSegment = @timeSegment ");
             }
 
-            if (_saleOrderQuery.State != OrderState.All)
+            if (_saleOrderQuery.State != OrderState.Empty)
             {
                 _sqlFilterData.Parameters.Add(new NpgsqlParameter("@state", (int)_saleOrderQuery.State));
                 _filterBuilder.Append(" and a.state = @state");
             }
 
-            if (_saleOrderQuery.State != OrderState.Canceled) //作废时应该查出正常异常的
+            if (_saleOrderQuery.State != OrderState.Cancel) //作废时应该查出正常异常的
             {
-                _sqlFilterData.Parameters.Add(new NpgsqlParameter("@nostate", (int)OrderState.Canceled));
+                _sqlFilterData.Parameters.Add(new NpgsqlParameter("@nostate", (int)OrderState.Cancel));
                 _filterBuilder.Append(" and a.state != @nostate");
             }
 
@@ -323,7 +323,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 _filterBuilder.AppendFormat(" and a.state not in({0})", BindInList(_sqlFilterData, "exceptStateValue", _saleOrderQuery.ExceptStateValues)); //  _saleOrderQuery.ExceptStateValues 意图为（1,2）
             }
 
-            if (_saleOrderQuery.PayState != OrderPayState.All)
+            if (_saleOrderQuery.PayState != OrderPayState.Empty)
             {
                 _sqlFilterData.Parameters.Add(new NpgsqlParameter("@paySstate", (int)_saleOrderQuery.PayState));
                 _filterBuilder.Append(" and a.payState = @paySstate");

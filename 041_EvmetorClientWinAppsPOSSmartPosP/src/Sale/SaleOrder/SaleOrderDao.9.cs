@@ -89,7 +89,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
             DataTable addTable = ComEntityBase.GetTableStruct("SaleFlows", _trans);
             // Columns named in _exFields are removed from the schema before any row is built. A
             // value set later for a removed column is not carried into the table.
-            addTable.RemoveColumns(_exFields);
+            Table.RemoveColumns(addTable, _exFields);
             // If there are no lines, an empty table with the trimmed schema is returned, and the
             // order's times are left untouched.
             if (_itemList == null)
@@ -303,7 +303,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
         private DataRow CreateSaleFlowRow(SaleItemData _saleItemData, string _exFields, SqlConnection _conn, DbTransaction _trans)
         {
             DataRow row = ComEntityBase.CreateRow("SaleFlows", _saleItemData.AuxData.Fields, _conn, _trans);
-            row.Table.RemoveColumns(_exFields);
+            Table.RemoveColumns(row.Table, _exFields);
             // Only a null or empty CreateTime is replaced here. A whitespace-only value is kept as
             // it is.
             if (string.IsNullOrEmpty(_saleItemData.CreateTime))

@@ -615,11 +615,11 @@ a.cardno,a.takeno,a.consumercount,a.ispackage,a.customer_customername,a.customer
                         }
                         else if (_saleOrderQuery.IsAttachItems == "1")
                         {
-                            AttachSaleItems(_saleOrderQuery, null, _result.Data.FindAll(c => c.SaleType != BizCom.OrderType.存退货), _conn, ib);
+                            AttachSaleItems(_saleOrderQuery, null, _result.Data.FindAll(c => c.SaleType != Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderType.存退货), _conn, ib);
 
-                            if (_result.Data.Any(c => c.SaleType == BizCom.OrderType.存退货))
+                            if (_result.Data.Any(c => c.SaleType == Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderType.存退货))
                             {
-                                AttachOffSaleItems(_saleOrderQuery, null, _result.Data.FindAll(c => c.SaleType == BizCom.OrderType.存退货), _conn, ib);
+                                AttachOffSaleItems(_saleOrderQuery, null, _result.Data.FindAll(c => c.SaleType == Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderType.存退货), _conn, ib);
                             }
                         }
 

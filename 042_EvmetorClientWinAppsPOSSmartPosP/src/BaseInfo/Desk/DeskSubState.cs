@@ -11,6 +11,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
         Canceled,
         Opened,
         Expired,
-        Tran
+        Tran,
+        NewBILL,
+        SALEING,
+        SELLOFF,
+        CANCELSEATING,
+        CHECKOUT
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
 {
@@ -6,13 +7,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
     /// 微餐厅桌台挂单：表WctTablePendingOrder一行
     /// </summary>
     [Serializable]
-    public class WctTablePendingOrder
+    public class WctTablePendingOrder : BaseData
     {
-        public int Id { get; set; }
-
-        public long TenantId { get; set; }
-
-        public long BranchId { get; set; }
+        public long Id { get; set; }
 
         public long DeskId { get; set; }
 
@@ -42,7 +39,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
 
         public string empno { get; set; }
 
-        public DateTime PushTime { get; set; }
+        public string PushTime { get; set; }
 
         public short HandleStatus { get; set; }
 
@@ -51,9 +48,5 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
         public bool IsFinished { get; set; }
 
         public string Memo { get; set; }
-
-        public DateTime UpdateTime { get; set; }
-
-        public DateTime CreateTime { get; set; }
     }
 }

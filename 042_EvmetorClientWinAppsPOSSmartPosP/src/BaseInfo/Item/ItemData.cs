@@ -129,6 +129,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         public SaleState SaleStatus { get; set; }
 
         /// <summary>
+        /// 临时菜："1"
+        /// </summary>
+        public string IsTempItem { get; set; }
+
+        /// <summary>
         /// 起售数量
         /// </summary>
         public decimal MinNum { get; set; }

@@ -277,7 +277,7 @@ namespace Evmetor.Client.WinApps.POS.Common
 
                 if (!string.IsNullOrEmpty(str))
                 {
-                    if (Microsoft.Common.NumericTool.IsNumeric(str.Trim()))
+                    if (Microsoft.Common.NumericTool.IsNumeric(str.Trim(), false))
                     {
                         autoCount = int.Parse(str.Trim());
                     }
