@@ -283,11 +283,13 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
 
     public enum LogType
     {
-        PC
+        PC,
+        OPERATION
     }
 
     public enum BillLogType
     {
-        Sale
+        Sale,
+        NONE
     }
 }

@@ -10,6 +10,7 @@ namespace Evmetor.Client.WinApps.POS.ServiceMode.BizCom
         /// </summary>
         General = 0,
         Package = 1,
-        Premium = 2
+        Premium = 2,
+        DiscountItem = 3
     }
 }

@@ -20,6 +20,10 @@ namespace Evmetor.Client.WinApps.POS.ServiceMode.BizCom
         /// <summary>
         /// 加购品项
         /// </summary>
-        Premium = 3
+        Premium = 3,
+        /// <summary>
+        /// 折扣行
+        /// </summary>
+        DiscountItem = 4
     }
 }

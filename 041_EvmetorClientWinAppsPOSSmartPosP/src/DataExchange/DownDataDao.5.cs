@@ -642,13 +642,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.DataExchange
                             // dictionary uses no custom comparer here.
                             if (localRes.Data.ContainsKey(row["KeyId"].ToString()))
                             {
-                                // An existing key is flagged localModified so the save updates it
+                                // An existing key is flagged Update so the save updates it
                                 // instead of inserting a duplicate.
-                                row.SetRowCustomStatus(CustomRowStatus.localModified);
+                                Table.SetRowCustomStatus(row, CustomRowStatus.Update);
                             }
                             else
                             {
-                                row.SetRowCustomStatus(CustomRowStatus.New);
+                                Table.SetRowCustomStatus(row, CustomRowStatus.Insert);
                             }
                         }
                     }

@@ -107,7 +107,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Lotto
                 DbTransaction _trans = _conn.BeginTransaction();
                 try
                 {
-                    DataRow _row = ComEntityNpgsql.Insert(CreateSystemParmeRow(_ipadQueueData, _trans), _trans);
+                    ComEntityNpgsql.Insert(CreateSystemParmeRow(_ipadQueueData, _trans), (NpgsqlTransaction)_trans);
                     _trans.Commit();
                     rtn.Data = _ipadQueueData;
                 }

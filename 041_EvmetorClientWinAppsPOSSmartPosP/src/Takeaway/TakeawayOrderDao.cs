@@ -374,7 +374,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
                         }
 
                         // 更新订单的状态
-                        if (_takeawayOrder.driverStatus == TakeawayDriverStatus.Delivered)
+                        if (_takeawayOrder.driverStatus == TakeawayDriverStatus.Dispatched)
                         {
                             _sql = $@"update TakeawayOrders set lastoperdate=now(), DriverStatus = @driverStatus, OrderStatus=100, DeliverySysType = @deliverySysType, DeliverySysName = @deliverySysName, DeliveryOrderNo = @deliveryOrderNo
                                                    where TenantId = @tenantId and BranchId = @branchId and OrderId = @orderId";
@@ -432,7 +432,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
                                                    where TenantId = @tenantId and BranchId = @branchId and OrderId = @orderId";
 
                         // 更新订单的状态
-                        if (TakeawayDriverStatus.Cancelled == _driverStatus || TakeawayDriverStatus.Delivered == _driverStatus)
+                        if (TakeawayDriverStatus.Cancel == _driverStatus || TakeawayDriverStatus.Dispatched == _driverStatus)
                         {
                             _sql = $@"update TakeawayOrders set DriverStatus = @driverStatus, OrderStatus=(case when OrderStatus<>100 then 14 else OrderStatus end), DeliverySysType = @deliverySysType, DeliverySysName = @deliverySysName, DeliveryOrderNo = @deliveryOrderNo
                                                    where TenantId = @tenantId and BranchId = @branchId and OrderId = @orderId";
@@ -587,18 +587,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
                 _sb.Append(" and (a.orderId = @orderId or a.extOrderId = @orderId)");
             }
 
-            if (_takeawayOrderQuery.TakeawayType != TakeawayType.Unknown)
+            if (_takeawayOrderQuery.TakeawayType != TakeawayType.none)
             {
                 _sb.AppendFormat(" and a.TakeawayType = {0} ", (int)_takeawayOrderQuery.TakeawayType);
             }
             else
             {
-                if (_takeawayOrderQuery.TakeawayChannel == TakeawayChannel.送到嘴 ) // 888
+                if (_takeawayOrderQuery.TakeawayChannel == TakeawayChannel.SxTakeAway ) // 888
                 {
                     _sb.AppendFormat(" and (a.TakeawayType = {0} or a.TakeawayType = {1}) ", (int)TakeawayType.Wsx, (int)TakeawayType.Qz);
                 }
                 else {
-                    _sb.AppendFormat(" and (a.TakeawayType = {0} or a.TakeawayType = {1} or a.TakeawayType = {2} or a.TakeawayType = {3}) ", (int)TakeawayType.Wwm, (int)TakeawayType.Unknown ,(int)TakeawayType.Wsx, (int)TakeawayType.Qz);
+                    _sb.AppendFormat(" and (a.TakeawayType = {0} or a.TakeawayType = {1} or a.TakeawayType = {2} or a.TakeawayType = {3}) ", (int)TakeawayType.WWM, (int)TakeawayType.none ,(int)TakeawayType.Wsx, (int)TakeawayType.Qz);
                 }
             }
 
@@ -613,7 +613,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Takeaway
                 _sb.Append(" and to_char(a.orderTime, 'yyyy-mm-dd') <= @toDate ");
             }
             // 加上负一，是去查询未完成
-            if (_takeawayOrderQuery.Status != null && (_takeawayOrderQuery.Status.Contains(-1) || _takeawayOrderQuery.Status.Contains((int) TakeawayOrderStatus.Done))) // 100
+            if (_takeawayOrderQuery.Status != null && (_takeawayOrderQuery.Status.Contains(-1) || _takeawayOrderQuery.Status.Contains((int) TakeawayOrderStatus.Finish))) // 100
             {
                 if (_takeawayOrderQuery.Status != null && _takeawayOrderQuery.Status.Count > 0)
                 {

@@ -1455,7 +1455,7 @@ where ob.TransType = 5 and ob.TenantId = {0} and ob.BranchId = {1} and ob.OperId
             var query = new DeskSubQuery();
             query.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
             query.Branchid = SysEnvironment.LoginData.OperatorData.BranchId;
-            query.Timetype = TimeType.NoCare;
+            query.Timetype = TimeType.All;
             query.Where = $"a.CreateTime BETWEEN '{_transferShiftQuery.BeginOperDate:yyyy-MM-dd HH:mm:ss}' AND '{_transferShiftQuery.EndOperDate:yyyy-MM-dd HH:mm:ss}'";
             return deskSubDao.Select(query);
         }

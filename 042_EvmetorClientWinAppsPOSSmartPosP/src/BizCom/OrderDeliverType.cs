@@ -6,6 +6,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
     public enum OrderDeliverType
     {
         None = 0,
-        SelfTake = 1
+        SelfTake = 1,
+        TakeOut = 2,
+        Global = 3,
+        默认取餐 = 4
     }
 }

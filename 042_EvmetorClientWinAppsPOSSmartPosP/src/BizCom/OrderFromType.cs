@@ -82,6 +82,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [EnumRemark("外部POS")]
         EXoutPos = 104,
         [EnumRemark("外部扫码")]
-        EXoutQrCode = 105
+        EXoutQrCode = 105,
+        [EnumRemark("仅排队")]
+        OnlyQueue = 106,
+        [EnumRemark("预约")]
+        BarberAppointment = 107
     }
 }

@@ -19,6 +19,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         堂食 = 7,
         RENT = 8,
         Order = 9,
-        存退货 = 10
+        存退货 = 10,
+        TakeAway = 11,
+        ServiceSelf = 12,
+        BelowLine = 13,
+        Store = 14,
+        WX = 15,
+        Self = 16
     }
 }

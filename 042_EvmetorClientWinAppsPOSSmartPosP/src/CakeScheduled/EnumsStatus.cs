@@ -41,7 +41,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CakeScheduled
         [Description("取消")]
         Cancel,
         [Description("完成")]
-        Complete
+        Complete,
+        [Description("未完成")]
+        NotComplete
     }
 
     /// <summary>

@@ -14,7 +14,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         WSXMT = 16,
         WSXELM = 32,
         WSXMTC = 64,
-        WSXDY = 128
+        WSXDY = 128,
+        Wsx = 256,
+        Qz = 512
     }
 
     /// <summary>
@@ -374,7 +376,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// Delete, 99, has no counterpart in TakeawayCandaoOrderStatus.
         /// </summary>
-        Delete=99
+        Delete=99,
+        /// <summary>
+        /// 自动退款取消
+        /// </summary>
+        AutoRefundCancel = 101
     }
 
     /// <summary>

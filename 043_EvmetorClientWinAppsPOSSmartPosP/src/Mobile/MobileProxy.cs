@@ -665,7 +665,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
                         // server through UpdateOrderStatus instead of being stored with no items.
                         if (billdata == null || billdata["SaleFlows"] == null || string.IsNullOrEmpty(billdata["SaleFlows"].ToString()) || billdata["SaleFlows"].ToString() == "[]" || billdata["SaleFlows"].ToString() == "null")
                         {
-                            SQLResult<JObject> sqlResult = this.UpdateOrderStatus(billdata, LocalDAL.Mobile.MOrderStatus.拒绝订单, LocalDAL.Mobile.PayType.无);
+                            SQLResult<JObject> sqlResult = this.UpdateOrderStatus(billdata, LocalDAL.Mobile.MOrderStatus.拒绝订单, LocalDAL.Mobile.PayType.Empty);
 
                             if (!string.IsNullOrEmpty(sqlResult.ErrMessage))
                             {
@@ -2801,7 +2801,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
         /// <param name="_status"></param>
         /// <param name="payType"></param>
         /// <returns></returns>
-        public SQLResult<JObject> UpdateOrderStatus(JObject _bill, SmartPosPro.LocalDAL.Mobile.MOrderStatus _status, SmartPosPro.LocalDAL.Mobile.PayType payType = LocalDAL.Mobile.PayType.无)
+        public SQLResult<JObject> UpdateOrderStatus(JObject _bill, SmartPosPro.LocalDAL.Mobile.MOrderStatus _status, SmartPosPro.LocalDAL.Mobile.PayType payType = LocalDAL.Mobile.PayType.Empty)
         {
             SQLResult<JObject> sqlResult = new SQLResult<JObject>();
             sqlResult.ErrMessage = string.Empty;
@@ -2878,7 +2878,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
         /// <param name="_status"></param>
         /// <param name="payType"></param>
         /// <returns></returns>
-        public SQLResult<JObject> UpdateOrderStatus(SaleOrderData _saleOrderData, LocalDAL.Mobile.MOrderStatus _status, LocalDAL.Mobile.PayType payType = LocalDAL.Mobile.PayType.无)
+        public SQLResult<JObject> UpdateOrderStatus(SaleOrderData _saleOrderData, LocalDAL.Mobile.MOrderStatus _status, LocalDAL.Mobile.PayType payType = LocalDAL.Mobile.PayType.Empty)
         {
             JObject _jObject_saleorderdata = DeConvertSaleOrderData(_saleOrderData);
             return UpdateOrderStatus(_jObject_saleorderdata, _status, payType);

@@ -250,7 +250,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Baked
             // Amount, Qty and ItemId are nullable here, and .Value throws if the order or a detail
             // leaves them out.
             saleOrderData.SaleAmount = bakingBookOrder.Amount.Value;
-            saleOrderData.FromType = OrderFromType.BakingBook;
+            saleOrderData.FromType = OrderFromType.DGYD;
 
             // Details are numbered from 1 in the order they arrive, so three details get RecNo 1,
             // 2 and 3. This overwrites any RecNo already in the JSON.
@@ -273,14 +273,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Baked
                 };
 
                 //按取货/自取备注
-                if (detail.TakeType == BakingTakeType.SelfTaking)
+                if (detail.TakeType == BakingTakeType.SelfTake)
                 {
                     // The item name gets the pickup state appended for display, for example
                     // "Cake(" + description + ")".
                     saleItemData.ItemName += "(" + GetDescription(detail.TakeStatus) + ")";
                     switch (detail.TakeStatus)
                     {
-                        case BakingTakeStatus.NotComplete:
+                        case BakingTakeStatus.None:
                             // An in-progress state overwrites OrderDeliveryType. A completed state
                             // only fills it when it is still empty. So if any detail is pending,
                             // the order shows a pending state, unless a completed state was
@@ -303,16 +303,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Baked
                         // DistributionDeliver overwrites the value just like NotComplete does for
                         // self-taking. Both NotDeliver and DistributionDeliverComplete only fill
                         // an empty value, so whichever of those two comes first wins.
-                        case BakingDeliveryStatus.DistributionDeliver:
+                        case BakingDeliveryStatus.Delivering:
                             bakingBookOrder.OrderDeliveryType = GetDescription(detail.DeliveryStatus);
                             break;
-                        case BakingDeliveryStatus.DistributionDeliverComplete:
+                        case BakingDeliveryStatus.Complete:
                             if (string.IsNullOrEmpty(bakingBookOrder.OrderDeliveryType))
                             {
                                 bakingBookOrder.OrderDeliveryType = GetDescription(detail.DeliveryStatus);
                             }
                             break;
-                        case BakingDeliveryStatus.NotDeliver:
+                        case BakingDeliveryStatus.None:
                             if (string.IsNullOrEmpty(bakingBookOrder.OrderDeliveryType))
                             {
                                 bakingBookOrder.OrderDeliveryType = GetDescription(detail.DeliveryStatus);

@@ -315,7 +315,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
             switch (orderway)
             {
                 case "0": _saleOrderData.SaleType = OrderType.Store; break;
-                case "1": _saleOrderData.SaleType = OrderType.Return; break;
+                case "1": _saleOrderData.SaleType = OrderType.RETURN; break;
                 case "2": _saleOrderData.SaleType = OrderType.WX; break;
                 case "3": _saleOrderData.SaleType = OrderType.Self; break;
                 case "4": _saleOrderData.SaleType = OrderType.Self; break;
@@ -564,14 +564,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
         /// </summary>
         private void ToReturnBillInfos(SaleOrderData _saleOrderData, JToken _jToken)
         {
-            // A non-empty ReturnBillInfos array always turns the order into OrderType.Return. That
+            // A non-empty ReturnBillInfos array always turns the order into OrderType.RETURN. That
             // overrides whatever ToOrderType set earlier, so this call has to stay after
             // ToOrderType. An empty array leaves SaleType unchanged.
             foreach (JToken _data in _jToken)
             {
-                if (_saleOrderData.SaleType != OrderType.Return)
+                if (_saleOrderData.SaleType != OrderType.RETURN)
                 {
-                    _saleOrderData.SaleType = OrderType.Return;
+                    _saleOrderData.SaleType = OrderType.RETURN;
                 }
                 ReturnInfoData returnInfoData = new ReturnInfoData();
                 returnInfoData.Quantity = decimal.Parse(_data["Qty"].ToString());// 退货量

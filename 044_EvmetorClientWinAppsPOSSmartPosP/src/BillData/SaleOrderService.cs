@@ -19,6 +19,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using SaleFlowItemSaleType = Evmetor.Client.WinApps.POS.ServiceMode.BizCom.SaleFlowItemSaleType;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.MemberType;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
@@ -399,7 +400,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
                     _payFlow.PaymentCode = payItem.PayMode.PayModeCode;
                     _payFlow.PaymentName = payItem.PayMode.PayModeName;
                     _payFlow.CurrencyName = payItem.PayMode.CurrencyName;
-                    _payFlow.PayChannel = payItem.PayChannel;
+                    _payFlow.PayChannel = (Evmetor.Client.WinApps.POS.ServiceMode.BizCom.VerChannel)payItem.PayChannel;
                     _payFlow.MemberId = payItem.MemberId;
                     _payFlow.PayOrderNo = payItem.PayOrderNo;
                     payFlowList.Add(_payFlow);
@@ -536,13 +537,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
             int _rowNo = 0;
             foreach (var t in data.ItemList)
             {
-                var saleFlowData = ToSaleFlow(t, ++_rowNo, SaleFlowItemSaleType.Default, temporaryOrderNo);
+                var saleFlowData = ToSaleFlow(t, ++_rowNo, SaleFlowItemSaleType.General, temporaryOrderNo);
                 // Any memo containing "Premium" marks the line as a free gift at the caller level.
                 // ToSaleFlow only matches the exact memo "Premium", so a memo such as "Premium x"
                 // is caught here alone.
                 if (!string.IsNullOrEmpty(t.Memo) && t.Memo.Contains("Premium"))
                 {
-                    saleFlowData.ItemSaleType = SaleFlowItemSaleType.FreeGift;
+                    saleFlowData.ItemSaleType = SaleFlowItemSaleType.Premium;
                 }
                 if (t.ChildItems.Count > 0)
                 {
@@ -552,7 +553,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
                     if (t.AttachPositionItemList == null || !t.AttachPositionItemList.Any())//捆绑商品
                     {
                         saleFlowData.PackageItemId = t.ItemId;
-                        saleFlowData.ItemSaleType = SaleFlowItemSaleType.Bundle;
+                        saleFlowData.ItemSaleType = SaleFlowItemSaleType.IsPackage;
 
                         List<SaleFlow> _child = new List<SaleFlow>();
                         t.ChildItems.ForEach(f =>
@@ -560,7 +561,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
                             // Child rows take row numbers from the same counter as their parent.
                             // For example, a bundle at row 3 with two children uses rows 4 and 5,
                             // and the next top-level item gets row 6.
-                            var _childItem = ToSaleFlow(f, ++_rowNo, SaleFlowItemSaleType.Associated, temporaryOrderNo); //捆绑子商品
+                            var _childItem = ToSaleFlow(f, ++_rowNo, SaleFlowItemSaleType.AsPackage, temporaryOrderNo); //捆绑子商品
                             // Child prices and amounts are forced to 0 so that summing every sale
                             // flow of the bill still equals the sale money. Only the bundle header
                             // carries the money.
@@ -610,12 +611,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
             // type.
             if (item.Memo == "Premium")
             {
-                _saleFlow.ItemType = ItemItemType.Gift;
-                _saleFlow.ItemSaleType = SaleFlowItemSaleType.FreeGift;
+                _saleFlow.ItemType = ItemItemType.Premium;
+                _saleFlow.ItemSaleType = SaleFlowItemSaleType.Premium;
             }
             else
             {
-                _saleFlow.ItemType = ItemItemType.Generic;
+                _saleFlow.ItemType = ItemItemType.General;
                 _saleFlow.ItemSaleType = _type;
             }
             _saleFlow.PackageItemId = 0;
@@ -685,11 +686,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
             _saleFlow.WaiterDeductAmt = item.WaiterDeductAmt;
             _saleFlow.DishDeductAmt = item.DishDeductAmt;
             _saleFlow.SalterDeductAmt = item.SalterDeductAmt;
-            _saleFlow.ServiceDeduct = item.ItemData.ServiceDeduct;
+            _saleFlow.ServiceDeduct = (CommissionServiceWay)item.ItemData.ServiceDeduct;
             _saleFlow.ServiceAmt = item.ItemData.ServiceAmt;
-            _saleFlow.dishDeduct = item.ItemData.dishDeduct;
+            _saleFlow.dishDeduct = (CommissionServiceWay)item.ItemData.dishDeduct;
             _saleFlow.dishAmt = item.ItemData.dishAmt;
-            _saleFlow.SaleDeduct = item.ItemData.SaleDeduct;
+            _saleFlow.SaleDeduct = (CommissionServiceWay)item.ItemData.SaleDeduct;
             _saleFlow.SaleAmt = item.ItemData.SaleAmt;
             _saleFlow.PackageItemOrginalAmount = item.PackageItemOrginalAmount;
             _saleFlow.PackageItemDiscountAmount = item.PackageItemDiscountAmount;
@@ -726,7 +727,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
                 _payFlow.PaymentCode = t.PayMode.PayModeCode;
                 _payFlow.PaymentName = t.PayMode.PayModeName;
                 _payFlow.CurrencyName = t.PayMode.CurrencyName;
-                _payFlow.PayChannel = t.PayChannel;
+                _payFlow.PayChannel = (Evmetor.Client.WinApps.POS.ServiceMode.BizCom.VerChannel)t.PayChannel;
                 // A pay line with MemberId 0 is charged to the order's member, so a member set
                 // only at order level still reaches the server on every pay flow.
                 _payFlow.MemberId = t.MemberId == 0 ? data.MemberId : t.MemberId;
@@ -968,7 +969,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
             switch (_b)
             {
                 case "0"://普通
-                    _saleOrderData.SaleType = OrderType.Normal;
+                    _saleOrderData.SaleType = OrderType.SALE;
                     break;
                 case "1":
                     _saleOrderData.SaleType = OrderType.TakeAway;
@@ -1028,9 +1029,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
             {
                 SaleItemData _itemData = new SaleItemData();
                 ItemData _item = new ItemData();
-                _itemData.ActionType = saleOrderData.SaleType;
+                _itemData.ActionType = (SeleItemActionType)saleOrderData.SaleType;
                 //捆绑商品存入--捆绑主商品项
-                if (_d["ItemSaleType"].ToString() == ((int)SaleFlowItemSaleType.Bundle).ToString())
+                if (_d["ItemSaleType"].ToString() == ((int)SaleFlowItemSaleType.IsPackage).ToString())
                 {
                     ToItemData(_itemData, _item, _d);
                     //捆绑商品存入--捆绑子商品项
@@ -1038,7 +1039,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
                     {
                         // This inner loop rescans all sale flows for every bundle header, so the
                         // cost grows with headers times flows.
-                        if (_d2["ItemSaleType"].ToString() == ((int)SaleFlowItemSaleType.Associated).ToString())
+                        if (_d2["ItemSaleType"].ToString() == ((int)SaleFlowItemSaleType.AsPackage).ToString())
                         {
                             if (_d2["PackageItemId"].ToString() == _item.ItemId.ToString() && _d2["Flag"].ToString() == _d["Flag"].ToString())
                             {
@@ -1419,7 +1420,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
             saleItemData.ItemData.dishDeduct = (CommissionWay)Enum.Parse(typeof(CommissionWay), _item["dishDeduct"]?.ToString()); //计酬方式
             saleItemData.ItemData.dishAmt = decimal.Parse(_item["dishAmt"]?.ToString()); //计酬金额
             // The bundle add-on price is read only for Associated children.
-            if (_item["ItemSaleType"].ToString() == ((int)SaleFlowItemSaleType.Associated).ToString())
+            if (_item["ItemSaleType"].ToString() == ((int)SaleFlowItemSaleType.AsPackage).ToString())
                 saleItemData.PackageAddPrice = decimal.Parse(_item["PackageItemAddPrice"].ToString());
             //添加从选商品功能，为了还原原始的数据，需要获取该字段
             if (_item["SpellItemId"] != null && !string.IsNullOrEmpty(_item["SpellItemId"].ToString()))
@@ -1442,7 +1443,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
                 _returnInfoData.SaleMoney = _returnInfoData.SaleMoney = decimal.Parse(_d["Amt"].ToString());
                 // Associated bundle-child returns are counted at 0, so a returned bundle is valued
                 // only once, on its header.
-                if (_returnInfoData.SaleFlag == ((int)SaleFlowItemSaleType.Associated).ToString())//关联项退值金额为0
+                if (_returnInfoData.SaleFlag == ((int)SaleFlowItemSaleType.AsPackage).ToString())//关联项退值金额为0
                 {
                     _returnInfoData.SaleMoney = 0;
                 }
@@ -1517,7 +1518,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.BillData
             // partial child data.
             if (!string.IsNullOrEmpty(_itemDatas.ErrMessage)) throw new Exception(_itemDatas.ErrMessage);
             Dictionary<long, ItemData> _childDictionary =
-                Entity.ConvertListToLongDictionary(Entity.MergeChildList<ItemData, ItemData>(_itemDatas.Data, "ChildItems"), "ItemId");
+                Entity.ConvertListToLongDictionary<ItemData>(Entity.MergeChildList<ItemData, ItemData>(_itemDatas.Data, "ChildItems"), "ItemId");
             foreach (var _parentItem in _orderData.ItemList)
             {
                 foreach (var _childItem in _parentItem.ChildItems)

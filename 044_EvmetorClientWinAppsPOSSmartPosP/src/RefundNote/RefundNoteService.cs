@@ -6,6 +6,7 @@ using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.RefundNote
 {

@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Security;
-using ItemPriceModel = Evmetor.Client.WinApps.POS.ServiceMode.BaseInfo.Item.ItemPriceModel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
@@ -38,7 +37,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Takeaway
                 {
                     //订单详情
                     var orderDetail = order["orderDetail"];
-                    bill.SaleWay = PosSaleWay.Return;
+                    bill.SaleWay = PosSaleWay.RETURN;
                     bill.CardNo = "";
                     // The bill total is taken from the platform's order total, not summed from the
                     // item lines, so lines skipped below do not change it.
@@ -79,7 +78,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Takeaway
                             // per package with 3 ordered gives 6.
                             if (data.ChildItems != null && data.ChildItems.Count > 0)
                             {
-                                salflow.ItemSaleType = SaleFlowItemSaleType.Mix;
+                                salflow.ItemSaleType = SaleFlowItemSaleType.IsPackage;
                                 salflow.PackageDetails = new List<SaleFlow>();
                                 foreach (var child in data.ChildItems)
                                 {
@@ -90,7 +89,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Takeaway
                                     childSaleFlow.ItemId = child.ItemId;
                                     childSaleFlow.ItemCode = child.ItemCode;
                                     childSaleFlow.Qty = child.PackageQuantity * decimal.Parse(item["quantity"].ToString());
-                                    childSaleFlow.ItemSaleType = SaleFlowItemSaleType.PackageChild;
+                                    childSaleFlow.ItemSaleType = SaleFlowItemSaleType.AsPackage;
                                     childSaleFlow.ItemName = child.ItemName;
                                     childSaleFlow.UnitName = child.UnitName;
                                     salflow.PackageDetails.Add(childSaleFlow);
@@ -99,8 +98,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Takeaway
                             }
                             else
                             {
-                                salflow.ItemType = ItemItemType.Normal;
-                                salflow.ItemSaleType = SaleFlowItemSaleType.Normal;
+                                salflow.ItemType = ItemItemType.General;
+                                salflow.ItemSaleType = SaleFlowItemSaleType.General;
                                 salflow.ItemName = data.ItemName;
                                 salflow.UnitName = data.UnitName;
                             }
@@ -157,7 +156,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Takeaway
                     // null and the next lines throw.
                     var payment = GetPaymentByCode("MEITUAN");
                     var payflow = new PayFlow();
-                    payflow.PayFlag = PosPayFlag.Normal;
+                    payflow.PayFlag = PosPayFlag.Pay;
                     payflow.CurrencyId = payment.CurrencyId;
                     payflow.CurrencyRate = payment.CurrencyRate;
                     // A single payment line covers the whole order total in the platform's pay

@@ -97,7 +97,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Market
                 // 获取查询语句
                 SQLStatementData sqlData = GetSQL(_marketQuery, conn);
 
-                PagedDataResult pageResult = ComEntityNpgsql.SelectPage(sqlData.SQL, sqlData.Parameters, _pageIndex, _pageSize, _isGetRecCount, conn);
+                PaginationData pageResult = ComEntityNpgsql.SelectPage(sqlData.SQL, sqlData.Parameters, _pageIndex, _pageSize, _isGetRecCount, conn);
                 result = Entity.ConvertToPaginationResult<MarketData>(pageResult, m_marketMapping, listCollapseConfig);
             }
             catch (System.Exception ex)

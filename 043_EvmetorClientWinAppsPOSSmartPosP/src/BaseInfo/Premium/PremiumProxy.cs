@@ -374,7 +374,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Premium
         /// Only a line built from the real item is tagged OrderFromType.FoodRafine and gets the
         /// spec from PremiumData.SpecId.
         /// </summary>
-        private void CreatePremium(List<SaleItemData> preminumItemList, PremiumData _preminumData, decimal _price, decimal _quantity, decimal discountRate = 100, DiscountType discountType = DiscountType.Default, long saleItemId = 0)
+        private void CreatePremium(List<SaleItemData> preminumItemList, PremiumData _preminumData, decimal _price, decimal _quantity, decimal discountRate = 100, DiscountType discountType = DiscountType.None, long saleItemId = 0)
         {
 
 

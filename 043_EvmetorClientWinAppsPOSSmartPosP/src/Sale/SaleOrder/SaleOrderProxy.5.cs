@@ -18,7 +18,6 @@ using System.Data;
 using Evmetor.Client.WinApps.POS.PrintDriver;
 using System.Transactions;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.ReturnItemLog;
-using ServiceModel = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.Proxy;
 using System.Data.SQLite;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Premium;

@@ -17,7 +17,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway;
-using ThoughtWorks.QRCode.Codec.Util;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
 {

@@ -660,7 +660,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Member.Archive
                             //数据唯一编号
                             data.OnlineId = data.Id;
                             //补上传
-                            data.UploadState = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.UploadState.CREATE;
+                            data.UploadState = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.UploadState.None;
                         });
                     }
                 }
