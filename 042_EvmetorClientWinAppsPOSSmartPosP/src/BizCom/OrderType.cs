@@ -15,6 +15,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 外卖结果单
         /// </summary>
         ResultTakeAway = 6,
-        Empty = -1
+        Empty = -1,
+        堂食 = 7,
+        RENT = 8,
+        Order = 9,
+        存退货 = 10,
+        TakeAway = 11,
+        ServiceSelf = 12,
+        BelowLine = 13,
+        Store = 14,
+        WX = 15,
+        Self = 16
     }
 }
