@@ -92,7 +92,7 @@ namespace EVMETOR.UnionPay
                     
                     // This modal dialog blocks until the cashier picks card or QR payment. An
                     // empty choice aborts with the result still Unknown.
-                    dotNetPOS.FrmBankchoose264 FrmBankchoose = new dotNetPOS.FrmBankchoose264();
+                    FrmBankchoose159 FrmBankchoose = new FrmBankchoose159();
                     FrmBankchoose.ShowDialog();
                     var PayTypeNo = FrmBankchoose.bankNo; //银联消费或微信支付宝支付
                      if (string.IsNullOrEmpty(PayTypeNo))

@@ -79,6 +79,16 @@ namespace EVMETOR.UnionPay
     public delegate void Act(int status, string msg);
 
     /// <summary>
+    /// 交易结果（回调 status 的取值）：1 成功，2 失败，3 取消
+    /// </summary>
+    public enum PayResult
+    {
+        Success = 1,
+        Fail = 2,
+        Cancel = 3
+    }
+
+    /// <summary>
     /// 交易类型
     /// </summary>
     public enum TransType
