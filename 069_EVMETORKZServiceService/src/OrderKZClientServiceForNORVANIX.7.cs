@@ -22,14 +22,6 @@ namespace EVMETOR.KZService.Service
 {
     public partial class OrderKZClientServiceForNORVANIX : BaseService, IOrderClientService, ISocketServiceBase
     {
-        /// <summary>
-        /// Escapes a value for a single-quoted SQL literal by doubling each quote, so "O'Neil"
-        /// becomes 'O''Neil'. A null input becomes an empty literal.
-        /// </summary>
-        private static string SqlLiteral(string value)
-        {
-            return (value ?? string.Empty).Replace("'", "''");
-        }
 
         public APIResult KzBackBill(string kzorderno_org, string reason)
         {

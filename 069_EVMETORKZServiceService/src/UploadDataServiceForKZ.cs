@@ -17,6 +17,7 @@ using EVMETOR.Client.Common;
 using EVMETOR.Middleware.Services.Pos;
 using JalviNo.Dinner.KZSocketMiddleware;
 using Model = JalviNo.Dinner.KZSocketMiddleware.Model;
+using TableInfo = JalviNo.Dinner.KZSocketMiddleware.TableInfo;
 
 namespace EVMETOR.KZService.Service
 {

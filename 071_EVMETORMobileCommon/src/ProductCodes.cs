@@ -12,6 +12,33 @@ namespace EVMETOR.Mobile.Common
         None = 0,
 
         [Description("isshsk9")]
-        isshsk9 = 1
+        isshsk9 = 1,
+
+        [Description("EPOS")]
+        EPOS,
+
+        [Description("MEX")]
+        MEX,
+
+        [Description("PAD")]
+        PAD,
+
+        [Description("COF")]
+        COF,
+
+        [Description("SMMobilePos")]
+        SMMobilePos,
+
+        [Description("MobileIPad")]
+        MobileIPad,
+
+        [Description("TSMobileIPad")]
+        TSMobileIPad,
+
+        [Description("MobileAndroidPad")]
+        MobileAndroidPad,
+
+        [Description("TSMobileAndroidPad")]
+        TSMobileAndroidPad
     }
 }

@@ -5,19 +5,7 @@ using System.Threading;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.BaseData;
 using System.Data.Common;
-using JalviNo.Dinner.WCT3.KZClientMiddleWare.Data;
-using JalviNo.Dinner.WCT3.ClientService.Models.Sys.Sys;
-using JalviNo.Dinner.WCT3.KZClientMiddleWare.Services.Employee;
-using JalviNo.Dinner.WCT3.ClientService.Models.Response.Sys.Sys;
 using System.Data;
-using JALVINO.BCF.Server.App;
-using JalviNo.Dinner.WCT3.ClientService.Db.PosV5;
-using JalviNo.Dinner.WCT3.ClientService.Models.Db.PosV5;
-using JalviNo.Dinner.WCT3.ClientService.Models.DB;
-using JalviNo.Dinner.WCT3.ClientService.Models.Sys.Param;
-using JalviNo.Dinner.WCT3.ClientService.Models.Response.Order;
-using JalviNo.Dinner.WCT3.ClientService.Models.DB.PosV5;
-using JalviNo.Dinner.WCT3.ClientService.Enums;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware;
 using EVMETOR.PGSQLServer;
@@ -28,16 +16,13 @@ using JALVINO.BCP;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.WCT3.ClientService.Services;
-using JALVINO.DDCP.Log;
 using Newtonsoft.Json.Linq;
 using Npgsql;
-using JalviNo.Dinner.WCT3.ClientService.Models.Db.Disk;
 using JalviNo.Dinner.WCT3.KZClientService.Common;
 
 
 using JalviNo.Dinner.WCT3.ClientService;
 
-using JalviNo.Dinner.WCT3.ClientService.PwRequest;
 namespace EVMETOR.WCTServiceExtensions.Service
 {
     /// <summary>

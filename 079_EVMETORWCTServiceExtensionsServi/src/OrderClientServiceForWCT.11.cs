@@ -10,19 +10,10 @@ using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.PGSQLServer;
 using EVMETOR.Middleware.Utils;
 using Dapper;
-using JALVINO.LanguageTransform.Interface;
-using JALVINO.WCTSyncService.Services;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.WCT3.ClientService.Base;
 using JalviNo.Dinner.WCT3.ClientService.Services;
-using JalviNo.Dinner.WCT3.ClientService.UIService;
-using JalviNo.Dinner.WCT3.ClientuMiddleWare.MessageHandler;
 using JALVINO.BCP;
-using JALVINO.LanguageTransform;
-using JALVINO.WCTSyncService.Services.WorkModeService;
-using JALVINO.WCTSyncService.Data;
-using JALVINO.PropertyService;
 using AutoMapper;
 using System;
 using System.Collections.Generic;
@@ -31,7 +22,6 @@ using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using JalviNo.Dinner.WCT3.Client.Helpers;
 using Npgsql;
 
 namespace EVMETOR.WCTServiceExtensions.Service

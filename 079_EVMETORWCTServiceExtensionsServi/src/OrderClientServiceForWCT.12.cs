@@ -23,16 +23,8 @@ using System.Linq;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.WCT3.ClientService;
-using JalviNo.Dinner.WCT3.ClientService.Data;
-using JalviNo.Dinner.WCT3.Entity;
-using JalviNo.Dinner.WCT3.Enum;
-using JalviNo.Dinner.WCT3.Model;
-using JalviNo.Dinner.WCT3.PBWebBrowser;
-using JalviNo.Dinner.WCT3.PBWebBrowser.Models;
-using JalviNo.Dinner.WCT3.PBWebBrowser.Models.Business;
 using Dapper;
 using System.Data;
-using JalviNo.Dinner.SocketMiddleware.Utils;
 using JALVINO.BCP;
 using JalviNo.Dinner.WCT3.KZClientService.Common;
 

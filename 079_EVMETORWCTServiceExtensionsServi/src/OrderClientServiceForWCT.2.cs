@@ -21,7 +21,6 @@ using JalviNo.Dinner.WCT3.ClientService.Services;
 using JalviNo.Dinner.WCT3.ClientService;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.Client;
-using JalviNo.Dinner.WCT3.Client.Views;
 using EVMETOR.Middleware.Models.BaseData;
 using System.Windows.Forms;
 using System.Collections;

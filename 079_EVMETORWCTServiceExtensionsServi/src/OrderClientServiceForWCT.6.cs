@@ -18,18 +18,11 @@ using EVMETOR.Middleware.Services.Vip;
 
 using JALVINO.BCP;
 using JalviNo.Dinner.SocketMiddleware;
-using JalviNo.Dinner.SocketMiddleware.Helper;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.WCT3.Client;
 using JalviNo.Dinner.WCT3.KZClientService.Common;
-using JalviNo.Dinner.WCT3.ClientService.Mapper;
-using JalviNo.Dinner.WCT3.ClientService.Models.Request;
-using JalviNo.Dinner.WCT3.ClientService.Models.Response;
 using JalviNo.Dinner.WCT3.ClientService.Services;
-using JalviNo.Dinner.WCT3.DBCore;
-using JalviNo.Dinner.WCT3.DBCore.Models;
-using JalviNo.Dinner.WCT3.DBCore.SQLHelper;
 
 using EVMETOR.PGSQLServer;
 

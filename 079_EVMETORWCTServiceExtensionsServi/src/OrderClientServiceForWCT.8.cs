@@ -19,16 +19,9 @@ using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.PGSQLServer;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.SocketMiddleware.SignalR.Protocol;
-using JalviNo.Dinner.SocketMiddleware.SignalR.Protocol.OrderDish;
-using JalviNo.Dinner.SocketMiddleware.SignalR.Protocol.Pos;
 using JalviNo.Dinner.WCT3.Client;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.ClientService.Services;
-using JalviNo.Dinner.WCT3.PBWebBrowser;
-using JalviNo.WCT3.ClientService.Hubs;
-using JalviNo.WCT3.ClientService.OfflinePay;
-using JalviNo.WCT3.ClientService.Server;
 using System;
 using System.CodeDom;
 using System.Collections.Generic;
@@ -37,9 +30,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
 using JALVINO.BCP;
-using JALVINO.BCP.Attribute;
 using EVMETOR.Middleware.Services.Vip;
-using JalviNo.Dinner.WCT3.ClientService.ServiceExtend;
 using EVMETOR.DaDaServices;
 
 namespace EVMETOR.WCTServiceExtensions.Service

@@ -13,9 +13,7 @@ using EVMETOR.PGSQLServer;
 using JalviNo.Dinner.SocketMiddleware;
 using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
-using JalviNo.Dinner.SocketMiddleware.Utility;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
-using JalviNo.Dinner.WCT3.KZClientMiddleWare.Models;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility;
 using JalviNo.Dinner.WCT3.ClientService;
 using JalviNo.Dinner.WCT3.ClientService.Services;
@@ -26,6 +24,8 @@ using System.Data.Common;
 using System.Linq;
 using System.Threading.Tasks;
 
+using TableType = JalviNo.Dinner.SocketMiddleware.TableType;
+using TableInfo = JalviNo.Dinner.SocketMiddleware.TableInfo;
 namespace EVMETOR.WCTServiceExtensions.Service
 {
     /// <summary>

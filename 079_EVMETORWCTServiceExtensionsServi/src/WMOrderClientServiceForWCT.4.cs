@@ -6,30 +6,17 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Client.Common;
-using JalviNo.Dinner.WCT3.Client.Forms.KDC;
-using JALVINO.MODS.Middleware;
 using System;
-using JALVINO.BCP.AppForm.AppCore;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.Client;
 using JalviNo.Dinner.SocketMiddleware;
-using JalviNo.Dinner.WCT3.ClientService.Models;
-using JalviNo.Dinner.WCT3.ClientService.Servers;
 using System.Data;
 using System.Windows.Forms;
-using JalviNo.Dinner.WCT3.Client.Helpers;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Utils;
 using EVMETOR.Core;
 using System.IO;
-using JalviNo.Dinner.WCT3.Client.Forms;
 using EVMETOR.Middleware.Models.Vip;
-using JalviNo.Dinner.WCT3.ClientService.Forms;
-using JalviNo.Dinner.WCT3.WMPublic.Helper;
-using JalviNo.Dinner.WCT3.ClientService.Helper;
-using JalviNo.Dinner.WCT3.Client.Service;
-using JALVINO.BCP.PubUtils;
-using JalviNo.Dinner.WCT3.WMPublic.Models;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

@@ -11,12 +11,10 @@ using System.Data;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Data;
-using JalviNo.Dinner.WCT3.ClientService.Extensions;
 using EVMETOR.Core;
 using Npgsql;
 using System.Data.Common;
 using EVMETOR.Client.Common.Business;
-using JalviNo.Dinner.WCT3.Business;
 using EVMETOR.Core.Data.Mapping;
 using EVMETOR.Middleware.Entities.Pos;
 using AutoMapper;
@@ -26,7 +24,6 @@ using EVMETOR.Client.Common;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Models.BaseData;
-using JalviNo.Dinner.WCT3.Business.Business;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

@@ -29,7 +29,7 @@ using EVMETOR.Middleware.Services.Vip;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {
-    public class WMOrderClientServiceForWCT : BaseService, IWMOrderClientService, ISocketServiceBase
+    public partial class WMOrderClientServiceForWCT : BaseService, IWMOrderClientService, ISocketServiceBase
     {
         public APIResult GetOrderState(string orderno)
         {

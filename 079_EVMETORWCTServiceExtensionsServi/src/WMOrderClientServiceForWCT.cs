@@ -22,8 +22,6 @@ using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.KZClientService.Common;
 using JalviNo.Dinner.WCT3.ClientService.Services;
-using JalviNo.Dinner.WCT3.PBWebBrowser.Service;
-using JalviNo.Dinner.WCT3.PBWebBrowser.Service.Models;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -36,7 +34,7 @@ using ShareTablesModel = EVMETOR.Middleware.Models.Pos.ShareTablesModel;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {
-    public class WMOrderClientServiceForWCT : BaseService, IWMOrderClientService
+    public partial class WMOrderClientServiceForWCT : BaseService, IWMOrderClientService
     {
         /// <summary>
         /// 查菜品券

@@ -12,6 +12,7 @@ using JalviNo.Dinner.MobileShop.ClientService.Util;
 using Newtonsoft.Json;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
+using EVMETOR.Mobile.Common;
 
 namespace JalviNo.Dinner.MobileShop.ClientHost
 {

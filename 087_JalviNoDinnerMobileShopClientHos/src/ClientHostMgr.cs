@@ -7,6 +7,7 @@ using System.Net;
 
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
+using EVMETOR.Mobile.Common;
 using JalviNo.Dinner.MobileShop.ClientService.Util;
 using JalviNo.Dinner.MobileShop.ClientService;
 using JalviNo.SocketClient;

@@ -3,6 +3,7 @@ using System.Net.Http;
 using System.Net;
 
 using JalviNo.Dinner.MobileShop.ClientService;
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using Newtonsoft.Json;
 using System.Web.Http.Controllers;
 using JalviNo.Dinner.MobileShop.ClientService.Logger;
@@ -55,7 +56,7 @@ namespace JalviNo.Dinner.MobileShop.ClientHost
                         string str = string.Format("DEBUG# {0}-{1} : {2}", controllerName, actionName, JsonConvert.SerializeObject(response));
 
                         //写入文件存储
-                        Logger.Logger.LogBase(str, "EPos30Log", "debug");
+                        ClientService.Logger.Logger.LogBase(str, "EPos30Log", "debug");
                     }
 
                 }

@@ -11,6 +11,11 @@ namespace JalviNo.Dinner.MobileShop.ClientService
         private static readonly ILog infolog = LogManager.GetLogger("Logger.Info");
 
         /// <summary>
+        /// 全局日志（错误）
+        /// </summary>
+        public static readonly ILog global_logger = LogManager.GetLogger("Logger.Global");
+
+        /// <summary>
         /// 记录INFO日志
         /// </summary>
         public static void Info(string message, Exception ex = null)

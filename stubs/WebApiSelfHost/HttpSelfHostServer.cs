@@ -1,6 +1,6 @@
 // Stand-in for the Web API self-host (System.Web.Http.SelfHost), which no served package holds: a
 // configuration that carries the base address, and a server that takes the requests on that
-// address with HttpListener and answers them through the served Web API HttpServer (routes,
+// address's port (any host name) with HttpListener and answers them through the served Web API HttpServer (routes,
 // controllers, filters and formatters of the configuration).
 using System.IO;
 using System.Linq;
@@ -37,7 +37,10 @@ namespace System.Web.Http.SelfHost
         {
             return Task.Run(() =>
             {
-                string prefix = config.BaseAddress.GetLeftPart(UriPartial.Path);
+                // As the self-host's default host name matching (strong wildcard): every host name
+                // on the base address's port and path.
+                Uri b = config.BaseAddress;
+                string prefix = b.Scheme + "://+:" + b.Port + b.AbsolutePath;
                 listener = new HttpListener();
                 listener.Prefixes.Add(prefix.EndsWith("/") ? prefix : prefix + "/");
                 listener.Start();

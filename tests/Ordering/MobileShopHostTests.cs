@@ -8,6 +8,8 @@ using System.Web.Http.SelfHost;
 using JalviNo.Dinner.MobileShop.ClientHost;
 using JalviNo.Dinner.MobileShop.ClientService;
 using JalviNo.Dinner.MobileShop.ClientService.ClientController;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
+using EVMETOR.Mobile.Common;
 using Xunit;
 
 namespace Enterprise.Tests.Ordering
@@ -56,6 +58,43 @@ namespace Enterprise.Tests.Ordering
                 server.CloseAsync().Wait();
                 GlobalSettings.PadDishImageDirectory = saved;
                 File.Delete(Path.Combine(Path.GetTempPath(), "outside-" + Path.GetFileName(dir) + ".png"));
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void LocalHostRefusesPadsOnceTheTrialIsOverExceptForTheNoRegistrationProduct()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "padimg-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllBytes(Path.Combine(dir, "D001.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+            string saved = GlobalSettings.PadDishImageDirectory;
+            GlobalSettings.PadDishImageDirectory = dir;
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            try
+            {
+                LocalEPosHost.StartHost(port.ToString());
+                using (var client = new HttpClient())
+                {
+                    string url = "http://127.0.0.1:" + port + "/PadDishImage/GetDishImageByNo?uuid=pad1&dishNo=D001";
+                    // not registered and no trial time left: the device filter answers instead of the controller
+                    HttpResponseMessage refused = client.GetAsync(url).Result;
+                    Assert.Equal(HttpStatusCode.InternalServerError, refused.StatusCode);
+                    Assert.Contains("试用期已过", refused.Content.ReadAsStringAsync().Result);
+
+                    MobileCofingContext.Current.SetupProduct = ProductCodes.TSMobileIPad;
+                    HttpResponseMessage served = client.GetAsync(url).Result;
+                    Assert.Equal(HttpStatusCode.OK, served.StatusCode);
+                    Assert.Equal(4, served.Content.ReadAsByteArrayAsync().Result.Length);
+                }
+            }
+            finally
+            {
+                MobileCofingContext.Current.SetupProduct = ProductCodes.None;
+                GlobalSettings.PadDishImageDirectory = saved;
                 Directory.Delete(dir, true);
             }
         }

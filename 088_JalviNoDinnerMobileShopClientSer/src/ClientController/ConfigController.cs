@@ -1,5 +1,6 @@
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
+using EVMETOR.Mobile.Common;
 using JalviNo.Dinner.MobileShop.ClientService.Util;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;

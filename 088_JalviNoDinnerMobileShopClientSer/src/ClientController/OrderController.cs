@@ -11,11 +11,9 @@ using JalviNo.Dinner.MobileShop.NetworkMiddleware.SocketInterface;
 using JalviNo.SocketClient;
 using JalviNo.SocketBase;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
+using EVMETOR.Mobile.Common;
 using System.Data;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.Network;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.Model;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.APIService.LocalService;
 using Newtonsoft.Json.Linq;
 using System.Net.Http;
 namespace JalviNo.Dinner.MobileShop.ClientService.ClientController

@@ -19,7 +19,7 @@ namespace JalviNo.Dinner.MobileShop.ClientService.Logger
         /// <param name="name">name</param>
         /// <param name="count">count</param>
         /// <param name="ex">Exception ex</param>
-        public static void LogBase(string strMsg, string dic, string name, int count, Exception ex = null)
+        public static void LogBase(string strMsg, string dic, string name, int count = 10, Exception ex = null)
         {
             lock (_lock_log)
             {
