@@ -37,6 +37,33 @@ namespace EVMETOR.Mobile.Common
         SaleWine = 8,
 
         [Description("SystemOper")]
-        SystemOper = 9
+        SystemOper = 9,
+
+        [Description("EPOS")]
+        EPOS,
+
+        [Description("MEX")]
+        MEX,
+
+        [Description("PAD")]
+        PAD,
+
+        [Description("COF")]
+        COF,
+
+        [Description("SMMobilePos")]
+        SMMobilePos,
+
+        [Description("MobileIPad")]
+        MobileIPad,
+
+        [Description("TSMobileIPad")]
+        TSMobileIPad,
+
+        [Description("MobileAndroidPad")]
+        MobileAndroidPad,
+
+        [Description("TSMobileAndroidPad")]
+        TSMobileAndroidPad
     }
 }
