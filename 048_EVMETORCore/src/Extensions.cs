@@ -221,6 +221,15 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
+        /// 是否为有效的日期时间文本(空文本无效)
+        /// </summary>
+        public static bool IsDateTime(this string text)
+        {
+            DateTime value;
+            return !string.IsNullOrWhiteSpace(text) && DateTime.TryParse(text.Trim(), out value);
+        }
+
+        /// <summary>
         /// 转换为指定类型,无法转换时返回该类型的默认值
         /// </summary>
         public static T TryConvert<T>(this object obj, T defaultValue = default(T))

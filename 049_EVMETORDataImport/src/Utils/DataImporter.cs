@@ -11,6 +11,8 @@ using System.Reflection;
 using System.Text;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
+using EVMETOR.Food.Branch.Core.Data.Schema;
+using MsSqlHelper = EVMETOR.Food.Branch.Core.Data.MsSqlHelper;
 
 namespace EVMETOR.DataImport.Utils
 {

@@ -285,6 +285,12 @@ namespace EVMETOR.Middleware.Data
         public DbParameter CreateParameter(string paraName, object paraValue, ParameterDirection direction = ParameterDirection.Input, PropertyMapping mapping = null)
         {
             var param = new NpgsqlParameter(paraName, paraValue ?? DBNull.Value) { Direction = direction };
+            if (paraValue is string && mapping == null)
+            {
+                // Text values go untyped, as literals do, so the server reads them as the column's
+                // type (the callers pass dates and numbers as text too).
+                param.NpgsqlDbType = NpgsqlTypes.NpgsqlDbType.Unknown;
+            }
             if (mapping != null && mapping.Property != null)
             {
                 param.DbType = mapping.Property.PropertyType.ToDbType();
@@ -297,13 +303,53 @@ namespace EVMETOR.Middleware.Data
         }
 
         /// <summary>
-        /// Starts a transaction on this helper's connection; end it with CompleteTransaction or
-        /// AbortTransaction.
+        /// Starts a transaction on this helper's connection. The callers end it through the
+        /// returned transaction (Commit, Rollback, or Dispose rolling back what is still open),
+        /// which ends it here too, so the next BeginTransaction starts a new one.
         /// </summary>
         IDbTransaction IDatabaseHelper.BeginTransaction()
         {
             base.BeginTransaction();
-            return this.Transaction;
+            return new HelperTransaction(this);
+        }
+
+        private sealed class HelperTransaction : IDbTransaction
+        {
+            private readonly PGSqlHelper _helper;
+            private readonly IDbTransaction _transaction;
+            private bool _ended;
+
+            public HelperTransaction(PGSqlHelper helper)
+            {
+                _helper = helper;
+                _transaction = helper.Transaction;
+            }
+
+            public IDbConnection Connection { get { return _ended ? null : _transaction.Connection; } }
+
+            public IsolationLevel IsolationLevel { get { return _transaction.IsolationLevel; } }
+
+            public void Commit()
+            {
+                _ended = true;
+                _helper.CompleteTransaction();
+            }
+
+            public void Rollback()
+            {
+                _ended = true;
+                _helper.AbortTransaction();
+            }
+
+            public void Dispose()
+            {
+                // Only a transaction still open on the helper is rolled back (one ended through
+                // the helper's CompleteTransaction/AbortTransaction is left alone).
+                if (!_ended && _helper.Transaction == _transaction)
+                {
+                    Rollback();
+                }
+            }
         }
 
         #endregion

@@ -45,5 +45,16 @@ namespace EVMETOR.Middleware
                 return reader.ReadToEnd();
             }
         }
+
+        /// <summary>
+        /// Sends a GET request and returns the stream of the reply body (the caller reads and
+        /// closes it).
+        /// </summary>
+        public static Stream CreateGetHttpResponse(string url)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(url);
+            request.Method = "GET";
+            return request.GetResponse().GetResponseStream();
+        }
     }
 }

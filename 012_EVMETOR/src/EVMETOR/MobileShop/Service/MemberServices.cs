@@ -9,7 +9,6 @@ using EVMETOR.Core.Utils;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Utils;
-using EVMETOR.WCTQueuingNumServices;
 using System;
 using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
 using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
@@ -33,6 +32,8 @@ using System.IO;
 using System.Windows.Forms;
 using EVMETOR.Core.Utils;
 using EVMETOR.MobileShop.Model;
+using MobileShop.Model;
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using EVMETOR.Middleware.Models.StoringWine;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Pos;
@@ -1090,7 +1091,7 @@ namespace EVMETOR.MobileShop.Service
                 #endregion
 
                 string msg = "";
-                string result = _storingWineService.SaveWineData(wineMasterModel, wineDetialModelList, ref msg);
+                string result = _storingWineService.SaveWineData(wineMasterModel, wineDetialModelList, out msg);
 
                 if (result == "sucess")
                 {
