@@ -1,9 +1,11 @@
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.DataProvider;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
+using JalviNo.MobileShop.Context;
 using System;
-using MobileShop.Model;
-using MobileShop.Model.Buness;
 using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
 using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
 using System.Collections.Generic;

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing.Printing;
 using System.Windows.Forms;
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.Printer;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
@@ -12,6 +15,7 @@ using EVMETOR.Client.Common;
 using EVMETOR.Hardware;
 using EVMETOR.Middleware;
 using EVMETOR.MobileShop.Model;
+using JalviNo.Framework.Core;
 
 namespace EVMETOR.MobileShop.Service
 {

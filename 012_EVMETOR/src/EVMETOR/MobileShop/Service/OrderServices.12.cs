@@ -1,4 +1,6 @@
 using Newtonsoft.Json.Linq;
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using EVMETOR.Core;

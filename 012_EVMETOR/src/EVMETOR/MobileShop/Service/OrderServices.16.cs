@@ -4,8 +4,11 @@ using System.Linq;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 using EVMETOR.Middleware.Models;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using System.Collections;
 using EVMETOR.Core;
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.Store;
 using EVMETOR.Middleware.Utils;
 using EVMETOR.Middleware.Models.Pos;
 

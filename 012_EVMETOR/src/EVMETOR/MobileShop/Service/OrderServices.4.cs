@@ -14,7 +14,13 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Services.Pos;
 using Newtonsoft.Json;
 using EVMETOR.Client.Common;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.ExceptionEntity;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Constants;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.ExceptionEntity.OrderExceptions;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.ExceptionEntity.Vip;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.ExceptionEntity.ManagerExceptions;
 using System.Data.Common;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.Request;
 
 namespace EVMETOR.MobileShop.Service
 {

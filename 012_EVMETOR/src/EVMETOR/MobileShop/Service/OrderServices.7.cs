@@ -1,7 +1,11 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
+using JalviNo.Dinner.MobileShop.ClientService.Service;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Enums;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
+using JalviNo.MobileShop.Context;
 using EVMETOR.Client.Common;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware.Models.Pos;
@@ -9,6 +13,8 @@ using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.WCTQueuingNumServices;
+using ObneNex;
+using GalriNex;
 using DalreVo;
 using System;
 using System.Collections.Generic;
@@ -24,6 +30,11 @@ using EVMETOR.Hardware;
 using Castle.Core;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 using EVMETOR.Middleware;
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
+using JalviNo.MobileShop.Package.SignalR;
+using JalviNo.MobileShop.Package.SignalR.Infrastructure;
+using JalviNo.MobileShop.Package.SignalR.Packets;
+using JalviNo.MobileShop.Package.SignalR.Messages.LoginMessages;
 using JalviNo.Dinner.MobileShop.ClientHost;
 
 

@@ -1,4 +1,6 @@
 using Newtonsoft.Json;
+using SIS.Hardware.Services;
+using GalriNex;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Utils;
@@ -17,16 +19,23 @@ using EVMETOR.Middleware.Services.Vip;
 using EVMETOR.PGSQLServer;
 using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
+using JalviNo.Dinner.MobileShop.Middleware.DataAccess;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
+using JalviNo.EventBus;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Threading.Tasks;
+using JalviNo.NPOS.Business.Bill;
+using JalviNo.MobileShop.Context;
 using System.Web;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.Pos;
 using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.MobileShop.Service

@@ -1,4 +1,5 @@
 using JalviNo.Dinner.MobileShop.ClientHost;
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using EVMETOR.Client.Common;
 using EVMETOR.Hardware;

@@ -1,13 +1,25 @@
 using Castle.Core;
+using ObneNex;
 using EVMETOR.Core;
 using EVMETOR.Core.Utils;
+using GalriNex;
 using DalreVo;
 using JalviNo.Dinner.MobileShop.ClientHost;
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.Providers;
 using JalviNo.Dinner.MobileShop.ClientService;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Extend;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Request;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Response;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.StatusCode;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.UR;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.UR.Request;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.UR.Response;
 using EVMETOR.Client.Common;
 using EVMETOR.Hardware;
+using EVMETOR.Hardware.SocketClient;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Entities;
 using EVMETOR.Middleware.Entities.BaseData;
@@ -24,14 +36,18 @@ using EVMETOR.MobileShop.Common;
 using EVMETOR.MobileShop.Service;
 using EVMETOR.PGSQLServer;
 using EVMETOR.WCTQueuingNumServices;
+using EvmetorLibrary.HttpRequest.DiningApi.Response;
 using System;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Net.Json;
 using System.Net.Sockets;
 using System.Runtime.Serialization.Json;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using ThoughtWorks.QRCode.Codec;
+using TimerRegister;
 
 namespace EVMETOR.MobileShop.Service
 {

@@ -1,5 +1,6 @@
 using Castle.Core;
 using Newtonsoft.Json;
+using GalriNex;
 using JalviNo.Dinner.MobileShop.ClientHost;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
@@ -20,6 +21,7 @@ using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.PGSQLServer;
 using DalreVo;
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -7,6 +7,8 @@ using Newtonsoft.Json.Linq;
 using EVMETOR.Middleware;
 using Newtonsoft.Json;
 using EVMETOR.Middleware.Services.Pos;
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.ClientModel.Response;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -15,6 +17,7 @@ using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models;
+using GalriNex;
 using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.MobileShop.Service
