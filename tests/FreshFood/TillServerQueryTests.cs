@@ -74,5 +74,87 @@ namespace Enterprise.Tests.FreshFood
                 GConn.ChangeToLocal();
             }
         }
+
+        [Fact]
+        public void ReceiptQueuedOnTheServerIsSavedFoundAndStepped()
+        {
+            Assert.True(fixture.Connected);
+            DBHelper.ExecuteSql(@"create table t_rm_saleflow (sale_money decimal(16,4),sell_way char(1),oper_id varchar(10),sale_man varchar(10),oper_date datetime,shift_no varchar(4),
+                com_flag char(1),spec_flag char(1),pref_amt decimal(16,4),in_price decimal(16,4),flow_id int,ralvibex_num decimal(16,4),dec_rate decimal(16,4),card_id varchar(20),
+                card_no varchar(20),pro_id varchar(20),clss_rate decimal(16,4),Brand_rate decimal(16,4),sale_rate decimal(16,4),sale_duty_rate decimal(16,4),plan_no varchar(20),
+                flow_no varchar(20),branch_no varchar(10),item_no varchar(20),source_price decimal(16,4),sale_price decimal(16,4),cost_price decimal(16,4),sale_qnty decimal(16,4),
+                serials_no varchar(20),gift_msg varchar(40),item_unitcode varchar(20),unit_no2 varchar(10),unit_qty decimal(16,4))");
+            DBHelper.ExecuteSql(@"create table t_rm_payflow (vip_no varchar(20),coin_no varchar(4),coin_rate decimal(16,4),pay_amount decimal(16,4),oper_date datetime,oper_id varchar(10),
+                counter_no varchar(10),sale_man varchar(10),cashier_no varchar(10),memo varchar(40),flow_id int,voucher_no varchar(20),shift_no varchar(4),com_flag char(1),
+                flow_no varchar(20),sale_amount decimal(16,4),branch_no varchar(10),pay_way varchar(4),sell_way char(1),card_no varchar(20),card_id varchar(20),remark varchar(40))");
+            GConn.SetServerDal(new SqlDal());
+            var bll = new SaleBillBll();
+            var queue = new System.Collections.Generic.List<PosSqlClass>();
+            foreach (string flowNo in new[] { "0010100001", "0010100002", "0010200001" })
+            {
+                var sale = new t_rm_saleflow { flow_no = flowNo, branch_no = "001", item_no = "A1", sale_qnty = 1, sale_price = 5, sale_money = 5, flow_id = 1, oper_date = System.DateTime.Now };
+                var pay = new t_rm_payflow { flow_no = flowNo, branch_no = "001", pay_way = "RMB", pay_amount = 5, sale_amount = 5, flow_id = 1, oper_date = System.DateTime.Now };
+                Assert.True(bll.SavePosBill(true, new System.Collections.Generic.List<t_rm_saleflow> { sale }, new System.Collections.Generic.List<t_rm_payflow> { pay }, queue));
+            }
+            Assert.False(bll.IsExistSaleBill("0010100001", true));       // queued, not yet run
+            IDbTransaction tran = DBHelper.BeginSQLTrans();
+            bll.SaveData(queue, tran);
+            tran.Commit();
+
+            Assert.True(bll.IsExistSaleBill("0010100001", true));
+            Assert.False(bll.IsExistSaleBill("0010100009", true));
+            GConn.ChangeToServer();
+            try
+            {
+                Assert.Equal("0010100002", bll.SaleFlowMax("001", "00101"));  // this till's last receipt, not till 00102's
+                Assert.Equal("0010100002", bll.GetDownFlowNo("001", "0010100001", "00101"));
+                Assert.Equal("0010100001", bll.GetUpFlowNo("001", "0010100002", "00101"));
+                Assert.Equal("", bll.GetUpFlowNo("001", "0010100001", "00101"));
+            }
+            finally
+            {
+                GConn.ChangeToLocal();
+            }
+        }
+    }
+
+    /// <summary>Promotions (PromoteBll) on the server SqlDal; a database of its own (the item table differs from the touch-screen test's).</summary>
+    public class TillPromotionServerTests : IClassFixture<SqlServerFixture>
+    {
+        private readonly SqlServerFixture fixture;
+
+        public TillPromotionServerTests(SqlServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void ItemPriceOnTheServerIsTheActivePromotionElseTheBranchPrice()
+        {
+            Assert.True(fixture.Connected);
+            DBHelper.ExecuteSql(@"create table t_rm_plan_master (plan_no varchar(20), plan_name nvarchar(40), begin_date datetime, end_date datetime, week varchar(7), vip_type varchar(6),
+                oper_date datetime, confirm_date datetime, stop_date datetime, approve_flag char(1), rule_no varchar(2), range_flag char(1))");
+            DBHelper.ExecuteSql("create table t_rm_plan_detail (plan_no varchar(20), row_id int, rule_para varchar(20), rule_val varchar(40))");
+            DBHelper.ExecuteSql("create table t_bd_item_info (item_no varchar(20), status char(1), sale_flag char(1))");
+            DBHelper.ExecuteSql("create table t_pc_branch_price (item_no varchar(20), branch_no varchar(10), sale_price decimal(16,4))");
+            DBHelper.ExecuteSql("insert into t_bd_item_info values ('P1', '1', '0'), ('P2', '1', '0')");
+            DBHelper.ExecuteSql("insert into t_pc_branch_price values ('P1', '001', 10), ('P2', '001', 8)");
+            // PS plan on every weekday, running now: P1 at 7.5; a plan for P2 that ended yesterday
+            DBHelper.ExecuteSql(@"insert into t_rm_plan_master values ('PS01', 'a', dateadd(day, -1, getdate()), dateadd(day, 1, getdate()), '1111111', 'ALL', getdate(), getdate(), null, '1', 'PS', 'I'),
+                ('PS02', 'b', dateadd(day, -3, getdate()), dateadd(day, -1, getdate()), '1111111', 'ALL', getdate(), getdate(), null, '1', 'PS', 'I')");
+            DBHelper.ExecuteSql("insert into t_rm_plan_detail values ('PS01', 1, 'ITEM1', 'P1'), ('PS01', 1, 'R1', '7.5'), ('PS02', 1, 'ITEM1', 'P2'), ('PS02', 1, 'R1', '6')");
+            GConn.SetServerDal(new SqlDal());
+            GConn.ChangeToServer();
+            try
+            {
+                var bll = new PromoteBll();
+                Assert.Equal(7.5m, bll.GetPrice("001", "P1"));
+                Assert.Equal(8m, bll.GetPrice("001", "P2"));
+            }
+            finally
+            {
+                GConn.ChangeToLocal();
+            }
+        }
     }
 }
