@@ -408,7 +408,7 @@ namespace EVMETOR.FOOD.Base
             // Both dates are formatted as yyyy-MM-dd, so comparing the strings in order matches
             // comparing the dates. Time of day is ignored, so a card is still valid on its end
             // date.
-            if (string.Compare(vipInfo.vip_end_date.ToString("yyyy-MM-dd"), System.DateTime.Now.ToString("yyyy-MM-dd")) < 0)
+            if (string.Compare(vipInfo.vip_end_date.GetValueOrDefault().ToString("yyyy-MM-dd"), System.DateTime.Now.ToString("yyyy-MM-dd")) < 0)
             {
                 retMsg = string.Format("卡[{0}]会员卡有效期已过！", vipInfo.card_no);
                 return false;

@@ -557,6 +557,32 @@ namespace EVMETOR.FOOD.Model
             get { return _isNew; }
             set { _isNew = value; }
         }
+        #region 卡类型与消费信息 (read with the member row: card type, discounts, balance)
+        public string type_name { get; set; }
+        /// <summary>
+        /// 卡的销售方式
+        /// </summary>
+        public string sale_way { get; set; }
+        public int price_type { get; set; }
+        public string saving_flag { get; set; }
+        /// <summary>
+        /// 折扣比例; discount2 is the second discount (1 when unset)
+        /// </summary>
+        public decimal discount { get; set; }
+        public decimal discount2 { get; set; }
+        /// <summary>
+        /// 卡余额 (residual_amt decrypted)
+        /// </summary>
+        public decimal remain_amt { get; set; }
+        public decimal ralvibex_amt { get; set; }
+        public decimal sale_amt { get; set; }
+        /// <summary>
+        /// 商品指定标记
+        /// </summary>
+        public string item_flag { get; set; }
+        public string ralvibex_flag { get; set; }
+        #endregion
+
         #region 克隆
 
         /// <summary>

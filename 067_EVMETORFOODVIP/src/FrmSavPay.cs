@@ -15,7 +15,7 @@ namespace EVMETOR.FOOD.VIP
     {
         private string _retMsg = string.Empty;
         private EVMETOR.FOOD.Base.t_bd_payment_info _payInfo;
-        private EVMETOR.FOOD.Base.t_rm_vip_info _vipInfo;
+        private EVMETOR.FOOD.Model.t_rm_vip_info _vipInfo;
         private VipBll _vipBll = new VipBll();
         private string _branchNo = string.Empty;
         private string _sheetNo = string.Empty;

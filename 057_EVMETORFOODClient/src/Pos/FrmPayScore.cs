@@ -30,7 +30,7 @@ namespace EVMETOR.FOOD.Client.Pos
         private decimal _needPay;//应付金额
         private DataTable _dtVipType;
 
-        private Base.t_rm_vip_info _vipinfo;
+        private Model.t_rm_vip_info _vipinfo;
         private List<Base.t_rm_saleflow> _listSaleFlow = new List<Base.t_rm_saleflow>();
         private List<Base.t_rm_payflow> _listPayFlow = new List<Base.t_rm_payflow>();
         private VipBll vipbll = new VipBll();
@@ -65,7 +65,7 @@ namespace EVMETOR.FOOD.Client.Pos
         }
         #endregion
 
-        public FrmPayScore(string sheetNo, string operId, Base.t_rm_vip_info vipinfo, decimal needPay, decimal hadPaySavAmt, List<Base.t_rm_payflow> lstPayFlow)
+        public FrmPayScore(string sheetNo, string operId, Model.t_rm_vip_info vipinfo, decimal needPay, decimal hadPaySavAmt, List<Base.t_rm_payflow> lstPayFlow)
         {
             InitializeComponent();
             _sheetNo = sheetNo;
