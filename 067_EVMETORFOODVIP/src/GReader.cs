@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
+using EVMETOR.Hardware;
 
 namespace EVMETOR.FOOD.VIP
 {

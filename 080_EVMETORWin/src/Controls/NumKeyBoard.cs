@@ -23,6 +23,16 @@ namespace EVMETOR.Win.Controls
         /// <summary> 特殊按键按键接收控件 </summary>
         public Control AcceptControl { get; set; }
 
+        /// <summary> The control that gets the keys: AcceptControl under the name line B's forms use. </summary>
+        public Control ControlFocus { get { return AcceptControl; } set { AcceptControl = value; } }
+
+        /// <summary> Whether the confirm and cancel keys send Enter and Esc (both on by default). </summary>
+        [DefaultValue(true)]
+        public bool IsSendEnter { get; set; } = true;
+
+        [DefaultValue(true)]
+        public bool IsSendEsc { get; set; } = true;
+
         /// <summary> 默认Enter按键字符 </summary>
         public string ConfirmText { get; set; }
 
@@ -125,6 +135,8 @@ namespace EVMETOR.Win.Controls
             ButtonForPos btn = sender as ButtonForPos;
             // Buttons without a Tag are ignored, because the Tag is the SendKeys string.
             if (null != btn && null != btn.Tag) {
+                if ((btn.Tag.ToString() == "{ENTER}" && !IsSendEnter) || (btn.Tag.ToString() == "{ESC}" && !IsSendEsc))
+                    return;
 
                 // Routing goes by name, not by Tag. Any button whose name contains "special" in
                 // any case raises SpecialKeyDown with its name and sends no key. TableCheckout and
