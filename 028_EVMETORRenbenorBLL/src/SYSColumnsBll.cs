@@ -36,6 +36,23 @@ namespace EVMETOR.Renbenor.BLL
             return _dal.GetExConditionCol(oper_id, frm_id);
         }
 
+        /// <summary>
+        /// 保存列设置（各项按列的顺序以逗号分隔）
+        /// </summary>
+        public void SaveTableColumn(string oper_id, string frm_id, int table_id, string frm_name,
+            string col_id, string col_name, string col_visible, string col_print, string col_width)
+        {
+            _dal.SaveTableColumn(oper_id, frm_id, table_id, frm_name, col_id, col_name, col_visible, col_print, col_width);
+        }
+
+        /// <summary>
+        /// 删除列设置（恢复默认）
+        /// </summary>
+        public void DeleteTableColumn(string oper_id, string frm_id, int table_id)
+        {
+            _dal.DeleteTableColumn(oper_id, frm_id, table_id);
+        }
+
         public DataTable GetDataByComSql(string sql)
         {
             return _dal.GetDataByComSql(sql);

@@ -32,8 +32,8 @@ namespace EVMETOR.Renbenor.Client
             this.RvPrint = new Microsoft.Reporting.WinForms.ReportViewer();
             this.tblLayout = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.pnlFooter = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
-            this.btnExit = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
-            this.btnPrint = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnExit = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.btnPrint = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
             this.tblLayout.SuspendLayout();
             this.pnlFooter.SuspendLayout();
             this.SuspendLayout();

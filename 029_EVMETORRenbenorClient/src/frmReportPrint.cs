@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
@@ -19,7 +20,6 @@ using EVMETOR.Renbenor.DAL;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;
-using ReportDesigner.DBFHelper;
 
 
 namespace EVMETOR.Renbenor.Client

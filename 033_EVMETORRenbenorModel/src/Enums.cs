@@ -60,7 +60,8 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// LessAndEqual 的另一写法
         /// </summary>
-        LessOrEqual = LessAndEqual
+        LessOrEqual = LessAndEqual,
+        等于 = Equal
     }
     /// <summary>
     /// 条件表达式的逻辑运算符

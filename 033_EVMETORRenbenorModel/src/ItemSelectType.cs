@@ -24,7 +24,13 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 显示所有
         /// </summary>
-        ItemAll
+        ItemAll,
+        // 选商品窗体的写法，取值同上
+        None = NONE,
+        Cls = ItemCls,
+        Brand = ItemBrand,
+        Supcust = ItemSupcust,
+        All = ItemAll
     }
 
 }

@@ -43,6 +43,14 @@ namespace EVMETOR.Renbenor.Model
         }
 
         /// <summary>
+        /// 添加字符参数
+        /// </summary>
+        public void Add(string columnName, ComparOperators operType, string value)
+        {
+            Add(columnName, operType, ParamDataType.String, value);
+        }
+
+        /// <summary>
         /// 添加参数
         /// </summary>
         /// <param name="columnName">列名</param>

@@ -37,6 +37,10 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 日期，按日期时间传
         /// </summary>
-        Date = DateTime
+        Date = DateTime,
+        /// <summary>
+        /// 字符，按字符串传
+        /// </summary>
+        Str = String
     }
 }

@@ -18,6 +18,10 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 专卖店版
         /// </summary>
-        EvmetorZM = 4
+        EvmetorZM = 4,
+        /// <summary>
+        /// 专卖店版（ZM）
+        /// </summary>
+        PRODUCFLAG_GOOD = EvmetorZM
     }
 }

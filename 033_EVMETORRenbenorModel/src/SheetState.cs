@@ -36,7 +36,10 @@ namespace EVMETOR.Renbenor.Model
         Check = Approve,
         AUDIT = Approve,
         /// <summary>已终止</summary>
-        AbortAdd = End
+        AbortAdd = End,
+        新增 = New,
+        草稿修改 = Save,
+        已审核 = Approve
     }
 
 }

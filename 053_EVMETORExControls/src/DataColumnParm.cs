@@ -193,6 +193,15 @@ namespace EVMETOR.ExControls
         public bool IsPrint { get; set; } = true;
 
         /// <summary>
+        /// The column's control kind under the name line A's forms use (the same value as ColumnCtl).
+        /// </summary>
+        public ColumnControl ColumnType
+        {
+            get { return ColumnCtl; }
+            set { ColumnCtl = value; }
+        }
+
+        /// <summary>
         /// Leaves IsVisiable true, Width 100 and every other field at its type default.
         /// </summary>
         public DataColumnParm()

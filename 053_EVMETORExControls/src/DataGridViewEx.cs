@@ -26,6 +26,15 @@ namespace EVMETOR.ExControls
         private List<Object> listColumn = new List<object>();
 
         /// <summary>
+        /// Where the Add overloads put a new column; a grid that keeps its columns in a list of
+        /// its own puts them there.
+        /// </summary>
+        protected virtual void AddColumnParm(DataColumnParm d)
+        {
+            this.listColumn.Add(d);
+        }
+
+        /// <summary>
         /// 修改或添加的字段列表
         /// 在主程序中初始化，直接给对象赋值即可。
         /// </summary>
@@ -311,7 +320,7 @@ namespace EVMETOR.ExControls
             if (DtSource.Rows.Count >= 0)
             {
                 object result;
-                foreach (DataColumnParm d in listColumn)
+                foreach (DataColumnParm d in ListColumn)
                 {
                     //如果是列是新增列，而且数据源没有包含此列，那么增加此列
                     if (d.IsNewColumn && !DtSource.Columns.Contains(d.ColumnName))
@@ -518,7 +527,7 @@ namespace EVMETOR.ExControls
             d.ColumnName = columnName;
             d.HeadText = headerText;
             d.Direction = AlignmentMethod.Left;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
         /// <summary>
         /// 增加一列的值（统一为文本框类型）
@@ -532,7 +541,7 @@ namespace EVMETOR.ExControls
             d.HeadText = headerText;
             d.Width = width;
             d.Direction = AlignmentMethod.Left;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
         /// <summary>
         /// 增加一列的值，列对应的值为合计数据
@@ -547,7 +556,7 @@ namespace EVMETOR.ExControls
             d.HeadText = headerText;
             d.Direction = AlignmentMethod.Right;
             d.IsSum = isSum;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
         /// <summary>
         /// 增加一列的值（统一为文本框类型）
@@ -561,7 +570,7 @@ namespace EVMETOR.ExControls
             d.HeadText = headerText;
             d.Width = width;
             d.GlobalFormat = globalFormatType;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
 
         /// <summary>
@@ -576,7 +585,7 @@ namespace EVMETOR.ExControls
             d.HeadText = headerText;
             d.IsStatus = isStatus;
             d.StatusText = statusText;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
 
         /// <summary>
@@ -591,7 +600,7 @@ namespace EVMETOR.ExControls
             d.HeadText = headerText;
             d.IsVisiable = isvisiable;
             d.IsReadonly = isreadonly;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
 
         /// <summary>
@@ -606,7 +615,7 @@ namespace EVMETOR.ExControls
             d.HeadText = headerText;
             d.Width = width;
             d.ColumnCtl = columnCtl;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
 
         /// <summary>
@@ -622,7 +631,7 @@ namespace EVMETOR.ExControls
             d.Width = width;
             d.ColumnCtl = columnCtl;
             d.DtData = dtData;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
 
         /// <summary>
@@ -640,7 +649,7 @@ namespace EVMETOR.ExControls
             d.IsReadonly = isreadonly;
             d.Width = width;
             d.Direction = direction;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
         /// <summary>
         /// 增加一列的值，列对应的值为合计数据（ 可修改对齐方向）
@@ -658,7 +667,7 @@ namespace EVMETOR.ExControls
             d.Width = width;
             d.Direction = direction;
             d.IsSum = isSum;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
         /// <summary>
         /// 增加一列的值（ 可修改对齐方向）
@@ -675,7 +684,7 @@ namespace EVMETOR.ExControls
             d.Direction = direction;
             d.IsSum = isSum;
             d.GlobalFormatString = strFormat;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
 
         /// <summary>
@@ -694,7 +703,7 @@ namespace EVMETOR.ExControls
             d.IsSum = isSum;
             d.GlobalFormat = globalFormatType;
             d.PriceGrant = priceGrandType;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
         /// <summary>
         /// 增加一列的值（可设置是否新建列(在数据库无此列))）
@@ -713,7 +722,7 @@ namespace EVMETOR.ExControls
             d.Direction = direction;
             d.IsNewColumn = isNewColumn;
             d.CalculateType = calculateType;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
 
         /// <summary>
@@ -734,7 +743,7 @@ namespace EVMETOR.ExControls
             d.IsNewColumn = isNewColumn;
             d.CalculateType = calculateType;
             d.IsSum = isSum;
-            this.listColumn.Add(d);
+            this.AddColumnParm(d);
         }
 
 
@@ -812,7 +821,7 @@ namespace EVMETOR.ExControls
             if (sourceDV.Count > 0)
             {
                 object result;
-                foreach (DataColumnParm d in listColumn)
+                foreach (DataColumnParm d in ListColumn)
                 {
                     //数据源计算合计
                     if (d.IsSum && !this.AllowPaging)
@@ -831,7 +840,7 @@ namespace EVMETOR.ExControls
             }
             else
             {
-                foreach (DataColumnParm d in listColumn)
+                foreach (DataColumnParm d in ListColumn)
                 {
                     //数据源计算合计
                     if (d.IsSum && !this.AllowPaging)
@@ -1363,10 +1372,10 @@ namespace EVMETOR.ExControls
                     // RowNoVisible is false, that entry belongs to a data column and not to a row
                     // number column.
                     if (index > 0 //第一列为行号除外
-                        && this.listColumn[index] != null
-                        && this.listColumn[index] is DataColumnParm)
+                        && this.ListColumn[index] != null
+                        && this.ListColumn[index] is DataColumnParm)
                     {
-                        DataColumnParm col = (DataColumnParm)this.listColumn[index];
+                        DataColumnParm col = (DataColumnParm)this.ListColumn[index];
                         // Quantity columns have to be visible to qualify. Money, Price and Rate
                         // columns qualify whether or not they are visible.
                         if ((col.IsVisiable && col.GlobalFormat == GlobalFormatType.Quantity)

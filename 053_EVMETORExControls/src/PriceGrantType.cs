@@ -44,5 +44,21 @@ namespace EVMETOR.ExControls
         D = VipPrice,
         /// <summary>进价</summary>
         Purprice = InPrice,
+        // 报表打印按 PriceRight 的同一位判断：Amount1/Amount2 第0位，Price 第1位，Discount 第2位，DiscAmount 第3位
+        Amount1 = InPrice,
+        Amount2 = CostPrice,
+        Price = SalePrice,
+        Discount = WsPrice,
+        DiscAmount = VipPrice,
+        // 选商品窗体的中文写法
+        进销 = InPrice,
+        成本 = CostPrice,
+        零售 = SalePrice,
+        批发 = WsPrice,
+        会员 = VipPrice,
+        补货 = DcPrice,
+        未授权 = None,
+        // 不受价格权限控制的列
+        NoShowNoGrant = None,
     }
 }

@@ -132,6 +132,15 @@ namespace Microsoft.Reporting.WinForms
         }
     }
 
+    public class RenderingCompleteEventArgs : EventArgs
+    {
+        public RenderingCompleteEventArgs(Exception exception) { Exception = exception; }
+
+        public Exception Exception { get; private set; }
+    }
+
+    public delegate void RenderingCompleteEventHandler(object sender, RenderingCompleteEventArgs e);
+
     public class ReportViewer : UserControl
     {
         private readonly ListBox _summary = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
@@ -161,7 +170,30 @@ namespace Microsoft.Reporting.WinForms
 
         public DisplayMode SetDisplayMode(DisplayMode mode) { DisplayMode = mode; return mode; }
 
-        public void RefreshReport() { LocalReport.Refresh(); }
+        public bool ShowProgress { get; set; } = true;
+
+        public bool ShowStopButton { get; set; } = true;
+
+        public event System.ComponentModel.CancelEventHandler RenderingBegin;
+
+        public event RenderingCompleteEventHandler RenderingComplete;
+
+        /// <summary>Renders (here: lists the summary), telling the owner when it begins and ends.</summary>
+        public void RefreshReport()
+        {
+            var begin = new System.ComponentModel.CancelEventArgs();
+            RenderingBegin?.Invoke(this, begin);
+            if (begin.Cancel) return;
+            LocalReport.Refresh();
+            RenderingComplete?.Invoke(this, new RenderingCompleteEventArgs(null));
+        }
+
+        /// <summary>There is no renderer to print with; the printer choice is offered and nothing is sent.</summary>
+        public DialogResult PrintDialog()
+        {
+            using (var dialog = new System.Windows.Forms.PrintDialog())
+                return dialog.ShowDialog(this);
+        }
 
         public void Reset() { LocalReport = new LocalReport(); LocalReport.Changed += (s, e) => ShowSummary(); _summary.Items.Clear(); }
 

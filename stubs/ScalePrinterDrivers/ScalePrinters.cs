@@ -25,7 +25,7 @@ namespace EVMETOR.Hardware.Balance
     {
         public static int OpenPrinter_stdcall() { return -1; }
         public static int ClosePrinterEx_stdcall() { return 0; }
-        public static int BeginPrint_stdcall(int mode) { return -1; }
+        public static int BeginPrint_stdcall(int mode = 0) { return -1; }
         public static int PrintText_stdcall(StringBuilder text, int size) { return -1; }
     }
 

@@ -1,6 +1,8 @@
 using EVMETOR.Renbenor.Device;
 using EVMETOR.Renbenor.Util;
 using System;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
+using GWinFont = EVMETOR.Hardware.Printer.Driver.GWinFont;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;

@@ -13,8 +13,6 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using Application = System.Windows.Forms.Application;
 using DataTable = System.Data.DataTable;
-using Calendar = EVMETOR.Renbenor.ExControls.Calendar;
-using TextBox = EVMETOR.Renbenor.ExControls.TextBox;
 
 namespace EVMETOR.Renbenor.Client.Common
 {
@@ -848,7 +846,7 @@ namespace EVMETOR.Renbenor.Client.Common
             }
             // 条码精确不存在,模糊查找
             int wirte_off_num = 0; // 条码核销
-            wirte_off_num += item.GetItemNumByLike(input_data, trans_no, ref item_no);
+            wirte_off_num += item.GetItemNumByLike(input_data, trans_no, out item_no);
             // 仅一条数据时可进行核销
             if (wirte_off_num == 1)
             {

@@ -1,7 +1,7 @@
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
-using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
@@ -23,6 +23,7 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using System.Drawing;
 using EVMETOR.Renbenor.Common.UI;
+using ModelBindingException = EVMETOR.Win.ModelBindingException;
 
 namespace EVMETOR.Renbenor.Client.FormBase
 {

@@ -489,7 +489,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
             rptParams.Add(new ReportParameter("inoper_id", Global.GOper.OperId));
             reportModel.ReportParams = rptParams.ToArray();
             reportModel.DataSource = dgvSearch.DtSource;
-            reportModel.ListColumn = dgvSearch.ListColumn;
+            reportModel.ListColumn = dgvSearch.ListColumn.Cast<object>().ToList();
             return reportModel;
         }
         /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
-using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;

@@ -2,7 +2,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
 {
     using NPOI.HSSF.Record.Chart;
     using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
-    using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+    using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
     using NPOI.SS.Util;
     using EVMETOR.Renbenor.BLL;
     using EVMETOR.Renbenor.Client;

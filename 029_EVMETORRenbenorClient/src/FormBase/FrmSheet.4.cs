@@ -80,11 +80,11 @@ namespace EVMETOR.Renbenor.Client.FormBase
                     MsgBox.Show("单据明细至少输入一笔数据！");
                     return false;
                 }
-                // The sheet amount is the sum of the line amounts, with an empty sum_money counted
+                // The sheet amount is the sum of the line amounts, with an empty Sub_amt counted
                 // as 0; lines of 12.50, empty and 7.50 give 20.00.
                 decimal sheetMoney=0;
                 _sheetData.Details.ToList().ForEach(q => {
-                    sheetMoney += q.sum_money??0;
+                    sheetMoney += q.Sub_amt??0;
                 });
                 _sheetData.Sheet_amt =sheetMoney;
                 // An empty _sheetNo means the sheet has never been stored, so it gets a new number

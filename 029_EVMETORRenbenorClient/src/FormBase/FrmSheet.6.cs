@@ -10,6 +10,7 @@ using System.Collections;
 using NPOI.HSSF.UserModel;
 using System.Data;
 using NPOI.SS.UserModel;
+using SheetState = EVMETOR.Renbenor.Model.SheetState;
 using System.Text;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Util;
@@ -614,9 +615,9 @@ namespace EVMETOR.Renbenor.Client.FormBase
             try
             {
                 MemoryStream ms = new MemoryStream();
-                using (IWorkbook book = new HSSFWorkbook())
+                IWorkbook book = new HSSFWorkbook(); // NPOI's workbook and sheet hold no resources to dispose
                 {
-                    using (var sheet = book.CreateSheet())
+                    ISheet sheet = book.CreateSheet();
                     {
                         #region 设置Excel标题
                         IRow columnNameRow = sheet.CreateRow(0);

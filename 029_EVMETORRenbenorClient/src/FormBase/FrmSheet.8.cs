@@ -5,6 +5,8 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Mft;
 using EVMETOR.Renbenor.Util;
 using System;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics.CodeAnalysis;
@@ -134,7 +136,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
                 temptable.Columns.Add("sheet_flag", typeof(int));
                 temptable.Columns.Add("item_inprice", typeof(decimal));
                 temptable.Columns.Add("item_saleprice", typeof(decimal));
-                EVMETOR.Renbenor.Common.Device.DBFUility.GetTextData(temptable, doc, ",");
+                EVMETOR.FOOD.Device.Comm.DBFUility.GetTextData(temptable, doc, ",");
 
                 // '其他盘点机需要buy导入
                 if (_transNo.Equals(SheetTransNo.CR)
@@ -306,6 +308,53 @@ namespace EVMETOR.Renbenor.Client.FormBase
         /// </summary>
         /// <param name="supplyNo"></param>
         protected virtual void SetSupplyValue(string supplyNo) { }
+
+        /// <summary>
+        /// 盘点机导入（SX3300）
+        /// </summary>
+        protected void ReadData3300()
+        {
+            ReadPdjData("SX3300");
+        }
+
+        /// <summary>
+        /// 盘点机导入（SX3500）
+        /// </summary>
+        protected void ReadData3500()
+        {
+            ReadPdjData("SX3500");
+        }
+
+        /// <summary>
+        /// Reads the stocktake file (pdd.dbf: 商品编码, 盘点数量...) from the terminal on the port set in
+        /// renbenor9.ini, as FrmStmPDInit sends it there, and imports its lines as ReadData3700
+        /// does (a repeated item adds up its quantity).
+        /// </summary>
+        private void ReadPdjData(string pdjType)
+        {
+            string mm_ini = Application.StartupPath + "\\renbenor9.ini";
+            string pdj_port = SIIniFile.GetLocalSysParam("app_env", "pdj_port", "NONE", mm_ini);
+            if (pdj_port == "NONE")
+            {
+                MsgBox.Show("请设置好盘点机类型和通讯端口后再导入！");
+                return;
+            }
+            long baud = long.Parse(SIIniFile.GetLocalSysParam("app_env", "pdj_baud", "57600", mm_ini).Trim());
+            int sn = int.Parse(SIIniFile.GetLocalSysParam("app_env", "pdj_sn", "0", mm_ini).Trim());
+            if (!EVMETOR.FOOD.Device.PDJData.check_pdj(pdj_port, baud, pdjType))
+                return;
+            string file = string.Empty;
+            if (!EVMETOR.FOOD.Device.PDJData.trans_pdj("库存盘点", pdj_port, baud, sn, 0, pdjType, "download", ref file))
+                return;
+            DataTable temptable = EVMETOR.FOOD.Device.Comm.DBFUility.ReadTableFDBF(file);
+            bool takestock_itemsub = new BDItemInfoBll().GetSelectItemSubNo();
+            BeforeImport();
+            this._ThdImport = new Thread(() =>
+            {
+                this.ReadData3700_T(temptable, takestock_itemsub);
+            });
+            this._ThdImport.Start();
+        }
 
         protected void ReadData3700_T(DataTable temptable, bool takestock_itemsub)
         {
@@ -501,5 +550,162 @@ namespace EVMETOR.Renbenor.Client.FormBase
         }
 
         public delegate void DlgCellEndEdit(object sender, DataGridViewCellEventArgs e);
+
+        /// <summary>
+        /// Values of the master panel's input controls when the sheet was loaded.
+        /// </summary>
+        private List<ControlModel> _controlModels = new List<ControlModel>();
+
+        /// <summary>
+        /// Takes the values of the master panel's input controls as the loaded state.
+        /// </summary>
+        protected void ResetControlModel()
+        {
+            _controlModels = new List<ControlModel>();
+            ReadControlModels(this.pnlMasterInfo, _controlModels);
+        }
+
+        /// <summary>
+        /// Whether an input control of the panel holds another value than when the sheet was loaded.
+        /// </summary>
+        protected bool IsControlModelHasChange(Control panel)
+        {
+            List<ControlModel> now = new List<ControlModel>();
+            ReadControlModels(panel, now);
+            foreach (ControlModel model in now)
+            {
+                ControlModel loaded = _controlModels.Find(m => m.Id == model.Id);
+                if (loaded != null && loaded.value != model.value)
+                    return true;
+            }
+            return false;
+        }
+
+        private static void ReadControlModels(Control parent, List<ControlModel> models)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                string value = null;
+                if (c is EVMETOR.Win.IBindingControl)
+                    value = SIString.TryStr(((EVMETOR.Win.IBindingControl)c).Value);
+                else if (c is TextBoxBase || c is ComboBox || c is DateTimePicker)
+                    value = c.Text;
+                else if (c is CheckBox)
+                    value = ((CheckBox)c).Checked.ToString();
+                else if (c is RadioButton)
+                    value = ((RadioButton)c).Checked.ToString();
+                if (value != null)
+                    models.Add(new ControlModel { Id = c.Name, value = value });
+                else
+                    ReadControlModels(c, models);
+            }
+        }
+
+        /// <summary>
+        /// The raw-material (原料) sheets' branch check before saving; a sheet kind without one
+        /// passes.
+        /// </summary>
+        protected virtual bool CheckYLBranch()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Ends the grid's edit and takes the detail table's changes, so the rows and the view
+        /// indexes agree again.
+        /// </summary>
+        protected void AcceptChanges()
+        {
+            this.dgvDetail.EndEdit();
+            if (this.dgvDetail.DtSource != null)
+                this.dgvDetail.DtSource.AcceptChanges();
+        }
+
+        /// <summary>
+        /// The row number (from 1, in the detail's view) of another row holding the item; 0 when
+        /// none. exceptRow is the view index of the row being edited (-1: none).
+        /// </summary>
+        protected int FindSameItem(string itemNo, int exceptRow)
+        {
+            DataTable dt = this.dgvDetail.DtSource;
+            if (dt == null || !dt.Columns.Contains("item_no"))
+                return 0;
+            DataView view = dt.DefaultView;
+            for (int i = 0; i < view.Count; i++)
+            {
+                if (i != exceptRow && SIString.TryStr(view[i]["item_no"]).Trim() == SIString.TryStr(itemNo).Trim())
+                    return i + 1;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// False, with the message, when a row other than rowNo (counted from 1) holds the value in
+        /// column colName.
+        /// </summary>
+        protected bool FindSameItem(string value, int rowNo, ref string msg, string colName)
+        {
+            DataTable dt = this.dgvDetail.DtSource;
+            if (dt == null || !dt.Columns.Contains(colName))
+                return true;
+            DataView view = dt.DefaultView;
+            for (int i = 0; i < view.Count; i++)
+            {
+                if (i + 1 != rowNo && SIString.TryStr(view[i][colName]).Trim() == SIString.TryStr(value).Trim())
+                {
+                    msg = string.Format("编码为[{0}]的商品已存在第[{1}]行，单据中不允许重复输入", value, i + 1);
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The items picked in the item dialog become detail rows: each picked row fills the
+        /// detail columns of the same name. Sheets with their own pricing override this.
+        /// </summary>
+        protected virtual void tlDetailList_SelectItemsCallback(object sender, SelectItemEventArgs e)
+        {
+            DataTable dt = this.dgvDetail.DtSource;
+            if (dt == null || e.DataGridViewRows == null || e.DataGridViewRows.Count <= 0)
+                return;
+            // A trailing empty row is filled first instead of leaving a blank line.
+            if (dt.Rows.Count > 0 && dt.Columns.Contains("item_no") && SIString.TryStr(dt.Rows[dt.Rows.Count - 1]["item_no"]) == "")
+                dt.Rows.RemoveAt(dt.Rows.Count - 1);
+            for (int i = e.DataGridViewRows.Count - 1; i >= 0; i--)
+            {
+                DataGridViewRow picked = e.DataGridViewRows[i];
+                DataRow row = dt.NewRow();
+                foreach (DataGridViewCell cell in picked.Cells)
+                {
+                    string name = picked.DataGridView.Columns[cell.ColumnIndex].DataPropertyName;
+                    if (!string.IsNullOrEmpty(name) && dt.Columns.Contains(name) && cell.Value != null)
+                        row[name] = cell.Value;
+                }
+                dt.Rows.Add(row);
+            }
+            this.AcceptChanges();
+            this.dgvDetail.RecalculateSummary();
+            _isChange = true;
+        }
+
+        /// <summary>
+        /// 公式: a column of the detail is computed from the other number columns.
+        /// </summary>
+        private void tliExpr_Click(object sender, EventArgs e)
+        {
+            List<string> editCols = new List<string>();
+            List<string> canUseCols = new List<string>();
+            foreach (DataColumnParm col in this.dgvDetail.ListColumn)
+            {
+                // Only number columns take part (money, price, quantity, rate, percent).
+                if (col.GlobalFormat < GlobalFormatType.Money || col.GlobalFormat > GlobalFormatType.Percent)
+                    continue;
+                canUseCols.Add(col.ColumnName);
+                if (!col.IsReadonly)
+                    editCols.Add(col.ColumnName);
+            }
+            new FrmEditExpression(this.dgvDetail, editCols, canUseCols, this.dgvDetail_CellEndEdit).ShowDialog();
+        }
     }
 }

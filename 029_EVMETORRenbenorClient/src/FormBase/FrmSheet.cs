@@ -1,7 +1,8 @@
 ﻿using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
-using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
@@ -203,7 +204,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
             // also sets the input length limits on the grid as a side effect, so the column list
             // must be built before the columns are applied.
             dgvDetail.ListColumn = this.SetDetailSheetColumns();
-            this.SetDataGridViewColumns(dgvDetail, this.Name);
+            this.SetDataGridViewColumns(dgvDetail, this.Name, 1);
             dgvDetail.FooterVisible = true;
 
             // Each handler is removed before being added so that calling InitDetailComponent more

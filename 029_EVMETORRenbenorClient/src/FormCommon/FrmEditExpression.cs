@@ -1,5 +1,6 @@
 using System;
-using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using DlgCellEndEdit = EVMETOR.Renbenor.Client.FormBase.FrmSheet.DlgCellEndEdit;
+using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;

@@ -1,6 +1,7 @@
 #region 引用
 
 using System;
+using SISKeyCode = EVMETOR.UnionPay.VELTEVIKString;
 
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 

@@ -1,5 +1,5 @@
 using EVMETOR.Renbenor.ExControls;
-using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
 using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using EVMETOR.Renbenor.ExControls.DataGrid;

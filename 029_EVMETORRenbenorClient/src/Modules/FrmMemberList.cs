@@ -7,7 +7,7 @@ using System;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 
 
-using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
 
 
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;

@@ -1,7 +1,7 @@
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmAccount : FrmBase.FrmChild
+    public partial class FrmAccount : EVMETOR.FOOD.Base.FrmChild
     {
         /// <summary>
         /// 必需的设计器变量。

@@ -11,7 +11,7 @@ using EVMETOR.Renbenor.Device;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmAccount : FrmBase.FrmChild
+    public partial class FrmAccount : EVMETOR.FOOD.Base.FrmChild
     {
         private AccountBll _accountbll = new AccountBll();
         public FrmAccount()

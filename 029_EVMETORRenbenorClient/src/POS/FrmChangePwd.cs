@@ -8,7 +8,7 @@ using EVMETOR.Renbenor.Client.POS.Bll.Base;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmChangePwd : FrmBase.FrmChild
+    public partial class FrmChangePwd : EVMETOR.FOOD.Base.FrmChild
     {
         private OperatorBll _operbll = new OperatorBll();
         public FrmChangePwd()

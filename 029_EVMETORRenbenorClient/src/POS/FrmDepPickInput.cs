@@ -6,7 +6,7 @@ using EVMETOR.Renbenor.Common;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmDepPickInput : FrmBase.FrmChild
+    public partial class FrmDepPickInput : EVMETOR.FOOD.Base.FrmChild
     {
         #region 变量属性
 

@@ -10,7 +10,7 @@ using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmGetOrder : EVMETOR.Renbenor.Client.POS.FrmBase.FrmChild
+    public partial class FrmGetOrder : EVMETOR.FOOD.Base.FrmChild
     {
         private t_rm_salespe_info _retSaleflow = null;
         public t_rm_salespe_info RetSaleflow { get { return _retSaleflow; } }

@@ -15,7 +15,7 @@ namespace EVMETOR.Renbenor.Client.POS
     /// <summary>
     /// 挂单列表窗体
     /// </summary>
-    public partial class FrmHungBill : FrmBase.FrmChild
+    public partial class FrmHungBill : EVMETOR.FOOD.Base.FrmChild
     {
         /// <summary>
         /// 单号

@@ -1,3 +1,4 @@
+using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 using System;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.ExControls;

@@ -12,7 +12,7 @@ using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public class FrmInputRankingNo : FrmBase.FrmChild
+    public class FrmInputRankingNo : EVMETOR.FOOD.Base.FrmChild
     {
         private System.ComponentModel.IContainer components;
         private NumKeyBoard NKey;

@@ -12,7 +12,7 @@ using EVMETOR.Renbenor.ExControls.DataGrid;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmItemSelect : FrmBase.FrmChild
+    public partial class FrmItemSelect : EVMETOR.FOOD.Base.FrmChild
     {
         ItemBll bll = new ItemBll();
         /// <summary>

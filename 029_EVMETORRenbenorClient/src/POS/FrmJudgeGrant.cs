@@ -11,7 +11,7 @@ using EVMETOR.Renbenor.Client.POS.Bll.Base;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmJudgeGrant : EVMETOR.Renbenor.Client.POS.FrmBase.FrmChild
+    public partial class FrmJudgeGrant : EVMETOR.FOOD.Base.FrmChild
     {
         PosGrant _posGrant = PosGrant.Other;
         t_sys_operator _retOperator;

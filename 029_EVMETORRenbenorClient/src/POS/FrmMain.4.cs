@@ -16,7 +16,6 @@ using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
 using System.Runtime.InteropServices;
-using Base.Forms;
 using Newtonsoft.Json;
 using log4net;
 

@@ -1,3 +1,4 @@
+using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;

@@ -12,7 +12,7 @@ using EVMETOR.Renbenor.Common;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-	public class FrmPayBarCode :EVMETOR.Renbenor.Client.POS.FrmBase.FrmChild
+	public class FrmPayBarCode :EVMETOR.FOOD.Base.FrmChild
 	{
 		private string _returnMemo = "";
 		private decimal _returnMoney;

@@ -1,3 +1,4 @@
+using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 #region Using Directives
 
 using System;

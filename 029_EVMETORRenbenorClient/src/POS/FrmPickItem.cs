@@ -19,7 +19,7 @@ namespace EVMETOR.Renbenor.Client.POS
     /// <summary>
     /// 行选择框
     /// </summary>
-    public partial class FrmPickItem : FrmBase.FrmChild
+    public partial class FrmPickItem : EVMETOR.FOOD.Base.FrmChild
     {
         /// <summary>
         /// 返回选择的取货明细

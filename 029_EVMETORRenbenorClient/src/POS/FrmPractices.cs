@@ -13,7 +13,7 @@ using EVMETOR.Renbenor.Model;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmPractices : FrmBase.FrmChild
+    public partial class FrmPractices : EVMETOR.FOOD.Base.FrmChild
     {
         /// <summary>
         /// Comma-joined practice names chosen by the cashier, filled only on OK, and empty after

@@ -8,7 +8,7 @@ using EVMETOR.Renbenor.Client.POS.Bll.Base;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmPrilevo :Client.POS.FrmBase.FrmChild
+    public partial class FrmPrilevo :EVMETOR.FOOD.Base.FrmChild
     {
         Model.Pos.t_rm_payflow _retPayflow;
 

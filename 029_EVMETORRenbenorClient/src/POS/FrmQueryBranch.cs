@@ -1,5 +1,6 @@
+using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 using System;
-using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using PanelFrameTitleEx = EVMETOR.Win.Controls.PanelFrameTitleEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;

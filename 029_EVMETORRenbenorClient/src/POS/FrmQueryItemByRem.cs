@@ -14,7 +14,7 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmQueryItemByRem : EVMETOR.Renbenor.Client.POS.FrmBase.FrmChild
+    public partial class FrmQueryItemByRem : EVMETOR.FOOD.Base.FrmChild
     {
         #region 属性
         /// <summary>

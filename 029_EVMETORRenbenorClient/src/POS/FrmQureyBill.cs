@@ -1,3 +1,4 @@
+using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 namespace EVMETOR.Renbenor.Client.POS
 {
     using EVMETOR.Renbenor.Client.Common;

@@ -16,7 +16,7 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmReturnItem : FrmBase.FrmChild
+    public partial class FrmReturnItem : EVMETOR.FOOD.Base.FrmChild
     {
         /// <summary>
         /// 原单传人的数据集

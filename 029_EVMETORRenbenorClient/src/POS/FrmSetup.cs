@@ -4,7 +4,7 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmSetup : FrmBase.FrmChild
+    public partial class FrmSetup : EVMETOR.FOOD.Base.FrmChild
     {
         #region ***构造函数***
 

@@ -13,7 +13,7 @@ namespace EVMETOR.Renbenor.Client.POS
   /// <summary>
   /// 系统公告窗体
   /// </summary>
-  public class FrmSysMsg : FrmBase.FrmChild
+  public class FrmSysMsg : EVMETOR.FOOD.Base.FrmChild
   {
     #region IContainer
     private System.ComponentModel.IContainer components;

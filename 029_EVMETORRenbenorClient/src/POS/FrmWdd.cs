@@ -13,7 +13,7 @@ using Newtonsoft.Json;
 
 namespace EVMETOR.Renbenor.Client.POS
 {
-    public partial class FrmWdd : FrmBase.FrmChild
+    public partial class FrmWdd : EVMETOR.FOOD.Base.FrmChild
     {
         WddBll _WddBll = new WddBll();
         string _sheetNo = string.Empty;

@@ -502,9 +502,13 @@ namespace EVMETOR.Renbenor.Client.Properties
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Dcm_ApproveBranch", resourceCulture); }
         }
 
-        internal static System.Drawing.Bitmap CommRdlc
+        internal static byte[] CommRdlc
         {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("CommRdlc", resourceCulture); }
+            get { return (byte[])ResourceManager.GetObject("CommRdlc", resourceCulture); }
+        }
+        internal static System.Drawing.Bitmap Loading2
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Loading2", resourceCulture); }
         }
     }
 }

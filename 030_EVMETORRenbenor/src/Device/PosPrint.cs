@@ -8,6 +8,12 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Device.Balance;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
+using t_pos_printer_out = EVMETOR.Hardware.Printer.t_pos_printer_out;
+using PortCom = EVMETOR.Hardware.Device.PortCom;
+using PortLpt = EVMETOR.Hardware.Device.PortLpt;
+using WinPrinter = EVMETOR.Hardware.Printer.WinPrinter;
+using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
 
 namespace EVMETOR.Renbenor.Device
 {

@@ -40,6 +40,37 @@ namespace EVMETOR.Renbenor.DAL
         }
 
         /// <summary>
+        /// 保存操作员在窗体一个表格中的列设置：一行，各项按列的顺序以逗号分隔（FrmBase 读取的格式）
+        /// </summary>
+        public void SaveTableColumn(string oper_id, string frm_id, int table_id, string frm_name,
+            string col_id, string col_name, string col_visible, string col_print, string col_width)
+        {
+            DeleteTableColumn(oper_id, frm_id, table_id);
+            DBHelper.ExecuteSql(@"insert into t_sys_columns (oper_id, frm_id, table_id, frm_name, col_id, col_name, col_visible, col_print, col_width)
+                                  values (@oper_id, @frm_id, @table_id, @frm_name, @col_id, @col_name, @col_visible, @col_print, @col_width)",
+                new SqlParameter("@oper_id", oper_id ?? string.Empty),
+                new SqlParameter("@frm_id", frm_id ?? string.Empty),
+                new SqlParameter("@table_id", table_id),
+                new SqlParameter("@frm_name", frm_name ?? string.Empty),
+                new SqlParameter("@col_id", col_id),
+                new SqlParameter("@col_name", col_name),
+                new SqlParameter("@col_visible", col_visible),
+                new SqlParameter("@col_print", col_print),
+                new SqlParameter("@col_width", col_width));
+        }
+
+        /// <summary>
+        /// 删除操作员在窗体一个表格中的列设置（恢复默认）
+        /// </summary>
+        public void DeleteTableColumn(string oper_id, string frm_id, int table_id)
+        {
+            DBHelper.ExecuteSql("delete from t_sys_columns where oper_id = @oper_id and frm_id = @frm_id and table_id = @table_id",
+                new SqlParameter("@oper_id", oper_id ?? string.Empty),
+                new SqlParameter("@frm_id", frm_id ?? string.Empty),
+                new SqlParameter("@table_id", table_id));
+        }
+
+        /// <summary>
         /// 执行调用方组好的查询语句
         /// </summary>
         public DataTable GetDataByComSql(string sql)

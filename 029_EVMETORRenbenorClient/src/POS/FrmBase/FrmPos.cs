@@ -1,7 +1,7 @@
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
-using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Linq;

@@ -11,7 +11,7 @@ using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.Renbenor.Client.POS.Promote
 {
-    public partial class FrmHandPromotion : FrmBase.FrmChild
+    public partial class FrmHandPromotion : EVMETOR.FOOD.Base.FrmChild
     {
         private ItemBll _itemBll = new ItemBll();
         private List<Model.Pos.t_rm_protion_rule> _listProtionRule = new List<Model.Pos.t_rm_protion_rule>();

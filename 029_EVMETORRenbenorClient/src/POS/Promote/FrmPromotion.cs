@@ -12,7 +12,7 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.POS.Promote
 {
-    public partial class FrmPromotion : FrmBase.FrmChild
+    public partial class FrmPromotion : EVMETOR.FOOD.Base.FrmChild
     {
         #region ***私有成员操作区域***
 

@@ -16,7 +16,7 @@ using EVMETOR.Renbenor.Client.POS.Bll.Base;
 
 namespace EVMETOR.Renbenor.Client.POS.Promote
 {
-    public partial class FrmSend : FrmBase.FrmChild
+    public partial class FrmSend : EVMETOR.FOOD.Base.FrmChild
     {
         private PromoteBll _promoteBll = new PromoteBll(PromotionHelper.IsItemQLocal);
         private ItemBll _itemBll = new ItemBll(PromotionHelper.IsItemQLocal, PromotionHelper.IsShowColorSize);

@@ -1,5 +1,6 @@
+using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 using EVMETOR.Renbenor.BLL;
-using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
+using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;

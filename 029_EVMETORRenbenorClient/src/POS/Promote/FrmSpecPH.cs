@@ -1,3 +1,4 @@
+using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 using System;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;

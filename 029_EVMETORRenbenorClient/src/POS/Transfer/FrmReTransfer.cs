@@ -14,7 +14,7 @@ using System.Data.SqlClient;
 
 namespace EVMETOR.Renbenor.Client.POS.Transfer
 {
-    public partial class FrmReTransfer : EVMETOR.Renbenor.Client.POS.FrmBase.FrmChild
+    public partial class FrmReTransfer : EVMETOR.FOOD.Base.FrmChild
     {
         public delegate void DisplayProcessDelegate(object[] param);
          public delegate void ReferReshForm();

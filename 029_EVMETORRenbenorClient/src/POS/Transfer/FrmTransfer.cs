@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace EVMETOR.Renbenor.Client.POS.Transfer
 {
-    public partial class FrmTransfer : EVMETOR.Renbenor.Client.POS.FrmBase.FrmChild
+    public partial class FrmTransfer : EVMETOR.FOOD.Base.FrmChild
     {
         #region 私有变量
 

@@ -6,7 +6,7 @@ using System.Xml.XPath;
 
 namespace EVMETOR.Renbenor.Client.POS.Vip
 {
-    public partial class FrmInputPwd : FrmBase.FrmChild
+    public partial class FrmInputPwd : EVMETOR.FOOD.Base.FrmChild
     {
         /// <summary>
         /// Stays false unless Enter is pressed with a matching code, so closing the form any other

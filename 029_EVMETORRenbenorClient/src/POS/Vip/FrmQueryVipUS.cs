@@ -15,7 +15,7 @@ using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.Renbenor.Client.POS.Vip
 {
-    public partial class FrmQueryVipUS : FrmBase.FrmChild
+    public partial class FrmQueryVipUS : EVMETOR.FOOD.Base.FrmChild
     {
         public FrmQueryVipUS()
         {

@@ -14,7 +14,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
     /// <summary>
     /// 领取商品
     /// </summary>
-    public partial class FrmVipItemList : EVMETOR.Renbenor.Client.POS.FrmBase.FrmChild
+    public partial class FrmVipItemList : EVMETOR.FOOD.Base.FrmChild
     {
         private DataTable _sourceDt;
 

@@ -1,4 +1,4 @@
-namespace EVMETOR.FOOD.Client.FormCommon
+namespace EVMETOR.Renbenor.Client.FormCommon
 {
     partial class FrmItemScan
     {

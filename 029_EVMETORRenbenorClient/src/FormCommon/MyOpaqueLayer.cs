@@ -1,10 +1,10 @@
 using System.ComponentModel;
-using EVMETOR.FOOD.Client.Properties;
+using EVMETOR.Renbenor.Client.Properties;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-namespace EVMETOR.FOOD.Client.FormCommon
+namespace EVMETOR.Renbenor.Client.FormCommon
 {
     /// <summary>
     /// Overlay control laid over a form to dim it while work runs; with Opaque style and the

@@ -2,14 +2,13 @@ using System;
 using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.Client.Pos;
-using EVMETOR.FOOD.Common;
+using EVMETOR.Renbenor.Client.POS.Bll.Base;
+using EVMETOR.Renbenor.Common.Global;
+using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.Base;
 using EVMETOR.Renbenor.Util;
 
-namespace EVMETOR.FOOD.Client.FormCommon
+namespace EVMETOR.Renbenor.Client.FormCommon
 {
     /// <summary>
     /// 批量输入商品
@@ -71,7 +70,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
             {
                 isPlu = _barcodeBll.ParseBarcode(original, GParam.PluFreshNo, GParam.PluFreshEan13Chk,
                             GParam.IsPluBarWght, GParam.WeightLen, GParam.PluFreshAmt,
-                            out itemNo, out itemQty, out itemAmount);   //生鲜码解析
+                            ref itemNo, ref itemQty, ref itemAmount);   //生鲜码解析
             }
             catch (Exception ex)
             {
@@ -80,7 +79,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
             }
             if (isPlu)
             {
-                t_rm_saleflow saleflow = new ItemBll().GetItemInfo(GSale.StoreNo, itemNo, itemQty, GParam.IsShowItemFullName, GParam.ItemDisplayUnit);    //根据原条码取商品
+                t_rm_saleflow saleflow = new ItemBll().GetItemInfo(GSale.StoreNo, itemNo, itemQty, GParam.IsShowItemFullName);    //根据原条码取商品
                 if (saleflow == null)   //没有特征码
                 {
                     // A scale code whose decoded item number matches no item falls back to the
@@ -113,8 +112,8 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         if (GParam.IsQtyMultiply)
                             itemQty = itemQty * 2;
                     }
-                    else if (saleflow.measure_flag == 2)
-                        itemQty = itemQty * GParam.NumberDec;   //量贩计数
+                    else if (saleflow.measure_flag == 2 && GParam.IsQtyMultiply)
+                        itemQty = itemQty * 2;   //量贩计数: a count code carries the count itself (as the till reads it)
                 }
             }
             else
