@@ -1,20 +1,22 @@
 using System.ComponentModel;
+using System.Windows.Forms;
 
 namespace EVMETOR.Renbenor.ExControls
 {
     /// <summary>
-    /// The member-card number box of the card dialogs (FrmInputVip, FrmSavPay, FrmSerialInput): a
-    /// TextBoxEx, added to the form's components.
+    /// The card-number box of the till's member and serial-number dialogs; the designer hands it
+    /// the form's component container.
     /// </summary>
-    public class TextBoxExx : TextBoxEx
+    public class TextBoxExx : TextBox
     {
         public TextBoxExx()
         {
         }
 
         public TextBoxExx(IContainer container)
-            : base(container)
+            : this()
         {
+            container.Add(this);
         }
     }
 }
