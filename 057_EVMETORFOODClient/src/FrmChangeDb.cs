@@ -35,10 +35,10 @@ namespace EVMETOR.FOOD.Client
         /// </summary>
         private void GetDBInfo()
         {
-            txtServer.Text  = Common.AppInfo.ServerName;
-            txtPort.Text    = Common.AppInfo.ServerPort;
-            txtPass.Text    = Common.AppInfo.DbLoginPwd;
-            txtDbName.Text  = Common.AppInfo.DbName;
+            txtServer.Text  = EVMETOR.FOOD.Common.AppInfo.ServerName;
+            txtPort.Text    = EVMETOR.FOOD.Common.AppInfo.ServerPort;
+            txtPass.Text    = EVMETOR.FOOD.Common.AppInfo.DbLoginPwd;
+            txtDbName.Text  = EVMETOR.FOOD.Common.AppInfo.DbName;
         }
 
         #region 按钮事件
@@ -81,12 +81,12 @@ namespace EVMETOR.FOOD.Client
 
             try
             {
-                Util.SIRegEditor.SetRegistryKey(Common.AppInfo.RegPath, "ServerName", svrName);
-                Util.SIRegEditor.SetRegistryKey(Common.AppInfo.RegPath, "ServerPort", svrPort);
-                Util.SIRegEditor.SetRegistryKey(Common.AppInfo.RegPath, "DataBase", dbName);
+                EVMETOR.Renbenor.Util.SIRegEditor.SetRegistryKey(EVMETOR.FOOD.Common.AppInfo.RegPath, "ServerName", svrName);
+                EVMETOR.Renbenor.Util.SIRegEditor.SetRegistryKey(EVMETOR.FOOD.Common.AppInfo.RegPath, "ServerPort", svrPort);
+                EVMETOR.Renbenor.Util.SIRegEditor.SetRegistryKey(EVMETOR.FOOD.Common.AppInfo.RegPath, "DataBase", dbName);
                 // Only the password is encrypted before it is stored; the server, port and
                 // database name are kept as plain text.
-                Util.SIRegEditor.SetRegistryKey(Common.AppInfo.RegPath, "LogPass", Common.AppInfo.GetDBEncryptStr(dbPass));
+                EVMETOR.Renbenor.Util.SIRegEditor.SetRegistryKey(EVMETOR.FOOD.Common.AppInfo.RegPath, "LogPass", EVMETOR.FOOD.Common.AppInfo.GetDBEncryptStr(dbPass));
             }
             catch (Exception ee)
             {
@@ -108,7 +108,7 @@ namespace EVMETOR.FOOD.Client
         /// </summary>
         private void btnPassDefaut_Click(object sender, EventArgs e)
         {
-            txtPass.Text = Common.AppInfo.DbDefaultLoginPwd;
+            txtPass.Text = EVMETOR.FOOD.Common.AppInfo.DbDefaultLoginPwd;
         }
 
 
@@ -154,7 +154,7 @@ namespace EVMETOR.FOOD.Client
             {
                 // The login ID always comes from AppInfo; only the password is taken from this
                 // dialog.
-                isSuccess = Common.AppInfo.TestConnection(svrName, svrPort, dbName, Common.AppInfo.DbLoginID, dbPass, Common.AppInfo.AppCode);
+                isSuccess = EVMETOR.FOOD.Common.AppInfo.TestConnection(svrName, svrPort, dbName, EVMETOR.FOOD.Common.AppInfo.DbLoginID, dbPass, EVMETOR.FOOD.Common.AppInfo.AppCode);
             }
             catch (Exception ex)
             {

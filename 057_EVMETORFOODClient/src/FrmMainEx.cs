@@ -14,7 +14,6 @@ using EVMETOR.FOOD.Client.UControl.FlowDiagram;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model.Sys;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Model.Db;
 using EVMETOR.FOOD.Client.Modules;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Client.FormBase;

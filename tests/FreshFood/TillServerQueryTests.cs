@@ -116,6 +116,33 @@ namespace Enterprise.Tests.FreshFood
                 GConn.ChangeToLocal();
             }
         }
+
+        [Fact]
+        public void DeliveryIsSavedFoundByKeyPaidAndItsSenderListed()
+        {
+            Assert.True(fixture.Connected);
+            DBHelper.ExecuteSql(@"create table t_rm_salecust_send (flow_no varchar(20), branch_no varchar(10), cust_name nvarchar(40), cust_man nvarchar(20), cust_addr nvarchar(60),
+                cust_tel varchar(20), cust_other1 nvarchar(20), cust_other2 nvarchar(20), cust_other3 nvarchar(20), take_change decimal(16,4), send_oper varchar(10),
+                sale_amt decimal(16,4), pay_flag char(1), oper_id varchar(10), oper_date datetime, real_date datetime)");
+            DBHelper.ExecuteSql("create table t_sys_operator (oper_id varchar(10), oper_name nvarchar(20), branch_no varchar(10))");
+            DBHelper.ExecuteSql("insert into t_sys_operator values ('1001', N'张三', '001'), ('1002', N'李四', '001'), ('2001', N'王五', '002')");
+            GConn.SetServerDal(new SqlDal());
+            var bll = new WsBll();
+            var send = new t_rm_salecust_send { flow_no = "0010100007", branch_no = "001", cust_name = "王记", cust_tel = "13800000000", cust_addr = "解放路1号",
+                sale_amt = 58, take_change = 42, pay_flag = "0", oper_id = "1001", oper_date = System.DateTime.Now };
+            Assert.True(bll.CusSend_Insert(send));
+
+            Assert.Equal(1, bll.WsGetSelect("001", "0", "解放路").Rows.Count);
+            Assert.Equal(1, bll.WsGetSelect("001", "0", "").Rows.Count);
+            Assert.Equal("王记", bll.GetList("13800000000").cust_name);
+            send.pay_flag = "1";
+            send.send_oper = "1002";
+            Assert.True(bll.CusSend_Update(send));
+            Assert.Equal(0, bll.WsGetSelect("001", "0", "").Rows.Count);
+            Assert.Equal("1002", bll.GetCusSendEntity("001", "0010100007").send_oper);
+            Assert.Equal(2, bll.WsGetSenders("001", "%").Rows.Count);
+            Assert.Equal("李四", bll.WsGetSenders("001", "%李%").Rows[0]["oper_name"]);
+        }
     }
 
     /// <summary>Promotions (PromoteBll) on the server SqlDal; a database of its own (the item table differs from the touch-screen test's).</summary>

@@ -27,17 +27,17 @@ namespace EVMETOR.FOOD.Client.Common
         {
             ActionCode ACode = new ActionCode();
             int iCount = 0;
-            ACode.product = Util.SIString.GetString(AppInfo.AppName, 30);
+            ACode.product = EVMETOR.Renbenor.Util.SIString.GetString(AppInfo.AppName, 30);
             if (!string.IsNullOrEmpty(LockInfo.LockNo)) ACode.no = LockInfo.LockNo;
             else ACode.no = "";
             if (!string.IsNullOrEmpty(SysEnvironment.MachineIP))
                 ACode.ip = SysEnvironment.MachineIP;
             else ACode.ip = "";
             if (!string.IsNullOrEmpty(GPAR2.Cus_Name))
-                ACode.user_name = Util.SIString.GetString(GPAR2.Cus_Name, 30);
+                ACode.user_name = EVMETOR.Renbenor.Util.SIString.GetString(GPAR2.Cus_Name, 30);
             else ACode.user_name = "";
             if (!string.IsNullOrEmpty(GPAR2.Cus_Address))
-                ACode.province = Util.SIString.GetString(GPAR2.Cus_Address, 40);
+                ACode.province = EVMETOR.Renbenor.Util.SIString.GetString(GPAR2.Cus_Address, 40);
             else ACode.province = "";
             foreach (var p in payList)
             {

@@ -426,7 +426,7 @@ namespace EVMETOR.FOOD.Client.FormBase
             {
                 try
                 {
-                    this.Text = Common.AppInfo.AppName;
+                    this.Text = EVMETOR.FOOD.Common.AppInfo.AppName;
                 }
                 catch (Exception ex)
                 {

@@ -14,7 +14,6 @@ using Microsoft.Reporting.WinForms;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.Interfaces.Report;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.FormCommon;
 using EVMETOR.FOOD.Client.UControls;

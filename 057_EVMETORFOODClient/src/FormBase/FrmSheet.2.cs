@@ -18,7 +18,6 @@ using EVMETOR.Balance;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.Pos;
-using EVMETOR.FOOD.Client.SheetQuery;
 using EVMETOR.FOOD.Client.Template;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
@@ -27,7 +26,6 @@ using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.Virtual;
 
 namespace EVMETOR.FOOD.Client.FormBase
 {

@@ -10,7 +10,6 @@ using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Base;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.Renbenor.ExControls.ExferFactory;
 using EVMETOR.FOOD.Promote;
 using EVMETOR.FOOD.Client.FormCommon;
 using EVMETOR.FOOD.Client.Pos;

@@ -10,7 +10,6 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Util;
 using System.IO;
-using EVMETOR.FOOD.Client.Report;
 using System.Threading;
 #endregion
 

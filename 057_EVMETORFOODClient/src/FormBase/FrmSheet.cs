@@ -1,19 +1,14 @@
 using System;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Client.Controller;
-using EVMETOR.FOOD.Client.DlgSheet;
-using EVMETOR.FOOD.Client.Form;
 using EVMETOR.FOOD.Client.FormCommon;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
-using Ipos;
 using EVMETOR.FOOD.Client.Properties;
 using System.Data;
 using EVMETOR.Renbenor.Util;
 using System.Threading;
-using EVMETOR.FOOD.Client.Utils;
 using Newtonsoft.Json;
 
 namespace EVMETOR.FOOD.Client.FormBase

@@ -3,18 +3,10 @@ using EVMETOR.Renbenor.Util;
 using System;
 using System.Data;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Util.Component;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Client.FormBase.Event;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.Util.Util;
-using EVMETOR.FOOD.Model.VO;
-using EVMETOR.FOOD.Client.CommonSrv;
-using EVMETOR.FOOD.BLL.CommonSrv;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Base.Event;
-using EVMETOR.FOOD.Base.Common;
 
 namespace EVMETOR.FOOD.Client.FormBase
 {

@@ -10,10 +10,8 @@ using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Model.Query;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Client.BusinessCommon;
 using EVMETOR.FOOD.Client.FormBase;
 
 namespace EVMETOR.FOOD.Client.FormCommon

@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.Model.BtSetup;
-using EVMETOR.FOOD.Model.Retailed;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules

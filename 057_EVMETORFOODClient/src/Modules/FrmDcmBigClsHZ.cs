@@ -185,14 +185,14 @@ namespace EVMETOR.FOOD.Client.Modules
             // Quantity columns pass PriceGrantType.None, while each amount column names the price
             // type it belongs to.
             this.dgvSearch.Add("mo_qty", "调出数量", 80,
- ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.Quentity, ExControls.PriceGrantType.None);
+ EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Quentity, EVMETOR.ExControls.PriceGrantType.None);
             this.dgvSearch.Add("mo_amt", "调出金额", 80,
-ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.Quentity, ExControls.PriceGrantType.Retail_Price);
+EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Quentity, EVMETOR.ExControls.PriceGrantType.Retail_Price);
 
             this.dgvSearch.Add("mi_qty", "调入数量", 80,
- ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.Quentity, ExControls.PriceGrantType.None);
+ EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Quentity, EVMETOR.ExControls.PriceGrantType.None);
             this.dgvSearch.Add("mi_amt", "调入金额", 80,
- ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.Quentity, ExControls.PriceGrantType.Cost_Price);
+ EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Quentity, EVMETOR.ExControls.PriceGrantType.Cost_Price);
 
             base.SetDataGridViewColumns(this.dgvSearch, this.Name, 1);
         }

@@ -42,14 +42,14 @@ namespace EVMETOR.FOOD.Client.Modules
             // Quantity columns pass PriceGrantType.None, while each amount column names the price
             // type it belongs to.
             this.dgvSearch.Add("dy_qty", "要货数量", 80,
-                ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.Quentity, ExControls.PriceGrantType.None);
+                EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Quentity, EVMETOR.ExControls.PriceGrantType.None);
             this.dgvSearch.Add("dy_amt", "要货金额", 80,
- ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.Quentity, ExControls.PriceGrantType.Cost_Price);
+ EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Quentity, EVMETOR.ExControls.PriceGrantType.Cost_Price);
 
             this.dgvSearch.Add("do_qty", "发货数量", 80,
- ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.Quentity, ExControls.PriceGrantType.None);
+ EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Quentity, EVMETOR.ExControls.PriceGrantType.None);
             this.dgvSearch.Add("do_amt", "发货金额", 80,
- ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.Quentity, ExControls.PriceGrantType.Retail_Price);
+ EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Quentity, EVMETOR.ExControls.PriceGrantType.Retail_Price);
 
             base.SetDataGridViewColumns(this.dgvSearch, this.Name, 1);
         }

@@ -42,10 +42,10 @@ namespace EVMETOR.FOOD.Client.Modules
             this.dgvSearch.Add("item_clsname", "类别名称", 120);            
             // Each value column is tied to a PriceGrantType. Amount sent uses the cost-price grant
             // while amount received uses the amount grant.
-            this.dgvSearch.Add("mo_qty", "调出数量", 80, ExControls.AlignmentMethod.右对齐, true, ExControls.GlobalFormatType.数字, PriceGrantType.数量);
-            this.dgvSearch.Add("mo_amt", "调出金额", 80, ExControls.AlignmentMethod.右对齐, true, ExControls.GlobalFormatType.数字, PriceGrantType.进价);
-            this.dgvSearch.Add("mi_qty", "调入数量", 80, ExControls.AlignmentMethod.右对齐, true, ExControls.GlobalFormatType.数字, PriceGrantType.数量);            
-            this.dgvSearch.Add("mi_amt", "调入金额", 80, ExControls.AlignmentMethod.右对齐, true, ExControls.GlobalFormatType.数字, PriceGrantType.金额);
+            this.dgvSearch.Add("mo_qty", "调出数量", 80, EVMETOR.ExControls.AlignmentMethod.右对齐, true, EVMETOR.ExControls.GlobalFormatType.数字, PriceGrantType.数量);
+            this.dgvSearch.Add("mo_amt", "调出金额", 80, EVMETOR.ExControls.AlignmentMethod.右对齐, true, EVMETOR.ExControls.GlobalFormatType.数字, PriceGrantType.进价);
+            this.dgvSearch.Add("mi_qty", "调入数量", 80, EVMETOR.ExControls.AlignmentMethod.右对齐, true, EVMETOR.ExControls.GlobalFormatType.数字, PriceGrantType.数量);            
+            this.dgvSearch.Add("mi_amt", "调入金额", 80, EVMETOR.ExControls.AlignmentMethod.右对齐, true, EVMETOR.ExControls.GlobalFormatType.数字, PriceGrantType.金额);
             // This must run after all columns are added, so the saved layout applies to the full
             // column list.
             SetDataGridViewColumns(dgvSearch, Name, 1);

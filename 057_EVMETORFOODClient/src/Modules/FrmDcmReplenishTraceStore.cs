@@ -3,10 +3,7 @@ using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
-using EVMETOR.FOOD.IPOS.Business;
-using EVMETOR.FOOD.IPOS.Model;
 
-using EVMETOR.FOOD.Client.Util;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.UControls;
 

@@ -30,7 +30,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.dgvSearch.Add("oper_id", "操作员", 80);
             this.dgvSearch.Add("oper_name", "操作员名称", 80);
             this.dgvSearch.Add("oper_date", "操作时间", 120);
-            this.dgvSearch.Add("sheet_amt", "单据金额", 80, ExControls.AlignmentMethod.RightCenter,true,GlobalFormatType.Money,PriceGrantType.Buy) ;
+            this.dgvSearch.Add("sheet_amt", "单据金额", 80, EVMETOR.ExControls.AlignmentMethod.RightCenter,true,GlobalFormatType.Money,PriceGrantType.Buy) ;
             this.dgvSearch.Add("other_appr_flag", "总部意见", 120);
             // The saved column layout is looked up by this.Name, so renaming the form loses the
             // stored settings.

@@ -11,8 +11,6 @@ using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Util.Reflect;
-using EVMETOR.FOOD.VerInfo;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

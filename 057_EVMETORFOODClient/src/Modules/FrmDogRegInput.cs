@@ -4,12 +4,10 @@ using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client;
-using EVMETOR.FOOD.Client.Controls;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Device.ECR;
 using EVMETOR.FOOD.Client.FormBase;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device.Comm;
-using EVMETOR.FOOD.Device.Controller.ViceController;
 using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -4,7 +4,6 @@ using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.Client.FormHelper;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;

@@ -14,15 +14,10 @@ using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
 
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.BLL.CXY;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.FormCommon;
-using EVMETOR.FOOD.Client.FormReport;
-using EVMETOR.FOOD.Client.FormSelect;
 using EVMETOR.FOOD.Client.Properties;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Common.FormReport.Models;
-using EVMETOR.FOOD.DalHelper.Entity;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;

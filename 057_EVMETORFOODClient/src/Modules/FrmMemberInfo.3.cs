@@ -4,15 +4,12 @@ using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.Properties;
-using EVMETOR.FOOD.CommSet;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.Renbenor.ExControls.Control;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using System;
 using System.Windows.Forms;
-using EVMETOR.FOOD.SysMag;
 using System.IO;
 
 namespace EVMETOR.FOOD.Client.Modules

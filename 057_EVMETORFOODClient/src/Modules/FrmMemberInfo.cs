@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Client.ucSale;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Model;

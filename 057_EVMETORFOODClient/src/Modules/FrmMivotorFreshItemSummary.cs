@@ -13,7 +13,6 @@ using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.Common;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Model.Base;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

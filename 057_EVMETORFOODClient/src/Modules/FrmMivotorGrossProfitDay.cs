@@ -9,8 +9,6 @@
 	using EVMETOR.FOOD.Client.FormBase;
 	using EVMETOR.FOOD.Common;
 	using EVMETOR.Renbenor.ExControls;
-	using EVMETOR.FOOD.Device.Keyboard;
-	using EVMETOR.FOOD.Common.SQLHelper;
 	using EVMETOR.FOOD.Model;
 	using EVMETOR.Renbenor.Util;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.BLL.Report;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
@@ -28,15 +27,15 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("hour_leve", "时段", 100);
             dgvSearch.Add("item_clsno", "类别编码", 100);
             dgvSearch.Add("item_clsname", "类别名称", 100);
-            dgvSearch.Add("qnty", "数量", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.QnyFormat, ExControls.PriceGrantType.NONE);
-            dgvSearch.Add("sale_amt", "销售金额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.MoneyFormat, ExControls.PriceGrantType.SALE_PRICE);
+            dgvSearch.Add("qnty", "数量", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.QnyFormat, EVMETOR.ExControls.PriceGrantType.NONE);
+            dgvSearch.Add("sale_amt", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.MoneyFormat, EVMETOR.ExControls.PriceGrantType.SALE_PRICE);
 
-            dgvSearch.Add("promotion_sale_amt", "折让品销售额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.MoneyFormat, ExControls.PriceGrantType.SALE_PRICE);
+            dgvSearch.Add("promotion_sale_amt", "折让品销售额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.MoneyFormat, EVMETOR.ExControls.PriceGrantType.SALE_PRICE);
             // Ratio column is not totalled, since summing percentages across rows gives no
             // meaningful figure.
-            dgvSearch.Add("prom_percent", "折让品占销比", 100, ExControls.AlignmentMethod.RIGHT, false, ExControls.GlobalFormatType.PRateFormat, ExControls.PriceGrantType.SALE_PRICE);
+            dgvSearch.Add("prom_percent", "折让品占销比", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, false, EVMETOR.ExControls.GlobalFormatType.PRateFormat, EVMETOR.ExControls.PriceGrantType.SALE_PRICE);
 
-            dgvSearch.Add("discount_amt", "让利金额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.MoneyFormat, ExControls.PriceGrantType.SALE_PRICE);
+            dgvSearch.Add("discount_amt", "让利金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.MoneyFormat, EVMETOR.ExControls.PriceGrantType.SALE_PRICE);
 
             base.SetDataGridViewColumns(dgvSearch, this.Name, 1);
 

@@ -25,17 +25,17 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("sale_name", "营业员名称", 100);
             dgvSearch.Add("item_clsno", "类别编码", 100);
             dgvSearch.Add("item_clsname", "类别名称", 100);
-            dgvSearch.Add("sale_qnty", "销售数量", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.PRICE, ExControls.PriceGrantType.BACKGROUND);
-            dgvSearch.Add("sale_money", "销售金额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.MONEY, ExControls.PriceGrantType.BACKGROUND);
-            dgvSearch.Add("deduct_amt", "提成金额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.MONEY, ExControls.PriceGrantType.BACKGROUND);
+            dgvSearch.Add("sale_qnty", "销售数量", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.PRICE, EVMETOR.ExControls.PriceGrantType.BACKGROUND);
+            dgvSearch.Add("sale_money", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.MONEY, EVMETOR.ExControls.PriceGrantType.BACKGROUND);
+            dgvSearch.Add("deduct_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.MONEY, EVMETOR.ExControls.PriceGrantType.BACKGROUND);
             // Rate is the only numeric column passed false, so it is not summed like the amounts.
-            dgvSearch.Add("deduct_rate", "提成比率", 100, ExControls.AlignmentMethod.RIGHT, false, ExControls.GlobalFormatType.RATE, ExControls.PriceGrantType.BACKGROUND);
+            dgvSearch.Add("deduct_rate", "提成比率", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, false, EVMETOR.ExControls.GlobalFormatType.RATE, EVMETOR.ExControls.PriceGrantType.BACKGROUND);
 
             // The gross-profit column is added only when system parameter saleman_deduct_profit
             // reads "1"; any other value, or the default "0" when unset, leaves it out.
             if (GCommonBll.GetSysParm("000", "saleman_deduct_profit", "0") == "1")
             {
-                dgvSearch.Add("profit_amt", "参考毛利", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.MONEY, ExControls.PriceGrantType.BACKGROUND);
+                dgvSearch.Add("profit_amt", "参考毛利", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.MONEY, EVMETOR.ExControls.PriceGrantType.BACKGROUND);
             }
 
             //设置字段列显示格式

@@ -41,15 +41,15 @@ namespace EVMETOR.FOOD.Client.Modules
             // The quantity, amount and commission columns pass true, while the rate column passes
             // false, so a rate is never treated like the summable amounts. All four carry the SALE
             // price grant type.
-            dgvSearch.Add("sale_qnty", "销售数量", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.QTY_DECIMAL, ExControls.PriceGrantType.SALE);
-            dgvSearch.Add("sale_money", "销售金额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.AMOUNT, ExControls.PriceGrantType.SALE);
-            dgvSearch.Add("deduct_amt", "提成金额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.AMOUNT, ExControls.PriceGrantType.SALE);
-            dgvSearch.Add("deduct_rate", "提成比率", 100, ExControls.AlignmentMethod.RIGHT, false, ExControls.GlobalFormatType.RATE_PRICE, ExControls.PriceGrantType.SALE);
+            dgvSearch.Add("sale_qnty", "销售数量", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.QTY_DECIMAL, EVMETOR.ExControls.PriceGrantType.SALE);
+            dgvSearch.Add("sale_money", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.AMOUNT, EVMETOR.ExControls.PriceGrantType.SALE);
+            dgvSearch.Add("deduct_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.AMOUNT, EVMETOR.ExControls.PriceGrantType.SALE);
+            dgvSearch.Add("deduct_rate", "提成比率", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, false, EVMETOR.ExControls.GlobalFormatType.RATE_PRICE, EVMETOR.ExControls.PriceGrantType.SALE);
 
             // 营业员提成是否参考毛利计算
             if (GCommonBll.GetSysParm("000", "saleman_deduct_profit", "0") == "1")
             {
-                dgvSearch.Add("profit_amt", "参考毛利", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.AMOUNT, ExControls.PriceGrantType.SALE);
+                dgvSearch.Add("profit_amt", "参考毛利", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.AMOUNT, EVMETOR.ExControls.PriceGrantType.SALE);
             }
 
             // This must run after the conditional profit column is added, or that column would not

@@ -9,7 +9,6 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.Client.Interface;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Modules

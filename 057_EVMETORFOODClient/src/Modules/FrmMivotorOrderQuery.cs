@@ -11,8 +11,6 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.Client.Modules.Report;
-using EVMETOR.FOOD.Client.ReportFactory;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

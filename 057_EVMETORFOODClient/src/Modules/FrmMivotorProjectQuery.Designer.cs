@@ -11,10 +11,10 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label2;
-        private ExControls.ComboBoxEx cbbRule;
-        private ExControls.ComboBoxEx cbbRange;
-        private ExControls.ComboBoxEx cbbStatus;
-        private ExControls.TextBoxEx txtPlanNo;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbRule;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbRange;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbStatus;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtPlanNo;
         private System.Windows.Forms.Label label1;
 
         /// <summary>

@@ -198,8 +198,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private UCDateTime ucdtStart;
         private UCDateTime ucdtEnd;
         private System.Windows.Forms.Label label4;
-        private ExControls.ComboBoxEx cbbType;
-        private ExControls.TextBoxEx txtItemNo;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbType;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtItemNo;
         private System.Windows.Forms.Label label3;
         private UControls.UCSearchCode ucBrand;
         private UControls.UCSearchCode ucCls;

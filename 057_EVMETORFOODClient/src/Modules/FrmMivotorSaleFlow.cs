@@ -9,11 +9,9 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.Common.UExcel;
 using EVMETOR.FOOD.Client.FormBase;
 using System.Collections.Generic;
 using EVMETOR.FOOD.Client.UControls;
-using EVMETOR.FOOD.Common.UEnum;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
@@ -593,8 +591,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private UControls.UCSearchCode ucscSupcustNo;
         private UControls.UCTextView ucPosNo;
         private UControls.UCSearchCode ucBranchNo;
-        private ExControls.ComboBoxEx cbSellWay;
-        private ExControls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbSellWay;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private UControls.UCTextView ucVipNo;
         private UCDateTime ucdtEnd;
         private UControls.UCSearchCode ucscOperId;

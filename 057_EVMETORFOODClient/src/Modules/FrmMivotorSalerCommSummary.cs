@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.BLL.Report;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
@@ -30,17 +29,17 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("branch_name", "分店名称", 100);
             dgvSearch.Add("sale_id", "营业员编号", 100);
             dgvSearch.Add("sale_name", "营业员名称", 100);
-            dgvSearch.Add("sale_money", "销售金额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.MoneyFormat, ExControls.PriceGrantType.SALE_PRICE);
+            dgvSearch.Add("sale_money", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.MoneyFormat, EVMETOR.ExControls.PriceGrantType.SALE_PRICE);
             // Margin columns use the cost-price grant, so users without cost-price rights should
             // not see them.
-            dgvSearch.Add("porfit_amt", "毛利", false, true, 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.MoneyFormat, ExControls.PriceGrantType.COST_PRICE);
+            dgvSearch.Add("porfit_amt", "毛利", false, true, 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.MoneyFormat, EVMETOR.ExControls.PriceGrantType.COST_PRICE);
             // Rates are not totalled, since a sum of per-row percentages is meaningless; the total
             // rate must come from summed amounts.
-            dgvSearch.Add("porfit_rate", "毛利率", false, true, 100, ExControls.AlignmentMethod.RIGHT, false, ExControls.GlobalFormatType.PRateFormat, ExControls.PriceGrantType.COST_PRICE);
-            dgvSearch.Add("dpfm_amt", "提成金额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.MoneyFormat, ExControls.PriceGrantType.SALE_PRICE);
+            dgvSearch.Add("porfit_rate", "毛利率", false, true, 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, false, EVMETOR.ExControls.GlobalFormatType.PRateFormat, EVMETOR.ExControls.PriceGrantType.COST_PRICE);
+            dgvSearch.Add("dpfm_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.MoneyFormat, EVMETOR.ExControls.PriceGrantType.SALE_PRICE);
             // Commission share of sales is a ratio, so it is excluded from totals like the margin
             // rate.
-            dgvSearch.Add("dpfm_rate", "提成额占销售额的百分比", 150, ExControls.AlignmentMethod.RIGHT, false, ExControls.GlobalFormatType.PRateFormat, ExControls.PriceGrantType.SALE_PRICE);
+            dgvSearch.Add("dpfm_rate", "提成额占销售额的百分比", 150, EVMETOR.ExControls.AlignmentMethod.RIGHT, false, EVMETOR.ExControls.GlobalFormatType.PRateFormat, EVMETOR.ExControls.PriceGrantType.SALE_PRICE);
 
             base.SetDataGridViewColumns(dgvSearch, this.Name, 1);
 

@@ -10,8 +10,6 @@ using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Client.ConstDefines;
-using EVMETOR.FOOD.Client.ControlUtils;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.Renbenor.ExControls;
 

@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Base.Interface;
-using EVMETOR.FOOD.IPOS.Interface;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.BLL;

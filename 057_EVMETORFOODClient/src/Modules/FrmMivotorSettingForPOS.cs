@@ -11,24 +11,14 @@ namespace EVMETOR.FOOD.Client.Modules
     using System.Windows.Forms;
     using EVMETOR.FOOD.Base;
     using EVMETOR.FOOD.BLL;
-    using EVMETOR.FOOD.BLL.Reflection;
     using EVMETOR.FOOD.Client.Common;
     using EVMETOR.FOOD.Client.FormBase;
-    using EVMETOR.FOOD.Client.Modules.CommonPlugInDialogs;
-    using EVMETOR.FOOD.Client.UControls.ModuleControls;
-    using EVMETOR.FOOD.Common.Tools;
     using EVMETOR.FOOD.Device;
-    using EVMETOR.FOOD.Device.IDevice;
-    using EVMETOR.FOOD.Device.Scale;
     using EVMETOR.Renbenor.ExControls;
-    using EVMETOR.FOOD.Framework.Data;
     using EVMETOR.Renbenor.Model.Pos;
-    using EVMETOR.FOOD.IPOS.BLL;
-    using EVMETOR.FOOD.IPOS.BO;
     using EVMETOR.FOOD.Model;
     using EVMETOR.FOOD.Transfer;
     using EVMETOR.Renbenor.Util;
-    using EVMETOR.FOOD.Util.IService;
 
     #endregion
 

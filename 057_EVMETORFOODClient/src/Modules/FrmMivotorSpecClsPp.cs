@@ -9,7 +9,6 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Client.FormHelper;
 using EVMETOR.FOOD.Client.UControls;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -45,13 +45,13 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("special_type", "促销类型", 100);
             dgvSearch.Add("sort_no", "组号", 60);
             dgvSearch.Add("vip_type", "会员类型", 100);
-            dgvSearch.Add("spe_price", "促销价", 100, ExControls.AlignmentMethod.RIGHT, false, ExControls.GlobalFormatType.PRICE);
-            dgvSearch.Add("discount", "扣率", 100, ExControls.AlignmentMethod.RIGHT, false, ExControls.GlobalFormatType.DISCOUNT);
-            dgvSearch.Add("sale_price", "零售价", 100, ExControls.AlignmentMethod.RIGHT, false, ExControls.GlobalFormatType.PRICE);
+            dgvSearch.Add("spe_price", "促销价", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, false, EVMETOR.ExControls.GlobalFormatType.PRICE);
+            dgvSearch.Add("discount", "扣率", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, false, EVMETOR.ExControls.GlobalFormatType.DISCOUNT);
+            dgvSearch.Add("sale_price", "零售价", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, false, EVMETOR.ExControls.GlobalFormatType.PRICE);
             dgvSearch.Add("start_date", "起始日期", 120);
             dgvSearch.Add("end_date", "结束日期", 120);
             dgvSearch.Add("c_week", "生效星期", 80);
-            dgvSearch.Add("sold_qty", "全场已售", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.QTY_DECIMAL);
+            dgvSearch.Add("sold_qty", "全场已售", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.QTY_DECIMAL);
             dgvSearch.Add("main_supcust", "主供应商", 100);
             dgvSearch.Add("sup_name", "主供应商名称", 100);
             dgvSearch.Add("reach_val", "买满", 100);

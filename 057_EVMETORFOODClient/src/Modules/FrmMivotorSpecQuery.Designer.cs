@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Client.Forms;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Client.UControls;

@@ -11,7 +11,6 @@ using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Transfer;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Client.Modules.WCF;
 using EVMETOR.Renbenor.ExControls;
 /**
  * 微客户 临时客户 销售明细汇总表

@@ -10,9 +10,7 @@ using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Client.AutoMan;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.Client.Serials;
 using EVMETOR.FOOD.Client.Common;
 
 namespace EVMETOR.FOOD.Client.Modules

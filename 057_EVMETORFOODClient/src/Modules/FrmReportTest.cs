@@ -33,11 +33,11 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("main_supcust", "供应商", 200);
             dgvSearch.Add("item_subno", "简码", 100);
             dgvSearch.Add("item_subname", "简码名称", 200);
-            dgvSearch.Add("base_price", "批发价", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.Amount, ExControls.PriceGrantType.BasePriceNoGrant);
+            dgvSearch.Add("base_price", "批发价", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Amount, EVMETOR.ExControls.PriceGrantType.BasePriceNoGrant);
             dgvSearch.Add("item_clsno", "类别编码", 100);
             dgvSearch.Add("item_brand", "品牌编码", 100);
             dgvSearch.Add("unit_no", "单位", 100);
-            dgvSearch.Add("price", "价格", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.Amount, ExControls.PriceGrantType.BasePriceNoGrant);
+            dgvSearch.Add("price", "价格", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Amount, EVMETOR.ExControls.PriceGrantType.BasePriceNoGrant);
             // Results are shown 50 rows per page; paging must stay on for PageSize to take effect.
             dgvSearch.PageSize = 50;//控制每页显示的条数
             dgvSearch.AllowPaging = true;

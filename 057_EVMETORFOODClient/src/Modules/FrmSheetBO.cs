@@ -18,7 +18,6 @@ namespace EVMETOR.FOOD.Client.Modules
     using EVMETOR.FOOD.Common;
     using EVMETOR.FOOD.Client.Template;
     using EVMETOR.FOOD.Client.FormBase;
-    using EVMETOR.FOOD.Client.SysInfoForm;
     using EVMETOR.Renbenor.ExControls;
     using EVMETOR.FOOD.Model;
     using EVMETOR.Renbenor.Util;

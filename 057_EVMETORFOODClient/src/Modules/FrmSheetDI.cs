@@ -17,9 +17,7 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using System.Drawing;
 using EVMETOR.FOOD.Device.Balance;
-using EVMETOR.FOOD.BLL.Client;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.Client.Helper;
 using EVMETOR.FOOD.Client.Template;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.Renbenor.Util;
@@ -541,7 +539,7 @@ namespace EVMETOR.FOOD.Client.Modules
             List<object> list = new List<object>();
             list.Add(new DataColumnParm("item_no", "货号", 80, AlignmentMethod.CenterAlign, false, GlobalFormatType.None, PriceGrantType.None, true, false, true));
             DataColumnParm dataColumnParm = new DataColumnParm("item_subno", "自编码", 150, AlignmentMethod.CenterAlign, false, GlobalFormatType.None, PriceGrantType.None, false, false, false);
-            if (Util.SIString.TryInt(_htSysVar["branch_order_disp_item_subno"]) == 1)
+            if (EVMETOR.Renbenor.Util.SIString.TryInt(_htSysVar["branch_order_disp_item_subno"]) == 1)
             {
                 dataColumnParm.IsVisiable = true;
             }

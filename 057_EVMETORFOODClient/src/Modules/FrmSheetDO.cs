@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Client.FormCommon;
-using EVMETOR.FOOD.Client.Modules.Common;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;

@@ -7,7 +7,6 @@ using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Client.FormInterface;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;

@@ -10,7 +10,6 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.Client.Reports;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.ExControls;

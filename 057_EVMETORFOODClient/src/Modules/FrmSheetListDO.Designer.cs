@@ -236,8 +236,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private UCDateTime ucdtStart;
         private UCDateTime ucdtEnd;
         private UControls.UCSearchCode ucscOperNo;
-        private ExControls.TextBoxEx txtSheetNo;
-        private ExControls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private UControls.UCSearchCode ucscBranch;
         private EVMETOR.Win.Controls.LabelEx lbApprove;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;

@@ -43,15 +43,15 @@ namespace EVMETOR.FOOD.Client.Modules
         protected override List<object> SetMasterSheetColumns()
         {
             return new List<object>() { 
-                new ExControls.DataColumnParm("approve_flag","审核状态",100,ExControls.ColumnControl.ComboBox,GPubClass.GetComboTableData("system","approve_flag")),
-                new ExControls.DataColumnParm("sheet_no","单号",130,ExControls.AlignmentMethod.Center),
-                new ExControls.DataColumnParm("branch_name","调出分店",150),
-                new ExControls.DataColumnParm("d_branch_name","调入分店"),
-                new ExControls.DataColumnParm("oper_id","操作员"),
-                new ExControls.DataColumnParm("oper_name","操作员名称"),
-                new ExControls.DataColumnParm("oper_date","操作日期",120,ExControls.AlignmentMethod.Center),
-                new ExControls.DataColumnParm("sheet_amt","单据金额",100,ExControls.AlignmentMethod.Right,ExControls.GlobalFormatType.MONEY,ExControls.PriceGrantType.RETAIL_PRICE),
-                new ExControls.DataColumnParm("memo","备注",200)
+                new EVMETOR.ExControls.DataColumnParm("approve_flag","审核状态",100,ExControls.ColumnControl.ComboBox,GPubClass.GetComboTableData("system","approve_flag")),
+                new EVMETOR.ExControls.DataColumnParm("sheet_no","单号",130,EVMETOR.ExControls.AlignmentMethod.Center),
+                new EVMETOR.ExControls.DataColumnParm("branch_name","调出分店",150),
+                new EVMETOR.ExControls.DataColumnParm("d_branch_name","调入分店"),
+                new EVMETOR.ExControls.DataColumnParm("oper_id","操作员"),
+                new EVMETOR.ExControls.DataColumnParm("oper_name","操作员名称"),
+                new EVMETOR.ExControls.DataColumnParm("oper_date","操作日期",120,EVMETOR.ExControls.AlignmentMethod.Center),
+                new EVMETOR.ExControls.DataColumnParm("sheet_amt","单据金额",100,EVMETOR.ExControls.AlignmentMethod.Right,EVMETOR.ExControls.GlobalFormatType.MONEY,EVMETOR.ExControls.PriceGrantType.RETAIL_PRICE),
+                new EVMETOR.ExControls.DataColumnParm("memo","备注",200)
              };
         }
 

@@ -219,8 +219,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
         private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
         private UControls.UCSearchCode ucscOperNo;
-        private ExControls.TextBoxEx txtSheetNo;
-        private ExControls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private UCDateTime ucdtStart;
         private UCDateTime ucdtEnd;
 

@@ -37,13 +37,13 @@ namespace EVMETOR.FOOD.Client.Modules
         protected override List<object> SetMasterSheetColumns()
         {
             return new List<object>() { 
-                new EVMETOR.ExControls.DataColumnParm("sheet_no","单号",130,ExControls.AlignmentMethod.Center),
+                new EVMETOR.ExControls.DataColumnParm("sheet_no","单号",130,EVMETOR.ExControls.AlignmentMethod.Center),
                 new EVMETOR.ExControls.DataColumnParm("branch_no","分店编码",100),
                 new EVMETOR.ExControls.DataColumnParm("branch_name","分店名称",120),
                 new EVMETOR.ExControls.DataColumnParm("oper_id","操作员",100),
                 new EVMETOR.ExControls.DataColumnParm("oper_name","操作员名称",120),                
-                new EVMETOR.ExControls.DataColumnParm("oper_date","操作日期",100,ExControls.AlignmentMethod.Center),
-                new EVMETOR.ExControls.DataColumnParm("sheet_amt","单据金额",80,ExControls.AlignmentMethod.Right,ExControls.PriceGrantType.Money),                
+                new EVMETOR.ExControls.DataColumnParm("oper_date","操作日期",100,EVMETOR.ExControls.AlignmentMethod.Center),
+                new EVMETOR.ExControls.DataColumnParm("sheet_amt","单据金额",80,EVMETOR.ExControls.AlignmentMethod.Right,EVMETOR.ExControls.PriceGrantType.Money),                
                 new EVMETOR.ExControls.DataColumnParm("approve_flag","审核状态",80,ExControls.ColumnControl.ComboBox,GPubClass.GetComboTableData("system","approve_flag")),
                 new EVMETOR.ExControls.DataColumnParm("memo","备注",200)
              };

@@ -61,10 +61,10 @@ namespace EVMETOR.FOOD.Client.Modules
             ucdtStart = new Client.UControls.UCDateTime();
             ucdtEnd = new Client.UControls.UCDateTime();
             ucSearchBranchNo = new Client.UControls.UCSearchCode();
-            rdoAll = new ExControls.RadioButtonEx(components);
-            rdoEn = new ExControls.RadioButtonEx(components);
-            rdoUn = new ExControls.RadioButtonEx(components);
-            labelEx1 = new ExControls.LabelEx(components);
+            rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(components);
+            rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(components);
+            rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(components);
+            labelEx1 = new EVMETOR.Win.Controls.LabelEx(components);
             this.ucSearchCheckNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             pnlCondition.SuspendLayout();
             pnlContent.SuspendLayout();

@@ -284,18 +284,18 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private ExControls.TextBoxEx txtSheetAmt;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetAmt;
         private UControls.UCSearchCode ucscOperNo;
-        private ExControls.LabelEx lbSheetAmt;
+        private EVMETOR.Win.Controls.LabelEx lbSheetAmt;
         private UControls.UCSearchCode ucscSupcustNo;
-        private ExControls.TextBoxEx txtSheetNo;
-        private ExControls.LabelEx labelEx1;
-        private ExControls.RadioButtonEx rdoUn;
-        private ExControls.LabelEx lbApprove;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
+        private EVMETOR.Win.Controls.LabelEx lbApprove;
         private UCDateTime ucdtEnd;
         private UCDateTime ucdtStart;
-        private ExControls.RadioButtonEx rdoAll;
-        private ExControls.RadioButtonEx rdoEn;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
         private UControls.UCSearchCode ucscBranch;
 
     }

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.Client.FormBase.ToolForm;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;

@@ -233,13 +233,13 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private ExControls.LabelEx lbApprove;
-        private ExControls.RadioButtonEx rdoUn;
-        private ExControls.RadioButtonEx rdoAll;
-        private ExControls.RadioButtonEx rdoEn;
+        private EVMETOR.Win.Controls.LabelEx lbApprove;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoUn;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoAll;
+        private EVMETOR.Renbenor.ExControls.RadioButtonEx rdoEn;
         private UControls.UCSearchCode ucscOperNo;
-        private ExControls.TextBoxEx txtSheetNo;
-        private ExControls.LabelEx labelEx1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtSheetNo;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private UControls.UCSearchCode ucCustom;
         private UCDateTime ucdtStart;
         private UCDateTime ucdtEnd;

@@ -8,7 +8,6 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.BLL ;
 using EVMETOR.FOOD.Common ;
 using EVMETOR.FOOD.Client.UControls ;
-using EVMETOR.FOOD.Util.DbFactory;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 

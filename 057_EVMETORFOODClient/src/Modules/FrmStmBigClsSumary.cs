@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Client.Modules;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Client.Reports;
 using EVMETOR.FOOD.Model;
 
 namespace EVMETOR.FOOD.Client.Modules
@@ -28,11 +27,11 @@ namespace EVMETOR.FOOD.Client.Modules
             this.dgvSearch.Add("item_clsname", "类别名称", 100);
             // Columns using a PriceGrantType are tied to the operator's cost, profit or amount
             // price rights.
-            this.dgvSearch.Add("stock_qty", "库存数量", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.FormatType3);
-            this.dgvSearch.Add("stock_amt", "成本金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.AmountFormatType, ExControls.PriceGrantType.Cost);
-            this.dgvSearch.Add("notax_amt", "不含税成本金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.AmountFormatType, ExControls.PriceGrantType.Cost);
-            this.dgvSearch.Add("stock_diff", "进销差价金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.AmountFormatType, ExControls.PriceGrantType.Profit);
-            this.dgvSearch.Add("stock_sale", "库存售价金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.AmountFormatType, ExControls.PriceGrantType.Amount);
+            this.dgvSearch.Add("stock_qty", "库存数量", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.FormatType3);
+            this.dgvSearch.Add("stock_amt", "成本金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.AmountFormatType, EVMETOR.ExControls.PriceGrantType.Cost);
+            this.dgvSearch.Add("notax_amt", "不含税成本金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.AmountFormatType, EVMETOR.ExControls.PriceGrantType.Cost);
+            this.dgvSearch.Add("stock_diff", "进销差价金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.AmountFormatType, EVMETOR.ExControls.PriceGrantType.Profit);
+            this.dgvSearch.Add("stock_sale", "库存售价金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.AmountFormatType, EVMETOR.ExControls.PriceGrantType.Amount);
             // The columns are set up under this form's Name, so renaming the form changes which
             // saved column layout it uses.
             base.SetDataGridViewColumns(this.dgvSearch, this.Name, 1);

@@ -9,7 +9,6 @@ using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.DalHelper;
-using EVMETOR.FOOD.Util.Extend;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

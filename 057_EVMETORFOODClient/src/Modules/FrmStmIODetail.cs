@@ -30,7 +30,7 @@ namespace EVMETOR.FOOD.Client.Modules
 		private FOOD.Client.UControls.UCSearchCode ucscTransNo;
 		private FOOD.Client.UControls.UCDateTime ucdtEnd;
 		private FOOD.Client.UControls.UCDateTime ucdtStart;
-		private FOOD.ExControls.LabelEx labelEx1;
+		private EVMETOR.Win.Controls.LabelEx labelEx1;
         private System.ComponentModel.IContainer components;
 
         public FrmStmIODetail()

@@ -15,11 +15,8 @@ using EVMETOR.FOOD.Model;
 using System.IO;
 using EVMETOR.FOOD.Device;
 using DotNetDBF;
-using EVMETOR.FOOD.Client.Printing.PrintData;
-using EVMETOR.FOOD.Client.Printing;
 using System.Drawing;
 using EVMETOR.FOOD.Device.Comm;
-using EVMETOR.FOOD.Device.SISSPDJDLL;
 using EVMETOR.FOOD.Device.pdj;
 using EVMETOR.Renbenor.Util;
 

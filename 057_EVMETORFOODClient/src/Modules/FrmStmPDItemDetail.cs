@@ -77,7 +77,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // The look-back span comes from system parameter Report_Query_day, with "30" as the
             // fallback. That default makes the range start 30 days before today.
-            Int32 day = Util.SIString.TryInt(BLL.GCommonBll.GetSysParm("000", "Report_Query_day", "30"));
+            Int32 day = EVMETOR.Renbenor.Util.SIString.TryInt(BLL.GCommonBll.GetSysParm("000", "Report_Query_day", "30"));
             ucdtStart.DateValue = System.DateTime.Today.AddDays(-day);
             ucdtEnd.DateValue = System.DateTime.Today;
         }

@@ -9,7 +9,6 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.Transfer.RefObject;
 using EVMETOR.FOOD.Client.Modules;
 
 namespace EVMETOR.FOOD.Client.Modules

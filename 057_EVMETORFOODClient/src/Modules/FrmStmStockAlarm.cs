@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Client.Forms;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Client.Modules.BaseInfo;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Client.FormBase;
 
@@ -39,10 +37,10 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("unit_no", "单位", 80);
             // Quantity columns are right-aligned and formatted alike, and share the Cost grant
             // type.
-            dgvSearch.Add("stock_qty", "当前库存", 100, ExControls.AlignmentMethod.RightAlignment, true, ExControls.GlobalFormatType.COMMON, ExControls.PriceGrantType.Cost);
-            dgvSearch.Add("c_bal", "需补充数量", 100, ExControls.AlignmentMethod.RightAlignment, true, ExControls.GlobalFormatType.COMMON, ExControls.PriceGrantType.Cost);
-            dgvSearch.Add("min_qty", "库存下限", 100, ExControls.AlignmentMethod.RightAlignment, true, ExControls.GlobalFormatType.COMMON, ExControls.PriceGrantType.Cost);
-            dgvSearch.Add("max_qty", "库存上限", 100, ExControls.AlignmentMethod.RightAlignment, true, ExControls.GlobalFormatType.COMMON, ExControls.PriceGrantType.Cost);
+            dgvSearch.Add("stock_qty", "当前库存", 100, EVMETOR.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.ExControls.GlobalFormatType.COMMON, EVMETOR.ExControls.PriceGrantType.Cost);
+            dgvSearch.Add("c_bal", "需补充数量", 100, EVMETOR.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.ExControls.GlobalFormatType.COMMON, EVMETOR.ExControls.PriceGrantType.Cost);
+            dgvSearch.Add("min_qty", "库存下限", 100, EVMETOR.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.ExControls.GlobalFormatType.COMMON, EVMETOR.ExControls.PriceGrantType.Cost);
+            dgvSearch.Add("max_qty", "库存上限", 100, EVMETOR.ExControls.AlignmentMethod.RightAlignment, true, EVMETOR.ExControls.GlobalFormatType.COMMON, EVMETOR.ExControls.PriceGrantType.Cost);
             dgvSearch.Add("main_supcust", "主供应商", 100);
             dgvSearch.Add("sup_name", "供应商名称", 100);
             // Runs after all columns are added so the saved layout for this form name can be

@@ -38,7 +38,7 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("sheet_no", "单号", 120);
             dgvSearch.Add("oper_type", "操作描述", 120);
             // The amount column uses the DISCOUNT format type, not an amount format.
-            dgvSearch.Add("money", "金额", 60, ExControls.AlignmentMethod.RIGHT, false, ExControls.GlobalFormatType.DISCOUNT);
+            dgvSearch.Add("money", "金额", 60, EVMETOR.ExControls.AlignmentMethod.RIGHT, false, EVMETOR.ExControls.GlobalFormatType.DISCOUNT);
             dgvSearch.Add("memo", "备注", 300);
 
             // Every column must already be added before this call applies them to the grid.

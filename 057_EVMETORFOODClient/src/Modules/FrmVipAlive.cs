@@ -4,8 +4,6 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.Common.Enum;
-using EVMETOR.FOOD.Client.Utility;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -5,7 +5,6 @@ using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.Client.Helper;
 using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;

@@ -236,7 +236,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private UControls.UCSearchCodeName ucClsNO;
         private UControls.UCSearchCode ucItemNO;
         private UControls.UCSearchCode ucBranchNo;
-        private ExControls.ButtonEx btnShow;
-        private ExControls.TextBoxEx txtValue;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnShow;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
     }
 }

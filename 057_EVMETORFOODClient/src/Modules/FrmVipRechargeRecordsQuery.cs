@@ -23,14 +23,14 @@ namespace EVMETOR.FOOD.Client.Modules
         private UCDateTime ucdtStart;
         private UControls.UCTextView ucCardId; 
         private UControls.UCSearchCode ucBranchNo;
-        private ExControls.ButtonEx btnShow;
-        private ExControls.TextBoxEx txtValue;
-        private ExControls.ButtonEx buttonEx1;
-        private ExControls.TextBoxEx textBoxEx1;
-        private ExControls.ButtonEx buttonEx2;
-        private ExControls.TextBoxEx textBoxEx2;
-        private ExControls.ButtonEx buttonEx3;
-        private ExControls.TextBoxEx textBoxEx3;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnShow;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx1;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx1;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx2;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx2;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx buttonEx3;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx textBoxEx3;
 
         public FrmVipRechargeRecordsQuery() {
             InitializeComponent();
@@ -141,14 +141,14 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucCardId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
-            this.btnShow = new ExControls.ButtonEx(this.components);
-            this.txtValue = new ExControls.TextBoxEx(this.components);
-            this.buttonEx1 = new ExControls.ButtonEx(this.components);
-            this.textBoxEx1 = new ExControls.TextBoxEx(this.components);
-            this.buttonEx2 = new ExControls.ButtonEx(this.components);
-            this.textBoxEx2 = new ExControls.TextBoxEx(this.components);
-            this.buttonEx3 = new ExControls.ButtonEx(this.components);
-            this.textBoxEx3 = new ExControls.TextBoxEx(this.components);
+            this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.buttonEx1 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.textBoxEx1 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.buttonEx2 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.textBoxEx2 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
+            this.buttonEx3 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.textBoxEx3 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

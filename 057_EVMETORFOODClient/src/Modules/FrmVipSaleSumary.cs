@@ -3,7 +3,6 @@ using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Client.BaseForm;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;

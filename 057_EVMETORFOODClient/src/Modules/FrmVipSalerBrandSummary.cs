@@ -5,7 +5,6 @@ using EVMETOR.FOOD.Client.UControls;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.IPos;
 using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules

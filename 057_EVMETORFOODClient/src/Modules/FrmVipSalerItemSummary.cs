@@ -136,9 +136,9 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("item_name", "商品名称", 120);
             // The three numeric columns are right-aligned and the last argument set to true;
             // top-ups are counted as integers and both amounts are shown as currency.
-            dgvSearch.Add("real_qty", "充值次数", 100, FOOD.ExControls.AlignmentMethod.RIGHT, true, FOOD.ExControls.GlobalFormatType.INTEGER);
-            dgvSearch.Add("real_amt", "充值金额", 100, FOOD.ExControls.AlignmentMethod.RIGHT, true, FOOD.ExControls.GlobalFormatType.CURRENCY);
-            dgvSearch.Add("sale_rate_amt", "提成金额", 100, FOOD.ExControls.AlignmentMethod.RIGHT, true, FOOD.ExControls.GlobalFormatType.CURRENCY);
+            dgvSearch.Add("real_qty", "充值次数", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.INTEGER);
+            dgvSearch.Add("real_amt", "充值金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.CURRENCY);
+            dgvSearch.Add("sale_rate_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.CURRENCY);
             SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
 

@@ -182,7 +182,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // The look-back span comes from system parameter Report_Query_day, with "30" as the
             // fallback. For example, the default runs from 30 days ago to today.
-            Int32 day = Util.SIString.TryInt(BLL.GCommonBll.GetSysParm("000", "Report_Query_day", "30"));
+            Int32 day = EVMETOR.Renbenor.Util.SIString.TryInt(BLL.GCommonBll.GetSysParm("000", "Report_Query_day", "30"));
             ucdtStart.DateValue = System.DateTime.Today.AddDays(-day);
             ucdtEnd.DateValue = System.DateTime.Today; 
         }

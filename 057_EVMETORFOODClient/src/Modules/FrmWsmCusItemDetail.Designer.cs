@@ -234,8 +234,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private Client.UControls.UCSearchCode ucscSupcustNo;
         private Client.UControls.UCDateTime ucdtStart;
         private Client.UControls.UCSearchCode ucscbranch;
-        private ExControls.ComboBoxEx cbbTransNo;
-        private ExControls.LabelEx lbtrans;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbTransNo;
+        private EVMETOR.Win.Controls.LabelEx lbtrans;
         private Client.UControls.UCDateTime ucdtEnd;
         private Client.UControls.UCSearchCode ucscitemNo;
         private Client.UControls.UCSearchCode ucscclsNo;

@@ -3,14 +3,11 @@ using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Windows.Forms;
-using EVMETOR.FOOD.BLL.Query;
 using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.Common.Printer;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.Client.Modules.HandWork;
 using EVMETOR.FOOD.BLL;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -33,8 +33,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.dgvSearch.Add("oper_name", "业务员姓名", 100);
             this.dgvSearch.Add("item_clsno", "类别编码", 100);
             this.dgvSearch.Add("item_clsname", "类别名称", 100);
-            this.dgvSearch.Add("sum_money", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("dpfm_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sum_money", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("dpfm_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
             // The grid shows 50 rows per page.
             this.dgvSearch.PageSize = 50;
             this.dgvSearch.AllowPaging = true;

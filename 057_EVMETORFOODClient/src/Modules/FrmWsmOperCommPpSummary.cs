@@ -36,8 +36,8 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("oper_name", "业务员姓名", 100);
             dgvSearch.Add("item_brand", "品牌编码", 100);
             dgvSearch.Add("brand_name", "品牌名称", 100);
-            dgvSearch.Add("sum_money", "销售金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.FormatSum, ExControls.PriceGrantType.SalePrice);
-            dgvSearch.Add("dpfm_amt", "提成金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.FormatSum, ExControls.PriceGrantType.SalePrice);
+            dgvSearch.Add("sum_money", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.FormatSum, EVMETOR.ExControls.PriceGrantType.SalePrice);
+            dgvSearch.Add("dpfm_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.FormatSum, EVMETOR.ExControls.PriceGrantType.SalePrice);
             // Results are paged 50 rows at a time.
             this.dgvSearch.PageSize = 50;
             this.dgvSearch.AllowPaging = true;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.BLL.Report;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;
@@ -44,8 +43,8 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.ListColumn.Clear();
             dgvSearch.Add("order_man", "业务员", 80);
             dgvSearch.Add("oper_name", "业务员姓名", 200);
-            dgvSearch.Add("sheet_amt", "销售金额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.MoneyFormat, ExControls.PriceGrantType.NONE);
-            dgvSearch.Add("dpfm_amt", "提成金额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.MoneyFormat, ExControls.PriceGrantType.NONE);
+            dgvSearch.Add("sheet_amt", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.MoneyFormat, EVMETOR.ExControls.PriceGrantType.NONE);
+            dgvSearch.Add("dpfm_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.MoneyFormat, EVMETOR.ExControls.PriceGrantType.NONE);
             // Paging limits each page to 50 order-taker rows.
             dgvSearch.PageSize = 50;
             dgvSearch.AllowPaging = true;

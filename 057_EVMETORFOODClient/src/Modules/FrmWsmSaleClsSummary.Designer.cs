@@ -233,8 +233,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private UControls.UCSearchCode ucscSupcustNo;
         private UCDateTime ucdtStart;
         private UControls.UCSearchCode ucscbranch;
-        private ExControls.ComboBoxEx cbbTransNo;
-        private ExControls.LabelEx lbtrans;
+        private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbTransNo;
+        private EVMETOR.Win.Controls.LabelEx lbtrans;
         private UCDateTime ucdtEnd;
         private UControls.UCSearchCode ucscitemNo;
         private UControls.UCSearchCode ucscclsNo;

@@ -6,10 +6,8 @@ using System.Windows.Forms;
 
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Client.FormBase;
-using EVMETOR.FOOD.Client.Util;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
-using EVMETOR.FOOD.Report;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.BLL;

@@ -7,9 +7,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.Model.Tables;
 using EVMETOR.FOOD.Common;
-using EVMETOR.Renbenor.ExControls.Utilitys;
 namespace EVMETOR.FOOD.Client.Pos
 {
     public partial class FrmInputDct : FrmChild

@@ -1,11 +1,9 @@
 using System;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
-using EVMETOR.FOOD.BLL.Global;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
-using EVMETOR.FOOD.Transfer.Util;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Pos

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Base.WcfService;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Client.Pos.AbcKeyBoard;
 using EVMETOR.FOOD.Client.Pos.Commen;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
@@ -19,8 +18,6 @@ using EVMETOR.Renbenor.Util;
 using ViceController;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Transfer;
-using EVMETOR.FOOD.Model.Custom;
-using EVMETOR.FOOD.Client.Pos.Warn;
 using EVMETOR.FOOD.Device.Printer;
 
 namespace EVMETOR.FOOD.Client.Pos

@@ -12,13 +12,11 @@ using EVMETOR.FOOD.Base.Model;
 using System.Threading;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Base.WcfService;
-using EVMETOR.FOOD.Base.WcfService.IPOS;
 using EVMETOR.FOOD.Client.Pos.Commen;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Device.Balance;
-using EVMETOR.FOOD.Base.WcfService.SynData;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 using KzMemberPay.Model;

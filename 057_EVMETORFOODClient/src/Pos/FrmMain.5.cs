@@ -9,18 +9,9 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Client.Pos.Commen;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Command;
 using EVMETOR.FOOD.Device.Balance;
-using EVMETOR.FOOD.Device.Cash;
-using EVMETOR.FOOD.Device.Led;
-using EVMETOR.FOOD.Device.LEXIN;
-using EVMETOR.FOOD.Device.Lock;
-using EVMETOR.FOOD.Device.MSR;
 
 using EVMETOR.FOOD.Device.Printer;
-using EVMETOR.FOOD.Device.SCAN;
-using EVMETOR.FOOD.Gclass;
-using EVMETOR.FOOD.Interface;
 using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Pos

@@ -17,8 +17,6 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.Renbenor.ExControls;
 using Newtonsoft.Json.Linq;
 using ReportDesigner;
-using EVMETOR.FOOD.Client.Pos.FrmProject;
-using EVMETOR.FOOD.MEMBERPAY;
 using System.CodeDom;
 
 namespace EVMETOR.FOOD.Client.Pos

@@ -4,12 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Base.Model;
-using EVMETOR.FOOD.Base.Printer;
-using EVMETOR.FOOD.Base.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Model.Pos.Enums;
-using EVMETOR.FOOD.Model.Others;
-using EVMETOR.FOOD.Model.Print;
 
 namespace EVMETOR.FOOD.Client.Pos
 {

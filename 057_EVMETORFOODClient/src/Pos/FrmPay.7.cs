@@ -10,7 +10,6 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Util;
 using System.Collections.Generic;
-using EVMETOR.FOOD.IPOS.Service;
 using System.Threading;
 using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Device.Printer.LabelPrinter;

@@ -8,15 +8,9 @@ using System.Threading;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Base.Model;
-using EVMETOR.FOOD.Base.Model.kezhiResponse;
-using EVMETOR.FOOD.Base.Model.kezhiResponseModel;
-using EVMETOR.FOOD.Base.Model.kezhiResponseModel.result;
-using EVMETOR.FOOD.ClientBll;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.IPOS.Base;
 using EVMETOR.Renbenor.Model.Pos.Enums;
-using EVMETOR.FOOD.ServerBll;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 

@@ -4,7 +4,6 @@ using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Transfer;
-using EVMETOR.FOOD.Transfer.Util;
 
 namespace EVMETOR.FOOD.Client.Pos
 {

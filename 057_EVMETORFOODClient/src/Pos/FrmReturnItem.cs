@@ -49,12 +49,12 @@ namespace EVMETOR.FOOD.Client.Pos
 
             foreach (DataRow item in dt.Rows)
             {
-                if (!string.IsNullOrEmpty(Util.SIString.TryStr(item["unit_no2"])))
+                if (!string.IsNullOrEmpty(EVMETOR.Renbenor.Util.SIString.TryStr(item["unit_no2"])))
                 {
-                    item["item_name"] = Util.SIString.TryStr(item["item_name"]) + "/" + Util.SIString.TryStr(item["unit_no2"]);
+                    item["item_name"] = EVMETOR.Renbenor.Util.SIString.TryStr(item["item_name"]) + "/" + EVMETOR.Renbenor.Util.SIString.TryStr(item["unit_no2"]);
                     // Rows sold in a second unit are shown in that unit: 12 pieces with unit_spec
                     // 6 shows as 2. A unit_spec of zero or unreadable would divide by zero here.
-                    item["sale_qnty"] = Util.SIString.TryDec(item["sale_qnty"]) / Util.SIString.TryDec(item["unit_spec"]);
+                    item["sale_qnty"] = EVMETOR.Renbenor.Util.SIString.TryDec(item["sale_qnty"]) / EVMETOR.Renbenor.Util.SIString.TryDec(item["unit_spec"]);
                 }
             }
 
@@ -120,10 +120,10 @@ namespace EVMETOR.FOOD.Client.Pos
 
                 // The limit is read from the copy taken at load, not from the grid, so it stays
                 // the originally sold quantity after the cashier edits the cell.
-                if (d > Util.SIString.TryDec(this._sourceDt.Rows[e.RowIndex]["sale_qnty"]))
+                if (d > EVMETOR.Renbenor.Util.SIString.TryDec(this._sourceDt.Rows[e.RowIndex]["sale_qnty"]))
                 {
                     MsgBox.Show("退货数量不能大于原单销售数量!");
-                    dgvItem[e.ColumnIndex, e.RowIndex].Value = Util.SIString.TryDec(this._sourceDt.Rows[e.RowIndex]["sale_qnty"]);
+                    dgvItem[e.ColumnIndex, e.RowIndex].Value = EVMETOR.Renbenor.Util.SIString.TryDec(this._sourceDt.Rows[e.RowIndex]["sale_qnty"]);
                 }
             }
         }
@@ -149,7 +149,7 @@ namespace EVMETOR.FOOD.Client.Pos
             for (int i = 0; i < this.dgvItem.Rows.Count; i++)
             {
                 object value = this.dgvItem.Rows[i].Cells["select_flag"].Value;
-                if (Util.SIString.TryStr(value).Trim() == "1")
+                if (EVMETOR.Renbenor.Util.SIString.TryStr(value).Trim() == "1")
                 {
                     // Rows are imported from the bound table, so the result carries the edited
                     // return quantities rather than the sold ones.
@@ -177,7 +177,7 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 // The check box cell holds the strings "1" and "0"; the toggle is done here by
                 // hand and OK tests for "1".
-                if (Util.SIString.TryStr(dgvItem[e.ColumnIndex, e.RowIndex].Value) == "1")
+                if (EVMETOR.Renbenor.Util.SIString.TryStr(dgvItem[e.ColumnIndex, e.RowIndex].Value) == "1")
                 {
                     dgvItem[e.ColumnIndex, e.RowIndex].Value = "0";
                     return;

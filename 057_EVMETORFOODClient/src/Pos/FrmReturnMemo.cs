@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.BLL.Global;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;

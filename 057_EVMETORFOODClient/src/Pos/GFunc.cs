@@ -3,20 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.IPOS.Biz;
 using EVMETOR.Renbenor.Model.Pos.Enums;
-using EVMETOR.FOOD.IPOS.Model;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Util;
 using System.IO;
 using EVMETOR.FOOD.VIP;
 using WSModel = EVMETOR.FOOD.VIP.WsModel;
-using EVMETOR.FOOD.Util.Log;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
-using EVMETOR.Food.Common;
-using EVMETOR.FOOD.Client.ClientBased.Pub;
 
 
 namespace EVMETOR.FOOD.Client.Pos

@@ -4,17 +4,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.Client.Base;
 using EVMETOR.FOOD.Client.Pos.Commen;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
-using EVMETOR.FOOD.Device.BarCode;
 using EVMETOR.FOOD.Device.Balance;
-using EVMETOR.FOOD.Device.DBHelper;
 using EVMETOR.FOOD.Device.Printer;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Util;
-using EVMETOR.FOOD.Util.Logger;
 using EVMETOR.FOOD.VIP;
 using System.Diagnostics;
 

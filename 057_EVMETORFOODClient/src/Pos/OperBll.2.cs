@@ -6,12 +6,9 @@ using System.Windows.Forms;
 using System.Data;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.BLL.BasicData;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Base;
 using EVMETOR.Renbenor.Model.Pos.Enums;
-using EVMETOR.FOOD.Model.EnumManage;
-using EVMETOR.FOOD.PrintTemplate;
 using EVMETOR.FOOD.Device;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
@@ -24,7 +21,6 @@ using EVMETOR.Balance;
 using EVMETOR.FOOD.Base.Model;
 
 using EVMETOR.FOOD.Client.Pos.Commen;
-using EVMETOR.FOOD.Client.Pos.Invoice;
 using EVMETOR.FOOD.Promote;
 
 

@@ -6,14 +6,11 @@ using System.Data;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Base;
-using EVMETOR.FOOD.Base.Common;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Promote;
 using EVMETOR.FOOD.VIP;
 using EVMETOR.FOOD.Client.Pos;
-using EVMETOR.FOOD.Printer;
 using System.Windows.Forms;
-using EVMETOR.FOOD.CustomForm;
 
 namespace EVMETOR.FOOD.Client.Pos
 {

@@ -11,7 +11,6 @@ using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.DalHelper;
 using EVMETOR.FOOD.Base.Model;
 using EVMETOR.FOOD.Common;
-using EVMETOR.FOOD.Client.GoodsSale;
 using EVMETOR.FOOD.Client.Pos;
 
 namespace EVMETOR.FOOD.Client.Pos

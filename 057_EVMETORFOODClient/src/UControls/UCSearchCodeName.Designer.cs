@@ -8,10 +8,10 @@ namespace EVMETOR.FOOD.Client.UControls
         private System.ComponentModel.IContainer components = null;
         #region 组件设计器生成的代码
 
-        private ExControls.ButtonEx btnShow;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnShow;
         private System.Windows.Forms.Label lbText;
-        private ExControls.TextBoxEx txtValue;
-        private ExControls.TextBoxEx txtName;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtValue;
+        private EVMETOR.Renbenor.ExControls.TextBoxEx txtName;
 
         /// <summary> 
         /// 清理所有正在使用的资源。

@@ -27,7 +27,7 @@ namespace EVMETOR.FOOD.Client.UControls
         /// Setting this replaces only the field. The box added to Controls in InitializeComponent
         /// stays on screen, and the other properties then act on the new object.
         /// </summary>
-        public ExControls.TextBoxEx TextObj
+        public EVMETOR.Renbenor.ExControls.TextBoxEx TextObj
         {
             get { return txtTitle; }
             set { txtTitle = value; }
