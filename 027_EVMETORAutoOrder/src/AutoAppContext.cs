@@ -130,7 +130,7 @@ namespace EVMETOR.AutoOrder
                     IRegisterService registerservice = ServiceProxy.Create<IRegisterService>(ClientConfig.Current.ServerAddress);
                     string ret = string.Empty;
 
-                    // The out result in ret is not checked.
+                    // The result in ret is not checked.
                     registerservice.UpdateClientInfo(	//通知中间件快到收银机运行信息
                             ClientConfig.Current.BranchNo,
                             ClientConfig.Current.PosNo,
@@ -138,7 +138,7 @@ namespace EVMETOR.AutoOrder
                             ClientConfig.Current.ClientType,
                             Computer.Instance.IpAddress,
                             Computer.Instance.ComputerName,
-                            string.Empty, out ret);
+                            string.Empty, ref ret);
                 }
                 catch (Exception ex)
                 {

@@ -25,6 +25,10 @@ namespace EVMETOR.AutoOrder
         NumAdd = 8,
         /// <summary> 菜品数量-1 </summary>
         NumDes = 9,
+        /// <summary> 登录 </summary>
+        Login = 10,
+        /// <summary> 选择门店 </summary>
+        ChooseHotel = 11,
     }
     /// <summary>
     /// obj is optional and defaults to null, so handlers must cope with a missing argument for any

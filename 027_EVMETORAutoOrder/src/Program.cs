@@ -1,6 +1,7 @@
 // Stand-in for the self-order application's host program (not in the source): it starts the
-// kiosk as AutoAppContext asks, settings first (InitConfigValue), then the login screen
-// (ShowLogin). Its login hooks accept the operator that the login screen has already verified.
+// kiosk as AutoAppContext asks: the branch data layer's table and type mappings, settings
+// (InitConfigValue), then the login screen (ShowLogin). Its login hooks accept the operator
+// that the login screen has already verified.
 using System;
 using System.Windows.Forms;
 
@@ -18,6 +19,7 @@ namespace EVMETOR.AutoOrder
             Application.SetCompatibleTextRenderingDefault(false);
             AutoAppContext.ApiPosLogin = operId => true;
             AutoAppContext.ApiPosLogout = operId => { };
+            EVMETOR.Middleware.ConfigureModelMapping.Configure();
             AutoAppContext.InitConfigValue();
             AutoAppContext.ShowLogin();
         }

@@ -53,6 +53,24 @@ namespace EVMETOR.Client.Common
             set;
         }
 
+        /// <summary>
+        /// 产品名称(运行环境的产品名称)
+        /// </summary>
+        public string ProductName
+        {
+            get { return Enviroument == null ? null : Enviroument.ProductName; }
+        }
+
+        /// <summary>
+        /// 自助点餐:点餐界面按固定尺寸显示并出现滚动条
+        /// </summary>
+        public bool AutoOrderShowScroll { get; set; }
+
+        /// <summary>
+        /// 自助点餐:监控CPU、内存使用情况
+        /// </summary>
+        public bool AutoOrderComputerUseInfoMonitor { get; set; }
+
         public string XmlOldPosNo
         {
             get;

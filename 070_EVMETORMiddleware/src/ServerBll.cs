@@ -38,5 +38,13 @@ namespace EVMETOR.Middleware
         {
             return HttpClient.PostApi(GetApiUrl("SyncWctErrorBill"), JsonConvert.SerializeObject(bills), 10000);
         }
+
+        /// <summary>
+        /// File names of the dish pictures kept at the head office, as a JSON list of strings.
+        /// </summary>
+        public string GetDishPicFileList()
+        {
+            return HttpClient.PostApi(GetApiUrl("GetDishPicFileList"), string.Empty, 10000);
+        }
     }
 }

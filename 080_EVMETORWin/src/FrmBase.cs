@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace EVMETOR.Win
@@ -7,5 +8,15 @@ namespace EVMETOR.Win
     /// </summary>
     public class FrmBase : Form
     {
+        /// <summary>
+        /// 父窗体(调用方在打开本窗体前显示的半透明遮罩),本窗体关闭时隐藏它
+        /// </summary>
+        public Form _pForm;
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            if (_pForm != null) _pForm.Hide();
+        }
     }
 }

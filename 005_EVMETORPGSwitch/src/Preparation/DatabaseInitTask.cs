@@ -497,6 +497,9 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                         )");
                     }
 
+                    // The operator's head-office authorisation id (SysOperatorMap's sxid).
+                    db.Execute("alter table selrofen_sys_operator add column if not exists sxid varchar(50) null");
+
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_sys_oper_purview'");
                     if (recordCount == 0)
                     {

@@ -34,7 +34,7 @@ namespace EVMETOR.Win.Controls
         private string _waterMarkText = string.Empty;
         private Color _waterMarkTextColor = Color.Gray;
         private Color _borderColor = Color.Empty;
-        private int _borderWeight = 1;
+        private float _borderWeight = 1;
 
         [DefaultValue("")]
         public string WaterMarkText
@@ -58,8 +58,8 @@ namespace EVMETOR.Win.Controls
             set { _borderColor = value; Invalidate(); }
         }
 
-        [DefaultValue(1)]
-        public int BorderWeight
+        [DefaultValue(1F)]
+        public float BorderWeight
         {
             get { return _borderWeight; }
             set { _borderWeight = value; Invalidate(); }

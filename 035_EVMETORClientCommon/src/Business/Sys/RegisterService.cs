@@ -230,5 +230,28 @@ namespace EVMETOR.Client.Common.Business.Sys
         {
             throw new NotImplementedException();
         }
+
+        /// <summary>
+        /// 收银机运行信息登记在总部,转给服务端
+        /// </summary>
+        public int UpdateClientInfo(string branchno, string posno, string version, string type, string ip, string computerName, string operid, ref string msg)
+        {
+            return _registService.UpdateClientInfo(branchno, posno, version, type, ip, computerName, operid, ref msg);
+        }
+
+        public int CheckClientRegist(string branchNo, string sign, string ip, string computerName, string diskID, ref string errMsg)
+        {
+            return _registService.CheckClientRegist(branchNo, sign, ip, computerName, diskID, ref errMsg);
+        }
+
+        public int CheckClientPosNo(string branchno, string posno, string version, string type, string ip, string computerName, ref string msg)
+        {
+            return _registService.CheckClientPosNo(branchno, posno, version, type, ip, computerName, ref msg);
+        }
+
+        public int CheckClientOtherPosOnline(string branchno, string posno, ref string msg)
+        {
+            return _registService.CheckClientOtherPosOnline(branchno, posno, ref msg);
+        }
     }
 }

@@ -1492,5 +1492,108 @@ namespace EVMETOR.Client.Common.Business.Sys
             bool result = _parameterRepository.DatabaseHelper.ExecuteNonQuery(sqlDic);
             return result;
         }
+
+        #region 系统变量、总部参数与自定义打印
+
+        /// <summary>
+        /// 取系统变量表(t_sys_system)的值,无此变量时为空串
+        /// </summary>
+        public string GetTSysSystemParmsValue(string paramName)
+        {
+            object obj = _parameterRepository.DatabaseHelper.ExecuteQueryAsSingle("select sys_var_value from t_sys_system where sys_var_id=@name",
+                CommandType.Text, new DbParameter[] { CreateParameter("@name", paramName ?? "") });
+            return obj == null ? "" : Convert.ToString(obj);
+        }
+
+        /// <summary>
+        /// 保存总部下发的参数(逐个新增或修改)
+        /// </summary>
+        public bool SaveHqSysParamters(List<CommonKeyValueModel> list)
+        {
+            bool result = true;
+            foreach (var item in list)
+            {
+                result = SaveSysParms(item.Key, item.Value) && result;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 自定义打印配置(与账单配置同样以"sys_"为前缀存放)
+        /// </summary>
+        public SysSettingModel.CustomBillSettingModel GetCustomBillSetting(string clientNo)
+        {
+            var paramList = _parameterRepository.DatabaseHelper.GetAll<SysParameter>();
+            var model = new SysSettingModel.CustomBillSettingModel();
+            foreach (var prop in typeof(SysSettingModel.CustomBillSettingModel).GetProperties())
+            {
+                string key = prop.Name.EndsWith("_Pos") ? "sys_" + prop.Name.Substring(0, prop.Name.Length - 3) + "p" + clientNo : "sys_" + prop.Name;
+                var parm = paramList.Where(para => para.VchParameter.Equals(key, StringComparison.CurrentCultureIgnoreCase)).FirstOrDefault();
+                if (parm == null)
+                {
+                    continue;
+                }
+                prop.SetValue(model, parm.VchValue.TryConvert(prop.PropertyType), null);
+            }
+            return model;
+        }
+
+        /// <summary>
+        /// 保存自定义打印配置
+        /// </summary>
+        public bool SaveCustBillSetting(string clientNo, SysSettingModel.CustomBillSettingModel billSetting)
+        {
+            bool result = true;
+            foreach (PropertyInfo prop in billSetting.GetType().GetProperties())
+            {
+                string key = "sys_" + prop.Name;
+                if (prop.Name.EndsWith("_pos", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    key = "sys_" + prop.Name.Substring(0, prop.Name.Length - 4) + "_p" + clientNo;
+                }
+                var value = prop.GetValue(billSetting, null);
+                result = SaveSysParms(key, value == null ? "" : value.ToString()) && result;
+            }
+            return result;
+        }
+        #endregion
+
+        #region 总部与门店服务端的资料(转给服务端)
+
+        private static ISysParameterService Server
+        {
+            get { return ServiceProxy.Create<ISysParameterService>(ClientConfig.Current.ServerAddress); }
+        }
+
+        public string GetMarkFlagByBranchNo(string branchNo) { return Server.GetMarkFlagByBranchNo(branchNo); }
+
+        public DataTable GetWctLoginUserInfo(string branchNo) { return Server.GetWctLoginUserInfo(branchNo); }
+
+        public string GetBranchFranchiseesInfo(string ch_branchno) { return Server.GetBranchFranchiseesInfo(ch_branchno); }
+
+        public bool HasDeviceRegisted(string deviceId) { return Server.HasDeviceRegisted(deviceId); }
+
+        public bool AddMobileDevice(string branchNo, string deviceId, string deviceType, string deviceName) { return Server.AddMobileDevice(branchNo, deviceId, deviceType, deviceName); }
+
+        public int GetConnectedDevicesCnt() { return Server.GetConnectedDevicesCnt(); }
+
+        public List<Middleware.Models.MobileShop.DeviceInfo> GetMobileDevicesAndBindInfo() { return Server.GetMobileDevicesAndBindInfo(); }
+
+        public Middleware.Models.MobileShop.ZBMobileShopRegistInfo GetZBMobileShopRegistInfo() { return Server.GetZBMobileShopRegistInfo(); }
+
+        public bool DeleteMobileShopDevice(string deviceId) { return Server.DeleteMobileShopDevice(deviceId); }
+
+        public bool UpdateDeviceAccessStatus(string deviceId, string hasRight) { return Server.UpdateDeviceAccessStatus(deviceId, hasRight); }
+
+        public bool UpdateDeviceRemarkInfo(string deviceId, string remark) { return Server.UpdateDeviceRemarkInfo(deviceId, remark); }
+
+        public bool UpdateDeviceNameInfo(string deviceId, string deviceName) { return Server.UpdateDeviceNameInfo(deviceId, deviceName); }
+
+        public IList<BranchCustomTicketMasterModel> GetBranchCustomTikectMaster(string Ft_no, string typeno) { return Server.GetBranchCustomTikectMaster(Ft_no, typeno); }
+
+        public IList<BranchCustomTicketMasterModel> GetBaseBranchTikectMaster(string Ft_no, string typeno) { return Server.GetBaseBranchTikectMaster(Ft_no, typeno); }
+
+        public IList<BranchCustomTicketDetailModel> GetBranchCustomTikectDetail(string Ft_no) { return Server.GetBranchCustomTikectDetail(Ft_no); }
+        #endregion
     }
 }

@@ -4,7 +4,7 @@ using System.Linq.Expressions;
 namespace EVMETOR.Core.Data.Mapping
 {
     /// <summary>
-    /// 实体与数据库表的映射配置。子类在构造函数中调用Table、Property(...).AddToEntityMapping(),
+    /// 实体与数据库表的映射配置。子类在构造函数中调用Table、Property(...)(属性即登记到表映射),
     /// 最后调用AddToEntityMapping()将映射登记到EntityMappingCollection
     /// </summary>
     /// <typeparam name="T">实体类型</typeparam>
@@ -66,13 +66,17 @@ namespace EVMETOR.Core.Data.Mapping
             {
                 throw new ArgumentException("表达式必须是属性访问!");
             }
-            return new PropertyMapping
+            var mapping = new PropertyMapping
             {
                 PropertyName = member.Member.Name,
                 ColumnName = member.Member.Name,
                 PropertyExpression = member,
                 EntityMapping = this.EntityMapping,
             };
+            // Maps that end with AddToEntityMapping() alone (ProceedMap, OrderdishMap...) rely on
+            // every mapped property being registered.
+            mapping.AddToEntityMapping();
+            return mapping;
         }
 
         /// <summary>

@@ -98,9 +98,11 @@ namespace EVMETOR.Core.Data.Mapping
             {
                 throw new InvalidOperationException("未初始化:EntityMapping属性!");
             }
-            // There is no duplicate check, so registering twice repeats the column in every
-            // generated statement.
-            this.EntityMapping.PropertyMappingCollection.Add(this);
+            // Property(...) has already registered the column; a second call adds nothing.
+            if (!this.EntityMapping.PropertyMappingCollection.Contains(this))
+            {
+                this.EntityMapping.PropertyMappingCollection.Add(this);
+            }
         }
 
         /// <summary>

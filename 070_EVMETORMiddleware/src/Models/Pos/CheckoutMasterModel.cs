@@ -239,6 +239,14 @@ namespace EVMETOR.Middleware.Models.Pos
         }
 
         /// <summary>
+        /// 计算本单实收;payCode为调用方的结账来源代码("02"会员、"WP"、"ZU"...),计算中不用
+        /// </summary>
+        public void Calcuate(OrderMasterModel order, SysSettingModel.CashierSettingModel setting, string payCode)
+        {
+            this.Calcuate(order, setting);
+        }
+
+        /// <summary>
         /// 计算抹零（主单纯现金金额，计算抹零金额）
         /// </summary>
         /// <returns></returns>

@@ -6,6 +6,14 @@ namespace EVMETOR.Middleware.Models.Sys
     public class OperatorModel
     {
         /// <summary>
+        /// 当前登录的操作员(登录时存入Singleton&lt;OperatorModel&gt;)
+        /// </summary>
+        public static OperatorModel Instance
+        {
+            get { return EVMETOR.Core.Singleton<OperatorModel>.Instance; }
+        }
+
+        /// <summary>
         /// Operator record; nullable numeric fields mean "not set" and must be checked for null
         /// before use.
         /// </summary>
