@@ -1,3 +1,5 @@
+using EVMETOR.Win.Controls.ComplexCombox;
+
 namespace EVMETOR.Renbenor.ExControls.ComplexCombox
 {
     partial class ComplexCombox

@@ -7,6 +7,10 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Drawing;
 using EVMETOR.Renbenor.Common;
+using EVMETOR.Win.Controls.ComplexCombox;
+using ControlHelper = EVMETOR.Win.Extensions;
+using ITypeFinder = EVMETOR.Core.ITypeFinder;
+using AppDomainTypeFinder = EVMETOR.Core.AppDomainTypeFinder;
 
 namespace EVMETOR.Renbenor.ExControls.ComplexCombox
 {

@@ -8,8 +8,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using EVMETOR.Core;
-using EVMETOR.Core.Orm;
-using EVMETOR.Core.DataListener;
 
 
 namespace EVMETOR.Win.Controls.ComplexCombox
