@@ -10,6 +10,8 @@ using System.Text.RegularExpressions;
 using System.Diagnostics;
 using EVMETOR.ElectronicScale.Publics;
 using System.Xml;
+using DBFUility = EVMETOR.Renbenor.Common.Device.DBFUility;
+using PluFIle = EVMETOR.Renbenor.Device.Balance.PluFIle;
 
 namespace EVMETOR.ElectronicScale
 {

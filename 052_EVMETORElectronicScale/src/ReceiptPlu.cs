@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using EVMETOR.Renbenor.Device.Balance;
 
 namespace EVMETOR.ElectronicScale
 {

@@ -5,8 +5,9 @@ using System.Text;
 using System.Collections.Generic;
 using System.Data.OleDb;
 using DotNetDBF;
+using EVMETOR.Renbenor.Util;
 
-namespace EVMETOR.ElectronicScale
+namespace EVMETOR.Renbenor.Common.Device
 {
     /// <summary>
     /// dbf文件操作

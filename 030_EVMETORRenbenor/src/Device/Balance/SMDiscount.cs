@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace EVMETOR.ElectronicScale 
+namespace EVMETOR.Renbenor.Device.Balance
 {
     /// <summary>
     /// Every field is a 4-byte integer, so dates and times are packed numbers rather than DateTime,
