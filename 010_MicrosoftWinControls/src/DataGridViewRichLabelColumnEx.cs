@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Microsoft.WinControls.Common;
 
-namespace Microsoft.WinControls
+namespace Microsoft.WinControls.Default.DataGrid
 {
     /// <summary>
     /// 表格控件的文本框扩展列

@@ -86,6 +86,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [EnumRemark("仅排队")]
         OnlyQueue = 106,
         [EnumRemark("预约")]
-        BarberAppointment = 107
+        BarberAppointment = 107,
+        [EnumRemark("预订")]
+        DeskSub = 108
     }
 }

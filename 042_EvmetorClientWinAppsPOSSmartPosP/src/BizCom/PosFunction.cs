@@ -63,6 +63,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [EnumRemark("出品沽清")]
         出品品项定位 = 0x1a,
         [EnumRemark("出品沽清")]
-        出品加热 = 0x1b
+        出品加热 = 0x1b,
+        [EnumRemark("加收座位费")]
+        AddSeatCost = 0x1c
     }
 }

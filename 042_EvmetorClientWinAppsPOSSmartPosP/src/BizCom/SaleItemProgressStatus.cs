@@ -15,6 +15,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         ReturnPrinted = 7,
         ReWaitPrint = 8,
         UnWeight = 9,
-        IsConsumer = 10
+        IsConsumer = 10,
+        TransferOut = 11
     }
 }

@@ -7,6 +7,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
     {
         SALE = 0,
         RETURN = 1,
-        GIFT = 2
+        GIFT = 2,
+        New = 3
     }
 }

@@ -14,6 +14,7 @@ using System.Threading.Tasks;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CustDisplay;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.EquipmentOutPut;
+using EVMETOR.Hardware.Device;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay
 {

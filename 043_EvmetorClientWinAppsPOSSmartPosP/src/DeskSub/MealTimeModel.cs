@@ -64,19 +64,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DeskSub
                     LCID.Add(IData);
                     switch (re.TimeType)
                     {
-                        case TimeType.Morning:
+                        case TimeType.Morn:
                             mornMealTimeSpan = re.MealTimeSpan;
                             break;
-                        case TimeType.Noon:
+                        case TimeType.After:
                             afterMealTimeSpan = re.MealTimeSpan;
                             break;
-                        case TimeType.AfternoonTea:
+                        case TimeType.AfterTea:
                             afterTeaMealTimeSpan = re.MealTimeSpan;
                             break;
-                        case TimeType.Evening:
+                        case TimeType.Night:
                             nightMealTimeSpan = re.MealTimeSpan;
                             break;
-                        case TimeType.Night:
+                        case TimeType.LateNight:
                             lateNightMealTimeSpan = re.MealTimeSpan;
                             break;
 
@@ -87,23 +87,23 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DeskSub
             {
                 ComItemData IData = new ComItemData();
                 IData.Text = "早市";
-                IData.Value = ((int)LocalMode.BaseInfo.Desk.TimeType.Morning).ToString();
+                IData.Value = ((int)LocalMode.BaseInfo.Desk.TimeType.Morn).ToString();
                 LCID.Add(IData);
                 IData = new ComItemData();
                 IData.Text = "午市";
-                IData.Value = ((int)LocalMode.BaseInfo.Desk.TimeType.Noon).ToString();
+                IData.Value = ((int)LocalMode.BaseInfo.Desk.TimeType.After).ToString();
                 LCID.Add(IData);
                 IData = new ComItemData();
                 IData.Text = "下午茶";
-                IData.Value = ((int)LocalMode.BaseInfo.Desk.TimeType.AfternoonTea).ToString();
+                IData.Value = ((int)LocalMode.BaseInfo.Desk.TimeType.AfterTea).ToString();
                 LCID.Add(IData);
                 IData = new ComItemData();
                 IData.Text = "晚市";
-                IData.Value = ((int)LocalMode.BaseInfo.Desk.TimeType.Evening).ToString();
+                IData.Value = ((int)LocalMode.BaseInfo.Desk.TimeType.Night).ToString();
                 LCID.Add(IData);
                 IData = new ComItemData();
                 IData.Text = "夜市";
-                IData.Value = ((int)LocalMode.BaseInfo.Desk.TimeType.Night).ToString();
+                IData.Value = ((int)LocalMode.BaseInfo.Desk.TimeType.LateNight).ToString();
                 LCID.Add(IData);
 
                 mornMealTimeSpan = "7:00-10:30";
@@ -120,7 +120,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DeskSub
         /// <returns></returns>
         public string GetMealTimeTypeByNow(string dateTime = "", bool IsNow = true)
         {
-            string imealTimeType = ((int)LocalMode.BaseInfo.Desk.TimeType.Morning).ToString();
+            string imealTimeType = ((int)LocalMode.BaseInfo.Desk.TimeType.Morn).ToString();
             TimeSpan nowSpanTime = DateTime.Now.TimeOfDay;
             if (!IsNow)
             {
@@ -151,23 +151,23 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DeskSub
             {
                 if (nowSpanTime <= DateTime.Parse(AfterMealTimeSpan.Split('-')[0]).TimeOfDay)
                 {
-                    imealTimeType = ((int)LocalMode.BaseInfo.Desk.TimeType.Morning).ToString();
+                    imealTimeType = ((int)LocalMode.BaseInfo.Desk.TimeType.Morn).ToString();
                 }
                 else if (nowSpanTime <= DateTime.Parse(AfterTeaMealTimeSpan.Split('-')[0]).TimeOfDay)
                 {
-                    imealTimeType = ((int)LocalMode.BaseInfo.Desk.TimeType.Noon).ToString();
+                    imealTimeType = ((int)LocalMode.BaseInfo.Desk.TimeType.After).ToString();
                 }
                 else if (nowSpanTime <= DateTime.Parse(NightMealTimeSpan.Split('-')[0]).TimeOfDay)
                 {
-                    imealTimeType = ((int)LocalMode.BaseInfo.Desk.TimeType.AfternoonTea).ToString();
+                    imealTimeType = ((int)LocalMode.BaseInfo.Desk.TimeType.AfterTea).ToString();
                 }
                 else if (nowSpanTime <= DateTime.Parse(LateNightMealTimeSpan.Split('-')[0]).TimeOfDay)
                 {
-                    imealTimeType = ((int)LocalMode.BaseInfo.Desk.TimeType.Evening).ToString();
+                    imealTimeType = ((int)LocalMode.BaseInfo.Desk.TimeType.Night).ToString();
                 }
                 else if (nowSpanTime <= DateTime.Parse(LateNightMealTimeSpan.Split('-')[1]).TimeOfDay)
                 {
-                    imealTimeType = ((int)LocalMode.BaseInfo.Desk.TimeType.Night).ToString();
+                    imealTimeType = ((int)LocalMode.BaseInfo.Desk.TimeType.LateNight).ToString();
                 }
                 return imealTimeType;
             }
@@ -183,15 +183,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DeskSub
         {
             switch ((LocalMode.BaseInfo.Desk.TimeType)mealTimeType)
             {
-                case LocalMode.BaseInfo.Desk.TimeType.Morning:
+                case LocalMode.BaseInfo.Desk.TimeType.Morn:
                     return MornMealTimeSpan;
-                case LocalMode.BaseInfo.Desk.TimeType.Noon:
+                case LocalMode.BaseInfo.Desk.TimeType.After:
                     return AfterMealTimeSpan;
-                case LocalMode.BaseInfo.Desk.TimeType.AfternoonTea:
+                case LocalMode.BaseInfo.Desk.TimeType.AfterTea:
                     return AfterTeaMealTimeSpan;
-                case LocalMode.BaseInfo.Desk.TimeType.Evening:
-                    return NightMealTimeSpan;
                 case LocalMode.BaseInfo.Desk.TimeType.Night:
+                    return NightMealTimeSpan;
+                case LocalMode.BaseInfo.Desk.TimeType.LateNight:
                     return LateNightMealTimeSpan;
                 default:
                     return MornMealTimeSpan;

@@ -14,7 +14,6 @@ using Newtonsoft.Json;
 using System.Collections.Concurrent;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;
-using MobileBoh.Common.Operation.Datamodel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;

@@ -5,10 +5,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
-using System.AjaxJsonEx;
 using Microsoft.Common;
 
-using System.AjaxJson;
 
 using MellaFen.Client;
 

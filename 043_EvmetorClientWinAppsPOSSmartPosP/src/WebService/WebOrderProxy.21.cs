@@ -28,7 +28,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.Wwm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.UnionPay;
 using ObneNex;
 using GalriNex;
-using MellafenWxPayService;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Dap;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;

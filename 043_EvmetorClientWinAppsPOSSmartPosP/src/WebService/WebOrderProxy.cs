@@ -28,12 +28,10 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Login;
-using PayMode = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.TransferShift;
 using System.Windows.Forms.VisualStyles;
 using Microsoft.AjaxJsonEx;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket;
-using TcpSocketServerLib.Sockets;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {

@@ -16,6 +16,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
         SALEING,
         SELLOFF,
         CANCELSEATING,
-        CHECKOUT
+        CHECKOUT,
+        Normal
     }
 }

@@ -18,6 +18,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
 
         public string Memo { get; set; }
 
-        public DateTime CreateTime { get; set; }
+        public string CreateTime { get; set; }
     }
 }

@@ -156,7 +156,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk
             if (isAttachOrder == "1")
             {
                 // When orders are attached, the time filter is left unset.
-                _deskQuery.Timetype = TimeType.NotSet;
+                _deskQuery.Timetype = TimeType.All;
             }
             // A comma means a list of ids, for example "3,5", passed through as is.
             if (deskid.Contains(","))

@@ -114,7 +114,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk
             var query = new DeskSubQuery();
             query.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
             query.Branchid = (long)SysEnvironment.LoginData.OperatorData.BranchId;
-            query.Timetype = TimeType.None;
+            query.Timetype = TimeType.All;
             query.Desksubstate = DeskSubState.Normal;
             // The cutoff is local time in "yyyy/MM/dd HH:mm:ss" form, concatenated into the filter
             // text. Only reservations still in Normal state whose expiry time is before now match.

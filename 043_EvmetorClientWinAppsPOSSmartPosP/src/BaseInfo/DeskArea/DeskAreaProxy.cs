@@ -72,7 +72,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.DeskArea
                         var item = saleOrderData.ItemList[i];
                         // Items are recognised by either the memo or the progress state, matching
                         // how the shortfall item is created.
-                        if (item.Memo == "LowConsumerItem" || item.ProgressState==SaleItemProgressStatus.LowConsumer)
+                        if (item.Memo == "LowConsumerItem" || item.ProgressState==SaleItemProgressStatus.IsConsumer)
                         {
                             // Removing inside a forward index loop skips the element that shifts
                             // into slot i; only one of two adjacent matches is removed per pass.
@@ -106,7 +106,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.DeskArea
 
             msg = "";
             //没有桌位无需低消，直接返回
-            if (saleOrderData == null || (saleOrderData.DeskData != null && saleOrderData.DeskData.UseState == DeskState.WaitPay) || saleOrderData.DeskList == null || saleOrderData.DeskList.Count == 0)
+            if (saleOrderData == null || (saleOrderData.DeskData != null && saleOrderData.DeskData.UseState == DeskState.PrePay) || saleOrderData.DeskList == null || saleOrderData.DeskList.Count == 0)
             {
                 return false;
             }
@@ -165,7 +165,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.DeskArea
                         ActionType = SeleItemActionType.New,
                         SalePrice = dColAmount,
                         Memo = "LowConsumerItem",
-                        ProgressState = SaleItemProgressStatus.LowConsumer,
+                        ProgressState = SaleItemProgressStatus.IsConsumer,
                         OrderNo = saleOrderData.OrderNo,
                         BranchId = saleOrderData.ItemList[saleOrderData.ItemList.Count - 1].BranchId,
                         TenantId = saleOrderData.ItemList[saleOrderData.ItemList.Count - 1].TenantId,
@@ -307,7 +307,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.DeskArea
                     }
 
                     //备注：退品 转出 无需计算
-                    if (saleItemData.ProgressState != SaleItemProgressStatus.Back && saleItemData.ProgressState != SaleItemProgressStatus.TransferOut)
+                    if (saleItemData.ProgressState != SaleItemProgressStatus.Return && saleItemData.ProgressState != SaleItemProgressStatus.TransferOut)
                     {
                         originalAmount += saleItemData.OriginalRealAmount;
                         totleRealAmount += (saleItemData.SaleRealAmount + saleItemData.AttachAmount + saleItemData.ChildAttachAmount + saleItemData.ChildddPriceAmount);
@@ -316,7 +316,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.DeskArea
             }
             lowSaleAmount = totleRealAmount;
             //如果是销售收入则使用totleRealAmount进行计算 否则使用原价
-            decimal localAmout = (lowConsumer.Type == LowConsumerType.SaleIncone ? totleRealAmount : originalAmount);
+            decimal localAmout = (lowConsumer.Type == LowConsumerType.SaleAmount ? totleRealAmount : originalAmount);
 
             mark = lowConsumerAmout > localAmout && lowConsumerAmout > totleRealAmount;
 
