@@ -15,6 +15,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Setting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CustDisplay;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.EquipmentOutPut;
 using EVMETOR.Hardware.Device;
+using BizCom = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay
 {

@@ -105,7 +105,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff
         /// </summary>
         public SQLResult<SaleState> SelectSaleStatus(LocalMode.BaseInfo.Item.ItemData _itemData, decimal _sellQuantity, bool isIgnoreSaleState = false)
         {
-            SQLResult<SaleState> result = new SQLResult<SaleState> { Data = SaleState.Normal };
+            SQLResult<SaleState> result = new SQLResult<SaleState> { Data = SaleState.normal };
             SellOffQuery query = new SellOffQuery { ItemId = _itemData.ItemId };
             SellOffDao dao = new SellOffDao();
             SQLResult<SellOffData> rs = dao.SelectById(query);
@@ -213,31 +213,31 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff
         }
 
         /// <summary>
-        /// The checks run in order. Zero or less remaining, or IsDisabled "1", gives StopSale. A
-        /// request above the remainder gives OutSale, so 3 remaining with 4 requested is OutSale.
-        /// Everything else, including no stock row, is Normal.
+        /// The checks run in order. Zero or less remaining, or IsDisabled "1", gives disabled. A
+        /// request above the remainder gives over, so 3 remaining with 4 requested is over.
+        /// Everything else, including no stock row, is normal.
         /// </summary>
         public SaleState GetSaleState(SellOffData _sellOffData, decimal _sellQuantity)
         {
             if (_sellOffData == null)
             {
-                return SaleState.Normal;
+                return SaleState.normal;
             }
-            SaleState itemState = SaleState.Normal;
+            SaleState itemState = SaleState.normal;
             if ((_sellOffData.RemainQuantity <= 0M) || (_sellOffData.IsDisabled == "1"))
             {
-                itemState = SaleState.StopSale;
+                itemState = SaleState.disabled;
                 return itemState;
             }
             else
             {
                 if (_sellQuantity > _sellOffData.RemainQuantity)
                 {
-                    itemState = SaleState.OutSale;
+                    itemState = SaleState.over;
                     return itemState;
                 }
 
-                itemState = SaleState.Normal;
+                itemState = SaleState.normal;
             }
             return itemState;
         }
