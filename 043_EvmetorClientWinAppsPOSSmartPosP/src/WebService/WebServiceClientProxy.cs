@@ -263,7 +263,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 _httpQuery["Msg"] = msg;
                 // The tag is a timestamp plus this terminal's IP, so the main station can tell
                 // which terminal sent the line.
-                _httpQuery["Mark"] = System.DateTime.Now.TransterDateFormat() + "-" + SysTool.GetLocalIp();
+                _httpQuery["Mark"] = SysTool.TransterDateFormat(System.DateTime.Now) + "-" + SysTool.GetLocalIp();
 
                 // Sent in the background so logging never blocks the caller. Failures are only
                 // written locally and are not retried.
