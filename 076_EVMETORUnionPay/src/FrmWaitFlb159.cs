@@ -4,7 +4,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
-using EVMETOR.UnionPay.SwiftPass;
 using System.Collections;
 namespace EVMETOR.UnionPay
 {

@@ -17,6 +17,7 @@ namespace EVMETOR.UnionPay
 
         private int countDown;
         private SelreNorMis.RetParam ret;
+        private static readonly SelreNorMis.RetParam RetParam = new SelreNorMis.RetParam();
         private string _payCode;
 
         /// <summary>
@@ -686,7 +687,7 @@ namespace EVMETOR.UnionPay
                 }
             }
             string content = sb.ToString().TrimEnd('&'); ;
-            string sign = EVMETOR.UnionPay.SwiftPass.MD5Util.GetMD5(content.ToString(), "utf-8").ToUpper();
+            string sign = MD5Util.GetMD5(content.ToString(), "utf-8").ToUpper();
             return sign;
         }
         public class PayParam
