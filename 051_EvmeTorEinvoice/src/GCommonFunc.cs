@@ -1,4 +1,3 @@
-using EInvioce;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -6,7 +5,6 @@ using EvmeTor.Einvoice.Common;
 using EvmeTor.Einvoice.Model;
 using EVMETOR.Platform.Middleware.Models;
 using EVMETOR.Platform.Middleware.Models.EInvoiceModels;
-using EVMETOR.Platform.Middleware.Models.SaleModels;
 using System;
 using System.Collections;
 using System.Collections.Generic;
