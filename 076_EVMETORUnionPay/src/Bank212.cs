@@ -7,7 +7,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using System.Web;
 using System.IO;
 using System.Runtime.InteropServices;
-using BESTPAY.ZalreNoClient;
 using dotNetPOS;
 
 namespace EVMETOR.UnionPay
@@ -373,7 +372,7 @@ namespace EVMETOR.UnionPay
                 }
 
 
-                string jsonstr = BESTPAY.ZalreNoClient.HttpClient.SerializeObject(payinfo1);
+                string jsonstr = HttpClient.SerializeObject(payinfo1);
                 GLog.WriteLog("传入参数：" + jsonstr.ToString());
 
                 StringBuilder bb = new StringBuilder(jsonstr);
@@ -395,7 +394,7 @@ namespace EVMETOR.UnionPay
 
             // This is outside the try block, so an unparsable reply, or a missing reason or
             // resultCode, throws to the caller instead of returning a message.
-            retinfo rinfo = BESTPAY.ZalreNoClient.HttpClient.DeserializeObject<retinfo>(ls_str_out.ToString());
+            retinfo rinfo = HttpClient.DeserializeObject<retinfo>(ls_str_out.ToString());
 
             reason = rinfo.reason.Trim();
             resultcode = rinfo.resultCode.Trim();

@@ -1,7 +1,5 @@
 namespace EVMETOR.UnionPay
 {
-    using EVMETOR.BankUtil;
-    using EVMETOR.GalriNex;
     using System;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
@@ -120,7 +118,7 @@ namespace EVMETOR.UnionPay
                 {
                     if (input.Memo.Length <= 0)
                     {
-                        parm.Response = false;
+                        parm.Response = 0;
                         parm.MessageText = "Memo信息有误";
                         return parm;
                     }
@@ -130,7 +128,7 @@ namespace EVMETOR.UnionPay
                     string[] strArray = input.Memo.Split(new char[] { '/' });
                     if (strArray.Length <= 1)
                     {
-                        parm.Response = false;
+                        parm.Response = 0;
                         parm.MessageText = "Memo信息有误";
                         return parm;
                     }
@@ -251,7 +249,7 @@ namespace EVMETOR.UnionPay
                     // This Memo is the exact input that a later cancel or return parses back, so
                     // its "method/trace" format must stay in step with the split above.
                     string str14 = str13 + "/" + str12.Trim();
-                    parm.Response = true;
+                    parm.Response = 1;
                     parm.CardNo = str9.Trim();
                     parm.TerminalNo = mis_out.TerminalNum.Trim(new char[1]);
                     parm.MerchantNo = mis_out.MerchantNum.Trim(new char[1]);
@@ -268,7 +266,7 @@ namespace EVMETOR.UnionPay
                 }
                 // Query, sign-in and reprint carry no sale data, so success returns zero amount
                 // and empty Memo.
-                parm.Response = true;
+                parm.Response = 1;
                 parm.CardNo = "9999999999999999999";
                 parm.Amount = 0M;
                 parm.ReferenceNo = "";
@@ -279,7 +277,7 @@ namespace EVMETOR.UnionPay
                 parm.MessageText = "";
                 return parm;
             }
-            parm.Response = false;
+            parm.Response = 0;
             parm.MessageText = mis_out.RspMessage.Trim(new char[1]).Trim();
             return parm;
         }

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using EVMETOR.SCS;
 using System.IO;
 using Newtonsoft.Json;
 
@@ -70,7 +69,7 @@ namespace EVMETOR.UnionPay
 
         }
 
-        public override EVMETOR.SCS.BankParm Request(EVMETOR.SCS.BankParm input)
+        public override BankParm Request(BankParm input)
         {
             switch (input.TransType)
             {
@@ -149,7 +148,7 @@ namespace EVMETOR.UnionPay
                 case "C":
                     // 支付
                     bp_out.TransType = TransType.Pay;
-                    dotNetPOS.FrmBankchoose264 f43 = new dotNetPOS.FrmBankchoose264();
+                    FrmBankchoose159 f43 = new FrmBankchoose159();
 
                     f43.ShowDialog();
                     string bankType = f43.bankNo;

@@ -69,9 +69,9 @@ namespace EVMETOR.UnionPay
                 bankCode, isInput ? "传入" : "传出", parm.TransType, parm.Amount, parm.Response, parm.FlowNo, parm.ReferenceNo, parm.Memo, parm.MessageText));
         }
 
-        public static void WriteUBLog(string bankCode, bool isInput, string text)
+        public static void WriteUBLog(string bankCode, bool isInput, byte[] data)
         {
-            WriteLog(string.Format("[{0}]{1} {2}", bankCode, isInput ? "传入" : "传出", text));
+            WriteLog(string.Format("[{0}]{1} {2}", bankCode, isInput ? "传入" : "传出", Encoding.Default.GetString(data)));
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using EVMETOR.Scanner.Core;
 using EVMETOR.UnionPay;
 using System.Runtime.InteropServices;
 using System.IO;

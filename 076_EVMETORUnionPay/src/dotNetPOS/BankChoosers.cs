@@ -71,6 +71,18 @@ namespace dotNetPOS
     }
 
     /// <summary>
+    /// 银联接口选择（接口033）：收银宝、通联预付卡
+    /// </summary>
+    public class FrmBankSelect : FrmBankchooseBase
+    {
+        public FrmBankSelect()
+            : base(new PayMode { Label = "收银宝", Value = "收银宝01" },
+                   new PayMode { Label = "通联预付卡", Value = "通联预付卡02" })
+        {
+        }
+    }
+
+    /// <summary>
     /// 交易方式选择（接口122）：银联、支付宝、微信（付款码由终端读取）
     /// </summary>
     public class FrmBankchoose122 : FrmBankchooseBase
