@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using dotNetPOS;
-using CommandStructLib;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Net;

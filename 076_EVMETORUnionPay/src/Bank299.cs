@@ -99,7 +99,7 @@ namespace EVMETOR.UnionPay
             if ((ls_transType == "C") && input.AutoFlag == "2")
             {
                 //有微信支付宝，银行卡....
-                dotNetPOS.FrmBankchoose146 bankFrm = new dotNetPOS.FrmBankchoose146(ls_transType == "C");
+                FrmBankchoose146 bankFrm = new FrmBankchoose146(ls_transType == "C");
                 bankFrm.ShowDialog();
                 bankStr = bankFrm.bankNo;
                 if (string.IsNullOrEmpty(bankStr))

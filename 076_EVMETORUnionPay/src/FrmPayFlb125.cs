@@ -47,11 +47,19 @@ namespace EVMETOR.UnionPay
                 txtPayCode.Focus();
                 return;
             }
-            using (FrmWaitFlb125 wait = new FrmWaitFlb125(payCode, _amount.ToString()))
+            ShowWait(payCode, _amount.ToString());
+            this.Close();
+        }
+
+        /// <summary>
+        /// 打开发起交易的等待窗体（接口225 为 FrmWaitFlb225）
+        /// </summary>
+        protected virtual void ShowWait(string payCode, string amount)
+        {
+            using (FrmWaitFlb125 wait = new FrmWaitFlb125(payCode, amount))
             {
                 wait.ShowDialog();
             }
-            this.Close();
         }
     }
 }

@@ -107,5 +107,20 @@ namespace EVMETOR.UnionPay
         public static bool PaypostStatu;
         /// <summary>等待窗体置顶</summary>
         public static bool topmost = true;
+        /// <summary>读卡器接串口（"1"），否则由读卡库读卡</summary>
+        public static string IsSerialPort = "0";
+        /// <summary>读卡器串口</summary>
+        public static string Com1 = "COM1";
+        /// <summary>读卡器波特率</summary>
+        public static string BaudRate = "2400";
+
+        /// <summary>
+        /// 文本转整数，不是整数时取默认值
+        /// </summary>
+        public static int StringToInt(string text, int def)
+        {
+            int value;
+            return int.TryParse(text, out value) ? value : def;
+        }
     }
 }
