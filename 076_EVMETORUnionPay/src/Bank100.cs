@@ -2,8 +2,6 @@ using System;
 using System.Drawing.Printing;
 using System.Text;
 using System.Windows.Forms;
-using Lxpos;
-using ComLib;
 using dotNetPOS;
 using System.IO.Ports;
 using System.IO;
@@ -157,7 +155,7 @@ namespace EVMETOR.UnionPay
                 // The dialog blocks until it closes. bankNo is expected to be a two-digit type
                 // code, optionally followed by "/" and a name. Closing the dialog without a choice
                 // returns a failed result with no message text.
-                dotNetPOS.FrmBankchoose100 ti = new dotNetPOS.FrmBankchoose100();
+                FrmBankchoose100 ti = new FrmBankchoose100();
                 ti.ShowDialog();
                 string ls_trantype=ti.bankNo;
                 if(string.IsNullOrEmpty(ls_trantype))

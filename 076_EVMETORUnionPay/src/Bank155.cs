@@ -7,10 +7,8 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
-using EVMETOR.UnionPay.NetSignClient;
 using System.Net.Cache;
 using System.Web;
-using EvmetorSvCoreD.common;
 using Newtonsoft.Json;
 
 namespace EVMETOR.UnionPay

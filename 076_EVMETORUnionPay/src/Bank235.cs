@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
-using EVMETOR.Core.Business;
-using EVMETOR.Core.Common;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;

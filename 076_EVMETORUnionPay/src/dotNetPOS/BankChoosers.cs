@@ -71,6 +71,17 @@ namespace dotNetPOS
     }
 
     /// <summary>
+    /// 交易方式选择（接口155）：扫入付款码（"POS/付款码"）
+    /// </summary>
+    public class FrmBankchoose155 : FrmBankchooseBase
+    {
+        public FrmBankchoose155()
+            : base(new PayMode { Label = "POS扫码", Value = "POS", NeedsCode = true, CodeInValue = true })
+        {
+        }
+    }
+
+    /// <summary>
     /// 银联接口选择（接口033）：收银宝、通联预付卡
     /// </summary>
     public class FrmBankSelect : FrmBankchooseBase
