@@ -96,6 +96,15 @@ namespace Enterprise.Tests.Payments
         }
 
         [Fact]
+        public void Adapter_299_reports_the_terminal_reply_of_a_card_payment()
+        {
+            BankParm result = Send("299", new BankParm { TransType = TransType.Pay, Amount = 3m, PosID = "01", OperID = "1001", FlowNo = "000123" });
+
+            Assert.Equal(0, result.Response);
+            Assert.StartsWith("交易失败，响应码：99", result.MessageText);
+        }
+
+        [Fact]
         public void Adapter_153_puts_the_wallet_code_and_the_bill_code_in_the_request()
         {
             BankParm result = Send("153", new BankParm { TransType = TransType.Pay, Amount = 1m, PosID = "01", OperID = "1001" }, "支付宝/JF001", "支付宝/2888000111");
