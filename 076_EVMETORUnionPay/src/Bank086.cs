@@ -15,9 +15,7 @@ using System.Security.Cryptography;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json;
 using dotNetPOS;
-using bankLib;
 using TCPLib;
-using SISSPOS.Common;
 
 namespace EVMETOR.UnionPay
 {
