@@ -71,6 +71,29 @@ namespace dotNetPOS
     }
 
     /// <summary>
+    /// 交易方式选择（接口155）：扫入付款码（"POS/付款码"）
+    /// </summary>
+    public class FrmBankchoose155 : FrmBankchooseBase
+    {
+        public FrmBankchoose155()
+            : base(new PayMode { Label = "POS扫码", Value = "POS", NeedsCode = true, CodeInValue = true })
+        {
+        }
+    }
+
+    /// <summary>
+    /// 银联接口选择（接口033）：收银宝、通联预付卡
+    /// </summary>
+    public class FrmBankSelect : FrmBankchooseBase
+    {
+        public FrmBankSelect()
+            : base(new PayMode { Label = "收银宝", Value = "收银宝01" },
+                   new PayMode { Label = "通联预付卡", Value = "通联预付卡02" })
+        {
+        }
+    }
+
+    /// <summary>
     /// 交易方式选择（接口122）：银联、支付宝、微信（付款码由终端读取）
     /// </summary>
     public class FrmBankchoose122 : FrmBankchooseBase
