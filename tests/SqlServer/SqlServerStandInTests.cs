@@ -29,6 +29,8 @@ namespace Enterprise.Tests.SqlServer
 
         public bool Connected { get; private set; }
 
+        public string Port { get { return server.Port.ToString(); } }
+
         public void Dispose()
         {
             DBHelper.CloseSqlConn();
