@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using EVMETOR.UnionPay;
 using System.Runtime.InteropServices;
 using System.Web.Security;
-using EVMETOR.UnionPay.PUSIPay;
 using System.Drawing.Printing;
 using TrustPayClient;
 using System.Drawing.Imaging;
@@ -198,7 +197,7 @@ namespace EVMETOR.UnionPay
             string tranType = "";
             if (ls_transType == "C")
             {
-                FrmBankchoose264 f = new FrmBankchoose264();
+                FrmBankchoose159 f = new FrmBankchoose159();
                 f.ShowDialog();
                 tranType = f.bankNo;
                 if (string.IsNullOrEmpty(tranType))
