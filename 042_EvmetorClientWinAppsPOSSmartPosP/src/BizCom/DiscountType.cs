@@ -42,6 +42,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// </summary>
         FanTai = 0x2a,
         FanTai1 = 0x2b,
-        FanTai2 = 0x2c
+        FanTai2 = 0x2c,
+        [Description("第三方会员价")]
+        ThirdMemberPrice = 0x2d
     }
 }

@@ -88,6 +88,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [EnumRemark("预约")]
         BarberAppointment = 107,
         [EnumRemark("预订")]
-        DeskSub = 108
+        DeskSub = 108,
+        [EnumRemark("美食精选")]
+        FoodRafine = 109
     }
 }

@@ -140,7 +140,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Premium
 
                         // Fixed-amount and per-guest surcharges are not charged while any order on
                         // the desk is temporary. Percentage surcharges still apply.
-                        if (_premium.ValueType == PremiumValueType.One || _premium.ValueType == PremiumValueType.Three)
+                        if (_premium.ValueType == PremiumValueType.DeskFixed || _premium.ValueType == PremiumValueType.PeopleCount)
                         {
                             if (_saleOrderData.DeskData.OrderList.Any(c => c.IsTemporary))//临时单不需要附加费
                             {
@@ -159,7 +159,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Premium
                             flag = true;
                         }
                         else
-                        if (_premium.ApplyObjectType == ApplyObjectType.Desk && _deskItem.DeskId == _premium.ApplyObjectId)
+                        if (_premium.ApplyObjectType == ApplyObjectType.Table && _deskItem.DeskId == _premium.ApplyObjectId)
                         {
                             flag = true;
                         }
@@ -176,7 +176,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Premium
                             {
                                 flag = true;
                                 //多桌时，按台赠送不赠送给未选中的台
-                                if (_premium.ValueType == PremiumValueType.Two)
+                                if (_premium.ValueType == PremiumValueType.SaleMoney)
                                 {
                                     if (_saleOrderData.DeskData.DeskId == _deskItem.DeskId)
                                     {
@@ -193,7 +193,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Premium
 
                                 flag=true;
                                 //单桌时，按台赠不赠送没选中且不是预点单的台
-                                if (_premium.ValueType == PremiumValueType.Two)
+                                if (_premium.ValueType == PremiumValueType.SaleMoney)
                                 {
                                     if (_saleOrderData.DeskData.DeskId == 0 || _saleOrderData.DeskData.DeskId == _deskItem.DeskId)
                                     {
@@ -218,7 +218,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Premium
                             SaleItemData _thorwPremium = _thorwPremiumList.Where(x => x.ItemId == _premium.ItemId && x.SpecId == _premium.SpecId).FirstOrDefault();//退赠送获取赠品折扣
                             // 100 means no discount; prices are scaled as price * rate / 100.
                             decimal _discountRate = 100;
-                            DiscountType _discountType = DiscountType.Default;
+                            DiscountType _discountType = DiscountType.None;
                             long _saleItemId = 0;
                             if (_thorwPremium != null)
                             {
@@ -229,7 +229,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Premium
                             switch (_premium.ValueType)
                             {
 
-                                case PremiumValueType.One://按金额
+                                case PremiumValueType.DeskFixed://按金额
                                     // A fixed-amount surcharge that already has a member-priced
                                     // line is left as it is and not added again.
                                     if (_numPremium.Where(w => w.ItemId == _premium.ItemId && w.DiscountType == DiscountType.ThirdMemberPrice).ToList().Any())
@@ -240,7 +240,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Premium
                                     _quantity = 1;
                                     _saleOrderData.SaleAmount += _originalPrice * _discountRate / 100;
                                     break;
-                                case PremiumValueType.Three://按次
+                                case PremiumValueType.PeopleCount://按次
                                     _originalPrice = _premium.Value;
                                     // Counts every existing line of this surcharge item, including
                                     // member-priced ones; at this point matching non-member lines
@@ -280,7 +280,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Premium
                                     // _quantity is.
                                     _saleOrderData.SaleAmount += _originalPrice * _discountRate / 100;//重复点菜在有服务费的情况不加重算附加费
                                     break;
-                                case PremiumValueType.Two://按比例
+                                case PremiumValueType.SaleMoney://按比例
 
                                     // SaleAmount is rebuilt from the non-surcharge lines only, so
                                     // a percentage is never charged on other surcharges. Anything
@@ -466,7 +466,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Premium
                 // Choosing a spec resets the price to its original value and clears the discount
                 // reason before any kept discount is applied.
                 _result1.SalePrice = _result1.OriginalPrice;
-                _result1.DiscountReason = DiscountReason.DEFAULT;
+                _result1.DiscountReason = DiscountReason.None;
             }
             _result1.Memo = "PremiumItem";
             _result1.OperCode = SysEnvironment.LoginData.OperatorData.UserCode;

@@ -375,13 +375,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
             // them. An area rule and a desk rule can both match the same table.
             foreach (var item in result.Data)
             {
-                if ((item.ApplyObjectType == ApplyObjectType.area && beforeTable.AreaId == item.ApplyObjectId) 
-                    || (item.ApplyObjectType == ApplyObjectType.desk && beforeTable.DeskId == item.ApplyObjectId))
+                if ((item.ApplyObjectType == ApplyObjectType.Area && beforeTable.AreaId == item.ApplyObjectId) 
+                    || (item.ApplyObjectType == ApplyObjectType.Table && beforeTable.DeskId == item.ApplyObjectId))
                 {
                     beforePre += $"{item.PremiumId},";
                 }
-                if ((item.ApplyObjectType == ApplyObjectType.area && afterTable.AreaId == item.ApplyObjectId) 
-                    || (item.ApplyObjectType == ApplyObjectType.desk && afterTable.DeskId == item.ApplyObjectId))
+                if ((item.ApplyObjectType == ApplyObjectType.Area && afterTable.AreaId == item.ApplyObjectId) 
+                    || (item.ApplyObjectType == ApplyObjectType.Table && afterTable.DeskId == item.ApplyObjectId))
                 {
                     afterPre += $"{item.PremiumId},";
                 }

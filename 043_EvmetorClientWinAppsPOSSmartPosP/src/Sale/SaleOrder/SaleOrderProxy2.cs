@@ -250,8 +250,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
         public SQLResult<SaleOrderData> CancelRewardItem(SaleOrderData _saleOrderData, SaleItemData _saleItemData)
         {
             SQLResult<SaleOrderData> s = new SQLResult<SaleOrderData>();
-            _saleItemData.DiscountReason = DiscountReason.NA;
-            _saleItemData.DiscountType = DiscountType.NA;
+            _saleItemData.DiscountReason = DiscountReason.None;
+            _saleItemData.DiscountType = DiscountType.None;
             _saleItemData.DiscountRate = 100;
             _saleItemData.SalePrice = _saleItemData.OriginalPrice;
             _saleItemData.SaleAmount = SaleOrderTool.CalculatItemSaleAmount(_saleItemData);
