@@ -24,6 +24,7 @@ using EVMETOR.Renbenor.ExControls.DataGrid;
 using System.Drawing;
 using EVMETOR.Renbenor.Common.UI;
 using ModelBindingException = EVMETOR.Win.ModelBindingException;
+using ControlHelper = EVMETOR.Win.Extensions;
 
 namespace EVMETOR.Renbenor.Client.FormBase
 {
