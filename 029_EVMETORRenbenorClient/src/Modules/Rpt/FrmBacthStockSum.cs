@@ -13,6 +13,7 @@ using EVMETOR.Renbenor.Client.Properties;
 using EVMETOR.Renbenor.Client.UControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Device;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;

@@ -12,7 +12,7 @@ using EVMETOR.Renbenor.BLL;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmDcmBranchAnalyse : FormBase.FrmRptQuery
+    public partial class FrmDcmBranchAnalyse : Client.FormBase.FrmRptQuery
     {
         #region InitForm
 

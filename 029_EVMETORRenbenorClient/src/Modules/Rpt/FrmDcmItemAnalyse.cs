@@ -5,7 +5,7 @@ using EVMETOR.Renbenor.Client.FormBase;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmDcmItemAnalyse : FormBase.FrmRptQuery
+    public partial class FrmDcmItemAnalyse : Client.FormBase.FrmRptQuery
     {
         public FrmDcmItemAnalyse()
         {

@@ -5,7 +5,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// Customer payments received in a date range for the current branch.
     /// </summary>
-    public class FrmFimCusPaidDetail : FormBase.FrmRptQuery
+    public class FrmFimCusPaidDetail : Client.FormBase.FrmRptQuery
     {
         private System.ComponentModel.IContainer components;
         private UControls.UCSearchCode ucscCustomerArea;

@@ -14,7 +14,7 @@ using EVMETOR.Renbenor.BLL;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmMivotorAoDetail : FormBase.FrmRptQuery
+    public partial class FrmMivotorAoDetail : Client.FormBase.FrmRptQuery
     {
         #region InitForm
 

@@ -13,7 +13,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// 长短款日报表
     /// </summary>
-    public partial class FrmMivotorCDKDay : FormBase.FrmRptQuery
+    public partial class FrmMivotorCDKDay : Client.FormBase.FrmRptQuery
     {
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// 长短款汇总报表
     /// </summary>
-    public partial class FrmMivotorCDKSummary : FormBase.FrmRptQuery
+    public partial class FrmMivotorCDKSummary : Client.FormBase.FrmRptQuery
     {
         /// <summary>
         /// Cash over/short summary: sales, amount due, amount handed in and difference per cashier

@@ -17,7 +17,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// 类别毛利
     /// </summary>
-    public partial class FrmMivotorGrossProfitBrand : FormBase.FrmRptQuery
+    public partial class FrmMivotorGrossProfitBrand : Client.FormBase.FrmRptQuery
     {
         public FrmMivotorGrossProfitBrand()
         {

@@ -1,7 +1,7 @@
 using EVMETOR.Renbenor.ExControls;
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmMivotorJkRecords : FormBase.FrmRptQuery
+    public partial class FrmMivotorJkRecords : Client.FormBase.FrmRptQuery
     {
         private System.ComponentModel.IContainer components = null;
 		private UControls.UCDateTime ucdtStart;

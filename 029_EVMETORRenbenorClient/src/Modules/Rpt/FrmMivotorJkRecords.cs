@@ -13,7 +13,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     ///  缴款记录
     /// </summary>
-    public partial class FrmMivotorJkRecords: FormBase.FrmRptQuery 
+    public partial class FrmMivotorJkRecords: Client.FormBase.FrmRptQuery 
     {
         /// <summary>
         /// Cash hand-in records report: one row per hand-in sheet, filtered by date range, cashier

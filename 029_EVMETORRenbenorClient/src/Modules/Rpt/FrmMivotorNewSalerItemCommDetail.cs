@@ -11,7 +11,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// 营业员商品提成查询
     /// </summary>
-    public partial class FrmMivotorNewSalerItemCommDetail : FormBase.FrmRptQuery
+    public partial class FrmMivotorNewSalerItemCommDetail : Client.FormBase.FrmRptQuery
     {
         public FrmMivotorNewSalerItemCommDetail()
         {

@@ -12,7 +12,7 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmMivotorOperBrandSaleSummary : FormBase.FrmRptQuery
+    public partial class FrmMivotorOperBrandSaleSummary : Client.FormBase.FrmRptQuery
     {
         public FrmMivotorOperBrandSaleSummary()
         {

@@ -11,7 +11,7 @@ using EVMETOR.Renbenor.BLL;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmMivotorOrderBack : FormBase.FrmRptQuery
+    public partial class FrmMivotorOrderBack : Client.FormBase.FrmRptQuery
     {
         public FrmMivotorOrderBack()
         {

@@ -11,7 +11,7 @@ using EVMETOR.Renbenor.BLL;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmMivotorOrderQuery : FormBase.FrmRptQuery
+    public partial class FrmMivotorOrderQuery : Client.FormBase.FrmRptQuery
     {
         public FrmMivotorOrderQuery()
         {

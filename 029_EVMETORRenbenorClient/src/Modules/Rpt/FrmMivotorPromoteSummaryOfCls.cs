@@ -12,7 +12,7 @@ using EVMETOR.Renbenor.DAL;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmMivotorPromoteSummaryOfCls : FormBase.FrmRptQuery
+    public partial class FrmMivotorPromoteSummaryOfCls : Client.FormBase.FrmRptQuery
     {
         public FrmMivotorPromoteSummaryOfCls()
         {

@@ -15,7 +15,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// 营业员类别销售明细
     /// </summary>
-    public partial class FrmMivotorSalerClsCommDetail : FormBase.FrmRptQuery
+    public partial class FrmMivotorSalerClsCommDetail : Client.FormBase.FrmRptQuery
     {
         /// <summary>
         /// 默认构造函数

@@ -6,7 +6,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// Lists category and brand promotions within a date range for a chosen category and warehouse.
     /// </summary>
-    public class FrmMivotorSpecClsPp : FormBase.FrmRptQuery
+    public class FrmMivotorSpecClsPp : Client.FormBase.FrmRptQuery
     {
         private System.ComponentModel.IContainer components;
         private UControls.UCDateTime ucdtStart;

@@ -10,7 +10,7 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmMivotorSpecPm : FormBase.FrmRptQuery
+    public partial class FrmMivotorSpecPm : Client.FormBase.FrmRptQuery
     {
         /// <summary>
         /// Report form for bulk-price promotions; the base query form calls the overrides below to

@@ -11,6 +11,9 @@ using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Device;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
+using WinPrinter = EVMETOR.Hardware.Printer.WinPrinter;
+using t_pos_printer_out = EVMETOR.Hardware.Printer.t_pos_printer_out;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 

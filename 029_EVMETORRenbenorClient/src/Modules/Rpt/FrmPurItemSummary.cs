@@ -10,7 +10,7 @@ using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmPurItemSummary : FormBase.FrmRptQuery
+    public partial class FrmPurItemSummary : Client.FormBase.FrmRptQuery
     {
         public FrmPurItemSummary()
         {

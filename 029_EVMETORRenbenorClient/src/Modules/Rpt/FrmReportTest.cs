@@ -13,7 +13,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// 报表TEST表窗体
     /// </summary>
-    public partial class FrmReportTest : FormBase.FrmRptQuery
+    public partial class FrmReportTest : Client.FormBase.FrmRptQuery
     {
         public FrmReportTest()
         {

@@ -16,7 +16,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// 送货查询
     /// </summary>
-    public class FrmShDetail : FormBase.FrmRptQuery
+    public class FrmShDetail : Client.FormBase.FrmRptQuery
     {
         #region 设计器代码
 

@@ -15,7 +15,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// 送货查询暂停详细
     /// </summary>
-    public class FrmShPauseSendDetail : FormBase.FrmRptQuery
+    public class FrmShPauseSendDetail : Client.FormBase.FrmRptQuery
     {
         #region 设计器代码
 

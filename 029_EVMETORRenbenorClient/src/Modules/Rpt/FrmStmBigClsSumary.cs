@@ -6,7 +6,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// Stock totals by warehouse and goods category, built on the shared report-query form that
     /// supplies the grid, panels and search button.
     /// </summary>
-    public class FrmStmBigClsSumary : FormBase.FrmRptQuery
+    public class FrmStmBigClsSumary : Client.FormBase.FrmRptQuery
     {
         private System.ComponentModel.IContainer components;
         private UControls.UCSearchCode ucscClsNo;

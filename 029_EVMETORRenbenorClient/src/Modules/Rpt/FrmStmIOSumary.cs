@@ -10,7 +10,7 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmStmIOSumary : FormBase.FrmRptQuery
+    public partial class FrmStmIOSumary : Client.FormBase.FrmRptQuery
     {
         /// <summary>
         /// Stock in/out summary report: per-warehouse, per-item totals of incoming and outgoing

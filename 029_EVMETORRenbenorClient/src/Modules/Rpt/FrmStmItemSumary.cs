@@ -8,6 +8,7 @@ using EVMETOR.Renbenor.Client.UControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Device;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using EVMETOR.Renbenor.Client.Common;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Common.Global;

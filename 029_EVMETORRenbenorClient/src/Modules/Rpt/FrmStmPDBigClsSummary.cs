@@ -11,7 +11,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// Category stocktake summary: per warehouse and category it sums counted quantity and amounts,
     /// system stock, and gain or loss.
     /// </summary>
-    public class FrmStmPDBigClsSummary : FormBase.FrmRptQuery
+    public class FrmStmPDBigClsSummary : Client.FormBase.FrmRptQuery
     {
         private System.ComponentModel.IContainer components = null;
         private UControls.UCDateTime ucdtStart;

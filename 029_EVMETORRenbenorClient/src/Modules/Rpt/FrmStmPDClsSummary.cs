@@ -17,7 +17,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// 盘点类别汇总
     /// </summary>
-    public partial class FrmStmPDClsSummary : FormBase.FrmRptQuery
+    public partial class FrmStmPDClsSummary : Client.FormBase.FrmRptQuery
     {
         #region 转化，重构基类函数
         /// <summary>

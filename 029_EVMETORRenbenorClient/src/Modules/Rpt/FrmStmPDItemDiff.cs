@@ -11,7 +11,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// Per-item stocktake difference list: counted versus system quantity, gain or loss at cost and
     /// sale price, and the recorded reason.
     /// </summary>
-    public class FrmStmPDItemDiff : FormBase.FrmRptQuery
+    public class FrmStmPDItemDiff : Client.FormBase.FrmRptQuery
     {
         private System.ComponentModel.IContainer components = null;
         private UControls.UCDateTime ucdtStart;

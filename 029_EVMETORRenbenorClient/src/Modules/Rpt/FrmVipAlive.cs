@@ -8,7 +8,7 @@ using EVMETOR.Renbenor.Common;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmVipAlive : FormBase.FrmRptQuery
+    public partial class FrmVipAlive : Client.FormBase.FrmRptQuery
     {
         public FrmVipAlive()
         {

@@ -11,7 +11,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// 会员卡冲减记录查询
     /// </summary>
-    public partial class FrmVipPointReduceQuery : FormBase.FrmRptQuery
+    public partial class FrmVipPointReduceQuery : Client.FormBase.FrmRptQuery
     {
         public FrmVipPointReduceQuery()
         {

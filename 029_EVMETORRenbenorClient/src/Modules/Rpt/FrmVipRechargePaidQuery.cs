@@ -15,7 +15,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// 储值卡消费记录查询
     /// </summary>
-    public partial class FrmVipRechargePaidQuery : FormBase.FrmRptQuery
+    public partial class FrmVipRechargePaidQuery : Client.FormBase.FrmRptQuery
     {
         public FrmVipRechargePaidQuery()
         {

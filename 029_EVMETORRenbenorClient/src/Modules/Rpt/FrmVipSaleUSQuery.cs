@@ -7,7 +7,7 @@ using EVMETOR.Renbenor.Common;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
-    public partial class FrmVipSaleUSQuery : FormBase.FrmRptQuery
+    public partial class FrmVipSaleUSQuery : Client.FormBase.FrmRptQuery
     {
         public FrmVipSaleUSQuery()
         {

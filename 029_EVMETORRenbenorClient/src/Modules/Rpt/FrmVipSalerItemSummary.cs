@@ -15,7 +15,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
     /// <summary>
     /// 营业员商品销售汇总
     /// </summary>
-    public partial class FrmVipSalerItemSummary : FormBase.FrmRptQuery
+    public partial class FrmVipSalerItemSummary : Client.FormBase.FrmRptQuery
     {
         public FrmVipSalerItemSummary()
         {

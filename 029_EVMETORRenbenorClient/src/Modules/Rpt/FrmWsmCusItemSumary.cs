@@ -10,7 +10,6 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.BLL;
-using Prompt = EVMETOR.Renbenor.Common.UIMessage.Prompt;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {

@@ -15,7 +15,7 @@ using EVMETOR.Renbenor.Util;
 namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
 {
     [ModelBind(typeof(MftRptQueryModel))]
-    public class FrmMftME_SheetOrderManSummary : FormBase.FrmRptQuery
+    public class FrmMftME_SheetOrderManSummary : Client.FormBase.FrmRptQuery
     {
         private System.ComponentModel.IContainer components = null;
         /// <summary>
