@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Reflection;
+using System.Windows.Forms;
 using IBindingControl = EVMETOR.Win.IBindingControl;
 
 namespace EVMETOR.Renbenor.ExControls
@@ -9,6 +10,19 @@ namespace EVMETOR.Renbenor.ExControls
     /// </summary>
     public static class ControlHelper
     {
+        /// <summary>
+        /// Whether the control is being edited in a designer rather than running.
+        /// </summary>
+        public static bool IsInDesignMode(Control control)
+        {
+            if (LicenseManager.UsageMode == LicenseUsageMode.Designtime)
+                return true;
+            for (Control c = control; c != null; c = c.Parent)
+                if (c.Site != null && c.Site.DesignMode)
+                    return true;
+            return false;
+        }
+
         /// <summary>
         /// Shows the property's display name ([DisplayName]) as the control's caption; a property
         /// without one leaves the caption as it is.

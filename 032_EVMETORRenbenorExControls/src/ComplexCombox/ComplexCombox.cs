@@ -1,4 +1,10 @@
 using System;
+using QueryDataHandler = EVMETOR.Win.Controls.ComplexCombox.QueryDataHandler;
+using TargetChangingHandler = EVMETOR.Win.Controls.ComplexCombox.TargetChangingHandler;
+using TargetChangingEventArgs = EVMETOR.Win.Controls.ComplexCombox.TargetChangingEventArgs;
+using MouseEvent = EVMETOR.Win.Controls.ComplexCombox.MouseEvent;
+using ITypeFinder = EVMETOR.Core.ITypeFinder;
+using AppDomainTypeFinder = EVMETOR.Core.AppDomainTypeFinder;
 using IBindingControl = EVMETOR.Win.IBindingControl;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -384,12 +390,12 @@ namespace EVMETOR.Renbenor.ExControls.ComplexCombox
                         object newValue = pValueMember.GetValue(value, null);
                         if (!object.Equals(newValue, oldValue))
                         {
-                            ControlHelper.SetModified(this);
+                            EVMETOR.Win.Extensions.SetModified(this);
                         }
                     }
                     else
                     {
-                        ControlHelper.SetModified(this);
+                        EVMETOR.Win.Extensions.SetModified(this);
                     }
                 }
                 // _target is assigned before Text so that the TextChanged raised by the next line
