@@ -1,10 +1,4 @@
 using System;
-using QueryDataHandler = EVMETOR.Win.Controls.ComplexCombox.QueryDataHandler;
-using TargetChangingHandler = EVMETOR.Win.Controls.ComplexCombox.TargetChangingHandler;
-using TargetChangingEventArgs = EVMETOR.Win.Controls.ComplexCombox.TargetChangingEventArgs;
-using MouseEvent = EVMETOR.Win.Controls.ComplexCombox.MouseEvent;
-using ITypeFinder = EVMETOR.Core.ITypeFinder;
-using AppDomainTypeFinder = EVMETOR.Core.AppDomainTypeFinder;
 using IBindingControl = EVMETOR.Win.IBindingControl;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -394,12 +388,12 @@ namespace EVMETOR.Renbenor.ExControls.ComplexCombox
                         object newValue = pValueMember.GetValue(value, null);
                         if (!object.Equals(newValue, oldValue))
                         {
-                            EVMETOR.Win.Extensions.SetModified(this);
+                            ControlHelper.SetModified(this);
                         }
                     }
                     else
                     {
-                        EVMETOR.Win.Extensions.SetModified(this);
+                        ControlHelper.SetModified(this);
                     }
                 }
                 // _target is assigned before Text so that the TextChanged raised by the next line
