@@ -60,7 +60,7 @@ namespace EVMETOR.FOOD.Device.Balance
             }
             catch (Exception ex)
             {
-                Common.Comm.GLog.WriteErrorLog(string.Format("太航PC秤取重异常，方法：GetDataInfo，位置：clientSocket.Send，变量（order：{0}，bufLen：{1}），异常：{2}",order,bytes,ex.Message));
+                GDLog.WriteLog(true, string.Format("太航PC秤取重异常，方法：GetDataInfo，位置：clientSocket.Send，变量（order：{0}，bufLen：{1}），异常：{2}",order,bytes,ex.Message));
                 return errTare;
             }
             finally
@@ -77,7 +77,7 @@ namespace EVMETOR.FOOD.Device.Balance
             }
             catch (Exception ex)
             {
-                Common.Comm.GLog.WriteErrorLog(string.Format("太航PC秤取重异常，方法：GetDataInfo，位置：Encoding.ASCII.GetString，异常：{0}", ex.Message));
+                GDLog.WriteLog(true, string.Format("太航PC秤取重异常，方法：GetDataInfo，位置：Encoding.ASCII.GetString，异常：{0}", ex.Message));
             }
             return hobsvr_succ;
         }
@@ -151,7 +151,7 @@ namespace EVMETOR.FOOD.Device.Balance
             }
             catch(Exception ex)
             {
-                Common.Comm.GLog.WriteErrorLog(string.Format("太航PC秤客显异常，方法：DisplayText，位置：Encoding.ASCII.GetBytes，变量（tare：{0}，weight：{1}，price：{2}，sumAmt：{3}），异常：{4}",tare,weight,price,sumAmt,ex.Message));
+                GDLog.WriteLog(true, string.Format("太航PC秤客显异常，方法：DisplayText，位置：Encoding.ASCII.GetBytes，变量（tare：{0}，weight：{1}，price：{2}，sumAmt：{3}），异常：{4}",tare,weight,price,sumAmt,ex.Message));
             }
             byte[] sendBytes = new byte[33];
             try
@@ -167,7 +167,7 @@ namespace EVMETOR.FOOD.Device.Balance
             }
             catch (Exception ex)
             {
-                Common.Comm.GLog.WriteErrorLog(string.Format("太航PC秤客显异常，方法：DisplayText，位置：CopyTo，变量（tare：{0}，weight：{1}，price：{2}，sumAmt：{3}），异常：{4}", tare, weight, price, sumAmt, ex.Message));
+                GDLog.WriteLog(true, string.Format("太航PC秤客显异常，方法：DisplayText，位置：CopyTo，变量（tare：{0}，weight：{1}，price：{2}，sumAmt：{3}），异常：{4}", tare, weight, price, sumAmt, ex.Message));
             }
             byte[] recvBytes = new byte[1024];
             try
@@ -178,7 +178,7 @@ namespace EVMETOR.FOOD.Device.Balance
             }
             catch (Exception ex)
             {
-                Common.Comm.GLog.WriteErrorLog(string.Format("太航PC秤客显异常，方法：DisplayText，位置：clientSocket.Send，变量（tare：{0}，weight：{1}，price：{2}，sumAmt：{3}），异常：{4}", tare, weight, price, sumAmt, ex.Message));
+                GDLog.WriteLog(true, string.Format("太航PC秤客显异常，方法：DisplayText，位置：clientSocket.Send，变量（tare：{0}，weight：{1}，price：{2}，sumAmt：{3}），异常：{4}", tare, weight, price, sumAmt, ex.Message));
                 return errTare;
             }
             finally
@@ -195,7 +195,7 @@ namespace EVMETOR.FOOD.Device.Balance
             }
             catch (Exception ex)
             {
-                Common.Comm.GLog.WriteErrorLog(string.Format("太航PC秤客显异常，方法：DisplayText，位置：Encoding.ASCII.GetString，异常：{0}", ex.Message));
+                GDLog.WriteLog(true, string.Format("太航PC秤客显异常，方法：DisplayText，位置：Encoding.ASCII.GetString，异常：{0}", ex.Message));
             }
            return hobsvr_succ;
         }
@@ -212,7 +212,7 @@ namespace EVMETOR.FOOD.Device.Balance
             }
             catch (Exception ex)
             {
-                Common.Comm.GLog.WriteErrorLog(string.Format("太航PC秤{0}异常，方法：OpenSocket，异常：{1}", command,ex.Message));
+                GDLog.WriteLog(true, string.Format("太航PC秤{0}异常，方法：OpenSocket，异常：{1}", command,ex.Message));
                 socketFlag = false;
             }
             return socketFlag;
