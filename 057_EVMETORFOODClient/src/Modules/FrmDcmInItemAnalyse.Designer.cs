@@ -226,7 +226,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private Client.UControls.UCSearchCode ucItemNO;
         private Client.UControls.UCSearchCode ucDBranchNO;
         private Client.UControls.UCSearchCode ucBranchNO;
-        private Client.UControls.UCDateTime ucdtEnd;
-        private Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
     }
 }

@@ -35,8 +35,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             this.ucscCustomerArea = new Client.UControls.UCSearchCode();
             this.ucscSupcustNo = new Client.UControls.UCSearchCode();
-            this.ucdtStart = new Client.UControls.UCDateTime();
-            this.ucdtEnd = new Client.UControls.UCDateTime();
+            this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

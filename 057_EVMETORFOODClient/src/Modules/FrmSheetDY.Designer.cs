@@ -842,7 +842,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// <summary>
         /// 选择商品回调函数
         /// </summary>
-        protected override void tlDetailList_SelectItemsCallback(object sender, EVMETOR.FOOD.Client.FormCommon.SelectItemEventArgs e)
+        protected override void tlDetailList_SelectItemsCallback(object sender, EVMETOR.Renbenor.Client.FormCommon.SelectItemEventArgs e)
         {
             if (e.DataGridViewRows.Count <= 0)
                 return;

@@ -30,8 +30,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private TextBoxEx txtSheetNo;
         private LabelEx labelEx1;
         private Client.UControls.UCSearchCode ucCheckNo;
-        private Client.UControls.UCDateTime ucdtStart;
-        private Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private Client.UControls.UCSearchCodeName ucBranchNo;
 
         #region ctor

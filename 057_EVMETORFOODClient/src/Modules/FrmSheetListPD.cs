@@ -27,8 +27,8 @@ namespace EVMETOR.FOOD.Client.Modules
         /// 必需的设计器变量。
         /// </summary>
         private IContainer components = null;
-        private Client.UControls.UCDateTime ucdtStart;
-        private Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private Client.UControls.UCSearchCode ucSearchBranchNo;
         private RadioButtonEx rdoUn;
         private RadioButtonEx rdoEn;
@@ -58,8 +58,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            ucdtStart = new Client.UControls.UCDateTime();
-            ucdtEnd = new Client.UControls.UCDateTime();
+            ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
+            ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             ucSearchBranchNo = new Client.UControls.UCSearchCode();
             rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(components);
             rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(components);

@@ -1365,7 +1365,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// <summary>
         /// 浏览商品信息
         /// </summary>
-        protected override void tlDetailList_SelectItemsCallback(object sender, FormCommon.SelectItemEventArgs e) {
+        protected override void tlDetailList_SelectItemsCallback(object sender, EVMETOR.Renbenor.Client.FormCommon.SelectItemEventArgs e) {
             if (e.DataGridViewRows.Count <= 0)
                 return;
             if (dgvDetail.Rows.Count > 0)

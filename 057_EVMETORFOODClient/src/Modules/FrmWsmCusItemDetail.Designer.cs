@@ -232,11 +232,11 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private Client.UControls.UCSearchCode ucscCustomerArea;
         private Client.UControls.UCSearchCode ucscSupcustNo;
-        private Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private Client.UControls.UCSearchCode ucscbranch;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbTransNo;
         private EVMETOR.Win.Controls.LabelEx lbtrans;
-        private Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private Client.UControls.UCSearchCode ucscitemNo;
         private Client.UControls.UCSearchCode ucscclsNo;
     }
