@@ -808,7 +808,7 @@ namespace EVMETOR.Client.Common.Business
 
                         // The backward walk appends characters in reverse order, so they are
                         // flipped back here to restore reading order.
-                        string arr = new string(cutStr.ToCharArray().Reverse<char>().ToArray<Char>());
+                        string arr = new string(Enumerable.Reverse(cutStr.ToCharArray()).ToArray<Char>());
                         cutStr = arr;
                     }
 
@@ -833,7 +833,7 @@ namespace EVMETOR.Client.Common.Business
                 {
                     if (ClientConfig.Current.ClientType == "0")
                     {
-                        _staticDbHelper = new SqliteHelper(EVMETOR.Win.ClientConfig.Current.ItemDataFile, EVMETOR.Win.ClientConfig.Current.LoalDbPassword);
+                        _staticDbHelper = new SqliteHelper(ClientConfig.Current.ItemDataFile, ClientConfig.Current.LoalDbPassword);
                     }
                     else
                     {
@@ -878,7 +878,7 @@ namespace EVMETOR.Client.Common.Business
                         people = 1;
                     }
                 }
-                _redEnvelopeMarketingService.CostRedSend(branchNo, billNo, emp, payNo, total, people, memberNo, EVMETOR.Win.ClientConfig.Current.OwnerBranch.FranchiseesNo, "");
+                _redEnvelopeMarketingService.CostRedSend(branchNo, billNo, emp, payNo, total, people, memberNo, ClientConfig.Current.OwnerBranch.FranchiseesNo, "");
             }
             catch (Exception ex)
             {

@@ -35,7 +35,6 @@ namespace EVMETOR.Client.Common.Business
     using System.Runtime.InteropServices;
     using System.Transactions;
     using System.Windows.Forms;
-    using ToolkitControls;
     using CommonUtls = EVMETOR.Core.Extensions;
 
     public partial class Wct3BusinessService

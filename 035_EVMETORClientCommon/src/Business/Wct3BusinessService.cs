@@ -1,7 +1,6 @@
 using AutoMapper;
 using Newtonsoft.Json.Linq;
 using Npgsql;
-using JalviNo.Dinner.WCT3.Client;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;

@@ -3,6 +3,7 @@ namespace EVMETOR.Middleware.Models.Pos
     public enum OrderDishLogType
     {
         退项 = 1,
+        退菜 = 退项,
         折扣 = 2,
         赠送 = 3,
         定折 = 4,

@@ -243,6 +243,11 @@ namespace EVMETOR.Middleware.Models.Pos
             set;
         }
 
+        /// <summary>
+        /// 是否参与优惠("0" 否,"1" 是)
+        /// </summary>
+        public virtual string disfav { get; set; }
+
         #endregion
             #region 临时成员
 

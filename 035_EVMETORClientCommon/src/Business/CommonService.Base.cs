@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+using EVMETOR.Core.Data;
+using EVMETOR.Middleware;
+using EVMETOR.Middleware.Data;
+using EVMETOR.Middleware.Models.Pos;
+using EVMETOR.Middleware.Services.BaseData;
+using EVMETOR.Middleware.Services.Pos;
+using EVMETOR.Middleware.Services.Vip;
+
+namespace EVMETOR.Client.Common.Business
+{
+    /// <summary>
+    /// 公共服务类:本地数据库、总部服务,以及各业务共用的沽清、耗料、套菜与日志处理
+    /// </summary>
+    public partial class CommonService
+    {
+        /// <summary>
+        /// 静态方法共用的本地数据库(首次使用时按 ClientType 建立:"0" 为 SQLite,其余为 PostgreSQL)
+        /// </summary>
+        private static IDatabaseHelper _staticDbHelper = null;
+
+        private IDatabaseHelper _localDbHelper = null;
+
+        private IUTmpOrderdishQuService _uTmpOrderdishQuService = null;
+
+        /// <summary>
+        /// 总部的商品服务(必选菜、会员+方案、餐饮类型)
+        /// </summary>
+        private static IDishService _dishService
+        {
+            get { return ServiceProxy.Create<IDishService>(ClientConfig.Current.ServerAddress); }
+        }
+
+        /// <summary>
+        /// 总部的红包营销服务
+        /// </summary>
+        private static IRedEnvelopeMarketingService _redEnvelopeMarketingService
+        {
+            get { return ServiceProxy.Create<IRedEnvelopeMarketingService>(ClientConfig.Current.ServerAddress); }
+        }
+
+        public CommonService()
+        {
+            _localDbHelper = CreateLocalDbHelper();
+            _uTmpOrderdishQuService = ServiceProxy.Create<IUTmpOrderdishQuService>(ClientConfig.Current.ServerAddress);
+        }
+
+        private static IDatabaseHelper CreateLocalDbHelper()
+        {
+            if (ClientConfig.Current.ClientType == "0")
+            {
+                return new SqliteHelper(ClientConfig.Current.ItemDataFile, ClientConfig.Current.LoalDbPassword);
+            }
+            return new PGSqlHelper(GlobalConfig.Current.PGSQLConnectionStrings);
+        }
+
+        /// <summary>
+        /// 写系统日志(t_sys_journal):模块、功能、说明、单据类型、单号、操作员、授权人
+        /// </summary>
+        public static void SaveSystemLog(string module, string function, string description, string billType, string billNo, string operId, string powerId = "")
+        {
+            try
+            {
+                if (_staticDbHelper == null)
+                {
+                    _staticDbHelper = CreateLocalDbHelper();
+                }
+                _staticDbHelper.ExecuteNonQuery(@"insert into t_sys_journal(vch_module, vch_function, vch_description, vch_billtype, vch_billno, vch_operid, vch_powerid, dt_operdate, vch_computer)
+                    values (@module, @function, @description, @billtype, @billno, @operid, @powerid, @operdate, @computer)", CommandType.Text,
+                    _staticDbHelper.CreateParameter("@module", module),
+                    _staticDbHelper.CreateParameter("@function", function),
+                    _staticDbHelper.CreateParameter("@description", description ?? ""),
+                    _staticDbHelper.CreateParameter("@billtype", billType ?? ""),
+                    _staticDbHelper.CreateParameter("@billno", billNo ?? ""),
+                    _staticDbHelper.CreateParameter("@operid", operId ?? ""),
+                    _staticDbHelper.CreateParameter("@powerid", powerId ?? ""),
+                    _staticDbHelper.CreateParameter("@operdate", DateTime.Now),
+                    _staticDbHelper.CreateParameter("@computer", Environment.MachineName));
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex, false);
+            }
+        }
+
+        /// <summary>
+        /// 餐桌当前开台的账单号(未开台为空)
+        /// </summary>
+        public static string GetOpenTableBillNo(string tableNo)
+        {
+            if (_staticDbHelper == null)
+            {
+                _staticDbHelper = CreateLocalDbHelper();
+            }
+            object billno = _staticDbHelper.ExecuteQueryAsSingle("select ch_billno from selrofen_bt_table where trim(ch_tableno) = @tableno", CommandType.Text,
+                _staticDbHelper.CreateParameter("@tableno", tableNo.Trim()));
+            return billno == null || billno == DBNull.Value ? string.Empty : billno.ToString().Trim();
+        }
+
+        /// <summary>
+        /// 沽清:点菜(isSale)时按点菜数量累加菜品当前沽清记录的已售数(不超过沽清数),退菜时减回(不少于0)
+        /// </summary>
+        public void UpdateDishWarn(bool isSale, IList<OrderDishModel> dishes, IDictionary<string, DbParameter[]> sqls)
+        {
+            DateTime now = DateTime.Now;
+            foreach (var dish in dishes)
+            {
+                decimal num = dish.NumNum - dish.NumBack;
+                if (num <= 0)
+                {
+                    continue;
+                }
+                var warn = _localDbHelper.ExecuteQueryAsList<DishWarnModel>(@"select int_flowID as IntFlowID, coalesce(num_warn, 0) as NumWarn, coalesce(num_sale, 0) as NumSale
+                    from selrofen_u_dish_warn
+                    where trim(ch_dishno) = @dishno and trim(coalesce(vch_spec, '')) = @spec
+                      and dt_operdate <= @now and dt_end >= @now and ch_state = '1' order by dt_end desc", CommandType.Text,
+                    _localDbHelper.CreateParameter("@dishno", dish.ChDishno.Trim()),
+                    _localDbHelper.CreateParameter("@spec", (dish.VchSpec ?? "").Trim()),
+                    _localDbHelper.CreateParameter("@now", now)).FirstOrDefault();
+                if (warn == null)
+                {
+                    continue;
+                }
+                decimal change = isSale ? Math.Min(num, Math.Max(warn.NumWarn - warn.NumSale, 0)) : -Math.Min(num, Math.Max(warn.NumSale, 0));
+                int i = sqls.Count;
+                string sql = string.Format("update selrofen_u_dish_warn set num_sale = num_sale + @num{0}, dt_update = @dt{0} where int_flowID = @id{0}", i);
+                while (sqls.ContainsKey(sql))
+                {
+                    sql = " " + sql;
+                }
+                sqls.Add(sql, new[]
+                {
+                    _localDbHelper.CreateParameter("@num" + i, change),
+                    _localDbHelper.CreateParameter("@dt" + i, now),
+                    _localDbHelper.CreateParameter("@id" + i, warn.IntFlowID)
+                });
+            }
+        }
+
+        /// <summary>
+        /// 耗料:按商品配方(t_stbr_dish_material)为每个点菜明细写点菜耗料(t_st_orderdish_material,以明细的UUID关联,
+        /// int_orderID 由调用方在明细入库后写入);退回(isSale为false)时数量为负
+        /// </summary>
+        public void UpdateDishMaterialNum(bool isSale, IList<OrderDishModel> dishes, IDictionary<string, DbParameter[]> sqls)
+        {
+            DateTime now = DateTime.Now;
+            int sign = isSale ? 1 : -1;
+            foreach (var dish in dishes)
+            {
+                decimal num = dish.NumNum - dish.NumBack;
+                if (num <= 0)
+                {
+                    continue;
+                }
+                DataTable materials = _localDbHelper.ExecuteQueryAsDataTable(@"select coalesce(ch_master, 'N') as ch_master, coalesce(ch_deptno, '') as ch_deptno, ch_materialno,
+                        coalesce(num_num, 0) as num_num, coalesce(num_amount, 0) as num_amount, coalesce(ch_reduce_flag, 'N') as ch_reduce_flag
+                    from t_stbr_dish_material where trim(ch_dishno) = @dishno and trim(coalesce(vch_spec, '')) = @spec", CommandType.Text,
+                    _localDbHelper.CreateParameter("@dishno", dish.ChDishno.Trim()),
+                    _localDbHelper.CreateParameter("@spec", (dish.VchSpec ?? "").Trim()));
+                foreach (DataRow m in materials.Rows)
+                {
+                    int i = sqls.Count;
+                    string sql = string.Format(@"insert into t_st_orderdish_material(int_orderID, ch_master, ch_deptno, ch_materialno, num_num, num_sale_num, num_price, num_amount, ch_subtract, dt_operdate, ch_state, ch_upflag, UUID)
+                        values (0, @master{0}, @dept{0}, @material{0}, @num{0}, @salenum{0}, @price{0}, @amount{0}, @subtract{0}, @dt{0}, 'N', 'N', @uuid{0})", i);
+                    while (sqls.ContainsKey(sql))
+                    {
+                        sql = " " + sql;
+                    }
+                    decimal amount = Convert.ToDecimal(m["num_amount"]);
+                    sqls.Add(sql, new[]
+                    {
+                        _localDbHelper.CreateParameter("@master" + i, m["ch_master"].ToString().Trim()),
+                        _localDbHelper.CreateParameter("@dept" + i, m["ch_deptno"].ToString().Trim()),
+                        _localDbHelper.CreateParameter("@material" + i, m["ch_materialno"].ToString().Trim()),
+                        _localDbHelper.CreateParameter("@num" + i, sign * num * Convert.ToDecimal(m["num_num"])),
+                        _localDbHelper.CreateParameter("@salenum" + i, sign * num),
+                        _localDbHelper.CreateParameter("@price" + i, amount),
+                        _localDbHelper.CreateParameter("@amount" + i, sign * num * amount),
+                        _localDbHelper.CreateParameter("@subtract" + i, m["ch_reduce_flag"].ToString().Trim()),
+                        _localDbHelper.CreateParameter("@dt" + i, now),
+                        _localDbHelper.CreateParameter("@uuid" + i, ClientConfig.Current.IsSqlite ? (object)dish.UUID.ToString() : dish.UUID)
+                    });
+                }
+            }
+        }
+
+        /// <summary>
+        /// 套菜明细金额:把每个套菜(P)的单价按其子项(Y)的原价×数量比例分到各子项的 PriceSuit,
+        /// 末项取余数,使子项之和等于套菜单价
+        /// </summary>
+        public void CalcSuitDetailAmt(OrderMasterModel order)
+        {
+            foreach (var table in order.Tables)
+            {
+                var dishes = table.OrderDishes.ToList();
+                foreach (var suit in dishes.Where(d => "P".Equals(d.ChSuitflag)))
+                {
+                    var items = dishes.Where(d => "Y".Equals(d.ChSuitflag)
+                        && (d.ParentFlowid == suit.IntId || ((d.ParentFlowid ?? 0) == 0 && (d.ChSuitno ?? "").Trim() == suit.ChDishno.Trim()))).ToList();
+                    if (items.Count == 0)
+                    {
+                        continue;
+                    }
+                    decimal total = items.Sum(d => d.NumPriceOrg * d.NumNum);
+                    decimal rest = suit.NumPrice;
+                    for (int i = 0; i < items.Count; i++)
+                    {
+                        var item = items[i];
+                        decimal share = i == items.Count - 1 ? rest
+                            : Math.Round(total == 0 ? suit.NumPrice / items.Count : suit.NumPrice * item.NumPriceOrg * item.NumNum / total, 2);
+                        item.PriceSuit = share;
+                        rest -= share;
+                    }
+                }
+            }
+        }
+    }
+}
