@@ -102,7 +102,10 @@ namespace EVMETOR.Middleware.Data
 
         private T Run<T>(string sql, CommandType cmdType, object[] args, Func<DbCommand, T> action)
         {
-            this.OpenSharedConnection();
+            // Inside a transaction the connection stays open: closing it would roll the
+            // transaction back after its first command.
+            bool inTransaction = this.Transaction != null;
+            if (!inTransaction) this.OpenSharedConnection();
             try
             {
                 using (DbCommand cmd = BuildCommand(sql, cmdType, args))
@@ -114,7 +117,7 @@ namespace EVMETOR.Middleware.Data
             }
             finally
             {
-                this.CloseSharedConnection();
+                if (!inTransaction) this.CloseSharedConnection();
             }
         }
 
