@@ -102,6 +102,27 @@ namespace EVMETOR.Client.Common.Business
         }
 
         /// <summary>
+        /// 营业时段:时段表(selrofen_bt_bustype,未给时读本地库)按开始时刻排序,时段 n 从第 n 个开始时刻到下一个;
+        /// 早于第一个开始时刻的属于最后一个时段(跨夜)。time 为空时按当前时间;没有时段时为空
+        /// </summary>
+        public string DetermineBusyType(List<EVMETOR.Middleware.Entities.BaseData.BusyType> busyTypes = null, DateTime? time = null)
+        {
+            if (busyTypes == null)
+            {
+                busyTypes = _localDbHelper.ExecuteQueryAsList<EVMETOR.Middleware.Entities.BaseData.BusyType>(
+                    "select ch_bustype as Bustype, vch_name as Name, dt_begin as Begin from selrofen_bt_bustype where dt_begin is not null").ToList();
+            }
+            var periods = busyTypes.OrderBy(b => b.Begin.TimeOfDay).ToList();
+            if (periods.Count == 0)
+            {
+                return string.Empty;
+            }
+            TimeSpan now = (time ?? DateTime.Now).TimeOfDay;
+            var current = periods.LastOrDefault(b => b.Begin.TimeOfDay <= now) ?? periods.Last();
+            return current.Bustype.Trim();
+        }
+
+        /// <summary>
         /// 沽清:点菜(isSale)时按点菜数量累加菜品当前沽清记录的已售数(不超过沽清数),退菜时减回(不少于0)
         /// </summary>
         public void UpdateDishWarn(bool isSale, IList<OrderDishModel> dishes, IDictionary<string, DbParameter[]> sqls)
