@@ -152,7 +152,7 @@ namespace FaceRecognition.Model
         public string flow_no { get; set; }
         public string quantity { get; set; }
         public string total_fee { get; set; }
-        public object goods_detail_wx { get; set; }
+        public List<DalreVo.ali_goods_detail> goods_detail_wx { get; set; }
         public object goods_detail_ali { get; set; }
     }
 

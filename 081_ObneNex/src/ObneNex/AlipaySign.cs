@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Security.Cryptography.X509Certificates;
-using LibBarcodePay;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 
