@@ -540,20 +540,22 @@ WHERE ch_paymodeno='{0}' AND vch_memo LIKE '%{1}'", EscapeSqlValue(payway.Paymod
 
         /// <summary>
         /// True when any take-away row sharing the online bill number of the given bill has a memo
-        /// starting with #部分退单. Any error is reported as false.
+        /// starting with #部分退单. Any error is reported as false. With a pay number, the bill's
+        /// take-away row is the one of that payment.
         /// </summary>
-        public bool HasPartReturnOrder(string billno)
+        public bool HasPartReturnOrder(string billno, string payno = "")
         {
             try
             {
-                string sql = string.Format(@" select count(0) from selrofen_u_togo where ifnull(ch_billnoonline, '') = (select ch_billnoonline from selrofen_u_togo where ch_billno = '{0}')  
+                string sql = string.Format(@" select count(0) from selrofen_u_togo where ifnull(ch_billnoonline, '') = (select ch_billnoonline from selrofen_u_togo where ch_billno = '{0}'{1})  
                                                                                     --and ifnull(ch_state, '') = 'N'  
-                                                                                    and ifnull(vch_memo, '') like '#部分退单%'  ", EscapeSqlValue(billno));
+                                                                                    and ifnull(vch_memo, '') like '#部分退单%'  ", EscapeSqlValue(billno), string.IsNullOrEmpty(payno) ? "" : " and ch_payno = @payno");
                 if (!ClientConfig.Current.IsSqlite)
                 {
                     sql = sql.Replace("ifnull", "coalesce");
                 }
-                var obj = _masterRepository.DatabaseHelper.ExecuteQueryAsSingle(sql);
+                var obj = string.IsNullOrEmpty(payno) ? _masterRepository.DatabaseHelper.ExecuteQueryAsSingle(sql)
+                    : _masterRepository.DatabaseHelper.ExecuteQueryAsSingle(sql, CommandType.Text, CreateTextParameter("@payno", payno));
                 if (obj != null && obj.TryInt() > 0)
                 {
                     return true;

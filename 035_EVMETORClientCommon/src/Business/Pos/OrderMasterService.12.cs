@@ -99,14 +99,5 @@ namespace EVMETOR.Client.Common.Business.Pos
                 return false;
             }
         }
-
-        /// <summary>
-        /// Doubles single quotes so the value stays inside its quoted SQL literal, e.g. O'Brien
-        /// becomes O''Brien; null passes through and is formatted as an empty string.
-        /// </summary>
-        private static string EscapeSqlText(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 }

@@ -504,5 +504,111 @@ selrofen_u_checkout_master.ch_billno = @p2
                 sheet.Details = details.Where(d => d.PayNo.Equals(sheet.PayNo)).ToList();
             }
         }
+
+        /// <summary>
+        /// Lists the completed handovers (flag 'Y') made by one operator, with the newest first. An
+        /// employee number with no matching employee shows as 'system'.
+        /// </summary>
+        public IList<HandoverModel> GetAccountHistory(string OperID)
+        {
+            string sql = @"  SELECT  ifnull(b.vch_empname, 'system') AS OperID ,
+                                                a.dt_end AS dtEnd ,
+                                                ifnull(c.vch_empname, 'system') AS Operator ,
+                                                a.dt_begin AS dtBegin,
+                                                a.uuid AS UUID,
+                                                a.vch_memo AS Memo
+                                        FROM    selrofen_u_handover a
+                                                LEFT JOIN selrofen_sys_emp b ON a.vch_operID = b.vch_empno
+                                                LEFT JOIN selrofen_sys_emp c ON a.vch_accept_operID = c.vch_empno
+                                        WHERE   a.ch_flag = 'Y'
+                                                AND a.vch_operID = @p1 
+                                        order by dt_end desc ";
+            if (!ClientConfig.Current.IsSqlite)
+            {
+                sql = sql.Replace("ifnull", "coalesce");
+            }
+            return _masterRepository.DatabaseHelper.ExecuteQueryAsList<HandoverModel>(sql, CommandType.Text, CreateTextParameter("@p1", OperID));
+        }
+
+        /// <summary>
+        /// The business sheet of one payment, with its dish lines and pay list, as GetPrePaySheets
+        /// builds them; null when the pay number has no checkout.
+        /// </summary>
+        public BusinessSheetModel GetBusinessSheetByPayno(string payno)
+        {
+            string sql = @" SELECT m.ch_payno as PayNo, m.vch_memberno as MemberNo, m.ch_tableno as TableNo,
+                            ifnull(b.vch_tablename, m.ch_tableno) as TableName, m.ch_billno as OrderNo,
+                            m.vch_operID as OperId, m.ch_bustype as BusType,
+                            (ifnull(m.num_cost, 0) - ifnull(m.num_discount, 0) - ifnull(m.num_present, 0) - ifnull(m.num_allowance, 0)) * 1.00 as DueAmount,
+                            ifnull(m.num_discount, 0) * 1.00 as Discount, ifnull(m.num_present, 0) * 1.00 as PresentAmount
+                  FROM selrofen_u_checkout_master m left join selrofen_bt_table as b on b.ch_tableno = m.ch_tableno
+                  WHERE m.ch_payno = @p1 ";
+            if (!ClientConfig.Current.IsSqlite)
+            {
+                sql = sql.Replace("ifnull", "coalesce");
+            }
+            IList<BusinessSheetModel> sheets = _masterRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<BusinessSheetModel>(sql, CommandType.Text, CreateTextParameter("@p1", payno));
+            GetBusinessSheetDetails(ref sheets);
+            GetBusinessSheetPayList(ref sheets);
+            return sheets.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Every checkout of the bill whatever its state (fully refunded ones too), each with its
+        /// payment lines and their pay modes.
+        /// </summary>
+        public List<CheckoutMasterModel> GetCheckOutMasterByBillNo(string billNo)
+        {
+            var masters = _masterRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<CheckoutMaster>(
+                "select * from selrofen_u_checkout_master where ch_billno = @billno", CommandType.Text, CreateTextParameter("@billno", billNo));
+            var models = masters.MapTo<List<CheckoutMasterModel>>();
+            foreach (var item in models)
+            {
+                var details = _masterRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<CheckoutDetail>(
+                    "select * from selrofen_u_checkout_detail where ch_payno = @payno", CommandType.Text, CreateTextParameter("@payno", item.Payno));
+                item.Details = details.MapTo<List<CheckoutDetailModel>>();
+                foreach (var detail in item.Details)
+                {
+                    detail.PayMode = _allPayMode == null ? null : _allPayMode.FirstOrDefault(x => x.Paymodeno.Equals(detail.PayModeNo));
+                }
+            }
+            return models;
+        }
+
+        /// <summary>
+        /// True when a payment line of this pay mode already holds the scanned code, as
+        /// IsExistMobilePayFlowNo checks a trade number: the memo ends with it.
+        /// </summary>
+        public bool IsExistMTCFlowNo(string payway, string barcode)
+        {
+            object count = _masterRepository.DatabaseHelper.ExecuteQueryAsSingle(
+                "SELECT COUNT(0) FROM selrofen_u_checkout_detail WHERE ch_paymodeno = @payway AND vch_memo LIKE @barcode", CommandType.Text,
+                CreateTextParameter("@payway", payway), CreateTextParameter("@barcode", "%" + barcode));
+            return count.TryInt() > 0;
+        }
+
+        #region 总部服务端的资料(转给服务端)
+
+        private static IOrderMasterService Server
+        {
+            get { return ServiceProxy.Create<IOrderMasterService>(ClientConfig.Current.ServerAddress); }
+        }
+
+        public decimal GetPartReturnAmountByPayMode(string payno, string paymodeno) { return Server.GetPartReturnAmountByPayMode(payno, paymodeno); }
+
+        public bool RefreshPartRefundData(string billno, string payno, List<OrderDishModel> dishList, ref string error) { return Server.RefreshPartRefundData(billno, payno, dishList, ref error); }
+
+        public bool RefreshPartRefundDataNew(string billno, string payno, List<OrderDishModel> dishList, ref string error) { return Server.RefreshPartRefundDataNew(billno, payno, dishList, ref error); }
+
+        public bool RefreshPartRefundWholeOrderDishes(string billno, string payno, ref string error) { return Server.RefreshPartRefundWholeOrderDishes(billno, payno, ref error); }
+
+        public List<CheckoutDetail> QueryVipCheck(string beginDate, string endDate) { return Server.QueryVipCheck(beginDate, endDate); }
+
+        public bool SaveFeedbackInfo(string payno, decimal service_star, decimal environment_star, decimal flavor_star, string feedback_content)
+        {
+            return Server.SaveFeedbackInfo(payno, service_star, environment_star, flavor_star, feedback_content);
+        }
+
+        #endregion
     }
 }
