@@ -57,7 +57,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                 if ("1".Equals(status) && !string.IsNullOrEmpty(checkout.Payno)) //当尾结结账时，结账单号不为空【优惠卷销售】
                 {
                     retPayNo = checkout.Unpayno;
-                    order.Tables[0].OrderDishes.ToList().ForEach(d => d.UUID = Extensions.SequentialGUID(Guid.NewGuid()));
+                    order.Tables[0].OrderDishes.ToList().ForEach(d => d.UUID = EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()));
                 }
                 else       //直接开单并结账 或 已点单结账
                 {
@@ -310,7 +310,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                     {
                         Logger.LogCheckout(string.Format("存在会员菜品券，更新线上菜品券状态"));
                         var service = ServiceProxy.Create<IVipMemberCalc>(ClientConfig.Current.ServerAddress);
-                        flagresult = service.UseDishTickets(vipDishTickets, checkout.Billno, ClientConfig.Current.OwnerBranch.ChBranchno, checkout.OperID);
+                        flagresult = service.UseDishTickets(vipDishTickets, checkout.Billno, checkout.Payno, ClientConfig.Current.OwnerBranch.ChBranchno, checkout.OperID);
 
                         if (!flagresult)
                         {
@@ -391,7 +391,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                             if (vipDishTickets != null && vipDishTickets.Count > 0)
                             {
                                 var service = ServiceProxy.Create<IVipMemberCalc>(ClientConfig.Current.ServerAddress);
-                                flagresult = service.UseDishTickets(vipDishTickets, checkout.Billno, ClientConfig.Current.OwnerBranch.ChBranchno, checkout.OperID);
+                                flagresult = service.UseDishTickets(vipDishTickets, checkout.Billno, checkout.Payno, ClientConfig.Current.OwnerBranch.ChBranchno, checkout.OperID);
                             }
                         }
                         catch (Exception ex)

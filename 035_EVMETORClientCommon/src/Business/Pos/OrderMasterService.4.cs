@@ -17,7 +17,6 @@ using EVMETOR.Win;
 using EVMETOR.Win.Controls;
 using JalviNo.Dinner.KZClient;
 using JalviNo.Dinner.SocketMiddleware;
-using JalviNo.Dinner.WCT3.Client;
 using JalviNo.Dinner.WCT3.KZClientService;
 using System;
 using System.Collections.Generic;
@@ -150,7 +149,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                     var vipMemberService = ServiceProxy.Create<IVipMember>(ClientConfig.Current.ServerAddress);
 
                     var member = checkout.VipMember;
-                    IList<VipMemberCalcModel> memberCalcs = _memberCalcService.GetAllMemberCalc();
+                    IList<VipMemberCalcModel> memberCalcs = _memberCalcService.GetAllMemberCalc("");
                     Logger.LogCheckout(string.Format("查询会员积分规则信息完成"));
 
                     // A lost connection ends the whole settlement. Connect is only started here,

@@ -266,7 +266,7 @@ namespace EVMETOR.Client.Common.Business.Pos
             {
                 string returnSql = string.Format(@"INSERT INTO selrofen_u_gift_extend( ch_payno ,ch_type ,num_base ,num_balance ,num_real ,vch_operID ,dt_operdate ,vch_memo , ch_upflag,UUID )
                                           SELECT ch_payno,ch_type,num_base,num_balance,-num_real,'{0}','{1}','退单产生,单号：{2}','N','{3}'
-                                          FROM selrofen_u_gift_extend WHERE ch_payno = '{4}'", EscapeSqlValue(checkout.OperID), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), EscapeSqlValue(checkout.Payno), Extensions.SequentialGUID(Guid.NewGuid()), EscapeSqlValue(retPayNo));
+                                          FROM selrofen_u_gift_extend WHERE ch_payno = '{4}'", EscapeSqlValue(checkout.OperID), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), EscapeSqlValue(checkout.Payno), EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()), EscapeSqlValue(retPayNo));
                 cmdDic.Add(returnSql, null);
             }
 
@@ -299,7 +299,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                     {
                         sqlOrderDishinfo = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_operID , dt_operdate , int_orderflow , vch_reason , num_amt,OrderDishId,UUID ) values ( '-1' , '{5}' , '{0}' , '{1}' , {6} , '线上线下品项不一致' , {2} ,'{3}','{4}')       ",
                                   EscapeSqlValue(orderDish.VchOperID),
-                                  orderDish.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), 0, orderDish.UUID, Extensions.SequentialGUID(Guid.NewGuid()), EscapeSqlValue(Singleton<OperatorModel>.Instance.VchOperID), orderDish.IntFlowID);
+                                  orderDish.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), 0, orderDish.UUID, EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()), EscapeSqlValue(Singleton<OperatorModel>.Instance.VchOperID), orderDish.IntFlowID);
                         cmdDic.Add(sqlOrderDishinfo, null);
                     }
 
@@ -314,7 +314,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                                                  Values ( '1' , '{6}' , '{5}' , '{0}' , '{1}' , 0 , '' , '' , null ,'{2}' ,'{3}',{4})   ",
                                    EscapeSqlValue(order.OperID),
                                    order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), orderDish.UUID,
-                                   Extensions.SequentialGUID(Guid.NewGuid()), orderDish.NumNum - orderDish.NumBack
+                                   EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()), orderDish.NumNum - orderDish.NumBack
                                    , EscapeSqlValue(dishreturn == null ? "" : dishreturn.Reason), EscapeSqlValue(orderDish.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : orderDish.vch_impower));
                         cmdDic.Add(sqlOrderDishinfo, null);
                     }
@@ -332,7 +332,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                         var returntReason = returnt.Count() > 0 ? returnt[0].Reason : "";  //退菜原因
                         sqlOrderDishinfo = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId,UUID,num_qty ) Values ( '1' , '{6}' , '{5}' , '{0}' , '{1}' , 0 , '' , '' , null ,'{2}' ,'{3}',{4})   ",
                             EscapeSqlValue(order.OperID),
-                            order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), orderDish.UUID, Extensions.SequentialGUID(Guid.NewGuid()), orderDish.NumNum - orderDish.NumBack, EscapeSqlValue(returntReason == "" ? orderDish.vch_reason : returntReason), EscapeSqlValue(orderDish.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : orderDish.vch_impower));
+                            order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), orderDish.UUID, EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()), orderDish.NumNum - orderDish.NumBack, EscapeSqlValue(returntReason == "" ? orderDish.vch_reason : returntReason), EscapeSqlValue(orderDish.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : orderDish.vch_impower));
                         cmdDic.Add(sqlOrderDishinfo, null);
                     }
                 }
@@ -342,7 +342,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                 {
                     sqlOrderDishinfo = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId,UUID ) Values ( '3' , '{4}' , '{5}' , '{0}' , '{1}' , 0 , '' , '' , null ,'{2}' ,'{3}')   ",
                         EscapeSqlValue(order.OperID),
-                        order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), orderDish.UUID, Extensions.SequentialGUID(Guid.NewGuid()), EscapeSqlValue(orderDish.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : orderDish.vch_impower), EscapeSqlValue(orderDish.vch_reason));
+                        order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), orderDish.UUID, EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()), EscapeSqlValue(orderDish.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : orderDish.vch_impower), EscapeSqlValue(orderDish.vch_reason));
                     cmdDic.Add(sqlOrderDishinfo, null);
                 }
                 else if (orderDish.ChConsult != "0")
@@ -374,7 +374,7 @@ namespace EVMETOR.Client.Common.Business.Pos
 
                     sqlOrderDishinfo = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId ,UUID) Values ( '{6}' , '{4}' , '{5}' , '{0}' , '{1}' , 0 , '{7}' , '' , null ,'{2}','{3}' )   ", EscapeSqlValue(order.OperID),
                        order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"),
-                       orderDish.UUID, Extensions.SequentialGUID(Guid.NewGuid()), EscapeSqlValue(orderDish.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : orderDish.vch_impower), EscapeSqlValue(orderDish.vch_reason), logType, reasonStr);
+                       orderDish.UUID, EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()), EscapeSqlValue(orderDish.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : orderDish.vch_impower), EscapeSqlValue(orderDish.vch_reason), logType, reasonStr);
                     cmdDic.Add(sqlOrderDishinfo, null);
                 }
                 else if (checkout.VipMember != null && orderDish.NumPrice != 0 && orderDish.ChSuitflag != "Y" && orderDish.IfMemberPrice)
@@ -416,7 +416,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                         sqlOrderDishinfo = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId,UUID ) Values ( '2' , '会员' , '会员折扣' , '{0}' , '{1}' , 0 , '{2}' , '{3}' , 'Y','{4}','{5}' )   ", EscapeSqlValue(order.OperID),
                        order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"),
                        EscapeSqlValue(memo), EscapeSqlValue(vip.Memberno), orderDish.UUID,
-                          Extensions.SequentialGUID(Guid.NewGuid()));
+                          EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()));
                         cmdDic.Add(sqlOrderDishinfo, null);
                     }
                 }
@@ -424,7 +424,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                 {
                     sqlOrderDishinfo = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId ,UUID) Values ( '2' , '{5}' , '{3}' , '{0}' , '{1}' , 0 , '{6}' , '' , null ,'{2}','{4}' )   ", EscapeSqlValue(order.OperID),
                         order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"),
-                        orderDish.UUID, EscapeSqlValue(orderDish.vch_reason), Extensions.SequentialGUID(Guid.NewGuid()), EscapeSqlValue(orderDish.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : orderDish.vch_impower), EscapeSqlValue(string.IsNullOrEmpty(orderDish.ProjectName) ? "整单折扣:" + orderDish.IntDiscount.ToString() : "方案折扣:" + orderDish.ProjectName));
+                        orderDish.UUID, EscapeSqlValue(orderDish.vch_reason), EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()), EscapeSqlValue(orderDish.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : orderDish.vch_impower), EscapeSqlValue(string.IsNullOrEmpty(orderDish.ProjectName) ? "整单折扣:" + orderDish.IntDiscount.ToString() : "方案折扣:" + orderDish.ProjectName));
 
                     cmdDic.Add(sqlOrderDishinfo, null);
 
@@ -434,7 +434,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                 {
                     // ch_hqflag is 'Y' only when the dish has a member number.
                     sqlOrderDishinfo = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_reason , vch_operID , dt_operdate , int_orderflow , vch_memo , vch_memberno , ch_hqflag ,OrderDishId ,UUID) Values ( '9' , '{0}' , '{1}' , '{2}' , '{3}' , 0 , '{4}' , '{5}' , '{8}' ,'{6}','{7}' )  ",
-                       EscapeSqlValue(orderDish.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : orderDish.vch_impower), EscapeSqlValue(orderDish.vch_reason), EscapeSqlValue(order.OperID), order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), "折让额:" + orderDish.NumAllowance.ToString(), EscapeSqlValue(orderDish.VchMemberno), orderDish.UUID, Extensions.SequentialGUID(Guid.NewGuid()), string.IsNullOrEmpty(orderDish.VchMemberno) ? 'N' : 'Y');
+                       EscapeSqlValue(orderDish.vch_impower == null ? Singleton<OperatorModel>.Instance.VchOperID : orderDish.vch_impower), EscapeSqlValue(orderDish.vch_reason), EscapeSqlValue(order.OperID), order.OperDate.ToString("yyyy-MM-dd HH:mm:ss"), "折让额:" + orderDish.NumAllowance.ToString(), EscapeSqlValue(orderDish.VchMemberno), orderDish.UUID, EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()), string.IsNullOrEmpty(orderDish.VchMemberno) ? 'N' : 'Y');
                     cmdDic.Add(sqlOrderDishinfo, null);
 
                 }
@@ -468,7 +468,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                     {
                         sqlOrderDishinfo = string.Format(@"Insert into selrofen_u_orderdish_log ( ch_type , vch_impower , vch_operID , dt_operdate , int_orderflow , vch_reason , num_amt,OrderDishId,UUID ) values ( '7' , '{5}' , '{0}' , '{1}' , 0 , '品项销售员提成' , {2} ,'{3}','{4}')       ",
                                    EscapeSqlValue(orderDish.VchOperID),
-                                   orderDish.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), totalCom, orderDish.UUID, Extensions.SequentialGUID(Guid.NewGuid()), EscapeSqlValue(Singleton<OperatorModel>.Instance.VchOperID));
+                                   orderDish.DtOperdate.ToString("yyyy-MM-dd HH:mm:ss"), totalCom, orderDish.UUID, EVMETOR.Core.Extensions.SequentialGUID(Guid.NewGuid()), EscapeSqlValue(Singleton<OperatorModel>.Instance.VchOperID));
                         cmdDic.Add(sqlOrderDishinfo, null);
 
                     }
