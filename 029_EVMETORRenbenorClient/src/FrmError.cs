@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
+using EVMETOR.Renbenor.Common.Global;
 
 namespace EVMETOR.Renbenor.Client
 {

@@ -11,7 +11,7 @@ namespace EVMETOR.Renbenor.Client.Modules
     /// Dialog that shows the dongle's license details and registers or extends it. Callers that
     /// pass true to the constructor read IsSuccess after it closes.
     /// </summary>
-    public class FrmSysDogReg : FormBase.FrmPopup
+    public class FrmSysDogReg : Client.FormBase.FrmPopup
     {
         #region 私有变量
 
