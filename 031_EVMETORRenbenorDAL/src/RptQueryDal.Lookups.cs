@@ -17,7 +17,7 @@ namespace EVMETOR.Renbenor.DAL
     {
         public DataTable GetBranchInfo(string branchNo)
         {
-            return DBHelper.GetData("select * from t_bd_branch_info where branch_no = @branch_no", new SqlParameter("@branch_no", branchNo ?? string.Empty));
+            return new BDBranchInfoDal().GetBranchInfo(branchNo);
         }
 
         /// <summary>

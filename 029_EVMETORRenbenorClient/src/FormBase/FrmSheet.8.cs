@@ -136,7 +136,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
                 temptable.Columns.Add("sheet_flag", typeof(int));
                 temptable.Columns.Add("item_inprice", typeof(decimal));
                 temptable.Columns.Add("item_saleprice", typeof(decimal));
-                EVMETOR.FOOD.Device.Comm.DBFUility.GetTextData(temptable, doc, ",");
+                EVMETOR.Renbenor.Common.Device.DBFUility.GetTextData(temptable, doc, ",");
 
                 // '其他盘点机需要buy导入
                 if (_transNo.Equals(SheetTransNo.CR)
@@ -341,12 +341,12 @@ namespace EVMETOR.Renbenor.Client.FormBase
             }
             long baud = long.Parse(SIIniFile.GetLocalSysParam("app_env", "pdj_baud", "57600", mm_ini).Trim());
             int sn = int.Parse(SIIniFile.GetLocalSysParam("app_env", "pdj_sn", "0", mm_ini).Trim());
-            if (!EVMETOR.FOOD.Device.PDJData.check_pdj(pdj_port, baud, pdjType))
+            if (!PDJData.check_pdj(pdj_port, baud, pdjType))
                 return;
             string file = string.Empty;
-            if (!EVMETOR.FOOD.Device.PDJData.trans_pdj("库存盘点", pdj_port, baud, sn, 0, pdjType, "download", ref file))
+            if (!PDJData.trans_pdj("库存盘点", pdj_port, baud, sn, 0, pdjType, "download", ref file))
                 return;
-            DataTable temptable = EVMETOR.FOOD.Device.Comm.DBFUility.ReadTableFDBF(file);
+            DataTable temptable = EVMETOR.Renbenor.Common.Device.DBFUility.ReadTableFDBF(file);
             bool takestock_itemsub = new BDItemInfoBll().GetSelectItemSubNo();
             BeforeImport();
             this._ThdImport = new Thread(() =>

@@ -1,4 +1,4 @@
-﻿using System;
+using System;
 using ColumnType = EVMETOR.ExControls.ColumnControl;
 using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
