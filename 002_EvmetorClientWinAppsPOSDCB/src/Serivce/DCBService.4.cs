@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
+using Evmetor.Client.WinApps.POS.Common.Tools;
 using Evmetor.Client.WinApps.POS.DCB.Model;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder;

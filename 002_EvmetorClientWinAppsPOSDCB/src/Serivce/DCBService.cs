@@ -1,6 +1,7 @@
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.Common.Extend;
+using Evmetor.Client.WinApps.POS.Common.Tools;
 using Evmetor.Client.WinApps.POS.DCB.Model;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Category;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;

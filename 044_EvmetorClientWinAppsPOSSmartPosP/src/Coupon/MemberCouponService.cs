@@ -11,6 +11,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.ServiceMode.BaseInfo;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.MemberType;
 using Evmetor.Client.WinApps.POS.Common;
+using Evmetor.Client.WinApps.POS.Common.Tools;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Coupon

@@ -7,6 +7,7 @@ using Microsoft.Common;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.ServiceMode.Common;
+using Evmetor.Client.WinApps.POS.Common.Tools;
 using Evmetor.Client.WinApps.POS.SmartLog;
 
 namespace Evmetor.Client.WinApps.POS.SysBase.Com

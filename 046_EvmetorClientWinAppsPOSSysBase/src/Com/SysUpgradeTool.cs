@@ -11,6 +11,7 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.ServiceMode.Common;
 using System.IO;
+using Evmetor.Client.WinApps.POS.Common.Tools;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using System.Reflection;
 

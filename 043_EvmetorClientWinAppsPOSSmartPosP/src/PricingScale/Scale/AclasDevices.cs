@@ -1,3 +1,4 @@
+using Evmetor.Client.WinApps.POS.Common.Tools;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Base;
 using System;

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
+using Evmetor.Client.WinApps.POS.Common.Tools;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
 {

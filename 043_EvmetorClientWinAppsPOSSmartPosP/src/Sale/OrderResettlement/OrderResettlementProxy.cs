@@ -5,6 +5,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.OrderResettlement;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.OrderResettlement;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.Common;
+using Evmetor.Client.WinApps.POS.Common.Tools;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 

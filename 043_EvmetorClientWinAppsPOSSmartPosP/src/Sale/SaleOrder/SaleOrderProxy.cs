@@ -1,3 +1,4 @@
+using Evmetor.Client.WinApps.POS.Common.Tools;
 using Microsoft.Common;
 using Npgsql;
 using System.Collections.Generic;

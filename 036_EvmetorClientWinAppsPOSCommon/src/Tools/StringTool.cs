@@ -1,13 +1,15 @@
 using System;
 
-namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Base
+namespace Evmetor.Client.WinApps.POS.Common.Tools
 {
     /// <summary>
-    /// Conversions the scale drivers use on what the devices return.
+    /// 字符串转换工具
     /// </summary>
     public static class StringTool
     {
-        /// <summary>The value as a decimal; null or text that is no number gives defDec.</summary>
+        /// <summary>
+        /// 转为decimal；为空或不是数字时返回默认值
+        /// </summary>
         public static decimal TryDec(object obj, decimal defDec)
         {
             decimal result;
