@@ -1,4 +1,4 @@
-﻿namespace Microsoft.WinControls.Designers.Common
+namespace Microsoft.WinControls.Designers.Common
 {
     /// <summary>
     /// 拖动工作模式
