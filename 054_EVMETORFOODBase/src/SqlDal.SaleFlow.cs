@@ -50,6 +50,22 @@ namespace EVMETOR.FOOD.Base
         }
 
         /// <summary>
+        /// Inserts the payment rows on the caller's transaction, with the local insert statement and
+        /// values (SqliteDal.GetPayInsertSql/GetPayInsertParamete); returns the rows added.
+        /// </summary>
+        public int SavePayFlow(List<t_rm_payflow> listPayflow, IDbTransaction iTrans)
+        {
+            var local = new SqliteDal(null, null);
+            string sql = local.GetPayInsertSql();
+            int rows = 0;
+            foreach (var item in listPayflow)
+            {
+                rows += DBHelper.ExecuteSql(sql, ToSqlParameters(local.GetPayInsertParamete(item)).ToArray(), iTrans);
+            }
+            return rows;
+        }
+
+        /// <summary>
         /// Queues the payment rows' inserts in posSqlList; SaveData runs them.
         /// </summary>
         public int SavePayFlow(List<t_rm_payflow> listPayflow, List<PosSqlClass> posSqlList)

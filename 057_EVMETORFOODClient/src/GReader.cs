@@ -10,7 +10,7 @@ namespace EVMETOR.FOOD.Client
 {
     public static class GReader
     {
-        private static EVMETOR.FOOD.Device.IReadWriter _devReadWirter = null;
+        private static EVMETOR.Renbenor.Device.IReadWriter _devReadWirter = null;
 
         /// <summary>
         /// 0 其他

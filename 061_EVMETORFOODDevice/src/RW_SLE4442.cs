@@ -1,4 +1,5 @@
 using System;
+using IReadWriter = EVMETOR.Renbenor.Device.IReadWriter;
 using EVMETOR.Hardware;
 using RW_X86_MW_RF35LT_M1 = EVMETOR.FOOD.Device.TBOX;
 using System.Collections.Generic;

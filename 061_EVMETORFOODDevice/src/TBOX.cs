@@ -1,4 +1,5 @@
 using System;
+using IReadWriter = EVMETOR.Renbenor.Device.IReadWriter;
 using System.Linq;
 using System.Text;
 using System.Runtime.InteropServices;

@@ -1,4 +1,5 @@
 using System;
+using IReadWriter = EVMETOR.Renbenor.Device.IReadWriter;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;

@@ -25,8 +25,8 @@ namespace EVMETOR.FOOD.VIP
         /// Shared by all callers through GFunc.GetCardID; it stays null until something assigns it,
         /// and that is checked before each read.
         /// </summary>
-        private static Device.IReadWriter _devReadWirter = null;
-        public static Device.IReadWriter CardReadWirter
+        private static EVMETOR.Renbenor.Device.IReadWriter _devReadWirter = null;
+        public static EVMETOR.Renbenor.Device.IReadWriter CardReadWirter
         {
             get { return _devReadWirter; }
             set { _devReadWirter = value; }
