@@ -1,60 +1,24 @@
-using System;
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace EVMETOR.UnionPay
 {
     /// <summary>
-    /// 扫码支付（接口117/137/202）：显示金额，收款时扫入顾客付款码，确定后由 FrmWaitFlb117 发起交易；
-    /// 金额为负时为退款，不需付款码。交易结果（rescode、orderno、type、returnmsg）在 str_outputret 中交回
+    /// 扫码支付（接口117/137/202）：同 FrmPayFlb125，确定后由 FrmWaitFlb117 发起交易；
+    /// 交易结果（rescode、orderno、type、returnmsg）在 str_outputret 中交回
     /// </summary>
-    public class FrmPayFlb117 : Form
+    public class FrmPayFlb117 : FrmPayFlb125
     {
         public retInfor str_outputret = new retInfor();
 
-        private readonly decimal _amount;
-        private readonly TextBox txtPayCode = new TextBox();
-        private readonly Button btnOk = new Button { Text = "确定" };
-        private readonly Button btnCancel = new Button { Text = "取消" };
-
-        public FrmPayFlb117(decimal amount)
+        public FrmPayFlb117(decimal amount) : base(amount)
         {
-            _amount = amount;
-            this.Text = amount > 0 ? "扫码支付" : "扫码退款";
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.ClientSize = new Size(340, 150);
-            this.Controls.Add(new Label { Text = "金  额：" + Math.Abs(amount).ToString("0.00"), Location = new Point(30, 22), AutoSize = true });
-            this.Controls.Add(new Label { Text = "付款码：", Location = new Point(30, 60), AutoSize = true });
-            txtPayCode.Location = new Point(100, 56);
-            txtPayCode.Width = 200;
-            txtPayCode.Enabled = amount > 0;
-            btnOk.Location = new Point(130, 100);
-            btnCancel.Location = new Point(220, 100);
-            btnOk.Click += btnOk_Click;
-            btnCancel.Click += (s, e) => this.Close();
-            this.Controls.AddRange(new Control[] { txtPayCode, btnOk, btnCancel });
-            this.AcceptButton = btnOk;
-            this.CancelButton = btnCancel;
         }
 
-        private void btnOk_Click(object sender, EventArgs e)
+        protected override void ShowWait(string payCode, string amount)
         {
-            string payCode = txtPayCode.Text.Trim();
-            if (_amount > 0 && payCode.Length < 2)
-            {
-                MessageBox.Show("请扫入付款码！", "提示");
-                txtPayCode.Focus();
-                return;
-            }
-            using (FrmWaitFlb117 wait = new FrmWaitFlb117(payCode, _amount.ToString()))
+            using (FrmWaitFlb117 wait = new FrmWaitFlb117(payCode, amount))
             {
                 wait.ShowDialog();
                 str_outputret = wait.str_output;
             }
-            this.Close();
         }
     }
 }
