@@ -13,10 +13,8 @@ namespace EVMETOR.ExControls
         CenterRight = Right,
         // Other names the forms of both lines use for the same three placements (a name with Right,
         // Far or Trailing is right; with Left or Near, and None/Default, left; the others centre).
-        Alignment = Center,
         AlignmentLeft = Left,
         AlignmentRight = Right,
-        CA = Center,
         CENTER = Center,
         CENTRE = Center,
         CenterAlign = Center,
@@ -58,7 +56,6 @@ namespace EVMETOR.ExControls
         center = Center,
         centerAlignment = Center,
         ctllRight = Right,
-        far = Right,
         left = Left,
         right = Right,
     }   
