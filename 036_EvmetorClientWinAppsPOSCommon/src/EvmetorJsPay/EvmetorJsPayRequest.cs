@@ -1,8 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using System.Xml.Serialization;
 
 namespace Evmetor.Client.WinApps.POS.Common.EvmetorJsPay
@@ -33,38 +28,26 @@ namespace Evmetor.Client.WinApps.POS.Common.EvmetorJsPay
     /// </summary>
     public class RequestHandler
     {
-        private readonly string key;
-        private readonly SortedDictionary<string, string> parameters = new SortedDictionary<string, string>(StringComparer.Ordinal);
+        private readonly EVMETOR.UnionPay.RequestHandler_305 handler = new EVMETOR.UnionPay.RequestHandler_305(null);
 
         public RequestHandler(string key)
         {
-            this.key = key;
+            handler.setKey(key);
         }
 
         public void setParameter(string name, string value)
         {
-            parameters[name] = value ?? "";
+            handler.setParameter(name, value);
         }
 
         public void createSign()
         {
-            var sb = new StringBuilder();
-            foreach (var p in parameters.Where(x => x.Value != "" && x.Key != "sign"))
-                sb.Append(p.Key).Append('=').Append(p.Value).Append('&');
-            sb.Append("key=").Append(key);
-            using (var md5 = MD5.Create())
-            {
-                byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(sb.ToString()));
-                parameters["sign"] = string.Concat(hash.Select(b => b.ToString("X2")));
-            }
+            handler.createSign();
         }
 
         public string parseXML()
         {
-            var sb = new StringBuilder("<xml>");
-            foreach (var p in parameters)
-                sb.AppendFormat("<{0}><![CDATA[{1}]]></{0}>", p.Key, p.Value);
-            return sb.Append("</xml>").ToString();
+            return EVMETOR.UnionPay.Utils.toXml(handler.getAllParameters());
         }
     }
 }
