@@ -1,5 +1,4 @@
 using EVMETOR.UnionPay.SICHUANSCANPAY;
-using EvmetorCoreDll;
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -7,7 +6,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using static EVMETOR.UnionPay.ICBCSCANPAYQR407;
 
 namespace EVMETOR.UnionPay
 {

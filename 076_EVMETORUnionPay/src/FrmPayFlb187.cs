@@ -48,12 +48,20 @@ namespace EVMETOR.UnionPay
                 txtPayCode.Focus();
                 return;
             }
-            using (FrmWaitFlb187 wait = new FrmWaitFlb187(_input, payCode))
+            ShowWait(_input, payCode);
+            this.Close();
+        }
+
+        /// <summary>
+        /// 打开发起交易的等待窗体（接口159 为 FrmWaitFlb159）
+        /// </summary>
+        protected virtual void ShowWait(BankParm input, string payCode)
+        {
+            using (FrmWaitFlb187 wait = new FrmWaitFlb187(input, payCode))
             {
                 wait.ShowDialog();
                 RetInfo = wait.Ret;
             }
-            this.Close();
         }
     }
 }

@@ -1,12 +1,3 @@
-using raldaNo_BaseModule;
-using ELNONEX_Modul.FormPackage;
-using EVMETOR.Utility;
-using EVMETOR.Utility.MD5;
-using ObneDor.Utility.Pos;
-using EVMETOR.UnionPay.BankInstance.alipayNew;
-using EVMETOR.UnionPay.BankInstance.HB;
-using EVMETOR.UnionPay.WaitForm;
-using EVMETOR.UnionPay.XinHeMis.Sale;
 using System;
 using System.Drawing.Imaging;
 using System.Linq;
@@ -16,7 +7,6 @@ using System.Windows.Forms;
 using TrustPayClient;
 using System.Data;
 using System.IO;
-using UPConfig;
 
 namespace EVMETOR.UnionPay.BankInstance {
     public class Bank159 : BankBase {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using EVMETOR.UnionPay;
 using System.Runtime.InteropServices;
 using System.Web.Security;
-using EVMETOR.UnionPay.PUSIPay;
 using System.Drawing.Printing;
 using TrustPayClient;
 using System.Drawing.Imaging;

@@ -86,6 +86,14 @@ namespace dotNetPOS
     }
 
     /// <summary>
+    /// 查询扫码交易时录入原订单号（接口407）
+    /// </summary>
+    public class FrmBankchooseretinput367 : FrmRetInput
+    {
+        public FrmBankchooseretinput367() : base("原订单号：") { }
+    }
+
+    /// <summary>
     /// 手工确认的交易退货时录入原参考号
     /// </summary>
     public class FrmBankchooseretinput0731 : FrmRetInput
