@@ -5,6 +5,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using EVMETOR.UnionPay.UPACP;
+using com.unionpay.acp.sdk;
 
 namespace EVMETOR.UnionPay
 {

@@ -1,4 +1,6 @@
 using ICSharpCode.SharpZipLib.Zip;
+using com.unionpay.acp.sdk;
+using Callback = EVMETOR.UnionPay.Act;
 using System;
 using System.Collections.Generic;
 using System.Text;

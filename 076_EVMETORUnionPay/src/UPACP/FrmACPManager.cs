@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
-using EVMETOR.Main.Public.BankPlugin.StandardAPI;
-using EVMETOR.Main.Public.BankPlugin;
+using Callback = EVMETOR.UnionPay.Act;
 
 namespace EVMETOR.UnionPay.UPACP
 {

@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using EVMETOR.UnionPay;
+using Xunit;
+
+namespace Enterprise.Tests.Payments
+{
+    /// <summary>
+    /// Scan-pay adapters whose pay windows are FrmPUSIPayInit (268), FrmACPInit (126) or none
+    /// (407). The PUSI adapters build the terminal's JSON request (PUSIPayPosData); the terminal
+    /// library is not had here, so a request ends at the library call and is in the day log.
+    /// Adapter 126 signs its UnionPay request with the merchant certificate, not had here.
+    /// </summary>
+    public class ScanPayTests : IDisposable
+    {
+        private readonly string _saved;
+
+        public ScanPayTests()
+        {
+            _saved = File.Exists(BankSetting.FilePath) ? File.ReadAllText(BankSetting.FilePath) : null;
+        }
+
+        public void Dispose()
+        {
+            if (_saved == null)
+                File.Delete(BankSetting.FilePath);
+            else
+                File.WriteAllText(BankSetting.FilePath, _saved);
+        }
+
+        private static string LogPath
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", "UnionPay_" + DateTime.Now.ToString("yyyyMMdd") + ".log"); }
+        }
+
+        /// <summary>
+        /// Sends the request through the Bank facade; a timer types payCode into the first dialog
+        /// that opens and presses 确定.
+        /// </summary>
+        private static BankParm Send(string bankCode, BankParm parm, string payCode)
+        {
+            new BankSetting { BankCode = bankCode }.Save();
+            bool answered = false;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                if (form == null || answered)
+                    return;
+                answered = true;
+                form.Controls.OfType<TextBox>().First().Text = payCode;
+                form.Controls.OfType<Button>().Single(b => b.Text == "确定").PerformClick();
+            };
+            timer.Start();
+            try
+            {
+                Bank bank = new Bank();
+                return bank.ParseInput(bank.Request(bank.ParseOutput(parm)));
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        [Fact]
+        public void Adapter_268_sends_a_scanned_code_as_a_scan_payment()
+        {
+            BankParm result = Send("268", new BankParm { TransType = TransType.Pay, Amount = 12.34m, PosID = "01", OperID = "1001" }, "134567890123456789");
+
+            Assert.Equal(0, result.Response);
+            Assert.StartsWith("连接浦思终端失败", result.MessageText);
+            string log = File.ReadAllText(LogPath);
+            Assert.Contains("\"pstransid\":\"92\"", log);
+            Assert.Contains("\"amt\":\"000000001234\"", log);
+            Assert.Contains("\"qrCode\":\"134567890123456789\"", log);
+        }
+
+        [Fact]
+        public void Adapter_268_without_a_code_pays_by_card()
+        {
+            BankParm result = Send("268", new BankParm { TransType = TransType.Pay, Amount = 5m, PosID = "01", OperID = "1001" }, "");
+
+            Assert.Equal(0, result.Response);
+            string log = File.ReadAllText(LogPath);
+            Assert.Contains("\"pstransid\":\"01\"", log);
+            Assert.Contains("\"amt\":\"000000000500\"", log);
+        }
+
+        [Fact]
+        public void Adapter_407_sends_a_wallet_code_as_a_scan_payment()
+        {
+            new BankSetting { BankCode = "407" }.Save();
+            Bank bank = new Bank();
+
+            BankParm result = bank.ParseInput(bank.Request(bank.ParseOutput(new BankParm { TransType = TransType.Pay, Amount = 3m, PosID = "01", OperID = "1001", PayCode = "284567890123456789" })));
+
+            Assert.Equal(0, result.Response);
+            Assert.StartsWith("银联接口407异常", result.MessageText);
+            string log = File.ReadAllText(LogPath);
+            Assert.Contains("\"amt\":\"000000000300\"", log);
+            Assert.Contains("\"qrCode\":\"284567890123456789\"", log);
+        }
+
+        [Fact]
+        public void Adapter_126_refuses_to_send_an_unsigned_request()
+        {
+            BankParm result = Send("126", new BankParm { TransType = TransType.Pay, Amount = 8m, PosID = "01", OperID = "1001" }, "6212345678901234567");
+
+            Assert.Equal(0, result.Response);
+            Assert.Equal("消费交易失败：未配置签名证书(acpsdk.signCert.path)", result.MessageText);
+        }
+    }
+}
