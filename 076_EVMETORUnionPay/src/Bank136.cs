@@ -60,7 +60,6 @@ namespace EVMETOR.UnionPay
         public BankParm CallMeth(BankParm input, string ls_transType)
         {
             BankParm BParm = new BankParm();
-            BParm = default(BankParm);
             BParm.Response = 0;
             string ls_out = string.Empty;
             string bankType = string.Empty;

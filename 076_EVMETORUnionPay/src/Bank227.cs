@@ -65,7 +65,7 @@ namespace EVMETOR.UnionPay {
         /// the driver.
         /// </summary>
         public BankParm CallMeth(BankParm input, string ls_transType) {
-            BankParm result = default(BankParm);
+            BankParm result = new BankParm();
             result.Response = 0;
             // Pads to exactly 4 characters. An ID longer than 4 makes Space get a negative count,
             // and PadLeft then throws ArgumentOutOfRangeException. The same applies to operId and

@@ -56,7 +56,7 @@ namespace EVMETOR.UnionPay
         {
 
             BankParm result;
-            result = default(BankParm);
+            result = new BankParm();
             result.Response = 0;
             string ls_sndpkglen = "01";        //发送报文总长度
             string ls_sndpkgtype = Space(2);       //发送报文标识类型  --根据交易变化

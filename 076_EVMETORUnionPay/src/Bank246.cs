@@ -1,5 +1,4 @@
 using dotNetPOS;
-using DotNetPOSBase;
 using global::ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.Data;
@@ -13,12 +12,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Web;
 using System.Windows.Forms;
-using global::Allinpay.Platform.NetSignServer.mispos.NetSignRet;
-using INS;
-using EVMETOR.AliPay;
-using EVMETOR.BankLst;
 using EVMETOR.UnionPay.XinHeMis;
-using TrueReadNet;
 
 namespace EVMETOR.UnionPay
 {
@@ -88,7 +82,7 @@ namespace EVMETOR.UnionPay
         /// </summary>
         public BankParm CallMeth(BankParm input, string ls_transType)
         {
-            BankParm result = default(BankParm);
+            BankParm result = new BankParm();
             result.Response = 0;
             string payCode = "00";
             string authCode = "";

@@ -59,7 +59,7 @@ namespace EVMETOR.UnionPay
 		/// </summary>
 		public BankParm CallMeth(BankParm input, string ls_transType)
 		{
-			BankParm bankParm = default(BankParm);
+			BankParm bankParm = new BankParm();
 			bankParm.Response = 0;
 			string text = "C:\\RPC\\bank\\Receipt.txt";
 			// Amount is sent in cents, e.g. 12.34 becomes 1234 and then the 12-character field

@@ -139,7 +139,7 @@ namespace EVMETOR.UnionPay
         /// </summary>
         public BankParm CallMeth(BankParm input, string ls_transType)
         {
-            BankParm res = default(BankParm);
+            BankParm res = new BankParm();
             res.Response = 0;
             MIS_POS_STR stPosItem = default(MIS_POS_STR);
             MIS_POS_RESTR stPosItem2 = default(MIS_POS_RESTR);
