@@ -277,6 +277,18 @@ namespace Microsoft.WinControls.Default
             }
         }
 
+        public bool ReadOnly
+        {
+            get
+            {
+                return TextBox.ReadOnly;
+            }
+            set
+            {
+                TextBox.ReadOnly = value;
+            }
+        }
+
         public Padding CustomPadding
         {
             get

@@ -34,6 +34,13 @@ namespace EVMETOR.Client.Common
         /// </summary>
         public string Percent { get; set; }
         /// <summary>
+        /// 金额按AmountFormat格式化
+        /// </summary>
+        public string AmtToStr(decimal amount)
+        {
+            return amount.ToString(AmountFormat);
+        }
+        /// <summary>
         /// 构造函数
         /// </summary>
         public GFormat()

@@ -412,5 +412,12 @@ namespace EVMETOR.Core
             }
             return date.Date >= begin.Value.Date && date.Date <= end.Value.Date;
         }
+        /// <summary>
+        /// 字符串为null或空
+        /// </summary>
+        public static bool IsNullOrEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
     }
 }

@@ -496,7 +496,7 @@ namespace EVMETOR.Middleware
         /// <typeparam name="T"></typeparam>
         /// <param name="sJasonData"></param>
         /// <returns></returns>
-        public static T FromJson<T>(string sJasonData)
+        public static T FromJson<T>(this string sJasonData)
         {
             DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(T));
             using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(sJasonData)))
@@ -543,5 +543,55 @@ namespace EVMETOR.Middleware
         }
 
 
+        /// <summary>
+        /// JSON序列化(与FromJson同一序列化方式)
+        /// </summary>
+        public static string ToJson(this object obj)
+        {
+            DataContractJsonSerializer serializer = new DataContractJsonSerializer(obj.GetType());
+            using (MemoryStream ms = new MemoryStream())
+            {
+                serializer.WriteObject(ms, obj);
+                return Encoding.UTF8.GetString(ms.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// 窗体中当前有焦点的文本框,没有时为null
+        /// </summary>
+        public static System.Windows.Forms.TextBox GetFocusTextBox(System.Windows.Forms.Control parent)
+        {
+            foreach (System.Windows.Forms.Control c in parent.Controls)
+            {
+                if (c is System.Windows.Forms.TextBox && c.Focused) return (System.Windows.Forms.TextBox)c;
+                if (c.ContainsFocus)
+                {
+                    System.Windows.Forms.TextBox t = GetFocusTextBox(c);
+                    if (t != null) return t;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 在控件的界面线程上执行
+        /// </summary>
+        public static void MarshalInvoke(this System.Windows.Forms.Control control, Action action)
+        {
+            if (control.InvokeRequired)
+                control.Invoke(action);
+            else
+                action();
+        }
+        /// <summary>
+        /// 把一组元素加到列表末尾
+        /// </summary>
+        public static void AddRange<T>(this IList<T> list, IEnumerable<T> items)
+        {
+            foreach (T item in items)
+            {
+                list.Add(item);
+            }
+        }
     }
 }

@@ -38,6 +38,7 @@ namespace GalriNex
         public string OrgTradeTime { get; set; }
         public string timestamp { get; set; }
         public string appid { get; set; }
+        public string sub_appid { get; set; }
         public string path { get; set; }
         public string subscribeAppid { get; set; }
         public string request_data { get; set; }
@@ -87,5 +88,6 @@ namespace GalriNex
         public string wft_pay_info { get; set; }
         public string merchant_name { get; set; }
         public string zalreno_channel { get; set; }
+        public string sub_openid { get; set; }
     }
 }

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using EvmetorAlipaywapQrPay;
 using EVMETOR.Win;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware;

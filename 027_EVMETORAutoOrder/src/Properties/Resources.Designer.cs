@@ -52,6 +52,16 @@ namespace EVMETOR.AutoOrder.Properties
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("btnPageDown", resourceCulture); }
         }
 
+        internal static System.Drawing.Bitmap evmetor_PageDownUp
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("evmetor_PageDownUp", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap 下翻
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("下翻", resourceCulture); }
+        }
+
         internal static System.Drawing.Bitmap btnPageUp
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("btnPageUp", resourceCulture); }

@@ -222,7 +222,7 @@ namespace EVMETOR.AutoOrder.UCControl
                 {
                     // Recomputed for every dish because earlier iterations switch tickets to 已使用.
                     // Once no unused ticket is left, the loop ends.
-                    var validTickets = this._allVipDishTicketList.Where(t => t.TicketState == TicketState.未使用);
+                    var validTickets = this._allVipDishTicketList.Where(t => t.TicketState == TicketState.可用);
                     if (validTickets == null) break;
                     if (validTickets.Count() <= 0) break;
 
@@ -457,9 +457,9 @@ namespace EVMETOR.AutoOrder.UCControl
                 this._checkout = ConvertOrderToSale.ConvertOrderToCheckout(temp, jzprice);
             }
 
-            // The labels are rewritten on every rebuild; the 优惠 label shows Rounding.
+            // The labels are rewritten on every rebuild; the 优惠 label shows the discount amount.
             lblCost.Text = _checkout.Cost.ToString(_format.AmountFormat);
-            lblYH.Text = _checkout.Rounding.ToString(_format.AmountFormat);
+            lblYH.Text = _checkout.Discount.ToString(_format.AmountFormat);
             lblDue.Text = _checkout.Due.ToString(_format.AmountFormat);
 
             CaculateDiffOrder(_checkout, _currentOrder);
@@ -606,7 +606,7 @@ namespace EVMETOR.AutoOrder.UCControl
                         model2.Amount = item.VipDishTicket.Amount;
                         model2.AmountMin = item.VipDishTicket.AmountMin;
                         model2.Customername = item.VipDishTicket.Customername;
-                        model2.Dishnos = item.VipDishTicket.Dishnos;
+                        model2.DishNos = item.VipDishTicket.DishNos;
                         model2.DishfavNo = item.VipDishTicket.DishfavNo;
                         model2.DtEndDate = item.VipDishTicket.DtEndDate;
                         model2.DtLock = item.VipDishTicket.DtLock;
@@ -653,9 +653,9 @@ namespace EVMETOR.AutoOrder.UCControl
             if ("0105".Equals(memberVipKind) || "P002".Equals(memberVipKind) || memberVipKind.StartsWith("P00"))
             {
                 var index = dzqModel.Flag.IndexOf('1');
-                if (index < dzqModel.Dishnos.Count())
+                if (index < dzqModel.DishNos.Count())
                 {
-                    var rate = dzqModel.Dishnos[index].Trim('^').Split('_');
+                    var rate = dzqModel.DishNos[index].Trim('^').Split('_');
                     if (rate != null && rate.Length > 1)
                     {
 
@@ -706,12 +706,12 @@ namespace EVMETOR.AutoOrder.UCControl
             if (_memberTicketModelList.Count > _pageDZSize)
             {
                 _CurPageShowDZQCnt = _pageDZSize;
-                btnTicket12.ImageResource = Properties.Resources.btnPageDown;
+                btnTicket12.ImageRenbenor = Properties.Resources.btnPageDown;
             }
             else
             {
                 _CurPageShowDZQCnt = _memberTicketModelList.Count;
-                btnTicket12.ImageResource = Properties.Resources.btnNext;
+                btnTicket12.ImageRenbenor = Properties.Resources.btnNext;
             }
 
             btnTicket12.Enabled = false;
@@ -738,13 +738,13 @@ namespace EVMETOR.AutoOrder.UCControl
             {
                 _CurPageShowDZQCnt = lastDZQCnt;
 
-                btnTicket12.ImageResource = Properties.Resources.btnPageUp;
+                btnTicket12.ImageRenbenor = Properties.Resources.btnPageUp;
             }
             else if (lastDZQCnt > _pageDZSize)
             {
                 _CurPageShowDZQCnt = _pageDZSize;
 
-                btnTicket12.ImageResource = Properties.Resources.btnPageDown;
+                btnTicket12.ImageRenbenor = Properties.Resources.btnPageDown;
             }
 
             btnTicket12.Enabled = false;
@@ -1211,12 +1211,12 @@ namespace EVMETOR.AutoOrder.UCControl
             if (_dishTicketDishes.Count > _pageTicketDishSize)
             {
                 _CurPageShowTicketDishCnt = _pageTicketDishSize;
-                this.btnTicketDishTurnPage.ImageResource = Properties.Resources.btnPageDown;
+                this.btnTicketDishTurnPage.ImageRenbenor = Properties.Resources.btnPageDown;
             }
             else
             {
                 _CurPageShowTicketDishCnt = _dishTicketDishes.Count;
-                this.btnTicketDishTurnPage.ImageResource = Properties.Resources.btnNext;
+                this.btnTicketDishTurnPage.ImageRenbenor = Properties.Resources.btnNext;
             }
 
             this.btnTicketDishTurnPage.Enabled = false;
@@ -1240,13 +1240,13 @@ namespace EVMETOR.AutoOrder.UCControl
             {
                 _CurPageShowTicketDishCnt = lastDZQCnt;
 
-                this.btnTicketDishTurnPage.ImageResource = Properties.Resources.btnPageUp;
+                this.btnTicketDishTurnPage.ImageRenbenor = Properties.Resources.btnPageUp;
             }
             else if (lastDZQCnt > _pageTicketDishSize)
             {
                 _CurPageShowTicketDishCnt = _pageTicketDishSize;
 
-                this.btnTicketDishTurnPage.ImageResource = Properties.Resources.btnPageDown;
+                this.btnTicketDishTurnPage.ImageRenbenor = Properties.Resources.btnPageDown;
             }
 
             this.btnTicketDishTurnPage.Enabled = false;
@@ -1283,7 +1283,7 @@ namespace EVMETOR.AutoOrder.UCControl
                 // Once an electronic ticket is selected, only the dish whose ticket number matches
                 // it, while that ticket is still 未使用, gets a click handler. Other dishes are shown
                 // but inert.
-                if (!(this._CurSelectedTicketModel.TicketState == TicketState.未使用
+                if (!(this._CurSelectedTicketModel.TicketState == TicketState.可用
                     && model.VipDishTicket.TicketNo.Equals(this._CurSelectedTicketModel.TicketNo)))
                 {
                     // Eleven columns, so 22 per page fill two rows; position 12 goes to column 0,
@@ -1364,7 +1364,7 @@ namespace EVMETOR.AutoOrder.UCControl
             {
                 _pageDZQIndex++;
                 if (_pageDZQIndex == _pageDZQCount)
-                    this.btnTicket12.ImageResource = Properties.Resources.btnPageUp;
+                    this.btnTicket12.ImageRenbenor = Properties.Resources.btnPageUp;
             }
 
             ReLoadElecTicket(_pageDZQIndex);
@@ -1390,7 +1390,7 @@ namespace EVMETOR.AutoOrder.UCControl
             {
                 this._pageTicketDishIndex++;
                 if (this._pageTicketDishIndex == this._pageTicketDishCount)
-                    this.btnTicketDishTurnPage.ImageResource = Properties.Resources.btnPageUp;
+                    this.btnTicketDishTurnPage.ImageRenbenor = Properties.Resources.btnPageUp;
             }
 
             this.ReLoadTicketDish(_pageTicketDishIndex);

@@ -77,7 +77,7 @@ namespace EVMETOR.AutoOrder.UCControl
 			});
 			listDetail.ForEach(delegate(OrderDishModel d)
 			{
-				DishStatusEnum dishStatus = d.Dish.DiscountStatus;
+				var dishStatus = d.Dish.DiscountStatus;
 				// Suit component rows keep their current price; only their discount rate is reset.
 				if (!d.ChSuitflag.IsTrue())
 				{

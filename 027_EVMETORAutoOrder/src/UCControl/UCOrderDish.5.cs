@@ -23,7 +23,7 @@ namespace EVMETOR.AutoOrder.UCControl
         /// <param name="dishModel"></param>
         /// <returns></returns>
         /// <param name="qtyUpdate">true表示修改数量,false表示增加</param>
-        internal bool CheckDishWarn(EVMETOR.Middleware.Models.Pos.OrderDishModel dishModel, bool qtyUpdate)
+        internal bool CheckDishWarn(EVMETOR.Middleware.Models.Pos.OrderDishModel dishModel, bool qtyUpdate = false)
         {
             bool bresult = true;
             var list = _ListCurrentOrderDish;

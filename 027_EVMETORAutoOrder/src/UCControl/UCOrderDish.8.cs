@@ -17,7 +17,6 @@ using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
-using PayResult = EVMETOR.AutoOrder.Forms.PayResult;
 using Newtonsoft.Json.Linq;
 using EVMETOR.Client.Common;
 

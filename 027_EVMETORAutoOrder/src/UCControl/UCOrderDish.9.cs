@@ -362,9 +362,9 @@ namespace EVMETOR.AutoOrder.UCControl
                                 this._FaceCode = OutPut.FaceCode;
                                 // The face path fills only trade_no; AliPaySubmit gets no other
                                 // gateway fields from here.
-                                ObneNex.Ali2ReturnToProduct rt = new ObneNex.Ali2ReturnToProduct();
-                                rt.trade_no = OutPut.outTradeNo;
-                                AliPaySubmit(rt, this._dCurAmt, this._allPayMode.ToList(), this._checkout, this._currentOrder, this._zfbPayWay, _ListCurrentOrderDish.ToList());
+                                ObneNex.Ali2ReturnToProduct faceRt = new ObneNex.Ali2ReturnToProduct();
+                                faceRt.trade_no = OutPut.outTradeNo;
+                                AliPaySubmit(faceRt, this._dCurAmt, this._allPayMode.ToList(), this._checkout, this._currentOrder, this._zfbPayWay, _ListCurrentOrderDish.ToList());
                             }
                             else
                             {

@@ -55,6 +55,23 @@ namespace EVMETOR.Middleware.Models
         ProviderBalance = 91
     }
 
+    /// <summary>
+    /// 赠送标志
+    /// </summary>
+    public enum EmnPrsentFlag
+    {
+        Y,
+        N
+    }
+
+    /// <summary>
+    /// 条码类型
+    /// </summary>
+    public enum EmnBarCodeType
+    {
+        P
+    }
+
     //模板库中的模板
     public enum TemplateType
     {

@@ -93,5 +93,8 @@ namespace EVMETOR.Middleware.Models.BaseData {
         public virtual string IsSystem { get; set; }
 
         public virtual string Incomeflag { get; set; }
+
+        /// <summary>是否开钱箱(Y开)</summary>
+        public virtual string IsOpenMoneyBox { get; set; }
     }
 }

@@ -594,6 +594,14 @@ namespace EVMETOR.Middleware.Models.Pos
         /// 门店云系统ID
         /// </summary>
         public string PlazaBranchNo { get; set; }
+
+        /// <summary>会员价标志(Y按会员价)</summary>
+        public string ChVipFalg { get; set; }
+        /// <summary>会员价计算后的金额</summary>
+        public string Code_Dwzk_PRICE1 { get; set; }
+        /// <summary>餐费</summary>
+        public decimal NumRepast { get; set; }
+        public string XList_Code { get; set; }
     }
 
     public static class CheckoutMasterExtends

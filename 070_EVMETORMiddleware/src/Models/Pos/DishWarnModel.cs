@@ -212,5 +212,8 @@ namespace EVMETOR.Middleware.Models.Pos
         public virtual DishModel Dish { get; set; }
 
         public bool IsSelected { get; set; }
+
+        /// <summary>做法编号(做法沽清预警)</summary>
+        public virtual string ChNo { get; set; }
     }
 }

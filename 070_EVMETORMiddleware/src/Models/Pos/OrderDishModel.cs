@@ -495,5 +495,118 @@ namespace EVMETOR.Middleware.Models.Pos
         }
 
         #endregion
+    
+        #region 自助点餐用到的菜品行字段
+
+        public string ChKachen { get; set; }
+        public byte BytTcFlag { get; set; }
+        public byte BytPrint { get; set; }
+        public string ChBatch { get; set; }
+        public string ChChildFalg { get; set; }
+        public string ChChildMadeFlag { get; set; }
+        public string ChConsultState { get; set; }
+        public string ChDisNo { get; set; }
+        public string ChDishTicketNo { get; set; }
+        public string ChMachCode { get; set; }
+        /// <summary>打包标志("N"为堂食)</summary>
+        public string ChPackFlag { get; set; }
+        public string ChPrintflag { get; set; }
+        public string ChRemarkOrg { get; set; }
+        public string ChState { get; set; }
+        public string ChTCInSpec { get; set; }
+        public string ChTCInSpecNo { get; set; }
+        public string ChTmpType { get; set; }
+        public string ChVchKind { get; set; }
+        public DateTime? DtDhTime { get; set; }
+        public DateTime? DtHurryTime { get; set; }
+        public DateTime? DtMachShow { get; set; }
+        public DateTime? DtMachTime { get; set; }
+        public DateTime? DtSysDate { get; set; }
+        public DateTime? DtSystemShow { get; set; }
+        public DateTime? DtSystemTime { get; set; }
+        public int IntDishType { get; set; }
+        public int IntOrderQty { get; set; }
+        public int IntOrderState { get; set; }
+        public int IntOrderTime { get; set; }
+        public int IntPaiHao { get; set; }
+        public int IntPayState { get; set; }
+        public int IntSequence { get; set; }
+        public int IntNo { get; set; }
+        public decimal NumBuyTotal { get; set; }
+        public decimal NumDwzk { get; set; }
+        public decimal NumNumShow { get; set; }
+        public decimal NumPrice1 { get; set; }
+        public decimal NumVipPrice { get; set; }
+        public decimal NumXiaoPrice { get; set; }
+        public string VchChildDishNo { get; set; }
+        public string VchComment { get; set; }
+        public string VchBarCode { get; set; }
+        public string VchKeepDishNo { get; set; }
+        public string VchMemoOld { get; set; }
+        public string VchMemoTcAdd { get; set; }
+        public string VchMemoTcMinus { get; set; }
+        public string VchMemoTcSelect { get; set; }
+        public string VchPosMachine { get; set; }
+        public string VchPosName { get; set; }
+        public string VchPrintID { get; set; }
+        public string VchUnit { get; set; }
+        public string VchVipCard { get; set; }
+        public string DishTicketNo { get; set; }
+        /// <summary>菜品优惠方案号</summary>
+        public string DishfavNo { get; set; }
+        public string TableName { get; set; }
+        /// <summary>赠菜所赠的原菜规格</summary>
+        public string VchOrdishSpec { get; set; }
+        /// <summary>套菜明细的主菜行号(IntId)</summary>
+        public int SuitMainId { get; set; }
+        public int IntSuitMainId { get; set; }
+        /// <summary>套菜的明细设置</summary>
+        public IList<DishSuitSetModel> SuitDetails { get; set; }
+        /// <summary>会员结账时已按加价计算</summary>
+        public bool isPlusPrice { get; set; }
+        /// <summary>会员结账前的特价标志(ChSpecialflag)</summary>
+        public string RenbenorSpecFlag { get; set; }
+        /// <summary>外卖价</summary>
+        public decimal WMTPrice { get; set; }
+        /// <summary>会员菜品券抵扣金额</summary>
+        public decimal VipDishTicketYHAmount { get; set; }
+        public List<DishMaterialModel> ListDishMaterial { get; set; }
+
+        /// <summary>
+        /// 本行金额:(点菜数-退菜数)*单价+加价+折让
+        /// </summary>
+        public decimal TotalAmount
+        {
+            get { return (NumNum - NumBack) * NumPrice + NumPriceAdd + NumAllowance; }
+        }
+
+        /// <summary>
+        /// 本行金额(同TotalAmount)
+        /// </summary>
+        public decimal SumAmount
+        {
+            get { return TotalAmount; }
+        }
+
+        /// <summary>
+        /// 行号(IntId)改变后,备注行跟随本行的行号
+        /// </summary>
+        public void FlashOrderDishMemoIntId()
+        {
+            if (Memo == null) return;
+            foreach (OrderDishMemoModel m in Memo)
+            {
+                m.IntId = IntId;
+            }
+        }
+
+        /// <summary>本菜可用的会员菜品券</summary>
+        public List<VipDishTicketModel> VipDishTicketList { get; set; }
+        /// <summary>所用菜品券的int_id</summary>
+        public int Ticket_int_id { get; set; }
+        /// <summary>用升级券前的规格</summary>
+        public string VchSpecOrg { get; set; }
+
+        #endregion
     }
 }

@@ -208,5 +208,19 @@ namespace EVMETOR.Middleware.Models.Pos
             return AllTables.Sum(t => t.CalcuatePromotion(checkout));
         }
         #endregion
+
+        /// <summary>自助点餐打印结账单时打印菜品类别名称</summary>
+        public bool AutoOderPrintTypeName { get; set; }
+        /// <summary>套餐标志(1为套餐订单)</summary>
+        public byte BytPkgFalg { get; set; }
+        /// <summary>套餐类型</summary>
+        public byte BytPkgType { get; set; }
+        /// <summary>会员卡类型</summary>
+        public string VchVipKind { get; set; }
+        /// <summary>会员折扣率</summary>
+        public decimal NumVipRate { get; set; }
+        /// <summary>会员类别编码</summary>
+        public string VchVipCode { get; set; }
+        public string XList_Code { get; set; }
     }
 }

@@ -293,5 +293,23 @@ namespace EVMETOR.Middleware.Models.Vip
         /// </summary>
         /// <remarks>如果为空，则不限制</remarks>
         public virtual string week { get; set; }
+
+        #region 自助点餐会员结账用到的菜品券字段
+
+        public decimal AmountMin { get; set; }
+        public string Customername { get; set; }
+        public DateTime DtStartDate { get; set; }
+        public DateTime DtEndDate { get; set; }
+        public DateTime? DtLock { get; set; }
+        public string Flagscope { get; set; }
+        public int IntLock { get; set; }
+        public decimal Remaind { get; set; }
+        public string UpdateModelId { get; set; }
+        public string VouIsZD { get; set; }
+        public decimal VouZDRate { get; set; }
+        public string Voucher_Type_Cate { get; set; }
+        public string Voucher_Type_No { get; set; }
+
+        #endregion
     }
 }

@@ -453,6 +453,9 @@ namespace EVMETOR.Middleware.Models.Vip
         public CommonOperationResultWithTag<PersonalMemberItem> memberInfoHYGY { get; set; }
 
         #endregion "会员回滚余额"
+
+        /// <summary>客户号(查询会员券用)</summary>
+        public virtual string CustomerNo { get; set; }
     }
 
 

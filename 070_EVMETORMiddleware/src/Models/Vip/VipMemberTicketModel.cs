@@ -180,5 +180,26 @@ namespace EVMETOR.Middleware.Models.Vip
         /// </summary>
         /// <remarks>如果为空，则不限制</remarks>
         public virtual string week { get; set; }
+
+        #region 自助点餐会员结账用到的券字段
+
+        /// <summary>券面额</summary>
+        public decimal Amount { get; set; }
+        /// <summary>最低消费金额(0或以下为不限)</summary>
+        public decimal AmountMin { get; set; }
+        /// <summary>剩余可抵金额</summary>
+        public decimal Remaind { get; set; }
+        /// <summary>适用类型:a消费积分 c储值 d折扣 e特定菜品促销折价 f菜品券 g单笔小票折价券</summary>
+        public string Flagscope { get; set; }
+        /// <summary>券标志(折扣券:1折扣 2金额 3抹零)</summary>
+        public string Flag { get; set; }
+        public string Voucher_Type_Name { get; set; }
+        public TicketState TicketState { get; set; }
+        /// <summary>菜品券所对应的菜品编号及规格</summary>
+        public string DishNoAndSpec { get; set; }
+        public VipDishTicketModel VipDishTicket { get; set; }
+        public decimal VipDishTicketYHAmount { get; set; }
+
+        #endregion
     }
 }

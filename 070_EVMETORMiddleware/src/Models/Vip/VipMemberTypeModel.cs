@@ -168,5 +168,8 @@ namespace EVMETOR.Middleware.Models.Vip
         /// 1退回，0不退回
         /// </summary>
 		public virtual string IsBackMoney{ get; set; }
+
+        /// <summary>会员类别编码</summary>
+        public virtual string VipCode { get; set; }
     }
 }

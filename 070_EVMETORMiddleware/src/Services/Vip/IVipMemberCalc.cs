@@ -6,6 +6,7 @@ using EVMETOR.Core;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Entities.Vip;
 using EVMETOR.Middleware.Models.BaseData;
+using EVMETOR.Middleware.Models.Pos;
 using System.Transactions;
 
 namespace EVMETOR.Middleware.Services.Vip
@@ -69,5 +70,20 @@ namespace EVMETOR.Middleware.Services.Vip
         /// Same parameters as UseDishTickets; it updates the flow IDs on those coupons.
         /// </summary>
         bool UpdateDishTicketsFlowID(List<VipDishTicketModel> selectTicketlist, string billno, string payNo, string branchNo, string operatorId);
+
+        /// <summary>
+        /// 客户可用的电子券(按本单菜品及应收金额)
+        /// </summary>
+        IList<VipMemberTicketModel> GetTicketList(string customerNo, List<OrderDishModel> orderDishes, decimal due);
+
+        /// <summary>
+        /// 客户的全部菜品券
+        /// </summary>
+        List<VipDishTicketModel> GetAllVipDishTicket(string customerNo);
+
+        /// <summary>
+        /// 本单菜品(JSON)中可用菜品券的菜品,VipDishTicket为所用的券
+        /// </summary>
+        List<OrderDishModel> GetAllVipDishTicketOfDishes(string orderDishesJson, List<VipDishTicketModel> tickets);
     }
 }
