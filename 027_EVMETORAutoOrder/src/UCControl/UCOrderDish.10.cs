@@ -543,7 +543,7 @@ namespace EVMETOR.AutoOrder.UCControl
             _dCurAmt = _checkout.Due - dCurRealPay;
 
             WxPayInfo wxPayinfo = new WxPayInfo();
-            wxPayinfo.app_name = ClientConfig.Current.ProductBranchSystemName;
+            wxPayinfo.app_name = ClientConfig.Current.ProductName;
             wxPayinfo.appid = _mobliePaySetting.Appid;
             wxPayinfo.mch_id = _mobliePaySetting.WXPayMchId;
             wxPayinfo.sub_mch_id = _mobliePaySetting.wxpay_sub_mch_id;

@@ -148,7 +148,7 @@ namespace EVMETOR.AutoOrder.UCControl
                                 // The body falls back to the branch number when no owner branch is
                                 // set.
                                 payinfo.body = "刷脸支付-" + (ClientConfig.Current.OwnerBranch == null ? ClientConfig.Current.BranchNo : ClientConfig.Current.OwnerBranch.VchCompany);
-                                payinfo.app_name = ClientConfig.Current.ProductBranchSystemName;
+                                payinfo.app_name = ClientConfig.Current.ProductName;
                                 payinfo.branch_no = ClientConfig.Current.BranchNo;
                                 payinfo.flow_no = fp.flow_no;
                                 payinfo.out_trade_no = fdr.outTradeNo;
@@ -212,7 +212,7 @@ namespace EVMETOR.AutoOrder.UCControl
                     return;
                 }
                 WxPayInfo payinfo1 = new WxPayInfo();
-                payinfo1.app_name = ClientConfig.Current.ProductBranchSystemName;
+                payinfo1.app_name = ClientConfig.Current.ProductName;
                 payinfo1.appid = _mobliePaySetting.Appid;
                 payinfo1.mch_id = _mobliePaySetting.WXPayMchId;
                 payinfo1.sub_mch_id = _mobliePaySetting.wxpay_sub_mch_id;

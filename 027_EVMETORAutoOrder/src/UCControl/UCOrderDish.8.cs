@@ -503,7 +503,7 @@ namespace EVMETOR.AutoOrder.UCControl
             DateTime Tempnow = DateTime.Now;
             zalrenoInfo = new GalriNex.ZalreNoInfo();
             zalrenoInfo.interface_type = 10;
-            zalrenoInfo.app_name = ClientConfig.Current.ProductBranchSystemName;
+            zalrenoInfo.app_name = ClientConfig.Current.ProductName;
             zalrenoInfo.softdog_id = Core.Utils.ServerUtils.GetDogId();
             zalrenoInfo.branch_no = ClientConfig.Current.BranchNo;
             zalrenoInfo.flow_no = strFlowno;

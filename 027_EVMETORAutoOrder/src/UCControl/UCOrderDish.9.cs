@@ -213,7 +213,7 @@ namespace EVMETOR.AutoOrder.UCControl
             payinfo.total_amount_enc = RsaEncryptStr("ObneNex", _dCurAmt.ToString("0.00"));
             payinfo.app_id = _mobliePaySetting.alipay_appid;
             payinfo.subject = "扫码支付-" + (ClientConfig.Current.OwnerBranch == null ? ClientConfig.Current.BranchNo : ClientConfig.Current.OwnerBranch.VchCompany);
-            payinfo.app_name = ClientConfig.Current.ProductBranchSystemName;
+            payinfo.app_name = ClientConfig.Current.ProductName;
             payinfo.softdog_id = ServerUtils.GetDogId();
             payinfo.branch_no = ClientConfig.Current.BranchNo;
             // Unlike the total, these strings use the decimal's own scale and the current culture.
@@ -434,7 +434,7 @@ namespace EVMETOR.AutoOrder.UCControl
             payinfo.total_amount_enc = RsaEncryptStr("ObneNex", _dCurAmt.ToString("0.00"));
             payinfo.app_id = _mobliePaySetting.alipay_appid;
             payinfo.subject = "条码支付-" + (ClientConfig.Current.OwnerBranch == null ? ClientConfig.Current.BranchNo : ClientConfig.Current.OwnerBranch.VchCompany);
-            payinfo.app_name = ClientConfig.Current.ProductBranchSystemName;
+            payinfo.app_name = ClientConfig.Current.ProductName;
             payinfo.softdog_id = ServerUtils.GetDogId();
             payinfo.branch_no = ClientConfig.Current.BranchNo;
             payinfo.discountable_amount = discount.ToString();

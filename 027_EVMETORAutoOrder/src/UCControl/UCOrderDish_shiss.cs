@@ -140,7 +140,7 @@ namespace EVMETOR.AutoOrder.UCControl
             // The first call uses interface type 6 with the scanned code. The waiting loop reuses
             // this same object with type 3.
             zalrenoInfo.interface_type = 6;//3.3.11 二维码支付整合退货接口 
-            zalrenoInfo.app_name = ClientConfig.Current.ProductBranchSystemName;//调用名称
+            zalrenoInfo.app_name = ClientConfig.Current.ProductName;//调用名称
             zalrenoInfo.softdog_id = ServerUtils.GetDogId();//软件锁编号
             zalrenoInfo.branch_no = ClientConfig.Current.BranchNo;//门店编号
             zalrenoInfo.flow_no = _serialbill;//串流号
