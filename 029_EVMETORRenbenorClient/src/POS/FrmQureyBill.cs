@@ -1,3 +1,4 @@
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 namespace EVMETOR.Renbenor.Client.POS
 {

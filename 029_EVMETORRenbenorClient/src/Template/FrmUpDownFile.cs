@@ -1,3 +1,4 @@
+using ListItem = EVMETOR.Renbenor.Model.ListItem;
 using System;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;

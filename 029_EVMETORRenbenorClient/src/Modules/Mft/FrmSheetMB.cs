@@ -1,3 +1,5 @@
+using TargetChangingEventArgs = EVMETOR.Win.Controls.ComplexCombox.TargetChangingEventArgs;
+using TargetChangingHandler = EVMETOR.Win.Controls.ComplexCombox.TargetChangingHandler;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -32,7 +34,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
             this.cbxBomBranch.Mapping.Add("名称", "branch_name");
             this.cbxBomBranch.Mapping.Add("地址", "address");
             lblAppr.Location = new Point(600, 10);
-            cbxBranch.TargetChanging += new ExControls.ComplexCombox.TargetChangingHandler(cbxBranch_TargetChanging);
+            cbxBranch.TargetChanging += new TargetChangingHandler(cbxBranch_TargetChanging);
         }
 
         public FrmSheetMB(string sheetNo)
@@ -41,7 +43,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
             this._sheetNo = sheetNo;
         }
 
-        void cbxBranch_TargetChanging(object sender, ExControls.ComplexCombox.TargetChangingEventArgs args)
+        void cbxBranch_TargetChanging(object sender, TargetChangingEventArgs args)
         {
             var data = args.Target as t_bd_branch_info;
             // Clearing the selection blanks the name but leaves _currentStockNo at the previous

@@ -1,3 +1,4 @@
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 namespace EVMETOR.Renbenor.Client.POS.Bll
 {
     using EVMETOR.Renbenor.Client.Common;

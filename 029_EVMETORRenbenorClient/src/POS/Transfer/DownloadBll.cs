@@ -1,3 +1,4 @@
+using DownloadParm = EVMETOR.FOOD.Transfer.DownloadParm;
 using EVMETOR.Renbenor.BLL;
 using SqliteHelper = EVMETOR.FOOD.DalHelper.SqliteHelper;
 using EVMETOR.Renbenor.Common;

@@ -1,3 +1,4 @@
+using FlowArrow = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow;
 using System.Windows.Forms;
 using System.Drawing;
 

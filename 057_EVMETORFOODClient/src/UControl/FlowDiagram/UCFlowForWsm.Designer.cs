@@ -1,3 +1,4 @@
+using FlowArrow = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow;
 namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
 {
     partial class UCFlowForWsm

@@ -14,6 +14,15 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
     public partial class SqlDal
     {
         /// <summary>
+        /// 打印机设置(t_sys_pos_printer)
+        /// </summary>
+        public DataTable GetPosPrinter(string prinerName)
+        {
+            return DBHelper.GetData("select * from t_sys_pos_printer where dev_name = @devName",
+                new SqlParameter("@devName", prinerName ?? string.Empty));
+        }
+
+        /// <summary>
         /// 按助记码查询商品（门店价格、库存）；先精确后模糊
         /// </summary>
         public DataTable GetItemQureyDataByRem(string branchNo, string itemRem, bool IsZjmSaleEqualFirst, bool isZjmSaleLike, bool isLimit)

@@ -2,9 +2,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Base;
 
-namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
+namespace EVMETOR.Renbenor.Client.UControls.FlowDiagram
 {
     /// <summary>
     /// Every tile and arrow sits at an absolute pixel position, so moving a tile means moving the
@@ -13,28 +12,28 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
     public class UCFlowForDcm : System.Windows.Forms.UserControl
     {
         private System.ComponentModel.IContainer components;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow flowArrow4;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow flowArrow3;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO func9103;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow flowArrow4;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow flowArrow3;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO func9103;
         private EVMETOR.Win.Controls.LabelEx lblName;
         private EVMETOR.Renbenor.ExControls.PictureBoxEx picICO;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO func9105;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO func9105;
         private EVMETOR.Win.Controls.LabelEx lblName9105;
         private EVMETOR.Renbenor.ExControls.PictureBoxEx picICO9105;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO func9106;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO func9106;
         private EVMETOR.Win.Controls.LabelEx lblName9106;
         private EVMETOR.Renbenor.ExControls.PictureBoxEx picICO9106;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO func9104;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO func9104;
         private EVMETOR.Win.Controls.LabelEx lblName9104;
         private EVMETOR.Renbenor.ExControls.PictureBoxEx picICO9104;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO ucFunctionICO1;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO ucFunctionICO2;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO ucFunctionICO3;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO ucFunctionICO4;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow flowArrow1;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow flowArrow2;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow flowArrow5;
-        private EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow flowArrow6;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO ucFunctionICO1;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO ucFunctionICO2;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO ucFunctionICO3;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO ucFunctionICO4;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow flowArrow1;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow flowArrow2;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow flowArrow5;
+        private EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow flowArrow6;
 
         public UCFlowForDcm()
         {
@@ -57,28 +56,28 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCFlowForDcm));
-            this.flowArrow4 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
-            this.flowArrow3 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
-            this.func9103 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.flowArrow4 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.flowArrow3 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.func9103 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
             this.lblName = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.picICO = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
-            this.func9105 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.func9105 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
             this.lblName9105 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.picICO9105 = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
-            this.func9106 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.func9106 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
             this.lblName9106 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.picICO9106 = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
-            this.func9104 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.func9104 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
             this.lblName9104 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.picICO9104 = new EVMETOR.Renbenor.ExControls.PictureBoxEx(this.components);
-            this.ucFunctionICO1 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.ucFunctionICO2 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.ucFunctionICO3 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.ucFunctionICO4 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.flowArrow1 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
-            this.flowArrow2 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
-            this.flowArrow5 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
-            this.flowArrow6 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.ucFunctionICO1 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.ucFunctionICO2 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.ucFunctionICO3 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.ucFunctionICO4 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.flowArrow1 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.flowArrow2 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.flowArrow5 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.flowArrow6 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.flowArrow4)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.flowArrow3)).BeginInit();
             this.func9103.SuspendLayout();
@@ -99,7 +98,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             // 
             this.flowArrow4.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("flowArrow4.BackgroundImage")));
             this.flowArrow4.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow4.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Left;
+            this.flowArrow4.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Left;
             this.flowArrow4.Location = new System.Drawing.Point(305, 179);
             this.flowArrow4.Name = "flowArrow4";
             this.flowArrow4.Size = new System.Drawing.Size(60, 60);
@@ -111,7 +110,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             // 
             this.flowArrow3.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("flowArrow3.BackgroundImage")));
             this.flowArrow3.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow3.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
+            this.flowArrow3.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
             this.flowArrow3.Location = new System.Drawing.Point(119, 179);
             this.flowArrow3.Name = "flowArrow3";
             this.flowArrow3.Size = new System.Drawing.Size(60, 60);
@@ -127,7 +126,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             this.func9103.Controls.Add(this.picICO);
             this.func9103.FuncID = "9103";
             this.func9103.FuncName = "店间直调申请单";
-            this.func9103.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Dcm_SheetAP;
+            this.func9103.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Dcm_SheetAP;
             this.func9103.Location = new System.Drawing.Point(185, 3);
             this.func9103.Name = "func9103";
             this.func9103.Size = new System.Drawing.Size(116, 116);
@@ -163,7 +162,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             this.func9105.Controls.Add(this.picICO9105);
             this.func9105.FuncID = "9105";
             this.func9105.FuncName = "直调出库单";
-            this.func9105.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Dcm_SheetDO;
+            this.func9105.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Dcm_SheetDO;
             this.func9105.Location = new System.Drawing.Point(10, 144);
             this.func9105.Name = "func9105";
             this.func9105.Size = new System.Drawing.Size(116, 116);
@@ -199,7 +198,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             this.func9106.Controls.Add(this.picICO9106);
             this.func9106.FuncID = "9106";
             this.func9106.FuncName = "直调收货单 ";
-            this.func9106.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Dcm_SheetDI;
+            this.func9106.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Dcm_SheetDI;
             this.func9106.Location = new System.Drawing.Point(359, 144);
             this.func9106.Name = "func9106";
             this.func9106.Size = new System.Drawing.Size(116, 116);
@@ -235,7 +234,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             this.func9104.Controls.Add(this.picICO9104);
             this.func9104.FuncID = "9104";
             this.func9104.FuncName = "分店要货申请单";
-            this.func9104.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Dcm_SheetDy;
+            this.func9104.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Dcm_SheetDy;
             this.func9104.Location = new System.Drawing.Point(10, 3);
             this.func9104.Name = "func9104";
             this.func9104.Size = new System.Drawing.Size(116, 116);
@@ -269,7 +268,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             this.ucFunctionICO1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ucFunctionICO1.FuncID = "9999";
             this.ucFunctionICO1.FuncName = "总部审批";
-            this.ucFunctionICO1.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Dcm_ApproveBranch;
+            this.ucFunctionICO1.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Dcm_ApproveBranch;
             this.ucFunctionICO1.Location = new System.Drawing.Point(359, 3);
             this.ucFunctionICO1.Name = "ucFunctionICO1";
             this.ucFunctionICO1.Size = new System.Drawing.Size(116, 116);
@@ -281,7 +280,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             this.ucFunctionICO2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ucFunctionICO2.FuncID = "7109";
             this.ucFunctionICO2.FuncName = "库存查询";
-            this.ucFunctionICO2.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Stm_StockRpt;
+            this.ucFunctionICO2.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Stm_StockRpt;
             this.ucFunctionICO2.Location = new System.Drawing.Point(185, 144);
             this.ucFunctionICO2.Name = "ucFunctionICO2";
             this.ucFunctionICO2.Size = new System.Drawing.Size(116, 116);
@@ -293,7 +292,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             this.ucFunctionICO3.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ucFunctionICO3.FuncID = "9108";
             this.ucFunctionICO3.FuncName = "分店补货跟踪";
-            this.ucFunctionICO3.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Dcm_BranchAddRpt;
+            this.ucFunctionICO3.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Dcm_BranchAddRpt;
             this.ucFunctionICO3.Location = new System.Drawing.Point(185, 281);
             this.ucFunctionICO3.Name = "ucFunctionICO3";
             this.ucFunctionICO3.Size = new System.Drawing.Size(116, 116);
@@ -305,7 +304,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             this.ucFunctionICO4.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ucFunctionICO4.FuncID = "9109";
             this.ucFunctionICO4.FuncName = "直调查询";
-            this.ucFunctionICO4.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Dcm_DRpt;
+            this.ucFunctionICO4.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Dcm_DRpt;
             this.ucFunctionICO4.Location = new System.Drawing.Point(359, 281);
             this.ucFunctionICO4.Name = "ucFunctionICO4";
             this.ucFunctionICO4.Size = new System.Drawing.Size(116, 116);
@@ -313,9 +312,9 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             // 
             // flowArrow1
             // 
-            this.flowArrow1.BackgroundImage = global::EVMETOR.FOOD.Client.Properties.Resources.flow_arrow_right;
+            this.flowArrow1.BackgroundImage = global::EVMETOR.Renbenor.Client.Properties.Resources.flow_arrow_right;
             this.flowArrow1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow1.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
+            this.flowArrow1.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
             this.flowArrow1.Location = new System.Drawing.Point(305, 31);
             this.flowArrow1.Name = "flowArrow1";
             this.flowArrow1.Size = new System.Drawing.Size(60, 60);
@@ -327,7 +326,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             // 
             this.flowArrow2.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("flowArrow2.BackgroundImage")));
             this.flowArrow2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow2.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Down;
+            this.flowArrow2.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Down;
             this.flowArrow2.Location = new System.Drawing.Point(386, 111);
             this.flowArrow2.Name = "flowArrow2";
             this.flowArrow2.Size = new System.Drawing.Size(60, 60);
@@ -339,7 +338,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             // 
             this.flowArrow5.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("flowArrow5.BackgroundImage")));
             this.flowArrow5.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow5.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Down;
+            this.flowArrow5.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Down;
             this.flowArrow5.Location = new System.Drawing.Point(386, 248);
             this.flowArrow5.Name = "flowArrow5";
             this.flowArrow5.Size = new System.Drawing.Size(60, 60);
@@ -351,7 +350,7 @@ namespace EVMETOR.FOOD.Client.UControls.FlowDiagram
             // 
             this.flowArrow6.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("flowArrow6.BackgroundImage")));
             this.flowArrow6.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow6.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Up;
+            this.flowArrow6.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Up;
             this.flowArrow6.Location = new System.Drawing.Point(212, 250);
             this.flowArrow6.Name = "flowArrow6";
             this.flowArrow6.Size = new System.Drawing.Size(60, 60);

@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
+namespace EVMETOR.Renbenor.Client.UControl.FlowDiagram
 {
     /// <summary>
     /// PictureBox that draws one arrow of a flow diagram; the arrow's heading is chosen through

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
+namespace EVMETOR.Renbenor.Client.UControl.FlowDiagram
 {
     /// <summary>
     /// 系统日常维护

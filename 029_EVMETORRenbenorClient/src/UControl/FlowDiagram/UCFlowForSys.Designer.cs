@@ -1,4 +1,4 @@
-namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
+namespace EVMETOR.Renbenor.Client.UControl.FlowDiagram
 {
     partial class UCFlowForSys
     {
@@ -18,12 +18,12 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.funcB106 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.ficB203 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.ucFunctionICO1 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.ucFunctionICO2 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.ucFunctionICO3 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.flowArrow1 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.funcB106 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.ficB203 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.ucFunctionICO1 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.ucFunctionICO2 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.ucFunctionICO3 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.flowArrow1 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.flowArrow1)).BeginInit();
             this.SuspendLayout();
             // 
@@ -33,7 +33,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.funcB106.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.funcB106.FuncID = "B106";
             this.funcB106.FuncName = "操作日志";
-            this.funcB106.ImageICO = EVMETOR.FOOD.Client.FormBase.ImageModel.Sys_OperLog;
+            this.funcB106.ImageICO = EVMETOR.Renbenor.Client.FormBase.ImageModel.Sys_OperLog;
             this.funcB106.Location = new System.Drawing.Point(196, 167);
             this.funcB106.Name = "funcB106";
             this.funcB106.Size = new System.Drawing.Size(116, 116);
@@ -45,7 +45,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.ficB203.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ficB203.FuncID = "B203";
             this.ficB203.FuncName = "系统公告";
-            this.ficB203.ImageICO = EVMETOR.FOOD.Client.FormBase.ImageModel.Sys_Notice;
+            this.ficB203.ImageICO = EVMETOR.Renbenor.Client.FormBase.ImageModel.Sys_Notice;
             this.ficB203.Location = new System.Drawing.Point(3, 167);
             this.ficB203.Name = "ficB203";
             this.ficB203.Size = new System.Drawing.Size(116, 116);
@@ -57,7 +57,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.ucFunctionICO1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ucFunctionICO1.FuncID = "8203";
             this.ucFunctionICO1.FuncName = "费用单";
-            this.ucFunctionICO1.ImageICO = EVMETOR.FOOD.Client.FormBase.ImageModel.Fim_SheetAO;
+            this.ucFunctionICO1.ImageICO = EVMETOR.Renbenor.Client.FormBase.ImageModel.Fim_SheetAO;
             this.ucFunctionICO1.Location = new System.Drawing.Point(3, 34);
             this.ucFunctionICO1.Name = "ucFunctionICO1";
             this.ucFunctionICO1.Size = new System.Drawing.Size(116, 116);
@@ -69,7 +69,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.ucFunctionICO2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ucFunctionICO2.FuncID = "8204";
             this.ucFunctionICO2.FuncName = "费用查询";
-            this.ucFunctionICO2.ImageICO = EVMETOR.FOOD.Client.FormBase.ImageModel.Fim_AOSummary;
+            this.ucFunctionICO2.ImageICO = EVMETOR.Renbenor.Client.FormBase.ImageModel.Fim_AOSummary;
             this.ucFunctionICO2.Location = new System.Drawing.Point(196, 34);
             this.ucFunctionICO2.Name = "ucFunctionICO2";
             this.ucFunctionICO2.Size = new System.Drawing.Size(116, 116);
@@ -81,7 +81,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.ucFunctionICO3.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ucFunctionICO3.FuncID = "9998";
             this.ucFunctionICO3.FuncName = "系统注册";
-            this.ucFunctionICO3.ImageICO = EVMETOR.FOOD.Client.FormBase.ImageModel.Wsm_CustInfo;
+            this.ucFunctionICO3.ImageICO = EVMETOR.Renbenor.Client.FormBase.ImageModel.Wsm_CustInfo;
             this.ucFunctionICO3.Location = new System.Drawing.Point(358, 167);
             this.ucFunctionICO3.Name = "ucFunctionICO3";
             this.ucFunctionICO3.Size = new System.Drawing.Size(116, 116);
@@ -89,9 +89,9 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             // 
             // flowArrow1
             // 
-            this.flowArrow1.BackgroundImage = global::EVMETOR.FOOD.Client.Properties.Resources.flow_arrow_right;
+            this.flowArrow1.BackgroundImage = global::EVMETOR.Renbenor.Client.Properties.Resources.flow_arrow_right;
             this.flowArrow1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow1.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
+            this.flowArrow1.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
             this.flowArrow1.Location = new System.Drawing.Point(127, 68);
             this.flowArrow1.Name = "flowArrow1";
             this.flowArrow1.Size = new System.Drawing.Size(60, 60);
