@@ -1,3 +1,4 @@
+using QueryDataHandler = EVMETOR.Win.Controls.ComplexCombox.QueryDataHandler;
 using TargetChangingEventArgs = EVMETOR.Win.Controls.ComplexCombox.TargetChangingEventArgs;
 using TargetChangingHandler = EVMETOR.Win.Controls.ComplexCombox.TargetChangingHandler;
 using System;
