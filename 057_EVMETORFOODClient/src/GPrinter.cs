@@ -23,7 +23,7 @@ namespace EVMETOR.FOOD.Client {
     public static class GPrinter {
         private static string _printerName = string.Empty;
         private static string _printerPort = string.Empty;
-        private static IPosDevice.t_sys_pos_printer _model;
+        private static EVMETOR.Renbenor.Model.t_sys_pos_printer _model;
         private static bool _isWindowPrinter = false;
         private static string _hZPrinter = "1";
         private static PosPrint _posPrinter = new PosPrint();

@@ -133,6 +133,15 @@ namespace EVMETOR.Renbenor.Common
         }
 
         /// <summary>
+        /// 显示一个询问框，按钮上分别显示为：是，否；defaultButton 为默认按钮
+        /// </summary>
+        public static DialogResult ShowYesNo(IWin32Window frm, string message, MessageBoxDefaultButton defaultButton)
+        {
+            string caption = AppInfo.AppName + (EVMETOR.Renbenor.Model.ApplicationEnviroument.IsDemo ? "[演示版]" : string.Empty);
+            return MessageBox.Show(frm, message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, defaultButton);
+        }
+
+        /// <summary>
         /// 显示一个询问框，按钮中分别显示为：是，否，取消
         /// </summary>
         /// <param name="frm"></param>

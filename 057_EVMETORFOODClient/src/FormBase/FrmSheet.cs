@@ -19,28 +19,6 @@ namespace EVMETOR.FOOD.Client.FormBase
     public partial class FrmSheet : FrmBase
     {
         /// <summary>
-        /// 必需的设计器变量。
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        /// <summary>
-        /// 清理所有正在使用的资源。
-        /// </summary>
-        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
-        protected override void Dispose(bool disposing)
-        {
-            // components stays null unless the designer added components, and they are released
-            // only on the disposing path, not from the finalizer.
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            // The base form is always disposed, whether or not disposing is true, so its controls
-            // and handle are released too.
-            base.Dispose(disposing);
-        }
-
-        /// <summary>
         /// Protected controls can be reached and laid out by the sheet forms derived from this
         /// base; private ones stay fixed here.
         /// </summary>
@@ -130,12 +108,6 @@ namespace EVMETOR.FOOD.Client.FormBase
         /// <summary>
         /// 单元格编辑前委托事件
         /// </summary>
-        /// <param name="sendingGrid"></param>
-        /// <param name="e"></param>
-        public delegate void DlgCellEndEdit(Object sendingGrid, DataGridViewCellEditingControlShowingEventArgs e);
-        /// <summary>
-        /// 单元格编辑前委托事件
-        /// </summary>
         public DlgCellEndEdit InsCellEndEdit;
         #endregion
         #endregion
@@ -161,11 +133,6 @@ namespace EVMETOR.FOOD.Client.FormBase
         /// Set while an import is in progress.
         /// </summary>
         bool _Importing;
-        /// <summary>
-        /// 导入之后的回调函数，给Form设定
-        /// </summary>
-        /// <param name="Dt"></param>
-        private delegate void _DlgAfterImport(DataTable Dt);
         /// <summary>
         /// 库存查询时做区分
         /// </summary>

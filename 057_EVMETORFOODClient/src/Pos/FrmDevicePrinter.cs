@@ -6,6 +6,7 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Model.Pos.Device;
 using t_sys_pos_printer = EVMETOR.Renbenor.Model.t_sys_pos_printer;
 using System;
+using FrmBase = EVMETOR.Win.FrmBase;
 using System.Windows.Forms;
 
 namespace EVMETOR.FOOD.Client.Pos

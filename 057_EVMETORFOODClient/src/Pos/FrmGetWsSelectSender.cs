@@ -1,4 +1,5 @@
 using System;
+using FrmBase = EVMETOR.Win.FrmBase;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -23,7 +23,7 @@ namespace EVMETOR.FOOD.Client.Pos
 {
     public partial class FrmMain : Form
     {
-        public static Boolean ThisOpened = false;
+
         private static EVMETOR.FOOD.Device.Balance.PS1X ps1x = new EVMETOR.FOOD.Device.Balance.PS1X();
 
 

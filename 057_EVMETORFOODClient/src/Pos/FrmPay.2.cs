@@ -1,4 +1,5 @@
 using System;
+using FrmBase = EVMETOR.Win.FrmBase;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Data;

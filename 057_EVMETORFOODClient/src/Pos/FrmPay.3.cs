@@ -12,6 +12,7 @@ using EVMETOR.FOOD.Transfer;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 using System;
+using FrmBase = EVMETOR.Win.FrmBase;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;

@@ -1,4 +1,5 @@
 using System;
+using FrmBase = EVMETOR.Win.FrmBase;
 using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;

@@ -7,6 +7,7 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using System;
+using FrmBase = EVMETOR.Win.FrmBase;
 using System.Data;
 using System.Linq;
 using EVMETOR.FOOD.BLL;

@@ -1,4 +1,5 @@
 using System;
+using FrmBase = EVMETOR.Win.FrmBase;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;

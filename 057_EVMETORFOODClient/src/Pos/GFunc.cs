@@ -8,7 +8,6 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Util;
 using System.IO;
 using EVMETOR.FOOD.VIP;
-using WSModel = EVMETOR.FOOD.VIP.WsModel;
 using EVMETOR.FOOD.Device;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;

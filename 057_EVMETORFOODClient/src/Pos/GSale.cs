@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EVMETOR.FOOD.Base;
-using t_sys_operator = EVMETOR.FOOD.Base.t_sys_operator;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
