@@ -22,6 +22,7 @@ namespace EVMETOR.Renbenor.Model
         public string col_width { get; set; }
         public string col_defwidth { get; set; }
         public string col_visible { get; set; }
+        public string col_print { get; set; }
         public string col_defvisible { get; set; }
     }
 }

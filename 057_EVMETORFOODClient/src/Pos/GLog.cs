@@ -1,4 +1,5 @@
 using System;
+using GWinFont = EVMETOR.Hardware.Printer.Driver.GWinFont;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;

@@ -319,5 +319,335 @@ namespace EVMETOR.FOOD.Client.Properties
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("xyt", resourceCulture); }
         }
+
+        internal static System.Drawing.Bitmap Dcm_ApproveBranch
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Dcm_ApproveBranch", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Dcm_BranchAddRpt
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Dcm_BranchAddRpt", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Dcm_DRpt
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Dcm_DRpt", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Dcm_SheetAP
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Dcm_SheetAP", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Dcm_SheetDI
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Dcm_SheetDI", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Dcm_SheetDO
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Dcm_SheetDO", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Dcm_SheetDy
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Dcm_SheetDy", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Fim
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Fim", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Fim_AOSummary
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Fim_AOSummary", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Fim_SheetAO
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Fim_SheetAO", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Mivotor
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Mivotor", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Mivotor_DeviceSet
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Mivotor_DeviceSet", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Mivotor_OperAcount
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Mivotor_OperAcount", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Mivotor_PrintSet
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Mivotor_PrintSet", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Mivotor_SaleSumTime
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Mivotor_SaleSumTime", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Mivotor_SaleSummary
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Mivotor_SaleSummary", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Mivotor_Saleflow
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Mivotor_Saleflow", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Mivotor_SalerSummary
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Mivotor_SalerSummary", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Mivotor_SetUp
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Mivotor_SetUp", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap None
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("None", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Pur_SheetPI
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Pur_SheetPI", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Stm
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Stm", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Stm_ExcepStockRpt
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Stm_ExcepStockRpt", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Stm_OtherStockRpt
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Stm_OtherStockRpt", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Stm_PDInit
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Stm_PDInit", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Stm_PDRpt
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Stm_PDRpt", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Stm_SheetCR
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Stm_SheetCR", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Stm_SheetOO
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Stm_SheetOO", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Stm_SheetPD
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Stm_SheetPD", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Stm_StockRpt
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Stm_StockRpt", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Sys_Notice
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Sys_Notice", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Sys_OperLog
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Sys_OperLog", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Vip_BaseInfo
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Vip_BaseInfo", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Vip_ChangeCard
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Vip_ChangeCard", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Vip_GiftInfo
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Vip_GiftInfo", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Vip_GiftRalvibex
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Vip_GiftRalvibex", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Vip_JfAdd
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Vip_JfAdd", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Vip_JfToSav
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Vip_JfToSav", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Vip_SaleRpt
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Vip_SaleRpt", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Vip_SaveAmtAdd
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Vip_SaveAmtAdd", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Vip_SaveProjectAdd
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Vip_SaveProjectAdd", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Wsm
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Wsm", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Wsm_CustAmt
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Wsm_CustAmt", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Wsm_CustInfo
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Wsm_CustInfo", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Wsm_CustSummary
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Wsm_CustSummary", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Wsm_OperSummary
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Wsm_OperSummary", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Wsm_SheetRI
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Wsm_SheetRI", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Wsm_SheetRP
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Wsm_SheetRP", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Wsm_SheetSO
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Wsm_SheetSO", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap Wsm_Summary
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Wsm_Summary", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap brcManage800
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("brcManage800", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap dcmManage800
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("dcmManage800", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap main_top_center
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("main_top_center", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap main_top_left
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("main_top_left", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap model_select
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("model_select", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap onlManage800
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("onlManage800", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap posSale800
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("posSale800", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap refresh
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("refresh", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap sheet_detail_refresh
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("sheet_detail_refresh", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap sheet_detail_save
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("sheet_detail_save", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap sheet_detail_select
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("sheet_detail_select", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap sheet_detail_select2
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("sheet_detail_select2", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap stmManage800
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("stmManage800", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap sysManage800
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("sysManage800", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap vipManage800
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("vipManage800", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap whsManage800
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("whsManage800", resourceCulture); }
+        }
     }
 }

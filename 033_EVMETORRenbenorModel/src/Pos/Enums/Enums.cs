@@ -187,7 +187,11 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
 
         SQLError,
 
-        Error
+        Error,
+
+        // 线B(生鲜)前台的写法：数据库异常为 Server，其他为 Normal
+        Server = SQLError,
+        Normal = Error
     }
 
     /// <summary>
