@@ -50,7 +50,7 @@ namespace Microsoft.WinControls.Common
         /// <summary>
         /// 生成圆形角标图片，直径为2倍半径
         /// </summary>
-        public static Image GetCircleTip(int _radius, int _borderWidth, Color _borderColor, Color _backColor, Color _foreColor, Font _font, string _text, bool _isBold, int _offsetX, int _offsetY)
+        public static Image GetCircleTip(int _radius, int _borderWidth, Color _borderColor, Color _backColor, Color _foreColor, Font _font, string _text, bool _isBold = false, int _offsetX = 0, int _offsetY = 0)
         {
             int size = 2 * _radius;
             Bitmap bmp = new Bitmap(size + 1, size + 1);

@@ -489,6 +489,94 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Properties
         }
 
         /// <summary>
+        /// 图片 set_doubleScreen（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap set_doubleScreen
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("set_doubleScreen", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 set_cashBox（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap set_cashBox
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("set_cashBox", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 set_scalePrice（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap set_scalePrice
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("set_scalePrice", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 set_ticketPrint（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap set_ticketPrint
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("set_ticketPrint", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 set_appdown（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap set_appdown
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("set_appdown", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 set_keyboard（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap set_keyboard
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("set_keyboard", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 set_scaleBar（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap set_scaleBar
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("set_scaleBar", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 set_labelPrint（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap set_labelPrint
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("set_labelPrint", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 set_cookPrint（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap set_cookPrint
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("set_cookPrint", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 set_pos（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap set_pos
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("set_pos", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 set_Other（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap set_Other
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("set_Other", resourceCulture); }
+        }
+
+        /// <summary>
         /// 图片 set_cardReader（占位图）
         /// </summary>
         internal static System.Drawing.Bitmap set_cardReader

@@ -10,7 +10,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Tools
         /// <summary>
         /// 转为decimal；为空或不是数字时返回默认值
         /// </summary>
-        public static decimal TryDec(object obj, decimal defDec)
+        public static decimal TryDec(object obj, decimal defDec = 0)
         {
             decimal result;
             if (obj == null || !decimal.TryParse(Convert.ToString(obj).Trim(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out result))

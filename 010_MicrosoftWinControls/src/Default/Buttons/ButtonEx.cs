@@ -393,6 +393,10 @@ namespace Microsoft.WinControls.Default.Buttons
             get { return m_cornerTip; }
             set { m_cornerTip = value; }
         }
+        /// <summary>
+        /// 是否显示简化角标
+        /// </summary>
+        public bool IsShowTip { get; set; } = true;
         #endregion
 
 
@@ -641,8 +645,9 @@ namespace Microsoft.WinControls.Default.Buttons
         private void DrawCornerTip(Graphics _g)
         {
             var tip = CornerTip;
-            // The corner marker is hidden when there is no config or the value is below MinValue.
-            if (tip == null || tip.Value < tip.MinValue)
+            // The corner marker is hidden when it is switched off, there is no config or the value
+            // is below MinValue.
+            if (!IsShowTip || tip == null || tip.Value < tip.MinValue)
                 return;
             var anchor = AnchorStyles.Top;
             // The marker sits flush against the right edge of the button at the top.

@@ -189,7 +189,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common
             this.lineTop.Name = "lineTop";
             this.lineTop.OffsetLength = 0;
             this.lineTop.ShadowColor = System.Drawing.Color.Empty;
-            this.lineTop.ShadowType = Microsoft.WinControls.SplitShadowType.Upper;
+            this.lineTop.ShadowType = Microsoft.WinControls.SplitShadowType.Shadow_Line;
             this.lineTop.ShadowWidth = 1;
             this.lineTop.Size = new System.Drawing.Size(922, 2);
             this.lineTop.TabIndex = 13;

@@ -17,6 +17,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Helper;
 using Microsoft.WinControls.Default.TabHeader;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using static Microsoft.WinControls.InputOuputCompatiable.PInvokeApi;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 {

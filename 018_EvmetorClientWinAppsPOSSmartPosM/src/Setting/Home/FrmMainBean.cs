@@ -7,6 +7,7 @@ using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.Home;
+using ButtonItem = Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Common.ButtonItem;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Home
 {

@@ -12,6 +12,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ButtonItem = Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Common.ButtonItem;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Index
 {

@@ -54,13 +54,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
                             return ret;
                         }
                         #region 判断商品状态
-                        if (ret1.Data == SaleState.None)
+                        if (ret1.Data == SaleState.disabled)
                         {
                             SysUIAssistor.ShowPromptWithOffset(string.Format("{0}已经售完！", item.ItemName), "", 30, null);
                             ret.Data = false;
                             return ret;
                         }
-                        if (ret1.Data == SaleState.Insufficient)
+                        if (ret1.Data == SaleState.over)
                         {
                             SysUIAssistor.ShowPromptWithOffset(string.Format("{0}数量不足！", item.ItemName), "", 30, null);
                             ret.Data = false;
@@ -86,11 +86,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
                 #region 判断商品状态
                 switch (ret2.Data)
                 {
-                    case SaleState.None:
+                    case SaleState.disabled:
                         SysUIAssistor.ShowPromptWithOffset("已经售完！", "", 30, null,true);
                         ret.Data = false;
                         break;
-                    case SaleState.Insufficient:
+                    case SaleState.over:
                         SysUIAssistor.ShowPromptWithOffset("数量不足！", "", 30, null,true);
                         ret.Data = false;
                         break;
@@ -168,13 +168,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
                         }
 
                         #region 判断商品状态
-                        if (ret1.Data == SaleState.None)
+                        if (ret1.Data == SaleState.disabled)
                         {
                             SysUIAssistor.ShowPromptWithOffset(string.Format("{0}已经售完！", item.ItemName), "", 30, null);
                             ret.Data = false;
                             return ret;
                         }
-                        if (ret1.Data == SaleState.Insufficient)
+                        if (ret1.Data == SaleState.over)
                         {
                             SysUIAssistor.ShowPromptWithOffset(string.Format("{0}数量不足！", item.ItemName), "", 30, null);
                             ret.Data = false;
@@ -225,11 +225,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
                 #region 判断商品状态
                 switch (ret2.Data)
                 {
-                    case SaleState.None:
+                    case SaleState.disabled:
                         SysUIAssistor.ShowPromptWithOffset(string.Format("{0}已经售完！", _itemData.ItemName), "", 30, null);
                         ret.Data = false;
                         break;
-                    case SaleState.Insufficient:
+                    case SaleState.over:
                         SysUIAssistor.ShowPromptWithOffset(string.Format("{0}数量不足！", _itemData.ItemName), "", 30, null);
                         ret.Data = false;
                         break;
@@ -300,13 +300,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
                             // one item, the later ones are ignored.
                             SaleState state = proxy.GetSaleState(predata[0], NewQuantity);
 
-                            if (state == SaleState.None)
+                            if (state == SaleState.disabled)
                             {
                                 SysUIAssistor.ShowPromptWithOffset(string.Format("{0}已经售完！", item.ItemName), "", 30, null);
                                 ret.Data = false;
                                 return ret;
                             }
-                            if (state == SaleState.Insufficient)
+                            if (state == SaleState.over)
                             {
                                 SysUIAssistor.ShowPromptWithOffset(string.Format("{0}数量不足！", item.ItemName), "", 30, null);
                                 ret.Data = false;
@@ -349,11 +349,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
 
                 switch (state2)
                 {
-                    case SaleState.None:
+                    case SaleState.disabled:
                         SysUIAssistor.ShowPromptWithOffset(string.Format("{0}已经售完！", _itemData.ItemName), "", 30, null);
                         ret.Data = false;
                         break;
-                    case SaleState.Insufficient:
+                    case SaleState.over:
                         SysUIAssistor.ShowPromptWithOffset(string.Format("{0}数量不足！", _itemData.ItemName), "", 30, null);
                         ret.Data = false;
                         break;

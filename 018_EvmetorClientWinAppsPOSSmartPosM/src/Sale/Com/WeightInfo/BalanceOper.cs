@@ -1,4 +1,5 @@
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.Balance;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Base;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Helper;

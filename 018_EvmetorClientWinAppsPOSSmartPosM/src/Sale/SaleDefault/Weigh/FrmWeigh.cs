@@ -10,6 +10,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.SellOff;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff;

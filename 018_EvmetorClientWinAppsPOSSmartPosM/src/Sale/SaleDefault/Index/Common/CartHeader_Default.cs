@@ -52,7 +52,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             header = _header;
         }
 
-        protected Com.Other.WeightInfoMode WeightMode
+        protected WeightInfoMode WeightMode
         {
             get
             {
@@ -147,13 +147,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
         {
             // The mode lives in ModuleCache, not in a field here, so other code reading
             // ModuleCache sees the same setting.
-            if (WeightMode == Com.Other.WeightInfoMode.visible)
+            if (WeightMode == WeightInfoMode.visible)
             {
-                this.WeightMode = Com.Other.WeightInfoMode.hidden;
+                this.WeightMode = WeightInfoMode.hidden;
             }
             else
             {
-                this.WeightMode = Com.Other.WeightInfoMode.visible;
+                this.WeightMode = WeightInfoMode.visible;
             }
             this.ResetWeightInfoBox();
 
@@ -163,7 +163,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
         {
             // The panel visibility and the cart header height are changed together; keep the two
             // heights paired with the two states.
-            if (WeightMode == Com.Other.WeightInfoMode.visible)
+            if (WeightMode == WeightInfoMode.visible)
             {
                 this.pnlWeightInfo.Visible = true;
                 cart.carthd.Height = 198;
