@@ -25,8 +25,8 @@ using BLL = Evmetor.Client.WinApps.POS.SmartLog.GLog;
 using LogEnum = Evmetor.Client.WinApps.POS.SmartLog.GLogEnum;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules {
-    using Proxy.Setting.ShortcutKey;
-    using Proxy.SQLite;
+    using SmartPosPro.Proxy.Setting.ShortcutKey;
+    using SmartPosPro.Proxy.SQLite;
     using Evmetor.Client.WinApps.POS.SmartLog;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
     using Evmetor.Client.WinApps.POS.SysBase.Properties;
@@ -265,7 +265,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules {
                             UIAssistor.ShowMaskDialog( indexForm, frmLockScreen, PanelDockStyle.Left );
                             break;
 
-                        case FunctionKeys.Timing:
+                        case FunctionKeys.DataDown:
                             // Same master-till rule as Ctrl+Alt+0.
                             if (! (new SQLiteSyncSaleProxy()).IsMasterPos ) {
                                 SysUIAssistor.ShowPrompt( string.Format("请在主收银中进行数据下传", new object[0]), "", 0, 0, 0, (Font)null, false);
@@ -285,7 +285,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules {
 
                             break;
 
-                        case FunctionKeys.Upload:
+                        case FunctionKeys.DataUp:
                             // Upload has no master-till check; any till may upload.
                             Task.Factory.StartNew( ( ) => {
                                 Invoke( new System.Action( ( ) => {
@@ -295,7 +295,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules {
                             break;
 
                         // Uses the top form directly, not indexForm.
-                        case FunctionKeys.WebSite:
+                        case FunctionKeys.LoginToWeb:
                             ( this.GetTopForm() as FrmIndex ).menuBanner.LoginToWeb();
                             break;
 

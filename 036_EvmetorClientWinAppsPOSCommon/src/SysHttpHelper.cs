@@ -83,6 +83,19 @@ namespace Evmetor.Client.WinApps.POS.Common
         }
 
         /// <summary>
+        /// 以XML正文POST到第三方接口，响应按T反序列化；请求失败时抛出异常
+        /// </summary>
+        public static T RequestToThird<T>(string url, string xml)
+        {
+            using (WebClient client = new WebClient())
+            {
+                client.Encoding = Encoding.UTF8;
+                client.Headers[HttpRequestHeader.ContentType] = "text/xml; charset=utf-8";
+                return ToResult<T>(client.UploadString(url, "POST", xml));
+            }
+        }
+
+        /// <summary>
         /// GET请求，响应按T反序列化；请求失败时抛出异常
         /// </summary>
         public static T Get<T>(string url)

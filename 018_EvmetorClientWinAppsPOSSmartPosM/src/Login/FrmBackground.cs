@@ -648,12 +648,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
                     var result = DisplayerOnlineCheck(code, erpId, product, posno);
                     if (result != null)
                     {
-                        if (result.Bl != BlCode.None && !string.IsNullOrWhiteSpace(result.BlMsg))
+                        if (result.Bl != BlCode.Normal && !string.IsNullOrWhiteSpace(result.BlMsg))
                         {
                             SysBase.Com.SysUIAssistor.ShowPromptWithOffset(result.BlMsg, "");
                         }
 
-                        isexit = result.Bl == BlCode.Freeze;
+                        isexit = result.Bl == BlCode.PromptAndExit;
                     }
                 }
             }
@@ -676,7 +676,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
                 {
                     var data = new DisplayerCheckData();
 
-                    data.Code = DisplayerCheckCode.BreakNetWork;
+                    data.Code = DisplayerCheckCode.OffLine;
                     data.Msg = "断网状态";
 
                     return data;
@@ -719,7 +719,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
                 SmartLog.GLog.Instance.WriteLog("DisplayerOnlineCheck异常:" + ex.Message, GLogEnum.程序报错);
                 DisplayerCheckData _result = new DisplayerCheckData()
                 {
-                    Code = DisplayerCheckCode.ParseError,
+                    Code = DisplayerCheckCode.Error,
                     Msg = "调用异常:" + ex.Message,
                 };
 
