@@ -8,6 +8,10 @@ namespace JalviNo.Dinner.SocketMiddleware
     /// </summary>
     public class ItemInfo
     {
+        /// <summary>
+        /// 不参与折扣
+        /// </summary>
+        public bool UnDiscount { get; set; }
         public Guid guid { get; set; }
         public string shopid { get; set; }
         /// <summary>

@@ -1240,6 +1240,17 @@ namespace EVMETOR.Client.Common
         /// </summary>
         public bool IsTestMobilePay { set; get; }
 
+        /// <summary>
+        /// 微餐厅测试环境
+        /// </summary>
+        public bool IsTest { set; get; }
+
+        /// <summary>
+        /// 微餐厅3的营业模式(wct_shopmode)与支付模式(wct_paymode)
+        /// </summary>
+        public string wct3_shopmode { set; get; }
+        public string wct3_paymode { set; get; }
+
 
 
         /// <summary>

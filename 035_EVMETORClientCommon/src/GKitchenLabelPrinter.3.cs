@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using EVMETOR.Core;
 using EVMETOR.Win;
-using ToolkitControls;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using EVMETOR.Balance;
 using System.Windows.Forms;
 using System.IO;
 using System.Net.Sockets;
-using KeZhi.Common.Interface;
-using KeZhi.Common.Model;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Services;
@@ -24,7 +21,6 @@ using Newtonsoft.Json.Converters;
 using System.Security.Policy;
 using System.ServiceModel;
 using EVMETOR.Middleware;
-using Message.Sockets;
 
 namespace EVMETOR.Client.Common
 {

@@ -429,7 +429,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     sw.Restart();
 
                     string returnNoteNo = string.Empty;
-                    bool flag = Wct3BusinessService.SaveTableDishes(helper, (OrderTempMasterModel)masterModel, ref returnNoteNo, scanCodePayNo);
+                    bool flag = Wct3BusinessService.SaveTableDishes(helper, (OrderTempMasterModel)masterModel, ref returnNoteNo);
 
                     sw.Stop();
                     Logger.WriteWCT3Log(string.Format("RequestOfflineDataV2 ### 耗时-006 ### 【{0}秒】", sw.Elapsed.TotalSeconds));

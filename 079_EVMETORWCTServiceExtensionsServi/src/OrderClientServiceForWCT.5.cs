@@ -243,7 +243,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     // returns nothing, the bill is priced as a non-member bill.
                     if (member != null && !string.IsNullOrEmpty(member.memberNo))
                     {
-                        var members = ServiceProxy.Create<IVipMember>(ClientConfig.Current.ServerAddress).GetMultMember(member.memberNo, ClientConfig.Current.OwnerBranch.ChBranchno);
+                        var members = ServiceProxy.Create<IVipMember>(ClientConfig.Current.ServerAddress).GetMultMember(member.memberNo, ClientConfig.Current.OwnerBranch.ChBranchno, true);
 
                         if (members != null && members.Count > 0)
                         {

@@ -74,7 +74,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 {
                     if (thirdplatformcoupons == null || thirdplatformcoupons.MeiTuanCoupon == null || thirdplatformcoupons.MeiTuanCoupon.Count == 0)
                     {
-                        var testCouponCount = CommFunc.GetHideParaValue("hid_wct3_djqcnt", "", "para").TryInt();
+                        var testCouponCount = EVMETOR.Hardware.Config.GetHideParaValue("hid_wct3_djqcnt", "", "para").TryInt();
                         if (testCouponCount > 0)
                         {
                             if (string.IsNullOrEmpty(wx_sub_openid))
@@ -241,7 +241,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     {
                         OrderTempMasterModel orderTempMasterModel_db;
                         if (shopMode == "1" && wctPaymode == "1")
-                            orderTempMasterModel_db = apodService.GetWCTOrderTempByBillNo(_checkout.Billno, _checkout.Payno);
+                            orderTempMasterModel_db = apodService.GetWCTOrderTempByBillNo(_checkout.Billno);
                         else
                             orderTempMasterModel_db = apodService.GetWCTOrderTempByBillNo(_checkout.Billno);
                         Logger.WriteWCT3Log($"FinishPay #005-3: orderTempMasterModel_db :{JsonConvert.SerializeObject(orderTempMasterModel_db)}");
@@ -300,7 +300,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     if (shopMode == "1" && wctPaymode == "1")
                     {
                         Logger.WriteWCT3Log($"FinishPay #006-1");
-                        orderTempMasterModel = apodService.GetWCTOrderTempByBillNo(_checkout.Billno, _checkout.Payno);
+                        orderTempMasterModel = apodService.GetWCTOrderTempByBillNo(_checkout.Billno);
                     }
                     else
                     {
@@ -1434,12 +1434,12 @@ namespace EVMETOR.WCTServiceExtensions.Service
                             }
                         }
                         Logger.WriteWCT3Log($"FinishPay #014-1 SaveTableOrderForPay billno：{_checkout.Billno}  payno:{_checkout.Payno}");
-                        saveResult = Wct3BusinessService.SaveTableOrderForPay(currentOrder, _checkout, ref errMsg, "", _checkout.Payno);
+                        saveResult = Wct3BusinessService.SaveTableOrderForPay(currentOrder, _checkout, ref errMsg, "");
                     }
                     else
                     {
                         Logger.WriteWCT3Log($"FinishPay #014-2 SaveTableOrderForPay billno：{_checkout.Billno}  ");
-                        saveResult = Wct3BusinessService.SaveTableOrderForPay(currentOrder, _checkout, ref errMsg, "", "");
+                        saveResult = Wct3BusinessService.SaveTableOrderForPay(currentOrder, _checkout, ref errMsg, "");
                     }
                     Logger.WriteWCT3Log($"FinishPay #014 SaveTableOrderForPay  billno：{_checkout.Billno}  payno:{_checkout.Payno} 结账结果：{saveResult}  errMsg:{errMsg}");
                 }

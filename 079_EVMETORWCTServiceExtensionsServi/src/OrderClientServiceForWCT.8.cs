@@ -188,7 +188,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
             try
             {
 
-                var wctSetting = new CommonService().GetWct3Config();
+                var wctSetting = new OrderClientServiceForWCT().GetConfig();
                 ClientConfigModel cfg = null;
                 if (wctSetting.State && (wctSetting.Data != null))
                 {
@@ -451,7 +451,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                             memberno = "";
                         }
                     }
-                    var operID = Singleton<OperatorModel>.Instance != null ? Singleton<OperatorModel>.Instance.VchOperID : "";
+                    var operID = EVMETOR.Core.Singleton<OperatorModel>.Instance != null ? EVMETOR.Core.Singleton<OperatorModel>.Instance.VchOperID : "";
 
                     // The order is refused when this check returns false, which the message treats
                     // as the order having been confirmed already; a repeated push with the same

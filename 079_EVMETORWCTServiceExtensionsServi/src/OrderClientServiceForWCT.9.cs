@@ -161,7 +161,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                             }
                         }
 
-                        bool flg = EVMETOR.Client.Common.Business.Wct3BusinessService.SaveTmpOrder(sqlHelper, input, out strMessage, "0");
+                        bool flg = EVMETOR.Client.Common.Business.Wct3BusinessService.SaveTmpOrder(sqlHelper, input, ref strMessage);
                         result_finish2.State = flg;
                         result_finish2.Msg = strMessage;
                         if (flg)

@@ -299,7 +299,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 return new APIResult { State = false, Msg = "线下未查询到可用菜品券" };
             }
 
-            var orderTempMasterModel = ServiceProxy.Create<IOrderTempService>().GetWCTOrderTempByBillNo(orderDishDishFavs[0].billno, "");
+            var orderTempMasterModel = ServiceProxy.Create<IOrderTempService>().GetWCTOrderTempByBillNo(orderDishDishFavs[0].billno);
 
             // The bill must have at least one table with dish lines, and only the first table is
             // ever used.

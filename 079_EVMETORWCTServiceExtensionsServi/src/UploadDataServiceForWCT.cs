@@ -646,7 +646,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
             {
                 // On failure, branchInfo is returned with whatever fields had been filled before
                 // the error.
-                PGLogger.Error(ex.Message);
+                Logger.Error(ex.Message);
             }
             return branchInfo;
         }
@@ -1170,7 +1170,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
             }
             catch (Exception ex)
             {
-                PGLogger.Error(ex.Message);
+                Logger.Error(ex.Message);
                 ClientLogger.Error("微餐厅3数据下载", ex);
                 // On failure an empty T is returned, so callers can iterate the result without a
                 // null check.
@@ -1213,6 +1213,32 @@ namespace EVMETOR.WCTServiceExtensions.Service
         public void DishPriceFlowEffect()
         {
 
+        }
+
+        /// <summary>
+        /// 上传积分商城数据(同助手的 UpLoadDataMgr)
+        /// </summary>
+        public APIResult UploadJFSCData()
+        {
+            UpLoadDataMgr.UploadJFSCData();
+            return new APIResult { State = true };
+        }
+
+        /// <summary>
+        /// 上传门店基础数据(同助手的 UpLoadDataMgr)
+        /// </summary>
+        public APIResult UploadBranchData()
+        {
+            UpLoadDataMgr.UploadBranchData();
+            return new APIResult { State = true };
+        }
+
+        /// <summary>
+        /// 估清菜品销量查询:SQL Server 助手的存储过程 pr_wct_saledish_query,门店 PostgreSQL 没有
+        /// </summary>
+        public APIResult SaleDishQuery(string branchno, string vch_begin, string vch_end, string sign, string type)
+        {
+            return new APIResult { State = false, Msg = "门店收银系统不支持此功能" };
         }
     }
 }

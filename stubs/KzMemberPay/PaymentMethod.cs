@@ -50,6 +50,8 @@ namespace KzMemberPay.Model
         public string fOptFlag { get; set; }
         public string fTaskNum { get; set; }
         public string fBusinessModel { get; set; }
+        public string fOrderType { get; set; }
+        public string fOperId { get; set; }
     }
 
     public class PayResultInfo

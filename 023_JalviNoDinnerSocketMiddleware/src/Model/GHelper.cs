@@ -140,6 +140,11 @@ namespace JalviNo.Dinner.SocketMiddleware.Model
     /// </summary>
     public class selrofen_u_tmp_orderdish
     {
+        /// <summary>
+        /// 美团团购券码;免茶位费
+        /// </summary>
+        public string meituancode { get; set; }
+        public string waterfree { get; set; }
         public string billno { get; set; }
         public string tableno { get; set; }
         public int id { get; set; }

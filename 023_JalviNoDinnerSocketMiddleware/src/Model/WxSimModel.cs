@@ -1026,6 +1026,10 @@ namespace JalviNo.Dinner.SocketMiddleware.Model
     public class ReturnOrderDetailInfo
     {
         /// <summary>
+        /// 美团团购券码
+        /// </summary>
+        public string meituancode { get; set; }
+        /// <summary>
         /// 是否校验成功
         /// </summary>
         public string issuccess { get; set; }

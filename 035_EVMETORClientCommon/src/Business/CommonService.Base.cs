@@ -6,6 +6,7 @@ using System.Linq;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
+using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
@@ -56,6 +57,52 @@ namespace EVMETOR.Client.Common.Business
                 return new SqliteHelper(ClientConfig.Current.ItemDataFile, ClientConfig.Current.LoalDbPassword);
             }
             return new PGSqlHelper(GlobalConfig.Current.PGSQLConnectionStrings);
+        }
+
+        /// <summary>
+        /// 生成单号:前缀 + 日期(dateFormat) + 当日流水(length 位)。流水按单据类型(base_BillNo.NumType,类型的编号)
+        /// 与日期(CreateDate,yyyyMMdd)各自累加;db 为空时用本地数据库
+        /// </summary>
+        public string GenerateNewNum(SheetType sheetType, string dateFormat = "yyMMdd", string prefix = "", int length = 4, IDatabaseHelper db = null)
+        {
+            var helper = db ?? _localDbHelper;
+            string numType = ((int)sheetType).ToString();
+            DateTime now = DateTime.Now;
+            string createDate = now.ToString("yyyyMMdd");
+            object current = helper.ExecuteQueryAsSingle("select CurrentIndex from base_BillNo where NumType = @NumType and CreateDate = @CreateDate", CommandType.Text,
+                helper.CreateParameter("@NumType", numType), helper.CreateParameter("@CreateDate", createDate));
+            int index = 1;
+            if (current == null || current == DBNull.Value)
+            {
+                helper.ExecuteNonQuery("insert into base_BillNo(NumType, CreateDate, CurrentIndex) values (@NumType, @CreateDate, @CurrentIndex)", CommandType.Text,
+                    helper.CreateParameter("@NumType", numType), helper.CreateParameter("@CreateDate", createDate), helper.CreateParameter("@CurrentIndex", index));
+            }
+            else
+            {
+                index = Convert.ToInt32(current) + 1;
+                helper.ExecuteNonQuery("update base_BillNo set CurrentIndex = @CurrentIndex where NumType = @NumType and CreateDate = @CreateDate", CommandType.Text,
+                    helper.CreateParameter("@CurrentIndex", index), helper.CreateParameter("@NumType", numType), helper.CreateParameter("@CreateDate", createDate));
+            }
+            return (prefix ?? "") + now.ToString(dateFormat) + index.ToString().PadLeft(length, '0');
+        }
+
+        /// <summary>
+        /// 检测餐盒:启用餐盒(SeriorParameterSetting.EnableBoxTee)且设了餐盒物料时,单中的餐盒按设定的餐盒单价计
+        /// </summary>
+        public static void CalcBoxTee(ref OrderMasterModel order, ref CheckoutMasterModel checkout)
+        {
+            var setting = ClientConfig.Current.GetLocalSetting("SeriorParameterSetting") as EVMETOR.Client.Common.SetModels.SeriorParameterSetting;
+            if (setting == null || !setting.EnableBoxTee || string.IsNullOrWhiteSpace(setting.BoxMarterialNo) || order == null || order.Tables == null)
+            {
+                return;
+            }
+            foreach (var table in order.Tables)
+            {
+                foreach (var dish in table.OrderDishes.Where(d => d.ChDishno != null && d.ChDishno.Trim() == setting.BoxMarterialNo.Trim()))
+                {
+                    dish.NumPrice = setting.BoxPerPrice;
+                }
+            }
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Core;
 
-using KzCYMemberPay.Model;
+using KzMemberPay.Model;
 using EVMETOR.Core.Data;
 using EVMETOR.Win;
 namespace EVMETOR.Client.Common.Business
@@ -46,7 +46,7 @@ namespace EVMETOR.Client.Common.Business
         /// Builds the order's log text without fShopCode, which carries the configured platform
         /// key.
         /// </summary>
-        private static string OrderLogText(KzCYMemberPay.Model.Order order)
+        private static string OrderLogText(KzMemberPay.Model.Order order)
         {
             var logged = JObject.FromObject(order);
             logged.Remove("fShopCode");
@@ -190,7 +190,7 @@ VALUES
             string errMsg = string.Empty;  
 
 
-            KzCYMemberPay.Model.Order order = new KzCYMemberPay.Model.Order();
+            KzMemberPay.Model.Order order = new KzMemberPay.Model.Order();
             order.fCusCode = "";
             // Amounts go in cents: a due of 12.34 becomes 1234.
             order.fFee = Convert.ToInt64(_checkout.Due * 100);

@@ -357,4 +357,19 @@ namespace EVMETOR.Middleware.Data
 
         #endregion
     }
+
+    /// <summary>
+    /// Dapper's form of Execute (sql:, param:) that the WCT3 services call: each property of param
+    /// binds the placeholder of its name (@Name or :Name).
+    /// </summary>
+    public static class PGSqlHelperExtensions
+    {
+        public static int Execute(this PGSqlHelper helper, string sql, object param)
+        {
+            var paras = param.GetType().GetProperties()
+                .Select(p => helper.CreateParameter("@" + p.Name, p.GetValue(param, null) ?? DBNull.Value))
+                .ToArray();
+            return helper.ExecuteNonQuery(sql, CommandType.Text, paras);
+        }
+    }
 }

@@ -52,7 +52,17 @@ namespace EVMETOR.Middleware.Models
         WxPayNo = 87,
         ItemRequiredSheet = 89,
         ZFBPayNo = 90,
-        ProviderBalance = 91
+        ProviderBalance = 91,
+
+        // Names the callers number bills by; each is the kind above that it numbers.
+        Bill = Order,
+        开台 = Order,
+        POSBILLNO = Order,
+        yyMMddDiningtable_BillNo = Order,
+        CheckoutBill = Checkout,
+        CheckOutNumType = Checkout,
+        PreOrderSheet = Reserve,
+        普通退菜单 = ReturnSheet
     }
 
     //模板库中的模板

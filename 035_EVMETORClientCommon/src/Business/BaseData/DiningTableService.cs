@@ -1126,6 +1126,38 @@ having ifnull(SUM(b.num_cost - b.num_discount - b.num_present-num_allowance), 0)
 
         #endregion
 
+        /// <summary>
+        /// 餐桌今天在某市别的有效预订(预订与明细状态有效)
+        /// </summary>
+        public DataTable GetTableReservationData(string tableno, string busType)
+        {
+            var db = _tableRepository.DatabaseHelper;
+            return db.ExecuteQueryAsDataTable(@"select d.ch_tableno, r.int_id, r.ch_bookingperson, r.ch_time, r.ch_appointmentphone
+                  from selrofen_bt_table_reservation r inner join selrofen_bt_table_reservationdetail d on r.int_id = d.ch_reservationid
+                 where trim(d.ch_tableno) = @tableno and r.ch_bustype = @bustype and r.ch_state = '1' and d.ch_state in ('1','4')
+                   and r.ch_time >= @today and r.ch_time < @tomorrow", CommandType.Text,
+                db.CreateParameter("@tableno", (tableno ?? "").Trim()), db.CreateParameter("@bustype", busType ?? ""),
+                db.CreateParameter("@today", DateTime.Today), db.CreateParameter("@tomorrow", DateTime.Today.AddDays(1)));
+        }
+
+        // The members below are the server's work (bookings, fixed-position devices, waiter calls,
+        // voucher use over all tables): they go to its IDiningTableService, as the edits above do.
+        public List<ReservationModel> GetNeedSendRR(int RRTime) { return _forSM.GetNeedSendRR(RRTime); }
+
+        public void WriteRRLog(ReservationModel rm) { _forSM.WriteRRLog(rm); }
+
+        public DataTable GetWaterConfirmOrderData(string tableList, string operid) { return _forSM.GetWaterConfirmOrderData(tableList, operid); }
+
+        public IList<TableFixedPositionModel> GetAllFixedPositionInfo() { return _forSM.GetAllFixedPositionInfo(); }
+
+        public TableFixedPositionModel GetFixedPositionInfoByKey(string deviceId) { return _forSM.GetFixedPositionInfoByKey(deviceId); }
+
+        public bool SaveFixedPositionInfo(TableFixedPositionModel model) { return _forSM.SaveFixedPositionInfo(model); }
+
+        public TableTypeModel GetTableTypeByTableno(string tableno) { return _forSM.GetTableTypeByTableno(tableno); }
+
+        public IList<OrderDishModel> GetUsedCouponsDishInfoForAllTables() { return _forSM.GetUsedCouponsDishInfoForAllTables(); }
+
         #endregion 公共方法
 
         #region 释放托管资源

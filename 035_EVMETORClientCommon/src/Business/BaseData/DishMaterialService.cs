@@ -6,6 +6,7 @@ using EVMETOR.Core.Data;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Models.BaseData;
+using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Services.BaseData;
 using AutoMapper;
 using System.Data;
@@ -120,6 +121,27 @@ namespace EVMETOR.Client.Common.Business.BaseData
             }
             bool result = _dishMaterialService.DatabaseHelper.ExecuteNonQuery(sqlParamsPair);
             return result;
+        }
+        /// <summary>
+        /// 获取自动领料沽清用的菜品原料配置:所有商品的主料
+        /// </summary>
+        public List<DishMaterialModel> GetAllDishMaterialForAutoDishWarn()
+        {
+            string sql = @"SELECT trim(a.ch_dishno) AS Dishno, trim(a.ch_materialno) AS Materialno, a.num_num AS Num, a.num_amount AS Amount,
+                                  coalesce(a.ch_master,'N') AS Master, coalesce(a.ch_numtype,'N') AS Numtype, a.ch_deptno AS Deptno,
+                                  coalesce(a.ch_reduce_flag,'N') AS ReduceFlag, coalesce(a.vch_spec,'') as Spec
+                             FROM t_stbr_dish_material a
+                            WHERE a.ch_master = 'Y'";
+            return _dishMaterialService.DatabaseHelper.ExecuteQueryAsList<DishMaterialModel>(sql, CommandType.Text).ToList();
+        }
+
+        /// <summary>
+        /// 获取待扣减口库存的菜品信息:尚未处理(ch_state 'N')的点菜耗料
+        /// </summary>
+        public List<OrderDishMaterialFlowModel> GetOrderdishMaterialFlowForAutoDishWarn()
+        {
+            string sql = "select * from t_st_orderdish_material where ch_state = 'N'";
+            return _dishMaterialService.DatabaseHelper.ExecuteQueryAsList<OrderDishMaterialFlowModel>(sql, CommandType.Text).ToList();
         }
         public void Dispose()
         {

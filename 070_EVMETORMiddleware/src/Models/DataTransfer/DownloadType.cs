@@ -13,6 +13,10 @@ namespace EVMETOR.Middleware.Models.DataTransfer
         /// <summary>
         /// 全量下载(同All)
         /// </summary>
-        Full = All
+        Full = All,
+        /// <summary>
+        /// 基础数据(同All)
+        /// </summary>
+        Base = All
     }
 }

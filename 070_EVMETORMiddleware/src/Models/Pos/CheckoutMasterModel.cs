@@ -29,6 +29,10 @@ namespace EVMETOR.Middleware.Models.Pos
         public virtual string Billno { get; set; }
         public virtual string Tableno { get; set; }
         public virtual decimal TotalDishTicketAmt { get; set; }
+        /// <summary>
+        /// 服务费
+        /// </summary>
+        public virtual decimal ServiceAmt { get; set; }
         public virtual decimal Cost { get; set; }
         public virtual decimal CostDzq { get; set; }
         public virtual decimal CostMP { get; set; }
@@ -250,7 +254,7 @@ namespace EVMETOR.Middleware.Models.Pos
         /// 计算抹零（主单纯现金金额，计算抹零金额）
         /// </summary>
         /// <returns></returns>
-        public decimal CalcuateWipeZero(SysSettingModel.CashierSettingModel setting)
+        public decimal CalcuateWipeZero(SysSettingModel.CashierSettingModel setting, string payCode = "")
         {
             decimal CostAmount = this.Cost;
             decimal Discount = this.Discount;

@@ -282,6 +282,11 @@ namespace EVMETOR.Middleware.Models.Pos
         public virtual string VchMemo { get; set; }
 
         /// <summary>
+        /// 称重确认("Y" 已称重,写入 ch_WeighingFlag)
+        /// </summary>
+        public string WeighingFlag { get; set; }
+
+        /// <summary>
         /// 菜品备注(打印用,多个以';'分隔)
         /// </summary>
         public string DishMemo { get; set; }
@@ -416,6 +421,88 @@ namespace EVMETOR.Middleware.Models.Pos
         /// 本菜使用的会员菜品券
         /// </summary>
         public VipDishTicketModel VipDishTicket { get; set; }
+
+        /// <summary>
+        /// 抖音团购券菜品(WirlessNo 以 "TikTokInfo:" 记券)
+        /// </summary>
+        public bool IsTikTokDish
+        {
+            get { return WirlessNo != null && WirlessNo.StartsWith("TikTokInfo:"); }
+        }
+
+        /// <summary>
+        /// 美团团购券菜品(WirlessNo 以 "MT_WCT:" 记券码)
+        /// </summary>
+        public bool IsMTTicketDish
+        {
+            get { return WirlessNo != null && WirlessNo.StartsWith("MT_WCT:"); }
+        }
+
+        /// <summary>
+        /// 加价菜品(会员+方案加价)
+        /// </summary>
+        public bool isPlusPrice { get; set; }
+
+        /// <summary>
+        /// 用菜品券前的 ChConsult 与规格
+        /// </summary>
+        public string ChConsultOrg { get; set; }
+        public string VchSpecOrg { get; set; }
+
+        /// <summary>
+        /// 本菜所用菜品券:券记录 id、券号、菜品优惠编号
+        /// </summary>
+        public int Ticket_int_id { get; set; }
+        public string DishTicketNo { get; set; }
+        public string DishfavNo { get; set; }
+
+        /// <summary>
+        /// 数量(点菜数减退菜数,退菜行为负)
+        /// </summary>
+        public decimal Qty
+        {
+            get { return NumNum - NumBack; }
+        }
+
+        /// <summary>
+        /// 退菜行所退的原点菜行 int_id
+        /// </summary>
+        public int? RefundParentIntId { get; set; }
+
+        /// <summary>
+        /// 特价标志的原值(用券时暂存)
+        /// </summary>
+        public string RenbenorSpecFlag { get; set; }
+
+        /// <summary>
+        /// 点菜规格
+        /// </summary>
+        public string VchOrdishSpec { get; set; }
+
+        /// <summary>
+        /// 台位名称
+        /// </summary>
+        public string TableName { get; set; }
+
+        /// <summary>
+        /// 改单前的数量
+        /// </summary>
+        public decimal DishCntOriginal { get; set; }
+
+        /// <summary>
+        /// 菜品行号变了之后,做法跟着用新的行号
+        /// </summary>
+        public void FlashOrderDishMemoIntId()
+        {
+            if (Memo == null)
+            {
+                return;
+            }
+            foreach (var memo in Memo)
+            {
+                memo.IntId = IntId;
+            }
+        }
 
         /// <summary>
         /// 深拷贝

@@ -28,6 +28,10 @@ namespace EVMETOR.Middleware.Models.Pos
         public virtual DateTime? DtCancel { get; set; }
         public virtual Int32 Hangbillno { get; set; }
         public virtual String Disproject { get; set; }
+        /// <summary>
+        /// 营业时段(同 OrderTempMasterModel.sx_id)
+        /// </summary>
+        public virtual string sx_id { get; set; }
         public virtual String MainTableno { get; set; }
         public virtual String Busmode { get; set; }
         public virtual String Bustype { get; set; }

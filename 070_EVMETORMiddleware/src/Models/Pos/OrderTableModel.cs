@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using EVMETOR.Core;
 using EVMETOR.Core.Utils;
+using EVMETOR.Middleware.Models.BaseData;
 
 namespace EVMETOR.Middleware.Models.Pos
 {
@@ -23,6 +24,12 @@ namespace EVMETOR.Middleware.Models.Pos
         /// 餐桌名称
         /// </summary>
         public virtual string TableName { get; set; }
+
+        /// <summary>
+        /// 台位类型(服务费)与服务费菜品
+        /// </summary>
+        public TableTypeModel TableType { get; set; }
+        public DishModel ServiceDishModel { get; set; }
 
         /// <summary>
         /// 状态

@@ -11,6 +11,7 @@ namespace EVMETOR.Middleware.Models.Vip
         /// </summary>
         可用,
         已使用,
+        Utilized = 已使用,
         不可用
     }
 }

@@ -238,6 +238,11 @@ namespace EVMETOR.Middleware.Models.Sys.SysSettingModel
         /// </summary>
         [Description("外卖退单厨打")]
         public bool WMReturnOrderKP { get; set; }
+
+        /// <summary>
+        /// 微餐厅扫码点菜不带会员信息
+        /// </summary>
+        public bool WctSMOrderDishWithoutMemberInfo { get; set; }
         /// <summary>
         /// 日结指定分钟后不能点单
         /// </summary>
