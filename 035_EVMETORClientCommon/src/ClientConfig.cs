@@ -1871,7 +1871,7 @@ namespace EVMETOR.Client.Common
         /// <typeparam name="T">被克隆的对象的类型</typeparam>
         /// <param name="obj"></param>
         /// <returns></returns>
-        public T CloneSingle<T>(object obj) where T : class, new()
+        public T CloneSingle<T>(T obj) where T : class, new()
         {
             // BinaryFormatter needs obj and everything it references to be marked Serializable, or
             // Serialize throws. The result is a deep copy. It is null when the stored type is not
@@ -1889,7 +1889,7 @@ namespace EVMETOR.Client.Common
         /// This makes a deep copy through binary serialization. The result is null unless the
         /// serialized object is exactly a List&lt;T&gt;.
         /// </summary>
-        public List<T> Clone<T>(object List)
+        public List<T> Clone<T>(IEnumerable<T> List)
         {
             using (Stream objStream = new MemoryStream())
             {

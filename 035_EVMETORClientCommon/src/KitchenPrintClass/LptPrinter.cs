@@ -9,7 +9,7 @@ using System.Linq;
 using System.Threading;
 using System.Collections.Concurrent;
 using EVMETOR.Middleware;
-using EVMETOR.Hardware.Printer.PosPrint;
+using static EVMETOR.Hardware.Printer.PosPrint;
 namespace EVMETOR.Client.Common.KitchenPrintClass
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Text;
+using EVMETOR.Hardware.Printer.Driver;
 
 namespace EVMETOR.Client.Common.KitchenPrintClass
 {

@@ -13,6 +13,7 @@ using EVMETOR.Middleware.Services.Sys;
 using System.Drawing;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Core;
+using PirntCommands = EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands;
 
 namespace EVMETOR.Client.Common.KitchenProjectSet
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Drawing;
 using System.Security.Cryptography;
 using EVMETOR.Client.Common.KitchenPrintClass;
+using PirntCommands = EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands;
 using EVMETOR.Client.Common.SetModels;
 using Newtonsoft.Json;
 using EVMETOR.Middleware.Models.Sys;

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Text;
+using PirntCommands = EVMETOR.Client.Common.KitchenPrintClass.Printer.PirntCommands;
 
 namespace EVMETOR.Client.Common.KitchenProjectSet
 {

@@ -40,7 +40,10 @@ namespace EVMETOR.Hardware.Printer
             TCP,
             EXE,
             DLL,
-            WIN
+            WIN,
+            // The names the kitchen printers (035) use for the serial and parallel ports.
+            Com = COM,
+            Lpt = LPT
         }
 
         /// <summary>
