@@ -1240,6 +1240,17 @@ namespace EVMETOR.Client.Common
         /// </summary>
         public bool IsTestMobilePay { set; get; }
 
+        /// <summary>
+        /// 微餐厅测试环境
+        /// </summary>
+        public bool IsTest { set; get; }
+
+        /// <summary>
+        /// 微餐厅3的营业模式(wct_shopmode)与支付模式(wct_paymode)
+        /// </summary>
+        public string wct3_shopmode { set; get; }
+        public string wct3_paymode { set; get; }
+
 
 
         /// <summary>
@@ -1860,7 +1871,7 @@ namespace EVMETOR.Client.Common
         /// <typeparam name="T">被克隆的对象的类型</typeparam>
         /// <param name="obj"></param>
         /// <returns></returns>
-        public T CloneSingle<T>(object obj) where T : class, new()
+        public T CloneSingle<T>(T obj) where T : class, new()
         {
             // BinaryFormatter needs obj and everything it references to be marked Serializable, or
             // Serialize throws. The result is a deep copy. It is null when the stored type is not
@@ -1878,7 +1889,7 @@ namespace EVMETOR.Client.Common
         /// This makes a deep copy through binary serialization. The result is null unless the
         /// serialized object is exactly a List&lt;T&gt;.
         /// </summary>
-        public List<T> Clone<T>(object List)
+        public List<T> Clone<T>(IEnumerable<T> List)
         {
             using (Stream objStream = new MemoryStream())
             {
