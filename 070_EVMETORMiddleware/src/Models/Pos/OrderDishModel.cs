@@ -439,22 +439,10 @@ namespace EVMETOR.Middleware.Models.Pos
         }
 
         /// <summary>
-        /// 加价菜品(会员+方案加价)
-        /// </summary>
-        public bool isPlusPrice { get; set; }
-
-        /// <summary>
-        /// 用菜品券前的 ChConsult 与规格
+        /// 用菜品券前的 ChConsult(规格见 VchSpecOrg)
         /// </summary>
         public string ChConsultOrg { get; set; }
-        public string VchSpecOrg { get; set; }
 
-        /// <summary>
-        /// 本菜所用菜品券:券记录 id、券号、菜品优惠编号
-        /// </summary>
-        public int Ticket_int_id { get; set; }
-        public string DishTicketNo { get; set; }
-        public string DishfavNo { get; set; }
 
         /// <summary>
         /// 数量(点菜数减退菜数,退菜行为负)
@@ -470,39 +458,9 @@ namespace EVMETOR.Middleware.Models.Pos
         public int? RefundParentIntId { get; set; }
 
         /// <summary>
-        /// 特价标志的原值(用券时暂存)
-        /// </summary>
-        public string RenbenorSpecFlag { get; set; }
-
-        /// <summary>
-        /// 点菜规格
-        /// </summary>
-        public string VchOrdishSpec { get; set; }
-
-        /// <summary>
-        /// 台位名称
-        /// </summary>
-        public string TableName { get; set; }
-
-        /// <summary>
         /// 改单前的数量
         /// </summary>
         public decimal DishCntOriginal { get; set; }
-
-        /// <summary>
-        /// 菜品行号变了之后,做法跟着用新的行号
-        /// </summary>
-        public void FlashOrderDishMemoIntId()
-        {
-            if (Memo == null)
-            {
-                return;
-            }
-            foreach (var memo in Memo)
-            {
-                memo.IntId = IntId;
-            }
-        }
 
         /// <summary>
         /// 深拷贝
