@@ -24,6 +24,39 @@ namespace EVMETOR.Renbenor.BLL
             ChineseDay = Lunar.GetDayOfMonth(date);
         }
 
+        /// <summary>
+        /// 农历某年某月某日（isLeapMonth：该月之后的闰月）：Date 为它的公历日期，MonthMaxDay 为该农历月的天数；
+        /// 该年没有这一天时 Date 为 DateTime.MinValue（年份为 1）。
+        /// </summary>
+        public ChineseCalendar(int year, int month, int day, bool isLeapMonth)
+        {
+            ChineseYear = year;
+            ChineseMonth = month;
+            ChineseDay = day;
+            try
+            {
+                int leap = Lunar.GetLeapMonth(year);
+                IsLeapMonth = isLeapMonth && leap == month + 1;
+                int index = leap > 0 && (month >= leap || IsLeapMonth) ? month + 1 : month;
+                MonthMaxDay = Lunar.GetDaysInMonth(year, index);
+                Date = Lunar.ToDateTime(year, index, day, 0, 0, 0, 0);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                Date = DateTime.MinValue;
+            }
+        }
+
+        /// <summary>
+        /// 公历日期（由农历年月日构造时）。
+        /// </summary>
+        public DateTime Date { get; private set; }
+
+        /// <summary>
+        /// 该农历月的天数（由农历年月日构造时）。
+        /// </summary>
+        public int MonthMaxDay { get; private set; }
+
         public int ChineseYear { get; private set; }
 
         public int ChineseMonth { get; private set; }

@@ -58,5 +58,11 @@ namespace EVMETOR.ExControls
         ctllRight = Right,
         left = Left,
         right = Right,
+        Alignment_Center = Center,
+        Alignment_Right = Right,
+        far_alignment = Right,
+        右对齐 = Right,
+        左 = Left,
+        左对齐 = Left,
     }   
 }

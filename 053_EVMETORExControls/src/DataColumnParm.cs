@@ -193,6 +193,11 @@ namespace EVMETOR.ExControls
         public bool IsPrint { get; set; } = true;
 
         /// <summary>
+        /// The column of DtData a drop-down column shows (empty: its second column).
+        /// </summary>
+        public string DisplayName { get; set; }
+
+        /// <summary>
         /// The column's control kind under the name line A's forms use (the same value as ColumnCtl).
         /// </summary>
         public ColumnControl ColumnType

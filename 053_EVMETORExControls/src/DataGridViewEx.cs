@@ -265,7 +265,7 @@ namespace EVMETOR.ExControls
                     // DtData must have at least two columns.
                     dcb.ValueMember = d.ColumnName;//这里指定Value的绑定列 Value保存的是ID
                     dcb.DataPropertyName = d.DtData.Columns[0].ColumnName;//这里指定绑定的数据列
-                    dcb.DisplayMember = d.DtData.Columns[1].ColumnName;//这里指定Display的绑定列 Display保存的是名称
+                    dcb.DisplayMember = string.IsNullOrEmpty(d.DisplayName) ? d.DtData.Columns[1].ColumnName : d.DisplayName;//这里指定Display的绑定列 Display保存的是名称
                     dcb.DataSource = d.DtData;
                     dcb.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
                     dcb.Tag = d; //放入自定义的列类型

@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Windows.Forms;
@@ -122,24 +123,24 @@ namespace EVMETOR.Renbenor.Client.Modules
             return new List<DataColumnParm>
             {
                 //礼品编码（物品编码）
-                new DataColumnParm("vg_no", "礼品编码", 120, AlignmentMethod.Center, false, ExControls.GlobalFormatType.None, ExControls.PriceGrantType.None, true, false),
+                new DataColumnParm("vg_no", "礼品编码", 120, AlignmentMethod.Center, false, EVMETOR.ExControls.GlobalFormatType.None, EVMETOR.ExControls.PriceGrantType.None, true, false),
                 //自编码
-                new DataColumnParm("item_subno", "自编码", 120,AlignmentMethod.Center,false,ExControls.GlobalFormatType.None,ExControls.PriceGrantType.None,true,true),
+                new DataColumnParm("item_subno", "自编码", 120,AlignmentMethod.Center,false,EVMETOR.ExControls.GlobalFormatType.None,EVMETOR.ExControls.PriceGrantType.None,true,true),
                 //品名
                 new DataColumnParm("item_name","品名",120),
                 //数量
                 new DataColumnParm("vg_num","数量",100,AlignmentMethod.Right),
                 //兑换积分
-                new DataColumnParm("vg_vip_num", "兑换积分", 100, AlignmentMethod.Right, false, ExControls.GlobalFormatType.DecimalFormat, ExControls.PriceGrantType.None, true, false),
+                new DataColumnParm("vg_vip_num", "兑换积分", 100, AlignmentMethod.Right, false, EVMETOR.ExControls.GlobalFormatType.DecimalFormat, EVMETOR.ExControls.PriceGrantType.None, true, false),
                 //有效期始
-                new DataColumnParm("vg_bdate", "有效期始", 100,AlignmentMethod.Center,false,ExControls.GlobalFormatType.DateFormat,ExControls.PriceGrantType.None,true,false),
+                new DataColumnParm("vg_bdate", "有效期始", 100,AlignmentMethod.Center,false,EVMETOR.ExControls.GlobalFormatType.DateFormat,EVMETOR.ExControls.PriceGrantType.None,true,false),
                 //有效期止
-                new DataColumnParm("vg_edate", "有效期止", 100,AlignmentMethod.Center,false,ExControls.GlobalFormatType.DateFormat,ExControls.PriceGrantType.None,true,false),
+                new DataColumnParm("vg_edate", "有效期止", 100,AlignmentMethod.Center,false,EVMETOR.ExControls.GlobalFormatType.DateFormat,EVMETOR.ExControls.PriceGrantType.None,true,false),
                 //对应分店编码
                 new DataColumnParm("vg_branch_no", "对应分店", 100),
                 //对应分店名称
                 new DataColumnParm("vg_branch_name", "分店名称", 120),
-                new DataColumnParm("vg_limit_num", "每会员限换数量", 100, AlignmentMethod.Right, false, ExControls.GlobalFormatType.None, ExControls.PriceGrantType.None, true, false)
+                new DataColumnParm("vg_limit_num", "每会员限换数量", 100, AlignmentMethod.Right, false, EVMETOR.ExControls.GlobalFormatType.None, EVMETOR.ExControls.PriceGrantType.None, true, false)
             };
         }
         #endregion
@@ -262,10 +263,10 @@ namespace EVMETOR.Renbenor.Client.Modules
                 newRow["vg_num"] = 1;
                 newRow["vg_vip_num"] = 0d;
                 newRow["vg_limit_num"] = 0;
-                newRow["vg_bdate"] = DateTime.Today.ToString(Common.Global.GVar.DateFormat);
+                newRow["vg_bdate"] = DateTime.Today.ToString(Global.GVar.DateFormat);
                 // The end date is exactly one year after the moment of selection, formatted with
                 // the same date format as the start.
-                newRow["vg_edate"] = DateTime.Now.AddYears(1).ToString(Common.Global.GVar.DateFormat);
+                newRow["vg_edate"] = DateTime.Now.AddYears(1).ToString(Global.GVar.DateFormat);
                 newRow["vg_branch_no"] = GVar.BranchNo;
                 newRow["vg_branch_name"] = GVar.BranchName;
                 this.dgvMaster.DtSource.Rows.Add(newRow);
@@ -423,8 +424,8 @@ namespace EVMETOR.Renbenor.Client.Modules
                                 rowView["vg_num"] = 1;
                                 rowView["vg_vip_num"] = 0d;
                                 rowView["vg_limit_num"] = 0;
-                                rowView["vg_bdate"] = DateTime.Today.ToString(Common.Global.GVar.DateFormat);
-                                rowView["vg_edate"] = DateTime.Now.AddYears(1).ToString(Common.Global.GVar.DateFormat);
+                                rowView["vg_bdate"] = DateTime.Today.ToString(Global.GVar.DateFormat);
+                                rowView["vg_edate"] = DateTime.Now.AddYears(1).ToString(Global.GVar.DateFormat);
                                 rowView["vg_branch_no"] = GVar.BranchNo;
                                 rowView["vg_branch_name"] = GVar.BranchName;
                                 //在最后一行赋完值就增加一行

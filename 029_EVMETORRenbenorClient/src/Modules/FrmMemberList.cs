@@ -2,6 +2,7 @@
 
 
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 
 
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;

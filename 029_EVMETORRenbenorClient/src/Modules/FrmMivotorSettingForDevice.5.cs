@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using System.Windows.Forms;
 using System.Data;
 using EVMETOR.Renbenor.Client.FormBase;
@@ -193,13 +194,13 @@ namespace EVMETOR.Renbenor.Client.Modules
                 selectWhere.StrSelect = string.Empty;
                 selectWhere.IsSelectWhere = false;
                 selectWhere.StrWhere = "";
-                selectWhere.DataGrantType =Common.Global.GOper.DataGrantType;
-                selectWhere.ItemBrandDataGrant = Common.Global.GOper.ItemBrandDataGrant;
-                selectWhere.ItemClsDataGrant = Common.Global.GOper.ItemClsDataGrant;
+                selectWhere.DataGrantType =Global.GOper.DataGrantType;
+                selectWhere.ItemBrandDataGrant = Global.GOper.ItemBrandDataGrant;
+                selectWhere.ItemClsDataGrant = Global.GOper.ItemClsDataGrant;
                 selectWhere.IsSelectSingle = false;
                 BDItemInfoBll costPriceBLL = new BDItemInfoBll();
                 dataGridViewEx1.DataSource = null;
-                System.Data.DataTable dt = costPriceBLL.GetItemInfoByBas(Common.Global.GVar.StockNo, selectWhere);
+                System.Data.DataTable dt = costPriceBLL.GetItemInfoByBas(Global.GVar.StockNo, selectWhere);
                 // The query returns stock as stock_qty; renaming it to qty matches the grid and
                 // export code, which read qty.
                 dt.Columns["stock_qty"].ColumnName = "qty";
@@ -334,7 +335,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                     // Stock is copied unless this operator hides stock while the system parameter
                     // manage_oper_stock is not "0"; in that case qty stays empty and the export
                     // writes zero.
-                    if ((!Common.Global.GOper.Is_Hide_Stock)
+                    if ((!Global.GOper.Is_Hide_Stock)
                         || BLL.GCommonBll.GetSysParm("000", "manage_oper_stock", "0") == "0")
                     {
                         newRow["qty"] = SIString.TryDec(e.DataGridViewRows[iLoop].Cells["stock_qty"].Value);

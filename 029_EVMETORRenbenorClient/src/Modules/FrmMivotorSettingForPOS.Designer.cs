@@ -3360,7 +3360,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtDays.Size = new System.Drawing.Size(34, 21);
             this.txtDays.TabIndex = 5;
             this.txtDays.Text = "30";
-            this.txtDays.TextType = EVMETOR.Renbenor.ExControls.TextType.Int;
+            this.txtDays.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             // 
             // labelEx1
             // 

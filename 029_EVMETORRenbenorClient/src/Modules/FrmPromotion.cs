@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using System.Collections.Generic;
 using EVMETOR.Renbenor.Client.FormBase;
 using System.Windows.Forms;
@@ -33,20 +34,20 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// <summary>
         /// 商品查询列
         /// </summary>
-        private List<ExControls.DataColumnParm> GetSelectItemColums()
+        private List<EVMETOR.ExControls.DataColumnParm> GetSelectItemColums()
         {
 
             // cls_flag and sheet_amt are passed false and a width of 10. sheet_amt is still read
             // from the row when OK computes the multiple.
-            List<ExControls.DataColumnParm> list = new List<ExControls.DataColumnParm>()
+            List<EVMETOR.ExControls.DataColumnParm> list = new List<EVMETOR.ExControls.DataColumnParm>()
             {
-                new ExControls.DataColumnParm("flag", "选择", 50, ExControls.ColumnType.CheckBoxCell),
-                new ExControls.DataColumnParm("sheet_no", "单号", 150,ExControls.AlignmentMethod.Left,true),
-                new ExControls.DataColumnParm("memo", "促销描述", 220,ExControls.AlignmentMethod.Left,true),
-                new ExControls.DataColumnParm("cls_flag", "范围", 10,false),
-                new ExControls.DataColumnParm("reach_val", "买满金额", 100,ExControls.AlignmentMethod.Right,true),
-                new ExControls.DataColumnParm("add_val", "减少金额", 100,ExControls.AlignmentMethod.Right,true),
-                new ExControls.DataColumnParm("sheet_amt", "单据金额", 10,false)
+                new EVMETOR.ExControls.DataColumnParm("flag", "选择", 50, ColumnType.CheckBoxCell),
+                new EVMETOR.ExControls.DataColumnParm("sheet_no", "单号", 150,EVMETOR.ExControls.AlignmentMethod.Left,true),
+                new EVMETOR.ExControls.DataColumnParm("memo", "促销描述", 220,EVMETOR.ExControls.AlignmentMethod.Left,true),
+                new EVMETOR.ExControls.DataColumnParm("cls_flag", "范围", 10,false),
+                new EVMETOR.ExControls.DataColumnParm("reach_val", "买满金额", 100,EVMETOR.ExControls.AlignmentMethod.Right,true),
+                new EVMETOR.ExControls.DataColumnParm("add_val", "减少金额", 100,EVMETOR.ExControls.AlignmentMethod.Right,true),
+                new EVMETOR.ExControls.DataColumnParm("sheet_amt", "单据金额", 10,false)
             };
             return list;
         }

@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using Global = EVMETOR.Renbenor.Common.Global;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -147,34 +148,34 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// 主表明细设置列
         /// </summary>
         /// <returns></returns>
-        protected override List<ExControls.DataColumnParm> SetMasterSheetColumns()
+        protected override List<EVMETOR.ExControls.DataColumnParm> SetMasterSheetColumns()
         {
 
             return new List<EVMETOR.ExControls.DataColumnParm>() {               
-                new ExControls.DataColumnParm("chk", "选择", 60, ExControls.ColumnType.CheckBox),
-                new ExControls.DataColumnParm("stop_day", "暂停天数", 80, ExControls.AlignmentMethod.Right,false,ExControls.GlobalFormatType.BaseCount,ExControls.PriceGrantType.No,true,false) ,
-                new ExControls.DataColumnParm("stop_date", "暂停后开始日期", 130, ExControls.AlignmentMethod.Center, false, ExControls.GlobalFormatType.Date, ExControls.PriceGrantType.No, true, false, true),
-                new ExControls.DataColumnParm("item_no", "货号", 100),
-                new ExControls.DataColumnParm("item_name", "品名", 100),                
-                new ExControls.DataColumnParm("real_qty", "数量", 80, ExControls.AlignmentMethod.Right,true,ExControls.GlobalFormatType.BaseCount,ExControls.PriceGrantType.No,true,true) ,
-                new ExControls.DataColumnParm("del_day_num", "每天配送数量", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.BaseCount, ExControls.PriceGrantType.No, true, true),
-                new ExControls.DataColumnParm("del_time", "上户时间", 80, ExControls.ColumnType.ComboBox,GPubClass.GetComboTableData("about_sh","del_time"),true),
-                new ExControls.DataColumnParm("del_startdate", "开始日期", 130, ExControls.AlignmentMethod.Center, false, ExControls.GlobalFormatType.Date, ExControls.PriceGrantType.No, true, true, true),
-                new ExControls.DataColumnParm("del_enddate", "结束日期", 130, ExControls.AlignmentMethod.Center, false, ExControls.GlobalFormatType.Date, ExControls.PriceGrantType.No, true, true, true),
-                new ExControls.DataColumnParm("del_flag", "配送周期", 100, ExControls.ColumnType.ComboBox,GPubClass.GetComboTableData("about_sh","del_flag"),true),
-                new ExControls.DataColumnParm("week1", "星期一", 60, ExControls.ColumnType.CheckBox, null, true),
-                new ExControls.DataColumnParm("week2", "星期二", 60, ExControls.ColumnType.CheckBox, null, true),
-                new ExControls.DataColumnParm("week3", "星期三", 60, ExControls.ColumnType.CheckBox, null, true),
-                new ExControls.DataColumnParm("week4", "星期四", 60, ExControls.ColumnType.CheckBox, null, true),
-                new ExControls.DataColumnParm("week5", "星期五", 60, ExControls.ColumnType.CheckBox, null, true),
-                new ExControls.DataColumnParm("week6", "星期六", 60, ExControls.ColumnType.CheckBox, null, true),
-                new ExControls.DataColumnParm("week7", "星期日", 60, ExControls.ColumnType.CheckBox, null, true),
-                new ExControls.DataColumnParm("del_day_one", "单双日配送", 100, ExControls.ColumnType.ComboBox,GPubClass.GetComboTableData("about_sh","del_day_one"),true),
-                new ExControls.DataColumnParm("sheet_no", "上户订单号", 120),
-                new ExControls.DataColumnParm("supcust_no", "客户编码", 80),
-                new ExControls.DataColumnParm("sup_name", "客户名称", 80),
-                new ExControls.DataColumnParm("del_subno_flag", "是否瓶奶", 100, ExControls.ColumnType.ComboBox,GPubClass.GetComboTableData("about_sh","del_subno_flag"),true),
-                new ExControls.DataColumnParm("del_sum_num", "已配送数量", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.BaseCount, ExControls.PriceGrantType.No, true, true)
+                new EVMETOR.ExControls.DataColumnParm("chk", "选择", 60, ColumnType.CheckBox),
+                new EVMETOR.ExControls.DataColumnParm("stop_day", "暂停天数", 80, EVMETOR.ExControls.AlignmentMethod.Right,false,EVMETOR.ExControls.GlobalFormatType.BaseCount,EVMETOR.ExControls.PriceGrantType.No,true,false) ,
+                new EVMETOR.ExControls.DataColumnParm("stop_date", "暂停后开始日期", 130, EVMETOR.ExControls.AlignmentMethod.Center, false, EVMETOR.ExControls.GlobalFormatType.Date, EVMETOR.ExControls.PriceGrantType.No, true, false, true),
+                new EVMETOR.ExControls.DataColumnParm("item_no", "货号", 100),
+                new EVMETOR.ExControls.DataColumnParm("item_name", "品名", 100),                
+                new EVMETOR.ExControls.DataColumnParm("real_qty", "数量", 80, EVMETOR.ExControls.AlignmentMethod.Right,true,EVMETOR.ExControls.GlobalFormatType.BaseCount,EVMETOR.ExControls.PriceGrantType.No,true,true) ,
+                new EVMETOR.ExControls.DataColumnParm("del_day_num", "每天配送数量", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.BaseCount, EVMETOR.ExControls.PriceGrantType.No, true, true),
+                new EVMETOR.ExControls.DataColumnParm("del_time", "上户时间", 80, ColumnType.ComboBox,GPubClass.GetComboTableData("about_sh","del_time"),true),
+                new EVMETOR.ExControls.DataColumnParm("del_startdate", "开始日期", 130, EVMETOR.ExControls.AlignmentMethod.Center, false, EVMETOR.ExControls.GlobalFormatType.Date, EVMETOR.ExControls.PriceGrantType.No, true, true, true),
+                new EVMETOR.ExControls.DataColumnParm("del_enddate", "结束日期", 130, EVMETOR.ExControls.AlignmentMethod.Center, false, EVMETOR.ExControls.GlobalFormatType.Date, EVMETOR.ExControls.PriceGrantType.No, true, true, true),
+                new EVMETOR.ExControls.DataColumnParm("del_flag", "配送周期", 100, ColumnType.ComboBox,GPubClass.GetComboTableData("about_sh","del_flag"),true),
+                new EVMETOR.ExControls.DataColumnParm("week1", "星期一", 60, ColumnType.CheckBox, null, true),
+                new EVMETOR.ExControls.DataColumnParm("week2", "星期二", 60, ColumnType.CheckBox, null, true),
+                new EVMETOR.ExControls.DataColumnParm("week3", "星期三", 60, ColumnType.CheckBox, null, true),
+                new EVMETOR.ExControls.DataColumnParm("week4", "星期四", 60, ColumnType.CheckBox, null, true),
+                new EVMETOR.ExControls.DataColumnParm("week5", "星期五", 60, ColumnType.CheckBox, null, true),
+                new EVMETOR.ExControls.DataColumnParm("week6", "星期六", 60, ColumnType.CheckBox, null, true),
+                new EVMETOR.ExControls.DataColumnParm("week7", "星期日", 60, ColumnType.CheckBox, null, true),
+                new EVMETOR.ExControls.DataColumnParm("del_day_one", "单双日配送", 100, ColumnType.ComboBox,GPubClass.GetComboTableData("about_sh","del_day_one"),true),
+                new EVMETOR.ExControls.DataColumnParm("sheet_no", "上户订单号", 120),
+                new EVMETOR.ExControls.DataColumnParm("supcust_no", "客户编码", 80),
+                new EVMETOR.ExControls.DataColumnParm("sup_name", "客户名称", 80),
+                new EVMETOR.ExControls.DataColumnParm("del_subno_flag", "是否瓶奶", 100, ColumnType.ComboBox,GPubClass.GetComboTableData("about_sh","del_subno_flag"),true),
+                new EVMETOR.ExControls.DataColumnParm("del_sum_num", "已配送数量", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.BaseCount, EVMETOR.ExControls.PriceGrantType.No, true, true)
                               };
         }
 

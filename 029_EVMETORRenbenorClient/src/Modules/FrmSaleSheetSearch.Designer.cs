@@ -74,7 +74,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetAmt.Size = new System.Drawing.Size(86, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.TextType.Decimal;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // ucscOperNo
             // 
@@ -119,7 +119,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(130, 21);
             this.txtSheetNo.TabIndex = 35;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextType.String;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx1
             // 

@@ -113,7 +113,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(138, 21);
             this.txtSheetNo.TabIndex = 50;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextType.Num_Chr;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx1
             // 
@@ -209,7 +209,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetAmt.Size = new System.Drawing.Size(105, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.TextType.Price;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // lbSheetAmt
             // 

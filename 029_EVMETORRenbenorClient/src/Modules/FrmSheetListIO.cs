@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
@@ -50,7 +51,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // warehouse.
             return new List<EVMETOR.ExControls.DataColumnParm>
                 {
-                    new EVMETOR.ExControls.DataColumnParm("approve_flag", "审核状态", 100, EVMETOR.Renbenor.ExControls.ColumnType.ComboBox, GPubClass.GetComboTableData("system", "approve_flag")),
+                    new EVMETOR.ExControls.DataColumnParm("approve_flag", "审核状态", 100, ColumnType.ComboBox, GPubClass.GetComboTableData("system", "approve_flag")),
                     new DataColumnParm("sheet_no", "单号", 130, EVMETOR.ExControls.AlignmentMethod.MiddleCenter),
                     new DataColumnParm("branch_no", "仓库编码"),
                     new DataColumnParm("branch_name", "仓库名称" ,150),

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
@@ -184,7 +185,7 @@ namespace EVMETOR.Renbenor.Client.Modules {
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(138, 21);
             this.txtSheetNo.TabIndex = 129;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextType.Code;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx1
             // 

@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -51,13 +52,13 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             List<EVMETOR.ExControls.DataColumnParm> cols = new List<EVMETOR.ExControls.DataColumnParm>() 
             { 
-                new EVMETOR.ExControls.DataColumnParm("approve_flag", "审核状态", 60, ExControls.ColumnType.Combox, GPubClass.GetComboTableData("system", "approve_flag")),
+                new EVMETOR.ExControls.DataColumnParm("approve_flag", "审核状态", 60, ColumnType.Combox, GPubClass.GetComboTableData("system", "approve_flag")),
                 new EVMETOR.ExControls.DataColumnParm("sheet_no", "盘点批号", 120),
                 new EVMETOR.ExControls.DataColumnParm("branch_no", "仓库编码", 60),
                 new EVMETOR.ExControls.DataColumnParm("branch_name", "仓库名称", 120),
                 new EVMETOR.ExControls.DataColumnParm("oper_id", "操作员", 60),
                 new EVMETOR.ExControls.DataColumnParm("oper_name", "操作员名称", 80),
-                new EVMETOR.ExControls.DataColumnParm("oper_date", "操作日期", 120, ExControls.AlignmentMethod.Center),
+                new EVMETOR.ExControls.DataColumnParm("oper_date", "操作日期", 120, EVMETOR.ExControls.AlignmentMethod.Center),
                 new EVMETOR.ExControls.DataColumnParm("memo", "备注", 200),
             };
             return cols;

@@ -1,3 +1,4 @@
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 namespace EVMETOR.Renbenor.Client.Modules
 {
     #region << 程式档案说明 >>

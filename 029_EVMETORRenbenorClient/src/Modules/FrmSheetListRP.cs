@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;

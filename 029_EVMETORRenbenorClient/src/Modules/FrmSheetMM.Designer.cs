@@ -137,7 +137,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 87;
             this.uctvWorkDate.TabStop = false;
-            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.CharType.Digit;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -171,7 +171,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 86;
             this.uctvConfirmMan.TabStop = false;
-            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.CharType.Digit;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -188,7 +188,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 85;
             this.uctvOperDate.TabStop = false;
-            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.CharType.Digit;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -205,7 +205,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 84;
             this.uctvOperId.TabStop = false;
-            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.CharType.Digit;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";

@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;

@@ -192,7 +192,7 @@ namespace EVMETOR.Renbenor.Client.Modules {
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 82;
             this.uctvOperId.TabStop = false;
-            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.DataTypeConvert.String;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -210,7 +210,7 @@ namespace EVMETOR.Renbenor.Client.Modules {
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 83;
             this.uctvOperDate.TabStop = false;
-            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.DataTypeConvert.String;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -228,7 +228,7 @@ namespace EVMETOR.Renbenor.Client.Modules {
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 84;
             this.uctvConfirmMan.TabStop = false;
-            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.DataTypeConvert.String;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -246,7 +246,7 @@ namespace EVMETOR.Renbenor.Client.Modules {
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 85;
             this.uctvWorkDate.TabStop = false;
-            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.DataTypeConvert.String;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -259,7 +259,7 @@ namespace EVMETOR.Renbenor.Client.Modules {
             this.txtBranchList2.Name = "txtBranchList2";
             this.txtBranchList2.Size = new System.Drawing.Size(100, 21);
             this.txtBranchList2.TabIndex = 7;
-            this.txtBranchList2.TextType = EVMETOR.Renbenor.ExControls.DataTypeConvert.String;
+            this.txtBranchList2.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.txtBranchList2.Visible = false;
             // 
             // ucscBranch

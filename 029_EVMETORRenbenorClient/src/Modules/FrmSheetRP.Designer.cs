@@ -126,7 +126,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 102;
             this.uctvWorkDate.TabStop = false;
-            this.uctvWorkDate.TextType = EVMETOR.Renbenor.Model.ColumnType.DateTime;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -144,7 +144,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 101;
             this.uctvConfirmMan.TabStop = false;
-            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.Model.ColumnType.DateTime;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -162,7 +162,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 100;
             this.uctvOperDate.TabStop = false;
-            this.uctvOperDate.TextType = EVMETOR.Renbenor.Model.ColumnType.DateTime;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -180,7 +180,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 99;
             this.uctvOperId.TabStop = false;
-            this.uctvOperId.TextType = EVMETOR.Renbenor.Model.ColumnType.DateTime;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -234,7 +234,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtAmt.Size = new System.Drawing.Size(100, 21);
             this.txtAmt.TabIndex = 111;
             this.txtAmt.TabStop = false;
-            this.txtAmt.TextType = global::EVMETOR.Renbenor.Model.ColumnType.Money;
+            this.txtAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // ucPayWay
             // 

@@ -105,7 +105,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetNo.Size = new System.Drawing.Size(196, 21);
             this.txtSheetNo.TabIndex = 2;
             this.txtSheetNo.TabStop = false;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TxtType.NVarChar;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // label1
             // 

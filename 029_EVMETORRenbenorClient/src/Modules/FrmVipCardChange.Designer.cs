@@ -216,7 +216,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtResidualAmt.Size = new System.Drawing.Size(134, 21);
             this.txtResidualAmt.TabIndex = 33;
             this.txtResidualAmt.TabStop = false;
-            this.txtResidualAmt.TextType = EVMETOR.Renbenor.ExControls.TextType.Amount;
+            this.txtResidualAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // labelEx9
             // 
@@ -238,7 +238,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtRalvibexNum.Size = new System.Drawing.Size(134, 21);
             this.txtRalvibexNum.TabIndex = 29;
             this.txtRalvibexNum.TabStop = false;
-            this.txtRalvibexNum.TextType = EVMETOR.Renbenor.ExControls.TextType.Amount;
+            this.txtRalvibexNum.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // labelEx5
             // 
@@ -260,7 +260,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtCardStatus.Size = new System.Drawing.Size(187, 21);
             this.txtCardStatus.TabIndex = 25;
             this.txtCardStatus.TabStop = false;
-            this.txtCardStatus.TextType = EVMETOR.Renbenor.ExControls.TextType.Amount;
+            this.txtCardStatus.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // labelEx17
             // 
@@ -282,7 +282,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txttel.Size = new System.Drawing.Size(187, 21);
             this.txttel.TabIndex = 13;
             this.txttel.TabStop = false;
-            this.txttel.TextType = EVMETOR.Renbenor.ExControls.TextType.Amount;
+            this.txttel.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // labelEx11
             // 
@@ -304,7 +304,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSocialId.Size = new System.Drawing.Size(187, 21);
             this.txtSocialId.TabIndex = 9;
             this.txtSocialId.TabStop = false;
-            this.txtSocialId.TextType = EVMETOR.Renbenor.ExControls.TextType.Amount;
+            this.txtSocialId.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // lblCredential
             // 
@@ -326,7 +326,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtCardName.Size = new System.Drawing.Size(134, 21);
             this.txtCardName.TabIndex = 7;
             this.txtCardName.TabStop = false;
-            this.txtCardName.TextType = EVMETOR.Renbenor.ExControls.TextType.Amount;
+            this.txtCardName.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // labelEx8
             // 
@@ -348,7 +348,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtCardFlow.Size = new System.Drawing.Size(187, 21);
             this.txtCardFlow.TabIndex = 3;
             this.txtCardFlow.TabStop = false;
-            this.txtCardFlow.TextType = EVMETOR.Renbenor.ExControls.TextType.Amount;
+            this.txtCardFlow.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // labelEx4
             // 
@@ -370,7 +370,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtCard.Size = new System.Drawing.Size(134, 21);
             this.txtCard.TabIndex = 1;
             this.txtCard.TabStop = false;
-            this.txtCard.TextType = EVMETOR.Renbenor.ExControls.TextType.Amount;
+            this.txtCard.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // labelEx3
             // 

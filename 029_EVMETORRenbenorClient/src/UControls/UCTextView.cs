@@ -43,10 +43,10 @@ namespace EVMETOR.Renbenor.Client.UControls
             set { txtValue.Width = value; LayoutParts(); }
         }
 
-        public object Value
+        public string Value
         {
             get { return txtValue.Text; }
-            set { txtValue.Text = value == null || value == DBNull.Value ? string.Empty : value.ToString(); }
+            set { txtValue.Text = value ?? string.Empty; }
         }
 
         public TextBoxEx TextObj

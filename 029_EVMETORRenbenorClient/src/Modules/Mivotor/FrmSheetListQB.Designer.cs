@@ -141,7 +141,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(330, 21);
             this.txtSheetNo.TabIndex = 50;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextType.ColorValue;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // ucscBranch
             // 
@@ -257,7 +257,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             this.txtSheetAmt.Size = new System.Drawing.Size(105, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.TextType.Numeric;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             this.txtSheetAmt.Visible = false;
             // 
             // lbSheetAmt

@@ -183,7 +183,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("work_date", "审核日期", 120);
             dgvSearch.Add("confirm_man", "业务员ID", 120);
             dgvSearch.Add("confirm_name", "业务员名称", 120);
-            base.SetDataGridViewColumns(dgvSearch, this.Name, FieldLocked.UnLocked);
+            base.SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
         protected override void InitControls()
         {

@@ -47,7 +47,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             GroupColumns = new string[] { "item_clsno" };
             MergeColumns = new string[] { "item_clsno", "item_clsname" };
 
-            SetDataGridViewColumns(dgvSearch, this.Name, RptMergeColumnType.Type1);
+            SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("confirm_name", "业务员名称", 120);
             // Columns must all be added before this call, which applies per-form settings keyed by
             // the form name.
-            base.SetDataGridViewColumns(dgvSearch, this.Name);
+            base.SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
 
 

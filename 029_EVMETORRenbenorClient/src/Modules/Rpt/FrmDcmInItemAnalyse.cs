@@ -57,7 +57,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                 GlobalFormatType.QtyThreeInteger, PriceGrantType.None);
             dgvSearch.Add("confirm_man", "审核人", 100);
 
-            SetDataGridViewColumns(dgvSearch, this.Name, RptMergeColumnType.Type1);
+            SetDataGridViewColumns(dgvSearch, this.Name, 1);
 
         }
 

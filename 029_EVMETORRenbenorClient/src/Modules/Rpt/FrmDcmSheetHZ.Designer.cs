@@ -32,7 +32,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucBranchNO = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
-            this.lbApprove = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lbApprove = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
             this.rdoUn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoAll = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);
             this.rdoEn = new EVMETOR.Renbenor.ExControls.RadioButtonEx(this.components);

@@ -26,25 +26,25 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
         {
             this.dgvSearch.ListColumn.Clear();
             //主表栏位  
-            this.dgvSearch.Add("branch_no", "分店编码",80 , ExControls.AlignmentMethod.left);
-            this.dgvSearch.Add("branch_name", "分店名称",120, ExControls.AlignmentMethod.left);
-            this.dgvSearch.Add("flow_no", "小票号", 140, ExControls.AlignmentMethod.left);
-            this.dgvSearch.Add("card_id", "会员ID",140, ExControls.AlignmentMethod.left);
-            this.dgvSearch.Add("card_name", "会员姓名",140, ExControls.AlignmentMethod.left);
-            this.dgvSearch.Add("item_no", "货号", 130, ExControls.AlignmentMethod.left);
-            this.dgvSearch.Add("item_name", "品名", 120, ExControls.AlignmentMethod.left);
-            this.dgvSearch.Add("brand_name", "品牌名称",120, ExControls.AlignmentMethod.left);
-            this.dgvSearch.Add("jc_qnty", "寄存数量", 100, ExControls.AlignmentMethod.right, true, ExControls.GlobalFormatType.Integer);
-            this.dgvSearch.Add("take_qnty", "取货数量", 100, ExControls.AlignmentMethod.right, true, ExControls.GlobalFormatType.Integer);
+            this.dgvSearch.Add("branch_no", "分店编码",80 , EVMETOR.ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("branch_name", "分店名称",120, EVMETOR.ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("flow_no", "小票号", 140, EVMETOR.ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("card_id", "会员ID",140, EVMETOR.ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("card_name", "会员姓名",140, EVMETOR.ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("item_no", "货号", 130, EVMETOR.ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("item_name", "品名", 120, EVMETOR.ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("brand_name", "品牌名称",120, EVMETOR.ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("jc_qnty", "寄存数量", 100, EVMETOR.ExControls.AlignmentMethod.right, true, EVMETOR.ExControls.GlobalFormatType.Integer);
+            this.dgvSearch.Add("take_qnty", "取货数量", 100, EVMETOR.ExControls.AlignmentMethod.right, true, EVMETOR.ExControls.GlobalFormatType.Integer);
             // Deposited, collected and remaining quantities are all integer columns.
-            this.dgvSearch.Add("left_qty", "剩余数量", 100, ExControls.AlignmentMethod.right, true, ExControls.GlobalFormatType.Integer);
-            this.dgvSearch.Add("sale_price", "售价", 120, ExControls.AlignmentMethod.right, false, ExControls.GlobalFormatType.Money4, ExControls.PriceGrantType.SalePrice);
-            this.dgvSearch.Add("sale_money", "销售金额", 120, ExControls.AlignmentMethod.right, true, ExControls.GlobalFormatType.Money4, ExControls.PriceGrantType.SalePrice);
-            this.dgvSearch.Add("oper_date", "销售日期", 120, ExControls.AlignmentMethod.left);
-            this.dgvSearch.Add("oper_id", "收银员编码", 80, ExControls.AlignmentMethod.left);
-            this.dgvSearch.Add("oper_name", "收银员姓名",100 , ExControls.AlignmentMethod.left);
-            this.dgvSearch.Add("sale_man", "营业员编码", 80, ExControls.AlignmentMethod.left);
-            this.dgvSearch.Add("sale_name", "营业员姓名",100 , ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("left_qty", "剩余数量", 100, EVMETOR.ExControls.AlignmentMethod.right, true, EVMETOR.ExControls.GlobalFormatType.Integer);
+            this.dgvSearch.Add("sale_price", "售价", 120, EVMETOR.ExControls.AlignmentMethod.right, false, EVMETOR.ExControls.GlobalFormatType.Money4, EVMETOR.ExControls.PriceGrantType.SalePrice);
+            this.dgvSearch.Add("sale_money", "销售金额", 120, EVMETOR.ExControls.AlignmentMethod.right, true, EVMETOR.ExControls.GlobalFormatType.Money4, EVMETOR.ExControls.PriceGrantType.SalePrice);
+            this.dgvSearch.Add("oper_date", "销售日期", 120, EVMETOR.ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("oper_id", "收银员编码", 80, EVMETOR.ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("oper_name", "收银员姓名",100 , EVMETOR.ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("sale_man", "营业员编码", 80, EVMETOR.ExControls.AlignmentMethod.left);
+            this.dgvSearch.Add("sale_name", "营业员姓名",100 , EVMETOR.ExControls.AlignmentMethod.left);
             
             // Columns are registered before the layout is applied, and they are cleared first so a
             // repeated call does not add them twice.

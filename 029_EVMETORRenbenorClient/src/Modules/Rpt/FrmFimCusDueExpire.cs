@@ -32,11 +32,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("branch_no", "分店编码", 80);
             dgvSearch.Add("branch_name", "分店名称", 100);
             dgvSearch.Add("voucher_no", "单号", 150);
-            dgvSearch.Add("should_amt", "应收金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.GlobalSumAmt, ExControls.PriceGrantType.Cost);
-            dgvSearch.Add("already_amt", "已收金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.GlobalSumAmt, ExControls.PriceGrantType.Cost);
-            dgvSearch.Add("remain_amt", "未收金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.GlobalSumAmt, ExControls.PriceGrantType.Cost);
-            dgvSearch.Add("ralvibex_date", "结算日期", 120, ExControls.AlignmentMethod.Center, false, ExControls.GlobalFormatType.Date, ExControls.PriceGrantType.Cost);
-            dgvSearch.Add("pay_date", "最近收款日期", 120, ExControls.AlignmentMethod.Center, false, ExControls.GlobalFormatType.Date, ExControls.PriceGrantType.Cost);
+            dgvSearch.Add("should_amt", "应收金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.GlobalSumAmt, EVMETOR.ExControls.PriceGrantType.Cost);
+            dgvSearch.Add("already_amt", "已收金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.GlobalSumAmt, EVMETOR.ExControls.PriceGrantType.Cost);
+            dgvSearch.Add("remain_amt", "未收金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.GlobalSumAmt, EVMETOR.ExControls.PriceGrantType.Cost);
+            dgvSearch.Add("ralvibex_date", "结算日期", 120, EVMETOR.ExControls.AlignmentMethod.Center, false, EVMETOR.ExControls.GlobalFormatType.Date, EVMETOR.ExControls.PriceGrantType.Cost);
+            dgvSearch.Add("pay_date", "最近收款日期", 120, EVMETOR.ExControls.AlignmentMethod.Center, false, EVMETOR.ExControls.GlobalFormatType.Date, EVMETOR.ExControls.PriceGrantType.Cost);
 
             // Applies any saved layout for this form to the columns defined above, so the column
             // names here must match the saved ones.

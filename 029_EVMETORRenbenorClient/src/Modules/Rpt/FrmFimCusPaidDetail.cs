@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 
 namespace EVMETOR.Renbenor.Client.Modules.Rpt
 {
@@ -28,8 +29,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("sup_name", "客户名称", 150);
             dgvSearch.Add("sheet_no", "结算单号", 150);
             dgvSearch.Add("confirm_man", "审核人", 100);
-            dgvSearch.Add("work_date", "审核日期", 120, Renbenor.ExControls.AlignmentMethod.MiddleCenter, false, Renbenor.ExControls.GlobalFormatType.DateTime, Renbenor.ExControls.PriceGrantType.Property_qty_1);
-            dgvSearch.Add("sheet_amt_native", "实收金额", 100, Renbenor.ExControls.AlignmentMethod.MiddleRight, true, Renbenor.ExControls.GlobalFormatType.Custom_2, Renbenor.ExControls.PriceGrantType.Property_qty_1);
+            dgvSearch.Add("work_date", "审核日期", 120, EVMETOR.ExControls.AlignmentMethod.MiddleCenter, false, EVMETOR.ExControls.GlobalFormatType.DateTime, EVMETOR.ExControls.PriceGrantType.Property_qty_1);
+            dgvSearch.Add("sheet_amt_native", "实收金额", 100, EVMETOR.ExControls.AlignmentMethod.MiddleRight, true, EVMETOR.ExControls.GlobalFormatType.Custom_2, EVMETOR.ExControls.PriceGrantType.Property_qty_1);
             dgvSearch.Add("pay_way", "支付方式", 100);
             dgvSearch.Add("memo", "备注", 100);
             this.SetDataGridViewColumns(this.dgvSearch, this.Name, 1);
@@ -56,7 +57,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                 EndDate = ucdtEnd.DateValue.ToString("yyyy-MM-dd 23:59:59.997"),
                 CustomerNo = ucscSupcustNo.Value.Trim(),
                 CustomerArea = ucscCustomerArea.Value.Trim(),
-                BranchNo = Common.Global.GVar.BranchNo,
+                BranchNo = Global.GVar.BranchNo,
             };
         }
         #endregion

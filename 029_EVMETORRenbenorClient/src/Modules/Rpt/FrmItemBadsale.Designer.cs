@@ -46,13 +46,13 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucSearchBrand = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.btnShow = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.txtValue = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
             this.TxtDay = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.TxtNum = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucscMain_Supcust = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.object_915bfc63_9360_48c9_8641_5285157dba76 = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.object_89e8de2d_652b_4da7_a134_b9cf539aeafb = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
-            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.object_89e8de2d_652b_4da7_a134_b9cf539aeafb = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
+            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
             this.TxtTop = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.chk_NonZero = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
             this.pnlCondition.SuspendLayout();
@@ -161,7 +161,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(100, 21);
             this.txtValue.TabIndex = 4;
-            this.txtValue.TextType = EVMETOR.Renbenor.Model.TxtValueType.VALUE_SEARCH;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx1
             // 

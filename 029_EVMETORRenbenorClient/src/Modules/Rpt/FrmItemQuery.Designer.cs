@@ -153,7 +153,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.txtValid_days.Name = "txtValid_days";
             this.txtValid_days.Size = new System.Drawing.Size(51, 21);
             this.txtValid_days.TabIndex = 98;
-            this.txtValid_days.TextType = EVMETOR.Renbenor.ExControls.TextType.Integer;
+            this.txtValid_days.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             // 
             // labelEx1
             // 

@@ -26,7 +26,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucscSupcustNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucBranchNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
-            this.btnSet = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnSet = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

@@ -161,7 +161,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("so_cost_amt", "批发成本 ", 100, AlignmentMethod.RIGHT, true, GlobalFormatType.金额, PriceGrantType.成本价);
             dgvSearch.Add("so_profit", "批发毛利", 100, AlignmentMethod.RIGHT, true, GlobalFormatType.金额, PriceGrantType.成本价);
             dgvSearch.Add("so_profit_rate", "批发毛利率", 100, AlignmentMethod.RIGHT, false, GlobalFormatType.百分比, PriceGrantType.成本价);
-            base.SetDataGridViewColumns(dgvSearch, this.Name, FieldLocked.UnLocked);
+            base.SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
         protected override void InitControls()
         {

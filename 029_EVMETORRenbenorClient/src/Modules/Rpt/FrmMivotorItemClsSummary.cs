@@ -30,14 +30,14 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.dgvSearch.Add("item_clsname", "类别名称", 120);
             // The quantity and money columns are tagged SaleQnt and SaleMoney. Keep that tag on
             // every sales, return and giveaway figure, not just the first pair.
-            this.dgvSearch.Add("sale_qnty", "销售数量", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Qnty,ExControls.PriceGrantType.SaleQnt);
-            this.dgvSearch.Add("sale_money", "销售金额", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money, ExControls.PriceGrantType.SaleMoney);
-            this.dgvSearch.Add("ret_qnty", "退货数量", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Qnty, ExControls.PriceGrantType.SaleQnt);
-            this.dgvSearch.Add("ret_money", "退货金额", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money, ExControls.PriceGrantType.SaleMoney);
-            this.dgvSearch.Add("giv_qnty", "赠送数量", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Qnty, ExControls.PriceGrantType.SaleQnt);
-            this.dgvSearch.Add("giv_money", "赠送金额", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money, ExControls.PriceGrantType.SaleMoney);
-            this.dgvSearch.Add("sum_qnty", "数量小计", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Qnty, ExControls.PriceGrantType.SaleQnt);
-            this.dgvSearch.Add("sum_money", "金额小计", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money, ExControls.PriceGrantType.SaleMoney);
+            this.dgvSearch.Add("sale_qnty", "销售数量", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Qnty,EVMETOR.ExControls.PriceGrantType.SaleQnt);
+            this.dgvSearch.Add("sale_money", "销售金额", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money, EVMETOR.ExControls.PriceGrantType.SaleMoney);
+            this.dgvSearch.Add("ret_qnty", "退货数量", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Qnty, EVMETOR.ExControls.PriceGrantType.SaleQnt);
+            this.dgvSearch.Add("ret_money", "退货金额", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money, EVMETOR.ExControls.PriceGrantType.SaleMoney);
+            this.dgvSearch.Add("giv_qnty", "赠送数量", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Qnty, EVMETOR.ExControls.PriceGrantType.SaleQnt);
+            this.dgvSearch.Add("giv_money", "赠送金额", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money, EVMETOR.ExControls.PriceGrantType.SaleMoney);
+            this.dgvSearch.Add("sum_qnty", "数量小计", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Qnty, EVMETOR.ExControls.PriceGrantType.SaleQnt);
+            this.dgvSearch.Add("sum_money", "金额小计", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money, EVMETOR.ExControls.PriceGrantType.SaleMoney);
 
             // Call this only after every column is added, so the setup sees the full list under
             // this form's Name.

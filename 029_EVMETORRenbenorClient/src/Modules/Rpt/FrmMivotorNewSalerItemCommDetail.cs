@@ -53,7 +53,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                 dgvSearch.Add("profit_amt", "参考毛利", 100, AlignmentMethod.Right, true,
                                 EVMETOR.ExControls.GlobalFormatType.AMOUNT, EVMETOR.ExControls.PriceGrantType.SALE);
             }
-            SetDataGridViewColumns(dgvSearch, Name);
+            SetDataGridViewColumns(dgvSearch, Name, 1);
         }
 
         /// <summary>

@@ -31,17 +31,17 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             // Quantity and amount are marked as summed, and price is not, since adding prices
             // across lines gives no meaningful figure.
             this.dgvSearch.Add("sale_qnty", "数量", 80,
-                  ExControls.AlignmentMethod.MiddleRight, true, ExControls.GlobalFormatType.Qnty, ExControls.PriceGrantType.Q);
+                  EVMETOR.ExControls.AlignmentMethod.MiddleRight, true, EVMETOR.ExControls.GlobalFormatType.Qnty, EVMETOR.ExControls.PriceGrantType.Q);
             this.dgvSearch.Add("sale_price", "销售价", 100,
-             ExControls.AlignmentMethod.MiddleRight, false, ExControls.GlobalFormatType.Price, ExControls.PriceGrantType.SP);
+             EVMETOR.ExControls.AlignmentMethod.MiddleRight, false, EVMETOR.ExControls.GlobalFormatType.Price, EVMETOR.ExControls.PriceGrantType.SP);
             this.dgvSearch.Add("sale_money", "销售金额", 100,
-            ExControls.AlignmentMethod.MiddleRight, true, ExControls.GlobalFormatType.Money, ExControls.PriceGrantType.SP);
+            EVMETOR.ExControls.AlignmentMethod.MiddleRight, true, EVMETOR.ExControls.GlobalFormatType.Money, EVMETOR.ExControls.PriceGrantType.SP);
             this.dgvSearch.Add("cust_no", "客户编号", 100);
             this.dgvSearch.Add("cust_name", "客户名称", 100);
             this.dgvSearch.Add("cust_tel", "客户电话", 100);
             // The deposit is repeated on every line of its order, so it is left out of the totals.
             this.dgvSearch.Add("order_amt", "单据订金", 100,
-           ExControls.AlignmentMethod.MiddleRight, false, ExControls.GlobalFormatType.Money, ExControls.PriceGrantType.Q);
+           EVMETOR.ExControls.AlignmentMethod.MiddleRight, false, EVMETOR.ExControls.GlobalFormatType.Money, EVMETOR.ExControls.PriceGrantType.Q);
             this.dgvSearch.Add("cust_addr", "客户地址", 100);
             this.dgvSearch.Add("oper_id", "收银员", 100);
             this.dgvSearch.Add("other1", "结算标志", 100);

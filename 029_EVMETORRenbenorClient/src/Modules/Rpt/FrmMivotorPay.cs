@@ -27,25 +27,25 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.dgvSearch.Add("branch_name", "分店名称", 100);
             this.dgvSearch.Add("oper_id", "收银员", 100);
             this.dgvSearch.Add("oper_name", "收银员姓名", 100);
-            this.dgvSearch.Add("sale_cash_rmb", "人民币现金", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("sale_cash_hkd", "港币现金", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("sale_cash_usd", "美元现金", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("sale_bill_rmb", "支票", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("sale_card_bank", "信用卡", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("sale_card_sav", "储值卡", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("sale_card_shp", "购物卡", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("trade_cash_gz", "挂账", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("sale_gzh", "挂账回款", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("sale_card_VIP", "积分付款", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sale_cash_rmb", "人民币现金", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sale_cash_hkd", "港币现金", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sale_cash_usd", "美元现金", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sale_bill_rmb", "支票", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sale_card_bank", "信用卡", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sale_card_sav", "储值卡", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sale_card_shp", "购物卡", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("trade_cash_gz", "挂账", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sale_gzh", "挂账回款", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sale_card_VIP", "积分付款", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
 
-            this.dgvSearch.Add("trade_cash_djf", "订金付款", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("trade_cash_ord", "订金付款(订货)", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("other_payway", "其它方式", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("give_cash_rmb", "赠送", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("sale_chg", "抹零金额", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("trade_cash_djf", "订金付款", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("trade_cash_ord", "订金付款(订货)", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("other_payway", "其它方式", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("give_cash_rmb", "赠送", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sale_chg", "抹零金额", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
             // Per the form's label, 挂账 (trade_cash_gz) is not counted in 合计.
-            this.dgvSearch.Add("sale_sum", "合计", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
-            this.dgvSearch.Add("sale_sumNotChG", "不含抹零合计", 100, AlignmentMethod.Right, true, ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sale_sum", "合计", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
+            this.dgvSearch.Add("sale_sumNotChG", "不含抹零合计", 100, AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Money);
 
             this.dgvSearch.Add("oper_signe", "收款员签名", 100);
             // Call this after all columns are added and before setting the group and merge

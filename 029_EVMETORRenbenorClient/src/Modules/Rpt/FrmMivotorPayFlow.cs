@@ -1,4 +1,6 @@
 using System;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;

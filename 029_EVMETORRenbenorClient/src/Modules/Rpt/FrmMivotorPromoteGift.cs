@@ -40,7 +40,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("oper_date", "操作时间", 100);
             // This runs after the Add calls so the saved layout for this form applies to the
             // columns just defined.
-            SetDataGridViewColumns(dgvSearch, this.Name, ERPEnum.FormDgvSearch);
+            SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
 
         protected override void InitControls()

@@ -51,7 +51,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             // money columns.
             dgvSearch.Add("count", "客单量", 100, AlignmentMethod.RIGHT, true, GlobalFormatType.金额, PriceGrantType.原价);
             dgvSearch.Add("avg_amt", "平均每单金额", 100, AlignmentMethod.RIGHT, true, GlobalFormatType.金额, PriceGrantType.批发价);
-            base.SetDataGridViewColumns(dgvSearch, this.Name, FieldLocked.UnLocked);
+            base.SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
         protected override void InitControls()
         {

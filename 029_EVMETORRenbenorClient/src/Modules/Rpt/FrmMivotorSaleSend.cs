@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -53,7 +54,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             ucdtStart.DateValue = DateTime.Today.AddDays(-querydays);
             ucdtEnd.DateValue = DateTime.Today;
             // Starts with the current branch; the designer makes this picker not editable.
-            ucBranchNo.Value = Common.Global.GVar.BranchNo;
+            ucBranchNo.Value = Global.GVar.BranchNo;
         }
 
         /// <summary>

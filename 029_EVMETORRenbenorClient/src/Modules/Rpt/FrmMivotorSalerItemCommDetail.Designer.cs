@@ -127,7 +127,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.txtRate.Size = new System.Drawing.Size(70, 21);
             this.txtRate.TabIndex = 114;
             this.txtRate.Text = "0.00";
-            this.txtRate.TextType = EVMETOR.Renbenor.ExControls.InputTextType.Price;
+            this.txtRate.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             //
             // labelEx1
             //

@@ -27,9 +27,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscOperId = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
             this.txtRate = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
-            this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx2 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

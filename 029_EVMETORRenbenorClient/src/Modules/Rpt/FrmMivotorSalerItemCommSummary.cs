@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using System.Windows.Forms;
 
 using ExControls = EVMETOR.Renbenor.ExControls;
@@ -31,16 +32,16 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add( "sale_name", "营业员名称", 100 );
             dgvSearch.Add( "item_no", "商品编码", 100 );
             dgvSearch.Add( "item_name", "商品名称", 100 );
-            dgvSearch.Add( "sale_money", "销售金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.GlobalSumAmt, ExControls.PriceGrantType.Sale );
+            dgvSearch.Add( "sale_money", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.GlobalSumAmt, EVMETOR.ExControls.PriceGrantType.Sale );
             // Profit columns are gated by the retail price permission, while sales and commission
             // use the sale permission.
-            dgvSearch.Add( "porfit_amt", "毛利", false, true, 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.GlobalSumAmt, ExControls.PriceGrantType.Retail );
-            dgvSearch.Add( "porfit_rate", "毛利率", false, true, 100, ExControls.AlignmentMethod.Right, false, ExControls.GlobalFormatType.AmountPrecent, ExControls.PriceGrantType.Retail );
-            dgvSearch.Add( "dpfm_amt", "提成金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.GlobalSumAmt, ExControls.PriceGrantType.Sale );
+            dgvSearch.Add( "porfit_amt", "毛利", false, true, 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.GlobalSumAmt, EVMETOR.ExControls.PriceGrantType.Retail );
+            dgvSearch.Add( "porfit_rate", "毛利率", false, true, 100, EVMETOR.ExControls.AlignmentMethod.Right, false, EVMETOR.ExControls.GlobalFormatType.AmountPrecent, EVMETOR.ExControls.PriceGrantType.Retail );
+            dgvSearch.Add( "dpfm_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.GlobalSumAmt, EVMETOR.ExControls.PriceGrantType.Sale );
             // Computed column: commission as a share of sales, forced to 0 when sale_money is 0 to
             // avoid dividing by zero; for example 12 commission on 400 sales gives 0.03.
-            dgvSearch.ListColumn.Add( new ExControls.DataColumnParm() { ColumnName = "dpfm_rate", HeadText = "提成额占销售额的百分比", Width = 150, ColumnType = ExControls.ColumnType.String, IsVisiable = true,
-                                                             IsReadonly = true, Direction = ExControls.AlignmentMethod.Right, GlobalFormat = ExControls.GlobalFormatType.AmountPrecent,
+            dgvSearch.ListColumn.Add( new EVMETOR.ExControls.DataColumnParm() { ColumnName = "dpfm_rate", HeadText = "提成额占销售额的百分比", Width = 150, ColumnType = ColumnType.String, IsVisiable = true,
+                                                             IsReadonly = true, Direction = EVMETOR.ExControls.AlignmentMethod.Right, GlobalFormat = EVMETOR.ExControls.GlobalFormatType.AmountPrecent,
                                                              GlobalFormatString = GVar.AmountFormat, CalculateType = "iif(sale_money = 0,0,dpfm_amt/sale_money)", IsNewColumn = true });
 
             SetDataGridViewColumns( dgvSearch, this.Name, 1 );

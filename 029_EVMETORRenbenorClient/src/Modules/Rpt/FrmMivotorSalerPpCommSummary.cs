@@ -1,4 +1,5 @@
 using EVMETOR.Renbenor.Client.FormBase;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -70,7 +71,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             
 
             // This must stay after every column is added, so that dpfm_rate is included.
-            base.SetDataGridViewColumns(dgvSearch, this.Name);
+            base.SetDataGridViewColumns(dgvSearch, this.Name, 1);
 
         }
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
@@ -69,7 +70,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                 IsReadonly = true,
                 Direction = AlignmentMethod.right,
                 GlobalFormat = GlobalFormatType.INTERCEPT_PERCENTAGE,
-                GlobalFormatString = Common.Global.GVar.AmountFormat,
+                GlobalFormatString = Global.GVar.AmountFormat,
                 CalculateType = "iif(sale_money = 0,0,dpfm_amt/sale_money)",
                 IsNewColumn = true
             };

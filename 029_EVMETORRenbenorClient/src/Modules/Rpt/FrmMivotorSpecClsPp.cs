@@ -35,7 +35,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("vip_type", "会员类型", 100);
             dgvSearch.Add("reach_val", "买满(个)", 100);
             dgvSearch.Add("add_val", "增加(元)", 100);
-            dgvSearch.Add("discount", "折扣", 100, Renbenor.ExControls.AlignmentMethod.MiddleRight, false, Renbenor.ExControls.GlobalFormatType.Percent, Renbenor.ExControls.PriceGrantType.Property_qty_1);
+            dgvSearch.Add("discount", "折扣", 100, EVMETOR.ExControls.AlignmentMethod.MiddleRight, false, EVMETOR.ExControls.GlobalFormatType.Percent, EVMETOR.ExControls.PriceGrantType.Property_qty_1);
             dgvSearch.Add("start_date", "起始日期", 120);
             dgvSearch.Add("end_date", "结束日期", 120);
             this.SetDataGridViewColumns(this.dgvSearch, this.Name, 1);

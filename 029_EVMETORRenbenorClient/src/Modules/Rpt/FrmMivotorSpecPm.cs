@@ -37,27 +37,27 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("special_type", "促销类型", 100);
             dgvSearch.Add("sort_no", "组号", 60);
             dgvSearch.Add("vip_type", "会员类型", 100);
-            dgvSearch.Add("spe_price", "促销价", 100, ExControls.AlignmentMethod.Right, false,
-                ExControls.GlobalFormatType.Price);
-            dgvSearch.Add("discount", "扣率", 100, ExControls.AlignmentMethod.Right, false,
-                ExControls.GlobalFormatType.Discount);
-            dgvSearch.Add("sale_price", "零售价", 100, ExControls.AlignmentMethod.Right, false,
-                ExControls.GlobalFormatType.Price);
+            dgvSearch.Add("spe_price", "促销价", 100, EVMETOR.ExControls.AlignmentMethod.Right, false,
+                EVMETOR.ExControls.GlobalFormatType.Price);
+            dgvSearch.Add("discount", "扣率", 100, EVMETOR.ExControls.AlignmentMethod.Right, false,
+                EVMETOR.ExControls.GlobalFormatType.Discount);
+            dgvSearch.Add("sale_price", "零售价", 100, EVMETOR.ExControls.AlignmentMethod.Right, false,
+                EVMETOR.ExControls.GlobalFormatType.Price);
           
             dgvSearch.Add("start_date", "起始日期", 120);
             dgvSearch.Add("end_date", "结束日期", 120);
             dgvSearch.Add("c_week", "生效星期", 80);
             // Only the sold-quantity column passes true for this flag, unlike the other numeric
             // columns.
-            dgvSearch.Add("sold_qty", "全场已售", 100, ExControls.AlignmentMethod.Right, true,
-                ExControls.GlobalFormatType.Qty);
+            dgvSearch.Add("sold_qty", "全场已售", 100, EVMETOR.ExControls.AlignmentMethod.Right, true,
+                EVMETOR.ExControls.GlobalFormatType.Qty);
             dgvSearch.Add("main_supcust", "主供应商", 100);
             dgvSearch.Add("sup_name", "主供应商名称", 100);
             dgvSearch.Add("reach_val", "买满", 100);
             dgvSearch.Add("add_val", "增加", 100);
             // Runs after every column is added, with the form's Name passed in for the column
             // setup.
-            SetDataGridViewColumns(dgvSearch, Name);
+            SetDataGridViewColumns(dgvSearch, Name, 1);
         }
         protected override void InitControls()
         {

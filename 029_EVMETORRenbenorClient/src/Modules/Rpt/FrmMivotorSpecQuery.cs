@@ -78,7 +78,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("approve_name", "审核状态", 80);
             dgvSearch.Add("rule_name", "规则名称", 150);
             dgvSearch.Add("range_name", "范围名称", 80);
-            SetDataGridViewColumns(dgvSearch, Name, DGridOpFlag.DgvOrder);
+            SetDataGridViewColumns(dgvSearch, Name, 1);
         }
 
         /// <summary>

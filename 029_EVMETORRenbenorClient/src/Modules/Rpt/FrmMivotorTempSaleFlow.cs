@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -37,7 +38,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
 
             // Runs after all columns are added, so the layout saved under this form's Name applies
             // to the full column set.
-            this.SetDataGridViewColumns(this.dgvSearch, Name, PosDataType.UserData);
+            this.SetDataGridViewColumns(this.dgvSearch, Name, 1);
         }
 
         /// <summary>
@@ -54,7 +55,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucdtEnd.DateValue = System.DateTime.Today;
 
             // Preselects the logged-in branch.
-            ucBranchNo.Value = Common.Global.GVar.BranchNo;
+            ucBranchNo.Value = Global.GVar.BranchNo;
         }
 
         protected override SheetQueryParamsEntity GetSqlWhereCondtions()

@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -198,7 +199,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("del_sum_num", "已配送数量", 100, AlignmentMethod.Right, true, GlobalFormatType.Int, PriceGrantType.None);
             dgvSearch.Add("no_del_qty", "未配送数量", 100, AlignmentMethod.Right, true, GlobalFormatType.Int, PriceGrantType.None);
 
-            SetDataGridViewColumns(dgvSearch, this.Name, (int)AuthorityOper.QueryOper);
+            SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
 
         /// <summary>

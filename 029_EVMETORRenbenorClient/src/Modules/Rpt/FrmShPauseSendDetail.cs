@@ -176,7 +176,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
 
             // This runs after all columns are added, so grid settings stored under this.Name apply
             // to the complete column list.
-            SetDataGridViewColumns(dgvSearch, this.Name, (int)AuthorityOper.QueryOper);
+            SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
 
         /// <summary>

@@ -135,11 +135,11 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("branch_name", "仓库名称", 100);
             dgvSearch.Add("item_clsno", "类别编号", 100);
             dgvSearch.Add("item_clsname", "类别名称", 100);
-            dgvSearch.Add("stock_qty", "库存数量", 100, Renbenor.ExControls.AlignmentMethod.MiddleRight, true, Renbenor.ExControls.GlobalFormatType.Custom_0, Renbenor.ExControls.PriceGrantType.Property_qty_1);
-            dgvSearch.Add("stock_amt", "成本金额", 100, Renbenor.ExControls.AlignmentMethod.MiddleRight, true, Renbenor.ExControls.GlobalFormatType.Custom_2, Renbenor.ExControls.PriceGrantType.Property_amt_2);
-            dgvSearch.Add("notax_amt", "不含税成本金额", 100, Renbenor.ExControls.AlignmentMethod.MiddleRight, true, Renbenor.ExControls.GlobalFormatType.Custom_2, Renbenor.ExControls.PriceGrantType.Property_amt_2);
-            dgvSearch.Add("stock_diff", "进销差价金额", 100, Renbenor.ExControls.AlignmentMethod.MiddleRight, true, Renbenor.ExControls.GlobalFormatType.Custom_2, Renbenor.ExControls.PriceGrantType.Property_amt_1);
-            dgvSearch.Add("stock_sale", "库存售价金额", 100, Renbenor.ExControls.AlignmentMethod.MiddleRight, true, Renbenor.ExControls.GlobalFormatType.Custom_2, Renbenor.ExControls.PriceGrantType.Property_amt_3);
+            dgvSearch.Add("stock_qty", "库存数量", 100, EVMETOR.ExControls.AlignmentMethod.MiddleRight, true, EVMETOR.ExControls.GlobalFormatType.Custom_0, EVMETOR.ExControls.PriceGrantType.Property_qty_1);
+            dgvSearch.Add("stock_amt", "成本金额", 100, EVMETOR.ExControls.AlignmentMethod.MiddleRight, true, EVMETOR.ExControls.GlobalFormatType.Custom_2, EVMETOR.ExControls.PriceGrantType.Property_amt_2);
+            dgvSearch.Add("notax_amt", "不含税成本金额", 100, EVMETOR.ExControls.AlignmentMethod.MiddleRight, true, EVMETOR.ExControls.GlobalFormatType.Custom_2, EVMETOR.ExControls.PriceGrantType.Property_amt_2);
+            dgvSearch.Add("stock_diff", "进销差价金额", 100, EVMETOR.ExControls.AlignmentMethod.MiddleRight, true, EVMETOR.ExControls.GlobalFormatType.Custom_2, EVMETOR.ExControls.PriceGrantType.Property_amt_1);
+            dgvSearch.Add("stock_sale", "库存售价金额", 100, EVMETOR.ExControls.AlignmentMethod.MiddleRight, true, EVMETOR.ExControls.GlobalFormatType.Custom_2, EVMETOR.ExControls.PriceGrantType.Property_amt_3);
 
             // Call only after all columns are added, so the saved layout for this form name
             // applies to the full column set.

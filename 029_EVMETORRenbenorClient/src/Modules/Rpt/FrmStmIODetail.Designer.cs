@@ -37,7 +37,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucscTransNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
-            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlQuerry.SuspendLayout();
             this.pnlContent.SuspendLayout();

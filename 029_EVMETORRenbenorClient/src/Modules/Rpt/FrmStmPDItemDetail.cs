@@ -49,7 +49,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             // rows. This needs the grouping sort to run first.
             base.GroupColumns = new string[] { "branch_no"}; //根据哪些字段排序归类
             base.MergeColumns = new string[] { "branch_no", "branch_name"}; //根据排序进行列相同合并
-            SetDataGridViewColumns(dgvSearch, Name);
+            SetDataGridViewColumns(dgvSearch, Name, 1);
             #endregion
         }
 

@@ -215,7 +215,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
                         int tempCM = dtEnd.ChineseMonth;
                         lendDate = tempCM.ToString("00") + '-' + dtEnd.ChineseDay.ToString("00");
                     }
-                    if (dtEnd.IsChineseLeapMonth)
+                    if (dtEnd.IsLeapMonth)
                     {
                         // Lunar month and day strings carry no leap-month marker, so a leap month
                         // cannot be told apart from the ordinary month of the same number. The

@@ -110,7 +110,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(206, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.TextType.AnyWord;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucCardId.Title = "卡   ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";
@@ -155,7 +155,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(100, 21);
             this.txtValue.TabIndex = 4;
-            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.TextType.AnyWord;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // buttonEx1
             // 
@@ -177,7 +177,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.textBoxEx1.Name = "textBoxEx1";
             this.textBoxEx1.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx1.TabIndex = 4;
-            this.textBoxEx1.TextType = EVMETOR.Renbenor.ExControls.TextType.AnyWord;
+            this.textBoxEx1.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // FrmVipBonusPointsQuery
             // 

@@ -208,7 +208,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(208, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.IntegerNumber;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             this.ucCardId.Title = "卡   ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";
@@ -255,7 +255,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(100, 21);
             this.txtValue.TabIndex = 4;
-            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.IntegerNumber;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             // 
             // buttonEx1
             // 
@@ -277,7 +277,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.textBoxEx1.Name = "textBoxEx1";
             this.textBoxEx1.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx1.TabIndex = 4;
-            this.textBoxEx1.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.IntegerNumber;
+            this.textBoxEx1.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             // 
             // buttonEx2
             // 
@@ -299,7 +299,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.textBoxEx2.Name = "textBoxEx2";
             this.textBoxEx2.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx2.TabIndex = 4;
-            this.textBoxEx2.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.IntegerNumber;
+            this.textBoxEx2.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             // 
             // FrmVipIntegralExchangeQuery
             // 

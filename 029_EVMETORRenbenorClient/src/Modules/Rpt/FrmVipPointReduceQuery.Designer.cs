@@ -103,7 +103,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             ucCardId.PasswordChar = '\0';
             ucCardId.Size = new System.Drawing.Size(206, 22);
             ucCardId.TabIndex = 97;
-            ucCardId.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.AllString;
+            ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             ucCardId.Title = @"卡   ID:";
             ucCardId.txtEnabled = true;
             ucCardId.Value = "";
@@ -147,7 +147,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(100, 21);
             this.txtValue.TabIndex = 4;
-            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.AllString;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             
             // 
             // FrmVipPointReduceQuery

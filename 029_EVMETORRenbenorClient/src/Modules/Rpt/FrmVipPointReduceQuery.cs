@@ -38,7 +38,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("oper_id", "操作员", 100);
             dgvSearch.Add("ope_date", "操作日期", 100);
 
-            SetDataGridViewColumns(dgvSearch, Name);
+            SetDataGridViewColumns(dgvSearch, Name, 1);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -102,8 +103,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
 
             // The operator and branch come from the logged-in session, not from the filter
             // controls.
-            sqlwhere.OperID = Common.Global.GOper.OperId;
-            sqlwhere.BranchNo = Common.Global.GVar.BranchNo;
+            sqlwhere.OperID = Global.GOper.OperId;
+            sqlwhere.BranchNo = Global.GVar.BranchNo;
             return sqlwhere;
         }
 
@@ -210,7 +211,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(202, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.TextType.CharNumber;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucCardId.Title = "卡  ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";

@@ -99,7 +99,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(206, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = EVMETOR.Renbenor.BLL.GCommonBll.EditCommon.edt;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucCardId.Title = "卡    ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";
@@ -110,7 +110,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.txtTitle.Name = "txtTitle";
             this.txtTitle.Size = new System.Drawing.Size(133, 21);
             this.txtTitle.TabIndex = 11;
-            this.txtTitle.TextType = EVMETOR.Renbenor.BLL.GCommonBll.EditCommon.edt;
+            this.txtTitle.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // FrmVipSaleUSQuery
             // 

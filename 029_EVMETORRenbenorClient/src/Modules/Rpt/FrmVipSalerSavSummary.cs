@@ -31,7 +31,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("real_qty", "充值次数", 100, AlignmentMethod.MiddleRight, true, GlobalFormatType.integer);
             dgvSearch.Add("real_amt", "充值金额", 100, AlignmentMethod.MiddleRight, true, GlobalFormatType.reckon_4);
             dgvSearch.Add("return_rate_amt", "提成金额", 100, AlignmentMethod.MiddleRight, true, GlobalFormatType.reckon_4);
-            base.SetDataGridViewColumns(dgvSearch, this.Name);
+            base.SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
 
         protected override void InitControls()

@@ -43,7 +43,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("oper_name", "收银员", 100);
             dgvSearch.Add("sale_man", "营业员", 100);
             dgvSearch.Add("sale_name", "营业员名称", 120);
-            base.SetDataGridViewColumns(dgvSearch, this.Name);
+            base.SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
 
         protected override void InitControls()

@@ -43,7 +43,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucscSupcustNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
             this.ucdtStart = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscbranch = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();
-            this.lbtrans = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lbtrans = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
             this.cbbTransNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.ucdtEnd = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucscitemNo = new EVMETOR.Renbenor.Client.UControls.UCSearchCode();

@@ -41,9 +41,9 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.dgvSearch.Add("oper_name", "业务员姓名", 100);
             this.dgvSearch.Add("item_clsno", "类别编码", 100);
             this.dgvSearch.Add("item_clsname", "类别名称", 100);
-            this.dgvSearch.Add("sum_money", "销售金额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.PRICE_TOTAL);
-            this.dgvSearch.Add("dpfm_amt", "提成金额", 100, ExControls.AlignmentMethod.RIGHT, true, ExControls.GlobalFormatType.PRICE_TOTAL);
-            base.SetDataGridViewColumns(dgvSearch, this.Name);
+            this.dgvSearch.Add("sum_money", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.PRICE_TOTAL);
+            this.dgvSearch.Add("dpfm_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.RIGHT, true, EVMETOR.ExControls.GlobalFormatType.PRICE_TOTAL);
+            base.SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
@@ -177,7 +178,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.txtRate.Size = new System.Drawing.Size(70, 21);
             this.txtRate.TabIndex = 117;
             this.txtRate.Text = "0.00";
-            this.txtRate.TextType = EVMETOR.Renbenor.ExControls.TextType.Rate;
+            this.txtRate.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // labelEx1
             // 
@@ -237,34 +238,34 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("item_no", "货号", 100);
             dgvSearch.Add("item_name", "品名", 100);
             dgvSearch.Add("item_size", "规格", 100);
-            dgvSearch.Add("real_qty", "销售数量", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.GTypeQty, PriceGrantType.cbNo);
-            dgvSearch.Add("sum_money", "销售金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.GTypeMoney,PriceGrantType.cbHandPrice);
-            dgvSearch.Add("price", "售价", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.GTypePrice, PriceGrantType.cbHandPrice);
-            dgvSearch.Add("sale_price", "原售价", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.GTypePrice, PriceGrantType.cbHandPrice);
-            dgvSearch.Add("oper_date", "日期", 120, ExControls.AlignmentMethod.Center, false, ExControls.GlobalFormatType.GTypeDateTime,PriceGrantType.cbNo);
+            dgvSearch.Add("real_qty", "销售数量", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.GTypeQty, PriceGrantType.cbNo);
+            dgvSearch.Add("sum_money", "销售金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.GTypeMoney,PriceGrantType.cbHandPrice);
+            dgvSearch.Add("price", "售价", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.GTypePrice, PriceGrantType.cbHandPrice);
+            dgvSearch.Add("sale_price", "原售价", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.GTypePrice, PriceGrantType.cbHandPrice);
+            dgvSearch.Add("oper_date", "日期", 120, EVMETOR.ExControls.AlignmentMethod.Center, false, EVMETOR.ExControls.GlobalFormatType.GTypeDateTime,PriceGrantType.cbNo);
             dgvSearch.Add("item_clsno", "类别编码", 100);
             dgvSearch.Add("item_clsname", "类别名称", 100);
             // dpfm_je and dpfm_bl are hidden, but they are still listed so the grid keeps them as
             // data columns next to the visible dpfm_amt.
-            dgvSearch.ListColumn.Add(new ExControls.DataColumnParm()
+            dgvSearch.ListColumn.Add(new EVMETOR.ExControls.DataColumnParm()
             {
                 ColumnName = "dpfm_je",
                 HeadText = "单品提成额",
                 IsVisiable = false,
                 Width = 100,
-                Direction = ExControls.AlignmentMethod.Right,
+                Direction = EVMETOR.ExControls.AlignmentMethod.Right,
                 IsNewColumn = false
             });
-            dgvSearch.ListColumn.Add(new ExControls.DataColumnParm()
+            dgvSearch.ListColumn.Add(new EVMETOR.ExControls.DataColumnParm()
             {
                 ColumnName = "dpfm_bl",
                 HeadText = "单品提成率",
                 IsVisiable = false,
                 Width = 100,
-                Direction = ExControls.AlignmentMethod.Right,
+                Direction = EVMETOR.ExControls.AlignmentMethod.Right,
                 IsNewColumn = false
             });
-            dgvSearch.Add("dpfm_amt", "提成金额", 100, ExControls.AlignmentMethod.Right, true, ExControls.GlobalFormatType.GTypeMoney, PriceGrantType.cbHandPrice);
+            dgvSearch.Add("dpfm_amt", "提成金额", 100, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.GTypeMoney, PriceGrantType.cbHandPrice);
             // This must run after every column is added, because it applies saved layout keyed by
             // this.Name.
             SetDataGridViewColumns(dgvSearch, this.Name, 1);
@@ -278,7 +279,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             p.OperID = ucscOperId.Value.ToString();//业务员编码
             // The branch always comes from the logged-in session, never from a control on this
             // screen.
-            p.BranchNo = Common.Global.GVar.BranchNo;
+            p.BranchNo = Global.GVar.BranchNo;
             if (cbbTransNo.Text.Trim() == "全部")
             {
                 // "%" asks for every transaction code. This only works if the query matches

@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -137,7 +138,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             this.dgvSearch.ListColumn = lstColumn;
 
             // Must run after ListColumn is set, since it builds the grid from that list.
-            this.SetDataGridViewColumns(this.dgvSearch, this.Name, (int)CaptionType.Text);
+            this.SetDataGridViewColumns(this.dgvSearch, this.Name, 1);
         }
     }
 }

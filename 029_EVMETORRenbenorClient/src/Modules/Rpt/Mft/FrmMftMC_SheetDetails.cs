@@ -1,4 +1,6 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -298,18 +300,18 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             list.Add(new DataColumnParm() { ColumnName = "item_clsname", HeadText = "加工商品类别名称", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左 });
             // Produced-item quantity repeats on every BOM component row of an order, so its footer
             // sum depends on how merged rows are totalled.
-            list.Add(new DataColumnParm() { ColumnName = "com_item_qty", HeadText = "加工数量", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.数, GlobalFormatString = Common.Global.GVar.NumberFormat, IsSum = true });
+            list.Add(new DataColumnParm() { ColumnName = "com_item_qty", HeadText = "加工数量", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.数, GlobalFormatString = Global.GVar.NumberFormat, IsSum = true });
             list.Add(new DataColumnParm() { ColumnName = "item_no", HeadText = "BOM成份编码", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左 });
             list.Add(new DataColumnParm() { ColumnName = "item_name", HeadText = "BOM成份品名", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左 });
-            list.Add(new DataColumnParm() { ColumnName = "real_qty", HeadText = "BOM成份数量", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.数, GlobalFormatString = Common.Global.GVar.NumberFormat, IsSum = true });
+            list.Add(new DataColumnParm() { ColumnName = "real_qty", HeadText = "BOM成份数量", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.数, GlobalFormatString = Global.GVar.NumberFormat, IsSum = true });
             // Price and amount columns carry PriceGrant "进价", which ties their display to that
             // price permission.
-            list.Add(new DataColumnParm() { ColumnName = "valid_price", HeadText = "BOM成份单价", ColumnType = ColumnType.文本, PriceGrant = PriceGrantType.进价, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.金, GlobalFormatString = Common.Global.GVar.AmountFormat, IsSum = true });
-            list.Add(new DataColumnParm() { ColumnName = "sub_amt", HeadText = "BOM成份金额", ColumnType = ColumnType.文本, PriceGrant = PriceGrantType.进价, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.金, GlobalFormatString = Common.Global.GVar.AmountFormat, IsSum = true });
-            list.Add(new DataColumnParm() { ColumnName = "tax", HeadText = "BOM成份税率", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.率, GlobalFormatString = Common.Global.GVar.RateFormat });
-            list.Add(new DataColumnParm() { ColumnName = "oper_date", HeadText = "制单日期", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.日期, GlobalFormatString = Common.Global.GVar.DateFormat });
+            list.Add(new DataColumnParm() { ColumnName = "valid_price", HeadText = "BOM成份单价", ColumnType = ColumnType.文本, PriceGrant = PriceGrantType.进价, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.金, GlobalFormatString = Global.GVar.AmountFormat, IsSum = true });
+            list.Add(new DataColumnParm() { ColumnName = "sub_amt", HeadText = "BOM成份金额", ColumnType = ColumnType.文本, PriceGrant = PriceGrantType.进价, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.金, GlobalFormatString = Global.GVar.AmountFormat, IsSum = true });
+            list.Add(new DataColumnParm() { ColumnName = "tax", HeadText = "BOM成份税率", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.率, GlobalFormatString = Global.GVar.RateFormat });
+            list.Add(new DataColumnParm() { ColumnName = "oper_date", HeadText = "制单日期", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.日期, GlobalFormatString = Global.GVar.DateFormat });
             list.Add(new DataColumnParm() { ColumnName = "confirm_man", HeadText = "审核人", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左 });
-            list.Add(new DataColumnParm() { ColumnName = "work_date", HeadText = "审核日期", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.日期, GlobalFormatString = Common.Global.GVar.DateFormat });
+            list.Add(new DataColumnParm() { ColumnName = "work_date", HeadText = "审核日期", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左, GlobalFormat = GlobalFormatType.日期, GlobalFormatString = Global.GVar.DateFormat });
             list.Add(new DataColumnParm() { ColumnName = "memo", HeadText = "备注", ColumnType = ColumnType.文本, IsVisiable = true, IsReadonly = true, Direction = AlignmentMethod.左 });
 
             // Rows are grouped by sheet_no, and the order-level columns are merged so each order's

@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -222,7 +223,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             this.dgvSearch.ListColumn = columns;
             // The column list is assigned first because the base call reads it and also uses the
             // form name.
-            base.SetDataGridViewColumns(this.dgvSearch, this.Name);
+            base.SetDataGridViewColumns(this.dgvSearch, this.Name, 1);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -101,7 +102,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             // The column list is assigned to the grid before the base call applies the column
             // settings for this form's name.
             dgvSearch.ListColumn = colsSet;
-            base.SetDataGridViewColumns(dgvSearch, this.Name, DataTableColumnWithMode.ColumnWithDBAndGrid);
+            base.SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
     }
 }

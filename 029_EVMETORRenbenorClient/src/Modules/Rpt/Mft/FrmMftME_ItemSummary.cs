@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
@@ -53,18 +54,18 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             dgvSearch.RowNoVisible = true;
             List<DataColumnParm> dic = new List<DataColumnParm>();
 
-             dic.Add(new DataColumnParm {ColumnName = "item_clsno", HeadText = "类别编码",  ColumnType = ExControls.ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = ExControls.AlignmentMethod.Left});
-            dic.Add(new DataColumnParm {ColumnName = "item_clsname", HeadText = "类别名称",  ColumnType = ExControls.ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = ExControls.AlignmentMethod.Left});
+             dic.Add(new DataColumnParm {ColumnName = "item_clsno", HeadText = "类别编码",  ColumnType = ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = EVMETOR.ExControls.AlignmentMethod.Left});
+            dic.Add(new DataColumnParm {ColumnName = "item_clsname", HeadText = "类别名称",  ColumnType = ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = EVMETOR.ExControls.AlignmentMethod.Left});
 
-            dic.Add(new DataColumnParm {ColumnName = "item_no", HeadText = "商品编码",  ColumnType = ExControls.ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = ExControls.AlignmentMethod.Left});
-            dic.Add(new DataColumnParm {ColumnName = "item_subno", HeadText = "自编码",  ColumnType = ExControls.ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = ExControls.AlignmentMethod.Left});
-            dic.Add(new DataColumnParm {ColumnName = "item_name", HeadText = "品名",  ColumnType = ExControls.ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = ExControls.AlignmentMethod.Left});
-            dic.Add(new DataColumnParm {ColumnName = "unit_no", HeadText = "单位",  ColumnType = ExControls.ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = ExControls.AlignmentMethod.Left});
+            dic.Add(new DataColumnParm {ColumnName = "item_no", HeadText = "商品编码",  ColumnType = ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = EVMETOR.ExControls.AlignmentMethod.Left});
+            dic.Add(new DataColumnParm {ColumnName = "item_subno", HeadText = "自编码",  ColumnType = ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = EVMETOR.ExControls.AlignmentMethod.Left});
+            dic.Add(new DataColumnParm {ColumnName = "item_name", HeadText = "品名",  ColumnType = ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = EVMETOR.ExControls.AlignmentMethod.Left});
+            dic.Add(new DataColumnParm {ColumnName = "unit_no", HeadText = "单位",  ColumnType = ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = EVMETOR.ExControls.AlignmentMethod.Left});
 
             // Quantity and amount are the only summed columns; the amount follows the store price
             // grant, so users without that grant may not see it.
-            dic.Add(new DataColumnParm {ColumnName = "real_qty", HeadText = "数量", ColumnType = ExControls.ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = ExControls.AlignmentMethod.Left,GlobalFormat = GlobalFormatType.QTY_FORMAT, GlobalFormatString = GVar.NumberFormat, IsSum = true});
-            dic.Add(new DataColumnParm {ColumnName = "mrin_money", HeadText = "金额", ColumnType = ExControls.ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = ExControls.AlignmentMethod.Left, GlobalFormat = GlobalFormatType.MONEY_FORMAT, PriceGrant = PriceGrantType.FROM_STORE, GlobalFormatString = GVar.AmountFormat, IsSum = true});
+            dic.Add(new DataColumnParm {ColumnName = "real_qty", HeadText = "数量", ColumnType = ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = EVMETOR.ExControls.AlignmentMethod.Left,GlobalFormat = GlobalFormatType.QTY_FORMAT, GlobalFormatString = GVar.NumberFormat, IsSum = true});
+            dic.Add(new DataColumnParm {ColumnName = "mrin_money", HeadText = "金额", ColumnType = ColumnType.String, IsVisiable = true, IsReadonly = true, Direction = EVMETOR.ExControls.AlignmentMethod.Left, GlobalFormat = GlobalFormatType.MONEY_FORMAT, PriceGrant = PriceGrantType.FROM_STORE, GlobalFormatString = GVar.AmountFormat, IsSum = true});
 
             // The whole list is assigned before SetDataGridViewColumns so the saved layout for
             // this form is applied to the full column set.

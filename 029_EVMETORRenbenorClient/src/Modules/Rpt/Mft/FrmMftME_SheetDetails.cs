@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -119,7 +120,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
 
             // This runs last, after ListColumn, GroupColumns and MergeColumns have been set on the
             // grid and form.
-            this.SetDataGridViewColumns(dgvSearch, this.Name, queryMethod: 1);
+            this.SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
     }
 }

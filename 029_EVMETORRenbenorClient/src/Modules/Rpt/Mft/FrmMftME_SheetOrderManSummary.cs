@@ -1,4 +1,6 @@
 using System;
+using Global = EVMETOR.Renbenor.Common.Global;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -142,7 +144,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
                 IsReadonly = true,
                 Direction = AlignmentMethod.MiddleLeft,
                 GlobalFormat = GlobalFormatType.币种格式,
-                GlobalFormatString = Common.Global.GVar.NumberFormat,
+                GlobalFormatString = Global.GVar.NumberFormat,
                 IsSum = true 
             });
             // PriceGrant ties the display of this column to the retail price permission.
@@ -156,7 +158,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
                 Direction = AlignmentMethod.MiddleLeft,
                 PriceGrant = PriceGrantType.零售价权限,
                 GlobalFormat = GlobalFormatType.金额格式,
-                GlobalFormatString = Common.Global.GVar.AmountFormat,
+                GlobalFormatString = Global.GVar.AmountFormat,
                 IsSum = true
             });
             // Rows are grouped on order_man, so results stay grouped and subtotalled by

@@ -1,3 +1,4 @@
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
 {
     using EVMETOR.Renbenor.Client.FormBase;

@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -156,7 +157,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt.Mft
             // builds the grid from them.
             dgvSearch.ListColumn = cols;
 
-            SetDataGridViewColumns(dgvSearch, this.Name);
+            SetDataGridViewColumns(dgvSearch, this.Name, 1);
         }
         #endregion
     }
