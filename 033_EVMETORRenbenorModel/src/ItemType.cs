@@ -48,7 +48,10 @@ public enum ItemType{
     /// <summary>包装材料</summary>
     GoodsB = 包装辅料,
     /// <summary>成品</summary>
-    GoodsC = 成品
+    GoodsC = 成品,
+    // 裱花单（加工商品只能是半成品、成品）的写法
+    SEMI = 半成品,
+    NORMAL = 成品
 }
 
     

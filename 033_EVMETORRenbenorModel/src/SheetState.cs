@@ -38,6 +38,7 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>已终止</summary>
         AbortAdd = End,
         新增 = New,
+        新单 = New,
         草稿修改 = Save,
         已审核 = Approve
     }

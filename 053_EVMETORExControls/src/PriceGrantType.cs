@@ -182,6 +182,7 @@ namespace EVMETOR.ExControls
         NoGrant = None,
         NoHandle = None,
         NoLimit = None,
+        Non = None,
         NoPower = None,
         NotGrant = None,
         Null = None,

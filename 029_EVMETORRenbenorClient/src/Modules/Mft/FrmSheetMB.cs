@@ -32,7 +32,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
             this.cbxBomBranch.Mapping.Add("名称", "branch_name");
             this.cbxBomBranch.Mapping.Add("地址", "address");
             lblAppr.Location = new Point(600, 10);
-            cbxBranch.TargetChanging += new ExControls.ComplexCombox.TargetChangingHandler(cbxBranch_TargetChanging);
+            cbxBranch.TargetChanging += new EVMETOR.Win.Controls.ComplexCombox.TargetChangingHandler(cbxBranch_TargetChanging);
         }
 
         public FrmSheetMB(string sheetNo)
@@ -41,7 +41,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
             this._sheetNo = sheetNo;
         }
 
-        void cbxBranch_TargetChanging(object sender, ExControls.ComplexCombox.TargetChangingEventArgs args)
+        void cbxBranch_TargetChanging(object sender, EVMETOR.Win.Controls.ComplexCombox.TargetChangingEventArgs args)
         {
             var data = args.Target as t_bd_branch_info;
             // Clearing the selection blanks the name but leaves _currentStockNo at the previous

@@ -12,6 +12,9 @@ using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Model.Mft;
 using EVMETOR.Renbenor.Client.Filter;
 using EVMETOR.Renbenor.ExControls.ComplexCombox;
+using TargetChangingEventArgs = EVMETOR.Win.Controls.ComplexCombox.TargetChangingEventArgs;
+using TargetChangingHandler = EVMETOR.Win.Controls.ComplexCombox.TargetChangingHandler;
+using QueryDataHandler = EVMETOR.Win.Controls.ComplexCombox.QueryDataHandler;
 using EVMETOR.Renbenor.BLL;
 
 namespace EVMETOR.Renbenor.Client.Modules.Mft

@@ -7,6 +7,8 @@ using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Common.UI;
 using EVMETOR.Renbenor.ExControls.ComplexCombox;
+using TargetChangingEventArgs = EVMETOR.Win.Controls.ComplexCombox.TargetChangingEventArgs;
+using TargetChangingHandler = EVMETOR.Win.Controls.ComplexCombox.TargetChangingHandler;
 using EVMETOR.Win.Controls;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Model.Mft;

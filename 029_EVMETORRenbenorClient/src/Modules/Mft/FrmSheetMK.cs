@@ -9,6 +9,8 @@ using EVMETOR.Renbenor.Common.UI;
 using EVMETOR.Renbenor.Common.Utils;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.ComplexCombox;
+using TargetChangingEventArgs = EVMETOR.Win.Controls.ComplexCombox.TargetChangingEventArgs;
+using TargetChangingHandler = EVMETOR.Win.Controls.ComplexCombox.TargetChangingHandler;
 using EVMETOR.Renbenor.ExControls.DataGrid;
 using EVMETOR.Win.Controls;
 using EVMETOR.Renbenor.Model;

@@ -8,6 +8,8 @@ using EVMETOR.Renbenor.Common;
 using System.Text.RegularExpressions;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.ExControls.ComplexCombox;
+using TargetChangingEventArgs = EVMETOR.Win.Controls.ComplexCombox.TargetChangingEventArgs;
+using TargetChangingHandler = EVMETOR.Win.Controls.ComplexCombox.TargetChangingHandler;
 
 namespace EVMETOR.Renbenor.Client.Modules.Mft
 {
