@@ -9,7 +9,7 @@ using System.Data;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {
-    public partial class FrmBatchUpdate : FormBase.FrmPopup
+    public partial class FrmBatchUpdate : Client.FormBase.FrmPopup
     {
         private BDSupcustItemBll _supcustItemBll = new BDSupcustItemBll();
         private DataTable _dgvItem;

@@ -9,7 +9,7 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {
-    public partial class FrmChangePwd : FormBase.FrmPopup
+    public partial class FrmChangePwd : Client.FormBase.FrmPopup
     {
         SYSOperatorBll _operbll = new SYSOperatorBll();
         public FrmChangePwd()

@@ -23,7 +23,7 @@ namespace EVMETOR.Renbenor.Client.Modules
     /// <summary>
     /// 调货向导，出自老软件的apgwizar功能，此模块也是根据老软件设计拖拉过来的,改动不大.
     /// </summary>
-    public partial class FrmDyWizard : FormBase.FrmPopup
+    public partial class FrmDyWizard : Client.FormBase.FrmPopup
     {
         private readonly PMSheetMasterBll _pMSheetMasterBll = new PMSheetMasterBll();
         /// <summary>

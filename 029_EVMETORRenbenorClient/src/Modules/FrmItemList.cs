@@ -23,7 +23,7 @@ namespace EVMETOR.Renbenor.Client.Modules
     /// <summary>
     /// 商品选择
     /// </summary>
-    public partial class FrmItemList : FormBase.FrmList
+    public partial class FrmItemList : Client.FormBase.FrmList
     {
         /// <summary>
         /// 商品选择类型

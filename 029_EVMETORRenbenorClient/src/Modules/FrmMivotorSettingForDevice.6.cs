@@ -18,7 +18,7 @@ namespace EVMETOR.Renbenor.Client.Modules
     /// <summary>
     /// 盘点机参数配置
     /// </summary>
-    public partial class FrmMivotorSettingForDevice : FormBase.FrmSetting
+    public partial class FrmMivotorSettingForDevice : Client.FormBase.FrmSetting
     {
         /// <summary>
         /// 写数据到SX3700

@@ -1,4 +1,5 @@
 using System;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;

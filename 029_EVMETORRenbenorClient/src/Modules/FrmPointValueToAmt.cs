@@ -13,7 +13,7 @@ namespace EVMETOR.Renbenor.Client.Modules
     /// <summary>
     /// 积分兑换储值
     /// </summary>
-    public partial class FrmPointValueToAmt : FormBase.FrmPopup
+    public partial class FrmPointValueToAmt : Client.FormBase.FrmPopup
     {
 
         public FrmPointValueToAmt()

@@ -1,4 +1,5 @@
 using System;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;

@@ -1,4 +1,5 @@
 using System;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;

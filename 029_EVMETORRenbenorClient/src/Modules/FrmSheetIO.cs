@@ -1,4 +1,5 @@
 using System;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;

@@ -14,7 +14,7 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Client.UControls;
 namespace EVMETOR.Renbenor.Client.Modules
 {
-    public partial class FrmSheetListIO : FormBase.FrmSheetList
+    public partial class FrmSheetListIO : Client.FormBase.FrmSheetList
     {
         public FrmSheetListIO()
         {

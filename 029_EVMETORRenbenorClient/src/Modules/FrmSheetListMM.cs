@@ -16,7 +16,7 @@ namespace EVMETOR.Renbenor.Client.Modules
     /// <summary>
     /// 调出单
     /// </summary>
-    public class FrmSheetListMM : FormBase.FrmSheetList
+    public class FrmSheetListMM : Client.FormBase.FrmSheetList
     {
         /// <summary>
         /// Sets which sheet type this list shows, which storage layer loads it and which model type

@@ -19,7 +19,7 @@ namespace EVMETOR.Renbenor.Client.Modules
     /// This list shows stock-count batches. The constructor assigns the transaction number, BLL and
     /// model before InitializeComponent, so the base form has them when it sets itself up.
     /// </summary>
-    public class FrmSheetListPD : FormBase.FrmSheetList
+    public class FrmSheetListPD : Client.FormBase.FrmSheetList
     {
         public FrmSheetListPD()
         {

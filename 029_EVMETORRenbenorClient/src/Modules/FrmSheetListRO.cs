@@ -16,7 +16,7 @@ namespace EVMETOR.Renbenor.Client.Modules
     /// <summary>
     /// 采购退货单
     /// </summary>
-    public partial class FrmSheetListRO : FormBase.FrmSheetList
+    public partial class FrmSheetListRO : Client.FormBase.FrmSheetList
     {
         #region 构造函数
         public FrmSheetListRO()

@@ -11,7 +11,7 @@ using EVMETOR.Renbenor.Client.Common;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {
-    public partial class FrmSheetListRP : FormBase.FrmSheetList
+    public partial class FrmSheetListRP : Client.FormBase.FrmSheetList
     {
         /// <summary>
         /// 构造方法

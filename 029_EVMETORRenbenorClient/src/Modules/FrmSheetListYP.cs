@@ -12,7 +12,7 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {
-    public partial class FrmSheetListYP : FormBase.FrmSheetList
+    public partial class FrmSheetListYP : Client.FormBase.FrmSheetList
     {
 
         public FrmSheetListYP()

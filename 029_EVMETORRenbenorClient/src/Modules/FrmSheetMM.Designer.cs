@@ -1,4 +1,5 @@
 using System;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -355,22 +356,22 @@ namespace EVMETOR.Renbenor.Client.Modules
             dgvDetail.DataSource = _baseSheetBll.GetDataBySheetNo(model.sheet_no.Trim());
         }
 
-        protected override List<EVMETOR.Renbenor.Device.PrintString> GetPosPrintList()
+        protected override List<EVMETOR.Hardware.Printer.PrintString> GetPosPrintList()
         {
-            List<EVMETOR.Renbenor.Device.PrintString> list = new List<EVMETOR.Renbenor.Device.PrintString>();
+            List<EVMETOR.Hardware.Printer.PrintString> list = new List<EVMETOR.Hardware.Printer.PrintString>();
 
-            list.Add(new EVMETOR.Renbenor.Device.PrintString(this.Text, EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleCenter));
-            list.Add(new EVMETOR.Renbenor.Device.PrintString(string.Empty.PadLeft(EVMETOR.Renbenor.Device.PrintInfo.PrtLen, '-')));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString(this.Text, EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleCenter));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString(string.Empty.PadLeft(EVMETOR.Renbenor.Device.PrintInfo.PrtLen, '-')));
 
-            list.Add(new EVMETOR.Renbenor.Device.PrintString("调出分店:" + ucOutBranch.ObjName, EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
-            list.Add(new EVMETOR.Renbenor.Device.PrintString("调入分店:" + ucBranchNO.ObjName, EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
-            list.Add(new EVMETOR.Renbenor.Device.PrintString("单    号:" + uctlSheetNo.Value, EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
-            list.Add(new EVMETOR.Renbenor.Device.PrintString("原始单号:" + ucVoucherNo.Value, EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString("调出分店:" + ucOutBranch.ObjName, EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString("调入分店:" + ucBranchNO.ObjName, EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString("单    号:" + uctlSheetNo.Value, EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString("原始单号:" + ucVoucherNo.Value, EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
             if (uctvConfirmMan.Value.Trim() != "")
             {
-                list.Add(new EVMETOR.Renbenor.Device.PrintString("审 核 人:" + uctvConfirmMan.Value, EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
+                list.Add(new EVMETOR.Hardware.Printer.PrintString("审 核 人:" + uctvConfirmMan.Value, EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
             }
-            list.Add(new EVMETOR.Renbenor.Device.PrintString("时    间:" + DateTime.Now.ToString("yyyy.MM.dd HH:mm:ss"), EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString("时    间:" + DateTime.Now.ToString("yyyy.MM.dd HH:mm:ss"), EVMETOR.Renbenor.Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
 
             EVMETOR.Renbenor.Client.Common.GPrinter.GetDetailTitle(list);
 
@@ -398,33 +399,33 @@ namespace EVMETOR.Renbenor.Client.Modules
                     itemName = EVMETOR.Renbenor.Util.SIString.TryStr(dr["item_subno"]) + "/" + EVMETOR.Renbenor.Util.SIString.TryStr(dr["item_name"]);
                 }
 
-                iString = EVMETOR.Renbenor.Device.PrintString.PrintStrAlignEx(itemName, EVMETOR.Renbenor.Device.PrintInfo.ItemLen, ContentAlignment.MiddleLeft);
-                iString += EVMETOR.Renbenor.Device.PrintString.PrintStrAlignEx(EVMETOR.Renbenor.Util.SIString.TryDec(dr["valid_price"]).ToString("0.00"), EVMETOR.Renbenor.Device.PrintInfo.PrcLen, ContentAlignment.MiddleCenter);
-                iString += EVMETOR.Renbenor.Device.PrintString.PrintStrAlignEx(EVMETOR.Renbenor.Util.SIString.TryDec(dr["real_qty"]).ToString("0.00"), EVMETOR.Renbenor.Device.PrintInfo.QtyLen, ContentAlignment.MiddleCenter);
-                iString += EVMETOR.Renbenor.Device.PrintString.PrintStrAlignEx(EVMETOR.Renbenor.Util.SIString.TryDec(dr["sub_amt"]).ToString("0.00"), EVMETOR.Renbenor.Device.PrintInfo.CntLen, ContentAlignment.MiddleRight);
+                iString = EVMETOR.Hardware.Printer.PrintString.PrintStrAlignEx(itemName, EVMETOR.Renbenor.Device.PrintInfo.ItemLen, ContentAlignment.MiddleLeft);
+                iString += EVMETOR.Hardware.Printer.PrintString.PrintStrAlignEx(EVMETOR.Renbenor.Util.SIString.TryDec(dr["valid_price"]).ToString("0.00"), EVMETOR.Renbenor.Device.PrintInfo.PrcLen, ContentAlignment.MiddleCenter);
+                iString += EVMETOR.Hardware.Printer.PrintString.PrintStrAlignEx(EVMETOR.Renbenor.Util.SIString.TryDec(dr["real_qty"]).ToString("0.00"), EVMETOR.Renbenor.Device.PrintInfo.QtyLen, ContentAlignment.MiddleCenter);
+                iString += EVMETOR.Hardware.Printer.PrintString.PrintStrAlignEx(EVMETOR.Renbenor.Util.SIString.TryDec(dr["sub_amt"]).ToString("0.00"), EVMETOR.Renbenor.Device.PrintInfo.CntLen, ContentAlignment.MiddleRight);
 
-                list.Add(new EVMETOR.Renbenor.Device.PrintString(iString));
+                list.Add(new EVMETOR.Hardware.Printer.PrintString(iString));
             }
 
 
-            list.Add(new EVMETOR.Renbenor.Device.PrintString(string.Empty.PadLeft(EVMETOR.Renbenor.Device.PrintInfo.PrtLen, '-')));
-            iString = EVMETOR.Renbenor.Device.PrintString.PrintStrAlignEx("合计:", EVMETOR.Renbenor.Device.PrintInfo.ItemLen, ContentAlignment.MiddleLeft);
+            list.Add(new EVMETOR.Hardware.Printer.PrintString(string.Empty.PadLeft(EVMETOR.Renbenor.Device.PrintInfo.PrtLen, '-')));
+            iString = EVMETOR.Hardware.Printer.PrintString.PrintStrAlignEx("合计:", EVMETOR.Renbenor.Device.PrintInfo.ItemLen, ContentAlignment.MiddleLeft);
 
-            iString += EVMETOR.Renbenor.Device.PrintString.PrintStrAlignEx(string.Empty, EVMETOR.Renbenor.Device.PrintInfo.PrcLen, ContentAlignment.MiddleCenter);
-            iString += EVMETOR.Renbenor.Device.PrintString.PrintStrAlignEx((EVMETOR.Renbenor.Util.SIString.TryDec(dgvDetail.DtSource.Compute("Sum(real_qty)", ""))).ToString("0.00"), EVMETOR.Renbenor.Device.PrintInfo.QtyLen, ContentAlignment.MiddleCenter);
-            iString += EVMETOR.Renbenor.Device.PrintString.PrintStrAlignEx((EVMETOR.Renbenor.Util.SIString.TryDec(dgvDetail.DtSource.Compute("Sum(sub_amt)", ""))).ToString("0.00"), EVMETOR.Renbenor.Device.PrintInfo.CntLen, ContentAlignment.MiddleRight);
-            list.Add(new EVMETOR.Renbenor.Device.PrintString(iString));
+            iString += EVMETOR.Hardware.Printer.PrintString.PrintStrAlignEx(string.Empty, EVMETOR.Renbenor.Device.PrintInfo.PrcLen, ContentAlignment.MiddleCenter);
+            iString += EVMETOR.Hardware.Printer.PrintString.PrintStrAlignEx((EVMETOR.Renbenor.Util.SIString.TryDec(dgvDetail.DtSource.Compute("Sum(real_qty)", ""))).ToString("0.00"), EVMETOR.Renbenor.Device.PrintInfo.QtyLen, ContentAlignment.MiddleCenter);
+            iString += EVMETOR.Hardware.Printer.PrintString.PrintStrAlignEx((EVMETOR.Renbenor.Util.SIString.TryDec(dgvDetail.DtSource.Compute("Sum(sub_amt)", ""))).ToString("0.00"), EVMETOR.Renbenor.Device.PrintInfo.CntLen, ContentAlignment.MiddleRight);
+            list.Add(new EVMETOR.Hardware.Printer.PrintString(iString));
 
             
 
             //签名
-            list.Add(new EVMETOR.Renbenor.Device.PrintString(string.Empty));
-            list.Add(new EVMETOR.Renbenor.Device.PrintString("业 务 员:" + ucConsigner.ObjName));
-            list.Add(new EVMETOR.Renbenor.Device.PrintString(string.Empty));
-            list.Add(new EVMETOR.Renbenor.Device.PrintString("取货签名:"));
-            list.Add(new EVMETOR.Renbenor.Device.PrintString(string.Empty));
-            list.Add(new EVMETOR.Renbenor.Device.PrintString("收货签名:"));
-            list.Add(new EVMETOR.Renbenor.Device.PrintString(string.Empty));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString(string.Empty));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString("业 务 员:" + ucConsigner.ObjName));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString(string.Empty));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString("取货签名:"));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString(string.Empty));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString("收货签名:"));
+            list.Add(new EVMETOR.Hardware.Printer.PrintString(string.Empty));
 
 
             return list;

@@ -1,4 +1,5 @@
 using System;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
@@ -26,7 +27,7 @@ using EVMETOR.Renbenor.Client.FormCommon;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {
-    public partial class FrmSheetPI : FormBase.FrmSheet
+    public partial class FrmSheetPI : Client.FormBase.FrmSheet
     {
         PMSheetMasterBll _pMSheetMasterBll = new PMSheetMasterBll();
         BDItemInfoBll _itemInfoBll = new BDItemInfoBll();

@@ -22,7 +22,7 @@ using EVMETOR.Renbenor.Client.Template;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {
-    public partial class FrmSheetRP : FormBase.FrmSheet
+    public partial class FrmSheetRP : Client.FormBase.FrmSheet
     {
         FMRecpayMasterBll _fmSheetMasterBll = new FMRecpayMasterBll();
 

@@ -13,7 +13,7 @@ namespace EVMETOR.Renbenor.Client.Modules
     /// <summary>
     /// 启动电子秤
     /// </summary>
-    public partial class FrmStartScale : FormBase.FrmPopup
+    public partial class FrmStartScale : Client.FormBase.FrmPopup
     {
         public FrmStartScale()
         {

@@ -18,7 +18,7 @@ namespace EVMETOR.Renbenor.Client.Modules
     /// <summary>
     /// 创建新的盘点单
     /// </summary>
-    public partial class FrmStmPDInit : FormBase.FrmPopup
+    public partial class FrmStmPDInit : Client.FormBase.FrmPopup
     {
         #region 变量定义
         /// <summary>

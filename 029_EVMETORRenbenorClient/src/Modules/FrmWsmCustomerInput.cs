@@ -25,7 +25,7 @@ using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {
-    public partial class FrmWsmCustomerInput : FormBase.FrmPopup
+    public partial class FrmWsmCustomerInput : Client.FormBase.FrmPopup
     {
         #region Fields 字段
         /// <summary>
@@ -97,7 +97,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// <summary>
         /// 构造函数
         /// </summary>
-        public FrmWsmCustomerInput(string custType, string customerId, FormBase.FuncMode muMode)
+        public FrmWsmCustomerInput(string custType, string customerId, Client.FormBase.FuncMode muMode)
         {
             InitializeComponent();
             this._custType = custType;
