@@ -1,4 +1,6 @@
 using System;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;

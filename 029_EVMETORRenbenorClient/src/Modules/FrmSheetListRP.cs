@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
@@ -10,7 +11,7 @@ using EVMETOR.Renbenor.Client.Common;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {
-    public partial class FrmSheetListRP : FormBase.FrmSheetList
+    public partial class FrmSheetListRP : Client.FormBase.FrmSheetList
     {
         /// <summary>
         /// 构造方法

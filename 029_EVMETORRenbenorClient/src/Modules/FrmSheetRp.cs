@@ -1,4 +1,5 @@
 using System;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
@@ -21,7 +22,7 @@ using EVMETOR.Renbenor.Client.Template;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {
-    public partial class FrmSheetRP : FormBase.FrmSheet
+    public partial class FrmSheetRP : Client.FormBase.FrmSheet
     {
         FMRecpayMasterBll _fmSheetMasterBll = new FMRecpayMasterBll();
 
