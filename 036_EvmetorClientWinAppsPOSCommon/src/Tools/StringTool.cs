@@ -10,12 +10,25 @@ namespace Evmetor.Client.WinApps.POS.Common.Tools
         /// <summary>
         /// 转为decimal；为空或不是数字时返回默认值
         /// </summary>
-        public static decimal TryDec(object obj, decimal defDec)
+        public static decimal TryDec(object obj, decimal defDec = 0)
         {
             decimal result;
             if (obj == null || !decimal.TryParse(Convert.ToString(obj).Trim(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out result))
             {
                 return defDec;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 转为int；为空或不是整数时返回默认值
+        /// </summary>
+        public static int TryInt(object obj, int defInt = 0)
+        {
+            int result;
+            if (obj == null || !int.TryParse(Convert.ToString(obj).Trim(), out result))
+            {
+                return defInt;
             }
             return result;
         }

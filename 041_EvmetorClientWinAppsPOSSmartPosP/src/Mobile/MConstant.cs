@@ -11,6 +11,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
         NoPay = 0,
 
         Pay = 1,
+        未支付 = 2,
+        已支付 = 3,
 
     }
 
@@ -34,7 +36,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
 
         UserCanceled = 5,
 
-        AutoCanceled = 6
+        AutoCanceled = 6,
+        拒绝订单 = 7,
+        服务器已接单 = 8,
+        已结账 = 9,
+        厨房已确认 = 10,
+        已退款 = 11,
+        新建 = 12,
+        挂账 = 13,
     }
 
     /// <summary>
@@ -56,6 +65,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
 
         ZalreNo_Wx = 8,
 
-        ZalreNo_Ali = 9
+        ZalreNo_Ali = 9,
+        阿里 = 10,
     }
 }

@@ -16,6 +16,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [Description("大号字体"), EnumRemark("大号字体")]
         Large,
         [Description("超大号字体"), EnumRemark("超大号字体")]
-        ExtraLarge
+        ExtraLarge,
+        Size2 = 4,
+        Size1 = 5,
+        Size0 = 6,
     }
 }

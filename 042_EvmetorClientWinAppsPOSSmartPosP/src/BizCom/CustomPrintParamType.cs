@@ -19,6 +19,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [EnumRemark("自定义文字")]
         CustomText,
         [EnumRemark("自定义图片")]
-        CustomImage
+        CustomImage,
+        Devide = 6,
+        Gap = 7,
+        Custom = 8,
+        Barcode = 9,
     }
 }

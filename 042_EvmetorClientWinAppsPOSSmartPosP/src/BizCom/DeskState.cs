@@ -12,6 +12,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         PrePay = 4,
         UnClean = 2,
         Disabled = 5,
-        Temporary = 6
+        Temporary = 6,
+        Billing = 7,
+        Accounted = 8,
+        Opening = 9,
+        Empty = 10,
+        WaitingSettle = 11,
+        Idle = 12,
+        Finish = 13,
+        WattingPaying = 14,
     }
 }

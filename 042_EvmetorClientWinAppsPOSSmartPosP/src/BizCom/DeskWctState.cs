@@ -8,6 +8,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         None = -99,
         UnReceive = 1,
         Receive = 2,
-        微店开台 = 3
+        微店开台 = 3,
+        Received = 4,
     }
 }

@@ -12,6 +12,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Reward = 4,
         Coupon = 5,
         WctOnlinePrice = 6,
-        DiscountSchemeReason = 7
+        DiscountSchemeReason = 7,
+        NoDiscountReason = 8,
+        ManualDiscountOfTheTotalPrice = 9,
+        MemberDiscounts = 10,
+        OfferBonus = 11,
+        菜品价格调整 = 12,
+        ScanCode = 13,
+        Normal = 14,
+        AutoUniformPrice = 15,
     }
 }

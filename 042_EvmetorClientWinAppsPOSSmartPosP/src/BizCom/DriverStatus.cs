@@ -27,6 +27,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         DeliverError = -6,
         Transfering = 8,
         StaffCard = 9,
-        Unknown = -100
+        Unknown = -100,
+        已送达 = 23,
     }
 }

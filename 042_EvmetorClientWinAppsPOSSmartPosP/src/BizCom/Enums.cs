@@ -290,7 +290,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// <summary>
         /// 初始即不上传（如蛋糕预订单）
         /// </summary>
-        InitNotUpload = 7
+        InitNotUpload = 7,
+        Net = 8,
+        Fail = 9,
+        Upload = 10,
     }
 
     /// <summary>
@@ -381,7 +384,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// <summary>
         /// 99 leaves 5 to 98 free, so new lock types can be added without renumbering.
         /// </summary>
-        OtherLocked=99
+        OtherLocked=99,
+        NoLocked = 100,
+        未操作 = 101,
+        Table = 102,
+        ScanOrder = 103,
+        WxSon = 104,
+        WxOperation = 105,
+        WxCheckout = 106,
         
     }
 
@@ -419,7 +429,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// Normal is 0, the value of an unset field.
         /// </summary>
         Normal=0,
-        Exception=1
+        Exception=1,
+        Commit = 2,
+        Finish = 3,
+        不打印 = 4,
+        只打印叫起部分 = 5,
+        NoPrint = 6,
+        WakeUpOnly = 7,
     }
     /// <summary>
     /// 反结账方式
@@ -434,7 +450,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [Description("打印抬头")]
         PrintTitle=1,
         [Description("打印明细")]
-        PrintDetail=2
+        PrintDetail=2,
+        不打印 = 3,
+        只打印叫起部分 = 4,
+        NoPrint = 5,
+        WakeUpOnly = 6,
     }
     /// <summary>
     /// 菜品预订状态
@@ -491,6 +511,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Wednesday = 8,
         Thursday = 16,
         Friday = 32,
-        Saturday = 64
+        Saturday = 64,
+        Everyday = 128,
+        SUN_TO_SAT = 129,
+        ALL = 130,
     }
 }

@@ -13,6 +13,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [Description("一桌一单")]
         OneTableOneBill = 1,
         [Description("一类一单")]
-        OneCategoryOneBill = 2
+        OneCategoryOneBill = 2,
+        OrderFinanceBill = 3,
+        KitPrintBillTypeWait = 4,
+        KitPrintBillTypeSend = 5,
+        DiningOut = 6,
     }
 }

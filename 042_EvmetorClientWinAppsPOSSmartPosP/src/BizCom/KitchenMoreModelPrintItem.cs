@@ -23,6 +23,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         PeopleCount = 0x2000,
         IsNewLine = 0x4000,
         IsHaveIndex = 0x4000,
-        FromType = 0x8000
+        FromType = 0x8000,
+        IsPrintConsumerCount = 32769,
+        IsPrintPeopleCount = 32770,
+        IsPrintBillMemo = 32771,
+        IsKitBillCardNo = 32772,
+        IsKitBillReturnReason = 32773,
+        IsKitBillWaiter = 32774,
+        IsKitBillSalesman = 32775,
+        IsKitBillFromType = 32776,
+        IsKitBillBehaviors = 32777,
+        IsKitPrintItemUnit = 32778,
+        IsKitPrintPrice = 32779,
+        IsKitPrintAmount = 32780,
+        IsKitPrintOrderNo = 32781,
+        IsKitPrintCurrentDate = 32782,
+        IsKitPrintOper = 32783,
     }
 }

@@ -12,6 +12,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [Description("厨打")]
         Normal,
         [Description("区域厨打")]
-        Regional
+        Regional,
+        BDTN = 3,
+        NoKit = 4,
     }
 }

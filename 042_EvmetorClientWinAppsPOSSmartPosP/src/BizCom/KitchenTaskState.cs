@@ -8,6 +8,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Del = -1,
         Normal = 0,
         Abnormal = 1,
-        ReAbnormal = 2
+        ReAbnormal = 2,
+        New = 3,
+        PrintError = 4,
+        None = 5,
     }
 }

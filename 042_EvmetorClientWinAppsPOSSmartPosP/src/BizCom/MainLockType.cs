@@ -11,6 +11,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [Description("Order")]
         Order = 1,
         [Description("Table")]
-        Table = 2
+        Table = 2,
+        OrderSn = 3,
     }
 }

@@ -9,6 +9,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         SelfTake = 1,
         TakeOut = 2,
         Global = 3,
-        默认取餐 = 4
+        默认取餐 = 4,
+        DELIVERY_NO = 5,
+        DELIVERY_YES = 6,
+        自取 = 7,
+        SelfDelivery = 8,
+        配送订单 = 9,
+        Delivering = 10,
     }
 }

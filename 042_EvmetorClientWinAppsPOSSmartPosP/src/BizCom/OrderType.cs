@@ -25,6 +25,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         BelowLine = 13,
         Store = 14,
         WX = 15,
-        Self = 16
+        Self = 16,
+        Retail = 17,
+        Singleorder = 18,
+        FinishOrder = 19,
+        零售 = 20,
+        扫码点餐 = 21,
+        外卖 = 22,
+        预售 = 23,
+        Common = 24,
+        SaleOrder = 25,
+        正常单 = 26,
+        退单 = 27,
+        Charge = 28,
     }
 }

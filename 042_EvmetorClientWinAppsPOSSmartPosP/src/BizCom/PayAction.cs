@@ -17,6 +17,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// <summary>
         /// 应收返款
         /// </summary>
-        YingShouFanKuan = 6
+        YingShouFanKuan = 6,
+        SplitFund = 7,
+        Payment = 8,
+        Charge = 9,
+        在线付款 = 10,
+        普通付款 = 11,
     }
 }

@@ -65,6 +65,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [EnumRemark("出品沽清")]
         出品加热 = 0x1b,
         [EnumRemark("加收座位费")]
-        AddSeatCost = 0x1c
+        AddSeatCost = 0x1c,
+        InvoiceQrcode = 29,
+        Settle = 30,
     }
 }

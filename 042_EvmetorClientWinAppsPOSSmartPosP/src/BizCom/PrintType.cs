@@ -10,6 +10,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [Description("厨房打印")]
         Kitchen,
         [Description("出品打印")]
-        Production
+        Production,
+        KitPint = 2,
+        Label = 3,
+        PrintType_Kitchen = 4,
+        Menu = 5,
+        Receipt = 6,
     }
 }

@@ -12,6 +12,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [Description("出品")]
         Normal,
         [Description("区域出品")]
-        Regional
+        Regional,
+        ProductPrint = 3,
+        Label = 4,
     }
 }

@@ -7,6 +7,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
     {
         Normal = 0,
         Checking = 1,
-        Error = 2
+        Error = 2,
+        AddInto = 3,
+        UnSync = 4,
+        未上传 = 5,
     }
 }

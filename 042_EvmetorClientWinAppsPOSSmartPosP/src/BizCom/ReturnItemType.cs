@@ -6,6 +6,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
     public enum ReturnItemType
     {
         ReturnItem = 0,
-        ReturnOrder = 1
+        ReturnOrder = 1,
+        Selloff = 2,
+        RetrunHead = 3,
+        OrderGoods = 4,
+        订单退 = 5,
     }
 }

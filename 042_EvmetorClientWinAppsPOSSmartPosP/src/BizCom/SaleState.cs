@@ -7,6 +7,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
     {
         disabled = 0,
         normal = 1,
-        over = 2
+        over = 2,
+        ExceedSellRule = 3,
+        ExceedDayLimit = 4,
+        Default = 5,
+        Stock = 6,
+        Fresh = 7,
     }
 }

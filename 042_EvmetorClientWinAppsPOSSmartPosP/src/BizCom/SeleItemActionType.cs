@@ -8,6 +8,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         SALE = 0,
         RETURN = 1,
         GIFT = 2,
-        New = 3
+        New = 3,
+        未修改 = 4,
+        Sell = 5,
+        ReturnAdd = 6,
+        NewOrder = 7,
+        Normal = 8,
+        DoingReturn = 9,
+        ReturnGoods = 10,
+        AddGoods = 11,
+        退 = 12,
+        下 = 13,
+        退菜 = 14,
     }
 }

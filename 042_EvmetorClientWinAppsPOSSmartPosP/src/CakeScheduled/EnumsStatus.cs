@@ -43,7 +43,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CakeScheduled
         [Description("完成")]
         Complete,
         [Description("未完成")]
-        NotComplete
+        NotComplete,
+        已提交 = 5,
+        None = 6,
     }
 
     /// <summary>
@@ -90,7 +92,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CakeScheduled
         PC,
 
         [Description("微客宝")]
-        Wkb
+        Wkb,
+        BakedApp = 3,
     }
 
     /// <summary>

@@ -9,6 +9,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CallNumber
         /// WaitTakeMeal is 0, so an unset field reads as waiting for pickup.
         /// </summary>
         WaitTakeMeal,
-        MealsTaken
+        MealsTaken,
+        Alreadytakemeal = 2,
+        Notmealtaken = 3,
     }
 }

@@ -16,7 +16,26 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         WSXMTC = 64,
         WSXDY = 128,
         Wsx = 256,
-        Qz = 512
+        Qz = 512,
+        Candao = 513,
+        teambuy = 514,
+        superGroup = 515,
+        MTWM = 516,
+        BDWM = 517,
+        EBWM = 518,
+        DYWM = 519,
+        Dada = 520,
+        FengNiao = 521,
+        MaShangSong = 522,
+        FluxSoft = 523,
+        Traditional = 524,
+        SX_MT = 525,
+        EL = 526,
+        DY = 527,
+        MT = 528,
+        MT_PT = 529,
+        思迅外卖 = 530,
+        微餐厅 = 531,
     }
 
     /// <summary>
@@ -58,7 +77,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         Delivering = 2,
         Delivered = 3,
         Cancel = 4,
-        Refunding = 5
+        Refunding = 5,
+        UnConfirm = 6,
+        Confirm = 7,
+        待确认 = 8,
+        配送中 = 9,
     }
     public enum EleItemType
     {
@@ -150,7 +173,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 已出餐 即订单结束
         /// </summary>
-        Finish=101
+        Finish=101,
+        刚创建 = 102,
+        已确认 = 103,
+        已完成 = 104,
+        市场配送中 = 105,
+        已配送 = 106,
+        订单已由系统取消 = 107,
+        用户取消 = 108,
+        商家取消 = 109,
+        拣货完成 = 110,
+        退款成功 = 111,
+        已锁定 = 112,
+        指定延迟配送 = 113,
     }
     /// <summary>
     /// 美团物流配送类型
@@ -211,7 +246,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         FeeChanged=1,
         Error=2,
         NonEnoughFee=3,
-        Delivering=5
+        Delivering=5,
+        余额 = 6,
+        在线付款 = 7,
     }
 
     /// <summary>
@@ -226,7 +263,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 已支付
         /// </summary>
-        PayOnline=2
+        PayOnline=2,
+        OrderByUser = 3,
+        BusyRefuse = 4,
+        已无法接单 = 5,
+        余额 = 6,
+        在线付款 = 7,
     }
 
     /// <summary>
@@ -253,7 +295,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         SystemError = 401,
         Debug = 402,
         PlatformCancel = 403,
-        OtherReason = 501
+        OtherReason = 501,
+        OrderByUser = 502,
+        BusyRefuse = 503,
+        已无法接单 = 504,
     }
 
     /// <summary>
@@ -380,7 +425,35 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 自动退款取消
         /// </summary>
-        AutoRefundCancel = 101
+        AutoRefundCancel = 101,
+        Finished = 102,
+        StoreAccepted = 103,
+        RawOrder = 104,
+        Confirm = 105,
+        Delivering = 106,
+        Delivered = 107,
+        UnConfirm = 108,
+        Canceling = 109,
+        已确认订单 = 110,
+        出餐完成 = 111,
+        立即备餐 = 112,
+        备餐完成 = 113,
+        订单已完成 = 114,
+        已完成 = 115,
+        完成 = 116,
+        部分退款 = 117,
+        退单 = 118,
+        已提交未付款 = 119,
+        已收货 = 120,
+        未知状态 = 121,
+        已取消 = 122,
+        未知 = 123,
+        Complated = 124,
+        Refunded = 125,
+        Pending = 126,
+        Accepted = 127,
+        Waiting = 128,
+        RefundCanceling = 129,
     }
 
     /// <summary>
@@ -434,7 +507,25 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 已出餐
         /// </summary>
-        PreCooked = 21
+        PreCooked = 21,
+        UserPayed = 101,
+        DistributeCreated = 102,
+        StoreAccepted = 103,
+        DistributeInterrupt = 104,
+        ThirdDistributeAccepted = 105,
+        DriverArrivedAtStore = 106,
+        StoreMealFinished = 107,
+        DriverFetchedGoods = 108,
+        DriverPickOrder = 109,
+        Finished = 110,
+        异常订单 = 111,
+        未知 = 112,
+        待确认 = 113,
+        成交 = 114,
+        已取消未生成单 = 115,
+        退款中 = 116,
+        退款完成 = 117,
+        拒绝退款 = 118,
     }
 
     /// <summary>
@@ -466,7 +557,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 打包
         /// </summary>
-        Package = 6
+        Package = 6,
+        Send = 7,
+        Pickup = 8,
+        SelfDelivery = 9,
+        外卖配送 = 10,
+        外卖自提 = 11,
+        非外卖订单 = 12,
+        店铺取件订单_美团 = 13,
+        饿了么合规订单 = 14,
+        店铺自提订单_美团 = 15,
+        外带订单_印度 = 16,
+        Waimai = 17,
+        Eatin = 18,
     }
 
     /// <summary>
@@ -848,7 +951,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 商家超时自动同意退款
         /// </summary>
-        SystemAutoAgree = 10
+        SystemAutoAgree = 10,
+        wait = 11,
+        REFUSED = 12,
+        已同意退款 = 13,
     }
 
     /// <summary>
@@ -902,7 +1008,24 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 用户申请取消
         /// </summary>
-        UserCalelAppeal = 14
+        UserCalelAppeal = 14,
+        Refunded = 15,
+        Cancel = 16,
+        Non = 17,
+        UnRefunded = 18,
+        Returning = 19,
+        RefuseReturn = 20,
+        AgreeReturn = 21,
+        DeliveryComplete = 22,
+        同意退款 = 23,
+        拒绝退款 = 24,
+        无 = 25,
+        发起退款申请 = 26,
+        超时未确认订单 = 27,
+        已退款 = 28,
+        同意退款成功 = 29,
+        驳回商家退款申请 = 30,
+        强制退款 = 31,
     }
 
     /// <summary>
@@ -1067,7 +1190,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// 配送员已点击我知道了
         /// </summary>
         StaffCard = 9,
-        Unknown = -100
+        Unknown = -100,
+        配送中 = 23,
     }
 
     /// <summary>
@@ -1168,7 +1292,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 微信购彩
         /// </summary>
-        WX = 4
+        WX = 4,
+        Non = 5,
+        开发票 = 6,
     }
 
     /// <summary>
@@ -1205,7 +1331,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 电子发票
         /// </summary>
-        Electronic = 3
+        Electronic = 3,
+        Non = 4,
+        开发票 = 5,
     }
 
     /// <summary>
@@ -1252,7 +1380,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 订单完成局部退款订单
         /// </summary>
-        FinishPart = 3
+        FinishPart = 3,
+        MT = 4,
     }
 
     public enum TakeawayCandaoBusinessType
@@ -1265,7 +1394,35 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 零售
         /// </summary>
-        ls = 2
+        ls = 2,
+        PayedOrder = 3,
+        AllOrder = 4,
+        UnpayedOrder = 5,
+        CanceledOrder = 6,
+        WaitingOrder = 7,
+        FinishedOrder = 8,
+        LoadingOrder = 9,
+        KnightedOrder = 10,
+        WaitConfirmOrder = 11,
+        Delivered = 12,
+        UnMake = 13,
+        InMaking = 14,
+        WaitReturnConfirm = 15,
+        未知 = 16,
+        待处理 = 17,
+        待退货 = 18,
+        已完成 = 19,
+        未付款 = 20,
+        已送达 = 21,
+        配送单 = 22,
+        待确认 = 23,
+        待完成 = 24,
+        退款单 = 25,
+        订单自提 = 26,
+        Receive = 27,
+        Done = 28,
+        Waiting = 29,
+        return_Receive = 30,
     }
 
     /// <summary>
@@ -1287,6 +1444,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// 美团外卖
         /// </summary>
         MeiTuan = 8,
+        MT = 889,
     }
 
     /// <summary>
@@ -1325,6 +1483,34 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// <summary>
         /// 全部
         /// </summary>
-        All
+        All,
+        PayedOrder = 8,
+        AllOrder = 9,
+        UnpayedOrder = 10,
+        CanceledOrder = 11,
+        WaitingOrder = 12,
+        FinishedOrder = 13,
+        LoadingOrder = 14,
+        KnightedOrder = 15,
+        WaitConfirmOrder = 16,
+        Delivered = 17,
+        UnMake = 18,
+        InMaking = 19,
+        WaitReturnConfirm = 20,
+        未知 = 21,
+        待处理 = 22,
+        待退货 = 23,
+        已完成 = 24,
+        未付款 = 25,
+        已送达 = 26,
+        配送单 = 27,
+        待确认 = 28,
+        待完成 = 29,
+        退款单 = 30,
+        订单自提 = 31,
+        Receive = 32,
+        Done = 33,
+        Waiting = 34,
+        return_Receive = 35,
     }
 }

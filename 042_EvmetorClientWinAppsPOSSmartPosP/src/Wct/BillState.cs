@@ -13,6 +13,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Wct
         Received = 2,
         KitPrint = 3,
         Finished = 4,
-        ReturnBill = 5
+        ReturnBill = 5,
+        UnPayOrder = 6,
+        Saled = 7,
+        SettlingAccounts = 8,
+        Returning = 9,
+        Settled = 10,
+        ReturnProduct = 11,
     }
 }

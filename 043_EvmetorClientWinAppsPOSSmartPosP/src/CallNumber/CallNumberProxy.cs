@@ -295,7 +295,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
                     return result;
                 }
             }
-            else if (fromType == OrderFromType.Meituan
+            else if (fromType == OrderFromType.MeiTuan
             || fromType == OrderFromType.Ele
             || fromType == OrderFromType.BaiduTakeOut
             || fromType == OrderFromType.OpenOrder
@@ -331,7 +331,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
             // Delivery-platform sources take their pickup number from FoodNo, not TakeNo. A FoodNo
             // containing "#" with no ThirdFlowNo is skipped.
             if (fromType == OrderFromType.WeChatTakeAway || 
-                fromType == OrderFromType.Meituan || fromType == OrderFromType.Ele||
+                fromType == OrderFromType.MeiTuan || fromType == OrderFromType.Ele||
                 fromType == OrderFromType.BaiduTakeOut||fromType==OrderFromType.OpenOrder ||
                 fromType == OrderFromType.Jddj ||
                 fromType == OrderFromType.Meituansg

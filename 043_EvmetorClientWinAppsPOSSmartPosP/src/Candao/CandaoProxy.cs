@@ -202,7 +202,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
                         var saleOrder = proxy.ConvertToSaleOrderData(takeawayOrder, true);
                         // The sale is saved as already uploaded, presumably because it comes from
                         // the platform rather than the till.
-                        proxy.SaveToLocal(saleOrder, UploadState.uploaded, false);
+                        proxy.SaveToLocal(saleOrder, UploadState.Uploaded, false);
                         proxy.PrintBill(saleOrder, false, takeawayOrder);
                         LocalDALCacheData.Instance.Takeaway.CandaoChildTip["confirmed"].Count += 1;
                     }
@@ -339,7 +339,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
             {
                 // The return is queued for upload, unlike platform-accepted sales, which are saved
                 // as already uploaded.
-                proxy.SaveToLocal(convertRes.Data, UploadState.waitForUploading);
+                proxy.SaveToLocal(convertRes.Data, UploadState.None);
                 proxy.PrintReturnOrder(convertRes.Data);
               
             }

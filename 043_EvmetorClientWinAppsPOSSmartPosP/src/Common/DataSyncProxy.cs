@@ -4,6 +4,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PCDataSync;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.SyncSale;
+using EmSyncSaleType = Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.SyncSale.SyncSaleType;
 using System;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common

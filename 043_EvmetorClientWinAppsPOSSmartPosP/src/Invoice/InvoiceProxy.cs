@@ -83,7 +83,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
                     // Sales that originate from delivery platforms obey the IsPrintTakeaway
                     // switch; an "N" there suppresses the invoice for these sources only, while
                     // in-store sales ignore it.
-                    if (saleOrderData.FromType == OrderFromType.Meituan
+                    if (saleOrderData.FromType == OrderFromType.MeiTuan
                         || saleOrderData.FromType == OrderFromType.Meituan2
                         || saleOrderData.FromType == OrderFromType.Eleme
                         || saleOrderData.FromType == OrderFromType.TakeawayTuanz
@@ -268,7 +268,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
             // follows the order type: a sale gives a positive amount and any other type a negative
             // one, e.g. 30 paid on a refund becomes -30.
             var payAmount = saleOrderData.PayList.FindAll(s => s.PayAction == PayAction.Payment && s.PayMode.IsJoinInvoiceValue == "Y").Sum(p => p.PayAmount);
-            payAmount = saleOrderData.SaleType == OrderType.Sale ? Math.Abs(payAmount) : -Math.Abs(payAmount);
+            payAmount = saleOrderData.SaleType == OrderType.SALE ? Math.Abs(payAmount) : -Math.Abs(payAmount);
             // With payments, the total is InvoicePayAmount plus those payments, e.g. 20 + 30 = 50;
             // with no payments, SaleAmount is used. PayList is dereferenced on the line above, so
             // a null list fails there before this check.

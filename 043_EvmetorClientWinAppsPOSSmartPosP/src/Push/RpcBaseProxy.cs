@@ -66,7 +66,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
         #endregion
 
         #region 业务相关参数   
-        protected LocalMode.BizCom.OrderFromType m_fromType = LocalMode.BizCom.OrderFromType.wct;
+        protected LocalMode.BizCom.OrderFromType m_fromType = LocalMode.BizCom.OrderFromType.Wct;
         /// <summary>
         /// The channel name used as a prefix in messages and logs. Other channels give an empty
         /// prefix.
@@ -77,7 +77,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             {
                 switch (m_fromType)
                 {
-                    case LocalMode.BizCom.OrderFromType.wct:
+                    case LocalMode.BizCom.OrderFromType.Wct:
                         return "微餐厅";
                     case LocalMode.BizCom.OrderFromType.wwg:
                         return "微外卖";
@@ -236,7 +236,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 saleOrderData.DiscountRate = 100;
                 saleOrderData.DiscountType = DiscountType.null_discount;
                 saleOrderData.ConsumerCount = consumerCount;
-                saleOrderData.SaleType = OrderType.sale;
+                saleOrderData.SaleType = OrderType.SALE;
                 saleOrderData.FromType = m_fromType;
                 saleOrderData.State = OrderState.Pay;
                 saleOrderData.PayState = OrderPayState.UnPayment;
@@ -2080,7 +2080,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             // "checkout" for the restaurant channel and "accept order" for the others.
             if (string.IsNullOrEmpty(_order.OrderNo))
             {
-                string oper = m_fromType == OrderFromType.wct ? "结账" : "接单";
+                string oper = m_fromType == OrderFromType.Wct ? "结账" : "接单";
                 result.ErrMessage = string.Format("自动{0}失败:订单号为空", oper);
                 return result;
             }
@@ -2090,7 +2090,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             // Only orders from either online channel, or orders that contain a stored-value (SAV)
             // or SCO payment, go through the full commit service. Any other order is only saved
             // offline.
-            if (_order.FromType == OrderFromType.wct || _order.FromType == OrderFromType.wwg  || _order.PayList.FindAll(f => f.PayMode.PayModeCode == "SAV" || f.PayMode.PayModeCode == "SCO").Count() > 0)
+            if (_order.FromType == OrderFromType.Wct || _order.FromType == OrderFromType.wwg  || _order.PayList.FindAll(f => f.PayMode.PayModeCode == "SAV" || f.PayMode.PayModeCode == "SCO").Count() > 0)
             {
                 
                 SaleOrderService _saleOrderService = new SaleOrderService();
@@ -2186,7 +2186,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             string temporaryBillNo = "";
             if (string.IsNullOrEmpty(_order.OrderNo))
             {
-                string oper = m_fromType == OrderFromType.wct ? "结账" : "接单";
+                string oper = m_fromType == OrderFromType.Wct ? "结账" : "接单";
                 result.ErrMessage = string.Format("自动{0}失败:订单号为空", oper);
                 return result;
             }
@@ -2211,7 +2211,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
 
             // Unlike CommitOrder, delivery (wwg) orders do not go through the payment commit here
             // unless they contain a SAV or SCO payment.
-            if (_order.FromType == OrderFromType.wct || _order.PayList.FindAll(f => f.PayMode.PayModeCode == "SAV" || f.PayMode.PayModeCode == "SCO").Count() > 0)
+            if (_order.FromType == OrderFromType.Wct || _order.PayList.FindAll(f => f.PayMode.PayModeCode == "SAV" || f.PayMode.PayModeCode == "SCO").Count() > 0)
             {
                 SaleOrderService _saleOrderService = new SaleOrderService();
                 SaleOrderData paySaleOrder = Microsoft.Common.Serial.Copy(_order) as SaleOrderData;

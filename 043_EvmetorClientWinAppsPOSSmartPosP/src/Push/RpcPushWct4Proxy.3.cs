@@ -14,7 +14,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push.ApiRequest.OrderClient;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL;
-using MellaFenClient.MQ;
 using System;
 using System.Collections.Generic;
 using System.Linq;

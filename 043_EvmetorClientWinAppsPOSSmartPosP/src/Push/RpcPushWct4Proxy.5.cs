@@ -33,7 +33,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
-using static MellaFen.Client.MQ.Model.RabbitSystem;
 
 #endregion
 
@@ -44,7 +43,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
     /// Proxy whose methods are invoked directly by Wct4 pushes. Each method reports failure through
     /// RpcResult.ErrMessage rather than by throwing.
     /// </summary>
-    public class RpcPushWct4Proxy : RpcBaseProxy
+    public partial class RpcPushWct4Proxy : RpcBaseProxy
     {
         #region 下面方法提供直接被Wct4调用方法
         /// <summary>

@@ -2,7 +2,6 @@ using Microsoft.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RabbitMQ.Client;
-using RabbitMQ.Client.WctExtension;
 using RabbitQMClient;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
@@ -21,7 +20,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push.ApiRequest.OrderClient;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
-using EvmetorUnion.Utility.Extension;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -135,12 +133,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     }
                     break;
                 //扫码点餐查询加价品项
-                case QueryType.GETPROMOTIONITEMLIST:
+                case QueryType.GetPromotionItemList:
                     {
                         result = GetPromotionItemList(baseQueryData);
                     }
                     break;
-                case QueryType.ORDERDISHDISHFAV:
+                case QueryType.OrderDishDishFav:
                     {
                         result = OrderDishDishFav(baseQueryData);
                     }

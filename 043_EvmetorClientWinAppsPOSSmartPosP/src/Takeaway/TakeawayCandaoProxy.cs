@@ -943,7 +943,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             return result.Data.FirstOrDefault(f => { return f.extOrderId == _order.OrderNo; });
         }
 
-        public SQLResult<string> SaveToLocal(SaleOrderData order, UploadState _uploadState = UploadState.Query, bool update = false)
+        public SQLResult<string> SaveToLocal(SaleOrderData order, UploadState _uploadState = UploadState.None, bool update = false)
         {
 
             SQLResult<string> result = new SQLResult<string>();
@@ -1620,7 +1620,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             // SaleAmount is set again here to merchantPrice, the same value set in the common
             // conversion, so the fee rows above do not change the order total.
             bill.SaleAmount = (decimal)order.merchantPrice;
-            bill.SaleType = OrderType.Sale;
+            bill.SaleType = OrderType.SALE;
             bill.PayList = ConvertToPayItemData(order);
             string tmpFromTypeText = SaleOrderTool.GetFromTypeText(bill.FromType);
             if (!string.IsNullOrEmpty(tmpFromTypeText) && bill.PayList!=null)
@@ -1650,7 +1650,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
         {
             SaleOrderData returnOrder = new SaleOrderData();
             ConvertToSaleOrderData_Common(returnOrder, order);
-            returnOrder.SaleType = OrderType.Return;
+            returnOrder.SaleType = OrderType.RETURN;
             returnOrder.SourceBillNo = order.orderNo;
             // The return order number is the sale order number with "_1" appended.
             // ConvertToReturnData uses the same rule, and ArgeeRefund checks Exist against it to
@@ -2509,7 +2509,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 result.Data = SaleOrderTool.CopySaleOrderData(_saleOrderData);
                 result.Data.OrderNo = result.Data.OrderNo + "_1";
                 result.Data.SourceBillNo = _saleOrderData.OrderNo;
-                result.Data.SaleType = OrderType.Return;
+                result.Data.SaleType = OrderType.RETURN;
                 List<SaleItemData> saleItemDataList = result.Data.ItemList.FindAll(f => f.ActionType == SeleItemActionType.ReturnGoods);
                 // If some rows are already marked as returned, only those are kept. The amount is
                 // summed from them, and only the first payment is kept, set to that amount.

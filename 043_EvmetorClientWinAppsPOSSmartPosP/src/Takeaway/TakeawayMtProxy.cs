@@ -218,7 +218,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 PostMeituan(SysConfig.API_CLIENTMEITUAN_CONFIRMORDER, data, "确认美团单据",orderId);
                 JObject orderData = GetOrder(orderId);
 
-                SaveToLocal(orderData, UploadState.无需上传);
+                SaveToLocal(orderData, UploadState.NoUploaded);
             }
             catch (Exception e)
             {
@@ -404,7 +404,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     if (result["Code"].ToString() == 0.ToString())
                     {
                         JObject order = GetOrder(_orderId);
-                        SaveToLocal(order, UploadState.上传完毕);
+                        SaveToLocal(order, UploadState.confirm);
                     }
                 }
             }
@@ -856,7 +856,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
         }
 
 
-        public void SaveToLocal(JObject order, UploadState _uploadState = UploadState.无需上传)
+        public void SaveToLocal(JObject order, UploadState _uploadState = UploadState.NoUploaded)
         {
             try {
                 GLog.Instance.WriteLog(string.Format("保存美团单据[{0}]到本地",order["orderId"].ToString()), GLogEnum.Error);
@@ -1064,16 +1064,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             switch (_state.ToString())
             {
                 case "all":
-                    status = TakeawayMenuType.全部;
+                    status = TakeawayMenuType.All;
                     break;
                 case "unReceive":
-                    status = TakeawayMenuType.全部;
+                    status = TakeawayMenuType.All;
                     break;
                 case "unPay":
                     status = TakeawayMenuType.待处理;
                     break;
                 case "cancel":
-                    status = TakeawayMenuType.已取消;
+                    status = TakeawayMenuType.Cancel;
                     break;
                 case "Receive":
                     status = TakeawayMenuType.待处理;
@@ -1113,7 +1113,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             }
             saleOrder.CustomerInfo.ArriveAddress = order["recipientAddress"].ToString() + order["poiReceiveDetail"].ToString();//收货地址
             saleOrder.CustomerInfo.ArriveNote = order["deliveryTime"].ToString();//配送时间
-            saleOrder.FromType = OrderFromType.美团外卖;
+            saleOrder.FromType = OrderFromType.WSXMT;
 
             //把配送费加到订单明细里区
             if (IsAddshippingFee && order["shippingFee"] != null &&
@@ -1229,7 +1229,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 item.BranchId = SysEnvironment.LoginData.OperatorData.BranchId;
                 item.BranchCode = SysEnvironment.LoginData.OperatorData.BranchCode;
 
-                item.FromType = OrderFromType.美团外卖;
+                item.FromType = OrderFromType.WSXMT;
                 item.OperCode = SysEnvironment.LoginData.OperatorData.UserCode;
                 item.RowNo = int.Parse(rowNo.ToString());
                 rowNo++;
@@ -1396,11 +1396,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
         {
             switch (_status)
             {
-                case TakeawayMenuType.全部: return MeituanOrderStatus.已确认;
+                case TakeawayMenuType.All: return MeituanOrderStatus.已确认;
                 case TakeawayMenuType.待处理: return MeituanOrderStatus.市场配送中;
                 case TakeawayMenuType.已完成: return MeituanOrderStatus.退款成功;
                 case TakeawayMenuType.待退货: return MeituanOrderStatus.已配送;
-                case TakeawayMenuType.已取消: return MeituanOrderStatus.商家取消;
+                case TakeawayMenuType.Cancel: return MeituanOrderStatus.商家取消;
                 case TakeawayMenuType.未付款: return MeituanOrderStatus.用户取消;
                 case TakeawayMenuType.已送达: return MeituanOrderStatus.已完成;
                 default: return MeituanOrderStatus.已确认;

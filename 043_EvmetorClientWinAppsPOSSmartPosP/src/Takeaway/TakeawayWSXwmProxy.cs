@@ -705,7 +705,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     return result;
                 }
 
-                var resultLocal = SaveToLocal(_order, UploadState.可上传);
+                var resultLocal = SaveToLocal(_order, UploadState.None);
                 if (!string.IsNullOrWhiteSpace(resultLocal.ErrMessage))
                 {
                     result.ErrMessage +=  string.Format("订单[{0}]保存数据到本地出错:{1}",_order.OrderNo, resultLocal.ErrMessage);
@@ -843,7 +843,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 {
                     _order.State = OrderState.订单取消;
 
-                    var resultLocal = SaveToLocal(_order, UploadState.可上传);
+                    var resultLocal = SaveToLocal(_order, UploadState.None);
                     if (!string.IsNullOrWhiteSpace(resultLocal.ErrMessage))
                     {
                         result.ErrMessage += string.Format("订单[{0}]保存数据到本地出错:{1}", _order.OrderNo, resultLocal.ErrMessage);
@@ -854,7 +854,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     {
                         if (resM.Data != null)
                         {
-                            SaveToLocal(resM.Data, UploadState.可上传);
+                            SaveToLocal(resM.Data, UploadState.None);
                         }
                         else
                         {
@@ -915,13 +915,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     {
                         _order.State = OrderState.订单取消;
 
-                        var resultOrder = SaveToLocal(_order, UploadState.可上传);
+                        var resultOrder = SaveToLocal(_order, UploadState.None);
                         if (!string.IsNullOrWhiteSpace(resultOrder.ErrMessage))
                         {
                             result.ErrMessage += string.Format("订单[{0}]保存数据到本地出错:{1}", _order.OrderNo, resultOrder.ErrMessage);
                         }
 
-                        var resultReturn = SaveToLocal(resM, UploadState.可上传);
+                        var resultReturn = SaveToLocal(resM, UploadState.None);
                         if (!string.IsNullOrWhiteSpace(resultReturn.ErrMessage))
                         {
                             result.ErrMessage += string.Format("订单[{0}]保存退项数据到本地出错:{1}", _order.OrderNo, resultReturn.ErrMessage);
@@ -1181,7 +1181,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     return result;
                 }
 
-                var resultLocal = SaveToLocal(_order, UploadState.可上传);
+                var resultLocal = SaveToLocal(_order, UploadState.None);
                 if (!string.IsNullOrWhiteSpace(resultLocal.ErrMessage))
                 {
                     result.ErrMessage += string.Format("订单[{0}]保存数据到本地出错:{1}", _order.OrderNo, resultLocal.ErrMessage);
@@ -1357,7 +1357,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
         /// <param name="_uploadState">上传状态</param>
         /// <param name="update">已存在时是否仍然保存</param>
         /// <returns></returns>
-        public Microsoft.Common.SQLResult<string> SaveToLocal(SaleOrderData order, UploadState _uploadState = UploadState.修改单未上传, bool update = false)
+        public Microsoft.Common.SQLResult<string> SaveToLocal(SaleOrderData order, UploadState _uploadState = UploadState.None, bool update = false)
         {
             Microsoft.Common.SQLResult<string> result = new SQLResult<string>();
 
@@ -1555,7 +1555,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 }
 
                 //门店自提
-                if (_status == TakeawayMenuType.全部)
+                if (_status == TakeawayMenuType.All)
                 {
                     //加载本地门店自提
                     SaleOrderDao m_saleOrderDao = new SaleOrderDao();
@@ -1690,7 +1690,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     // After a successful remote update the local order is saved with state 订单取消.
                     _order.State = OrderState.订单取消;
 
-                    SQLResult<string> resultLocal = SaveToLocal(_order, UploadState.可上传);
+                    SQLResult<string> resultLocal = SaveToLocal(_order, UploadState.None);
                     if (!string.IsNullOrWhiteSpace(resultLocal.ErrMessage))
                     {
                         result.ErrMessage += string.Format("保存数据到本地出错:{0}", resultLocal.ErrMessage);
@@ -1732,7 +1732,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 {
                     _order.State = OrderState.订单取消;
 
-                    SQLResult<string> resultLocal = SaveToLocal(_order, UploadState.可上传);
+                    SQLResult<string> resultLocal = SaveToLocal(_order, UploadState.None);
                     if (!string.IsNullOrWhiteSpace(resultLocal.ErrMessage))
                     {
                         result.ErrMessage += string.Format("保存数据到本地出错:{0}", resultLocal.ErrMessage);
@@ -2428,12 +2428,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     break;
 
                 case "ele":
-                    retValue = OrderFromType.饿了么外卖;
+                    retValue = OrderFromType.WSXELM;
                     break;
 
                 case "mt":
                 case "mtdp":
-                    retValue = OrderFromType.美团外卖;
+                    retValue = OrderFromType.WSXMT;
                     break;
 
                 case "8":
@@ -2449,7 +2449,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     break;
                 //抖音
                 case "dytgps":
-                    retValue = OrderFromType.抖音外卖;
+                    retValue = OrderFromType.WSXDY;
                     break;
             }
 
@@ -2847,11 +2847,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 // generic SX_TAKEAWAY code.
                 switch (ConvertToOrderFromType(order.fromType))
                 {
-                    case OrderFromType.饿了么外卖:
+                    case OrderFromType.WSXELM:
                         paymentCode = "CANDAO_ELE";
                         paymentName = "餐道饿了么支付";
                         break;
-                    case OrderFromType.美团外卖:
+                    case OrderFromType.WSXMT:
                     case OrderFromType.其他称量流程:
                         paymentCode = "CANDAO_MT";
                         paymentName = "美团外卖支付";
@@ -2997,7 +2997,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             {
                 // "All" asks only for submitted-but-unpaid orders here, and 已取消 sends an empty
                 // list; the refund-status list decides the rest.
-                case TakeawayMenuType.全部:
+                case TakeawayMenuType.All:
                     list.Add((int)TakeawayOrderStatus.已提交未付款);
                     break;
                 case TakeawayMenuType.待确认:
@@ -3021,7 +3021,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     list.Add((int)TakeawayOrderStatus.部分退款);
                     list.Add((int)TakeawayOrderStatus.订单已完成);
                     break;
-                case TakeawayMenuType.已取消:
+                case TakeawayMenuType.Cancel:
                     break;
             }
 
@@ -3062,11 +3062,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     }
                     break;
 
-                case TakeawayMenuType.已取消:
+                case TakeawayMenuType.Cancel:
                     list.Add((int)TakeawayOrderRefundStatus.发起退款申请);
                     break;
 
-                case TakeawayMenuType.全部:
+                case TakeawayMenuType.All:
                     break;
             }
 

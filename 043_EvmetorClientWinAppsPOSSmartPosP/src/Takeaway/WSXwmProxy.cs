@@ -352,13 +352,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 {                   
                     // An order that arrives already confirmed gets its sale slip created, saved as
                     // uploaded and printed here, because no accept step will follow at the POS.
-                    if(localOrder.orderStatus== TakeawayOrderStatus.已确认)
+                    if(localOrder.orderStatus== TakeawayOrderStatus.SxComfirm)
                     {
                         //已确认情况，自动生成销售单，并打印小票
                         var cp= new TakeawayCandaoProxy();
 
                         SaleOrderData saleOrderData = cp.ConvertToSaleOrderData(localOrder, true);
-                        cp.SaveToLocal(saleOrderData, UploadState.上传成功);
+                        cp.SaveToLocal(saleOrderData, UploadState.Uploaded);
                         cp.PrintBill(saleOrderData, false, localOrder);
                         // These CandaoChildTip keys must already exist in the cache dictionary, or
                         // the increment throws.
@@ -447,7 +447,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                         // order produce a single return slip.
                         if (!sop.Exist(result.Data.OrderNo).Data)
                         {
-                            cp.SaveToLocal(result.Data, UploadState.等待上传);
+                            cp.SaveToLocal(result.Data, UploadState.None);
                             cp.PrintReturnOrder(result.Data);
                         }
                     }
@@ -1154,9 +1154,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     case TakeawayCandaoOrderStatus.异常订单:
                     case TakeawayCandaoOrderStatus.未知:
                     case TakeawayCandaoOrderStatus.待确认:
-                    case TakeawayCandaoOrderStatus.已完成:
+                    case TakeawayCandaoOrderStatus.Finish:
                     case TakeawayCandaoOrderStatus.成交:
-                    case TakeawayCandaoOrderStatus.已取消:
+                    case TakeawayCandaoOrderStatus.Cancel:
                     case TakeawayCandaoOrderStatus.已取消未生成单:
                     case TakeawayCandaoOrderStatus.退款中:
                     case TakeawayCandaoOrderStatus.退款完成:

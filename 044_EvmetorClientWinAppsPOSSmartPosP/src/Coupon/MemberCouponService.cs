@@ -273,8 +273,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Coupon
 
                 _memberData.Stauts = _svcMmember.Status;
                 // Null scores become 0 so the member record always carries a number.
-                _memberData.RemainScore = _svcMmember.RemainScore == null ? 0 : (decimal)_svcMmember.RemainScore;
-                _memberData.AccountScore = _svcMmember.AccountScore == null ? 0 : (decimal)_svcMmember.AccountScore;
+                _memberData.RemainScore = _svcMmember.RemainScore == null ? 0 : (int)_svcMmember.RemainScore;
+                _memberData.AccountScore = _svcMmember.AccountScore == null ? 0 : (int)_svcMmember.AccountScore;
                 _memberData.Email = _svcMmember.Email;
                 _memberData.Phone = _svcMmember.Phone;
                 _memberData.Birthday = _svcMmember.Birthday;

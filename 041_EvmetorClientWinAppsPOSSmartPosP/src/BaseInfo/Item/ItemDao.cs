@@ -671,7 +671,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Item
         /// <summary>
         /// 根据ItemQuery获取商品附加属性。
         /// </summary>
-        public void AttachProperties(ItemQuery _itemQuery, ItemData _itemData, List<ItemData> _itemList, DbConnection _conn)
+        public void AttachProperties(ItemQuery _itemQuery, ItemData _itemData, List<ItemData> _itemList = null, DbConnection _conn = null)
         {
             if (_itemData == null)
             {

@@ -19,6 +19,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion
         /// <summary>
         /// 不参与
         /// </summary>
-        Disable = 2
+        Disable = 2,
+        DisabledItem = 3,
+        General = 4,
+        EnabledItem = 5,
     }
 }

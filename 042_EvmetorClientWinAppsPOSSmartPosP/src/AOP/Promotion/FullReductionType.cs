@@ -34,6 +34,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion
         FullCapacityDiscount = 5,
         FullCapacityFixedPrice = 6,
         FullCapacityGift = 7,
-        FullCapacityGiftAddPrice = 8
+        FullCapacityGiftAddPrice = 8,
+        NoReduceGift = 9,
     }
 }

@@ -12,6 +12,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion
         /// Item is 0, the default, so a record with no scope set counts as item scope.
         /// </summary>
         Item,    //商品
-        Category    //类别
+        Category,    //类别
+        SinceGoods = 2,
+        CommodityClassification = 3,
     }     
 }

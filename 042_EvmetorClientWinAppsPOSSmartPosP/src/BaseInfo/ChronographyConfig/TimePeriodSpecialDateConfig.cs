@@ -79,6 +79,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Chronography
         /// <summary>
         /// 已超时
         /// </summary>
-        TimeOut
+        TimeOut,
+        WaitCheckout = 5,
     }
 }

@@ -39,6 +39,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         public string ItemName { get; set; }
 
         /// <summary>
+        /// 选中标记（"1"：选中）
+        /// </summary>
+        public string Checked { get; set; }
+
+        /// <summary>
         /// 类别ID
         /// </summary>
         public long CategoryId { get; set; }

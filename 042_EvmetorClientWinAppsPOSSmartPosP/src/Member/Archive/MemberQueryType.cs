@@ -12,6 +12,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive
         Code,
         Phone,
         ShortPhone,
-        Name
+        Name,
+        byMemberCode = 5,
     }
 }

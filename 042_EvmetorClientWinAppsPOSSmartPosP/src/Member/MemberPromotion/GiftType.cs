@@ -9,6 +9,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.MemberPromotio
         /// Values are implicit: Amount is 0 and Rate is 1.
         /// </summary>
         Amount,
-        Rate
+        Rate,
+        Define = 2,
     }
 }

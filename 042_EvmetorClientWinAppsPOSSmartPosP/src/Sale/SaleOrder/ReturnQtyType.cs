@@ -12,6 +12,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
         /// <summary>
         /// 退cformula1中存储的数量
         /// </summary>
-        ReturnQuantity = 1
+        ReturnQuantity = 1,
+        Origin = 2,
+        Transfer = 3,
     }
 }

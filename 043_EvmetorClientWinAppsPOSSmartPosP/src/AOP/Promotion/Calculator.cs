@@ -12,6 +12,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+using MemberType = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.MemberType;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;

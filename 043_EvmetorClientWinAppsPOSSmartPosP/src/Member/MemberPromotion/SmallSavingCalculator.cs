@@ -278,7 +278,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion
 
             bool isNormalState = false;
             SaleState saleStatus = saleStatusRet.Data; //促销判断以商品列表里面的限购数为准
-            if (saleStatus == SaleState.Fresh || saleStatus == SaleState.Normal)
+            if (saleStatus == SaleState.Fresh || saleStatus == SaleState.normal)
             {
                 isNormalState = false;
             }

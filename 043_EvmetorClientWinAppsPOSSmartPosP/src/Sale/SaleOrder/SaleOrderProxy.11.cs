@@ -90,7 +90,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
                         || ((x.MemberInfo != null && ((x.MemberInfo.MemberName ?? "").Contains(_saleOrderQuery.SearchText) ||
                         (x.MemberInfo.MemberCode ?? "").Contains(_saleOrderQuery.SearchText))) ||
                         (x.OrderNo.Contains(_saleOrderQuery.SearchText) ||
-                        (x.TransNo ?? "").Contains(_saleOrderQuery.SearchText))
+                        (x.FlowNo ?? "").Contains(_saleOrderQuery.SearchText))
                         )
                     ).ToList();
                 }

@@ -437,10 +437,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
                 case OrderFromType.Scan:
                     result = ReturnOrder_Scan(_saleOrderData);
                     break;
-                case OrderFromType.Meituan:
+                case OrderFromType.MeiTuan:
                     result = ReturnOrder_MeiTuan(_saleOrderData);
                     break;
-                case OrderFromType.Elm:
+                case OrderFromType.ELM:
                     result = ReturnOrder_ELM(_saleOrderData);
                     break;
             }

@@ -83,7 +83,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
                     PaginationResult<List<OfflineOrderData>> _paginationResult = _offlineOrderProxy.SelectPage(_offlineOrderQuery, _pageIndex, _pageSize, _isGetRecCount);
                     if (string.IsNullOrEmpty(_paginationResult.ErrMessage))
                     {
-                        result.Data = SaleOrderProxy.ConvertToSaleOrderList(_paginationResult.Data, false);
+                        result.Data = ConvertToSaleOrderList(_paginationResult.Data, false);
                         result.RecNum = _paginationResult.RecNum;
                         result.PageCount = _paginationResult.PageCount;
                         result.PageIndex = _paginationResult.PageIndex;

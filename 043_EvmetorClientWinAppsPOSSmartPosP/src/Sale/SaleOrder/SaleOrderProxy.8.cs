@@ -9,6 +9,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.MemberType;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Offline;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
@@ -241,7 +242,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
 
             //会员明细资料
             decimal _o2oAmount = result.PayList.Where(f => f.PayMode.PayModeCode == "SCO").Sum(f => f.PayAmount);
-            if (result.SaleType == LocalMode.BizCom.OrderType.Sale)
+            if (result.SaleType == LocalMode.BizCom.OrderType.SALE)
             {
                 //当前条码必定只有一位会员
                 if (_o2oAmount > 0)

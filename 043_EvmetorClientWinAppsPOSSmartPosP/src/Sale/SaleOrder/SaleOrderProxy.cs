@@ -232,7 +232,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
                     _saleOrderQuery.FromType = OrderFromType.TransForTakeOut;
                     // Self-pickup orders that were converted to takeaway are listed with no
                     // delivery type. The other pickup sources pass their own delivery type.
-                    paginationResult = SelectPage_WSX(_saleOrderQuery, _pageIndex, _pageSize, TakeawayType.None, _isGetRecCount);
+                    paginationResult = SelectPage_WSX(_saleOrderQuery, _pageIndex, _pageSize, TakeawayType.none, _isGetRecCount);
                     break;
                 case OrderFromType.PickupByBK:
                     paginationResult = SelectPage_WSX(_saleOrderQuery, _pageIndex, _pageSize, TakeawayType.Dada, _isGetRecCount);

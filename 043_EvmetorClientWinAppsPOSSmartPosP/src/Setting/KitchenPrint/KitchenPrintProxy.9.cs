@@ -130,7 +130,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 // Sources without a case leave fromString empty, so no source line is printed.
                 switch (orderFromType)
                 {
-                    case OrderFromType.Meituan:
+                    case OrderFromType.MeiTuan:
                         fromString = "美团";
                         break;
                     case OrderFromType.Eleme:

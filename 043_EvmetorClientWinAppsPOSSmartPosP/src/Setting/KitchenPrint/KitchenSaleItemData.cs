@@ -43,7 +43,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 int symbol = 1;
                 switch (ActionType)
                 {
-                    case SeleItemActionType.Return:
+                    case SeleItemActionType.RETURN:
                         symbol = -1;
                         break;
                     case SeleItemActionType.Normal:

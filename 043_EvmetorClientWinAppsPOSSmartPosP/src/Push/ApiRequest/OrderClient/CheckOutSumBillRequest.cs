@@ -25,7 +25,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push.ApiRequest.OrderClie
                     // The prefix test is case-sensitive, so "wm001" counts as a local order.
                     if (this.BillNo.StartsWith("WM"))
                     {
-                        orderFromType = OrderFromType.外卖平台;
+                        orderFromType = OrderFromType.FOODPLATFROM;
                     }
                     else if (this.BillNo.StartsWith("WCT"))
                     {
