@@ -18,7 +18,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
         /// </summary>
         /// <param name="type"></param>
         /// <returns></returns>
-        public static List<string> GetDescriptionList(Type type)
+        public static List<string> GetDescriptionList(this Type type)
         {
             if (!type.IsClass)
             {
@@ -61,7 +61,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
         /// <param name="oriclass"></param>
         /// <param name="dic"></param>
         /// <returns></returns>
-        public static bool SetDictionaryValue<T>(T oriclass, Dictionary<string, string> dic)
+        public static bool SetDictionaryValue<T>(this T oriclass, Dictionary<string, string> dic)
         {
             if (!oriclass.GetType().IsClass)
             {
@@ -109,7 +109,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
         /// <typeparam name="T"></typeparam>
         /// <param name="oriclass"></param>
         /// <returns></returns>
-        public static Dictionary<string, string> GetDictionaryValue<T>(T oriclass)
+        public static Dictionary<string, string> GetDictionaryValue<T>(this T oriclass)
         {
             var result = new Dictionary<string, string>();
             var type = oriclass.GetType();
@@ -143,6 +143,22 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// 用字典给对象赋值（字典在前的调用形式）
+        /// </summary>
+        public static bool SetDictionaryValue<T>(this Dictionary<string, string> dic, T oriclass)
+        {
+            return SetDictionaryValue(oriclass, dic);
+        }
+
+        /// <summary>
+        /// 用字典给对象的启用项赋值（字典在前的调用形式）
+        /// </summary>
+        public static bool SetSettingEnabledValue<T>(this Dictionary<string, string> dic, T oriclass)
+        {
+            return SetSettingEnabledValue(oriclass, dic);
         }
 
         /// <summary>
@@ -208,7 +224,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
         /// <typeparam name="T"></typeparam>
         /// <param name="oriclass"></param>
         /// <returns></returns>
-        public static Dictionary<string, string> GetSettingEnabledValue<T>(T oriclass)
+        public static Dictionary<string, string> GetSettingEnabledValue<T>(this T oriclass)
         {
             var result = new Dictionary<string, string>();
             var type = oriclass.GetType();
@@ -271,7 +287,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
         /// </summary>
         /// <param name="type"></param>
         /// <returns></returns>
-        public static List<string> GetSettingEnabledGroupNameList(Type type)
+        public static List<string> GetSettingEnabledGroupNameList(this Type type)
         {
             if (!type.IsClass)
             {

@@ -16,6 +16,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [EnumRemark("已完成")]
         Completed,
         [EnumRemark("部分退")]
-        PartRefunded
+        PartRefunded,
+        有效 = 5,
+        转入 = 6,
+        转出 = 7,
+        作废 = 8,
     }
 }

@@ -21,5 +21,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         ScanCode = 13,
         Normal = 14,
         AutoUniformPrice = 15,
+        VIP = 16,
+        BarterDiscount = 17,
+        TakeAwayDiscount = 18,
+        MERCHANTSDISCOUNT = 19,
+        Gift = 20,
     }
 }

@@ -16,5 +16,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         SelfDelivery = 8,
         配送订单 = 9,
         Delivering = 10,
+        PickUpByCustomer = 11,
+        Take = 12,
+        OutSend = 13,
+        Send = 14,
+        Fetch = 15,
     }
 }

@@ -40,5 +40,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         部分退款 = 123,
         退款中 = 124,
         退款拒绝 = 125,
+        OnLine = 126,
     }
 }

@@ -38,5 +38,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         正常单 = 26,
         退单 = 27,
         Charge = 28,
+        ReturnSale = 29,
+        TakeOut = 30,
+        Sale_Wait = 31,
+        SellOut = 32,
+        WithDraw = 33,
+        Reject = 34,
+        TAkeout = 35,
     }
 }

@@ -23,5 +23,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Charge = 9,
         在线付款 = 10,
         普通付款 = 11,
+        WipeZero = 12,
+        TurnOver = 13,
+        Give = 14,
     }
 }

@@ -35,6 +35,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [EnumRemark("自助点单支付")]
         SelfOrderPay,
         [EnumRemark("餐道抖音外卖")]
-        Candaodytgps
+        Candaodytgps,
+        Recharge = 14,
+        Pets = 15,
     }
 }

@@ -57,5 +57,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         CANCELED = 49,
         RETURNED = 50,
         Transfer = 51,
+        WaitServing = 52,
+        Stayservice = 53,
+        ToBeComfirm = 54,
+        WaitForRelease = 55,
+        PreBill = 56,
+        Choosed = 57,
     }
 }

@@ -20,5 +20,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         退 = 12,
         下 = 13,
         退菜 = 14,
+        Back = 15,
+        ReturnSale = 16,
+        退项 = 17,
+        Refund = 18,
     }
 }

@@ -22,7 +22,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.CakeScheduled
         [Description("自取")]
         SelfTake,
         [Description("配送")]
-        Delivery
+        Delivery,
+        BakingToShop = 2,
     }
 
     /// <summary>

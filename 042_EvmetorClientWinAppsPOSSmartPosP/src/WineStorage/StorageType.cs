@@ -12,6 +12,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.WineStorage
         /// <summary>
         /// 取酒
         /// </summary>
-        Take = 2
+        Take = 2,
+        StorageType_Store = 3,
+        StorageType_Taken = 4,
     }
 }

@@ -17,6 +17,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
         SELLOFF,
         CANCELSEATING,
         CHECKOUT,
-        Normal
+        Normal,
+        取消 = 12,
     }
 }

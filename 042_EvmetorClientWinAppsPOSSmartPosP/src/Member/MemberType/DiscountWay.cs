@@ -11,7 +11,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.MemberType
         /// Stored as a byte. VipRate is 0 and so the default.
         /// </summary>
         VipRate = 0,
-        VipPrice = 1
+        VipPrice = 1,
+        Unitprice = 2,
     }
 
 }

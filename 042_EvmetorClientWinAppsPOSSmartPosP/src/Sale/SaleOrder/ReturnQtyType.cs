@@ -15,5 +15,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder
         ReturnQuantity = 1,
         Origin = 2,
         Transfer = 3,
+        整单退款 = 4,
+        尾单补差 = 5,
     }
 }

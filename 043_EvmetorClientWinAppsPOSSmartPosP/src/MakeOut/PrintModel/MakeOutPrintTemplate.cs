@@ -168,7 +168,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.PrintModel
                     break;
                 // The network case fills no address or port here; only printer type and paper
                 // width set above reach the driver.
-                case PrinterTypeEnum.TCP_IP://局域网端口打印通道建立
+                case PrinterTypeEnum.TCP://局域网端口打印通道建立
                     {
                     }
                     break;
@@ -211,7 +211,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.PrintModel
                     case "LPT":
                         return PrinterTypeEnum.LPT;
                     case "TCP":
-                        return PrinterTypeEnum.TCP_IP;
+                        return PrinterTypeEnum.TCP;
                     default:
                         return PrinterTypeEnum.WINIO;
                 }

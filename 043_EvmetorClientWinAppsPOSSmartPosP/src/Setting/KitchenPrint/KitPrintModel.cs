@@ -72,7 +72,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 // Throws if Param or OrderData is null. WINDOWS printers are named by PrinterName,
                 // any other type by Ip:Port. Any PrintCategory other than Kitchen or Produce is
                 // labelled "厨打总单".
-                return "打印机[" + (Param.PrinterType == PrintDriver.Enum.PrinterTypeEnum.WINDOWS ? Param.PrinterName : (Param.Ip + ":" + Param.Port.ToString())) + "]类型[" + Param.PrinterType.ToString() + "]打印订单[" + OrderData.OrderNo + "]品项[" + ItemNameStr + "]" + (PrintCategory == KitPrintCategory.Kitchen ? "厨打" : PrintCategory == KitPrintCategory.Produce ? "出品" : "厨打总单") + "任务";
+                return "打印机[" + (Param.PrinterType == PrintDriver.Enum.PrinterTypeEnum.WIN ? Param.PrinterName : (Param.Ip + ":" + Param.Port.ToString())) + "]类型[" + Param.PrinterType.ToString() + "]打印订单[" + OrderData.OrderNo + "]品项[" + ItemNameStr + "]" + (PrintCategory == KitPrintCategory.Kitchen ? "厨打" : PrintCategory == KitPrintCategory.Produce ? "出品" : "厨打总单") + "任务";
             }
         }
         /// <summary>

@@ -363,9 +363,9 @@ public partial class KitchenPrintProxy {
                 championParam.Port = int.Parse(kitPrintScheme.ManufPrinterPort);
                 break;
               }
-            case LocalMode.BizCom.PrinterTypeEnum.WindowsPrint: {
+            case LocalMode.BizCom.PrinterTypeEnum.WIN: {
                 championParam.PrinterName = kitPrintScheme.ManufPrinter;
-                championParam.PrinterType = PrinterTypeEnum.WindowsPrint;
+                championParam.PrinterType = PrinterTypeEnum.WIN;
                 championParam.WinPrintType = kitPrintScheme.ManufWinPrintModel == LocalMode.BizCom.WinPrintModel.OriginalPrint ? WinPrintModel.OriginalPrint : WinPrintModel.NormalPrint;
                 break;
               }
@@ -394,9 +394,9 @@ public partial class KitchenPrintProxy {
                 championParam.Port = int.Parse(kitPrintScheme.KitPrinterPort);
                 break;
               }
-            case LocalMode.BizCom.PrinterTypeEnum.WindowsPrint: {
+            case LocalMode.BizCom.PrinterTypeEnum.WIN: {
                 championParam.PrinterName = kitPrintScheme.KitPrinter;
-                championParam.PrinterType = PrinterTypeEnum.WindowsPrint;
+                championParam.PrinterType = PrinterTypeEnum.WIN;
                 championParam.WinPrintType = kitPrintScheme.KitPrintWinPrintModel == LocalMode.BizCom.WinPrintModel.OriginalPrint ? WinPrintModel.OriginalPrint : WinPrintModel.NormalPrint;
                 // The new-line flag is passed on only for Windows printers. PrintContentDetail
                 // hands it to CutStrList when splitting names.
@@ -450,7 +450,7 @@ public partial class KitchenPrintProxy {
         }
         // The joined name string is stored on the model as a side effect of logging.
         kitPrintModel.ItemNameStr = itemNames.ToString();
-        GLog.Instance.WriteLog(string.Format("打印机[{0}]类型[{1}]开始准备打印订单[{2}]品项[{3}]厨打类型[{4}]", kitPrintModel.Param.PrinterType == PrinterTypeEnum.WindowsPrint ? kitPrintModel.Param.PrinterName : kitPrintModel.Param.Ip + ":" + kitPrintModel.Param.Port, kitPrintModel.Param.PrinterType, kitPrintModel.OrderData.OrderNo, itemNames, kitPrintModel.PrintType.ToString()), GLogEnum.LogDebug);
+        GLog.Instance.WriteLog(string.Format("打印机[{0}]类型[{1}]开始准备打印订单[{2}]品项[{3}]厨打类型[{4}]", kitPrintModel.Param.PrinterType == PrinterTypeEnum.WIN ? kitPrintModel.Param.PrinterName : kitPrintModel.Param.Ip + ":" + kitPrintModel.Param.Port, kitPrintModel.Param.PrinterType, kitPrintModel.OrderData.OrderNo, itemNames, kitPrintModel.PrintType.ToString()), GLogEnum.LogDebug);
       }
     } catch {
     }

@@ -17,6 +17,7 @@ using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintKitchen.KitPrintParam;
 using System.Threading.Tasks;
 using System.Threading;
+using PrinterTypeEnum = Evmetor.Client.WinApps.POS.PrintDriver.Enum.PrinterTypeEnum;
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
 {
     /// <summary>
@@ -429,7 +430,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             {
                 switch (kitModel.Param.PrinterType)
                 {
-                    case PrinterTypeEnum.网络打印机:
+                    case PrinterTypeEnum.TCP:
                         if (string.IsNullOrWhiteSpace(kitModel.Param.Ip))
                         {
                             // Returns from inside the lock with nothing queued, so a

@@ -3,6 +3,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
     using Evmetor.Client.WinApps.POS.Common;
     using Evmetor.Client.WinApps.POS.PrintDriver;
     using Evmetor.Client.WinApps.POS.PrintDriver.Enum;
+    using PrinterTypeEnum = Evmetor.Client.WinApps.POS.PrintDriver.Enum.PrinterTypeEnum;
     using Evmetor.Client.WinApps.POS.PrintDriver.Param;
     using Evmetor.Client.WinApps.POS.SmartLog;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
@@ -28,7 +29,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             int flag = 0;
             // A network printer with no IP cannot be reached, so the ticket is skipped and
             // reported as printed. Preview mode needs no printer, so it still runs.
-            if (kitPrintModel.Param.PrinterType == PrinterTypeEnum.Network && string.IsNullOrEmpty(kitPrintModel.Param.Ip) && !m_isPrintPreView)
+            if (kitPrintModel.Param.PrinterType == PrinterTypeEnum.TCP && string.IsNullOrEmpty(kitPrintModel.Param.Ip) && !m_isPrintPreView)
             {
                 return true;
             }

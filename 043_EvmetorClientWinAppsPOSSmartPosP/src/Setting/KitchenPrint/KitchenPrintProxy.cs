@@ -20,6 +20,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
+using PrinterTypeEnum = Evmetor.Client.WinApps.POS.PrintDriver.Enum.PrinterTypeEnum;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
 {
@@ -543,7 +544,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 position = 2;
                 switch (kitModel.Param.PrinterType)
                 {
-                    case PrinterTypeEnum.Internet:
+                    case PrinterTypeEnum.TCP:
 
                         if (string.IsNullOrWhiteSpace(kitModel.Param.Ip))
                         {
@@ -568,7 +569,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                             position = 6;
                         }
                         break;
-                    case PrinterTypeEnum.WindowsSpool:
+                    case PrinterTypeEnum.WIN:
                         if (string.IsNullOrWhiteSpace(kitModel.Param.PrinterName))
                         {
                             GLog.Instance.WriteLog(string.Format("定时打印正常厨打任务-ExcureNormalKitchenPrint，删除TCP-PrinterName为空数据，printTaskId:：{0}", kitModel.KitchenPrintTaskId), GLogEnum.Info);
@@ -634,7 +635,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             _printAbnormalTaskList = new Dictionary<string, Task>();
             switch (kitModel.Param.PrinterType)
             {
-                case PrinterTypeEnum.Internet:
+                case PrinterTypeEnum.TCP:
                     if (!_printAbnormalTaskList.ContainsKey(kitModel.Param.Ip))
                     {
                         _printAbnormalTaskList.Add(kitModel.Param.Ip, null);
@@ -644,7 +645,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                         _printAbnormalTaskList[kitModel.Param.Ip] = Task.Factory.StartNew(PrintAbnormalTaskFuc, kitModel.Param.Ip);
                     }
                     break;
-                case PrinterTypeEnum.WindowsSpool:
+                case PrinterTypeEnum.WIN:
                     if (!_printAbnormalTaskList.ContainsKey(kitModel.Param.PrinterName))
                     {
                         _printAbnormalTaskList.Add(kitModel.Param.PrinterName, null);
@@ -686,7 +687,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
             _printAbnormalTaskList = new Dictionary<string, Task>();
             switch (kitModel.Param.PrinterType)
             {
-                case PrinterTypeEnum.Internet:
+                case PrinterTypeEnum.TCP:
                     if (!_printAbnormalTaskList.ContainsKey(kitModel.Param.Ip))
                     {
                         _printAbnormalTaskList.Add(kitModel.Param.Ip, null);
@@ -696,7 +697,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                         _printAbnormalTaskList[kitModel.Param.Ip] = Task.Factory.StartNew(PrintAbnormalTaskFuc, kitModel.Param.Ip);
                     }
                     break;
-                case PrinterTypeEnum.WindowsSpool:
+                case PrinterTypeEnum.WIN:
                     if (!_printAbnormalTaskList.ContainsKey(kitModel.Param.PrinterName))
                     {
                         _printAbnormalTaskList.Add(kitModel.Param.PrinterName, null);

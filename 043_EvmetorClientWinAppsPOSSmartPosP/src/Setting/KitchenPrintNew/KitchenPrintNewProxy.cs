@@ -334,7 +334,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrintNew
                 KitPrintSchemeName = data.KitchenPrinterName9,
                 KitPrintSchemeNo = "9",
                 KitPrintBillType = data.IsOneDishOneBill ? KitPrintBillType.OneDishOneBill : KitPrintBillType.OneBillManyDish,
-                KitPrinterType = PrinterTypeEnum.Windows,
+                KitPrinterType = PrinterTypeEnum.WIN,
                 KitPrinter = data.KitchenDrive9,
                 KitPrintWinPrintModel = data.KitchenPrintModel9 == "1" ? WinPrintModel.linux : WinPrintModel.windows,
                 KitPrintPaperWidth = data.KitchenPaperWidth9,

@@ -487,7 +487,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
             // Images are queued only for a named Windows printer; any other setup ignores them
             // silently.
             if (null == this._InitParam ||
-                this._InitParam.PrinterType != PrinterTypeEnum.Win ||
+                this._InitParam.PrinterType != PrinterTypeEnum.WIN ||
                 string.IsNullOrEmpty(this._InitParam.PrinterName) ||
                 string.IsNullOrEmpty(imgPath))
             {
@@ -510,7 +510,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
         public void PrintImage(System.Drawing.Image image, PrintImageParam imageParam)
         {
             if (null == this._InitParam ||
-                this._InitParam.PrinterType != PrinterTypeEnum.Win ||
+                this._InitParam.PrinterType != PrinterTypeEnum.WIN ||
                 string.IsNullOrEmpty(this._InitParam.PrinterName) ||
                 null == image)
             {
@@ -538,7 +538,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
             // Only a named Windows printer is used. The margins come from the TopMargin and
             // LeftMargin properties.
             if (null == this._InitParam ||
-                this._InitParam.PrinterType != PrinterTypeEnum.Win ||
+                this._InitParam.PrinterType != PrinterTypeEnum.WIN ||
                 string.IsNullOrEmpty(this._InitParam.PrinterName))
             {
                 return;
@@ -668,7 +668,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
         {
             // A path is required even when an Image is passed in; without it nothing is queued.
             if (null == this._InitParam ||
-                this._InitParam.PrinterType != PrinterTypeEnum.Win ||
+                this._InitParam.PrinterType != PrinterTypeEnum.WIN ||
                 string.IsNullOrEmpty(this._InitParam.PrinterName) ||
                 string.IsNullOrEmpty(imgPath))
             {

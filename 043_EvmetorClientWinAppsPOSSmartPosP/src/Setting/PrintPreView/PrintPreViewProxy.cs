@@ -363,7 +363,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
         {
             // Images are queued only for a named Windows printer with a non-empty source.
             // Otherwise the call is ignored.
-            if (_InitParam == null || _InitParam.PrinterType != PrinterTypeEnum.WindowsPrinter ||
+            if (_InitParam == null || _InitParam.PrinterType != PrinterTypeEnum.WIN ||
                 string.IsNullOrEmpty(_InitParam.PrinterName) ||
                 string.IsNullOrEmpty(imgPath))
             {
@@ -381,7 +381,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
 
         public void PrintImage(Image image, PrintImageParam imageParam)
         {
-            if (_InitParam == null || _InitParam.PrinterType != PrinterTypeEnum.WindowsPrinter ||
+            if (_InitParam == null || _InitParam.PrinterType != PrinterTypeEnum.WIN ||
                 string.IsNullOrEmpty(_InitParam.PrinterName) ||
                 image == null)
             {
@@ -405,7 +405,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
         {
             // Requires a named Windows printer. The margins set on this object are passed to the
             // channel for each job.
-            if (_InitParam == null || _InitParam.PrinterType != PrinterTypeEnum.WindowsPrinter ||
+            if (_InitParam == null || _InitParam.PrinterType != PrinterTypeEnum.WIN ||
                  string.IsNullOrEmpty(_InitParam.PrinterName))
             {
                 return;

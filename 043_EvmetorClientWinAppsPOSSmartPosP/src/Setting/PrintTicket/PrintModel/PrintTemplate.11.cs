@@ -120,7 +120,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 }
 
                 int paperWidth = 32;//打印的宽度
-                PrinterDriver driver = new PrinterDriver(new ChannelInitParam { PrinterType = PrinterTypeEnum.WPrinter, WinPrintType = WinPrintModel.TICKET, PrinterNew = true, PrinterName = this.printTotalTicketProxy.PrintName, PaperWidth = paperWidth }, paperWidth);
+                PrinterDriver driver = new PrinterDriver(new ChannelInitParam { PrinterType = PrinterTypeEnum.WIN, WinPrintType = WinPrintModel.TICKET, PrinterNew = true, PrinterName = this.printTotalTicketProxy.PrintName, PaperWidth = paperWidth }, paperWidth);
                 driver.OpenPrinter();
 
                 // The Contains check keeps the suffix from being added twice when an order is
@@ -499,7 +499,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 SaleOrderData orisaleOrderData = SaleOrderTool.CopySaleOrderData(_orisaleOrderData);//销售单主表，传入的参数;
                 List<SaleItemData> orisaleItemDatas = Serial.Copy(_orisaleItemDatas) as List<SaleItemData>;//销售明细
 
-                PrinterDriver driver = new PrinterDriver(new ChannelInitParam { PrinterType = PrinterTypeEnum.WPrinter, PrinterName = this.printLabelProxy.PrintName }, printLabelProxy.CharSize);
+                PrinterDriver driver = new PrinterDriver(new ChannelInitParam { PrinterType = PrinterTypeEnum.WIN, PrinterName = this.printLabelProxy.PrintName }, printLabelProxy.CharSize);
                 driver.TopMargin = this.printLabelProxy.TopMargin;
                 driver.LeftMargin = this.printLabelProxy.LeftMargin;
                 driver.OpenPrinter();

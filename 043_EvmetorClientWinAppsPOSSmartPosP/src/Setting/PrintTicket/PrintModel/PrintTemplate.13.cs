@@ -16,7 +16,6 @@ using System.Data;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
-using OrderDataInfo = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.OrderInfo.OrderInfoData;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel
 {

@@ -61,7 +61,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 case OrderFromType.售完退单:
                     labelName = "流水号:";
                     break;
-                case OrderFromType.预订:
+                case OrderFromType.DeskSub:
                     labelName = "桌号:";
                     timeName = "预订时间:";
                     break;
@@ -105,7 +105,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
              
             // Reservations never print a pickup number; label pickups print CardNo as the pickup
             // number, because for them the card number plays that role.
-            if (printTicketProxy.ReceiptDetailModel.IsBillPrintTakeNo && _saleOrderData.FromType != OrderFromType.预订)
+            if (printTicketProxy.ReceiptDetailModel.IsBillPrintTakeNo && _saleOrderData.FromType != OrderFromType.DeskSub)
             {
                 if (_saleOrderData.FromType != OrderFromType.标签取单)
                 {

@@ -34,7 +34,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             IPrinterDriver printerDriver = null;
             printerDriver = new PrinterDriver(new ChannelInitParam()
             {
-                PrinterType = PrinterTypeEnum.WindowsSpooler,//#MARK 使用win打印对象,20200313
+                PrinterType = PrinterTypeEnum.WIN,//#MARK 使用win打印对象,20200313
                 PaperWidth = paperWidth,
                 PrinterName = printTicketProxy.PrintName,
                 PrinterNew = true,

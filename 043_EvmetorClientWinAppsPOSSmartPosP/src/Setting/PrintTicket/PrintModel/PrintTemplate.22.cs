@@ -7,7 +7,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
-using FontStyle = Evmetor.Client.WinApps.POS.PrintDriver.FontStyle;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel
 {
@@ -27,7 +26,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             // The footer amount is taken as a magnitude and then signed by order type, so a return
             // order always carries a negative value however _sumAmount arrived.
             decimal financeSumPrice = Math.Abs(_sumAmount);
-            if (_saleOrderData.SaleType == OrderType.Return)
+            if (_saleOrderData.SaleType == OrderType.RETURN)
             {
                 financeSumPrice *= -1;
             }
@@ -216,7 +215,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             if (_saleOrderData.PayList != null)
             {
                 //合计四舍五入
-                sumOdd = _saleOrderData.PayList.Where(p => p.PayAction == PayAction.Odd).Sum(p => p.PayAmount);
+                sumOdd = _saleOrderData.PayList.Where(p => p.PayAction == PayAction.ODD).Sum(p => p.PayAmount);
                 //合计抹零
                 sumHalfPrice = _saleOrderData.PayList.Where(p => p.PayAction == PayAction.WipeZero).Sum(p => p.PayAmount);
                 //合计免单
@@ -227,7 +226,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 // Change is stored with a sign that depends on order type: positive for a return,
                 // negative for a sale. Adding it to PayAmount then gives the amount actually
                 // received.
-                if (_saleOrderData.SaleType == OrderType.Return)
+                if (_saleOrderData.SaleType == OrderType.RETURN)
                 {
                     sumTurnOverPrice = Math.Abs(sumTurnOverPrice);
                 }

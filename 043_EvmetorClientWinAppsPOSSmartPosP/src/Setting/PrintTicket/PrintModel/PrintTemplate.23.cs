@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evmetor.Client.WinApps.POS.PrintDriver;
-using NCExInstantBase = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Branch.NCExInstantBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting;
@@ -16,6 +15,7 @@ using Newtonsoft.Json;
 using System.IO;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using PrinterTypeEnum = Evmetor.Client.WinApps.POS.PrintDriver.Enum.PrinterTypeEnum;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel
 {
@@ -308,7 +308,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     return false;
                 // These sources share the Phone flag. Unlike the cases above, a refusal here is
                 // not logged.
-                case OrderFromType.Meituan:
+                case OrderFromType.MeiTuan:
                 case OrderFromType.Eleme:
                 case OrderFromType.Baidu:
                 case OrderFromType.JD:

@@ -197,7 +197,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     // next copy.
                     List<SaleItemData> saleItemDatas = _orisaleItemDatasCopy as List<SaleItemData>;
                     //只打印订单数量不为0的品项
-                    if (saleOrderData.SaleType != OrderType.Return)
+                    if (saleOrderData.SaleType != OrderType.RETURN)
                     {
                         // Return orders keep their zero and negative quantities so the returned
                         // dishes still appear on the receipt.
@@ -267,7 +267,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     // "退项单" stays the same.
                     if (_title != "补打退项单")//补打退项时不更改标题
                     {
-                        if (saleOrderData.SaleType == OrderType.Return)
+                        if (saleOrderData.SaleType == OrderType.RETURN)
                         {
                             _title = "退项单";
                         }
@@ -331,7 +331,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     // On non-return orders, the original zero-quantity lines are added back so the
                     // return details still print.
                     saleOrderData.ItemList = saleItemDatas;
-                    if (saleOrderData.SaleType != OrderType.Return)
+                    if (saleOrderData.SaleType != OrderType.RETURN)
                     {
                         //把数量为0的退回主单,不然又没有退品项明细
                         saleOrderData.ItemList.AddRange(mainItemList.FindAll(f => (f.SaleQuantity <= 0)));

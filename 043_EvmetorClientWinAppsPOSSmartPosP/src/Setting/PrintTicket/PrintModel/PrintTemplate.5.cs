@@ -285,7 +285,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 }
 
                 //追加流水号
-                if (!string.IsNullOrEmpty(_saleOrderData.FlowNo) && _saleOrderData.FromType != Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderFromType.WCT)
+                if (!string.IsNullOrEmpty(_saleOrderData.FlowNo) && _saleOrderData.FromType != Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderFromType.Wct)
                 {
                     _title = string.Format("#{0}{1}", _saleOrderData.FlowNo, _title);
                 }

@@ -116,10 +116,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 					printOrder.ItemList = items;
 					if (_isReturn)
 					{
-						printOrder.SaleType = OrderType.Return;
+						printOrder.SaleType = OrderType.RETURN;
 						foreach (SaleItemData item in items)
 						{
-							item.ActionType = SeleItemActionType.Return;
+							item.ActionType = SeleItemActionType.RETURN;
 							// Amounts are forced to be negative on a return slip. For example, 25
 							// becomes -25, while -25 and 0 stay as they are.
 							item.SaleAmount = ((item.SaleAmount > decimal.Zero) ? (-item.SaleAmount) : item.SaleAmount);

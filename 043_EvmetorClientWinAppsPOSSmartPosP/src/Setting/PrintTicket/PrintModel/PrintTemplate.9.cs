@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Threading;
 
 using EasyConfig;
-using BizOposLib;
 
 
 using Evmetor.Client.WinApps.POS.PrintDriver;
@@ -186,12 +185,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                         orisaleOrderData.SaleType = OrderType.ReturnSale;
                         foreach (var item in dstr1)
                         {
-                            item.ActionType = SeleItemActionType.Return;
+                            item.ActionType = SeleItemActionType.RETURN;
                             if (item.ChildItems != null && item.ChildItems.Any())
                             {
                                 item.ChildItems.ForEach(n =>
                                 {
-                                    n.ActionType = SeleItemActionType.Return;
+                                    n.ActionType = SeleItemActionType.RETURN;
                                 });
                             }
                             SaleOrderTool.CalculateItemDefaultAmount(item);
@@ -322,7 +321,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                                 {
                                     foreach (var ite in citem.AttachPropertyItemList)
                                     {
-                                        var acType = citem.ActionType == SeleItemActionType.Return ? -1 : 1;
+                                        var acType = citem.ActionType == SeleItemActionType.RETURN ? -1 : 1;
                                         // Each "position" child's attached properties add |price ×
                                         // quantity|, signed −1 for returns. For example, price 2
                                         // and quantity 3 on a returned child adds −6.

@@ -38,7 +38,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
         private PrintTotalContentData m_printTotalContentData = null;
 
         private readonly PrintTicketProxy printTicketProxy = new PrintTicketProxy(null);
-        private readonly PrintTotalTicketProxy printTotalTicketProxy = new PrintTotalTicketProxy();
+        private readonly PrintTicketProxy printTotalTicketProxy = new PrintTicketProxy();
         private readonly PrintLabelProxy printLabelProxy = new PrintLabelProxy();
         /// <summary>
         /// GB2312 is held for Chinese text output and is not referenced in the methods shown here.
@@ -84,7 +84,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
         /// <summary>
         /// 合计打印 对象
         /// </summary>
-        public PrintTotalTicketProxy PrintTotalTicketProxy
+        public PrintTicketProxy PrintTotalTicketProxy
         {
             get
             {
@@ -312,7 +312,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 IPrinterDriver m_printerDriver = null;
                 m_printerDriver = new PrinterDriver(new ChannelInitParam()
                 {
-                    PrinterType = PrinterTypeEnum.Network,
+                    PrinterType = PrinterTypeEnum.TCP,
                     PaperWidth = _printerByte,
                     PrinterName = this.printTicketProxy.PrintName,
                     PrinterNew = true,
