@@ -82,5 +82,21 @@ namespace BarcodeLib
             bars.Dispose();
             return image;
         }
+
+        /// <summary>
+        /// 生成条码图像,条与底取给定的颜色
+        /// </summary>
+        public Image Encode(TYPE type, string data, Color foreColor, Color backColor, int width, int height)
+        {
+            var image = (Bitmap)Encode(type, data, width, height);
+            for (int x = 0; x < image.Width; x++)
+            {
+                for (int y = 0; y < image.Height; y++)
+                {
+                    image.SetPixel(x, y, image.GetPixel(x, y).GetBrightness() < 0.5f ? foreColor : backColor);
+                }
+            }
+            return image;
+        }
     }
 }

@@ -51,7 +51,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.TablePrintScheme
         /// Sets the printer for the total receipt from the table's TotalOrderPrintId. Data is
         /// always true; when no scheme applies the proxy keeps its current printer.
         /// </summary>
-        public SQLResult<bool> SetPrintTotalReceiptParam(SaleOrderData saleOrderData, PrintTicketProxy printTotalTicketProxy, OrderFromType triggerFromType = OrderFromType.PcSale)
+        public SQLResult<bool> SetPrintTotalReceiptParam(SaleOrderData saleOrderData, PrintTotalTicketProxy printTotalTicketProxy, OrderFromType triggerFromType = OrderFromType.PcSale)
         {
 
 

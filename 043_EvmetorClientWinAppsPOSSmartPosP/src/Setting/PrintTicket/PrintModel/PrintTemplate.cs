@@ -38,7 +38,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
         private PrintTotalContentData m_printTotalContentData = null;
 
         private readonly PrintTicketProxy printTicketProxy = new PrintTicketProxy(null);
-        private readonly PrintTicketProxy printTotalTicketProxy = new PrintTicketProxy();
+        private readonly PrintTotalTicketProxy printTotalTicketProxy = new PrintTotalTicketProxy();
         private readonly PrintLabelProxy printLabelProxy = new PrintLabelProxy();
         /// <summary>
         /// GB2312 is held for Chinese text output and is not referenced in the methods shown here.
@@ -84,7 +84,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
         /// <summary>
         /// 合计打印 对象
         /// </summary>
-        public PrintTicketProxy PrintTotalTicketProxy
+        public PrintTotalTicketProxy PrintTotalTicketProxy
         {
             get
             {
