@@ -432,10 +432,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Exception=1,
         Commit = 2,
         Finish = 3,
-        不打印 = 4,
-        只打印叫起部分 = 5,
-        NoPrint = 6,
-        WakeUpOnly = 7,
     }
     /// <summary>
     /// 反结账方式

@@ -10,10 +10,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Fast = 2,
         Package = 4,
         Wct = 8,
-        OtherPlatform = 0x10,
-        Face = 32,
-        FastFood = 33,
-        OnlineRestaurent = 34,
-        Phone = 35,
+        OtherPlatform = 0x10
     }
 }

@@ -247,8 +247,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         Error=2,
         NonEnoughFee=3,
         Delivering=5,
-        余额 = 6,
-        在线付款 = 7,
     }
 
     /// <summary>
@@ -264,9 +262,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// 已支付
         /// </summary>
         PayOnline=2,
-        OrderByUser = 3,
-        BusyRefuse = 4,
-        已无法接单 = 5,
         余额 = 6,
         在线付款 = 7,
     }
@@ -1293,8 +1288,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// 微信购彩
         /// </summary>
         WX = 4,
-        Non = 5,
-        开发票 = 6,
     }
 
     /// <summary>
@@ -1381,7 +1374,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// 订单完成局部退款订单
         /// </summary>
         FinishPart = 3,
-        MT = 4,
     }
 
     public enum TakeawayCandaoBusinessType
@@ -1395,34 +1387,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         /// 零售
         /// </summary>
         ls = 2,
-        PayedOrder = 3,
-        AllOrder = 4,
-        UnpayedOrder = 5,
-        CanceledOrder = 6,
-        WaitingOrder = 7,
-        FinishedOrder = 8,
-        LoadingOrder = 9,
-        KnightedOrder = 10,
-        WaitConfirmOrder = 11,
-        Delivered = 12,
-        UnMake = 13,
-        InMaking = 14,
-        WaitReturnConfirm = 15,
-        未知 = 16,
-        待处理 = 17,
-        待退货 = 18,
-        已完成 = 19,
-        未付款 = 20,
-        已送达 = 21,
-        配送单 = 22,
-        待确认 = 23,
-        待完成 = 24,
-        退款单 = 25,
-        订单自提 = 26,
-        Receive = 27,
-        Done = 28,
-        Waiting = 29,
-        return_Receive = 30,
     }
 
     /// <summary>
