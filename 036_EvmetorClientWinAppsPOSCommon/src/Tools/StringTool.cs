@@ -19,5 +19,18 @@ namespace Evmetor.Client.WinApps.POS.Common.Tools
             }
             return result;
         }
+
+        /// <summary>
+        /// 转为int；为空或不是整数时返回默认值
+        /// </summary>
+        public static int TryInt(object obj, int defInt = 0)
+        {
+            int result;
+            if (obj == null || !int.TryParse(Convert.ToString(obj).Trim(), out result))
+            {
+                return defInt;
+            }
+            return result;
+        }
     }
 }

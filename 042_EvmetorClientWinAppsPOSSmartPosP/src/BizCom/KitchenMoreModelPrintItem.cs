@@ -23,6 +23,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         PeopleCount = 0x2000,
         IsNewLine = 0x4000,
         IsHaveIndex = 0x4000,
-        FromType = 0x8000
+        FromType = 0x8000,
+        IsPrintConsumerCount = 0x10000,
+        IsPrintPeopleCount = 0x20000,
+        IsPrintBillMemo = 0x40000,
+        IsKitBillCardNo = 0x80000,
+        IsKitBillReturnReason = 0x100000,
+        IsKitBillWaiter = 0x200000,
+        IsKitBillSalesman = 0x400000,
+        IsKitBillFromType = 0x800000,
+        IsKitBillBehaviors = 0x1000000,
+        IsKitPrintItemUnit = 0x2000000,
+        IsKitPrintPrice = 0x4000000,
+        IsKitPrintAmount = 0x8000000,
+        IsKitPrintOrderNo = 0x10000000,
+        IsKitPrintCurrentDate = 0x20000000,
+        IsKitPrintOper = 0x40000000,
     }
 }

@@ -312,7 +312,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 IPrinterDriver m_printerDriver = null;
                 m_printerDriver = new PrinterDriver(new ChannelInitParam()
                 {
-                    PrinterType = PrinterTypeEnum.Network,
+                    PrinterType = PrinterTypeEnum.TCP,
                     PaperWidth = _printerByte,
                     PrinterName = this.printTicketProxy.PrintName,
                     PrinterNew = true,
