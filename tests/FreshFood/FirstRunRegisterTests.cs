@@ -30,6 +30,12 @@ namespace Enterprise.Tests.FreshFood
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
+        private static string MessageText(Form form)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return text != null ? (string)text.GetValue(form) : null;
+        }
+
         /// <summary>Presses OK and returns the text of the message box it shows (which is closed).</summary>
         private static string PressOk(FrmRegister form)
         {
@@ -37,12 +43,12 @@ namespace Enterprise.Tests.FreshFood
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is FrmRegister) && f.Visible);
+                // Mono's message box keeps its text in msgbox_text; a form left open by another test is not it.
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && MessageText(f) != null);
                 if (box != null)
                 {
                     timer.Stop();
-                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    shown = text != null ? (string)text.GetValue(box) : string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text));
+                    shown = MessageText(box);
                     box.Close();
                 }
             };
