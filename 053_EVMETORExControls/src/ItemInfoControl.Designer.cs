@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Microsoft.WinControls.Controls;
+using EVMETOR.Win.Controls;
 namespace EVMETOR.ExControls
 {
     partial class ItemInfoControl
@@ -37,10 +37,10 @@ namespace EVMETOR.ExControls
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.lblDiscountPrice = new Microsoft.WinControls.Controls.LabelEx(this.components);
-            this.lblItemPrice = new Microsoft.WinControls.Controls.LabelEx(this.components);
-            this.lblItemCode = new Microsoft.WinControls.Controls.LabelEx(this.components);
-            this.lblItemName = new Microsoft.WinControls.Controls.LabelEx(this.components);
+            this.lblDiscountPrice = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblItemPrice = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblItemCode = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.lblItemName = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.labelEx2 = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 

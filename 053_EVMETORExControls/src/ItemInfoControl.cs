@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Microsoft.WinControls.Controls;
+using EVMETOR.Win.Controls;
 
 namespace EVMETOR.ExControls
 {
