@@ -30,8 +30,8 @@ namespace Microsoft.WinControls.Default.DataGrid
         {
             this.lblFrom = new System.Windows.Forms.Label();
             this.lblTo = new System.Windows.Forms.Label();
-            this.timeFrom = new Microsoft.WinControls.DateTimePickerEx();
-            this.timeTo = new Microsoft.WinControls.DateTimePickerEx();
+            this.timeFrom = new Microsoft.WinControls.Default.DateTimePickerEx();
+            this.timeTo = new Microsoft.WinControls.Default.DateTimePickerEx();
             this.btnConfirm = new Microsoft.WinControls.Default.Buttons.ButtonEx();
             this.btnCancel = new Microsoft.WinControls.Default.Buttons.ButtonEx();
             this.SuspendLayout();

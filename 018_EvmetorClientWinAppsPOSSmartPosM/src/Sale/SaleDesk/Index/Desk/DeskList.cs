@@ -1080,11 +1080,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                         {
                             curTimeOfOpenDesk = DateTime.Now;
                         }
-                        TimeSpan openTime = new TimeSpan(curTimeOfOpenDesk.Ticks);
-                        TimeSpan curTime = new TimeSpan(DateTime.Now.Ticks);
+                        System.TimeSpan openTime = new System.TimeSpan(curTimeOfOpenDesk.Ticks);
+                        System.TimeSpan curTime = new System.TimeSpan(DateTime.Now.Ticks);
                         // Duration() keeps the span positive, so a bill date slightly in the
                         // future still shows a plain length.
-                        TimeSpan duration = openTime.Subtract(curTime).Duration();
+                        System.TimeSpan duration = openTime.Subtract(curTime).Duration();
                         // Examples: 45 min → 45分钟; 90 min → 1小时30分钟; 23 h 30 min → 0天23小时30分钟; 25
                         // h 30 min → 1天1小时30分钟. At 10 days or more, minutes are dropped, e.g.
                         // 12天3小时.
