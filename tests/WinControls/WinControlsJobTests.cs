@@ -12,6 +12,7 @@ using Microsoft.WinControls.Default.Buttons;
 using Microsoft.WinControls.Default.DropDownIcon;
 using Microsoft.WinControls.Default.KeyBoard;
 using Microsoft.WinControls.Default.Numeric;
+using Microsoft.WinControls.Default.PictureBrowser;
 using Microsoft.WinControls.Default.ScrollNavigate;
 using Xunit;
 
@@ -173,6 +174,30 @@ namespace Enterprise.Tests.WinControls
                 grid.Sort(grid.Columns[0], ListSortDirection.Ascending);
                 Assert.Equal(1, pages);
                 Assert.Equal("desc", grid.Direction);
+            }
+        }
+
+        [Fact]
+        public void PictureBrowserShowsEachBoundPictureAndNamesTheMissingFile()
+        {
+            using (Form form = new Form())
+            using (Bitmap bitmap = new Bitmap(3, 2))
+            {
+                System.Data.DataTable table = new System.Data.DataTable();
+                table.Columns.Add("img", typeof(object));
+                table.Rows.Add(GraphicsTool.GetBytes(bitmap));
+                table.Rows.Add("no-such-picture.png");
+                PictureBrowser browser = new PictureBrowser { DataSource = table, ImageMember = "img" };
+                form.Controls.Add(browser);
+                form.Show();
+
+                browser.Create();
+
+                List<ImageInstanceData> images = browser.GetImageList();
+                Assert.Equal(2, images.Count);
+                Assert.Equal(new Size(3, 2), images[0].Image.Size);
+                Assert.Null(images[1].Image);
+                Assert.Equal("文件丢失！", images[1].ErrMessage);
             }
         }
     }

@@ -1,6 +1,7 @@
 using Microsoft.Common;
 using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Common;
+using Microsoft.WinControls.Default.Numeric;
 using Microsoft.WinControls.Properties;
 using System;
 using System.Collections.Generic;
