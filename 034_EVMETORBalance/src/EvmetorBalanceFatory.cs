@@ -76,6 +76,16 @@ namespace EVMETOR.Balance
         /// </summary>
         public static bool IsCutPage { get; set; }
 
+        /// <summary>
+        /// 摄像头拍照等待的最长毫秒数(AI秤设置)
+        /// </summary>
+        public static double CameraWaitMax { get; set; }
+
+        /// <summary>
+        /// 摄像头拍照时查看照片的间隔毫秒数(AI秤设置)
+        /// </summary>
+        public static double CameraWaitInterval { get; set; }
+
         public void Init()
         {
             if (_balance != null) _balance.Init();
