@@ -82,6 +82,11 @@ namespace EVMETOR.Balance
         public static double CameraWaitMax { get; set; }
 
         /// <summary>
+        /// AI秤写日志
+        /// </summary>
+        public static bool IsLogAI { get; set; }
+
+        /// <summary>
         /// 摄像头拍照时查看照片的间隔毫秒数(AI秤设置)
         /// </summary>
         public static double CameraWaitInterval { get; set; }
