@@ -200,5 +200,25 @@ namespace Enterprise.Tests.WinControls
                 Assert.Equal("文件丢失！", images[1].ErrMessage);
             }
         }
+
+        [Fact]
+        public void TimeFilterPanelHandsOnTheChosenRangeAndClearResetsItToMidnight()
+        {
+            using (Form form = new Form())
+            {
+                Microsoft.WinControls.Default.DataGrid.TimeSpan panel = new Microsoft.WinControls.Default.DataGrid.TimeSpan();
+                form.Controls.Add(panel);
+                form.Show();
+                Microsoft.WinControls.Default.DataGrid.DateTimeSpan confirmed = null;
+                panel.AfterConfirm += (s, e) => confirmed = (Microsoft.WinControls.Default.DataGrid.DateTimeSpan)((Control)s).Tag;
+
+                Click(panel.Controls.Find("btnCancel", true).Single());
+                Click(panel.Controls.Find("btnConfirm", true).Single());
+
+                Assert.NotNull(confirmed);
+                Assert.Equal(DateTime.Today, confirmed.From);
+                Assert.Equal(DateTime.Today, confirmed.To);
+            }
+        }
     }
 }
