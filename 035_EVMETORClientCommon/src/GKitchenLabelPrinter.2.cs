@@ -169,5 +169,12 @@ namespace EVMETOR.Client.Common
                 wms.SavePrintAbnormalReason(null, listDishs, "厨打打印异常：" + ex.Message, -999);
             }
         }
+        /// <summary>
+        /// 一道菜的打印日志行(菜名、[合菜]份数、[附属]、下单时间)
+        /// </summary>
+        private static string Infomalprinter(OrderDishModel a, CpProjectModel project)
+        {
+            return a.ChDishname + (!string.IsNullOrEmpty(a.ChTogether) ? "[" + a.ChTogether + "],份数" + a.ChQty + a.ChUnit : "") + (!string.IsNullOrEmpty(a.ChSubsidiary) ? "[" + a.ChSubsidiary + "]" : "") + (a.ChPerson != null ? "，(" + ((DateTime)a.ChPerson).ToString("yyyy-MM-dd HH:mm:ss") + "下单)" : "") + ",-----," + Environment.NewLine;
+        }
     }
 }

@@ -65,7 +65,7 @@ namespace EVMETOR.Client.Common
 
                     // Tries up to 3 times. A non-empty returnMessage is treated as a failure and
                     // saved as an abnormal print record with code -999.
-                    RetrySendKitchenData("1", Order.Billno, json, addr, "post", out returnMessage, 3);
+                    RetrySendKitchenData("1", Order.Billno, json, addr, "post", ref returnMessage, 3);
 
                     //检查是否返回了打印结果
                     if (!string.IsNullOrWhiteSpace(returnMessage))
@@ -191,7 +191,7 @@ namespace EVMETOR.Client.Common
 
                 // result1 holds the scheme rows to print; unPrintDishList receives dishes with no
                 // scheme. Both are used without a null check below.
-                var result1 = cpProjectService.GetCurrentOrderCp(_ListOrderDishes, out unPrintDishList);
+                var result1 = cpProjectService.GetCurrentOrderCp(_ListOrderDishes, ref unPrintDishList);
 
 
                 Logger.WriteKitchenPrintLogs(string.Format("拆分当前待打单据，需打{0}条明细，不打{1}条明细", result1.Count, unPrintDishList.Count));

@@ -160,8 +160,8 @@ namespace EVMETOR.Client.Common
                                                                        // One record is saved for each printed dish, with
                                                                        // state 0 marking a successful print.
                                                                        Billno = dish.Billno,
-                                                                       ProjectId = project.Id ?? 0,
-                                                                       ProjectName = project.Title,
+                                                                       ProjectId = project.Id,
+                                                                       ProjectName = project.ProjectName,
                                                                        PrinterName = (strType == "2" ? project.Printer1 + project.Ipaddress : project.Printer1)  + project.PortPrinter,
                                                                        PrintTime = DateTime.Now,
                                                                        KitchenPrintState = 0,
@@ -173,7 +173,7 @@ namespace EVMETOR.Client.Common
                                 string qqq = "";
                                 if (project!=null)
                                 {                                    
-                                    qqq = "  end ；打印模式 " + project.PrinterClass + " ; 打印机：" + project.Printer1 + project.PortPrinter;
+                                    qqq = "  end ；打印模式 " + project.PrinterMode + " ; 打印机：" + project.Printer1 + project.PortPrinter;
                                 }
                                 Logger.WriteKitchenPrintLogs("start:打印单号 "+ Order.Billno + "；方案ID：" + (project==null?"":project.Id.ToString()) + qqq);
                             });

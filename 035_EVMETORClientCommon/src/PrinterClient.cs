@@ -2778,6 +2778,14 @@ namespace EVMETOR.Client.Common
         {
             StartPrintTask(t);
         }
+
+        /// <summary>
+        /// 打印本打印机的任务队列
+        /// </summary>
+        public void Print()
+        {
+            StartPrintTask(null);
+        }
         #endregion
         void mPrinter_StateDel(string CommandName, string CommandContent, string CurrentState, DateTime ExecteTime, PrintMsgType CurrnetArgsType)
         {

@@ -10,6 +10,7 @@ namespace BarcodeLib
     public enum TYPE
     {
         CODE128,
+        CODE39,
     }
 
     public enum AlignmentPositions
@@ -46,6 +47,29 @@ namespace BarcodeLib
 
         public Font LabelFont { get; set; }
 
+        /// <summary>模块串('1' 条, '0' 空),Encode 后可读</summary>
+        public string EncodedValue { get; private set; } = "";
+
+        public int Width { get; set; }
+
+        public int Height { get; set; }
+
+        /// <summary>
+        /// 以当前 Width/Height 在 (x, y) 处画出 EncodedValue 的条(两侧各留 1)
+        /// </summary>
+        public void Draw_Print(Graphics g, float x, float y)
+        {
+            if (EncodedValue.Length == 0) return;
+            float module = (Width - 2f) / EncodedValue.Length;
+            for (int i = 0; i < EncodedValue.Length; i++)
+            {
+                if (EncodedValue[i] == '1')
+                {
+                    g.FillRectangle(Brushes.Black, x + 1 + i * module, y, module, Height);
+                }
+            }
+        }
+
         /// <summary>
         /// 生成条码图像(宽width、高height像素;含标签时标签占高度的一部分)
         /// </summary>
@@ -55,10 +79,14 @@ namespace BarcodeLib
             {
                 throw new ArgumentException("条码内容不能为空");
             }
+            bool[] modules = type == TYPE.CODE39 ? new ZXing.OneD.Code39Writer().encode(data) : new ZXing.OneD.Code128Writer().encode(data);
+            EncodedValue = string.Concat(Array.ConvertAll(modules, m => m ? "1" : "0"));
+            Width = width;
+            Height = height;
             int labelHeight = IncludeLabel ? (int)Math.Ceiling(LabelFont.GetHeight()) + 2 : 0;
             var writer = new BarcodeWriter
             {
-                Format = BarcodeFormat.CODE_128,
+                Format = type == TYPE.CODE39 ? BarcodeFormat.CODE_39 : BarcodeFormat.CODE_128,
                 Options = new EncodingOptions { Width = width, Height = Math.Max(1, height - labelHeight), Margin = 0, PureBarcode = true },
             };
             Bitmap bars = writer.Write(data);

@@ -73,6 +73,44 @@ namespace EVMETOR.Client.Common.Business
         }
 
         /// <summary>
+        /// 按类别(如 "BC" 菜品条码、"ZQ" 取餐号)在 base_BillNo 的当日流水上取 count 个号(至少 1 个),
+        /// 返回取到的最后一个号
+        /// </summary>
+        public string GenerateWCT3GetFoodNo(string numType, int count)
+        {
+            string createDate = DateTime.Now.ToString("yyyyMMdd");
+            object current = _localDbHelper.ExecuteQueryAsSingle("select CurrentIndex from base_BillNo where NumType = @NumType and CreateDate = @CreateDate", CommandType.Text,
+                _localDbHelper.CreateParameter("@NumType", numType), _localDbHelper.CreateParameter("@CreateDate", createDate));
+            int index = (current == null || current == DBNull.Value ? 0 : Convert.ToInt32(current)) + Math.Max(count, 1);
+            string sql = current == null || current == DBNull.Value
+                ? "insert into base_BillNo(NumType, CreateDate, CurrentIndex) values (@NumType, @CreateDate, @CurrentIndex)"
+                : "update base_BillNo set CurrentIndex = @CurrentIndex where NumType = @NumType and CreateDate = @CreateDate";
+            _localDbHelper.ExecuteNonQuery(sql, CommandType.Text,
+                _localDbHelper.CreateParameter("@NumType", numType), _localDbHelper.CreateParameter("@CreateDate", createDate), _localDbHelper.CreateParameter("@CurrentIndex", index));
+            return index.ToString();
+        }
+
+        /// <summary>
+        /// 厨打数据发送失败:单据中要厨打的菜品(标记不为 0)标为 2(厨打失败或未厨打)
+        /// </summary>
+        public static void UpdateKichenPrintError(string billno)
+        {
+            try
+            {
+                foreach (string table in new[] { "selrofen_u_tmp_orderdish", "selrofen_u_orderdish" })
+                {
+                    StaticDbHelper.ExecuteNonQuery("update " + table + " set ch_kitchenPrintFlag = '2' where ch_billno = @billno and coalesce(ch_kitchenPrintFlag, '') <> '0'", CommandType.Text,
+                        StaticDbHelper.CreateParameter("@billno", billno));
+                }
+                Logger.WriteKitchenPrintLogs($"单号[{billno}]厨打数据发送失败,菜品标为未厨打");
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteKitchenPrintLogs(ex.Message);
+            }
+        }
+
+        /// <summary>
         /// 线上订单记在当前登录的操作员名下
         /// </summary>
         public static OperatorModel GetWct3Operator()

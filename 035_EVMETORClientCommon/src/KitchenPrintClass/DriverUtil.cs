@@ -59,7 +59,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
             }
 
             
-            EVMETOR.Client.Common.DrawFontSheet.CreateSheet(page指令, e.Graphics);
+            EVMETOR.Client.Common.KitchenPrintClass.DrawFontSheet.CreateSheet(page指令, e.Graphics);
             e.HasMorePages = !(currentIdex == 打印指令.Count);
           
             // Once the last command is drawn the index goes back to 0, so the next job starts at

@@ -603,7 +603,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 catch (Exception ex)
                 {
                     Logger.Error("网口关闭异常", ex, true);
-                    EVMETOR.Middleware.EvmetorFileAccess.WriteErrorFile(ex);
+                    EvmetorFileAccess.WriteErrorFile(ex);
                 }
                 currentSocket = null;
             }

@@ -930,7 +930,7 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                             EVMETOR.Middleware.Logger.WriteKitchenPrintLogsStep("【步骤12】");
                             // The task name is bill_table-ids. Example: bill B1 at table T2 with
                             // dishes 3 and 5 gives "B1_T2-3,5".
-                            isTaskCreated = EVMETOR.Client.Common.KitchenPrintClass.EvmetorFileAccess.CreateTask("N", Order.Billno + "_" + table.TableNo + "-" + strInt.TrimEnd(',').ToString(), project.Id, smallDishType_temp, out TaskFileName);
+                            isTaskCreated = EVMETOR.Client.Common.KitchenPrintClass.EvmetorFileAccess.CreateTask("N", Order.Billno + "_" + table.TableNo + "-" + strInt.TrimEnd(',').ToString(), project.Id, smallDishType_temp, ref TaskFileName);
                             EVMETOR.Middleware.Logger.WriteKitchenPrintLogsStep("【步骤13】");
                             if (isTaskCreated)
                             {
@@ -1874,7 +1874,7 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                                 smallSortNo = smallSortdishs[0].IntId.ToString() + "~" + smallSortdishs[smallSortdishs.Count - 1].IntId.ToString();
                             }
                         }
-                        if (EVMETOR.Client.Common.KitchenPrintClass.EvmetorFileAccess.CreateTask("N", Order.Billno + "_" + table.TableNo + "-" + smallSortNo, project.Id, allSmallDishType_temp, out TaskFileName))
+                        if (EVMETOR.Client.Common.KitchenPrintClass.EvmetorFileAccess.CreateTask("N", Order.Billno + "_" + table.TableNo + "-" + smallSortNo, project.Id, allSmallDishType_temp, ref TaskFileName))
                         {
                             if (_kitchenPrintService.UpdateOrderDishKitchenPrintFlag(smallSortdishs, "1"))
                             {
@@ -2323,7 +2323,7 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
                                 string ptitype = "N";
                                 // One task per dish, named bill_table-IntId, and only that dish is
                                 // marked as sent.
-                                if (EVMETOR.Client.Common.KitchenPrintClass.EvmetorFileAccess.CreateTask(ptitype, Order.Billno + "_" + table.TableNo + "-" + dishRow.IntId, project.Id, allSmallDishType_copies, out TaskFileName))
+                                if (EVMETOR.Client.Common.KitchenPrintClass.EvmetorFileAccess.CreateTask(ptitype, Order.Billno + "_" + table.TableNo + "-" + dishRow.IntId, project.Id, allSmallDishType_copies, ref TaskFileName))
                                 {
                                     if (_kitchenPrintService.UpdateOrderDishKitchenPrintFlag(dishRow, "1"))
                                     {

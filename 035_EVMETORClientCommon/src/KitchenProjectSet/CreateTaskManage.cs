@@ -330,7 +330,7 @@ namespace EVMETOR.Client.Common.KitchenProjectSet
         /// <param name="size"></param>
         /// <param name="title"></param>
         /// <returns></returns>
-        public static string GetSizeStyle(string size, string title, string value)
+        public static string GetSizeStyle(string size, string title, string value = "")
         {
             // Segments are separated by ";;;". A small style still wraps the text in separators
             // but adds no size keywords. An unknown size returns null, which callers store as

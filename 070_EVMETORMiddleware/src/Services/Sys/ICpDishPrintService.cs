@@ -31,6 +31,11 @@ namespace EVMETOR.Middleware.Services.Sys
         /// </summary>
         /// <param name="listDish"></param>
         /// <returns></returns>
-        bool SaveDishOut(List<DishOutModel> listDish);       
+        bool SaveDishOut(List<DishOutModel> listDish);
+
+        /// <summary>
+        /// 保存厨打打印记录
+        /// </summary>
+        bool SaveInsertOrderDishsPrint(List<OrderDishsPrintInsertInfo> list);
     }
 }
