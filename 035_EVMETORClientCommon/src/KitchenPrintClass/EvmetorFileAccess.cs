@@ -539,6 +539,44 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
         }
 
         /// <summary>
+        /// 微餐厅3正餐订单缓存目录(结账时保存,完成支付时读取)
+        /// </summary>
+        private static string _CurrentWCT3OrderTaskPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"\WCT3OrderTaskDir\";
+
+        /// <summary>
+        /// 保存微餐厅3订单缓存文件(同名覆盖)
+        /// </summary>
+        public static bool CreateWCT3OrderTask(string fileName, object task)
+        {
+            try
+            {
+                if (!Directory.Exists(_CurrentWCT3OrderTaskPath))
+                {
+                    Directory.CreateDirectory(_CurrentWCT3OrderTaskPath);
+                }
+                using (FileStream serial = new FileStream(_CurrentWCT3OrderTaskPath + fileName, FileMode.Create, FileAccess.Write))
+                {
+                    new BinaryFormatter().Serialize(serial, task);
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                WriteErrorFile(ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 读取微餐厅3订单缓存文件,没有时返回 null
+        /// </summary>
+        public static object GetWCT3OrderTask(string fileName)
+        {
+            string path = _CurrentWCT3OrderTaskPath + fileName;
+            return File.Exists(path) ? GetTaskCommand(path) : null;
+        }
+
+        /// <summary>
         /// 写厨打异常原因
         /// </summary>
         /// <param name="fileName">文件名</param>
