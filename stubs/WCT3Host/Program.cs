@@ -1,13 +1,15 @@
 // Stand-in for the restaurant till that hosts the WCT3 ordering helper (090). The till starts the
-// helper through WCT3AppContext (079): Bootup.Init, SetProduct(WctPos), Start with helper mode "2"
-// (channel "2") and, from its menu, ShowConfig. This host does the same steps with the helper's own
-// services on SQL Server (091), then shows the helper's window and closes the helper when the
-// window is closed.
-//   WCT3Host.exe [helper mode: 1 head office, 2 branch (default), 3 single shop]
+// helper through WCT3AppContext (079): InitConfigValue (079's services on the branch PostgreSQL,
+// Bootup.Init, SetProduct(WctPos)), StartBus (helper mode "2") and, from its menu, ShowMain; on
+// closing StopBus. With no argument this host does those steps. Given a helper mode it does the
+// same steps on the helper's own services on SQL Server (091) instead. It shows the helper's window
+// and closes the helper when the window is closed.
+//   WCT3Host.exe [helper mode on 091: 1 head office, 2 branch, 3 single shop]
 using System;
 using System.Windows.Forms;
 using JalviNo.Dinner.WCT3.Client;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
+using EVMETOR.WCTServiceExtensions;
 
 namespace WCT3Host
 {
@@ -16,7 +18,17 @@ namespace WCT3Host
         [STAThread]
         private static void Main(string[] args)
         {
-            string helperMode = args.Length > 0 ? args[0] : "2";
+            if (args.Length == 0)
+            {
+                WCT3AppContext.InitConfigValue();
+                if (WCT3AppContext.StartBus())
+                {
+                    WCT3AppContext.ShowMain(null);
+                }
+                WCT3AppContext.StopBus();
+                return;
+            }
+            string helperMode = args[0];
             Bootup.Init(false, OperatingMode.Localized);
             Bootup.SetProduct(ProductCode.WctPos);
             if (Bootup.Start(helperMode))

@@ -9,7 +9,7 @@ namespace EVMETOR.PGSQLServer
     /// </summary>
     public class PgConfig
     {
-        private const string ConnectionFormat = "server={0};uid=issfoodv6;pwd=<password>;database=isscyms3_branch;Protocol=3;Pooling=true;MinPoolSize=1;MaxPoolSize=100;ConnectionLifeTime=150";
+        private const string ConnectionFormat = "server={0};uid=issfoodv6;pwd=<password>;database=isscyms3_branch;Pooling=true;MinPoolSize=1;MaxPoolSize=100";
         private static readonly PgConfig _current = new PgConfig();
 
         public static PgConfig Current
