@@ -4,6 +4,7 @@ using System.Linq;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Services.Vip;
+using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Core;
 using EVMETOR.Core.Utils;
 using System.IO;
