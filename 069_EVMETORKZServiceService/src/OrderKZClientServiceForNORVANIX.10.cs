@@ -525,7 +525,7 @@ FROM selrofen_bt_table a
                     }
                     if (sqlsDict.Count > 0)
                     {
-                        sqlHelper.ExecuteQuery(sqlsDict);
+                        sqlHelper.ExecuteNonQuery(sqlsDict);
                     }
                 }
 

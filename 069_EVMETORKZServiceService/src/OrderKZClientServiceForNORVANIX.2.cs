@@ -18,6 +18,7 @@ using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Middleware.Services.Vip;
 using JALVINO.BCP;
+using Business = EVMETOR.Client.Common.Business;
 
 namespace EVMETOR.KZService.Service
 {

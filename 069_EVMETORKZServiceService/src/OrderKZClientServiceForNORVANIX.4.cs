@@ -26,6 +26,8 @@ using JalviNo.Dinner.WCT3.KZClientService.Common;
 using EVMETOR.PGSQLServer;
 using EVMETOR.Core;
 using AutoMapper;
+using IDBHelper = EVMETOR.Middleware.Data.PGSqlHelper;
+using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.KZService.Service
 {
@@ -441,7 +443,7 @@ where a.ch_billno = '{0}' ", SqlLiteral(billno)),
                                     sql1 = string.Format(@"INSERT INTO selrofen_kz_order_bill (kzorderno,ch_billno, dt_operdate,ch_payno,iskz)VALUES( '{0}','{1}', '{2}', '{3}',  '0' )", SqlLiteral(fOrderNumber), SqlLiteral(billno), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), _checkout.Payno);
                                     excuteParam.Add(sql1, null);
                                 }
-                                helper.ExecuteQuery(excuteParam);
+                                helper.ExecuteNonQuery(excuteParam);
                             }
                         }
                     }

@@ -182,7 +182,7 @@ namespace EVMETOR.KZService.Service
                             Qty = d.NumNum - d.NumBack,
                             Impower = Singleton<OperatorModel>.Instance.VchOperID,
                             Reason = reason,
-                            Type = Convert.ToInt32(OrderDishLogType.Defined).ToString()
+                            Type = Convert.ToInt32(OrderDishLogType.退单).ToString()
                         });
                     }
 

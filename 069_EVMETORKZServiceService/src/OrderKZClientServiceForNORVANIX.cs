@@ -26,6 +26,7 @@ using EVMETOR.Core;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.PGSQLServer;
+using GeneralSetting = EVMETOR.Middleware.Models.Sys.SysSettingModel.GeneralSettingModel;
 
 namespace EVMETOR.KZService.Service
 {
@@ -379,7 +380,7 @@ namespace EVMETOR.KZService.Service
                         return new APIResult() { State = false, Msg = "当前柜台模式，不能生成后付单号！" };
                     }
                     IDiningTableService service = ServiceProxy.Create<IDiningTableService>();
-                    TableInfo table = service.GetTableByNo(tableno);
+                    DiningTableModel table = service.GetTableByNo(tableno);
 
                     if (table == null)
                     {

@@ -18,6 +18,7 @@ using EVMETOR.Middleware.Services.Pos;
 using JalviNo.Dinner.KZSocketMiddleware;
 using Model = JalviNo.Dinner.KZSocketMiddleware.Model;
 using TableInfo = JalviNo.Dinner.KZSocketMiddleware.TableInfo;
+using PGLogger = EVMETOR.Middleware.Logger;
 
 namespace EVMETOR.KZService.Service
 {

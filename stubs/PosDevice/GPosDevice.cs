@@ -12,13 +12,13 @@ namespace EVMETOR.Client.Common
         /// <summary>
         /// Gets the receipt printer ready for a ticket of the given table and kind: there is none.
         /// </summary>
-        public static bool InitPrinter(bool isOpenCash, bool isPrint, bool isTest, string tableNo, string printType, string printerNo = "", int copies = 0)
+        public static bool InitPrinter(bool isOpenCash, bool isPrint, bool isTest, string tableNo, string printType, string printerNo = "", float copies = 0)
         {
             Logger.WriteWCT3Log($"小票打印机未连接(台位[{tableNo}] 类型[{printType}])");
             return false;
         }
 
-        public static void PrintData(OrderMasterModel order, CheckoutMasterModel checkout, string title)
+        public static void PrintData(OrderMasterModel order, CheckoutMasterModel checkout, string title, object detail = null, object togo = null)
         {
         }
 

@@ -61,6 +61,7 @@ namespace EVMETOR.Middleware.Models
         yyMMddDiningtable_BillNo = Order,
         CheckoutBill = Checkout,
         CheckOutNumType = Checkout,
+        Payment = Checkout,
         PreOrderSheet = Reserve,
         普通退菜单 = ReturnSheet
     }

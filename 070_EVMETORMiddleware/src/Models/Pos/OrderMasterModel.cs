@@ -74,6 +74,9 @@ namespace EVMETOR.Middleware.Models.Pos
         /// </summary>
         public string fEatModel { get; set; }
 
+        /// <summary>KZ scheduled dining time, as the KZ order pushes it.</summary>
+        public string fScheduledTime { get; set; }
+
         /// <summary>
         /// 首次点菜时间(未取到为DateTime.MinValue)
         /// </summary>
