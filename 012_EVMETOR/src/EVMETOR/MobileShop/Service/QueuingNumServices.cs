@@ -4,6 +4,8 @@ using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware;
 using EVMETOR.MobileShop.Common;
+using EVMETOR.WCTQueuingNumServices;
+using EVMETOR.WCTQueuingNumServices.Model;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using System;
@@ -267,6 +269,14 @@ namespace EVMETOR.MobileShop.Service
 
         public APIResult OpernTableToQueuing(string uuid, string cellNo,string tableNo,int presonNum,string operId)
         {
+            return OpenTableToQueuingNew(uuid, "", cellNo, tableNo, presonNum, operId);
+        }
+
+        /// <summary>
+        /// 叫号后开台 新版：开台用给定的账单号
+        /// </summary>
+        public APIResult OpenTableToQueuingNew(string uuid, string billno, string cellNo, string tableNo, int presonNum, string operId)
+        {
             APIResult ret = new APIResult();
             try
             {
@@ -300,7 +310,7 @@ namespace EVMETOR.MobileShop.Service
                 }
 
                 var dinnerService = new DinnerTableService();
-                var openTableResult = dinnerService.OpenTable(uuid, "", tableNo, presonNum, "", operId,false);
+                var openTableResult = dinnerService.OpenTable(uuid, billno, tableNo, presonNum, "", operId,false);
                 if (!openTableResult.State)
                 {
                     return openTableResult;
