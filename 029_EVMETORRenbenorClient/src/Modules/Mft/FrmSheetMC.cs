@@ -1,6 +1,3 @@
-using QueryDataHandler = EVMETOR.Win.Controls.ComplexCombox.QueryDataHandler;
-using TargetChangingEventArgs = EVMETOR.Win.Controls.ComplexCombox.TargetChangingEventArgs;
-using TargetChangingHandler = EVMETOR.Win.Controls.ComplexCombox.TargetChangingHandler;
 using System;
 using System.Collections;
 using System.Collections.Generic;
