@@ -265,7 +265,7 @@ namespace EVMETOR.Renbenor.Client
             this.tpMain.ShowCloser = true;
             this.tpMain.Size = new System.Drawing.Size(904, 541);
             this.tpMain.TabIndex = 1;
-            this.tpMain.ClosingTabPage += new EVMETOR.Renbenor.ExControls.ClosingTabPageEventHandler(this.tpMain_ClosingTabPage);
+            this.tpMain.ClosingTabPage += new EVMETOR.ExControls.ClosingTabPageEventHandler(this.tpMain_ClosingTabPage);
             this.tpMain.DoubleClick += new System.EventHandler(this.tpMain_DoubleClick);
             this.tpMain.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tpMain_KeyDown);
             // 

@@ -6,12 +6,14 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Common;
 using System.Diagnostics;
+using System.Runtime.InteropServices;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.Modules;
+using EVMETOR.Renbenor.Client.FormCommon;
 using EVMETOR.Renbenor.Model.Sys;
 using EVMETOR.Renbenor.DAL;
 

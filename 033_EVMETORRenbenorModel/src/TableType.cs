@@ -12,7 +12,19 @@ namespace EVMETOR.Renbenor.Model
         payflow,
         acclist,
         operatorLog,
-        posAcount
+        posAcount,
+
+        // 029 前台上传（UploadBll/FrmTransfer）的写法：同一张表；FFlow/PFlow 按 SaveSaleData(销售, 付款, 会员账) 的位置
+        Flow = saleflow,
+        Trade = saleflow,
+        FFlow = payflow,
+        PFlow = acclist,
+        OperLog = operatorLog,
+        Log = operatorLog,
+        ClassAccount = posAcount,
+        Cashier = posAcount,
+        /// <summary>未指定表（UploadParm 的初值）</summary>
+        Ordinary = 0
     }
 
 }

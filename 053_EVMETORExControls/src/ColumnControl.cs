@@ -37,5 +37,7 @@ namespace EVMETOR.ExControls
         Dictionary = CombBox,
         下拉菜单 = CombBox,
         复选 = CheckBox,
+        // 前台（POS）窗体的写法
+        CheckBoxColumn = CheckBox,
     }
 }

@@ -1,3 +1,4 @@
+using GWinFont = EVMETOR.Hardware.Printer.Driver.GWinFont;
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using System.Text;
@@ -410,7 +411,7 @@ namespace EVMETOR.Renbenor.Client.Common
             transferModel.StoreNo = Global.GSale.StoreNo;
             transferModel.ItemConnectStr = GConn.GetLocalItemHelperStr(ItemDbProty.connstr);
             transferModel.ItemDbPath = GConn.GetLocalItemHelperStr(ItemDbProty.dbpath);
-            transferModel.Type = isAllDownload ? DownloadType.ALL : DownloadType.Inc;
+            transferModel.Type = isAllDownload ? DownloadType.All : DownloadType.Inc;
 
             TransferManage transferManage = new TransferManage(transferModel);
             transferManage.DoEvent();
@@ -1444,7 +1445,7 @@ namespace EVMETOR.Renbenor.Client.Common
                 // setting before the printer record is looked up.
                 bool isPrinterFlag = GetPosValue("device", "select_win_print", "0") == "1";
                 GDevice.IsWinPrtCashBox = GetPosValue("device", "win_print_cashbox", "0") == "1";
-                Device.GWinFont.FontName = GetPosValue("device", "print_fontname", "宋体");
+                GWinFont.FontName = GetPosValue("device", "print_fontname", "宋体");
                 int fontSize = 9;
                 int.TryParse(GetPosValue("device", "print_fontsize", "9"), out fontSize);
                 // A missing, non-numeric or non-positive font size becomes 9.
@@ -1452,7 +1453,7 @@ namespace EVMETOR.Renbenor.Client.Common
                 {
                     fontSize = 9;
                 }
-                Device.GWinFont.FontSize = fontSize;
+                GWinFont.FontSize = fontSize;
                 GDevice.HZPrinter = GetPosValue("device", "HZPrinter", "1");
                 if (isPrinterFlag)
                 {

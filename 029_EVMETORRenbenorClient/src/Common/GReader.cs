@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using EVMETOR.Renbenor.Device;
+using IUserInfo = EVMETOR.Hardware.IUserInfo;
 using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Model;

@@ -1,3 +1,4 @@
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 using EVMETOR.Renbenor.Client.POS.FrmBase;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;

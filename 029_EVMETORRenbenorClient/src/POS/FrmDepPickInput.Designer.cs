@@ -35,7 +35,7 @@ namespace EVMETOR.Renbenor.Client.POS
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmDepPickInput));
             this.txtInput = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.NKey = new EVMETOR.Win.Controls.NumKeyBoard();
-            this.btnGetIC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnGetIC = new EVMETOR.Renbenor.ExControls.ButtonEx(this.components);
             this.plBottom.SuspendLayout();
             this.plMain.SuspendLayout();
             this.SuspendLayout();

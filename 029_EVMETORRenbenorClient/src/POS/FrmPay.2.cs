@@ -1,3 +1,4 @@
+using SISKeyCode = EVMETOR.UnionPay.VELTEVIKString;
 using System;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client.POS.FrmBase;

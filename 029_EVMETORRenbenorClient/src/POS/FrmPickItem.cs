@@ -1,3 +1,4 @@
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;

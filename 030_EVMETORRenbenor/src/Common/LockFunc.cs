@@ -7,7 +7,7 @@ namespace EVMETOR.Renbenor.Common
     /// <summary>
     /// 加密狗及外部设备接口函数
     /// </summary>
-    internal static class LockFunc
+    public static class LockFunc
     {
         /// <summary>
         /// All entry points come from the native IssPos.dll with ANSI string marshalling; the DLL

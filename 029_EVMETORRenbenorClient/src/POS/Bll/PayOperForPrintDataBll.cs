@@ -1,3 +1,4 @@
+using t_pos_printer_out = EVMETOR.Hardware.Printer.t_pos_printer_out;
 using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using System;
 using System.Collections;

@@ -1,3 +1,4 @@
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using System;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 using System;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;

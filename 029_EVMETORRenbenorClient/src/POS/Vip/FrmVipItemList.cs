@@ -1,3 +1,4 @@
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using System;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;
@@ -52,7 +53,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         {
             List<DataColumnParm> listColumn = new List<DataColumnParm>()
             {
-                new DataColumnParm("select_flag", "选择", 40, ExControls.ColumnType.CheckBoxColumn),
+                new DataColumnParm("select_flag", "选择", 40, ColumnType.CheckBoxColumn),
                 new DataColumnParm("flow_id", "序号", 60),
                 new DataColumnParm("item_no", "货号", 120),
                 new DataColumnParm("item_name", "品名", 160),

@@ -52,8 +52,26 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         /// <summary>商品替换</summary>  
         ItemChange = 19,
         /// <summary>VIP充值</summary>
-        VipRecharge = 20
+        VipRecharge = 20,
 
+        // 029 GFunc.GetPosGrantName 的写法（同一权限位，顺序与上面一致）
+        TradeReturn = Return,
+        TradePresent = ItemSend,
+        TradeDiscount = SingleDiscount,
+        WholeDiscount = AllDiscount,
+        WholeTradeCancel = AllDelete,
+        WholeTradeCount = Account,
+        TradeDebt = HungBill,
+        TradeCancel = SingleDelete,
+        TradeChangePrice = SinglePrice,
+        TradeQueury = BillQuery,
+        CashDraw = OpenDraw,
+        CommodityQuery = ItemQuery,
+        Overdraft = HungAccount,
+        TradeReprint = RePrint,
+        TradeChangeTradeQty = ReduceQty,
+        TradeChangeCommodity = ItemChange,
+        VipCardRecharge = VipRecharge
     }
     /// <summary>
     /// 业务操作
@@ -159,7 +177,12 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         /// <summary>
         /// 整单退货
         /// </summary>
-        ReBackAll = 2
+        ReBackAll = 2,
+
+        // 029 OperBll 特价重算的写法：无 / 全单各行 / 仅当前商品
+        Null = None,
+        Used = ReBackAll,
+        Ok = ReBackItem
     }
 
     /// <summary>
@@ -225,6 +248,25 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         /// <summary>销售</summary>        
         Sale = 65,  //大写“A”
         /// <summary>销售退货</summary>    
-        Return = 66 //大写“B”
+        Return = 66, //大写“B”
+        /// <summary>赠送（流水 sell_way 'C'，小票与报表查询读作“赠送”）</summary>
+        Gift = 67,
+
+        // 029 前台其他版本的写法（取值同上）
+        SALE = Sale,
+        Sales = Sale,
+        销售 = Sale,
+        Sale_Normal = Sale,
+        POS_SALE_NORMAL = Sale,
+        A = Sale,
+        Retail = Sale,
+        NormalWay = Sale,
+        BACKUP = Return,
+        Sale_Return = Return,
+        退货 = Return,
+        POS_SALE_BACK = Return,
+        Refund = Return,
+        RET = Return,
+        Present_Dram = Gift
     }
 }

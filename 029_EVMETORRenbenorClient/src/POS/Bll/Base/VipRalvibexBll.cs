@@ -1,3 +1,4 @@
+using SIChineseCalendar = EVMETOR.Renbenor.BLL.ChineseCalendar;
 using System;
 using System.Data;
 using System.Data.SqlClient;
