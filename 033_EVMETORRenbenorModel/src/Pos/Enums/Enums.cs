@@ -71,7 +71,15 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         TradeReprint = RePrint,
         TradeChangeTradeQty = ReduceQty,
         TradeChangeCommodity = ItemChange,
-        VipCardRecharge = VipRecharge
+        VipCardRecharge = VipRecharge,
+        // 029 前台功能键检查权限（GFunc.PosCheckGrant）的写法
+        SaleRet = Return,
+        赠送 = ItemSend,
+        PriceMofity = SinglePrice,
+        商品查询 = ItemQuery,
+        挂账收款 = HungAccount,
+        Reprint = RePrint,
+        NUMMofity = ReduceQty
     }
     /// <summary>
     /// 业务操作
