@@ -302,6 +302,22 @@ namespace EVMETOR.ExControls
             : this(columnName, headText, width, direction, false, formatType, priceGrantType, isVisiable, isReadonly)
         {
         }
+        /// <summary>
+        /// The till forms' (029 POS) forms: a format with no price grant, and a trailing read-only
+        /// flag (the quantity the cashier types is false, the shown ones true).
+        /// </summary>
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, GlobalFormatType formatType)
+            : this(columnName, headText, width, direction, false, formatType, default(PriceGrantType))
+        {
+        }
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, GlobalFormatType formatType, bool isReadonly)
+            : this(columnName, headText, width, direction, false, formatType, default(PriceGrantType), true, isReadonly)
+        {
+        }
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isReadonly)
+            : this(columnName, headText, width, direction, isSum, formatType, priceGrantType, true, isReadonly)
+        {
+        }
         public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType, PriceGrantType priceGrantType,bool isVisiable,bool isreadOnly)
         {
             _columnName = columnName;
