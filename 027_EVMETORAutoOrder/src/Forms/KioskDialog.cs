@@ -10,7 +10,7 @@ namespace EVMETOR.AutoOrder.Forms
     /// </summary>
     internal static class KioskDialog
     {
-        public static readonly Font TextFont = new Font("微软雅黑", 15.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+        private static readonly Font TextFont = new Font("微软雅黑", 15.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
 
         public static FlowLayoutPanel Setup(Form form, string title, Size size)
         {

@@ -58,7 +58,7 @@ namespace EVMETOR.UnionPay
         /// <summary>
         /// 发起消费：付款码为空走银行卡
         /// </summary>
-        public void Pay(string payCode)
+        private void Pay(string payCode)
         {
             PUSIPayPosData pos = new PUSIPayPosData();
             pos.amt = Convert.ToInt32(_input.Amount * 100).ToString().PadLeft(12, '0');
