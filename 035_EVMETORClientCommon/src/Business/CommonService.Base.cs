@@ -65,25 +65,27 @@ namespace EVMETOR.Client.Common.Business
         /// </summary>
         public string GenerateNewNum(SheetType sheetType, string dateFormat = "yyMMdd", string prefix = "", int length = 4, IDatabaseHelper db = null)
         {
-            var helper = db ?? _localDbHelper;
-            string numType = ((int)sheetType).ToString();
             DateTime now = DateTime.Now;
-            string createDate = now.ToString("yyyyMMdd");
+            int index = NextBillNoIndex(db ?? _localDbHelper, ((int)sheetType).ToString(), 1, 1);
+            return (prefix ?? "") + now.ToString(dateFormat) + index.ToString().PadLeft(length, '0');
+        }
+
+        /// <summary>
+        /// base_BillNo 中单据类型 numType 当日流水加 step(不小于 start),写回并返回
+        /// </summary>
+        private static int NextBillNoIndex(IDatabaseHelper helper, string numType, int step, int start)
+        {
+            string createDate = DateTime.Now.ToString("yyyyMMdd");
             object current = helper.ExecuteQueryAsSingle("select CurrentIndex from base_BillNo where NumType = @NumType and CreateDate = @CreateDate", CommandType.Text,
                 helper.CreateParameter("@NumType", numType), helper.CreateParameter("@CreateDate", createDate));
-            int index = 1;
-            if (current == null || current == DBNull.Value)
-            {
-                helper.ExecuteNonQuery("insert into base_BillNo(NumType, CreateDate, CurrentIndex) values (@NumType, @CreateDate, @CurrentIndex)", CommandType.Text,
-                    helper.CreateParameter("@NumType", numType), helper.CreateParameter("@CreateDate", createDate), helper.CreateParameter("@CurrentIndex", index));
-            }
-            else
-            {
-                index = Convert.ToInt32(current) + 1;
-                helper.ExecuteNonQuery("update base_BillNo set CurrentIndex = @CurrentIndex where NumType = @NumType and CreateDate = @CreateDate", CommandType.Text,
-                    helper.CreateParameter("@CurrentIndex", index), helper.CreateParameter("@NumType", numType), helper.CreateParameter("@CreateDate", createDate));
-            }
-            return (prefix ?? "") + now.ToString(dateFormat) + index.ToString().PadLeft(length, '0');
+            bool none = current == null || current == DBNull.Value;
+            int index = Math.Max((none ? 0 : Convert.ToInt32(current)) + step, start);
+            string sql = none
+                ? "insert into base_BillNo(NumType, CreateDate, CurrentIndex) values (@NumType, @CreateDate, @CurrentIndex)"
+                : "update base_BillNo set CurrentIndex = @CurrentIndex where NumType = @NumType and CreateDate = @CreateDate";
+            helper.ExecuteNonQuery(sql, CommandType.Text,
+                helper.CreateParameter("@NumType", numType), helper.CreateParameter("@CreateDate", createDate), helper.CreateParameter("@CurrentIndex", index));
+            return index;
         }
 
         /// <summary>

@@ -53,21 +53,7 @@ namespace EVMETOR.Client.Common.Business
             string code = online ? setting.OnGetFoodNoPrefixCode : setting.OffGetFoodNoPrefixCode;
             int length = online ? setting.OnGetFoodNoCodeLenth : setting.OffGetFoodNoCodeLenth;
             int start = online ? setting.OnGetFoodNoCodeStart : setting.OffGetFoodNoCodeStart;
-            string createDate = DateTime.Now.ToString("yyyyMMdd");
-            object current = _localDbHelper.ExecuteQueryAsSingle("select CurrentIndex from base_BillNo where NumType = @NumType and CreateDate = @CreateDate", CommandType.Text,
-                _localDbHelper.CreateParameter("@NumType", numType), _localDbHelper.CreateParameter("@CreateDate", createDate));
-            int index = Math.Max(start, 1);
-            if (current == null || current == DBNull.Value)
-            {
-                _localDbHelper.ExecuteNonQuery("insert into base_BillNo(NumType, CreateDate, CurrentIndex) values (@NumType, @CreateDate, @CurrentIndex)", CommandType.Text,
-                    _localDbHelper.CreateParameter("@NumType", numType), _localDbHelper.CreateParameter("@CreateDate", createDate), _localDbHelper.CreateParameter("@CurrentIndex", index));
-            }
-            else
-            {
-                index = Math.Max(Convert.ToInt32(current) + 1, index);
-                _localDbHelper.ExecuteNonQuery("update base_BillNo set CurrentIndex = @CurrentIndex where NumType = @NumType and CreateDate = @CreateDate", CommandType.Text,
-                    _localDbHelper.CreateParameter("@CurrentIndex", index), _localDbHelper.CreateParameter("@NumType", numType), _localDbHelper.CreateParameter("@CreateDate", createDate));
-            }
+            int index = NextBillNoIndex(_localDbHelper, numType, 1, Math.Max(start, 1));
             Logger.WriteWCT3Log($"取餐号 单号[{billno}] 类型[{numType}]：{index}");
             return (code ?? "") + (prefix ?? "") + index.ToString().PadLeft(Math.Max(length, 1), '0');
         }
@@ -78,15 +64,7 @@ namespace EVMETOR.Client.Common.Business
         /// </summary>
         public string GenerateWCT3GetFoodNo(string numType, int count)
         {
-            string createDate = DateTime.Now.ToString("yyyyMMdd");
-            object current = _localDbHelper.ExecuteQueryAsSingle("select CurrentIndex from base_BillNo where NumType = @NumType and CreateDate = @CreateDate", CommandType.Text,
-                _localDbHelper.CreateParameter("@NumType", numType), _localDbHelper.CreateParameter("@CreateDate", createDate));
-            int index = (current == null || current == DBNull.Value ? 0 : Convert.ToInt32(current)) + Math.Max(count, 1);
-            string sql = current == null || current == DBNull.Value
-                ? "insert into base_BillNo(NumType, CreateDate, CurrentIndex) values (@NumType, @CreateDate, @CurrentIndex)"
-                : "update base_BillNo set CurrentIndex = @CurrentIndex where NumType = @NumType and CreateDate = @CreateDate";
-            _localDbHelper.ExecuteNonQuery(sql, CommandType.Text,
-                _localDbHelper.CreateParameter("@NumType", numType), _localDbHelper.CreateParameter("@CreateDate", createDate), _localDbHelper.CreateParameter("@CurrentIndex", index));
+            int index = NextBillNoIndex(_localDbHelper, numType, Math.Max(count, 1), 1);
             return index.ToString();
         }
 

@@ -169,7 +169,7 @@ namespace EVMETOR.Middleware.Models.Vip
         /// </summary>
 		public virtual string IsBackMoney{ get; set; }
 
-        /// <summary>会员类别编码</summary>
-        public virtual string VipCode { get; set; }
+        /// <summary>会员类别编码(即 Typeno)</summary>
+        public virtual string VipCode => Typeno;
     }
 }
