@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 using EVMETOR.Renbenor.Model;
-using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.Common;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll.Base
@@ -24,35 +23,13 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
             {
                 return null;
             }
-            t_sys_pos_printer printer = RowToEntity(dt.Rows[0]);
+            t_sys_pos_printer printer = new EVMETOR.FOOD.Base.PrinterBll().RowToEntity(dt.Rows[0]);
             if (GConn.IsConnectServer)
             {
                 GConn.LocalDal.DelPosPrinter(printer);
                 GConn.LocalDal.AddPosPrinter(printer);
             }
             return printer;
-        }
-
-        private static t_sys_pos_printer RowToEntity(DataRow row)
-        {
-            return new t_sys_pos_printer
-            {
-                dev_name = SIString.TryStr(row["dev_name"]).Trim(),
-                dev_std = SIString.TryShort(row["dev_std"]),
-                port_type = SIString.TryStr(row["port_type"]).Trim(),
-                baudrate = SIString.TryInt(row["baudrate"]),
-                printer_hz = SIString.TryStr(row["printer_hz"]).Trim(),
-                parity = SIString.TryChar(row["parity"], 'n'),
-                databit = SIString.TryShort(row["databit"]),
-                stopbit = SIString.TryShort(row["stopbit"]),
-                flag_dtr = SIString.TryShort(row["flag_dtr"]),
-                flag_rts = SIString.TryShort(row["flag_rts"]),
-                printer_type = SIString.TryShort(row["printer_type"]),
-                printer_delay = SIString.TryInt(row["printer_delay"]),
-                printer_init = SIString.TryStr(row["printer_init"]).Trim(),
-                printer_big = SIString.TryStr(row["printer_big"]).Trim(),
-                printer_cut = SIString.TryStr(row["printer_cut"]).Trim()
-            };
         }
 
         /// <summary>添加打印机</summary>
