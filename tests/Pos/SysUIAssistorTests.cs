@@ -13,7 +13,7 @@ namespace Enterprise.Tests.Pos
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                FrmConfirmDialog dialog = Application.OpenForms.OfType<FrmConfirmDialog>().FirstOrDefault();
+                FrmConfirmDialog dialog = Application.OpenForms.OfType<FrmConfirmDialog>().FirstOrDefault(d => d.Visible);
                 if (dialog != null && dialog.Visible)
                 {
                     timer.Stop();
