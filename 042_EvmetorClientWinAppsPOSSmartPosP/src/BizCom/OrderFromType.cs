@@ -129,6 +129,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         微餐厅PC版 = 145,
         wwg = 146,
         公众号 = 147,
+        MiniApp_Desk = 148,
         WeChatSmallStore = 149,
         WeChatScanOrder = 150,
         扫码智能点餐机 = 151,
