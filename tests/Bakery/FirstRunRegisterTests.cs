@@ -34,6 +34,12 @@ namespace Enterprise.Tests.Bakery
         /// <summary>Presses OK and returns the text of the message box it shows (which is closed).</summary>
         private static string PressOk(FrmRegister form)
         {
+            // Under Mono the box is now and then not seen by the timer; press once more then.
+            return PressOkOnce(form) ?? PressOkOnce(form);
+        }
+
+        private static string PressOkOnce(FrmRegister form)
+        {
             string shown = null;
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
