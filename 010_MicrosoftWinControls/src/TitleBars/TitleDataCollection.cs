@@ -2,6 +2,7 @@
 
 using System.Windows.Forms;
 using System.Collections;
+using TitleData = Microsoft.WinControls.Default.TabHeader.TabHeaderData;
 #endregion
 
 namespace Microsoft.WinControls.Default.TitleBars

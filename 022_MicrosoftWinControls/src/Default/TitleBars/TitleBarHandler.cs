@@ -1,3 +1,5 @@
+using TitleBar = Microsoft.WinControls.Default.TabHeader.TabHeaderBar;
+
 namespace Microsoft.WinControls.Default.TitleBars
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using EVMETOR.Balance.Utils;
+using EVMETOR.Core;
 using System;
 using System.IO;
 using System.Linq;
