@@ -220,5 +220,45 @@ namespace Enterprise.Tests.WinControls
                 Assert.Equal(DateTime.Today, confirmed.To);
             }
         }
+            private class CartLine
+        {
+            public decimal Qty { get; set; }
+        }
+
+        [Fact]
+        public void ListItemPlusButtonRaisesTheQuantityAndSavesItIntoTheRow()
+        {
+            using (Form form = new Form())
+            {
+                Microsoft.WinControls.Default.ListView.DefaultViewItem item = new Microsoft.WinControls.Default.ListView.DefaultViewItem { Size = new Size(300, 60) };
+                item.ItemConfig.ContentItems.Add(new Microsoft.WinControls.Default.ListView.ContentItemConfig
+                {
+                    ItemType = Microsoft.WinControls.Default.ListView.ContentItemType.Numeric_Add_Sub,
+                    DisplayMember = "Qty",
+                    Width = 120,
+                    Height = 35,
+                    NumericConfig = new Microsoft.WinControls.Default.ListView.NumericConfig { MinValue = 0, MaxValue = 2 },
+                });
+                CartLine line = new CartLine { Qty = 1 };
+                item.Data = line;
+                List<object> changed = new List<object>();
+                item.ValueChanged += (s, e) => changed.Add(s);
+                form.Controls.Add(item);
+                form.Show();
+                item.Refresh();
+                Application.DoEvents();
+
+                NumericUpDownUC box = (NumericUpDownUC)item.Controls.Find("numeric0", false).Single();
+                MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+                Action press = () => mouseDown.Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, box.Width - 3, box.Height / 2, 0) });
+                press();
+                Assert.Equal(2m, line.Qty);
+                Assert.Same(box, changed.Last());
+                press();
+                Assert.Equal(2m, line.Qty);
+                mouseDown.Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 3, box.Height / 2, 0) });
+                Assert.Equal(1m, line.Qty);
+            }
+        }
     }
 }
