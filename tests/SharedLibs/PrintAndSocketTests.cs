@@ -19,6 +19,19 @@ namespace Enterprise.Tests.SharedLibs
         /// <summary>Runs the print job against a printer listening on 127.0.0.1 and returns what it received.</summary>
         private static byte[] PrintToListener(Action<PrinterDriver> job, int bytesOfLine)
         {
+            return ReceiveOnLoopback(port =>
+            {
+                ChannelInitParam init = new ChannelInitParam() { PrinterType = PrinterTypeEnum.TCP, Ip = "127.0.0.1", Port = port };
+                PrinterDriver driver = new PrinterDriver(init, bytesOfLine);
+                driver.OpenPrinter();
+                job(driver);
+                driver.ClosePrinter();
+            });
+        }
+
+        /// <summary>Hands the print job the port of a printer listening on 127.0.0.1 and returns what it received.</summary>
+        private static byte[] ReceiveOnLoopback(Action<int> print)
+        {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -34,11 +47,7 @@ namespace Enterprise.Tests.SharedLibs
                     return ms.ToArray();
                 }
             });
-            ChannelInitParam init = new ChannelInitParam() { PrinterType = PrinterTypeEnum.TCP, Ip = "127.0.0.1", Port = port };
-            PrinterDriver driver = new PrinterDriver(init, bytesOfLine);
-            driver.OpenPrinter();
-            job(driver);
-            driver.ClosePrinter();
+            print(port);
             Assert.True(received.Wait(10000));
             listener.Stop();
             return received.Result;
@@ -68,6 +77,21 @@ namespace Enterprise.Tests.SharedLibs
             int total = IndexOf(data, Encoding.GetEncoding("GB2312").GetBytes("合计 12.50"));
             int cut = IndexOf(data, new byte[] { 0x1B, 0x69 });
             Assert.True(title >= 0 && total > title && cut > total);
+        }
+
+        [Fact]
+        public void MellaFenDriverPrintsColumnsPaddedToTheirWidthsOnASocketPrinter()
+        {
+            byte[] data = ReceiveOnLoopback(port =>
+            {
+                ChannelInitParam init = new ChannelInitParam() { PrinterType = PrinterTypeEnum.TCP, Ip = "127.0.0.1", Port = port };
+                MellaFen.Client.PrintDriver.PrinterDriver driver = new MellaFen.Client.PrintDriver.PrinterDriver(init, 32);
+                driver.OpenPrinter();
+                driver.ColumnPrint("Tea", columnWidth: 20, layout: -1);
+                driver.ColumnPrint("12.50", columnWidth: 12, layout: 1, newLine: true);
+                driver.ClosePrinter();
+            });
+            Assert.Contains("Tea" + new string(' ', 24) + "12.50", Encoding.ASCII.GetString(data));
         }
 
         [Fact]
