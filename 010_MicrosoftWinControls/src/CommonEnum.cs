@@ -134,6 +134,11 @@ namespace Microsoft.WinControls.Default
         /// 圆角样式
         /// </summary>
         Radius,
+
+        /// <summary>
+        /// 圆角样式（Radius 的另一名称）
+        /// </summary>
+        Round = Radius,
     }
 
     /// <summary>

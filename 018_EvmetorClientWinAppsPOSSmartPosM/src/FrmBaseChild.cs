@@ -10,6 +10,7 @@ using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPos.Index;
+using Evmetor.Client.WinApps.POS.SmartPos.Index.Controls.AssistDialogs;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey;

@@ -131,6 +131,11 @@ namespace Microsoft.WinControls.Base
         /// 右侧
         /// </summary>
         Right,
+
+        /// <summary>
+        /// 顶部（水平居中）
+        /// </summary>
+        Top,
     }
 
 }

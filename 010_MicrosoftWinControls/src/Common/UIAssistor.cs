@@ -656,6 +656,11 @@ namespace Microsoft.WinControls.Common
                     // For Right, the form is stretched to one pixel less than the mask's height.
                     _form.Height = _maskForm.Height - 1;
                     break;
+                case Microsoft.WinControls.Base.PanelDockStyle.Top:
+                    x = _maskForm.Left + (_maskForm.Width - _form.Width) / 2 + _ox;
+                    y = _maskForm.Top + _oy;
+                    _form.Location = new Point(x < 0 ? 0 : x, y);
+                    break;
                 default:
                     break;
             }

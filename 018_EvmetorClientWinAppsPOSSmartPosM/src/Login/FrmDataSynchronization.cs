@@ -177,7 +177,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
             {
                 if (thcSyncSaleType.CurBar.Text == "主收银")
                 {
-                    m_sQLiteSyncSaleProxy.SyncSaleType = SyncSaleType.Main;
+                    m_sQLiteSyncSaleProxy.SyncSaleType = SyncSaleType.Server;
                     // The main till always points at the loopback address and skips the connection
                     // test.
                     SysNpgsqlInit.Instance.ServerIP = "127.0.0.1";
@@ -190,7 +190,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
                     }
                     m_sQLiteSyncSaleProxy.RemoteServerIp = txtRemoteServerIp.Text;
                     SysNpgsqlInit.Instance.ServerIP = txtRemoteServerIp.Text;
-                    m_sQLiteSyncSaleProxy.SyncSaleType = SyncSaleType.Sub;
+                    m_sQLiteSyncSaleProxy.SyncSaleType = SyncSaleType.Client;
                     // The test uses the ServerIP set just above, and the failure prompt shows that
                     // same address. The proxy's address and role have already been assigned when
                     // the test fails.
@@ -213,7 +213,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
 
         private void InitializeData()
         {
-            if (m_sQLiteSyncSaleProxy.SyncSaleType == SyncSaleType.Main)
+            if (m_sQLiteSyncSaleProxy.SyncSaleType == SyncSaleType.Server)
             {
                 panel1.Visible = true;
                 panel2.Visible = false;

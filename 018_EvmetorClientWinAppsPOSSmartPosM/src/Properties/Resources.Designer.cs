@@ -623,5 +623,117 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Properties
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("waiting", resourceCulture); }
         }
+
+        /// <summary>
+        /// 图片 上下传（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 上下传
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("上下传", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 锁屏（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 锁屏
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("锁屏", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 钱箱（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 钱箱
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("钱箱", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 键盘（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 键盘
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("键盘", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 切换模式（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 切换模式
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("切换模式", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 计价秤（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 计价秤
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("计价秤", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 最小化（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 最小化
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("最小化", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 最大化（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 最大化
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("最大化", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 关闭（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 关闭
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("关闭", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 信号强（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 信号强
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("信号强", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 问题（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 问题
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("问题", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 绑定账号（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 绑定账号
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("绑定账号", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 修改密码（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 修改密码
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("修改密码", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 续费（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap 续费
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("续费", resourceCulture); }
+        }
     }
 }

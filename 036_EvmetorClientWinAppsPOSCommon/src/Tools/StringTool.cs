@@ -32,5 +32,18 @@ namespace Evmetor.Client.WinApps.POS.Common.Tools
             }
             return result;
         }
+
+        /// <summary>
+        /// 转为double；为空或不是数字时返回默认值
+        /// </summary>
+        public static double TryDou(object obj, double defDou = 0)
+        {
+            double result;
+            if (obj == null || !double.TryParse(Convert.ToString(obj).Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result))
+            {
+                return defDou;
+            }
+            return result;
+        }
     }
 }

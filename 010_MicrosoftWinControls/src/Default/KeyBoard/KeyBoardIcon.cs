@@ -253,6 +253,16 @@ namespace Microsoft.WinControls.Default.KeyBoard
             set { m_locationReferForm = value; }
         }
 
+        /// <summary>
+        /// 弹出键盘的边框颜色
+        /// </summary>
+        public Color BorderColor { get; set; } = Color.Silver;
+
+        /// <summary>
+        /// 弹出键盘的圆角半径
+        /// </summary>
+        public int Radius { get; set; } = 16;
+
         public KeyBoarType KeyBoardType
         {
             get { return m_keyBoardType; }
@@ -548,7 +558,8 @@ namespace Microsoft.WinControls.Default.KeyBoard
 
                 #region 扩展面板属性赋值
                 m_form.FaceExtensionData = new FormFaceExtensionData();
-                m_form.FaceExtensionData.BorderColor = Color.Silver;
+                m_form.FaceExtensionData.BorderColor = BorderColor;
+                m_form.FaceExtensionData.ArcArgsData = new ArcArgsData(Radius);
                 m_form.FaceExtensionData.BackColor = KeyBoardBackColor;
                 m_form.FaceExtensionData.ShadowWidth = 0;
                 m_form.FaceExtensionData.ShadowColor = Color.Gray;

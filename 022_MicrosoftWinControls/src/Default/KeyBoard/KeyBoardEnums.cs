@@ -26,6 +26,11 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// 手功录入（可空）
         /// </summary>
         Mnemonic,
+
+        /// <summary>
+        /// 全键盘（Default 的另一名称）
+        /// </summary>
+        Full = Default,
     }
     #endregion
 
@@ -115,7 +120,17 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// <summary>
         /// 隐藏的键（与空键编码一起使用）
         /// </summary>
-        HideButton
+        HideButton,
+
+        /// <summary>
+        /// 不用预设外观，按键按设置的颜色绘制（None 的另一名称）
+        /// </summary>
+        Normal = None,
+
+        /// <summary>
+        /// 按键以设置的背景色填充（与 None 同样按颜色绘制）
+        /// </summary>
+        Fill = None
     }
 
     #endregion

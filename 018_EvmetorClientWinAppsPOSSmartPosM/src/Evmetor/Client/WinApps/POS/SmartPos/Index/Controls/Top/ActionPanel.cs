@@ -9,6 +9,7 @@ using Evmetor.Client.WinApps.POS.Service.Device;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.SmartPos.Index;
+using Evmetor.Client.WinApps.POS.SmartPos.Index.Controls.AssistDialogs;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Index.Controls.Top {
     /// <summary>
