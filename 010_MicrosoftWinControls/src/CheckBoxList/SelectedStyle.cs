@@ -6,6 +6,10 @@ namespace Microsoft.WinControls.Default.CheckBoxList
     public enum SelectedStyle
     {
         Default,
-        BottomLine
+        BottomLine,
+        /// <summary>
+        /// 选中时不改变外观（不填背景色，不画底线）
+        /// </summary>
+        None
     }
 }
