@@ -721,10 +721,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos
                                 // set the tip flag, and only new orders show a message.
                                 var ele = Param?.Data?.First();
                                 if(ele!=null)
-                                    if (ele.takeawayType==TakeawayType.candao)
+                                    if (ele.takeawayType==TakeawayType.Candao)
                                     {
                                         LocalDALCacheData.Instance.Takeaway.CandaoAllTip = true;
-                                        if (ele.takeawaPushOrderType == TakeawaPushOrderType.pushNewOrder)
+                                        if (ele.takeawaPushOrderType == TakeawaPushOrderType.AddOrder)
                                             SysUIAssistor.ShowNoticeMsg(string.Format("你有新的餐道美团外卖订单"), "", this.m_otherSettingProxy.GetShowScanTime());
                                     }
                                 break;
