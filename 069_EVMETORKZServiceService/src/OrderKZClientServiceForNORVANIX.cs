@@ -555,7 +555,7 @@ WHERE a.ch_tableno ='{0}' limit 1", EscapeSql(tableno)));
 
                     // When the temporary order cannot be saved, the message from SaveTmpOrder is
                     // returned and the whole transaction is rolled back below.
-                    var success = Wct3BusinessService.SaveTmpOrder(sqlHelper, order, ref msg, "0");
+                    var success = Wct3BusinessService.SaveTmpOrder(sqlHelper, order, ref msg);
 
                     apiResult.State = success;
                     apiResult.Msg = msg;
