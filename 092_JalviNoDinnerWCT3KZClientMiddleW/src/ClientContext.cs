@@ -29,6 +29,13 @@ namespace JalviNo.Dinner.WCT3.KZClientMiddleWare
             }
         }
         /// <summary>
+        /// 助手所属档口（v5 美食广场按档口取参数、落单），程序设置 BoothId，未设时为空
+        /// </summary>
+        public static string GetBoothId()
+        {
+            return System.Configuration.ConfigurationManager.AppSettings["BoothId"] ?? "";
+        }
+        /// <summary>
         /// 帮助模式 1 WCT端 2 多点/扫吗 3 自动叫号
         /// </summary>
         public string HelperMode { get; set; }

@@ -1282,7 +1282,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services {
                     State = true, Data = 0
                 };
             }
-            WCT3.ClientMiddleWare.Model.MemberInfoMini mem = null;
+            WCT3.KZClientMiddleWare.Model.MemberInfoMini mem = null;
             decimal payrealamt = 0;
             try {
                 // Any failure while loading the member or pricing the real amount returns a fixed

@@ -342,7 +342,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
             // of_cyorderstr.
             var len = 256;
             var outstr = new StringBuilder(len);
-            int ret = Common.IssO2O.of_cyorderstr(1, itemNo.Trim(), operdate.GetValueOrDefault().ToString("yyyyMMddHHmmss"), InitialCatalog, outstr, len);
+            int ret = IssO2O.of_cyorderstr(1, itemNo.Trim(), operdate.GetValueOrDefault().ToString("yyyyMMddHHmmss"), InitialCatalog, outstr, len);
             if (ret == 0)
             {
                 // Trailing padding in the returned buffer is trimmed off.
