@@ -12,7 +12,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
 {
     /// <summary>
     /// 会员服务（门店数据库 SQL Server：会员查询、积分、储值记录走门店库的会员存储过程与函数）。
-    /// 门店库未提供的会员功能（发券、储值充值、plus会员、副卡、分佣等）答复失败。
+    /// 门店库未提供的会员功能（发券、plus会员、副卡、分佣等）答复失败。
     /// </summary>
     public class MemberClientService : BaseService, IMemberClientService
     {
@@ -380,6 +380,41 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
             }
         }
 
+        /// <summary>
+        /// 会员充值：写充值流水（pr_wxsf_member_charge_write_mid_wct），再按加密后的新余额入账（pr_wxsf_member_charge_proc_mid_wct）；答流水号
+        /// </summary>
+        public APIResult RechargeOrPay(string branchno, string sxid, string phoneno, decimal amount, decimal presentAmount, string wx_flow_no, string tableno, string MarketingPlanNo, int OtherPresentID, string pay_way, string oper_type, string memberno)
+        {
+            try
+            {
+                var member = GetMember(sxid, phoneno, memberno);
+                if (member == null)
+                    return new APIResult { State = false, Msg = "会员不存在" };
+                string flow_no = DateTime.Now.ToString("yyyyMMddHHmmssfff") + new Random().Next(0, 10000).ToString().PadLeft(5, '0');
+                ClientLogger.Info($"branchno:{branchno} 执行:pr_wxsf_member_charge_write_mid_wct '{flow_no}','{member.memberNo}',{amount + presentAmount},{amount},'{wx_flow_no}'");
+                Conn.Execute("pr_wxsf_member_charge_write_mid_wct", new { flow_no, card_id = member.memberNo, oper_type = "0", oper_date = DateTime.Now, amt = amount + presentAmount, receipt_amt = amount, wx_flow_no, branch_no = branchno, is_proc = "0", ch_ver = "1" }, null, null, CommandType.StoredProcedure);
+                var param = new DynamicParameters();
+                param.Add("flow_no", flow_no);
+                param.Add("card_id", member.memberNo);
+                param.Add("oper_type", "0");
+                param.Add("card_amount", DESHelper.MemAmountEncrypt(member.amount + amount + presentAmount));
+                param.Add("card_receiptamount", DESHelper.MemAmountEncrypt(member.realamount + amount));
+                param.Add("num_amount", member.amount);
+                param.Add("pre_amount", member.num_amount);
+                param.Add("num_receiptamount", member.realamount);
+                param.Add("vch_salebranchno", "");
+                param.Add("tableno", "");
+                param.Add("FlowNo_UUID", "");
+                Conn.Execute("pr_wxsf_member_charge_proc_mid_wct", param, null, null, CommandType.StoredProcedure);
+                return new APIResult { State = true, Data = flow_no };
+            }
+            catch (Exception ex)
+            {
+                ClientLogger.Error("pr_wxsf_member_charge_write_mid_wct||pr_wxsf_member_charge_proc_mid_wct", ex);
+                return new APIResult { State = false, Msg = ex.Message };
+            }
+        }
+
         #endregion
 
         #region 门店库未提供的会员功能
@@ -394,7 +429,6 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
         public APIResult BuyPlusMember(string memberno, string sxid, string plus_id, string outtradeno, DateTime tradedate) => Unsupported(nameof(BuyPlusMember));
         public APIResult GetDepositPresent(string memberno, string branchNo, decimal floatRecharge_amount) => Unsupported(nameof(GetDepositPresent));
         public APIResult GetDepositPresentPreView(string depositno) => Unsupported(nameof(GetDepositPresentPreView));
-        public APIResult RechargeOrPay(string branchno, string sxid, string phoneno, decimal amount, decimal presentAmount, string wx_flow_no, string tableno, string MarketingPlanNo, int OtherPresentID, string pay_way, string oper_type, string memberno) => Unsupported(nameof(RechargeOrPay));
         public APIResult SendTicket(string memberno, string vch_ticketname, DateTime begin, DateTime end, decimal num, decimal ticket_amt, decimal num_amt, DateTime begin_time, DateTime end_time, string origin, decimal num_buyprice, string ls_mess, string vch_branchno, string vch_week) => Unsupported(nameof(SendTicket));
         public APIResult SendTicketShare(string memberno, string vch_ticketname, DateTime begin, DateTime end, decimal num, decimal ticket_amt, decimal num_amt, DateTime begin_time, DateTime end_time, string origin, string ticket_type, string share_ticketno, string oldmemberno) => Unsupported(nameof(SendTicketShare));
         public APIResult SendTicketPresent(string memberno_old, string memberno_new, string tickettype, string ticketno, string int_id) => Unsupported(nameof(SendTicketPresent));
