@@ -53,6 +53,8 @@ namespace EVMETOR.KZService.Service
             order.Business = ClientConfig.Current.SaleMode.ToLower() == "pos" ? "1" : "2";
             order.OperID = Singleton<OperatorModel>.Instance.VchOperID;
             order.Bustype = bustype;
+            order.Busmode = "1";
+            order.Upflag = "N";
             order.OperDate = DateTime.Now;
             var ordertable = new OrderTempTableModel
             {

@@ -942,6 +942,15 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                                 )");
                     }
 
+                    // The temp order's columns that the till's entity mappings (070 OrderTempTable,
+                    // OrderTempDish) write as well.
+                    db.Execute("alter table selrofen_u_tmp_table add column if not exists vch_markid varchar(6) null, add column if not exists vch_waiter varchar(6) null, add column if not exists billnomemo varchar(100) null, add column if not exists vch_banquettypeno varchar(2) null, add column if not exists vch_memberno varchar(50) null");
+                    db.Execute("alter table selrofen_u_tmp_orderdish add column if not exists vch_lscseriesno varchar(2) null, add column if not exists kz_flowid varchar(50) null, add column if not exists vch_impower varchar(6) null, add column if not exists num_price_suit numeric(18, 2) null, add column if not exists int_barcode int null, add column if not exists cook_batch_mark_no varchar(30) null, add column if not exists is_replenish char(1) null, add column if not exists is_tea_fee char(1) null");
+                    // The KZ plug-in's links of its cloud orders to the till's bills, and the bills settled
+                    // at the till for the KZ upload (093's KZ tables, for the branch PostgreSQL).
+                    db.Execute("create table if not exists selrofen_kz_order_bill (int_flowid serial primary key, kzorderno varchar(50) not null, ch_billno varchar(15) not null, dt_operdate timestamp(0) without time zone null, ch_payno varchar(15) null, iskz varchar(2) null default '1')");
+                    db.Execute("create table if not exists kz_orderlist (int_flowid serial primary key, vch_fordernum varchar(100) null, vch_ftablecode varchar(20) null, vch_forderstate varchar(2) null, vch_billno varchar(15) null, vch_state varchar(2) null, date_createdate timestamp(0) without time zone null, date_operdate timestamp(0) without time zone null, int_cnt int null default 0, vch_memo varchar(100) null, vch_payno varchar(15) null)");
+
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_bt_paymode'");
                     if (recordCount == 0)
                     {

@@ -21,6 +21,9 @@ namespace EVMETOR.Middleware.Data
     public class PGSqlHelper : NPoco.Database, IDatabaseHelper
     {
         private static readonly Regex ParameterPattern = new Regex(@"(?<![@\w])[@:]([A-Za-z_][A-Za-z0-9_]*)", RegexOptions.Compiled);
+        // Names quoted as SQL Server/SQLite quote them ([ch_billno], as the entity mappings write
+        // their statements) are plain names in PostgreSQL.
+        private static readonly Regex BracketName = new Regex(@"\[([A-Za-z_][A-Za-z0-9_]*)\]", RegexOptions.Compiled);
         private readonly Dictionary<string, HashSet<string>> _tableColumns = new Dictionary<string, HashSet<string>>(StringComparer.OrdinalIgnoreCase);
 
         public PGSqlHelper(string connectionString)
@@ -123,6 +126,7 @@ namespace EVMETOR.Middleware.Data
 
         private DbCommand BuildCommand(string sql, CommandType cmdType, object[] args)
         {
+            sql = BracketName.Replace(sql, "$1");
             args = Flatten(args);
             var dbParams = args.OfType<DbParameter>().ToList();
             if (this.EnableNamedParams && dbParams.Count == args.Length && dbParams.Count > 0 && this.ReNameParams)
