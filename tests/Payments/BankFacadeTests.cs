@@ -69,6 +69,18 @@ namespace Enterprise.Tests.Payments
         }
 
         [Fact]
+        public void Adapter_051_stops_when_its_terminal_does_not_answer()
+        {
+            new BankSetting { BankCode = "051" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.Pay, Amount = 12.34m, PosID = "01", OperID = "1001", FlowNo = "000001" });
+
+            Assert.Equal(TransType.Pay, result.TransType);
+            Assert.Equal(0, result.Response);
+            Assert.Equal("密码键盘连接失败", result.MessageText);
+        }
+
+        [Fact]
         public void Request_without_a_configured_bank_fails()
         {
             new BankSetting { BankCode = "" }.Save();
