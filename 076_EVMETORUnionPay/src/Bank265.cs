@@ -8,6 +8,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using EVMETOR.UnionPay.HENANSCANPAY;
+using com.unionpay.acp.sdk;
 
 namespace EVMETOR.UnionPay
 {

@@ -1,6 +1,6 @@
 // Small replacement for the UnionPay online-payment (ACP) SDK (not served): the settings, the
-// request signing and the form post that UPACP.ACPRequest calls. Settings come from the program's
-// .config appSettings ("acpsdk.merId", "acpsdk.backTransUrl", "acpsdk.signCert.path", ...).
+// request signing and the form post that UPACP.ACPRequest calls, and the JSON post of
+// HENANSCANPAY.ACPRequest. Settings come from the program's .config appSettings ("acpsdk.merId", "acpsdk.backTransUrl", "acpsdk.signCert.path", ...).
 // Signing needs the merchant's certificate (PKCS#12) and checking a reply needs the gateway's
 // certificate ("acpsdk.validateCert.path"); neither is had here, so without them a request is
 // refused before it is sent, and a reply is never taken as valid.
@@ -113,6 +113,21 @@ namespace com.unionpay.acp.sdk
             {
                 client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded;charset=" + encoding.WebName;
                 return SDKUtil.ParseQString(client.UploadString(url, SDKUtil.CreateLinkString(data, false, true, encoding)), encoding);
+            }
+        }
+
+        /// <summary>
+        /// The gateway form (河南农信, adapter 265): the head fields go as request headers, the body
+        /// fields (signature and payload) as a JSON object; returns the reply text
+        /// </summary>
+        public static string Post(Dictionary<string, string> head, Dictionary<string, string> body, string url, Encoding encoding)
+        {
+            using (WebClient client = new WebClient { Encoding = encoding })
+            {
+                foreach (KeyValuePair<string, string> kv in head.Where(kv => !body.ContainsKey(kv.Key)))
+                    client.Headers[kv.Key] = HttpUtility.UrlEncode(kv.Value ?? "", encoding);
+                client.Headers[HttpRequestHeader.ContentType] = "application/json;charset=" + encoding.WebName;
+                return client.UploadString(url, "{" + string.Join(",", body.Select(kv => "\"" + kv.Key + "\":\"" + HttpUtility.JavaScriptStringEncode(kv.Value ?? "") + "\"")) + "}");
             }
         }
     }

@@ -8,10 +8,11 @@ using Xunit;
 namespace Enterprise.Tests.Payments
 {
     /// <summary>
-    /// Scan-pay adapters whose pay windows are FrmPUSIPayInit (268), FrmACPInit (126) or none
-    /// (407). The PUSI adapters build the terminal's JSON request (PUSIPayPosData); the terminal
+    /// Scan-pay adapters whose pay windows are FrmPUSIPayInit (268), FrmACPInit (126, and
+    /// HENANSCANPAY's for 265) or none (407). The PUSI adapters build the terminal's JSON request
+    /// (PUSIPayPosData); the terminal
     /// library is not had here, so a request ends at the library call and is in the day log.
-    /// Adapter 126 signs its UnionPay request with the merchant certificate, not had here.
+    /// Adapters 126 and 265 sign their requests with the merchant certificate, not had here.
     /// </summary>
     public class ScanPayTests : IDisposable
     {
@@ -111,6 +112,24 @@ namespace Enterprise.Tests.Payments
 
             Assert.Equal(0, result.Response);
             Assert.Equal("消费交易失败：未配置签名证书(acpsdk.signCert.path)", result.MessageText);
+        }
+
+        [Fact]
+        public void Adapter_265_refuses_to_send_an_unsigned_request()
+        {
+            string ini = Application.StartupPath + "\\bankinfos.ini";
+            File.WriteAllText(ini, "[info]\r\npayurl=http://127.0.0.1:9/\r\n");
+            try
+            {
+                BankParm result = Send("265", new BankParm { TransType = TransType.Pay, Amount = 8m, PosID = "01", OperID = "1001" }, "6212345678901234567");
+
+                Assert.Equal(0, result.Response);
+                Assert.Equal("消费交易失败：未配置签名证书(acpsdk.signCert.path)", result.MessageText);
+            }
+            finally
+            {
+                File.Delete(ini);
+            }
         }
     }
 }

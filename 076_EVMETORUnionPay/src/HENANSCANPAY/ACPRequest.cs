@@ -8,6 +8,8 @@ using System.Text;
 using EVMETOR.UnionPay;
 using System.Threading;
 using System.Windows.Forms;
+using com.unionpay.acp.sdk;
+using Callback = EVMETOR.UnionPay.Act;
 #endregion
 
 namespace EVMETOR.UnionPay.HENANSCANPAY {

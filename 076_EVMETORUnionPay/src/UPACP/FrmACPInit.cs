@@ -19,12 +19,17 @@ namespace EVMETOR.UnionPay.UPACP
 
         protected override void ShowWait(string payCode, string amount)
         {
-            using (FrmACPManager manager = new FrmACPManager(_input, payCode))
+            using (FrmACPManager manager = CreateManager(_input, payCode))
             {
                 manager.ShowDialog();
                 Result = manager.Result;
                 Message = manager.Message;
             }
+        }
+
+        protected virtual FrmACPManager CreateManager(BankParm input, string payCode)
+        {
+            return new FrmACPManager(input, payCode);
         }
     }
 }

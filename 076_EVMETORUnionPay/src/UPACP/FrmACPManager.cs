@@ -21,11 +21,11 @@ namespace EVMETOR.UnionPay.UPACP
             set { result = value; }
         }
 
-        BankParm input = new BankParm();
+        protected BankParm input = new BankParm();
 
         bool result = false;
 
-        private string qrCode = string.Empty;
+        protected string qrCode = string.Empty;
         private string message = "";
         public string Message
         {
@@ -33,7 +33,7 @@ namespace EVMETOR.UnionPay.UPACP
             set { this.message = value; }
         }
 
-        private string orderId = "";
+        protected string orderId = "";
 
         private int cnt = 0;
 
@@ -115,10 +115,15 @@ namespace EVMETOR.UnionPay.UPACP
                 reqInput.queryId = input.ReferenceNo;
                 reqInput.origOrderId = input.Memo;
             }
+            Undo(reqInput);
+        }
+
+        protected virtual void Undo(ACPParam reqInput)
+        {
             ACPRequest.ConsumptionUndo(reqInput, PayCallBack);
         }
 
-        private void bwTrans_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        protected virtual void bwTrans_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             ACPParam myReq = new ACPParam();
             // Kept in a field so the cancel button can name this payment as origOrderId.
@@ -198,7 +203,7 @@ namespace EVMETOR.UnionPay.UPACP
         /// and code 2 with Result false. Any other code is ignored, and nothing runs once the form
         /// is disposed or not yet created.
         /// </summary>
-        private void PayCallBack(int ret, string msg)
+        protected void PayCallBack(int ret, string msg)
         {
             if (this.Created && !this.IsDisposed)
             {
