@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using EVMETOR.UnionPay.gznxqny;
-using EvmetorPosCore;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,15 +1,23 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using EVMETOR.UnionPay;
+using Org.BouncyCastle.Pkcs;
+using Org.BouncyCastle.Security;
+using Org.BouncyCastle.X509;
 using Xunit;
 
 namespace Enterprise.Tests.Payments
 {
     /// <summary>
     /// Scan-pay adapters whose pay windows are FrmPUSIPayInit (268), FrmACPInit (126, and
-    /// HENANSCANPAY's for 265) or none (407). The PUSI adapters build the terminal's JSON request
+    /// HENANSCANPAY's for 265), FrmgznxqnyInit_Ex (244) or none (407). The PUSI adapters build the terminal's JSON request
     /// (PUSIPayPosData); the terminal
     /// library is not had here, so a request ends at the library call and is in the day log.
     /// Adapters 126 and 265 sign their requests with the merchant certificate, not had here.
@@ -112,6 +120,53 @@ namespace Enterprise.Tests.Payments
 
             Assert.Equal(0, result.Response);
             Assert.Equal("消费交易失败：未配置签名证书(acpsdk.signCert.path)", result.MessageText);
+        }
+
+        [Fact]
+        public void Adapter_244_sends_a_signed_scan_payment_and_reports_the_gateway_refusal()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            HttpListener http = new HttpListener();
+            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            http.Start();
+            string posted = null;
+            Task server = Task.Run(() =>
+            {
+                HttpListenerContext ctx = http.GetContext();
+                posted = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                byte[] reply = Encoding.UTF8.GetBytes("{\"retCode\":\"100001\",\"retMsg\":\"商户不存在\"}");
+                ctx.Response.OutputStream.Write(reply, 0, reply.Length);
+                ctx.Response.Close();
+            });
+            string ini = Application.StartupPath + "\\gznxqny.ini";
+            using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024))
+            {
+                var keys = DotNetUtilities.GetRsaKeyPair(rsa);
+                File.WriteAllText(ini, "[Info]\r\npayurl=http://127.0.0.1:" + port + "/pay\r\n"
+                    + "strPriKey=" + Convert.ToBase64String(PrivateKeyInfoFactory.CreatePrivateKeyInfo(keys.Private).GetDerEncoded()) + "\r\n"
+                    + "strPublicKey=" + Convert.ToBase64String(SubjectPublicKeyInfoFactory.CreateSubjectPublicKeyInfo(keys.Public).GetDerEncoded()) + "\r\n");
+            }
+            try
+            {
+                BankParm result = Send("244", new BankParm { TransType = TransType.Pay, Amount = 8m, PosID = "01", OperID = "1001", FlowNo = "F0001" }, "6212345678901234567");
+
+                Assert.True(server.Wait(5000));
+                Assert.Equal(0, result.Response);
+                Assert.Equal("付款失败！交易返回:100001商户不存在", result.MessageText);
+                Assert.Contains("qrcode=6212345678901234567", posted);
+                Assert.Contains("total_amount=8.00", posted);
+                Assert.Contains("mer_order_no=F0001", posted);
+                Assert.Contains("&sign=", posted);
+                Assert.Contains("&token=", posted);
+            }
+            finally
+            {
+                http.Close();
+                File.Delete(ini);
+            }
         }
 
         [Fact]
