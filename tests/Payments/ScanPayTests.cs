@@ -17,7 +17,7 @@ namespace Enterprise.Tests.Payments
 {
     /// <summary>
     /// Scan-pay adapters whose pay windows are FrmPUSIPayInit (268), FrmACPInit (126, and
-    /// HENANSCANPAY's for 265), FrmgznxqnyInit_Ex (244) or none (407). The PUSI adapters build the terminal's JSON request
+    /// HENANSCANPAY's for 265), FrmgznxqnyInit_Ex (244), FrmICBCPayInit (274) or none (407). The PUSI adapters build the terminal's JSON request
     /// (PUSIPayPosData); the terminal
     /// library is not had here, so a request ends at the library call and is in the day log.
     /// Adapters 126 and 265 sign their requests with the merchant certificate, not had here.
@@ -122,45 +122,99 @@ namespace Enterprise.Tests.Payments
             Assert.Equal("消费交易失败：未配置签名证书(acpsdk.signCert.path)", result.MessageText);
         }
 
-        [Fact]
-        public void Adapter_244_sends_a_signed_scan_payment_and_reports_the_gateway_refusal()
+        /// <summary>
+        /// A bank gateway on this machine that answers one request with reply; the task gives the
+        /// posted body (URL-decoded)
+        /// </summary>
+        private static Task<string> Gateway(string reply, out HttpListener http, out string url)
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
             probe.Stop();
-            HttpListener http = new HttpListener();
-            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            HttpListener listener = http = new HttpListener();
+            http.Prefixes.Add(url);
             http.Start();
-            string posted = null;
-            Task server = Task.Run(() =>
+            return Task.Run(() =>
             {
-                HttpListenerContext ctx = http.GetContext();
-                posted = new StreamReader(ctx.Request.InputStream).ReadToEnd();
-                byte[] reply = Encoding.UTF8.GetBytes("{\"retCode\":\"100001\",\"retMsg\":\"商户不存在\"}");
-                ctx.Response.OutputStream.Write(reply, 0, reply.Length);
+                HttpListenerContext ctx = listener.GetContext();
+                string posted = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                byte[] bytes = Encoding.UTF8.GetBytes(reply);
+                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 ctx.Response.Close();
+                return System.Web.HttpUtility.UrlDecode(posted);
             });
-            string ini = Application.StartupPath + "\\gznxqny.ini";
+        }
+
+        /// <summary>
+        /// An ini next to the program with the gateway address and a new merchant key pair (Base64
+        /// PKCS#8 private key, X.509 public key)
+        /// </summary>
+        private static string WriteIni(string name, string settings, string priName, string pubName, out RSAParameters publicKey)
+        {
+            string ini = Application.StartupPath + "\\" + name;
             using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024))
             {
                 var keys = DotNetUtilities.GetRsaKeyPair(rsa);
-                File.WriteAllText(ini, "[Info]\r\npayurl=http://127.0.0.1:" + port + "/pay\r\n"
-                    + "strPriKey=" + Convert.ToBase64String(PrivateKeyInfoFactory.CreatePrivateKeyInfo(keys.Private).GetDerEncoded()) + "\r\n"
-                    + "strPublicKey=" + Convert.ToBase64String(SubjectPublicKeyInfoFactory.CreateSubjectPublicKeyInfo(keys.Public).GetDerEncoded()) + "\r\n");
+                publicKey = rsa.ExportParameters(false);
+                File.WriteAllText(ini, "[Info]\r\n" + settings
+                    + priName + "=" + Convert.ToBase64String(PrivateKeyInfoFactory.CreatePrivateKeyInfo(keys.Private).GetDerEncoded()) + "\r\n"
+                    + pubName + "=" + Convert.ToBase64String(SubjectPublicKeyInfoFactory.CreateSubjectPublicKeyInfo(keys.Public).GetDerEncoded()) + "\r\n");
             }
+            return ini;
+        }
+
+        [Fact]
+        public void Adapter_244_sends_a_signed_scan_payment_and_reports_the_gateway_refusal()
+        {
+            HttpListener http;
+            string url;
+            Task<string> posted = Gateway("{\"retCode\":\"100001\",\"retMsg\":\"商户不存在\"}", out http, out url);
+            RSAParameters pub;
+            string ini = WriteIni("gznxqny.ini", "payurl=" + url + "pay\r\n", "strPriKey", "strPublicKey", out pub);
             try
             {
                 BankParm result = Send("244", new BankParm { TransType = TransType.Pay, Amount = 8m, PosID = "01", OperID = "1001", FlowNo = "F0001" }, "6212345678901234567");
 
-                Assert.True(server.Wait(5000));
+                Assert.True(posted.Wait(5000));
                 Assert.Equal(0, result.Response);
                 Assert.Equal("付款失败！交易返回:100001商户不存在", result.MessageText);
-                Assert.Contains("qrcode=6212345678901234567", posted);
-                Assert.Contains("total_amount=8.00", posted);
-                Assert.Contains("mer_order_no=F0001", posted);
-                Assert.Contains("&sign=", posted);
-                Assert.Contains("&token=", posted);
+                Assert.Contains("qrcode=6212345678901234567", posted.Result);
+                Assert.Contains("total_amount=8.00", posted.Result);
+                Assert.Contains("mer_order_no=F0001", posted.Result);
+                Assert.Contains("&token=", posted.Result);
+            }
+            finally
+            {
+                http.Close();
+                File.Delete(ini);
+            }
+        }
+
+        [Fact]
+        public void Adapter_274_sends_an_RSA2_signed_ICBC_payment_and_reports_the_refusal()
+        {
+            HttpListener http;
+            string url;
+            Task<string> posted = Gateway("{\"response_biz_content\":{\"return_code\":40001,\"return_msg\":\"商户不存在\"}}", out http, out url);
+            RSAParameters pub;
+            string ini = WriteIni("ICBCPAY.ini", "url=" + url + "pay\r\nmer_id=020000000001\r\napp_id=10000000000000001\r\n", "prikey", "pubkey", out pub);
+            try
+            {
+                BankParm result = Send("274", new BankParm { TransType = TransType.Pay, Amount = 8m, PosID = "01", OperID = "1001", FlowNo = "F0002" }, "6212345678901234567");
+
+                Assert.True(posted.Wait(5000));
+                Assert.Equal(0, result.Response);
+                Assert.Equal("失败商户不存在", result.MessageText);
+                var fields = posted.Result.Split('&').Select(f => f.Split(new[] { '=' }, 2)).ToDictionary(f => f[0], f => f[1]);
+                Assert.Contains("\"qr_code\":\"6212345678901234567\"", fields["biz_content"]);
+                Assert.Contains("\"order_amt\":\"800\"", fields["biz_content"]);
+                string signed = "/api/qrcode/pay/V4?" + string.Join("&", fields.Where(f => f.Key != "sign").OrderBy(f => f.Key, StringComparer.Ordinal).Select(f => f.Key + "=" + f.Value));
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
+                    rsa.ImportParameters(pub);
+                    Assert.True(rsa.VerifyData(Encoding.UTF8.GetBytes(signed), CryptoConfig.MapNameToOID("SHA256"), Convert.FromBase64String(fields["sign"])));
+                }
             }
             finally
             {

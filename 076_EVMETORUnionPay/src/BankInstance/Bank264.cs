@@ -109,7 +109,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     payTime = payAmount.ToString().PadLeft(12, '0');
                     str_input.transType = fun(2,"05");
                     str_input.transAmount = fun(12, payTime);
-					FrmBankchoose264 bankFrm = new FrmBankchoose264();
+					FrmBankchoose159 bankFrm = new FrmBankchoose159();
 					// The chooser dialog decides the route: the "01银联消费" option goes to the
 					// terminal, and any other non-empty choice goes through the scan-to-pay form.
 					bankFrm.ShowDialog ();

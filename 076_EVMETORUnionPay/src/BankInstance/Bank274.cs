@@ -51,7 +51,7 @@ namespace EVMETOR.UnionPay.BankInstance
 		}
 		public BankParm CallMeth(BankParm input, string ls_transType)
 		{
-			BankParm bankParm = default(BankParm);
+			BankParm bankParm = new BankParm();
 			ICBCPayRetParam iCBCPayRetParam = new ICBCPayRetParam();
 			bankParm.Response = 0;
 			// Only code "02" gives a result. Any other value falls through and returns the
