@@ -1,6 +1,6 @@
-// Stand-in for the agricultural-bank TrustPay client SDK (not served): its namespaces only. Bank
-// adapters 038, 112, 113, 253, 261, 302 and 400 import them (using lines) and call none of their
-// members, so each namespace holds one empty marker type.
+// Stand-in for the agricultural-bank TrustPay client SDK (not served): the namespaces that bank
+// adapters 038, 112, 113, 253, 261, 302 and 400 import (using lines) without calling any of their
+// members, so each holds one empty marker type. Adapter 240's classes are in AbcTrustPay.cs.
 namespace TrustPayClient
 {
     internal static class SdkNamespace { }

@@ -17,7 +17,7 @@ namespace Enterprise.Tests.Payments
 {
     /// <summary>
     /// Scan-pay adapters whose pay windows are FrmPUSIPayInit (268), FrmACPInit (126, and
-    /// HENANSCANPAY's for 265), FrmgznxqnyInit_Ex (244), FrmICBCPayInit (274) or none (407). The PUSI adapters build the terminal's JSON request
+    /// HENANSCANPAY's for 265), FrmgznxqnyInit_Ex (244), FrmICBCPayInit (274) or none (407, 240). The PUSI adapters build the terminal's JSON request
     /// (PUSIPayPosData); the terminal
     /// library is not had here, so a request ends at the library call and is in the day log.
     /// Adapters 126 and 265 sign their requests with the merchant certificate, not had here.
@@ -220,6 +220,37 @@ namespace Enterprise.Tests.Payments
             {
                 http.Close();
                 File.Delete(ini);
+            }
+        }
+
+        [Fact]
+        public void Adapter_240_reports_the_agricultural_bank_refusal_of_a_WeChat_payment()
+        {
+            new BankSetting { BankCode = "240" }.Save();
+            string shown = null;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                if (box == null)
+                    return;
+                var text = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                shown = text != null ? (string)text.GetValue(box) : null;
+                box.Close();
+            };
+            timer.Start();
+            try
+            {
+                Bank bank = new Bank();
+                BankParm result = bank.ParseInput(bank.Request(bank.ParseOutput(new BankParm { TransType = TransType.Pay, Amount = 6m, PosID = "01", OperID = "1001", FlowNo = "F0003", PayCode = "134567890123456789" })));
+
+                Assert.Equal(0, result.Response);
+                Assert.Equal("ER未配置农行商户证书，交易未发送", result.MessageText);
+                Assert.Equal(result.MessageText, shown);
+            }
+            finally
+            {
+                timer.Dispose();
             }
         }
 

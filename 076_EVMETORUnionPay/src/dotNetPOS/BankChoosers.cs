@@ -105,4 +105,21 @@ namespace dotNetPOS
         {
         }
     }
+
+    /// <summary>
+    /// 扫入顾客付款码（接口240）：bankNo 即付款码（"11" 为查询未确认的异常订单），取消时为空
+    /// </summary>
+    public class FrmBankNOchoose : FrmBankchooseBase
+    {
+        public FrmBankNOchoose()
+            : base(new PayMode { Label = "付款码", Value = "", NeedsCode = true })
+        {
+        }
+
+        protected override void OnFormClosed(System.Windows.Forms.FormClosedEventArgs e)
+        {
+            bankNo = QrCode;
+            base.OnFormClosed(e);
+        }
+    }
 }
