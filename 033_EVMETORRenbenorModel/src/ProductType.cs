@@ -22,6 +22,13 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 专卖店版（ZM）
         /// </summary>
-        PRODUCFLAG_GOOD = EvmetorZM
+        PRODUCFLAG_GOOD = EvmetorZM,
+        // 其他版本的产品（烘焙不是其中之一）
+        AIMS = 5,
+        HEJ = 6,
+        Restaurant = 7,
+        UMP_SIM = 8,
+        XMB = 9,
+        硕思百货企业版 = 10
     }
 }

@@ -29,6 +29,7 @@ namespace EVMETOR.Renbenor.Model
         NFCP=14,
         JDSM=15,
         SGSS =16,
+        EDU = 17,
         MILK=18
     }
 }

@@ -44,6 +44,13 @@ namespace EVMETOR.ExControls
         D = VipPrice,
         /// <summary>进价</summary>
         Purprice = InPrice,
+        // 前台（POS）列的写法：售价/金额列随售价位，数量等不受控；FrmPos 按自己的位判断
+        StoreSale = SalePrice,
+        Vip = VipPrice,
+        Default = None,
+        Number = None,
+        SalePriceNoCost = WsPrice,
+        NewPrice = VipPrice,
         // 报表打印按 PriceRight 的同一位判断：Amount1/Amount2 第0位，Price 第1位，Discount 第2位，DiscAmount 第3位
         Amount1 = InPrice,
         Amount2 = CostPrice,

@@ -79,7 +79,21 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         商品查询 = ItemQuery,
         挂账收款 = HungAccount,
         Reprint = RePrint,
-        NUMMofity = ReduceQty
+        NUMMofity = ReduceQty,
+        // 029 前台其他版本的写法（按各处提示的功能取同一位）
+        Dct = SingleDiscount,
+        PosPrice = SinglePrice,
+        OpenCashier = OpenDraw,
+        SaleCancel = AllDelete,
+        CanOrder = AllDelete,          // 整单取消（PayOperForAllCanBll.AllCan）
+        HungBillDel = HungBill,
+        POS_SUPER_GRANT_UNLOCK = HungBill, // 挂单
+        Quh = BillQuery,               // 交易查询
+        CanSaleGua = HungAccount,      // 挂账
+        POS_STORED_VALUE = VipRecharge,
+        换货_退货 = Return,
+        // FrmJudgeGrant 未传入权限时的初值（不是权限位）
+        Other = 21
     }
     /// <summary>
     /// 业务操作
@@ -119,7 +133,36 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         点货中 = OpNone,
         收款中 = OpTotal,
         找零中 = OpChange,
-        客显初始化 = OpCustDisplay
+        客显初始化 = OpCustDisplay,
+
+        // 029 前台其他版本的写法。收银机只有两个状态：录入商品（空闲或已有商品行，由商品行数区分）
+        // 与结算（打开付款窗口前）；付款窗口打开时设回录入状态，它的功能键在该状态下可用。
+        // 同名也用作客显状态：录入 = 点货中，结算/合计 = 收款中，找零 = 找零中。
+        Default = OpNone,
+        Normal = OpNone,
+        PosStateNormal = OpNone,
+        POS_OP_IDLING = OpNone,
+        POS_OP_INIT = OpNone,
+        Init = OpNone,
+        准备收银 = OpNone,
+        无交易 = OpNone,
+        有交易 = OpNone,
+        销售过程中 = OpNone,
+        开始 = OpNone,
+        Sale = OpNone,
+        SaleStart = OpNone,
+        New = OpNone,
+        Standby = OpNone,
+        Iching = OpNone,
+        Idle = OpNone,
+        PosIdle = OpNone,
+        Pay = OpTotal,
+        SalePay = OpTotal,
+        Total = OpTotal,
+        PayDisplay = OpTotal,
+        ChgDisplay = OpChange,
+        // 显示销售（锁屏计时不锁）：没有代码设它
+        ShowSale = 104
     }
 
     /// <summary>
@@ -275,6 +318,18 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         POS_SALE_BACK = Return,
         Refund = Return,
         RET = Return,
-        Present_Dram = Gift
+        Present_Dram = Gift,
+        auto = Sale,                   // FrmMain 的初值，载入时设为零售
+        // 其他销售方式：线A没有代码写入它们的 sell_way，各取一个不与 A/B/C 重复的字母
+        Batch = 69,                    // 批发 'E'
+        Wholesale = Batch,
+        VipSale = 70,                  // 'F'
+        VipSaleBack = 71,              // 'G'
+        Lend = 72,                     // 'H'
+        In = 73,                       // 'I'
+        Out = 79,                      // 'O'
+        SAV = 83,                      // 储值 'S'
+        POS_SALEWAY_SR = SAV,
+        SelfServeRetail = 82           // 'R'
     }
 }
