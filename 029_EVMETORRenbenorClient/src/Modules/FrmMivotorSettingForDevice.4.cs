@@ -419,7 +419,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 // Only the success and failure messages are shown. Any exception, including a bad
                 // serial setting, also counts as a failure.
                 decimal dec = 0;
-                if (BalanceFatory.GetData(type, out dec))
+                if (BalanceFatory.GetData(type, ref dec))
                 {
                     MsgBox.Show("测试成功！输出： " + dec.ToString());
                 }

@@ -133,11 +133,11 @@ namespace EVMETOR.Renbenor.Client.POS
             }
             if (!String.IsNullOrEmpty(GParam.DefaultPrinterName) && GParam.DefaultPrinterName.Contains("托利多ISMART"))
             {
-                Balance.TLDISMART.OpenPrinter_stdcall();
+                global::EVMETOR.Hardware.Balance.TLDISMART.OpenPrinter_stdcall();
                 foreach (PrintString prt in lstPrtString)
                 {
                     string prtstr = prt.PrtSrt + "\n";
-                    Balance.TLDISMART.PrintText_stdcall(new System.Text.StringBuilder(prtstr), 24);
+                    global::EVMETOR.Hardware.Balance.TLDISMART.PrintText_stdcall(new System.Text.StringBuilder(prtstr), 24);
                 }
                 string FootEmptyLine = "";
                 // This appends PrintInfo.FootEmptyLine blank lines after the statement.
@@ -145,9 +145,9 @@ namespace EVMETOR.Renbenor.Client.POS
                 {
                     FootEmptyLine += "  \n";
                 }
-                Balance.TLDISMART.PrintText_stdcall(new System.Text.StringBuilder(FootEmptyLine), 24);
-                Balance.TLDISMART.BeginPrint_stdcall();
-                Balance.TLDISMART.ClosePrinterEx_stdcall();
+                global::EVMETOR.Hardware.Balance.TLDISMART.PrintText_stdcall(new System.Text.StringBuilder(FootEmptyLine), 24);
+                global::EVMETOR.Hardware.Balance.TLDISMART.BeginPrint_stdcall();
+                global::EVMETOR.Hardware.Balance.TLDISMART.ClosePrinterEx_stdcall();
             }
             else
             {

@@ -17,6 +17,7 @@ using EVMETOR.Renbenor.Model.Pos.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
 using EVMETOR.Renbenor.BLL.Common;
+using SWK_SaleWayType = EVMETOR.Renbenor.Model.Pos.Enums.PosSaleWay;
 
 namespace EVMETOR.Renbenor.Client.POS
 {

@@ -16,6 +16,7 @@ using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Client.POS.Vip;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Model.Pos.Enums;
+using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll
 {

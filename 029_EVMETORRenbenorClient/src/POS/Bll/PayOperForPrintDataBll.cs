@@ -20,6 +20,8 @@ using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Model.Pos.Device;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Util;
+using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+using DIGI5800 = EVMETOR.Hardware.Balance.DIGI5800;
 
 namespace EVMETOR.Renbenor.Client.POS.Bll
 {

@@ -311,6 +311,7 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         POS_SALE_NORMAL = Sale,
         A = Sale,
         Retail = Sale,
+        零售 = Sale,
         NormalWay = Sale,
         BACKUP = Return,
         Sale_Return = Return,
