@@ -29,6 +29,14 @@ namespace EVMETOR.Renbenor.ExControls
         [DefaultValue(0)]
         public int TextType { get; set; }
 
+        /// <summary>
+        /// The text typed, as the till's query boxes read it.
+        /// </summary>
+        public string GetText()
+        {
+            return Text;
+        }
+
         [DefaultValue(0)]
         public int ByteCount { get; set; }
 

@@ -236,6 +236,11 @@ namespace EVMETOR.ExControls
             _direction = AlignmentMethod.Left;
 
         }  
+        public DataColumnParm(string columnName, string headText, int width, bool isVisiable, bool isReadonly)
+            : this(columnName, headText, width, isVisiable)
+        {
+            _isReadonly = isReadonly;
+        }
         public DataColumnParm(string columnName, string headText, int width)
         {
             _columnName = columnName;

@@ -120,14 +120,14 @@ namespace EVMETOR.Renbenor.Client.Common
                     baudRate = 9600;
                     string agent = GCommonBll.GetSysParm("000", "agentid", "");
                     _devReadWirter = new RW_SLE4442();
-                    _devReadWirter.Init(portName, baudRate, agent);
+                    _devReadWirter.Init(portName, (int)baudRate, agent);
                 }
                 else if (save.ToUpper() == "SLE4428")
                 {
                     baudRate = 9600;
                     string agent = GCommonBll.GetSysParm("000", "agentid", "");
                     _devReadWirter = new RW_SLE4428();
-                    _devReadWirter.Init(portName, baudRate, agent);
+                    _devReadWirter.Init(portName, (int)baudRate, agent);
                 }
                 else
                 {
@@ -147,7 +147,7 @@ namespace EVMETOR.Renbenor.Client.Common
                         _devReadWirter = new RW_X86_MW_RF35LT_M1();
                     }
 
-                    _devReadWirter.Init(portName, baudRate, m1);
+                    _devReadWirter.Init(portName, (int)baudRate, m1);
                 }
 
                 return true;
@@ -183,7 +183,7 @@ namespace EVMETOR.Renbenor.Client.Common
                     return false;
                 }
 
-                _devReadWirter.Init(portName, baudRate, mw);
+                _devReadWirter.Init(portName, (int)baudRate, mw);
 
                 return true;
             }

@@ -237,7 +237,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.txtAmount.TabIndex = 14;
             this.txtAmount.Text = "0.00";
             this.txtAmount.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.txtAmount.TextType = EVMETOR.Renbenor.ExControls.TextType.Decimal;
+            this.txtAmount.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // label9
             // 

@@ -81,7 +81,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.txtInput.Name = "txtInput";
             this.txtInput.Size = new System.Drawing.Size(305, 32);
             this.txtInput.TabIndex = 4;
-            this.txtInput.TextType = EVMETOR.Renbenor.ExControls.CHRTextType.PRICE;
+            this.txtInput.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // label1
             // 

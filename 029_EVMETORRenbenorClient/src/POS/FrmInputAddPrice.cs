@@ -89,9 +89,7 @@ namespace EVMETOR.Renbenor.Client.POS
         /// <param name="i">0字母数字，1：纯数字，2：只能是数值</param>
         public void SetInputTextType(int i)
         {
-            // The integer is cast directly to CHRTextType, so it must match one of that enum's
-            // values.
-            this.txtInput.TextType = (CHRTextType)i;
+            this.txtInput.TextType = i;
         }
         #endregion
 

@@ -91,7 +91,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.txtInput.Name = "txtInput";
             this.txtInput.Size = new System.Drawing.Size(305, 32);
             this.txtInput.TabIndex = 1;
-            this.txtInput.TextType = EVMETOR.Renbenor.ExControls.CHRTextType.NUM;
+            this.txtInput.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // pnlItemSelect
             // 

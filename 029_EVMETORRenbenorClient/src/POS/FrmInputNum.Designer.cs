@@ -60,7 +60,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.txtInput.Name = "txtInput";
             this.txtInput.Size = new System.Drawing.Size(305, 32);
             this.txtInput.TabIndex = 2;
-            this.txtInput.TextType = DataType.IntAndDecimal;
+            this.txtInput.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // FrmInputNum
             // 

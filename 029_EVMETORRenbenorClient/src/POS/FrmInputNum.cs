@@ -26,11 +26,11 @@ namespace EVMETOR.Renbenor.Client.POS
             // sign; otherwise it takes IntAndDecimal.
             if (GParam.IsMinusNum) //可输入负数
             {
-                txtInput.TextType = DataType.Numeric;
+                txtInput.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             }
             else
             {
-                txtInput.TextType = DataType.IntAndDecimal;
+                txtInput.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             }
         }
 

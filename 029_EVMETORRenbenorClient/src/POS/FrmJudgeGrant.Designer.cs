@@ -75,7 +75,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.txtUser.Name = "txtUser";
             this.txtUser.Size = new System.Drawing.Size(210, 24);
             this.txtUser.TabIndex = 1;
-            this.txtUser.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.NumberLetters;
+            this.txtUser.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // txtPwd
             // 

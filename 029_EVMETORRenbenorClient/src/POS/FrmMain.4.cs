@@ -18,7 +18,8 @@ using EVMETOR.Renbenor.Client.POS.Bll.Base;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using log4net;
-
+using DisplayStyle = EVMETOR.Win.Controls.DisplayStyle;
+using RoundStyle = EVMETOR.Win.Controls.RoundStyle;
 namespace EVMETOR.Renbenor.Client.POS
 {
     public partial class FrmMain : Form

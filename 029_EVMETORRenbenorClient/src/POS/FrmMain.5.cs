@@ -13,7 +13,8 @@ using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Util;
 using System.Media;
 using Newtonsoft.Json;
-
+using DisplayStyle = EVMETOR.Win.Controls.DisplayStyle;
+using RoundStyle = EVMETOR.Win.Controls.RoundStyle;
 namespace EVMETOR.Renbenor.Client.POS
 {
     public partial class FrmMain : Form

@@ -10,7 +10,8 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Common;
-
+using DisplayStyle = EVMETOR.Win.Controls.DisplayStyle;
+using RoundStyle = EVMETOR.Win.Controls.RoundStyle;
 namespace EVMETOR.Renbenor.Client.POS
 {
     public partial class FrmPayOtherForTouch : Form

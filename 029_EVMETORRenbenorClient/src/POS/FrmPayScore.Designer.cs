@@ -184,7 +184,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.tBxNeedPay.Name = "tBxNeedPay";
             this.tBxNeedPay.Size = new System.Drawing.Size(72, 21);
             this.tBxNeedPay.TabIndex = 9;
-            this.tBxNeedPay.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.Money;
+            this.tBxNeedPay.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // lbRule
             // 
@@ -194,7 +194,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.lbRule.Name = "lbRule";
             this.lbRule.Size = new System.Drawing.Size(263, 21);
             this.lbRule.TabIndex = 8;
-            this.lbRule.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.None;
+            this.lbRule.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // lbMaxAmt
             // 
@@ -206,7 +206,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.lbMaxAmt.Size = new System.Drawing.Size(72, 21);
             this.lbMaxAmt.TabIndex = 7;
             this.lbMaxAmt.Text = "0.00 元";
-            this.lbMaxAmt.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.None;
+            this.lbMaxAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // lbTranRMB
             // 
@@ -218,7 +218,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.lbTranRMB.Size = new System.Drawing.Size(72, 21);
             this.lbTranRMB.TabIndex = 6;
             this.lbTranRMB.Text = "0.00 元";
-            this.lbTranRMB.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.None;
+            this.lbTranRMB.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // lbScore
             // 
@@ -230,7 +230,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.lbScore.Size = new System.Drawing.Size(72, 21);
             this.lbScore.TabIndex = 5;
             this.lbScore.Text = "0.00 元";
-            this.lbScore.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.None;
+            this.lbScore.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // panelFrameTitleEx1
             // 

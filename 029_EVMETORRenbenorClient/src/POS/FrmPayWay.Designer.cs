@@ -120,7 +120,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.txtPayNo.Name = "txtPayNo";
             this.txtPayNo.Size = new System.Drawing.Size(210, 23);
             this.txtPayNo.TabIndex = 2;
-            this.txtPayNo.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.CharacterType.Numeric;
+            this.txtPayNo.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             // 
             // btnSelect
             // 
@@ -164,7 +164,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.txtPayAmt.Name = "txtPayAmt";
             this.txtPayAmt.Size = new System.Drawing.Size(210, 23);
             this.txtPayAmt.TabIndex = 3;
-            this.txtPayAmt.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.CharacterType.Decimal;
+            this.txtPayAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // txtNeedPayAmt
             // 
@@ -175,7 +175,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.txtNeedPayAmt.Name = "txtNeedPayAmt";
             this.txtNeedPayAmt.Size = new System.Drawing.Size(210, 23);
             this.txtNeedPayAmt.TabIndex = 1;
-            this.txtNeedPayAmt.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.CharacterType.Decimal;
+            this.txtNeedPayAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // txtPayName
             // 
@@ -186,7 +186,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.txtPayName.Name = "txtPayName";
             this.txtPayName.Size = new System.Drawing.Size(210, 23);
             this.txtPayName.TabIndex = 0;
-            this.txtPayName.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.CharacterType.Numeric;
+            this.txtPayName.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             // 
             // lbPayAmt
             // 

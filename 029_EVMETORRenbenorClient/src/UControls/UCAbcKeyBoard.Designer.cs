@@ -75,7 +75,7 @@ namespace EVMETOR.Renbenor.Client.UControls
             this.btnCloseBack.BackColor = System.Drawing.Color.Transparent;
             this.btnCloseBack.BaseColor = System.Drawing.Color.FromArgb(255, 220, 152);
             this.btnCloseBack.BeginColor = System.Drawing.Color.FromArgb(255, 245, 224);
-            this.btnCloseBack.DisplayStyle = EVMETOR.Renbenor.ExControls.DisplayStyle.Text;
+            this.btnCloseBack.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btnCloseBack.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btnCloseBack.DownFont = new System.Drawing.Font("宋体", 10F);
             this.btnCloseBack.ForeColor = System.Drawing.Color.FromArgb(32, 32, 32);

@@ -18,6 +18,9 @@ namespace EVMETOR.Win.Controls
         Image,        //只显示图标
         ImageAndText, //图标和文字
         TextPic,      //文字和图片
-        GradientColor //渐变底色，图标和文字
+        GradientColor, //渐变底色，图标和文字
+        // 029 前台按钮的写法：金额键、商品键（名称和价格）只显示文字
+        MoneyKey = Text,
+        PriceText = Text
     }
 }

@@ -12,6 +12,8 @@ namespace EVMETOR.Win.Controls
         Left,
         Right,
         Top,
-        Bottom
+        Bottom,
+        // 029 前台按钮的写法：四角圆角
+        RoundOuter = All
     }
 }

@@ -194,7 +194,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                 GDevice.PosPrinter.ClosePrinter();
             }
             #endregion
-            _frmMain.ResetSaleState(false);
+            _frmMain.ResetSaleState(false, false);
             _frmMain.GeneralRefresh();
             // Temporary recovery data is cleared only after the delivery was saved and the receipt
             // handled, so a crash before this point can still recover the basket.
@@ -746,7 +746,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             }
             else if (_frmMain.BindingSaleFlow.Count == 0)
             {
-                _frmMain.ResetSaleState(false);
+                _frmMain.ResetSaleState(false, false);
             }
             return true;
         }

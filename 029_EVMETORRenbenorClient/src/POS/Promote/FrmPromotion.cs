@@ -9,7 +9,7 @@ using EVMETOR.Renbenor.Client.POS.Bll.Base;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Util;
-
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 namespace EVMETOR.Renbenor.Client.POS.Promote
 {
     public partial class FrmPromotion : EVMETOR.FOOD.Base.FrmChild

@@ -13,7 +13,7 @@ using EVMETOR.Renbenor.Model.Pos;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.Client.POS.Bll.Promote;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
-
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 namespace EVMETOR.Renbenor.Client.POS.Promote
 {
     public partial class FrmSend : EVMETOR.FOOD.Base.FrmChild

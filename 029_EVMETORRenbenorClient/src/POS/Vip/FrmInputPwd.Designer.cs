@@ -69,7 +69,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             this.txtCardPwd.Name = "txtCardPwd";
             this.txtCardPwd.Size = new System.Drawing.Size(305, 32);
             this.txtCardPwd.TabIndex = 1;
-            this.txtCardPwd.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.TextTypeEnum.OnlyNumeric;
+            this.txtCardPwd.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             this.txtCardPwd.UseSystemPasswordChar = true;
             this.txtCardPwd.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtCardId_KeyDown);
             // 

@@ -265,7 +265,9 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
 
         // 线B(生鲜)前台的写法：数据库异常为 Server，其他为 Normal
         Server = SQLError,
-        Normal = Error
+        Normal = Error,
+        // 029 前台：其他（客户端）异常
+        Client = Error
     }
 
     /// <summary>
