@@ -7,6 +7,7 @@ using Microsoft.WinControls.Common;
 
 using Microsoft.Common;
 using Microsoft.WinControls.Composite.BaseBlock;
+using Microsoft.WinControls.Default.DataGrid;
 
 namespace Microsoft.WinControls.Composite.RichSelect
 {

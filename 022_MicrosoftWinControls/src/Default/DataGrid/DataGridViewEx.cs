@@ -190,6 +190,38 @@ namespace Microsoft.WinControls.Default.DataGrid
             InvalidateRow(_rowIndex);
         }
 
+        /// <summary>Disables or enables the rows bound to the given items.</summary>
+        public void SetRowsEnable(IEnumerable _items, bool _enable)
+        {
+            List<object> items = _items.Cast<object>().ToList();
+            foreach (DataGridViewRow row in Rows)
+            {
+                if (row.DataBoundItem != null && items.Contains(row.DataBoundItem)) SetRowEnable(row.Index, _enable);
+            }
+        }
+
+        /// <summary>
+        /// The bound items of the rows whose first check-box cell is ticked (true or "1"); disabled
+        /// rows only with _includeDisabled; the ticks are cleared with _clearChecked.
+        /// </summary>
+        public List<T> GetCheckedList<T>(bool _includeDisabled, bool _clearChecked)
+        {
+            List<T> result = new List<T>();
+            DataGridViewColumn column = Columns.OfType<DataGridViewCheckBoxColumn>().FirstOrDefault();
+            if (column == null) return result;
+            if (IsCurrentCellDirty) CommitEdit(DataGridViewDataErrorContexts.Commit);
+            foreach (DataGridViewRow row in Rows)
+            {
+                DataGridViewCell cell = row.Cells[column.Index];
+                string value = Convert.ToString(cell.Value);
+                if (value != "1" && !value.Equals(bool.TrueString, StringComparison.OrdinalIgnoreCase)) continue;
+                if (!_includeDisabled && !GetRowEnable(row.Index)) continue;
+                if (row.DataBoundItem is T) result.Add((T)row.DataBoundItem);
+                if (_clearChecked) cell.Value = false;
+            }
+            return result;
+        }
+
         /// <summary>Disables or enables one cell; the tip is written over a disabled cell.</summary>
         public void SetCellEnable(DataGridViewCell _cell, bool _enable, string _tip = null)
         {
