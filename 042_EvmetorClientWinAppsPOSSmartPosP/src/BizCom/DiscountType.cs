@@ -82,5 +82,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Add = 80,
         Urge = 81,
         TableMoney = 82,
+        FixPrice = 83,
+        FixRate = 84,
     }
 }

@@ -321,7 +321,7 @@ public partial class KitchenPrintProxy {
     // The defaults are UDP plus the shared flags, and each case overrides them. Touch always uses
     // UDP.
     ChannelInitParam championParam = new ChannelInitParam {
-      PrinterType = PrinterTypeEnum.Udp,
+      PrinterType = PrinterTypeEnum.TCP,
       IsPrintItemMark = IsPrintItemMark,
       IsOneVoteOneControl = IsOneVoteOneControl,
       Hand = Hand,
@@ -358,7 +358,7 @@ public partial class KitchenPrintProxy {
             switch (kitPrintScheme.ManufPrinterType) {
             // This case and the default case below do the same thing, so any unknown printer type
             // is treated as UDP.
-            case LocalMode.BizCom.PrinterTypeEnum.Udp: {
+            case LocalMode.BizCom.PrinterTypeEnum.TCP: {
                 championParam.Ip = kitPrintScheme.ManufPrinterIP;
                 championParam.Port = int.Parse(kitPrintScheme.ManufPrinterPort);
                 break;
@@ -366,7 +366,7 @@ public partial class KitchenPrintProxy {
             case LocalMode.BizCom.PrinterTypeEnum.WIN: {
                 championParam.PrinterName = kitPrintScheme.ManufPrinter;
                 championParam.PrinterType = PrinterTypeEnum.WIN;
-                championParam.WinPrintType = kitPrintScheme.ManufWinPrintModel == LocalMode.BizCom.WinPrintModel.OriginalPrint ? WinPrintModel.OriginalPrint : WinPrintModel.NormalPrint;
+                championParam.WinPrintType = kitPrintScheme.ManufWinPrintModel == LocalMode.BizCom.WinPrintModel.COMMAND ? WinPrintModel.COMMAND : WinPrintModel.DOCUMENT;
                 break;
               }
             default: {
@@ -388,7 +388,7 @@ public partial class KitchenPrintProxy {
             championParam.KitPrintSchemeName = kitPrintScheme.KitPrintSchemeName;
             championParam.IsPrintManufactureCode = kitPrintScheme.IsPrintManufactureCode;
             switch (kitPrintScheme.KitPrinterType) {
-            case LocalMode.BizCom.PrinterTypeEnum.Udp: {
+            case LocalMode.BizCom.PrinterTypeEnum.TCP: {
 
                 championParam.Ip = kitPrintScheme.KitPrinterIP;
                 championParam.Port = int.Parse(kitPrintScheme.KitPrinterPort);
@@ -397,7 +397,7 @@ public partial class KitchenPrintProxy {
             case LocalMode.BizCom.PrinterTypeEnum.WIN: {
                 championParam.PrinterName = kitPrintScheme.KitPrinter;
                 championParam.PrinterType = PrinterTypeEnum.WIN;
-                championParam.WinPrintType = kitPrintScheme.KitPrintWinPrintModel == LocalMode.BizCom.WinPrintModel.OriginalPrint ? WinPrintModel.OriginalPrint : WinPrintModel.NormalPrint;
+                championParam.WinPrintType = kitPrintScheme.KitPrintWinPrintModel == LocalMode.BizCom.WinPrintModel.COMMAND ? WinPrintModel.COMMAND : WinPrintModel.DOCUMENT;
                 // The new-line flag is passed on only for Windows printers. PrintContentDetail
                 // hands it to CutStrList when splitting names.
                 championParam.PrinterNew = m_kitchenMoreModell.IsNewLine;

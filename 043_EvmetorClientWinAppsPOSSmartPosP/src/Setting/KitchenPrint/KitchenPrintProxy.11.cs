@@ -23,7 +23,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
         private decimal TryDec(object obj, decimal defDec = 0)
         {
             // A non-convertible value yields defDec, which is zero unless given.
-            return obj.TryDec(defDec);
+            return StringTool.TryDec(obj, defDec);
         }
 
         private string TryGetValue(Dictionary<string, string> _dic, string _key, string _default, int index)

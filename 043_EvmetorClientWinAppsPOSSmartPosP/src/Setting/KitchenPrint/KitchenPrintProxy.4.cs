@@ -10,6 +10,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintKitchen;
+using KitPrintParam = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintKitchen.KitPrintParam;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.RegionalPrint;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
@@ -22,6 +23,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
+using LinqKit;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
 {
@@ -315,7 +317,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                 }
                 if (_orderData?.ItemList!=null && _orderData.ItemList.Count>0)
                 {
-                    IEnumerable<string> itemNames= _orderData.ItemList.Select(x => x.ItemInfo);
+                    IEnumerable<string> itemNames= _orderData.ItemList.Select(x => x.ItemName);
                     string itemsStr= string.Join(",", itemNames);
                     GLog.Instance.WriteLog($@"成功调用主收银订单{_orderData.OrderNo}厨打指令:品项[{itemsStr}]", GLogEnum.Debug_Print);
                 }

@@ -452,7 +452,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                             _printTaskList[kitModel.Param.Ip] = Task.Factory.StartNew(PrintTaskFucOld, kitModel.Param.Ip);
                         }
                         break;
-                    case PrinterTypeEnum.Windows打印机:
+                    case PrinterTypeEnum.WIN:
                         if (string.IsNullOrWhiteSpace(kitModel.Param.PrinterName))
                         {
                             // Returns from inside the lock with nothing queued, so a

@@ -246,7 +246,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
                             {
                                 // The barcode encodes the FlowId of the newest matching dish-out
                                 // record.
-                                string img = GetBarcodeImg(dishOutResult.Data.FirstOrDefault().FlowId.ToString());
+                                string img = PrintTicket.PrintModel.PrintTemplate.GetBarcodeImg(dishOutResult.Data.FirstOrDefault().FlowId.ToString());
                                 // Two blank lines separate the barcode from the ticket body.
                                 printerDriver.Print(" ", 1, 1, false, true);
                                 printerDriver.Print(" ", 1, 1, false, true);

@@ -25,8 +25,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintKitchen.
         /// <summary>
         /// sourceAreaName is optional and stays null when the job is not tied to an area.
         /// </summary>
-        public KitPrintParam(SaleOrderData orderData, List<SaleItemData> itemDatas, KitPrintType printType,string sourceAreaName=null)
+        public KitPrintParam(SaleOrderData orderData, List<SaleItemData> itemDatas, KitPrintType printType,string sourceAreaName=null,string source="")
         {
+            Source = source;
             m_saleOrderData=orderData;
             // A null or empty item list is accepted as is; nothing here checks it.
             m_saleItemDataList=itemDatas;
@@ -60,6 +61,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintKitchen.
             get { return m_printType; }
             set { m_printType = value; }
         }
+
+        /// <summary>
+        /// 操作来源，""为点菜，"Adjust"为加减菜
+        /// </summary>
+        public string Source { get; set; }
 
         /// <summary>
         /// 打印区位名称

@@ -150,7 +150,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
         /// </summary>
         /// <param name="_data">生成条码的内容</param>
         /// <returns></returns>
-        private string GetBarcodeImg(string _data)
+        internal static string GetBarcodeImg(string _data)
         {
             try
             {
