@@ -109,7 +109,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Invoice {
         /// </summary>
         /// <param name="codeNumber">文本</param>
         /// <param name="size">大小</param> 
-        private static Bitmap Create_QrCode(string codeNumber, int size) {
+        public static Bitmap Create_QrCode(string codeNumber, int size) {
             try {
                 ///初始化二维码生成工具
                 QRCodeEncoder qRCodeEncoder = new QRCodeEncoder();

@@ -32,5 +32,18 @@ namespace Evmetor.Client.WinApps.POS.Common.Tools
             }
             return result;
         }
+
+        /// <summary>
+        /// 转为DateTime；为空或不是日期时返回默认值
+        /// </summary>
+        public static DateTime TryDateTime(object obj, DateTime defDate)
+        {
+            DateTime result;
+            if (obj == null || !DateTime.TryParse(Convert.ToString(obj).Trim(), out result))
+            {
+                return defDate;
+            }
+            return result;
+        }
     }
 }

@@ -11,11 +11,14 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Enum
         /// The numeric values are the stpye codes and may be stored or passed around as integers.
         /// Changing a value breaks any mapping that already exists.
         /// </summary>
+        NONE = 0,
         TCP = 1,
         BLUETOOTH = 2,
         COM = 3,
         LPT = 4,
         WIN = 5,//03版win打印机驱动
         YTJ = 6,//深圳一体机驱动
+        SELF_YTJ = YTJ,
+        PDFPrint = 7,
     }
 }

@@ -11,5 +11,9 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Enum
         /// </summary>
         COMMAND = 0,
         DOCUMENT = 1,
+        RAWPrinter = COMMAND,
+        Driver = DOCUMENT,
+        TICKET = DOCUMENT,
+        PingGu = DOCUMENT,
     }
 }

@@ -26,5 +26,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         WipeZero = 12,
         TurnOver = 13,
         Give = 14,
+        BankPay = 15,
+        CouponPay = 16,
+        SinceForward = 17,
     }
 }

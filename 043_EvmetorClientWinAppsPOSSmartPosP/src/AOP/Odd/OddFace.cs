@@ -25,7 +25,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Odd
             // entries in place.
             for (int i = _saleOrder.PayList.Count; i > 0; i--)
             {
-                if (_saleOrder.PayList[i-1].PayAction == PayAction.OddDealed)
+                if (_saleOrder.PayList[i-1].PayAction == PayAction.ODD)
                 {
                     if ((_saleOrder.PayList[i-1].Memo ?? "").Contains("手动抹零"))
                         return 0m;
@@ -36,7 +36,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Odd
             // difference is measured from the original total.
             var saleAmountRenbenor = _saleOrder.SaleAmount;
             saleAmountRenbenor = Convert.ToDecimal(saleAmountRenbenor.ToString("0.00"));
-            if (_saleOrder.SaleType == OrderType.Consumption)
+            if (_saleOrder.SaleType == OrderType.SALE)
             {
                 decimal _couponAmount = 0;
                 // If any coupon line exists, the whole PayList total is set aside, not only the

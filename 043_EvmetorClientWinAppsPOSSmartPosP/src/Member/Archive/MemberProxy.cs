@@ -70,7 +70,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive
         {
             // Only the first page of up to 100 salesmen is fetched. A null result or null data
             // gives an empty list rather than null.
-            SQLResult<List<OperatorData>> operatResut = operatorProxy.SelectPageByWaiterType(SysEnvironment.LoginData.OperatorData.TenantId, OperType.Saleter, 0, 100);
+            var operatResut = operatorProxy.SelectPageByWaiterType(SysEnvironment.LoginData.OperatorData.TenantId, OperType.Saleter, 0, 100);
             return operatResut?.Data ?? new List<OperatorData>();
         }
 

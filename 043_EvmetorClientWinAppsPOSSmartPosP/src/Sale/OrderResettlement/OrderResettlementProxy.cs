@@ -118,7 +118,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.OrderResettlement
             orderResettlementData.OperCount = 1;
             // Status is set to 1 only when the new order is already paid. Otherwise it keeps the
             // entity's default value.
-            if (newOrder.PayState == OrderPayState.AlreadyPaid)
+            if (newOrder.PayState == OrderPayState.Pay)
             {
                 orderResettlementData.Status = 1;
             }

@@ -341,6 +341,23 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print
             }
         }
 
+        public string EndFont { get; set; }
+
+        public bool TitleFontBold { get; set; }
+
+        public bool CardNoFontBold { get; set; }
+
+        public bool MemoFontBold { get; set; }
+
+        public bool ContentFontBold { get; set; }
+
+        public bool EndFontBold { get; set; }
+
+        /// <summary>
+        /// Characters a line when the receipt is exported (0: the paper's own width).
+        /// </summary>
+        public int ExportSize { get; set; }
+
         public string PrinterSize
         {
             get
@@ -361,6 +378,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print
                 // gives 40 and "80mm(小)" gives 42. Null or any other label, including other 80mm
                 // labels, falls through to 48. The labels are compared exactly, so stored text
                 // must match them character for character.
+                if (this.ExportSize > 0)
+                {
+                    return this.ExportSize;
+                }
                 string printerSize = this.printerSize;
                 if (printerSize != null)
                 {
@@ -487,7 +508,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print
             SystemParmQuery qry = new SystemParmQuery();
             qry.KeyIds = "PrinterDriverName,UsePrinter,PrinterOpened,IsPrintBillList,IsMergeSameItem,PrinterTcpPort,PrinterTcpIP,";
             qry.KeyIds = qry.KeyIds + "PrinterLptPort,PrinterSize,PrinterSerialPort,PrinterBaudRate,PrinterParity,PrinterByteSize,PrinterStopBits,";
-            qry.KeyIds = qry.KeyIds + "ReceiptTitleFont,ReceiptCardNoFonts,ReceiptMemoFont,ReceiptContentFont,PrinterNoteCount,TotalPrinterNoteCount,WinPrintType,PrinterNoteSleep,";
+            qry.KeyIds = qry.KeyIds + "ReceiptTitleFont,ReceiptCardNoFonts,ReceiptMemoFont,ReceiptContentFont,ReceiptEndFont,TitleFontBold,CardNoFontBold,MemoFontBold,ContentFontBold,EndFontBold,PrinterNoteCount,TotalPrinterNoteCount,WinPrintType,PrinterNoteSleep,";
             qry.KeyIds = qry.KeyIds + "BillFootLine,BillFootPicPath,BillFootCustomNote,BillFootCustomNoteEx,";
             qry.KeyIds = qry.KeyIds + "xp_prt_op,xp_item_len,xp_qty_len,xp_cnt_len,xp_prc_len,xp_info_len,xp_payway_len,xp_pay_len,xp_prt_len,xp_print_page,xp_specialamount_len,";
             qry.KeyIds = qry.KeyIds + "xp_prt_op_new,xp_prt_enableNew,";
@@ -651,6 +672,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print
             this.CardNoFont = this.TryGetValue(_dic, "ReceiptCardNoFonts", "小");
             this.MemoFont = this.TryGetValue(_dic, "ReceiptMemoFont", "小");
             this.ContentFont = this.TryGetValue(_dic, "ReceiptContentFont", "小");
+            this.EndFont = this.TryGetValue(_dic, "ReceiptEndFont", "小");
+            this.TitleFontBold = this.TryGetValue(_dic, "TitleFontBold", "N") == "Y";
+            this.CardNoFontBold = this.TryGetValue(_dic, "CardNoFontBold", "N") == "Y";
+            this.MemoFontBold = this.TryGetValue(_dic, "MemoFontBold", "N") == "Y";
+            this.ContentFontBold = this.TryGetValue(_dic, "ContentFontBold", "N") == "Y";
+            this.EndFontBold = this.TryGetValue(_dic, "EndFontBold", "N") == "Y";
             // int.Parse throws on non-numeric stored text for this key and the next three, unlike
             // the width values, which fall back through TryDec.
             this.PrinterNoteCount = int.Parse(this.TryGetValue(_dic, "PrinterNoteCount", "1"));

@@ -19,8 +19,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print
             this.GetReceip();
         }
 
-        public string EndFont { get; set; }
-
         public bool IsBoldHeader { get; set; }
 
         public bool IsBoldGrade { get; set; }
@@ -63,7 +61,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print
             this.GetReceiptHeadViewModel(dic);
             this.GetReceiptBaseMoreViewModel(dic);
             string value;
-            this.EndFont = dic.TryGetValue("ReceiptEndFont", out value) ? value : "小";
             this.IsBoldHeader = dic.TryGetValue("IsBoldHeader", out value) && value == "Y";
             this.IsBoldGrade = dic.TryGetValue("IsBoldGrade", out value) && value == "Y";
             this.IsBoldContent = dic.TryGetValue("IsBoldContent", out value) && value == "Y";

@@ -24,6 +24,8 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Printer;
+using PrinterTypeEnum = Evmetor.Client.WinApps.POS.PrintDriver.Enum.PrinterTypeEnum;
+using WinPrintModel = Evmetor.Client.WinApps.POS.PrintDriver.Enum.WinPrintModel;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel
 {
@@ -363,7 +365,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
         /// <param name="_orisaleOrderData">SaleOrderData实体</param>
         /// <param name="_orisaleItemDatas">List&lt;SaleItemData&gt;</param>
         /// <param name="_showPrintAgainText">是否显示补印小标字样</param>
-        public SQLResult<string> PrintLabel(SaleOrderData _orisaleOrderData, List<SaleItemData> _orisaleItemDatas, bool _showPrintAgainText, int tryagain = 1)
+        public SQLResult<string> PrintLabel(SaleOrderData _orisaleOrderData, List<SaleItemData> _orisaleItemDatas, bool _showPrintAgainText = false, int tryagain = 1)
         {
             GLog.Instance.WriteLog(string.Format(
                                                       "标签打印:from {0}.{1}();时间[{2}],单号[{3}],品项条数[{4}]"

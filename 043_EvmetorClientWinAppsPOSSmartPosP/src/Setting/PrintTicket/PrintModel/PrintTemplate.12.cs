@@ -298,26 +298,26 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                             {
                                 foreach (var item in itemCategoryItem.ItemList)
                                 {
-                                    printerDriver.ColumnPrint(item.TypeName, align: -1, printWidth: receipBillItemWidth);
+                                    printerDriver.ColumnPrint(item.TypeName, columnWidth: receipBillItemWidth, layout: -1);
                                     // "0.####" drops trailing zeros: 2 prints "2" and 1.5 prints
                                     // "1.5". "0.00##" keeps at least two decimals: 12.5 prints
                                     // "12.50".
-                                    printerDriver.ColumnPrint(item.PayCount.ToString("0.####"), align: 0, printWidth: cateCountColWidth);
-                                    printerDriver.ColumnPrint(item.PayAmt.ToString("0.00##"), align: 0, printWidth: catPayColWidth, isEndOneLineColumn: true);
+                                    printerDriver.ColumnPrint(item.PayCount.ToString("0.####"), columnWidth: cateCountColWidth, layout: 0);
+                                    printerDriver.ColumnPrint(item.PayAmt.ToString("0.00##"), columnWidth: catPayColWidth, layout: 0, newLine: true);
                                 }
 
-                                printerDriver.ColumnPrint($"[{itemCategoryItem.CategoryName}]", align: -1, printWidth: receipBillItemWidth);
-                                printerDriver.ColumnPrint(itemCategoryItem.PayCount.ToString("0.####"), align: 0, printWidth: cateCountColWidth);
-                                printerDriver.ColumnPrint(itemCategoryItem.PayAmt.ToString("0.00##"), align: 0, printWidth: catPayColWidth, isEndOneLineColumn: true);
+                                printerDriver.ColumnPrint($"[{itemCategoryItem.CategoryName}]", columnWidth: receipBillItemWidth, layout: -1);
+                                printerDriver.ColumnPrint(itemCategoryItem.PayCount.ToString("0.####"), columnWidth: cateCountColWidth, layout: 0);
+                                printerDriver.ColumnPrint(itemCategoryItem.PayAmt.ToString("0.00##"), columnWidth: catPayColWidth, layout: 0, newLine: true);
                             }
                             // The -2 row is kept out of the grouping and printed once at the end
                             // with its own stored count and amount.
                             var otherData = printItemBy.Where(f => f.CategoryId == -2).FirstOrDefault();
                             if (otherData != null)
                             {
-                                printerDriver.ColumnPrint(otherData.CategoryName, align: -1, printWidth: receipBillItemWidth);
-                                printerDriver.ColumnPrint(otherData.PayCount.ToString("0.####"), align: 0, printWidth: cateCountColWidth);
-                                printerDriver.ColumnPrint(otherData.PayAmt.ToString("0.00##"), align: 0, printWidth: catPayColWidth, isEndOneLineColumn: true);
+                                printerDriver.ColumnPrint(otherData.CategoryName, columnWidth: receipBillItemWidth, layout: -1);
+                                printerDriver.ColumnPrint(otherData.PayCount.ToString("0.####"), columnWidth: cateCountColWidth, layout: 0);
+                                printerDriver.ColumnPrint(otherData.PayAmt.ToString("0.00##"), columnWidth: catPayColWidth, layout: 0, newLine: true);
                             }
                         }
                         else
@@ -330,17 +330,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                                 // follow whatever cell came before on that line.
                                 if (!string.IsNullOrWhiteSpace(item.TypeName))
                                 {
-                                    printerDriver.ColumnPrint(item.TypeName, align: -1, printWidth: receipBillItemWidth);
+                                    printerDriver.ColumnPrint(item.TypeName, columnWidth: receipBillItemWidth, layout: -1);
                                 }
                                 if (item.CategoryId == -2)
                                 {
-                                    printerDriver.ColumnPrint(allCountSum.ToString("0.####"), align: 0, printWidth: cateCountColWidth);
-                                    printerDriver.ColumnPrint(allSaleAmt.ToString("0.00##"), align: 0, printWidth: catPayColWidth, isEndOneLineColumn: true);
+                                    printerDriver.ColumnPrint(allCountSum.ToString("0.####"), columnWidth: cateCountColWidth, layout: 0);
+                                    printerDriver.ColumnPrint(allSaleAmt.ToString("0.00##"), columnWidth: catPayColWidth, layout: 0, newLine: true);
                                 }
                                 else
                                 {
-                                    printerDriver.ColumnPrint(item.PayCount.ToString("0.####"), align: 0, printWidth: cateCountColWidth);
-                                    printerDriver.ColumnPrint(item.PayAmt.ToString("0.00##"), align: 0, printWidth: catPayColWidth, isEndOneLineColumn: true);
+                                    printerDriver.ColumnPrint(item.PayCount.ToString("0.####"), columnWidth: cateCountColWidth, layout: 0);
+                                    printerDriver.ColumnPrint(item.PayAmt.ToString("0.00##"), columnWidth: catPayColWidth, layout: 0, newLine: true);
 
                                     allCountSum += item.PayCount;
                                     allSaleAmt += item.PayAmt;
@@ -382,19 +382,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                             decimal allCountSum = 0, allSaleAmt = 0;
                             foreach (var item in printItemByCategory)
                             {
-                                printerDriver.ColumnPrint(item.CategoryName, align: -1, printWidth: receipBillItemWidth);
+                                printerDriver.ColumnPrint(item.CategoryName, columnWidth: receipBillItemWidth, layout: -1);
                                 // As in the item list, a -2 row shows the sums of the rows printed
                                 // above it, not its own values.
                                 if (item.CategoryId == -2)
                                 {
                                     // These columns align with 1, while the header cells use 0.
-                                    printerDriver.ColumnPrint(allCountSum.ToString("0.####"), align: 1, printWidth: cateCountColWidth);
-                                    printerDriver.ColumnPrint(allSaleAmt.ToString("0.00##"), align: 1, printWidth: catPayColWidth, isEndOneLineColumn: true);
+                                    printerDriver.ColumnPrint(allCountSum.ToString("0.####"), columnWidth: cateCountColWidth, layout: 1);
+                                    printerDriver.ColumnPrint(allSaleAmt.ToString("0.00##"), columnWidth: catPayColWidth, layout: 1, newLine: true);
                                 }
                                 else
                                 {
-                                    printerDriver.ColumnPrint(item.PayCount.ToString("0.####"), align: 1, printWidth: cateCountColWidth);
-                                    printerDriver.ColumnPrint(item.PayAmt.ToString("0.00##"), align: 1, printWidth: catPayColWidth, isEndOneLineColumn: true);
+                                    printerDriver.ColumnPrint(item.PayCount.ToString("0.####"), columnWidth: cateCountColWidth, layout: 1);
+                                    printerDriver.ColumnPrint(item.PayAmt.ToString("0.00##"), columnWidth: catPayColWidth, layout: 1, newLine: true);
                                     allCountSum += item.PayCount;
                                     allSaleAmt += item.PayAmt;
                                 }
@@ -428,18 +428,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                             decimal allCountSum = 0, allSaleAmt = 0;
                             foreach (var item in printItemBySubd)
                             {
-                                printerDriver.ColumnPrint(item.SubdName, align: -1, printWidth: receipBillItemWidth);
+                                printerDriver.ColumnPrint(item.SubdName, columnWidth: receipBillItemWidth, layout: -1);
                                 // A -2 subcategory row takes the running totals of the rows before
                                 // it.
                                 if (item.SubdId == -2)
                                 {
-                                    printerDriver.ColumnPrint(allCountSum.ToString("0.####"), align: 1, printWidth: cateCountColWidth);
-                                    printerDriver.ColumnPrint(allSaleAmt.ToString("0.00##"), align: 1, printWidth: catPayColWidth, isEndOneLineColumn: true);
+                                    printerDriver.ColumnPrint(allCountSum.ToString("0.####"), columnWidth: cateCountColWidth, layout: 1);
+                                    printerDriver.ColumnPrint(allSaleAmt.ToString("0.00##"), columnWidth: catPayColWidth, layout: 1, newLine: true);
                                 }
                                 else
                                 {
-                                    printerDriver.ColumnPrint(item.PayCount.ToString("0.####"), align: 1, printWidth: cateCountColWidth);
-                                    printerDriver.ColumnPrint(item.PayAmt.ToString("0.00##"), align: 1, printWidth: catPayColWidth, isEndOneLineColumn: true);
+                                    printerDriver.ColumnPrint(item.PayCount.ToString("0.####"), columnWidth: cateCountColWidth, layout: 1);
+                                    printerDriver.ColumnPrint(item.PayAmt.ToString("0.00##"), columnWidth: catPayColWidth, layout: 1, newLine: true);
                                     allCountSum += item.PayCount;
                                     allSaleAmt += item.PayAmt;
                                 }
@@ -467,7 +467,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 // setting; 0 prints none.
                 for (int i = 0; i < printTicketProxy.ReceiptFootModel.BillFootLine; i++)
                 {
-                    printerDriver.ColumnPrint(string.Empty, align: 1, printWidth: printTicketProxy.PrinterByte, isEndOneLineColumn: true);
+                    printerDriver.ColumnPrint(string.Empty, columnWidth: printTicketProxy.PrinterByte, layout: 1, newLine: true);
                 }
 
                 //走纸

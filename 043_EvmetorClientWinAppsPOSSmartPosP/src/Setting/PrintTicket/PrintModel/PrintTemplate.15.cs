@@ -39,7 +39,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 r.ErrMessage = string.Format("小票打印设置未开启");
                 return r;
             }
-            ReceiptInitParam initParam = ReceiptInitParam();
+            ChannelInitParam initParam = ReceiptInitParam();
             // A missing receipt setup is accepted only for preview. Export, like a real print,
             // still needs it, since the check tests only the preview flag.
             if (initParam == null && !m_isPrintPreView)
@@ -63,7 +63,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                         PrinterType = ToPrinterType(printTicketProxy.PrinterType),
                         PrinterName = printTicketProxy.PrintName,
                         PrinterNew = printTicketProxy.ReceiptDetailModel.EnableNew,
-                        WinPrintType = printTicketProxy.WinPrintType
+                        WinPrintType = (Evmetor.Client.WinApps.POS.PrintDriver.Enum.WinPrintModel)printTicketProxy.WinPrintType
                     };
                     if (m_isExport)
                         printTicketProxy.ExportSize = 60;

@@ -18,6 +18,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using PrinterTypeEnum = Evmetor.Client.WinApps.POS.PrintDriver.Enum.PrinterTypeEnum;
+using WinPrintModel = Evmetor.Client.WinApps.POS.PrintDriver.Enum.WinPrintModel;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel
 {
@@ -258,7 +260,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 
                 int rowspan = 2;
                 int colspan = 2;
-                var receiptList = printTicketProxy.GetReceip();
+                printTicketProxy.GetReceip();
                 // This sets the take-away parameters on printTicketProxy from the original order
                 // before ReceiptInitParam and the header, footer and font settings below are read,
                 // so it must stay ahead of creating the driver.
@@ -284,7 +286,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 print.ColumnPrint(_title, rowspan, colspan, true, printTicketProxy.PrinterByte, 0);
                 int[] titleArr = ToFontSize(printTicketProxy.TitleFont);
                 bool titleBool = PrintTicketProxy.TitleFontBold;
-                print.ColumnPrint($"{fromTypeText}", titleArr[0], titleArr[1], titleBool, printTicketProxy.PrinterByte, rightIntervalNum: 0, isUpper: true);
+                print.ColumnPrint($"{fromTypeText}", titleArr[0], titleArr[1], titleBool, printTicketProxy.PrinterByte, 0);
 
                 if (!string.IsNullOrWhiteSpace(saleOrderData.TakeNo))
                 {
@@ -362,7 +364,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 var winPrintType = printTicketProxy.WinPrintType;
                 // The invoice QR code prints only on a real print through the Windows spooler
                 // model, never in preview.
-                if (m_isPrintPreView == false && winPrintType == WinPrintModel.PingGu)
+                if (m_isPrintPreView == false && (WinPrintModel)winPrintType == WinPrintModel.PingGu)
                 {
                     SQLResult<Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Invoice.InvoiceSetData> invoiceSetSqlResult = _invoiceProxy.GetInvoiceSetData();
                     SQLResult<Image> qrCodeSqlResult = _invoiceProxy.GetInvoiceQRcode(saleOrderData, invoiceSetSqlResult.Data);

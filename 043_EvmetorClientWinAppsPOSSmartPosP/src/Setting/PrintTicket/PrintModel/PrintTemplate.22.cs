@@ -195,7 +195,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 
             // This writes to the caller's order, not the copy. SaleAmount is rebuilt from item
             // real amounts plus attachment amounts and is used below when there are no payments.
-            _saleOrderData.SaleAmount = 0.OD();//原价(同优惠后金额)
+            _saleOrderData.SaleAmount = 0m;//原价(同优惠后金额)
             foreach (var item in _saleOrderData.ItemList)
             {
 

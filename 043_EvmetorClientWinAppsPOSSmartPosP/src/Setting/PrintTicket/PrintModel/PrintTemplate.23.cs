@@ -286,21 +286,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             switch (_saleOrderData.FromType)
             {
                 case OrderFromType.Face:
-                    if ((labelPrintOrderFrom & LabelPrintOrderFromType.Face) == LabelPrintOrderFromType.Face)
+                    if ((labelPrintOrderFrom & LabelPrintOrderFromType.Table) == LabelPrintOrderFromType.Table)
                     {
                         return true;
                     }
                     GLog.Instance.WriteLog(string.Format("堂食设置不打印标签"), GLogEnum.Normal);
                     return false;
                 case OrderFromType.FastFood:
-                    if ((labelPrintOrderFrom & LabelPrintOrderFromType.FastFood) == LabelPrintOrderFromType.FastFood)
+                    if ((labelPrintOrderFrom & LabelPrintOrderFromType.Fast) == LabelPrintOrderFromType.Fast)
                     {
                         return true;
                     }
                     GLog.Instance.WriteLog(string.Format("快餐设置不打印标签"), GLogEnum.Normal);
                     return false;
                 case OrderFromType.MicroRestaurant:
-                    if ((labelPrintOrderFrom & LabelPrintOrderFromType.OnlineRestaurent) == LabelPrintOrderFromType.OnlineRestaurent)
+                    if ((labelPrintOrderFrom & LabelPrintOrderFromType.Wct) == LabelPrintOrderFromType.Wct)
                     {
                         return true;
                     }
@@ -313,7 +313,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 case OrderFromType.Baidu:
                 case OrderFromType.JD:
                 case OrderFromType.PhoneOrder:
-                    if ((labelPrintOrderFrom & LabelPrintOrderFromType.Phone) == LabelPrintOrderFromType.Phone)
+                    if ((labelPrintOrderFrom & LabelPrintOrderFromType.OtherPlatform) == LabelPrintOrderFromType.OtherPlatform)
                     {
                         return true;
                     }
@@ -600,7 +600,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 case Setting.Print.PrinterType.WIN:
                     _param.PrinterName = printTicketProxy.PrintName;
                     _param.PrinterNew = printTicketProxy.ReceiptDetailModel.EnableNew;
-                    _param.WinPrintType = printTicketProxy.WinPrintType;
+                    _param.WinPrintType = (Evmetor.Client.WinApps.POS.PrintDriver.Enum.WinPrintModel)printTicketProxy.WinPrintType;
                     break;
                 case Setting.Print.PrinterType.BLUETOOTH:
                     break;

@@ -13,6 +13,7 @@ using System.Text;
 using Evmetor.Client.WinApps.POS.Common;
 using System.IO;
 using Evmetor.Client.WinApps.POS.Common.BarcodeLib;
+using BarcodeLib;
 using System.Windows.Forms;
 
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
@@ -68,7 +69,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 case PrinterType.WIN:
                     _initParam.PrinterName = printTotalTicketProxy.PrintName;
                     _initParam.PrinterNew = printTotalTicketProxy.ReceiptDetailModel.EnableNew;
-                    _initParam.WinPrintType = printTotalTicketProxy.WinPrintType;
+                    _initParam.WinPrintType = (Evmetor.Client.WinApps.POS.PrintDriver.Enum.WinPrintModel)printTotalTicketProxy.WinPrintType;
                     break;
                 case PrinterType.BLUETOOTH:
                     break;
@@ -167,13 +168,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 string _filePath = Path.Combine(_path, _fileName);
                 int width = 500;//按实际效果调整
                 int height = 120;
-                Barcode b = new global::Evmetor.Client.WinApps.POS.Common.BarcodeLib.Barcode();
+                Barcode b = new global::BarcodeLib.Barcode();
 
                 // Surrounding whitespace is trimmed before encoding as Code 128; a null input
                 // throws here and ends in the empty-string result below.
-                b.Encode(global::Evmetor.Client.WinApps.POS.Common.BarcodeLib.TYPE.CODE128, _data.Trim(), Color.Black, Color.White, width, height);
+                Image barImage = b.Encode(global::BarcodeLib.TYPE.CODE128, _data.Trim(), Color.Black, Color.White, width, height);
 
-                b.SaveImage(_filePath, SaveTypes.PNG);
+                barImage.Save(_filePath, System.Drawing.Imaging.ImageFormat.Png);
 
                 return _filePath;
             }

@@ -84,7 +84,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 printer.ColumnPrint($"{_title}", blankLeft, blankRight, true, printTicketProxy.PrinterByte);//标题 
                 int[] fontsize = ToFontSize(printTicketProxy.TitleFont);
                 var titlefontbold = printTicketProxy.TitleFontBold;
-                printer.ColumnPrint($"{fromTypeText}", fontsize[0], fontsize[1], titlefontbold, printTicketProxy.PrinterByte, textCenterAlign: true, vertical: true);//渠道标题 
+                printer.ColumnPrint($"{fromTypeText}", fontsize[0], fontsize[1], titlefontbold, printTicketProxy.PrinterByte, 0);//渠道标题 
                 // The take number prints only for pickup orders and only when the detail setting
                 // enables it.
                 if (printTicketProxy.ReceiptDetailModel.IsBillPrintTakeNo && printData.BakingBookOrder.BakingTakeType == BakingTakeType.BakingToShop)
@@ -302,15 +302,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 //小抬头打印
                 if (!string.IsNullOrEmpty(printTicketProxy.ReceiptHeadModel.BillHeadTitle))
                 {
-                    printerDriver.ColumnPrint(printTicketProxy.ReceiptHeadModel.BillHeadTitle, fontsize[0], fontsize[1], titlefontbold, printTicketProxy.PrinterByte, textCenterAlign: true, vertical: true);
+                    printerDriver.ColumnPrint(printTicketProxy.ReceiptHeadModel.BillHeadTitle, fontsize[0], fontsize[1], titlefontbold, printTicketProxy.PrinterByte, 0);
                 }
                 if (!string.IsNullOrEmpty(printTicketProxy.ReceiptHeadModel.BillHeadCustomNote))
                 {
-                    printerDriver.ColumnPrint(printTicketProxy.ReceiptHeadModel.BillHeadCustomNote, fontsize[0], fontsize[1], titlefontbold, printTicketProxy.PrinterByte, textCenterAlign: true, vertical: true);
+                    printerDriver.ColumnPrint(printTicketProxy.ReceiptHeadModel.BillHeadCustomNote, fontsize[0], fontsize[1], titlefontbold, printTicketProxy.PrinterByte, 0);
                 }
                 if (!string.IsNullOrEmpty(printTicketProxy.ReceiptHeadModel.BillHeadCustomNoteEx))
                 {
-                    printerDriver.ColumnPrint(printTicketProxy.ReceiptHeadModel.BillHeadCustomNoteEx, fontsize[0], fontsize[1], titlefontbold, printTicketProxy.PrinterByte, textCenterAlign: true, vertical: true);
+                    printerDriver.ColumnPrint(printTicketProxy.ReceiptHeadModel.BillHeadCustomNoteEx, fontsize[0], fontsize[1], titlefontbold, printTicketProxy.PrinterByte, 0);
                 }
                 #region 数据打印
                 // The head lines use the configured title font. The detail lines below reset to

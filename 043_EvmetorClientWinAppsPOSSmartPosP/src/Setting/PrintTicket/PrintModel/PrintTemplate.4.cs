@@ -18,6 +18,8 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using Param = Evmetor.Client.WinApps.POS.PrintDriver.Param;
+using PrinterTypeEnum = Evmetor.Client.WinApps.POS.PrintDriver.Enum.PrinterTypeEnum;
+using WinPrintModel = Evmetor.Client.WinApps.POS.PrintDriver.Enum.WinPrintModel;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel
 {
@@ -223,7 +225,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                             PrinterType = ToPrinterType(printTicketProxy.PrinterType),
                             PrinterName = printTicketProxy.PrintName,
                             PrinterNew = printTicketProxy.ReceiptDetailModel.EnableNew,
-                            WinPrintType = printTicketProxy.WinPrintType
+                            WinPrintType = (Evmetor.Client.WinApps.POS.PrintDriver.Enum.WinPrintModel)printTicketProxy.WinPrintType
                         }, printTicketProxy.PrinterByte, m_printContentData);
                         //字符数
                         if (m_printContentData != null)
@@ -339,7 +341,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     PrintConteFooter(_printDriver, saleOrderData, balanceAmount, powerOffAmount, discountAmount, 0, _title);
                     PrintFooterConten(_printDriver, saleOrderData, diningCalc, 0, _title);
                     #region 电子发票
-                    var winPrintModel = printTicketProxy.WinPrintType;
+                    var winPrintModel = (WinPrintModel)printTicketProxy.WinPrintType;
                     // Invoice codes appear only on a real print in driver mode, never on a preview
                     // or a pre-checkout bill. Every reprint gets one, whatever its title.
                     if (!m_isPrintPreView && _title != "预结账单")
@@ -386,7 +388,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
 
                         if (!string.IsNullOrWhiteSpace(url))
                         {
-                            Bitmap b = QRCodeHelper.Create(url, 2);
+                            Bitmap b = Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceTool.Create_QrCode(url, 2);
                             if (b != null)
                             {
                                 _printDriver.ColumnPrint("微信扫描二维码结账", 1, 1, false, printTicketProxy.PrinterByte, 0, true, false, false);

@@ -22,6 +22,8 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
+using PrinterTypeEnum = Evmetor.Client.WinApps.POS.PrintDriver.Enum.PrinterTypeEnum;
+using WinPrintModel = Evmetor.Client.WinApps.POS.PrintDriver.Enum.WinPrintModel;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel
 {

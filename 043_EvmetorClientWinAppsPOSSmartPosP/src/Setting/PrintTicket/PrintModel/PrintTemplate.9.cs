@@ -204,7 +204,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                         channelInitParam.PrinterType = ToPrinterType(printTotalTicketProxy.PrinterType);
                         channelInitParam.PrinterName = printTotalTicketProxy.PrintName;
                         channelInitParam.PrinterNew = printTotalTicketProxy.ReceiptDetailModel.EnableNew;
-                        channelInitParam.WinPrintType = printTotalTicketProxy.WinPrintType;
+                        channelInitParam.WinPrintType = (Evmetor.Client.WinApps.POS.PrintDriver.Enum.WinPrintModel)printTotalTicketProxy.WinPrintType;
                         printerDriver = new PrintTotalPreViewProxy(channelInitParam, printTotalTicketProxy.PrinterByte, this.m_printTotalContentData);
                         if (this.m_printTotalContentData != null)
                         {
@@ -274,14 +274,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                     this.PrintTotalContentHead(printerDriver, orisaleOrderData, _rePrint, _title, out dcpoint);
 
                     printerDriver.PrintDivisionString();
-                    printerDriver.ColumnPrint("品项", ContentFonts[0], ContentFonts[1], IsBoldContent, printTotalTicketProxy.ReceiptDetailModel.BillItemWidth, -1, isLeftAlignItem);
+                    printerDriver.ColumnPrint("品项", ContentFonts[0], ContentFonts[1], IsBoldContent, (int)printTotalTicketProxy.ReceiptDetailModel.BillItemWidth, -1, isLeftAlignItem);
                     if (printTotalTicketProxy.ReceiptDetailModel.IsBillPrintQty)
                     {
-                        printerDriver.ColumnPrint("数量", ContentFonts[0], ContentFonts[1], IsBoldContent, printTotalTicketProxy.ReceiptDetailModel.BillQtyWidth, itemlen < 6 ? 1 : 0, isLeftAlignNumber);
+                        printerDriver.ColumnPrint("数量", ContentFonts[0], ContentFonts[1], IsBoldContent, (int)printTotalTicketProxy.ReceiptDetailModel.BillQtyWidth, itemlen < 6 ? 1 : 0, isLeftAlignNumber);
                     }
                     if (printTotalTicketProxy.ReceiptDetailModel.IsBillPrintSaleAmount)
                     {
-                        printerDriver.ColumnPrint("金额", ContentFonts[0], ContentFonts[1], IsBoldContent, printTotalTicketProxy.ReceiptDetailModel.BillSalePriceWidth, 1, true);
+                        printerDriver.ColumnPrint("金额", ContentFonts[0], ContentFonts[1], IsBoldContent, (int)printTotalTicketProxy.ReceiptDetailModel.BillSalePriceWidth, 1, true);
                     }
                     
                     printerDriver.PrintDivisionString();

@@ -24,6 +24,8 @@ using System.Collections.Generic;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Invoice;
+using PrinterTypeEnum = Evmetor.Client.WinApps.POS.PrintDriver.Enum.PrinterTypeEnum;
+using WinPrintModel = Evmetor.Client.WinApps.POS.PrintDriver.Enum.WinPrintModel;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel
 {
@@ -631,7 +633,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                 }
 
                 //电子发票二维码
-                WinPrintModel printModel = this.printTicketProxy.WinPrintType;
+                WinPrintModel printModel = (WinPrintModel)this.printTicketProxy.WinPrintType;
                 // The invoice QR is only built for raw printing and never during preview, so
                 // preview output and non-RAW print modes never request an invoice code.
                 if (!m_isPrintPreView && (printModel == WinPrintModel.RAWPrinter))
