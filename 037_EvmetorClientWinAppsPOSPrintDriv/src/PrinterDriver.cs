@@ -65,6 +65,11 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver
                         this.m_printerDriverBase = new PrinterDriverYTJ(initParam, bytesOfLine, encoding, printCmdParam);
                         break;
                     }
+                case Enum.PrinterTypeEnum.IMAGE:
+                    {
+                        this.m_printerDriverBase = new PrinterDriverDocument(initParam, bytesOfLine, encoding, printCmdParam);
+                        break;
+                    }
                 // No driver is created for this type. Members that use ?. then do nothing, and
                 // CheckPrinterState returns null. The other members dereference the field directly
                 // and throw NullReferenceException.

@@ -20,5 +20,6 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Enum
         YTJ = 6,//深圳一体机驱动
         SELF_YTJ = YTJ,
         PDFPrint = 7,
+        IMAGE = 8,//只收集打印内容(GetPrintList),不送打印机
     }
 }

@@ -15,5 +15,6 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Enum
         Driver = DOCUMENT,
         TICKET = DOCUMENT,
         PingGu = DOCUMENT,
+        JpgImage = DOCUMENT,
     }
 }

@@ -48,7 +48,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
             if (invoiceRecords.Data!=null && invoiceRecords.Data.Count>0)
             {
                 string qrcodeUrl = invoiceRecords.Data?[0].QrcodeUrl;
-                res.Data= QRCodeHelper.Create(qrcodeUrl, 10);
+                res.Data= Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceTool.Create_QrCode(qrcodeUrl, 10);
                 return res;
             }
             if (ShopInfo == null)
@@ -118,7 +118,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
             }
 
             string url = string.Format(_invoiceCoreUrl, JsonConvert.SerializeObject(invoiceCore));
-            var image = QRCodeHelper.Create(url, 10);
+            var image = Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceTool.Create_QrCode(url, 10);
             res.Data = image;
 
             InvoiceRecordData invoiceRecord = new InvoiceRecordData();
@@ -169,7 +169,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
             }
             try
             {
-                string msg = SysHttpHelper.HttpWebPost<string>(url, aesstr); //响应信息
+                string msg = SysHttpHelper.HttpPost<string>(url, aesstr); //响应信息
                 if (string.IsNullOrEmpty(msg))
                 {
                     res.Data = false;
@@ -286,7 +286,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
             try
             {
 
-                string msg = SysHttpHelper.HttpWebGet<string>(url, null); //响应信息
+                string msg = SysHttpHelper.Get<string>(url); //响应信息
                 EvmetorInvoiceResponse response = JsonConvert.DeserializeObject<EvmetorInvoiceResponse>(msg);
                 if (!response.success)
                 {
@@ -325,7 +325,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
             try
             {
 
-                string msg = SysHttpHelper.HttpWebGet<string>(url, null); //响应信息
+                string msg = SysHttpHelper.Get<string>(url); //响应信息
                 EvmetorInvoiceResponse response = JsonConvert.DeserializeObject<EvmetorInvoiceResponse>(msg);
                 if (!response.success)
                 {

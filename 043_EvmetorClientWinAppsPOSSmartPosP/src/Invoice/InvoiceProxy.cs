@@ -243,14 +243,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
             // A configured tax rate applies only when IsCheckTaxrate is set; otherwise every line
             // uses 0.13.
             string taxrate = (otherSettingProxy.IsCheckTaxrate ? otherSettingProxy.Taxrate : 0.13M).ToString();
-            List<InvoiceDetail> details = new List<InvoiceDetail>();
+            List<global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail> details = new List<global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail>();
             foreach (SaleItemData item in saleOrderData.ItemList)
             {
                 // Lines with a zero or negative price or quantity, such as free items or returns,
                 // are left off the invoice detail.
                 if (item.SalePrice > 0 && item.SaleQuantity > 0)
                 {
-                    InvoiceDetail invoiceDetail = new InvoiceDetail()
+                    global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail invoiceDetail = new global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail()
                     {
                         goodsname = item.ItemName,
                         spec = item.SpecName,
@@ -280,7 +280,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
                 ordertotal = decimalAmunt.ToString(),
                 kptype = "1",
                 cpybz = "0",
-                detail = invoiceSetData.IsSubmitInvoiceDetail != "N" ? details : new List<InvoiceDetail>(),
+                detail = invoiceSetData.IsSubmitInvoiceDetail != "N" ? details : new List<global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail>(),
                 saletaxnum = invoiceSetData.TaxNumber,
                 saleaddress = invoiceSetData.SellerAddress,
                 salephone = invoiceSetData.SellerPhone,
@@ -305,7 +305,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
         {
             OtherSettingProxy otherSettingProxy = new OtherSettingProxy("");
             string taxrate = (otherSettingProxy.IsCheckTaxrate ? otherSettingProxy.Taxrate : 0.13M).ToString();
-            List<InvoiceDetail> details = new List<InvoiceDetail>();
+            List<global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail> details = new List<global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail>();
 
             foreach (var itemProduct in takeawayOrder.products)
             {
@@ -338,7 +338,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
                         continue;
                     }
 
-                    InvoiceDetail invoiceDetail = new InvoiceDetail()
+                    global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail invoiceDetail = new global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail()
                     {
                         //这里是菜品名称！！！！！
                         goodsname = itemProduct.name,
@@ -358,7 +358,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
             // nonzero value is included, negative ones too.
             if (takeawayOrder.deliveryFee != 0)
             {
-                InvoiceDetail invoiceDetail = new InvoiceDetail()
+                global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail invoiceDetail = new global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail()
                 {
                     goodsname = "配送费",
                     spec = "",
@@ -373,7 +373,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
             }
             if (takeawayOrder.mealFee != 0)
             {
-                InvoiceDetail invoiceDetail = new InvoiceDetail()
+                global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail invoiceDetail = new global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail()
                 {
                     goodsname = "餐盒费",
                     spec = "",
@@ -393,7 +393,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Invoice
                 ordertotal = takeawayOrder.originPrice.ToString(),
                 kptype = "1",
                 cpybz = "0",
-                detail = invoiceSetData.IsSubmitInvoiceDetail != "N" ? details : new List<InvoiceDetail>(),
+                detail = invoiceSetData.IsSubmitInvoiceDetail != "N" ? details : new List<global::Evmetor.Client.WinApps.POS.Common.Invoice.InvoiceDetail>(),
                 saletaxnum = invoiceSetData.TaxNumber,
                 saleaddress = invoiceSetData.SellerAddress,
                 salephone = invoiceSetData.SellerPhone,

@@ -244,7 +244,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                             }
                             // Pay type 11 amounts are added back as absolute values, so a negative
                             // OriginCash still increases the points shown.
-                            int _payScore = _saleOrderData.PayList.Where(f => f.SystemPayTypeId == 11).Sum(e => e.OriginCash);
+                            int _payScore = _saleOrderData.PayList.Where(f => f.PayMode != null && f.PayMode.PayModeCode == "SCO").Sum(e => e.PayScore);
                             int _cMemberScore = _saleOrderData.MemberInfo.RemainScore;
                             _cMemberScore = _cMemberScore + Math.Abs(_payScore) + _memberPoint;
                             if (_cMemberScore > 0)
@@ -265,7 +265,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                                     // The last payment row for this member carries the most recent
                                     // balance. A value of 0 or less falls back to the member's
                                     // stored RemainAmount.
-                                    memberRemainAmount = _saleOrderData.PayList.LastOrDefault(f => f.MemberCode == memberInfo.MemberCode)?.MemberRemainAmount ?? 0;
+                                    memberRemainAmount = _saleOrderData.PayList.LastOrDefault(f => f.MemberId == memberInfo.MemberId)?.MemberRemainAmount ?? 0;
                                 }
                                 if (memberRemainAmount > 0)
                                 {
@@ -274,7 +274,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                                 // Subtracts the presented amounts from pay type 5 payments in the
                                 // Save state. For example, a balance of 100 with 20 presented
                                 // prints 80.
-                                var dePrice = _saleOrderData.PayList.Where(f => f.MemberCode == memberInfo.MemberCode && f.SystemPayTypeId == 5 && f._Flag == SaleOrderFalge.Save).Sum(f => f.SavingPresentAmt);
+                                var dePrice = _saleOrderData.PayList.Where(f => f.MemberId == memberInfo.MemberId && f.PayMode != null && f.PayMode.PayModeCode == "SAV").Sum(f => f.RewardAmount);
                                 if (dePrice > 0)
                                 {
                                     remainAmount = remainAmount - dePrice;
@@ -290,7 +290,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                             if (memberInfo.MemberTypeData != null && memberInfo.MemberTypeData.IsBookOpen == 1)
                             {
                                 decimal bookupAmt = memberInfo.BookUpAmount;
-                                decimal payBookupAmt = _saleOrderData.PayList.Where(f => f.MemberCode == memberInfo.MemberCode && f.SystemPayTypeId == (int)POSSystemPayTypeId.Bookup && f._Flag == SaleOrderFalge.Save).Sum(f => f.SavingPresentAmt);
+                                decimal payBookupAmt = _saleOrderData.PayList.Where(f => f.MemberId == memberInfo.MemberId && f.PayMode != null && f.PayMode.PayModeCode == "BT").Sum(f => f.RewardAmount);
                                 if (payBookupAmt > 0)
                                 {
                                     bookupAmt = bookupAmt - payBookupAmt;

@@ -312,7 +312,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                                 _printerDriver.ColumnPrint(memberNo, 1, 1, false, printTicketProxy.PrinterByte, -1, true, false, false);
                             }
                             //会员可用积分
-                            var sum= _saleOrderData.PayList.Where(m => m.PayModeCategory == PayCategory.Store).Sum(m => (int)m.PayAmount);
+                            var sum= _saleOrderData.PayList.Where(m => m.PayMode != null && m.PayMode.PayModeCode == "SAV").Sum(m => (int)m.PayAmount);
                             int tpoint = _saleOrderData.MemberInfo.RemainScore;
                             tpoint = tpoint + Math.Abs(sum) + points;
                             if (tpoint > 0 && title != "暂结单")
@@ -331,7 +331,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                                 // Matches the first payment tagged with this member's flag; when
                                 // it carries a positive pre-payment balance that balance is used
                                 // as the starting point instead of the archive value.
-                                var store = _saleOrderData.PayList.Where(m => m.MemberFlag == memberInfo.OwnFlag).FirstOrDefault();
+                                var store = _saleOrderData.PayList.Where(m => m.MemberId == memberInfo.MemberId).FirstOrDefault();
                                 if (store != null)
                                 {
                                     payAmount = store.PayAmount;
@@ -355,8 +355,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                                 decimal bookUpAmount = memberInfo.BookUpAmount;
                                 // Sums every payment of this member, not only book-up ones, and
                                 // subtracts it from the book-up balance.
-                                decimal payBookUpAmount = _saleOrderData.PayList.Where(m => m.MemberFlag == memberInfo.OwnFlag).Sum(m => m.PayAmount);
-                                var bookup = _saleOrderData.PayList.Where(m => m.PayModeCategory == PayCategory.BookUp && m.MemberFlag == memberInfo.OwnFlag).FirstOrDefault();
+                                decimal payBookUpAmount = _saleOrderData.PayList.Where(m => m.MemberId == memberInfo.MemberId).Sum(m => m.PayAmount);
+                                var bookup = _saleOrderData.PayList.Where(m => m.PayMode != null && m.PayMode.PayModeCode == "BT" && m.MemberId == memberInfo.MemberId).FirstOrDefault();
                                 if (bookup != null && bookup.MemberBookUpAmount > 0)
                                 {
                                     bookUpAmount = bookup.MemberBookUpAmount - payBookUpAmount;
@@ -395,7 +395,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                             // points are then added.
                             if (memberInfo.MemberTypeData != null && memberInfo.CurrentConsumeInfoData != null && memberInfo.CurrentConsumeInfoData.ConsumeScore != 0)
                             {
-                                var pay = _saleOrderData.PayList.Where(m => m.MemberFlag == memberInfo.OwnFlag).FirstOrDefault();
+                                var pay = _saleOrderData.PayList.Where(m => m.MemberId == memberInfo.MemberId).FirstOrDefault();
                                 if (pay != null && pay.MemberRemainScore > 0)
                                 {
                                     score = pay.MemberRemainScore - memberInfo.CurrentConsumeInfoData.ConsumeScore;
