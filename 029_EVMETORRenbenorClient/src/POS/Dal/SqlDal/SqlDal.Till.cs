@@ -92,36 +92,6 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
             string sql = " select * from t_bd_base_code where type_no = @type_no";
             return DBHelper.GetData(sql, new SqlParameter("@type_no", typeNo));
         }
-        public DataTable GetWddInfo(string BranchNo, string queryFilter, DateTime dtiStart, DateTime dtiEnd)
-        {
-            List<SqlParameter> sps = new List<SqlParameter>();
-            string sql = string.Format(@" select distinct 
-            sheet_no,orderman,ordertel,oper_date,a.address,
-            openid,shopid,
-            ver,pay_type,deal_type,card_id,paystatus,a.branch_no,b.branch_name,memo,
-            CASE WHEN deal_type = '0' THEN '到店自提' WHEN deal_type = '1' THEN '送货上门' ELSE '' END AS deal_type_name,
-            CASE WHEN paystatus = '0' THEN '未支付' WHEN paystatus = '1'THEN '已支付' ELSE '' END AS paystatus_name,
-            CASE WHEN pay_type = '0' THEN '线下支付' WHEN pay_type = '1' THEN '储值卡支付' WHEN pay_type = '2' THEN '微信支付' ELSE '' END AS pay_type_name
-            from t_order_bill_weixin a,t_bd_branch_info b
-            where a.branch_no = b.branch_no and (IsDownload is null or IsDownload = '0') 
-             ");
-            if (!string.IsNullOrEmpty(BranchNo))
-            {
-                sql += " and a.branch_no = @branch_no";
-                sps.Add(new SqlParameter("@branch_no", BranchNo));
-            }
-            // The start date is widened to 00:00:00 and the end date to 23:59:59, so both whole
-            // days are included. For example, picking the same day twice returns that full day.
-            sql += string.Format(" and oper_date between '{0}' and '{1}'", dtiStart.ToString("yyyy-MM-dd 00:00:00"), dtiEnd.ToString("yyyy-MM-dd 23:59:59"));
-            if (!string.IsNullOrEmpty(queryFilter))
-            {
-                // Matches the text anywhere in the sheet number or the phone number.
-                sql += " and (sheet_no like '%' + @query_filter + '%' or ordertel like '%' + @query_filter + '%')";
-                sps.Add(new SqlParameter("@query_filter", queryFilter));
-            }
-            sql += "order by oper_date desc";
-            return DBHelper.GetData(sql, sps.ToArray());
-        }
         public int UpdateCertificate(string giftNo, string flowNo, string operId, string branchNo, IDbTransaction itrans)
         {
             // Redeeming sets status to '2'. That status falls outside the status = '1' filter in
@@ -161,13 +131,6 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
             string sql = range_flag.Trim().ToUpper() == "M" ? clsSql + " union all " + brandSql
                 : range_flag.Equals("C") ? clsSql : brandSql;
             return DBHelper.GetData(sql, new SqlParameter("@plan_no", plan_no));
-        }
-        public decimal GetSoldQty(string plan_no, string item_no, string card_id)
-        {
-            const string sql = @"select sum(case when sell_way = 'B' then -sale_qnty else sale_qnty end) from t_rm_saleflow
-                where plan_no = @plan_no and item_no = @item_no and card_id = @card_id and sell_way in ('A','B')";
-            return SIString.TryDec(DBHelper.GetSingle(sql, new SqlParameter("@plan_no", plan_no ?? string.Empty),
-                new SqlParameter("@item_no", item_no ?? string.Empty), new SqlParameter("@card_id", card_id ?? string.Empty)));
         }
         public IDbTransaction BeginSQLTrans()
         {
@@ -261,18 +224,6 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
             return DBHelper.GetData("select * from t_sys_system where branch_no = @branch_no",
                 new SqlParameter("@branch_no", branchNo ?? string.Empty));
         }
-        public DataTable GetSystemData(string branchNo, string[] varIds)
-        {
-            SqlParameter[] parms = new SqlParameter[varIds.Length + 1];
-            string[] names = new string[varIds.Length];
-            parms[0] = new SqlParameter("@branch_no", branchNo ?? string.Empty);
-            for (int i = 0; i < varIds.Length; i++)
-            {
-                names[i] = "@var" + i;
-                parms[i + 1] = new SqlParameter(names[i], varIds[i] ?? string.Empty);
-            }
-            return DBHelper.GetData("select * from t_sys_system where branch_no = @branch_no and sys_var_id in (" + string.Join(",", names) + ")", parms);
-        }
         public bool SaveSystemData(DataTable dt)
         {
             IDbTransaction trans = DBHelper.BeginSQLTrans();
@@ -310,14 +261,6 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
                     trans.Connection.Close();
                 }
             }
-        }
-        public DataTable GetWddInfo(string branchNo, string sheetNo)
-        {
-            return DBHelper.GetData(@"select distinct sheet_no,orderman,ordertel,oper_date,a.address,openid,shopid,
-                ver,pay_type,deal_type,card_id,paystatus,a.branch_no,b.branch_name,memo
-                from t_order_bill_weixin a left join t_bd_branch_info b on a.branch_no = b.branch_no
-                where a.sheet_no = @sheet_no and (@branch_no = '' or a.branch_no = @branch_no)",
-                new SqlParameter("@sheet_no", sheetNo ?? string.Empty), new SqlParameter("@branch_no", branchNo ?? string.Empty));
         }
         public DataTable GetWddNumInfo(string branchNo)
         {
@@ -443,13 +386,6 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
         {
             return DBHelper.GetData("select top 1 " + SendColumns + " from t_rm_salecust_send where cust_tel = @cust_tel order by oper_date desc",
                 new SqlParameter("@cust_tel", custTel ?? string.Empty));
-        }
-        public DataTable WsGetSelect(string branch_no, string pay_flag, string flow_no)
-        {
-            return DBHelper.GetData("select " + SendColumns + @" from t_rm_salecust_send where branch_no = @branch_no and pay_flag = @pay_flag
-                and (flow_no like @key or cust_tel like @key or cust_name like @key or cust_man like @key or cust_addr like @key) order by oper_date desc",
-                new SqlParameter("@branch_no", branch_no ?? string.Empty), new SqlParameter("@pay_flag", pay_flag ?? string.Empty),
-                new SqlParameter("@key", "%" + flow_no + "%"));
         }
         public DataTable WsGetSelect(string branch_no, string flow_no)
         {
