@@ -50,6 +50,16 @@ namespace EVMETOR.Renbenor.BLL
         /// <summary>
         /// 公历日期（由农历年月日构造时）。
         /// </summary>
+        /// <summary>
+        /// The lunar date of a day written as a date (lunar year, month and day), the form in which
+        /// members' lunar birthdays are kept.
+        /// </summary>
+        public static DateTime GetLaunDay(DateTime date)
+        {
+            ChineseCalendar lunar = new ChineseCalendar(date);
+            return new DateTime(lunar.ChineseYear, lunar.ChineseMonth, lunar.ChineseDay);
+        }
+
         public DateTime Date { get; private set; }
 
         /// <summary>

@@ -16,7 +16,8 @@ using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Client.Common;
 
 using EVMETOR.Renbenor.Device.Balance;
-
+using PosOptype = EVMETOR.Renbenor.Model.Pos.Enums.PosOpState;
+using VSaleFlow = EVMETOR.Renbenor.Model.Pos.t_rm_saleflow;
 namespace EVMETOR.Renbenor.Client.POS.Bll
 {
     public partial class OperBll : IDisposable

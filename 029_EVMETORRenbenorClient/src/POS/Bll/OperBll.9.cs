@@ -15,7 +15,7 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Device;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Model.Pos.Model;
-
+using SICalendar = EVMETOR.Renbenor.BLL.ChineseCalendar;
 namespace EVMETOR.Renbenor.Client.POS.Bll
 {
 

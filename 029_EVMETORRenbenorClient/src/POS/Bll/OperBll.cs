@@ -80,7 +80,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
 				object totalCount = 0;
 				// Up to 10000 items of the branch are cached once with the "%" pattern; items
 				// added afterwards stay out of the filter until the panel is rebuilt.
-				dtZjm = _frmMain._touchScreenBll.GetItemClsPage(GVar.BranchNo,"%", 0, 10000,true,"Item",out totalCount);
+				dtZjm = _frmMain._touchScreenBll.GetItemClsPage(GVar.BranchNo,"%", 0, 10000,true,"Item",ref totalCount);
 				_frmMain.PanelAbcKey.BringToFront();
 				_frmMain.PanelAbcKey.Visible = true;
 				_frmMain.PanelAbcKey.Show();

@@ -44,6 +44,11 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
             return GConn.ServerDal.Get_t_rm_saleflow_jc_master(flowNo);
         }
 
+        public DataTable Get_ItemSaleFlow(string flowNo)
+        {
+            return GConn.ServerDal.Get_ItemSaleFlow(flowNo);
+        }
+
         /// <summary>
         /// Saves the deposited (isPick false) or picked-up (true) lines in one transaction, with an MD
         /// stock sheet when createOO; false when the server refuses them.

@@ -114,7 +114,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Promote
                 return false;
             }
             // Modal; the selection is read only after the dialog closes.
-            var frmPH = new Promote.FrmSpecPH(showpromote, "E", false, 0M);
+            var frmPH = new POS.Promote.FrmSpecPH(showpromote, "E", false, 0M);
             frmPH.ShowDialog();
             var selPromote = frmPH.ListPromoteSelected;
             if (selPromote.Count < 1)
