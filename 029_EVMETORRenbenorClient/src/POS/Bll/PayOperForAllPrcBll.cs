@@ -100,7 +100,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             // Negative entry is allowed for Present_Dram sales or a negative sale total.
             if (_frmMain.CurSaleWay == PosSaleWay.Present_Dram || totMoney < 0)
             {
-                frm.SetInputTextType(CtlInputType.MOANY);
+                frm.SetInputTextType(EVMETOR.Renbenor.ExControls.InputType.DecimalNumber);
                 frm.CanLessThanZero = true;
             }
             frm.ShowDialog();
