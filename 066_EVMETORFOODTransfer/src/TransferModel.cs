@@ -12,7 +12,10 @@ namespace EVMETOR.FOOD.Transfer
         /// </summary>
         NONE = 0,//默认为空
         All = 1,//全部下载
-        Inc = 2//增量下载
+        Inc = 2,//增量下载
+        // 前台 GInit 的写法
+        AllDownload = All,
+        LEVEL1 = Inc
     }
 
     /// <summary>

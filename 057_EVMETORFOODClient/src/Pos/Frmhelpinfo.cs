@@ -9,6 +9,7 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using t_rm_function = EVMETOR.FOOD.Base.t_rm_function;
     public partial class FrmHelpInfo : FrmBase
     {
         public FrmHelpInfo()

@@ -1,5 +1,6 @@
 using EVMETOR.Renbenor.ExControls;
 using t_sys_pos_status = EVMETOR.Renbenor.Model.t_sys_pos_status;
+using GWinFont = EVMETOR.Hardware.Printer.Driver.GWinFont;
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -819,7 +820,7 @@ namespace EVMETOR.FOOD.Client.Pos
             GParam.MoneyDispWay = (GetDicValue("money_descri", "0") == "1");
 
             //客显是否显示折后价
-            Common.GPAR2.CustDisplayPrice = GetHqDicValue("cust_display_saleprice", "0") == "1";
+            EVMETOR.FOOD.Common.GPAR2.CustDisplayPrice = GetHqDicValue("cust_display_saleprice", "0") == "1";
 
             //是否弹出钱箱
             GParam.IsOpenDrawerAfterPay = (GetDicValue("open_drawer", "1") == "1");
@@ -1569,11 +1570,11 @@ namespace EVMETOR.FOOD.Client.Pos
                 string sPrinterPort = GetPosValue("device", "PrinterPort", "NONE");
                 bool IsSelectWinPrint = (GetPosValue("device", "select_win_print", "0") == "1");
                 GDevice.IsWinPrtCashBox = GetPosValue("device", "win_print_cashbox", "0") == "1";
-                Device.GWinFont.FontName = GetPosValue("device", "print_fontname", "宋体");
+                GWinFont.FontName = GetPosValue("device", "print_fontname", "宋体");
                 int iFontSize = 9;
                 // An unparsable font size leaves 0, because TryParse overwrites the initial 9.
                 int.TryParse(GetPosValue("device", "print_fontsize", "9"),out iFontSize);
-                Device.GWinFont.FontSize = iFontSize;
+                GWinFont.FontSize = iFontSize;
                 GDevice.HZPrinter = GetPosValue("device", "HZPrinter", "1");
 
                 // With Windows printing selected, the printer name comes from win_printer instead

@@ -30,16 +30,16 @@ namespace EVMETOR.FOOD.Client.Pos
         /// 总部系统参数
         /// </summary>
         public static Dictionary<string, string> HqSysParm { get { return _hqSysParm; } set { _hqSysParm = value; } }
-        private static Dictionary<string, t_rm_function> _FunKeys = null;
+        private static Dictionary<string, EVMETOR.FOOD.Base.t_rm_function> _FunKeys = null;
         /// <summary>
         /// 功能键定义
         /// </summary>
-        public static Dictionary<string, t_rm_function> FunKeys { get { return _FunKeys; } set { _FunKeys = value; } }
-        private static Dictionary<string, t_rm_function> _FunKeys2 = null;
+        public static Dictionary<string, EVMETOR.FOOD.Base.t_rm_function> FunKeys { get { return _FunKeys; } set { _FunKeys = value; } }
+        private static Dictionary<string, EVMETOR.FOOD.Base.t_rm_function> _FunKeys2 = null;
         /// <summary>
         /// 功能键定义
         /// </summary>
-        public static Dictionary<string, t_rm_function> FunKeys2 { get { return _FunKeys2; } set { _FunKeys2 = value; } }
+        public static Dictionary<string, EVMETOR.FOOD.Base.t_rm_function> FunKeys2 { get { return _FunKeys2; } set { _FunKeys2 = value; } }
         /// <summary>
         /// 赠品编辑时是否将转成负数
         /// </summary>
@@ -418,6 +418,16 @@ namespace EVMETOR.FOOD.Client.Pos
 
 
         public static bool IsMobilePaySetByBranch { get; set; }
+
+        /// <summary>
+        /// 商品模糊查询（pos_fuzzy_search_flag）
+        /// </summary>
+        public static bool IsPosFuzzySearch { get; set; }
+
+        /// <summary>
+        /// 打印微信支付码（wx_print_code）
+        /// </summary>
+        public static bool WxPrintCode { get; set; }
         
 
     }

@@ -13,6 +13,7 @@ using System.Windows.Forms;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using t_rm_function = EVMETOR.FOOD.Base.t_rm_function;
 	public partial class FrmMain : Form
 	{
 		#region 菜单展示、触摸屏示意相关操作

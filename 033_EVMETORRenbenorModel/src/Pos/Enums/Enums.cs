@@ -54,6 +54,33 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         /// <summary>VIP充值</summary>
         VipRecharge = 20,
 
+        // 057 GFunc.GetPosGrantName 的写法（同一权限位，顺序与上面一致）
+        RTN = Return,
+        GIV = ItemSend,
+        DIS = SingleDiscount,
+        ALLDIS = AllDiscount,
+        VIP = 4,
+        WHOLE = AllDelete,
+        BIZ = Account,
+        HANG = HungBill,
+        CANCEL = SingleDelete,
+        ADJUST = SinglePrice,
+        TRADE = BillQuery,
+        OPENDOOR = OpenDraw,
+        SET = 12,
+        STOCK = 13,
+        SEARCH = 14,
+        STORESEARCH = ItemQuery,
+        GUAZHANG = HungAccount,
+        RPPRNT = RePrint,
+        REDUCEQTY = ReduceQty,
+        CHANGEGOOD = ItemChange,
+        NETWIRECUT = 20,
+        DEP = 21,
+        DRT = 22,
+        QTA = 23,
+        BOV = 24,
+
         // 029 GFunc.GetPosGrantName 的写法（同一权限位，顺序与上面一致）
         TradeReturn = Return,
         TradePresent = ItemSend,
