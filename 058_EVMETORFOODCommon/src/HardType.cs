@@ -13,7 +13,11 @@ namespace EVMETOR.FOOD.Common
         /// Numbering starts at 1; GetAppInfo uses "1" as the default Flag, which is Standard.
         /// </summary>
         XYT = 2,
-        KLD = 3
+        KLD = 3,
+        // 其他版本（注册表 Flag）：登录与前台界面按版本换图
+        AreaED = 4,
+        Supermarket = 5,
+        XMB = 6
     }
 
     /// <summary>
