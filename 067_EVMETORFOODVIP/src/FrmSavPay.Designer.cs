@@ -322,7 +322,7 @@ namespace EVMETOR.FOOD.VIP
             this.txtCardId.Name = "txtCardId";
             this.txtCardId.Size = new System.Drawing.Size(125, 26);
             this.txtCardId.TabIndex = 1;
-            this.txtCardId.TextType = ExControls.txtInputType.english;
+            this.txtCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // txtCardPwd
             // 
@@ -332,7 +332,7 @@ namespace EVMETOR.FOOD.VIP
             this.txtCardPwd.Name = "txtCardPwd";
             this.txtCardPwd.Size = new System.Drawing.Size(243, 26);
             this.txtCardPwd.TabIndex = 10;
-            this.txtCardPwd.TextType = ExControls.txtInputType.english;
+            this.txtCardPwd.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.txtCardPwd.UseSystemPasswordChar = true;
             // 
             // txtPayAmt
@@ -343,7 +343,7 @@ namespace EVMETOR.FOOD.VIP
             this.txtPayAmt.Name = "txtPayAmt";
             this.txtPayAmt.Size = new System.Drawing.Size(243, 26);
             this.txtPayAmt.TabIndex = 12;
-            this.txtPayAmt.TextType = ExControls.txtInputType.Integer;
+            this.txtPayAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             // 
             // label7
             // 
