@@ -62,6 +62,7 @@ namespace EVMETOR.ExControls
         Alignment_Right = Right,
         far_alignment = Right,
         右对齐 = Right,
+        右靠 = Right,
         左 = Left,
         左对齐 = Left,
     }   

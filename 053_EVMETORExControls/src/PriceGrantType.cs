@@ -30,6 +30,19 @@ namespace EVMETOR.ExControls
         /// 折扣价
         /// </summary>
         DcPrice,
+        /// <summary>
+        /// 促销价（线B PriceRight 第1位）
+        /// </summary>
+        PromotePrice,
+        /// <summary>
+        /// 特价（线B PriceRight 第2位）
+        /// </summary>
+        BargainPrice,
+
+        // 线B（生鲜）基础窗体的写法：PriceRight 第0位管进价/成本，第3位会员价，第4位零售价
+        PrimeCost = InPrice,
+        NetCost = CostPrice,
+        RetialPrice = SalePrice,
 
         // 线A（烘焙）的权限写法：PriceRight 的第0位管进价/成本，第1位售价，第2位批发价，第3位会员价
         /// <summary>进价（PriceRight 第0位）</summary>
@@ -58,6 +71,9 @@ namespace EVMETOR.ExControls
         会员 = VipPrice,
         补货 = DcPrice,
         未授权 = None,
+        // 线B选商品列表：进价归采购部门，零售价归销售部门
+        采购部门 = InPrice,
+        销售部门 = SalePrice,
         // 不受价格权限控制的列
         NoShowNoGrant = None,
         // 报表窗体（Modules/Rpt）的写法：按列所示的价格取 PriceRight 的同一位（进价/成本第0位，售价第1位，批发/配送第2位，会员价第3位；数量、日期等不受控）

@@ -58,7 +58,7 @@ namespace EVMETOR.FOOD.Client.UControls
             this.txtName.ReadOnly = true;
             this.txtName.Size = new System.Drawing.Size(113, 21);
             this.txtName.TabIndex = 13;
-            this.txtName.TextType = EVMETOR.Renbenor.ExControls.CharType.STR;
+            this.txtName.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // btnShow
             // 
@@ -78,7 +78,7 @@ namespace EVMETOR.FOOD.Client.UControls
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(100, 21);
             this.txtValue.TabIndex = 10;
-            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.CharType.STR;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.txtValue.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtValue_KeyDown);
             this.txtValue.Leave += new System.EventHandler(this.txtValue_Leave);
             //
