@@ -120,7 +120,7 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         POS_STORED_VALUE = VipRecharge,
         换货_退货 = Return,
         // FrmJudgeGrant 未传入权限时的初值（不是权限位）
-        Other = 21
+        Other = 25
     }
     /// <summary>
     /// 业务操作
