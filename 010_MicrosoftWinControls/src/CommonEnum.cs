@@ -19,6 +19,11 @@ namespace Microsoft.WinControls
         /// 垂直
         /// </summary>
         Vertical,
+
+        /// <summary>
+        /// 水平（Horizontal 的另一名称）
+        /// </summary>
+        Horizon = Horizontal,
     }
 
     /// <summary>
@@ -41,6 +46,10 @@ namespace Microsoft.WinControls
         /// </summary>
         Line_Shadow,
 
+        /// <summary>
+        /// 无类型（None 的另一名称）
+        /// </summary>
+        Null = None,
 
     }
 
@@ -91,6 +100,11 @@ namespace Microsoft.WinControls.Default
         /// 小红色
         /// </summary>
         red_small,
+
+        /// <summary>
+        /// 日历图标（默认的 red_small 的另一名称）
+        /// </summary>
+        Calendar = red_small,
     }
 
     /// <summary>
@@ -112,6 +126,22 @@ namespace Microsoft.WinControls.Default
         /// 三角样式，朝下
         /// </summary>
         TextArrow_Down,
+
+        /// <summary>
+        /// 三角样式（TextArrow_Down 的另一名称）
+        /// </summary>
+        Triangle = TextArrow_Down,
+
+        /// <summary>
+        /// 以下样式画默认图标
+        /// </summary>
+        Arrow1,
+        Diamond,
+        Double,
+        DoubleArrow,
+        Light,
+        Rectangle,
+        Solid,
 
     }
 
@@ -139,6 +169,21 @@ namespace Microsoft.WinControls.Default
         /// 圆角样式（Radius 的另一名称）
         /// </summary>
         Round = Radius,
+
+        /// <summary>
+        /// 圆角样式（Radius 的另一名称）
+        /// </summary>
+        BorderRadius = Radius,
+
+        /// <summary>
+        /// 以下样式由面板的自绘边框画出
+        /// </summary>
+        FixedSingle,
+        TopAndBottomBoder,
+        LeftTopRightBottom,
+        YHorizontalBoder,
+        TopLeftRight,
+        Move,
     }
 
     /// <summary>
@@ -155,6 +200,11 @@ namespace Microsoft.WinControls.Default
         /// 内部
         /// </summary>
         inner,
+
+        /// <summary>
+        /// 放在右侧边框外（outside 的另一名称）
+        /// </summary>
+        Right = outside,
     }
 }
 

@@ -178,6 +178,58 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         /// 饼状复选框系列(8、9)
         /// </summary>
         CornChecked,
+
+        /// <summary>
+        /// 开关样式，画成复选框
+        /// </summary>
+        Switch,
+
+        /// <summary>
+        /// 全圆角项，画成复选框
+        /// </summary>
+        AllArc,
+
+        /// <summary>
+        /// 跳转样式，画成复选框
+        /// </summary>
+        Junp,
+
+        /// <summary>
+        /// 警示样式，画成复选框
+        /// </summary>
+        Warning,
+
+
+
+        /// <summary>
+        /// 简单样式（系统复选框，System 的另一名称）
+        /// </summary>
+        Simple = System,
+
+        /// <summary>
+        /// 复选框样式（System 的另一名称）
+        /// </summary>
+        CheckBoxStyle = System,
+
+        /// <summary>
+        /// 圆形（RadioDefault 的另一名称）
+        /// </summary>
+        Circle = RadioDefault,
+
+        /// <summary>
+        /// 单选图标（RadioDefault 的另一名称）
+        /// </summary>
+        RadioIcon = RadioDefault,
+
+        /// <summary>
+        /// 图标样式（Default 的另一名称）
+        /// </summary>
+        Icon = Default,
+
+        /// <summary>
+        /// 开关样式（Switch 的另一名称）
+        /// </summary>
+        ON_OFF = Switch,
     }
 
 }

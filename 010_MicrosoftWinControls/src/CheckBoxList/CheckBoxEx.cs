@@ -17,6 +17,7 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         private const int BoxSize = 13;
         private HotArea m_downArea;
         private bool m_mouseOver;
+        private bool m_pressed;
         private List<HotArea> m_hotAreas = new List<HotArea>();
 
         public CheckBoxEx()
@@ -57,6 +58,19 @@ namespace Microsoft.WinControls.Default.CheckBoxList
 
         public Color MouseOverForeColor { get; set; } = Color.Empty;
         public Color MouseOverBackColor { get; set; } = Color.Empty;
+
+        /// <summary>Colours of a disabled item; Empty keeps the item's own colour.</summary>
+        public Color DisabledBackColor { get; set; } = Color.Empty;
+        public Color DisabledBorderColor { get; set; } = Color.Empty;
+        public Color DisabledForeColor { get; set; } = SystemColors.GrayText;
+
+        /// <summary>Pixels the item shrinks by on each side while it is pressed.</summary>
+        public int ClickScaleX { get; set; }
+        public int ClickScaleY { get; set; }
+
+        /// <summary>Number badge at the top right corner, shown while its Value reaches MinValue.</summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public Microsoft.WinControls.Default.Buttons.CornerTipConfig CornerTip { get; set; } = new Microsoft.WinControls.Default.Buttons.CornerTipConfig(null);
 
         /// <summary>Corners that are rounded by Radius.</summary>
         public AnchorStyles ArcAnchor { get; set; } = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -132,9 +146,14 @@ namespace Microsoft.WinControls.Default.CheckBoxList
             bool selected = ShowChecked();
             Rectangle bounds = new Rectangle(0, 0, Width - 1, Height - 1);
             Rectangle inner = new Rectangle(Padding.Left, Padding.Top, Width - Padding.Horizontal, Height - Padding.Vertical);
+            if (m_pressed)
+            {
+                bounds.Inflate(-ClickScaleX, -ClickScaleY);
+                inner.Inflate(-ClickScaleX, -ClickScaleY);
+            }
             Rectangle back = IsFullBounds ? bounds : inner;
 
-            Color backColor = selected && SelectedStyle == SelectedStyle.Default ? SelectedBackColor : ItemBackColor;
+            Color backColor = selected && (SelectedStyle == SelectedStyle.Default || SelectedStyle == SelectedStyle.Both) ? SelectedBackColor : ItemBackColor;
             Color foreColor = selected ? SelectedForeColor : ItemForeColor;
             Color borderColor = selected && SelectedBorderColor != Color.Empty ? SelectedBorderColor : ItemBorderColor;
             if (m_mouseOver && Enabled)
@@ -142,7 +161,12 @@ namespace Microsoft.WinControls.Default.CheckBoxList
                 if (MouseOverBackColor != Color.Empty) backColor = MouseOverBackColor;
                 if (MouseOverForeColor != Color.Empty) foreColor = MouseOverForeColor;
             }
-            if (!Enabled) foreColor = SystemColors.GrayText;
+            if (!Enabled)
+            {
+                foreColor = DisabledForeColor != Color.Empty ? DisabledForeColor : SystemColors.GrayText;
+                if (DisabledBackColor != Color.Empty) backColor = DisabledBackColor;
+                if (DisabledBorderColor != Color.Empty) borderColor = DisabledBorderColor;
+            }
 
             ArcArgsData arc = new ArcArgsData
             {
@@ -164,7 +188,7 @@ namespace Microsoft.WinControls.Default.CheckBoxList
                 if (borderColor != Color.Empty) using (Pen p = new Pen(borderColor)) g.DrawRectangle(p, back);
             }
 
-            if (selected && SelectedStyle == SelectedStyle.BottomLine)
+            if (selected && (SelectedStyle == SelectedStyle.BottomLine || SelectedStyle == SelectedStyle.Both))
             {
                 int y = inner.Bottom - SelectedBottomLineWidth + SelectedBottomLineOffsetY;
                 using (SolidBrush b = new SolidBrush(SelectedBorderColor != Color.Empty ? SelectedBorderColor : SelectedForeColor))
@@ -206,6 +230,25 @@ namespace Microsoft.WinControls.Default.CheckBoxList
                 TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis | ToFlags(TextAlign, Align);
                 TextRenderer.DrawText(g, Text, CurrentFont(), content, foreColor, flags);
             }
+            DrawCornerTip(g);
+        }
+
+        private void DrawCornerTip(Graphics _g)
+        {
+            var tip = CornerTip;
+            if (tip == null || tip.Value < tip.MinValue)
+                return;
+            Rectangle area = new Rectangle(Width - tip.Width, 0, tip.Width, tip.Height);
+            var args = GraphicsTool.ConvertToArcArguments(AnchorStyles.Top, Radius);
+            args.Shape = "triangle";
+            using (var path = BorderTool.GetArcBorderPath(area, args))
+            using (SolidBrush b = new SolidBrush(tip.BackColor))
+                _g.FillPath(b, path);
+            string tv = tip.Value.ToString();
+            SizeF size = _g.MeasureString(tv, tip.Font);
+            float px = Math.Max(0, (tip.Width - size.Width) / 2 + tip.Width / 4 - 1);
+            using (SolidBrush b = new SolidBrush(tip.ForeColor))
+                _g.DrawString(tv, tip.Font, b, area.X + px + tip.OffseX, area.Y - 2 + tip.OffsetY);
         }
 
         private static TextFormatFlags ToFlags(ContentAlignment _align, HorizontalAlignment _hor)
@@ -238,7 +281,19 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         protected override void OnMouseDown(MouseEventArgs e)
         {
             m_downArea = e.Button == MouseButtons.Left ? RichItemTool.GetHotArea(m_hotAreas, e.X, e.Y) : null;
+            m_pressed = e.Button == MouseButtons.Left && (ClickScaleX != 0 || ClickScaleY != 0);
+            if (m_pressed) Invalidate();
             base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            if (m_pressed)
+            {
+                m_pressed = false;
+                Invalidate();
+            }
+            base.OnMouseUp(e);
         }
 
         protected override void OnClick(EventArgs e)

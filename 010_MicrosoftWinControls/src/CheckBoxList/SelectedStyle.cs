@@ -10,6 +10,22 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         /// <summary>
         /// 选中时不改变外观（不填背景色，不画底线）
         /// </summary>
-        None
+        None,
+        /// <summary>
+        /// 选中时填背景色并画底线
+        /// </summary>
+        Both,
+        /// <summary>
+        /// 选中时换外观（Default 的另一名称）
+        /// </summary>
+        Changed = Default,
+        /// <summary>
+        /// 选中时只改前景色（None 的另一名称）
+        /// </summary>
+        OnlyFore = None,
+        /// <summary>
+        /// 文字下画线（BottomLine 的另一名称）
+        /// </summary>
+        TextBottom = BottomLine
     }
 }

@@ -6,6 +6,8 @@ namespace Microsoft.WinControls.Common
     public enum FormHorizontalAlign
     {
         Left,
-        Right
+        Right,
+        /// <summary>靠右（Right 的另一名称）</summary>
+        AroundRight = Right
     }
 }

@@ -6,6 +6,8 @@ namespace Microsoft.WinControls.Common
     public enum FormVerticalAlign
     {
         Top,
-        Bottom
+        Bottom,
+        /// <summary>靠下（Bottom 的另一名称）</summary>
+        AroundBottom = Bottom
     }
 }

@@ -216,15 +216,33 @@ namespace Microsoft.WinControls.Common
         /// </summary>
         public static Image GetMarkIcon(MarkSign _sign)
         {
-            int size = Math.Max(_sign.Size, 1);
-            Bitmap bmp = new Bitmap(size + 1, size + 1);
-            if (_sign.Type == MarkSignType.dot)
+            int w = Math.Max(_sign.Size.Width, 1), h = Math.Max(_sign.Size.Height, 1);
+            Bitmap bmp = new Bitmap(w + 1, h + 1);
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (SolidBrush brush = new SolidBrush(_sign.FillColor))
+            using (Pen pen = new Pen(_sign.FillColor))
             {
-                using (Graphics g = Graphics.FromImage(bmp))
-                using (SolidBrush brush = new SolidBrush(_sign.FillColor))
+                g.SmoothingMode = SmoothingMode.AntiAlias;
+                switch (_sign.Type)
                 {
-                    g.SmoothingMode = SmoothingMode.AntiAlias;
-                    g.FillEllipse(brush, 0, 0, size, size);
+                    case MarkSignType.dot:
+                        g.FillEllipse(brush, 0, 0, w, h);
+                        break;
+                    case MarkSignType.Triangle:
+                        g.FillPolygon(brush, new[] { new Point(0, 0), new Point(w, h / 2), new Point(0, h) });
+                        break;
+                    case MarkSignType.TriangleDown:
+                        g.FillPolygon(brush, new[] { new Point(0, 0), new Point(w, 0), new Point(w / 2, h) });
+                        break;
+                    case MarkSignType.Plus:
+                    case MarkSignType.MinusPlus:
+                        g.DrawLine(pen, 0, h / 2, w, h / 2);
+                        g.DrawLine(pen, w / 2, 0, w / 2, h);
+                        break;
+                    case MarkSignType.CrissCross:
+                        g.DrawLine(pen, 0, 0, w, h);
+                        g.DrawLine(pen, 0, h, w, 0);
+                        break;
                 }
             }
             return bmp;

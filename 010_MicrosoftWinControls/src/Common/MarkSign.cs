@@ -8,7 +8,7 @@ namespace Microsoft.WinControls.Common
     public class MarkSign
     {
         private MarkSignType m_type = MarkSignType.none;
-        private int m_size = 6;
+        private Size m_size = new Size(6, 6);
         private Color m_fillColor = Color.Red;
 
         public MarkSignType Type
@@ -17,7 +17,7 @@ namespace Microsoft.WinControls.Common
             set { m_type = value; }
         }
 
-        public int Size
+        public Size Size
         {
             get { return m_size; }
             set { m_size = value; }

@@ -6,6 +6,14 @@ namespace Microsoft.WinControls.Common
     public enum MarkSignType
     {
         none,
-        dot
+        dot,
+        /// <summary>三角（朝右）、朝下三角、加号、减号加号、叉号</summary>
+        Triangle,
+        TriangleDown,
+        Plus,
+        MinusPlus,
+        CrissCross,
+        /// <summary>无标记（none 的另一名称）</summary>
+        None = none
     }
 }

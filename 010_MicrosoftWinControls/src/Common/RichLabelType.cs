@@ -56,7 +56,14 @@ namespace Microsoft.WinControls.Common
         /// <summary>
         /// 数字设置控件
         /// </summary>
-        NumericSpinner = 11
+        NumericSpinner = 11,
+        /// <summary>以下名称画成文本（Text 的另一名称）</summary>
+        Normal = Text,
+        Multiline = Text,
+        ForeColor = Text,
+        HRef = Text,
+        LogicalConent = Text,
+        Mark = Text
     }
 
 }

@@ -6,6 +6,9 @@ namespace Microsoft.WinControls.Default
     public enum CloseButtonStyle
     {
         None,
-        Default
+        Default,
+        /// <summary>有关闭按钮（Default 的另一名称）</summary>
+        CloseOnly = Default,
+        HasCloseButton = Default
     }
 }

@@ -480,7 +480,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Com
         /// <summary>打开提示窗口(有OK按钮）</summary>
         /// <param name="_prompt">提示语</param>
         /// <returns>窗体对话框结果</returns>
-        public static DialogResult ShowPromptWithOffset(string _prompt, string _note, int _offsetTop = 0, Font _font = null, bool _backgroup = false)
+        public static DialogResult ShowPromptWithOffset(string _prompt, string _note = "", int _offsetTop = 0, Font _font = null, bool _backgroup = false)
         {
             // No window is given, and TopMost is turned off for this path.
             return ShowPrompt(_prompt, _note, 0, 0, _offsetTop, _font, _backgroup, null, false);

@@ -10,7 +10,25 @@ namespace Microsoft.WinControls.Default.DataGrid
     public enum GridViewMode
     {
         Default,
-        ListView
+        ListView,
+
+        /// <summary>
+        /// 表格显示（Default 的另一名称）
+        /// </summary>
+        Normal = Default,
+        Grid = Default,
+        GridStyle = Default,
+        Row = Default,
+        ALL = Default,
+        CrossColumnsMode = Default,
+
+        /// <summary>
+        /// 列表显示（ListView 的另一名称）
+        /// </summary>
+        List = ListView,
+        ListStyle = ListView,
+        ListViewMode = ListView,
+        GridListView = ListView
     }
 
     #endregion
@@ -27,7 +45,18 @@ namespace Microsoft.WinControls.Default.DataGrid
         /// <summary>
         /// 遮罩圆钝
         /// </summary>
-        MaskCircle
+        MaskCircle,
+
+        /// <summary>
+        /// 停用的单元格用父控件的背景色，按 Default 绘制
+        /// </summary>
+        UseParentBackColor,
+
+        /// <summary>
+        /// 不加遮罩（Default 的另一名称）
+        /// </summary>
+        None = Default,
+        Off = Default
     }
 
     #endregion

@@ -404,6 +404,76 @@ namespace Microsoft.WinControls.Default.DataGrid
 
         #endregion
 
+        #region Layout of the newer designers
+
+        /// <summary>Name of the bound items' key property.</summary>
+        public string PrimaryKeyField { get; set; }
+
+        /// <summary>Name of the check-box column of a multi-select grid.</summary>
+        public string CheckColumnName { get; set; }
+
+        public int CellOffsetHeight { get; set; }
+        public bool IsApplyCustomMutilSelect { get; set; }
+        public bool IsRefreshVisibleRangeWhenEc { get; set; } = true;
+        public bool IsDefaultCell { get; set; }
+
+        /// <summary>The pointer turns to a hand over the rows.</summary>
+        public bool IsChangeCursorWhenMouseMove { get; set; }
+
+        /// <summary>While set, the grid is not repainted.</summary>
+        public bool IsSuspending { get; set; }
+
+        /// <summary>First visible row kept by ResetVisibleRange.</summary>
+        public int SuspendFirstVisibleIndex { get; set; }
+
+        public int FirstVisibleRowIndex { get { return FirstDisplayedScrollingRowIndex; } }
+        public int EndVisibleRowIndex { get { return FirstDisplayedScrollingRowIndex < 0 ? -1 : FirstDisplayedScrollingRowIndex + DisplayedRowCount(false) - 1; } }
+
+        /// <summary>Builds the grid's columns from CrossColumns: a plain column as it is, a cross
+        /// column by its leaf columns, left to right.</summary>
+        public void CreateStyleColumns()
+        {
+            Columns.Clear();
+            foreach (DataGridViewColumn c in m_crossColumns) AddLeafColumns(c);
+        }
+
+        private void AddLeafColumns(DataGridViewColumn _column)
+        {
+            DataGridViewCrossColumn cross = _column as DataGridViewCrossColumn;
+            if (cross == null)
+            {
+                Columns.Add(_column);
+                return;
+            }
+            foreach (DataGridViewColumn c in cross.Columns) AddLeafColumns(c);
+        }
+
+        /// <summary>Scrolls row _firstIndex (when given) to the top, keeps it in
+        /// SuspendFirstVisibleIndex, and repaints.</summary>
+        public void ResetVisibleRange(int _height, int _firstIndex = -1, bool _isSelectFirst = false, bool _isRefresh = true)
+        {
+            if (_firstIndex >= 0 && _firstIndex < Rows.Count && Rows[_firstIndex].Visible)
+                FirstDisplayedScrollingRowIndex = _firstIndex;
+            SuspendFirstVisibleIndex = Math.Max(FirstDisplayedScrollingRowIndex, 0);
+            if (_isSelectFirst && FirstDisplayedScrollingRowIndex >= 0 && Columns.Count > 0)
+                CurrentCell = Rows[FirstDisplayedScrollingRowIndex].Cells[0];
+            if (_isRefresh) Invalidate();
+        }
+
+        protected override void OnCellMouseEnter(DataGridViewCellEventArgs e)
+        {
+            if (IsChangeCursorWhenMouseMove) Cursor = e.RowIndex >= 0 ? Cursors.Hand : Cursors.Default;
+            base.OnCellMouseEnter(e);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (IsSuspending) return;
+            base.OnPaint(e);
+        }
+
+        #endregion
+
         #region Cell editing
 
         /// <summary>Called with the cell before its editing control is filled (sender: the cell).</summary>

@@ -130,7 +130,17 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// <summary>
         /// 按键以设置的背景色填充（与 None 同样按颜色绘制）
         /// </summary>
-        Fill = None
+        Fill = None,
+
+        /// <summary>
+        /// 以下名称同样不用预设外观，按设置的颜色绘制（None 的另一名称）
+        /// </summary>
+        Default = None,
+        Custom = None,
+        Rect = None,
+        RoundRect = None,
+        EnterColor = None,
+        NoEvent = None
     }
 
     #endregion

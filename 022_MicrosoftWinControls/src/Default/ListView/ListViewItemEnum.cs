@@ -130,6 +130,21 @@ namespace Microsoft.WinControls.Default.ListView
         Bottom_Right,
         Middle_Left,
         Middle_Right,
+
+        /// <summary>
+        /// 以下为已有停靠方式的另一名称
+        /// </summary>
+        Left = Float_Left,
+        LeftTop = Top_Left,
+        MiddleTop = Top_Center,
+        RightTop = Top_Right,
+        Centered = Center,
+        Fill = Center,
+        LeftBottom = Bottom_Left,
+        MiddleLeft = Middle_Left,
+        Right = Middle_Right,
+        BeforeFillTop = Top,
+        AfterFillBottom = Bottom,
     }
 
     #region 文本对齐方式
@@ -145,7 +160,10 @@ namespace Microsoft.WinControls.Default.ListView
 
         Center,
 
-        Right
+        Right,
+
+        /// <summary>居中（Center 的另一名称）</summary>
+        Middle = Center
     }
 
     #endregion
@@ -163,7 +181,10 @@ namespace Microsoft.WinControls.Default.ListView
 
         Middle,
 
-        Bottom
+        Bottom,
+
+        /// <summary>居中（Middle 的另一名称）</summary>
+        Center = Middle
     }
 
     #endregion

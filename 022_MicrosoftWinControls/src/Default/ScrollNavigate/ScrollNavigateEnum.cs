@@ -15,7 +15,12 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
         /// <summary>
         /// 断层
         /// </summary>
-        Round
+        Round,
+
+        /// <summary>
+        /// 命令页签样式（Round 的另一名称）
+        /// </summary>
+        CommandTabStyle = Round
     }
 
     /// <summary>
@@ -36,7 +41,12 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
         /// <summary>
         /// 小箭头
         /// </summary>
-        SmallArrow
+        SmallArrow,
+
+        /// <summary>
+        /// 未设样式，画成字符箭头
+        /// </summary>
+        None
     }
 
     /// <summary>
@@ -53,6 +63,11 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
         /// <summary>
         /// Text pages with the arrows; the drop-down button stays hidden.
         /// </summary>
-        Text
+        Text,
+
+        /// <summary>
+        /// 未设样式，按 Arrow 显示
+        /// </summary>
+        None
     }
 }

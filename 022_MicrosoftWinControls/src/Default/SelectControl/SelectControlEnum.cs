@@ -34,7 +34,12 @@ namespace Microsoft.WinControls.Default.SelectControl
         /// <summary>
         /// Shows the dialog centred on the screen instead of under the control.
         /// </summary>
-        ScreenCetner
+        ScreenCetner,
+
+        /// <summary>
+        /// 在控件下方弹出（DropdownList 的另一名称）
+        /// </summary>
+        Bottom = DropdownList
     }
 
     /// <summary>

@@ -13,6 +13,24 @@ namespace Microsoft.WinControls.Default.TabHeader
         /// <summary>
         /// 自动分配
         /// </summary>
-        Fill
+        Fill,
+
+        /// <summary>
+        /// 不分配（Fixed 的另一名称）
+        /// </summary>
+        None = Fixed,
+
+        /// <summary>
+        /// 按项宽（Fixed 的另一名称）
+        /// </summary>
+        WidthByItem = Fixed,
+
+        /// <summary>
+        /// 以下为自动分配（Fill 的另一名称）
+        /// </summary>
+        FillItemWidth = Fill,
+        GrowToWholeLine = Fill,
+        Balance = Fill,
+        AutoWithMaxLimit = Fill
     }
 }

@@ -351,7 +351,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectMutilO
         private object GetCellItemContent(Graphics _g, DataGridViewColumn _column, DataGridViewCell _cell, RichLabelItem _item, object _rowData, object _cellData, object _defaultData, int _defaultRowCount, Rectangle _referBounds)
         {
             var data = _cellData as SaleOrderData;
-            string state = data.State;
+            string state = data.State.ToString();
             object result = _defaultData;
             var ss = _defaultData == null ? "" : _defaultData.ToString();
             switch (_item.Name)

@@ -57,7 +57,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.UploadLog.Ho
         //时间选择
         private void dtp_itemClick(object sender, EventArgs e)
         {
-            TabHeader.TabHeaderBar tabItem = sender as TabHeader.TabHeaderBar;
+            Microsoft.WinControls.Default.TabHeader.TabHeaderBar tabItem = sender as Microsoft.WinControls.Default.TabHeader.TabHeaderBar;
             if (tabItem == null)
             {
                 return;
@@ -133,7 +133,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.UploadLog.Ho
                     return;
                 }
                 //检查是否需要上传，如果为空则返回
-                SQLResult<int> _checkResData = processor.Check(_resData.Data.Count, _glogQuery);
+                SQLResult<bool> _checkResData = processor.Check(_resData.Data.Count, _glogQuery);
                 // Any error message from Check stops the upload, an empty result included.
                 if (!string.IsNullOrEmpty(_checkResData.ErrMessage))
                 {

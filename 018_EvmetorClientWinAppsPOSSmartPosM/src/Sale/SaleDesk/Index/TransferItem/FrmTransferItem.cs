@@ -189,7 +189,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Transf
             dg.MultiSelect = false;
             dg.HideSelection = false;
             dg.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            dg.BorderStyle = BorderStyle.None;
+            dg.BorderStyle = System.Windows.Forms.BorderStyle.None;
 
             dg.IsDrawCellOutBorder = true;
 
@@ -385,7 +385,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Transf
             if (!ValidateData()) return;
             // The marked lines must be taken before CheckAll("0") below, because this query
             // matches on Checked = "1" and would find nothing once the marks are reset.
-            SelectItemData = SaleOrderData.ItemList.GetChildList("AuxState.Checked", "1", "=");
+            SelectItemData = SaleOrderData.ItemList.GetChildList<SaleItemData>("AuxState.Checked", "1", "=");
             CheckAll("0");           
             this.DialogResult = DialogResult.OK;
         }
@@ -395,7 +395,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Transf
         /// <returns></returns>
         private bool ValidateData()
         {
-            var list = SaleOrderData.ItemList.GetChildList("AuxState.Checked", "1", "=");
+            var list = SaleOrderData.ItemList.GetChildList<SaleItemData>("AuxState.Checked", "1", "=");
             if (list.Count <= 0) return false;
 
             return true;
@@ -431,7 +431,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Transf
             // the last row is still below the visible range.
             btnPrevious.Enabled = dg.FirstVisibleRowIndex > 0;
             btnNext.Enabled = dg.EndVisibleRowIndex < dg.Rows.Count - 1;
-            var cnt = SaleOrderData.ItemList.GetChildList("AuxState.Checked", "1", "=").Count;
+            var cnt = SaleOrderData.ItemList.GetChildList<SaleItemData>("AuxState.Checked", "1", "=").Count;
             // Confirm and Clear are enabled only while at least one line is marked. This matches
             // the check in ValidateData.
             btnConfirm.Enabled = cnt > 0;
