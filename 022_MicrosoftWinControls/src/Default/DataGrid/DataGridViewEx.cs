@@ -247,6 +247,22 @@ namespace Microsoft.WinControls.Default.DataGrid
             Rebind();
         }
 
+        /// <summary>Binds a typed list (the generic form callers write).</summary>
+        public void SetBindSource<T>(List<T> _list)
+        {
+            SetBindSource((object)_list);
+        }
+
+        /// <summary>Adds the item; its row becomes current and/or is scrolled into view.</summary>
+        public void AddItem(object _item, bool _isSetCurrent, bool _isScrollToItem)
+        {
+            AddItem(_item);
+            int ix = Rows.Count - 1;
+            if (ix < 0) return;
+            if (_isSetCurrent && Columns.Count > 0 && Rows[ix].Visible) CurrentCell = Rows[ix].Cells[0];
+            if (_isScrollToItem && Rows[ix].Visible) FirstDisplayedScrollingRowIndex = ix;
+        }
+
         public void AddItems<T>(IEnumerable<T> _items)
         {
             if (m_source == null) m_source = new List<T>();

@@ -239,6 +239,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         public string WeightCountUnit { get; set; }
 
         /// <summary>
+        /// 条码秤上的商品编号（空时按下发顺序编号）
+        /// </summary>
+        public string BarSacleid { get; set; }
+
+        /// <summary>
         /// 菜品提成方式
         /// </summary>
         public CommissionWay dishDeduct { get; set; }

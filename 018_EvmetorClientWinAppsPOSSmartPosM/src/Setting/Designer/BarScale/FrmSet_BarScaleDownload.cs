@@ -894,7 +894,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.BarScale
                                                     var tempvalue = decimal.Parse(d_price.ToString().Trim()) * 100;
                                                     plu.UPrice = (int)tempvalue;
                                                     plu.BarFormat = 5;
-                                                    plu.EANFlags = int.Parse(SystemParm.SystemParmProxy.GetValue("pos_plu_freshno", "22" , -1, null, null));
+                                                    plu.EANFlags = int.Parse(SmartPosPro.Proxy.SystemParm.SystemParmProxy.GetValue("pos_plu_freshno", "22" , -1, null, null));
 
                                                     string scode = sno;
 
@@ -1034,7 +1034,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.BarScale
                             SetLocalSysParam("DB Init", "DscFont", "3", sDBConfig);
                             // F1F2 and, in the branch for code "8", EANFlags both come from the
                             // pos_plu_freshno system parameter, with "22" as the default.
-                            SetLocalSysParam("DB Init", "F1F2", SystemParm.SystemParmProxy.GetValue("pos_plu_freshno", "22", -1, null, null), sDBConfig);
+                            SetLocalSysParam("DB Init", "F1F2", SmartPosPro.Proxy.SystemParm.SystemParmProxy.GetValue("pos_plu_freshno", "22", -1, null, null), sDBConfig);
 
                             string sfile = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "dbplu.txt";
 
