@@ -226,7 +226,7 @@ namespace EVMETOR.Middleware
             };
             BindingHTTPS.MaxReceivedMessageSize = System.Int32.MaxValue;
             BindingHTTPS.MaxBufferPoolSize = int.MaxValue;
-            BindingHTTPS.ReaderQuotas = XmlDictionaryReaderQuotas.Max;
+            XmlDictionaryReaderQuotas.Max.CopyTo(BindingHTTPS.ReaderQuotas);
             BindingHTTPS.TextEncoding = Encoding.UTF8;
             BindingHTTPS.BypassProxyOnLocal = false;
             BindingHTTPS.MessageEncoding = WSMessageEncoding.Text;

@@ -14,7 +14,8 @@ namespace EVMETOR.Middleware.Models
         全部 = 0,
         未审核 = 1,
         已审核 = 2,
-        作废 = -1
+        作废 = -1,
+        All = 全部
     }
 
     /// <summary>
@@ -63,6 +64,7 @@ namespace EVMETOR.Middleware.Models
         CheckOutNumType = Checkout,
         Payment = Checkout,
         PreOrderSheet = Reserve,
+        E = EnterStock,
         普通退菜单 = ReturnSheet
     }
 

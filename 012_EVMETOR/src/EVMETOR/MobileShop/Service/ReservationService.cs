@@ -346,7 +346,7 @@ namespace EVMETOR.MobileShop.Service
         /// <remarks>
         /// 现改为单个预订触发IBP端预订，去除预订合台功能，合台会导致一次预订多张台这样的问题
         /// </remarks>
-        public APIResult Reservation(string uuid, string tableNo, string resDate, string city, string resPresonName, string resPhone, string presonNum, string arriveDate, string saveDate, string operId, string memo)
+        private APIResult SaveReservation(string uuid, string tableNo, string resDate, string city, string resPresonName, string resPhone, string presonNum, string arriveDate, string saveDate, string operId, string memo, string marketerId, string showResInfoTime)
         {
             try
             {
@@ -368,7 +368,7 @@ namespace EVMETOR.MobileShop.Service
                 // "2020-05-01 18:30:00".
                 resDate = Convert.ToDateTime(resDate).ToString("yyyy-MM-dd") + " " + arriveDate + ":00";
                 var data = new ReservationModel();
-                data.MarkerID = operId;
+                data.MarkerID = string.IsNullOrEmpty(marketerId) ? operId : marketerId;
                 data.WaiterID = operId;
                 data.AppointmentPhone = resPhone.Trim();
                 data.BookingPerson = resPresonName.Trim();
@@ -382,6 +382,7 @@ namespace EVMETOR.MobileShop.Service
                 data.Opertime = DateTime.Now;
                 data.Remark = memo;
                 data.Operid = operId;
+                if (!string.IsNullOrEmpty(showResInfoTime)) data.Warn = int.Parse(showResInfoTime);
                 data._ReservationDetailModelList = new List<ReservationDetailModel>();
                 var reservationDetail = new ReservationDetailModel();
                 reservationDetail.State = "1";
@@ -442,6 +443,19 @@ namespace EVMETOR.MobileShop.Service
                 return new APIResult() { State = false, Msg = exp.Message };
             }
 
+        }
+
+        public APIResult Reservation(string uuid, string tableNo, string resDate, string city, string resPresonName, string resPhone, string presonNum, string arriveDate, string saveDate, string operId, string memo, string marketerId = null)
+        {
+            return SaveReservation(uuid, tableNo, resDate, city, resPresonName, resPhone, presonNum, arriveDate, saveDate, operId, memo, marketerId, null);
+        }
+
+        /// <summary>
+        /// 营销员预订：showResInfoTime 为提前提醒的分钟数
+        /// </summary>
+        public APIResult ReservationNew(string uuid, string tableNo, string resDate, string city, string resPresonName, string resPhone, string presonNum, string arriveDate, string saveDate, string showResInfoTime, string operId, string memo, string marketerId = null)
+        {
+            return SaveReservation(uuid, tableNo, resDate, city, resPresonName, resPhone, presonNum, arriveDate, saveDate, operId, memo, marketerId, showResInfoTime);
         }
 
         #region 转换本地预定单

@@ -886,9 +886,16 @@ namespace EVMETOR.MobileShop.Service
         }
 
         public APIResult AuthPDSheet(string branchNo, string sheetNo, string operId) {
+            return AuthPDSheetNew(branchNo, sheetNo, string.Empty, operId);
+        }
+
+        /// <summary>
+        /// 审核单据原料:deptNo 为盘点的仓库(空为全部)
+        /// </summary>
+        public APIResult AuthPDSheetNew(string branchNo, string sheetNo, string deptNo, string operId) {
             var result = new APIResult();
             var strMsg = string.Empty;
-            var isOk = _pdService.ApprovePdMasteOutSheet(sheetNo, operId, ClientConfig.Current.OwnerBranch.ChBranchno, string.Empty, ref strMsg);
+            var isOk = _pdService.ApprovePdMasteOutSheet(sheetNo, operId, ClientConfig.Current.OwnerBranch.ChBranchno, deptNo, ref strMsg);
             if (isOk && string.IsNullOrEmpty(strMsg))
             {
                 result.State = true;
@@ -1159,8 +1166,9 @@ namespace EVMETOR.MobileShop.Service
         /// <param name="ItemCode"></param>
         /// <param name="DeptNo"></param>
         /// <returns></returns>
-        public APIResult QueryStockSelect(string ItemBigClsNo, string ItemSmallClsNo, string ItemCode, string DeptNo)
+        public APIResult QueryStockSelect(string ItemBigClsNo, string ItemSmallClsNo, string ItemCode, string WarehouseNo, string FilterContent, int PageIndex, int PageSize)
         {
+            string DeptNo = WarehouseNo;
             var result = new APIResult();
             List<object> listData = new List<object>();
             ReportQueryParameterModel paramModel = new ReportQueryParameterModel();
@@ -1170,25 +1178,29 @@ namespace EVMETOR.MobileShop.Service
             paramModel.ItemNo = ItemCode;
             paramModel.DeptNo = DeptNo;
             var dt = _rptService.ManagerQueryBranchStockSelect(paramModel);
-            for (int i = 0; i < dt.Rows.Count; i++)
+            var rows = dt.Rows.Cast<System.Data.DataRow>().Where(r => string.IsNullOrEmpty(FilterContent)
+                || Convert.ToString(r["Materialno"]).Contains(FilterContent) || Convert.ToString(r["Materialname"]).Contains(FilterContent)).ToList();
+            int start = PageSize > 0 ? Math.Max(PageIndex - 1, 0) * PageSize : 0;
+            int end = PageSize > 0 ? Math.Min(start + PageSize, rows.Count) : rows.Count;
+            for (int i = start; i < end; i++)
             {
                 var item = new
                 {
-                    deptNo = dt.Rows[i]["deptNo"],
-                    deptName = dt.Rows[i]["deptName"],
-                    Materialno = dt.Rows[i]["Materialno"],
-                    Materialname = dt.Rows[i]["Materialname"],
-                    MaterialUnitName = dt.Rows[i]["MaterialUnitName"],
-                    Num = dt.Rows[i]["Num"],
-                    CostPrice = Convert.ToDecimal(dt.Rows[i]["CostPrice"]).ToString(",##0.00"),
-                    CostAmt = Convert.ToDecimal(dt.Rows[i]["CostAmt"]).ToString(",##0.00"),
-                    MaterialSeriesname = dt.Rows[i]["MaterialSeriesname"],
-                    MaterialTypename = dt.Rows[i]["MaterialTypename"],
+                    deptNo = rows[i]["deptNo"],
+                    deptName = rows[i]["deptName"],
+                    Materialno = rows[i]["Materialno"],
+                    Materialname = rows[i]["Materialname"],
+                    MaterialUnitName = rows[i]["MaterialUnitName"],
+                    Num = rows[i]["Num"],
+                    CostPrice = Convert.ToDecimal(rows[i]["CostPrice"]).ToString(",##0.00"),
+                    CostAmt = Convert.ToDecimal(rows[i]["CostAmt"]).ToString(",##0.00"),
+                    MaterialSeriesname = rows[i]["MaterialSeriesname"],
+                    MaterialTypename = rows[i]["MaterialTypename"],
 
                 };
                 listData.Add(item);
             }
-            result.Data = listData;
+            result.Data = new JalviNo.Dinner.MobileShop.ClientMiddleware.CurrentPageModel<int, List<object>>(rows.Count, listData);
             result.State = true;
             return result;
         }
@@ -1242,10 +1254,10 @@ namespace EVMETOR.MobileShop.Service
         /// </summary>
         /// <param name="SheetNo"></param>
         /// <returns></returns>
-        public APIResult GetCKSheetDetail(string SheetNo, string BranchNo)
+        public APIResult GetCKSheetDetail(string SheetNo, string BranchNo, string deptNo)
         {
             APIResult result = new APIResult();
-            var model = _voucherService.GetVoucherStockOutSheetByNo(SheetNo, ClientConfig.Current.OwnerBranch.ChBranchno);
+            var model = _voucherService.MobileShop_GetVoucherStockOutSheetByNo(SheetNo, ClientConfig.Current.OwnerBranch.ChBranchno, deptNo);
             List<object> listData = new List<object>();
             if (model != null)
             {
@@ -1481,13 +1493,18 @@ namespace EVMETOR.MobileShop.Service
         /// </summary>
         /// <param name="SheetNo"></param>
         /// <returns></returns>
-        public APIResult GetRKSheetDetail(string SheetNo, string BranchNo)
+        public APIResult GetRKSheetDetail(string SheetNo, string BranchNo, string isRefreshPrice)
         {
             APIResult result = new APIResult();
             var model = _voucherService.GetVoucherEnterStockByNo(SheetNo, ClientConfig.Current.OwnerBranch.ChBranchno);
             List<object> listData = new List<object>();
             if (model != null)
             {
+                var lastPrices = LastStockPrices(isRefreshPrice, model.Details.Select(d => d.Materialno));
+                foreach (var d in model.Details)
+                {
+                    if (lastPrices.ContainsKey(d.Materialno)) d.PriceStock = lastPrices[d.Materialno];
+                }
                 model.Details.ToList().ForEach(s =>
                 {
                     var item = new
@@ -1851,10 +1868,10 @@ namespace EVMETOR.MobileShop.Service
         /// 获取直拨订单明细
         /// </summary>
         /// <param name="sheetNo"></param>
-        public APIResult GetDirectStockSheetDetail(string sheetNo)
+        public APIResult GetDirectStockSheetDetail(string sheetNo, string providerNo)
         {
             var result = new APIResult();
-            var model = _voucherPurMasterService.GetVoucherEnterOrderByNo(sheetNo, ClientConfig.Current.BranchNo);
+            var model = _voucherPurMasterService.GetVoucherEnterOrderByCondition(sheetNo, ClientConfig.Current.BranchNo, providerNo);
             List<object> listData = new List<object>();
             model.Details.ToList().ForEach(s =>
             {
@@ -1883,6 +1900,14 @@ namespace EVMETOR.MobileShop.Service
         /// <param name="data">单据信息</param>
         /// <returns></returns>
         public APIResult SaveDirectStockSheet(DirectMaster data)
+        {
+            return SaveVoucherPurSheet(data, "F", "直拨订单");
+        }
+
+        /// <summary>
+        /// 保存门店订单(type:F 直拨订单,A 采购申请)
+        /// </summary>
+        private APIResult SaveVoucherPurSheet(DirectMaster data, string type, string sheetName)
         {
             var result = new APIResult();
             var modelSelect = new VoucherPurMasterModel();
@@ -2002,7 +2027,7 @@ namespace EVMETOR.MobileShop.Service
             model.Audit = "";
             model.AuditName = "";
             model.DeptNo = "00";
-            model.Type = "F";
+            model.Type = type;
             model.BranchNo = ClientConfig.Current.BranchNo;
             var isOk = _voucherPurMasterService.SaveVoucherEnterOrderSheet(ref model);
 
@@ -2010,7 +2035,7 @@ namespace EVMETOR.MobileShop.Service
             {
                 result.State = true;
                 result.Msg = "保存成功！";
-                CommonService.SaveSystemLog("系统管理日志","保存","直拨订单："+ model.StockNo,"直拨订单",model.StockNo,model.OperId,model.OperId);
+                CommonService.SaveSystemLog("系统管理日志","保存",sheetName+"："+ model.StockNo,sheetName,model.StockNo,model.OperId,model.OperId);
             }
             else { result.Msg = "保存失败！";result.State = false; }
 
@@ -2062,6 +2087,286 @@ namespace EVMETOR.MobileShop.Service
         }
 
         #endregion
+
+        #region 退货单
+        /// <summary>
+        /// 退货单列表(近两个月)
+        /// </summary>
+        public APIResult QueryRefundSheet()
+        {
+            var querymodel = new SheetQueryModel()
+            {
+                BeginDate = DateTime.Now.AddMonths(-2),
+                EndDate = DateTime.Now,
+                SheetStatus = SheetStatus.All,
+                BranchNo = ClientConfig.Current.OwnerBranch.ChBranchno
+            };
+            var list = _chainService.QueryReturnSheet(querymodel) ?? new List<ChainMasterModel>();
+            var listData = list.OrderByDescending(s => s.Operdate).Select(s => (object)new
+            {
+                SheetNo = s.SheetNo,
+                StatusText = s.StatusText,
+                Operdate = s.Operdate.ToString("yyyy-MM-dd HH:mm"),
+                AuditDate = s.AuditDate == null ? "" : Convert.ToDateTime(s.AuditDate).ToString("yyyy-MM-dd HH:mm"),
+                AuditName = s.AuditorName,
+                Principal = s.Principal,
+                PrincipalName = s.PrincipalName,
+                Deptno = s.DeptNo,
+                Deptname = s.DeptName,
+                Memo = s.Memo
+            }).ToList();
+            return new APIResult { State = true, Data = listData };
+        }
+
+        /// <summary>
+        /// 退货单及其明细
+        /// </summary>
+        public APIResult GetRefundSheetInfoByNo(string sheetNo)
+        {
+            var model = _chainService.GetReturnSheetByNo(ClientConfig.Current.OwnerBranch.ChBranchno, sheetNo);
+            if (model == null)
+            {
+                return new APIResult { State = false, Msg = "单据不存在!" };
+            }
+            var data = new ThMaster
+            {
+                SheetNo = model.SheetNo,
+                Memo = model.Memo,
+                Principal = model.Principal,
+                PrincipalName = model.PrincipalName,
+                Deptno = model.DeptNo,
+                Deptname = model.DeptName,
+                Details = model.Details.Select(s => new ThDetail { SheetNo = s.SheetNo, MaterialNo = s.MaterialNo, Id = s.Id, StockPrice = s.StockPrice, DistributionQty = s.DistributionQty }).ToList()
+            };
+            return new APIResult { State = true, Data = data };
+        }
+
+        /// <summary>
+        /// 保存退货单:已审核或已作废的单据不能再保存
+        /// </summary>
+        public APIResult SaveRefundSheet(ThMaster data)
+        {
+            ChainMasterModel modelSelect = new ChainMasterModel();
+            if (!string.IsNullOrEmpty(data.SheetNo))
+            {
+                modelSelect = _chainService.GetReturnSheetByNo(ClientConfig.Current.OwnerBranch.ChBranchno, data.SheetNo) ?? new ChainMasterModel();
+                if (modelSelect.State.IsTrue())
+                {
+                    return new APIResult { State = false, Msg = "此单据已审核,不能保存!" };
+                }
+                if ("O".Equals(modelSelect.State, StringComparison.CurrentCultureIgnoreCase))
+                {
+                    return new APIResult { State = false, Msg = "此单据已作废,不能保存!" };
+                }
+            }
+            var model = new ChainMasterModel();
+            model.SheetNo = data.SheetNo;
+            foreach (var s in data.Details)
+            {
+                model.Details.Add(new ChainDetailModel
+                {
+                    SheetNo = data.SheetNo,
+                    BranchNo = ClientConfig.Current.BranchNo,
+                    MaterialNo = s.MaterialNo,
+                    Id = s.Id,
+                    StockPrice = s.StockPrice,
+                    DistributionQty = s.DistributionQty
+                });
+            }
+            model.BranchNo = ClientConfig.Current.BranchNo;
+            model.DeptNo = data.Deptno;
+            model.Principal = data.Principal;
+            model.OperId = Singleton<OperatorModel>.Instance.VchOperID;
+            model.Operdate = modelSelect.Operdate;
+            model.Memo = data.Memo;
+            if (!_chainService.SaveReturnSheet(ref model))
+            {
+                return new APIResult { State = false, Msg = "保存失败!" };
+            }
+            CommonService.SaveSystemLog("系统管理日志", "保存", "退货单：" + model.SheetNo, "退货单", model.SheetNo, model.OperId, model.OperId);
+            return new APIResult { State = true, Msg = "保存成功!", Data = model.SheetNo };
+        }
+
+        /// <summary>
+        /// 审核退货单
+        /// </summary>
+        public APIResult AuthRefundSheet(string sheetNo, string operId)
+        {
+            var strMsg = string.Empty;
+            var isOk = _chainService.ApproveReturnSheet(ClientConfig.Current.OwnerBranch.ChBranchno, sheetNo, operId, ref strMsg);
+            return new APIResult { State = isOk && string.IsNullOrEmpty(strMsg), Msg = strMsg };
+        }
+
+        /// <summary>
+        /// 作废退货单
+        /// </summary>
+        public APIResult CancelRefundSheet(string sheetNo, string operId)
+        {
+            var strMsg = string.Empty;
+            var isOk = _chainService.CancelReturnSheet(ClientConfig.Current.OwnerBranch.ChBranchno, sheetNo, operId, ref strMsg);
+            return new APIResult { State = isOk && string.IsNullOrEmpty(strMsg), Msg = strMsg };
+        }
+        #endregion
+
+        /// <summary>
+        /// 原料的配送价:materialNos 以逗号分隔
+        /// </summary>
+        public APIResult GetDistributionPrice(string materialNos)
+        {
+            var listData = (materialNos ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(no => no.Trim())
+                .Select(no => (object)new { MaterialNo = no, Price = _chainService.GetDistributionPrice(ClientConfig.Current.OwnerBranch.ChBranchno, no) }).ToList();
+            return new APIResult { State = true, Data = listData };
+        }
+
+        /// <summary>
+        /// 仓管员(退货单的负责人):本店员工
+        /// </summary>
+        public APIResult GetWarehouseKeeper()
+        {
+            var emps = _operatorService.GetEmpsForComboBox(ClientConfig.Current.OwnerBranch.ChBranchno, 2) ?? new List<SysEmpModel>();
+            return new APIResult { State = true, Data = emps.Select(e => (object)new { Empno = e.Empno, Empname = e.Empname }).ToList() };
+        }
+
+        /// <summary>
+        /// 待收货的单据
+        /// </summary>
+        public APIResult GetReceivedOrderData()
+        {
+            var list = _chainService.QueryDisSheets(ClientConfig.Current.OwnerBranch.ChBranchno) ?? new List<ReceiptMasterModel>();
+            var listData = list.Select(s => (object)new
+            {
+                SheetNo = s.SheetNo,
+                SheetTypeText = s.SheetTypeText,
+                ApplyNo = s.ApplyNo,
+                ValidDate = s.ValidDate.ToString("yyyy-MM-dd"),
+                Operdate = s.Operdate.ToString("yyyy-MM-dd HH:mm"),
+                ProviderName = s.ProviderName,
+                Memo = s.Memo
+            }).ToList();
+            return new APIResult { State = true, Data = listData };
+        }
+
+        #region 采购申请
+        /// <summary>
+        /// 采购申请单列表(门店订单中类型 A)
+        /// </summary>
+        public APIResult GetStockPurchaseSheet()
+        {
+            var queryModel = new SheetQueryModel();
+            queryModel.BeginDate = DateTime.Now.AddMonths(-2);
+            queryModel.EndDate = DateTime.Now;
+            queryModel.SheetStatus = SheetStatus.All;
+            queryModel.BranchNo = ClientConfig.Current.BranchNo;
+            queryModel.Type = "A";
+            var list = (_voucherPurMasterService.QueryVoucherEnterOrderSheet(queryModel) ?? new List<VoucherPurMasterModel>()).Where(s => s.Type == "A");
+            var listData = list.OrderByDescending(s => s.OperDate).Select(s => (object)new
+            {
+                StockNo = s.StockNo,
+                OperDate = s.OperDate.ToString("yyyy-MM-dd HH:mm"),
+                Require = s.Require == null ? "" : Convert.ToDateTime(s.Require).ToString("yyyy-MM-dd"),
+                State = s.State,
+                AuditDate = s.AuditDate == null ? "" : Convert.ToDateTime(s.AuditDate).ToString("yyyy-MM-dd HH:mm"),
+                AuditName = s.AuditName,
+                OperId = s.OperId,
+                Memo = s.Memo,
+                ProviderNo = s.ProviderNo
+            }).ToList();
+            return new APIResult { State = true, Data = listData };
+        }
+
+        /// <summary>
+        /// 采购申请单明细;isRefreshPrice 为真时单价取最近一次进货价
+        /// </summary>
+        public APIResult GetStockPurchaseSheetDetail(string sheetNo, string isRefreshPrice)
+        {
+            var model = _voucherPurMasterService.GetVoucherEnterOrderByNo(sheetNo, ClientConfig.Current.BranchNo);
+            if (model == null)
+            {
+                return new APIResult { State = false, Msg = "单据不存在!" };
+            }
+            var lastPrices = LastStockPrices(isRefreshPrice, model.Details.Select(d => d.MaterialNo));
+            var listData = model.Details.Select(s => (object)new
+            {
+                MaterialNo = s.MaterialNo,
+                MaterialName = s.MaterialName,
+                UnitNo = s.UnitNo,
+                UnitName = s.UnitName,
+                NumStock = s.NumStock,
+                Price = lastPrices.ContainsKey(s.MaterialNo) ? lastPrices[s.MaterialNo] : s.Price,
+                Spec = s.Spec,
+                UnitRate = s.SendUnitRate
+            }).ToList();
+            return new APIResult { State = true, Data = listData };
+        }
+
+        /// <summary>
+        /// 保存采购申请单
+        /// </summary>
+        public APIResult SaveStockPurchaseSheet(PurchaseMaster data)
+        {
+            var direct = new DirectMaster
+            {
+                SheetNo = data.SheetNo,
+                ProviderNo = data.ProviderNo,
+                Applicant = data.Applicant,
+                SendGoodsDate = data.SendGoodsDate,
+                OperId = data.OperId,
+                OperDate = data.OperDate,
+                AuthId = data.AuthId,
+                AuthDate = data.AuthDate,
+                Memo = data.Memo,
+                Details = (data.Details ?? new List<PurchaseDetail>()).Select(d => new DirectDetail
+                {
+                    SheetNo = d.SheetNo,
+                    MaterialNo = d.MaterialNo,
+                    Spec = d.Spec,
+                    MaterialName = d.MaterialName,
+                    UnitNo = d.UnitNo,
+                    NumStock = d.NumStock,
+                    BranchNumStock = d.BranchNumStock,
+                    Price = d.Price,
+                    Amount = d.Amount,
+                    Memo = d.Memo,
+                    UnitRate = d.UnitRate
+                }).ToList()
+            };
+            return SaveVoucherPurSheet(direct, "A", "采购申请");
+        }
+
+        /// <summary>
+        /// 审核采购申请单
+        /// </summary>
+        public APIResult AuthStockPurchaseSheet(string sheetNo, string operId)
+        {
+            return AuthDirectStockSheet(sheetNo, operId);
+        }
+
+        /// <summary>
+        /// 作废采购申请单
+        /// </summary>
+        public APIResult CancelStockPurchaseSheet(string sheetNo, string operId)
+        {
+            return CancelDirectStockSheet(sheetNo, operId);
+        }
+        #endregion
+
+        /// <summary>
+        /// isRefreshPrice 为 "1"/"true" 时,各原料最近一次的进货价(按原料编号);否则为空
+        /// </summary>
+        private Dictionary<string, decimal> LastStockPrices(string isRefreshPrice, IEnumerable<string> materialNos)
+        {
+            var prices = new Dictionary<string, decimal>();
+            if (isRefreshPrice != "1" && !"true".Equals(isRefreshPrice, StringComparison.OrdinalIgnoreCase))
+            {
+                return prices;
+            }
+            var last = _voucherService.GetStockLastPriceTaxBatch(materialNos.Distinct().ToList(), ClientConfig.Current.OwnerBranch.ChBranchno) ?? new List<VoucherDetailModel>();
+            foreach (var d in last.Where(d => d.Materialno != null && d.PriceStock.HasValue))
+            {
+                prices[d.Materialno] = d.PriceStock.Value;
+            }
+            return prices;
+        }
 
     }
 }
