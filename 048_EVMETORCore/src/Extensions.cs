@@ -419,5 +419,12 @@ namespace EVMETOR.Core
         {
             return string.IsNullOrEmpty(value);
         }
+        /// <summary>
+        /// 字符串为null、空或空白
+        /// </summary>
+        public static bool IsNullOrWhiteSpace(this string value)
+        {
+            return string.IsNullOrWhiteSpace(value);
+        }
     }
 }

@@ -35,7 +35,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
             return CheckOutSum(billno, payno, tableno, kind, cost, present, discount, memberno, out_trade_no, membername, cardno, paymode, card_remain, card_point, personnum, MJJE, ticketno, ticketamt, num_payrealamount, isRetry, sxid, cancelmemdis, mlje, vch_cardnumber, typeno, typename, num_buyprice, vch_tel, wx_sub_openid, intducpoint, intducamt, plusid, secmember, memamt, dishticketamt, null, 0m);
         }
 
-        private static APIResult NotServed(string member)
+        internal static APIResult NotServed(string member)
         {
             Logger.WriteWCT3Log($"{member}：门店收银系统不支持");
             return new APIResult { State = false, Msg = "门店收银系统不支持此功能" };

@@ -25,8 +25,6 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Client.Common.Business;
-using JalviNo.Dinner.WCT3.KZClientMiddleWare.Services;
-using JalviNo.Dinner.SocketMiddleware.FOOD.Model;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {

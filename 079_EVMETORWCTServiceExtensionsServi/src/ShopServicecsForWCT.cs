@@ -5,7 +5,6 @@ using JalviNo.Dinner.SocketMiddleware.Interface;
 using JalviNo.Dinner.SocketMiddleware.Model;
 using JalviNo.Dinner.WCT3.ClientService;
 using JalviNo.Dinner.WCT3.ClientService.Services;
-using JalviNo.Dinner.WCT3.Common.Model.ThirdParty;
 using EVMETOR.Client.Common;
 using EVMETOR.Core;
 using EVMETOR.Core.Utils;

@@ -362,7 +362,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
 
                 var paymodes = serviceOfPayMode.GetAllPayMode();
 
-                var orderdishes = tempOrder.Tables[0].OrderDishes;
+                var tabledishes = tempOrder.Tables[0].OrderDishes;
                 currentOrder.Tables.Add(new OrderTableModel
                 {
                     TableNo = _checkout.Tableno,
@@ -372,8 +372,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     Upflag = "N",
                     State = "1",
                     ChOrigin = "WS",
-                    OrderDishes = orderdishes,
-                    Cost = orderdishes.Sum(o => (o.NumNum - o.NumBack) * o.NumPrice + o.NumPriceAdd),
+                    OrderDishes = tabledishes,
+                    Cost = tabledishes.Sum(o => (o.NumNum - o.NumBack) * o.NumPrice + o.NumPriceAdd),
                     Memo = tempOrder.Tables[0].Memo,
                     BillnoMemo = tempOrder.Tables[0].BillnoMemo
                 });
@@ -413,7 +413,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         // Only the last TikTok dish's WirlessNo is kept, so a single DY payment
                         // line covers all of them.
                         wirlessNo = d.WirlessNo;
-                        dydishTotal += CalcCurDishCostAmt(orderdishes, d);
+                        dydishTotal += CalcCurDishCostAmt(tabledishes, d);
                     }
                 }
 
@@ -629,7 +629,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                             PayModel = memPayModel,
                             PayModelNo = "Z3"
                         };
-                        var checkoutdetail = new CheckoutDetailModel
+                        var pointcheckoutdetail = new CheckoutDetailModel
                         {
                             DtOperdate = DateTime.Now,
                             Face = statusModel.Num_Amount,
@@ -655,7 +655,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                             StatusModel = statusModel,
                             usePoint = statusModel.Point
                         };
-                        _checkout.Details.Add(checkoutdetail);
+                        _checkout.Details.Add(pointcheckoutdetail);
                     }
                 }
 
@@ -706,7 +706,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         if (otgos != null && otgos.Count > 0)
                         {
                             togoinfo = otgos[0];
-                            var ordertogoInfo = orderdishes.Where(a => a.ChDishno == "DIS0000").FirstOrDefault();
+                            var ordertogoInfo = tabledishes.Where(a => a.ChDishno == "DIS0000").FirstOrDefault();
                             if (ordertogoInfo != null)
                                 togoinfo.Fee = ordertogoInfo.NumPrice;
                             getFoodNo = togoinfo.Getfoodno;// 取餐号	vch_getfoodno

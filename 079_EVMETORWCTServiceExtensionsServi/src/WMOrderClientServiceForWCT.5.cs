@@ -56,7 +56,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
 
             // The temporary order is loaded by the first item's bill number. Items from any other
             // bill will not find their line below.
-            var OrderTemp = ServiceProxy.Create<IOrderTempService>().GetWCTOrderTempByBillNo(orderDishDishFavs[0].billno, "");
+            var OrderTemp = ServiceProxy.Create<IOrderTempService>().GetWCTOrderTempByBillNo(orderDishDishFavs[0].billno);
 
 
 

@@ -203,7 +203,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     };
 
                 IOrderTempService orderTempService = ServiceProxy.Create<IOrderTempService>();
-                var tempbill = orderTempService.GetWCTOrderTempByBillNo(orderDishDishFavs[0].billno, "");
+                var tempbill = orderTempService.GetWCTOrderTempByBillNo(orderDishDishFavs[0].billno);
                 if (tempbill == null || tempbill.Tables == null || tempbill.Tables.Count == 0 || tempbill.Tables[0].OrderDishes == null || tempbill.Tables[0].OrderDishes.Count == 0)
                 {
                     return new APIResult

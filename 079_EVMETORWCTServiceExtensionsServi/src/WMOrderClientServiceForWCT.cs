@@ -30,7 +30,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using ShareTablesModel = EVMETOR.Middleware.Models.Pos.ShareTablesModel;
 
 namespace EVMETOR.WCTServiceExtensions.Service
 {
@@ -119,6 +118,28 @@ namespace EVMETOR.WCTServiceExtensions.Service
             };
         }
 
+        // The voucher sales of a bill are kept by the helper's head-office procedures; the branch
+        // till answers them as SaleSendTicket does.
+        public APIResult SaleTicketGetDepositNo(string memberno, string branchNo)
+        {
+            return new APIResult() { State = true };
+        }
+
+        public APIResult SaleTicketDishTypeAmt(TicketDishTypeAmt model)
+        {
+            return new APIResult() { State = true, Data = new List<TicketDishTypeAmt>() };
+        }
+
+        public APIResult SaleTicketTask(List<TicketDishTypeAmt> models)
+        {
+            return new APIResult() { State = true };
+        }
+
+        public APIResult SaleSendTicketProd()
+        {
+            return new APIResult() { State = true };
+        }
+
         /// <summary>
         /// 微餐厅预结帐
         /// </summary>
@@ -186,7 +207,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 // Duplicate guard keyed on "billno-payno" with the tag "CheckOutSum". If a result
                 // was saved earlier, success is returned at once, so nothing is paid, printed or
                 // uploaded twice. The saved text is only logged.
-                bool exsitWCTPush = Wct3BusinessService.ExsitWCTPush($"{billno}-{payno}", "CheckOutSum", out tempreturnResult);
+                bool exsitWCTPush = Wct3BusinessService.ExsitWCTPush($"{billno}-{payno}", "CheckOutSum", ref tempreturnResult);
 
                 if (exsitWCTPush == true)
                 {

@@ -1,6 +1,7 @@
 // Stand-in for the till's receipt printer (GPosDevice of EVMETOR.Client.Common, not in the
 // source). No receipt printer is attached here: InitPrinter answers that the printer is not
 // ready, so the callers print nothing (they print only after InitPrinter succeeds).
+// GPosDeviceSingle is the same printer as an object (one per print job, as 079's callers use it).
 using System.Collections.Generic;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.Pos;
@@ -28,6 +29,19 @@ namespace EVMETOR.Client.Common
 
         public static void KcPrintOrderDish(OrderMasterModel order, string title)
         {
+        }
+    }
+
+    public class GPosDeviceSingle
+    {
+        public bool InitPrinter(bool isOpenCash, bool isPrint, bool isTest, string tableNo, string printType, string printerNo = "", float copies = 0)
+        {
+            return GPosDevice.InitPrinter(isOpenCash, isPrint, isTest, tableNo, printType, printerNo, copies);
+        }
+
+        public void PrintData(OrderMasterModel order, CheckoutMasterModel checkout, string title, object detail = null, object togo = null)
+        {
+            GPosDevice.PrintData(order, checkout, title, detail, togo);
         }
     }
 }

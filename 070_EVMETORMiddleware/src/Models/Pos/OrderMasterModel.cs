@@ -118,6 +118,17 @@ namespace EVMETOR.Middleware.Models.Pos
         public string TogoOperID { get; set; }
 
         /// <summary>
+        /// 外卖单的收货人、电话、地址、备注、配送费，来源（"WCT"、"XX"...）与是否退单：打印用
+        /// </summary>
+        public string WmOrderPerson { get; set; }
+        public string GuestTel { get; set; }
+        public string GuestAddress { get; set; }
+        public string WmMemo { get; set; }
+        public decimal DeliveryAmt { get; set; }
+        public string WmType { get; set; }
+        public bool IsWmReturn { get; set; }
+
+        /// <summary>
         /// 当前使用的会员菜品券
         /// </summary>
         public VipDishTicketModel CurUseVipDishTicketModel { get; set; }

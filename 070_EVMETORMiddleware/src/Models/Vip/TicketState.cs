@@ -12,6 +12,7 @@ namespace EVMETOR.Middleware.Models.Vip
         可用,
         已使用,
         Utilized = 已使用,
+        UsedOrder = 已使用,
         不可用
     }
 }
