@@ -18,7 +18,7 @@ namespace EVMETOR.Client.Common.Business.BaseData
     /// Service for menus (dish cards) and the dishes attached to them; all SQL runs through the
     /// repository's DatabaseHelper, which may target SQLite or PostgreSQL.
     /// </summary>
-    public class DishCardService :IDishCardService, IDisposable
+    public partial class DishCardService :IDishCardService, IDisposable
     {
         private IRepository<DishCard> _dishCardService = null;
         /// <summary>

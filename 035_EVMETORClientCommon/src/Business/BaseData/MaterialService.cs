@@ -21,7 +21,7 @@ namespace EVMETOR.Client.Common.Business.BaseData
     /// Reads raw materials, dish series and stock figures through a repository opened on the local
     /// item data file with the configured password.
     /// </summary>
-    public class MaterialService : IMaterialService, IDisposable
+    public partial class MaterialService : IMaterialService, IDisposable
     {
         IRepository<Material> _materialRepository = null;
 

@@ -120,6 +120,16 @@ namespace EVMETOR.Client.Common.Business.Pos
         }
 
         /// <summary>
+        /// The kiosk's practice screen asks for the dish's memos under this name: every memo and
+        /// add-on with IsPrivate marking those linked to the dish (its fixed "private" button),
+        /// and all memo types, as GetDishMemo gives them.
+        /// </summary>
+        public IList<CpMemoModel> GetDishPrivateMemo(string dishNo, ref IList<CpMemoTypeModel> memoTypes)
+        {
+            return GetDishMemo(dishNo, ref memoTypes);
+        }
+
+        /// <summary>
         /// 判断品项是否存在独立做法
         /// </summary>
         /// <param name="dishNo"></param>

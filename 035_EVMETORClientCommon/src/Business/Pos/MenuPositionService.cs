@@ -81,6 +81,15 @@ namespace EVMETOR.Client.Common.Business.Pos
         }
 
         /// <summary>
+        /// The contract's form: the positions are saved as above; nothing in the tree reads the
+        /// "more" entry flag back, so it is not stored.
+        /// </summary>
+        public bool SaveMenuPosition(IList<Middleware.Models.Sys.SysMenuModel> menus, bool isShowMoreItem)
+        {
+            return SaveMenuPosition(menus);
+        }
+
+        /// <summary>
         /// 保存菜单位置信息
         /// </summary>
         /// <param name="menus"></param>
