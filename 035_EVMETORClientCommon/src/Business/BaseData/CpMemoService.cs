@@ -17,7 +17,7 @@ namespace EVMETOR.Client.Common.Business.BaseData
     /// <summary>
     /// 菜品做法及加料服务类
     /// </summary>
-    public class CpMemoService : ICpMemoService
+    public partial class CpMemoService : ICpMemoService
     {
         /// <summary>
         /// The repository typed on CpMemo supplies only its DatabaseHelper here; every query below,

@@ -19,7 +19,7 @@ namespace EVMETOR.Client.Common.Business.BaseData
     /// Reads payment methods from the local database. Method "NB" is dropped from every list unless
     /// the licence key ZB_Softkey_JM is set and appears in ZB_Softkey_JM_NB_LIST.
     /// </summary>
-    public class PayModeService : IPayModeService, IDisposable
+    public partial class PayModeService : IPayModeService, IDisposable
     {
         IRepository<PayMode> _payModeRepository = null;
 

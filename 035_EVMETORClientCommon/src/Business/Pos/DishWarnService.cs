@@ -25,7 +25,7 @@ namespace EVMETOR.Client.Common.Business.Pos
     /// Keeps time-limited sales quotas for dishes in the local database and pushes the active ones
     /// to the head server and the online shop.
     /// </summary>
-    public class DishWarnService : IDishWarnService
+    public partial class DishWarnService : IDishWarnService
     {
         IRepository<DishWarn> _dishWarnRepository = null;
 

@@ -30,7 +30,7 @@ using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Client.Common.Business.Pos
 {
-    public class UTogoService : IUTogoService
+    public partial class UTogoService : IUTogoService
     {
         private IRepository<UTogo> _uTogoRepository = null;
         private CommonService _commonService = null;

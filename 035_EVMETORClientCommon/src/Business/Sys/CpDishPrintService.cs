@@ -17,7 +17,7 @@ namespace EVMETOR.Client.Common.Business.Sys
     /// <summary>
     /// 点菜打印设置
     /// </summary>
-    public class CpDishPrintService : ICpDishPrintService
+    public partial class CpDishPrintService : ICpDishPrintService
     {
         IRepository<CpDishPrint> _dishPrintRepository = null;
         IRepository<OperPurview> _purviewRepository = null;

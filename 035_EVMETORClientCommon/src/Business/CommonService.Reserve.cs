@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using EVMETOR.Client.Common.SetModels;
+using EVMETOR.Middleware;
+using EVMETOR.Middleware.Entities.BaseData;
+using EVMETOR.Middleware.Models.Vip;
+using EVMETOR.Middleware.Services.Vip;
+
+namespace EVMETOR.Client.Common.Business
+{
+    /// <summary>
+    /// What the booking services (079's WCT3 bookings, 012's mobile bookings) ask of the till:
+    /// the notice to the customer goes through the head office's member service
+    /// (IVipMember.PushReserveMessageToCustomer); the business periods are the branch's
+    /// selrofen_bt_bustype, read as DetermineBusyType reads them; a booking's pre-order bill is
+    /// kept on its wct_reserveOrder row (ch_billno, which the booking's dish queries join on); the
+    /// booking settings are the till's local ReserveSetting.
+    /// </summary>
+    public partial class CommonService
+    {
+        public static bool PushReserveOrderMessage(WctMessageSendModel model)
+        {
+            var server = ServiceProxy.Create<IVipMember>(ClientConfig.Current.ServerAddress);
+            return server != null && server.PushReserveMessageToCustomer(model);
+        }
+
+        public List<BusyType> QueryBusTypeList()
+        {
+            return _localDbHelper.ExecuteQueryAsList<BusyType>(
+                "select ch_bustype as Bustype, vch_name as Name, dt_begin as Begin from selrofen_bt_bustype where dt_begin is not null order by dt_begin").ToList();
+        }
+
+        public bool SaveBillNOReserveID(string billno, string reserveId)
+        {
+            return _localDbHelper.ExecuteNonQuery("update wct_reserveOrder set ch_billno = @billno where ReserveId = @reserveid", CommandType.Text,
+                _localDbHelper.CreateParameter("@billno", billno), _localDbHelper.CreateParameter("@reserveid", reserveId)) > 0;
+        }
+
+        public ReserveSetting GetReserveSettingFromData()
+        {
+            return ClientConfig.Current.GetLocalSetting("ReserveSetting") as ReserveSetting;
+        }
+    }
+}
