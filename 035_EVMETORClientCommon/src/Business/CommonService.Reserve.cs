@@ -37,6 +37,27 @@ namespace EVMETOR.Client.Common.Business
                 _localDbHelper.CreateParameter("@billno", billno), _localDbHelper.CreateParameter("@reserveid", reserveId)) > 0;
         }
 
+        /// <summary>
+        /// After tables are merged, the active bookings of those tables (the booking details, as
+        /// DiningTableService reads them) carry the merged bill. tableNos comes quoted for an IN
+        /// list ("3','5").
+        /// </summary>
+        public bool UpdateReservationBillno(string billno, string tableNos)
+        {
+            var tables = (tableNos ?? "").Split(new[] { "','" }, System.StringSplitOptions.RemoveEmptyEntries);
+            if (tables.Length == 0)
+                return false;
+            var parameters = new List<System.Data.Common.DbParameter> { _localDbHelper.CreateParameter("@billno", billno) };
+            var names = new List<string>();
+            for (int i = 0; i < tables.Length; i++)
+            {
+                names.Add("@t" + i);
+                parameters.Add(_localDbHelper.CreateParameter("@t" + i, tables[i].Trim()));
+            }
+            return _localDbHelper.ExecuteNonQuery("update selrofen_bt_table_reservationdetail set ch_billno = @billno where trim(ch_tableno) in (" + string.Join(",", names) + ") and ch_state in ('1','4')",
+                CommandType.Text, parameters.ToArray()) > 0;
+        }
+
         public ReserveSetting GetReserveSettingFromData()
         {
             return ClientConfig.Current.GetLocalSetting("ReserveSetting") as ReserveSetting;

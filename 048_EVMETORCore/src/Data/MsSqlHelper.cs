@@ -235,6 +235,11 @@ namespace EVMETOR.Core.Data
         /// <summary>
         /// 打开连接并开始事务;调用方负责提交/回滚并释放连接
         /// </summary>
+        public DbConnection CreateConnection()
+        {
+            return new SqlConnection(this.ConnectionString);
+        }
+
         public IDbTransaction BeginTransaction()
         {
             var conn = new SqlConnection(this.ConnectionString);

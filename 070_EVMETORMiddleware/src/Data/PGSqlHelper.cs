@@ -285,6 +285,11 @@ namespace EVMETOR.Middleware.Data
             return DatabaseHelperExtension.FromEntity(this, entity, sql);
         }
 
+        DbConnection IDatabaseHelper.CreateConnection()
+        {
+            return new NpgsqlConnection(ConnectionString);
+        }
+
         public DbParameter CreateParameter(string paraName, object paraValue, ParameterDirection direction = ParameterDirection.Input, PropertyMapping mapping = null)
         {
             var param = new NpgsqlParameter(paraName, paraValue ?? DBNull.Value) { Direction = direction };

@@ -322,6 +322,11 @@ namespace EVMETOR.Middleware.Data
         /// <summary>
         /// The caller owns the returned transaction and its open connection and must dispose both.
         /// </summary>
+        public DbConnection CreateConnection()
+        {
+            return new SQLiteConnection(this.ConnectionString);
+        }
+
         public IDbTransaction BeginTransaction()
         {
             var conn = new SQLiteConnection(this.ConnectionString);

@@ -63,7 +63,11 @@ namespace EVMETOR.Middleware.Models
         CheckOutNumType = Checkout,
         Payment = Checkout,
         PreOrderSheet = Reserve,
-        普通退菜单 = ReturnSheet
+        普通退菜单 = ReturnSheet,
+        OrderTempNo = Order,
+        OrderMasterTempTable = Order,
+        CheckOut = Checkout,
+        BILL_TABLE_BILLNO = HangBill
     }
 
     /// <summary>

@@ -33,6 +33,14 @@ namespace EVMETOR.Middleware
         }
 
         /// <summary>
+        /// Posts JSON as PostApi does, with the request's default timeout (100 s).
+        /// </summary>
+        public static string CreatePostHttpResponse(string url, string parameters)
+        {
+            return PostApi(url, parameters, 100000);
+        }
+
+        /// <summary>
         /// Sends a GET request and returns the body of the reply (UTF-8).
         /// </summary>
         public static string CreateGetHttpResponseToStr(string url)

@@ -1595,7 +1595,7 @@ FROM    ( SELECT     a.int_flowID,ch_dishno ,
 
             if (ClientConfig.Current.IsOnLine)
             {
-                var orderDictionary = _proceedService.GetProceedByTime(_handBegin.Value.ToString("yyyy-MM-dd HH:mm:ss"), _handEnd.Value.ToString("yyyy-MM-dd HH:mm:ss"), ClientConfig.Current.BranchNo);
+                var orderDictionary = _proceedService.GetProceedByTime(_handBegin.Value.ToString("yyyy-MM-dd HH:mm:ss"), _handEnd.Value.ToString("yyyy-MM-dd HH:mm:ss"), ClientConfig.Current.BranchNo, _operId);
                 if (orderDictionary != null && orderDictionary.Count > 0)
                 {
 

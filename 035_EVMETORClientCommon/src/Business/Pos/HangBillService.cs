@@ -204,8 +204,8 @@ namespace EVMETOR.Client.Common.Business.Pos
 
             //得到所有菜品菜谱，规格，单位
             sql = string.Format("select * from selrofen_bt_dish where trim(ch_dishno) in({0})", dishNoStr);
-            IList<Dish> dish = (IList<Dish>)_hangBillRepository.DatabaseHelper.ExecuteQueryAsList<Dish>(sql, CommandType.Text);
-            IList<DishModel> dishModel = AutoMapper.Mapper.Map<IList<DishModel>>(dish);
+            IList<Dish> dishList = (IList<Dish>)_hangBillRepository.DatabaseHelper.ExecuteQueryAsList<Dish>(sql, CommandType.Text);
+            IList<DishModel> dishModel = AutoMapper.Mapper.Map<IList<DishModel>>(dishList);
 
             //得到所有菜谱信息 ChSeriesno,VchSeriesname,ParentNo,LablePrint,TokenFlag,VchPicname
             sql = @"SELECT  ch_seriesno AS ChSeriesno,

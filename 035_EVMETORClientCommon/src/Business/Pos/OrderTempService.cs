@@ -388,7 +388,7 @@ namespace EVMETOR.Client.Common.Business.Pos
             var oper = Core.Singleton<OperatorModel>.Instance;
             List<OrderDishModel> orderDishList = new List<OrderDishModel>();
 
-            var AllDishes = _dishService.GetAllDishes(includeOptionFlag: false, excludeOrEnable: true);
+            var AllDishes = _dishService.GetAllDishes(false, true);
 
             foreach (var item in dishList)
             {

@@ -167,7 +167,7 @@ namespace EVMETOR.Client.Common.Business.Pos
 
         public bool ExistsBillNo(string billNo)
         {
-            var result = _uTogoRepository.DatabaseHelper.GetAll().Where(x => x.ChBillno.Equals(billNo.Trim())).ToList();
+            var result = _uTogoRepository.DatabaseHelper.GetAll<UTogo>().Where(x => x.ChBillno.Equals(billNo.Trim())).ToList();
             if (result.Count > 0)
                 return true;
             else

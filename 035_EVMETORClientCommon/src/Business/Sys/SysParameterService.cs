@@ -30,6 +30,11 @@ namespace EVMETOR.Client.Common.Business.Sys
     {
         private IRepository<SysParameter> _parameterRepository = null;
 
+        public IDatabaseHelper DatabaseHelper
+        {
+            get { return _parameterRepository.DatabaseHelper; }
+        }
+
         public SysParameterService()
         {
             // The repository opens the local data file with the configured password. Every method

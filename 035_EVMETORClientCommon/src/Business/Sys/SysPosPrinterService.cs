@@ -106,7 +106,7 @@ namespace EVMETOR.Client.Common.Business.Sys
                 Posprinter.PrinterBig = model.PrinterBig;
                 Posprinter.PrinterCut = model.PrinterCut;
                 // This overwrites the whole local printer setting with the model's values.
-                ClientConfig.Current.SaveLocalSetting<SysPosPrinterSetting>(Posprinter);
+                ClientConfig.Current.SaveLocalSetting(Posprinter);
             }
 
             return result;

@@ -27,12 +27,12 @@ namespace EVMETOR.Middleware.Models.Pos
         /// <summary>
         /// 开始日期
         /// </summary>
-        public virtual string HandBeginDate { get; set; }
+        public virtual DateTime? HandBeginDate { get; set; }
 
         /// <summary>
         /// 结束时间
         /// </summary>
-        public virtual string HandEndDate { get; set; }
+        public virtual DateTime? HandEndDate { get; set; }
 
         /// <summary>
         /// 桌/单数

@@ -12,6 +12,11 @@ namespace EVMETOR.Middleware.Models.Pos
     public class OrderTempMasterModel
     {
         /// <summary>
+        /// 取餐号 (as OrderMasterModel.GetFoodNo)
+        /// </summary>
+        public string GetFoodNo { get; set; }
+
+        /// <summary>
         /// 单据
         /// </summary>
         public virtual string Billno

@@ -12,6 +12,11 @@ namespace EVMETOR.Middleware.Services.Sys
     public interface ISysParameterService
     {
         /// <summary>
+        /// The database the settings are kept in (the in-process service's), for a print that
+        /// reads the bill itself.
+        /// </summary>
+        EVMETOR.Core.Data.IDatabaseHelper DatabaseHelper { get; }
+        /// <summary>
         /// Returns all parameters as a list.
         /// </summary>
         IList<SysParameterModel> GetParameters();

@@ -170,7 +170,7 @@ LEFT JOIN (SELECT vch_operID,vch_operator FROM  selrofen_sys_operator
             // stay in step.
             attched = attched.Concat(conditionParams).ToArray();
 
-            var dt = _dataHelper.ExecuteQueryAsDataTable(sql, CommandType.Text, parameters: attched);
+            var dt = _dataHelper.ExecuteQueryAsDataTable(sql, CommandType.Text, parameterValues: attched);
 
             return dt;
         }
@@ -354,7 +354,7 @@ else '' end  as item , ");
             }
             attched = attched.Concat(conditionParams).ToArray();
 
-            var dt = _dataHelper.ExecuteQueryAsDataTable(sql, CommandType.Text, parameters: attched);
+            var dt = _dataHelper.ExecuteQueryAsDataTable(sql, CommandType.Text, parameterValues: attched);
             return dt;
         }
 
@@ -492,7 +492,7 @@ else '' end  as item , ");
             }
 
 
-            var dt = _dataHelper.ExecuteQueryAsDataTable(lsSQL.ToString(), CommandType.Text, parameters: attched);
+            var dt = _dataHelper.ExecuteQueryAsDataTable(lsSQL.ToString(), CommandType.Text, parameterValues: attched);
 
             return dt;
         }
@@ -617,7 +617,7 @@ else '' end  as item , ");
             }
             attched = attched.Concat(conditionParams).ToArray();
 
-            var dt = _dataHelper.ExecuteQueryAsDataTable(lsSQL.ToString(), CommandType.Text, parameters: attched);
+            var dt = _dataHelper.ExecuteQueryAsDataTable(lsSQL.ToString(), CommandType.Text, parameterValues: attched);
 
             return dt;
         }
@@ -744,7 +744,7 @@ else '' end  as item , ");
                 attched = parameters;
             }
 
-            var dt = _dataHelper.ExecuteQueryAsDataTable(sql, CommandType.Text, parameters: attched);
+            var dt = _dataHelper.ExecuteQueryAsDataTable(sql, CommandType.Text, parameterValues: attched);
 
             return dt;
         }
