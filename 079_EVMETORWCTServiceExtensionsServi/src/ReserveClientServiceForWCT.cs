@@ -244,7 +244,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
 
                     }
 
-                    helper.ExecuteQuery(sqlds);
+                    helper.ExecuteNonQuery(sqlds);
 
                     var wctMessageSendModel = new WctMessageSendModel
                     {
@@ -893,7 +893,7 @@ LEFT JOIN selrofen_bt_dish c ON Trim(a.ch_dishno)=Trim(c.ch_dishno)
                         ReserveState = state,
                         TableName = tablename,
                         BranchNo = ClientConfig.Current.BranchNo,
-                        ShopId = ClientConfig.Current.Wct3_ShopId,
+                        ShopId = new CommonService().GetWct3ShopId(),
                         ReserveId = ReserveId,
                         ReserveDateTime = reservedatetime,
                         ShiBie = shibie,

@@ -502,6 +502,10 @@ namespace JalviNo.Dinner.SocketMiddleware.Model
     public class ReserveTableInfo
     {
         /// <summary>
+        /// 餐桌名称
+        /// </summary>
+        public string TableName { get; set; }
+        /// <summary>
         /// 店铺编码：保存订单关联店铺表里面的ShopId
         /// </summary>		
         public string ShopId { get; set; }

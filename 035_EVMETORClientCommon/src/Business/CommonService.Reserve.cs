@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using EVMETOR.Client.Common.SetModels;
 using EVMETOR.Middleware;
-using EVMETOR.Middleware.Entities.BaseData;
+using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Vip;
 using EVMETOR.Middleware.Services.Vip;
 
@@ -25,9 +25,9 @@ namespace EVMETOR.Client.Common.Business
             return server != null && server.PushReserveMessageToCustomer(model);
         }
 
-        public List<BusyType> QueryBusTypeList()
+        public List<BusyTypeModel> QueryBusTypeList()
         {
-            return _localDbHelper.ExecuteQueryAsList<BusyType>(
+            return _localDbHelper.ExecuteQueryAsList<BusyTypeModel>(
                 "select ch_bustype as Bustype, vch_name as Name, dt_begin as Begin from selrofen_bt_bustype where dt_begin is not null order by dt_begin").ToList();
         }
 
@@ -56,6 +56,16 @@ namespace EVMETOR.Client.Common.Business
             }
             return _localDbHelper.ExecuteNonQuery("update selrofen_bt_table_reservationdetail set ch_billno = @billno where trim(ch_tableno) in (" + string.Join(",", names) + ") and ch_state in ('1','4')",
                 CommandType.Text, parameters.ToArray()) > 0;
+        }
+
+        /// <summary>
+        /// The branch's shop id on the WCT3 platform, as the head office's system service keeps it.
+        /// </summary>
+        public string GetWct3ShopId()
+        {
+            string franchiseesNo;
+            var server = ServiceProxy.Create<EVMETOR.Middleware.Services.Sys.ISystemInfoService>(ClientConfig.Current.ServerAddress);
+            return server == null ? "" : server.GetWCT3ShopID(ClientConfig.Current.BranchNo, out franchiseesNo);
         }
 
         public ReserveSetting GetReserveSettingFromData()
