@@ -44,7 +44,7 @@ namespace EVMETOR.DaDaServices
             this.dtTxtEnd = new EVMETOR.Win.Controls.DataGrid.DatePicker();
             this.label2 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
-            this.btnSerach = new EVMETOR.Win.Controls.ButtonEx(this.components);
+            this.btnSerach = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.lbxStatusDetial = new System.Windows.Forms.ListBox();
             this.label4 = new System.Windows.Forms.Label();
             this.cmStatus = new System.Windows.Forms.ComboBox();
@@ -415,7 +415,7 @@ namespace EVMETOR.DaDaServices
         private EVMETOR.Win.Controls.DataGrid.DatePicker dtTxtEnd;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label3;
-        private EVMETOR.Win.Controls.ButtonEx btnSerach;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSerach;
         private System.Windows.Forms.ListBox lbxStatusDetial;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.ComboBox cmStatus;
