@@ -679,6 +679,7 @@ namespace EVMETOR.Middleware.Entities.Pos
                 .HasColumnName("is_tea_fee")
                .HasRequired(false)
                 .HasMaxLength(1);
+            AddToEntityMapping();
         }
     }
 }
