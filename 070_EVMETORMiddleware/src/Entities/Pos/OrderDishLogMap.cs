@@ -115,6 +115,7 @@ namespace EVMETOR.Middleware.Entities.Pos
                 .HasColumnName("UUID")
                 .IsRequired()
                 .HasMaxLength(40);
+            AddToEntityMapping();
         }
     }
 }

@@ -253,6 +253,7 @@ namespace EVMETOR.Middleware.Entities.Pos
                          .HasMaxLength(1);
 
             
+            AddToEntityMapping();
         }
     }
 }

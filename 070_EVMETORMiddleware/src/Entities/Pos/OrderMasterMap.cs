@@ -158,6 +158,7 @@ namespace EVMETOR.Middleware.Entities.Pos
                .HasColumnName("UUID")
                .HasMaxLength(40)
                .IsRequired();
+            AddToEntityMapping();
         }
     }
 

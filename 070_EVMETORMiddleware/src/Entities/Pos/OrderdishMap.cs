@@ -411,6 +411,7 @@ namespace EVMETOR.Middleware.Entities.Pos
 
    
 
+            AddToEntityMapping();
         }
 	}
 }

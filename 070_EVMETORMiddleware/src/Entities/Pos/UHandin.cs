@@ -69,6 +69,7 @@ namespace EVMETOR.Middleware.Entities.Pos
                 .HasColumnName("vch_operid")
                 .HasRequired(true)
                 .HasMaxLength(6);
+            AddToEntityMapping();
         }
     }
 }

@@ -33,6 +33,7 @@ namespace EVMETOR.Middleware.Entities.Stm
        // No length is declared for StockUnit, and num has neither length nor required flag.
        Property(entity => entity.StockUnit).HasColumnName("stockUnit").AddToEntityMapping();
         
+            AddToEntityMapping();
     }
 }
 }

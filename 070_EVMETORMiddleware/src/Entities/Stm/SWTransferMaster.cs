@@ -50,6 +50,7 @@ namespace EVMETOR.Middleware.Entities.Stm
        Property(entity => entity.memo).HasColumnName("memo").HasMaxLength(50).AddToEntityMapping();
       
         
+            AddToEntityMapping();
     }
 }
 };
