@@ -65,7 +65,11 @@ namespace EVMETOR.Middleware.Models
         Payment = Checkout,
         PreOrderSheet = Reserve,
         E = EnterStock,
-        普通退菜单 = ReturnSheet
+        普通退菜单 = ReturnSheet,
+        OrderTempNo = Order,
+        OrderMasterTempTable = Order,
+        CheckOut = Checkout,
+        BILL_TABLE_BILLNO = HangBill
     }
 
     /// <summary>
