@@ -33,18 +33,12 @@ namespace EVMETOR.Middleware
         {
             var moduleEventGenerateTypes = new AppDomainTypeFinder().FindClassesOfType(typeof(EntityMappingConfiguration<>), true);
             // The created instances are not kept, so whatever a configuration does has to happen
-            // in its constructor (or in the registration below). Activator.CreateInstance needs a public parameterless
+            // in its constructor. Activator.CreateInstance needs a public parameterless
             // constructor. A missing constructor, or one that throws, ends the loop with an
             // exception. That leaves the later types uncreated and means the AutoMapper task below
             // is never started.
             foreach (var eventGenerateMapperType in moduleEventGenerateTypes)
-            {
-                var configuration = Activator.CreateInstance(eventGenerateMapperType);
-                // A map whose constructor does not end with AddToEntityMapping() (OrderdishMap,
-                // OrderTempDishMap...) is registered once its constructor has added every column.
-                if (!EntityMappingCollection.Mappings.ContainsKey(eventGenerateMapperType.BaseType.GetGenericArguments()[0].FullName))
-                    eventGenerateMapperType.GetMethod("AddToEntityMapping", Type.EmptyTypes).Invoke(configuration, null);
-            }
+                Activator.CreateInstance(eventGenerateMapperType);
 
             // Runs on a thread-pool thread. Nothing waits on or inspects the returned task, so a
             // failure inside ConfigureAutoMapper is not reported to the caller of Configure.
