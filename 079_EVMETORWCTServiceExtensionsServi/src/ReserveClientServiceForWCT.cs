@@ -746,7 +746,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                             dm.VchComputer = compName;
                         }
                     }
-                    bool success = Wct3BusinessService.SaveTmpOrder(helper, order, ref msg, "0");
+                    bool success = Wct3BusinessService.SaveTmpOrder(helper, order, ref msg);
                     result.State = success;
                     result.Msg = msg;
                     // The temp order commits only when SaveTmpOrder reports success. Otherwise it
