@@ -13,6 +13,7 @@ using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using Application = System.Windows.Forms.Application;
 using DataTable = System.Data.DataTable;
+using Range = Microsoft.Office.Interop.Excel.Range;
 
 namespace EVMETOR.Renbenor.Client.Common
 {

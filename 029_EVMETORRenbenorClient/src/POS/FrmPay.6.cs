@@ -1,4 +1,5 @@
 using System;
+using SIPinYinHelper = EVMETOR.Client.Common.ChinesePinYinHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
