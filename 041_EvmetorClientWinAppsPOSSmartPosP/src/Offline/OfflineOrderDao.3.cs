@@ -120,7 +120,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline
             }
 
             //来源
-            if (_offlineOrderQuery.FromType != Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderFromType.None && _offlineOrderQuery.FromType > 0)
+            if (_offlineOrderQuery.FromType != Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderFromType.Empty && _offlineOrderQuery.FromType > 0)
             {
                 // The source and sale type are enum integers written straight into the SQL. The
                 // All value of the source, and any value of zero or below, leave that filter out.
