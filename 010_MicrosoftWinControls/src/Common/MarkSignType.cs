@@ -14,6 +14,7 @@ namespace Microsoft.WinControls.Common
         MinusPlus,
         CrissCross,
         /// <summary>无标记（none 的另一名称）</summary>
-        None = none
+        None = none,
+        Tip = dot
     }
 }

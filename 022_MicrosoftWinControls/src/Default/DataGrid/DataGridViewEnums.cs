@@ -28,7 +28,8 @@ namespace Microsoft.WinControls.Default.DataGrid
         List = ListView,
         ListStyle = ListView,
         ListViewMode = ListView,
-        GridListView = ListView
+        GridListView = ListView,
+        Table = Default
     }
 
     #endregion

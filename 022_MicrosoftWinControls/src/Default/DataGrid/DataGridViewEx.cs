@@ -86,6 +86,9 @@ namespace Microsoft.WinControls.Default.DataGrid
         }
 
         public Color DisableBackColor { get; set; } = Color.FromArgb(240, 240, 240);
+
+        /// <summary>单元格背景色（默认单元格样式的背景色）</summary>
+        public Color CellBackColor { get { return DefaultCellStyle.BackColor; } set { DefaultCellStyle.BackColor = value; } }
         public Color DisableForeColor { get; set; } = Color.Gray;
         public Font DisableFont { get; set; }
         public int DisableBorderWidth { get; set; } = 1;

@@ -145,6 +145,7 @@ namespace Microsoft.WinControls.Default.ListView
         Right = Middle_Right,
         BeforeFillTop = Top,
         AfterFillBottom = Bottom,
+        None = Float_Left,
     }
 
     #region 文本对齐方式

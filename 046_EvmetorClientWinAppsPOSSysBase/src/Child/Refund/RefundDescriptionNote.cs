@@ -343,7 +343,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Child.Refund
             dg.MultiSelect = false;
             dg.HideSelection = false;
             dg.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            dg.BorderStyle = BorderStyle.None;
+            dg.BorderStyle = System.Windows.Forms.BorderStyle.None;
             dg.IsDrawCellOutBorder = true;
             dg.ShowCellToolTips = false;
 
@@ -381,7 +381,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Child.Refund
             dg.GetCellItemContentHandler = GetCellItemContent;
             dg.CellFormatting += dg_cellFormatting;
             dg.GetCellBorderColorHandler = GetCellBorderColor;
-            dg.AfterCellMouseDownClick = dg_afterCellMouseDownClick;
+            dg.AfterCellMouseDownClick += dg_afterCellMouseDownClick;
 
             // One rich-label column is built per tile column, each carrying the background and
             // reason items.
@@ -582,7 +582,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Child.Refund
             dgRefundNote.AllowUserToResizeColumns = false;
             dgRefundNote.AllowUserToResizeRows = false;
             dgRefundNote.BackgroundColor = Color.White;
-            dgRefundNote.BorderStyle = BorderStyle.None;
+            dgRefundNote.BorderStyle = System.Windows.Forms.BorderStyle.None;
             dgRefundNote.CellBackColor = Color.Empty;
             dgRefundNote.CellBorderColor = Color.Silver;
             dgRefundNote.CellBorderIndent = 0;

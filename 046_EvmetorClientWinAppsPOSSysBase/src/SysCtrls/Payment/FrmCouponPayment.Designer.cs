@@ -1,6 +1,6 @@
 namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
 {
-    public partial class FrmCouponPayment : Child.FrmPayBase
+    public partial class FrmCouponPayment : FrmPayBase
     {
         private void InitializeComponent()
         {

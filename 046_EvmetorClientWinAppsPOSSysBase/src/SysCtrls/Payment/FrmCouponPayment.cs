@@ -10,7 +10,7 @@ using Evmetor.Client.WinApps.POS.SysBase.Properties;
 
 namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
 {
-    public partial class FrmCouponPayment:SysCtrls.Payment.Child.FrmPayBase
+    public partial class FrmCouponPayment : FrmPayBase
     {
         /// <summary>
         /// 设置表格样式
