@@ -59,6 +59,11 @@ namespace Microsoft.WinControls.Default
         public bool IsShowZero { get; set; }
 
         /// <summary>
+        /// 格式化数值时去掉小数末尾的0
+        /// </summary>
+        public bool IsTrimTailZero { get; set; }
+
+        /// <summary>
         /// 数字框离开时，空文本改为0
         /// </summary>
         [DefaultValue(true)]
@@ -341,7 +346,8 @@ namespace Microsoft.WinControls.Default
             {
                 return "";
             }
-            return Math.Round(_value, DecimalPlaces, MidpointRounding.AwayFromZero).ToString("F" + DecimalPlaces, CultureInfo.InvariantCulture);
+            string val = Math.Round(_value, DecimalPlaces, MidpointRounding.AwayFromZero).ToString("F" + DecimalPlaces, CultureInfo.InvariantCulture);
+            return IsTrimTailZero ? Microsoft.Common.NumericTool.TrimTailZero(val) : val;
         }
 
         /// <summary>

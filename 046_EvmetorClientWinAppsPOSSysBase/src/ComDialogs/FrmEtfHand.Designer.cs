@@ -28,20 +28,20 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
             this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
-            this.btnSpace = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
-            this.btnReturn = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
-            this.btn10 = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
-            this.btn9 = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
-            this.btn8 = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
-            this.btn7 = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
-            this.btn6 = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
-            this.btn5 = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
-            this.btn4 = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
-            this.btn3 = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
-            this.btn2 = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
+            this.btnSpace = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btnReturn = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btn10 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btn9 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btn8 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btn7 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btn6 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btn5 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btn4 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btn3 = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btn2 = new EVMETOR.Win.Controls.ButtonForPos();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.btnOk = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
-            this.btn1 = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
+            this.btnOk = new EVMETOR.Win.Controls.ButtonForPos();
+            this.btn1 = new EVMETOR.Win.Controls.ButtonForPos();
             this.txtValue = new System.Windows.Forms.TextBox();
             this.panel2 = new System.Windows.Forms.Panel();
             this.pnlInput = new System.Windows.Forms.Panel();
@@ -49,7 +49,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.txtQty = new Microsoft.WinControls.Default.TextBoxEx();
             this.label2 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
-            this.btnExit = new Microsoft.WinControls.Default.Buttons.ButtonForPos();
+            this.btnExit = new EVMETOR.Win.Controls.ButtonForPos();
             this.etfMain = new AxETFHandProj1.AxETFHand();
             this.label1 = new System.Windows.Forms.Label();
             this.tableLayoutPanel1.SuspendLayout();
@@ -149,7 +149,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btnSpace.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(229)))), ((int)(((byte)(83)))), ((int)(((byte)(87)))));
             this.btnSpace.BeginColor = System.Drawing.Color.FromArgb(((int)(((byte)(229)))), ((int)(((byte)(83)))), ((int)(((byte)(87)))));
             this.btnSpace.CoExist = false;
-            this.btnSpace.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btnSpace.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btnSpace.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btnSpace.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btnSpace.FocusChanged = true;
@@ -179,7 +179,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btnSpace.Name = "btnSpace";
             this.btnSpace.NumValue = null;
             this.btnSpace.PDTableText = null;
-            this.btnSpace.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btnSpace.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btnSpace.Selected = false;
             this.btnSpace.Size = new System.Drawing.Size(71, 70);
             this.btnSpace.SplitColor = System.Drawing.Color.Empty;
@@ -197,7 +197,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btnReturn.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(150)))), ((int)(((byte)(210)))), ((int)(((byte)(236)))));
             this.btnReturn.BeginColor = System.Drawing.Color.FromArgb(((int)(((byte)(150)))), ((int)(((byte)(210)))), ((int)(((byte)(236)))));
             this.btnReturn.CoExist = false;
-            this.btnReturn.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btnReturn.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btnReturn.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btnReturn.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btnReturn.FocusChanged = true;
@@ -227,7 +227,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btnReturn.Name = "btnReturn";
             this.btnReturn.NumValue = null;
             this.btnReturn.PDTableText = null;
-            this.btnReturn.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btnReturn.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btnReturn.Selected = false;
             this.btnReturn.Size = new System.Drawing.Size(71, 70);
             this.btnReturn.SplitColor = System.Drawing.Color.Empty;
@@ -245,7 +245,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn10.BaseColor = System.Drawing.SystemColors.ControlDark;
             this.btn10.BeginColor = System.Drawing.SystemColors.ControlDark;
             this.btn10.CoExist = false;
-            this.btn10.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btn10.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btn10.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn10.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btn10.FocusChanged = true;
@@ -274,7 +274,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn10.Name = "btn10";
             this.btn10.NumValue = null;
             this.btn10.PDTableText = null;
-            this.btn10.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btn10.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btn10.Selected = false;
             this.btn10.Size = new System.Drawing.Size(71, 70);
             this.btn10.SplitColor = System.Drawing.Color.Empty;
@@ -292,7 +292,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn9.BaseColor = System.Drawing.SystemColors.ControlDark;
             this.btn9.BeginColor = System.Drawing.SystemColors.ControlDark;
             this.btn9.CoExist = false;
-            this.btn9.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btn9.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btn9.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn9.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btn9.FocusChanged = true;
@@ -321,7 +321,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn9.Name = "btn9";
             this.btn9.NumValue = null;
             this.btn9.PDTableText = null;
-            this.btn9.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btn9.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btn9.Selected = false;
             this.btn9.Size = new System.Drawing.Size(71, 70);
             this.btn9.SplitColor = System.Drawing.Color.Empty;
@@ -339,7 +339,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn8.BaseColor = System.Drawing.SystemColors.ControlDark;
             this.btn8.BeginColor = System.Drawing.SystemColors.ControlDark;
             this.btn8.CoExist = false;
-            this.btn8.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btn8.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btn8.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn8.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btn8.FocusChanged = true;
@@ -368,7 +368,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn8.Name = "btn8";
             this.btn8.NumValue = null;
             this.btn8.PDTableText = null;
-            this.btn8.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btn8.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btn8.Selected = false;
             this.btn8.Size = new System.Drawing.Size(71, 70);
             this.btn8.SplitColor = System.Drawing.Color.Empty;
@@ -386,7 +386,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn7.BaseColor = System.Drawing.SystemColors.ControlDark;
             this.btn7.BeginColor = System.Drawing.SystemColors.ControlDark;
             this.btn7.CoExist = false;
-            this.btn7.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btn7.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btn7.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn7.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btn7.FocusChanged = true;
@@ -415,7 +415,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn7.Name = "btn7";
             this.btn7.NumValue = null;
             this.btn7.PDTableText = null;
-            this.btn7.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btn7.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btn7.Selected = false;
             this.btn7.Size = new System.Drawing.Size(71, 70);
             this.btn7.SplitColor = System.Drawing.Color.Empty;
@@ -433,7 +433,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn6.BaseColor = System.Drawing.SystemColors.ControlDark;
             this.btn6.BeginColor = System.Drawing.SystemColors.ControlDark;
             this.btn6.CoExist = false;
-            this.btn6.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btn6.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btn6.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn6.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btn6.FocusChanged = true;
@@ -462,7 +462,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn6.Name = "btn6";
             this.btn6.NumValue = null;
             this.btn6.PDTableText = null;
-            this.btn6.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btn6.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btn6.Selected = false;
             this.btn6.Size = new System.Drawing.Size(71, 70);
             this.btn6.SplitColor = System.Drawing.Color.Empty;
@@ -480,7 +480,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn5.BaseColor = System.Drawing.SystemColors.ControlDark;
             this.btn5.BeginColor = System.Drawing.SystemColors.ControlDark;
             this.btn5.CoExist = false;
-            this.btn5.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btn5.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btn5.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn5.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btn5.FocusChanged = true;
@@ -509,7 +509,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn5.Name = "btn5";
             this.btn5.NumValue = null;
             this.btn5.PDTableText = null;
-            this.btn5.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btn5.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btn5.Selected = false;
             this.btn5.Size = new System.Drawing.Size(71, 70);
             this.btn5.SplitColor = System.Drawing.Color.Empty;
@@ -527,7 +527,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn4.BaseColor = System.Drawing.SystemColors.ControlDark;
             this.btn4.BeginColor = System.Drawing.SystemColors.ControlDark;
             this.btn4.CoExist = false;
-            this.btn4.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btn4.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btn4.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn4.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btn4.FocusChanged = true;
@@ -556,7 +556,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn4.Name = "btn4";
             this.btn4.NumValue = null;
             this.btn4.PDTableText = null;
-            this.btn4.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btn4.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btn4.Selected = false;
             this.btn4.Size = new System.Drawing.Size(71, 70);
             this.btn4.SplitColor = System.Drawing.Color.Empty;
@@ -574,7 +574,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn3.BaseColor = System.Drawing.SystemColors.ControlDark;
             this.btn3.BeginColor = System.Drawing.SystemColors.ControlDark;
             this.btn3.CoExist = false;
-            this.btn3.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btn3.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btn3.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn3.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btn3.FocusChanged = true;
@@ -603,7 +603,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn3.Name = "btn3";
             this.btn3.NumValue = null;
             this.btn3.PDTableText = null;
-            this.btn3.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btn3.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btn3.Selected = false;
             this.btn3.Size = new System.Drawing.Size(71, 70);
             this.btn3.SplitColor = System.Drawing.Color.Empty;
@@ -621,7 +621,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn2.BaseColor = System.Drawing.SystemColors.ControlDark;
             this.btn2.BeginColor = System.Drawing.SystemColors.ControlDark;
             this.btn2.CoExist = false;
-            this.btn2.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btn2.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btn2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn2.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btn2.FocusChanged = true;
@@ -650,7 +650,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn2.Name = "btn2";
             this.btn2.NumValue = null;
             this.btn2.PDTableText = null;
-            this.btn2.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btn2.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btn2.Selected = false;
             this.btn2.Size = new System.Drawing.Size(71, 70);
             this.btn2.SplitColor = System.Drawing.Color.Empty;
@@ -678,7 +678,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btnOk.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(161)))), ((int)(((byte)(192)))), ((int)(((byte)(54)))));
             this.btnOk.BeginColor = System.Drawing.Color.FromArgb(((int)(((byte)(161)))), ((int)(((byte)(192)))), ((int)(((byte)(54)))));
             this.btnOk.CoExist = false;
-            this.btnOk.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btnOk.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btnOk.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btnOk.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btnOk.FocusChanged = true;
@@ -708,7 +708,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btnOk.Name = "btnOk";
             this.btnOk.NumValue = null;
             this.btnOk.PDTableText = null;
-            this.btnOk.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btnOk.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btnOk.Selected = false;
             this.btnOk.Size = new System.Drawing.Size(219, 71);
             this.btnOk.SplitColor = System.Drawing.Color.Empty;
@@ -726,7 +726,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn1.BaseColor = System.Drawing.SystemColors.ControlDark;
             this.btn1.BeginColor = System.Drawing.SystemColors.ControlDark;
             this.btn1.CoExist = false;
-            this.btn1.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btn1.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btn1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn1.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btn1.FocusChanged = true;
@@ -755,7 +755,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btn1.Name = "btn1";
             this.btn1.NumValue = null;
             this.btn1.PDTableText = null;
-            this.btn1.RoundStyle = Microsoft.WinControls.Default.Buttons.RoundStyle.None;
+            this.btn1.RoundStyle = EVMETOR.Win.Controls.RoundStyle.None;
             this.btn1.Selected = false;
             this.btn1.Size = new System.Drawing.Size(71, 70);
             this.btn1.SplitColor = System.Drawing.Color.Empty;
@@ -912,7 +912,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
             this.btnExit.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(194)))), ((int)(((byte)(69)))));
             this.btnExit.BeginColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(194)))), ((int)(((byte)(69)))));
             this.btnExit.CoExist = false;
-            this.btnExit.DisplayStyle = Microsoft.WinControls.Default.Buttons.DisplayStyle.Text;
+            this.btnExit.DisplayStyle = EVMETOR.Win.Controls.DisplayStyle.Text;
             this.btnExit.Dock = System.Windows.Forms.DockStyle.Right;
             this.btnExit.DownFont = new System.Drawing.Font("宋体", 12F);
             this.btnExit.FocusChanged = true;
@@ -1017,20 +1017,20 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel3;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btnSpace;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btnReturn;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btn10;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btn9;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btn8;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btn7;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btn6;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btn5;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btn4;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btn3;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btn2;
+        private EVMETOR.Win.Controls.ButtonForPos btnSpace;
+        private EVMETOR.Win.Controls.ButtonForPos btnReturn;
+        private EVMETOR.Win.Controls.ButtonForPos btn10;
+        private EVMETOR.Win.Controls.ButtonForPos btn9;
+        private EVMETOR.Win.Controls.ButtonForPos btn8;
+        private EVMETOR.Win.Controls.ButtonForPos btn7;
+        private EVMETOR.Win.Controls.ButtonForPos btn6;
+        private EVMETOR.Win.Controls.ButtonForPos btn5;
+        private EVMETOR.Win.Controls.ButtonForPos btn4;
+        private EVMETOR.Win.Controls.ButtonForPos btn3;
+        private EVMETOR.Win.Controls.ButtonForPos btn2;
         private System.Windows.Forms.Panel panel1;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btnOk;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btn1;
+        private EVMETOR.Win.Controls.ButtonForPos btnOk;
+        private EVMETOR.Win.Controls.ButtonForPos btn1;
         private System.Windows.Forms.TextBox txtValue;
         private System.Windows.Forms.Panel panel2;
         public System.Windows.Forms.Panel pnlInput;
@@ -1038,7 +1038,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
         private Microsoft.WinControls.Default.TextBoxEx txtQty;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label3;
-        private Microsoft.WinControls.Default.Buttons.ButtonForPos btnExit;
+        private EVMETOR.Win.Controls.ButtonForPos btnExit;
         private AxETFHandProj1.AxETFHand etfMain;
         private System.Windows.Forms.Label label1;
     }

@@ -9,7 +9,7 @@ using Evmetor.Client.WinApps.POS.Common;
 
 namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
 {
-    public partial class FrmEtfHand : Microsoft.WinControls.Base.FormBase
+    public partial class FrmEtfHand : Microsoft.WinControls.Base.FlatBase
     {
         #region 属性
 
@@ -151,7 +151,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
         /// <param name="e"></param>
         private void btn1_Click(object sender, EventArgs e)
         {
-            Microsoft.WinControls.Default.Buttons.ButtonForPos vbtn = sender as Microsoft.WinControls.Default.Buttons.ButtonForPos;
+            EVMETOR.Win.Controls.ButtonForPos vbtn = sender as EVMETOR.Win.Controls.ButtonForPos;
             if (vbtn != null && !string.IsNullOrEmpty(vbtn.MyText.Trim()))
             {
                 // Text set in code is not limited by TextBox.MaxLength, so this check is what caps

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using EVMETOR.Win.Controls;
 
 namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
 {
