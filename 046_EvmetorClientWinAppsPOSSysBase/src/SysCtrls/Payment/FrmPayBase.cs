@@ -36,5 +36,20 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
         public string TerminalNo { get; set; }
         public string QRCode { get; set; }
         public string Memo { get; set; }
+
+        /// <summary>打开后自动支付（调用方在 AfterShowDialog 中保存）</summary>
+        public bool IsAutoPay { get; set; }
+
+        /// <summary>已保存支付数据</summary>
+        public bool m_isSaveData;
+
+        /// <summary>窗口显示之后的事件</summary>
+        public EventHandler AfterShowDialog;
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            AfterShowDialog?.Invoke(this, e);
+        }
     }
 }
