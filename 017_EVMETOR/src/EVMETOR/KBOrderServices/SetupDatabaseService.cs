@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using JALVINO.Dinner.Win;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
+using EVMETOR.Mobile.Common;
 using JalviNo.Dinner.KB.Client;
-using JalviNo.Dinner.KB.KBOrderServices;
 
 namespace EVMETOR.KBOrderServices
 {

@@ -1,7 +1,8 @@
 using JalviNo.Dinner.KB.ClientService.Services;
 using JalviNo.Dinner.KB.Client;
 using EVMETOR.Core.Data;
-using JalviNo.Dinner.KB.SocketMiddleware.Model;
+using EVMETOR.Mobile.Common;
+using JalviNo.Dinner.SocketMiddleware.Model;
 using System;
 
 namespace EVMETOR.KBOrderServices.Business

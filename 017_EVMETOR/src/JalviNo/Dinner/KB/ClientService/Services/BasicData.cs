@@ -1,19 +1,17 @@
-using JalviNo.Dinner.KB.ClientService.DAL.AliServices;
 using EVMETOR.Core.Data;
+using EVMETOR.Mobile.Common;
 using EVMETOR.KBOrderServices;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using JalviNo.Dinner.KB.SocketMiddleware.Interface;
-using JalviNo.Dinner.KB.SocketMiddleware.Model;
 using JalviNoKB = Aop.Api.Domain;
 
 using ESDS;
 using Aop.Api.Domain;
 using JALVINO.BCP;
 using EVMETOR.Client.Common;
-using JalviNo.Dinner.KB.SocketMiddleware;
 using Newtonsoft.Json;
 
 namespace JalviNo.Dinner.KB.ClientService.Services

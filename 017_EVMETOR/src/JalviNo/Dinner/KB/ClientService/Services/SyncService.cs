@@ -11,6 +11,7 @@ namespace JalviNo.Dinner.KB.ClientService.Services
     using Aop.Api.Response;
     using Newtonsoft.Json;
     using EVMETOR.Core.Data;
+    using EVMETOR.Mobile.Common;
     using EVMETOR.Middleware;
     using JALVINO.BCP;
     using EVMETOR.KBOrderServices;
