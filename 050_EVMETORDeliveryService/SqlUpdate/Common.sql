@@ -11,3 +11,25 @@ create table selrofen_bt_dish_online_relation(
     vch_dishname nvarchar(100) null
 )
 go
+-- Eleme restaurants bound to local stores (read by the host's order handling, saved by 047),
+-- with the order mode of each, and the Eleme dish bindings saved by 047.
+if object_id('selrofen_bt_branch_elm_relation') is null
+create table selrofen_bt_branch_elm_relation(
+    branchno varchar(20) not null,
+    elm_branchno varchar(50) not null
+)
+go
+if col_length('selrofen_bt_branch_elm_relation', 'ordermode') is null
+alter table selrofen_bt_branch_elm_relation add ordermode varchar(10) null, elm_ordermode varchar(10) null
+go
+if object_id('selrofen_bt_dish_elm_relation') is null
+create table selrofen_bt_dish_elm_relation(
+    elm_branchno varchar(50) not null,
+    elm_dishid varchar(50) not null,
+    elm_dishname nvarchar(100) null,
+    elm_spec nvarchar(50) null,
+    dishno varchar(20) not null,
+    dishspec nvarchar(50) null,
+    vch_dishname nvarchar(100) null
+)
+go

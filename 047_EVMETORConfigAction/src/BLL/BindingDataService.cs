@@ -1006,5 +1006,122 @@ namespace EVMETOR.ConfigAction.BLL
             }
             return _dataHelper.ExecuteNonQuery(cmdDic);
         }
+
+        /// <summary>
+        /// 线下门店与饿了么餐厅的对应关系(ch_branchno, vch_company, elm_branchno, ordermode, elm_ordermode):每个门店一行,未绑定的elm_branchno为空
+        /// </summary>
+        public DataTable GetELMBranchRelation()
+        {
+            string strSql = @"select c.ch_branchno, c.vch_company, isnull(r.elm_branchno, '') as elm_branchno,
+                isnull(r.ordermode, '') as ordermode, isnull(r.elm_ordermode, '') as elm_ordermode
+                from selrofen_sys_company c
+                left join selrofen_bt_branch_elm_relation r on r.branchno = c.ch_branchno
+                order by c.ch_branchno";
+            return _dataHelper.ExecuteQueryAsDataTable(strSql, CommandType.Text);
+        }
+
+        /// <summary>
+        /// 保存饿了么餐厅绑定:先清除全部绑定,再写入填了餐厅编号的门店
+        /// </summary>
+        public bool SaveELMBranchRelation(DataTable dt)
+        {
+            var cmdDic = new Dictionary<string, DbParameter[]>();
+            cmdDic.Add("delete from selrofen_bt_branch_elm_relation", new DbParameter[0]);
+            int i = 0;
+            foreach (DataRow item in dt.Rows)
+            {
+                if (string.IsNullOrWhiteSpace(item["elm_branchno"].ToString()))
+                    continue;
+                cmdDic.Add(string.Format(@"insert into selrofen_bt_branch_elm_relation(branchno, elm_branchno, ordermode, elm_ordermode)
+                    values(@branchno, @elm_branchno, @ordermode, @elm_ordermode) /*{0}*/", i++),
+                    new DbParameter[]
+                    {
+                        new SqlParameter("@branchno", item["ch_branchno"].ToString().Trim()),
+                        new SqlParameter("@elm_branchno", item["elm_branchno"].ToString().Trim()),
+                        new SqlParameter("@ordermode", item["ordermode"].ToString()),
+                        new SqlParameter("@elm_ordermode", item["elm_ordermode"].ToString())
+                    });
+            }
+            return _dataHelper.ExecuteNonQuery(cmdDic);
+        }
+
+        /// <summary>
+        /// 移除门店的饿了么餐厅绑定
+        /// </summary>
+        public bool RemoveELMBranchRelation(string branchNo)
+        {
+            string strSql = "delete from selrofen_bt_branch_elm_relation where branchno = @branchno";
+            return _dataHelper.ExecuteNonQuery(strSql, CommandType.Text, new SqlParameter("@branchno", branchNo ?? string.Empty)) > 0;
+        }
+
+        /// <summary>
+        /// 门店是否已保存饿了么餐厅绑定
+        /// </summary>
+        public bool CheckELMBranchRelation(string branchNo)
+        {
+            string strSql = "select count(1) from selrofen_bt_branch_elm_relation where branchno = @branchno and elm_branchno <> ''";
+            var count = _dataHelper.ExecuteQueryAsSingle(strSql, CommandType.Text, new SqlParameter("@branchno", branchNo ?? string.Empty));
+            return count != null && Convert.ToInt32(count) > 0;
+        }
+
+        /// <summary>
+        /// 记录饿了么餐厅的接单模式
+        /// </summary>
+        public bool ChangeELMOrderMode(string elmBranchNo, int orderMode)
+        {
+            string strSql = "update selrofen_bt_branch_elm_relation set elm_ordermode = @elm_ordermode where elm_branchno = @elm_branchno";
+            return _dataHelper.ExecuteNonQuery(strSql, CommandType.Text, new SqlParameter("@elm_ordermode", orderMode.ToString()),
+                new SqlParameter("@elm_branchno", elmBranchNo ?? string.Empty)) > 0;
+        }
+
+        /// <summary>
+        /// 已绑定的饿了么菜品(elm_branchno, elm_dishid, elm_dishname, elm_spec, dishno, dishspec, vch_dishname);elmBranchNo为空时取全部餐厅
+        /// </summary>
+        public DataTable GetELMDishRelation(string elmBranchNo)
+        {
+            string strSql = @"select elm_branchno, elm_dishid, elm_dishname, elm_spec, dishno, dishspec, vch_dishname
+                from selrofen_bt_dish_elm_relation
+                where @elm_branchno = '' or elm_branchno = @elm_branchno";
+            return _dataHelper.ExecuteQueryAsDataTable(strSql, CommandType.Text, new SqlParameter("@elm_branchno", elmBranchNo ?? string.Empty));
+        }
+
+        /// <summary>
+        /// 保存饿了么餐厅的菜品绑定(id, name, spec, tp_id, tp_spec, tp_dishname):先清除该餐厅的绑定,再写入已选线下菜品的行
+        /// </summary>
+        public bool SaveELMDishRelation(DataTable relations, string elmBranchNo)
+        {
+            var cmdDic = new Dictionary<string, DbParameter[]>();
+            cmdDic.Add("delete from selrofen_bt_dish_elm_relation where elm_branchno = @elm_branchno",
+                new DbParameter[] { new SqlParameter("@elm_branchno", elmBranchNo ?? string.Empty) });
+            int i = 0;
+            foreach (DataRow item in relations.Rows)
+            {
+                if (string.IsNullOrEmpty(item["tp_id"].ToString()))
+                    continue;
+                cmdDic.Add(string.Format(@"insert into selrofen_bt_dish_elm_relation(elm_branchno, elm_dishid, elm_dishname, elm_spec, dishno, dishspec, vch_dishname)
+                    values(@elm_branchno, @elm_dishid, @elm_dishname, @elm_spec, @dishno, @dishspec, @vch_dishname) /*{0}*/", i++),
+                    new DbParameter[]
+                    {
+                        new SqlParameter("@elm_branchno", elmBranchNo ?? string.Empty),
+                        new SqlParameter("@elm_dishid", item["id"].ToString()),
+                        new SqlParameter("@elm_dishname", item["name"].ToString()),
+                        new SqlParameter("@elm_spec", item["spec"].ToString()),
+                        new SqlParameter("@dishno", item["tp_id"].ToString()),
+                        new SqlParameter("@dishspec", item["tp_spec"].ToString()),
+                        new SqlParameter("@vch_dishname", item["tp_dishname"].ToString())
+                    });
+            }
+            return _dataHelper.ExecuteNonQuery(cmdDic);
+        }
+
+        /// <summary>
+        /// 移除饿了么餐厅的一个菜品绑定
+        /// </summary>
+        public bool RemoveELMDishRelation(string elmDishId, string elmBranchNo)
+        {
+            string strSql = "delete from selrofen_bt_dish_elm_relation where elm_dishid = @elm_dishid and elm_branchno = @elm_branchno";
+            return _dataHelper.ExecuteNonQuery(strSql, CommandType.Text, new SqlParameter("@elm_dishid", elmDishId ?? string.Empty),
+                new SqlParameter("@elm_branchno", elmBranchNo ?? string.Empty)) > 0;
+        }
     }
 }

@@ -354,7 +354,7 @@ namespace EVMETOR.ConfigAction.ELM_Form
             DataTable relations = dgvFood.DataSource as DataTable;
             if (relations == null || relations.Rows.Count == 0)
                 return;
-            DataTable dishes = _service.GetELMDishes(0, "", "", "");
+            DataTable dishes = _service.GetLocalDishes(0, "", "", "");
 
             foreach (DataRow item in relations.Rows)
             {

@@ -14,5 +14,11 @@ namespace EVMETOR.ConfigAction.MT_Form
             : base("设置订单接收地址")
         {
         }
+
+        public FrmUploadUrl(System.Data.DataTable dt)
+            : this()
+        {
+            _dt = dt;
+        }
     }
 }
