@@ -16,11 +16,10 @@ go
 if object_id('selrofen_bt_branch_elm_relation') is null
 create table selrofen_bt_branch_elm_relation(
     branchno varchar(20) not null,
-    elm_branchno varchar(50) not null
+    elm_branchno varchar(50) not null,
+    ordermode varchar(10) null,
+    elm_ordermode varchar(10) null
 )
-go
-if col_length('selrofen_bt_branch_elm_relation', 'ordermode') is null
-alter table selrofen_bt_branch_elm_relation add ordermode varchar(10) null, elm_ordermode varchar(10) null
 go
 if object_id('selrofen_bt_dish_elm_relation') is null
 create table selrofen_bt_dish_elm_relation(

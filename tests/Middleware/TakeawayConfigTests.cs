@@ -81,5 +81,19 @@ namespace Enterprise.Tests.Middleware
             Assert.Equal("雪碧", row["vch_dishname"].ToString());
             Assert.Equal(2, service.GetDishRelation("").Rows.Count);
         }
+
+        [Fact]
+        public void Eleme_restaurant_saved_for_a_store_is_listed_checked_and_removed()
+        {
+            var service = new BindingDataService();
+            DataTable stores = service.GetELMBranchRelation();
+            stores.Rows[0]["elm_branchno"] = "E500";
+            Assert.True(service.SaveELMBranchRelation(stores));
+
+            Assert.Equal("E500", service.GetELMBranchRelation().Rows[0]["elm_branchno"].ToString());
+            Assert.True(service.CheckELMBranchRelation("0001"));
+            service.RemoveELMBranchRelation("0001");
+            Assert.False(service.CheckELMBranchRelation("0001"));
+        }
     }
 }
