@@ -1,4 +1,5 @@
 using System;
+using MobileShop.Model;
 using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
 using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
 using System.Collections.Generic;
@@ -9,12 +10,10 @@ using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
-using SimpleFramework.Common;
 using EVMETOR.Core.Data;
 using System.Data;
 using System.Data.Common;
 using Newtonsoft.Json;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.ViewModel;
 using EVMETOR.MobileShop.Model;
 using EVMETOR.MobileShop.Common;
 using EVMETOR.Core;

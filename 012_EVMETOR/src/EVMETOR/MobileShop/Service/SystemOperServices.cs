@@ -1,20 +1,12 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using NT.WCTQueuingNumServices;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.ClientService.Services;
 using JalviNo.Dinner.MobileShop.ClientService.Util;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
-using JalviNo.MobileShop.Context;
-using JalviNo.MobileShopData.BLL;
-using JalviNo.MobileShopEntityModel;
-using JalviNo.MobileShopUtility;
-using JalviNo.POSCore.DataInterface.CommModels;
-using JalviNo.POSCore.UIComm;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Hardware;
@@ -22,6 +14,9 @@ using EVMETOR.MobileShop.Common;
 using EVMETOR.MobileShop.Model;
 using EVMETOR.Middleware;
 using System;
+using JalviNo.Dinner.MobileShop.ClientService;
+using MobileShop.Model;
+using MobileShop.Model.Buness;
 using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
 using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
 using System.Collections.Generic;
@@ -83,6 +78,7 @@ namespace EVMETOR.MobileShop.Service
             catch (Exception ex)
             {
                 Logger.WriteMobileShopLog("登录", ex);
+                result = new APIResult { State = false, Msg = ex.Message };
             }
             return result;
         }
@@ -103,7 +99,7 @@ namespace EVMETOR.MobileShop.Service
                 Msg = "操作成功",
                 Data = new
                 {
-                    IsAutoLogin = MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.IsAutoLogin,
+                    IsAutoLogin = MobileCofingContext.Current.MobileConfig.DownloadSetting.IsAutoLogin,
                     PriradexKey = "YOUR_PRIRADEX_KEY"
                 }
             };
@@ -220,7 +216,7 @@ namespace EVMETOR.MobileShop.Service
                 {
                     TryId = "0",
                     TryLast = DateTime.Now.AddDays(10),
-                    IsAutoLogin = MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.IsAutoLogin,
+                    IsAutoLogin = MobileCofingContext.Current.MobileConfig.DownloadSetting.IsAutoLogin,
                     PriradexKey = "YOUR_PRIRADEX_KEY"
                 };
 
