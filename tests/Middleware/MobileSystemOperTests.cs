@@ -11,7 +11,7 @@ using DataProviderFactory = EVMETOR.MobileShop.Common.DataProviderFactory;
 
 namespace Enterprise.Tests.Middleware
 {
-    public class MobileSystemOperTests : IClassFixture<BranchDatabaseFixture>
+    public class MobileSystemOperTests : IClassFixture<BranchDatabaseFixture>, System.IDisposable
     {
         private readonly BranchDatabaseFixture fixture;
 
@@ -24,6 +24,11 @@ namespace Enterprise.Tests.Middleware
             DataProviderFactory.FactoryMethod = () => new PGSqlHelper(fixture.ConnectionString);
             MobileConfig.Current.SetupProduct = ProductCodes.SystemOper;
             MobileCofingContext.Current.MobileConfig = new MobileDeviceConfig();
+        }
+
+        public void Dispose()
+        {
+            MobileCofingContext.Current.MobileConfig = null;
         }
 
         // A pad registering without a registered lock or trial time is refused, and no device is
