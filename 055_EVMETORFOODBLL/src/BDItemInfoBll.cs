@@ -547,7 +547,7 @@ namespace EVMETOR.FOOD.BLL
             item_no = "";
             // Returns the match count from the DAL; item_no is meaningful only when the DAL sets
             // it.
-            return _dal.GetItemNumByLike(query_data, trans_no, ref item_no);
+            return _dal.GetItemNumByLike(query_data, trans_no, out item_no);
         }
 
         public DataTable GetItemListByLike(string query_data, string trans_no, string branch_no)

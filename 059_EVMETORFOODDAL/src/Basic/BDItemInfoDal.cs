@@ -1,0 +1,94 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
+
+namespace EVMETOR.FOOD.DAL
+{
+    /// <summary>
+    /// 商品档案（t_bd_item_info）：共用查询在线 A 的 BDItemInfoDal（同一张表）；这里是线 B 的写法
+    /// （采购、批发不带仓库与价格列，退货同进货/批发）与线 A 没有的查询
+    /// </summary>
+    public class BDItemInfoDal : EVMETOR.Renbenor.DAL.BDItemInfoDal
+    {
+        public DataTable GetItemInfoByPur(string branchNo, string supcustNo, string itemNo, t_bd_item_info_select selectModel)
+        {
+            return GetItemInfoByPur(branchNo, string.Empty, supcustNo, itemNo, selectModel);
+        }
+
+        /// <summary>
+        /// 采购退货：供应商经营的商品，同采购
+        /// </summary>
+        public DataTable GetItemInfoByPurRO(string branchNo, string supcustNo, string itemNo, t_bd_item_info_select selectModel)
+        {
+            return GetItemInfoByPur(branchNo, string.Empty, supcustNo, itemNo, selectModel);
+        }
+
+        public DataTable GetItemInfoByWsm(string branchNo, string supcustNo, string itemNo, t_bd_item_info_select selectModel)
+        {
+            return GetItemInfoByWsm(branchNo, supcustNo, itemNo, string.Empty, selectModel);
+        }
+
+        /// <summary>
+        /// 批发退货：同批发
+        /// </summary>
+        public DataTable GetItemInfoByWsmRI(string branchNo, string supcustNo, string itemNo, t_bd_item_info_select selectModel)
+        {
+            return GetItemInfoByWsm(branchNo, supcustNo, itemNo, string.Empty, selectModel);
+        }
+
+        public DataTable GetItemInfoByDcm(string tobranchNo, string frombranchNo, string loginbranchNo, string itemNo, t_bd_item_info_select selectModel)
+        {
+            return GetItemInfoByDcm(tobranchNo, frombranchNo, loginbranchNo, itemNo, selectModel, string.Empty);
+        }
+
+        public DataTable GetItemInfoByCR(string branchNo, string sheetNo, string itemNo, t_bd_item_info_select selectModel)
+        {
+            return GetItemInfoByCR(branchNo, string.Empty, sheetNo, itemNo, selectModel);
+        }
+
+        public DataTable GetRefreshInfoByWsm(string branchNo, string supcustNo, List<string> strWhere)
+        {
+            return GetRefreshInfoByWsm(branchNo, supcustNo, string.Empty, strWhere);
+        }
+
+        /// <summary>
+        /// 档案进价
+        /// </summary>
+        public decimal GetItemInPrice(string itemNo)
+        {
+            return GetItemInPrice(string.Empty, itemNo);
+        }
+
+        /// <summary>
+        /// 商品在分店的价格记录（sale_flag 2 为淘汰）
+        /// </summary>
+        public DataTable GetBranchPrice(string branchNo, string itemNo)
+        {
+            return DBHelper.GetData("select * from t_pc_branch_price where branch_no = @branch_no and item_no = @item_no",
+                new SqlParameter("@branch_no", (branchNo ?? string.Empty).Trim()),
+                new SqlParameter("@item_no", (itemNo ?? string.Empty).Trim()));
+        }
+
+        /// <summary>
+        /// 计量方式（measure_flag，"1" 为称重）
+        /// </summary>
+        public string GetSingleMeasureByWsm(string branchNo, string itemNo)
+        {
+            object v = DBHelper.GetSingle("select measure_flag from t_bd_item_info where item_no = @item_no",
+                new SqlParameter("@item_no", (itemNo ?? string.Empty).Trim()));
+            return v == null || v == System.DBNull.Value ? string.Empty : v.ToString().Trim();
+        }
+
+        /// <summary>
+        /// 组合商品的配方：成分商品与每份的数量（qty）
+        /// </summary>
+        public DataTable GetCombineSplit(string itemNo)
+        {
+            return DBHelper.GetData(@"select c.item_no, i.item_subno, i.item_name, i.unit_no, i.item_size, c.item_qty as qty, i.price, i.sale_price
+                                      from t_bd_item_combsplit c inner join t_bd_item_info i on i.item_no = c.item_no
+                                      where c.comb_item_no = @item_no order by c.item_no",
+                new SqlParameter("@item_no", (itemNo ?? string.Empty).Trim()));
+        }
+    }
+}
