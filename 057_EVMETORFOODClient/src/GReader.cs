@@ -1,6 +1,7 @@
 using System;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Windows.Forms;
+using Application = System.Windows.Forms.Application;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Model;
@@ -195,9 +196,9 @@ namespace EVMETOR.FOOD.Client
                     return false ;
                 }
 
-                if (_devReadWirter is EVMETOR.FOOD.Device.IUserInfo)
+                if (_devReadWirter is EVMETOR.Hardware.IUserInfo)
                 {
-                   ( _devReadWirter as EVMETOR.FOOD.Device.IUserInfo).SetUserInfos(ShowUserInfo);
+                   ( _devReadWirter as EVMETOR.Hardware.IUserInfo).SetUserInfos(ShowUserInfo);
                 }
                 
                 _devReadWirter.SetCardId(cardId);
@@ -235,9 +236,9 @@ namespace EVMETOR.FOOD.Client
                     MsgBox.Show("写卡失败");
                     return ;
                 }
-                if (_devReadWirter is EVMETOR.FOOD.Device.IUserInfo)
+                if (_devReadWirter is EVMETOR.Hardware.IUserInfo)
                 {
-                    (_devReadWirter as EVMETOR.FOOD.Device.IUserInfo).SetUserInfos(ShowUserInfo);
+                    (_devReadWirter as EVMETOR.Hardware.IUserInfo).SetUserInfos(ShowUserInfo);
                 }
                 
                 strCardId = "";
