@@ -47,6 +47,16 @@ static char *key_of(const char *line, char *key, char **val)
     return key;
 }
 
+/* The callers write Windows paths ("dir\\file.ini"); here the separator is '/'. */
+static const char *unix_path(const char *file, char *out)
+{
+    char *c;
+    strncpy(out, file, LINELEN - 1);
+    out[LINELEN - 1] = 0;
+    for (c = out; *c; c++) if (*c == '\\') *c = '/';
+    return out;
+}
+
 int GetPrivateProfileString(const char *section, const char *key, const char *def,
                             char *buf, int size, const char *file)
 {
@@ -55,7 +65,9 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
     int in = 0;
     FILE *f;
     static char found[LINELEN];
+    char path[LINELEN];
     if (size <= 0) return 0;
+    if (file) file = unix_path(file, path);
     if (section && key && (f = fopen(file, "r")) != NULL) {
         while (fgets(line, sizeof line, f)) {
             char tmp[LINELEN];
@@ -80,7 +92,8 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
     static char lines[MAXLINES][LINELEN];
     char name[LINELEN], k[LINELEN], tmp[LINELEN], *v, *sec;
     int n = 0, i, in = 0, sec_found = 0, done = 0;
-    FILE *f = fopen(file, "r");
+    char path[LINELEN];
+    FILE *f = fopen(file = file ? unix_path(file, path) : "", "r");
     if (!section) return 0;
     if (f) {
         while (n < MAXLINES && fgets(lines[n], LINELEN, f)) {
