@@ -6,7 +6,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
     /// <summary>
     /// The members of 023's IMemberClientService that this class holds in another form (one more
     /// argument) or not at all. The shorter forms go to the class's members with the use mode
-    /// empty; the plus membership, recharges, point payments, vouchers sent and second cards are
+    /// empty, and the bind check by phone is GetMemberInfo by phone; the plus membership, recharges, point payments, vouchers sent and second cards are
     /// head-office member work that the till's PostgreSQL does not keep: they answer failed, as
     /// OrderClientServiceForWCT's do.
     /// </summary>
@@ -47,7 +47,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
 
         public APIResult PointPay(string memberno, decimal point, string as_type, string payno, string as_memo_ag, string branchno) { return NotServed("PointPay"); }
 
-        public APIResult GetMemberInfoForBind(string phoneno) { return NotServed("GetMemberInfoForBind"); }
+        public APIResult GetMemberInfoForBind(string phoneno) { return GetMemberInfo("", phoneno); }
 
         public APIResult MemberChangeBind(string sxid, string phoneno, string shopId, string memberno_new, string memberno_old, string optype, string birthday, string openid) { return NotServed("MemberChangeBind"); }
 

@@ -327,6 +327,24 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
         }
 
         /// <summary>
+        /// 会员的储值赠送信息（门店库 pr_wxsf_member_deposit_present，按会员号查）
+        /// </summary>
+        public APIResult GetDepositPresent(string memberno, string branchNo, decimal floatRecharge_amount)
+        {
+            try
+            {
+                var param = new DynamicParameters();
+                param.Add("memberno", memberno);
+                return new APIResult { State = true, Data = Conn.Query<MemberDepositPresent>("pr_wxsf_member_deposit_present", param, null, true, null, CommandType.StoredProcedure).ToList() };
+            }
+            catch (Exception ex)
+            {
+                ClientLogger.Error("pr_wxsf_member_deposit_present", ex);
+                return new APIResult { State = false, Msg = ex.Message };
+            }
+        }
+
+        /// <summary>
         /// 储值赠送金额（f_get_deposit_present 答 "金额|..."，取第一段）
         /// </summary>
         public APIResult GetPresent(string memberno, decimal amount)
@@ -427,7 +445,6 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
 
         public APIResult PlusCheckOut(string payno, string memberno, decimal cost, decimal plusdisc, string branchno) => Unsupported(nameof(PlusCheckOut));
         public APIResult BuyPlusMember(string memberno, string sxid, string plus_id, string outtradeno, DateTime tradedate) => Unsupported(nameof(BuyPlusMember));
-        public APIResult GetDepositPresent(string memberno, string branchNo, decimal floatRecharge_amount) => Unsupported(nameof(GetDepositPresent));
         public APIResult GetDepositPresentPreView(string depositno) => Unsupported(nameof(GetDepositPresentPreView));
         public APIResult SendTicket(string memberno, string vch_ticketname, DateTime begin, DateTime end, decimal num, decimal ticket_amt, decimal num_amt, DateTime begin_time, DateTime end_time, string origin, decimal num_buyprice, string ls_mess, string vch_branchno, string vch_week) => Unsupported(nameof(SendTicket));
         public APIResult SendTicketShare(string memberno, string vch_ticketname, DateTime begin, DateTime end, decimal num, decimal ticket_amt, decimal num_amt, DateTime begin_time, DateTime end_time, string origin, string ticket_type, string share_ticketno, string oldmemberno) => Unsupported(nameof(SendTicketShare));
