@@ -4,6 +4,8 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using EVMETOR.ConfigAction.ELM_Form;
 using EVMETOR.ConfigAction.BLL;
 using EVMETOR.Core.Data;
 using EVMETOR.DeliveryService;
@@ -94,6 +96,30 @@ namespace Enterprise.Tests.Middleware
             Assert.True(service.CheckELMBranchRelation("0001"));
             service.RemoveELMBranchRelation("0001");
             Assert.False(service.CheckELMBranchRelation("0001"));
+        }
+
+        [Fact]
+        public void Order_mode_chosen_for_an_Eleme_restaurant_is_saved_and_shown_next_time()
+        {
+            var service = new BindingDataService();
+            DataTable stores = service.GetELMBranchRelation();
+            stores.Rows[0]["elm_branchno"] = "E600";
+            service.SaveELMBranchRelation(stores);
+
+            using (var frm = new FrmOrderModeSelect("E600"))
+            {
+                frm.Show();
+                frm.Controls.OfType<ComboBox>().Single().SelectedIndex = 1;
+                frm.Controls.OfType<Button>().Single(b => b.Text == "确定").PerformClick();
+                Assert.Equal(DialogResult.Yes, frm.DialogResult);
+            }
+
+            Assert.Equal("1", service.GetELMBranchRelation().Rows[0]["elm_ordermode"].ToString());
+            using (var frm = new FrmOrderModeSelect("E600"))
+            {
+                frm.Show();
+                Assert.Equal(1, frm.Controls.OfType<ComboBox>().Single().SelectedIndex);
+            }
         }
     }
 }
