@@ -199,8 +199,6 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         /// </summary>
         Warning,
 
-
-
         /// <summary>
         /// 简单样式（系统复选框，System 的另一名称）
         /// </summary>

@@ -136,14 +136,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Base
         }
 
         /// <summary>
-        /// Milliseconds each driver waits after a request before reading. A missing or non-numeric
-        /// parameter gives 100.
-        /// </summary>
-        /// <summary>
         /// 取消读取: set to end a reading that waits for the scale's answer.
         /// </summary>
         public bool Cancel { get; set; }
 
+        /// <summary>
+        /// Milliseconds each driver waits after a request before reading. A missing or non-numeric
+        /// parameter gives 100.
+        /// </summary>
         public int ResponseTime
         {
             get

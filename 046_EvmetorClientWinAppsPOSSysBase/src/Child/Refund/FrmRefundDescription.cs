@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using Microsoft.WinControls.Base;
 
@@ -30,22 +29,6 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Child.Refund
             contentPanel.Controls.AddRange(new Control[] { txtDescription, noteView, btnConfirm, btnCancel });
             this.AcceptButton = btnConfirm;
             this.CancelButton = btnCancel;
-        }
-
-        /// <summary>
-        /// 退款说明：选中的原因与录入的说明，以逗号分隔
-        /// </summary>
-        public string Description
-        {
-            get
-            {
-                var notes = (noteView.CurSelectNote ?? new System.Collections.Generic.List<SmartPosPro.LocalMode.Refund.RefundNoteData>()).Select(c => c.RefundReason).ToList();
-                if (!string.IsNullOrEmpty(txtDescription.Text.Trim()))
-                {
-                    notes.Add(txtDescription.Text.Trim());
-                }
-                return string.Join(",", notes);
-            }
         }
     }
 }
