@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Util.Barcode;
+using SIPinYinHelper = EVMETOR.Client.Common.ChinesePinYinHelper;
 
 namespace EVMETOR.FOOD.Device.Printer.LabelPrinter
 {
