@@ -1,4 +1,6 @@
 using System.Reflection;
+using EVMETOR.Core;
+using EVMETOR.Win;
 
 namespace EVMETOR.Renbenor.Common.UI
 {
