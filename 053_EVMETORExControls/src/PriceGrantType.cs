@@ -63,6 +63,8 @@ namespace EVMETOR.ExControls
         Default = None,
         Number = None,
         SalePriceNoCost = WsPrice,
+        SalePriceQuery = SalePrice,
+        VipPriceQuery = VipPrice,
         NewPrice = VipPrice,
         // 报表打印按 PriceRight 的同一位判断：Amount1/Amount2 第0位，Price 第1位，Discount 第2位，DiscAmount 第3位
         Amount1 = InPrice,

@@ -29,7 +29,7 @@ namespace EVMETOR.Renbenor.Client.POS
         {
             InitializeComponent();
             dgvItem.ListColumn = GetSelectItemColums();
-            SetDataGridViewColumns(dgvItem, "FrmDepItem", 1);
+            global::EVMETOR.Renbenor.Client.POS.FrmBase.FrmPos.SetGridColumns(dgvItem, "FrmDepItem", 1);
             dgvItem.DataSource = dt;
             dgvItem.MultiSelect = true;
             dgvItem.SelectionMode = DataGridViewSelectionMode.FullRowSelect;

@@ -41,7 +41,7 @@ namespace EVMETOR.Renbenor.Client.POS
             // KeyPreview lets the form handle keys before the grid does.
             KeyPreview = true;
             dgvGac.ListColumn = GetSelectItemColums();
-            SetDataGridViewColumns(dgvGac, "FrmGetSac", 0);
+            global::EVMETOR.Renbenor.Client.POS.FrmBase.FrmPos.SetGridColumns(dgvGac, "FrmGetSac", 0);
             ShowInTaskbar = false;
             dgvGac.DataSource = vipbll.GetSacMoney(vipinfo.card_id);
             // A single full-row selection makes CurrentRow the one row the cashier picked.

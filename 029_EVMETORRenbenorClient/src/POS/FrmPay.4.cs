@@ -1,3 +1,4 @@
+using PayOperForAllDisBll = EVMETOR.FOOD.Client.Pos.PayOperForAllDisBll;
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using System.Data;

@@ -1,3 +1,4 @@
+using FrmPayRemark = EVMETOR.FOOD.Client.Pos.FrmPayRemark;
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;

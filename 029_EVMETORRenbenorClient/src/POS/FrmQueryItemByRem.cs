@@ -67,7 +67,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.dgvItem.ListColumn = GetSelectItemColums();
             // Columns must be set before QueryData binds the data, or the grid would not use this
             // layout.
-            base.SetDataGridViewColumns(dgvItem, "FrmQueryItemByRem", 0);
+            global::EVMETOR.Renbenor.Client.POS.FrmBase.FrmPos.SetGridColumns(dgvItem, "FrmQueryItemByRem", 0);
             QueryData();
         }
 

@@ -51,10 +51,10 @@ namespace EVMETOR.Renbenor.Client.POS
             this.InitializeComponent();
             this.dGVSaleFlow.MultiSelect = false;
             this.dGVSaleFlow.ListColumn = this.GetSelectSaleColums();
-            this.SetDataGridViewColumns(this.dGVSaleFlow, "dGVSaleFlow", 0);
+            global::EVMETOR.Renbenor.Client.POS.FrmBase.FrmPos.SetGridColumns(this.dGVSaleFlow, "dGVSaleFlow", 0);
             this.dGVPayFlow.MultiSelect = false;
             this.dGVPayFlow.ListColumn = this.GetSelectPayColums();
-            this.SetDataGridViewColumns(this.dGVPayFlow, "dGVPayFlow", 0);
+            global::EVMETOR.Renbenor.Client.POS.FrmBase.FrmPos.SetGridColumns(this.dGVPayFlow, "dGVPayFlow", 0);
 
             this.txtFilter.Text = _billBll.SaleFlowMax(Global.GSale.StoreNo,Global.GSale.PosId);
             // maxFlow is read only here, so receipts made after the form opens are past the point

@@ -59,7 +59,7 @@ namespace EVMETOR.Renbenor.Client.POS
             InitializeComponent();
 
             dgvItem.ListColumn = GetSelectItemColums();
-            SetDataGridViewColumns(dgvItem, "FrmReturnItem", 1);
+            global::EVMETOR.Renbenor.Client.POS.FrmBase.FrmPos.SetGridColumns(dgvItem, "FrmReturnItem", 1);
 
             if (!dt.Columns.Contains("select_flag"))
             {

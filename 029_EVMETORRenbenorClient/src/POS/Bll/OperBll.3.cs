@@ -1,3 +1,4 @@
+using FrmQueryItem = EVMETOR.FOOD.Client.Pos.FrmQueryItem;
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;

@@ -66,6 +66,14 @@ namespace EVMETOR.Renbenor.Client.POS.FrmBase
             // In the designer no columns are built, since setup needs the logged-in operator and
             // the database.
             if (!this.DesignMode)
+                SetGridColumns(grid, frmId, tableId);
+        }
+
+        /// <summary>
+        /// 设置列表（054 FrmChild 上的收银窗体也由此设置）
+        /// </summary>
+        public static void SetGridColumns(DataGridViewEx grid, string frmId, int tableId = 0)
+        {
             {
                 if (grid.ListColumn.Count <= 0)
                 {
@@ -117,7 +125,7 @@ namespace EVMETOR.Renbenor.Client.POS.FrmBase
         /// 设置数据格式及列权限
         /// </summary>
         /// <param name="grid">列表控件</param>
-        private void SetColumnsFormatAndPermission(DataGridViewEx grid)
+        private static void SetColumnsFormatAndPermission(DataGridViewEx grid)
         {
             foreach (DataColumnParm crrDataColumnParm in grid.ListColumn)
             {
@@ -191,7 +199,7 @@ namespace EVMETOR.Renbenor.Client.POS.FrmBase
         /// </summary>
         /// <param name="grid"></param>
         /// <param name="dtSetData"></param>
-        private void LoadUserSettings(DataGridViewEx grid, DataTable dtSetData)
+        private static void LoadUserSettings(DataGridViewEx grid, DataTable dtSetData)
         {
             // Only the first row is read; each field is a comma-separated list.
             string[] colPrint = dtSetData.Rows[0]["col_print"].ToString().Split(',');

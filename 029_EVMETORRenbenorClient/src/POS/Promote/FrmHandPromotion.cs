@@ -25,7 +25,7 @@ namespace EVMETOR.Renbenor.Client.POS.Promote
         {
             InitializeComponent();
             dgvItem.ListColumn = GetSelectItemColums();
-            SetDataGridViewColumns(dgvItem, "FrmHandPromotion");
+            global::EVMETOR.Renbenor.Client.POS.FrmBase.FrmPos.SetGridColumns(dgvItem, "FrmHandPromotion");
             // Sorting is disabled so the grid rows keep the order of listProtion. btnOK_Click
             // looks up the chosen rule by row index.
             foreach (DataGridViewColumn column in dgvItem.Columns)

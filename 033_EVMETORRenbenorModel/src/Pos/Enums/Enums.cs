@@ -112,6 +112,7 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         PosPrice = SinglePrice,
         OpenCashier = OpenDraw,
         SaleCancel = AllDelete,
+        ZBZK = AllDiscount,            // 整单折扣（PayOperForAllDisBll.Discount）
         CanOrder = AllDelete,          // 整单取消（PayOperForAllCanBll.AllCan）
         HungBillDel = HungBill,
         POS_SUPER_GRANT_UNLOCK = HungBill, // 挂单

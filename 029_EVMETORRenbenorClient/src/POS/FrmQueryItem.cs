@@ -1,3 +1,8 @@
+using GConn = EVMETOR.Renbenor.Client.Common.GConn;
+using EVMETOR.Renbenor.Common.Global;
+using EVMETOR.Renbenor.Client.Common;
+using t_rm_saleflow = EVMETOR.Renbenor.Model.Pos.t_rm_saleflow;
+using t_rm_payflow = EVMETOR.Renbenor.Model.Pos.t_rm_payflow;
 using EVMETOR.FOOD.Base;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;

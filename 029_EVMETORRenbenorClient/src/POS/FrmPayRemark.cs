@@ -10,7 +10,7 @@ namespace EVMETOR.FOOD.Client.Pos
     public partial class FrmPayRemark : FrmChild
     {
         public string PayRemark { get; set; }
-        public FrmPayRemark(string remark)
+        public FrmPayRemark(string remark = "")
         {
             InitializeComponent();
             txtRemark.Text = remark;

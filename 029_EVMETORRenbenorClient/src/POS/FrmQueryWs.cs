@@ -1,3 +1,7 @@
+using EVMETOR.Renbenor.Common.Global;
+using EVMETOR.Renbenor.Client.Common;
+using t_rm_saleflow = EVMETOR.FOOD.Base.t_rm_saleflow;
+using t_rm_payflow = EVMETOR.FOOD.Base.t_rm_payflow;
 using System;
 using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;

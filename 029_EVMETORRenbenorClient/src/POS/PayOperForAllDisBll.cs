@@ -1,3 +1,11 @@
+using EVMETOR.Renbenor.Common.Global;
+using EVMETOR.Renbenor.Client.Common;
+using t_rm_saleflow = EVMETOR.Renbenor.Model.Pos.t_rm_saleflow;
+using t_rm_payflow = EVMETOR.Renbenor.Model.Pos.t_rm_payflow;
+using FrmMain = EVMETOR.Renbenor.Client.POS.FrmMain;
+using t_sys_operator = EVMETOR.Renbenor.Model.t_sys_operator;
+using FrmInputDct = EVMETOR.Renbenor.Client.POS.FrmInputDct;
+using FrmPay = EVMETOR.Renbenor.Client.POS.FrmPay;
 using System.Windows.Forms;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using EVMETOR.FOOD.Base;

@@ -1,3 +1,8 @@
+using EVMETOR.Renbenor.Common.Global;
+using EVMETOR.Renbenor.Client.Common;
+using t_rm_saleflow = EVMETOR.Renbenor.Model.Pos.t_rm_saleflow;
+using t_rm_payflow = EVMETOR.Renbenor.Model.Pos.t_rm_payflow;
+using WxOrder = EVMETOR.Renbenor.Client.Common.WxOrder;
 using System;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
