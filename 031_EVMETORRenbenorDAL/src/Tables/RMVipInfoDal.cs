@@ -39,9 +39,11 @@ namespace EVMETOR.Renbenor.DAL
             string where = listParms == null ? string.Empty : listParms.GetWhereSentence();
             SqlParameter[] parms = listParms == null ? new SqlParameter[0] : listParms.SqlParms;
             int total;
-            DataTable dt = DBHelper.GetPagingDataTable("select * from " + TableName + where, parms,
-                string.IsNullOrEmpty(dataModel.OrderStr) ? "card_id" : dataModel.OrderStr,
-                dataModel.PageIndex, dataModel.PageSize, dataModel.DicSum, out total);
+            string order = string.IsNullOrEmpty(dataModel.OrderStr) ? "card_id" : dataModel.OrderStr;
+            DataTable dt = dataModel.GeAllData
+                ? DBHelper.GetAllDataTable("select * from " + TableName + where, null, parms, order, dataModel.DicSum, out total)
+                : DBHelper.GetPagingDataTable("select * from " + TableName + where, parms, order,
+                    (dataModel.PageIndex - 1) * dataModel.PageSize, dataModel.PageSize, dataModel.DicSum, out total);
             dataModel.RowCount = total;
             dataModel.ResultDt = dt;
             return dt;
