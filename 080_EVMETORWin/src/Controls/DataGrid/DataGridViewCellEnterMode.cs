@@ -10,6 +10,6 @@ namespace EVMETOR.Win.Controls.DataGrid
         EnterNextRowCell,//进入下一行的同列单元格
         EnterNextEditCell,//进入下一个可编辑的单元格
         EnterNextRowEditCell,//进入下一行的可编辑单元格
-        ControlNotSet,//由控件自身处理 (the grid designers' default: the control's own handling)
+        ControlNotSet,//由控件自身处理
     }
 }
