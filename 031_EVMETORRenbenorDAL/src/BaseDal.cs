@@ -45,6 +45,14 @@ namespace EVMETOR.Renbenor.DAL
             KeyColumns = keyColumns;
         }
 
+        /// <summary>
+        /// A table whose rows take the columns of another table's model (t_bd_appitem_info: items).
+        /// </summary>
+        public TableDal(string tableName, Type modelType, params string[] keyColumns) : this(modelType, keyColumns)
+        {
+            TableName = tableName;
+        }
+
         protected string TableName { get; private set; }
 
         protected string[] KeyColumns { get; private set; }

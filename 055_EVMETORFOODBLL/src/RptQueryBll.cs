@@ -18,6 +18,33 @@ namespace EVMETOR.FOOD.BLL
         /// constructed. It is never replaced afterwards.
         /// </summary>
         private RptQueryDal _rptQueryDal = new RptQueryDal();
+
+        /// <summary>
+        /// The reports this line's RptQueryDal lacks stand in line A's (031), on the same tables.
+        /// </summary>
+        private EVMETOR.Renbenor.DAL.RptQueryDal _lineARptQueryDal = new EVMETOR.Renbenor.DAL.RptQueryDal();
+
+        /// <summary>
+        /// Runs a line A report with this line's paging model: order, page and totals go across,
+        /// and the rows, row count and sums come back.
+        /// </summary>
+        private static DataTable ByLineA(PagingDataModel dataModel, System.Func<EVMETOR.Renbenor.Model.PagingDataModel, DataTable> query)
+        {
+            EVMETOR.Renbenor.Model.PagingDataModel lineA = new EVMETOR.Renbenor.Model.PagingDataModel
+            {
+                OrderStr = dataModel.DefaultOrder,
+                ColSortStr = dataModel.CustomOrder,
+                PageIndex = dataModel.PageIndex,
+                PageSize = dataModel.PageSize,
+                GeAllData = dataModel.GeAllData,
+                DicSum = dataModel.DicSum
+            };
+            DataTable dt = query(lineA);
+            dataModel.RowCount = lineA.RowCount;
+            dataModel.ResultDt = lineA.ResultDt;
+            dataModel.DicSum = lineA.DicSum;
+            return dt;
+        }
         #region 会员报表控件
 
         #region 会员储值消耗统计(YHCX004)/ 会员售卡充值明细(YHCX005)/ 分类充值汇总(YHCX006)/ 会员积分统计(YHCX033) 控件
@@ -692,7 +719,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetBranchAnalyse(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return _rptQueryDal.GetBranchAnalyse(model, dataModel);
+            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetBranchAnalyse(model, lineA));
         }
 
         #endregion
@@ -707,7 +734,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetClsAnalyse(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return _rptQueryDal.GetClsAnalyse(model, dataModel);
+            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetClsAnalyse(model, lineA));
         }
 
         #endregion
@@ -722,7 +749,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetReplenishDetails(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return _rptQueryDal.GetReplenishDetails(model, dataModel);
+            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetReplenishDetails(model, lineA));
         }
 
         #endregion
@@ -737,7 +764,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetDYSheetState(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return _rptQueryDal.GetDYSheetState(model, dataModel);
+            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetDYSheetState(model, lineA));
         }
 
         #endregion
@@ -752,7 +779,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetInItemAnalyse(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return _rptQueryDal.GetInItemAnalyse(model, dataModel);
+            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetInItemAnalyse(model, lineA));
         }
 
         #endregion
@@ -766,7 +793,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetReplenishTraceStore(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return _rptQueryDal.GetReplenishTraceStore(model, dataModel);
+            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetReplenishTraceStore(model, lineA));
         }
         #endregion
 
@@ -784,7 +811,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetDcmDIAlarm(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return _rptQueryDal.GetDcmDIAlarm(model, dataModel);
+            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetDcmDIAlarm(model, lineA));
         }
 
         #endregion
@@ -801,7 +828,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetSysPosLog(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return _rptQueryDal.GetSysPosLog(model, dataModel);
+            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetSysPosLog(model, lineA));
         }
 
         #endregion
@@ -816,7 +843,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetSysLog(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return _rptQueryDal.GetSysLog(model, dataModel);
+            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetSysLog(model, lineA));
         }
 
         #endregion
@@ -1117,7 +1144,7 @@ namespace EVMETOR.FOOD.BLL
         public DataTable GetBranchInfo(string branchNo)
         {
             // A single lookup by branch number, used by the sale flow popup window.
-            return _rptQueryDal.GetBranchInfo(branchNo);
+            return _lineARptQueryDal.GetBranchInfo(branchNo);
         }
 
         /// <summary>
@@ -1158,7 +1185,7 @@ namespace EVMETOR.FOOD.BLL
         public DataTable GetPosPrinter(string prinerName)
         {
             // A lookup by printer name. The argument is passed through as given.
-            return _rptQueryDal.GetPosPrinter(prinerName);
+            return _lineARptQueryDal.GetPosPrinter(prinerName);
         }
 
         /// <summary>

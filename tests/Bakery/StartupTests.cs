@@ -74,7 +74,7 @@ namespace Enterprise.Tests.Bakery
         public void SIStringCutsPrintLinesByBytesWithoutSplittingACharacter()
         {
             Assert.Equal("ab", SIString.GetString("ab中文", 3));
-            Assert.Equal("ab  ", SIString.GetStringEx("ab", 4));
+            Assert.Equal("文", SIString.GetStringEx("ab中文", 3));   // the overflow after a cut
             string replaced = SIString.ReplaceEndChar("abcdef", "[G]");
             Assert.Equal("abc[G]", replaced);
         }

@@ -406,6 +406,16 @@ namespace EVMETOR.Renbenor.Client.Common
             set { _SaleManName = value; }
             get { return _SaleManName; }
         }
+
+        /// <summary>
+        /// 营业员名称与复合计量（IPrintSale）；本线的小票按单一计量打印
+        /// </summary>
+        public string sale_name { get; set; }
+        public bool is_muchunit { get; set; }
+        public string unit_no { get; set; }
+        public string unit_no2 { get; set; }
+        public decimal unit_spec { get; set; } = 1;
+        public decimal unit_qty { get; set; } = 1;
         #endregion
 
         /// <summary>

@@ -126,13 +126,22 @@ namespace EVMETOR.Renbenor.Util
         }
 
         /// <summary>
-        /// 按字节长度截取后，用空格补足到该长度
+        /// 按打印字节长度取字符串末尾（截断后余下的部分），不截断半个汉字
         /// </summary>
-        public static string GetStringEx(string source, int byteLen)
+        public static string GetStringEx(this string source, int byteLen)
         {
-            string text = GetString(source, byteLen);
-            int len = Encoding.Default.GetByteCount(text);
-            return len < byteLen ? text + new string(' ', byteLen - len) : text;
+            if (string.IsNullOrEmpty(source) || byteLen <= 0) return string.Empty;
+            Encoding enc = Encoding.Default;
+            int len = 0;
+            int start = source.Length;
+            while (start > 0)
+            {
+                int n = enc.GetByteCount(source[start - 1].ToString());
+                if (len + n > byteLen) break;
+                len += n;
+                start--;
+            }
+            return source.Substring(start);
         }
 
         /// <summary>
@@ -144,7 +153,9 @@ namespace EVMETOR.Renbenor.Util
             endChar = endChar ?? string.Empty;
             int byteLen = Encoding.Default.GetByteCount(source);
             int keep = byteLen - Encoding.Default.GetByteCount(endChar);
-            return GetStringEx(GetString(source, keep < 0 ? 0 : keep), keep < 0 ? 0 : keep) + endChar;
+            string head = GetString(source, keep < 0 ? 0 : keep);
+            int pad = keep - Encoding.Default.GetByteCount(head);
+            return head + (pad > 0 ? new string(' ', pad) : string.Empty) + endChar;
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace EVMETOR.Renbenor.DAL
         /// <summary>
         /// 单据主表的一行
         /// </summary>
-        public DataTable GetMasterSheetDataBySheetNo(string sheetNo)
+        public virtual DataTable GetMasterSheetDataBySheetNo(string sheetNo)
         {
             return DBHelper.GetData("select * from " + _masterTable + " where sheet_no = @sheet_no", GetSheetParamete(sheetNo));
         }

@@ -909,6 +909,14 @@ namespace EVMETOR.Renbenor.Model.Pos
             set { _unit_no = value; }
         }
         /// <summary>
+        /// 营业员名称与复合计量（打印用，IPrintSale）；未设时为单一计量，数量即 sale_qnty
+        /// </summary>
+        public string sale_name { get; set; }
+        public bool is_muchunit { get; set; }
+        public string unit_no2 { get; set; }
+        public decimal unit_spec { get; set; } = 1;
+        public decimal unit_qty { get; set; } = 1;
+        /// <summary>
         /// 规格
         /// </summary>
         public string item_size

@@ -33,6 +33,20 @@ namespace EVMETOR.Renbenor.Model.Pos.Device
         string memo { get; set; }
 
         decimal maf_add_price { get; set; }
+
+        /// <summary>
+        /// 营业员名称（分营业员打印时）
+        /// </summary>
+        string sale_name { get; set; }
+
+        /// <summary>
+        /// 复合计量：是否、单位（本计量 unit_no，复合计量 unit_no2）、包装转换比、按复合计量的数量
+        /// </summary>
+        bool is_muchunit { get; set; }
+        string unit_no { get; set; }
+        string unit_no2 { get; set; }
+        decimal unit_spec { get; set; }
+        decimal unit_qty { get; set; }
     }
 
     /// <summary>

@@ -4,7 +4,7 @@ namespace ReportDesigner.BarcodeLib
     /// <summary>
     /// Encoded_Value holds the encoded output of RawData; encoding problems are added to Errors.
     /// </summary>
-    interface IBarcode
+    public interface IBarcode
     {
         string Encoded_Value { get; }
 
