@@ -12,12 +12,12 @@ namespace EVMETOR.Renbenor.DAL
         public WMSheetMasterDal() : base(typeof(t_wm_sheet_master), "t_wm_sheet_detail") { }
 
         /// <summary>
-        /// 主表连同客户资料（名称、地址、联系人、手机、电话、邮编）、机构名称，本单的应收、已收、未收
+        /// 主表连同客户资料（名称、地址、联系人、手机、电话、邮编）、机构与制单人名称，本单的应收、已收、未收
         /// （t_fm_recpay_flow 中原单号为本单的行）与客户的应收余额 rc_amt
         /// </summary>
         public override DataTable GetMasterSheetDataBySheetNo(string sheetNo)
         {
-            return DBHelper.GetData(@"select m.*, s.sup_name, s.sup_addr, s.sup_man, s.mobile, s.sup_tel, s.zip, b.branch_name,
+            return DBHelper.GetData(@"select m.*, s.sup_name, s.sup_addr, s.sup_man, s.mobile, s.sup_tel, s.zip, b.branch_name, o.oper_name,
                                         rc_amt = isnull((select sum(isnull(f.should_amt, 0) - isnull(f.already_amt, 0)) from t_fm_recpay_flow f where f.supcust_no = m.supcust_no), 0),
                                         should_amt = isnull((select sum(isnull(f.should_amt, 0)) from t_fm_recpay_flow f where f.voucher_no = m.sheet_no), 0),
                                         already_amt = isnull((select sum(isnull(f.already_amt, 0)) from t_fm_recpay_flow f where f.voucher_no = m.sheet_no), 0),
@@ -25,6 +25,7 @@ namespace EVMETOR.Renbenor.DAL
                                       from t_wm_sheet_master m
                                       left join t_bd_supcust_info s on s.supcust_no = m.supcust_no
                                       left join t_bd_branch_info b on b.branch_no = m.branch_no
+                                      left join t_sys_operator o on o.oper_id = m.oper_id
                                       where m.sheet_no = @sheet_no", GetSheetParamete(sheetNo));
         }
 
