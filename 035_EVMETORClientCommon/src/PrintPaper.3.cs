@@ -452,7 +452,7 @@ namespace EVMETOR.Client.Common
                             {
                                 amt = 0;
                                 List<VipMemberModel> vipMemberModels = vipMemberAdapter.GetMultMember(checkDetail.MemberNo, ClientConfig.Current.BranchNo,
-                                    hasValidDateTime: true, hasIntegral: false);
+                                    true, false);
                                 // When the service returns no member, only the amount and the
                                 // masked member number are printed. The rest of this line's
                                 // handling is skipped, and nothing is cached, so the next line for

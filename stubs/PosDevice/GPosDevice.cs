@@ -2,18 +2,27 @@
 // source). No receipt printer is attached here: InitPrinter answers that the printer is not
 // ready, so the callers print nothing (they print only after InitPrinter succeeds).
 // GPosDeviceSingle is the same printer as an object (one per print job, as 079's callers use it).
+// The cash drawer behind it is not there either: OpenCash opens nothing. What the receipt code
+// asks of it that is no device work (the member number and name as a receipt shows them) is done.
 using System.Collections.Generic;
+using EVMETOR.Hardware.Printer;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.Pos;
+using EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.Client.Common
 {
     public static class GPosDevice
     {
         /// <summary>
+        /// The receipt settings the next ticket prints with (the kiosk sets paper width and fonts).
+        /// </summary>
+        public static BillSettingModel _billSetting = new BillSettingModel();
+
+        /// <summary>
         /// Gets the receipt printer ready for a ticket of the given table and kind: there is none.
         /// </summary>
-        public static bool InitPrinter(bool isOpenCash, bool isPrint, bool isTest, string tableNo, string printType, string printerNo = "", float copies = 0)
+        public static bool InitPrinter(bool isOpenCash, bool isPrint, bool isTest = false, string tableNo = "", string printType = "", string printerNo = "", float copies = 0)
         {
             Logger.WriteWCT3Log($"小票打印机未连接(台位[{tableNo}] 类型[{printType}])");
             return false;
@@ -29,6 +38,51 @@ namespace EVMETOR.Client.Common
 
         public static void KcPrintOrderDish(OrderMasterModel order, string title)
         {
+        }
+
+        /// <summary>
+        /// Prints lines of text (the settings screen's test page): no printer, nothing prints.
+        /// </summary>
+        public static void PrintStrings(List<PrintString> lines)
+        {
+            Logger.WriteWCT3Log($"小票打印机未连接(打印{lines?.Count ?? 0}行)");
+        }
+
+        /// <summary>
+        /// Opens the cash drawer on the receipt printer: there is none.
+        /// </summary>
+        public static void OpenCash()
+        {
+            Logger.WriteWCT3Log("钱箱未连接");
+        }
+
+        /// <summary>
+        /// The member number as a receipt shows it. With a hidden-digit count in the bill setting
+        /// (<c>DelTelNo</c>, the one the receipt applies to telephone numbers) the digits after the
+        /// first three are starred as the telephone is: "13812345678" with 4 gives "138****5678".
+        /// </summary>
+        public static string GetMemberString(string memberNo, BillSettingModel setting)
+        {
+            int hidNum;
+            if (string.IsNullOrEmpty(memberNo) || setting == null || !int.TryParse(setting.DelTelNo, out hidNum) || hidNum <= 0 || memberNo.Length <= 3)
+            {
+                return memberNo;
+            }
+            int starred = System.Math.Min(hidNum, memberNo.Length - 3);
+            return memberNo.Substring(0, 3) + new string('*', starred) + memberNo.Substring(3 + starred);
+        }
+
+        /// <summary>
+        /// The member name as a receipt shows it: the first character, the rest starred ("张三丰"
+        /// gives "张**").
+        /// </summary>
+        public static string GetMemberNameString(string memberName)
+        {
+            if (string.IsNullOrEmpty(memberName) || memberName.Length < 2)
+            {
+                return memberName;
+            }
+            return memberName.Substring(0, 1) + new string('*', memberName.Length - 1);
         }
     }
 

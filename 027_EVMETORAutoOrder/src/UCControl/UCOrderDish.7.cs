@@ -718,7 +718,7 @@ namespace EVMETOR.AutoOrder.UCControl
             Logger.AutoOrderLog(string.Format("【自助大屏：IC卡读卡开始 001】读到的会员卡号：{0}", strCardID));
             strCardID = "";
             strErr = "";
-            strCardID = GReader.GetCardID(out strErr);
+            strCardID = GReader.GetCardID(ref strErr);
             Logger.AutoOrderLog(string.Format("【自助大屏：IC卡读卡完成 002】读到的会员卡号：{0}", strCardID));
         }
 

@@ -489,7 +489,7 @@ namespace EVMETOR.AutoOrder.UCControl
                                 GKitchenLabelPrinter.DishOutPrint(_orderMasterModel, "出品单");
                             }
 
-                            GKitchenLabelPrinter.LabelPrint(_orderMasterModel);
+                            GKitchenLabelPrinter.LabelPrint(_orderMasterModel, "1");
                             GKitchenLabelPrinter.DishOutCommand(_orderMasterModel);
                         }
 

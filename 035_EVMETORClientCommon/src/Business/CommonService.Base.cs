@@ -137,6 +137,56 @@ namespace EVMETOR.Client.Common.Business
         }
 
         /// <summary>
+        /// 刷新单号: the system log rows written under the temporary bill number before the bill was
+        /// saved take the saved bill's number. Nothing is changed when either number is empty.
+        /// </summary>
+        public static HisBillNoModel RefreshBillNo(string tempBillNo, string billNo)
+        {
+            if (string.IsNullOrWhiteSpace(tempBillNo) || string.IsNullOrWhiteSpace(billNo))
+            {
+                return null;
+            }
+            if (_staticDbHelper == null)
+            {
+                _staticDbHelper = CreateLocalDbHelper();
+            }
+            _staticDbHelper.ExecuteNonQuery("update t_sys_journal set vch_billno = @billno where vch_billno = @tempbillno", CommandType.Text,
+                _staticDbHelper.CreateParameter("@billno", billNo.Trim()),
+                _staticDbHelper.CreateParameter("@tempbillno", tempBillNo.Trim()));
+            return new HisBillNoModel { TempBillNo = tempBillNo.Trim(), BillNo = billNo.Trim() };
+        }
+
+        /// <summary>
+        /// 保存移动支付异常数据: a mobile payment that was paid but not settled is kept with its
+        /// trade number, pay mode, amount and state (ActionStatus "0" until it is handled) in
+        /// t_mobilepay_execption_data, which is created on first use.
+        /// </summary>
+        public static void SaveMobilePayExecptionData(MobliePayDataModel data)
+        {
+            if (_staticDbHelper == null)
+            {
+                _staticDbHelper = CreateLocalDbHelper();
+            }
+            _staticDbHelper.ExecuteNonQuery(@"create table if not exists t_mobilepay_execption_data(trade_no varchar(64) not null, trade_type varchar(2), action_status varchar(2),
+                pay_mode_no varchar(4), pay_amt numeric(18,2), member_no varchar(32), memo varchar(200), tag1 varchar(100), tag2 varchar(100), tag3 varchar(100),
+                dt_operdate varchar(20), dt_update_time varchar(20))", CommandType.Text);
+            _staticDbHelper.ExecuteNonQuery(@"insert into t_mobilepay_execption_data(trade_no, trade_type, action_status, pay_mode_no, pay_amt, member_no, memo, tag1, tag2, tag3, dt_operdate, dt_update_time)
+                values (@trade_no, @trade_type, @action_status, @pay_mode_no, @pay_amt, @member_no, @memo, @tag1, @tag2, @tag3, @dt_operdate, @dt_update_time)", CommandType.Text,
+                _staticDbHelper.CreateParameter("@trade_no", data.TradeNo),
+                _staticDbHelper.CreateParameter("@trade_type", data.TradeType ?? ""),
+                _staticDbHelper.CreateParameter("@action_status", data.ActionStatus ?? ""),
+                _staticDbHelper.CreateParameter("@pay_mode_no", data.PayModeNo ?? ""),
+                _staticDbHelper.CreateParameter("@pay_amt", data.PayAmt),
+                _staticDbHelper.CreateParameter("@member_no", data.MemberNo ?? ""),
+                _staticDbHelper.CreateParameter("@memo", data.Memo ?? ""),
+                _staticDbHelper.CreateParameter("@tag1", data.Tag1 ?? ""),
+                _staticDbHelper.CreateParameter("@tag2", data.Tag2 ?? ""),
+                _staticDbHelper.CreateParameter("@tag3", data.Tag3 ?? ""),
+                _staticDbHelper.CreateParameter("@dt_operdate", data.DtOperdate ?? ""),
+                _staticDbHelper.CreateParameter("@dt_update_time", data.DtUpdateTime ?? ""));
+        }
+
+        /// <summary>
         /// 餐桌当前开台的账单号(未开台为空)
         /// </summary>
         public static string GetOpenTableBillNo(string tableNo)

@@ -69,7 +69,12 @@ namespace EVMETOR.Middleware.Models
         OrderTempNo = Order,
         OrderMasterTempTable = Order,
         CheckOut = Checkout,
-        BILL_TABLE_BILLNO = HangBill
+        BILL_TABLE_BILLNO = HangBill,
+        CheckoutMaster = Checkout,
+        MobilePay = EvmetorUnionPayNo,
+        ALIPAY_WECHAT_WXPAY = WxPayNo,
+        WxPayTrade = WxPayNo,
+        SessionNumber = ZFBPayNo
     }
 
     /// <summary>
