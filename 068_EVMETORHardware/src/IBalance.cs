@@ -144,7 +144,17 @@ namespace EVMETOR.Hardware.Balance
         /// <summary>
         /// (ACS6WAN：亚数电子秤) 
         /// </summary>
-        ACS6WAN
+        ACS6WAN,
+
+        /// <summary>
+        /// 真普1254(读数线程);本源码中无其驱动
+        /// </summary>
+        真普_1254_thread,
+
+        /// <summary>
+        /// 无(NONE 的另一写法)
+        /// </summary>
+        None = NONE
 	}
 
 }
