@@ -85,5 +85,10 @@ namespace JalviNo.Dinner.MobileShop.ClientMiddleware.Common
         /// 是否允许访问 Y/N
         /// </summary>
         public string IsAccess { get; set; }
+
+        /// <summary>
+        /// 设备自己的设置；null 时用下发的设置
+        /// </summary>
+        public DownloadSettingModel SettingModel { get; set; }
     }
 }

@@ -62,6 +62,11 @@ namespace EVMETOR.Middleware.Models.Pos
             UserPointDiKou = false;
         }
 
+        /// <summary>
+        /// 移动点菜的营业模式(下发给设备, 设备也可有自己的)
+        /// </summary>
+        public BunessMode BunessMode { set; get; }
+
         public bool EnableAccessControl { set; get; }
 
         public bool IsCustomDishType { set; get; }
@@ -87,5 +92,21 @@ namespace EVMETOR.Middleware.Models.Pos
         public bool IsAutoLogin { set; get; }
         public bool UserPointDiKou { get; set; }
         public bool IsShowBehave { get; set; }
+    }
+
+    /// <summary>
+    /// 移动点菜的营业模式, 服务按它决定开台、结账与折扣的做法
+    /// </summary>
+    public enum BunessMode
+    {
+        Dinner_menu_waiter,
+        BookTable,
+        FastFoodPrePay,
+        FastFoodSaveOrder,
+        FastFoodUIDSave,
+        TakeMeal,
+        Multi,
+        MultiBilling,
+        User
     }
 }

@@ -38,7 +38,7 @@ namespace EVMETOR.MobileShop.Service
         /// <param name="uuid"></param>
         /// <param name="tableNo"></param>
         /// <returns></returns>
-        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult CallAllDishes(string uuid, string tableNo)
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult CallAllDishes(string uuid, string tableNo, string operId)
         {
             JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult result = new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult();
             try
@@ -885,6 +885,14 @@ namespace EVMETOR.MobileShop.Service
         /// <returns></returns>
         public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetTableDishs(string uuid, string tableNo, bool isAfter)
         {
+            return GetBillDishs(tableNo, null, isAfter);
+        }
+
+        /// <summary>
+        /// billNo null: the bill open on the table; the shared-table forms name theirs.
+        /// </summary>
+        private JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetBillDishs(string tableNo, string billNo, bool isAfter)
+        {
             JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult result = new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult();
             try
             {
@@ -900,7 +908,7 @@ namespace EVMETOR.MobileShop.Service
                         Msg = ("此台不存在或此台未开！")
                     };
                 }
-                string billno = dtCheck.Rows[0]["ch_billno"] == null ? "" : dtCheck.Rows[0]["ch_billno"].ToString().Trim();
+                string billno = billNo ?? (dtCheck.Rows[0]["ch_billno"] == null ? "" : dtCheck.Rows[0]["ch_billno"].ToString().Trim());
 
                 int cCount = 0;
                 if (!isAfter)
@@ -1144,6 +1152,14 @@ namespace EVMETOR.MobileShop.Service
         /// <returns></returns>
         public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetTableReadyDishs(string uuid, string tableNo, bool isAfter)
         {
+            return GetBillReadyDishs(tableNo, null, isAfter);
+        }
+
+        /// <summary>
+        /// billNo null: the bill open on the table; the shared-table forms name theirs.
+        /// </summary>
+        private JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetBillReadyDishs(string tableNo, string billNo, bool isAfter)
+        {
             JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult result = new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult();
 
             try
@@ -1160,7 +1176,7 @@ namespace EVMETOR.MobileShop.Service
                         Msg = ("此台不存在或此台未开！")
                     };
                 }
-                string billno = dtCheck.Rows[0]["ch_billno"] == null ? "" : dtCheck.Rows[0]["ch_billno"].ToString().Trim();
+                string billno = billNo ?? (dtCheck.Rows[0]["ch_billno"] == null ? "" : dtCheck.Rows[0]["ch_billno"].ToString().Trim());
                 if (string.IsNullOrWhiteSpace(billno))
                 {
                     return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult()
@@ -1428,6 +1444,514 @@ namespace EVMETOR.MobileShop.Service
             }
             EVMETOR.Middleware.Logger.WriteMobileShopLog("开台:" + JsonConvert.SerializeObject(result));
             return result;
+        }
+
+        /// <summary>
+        /// 开台(带来源)
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult OpenTable(string uuid, string billno, string tableNo, int personNum, string remark, string operId, bool isReserve, string original)
+        {
+            return OpenTable(uuid, billno, tableNo, personNum, remark, operId, isReserve);
+        }
+
+        private DbParameter Param(string name, object value)
+        {
+            return _dbHelper.CreateParameter(name, value ?? string.Empty, ParameterDirection.Input);
+        }
+
+        /// <summary>
+        /// 餐台(及方)上未结账的单号
+        /// </summary>
+        private string GetOpenBillNo(string tableNo, string wayNo)
+        {
+            object obj = _dbHelper.ExecuteQueryAsSingle(@"SELECT trim(ch_billno) FROM selrofen_u_tmp_table
+                WHERE trim(ch_tableno) = @tableno AND coalesce(ch_wayno, '') = @wayno AND ch_state = '1' AND coalesce(ch_payno, '') = ''
+                ORDER BY dt_operdate DESC LIMIT 1", CommandType.Text, Param("@tableno", (tableNo ?? "").Trim()), Param("@wayno", (wayNo ?? "").Trim()));
+            return obj == null ? string.Empty : obj.ToString().Trim();
+        }
+
+        /// <summary>
+        /// 叫起挂起的菜品(单号下的餐桌; 可按菜品或菜品类别)
+        /// </summary>
+        private JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult CallUpDishes(string billno, string tableNo, string intId, string dishNo, string[] types)
+        {
+            try
+            {
+                if (string.IsNullOrWhiteSpace(billno))
+                {
+                    return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "无法获取叫起品项信息，叫起失败！" };
+                }
+                string where = @" WHERE trim(ch_billno) = @billno AND trim(ch_tableno) = @tableno AND upper(coalesce(ch_hungflag, '')) = 'Y'";
+                List<DbParameter> paras = new List<DbParameter> { Param("@billno", billno.Trim()), Param("@tableno", tableNo.Trim()) };
+                if (!string.IsNullOrEmpty(intId))
+                {
+                    where += " AND int_id = @intid AND trim(ch_dishno) = @dishno";
+                    paras.Add(Param("@intid", Convert.ToInt32(intId)));
+                    paras.Add(Param("@dishno", (dishNo ?? "").Trim()));
+                }
+                if (types != null)
+                {
+                    where += " AND ch_dishno IN (SELECT ch_dishno FROM selrofen_bt_dish WHERE trim(ch_typeno) = ANY(@types))";
+                    paras.Add(Param("@types", types));
+                }
+                DataTable dtDishs = _dbHelper.ExecuteQueryAsDataTable("SELECT int_id FROM selrofen_u_tmp_orderdish" + where, CommandType.Text, paras.ToArray());
+                List<string> dishIdList = new List<string>();
+                foreach (DataRow row in dtDishs.Rows)
+                {
+                    dishIdList.Add(EVMETOR.Core.Extensions.TryStr(row["int_id"]));
+                }
+                if (dishIdList.Count == 0)
+                {
+                    return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "无法获取叫起品项信息，叫起失败！" };
+                }
+                _dbHelper.ExecuteNonQuery("UPDATE selrofen_u_tmp_orderdish SET ch_hungflag = 'N'" + where, CommandType.Text, paras.Select(p => Param(p.ParameterName, p.Value)).ToArray());
+
+                var printTask = new System.Threading.Tasks.Task(() =>
+                {
+                    JObject jsonParam = new JObject();
+                    jsonParam.Add("billno", JToken.FromObject(billno.Trim()));
+                    jsonParam.Add("tableno", JToken.FromObject(tableNo));
+                    jsonParam.Add("dishIds", JToken.FromObject(dishIdList));
+                    jsonParam.Add("IsCallUp", JToken.FromObject("Y"));
+                    NORVANIXHelper.KitchenPrint(jsonParam);
+                });
+                printTask.Start();
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = true, Msg = "叫起成功！" };
+            }
+            catch (Exception ex)
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "叫起失败:" + ex.Message };
+            }
+        }
+
+        /// <summary>
+        /// 共享整单叫起
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult ShareCallAllDishes(string uuid, string tableNo, string wayNo, string billNo, string operId)
+        {
+            return CallUpDishes(billNo, tableNo, null, null, null);
+        }
+
+        /// <summary>
+        /// 共享单品叫起
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult ShareCallDish(string uuid, string tableNo, string wayNo, string billNo, string dishInitId, string dishNo, string operId)
+        {
+            return CallUpDishes(billNo, tableNo, dishInitId, dishNo, null);
+        }
+
+        /// <summary>
+        /// 按菜品类别叫起(types: 类别编码,以逗号分隔)
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult CallDishesByTypes(string uuid, string operId, string tableNo, string types)
+        {
+            return CallUpDishes(GetOpenBillNo(tableNo, ""), tableNo, null, null, SplitTypes(types));
+        }
+
+        /// <summary>
+        /// 共享按菜品类别叫起
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult ShareCallDishesByTypes(string uuid, string operId, string tableNo, string wayNo, string billNo, string types)
+        {
+            return CallUpDishes(billNo, tableNo, null, null, SplitTypes(types));
+        }
+
+        private static string[] SplitTypes(string types)
+        {
+            return (types ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Trim()).ToArray();
+        }
+
+        /// <summary>
+        /// 催菜(单品或共享餐桌), 与整桌催菜同走厨打
+        /// </summary>
+        private JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult Urge(string tableNo, string wayNo, string billNo, string operId, string dishno, string dishIntId)
+        {
+            JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult result = new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult();
+            try
+            {
+                JObject jsonParams = new JObject();
+                jsonParams.Add("tableno", JToken.FromObject(tableNo));
+                jsonParams.Add("operid", JToken.FromObject(operId));
+                jsonParams.Add("wayno", JToken.FromObject(wayNo ?? ""));
+                jsonParams.Add("billno", JToken.FromObject(billNo ?? ""));
+                jsonParams.Add("dishno", JToken.FromObject(dishno ?? ""));
+                jsonParams.Add("intid", JToken.FromObject(dishIntId ?? ""));
+                string strResult = NORVANIXHelper.SetTableUrgent(jsonParams);
+                result.State = string.IsNullOrEmpty(strResult);
+                result.Msg = result.State ? "催菜成功" : "催菜失败:" + strResult;
+            }
+            catch (Exception ex)
+            {
+                result.State = false;
+                result.Msg = "催菜失败:" + ex.Message;
+            }
+            return result;
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult UrgeOneDish(string uuid, string tableNo, string operId, string dishno, string dishIntId)
+        {
+            return Urge(tableNo, null, null, operId, dishno, dishIntId);
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult ShareUrgeOneDish(string uuid, string tableNo, string wayNo, string billNo, string operId, string dishno, string dishIntId)
+        {
+            return Urge(tableNo, wayNo, billNo, operId, dishno, dishIntId);
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult ShareUrgeDishes(string uuid, string tableNo, string wayNo, string billNo, string operId)
+        {
+            return Urge(tableNo, wayNo, billNo, operId, null, null);
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetShareTableDishs(string uuid, string tableNo, string wayNo, string billNo, bool isAfter)
+        {
+            return GetBillDishs(tableNo, billNo, isAfter);
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetShareTableReadyDishs(string uuid, string tableNo, string wayNo, string billNo, bool isAfter)
+        {
+            return GetBillReadyDishs(tableNo, billNo, isAfter);
+        }
+
+        /// <summary>
+        /// 称重确认(可同时改价): 写入重量为数量, ch_WeighingFlag 置 'Y'
+        /// </summary>
+        private JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult SaveWeight(string tableNo, string billNo, string dishInitId, string dishNo, decimal weight, decimal? price)
+        {
+            try
+            {
+                if (string.IsNullOrWhiteSpace(billNo))
+                {
+                    return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "此台不存在或此台未开！" };
+                }
+                List<DbParameter> paras = new List<DbParameter> { Param("@weight", weight), Param("@billno", billNo.Trim()), Param("@tableno", tableNo.Trim()), Param("@intid", Convert.ToInt32(dishInitId)), Param("@dishno", (dishNo ?? "").Trim()) };
+                string sql = "UPDATE selrofen_u_tmp_orderdish SET num_num = @weight, ch_WeighingFlag = 'Y'";
+                if (price.HasValue)
+                {
+                    sql += ", num_price = @price";
+                    paras.Add(Param("@price", price.Value));
+                }
+                sql += " WHERE trim(ch_billno) = @billno AND trim(ch_tableno) = @tableno AND int_id = @intid AND trim(ch_dishno) = @dishno";
+                if (_dbHelper.ExecuteNonQuery(sql, CommandType.Text, paras.ToArray()) <= 0)
+                {
+                    return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "称重确认失败，菜品不存在！" };
+                }
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = true, Msg = price.HasValue ? "称重确认并改价成功!" : "称重确认成功!" };
+            }
+            catch (Exception ex)
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "称重确认失败:" + ex.Message };
+            }
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult ConfirmWeight(string uuid, string tableNo, string dishInitId, string dishNo, string operId, decimal weight)
+        {
+            return SaveWeight(tableNo, GetOpenBillNo(tableNo, ""), dishInitId, dishNo, weight, null);
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult ShareConfirmWeight(string uuid, string tableNo, string wayNo, string billNo, string dishInitId, string dishNo, string operId, decimal weight)
+        {
+            return SaveWeight(tableNo, billNo, dishInitId, dishNo, weight, null);
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult ConfirmWeightAndPrice(string uuid, string tableNo, string wayNo, string billNo, string dishInitId, string dishNo, string operId, decimal weight, decimal price)
+        {
+            return SaveWeight(tableNo, billNo, dishInitId, dishNo, weight, price);
+        }
+
+        /// <summary>
+        /// 餐台信息(转台所用的列); 共享餐台按单号取其方
+        /// </summary>
+        private DataTable QueryTables(string where, bool share, params DbParameter[] paras)
+        {
+            string sql = string.Format(@"SELECT  trim(a.ch_tableno) AS Tableno ,
+                    coalesce(e.int_print,0) as Int_print,
+                    a.ch_temp AS Temp ,
+                    a.int_id AS Id ,
+                    a.vch_tablename AS Tablename ,
+                    a.ch_typeno AS Typeno ,
+                    a.ch_areano AS Areano ,
+                    a.int_person AS Person ,
+                    coalesce(e.ch_billno, a.ch_billno) AS Billno ,
+                    a.ch_lockflag AS Lockflag ,
+                    a.ch_state AS State ,
+                    a.dt_opertime as OperTime,
+                    a.ch_kind AS Kind ,
+                    coalesce(e.ch_wayno,'') AS WayNo ,
+                    a.ch_lockman AS Lockman ,
+                    b.vch_areaname AS AreaName ,
+                    c.vch_typename AS TypeName ,
+                    c.vch_picname AS Picname,
+                    coalesce(e.int_person,a.int_person) AS CurrentPerson,
+                    coalesce(e.num_cost,0) * 1.00 AS Cost
+            FROM    selrofen_bt_table AS a
+                    LEFT JOIN selrofen_bt_table_area b ON a.ch_areano = b.ch_areano
+                    LEFT JOIN selrofen_bt_table_type c ON a.ch_typeno = c.ch_typeno
+                    LEFT JOIN selrofen_u_tmp_table e ON e.ch_tableno = a.ch_tableno AND e.ch_state = '1' AND {0}
+            WHERE a.ch_temp = 'N' AND {1}", share ? "trim(e.ch_billno) = @billno AND coalesce(e.ch_wayno, '') = @wayno" : "e.ch_billno = a.ch_billno AND coalesce(e.ch_wayno, '') = ''", where);
+            return _dbHelper.ExecuteQueryAsDataTable(sql, CommandType.Text, paras);
+        }
+
+        /// <summary>
+        /// 餐台列表: 每页 24 台, 按类型、状态(ch_kind)及台号/台名检索
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetTablesByCondition(string uuid, string tableType, string tableState, string filterValue, int pageIndex)
+        {
+            JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult result = new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult();
+            try
+            {
+                DataTable dt = QueryTables(@"(@type = '' OR trim(a.ch_typeno) = @type) AND (@state = '' OR a.ch_kind = @state)
+                    AND (@filter = '' OR a.ch_tableno LIKE '%' || @filter || '%' OR a.vch_tablename LIKE '%' || @filter || '%')
+                    ORDER BY a.ch_tableno LIMIT 24 OFFSET @offset", false,
+                    Param("@type", (tableType ?? "").Trim()), Param("@state", (tableState ?? "").Trim()), Param("@filter", (filterValue ?? "").Trim()), Param("@offset", Math.Max(pageIndex - 1, 0) * 24));
+                result.State = true;
+                result.Code = dt.Rows.Count < 24 ? "end" : "notend";
+                result.Data = dt;
+                result.Msg = "获取餐桌信息成功!";
+            }
+            catch (Exception ex)
+            {
+                result.State = false;
+                result.Msg = "获取餐桌信息失败:" + ex.Message;
+            }
+            return result;
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetTableInfoByNo(string uuid, string tableno)
+        {
+            return TableInfo(QueryTables("trim(a.ch_tableno) = @tableno", false, Param("@tableno", (tableno ?? "").Trim())));
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetShareTableInfoByNo(string uuid, string tableno, string billNo, string wayNo)
+        {
+            return TableInfo(QueryTables("trim(a.ch_tableno) = @tableno", true, Param("@tableno", (tableno ?? "").Trim()), Param("@billno", (billNo ?? "").Trim()), Param("@wayno", (wayNo ?? "").Trim())));
+        }
+
+        private JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult TableInfo(DataTable dt)
+        {
+            if (dt == null || dt.Rows.Count <= 0)
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "餐桌不存在或已停用" };
+            }
+            return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = true, Msg = "获取餐桌信息成功!", Data = dt };
+        }
+
+        /// <summary>
+        /// 已点菜品的类别
+        /// </summary>
+        private JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetDishTypes(string tableNo, string billNo, bool isAfter)
+        {
+            try
+            {
+                string sql = string.Format(@"SELECT DISTINCT trim(t.ch_typeno) AS TypeNo, t.vch_typename AS TypeName
+                    FROM {0} o JOIN selrofen_bt_dish d ON trim(d.ch_dishno) = trim(o.ch_dishno) JOIN selrofen_bt_dish_type t ON t.ch_typeno = d.ch_typeno
+                    WHERE trim(o.ch_billno) = @billno AND trim(o.ch_tableno) = @tableno AND (o.num_num - coalesce(o.num_back, 0)) > 0
+                    ORDER BY 1", isAfter ? "selrofen_u_tmp_orderdish" : "selrofen_u_orderdish");
+                DataTable dt = _dbHelper.ExecuteQueryAsDataTable(sql, CommandType.Text, Param("@billno", (billNo ?? "").Trim()), Param("@tableno", (tableNo ?? "").Trim()));
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = true, Msg = "操作成功", Data = dt };
+            }
+            catch (Exception ex)
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "获取菜品类别失败:" + ex.Message };
+            }
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetTableDishTypes(string uuid, string tableNo, bool isAfter)
+        {
+            return GetDishTypes(tableNo, GetOpenBillNo(tableNo, ""), isAfter);
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetShareTableDishTypes(string uuid, string tableNo, string wayNo, string billNo, bool isAfter)
+        {
+            return GetDishTypes(tableNo, billNo, isAfter);
+        }
+
+        /// <summary>
+        /// 餐台的单据状态(selrofen_u_tmp_table.ch_state: 1 在用, 0 已消台); 无单为 "0"
+        /// </summary>
+        private JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult TableState(string sql, params DbParameter[] paras)
+        {
+            try
+            {
+                object obj = _dbHelper.ExecuteQueryAsSingle(sql, CommandType.Text, paras);
+                string state = obj == null || obj == DBNull.Value ? "0" : obj.ToString().Trim();
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = true, Code = state, Data = state, Msg = "获取餐桌状态成功!" };
+            }
+            catch (Exception ex)
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "获取餐桌状态失败:" + ex.Message };
+            }
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetTableStateByNo(string uuid, string tableNo, bool isAfter)
+        {
+            return TableState(@"SELECT e.ch_state FROM selrofen_bt_table a JOIN selrofen_u_tmp_table e ON e.ch_billno = a.ch_billno AND e.ch_tableno = a.ch_tableno
+                WHERE trim(a.ch_tableno) = @tableno AND a.ch_temp = 'N' LIMIT 1", Param("@tableno", (tableNo ?? "").Trim()));
+        }
+
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult GetShareTableStateByNo(string uuid, string tableNo, string wayNo, string billNo, bool isAfter)
+        {
+            return TableState(@"SELECT ch_state FROM selrofen_u_tmp_table WHERE trim(ch_tableno) = @tableno AND trim(ch_billno) = @billno AND coalesce(ch_wayno, '') = @wayno LIMIT 1",
+                Param("@tableno", (tableNo ?? "").Trim()), Param("@billno", (billNo ?? "").Trim()), Param("@wayno", (wayNo ?? "").Trim()));
+        }
+
+        /// <summary>
+        /// 餐桌解锁
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult ReleaseTableLock(string tableNo)
+        {
+            try
+            {
+                _dbHelper.ExecuteNonQuery("UPDATE selrofen_bt_table SET ch_lockflag = 'N', ch_lockman = null WHERE trim(ch_tableno) = @tableno AND ch_temp = 'N'", CommandType.Text, Param("@tableno", (tableNo ?? "").Trim()));
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = true, Msg = "餐桌解锁成功" };
+            }
+            catch (Exception ex)
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "餐桌解锁接口异常：" + ex.Message };
+            }
+        }
+
+        /// <summary>
+        /// 餐桌锁台状态: 被他人锁定为 "201"(失败), 否则 "200"
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult QueryTableLockState(string operId, string tableNo)
+        {
+            DataTable dt = _dbHelper.ExecuteQueryAsDataTable("SELECT coalesce(ch_lockflag, 'N') AS ch_lockflag, trim(coalesce(ch_lockman, '')) AS ch_lockman FROM selrofen_bt_table WHERE trim(ch_tableno) = @tableno AND ch_temp = 'N'",
+                CommandType.Text, Param("@tableno", (tableNo ?? "").Trim()));
+            if (dt != null && dt.Rows.Count > 0 && dt.Rows[0]["ch_lockflag"].ToString().Trim().ToUpper() == "Y" && dt.Rows[0]["ch_lockman"].ToString() != (operId ?? "").Trim())
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Code = "201", Msg = "餐桌已锁定！" };
+            }
+            return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = true, Code = "200", Data = "200" };
+        }
+
+        /// <summary>
+        /// 多方开台: 已开餐台上另开一方(ch_wayno)的单
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult OpenShareTable(string uuid, string billno, string tableNo, string wayNo, int personNum, string remark, string operId, bool isReserve, string original)
+        {
+            try
+            {
+                DataTable dt = _dbHelper.ExecuteQueryAsDataTable("SELECT ch_lockflag FROM selrofen_bt_table WHERE trim(ch_tableno) = @tableno AND ch_temp = 'N'", CommandType.Text, Param("@tableno", (tableNo ?? "").Trim()));
+                if (dt == null || dt.Rows.Count <= 0)
+                {
+                    return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "开台失败，此台不存在或已被停用！" };
+                }
+                if (dt.Rows[0]["ch_lockflag"].ToString().Trim().ToUpper() == "Y")
+                {
+                    return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "开台失败，此台已经锁定！" };
+                }
+                if (string.IsNullOrWhiteSpace(wayNo) || !string.IsNullOrEmpty(GetOpenBillNo(tableNo, wayNo)))
+                {
+                    return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "开台失败，此方已开台！" };
+                }
+                _dbHelper.ExecuteNonQuery(@"INSERT INTO selrofen_u_tmp_table (ch_billno, ch_tableno, ch_state, int_person, vch_memo, vch_operID, dt_operdate, ch_wayno)
+                    VALUES (@billno, @tableno, '1', @person, @memo, @operid, now(), @wayno)", CommandType.Text,
+                    Param("@billno", (billno ?? "").Trim()), Param("@tableno", tableNo.Trim()), Param("@person", personNum), Param("@memo", remark), Param("@operid", operId), Param("@wayno", wayNo.Trim()));
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = true, Msg = "操作成功", Code = "TeaFee" };
+            }
+            catch (Exception ex)
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = ex.Message };
+            }
+        }
+
+        /// <summary>
+        /// 修改共享餐台的开台信息
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult ModifyShareOpenedTable(string uuid, string tableNo, string wayNo, string billNo, int preson, string bookNo, string operId, string markid, string waiter, string memo, string manualBillNo)
+        {
+            int result = _dbHelper.ExecuteNonQuery(@"UPDATE selrofen_u_tmp_table SET int_person = @person, vch_memo = @memo, vch_waiter = @waiter, vch_markid = @markid
+                WHERE trim(ch_tableno) = @tableno AND trim(ch_billno) = @billno AND coalesce(ch_wayno, '') = @wayno AND ch_state = '1'", CommandType.Text,
+                Param("@person", preson), Param("@memo", (memo ?? "").Trim()), Param("@waiter", (waiter ?? "").Trim()), Param("@markid", (markid ?? "").Trim()),
+                Param("@tableno", (tableNo ?? "").Trim()), Param("@billno", (billNo ?? "").Trim()), Param("@wayno", (wayNo ?? "").Trim()));
+            return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = result > 0, Msg = result > 0 ? "开台修改成功！" : "开台修改失败，此台未开！" };
+        }
+
+        /// <summary>
+        /// 撤销共享餐台的一方: 无菜品、无押金时消台
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult CancelOpenedShareTable(string uuid, string tableNo, string wayNo, string billno, string operId)
+        {
+            DbParameter[] keys = { Param("@billno", (billno ?? "").Trim()), Param("@tableno", (tableNo ?? "").Trim()), Param("@wayno", (wayNo ?? "").Trim()) };
+            DataTable dt = _dbHelper.ExecuteQueryAsDataTable("SELECT coalesce(num_deposit, 0) AS num_deposit FROM selrofen_u_tmp_table WHERE trim(ch_billno) = @billno AND trim(ch_tableno) = @tableno AND coalesce(ch_wayno, '') = @wayno AND ch_state = '1' AND coalesce(ch_payno, '') = ''", CommandType.Text, keys);
+            if (dt == null || dt.Rows.Count <= 0)
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "消台失败，此台不存在或此台未开！" };
+            }
+            object objCount = _dbHelper.ExecuteQueryAsSingle("SELECT count(1) FROM selrofen_u_tmp_orderdish WHERE trim(ch_billno) = @billno AND trim(ch_tableno) = @tableno", CommandType.Text, Param("@billno", (billno ?? "").Trim()), Param("@tableno", (tableNo ?? "").Trim()));
+            if (Convert.ToInt32(objCount) > 0)
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "消台失败，指定桌位存在菜品消费，不能取消开台！" };
+            }
+            if (Convert.ToDecimal(dt.Rows[0]["num_deposit"]) != 0M)
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "消台失败，存在押金,不能消台！" };
+            }
+            Dictionary<string, DbParameter[]> dictExcute = new Dictionary<string, DbParameter[]>();
+            dictExcute.Add("UPDATE selrofen_u_tmp_table SET ch_state = '0', vch_cancel = @operid, dt_cancel = now() WHERE trim(ch_billno) = @billno AND trim(ch_tableno) = @tableno",
+                new[] { Param("@operid", (operId ?? "").Trim()), Param("@billno", (billno ?? "").Trim()), Param("@tableno", (tableNo ?? "").Trim()) });
+            dictExcute.Add("UPDATE selrofen_u_master SET ch_state = '0', vch_cancel = @operid, dt_cancel = now() WHERE trim(ch_billno) = @billno AND NOT EXISTS (SELECT 1 FROM selrofen_u_tmp_table WHERE trim(ch_billno) = @billno AND ch_state = '1')",
+                new[] { Param("@operid", (operId ?? "").Trim()), Param("@billno", (billno ?? "").Trim()) });
+            dictExcute.Add("UPDATE selrofen_bt_table SET ch_billno = null, ch_kind = '9', dt_opertime = now(), ch_state = 'N' WHERE trim(ch_tableno) = @tableno AND ch_temp = 'N' AND trim(ch_billno) = @billno",
+                new[] { Param("@tableno", (tableNo ?? "").Trim()), Param("@billno", (billno ?? "").Trim()) });
+            bool ok = _dbHelper.ExecuteNonQuery(dictExcute);
+            return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = ok, Msg = ok ? "消台成功" : "消台失败, 不能消台！" };
+        }
+
+        /// <summary>
+        /// 共享并台: 两方的单都须在用, 交由收银端并台
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult MergeShareTable(string uuid, string mainTableNo, string mainWayNo, string mainBillNo, string subTableNo, string subWayNo, string subBillNo, string operId)
+        {
+            if (GetOpenBillNo(mainTableNo, mainWayNo) != (mainBillNo ?? "").Trim() || GetOpenBillNo(subTableNo, subWayNo) != (subBillNo ?? "").Trim())
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "并台失败，餐桌不存在或此台未开！" };
+            }
+            if ((mainBillNo ?? "").Trim() == (subBillNo ?? "").Trim())
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "并台失败，主餐桌和目标餐桌不能一样！" };
+            }
+            JObject jsonParams = new JObject();
+            jsonParams.Add("MainTableNo", JToken.FromObject(mainTableNo));
+            jsonParams.Add("SubTableNo", JToken.FromObject(subTableNo));
+            jsonParams.Add("OperId", JToken.FromObject(operId));
+            jsonParams.Add("MainWayNo", JToken.FromObject(mainWayNo ?? ""));
+            jsonParams.Add("MainBillNo", JToken.FromObject(mainBillNo));
+            jsonParams.Add("SubWayNo", JToken.FromObject(subWayNo ?? ""));
+            jsonParams.Add("SubBillNo", JToken.FromObject(subBillNo));
+            string result = NORVANIXHelper.MergeTable(jsonParams);
+            return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = string.IsNullOrEmpty(result), Msg = string.IsNullOrEmpty(result) ? "并台成功!" : result };
+        }
+
+        /// <summary>
+        /// 共享换台: 该方的单移到空闲的目标餐桌, 交由收银端换台
+        /// </summary>
+        public JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult ChangeShareTable(string uuid, string tableNo, string wayNo, string billNo, string targetTableNo, string operId)
+        {
+            DataTable from = QueryTables("trim(a.ch_tableno) = @tableno", true, Param("@tableno", (tableNo ?? "").Trim()), Param("@billno", (billNo ?? "").Trim()), Param("@wayno", (wayNo ?? "").Trim()));
+            if (from == null || from.Rows.Count <= 0 || GetOpenBillNo(tableNo, wayNo) != (billNo ?? "").Trim())
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "转出餐桌不存在或此台未开！" };
+            }
+            DataTable to = QueryTables("trim(a.ch_tableno) = @tableno", false, Param("@tableno", (targetTableNo ?? "").Trim()));
+            if (to == null || to.Rows.Count <= 0)
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "转台失败，转入餐桌号不存在或停用！" };
+            }
+            if (to.Rows[0]["Lockflag"].ToString().Trim().ToUpper() == "Y")
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "转台失败，转入餐桌已锁！" };
+            }
+            if (!string.IsNullOrEmpty(GetOpenBillNo(targetTableNo, "")))
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = false, Msg = "转台失败，转入餐桌已开台！" };
+            }
+            JObject jsonParams = new JObject();
+            jsonParams.Add("From", JToken.FromObject(from));
+            jsonParams.Add("To", JToken.FromObject(to));
+            string result = NORVANIXHelper.ChangeTable(jsonParams, (operId ?? "").Trim());
+            return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult() { State = string.IsNullOrEmpty(result), Msg = string.IsNullOrEmpty(result) ? "转台成功!" : result };
         }
     }
 }

@@ -187,19 +187,19 @@ namespace EVMETOR.MobileShop.Service
 
             string strSql = string.Empty;
 
-            if (displayMode == DishSeriesDisplayMode.Mobile)
+            if (displayMode == DishSeriesDisplayMode.Custom)
             {
                 strSql = string.Format(@"select a.ch_seriesno as No,a.vch_seriesname as Name, (case when b.ipadUId is null or ltrim(b.ipadUId) = '' then 0 else 1 end) as Choosed 
                     from t_ipad_dish_series a left join t_ipad_down_detail b on b.ch_seriesno = a.ch_seriesno and b.ipadUId = '{0}' and b.intType = 1 ", EscapeSql(deviceId));
             }
-            else if (displayMode == DishSeriesDisplayMode.Pos)
+            else if (displayMode == DishSeriesDisplayMode.Original)
             {
                 strSql = string.Format(@"select selrofen_bt_dish_series.ch_seriesno as No,selrofen_bt_dish_series.vch_seriesname as Name
                     , case when t_ipad_down_detail.ipadUId is null or ltrim(t_ipad_down_detail.ipadUId) = '' then 0 else 1 end as Choosed 
                     from selrofen_bt_dish_series left join t_ipad_down_detail on trim(t_ipad_down_detail.ch_seriesno) = trim(selrofen_bt_dish_series.ch_seriesno)
                     and t_ipad_down_detail.ipadUId = '{0}' and t_ipad_down_detail.intType = 0", EscapeSql(deviceId));
             }
-            else if (displayMode == DishSeriesDisplayMode.OnTable)
+            else if (displayMode == DishSeriesDisplayMode.Cookbook)
             {
                 strSql = string.Format(@"select ch_seriesno from t_ipad_down_detail where iPadUId = '{0}' and intType = 2", EscapeSql(deviceId));
                 object obj = _dbHelper.ExecuteQueryAsSingle(strSql, CommandType.Text, new DbParameter[]{ });
@@ -248,7 +248,7 @@ namespace EVMETOR.MobileShop.Service
                 if (model.Choosed)
                 {
                     sqls.Add(string.Format(@"insert into t_ipad_down_detail(iPadUid, ch_seriesno, intType) values('{0}', '{1}', {2})", EscapeSql(deviceId), EscapeSql(model.No), Convert.ToInt32(displayMode).ToString()), null);
-                    if (displayMode == DishSeriesDisplayMode.OnTable) break;
+                    if (displayMode == DishSeriesDisplayMode.Cookbook) break;
                 }
             }
 
@@ -267,16 +267,16 @@ namespace EVMETOR.MobileShop.Service
             strSql = string.Format(@"select  intType from t_ipad_down_detail where iPadUid = '{0}' limit 1", EscapeSql(deviceId));
             int displayMode = _dbHelper.ExecuteQueryAsSingle(strSql, CommandType.Text, new DbParameter[]{ }).TryInt();
 
-            if (displayMode == (int)DishSeriesDisplayMode.Mobile)
+            if (displayMode == (int)DishSeriesDisplayMode.Custom)
             {
                 strSql = string.Format(@"select trim(a.ch_seriesno) as No,a.vch_seriesname as Name from t_ipad_dish_series a join t_ipad_down_detail b on trim(b.ch_seriesno) = trim(a.ch_seriesno) and b.ipadUId = '{0}' and b.intType = 1 ", EscapeSql(deviceId));
             }
-            else if (displayMode == (int)DishSeriesDisplayMode.Pos)
+            else if (displayMode == (int)DishSeriesDisplayMode.Original)
             {
                 strSql = string.Format(@"select trim(a.ch_seriesno) as No,a.vch_seriesname as Name from  t_ipad_down_detail b join selrofen_bt_dish_series a on trim(a.ch_seriesno) = trim(b.ch_seriesno) 
                     where b.iPadUid = '{0}' and b.intType = 0 order by a.ch_seriesno ", EscapeSql(deviceId));
             }
-            else if (displayMode == (int)DishSeriesDisplayMode.OnTable)
+            else if (displayMode == (int)DishSeriesDisplayMode.Cookbook)
             {
                 strSql = string.Format(@"select ch_seriesno from t_ipad_down_detail where iPadUId = '{0}' and intType ={1} ", EscapeSql(deviceId), displayMode.ToString());
                 object obj = _dbHelper.ExecuteQueryAsSingle(strSql, CommandType.Text, new DbParameter[]{ });
