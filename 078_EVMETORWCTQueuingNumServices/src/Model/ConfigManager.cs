@@ -24,5 +24,10 @@ namespace EVMETOR.WCTQueuingNumServices.Model
         public string PosNo { get; set; }
 
         public string MainPosPort { get;set; }
+
+        /// <summary>
+        /// 门店 PostgreSQL 的连接串
+        /// </summary>
+        public string PgSqlConnStr { get; set; }
     }
 }

@@ -69,6 +69,11 @@ namespace JalviNo.Dinner.MobileShop.ClientMiddleware.Common
         /// 下发给设备的设置
         /// </summary>
         public DownloadSettingModel DownloadSetting { get; set; }
+
+        /// <summary>
+        /// 移动POS启用的支付方式(ch_paymodeno, ch_validflag_pos)；null 时用门店的设置
+        /// </summary>
+        public System.Data.DataTable PayModelTable { get; set; }
     }
 
     /// <summary>
@@ -85,6 +90,11 @@ namespace JalviNo.Dinner.MobileShop.ClientMiddleware.Common
         /// 是否允许访问 Y/N
         /// </summary>
         public string IsAccess { get; set; }
+
+        /// <summary>
+        /// 备注(t_ipad_register_info.remark)
+        /// </summary>
+        public string Remark { get; set; }
 
         /// <summary>
         /// 设备自己的设置；null 时用下发的设置

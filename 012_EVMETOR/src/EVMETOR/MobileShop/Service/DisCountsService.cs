@@ -3,7 +3,7 @@ using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
-using JalviNo.MobileShop.Context;
+using MobileShopApplictionContext = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext;
 using System;
 using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
 using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;

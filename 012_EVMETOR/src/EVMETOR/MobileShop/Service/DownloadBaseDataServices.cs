@@ -1,10 +1,14 @@
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.DataProvider;
+using MobileShop.Model.Buness;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
-using JalviNo.MobileShop.Context;
+using MobileShopApplictionContext = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext;
+using MobileConfig = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileDeviceConfig;
+using DishSuitItemModel = JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.DishSuitItemModel;
+using WarnDishModel = MobileShop.Model.WarnDishModel;
+using PGLogger = EVMETOR.Middleware.Logger;
 using System;
 using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
 using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
@@ -168,13 +172,13 @@ namespace EVMETOR.MobileShop.Service
                 // GetLocalDishList returns null if the plus-price step throws, in which case only
                 // the category headers are returned.
                 var items = GetLocalDishList();
-                var warns = new List<EVMETOR.MobileShop.Model.WarnDishModel>();
+                var warns = new List<WarnDishModel>();
                 // Sold-out warnings are optional: if the query fails, warns stays empty and no
                 // dish is marked sold out.
                 APIResult warnResult = new DishWarnServices().Query("");
                 if (warnResult.State)
                 {
-                    warns = JsonConvert.DeserializeObject<List<EVMETOR.MobileShop.Model.WarnDishModel>>(warnResult.Data.ToStr());
+                    warns = JsonConvert.DeserializeObject<List<WarnDishModel>>(warnResult.Data.ToStr());
                 }
                 #endregion
 
@@ -603,7 +607,7 @@ namespace EVMETOR.MobileShop.Service
             {
                 Logger.WriteMobileShopLog("下载套餐数据请求参数:" + JsonConvert.SerializeObject(param), null);
 
-                var dataSuits = new List<EVMETOR.MobileShop.Model.Buness.SuitItem>();
+                var dataSuits = new List<SuitItem>();
 
                 var loaclSuitList = GetItemSuit();
                 var behaviors = GetItemOperationMethod();
@@ -616,7 +620,7 @@ namespace EVMETOR.MobileShop.Service
                         var tt = dataSuits.Where(m => m.SuitNo.Trim() == o.suitno.Trim()).ToList();
                         if (tt.Count == 0)
                         {
-                            dataSuits.Add(new EVMETOR.MobileShop.Model.Buness.SuitItem()
+                            dataSuits.Add(new SuitItem()
                             {
                                 SuitNo = o.suitno.Trim(),
                                 DishSuitOptionItem = new List<DishSuitOption>()
@@ -1252,6 +1256,129 @@ namespace EVMETOR.MobileShop.Service
             catch
             { }
             return new APIResult() { State = true, Code = "GetPaihaoTypes", Data = datas };
+        }
+
+        /// <summary>
+        /// 厨打方案
+        /// </summary>
+        public APIResult GetPrintProject<T>(T param) where T : Request<DefaultRequest>
+        {
+            try
+            {
+                return new APIResult() { State = true, Code = "PrintProject", Data = ServiceProxy.Create<ICpProjectService>().QueryCpProject() };
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteMobileShopLog("下载厨打方案", ex);
+                return new APIResult() { State = false, Code = "PrintProject", Msg = ex.Message };
+            }
+        }
+
+        /// <summary>
+        /// 门店的仓库(总部)
+        /// </summary>
+        public APIResult GetWarehouseInfo<T>(T param) where T : Request<DefaultRequest>
+        {
+            try
+            {
+                var operatorService = ServiceProxy.Create<IOperatorService>(ClientConfig.Current.ServerAddress);
+                return new APIResult() { State = true, Code = "WarehouseInfo", Data = operatorService.GetSWForComboBox(ClientConfig.Current.BranchNo) };
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteMobileShopLog("下载仓库信息", ex);
+                return new APIResult() { State = false, Code = "WarehouseInfo", Msg = ex.Message };
+            }
+        }
+
+        /// <summary>
+        /// 营销员
+        /// </summary>
+        public APIResult GetMarketers<T>(T param) where T : Request<DefaultRequest>
+        {
+            try
+            {
+                return new APIResult() { State = true, Code = "Marketers", Data = _tableService.GetMarks() };
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteMobileShopLog("下载营销员", ex);
+                return new APIResult() { State = false, Code = "Marketers", Msg = ex.Message };
+            }
+        }
+
+        /// <summary>
+        /// 菜品类别和所属菜系
+        /// </summary>
+        public APIResult GetDishTypes<T>(T param) where T : Request<DefaultRequest>
+        {
+            List<object> datas = new List<object>();
+            try
+            {
+                DataTable dt = _dbHelper.ExecuteQueryAsDataTable(@"select trim(a.ch_typeno) as typeno, a.vch_typename as typename, trim(coalesce(a.ch_seriesno, '')) as seriesno, b.vch_seriesname as seriesname
+                    from selrofen_bt_dish_type a left join selrofen_bt_dish_series b on trim(b.ch_seriesno) = trim(a.ch_seriesno) order by a.ch_typeno", CommandType.Text);
+                foreach (DataRow row in dt.Rows)
+                {
+                    datas.Add(new
+                    {
+                        TypeNo = row["typeno"].ToString(),
+                        Type = row["typename"].ToString().Trim(),
+                        seriesno = "ser" + row["seriesno"].ToString(),
+                        seriesname = row["seriesname"].ToString().Trim()
+                    });
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteMobileShopLog("下载菜品类别", ex);
+                return new APIResult() { State = false, Code = "DishTypes", Msg = ex.Message };
+            }
+            return new APIResult() { State = true, Code = "DishTypes", Data = datas };
+        }
+
+        /// <summary>
+        /// 就餐方式: 门店库中没有就餐方式的表, 为空
+        /// </summary>
+        public APIResult GetEatWays<T>(T param) where T : Request<DefaultRequest>
+        {
+            return new APIResult() { State = true, Code = "EatWays", Data = new List<object>() };
+        }
+
+        /// <summary>
+        /// 共享餐台的方
+        /// </summary>
+        public APIResult GetShareTableWayInfo<T>(T param) where T : Request<DefaultRequest>
+        {
+            try
+            {
+                return new APIResult() { State = true, Code = "TableWay", Data = _tableService.GetAllTableWay() };
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteMobileShopLog("下载共享餐台方", ex);
+                return new APIResult() { State = false, Code = "TableWay", Msg = ex.Message };
+            }
+        }
+
+        // 门店的餐台、菜品表没有记录修改时间的列, 增量下载即全部下载
+        public APIResult GetTableTypeIncrement<T>(T param) where T : Request<DefaultRequest>
+        {
+            return GetTableType(param);
+        }
+
+        public APIResult GetTablesIncrement<T>(T param) where T : Request<DefaultRequest>
+        {
+            return GetTables(param);
+        }
+
+        public APIResult GetDishTypeIncrement<T>(T param) where T : Request<DefaultRequest>
+        {
+            return GetDishTypes(param);
+        }
+
+        public APIResult GetDishesIncrement<T>(T param) where T : Request<DefaultRequest>
+        {
+            return GetDishs(param);
         }
 
         /// <summary>

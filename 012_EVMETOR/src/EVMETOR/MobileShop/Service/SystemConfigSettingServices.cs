@@ -21,6 +21,8 @@ using System.Web;
 using EVMETOR.SelviRio;
 using EVMETOR.Middleware;
 using EVMETOR.MobileShop;
+using Logger = EVMETOR.Middleware.Logger;
+using MobileConfig = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileDeviceConfig;
 
 namespace EVMETOR.MobileShop.Service
 {

@@ -35,6 +35,7 @@ namespace MobileShop.Model.Buness
         public string shopid { get; set; }
         public string branch_no { get; set; }
         public string item_no { get; set; }
+        public string vch_spell { get; set; }
         public string item_name { get; set; }
         public string typeno { get; set; }
         public decimal plus_price { get; set; }

@@ -28,6 +28,11 @@ namespace JalviNo.Dinner.MobileShop.ClientMiddleware
         }
 
         /// <summary>
+        /// 连微餐厅测试环境(宿主程序设置)
+        /// </summary>
+        public bool IsTest { get; set; }
+
+        /// <summary>
         /// 已注册的设备(t_ipad_register_info)
         /// </summary>
         public IList<t_ipad_register_info> RegistedDevices { get; set; }
