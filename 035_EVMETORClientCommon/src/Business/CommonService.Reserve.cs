@@ -31,6 +31,15 @@ namespace EVMETOR.Client.Common.Business
                 "select ch_bustype as Bustype, vch_name as Name, dt_begin as Begin from selrofen_bt_bustype where dt_begin is not null order by dt_begin").ToList();
         }
 
+        /// <summary>
+        /// The service periods as rows (Bustype, Name, Begin), earliest first.
+        /// </summary>
+        public DataTable QueryBusType()
+        {
+            return _localDbHelper.ExecuteQueryAsDataTable(
+                "select ch_bustype as Bustype, vch_name as Name, dt_begin as Begin from selrofen_bt_bustype where dt_begin is not null order by dt_begin", CommandType.Text, null);
+        }
+
         public bool SaveBillNOReserveID(string billno, string reserveId)
         {
             return _localDbHelper.ExecuteNonQuery("update wct_reserveOrder set ch_billno = @billno where ReserveId = @reserveid", CommandType.Text,
