@@ -43,6 +43,8 @@ namespace EVMETOR.ExControls
         PrimeCost = InPrice,
         NetCost = CostPrice,
         RetialPrice = SalePrice,
+        // 线B不受价格权限控制的列（数量、日期、备注）
+        Normal = None,
 
         // 线A（烘焙）的权限写法：PriceRight 的第0位管进价/成本，第1位售价，第2位批发价，第3位会员价
         /// <summary>进价（PriceRight 第0位）</summary>
@@ -113,7 +115,6 @@ namespace EVMETOR.ExControls
         IN_PRICE = CostPrice,
         Inprice = CostPrice,
         MinusBack = CostPrice,
-        Normal = CostPrice,
         OnlyCostPriLmt = CostPrice,
         PURCHASE = CostPrice,
         PriceGrant_Cost = CostPrice,

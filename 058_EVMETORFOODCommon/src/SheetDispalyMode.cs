@@ -36,6 +36,15 @@ namespace EVMETOR.FOOD.Common
         /// 审核
         /// </summary>
         Approve,
+
+        // 单据基类各部分沿用的写法，取值同上面对应的状态
+        /// <summary>新单</summary>
+        Init = New,
+        Add = New,
+        /// <summary>已保存、可修改</summary>
+        Edit = Save,
+        /// <summary>已审核，只能查看</summary>
+        View = Approve,
     }
 
     /// <summary>
@@ -138,6 +147,50 @@ namespace EVMETOR.FOOD.Common
         /// <summary>
         /// 购销单
         /// </summary>
-        PS  
+        PS,
+        /// <summary>
+        /// 无单据（未指定）、无效：同未知类型
+        /// </summary>
+        NO_Data = None,
+        Invalid = None,
+        // The sheet kinds below are named by the sheet base, the item picker and the lists
+        // without a value above. They follow, one value each, so each stays distinct and a
+        // sheet of one of the kinds above never takes their branches; the name is what
+        // ToString() hands to the queries.
+        AllSheetTransNo,
+        BI_POM,
+        CHECK,
+        CHECK_Direct_Post,
+        CHECK_GS,
+        ConsumeRecord,
+        FitPriceMendParm,
+        FitStockSave,
+        PGS,
+        POM,
+        SI_Direct_Post,
+        SI_Exchange_Post,
+        SI_Promote_Post,
+        SI_Return_Post,
+        SUPPLIER_RETURN,
+        StockCheck,
+        StockCheckByLotno,
+        TransDispatchRequestImport,
+        WM_Acceptance,
+        WM_DIRECT_MOV,
+        WM_RALVIBEX_MOV,
+        WM_ShortAcceptance,
+        WposSale,
+        采购订单,
+        配货订单,
+        报损单,
+        批发销售订单,
+        批发退货单,
+        盘点单,
+        商品领用单,
+        退库领用单,
+        商品调拨单,
+        商品返还单,
+        商品拣货单,
+        室内请购单,
     }
 }

@@ -41,7 +41,7 @@ namespace EVMETOR.FOOD.Client.FormBase
         /// try the operator's saved layout for frmId and tableId, then the layout stored under
         /// operator "1001" with table 0, and otherwise save ListColumn as that fallback and use it.
         /// </summary>
-        public virtual void SetDataGridViewColumns(DataGridViewEx grid, string frmId, int tableId)
+        public virtual void SetDataGridViewColumns(DataGridViewEx grid, string frmId, int tableId = 1)
         {
             if (this.DesignMode) return;
             // ListColumn must be filled before this call; an empty list throws here.

@@ -458,7 +458,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                 case EVMETOR.FOOD.Common.SheetTransNo.PGS:
                     // These casts use as. For these trans numbers the master entity must be of the
                     // matching type, or the next line throws.
-                    EVMETOR.FOOD.Model.t_pm_sheet_master poModel = model as EVMETOR.FOOD.Model.t_pm_sheet_master;
+                    t_pm_sheet_master poModel = model as t_pm_sheet_master;
                     frmItem = new FrmItemSelect(_transNo, model, FilterMode.Supplier, poModel.supcust_no);
                     break;
 
@@ -482,7 +482,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                 case EVMETOR.FOOD.Common.SheetTransNo.WM_Acceptance:
                 case EVMETOR.FOOD.Common.SheetTransNo.WM_ShortAcceptance:
 
-                    EVMETOR.FOOD.Model.t_wm_sheet_master wmodel = model as EVMETOR.FOOD.Model.t_wm_sheet_master;
+                    t_wm_sheet_master wmodel = model as t_wm_sheet_master;
                     frmItem = new FrmItemSelect(_transNo, model, FilterMode.Cls, wmodel.supcust_no);
                     break;
 

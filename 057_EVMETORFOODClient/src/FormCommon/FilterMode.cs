@@ -10,5 +10,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
         Supplier = 1,    //供应商
         Cls = 2,    	 //类别
         Brand = 3,       //品牌
+        Class = Cls,     //类别（盘点单的写法）
+        Location = 4,    //货位
     } 
 }

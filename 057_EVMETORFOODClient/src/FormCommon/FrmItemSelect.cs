@@ -119,7 +119,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
         /// <param name="filterValue">过滤条件</param>
         /// <param name="isFilterTree">过滤树型</param>
         public FrmItemSelect(SheetTransNo transNo, IEntity entity,
-            FilterMode filterMode, string filterValue, bool isFilterTree)
+            FilterMode filterMode, string filterValue, bool isFilterTree = false)
             : this()
         {
             _transNo = transNo;
