@@ -82,6 +82,7 @@ namespace EVMETOR.ExControls
         会员 = VipPrice,
         补货 = DcPrice,
         未授权 = None,
+        不授权 = None,
         // 线B选商品列表：进价归采购部门，零售价归销售部门
         采购部门 = InPrice,
         销售部门 = SalePrice,

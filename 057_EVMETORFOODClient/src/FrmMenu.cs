@@ -1,6 +1,9 @@
 using System;
 using FrmSysDogReg = EVMETOR.Renbenor.Client.Modules.FrmSysDogReg;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
+using DisplayStyle = EVMETOR.Win.Controls.DisplayStyle;
+using RoundStyle = EVMETOR.Win.Controls.RoundStyle;
+using FrmAbout = EVMETOR.Renbenor.Client.FormCommon.FrmAbout;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
@@ -214,24 +217,24 @@ namespace EVMETOR.FOOD.Client
             // the submenu. Any other value leaves both panels hidden.
             if (direction ==  MoveFlag.SubMenu2Menu)
             {
-                Win32.AnimateWindow(tlpMainMenu.Handle, 500, (int)Win32.AW.AW_SLIDE | (int)Win32.AW.AW_VER_POSITIVE);
+                Win32.AnimateWindow(tlpMainMenu.Handle, 500, (int)Win32.AW_SLIDE | (int)Win32.AW_VER_POSITIVE);
                 tlpMainMenu.Visible = true;
             }
             else 
                 if (direction ==  MoveFlag.Menu2SubMenu)
                 {
-                    Win32.AnimateWindow(tlpSubMenu.Handle, 500, (int)Win32.AW.AW_SLIDE | (int)Win32.AW.AW_VER_NEGATIVE);
+                    Win32.AnimateWindow(tlpSubMenu.Handle, 500, (int)Win32.AW_SLIDE | (int)Win32.AW_VER_NEGATIVE);
                     tlpSubMenu.Visible = true;
             }
             else
                  if (direction ==  MoveFlag.DownHidng)
                  {
-                     Win32.AnimateWindow(tlpMainMenu.Handle, 500, (int)Win32.AW.AW_SLIDE | (int)Win32.AW.AW_HOR_POSITIVE);
+                     Win32.AnimateWindow(tlpMainMenu.Handle, 500, (int)Win32.AW_SLIDE | (int)Win32.AW_HOR_POSITIVE);
                      tlpMainMenu.Visible = true;
                  }
             else if (direction == MoveFlag.UpHidng)
             {
-                Win32.AnimateWindow(tlpSubMenu.Handle, 500, (int)Win32.AW.AW_SLIDE | (int)Win32.AW.AW_HOR_NEGATIVE);
+                Win32.AnimateWindow(tlpSubMenu.Handle, 500, (int)Win32.AW_SLIDE | (int)Win32.AW_HOR_NEGATIVE);
                 tlpSubMenu.Visible = true; 
             }
 

@@ -21,5 +21,12 @@ namespace EVMETOR.FOOD.Common
         /// 向右移动
         /// </summary>
         Right,
+        /// <summary>
+        /// 菜单切换：子菜单回到主菜单、主菜单进入子菜单，主菜单/子菜单横向滑入
+        /// </summary>
+        SubMenu2Menu,
+        Menu2SubMenu,
+        DownHidng,
+        UpHidng,
     }
 }

@@ -755,10 +755,10 @@ namespace EVMETOR.FOOD.Client.FormBase
                     
                     
                     item_no = string.Empty;
-                    decimal item_qty = EVMETOR.FOOD.Util.SIConvert.ToDecimal(0);
+                    decimal item_qty = SIString.TryDec(0);
                     //配货导入单
-                    decimal c_qty = EVMETOR.FOOD.Util.SIConvert.ToDecimal(0);
-                    decimal f_qty = EVMETOR.FOOD.Util.SIConvert.ToDecimal(0);
+                    decimal c_qty = SIString.TryDec(0);
+                    decimal f_qty = SIString.TryDec(0);
 
                     // A line with one field imports with quantity 0; with isQty false the quantity
                     // is always 0.

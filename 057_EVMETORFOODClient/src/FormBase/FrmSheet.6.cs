@@ -455,7 +455,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                 if (!col.IsReadonly)
                     editCols.Add(col.ColumnName);
             }
-            new FrmEditExpression(this.dgvDetail, editCols, canUseCols, this.dgvDetail_CellEndEdit).ShowDialog();
+            new FrmEditExpression(this.dgvDetail, editCols, canUseCols).ShowDialog();
         }
 
         #endregion

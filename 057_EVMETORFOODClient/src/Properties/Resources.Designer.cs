@@ -35,6 +35,51 @@ namespace EVMETOR.FOOD.Client.Properties
             get { return (byte[])ResourceManager.GetObject("CommRdlc", resourceCulture); }
         }
 
+        internal static System.Drawing.Bitmap 返回类
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("返回类", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap 查询类
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("查询类", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap 会员类
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("会员类", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap 金额类
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("金额类", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap 其它类
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("其它类", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap 商品类
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("商品类", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap 设置类
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("设置类", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap 收银类
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("收银类", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap 显示类
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("显示类", resourceCulture); }
+        }
+
         internal static System.Drawing.Bitmap Down
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Down", resourceCulture); }

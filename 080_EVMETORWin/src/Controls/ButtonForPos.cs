@@ -60,6 +60,8 @@ namespace EVMETOR.Win.Controls
         public bool IsFillEllipse { get; set; }
         public bool IsHoverChangeBackColor { get; set; }
         public bool IsHand { get; set; }
+        /// <summary>Text drawn at the left (menu lists) instead of centred.</summary>
+        public bool IsTextLeftFlag { get; set; }
         public bool IsMiddleButton { get; set; }
         public bool IsDrawUpLineForUpContent { get; set; }
         #endregion
@@ -205,7 +207,7 @@ namespace EVMETOR.Win.Controls
                     TextRenderer.DrawText(g, MyUpText, upFont, new Rectangle(0, 2, Width, upFont.Height + 2), MyUpForeColor, upAlign);
                     if (upFont != UpFont) upFont.Dispose();
                 }
-                if (DisplayStyle != DisplayStyle.Image) TextRenderer.DrawText(g, _myText, MyFont, textRect, MyForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
+                if (DisplayStyle != DisplayStyle.Image) TextRenderer.DrawText(g, _myText, MyFont, textRect, MyForeColor, (IsTextLeftFlag ? TextFormatFlags.Left : TextFormatFlags.HorizontalCenter) | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
                 DrawCorner(g, IsShowLeftUpCorner, LeftUpCornerContent, TextFormatFlags.Left | TextFormatFlags.Top);
                 DrawCorner(g, IsShowRightUpCorner, RightUpCornerContent, TextFormatFlags.Right | TextFormatFlags.Top);
                 DrawCorner(g, IsShowLeftDownCorner, LeftDownCornerContent, TextFormatFlags.Left | TextFormatFlags.Bottom);
