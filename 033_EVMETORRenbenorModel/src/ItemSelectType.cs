@@ -30,7 +30,9 @@ namespace EVMETOR.Renbenor.Model
         Cls = ItemCls,
         Brand = ItemBrand,
         Supcust = ItemSupcust,
-        All = ItemAll
+        All = ItemAll,
+        Null = NONE,
+        Full = ItemAll
     }
 
 }

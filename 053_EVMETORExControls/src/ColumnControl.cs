@@ -39,5 +39,8 @@ namespace EVMETOR.ExControls
         复选 = CheckBox,
         // 前台（POS）窗体的写法
         CheckBoxColumn = CheckBox,
+        // 线B报表打印的写法
+        CheckEdt = CheckBox,
+        ComBbox = CombBox,
     }
 }

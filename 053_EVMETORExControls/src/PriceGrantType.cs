@@ -38,6 +38,13 @@ namespace EVMETOR.ExControls
         /// 特价（线B PriceRight 第2位）
         /// </summary>
         BargainPrice,
+        /// <summary>
+        /// 线B报表打印的写法（PriceRight 第1位总成本价、第2位零售毛利、第3位配送价、第4位会员积分价）
+        /// </summary>
+        总成本价,
+        零售毛利,
+        配送价,
+        会员积分价,
 
         // 线B（生鲜）基础窗体的写法：PriceRight 第0位管进价/成本，第3位会员价，第4位零售价
         PrimeCost = InPrice,
@@ -79,6 +86,10 @@ namespace EVMETOR.ExControls
         成本 = CostPrice,
         零售 = SalePrice,
         批发 = WsPrice,
+        // 线B选商品列表：批发单价、批发价归批发位，零售价列归售价位
+        Dcm = WsPrice,
+        Wholesale = WsPrice,
+        Stock = SalePrice,
         会员 = VipPrice,
         补货 = DcPrice,
         未授权 = None,

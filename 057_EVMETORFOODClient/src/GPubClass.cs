@@ -759,7 +759,7 @@ namespace EVMETOR.FOOD.Client
             item_no = "";
             BDItemInfoBll bll = new BDItemInfoBll();
 
-            int rtn_num = bll.GetItemNumByLike(input_data, trans_no, ref item_no);
+            int rtn_num = bll.GetItemNumByLike(input_data, trans_no, out item_no);
             // The match count decides the path. Zero or fewer means not found. More than
             // GVar.MaxQueryNum means the input is too broad. Exactly 1 means item_no was already
             // filled by the lookup. Anything else opens the chooser.

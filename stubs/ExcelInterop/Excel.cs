@@ -53,13 +53,16 @@ namespace Microsoft.Office.Interop.Excel
         object this[object index] { get; }
     }
 
-    public interface Worksheet
+    public interface _Worksheet
     {
         Range Cells { get; }
 
-        Range Columns { get; }
-
         Range get_Range(object cell1, object cell2);
+    }
+
+    public interface Worksheet : _Worksheet
+    {
+        Range Columns { get; }
     }
 
     public interface Range

@@ -1,6 +1,6 @@
 // Stand-in for the drivers of the printers built into label scales, which are devices: no such
-// printer is attached here, so opening reports failure (-1) and text, feed and cut calls print
-// nothing.
+// printer is attached here, so opening reports failure (-1), text, feed and cut calls print
+// nothing, and the weighing board (AD) port of a scale does not open.
 using System.Text;
 
 namespace EVMETOR.Hardware.Balance
@@ -15,6 +15,8 @@ namespace EVMETOR.Hardware.Balance
 
     public static class ZKYT_ACS_S313
     {
+        /// <summary>The scale's weighing board (AD) port: none attached, so it does not open.</summary>
+        public static bool OpenADCom(int com, int baudrate) { return false; }
         public static int OpenPrinter() { return -1; }
         public static int ClosePrinterEx() { return 0; }
         public static int BeginPrint() { return -1; }

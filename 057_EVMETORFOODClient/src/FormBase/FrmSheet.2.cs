@@ -1,6 +1,7 @@
 using System;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
+using ZKYT_ACS_S313 = EVMETOR.Hardware.Balance.ZKYT_ACS_S313;
 using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections;
 using System.Collections.Generic;
