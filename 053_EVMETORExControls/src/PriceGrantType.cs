@@ -38,11 +38,20 @@ namespace EVMETOR.ExControls
         /// 特价（线B PriceRight 第2位）
         /// </summary>
         BargainPrice,
+        /// <summary>
+        /// 线B报表打印的写法（PriceRight 第1位总成本价、第2位零售毛利、第3位配送价、第4位会员积分价）
+        /// </summary>
+        总成本价,
+        零售毛利,
+        配送价,
+        会员积分价,
 
         // 线B（生鲜）基础窗体的写法：PriceRight 第0位管进价/成本，第3位会员价，第4位零售价
         PrimeCost = InPrice,
         NetCost = CostPrice,
         RetialPrice = SalePrice,
+        // 线B不受价格权限控制的列（数量、日期、备注）
+        Normal = None,
 
         // 线A（烘焙）的权限写法：PriceRight 的第0位管进价/成本，第1位售价，第2位批发价，第3位会员价
         /// <summary>进价（PriceRight 第0位）</summary>
@@ -77,9 +86,14 @@ namespace EVMETOR.ExControls
         成本 = CostPrice,
         零售 = SalePrice,
         批发 = WsPrice,
+        // 线B选商品列表：批发单价、批发价归批发位，零售价列归售价位
+        Dcm = WsPrice,
+        Wholesale = WsPrice,
+        Stock = SalePrice,
         会员 = VipPrice,
         补货 = DcPrice,
         未授权 = None,
+        不授权 = None,
         // 线B选商品列表：进价归采购部门，零售价归销售部门
         采购部门 = InPrice,
         销售部门 = SalePrice,
@@ -113,7 +127,6 @@ namespace EVMETOR.ExControls
         IN_PRICE = CostPrice,
         Inprice = CostPrice,
         MinusBack = CostPrice,
-        Normal = CostPrice,
         OnlyCostPriLmt = CostPrice,
         PURCHASE = CostPrice,
         PriceGrant_Cost = CostPrice,

@@ -458,7 +458,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                 case EVMETOR.FOOD.Common.SheetTransNo.PGS:
                     // These casts use as. For these trans numbers the master entity must be of the
                     // matching type, or the next line throws.
-                    EVMETOR.FOOD.Model.t_pm_sheet_master poModel = model as EVMETOR.FOOD.Model.t_pm_sheet_master;
+                    t_pm_sheet_master poModel = model as t_pm_sheet_master;
                     frmItem = new FrmItemSelect(_transNo, model, FilterMode.Supplier, poModel.supcust_no);
                     break;
 
@@ -482,7 +482,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                 case EVMETOR.FOOD.Common.SheetTransNo.WM_Acceptance:
                 case EVMETOR.FOOD.Common.SheetTransNo.WM_ShortAcceptance:
 
-                    EVMETOR.FOOD.Model.t_wm_sheet_master wmodel = model as EVMETOR.FOOD.Model.t_wm_sheet_master;
+                    t_wm_sheet_master wmodel = model as t_wm_sheet_master;
                     frmItem = new FrmItemSelect(_transNo, model, FilterMode.Cls, wmodel.supcust_no);
                     break;
 
@@ -755,10 +755,10 @@ namespace EVMETOR.FOOD.Client.FormBase
                     
                     
                     item_no = string.Empty;
-                    decimal item_qty = EVMETOR.FOOD.Util.SIConvert.ToDecimal(0);
+                    decimal item_qty = SIString.TryDec(0);
                     //配货导入单
-                    decimal c_qty = EVMETOR.FOOD.Util.SIConvert.ToDecimal(0);
-                    decimal f_qty = EVMETOR.FOOD.Util.SIConvert.ToDecimal(0);
+                    decimal c_qty = SIString.TryDec(0);
+                    decimal f_qty = SIString.TryDec(0);
 
                     // A line with one field imports with quantity 0; with isQty false the quantity
                     // is always 0.
