@@ -30,6 +30,14 @@ namespace EVMETOR.Renbenor.ExControls
         public int TextType { get; set; }
 
         /// <summary>
+        /// TextType values by name: RealNumber is a decimal number (4)
+        /// </summary>
+        public static class TextInputTypeConst
+        {
+            public const int RealNumber = 4;
+        }
+
+        /// <summary>
         /// The text typed, as the till's query boxes read it.
         /// </summary>
         public string GetText()

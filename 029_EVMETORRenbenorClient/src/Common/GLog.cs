@@ -34,6 +34,53 @@ namespace EVMETOR.Renbenor.Client.Common
         /// </summary>
         public static bool IsRecordItemSLog = false;
 
+        /// <summary>
+        /// 是否记录储值卡充值日志（储值卡充值窗体按 isVipCardRechargeLog 设定）
+        /// </summary>
+        public static bool IsVipCardRecharge = false;
+
+        private static string _vipCardRechargeLogPath;
+
+        /// <summary>
+        /// 储值卡充值日志：log\VipCardRechargeLog日期.txt（第一次写时定下），原样写入
+        /// </summary>
+        public static void WriteVipCardRechargeLog(string strLog)
+        {
+            if (strLog == string.Empty)
+                return;
+            try
+            {
+                if (_vipCardRechargeLogPath == null)
+                    _vipCardRechargeLogPath = Application.StartupPath + "\\log\\VipCardRechargeLog" + DateTime.Today.ToString("yyyyMMdd") + ".txt";
+                string path = _vipCardRechargeLogPath.Substring(0, _vipCardRechargeLogPath.LastIndexOf("\\"));
+                if (!Directory.Exists(path))
+                    Directory.CreateDirectory(path);
+                File.AppendAllText(_vipCardRechargeLogPath, strLog + Environment.NewLine);
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// 移动支付日志：log\ 下的文件，不给文件名时为当天的 wx_zfb 文件
+        /// </summary>
+        public static void WritePayLog(string msg, string fileName = null)
+        {
+            try
+            {
+                string dir = Application.StartupPath + "\\log\\";
+                if (!Directory.Exists(dir))
+                    Directory.CreateDirectory(dir);
+                if (string.IsNullOrEmpty(fileName))
+                    fileName = string.Format("wx_zfb{0}.txt", DateTime.Now.ToString("yyyyMMdd"));
+                File.AppendAllText(dir + fileName, string.Format("[{0}] {1}\r\n", DateTime.Now.ToString(), msg), Encoding.Default);
+            }
+            catch
+            {
+            }
+        }
+
         #region POS操作日志
 
         /// <summary>

@@ -401,7 +401,7 @@ namespace EVMETOR.Renbenor.Client.POS
                 return;
             }
 
-            EVMETOR.Renbenor.Client.POS.Vip.FrmVipInfo vipInfo = new EVMETOR.Renbenor.Client.POS.Vip.FrmVipInfo();
+            EVMETOR.FOOD.Client.Modules.FrmVipInfo vipInfo = new EVMETOR.FOOD.Client.Modules.FrmVipInfo();
             vipInfo.CurOperId = GSale.Operator.oper_id;
             vipInfo.ShowDialog();
         }

@@ -45,6 +45,11 @@ namespace EVMETOR.Renbenor.Client.POS
 			get { return _payCardNo; }
 		}
 
+		/// <summary>
+		/// 支付单号（储值卡充值给出；没有时取 GFunc.GetFlowNo）
+		/// </summary>
+		public string PayFlowNo { get; set; }
+
 		public FrmPayBarCode(decimal payAmt,string flowNo)
 		{
 			InitializeComponent();
@@ -127,12 +132,12 @@ namespace EVMETOR.Renbenor.Client.POS
             }
             try
             {
-                string lockNO = EVMETOR.Renbenor.DAL.LockInfo.LockNo;
+                string lockNO = EVMETOR.Renbenor.Common.LockInfo.LockNo;
                 if (string.IsNullOrEmpty(lockNO) || (string.IsNullOrEmpty(lockNO.Trim())))
                 {
                     lockNO = "00000000";
                 }
-                string billNOTemp = EVMETOR.Renbenor.Client.Common.GFunc.GetFlowNo();
+                string billNOTemp = string.IsNullOrEmpty(PayFlowNo) ? EVMETOR.Renbenor.Client.Common.GFunc.GetFlowNo() : PayFlowNo;
                 //生成随机数
                 Random rd = new Random();
                 string randomStr = string.Empty;

@@ -1,3 +1,4 @@
+using FrmVipInfo = EVMETOR.FOOD.Client.Modules.FrmVipInfo;
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;

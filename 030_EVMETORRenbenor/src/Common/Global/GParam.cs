@@ -464,6 +464,28 @@ namespace EVMETOR.Renbenor.Common.Global
         public static bool IsShowColorSize { get { return _isShowColorSize; } set { _isShowColorSize = value; } }
         static bool _isShowColorSize = false;
 
+        /// <summary>
+        /// 支付宝支付（储值卡充值用，线 B 的 GParam 同名参数）：版本号、应用私匙、支付宝公匙、授权应用appid、商户号、是否授权
+        /// </summary>
+        public static string Alipay_version { get; set; }
+        public static string Alipay_private_key { get; set; }
+        public static string Alipay_public_key { get; set; }
+        public static string Alipay_appid { get; set; }
+        public static string Alipay_storeid { get; set; }
+        public static bool Alipay_authorize { get; set; }
+
+        /// <summary>
+        /// 判断当前是否使用电子秤API
+        /// </summary>
+        public static bool IsUseScaleAPI { get; set; }
+
+        public static bool IsMobilePaySetByBranch { get; set; }
+
+        /// <summary>
+        /// 充值后自动打印（pos_auto_print_after_recharge）
+        /// </summary>
+        public static bool IsAutoPrintAfterRecharge { get; set; }
+
         #endregion
     }
 }

@@ -1,4 +1,18 @@
 using System;
+using GVar = EVMETOR.Renbenor.Common.Global.GVar;
+using GOper = EVMETOR.Renbenor.Common.Global.GOper;
+using GParam = EVMETOR.Renbenor.Common.Global.GParam;
+using GSale = EVMETOR.Renbenor.Common.Global.GSale;
+using GLog = EVMETOR.Renbenor.Client.Common.GLog;
+using GPrinter = EVMETOR.Renbenor.Client.Common.GPrinter;
+using GPubClass = EVMETOR.Renbenor.Client.Common.GPubClass;
+using GInit = EVMETOR.Renbenor.Client.Common.GInit;
+using GConn = EVMETOR.Renbenor.Client.Common.GConn;
+using GReader = EVMETOR.Renbenor.Client.Common.GReader;
+using AppInfo = EVMETOR.Renbenor.Common.AppInfo;
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
+using FrmPayBarCode = EVMETOR.Renbenor.Client.POS.FrmPayBarCode;
+using t_sys_saving_grant = EVMETOR.Renbenor.Model.t_sys_saving_grant;
 using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using NumKeyBoard = EVMETOR.Win.Controls.NumKeyBoard;
@@ -15,7 +29,7 @@ using System.Text;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Client.FormBase;
+using FrmMain = EVMETOR.Renbenor.Client.POS.FrmMain;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
@@ -215,6 +229,12 @@ namespace EVMETOR.FOOD.Client.Modules {
         /// This runs after the parameterless constructor, so it overrides the back-office label
         /// that constructor set.
         /// </summary>
+        /// <summary>
+        /// 前台充值时的操作员与充值后是否打印（pos_vip_recharge_ifprint）
+        /// </summary>
+        public string CurOperId { get; set; }
+        public bool IfPrint { get; set; }
+
         public FrmValueCardRecharge(FrmMain frmMain)
             : this() {
             _frmMain = frmMain;
@@ -525,7 +545,7 @@ namespace EVMETOR.FOOD.Client.Modules {
                 //加盟店充值金额控制
                 if (GVar.TradeType == "4") {
                     DataTable dt = _vipInfoBll.GetSavingGrant(GVar.BranchNo);
-                    EVMETOR.FOOD.Model.t_sys_saving_grant sysSavingGrant = new EVMETOR.FOOD.Model.t_sys_saving_grant();
+                    t_sys_saving_grant sysSavingGrant = new t_sys_saving_grant();
                     if (dt.Rows.Count > 0) {
                         sysSavingGrant.Grant_amt = Convert.ToDecimal(dt.Rows[0]["grant_amt"]);
                         sysSavingGrant.Grant_type = dt.Rows[0]["Grant_type"].ToString().Trim();
@@ -769,7 +789,7 @@ namespace EVMETOR.FOOD.Client.Modules {
                 vipInfo.branch_no = GVar.BranchNo;
                 // When opened from the POS main form, the sale's operator is recorded. Otherwise
                 // the logged-in back-office operator is recorded.
-                vipInfo.oper_id = _frmMain != null ? GSale.Operator.oper_id : GOper.OperId;
+                vipInfo.oper_id = !string.IsNullOrEmpty(CurOperId) ? CurOperId : _frmMain != null ? GSale.Operator.oper_id : GOper.OperId;
                 string posId = bll.GetMachinePosId(SysEnvironment.ComputerName);
                 string curFlowNo = string.Empty;
                 vipInfo.memo = this.txtRemark.Text.Trim();
@@ -806,7 +826,7 @@ namespace EVMETOR.FOOD.Client.Modules {
                 // The flow number is appended only for WeChat and Alipay, the only paths that set
                 // it.
                 vipInfo.vip_add = (curFlowNo.Length > 0 ? string.Format("储值卡充值[{0}]", curFlowNo) : "储值卡充值");
-                isSuccess = _vipInfoBll.UpdateResidualAmt(this.cbbPayWay.SelectedValue.ToString(), this._tempBankCard, vipInfo, posId, residualAmt, ref vipFlow);
+                isSuccess = _vipInfoBll.UpdateResidualAmt(this.cbbPayWay.SelectedValue.ToString(), this._tempBankCard, vipInfo, posId, residualAmt, out vipFlow);
                 if (GLog.IsVipCardRecharge) {
                     tmpLogs = string.Format("储值充值信息写入数据库结束：门店号：{0}，网络状态：{1}", vipInfo.branch_no, GConn.IsConnectServer == true ? "联网" : "断网");
                     GLog.WriteVipCardRechargeLog(tmpLogs);
@@ -847,7 +867,7 @@ namespace EVMETOR.FOOD.Client.Modules {
                         txtPayAmtPrint.Text = consPayAmt.ToString(GVar.AmountFormat);
                         txtGiftAmtPrint.Text = tmpGifMoney.ToString(GVar.AmountFormat);
 
-                        if (GParam.IsAutoPrintAfterRecharge) {
+                        if (GParam.IsAutoPrintAfterRecharge || IfPrint) {
                             this.btnPrint.PerformClick();
                         }
                     } else {

@@ -15,6 +15,8 @@ using EVMETOR.FOOD.VIP;
 using System.Collections;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
+using SIPinYinHelper = EVMETOR.Client.Common.ChinesePinYinHelper;
+using t_bd_branch_info = EVMETOR.Renbenor.Model.t_bd_branch_info;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
@@ -48,6 +50,11 @@ namespace EVMETOR.FOOD.Client.Modules
 
             InitializeComponent();
         }
+
+        /// <summary>
+        /// 登陆操作员（前台打开会员维护时传入）
+        /// </summary>
+        public string CurOperId { get { return _operId; } set { _operId = value; } }
 
         public FrmVipInfo(string operId)
             : this()

@@ -23,7 +23,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.dgvList = new EVMETOR.ExControls.DataGridViewEx();
+            this.dgvList = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.pnlQuery = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.pnlResult = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.pnlResultDgv = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
@@ -223,7 +223,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         #endregion
 
-        private EVMETOR.ExControls.DataGridViewEx dgvList;
+        private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvList;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlQuery;
         private EVMETOR.Renbenor.ExControls.PanelFrameEx pnlResult;
         private EVMETOR.Win.Controls.PanelFrameTitleEx lblResultTitle;

@@ -98,9 +98,9 @@ namespace EVMETOR.FOOD.Client.Modules
             Close();
         }
 
-        private List<Object> GetColumnsList()
+        private List<DataColumnParm> GetColumnsList()
         {
-            return new List<object>
+            return new List<DataColumnParm>
                        {   
                       new DataColumnParm("card_id", "卡ID"),
                       new DataColumnParm("card_no", "卡号"),
