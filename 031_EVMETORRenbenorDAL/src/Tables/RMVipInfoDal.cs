@@ -363,10 +363,10 @@ namespace EVMETOR.Renbenor.DAL
                 + DBHelper.ExecuteSql("update t_rm_vip_good_flow set card_id = @new_id where card_id = @old_id", P("@new_id", new_card_id), P("@old_id", old_card_id));
         }
 
-        /// <summary>门店的储值授权（t_rm_vip_type 中允许储值的类型；门店列在树中别处未见，branch_no 仅作筛选）</summary>
+        /// <summary>门店的储值授权（t_sys_saving_grant：授权金额 grant_amt、期间类型 grant_type）</summary>
         public DataTable GetSavingGrant(string branch_no)
         {
-            return DBHelper.GetData("select * from t_rm_vip_type where isnull(saving_flag, '0') <> '0'");
+            return DBHelper.GetData("select * from t_sys_saving_grant where branch_no = @branch_no", P("@branch_no", branch_no ?? string.Empty));
         }
 
         /// <summary>期间内有充值（储值流水）的会员及其充值合计</summary>

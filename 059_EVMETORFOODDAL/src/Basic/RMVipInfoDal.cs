@@ -213,14 +213,6 @@ namespace EVMETOR.FOOD.DAL
         }
 
         /// <summary>
-        /// 门店的储值授权（t_sys_saving_grant：授权金额 grant_amt、期间类型 grant_type）
-        /// </summary>
-        public new DataTable GetSavingGrant(string branch_no)
-        {
-            return DBHelper.GetData("select * from t_sys_saving_grant where branch_no = @branch_no", P("@branch_no", branch_no ?? string.Empty));
-        }
-
-        /// <summary>
         /// 门店期间内的充值合计（sav_amt，一行）
         /// </summary>
         public DataTable GetSavingAmt(string branch_no, DateTime BeginDate, DateTime EndDate)
