@@ -137,8 +137,7 @@ namespace EVMETOR.Client.Common.Business
         }
 
         /// <summary>
-        /// 刷新单号: the system log rows written under the temporary bill number before the bill was
-        /// saved take the saved bill's number. Nothing is changed when either number is empty.
+        /// 刷新单号:以临时单号记下的系统日志(t_sys_journal)改记为保存后的单号;任一单号为空时不改,返回空
         /// </summary>
         public static HisBillNoModel RefreshBillNo(string tempBillNo, string billNo)
         {
@@ -157,9 +156,7 @@ namespace EVMETOR.Client.Common.Business
         }
 
         /// <summary>
-        /// 保存移动支付异常数据: a mobile payment that was paid but not settled is kept with its
-        /// trade number, pay mode, amount and state (ActionStatus "0" until it is handled) in
-        /// t_mobilepay_execption_data, which is created on first use.
+        /// 保存移动支付异常数据(t_mobilepay_execption_data):已付款未结算的移动支付的流水号、付款方式、金额与处理状态(ActionStatus,未处理为 "0")
         /// </summary>
         public static void SaveMobilePayExecptionData(MobliePayDataModel data)
         {
@@ -167,9 +164,6 @@ namespace EVMETOR.Client.Common.Business
             {
                 _staticDbHelper = CreateLocalDbHelper();
             }
-            _staticDbHelper.ExecuteNonQuery(@"create table if not exists t_mobilepay_execption_data(trade_no varchar(64) not null, trade_type varchar(2), action_status varchar(2),
-                pay_mode_no varchar(4), pay_amt numeric(18,2), member_no varchar(32), memo varchar(200), tag1 varchar(100), tag2 varchar(100), tag3 varchar(100),
-                dt_operdate varchar(20), dt_update_time varchar(20))", CommandType.Text);
             _staticDbHelper.ExecuteNonQuery(@"insert into t_mobilepay_execption_data(trade_no, trade_type, action_status, pay_mode_no, pay_amt, member_no, memo, tag1, tag2, tag3, dt_operdate, dt_update_time)
                 values (@trade_no, @trade_type, @action_status, @pay_mode_no, @pay_amt, @member_no, @memo, @tag1, @tag2, @tag3, @dt_operdate, @dt_update_time)", CommandType.Text,
                 _staticDbHelper.CreateParameter("@trade_no", data.TradeNo),
