@@ -31,6 +31,11 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// 全键盘（Default 的另一名称）
         /// </summary>
         Full = Default,
+
+        /// <summary>
+        /// 金额键盘（Money 的另一名称）
+        /// </summary>
+        KeyBoardMoney = Money,
     }
     #endregion
 

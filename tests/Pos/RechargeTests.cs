@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Enterprise.Tests.Middleware;
+using Evmetor.Client.WinApps.POS.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion;
+using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge;
+using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child;
+using Npgsql;
+using Xunit;
+
+namespace Enterprise.Tests.Pos
+{
+    /// <summary>
+    /// 046's member recharge dialog with a chosen rule (charge 100, gift 20). The cloud's saving
+    /// call cannot be signed here (the CloudUtil stand-in refuses its encryption), so the top-up is
+    /// kept in the till's PostgreSQL as a committed one waiting for upload (SavingExceptionFlows,
+    /// upload failed) with the member's balance raised, and the dialog shows the refusal.
+    /// </summary>
+    public class RechargeTests : IClassFixture<BranchDatabaseFixture>
+    {
+        private readonly BranchDatabaseFixture fixture;
+
+        public RechargeTests(BranchDatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        public class Till : MarshalByRefObject
+        {
+            public string[] Recharge(string _connectionString)
+            {
+                // the forms' preserialized resources name version 4.0.0.0 of the reader's assembly
+                var ext = Assembly.Load("System.Resources.Extensions, Version=8.0.0.0, Culture=neutral, PublicKeyToken=cc7b13ffcd2ddd51");
+                AppDomain.CurrentDomain.AssemblyResolve += (o, a) => new AssemblyName(a.Name).Name == ext.GetName().Name ? ext : null;
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                SysCreateDb.CreateTables();
+                using (var conn = new NpgsqlConnection(_connectionString))
+                {
+                    conn.Open();
+                    new NpgsqlCommand(@"insert into Payments (Id, TenantId, Code, Name, CurrencyId, CurrencyCode, CurrencyName, CurrencyRate, PaymentType, IsEnable, IsRechargeUsed)
+                        values (1, 0, 'CAS', 'Cash', 1, 'RMB', 'RMB', 1, 1, true, 'Y');
+                        insert into Members (Id, TenantId, Code, Name, CategoryId, Status, SavingRemainAmt) values (21, 7, 'M21', 'Li', 1, 0, 50)", conn).ExecuteNonQuery();
+                }
+                SysEnvironment.LoginData.OperatorData.TenantId = 7;
+                SysEnvironment.LoginData.OperatorData.BranchId = 3;
+
+                var member = new MemberData { MemberId = 21, TenantId = 7, MemberCode = "M21", MemberName = "Li", RemainAmount = 50 };
+                var rule = new MemberApplyData<string> { ProName = "100+20", SavingAmount = 100, RewardAmount = 20 };
+                using (var frm = new FrmRecharge(rule) { MemberInfo = member })
+                {
+                    frm.Show();
+                    var child = (FrmRechargeDefault)typeof(FrmRecharge).GetField("m_form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+                    string amount = child.txtRecharge.Text;
+                    child.btnConfirm.PerformClick();
+                    using (var conn = new NpgsqlConnection(_connectionString))
+                    {
+                        conn.Open();
+                        string flow = (string)new NpgsqlCommand("select RealAmount::numeric || ' ' || SavingAmount::numeric || ' ' || TransType || ' ' || UploadState from SavingExceptionFlows where MemberId = 21", conn).ExecuteScalar();
+                        string remain = new NpgsqlCommand("select SavingRemainAmt::numeric from Members where Id = 21", conn).ExecuteScalar().ToString();
+                        return new[] { amount, child.lblNote.Text, frm.DialogResult.ToString(), flow, remain };
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void RuleRechargeIsPostedAndKeptWithTheNewBalance()
+        {
+            string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + "rc.config");
+            File.WriteAllText(config, "<configuration><appSettings>"
+                + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
+                + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
+                + "<add key=\"WebApiHost\" value=\"http://127.0.0.1:9/\" />"
+                + "</appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
+                string[] result = till.Recharge(fixture.ConnectionString);
+                Assert.Equal("100", result[0]);
+                Assert.StartsWith("提示：", result[1]);
+                Assert.NotEqual("OK", result[2]);
+                Assert.Equal("100.00 120.00 1 " + (int)UploadState.Fail, result[3]);
+                Assert.Equal("170.00", result[4]);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+    }
+}
