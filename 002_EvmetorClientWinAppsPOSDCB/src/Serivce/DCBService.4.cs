@@ -220,7 +220,7 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
                     // The remark is treated as a numeric id into the "zf" mapping. When it maps to
                     // a taste, the taste name is used as the memo; otherwise the raw remark text
                     // is kept.
-                    var dcbTxt = this.IDMappingList.Find(x => x.TxtType == "zf" && x.NewID == StringTool.TryInt(remark));
+                    var dcbTxt = IDMappingList.Find(x => x.TxtType == "zf" && x.NewID == StringTool.TryInt(remark));
                     var memo = remark;
                     if (dcbTxt != null)
                     {
