@@ -65,6 +65,54 @@ namespace Enterprise.Tests.Pos
                     }
                 }
             }
+
+            public string[] StoredTickets(string _connectionString)
+            {
+                var ext = Assembly.Load("System.Resources.Extensions, Version=8.0.0.0, Culture=neutral, PublicKeyToken=cc7b13ffcd2ddd51");
+                AppDomain.CurrentDomain.AssemblyResolve += (o, a) => new AssemblyName(a.Name).Name == ext.GetName().Name ? ext : null;
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                SysCreateDb.CreateTables();
+                using (var conn = new NpgsqlConnection(_connectionString))
+                {
+                    conn.Open();
+                    new NpgsqlCommand(@"insert into MemberStoredTicketSheets (Id, TenantId, BranchId, Name, MemberCategoryId, Week, Status, Price, GiftMoney, GiftScore)
+                        values (5, 8, 3, 'Gold', 0, -1, 0, 200, 30, 10), (6, 8, 3, 'Silver', 2, -1, 0, 50, 5, 0)", conn).ExecuteNonQuery();
+                }
+                var member = new MemberData { MemberId = 22, TenantId = 8, MemberTypeId = 1, MemberCode = "M22", MemberName = "Wu", RemainAmount = 0 };
+                using (var frm = new FrmRecharge() { MemberInfo = member })
+                {
+                    frm.Show();
+                    var child = (FrmRechargeSelectRule)typeof(FrmRecharge).GetField("m_form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+                    var items = new string[child.lstRule.Items.Count];
+                    child.lstRule.Items.CopyTo(items, 0);
+                    return items;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The rule dialog lists the stored-value tickets (储值购券) the member's category may buy.
+        /// </summary>
+        [Fact]
+        public void RuleDialogListsTheMembersStoredTickets()
+        {
+            string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + "st.config");
+            File.WriteAllText(config, "<configuration><appSettings>"
+                + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
+                + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
+                + "</appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
+                Assert.Equal(new[] { "Gold  充200 送30 积分10", "自定义金额" }, till.StoredTickets(fixture.ConnectionString));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
         }
 
         [Fact]
