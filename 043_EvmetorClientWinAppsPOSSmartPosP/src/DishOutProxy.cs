@@ -144,7 +144,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy
             return _DishOutDao.DeleteByOrderNo(_billno);
         }
 
-        public SQLResult<List<DishOutData>> DishoutSave(SaleOrderData _orderData, List<SaleItemData> _saleItemDatas, string _hurry, string _dishflag)
+        public SQLResult<List<DishOutData>> DishoutSave(SaleOrderData _orderData, List<SaleItemData> _saleItemDatas, string _hurry = "", string _dishflag = "")
         {
             // Chooses which flow table the records go to. Self-service dine-in and orders with
             // desks other than Q000 are not off-flow; a desk named Q000 forces off-flow again.

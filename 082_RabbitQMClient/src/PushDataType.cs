@@ -32,7 +32,8 @@ namespace RabbitQMClient
         RpcWmOrder4=19,
         WmOrder4=20,
         WmSXMTOrder=21, //增量盛享卖提订单
-        BadComment = 22
+        BadComment = 22,
+        PushRpcMsg = 23 //RPC推送的基类默认类型
 
 
     }

@@ -77,6 +77,18 @@ namespace RabbitQMClient
         /// <summary>
         /// Last member; new members should take the next free number.
         /// </summary>
-        WctBranchException = 19
+        WctBranchException = 19,
+
+        // Names of the other version: the same query where one stands, else the next free numbers.
+        Default = None,
+        HandleOnlineConfirm = Confirm,
+        RequestOfflineData = RequestOfflineDataV2,
+        HandleOnlineCheckOut = 20,
+        ClientAutoConfirm = 21,
+        Wct3ErrorBillReply = 22,
+        Wct3RelieveTableReply = 23,
+        Wct3CollectMoneyReply = 24,
+        GetCheckOutSumCache = 25,
+        Close = 26
     }
 }

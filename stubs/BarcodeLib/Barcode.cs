@@ -11,6 +11,7 @@ namespace BarcodeLib
     {
         CODE128,
         CODE39,
+        QRCODE,
     }
 
     public enum AlignmentPositions
@@ -79,14 +80,17 @@ namespace BarcodeLib
             {
                 throw new ArgumentException("条码内容不能为空");
             }
-            bool[] modules = type == TYPE.CODE39 ? new ZXing.OneD.Code39Writer().encode(data) : new ZXing.OneD.Code128Writer().encode(data);
-            EncodedValue = string.Concat(Array.ConvertAll(modules, m => m ? "1" : "0"));
+            if (type != TYPE.QRCODE)
+            {
+                bool[] modules = type == TYPE.CODE39 ? new ZXing.OneD.Code39Writer().encode(data) : new ZXing.OneD.Code128Writer().encode(data);
+                EncodedValue = string.Concat(Array.ConvertAll(modules, m => m ? "1" : "0"));
+            }
             Width = width;
             Height = height;
             int labelHeight = IncludeLabel ? (int)Math.Ceiling(LabelFont.GetHeight()) + 2 : 0;
             var writer = new BarcodeWriter
             {
-                Format = type == TYPE.CODE39 ? BarcodeFormat.CODE_39 : BarcodeFormat.CODE_128,
+                Format = type == TYPE.QRCODE ? BarcodeFormat.QR_CODE : type == TYPE.CODE39 ? BarcodeFormat.CODE_39 : BarcodeFormat.CODE_128,
                 Options = new EncodingOptions { Width = width, Height = Math.Max(1, height - labelHeight), Margin = 0, PureBarcode = true },
             };
             Bitmap bars = writer.Write(data);

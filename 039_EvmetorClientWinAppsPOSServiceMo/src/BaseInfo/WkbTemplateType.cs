@@ -25,6 +25,16 @@ namespace Evmetor.Client.WinApps.POS.ServiceMode.BaseInfo
         /// 取餐超时提醒
         /// </summary>
         [Description("TEMPLATE_ID_PICKUP_TIMEOUT")]
-        取餐超时提醒 = 2
+        取餐超时提醒 = 2,
+
+        /// <summary>
+        /// 取餐提醒(微外卖)
+        /// </summary>
+        TakeOut = 取餐提醒,
+
+        /// <summary>
+        /// 取餐啦(小程序外卖/点餐,字段与取餐提醒不同)
+        /// </summary>
+        TakeAway = 3
     }
 }

@@ -320,7 +320,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// <summary>
         /// POS机PC端
         /// </summary>
-        POS = 4
+        POS = 4,
+        /// <summary>
+        /// 会员(支付渠道)
+        /// </summary>
+        Member = 5,
+        /// <summary>
+        /// 券中心(支付渠道)
+        /// </summary>
+        CouponCenter = 6,
+        /// <summary>
+        /// 优惠券(支付渠道)
+        /// </summary>
+        优惠券 = 7
     }
 
     /// <summary>

@@ -81,5 +81,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Receiving = 145,
         TakeOut = 146,
         Gettings = 147,
+        未审核 = UnConfirm,
+        派送中 = 配送中,
+        顾客结账 = 148,
+        出单厨打 = 149,
     }
 }

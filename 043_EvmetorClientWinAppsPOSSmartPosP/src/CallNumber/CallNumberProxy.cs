@@ -566,7 +566,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CallNumber
                         var msgObj = new WeChatMessage
                         {
                             MemberId = callNumData.MemberId.ToString(),//通知的会员
-                            TemplateType = (int)Common.WechatTemplateType.TakeMeal,//取餐通知
+                            TemplateType = (int)Common.WeChatTemplateType.TakeMeal,//取餐通知
                             Title = "取餐通知",//标题
                             First = "您好，您的餐品已制作完成，请取餐",
                             Keyword1 = callNumData.MealNum,//“订单编号”即展示的取餐号

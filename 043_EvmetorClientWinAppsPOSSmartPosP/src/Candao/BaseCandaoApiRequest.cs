@@ -287,7 +287,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
 				}
 				catch (Exception)
 				{
-					return TakeawayCandaoServiceType.POS;
+					return TakeawayCandaoServiceType.pos;
 				}
 			}
 		}

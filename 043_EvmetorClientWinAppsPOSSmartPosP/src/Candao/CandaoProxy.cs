@@ -222,7 +222,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
                 // For a known order, only a cancel status records a reason and creates a local
                 // return record; any other status just overwrites the stored status with an empty
                 // reason list.
-                if (unreadOrder.status == TakeawayCandaoOrderStatus.Cancel)
+                if ((TakeawayCandaoOrderStatus)unreadOrder.status == TakeawayCandaoOrderStatus.Cancel)
                 {
                     TakeawayOrderCancelReason cancelReason = new TakeawayOrderCancelReason();
                     // The platform sends no reason code, so a user cancellation is assumed and the
@@ -392,8 +392,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
             if (refundOrderDetail.status != TakeawayCandaoOrderRefundStatus.wait)
             {
                 var refundReason = new TakeawayOrderRefundReason();
-                refundReason.status = refundOrderDetail.status;
-                refundReason.refundType = refundOrderDetail.refundType;
+                refundReason.status = (TakeawayOrderRefundStatus)refundOrderDetail.status;
+                refundReason.refundType = (TakeawayRefundType)refundOrderDetail.refundType;
                 refundReason.refundId = refundOrderDetail.refundId;
                 refundReason.refundReason = refundOrderDetail.refundReason;
                 refundReason.refuseReason = refundOrderDetail.refuseReason;
@@ -411,7 +411,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
                 }
                 refundReasons.Add(refundReason);
             }
-            var updateRefundStatusSql = dbTakeawayOrder.UpdateRefundStatus(refundOrderDetail.orderId, refundOrderDetail.status, refundReasons);
+            var updateRefundStatusSql = dbTakeawayOrder.UpdateRefundStatus(refundOrderDetail.orderId, (TakeawayOrderRefundStatus)refundOrderDetail.status, refundReasons);
             if (!string.IsNullOrWhiteSpace(updateRefundStatusSql.ErrMessage))
             {
                 result.ErrMessage = updateRefundStatusSql.ErrMessage;
@@ -464,7 +464,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
             if (entityStatus == TakeawayOrderStatus.Cancel)
             {
                 TakeawayOrderCancelReason cancelReason = new TakeawayOrderCancelReason();
-                cancelReason.Reason = request.cancelReason;
+                cancelReason.Reason = (TakeawayCancelReason)request.cancelReason;
                 cancelReason.CancelName = request.cancelReasonName;
                 cancelReason.Note = request.cancelNote;
                 cancelReason.UpdateTime = request.updateTime;
@@ -499,7 +499,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
             var refundReasons = new List<TakeawayOrderRefundReason>();
             // As in polled refunds, a pending status stores no reason, so reason data is kept only
             // once a refund is decided.
-            if (request.status != TakeawayCandaoOrderRefundStatus.wait)
+            if ((TakeawayCandaoOrderRefundStatus)request.status != TakeawayCandaoOrderRefundStatus.wait)
             {
                 var refundReason = new TakeawayOrderRefundReason();
                 refundReason.status = request.status;
@@ -546,7 +546,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
                 result.ErrMessage = apiRes.ErrMessage;
                 return result;
             }
-            var sqlRes = new LocalDAL.Takeaway.TakeawayOrderDao().UpdateDeliveryStatus(request.orderId,request.driverStatus, request.deliverySysType, request.deliverySysName, request.deliveryOrderNo);
+            var sqlRes = new LocalDAL.Takeaway.TakeawayOrderDao().UpdateDeliveryStatus(request.orderId,(TakeawayDriverStatus)request.driverStatus, request.deliverySysType, request.deliverySysName, request.deliveryOrderNo);
             if (!string.IsNullOrWhiteSpace(sqlRes.ErrMessage))
             {
                 result.ErrMessage = sqlRes.ErrMessage;
@@ -638,7 +638,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
                 takeawayOrder.tableNum = candaoOrder.tableNum;
                 takeawayOrder.address = candaoOrder.address;
                 takeawayOrder.businessType = candaoOrder.businessType;
-                takeawayOrder.orderType = candaoOrder.orderType;
+                takeawayOrder.orderType = (TakeawayOrderType)candaoOrder.orderType;
                 takeawayOrder.book = candaoOrder.book;
                 // Optional platform timestamps are stored as "yyyy-MM-dd HH:mm:ss" text, or as an
                 // empty string when absent.
@@ -654,7 +654,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
                 takeawayOrder.isPayed = candaoOrder.isPayed;
                 takeawayOrder.currency = candaoOrder.currency;
                 takeawayOrder.isInvoice = candaoOrder.isInvoice;
-                takeawayOrder.invoiceType = candaoOrder.invoiceType;
+                takeawayOrder.invoiceType = (TakeawayInvoiceType)candaoOrder.invoiceType;
                 takeawayOrder.invoice = candaoOrder.invoice;
                 takeawayOrder.taxNo = candaoOrder.taxNo;
 
@@ -730,7 +730,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
 
                 takeawayOrder.deliverySysType = candaoOrder.deliverySysType;
                 takeawayOrder.deliverySysName = candaoOrder.deliverySysName;
-                takeawayOrder.driverStatus = candaoOrder.driverStatus;
+                takeawayOrder.driverStatus = (TakeawayDriverStatus)candaoOrder.driverStatus;
                 takeawayOrder.deliveryOrderNo = candaoOrder.deliveryOrderNo;
 
                 if (candaoOrder.orderDrivers != null)

@@ -42,6 +42,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Candao
 
 		public string consigneePhone { get; set; }
 
+		public string channel { get; set; }
+
 		public List<CandaoOrderRefundProduct> orderRefundProducts { get; set; }
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Microsoft.Common;
@@ -32,6 +33,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Coupon
            
 
             return result;
+        }
+
+        /// <summary>
+        /// 会员券的实收金额(按 MemberCouponId 查询云端)
+        /// </summary>
+        public SQLResult<List<SmartPosPro.LocalMode.Member.Archive.MemberCouponInComeAmount>> SelectInComeAmount(MemberCouponQuery _query)
+        {
+            return new MemberCouponService().SelectIncomeAmount(_query);
         }
 
         private SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData> GetServerCouponData(MemberCouponQuery _query)

@@ -2830,7 +2830,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
                 if (result["Code"] != null && result["Code"].ToString() == 0.ToString())
                 {
                     saleOrderData.OrderNo = _bill["BillNo"].ToString();
-                    saleOrderData.State = _status;
+                    saleOrderData.State = ConvertToOrderState(((int)_status).ToString());
                     dao.UpdateState(saleOrderData);
 
                     // A merge runs only on the first acceptance of a new order, and only when

@@ -2,6 +2,7 @@ using Microsoft.Common;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.Common.BarcodeLib;
+using BarcodeLib;
 using Evmetor.Client.WinApps.POS.Common.Extend;
 using Evmetor.Client.WinApps.POS.PrintDriver;
 using Evmetor.Client.WinApps.POS.PrintDriver.Enum;
@@ -197,7 +198,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PrintModel
                     {
                         // Images and the Custom codes print only in the 套打 mode. The continue also
                         // skips every name-based check below for this entry.
-                        if (winPrintModel != WinPrintModel.套打)
+                        if (winPrintModel != WinPrintModel.DOCUMENT)
                         {
                             continue;
                         }
@@ -233,7 +234,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PrintModel
                     }
                     if (item.Type == LocalMode.BizCom.CustomPrintParamType.Custom)
                     { 
-                        if (winPrintModel != WinPrintModel.套打)
+                        if (winPrintModel != WinPrintModel.DOCUMENT)
                         {
                             continue;
                         }

@@ -18,6 +18,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
 {
+    using Microsoft.Common; // SQLResult<> 取 Microsoft.Common 的(RabbitQMClient 也有一个)
     /// <summary>
     /// Handles pushed delivery-platform orders. Only UpdateItem acts on messages; AddItem only logs
     /// and DeleteItem does nothing.

@@ -97,7 +97,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                         return rr;
                     }
                 }
-                LocalMode.Sale.SaleOrder.SaleOrderData saleOrderDataData = ConvertToSaleOrderData(orderNo, deskData, deskDataList, cymend, lMemo);
+                LocalMode.Sale.SaleOrder.SaleOrderData saleOrderDataData = ConvertToSaleOrderData(orderNo, deskData, deskDataList, cymend, lMemo, request_.personnum, request_.addRessType);
                 saleOrderDataData.FromType = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderFromType.MiniApp_Desk;
                 saleOrderDataData.State = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderState.Waiting;
                 if (request_.personnum > 0)

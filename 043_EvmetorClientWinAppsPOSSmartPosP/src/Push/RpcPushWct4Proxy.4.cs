@@ -225,7 +225,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                         // The pushed order gets a fresh local id and the "new" action, so it is
                         // saved as an insert.
                         _saleOrdeData.OrderId = Guid.NewGuid().ToString();
-                        _saleOrdeData.AuxData = new AuxData
+                        _saleOrdeData.AuxData = new LocalMode.Common.ComBase.AuxData
                         {
                             Action = "new"
                         };
@@ -514,7 +514,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
 
                     // Counts received orders for the takeaway tip; this runs only after a
                     // successful save.
-                    Common.LocalDALCacheData.Instance.Takeaway.WctChildTip["received"].Count += 1;
+                    POS.Common.LocalDALCacheData.Instance.Takeaway.WctChildTip["received"].Count += 1;
                     //成功后
                     var _otherSettingProxy = new OtherSettingProxy("NULL");
                     // The order is committed automatically only when auto-account is on or the

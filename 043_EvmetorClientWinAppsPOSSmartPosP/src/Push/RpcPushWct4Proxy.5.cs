@@ -26,6 +26,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL;
+using WeChatTemplateType = Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common.WeChatTemplateType;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -29,6 +29,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintMode
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
 {
+    using Microsoft.Common; // SQLResult<> 取 Microsoft.Common 的(RabbitQMClient 也有一个)
     /// <summary>
     /// 微餐厅4.0业务
     /// </summary>

@@ -24,6 +24,7 @@ using System.Web;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
 {
+    using Microsoft.Common; // SQLResult<> 取 Microsoft.Common 的(RabbitQMClient 也有一个)
     /// <summary>
     /// WCT4.0门店端系统业务类封装
     /// </summary>

@@ -40,26 +40,26 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
         public override RpcResult<object> All(string _request)
         {
             base.m_completeEventParam = null;
-            m_fromType = OrderFromType.微外卖点餐;
-            PushDataType = PushDataType.微外卖点餐;
+            m_fromType = OrderFromType.WTA;
+            PushDataType = PushDataType.RpcWmOrder4;
             BaseRpcRequest data = JsonConvert.DeserializeObject<BaseRpcRequest>(_request);
             GLog.Instance.WriteLog($"{data.QueryType}微外卖Rpc推送：{_request}");
             RpcResult<object> res = new RpcResult<object>();
             switch (data.QueryType)
             {
-                case QueryType.获取订单号:
+                case QueryType.GetBillNo:
                     res = GetBillNo(data);
                     break;
-                case QueryType.请求离线获取数据:
+                case QueryType.RequestOfflineData:
                     res = RequestOfflineDataV2(data);
                     break;
-                case QueryType.检查是否可以结账:
+                case QueryType.CheckPay:
                     res = CheckPay(data);
                     break;
-                case QueryType.订单明细保存:
+                case QueryType.Finnish:
                     res = Finnish(data);
                     break;
-                case QueryType.处理线上结账:
+                case QueryType.HandleOnlineCheckOut:
                     res = HandleOnlineCheckOut(data);
                     break;
             }
@@ -187,7 +187,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 string billNo = req.billno;
                 string evmetor_uuid = req.evmetor_uuid;
                 bool isGift = req.kind == "0" ? true : false;
-                JArray array = req.saleInfos;
+                var array = req.saleInfos;
                 res.Data = $"订单[{billNo}]可以结账";
             }
             catch (Exception ex)
@@ -280,7 +280,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 m_completeEventParam = null;
             }
 
-            QueryType _queryType = QueryType.处理线上结账;
+            QueryType _queryType = QueryType.HandleOnlineCheckOut;
 
             // 扫码点餐处理线上订单失败的情况下，如果开关设置为“结账成功才有提示”，则确保为提示弹窗
             if (!string.IsNullOrEmpty(res.ErrMessage))
@@ -289,7 +289,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 if (errTip == "1")
                 {
                     m_completeEventParam = res.ErrMessage;
-                    _queryType = QueryType.测试链接;
+                    _queryType = QueryType.Default;
                 }
             }
 
@@ -502,7 +502,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     return res;
                 }
 
-                string deliver = saleOrderData.OrderDeliverType == OrderDeliverType.Pickup ? "自取" : "配送";
+                string deliver = saleOrderData.OrderDeliverType == OrderDeliverType.SelfTake ? "自取" : "配送";
                 string m_Sender_NoticeTitle = $"您有一笔新的微外卖{deliver}订单，请及时处理！";
                 string m_Sender_VoiceMsg = $"您有一笔新的微外卖{deliver}订单，请及时处理！";
                 if (otherSettingProxy.GetWctTakeAwayAuto() && tenantSellOutCheck)
@@ -610,7 +610,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             try
             {
                 KitchenPrintProxy kitchenPrintProxy = new KitchenPrintProxy();
-                kitchenPrintProxy.KitPrint(saleOrderData, saleItemDatas, KitPrintType.出新单);
+                kitchenPrintProxy.KitPrint(saleOrderData, saleItemDatas, KitPrintType.Order);
             }
             catch (Exception ex)
             {
@@ -628,7 +628,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 }
 
                 //打印微外卖自取单
-                if (saleOrderData.OrderDeliverType == OrderDeliverType.Pickup)
+                if (saleOrderData.OrderDeliverType == OrderDeliverType.SelfTake)
                 {
                     PrintTemplate pickupTemplate = new PrintTemplate();
                     printResult = pickupTemplate.WctTakeAwayBill(saleOrderData, saleItemDatas, "外送单", 1);

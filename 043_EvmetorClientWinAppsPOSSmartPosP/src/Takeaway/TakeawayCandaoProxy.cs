@@ -292,7 +292,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 {
                     brandId = request.brandId,
                     cancelNote = request.cancelNote,
-                    cancelReason = request.cancelReason,
+                    cancelReason = (TakeawayCandaoCancelReason)request.cancelReason,
                     cancelReasonName = request.cancelReasonName,
                     extOrderId = request.extOrderId,
                     extOrderNo = request.extOrderNo,
@@ -300,7 +300,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     orderNo = request.orderNo,
                     pickUpTime = request.pickUpTime,
                     sn = request.sn,
-                    status = request.status,
+                    status = (TakeawayCandaoOrderStatus)request.status,
                     storeId = request.storeId,
                     subStoreId = request.subStoreId,
                     takeNo = request.takeNo,
@@ -395,7 +395,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     deliveryOrderNo = request.deliveryOrderNo,
                     deliverySysName = request.deliverySysName,
                     deliverySysType = request.deliverySysType,
-                    driverStatus = request.driverStatus,
+                    driverStatus = (TakeawayCandaoDriverStatus)request.driverStatus,
                     extOrderId = request.extOrderId,
                     extOrderNo = request.extOrderNo,
                     fromType = request.fromType,
@@ -901,7 +901,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 }
                 else
                 {
-                    new KitchenPrintProxy().KitPrint(bill, bill.ItemList);
+                    new KitchenPrintProxy().KitPrint(bill, bill.ItemList, KitPrintType.Order);
                 }
             }
             catch (Exception ex)

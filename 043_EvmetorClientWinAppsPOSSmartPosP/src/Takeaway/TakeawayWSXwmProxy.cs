@@ -516,7 +516,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 {
                     brandId = request.brandId,
                     cancelNote = request.cancelNote,
-                    cancelReason = request.cancelReason,
+                    cancelReason = (TakeawayCandaoCancelReason)request.cancelReason,
                     cancelReasonName = request.cancelReasonName,
                     extOrderId = request.extOrderId,
                     extOrderNo = request.extOrderNo,
@@ -524,7 +524,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     orderNo = request.orderNo,
                     pickUpTime = request.pickUpTime,
                     sn = request.sn,
-                    status = request.status,
+                    status = (TakeawayCandaoOrderStatus)request.status,
                     storeId = request.storeId,
                     subStoreId = request.subStoreId,
                     takeNo = request.takeNo,
@@ -622,7 +622,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     deliveryOrderNo = request.deliveryOrderNo,
                     deliverySysName = request.deliverySysName,
                     deliverySysType = request.deliverySysType,
-                    driverStatus = request.driverStatus,
+                    driverStatus = (TakeawayCandaoDriverStatus)request.driverStatus,
                     extOrderId = request.extOrderId,
                     extOrderNo = request.extOrderNo,
                     fromType = request.fromType,
@@ -1286,7 +1286,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 }
                 else
                 {
-                    new KitchenPrintProxy().KitPrint(bill, bill.ItemList);
+                    new KitchenPrintProxy().KitPrint(bill, bill.ItemList, KitPrintType.Order);
                 }
             }
             catch (Exception ex)
@@ -2345,7 +2345,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             bill.FromType = ConvertToOrderFromType(order.fromType);
             bill.OrderDeliverType = ConvertToOrderDeliverType(order.orderType);
             bill.State = ConvertToOrderState(order.orderStatus);
-            bill.driverStatus = order.driverStatus;
+            bill.driverStatus = (DriverStatus)order.driverStatus;
             if (order.orderDriverList?.Count > 0)
             {
                 bill.DriverInfo = "配送人:" + order.orderDriverList[order.orderDriverList.Count - 1].name + "[电话:" + order.orderDriverList[order.orderDriverList.Count - 1].phone + "]";

@@ -169,7 +169,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 jsoninfo["channel"] = request.channel;
                 // Only REFUSED goes to the refuse endpoint; every other status, including values
                 // that are neither refuse nor agree, is posted to the agree endpoint.
-                if (request.status == TakeawayCandaoOrderRefundStatus.REFUSED)
+                if ((TakeawayCandaoOrderRefundStatus)request.status == TakeawayCandaoOrderRefundStatus.REFUSED)
                 {
                     result = SysConfig.API_SX_REFUND;
                     jsoninfo["reason"] = "拒绝";
@@ -382,7 +382,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 if ((int)unreadOrder.status == (int)TakeawayOrderStatus.已取消)
                 {
                     TakeawayOrderCancelReason reason = new TakeawayOrderCancelReason();
-                    reason.Reason = (TakeawayCancelReason)CanDaoCancelReason.用户主动取消订单;
+                    reason.Reason = (TakeawayCancelReason)TakeawayCandaoCancelReason.CustomerCancel;
                     reason.CancelName = unreadOrder.cancelReason;
                     reason.Note = "";
                     reason.UpdateTime = unreadOrder.updateTime;
@@ -517,8 +517,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             if (canDaoRefundOrder.status != TakeawayCandaoOrderRefundStatus.已同意退款)
             {
                 TakeawayOrderRefundReason reason = new TakeawayOrderRefundReason();
-                reason.status = canDaoRefundOrder.status;
-                reason.refundType = canDaoRefundOrder.refundType;
+                reason.status = (TakeawayOrderRefundStatus)canDaoRefundOrder.status;
+                reason.refundType = (TakeawayRefundType)canDaoRefundOrder.refundType;
                 reason.refundId = canDaoRefundOrder.refundId;
                 reason.refundReason = canDaoRefundOrder.refundReason;
                 reason.refuseReason = canDaoRefundOrder.refuseReason;
@@ -538,7 +538,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 refundOrder.Add(reason);
             }
 
-            var result = orderDao.UpdateRefundStatus(canDaoRefundOrder.orderId, (canDaoRefundOrder.status), refundOrder);
+            var result = orderDao.UpdateRefundStatus(canDaoRefundOrder.orderId, ((TakeawayOrderRefundStatus)canDaoRefundOrder.status), refundOrder);
             if (!string.IsNullOrWhiteSpace(result.ErrMessage))
             {
                 tempResult.ErrMessage = result.ErrMessage;
@@ -594,17 +594,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     //更新本地思迅外卖状态
                     var orderStatus = request.status;
                     var cancelReason = new List<TakeawayOrderCancelReason>();
-                    if (orderStatus == TakeawayOrderStatus.已取消)
+                    if ((TakeawayOrderStatus)orderStatus == TakeawayOrderStatus.已取消)
                     {
                         TakeawayOrderCancelReason reason = new TakeawayOrderCancelReason();
-                        reason.Reason = request.cancelReason;
+                        reason.Reason = (TakeawayCancelReason)request.cancelReason;
                         reason.CancelName = request.cancelReasonName;
                         reason.Note = request.cancelNote;
                         reason.UpdateTime = request.updateTime;
                         cancelReason.Add(reason);
                     }
 
-                    var result = new TakeawayOrderDao().UpdateOrderStatus(request.orderId, orderStatus, cancelReason);
+                    var result = new TakeawayOrderDao().UpdateOrderStatus(request.orderId, (TakeawayOrderStatus)orderStatus, cancelReason);
                     if (!string.IsNullOrWhiteSpace(result.ErrMessage))
                     {
                         GLog.Instance.WriteLog($"更新订单状态-更新Sixun订单:{request.orderId}, 更新本地数据失败:{ result.ErrMessage}", GLogEnum._Common);
@@ -645,7 +645,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             }
 
             var refundOrder = new List<TakeawayOrderRefundReason>();
-            if (request.status != TakeawayCandaoOrderRefundStatus.已同意退款)
+            if ((TakeawayCandaoOrderRefundStatus)request.status != TakeawayCandaoOrderRefundStatus.已同意退款)
             {
                 TakeawayOrderRefundReason reason = new TakeawayOrderRefundReason();
                 reason.status = request.status;
@@ -701,7 +701,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 return tempResult;
             }
             
-            var result = new TakeawayOrderDao().UpdateDeliveryStatus(request.orderId, request.driverStatus,request.deliverySysType,request.deliverySysName,request.deliveryOrderNo);
+            var result = new TakeawayOrderDao().UpdateDeliveryStatus(request.orderId, (TakeawayDriverStatus)request.driverStatus,request.deliverySysType,request.deliverySysName,request.deliveryOrderNo);
             if (!string.IsNullOrWhiteSpace(result.ErrMessage))
             {
                 tempResult.ErrMessage = result.ErrMessage;
@@ -812,7 +812,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 localTakeawayOrder.tableNum = candaoOrder.tableNum;
                 localTakeawayOrder.address = candaoOrder.address;
                 localTakeawayOrder.businessType = candaoOrder.businessType;
-                localTakeawayOrder.orderType = candaoOrder.orderType;
+                localTakeawayOrder.orderType = (TakeawayOrderType)candaoOrder.orderType;
                 localTakeawayOrder.book = candaoOrder.book;
                 // Platform timestamps are stored as "yyyy-MM-dd HH:mm:ss" strings. A missing value
                 // becomes an empty string rather than null.
@@ -828,7 +828,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 localTakeawayOrder.isPayed = candaoOrder.isPayed;
                 localTakeawayOrder.currency = candaoOrder.currency;
                 localTakeawayOrder.isInvoice = candaoOrder.isInvoice;
-                localTakeawayOrder.invoiceType = candaoOrder.invoiceType;
+                localTakeawayOrder.invoiceType = (TakeawayInvoiceType)candaoOrder.invoiceType;
                 localTakeawayOrder.invoice = candaoOrder.invoice;
                 localTakeawayOrder.taxNo = candaoOrder.taxNo;
                 if (candaoOrder.peopleNum == 99 || candaoOrder.peopleNum <= 0)
@@ -903,7 +903,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
 
                 localTakeawayOrder.deliverySysType = candaoOrder.deliverySysType;
                 localTakeawayOrder.deliverySysName = candaoOrder.deliverySysName;
-                localTakeawayOrder.driverStatus = candaoOrder.driverStatus;
+                localTakeawayOrder.driverStatus = (TakeawayDriverStatus)candaoOrder.driverStatus;
                 localTakeawayOrder.deliveryOrderNo = candaoOrder.deliveryOrderNo;
 
                 if (candaoOrder.orderDrivers != null)

@@ -19,7 +19,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
             get
             {
                 // Any stored value other than "1", including a missing one, reads as disabled.
-                m_enable = SystemParmProxy.GetValue("sp_enable", "0", -1, m_clientGuid: m_clientGuid).Equals("1");
+                m_enable = SystemParmProxy.GetValue("sp_enable", "0", -1, _LocalGuid: m_clientGuid).Equals("1");
                 return m_enable;
             }
             set
@@ -36,14 +36,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
                 {
                     SystemParmProxy.Npgsysparm.Add("sp_enable", m_enable ? "1" : "0");
                 }
-                SystemParmProxy.SetValue("sp_enable", m_enable ? "1" : "0", -1, m_clientGuid, sysParmsCategory: SysParmsCategory.ntmSmartPosPro);
+                SystemParmProxy.SetValue("sp_enable", m_enable ? "1" : "0", -1, m_clientGuid, _category: SysParmsCategory.DoubleScreenSetting);
             }
         }
 
         /// <summary>
         /// Static and read once per process, so all instances share the same terminal guid.
         /// </summary>
-        private static string m_clientGuid = Common.SysTool.GetClientGuid();
+        private static string m_clientGuid = POS.Common.SysTool.GetClientGuid();
 
         private bool m_medioEnable;
 
@@ -54,13 +54,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
         {
             get
             {
-                m_medioEnable = SystemParmProxy.GetValue("sp_medioenable", "0", -1, m_clientGuid: m_clientGuid).Equals("1");
+                m_medioEnable = SystemParmProxy.GetValue("sp_medioenable", "0", -1, _LocalGuid: m_clientGuid).Equals("1");
                 return m_medioEnable;
             }
             set
             {
                 m_medioEnable = value;
-                SystemParmProxy.SetValue("sp_medioenable", m_medioEnable ? "1" : "0", -1, m_clientGuid, sysParmsCategory: SysParmsCategory.ntmSmartPosPro);
+                SystemParmProxy.SetValue("sp_medioenable", m_medioEnable ? "1" : "0", -1, m_clientGuid, _category: SysParmsCategory.DoubleScreenSetting);
             }
         }
 
@@ -74,14 +74,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
             {
                 // Only "1" means full screen; the default "2" and any unknown value fall back to
                 // half of the order page.
-                m_model = SystemParmProxy.GetValue("sp_model", "2", -1, m_clientGuid: m_clientGuid).Equals("1") ? DoubleScreenModel.FullScreenModel : DoubleScreenModel.HalfOfOrderPage;
+                m_model = SystemParmProxy.GetValue("sp_model", "2", -1, _LocalGuid: m_clientGuid).Equals("1") ? DoubleScreenModel.FullScreenModel : DoubleScreenModel.ListModel;
                 return m_model;
             }
             set
             {
                 m_model = value;
                 // Written back as "1" or "2" so the getter's mapping round-trips.
-                SystemParmProxy.SetValue("sp_model", m_model == DoubleScreenModel.FullScreenModel ? "1" : "2", -1, m_clientGuid, sysParmsCategory: SysParmsCategory.ntmSmartPosPro);
+                SystemParmProxy.SetValue("sp_model", m_model == DoubleScreenModel.FullScreenModel ? "1" : "2", -1, m_clientGuid, _category: SysParmsCategory.DoubleScreenSetting);
             }
         }
 
@@ -93,7 +93,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
         {
             get
             {
-                m_imgPath = SystemParmProxy.GetValue("sp_imgPath", "", -1, m_clientGuid: m_clientGuid);
+                m_imgPath = SystemParmProxy.GetValue("sp_imgPath", "", -1, _LocalGuid: m_clientGuid);
                 return m_imgPath;
             }
             set
@@ -101,7 +101,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
                 // Null is stored as an empty string so the getter never returns null after a
                 // write.
                 m_imgPath = value == null ? "" : value;
-                SystemParmProxy.SetValue("sp_imgPath", m_imgPath, -1, m_clientGuid, sysParmsCategory: SysParmsCategory.ntmSmartPosPro);
+                SystemParmProxy.SetValue("sp_imgPath", m_imgPath, -1, m_clientGuid, _category: SysParmsCategory.DoubleScreenSetting);
             }
         }
 
@@ -115,7 +115,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
             {
                 // A missing or non-numeric value yields 3; a stored "0" or negative number is
                 // returned as is.
-                if (!int.TryParse(SystemParmProxy.GetValue("sp_playTimeSpan", "3", -1, m_clientGuid: m_clientGuid), out m_playTimeSpan))
+                if (!int.TryParse(SystemParmProxy.GetValue("sp_playTimeSpan", "3", -1, _LocalGuid: m_clientGuid), out m_playTimeSpan))
                 {
                     m_playTimeSpan = 3;
                 }
@@ -124,7 +124,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
             set
             {
                 m_playTimeSpan = value;
-                SystemParmProxy.SetValue("sp_playTimeSpan", m_playTimeSpan.ToString(), -1, m_clientGuid, sysParmsCategory: SysParmsCategory.ntmSmartPosPro);
+                SystemParmProxy.SetValue("sp_playTimeSpan", m_playTimeSpan.ToString(), -1, m_clientGuid, _category: SysParmsCategory.DoubleScreenSetting);
             }
         }
 
@@ -136,13 +136,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
         {
             get
             {
-                m_mediaPath = SystemParmProxy.GetValue("sp_medioPath", "", -1, m_clientGuid: m_clientGuid);
+                m_mediaPath = SystemParmProxy.GetValue("sp_medioPath", "", -1, _LocalGuid: m_clientGuid);
                 return m_mediaPath;
             }
             set
             {
                 m_mediaPath = value == null ? "" : value;
-                SystemParmProxy.SetValue("sp_medioPath", m_mediaPath, -1, m_clientGuid, sysParmsCategory: SysParmsCategory.ntmSmartPosPro);
+                SystemParmProxy.SetValue("sp_medioPath", m_mediaPath, -1, m_clientGuid, _category: SysParmsCategory.DoubleScreenSetting);
             }
         }
 
@@ -155,12 +155,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
             {
                 // No backing field; the stored text is returned unchanged, defaulting to
                 // "headSystem".
-                return SystemParmProxy.GetValue("sp_mediaType", "headSystem", -1, m_clientGuid: m_clientGuid);
+                return SystemParmProxy.GetValue("sp_mediaType", "headSystem", -1, _LocalGuid: m_clientGuid);
             }
             set
             {
                 // Unlike the path setters, null is passed through here without conversion.
-                SystemParmProxy.SetValue("sp_mediaType", value, -1, m_clientGuid, sysParmsCategory: SysParmsCategory.ntmSmartPosPro);
+                SystemParmProxy.SetValue("sp_mediaType", value, -1, m_clientGuid, _category: SysParmsCategory.DoubleScreenSetting);
             }
         }
 
@@ -172,13 +172,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
         {
             get
             {
-                m_twoDimeCodePath = SystemParmProxy.GetValue("sp_twoDimeCodePath", "", -1, m_clientGuid: m_clientGuid);
+                m_twoDimeCodePath = SystemParmProxy.GetValue("sp_twoDimeCodePath", "", -1, _LocalGuid: m_clientGuid);
                 return m_twoDimeCodePath;
             }
             set
             {
                 m_twoDimeCodePath = value == null ? "" : value;
-                SystemParmProxy.SetValue("sp_twoDimeCodePath", m_twoDimeCodePath, -1, m_clientGuid, sysParmsCategory: SysParmsCategory.ntmSmartPosPro);
+                SystemParmProxy.SetValue("sp_twoDimeCodePath", m_twoDimeCodePath, -1, m_clientGuid, _category: SysParmsCategory.DoubleScreenSetting);
             }
         }
 
@@ -190,14 +190,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
         {
             get
             {
-                m_remarks = SystemParmProxy.GetValue("sp_remarks", "", -1, m_clientGuid: m_clientGuid);
+                m_remarks = SystemParmProxy.GetValue("sp_remarks", "", -1, _LocalGuid: m_clientGuid);
                 return m_remarks;
             }
             set
             {
                 // Null is passed through unchanged, unlike the path setters.
                 m_remarks = value;
-                SystemParmProxy.SetValue("sp_remarks", m_remarks, -1, m_clientGuid, sysParmsCategory: SysParmsCategory.ntmSmartPosPro);
+                SystemParmProxy.SetValue("sp_remarks", m_remarks, -1, m_clientGuid, _category: SysParmsCategory.DoubleScreenSetting);
             }
         }
 
@@ -210,7 +210,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
             get
             {
                 // Unparsable values fall back to 5 seconds; range is not checked.
-                if (!int.TryParse(SystemParmProxy.GetValue("sp_notOperateTime", "5", -1, m_clientGuid: m_clientGuid), out m_notOperateTime))
+                if (!int.TryParse(SystemParmProxy.GetValue("sp_notOperateTime", "5", -1, _LocalGuid: m_clientGuid), out m_notOperateTime))
                 {
                     m_notOperateTime = 5;
                 }
@@ -219,7 +219,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
             set
             {
                 m_notOperateTime = value;
-                SystemParmProxy.SetValue("sp_notOperateTime", m_notOperateTime.ToString(), -1, m_clientGuid, sysParmsCategory: SysParmsCategory.ntmSmartPosPro);
+                SystemParmProxy.SetValue("sp_notOperateTime", m_notOperateTime.ToString(), -1, m_clientGuid, _category: SysParmsCategory.DoubleScreenSetting);
             }
         }
 
