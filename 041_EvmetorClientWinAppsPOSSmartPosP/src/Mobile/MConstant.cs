@@ -67,5 +67,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
 
         ZalreNo_Ali = 9,
         阿里 = 10,
+        Other = 11,
     }
 }

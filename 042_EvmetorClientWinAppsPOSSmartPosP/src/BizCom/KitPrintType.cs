@@ -72,5 +72,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         退级差单 = 64,
         级差单 = 65,
         增量模式打印 = 66,
+        已取消的菜品单 = Cancel,
     }
 }

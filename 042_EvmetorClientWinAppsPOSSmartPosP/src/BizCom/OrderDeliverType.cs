@@ -21,5 +21,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         OutSend = 13,
         Send = 14,
         Fetch = 15,
+        不送货 = SelfTake,
     }
 }

@@ -36,6 +36,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         MT_PT = 529,
         思迅外卖 = 530,
         微餐厅 = 531,
+        马上订餐 = 532,
     }
 
     /// <summary>
@@ -335,7 +336,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         AddOrder=1,
         UpdateOrderStatus=2,
         UpdateRefundStatus=3,
-        UpdateDeliveryStatus=4
+        UpdateDeliveryStatus=4,
+        // names of the other versions: the same push where one stands; the cancel push is its own
+        Create = AddOrder,
+        推送订单 = AddOrder,
+        Status = UpdateOrderStatus,
+        订单状态改变 = UpdateOrderStatus,
+        Refund = UpdateRefundStatus,
+        退款状态改变 = UpdateRefundStatus,
+        电召骑手状态 = UpdateDeliveryStatus,
+        Cancel = 5,
     }
    
 
@@ -449,6 +459,23 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         Accepted = 127,
         Waiting = 128,
         RefundCanceling = 129,
+        // names of the other versions: paid orders wait for the shop (UnReceive); new states take the next numbers
+        Paid = UnReceive,
+        支付成功 = UnReceive,
+        待确认 = UnConfirm,
+        已接单 = Received,
+        配送中 = Delivering,
+        已投递 = Delivered,
+        订单完成 = Finish,
+        Completed = Finish,
+        退款中 = Refunding,
+        已到店 = 130,
+        继续处理 = 131,
+        订单异常 = 132,
+        无效订单 = 133,
+        JustSend = 134,
+        FailedToSend = 135,
+        Customize = 136,
     }
 
     /// <summary>
@@ -1021,6 +1048,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         同意退款成功 = 29,
         驳回商家退款申请 = 30,
         强制退款 = 31,
+        // names of the other versions
+        退款审核中 = UserRequest,
+        用户撤销退款申请 = UserCalelRequest,
+        拒绝退款申请 = Reject,
+        已完成 = Success,
+        退款审核 = 32,
+        已处理 = 33,
+        平台代商家同意退款 = 34,
+        拒单商家同意退款 = 35,
     }
 
     /// <summary>
@@ -1187,6 +1223,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         StaffCard = 9,
         Unknown = -100,
         配送中 = 23,
+        无 = None,
     }
 
     /// <summary>
@@ -1476,5 +1513,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         Done = 33,
         Waiting = 34,
         return_Receive = 35,
+        自采外卖 = 36,
     }
 }

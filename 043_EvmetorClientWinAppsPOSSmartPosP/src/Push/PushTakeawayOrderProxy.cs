@@ -83,7 +83,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                         if (takeawayStatus.orderStatus == TakeawayOrderStatus.Paid)
                         {
                             ///保存入库
-                            m_proxy.SaveToLocal(order, UploadState.WaitPlan, false);
+                            m_proxy.SaveToLocal(order, UploadState.None, false);
                             new DishOutProxy().DishoutSave(order, order.ItemList, "", "");
                             m_proxy.PrintBill(order, false, takeawayStatus);
                             LocalDALCacheData.Instance.Takeaway.CandaoChildTip["confirmed"].Count += 1;
@@ -117,7 +117,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
         }
         /// <summary>
         /// Same flow as UpdateItem_candaomeituan, except paid new orders are saved as
-        /// UploadState.Unprocessed instead of WaitPlan.
+        /// UploadState.None instead of WaitPlan.
         /// </summary>
         private void UpdateItem_ele(PushTakeawayOrder push)
         {
@@ -135,7 +135,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                         if (takeawayStatus.orderStatus == TakeawayOrderStatus.Paid)
                         {
                             ///保存入库
-                            m_proxy.SaveToLocal(order, UploadState.Unprocessed, false);
+                            m_proxy.SaveToLocal(order, UploadState.None, false);
                             new DishOutProxy().DishoutSave(order, order.ItemList, "", "");
                             m_proxy.PrintBill(order, false, takeawayStatus);
                             LocalDALCacheData.Instance.Takeaway.CandaoChildTip["confirmed"].Count += 1;
@@ -192,7 +192,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             TakeawayOrderStatus.FailedToSend,
             TakeawayOrderStatus.Customize }.Contains(_status))
             {
-                m_proxy.SaveToLocal(_order, UploadState.Unprocessed, false);
+                m_proxy.SaveToLocal(_order, UploadState.None, false);
                 LocalDALCacheData.Instance.Takeaway.CandaoChildTip["confirmed"].Count += 1;
             }
             // 用户取消

@@ -108,7 +108,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                                     // The sale is saved as already uploaded, because the platform
                                     // already holds this order. Marking it not-uploaded would
                                     // queue a second upload.
-                                    takeawayWSXwmProxy.SaveToLocal(order, UploadState.已上传);
+                                    takeawayWSXwmProxy.SaveToLocal(order, UploadState.Uploaded);
                                     takeawayWSXwmProxy.PrintBill(order);
                                     takeawayWSXwmProxy.DishOutBill(order);
 
@@ -221,7 +221,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 case TakeawayOrderStatus.继续处理:
                     // The sale is saved as not uploaded, so the changed state is sent again on the
                     // next upload.
-                    m_proxy.SaveToLocal(_order, UploadState.未上传);
+                    m_proxy.SaveToLocal(_order, UploadState.None);
                     LocalDALCacheData.Instance.Takeaway.CandaoChildTip["confirmed"].Count++;
                     break;
                 case TakeawayOrderStatus.已接单:
@@ -278,7 +278,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                         SaleOrderData oderData = m_proxy.ConvertToSaleOrderData(order, true);
                         if (order.orderStatus == TakeawayOrderStatus.已接单)
                         {
-                            m_proxy.SaveToLocal(oderData, UploadState.未上传);
+                            m_proxy.SaveToLocal(oderData, UploadState.None);
                             new DishOutProxy().DishoutSave(oderData, oderData.ItemList, "", "");
                             m_proxy.PrintBill(oderData, false, order);
 

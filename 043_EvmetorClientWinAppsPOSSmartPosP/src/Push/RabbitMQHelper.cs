@@ -93,7 +93,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             {
                 RabbitClient.Client.ShoutDownEvent += (s, e) =>
                 {
-                    SysConfig.PushStatus = PushStatus.Disconnect;
+                    SysConfig.PushStatus = PushStatus.Shutdown;
                     GLog.Instance.WriteLog("MQ断开了", GLogEnum.Push);
                     if (e != null)
                     {
@@ -105,11 +105,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             {
                 RabbitClient.Client.RegisteredEvent += (s, e) =>
                 {
-                    if (SysConfig.PushStatus == PushStatus.Disconnect)
+                    if (SysConfig.PushStatus == PushStatus.Shutdown)
                     {
                         GLog.Instance.WriteLog("重新连接推送服务器成功", GLogEnum.Push);
                     }
-                    SysConfig.PushStatus = PushStatus.Normal;
+                    SysConfig.PushStatus = PushStatus.Connect;
                 };
             }
             RabbitClient.IsInitSuc = RabbitClient.Client.ReceiveMsg(config);
@@ -118,7 +118,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 // CompleteEvent is added on every successful connect, so if a later call connects
                 // again, the handler is attached again.
                 RabbitClient.Client.CompleteEvent += m_CompleteEvent;
-                SysConfig.PushStatus = PushStatus.Normal;
+                SysConfig.PushStatus = PushStatus.Connect;
                 GLog.Instance.WriteLog("连接推送服务器成功", GLogEnum.Push);
             }
             else

@@ -31,7 +31,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.TakeNo;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Coupon;
-using EvmetorAuthorize;
+
 using WCT3.PBWebBrowser;
 using Evmetor.Client.WinApps.POS;
 

@@ -24,6 +24,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway.Wwm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL;
 using Evmetor.Client.WinApps.POS.ServiceMode.BaseInfo;
 using EVMETOR.UnionPay;
+using GLog = Evmetor.Client.WinApps.POS.SmartLog.GLog;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,8 +46,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             // Reset on every call so a notice set by an earlier request is never raised again for
             // this one. Only CheckOutSum sets it.
             m_completeEventParam = null;
-            this.m_fromType = OrderFromType.WWM;
-            PushDataType = RabbitQMClient.PushDataType.WWM;
+            this.m_fromType = OrderFromType.WTA;
+            PushDataType = RabbitQMClient.PushDataType.WmOrder;
             RabbitQMClient.BaseRpcRequest _data = JsonConvert.DeserializeObject<RabbitQMClient.BaseRpcRequest>(_request);
             GLog.Instance.WriteLog(_data.QueryType.ToString() + "微外卖Rpc推送：" + _request, GLogEnum.WctTakeAway);
             RabbitQMClient.RpcResult<object> _result = new RabbitQMClient.RpcResult<object>();
@@ -168,7 +169,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     m_midMemos, 1, _addressType, "");
 
                 // The imported order starts in Init and is only accepted later, at CheckOutSum.
-                _saleOrderData.State = OrderState.Init;
+                _saleOrderData.State = OrderState.未审核;
 
                 // A person count of zero or less keeps whatever ConvertToSaleOrderData set.
                 if (_requestData.personnum > 0)
@@ -486,7 +487,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 // state.
                 if (_saleOrderData.PayList != null && _saleOrderData.PayList.Count > 0)
                 {
-                    _saleOrderData.PayState = OrderPayState.PartPay;
+                    _saleOrderData.PayState = OrderPayState.部分支付;
                 }
 
                 OtherSettingProxy _otherSettingProxy = new OtherSettingProxy("WctTakeAwayAuto");
@@ -496,7 +497,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     isAutoDone = false;
                 }
                 string _orderStateStr = "配送";
-                if (_saleOrderData.OrderDeliverType == OrderDeliverType.PickUp)
+                if (_saleOrderData.OrderDeliverType == OrderDeliverType.SelfTake)
                     _orderStateStr = "自取";
 
                 // Auto-accept needs the "WctTakeAwayAuto" setting on and full payment. Otherwise
@@ -504,7 +505,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 if (_otherSettingProxy.GetWctTakeAwayAuto() && isAutoDone)
                 {
                     // 顾客和商家两端自动接单配置
-                    _saleOrderData.State = OrderState.Order;
+                    _saleOrderData.State = OrderState.出单厨打;
                     //退还储值金额
                     List<PayItemData> savPayItems = _saleOrderData.PayList?.FindAll(f=>f.PayMode?.PayModeCode == "SAV");
                     if (savPayItems != null && savPayItems.Count > 0 && _saleOrderData.MemberInfo != null)
@@ -549,10 +550,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     string _voiceMsg = string.Format("微外卖{1}订单[{0}]已线上付款并自动接单！", _saleOrderNo ?? "", _orderStateStr);
                     // Auto-dispatch applies only to non-pickup orders with the auto-delivery
                     // setting on.
-                    if (_otherSettingProxy.GetWctTakeAwayAutoDelivery() && _saleOrderData.OrderDeliverType != OrderDeliverType.PickUp)
+                    if (_otherSettingProxy.GetWctTakeAwayAutoDelivery() && _saleOrderData.OrderDeliverType != OrderDeliverType.SelfTake)
                     {
                         // State was just set to Order above, so this check holds on this path.
-                        if (_saleOrderData.State == OrderState.Delivering || _saleOrderData.State == OrderState.Order)
+                        if (_saleOrderData.State == OrderState.Delivering || _saleOrderData.State == OrderState.出单厨打)
                         {
                             try
                             {
@@ -576,7 +577,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                                 return _result;
                             }
                             //已推送配送，状态设为已配送
-                            _saleOrderData.State = OrderState.Deliveried;
+                            _saleOrderData.State = OrderState.派送中;
                         }
                     }
                     // Picked up by the completion event raised in All after this method returns.
@@ -632,7 +633,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             try
             {
                 KitchenPrintProxy _kitchenPrintProxy = new KitchenPrintProxy();
-                _kitchenPrintProxy.KitPrint(saleOrderData, saleItemDatas, KitPrintType.NewOrderPrint, null, "");
+                _kitchenPrintProxy.KitPrint(saleOrderData, saleItemDatas, KitPrintType.Order, null, "");
             }
             catch (Exception ex)
             {
@@ -644,7 +645,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             {
                 PrintTemplate _printTemplate = new PrintTemplate();
                 Microsoft.Common.SQLResult<string> _initResult = _printTemplate.SaleReceipt(saleOrderData, saleItemDatas, "结账单"
-                    , false, 1, OrderFromType.WWM);
+                    , false, 1, OrderFromType.WTA);
                 // Errors containing "未开启" come from a print type that is switched off and are not
                 // logged.
                 if (!string.IsNullOrEmpty(_initResult.ErrMessage) && !_initResult.ErrMessage.Contains("未开启"))
@@ -653,7 +654,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 }
 
                 //打印配送单
-                if (saleOrderData.OrderDeliverType == OrderDeliverType.PickUp)
+                if (saleOrderData.OrderDeliverType == OrderDeliverType.SelfTake)
                 {
                     PrintTemplate _printTemplate2 = new PrintTemplate();
                     Microsoft.Common.SQLResult<string> _result2 = _printTemplate2.WctTakeAwayBill(saleOrderData, saleItemDatas, "外送单", 1);

@@ -1198,7 +1198,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 // The bill is printed only after ELM confirms with no error message.
                 if (string.IsNullOrEmpty(_r1.ErrMessage))
                 {
-                    _TakeawayELMProxy.PrinteEleBill(_order);
+                    _TakeawayELMProxy.PrintOrder(_order);
                 }
             }
             catch (Exception ex)
@@ -1352,7 +1352,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 if (_order == null) { _result.ErrMessage = "请选择配送订单！"; return _result; }
 
                 var _TakeawayELMProxy = new TakeawayELMProxy();
-                _TakeawayELMProxy.PrinteEleBill(_order, ib_printBill);
+                _TakeawayELMProxy.PrintOrder(_order, ib_printBill);
             }
             catch (Exception ex)
             {

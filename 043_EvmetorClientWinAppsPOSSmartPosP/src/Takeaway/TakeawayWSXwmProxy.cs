@@ -795,7 +795,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
         /// </summary>
         /// <param name="_order"></param>
         /// <returns></returns>
-        public Microsoft.Common.SQLResult<bool> CancelOrder(SaleOrderData _order, TakeawayOrderStatus status, string reason, bool ib_CanCelUp)
+        public Microsoft.Common.SQLResult<bool> CancelOrder(SaleOrderData _order, TakeawayOrderStatus status, string reason, bool ib_CanCelUp = true)
         {
             Microsoft.Common.SQLResult<bool> result = new SQLResult<bool>();
             string _orderId = _order.OrderId;

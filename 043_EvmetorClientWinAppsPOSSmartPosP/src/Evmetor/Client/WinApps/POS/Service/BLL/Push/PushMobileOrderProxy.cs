@@ -147,7 +147,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                         if (_newsaleflows != null && _newsaleflows.Count > 0)
                         {
                             //预打订单
-                            if (_bill["MobileOrderStatus"].ToString() == ((int)MOrderStatus.Receiving).ToString())
+                            if (_bill["MobileOrderStatus"].ToString() == ((int)MOrderStatus.服务器已接单).ToString())
                             {
                                 //打印标签
                                 Task.Factory.StartNew(() =>
@@ -192,12 +192,12 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                     Task.Factory.StartNew(() =>
                     {
                         //已支付且已确认的订单进行上传、本地删除
-                        if (_bill["PayStatus"].ToString() == ((int)MPayStatus.PayOver).ToString() && !string.IsNullOrEmpty(_bill["PayFlows"].ToString()))
+                        if (_bill["PayStatus"].ToString() == "1" && !string.IsNullOrEmpty(_bill["PayFlows"].ToString()))
                         {                            
                             // Only a bill that is paid, has payment flows and is in Receiving
                             // moves on to upload, so a repeated push after the state change does
                             // not upload it again.
-                            if (_bill["MobileOrderStatus"].ToString() == ((int)MOrderStatus.Receiving).ToString())
+                            if (_bill["MobileOrderStatus"].ToString() == ((int)MOrderStatus.服务器已接单).ToString())
                             {
                                 // The upload result is ignored, and the local copy is deleted and
                                 // printed whenever the status update succeeds.
@@ -205,7 +205,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                                 //上传支付订单
                                 CommitMobileOrder(_bill);
                                 //更改手机订单状态为订单上传中
-                                if (UpdateOrderStatus(_bill, MOrderStatus.CommitBill))
+                                if (UpdateOrderStatus(_bill, MOrderStatus.已结账))
                                 {
                                     //删除本地手机订单
                                     DelLocalMobileBill(_bill["BillNo"].ToString());
