@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Enterprise.Tests.Middleware;
+using Evmetor.Client.WinApps.POS.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using Npgsql;
+using Xunit;
+
+namespace Enterprise.Tests.Pos
+{
+    /// <summary>
+    /// 043's SaleOrderProxy settles a fast-food order into the till's offline tables on this
+    /// machine's PostgreSQL (041 OfflineOrderDao) and rebuilds it from them by its bill number.
+    /// </summary>
+    public class SaveToOfflineTests : IClassFixture<BranchDatabaseFixture>
+    {
+        private readonly BranchDatabaseFixture fixture;
+
+        public SaveToOfflineTests(BranchDatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        public class Till : MarshalByRefObject
+        {
+            /// <summary>Saves bill _billNo offline; answers the save's message and the order read back.</summary>
+            public string[] SaveAndReadBack(string _connectionString, string _billNo)
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                SysCreateDb.CreateTables();
+                using (var conn = new NpgsqlConnection(_connectionString))
+                {
+                    conn.Open();
+                    new NpgsqlCommand(@"insert into Categories (Id, TenantId, Name, Type) values (5, 7, 'Noodle', 0);
+                        insert into Items (Id, TenantId, BranchId, CategoryId, Code, Name, SalePrice) values (11, 7, 3, 5, 'I11', 'Noodles', 25)", conn).ExecuteNonQuery();
+                }
+                SysEnvironment.LoginData.OperatorData.TenantId = 7;
+                SysEnvironment.LoginData.OperatorData.BranchId = 3;
+                try
+                {
+                    var order = new SaleOrderData
+                    {
+                        OrderId = Guid.NewGuid().ToString(),
+                        OrderNo = _billNo,
+                        TenantId = 7,
+                        BranchId = 3,
+                        SaleType = OrderType.SALE,
+                        FromType = OrderFromType.Fast,
+                        TakeNo = "8",
+                        SaleAmount = 50,
+                    };
+                    order.ItemList.Add(new SaleItemData
+                    {
+                        OrderNo = _billNo,
+                        RowNo = 1,
+                        ItemId = 11,
+                        ItemData = new ItemData { ItemId = 11, ItemCode = "I11", ItemName = "Noodles" },
+                        OriginalPrice = 25,
+                        SalePrice = 25,
+                        SaleQuantity = 2,
+                        SaleAmount = 50,
+                    });
+                    var proxy = new SaleOrderProxy();
+                    var saved = proxy.SaveToOffline(order);
+                    var read = proxy.SelectOfflineById(new OfflineOrderQuery { TenantId = 7, BranchId = 3, BillNo = _billNo });
+                    if (read.Data == null)
+                        return new[] { saved.ErrMessage ?? "", read.ErrMessage };
+                    var item = read.Data.ItemList[0];
+                    return new[] { saved.ErrMessage ?? "", read.Data.OrderNo + " " + read.Data.ItemList.Count + " " + item.ItemName + " " + item.SaleQuantity.ToString("0.##") + " " + read.Data.SaleAmount.ToString("0.##") };
+                }
+                finally
+                {
+                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void SettledOrderIsReadBackFromTheOfflineTables()
+        {
+            string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + ".config");
+            File.WriteAllText(config, "<configuration><appSettings>"
+                + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
+                + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
+                + "</appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
+                string[] result = till.SaveAndReadBack(fixture.ConnectionString, "F0001");
+
+                Assert.Equal(new[] { "", "F0001 1 Noodles 2 50" }, result);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+    }
+}
