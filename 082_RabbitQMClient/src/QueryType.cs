@@ -89,6 +89,16 @@ namespace RabbitQMClient
         Wct3RelieveTableReply = 23,
         Wct3CollectMoneyReply = 24,
         GetCheckOutSumCache = 25,
-        Close = 26
+        Close = 26,
+
+        // The notices the till's index form shows, by the query whose handler raises them: an
+        // error tip (Default, text), the order refresh (GetOrder, "refresh"), the waiter's confirm
+        // (WaiterConfirm), the online checkout (HandleOnlineCheckOut, CheckOutSumParam).
+        QueryShow = Default,
+        QueryRefresh = GetOrder,
+        WaiterConfirmMsg = WaiterConfirm,
+        QueryIsPay = HandleOnlineCheckOut,
+        QueryPara = 27,
+        QueryOrder = 28
     }
 }
