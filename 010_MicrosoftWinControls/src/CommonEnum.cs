@@ -105,6 +105,16 @@ namespace Microsoft.WinControls.Default
         /// 日历图标（默认的 red_small 的另一名称）
         /// </summary>
         Calendar = red_small,
+
+        /// <summary>
+        /// 第二种图标（blue 的另一名称）
+        /// </summary>
+        Style2 = blue,
+
+        /// <summary>
+        /// 不显示图标
+        /// </summary>
+        Hide = 2,
     }
 
     /// <summary>
@@ -143,6 +153,15 @@ namespace Microsoft.WinControls.Default
         Rectangle,
         Solid,
 
+        /// <summary>
+        /// 只有箭头（TextArrow_Down 的另一名称）
+        /// </summary>
+        OnlyArrow = TextArrow_Down,
+
+        /// <summary>
+        /// 不画箭头
+        /// </summary>
+        None = 10,
     }
 
     /// <summary>
@@ -184,6 +203,7 @@ namespace Microsoft.WinControls.Default
         YHorizontalBoder,
         TopLeftRight,
         Move,
+        InExcludeTopBorder,
     }
 
     /// <summary>

@@ -41,6 +41,13 @@ namespace Microsoft.WinControls.Default.FlashPanel
             set { this.m_isDynamicShow = value; }
         }
 
+        /// <summary>
+        /// 圆角外观、按消息自动调整大小（设计器设置；都关闭时按面板自身的外观与大小显示）
+        /// </summary>
+        public bool IsApplyArcStyle { get; set; }
+
+        public bool IsAutoSize { get; set; }
+
         
 
         private void flashMessagePanel_load(object sender, EventArgs e)

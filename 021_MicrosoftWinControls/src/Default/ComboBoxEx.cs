@@ -133,6 +133,11 @@ namespace Microsoft.WinControls.Default {
         /// 绘制图标
         /// </summary>
         private void DrawIcon() {
+            // No arrow: the native button is painted over with the back colour.
+            if (m_arrowStyle == ArrowStyle.None) {
+                ClearIcon();
+                return;
+            }
             Bitmap icon = Resources.arrow_s4_down;
 
             switch (m_arrowStyle) {

@@ -31,6 +31,11 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// 全键盘（Default 的另一名称）
         /// </summary>
         Full = Default,
+
+        /// <summary>
+        /// 带小数点的数字键盘（Money 的另一名称）
+        /// </summary>
+        DecimalKeyBoard = Money,
     }
     #endregion
 
@@ -140,7 +145,13 @@ namespace Microsoft.WinControls.Default.KeyBoard
         Rect = None,
         RoundRect = None,
         EnterColor = None,
-        NoEvent = None
+        NoEvent = None,
+
+        /// <summary>
+        /// 确认键、删除键的外观：按设置的颜色画（None 的另一名称）
+        /// </summary>
+        Confirm = None,
+        Delete = None
     }
 
     #endregion
