@@ -639,7 +639,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos
         private void SetDelegate()
         {
             LoginSerListenProxy.StartListening();
-            LoginTool.LogError = new Func<string, bool>(this.ShowListeningMsg);
+            SmartPosPro.LoginTool.LogError = new Func<string, bool>(this.ShowListeningMsg);
             // The printer name is shown for network printers and the IP otherwise. OK means retry
             // the kitchen ticket.
             KitchenPrintProxy.ReTryPrintTask = ((KitPrintModel pm) => SysUIAssistor.ShowConfirm(string.Format("打印机[{0}]异常，是否重新打印当前厨打单？", (pm.Param.PrinterType == PrinterTypeEnum.Netrworkprinter) ? pm.Param.PrinterName : pm.Param.Ip), 0, 0, null) == DialogResult.OK);
@@ -840,7 +840,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos
             {
                 this.m_getEleOrderMessageFlag = true;
                 TakeawayELMProxy takeawayEleService = new TakeawayELMProxy();
-                SQLResult<JObject> _res = takeawayEleService.GetMessage();
+                Microsoft.Common.SQLResult<JObject> _res = takeawayEleService.GetMessage();
                 // The timer ticks on the UI thread, so Invoke runs this delegate at once, and the
                 // flag is cleared before the method returns.
                 base.Invoke(new Action(delegate
@@ -911,7 +911,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos
                 MobileProxy mobileProxy = new MobileProxy();
                 if (RabbitClient.Islock == false && RabbitClient.IsInitSuc == false && SysEnvironment.IsBreakNetwork == false)
 				{
-                    SQLResult<JObject> sQLResult = mobileProxy.RefreshOnlineMobileOrder();
+                    Microsoft.Common.SQLResult<JObject> sQLResult = mobileProxy.RefreshOnlineMobileOrder();
                     if (!string.IsNullOrEmpty(sQLResult.ErrMessage))
                     {
                         if (this.m_getMobileOrderMessageError++ > 5)
@@ -1006,7 +1006,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos
             // Clears the cached parameter dictionary so the next call reads it again.
             if (SystemParmProxy.Npgsysparm != null)
             SystemParmProxy.Npgsysparm.Clear();
-            var reParam = SystemParmProxy.GetSysParmDictionary();
+            SystemParmProxy.GetSysParmDictionary();
         }
 
         private bool ShowListeningMsg(string msg)
