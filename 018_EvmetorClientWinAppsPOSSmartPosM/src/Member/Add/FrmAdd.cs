@@ -58,6 +58,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Add
             {
                 baseInfo = new BaseInfo(this);
                 AddPanel(baseInfo);
+                baseInfo.SetMemberTypeDataSource();
             }
             else
             {

@@ -23,7 +23,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
             lvReport.Font = new Font("微软雅黑", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             lvReport.Columns.Add("项目", 220);
             lvReport.Columns.Add("笔数", 100, HorizontalAlignment.Right);
-            lvReport.Columns.Add("金额", 140, HorizontalAlignment.Right);
+            lvReport.Columns.Add("金额", 200, HorizontalAlignment.Right);
             this.Controls.Add(lvReport);
         }
 
