@@ -36,6 +36,11 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// 金额键盘（Money 的另一名称）
         /// </summary>
         KeyBoardMoney = Money,
+
+        /// <summary>
+        /// 带小数点的数字键盘（Money 的另一名称）
+        /// </summary>
+        DecimalKeyBoard = Money,
     }
     #endregion
 
@@ -145,7 +150,13 @@ namespace Microsoft.WinControls.Default.KeyBoard
         Rect = None,
         RoundRect = None,
         EnterColor = None,
-        NoEvent = None
+        NoEvent = None,
+
+        /// <summary>
+        /// 确认键、删除键的外观：按设置的颜色画（None 的另一名称）
+        /// </summary>
+        Confirm = None,
+        Delete = None
     }
 
     #endregion
