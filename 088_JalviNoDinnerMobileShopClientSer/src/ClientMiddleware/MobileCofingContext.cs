@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Mobile.Common;
+using EVMETOR.MobileShop.Model;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 
 namespace JalviNo.Dinner.MobileShop.ClientMiddleware.Common
 {
@@ -39,6 +41,24 @@ namespace JalviNo.Dinner.MobileShop.ClientMiddleware.Common
         /// 已注册的设备和下发给设备的设置；未载入时为 null（不做设备检查）
         /// </summary>
         public MobileDeviceConfig MobileConfig { get; set; }
+
+        /// <summary>
+        /// 最近一次读到的折扣方案
+        /// </summary>
+        public List<PlanDiscount> AllDisProjects { get; set; }
+
+        /// <summary>
+        /// 账单上的整单折扣（按账单号）
+        /// </summary>
+        public List<DiscountCacheModel> DisCacheList { get; set; } = new List<DiscountCacheModel>();
+
+        /// <summary>
+        /// 清除账单的折扣缓存
+        /// </summary>
+        public void ClearDiscountCacheInfo(string billno)
+        {
+            DisCacheList.RemoveAll(d => d.BillNo == billno);
+        }
 
         /// <summary>
         /// 记录移动POS日志

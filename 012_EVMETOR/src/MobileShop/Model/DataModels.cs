@@ -71,14 +71,4 @@ namespace MobileShop.Model
         [DataMember]
         public string vch_password { get; set; }
     }
-
-    //菜品折扣模型数据库存储缓存类
-    [Serializable()]
-    public class DiscountCacheModel
-    {
-        public string BillNo { get; set; }
-        public string DiscountType { get; set; }
-        public decimal DiscountVaule { get; set; }
-        public string DiscountProjectNo { get; set; }
-    }
 }
