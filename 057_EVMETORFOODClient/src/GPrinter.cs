@@ -14,6 +14,8 @@ using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Balance;
+using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+using GWinFont = EVMETOR.Hardware.Printer.Driver.GWinFont;
 
 namespace EVMETOR.FOOD.Client {
     /// <summary>

@@ -244,7 +244,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                     }
 
                 }
-                FrmImport frm = new FrmImport(dt, _transNo);
+                FrmImport frm = new FrmImport(dt, _transNo == SheetTransNo.采购订单 ? EVMETOR.Renbenor.Model.SheetTransNo.采购订单 : EVMETOR.Renbenor.Model.SheetTransNo.None);
                 DialogResult drresult = frm.ShowDialog();
                 if (drresult == DialogResult.Cancel)
                 {
