@@ -37,6 +37,14 @@ namespace EVMETOR.FOOD.Client.FormBase
         }
 
         /// <summary>
+        /// The column set by its kind (the list forms), as the table id it stands for.
+        /// </summary>
+        public void SetDataGridViewColumns(DataGridViewEx grid, string frmId, DataGridViewDataSetType setType)
+        {
+            SetDataGridViewColumns(grid, frmId, (int)setType);
+        }
+
+        /// <summary>
         /// Rebuilds the grid's columns. The listed forms always use ListColumn as declared. Others
         /// try the operator's saved layout for frmId and tableId, then the layout stored under
         /// operator "1001" with table 0, and otherwise save ListColumn as that fallback and use it.

@@ -13,7 +13,7 @@ using System.Diagnostics;
 
 namespace EVMETOR.FOOD.Client.FormBase
 {
-    public partial class FrmSheetListNew : FrmList
+    public partial class FrmSheetList : FrmList
     {
         #region Global Members
         /// <summary>
@@ -32,9 +32,13 @@ namespace EVMETOR.FOOD.Client.FormBase
         /// 主表调单单号
         /// </summary>
         protected string _sheetNo = string.Empty;
+        /// <summary>
+        /// 主表调单单号 (the row chosen, read by the sheet that opened this list)
+        /// </summary>
+        public string SheetNo { get { return _sheetNo; } }
         #endregion
         #region Constructors
-        public FrmSheetListNew()
+        public FrmSheetList()
         {
             InitializeComponent();
         }

@@ -1,6 +1,6 @@
 namespace EVMETOR.FOOD.Client.FormBase
 {
-    partial class FrmSheetListNew
+    partial class FrmSheetList
     {
         /// <summary>
         /// 必需的设计器变量。
@@ -27,7 +27,7 @@ namespace EVMETOR.FOOD.Client.FormBase
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetListNew));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetList));
             this.pnlCondition = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
             this.lblConditionTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
             this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
