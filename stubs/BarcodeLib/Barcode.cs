@@ -80,11 +80,9 @@ namespace BarcodeLib
             {
                 throw new ArgumentException("条码内容不能为空");
             }
-            if (type != TYPE.QRCODE)
-            {
-                bool[] modules = type == TYPE.CODE39 ? new ZXing.OneD.Code39Writer().encode(data) : new ZXing.OneD.Code128Writer().encode(data);
-                EncodedValue = string.Concat(Array.ConvertAll(modules, m => m ? "1" : "0"));
-            }
+            bool[] modules = type == TYPE.QRCODE ? new bool[0]
+                : type == TYPE.CODE39 ? new ZXing.OneD.Code39Writer().encode(data) : new ZXing.OneD.Code128Writer().encode(data);
+            EncodedValue = string.Concat(Array.ConvertAll(modules, m => m ? "1" : "0"));
             Width = width;
             Height = height;
             int labelHeight = IncludeLabel ? (int)Math.Ceiling(LabelFont.GetHeight()) + 2 : 0;
