@@ -21,5 +21,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Idle = 12,
         Finish = 13,
         WattingPaying = 14,
+        闲置 = Free,
+        占用 = Using,
+        暂结 = PrePay,
     }
 }

@@ -84,5 +84,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         TableMoney = 82,
         FixPrice = 83,
         FixRate = 84,
+        优惠券抵扣 = Coupon,
     }
 }

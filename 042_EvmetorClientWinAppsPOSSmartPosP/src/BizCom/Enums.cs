@@ -404,6 +404,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         WxSon = 104,
         WxOperation = 105,
         WxCheckout = 106,
+        点单 = 107,
+        买单 = 108,
         
     }
 

@@ -73,5 +73,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         级差单 = 65,
         增量模式打印 = 66,
         已取消的菜品单 = Cancel,
+        厨打 = Order,
+        厨打无打印机 = None,
+        等叫 = HangUp,
+        催菜 = HurryUp,
+        分单打印 = 67,
+        厨打完成 = 68,
     }
 }

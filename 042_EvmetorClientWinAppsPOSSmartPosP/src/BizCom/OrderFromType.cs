@@ -259,5 +259,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         RDcp = 275,
         Deliver = 276,
         CardOffApp = 277,
+        门店 = Desk,
+        开台 = 餐台,
+        移动开台 = MobileOrderTable,
+        移动点单 = MobilePos,
     }
 }

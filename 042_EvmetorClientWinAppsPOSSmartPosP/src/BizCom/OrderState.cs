@@ -85,5 +85,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         派送中 = 配送中,
         顾客结账 = 148,
         出单厨打 = 149,
+        结账 = Pay,
+        未结业 = Using,
     }
 }

@@ -63,5 +63,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         WaitForRelease = 55,
         PreBill = 56,
         Choosed = 57,
+        等叫 = WaitCall,
+        挂起 = Hangup,
+        催菜 = Urged,
+        已起叫 = Wakeup,
+        退菜 = Return,
+        沽清 = Discontinued,
+        已称重 = Weight,
+        分屏完成 = 58,
+        转台前锁定 = 59,
     }
 }

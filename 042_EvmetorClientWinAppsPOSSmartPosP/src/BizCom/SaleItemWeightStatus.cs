@@ -8,6 +8,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         None = 0,
         WaitWeight = 1,
         FinishWeight = 2,
-        Confirmed = 3
+        Confirmed = 3,
+        已称重未确认 = FinishWeight
     }
 }
