@@ -41,6 +41,7 @@ namespace RabbitQMClient
         DishStockMsg = ItemQty,
         OrderDerMessage = MobileOrder,
         WxOrderDerMessage = Wct4,
+        Wct3 = RpcWct3,
         TableBillSyncMsg = 24,
         TableBillMessageChange = 25
 

@@ -24,5 +24,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         闲置 = Free,
         占用 = Using,
         暂结 = PrePay,
+        Close = Idle,
     }
 }

@@ -10,5 +10,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Receive = 2,
         微店开台 = 3,
         Received = 4,
+        Close = None,
+        WaitConfim = UnReceive,
     }
 }

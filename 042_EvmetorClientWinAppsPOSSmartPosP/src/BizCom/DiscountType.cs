@@ -85,5 +85,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         FixPrice = 83,
         FixRate = 84,
         优惠券抵扣 = Coupon,
+        Comb = Package,
     }
 }

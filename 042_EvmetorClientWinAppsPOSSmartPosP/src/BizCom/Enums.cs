@@ -332,7 +332,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// <summary>
         /// 优惠券(支付渠道)
         /// </summary>
-        优惠券 = 7
+        优惠券 = 7,
+        WeChat = WCT
     }
 
     /// <summary>
@@ -406,6 +407,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         WxCheckout = 106,
         点单 = 107,
         买单 = 108,
+        Create = ScanOrder,
+        Pay = WxCheckout,
         
     }
 

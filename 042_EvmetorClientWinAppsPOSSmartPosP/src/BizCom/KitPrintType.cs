@@ -79,5 +79,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         催菜 = HurryUp,
         分单打印 = 67,
         厨打完成 = 68,
+        New = WctDishOrder,
     }
 }

@@ -13,5 +13,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         [Description("Table")]
         Table = 2,
         OrderSn = 3,
+        SaleOrder = OrderSn,
     }
 }

@@ -263,5 +263,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         开台 = 餐台,
         移动开台 = MobileOrderTable,
         移动点单 = MobilePos,
+        WCT = Wct,
     }
 }

@@ -41,5 +41,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         退款中 = 124,
         退款拒绝 = 125,
         OnLine = 126,
+        Waiting = Paying,
     }
 }

@@ -87,5 +87,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         出单厨打 = 149,
         结账 = Pay,
         未结业 = Using,
+        Cashed = PayEdButNotInTheKitchen,
     }
 }

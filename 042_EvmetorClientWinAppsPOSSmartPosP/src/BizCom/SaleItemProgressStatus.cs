@@ -72,5 +72,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         已称重 = Weight,
         分屏完成 = 58,
         转台前锁定 = 59,
+        Cooked = 已制作,
     }
 }

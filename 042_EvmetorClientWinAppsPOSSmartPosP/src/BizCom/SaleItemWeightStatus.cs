@@ -9,6 +9,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         WaitWeight = 1,
         FinishWeight = 2,
         Confirmed = 3,
-        已称重未确认 = FinishWeight
+        已称重未确认 = FinishWeight,
+        ExistWeight = WaitWeight
     }
 }

@@ -20,5 +20,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Wct
         Returning = 9,
         Settled = 10,
         ReturnProduct = 11,
+        NotExist = 12,
+        NeedConfirm = 13,
+        OnlinePayed = 14,
+        Cooked = 15,
+        Synchronous = 16,
+        SynAndReturn = 17,
     }
 }

@@ -111,7 +111,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 if ((EasyConfigCy.Instance.Config?.wct3Config?.WctErrorTip ?? "0") == "1")
                 {
                     m_completeEventParam = reslt.ErrMessage;
-                    queryType = QueryType.Instance;
+                    queryType = QueryType.Default;
                 }
             }
 
@@ -485,7 +485,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 }
 
                 //合并下单
-                RpcResult<List<SaleItemData>> merge = MergeItemList(bill.ItemList);
+                RabbitQMClient.SQLResult<List<SaleItemData>> merge = MergeItemList(bill.ItemList);
                 if (!string.IsNullOrEmpty(merge.ErrMessage))
                 {
                     reslt.ErrMessage = merge.ErrMessage;
@@ -547,7 +547,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                         nowOrderData = resultOrder.Data;
                     }
 
-                    if (nowOrderData != null && nowOrderData.State == OrderState.Instance)
+                    if (nowOrderData != null && nowOrderData.State == OrderState.Normal)
                     {
                         //把点菜数量还回去
                         var result = ReturnQuantity(_billNo);
@@ -647,7 +647,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 if (saleOrderData.DeskList != null && saleOrderData.DeskList.Count > 0)
                 {
                     //有些平板开没开微餐厅-->开台
-                    var deskResult = m_deskproxy.UpdataState(saleOrderData.DeskList, DeskState.Instance, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                    var deskResult = m_deskproxy.UpdataState(saleOrderData.DeskList, DeskState.Opening, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                     if (!string.IsNullOrEmpty(deskResult.ErrMessage))
                     {
                         reslt.ErrMessage = $"订单[{bill.OrderNo}]开桌出错:{deskResult.ErrMessage}";
@@ -827,7 +827,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
 
                 var bill = ConvertToSaleOrderData(_billNo, desk, tableList, billDishList, memoList, 1,0, "");
                 bill.FromType = OrderFromType.WCT;
-                bill.State = OrderState.Instance;
+                bill.State = OrderState.Normal;
                 
                 if (offlineData.personnum > 0)
                 {
@@ -929,7 +929,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 if (saleOrderData.DeskList != null && saleOrderData.DeskList.Count > 0)
                 {
                     //有些平板开没开微餐厅-->开台
-                    var deskResult = m_deskproxy.UpdataState(saleOrderData.DeskList, DeskState.Instance, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                    var deskResult = m_deskproxy.UpdataState(saleOrderData.DeskList, DeskState.Opening, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                     if (!string.IsNullOrEmpty(deskResult.ErrMessage))
                     {
                         reslt.ErrMessage = $"订单[{bill.OrderNo}]开桌出错:{deskResult.ErrMessage}";
@@ -1493,7 +1493,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 if (salesData != null)  //在线订单在本地
                 {
                     reslt.Data = BillState.NeedConfirm;
-                    if (salesData.State != OrderState.Instance)
+                    if (salesData.State != OrderState.Normal)
                     {
                         reslt.Data = BillState.OnlinePayed;
                     }
