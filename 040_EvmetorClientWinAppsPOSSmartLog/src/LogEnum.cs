@@ -290,6 +290,7 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
     public enum BillLogType
     {
         Sale,
-        NONE
+        NONE,
+        Normal = Sale
     }
 }

@@ -34,6 +34,19 @@ namespace Evmetor.Client.WinApps.POS.Common.Tools
         }
 
         /// <summary>
+        /// 转为long；为空或不是整数时返回默认值
+        /// </summary>
+        public static long TryLong(object obj, long defLong = 0)
+        {
+            long result;
+            if (obj == null || !long.TryParse(Convert.ToString(obj).Trim(), out result))
+            {
+                return defLong;
+            }
+            return result;
+        }
+
+        /// <summary>
         /// 转为double；为空或不是数字时返回默认值
         /// </summary>
         public static double TryDou(object obj, double defDou = 0)

@@ -86,5 +86,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         FixRate = 84,
         优惠券抵扣 = Coupon,
         Comb = Package,
+        Donation = 赠送,
     }
 }

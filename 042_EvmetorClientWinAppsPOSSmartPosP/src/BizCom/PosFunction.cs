@@ -68,5 +68,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         AddSeatCost = 0x1c,
         InvoiceQrcode = 29,
         Settle = 30,
+        DCB_LOGIN = 点菜宝,
     }
 }

@@ -32,6 +32,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         ItemSalePresent = 0x1000000,
         Exemption = 0x2000000,
         Report = 0x4000000,
-        Odd = 0x8000000
+        Odd = 0x8000000,
+        Presented = ItemSalePresent
     }
 }

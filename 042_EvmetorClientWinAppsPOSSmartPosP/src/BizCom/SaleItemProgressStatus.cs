@@ -73,5 +73,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         分屏完成 = 58,
         转台前锁定 = 59,
         Cooked = 已制作,
+        Cancel = Return,
+        Accounting = Discontinued,
+        WaitingTransmission = WaitPrint,
     }
 }

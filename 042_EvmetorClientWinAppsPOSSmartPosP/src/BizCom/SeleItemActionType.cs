@@ -24,5 +24,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         ReturnSale = 16,
         退项 = 17,
         Refund = 18,
+        Default = SALE,
     }
 }
