@@ -332,7 +332,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// <summary>
         /// 优惠券(支付渠道)
         /// </summary>
-        优惠券 = 7
+        优惠券 = 7,
+        WeChat = WCT
     }
 
     /// <summary>
@@ -404,6 +405,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         WxSon = 104,
         WxOperation = 105,
         WxCheckout = 106,
+        点单 = 107,
+        买单 = 108,
+        Create = ScanOrder,
+        Pay = WxCheckout,
         
     }
 
