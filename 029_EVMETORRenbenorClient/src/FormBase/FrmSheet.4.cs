@@ -203,8 +203,8 @@ namespace EVMETOR.Renbenor.Client.FormBase
 
                 // The parent window is told to refresh after a save attempt, whether the save
                 // succeeded or failed.
-                if (ew != null)
-                    ew(this, new EventArgs());
+                if (OnRefreshRequired != null)
+                    OnRefreshRequired(this, new EventArgs());
 
 
                 return;
@@ -429,8 +429,8 @@ namespace EVMETOR.Renbenor.Client.FormBase
                     this._sheetData.Work_date = DateTime.Now;
                     this._sheetRepository.Update(this._sheetData);
                     MsgBox.Show("审核成功！");
-                    if (ew != null)
-                        ew(this, new EventArgs());
+                    if (OnRefreshRequired != null)
+                        OnRefreshRequired(this, new EventArgs());
                     this.InitSheet();
                 }
                 catch (Exception ex)
@@ -572,8 +572,8 @@ namespace EVMETOR.Renbenor.Client.FormBase
                         // the repository deletes them.
                         this._sheetRepository.Delete(t_master);
                         //删除成功触发父窗体刷新事件
-                        if (ew != null)
-                            ew(this, new EventArgs());
+                        if (OnRefreshRequired != null)
+                            OnRefreshRequired(this, new EventArgs());
 
                         MsgBox.Show("单据删除成功！");
                         // Clearing the number stops InitSheet from loading the deleted sheet

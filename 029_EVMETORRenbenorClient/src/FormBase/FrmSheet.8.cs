@@ -661,6 +661,15 @@ namespace EVMETOR.Renbenor.Client.FormBase
         }
 
         /// <summary>
+        /// False, with the message, when a row other than rowIndex (the view index of the row
+        /// being edited) holds the item's sub code.
+        /// </summary>
+        protected bool FindSameItemSubNo(string itemSubNo, int rowIndex, ref string msg)
+        {
+            return FindSameItem(itemSubNo, rowIndex + 1, ref msg, "item_subno");
+        }
+
+        /// <summary>
         /// The items picked in the item dialog become detail rows: each picked row fills the
         /// detail columns of the same name. Sheets with their own pricing override this.
         /// </summary>
@@ -694,18 +703,43 @@ namespace EVMETOR.Renbenor.Client.FormBase
         /// </summary>
         private void tliExpr_Click(object sender, EventArgs e)
         {
+            List<string> editCols = GetEditExprEditCol();
+            List<string> canUseCols = GetEditExprCanUseCol();
+            new FrmEditExpression(this.dgvDetail, editCols, canUseCols, this.dgvDetail_CellEndEdit).ShowDialog();
+        }
+
+        /// <summary>
+        /// 公式可改的列（子类重载）: by default the number columns that are not read-only.
+        /// </summary>
+        protected virtual List<string> GetEditExprEditCol()
+        {
             List<string> editCols = new List<string>();
+            foreach (DataColumnParm col in this.dgvDetail.ListColumn)
+            {
+                if (IsExprNumberCol(col) && !col.IsReadonly)
+                    editCols.Add(col.ColumnName);
+            }
+            return editCols;
+        }
+
+        /// <summary>
+        /// 公式可引用的列（子类重载）: by default every number column.
+        /// </summary>
+        protected virtual List<string> GetEditExprCanUseCol()
+        {
             List<string> canUseCols = new List<string>();
             foreach (DataColumnParm col in this.dgvDetail.ListColumn)
             {
-                // Only number columns take part (money, price, quantity, rate, percent).
-                if (col.GlobalFormat < GlobalFormatType.Money || col.GlobalFormat > GlobalFormatType.Percent)
-                    continue;
-                canUseCols.Add(col.ColumnName);
-                if (!col.IsReadonly)
-                    editCols.Add(col.ColumnName);
+                if (IsExprNumberCol(col))
+                    canUseCols.Add(col.ColumnName);
             }
-            new FrmEditExpression(this.dgvDetail, editCols, canUseCols, this.dgvDetail_CellEndEdit).ShowDialog();
+            return canUseCols;
+        }
+
+        // Only number columns take part (money, price, quantity, rate, percent).
+        private static bool IsExprNumberCol(DataColumnParm col)
+        {
+            return col.GlobalFormat >= GlobalFormatType.Money && col.GlobalFormat <= GlobalFormatType.Percent;
         }
     }
 }

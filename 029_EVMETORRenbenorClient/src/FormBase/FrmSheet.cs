@@ -56,8 +56,10 @@ namespace EVMETOR.Renbenor.Client.FormBase
         /// <summary>第一次绑定时记下原本只读的控件</summary>
         protected bool _isFirstBinding = true;
         protected List<string> _defaultReadonlyControls = new List<string>();
+        /// <summary>单据打印（模板打印）的数据</summary>
+        protected EVMETOR.Renbenor.Client.Template.PrintInitData _printInitData = new EVMETOR.Renbenor.Client.Template.PrintInitData();
         /// <summary>单据保存之后的通知</summary>
-        public event EventHandler ew;
+        public event EventHandler OnRefreshRequired;
         /// <summary>单据类别</summary>
         public SheetTransNo TransNo
         {
@@ -83,6 +85,8 @@ namespace EVMETOR.Renbenor.Client.FormBase
         /// <summary>库存查询时做区分</summary>
         protected DataTable _DtPreItemNo;
         protected DataTable _DtPreTransItem;
+        /// <summary>导入时预取的商品资料（按单据的门店/供应商/客户取）</summary>
+        protected DataTable _DtPreItem;
         /// <summary>录入待导入的行</summary>
         DataTable _DtImportInput;
         /// <summary>每批处理的行数</summary>

@@ -1,4 +1,5 @@
 using System;
+using PagingEventArg = EVMETOR.ExControls.PagingEventArg;
 using Global = EVMETOR.Renbenor.Common.Global;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
@@ -476,7 +477,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             int index = 0;
             if (!isPageing)
             {
-                dt = this._pmBll.GetAppItem(Global.GVar.BranchNo, item_no, clsNo, brandNo, supNo, 0, 100000, out totalCount, isPageing);
+                dt = this._pmBll.GetAppItem(Global.GVar.BranchNo, item_no, clsNo, brandNo, supNo, 0, 100000, ref totalCount, isPageing);
                 this.dgvList.DataSource = dt;
             }
             else
@@ -485,7 +486,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 {
                     index = 0;
                 }
-                dt = this._pmBll.GetAppItem(Global.GVar.StockNo, item_no, clsNo, brandNo, supNo, 0, 100000, out totalCount, isPageing);
+                dt = this._pmBll.GetAppItem(Global.GVar.StockNo, item_no, clsNo, brandNo, supNo, 0, 100000, ref totalCount, isPageing);
                 this.dgvList.DataSource = dt;
             }
         }

@@ -1,4 +1,5 @@
 #region using
+using PagingEventArg = EVMETOR.ExControls.PagingEventArg;
 
 
 using System;

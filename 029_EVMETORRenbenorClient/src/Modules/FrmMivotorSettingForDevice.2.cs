@@ -1,3 +1,4 @@
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,3 +1,4 @@
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using System;
 using ColumnType = EVMETOR.ExControls.ColumnControl;
 using Global = EVMETOR.Renbenor.Common.Global;

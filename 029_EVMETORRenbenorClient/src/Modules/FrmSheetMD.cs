@@ -1017,14 +1017,14 @@ namespace EVMETOR.Renbenor.Client.Modules
         }
 
         #region 打印小票
-        protected override List<Device.PrintString> GetPosPrintList()
+        protected override List<PrintString> GetPosPrintList()
         {
-            List<Device.PrintString> list = new List<Device.PrintString>();
-            list.Add(new Device.PrintString(this.Text, Device.PrintInfo.PrtLen, ContentAlignment.MiddleCenter));
-            list.Add(new Device.PrintString("".PadLeft(Device.PrintInfo.PrtLen, '-')));
-            list.Add(new Device.PrintString("分店仓库:" + ucBranchNO.ObjName, Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
-            list.Add(new Device.PrintString("方    式:" + cbbDbNo.Text, Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
-            list.Add(new Device.PrintString("时    间:" + DateTime.Now.ToString("yyyy.MM.dd HH:mm:ss"), Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
+            List<PrintString> list = new List<PrintString>();
+            list.Add(new PrintString(this.Text, Device.PrintInfo.PrtLen, ContentAlignment.MiddleCenter));
+            list.Add(new PrintString("".PadLeft(Device.PrintInfo.PrtLen, '-')));
+            list.Add(new PrintString("分店仓库:" + ucBranchNO.ObjName, Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
+            list.Add(new PrintString("方    式:" + cbbDbNo.Text, Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
+            list.Add(new PrintString("时    间:" + DateTime.Now.ToString("yyyy.MM.dd HH:mm:ss"), Device.PrintInfo.PrtLen, ContentAlignment.MiddleLeft));
 
             GPrinter.GetDetailTitle(list);
 
@@ -1051,26 +1051,26 @@ namespace EVMETOR.Renbenor.Client.Modules
                 }
                 // Each receipt line is built from fixed-width columns (item, price, quantity,
                 // amount) whose widths come from PrintInfo.
-                strLine = Device.PrintString.PrintStrAlignEx(itemNo, Device.PrintInfo.ItemLen, ContentAlignment.MiddleLeft);
-                strLine += Device.PrintString.PrintStrAlignEx(SIString.TryDec(dr["valid_price"]).ToString("0.00"), Device.PrintInfo.PrcLen, ContentAlignment.MiddleCenter);
-                strLine += Device.PrintString.PrintStrAlignEx(SIString.TryDec(dr["real_qty"]).ToString("0.00"), Device.PrintInfo.QtyLen, ContentAlignment.MiddleCenter);
-                strLine += Device.PrintString.PrintStrAlignEx(SIString.TryDec(dr["sub_amt"]).ToString("0.00"), Device.PrintInfo.CntLen, ContentAlignment.MiddleRight);
-                list.Add(new Device.PrintString(strLine));
+                strLine = PrintString.PrintStrAlignEx(itemNo, Device.PrintInfo.ItemLen, ContentAlignment.MiddleLeft);
+                strLine += PrintString.PrintStrAlignEx(SIString.TryDec(dr["valid_price"]).ToString("0.00"), Device.PrintInfo.PrcLen, ContentAlignment.MiddleCenter);
+                strLine += PrintString.PrintStrAlignEx(SIString.TryDec(dr["real_qty"]).ToString("0.00"), Device.PrintInfo.QtyLen, ContentAlignment.MiddleCenter);
+                strLine += PrintString.PrintStrAlignEx(SIString.TryDec(dr["sub_amt"]).ToString("0.00"), Device.PrintInfo.CntLen, ContentAlignment.MiddleRight);
+                list.Add(new PrintString(strLine));
 
             }
 
 
-            list.Add(new Device.PrintString("".PadLeft(Device.PrintInfo.PrtLen, '-')));
-            strLine = Device.PrintString.PrintStrAlignEx("合计:", Device.PrintInfo.ItemLen, ContentAlignment.MiddleLeft);
-            strLine += Device.PrintString.PrintStrAlignEx(string.Empty, Device.PrintInfo.PrcLen, ContentAlignment.MiddleCenter);
-            strLine += Device.PrintString.PrintStrAlignEx(SIString.TryDec(dgvDetail.DtSource.Compute("Sum(real_qty)", "")).ToString("0.00"), Device.PrintInfo.QtyLen, ContentAlignment.MiddleCenter);
-            strLine += Device.PrintString.PrintStrAlignEx(SIString.TryDec(dgvDetail.DtSource.Compute("Sum(sub_amt)", "")).ToString("0.00"), Device.PrintInfo.CntLen, ContentAlignment.MiddleRight);
-            list.Add(new Device.PrintString(strLine));
-            list.Add(new Device.PrintString(string.Empty));
-            list.Add(new Device.PrintString("业 务 员:"));
-            list.Add(new Device.PrintString(string.Empty));
-            list.Add(new Device.PrintString("验货签名:"));
-            list.Add(new Device.PrintString(string.Empty));
+            list.Add(new PrintString("".PadLeft(Device.PrintInfo.PrtLen, '-')));
+            strLine = PrintString.PrintStrAlignEx("合计:", Device.PrintInfo.ItemLen, ContentAlignment.MiddleLeft);
+            strLine += PrintString.PrintStrAlignEx(string.Empty, Device.PrintInfo.PrcLen, ContentAlignment.MiddleCenter);
+            strLine += PrintString.PrintStrAlignEx(SIString.TryDec(dgvDetail.DtSource.Compute("Sum(real_qty)", "")).ToString("0.00"), Device.PrintInfo.QtyLen, ContentAlignment.MiddleCenter);
+            strLine += PrintString.PrintStrAlignEx(SIString.TryDec(dgvDetail.DtSource.Compute("Sum(sub_amt)", "")).ToString("0.00"), Device.PrintInfo.CntLen, ContentAlignment.MiddleRight);
+            list.Add(new PrintString(strLine));
+            list.Add(new PrintString(string.Empty));
+            list.Add(new PrintString("业 务 员:"));
+            list.Add(new PrintString(string.Empty));
+            list.Add(new PrintString("验货签名:"));
+            list.Add(new PrintString(string.Empty));
             return list;
         }
 

@@ -1,4 +1,5 @@
 using System;
+using PagingEventArg = EVMETOR.ExControls.PagingEventArg;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections.Generic;

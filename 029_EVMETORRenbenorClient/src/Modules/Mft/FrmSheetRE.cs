@@ -1,5 +1,3 @@
-using TargetChangingEventArgs = EVMETOR.Win.Controls.ComplexCombox.TargetChangingEventArgs;
-using TargetChangingHandler = EVMETOR.Win.Controls.ComplexCombox.TargetChangingHandler;
 using System;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Model.Mft;

@@ -13,7 +13,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
     /// <summary>
     /// 功能: 券销售单据列表
     /// </summary>
-    public partial class FrmSheetListQS : FormBase.FrmSheetList
+    public partial class FrmSheetListQS : Client.FormBase.FrmSheetList
     {
         /// <summary>
         /// 功能: 券销售单据列表
