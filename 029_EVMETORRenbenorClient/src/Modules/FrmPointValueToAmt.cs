@@ -331,7 +331,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
 
                 string msg = "";
-                exec = _vipInfoBll.ScoreToSaveAmt(model, sheetNo, ref msg);
+                exec = _vipInfoBll.ScoreToSaveAmt(model, sheetNo, out msg);
                 if (exec)
                 {
                     MsgBox.Show("积分转储值成功！");

@@ -124,7 +124,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucdtEnd = new UControls.UCDateTime();
             this.txtSheetNo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.ucSCBranch = new UControls.UCSearchCodeName();
-            this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
+            this.labelEx1 = new EVMETOR.Renbenor.ExControls.LabelEx(this.components);
             this.pnlCondition.SuspendLayout();
             this.pnlContent.SuspendLayout();
             this.SuspendLayout();

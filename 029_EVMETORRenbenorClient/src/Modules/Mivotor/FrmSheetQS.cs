@@ -165,7 +165,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             // This check runs only while the sheet has no number yet, i.e. while it is a new
             // sheet. A saved sheet may keep its own customer even though that sheet is itself
             // unapproved.
-            if (string.IsNullOrEmpty(SIString.TryStr(uctlSheetNo.Value)) && _qSSheetMasterBll.ExistsNotApproveSheet(ucunSupcut.Value, ref sheet_no))
+            if (string.IsNullOrEmpty(SIString.TryStr(uctlSheetNo.Value)) && _qSSheetMasterBll.ExistsNotApproveSheet(ucunSupcut.Value, out sheet_no))
             {
                 MsgBox.Show(string.Format("客户[" + ucunSupcut.Value + "]存在单号为[" + sheet_no + "]的未审核单据，请先审核此单据！"));
                 // Puts back the customer that was on the sheet when it was loaded, not just an
