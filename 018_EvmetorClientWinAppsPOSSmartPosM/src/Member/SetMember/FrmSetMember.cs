@@ -16,6 +16,7 @@ using Microsoft.WinControls.Default.ListView;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Coupon;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Coupon;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;

@@ -13,15 +13,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
-using EvmetorBasePage;
-using EvmetorControlLibrary;
-using EvmetorCustomControl;
-using EvmetorCustomControl.SysBase;
-using EvmetorCustomControl.SysBase.Global;
-using EvmetorCustomControl.SysUIAssistor;
-using EvmetorDataDic;
-using EvmetorGlobalParam;
-using EvmetorVirtualKeyboard;
 using System;
 using System.Windows.Forms;
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
-using AxWMPLib;
 using Microsoft.Common;
 using Microsoft.WinControls.Default.DataGrid;
 using Newtonsoft.Json;
@@ -20,6 +19,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
+using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.AmoutSummary;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Common
 {

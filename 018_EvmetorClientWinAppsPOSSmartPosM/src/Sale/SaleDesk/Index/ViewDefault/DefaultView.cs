@@ -18,7 +18,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.ViewDe
         /// <summary>
         /// 用餐详细
         /// </summary>
-        public Detail detail;//右侧
+        public Detail.Detail detail;//右侧
 
         public DefaultView(FrmMain _mainForm)
         {
@@ -37,7 +37,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.ViewDe
             // Call this once before any other member. Until it runs, detail and deskList are null
             // and every method that passes work on throws. A second call would add another pair of
             // panels and overwrite both fields.
-            Detail frmD = detail = new Detail(mainForm, this);
+            Detail.Detail frmD = detail = new Detail.Detail(mainForm, this);
             areaDetail.Controls.Add(frmD);
             frmD.Dock = DockStyle.Fill;
             frmD.InitFace();
