@@ -189,7 +189,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Com
         /// <param name="_prompt">提示语</param>
         /// <param name="_font">字体</param>
         /// <returns>窗体对话框结果</returns>
-        public static DialogResult ShowConfirmWithOffset(string _prompt, string _note, int _offsetTop = 0, Font _font = null, bool _backgroup = false, string note1 = "")
+        public static DialogResult ShowConfirmWithOffset(string _prompt, string _note = "", int _offsetTop = 0, Font _font = null, bool _backgroup = false, string note1 = "")
         {
             // The _note argument is not forwarded; an empty note is passed instead.
             return ShowConfirm(_prompt, "", 0, 0, _offsetTop: _offsetTop, _font: _font, _backgrooup: _backgroup, _note1: note1);
