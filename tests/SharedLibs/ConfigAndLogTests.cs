@@ -56,9 +56,10 @@ namespace Enterprise.Tests.SharedLibs
             }
         }
 
+        // GLog writes on the thread pool, which the tests run before this one may keep busy for a while.
         private static bool WaitFor(Func<bool> done)
         {
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < 600; i++)
             {
                 try
                 {
