@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
+using AxWMPLib;
 using Microsoft.Common;
 using Microsoft.WinControls.Default.DataGrid;
 using Newtonsoft.Json;

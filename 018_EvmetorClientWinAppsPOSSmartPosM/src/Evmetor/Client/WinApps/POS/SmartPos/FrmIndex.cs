@@ -1006,7 +1006,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos
             // Clears the cached parameter dictionary so the next call reads it again.
             if (SystemParmProxy.Npgsysparm != null)
             SystemParmProxy.Npgsysparm.Clear();
-            SystemParmProxy.GetSysParmDictionary();
+            var reParam = SystemParmProxy.GetSysParmDictionary();
         }
 
         private bool ShowListeningMsg(string msg)
