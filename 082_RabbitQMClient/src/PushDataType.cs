@@ -34,7 +34,6 @@ namespace RabbitQMClient
         WmSXMTOrder=21, //增量盛享卖提订单
         BadComment = 22,
         PushRpcMsg = 23, //RPC推送的基类默认类型
-        // 首页按推送类型处理的名称:同一推送处理者的类型,桌单同步两种取新号
         OperatorMessage = OperatorPwd,
         OperatorPositionMessage = ServerOrder,
         TakeawayFlow = TakeawayOrder,

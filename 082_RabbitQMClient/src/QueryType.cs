@@ -79,7 +79,6 @@ namespace RabbitQMClient
         /// </summary>
         WctBranchException = 19,
 
-        // Names of the other version: the same query where one stands, else the next free numbers.
         Default = None,
         HandleOnlineConfirm = Confirm,
         RequestOfflineData = RequestOfflineDataV2,

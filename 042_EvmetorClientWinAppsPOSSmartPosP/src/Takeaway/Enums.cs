@@ -337,7 +337,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         UpdateOrderStatus=2,
         UpdateRefundStatus=3,
         UpdateDeliveryStatus=4,
-        // names of the other versions: the same push where one stands; the cancel push is its own
         Create = AddOrder,
         推送订单 = AddOrder,
         Status = UpdateOrderStatus,
@@ -459,7 +458,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         Accepted = 127,
         Waiting = 128,
         RefundCanceling = 129,
-        // names of the other versions: paid orders wait for the shop (UnReceive); new states take the next numbers
+        // 已支付的订单等待商家接单(UnReceive)
         Paid = UnReceive,
         支付成功 = UnReceive,
         待确认 = UnConfirm,
@@ -1048,7 +1047,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Takeaway
         同意退款成功 = 29,
         驳回商家退款申请 = 30,
         强制退款 = 31,
-        // names of the other versions
         退款审核中 = UserRequest,
         用户撤销退款申请 = UserCalelRequest,
         拒绝退款申请 = Reject,

@@ -116,8 +116,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             }
         }
         /// <summary>
-        /// Same flow as UpdateItem_candaomeituan, except paid new orders are saved as
-        /// UploadState.None instead of WaitPlan.
+        /// Same flow as UpdateItem_candaomeituan.
         /// </summary>
         private void UpdateItem_ele(PushTakeawayOrder push)
         {

@@ -64,21 +64,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
         /// </summary>
         public SQLResult<JObject> GetMessage()
         {
-            var result = new SQLResult<JObject>();
-            try
-            {
-                JObject res = m_myhttpHelper.Post(SysConfig.API_ELMORDERGETMESSAGE, new JObject { { "shopId", EleHelper.PoiId } });
-                if (res == null || res["Code"]?.ToString() == 1.ToString())
-                {
-                    result.ErrMessage = res?["message"]?.ToString() ?? "饿了么订单消息无返回";
-                }
-                result.Data = res;
-            }
-            catch (Exception e)
-            {
-                result.ErrMessage = "error from TakeawayELMProxy.GetMessage()：" + e.Message;
-            }
-            return result;
+            return PostElm(SysConfig.API_ELMORDERGETMESSAGE, new JObject { { "shopId", EleHelper.PoiId } }, "饿了么订单消息");
         }
 
         /// <summary>
