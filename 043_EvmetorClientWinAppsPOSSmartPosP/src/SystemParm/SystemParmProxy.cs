@@ -608,7 +608,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm
         /// <summary>
         /// 缓存参数
         /// </summary>
-        public static void GetSysParmDictionary()
+        public static Dictionary<string, string> GetSysParmDictionary()
         {
             // Only the keys named here are loaded into Npgsysparm. Properties such as
             // OnlyZalreNo, NotSupportCash, Wct3AutoAccount and Wct3PrintPremium read from that
@@ -654,6 +654,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm
             // Add throws if the key already exists, so DisplayType must stay out of the keyId list
             // above.
             Npgsysparm.Add("DisplayType", DisplayStyle.ToString());
+            return Npgsysparm;
         }
 
         /// <summary>
