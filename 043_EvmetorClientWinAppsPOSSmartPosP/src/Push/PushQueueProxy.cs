@@ -29,7 +29,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
 
         private void Notify(string _operation, List<JObject> items, RabbitClientArgs _rabbitClientArgs)
         {
-            GLog.Instance.WriteLog("PushQueueProxy-" + _operation + ":" + JsonConvert.SerializeObject(items), GLogEnum.MQ);
+            GLog.Instance.WriteLog(GetType().Name + "-" + _operation + ":" + JsonConvert.SerializeObject(items), GLogEnum.MQ);
             if (_rabbitClientArgs != null && items != null && items.Count > 0)
             {
                 _rabbitClientArgs.FreshUI = true;
