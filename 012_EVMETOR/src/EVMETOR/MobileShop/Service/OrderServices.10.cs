@@ -8,7 +8,6 @@ using System.Linq;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.DatabaseHelper;
 
 
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
@@ -16,12 +15,9 @@ using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Models.Pos;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.DatabaseHelper.Model.Pos;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.Config;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.Vip;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.Pos;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware.Services.Vip;

@@ -5,7 +5,6 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.Printer;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
@@ -15,7 +14,6 @@ using EVMETOR.Client.Common;
 using EVMETOR.Hardware;
 using EVMETOR.Middleware;
 using EVMETOR.MobileShop.Model;
-using JalviNo.Framework.Core;
 
 namespace EVMETOR.MobileShop.Service
 {

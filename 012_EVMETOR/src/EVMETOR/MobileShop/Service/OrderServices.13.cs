@@ -1,14 +1,11 @@
+using EVMETOR.Middleware.Models.Pos;
 using Newtonsoft.Json;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.MobileShop.Common;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.Data;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.Model;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.Model.RemoteModel;
 using JalviNo.Dinner.MobileShop.ClientService;
-using JalviNo.Dinner.MobileShop.ClientService.Mqtt;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using System;

@@ -1,3 +1,4 @@
+using MobileShopApplictionContext = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext;
 using EVMETOR.Core.Data;
 using EVMETOR.Core;
 using EVMETOR.Client.Common;
@@ -13,7 +14,6 @@ using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
-using JalviNo.MobileShop.Context;
 using System.Data;
 using System.Data.Common;
 using Newtonsoft.Json;

@@ -1,9 +1,9 @@
+using MobileShopApplictionContext = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using Newtonsoft.Json;
-using JalviNo.MobileShop.Context;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;

@@ -1,3 +1,4 @@
+using MemberInfo = JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.MemberInfo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,13 +15,7 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Services.Pos;
 using Newtonsoft.Json;
 using EVMETOR.Client.Common;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.ExceptionEntity;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.Constants;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.ExceptionEntity.OrderExceptions;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.ExceptionEntity.Vip;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.ExceptionEntity.ManagerExceptions;
 using System.Data.Common;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.Request;
 
 namespace EVMETOR.MobileShop.Service
 {
@@ -58,13 +53,13 @@ namespace EVMETOR.MobileShop.Service
             if (devInfo != null && devInfo.SettingModel != null)
             {
                 //判断是否是美团外卖
-                if (devInfo.SettingModel.BunessMode == JalviNo.Dinner.MobileShop.ClientMiddleware.BunessMode.MeiTunWaiMai)
+                if (devInfo.SettingModel.BunessMode == BunessMode.MeiTunWaiMai)
                 {
                     isMeiTuan = true;
                 }
                 // Dinner, JingDong and MeiTuan modes map to business "2". Every other mode maps to
                 // "1".
-                if (devInfo.SettingModel.BunessMode == JalviNo.Dinner.MobileShop.ClientMiddleware.BunessMode.Dinner || devInfo.SettingModel.BunessMode == JalviNo.Dinner.MobileShop.ClientMiddleware.BunessMode.JingDongOrder || devInfo.SettingModel.BunessMode == JalviNo.Dinner.MobileShop.ClientMiddleware.BunessMode.MeiTunWaiMai)
+                if (devInfo.SettingModel.BunessMode == BunessMode.Dinner || devInfo.SettingModel.BunessMode == BunessMode.JingDongOrder || devInfo.SettingModel.BunessMode == BunessMode.MeiTunWaiMai)
                 {
                     business = "2";
                 }
@@ -76,11 +71,11 @@ namespace EVMETOR.MobileShop.Service
 
             if (string.IsNullOrEmpty(business))
             {
-                if (JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext.Current.MobileConfig.DownloadSetting.BunessMode == JalviNo.Dinner.MobileShop.ClientMiddleware.BunessMode.MeiTunWaiMai)
+                if (JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.MeiTunWaiMai)
                 {
                     isMeiTuan = true;
                 }
-                if (JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext.Current.MobileConfig.DownloadSetting.BunessMode == JalviNo.Dinner.MobileShop.ClientMiddleware.BunessMode.Dinner || JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext.Current.MobileConfig.DownloadSetting.BunessMode == JalviNo.Dinner.MobileShop.ClientMiddleware.BunessMode.JingDongOrder || JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext.Current.MobileConfig.DownloadSetting.BunessMode == JalviNo.Dinner.MobileShop.ClientMiddleware.BunessMode.MeiTunWaiMai)
+                if (JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.Dinner || JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.JingDongOrder || JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.MeiTunWaiMai)
                 {
                     business = "2";
                 }

@@ -1,3 +1,5 @@
+using IDishWarnService = EVMETOR.Middleware.Services.Pos.IDishWarnService;
+using MobileShopApplictionContext = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,8 +20,6 @@ using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Pos;
-using JalviNo.MobileShop.Core;
-using JalviNo.MobileShop.Context;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;

@@ -1,11 +1,10 @@
+using ServiceProxy = EVMETOR.Middleware.ServiceProxy;
+using MobileShopApplictionContext = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
-using JalviNo.Dinner.MobileShop.ClientService.Service;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.Enums;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
-using JalviNo.MobileShop.Context;
 using EVMETOR.Client.Common;
 using EVMETOR.Core.Data;
 using EVMETOR.Middleware.Models.Pos;
@@ -31,10 +30,6 @@ using Castle.Core;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
 using EVMETOR.Middleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
-using JalviNo.MobileShop.Package.SignalR;
-using JalviNo.MobileShop.Package.SignalR.Infrastructure;
-using JalviNo.MobileShop.Package.SignalR.Packets;
-using JalviNo.MobileShop.Package.SignalR.Messages.LoginMessages;
 using JalviNo.Dinner.MobileShop.ClientHost;
 
 

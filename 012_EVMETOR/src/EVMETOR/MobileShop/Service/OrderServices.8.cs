@@ -1,5 +1,5 @@
+using MobileShopApplictionContext = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext;
 using Newtonsoft.Json;
-using SIS.Hardware.Services;
 using GalriNex;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
@@ -21,21 +21,16 @@ using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
-using JalviNo.Dinner.MobileShop.Middleware.DataAccess;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
-using JalviNo.EventBus;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Threading.Tasks;
-using JalviNo.NPOS.Business.Bill;
-using JalviNo.MobileShop.Context;
 using System.Web;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.Pos;
 using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
 namespace EVMETOR.MobileShop.Service
@@ -83,15 +78,15 @@ namespace EVMETOR.MobileShop.Service
             // Store, fixed and supermarket-fixed modes count as the store side (posNo "1"). kcMode
             // is "2" for fixed, "4" for supermarket fixed, and "1" for every other case, including
             // all restaurant modes.
-            if (JalviNo.MobileShop.Context.MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.StoreMode ||
-                JalviNo.MobileShop.Context.MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.FixedMode ||
-                JalviNo.MobileShop.Context.MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.SupermarkFixedMode)
+            if (MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.StoreMode ||
+                MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.FixedMode ||
+                MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.SupermarkFixedMode)
             {
                 posNo = "1";
-                if (JalviNo.MobileShop.Context.MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.FixedMode)
+                if (MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.FixedMode)
                 {
                     kcMode = "2";
-                }else if(JalviNo.MobileShop.Context.MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.SupermarkFixedMode)
+                }else if(MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.SupermarkFixedMode)
                 {
                     kcMode = "4";
                 }
@@ -739,7 +734,7 @@ namespace EVMETOR.MobileShop.Service
             #endregion
 
 
-            if (posNo == "0" && JalviNo.MobileShop.Context.MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.SupermarkMode)
+            if (posNo == "0" && MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.BunessMode == BunessMode.SupermarkMode)
             {
                 // The pickup number is "B" for supermarket mode in restaurant context and "A"
                 // otherwise, followed by the bill's last four characters. Example: "T0000123"

@@ -1,5 +1,8 @@
 namespace EVMETOR.MobileShop.Service
 {
+    using IDishWarnService = EVMETOR.Middleware.Services.Pos.IDishWarnService;
+    using ServiceProxy = EVMETOR.Middleware.ServiceProxy;
+    using MobileShopApplictionContext = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using EVMETOR.Client.Common;
@@ -16,9 +19,6 @@ namespace EVMETOR.MobileShop.Service
     using EVMETOR.Middleware.Models.Vip;
     using EVMETOR.Middleware.Services.BaseData;
     using EVMETOR.Middleware.Services.Pos;
-    using EvmetorAlipay2;
-    using ZalreNo;
-    using EvmetorWxPay;
     using System;
     using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
     using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
@@ -31,28 +31,19 @@ namespace EVMETOR.MobileShop.Service
     using System.Text.RegularExpressions; using System.Threading.Tasks; using System.Web;
     using System.IO; using System.Net;
     using JalviNo.Dinner.MobileShop.ClientMiddleware;
-    using JalviNo.Dinner.MobileShop.ClientServices;
     using System.Collections.Concurrent;
     using JalviNo.Dinner.MobileShop.NetworkMiddleware;
     using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
     using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
-    using JalviNo.MobileShop.Context;
-    using JalviNo.DORRANORBusiness;
     using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
     using EVMETOR.Hardware;
-    using JalviNo.DinnerMobileShop.NetworkService.OrderService;
-    using MSHost.Common;
     using EVMETOR.WCTQueuingNumServices;
     using JalviNo.Dinner.MobileShop.ClientService;
     using System.Windows.Forms;
-    using EVMETOR.Hardware.Peripheral;
     using System.Web.Http.Results;
-    using System.Web.Http.Owin;
-    using JalviNo.DORRANORBusiness.Model;
     using System.Net.Http;
     using Castle.Core.Resource;
     using System.Net.NetworkInformation;
-    using ZalreNo.Models;
 
     /// <summary>
     /// 危厨3.0订单方法

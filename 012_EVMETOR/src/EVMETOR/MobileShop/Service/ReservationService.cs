@@ -557,7 +557,7 @@ namespace EVMETOR.MobileShop.Service
                 tableNo = tableNo + String.Format("^{0}", resId);
                 // The meal-period checks above only gate this call. Any failure from OpenTable is
                 // passed back to the caller unchanged.
-                var result = service.OpenTable(uuid, "", tableNo, resNum, ch_remark, operId, isWctReservationPOS: true);
+                var result = service.OpenTable(uuid, "", tableNo, resNum, ch_remark, operId, isReserve: true);
                 if (!result.State)
                 {
                     return result;
