@@ -48,6 +48,26 @@ namespace Enterprise.Tests.Middleware
             }
         }
 
+        // A device whose access is taken away on the server is refused when access control is on.
+        [Fact]
+        public void DeviceWithoutAccessIsRefused()
+        {
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute("delete from t_ipad_register_info");
+                db.Execute("insert into t_ipad_register_info (ipaduid, ipadname, devtype, hasright) values ('pad-2', 'pad', 'ipad', 'Y')");
+            }
+            MobileConfig.Current.SetupProduct = ProductCodes.Mobile_Shop;
+            Assert.True(ServiceFactory.CreateService<ISystemConfigSetting>().EnableDevice("pad-2", "N").State);
+            MobileConfig.Current.SetupProduct = ProductCodes.SystemOper;
+            MobileCofingContext.Current.MobileConfig.DownloadSetting.EnableAccessControl = true;
+
+            var result = ServiceFactory.CreateService<ISystemOperServices>().Regist(new Request<DefaultRequest> { DeviceId = "pad-2", DeviceType = "ipad", DeviceName = "pad" });
+
+            Assert.False(result.State);
+            Assert.Contains("允许访问", result.Msg);
+        }
+
         // The operator's password is read through the lock; with no lock no login passes.
         [Fact]
         public void LoginWithoutLockIsRefused()

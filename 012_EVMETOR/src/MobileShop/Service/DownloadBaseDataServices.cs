@@ -102,7 +102,7 @@ namespace MobileShop.Service
                     {
                         // With no positive SortNo on any table, order by area, then by name using
                         // FileNameComparer instead of plain string order.
-                        tables.Data = tables.Data.OrderBy(f => f.AreaId).ThenBy(f => f.DeskName, new EVMETOR.MobileShop.Common.FileNameComparer()).ToList();
+                        tables.Data = tables.Data.OrderBy(f => f.AreaId).ThenBy(f => f.DeskName, new Evmetor.Client.WinApps.POS.Common.FileNameComparer()).ToList();
                     }
 
                     tables.Data.ForEach(delegate (DeskData f)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using EVMETOR.Core;
 using EVMETOR.MobileShop.Common;
 using MobileShop.Model;
@@ -32,10 +33,30 @@ namespace JalviNo.Dinner.MobileShop.ClientMiddleware
         /// </summary>
         public bool IsTest { get; set; }
 
+        private IList<t_ipad_register_info> registedDevices;
+
         /// <summary>
-        /// 已注册的设备(t_ipad_register_info)
+        /// 已注册的设备(t_ipad_register_info)；设置时设备配置的 DriveInfoList 随之更新
+        /// (设备号、允许访问、备注；已有设备的设置保留)，服务按它检查设备
         /// </summary>
-        public IList<t_ipad_register_info> RegistedDevices { get; set; }
+        public IList<t_ipad_register_info> RegistedDevices
+        {
+            get { return registedDevices; }
+            set
+            {
+                registedDevices = value;
+                var config = Common.MobileCofingContext.Current.MobileConfig;
+                if (config == null || value == null)
+                    return;
+                config.DriveInfoList = value.Select(d =>
+                {
+                    var drive = config.DriveInfoList?.FirstOrDefault(o => o.DeviceId == d.iPadUid) ?? new Common.DriveInfo { DeviceId = d.iPadUid };
+                    drive.IsAccess = d.hasRight;
+                    drive.Remark = d.Remark;
+                    return drive;
+                }).ToList();
+            }
+        }
 
         /// <summary>
         /// 设备列表变动后通知服务端窗口刷新
@@ -48,7 +69,18 @@ namespace JalviNo.Dinner.MobileShop.ClientMiddleware
         public IList<t_ipad_register_info> GetMobileDevices()
         {
             DataTable dt = DataProviderFactory.CreateDataProvider().ExecuteQueryAsDataTable("SELECT * FROM t_ipad_register_info", CommandType.Text, null);
-            return dt.ToList<t_ipad_register_info>();
+            // Read by column: the model's hasRight and HasRight differ only in case, so a mapping by
+            // name without case cannot tell them apart.
+            return dt.AsEnumerable().Select(r => new t_ipad_register_info
+            {
+                iPadUid = r["ipaduid"].ToString(),
+                iPadName = r["ipadname"].ToString(),
+                devType = r["devtype"].ToString(),
+                operId = r["operid"].ToString(),
+                lastDate = r["lastdate"] as DateTime?,
+                hasRight = r["hasright"].ToString(),
+                Remark = dt.Columns.Contains("remark") ? r["remark"].ToString() : null
+            }).ToList();
         }
 
         /// <summary>
