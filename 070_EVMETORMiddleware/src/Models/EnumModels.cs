@@ -74,7 +74,8 @@ namespace EVMETOR.Middleware.Models
         MobilePay = EvmetorUnionPayNo,
         ALIPAY_WECHAT_WXPAY = WxPayNo,
         WxPayTrade = WxPayNo,
-        SessionNumber = ZFBPayNo
+        SessionNumber = ZFBPayNo,
+        OrderPayNo = Checkout
     }
 
     /// <summary>

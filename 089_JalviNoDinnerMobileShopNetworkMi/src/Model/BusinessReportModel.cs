@@ -191,6 +191,11 @@ namespace JalviNo.Dinner.MobileShop.NetworkMiddleware.Model
             set; get;
         }
 
+        /// <summary>
+        /// 点菜流水的菜品优惠(结账前更新)
+        /// </summary>
+        public List<OrderDishDishFav> orderDishDishFavs { set; get; }
+
     }
 
     /// <summary>

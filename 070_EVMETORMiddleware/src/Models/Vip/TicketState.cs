@@ -13,6 +13,7 @@ namespace EVMETOR.Middleware.Models.Vip
         已使用,
         Utilized = 已使用,
         UsedOrder = 已使用,
-        不可用
+        不可用,
+        Disable = 不可用
     }
 }

@@ -108,7 +108,7 @@ namespace EVMETOR.MobileShop.Service
                     var tempMsg = string.Empty;
                     //保存订单
                     var orderTemp = Wct3BusinessService.OrderTOTmpMaster(currentOrder);
-                    var currentBackResult = Wct3BusinessService.MobileShop_SaveDishTicketOrder(posPgHelper, orderTemp, ref tempMsg);
+                    var currentBackResult = Wct3BusinessService.SaveDishTicketOrder(posPgHelper, orderTemp, ref tempMsg);
                     apiResult.State = currentBackResult;
                     apiResult.Msg = tempMsg;
                     if (currentBackResult)
@@ -316,7 +316,7 @@ namespace EVMETOR.MobileShop.Service
             {
                 // Print errors are logged and swallowed so kitchen printing never breaks order
                 // flow.
-                Logger.Error(ex, IsCheckAson: true);
+                Logger.Error(ex, true);
             }
         }
         #endregion

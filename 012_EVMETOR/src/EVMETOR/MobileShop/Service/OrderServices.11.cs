@@ -14,6 +14,7 @@ using EVMETOR.Client.Common;
 using EVMETOR.Hardware;
 using EVMETOR.Middleware;
 using EVMETOR.MobileShop.Model;
+using MobileShop.Model;
 
 namespace EVMETOR.MobileShop.Service
 {
@@ -52,7 +53,7 @@ namespace EVMETOR.MobileShop.Service
                 {
                     order.otherPayInfo.ForEach(p =>
                     {
-                        amount += p.PayAmount;
+                        amount += p.payCostAmount;
                     });
                 }
 

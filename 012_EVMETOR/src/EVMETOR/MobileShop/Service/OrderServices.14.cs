@@ -607,7 +607,7 @@ namespace EVMETOR.MobileShop.Service
                 if (MobileShopApplictionContext.Current.DisCacheList != null && MobileShopApplictionContext.Current.DisCacheList.Count > 0)
                 {
                     // Cache entries are matched by their TableNo field against the bill number.
-                    var discountModel = MobileShopApplictionContext.Current.DisCacheList.Where(x => x.TableNo == billno).FirstOrDefault();
+                    var discountModel = MobileShopApplictionContext.Current.DisCacheList.Where(x => x.BillNo == billno).FirstOrDefault();
                     if (discountModel != null)
                     {
                         // Whole-bill discount type "1" applies only below 100, so a value of 100

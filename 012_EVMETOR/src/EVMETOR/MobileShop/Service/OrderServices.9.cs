@@ -558,7 +558,7 @@ namespace EVMETOR.MobileShop.Service
 
                     // The save runs inside this transaction and commits only when it reports
                     // success. Its message is passed back either way.
-                    var saveresult = EVMETOR.Client.Common.Business.Wct3BusinessService.MobileShop_SaveDishTicketOrder(dbhelper, order, ref msg);
+                    var saveresult = EVMETOR.Client.Common.Business.Wct3BusinessService.SaveDishTicketOrder(dbhelper, order, ref msg);
 
                     api.State = saveresult;
                     api.Msg = msg;
