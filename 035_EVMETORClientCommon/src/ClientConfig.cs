@@ -67,6 +67,11 @@ namespace EVMETOR.Client.Common
         public bool AutoOrderShowScroll { get; set; }
 
         /// <summary>
+        /// 移动支付结果的查询次数(移动POS结账完成后清零)
+        /// </summary>
+        public int IsTestMobilePayCnt { get; set; }
+
+        /// <summary>
         /// 自助点餐:监控CPU、内存使用情况
         /// </summary>
         public bool AutoOrderComputerUseInfoMonitor { get; set; }

@@ -14,6 +14,7 @@ namespace EVMETOR.Middleware.Models.Pos
         取消做法 = 9,
         退单 = 10,
         整单折扣 = 11,
+        Discount = 折扣,
         /// <summary>
         /// 87 is not part of the 1 to 10 run of values.
         /// </summary>

@@ -629,7 +629,7 @@ namespace EVMETOR.MobileShop.Service
                         // the dishes that allow plan discounts.
                         if (discountModel.DiscountType == "2" && !string.IsNullOrWhiteSpace(discountModel.DiscountProjectNo))
                         {
-                            var SelectedProjectDiscount = MobileShopApplictionContext.Current.AllDisProjects.Where(p => p.master.Makecode == discountModel.DiscountProjectNo).FirstOrDefault();
+                            var SelectedProjectDiscount = MobileShopApplictionContext.Current.AllDisProjects.Where(p => p.master.ch_projectno == discountModel.DiscountProjectNo).FirstOrDefault();
                             // A discount plan that is missing, or that has no master or no
                             // details, leaves the order unchanged and the flag false.
                             if (SelectedProjectDiscount == null || SelectedProjectDiscount.master == null || SelectedProjectDiscount.details == null || SelectedProjectDiscount.details.Count <= 0)

@@ -314,7 +314,7 @@ namespace EVMETOR.MobileShop.Service
                 try
                 {
                     var tService = ServiceProxy.Create<IOrderTempService>();
-                    bool state = tService.GetTeaWaterChargeSet();
+                    bool state = tService.GetTeaWaterChargeSet(tableno);
                     if (state)
                     {
                         string billno_b = "";

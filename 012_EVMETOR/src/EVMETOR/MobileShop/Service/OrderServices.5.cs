@@ -166,8 +166,8 @@ namespace EVMETOR.MobileShop.Service
 									EVMETOR.Middleware.Models.Pos.DishSpecialModel specDishModel = specialP.SingleOrDefault(s => s.DishNo == d.ChDishno);
 									if (specDishModel != null)
 									{
-										d.NumPrice = specDishModel.NumMPrice;
-										d.NumPriceOrg = specDishModel.NumMPrice;
+										d.NumPrice = specDishModel.MemberPrice;
+										d.NumPriceOrg = specDishModel.MemberPrice;
 										d.ChSpecialflag = "Y";
 										d.ChSpecialflagM = "Y";
 										d.IfMemberPrice = true;
@@ -264,8 +264,8 @@ namespace EVMETOR.MobileShop.Service
 									var specDishModel = specialP.SingleOrDefault(s => s.DishNo == d.ChDishno);
 									if (specDishModel != null)
 									{
-										d.NumPrice = specDishModel.NumMPrice;
-										d.NumPriceOrg = specDishModel.NumMPrice;
+										d.NumPrice = specDishModel.MemberPrice;
+										d.NumPriceOrg = specDishModel.MemberPrice;
 										d.ChSpecialflag = "Y";
 										d.ChSpecialflagM = "Y";
 										d.IfMemberPrice = true;
@@ -303,8 +303,8 @@ namespace EVMETOR.MobileShop.Service
 							var spec = temp.SingleOrDefault(s => s.DishNo == d.ChDishno);
 							if (spec != null)
 							{
-								d.NumPrice = spec.NumMPrice;
-								d.NumPriceOrg = spec.NumMPrice;
+								d.NumPrice = spec.MemberPrice;
+								d.NumPriceOrg = spec.MemberPrice;
 								d.ChSpecialflag = "Y";
 								d.ChSpecialflagM = "Y";
 								d.IfMemberPrice = true;
@@ -403,7 +403,7 @@ namespace EVMETOR.MobileShop.Service
 				else if (CurrentMember.MType.Favourable == "3")
 				{
 					//会员默认折扣
-					DiscountDetailModel memberdis = null;
+					DisprojectMasterModel memberdis = null;
 					bool useMember = false;
 					var memberdisservice = ServiceProxy.Create<IDiscountProjectService>(ClientConfig.Current.ServerAddress);
 
@@ -482,7 +482,7 @@ namespace EVMETOR.MobileShop.Service
 						DisProjectList = service1.GetAllDiscountProject(true);
 						// Trim throws on a null project number; a project number matching more
 						// than one project makes SingleOrDefault throw.
-						project = DisProjectList.Where(p => p.ProjectNo == CurrentMember.MType.DiscountProjectNo.Trim()).SingleOrDefault();
+						project = DisProjectList.Where(p => p.ProjectNo == CurrentMember.MType.Projectno.Trim()).SingleOrDefault();
 						if (project != null)
 						{
 							Order.Tables.ToList().ForEach(x =>

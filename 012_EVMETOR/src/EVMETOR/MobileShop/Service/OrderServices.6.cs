@@ -140,7 +140,7 @@ namespace EVMETOR.MobileShop.Service
                             var sb = new StringBuilder();
                             foreach (var warnModel in dishWarnModelList)
                             {
-                                var dishGroup = allOrderDish.Where(orderDish => orderDish.ChDishno == warnModel.DishNo);
+                                var dishGroup = allOrderDish.Where(orderDish => orderDish.ChDishno == warnModel.ChDishno);
                                 if (dishGroup != null && dishGroup.Count() > 0)
                                 {
                                     decimal curOrderItemCnt = 0;

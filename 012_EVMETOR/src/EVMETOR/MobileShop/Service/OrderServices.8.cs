@@ -255,7 +255,7 @@ namespace EVMETOR.MobileShop.Service
                 {
                     table.OrderDishes.ToList().ForEach(i =>
                     {
-                        i.MemberNo = memberno;
+                        i.VchMemberno = memberno;
                     });
                 });
                 // A dish coupon is recognised by "菜品券" in the dish memo. It is matched on barcode,
@@ -321,7 +321,7 @@ namespace EVMETOR.MobileShop.Service
                         {
                             table.OrderDishes.ToList().ForEach(i =>
                             {
-                                i.MemberNo = memberno;
+                                i.VchMemberno = memberno;
                             });
                         });
                     }
@@ -761,7 +761,7 @@ namespace EVMETOR.MobileShop.Service
                 int giftUnit = 0;
                 foreach (var item in giftSeries)
                 {
-                    var currentOrderDishs = currentOrder.Tables[0].OrderDishes.ToList().FindAll(item1 => (item1.SeriesNo == item1.SeriesNo && item1.SeriesNo == item.SeriesNo));
+                    var currentOrderDishs = currentOrder.Tables[0].OrderDishes.ToList().FindAll(item1 => (item1.Dish?.ChSeriesno == item1.Dish?.ChSeriesno && item1.Dish?.ChSeriesno == item.ChSeriesno));
                     if (currentOrderDishs != null && currentOrderDishs.Count > 0)
                     {
                         // Series spending is price times net quantity times the discount percent.
@@ -783,7 +783,7 @@ namespace EVMETOR.MobileShop.Service
             }
 
             // Totals are recalculated only after the gift amount is set, so the gift is included.
-            _checkout.Calcuate(currentOrder);
+            _checkout.Calcuate(currentOrder, cashierSetting);
 
             // The amount expected from the phone is the due minus the parts paid elsewhere,
             // floored at 0 and rounded to 2 places half away from zero. In kcMode "2" or "4" on
@@ -825,7 +825,7 @@ namespace EVMETOR.MobileShop.Service
                     currentOrder.Tables[0].Billno = billno;
                     currentOrder.Tables[0].OrderDishes.ToList().ForEach(x =>
                     {
-                        x.BillNo= billno;
+                        x.Billno= billno;
                     });
                     // Dish warnings are updated only on the first attempt, so a retry does not
                     // count them twice.
