@@ -1,7 +1,7 @@
+using MobileShopApplictionContext = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
-using JalviNo.MobileShop.Context;
 using System;
 using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
 using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
@@ -607,7 +607,7 @@ namespace EVMETOR.MobileShop.Service
                 if (MobileShopApplictionContext.Current.DisCacheList != null && MobileShopApplictionContext.Current.DisCacheList.Count > 0)
                 {
                     // Cache entries are matched by their TableNo field against the bill number.
-                    var discountModel = MobileShopApplictionContext.Current.DisCacheList.Where(x => x.TableNo == billno).FirstOrDefault();
+                    var discountModel = MobileShopApplictionContext.Current.DisCacheList.Where(x => x.BillNo == billno).FirstOrDefault();
                     if (discountModel != null)
                     {
                         // Whole-bill discount type "1" applies only below 100, so a value of 100
@@ -629,7 +629,7 @@ namespace EVMETOR.MobileShop.Service
                         // the dishes that allow plan discounts.
                         if (discountModel.DiscountType == "2" && !string.IsNullOrWhiteSpace(discountModel.DiscountProjectNo))
                         {
-                            var SelectedProjectDiscount = MobileShopApplictionContext.Current.AllDisProjects.Where(p => p.master.Makecode == discountModel.DiscountProjectNo).FirstOrDefault();
+                            var SelectedProjectDiscount = MobileShopApplictionContext.Current.AllDisProjects.Where(p => p.master.ch_projectno == discountModel.DiscountProjectNo).FirstOrDefault();
                             // A discount plan that is missing, or that has no master or no
                             // details, leaves the order unchanged and the flag false.
                             if (SelectedProjectDiscount == null || SelectedProjectDiscount.master == null || SelectedProjectDiscount.details == null || SelectedProjectDiscount.details.Count <= 0)

@@ -1,3 +1,5 @@
+using IDishWarnService = EVMETOR.Middleware.Services.Pos.IDishWarnService;
+using MobileShopApplictionContext = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,8 +20,6 @@ using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Pos;
-using JalviNo.MobileShop.Core;
-using JalviNo.MobileShop.Context;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
@@ -140,7 +140,7 @@ namespace EVMETOR.MobileShop.Service
                             var sb = new StringBuilder();
                             foreach (var warnModel in dishWarnModelList)
                             {
-                                var dishGroup = allOrderDish.Where(orderDish => orderDish.ChDishno == warnModel.DishNo);
+                                var dishGroup = allOrderDish.Where(orderDish => orderDish.ChDishno == warnModel.ChDishno);
                                 if (dishGroup != null && dishGroup.Count() > 0)
                                 {
                                     decimal curOrderItemCnt = 0;
