@@ -12,3 +12,39 @@ namespace EVMETOR.Renbenor.ExControls
         public const int DecimalNumber = 6;
     }
 }
+
+namespace EVMETOR.Renbenor.ExControls
+{
+    /// <summary>
+    /// Line B's till names of the same TextType values: whole numbers (1), numbers with a sign and
+    /// decimals such as amounts and quantities that may go negative (4).
+    /// </summary>
+    public static class TextBoxExType
+    {
+        public const int DCUInteger = 1;
+        public const int DCInteger = 4;
+    }
+
+    public static class InputTextType
+    {
+        public const int INT = 1;
+    }
+
+    public static class TextType
+    {
+        public const int Money = 4;
+    }
+
+    public partial class TextBoxEx
+    {
+        public static class TextBoxExType
+        {
+            public const int Amt = 4;
+        }
+
+        public static class InputType
+        {
+            public const int NumberType = 4;
+        }
+    }
+}

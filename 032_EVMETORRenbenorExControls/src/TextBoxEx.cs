@@ -11,7 +11,7 @@ namespace EVMETOR.Renbenor.ExControls
     /// bytes of the system code page (a Chinese character counts two), StrDescription is a hint
     /// shown as grey text while the box is empty and unfocused, DecValue reads the text as a number.
     /// </summary>
-    public class TextBoxEx : TextBox
+    public partial class TextBoxEx : TextBox
     {
         private bool _showingDescription;
         private System.Drawing.Color _foreColor;

@@ -248,5 +248,10 @@ namespace EVMETOR.ExControls
         系统参数 = None,
         起 = None,
         限价 = None,
+        // 线B前台查询列的写法：小票的价格金额列、零售价随售价位，会员价随会员价位，库存不受控
+        PRINT = SalePrice,
+        SaleOut = SalePrice,
+        VipPaytype = VipPrice,
+        No = None,
     }
 }

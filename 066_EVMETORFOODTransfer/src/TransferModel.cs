@@ -15,7 +15,9 @@ namespace EVMETOR.FOOD.Transfer
         Inc = 2,//增量下载
         // 前台 GInit 的写法
         AllDownload = All,
-        LEVEL1 = Inc
+        LEVEL1 = Inc,
+        // 前台定时下载商品的写法
+        ITEM = Inc
     }
 
     /// <summary>

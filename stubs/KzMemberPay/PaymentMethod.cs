@@ -1,19 +1,142 @@
 // Stand-in for KzMemberPay, the KZ member payment middleware (its own window and the KZ member
 // payment service) that the KZ helper's PaymentMethod (093) wraps. The payment service cannot be
 // had here: the calls keep what they are given and answer failed ("客至会员支付不可用"), in the
-// out-string form for the PB callers and in the result models for the .NET callers.
+// out-string form for the PB callers and in the result models for the .NET callers (retCode "1",
+// not "0" = success, for the fresh-food till's member login, pay, settle/cancel and returns).
 namespace KzMemberPay.Model
 {
+    using System.Collections.Generic;
+
     public class PayLogin
     {
         public string fShopCode { get; set; }
         public string fOptFlag { get; set; }
+        public string ShopID { get; set; }
+        public string terminalNo { get; set; }
+        public string operId { get; set; }
+        public string time { get; set; }
     }
 
     public class PayLoginRet
     {
         public string resultCode { get; set; }
         public string resultMsg { get; set; }
+        public string retCode { get; set; }
+        public PayLoginRetInfo result { get; set; }
+    }
+
+    /// <summary>
+    /// 客至会员信息（会员登录的结果）
+    /// </summary>
+    public class PayLoginRetInfo
+    {
+        public string memberId { get; set; }
+        public string mobileNo { get; set; }
+        public string name { get; set; }
+        public string sex { get; set; }
+        public string birthday { get; set; }
+        public string integral { get; set; }
+        public string level { get; set; }
+        public string levelCode { get; set; }
+        public string discountflag { get; set; }
+    }
+
+    /// <summary>
+    /// 客至支付的商品行
+    /// </summary>
+    public class Good
+    {
+        public string goodsId { get; set; }
+        public string goodsName { get; set; }
+        public string grandId { get; set; }
+        public string classsId { get; set; }
+        public double num { get; set; }
+        public double discountPrice { get; set; }
+        public double allPrice { get; set; }
+        public double vipPrice { get; set; }
+        public int discountFlag { get; set; }
+    }
+
+    /// <summary>
+    /// 客至退货的商品行
+    /// </summary>
+    public class ReturnGoodInfo
+    {
+        public string goodsId { get; set; }
+        public string goodsName { get; set; }
+        public double num { get; set; }
+        public double gPrice { get; set; }
+    }
+
+    /// <summary>
+    /// 客至会员非客至支付的销售（只提交流水）
+    /// </summary>
+    public class OtherOrder
+    {
+        public List<Good> goodsList { get; set; }
+        public string operId { get; set; }
+        public double orderPrice { get; set; }
+        public string shopId { get; set; }
+        public double payFee { get; set; }
+        public string time { get; set; }
+        public string terminalNo { get; set; }
+        public double discountPrice { get; set; }
+        public double vipPrice { get; set; }
+        public PayLoginRetInfo memberInfo { get; set; }
+    }
+
+    /// <summary>
+    /// 客至支付的确认（operFlg "1"）或撤销（"0"）
+    /// </summary>
+    public class Completion
+    {
+        public string shopId { get; set; }
+        public string terminalNo { get; set; }
+        public string memberId { get; set; }
+        public string paySeq { get; set; }
+        public string kzPaySeq { get; set; }
+        public double orderPrice { get; set; }
+        public double kzPrice { get; set; }
+        public string operFlg { get; set; }
+        public string operId { get; set; }
+        public string time { get; set; }
+    }
+
+    /// <summary>
+    /// 客至退货/退款
+    /// </summary>
+    public class GoodsReturn
+    {
+        public string shopId { get; set; }
+        public string terminalNo { get; set; }
+        public string memberId { get; set; }
+        public string paySeq { get; set; }
+        public string kzPaySeq { get; set; }
+        public double repealFee { get; set; }
+        public List<ReturnGoodInfo> goodsList { get; set; }
+        public string fOperId { get; set; }
+        public string retCode { get; set; }
+        public string msg { get; set; }
+    }
+
+    public class Result
+    {
+        public string retCode { get; set; }
+        public string msg { get; set; }
+        public string result { get; set; }
+    }
+
+    /// <summary>
+    /// 客至支付的结果
+    /// </summary>
+    public class PaymentRet : PayResultInfo
+    {
+        public string RetCode { get; set; }
+        public string Msg { get; set; }
+        public string MemberId { get; set; }
+        public string KzPaySeq { get; set; }
+        public string PaidMoney { get; set; }
+        public string DisCountMoney { get; set; }
     }
 
     public class PrintdeskSend
@@ -52,6 +175,16 @@ namespace KzMemberPay.Model
         public string fBusinessModel { get; set; }
         public string fOrderType { get; set; }
         public string fOperId { get; set; }
+        public List<Good> goodsList { get; set; }
+        public string operId { get; set; }
+        public double orderPrice { get; set; }
+        public string shopId { get; set; }
+        public double payFee { get; set; }
+        public string time { get; set; }
+        public string terminalNo { get; set; }
+        public double discountPrice { get; set; }
+        public double vipPrice { get; set; }
+        public PayLoginRetInfo memberInfo { get; set; }
     }
 
     public class PayResultInfo
@@ -91,7 +224,7 @@ namespace KzMemberPay.Command
 
         public PayLoginRet PayLogin(PayLogin model)
         {
-            return new PayLoginRet { resultCode = "0", resultMsg = Unavailable };
+            return new PayLoginRet { resultCode = "0", resultMsg = Unavailable, retCode = "1" };
         }
 
         public void PrintDeskNo(string fShopCode, string cusCode, string cusType, string deskName, string fOptFlag, out string ret)
@@ -135,9 +268,29 @@ namespace KzMemberPay.Command
             ret = order == null ? "未添加订单" : Unavailable;
         }
 
-        public PayResultInfo StartPay(Order model)
+        public PaymentRet StartPay(Order model)
         {
-            return new PayResultInfo { resultCode = "0", resultMsg = Unavailable };
+            return new PaymentRet { resultCode = "0", resultMsg = Unavailable, RetCode = "1", Msg = Unavailable };
+        }
+
+        public Result SettleOrCancel(Completion model)
+        {
+            return new Result { retCode = "1", msg = Unavailable };
+        }
+
+        public Result OtherComplete(OtherOrder model)
+        {
+            return new Result { retCode = "1", msg = Unavailable };
+        }
+
+        public Result ReturnedPurchase(GoodsReturn model)
+        {
+            return new Result { retCode = "1", msg = Unavailable };
+        }
+
+        public Result ReturnedPurchaseStoredCard(GoodsReturn model)
+        {
+            return new Result { retCode = "1", msg = Unavailable };
         }
 
         public void CancelCuopon(string fOperName, string fOperCode, string fCusCode, string fCusName, string fCusPhone, string fShopCode, string fOptFlag, out string ret)

@@ -1,12 +1,25 @@
 // Stand-in for the drivers of the printers built into label scales, which are devices: no such
 // printer is attached here, so opening reports failure (-1), text, feed and cut calls print
-// nothing, and the weighing board (AD) port of a scale does not open.
+// nothing, the weighing board (AD) port of a scale does not open, and weighing, zero, tare and the
+// scale's own display report failure (-1).
 using System.Text;
 
 namespace EVMETOR.Hardware.Balance
 {
+    /// <summary>
+    /// The weighing calls' status: SISMART_OK when the scale answered. No scale here answers.
+    /// </summary>
+    public static class SIWeighing
+    {
+        public const int SISMART_OK = 0;
+    }
+
     public static class ZKYT
     {
+        /// <summary>Weighing calls (standard reading, zero, tare): no scale attached.</summary>
+        public static int read_standard(byte[] buffer) { return -1; }
+        public static int send_zero() { return -1; }
+        public static int send_tare(StringBuilder tare) { return -1; }
         public static int OpenPrinter() { return -1; }
         public static int ClosePrinterEx() { return 0; }
         public static int BeginPrint() { return -1; }
@@ -17,6 +30,13 @@ namespace EVMETOR.Hardware.Balance
     {
         /// <summary>The scale's weighing board (AD) port: none attached, so it does not open.</summary>
         public static bool OpenADCom(int com, int baudrate) { return false; }
+        public static int read_standard(byte[] buffer) { return -1; }
+        public static int send_zero() { return -1; }
+        public static int send_tare(StringBuilder tare) { return -1; }
+        /// <summary>The built-in printer's serial port: none attached, so it does not open.</summary>
+        public static int OpenSComm(int com, string baudrate) { return -1; }
+        public static int CloseSComm() { return 0; }
+        public static int PrnCnEn(string text, int width) { return -1; }
         public static int OpenPrinter() { return -1; }
         public static int ClosePrinterEx() { return 0; }
         public static int BeginPrint() { return -1; }
@@ -30,6 +50,14 @@ namespace EVMETOR.Hardware.Balance
         public static int BeginPrint_stdcall(int mode) { return -1; }
         public static int BeginPrint_stdcall() { return -1; }
         public static int PrintText_stdcall(StringBuilder text, int size) { return -1; }
+        /// <summary>Weighing and the scale's own display: no scale attached.</summary>
+        public static int read_standard_stdcall(byte[] buffer) { return -1; }
+        public static int send_zero_stdcall() { return -1; }
+        public static int clear_tare_stdcall(StringBuilder tare) { return -1; }
+        public static int set_tare_bykey_stdcall(StringBuilder tare) { return -1; }
+        public static int send_pre_tare_stdcall(StringBuilder tare) { return -1; }
+        public static int ShowProduct_stdcall(StringBuilder name, int price, int type, int amount, StringBuilder text, int mode) { return -1; }
+        public static int ShowBalance_stdcall(int total, int paid, int change) { return -1; }
     }
 
     public static class DIGI5800
@@ -65,5 +93,19 @@ namespace EVMETOR.Balance
         public static int pcbox_zero() { return 0; }
         public static int pcbox_tare() { return 0; }
         public static int pcbox_reset() { return 0; }
+    }
+}
+
+namespace EVMETOR.Hardware.Balance
+{
+    /// <summary>
+    /// The Windows serial-port repair called before a scale's printer port opens (it clears the
+    /// port driver's abort-on-error flag). Under Mono the port has no such flag: nothing to do.
+    /// </summary>
+    public static class SerialPortFixer
+    {
+        public static void Execute(string portName)
+        {
+        }
     }
 }

@@ -16,6 +16,14 @@ namespace EVMETOR.FOOD.Base.Model
         /// <summary>
         /// 支付方式明细
         /// </summary>
-        Payflow
+        Payflow,
+
+        // 前台其他写法：付款窗口关闭只清付款明细，其他（整单取消、挂单、打印、保存后）清全部
+        Window = Payflow,
+        所有 = All,
+        Sale = All,
+        Sales = All,
+        FlowNo = All,
+        DeleteByFlowNo = All
     }
 }

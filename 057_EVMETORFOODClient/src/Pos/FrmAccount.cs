@@ -16,6 +16,10 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+    using ZKYT = EVMETOR.Hardware.Balance.ZKYT;
+    using ZKYT_ACS_S313 = EVMETOR.Hardware.Balance.ZKYT_ACS_S313;
+    using t_bd_payment_info = EVMETOR.FOOD.Base.t_bd_payment_info;
 	public partial class FrmAccount : FrmChild
 	{
 		private FrmMain _frmMain;

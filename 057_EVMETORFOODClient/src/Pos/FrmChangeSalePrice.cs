@@ -113,7 +113,7 @@ namespace EVMETOR.FOOD.Client.Pos
             EVMETOR.FOOD.BLL.PCBranchPriceBll branchPriceBll = new EVMETOR.FOOD.BLL.PCBranchPriceBll();
 
             // 向服务器发起改价请求：减库存、修改售价、日志
-            if (branchPriceBll.ChangeSalePrice(itemNo, GBasicInfo.SelfBranchNo, GOper.OperId, oldPrice, newPrice, out errInfo))
+            if (branchPriceBll.ChangeSalePrice(itemNo, AppInfo.BranchNo, GOper.OperId, oldPrice, newPrice, ref errInfo))
             {
                 // 更新收银商品表
                 this.itemBll.ChangeSalePrice(GSale.PosId, itemNo, newPrice, GSale.BranchNo);

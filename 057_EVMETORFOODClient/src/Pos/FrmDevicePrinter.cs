@@ -482,7 +482,7 @@ namespace EVMETOR.FOOD.Client.Pos
             // Convert.ToInt32 for LPT printers or on update.
             printer.baudrate = new int?(Convert.ToInt32(this.tbxBaudrate.Text));
             // Only the first character of the parity text is stored, e.g. "n".
-            printer.parity = new char?(this.combParity.Text.ToCharArray()[0]);
+            printer.parity = this.combParity.Text.ToCharArray()[0];
             printer.databit = new short?(Convert.ToInt16(this.combDatabit.Text));
             printer.stopbit = new short?(Convert.ToInt16(this.combStopbit.Text));
             printer.flag_dtr = 0;

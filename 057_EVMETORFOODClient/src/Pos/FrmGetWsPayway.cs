@@ -5,6 +5,7 @@ using EVMETOR.FOOD.Base;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using t_bd_payment_info = EVMETOR.FOOD.Base.t_bd_payment_info;
     public partial class FrmGetWsPayway : FrmChild
     {
         /// <summary>

@@ -22,6 +22,7 @@ using EVMETOR.FOOD.Device.Printer;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using SISKeyCode = EVMETOR.UnionPay.VELTEVIKString;
     using t_rm_function = EVMETOR.FOOD.Base.t_rm_function;
     /// <summary>
     /// 收银主界面类

@@ -25,6 +25,7 @@ using KzMemberPay;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
     using t_rm_function = EVMETOR.FOOD.Base.t_rm_function;
     public partial class FrmMain : Form
     {

@@ -23,6 +23,8 @@ using KzMemberPay.Model;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+    using SerialPortFixer = EVMETOR.Hardware.Balance.SerialPortFixer;
     /// <summary>
     /// 主界面
     /// </summary>

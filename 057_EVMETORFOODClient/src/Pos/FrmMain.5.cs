@@ -16,6 +16,11 @@ using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+    using ZKYT = EVMETOR.Hardware.Balance.ZKYT;
+    using ZKYT_ACS_S313 = EVMETOR.Hardware.Balance.ZKYT_ACS_S313;
+    using SIWeighing = EVMETOR.Hardware.Balance.SIWeighing;
+    using SerialPortFixer = EVMETOR.Hardware.Balance.SerialPortFixer;
     public partial class FrmMain : Form
     {
         private void GetDibalCS1100()

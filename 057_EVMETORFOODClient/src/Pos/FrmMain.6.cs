@@ -15,6 +15,8 @@ using System.Windows.Forms;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using RoundStyle = EVMETOR.Win.Controls.RoundStyle;
+    using DisplayStyle = EVMETOR.Win.Controls.DisplayStyle;
 	public partial class FrmMain : Form
 	{
 		/// <summary>

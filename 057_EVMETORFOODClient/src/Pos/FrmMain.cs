@@ -21,6 +21,7 @@ using System.Xml.Serialization;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using ZKYT_ACS_S313 = EVMETOR.Hardware.Balance.ZKYT_ACS_S313;
     /// <summary>
     /// 零售POS销售主界面
     /// </summary>

@@ -12,6 +12,7 @@ using EVMETOR.FOOD.Base.Model;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using t_bd_payment_info = EVMETOR.FOOD.Base.t_bd_payment_info;
     using t_rm_function = EVMETOR.FOOD.Base.t_rm_function;
     /// <summary>
     /// 销售付款界面（纸币界面）

@@ -24,6 +24,7 @@ using ViceController;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using t_bd_payment_info = EVMETOR.FOOD.Base.t_bd_payment_info;
 	public partial class FrmPay : FrmBase
 	{
 		public bool PayWayForWX()

@@ -22,6 +22,8 @@ using System.CodeDom;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+    using t_bd_payment_info = EVMETOR.FOOD.Base.t_bd_payment_info;
     /// <summary> 付款界面
     /// </summary>
     public partial class FrmPay : FrmBase

@@ -10,6 +10,7 @@ using EVMETOR.Renbenor.Model.Pos.Enums;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using t_bd_payment_info = EVMETOR.FOOD.Base.t_bd_payment_info;
     public partial class FrmPay : FrmBase
     {
         /// <summary>

@@ -23,6 +23,7 @@ using KzMemberPay.Model;
 using KzMemberPay.Command;
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using t_bd_payment_info = EVMETOR.FOOD.Base.t_bd_payment_info;
     public partial class FrmPay : FrmBase
     {
         #region 付款处理

@@ -17,6 +17,7 @@ using EVMETOR.FOOD.VIP;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using t_bd_payment_info = EVMETOR.FOOD.Base.t_bd_payment_info;
     /// <summary>
     ///     FrmPOSPAY
     /// </summary>

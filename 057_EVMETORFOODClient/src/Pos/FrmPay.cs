@@ -20,6 +20,7 @@ using EVMETOR.FOOD.VIP;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using SISKeyCode = EVMETOR.UnionPay.VELTEVIKString;
     using t_rm_function = EVMETOR.FOOD.Base.t_rm_function;
     /// <summary>
     ///     收款窗体

@@ -12,6 +12,9 @@ using System.Windows.Forms;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using RoundStyle = EVMETOR.Win.Controls.RoundStyle;
+    using DisplayStyle = EVMETOR.Win.Controls.DisplayStyle;
+    using t_bd_payment_info = EVMETOR.FOOD.Base.t_bd_payment_info;
     public class FrmPayOtherForTouch : Form
     {
         private IContainer components;

@@ -185,7 +185,7 @@ namespace EVMETOR.FOOD.Client.Pos
             if (accamt == 0) accamt = 1;
             // This is the cash value of all current points, not net of earlier VIP payments. For
             // example, 1500 points at 100 per yuan gives 15.
-            vipAmt = _vipinfo.now_ralvibex_num / accamt;
+            vipAmt = (_vipinfo.now_ralvibex_num ?? 0) / accamt;
             if (_needPay > 0 && vipAmt < needPay)
             {
                 string message = string.Format("该会员剩余积分不足完成本次付款，\r\n是否使用剩余积分付款？");
@@ -300,7 +300,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
             // For example, 1500 points minus 1000 already used leaves 500 points, which is 5 yuan
             // at 100 points per yuan.
-            decimal newyvipmoney0 = _vipinfo.now_ralvibex_num - newyvipmoneyin;
+            decimal newyvipmoney0 = (_vipinfo.now_ralvibex_num ?? 0) - newyvipmoneyin;
             this.lbScore.Text = newyvipmoney0.ToString("0.00");
             if (accamt != 0) //避免错误
                 this.lbTranRMB.Text = (newyvipmoney0 / accamt).ToString("0.00") + "元";

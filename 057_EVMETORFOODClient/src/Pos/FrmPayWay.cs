@@ -10,6 +10,7 @@ using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using t_bd_payment_info = EVMETOR.FOOD.Base.t_bd_payment_info;
     public partial class FrmPayWay : FrmChild
     {
         private decimal _retAmt;

@@ -85,7 +85,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 this.pnlSearch.Text = "挂账查询";
                 this.pneClsInfo.Text = "挂账列表";
                 //增加单据明细的动态显示
-                if (GParam.IsBririrenShowDetail)
+                if (GParam.IsGshShowDetail)
                 {
                     // The list stops filling the panel and is sized to end where the detail panel
                     // starts. With the designer values this is 159 - 21 = 138 pixels.
@@ -298,7 +298,7 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 return;
             }
-            if (!GParam.IsBririrenShowDetail)
+            if (!GParam.IsGshShowDetail)
             {
                 return;
             }

@@ -19,6 +19,9 @@ using EVMETOR.Balance;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+    using ZKYT = EVMETOR.Hardware.Balance.ZKYT;
+    using ZKYT_ACS_S313 = EVMETOR.Hardware.Balance.ZKYT_ACS_S313;
     public partial class FrmQureyBill : FrmChild
     {
         public FrmQureyBill()

@@ -26,6 +26,7 @@ using EVMETOR.FOOD.Promote;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
     /// <summary>
     /// Pos操作逻辑
     /// </summary>

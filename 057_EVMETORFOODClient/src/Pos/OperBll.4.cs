@@ -23,6 +23,8 @@ using EVMETOR.FOOD.VIP;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+    using ZKYT_ACS_S313 = EVMETOR.Hardware.Balance.ZKYT_ACS_S313;
     public partial class OperBll : IDisposable
     {
 

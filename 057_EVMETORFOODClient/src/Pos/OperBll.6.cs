@@ -30,6 +30,7 @@ using System.Drawing.Printing;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
     public partial class OperBll : IDisposable
     {
         #region 功能键

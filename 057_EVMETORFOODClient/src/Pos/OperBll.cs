@@ -20,6 +20,7 @@ using System.ComponentModel;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
     public partial class OperBll : IDisposable
     {
         private FrmMain _frmMain;              // 收银主窗口对象

@@ -20,6 +20,9 @@ using System.Threading;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+    using ZKYT = EVMETOR.Hardware.Balance.ZKYT;
+    using ZKYT_ACS_S313 = EVMETOR.Hardware.Balance.ZKYT_ACS_S313;
     public class PayOperForPrintDataBll
     {
         private FrmMain _frmMain;

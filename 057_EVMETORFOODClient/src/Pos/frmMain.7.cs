@@ -13,6 +13,7 @@ using System.Windows.Forms;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using RoundStyle = EVMETOR.Win.Controls.RoundStyle;
     using t_rm_function = EVMETOR.FOOD.Base.t_rm_function;
 	public partial class FrmMain : Form
 	{

@@ -120,6 +120,29 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         CanSaleGua = HungAccount,      // 挂账
         POS_STORED_VALUE = VipRecharge,
         换货_退货 = Return,
+        // 057 前台功能键检查权限的写法（按各功能键所查的权限取同一位）
+        网络切换 = NETWIRECUT,
+        pgqt = REDUCEQTY,              // 减少数量
+        pgValuation = ADJUST,          // 议价
+        pgGetDsh = DEP,                // 订金收取（FunKeyDsh）
+        Dj = DRT,                      // 订金返还（FunKeyDjf）
+        ZSSY = GIV,                    // 赠送（FunKeyGiv）
+        XTSZ = SET,
+        StockQuery = STOCK,
+        StockQueryOutBranch = SEARCH,
+        SaleBillQuery = TRADE,
+        ReprintInvoice = RPPRNT,
+        HYCX = VIP,
+        HHJ = CHANGEGOOD,
+        HB_Del = BOV,
+        GtRalvibexGoods = BIZ,         // 收银对账（FunForAccount）
+        GZHK = GUAZHANG,
+        GRT_HANGBILL = HANG,
+        Del = CANCEL,
+        CashOpd = OPENDOOR,
+        CashDct = DIS,
+        AllPrc = ADJUST,               // 整单议价
+        AllCan = WHOLE,
         // FrmJudgeGrant 未传入权限时的初值（不是权限位）
         Other = 25
     }
@@ -190,7 +213,29 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         PayDisplay = OpTotal,
         ChgDisplay = OpChange,
         // 显示销售（锁屏计时不锁）：没有代码设它
-        ShowSale = 104
+        ShowSale = 104,
+        // 057 前台的写法：录入（空闲、销售中）与结算（付款窗口）两个状态
+        None = OpNone,
+        PosSale = OpNone,
+        poNone = OpNone,
+        poPause = OpNone,
+        SALE_STATE_NONE = OpNone,
+        SALE_STATE_INIT = OpNone,
+        IDLE = OpNone,
+        InputState = OpNone,
+        GeneralState = OpNone,
+        Nothing = OpNone,
+        NoOper = OpNone,
+        Register = OpNone,
+        PosSign = OpNone,
+        正常 = OpNone,
+        初始 = OpNone,
+        待机 = OpNone,
+        合计 = OpTotal,
+        SaleOper = OpTotal,
+        Finish = OpTotal,
+        paysale = OpTotal,
+        IsSale = OpTotal
     }
 
     /// <summary>
@@ -295,7 +340,8 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         Server = SQLError,
         Normal = Error,
         // 029 前台：其他（客户端）异常
-        Client = Error
+        Client = Error,
+        AppException = Error
     }
 
     /// <summary>
@@ -361,6 +407,25 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         Out = 79,                      // 'O'
         SAV = 83,                      // 储值 'S'
         POS_SALEWAY_SR = SAV,
-        SelfServeRetail = 82           // 'R'
+        SelfServeRetail = 82,          // 'R'
+        // 057 前台的写法（取值同上）
+        None = Sale,
+        psSell = Sale,
+        POS = Sale,
+        PCSale = Sale,
+        Normal = Sale,
+        SaleBill = Sale,
+        SaleIn = Sale,
+        SavPaySale = Sale,
+        B = Return,
+        RTN = Return,
+        psRetSell = Return,
+        SALE_RETURN = Return,
+        Back = Return,
+        SaleRet = Return,
+        RetSale = Return,
+        WholeSale = Batch,
+        // 支付宝销售：没有代码设它
+        AlipaySale = 74
     }
 }
