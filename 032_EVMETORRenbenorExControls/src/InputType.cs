@@ -25,6 +25,11 @@ namespace EVMETOR.Renbenor.ExControls
         public const int DCInteger = 4;
     }
 
+    public static class TextBoxValueType
+    {
+        public const int BackDecimal = 4;
+    }
+
     public static class InputTextType
     {
         public const int INT = 1;

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 
 namespace EVMETOR.FOOD.Device
 {
-    class testPrinter
+    public static class testPrinter
     {
-        public void Print()
+        public static void Print()
         {
         }
 
@@ -12,7 +12,7 @@ namespace EVMETOR.FOOD.Device
         /// Appends listPrtAdd to listPrtStr in place and returns it. A null first list becomes a
         /// new list, and a null second list adds nothing.
         /// </summary>
-        public List<PrintString> AddListPrt(List<PrintString> listPrtStr,   List<PrintString> listPrtAdd)
+        public static List<PrintString> AddListPrt(this List<PrintString> listPrtStr,   List<PrintString> listPrtAdd)
         {
             if (listPrtStr == null)
             {

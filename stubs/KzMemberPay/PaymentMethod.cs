@@ -73,6 +73,7 @@ namespace KzMemberPay.Model
     /// </summary>
     public class OtherOrder
     {
+        public string ssisOrderNum { get; set; }
         public List<Good> goodsList { get; set; }
         public string operId { get; set; }
         public double orderPrice { get; set; }

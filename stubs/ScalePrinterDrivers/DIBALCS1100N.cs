@@ -14,6 +14,13 @@ namespace EVMETOR.FOOD.Device.Balance
         /// <summary>Prints a label from a file; "FILE" is replaced by the file's path.</summary>
         public const string PrintBmpLabeler = "PrintBmpLabeler FILE";
 
+        /// <summary>Starts the driver's connector program: not had here, so it does not start.</summary>
+        public static bool RunScaleConnector(out string result)
+        {
+            result = "DIBAL CS-1100N connector not available";
+            return false;
+        }
+
         public static int SendMessage(string command, ref string result)
         {
             result = string.Empty;

@@ -484,11 +484,11 @@ namespace EVMETOR.FOOD.Client.Pos
                 // line when IsDisplayStorMoney is set.
                 if (EVMETOR.FOOD.Common.AppInfo.EnableWCF)
                 {
-                    lbVipName.Text = lbVipName.Text + "，积分:" + (_vipInfo.ralvibex_num - _vipInfo.dec_num).ToString("0.00");
+                    lbVipName.Text = lbVipName.Text + "，积分:" + ((_vipInfo.ralvibex_num - _vipInfo.dec_num) ?? 0).ToString("0.00");
                 }
                 else if (GConn.IsConnectServer)
                 {
-                    lbVipName.Text = lbVipName.Text + "，积分:" + (_vipInfo.ralvibex_num - _vipInfo.dec_num).ToString("0.00");
+                    lbVipName.Text = lbVipName.Text + "，积分:" + ((_vipInfo.ralvibex_num - _vipInfo.dec_num) ?? 0).ToString("0.00");
                 }
                 if (GVip.IsDisplayStorMoney)
                 {
@@ -865,7 +865,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     {
                         vipData.VipId = GParam.IsShowCardidAndName ? SIString.ConvertStrMidChar(_vipInfo.card_id, '*') : _vipInfo.card_id;
                         vipData.VipName = GParam.IsShowCardidAndName ? SIString.ConvertStrMidChar(_vipInfo.vip_name, '*') : _vipInfo.vip_name;
-                        vipData.VipRalvibex = _vipInfo.now_ralvibex_num.ToString("0.00");
+                        vipData.VipRalvibex = (_vipInfo.now_ralvibex_num ?? 0).ToString("0.00");
                     }
                 }
 

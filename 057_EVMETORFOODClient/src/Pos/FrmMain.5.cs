@@ -890,7 +890,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 DateTime serverTime = EVMETOR.FOOD.BLL.GCommonBll.GetServerTime();
                 try
                 {
-                    Util.SIUpdateSysTime.SynchroTime(serverTime);
+                    EVMETOR.Renbenor.Util.SIUpdateSysTime.SynchroTime(serverTime);
                     return true;
                 }
                 catch (Exception)

@@ -525,7 +525,7 @@ namespace EVMETOR.FOOD.Client.Pos
 			}
 			// A sales-category set configured for this POS takes precedence over the general main
 			// categories.
-			DataTable bigClsPage = !this._touchScreenBll.ExistSaleCls(GSale.PosId) ? this._touchScreenBll.GetBigClsPage(this._curBigClsPageIndex, this._bigClsNum, ref this._bigClsCount) : this._touchScreenBll.GetSaleClsPage(GSale.PosId, this._curBigClsPageIndex, this._bigClsNum, ref this._bigClsCount);
+			DataTable bigClsPage = !this._touchScreenBll.ExistSaleCls(GSale.PosId) ? this._touchScreenBll.GetBigClsPage(this._curBigClsPageIndex, this._bigClsNum, out this._bigClsCount) : this._touchScreenBll.GetSaleClsPage(GSale.PosId, this._curBigClsPageIndex, this._bigClsNum, out this._bigClsCount);
 			if (bigClsPage.Rows.Count > 0)
 				this.SetTouchScreen(this.plClsBig, bigClsPage, "item_clsno", "item_clsname");
 			else

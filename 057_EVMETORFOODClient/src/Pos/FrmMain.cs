@@ -898,7 +898,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 {
                     // Only a return code of 240 counts as the device being open; any other code
                     // leaves the flag false and the open is retried on the next tick.
-                    if (DIBALCS1100N.SendMessage(DIBALCS1100N.OpenDevices, out str) == 240) this.isOpenDevices = true;
+                    if (DIBALCS1100N.SendMessage(DIBALCS1100N.OpenDevices, ref str) == 240) this.isOpenDevices = true;
                 }
                 // The timer stops and is disposed only once both steps succeeded, so the "start
                 // weighing" message appears once.

@@ -1062,7 +1062,7 @@ namespace EVMETOR.FOOD.Client.Pos
                         ts = (int)oTest.ElapsedMilliseconds;
                     }
                     WddBll wddbll = new WddBll();
-                    wddbll.UpdateWddInfo(EVMETOR.FOOD.Base.GSale.BranchNo, _frmMain.WddSheetNo);
+                    wddbll.UpdateWddInfo(GSale.BranchNo, _frmMain.WddSheetNo);
                     if (GLog.IsRecordItemSLog)
                     {
                         methodName = "更改微订单状态";

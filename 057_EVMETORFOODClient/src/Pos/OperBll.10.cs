@@ -330,7 +330,7 @@ namespace EVMETOR.FOOD.Client.Pos
             if (GParam.preload_prom && _frmMain.IsReRead)//预加载促销
             {
                 var lasttimeinterval = DateTime.MinValue;
-                var ralvibexDischanged = _promoteBll.IsPromoteMasterChanged(GParam.preload_prom_time, out lasttimeinterval);
+                var ralvibexDischanged = _promoteBll.IsPromoteMasterChanged(GParam.preload_prom_time, ref lasttimeinterval);
                 if (ralvibexDischanged)
                 {
                     if (lstPlanMasterPre != null)

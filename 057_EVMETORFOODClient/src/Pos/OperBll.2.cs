@@ -26,6 +26,7 @@ using EVMETOR.FOOD.Promote;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using SICalendar = EVMETOR.Renbenor.BLL.ChineseCalendar;
     using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
     /// <summary>
     /// Pos操作逻辑
@@ -803,7 +804,7 @@ namespace EVMETOR.FOOD.Client.Pos
             string rtnString = string.Format("会员卡号[{0}] 姓名[{1}] 积分：{2} 类型：{3}  余额：{4}",
                                 GVip.IsVipNoInvisible ? "*******" : tmpvip.card_no,
                                 tmpvip.vip_name,
-                                (tmpvip.ralvibex_num - tmpvip.dec_num).ToString("0.00"),
+                                ((tmpvip.ralvibex_num - tmpvip.dec_num) ?? 0).ToString("0.00"),
                                 tmpvip.type_name,
                                 GParam.IsShow_Save_Amt ? tmpvip.remain_amt.ToString("0.00") : "***");
             // Offline, points and balance are left out of the message, since they may be out of
@@ -893,7 +894,7 @@ namespace EVMETOR.FOOD.Client.Pos
             if (GConn.IsConnectServer && GVip.IsVipGiftAlret && tmpvip.ralvibex_num - tmpvip.dec_num > 0) 
             {
                 VipBll bll = new VipBll();
-                bool isCanGetVipGift = bll.GetVipGiftForFull(GSale.BranchNo,tmpvip.ralvibex_num - tmpvip.dec_num);
+                bool isCanGetVipGift = bll.GetVipGiftForFull(GSale.BranchNo,(tmpvip.ralvibex_num - tmpvip.dec_num) ?? 0);
                 if (isCanGetVipGift)
                 {
                     MsgBox.Show(string.Format("尊敬的{0}：{1} 先生/女士您有积分礼品可兑换！"

@@ -141,7 +141,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.KZSaleQtyInPLU(_frmMain.ListSaleFlow, isVip);
 
             // 重新处理组合 去重 活动里商品按数量为0时，如果不去重 会出现组合里出现商品
-            this.RemoveOverlap(_frmMain.BindingSaleFlow.DataSource as List<t_rm_saleflow>, false);
+            RemoveOverlap(_frmMain.BindingSaleFlow.DataSource as List<t_rm_saleflow>, false);
 
             foreach (t_rm_saleflow saleflow in _frmMain.ListSaleFlow)
             {

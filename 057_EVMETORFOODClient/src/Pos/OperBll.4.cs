@@ -406,7 +406,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 string str = string.Format("会员卡号[{0}] 姓名[{1}] 积分：{2} 类型：{3}！",
                     GVip.IsVipNoInvisible ? "*******" : info.card_no,
                     info.vip_name,
-                    (info.ralvibex_num - info.dec_num).ToString("0.00"),
+                    ((info.ralvibex_num - info.dec_num) ?? 0).ToString("0.00"),
                     info.type_name);
 
                 _frmMain.ShowMessage(str);

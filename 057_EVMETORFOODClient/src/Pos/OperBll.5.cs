@@ -150,7 +150,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     // Shown points are accumulated minus deducted, for example 120.00 - 20.00 =
                     // 100.00. The card number is masked when the member-number privacy setting is
                     // on.
-                    string strVip = string.Format("会员卡号[{0}] 姓名[{1}] 积分：{2} 类型：{3}！", GVip.IsVipNoInvisible ? "*******" : vipInfo.card_no, vipInfo.vip_name, (vipInfo.ralvibex_num - vipInfo.dec_num).ToString("0.00"), vipInfo.type_name);
+                    string strVip = string.Format("会员卡号[{0}] 姓名[{1}] 积分：{2} 类型：{3}！", GVip.IsVipNoInvisible ? "*******" : vipInfo.card_no, vipInfo.vip_name, ((vipInfo.ralvibex_num - vipInfo.dec_num) ?? 0).ToString("0.00"), vipInfo.type_name);
                     this._frmMain.ShowMessage(strVip);
                     this._frmMain.SetScreenForVip();
                 }

@@ -556,7 +556,7 @@ namespace EVMETOR.FOOD.Client.Pos
                             _frmMain.SetVipSaleState(true, vipInfo);
                             // The points shown are the accumulated points minus the deducted
                             // points. The card number is masked when IsVipNoInvisible is set.
-                            string msg = string.Format("会员卡号[{0}] 姓名[{1}] 积分：{2} 类型：{3}！", EVMETOR.FOOD.VIP.GVip.IsVipNoInvisible ? "*******" : vipInfo.card_no, vipInfo.vip_name, (vipInfo.ralvibex_num - vipInfo.dec_num).ToString("0.00"), vipInfo.type_name);
+                            string msg = string.Format("会员卡号[{0}] 姓名[{1}] 积分：{2} 类型：{3}！", EVMETOR.FOOD.VIP.GVip.IsVipNoInvisible ? "*******" : vipInfo.card_no, vipInfo.vip_name, ((vipInfo.ralvibex_num - vipInfo.dec_num) ?? 0).ToString("0.00"), vipInfo.type_name);
                             _frmMain.ShowMessage(msg);
                             _frmMain.SetScreenForVip();
                         }

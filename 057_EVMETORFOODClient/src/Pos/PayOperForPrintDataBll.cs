@@ -496,7 +496,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     payModel.vip_mobile = _frmMain.VipInfo.mobile;
                     payModel.vip_tel = _frmMain.VipInfo.vip_tel;
                     payModel.vip_name = _frmMain.VipInfo.vip_name;
-                    payModel.vip_use_num = _frmMain.VipInfo.use_num;
+                    payModel.vip_use_num = _frmMain.VipInfo.use_num ?? 0;
                     payModel.vip_address = _frmMain.VipInfo.vip_add;
                     payModel.vip_memo = _frmMain.VipInfo.memo;
                     payModel.ralvibex_flag = _frmMain.VipInfo.ralvibex_flag;

@@ -21,6 +21,10 @@ namespace EVMETOR.Win.Controls
         GradientColor, //渐变底色，图标和文字
         // 029 前台按钮的写法：金额键、商品键（名称和价格）只显示文字
         MoneyKey = Text,
-        PriceText = Text
+        PriceText = Text,
+        // 线B前台按钮的写法：图标和文字、图标在上文字在下、只显示文字
+        ImageText = ImageAndText,
+        UpText = Func,
+        OnlyText = TextOnly
     }
 }

@@ -232,6 +232,8 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         初始 = OpNone,
         待机 = OpNone,
         合计 = OpTotal,
+        结算 = OpTotal,
+        找零 = OpChange,
         SaleOper = OpTotal,
         Finish = OpTotal,
         paysale = OpTotal,
@@ -425,7 +427,18 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         SaleRet = Return,
         RetSale = Return,
         WholeSale = Batch,
+        正常销售 = Sale,
+        退货销售 = Return,
         // 支付宝销售：没有代码设它
         AlipaySale = 74
+    }
+
+    /// <summary>
+    /// 客显（秤的显示屏）的行：上行、下行
+    /// </summary>
+    public enum DisplayPosition
+    {
+        Top = 0,
+        Bottom = 1
     }
 }
