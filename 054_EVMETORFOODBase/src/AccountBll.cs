@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace EVMETOR.FOOD.Base
@@ -28,6 +29,55 @@ namespace EVMETOR.FOOD.Base
                 });
             }
             return GConn.LocalDal.SaveCashierPayFlow(list);
+        }
+
+        /// <summary>
+        /// 清除过期的本地付款流水
+        /// </summary>
+        public bool DeleteCashierPayflow()
+        {
+            return GConn.LocalDal.DeleteCashierPayflow();
+        }
+
+        /// <summary>
+        /// 对账起点: the end of this till's and cashier's last reconciliation, else the oldest local
+        /// payment not reconciled yet (now when there is none).
+        /// </summary>
+        public DateTime GetEndDataTime(string branchNo, string posId, string cashierNo)
+        {
+            DateTime? end = GConn.LocalDal.GetLastEndtime(branchNo, posId, cashierNo);
+            return end ?? GConn.LocalDal.GetLocalEndtime() ?? DateTime.Now;
+        }
+
+        /// <summary>
+        /// 本机记录起止时间: the first and last local payment of the cashier on this till.
+        /// </summary>
+        public void GetLocalTime(string branchNo, string posId, string cashierNo, out DateTime? minLocalTime, out DateTime? maxLocalTime)
+        {
+            minLocalTime = null;
+            maxLocalTime = null;
+            GConn.LocalDal.GetLocalTime(branchNo, posId, cashierNo, ref minLocalTime, ref maxLocalTime);
+        }
+
+        /// <summary>
+        /// 计入对账金额的付款(payWays: 引号括起、逗号分开的付款方式)
+        /// </summary>
+        public decimal GetPayWayAmountForRMB(string branchNo, string cashierNo, string payWays, DateTime dtFrom, DateTime dtTo)
+        {
+            return GConn.LocalDal.GetPayWayAmountForRMB(branchNo, cashierNo, payWays, dtFrom, dtTo);
+        }
+
+        /// <summary>
+        /// 对账: the reconciliation row is kept locally and the period's payment records are marked
+        /// reconciled.
+        /// </summary>
+        public bool DoAccountReport(string branchNo, string cashierNo, string posId, DateTime dtFrom, DateTime dtTo, decimal saleAmt)
+        {
+            if (!GConn.LocalDal.DoAccountReport(branchNo, cashierNo, posId, dtFrom, dtTo, saleAmt))
+            {
+                return false;
+            }
+            return GConn.LocalDal.UpdateCashier(branchNo, cashierNo, dtFrom, dtTo);
         }
     }
 }
