@@ -23,6 +23,7 @@ using KzMemberPay.Model;
 using KzMemberPay.Command;
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using t_bd_payment_info = EVMETOR.FOOD.Base.t_bd_payment_info;
     public partial class FrmPay : FrmBase
     {
         #region 付款处理
@@ -1061,7 +1062,7 @@ namespace EVMETOR.FOOD.Client.Pos
                         ts = (int)oTest.ElapsedMilliseconds;
                     }
                     WddBll wddbll = new WddBll();
-                    wddbll.UpdateWddInfo(EVMETOR.FOOD.Base.GSale.BranchNo, _frmMain.WddSheetNo);
+                    wddbll.UpdateWddInfo(GSale.BranchNo, _frmMain.WddSheetNo);
                     if (GLog.IsRecordItemSLog)
                     {
                         methodName = "更改微订单状态";

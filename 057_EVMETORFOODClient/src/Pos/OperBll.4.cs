@@ -23,6 +23,8 @@ using EVMETOR.FOOD.VIP;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+    using ZKYT_ACS_S313 = EVMETOR.Hardware.Balance.ZKYT_ACS_S313;
     public partial class OperBll : IDisposable
     {
 
@@ -404,7 +406,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 string str = string.Format("会员卡号[{0}] 姓名[{1}] 积分：{2} 类型：{3}！",
                     GVip.IsVipNoInvisible ? "*******" : info.card_no,
                     info.vip_name,
-                    (info.ralvibex_num - info.dec_num).ToString("0.00"),
+                    ((info.ralvibex_num - info.dec_num) ?? 0).ToString("0.00"),
                     info.type_name);
 
                 _frmMain.ShowMessage(str);

@@ -20,6 +20,9 @@ using System.Threading;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+    using ZKYT = EVMETOR.Hardware.Balance.ZKYT;
+    using ZKYT_ACS_S313 = EVMETOR.Hardware.Balance.ZKYT_ACS_S313;
     public class PayOperForPrintDataBll
     {
         private FrmMain _frmMain;
@@ -493,7 +496,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     payModel.vip_mobile = _frmMain.VipInfo.mobile;
                     payModel.vip_tel = _frmMain.VipInfo.vip_tel;
                     payModel.vip_name = _frmMain.VipInfo.vip_name;
-                    payModel.vip_use_num = _frmMain.VipInfo.use_num;
+                    payModel.vip_use_num = _frmMain.VipInfo.use_num ?? 0;
                     payModel.vip_address = _frmMain.VipInfo.vip_add;
                     payModel.vip_memo = _frmMain.VipInfo.memo;
                     payModel.ralvibex_flag = _frmMain.VipInfo.ralvibex_flag;
