@@ -195,6 +195,11 @@ namespace Microsoft.WinControls.Default
         BorderRadius = Radius,
 
         /// <summary>
+        /// 实线边框（Default 的另一名称）
+        /// </summary>
+        Solid = Default,
+
+        /// <summary>
         /// 以下样式由面板的自绘边框画出
         /// </summary>
         FixedSingle,

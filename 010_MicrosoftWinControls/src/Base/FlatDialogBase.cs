@@ -32,5 +32,46 @@ namespace Microsoft.WinControls.Base
             this.ShowInTaskbar = false;
             this.ResumeLayout(false);
         }
+
+        private Label btnClose;
+
+        /// <summary>
+        /// 获取或设置是否在内容区右上角显示关闭按钮（点击或按 Esc 取消）
+        /// </summary>
+        public bool IsShowCloseButton
+        {
+            get { return btnClose != null && btnClose.Visible; }
+            set
+            {
+                if (btnClose == null)
+                {
+                    btnClose = new Label();
+                    btnClose.Name = "btnClose";
+                    btnClose.Text = "×";
+                    btnClose.Font = new Font("微软雅黑", 16F);
+                    btnClose.ForeColor = Color.Gray;
+                    btnClose.BackColor = Color.Transparent;
+                    btnClose.Size = new Size(36, 36);
+                    btnClose.TextAlign = ContentAlignment.MiddleCenter;
+                    btnClose.Cursor = Cursors.Hand;
+                    btnClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+                    btnClose.Location = new Point(this.contentPanel.Width - btnClose.Width - 4, 4);
+                    btnClose.Click += (s, e) => this.DialogResult = DialogResult.Cancel;
+                    this.contentPanel.Controls.Add(btnClose);
+                }
+                btnClose.Visible = value;
+                btnClose.BringToFront();
+            }
+        }
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.Escape && this.IsShowCloseButton)
+            {
+                this.DialogResult = DialogResult.Cancel;
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
     }
 }

@@ -9,6 +9,8 @@ namespace Microsoft.WinControls.Default
         Default,
         /// <summary>有关闭按钮（Default 的另一名称）</summary>
         CloseOnly = Default,
-        HasCloseButton = Default
+        HasCloseButton = Default,
+        /// <summary>细线关闭按钮（Default 的另一名称）</summary>
+        ThinXP = Default
     }
 }

@@ -735,5 +735,61 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Properties
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("续费", resourceCulture); }
         }
+
+        /// <summary>
+        /// 图片 pay_reward（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap pay_reward
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("pay_reward", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 pay_discount（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap pay_discount
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("pay_discount", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 pay_member（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap pay_member
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("pay_member", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 pay_package（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap pay_package
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("pay_package", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 promotionpay（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap promotionpay
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("promotionpay", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 pay_bill（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap pay_bill
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("pay_bill", resourceCulture); }
+        }
+
+        /// <summary>
+        /// 图片 corn_checked1（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap corn_checked1
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("corn_checked1", resourceCulture); }
+        }
     }
 }

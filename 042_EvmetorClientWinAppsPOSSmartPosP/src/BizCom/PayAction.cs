@@ -29,5 +29,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         BankPay = 15,
         CouponPay = 16,
         SinceForward = 17,
+        /// <summary>
+        /// 退款
+        /// </summary>
+        Refund = 18,
+        退款 = Refund,
     }
 }

@@ -26,7 +26,9 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.ShortcutKey;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Odd;
-using MobilePayReturnResult = MellaFen.AuthorizePay.Common.MobilePayReturnResult;
+using MobilePayReturnResult = Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.MobilePayReturnResult;
+using GLog = Evmetor.Client.WinApps.POS.SmartLog.GLog;
+using LinqKit;
 
 namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
 {
@@ -887,8 +889,8 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 if (smallChangeRoundStatus == "3" || smallChangeRoundStatus == "4" || smallChangeRoundStatus == "5")
                 {
                     //删除已存在的抹分
-                    var hasChange = this.SaleOrder.PayList?.FirstOrDefault(f => f.PayAction == PayAction.Odd);
-                    var noChange = this.SaleOrder.PayList?.FirstOrDefault(f => f.PayAction != PayAction.Odd);//其余支付不等于抹分情况移除抹分信息
+                    var hasChange = this.SaleOrder.PayList?.FirstOrDefault(f => f.PayAction == PayAction.ODD);
+                    var noChange = this.SaleOrder.PayList?.FirstOrDefault(f => f.PayAction != PayAction.ODD);//其余支付不等于抹分情况移除抹分信息
 
                     // The rounding entry is removed only when it is the only payment on the order.
                     // Once other payments exist, it stays.
@@ -918,7 +920,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 {
                     if (SaleOrder.PayList != null && this.SaleOrder.PayList.Any())
                     {
-                        discountTotal = this.SaleOrder.PayList.Where(f => f.PayAction == PayAction.Odd || f.PayAction == PayAction.Member || f.PayAction == PayAction.Coupon).Sum(c => c.PayAmount);
+                        discountTotal = this.SaleOrder.PayList.Where(f => f.PayAction == PayAction.ODD || f.PayAction == PayAction.Member || f.PayAction == PayAction.Coupon).Sum(c => c.PayAmount);
                     }
                     foreach (var c in SaleOrder.ItemList)
                     {
@@ -1152,7 +1154,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             {
                 // A single rounding entry is added before any custom dialog. The FrmNewCustom and
                 // FrmSelfTicker overloads of ShowDialog do not add one themselves.
-                if (!SaleOrder.PayList.Any(c => c.PayAction == PayAction.Odd))
+                if (!SaleOrder.PayList.Any(c => c.PayAction == PayAction.ODD))
                 {
                     decimal vSquareOff = OddFace.TrimOdd(SaleOrder);
 
@@ -1389,7 +1391,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             o.TenantId = SysEnvironment.TenantData.TenantId;
             o.BranchId = SysEnvironment.LoginData.OperatorData.BranchId;
 
-            o.PayAction = PayAction.Odd;
+            o.PayAction = PayAction.ODD;
             // Rounding lines always use mode SSWR.
             o.PayMode = SelectPayMode("SSWR", "四舍五入");
 
@@ -1417,7 +1419,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 {
                     // At most one rounding line per order. TrimOdd is consulted only while none
                     // exists, and a zero result adds nothing.
-                    if (!_frm.SaleOrder.PayList.Any(c => c.PayAction == PayAction.Odd))
+                    if (!_frm.SaleOrder.PayList.Any(c => c.PayAction == PayAction.ODD))
                     {
                         decimal vSquareOff = OddFace.TrimOdd(_frm.SaleOrder);
 

@@ -300,7 +300,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
         private SaleOrderData CreateInitOrder(SaleOrderData _order, string _pix)
         {
             SaleOrderProxy proxy = new SaleOrderProxy();
-            var sqlRst = proxy.CreateInitOrder(_order: _order, _pix: _pix);
+            var sqlRst = proxy.CreateInitOrder(_order: _order, _prefix: _pix);
             if (!string.IsNullOrEmpty(sqlRst.ErrMessage))
             {
                 SmartLog.GLog.Instance.WriteLog(string.Format("FrmPay:[{0}]", sqlRst.ErrMessage), GLogEnum.ERROR);
@@ -369,7 +369,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
 
             mergeOrder.SourceIds = Entity.GetIDS(_orderList, "OrderId");
             mergeOrder.SourceNos = Entity.GetIDS(_orderList, "OrderNo");
-            if (mergeOrder.OrderNo.StartsWith("MB") || (int)mergeOrder.FromType == (int)OrderFromType.MBT)
+            if (mergeOrder.OrderNo.StartsWith("MB") || (int)mergeOrder.FromType == (int)OrderFromType.MobileOrderTable)
             {
                 mergeOrder.UpdateTime = Entity.GetIDS(_orderList, "UpdateTime", false);
             }
@@ -437,7 +437,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
 
             mergeOrder.SourceIds = Entity.GetIDS(_orderList, "OrderId");
             mergeOrder.SourceNos = Entity.GetIDS(_orderList, "OrderNo");
-            if (mergeOrder.OrderNo.StartsWith("MB") || (int)mergeOrder.FromType == (int)OrderFromType.MBT)
+            if (mergeOrder.OrderNo.StartsWith("MB") || (int)mergeOrder.FromType == (int)OrderFromType.MobileOrderTable)
             {
                 mergeOrder.UpdateTime = Entity.GetIDS(_orderList, "UpdateTime", false);
             }
@@ -509,7 +509,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                 //判断一下四舍五入后的结账金额
                 order.SaleAmount = Math.Round(this.Bean.SaleOrder.SaleAmount, 2);
 
-                if (order.SaleType != OrderType.Return)
+                if (order.SaleType != OrderType.RETURN)
                 {
                     if (this.Bean.SaleOrder.SaleAmount - this.Bean.SaleOrder.PayList.Sum(f => Math.Abs(f.PayAmount)) > 0M)
                     {
@@ -559,7 +559,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                     return false;
                 }
 
-                if (order.SaleType != OrderType.Return)
+                if (order.SaleType != OrderType.RETURN)
                 {
                     if (order != null && order.PayList != null)
                     {
@@ -598,7 +598,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
             PayModeData payMode = GetPayMode("CAS");
 
             decimal amount = this.Bean.SaleOrder.SaleAmount;
-            if ((order.SaleAmount == 0 || order.SaleType == OrderType.Return) || amount > 0)
+            if ((order.SaleAmount == 0 || order.SaleType == OrderType.RETURN) || amount > 0)
             {
                 PayItemData data = paySummary.CreatePayItem(payMode, amount, "", false, false, "", false, "","");
                 if (order.PayList.Any(f => f.PayMode.PayModeCode.Equals("CAS")))
@@ -641,7 +641,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
         public bool RefreshPayOrder(SaleOrderData _order, bool isShow = true)
         {
             //计算价格是否变化
-            if (_order.FromType != OrderFromType.OTC)
+            if (_order.FromType != OrderFromType.Fast)
             {
                 if (_order.SaleAmount - _order.PayList.Where(f => f.PayMode.PayModeCode != "ODD").Sum(f => Math.Abs(f.PayAmount)) == decimal.Parse(paySummary.txtCash.Text == "" ? "0" : paySummary.txtCash.Text))
                 {
@@ -857,7 +857,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
             MemberCouponQuery _query = new MemberCouponQuery();
             _query.TenantId = Evmetor.Client.WinApps.POS.Common.SysEnvironment.LoginData.OperatorData.TenantId;
             _query.Keywords = membercode.Trim();
-            var sqlmembermodel = _memberCouponProxy.Select(_query, start: 0, limit: int.MaxValue, isNetQuery: true);
+            var sqlmembermodel = _memberCouponProxy.Select(_query, 0, int.MaxValue, true);
             if (string.IsNullOrEmpty(sqlmembermodel.ErrMessage))
             {
                 _order.MemberInfo = sqlmembermodel.Data;

@@ -60,7 +60,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
             }
 
             SaleOrderData dataSaleOrder = this.Bean.SaleOrder;
-            if (dataSaleOrder != null && dataSaleOrder.SaleType != OrderType.退货单 && dataSaleOrder.PayList != null && dataSaleOrder.RoundAmount == 0)
+            if (dataSaleOrder != null && dataSaleOrder.SaleType != OrderType.RETURN && dataSaleOrder.PayList != null && dataSaleOrder.RoundAmount == 0)
             {
                 // Odd-amount trimming applies only to non-return orders that have a pay list and
                 // no rounding applied yet. This keeps a reopened form from trimming the order
@@ -154,7 +154,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                     // whether or not the save succeeds. For a non-return sale the list stays empty
                     // and nothing is inserted.
                     List<ReturnItemData> _returnItemList = new List<ReturnItemData>();
-                if (data.SaleType == OrderType.退货单)
+                if (data.SaleType == OrderType.RETURN)
                 {
                     data.ItemList.ForEach(f =>
                     {
@@ -171,7 +171,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                         itemData.Reason = data.ReturnReason;
                         itemData.IsPaid = "Y";
                         itemData.Flag = 1;
-                        itemData.DataStatus = ReturnItemDataStatus.新建;
+                        itemData.DataStatus = ReturnItemDataStatus.Normal;
                         _returnItemList.Add(itemData);
                     });
 
@@ -188,7 +188,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                         {
                             foreach (var item in _returnItemList)
                             {
-                                item.DataStatus = ReturnItemDataStatus.失败;
+                                item.DataStatus = ReturnItemDataStatus.Error;
                             }
                             new ReturnItemProxy().InsertList(_returnItemList);
                         return;
@@ -206,13 +206,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                 {
                     Task.Factory.StartNew(() =>
                     {
-                        new MobileProxy().UpdateOrderStatus(data, MOrderStatus.已完成, SmartPosPro.LocalDAL.Mobile.PayType.线下支付);
+                        new MobileProxy().UpdateOrderStatus(data, MOrderStatus.已结账, SmartPosPro.LocalDAL.Mobile.PayType.Offline);
                     });
                 }
 
                 #region 客户显示
                 // Return orders skip the second screen and customer display.
-                if (data.SaleType != OrderType.退货单)
+                if (data.SaleType != OrderType.RETURN)
                 {
                     // Despite the names, cashAmount sums every payment line and onlineAmount sums
                     // every refund line. Only onlineAmount is passed to the customer display. For
@@ -224,7 +224,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                     {
                         foreach (var p in data.PayList)
                         {
-                            if (p.PayAction == PayAction.支付)
+                            if (p.PayAction == PayAction.Pay)
                             {
                                 cashAmount += p.PayAmount;
                             }
@@ -327,7 +327,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
         /// </summary>
         private void PrintOrder(SaleOrderData _data)
         {
-            if (_data.FromType==OrderFromType.餐饮扫码点餐)
+            if (_data.FromType==OrderFromType.Scan)
             {
                 //记录出品状态
                  new  DishOutProxy().DishoutSave(_data, _data.ItemList.ToList(), "Y", "");
@@ -338,7 +338,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                     {
                         // Returns print as cancelled-dish tickets, and other sales as added-dish
                         // tickets. Failures are only logged.
-                        new KitchenPrintProxy().KitPrint(_data,_data.ItemList, _data.SaleType == OrderType.退货单 ? KitPrintType.退菜单 : KitPrintType.加菜单, null);
+                        new KitchenPrintProxy().KitPrint(_data,_data.ItemList, _data.SaleType == OrderType.RETURN ? KitPrintType.Cancel : KitPrintType.AddItem, null);
                     }
                     catch (Exception ex)
                     {
@@ -351,7 +351,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                 {
                     try
                     {
-                        if (_data.SaleType != OrderType.退货单)
+                        if (_data.SaleType != OrderType.RETURN)
                         {
                             new PrintTemplate().PrintLabel(_data, _data.ItemList, true, 1);
                         }
@@ -363,7 +363,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                 });
                 Task.Factory.StartNew(() =>
                 {
-                    var resPrintTotal = new PrintTemplate().TotalReceipt(_data, _data.ItemList, true, false, 1);
+                    var resPrintTotal = new PrintTemplate().TotalReceipt(_data, _data.ItemList, true, false, tryagain: 1);
                     //打印小票
                     if (!string.IsNullOrEmpty(resPrintTotal.ErrMessage) && !resPrintTotal.ErrMessage.Contains("未开启"))
                     {
@@ -383,7 +383,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                     }
                 }
 
-                var resPrint = new PrintTemplate().SaleReceipt(_data, _data.ItemList, "结账单", 1);
+                var resPrint = new PrintTemplate().SaleReceipt(_data, _data.ItemList, "结账单", tryagain: 1);
                 if (!string.IsNullOrEmpty(resPrint.ErrMessage) && !resPrint.ErrMessage.Contains("未开启"))
                 {
                     SysUIAssistor.ShowErrorMessage(resPrint.ErrMessage);

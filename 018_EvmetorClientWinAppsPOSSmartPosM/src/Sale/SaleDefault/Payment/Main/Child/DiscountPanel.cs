@@ -4,6 +4,7 @@ using Microsoft.Common;
 using Microsoft.WinControls.Base;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
+using Evmetor.Client.WinApps.POS.SmartPosPro;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
@@ -109,7 +110,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
         {
             SaleOrderData saleOrder = this.mainForm.Bean.SaleOrder;
             //  支持已结未付的订单进行折扣、会员设置
-            if (saleOrder.SaleType == OrderType.Return || saleOrder.PayAmount > 0M)
+            if (saleOrder.SaleType == OrderType.RETURN || saleOrder.PayAmount > 0M)
             {
                 this.btnReward.Enabled = false;
                 this.btnDiscount.Enabled = false;
@@ -172,7 +173,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
             // RoundAmount 0.4 gives a target of 85.4, and SaleAmount ends at 85.
             decimal tmpSaleAmount = saleOrder.SaleAmount - frmInput.Value + saleOrder.RoundAmount;
             //设置整单折扣
-            SQLResult<bool> rlt = SaleOrderTool.SetSaleOrderDiscount(this.mainForm.Bean.SaleOrder, DiscountMode.Amout, tmpSaleAmount, SysEnvironment.LoginData.OperatorData.ExemptLimitAmount, DiscountType.OttingDiscount);
+            SQLResult<bool> rlt = SaleOrderTool.SetSaleOrderDiscount(this.mainForm.Bean.SaleOrder, DiscountMode.Amount, tmpSaleAmount, SysEnvironment.LoginData.OperatorData.ExemptLimitAmount, DiscountType.整单减免);
             if (!string.IsNullOrEmpty(rlt.ErrMessage))
             {
                 MessageBox.Show(rlt.ErrMessage, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -201,7 +202,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
             SQLResult<bool> rlt = SaleOrderTool.SetSaleOrderDiscount(this.mainForm.Bean.SaleOrder, frmDiscount.DiscountMode,
                 frmDiscount.Value,
                 (SysEnvironment.LoginData.OperatorData.GrantOption).DiscountBill == true ? SysEnvironment.LoginData.OperatorData.DiscountLimitAmount : 101,
-                DiscountType.OrderDiscount);
+                DiscountType.DiscountBill);
             if (!string.IsNullOrEmpty(rlt.ErrMessage))
             {
                 SysUIAssistor.ShowPrompt("系统提示", rlt.ErrMessage);
@@ -219,14 +220,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
                 {
                     grant = grant.Split('.')[0];
                 }
-                FrmGaveAuthority frmAuth = new FrmGaveAuthority(PosOperatorGrant.OrderDiscount, short.Parse(grant));
+                FrmGaveAuthority frmAuth = new FrmGaveAuthority(PosOperatorGrant.DiscountBill, short.Parse(grant));
                 if (SysUIAssistor.ShowMaskFlatDialog(frmAuth, false, this.ParentForm) != DialogResult.OK)
                 {
                     return;
                 }
                 Oper = frmAuth.OperCode;
                 // After supervisor approval the same discount is applied again with a limit of 0.
-                rlt = SaleOrderTool.SetSaleOrderDiscount(this.mainForm.Bean.SaleOrder, frmDiscount.DiscountMode, frmDiscount.Value, 0, DiscountType.OrderDiscount);
+                rlt = SaleOrderTool.SetSaleOrderDiscount(this.mainForm.Bean.SaleOrder, frmDiscount.DiscountMode, frmDiscount.Value, 0, DiscountType.DiscountBill);
                 if (!string.IsNullOrEmpty(rlt.ErrMessage))
                 {
                     SysUIAssistor.ShowPrompt("系统提示", rlt.ErrMessage);
@@ -238,7 +239,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
             {
                 for (int i = 0; i < this.mainForm.Bean.SaleOrder.PayList.Count; i++)
                 {
-                    if (this.mainForm.Bean.SaleOrder.PayList[i].PayAction == PayAction.Odd)
+                    if (this.mainForm.Bean.SaleOrder.PayList[i].PayAction == PayAction.ODD)
                     {
                         this.mainForm.Bean.SaleOrder.PayList.RemoveAt(i);
                     }
@@ -246,7 +247,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
             }
             this.mainForm.paySummary.ShowData(true);
             this.mainForm.SetEnabled();
-            SpecialOperLogService.WriteSpecialOperLog($"订单号：{this.mainForm.Bean.SaleOrder.OrderNo}，结账页面内整单打折：{string.Format((frmDiscount.DiscountMode == DiscountMode.Amout) ? "按金额折让" : "按比例折让，折让比例：{0}%", frmDiscount.Value)},折让后金额：{this.mainForm.Bean.SaleOrder.SaleAmount.ToString("#.##")}元", this.mainForm.Bean.SaleOrder?.OrderNo, LogAction.OrderDiscount, Oper, BillLogType.Sale);
+            SpecialOperLogService.WriteSpecialOperLog($"订单号：{this.mainForm.Bean.SaleOrder.OrderNo}，结账页面内整单打折：{string.Format((frmDiscount.DiscountMode == DiscountMode.Amount) ? "按金额折让" : "按比例折让，折让比例：{0}%", frmDiscount.Value)},折让后金额：{this.mainForm.Bean.SaleOrder.SaleAmount.ToString("#.##")}元", this.mainForm.Bean.SaleOrder?.OrderNo, LogAction.DisCount, Oper, BillLogType.Sale);
         }
 
         /// <summary>
@@ -295,7 +296,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
                  {
                      // Only lines priced by the member discount are restored to original price at
                      // a 100 rate. Their "Member" entries are dropped from Tag.
-                     if (i.DiscountType == DiscountType.Member)
+                     if (i.DiscountType == DiscountType.MemberPrice)
                      {
                          i.DiscountReason = DiscountReason.None;
                          i.DiscountType = DiscountType.None;
@@ -331,7 +332,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
             {
                 for (int i = 0; i < this.mainForm.Bean.SaleOrder.PayList.Count; i++)
                 {
-                    if (this.mainForm.Bean.SaleOrder.PayList[i].PayAction == PayAction.Odd)
+                    if (this.mainForm.Bean.SaleOrder.PayList[i].PayAction == PayAction.ODD)
                     {
                         this.mainForm.Bean.SaleOrder.PayList.RemoveAt(i);
                     }
@@ -403,7 +404,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
             //支付信息
             this.mainForm.paySummary.ShowData(false);
             this.mainForm.paySummary.SetFocus();
-            SpecialOperLogService.WriteSpecialOperLog($"订单号：{this.mainForm.Bean.SaleOrder.OrderNo}，手动抹零:{this.mainForm.Bean.OddAmount.ToString("0.##")}元,抹零后订单金额：{this.mainForm.Bean.SaleOrder.SaleAmount.ToString("0.##")}元", this.mainForm.Bean.SaleOrder?.OrderNo, LogAction.OddDiscount, Oper, BillLogType.Sale);
+            SpecialOperLogService.WriteSpecialOperLog($"订单号：{this.mainForm.Bean.SaleOrder.OrderNo}，手动抹零:{this.mainForm.Bean.OddAmount.ToString("0.##")}元,抹零后订单金额：{this.mainForm.Bean.SaleOrder.SaleAmount.ToString("0.##")}元", this.mainForm.Bean.SaleOrder?.OrderNo, LogAction.Odd, Oper, BillLogType.Sale);
         }
 
         private void Promotion()
@@ -436,7 +437,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
             {
                 for (int i = 0; i < this.mainForm.Bean.SaleOrder.PayList.Count; i++)
                 {
-                    if (this.mainForm.Bean.SaleOrder.PayList[i].PayAction == PayAction.Odd)
+                    if (this.mainForm.Bean.SaleOrder.PayList[i].PayAction == PayAction.ODD)
                     {
                         this.mainForm.Bean.SaleOrder.PayList.RemoveAt(i);
                     }
@@ -479,7 +480,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
                 {
                     for (int i = 0; i < saleOrder.PayList.Count; i++)
                     {
-                        if (saleOrder.PayList[i].PayAction == PayAction.Odd)
+                        if (saleOrder.PayList[i].PayAction == PayAction.ODD)
                         {
                             saleOrder.PayList.RemoveAt(i);
                         }

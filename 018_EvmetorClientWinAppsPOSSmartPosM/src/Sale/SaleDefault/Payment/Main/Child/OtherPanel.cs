@@ -96,7 +96,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
         public void SetEnabled()
         {
             // A DiningTable order disables the whole list. Any other sale type enables it.
-            if (mainForm.Bean.SaleOrder.SaleType != OrderType.DiningTable)
+            if (mainForm.Bean.SaleOrder.SaleType != OrderType.堂食)
             {
                 this.ckList.Enabled = true;
               
@@ -241,14 +241,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
             SaleOrderData saleOrderData = mainForm.processor.GetData();
             Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate Print = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate();
 
-            Microsoft.Common.SQLResult<string> print = Print.SaleReceipt(saleOrderData, saleOrderData.ItemList, "预结账单", 1);
+            Microsoft.Common.SQLResult<string> print = Print.SaleReceipt(saleOrderData, saleOrderData.ItemList, "预结账单", tryagain: 1);
             if (!string.IsNullOrEmpty(print.ErrMessage))
             {
                 SysUIAssistor.ShowErrorMessage(print.ErrMessage);
                 return;
             }
 
-            saleOrderData.State = OrderState.IsPrePay;
+            saleOrderData.State = OrderState.PrePay;
             SaleOrderProxy saleOrderProxy = new SaleOrderProxy();
             Microsoft.Common.SQLResult<SaleOrderData> sqlResult = saleOrderProxy.UpdateState(saleOrderData);
             if (!string.IsNullOrEmpty(sqlResult.ErrMessage))

@@ -203,7 +203,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
 
         public void SetEnabled()
         {
-            int saleType = this.mainForm.Bean.SaleOrder.SaleType;
+            int saleType = (int)this.mainForm.Bean.SaleOrder.SaleType;
         }
 
         public void QuickPayByCode(string _code)
