@@ -374,7 +374,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
         public bool ValidateData()
         {
             var _order = Order;
-            if (_order == null || string.IsNullOrEmpty(_order.OrderNo))
+            if (_order == null)
             {
                 SysUIAssistor.ShowPrompt("没有要结账的订单！");
                 return false;
