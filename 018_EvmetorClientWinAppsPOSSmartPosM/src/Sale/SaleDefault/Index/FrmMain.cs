@@ -132,7 +132,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index
                             FrmIndex mainform = UIAssistor.GetTopForm(this) as FrmIndex;
                             switch (code)
                             {
-                                case FunctionKeys.确认:
+                                case FunctionKeys.Bill:
                                     // Returning here still runs the finally block, so the guard is
                                     // cleared and focus restored.
                                     if (Caller == "desk")  //如果是点单调起的界面,则不使用此快捷键
@@ -156,59 +156,59 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index
                                         chooseView.cart.Pay();
                                     }
                                     break;
-                                case FunctionKeys.微信付款:
+                                case FunctionKeys.WX:
                                     chooseView.cart.Pay("WX");
                                     break;
-                                case FunctionKeys.支付宝付款:
+                                case FunctionKeys.ZFB:
                                     chooseView.cart.Pay("ZFB");
                                     break;
-                                case FunctionKeys.刷卡付款:
+                                case FunctionKeys.SXP:
                                     chooseView.cart.Pay("SXP");
                                     break;
-                                case FunctionKeys.保存订单:
+                                case FunctionKeys.SaveOrder:
                                     chooseView.cart.header.defaultHeader.SaveOrder();
                                     break;
-                                case FunctionKeys.取出订单:
+                                case FunctionKeys.TakeOrder:
                                     chooseView.cart.header.defaultHeader.SelectOrder();
                                     break;
-                                case FunctionKeys.加一份:
+                                case FunctionKeys.NumberAdd:
                                     // These strings must match the action names DispatchAction
                                     // recognises.
                                     this.chooseView.cart.leftPanel.DispatchAction("btnIncrease");
                                     break;
-                                case FunctionKeys.退一份:
+                                case FunctionKeys.NumberSub:
                                     this.chooseView.cart.leftPanel.DispatchAction("btnSubtract");
                                     break;
-                                case FunctionKeys.设置份数:
+                                case FunctionKeys.NumberModify:
                                     // Quantity is set first, then the cart buttons and second
                                     // screen are refreshed to reflect it.
                                     this.chooseView.cart.cartList.SetQuantity();
                                     this.chooseView.cart.cartList.SetEnabled();
                                     this.chooseView.cart.cartList.SecondScreenRefresh(true);
                                     break;
-                                case FunctionKeys.设置口味:
+                                case FunctionKeys.Flavor:
                                     this.chooseView.cart.leftPanel.DispatchAction("btnTaste");
                                     break;
-                                case FunctionKeys.设置加料:
+                                case FunctionKeys.AddFood:
                                     this.chooseView.cart.leftPanel.DispatchAction("btnIngredient");
                                     break;
-                                case FunctionKeys.删除菜品:
+                                case FunctionKeys.Del:
                                     this.chooseView.cart.leftPanel.DispatchAction("btnDelete");
                                     break;
-                                case FunctionKeys.赠送菜品:
+                                case FunctionKeys.Give:
                                     this.chooseView.cart.leftPanel.DispatchAction("btnReward");
                                     break;
-                                case FunctionKeys.折扣操作:
+                                case FunctionKeys.Discount:
                                     this.chooseView.cart.leftPanel.DispatchAction("btnDiscount");
                                     break;
-                                case FunctionKeys.退货操作:
+                                case FunctionKeys.ReturnOrder:
                                     this.chooseView.cart.leftPanel.DispatchAction("btnReturn");
                                     break;
-                                case FunctionKeys.锁屏操作:
+                                case FunctionKeys.LockScreen:
                                     SmartPos.Index.Controls.AssistDialogs.FrmLockScreen frmLock = new SmartPos.Index.Controls.AssistDialogs.FrmLockScreen();
                                     UIAssistor.ShowMaskDialog(mainform, frmLock);
                                     break;
-                                case FunctionKeys.数据下传:
+                                case FunctionKeys.DataDown:
                                     // Only the master till may download data; other tills get a
                                     // prompt and stop here.
                                     if (!new SQLiteSyncSaleProxy().IsMasterPos)
@@ -233,10 +233,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index
                                         }));
                                     });
                                     break;
-                                case FunctionKeys.钱箱操作:
+                                case FunctionKeys.OpenCashBox:
                                     mainform.OpenCashBox();
                                     break;
-                                case FunctionKeys.上传订单:
+                                case FunctionKeys.DataUp:
                                     Task.Factory.StartNew(() =>
                                     {
                                         this.Invoke(new Action(() =>
@@ -246,7 +246,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index
                                         }));
                                     });
                                     break;
-                                case FunctionKeys.切换登录:
+                                case FunctionKeys.LoginToWeb:
                                     mainform.menuBanner.LoginToWeb();
                                     break;
                             }

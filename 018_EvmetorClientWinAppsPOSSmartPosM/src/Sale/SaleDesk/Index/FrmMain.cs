@@ -210,31 +210,31 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index
                 case FunctionKeys.AddOrder:
                     defaultView.detail.leftPanel.DispatchAction("btnDiscount");
                     break;
-                case FunctionKeys.Print: // 打印
+                case FunctionKeys.ProBill: // 打印
                     defaultView.detail.leftPanel.DispatchAction("btnPrint");
                     break;
-                case FunctionKeys.AddDish: // 开台
+                case FunctionKeys.OpenDesk: // 开台
                     defaultView.detail.leftPanel.DispatchAction("btnAdd");
                     break;
                 case FunctionKeys.CopyDesk: // 加菜
                     defaultView.detail.leftPanel.DispatchAction("btnAddOrder");
                     break;
-                case FunctionKeys.TransferDesk: // 转桌
+                case FunctionKeys.TurnDesk: // 转桌
                     defaultView.detail.leftPanel.DispatchAction("btnTransferDesk");
                     break;
-                case FunctionKeys.DeskClean: // 清台
+                case FunctionKeys.Del: // 清台
                     defaultView.detail.leftPanel.DispatchAction("btnClear");
                     break;
-                case FunctionKeys.OrdinaryCheckout: // 结账
+                case FunctionKeys.Bill: // 结账
                     defaultView.detail.footer.DispatchAction("btnAccount");
                     break;
-                case FunctionKeys.WXPay:
+                case FunctionKeys.WX:
                     defaultView.detail.footer.Pay("WX");
                     break;
-                case FunctionKeys.ZFBPay:
+                case FunctionKeys.ZFB:
                     defaultView.detail.footer.Pay("ZFB");
                     break;
-                case FunctionKeys.SXPPay:
+                case FunctionKeys.SXP:
                     defaultView.detail.footer.Pay("SXP");
                     break;
             }

@@ -76,9 +76,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
             this.header = new Header(mainForm, view, this);
 
             this.cartList = new BrowserList(mainForm, view, this);
-            this.cartList.BeforeButtonClick = new EventHandler(cartList_beforeButtonClick);
-            this.cartList.AfterButtonClick = new EventHandler(cartList_afterButtonClick);
-            this.cartList.AfterDataSourceChanged = new EventHandler(cartList_afterDataSourceChanged);
+            this.cartList.BeforeButtonClick += new EventHandler(cartList_beforeButtonClick);
+            this.cartList.AfterButtonClick += new EventHandler(cartList_afterButtonClick);
+            this.cartList.AfterDataSourceChanged += new EventHandler(cartList_afterDataSourceChanged);
 
             this.footer = new ActionBottomPanel(mainForm, view, this);
 
@@ -229,7 +229,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
             father.Controls.Add(subControl);
             subControl.BringToFront();
 
-            subControl.AfterCurrentRowEc = new EventHandler(cartList_afterCurrentEc);
+            subControl.AfterCurrentRowEc += new EventHandler(cartList_afterCurrentEc);
 
 
         }
