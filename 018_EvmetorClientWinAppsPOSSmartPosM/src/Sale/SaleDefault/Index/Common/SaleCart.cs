@@ -79,7 +79,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                 // The setter needs mainForm, so it cannot be used before the constructor stores
                 // it. With no current order only the flag is kept; SetMember applies it to the
                 // order it creates.
-                if (mainForm.Bean.SaleOrder != null) mainForm.Bean.SaleOrder.SaleType = (value ? SmartPosPro.LocalMode.BizCom.OrderType.Return : SmartPosPro.LocalMode.BizCom.OrderType.Sell);
+                if (mainForm.Bean.SaleOrder != null) mainForm.Bean.SaleOrder.SaleType = (value ? SmartPosPro.LocalMode.BizCom.OrderType.RETURN : SmartPosPro.LocalMode.BizCom.OrderType.SALE);
                 m_isReturnStatus = value;
             }
             get
@@ -360,7 +360,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             if (_order == null) return;
 
             // Return orders cannot be moved to a desk.
-            if (_order.SaleType != OrderType.Sell)
+            if (_order.SaleType != OrderType.SALE)
             {
                 SysUIAssistor.ShowPrompt("只有销售单才能转桌台");
                 return;
@@ -522,7 +522,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             {
                 if (!SysEnvironment.LoginData.OperatorData.GrantOption.SettleAccounts)
                 {
-                    if (SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(PosOperatorGrant.Settle, 0)) != DialogResult.OK)
+                    if (SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(PosOperatorGrant.SettleAccounts, 0)) != DialogResult.OK)
                     {
                         return;
                     }
@@ -609,7 +609,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             {
                 if (!SysEnvironment.LoginData.OperatorData.GrantOption.SettleAccounts)
                 {
-                    if (SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(PosOperatorGrant.Settle, 0)) != DialogResult.OK)
+                    if (SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(PosOperatorGrant.SettleAccounts, 0)) != DialogResult.OK)
                     {
                         return;
                     }
@@ -689,7 +689,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             {
                 if (!SysEnvironment.LoginData.OperatorData.GrantOption.SettleAccounts)
                 {
-                    if (SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(PosOperatorGrant.Settle, 0)) != DialogResult.OK)
+                    if (SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(PosOperatorGrant.SettleAccounts, 0)) != DialogResult.OK)
                     {
                         return;
                     }
@@ -841,7 +841,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                 mainForm.Bean.CreateInitOrder();
                 // The IsReturnStatus setter did nothing while there was no order, so the flag is
                 // applied to the new one here.
-                mainForm.Bean.SaleOrder.SaleType = (IsReturnStatus ? SmartPosPro.LocalMode.BizCom.OrderType.Return : SmartPosPro.LocalMode.BizCom.OrderType.Sell);
+                mainForm.Bean.SaleOrder.SaleType = (IsReturnStatus ? SmartPosPro.LocalMode.BizCom.OrderType.RETURN : SmartPosPro.LocalMode.BizCom.OrderType.SALE);
             }
             SaleOrderData _order = mainForm.Bean.SaleOrder;
             if (_order == null)
@@ -1028,8 +1028,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
         {
             SaleOrderData _order = mainForm.Bean.SaleOrder;
 
-            decimal result = (from f in _order.PayList where f.PayAction == PayAction.RoundAmount select f.PayAmount).Sum();
-            _order.PayList.RemoveAll((PayItemData f) => f.PayAction == PayAction.RoundAmount);
+            decimal result = (from f in _order.PayList where f.PayAction == PayAction.ODD select f.PayAmount).Sum();
+            _order.PayList.RemoveAll((PayItemData f) => f.PayAction == PayAction.ODD);
             _order.SaleAmount += result;
         }
 
@@ -1110,7 +1110,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             PayItemData _item = null;
             for (int i = 0; i < _order.PayList.Count; i++)
             {
-                if (_order.PayList[i].PayAction == PayAction.RoundAmount)
+                if (_order.PayList[i].PayAction == PayAction.ODD)
                 {
                     _order.PayList.RemoveAt(i);
                     break;
@@ -1127,7 +1127,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             _item.PayCardNo = "";
             _item.TenantId = SysEnvironment.TenantData.TenantId;
             _item.BranchId = SysEnvironment.LoginData.OperatorData.BranchId;
-            _item.PayAction = PayAction.RoundAmount;
+            _item.PayAction = PayAction.ODD;
             _item.PayMode = SelectPayMode();
             _item.PayAmount = _odd;
 
