@@ -63,7 +63,11 @@ namespace Microsoft.WinControls.Common
         ForeColor = Text,
         HRef = Text,
         LogicalConent = Text,
-        Mark = Text
+        Mark = Text,
+        Default = Text,
+        /// <summary>图片（Image 的另一名称）</summary>
+        Picture = Image,
+        ThumbnailImage = Image
     }
 
 }

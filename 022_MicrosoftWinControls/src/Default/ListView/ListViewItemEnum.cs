@@ -146,6 +146,14 @@ namespace Microsoft.WinControls.Default.ListView
         BeforeFillTop = Top,
         AfterFillBottom = Bottom,
         None = Float_Left,
+        TopLeft = Top_Left,
+        TopRight = Top_Right,
+        BottomLeft = Bottom_Left,
+        BottomCenter = Bottom_Center,
+        BottomRight = Bottom_Right,
+        RightBottom = Bottom_Right,
+        BottomFill = Bottom,
+        ParentFill = Center,
     }
 
     #region 文本对齐方式
