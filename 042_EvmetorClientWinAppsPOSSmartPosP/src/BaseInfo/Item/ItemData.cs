@@ -244,6 +244,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         public string BarSacleid { get; set; }
 
         /// <summary>
+        /// 当前购物车中已点的数量（点菜界面菜品角标）
+        /// </summary>
+        public decimal SelectedQuantity { get; set; }
+
+        /// <summary>
         /// 菜品提成方式
         /// </summary>
         public CommissionWay dishDeduct { get; set; }
