@@ -24,6 +24,10 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 右括号（End 的另一写法）
         /// </summary>
-        CloseBracket = End
+        CloseBracket = End,
+        Left = Begin,
+        Right = End,
+        左括号 = Begin,
+        右括号 = End
     }
 }

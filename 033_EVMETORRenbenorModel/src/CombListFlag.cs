@@ -87,7 +87,25 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// vip生日
         /// </summary>
-        EndDate
-       
+        EndDate,
+
+        // 组合框（UCCombList）加载时自取数据的表；All：数据由窗体自己给
+        All,
+        StockInfo,
+        Operator,
+        OperList,
+        Handle,
+        SalerMan,
+        InputMan,
+        DirectClass,
+        StockInfoInside,
+        StockInfoOut,
+        StockOffice,
+        DirectMark,
+        RmsClass,
+        // 其他窗体的写法，取值同上面对应的项
+        CardId = CardID,
+        VipStartDate = BeginDate,
+        VipEndDate = EndDate
     }
 }

@@ -9,6 +9,7 @@ namespace EVMETOR.Renbenor.Model
          /// These values are explicit, so reordering the members does not change what is stored.
          /// </summary>
          New=0,
-         Modify=1    
+         Modify=1,
+         Add = New
      }
 }

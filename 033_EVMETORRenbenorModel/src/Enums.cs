@@ -61,7 +61,15 @@ namespace EVMETOR.Renbenor.Model
         /// LessAndEqual 的另一写法
         /// </summary>
         LessOrEqual = LessAndEqual,
-        等于 = Equal
+        等于 = Equal,
+        NotLike = 10,
+        EqualTo = Equal,
+        GreaterEqual = GreaterAndEqual,
+        LessEqual = LessAndEqual,
+        // 值里已带通配符（如 “编码%”）
+        LIKE = Like,
+        Contain = Like,
+        StartWith = Like
     }
     /// <summary>
     /// 条件表达式的逻辑运算符
@@ -79,6 +87,8 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 第一个条件前不加逻辑运算符（与 And 相同处理）
         /// </summary>
-        Nothing = And
+        Nothing = And,
+        AND = And,
+        OR = Or
     }
 }

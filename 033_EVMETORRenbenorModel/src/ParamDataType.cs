@@ -41,6 +41,10 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 字符，按字符串传
         /// </summary>
-        Str = String
+        Str = String,
+        LETTER = String,
+        TypeString = String,
+        ddtString = String,
+        Number = Integer
     }
 }

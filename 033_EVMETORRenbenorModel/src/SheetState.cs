@@ -40,7 +40,23 @@ namespace EVMETOR.Renbenor.Model
         新增 = New,
         新单 = New,
         草稿修改 = Save,
-        已审核 = Approve
+        已审核 = Approve,
+        Create = New,
+        Init = New,
+        None = New,
+        NotEdit = New,
+        Editing = Save,
+        Modified = Save,
+        Read = Save,
+        Saved = Save,
+        UnApproved = Save,
+        Appove = Approve,
+        Approval = Approve,
+        Audit = Approve,
+        Normal = Approve,
+        Sent = Approve,
+        View = Approve,
+        Abandon = End
     }
 
 }

@@ -65,5 +65,7 @@ namespace EVMETOR.ExControls
         右靠 = Right,
         左 = Left,
         左对齐 = Left,
+        CA_MIDDLE = Center,
+        CA_RIGHT = Right,
     }   
 }

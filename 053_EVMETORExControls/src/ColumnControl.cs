@@ -42,5 +42,25 @@ namespace EVMETOR.ExControls
         // 线B报表打印的写法
         CheckEdt = CheckBox,
         ComBbox = CombBox,
+        // 线A（烘焙）单据与列表窗体的其他写法：带取值表的列为下拉，布尔列为复选
+        BasicData = CombBox,
+        COMBO = CombBox,
+        COMBOBOX = CombBox,
+        COMBOX = CombBox,
+        CT_COMBOBOX = CombBox,
+        CmbColumn = CombBox,
+        Combo = CombBox,
+        Comboable = CombBox,
+        Combobox = CombBox,
+        DataSet = CombBox,
+        Dict = CombBox,
+        DropDownList = CombBox,
+        Image = CombBox,
+        Boolean = CheckBox,
+        CHECK = CheckBox,
+        CHKBOX_FORMAT = CheckBox,
+        CanCheckbox = CheckBox,
+        CheckBoxCell = CheckBox,
+        CheckBoxItem = CheckBox,
     }
 }

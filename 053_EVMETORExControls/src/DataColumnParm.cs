@@ -401,6 +401,11 @@ namespace EVMETOR.ExControls
             _isStatus = isStatus;
             _statusText = statusText;
         }
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isVisiable, bool isReadonly, bool isCalculateColumn, string calculateMethod, bool enabled)
+            : this(columnName, headText, width, direction, isSum, formatType, priceGrantType, isVisiable, isReadonly, isCalculateColumn, calculateMethod)
+        {
+            _enabled = enabled;
+        }
         public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isVisiable, bool isreadOnly,bool enabled)
         {
             _columnName = columnName;

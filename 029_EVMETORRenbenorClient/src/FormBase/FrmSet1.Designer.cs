@@ -78,7 +78,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
             this.txtValue.Size = new System.Drawing.Size(76, 21);
             this.txtValue.TabIndex = 4;
             this.txtValue.Text = "100";
-            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.enumTextType.数字字符;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.InputType.数字字符;
             // 
             // labelEx2
             // 
@@ -119,10 +119,10 @@ namespace EVMETOR.Renbenor.Client.FormBase
 
         #endregion
 
-        private ExControls.LabelEx labelEx1;
-        private ExControls.ButtonEx btnOK;
-        private ExControls.ButtonEx btnCancel;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnOK;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnCancel;
         private ExControls.TextBoxEx txtValue;
-        private ExControls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
     }
 }

@@ -622,6 +622,14 @@ namespace EVMETOR.Renbenor.Client.FormBase
         }
 
         /// <summary>
+        /// The row number (from 1) of the first row holding the item, 0 when none.
+        /// </summary>
+        protected int FindSameItem(string itemNo)
+        {
+            return FindSameItem(itemNo, -1);
+        }
+
+        /// <summary>
         /// The row number (from 1, in the detail's view) of another row holding the item; 0 when
         /// none. exceptRow is the view index of the row being edited (-1: none).
         /// </summary>

@@ -1,3 +1,4 @@
+using SISKeyCode = EVMETOR.UnionPay.VELTEVIKString;
 using EVMETOR.Renbenor.Common;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;

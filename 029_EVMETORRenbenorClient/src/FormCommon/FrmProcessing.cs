@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Reflection;
@@ -13,6 +14,8 @@ namespace EVMETOR.Renbenor.Client.FormCommon
     /// <summary>
     /// Runs a report query (the RptQueryBll method named by the report) for all rows, showing a
     /// wait message meanwhile; the rows are in dt when the dialog closes (null on failure).
+    /// The list forms print through it too: "APPITEM" (the branch's new-item applications, by
+    /// the list's filter) and "VIPINFOLIST" (the members under the list's conditions).
     /// </summary>
     public class FrmProcessing : Form
     {
@@ -20,7 +23,22 @@ namespace EVMETOR.Renbenor.Client.FormCommon
         private readonly SheetQueryParamsEntity _where;
         private readonly string _methodName;
 
+        private readonly Dictionary<string, string> _param;
+        private readonly ListParams _listParams;
+
         public DataTable dt;
+
+        public FrmProcessing(Dictionary<string, string> param, string methodName, string message)
+            : this(null, (SheetQueryParamsEntity)null, methodName, message)
+        {
+            _param = param;
+        }
+
+        public FrmProcessing(PagingDataModel model, ListParams where, string methodName, string message)
+            : this(model, (SheetQueryParamsEntity)null, methodName, message)
+        {
+            _listParams = where;
+        }
 
         public FrmProcessing(PagingDataModel model, SheetQueryParamsEntity where, string methodName, string message)
         {
@@ -41,16 +59,31 @@ namespace EVMETOR.Renbenor.Client.FormCommon
         {
             try
             {
-                _model.GeAllData = true;
-                RptQueryBll bll = new RptQueryBll();
-                MethodInfo mi = typeof(RptQueryBll).GetMethod(_methodName);
-                dt = await Task.Run(() => (DataTable)mi.Invoke(bll, new object[] { _where, _model }));
+                if (_model != null)
+                    _model.GeAllData = true;
+                dt = await Task.Run(() => Query());
             }
             catch (Exception ex)
             {
                 MsgBox.ShowError("检索数据失败：" + (ex.InnerException ?? ex).Message);
             }
             this.Close();
+        }
+
+        private DataTable Query()
+        {
+            switch (_methodName)
+            {
+                case "APPITEM":
+                    object totalCount = 0;
+                    return new PMSheetMasterBll().GetAppItem(_param["branchNo"], _param["itemNo"], _param["clsNo"],
+                        _param["brandNo"], _param["supNo"], 0, 100000, ref totalCount, false);
+                case "VIPINFOLIST":
+                    return new RMVipInfoBll().Select(_listParams, _model);
+                default:
+                    MethodInfo mi = typeof(RptQueryBll).GetMethod(_methodName);
+                    return (DataTable)mi.Invoke(new RptQueryBll(), new object[] { _where, _model });
+            }
         }
     }
 }

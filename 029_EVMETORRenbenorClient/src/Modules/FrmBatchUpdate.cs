@@ -1,3 +1,4 @@
+using ListItem = EVMETOR.Renbenor.Model.ListItem;
 using System;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.BLL;

@@ -330,7 +330,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 retReport.ReportParams = rps.ToArray();
                 //列的名称 中文名称 宽度 列的类型  本地化类型
                 retReport.DataSource = dgvMaster.DtSource;
-                retReport.ListColumn = dgvMaster.ListColumn;
+                retReport.ListColumn = dgvMaster.ListColumn.ConvertAll<object>(c => c);
                 if (retReport != null)
                 {
                     FrmReportPrint frm = new FrmReportPrint(retReport);

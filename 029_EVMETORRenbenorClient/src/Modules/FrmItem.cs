@@ -1,3 +1,4 @@
+using SIPinYinHelper = EVMETOR.Client.Common.ChinesePinYinHelper;
 using System;
 using System.Collections;
 using System.Collections.Generic;

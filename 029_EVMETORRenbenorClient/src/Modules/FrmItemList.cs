@@ -536,7 +536,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             lstParam.Add(new Microsoft.Reporting.WinForms.ReportParameter("inoper_id", Global.GOper.OperId));
             entity.ReportParams = lstParam.ToArray();
             entity.DataSource = dgvList.DtSource;
-            entity.ListColumn = dgvList.ListColumn;
+            entity.ListColumn = dgvList.ListColumn.ConvertAll<object>(c => c);
             return entity;
         }
         /// <summary>

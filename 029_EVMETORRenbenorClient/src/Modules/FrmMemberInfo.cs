@@ -343,11 +343,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// </summary>
         bool isView = true;
 
-        /// <summary>
-        /// This is a public field that reads First unless a caller assigns another value before it
-        /// is used.
-        /// </summary>
-        public NextOrPreDataRow SetDataEvent = NextOrPreDataRow.First;
+        public delegate string NextOrPreDataRow(bool next);
+        public NextOrPreDataRow SetDataEvent;
 
         /// <summary>
         /// 清理所有正在使用的资源。

@@ -740,7 +740,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 			// The printout uses the grid's current data source and column list, so hidden or
 			// reordered columns print as shown.
 			model.DataSource = this.dgvList.DtSource;
-			model.ListColumn = this.dgvList.ListColumn;
+			model.ListColumn = this.dgvList.ListColumn.ConvertAll<object>(c => c);
 
 			return model;
 		}

@@ -1,3 +1,4 @@
+using SISKeyCode = EVMETOR.UnionPay.VELTEVIKString;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -200,7 +200,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtDecNum.Size = new System.Drawing.Size(107, 21);
             this.txtDecNum.TabIndex = 7;
             this.txtDecNum.Text = "0.00";
-            this.txtDecNum.TextType = EVMETOR.Renbenor.Common.CaptionValidateRule.MustAndAmt;
+            this.txtDecNum.TextType = EVMETOR.Renbenor.ExControls.InputType.MustAndAmt;
             this.txtDecNum.Leave += new System.EventHandler(this.txtDecNum_Leave);
             // 
             // txtMemo
@@ -387,7 +387,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtVipName.Name = "txtVipName";
             this.txtVipName.Size = new System.Drawing.Size(100, 21);
             this.txtVipName.TabIndex = 14;
-            this.txtVipName.TextType = EVMETOR.Renbenor.Common.CaptionValidateRule.None;
+            this.txtVipName.TextType = EVMETOR.Renbenor.ExControls.InputType.None;
             // 
             // txtRalvibexSum
             // 
@@ -397,7 +397,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtRalvibexSum.Name = "txtRalvibexSum";
             this.txtRalvibexSum.Size = new System.Drawing.Size(100, 21);
             this.txtRalvibexSum.TabIndex = 16;
-            this.txtRalvibexSum.TextType = EVMETOR.Renbenor.Common.CaptionValidateRule.None;
+            this.txtRalvibexSum.TextType = EVMETOR.Renbenor.ExControls.InputType.None;
             // 
             // txtVipType
             // 
@@ -407,7 +407,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtVipType.Name = "txtVipType";
             this.txtVipType.Size = new System.Drawing.Size(107, 21);
             this.txtVipType.TabIndex = 17;
-            this.txtVipType.TextType = EVMETOR.Renbenor.Common.CaptionValidateRule.None;
+            this.txtVipType.TextType = EVMETOR.Renbenor.ExControls.InputType.None;
             // 
             // txtStatus
             // 
@@ -417,7 +417,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtStatus.Name = "txtStatus";
             this.txtStatus.Size = new System.Drawing.Size(94, 21);
             this.txtStatus.TabIndex = 18;
-            this.txtStatus.TextType = EVMETOR.Renbenor.Common.CaptionValidateRule.None;
+            this.txtStatus.TextType = EVMETOR.Renbenor.ExControls.InputType.None;
             // 
             // txtResultRalvibex
             // 
@@ -427,7 +427,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtResultRalvibex.Name = "txtResultRalvibex";
             this.txtResultRalvibex.Size = new System.Drawing.Size(95, 21);
             this.txtResultRalvibex.TabIndex = 19;
-            this.txtResultRalvibex.TextType = EVMETOR.Renbenor.Common.CaptionValidateRule.None;
+            this.txtResultRalvibex.TextType = EVMETOR.Renbenor.ExControls.InputType.None;
             // 
             // txtValidDate
             // 
@@ -437,7 +437,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtValidDate.Name = "txtValidDate";
             this.txtValidDate.Size = new System.Drawing.Size(107, 21);
             this.txtValidDate.TabIndex = 20;
-            this.txtValidDate.TextType = EVMETOR.Renbenor.Common.CaptionValidateRule.None;
+            this.txtValidDate.TextType = EVMETOR.Renbenor.ExControls.InputType.None;
             // 
             // txtRalvibexFlag
             // 
@@ -446,7 +446,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtRalvibexFlag.Name = "txtRalvibexFlag";
             this.txtRalvibexFlag.Size = new System.Drawing.Size(100, 21);
             this.txtRalvibexFlag.TabIndex = 21;
-            this.txtRalvibexFlag.TextType = EVMETOR.Renbenor.Common.CaptionValidateRule.None;
+            this.txtRalvibexFlag.TextType = EVMETOR.Renbenor.ExControls.InputType.None;
             this.txtRalvibexFlag.Visible = false;
             // 
             // lbinfo

@@ -433,7 +433,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 string msg = string.Empty;
                 // A result of 0 means success and 1 means failure with the reason in msg; any
                 // other value shows no message.
-                int iResult = _vipinfoBll.ScoreDec(vipinfo, listGood, decNum, ref msg);
+                int iResult = _vipinfoBll.ScoreDec(vipinfo, listGood, decNum, out msg);
                 if (iResult == 0)
                 {
                     MsgBox.Show("操作成功");

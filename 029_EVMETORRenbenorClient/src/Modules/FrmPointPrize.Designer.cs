@@ -187,7 +187,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtPointValue.Name = "txtPointValue";
             this.txtPointValue.Size = new System.Drawing.Size(308, 21);
             this.txtPointValue.TabIndex = 4;
-            this.txtPointValue.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.ConstrainedType.Number;
+            this.txtPointValue.TextType = EVMETOR.Renbenor.ExControls.InputType.Number;
             // 
             // plInfo
             // 
@@ -223,7 +223,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtResidualAmt.Size = new System.Drawing.Size(134, 21);
             this.txtResidualAmt.TabIndex = 13;
             this.txtResidualAmt.TabStop = false;
-            this.txtResidualAmt.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.ConstrainedType.Money;
+            this.txtResidualAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.Money;
             // 
             // labelEx9
             // 
@@ -245,7 +245,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtRalvibexNum.Size = new System.Drawing.Size(134, 21);
             this.txtRalvibexNum.TabIndex = 11;
             this.txtRalvibexNum.TabStop = false;
-            this.txtRalvibexNum.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.ConstrainedType.Money;
+            this.txtRalvibexNum.TextType = EVMETOR.Renbenor.ExControls.InputType.Money;
             // 
             // labelEx5
             // 
@@ -267,7 +267,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtCardStatus.Size = new System.Drawing.Size(187, 21);
             this.txtCardStatus.TabIndex = 14;
             this.txtCardStatus.TabStop = false;
-            this.txtCardStatus.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.ConstrainedType.Money;
+            this.txtCardStatus.TextType = EVMETOR.Renbenor.ExControls.InputType.Money;
             // 
             // labelEx17
             // 
@@ -289,7 +289,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txttel.Size = new System.Drawing.Size(187, 21);
             this.txttel.TabIndex = 12;
             this.txttel.TabStop = false;
-            this.txttel.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.ConstrainedType.Money;
+            this.txttel.TextType = EVMETOR.Renbenor.ExControls.InputType.Money;
             // 
             // labelEx11
             // 
@@ -311,7 +311,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSocialId.Size = new System.Drawing.Size(187, 21);
             this.txtSocialId.TabIndex = 10;
             this.txtSocialId.TabStop = false;
-            this.txtSocialId.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.ConstrainedType.Money;
+            this.txtSocialId.TextType = EVMETOR.Renbenor.ExControls.InputType.Money;
             // 
             // lblCredential
             // 
@@ -333,7 +333,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtCardName.Size = new System.Drawing.Size(134, 21);
             this.txtCardName.TabIndex = 9;
             this.txtCardName.TabStop = false;
-            this.txtCardName.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.ConstrainedType.Money;
+            this.txtCardName.TextType = EVMETOR.Renbenor.ExControls.InputType.Money;
             // 
             // labelEx8
             // 
@@ -355,7 +355,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtCardFlow.Size = new System.Drawing.Size(187, 21);
             this.txtCardFlow.TabIndex = 8;
             this.txtCardFlow.TabStop = false;
-            this.txtCardFlow.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.ConstrainedType.Money;
+            this.txtCardFlow.TextType = EVMETOR.Renbenor.ExControls.InputType.Money;
             // 
             // labelEx4
             // 
@@ -377,7 +377,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtCard.Size = new System.Drawing.Size(134, 21);
             this.txtCard.TabIndex = 7;
             this.txtCard.TabStop = false;
-            this.txtCard.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.ConstrainedType.Money;
+            this.txtCard.TextType = EVMETOR.Renbenor.ExControls.InputType.Money;
             // 
             // labelEx3
             // 

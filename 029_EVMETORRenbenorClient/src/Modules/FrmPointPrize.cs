@@ -197,7 +197,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                     return;
                 }
                 string message = "";
-                bool flag = _vipinfoBll.AddScore(model, decimal.Parse(txtPointValue.Text), ref message) > 0;
+                bool flag = _vipinfoBll.AddScore(model, decimal.Parse(txtPointValue.Text), out message) > 0;
                 if (flag)
                 {
                     MsgBox.Show("积分奖励成功!");

@@ -508,7 +508,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 string sStatus = string.Empty;
                 // When a main item is found for the picked code, the checks and the new row below
                 // use the main item's data instead of the picked row's data.
-                string sItemAuto = GCommonBll.GetAutoItemNo(strTemp, ref sStatus);
+                string sItemAuto = GCommonBll.GetAutoItemNo(strTemp, out sStatus);
 
                 if (!string.IsNullOrEmpty(sItemAuto))
                 {

@@ -184,7 +184,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 7;
             this.uctvOperId.TabStop = false;
-            this.uctvOperId.TextType = EVMETOR.Renbenor.Client.UControls.TextControlType.String;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.String;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -202,7 +202,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 8;
             this.uctvOperDate.TabStop = false;
-            this.uctvOperDate.TextType = EVMETOR.Renbenor.Client.UControls.TextControlType.String;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.String;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -220,7 +220,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 9;
             this.uctvConfirmMan.TabStop = false;
-            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.Client.UControls.TextControlType.String;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.String;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -238,7 +238,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 10;
             this.uctvWorkDate.TabStop = false;
-            this.uctvWorkDate.TextType = EVMETOR.Renbenor.Client.UControls.TextControlType.String;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.String;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -251,7 +251,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetAmt.Name = "txtSheetAmt";
             this.txtSheetAmt.Size = new System.Drawing.Size(300, 21);
             this.txtSheetAmt.TabIndex = 3;
-            this.txtSheetAmt.TextType = EVMETOR.Renbenor.Client.UControls.TextControlType.MinusAllowedMoney;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.MinusAllowedMoney;
             // 
             // ucCardId
             // 

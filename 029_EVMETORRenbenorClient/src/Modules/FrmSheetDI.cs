@@ -135,7 +135,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         private void ucOutBranch_ButtonClick(object sender, EventArgs e)
         {
             ///数量控制中控制
-            if (_htSysVar["dm_qty_contrl"].Equals("1") && string.IsNullOrEmpty(ucVoucherNo.Value.Trim()) && ucOutBranch.Value!="" && _sheetState==SheetState.Save)
+            if (_htSysVar["dm_qty_contrl"].Equals("1") && string.IsNullOrEmpty(ucVoucherNo.Value.Trim()) && ucOutBranch.Value!="" && _sheetState==SheetState.New)
             {
                 ucOutBranch.RealValue = string.Empty;
                 MsgBox.Show("必须按调出单收货，请先选择原单号！");
@@ -186,7 +186,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             if (masterModel == null)
             {
-                _sheetState = SheetState.Save;
+                _sheetState = SheetState.New;
             }
             else //SheetState为审核或者读取
             {
@@ -197,7 +197,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             #region 新增
             switch (_sheetState)
             {
-                case SheetState.Save:
+                case SheetState.New:
                     // A new sheet gets a fresh model. The receiving branch defaults to the current
                     // stock branch.
                     masterModel = new t_im_sheet_master();
@@ -284,7 +284,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // right columns.
             dgvDetail.DataSource = _baseSheetBll.GetDataBySheetNo(masterModel.sheet_no.Trim());
 
-            if (_sheetState == SheetState.Save  )
+            if (_sheetState == SheetState.New  )
             {
                 #region 数量控制
                 // Under quantity control a new sheet starts with no blank row, because every line
@@ -738,7 +738,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             dgvDetail.EndEdit();
             dgvDetail.DtSource.AcceptChanges();
             t_im_sheet_master masterModel;
-            if (_sheetState == SheetState.Save)
+            if (_sheetState == SheetState.New)
             {
                 masterModel = new t_im_sheet_master();
             }
@@ -912,7 +912,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 string flag = string.Empty;
                 // When the code maps to a main item, the main item's data replaces the selected
                 // row's values. A main item that cannot be found falls back to the selected code.
-                string mainItemNo = GCommonBll.GetAutoItemNo(autoItemNo, ref flag);
+                string mainItemNo = GCommonBll.GetAutoItemNo(autoItemNo, out flag);
                 //编码转自编码商品
                 if (!string.IsNullOrEmpty(mainItemNo))
                 {
@@ -1125,7 +1125,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             // The status check runs only while the sheet can still be edited. Approved sheets skip
             // it.
-            if (_sheetState == SheetState.Read || _sheetState == SheetState.Save )
+            if (_sheetState == SheetState.Read || _sheetState == SheetState.New )
         {
                 string itemno = string.Empty;
                 for (int i = 0; i < dgvDetail.DtSource.Rows.Count; i++)

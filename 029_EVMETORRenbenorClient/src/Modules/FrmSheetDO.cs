@@ -826,7 +826,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 string itemstatus=string.Empty;
                 // Also returns the master item's status, so a phased-out master is refused before
                 // any lookup.
-                string master_itemno = GCommonBll.GetAutoItemNo(tmpItemNo, ref itemstatus);
+                string master_itemno = GCommonBll.GetAutoItemNo(tmpItemNo, out itemstatus);
                 //不是自编码
                 if (!string.IsNullOrEmpty(master_itemno))
                 {

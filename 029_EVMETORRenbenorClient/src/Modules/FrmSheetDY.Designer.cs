@@ -139,7 +139,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 87;
             this.uctvWorkDate.TabStop = false;
-            this.uctvWorkDate.TextType = EVMETOR.Renbenor.Common.Global.GlobalFormatType.GF_STR_STR;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.GF_STR_STR;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -174,7 +174,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 86;
             this.uctvConfirmMan.TabStop = false;
-            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.Common.Global.GlobalFormatType.GF_STR_STR;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.GF_STR_STR;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -192,7 +192,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 85;
             this.uctvOperDate.TabStop = false;
-            this.uctvOperDate.TextType = EVMETOR.Renbenor.Common.Global.GlobalFormatType.GF_STR_STR;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.GF_STR_STR;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -210,7 +210,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 84;
             this.uctvOperId.TabStop = false;
-            this.uctvOperId.TextType = EVMETOR.Renbenor.Common.Global.GlobalFormatType.GF_STR_STR;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.GF_STR_STR;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";

@@ -475,7 +475,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 string itemStatus = e.DataGridViewRows[i].Cells["status"].Value.ToString();
 
                 string msg=string.Empty;
-                string res = GCommonBll.GetAutoItemNo(itemNo,ref msg);
+                string res = GCommonBll.GetAutoItemNo(itemNo,out msg);
                 if (!string.IsNullOrEmpty(res))
                 {
                     // When the code maps to a main item, the duplicate check uses the main item

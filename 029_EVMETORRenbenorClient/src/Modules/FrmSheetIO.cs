@@ -1101,7 +1101,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
                 string MainItemNo = string.Empty;
                 string MainItemNoStatus = string.Empty;
-                MainItemNo = GCommonBll.GetAutoItemNo(tmpItemNo, ref MainItemNoStatus); //根据货号，获取主商品货号,MainItemNo返回空表示此商品为主商品
+                MainItemNo = GCommonBll.GetAutoItemNo(tmpItemNo, out MainItemNoStatus); //根据货号，获取主商品货号,MainItemNo返回空表示此商品为主商品
                 if (!string.IsNullOrEmpty(MainItemNo))
                 {
                     // When a sub-code is picked, the duplicate and retirement checks use the main

@@ -118,7 +118,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 102;
             this.uctvWorkDate.TabStop = false;
-            this.uctvWorkDate.TextType = ColumnType.String;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.String;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -135,7 +135,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 101;
             this.uctvConfirmMan.TabStop = false;
-            this.uctvConfirmMan.TextType = ColumnType.String;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.String;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -152,7 +152,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 100;
             this.uctvOperDate.TabStop = false;
-            this.uctvOperDate.TextType = ColumnType.String;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.String;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -169,7 +169,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 99;
             this.uctvOperId.TabStop = false;
-            this.uctvOperId.TextType = ColumnType.String;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.String;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -265,8 +265,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         private System.Collections.Hashtable _htSysVar = new System.Collections.Hashtable();
         private BLL.SYSOperatorBll _operatorBll = new BLL.SYSOperatorBll();
         private ExControls.TextBoxEx txtMemo;
-        private ExControls.LabelEx lbmeno;
-        private ExControls.LabelEx lbSheetNo;
+        private EVMETOR.Win.Controls.LabelEx lbmeno;
+        private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private UControls.UCDateTime ucJKTime;
         private UControls.UCDateTime ucSellDate;
     }

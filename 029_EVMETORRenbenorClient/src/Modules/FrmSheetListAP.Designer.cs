@@ -168,7 +168,7 @@ using EVMETOR.Renbenor.Client.UControls;
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(138, 21);
             this.txtSheetNo.TabIndex = 109;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputMaskType.CharNumSpace;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.CharNumSpace;
             // 
             // labelEx1
             // 

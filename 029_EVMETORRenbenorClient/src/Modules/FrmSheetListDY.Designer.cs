@@ -172,7 +172,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(138, 21);
             this.txtSheetNo.TabIndex = 109;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.Common.TextType.Letter;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.Letter;
             // 
             // labelEx1
             // 

@@ -134,7 +134,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(180, 21);
             this.txtSheetNo.TabIndex = 48;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TxtKeyType.String;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.String;
             // 
             // ucSCBranch
             // 

@@ -352,7 +352,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         private ExControls.RadioButtonEx rdoUn;
         private ExControls.RadioButtonEx rdoEn;
         private ExControls.RadioButtonEx rdoAll;
-        private ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private UControls.UCSearchCode ucSearchBranchNo;
         private UControls.UCSearchCode ucSearchCheckNo;
     }

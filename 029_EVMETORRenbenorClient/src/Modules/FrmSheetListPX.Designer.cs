@@ -122,7 +122,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(130, 21);
             this.txtSheetNo.TabIndex = 50;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextControlType.Text;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.Text;
             // 
             // labelEx1
             // 
@@ -218,7 +218,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetAmt.Size = new System.Drawing.Size(105, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.TextControlType.Decimal;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.Decimal;
             this.txtSheetAmt.Visible = false;
             // 
             // lbSheetAmt
@@ -266,12 +266,12 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         private ExControls.TextBoxEx txtSheetAmt;
         private UControls.UCSearchCode ucscOperNo;
-        private ExControls.LabelEx lbSheetAmt;
+        private EVMETOR.Win.Controls.LabelEx lbSheetAmt;
         private UControls.UCSearchCode ucscSupcustNo;
         private ExControls.TextBoxEx txtSheetNo;
-        private ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private ExControls.RadioButtonEx rdoUn;
-        private ExControls.LabelEx lbApprove;
+        private EVMETOR.Win.Controls.LabelEx lbApprove;
         private UControls.UCDateTime ucdtEnd;
         private UControls.UCDateTime ucdtStart;
         private ExControls.RadioButtonEx rdoAll;

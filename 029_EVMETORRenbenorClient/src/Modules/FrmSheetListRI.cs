@@ -259,7 +259,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(138, 21);
             this.txtSheetNo.TabIndex = 50;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.TalroVexCode.InputTextType.SQL;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.SQL;
             // 
             // ucscBranch
             // 
@@ -370,7 +370,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetAmt.Size = new System.Drawing.Size(105, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.Renbenor.TalroVexCode.InputTextType.AMOUNT;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.AMOUNT;
             // 
             // lbSheetAmt
             // 

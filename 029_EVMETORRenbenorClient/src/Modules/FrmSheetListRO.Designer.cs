@@ -125,7 +125,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(129, 21);
             this.txtSheetNo.TabIndex = 50;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.InNumCharacterValue;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.InNumCharacterValue;
             // 
             // labelEx1
             // 
@@ -221,7 +221,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetAmt.Size = new System.Drawing.Size(105, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.InMoneyValue;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.InMoneyValue;
             // 
             // lbSheetAmt
             // 

@@ -156,7 +156,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(138, 21);
             this.txtSheetNo.TabIndex = 50;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.EditType.TXT_UPPER;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.TXT_UPPER;
             // 
             // ucscBranch
             // 
@@ -268,7 +268,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetAmt.Size = new System.Drawing.Size(105, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.EditType.TXT_MONEY_PLUS2;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.TXT_MONEY_PLUS2;
             // 
             // lbSheetAmt
             // 

@@ -65,7 +65,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(170, 21);
             this.txtSheetNo.TabIndex = 53;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.整数数字;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.整数数字;
             // 
             // labelEx1
             // 
@@ -139,7 +139,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         #endregion
         private ExControls.TextBoxEx txtSheetNo;
-        private ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private UControls.UCDateTime ucdtStart;
         private UControls.UCDateTime ucdtEnd;
         private UControls.UCSearchCodeName ucBranchNo;

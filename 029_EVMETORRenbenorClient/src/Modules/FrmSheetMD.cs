@@ -114,7 +114,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             if (result == null)
             {
-                _sheetState = SheetState.Save;
+                _sheetState = SheetState.New;
             }
             else
             {
@@ -125,7 +125,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             switch (_sheetState)
             {
-                case SheetState.Save:
+                case SheetState.New:
                     // A new sheet starts with an empty sheet_no, which is why the detail query
                     // below returns an empty grid.
                     result = new t_im_sheet_master();
@@ -160,7 +160,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             }
 
             //新单
-            if (_sheetState == SheetState.Save)
+            if (_sheetState == SheetState.New)
             {
                 this.pnlMasterInfo.Enabled = true;
                 this.ucBranchNO.Enabled = true;
@@ -191,7 +191,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             dgvDetail.DataSource = _baseSheetBll.GetDataBySheetNo(result.sheet_no.Trim());
 
             // A new sheet gets one blank row so the user can start typing item numbers at once.
-            if (_sheetState == SheetState.Save)
+            if (_sheetState == SheetState.New)
                 AddNewRow();
 
         }
@@ -805,7 +805,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             dgvDetail.DtSource.AcceptChanges();
             t_im_sheet_master sheetInfo;
             //单号为空时新增
-            if (_sheetState == SheetState.Save)
+            if (_sheetState == SheetState.New)
             {
                 sheetInfo = new t_im_sheet_master();
             }
@@ -924,7 +924,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
                 string mainStatus = string.Empty;
                 string itemNoMain = string.Empty;
-                itemNoMain = GCommonBll.GetAutoItemNo(itemNo, ref mainStatus);
+                itemNoMain = GCommonBll.GetAutoItemNo(itemNo, out mainStatus);
 
                 if (!string.IsNullOrEmpty(itemNoMain)) //说明是副商品 
                 {

@@ -263,7 +263,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 // Only approve_flag "1" opens the sheet read-only; any other flag keeps it
                 // editable. _domainModel is replaced only when the sheet exists, and
                 // GetMasterEntityData relies on that for non-new sheets.
-                this._sheetState = masterModel.approve_flag == "1" ? SheetState.Saved : SheetState.Modified;
+                this._sheetState = masterModel.approve_flag == "1" ? SheetState.Approve : SheetState.Modified;
                 this._domainModel = masterModel;
             }
 
@@ -286,7 +286,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                     this.dgvDetail.ReadOnly = false;
                     this.dgvDetail.SelectionMode = DataGridViewSelectionMode.CellSelect;
                     break;
-                case SheetState.Saved:
+                case SheetState.Approve:
                     this.dgvDetail.ReadOnly = true;
                     this.dgvDetail.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
                     break;
@@ -348,7 +348,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             this.dgvDetail.DataSource = this._baseSheetBll.GetDataBySheetNo(masterModel.sheet_no.Trim());
 
-            if (_sheetState != SheetState.Saved)
+            if (_sheetState != SheetState.Approve)
             {
                 // The amount column is editable only on unsaved sheets with ro_auto_calc_price on;
                 // the sub_amt branch of cell editing derives the price from it.
@@ -1274,7 +1274,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 string sub_no = string.Empty;
                 // GetAutoItemNo maps a code to its main item and reports through sub_no; "2"
                 // blocks the item.
-                string rtninput_no = GCommonBll.GetAutoItemNo(input_no, ref sub_no);
+                string rtninput_no = GCommonBll.GetAutoItemNo(input_no, out sub_no);
 
                 if (!string.IsNullOrEmpty(rtninput_no))
                 {

@@ -655,7 +655,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // A result of "2" from GetAutoItemNo marks the linked main item as retired. In that
             // case the cell is restored and business on the item is refused.
             string _isDispItem = string.Empty;
-            string _supSaleNo = GCommonBll.GetAutoItemNo(subNo, ref _isDispItem);//  供应商对应的主销售商品
+            string _supSaleNo = GCommonBll.GetAutoItemNo(subNo, out _isDispItem);//  供应商对应的主销售商品
 
             if (!string.IsNullOrEmpty(_supSaleNo) && _isDispItem.Trim() == "2")//主销售商品存在且该商品为“被淘汰商品”
             {
@@ -1120,7 +1120,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 else
                 {
                     string _isDispItem = string.Empty;
-                    string _supSaleNo = GCommonBll.GetAutoItemNo(item, ref _isDispItem);//  供应商对应的主销售商品
+                    string _supSaleNo = GCommonBll.GetAutoItemNo(item, out _isDispItem);//  供应商对应的主销售商品
 
                     if (!string.IsNullOrEmpty(_supSaleNo) && _isDispItem.Trim() == "2")//主销售商品存在且该商品为“被淘汰商品”
                     {

@@ -1270,7 +1270,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
                 //自动带出对应的主商品号
                 string msg = string.Empty;
-                string itemNoMain = GCommonBll.GetAutoItemNo(itemNo, ref msg);
+                string itemNoMain = GCommonBll.GetAutoItemNo(itemNo, out msg);
                 if (!string.IsNullOrEmpty(itemNoMain))
                 {
                     //主商品已存在单据中
@@ -1808,7 +1808,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 60;
             this.uctvOperId.TabStop = false;
-            this.uctvOperId.TextType = EVMETOR.Renbenor.Model.InputTextType.Char;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.Char;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -1826,7 +1826,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 61;
             this.uctvOperDate.TabStop = false;
-            this.uctvOperDate.TextType = EVMETOR.Renbenor.Model.InputTextType.Char;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.Char;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -1844,7 +1844,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 62;
             this.uctvConfirmMan.TabStop = false;
-            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.Model.InputTextType.Char;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.Char;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -1862,7 +1862,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 63;
             this.uctvWorkDate.TabStop = false;
-            this.uctvWorkDate.TextType = EVMETOR.Renbenor.Model.InputTextType.Char;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.Char;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -1875,7 +1875,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtOrderAmt.Name = "txtOrderAmt";
             this.txtOrderAmt.Size = new System.Drawing.Size(100, 21);
             this.txtOrderAmt.TabIndex = 9;
-            this.txtOrderAmt.TextType = EVMETOR.Renbenor.Model.InputTextType.Char;
+            this.txtOrderAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.Char;
             this.txtOrderAmt.Visible = false;
             // 
             // ucunSupcut

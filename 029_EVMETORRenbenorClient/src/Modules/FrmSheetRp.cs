@@ -100,7 +100,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // In the Save state the detail rows are reloaded on every pick. In other states they
             // are reloaded only when the customer actually changes, and the form is then marked
             // dirty.
-            if (_sheetState == Model.SheetState.Save)
+            if (_sheetState == Model.SheetState.New)
             {
                 if (!string.IsNullOrEmpty(ucCustom.Value))
                 {
@@ -158,7 +158,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             t_fm_recpay_master domainModel = _baseSheetBll.GetEntity(_sheetNo) as t_fm_recpay_master;
             if (domainModel == null)
             {
-                _sheetState = SheetState.Save;
+                _sheetState = SheetState.New;
             }
             else
             {
@@ -168,7 +168,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             }
             switch (_sheetState)
             {
-                case Model.SheetState.Save:
+                case Model.SheetState.New:
                     domainModel = new t_fm_recpay_master();
                     domainModel.trans_no = _transNo.ToString();
                     domainModel.oper_date = DateTime.Now;
@@ -223,7 +223,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             this.dgvDetail.DataSource = _baseSheetBll.GetDataBySheetNo(domainModel.sheet_no.Trim());
 
-            if (_sheetState == Model.SheetState.Save)
+            if (_sheetState == Model.SheetState.New)
             {
                 AddNewRow();
             }
@@ -511,7 +511,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             dgvDetail.EndEdit();
             dgvDetail.DtSource.AcceptChanges();
             t_fm_recpay_master domainModel;
-            if (_sheetState == Model.SheetState.Save)
+            if (_sheetState == Model.SheetState.New)
             {
                 domainModel = new t_fm_recpay_master();
             }

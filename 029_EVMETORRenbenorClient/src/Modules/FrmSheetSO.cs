@@ -375,7 +375,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             if (_sheet == null)
             {
-                _sheetState = SheetState.Save;
+                _sheetState = SheetState.New;
             }
             else
             {
@@ -386,7 +386,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             switch (_sheetState)
             {
-                case SheetState.Save:
+                case SheetState.New:
                     _sheet = new t_wm_sheet_master();
                     _sheet.trans_no = _transNo.ToString();
                     _sheet.oper_date = DateTime.Now;
@@ -496,7 +496,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             /**
              * 按订单销售：销售时，添加销售商品时，新加入的商品不允许按订单销售
              */
-            if (_sheetState == SheetState.Save && !_htSysVar["must_order"].Equals("1"))
+            if (_sheetState == SheetState.New && !_htSysVar["must_order"].Equals("1"))
             {
                 base.AddNewRow();
             }
@@ -642,7 +642,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
                     //查询条码是否淘汰
                     string _subFlag = string.Empty;
-                    string _editItemNo = GCommonBll.GetAutoItemNo(_editNo, ref _subFlag);
+                    string _editItemNo = GCommonBll.GetAutoItemNo(_editNo, out _subFlag);
                     if (!string.IsNullOrEmpty(_editItemNo) && _subFlag.Trim() == "2")
                     {
                         MsgBox.Show(string.Format("编码为[{0}]的商品对应的的主商品[{1}]已淘汰，禁止发生业务！", _editNo, _editItemNo));
@@ -1229,7 +1229,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             dgvDetail.DtSource.AcceptChanges();
 
             t_wm_sheet_master _sheet;
-            if (_sheetState == SheetState.Save)
+            if (_sheetState == SheetState.New)
             {
                 _sheet = new t_wm_sheet_master();
             }
@@ -1337,7 +1337,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
                 //通过货号获取到主货号如果已淘汰则直接返回
                 string _subFlag = string.Empty;
-                string _itemNo = GCommonBll.GetAutoItemNo(_item_no, ref _subFlag);
+                string _itemNo = GCommonBll.GetAutoItemNo(_item_no, out _subFlag);
                 if (!string.IsNullOrEmpty(_itemNo) && _subFlag.Trim() == "2")
                 {
                     MsgBox.Show(string.Format("编码为[{0}]的商品对应的的主商品[{1}]已淘汰，禁止发生业务！", _item_no, _itemNo));

@@ -133,7 +133,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperId.Size = new System.Drawing.Size(194, 22);
             this.uctvOperId.TabIndex = 122;
             this.uctvOperId.TabStop = false;
-            this.uctvOperId.TextType = EVMETOR.Renbenor.Model.TextType.String;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.String;
             this.uctvOperId.Title = "操 作 员:";
             this.uctvOperId.txtEnabled = false;
             this.uctvOperId.Value = "";
@@ -150,7 +150,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.uctvOperDate.Size = new System.Drawing.Size(194, 22);
             this.uctvOperDate.TabIndex = 123;
             this.uctvOperDate.TabStop = false;
-            this.uctvOperDate.TextType = EVMETOR.Renbenor.Model.TextType.String;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.String;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = false;
             this.uctvOperDate.Value = "";

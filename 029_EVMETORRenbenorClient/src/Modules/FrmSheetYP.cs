@@ -740,7 +740,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 unitNo = e.DataGridViewRows[i].Cells["unit_no"].Value.ToString();
                 itemsize = e.DataGridViewRows[i].Cells["item_size"].Value.ToString();
                 string combineSta = string.Empty;
-                string itemnoauto = BLL.GCommonBll.GetAutoItemNo(itemNo, ref combineSta);
+                string itemnoauto = BLL.GCommonBll.GetAutoItemNo(itemNo, out combineSta);
                 if (!string.IsNullOrEmpty(itemnoauto))
                 {
                     // Unlike the cell-edit path, this filter does not double apostrophes in the

@@ -160,7 +160,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // it is only updated for this branch.
             if (branch == "*")
             {
-                sysMsgBll.UpdateMailMsgInfo(val, GVar.BranchNo);
+                sysMsgBll.UpdateMailMsgInfo(new string[] { val }, GVar.BranchNo);
             }
             else
             {

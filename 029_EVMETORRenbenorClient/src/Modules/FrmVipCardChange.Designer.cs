@@ -439,33 +439,33 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         #endregion
 
-        private ExControls.LabelEx lblTitle;
-        private ExControls.LabelEx lblNote;
-        private ExControls.ButtonEx btnChangeCard;
-        private ExControls.ButtonEx btnSearch;
-        private ExControls.LabelEx labelEx2;
+        private EVMETOR.Win.Controls.LabelEx lblTitle;
+        private EVMETOR.Win.Controls.LabelEx lblNote;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnChangeCard;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnSearch;
+        private EVMETOR.Win.Controls.LabelEx labelEx2;
         private ExControls.TextBoxEx txtCardNewNo;
-        private ExControls.LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private ExControls.TextBoxEx txtCardNo;
         private ExControls.PanelEx plInfo;
         private ExControls.TextBoxEx txtCardStatus;
-        private ExControls.LabelEx labelEx17;
+        private EVMETOR.Win.Controls.LabelEx labelEx17;
         private ExControls.TextBoxEx txttel;
-        private ExControls.LabelEx labelEx11;
+        private EVMETOR.Win.Controls.LabelEx labelEx11;
         private ExControls.TextBoxEx txtSocialId;
-        private ExControls.LabelEx lblCredential;
+        private EVMETOR.Win.Controls.LabelEx lblCredential;
         private ExControls.TextBoxEx txtCardName;
-        private ExControls.LabelEx labelEx8;
+        private EVMETOR.Win.Controls.LabelEx labelEx8;
         private ExControls.TextBoxEx txtCardFlow;
-        private ExControls.LabelEx labelEx4;
+        private EVMETOR.Win.Controls.LabelEx labelEx4;
         private ExControls.TextBoxEx txtCard;
-        private ExControls.LabelEx labelEx3;
+        private EVMETOR.Win.Controls.LabelEx labelEx3;
         private ExControls.TextBoxEx txtRalvibexNum;
-        private ExControls.LabelEx labelEx5;
+        private EVMETOR.Win.Controls.LabelEx labelEx5;
         private ExControls.TextBoxEx txtResidualAmt;
-        private ExControls.LabelEx labelEx9;
+        private EVMETOR.Win.Controls.LabelEx labelEx9;
         private System.Windows.Forms.Label lbinfo;
-        private ExControls.ButtonEx btnGetIC;
-        private ExControls.ButtonEx btnReadnew;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnGetIC;
+        private Microsoft.WinControls.Default.Buttons.ButtonEx btnReadnew;
     }
 }

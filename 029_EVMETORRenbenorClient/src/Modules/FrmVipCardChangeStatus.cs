@@ -165,7 +165,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 }
                 string msg = "";
 
-                if (_vipinfoBll.UpdateVipStatus(entity, Status, isBackCard, isBackAmt, "0", ref msg))
+                if (_vipinfoBll.UpdateVipStatus(entity, Status, isBackCard, isBackAmt, "0", out msg))
                 {
                     MsgBox.Show("操作成功！");
                     // The card is looked up again so the status and balance on screen match the

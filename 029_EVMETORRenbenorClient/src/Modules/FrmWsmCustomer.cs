@@ -489,7 +489,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             paramList.Add(new Microsoft.Reporting.WinForms.ReportParameter("inoper_id", GOper.OperId));
             entity.ReportParams = paramList.ToArray();  //根据模板自定义参数.
             entity.DataSource = this.dgvList.DtSource; //表体取数数据
-            entity.ListColumn = this.dgvList.ListColumn;
+            entity.ListColumn = this.dgvList.ListColumn.ConvertAll<object>(c => c);
             return entity;
         }
 

@@ -14,11 +14,17 @@ namespace EVMETOR.Renbenor.Client.UControls
     public class UCSearchCode : UCSearchCodeName
     {
         public delegate bool BeforeClickHandler();
+        public delegate void KeyDownDgt();
 
         public UCSearchCode()
         {
             ButtonClick += (s, e) => SelectRetBack?.Invoke(s, e);
+            if (Controls.ContainsKey("txtValue"))
+                Controls["txtValue"].KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) evtKeyDownDgt?.Invoke(); };
         }
+
+        /// <summary>编码框里按回车</summary>
+        public event KeyDownDgt evtKeyDownDgt;
 
         /// <summary>查询按钮打开选择窗之前调用，返回 false 不打开</summary>
         public event BeforeClickHandler BeforeClick;

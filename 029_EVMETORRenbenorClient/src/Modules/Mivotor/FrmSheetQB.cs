@@ -141,7 +141,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             //新增或者修改，要判断相同客户是否有未审核单据.
             if (string.IsNullOrEmpty(SIString.TryStr(uctlSheetNo.Value)))
             {
-                if (_qBSheetMasterBll.ExistsNotApproveSheet(ucunSupcut.Value, ref _sheetNo4))
+                if (_qBSheetMasterBll.ExistsNotApproveSheet(ucunSupcut.Value, out _sheetNo4))
                 {
                     MsgBox.Show(string.Format("客户[" + ucunSupcut.Value + "]存在单号为[" + _sheetNo4 + "]的未审核单据，请先审核此单据！"));
                     // This puts back the customer loaded with the sheet, which is empty for a new

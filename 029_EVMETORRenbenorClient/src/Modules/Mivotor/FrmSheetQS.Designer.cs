@@ -172,7 +172,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 60;
             this.uctvOperId.TabStop = false;
-            this.uctvOperId.TextType = EVMETOR.Renbenor.Model.GlobalFormatType.IsString;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.IsString;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -190,7 +190,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 61;
             this.uctvOperDate.TabStop = false;
-            this.uctvOperDate.TextType = EVMETOR.Renbenor.Model.GlobalFormatType.IsString;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.IsString;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -208,7 +208,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 62;
             this.uctvConfirmMan.TabStop = false;
-            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.Model.GlobalFormatType.IsString;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.IsString;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -226,7 +226,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 63;
             this.uctvWorkDate.TabStop = false;
-            this.uctvWorkDate.TextType = EVMETOR.Renbenor.Model.GlobalFormatType.IsString;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.IsString;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";

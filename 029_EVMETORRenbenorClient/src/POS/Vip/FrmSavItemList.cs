@@ -2,6 +2,7 @@ using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 using System;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using ColumnType = EVMETOR.ExControls.ColumnControl;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;

@@ -318,7 +318,12 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         /// </summary>
         Item,
         Supply,
-        ORg
+        ORg,
+        商品 = Item,
+        按商品 = Item,
+        供应商 = Supply,
+        按供应商 = Supply,
+        按机构 = ORg
     }
 
     /// <summary>

@@ -2,10 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections;
-using EVMETOR.FOOD.BLL;
-using EVMETOR.FOOD.Common;
+using EVMETOR.Renbenor.BLL;
+using EVMETOR.Renbenor.Model;
+using EVMETOR.Renbenor.Common.Global;
 
-namespace EVMETOR.FOOD.Client.UControls
+namespace EVMETOR.Renbenor.Client.UControls
 {
     /// <summary>
     /// 这个公共控件主要实现哈希表的显示，允许直接设置哈希表。

@@ -1,4 +1,4 @@
-namespace EVMETOR.FOOD.Client.UControls
+namespace EVMETOR.Renbenor.Client.UControls
 {
     partial class UCCombList
     {
