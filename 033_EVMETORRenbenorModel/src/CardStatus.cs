@@ -10,6 +10,11 @@ namespace EVMETOR.Renbenor.Model
         ToVoid = 3, //作废
         BlackList = 4, //黑名单
         Loss = 2,//挂失 
-        Other = 5 //结束
+        Other = 5, //结束
+        // 会员卡状态窗体的写法
+        BlackName = BlackList,
+        Lost = Loss,
+        None = Normal,
+        NowStopCard = ToVoid
     }
 }

@@ -670,6 +670,15 @@ namespace EVMETOR.Renbenor.Client.FormBase
 
         /// <summary>
         /// False, with the message, when a row other than rowIndex (the view index of the row
+        /// being edited) holds the item number; true when it may be entered there.
+        /// </summary>
+        protected bool InputSameItem(string itemNo, int rowIndex, ref string msg)
+        {
+            return FindSameItem(itemNo, rowIndex + 1, ref msg, "item_no");
+        }
+
+        /// <summary>
+        /// False, with the message, when a row other than rowIndex (the view index of the row
         /// being edited) holds the item's sub code.
         /// </summary>
         protected bool FindSameItemSubNo(string itemSubNo, int rowIndex, ref string msg)

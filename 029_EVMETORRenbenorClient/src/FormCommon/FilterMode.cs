@@ -20,7 +20,10 @@ namespace EVMETOR.Renbenor.Client.FormCommon
         /// <summary>
         /// 品牌整理
         /// </summary>
-        Brand = 3
+        Brand = 3,
+        // 单据窗体的其他写法
+        All = None,
+        SupplierNo = Supplier
     }
     
 }

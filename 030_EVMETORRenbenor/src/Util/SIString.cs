@@ -28,6 +28,14 @@ namespace EVMETOR.Renbenor.Util
             return IsEmpty(obj) ? defValue : obj.ToString();
         }
 
+        /// <summary>
+        /// 数值或枚举转为整数（会员卡状态的比较用）
+        /// </summary>
+        public static int ToInt(this object obj)
+        {
+            return Convert.ToInt32(obj);
+        }
+
         public static decimal TryDec(this object obj, decimal defValue = 0m)
         {
             decimal result;
