@@ -87,6 +87,8 @@ namespace EVMETOR.Renbenor.Client.FormBase
         protected DataTable _DtPreTransItem;
         /// <summary>导入时预取的商品资料（按单据的门店/供应商/客户取）</summary>
         protected DataTable _DtPreItem;
+        /// <summary>出入库方向（“+”入库，“-”出库）</summary>
+        protected string _OO_InOut = "+";
         /// <summary>录入待导入的行</summary>
         DataTable _DtImportInput;
         /// <summary>每批处理的行数</summary>
