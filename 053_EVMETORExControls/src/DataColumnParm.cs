@@ -303,6 +303,16 @@ namespace EVMETOR.ExControls
             : this(columnName, headText, width, direction, false, formatType, priceGrantType)
         {
         }
+        public DataColumnParm(string columnName, string headText, bool isVisiable)
+            : this(columnName, headText)
+        {
+            _isVisiable = isVisiable;
+        }
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, PriceGrantType priceGrantType, bool isVisiable)
+            : this(columnName, headText, width, direction, priceGrantType)
+        {
+            _isVisiable = isVisiable;
+        }
         public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isVisiable)
             : this(columnName, headText, width, direction, false, formatType, priceGrantType, isVisiable, false)
         {
