@@ -45,6 +45,10 @@ namespace EVMETOR.Renbenor.Model
         /// <summary>
         /// 线B前台的写法，按字符串传
         /// </summary>
-        @string = String
+        @string = String,
+        LETTER = String,
+        TypeString = String,
+        ddtString = String,
+        Number = Integer
     }
 }

@@ -303,6 +303,20 @@ namespace EVMETOR.ExControls
             : this(columnName, headText, width, direction, false, formatType, priceGrantType)
         {
         }
+        public DataColumnParm(string columnName, string headText, bool isVisiable)
+            : this(columnName, headText)
+        {
+            _isVisiable = isVisiable;
+        }
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, PriceGrantType priceGrantType, bool isVisiable)
+            : this(columnName, headText, width, direction, priceGrantType)
+        {
+            _isVisiable = isVisiable;
+        }
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isVisiable)
+            : this(columnName, headText, width, direction, false, formatType, priceGrantType, isVisiable, false)
+        {
+        }
         public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isVisiable, bool isReadonly)
             : this(columnName, headText, width, direction, false, formatType, priceGrantType, isVisiable, isReadonly)
         {
@@ -400,6 +414,11 @@ namespace EVMETOR.ExControls
             _headText = headText;
             _isStatus = isStatus;
             _statusText = statusText;
+        }
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isVisiable, bool isReadonly, bool isCalculateColumn, string calculateMethod, bool enabled)
+            : this(columnName, headText, width, direction, isSum, formatType, priceGrantType, isVisiable, isReadonly, isCalculateColumn, calculateMethod)
+        {
+            _enabled = enabled;
         }
         public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isVisiable, bool isreadOnly,bool enabled)
         {

@@ -622,6 +622,14 @@ namespace EVMETOR.Renbenor.Client.FormBase
         }
 
         /// <summary>
+        /// The row number (from 1) of the first row holding the item, 0 when none.
+        /// </summary>
+        protected int FindSameItem(string itemNo)
+        {
+            return FindSameItem(itemNo, -1);
+        }
+
+        /// <summary>
         /// The row number (from 1, in the detail's view) of another row holding the item; 0 when
         /// none. exceptRow is the view index of the row being edited (-1: none).
         /// </summary>
@@ -658,6 +666,15 @@ namespace EVMETOR.Renbenor.Client.FormBase
                 }
             }
             return true;
+        }
+
+        /// <summary>
+        /// False, with the message, when a row other than rowIndex (the view index of the row
+        /// being edited) holds the item number; true when it may be entered there.
+        /// </summary>
+        protected bool InputSameItem(string itemNo, int rowIndex, ref string msg)
+        {
+            return FindSameItem(itemNo, rowIndex + 1, ref msg, "item_no");
         }
 
         /// <summary>
