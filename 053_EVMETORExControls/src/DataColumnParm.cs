@@ -319,6 +319,10 @@ namespace EVMETOR.ExControls
             : this(columnName, headText, width, direction, false, formatType, default(PriceGrantType), true, isReadonly)
         {
         }
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType)
+            : this(columnName, headText, width, direction, isSum, formatType, default(PriceGrantType))
+        {
+        }
         public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isReadonly)
             : this(columnName, headText, width, direction, isSum, formatType, priceGrantType, true, isReadonly)
         {

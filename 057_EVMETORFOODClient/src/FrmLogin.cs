@@ -345,7 +345,7 @@ namespace EVMETOR.FOOD.Client
         //重新设置坐标位置
         private void RestLocation()
         {
-            Size currentLocation = this.Size;
+            System.Drawing.Size currentLocation = this.Size;
             if (currentLocation.Width > 800)
             {
                 plBack.Location = new System.Drawing.Point((this.Width - plBack.Size.Width) / 2, (this.Height - plBack.Size.Height) / 2);

@@ -597,7 +597,7 @@ namespace EVMETOR.FOOD.Client
                     // a tag that is not a FuncMode.
                     this._doOK = false;
                     this.Hide();
-                    new FrmBackground(GOper.OperId) { TradeType = "5" }.ShowDialog();
+                    new Pos.FrmBackground(GOper.OperId) { TradeType = "5" }.ShowDialog();
                     ((ButtonForPos)btnPOSSale).Tag = "POSSale";
                     base.Show();
                     this._doOK = true;

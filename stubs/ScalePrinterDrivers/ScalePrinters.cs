@@ -17,6 +17,10 @@ namespace EVMETOR.Hardware.Balance
     {
         /// <summary>The scale's weighing board (AD) port: none attached, so it does not open.</summary>
         public static bool OpenADCom(int com, int baudrate) { return false; }
+        /// <summary>The scale's printer port: none attached, so it does not open.</summary>
+        public static bool OpenSComm(int com, string baudrate) { return false; }
+        public static int CloseSComm() { return 0; }
+        public static int PrnCnEn(string text, int width) { return -1; }
         public static int OpenPrinter() { return -1; }
         public static int ClosePrinterEx() { return 0; }
         public static int BeginPrint() { return -1; }

@@ -44,13 +44,13 @@ namespace EVMETOR.FOOD.Client.FormCommon
             this.btnOK = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.btnApply = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.btnCancel = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
-            this.dgvExpr = new EVMETOR.ExControls.DataGridViewEx();
+            this.dgvExpr = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.colbHeaderText = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colbOper1 = new System.Windows.Forms.DataGridViewComboBoxColumn();
             this.colbValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colbName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colbResult = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dgvSelCol = new EVMETOR.ExControls.DataGridViewEx();
+            this.dgvSelCol = new EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx();
             this.colaHeaderText = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colaName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.lblDescr = new System.Windows.Forms.Label();
@@ -468,8 +468,8 @@ namespace EVMETOR.FOOD.Client.FormCommon
         private Microsoft.WinControls.Default.Buttons.ButtonEx btnOK;
         private Microsoft.WinControls.Default.Buttons.ButtonEx btnApply;
         private Microsoft.WinControls.Default.Buttons.ButtonEx btnCancel;
-        private EVMETOR.ExControls.DataGridViewEx dgvExpr;
-        private EVMETOR.ExControls.DataGridViewEx dgvSelCol;
+        private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvExpr;
+        private EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx dgvSelCol;
         private System.Windows.Forms.DataGridViewTextBoxColumn colaHeaderText;
         private System.Windows.Forms.DataGridViewTextBoxColumn colaName;
         private System.Windows.Forms.DataGridViewTextBoxColumn colbHeaderText;

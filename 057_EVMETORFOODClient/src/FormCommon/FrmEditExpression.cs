@@ -1,5 +1,4 @@
 using System;
-using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;

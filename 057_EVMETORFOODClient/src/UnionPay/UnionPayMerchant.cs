@@ -1,4 +1,7 @@
 using EVMETOR.FOOD.Base.Model;
+using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+using ZKYT = EVMETOR.Hardware.Balance.ZKYT;
+using ZKYT_ACS_S313 = EVMETOR.Hardware.Balance.ZKYT_ACS_S313;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;

@@ -42,6 +42,10 @@ namespace EVMETOR.Win.Controls
         /// <summary> 默认.按键字符 </summary>
         public string PointText { get; set; }
 
+        /// <summary>The cancel (ESC) and confirm (Enter) keys, for a form that closes by them.</summary>
+        public Control panelESC { get { return btnCancel; } }
+        public Control panelEnter { get { return btnConfirm; } }
+
         /// <summary> 字体 </summary>
         [DefaultValue(typeof(Font), "")]
         public Font ForeFont { get; set; }
