@@ -61,6 +61,12 @@ namespace EVMETOR.FOOD.Client
             get;
             set;
         }
+
+        public string Change_name
+        {
+            get;
+            set;
+        }
         #endregion
     }
 }

@@ -114,6 +114,30 @@ namespace EVMETOR.FOOD.Client
             get;
             set;
         }
+
+        public string SaleManName
+        {
+            get;
+            set;
+        }
+
+        public string serials_no
+        {
+            get;
+            set;
+        }
+
+        public string memo
+        {
+            get;
+            set;
+        }
+
+        public decimal maf_add_price
+        {
+            get;
+            set;
+        }
         #endregion
     }
 }
