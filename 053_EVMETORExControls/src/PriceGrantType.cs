@@ -52,6 +52,12 @@ namespace EVMETOR.ExControls
         RetialPrice = SalePrice,
         // 线B不受价格权限控制的列（数量、日期、备注）
         Normal = None,
+        // 线B单据打印（PrintSheet2）按同样的位：第0位采购/成本，第1位价格，第2位差价，第3位税类
+        采购价权限 = InPrice,
+        成本价权限 = CostPrice,
+        价格权限 = PromotePrice,
+        差价权限 = BargainPrice,
+        税类权限 = VipPrice,
 
         // 线A（烘焙）的权限写法：PriceRight 的第0位管进价/成本，第1位售价，第2位批发价，第3位会员价
         /// <summary>进价（PriceRight 第0位）</summary>

@@ -1,5 +1,6 @@
 using System;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
@@ -199,7 +200,7 @@ namespace EVMETOR.FOOD.Client
 			// ones, and nothing is hidden.
 			var hideCols = new List<string>();
 			if (_printInitData.DgvCols!=null)
-			foreach (var dataColumnParm in _printInitData.DgvCols)
+			foreach (DataColumnParm dataColumnParm in _printInitData.DgvCols)
 			{
 				// The label is registered before the permission check, so hidden columns still get
 				// a field name in the designer. Only their printed values are masked.
