@@ -33,8 +33,8 @@ namespace EVMETOR.Hardware.Balance
         public static int read_standard(byte[] buffer) { return -1; }
         public static int send_zero() { return -1; }
         public static int send_tare(StringBuilder tare) { return -1; }
-        /// <summary>The built-in printer's serial port: none attached, so it does not open.</summary>
-        public static int OpenSComm(int com, string baudrate) { return -1; }
+        /// <summary>The scale's printer port: none attached, so it does not open.</summary>
+        public static bool OpenSComm(int com, string baudrate) { return false; }
         public static int CloseSComm() { return 0; }
         public static int PrnCnEn(string text, int width) { return -1; }
         public static int OpenPrinter() { return -1; }
