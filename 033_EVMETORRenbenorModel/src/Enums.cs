@@ -46,6 +46,10 @@ namespace EVMETOR.Renbenor.Model
         /// </summary>
         NotEqual,
         /// <summary>
+        /// 不含有（not like）
+        /// </summary>
+        NotInclude,
+        /// <summary>
         /// Equal 的另一写法
         /// </summary>
         Eq = Equal,

@@ -32,7 +32,11 @@ namespace EVMETOR.Renbenor.Model
         Supcust = ItemSupcust,
         All = ItemAll,
         Null = NONE,
-        Full = ItemAll
+        Full = ItemAll,
+        // 线B商品列表的写法
+        SelCls = ItemCls,
+        SelBrand = ItemBrand,
+        SelSupcust = ItemSupcust,
     }
 
 }

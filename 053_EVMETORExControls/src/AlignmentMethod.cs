@@ -65,5 +65,9 @@ namespace EVMETOR.ExControls
         右靠 = Right,
         左 = Left,
         左对齐 = Left,
+        // 线B Modules 的写法
+        Middle_Left = Left,
+        后对齐 = Right,
+        水平居右 = Right,
     }   
 }

@@ -42,5 +42,12 @@ namespace EVMETOR.ExControls
         // 线B报表打印的写法
         CheckEdt = CheckBox,
         ComBbox = CombBox,
+        // 线B Modules 的下拉列写法
+        COMBO = CombBox,
+        Combo = CombBox,
+        ComboBoxCtl = CombBox,
+        Combobox = CombBox,
+        DictionaryCombobox = CombBox,
+        STRINGCOMBOBOX = CombBox,
     }
 }

@@ -705,6 +705,38 @@ namespace EVMETOR.ExControls
             d.PriceGrant = priceGrandType;
             this.AddColumnParm(d);
         }
+        // Column forms the report forms of both lines call: the same column settings, with isSum,
+        // the price right and the visibility in the places they pass them.
+        public void Add(string columnName, string headerText, int width, AlignmentMethod direction)
+        {
+            Add(columnName, headerText, width, direction, false);
+        }
+
+        public void Add(string columnName, string headerText, int width, AlignmentMethod direction, bool isSum)
+        {
+            Add(columnName, headerText, width, direction, isSum, GlobalFormatType.None);
+        }
+
+        public void Add(string columnName, string headerText, int width, AlignmentMethod direction,
+            bool isSum, GlobalFormatType globalFormatType)
+        {
+            Add(columnName, headerText, width, direction, isSum, globalFormatType, PriceGrantType.None);
+        }
+
+        public void Add(string columnName, string headerText, int width, AlignmentMethod direction,
+            bool isSum, GlobalFormatType globalFormatType, PriceGrantType priceGrantType, bool isVisiable)
+        {
+            AddColumnParm(new DataColumnParm(columnName, headerText, width, direction, isSum, globalFormatType,
+                priceGrantType, isVisiable, false));
+        }
+
+        public void Add(string columnName, string headerText, bool isVisiable, bool isReadonly, int width,
+            AlignmentMethod direction, bool isSum, GlobalFormatType globalFormatType, PriceGrantType priceGrantType)
+        {
+            AddColumnParm(new DataColumnParm(columnName, headerText, width, direction, isSum, globalFormatType,
+                priceGrantType, isVisiable, isReadonly));
+        }
+
         /// <summary>
         /// 增加一列的值（可设置是否新建列(在数据库无此列))）
         /// </summary>

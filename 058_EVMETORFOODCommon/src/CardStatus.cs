@@ -25,6 +25,9 @@ namespace EVMETOR.FOOD.Common
         /// 5 其他
         /// </summary>
         Other,
+        // 会员卡状态变更窗体的写法：挂失、作废
+        OffLoss = Loss,
+        Cancel = ToVoid,
     }
 
     /// <summary>
@@ -135,5 +138,11 @@ namespace EVMETOR.FOOD.Common
         /// 组合清单更换生日止
         /// </summary>
         EndDate = 18,
+        // 会员资料窗体的写法
+        ComVipCardId = CardID,
+        ComVipCardNo = CardNo,
+        ComVipName = VipName,
+        ComVipStartDate = BeginDate,
+        ComVipEndDate = EndDate,
     }
 }

@@ -13,6 +13,9 @@ namespace EVMETOR.FOOD.Common
         /// 修改
         /// </summary>
         Modify,
+        // 商品档案窗体的写法
+        Add = New,
+        Edit = Modify,
     }
 
 

@@ -44,7 +44,8 @@ namespace EVMETOR.FOOD.Common
         /// <summary>
         /// 迪宝
         /// </summary>
-        DIBAL=4
-
+        DIBAL=4,
+        // 设备设置的写法：通用（标准）硬件列出所有秤
+        L = Standard,
     }
 }

@@ -45,6 +45,24 @@ namespace EVMETOR.FOOD.Common
         Edit = Save,
         /// <summary>已审核，只能查看</summary>
         View = Approve,
+        // 线B Modules 各单据窗体的写法：未保存/新单 = New，已保存未审 = Save，已审（锁定、查看）= Approve
+        AddNew = New,
+        Create = New,
+        None = New,
+        Null = New,
+        Unlock = New,
+        Saved = Save,
+        Modify = Save,
+        Update = Save,
+        NotApprove = Save,
+        Approved = Approve,
+        Check = Approve,
+        Confirm = Approve,
+        Lock = Approve,
+        Read = Approve,
+        Review = Approve,
+        Verified = Approve,
+        Verify = Approve,
     }
 
     /// <summary>

@@ -53,7 +53,7 @@ namespace EVMETOR.FOOD.Client.Modules
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmElectronicWeigher));
             this.groupBoxEx3 = new EVMETOR.Renbenor.ExControls.GroupBoxEx(this.components);
             this.buttonEx9 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
-            this.waiting1 = new EVMETOR.FOOD.Client.Common.Waiting();
+            this.waiting1 = new EVMETOR.Renbenor.Client.Common.Waiting();
             this.buttonEx7 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.buttonEx6 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.buttonEx5 = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
@@ -382,7 +382,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private ButtonEx buttonEx8;
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
         private System.Windows.Forms.Button button1;
-        private EVMETOR.FOOD.Client.Common.Waiting waiting1;
+        private EVMETOR.Renbenor.Client.Common.Waiting waiting1;
         private ButtonEx buttonEx9;
 
         #endregion

@@ -20,9 +20,9 @@ namespace EVMETOR.FOOD.Client.Modules
         #region 字段
 
         private System.ComponentModel.IContainer components;
-        private FOOD.Client.UControls.UCDateTime ucdtStart;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
         private FOOD.Client.UControls.UCSearchCode ucBranchNo;
-        private FOOD.Client.UControls.UCDateTime ucdtEnd;
+        private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
         private FOOD.Client.UControls.UCSearchCode ucscOperId;
 
         #endregion

@@ -121,9 +121,9 @@
 
 			}
 			#endregion
-			private FOOD.Client.UControls.UCDateTime ucdtStart;
+			private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
 			private FOOD.Client.UControls.UCSearchCode ucBranchNo;
-			private FOOD.Client.UControls.UCDateTime ucdtEnd;
+			private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
 
 
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using KFloat = System.Double;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Model.Pos.Device;
-using t_sys_pos_display = EVMETOR.Renbenor.Model.t_sys_pos_display;
 using t_sys_pos_printer = EVMETOR.Renbenor.Model.t_sys_pos_printer;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Util;
@@ -816,7 +815,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
             #region 赋值
 
-            t_sys_pos_display display = new t_sys_pos_display();
+            EVMETOR.Renbenor.Model.t_sys_pos_display display = new EVMETOR.Renbenor.Model.t_sys_pos_display();
 
             display.dev_name = Row["dev_name"].ToString().Trim();
             // Unlike the printer test, these fields use Convert, so a null or non-numeric column

@@ -135,7 +135,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.Windows.Forms.Label label12;
         private System.Windows.Forms.ComboBox ictype;
         private System.Windows.Forms.Label label13;
-        private EVMETOR.FOOD.Client.Common.Waiting waiting1;
+        private EVMETOR.Renbenor.Client.Common.Waiting waiting1;
         private System.Windows.Forms.ComboBox cbxFontName;
         private System.Windows.Forms.Label label14;
         private System.Windows.Forms.CheckBox chkHZ;

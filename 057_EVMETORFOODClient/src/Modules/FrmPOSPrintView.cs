@@ -18,6 +18,7 @@ using EVMETOR.FOOD.Device.Balance;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Model.Pos.Device;
 using t_pos_printer_out = EVMETOR.Hardware.Printer.t_pos_printer_out;
+using WinPrinter = EVMETOR.Hardware.Printer.WinPrinter;
 using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules

@@ -1270,7 +1270,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private UCSearchCodeName ucBranchNO;
         private UCTextView uctvOperDate;
         private UCTextView uctvOperId;
-        private UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private UCSearchCodeName ucDBranchNO;
         private LabelEx lbSheetNo;
         private UCSearchCodeName ucConsigner;
@@ -1300,7 +1300,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate = new UCTextView();
             this.uctvOperId = new UCTextView();
             this.ucBranchNO = new UCSearchCodeName();
-            this.uctlSheetNo = new UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.ucVoucherNo = new UCSearchCode();
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();

@@ -20,6 +20,7 @@ namespace EVMETOR.FOOD.Client.Modules
     using EVMETOR.FOOD.Client.FormBase;
     using EVMETOR.Renbenor.ExControls;
     using EVMETOR.FOOD.Model;
+    using IEntity = EVMETOR.Renbenor.Model.IEntity;
     using EVMETOR.Renbenor.Util;
 
 
@@ -562,7 +563,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private UControls.UCTextView uctvOperDate;
         private UControls.UCTextView uctvOperId;
         private UControls.UCSearchCodeName ucInBranch;
-        private UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private UControls.UCSearchCodeName ucConsigner;
         private UControls.UCSearchCodeName ucPayWay;
 
@@ -580,7 +581,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucInBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.ucConsigner = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.ucPayWay = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.pnlContent.SuspendLayout();

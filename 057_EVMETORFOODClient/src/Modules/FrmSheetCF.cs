@@ -761,7 +761,7 @@ namespace EVMETOR.FOOD.Client.Modules
         #region 窗体设计器生成的代码
         private System.ComponentModel.IContainer components;
         private EVMETOR.Win.Controls.LabelEx lbmeno;
-        private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtComments;
         private EVMETOR.Win.Controls.LabelEx lbOrderAmt;
@@ -788,7 +788,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtComments = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.lbOrderAmt = new EVMETOR.Win.Controls.LabelEx(this.components);

@@ -7,7 +7,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         private System.ComponentModel.IContainer components = null;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbDealType;
-        private UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.Win.Controls.LabelEx labelEx2;//方式
         private EVMETOR.Win.Controls.LabelEx labelEx1;//单号
         private UControls.UCSearchCodeName ucBranchNO;
@@ -50,7 +50,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetCS));
             this.cbbDealType = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
-            this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();

@@ -40,7 +40,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucOutBranch;
-        private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucVoucherNo;
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucOutBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.ucVoucherNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();

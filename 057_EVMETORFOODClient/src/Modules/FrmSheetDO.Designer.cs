@@ -22,7 +22,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucDBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucConsigner = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
@@ -322,7 +322,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucDBranchNO;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;
-        private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucBranchNO;
         private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucConsigner;

@@ -41,7 +41,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();
@@ -260,7 +260,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucBranchNO;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;
-        private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private System.Collections.Hashtable _htSysVar = new System.Collections.Hashtable();
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucDBranchNO;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucConsigner;

@@ -32,7 +32,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private UCTextView uctvOperDate;
         private UCTextView uctvOperId;
         private UCSearchCodeName ucInBranch;
-        private UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private UCDateTime ucJKTime;
         private UCDateTime ucSellDate;
 
@@ -658,7 +658,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucInBranch = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.ucJKTime = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.ucSellDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.pnlContent.SuspendLayout();

@@ -55,7 +55,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private System.ComponentModel.IContainer components;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx cbbDbNo;
-        private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.Win.Controls.LabelEx labelEx2;
         private EVMETOR.Win.Controls.LabelEx labelEx1;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucSReason;
@@ -1193,7 +1193,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             this.cbbDbNo = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
-            this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.labelEx1 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.labelEx2 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();

@@ -23,7 +23,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetPI));
             this.lbmeno = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.lbSheetNo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucdtValidDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtMemo = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
@@ -346,7 +346,7 @@ namespace EVMETOR.FOOD.Client.Modules
         }
 
         private EVMETOR.Win.Controls.LabelEx lbmeno;
-        private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.Win.Controls.LabelEx lbSheetNo;
         private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtValidDate;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtMemo;

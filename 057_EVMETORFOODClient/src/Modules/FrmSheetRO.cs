@@ -36,7 +36,7 @@ namespace EVMETOR.FOOD.Client.Modules
         #region 控件
         private System.ComponentModel.IContainer components = null;
         private LabelEx lbmeno;
-        private UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private LabelEx lbSheetNo;
         private UCDateTime ucdtValidDate;
         private TextBoxEx txtMemo;
@@ -1794,7 +1794,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetRO));
             this.lbmeno = new LabelEx(this.components);
-            this.uctlSheetNo = new UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.lbSheetNo = new LabelEx(this.components);
             this.ucdtValidDate = new UCDateTime();
             this.txtMemo = new TextBoxEx(this.components);

@@ -32,7 +32,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvConfirmMan = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.ucCustom = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
             this.lblAmt = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.txtAmt = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
@@ -257,7 +257,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvConfirmMan;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;
-        private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucCustom;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtAmt;
         private EVMETOR.Win.Controls.LabelEx lblAmt;

@@ -36,7 +36,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             this.components = new System.ComponentModel.Container();
             this.lbmeno = new LabelEx(this.components);
-            this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.lbSheetNo = new LabelEx(this.components);
             this.ucdtValidDate = new EVMETOR.Renbenor.Client.UControls.UCDateTime();
             this.txtMemo = new TextBoxEx(this.components);
@@ -581,7 +581,7 @@ namespace EVMETOR.FOOD.Client.Modules
         #endregion
 
         private LabelEx lbmeno;
-        private UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private LabelEx lbSheetNo;
         private UCDateTime ucdtValidDate;
         private TextBoxEx txtMemo;

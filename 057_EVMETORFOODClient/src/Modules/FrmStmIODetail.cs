@@ -28,8 +28,8 @@ namespace EVMETOR.FOOD.Client.Modules
 		private FOOD.Client.UControls.UCSearchCode ucscSupcustNo;
 		private FOOD.Client.UControls.UCSearchCode ucscItemSubno;
 		private FOOD.Client.UControls.UCSearchCode ucscTransNo;
-		private FOOD.Client.UControls.UCDateTime ucdtEnd;
-		private FOOD.Client.UControls.UCDateTime ucdtStart;
+		private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtEnd;
+		private EVMETOR.Renbenor.Client.UControls.UCDateTime ucdtStart;
 		private EVMETOR.Win.Controls.LabelEx labelEx1;
         private System.ComponentModel.IContainer components;
 

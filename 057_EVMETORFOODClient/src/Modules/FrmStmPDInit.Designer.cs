@@ -29,7 +29,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucscClsBrandNo = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.ucclBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCode();
             this.btn_download = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
-            this.waiting1 = new EVMETOR.FOOD.Client.Common.Waiting();
+            this.waiting1 = new EVMETOR.Renbenor.Client.Common.Waiting();
             this.pnlFooter.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.SuspendLayout();
@@ -229,6 +229,6 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucscClsBrandNo;
         private EVMETOR.FOOD.Client.UControls.UCSearchCode ucclBranchNO;
         private Microsoft.WinControls.Default.Buttons.ButtonEx btn_download;
-        private EVMETOR.FOOD.Client.Common.Waiting waiting1;
+        private EVMETOR.Renbenor.Client.Common.Waiting waiting1;
     }
 }

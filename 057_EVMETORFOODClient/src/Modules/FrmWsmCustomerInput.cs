@@ -19,6 +19,7 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.Renbenor.Util;
+using SelectClsPpEventArgs = EVMETOR.Renbenor.Client.FormCommon.SelectClsPpEventArgs;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

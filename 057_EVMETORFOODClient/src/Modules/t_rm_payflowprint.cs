@@ -532,5 +532,7 @@ namespace EVMETOR.FOOD.Client.Modules
             };
         }
        
+        /// <summary>找零名称 (小票打印)</summary>
+        public string Change_name { get; set; }
     }
 }

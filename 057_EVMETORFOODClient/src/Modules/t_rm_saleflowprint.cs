@@ -488,5 +488,10 @@ namespace EVMETOR.FOOD.Client.Modules
             get { return _unit_spec; }
             set { _unit_spec = value; }
         }
+        /// <summary>营业员名称 (小票打印)</summary>
+        public string SaleManName { get; set; }
+        /// <summary>加价</summary>
+        public decimal maf_add_price { get; set; }
+        public string memo { get; set; }
     }
 }

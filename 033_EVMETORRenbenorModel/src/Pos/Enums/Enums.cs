@@ -190,7 +190,9 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         PayDisplay = OpTotal,
         ChgDisplay = OpChange,
         // 显示销售（锁屏计时不锁）：没有代码设它
-        ShowSale = 104
+        ShowSale = 104,
+        // 线B客显测试（设备设置）：显示商品行
+        F_8 = OpNone,
     }
 
     /// <summary>
