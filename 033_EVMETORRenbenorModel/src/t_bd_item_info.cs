@@ -69,6 +69,8 @@ namespace EVMETOR.Renbenor.Model
         public virtual decimal? shipment_spec { get; set; }
         public virtual string main_supcust { get; set; }
         public virtual string item_stock { get; set; }
+        /// <summary>生鲜水果（线B商品档案）</summary>
+        public virtual string fresh_sque { get; set; }
         public virtual string abc { get; set; }
         public virtual string branch_price { get; set; }
         public virtual string dpfm_type { get; set; }

@@ -303,6 +303,10 @@ namespace EVMETOR.ExControls
             : this(columnName, headText, width, direction, false, formatType, priceGrantType)
         {
         }
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType)
+            : this(columnName, headText, width, direction, isSum, formatType, PriceGrantType.None)
+        {
+        }
         public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isVisiable, bool isReadonly)
             : this(columnName, headText, width, direction, false, formatType, priceGrantType, isVisiable, isReadonly)
         {

@@ -621,6 +621,11 @@ namespace EVMETOR.FOOD.BLL
         /// <param name="varId">参数编码（'A001','A002',...）</param>
         /// <param name="defaultValue">默认值(在没有配置的情况下)</param>
         /// <returns>系统配置参数的值</returns>
+        public static string GetSysParm(string branchNo, string varId)
+        {
+            return GetSysParm(branchNo, varId, string.Empty);
+        }
+
         public static string GetSysParm(string branchNo, string varId, string defaultValue)
         {
             // Lookup order is the branch parameter table first, then the main parameter table,

@@ -20,7 +20,7 @@ namespace EVMETOR.FOOD.Client.Modules
         protected override void InitGridViewColumns()
         {
             this.dgvSearch.ListColumn.Clear();
-            this.dgvSearch.Add("approve_flag", "审核状态", 100, ExControls.ColumnControl.ComboBox, EVMETOR.FOOD.Client.GPubClass.GetComboTableData("system", "approve_flag"));
+            this.dgvSearch.Add("approve_flag", "审核状态", 100, EVMETOR.ExControls.ColumnControl.ComboBox, EVMETOR.FOOD.Client.GPubClass.GetComboTableData("system", "approve_flag"));
             this.dgvSearch.Add("branch_no", "调出分店编码", 120);
             this.dgvSearch.Add("branch_name", "调出分店名称", 140);
             this.dgvSearch.Add("d_branch_no", "调入分店编码", 120);

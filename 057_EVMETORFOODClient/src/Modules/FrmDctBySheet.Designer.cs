@@ -117,7 +117,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.lbInputAmt.TabIndex = 2;
             this.lbInputAmt.Text = "0.00";
             this.lbInputAmt.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.lbInputAmt.TextType = EVMETOR.FOOD.Util.SIControl.TextBoxEx_Int.DecimalLimit;
+            this.lbInputAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // rbPart
             // 

@@ -43,7 +43,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private void rbAll_CheckedChanged(object sender, EventArgs e)
         {
-            this.lbInputAmt.TextType = EVMETOR.FOOD.Util.SIControl.TextBoxEx_Int.DctRateFloat;
+            this.lbInputAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
 
             this.DctTyep = true;
 
@@ -52,7 +52,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private void rbPart_CheckedChanged(object sender, EventArgs e)
         {
-            this.lbInputAmt.TextType = EVMETOR.FOOD.Util.SIControl.TextBoxEx_Int.DecimalLimit;
+            this.lbInputAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
 
             this.DctTyep = false;
 

@@ -3,6 +3,7 @@ using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
+using SIString = EVMETOR.Renbenor.Util.SIString;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -176,7 +177,7 @@ namespace EVMETOR.FOOD.Client.Modules
 			printer.dev_name = tbxName.Text.Trim();
 			printer.port_type = ((combPorttype.SelectedIndex == 0) ? "COM" : "LPT");
 			printer.baudrate = Convert.ToInt32(tbxBaudrate.Text);
-			printer.parity = combParity.Text.Trim();
+			printer.parity = SIString.TryChar(combParity.Text.Trim(), 'n');
 			printer.databit = Convert.ToInt16(combDatabit.Text);
 			printer.stopbit = Convert.ToInt16(combStopbit.Text);
 			// Combo index 0 (thermal) is stored as 1 and index 1 as 2, matching the load mapping

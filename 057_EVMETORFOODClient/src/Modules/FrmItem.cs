@@ -3,6 +3,7 @@ using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
 using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
+using SIPinYinHelper = EVMETOR.Client.Common.ChinesePinYinHelper;
 using System.Data;
 using System.Collections.Generic;
 using System.ComponentModel;

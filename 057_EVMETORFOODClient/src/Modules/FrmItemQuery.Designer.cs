@@ -129,7 +129,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtValid_days.Name = "txtValid_days";
             this.txtValid_days.Size = new System.Drawing.Size(44, 21);
             this.txtValid_days.TabIndex = 98;
-            this.txtValid_days.TextType = EVMETOR.Renbenor.ExControls.TextBoxGrantType.Int;
+            this.txtValid_days.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             // 
             // labelEx1
             // 

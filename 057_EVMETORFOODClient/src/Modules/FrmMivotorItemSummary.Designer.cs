@@ -218,7 +218,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtBuildDays.Size = new System.Drawing.Size(36, 21);
             this.txtBuildDays.TabIndex = 112;
             this.txtBuildDays.Text = "0";
-            this.txtBuildDays.TextType = EVMETOR.Renbenor.ExControls.TextType.Digit;
+            this.txtBuildDays.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             // 
             // FrmMivotorItemSummary
             // 

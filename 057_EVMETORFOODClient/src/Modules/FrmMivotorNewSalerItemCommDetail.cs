@@ -8,6 +8,7 @@ namespace EVMETOR.FOOD.Client.Modules
     using BLL;
     using Model;
     using Util;
+    using SIString = EVMETOR.Renbenor.Util.SIString;
     #endregion
 
     /// <summary>

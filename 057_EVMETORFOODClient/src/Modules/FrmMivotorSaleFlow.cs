@@ -420,7 +420,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucPosNo.PasswordChar = '\0';
             this.ucPosNo.Size = new System.Drawing.Size(177, 23);
             this.ucPosNo.TabIndex = 102;
-            this.ucPosNo.TextType = EVMETOR.FOOD.Common.UControlsType.ReadOnly;
+            this.ucPosNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucPosNo.Title = "POS机 号:";
             this.ucPosNo.txtEnabled = true;
             this.ucPosNo.Value = "";
@@ -472,7 +472,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucVipNo.PasswordChar = '\0';
             this.ucVipNo.Size = new System.Drawing.Size(194, 22);
             this.ucVipNo.TabIndex = 106;
-            this.ucVipNo.TextType = EVMETOR.FOOD.Common.UControlsType.ReadOnly;
+            this.ucVipNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucVipNo.Title = "会 员 号:";
             this.ucVipNo.txtEnabled = true;
             this.ucVipNo.Value = "";
@@ -533,7 +533,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucSheetNo.PasswordChar = '\0';
             this.ucSheetNo.Size = new System.Drawing.Size(178, 22);
             this.ucSheetNo.TabIndex = 111;
-            this.ucSheetNo.TextType = EVMETOR.FOOD.Common.UControlsType.ReadOnly;
+            this.ucSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucSheetNo.Title = "单    号:";
             this.ucSheetNo.txtEnabled = true;
             this.ucSheetNo.Value = "";
@@ -548,7 +548,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardID.PasswordChar = '\0';
             this.ucCardID.Size = new System.Drawing.Size(178, 22);
             this.ucCardID.TabIndex = 112;
-            this.ucCardID.TextType = EVMETOR.FOOD.Common.UControlsType.ReadOnly;
+            this.ucCardID.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucCardID.Title = "卡 券 号:";
             this.ucCardID.txtEnabled = true;
             this.ucCardID.Value = "";

@@ -592,7 +592,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private void buttonEx13_Click(object sender, EventArgs e)
         {
-            using (FrmItemSelect frmSelect = new FrmItemSelect(SheetTransNo.INVENTORY_ADD, null, FilterMode.Cls, string.Empty, false))
+            using (FrmItemSelect frmSelect = new FrmItemSelect(SheetTransNo.None, null, FilterMode.Cls, string.Empty, false))
             {
                 frmSelect.SelectItemsCallback += new FrmItemSelect.SelectItemsCallbackHandler(frmItemSelect_SelectItemsCallback1);
                 frmSelect.ShowDialog();

@@ -103,7 +103,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         private void buttonEx2_Click(object sender, EventArgs e)
         {
-            using (FrmItemSelect frm = new FrmItemSelect(SheetTransNo.NONE, null, FilterMode.Cls, string.Empty, false))
+            using (FrmItemSelect frm = new FrmItemSelect(SheetTransNo.None, null, FilterMode.Cls, string.Empty, false))
             {
                 frm.SelectItemsCallback += new FrmItemSelect.SelectItemsCallbackHandler(frmItemSelect_SelectItemsCallback);
                 frm.ShowDialog();

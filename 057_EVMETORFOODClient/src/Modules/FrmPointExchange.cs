@@ -448,7 +448,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 t_RMVipInfo.oper_id = GOper.OperId;
                 t_RMVipInfo.memo = txtMemo.Text;
                 string mInfo = string.Empty;
-                int flag = _vipinfoBll.ScoreDec(t_RMVipInfo, list_vip_good, outVipIntegral, ref mInfo);
+                int flag = _vipinfoBll.ScoreDec(t_RMVipInfo, list_vip_good, outVipIntegral, out mInfo);
                 // 0 means the operation succeeded and the screen is reloaded. 1 shows mInfo. Any
                 // other value shows nothing.
                 if (flag == 0)

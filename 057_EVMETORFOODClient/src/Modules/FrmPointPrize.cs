@@ -197,7 +197,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 string strMsg = "";
                 // AddScore gets the bare reward amount as well as the entity that already holds
                 // the new totals. Only a result greater than zero counts as success.
-                bool isSuccess = _vipinfoBll.AddScore(ent, decimal.Parse(txtPointValue.Text), ref strMsg) > 0;
+                bool isSuccess = _vipinfoBll.AddScore(ent, decimal.Parse(txtPointValue.Text), out strMsg) > 0;
                 if (isSuccess)
                 {
                     MsgBox.Show("积分奖励成功!");

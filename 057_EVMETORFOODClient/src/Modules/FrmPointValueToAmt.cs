@@ -291,7 +291,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 string errInfo = "";
                 // Points, sheet number and new balance are saved together by ScoreToSaveAmt. On
                 // failure errInfo carries the reason.
-                isSaved = bll.ScoreToSaveAmt(va, _newSheetNO, _newResidualAmt, ref errInfo);
+                isSaved = bll.ScoreToSaveAmt(va, _newSheetNO, _newResidualAmt, out errInfo);
                 if(isSaved)
                 {
                     _usePoints = UseRalvibexNum;
@@ -323,7 +323,7 @@ namespace EVMETOR.FOOD.Client.Modules
         txtCardId.SelectAll();
         // The value read from the card replaces whatever was typed. An empty read skips the
         // lookup.
-        this.txtCardId.Text = EVMETOR.FOOD.Device.GReader.GetCardID();
+        this.txtCardId.Text = GReader.GetCardID();
         if (this.txtCardId.Text != string.Empty)
         {
           GetVipCardInfo();

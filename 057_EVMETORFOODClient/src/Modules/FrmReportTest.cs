@@ -112,7 +112,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucItemNo.PasswordChar = '\0';
             this.ucItemNo.Size = new System.Drawing.Size(194, 22);
             this.ucItemNo.TabIndex = 90;
-            this.ucItemNo.TextType = EVMETOR.FOOD.Util.SIConstants.SqlInjectionCheckType.SqlCheck;
+            this.ucItemNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucItemNo.Title = "货  号:";
             this.ucItemNo.txtEnabled = true;
             this.ucItemNo.Value = "";

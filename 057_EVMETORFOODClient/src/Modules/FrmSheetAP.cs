@@ -37,7 +37,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         public FrmSheetAP()
         {
-            _transNo = SheetTransNo.APDJ;
+            _transNo = SheetTransNo.AP;
             _domainModel = new t_im_sheet_master();
             _baseSheetBll = _iMSheetMasterBll;
 
@@ -1385,7 +1385,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvWorkDate.PasswordChar = ((char)(0));
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 99;
-            this.uctvWorkDate.TextType = TypeFlag.LongTimeWithCHChar;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -1413,7 +1413,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvConfirmMan.PasswordChar = ((char)(0));
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 98;
-            this.uctvConfirmMan.TextType = TypeFlag.LongTimeWithCHChar;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -1427,7 +1427,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate.PasswordChar = ((char)(0));
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 97;
-            this.uctvOperDate.TextType = TypeFlag.LongTimeWithCHChar;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -1441,7 +1441,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId.PasswordChar = ((char)(0));
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 96;
-            this.uctvOperId.TextType = TypeFlag.LongTimeWithCHChar;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";

@@ -94,7 +94,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvWorkDate.PasswordChar = '\0';
                 this.uctvWorkDate.Size = new System.Drawing.Size(188, 22);
                 this.uctvWorkDate.TabIndex = 102;
-                this.uctvWorkDate.TextType = EVMETOR.FOOD.Client.UControls.UCTextView.TextTypes.None;
+                this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvWorkDate.Title = "审核日期:";
                 this.uctvWorkDate.txtEnabled = true;
                 this.uctvWorkDate.Value = "";
@@ -108,7 +108,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvConfirmMan.PasswordChar = '\0';
                 this.uctvConfirmMan.Size = new System.Drawing.Size(188, 21);
                 this.uctvConfirmMan.TabIndex = 101;
-                this.uctvConfirmMan.TextType = EVMETOR.FOOD.Client.UControls.UCTextView.TextTypes.None;
+                this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvConfirmMan.Title = "审 核 人:";
                 this.uctvConfirmMan.txtEnabled = true;
                 this.uctvConfirmMan.Value = "";
@@ -122,7 +122,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperDate.PasswordChar = '\0';
                 this.uctvOperDate.Size = new System.Drawing.Size(189, 22);
                 this.uctvOperDate.TabIndex = 100;
-                this.uctvOperDate.TextType = EVMETOR.FOOD.Client.UControls.UCTextView.TextTypes.None;
+                this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperDate.Title = "制单日期:";
                 this.uctvOperDate.txtEnabled = true;
                 this.uctvOperDate.Value = "";
@@ -136,7 +136,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperId.PasswordChar = '\0';
                 this.uctvOperId.Size = new System.Drawing.Size(188, 22);
                 this.uctvOperId.TabIndex = 99;
-                this.uctvOperId.TextType = EVMETOR.FOOD.Client.UControls.UCTextView.TextTypes.None;
+                this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperId.Title = "制 单 人:";
                 this.uctvOperId.txtEnabled = true;
                 this.uctvOperId.Value = "";
@@ -660,7 +660,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvWorkDate.PasswordChar = '\0';
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 102;
-            this.uctvWorkDate.TextType = EVMETOR.FOOD.Client.UControls.UCTextView.TextTypes.None;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -676,7 +676,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvConfirmMan.PasswordChar = '\0';
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 101;
-            this.uctvConfirmMan.TextType = EVMETOR.FOOD.Client.UControls.UCTextView.TextTypes.None;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -692,7 +692,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate.PasswordChar = '\0';
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 100;
-            this.uctvOperDate.TextType = EVMETOR.FOOD.Client.UControls.UCTextView.TextTypes.None;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -708,7 +708,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId.PasswordChar = '\0';
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 99;
-            this.uctvOperId.TextType = EVMETOR.FOOD.Client.UControls.UCTextView.TextTypes.None;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";

@@ -742,7 +742,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         private void tlDetailList_AddItem(object sender, EventArgs e)
         {
-            FrmItemSelect frm = new FrmItemSelect(SheetTransNo.ManPaySheet, null, FilterMode.None, string.Empty, false);
+            FrmItemSelect frm = new FrmItemSelect(SheetTransNo.CF, null, FilterMode.None, string.Empty, false);
             frm.SelectItemsCallback += new FrmItemSelect.SelectItemsCallbackHandler(frmItemSelect_SelectItemsCallback);
             frm.ShowDialog();
         }

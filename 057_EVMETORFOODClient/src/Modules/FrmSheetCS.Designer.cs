@@ -198,7 +198,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId.PasswordChar = '\0';
             this.uctvOperId.Size = new System.Drawing.Size(191, 22);
             this.uctvOperId.TabIndex = 10;
-            this.uctvOperId.TextType = EVMETOR.Renbenor.Util.SIString.StringType.NotConstrained;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -214,7 +214,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvConfirmMan.PasswordChar = '\0';
             this.uctvConfirmMan.Size = new System.Drawing.Size(188, 22);
             this.uctvConfirmMan.TabIndex = 13;
-            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.Util.SIString.StringType.NotConstrained;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -230,7 +230,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate.PasswordChar = '\0';
             this.uctvOperDate.Size = new System.Drawing.Size(187, 22);
             this.uctvOperDate.TabIndex = 11;
-            this.uctvOperDate.TextType = EVMETOR.Renbenor.Util.SIString.StringType.NotConstrained;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -246,7 +246,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvWorkDate.PasswordChar = '\0';
             this.uctvWorkDate.Size = new System.Drawing.Size(188, 22);
             this.uctvWorkDate.TabIndex = 14;
-            this.uctvWorkDate.TextType = EVMETOR.Renbenor.Util.SIString.StringType.NotConstrained;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -279,7 +279,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtQty.Name = "txtQty";
             this.txtQty.Size = new System.Drawing.Size(50, 21);
             this.txtQty.TabIndex = 8;
-            this.txtQty.TextType = EVMETOR.Renbenor.Util.SIString.StringType.ShortNumber;
+            this.txtQty.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             this.txtQty.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtQty_Leave);
             this.txtQty.Leave += new System.EventHandler(this.txtQty_Leave);
             // 
@@ -301,7 +301,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtPrice.ReadOnly = true;
             this.txtPrice.Size = new System.Drawing.Size(50, 21);
             this.txtPrice.TabIndex = 10;
-            this.txtPrice.TextType = EVMETOR.Renbenor.Util.SIString.StringType.ShortNumber;
+            this.txtPrice.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // btnSearchItem
             // 
@@ -332,7 +332,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtItemNo.Name = "txtItemNo";
             this.txtItemNo.Size = new System.Drawing.Size(100, 21);
             this.txtItemNo.TabIndex = 0;
-            this.txtItemNo.TextType = EVMETOR.Renbenor.Util.SIString.StringType.NotConstrained;
+            this.txtItemNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.txtItemNo.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtItemNo_Leave);
             this.txtItemNo.Leave += new System.EventHandler(this.txtItemNo_Leave);
             // 
@@ -344,7 +344,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtItemName.ReadOnly = true;
             this.txtItemName.Size = new System.Drawing.Size(100, 21);
             this.txtItemName.TabIndex = 7;
-            this.txtItemName.TextType = EVMETOR.Renbenor.Util.SIString.StringType.NotConstrained;
+            this.txtItemName.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // FrmSheetCS
             // 

@@ -34,7 +34,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         public FrmSheetCS()
         {
-            _transNo = SheetTransNo.InputCS;
+            _transNo = SheetTransNo.CS;
             _domainModel = new t_im_comb_split_master();
             _baseSheetBll = _CSSheetMasterBll;
 
@@ -151,7 +151,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
             // A cached master file for this transaction type also locks the choice, as it holds a
             // sheet already under way.
-            string sheetFile = SheetDataFile + "\\" + string.Format("{0}{1}", SheetTransNo.InputCS, "Master.xml");
+            string sheetFile = SheetDataFile + "\\" + string.Format("{0}{1}", SheetTransNo.CS, "Master.xml");
             if (System.IO.File.Exists(sheetFile))
             {
                 this.cbbDealType.Enabled = false;

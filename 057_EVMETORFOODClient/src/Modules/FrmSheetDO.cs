@@ -38,7 +38,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         public FrmSheetDO()
         {
-            _transNo = SheetTransNo.REDR1;
+            _transNo = SheetTransNo.DO;
             _domainModel = new t_im_sheet_master();
             _baseSheetBll = _iMSheetMasterBll;
 
@@ -73,7 +73,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvWorkDate.PasswordChar = '\0';
                 uctvWorkDate.Size = new System.Drawing.Size(186, 22);
                 uctvWorkDate.TabIndex = 75;
-                uctvWorkDate.TextType = UControls.UCTextView.ValueType.Detete;
+                uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 uctvWorkDate.Title = "审核日期:";
                 uctvWorkDate.txtEnabled = true;
                 uctvWorkDate.Value = "";
@@ -89,7 +89,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvConfirmMan.PasswordChar = '\0';
                 uctvConfirmMan.Size = new System.Drawing.Size(188, 22);
                 uctvConfirmMan.TabIndex = 74;
-                uctvConfirmMan.TextType = UControls.UCTextView.ValueType.Detete;
+                uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 uctvConfirmMan.Title = "审 核 人:";
                 uctvConfirmMan.txtEnabled = true;
                 uctvConfirmMan.Value = "";
@@ -121,7 +121,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvOperDate.PasswordChar = '\0';
                 uctvOperDate.Size = new System.Drawing.Size(187, 21);
                 uctvOperDate.TabIndex = 73;
-                uctvOperDate.TextType = UControls.UCTextView.ValueType.Detete;
+                uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 uctvOperDate.Title = "制单日期:";
                 uctvOperDate.txtEnabled = true;
                 uctvOperDate.Value = "";
@@ -137,7 +137,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvOperId.PasswordChar = '\0';
                 uctvOperId.Size = new System.Drawing.Size(186, 22);
                 uctvOperId.TabIndex = 72;
-                uctvOperId.TextType = UControls.UCTextView.ValueType.Detete;
+                uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 uctvOperId.Title = "制 单 人:";
                 uctvOperId.txtEnabled = true;
                 uctvOperId.Value = "";

@@ -43,7 +43,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         public FrmSheetJK()
         {
-            _transNo = SheetTransNo.I01019;
+            _transNo = SheetTransNo.JK;
             _domainModel = new t_rm_payin_master();
 
             _baseSheetBll = _jkSheetMasterBll;

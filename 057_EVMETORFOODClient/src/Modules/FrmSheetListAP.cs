@@ -174,7 +174,7 @@ namespace EVMETOR.FOOD.Client.Modules
             txtSheetNo.Name = "txtSheetNo";
             txtSheetNo.Size = new System.Drawing.Size(118, 21);
             txtSheetNo.TabIndex = 109;
-            txtSheetNo.TextType = TextBoxType.ClearString;
+            txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx1
             // 
@@ -251,7 +251,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // These fields are set before InitializeComponent so the base list form sees the
             // transaction type, BLL and model from the start.
-            _transNo = SheetTransNo.AcceptOrder;
+            _transNo = SheetTransNo.AP;
             _BaseSheetBll = new IMSheetMasterBll();
             _domainModel = new t_im_sheet_master();
             InitializeComponent();

@@ -18,7 +18,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // These three fields must be set before InitializeComponent so the base list form uses
             // the branch expense bill and model.
-            _transNo = SheetTransNo.BranchCashFee;
+            _transNo = SheetTransNo.BO;
             _BaseSheetBll = new FMCashMasterBll();
             _domainModel = new t_fm_cash_master();
 

@@ -159,7 +159,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(138, 21);
             this.txtSheetNo.TabIndex = 50;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.IptType.单号;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx1
             // 
@@ -255,7 +255,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetAmt.Size = new System.Drawing.Size(105, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.IptType.金额;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // lbSheetAmt
             // 
@@ -282,7 +282,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         public FrmSheetListCF()
         {
-            _transNo = SheetTransNo.储值卡充次;
+            _transNo = SheetTransNo.CF;
             // The transaction number, business layer and model must be set before
             // InitializeComponent, because the base list form uses them for querying.
             _BaseSheetBll = new RMTendVipConverMasterBll();

@@ -42,7 +42,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         public FrmSheetListCR()
         {
-            this._transNo = SheetTransNo.Inv_CheckResult;
+            this._transNo = SheetTransNo.CR;
             this._BaseSheetBll = new IMCheckMasterBll();
             this._domainModel = new t_im_check_master();
             InitializeComponent();
@@ -173,7 +173,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(85, 21);
             this.txtSheetNo.TabIndex = 53;
-            this.txtSheetNo.TextType = EVMETOR.FOOD.Common.InputMode.StringAlphabetOrNumber;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx1
             // 

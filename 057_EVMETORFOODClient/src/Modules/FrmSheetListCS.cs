@@ -40,7 +40,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // The transaction number, business object and model chosen here decide which slip type
             // the shared list base class queries and shows.
-            this._transNo = SheetTransNo.MAKE_SHEET_NO;
+            this._transNo = SheetTransNo.CS;
             this._BaseSheetBll = new CSSheetMasterBll();
             this._domainModel = new t_im_comb_split_master();
 
@@ -266,7 +266,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(177, 21);
             this.txtSheetNo.TabIndex = 48;
-            this.txtSheetNo.TextType = EVMETOR.FOOD.Common.GlobalType.TextBoxInputType.NumberAndLetter;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // ucSCBranch
             // 

@@ -165,7 +165,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(121, 21);
             this.txtSheetNo.TabIndex = 109;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextBoxEx.TextTypeEnum.ENG_CH_NUM;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx1
             // 

@@ -144,7 +144,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(118, 21);
             this.txtSheetNo.TabIndex = 63;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextType.String;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx1
             // 

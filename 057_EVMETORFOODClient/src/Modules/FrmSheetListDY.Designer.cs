@@ -169,7 +169,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(115, 21);
             this.txtSheetNo.TabIndex = 109;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.Chinese;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx1
             // 

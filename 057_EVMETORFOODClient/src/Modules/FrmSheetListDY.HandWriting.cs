@@ -21,7 +21,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // Transaction type must be set before InitializeComponent, since the query condition
             // later sends it as the sheet type.
-            _transNo = SheetTransNo.fhfsq; //设置交易类型 
+            _transNo = SheetTransNo.DY; //设置交易类型 
             _BaseSheetBll = new IMSheetMasterBll();
             _domainModel = new t_im_sheet_master();
             InitializeComponent();

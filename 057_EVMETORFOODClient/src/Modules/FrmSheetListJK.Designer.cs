@@ -157,7 +157,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(138, 21);
             this.txtSheetNo.TabIndex = 129;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextType.String;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx1
             // 

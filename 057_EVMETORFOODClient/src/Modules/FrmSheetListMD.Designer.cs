@@ -118,7 +118,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(180, 21);
             this.txtSheetNo.TabIndex = 48;
-            this.txtSheetNo.TextType = EVMETOR.FOOD.Common.TextType.NumberLetter;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // ucSCBranch
             // 

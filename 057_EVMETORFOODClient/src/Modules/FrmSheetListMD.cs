@@ -25,7 +25,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
             // Set before InitializeComponent so the type is fixed before any designer-created
             // control exists.
-            _transNo = SheetTransNo.MDD_RK;
+            _transNo = SheetTransNo.MD;
 
             _BaseSheetBll = new IMSheetMasterBll();
             _domainModel = new t_im_sheet_master();

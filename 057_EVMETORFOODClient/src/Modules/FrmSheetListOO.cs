@@ -22,7 +22,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // The trans code, BLL and model must be set before InitializeComponent so the base
             // list form builds against the scrap sheet type.
-            _transNo = SheetTransNo.Scrap;
+            _transNo = SheetTransNo.OO;
             _BaseSheetBll = new IMSheetMasterBll();
             _domainModel = new t_im_sheet_master();
             InitializeComponent();

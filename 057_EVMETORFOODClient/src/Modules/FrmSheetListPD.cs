@@ -248,7 +248,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         public FrmSheetListPD()
         {
-            this._transNo = SheetTransNo.Inv_Check;
+            this._transNo = SheetTransNo.PD;
             this._BaseSheetBll = new IMCheckPDBll();
             this._domainModel = new t_im_check_init();
             InitializeComponent();

@@ -142,7 +142,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(88, 21);
             this.txtSheetNo.TabIndex = 50;
-            this.txtSheetNo.TextType = EVMETOR.FOOD.Common.TextMask.Lettersdigit;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // labelEx1
             // 
@@ -238,7 +238,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetAmt.Size = new System.Drawing.Size(83, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.FOOD.Common.TextMask.Amt;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             this.txtSheetAmt.Visible = false;
             // 
             // lbSheetAmt

@@ -25,7 +25,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         public FrmSheetListPX() : base()
         {
-            _transNo = SheetTransNo.STOCKFLOW; 
+            _transNo = SheetTransNo.PX; 
             _BaseSheetBll = new PCPriceFlowMasterBll();
             _domainModel = new t_pc_price_flow_master();
             InitializeComponent();

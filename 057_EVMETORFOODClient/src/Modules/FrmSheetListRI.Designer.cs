@@ -153,7 +153,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(104, 21);
             this.txtSheetNo.TabIndex = 50;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputTextType.One;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // ucscBranch
             // 
@@ -265,7 +265,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetAmt.Size = new System.Drawing.Size(76, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputTextType.Decimal;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // lbSheetAmt
             // 

@@ -19,7 +19,7 @@ namespace EVMETOR.FOOD.Client.Modules {
 		/// logic sees them from the start.
 		/// </summary>
 		public FrmSheetListRI() {
-			_transNo = SheetTransNo.BuyIn;
+			_transNo = SheetTransNo.RI;
 			_BaseSheetBll = new WMSheetMasterBll();
 			_domainModel = new t_wm_sheet_master();
 			InitializeComponent();

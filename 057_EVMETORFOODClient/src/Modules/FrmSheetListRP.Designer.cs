@@ -160,7 +160,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(119, 21);
             this.txtSheetNo.TabIndex = 119;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextType.IntNumber;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             // 
             // labelEx1
             // 

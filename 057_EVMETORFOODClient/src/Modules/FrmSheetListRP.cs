@@ -18,7 +18,7 @@ namespace EVMETOR.FOOD.Client.Modules
         public FrmSheetListRP()
         {
             // 授权类型
-            _transNo = SheetTransNo.Tjbb_Bill;
+            _transNo = SheetTransNo.RP;
             _BaseSheetBll = new FMRecpayMasterBll();
             // 初始化领域模型
             _domainModel = new t_fm_recpay_master();

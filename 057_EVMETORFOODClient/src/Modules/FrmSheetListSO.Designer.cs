@@ -143,7 +143,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetNo.Name = "txtSheetNo";
             this.txtSheetNo.Size = new System.Drawing.Size(105, 21);
             this.txtSheetNo.TabIndex = 50;
-            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.TextType.SheetNo;
+            this.txtSheetNo.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // ucscBranch
             // 
@@ -255,7 +255,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtSheetAmt.Size = new System.Drawing.Size(57, 21);
             this.txtSheetAmt.TabIndex = 70;
             this.txtSheetAmt.Text = "0.00";
-            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.TextType.Price;
+            this.txtSheetAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // lbSheetAmt
             // 

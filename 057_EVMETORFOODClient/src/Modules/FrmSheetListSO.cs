@@ -29,7 +29,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // The transaction number and the business objects are set before InitializeComponent,
             // so the base form has them in place before any designer event handler runs a query.
-            _transNo = SheetTransNo.WSO;
+            _transNo = SheetTransNo.SO;
             _BaseSheetBll = new WMSheetMasterBll();
             _domainModel = new t_wm_sheet_master();
             InitializeComponent();

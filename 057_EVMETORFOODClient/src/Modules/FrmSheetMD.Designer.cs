@@ -138,7 +138,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvWorkDate.PasswordChar = '\0';
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 87;
-            this.uctvWorkDate.TextType = EVMETOR.FOOD.Common.TextType.String;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -170,7 +170,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvConfirmMan.PasswordChar = '\0';
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 86;
-            this.uctvConfirmMan.TextType = EVMETOR.FOOD.Common.TextType.String;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -186,7 +186,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate.PasswordChar = '\0';
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 85;
-            this.uctvOperDate.TextType = EVMETOR.FOOD.Common.TextType.String;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -202,7 +202,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId.PasswordChar = '\0';
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 84;
-            this.uctvOperId.TextType = EVMETOR.FOOD.Common.TextType.String;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";

@@ -38,7 +38,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // _transNo, _domainModel and _baseSheetBll are set before InitializeComponent, because
             // the base sheet form works through these fields for loading and printing.
             pnlRight.Visible = false;
-            _transNo = SheetTransNo.SI_D_ADJST;
+            _transNo = SheetTransNo.MD;
             _domainModel = new t_im_sheet_master();
             _baseSheetBll = _iMSheetMasterBll;
 

@@ -51,7 +51,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // The transaction type, entity and business object are set before InitializeComponent,
             // so the base form can use them while it builds the controls.
-            _transNo = SheetTransNo.OTHER;
+            _transNo = SheetTransNo.PD;
             _domainModel = new t_im_check_sum();
             _baseSheetBll = _checkInitBll;
             InitializeComponent();

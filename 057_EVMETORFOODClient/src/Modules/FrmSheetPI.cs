@@ -42,7 +42,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private BarcodeBll _barcodeBll = new BarcodeBll();
         public FrmSheetPI()
         {
-            _transNo = SheetTransNo.FrmPI;
+            _transNo = SheetTransNo.PI;
             _domainModel = new t_pm_sheet_master();
             _baseSheetBll = _pMSheetMasterBll;
             // Defaults for the purchase settings, after which GCommonBll.GetSysParm receives the
@@ -176,7 +176,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperId.PasswordChar = '\0';
                 this.uctvOperId.Size = new System.Drawing.Size(188, 22);
                 this.uctvOperId.TabIndex = 60;
-                this.uctvOperId.TextType = CharType.String;
+                this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperId.Title = "制 单 人:";
                 this.uctvOperId.txtEnabled = true;
                 this.uctvOperId.Value = "";
@@ -192,7 +192,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperDate.PasswordChar = '\0';
                 this.uctvOperDate.Size = new System.Drawing.Size(186, 21);
                 this.uctvOperDate.TabIndex = 61;
-                this.uctvOperDate.TextType = CharType.String;
+                this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperDate.Title = "制单日期:";
                 this.uctvOperDate.txtEnabled = true;
                 this.uctvOperDate.Value = "";
@@ -208,7 +208,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvConfirmMan.PasswordChar = '\0';
                 this.uctvConfirmMan.Size = new System.Drawing.Size(186, 22);
                 this.uctvConfirmMan.TabIndex = 62;
-                this.uctvConfirmMan.TextType = CharType.String;
+                this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvConfirmMan.Title = "审 核 人:";
                 this.uctvConfirmMan.txtEnabled = true;
                 this.uctvConfirmMan.Value = "";
@@ -224,7 +224,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvWorkDate.PasswordChar = '\0';
                 this.uctvWorkDate.Size = new System.Drawing.Size(186, 21);
                 this.uctvWorkDate.TabIndex = 63;
-                this.uctvWorkDate.TextType = CharType.String;
+                this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvWorkDate.Title = "审核日期:";
                 this.uctvWorkDate.txtEnabled = true;
                 this.uctvWorkDate.Value = "";
@@ -237,7 +237,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.txtOrderAmt.Name = "txtOrderAmt";
                 this.txtOrderAmt.Size = new System.Drawing.Size(107, 21);
                 this.txtOrderAmt.TabIndex = 7;
-                this.txtOrderAmt.TextType = CharType.Decimal;
+                this.txtOrderAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
                 this.txtOrderAmt.Visible = false;
                 //
                 // ucunSupcut

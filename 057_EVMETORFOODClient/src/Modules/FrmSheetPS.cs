@@ -30,7 +30,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // The transaction code, business object and domain model are set before
             // InitializeComponent, so the base sheet list has them available while the form is
             // built.
-            _transNo = SheetTransNo.MZCXDH;
+            _transNo = SheetTransNo.PS;
             _BaseSheetBll = _psBll;
             _domainModel = new t_rm_plan_master();
             InitializeComponent();

@@ -273,7 +273,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId.PasswordChar = '\0';
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 60;
-            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -289,7 +289,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate.PasswordChar = '\0';
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 61;
-            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -305,7 +305,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvConfirmMan.PasswordChar = '\0';
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 62;
-            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -321,7 +321,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvWorkDate.PasswordChar = '\0';
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 63;
-            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -334,7 +334,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtBranchList2.Name = "txtBranchList2";
             this.txtBranchList2.Size = new System.Drawing.Size(100, 21);
             this.txtBranchList2.TabIndex = 7;
-            this.txtBranchList2.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
+            this.txtBranchList2.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.txtBranchList2.Visible = false;
             // 
             // ucscBranch
@@ -641,7 +641,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvOperId.PasswordChar = '\0';
                 uctvOperId.Size = new System.Drawing.Size(187, 21);
                 uctvOperId.TabIndex = 60;
-                uctvOperId.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
+                uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 uctvOperId.Title = "制 单 人:";
 
                 uctvOperId.txtEnabled = true;
@@ -655,7 +655,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvOperDate.PasswordChar = '\0';
                 uctvOperDate.Size = new System.Drawing.Size(186, 21);
                 uctvOperDate.TabIndex = 61;
-                uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
+                uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 uctvOperDate.Title = "制单日期:";
                 uctvOperDate.txtEnabled = true;
                 uctvOperDate.Value = "";
@@ -668,7 +668,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvConfirmMan.PasswordChar = '\0';
                 uctvConfirmMan.Size = new System.Drawing.Size(185, 22);
                 uctvConfirmMan.TabIndex = 62;
-                uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
+                uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 uctvConfirmMan.Title = "审 核 人:";
                 uctvConfirmMan.txtEnabled = true;
                 uctvConfirmMan.Value = "";
@@ -681,7 +681,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvWorkDate.PasswordChar = '\0';
                 uctvWorkDate.Size = new System.Drawing.Size(186, 21);
                 uctvWorkDate.TabIndex = 63;
-                uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
+                uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 uctvWorkDate.Title = "审核日期:";
                 uctvWorkDate.txtEnabled = true;
                 uctvWorkDate.Value = "";
@@ -691,7 +691,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 txtBranchList2.Name = "txtBranchList2";
                 txtBranchList2.Size = new System.Drawing.Size(98, 21);
                 txtBranchList2.TabIndex = 7;
-                txtBranchList2.TextType = EVMETOR.Renbenor.ExControls.TextBoxExType.String;
+                txtBranchList2.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 txtBranchList2.Visible = false;
                 ucscBranch.BackValue = null;
                 ucscBranch.CtlWidth = 80;

@@ -41,7 +41,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         public FrmSheetRI()
         {
-            _transNo = SheetTransNo.WSalRtn;
+            _transNo = SheetTransNo.RI;
             _domainModel = new t_wm_sheet_master();
             _baseSheetBll = _wMSheetMasterBll;
 
@@ -148,7 +148,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperId.PasswordChar = '\0';
                 this.uctvOperId.Size = new System.Drawing.Size(187, 30);
                 this.uctvOperId.TabIndex = 60;
-                this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.TxtType.STRING;
+                this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperId.Title = "制 单 人:";
                 this.uctvOperId.txtEnabled = true;
                 this.uctvOperId.Value = "";
@@ -162,7 +162,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperDate.PasswordChar = '\0';
                 this.uctvOperDate.Size = new System.Drawing.Size(185, 30);
                 this.uctvOperDate.TabIndex = 61;
-                this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.TxtType.STRING;
+                this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperDate.Title = "制单日期:";
                 this.uctvOperDate.txtEnabled = true;
                 this.uctvOperDate.Value = "";
@@ -176,7 +176,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvConfirmMan.PasswordChar = '\0';
                 this.uctvConfirmMan.Size = new System.Drawing.Size(185, 30);
                 this.uctvConfirmMan.TabIndex = 62;
-                this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.TxtType.STRING;
+                this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvConfirmMan.Title = "审 核 人:";
                 this.uctvConfirmMan.txtEnabled = true;
                 this.uctvConfirmMan.Value = "";
@@ -190,7 +190,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvWorkDate.PasswordChar = '\0';
                 this.uctvWorkDate.Size = new System.Drawing.Size(185, 26);
                 this.uctvWorkDate.TabIndex = 63;
-                this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.TxtType.STRING;
+                this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvWorkDate.Title = "审核日期:";
                 this.uctvWorkDate.txtEnabled = true;
                 this.uctvWorkDate.Value = "";

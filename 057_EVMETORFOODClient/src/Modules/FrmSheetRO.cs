@@ -72,7 +72,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// 构造函数
         /// </summary>
         public FrmSheetRO() {
-            this._transNo = SheetTransNo.OrderRO;
+            this._transNo = SheetTransNo.RO;
             _domainModel = new t_pm_sheet_master();
             _baseSheetBll = _pMSheetMasterBll;
             // Defaults used when the parameter store lacks a key. GetSysParm overwrites those it
@@ -185,7 +185,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperId.PasswordChar = '\0';
                 this.uctvOperId.Size = new System.Drawing.Size(188, 22);
                 this.uctvOperId.TabIndex = 60;
-                this.uctvOperId.TextType = Client.UControls.TextLenType.tPOS;
+                this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperId.Title = "制 单 人:";
                 this.uctvOperId.txtEnabled = true;
                 this.uctvOperId.Value = "";
@@ -198,7 +198,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperDate.PasswordChar = '\0';
                 this.uctvOperDate.Size = new System.Drawing.Size(188, 21);
                 this.uctvOperDate.TabIndex = 61;
-                this.uctvOperDate.TextType = Client.UControls.TextLenType.tPOS;
+                this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperDate.Title = "制单日期:";
                 this.uctvOperDate.txtEnabled = true;
                 this.uctvOperDate.Value = "";
@@ -211,7 +211,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvConfirmMan.PasswordChar = '\0';
                 this.uctvConfirmMan.Size = new System.Drawing.Size(187, 23);
                 this.uctvConfirmMan.TabIndex = 62;
-                this.uctvConfirmMan.TextType = Client.UControls.TextLenType.tPOS;
+                this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvConfirmMan.Title = "审 核 人:";
                 this.uctvConfirmMan.txtEnabled = true;
                 this.uctvConfirmMan.Value = "";
@@ -224,7 +224,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvWorkDate.PasswordChar = '\0';
                 this.uctvWorkDate.Size = new System.Drawing.Size(188, 22);
                 this.uctvWorkDate.TabIndex = 63;
-                this.uctvWorkDate.TextType = Client.UControls.TextLenType.tPOS;
+                this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvWorkDate.Title = "审核日期:";
                 this.uctvWorkDate.txtEnabled = true;
                 this.uctvWorkDate.Value = "";
@@ -234,7 +234,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.txtOrderAmt.Name = "txtOrderAmt";
                 this.txtOrderAmt.Size = new System.Drawing.Size(100, 21);
                 this.txtOrderAmt.TabIndex = 7;
-                this.txtOrderAmt.TextType = Client.UControls.TextLenType.tMoney;
+                this.txtOrderAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
                 this.txtOrderAmt.Visible = false;
                 this.ucunSupcut.Ctl1Width = 60;
                 this.ucunSupcut.Ctl2Width = 100;
@@ -1977,7 +1977,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId.PasswordChar = '\0';
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 60;
-            this.uctvOperId.TextType = Client.UControls.TextLenType.tPOS;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -1993,7 +1993,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate.PasswordChar = '\0';
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 61;
-            this.uctvOperDate.TextType = Client.UControls.TextLenType.tPOS;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -2009,7 +2009,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvConfirmMan.PasswordChar = '\0';
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 62;
-            this.uctvConfirmMan.TextType = Client.UControls.TextLenType.tPOS;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -2025,7 +2025,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvWorkDate.PasswordChar = '\0';
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 63;
-            this.uctvWorkDate.TextType = Client.UControls.TextLenType.tPOS;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -2038,7 +2038,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtOrderAmt.Name = "txtOrderAmt";
             this.txtOrderAmt.Size = new System.Drawing.Size(100, 21);
             this.txtOrderAmt.TabIndex = 7;
-            this.txtOrderAmt.TextType = Client.UControls.TextLenType.tMoney;
+            this.txtOrderAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             this.txtOrderAmt.Visible = false;
             // 
             // ucunSupcut

@@ -115,7 +115,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvWorkDate.PasswordChar = '\0';
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 102;
-            this.uctvWorkDate.TextType = EVMETOR.FOOD.Common.TextBoxTypes.TypeDate;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -131,7 +131,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvConfirmMan.PasswordChar = '\0';
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 101;
-            this.uctvConfirmMan.TextType = EVMETOR.FOOD.Common.TextBoxTypes.TypeDate;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -147,7 +147,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate.PasswordChar = '\0';
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 100;
-            this.uctvOperDate.TextType = EVMETOR.FOOD.Common.TextBoxTypes.TypeDate;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -163,7 +163,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId.PasswordChar = '\0';
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 99;
-            this.uctvOperId.TextType = EVMETOR.FOOD.Common.TextBoxTypes.TypeDate;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -215,7 +215,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtAmt.ReadOnly = true;
             this.txtAmt.Size = new System.Drawing.Size(100, 21);
             this.txtAmt.TabIndex = 111;
-            this.txtAmt.TextType = EVMETOR.FOOD.Common.TextBoxTypes.TypeAmount;
+            this.txtAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             // 
             // ucPayWay
             // 

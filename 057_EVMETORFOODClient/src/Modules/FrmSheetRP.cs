@@ -28,7 +28,7 @@ namespace EVMETOR.FOOD.Client.Modules
         public FrmSheetRP()
             : base()
         {
-            _transNo = SheetTransNo.客户结算单;
+            _transNo = SheetTransNo.RP;
             _domainModel = new t_fm_recpay_master();
             _baseSheetBll = _fmSheetMasterBll;
             InitializeComponent();
@@ -76,7 +76,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvWorkDate.PasswordChar = '\0';
                 this.uctvWorkDate.Size = new System.Drawing.Size(187, 21);
                 this.uctvWorkDate.TabIndex = 102;
-                this.uctvWorkDate.TextType = TextBoxTypes.TypeDate;
+                this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvWorkDate.Title = "审核日期:";
                 this.uctvWorkDate.txtEnabled = true;
                 this.uctvWorkDate.Value = "";
@@ -89,7 +89,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvConfirmMan.PasswordChar = '\0';
                 this.uctvConfirmMan.Size = new System.Drawing.Size(186, 22);
                 this.uctvConfirmMan.TabIndex = 101;
-                this.uctvConfirmMan.TextType = TextBoxTypes.TypeDate;
+                this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvConfirmMan.Title = "审 核 人:";
                 this.uctvConfirmMan.txtEnabled = true;
                 this.uctvConfirmMan.Value = "";
@@ -102,7 +102,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperDate.PasswordChar = '\0';
                 this.uctvOperDate.Size = new System.Drawing.Size(186, 22);
                 this.uctvOperDate.TabIndex = 100;
-                this.uctvOperDate.TextType = TextBoxTypes.TypeDate;
+                this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperDate.Title = "制单日期:";
                 this.uctvOperDate.txtEnabled = true;
                 this.uctvOperDate.Value = "";
@@ -115,7 +115,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperId.PasswordChar = '\0';
                 this.uctvOperId.Size = new System.Drawing.Size(188, 22);
                 this.uctvOperId.TabIndex = 99;
-                this.uctvOperId.TextType = TextBoxTypes.TypeDate;
+                this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperId.Title = "制 单 人:";
                 this.uctvOperId.txtEnabled = true;
                 this.uctvOperId.Value = "";
@@ -155,7 +155,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.txtAmt.ReadOnly = true;
                 this.txtAmt.Size = new System.Drawing.Size(100, 21);
                 this.txtAmt.TabIndex = 111;
-                this.txtAmt.TextType = EVMETOR.FOOD.Common.TextBoxTypes.TypeAmount;
+                this.txtAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
                 this.ucPayWay.Ctl1Width = 80;
                 this.ucPayWay.Ctl2Width = 120;
                 this.ucPayWay.isButtonEnable = true;
@@ -200,7 +200,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 return;
             }
 
-            if (_fmSheetMasterBll.ExistsNotApproveSheet(ucCustom.Value, ref unApproveSheetNo))
+            if (_fmSheetMasterBll.ExistsNotApproveSheet(ucCustom.Value, out unApproveSheetNo))
             {
                 MsgBox.Show(string.Format("客户[" + ucCustom.Value + "]存在单号为[" + unApproveSheetNo + "]的未审核单据，请先审核此单据！"));
                 return;

@@ -51,7 +51,7 @@ namespace EVMETOR.FOOD.Client.Modules
         #region 构造函数
         public FrmSheetSO()
         {
-            _transNo = SheetTransNo.so;
+            _transNo = SheetTransNo.SO;
             _baseSheetBll = _wMSheetMasterBll;
             _domainModel = new t_wm_sheet_master();
             _htSysVar.Add("must_so_order", "0");//强制批发销售按单销售控制
@@ -163,7 +163,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvOperId.PasswordChar = '\0';
                 uctvOperId.Size = new System.Drawing.Size(185, 30);
                 uctvOperId.TabIndex = 60;
-                uctvOperId.TextType = EVMETOR.FOOD.Common.StringDataType.NoEnglish;
+                uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 uctvOperId.Title = "制 单 人:";
                 uctvOperId.txtEnabled = true;
                 uctvOperId.Value = "";
@@ -178,7 +178,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvOperDate.PasswordChar = '\0';
                 uctvOperDate.Size = new System.Drawing.Size(185, 30);
                 uctvOperDate.TabIndex = 61;
-                uctvOperDate.TextType = EVMETOR.FOOD.Common.StringDataType.NoEnglish;
+                uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 uctvOperDate.Title = "制单日期:";
                 uctvOperDate.txtEnabled = true;
                 uctvOperDate.Value = "";
@@ -193,7 +193,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvConfirmMan.PasswordChar = '\0';
                 uctvConfirmMan.Size = new System.Drawing.Size(185, 30);
                 uctvConfirmMan.TabIndex = 62;
-                uctvConfirmMan.TextType = EVMETOR.FOOD.Common.StringDataType.NoEnglish;
+                uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 uctvConfirmMan.Title = "审 核 人:";
                 uctvConfirmMan.txtEnabled = true;
                 uctvConfirmMan.Value = "";
@@ -208,7 +208,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 uctvWorkDate.PasswordChar = '\0';
                 uctvWorkDate.Size = new System.Drawing.Size(185, 26);
                 uctvWorkDate.TabIndex = 63;
-                uctvWorkDate.TextType = EVMETOR.FOOD.Common.StringDataType.NoEnglish;
+                uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 uctvWorkDate.Title = "审核日期:";
                 uctvWorkDate.txtEnabled = true;
                 uctvWorkDate.Value = "";

@@ -119,7 +119,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(206, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = DotNetSpeedUp5.NetSpeedEnum.SqlInputType.NoSqlKey;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucCardId.Title = "卡   ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";
@@ -164,7 +164,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(100, 21);
             this.txtValue.TabIndex = 4;
-            this.txtValue.TextType = DotNetSpeedUp5.NetSpeedEnum.SqlInputType.NoSqlKey;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // buttonEx1
             // 
@@ -186,7 +186,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.textBoxEx1.Name = "textBoxEx1";
             this.textBoxEx1.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx1.TabIndex = 4;
-            this.textBoxEx1.TextType = DotNetSpeedUp5.NetSpeedEnum.SqlInputType.NoSqlKey;
+            this.textBoxEx1.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // FrmVipBonusPointsQuery
             // 

@@ -242,7 +242,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 // Nothing is saved by this form before this call. Both entities are changed only
                 // in memory and handed to GetNewCard, so an early return above leaves the database
                 // untouched.
-                if (_vipinfoBll.GetNewCard(enOldInfo, enNewInfo, blDeclineFlag, ref msg))
+                if (_vipinfoBll.GetNewCard(enOldInfo, enNewInfo, blDeclineFlag, out msg))
                 {
                     DialogResult dr = MsgBox.ShowYesNo("换卡成功,新卡ID为[" + enNewInfo.card_id + "]!是否将旧卡资料复制到新卡?");
                     if (dr == DialogResult.Yes)

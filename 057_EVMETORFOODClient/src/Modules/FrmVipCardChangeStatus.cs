@@ -207,7 +207,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
                 // The machine POS id is resolved by computer name so the status change is recorded
                 // against this terminal. On failure the reason comes back through msg.
-                if (_vipinfoBll.UpdateVipStatus(entity, Status, isRtnPoint, isRtn, sysSet_pos_id, ref msg))
+                if (_vipinfoBll.UpdateVipStatus(entity, Status, isRtnPoint, isRtn, sysSet_pos_id, out msg))
                 {
                     MsgBox.Show("操作成功！");
                     // Re-query so the displayed status and balance reflect the change.

@@ -120,7 +120,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(202, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.COMMON;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucCardId.Title = "卡   ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";
@@ -167,7 +167,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(100, 21);
             this.txtValue.TabIndex = 4;
-            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.COMMON;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // buttonEx1
             // 
@@ -189,7 +189,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.textBoxEx1.Name = "textBoxEx1";
             this.textBoxEx1.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx1.TabIndex = 4;
-            this.textBoxEx1.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.COMMON;
+            this.textBoxEx1.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // buttonEx2
             // 
@@ -211,7 +211,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.textBoxEx2.Name = "textBoxEx2";
             this.textBoxEx2.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx2.TabIndex = 4;
-            this.textBoxEx2.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.COMMON;
+            this.textBoxEx2.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // FrmVipIntegralExchangeQuery
             // 

@@ -156,7 +156,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(194, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = TxtType.NOCHINESE;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucCardId.Title = "卡    ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";

@@ -118,7 +118,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(201, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.TextBoxTypes.CHL_ENG_NUM_NO;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucCardId.Title = "卡   ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";
@@ -133,7 +133,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucSaleMan.PasswordChar = '\0';
             this.ucSaleMan.Size = new System.Drawing.Size(194, 22);
             this.ucSaleMan.TabIndex = 98;
-            this.ucSaleMan.TextType = EVMETOR.Renbenor.ExControls.TextBoxTypes.CHL_ENG_NUM_NO;
+            this.ucSaleMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucSaleMan.Title = "营 业 员:";
             this.ucSaleMan.txtEnabled = true;
             this.ucSaleMan.Value = "";
@@ -209,7 +209,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(100, 21);
             this.txtValue.TabIndex = 4;
-            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.TextBoxTypes.CHL_ENG_NUM_NO;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // FrmVipItemSaleSumary
             // 

@@ -118,7 +118,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(202, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.Chinese;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucCardId.Title = "卡  ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";
@@ -133,7 +133,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardType.PasswordChar = '\0';
             this.ucCardType.Size = new System.Drawing.Size(202, 22);
             this.ucCardType.TabIndex = 98;
-            this.ucCardType.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.Chinese;
+            this.ucCardType.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucCardType.Title = "卡类别:";
             this.ucCardType.txtEnabled = true;
             this.ucCardType.Value = "";

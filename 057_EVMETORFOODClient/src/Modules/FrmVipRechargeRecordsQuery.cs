@@ -220,7 +220,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(202, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.TextTypeMode.Text;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucCardId.Title = "卡   ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";
@@ -269,7 +269,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtValue.Name = "txtValue";
             this.txtValue.Size = new System.Drawing.Size(100, 21);
             this.txtValue.TabIndex = 4;
-            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.TextTypeMode.Text;
+            this.txtValue.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // buttonEx1
             // 
@@ -291,7 +291,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.textBoxEx1.Name = "textBoxEx1";
             this.textBoxEx1.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx1.TabIndex = 4;
-            this.textBoxEx1.TextType = EVMETOR.Renbenor.ExControls.TextTypeMode.Text;
+            this.textBoxEx1.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // buttonEx2
             // 
@@ -313,7 +313,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.textBoxEx2.Name = "textBoxEx2";
             this.textBoxEx2.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx2.TabIndex = 4;
-            this.textBoxEx2.TextType = EVMETOR.Renbenor.ExControls.TextTypeMode.Text;
+            this.textBoxEx2.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // buttonEx3
             // 
@@ -335,7 +335,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.textBoxEx3.Name = "textBoxEx3";
             this.textBoxEx3.Size = new System.Drawing.Size(100, 21);
             this.textBoxEx3.TabIndex = 4;
-            this.textBoxEx3.TextType = EVMETOR.Renbenor.ExControls.TextTypeMode.Text;
+            this.textBoxEx3.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             // 
             // FrmVipRechargeRecordsQuery
             // 

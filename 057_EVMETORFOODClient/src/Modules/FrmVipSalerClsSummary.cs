@@ -49,7 +49,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // Days back for the default range come from a system parameter, falling back to "30"
             // when it is unset; e.g. 30 on 2024 dates gives a start 30 days before today.
-            int ReportDqOrYear = SIString.TryInt(EVMETOR.FOOD.BLL.GCommonBll.GetSysParm("000", "Report_Query_day", parsDefault: "30"));
+            int ReportDqOrYear = SIString.TryInt(EVMETOR.FOOD.BLL.GCommonBll.GetSysParm("000", "Report_Query_day", defaultValue: "30"));
             // Both dates are reset here, replacing the fixed designer dates, so each opening shows
             // the configured window ending today.
             ucdtStart.DateValue = DateTime.Today.AddDays(-ReportDqOrYear);

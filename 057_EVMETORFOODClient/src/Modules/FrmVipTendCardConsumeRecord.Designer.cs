@@ -108,7 +108,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(200, 22);
             this.ucCardId.TabIndex = 97;
-            this.ucCardId.TextType = EVMETOR.FOOD.Client.UControls.TextKind.Integer;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.IntegerNumber;
             this.ucCardId.Title = "卡    ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";

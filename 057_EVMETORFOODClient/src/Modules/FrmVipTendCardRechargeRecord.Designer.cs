@@ -78,7 +78,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucCardId.PasswordChar = '\0';
             this.ucCardId.Size = new System.Drawing.Size(208, 22);
             this.ucCardId.TabIndex = 101;
-            this.ucCardId.TextType = EVMETOR.FOOD.Common.TextViewType.UPPERLETTER;
+            this.ucCardId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.ucCardId.Title = "卡    ID:";
             this.ucCardId.txtEnabled = true;
             this.ucCardId.Value = "";

@@ -1497,7 +1497,7 @@ namespace EVMETOR.FOOD.Client.Modules.Plan
             }
             else if (ctl.Tag.TryStr().Equals("item", StringComparison.CurrentCultureIgnoreCase))
             {
-                FrmItemSelect frm = new FrmItemSelect(SheetTransNo.NoDefine, null, FilterMode.Cls, "", false);
+                FrmItemSelect frm = new FrmItemSelect(SheetTransNo.None, null, FilterMode.Cls, "", false);
                 frm.SelectItemsCallback += frm_SelectItemsCallback;
                 frm.ShowDialog();
             }
