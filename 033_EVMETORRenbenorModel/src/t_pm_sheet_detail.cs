@@ -120,6 +120,9 @@ namespace EVMETOR.Renbenor.Model
         /// 批号
         /// </summary>
         public string ph { get; set; }
+        /// <summary>多单位：包装单位编码与单位（线B采购、退货单）</summary>
+        public string item_unitcode { get; set; }
+        public string unit_no2 { get; set; }
 
         public bool IsNew
         {

@@ -223,6 +223,11 @@ namespace EVMETOR.ExControls
             _isReadonly = true;
             _direction = AlignmentMethod.Left;
         }
+        public DataColumnParm(string columnName, string headText, bool isVisiable)
+            : this(columnName, headText)
+        {
+            _isVisiable = isVisiable;
+        }
         /// <summary>
         /// Unlike the other width overloads, this one does not set IsReadonly, so the column is
         /// editable unless set later.

@@ -33,7 +33,7 @@ namespace EVMETOR.FOOD.Client.Modules
              
             InitializeComponent();
             SYSSystemBll sysBll = new SYSSystemBll();
-            DataTable dt = sysBll.GetScalesTypeData(AppInfo.HardFlag);
+            DataTable dt = sysBll.GetScalesTypeData((int)AppInfo.HardFlag);
             // The MS option is shown only when the scale type table holds a name starting with
             // this prefix.
             if (dt.Select(" type_name LIKE '安仕达%'").Length > 0)
@@ -147,7 +147,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private void InitPCDefalutSaclesType()
         {
             SYSSystemBll sysBll = new SYSSystemBll();
-            DataTable scalesTable = sysBll.GetScalesTypeData(AppInfo.HardFlag);
+            DataTable scalesTable = sysBll.GetScalesTypeData((int)AppInfo.HardFlag);
             for (int i = 0; i < scalesTable.Rows.Count; i++)
             {
                 if (SIString.TryStr(scalesTable.Rows[i]["type_name"]) == "好事特PC秤"

@@ -109,7 +109,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvWorkDate.PasswordChar = ((char)(0));
                 this.uctvWorkDate.Size = new System.Drawing.Size(187, 23);
                 this.uctvWorkDate.TabIndex = 99;
-                this.uctvWorkDate.TextType =  TypeFlag.LongTimeWithCHChar;
+                this.uctvWorkDate.TextType =  EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvWorkDate.Title = "审核日期:";
                 this.uctvWorkDate.txtEnabled =  true;
                 this.uctvWorkDate.Value =  "";
@@ -137,7 +137,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvConfirmMan.PasswordChar = ((char)(0));
                 this.uctvConfirmMan.Size = new System.Drawing.Size(185, 22);
                 this.uctvConfirmMan.TabIndex = 98;
-                this.uctvConfirmMan.TextType =  TypeFlag.LongTimeWithCHChar;
+                this.uctvConfirmMan.TextType =  EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvConfirmMan.Title = "审 核 人:";
                 this.uctvConfirmMan.txtEnabled =  true;
                 this.uctvConfirmMan.Value =  "";
@@ -151,7 +151,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperDate.PasswordChar = ((char)(0));
                 this.uctvOperDate.Size = new System.Drawing.Size(187, 22);
                 this.uctvOperDate.TabIndex = 97;
-                this.uctvOperDate.TextType =  TypeFlag.LongTimeWithCHChar;
+                this.uctvOperDate.TextType =  EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperDate.Title = "制单日期:";
                 this.uctvOperDate.txtEnabled =  true;
                 this.uctvOperDate.Value =  "";
@@ -165,7 +165,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperId.PasswordChar = ((char)(0));
                 this.uctvOperId.Size = new System.Drawing.Size(186, 21);
                 this.uctvOperId.TabIndex = 96;
-                this.uctvOperId.TextType =  TypeFlag.LongTimeWithCHChar;
+                this.uctvOperId.TextType =  EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperId.Title = "制 单 人:";
                 this.uctvOperId.txtEnabled =  true;
                 this.uctvOperId.Value =  "";

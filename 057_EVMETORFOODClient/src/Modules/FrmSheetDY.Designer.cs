@@ -1097,8 +1097,8 @@ namespace EVMETOR.FOOD.Client.Modules
                     #region 捆绑转换
 
                     ListParams lstPar = new ListParams();
-                    lstPar.Add("item_no", EVMETOR.FOOD.Common.ComparOperators.Equal,
-                        EVMETOR.FOOD.Common.ParamDataType.String, itemNo);
+                    lstPar.Add("item_no", ComparOperators.Equal,
+                        ParamDataType.String, itemNo);
                     System.Data.DataTable dtItem = this._itemInfoBll.Select(lstPar);
                     if (dtItem != null && dtItem.Rows.Count > 0)
                     {
@@ -1112,8 +1112,8 @@ namespace EVMETOR.FOOD.Client.Modules
                             // 开始捆绑转换，按数量将捆绑商品的价格拆分到捆绑成份商品上面
                             EVMETOR.FOOD.BLL.BDItemCombsplitBll combBll = new EVMETOR.FOOD.BLL.BDItemCombsplitBll();
                             ListParams lstWhere = new ListParams();
-                            lstWhere.Add("comb_item_no", EVMETOR.FOOD.Common.ComparOperators.Equal,
-                                EVMETOR.FOOD.Common.ParamDataType.String, itemNo);
+                            lstWhere.Add("comb_item_no", ComparOperators.Equal,
+                                ParamDataType.String, itemNo);
                             System.Data.DataTable dtComb = combBll.Select(lstWhere);
                             if (dtComb != null && dtComb.Rows.Count > 0)
                             {

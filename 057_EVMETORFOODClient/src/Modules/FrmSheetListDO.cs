@@ -19,7 +19,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // The transaction number is sent as TransNo with every query, so it must agree with
             // the IM business object and model set next.
-            _transNo = Common.SheetTransNo.IM_DO;
+            _transNo = SheetTransNo.DO;
             _BaseSheetBll = new IMSheetMasterBll();
             _domainModel = new t_im_sheet_master();
 
@@ -43,7 +43,7 @@ namespace EVMETOR.FOOD.Client.Modules
         protected override List<object> SetMasterSheetColumns()
         {
             return new List<object>() { 
-                new EVMETOR.ExControls.DataColumnParm("approve_flag","审核状态",100,ExControls.ColumnControl.ComboBox,GPubClass.GetComboTableData("system","approve_flag")),
+                new EVMETOR.ExControls.DataColumnParm("approve_flag","审核状态",100,EVMETOR.ExControls.ColumnControl.ComboBox,GPubClass.GetComboTableData("system","approve_flag")),
                 new EVMETOR.ExControls.DataColumnParm("sheet_no","单号",130,EVMETOR.ExControls.AlignmentMethod.Center),
                 new EVMETOR.ExControls.DataColumnParm("branch_name","调出分店",150),
                 new EVMETOR.ExControls.DataColumnParm("d_branch_name","调入分店"),

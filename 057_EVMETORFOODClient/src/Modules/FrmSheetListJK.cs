@@ -18,7 +18,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // The transaction number both picks the sheet type and is sent as TransNo in every
             // query built below, so it must match the business object and model set next.
-            _transNo = Common.SheetTransNo.RM_PAY;
+            _transNo = SheetTransNo.JK;
             _BaseSheetBll = new JKSheetMasterBll();
             _domainModel = new t_rm_payin_master();
 
@@ -44,7 +44,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 new EVMETOR.ExControls.DataColumnParm("oper_name","操作员名称",120),                
                 new EVMETOR.ExControls.DataColumnParm("oper_date","操作日期",100,EVMETOR.ExControls.AlignmentMethod.Center),
                 new EVMETOR.ExControls.DataColumnParm("sheet_amt","单据金额",80,EVMETOR.ExControls.AlignmentMethod.Right,EVMETOR.ExControls.PriceGrantType.Money),                
-                new EVMETOR.ExControls.DataColumnParm("approve_flag","审核状态",80,ExControls.ColumnControl.ComboBox,GPubClass.GetComboTableData("system","approve_flag")),
+                new EVMETOR.ExControls.DataColumnParm("approve_flag","审核状态",80,EVMETOR.ExControls.ColumnControl.ComboBox,GPubClass.GetComboTableData("system","approve_flag")),
                 new EVMETOR.ExControls.DataColumnParm("memo","备注",200)
              };
         }

@@ -171,7 +171,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.ucOrder.Location = new System.Drawing.Point(290, 113);
                 this.ucOrder.Name = "ucOrder";
                 this.ucOrder.ObjName = "";
-                this.ucOrder.SearchFlag = Common.SearchCodeFlag.PurchaseInS3;
+                this.ucOrder.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.PurchaseInS3;
                 this.ucOrder.Size = new System.Drawing.Size(268, 22);
                 this.ucOrder.TabIndex = 6;
                 this.ucOrder.Title = "原始单号:";
@@ -244,7 +244,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.ucunSupcut.Location = new System.Drawing.Point(15, 58);
                 this.ucunSupcut.Name = "ucunSupcut";
                 this.ucunSupcut.ObjName = "";
-                this.ucunSupcut.SearchFlag = Common.SearchCodeFlag.Supplier;
+                this.ucunSupcut.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Supplier;
                 this.ucunSupcut.Size = new System.Drawing.Size(350, 23);
                 this.ucunSupcut.TabIndex = 2;
                 this.ucunSupcut.Title = "供 应 商:";
@@ -257,7 +257,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.ucBranchNo.Location = new System.Drawing.Point(294, 60);
                 this.ucBranchNo.Name = "ucBranchNo";
                 this.ucBranchNo.ObjName = "";
-                this.ucBranchNo.SearchFlag = Common.SearchCodeFlag.Branch;
+                this.ucBranchNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Branch;
                 this.ucBranchNo.Size = new System.Drawing.Size(265, 23);
                 this.ucBranchNo.TabIndex = 64;
                 this.ucBranchNo.Tag = "";
@@ -271,7 +271,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.ucclOpertor.Location = new System.Drawing.Point(15, 87);
                 this.ucclOpertor.Name = "ucclOpertor";
                 this.ucclOpertor.ObjName = "";
-                this.ucclOpertor.SearchFlag = Common.SearchCodeFlag.Oper;
+                this.ucclOpertor.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Oper;
                 this.ucclOpertor.Size = new System.Drawing.Size(350, 23);
                 this.ucclOpertor.TabIndex = 65;
                 this.ucclOpertor.Title = "采 购 员:";
@@ -1053,7 +1053,7 @@ namespace EVMETOR.FOOD.Client.Modules
                         //1、根据捆绑商品得到成份商品
                         BDItemCombsplitBll combItemBll = new BDItemCombsplitBll();
                         ListParams paraComb = new ListParams();
-                        paraComb.Add("comb_item_no", EVMETOR.FOOD.Common.ComparOperators.Equal, EVMETOR.FOOD.Common.ParamDataType.String, strItemNo);
+                        paraComb.Add("comb_item_no", ComparOperators.Equal, ParamDataType.String, strItemNo);
                         DataTable dtCombItems = combItemBll.Select(paraComb);
                         if (dtCombItems != null && dtCombItems.Rows.Count > 0) {
                             decimal combItemDiscAmt = 0.0M;
@@ -1609,15 +1609,15 @@ namespace EVMETOR.FOOD.Client.Modules
             // Changing the source type switches which sheets the original-sheet search lists.
             if (rdbPI.Checked)
             {
-                ucOrder.SearchFlag = Common.SearchCodeFlag.PurchaseInS3;
+                ucOrder.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.PurchaseInS3;
             }
             else if (rdbRT.Checked)
             {
-                ucOrder.SearchFlag = Common.SearchCodeFlag.PurchaseRTS3;
+                ucOrder.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.PurchaseRTS3;
             }
             else if (rdbDI.Checked)
             {
-                ucOrder.SearchFlag = Common.SearchCodeFlag.PurchaseDIS3;
+                ucOrder.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.PurchaseDIS3;
             }
         }
 
@@ -1960,7 +1960,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucOrder.Name = "ucOrder";
             this.ucOrder.ObjName = "";
             this.ucOrder.Result = ((System.Collections.Generic.Dictionary<string, object>)(resources.GetObject("ucOrder.Result")));
-            this.ucOrder.SearchFlag = Common.SearchCodeFlag.PurchaseInS3;
+            this.ucOrder.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.PurchaseInS3;
             this.ucOrder.Size = new System.Drawing.Size(350, 26);
             this.ucOrder.TabIndex = 6;
             this.ucOrder.Title = "原始单号:";
@@ -2052,7 +2052,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucunSupcut.Name = "ucunSupcut";
             this.ucunSupcut.ObjName = "";
             this.ucunSupcut.Result = ((System.Collections.Generic.Dictionary<string, object>)(resources.GetObject("ucunSupcut.Result")));
-            this.ucunSupcut.SearchFlag = Common.SearchCodeFlag.Supplier;
+            this.ucunSupcut.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Supplier;
             this.ucunSupcut.Size = new System.Drawing.Size(350, 23);
             this.ucunSupcut.TabIndex = 2;
             this.ucunSupcut.Title = "供 应 商:";
@@ -2069,7 +2069,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucBranchNo.Name = "ucBranchNo";
             this.ucBranchNo.ObjName = "";
             this.ucBranchNo.Result = ((System.Collections.Generic.Dictionary<string, object>)(resources.GetObject("ucBranchNo.Result")));
-            this.ucBranchNo.SearchFlag = Common.SearchCodeFlag.Branch;
+            this.ucBranchNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Branch;
             this.ucBranchNo.Size = new System.Drawing.Size(350, 23);
             this.ucBranchNo.TabIndex = 64;
             this.ucBranchNo.Tag = "";
@@ -2087,7 +2087,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucclOpertor.Name = "ucclOpertor";
             this.ucclOpertor.ObjName = "";
             this.ucclOpertor.Result = ((System.Collections.Generic.Dictionary<string, object>)(resources.GetObject("ucclOpertor.Result")));
-            this.ucclOpertor.SearchFlag = Common.SearchCodeFlag.Oper;
+            this.ucclOpertor.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Oper;
             this.ucclOpertor.Size = new System.Drawing.Size(350, 23);
             this.ucclOpertor.TabIndex = 65;
             this.ucclOpertor.Title = "采 购 员:";

@@ -63,5 +63,9 @@ namespace EVMETOR.FOOD.Device.Balance
         NULL = None,
         No = None,
         BalanceNULL = None,
+        // 线B单据（配送、批发）判断“有秤”时的写法
+        NoBalance = None,
+        NON = None,
+        FM = None,
     }
 }

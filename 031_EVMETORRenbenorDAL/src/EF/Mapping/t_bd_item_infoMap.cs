@@ -282,6 +282,8 @@ namespace EVMETOR.Renbenor.DAL.EF.Mapping
             // values set on them are lost after a reload.
             this.Ignore(entity => entity.modify_oper_id);
             this.Ignore(entity => entity.new_oper_id);
+            // 线B商品表的列（生鲜水果），线A的表没有
+            this.Ignore(entity => entity.fresh_sque);
 
             // IsNew stays in memory only, marking records not yet saved.
             this.Ignore(entity => entity.IsNew);          

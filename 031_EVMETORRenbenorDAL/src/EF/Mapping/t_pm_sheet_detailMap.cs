@@ -42,6 +42,9 @@ namespace EVMETOR.Renbenor.DAL.EF.Mapping
             #region 实体类中不存在的字段
 
             Ignore(entity => entity.IsNew);
+            // 线B单据明细的多单位列，线A的表没有
+            Ignore(entity => entity.item_unitcode);
+            Ignore(entity => entity.unit_no2);
 
             #endregion
 
