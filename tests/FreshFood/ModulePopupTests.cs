@@ -14,7 +14,8 @@ namespace Enterprise.Tests.FreshFood
     /// <summary>
     /// 057's back-office module popups against the SQL Server stand-in: the receipt printer set-up
     /// (Modules.FrmDevicePrinter, opened from the device settings) saves a branch's own printer
-    /// and opens it again for editing.
+    /// and opens it again for editing; the whole-sheet discount (Modules.FrmDctBySheet) takes a
+    /// rate or an amount.
     /// </summary>
     public class ModulePopupTests : IClassFixture<SqlServerFixture>
     {
@@ -37,7 +38,7 @@ namespace Enterprise.Tests.FreshFood
         }
 
         /// <summary>Presses OK and returns the text of the message box it shows (which is closed).</summary>
-        private static string PressOk(Form form)
+        private static string PressOk(Form form, string handler = "btnOK_Click")
         {
             string shown = null;
             var timer = new Timer { Interval = 100 };
@@ -54,7 +55,7 @@ namespace Enterprise.Tests.FreshFood
             timer.Start();
             try
             {
-                form.GetType().GetMethod("btnOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
             }
             finally
             {
@@ -102,6 +103,23 @@ namespace Enterprise.Tests.FreshFood
                 Assert.Equal("e", Field<ComboBox>(form, "combParity").Text);
             }
             Assert.Equal(1, Convert.ToInt32(DBHelper.GetSingle("select count(*) from t_sys_pos_printer")));
+        }
+
+        [Fact]
+        public void WholeSheetDiscountTakesARateUpToOneOrAPositiveAmount()
+        {
+            using (var form = new FrmDctBySheet(1234.5m))
+            {
+                Assert.Equal("1234.50", Field<Control>(form, "lbSheetAmt").Text);
+                var input = Field<Control>(form, "lbInputAmt");
+                input.Text = "1.2";
+                Assert.Contains("小于或等于1", PressOk(form, "buttonEx1_Click"));
+                Assert.Equal(0m, form.RetAmt);
+                input.Text = "0.85";
+                Assert.Null(PressOk(form, "buttonEx1_Click"));
+                Assert.Equal(0.85m, form.RetAmt);
+                Assert.True(form.DctTyep);   // a rate
+            }
         }
     }
 }
