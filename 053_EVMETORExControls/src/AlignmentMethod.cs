@@ -67,5 +67,9 @@ namespace EVMETOR.ExControls
         左对齐 = Left,
         CA_MIDDLE = Center,
         CA_RIGHT = Right,
+        // 线B Modules 的写法
+        Middle_Left = Left,
+        后对齐 = Right,
+        水平居右 = Right,
     }   
 }

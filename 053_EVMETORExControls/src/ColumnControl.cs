@@ -62,5 +62,9 @@ namespace EVMETOR.ExControls
         CanCheckbox = CheckBox,
         CheckBoxCell = CheckBox,
         CheckBoxItem = CheckBox,
+        // 线B Modules 的下拉列写法
+        ComboBoxCtl = CombBox,
+        DictionaryCombobox = CombBox,
+        STRINGCOMBOBOX = CombBox,
     }
 }

@@ -223,6 +223,11 @@ namespace EVMETOR.ExControls
             _isReadonly = true;
             _direction = AlignmentMethod.Left;
         }
+        public DataColumnParm(string columnName, string headText, bool isVisiable)
+            : this(columnName, headText)
+        {
+            _isVisiable = isVisiable;
+        }
         /// <summary>
         /// Unlike the other width overloads, this one does not set IsReadonly, so the column is
         /// editable unless set later.
@@ -302,11 +307,6 @@ namespace EVMETOR.ExControls
         public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, GlobalFormatType formatType, PriceGrantType priceGrantType)
             : this(columnName, headText, width, direction, false, formatType, priceGrantType)
         {
-        }
-        public DataColumnParm(string columnName, string headText, bool isVisiable)
-            : this(columnName, headText)
-        {
-            _isVisiable = isVisiable;
         }
         public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, PriceGrantType priceGrantType, bool isVisiable)
             : this(columnName, headText, width, direction, priceGrantType)

@@ -41,7 +41,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.uctvOperId = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucBranchNO = new EVMETOR.FOOD.Client.UControls.UCSearchCodeName();
-            this.uctlSheetNo = new EVMETOR.FOOD.Client.UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.pnlContent.SuspendLayout();
             this.pnlMasterInfo.SuspendLayout();
             this.SuspendLayout();
@@ -135,7 +135,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvWorkDate.PasswordChar = '\0';
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 87;
-            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -167,7 +167,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvConfirmMan.PasswordChar = '\0';
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 86;
-            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -183,7 +183,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate.PasswordChar = '\0';
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 85;
-            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -199,7 +199,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId.PasswordChar = '\0';
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 84;
-            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -260,7 +260,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucBranchNO;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperDate;
         private EVMETOR.FOOD.Client.UControls.UCTextView uctvOperId;
-        private EVMETOR.FOOD.Client.UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private System.Collections.Hashtable _htSysVar = new System.Collections.Hashtable();
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucDBranchNO;
         private EVMETOR.FOOD.Client.UControls.UCSearchCodeName ucConsigner;
@@ -351,7 +351,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvWorkDate.PasswordChar = '\0';
                 this.uctvWorkDate.Size = new System.Drawing.Size(187, 22);
                 this.uctvWorkDate.TabIndex = 87;
-                this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
+                this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvWorkDate.Title = "审核日期:";
                 this.uctvWorkDate.txtEnabled = true;
                 this.uctvWorkDate.Value = "";
@@ -383,7 +383,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvConfirmMan.PasswordChar = '\0';
                 this.uctvConfirmMan.Size = new System.Drawing.Size(187, 22);
                 this.uctvConfirmMan.TabIndex = 86;
-                this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
+                this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvConfirmMan.Title = "审 核 人:";
                 this.uctvConfirmMan.txtEnabled = true;
                 this.uctvConfirmMan.Value = "";
@@ -399,7 +399,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperDate.PasswordChar = '\0';
                 this.uctvOperDate.Size = new System.Drawing.Size(188, 21);
                 this.uctvOperDate.TabIndex = 85;
-                this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
+                this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperDate.Title = "制单日期:";
                 this.uctvOperDate.txtEnabled = true;
                 this.uctvOperDate.Value = "";
@@ -415,7 +415,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperId.PasswordChar = '\0';
                 this.uctvOperId.Size = new System.Drawing.Size(187, 21);
                 this.uctvOperId.TabIndex = 84;
-                this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.TextBoxType.ReadOnlyTypeCheck;
+                this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperId.Title = "制 单 人:";
                 this.uctvOperId.txtEnabled = true;
                 this.uctvOperId.Value = "";
@@ -1097,8 +1097,8 @@ namespace EVMETOR.FOOD.Client.Modules
                     #region 捆绑转换
 
                     ListParams lstPar = new ListParams();
-                    lstPar.Add("item_no", EVMETOR.FOOD.Common.ComparOperators.Equal,
-                        EVMETOR.FOOD.Common.ParamDataType.String, itemNo);
+                    lstPar.Add("item_no", ComparOperators.Equal,
+                        ParamDataType.String, itemNo);
                     System.Data.DataTable dtItem = this._itemInfoBll.Select(lstPar);
                     if (dtItem != null && dtItem.Rows.Count > 0)
                     {
@@ -1112,8 +1112,8 @@ namespace EVMETOR.FOOD.Client.Modules
                             // 开始捆绑转换，按数量将捆绑商品的价格拆分到捆绑成份商品上面
                             EVMETOR.FOOD.BLL.BDItemCombsplitBll combBll = new EVMETOR.FOOD.BLL.BDItemCombsplitBll();
                             ListParams lstWhere = new ListParams();
-                            lstWhere.Add("comb_item_no", EVMETOR.FOOD.Common.ComparOperators.Equal,
-                                EVMETOR.FOOD.Common.ParamDataType.String, itemNo);
+                            lstWhere.Add("comb_item_no", ComparOperators.Equal,
+                                ParamDataType.String, itemNo);
                             System.Data.DataTable dtComb = combBll.Select(lstWhere);
                             if (dtComb != null && dtComb.Rows.Count > 0)
                             {

@@ -36,7 +36,7 @@ namespace EVMETOR.FOOD.Client.Modules
         #region 控件
         private System.ComponentModel.IContainer components = null;
         private LabelEx lbmeno;
-        private UControls.UCTextLine uctlSheetNo;
+        private EVMETOR.Renbenor.Client.UControls.UCTextLine uctlSheetNo;
         private LabelEx lbSheetNo;
         private UCDateTime ucdtValidDate;
         private TextBoxEx txtMemo;
@@ -72,7 +72,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// 构造函数
         /// </summary>
         public FrmSheetRO() {
-            this._transNo = SheetTransNo.OrderRO;
+            this._transNo = SheetTransNo.RO;
             _domainModel = new t_pm_sheet_master();
             _baseSheetBll = _pMSheetMasterBll;
             // Defaults used when the parameter store lacks a key. GetSysParm overwrites those it
@@ -171,7 +171,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.ucOrder.Location = new System.Drawing.Point(290, 113);
                 this.ucOrder.Name = "ucOrder";
                 this.ucOrder.ObjName = "";
-                this.ucOrder.SearchFlag = Common.SearchCodeFlag.PurchaseInS3;
+                this.ucOrder.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.PurchaseInS3;
                 this.ucOrder.Size = new System.Drawing.Size(268, 22);
                 this.ucOrder.TabIndex = 6;
                 this.ucOrder.Title = "原始单号:";
@@ -185,7 +185,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperId.PasswordChar = '\0';
                 this.uctvOperId.Size = new System.Drawing.Size(188, 22);
                 this.uctvOperId.TabIndex = 60;
-                this.uctvOperId.TextType = Client.UControls.TextLenType.tPOS;
+                this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperId.Title = "制 单 人:";
                 this.uctvOperId.txtEnabled = true;
                 this.uctvOperId.Value = "";
@@ -198,7 +198,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvOperDate.PasswordChar = '\0';
                 this.uctvOperDate.Size = new System.Drawing.Size(188, 21);
                 this.uctvOperDate.TabIndex = 61;
-                this.uctvOperDate.TextType = Client.UControls.TextLenType.tPOS;
+                this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvOperDate.Title = "制单日期:";
                 this.uctvOperDate.txtEnabled = true;
                 this.uctvOperDate.Value = "";
@@ -211,7 +211,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvConfirmMan.PasswordChar = '\0';
                 this.uctvConfirmMan.Size = new System.Drawing.Size(187, 23);
                 this.uctvConfirmMan.TabIndex = 62;
-                this.uctvConfirmMan.TextType = Client.UControls.TextLenType.tPOS;
+                this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvConfirmMan.Title = "审 核 人:";
                 this.uctvConfirmMan.txtEnabled = true;
                 this.uctvConfirmMan.Value = "";
@@ -224,7 +224,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.uctvWorkDate.PasswordChar = '\0';
                 this.uctvWorkDate.Size = new System.Drawing.Size(188, 22);
                 this.uctvWorkDate.TabIndex = 63;
-                this.uctvWorkDate.TextType = Client.UControls.TextLenType.tPOS;
+                this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
                 this.uctvWorkDate.Title = "审核日期:";
                 this.uctvWorkDate.txtEnabled = true;
                 this.uctvWorkDate.Value = "";
@@ -234,7 +234,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.txtOrderAmt.Name = "txtOrderAmt";
                 this.txtOrderAmt.Size = new System.Drawing.Size(100, 21);
                 this.txtOrderAmt.TabIndex = 7;
-                this.txtOrderAmt.TextType = Client.UControls.TextLenType.tMoney;
+                this.txtOrderAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
                 this.txtOrderAmt.Visible = false;
                 this.ucunSupcut.Ctl1Width = 60;
                 this.ucunSupcut.Ctl2Width = 100;
@@ -244,7 +244,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.ucunSupcut.Location = new System.Drawing.Point(15, 58);
                 this.ucunSupcut.Name = "ucunSupcut";
                 this.ucunSupcut.ObjName = "";
-                this.ucunSupcut.SearchFlag = Common.SearchCodeFlag.Supplier;
+                this.ucunSupcut.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Supplier;
                 this.ucunSupcut.Size = new System.Drawing.Size(350, 23);
                 this.ucunSupcut.TabIndex = 2;
                 this.ucunSupcut.Title = "供 应 商:";
@@ -257,7 +257,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.ucBranchNo.Location = new System.Drawing.Point(294, 60);
                 this.ucBranchNo.Name = "ucBranchNo";
                 this.ucBranchNo.ObjName = "";
-                this.ucBranchNo.SearchFlag = Common.SearchCodeFlag.Branch;
+                this.ucBranchNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Branch;
                 this.ucBranchNo.Size = new System.Drawing.Size(265, 23);
                 this.ucBranchNo.TabIndex = 64;
                 this.ucBranchNo.Tag = "";
@@ -271,7 +271,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.ucclOpertor.Location = new System.Drawing.Point(15, 87);
                 this.ucclOpertor.Name = "ucclOpertor";
                 this.ucclOpertor.ObjName = "";
-                this.ucclOpertor.SearchFlag = Common.SearchCodeFlag.Oper;
+                this.ucclOpertor.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Oper;
                 this.ucclOpertor.Size = new System.Drawing.Size(350, 23);
                 this.ucclOpertor.TabIndex = 65;
                 this.ucclOpertor.Title = "采 购 员:";
@@ -1053,7 +1053,7 @@ namespace EVMETOR.FOOD.Client.Modules
                         //1、根据捆绑商品得到成份商品
                         BDItemCombsplitBll combItemBll = new BDItemCombsplitBll();
                         ListParams paraComb = new ListParams();
-                        paraComb.Add("comb_item_no", EVMETOR.FOOD.Common.ComparOperators.Equal, EVMETOR.FOOD.Common.ParamDataType.String, strItemNo);
+                        paraComb.Add("comb_item_no", ComparOperators.Equal, ParamDataType.String, strItemNo);
                         DataTable dtCombItems = combItemBll.Select(paraComb);
                         if (dtCombItems != null && dtCombItems.Rows.Count > 0) {
                             decimal combItemDiscAmt = 0.0M;
@@ -1609,15 +1609,15 @@ namespace EVMETOR.FOOD.Client.Modules
             // Changing the source type switches which sheets the original-sheet search lists.
             if (rdbPI.Checked)
             {
-                ucOrder.SearchFlag = Common.SearchCodeFlag.PurchaseInS3;
+                ucOrder.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.PurchaseInS3;
             }
             else if (rdbRT.Checked)
             {
-                ucOrder.SearchFlag = Common.SearchCodeFlag.PurchaseRTS3;
+                ucOrder.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.PurchaseRTS3;
             }
             else if (rdbDI.Checked)
             {
-                ucOrder.SearchFlag = Common.SearchCodeFlag.PurchaseDIS3;
+                ucOrder.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.PurchaseDIS3;
             }
         }
 
@@ -1794,7 +1794,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSheetRO));
             this.lbmeno = new LabelEx(this.components);
-            this.uctlSheetNo = new UControls.UCTextLine();
+            this.uctlSheetNo = new EVMETOR.Renbenor.Client.UControls.UCTextLine();
             this.lbSheetNo = new LabelEx(this.components);
             this.ucdtValidDate = new UCDateTime();
             this.txtMemo = new TextBoxEx(this.components);
@@ -1960,7 +1960,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucOrder.Name = "ucOrder";
             this.ucOrder.ObjName = "";
             this.ucOrder.Result = ((System.Collections.Generic.Dictionary<string, object>)(resources.GetObject("ucOrder.Result")));
-            this.ucOrder.SearchFlag = Common.SearchCodeFlag.PurchaseInS3;
+            this.ucOrder.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.PurchaseInS3;
             this.ucOrder.Size = new System.Drawing.Size(350, 26);
             this.ucOrder.TabIndex = 6;
             this.ucOrder.Title = "原始单号:";
@@ -1977,7 +1977,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperId.PasswordChar = '\0';
             this.uctvOperId.Size = new System.Drawing.Size(200, 30);
             this.uctvOperId.TabIndex = 60;
-            this.uctvOperId.TextType = Client.UControls.TextLenType.tPOS;
+            this.uctvOperId.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperId.Title = "制 单 人:";
             this.uctvOperId.txtEnabled = true;
             this.uctvOperId.Value = "";
@@ -1993,7 +1993,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvOperDate.PasswordChar = '\0';
             this.uctvOperDate.Size = new System.Drawing.Size(200, 30);
             this.uctvOperDate.TabIndex = 61;
-            this.uctvOperDate.TextType = Client.UControls.TextLenType.tPOS;
+            this.uctvOperDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvOperDate.Title = "制单日期:";
             this.uctvOperDate.txtEnabled = true;
             this.uctvOperDate.Value = "";
@@ -2009,7 +2009,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvConfirmMan.PasswordChar = '\0';
             this.uctvConfirmMan.Size = new System.Drawing.Size(200, 30);
             this.uctvConfirmMan.TabIndex = 62;
-            this.uctvConfirmMan.TextType = Client.UControls.TextLenType.tPOS;
+            this.uctvConfirmMan.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvConfirmMan.Title = "审 核 人:";
             this.uctvConfirmMan.txtEnabled = true;
             this.uctvConfirmMan.Value = "";
@@ -2025,7 +2025,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvWorkDate.PasswordChar = '\0';
             this.uctvWorkDate.Size = new System.Drawing.Size(200, 26);
             this.uctvWorkDate.TabIndex = 63;
-            this.uctvWorkDate.TextType = Client.UControls.TextLenType.tPOS;
+            this.uctvWorkDate.TextType = EVMETOR.Renbenor.ExControls.InputType.OnlyText;
             this.uctvWorkDate.Title = "审核日期:";
             this.uctvWorkDate.txtEnabled = true;
             this.uctvWorkDate.Value = "";
@@ -2038,7 +2038,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtOrderAmt.Name = "txtOrderAmt";
             this.txtOrderAmt.Size = new System.Drawing.Size(100, 21);
             this.txtOrderAmt.TabIndex = 7;
-            this.txtOrderAmt.TextType = Client.UControls.TextLenType.tMoney;
+            this.txtOrderAmt.TextType = EVMETOR.Renbenor.ExControls.InputType.DecimalNumber;
             this.txtOrderAmt.Visible = false;
             // 
             // ucunSupcut
@@ -2052,7 +2052,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucunSupcut.Name = "ucunSupcut";
             this.ucunSupcut.ObjName = "";
             this.ucunSupcut.Result = ((System.Collections.Generic.Dictionary<string, object>)(resources.GetObject("ucunSupcut.Result")));
-            this.ucunSupcut.SearchFlag = Common.SearchCodeFlag.Supplier;
+            this.ucunSupcut.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Supplier;
             this.ucunSupcut.Size = new System.Drawing.Size(350, 23);
             this.ucunSupcut.TabIndex = 2;
             this.ucunSupcut.Title = "供 应 商:";
@@ -2069,7 +2069,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucBranchNo.Name = "ucBranchNo";
             this.ucBranchNo.ObjName = "";
             this.ucBranchNo.Result = ((System.Collections.Generic.Dictionary<string, object>)(resources.GetObject("ucBranchNo.Result")));
-            this.ucBranchNo.SearchFlag = Common.SearchCodeFlag.Branch;
+            this.ucBranchNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Branch;
             this.ucBranchNo.Size = new System.Drawing.Size(350, 23);
             this.ucBranchNo.TabIndex = 64;
             this.ucBranchNo.Tag = "";
@@ -2087,7 +2087,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucclOpertor.Name = "ucclOpertor";
             this.ucclOpertor.ObjName = "";
             this.ucclOpertor.Result = ((System.Collections.Generic.Dictionary<string, object>)(resources.GetObject("ucclOpertor.Result")));
-            this.ucclOpertor.SearchFlag = Common.SearchCodeFlag.Oper;
+            this.ucclOpertor.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Oper;
             this.ucclOpertor.Size = new System.Drawing.Size(350, 23);
             this.ucclOpertor.TabIndex = 65;
             this.ucclOpertor.Title = "采 购 员:";

@@ -237,7 +237,9 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         SaleOper = OpTotal,
         Finish = OpTotal,
         paysale = OpTotal,
-        IsSale = OpTotal
+        IsSale = OpTotal,
+        // 线B客显测试（设备设置）：显示商品行
+        F_8 = OpNone,
     }
 
     /// <summary>
