@@ -51,6 +51,17 @@ namespace Microsoft.WinControls
         /// </summary>
         Null = None,
 
+        /// <summary>
+        /// 阴影在底部（Line_Shadow 的另一名称）
+        /// </summary>
+        BottomRight = Line_Shadow,
+        RightBottom = Line_Shadow,
+
+        /// <summary>
+        /// 分割线加分割条
+        /// </summary>
+        LineAndSplit,
+
     }
 
     /// <summary>
@@ -204,6 +215,21 @@ namespace Microsoft.WinControls.Default
         TopLeftRight,
         Move,
         InExcludeTopBorder,
+        /// <summary>
+        /// 只画底边（BottomLine 是它的另一名称）
+        /// </summary>
+        Bottom,
+        BottomLine = Bottom,
+        /// <summary>
+        /// 底边加左右虚线
+        /// </summary>
+        BottomLeftRightDash,
+        /// <summary>
+        /// 四边（FixedSingle 的另一名称）；圆角（Radius 的另一名称）
+        /// </summary>
+        All = FixedSingle,
+        Square = FixedSingle,
+        Rounded = Radius,
     }
 
     /// <summary>

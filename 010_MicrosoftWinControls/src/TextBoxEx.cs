@@ -209,8 +209,28 @@ namespace Microsoft.WinControls.Default
             OnMutilLineChanged?.Invoke(this, e);
         }
 
+        /// <summary>
+        /// Tells whether the current text came from a scanner: at least _minLength characters
+        /// typed with no more than 50 ms between two of them. The tag is cleared once read.
+        /// </summary>
+        public bool ReadScanTag(int _minLength)
+        {
+            bool isScan = m_scanCount >= _minLength && m_scanCount >= this.Text.Length && this.Text.Length > 0;
+            m_scanCount = 0;
+            return isScan;
+        }
+
+        private int m_scanCount;
+        private DateTime m_lastKeyTime = DateTime.MinValue;
+
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
+            if (!char.IsControl(e.KeyChar))
+            {
+                DateTime now = DateTime.Now;
+                m_scanCount = (now - m_lastKeyTime).TotalMilliseconds <= 50 ? m_scanCount + 1 : 1;
+                m_lastKeyTime = now;
+            }
             if (!char.IsControl(e.KeyChar))
             {
                 if (IsOnlyInputNumeric && !IsNumericChar(e.KeyChar))

@@ -15,6 +15,13 @@ namespace Microsoft.WinControls.Common
         CrissCross,
         /// <summary>无标记（none 的另一名称）</summary>
         None = none,
-        Tip = dot
+        Tip = dot,
+        /// <summary>箭头（朝右三角 Triangle 的另一名称）</summary>
+        Arrow = Triangle,
+        /// <summary>横线、自绘、方框、自动（自动画成圆点）</summary>
+        Line = 7,
+        Draw,
+        Rectangle,
+        Auto
     }
 }

@@ -63,7 +63,18 @@ namespace Microsoft.WinControls.Common
         ForeColor = Text,
         HRef = Text,
         LogicalConent = Text,
-        Mark = Text
+        Mark = Text,
+        ColumnContent = Text,
+        FormatItem = Text,
+        Word = Text,
+        /// <summary>缩略图（Image 的另一名称）；步进（NumericSpinner 的另一名称）</summary>
+        ThumbnailImage = Image,
+        Stepper = NumericSpinner,
+        /// <summary>圆形底的文本、几何图形、圆形图标加文本、无内容</summary>
+        Circle = 12,
+        Geometry = 13,
+        RoundIconText = 14,
+        None = 15
     }
 
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
+using Microsoft.WinControls.Default.DataGrid;
 
 namespace Microsoft.WinControls.Default.SelectControl
 {
@@ -10,10 +12,65 @@ namespace Microsoft.WinControls.Default.SelectControl
     {
         private FrmDropDownListOneProcessor processor = null;
 
+        /// <summary>
+        /// 匹配结果列表（列由 InitFaceHandler 设置）
+        /// </summary>
+        public DataGridViewEx dg;
+
         public FrmDropDownListOne()
         {
+            dg = new DataGridViewEx();
+            dg.Dock = DockStyle.Fill;
+            dg.ReadOnly = true;
+            dg.RowHeadersVisible = false;
+            dg.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            dg.CellDoubleClick += dg_cellDoubleClick;
+            dg.KeyDown += dg_keyDown;
+            this.Controls.Add(dg);
             processor = new FrmDropDownListOneProcessor(this);
             this.Load += frmList_load;
+        }
+
+        /// <summary>
+        /// Lists the matches. With _isConfirmOne and exactly one match (a scanned code) that item
+        /// is taken at once; without matches the NoFoundPrompt is shown as the window's text.
+        /// </summary>
+        public void ShowData(IList _list, bool _isConfirmOne)
+        {
+            dg.DataSource = _list;
+            this.Text = (_list == null || _list.Count == 0) ? NoFoundPrompt : "";
+            if (_isConfirmOne && _list != null && _list.Count == 1)
+            {
+                ConfirmItem(_list[0]);
+            }
+        }
+
+        /// <summary>The item of the current row, or null.</summary>
+        public object CurrentItem
+        {
+            get { return dg.CurrentRow == null ? null : dg.CurrentRow.DataBoundItem; }
+        }
+
+        private void ConfirmItem(object _item)
+        {
+            if (_item == null) return;
+            this.ReturnObject = _item;
+            this.Visible = false;
+            if (this.AfterConfirm != null) this.AfterConfirm(this, _item);
+        }
+
+        private void dg_cellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0) ConfirmItem(CurrentItem);
+        }
+
+        private void dg_keyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                e.Handled = true;
+                ConfirmItem(CurrentItem);
+            }
         }
 
         /// <summary>
@@ -27,6 +84,7 @@ namespace Microsoft.WinControls.Default.SelectControl
         private void frmList_load(object sender, EventArgs e)
         {
             this.StartPosition = FormStartPosition.Manual;
+            if (this.InitFaceHandler != null) this.InitFaceHandler(this, dg);
         }
     }
 

@@ -748,7 +748,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
         private void Consumer()
         {
             // 跳到第一个按钮点菜
-            var _mainForm = UIAssistor.GetTopForm(this) as Evmetor.Client.WinApps.POS.SmartPos.Index.FrmIndex;
+            var _mainForm = UIAssistor.GetTopForm(this) as Evmetor.Client.WinApps.POS.SmartPos.FrmIndex;
             // Assumes the top form is FrmIndex and that its menu has an item named "saleDefault".
             // If either is missing, a NullReferenceException is thrown.
             var _consumeMenu = _mainForm.menuBanner.items.Find(f => f.Name == "saleDefault");

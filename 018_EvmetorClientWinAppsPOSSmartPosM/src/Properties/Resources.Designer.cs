@@ -121,6 +121,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Properties
         }
 
         /// <summary>
+        /// 图片 corn_checked1（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap corn_checked1
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("corn_checked1", resourceCulture); }
+        }
+
+        /// <summary>
         /// 图片 corn_checked4（占位图）
         /// </summary>
         internal static System.Drawing.Bitmap corn_checked4

@@ -409,7 +409,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
             grid.ColumnHeadersDefaultCellStyle.BackColor = Color.FromArgb(238, 238, 238);
             grid.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
 
-            grid.BorderStyle = BorderStyle.None;
+            grid.BorderStyle = System.Windows.Forms.BorderStyle.None;
             grid.CustomCellBorderVisible = true;
             grid.IsDrawCellOutBorder = false;
             grid.CellBorderPattern = new float[] { 2, 2 };

@@ -87,5 +87,22 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         优惠券抵扣 = Coupon,
         Comb = Package,
         Donation = 赠送,
+        /// <summary>
+        /// 另一版本的名称：整单减免、单品赠送、折让、整单打折、单品打折、买一送N
+        /// </summary>
+        WholeItemAmount = 整单减免,
+        ItemGift = PosPresent,
+        AmountDiscount = AmtDiscount,
+        DiscountRate = DiscountBill,
+        OneItemDiscountRate = DiscountOne,
+        Item1withN = PromotionsToofer,
+        /// <summary>
+        /// 整单赠送
+        /// </summary>
+        WholeGift = 85,
+        /// <summary>
+        /// 普通打折（行金额取打折后的 SaleAmount）
+        /// </summary>
+        NormalDiscount = 86,
     }
 }

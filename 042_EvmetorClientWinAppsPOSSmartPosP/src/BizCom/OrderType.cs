@@ -45,5 +45,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         WithDraw = 33,
         Reject = 34,
         TAkeout = 35,
+        /// <summary>
+        /// 退货单（RETURN 的另一名称）
+        /// </summary>
+        Return = RETURN,
+        WaiMai = 外卖,
     }
 }

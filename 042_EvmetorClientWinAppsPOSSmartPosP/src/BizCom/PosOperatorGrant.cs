@@ -33,6 +33,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Exemption = 0x2000000,
         Report = 0x4000000,
         Odd = 0x8000000,
-        Presented = ItemSalePresent
+        Presented = ItemSalePresent,
+        /// <summary>
+        /// 沽清（EstimateClearItem 的另一名称）；反结账；退款（Refund，调用处先查的权限）；查询流水；
+        /// 改单结账（SettleAccounts，调用处先查的权限）
+        /// </summary>
+        PosOperatorGrantCleanItem = EstimateClearItem,
+        PosOperatorGrantManualClearItem = EstimateClearItem,
+        Op_AntiSettlement = AntiSettlement,
+        Op_Return = Refund,
+        EditDeskOrder = SettleAccounts,
+        查询流水 = QueryBill
     }
 }

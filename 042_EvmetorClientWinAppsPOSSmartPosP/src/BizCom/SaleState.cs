@@ -13,5 +13,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Default = 5,
         Stock = 6,
         Fresh = 7,
+        Normal = normal,
     }
 }

@@ -148,7 +148,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon
 			gridView.MultiSelect = false;
 			gridView.HideSelection = false;
 			gridView.SelectionMode = DataGridViewSelectionMode.CellSelect;
-			gridView.BorderStyle = BorderStyle.None;
+			gridView.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			gridView.IsDrawCellOutBorder = true;
 			gridView.ShowCellToolTips = false;
 			DataGridViewRow rowTemplate = gridView.RowTemplate;
@@ -533,7 +533,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon
 			((DataGridView)dg).AllowUserToResizeRows = false;
 			((Control)dg).Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
 			((DataGridView)dg).BackgroundColor = Color.White;
-			((DataGridView)dg).BorderStyle = BorderStyle.None;
+			((DataGridView)dg).BorderStyle = System.Windows.Forms.BorderStyle.None;
 			dg.CellBorderColor = Color.White;
 			dg.CellBorderIndent = 0;
 			dg.CellBorderPattern = null;

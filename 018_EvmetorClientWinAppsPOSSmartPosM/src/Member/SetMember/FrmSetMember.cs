@@ -552,7 +552,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.SetMember
             gridControl.MultiSelect = false;
             gridControl.HideSelection = false;
             gridControl.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            gridControl.BorderStyle = BorderStyle.None;
+            gridControl.BorderStyle = System.Windows.Forms.BorderStyle.None;
             gridControl.IsDrawCellOutBorder = true;
             gridControl.ShowCellToolTips = false;
             gridControl.RowTemplate.Height = gridControl.ListViewItemParameters.Height = gridControl.MinRowHeight = 146;

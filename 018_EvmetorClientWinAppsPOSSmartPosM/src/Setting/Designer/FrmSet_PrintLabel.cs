@@ -436,7 +436,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             deskDataGrid.ColumnHeadersDefaultCellStyle.Font = new Font(deskDataGrid.Font.FontFamily, 10);
             deskDataGrid.ColumnHeadersDefaultCellStyle.ForeColor = Color.FromArgb(200, 0, 0, 0);
 
-            deskDataGrid.BorderStyle = BorderStyle.None;
+            deskDataGrid.BorderStyle = System.Windows.Forms.BorderStyle.None;
             deskDataGrid.CustomCellBorderVisible = true;
             deskDataGrid.IsDrawCellOutBorder = true;
             deskDataGrid.CellBorderStyle = DataGridViewCellBorderStyle.None;
@@ -450,7 +450,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             deskDataGrid.MinRowHeight = deskRowHeight;
             deskDataGrid.RowTemplate.Height = deskRowHeight;
             deskDataGrid.ListViewItemParameters.Space = 0;
-            deskDataGrid.AfterCellMouseDownClick = this.dg_afterCellMouseDownClick;
+            deskDataGrid.AfterCellMouseDownClick += this.dg_afterCellMouseDownClick;
             deskDataGrid.GetCellItemContentHandler = this.GetCellItemContent;
             deskDataGrid.CellClick += new DataGridViewCellEventHandler(this.dg_CellClick);
 

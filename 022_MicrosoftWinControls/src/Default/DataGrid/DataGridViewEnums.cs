@@ -29,7 +29,15 @@ namespace Microsoft.WinControls.Default.DataGrid
         ListStyle = ListView,
         ListViewMode = ListView,
         GridListView = ListView,
-        Table = Default
+        Table = Default,
+
+        /// <summary>
+        /// 虚拟模式、交叉列是表格（Default 的另一名称）；列模式列表、树形列表是列表（ListView 的另一名称）
+        /// </summary>
+        VirtualMode = Default,
+        CrossColumn = Default,
+        ColumnModeList = ListView,
+        TreeListView = ListView
     }
 
     #endregion
@@ -57,7 +65,16 @@ namespace Microsoft.WinControls.Default.DataGrid
         /// 不加遮罩（Default 的另一名称）
         /// </summary>
         None = Default,
-        Off = Default
+        Off = Default,
+
+        /// <summary>
+        /// 以下样式：划线、组合、整行、居中、手动
+        /// </summary>
+        Line = 3,
+        Compose,
+        All,
+        Center,
+        Manual
     }
 
     #endregion

@@ -298,6 +298,13 @@ namespace Microsoft.WinControls.Default.DataGrid
             if (_isScrollToItem && Rows[ix].Visible) FirstDisplayedScrollingRowIndex = ix;
         }
 
+        /// <summary>As AddItem(item, current, scroll); the new row is _offsetHeight pixels taller.</summary>
+        public void AddItem(object _item, bool _isSetCurrent, bool _isScrollToItem, int _offsetHeight)
+        {
+            AddItem(_item, _isSetCurrent, _isScrollToItem);
+            if (Rows.Count > 0) Rows[Rows.Count - 1].Height += _offsetHeight;
+        }
+
         public void AddItems<T>(IEnumerable<T> _items)
         {
             if (m_source == null) m_source = new List<T>();
@@ -501,7 +508,7 @@ namespace Microsoft.WinControls.Default.DataGrid
 
         /// <summary>Scrolls row _firstIndex (when given) to the top, keeps it in
         /// SuspendFirstVisibleIndex, and repaints.</summary>
-        public void ResetVisibleRange(int _height, int _firstIndex = -1, bool _isSelectFirst = false, bool _isRefresh = true)
+        public void ResetVisibleRange(int _height = 0, int _firstIndex = -1, bool _isSelectFirst = false, bool _isRefresh = true)
         {
             if (_firstIndex >= 0 && _firstIndex < Rows.Count && Rows[_firstIndex].Visible)
                 FirstDisplayedScrollingRowIndex = _firstIndex;
@@ -509,6 +516,68 @@ namespace Microsoft.WinControls.Default.DataGrid
             if (_isSelectFirst && FirstDisplayedScrollingRowIndex >= 0 && Columns.Count > 0)
                 CurrentCell = Rows[FirstDisplayedScrollingRowIndex].Cells[0];
             if (_isRefresh) Invalidate();
+        }
+
+        public int GetLastVisibleRowIndex()
+        {
+            return EndVisibleRowIndex;
+        }
+
+        /// <summary>Number of rows, from _from on in the given direction, that fill _height pixels
+        /// (at least one).</summary>
+        private int RowsInHeight(int _from, int _step, int _height)
+        {
+            int count = 0, used = 0;
+            for (int i = _from; i >= 0 && i < Rows.Count; i += _step)
+            {
+                if (!Rows[i].Visible) continue;
+                used += Rows[i].Height;
+                if (used > _height && count > 0) break;
+                count++;
+            }
+            return Math.Max(count, 1);
+        }
+
+        /// <summary>Scrolls up by the rows that fill _height pixels.</summary>
+        public void SkipUp(int _height)
+        {
+            int first = FirstDisplayedScrollingRowIndex;
+            if (first <= 0) return;
+            FirstDisplayedScrollingRowIndex = Math.Max(0, first - RowsInHeight(first - 1, -1, _height));
+        }
+
+        /// <summary>Scrolls down by the rows that fill _height pixels.</summary>
+        public void SkipDown(int _height)
+        {
+            int first = FirstDisplayedScrollingRowIndex;
+            if (first < 0 || EndVisibleRowIndex >= Rows.Count - 1) return;
+            FirstDisplayedScrollingRowIndex = Math.Min(Rows.Count - 1, first + RowsInHeight(first, 1, _height));
+        }
+
+        /// <summary>Scrolls so that the last row sits at the bottom of _height pixels.</summary>
+        public void ScrollRowIntoBottom(int _height)
+        {
+            if (Rows.Count == 0) return;
+            int top = Rows.Count - RowsInHeight(Rows.Count - 1, -1, _height - (ColumnHeadersVisible ? ColumnHeadersHeight : 0));
+            FirstDisplayedScrollingRowIndex = Math.Max(0, top);
+        }
+
+        /// <summary>Height that shows every visible row and the column headers, plus _offset pixels.</summary>
+        public int GetFitHeight(int _offset)
+        {
+            int height = ColumnHeadersVisible ? ColumnHeadersHeight : 0;
+            foreach (DataGridViewRow row in Rows)
+            {
+                if (row.Visible) height += row.Height;
+            }
+            return height + _offset;
+        }
+
+        /// <summary>Repaints once the current message (a scroll) is handled.</summary>
+        public void AsyncRefresh()
+        {
+            if (IsHandleCreated) BeginInvoke(new Action(Invalidate));
+            else Invalidate();
         }
 
         protected override void OnCellMouseEnter(DataGridViewCellEventArgs e)

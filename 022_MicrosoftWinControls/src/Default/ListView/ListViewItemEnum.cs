@@ -146,6 +146,9 @@ namespace Microsoft.WinControls.Default.ListView
         BeforeFillTop = Top,
         AfterFillBottom = Bottom,
         None = Float_Left,
+        LeftUp = Top_Left,
+        CenterTop = Top_Center,
+        RightBottom = Bottom_Right,
     }
 
     #region 文本对齐方式

@@ -20,7 +20,12 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
         /// <summary>
         /// 命令页签样式（Round 的另一名称）
         /// </summary>
-        CommandTabStyle = Round
+        CommandTabStyle = Round,
+
+        /// <summary>
+        /// 横向平铺（Flat 的另一名称）
+        /// </summary>
+        Horizontal = Flat
     }
 
     /// <summary>
@@ -46,7 +51,12 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
         /// <summary>
         /// 未设样式，画成字符箭头
         /// </summary>
-        None
+        None,
+
+        /// <summary>
+        /// 箭头（LargeArrow 的另一名称）
+        /// </summary>
+        Arrow = LargeArrow
     }
 
     /// <summary>

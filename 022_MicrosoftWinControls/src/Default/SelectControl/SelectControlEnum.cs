@@ -18,7 +18,12 @@ namespace Microsoft.WinControls.Default.SelectControl
         /// <summary>
         /// 随搜索条件动态放置
         /// </summary>
-        Dynamic
+        Dynamic,
+
+        /// <summary>
+        /// 弹出（随输入弹出列表，Dynamic 的另一名称）
+        /// </summary>
+        Popup = Dynamic
     }
 
     /// <summary>

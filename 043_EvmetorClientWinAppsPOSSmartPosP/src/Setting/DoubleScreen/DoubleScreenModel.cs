@@ -13,6 +13,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.DoubleScreen
         /// <summary>
         /// 列表模式
         /// </summary>
-        ListModel = 2
+        ListModel = 2,
+
+        /// <summary>
+        /// 只有菜品：菜品列表占满全屏（FullScreenModel 的另一名称）
+        /// </summary>
+        只有菜品 = FullScreenModel
     }
 }

@@ -205,7 +205,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.Common
             // The strip is closed so the new or selected row is shown without it.
             CancelCurrentOffsetHeight();
             // Binds the list here as well, in case this runs before RefreshData.
-            if (dg.DataSource.IsNull())
+            if (dg.DataSource == null)
             {
                 dg.SetBindSource(mainForm.Bean.SellOffList);
             }
@@ -332,7 +332,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.Common
             grid.ColumnHeadersDefaultCellStyle.BackColor = Color.FromArgb(238, 238, 238);
 
             //边框
-            grid.BorderStyle = BorderStyle.None;
+            grid.BorderStyle = System.Windows.Forms.BorderStyle.None;
             grid.CustomCellBorderVisible = true;
             grid.IsDrawCellOutBorder = false;
             grid.CellBorderPattern = new float[2] { 2f, 2f };
@@ -356,7 +356,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.Common
             grid.ListViewItemParameters.Space = 0;
 
             //设置单元格按钮点击触发事件
-            grid.AfterCellMouseDownClick = dg_afterCellMouseDownClick;
+            grid.AfterCellMouseDownClick += dg_afterCellMouseDownClick;
             // The handler receives the row index that was current before the click, for the check
             // in dg_buttonClick.
             grid.BeforeButtonClick = dg_buttonClick;

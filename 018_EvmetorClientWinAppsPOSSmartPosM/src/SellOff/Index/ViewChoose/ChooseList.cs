@@ -431,7 +431,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
             visualGrid.MultiSelect = false;
             visualGrid.HideSelection = false;
             visualGrid.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            visualGrid.BorderStyle = BorderStyle.None;
+            visualGrid.BorderStyle = System.Windows.Forms.BorderStyle.None;
             visualGrid.IsDrawCellOutBorder = true;
             visualGrid.ShowCellToolTips = false;
 
@@ -1293,7 +1293,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
             this.dg.AllowUserToResizeColumns = false;
             this.dg.AllowUserToResizeRows = false;
             this.dg.BackgroundColor = Color.FromArgb(255, 252, 225);
-            this.dg.BorderStyle = BorderStyle.None;
+            this.dg.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.dg.CellBorderColor = Color.Silver;
             this.dg.CellBorderIndent = 0;
             this.dg.CellBorderPattern = null;

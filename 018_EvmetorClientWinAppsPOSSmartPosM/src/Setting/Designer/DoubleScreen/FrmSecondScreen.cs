@@ -1,4 +1,5 @@
 using Microsoft.WinControls.Default.DataGrid;
+using Microsoft.WinControls;
 
 using System;
 using System.Collections.Generic;
@@ -129,7 +130,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
             dg.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             dg.ColumnHeadersDefaultCellStyle.Font = new Font(dg.Font.FontFamily, 10);
             dg.ColumnHeadersDefaultCellStyle.ForeColor = Color.FromArgb(200, 0, 0, 0);
-            dg.BorderStyle = BorderStyle.None;
+            dg.BorderStyle = System.Windows.Forms.BorderStyle.None;
             dg.CustomCellBorderVisible = true;
             dg.IsDrawCellOutBorder = false;
 

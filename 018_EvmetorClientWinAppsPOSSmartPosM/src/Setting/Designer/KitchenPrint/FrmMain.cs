@@ -189,7 +189,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             dgv.ColumnHeadersDefaultCellStyle.ForeColor = Color.FromArgb(40, 40, 40);
             dgv.ColumnHeadersDefaultCellStyle.BackColor = Color.WhiteSmoke;
             dgv.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
-            dgv.BorderStyle = BorderStyle.FixedSingle;
+            dgv.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             dgv.CustomCellBorderVisible = true;
             dgv.IsDrawCellOutBorder = false;
             dgv.CellBorderIndent = 0;

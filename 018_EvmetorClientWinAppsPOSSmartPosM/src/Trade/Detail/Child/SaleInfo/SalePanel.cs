@@ -346,7 +346,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.SaleInf
             dgv.ColumnHeadersDefaultCellStyle.ForeColor = Color.FromArgb(150, 0, 0, 0);
             dgv.ColumnHeadersDefaultCellStyle.BackColor = Color.White;
 
-            dgv.BorderStyle = BorderStyle.None;
+            dgv.BorderStyle = System.Windows.Forms.BorderStyle.None;
             dgv.CustomCellBorderVisible = true;
             dgv.IsDrawCellOutBorder = false;
             dgv.CellBorderPattern = new float[] { 2, 2 };
