@@ -228,6 +228,12 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         /// 开关样式（Switch 的另一名称）
         /// </summary>
         ON_OFF = Switch,
+
+        /// <summary>
+        /// 按钮样式；选中时整块填充
+        /// </summary>
+        Button = 10,
+        MaxiFill = 11,
     }
 
 }

@@ -141,7 +141,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift
 
                         // The last handover time is kept per user id under "TransferShiftTime_"
                         // plus UserId, written at handover as "yyyy-MM-dd HH:mm:ss".
-                        var time = SystemParmProxy.GetValue("TransferShiftTime_" + SysEnvironment.LoginData.OperatorData.UserId);
+                        var time = SystemParmProxy.GetValue("TransferShiftTime_" + SysEnvironment.LoginData.OperatorData.UserId, "");
                         // Equal times are rejected as well, so the range is never empty.
                         if (header.FromDate >= header.ToDate)
                         {
@@ -211,7 +211,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift
                                 SaveToLocal(m_transferShiftData);
 
                                 PrintTemplate printTemplate = new PrintTemplate();
-                                var result = printTemplate.PrintTransferShift(m_transferShiftData, bottom.HandoverPrintCheck, bottom.CateSalePrintCheck, bottom.CategoryPrintCheck, 1);
+                                var result = printTemplate.PrintTransferShift(m_transferShiftData, bottom.HandoverPrintCheck, bottom.CateSalePrintCheck, false, bottom.CategoryPrintCheck, 1);
                                 // Only the receipt-printing-disabled message is shown; any other
                                 // ErrMessage from the print result is not surfaced.
                                 if (!string.IsNullOrEmpty(result.ErrMessage) && result.ErrMessage.Contains("小票打印设置未开启"))
@@ -248,7 +248,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift
                         try
                         {
                             PrintTemplate printTemplate = new PrintTemplate();
-                            var result = printTemplate.PrintTransferShift(m_transferShiftData, bottom.HandoverPrintCheck, bottom.CateSalePrintCheck, bottom.CategoryPrintCheck,1);
+                            var result = printTemplate.PrintTransferShift(m_transferShiftData, bottom.HandoverPrintCheck, bottom.CateSalePrintCheck, false, bottom.CategoryPrintCheck,1);
                             if (!string.IsNullOrEmpty(result.ErrMessage) && result.ErrMessage.Contains("小票打印设置未开启"))
                             {
                                 SysUIAssistor.ShowPromptWithOffset(result.ErrMessage, "");

@@ -294,6 +294,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Net = 8,
         Fail = 9,
         Upload = 10,
+        /// <summary>
+        /// 未上传（None 的另一名称）
+        /// </summary>
+        NoUpload = None,
     }
 
     /// <summary>

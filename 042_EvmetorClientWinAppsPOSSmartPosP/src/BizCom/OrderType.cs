@@ -50,5 +50,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// </summary>
         Return = RETURN,
         WaiMai = 外卖,
+        ReturnOrder = RETURN,
     }
 }

@@ -29,5 +29,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         BankPay = 15,
         CouponPay = 16,
         SinceForward = 17,
+        /// <summary>
+        /// 收款（Pay 的另一名称）
+        /// </summary>
+        Collect = Pay,
+        pay = Pay,
     }
 }

@@ -363,9 +363,11 @@ namespace Microsoft.WinControls.Default.DataGrid
             FixPageDown(RowsIn(_height, true));
         }
 
-        public void FixPageUp(int _rowCount)
+        /// <summary>Scrolls up by _rowCount rows; tells whether the grid moved.</summary>
+        public bool FixPageUp(int _rowCount)
         {
-            int ix = FirstDisplayedScrollingRowIndex;
+            int first = FirstDisplayedScrollingRowIndex;
+            int ix = first;
             for (int n = 0; n < Math.Max(1, _rowCount) && ix >= 0; n++)
             {
                 int prev = Rows.GetPreviousRow(ix, DataGridViewElementStates.Visible);
@@ -373,12 +375,15 @@ namespace Microsoft.WinControls.Default.DataGrid
                 ix = prev;
             }
             if (ix >= 0) FirstDisplayedScrollingRowIndex = ix;
+            return ix != first;
         }
 
-        public void FixPageDown(int _rowCount)
+        /// <summary>Scrolls down by _rowCount rows; tells whether the grid moved.</summary>
+        public bool FixPageDown(int _rowCount)
         {
-            if (!IsCanPageDown()) return;
-            int ix = FirstDisplayedScrollingRowIndex;
+            if (!IsCanPageDown()) return false;
+            int first = FirstDisplayedScrollingRowIndex;
+            int ix = first;
             for (int n = 0; n < Math.Max(1, _rowCount) && ix >= 0; n++)
             {
                 int next = Rows.GetNextRow(ix, DataGridViewElementStates.Visible);
@@ -386,6 +391,7 @@ namespace Microsoft.WinControls.Default.DataGrid
                 ix = next;
             }
             if (ix >= 0) FirstDisplayedScrollingRowIndex = ix;
+            return ix != first;
         }
 
         private int FirstVisibleIndex()
