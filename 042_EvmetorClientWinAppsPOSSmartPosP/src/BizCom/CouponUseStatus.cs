@@ -9,6 +9,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         UnUse = 0,
         Used = 1,
         Expied = 2,
-        MarkUsed = 3
+        MarkUsed = 3,
+        /// <summary>
+        /// 可用（未使用 UnUse 的另一名称）
+        /// </summary>
+        Usable = UnUse,
+        NoUse = UnUse
     }
 }

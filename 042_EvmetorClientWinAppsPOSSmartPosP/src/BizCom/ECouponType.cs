@@ -6,6 +6,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
     public enum ECouponType : byte
     {
         FoodCoupon = 0,
-        CashCoupon = 1
+        CashCoupon = 1,
+        /// <summary>
+        /// 菜品券（FoodCoupon 的另一名称）；代金券（CashCoupon 的另一名称）
+        /// </summary>
+        Dish = FoodCoupon,
+        CASH = CashCoupon,
+        SE = FoodCoupon,
+        Discounts = CashCoupon
     }
 }

@@ -10,6 +10,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Fast = 2,
         Package = 4,
         Wct = 8,
-        OtherPlatform = 0x10
+        OtherPlatform = 0x10,
+        TableOrder = Table,
+        FastOrder = Fast,
+        PackageOrder = Package,
+        WCTOrder = Wct,
+        OtherPlatformOrder = OtherPlatform
     }
 }

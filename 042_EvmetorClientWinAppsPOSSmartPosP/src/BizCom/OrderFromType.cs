@@ -264,5 +264,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         移动开台 = MobileOrderTable,
         移动点单 = MobilePos,
         WCT = Wct,
+        FastShop = Fast,
+        美团 = MeiTuan,
+        饿了么 = ELM,
     }
 }

@@ -12,6 +12,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CardReader
         /// <summary>
         /// 数据库
         /// </summary>
-        SXMST = 1
+        SXMST = 1,
+        /// <summary>
+        /// 无（None 的另一名称）；美食通+（SXMST 的另一名称）
+        /// </summary>
+        Default = None,
+        PicMall = SXMST
     }
 }

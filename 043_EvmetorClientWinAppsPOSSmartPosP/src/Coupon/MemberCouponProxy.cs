@@ -19,7 +19,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Coupon
         /// <summary>
         /// Paging arguments are ignored; the query goes to the server in full.
         /// </summary>
-        public SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData> Select(MemberCouponQuery _query, int _pageIndex, int _pageSize, bool _isGetRecCount)
+        public SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData> Select(MemberCouponQuery _query, int _pageIndex, int _pageSize, bool _isGetRecCount = false)
         {
             SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData> _queryResult = new SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData>();
 

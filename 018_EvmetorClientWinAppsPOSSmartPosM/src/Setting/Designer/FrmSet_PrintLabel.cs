@@ -959,7 +959,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             {
                 SaleItemData itemData = orderItemList[i];
                 var shopName = Evmetor.Client.WinApps.POS.Common.SysEnvironment.LoginData.OperatorData.BranchName;
-                var shopPhone = SystemParmProxy.GetValue("BranchPhone");
+                var shopPhone = SystemParmProxy.GetValue("BranchPhone", "");
                 var memo = this.txtSelfDefine.Text;
                 // A new template is built for each item and given the grid's field list as its
                 // Params, along with the item's index and the item count.

@@ -41,6 +41,11 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// 带小数点的数字键盘（Money 的另一名称）
         /// </summary>
         DecimalKeyBoard = Money,
+
+        /// <summary>
+        /// 横排的数字键盘（Numeric 的另一名称）
+        /// </summary>
+        Horizontal = Numeric,
     }
     #endregion
 
@@ -156,7 +161,8 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// 确认键、删除键的外观：按设置的颜色画（None 的另一名称）
         /// </summary>
         Confirm = None,
-        Delete = None
+        Delete = None,
+        DeleteBackword = None
     }
 
     #endregion

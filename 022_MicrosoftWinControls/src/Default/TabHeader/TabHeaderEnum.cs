@@ -31,6 +31,7 @@ namespace Microsoft.WinControls.Default.TabHeader
         FillItemWidth = Fill,
         GrowToWholeLine = Fill,
         Balance = Fill,
-        AutoWithMaxLimit = Fill
+        AutoWithMaxLimit = Fill,
+        Average = Fill
     }
 }
