@@ -22,8 +22,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift
             txtAmount.Font = txtMemo.Font = new Font("微软雅黑", 14F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             this.Controls.Add(txtMemo);
             this.Controls.Add(txtAmount);
-            txtMemo.BringToFront();
+            // Top-docked controls stack from the back: the amount sits under the prompt, the memo under it.
             txtAmount.BringToFront();
+            txtMemo.BringToFront();
             lblNote.ForeColor = Color.Red;
             Note = "";
             this.Height = 300;
