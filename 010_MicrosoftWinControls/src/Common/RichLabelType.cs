@@ -67,7 +67,17 @@ namespace Microsoft.WinControls.Common
         Default = Text,
         /// <summary>图片（Image 的另一名称）</summary>
         Picture = Image,
-        ThumbnailImage = Image
+        ThumbnailImage = Image,
+        ColumnContent = Text,
+        FormatItem = Text,
+        Word = Text,
+        /// <summary>步进（NumericSpinner 的另一名称）</summary>
+        Stepper = NumericSpinner,
+        /// <summary>圆形底的文本、几何图形、圆形图标加文本、无内容</summary>
+        Circle = 12,
+        Geometry = 13,
+        RoundIconText = 14,
+        None = 15
     }
 
 }

@@ -34,5 +34,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// </summary>
         Refund = 18,
         退款 = Refund,
+        /// <summary>
+        /// 收款（Pay 的另一名称）
+        /// </summary>
+        Collect = Pay,
+        pay = Pay,
     }
 }

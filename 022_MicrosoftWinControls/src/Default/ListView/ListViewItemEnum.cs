@@ -154,6 +154,8 @@ namespace Microsoft.WinControls.Default.ListView
         RightBottom = Bottom_Right,
         BottomFill = Bottom,
         ParentFill = Center,
+        LeftUp = Top_Left,
+        CenterTop = Top_Center,
     }
 
     #region 文本对齐方式
