@@ -791,13 +791,5 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Properties
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("pay_bill", resourceCulture); }
         }
-
-        /// <summary>
-        /// 图片 corn_checked1（占位图）
-        /// </summary>
-        internal static System.Drawing.Bitmap corn_checked1
-        {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("corn_checked1", resourceCulture); }
-        }
     }
 }
