@@ -332,7 +332,7 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
                 SmartLog.GLog.Instance.WriteLog(
               $"DCB加菜落单_OrderNo:{saleOrderData.OrderNo}_SaleAmount:{saleOrderData.SaleAmount},ItemCount:{saleOrderData.ItemList?.Count ?? 0}", GLogEnum.DCB);
                 //------------保存插入成功，订单状态默认未提交
-                var resSaleOrder = m_saleOrderDao.Insert(saleOrderData, isUpdate: true, isNewOrder: false);
+                var resSaleOrder = m_saleOrderDao.AddItems(saleOrderData);
                 if (!string.IsNullOrEmpty(resSaleOrder.ErrMessage))
                 {
                     result.ErrMessage = $"订单[{saleOrderData.OrderNo}]保存数据到本地出错:{resSaleOrder.ErrMessage}";

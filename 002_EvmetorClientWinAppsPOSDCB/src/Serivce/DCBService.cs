@@ -387,7 +387,7 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
                 }
                 // The reply file must be fully written and closed before this message is posted,
                 // because the message tells the companion program to read R{id}.TXT.
-                PostMessage(m_wxHandle, (int)DCBCommand.WM_DCB, 0, m_longParm);
+                PostMessage(m_wxHandle, (int)DCBCommand.WM_DCB, 0, (int)m_longParm);
                 m_isProcessing = false;
                 // The operator is resolved again from the device list on every request. Resetting
                 // it here keeps the next request from inheriting this one's operator.

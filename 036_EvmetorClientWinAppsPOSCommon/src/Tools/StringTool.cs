@@ -23,7 +23,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Tools
         /// <summary>
         /// 转为int；为空或不是整数时返回默认值
         /// </summary>
-        public static int TryInt(object obj, int defInt = 0)
+        public static int TryInt(this object obj, int defInt = 0)
         {
             int result;
             if (obj == null || !int.TryParse(Convert.ToString(obj).Trim(), out result))

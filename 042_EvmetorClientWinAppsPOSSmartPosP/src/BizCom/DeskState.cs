@@ -25,5 +25,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         占用 = Using,
         暂结 = PrePay,
         Close = Idle,
+        Normal = Free,
     }
 }

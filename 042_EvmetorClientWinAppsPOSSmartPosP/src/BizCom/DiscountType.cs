@@ -104,5 +104,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 普通打折（行金额取打折后的 SaleAmount）
         /// </summary>
         NormalDiscount = 86,
+        Promotion = PromotionsAutoPresent
     }
 }

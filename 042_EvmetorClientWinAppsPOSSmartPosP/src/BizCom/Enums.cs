@@ -413,7 +413,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         买单 = 108,
         Create = ScanOrder,
         Pay = WxCheckout,
-        
+        Unclaimed = 未操作,
+        LocationLock = Locked
     }
 
     /// <summary>

@@ -88,5 +88,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         结账 = Pay,
         未结业 = Using,
         Cashed = PayEdButNotInTheKitchen,
+        Success = PrePay
     }
 }

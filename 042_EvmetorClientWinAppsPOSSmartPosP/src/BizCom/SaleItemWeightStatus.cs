@@ -10,6 +10,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         FinishWeight = 2,
         Confirmed = 3,
         已称重未确认 = FinishWeight,
-        ExistWeight = WaitWeight
+        ExistWeight = WaitWeight,
+        Old = WaitWeight
     }
 }
