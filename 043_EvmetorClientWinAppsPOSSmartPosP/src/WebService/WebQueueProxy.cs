@@ -19,7 +19,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
         /// Every queue call goes through this one instance, so this class adds no state or checks
         /// of its own.
         /// </summary>
-        private Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MobileShop.IpadQueueProxy m_ipadQueueproxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MobileShop.IpadQueueProxy();
+        private Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService.IpadQueueProxy m_ipadQueueproxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService.IpadQueueProxy();
 
         #endregion
         
