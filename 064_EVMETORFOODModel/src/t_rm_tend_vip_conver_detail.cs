@@ -140,6 +140,13 @@ namespace EVMETOR.FOOD.Model
             set { _real_operdate = value; }
             get { return _real_operdate; }
         }
+        private DateTime? _begin_date;
+
+        public DateTime? begin_date
+        {
+            set { _begin_date = value; }
+            get { return _begin_date; }
+        }
         /// <summary>
         /// 判断是否是新增实体对象
         /// </summary>

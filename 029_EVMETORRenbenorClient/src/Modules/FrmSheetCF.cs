@@ -1,5 +1,6 @@
 using System;
 using PrintString = EVMETOR.Hardware.Printer.PrintString;
+using t_rm_tend_vip_conver_detail = EVMETOR.FOOD.Model.t_rm_tend_vip_conver_detail;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;

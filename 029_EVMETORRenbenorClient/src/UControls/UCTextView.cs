@@ -12,7 +12,7 @@ namespace EVMETOR.Renbenor.Client.UControls
     public class UCTextView : UserControl
     {
         private readonly Label lbText = new Label { AutoSize = false, TextAlign = ContentAlignment.MiddleRight, Dock = DockStyle.Left };
-        private readonly TextBoxEx txtValue = new TextBoxEx { Dock = DockStyle.Right };
+        private TextBoxEx txtValue = new TextBoxEx { Dock = DockStyle.Right };
 
         public UCTextView()
         {
@@ -49,9 +49,20 @@ namespace EVMETOR.Renbenor.Client.UControls
             set { txtValue.Text = value ?? string.Empty; }
         }
 
+        /// <summary>
+        /// The text box; a designer may hand in its own box (already added to Controls), which
+        /// then takes the place of the built-in one.
+        /// </summary>
         public TextBoxEx TextObj
         {
             get { return txtValue; }
+            set
+            {
+                if (value == null || value == txtValue) return;
+                this.Controls.Remove(txtValue);
+                txtValue = value;
+                LayoutParts();
+            }
         }
 
         public int TextType
