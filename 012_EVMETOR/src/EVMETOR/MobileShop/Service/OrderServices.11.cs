@@ -33,7 +33,7 @@ namespace EVMETOR.MobileShop.Service
         /// <param name="sk">保留字段</param>
         /// <param name="memberno">会员编号</param>
         /// <param name="operId">员工Id</param>
-        public APIResult MemberPay(string sxid, string phoneno, string afterpay, decimal amount, string ticketno, decimal ticketamt, decimal num_buyprice, string sk, string intducid, decimal intducamt, int intductype, int intducnum, string memberno, string operId, decimal miandanAmount, string voucherTicketNo, decimal voucherTicketAmount,ReturnPayOrder order,string miandanReason)
+        public APIResult MemberPay(string sxid, string phoneno, string afterpay, decimal amount, string ticketno, decimal ticketamt, decimal num_buyprice, string sk, string intducid, decimal intducamt, int intductype, int intducnum, string memberno, string operId, decimal miandanAmount, string voucherTicketNo, decimal voucherTicketAmount,ReturnPayOrder order,string miandanReason, bool isPrePay)
         {
             try
             {

@@ -17,7 +17,7 @@ namespace EVMETOR.MobileShop.Service
 {
 	public partial class OrderServices : IOrderServices, IBaseBusiness
 	{
-		public APIResult ReturnDish(string uuid, string operId, string tableNo, string dishIntId, string dishNo, int orderQty, int returnQty, string reason)
+		public APIResult ReturnDish(string uuid, string operId, string tableNo, string dishIntId, string dishNo, decimal orderQty, decimal returnQty, string reason)
 		{
 			new APIResult();
 			try

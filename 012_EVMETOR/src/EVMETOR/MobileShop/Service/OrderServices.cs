@@ -81,7 +81,7 @@ namespace EVMETOR.MobileShop.Service
         /// <param name="tableno">台位号</param>
         /// <param name="kind">原有流程时可为空，返回已经开台的账单号，如果账单号为空时生成一个新的账单号</param>
         /// <returns></returns>
-        public APIResult GetBillNo(string tableno, string kind)
+        public APIResult GetBillNo(string tableno, string kind, string original = "")
         {
             var result = new APIResult();
             result.State = false;
@@ -188,7 +188,7 @@ WHERE a.ch_tableno ='{0}' limit 1", (tableno ?? string.Empty).Replace("'", "''")
         /// <param name="empno"></param>
         /// <param name="operId"></param>
         /// <returns></returns>
-        public APIResult RequestOfflineDataV2(string uuid, string midDishDetailJson, string midMemos, string memberJson, string empno, string operId)
+        public APIResult RequestOfflineDataV2(string uuid, string midDishDetailJson, string midMemos, string memberJson, string empno, string operId, string tableNo)
         {
             // 开启一个事务
             var transaction = _dbHelper.BeginTransaction();
@@ -341,7 +341,7 @@ WHERE a.ch_tableno ='{0}' limit 1", (tableno ?? string.Empty).Replace("'", "''")
         /// 确认订单
         /// </summary>
         /// <returns></returns>
-        public APIResult Confirm(string uuid, string midDishDetailJson, string midMemosJson, int int_people, string empno, string uid, string operId)
+        public APIResult Confirm(string uuid, string midDishDetailJson, string midMemosJson, int int_people, string empno, string uid, string operId, string is_multi_table_oper = "0")
         {
             // empno is not passed on. The order of operId and uid is swapped relative to this
             // method's own parameters.
