@@ -1221,7 +1221,7 @@ namespace EVMETOR.MobileShop.Service
             List<object> datas = new List<object>();
             try
             {
-                IList<TableTypeModel> typeList = _tableService.GetAllTableType();
+                IList<EVMETOR.Middleware.Models.BaseData.TableTypeModel> typeList = _tableService.GetAllTableType();
 
                 foreach (var p in typeList.ToList())
                 {
@@ -1243,7 +1243,7 @@ namespace EVMETOR.MobileShop.Service
             List<object> datas = new List<object>();
             try
             {
-                IList<TableTypeModel> typeList = _tableService.GetAllTableType();
+                IList<EVMETOR.Middleware.Models.BaseData.TableTypeModel> typeList = _tableService.GetAllTableType();
                 foreach (var p in typeList.ToList())
                 {
                     datas.Add(new
