@@ -445,17 +445,125 @@ namespace EVMETOR.FOOD.Client.FormBase
         /// </summary>
         private void tliExpr_Click(object sender, EventArgs e)
         {
+            FrmEditExpression frm = new FrmEditExpression(this.dgvDetail, GetEditExprEditCol(), GetEditExprCanUseCol());
+            frm.EditExprApplyBack += frm_EditExprApplyBack;
+            frm.ShowDialog();
+        }
+
+        /// <summary>
+        /// 公式可改的列（子类重载）: by default the number columns that are not read-only.
+        /// </summary>
+        protected virtual List<string> GetEditExprEditCol()
+        {
             List<string> editCols = new List<string>();
+            foreach (DataColumnParm col in this.dgvDetail.ListColumn)
+            {
+                if (IsExprNumberCol(col) && !col.IsReadonly)
+                    editCols.Add(col.ColumnName);
+            }
+            return editCols;
+        }
+
+        /// <summary>
+        /// 公式可引用的列（子类重载）: by default every number column.
+        /// </summary>
+        protected virtual List<string> GetEditExprCanUseCol()
+        {
             List<string> canUseCols = new List<string>();
             foreach (DataColumnParm col in this.dgvDetail.ListColumn)
             {
-                if (col.GlobalFormat < GlobalFormatType.Money || col.GlobalFormat > GlobalFormatType.Percent)
-                    continue;
-                canUseCols.Add(col.ColumnName);
-                if (!col.IsReadonly)
-                    editCols.Add(col.ColumnName);
+                if (IsExprNumberCol(col))
+                    canUseCols.Add(col.ColumnName);
             }
-            new FrmEditExpression(this.dgvDetail, editCols, canUseCols).ShowDialog();
+            return canUseCols;
+        }
+
+        /// <summary>
+        /// After the formula wrote a column: the sheets that compute from it override this.
+        /// </summary>
+        protected virtual void frm_EditExprApplyBack(string editColName)
+        {
+        }
+
+        // Only number columns take part (money, price, quantity, rate, percent).
+        private static bool IsExprNumberCol(DataColumnParm col)
+        {
+            return col.GlobalFormat >= GlobalFormatType.Money && col.GlobalFormat <= GlobalFormatType.Percent;
+        }
+
+        /// <summary>
+        /// The row number (from 1, in the detail's view) of another row holding the item; 0 when
+        /// none. exceptRow is the view index of the row being edited (-1: none).
+        /// </summary>
+        protected int FindSameItem(string itemNo, int exceptRow)
+        {
+            DataTable dt = this.dgvDetail.DtSource;
+            if (dt == null || !dt.Columns.Contains("item_no"))
+                return 0;
+            DataView view = dt.DefaultView;
+            for (int i = 0; i < view.Count; i++)
+            {
+                if (i != exceptRow && SIString.TryStr(view[i]["item_no"]).Trim() == SIString.TryStr(itemNo).Trim())
+                    return i + 1;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// False, with the message, when a row other than rowIndex (the view index of the row
+        /// being edited) holds the value in column colName.
+        /// </summary>
+        private bool FindSameValue(string value, int rowIndex, ref string msg, string colName)
+        {
+            DataTable dt = this.dgvDetail.DtSource;
+            if (dt == null || !dt.Columns.Contains(colName))
+                return true;
+            DataView view = dt.DefaultView;
+            for (int i = 0; i < view.Count; i++)
+            {
+                if (i != rowIndex && SIString.TryStr(view[i][colName]).Trim() == SIString.TryStr(value).Trim())
+                {
+                    msg = string.Format("编码为[{0}]的商品已存在第[{1}]行，单据中不允许重复输入", value, i + 1);
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// False, with the message, when another row holds the item; true when it may be entered.
+        /// </summary>
+        protected bool InputSameItem(string itemNo, int rowIndex, ref string msg)
+        {
+            return FindSameValue(itemNo, rowIndex, ref msg, "item_no");
+        }
+
+        /// <summary>
+        /// False, with the message, when another row holds the item's sub code.
+        /// </summary>
+        protected bool FindSameItemSubNo(string itemSubNo, int rowIndex, ref string msg)
+        {
+            return FindSameValue(itemSubNo, rowIndex, ref msg, "item_subno");
+        }
+
+        /// <summary>
+        /// 归一化明细: rows of the same item become one, their quantities added.
+        /// </summary>
+        protected virtual void MergeAllRows()
+        {
+            DataTable dt = this.dgvDetail.DtSource;
+            for (int i = dt.DefaultView.Count - 1; i >= 0; i--)
+            {
+                int same = FindSameItem(SIString.TryStr(dt.DefaultView[i]["item_no"]).Trim(), i) - 1;
+                if (same < 0)
+                    continue;
+                foreach (string col in new[] { "real_qty", "large_qty", "send_qty" })
+                {
+                    if (dt.Columns.Contains(col))
+                        dt.DefaultView[same][col] = SIString.TryDec(dt.DefaultView[same][col]) + SIString.TryDec(dt.DefaultView[i][col]);
+                }
+                dt.DefaultView.Delete(i);
+            }
         }
 
         #endregion

@@ -36,6 +36,9 @@ namespace EVMETOR.FOOD.Client.FormBase
             this.dgvMaster = new EVMETOR.ExControls.DataGridViewEx();
             this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
             this.lblSheetListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
+            this.pnlBottom = new System.Windows.Forms.Panel();
+            this.btnOk = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
+            this.btnESC = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlContent.SuspendLayout();
             this.pnlCondition.SuspendLayout();
             this.pnlSheetListContainer.SuspendLayout();
@@ -47,6 +50,7 @@ namespace EVMETOR.FOOD.Client.FormBase
             // 
             this.pnlContent.Controls.Add(this.pnlSheetListContainer);
             this.pnlContent.Controls.Add(this.pnlCondition);
+            this.pnlContent.Controls.Add(this.pnlBottom);
             this.pnlContent.Margin = new System.Windows.Forms.Padding(0);
             this.pnlContent.Padding = new System.Windows.Forms.Padding(3);
             // 
@@ -190,6 +194,37 @@ namespace EVMETOR.FOOD.Client.FormBase
             this.lblSheetListTitle.Text = "查询结果";
             this.lblSheetListTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
+            // pnlBottom
+            // 
+            this.pnlBottom.Controls.Add(this.btnOk);
+            this.pnlBottom.Controls.Add(this.btnESC);
+            this.pnlBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlBottom.Name = "pnlBottom";
+            this.pnlBottom.Size = new System.Drawing.Size(1010, 30);
+            this.pnlBottom.TabIndex = 3;
+            // 
+            // btnOk
+            // 
+            this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnOk.Location = new System.Drawing.Point(843, 3);
+            this.btnOk.Name = "btnOk";
+            this.btnOk.Size = new System.Drawing.Size(75, 23);
+            this.btnOk.TabIndex = 0;
+            this.btnOk.Text = "确定(&O)";
+            this.btnOk.UseVisualStyleBackColor = true;
+            this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
+            // 
+            // btnESC
+            // 
+            this.btnESC.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnESC.Location = new System.Drawing.Point(930, 3);
+            this.btnESC.Name = "btnESC";
+            this.btnESC.Size = new System.Drawing.Size(75, 23);
+            this.btnESC.TabIndex = 1;
+            this.btnESC.Text = "取消(Esc)";
+            this.btnESC.UseVisualStyleBackColor = true;
+            this.btnESC.Click += new System.EventHandler(this.btnESC_Click);
+            // 
             // FrmSheetListNew
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -216,5 +251,8 @@ namespace EVMETOR.FOOD.Client.FormBase
         protected EVMETOR.ExControls.DataGridViewEx dgvMaster;
         public EVMETOR.Renbenor.ExControls.ToolStripEx tlMain;
         protected Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
+        private System.Windows.Forms.Panel pnlBottom;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnOk;
+        protected Microsoft.WinControls.Default.Buttons.ButtonEx btnESC;
     }
 }

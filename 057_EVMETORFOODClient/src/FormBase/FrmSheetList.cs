@@ -313,5 +313,24 @@ namespace EVMETOR.FOOD.Client.FormBase
             this.QueryData();
         }
 
+        /// <summary>
+        /// 确定: the sheet of the current row is the one the sheet form opens (SheetNo).
+        /// </summary>
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.OK;
+            this.Close();
+        }
+
+        /// <summary>
+        /// 取消: no sheet is handed back.
+        /// </summary>
+        private void btnESC_Click(object sender, EventArgs e)
+        {
+            _sheetNo = string.Empty;
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
+        }
+
  }
 }
