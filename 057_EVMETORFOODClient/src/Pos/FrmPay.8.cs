@@ -52,7 +52,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 return PayAmt(order, _frmMain.OrderInfo.order_amt);
             }
             // Outside order status nothing is paid here, and the method still returns true.
-            string curSaleWay = _frmMain.CurSaleWay;
+            PosSaleWay curSaleWay = _frmMain.CurSaleWay;
             return true;
         }
 

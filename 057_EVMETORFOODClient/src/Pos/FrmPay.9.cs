@@ -54,8 +54,8 @@ namespace EVMETOR.FOOD.Client.Pos
             // numbers match ignoring case and surrounding spaces, so " ab12 " and "AB12" count as
             // one card. Returns 0 when no flow matches.
             return
-                this._powerOffInfo.Flows.Where(a => a.pay_way == "SAV" && a.card_no.Trim().ToUpper() == cardId.Trim().ToUpper() && a.memo.Trim() == ("储值卡付款"))
-                    .Sum(a => a.pay_fact);
+                this._listPayFlow.Where(a => a.pay_way == "SAV" && a.card_no.Trim().ToUpper() == cardId.Trim().ToUpper() && a.memo.Trim() == ("储值卡付款"))
+                    .Sum(a => a.pay_amount);
         }
         #endregion
 

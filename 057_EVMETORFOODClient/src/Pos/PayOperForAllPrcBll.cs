@@ -6,6 +6,7 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Base;
 using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.FOOD.BLL;
+using EVMETOR.Renbenor.ExControls;
 using KzMemberPay.Model;
 
 namespace EVMETOR.FOOD.Client.Pos
