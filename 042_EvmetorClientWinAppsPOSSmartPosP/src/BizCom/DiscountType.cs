@@ -104,5 +104,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 普通打折（行金额取打折后的 SaleAmount）
         /// </summary>
         NormalDiscount = 86,
+        OrderAmtPromotion = 87,
+        OrderDiscountAmtPromotion = 88,
     }
 }

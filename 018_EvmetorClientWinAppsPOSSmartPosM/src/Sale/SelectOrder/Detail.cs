@@ -364,7 +364,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
             // DataPropertyName alone.
             gridView.GetDefaultCellContentHandler = GetDefaultCellContent;
             gridView.GetCellItemContentHandler = GetCellItemContent;
-            gridView.AfterCellMouseDownClick = dg_afterCellMouseDownClick;
+            gridView.AfterCellMouseDownClick += dg_afterCellMouseDownClick;
 
             #region 序列
             DataGridViewTextBoxColumn col = new DataGridViewTextBoxColumn();

@@ -20,6 +20,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Linq;
 using System.Windows.Forms;
+using Evmetor.Client.WinApps.POS.SmartPosPro;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
 {

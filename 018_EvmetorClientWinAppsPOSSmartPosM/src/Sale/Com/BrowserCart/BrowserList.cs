@@ -30,6 +30,7 @@ using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Evmetor.Client.WinApps.POS.SmartPosPro;
 
 
 

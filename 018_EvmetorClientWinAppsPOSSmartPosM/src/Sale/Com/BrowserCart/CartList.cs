@@ -38,6 +38,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
+using Evmetor.Client.WinApps.POS.SmartPosPro;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
 {
@@ -590,7 +591,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
 
             // 表格事件
             dg.CurrentRowOffsetVisibleChanged = dg_currentRowOffsetVisibleChanged;
-            dg.AfterCellMouseDownClick = dg_afterCellMouseDownClick;
+            dg.AfterCellMouseDownClick += dg_afterCellMouseDownClick;
             dg.BeforeButtonClick = dg_buttonClick;
             dg.GetCellItemContentHandler = GetCellItemContent;
 

@@ -427,7 +427,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
             dg.GetCellItemContentHandler = GetCellItemContent;
             dg.CellFormatting += new DataGridViewCellFormattingEventHandler(dg_cellFormatting);
             dg.GetCellBorderColorHandler = GetCellBorderColor;
-            dg.AfterCellMouseDownClick = dg_afterCellRightMouseDownClick;
+            dg.AfterCellMouseDownClick += dg_afterCellRightMouseDownClick;
             for (int i = 0; i < columnCount; i++)
             {
                 var wfCol = new DataGridViewRichLabelColumnEx();
@@ -1018,7 +1018,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
 
             //可根据需要设置自定义绘制委托事件
             dg.GetCellItemContentHandler = GetCellleftItemContent;
-            dg.AfterCellMouseDownClick = dg_afterCellMouseDownClick;
+            dg.AfterCellMouseDownClick += dg_afterCellMouseDownClick;
             dg.CellFormatting += dg_cellLeftFormatting;
 
             dg.AfterEc = dg_afterEc;

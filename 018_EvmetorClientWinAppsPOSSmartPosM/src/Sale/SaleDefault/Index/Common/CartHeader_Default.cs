@@ -14,6 +14,7 @@ using System.Linq.Expressions;
 using Evmetor.Client.WinApps.POS.SysBase;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SetCard;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting;
+using Evmetor.Client.WinApps.POS.SmartPosPro;
 
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Common

@@ -4,6 +4,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
     using Microsoft.WinControls.Default.DataGrid;
     using Evmetor.Client.WinApps.POS.Common;
     using Evmetor.Client.WinApps.POS.SmartLog;
+    using Evmetor.Client.WinApps.POS.SmartPosPro;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.AttachProperty;
     using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;

@@ -16,6 +16,7 @@ using EasyConfig.Model;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
 using Microsoft.WinControls.Default.DataGrid;
 using Evmetor.Client.WinApps.POS.SmartPos.Controls;
+using Evmetor.Client.WinApps.POS.SmartPosPro;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Common
 {

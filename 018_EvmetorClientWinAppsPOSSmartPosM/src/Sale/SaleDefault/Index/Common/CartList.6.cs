@@ -92,7 +92,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
 
             #region //设置一些事件
             gridView.GetCellItemContentHandler = this.GetCellItemContent;
-            gridView.AfterCellMouseDownClick = new CustomDataGridViewCellMouseEventHandler(this.dg_afterCellMouseDownClick);
+            gridView.AfterCellMouseDownClick += new CustomDataGridViewCellMouseEventHandler(this.dg_afterCellMouseDownClick);
             gridView.AfterEc = new EventHandler(this.dg_afterEc);
             #endregion 
 

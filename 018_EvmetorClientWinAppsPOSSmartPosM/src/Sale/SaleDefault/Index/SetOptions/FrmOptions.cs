@@ -774,7 +774,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
 
             gridView.CellFormatting += new DataGridViewCellFormattingEventHandler(dgspec_cellFormatting);
 
-            gridView.AfterCellMouseDownClick = dgspec_afterCellRightMouseDownClick;
+            gridView.AfterCellMouseDownClick += dgspec_afterCellRightMouseDownClick;
 
             for (int i = 0; i < columnsCount; i++)
             {
@@ -1365,7 +1365,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
             gridView.CellFormatting += new DataGridViewCellFormattingEventHandler(dgtaste_cellFormatting);
 
             gridView.GetCellBorderColorHandler = GetCellTasteBorderColor;
-            gridView.AfterCellMouseDownClick = dgtaste_afterCellRightMouseDownClick;
+            gridView.AfterCellMouseDownClick += dgtaste_afterCellRightMouseDownClick;
 
             for (int i = 0; i < columnsCount; i++)
             {
@@ -1897,7 +1897,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
             gridView.CellFormatting += new DataGridViewCellFormattingEventHandler(dgmaterial_cellFormatting);
 
             gridView.GetCellBorderColorHandler = GetCellMaterialBorderColor;
-            gridView.AfterCellMouseDownClick = dgmaterial_afterCellRightMouseDownClick;
+            gridView.AfterCellMouseDownClick += dgmaterial_afterCellRightMouseDownClick;
 
             for (int i = 0; i < columnsCount; i++)
             {

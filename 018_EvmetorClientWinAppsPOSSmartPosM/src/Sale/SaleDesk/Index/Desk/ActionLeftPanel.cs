@@ -19,6 +19,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other;
+using Evmetor.Client.WinApps.POS.SmartPosPro;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
 {
