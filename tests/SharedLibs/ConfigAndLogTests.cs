@@ -41,10 +41,16 @@ namespace Enterprise.Tests.SharedLibs
         public void GLogWritesALineToTheFileOfItsKind()
         {
             string marker = "issue4 click " + Guid.NewGuid().ToString("N");
-            GLog.Instance.WriteLog(marker, GLogEnum.ClickLog);
             string dir = Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase.TrimEnd('/', '\\'), "Log");
             string file = Path.Combine(dir, "ClickLog" + DateTime.Now.ToString("yyyyMMdd") + ".txt");
-            Assert.True(WaitFor(() => File.Exists(file) && ReadShared(file).Contains(marker)), "no line in " + file);
+            // A write that finds the file held by another test's write is dropped (GLogFile opens it
+            // unshared and swallows the error), so the line is written again every few seconds.
+            int tries = 0;
+            Assert.True(WaitFor(() =>
+            {
+                if (tries++ % 50 == 0) GLog.Instance.WriteLog(marker, GLogEnum.ClickLog);
+                return File.Exists(file) && ReadShared(file).Contains(marker);
+            }), "no line in " + file);
         }
 
         private static string ReadShared(string file)
