@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using EVMETOR.Renbenor.Util;
 
 namespace EVMETOR.FOOD.Base
 {
@@ -78,6 +80,145 @@ namespace EVMETOR.FOOD.Base
                 return false;
             }
             return GConn.LocalDal.UpdateCashier(branchNo, cashierNo, dtFrom, dtTo);
+        }
+
+        /// <summary>
+        /// 储值卡充值收款(总部储值流水; 离线时没有): payAmount per pay way
+        /// </summary>
+        public DataTable GetValueCardRechargeAccount(string branchNo, string posId, string cashierNo, DateTime dtFrom, DateTime dtTo)
+        {
+            if (!GConn.IsConnectServer)
+            {
+                return null;
+            }
+            return GConn.ServerDal.GetValueCardRechargeAccount(branchNo, posId, cashierNo, dtFrom, dtTo);
+        }
+
+        /// <summary>
+        /// 挂账回款收款(总部付款流水; 离线时没有): payAmount per pay way
+        /// </summary>
+        public DataTable GetGzhkAccount(string branchNo, string cashierNo, DateTime dtFrom, DateTime dtTo)
+        {
+            if (!GConn.IsConnectServer)
+            {
+                return null;
+            }
+            return GConn.ServerDal.GetGzhkAccount(branchNo, cashierNo, dtFrom, dtTo);
+        }
+
+        /// <summary>
+        /// 收银对账单: per till pay way the receipts and amount of sales (A) and returns (B), then the
+        /// stored-value and deposit receipts, gifts and the total (amounts only when isPrintAmt);
+        /// firstSellTime/lastSellTime: the first and last unreconciled payment in the period (the
+        /// period itself when there is none), which the reconciliation then covers.
+        /// </summary>
+        public List<string> AccountReportFromServer(string branchNo, string branchName, string posId, string cashierNo, string cashierName,
+            DateTime dtFrom, DateTime dtTo, int prtLen, string formatMoney, out DateTime firstSellTime, out DateTime lastSellTime, bool isPrintAmt)
+        {
+            firstSellTime = dtFrom;
+            lastSellTime = dtTo;
+            DataTable info = GConn.LocalDal.GetAccountCashierInfo(branchNo, cashierNo, dtFrom, dtTo);
+            if (info != null && info.Rows.Count > 0)
+            {
+                firstSellTime = SIString.TryDateTime(info.Rows[0]["min_date"]) ?? dtFrom;
+                lastSellTime = SIString.TryDateTime(info.Rows[0]["max_date"]) ?? dtTo;
+            }
+            List<string> lines = Header("收银对账单", branchNo, branchName, posId, cashierNo, cashierName, dtFrom, dtTo, prtLen);
+            decimal total = 0;
+            foreach (DataRow pay in GConn.LocalDal.GetPayWayInfo().Rows)
+            {
+                string payWay = SIString.TryStr(pay["pay_way"]).Trim();
+                foreach (string sellWay in new[] { "A", "B" })
+                {
+                    DataTable dt = GConn.LocalDal.GetPayWayAmount(branchNo, cashierNo, payWay, sellWay, dtFrom, dtTo);
+                    if (dt == null || dt.Rows.Count == 0 || SIString.TryInt(dt.Rows[0]["count"]) == 0) continue;
+                    decimal amount = SIString.TryDec(dt.Rows[0]["amount"]);
+                    total += amount;
+                    string name = SIString.TryStr(pay["pay_name"]).Trim() + (sellWay == "B" ? "(退货)" : "");
+                    lines.Add(Row(name, SIString.TryInt(dt.Rows[0]["count"]) + "笔", isPrintAmt ? amount.ToString(formatMoney) : "", prtLen));
+                }
+            }
+            DataTable moy = GConn.LocalDal.GetMOYAmount(branchNo, cashierNo, dtFrom, dtTo);
+            if (moy != null)
+            {
+                foreach (DataRow row in moy.Rows)
+                {
+                    lines.Add(Row(SIString.TryStr(row["memo"]).Trim(), "", isPrintAmt ? SIString.TryDec(row["payAmount"]).ToString(formatMoney) : "", prtLen));
+                }
+            }
+            DataTable give = GConn.LocalDal.GetGiveAccount(branchNo, cashierNo, dtFrom, dtTo);
+            if (give != null && give.Rows.Count > 0 && SIString.TryInt(give.Rows[0]["count"]) > 0)
+            {
+                lines.Add(Row("赠送", SIString.TryInt(give.Rows[0]["count"]) + "笔",
+                    isPrintAmt ? SIString.TryDec(give.Rows[0]["amount"]).ToString(formatMoney) : "", prtLen));
+            }
+            lines.Add(new string('-', prtLen));
+            if (isPrintAmt)
+            {
+                lines.Add(Row("合计", "", total.ToString(formatMoney), prtLen));
+            }
+            return lines;
+        }
+
+        /// <summary>
+        /// 商品对账单: per item (isItemGroup: one line per item at its average price, else one per
+        /// item and price) the quantity and amount sold (amounts only when isPrintAmt).
+        /// </summary>
+        public List<string> ItemAccountStatement(string branchNo, string branchName, string posId, string cashierNo, string cashierName,
+            DateTime dtFrom, DateTime dtTo, string formatMoney, bool isPrintAmt, bool isItemGroup)
+        {
+            int prtLen = EVMETOR.FOOD.Device.PrintInfo.PrtLen;
+            List<string> lines = Header("商品对账单", branchNo, branchName, posId, cashierNo, cashierName, dtFrom, dtTo, prtLen);
+            DataTable dt = GConn.LocalDal.ItemAccountStatement(branchNo, cashierNo, dtFrom, dtTo, isItemGroup);
+            decimal totalQty = 0, totalAmt = 0;
+            foreach (DataRow row in dt.Rows)
+            {
+                decimal qty = SIString.TryDec(row["sale_qnty"]);
+                decimal amt = isItemGroup ? SIString.TryDec(row["sale_amt"]) : qty * SIString.TryDec(row["sale_price"]);
+                totalQty += qty;
+                totalAmt += amt;
+                string name = SIString.TryStr(row["item_name"]).Trim();
+                lines.Add(Row(name == "" ? SIString.TryStr(row["item_no"]).Trim() : name, qty.ToString("0.##"),
+                    isPrintAmt ? amt.ToString(formatMoney) : "", prtLen));
+            }
+            lines.Add(new string('-', prtLen));
+            lines.Add(Row("合计", totalQty.ToString("0.##"), isPrintAmt ? totalAmt.ToString(formatMoney) : "", prtLen));
+            return lines;
+        }
+
+        private static List<string> Header(string title, string branchNo, string branchName, string posId, string cashierNo, string cashierName,
+            DateTime dtFrom, DateTime dtTo, int prtLen)
+        {
+            int pad = Math.Max(0, (prtLen - Width(title)) / 2);
+            return new List<string>
+            {
+                new string(' ', pad) + title,
+                "门店:" + branchNo + " " + branchName,
+                "机号:" + posId + "  收银员:" + cashierNo + " " + cashierName,
+                "开始:" + dtFrom.ToString("yyyy-MM-dd HH:mm:ss"),
+                "结束:" + dtTo.ToString("yyyy-MM-dd HH:mm:ss"),
+                new string('-', prtLen)
+            };
+        }
+
+        /// <summary>
+        /// One statement line: the name on the left, the count and amount right-aligned, on the
+        /// paper width counted in bytes (a Chinese character takes two).
+        /// </summary>
+        private static string Row(string name, string count, string amount, int prtLen)
+        {
+            string right = (count.Length > 0 ? count.PadLeft(8) : "") + (amount.Length > 0 ? amount.PadLeft(12) : "");
+            return name + new string(' ', Math.Max(1, prtLen - Width(name) - right.Length)) + right;
+        }
+
+        private static int Width(string text)
+        {
+            int width = 0;
+            foreach (char c in text)
+            {
+                width += c > 0x7F ? 2 : 1;
+            }
+            return width;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace EVMETOR.FOOD.Client
             this.timerIdle = new System.Windows.Forms.Timer(this.components);
             this.tblMain = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
             this.tblTop = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
-            this.ucWinStatus = new EVMETOR.FOOD.Client.UControls.UCWinStatus2();
+            this.ucWinStatus = new EVMETOR.Renbenor.Client.UControls.UCWinStatus2();
             this.plTopLeft = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.lbDemo = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucMode = new EVMETOR.FOOD.Client.UControls.UCModelList();
@@ -35,10 +35,10 @@ namespace EVMETOR.FOOD.Client
             this.tpMain = new EVMETOR.Renbenor.ExControls.TabControlEx();
             this.tpFlow = new System.Windows.Forms.TabPage();
             this.tbMainTab = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
-            this.ucAlert = new EVMETOR.FOOD.Client.UControls.UCOtherFunc();
+            this.ucAlert = new EVMETOR.Renbenor.Client.UControls.UCOtherFunc();
             this.plFlow = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
-            this.ucFunc = new EVMETOR.FOOD.Client.UControls.UCOtherFunc();
-            this.ucMenu = new EVMETOR.FOOD.Client.UControls.UCMenuList();
+            this.ucFunc = new EVMETOR.Renbenor.Client.UControls.UCOtherFunc();
+            this.ucMenu = new EVMETOR.Renbenor.Client.UControls.UCMenuList();
             this.tblMain.SuspendLayout();
             this.tblTop.SuspendLayout();
             this.plTopLeft.SuspendLayout();
@@ -378,11 +378,11 @@ namespace EVMETOR.FOOD.Client
         private EVMETOR.Win.Controls.LabelEx lbCompay;
         private System.Windows.Forms.Timer timerIdle;
         private EVMETOR.Win.Controls.LabelEx lbDemo;
-        private EVMETOR.FOOD.Client.UControls.UCOtherFunc ucFunc;
-        private EVMETOR.FOOD.Client.UControls.UCOtherFunc ucAlert;
+        private EVMETOR.Renbenor.Client.UControls.UCOtherFunc ucFunc;
+        private EVMETOR.Renbenor.Client.UControls.UCOtherFunc ucAlert;
         private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tbMainTab;
         private EVMETOR.FOOD.Client.UControls.UCModelList ucMode;
-        private EVMETOR.FOOD.Client.UControls.UCWinStatus2 ucWinStatus;
-        private EVMETOR.FOOD.Client.UControls.UCMenuList ucMenu;
+        private EVMETOR.Renbenor.Client.UControls.UCWinStatus2 ucWinStatus;
+        private EVMETOR.Renbenor.Client.UControls.UCMenuList ucMenu;
     }
 }

@@ -30,6 +30,7 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
 using FrmMain = EVMETOR.Renbenor.Client.POS.FrmMain;
+using FrmVipChoose = EVMETOR.FOOD.Client.Modules.FrmVipChoose;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
@@ -37,7 +38,7 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.VIP;
-namespace EVMETOR.FOOD.Client.Modules {
+namespace EVMETOR.Renbenor.Client.Modules {
     public class FrmValueCardRecharge : FrmPopup {
         FrmMain _frmMain;
         public FrmValueCardRecharge(string cardID)

@@ -17,6 +17,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Model;
 using SIPinYinHelper = EVMETOR.Client.Common.ChinesePinYinHelper;
 using t_bd_branch_info = EVMETOR.Renbenor.Model.t_bd_branch_info;
+using FrmValueCardRecharge = EVMETOR.Renbenor.Client.Modules.FrmValueCardRecharge;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -1,4 +1,3 @@
-using PayOperForAllDisBll = EVMETOR.FOOD.Client.Pos.PayOperForAllDisBll;
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using System.Data;

@@ -15,6 +15,17 @@ namespace EVMETOR.Renbenor.Client.POS
         public TradeStatus trade_status { get; private set; }
 
         public FrmWait(PayInfo payInfo)
+            : this(payInfo.order_title)
+        {
+        }
+
+        /// <summary>line B's till (054 PayInfo)</summary>
+        public FrmWait(EVMETOR.FOOD.Base.PayInfo payInfo)
+            : this(payInfo.order_title)
+        {
+        }
+
+        private FrmWait(string orderTitle)
         {
             trade_status = TradeStatus.WAIT_BUYER_PAY;
             Text = "等待买家付款";
@@ -24,7 +35,7 @@ namespace EVMETOR.Renbenor.Client.POS
             ClientSize = new Size(360, 130);
             Controls.Add(new Label
             {
-                Text = "等待买家付款：" + payInfo.order_title + "\r\n顾客付款完成后按“已付款”。",
+                Text = "等待买家付款：" + orderTitle + "\r\n顾客付款完成后按“已付款”。",
                 Location = new Point(12, 12),
                 Size = new Size(336, 60)
             });

@@ -17,7 +17,7 @@ using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Util;
 using System;
 
-namespace EVMETOR.FOOD.Client.Pos
+namespace EVMETOR.Renbenor.Client.POS
 {
     /// <summary>
     /// Applies a whole-order discount or negotiated total to the main form's sale lines, and

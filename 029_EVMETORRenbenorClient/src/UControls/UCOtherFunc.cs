@@ -48,7 +48,7 @@ namespace EVMETOR.Renbenor.Client.UControls
         /// <summary>
         /// 其他功能: one link per function, named by its FuncName.
         /// </summary>
-        public void SetOtherFunc(List<FuncMode> listFunc)
+        public void SetOtherFunc(IEnumerable<FuncMode> listFunc)
         {
             this.pnlList.Controls.Clear();
             if (listFunc == null) return;
@@ -61,7 +61,7 @@ namespace EVMETOR.Renbenor.Client.UControls
         /// <summary>
         /// 每日提醒: one link per alert, "name(count)", each opening the alert function.
         /// </summary>
-        public void SetAlertFunc(List<AlertEntity> listAlert, FuncMode alertFunc)
+        public void SetAlertFunc(IEnumerable<AlertEntity> listAlert, FuncMode alertFunc)
         {
             this.pnlList.Controls.Clear();
             if (listAlert == null) return;

@@ -13,6 +13,7 @@ using EVMETOR.Renbenor.Model.Pos.Enums;
 
 namespace EVMETOR.FOOD.Client.Pos
 {
+    using FrmWait = EVMETOR.Renbenor.Client.POS.FrmWait;
     public partial class FrmPayBarCode : FrmChild
     {
         private decimal _returnMoney = 0;

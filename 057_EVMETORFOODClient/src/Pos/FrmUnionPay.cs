@@ -8,6 +8,7 @@ using System;
 using System.Windows.Forms;
 
 namespace EVMETOR.FOOD.Client.Pos {
+    using t_bd_payment_info = EVMETOR.FOOD.Base.t_bd_payment_info;
     /// <summary>
     /// Form:下柜付款-银联
     /// </summary>

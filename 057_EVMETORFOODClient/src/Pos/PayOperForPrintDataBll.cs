@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
+using fyiReporting.RdlViewer;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;
 using EVMETOR.Renbenor.Model.Pos.Device;

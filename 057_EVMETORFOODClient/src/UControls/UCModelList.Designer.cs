@@ -27,12 +27,12 @@ namespace EVMETOR.FOOD.Client.UControls
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCModelList));
             this.tbMain = new EVMETOR.Renbenor.ExControls.TableLayoutPanelEx(this.components);
-            this.ucModelSale = new EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel();
-            this.ucModelWsm = new EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel();
-            this.ucModelVip = new EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel();
-            this.ucModelStm = new EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel();
-            this.ucModelDcm = new EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel();
-            this.ucModelSys = new EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel();
+            this.ucModelSale = new EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCModel();
+            this.ucModelWsm = new EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCModel();
+            this.ucModelVip = new EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCModel();
+            this.ucModelStm = new EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCModel();
+            this.ucModelDcm = new EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCModel();
+            this.ucModelSys = new EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCModel();
             this.tbMain.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -162,11 +162,11 @@ namespace EVMETOR.FOOD.Client.UControls
         #endregion
 
         private EVMETOR.Renbenor.ExControls.TableLayoutPanelEx tbMain;
-        private EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel ucModelSale;
-        private EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel ucModelWsm;
-        private EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel ucModelVip;
-        private EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel ucModelStm;
-        private EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel ucModelDcm;
-        private EVMETOR.FOOD.Client.UControls.FlowDiagram.UCModel ucModelSys;
+        private EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCModel ucModelSale;
+        private EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCModel ucModelWsm;
+        private EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCModel ucModelVip;
+        private EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCModel ucModelStm;
+        private EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCModel ucModelDcm;
+        private EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCModel ucModelSys;
     }
 }

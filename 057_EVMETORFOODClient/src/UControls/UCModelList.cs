@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Client.UControls.FlowDiagram;
+using EVMETOR.Renbenor.Client.UControls.FlowDiagram;
 
 namespace EVMETOR.FOOD.Client.UControls
 {

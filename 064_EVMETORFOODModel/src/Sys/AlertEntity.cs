@@ -1,12 +1,11 @@
 namespace EVMETOR.FOOD.Model.Sys
 {
     /// <summary>
-    /// Plain holder with no BaseEntity; AlertNum is a non-nullable int, so it reads 0 until set.
+    /// The same alert row as line A's (033 EVMETOR.Renbenor.Model.Sys.AlertEntity: MenuID,
+    /// AlertName, AlertNum), joined by deriving from it so line B's alert lists go to the shared
+    /// main-form controls (029 UCOtherFunc).
     /// </summary>
-    public class AlertEntity
+    public class AlertEntity : EVMETOR.Renbenor.Model.Sys.AlertEntity
     {
-        public string MenuID { get; set; }
-        public string AlertName { get; set; }
-        public int AlertNum { get; set; }
     }
 }

@@ -989,7 +989,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             }
 
 
-            new EVMETOR.FOOD.Client.Modules.FrmValueCardRecharge()
+            new EVMETOR.Renbenor.Client.Modules.FrmValueCardRecharge()
             {
                 // The current operator's id goes to the top-up form.
                 IfPrint = Global.GVip.IsRechargeIfPrint,

@@ -284,7 +284,11 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         /// <summary>
         /// 交易所在服务器处理中
         /// </summary>
-        TRADE_BUSY = 5
+        TRADE_BUSY = 5,
+        /// <summary>
+        /// 支付成功（line B's name of TRADE_SUCCESS）
+        /// </summary>
+        支付成功 = TRADE_SUCCESS
 
     }
 
