@@ -250,7 +250,7 @@ namespace EVMETOR.FOOD.Client
             this.tpMain.TabIndex = 1;
             this.tpMain.DoubleClick += new System.EventHandler(this.tpMain_DoubleClick);
             this.tpMain.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tpMain_KeyDown);
-            this.tpMain.ClosingTabPage += new EVMETOR.Renbenor.ExControls.ClosingTabPageEventHandler(this.tpMain_ClosingTabPage);
+            this.tpMain.ClosingTabPage += new EVMETOR.ExControls.ClosingTabPageEventHandler(this.tpMain_ClosingTabPage);
             // 
             // tpFlow
             // 

@@ -2,6 +2,8 @@ using System;
 using FrmSysDogReg = EVMETOR.Renbenor.Client.Modules.FrmSysDogReg;
 using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
+using FrmAbout = EVMETOR.Renbenor.Client.FormCommon.FrmAbout;
+using FrmOnline = EVMETOR.Renbenor.Client.FrmOnline;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
@@ -213,11 +215,11 @@ namespace EVMETOR.FOOD.Client
                     modelName += "-库存管理";
                     break;
                 case "8000"://连锁管理
-                    plMode = new UControls.FlowDiagram.UCFlowForDcm();
+                    plMode = new EVMETOR.Renbenor.Client.UControls.FlowDiagram.UCFlowForDcm();
                     modelName += "-连锁配送";
                     break;
                 case "B000"://系统管理
-                    plMode = new UControl.FlowDiagram.UCFlowForSys();
+                    plMode = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFlowForSys();
                     modelName += "-门店管理";
                     break;
                 case "5000"://团购管理
@@ -225,7 +227,7 @@ namespace EVMETOR.FOOD.Client
                     modelName += "-批发团购";
                     break;
                 default:
-                    plMode = new UControl.FlowDiagram.UCFlowForMivotor();
+                    plMode = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFlowForMivotor();
                     modelName += "-门店销售";
                     break;
             }
