@@ -72,6 +72,31 @@ namespace EVMETOR.Client.Common
         public int IsTestMobilePayCnt { get; set; }
 
         /// <summary>
+        /// 电子发票:前台结算支付开发票("1" 开启; 总部后台【电子发票】设置)
+        /// </summary>
+        public string fp_iseinvoice { get; set; }
+
+        /// <summary>
+        /// 电子发票:门店开票类型("1" 零售)
+        /// </summary>
+        public string fp_trade_type { get; set; }
+
+        /// <summary>
+        /// 电子发票:有效天数
+        /// </summary>
+        public int fp_einvoicedays { get; set; }
+
+        /// <summary>
+        /// 电子发票:增值税率
+        /// </summary>
+        public decimal fp_einvoicetax { get; set; }
+
+        /// <summary>
+        /// 电子发票:签约号(商户号)
+        /// </summary>
+        public string fp_merchant_no { get; set; }
+
+        /// <summary>
         /// 自助点餐:监控CPU、内存使用情况
         /// </summary>
         public bool AutoOrderComputerUseInfoMonitor { get; set; }

@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
+using EVMETOR.Mobile.Common;
 using EVMETOR.MobileShop.Service;
 using EVMETOR.PGSQLServer;
 using EVMETOR.PGSwitch.Preparation;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using DataProviderFactory = EVMETOR.MobileShop.Common.DataProviderFactory;
@@ -45,7 +47,9 @@ namespace Enterprise.Tests.Middleware
         [Fact]
         public void BookingKeepsTheTableUntilCancelled()
         {
-            var service = new ReservationService();
+            // The pads' ReservationController takes the service from the factory.
+            MobileConfig.Current.SetupProduct = ProductCodes.NORVANIX;
+            var service = ServiceFactory.CreateService<IReservationService>();
             var day = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
 
             var result = service.ReservationNew("pad-1", "A1", day, "2", "张三", "13800000000", "4", "18:30", "60", null, "7001", "靠窗");

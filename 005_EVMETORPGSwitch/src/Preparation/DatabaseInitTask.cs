@@ -976,6 +976,9 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                         )");
                     }
 
+                    // The pay mode flags that PayModeMap also reads (commission, acting collection, system pay mode).
+                    db.Execute("alter table selrofen_bt_paymode add column if not exists ch_commissionflag char(1) null, add column if not exists ch_actingcollectflag char(1) null, add column if not exists isSysPattern char(1) null");
+
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_bt_bustype'");
                     if (recordCount == 0)
                     {

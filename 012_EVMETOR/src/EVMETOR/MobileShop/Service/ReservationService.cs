@@ -14,6 +14,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
+using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
+using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
 
 namespace EVMETOR.MobileShop.Service
 {
@@ -53,6 +55,7 @@ namespace EVMETOR.MobileShop.Service
     /// <summary>
     /// 预定业务逻辑
     /// </summary>
+    [ProductFlag(ProductCodes.NORVANIX)]
     public class ReservationService : JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface.IReservationService, JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface.IBaseBusiness
     {
         protected EVMETOR.Core.Data.IDatabaseHelper _dbHelper;
