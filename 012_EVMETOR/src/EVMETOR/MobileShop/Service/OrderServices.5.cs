@@ -141,10 +141,12 @@ namespace EVMETOR.MobileShop.Service
 							{
 								GetNormalOrderDishesForPriceYH(x.OrderDishes).ToList().ForEach(d =>
 								{
-									// Type 2 overwrites the discount on every eligible dish,
-									// including ones already member-priced, and marks them as
-									// member-handled.
-									d.IntDiscount = discountP.Discount;
+									// Type 2 gives every eligible dish, including ones already
+									// member-priced, the plan's discount of its dish type and marks
+									// it member-handled; a dish whose type the plan lacks is left.
+									var typeDiscount = discountP.FirstOrDefault(s => s.DishTypeNO == d.Dish.ChTypeno);
+									if (typeDiscount == null) return;
+									d.IntDiscount = typeDiscount.Discount;
 									d.ChSpecialflagM = "Y";
 								});
 							});
@@ -245,7 +247,9 @@ namespace EVMETOR.MobileShop.Service
 							{
 								GetNormalOrderDishesForPriceYH(x.OrderDishes).ToList().ForEach(d =>
 								{
-									d.IntDiscount = discountP.Discount;
+									var typeDiscount = discountP.FirstOrDefault(s => s.DishTypeNO == d.Dish.ChTypeno);
+									if (typeDiscount == null) return;
+									d.IntDiscount = typeDiscount.Discount;
 									d.ChSpecialflagM = "Y";
 								});
 							});

@@ -84,6 +84,16 @@ namespace JalviNo.Dinner.MobileShop.ClientMiddleware
         }
 
         /// <summary>
+        /// 门店的营业模式(selrofen_sys_parameter 的 wct_shopmode: 0 微门售货, 1 扫码点餐即先下单再结账; 未设为 0),
+        /// 各设备同一模式
+        /// </summary>
+        public string CurrentShopMode(string uuid)
+        {
+            var mode = DataProviderFactory.CreateDataProvider().ExecuteQueryAsSingle("select vch_value from selrofen_sys_parameter where vch_parameter = 'wct_shopmode'", CommandType.Text, null);
+            return mode == null || mode == DBNull.Value || string.IsNullOrWhiteSpace(mode.ToString()) ? "0" : mode.ToString().Trim();
+        }
+
+        /// <summary>
         /// 刷新服务端窗口的设备列表
         /// </summary>
         public void RefashGrid()
