@@ -40,7 +40,9 @@ namespace Enterprise.Tests.Middleware
                 db.Execute("insert into t_bt_wct_queuing_num_tabletype_set (ch_tableTypeNo, ch_goodsTitle, int_minPreson, int_maxPreson) values ('02', 'b', 3, 6)");
             }
             NORVANIXHelper.MemberQuery = phone => "null";
-            IQueuingNumServices service = new QueuingNumServices();
+            // The pads' QueuingNumController takes the service from the factory.
+            MobileConfig.Current.SetupProduct = ProductCodes.NORVANIX;
+            IQueuingNumServices service = ServiceFactory.CreateService<IQueuingNumServices>();
 
             var taken = service.TakeQueuing("pad-1", "13800000000", "", "4");
 

@@ -21,9 +21,12 @@ using System.Data;
 using System.Data.Common;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
+using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
 
 namespace EVMETOR.MobileShop.Service
 {
+    [ProductFlag(ProductCodes.NORVANIX)]
     public class QueuingNumServices : IQueuingNumServices, IBaseBusiness
     {
         protected IDatabaseHelper _dbHelper;
