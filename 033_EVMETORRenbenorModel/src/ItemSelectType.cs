@@ -37,6 +37,11 @@ namespace EVMETOR.Renbenor.Model
         SelCls = ItemCls,
         SelBrand = ItemBrand,
         SelSupcust = ItemSupcust,
+        // 盘点下传（盘点基础设置）的写法：全部、类别、品牌，及库存大于零的商品
+        STP_NORMAL = ItemAll,
+        STP_ITEM_ANY_CLS = ItemCls,
+        STP_ITEM_BRAND = ItemBrand,
+        STP_GREATERTHANZERO = 5,
     }
 
 }

@@ -49,6 +49,7 @@ namespace EVMETOR.Renbenor.Model
         LETTER = String,
         TypeString = String,
         ddtString = String,
+        Strings = String,
         Number = Integer
     }
 }

@@ -29,6 +29,10 @@ namespace EVMETOR.Renbenor.Model
         Restaurant = 7,
         UMP_SIM = 8,
         XMB = 9,
-        硕思百货企业版 = 10
+        硕思百货企业版 = 10,
+        /// <summary>
+        /// 加盟版：审核销售单时取促销优惠
+        /// </summary>
+        Franchisor = 11
     }
 }

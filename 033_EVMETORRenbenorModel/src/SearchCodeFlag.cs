@@ -323,6 +323,19 @@ namespace EVMETOR.Renbenor.Model
         InVipName = VipName,
         InVipStartDate = BeginDate,
         InVipEndDate = EndDate,
+        /// <summary>
+        /// 会员扩展属性 1-10（vip_pro_code1..10）
+        /// </summary>
+        VipProperty1 = VipSpe1,
+        VipProperty2 = VipSpe2,
+        VipProperty3 = VipSpe3,
+        VipProperty4 = VipSpe4,
+        VipProperty5 = VipSpe5,
+        VipProperty6 = VipSpe6,
+        VipProperty7 = VipSpe7,
+        VipProperty8 = VipSpe8,
+        VipProperty9 = VipSpe9,
+        VipProperty10 = VipSpe10,
 
         // 报表窗体（Modules/Rpt）的写法：按查询框所查的类别取上面对应的值（几个名字用“|”合写时取同一值）
         All = Opertor,

@@ -30,6 +30,19 @@ namespace EVMETOR.Renbenor.Model
         JDSM=15,
         SGSS =16,
         EDU = 17,
-        MILK=18
+        MILK=18,
+        /// <summary>
+        /// 会员资料页面的行业版本名：各取其行业资料页
+        /// </summary>
+        SheHuaQiYongBan = HZYP,
+        MeiFaYongBan = MYYP,
+        MenZhenYongBan = SPWJ,
+        BanJieShangPinYongBan = BJSP,
+        NvZhuangYongBan = NZYP,
+        /// <summary>
+        /// 无行业资料页的版本
+        /// </summary>
+        ShangChang = Standard,
+        driver = EDU
     }
 }

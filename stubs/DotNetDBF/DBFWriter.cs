@@ -8,6 +8,16 @@ using System.Text;
 
 namespace DotNetDBF
 {
+    /// <summary>字段类型（dBASE 类型字母）</summary>
+    public enum NativeDbType : byte
+    {
+        Char = (byte)'C',
+        Date = (byte)'D',
+        Float = (byte)'F',
+        Logical = (byte)'L',
+        Numeric = (byte)'N'
+    }
+
     public class DBFField
     {
         public DBFField() { }
@@ -18,6 +28,11 @@ namespace DotNetDBF
             DataType = dataType;
             FieldLength = fieldLength;
             DecimalCount = decimalCount;
+        }
+
+        public DBFField(string name, NativeDbType dataType, int fieldLength, int decimalCount = 0)
+            : this(name, (char)dataType, fieldLength, decimalCount)
+        {
         }
 
         public string Name { get; set; }

@@ -403,8 +403,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         private List<object> SetExtendGridColumns()
         {
             List<object> columns = new List<object>();
-            columns.Add(new ExControls.DataColumnParm("property_name", "属性名"));
-            columns.Add(new ExControls.DataColumnParm("property_value", "属性值"));
+            columns.Add(new EVMETOR.ExControls.DataColumnParm("property_name", "属性名"));
+            columns.Add(new EVMETOR.ExControls.DataColumnParm("property_value", "属性值"));
             return columns;
         }
 

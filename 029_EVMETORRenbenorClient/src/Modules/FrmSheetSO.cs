@@ -6,6 +6,8 @@ using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using FrmAtoncePay = EVMETOR.FOOD.Client.Modules.FrmAtoncePay;
+using FrmDctBySheet = EVMETOR.FOOD.Client.Modules.FrmDctBySheet;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -119,9 +119,17 @@ namespace EVMETOR.Renbenor.DAL
         /// </summary>
         public DataTable GetItemInfoByPDBas(string pdSheetNo, string branchNo, t_bd_item_info_select selectModel)
         {
+            // 盘点范围：类别（含下级）、品牌，或库存大于零的商品
+            if (selectModel.SelectType == ItemSelectType.STP_ITEM_ANY_CLS)
+                selectModel.LastWhereSql = " and i.item_clsno like @sel_value + '%' ";
+            else if (selectModel.SelectType == ItemSelectType.STP_ITEM_BRAND)
+                selectModel.LastWhereSql = " and i.item_brand = @sel_value ";
+            else if (selectModel.SelectType == ItemSelectType.STP_GREATERTHANZERO)
+                selectModel.LastWhereSql = " and s.stock_qty > 0 ";
             return QueryItems(PriceColumns + ", " + StockColumns, BranchPriceJoin + StockJoin.Replace("left join", "inner join"), string.Empty, selectModel,
                 new SqlParameter("@branch_no", (branchNo ?? string.Empty).Trim()),
-                new SqlParameter("@stock_no", StockOf(branchNo)));
+                new SqlParameter("@stock_no", StockOf(branchNo)),
+                new SqlParameter("@sel_value", (selectModel.StrSelect ?? string.Empty).Trim()));
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
