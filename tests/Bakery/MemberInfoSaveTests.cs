@@ -36,14 +36,17 @@ namespace Enterprise.Tests.Bakery
             return (T)typeof(FrmMemberInfo).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
-        /// <summary>Presses Save and returns the texts of the message boxes it shows (each closed).</summary>
-        private static string PressSave(FrmMemberInfo form)
+        /// <summary>
+        /// Opens the form new, fills ID, card number and name, presses Save and returns the texts
+        /// of the message boxes shown meanwhile (each closed).
+        /// </summary>
+        private static string SaveNew(string cardId, string cardNo, string name)
         {
             string shown = string.Empty;
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is FrmMemberInfo) && f.Visible);
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is FrmMemberInfo) && f.Visible && f.Modal);
                 if (box != null)
                 {
                     FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -54,27 +57,21 @@ namespace Enterprise.Tests.Bakery
             timer.Start();
             try
             {
-                typeof(FrmMemberInfo).GetMethod("btnSave_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                using (var form = new FrmMemberInfo(string.Empty, new FuncMode { FuncFrm = "FrmMemberList", GrantOpen = true, GrantEdit = true }))
+                {
+                    form.Show();
+                    Field<UCTextView>(form, "ucVipId").Value = cardId;
+                    Field<UCTextView>(form, "ucCardNum").Value = cardNo;
+                    Field<TextBoxEx>(form, "ucVipName").Text = name;
+                    typeof(FrmMemberInfo).GetMethod("btnSave_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                    form.Hide();
+                }
             }
             finally
             {
                 timer.Dispose();
             }
             return shown;
-        }
-
-        private static string SaveNew(string cardId, string cardNo, string name)
-        {
-            using (var form = new FrmMemberInfo(string.Empty, new FuncMode { FuncFrm = "FrmMemberList", GrantOpen = true, GrantEdit = true }))
-            {
-                form.Show();
-                Field<UCTextView>(form, "ucVipId").Value = cardId;
-                Field<UCTextView>(form, "ucCardNum").Value = cardNo;
-                Field<TextBoxEx>(form, "ucVipName").Text = name;
-                string shown = PressSave(form);
-                form.Close();
-                return shown;
-            }
         }
 
         [Fact]

@@ -207,6 +207,15 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
         }
 
         /// <summary>
+        /// 操作员某一功能的权限行(t_sys_oper_grant)
+        /// </summary>
+        public DataTable GetSysOperGrant(string operId, string funcId)
+        {
+            return DBHelper.GetData("select * from t_sys_oper_grant where oper_id = @oper_id and func_id = @func_id",
+                new SqlParameter("@oper_id", operId), new SqlParameter("@func_id", funcId));
+        }
+
+        /// <summary>
         /// 设置操作员密码
         /// </summary>
         /// <param name="operId"></param>
