@@ -121,7 +121,7 @@ namespace EVMETOR.Renbenor.DAL
         {
             // 盘点范围：类别（含下级）、品牌，或库存大于零的商品
             if (selectModel.SelectType == ItemSelectType.STP_ITEM_ANY_CLS)
-                selectModel.LastWhereSql = " and i.item_clsno like @sel_value + '%' ";
+                selectModel.LastWhereSql = " and i.item_clsno like @sel_like ";
             else if (selectModel.SelectType == ItemSelectType.STP_ITEM_BRAND)
                 selectModel.LastWhereSql = " and i.item_brand = @sel_value ";
             else if (selectModel.SelectType == ItemSelectType.STP_GREATERTHANZERO)
@@ -129,7 +129,8 @@ namespace EVMETOR.Renbenor.DAL
             return QueryItems(PriceColumns + ", " + StockColumns, BranchPriceJoin + StockJoin.Replace("left join", "inner join"), string.Empty, selectModel,
                 new SqlParameter("@branch_no", (branchNo ?? string.Empty).Trim()),
                 new SqlParameter("@stock_no", StockOf(branchNo)),
-                new SqlParameter("@sel_value", (selectModel.StrSelect ?? string.Empty).Trim()));
+                new SqlParameter("@sel_value", (selectModel.StrSelect ?? string.Empty).Trim()),
+                new SqlParameter("@sel_like", (selectModel.StrSelect ?? string.Empty).Trim() + "%"));
         }
 
         /// <summary>
