@@ -419,6 +419,14 @@ namespace EVMETOR.ExControls
             _isStatus = isStatus;
             _statusText = statusText;
         }
+        /// <summary>
+        /// The form called with named arguments (enGlobalFormatType, enPriceGrantType, enEditStatus):
+        /// a visible column, read-only when enEditStatus is false.
+        /// </summary>
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, PriceGrantType enPriceGrantType = default(PriceGrantType), GlobalFormatType enGlobalFormatType = default(GlobalFormatType), bool enEditStatus = true)
+            : this(columnName, headText, width, direction, false, enGlobalFormatType, enPriceGrantType, true, !enEditStatus)
+        {
+        }
         public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isVisiable, bool isReadonly, bool isCalculateColumn, string calculateMethod, bool enabled)
             : this(columnName, headText, width, direction, isSum, formatType, priceGrantType, isVisiable, isReadonly, isCalculateColumn, calculateMethod)
         {

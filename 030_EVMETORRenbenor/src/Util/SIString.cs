@@ -36,6 +36,14 @@ namespace EVMETOR.Renbenor.Util
             return Convert.ToInt32(obj);
         }
 
+        /// <summary>
+        /// 数值转为 decimal（退货单新行的初值用）
+        /// </summary>
+        public static decimal ToDecimal(this object obj)
+        {
+            return Convert.ToDecimal(obj);
+        }
+
         public static decimal TryDec(this object obj, decimal defValue = 0m)
         {
             decimal result;

@@ -539,6 +539,14 @@ namespace EVMETOR.FOOD.Client.FormBase
         }
 
         /// <summary>
+        /// The price-change sheet's name for InputSameItem.
+        /// </summary>
+        protected bool FindSameItem(string itemNo, int rowIndex, ref string msg)
+        {
+            return FindSameValue(itemNo, rowIndex, ref msg, "item_no");
+        }
+
+        /// <summary>
         /// False, with the message, when another row holds the item's sub code.
         /// </summary>
         protected bool FindSameItemSubNo(string itemSubNo, int rowIndex, ref string msg)

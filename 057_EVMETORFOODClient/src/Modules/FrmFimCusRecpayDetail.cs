@@ -1,4 +1,7 @@
 using System;
+using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
+using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
+using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Util;

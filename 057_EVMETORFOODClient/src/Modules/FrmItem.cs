@@ -127,18 +127,18 @@ namespace EVMETOR.FOOD.Client.Modules
         private TextBoxEx textBoxEx1;
         private LabelEx labelEx23;
         private CheckBoxEx chkVipFlag;
-        private UControls.UCCombList ucComb1;
+        private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb1;
         private UControls.UCTextView ucText1;
         private UControls.UCTextView ucText6;
-        private UControls.UCCombList ucComb6;
-        private UControls.UCCombList ucComb5;
+        private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb6;
+        private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb5;
         private UControls.UCTextView ucText5;
         private UControls.UCTextView ucText4;
-        private UControls.UCCombList ucComb4;
-        private UControls.UCCombList ucComb3;
+        private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb4;
+        private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb3;
         private UControls.UCTextView ucText3;
         private UControls.UCTextView ucText2;
-        private UControls.UCCombList ucComb2;
+        private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb2;
         private ButtonEx btnSaveAndNew;
         private ComboBoxEx cmbMeasureFlag;
         private LabelEx labelEx9;
@@ -279,7 +279,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 }
                 else
                 {
-                    UControls.UCCombList ucCombList = ctrl as UControls.UCCombList;
+                    EVMETOR.Renbenor.Client.UControls.UCCombList ucCombList = ctrl as EVMETOR.Renbenor.Client.UControls.UCCombList;
                     if (ucCombList != null && ucCombList.Name.Equals(string.Format("ucComb{0}", index)))
                     {
                         ucCombList.Title = title;
@@ -483,7 +483,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 }
                 else
                 {
-                    UControls.UCCombList ucCombList = ctrl as UControls.UCCombList;
+                    EVMETOR.Renbenor.Client.UControls.UCCombList ucCombList = ctrl as EVMETOR.Renbenor.Client.UControls.UCCombList;
                     if (ucCombList != null)
                     {
                         if (ucCombList.Tag == null || ucCombList.Tag.ToString() == "") continue;
@@ -1002,7 +1002,7 @@ namespace EVMETOR.FOOD.Client.Modules
             foreach (Control ctrl in this.gbDefine.Controls)
             {
                 if (!ctrl.Visible) continue;
-                UControls.UCCombList ucComb = ctrl as UControls.UCCombList;
+                EVMETOR.Renbenor.Client.UControls.UCCombList ucComb = ctrl as EVMETOR.Renbenor.Client.UControls.UCCombList;
                 if (ucComb != null)
                 {
                     if (string.IsNullOrEmpty(ucComb.Value)) continue;
@@ -1051,7 +1051,7 @@ namespace EVMETOR.FOOD.Client.Modules
                         foreach (Control ctrl in mControl.Controls)
                         {
                             if (!ctrl.Visible) continue;
-                            UControls.UCCombList ucComb = ctrl as UControls.UCCombList;
+                            EVMETOR.Renbenor.Client.UControls.UCCombList ucComb = ctrl as EVMETOR.Renbenor.Client.UControls.UCCombList;
                             if (ucComb != null)
                             {
                                 if (string.IsNullOrEmpty(ucComb.Value)) continue;
@@ -1228,16 +1228,16 @@ namespace EVMETOR.FOOD.Client.Modules
             this.cmbCombSta = new ComboBoxEx(this.components);
             this.gbDefine = new GroupBoxEx(this.components);
             this.ucText6 = new UControls.UCTextView();
-            this.ucComb6 = new UControls.UCCombList();
-            this.ucComb5 = new UControls.UCCombList();
+            this.ucComb6 = new EVMETOR.Renbenor.Client.UControls.UCCombList();
+            this.ucComb5 = new EVMETOR.Renbenor.Client.UControls.UCCombList();
             this.ucText5 = new UControls.UCTextView();
             this.ucText4 = new UControls.UCTextView();
-            this.ucComb4 = new UControls.UCCombList();
-            this.ucComb3 = new UControls.UCCombList();
+            this.ucComb4 = new EVMETOR.Renbenor.Client.UControls.UCCombList();
+            this.ucComb3 = new EVMETOR.Renbenor.Client.UControls.UCCombList();
             this.ucText3 = new UControls.UCTextView();
             this.ucText2 = new UControls.UCTextView();
-            this.ucComb2 = new UControls.UCCombList();
-            this.ucComb1 = new UControls.UCCombList();
+            this.ucComb2 = new EVMETOR.Renbenor.Client.UControls.UCCombList();
+            this.ucComb1 = new EVMETOR.Renbenor.Client.UControls.UCCombList();
             this.ucText1 = new UControls.UCTextView();
             this.chkEngift = new CheckBoxEx(this.components);
             this.chkEndis = new CheckBoxEx(this.components);
@@ -1769,7 +1769,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             // ucComb6
             // 
-            this.ucComb6.CombFlag = CombListFlag.None;
+            this.ucComb6.CombFlag = EVMETOR.Renbenor.Model.CombListFlag.None;
             this.ucComb6.CtlWidth = 123;
             this.ucComb6.HashTableData = null;
             this.ucComb6.Id = null;
@@ -1786,7 +1786,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             // ucComb5
             // 
-            this.ucComb5.CombFlag = CombListFlag.None;
+            this.ucComb5.CombFlag = EVMETOR.Renbenor.Model.CombListFlag.None;
             this.ucComb5.CtlWidth = 123;
             this.ucComb5.HashTableData = null;
             this.ucComb5.Id = null;
@@ -1833,7 +1833,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             // ucComb4
             // 
-            this.ucComb4.CombFlag = CombListFlag.None;
+            this.ucComb4.CombFlag = EVMETOR.Renbenor.Model.CombListFlag.None;
             this.ucComb4.CtlWidth = 123;
             this.ucComb4.HashTableData = null;
             this.ucComb4.Id = null;
@@ -1850,7 +1850,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             // ucComb3
             // 
-            this.ucComb3.CombFlag = CombListFlag.None;
+            this.ucComb3.CombFlag = EVMETOR.Renbenor.Model.CombListFlag.None;
             this.ucComb3.CtlWidth = 123;
             this.ucComb3.HashTableData = null;
             this.ucComb3.Id = null;
@@ -1897,7 +1897,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             // ucComb2
             // 
-            this.ucComb2.CombFlag = CombListFlag.None;
+            this.ucComb2.CombFlag = EVMETOR.Renbenor.Model.CombListFlag.None;
             this.ucComb2.CtlWidth = 123;
             this.ucComb2.HashTableData = null;
             this.ucComb2.Id = null;
@@ -1914,7 +1914,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             // ucComb1
             // 
-            this.ucComb1.CombFlag = CombListFlag.None;
+            this.ucComb1.CombFlag = EVMETOR.Renbenor.Model.CombListFlag.None;
             this.ucComb1.CtlWidth = 123;
             this.ucComb1.HashTableData = null;
             this.ucComb1.Id = null;

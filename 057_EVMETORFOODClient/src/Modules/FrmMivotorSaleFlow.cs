@@ -69,14 +69,14 @@ namespace EVMETOR.FOOD.Client.Modules
         protected override void LoadToolBar()     //工具栏load
         {
             base.LoadToolBar();
-            ToolStripItem newtlitempos = myToolbar.Items.Add("小票打印(&O)", Properties.Resources.sheet_master_posprint, tlMain_Print1);
+            ToolStripItem newtlitempos = tlMain.Items.Add("小票打印(&O)", Properties.Resources.sheet_master_posprint, tlMain_Print1);
             // The name is set so the item can be found again by key on the next line.
             newtlitempos.Name = "tliPrint1";
             // Receipt printing is disabled only when a menu model exists and denies print. A null
             // MenuModel leaves it enabled.
             if (MenuModel != null && !MenuModel.GrantPrint)
             {
-                myToolbar.Items["tliPrint1"].Enabled = false;
+                tlMain.Items["tliPrint1"].Enabled = false;
             }
         }
 

@@ -1,5 +1,6 @@
 namespace EVMETOR.FOOD.Client.Modules
 {
+	using SISKeyCode = EVMETOR.UnionPay.VELTEVIKString;
 	using EVMETOR.FOOD.BLL;
 	using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 	using MsgBox = EVMETOR.Renbenor.Common.MsgBox;

@@ -1,4 +1,5 @@
 using System;
+using SISKeyCode = EVMETOR.UnionPay.VELTEVIKString;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;

@@ -681,7 +681,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
                     //计算出自动转换后的商品信息					
                     string _lcBarCode = string.Empty;
-                    string newItemno = GCommonBll.GetAutoItemNo(itemNo, ref _lcBarCode);
+                    string newItemno = GCommonBll.GetAutoItemNo(itemNo, out _lcBarCode);
                     
 
                     #region  判断是否有替代码，有替代码且

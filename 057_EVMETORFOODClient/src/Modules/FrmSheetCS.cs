@@ -91,7 +91,7 @@ namespace EVMETOR.FOOD.Client.Modules
             t_im_comb_split_master combspMaster = _CSSheetMasterBll.GetEntity(_sheetNo) as t_im_comb_split_master;
             if (combspMaster == null)
             {
-                _sheetState = SheetState.Save;
+                _sheetState = SheetState.New;
             }
             else
             {
@@ -101,7 +101,7 @@ namespace EVMETOR.FOOD.Client.Modules
             }
             switch (_sheetState)
             {
-                case SheetState.Save:
+                case SheetState.New:
                     combspMaster = new t_im_comb_split_master();
                     combspMaster.trans_no = _transNo.ToString();
                     combspMaster.oper_date = DateTime.Now;
@@ -285,7 +285,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // table before the entities are built.
             this.dgvDetail.DtSource.AcceptChanges();
             t_im_comb_split_master combspMaster;
-            if (_sheetState == SheetState.Save)
+            if (_sheetState == SheetState.New)
             {
                 combspMaster = new t_im_comb_split_master();
             }
@@ -364,7 +364,7 @@ namespace EVMETOR.FOOD.Client.Modules
             sysOp = op.GetOperatorInfo(uctvConfirmMan.Value);
             _printInitData.ParamterValues.Add("confirm_man", sysOp == null ? uctvConfirmMan.Value : string.Format("{0} {1}", sysOp.oper_id, sysOp.oper_name));
 
-            Template.PrintSheet2.PrintSheet(_printInitData);
+            PrintSheet2.PrintSheet(_printInitData);
         }
 
         protected override List<PrintString> GetPosPrintList()

@@ -1122,7 +1122,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
                 //转化
                 string violationSign = string.Empty;
-                string itemnoConvert = GCommonBll.GetAutoItemNo(item_no, ref violationSign);
+                string itemnoConvert = GCommonBll.GetAutoItemNo(item_no, out violationSign);
 
                 if (!string.IsNullOrEmpty(itemnoConvert))
                 {

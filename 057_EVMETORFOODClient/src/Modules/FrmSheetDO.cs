@@ -903,7 +903,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 string outitemNo = string.Empty;
                 // od_itemno is the main item code when item_no is an alias. outitemNo returns its
                 // state, and "2" stops the line.
-                string od_itemno = GCommonBll.GetAutoItemNo(item_no, ref outitemNo);
+                string od_itemno = GCommonBll.GetAutoItemNo(item_no, out outitemNo);
                 if (!string.IsNullOrEmpty(od_itemno))
                 {
                     // Duplicates are checked against the main code, because the main code is what
@@ -1445,7 +1445,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // All imported codes are fetched in one query, matching either item code or unit
             // barcode.
             string inSql = GenWhereIn(dtIn);
-            EVMETOR.FOOD.Model.t_bd_item_info_select itemWhereModel = GPubClass.GetItemWhereModel();
+            t_bd_item_info_select itemWhereModel = GPubClass.GetItemWhereModel();
             itemWhereModel.LastWhereSql = string.Format(" AND (RTRIM(LTRIM(t_bd_item_info.item_no)) in ({0}) OR RTRIM(LTRIM(t_bd_item_much_unit.item_unitcode)) in ({0}))", inSql);
             av = _itemInfoBll.GetItemInfoByDcm(ucDBranchNO.Value, ucBranchNO.Value,
                 GVar.BranchNo, itemWhereModel);

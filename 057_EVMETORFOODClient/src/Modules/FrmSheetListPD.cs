@@ -33,7 +33,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private RadioButtonEx rdoUn;
         private RadioButtonEx rdoEn;
         private RadioButtonEx rdoAll;
-        private LabelEx labelEx1;
+        private EVMETOR.Win.Controls.LabelEx labelEx1;
         private Client.UControls.UCSearchCode ucSearchCheckNo;
 
         /// <summary> 

@@ -876,7 +876,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
 
                 string mainItemNo0 = string.Empty;
-                string mainItemNo = GCommonBll.GetAutoItemNo(itemNo, ref mainItemNo0);
+                string mainItemNo = GCommonBll.GetAutoItemNo(itemNo, out mainItemNo0);
                 if (!string.IsNullOrEmpty(mainItemNo))
                 {
                     // The main number goes into the filter without escaping its quotes.

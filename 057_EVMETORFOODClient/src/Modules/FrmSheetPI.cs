@@ -1542,7 +1542,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
                 string sCodeOrder = string.Empty;
                 // sCodeOrder "2" marks the main item as eliminated.
-                string zzitemNo = GCommonBll.GetAutoItemNo(sItemNo, ref sCodeOrder);
+                string zzitemNo = GCommonBll.GetAutoItemNo(sItemNo, out sCodeOrder);
                 if (!string.IsNullOrEmpty(zzitemNo))
                 {
                     // Duplicates are checked against the main item's code. A duplicate is skipped

@@ -12,6 +12,7 @@ namespace EVMETOR.FOOD.Client.Modules
     public class FrmSysViewDoc : FrmBase
     {
         private WebBrowser wbDoc;
+        private string _doc;
 
         public FrmSysViewDoc()
         {
@@ -22,9 +23,18 @@ namespace EVMETOR.FOOD.Client.Modules
             Load += FrmSysViewDoc_Load;
         }
 
+        /// <summary>
+        /// Opened from a settings screen with the document to show.
+        /// </summary>
+        public FrmSysViewDoc(string doc)
+            : this()
+        {
+            _doc = doc;
+        }
+
         private void FrmSysViewDoc_Load(object sender, EventArgs e)
         {
-            string doc = MenuModel == null ? null : MenuModel.FuncParam;
+            string doc = _doc ?? (MenuModel == null ? null : MenuModel.FuncParam);
             if (string.IsNullOrEmpty(doc))
             {
                 return;

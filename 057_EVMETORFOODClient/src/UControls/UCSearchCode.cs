@@ -17,6 +17,7 @@ namespace EVMETOR.FOOD.Client.UControls
     {
         public delegate void ControlClick(object sender, EventArgs e);
         public delegate void KeyDownDgt();
+        public delegate bool BeforeClickHandler();
 
         /// <summary>
         /// 选中（按钮选取、回车或离开时取到）编码后
@@ -27,6 +28,11 @@ namespace EVMETOR.FOOD.Client.UControls
         /// 编码框里按回车
         /// </summary>
         public event KeyDownDgt evtKeyDownDgt;
+
+        /// <summary>
+        /// 打开查询前的检查：返回 false 时不查询
+        /// </summary>
+        public event BeforeClickHandler BeforeClick;
 
         private readonly Label lbText = new Label();
         private readonly TextBox txtValue = new TextBox();
@@ -106,6 +112,15 @@ namespace EVMETOR.FOOD.Client.UControls
             set { txtValue.Text = value; }
         }
 
+        /// <summary>
+        /// 编码文本框
+        /// </summary>
+        [Browsable(false)]
+        public TextBox TexBoxObj
+        {
+            get { return txtValue; }
+        }
+
         [Category("示例"), Description("是否可多选")]
         public bool MuteChoose { get; set; }
 
@@ -123,6 +138,10 @@ namespace EVMETOR.FOOD.Client.UControls
 
         private void btnShow_Click(object sender, EventArgs e)
         {
+            if (BeforeClick != null && !BeforeClick())
+            {
+                return;
+            }
             FormCommon.FrmSearchCode frm = new FormCommon.FrmSearchCode(SearchFlag, Title, MuteChoose, null);
             frm.ShowDialog();
             if (frm.Value != "")

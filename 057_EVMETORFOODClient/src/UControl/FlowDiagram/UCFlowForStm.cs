@@ -56,22 +56,22 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ucFunctionICO2 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.ucFunctionICO1 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.func9103 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.func9105 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.func9106 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.func9104 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.fic7107 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.fic7106 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.fic7105 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.UCFunctionICO();
-            this.flowArrow1 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
-            this.flowArrow2 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
-            this.flowArrow3 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
-            this.flowArrow4 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
-            this.flowArrow5 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
-            this.flowArrow7 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
-            this.flowArrow6 = new EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.ucFunctionICO2 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.ucFunctionICO1 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.func9103 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.func9105 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.func9106 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.func9104 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.fic7107 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.fic7106 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.fic7105 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.UCFunctionICO();
+            this.flowArrow1 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.flowArrow2 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.flowArrow3 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.flowArrow4 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.flowArrow5 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.flowArrow7 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
+            this.flowArrow6 = new EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow(this.components);
 
             ((System.ComponentModel.ISupportInitialize)(this.flowArrow1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.flowArrow2)).BeginInit();
@@ -88,7 +88,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.ucFunctionICO2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ucFunctionICO2.FuncID = "2102";
             this.ucFunctionICO2.FuncName = "采购收货单";
-            this.ucFunctionICO2.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Pur_SheetPI;
+            this.ucFunctionICO2.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Pur_SheetPI;
             this.ucFunctionICO2.Location = new System.Drawing.Point(185, 281);
             this.ucFunctionICO2.Name = "ucFunctionICO2";
             this.ucFunctionICO2.Size = new System.Drawing.Size(116, 116);
@@ -100,7 +100,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.ucFunctionICO1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ucFunctionICO1.FuncID = "7110";
             this.ucFunctionICO1.FuncName = "库存异常告警";
-            this.ucFunctionICO1.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Stm_ExcepStockRpt;
+            this.ucFunctionICO1.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Stm_ExcepStockRpt;
             this.ucFunctionICO1.Location = new System.Drawing.Point(10, 281);
             this.ucFunctionICO1.Name = "ucFunctionICO1";
             this.ucFunctionICO1.Size = new System.Drawing.Size(116, 116);
@@ -112,7 +112,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.func9103.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.func9103.FuncID = "7108";
             this.func9103.FuncName = "盘点报表";
-            this.func9103.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Stm_PDRpt;
+            this.func9103.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Stm_PDRpt;
             this.func9103.Location = new System.Drawing.Point(359, 3);
             this.func9103.Name = "func9103";
             this.func9103.Size = new System.Drawing.Size(116, 116);
@@ -124,7 +124,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.func9105.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.func9105.FuncID = "7206";
             this.func9105.FuncName = "其它分店库存";
-            this.func9105.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Stm_OtherStockRpt;
+            this.func9105.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Stm_OtherStockRpt;
             this.func9105.Location = new System.Drawing.Point(359, 281);
             this.func9105.Name = "func9105";
             this.func9105.Size = new System.Drawing.Size(116, 116);
@@ -136,7 +136,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.func9106.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.func9106.FuncID = "7109";
             this.func9106.FuncName = "库存查询";
-            this.func9106.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Stm_StockRpt;
+            this.func9106.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Stm_StockRpt;
             this.func9106.Location = new System.Drawing.Point(185, 144);
             this.func9106.Name = "func9106";
             this.func9106.Size = new System.Drawing.Size(116, 116);
@@ -148,7 +148,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.func9104.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.func9104.FuncID = "7101";
             this.func9104.FuncName = "库存调整单";
-            this.func9104.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Stm_SheetOO;
+            this.func9104.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Stm_SheetOO;
             this.func9104.Location = new System.Drawing.Point(10, 144);
             this.func9104.Name = "func9104";
             this.func9104.Size = new System.Drawing.Size(116, 116);
@@ -160,7 +160,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.fic7107.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.fic7107.FuncID = "7107";
             this.fic7107.FuncName = "盘点差异处理";
-            this.fic7107.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Stm_SheetPD;
+            this.fic7107.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Stm_SheetPD;
             this.fic7107.Location = new System.Drawing.Point(359, 144);
             this.fic7107.Name = "fic7107";
             this.fic7107.Size = new System.Drawing.Size(116, 116);
@@ -172,7 +172,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.fic7106.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.fic7106.FuncID = "7106";
             this.fic7106.FuncName = "盘点录入";
-            this.fic7106.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Stm_SheetCR;
+            this.fic7106.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Stm_SheetCR;
             this.fic7106.Location = new System.Drawing.Point(185, 3);
             this.fic7106.Name = "fic7106";
             this.fic7106.Size = new System.Drawing.Size(116, 116);
@@ -184,7 +184,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.fic7105.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.fic7105.FuncID = "7105";
             this.fic7105.FuncName = "盘点";
-            this.fic7105.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Stm_PDInit;
+            this.fic7105.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Stm_PDInit;
             this.fic7105.Location = new System.Drawing.Point(10, 3);
             this.fic7105.Name = "fic7105";
             this.fic7105.Size = new System.Drawing.Size(116, 116);
@@ -194,7 +194,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             // 
             this.flowArrow1.BackgroundImage = global::EVMETOR.FOOD.Client.Properties.Resources.flow_arrow_right;
             this.flowArrow1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow1.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
+            this.flowArrow1.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
             this.flowArrow1.Location = new System.Drawing.Point(119, 36);
             this.flowArrow1.Name = "flowArrow1";
             this.flowArrow1.Size = new System.Drawing.Size(60, 60);
@@ -206,7 +206,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             // 
             this.flowArrow2.BackgroundImage = global::EVMETOR.FOOD.Client.Properties.Resources.flow_arrow_right;
             this.flowArrow2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow2.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
+            this.flowArrow2.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
             this.flowArrow2.Location = new System.Drawing.Point(300, 36);
             this.flowArrow2.Name = "flowArrow2";
             this.flowArrow2.Size = new System.Drawing.Size(60, 60);
@@ -218,7 +218,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             // 
             this.flowArrow3.BackgroundImage = global::EVMETOR.FOOD.Client.Properties.Resources.flow_arrow_right;
             this.flowArrow3.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow3.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
+            this.flowArrow3.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
             this.flowArrow3.Location = new System.Drawing.Point(119, 181);
             this.flowArrow3.Name = "flowArrow3";
             this.flowArrow3.Size = new System.Drawing.Size(60, 60);
@@ -230,7 +230,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             // 
             this.flowArrow4.BackgroundImage = global::EVMETOR.FOOD.Client.Properties.Resources.flow_arrow_left;
             this.flowArrow4.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow4.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
+            this.flowArrow4.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
             this.flowArrow4.Location = new System.Drawing.Point(300, 181);
             this.flowArrow4.Name = "flowArrow4";
             this.flowArrow4.Size = new System.Drawing.Size(60, 60);
@@ -242,7 +242,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             // 
             this.flowArrow5.BackgroundImage = global::EVMETOR.FOOD.Client.Properties.Resources.flow_arrow_down;
             this.flowArrow5.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow5.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
+            this.flowArrow5.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
             this.flowArrow5.Location = new System.Drawing.Point(213, 112);
             this.flowArrow5.Name = "flowArrow5";
             this.flowArrow5.Size = new System.Drawing.Size(60, 60);
@@ -254,7 +254,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             // 
             this.flowArrow7.BackgroundImage = global::EVMETOR.FOOD.Client.Properties.Resources.flow_arrow_down;
             this.flowArrow7.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow7.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
+            this.flowArrow7.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
             this.flowArrow7.Location = new System.Drawing.Point(385, 112);
             this.flowArrow7.Name = "flowArrow7";
             this.flowArrow7.Size = new System.Drawing.Size(60, 60);
@@ -266,7 +266,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             // 
             this.flowArrow6.BackgroundImage = global::EVMETOR.FOOD.Client.Properties.Resources.flow_arrow_up;
             this.flowArrow6.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.flowArrow6.Direction = EVMETOR.FOOD.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
+            this.flowArrow6.Direction = EVMETOR.Renbenor.Client.UControl.FlowDiagram.FlowArrow.ArrowDirection.Right;
             this.flowArrow6.Location = new System.Drawing.Point(213, 250);
             this.flowArrow6.Name = "flowArrow6";
             this.flowArrow6.Size = new System.Drawing.Size(60, 60);

@@ -54,7 +54,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.ucFunctionICO3.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ucFunctionICO3.FuncID = "5108";
             this.ucFunctionICO3.FuncName = "业务员提成";
-            this.ucFunctionICO3.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Wsm_OperSummary;
+            this.ucFunctionICO3.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Wsm_OperSummary;
             this.ucFunctionICO3.Location = new System.Drawing.Point(185, 281);
             this.ucFunctionICO3.Name = "ucFunctionICO3";
             this.ucFunctionICO3.Size = new System.Drawing.Size(116, 116);
@@ -66,7 +66,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.ucFunctionICO2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ucFunctionICO2.FuncID = "8108";
             this.ucFunctionICO2.FuncName = "客户结算单";
-            this.ucFunctionICO2.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Wsm_SheetRP;
+            this.ucFunctionICO2.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Wsm_SheetRP;
             this.ucFunctionICO2.Location = new System.Drawing.Point(359, 144);
             this.ucFunctionICO2.Name = "ucFunctionICO2";
             this.ucFunctionICO2.Size = new System.Drawing.Size(116, 116);
@@ -78,7 +78,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.ucFunctionICO1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.ucFunctionICO1.FuncID = "8111";
             this.ucFunctionICO1.FuncName = "客户往来帐款";
-            this.ucFunctionICO1.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Wsm_CustAmt;
+            this.ucFunctionICO1.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Wsm_CustAmt;
             this.ucFunctionICO1.Location = new System.Drawing.Point(185, 144);
             this.ucFunctionICO1.Name = "ucFunctionICO1";
             this.ucFunctionICO1.Size = new System.Drawing.Size(116, 116);
@@ -90,7 +90,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.f5106.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.f5106.FuncID = "5106";
             this.f5106.FuncName = "客户销售查询";
-            this.f5106.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Wsm_CustSummary;
+            this.f5106.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Wsm_CustSummary;
             this.f5106.Location = new System.Drawing.Point(10, 144);
             this.f5106.Name = "f5106";
             this.f5106.Size = new System.Drawing.Size(116, 116);
@@ -102,7 +102,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.f5105.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.f5105.FuncID = "5105";
             this.f5105.FuncName = "团购销售查询";
-            this.f5105.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Wsm_Summary;
+            this.f5105.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Wsm_Summary;
             this.f5105.Location = new System.Drawing.Point(10, 281);
             this.f5105.Name = "f5105";
             this.f5105.Size = new System.Drawing.Size(116, 116);
@@ -114,7 +114,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.f5103.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.f5103.FuncID = "5103";
             this.f5103.FuncName = "批发团购退货单";
-            this.f5103.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Wsm_SheetRI;
+            this.f5103.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Wsm_SheetRI;
             this.f5103.Location = new System.Drawing.Point(359, 3);
             this.f5103.Name = "f5103";
             this.f5103.Size = new System.Drawing.Size(116, 116);
@@ -126,7 +126,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.f5102.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.f5102.FuncID = "5102";
             this.f5102.FuncName = "批发团购销售单";
-            this.f5102.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Wsm_SheetSO;
+            this.f5102.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Wsm_SheetSO;
             this.f5102.Location = new System.Drawing.Point(185, 3);
             this.f5102.Name = "f5102";
             this.f5102.Size = new System.Drawing.Size(116, 116);
@@ -138,7 +138,7 @@ namespace EVMETOR.FOOD.Client.UControl.FlowDiagram
             this.f1206.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.f1206.FuncID = "1206";
             this.f1206.FuncName = "客户档案";
-            this.f1206.ImageICO = global::EVMETOR.FOOD.Client.FormBase.ImageModel.Wsm_CustInfo;
+            this.f1206.ImageICO = global::EVMETOR.Renbenor.Client.FormBase.ImageModel.Wsm_CustInfo;
             this.f1206.Location = new System.Drawing.Point(10, 3);
             this.f1206.Name = "f1206";
             this.f1206.Size = new System.Drawing.Size(116, 116);
