@@ -17,5 +17,21 @@ namespace EVMETOR.Renbenor.ExControls
         {
             container.Add(this);
         }
+
+        /// <summary>
+        /// Selects the item (a ListItem) whose ID is the value; with none of that ID the selection stays.
+        /// </summary>
+        public void SetValue(string value)
+        {
+            foreach (object item in Items)
+            {
+                EVMETOR.Renbenor.Model.ListItem listItem = item as EVMETOR.Renbenor.Model.ListItem;
+                if (listItem != null && listItem.ID == value)
+                {
+                    SelectedItem = item;
+                    return;
+                }
+            }
+        }
     }
 }
