@@ -18,7 +18,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
         private readonly SearchCodeFlag _searchFlag;
         private readonly TextBox txtFilter = new TextBox();
         private readonly Label lbTitle = new Label();
-        private readonly DataGridView dgvData = new DataGridView();
+        protected readonly DataGridView dgvData = new DataGridView();
         private readonly Button btnOK = new Button();
         private readonly Button btnCancel = new Button();
 

@@ -1,5 +1,6 @@
 using System;
-using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
+using FrmPopup = EVMETOR.FOOD.Client.FormBase.FrmPopup;
+using SIPinYinHelper = EVMETOR.Client.Common.ChinesePinYinHelper;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
