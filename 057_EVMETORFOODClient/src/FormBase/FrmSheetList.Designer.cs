@@ -33,6 +33,7 @@ namespace EVMETOR.FOOD.Client.FormBase
             this.btnQuery = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.pnlSheetListContainer = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.pnlSheetList = new EVMETOR.Renbenor.ExControls.PanelFrameEx(this.components);
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.dgvMaster = new EVMETOR.ExControls.DataGridViewEx();
             this.tlMain = new EVMETOR.Renbenor.ExControls.ToolStripEx(this.components);
             this.lblSheetListTitle = new EVMETOR.Win.Controls.PanelFrameTitleEx(this.components);
@@ -43,6 +44,10 @@ namespace EVMETOR.FOOD.Client.FormBase
             this.pnlCondition.SuspendLayout();
             this.pnlSheetListContainer.SuspendLayout();
             this.pnlSheetList.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
+            this.splitContainer1.Panel1.SuspendLayout();
+            this.splitContainer1.Panel2.SuspendLayout();
+            this.splitContainer1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvMaster)).BeginInit();
             this.SuspendLayout();
             // 
@@ -112,9 +117,7 @@ namespace EVMETOR.FOOD.Client.FormBase
             this.pnlSheetList.BackColor = System.Drawing.Color.FromArgb(233, 237, 241);
             this.pnlSheetList.BorderColor = System.Drawing.Color.FromArgb(165, 172, 181);
             this.pnlSheetList.BorderColorAss = System.Drawing.Color.FromArgb(225, 229, 233);
-            this.pnlSheetList.Controls.Add(this.dgvMaster);
-            this.pnlSheetList.Controls.Add(this.tlMain);
-            this.pnlSheetList.Controls.Add(this.lblSheetListTitle);
+            this.pnlSheetList.Controls.Add(this.splitContainer1);
             this.pnlSheetList.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlSheetList.Location = new System.Drawing.Point(0, 3);
             this.pnlSheetList.Margin = new System.Windows.Forms.Padding(1);
@@ -123,6 +126,22 @@ namespace EVMETOR.FOOD.Client.FormBase
             this.pnlSheetList.ShowBorder = true;
             this.pnlSheetList.Size = new System.Drawing.Size(1010, 474);
             this.pnlSheetList.TabIndex = 0;
+            // 
+            // splitContainer1: the title and toolbar above, the list below
+            // 
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
+            this.splitContainer1.IsSplitterFixed = true;
+            this.splitContainer1.Location = new System.Drawing.Point(1, 1);
+            this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            this.splitContainer1.Panel1.Controls.Add(this.tlMain);
+            this.splitContainer1.Panel1.Controls.Add(this.lblSheetListTitle);
+            this.splitContainer1.Panel2.Controls.Add(this.dgvMaster);
+            this.splitContainer1.Size = new System.Drawing.Size(1008, 472);
+            this.splitContainer1.SplitterDistance = 64;
+            this.splitContainer1.SplitterWidth = 1;
+            this.splitContainer1.TabIndex = 0;
             // 
             // dgvMaster
             // 
@@ -235,6 +254,10 @@ namespace EVMETOR.FOOD.Client.FormBase
             this.pnlContent.ResumeLayout(false);
             this.pnlCondition.ResumeLayout(false);
             this.pnlSheetListContainer.ResumeLayout(false);
+            this.splitContainer1.Panel1.ResumeLayout(false);
+            this.splitContainer1.Panel2.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).EndInit();
+            this.splitContainer1.ResumeLayout(false);
             this.pnlSheetList.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.dgvMaster)).EndInit();
             this.ResumeLayout(false);
@@ -251,7 +274,8 @@ namespace EVMETOR.FOOD.Client.FormBase
         protected EVMETOR.ExControls.DataGridViewEx dgvMaster;
         public EVMETOR.Renbenor.ExControls.ToolStripEx tlMain;
         protected Microsoft.WinControls.Default.Buttons.ButtonEx btnQuery;
-        private System.Windows.Forms.Panel pnlBottom;
+        protected System.Windows.Forms.Panel pnlBottom;
+        protected System.Windows.Forms.SplitContainer splitContainer1;
         protected Microsoft.WinControls.Default.Buttons.ButtonEx btnOk;
         protected Microsoft.WinControls.Default.Buttons.ButtonEx btnESC;
     }
