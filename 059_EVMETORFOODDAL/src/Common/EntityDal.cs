@@ -211,8 +211,15 @@ namespace EVMETOR.FOOD.DAL.Common
             return DBHelper.GetData("select * from " + TableName);
         }
 
+        /// <summary>
+        /// Rows under the conditions; no conditions (null, as the customer screen's area list passes) gives every row.
+        /// </summary>
         public virtual DataTable Select(ListParams listParms)
         {
+            if (listParms == null)
+            {
+                return Select();
+            }
             string where = listParms.GetWhereSentence();
             return DBHelper.GetData("select * from " + TableName + where, listParms.SqlParms);
         }
