@@ -12,5 +12,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Received = 4,
         Close = None,
         WaitConfim = UnReceive,
+        DefaultNull = None,
+        WctState = UnReceive,
     }
 }

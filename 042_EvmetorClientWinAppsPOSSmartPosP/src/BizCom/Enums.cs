@@ -414,7 +414,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Create = ScanOrder,
         Pay = WxCheckout,
         Unclaimed = 未操作,
-        LocationLock = Locked
+        LocationLock = Locked,
+        ClickButton = 109,
+        Input = 110,
+        CookBook = 111,
+        CookBookAll = 112,
+        DeskControl = Locked,
+        Menu = 点单
     }
 
     /// <summary>

@@ -301,7 +301,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                     bool isStable = false;
                     // A message appears only when GetData reports success; a false return shows
                     // nothing.
-                    if (BalanceProxy.GetData(balancetype, ref wgt, ref isStable))
+                    if (BalanceProxy.GetData(balancetype, out wgt, out isStable))
                     {
                         System.Windows.Forms.MessageBox.Show("重量：" + wgt + "是否稳定：" + (isStable ? "是" : "否"), "测试取重");
                     }

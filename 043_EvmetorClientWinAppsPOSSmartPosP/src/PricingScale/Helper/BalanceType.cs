@@ -157,6 +157,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Helper
         /// 中科英泰S373
         /// </summary>
         [System.ComponentModel.Description("中科英泰S373")]
-        SISSZKYT_ACS373
+        SISSZKYT_ACS373,
+        无取重 = NONE
     }
 }
