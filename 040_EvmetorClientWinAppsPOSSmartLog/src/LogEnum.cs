@@ -279,18 +279,39 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
         /// 取消赠送菜品
         /// </summary>
         UnRewardItem,
+        HangUp,
+        Return = ReturnItem,
+        Reversed = ReturnItem,
+        Back = ReturnOrder,
+        Cashier = ReturnOrder,
+        Discount = DisCount,
+        ChangePriceDiscount = DisCount,
+        Present = RewardItem,
+        PresentGoods = RewardItem,
+        WebData = RewardItem,
+        OperatePresent = UnRewardItem,
+        CancelPresent = UnRewardItem,
+        UndoPresentGoods = UnRewardItem,
+        Delete = DeleteOrder,
+        Dele = DeleteOrder,
+        DeleteEmptyOrder = DeleteNullOrder,
+        Exemption = RewardOrder,
     }
 
     public enum LogType
     {
         PC,
-        OPERATION
+        OPERATION,
+        Normal = PC,
+        WorkBench = PC
     }
 
     public enum BillLogType
     {
         Sale,
         NONE,
-        Normal = Sale
+        Normal = Sale,
+        Order = Sale,
+        订单销售 = Sale
     }
 }

@@ -130,6 +130,16 @@ namespace Microsoft.Common.Extensoin
             return Entity.GetProperty(_o, _propertyName);
         }
 
+        public static T GetProperty<T>(this Object _o, string _propertyName, T _emptyValue) where T : class
+        {
+            return Entity.GetProperty<T>(_o, _propertyName, _emptyValue);
+        }
+
+        public static List<C> MergeChildList<P, C>(this List<P> _list, string _childListName) where P : class where C : class
+        {
+            return Entity.MergeChildList<P, C>(_list, _childListName);
+        }
+
         public static object GetComplexProperty(this Object _o, string _propertyName)
         {
             return Entity.GetComplexProperty(_o, _propertyName);

@@ -14,5 +14,21 @@ namespace Microsoft.Common
         {
             return ComEntityBase.Select(_sqlStr, _conn);
         }
+
+        /// <summary>
+        /// 有值（不为null或空串）
+        /// </summary>
+        public static bool HasValue(this string _s)
+        {
+            return !string.IsNullOrEmpty(_s);
+        }
+
+        /// <summary>
+        /// 没有值（null或空串）
+        /// </summary>
+        public static bool NoHasValue(this string _s)
+        {
+            return string.IsNullOrEmpty(_s);
+        }
     }
 }

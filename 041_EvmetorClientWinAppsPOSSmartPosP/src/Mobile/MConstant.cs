@@ -44,6 +44,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
         已退款 = 11,
         新建 = 12,
         挂账 = 13,
+        outbiz_cancel = 14,
+        Finish = CheckOut,
     }
 
     /// <summary>
@@ -68,5 +70,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
         ZalreNo_Ali = 9,
         阿里 = 10,
         Other = 11,
+        AlreadyPay = 12,
+        TuidanyuanJia = 13,
+        Xianjin = Offline,
     }
 }

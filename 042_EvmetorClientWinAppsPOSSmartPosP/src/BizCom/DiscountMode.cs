@@ -6,6 +6,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
     public enum DiscountMode
     {
         Precent,
-        Amount
+        Amount,
+        Discount = Precent,
+        ByMoney = Amount,
+        DiscountAmount = Amount,
+        ValueMode = Amount
     }
 }

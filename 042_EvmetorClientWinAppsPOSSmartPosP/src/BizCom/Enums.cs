@@ -298,6 +298,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 未上传（None 的另一名称）
         /// </summary>
         NoUpload = None,
+        Processing = None,
     }
 
     /// <summary>
@@ -539,5 +540,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Everyday = 128,
         SUN_TO_SAT = 129,
         ALL = 130,
+        All = AllWeek,
     }
 }

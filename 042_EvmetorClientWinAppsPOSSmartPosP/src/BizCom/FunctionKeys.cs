@@ -32,6 +32,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         LoginToWeb = 0x18,
         ProBill = 0x19,
         XJF = 0x1a,
-        OpenDesk = 0x1b
+        OpenDesk = 0x1b,
+        AddOrder = 28,
+        CopyDesk = AddFood
     }
 }

@@ -22,5 +22,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Send = 14,
         Fetch = 15,
         不送货 = SelfTake,
+        HAVE_ME_TAKE_OUT = SelfTake,
+        DELIVERY_TAKE_OUT = TakeOut,
     }
 }

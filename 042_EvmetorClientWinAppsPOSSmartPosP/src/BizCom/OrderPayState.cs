@@ -42,5 +42,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         退款拒绝 = 125,
         OnLine = 126,
         Waiting = Paying,
+        AlreadyPay = Pay,
+        Complete = Pay,
+        PaidAll = AllPay,
+        Null = Empty,
     }
 }

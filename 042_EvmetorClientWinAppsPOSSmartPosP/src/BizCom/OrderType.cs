@@ -51,5 +51,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Return = RETURN,
         WaiMai = 外卖,
         ReturnOrder = RETURN,
+        External = 36,
+        外汉堂食 = 堂食,
+        外汉外卖 = 外卖,
+        点菜 = SALE,
+        退菜 = RETURN,
     }
 }

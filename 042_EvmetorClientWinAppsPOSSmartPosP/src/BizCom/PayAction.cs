@@ -39,5 +39,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// </summary>
         Collect = Pay,
         pay = Pay,
+        抹零 = WipeZero,
     }
 }

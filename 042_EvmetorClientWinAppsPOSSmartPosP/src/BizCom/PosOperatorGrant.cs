@@ -43,6 +43,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Op_AntiSettlement = AntiSettlement,
         Op_Return = Refund,
         EditDeskOrder = SettleAccounts,
-        查询流水 = QueryBill
+        查询流水 = QueryBill,
+        Delete = DeleteBill,
+        Discount = DiscountBill,
+        DiscountAuth = DiscountOne,
+        DishDiscount = DiscountOne,
+        GrantDiscountNew = DiscountOne,
+        DishRefund = ReturnItem,
+        GrantRefundDishNew = ReturnItem,
+        结账 = SettleAccounts
     }
 }

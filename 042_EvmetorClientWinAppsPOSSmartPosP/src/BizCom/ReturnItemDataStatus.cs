@@ -11,5 +11,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         AddInto = 3,
         UnSync = 4,
         未上传 = 5,
+        NonUpload = 未上传,
     }
 }

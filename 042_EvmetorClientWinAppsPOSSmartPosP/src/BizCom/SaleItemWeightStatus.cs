@@ -11,6 +11,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Confirmed = 3,
         已称重未确认 = FinishWeight,
         ExistWeight = WaitWeight,
-        Old = WaitWeight
+        Old = WaitWeight,
+        未称 = WaitWeight,
+        IsWeight = FinishWeight,
+        Weight = FinishWeight,
+        已称 = FinishWeight,
+        Format = FinishWeight
     }
 }

@@ -14,5 +14,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Stock = 6,
         Fresh = 7,
         Normal = normal,
+        During = normal,
+        Out = over,
     }
 }

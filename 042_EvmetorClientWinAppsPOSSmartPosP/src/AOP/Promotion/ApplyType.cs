@@ -23,5 +23,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion
         DisabledItem = 3,
         General = 4,
         EnabledItem = 5,
+        QuanBu = All,
+        Yes = EnabledItem,
+        Enabled = EnabledItem,
+        BuFenShiYong = EnabledItem,
+        No = DisabledItem,
+        Disabled = DisabledItem,
+        BuShiYong = DisabledItem,
     }
 }

@@ -15,6 +15,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion
         /// <summary>
         /// 赠送
         /// </summary>
-        Gift = 1
+        Gift = 1,
+        ApplyToDisabled = Promotion,
+        CanJoin = Promotion,
+        Designate = Promotion,
+        Present = Gift,
+        Reward = Gift,
+        固定商品 = Gift
     }
 }

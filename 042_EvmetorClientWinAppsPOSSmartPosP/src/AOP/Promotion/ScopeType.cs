@@ -15,5 +15,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.AOP.Promotion
         Category,    //类别
         SinceGoods = 2,
         CommodityClassification = 3,
+        Commodity = SinceGoods,
+        ProUnit = SinceGoods,
+        ItemCategory = CommodityClassification,
+        ProCategory = CommodityClassification,
     }     
 }

@@ -19,5 +19,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
         CHECKOUT,
         Normal,
         取消 = 12,
+        Settled = 13,
+        BookOn = Booked,
+        UnSettled = Opened,
     }
 }

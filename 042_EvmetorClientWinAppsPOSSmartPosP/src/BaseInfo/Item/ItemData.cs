@@ -204,6 +204,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item
         public List<ItemPackageGroupData> ChildItemGroups { get; set; }
 
         /// <summary>
+        /// 套餐分组的子菜品所属的分组
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public ItemPackageGroupData Owner { get; set; }
+
+        /// <summary>
         /// 做法口味规格
         /// </summary>
         public List<AttachPropertyData> AttachPropertyList { get; set; }

@@ -1610,7 +1610,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
                 isRemovePremium = true;
             }
 
-            SQLResult<SaleOrderData> result = orderProxy.ReturnItem(currentOrderData, saleItemData);
+            SQLResult<SaleOrderData> result = orderProxy.ReturnItem(currentOrderData, saleItemData, returnQuantity);
             if (!string.IsNullOrEmpty(result.ErrMessage))
             {
                 MessageBox.Show(result.ErrMessage, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -2021,7 +2021,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
                     Task.Factory.StartNew(() =>
                     {
                         //退菜时打印总单
-                        var result = new PrintTemplate().TotalReceipt(_saleOrderData, itemList, false, true, 1);
+                        var result = new PrintTemplate().TotalReceipt(_saleOrderData, itemList, false, true, tryagain: 1);
                         if (!string.IsNullOrEmpty(result.ErrMessage) && !result.ErrMessage.Contains("未开启"))
                         {
                             SysUIAssistor.ShowErrorMessage(result.ErrMessage);

@@ -1152,7 +1152,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
                 needDeleted = true;
             }
 
-            var r = new SaleOrderProxy().ReturnItem(newOrderData, item);
+            var r = new SaleOrderProxy().ReturnItem(newOrderData, item, returnQuantity);
             if (!string.IsNullOrEmpty(r.ErrMessage))
             {
                 MessageBox.Show(r.ErrMessage, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1565,7 +1565,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
 
                 var order = mProxy.DeConvertSaleOrderData(m_orderData);
                 var itemData = mProxy.DeConvertSaleItemData(item);
-                if (!mProxy.MobileBillUpdateItem(order, itemData))
+                if (!mProxy.MobileBillUpdateItem(order, itemData, false))
                 {
                     MessageBox.Show("更新手机订单制作进度到服务器失败1！", "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
@@ -1618,7 +1618,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
                     //退菜打印客户单
                     Task.Factory.StartNew(() =>
                     {
-                        var lsRes = new PrintTemplate().TotalReceipt(_saleOrderData, itemList, false, true, 1);
+                        var lsRes = new PrintTemplate().TotalReceipt(_saleOrderData, itemList, false, true, tryagain: 1);
                         if (!string.IsNullOrEmpty(lsRes.ErrMessage) && !lsRes.ErrMessage.Contains("未开启"))
                             SysUIAssistor.ShowErrorMessage(lsRes.ErrMessage);
                     });

@@ -433,7 +433,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.OpenDesk
             // lookup by name finds one.
             if (this.Action != "addOrder" && this.Action != "createOrder")
             {
-                SQLResult<List<DeskData>> _result = deskProxy.GetTableByDeskName(_masterDesk.DeskName, false);
+                SQLResult<List<DeskData>> _result = deskProxy.GetTableByDeskName(_masterDesk.DeskName, ib: false);
 
                 _thisOrder = _result.Data != null && _result.Data.Count > 0 ? _result.Data[0].OrderData : null;
             }

@@ -924,7 +924,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk
                 // If the target already has an order, its orders are reloaded by desk name,
                 // keeping only those not in the Unpaid state. If the lookup reports an error, the
                 // list is left as it was.
-                SQLResult<List<DeskData>> deskDataList = deskProxy.GetTableByDeskName(toDeskData.DeskName, false);
+                SQLResult<List<DeskData>> deskDataList = deskProxy.GetTableByDeskName(toDeskData.DeskName, ib: false);
                 if (string.IsNullOrEmpty(deskDataList.ErrMessage))
                 {
                     DeskData deskData = deskDataList.Data.First();

@@ -144,7 +144,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             mainForm.chooseView.chooseList.RefreshData(true, "", item, 3);
 
             //加入商品的数量变更写入到特殊操作日志
-            SpecialOperLogService.WriteSpecialOperLog(string.Format("修改数量退菜：“{0}”，数量：{1}，金额：{2}元", item.ItemName, -quantity, (item.SalePrice * -quantity).ToString("#.##")), mainForm.Bean.SaleOrder?.OrderNo);
+            SpecialOperLogService.WriteSpecialOperLog(string.Format("修改数量退菜：“{0}”，数量：{1}，金额：{2}元", item.ItemName, -quantity, (item.SalePrice * -quantity).ToString("#.##")), mainForm.Bean.SaleOrder?.OrderNo, LogAction.ReturnItem);
         }
 
         /// <summary>
@@ -480,7 +480,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             {
                 message = String.IsNullOrEmpty(message) ? "进行删单操作" : message;
                 //加入商品的数量变更写入到特殊操作日志
-                SpecialOperLogService.WriteSpecialOperLog(string.Format("{0}，单号：{1}", message, mainForm.Bean.SaleOrder.OrderNo), mainForm.Bean.SaleOrder?.OrderNo);
+                SpecialOperLogService.WriteSpecialOperLog(string.Format("{0}，单号：{1}", message, mainForm.Bean.SaleOrder.OrderNo), mainForm.Bean.SaleOrder?.OrderNo, LogAction.DeleteOrder);
             }
             return true;
         }

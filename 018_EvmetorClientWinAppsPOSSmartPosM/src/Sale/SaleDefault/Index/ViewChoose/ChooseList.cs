@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Common;
+using Microsoft.Common.Extensoin;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default.ListView;
@@ -132,7 +133,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Vie
             get
             {
                 // Heights below 60 fall back to 120.
-                int height = this.otherSettingProxy.GetdishHeith();
+                int height = this.otherSettingProxy.GetdishHeigh();
                 if (height < 60)
                 {
                     height = 120;

@@ -1,4 +1,5 @@
 using Microsoft.Common;
+using Microsoft.Common.Extensoin;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Default.CheckBoxList;
 using Evmetor.Client.WinApps.POS.Common;
@@ -380,7 +381,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                     Task.Factory.StartNew(() =>
                     {
                         var recRes = new SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate().TotalReceipt(orderData,
-                            orderData.ItemList, false, true, 1);
+                            orderData.ItemList, false, true, tryagain: 1);
                         if (!string.IsNullOrEmpty(recRes.ErrMessage) && (!recRes.ErrMessage.Contains("未开启")))
                             SysUIAssistor.ShowErrorMessage(recRes.ErrMessage);
                     });
@@ -594,7 +595,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate print = new SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate();
             try
             {
-                var sqlresult = print.SaleReceipt(orderData, orderData.ItemList, "预结账单", 1);
+                var sqlresult = print.SaleReceipt(orderData, orderData.ItemList, "预结账单", tryagain: 1);
                 if (!string.IsNullOrEmpty(sqlresult.ErrMessage))
                 {
                     SysUIAssistor.ShowErrorMessage(sqlresult.ErrMessage);
@@ -911,7 +912,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                 // Child branch: the master's order is looked up by desk name and saved without
                 // this desk. The lookup must return at least one row, because Data[0] is read.
                 // This desk's own orders then become masters.
-                var sqlres = deskProxy.GetTableByDeskName(masterDeskName, false);
+                var sqlres = deskProxy.GetTableByDeskName(masterDeskName, ib: false);
                 if (!string.IsNullOrEmpty(sqlres.ErrMessage))
                 {
                     SysUIAssistor.ShowErrorMessage($"主桌台{masterDeskName}订单查询失败！");

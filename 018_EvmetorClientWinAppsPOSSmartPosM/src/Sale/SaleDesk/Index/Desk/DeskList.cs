@@ -26,6 +26,7 @@ using System.Drawing.Text;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using RecState = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderState;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
 {
@@ -264,7 +265,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             // Re-reads this desk by name so its order list is current, with void orders dropped as
             // in SelectData. On an error the list from the page load is kept and the view is still
             // refreshed.
-            SQLResult<List<DeskData>> result = deskProxy.GetTableByDeskName(deskData.DeskName, true);
+            SQLResult<List<DeskData>> result = deskProxy.GetTableByDeskName(deskData.DeskName, ib: true);
             if(string.IsNullOrEmpty(result.ErrMessage))
             {
                 DeskData newData = result.Data.First();
@@ -1326,7 +1327,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             {
                 // Re-reads the selected desk so its order list is current before the view refresh.
                 // On an error the list loaded with the page is kept.
-                SQLResult<List<DeskData>> result = deskProxy.GetTableByDeskName(_desk.DeskName, true);
+                SQLResult<List<DeskData>> result = deskProxy.GetTableByDeskName(_desk.DeskName, ib: true);
                 if (string.IsNullOrEmpty(result.ErrMessage))
                 {
                     DeskData newData = result.Data.First();

@@ -797,7 +797,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
             Task.Factory.StartNew(new Action(() =>
             {
                 PrintTemplate template = new PrintTemplate();
-                var result = template.TotalReceipt(_newOrder, _newitemDatas, true, false, 1);
+                var result = template.TotalReceipt(_newOrder, _newitemDatas, true, false, tryagain: 1);
                 if (!string.IsNullOrEmpty(result.ErrMessage) && !result.ErrMessage.Contains("未开启"))
                 {
                     SysUIAssistor.ShowErrorMessage(result.ErrMessage);
@@ -1002,7 +1002,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
         /// <returns>SaleItemData.SQLResult</returns>
         private bool UpdateProgressState(SaleOrderData _newOrder)
         {
-            _newOrder.ItemList.GetIDS<SaleItemData>("SaleItemId", "ProgressState", SaleItemProgressStatus.未处理, false);
+            _newOrder.ItemList.GetIDS<SaleItemData>("SaleItemId", "ProgressState", SaleItemProgressStatus.未处理.ToString(), false);
 
 
             // 调用更新菜品方案
