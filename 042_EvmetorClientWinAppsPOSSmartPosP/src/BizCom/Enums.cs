@@ -415,11 +415,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Create = ScanOrder,
         Pay = WxCheckout,
         Unclaimed = 未操作,
+        [Description("PC")]
         LocationLock = Locked,
         ClickButton = 109,
         Input = 110,
         CookBook = 111,
         CookBookAll = 112,
+        [Description("PC")]
         DeskControl = Locked,
         Menu = 点单
     }

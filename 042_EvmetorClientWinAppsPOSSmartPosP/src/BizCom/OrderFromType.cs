@@ -280,7 +280,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         MobileOrder = Mobile,
         OrderFromType_Barcode = Qrcode,
         QrCode = Qrcode,
-        OrderFromType_CodeScanner = Scan,
+        OrderFromType_CodeScanner = ScanCodeOrder,
         PC = PcSale,
         SelfCustom = SelfOrder,
         WCT3 = Wct,

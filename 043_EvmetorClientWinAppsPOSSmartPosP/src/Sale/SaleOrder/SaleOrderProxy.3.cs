@@ -232,6 +232,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
         }
 
         /// <summary>
+        /// 转菜：调用方已把菜从源单移到目标单，目标单里仍带源单号的行即转过来的菜
+        /// </summary>
+        public SQLResult<bool> TransferDeskItem(SaleOrderData fromDeskOrderData, SaleOrderData toDeskOrderData)
+        {
+            List<SaleItemData> saleItemDatas = toDeskOrderData.ItemList.FindAll(f => f.OrderNo == fromDeskOrderData.OrderNo);
+            toDeskOrderData.ItemList.RemoveAll(f => f.OrderNo == fromDeskOrderData.OrderNo);
+            return TransferDeskItem(fromDeskOrderData, toDeskOrderData, saleItemDatas);
+        }
+
+        /// <summary>
         /// 转菜 将菜转入到目标台
         /// </summary>
         public SQLResult<bool> TransferDeskItem(SaleOrderData fromDeskOrderData, SaleOrderData toDeskOrderData, List<SaleItemData> saleItemDatas)

@@ -80,7 +80,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
         /// </summary>
         public static List<string> GetName()
         {
-            List<string> names = new List<string> { BalanceType.NONE.ToString() };
+            List<string> names = new List<string> { nameof(BalanceType.NONE) };
             foreach (Func<BalanceBase> create in drivers.Values)
             {
                 names.Add(create().GetName());

@@ -560,7 +560,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                 // Runs on a worker task so printing does not hold up the UI thread. Errors
                 // containing "未开启" are not shown.
                 var rstRes = new SmartPosPro.Proxy.Setting.PrintTicket.PrintModel.PrintTemplate().TotalReceipt(orderData,
-                    orderData.ItemList, false, true, 1);
+                    orderData.ItemList, false, true, tryagain: 1);
                 if (!string.IsNullOrEmpty(rstRes.ErrMessage) && (!rstRes.ErrMessage.Contains("未开启")))
                     SysUIAssistor.ShowErrorMessage(rstRes.ErrMessage);
             });

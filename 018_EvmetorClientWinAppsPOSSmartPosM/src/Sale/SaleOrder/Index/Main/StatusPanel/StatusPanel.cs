@@ -106,7 +106,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.
                 AfterChecked(this, e);
 
             //美团订单，只有点击未接受才清零订单
-            if (orderList.SourceCode == FromType.CandaoMeituan.ToString() && LocalDALCacheData.Instance.Takeaway.CandaoChildTip.ContainsKey(data.Name))
+            if (orderList.SourceCode == nameof(FromType.CandaoMeituan) && LocalDALCacheData.Instance.Takeaway.CandaoChildTip.ContainsKey(data.Name))
             {
                 if ((LocalDALCacheData.Instance.Takeaway.CandaoChildTip[data.Name].Count) < SysEnvironment.CacheData.AutoReceiveCount)
                 {
@@ -236,7 +236,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.
         {
             // For these platform sources no count query runs here. Their tabs keep whatever
             // TipCount was last pushed in through RefreshCount(pairs) or RefreshUnReceiveCount.
-            if (orderList.SourceCode == FromType.ELM.ToString() || orderList.SourceCode == FromType.MeiTuan.ToString() || orderList.SourceCode == FromType.CandaoMeituan.ToString() || orderList.SourceCode == FromType.WTA.ToString())
+            if (orderList.SourceCode == nameof(FromType.ELM) || orderList.SourceCode == nameof(FromType.MeiTuan) || orderList.SourceCode == nameof(FromType.CandaoMeituan) || orderList.SourceCode == nameof(FromType.WTA))
             {
                 return;
             }
@@ -513,7 +513,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.
         {
             string fromType = orderList.SourceCode;
             List<StatusData> list = new List<StatusData>();
-            if (fromType == FromType.Scan.ToString() || fromType == "")
+            if (fromType == nameof(FromType.Scan) || fromType == "")
             {
                 StatusData st = new StatusData();
                 st.Name = "unReceive";
@@ -533,7 +533,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.
                 st.Text = "线上订单";
                 list.Add(st);
             }
-            else if (fromType == FromType.MeiTuan.ToString() || fromType == FromType.ELM.ToString())
+            else if (fromType == nameof(FromType.MeiTuan) || fromType == nameof(FromType.ELM))
             {
                 StatusData st = new StatusData();
                 st.Name = "unReceive";
@@ -557,7 +557,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.
                 st.Text = "完成";
                 list.Add(st);
             }
-            else if (fromType == FromType.Wct.ToString())
+            else if (fromType == nameof(FromType.Wct))
             {
                 StatusData st = new StatusData();
                 st = new StatusData();
@@ -569,7 +569,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.
                 st.Text = "完成";
                 list.Add(st);
             }
-            else if (fromType == FromType.CandaoMeituan.ToString() || fromType.Contains("Candao"))
+            else if (fromType == nameof(FromType.CandaoMeituan) || fromType.Contains("Candao"))
             {
                 StatusData st = new StatusData();
                 st.Name = "unReceive";
@@ -596,7 +596,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.
                 st.Text = "完成";
                 list.Add(st);
             }
-            else if (fromType == FromType.WTA.ToString())
+            else if (fromType == nameof(FromType.WTA))
             {
                 StatusData st = new StatusData();
                 st.Name = "unReceive";
