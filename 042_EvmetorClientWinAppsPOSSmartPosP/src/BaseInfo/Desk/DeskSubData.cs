@@ -27,9 +27,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
         }
 
         /// <summary>
-        /// Held but not exposed; the table ids of a reservation come from DeskList through DeskIds.
+        /// The reservation's table (TableId); the tables of a reservation with several come from
+        /// DeskList through DeskIds.
         /// </summary>
         private int m_deskId;
+        public int DeskId
+        {
+            get { return m_deskId; }
+            set { m_deskId = value; }
+        }
 
         private string m_biilno;
         public string BillNo
