@@ -298,6 +298,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 未上传（None 的另一名称）
         /// </summary>
         NoUpload = None,
+        Processing = None,
     }
 
     /// <summary>
@@ -414,7 +415,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Create = ScanOrder,
         Pay = WxCheckout,
         Unclaimed = 未操作,
-        LocationLock = Locked
+        [Description("PC")]
+        LocationLock = Locked,
+        ClickButton = 109,
+        Input = 110,
+        CookBook = 111,
+        CookBookAll = 112,
+        [Description("PC")]
+        DeskControl = Locked,
+        Menu = 点单
     }
 
     /// <summary>
@@ -533,5 +542,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Everyday = 128,
         SUN_TO_SAT = 129,
         ALL = 130,
+        All = AllWeek,
     }
 }
