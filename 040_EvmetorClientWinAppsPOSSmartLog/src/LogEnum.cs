@@ -279,18 +279,25 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
         /// 取消赠送菜品
         /// </summary>
         UnRewardItem,
+        ItemFixPriceMobile = DisCount,
+        MobileShopMobileRefund = ReturnOrder,
+        Update = ReturnOrder,
+        消赠 = UnRewardItem,
+        送菜 = RewardItem,
     }
 
     public enum LogType
     {
         PC,
-        OPERATION
+        OPERATION,
+        Bill = OPERATION,
     }
 
     public enum BillLogType
     {
         Sale,
         NONE,
-        Normal = Sale
+        Normal = Sale,
+        OrderBill = Sale,
     }
 }

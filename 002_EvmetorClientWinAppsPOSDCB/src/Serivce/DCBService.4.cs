@@ -17,6 +17,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintModel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SQLite;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService;
 
 namespace Evmetor.Client.WinApps.POS.DCB.Serivce
 {
@@ -251,7 +252,7 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
                     itemList.Add(item);
                 }
 
-                var mergeResult = MergeItemList(saleOrderData.ItemNewList);
+                var mergeResult = new WebOrderProxy().MergeItemList(saleOrderData.ItemNewList);
                 if (!string.IsNullOrEmpty(mergeResult.ErrMessage))
                 {
                     result.Data = false;

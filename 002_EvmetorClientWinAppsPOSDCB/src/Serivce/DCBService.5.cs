@@ -228,37 +228,6 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
             return _result;
         }
 
-        /// <summary>
-        /// 同一品项（含套餐子项）合并数量
-        /// </summary>
-        private SQLResult<List<SaleItemData>> MergeItemList(List<SaleItemData> saleItemDatas)
-        {
-            SQLResult<List<SaleItemData>> rslt = new SQLResult<List<SaleItemData>>();
-            try
-            {
-                List<SaleItemData> merged = new List<SaleItemData>();
-                foreach (SaleItemData _item in saleItemDatas)
-                {
-                    var items = new List<SaleItemData>() { _item };
-                    if (_item.ChildItems != null) items.AddRange(_item.ChildItems);
-                    foreach (SaleItemData one in items)
-                    {
-                        SaleItemData _saleItem = merged.Find(f => f.ItemId == one.ItemId);
-                        if (_saleItem == null)
-                            merged.Add(Serial.Copy(one) as SaleItemData);
-                        else
-                            _saleItem.SaleQuantity += one.SaleQuantity;
-                    }
-                }
-                rslt.Data = merged;
-            }
-            catch (Exception ex)
-            {
-                rslt.ErrMessage = ex.Message;
-            }
-            return rslt;
-        }
-
         private SQLResult<bool> CalculatePromotion(SaleOrderData saleOrderData)
         {
             SQLResult<bool> result = new SQLResult<bool>();

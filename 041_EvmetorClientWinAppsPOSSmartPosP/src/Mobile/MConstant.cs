@@ -44,6 +44,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
         已退款 = 11,
         新建 = 12,
         挂账 = 13,
+        Returned = Refund,
     }
 
     /// <summary>
@@ -68,5 +69,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
         ZalreNo_Ali = 9,
         阿里 = 10,
         Other = 11,
+        Cash = Offline,
+        GoeasyAliPay = ZalreNo_Ali,
+        GoeasyWxPay = ZalreNo_Wx,
+        WeChat = Weixin,
     }
 }

@@ -6,6 +6,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
     public enum DeskMode
     {
         Table = 0,
-        Seat = 1
+        Seat = 1,
+        Middle = Table,
+        正常版 = Table,
     }
 }

@@ -26,5 +26,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         暂结 = PrePay,
         Close = Idle,
         Normal = Free,
+        Occupied = Using,
+        On = Using,
+        停用 = Disabled,
+        就绪 = Free,
+        就餐 = Using,
+        使用中 = Using,
     }
 }

@@ -6,6 +6,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
     public enum DiscountMode
     {
         Precent,
-        Amount
+        Amount,
+        Proportion = Precent,
+        LasterMode = Precent,
     }
 }

@@ -26,5 +26,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         TakeAwayDiscount = 18,
         MERCHANTSDISCOUNT = 19,
         Gift = 20,
+        CustomGift = Gift,
+        H5MP = WctOnlinePrice,
+        PromotionAndMenberVipPrice = Promotion,
     }
 }

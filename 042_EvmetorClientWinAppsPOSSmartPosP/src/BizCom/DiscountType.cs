@@ -107,5 +107,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Promotion = PromotionsAutoPresent,
         OrderAmtPromotion = 87,
         OrderDiscountAmtPromotion = 88,
+        ComponentStep = AssemblyPackageDiscount,
+        FullSentOrExchange = FullReductionGift,
+        IsPackageDiscount = PackageItemDiscount,
+        ItemPresent = PosPresent,
+        LineDiscount = DiscountOne,
+        No = None,
+        NotDiscount = None,
+        Whole = DiscountBill,
+        none = None,
+        GrantCheck = DiscountBill,
     }
 }

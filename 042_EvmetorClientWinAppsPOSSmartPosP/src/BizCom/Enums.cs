@@ -298,6 +298,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 未上传（None 的另一名称）
         /// </summary>
         NoUpload = None,
+        On = None,
+        OnLine = Uploaded,
+        UploadSuccess = Uploaded,
     }
 
     /// <summary>
@@ -337,7 +340,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 优惠券(支付渠道)
         /// </summary>
         优惠券 = 7,
-        WeChat = WCT
+        WeChat = WCT,
+        Coupon = 优惠券,
     }
 
     /// <summary>
@@ -414,7 +418,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Create = ScanOrder,
         Pay = WxCheckout,
         Unclaimed = 未操作,
-        LocationLock = Locked
+        LocationLock = Locked,
+        CashierTermianl = None,
+        MobileCastOrder = Create,
+        Normal = None,
+        PendingStates = None,
+        桌台 = None,
+        移动POS下单 = Create,
     }
 
     /// <summary>

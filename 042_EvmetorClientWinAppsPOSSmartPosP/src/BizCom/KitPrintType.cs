@@ -80,5 +80,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         分单打印 = 67,
         厨打完成 = 68,
         New = WctDishOrder,
+        GONG_GUAN = 69,
+        ZHANG_WAI = 70,
+        CUI_CAI = HurryUp,
+        DIAN_CAI = Order,
+        JIA_CAI = AddItem,
+        NULL = None,
+        TUI_CAI = Cancel,
+        称重通知 = WctWeightNotice,
     }
 }

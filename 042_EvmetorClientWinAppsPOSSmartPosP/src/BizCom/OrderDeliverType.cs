@@ -22,5 +22,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Send = 14,
         Fetch = 15,
         不送货 = SelfTake,
+        Dinner = None,
     }
 }

@@ -267,5 +267,28 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         FastShop = Fast,
         美团 = MeiTuan,
         饿了么 = ELM,
+        MobileShop = MobilePos,
+        Pos = POS,
+        [EnumRemark("转菜开台")]
+        TF = 278,
+        [EnumRemark("扫码原单")]
+        WardCode = 279,
+        [EnumRemark("邀约码")]
+        邀约码 = 280,
+        Background = WebTotalCashiers,
+        Frontend = POS,
+        MOBILESHOP = MobilePos,
+        MOBILESHOP_WCT = Wct,
+        SaleTable = 餐台,
+        WCT8 = Wct,
+        WechatWaiter = WeChat,
+        WwmMobileOrder = WTA,
+        会员预约 = DeskSub,
+        商品零售 = RetailOrder,
+        商品零售汉讯 = RetailOrder,
+        桌台就餐 = TableEating,
+        移动POS = MobilePos,
+        自助点单 = SelfOrder,
+        后台POS = WebTotalCashiers,
     }
 }

@@ -42,5 +42,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         退款拒绝 = 125,
         OnLine = 126,
         Waiting = Paying,
+        Done = Pay,
+        NoPay = UnPay,
+        PaySucess = Pay,
+        毫无付款 = UnPay,
+        取消冻结 = 127,
     }
 }

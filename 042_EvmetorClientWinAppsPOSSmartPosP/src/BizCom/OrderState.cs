@@ -88,6 +88,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         结账 = Pay,
         未结业 = Using,
         Cashed = PayEdButNotInTheKitchen,
-        Success = PrePay
+        Success = PrePay,
+        CancelBill = Cancel,
+        New = 新建,
+        Opening = Using,
+        Print = PrePay,
+        PrintOn = Using,
+        Process = Using,
+        暂时订单 = Cache,
+        P已点份待下单 = Advance,
     }
 }

@@ -51,5 +51,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Return = RETURN,
         WaiMai = 外卖,
         ReturnOrder = RETURN,
+        Counter = SALE,
+        Expense = RETURN,
+        Returned = RETURN,
+        Sale = SALE,
     }
 }

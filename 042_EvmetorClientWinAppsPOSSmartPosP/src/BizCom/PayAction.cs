@@ -39,5 +39,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// </summary>
         Collect = Pay,
         pay = Pay,
+        Collectionc = Pay,
+        Common = Pay,
+        OnlinePayMobile = 在线付款,
+        onLine = 在线付款,
+        onLineBack = 在线付款,
+        抹零 = ODD,
+        HM = Payment,
+        ChangePay = Change,
     }
 }

@@ -43,6 +43,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Op_AntiSettlement = AntiSettlement,
         Op_Return = Refund,
         EditDeskOrder = SettleAccounts,
-        查询流水 = QueryBill
+        查询流水 = QueryBill,
+        DiscountWhole = DiscountBill,
+        DiscountLimit = DiscountBill,
     }
 }

@@ -11,5 +11,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         AddInto = 3,
         UnSync = 4,
         未上传 = 5,
+        INIT = Normal,
+        NoUpload = 未上传,
+        Notupload = 未上传,
     }
 }

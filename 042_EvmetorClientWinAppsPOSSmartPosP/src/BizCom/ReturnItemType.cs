@@ -11,5 +11,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         RetrunHead = 3,
         OrderGoods = 4,
         订单退 = 5,
+        Normal = ReturnItem,
+        OrderRefund = ReturnOrder,
+        Superior = ReturnOrder,
     }
 }

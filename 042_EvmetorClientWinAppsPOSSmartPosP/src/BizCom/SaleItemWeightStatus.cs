@@ -11,6 +11,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Confirmed = 3,
         已称重未确认 = FinishWeight,
         ExistWeight = WaitWeight,
-        Old = WaitWeight
+        Old = WaitWeight,
+        Not = None,
+        待称重 = WaitWeight,
     }
 }

@@ -25,5 +25,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         退项 = 17,
         Refund = 18,
         Default = SALE,
+        Addition = AddGoods,
+        Return = RETURN,
     }
 }

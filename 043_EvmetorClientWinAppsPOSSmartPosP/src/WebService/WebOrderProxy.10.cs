@@ -1,5 +1,6 @@
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
+using OtherPayMode = JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.OtherPayMode;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Coupon;

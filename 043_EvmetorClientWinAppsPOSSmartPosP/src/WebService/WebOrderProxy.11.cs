@@ -24,6 +24,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.PrintMode
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.TakeNo;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
+using OtherPayMode = JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.OtherPayMode;
 using GalriNex;
 using System;
 using System.Collections;

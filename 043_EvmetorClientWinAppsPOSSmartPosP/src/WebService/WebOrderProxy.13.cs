@@ -14,6 +14,8 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Lock;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3;
+using selrofen_u_tmp_orderdish = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3.selrofen_u_tmp_orderdish;
+using selrofen_u_orderdish_memo = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3.selrofen_u_orderdish_memo;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Lock;

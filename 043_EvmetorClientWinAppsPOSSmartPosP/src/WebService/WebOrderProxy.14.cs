@@ -14,7 +14,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
-using SQLResult = Microsoft.Common.SQLResult;
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {
     public partial class WebOrderProxy : WebBaseMobileShopProxy
@@ -82,7 +81,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     {
                         // A failed line is only logged; it is still added to the result with
                         // whatever fields were set before the failure.
-                        GLog.Instance.WriteLog($"{_fromType.GetEnumRemark()}{result1.ErrMessage}", GLogEnum.Error);
+                        GLog.Instance.WriteLog($"{EnumRemarkAttribute.GetEnumRemark(_fromType)}{result1.ErrMessage}", GLogEnum.Error);
                     }
                     // The promotion here is looked up by PromotionItemId and overrides the lookup
                     // by ProId done inside ConvertToSaleItemDataDetail; the reason becomes H5MP.

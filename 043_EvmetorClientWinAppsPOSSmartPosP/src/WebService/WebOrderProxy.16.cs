@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Microsoft.Common;
 
 
-using MellaFen.Client;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

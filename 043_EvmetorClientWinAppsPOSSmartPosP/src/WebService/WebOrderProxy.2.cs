@@ -183,7 +183,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     List<DeskData> childDesks = new List<DeskData>();
                     DeskQuery query_mut = new DeskQuery();
                     query_mut.Action = "mobile_temporary_table";
-                    query_mut.TenantId = Common.SysEnvironment.LoginData.OperatorData.TenantId;
+                    query_mut.TenantId = POS.Common.SysEnvironment.LoginData.OperatorData.TenantId;
                     query_mut.Timetype = TimeType.Default;
                     mpDeskResult = m_deskProxy.SelectForMp(query_mut);
                     // Merged-table mode needs tableNo to be numeric. Otherwise Convert.ToInt64
@@ -672,7 +672,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     UnLocked(localdesk.DeskName, string.Format("{0}_{1}", operId, uuid));
                 }
                 //MyTAPD问题单【BUG】小程序企业微信点单更新到本地后，操作PC机开台扣库存异常
-                Common.LocalDALCacheData.Instance.IsReceivedDeskOrder = true;
+                POS.Common.LocalDALCacheData.Instance.IsReceivedDeskOrder = true;
                 #endregion
                 return result;
             }

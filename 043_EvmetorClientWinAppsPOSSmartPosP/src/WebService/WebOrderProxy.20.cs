@@ -18,6 +18,10 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment;
+using MellaFen.AuthorizePay;
+using GLog = Evmetor.Client.WinApps.POS.SmartLog.GLog;
+using BizCom = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {
@@ -121,6 +125,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             return sqlResult;
         }
         #endregion
+        private static string filePath = Directory.GetCurrentDirectory() + "\\ICBCMIS\\P_TackSingle.txt";
+
         #region 工行退款
         /// <summary>
         /// 工行退款
@@ -232,7 +238,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             {
                 if (!_returnPayByRmb)
                 {
-                    SQLResult<object> RefundRes = this.ReturnSaleOrderOfMB(_data, out ALLMobileFlag, out _returnPayByRmb);
+                    SQLResult<object> RefundRes = this.ReturnSaleOrderOfMB(_data, ref ALLMobileFlag, ref _returnPayByRmb);
                     if (!string.IsNullOrWhiteSpace(RefundRes.ErrMessage))
                     {
                         SmartLog.GLog.Instance.WriteLog("手机订单[" + _data.OrderNo + "]退款失败,原因：" + RefundRes.ErrMessage,

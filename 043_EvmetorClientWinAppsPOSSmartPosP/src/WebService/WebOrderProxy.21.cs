@@ -15,6 +15,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.ReturnItemLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Login;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.PrintTicket;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login;
@@ -220,7 +221,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             dishOutProxy.DishoutSave(_returnOrder, _returnOrder.ItemList, "", "T");
             if (_returnOrder != null)
             {
-                Common.Extend.DateTimeExtend.GetTotalSeconds(DateTime.Now, _returnOrder.CreateTime);
+                POS.Common.Extend.DateTimeExtend.GetTotalSeconds(DateTime.Now, _returnOrder.CreateTime);
             }
             if (_isPrint)
             {
@@ -236,7 +237,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
             // SaleAmount is negative on the refund order, so it is negated to log a positive
             // amount. The "#.##" format writes 12.50 as "12.5" and writes zero as an empty string.
-            SpecialOperLogService.WriteSpecialOperLog(string.Format("单号：{0}，进行了整单退款，金额：{1}元", _returnOrder?.OrderNo, (-_returnOrder.SaleAmount).ToString("#.##")), _returnOrder?.OrderNo);
+            SpecialOperLogService.WriteSpecialOperLog(string.Format("单号：{0}，进行了整单退款，金额：{1}元", _returnOrder?.OrderNo, (-_returnOrder.SaleAmount).ToString("#.##")), _returnOrder?.OrderNo, LogAction.ReturnOrder);
 
             ArrayList _arrValue = new ArrayList();
 

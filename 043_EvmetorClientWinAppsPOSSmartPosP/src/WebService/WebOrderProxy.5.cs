@@ -13,6 +13,8 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3;
+using ReturnOrderDetailInfo = JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.ReturnOrderDetailInfo;
+using MemberInfo = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3.MemberInfo;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.DeskArea;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;

@@ -18,6 +18,8 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3;
+using ReturnOrderDetailInfo = JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.ReturnOrderDetailInfo;
+using MemberInfo = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.wct3.MemberInfo;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Category;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Deposit;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;

@@ -21,6 +21,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.TakeNo;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
+using OtherPayMode = JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.OtherPayMode;
 using Evmetor.Client.WinApps.POS.ProcessSocket;
 using System;
 using System.Collections;

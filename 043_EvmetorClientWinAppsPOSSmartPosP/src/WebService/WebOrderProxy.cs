@@ -56,7 +56,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
         private readonly TransferShiftProxy _transferShiftProxy = new TransferShiftProxy();
 
-        public ICBCMis.OutputModel response;
+        public OutputModel response;
 
         private WebDinnerTableProxy m_dinnerTableProxy = new WebDinnerTableProxy();
 
@@ -249,5 +249,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             return result;
         }
         #endregion
+
+        /// <summary>
+        /// 删除本地订单，删除原因写入日志
+        /// </summary>
+        protected bool DeleteSaleOrderData(string _billno, string _reason)
+        {
+            GLog.Instance.WriteLog(string.Format("删除订单[{0}]：{1}", _billno, _reason), GLogEnum.MobileOrderLog);
+            return new Mobile.MobileProxy().DeleteSaleOrderData(_billno);
+        }
     }
 }

@@ -32,6 +32,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Offline;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile;
 using Npgsql;
+using SupportedPayment = MellaFen.AuthorizePay.SupportedPayment;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {

@@ -6,6 +6,7 @@ using Evmetor.Client.WinApps.POS.ProcessSocket;
 using Evmetor.Client.WinApps.POS.ServiceMode.BaseInfo;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Login;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Login;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Deposit;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
@@ -1296,7 +1297,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             {
                 SaleOrderData orderData = deskSubProxy.ConvertToSaleOrder(deskSubData);
                 PrintTemplate template = new PrintTemplate();
-                template.PrintTotalReceipt(orderData, orderData.ItemList,false,false,false,1, PrintBusiness.预订, "总单");
+                template.PrintTotalReceipt(orderData, orderData.ItemList,false,false,false,1, OrderFromType.DeskSub, "总单");
             });
         }
 

@@ -7,7 +7,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.PayMode;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using static Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService.WebSaleMainSubTablePlusSearchProxy;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {

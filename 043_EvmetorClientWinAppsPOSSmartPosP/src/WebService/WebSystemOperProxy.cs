@@ -51,7 +51,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
         #endregion
         #region 手机端运维
 
-        private Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MobileShop.IpadRegisterInfoProxy m_ipadRegisterInfoProxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MobileShop.IpadRegisterInfoProxy();
+        private IpadRegisterInfoProxy m_ipadRegisterInfoProxy = new IpadRegisterInfoProxy();
         /// <param name="deviceId"></param>
         /// <param name="deviceType">1 IPAD; 2 Android</param>
         /// <param name="deviceName"></param>
@@ -61,7 +61,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
         {
 
             // Uses the shared instance; the local alias only shortens the name.
-            Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MobileShop.IpadRegisterInfoProxy proxy = m_ipadRegisterInfoProxy;
+            IpadRegisterInfoProxy proxy = m_ipadRegisterInfoProxy;
 
             IpadRegisterInfoData data = new IpadRegisterInfoData();
             // A device is registered under the tenant of the operator logged in on this till.

@@ -19,5 +19,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
         CHECKOUT,
         Normal,
         取消 = 12,
+        预订中 = Booked,
+        已失约 = Expired,
+        已作废 = Canceled,
+        已完成 = Opened,
+        已转单 = Tran,
     }
 }

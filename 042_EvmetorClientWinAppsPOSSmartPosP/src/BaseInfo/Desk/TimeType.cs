@@ -10,6 +10,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
         After = 1,
         AfterTea = 2,
         Night = 3,
-        LateNight = 4
+        LateNight = 4,
+        Default = All,
+        全部 = All,
     }
 }

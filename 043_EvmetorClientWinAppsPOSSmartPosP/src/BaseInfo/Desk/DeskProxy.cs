@@ -47,7 +47,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk
         /// </summary>
         /// <param name="_deskQuery"></param>
         /// <returns></returns>
-        public SQLResult<List<DeskData>> SelectForMp(DeskQuery _deskQuery, bool _isGetRecCount, bool IsMobileSelect = false)
+        public SQLResult<List<DeskData>> SelectForMp(DeskQuery _deskQuery, bool _isGetRecCount = false, bool IsMobileSelect = false)
         {
             return new DeskDao().SelectForMp(_deskQuery, _isGetRecCount, IsMobileSelect);
         }

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Enterprise.Tests.Middleware;
+using Evmetor.Client.WinApps.POS.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService;
+using Npgsql;
+using Xunit;
+
+namespace Enterprise.Tests.Pos.WebService
+{
+    /// <summary>
+    /// 043's WebOrderProxy, the mobile-order proxy of the master till: the item merge that the
+    /// order pad (002 DCBService) and the reservations use, and the whole-order refund against the
+    /// local pay modes on this machine's PostgreSQL.
+    /// </summary>
+    public class WebOrderProxyTests : IClassFixture<BranchDatabaseFixture>
+    {
+        private readonly BranchDatabaseFixture fixture;
+
+        public WebOrderProxyTests(BranchDatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void MergeItemListSumsQuantitiesByItemChildrenIncluded()
+        {
+            var first = new SaleItemData { ItemId = 1, SaleQuantity = 2 };
+            first.ChildItems = new List<SaleItemData> { new SaleItemData { ItemId = 2, SaleQuantity = 1 } };
+            var second = new SaleItemData { ItemId = 1, SaleQuantity = 3 };
+
+            var merged = new WebOrderProxy().MergeItemList(new List<SaleItemData> { first, second });
+
+            Assert.Null(merged.ErrMessage);
+            Assert.Equal(new[] { "1x5", "2x1" }, merged.Data.ConvertAll(x => x.ItemId + "x" + x.SaleQuantity.ToString("0.##")).ToArray());
+            Assert.Equal(2m, first.SaleQuantity);
+        }
+
+        public class Till : MarshalByRefObject
+        {
+            /// <summary>Refunds a bill paid by _payCode; answers the refund's message and its pay lines.</summary>
+            public string[] FullRefund(string _connectionString, string _payCode)
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                SysCreateDb.CreateTables();
+                using (var conn = new NpgsqlConnection(_connectionString))
+                {
+                    conn.Open();
+                    new NpgsqlCommand(@"delete from Payments;
+                        insert into Payments (Id, TenantId, Code, Name, CurrencyId, CurrencyCode, CurrencyName, CurrencyRate) values (1, 0, 'CAS', 'Cash', 1, 'RMB', 'Yuan', 1);
+                        insert into Payments (Id, TenantId, Code, Name, CurrencyId, CurrencyCode, CurrencyName, CurrencyRate) values (2, 0, 'WX', 'WeChat', 1, 'RMB', 'Yuan', 1)", conn).ExecuteNonQuery();
+                }
+                SysEnvironment.LoginData.OperatorData.TenantId = 7;
+                SysEnvironment.LoginData.OperatorData.BranchId = 3;
+                try
+                {
+                    var order = new SaleOrderData { OrderNo = "F0002", FromType = OrderFromType.Fast, SaleAmount = 30 };
+                    order.PayList.Add(new PayItemData
+                    {
+                        PayAction = PayAction.Pay,
+                        PayAmount = 30,
+                        PayMode = new PayModeData { PayModeCode = _payCode },
+                    });
+                    var result = new WebOrderProxy().FullRefund(order);
+                    var line = order.PayList[0];
+                    return new[] { result.ErrMessage ?? "", line.PayAmount.ToString("0.##") + " " + line.PayMode?.PayModeName };
+                }
+                finally
+                {
+                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                }
+            }
+        }
+
+        private string[] RunTill(string _payCode)
+        {
+            string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + ".config");
+            File.WriteAllText(config, "<configuration><appSettings>"
+                + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
+                + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
+                + "</appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
+                return till.FullRefund(fixture.ConnectionString, _payCode);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+
+        [Fact]
+        public void FullRefundTurnsACashLineIntoANegativeLocalCashLine()
+        {
+            Assert.Equal(new[] { "", "-30 Cash" }, RunTill("CAS"));
+        }
+
+        /// <summary>
+        /// A mobile-wallet line needs the till's pay configuration; without it the whole refund is
+        /// refused before any line is changed.
+        /// </summary>
+        [Fact]
+        public void FullRefundOfAMobileLineWithoutPayConfigurationIsRefused()
+        {
+            Assert.Equal(new[] { "退款失败获取不到该支付的配置数据", "30 " }, RunTill("WX"));
+        }
+    }
+}
