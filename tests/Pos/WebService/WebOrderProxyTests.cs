@@ -27,22 +27,30 @@ namespace Enterprise.Tests.Pos.WebService
             this.fixture = fixture;
         }
 
-        [Fact]
-        public void MergeItemListSumsQuantitiesByItemChildrenIncluded()
-        {
-            var first = new SaleItemData { ItemId = 1, SaleQuantity = 2 };
-            first.ChildItems = new List<SaleItemData> { new SaleItemData { ItemId = 2, SaleQuantity = 1 } };
-            var second = new SaleItemData { ItemId = 1, SaleQuantity = 3 };
-
-            var merged = new WebOrderProxy().MergeItemList(new List<SaleItemData> { first, second });
-
-            Assert.Null(merged.ErrMessage);
-            Assert.Equal(new[] { "1x5", "2x1" }, merged.Data.ConvertAll(x => x.ItemId + "x" + x.SaleQuantity.ToString("0.##")).ToArray());
-            Assert.Equal(2m, first.SaleQuantity);
-        }
-
         public class Till : MarshalByRefObject
         {
+            /// <summary>Merges A x2 (with child B x1) and A x3; answers the merged lines and A's first quantity after.</summary>
+            public string[] Merge()
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                SysCreateDb.CreateTables();
+                try
+                {
+                    var first = new SaleItemData { ItemId = 1, SaleQuantity = 2 };
+                    first.ChildItems = new List<SaleItemData> { new SaleItemData { ItemId = 2, SaleQuantity = 1 } };
+                    var second = new SaleItemData { ItemId = 1, SaleQuantity = 3 };
+                    var merged = new WebOrderProxy().MergeItemList(new List<SaleItemData> { first, second });
+                    if (merged.Data == null)
+                        return new[] { merged.ErrMessage };
+                    return new[] { merged.ErrMessage ?? "", string.Join(" ", merged.Data.ConvertAll(x => x.ItemId + "x" + x.SaleQuantity.ToString("0.##"))), first.SaleQuantity.ToString("0.##") };
+                }
+                finally
+                {
+                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                }
+            }
+
             /// <summary>Refunds a bill paid by _payCode; answers the refund's message and its pay lines.</summary>
             public string[] FullRefund(string _connectionString, string _payCode)
             {
@@ -78,7 +86,7 @@ namespace Enterprise.Tests.Pos.WebService
             }
         }
 
-        private string[] RunTill(string _payCode)
+        private string[] RunTill(Func<Till, string[]> _call)
         {
             string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + ".config");
             File.WriteAllText(config, "<configuration><appSettings>"
@@ -89,7 +97,7 @@ namespace Enterprise.Tests.Pos.WebService
             try
             {
                 var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
-                return till.FullRefund(fixture.ConnectionString, _payCode);
+                return _call(till);
             }
             finally
             {
@@ -99,9 +107,15 @@ namespace Enterprise.Tests.Pos.WebService
         }
 
         [Fact]
+        public void MergeItemListSumsQuantitiesByItemChildrenIncluded()
+        {
+            Assert.Equal(new[] { "", "1x5 2x1", "2" }, RunTill(till => till.Merge()));
+        }
+
+        [Fact]
         public void FullRefundTurnsACashLineIntoANegativeLocalCashLine()
         {
-            Assert.Equal(new[] { "", "-30 Cash" }, RunTill("CAS"));
+            Assert.Equal(new[] { "", "-30 Cash" }, RunTill(till => till.FullRefund(fixture.ConnectionString, "CAS")));
         }
 
         /// <summary>
@@ -111,7 +125,7 @@ namespace Enterprise.Tests.Pos.WebService
         [Fact]
         public void FullRefundOfAMobileLineWithoutPayConfigurationIsRefused()
         {
-            Assert.Equal(new[] { "退款失败获取不到该支付的配置数据", "30 " }, RunTill("WX"));
+            Assert.Equal(new[] { "退款失败获取不到该支付的配置数据", "30 " }, RunTill(till => till.FullRefund(fixture.ConnectionString, "WX")));
         }
     }
 }
