@@ -1,5 +1,3 @@
-using 
-MellaFen.Client.MQ;
 using Microsoft.Common;
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.Common;

@@ -26,7 +26,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
             try
             {
                 //相对路径
-                string getfundUrl = YKTurl + Common.SysConfig.URL_YKTINFO;
+                string getfundUrl = YKTurl + POS.Common.SysConfig.URL_YKTINFO;
                 string appkey = SystemParmProxy.TryGetValue(SystemParmProxy.Npgsysparm, "YKTSecretKey", "");
                 // The nonce, timestamp and token are used both in the signed set and in the
                 // headers. The header values must be the same ones that were signed, so each is
@@ -44,14 +44,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
                 beforSign.Add("apptoken", apptoken);
 
                 Dictionary<string, string> dicHeader = new Dictionary<string, string>();
-                dicHeader.Add("appVersion", Common.SysConfig.Version);
+                dicHeader.Add("appVersion", POS.Common.SysConfig.Version);
                 dicHeader.Add("noncestr", noncestr);
                 dicHeader.Add("timestamp", timestamp);
                 dicHeader.Add("apptoken", apptoken);
                 // tenantid is sent only while an operator is logged in. Otherwise the request goes
                 // without it.
-                if(Common.SysEnvironment.LoginData!=null
-                    && Common.SysEnvironment.LoginData.OperatorData!=null)
+                if(POS.Common.SysEnvironment.LoginData!=null
+                    && POS.Common.SysEnvironment.LoginData.OperatorData!=null)
                 {
                     dicHeader.Add("tenantid", "YOUR_TENANT_ID");
                 }
@@ -59,7 +59,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
                 // Anything that changes the body after this point would make the signature wrong.
                 dicHeader.Add("sign", ApiSecurity.GetSign(beforSign, octGetRequest));
 
-                retResult = Common.SysHttpHelper.HttpPost<ApiResponse>(getfundUrl, octGetRequest, dicHeader);
+                retResult = POS.Common.SysHttpHelper.HttpPost<ApiResponse>(getfundUrl, octGetRequest, dicHeader);
                // A non-empty Message is returned as is. Otherwise the result is returned unchanged
                // below, so callers have to check Message or Code themselves.
                if (!string.IsNullOrEmpty(retResult.Message))
@@ -83,7 +83,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
             try
             {
                 //相对路径
-                string getfundUrl =  YKTurl + Common.SysConfig.URL_YKTPAY;
+                string getfundUrl =  YKTurl + POS.Common.SysConfig.URL_YKTPAY;
                 string appkey = SystemParmProxy.TryGetValue(SystemParmProxy.Npgsysparm, "YKTSecretKey", "");
                 string noncestr = RandomHelper.GetGuidstr("N");
                 string timestamp = RandomHelper.GetTimestamp();
@@ -96,18 +96,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
                 beforSign.Add("apptoken", apptoken);
 
                 Dictionary<string, string> dicHeader = new Dictionary<string, string>();
-                dicHeader.Add("appVersion", Common.SysConfig.Version);
+                dicHeader.Add("appVersion", POS.Common.SysConfig.Version);
                 dicHeader.Add("noncestr", noncestr);
                 dicHeader.Add("timestamp", timestamp);
                 dicHeader.Add("apptoken", apptoken);
-                if (Common.SysEnvironment.LoginData != null
-                    && Common.SysEnvironment.LoginData.OperatorData != null)
+                if (POS.Common.SysEnvironment.LoginData != null
+                    && POS.Common.SysEnvironment.LoginData.OperatorData != null)
                 {
                     dicHeader.Add("tenantid", "YOUR_TENANT_ID");
                 }
                 dicHeader.Add("sign", ApiSecurity.GetSign(beforSign, octGetRequest));
 
-                retResult = Common.SysHttpHelper.HttpPost<ApiResponse>(getfundUrl, octGetRequest, dicHeader);
+                retResult = POS.Common.SysHttpHelper.HttpPost<ApiResponse>(getfundUrl, octGetRequest, dicHeader);
                 if (!string.IsNullOrEmpty(retResult.Message))
                     return retResult;
             }
@@ -126,7 +126,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
             try
             {
                 //相对路径
-                string getfundUrl = YKTurl + Common.SysConfig.URL_YKTCANCEL;
+                string getfundUrl = YKTurl + POS.Common.SysConfig.URL_YKTCANCEL;
                 string appkey = SystemParmProxy.TryGetValue(SystemParmProxy.Npgsysparm, "YKTSecretKey", "");
                 string noncestr = RandomHelper.GetGuidstr("N");
                 string timestamp = RandomHelper.GetTimestamp();
@@ -139,18 +139,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
                 beforSign.Add("apptoken", apptoken);
 
                 Dictionary<string, string> dicHeader = new Dictionary<string, string>();
-                dicHeader.Add("appVersion", Common.SysConfig.Version);
+                dicHeader.Add("appVersion", POS.Common.SysConfig.Version);
                 dicHeader.Add("noncestr", noncestr);
                 dicHeader.Add("timestamp", timestamp);
                 dicHeader.Add("apptoken", apptoken);
-                if (Common.SysEnvironment.LoginData != null
-                    && Common.SysEnvironment.LoginData.OperatorData != null)
+                if (POS.Common.SysEnvironment.LoginData != null
+                    && POS.Common.SysEnvironment.LoginData.OperatorData != null)
                 {
                     dicHeader.Add("tenantid", "YOUR_TENANT_ID");
                 }
                 dicHeader.Add("sign", ApiSecurity.GetSign(beforSign, octGetRequest));
 
-                retResult = Common.SysHttpHelper.HttpPost<ApiResponse>(getfundUrl, octGetRequest, dicHeader);
+                retResult = POS.Common.SysHttpHelper.HttpPost<ApiResponse>(getfundUrl, octGetRequest, dicHeader);
                 if (!string.IsNullOrEmpty(retResult.Message))
                     return retResult;
             }
@@ -171,7 +171,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
             try
             {
                 //相对路径
-                string getfundUrl = YKTurl + Common.SysConfig.URL_YKTQINFO;
+                string getfundUrl = YKTurl + POS.Common.SysConfig.URL_YKTQINFO;
                 string appkey = SystemParmProxy.TryGetValue(SystemParmProxy.Npgsysparm, "YKTSecretKey", "");
                 string noncestr = RandomHelper.GetGuidstr("N");
                 string timestamp = RandomHelper.GetTimestamp();
@@ -184,18 +184,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
                 beforSign.Add("apptoken", apptoken);
 
                 Dictionary<string, string> dicHeader = new Dictionary<string, string>();
-                dicHeader.Add("appVersion", Common.SysConfig.Version);
+                dicHeader.Add("appVersion", POS.Common.SysConfig.Version);
                 dicHeader.Add("noncestr", noncestr);
                 dicHeader.Add("timestamp", timestamp);
                 dicHeader.Add("apptoken", apptoken);
-                if (Common.SysEnvironment.LoginData != null
-                    && Common.SysEnvironment.LoginData.OperatorData != null)
+                if (POS.Common.SysEnvironment.LoginData != null
+                    && POS.Common.SysEnvironment.LoginData.OperatorData != null)
                 {
                     dicHeader.Add("tenantid", "YOUR_TENANT_ID");
                 }
                 dicHeader.Add("sign", ApiSecurity.GetSign(beforSign, octGetRequest));
 
-                retResult = Common.SysHttpHelper.HttpPost<ApiResponse>(getfundUrl, octGetRequest, dicHeader);
+                retResult = POS.Common.SysHttpHelper.HttpPost<ApiResponse>(getfundUrl, octGetRequest, dicHeader);
                 if (!string.IsNullOrEmpty(retResult.Message))
                     return retResult;
             }
@@ -214,7 +214,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
             try
             {
                 //相对路径
-                string getfundUrl =  YKTurl + Common.SysConfig.URL_YKTQPAY;
+                string getfundUrl =  YKTurl + POS.Common.SysConfig.URL_YKTQPAY;
                 string appkey = SystemParmProxy.TryGetValue(SystemParmProxy.Npgsysparm, "YKTSecretKey", "");
                 string noncestr = RandomHelper.GetGuidstr("N");
                 string timestamp = RandomHelper.GetTimestamp();
@@ -227,18 +227,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
                 beforSign.Add("apptoken", apptoken);
 
                 Dictionary<string, string> dicHeader = new Dictionary<string, string>();
-                dicHeader.Add("appVersion", Common.SysConfig.Version);
+                dicHeader.Add("appVersion", POS.Common.SysConfig.Version);
                 dicHeader.Add("noncestr", noncestr);
                 dicHeader.Add("timestamp", timestamp);
                 dicHeader.Add("apptoken", apptoken);
-                if (Common.SysEnvironment.LoginData != null
-                    && Common.SysEnvironment.LoginData.OperatorData != null)
+                if (POS.Common.SysEnvironment.LoginData != null
+                    && POS.Common.SysEnvironment.LoginData.OperatorData != null)
                 {
                     dicHeader.Add("tenantid", "YOUR_TENANT_ID");
                 }
                 dicHeader.Add("sign", ApiSecurity.GetSign(beforSign, octGetRequest));
 
-                retResult = Common.SysHttpHelper.HttpPost<ApiResponse>(getfundUrl, octGetRequest, dicHeader);
+                retResult = POS.Common.SysHttpHelper.HttpPost<ApiResponse>(getfundUrl, octGetRequest, dicHeader);
                 if (!string.IsNullOrEmpty(retResult.Message))
                     return retResult;
             }
@@ -257,7 +257,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
             try
             {
                 //相对路径
-                string getfundUrl = YKTurl + Common.SysConfig.URL_YKTQPAYCANCEL;
+                string getfundUrl = YKTurl + POS.Common.SysConfig.URL_YKTQPAYCANCEL;
                 string appkey = SystemParmProxy.TryGetValue(SystemParmProxy.Npgsysparm, "YKTSecretKey", "");
                 string noncestr = RandomHelper.GetGuidstr("N");
                 string timestamp = RandomHelper.GetTimestamp();
@@ -270,18 +270,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.OCPpay
                 beforSign.Add("apptoken", apptoken);
 
                 Dictionary<string, string> dicHeader = new Dictionary<string, string>();
-                dicHeader.Add("appVersion", Common.SysConfig.Version);
+                dicHeader.Add("appVersion", POS.Common.SysConfig.Version);
                 dicHeader.Add("noncestr", noncestr);
                 dicHeader.Add("timestamp", timestamp);
                 dicHeader.Add("apptoken", apptoken);
-                if (Common.SysEnvironment.LoginData != null
-                    && Common.SysEnvironment.LoginData.OperatorData != null)
+                if (POS.Common.SysEnvironment.LoginData != null
+                    && POS.Common.SysEnvironment.LoginData.OperatorData != null)
                 {
                     dicHeader.Add("tenantid", "YOUR_TENANT_ID");
                 }
                 dicHeader.Add("sign", ApiSecurity.GetSign(beforSign, octGetRequest));
 
-                retResult = Common.SysHttpHelper.HttpPost<ApiResponse>(getfundUrl, octGetRequest, dicHeader);
+                retResult = POS.Common.SysHttpHelper.HttpPost<ApiResponse>(getfundUrl, octGetRequest, dicHeader);
                 if (!string.IsNullOrEmpty(retResult.Message))
                     return retResult;
             }
