@@ -7,6 +7,7 @@ using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService;
 using Npgsql;
 using Xunit;
@@ -84,6 +85,31 @@ namespace Enterprise.Tests.Pos.WebService
                     ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
                 }
             }
+
+            /// <summary>Saves bill F0003 on desk-less order rows; answers the lookup's message and the order found.</summary>
+            public string[] SaveAndFindByBillNo()
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                SysCreateDb.CreateTables();
+                SysCreateDb.UpdateSql();
+                SysCreateDb.UpdateColumnSql();
+                SysEnvironment.LoginData.OperatorData.TenantId = 7;
+                SysEnvironment.LoginData.OperatorData.BranchId = 3;
+                try
+                {
+                    var order = new SaleOrderData { OrderId = Guid.NewGuid().ToString("N"), OrderNo = "F0003", TenantId = 7, BranchId = 3, SaleType = OrderType.SALE, FromType = OrderFromType.Desk, SaleAmount = 30 };
+                    var saved = new SaleOrderProxy().Insert(order);
+                    if (!string.IsNullOrEmpty(saved.ErrMessage))
+                        return new[] { saved.ErrMessage };
+                    var found = new SaleOrderProxy().SelectSaleOrderData("F0003");
+                    return new[] { found.ErrMessage ?? "", found.Data == null ? "none" : found.Data.OrderNo + " " + found.Data.SaleAmount.ToString("0.##") };
+                }
+                finally
+                {
+                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                }
+            }
         }
 
         private string[] RunTill(Func<Till, string[]> _call)
@@ -126,6 +152,16 @@ namespace Enterprise.Tests.Pos.WebService
         public void FullRefundOfAMobileLineWithoutPayConfigurationIsRefused()
         {
             Assert.Equal(new[] { "退款失败获取不到该支付的配置数据", "30 " }, RunTill(till => till.FullRefund(fixture.ConnectionString, "WX")));
+        }
+
+        /// <summary>
+        /// The mobile proxies find a till order by its bill number (the order rows, their member
+        /// and desk lookups: an order without member or desk).
+        /// </summary>
+        [Fact]
+        public void SavedOrderIsFoundByItsBillNumber()
+        {
+            Assert.Equal(new[] { "", "F0003 30" }, RunTill(till => till.SaveAndFindByBillNo()));
         }
     }
 }

@@ -423,7 +423,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Member.Archive
                 foreach (string idText in _memberQuery.MemberIds.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string paramName = "@idItem" + idParamNames.Count;
-                    filterData.Parameters.Add(new NpgsqlParameter(paramName, Int64.Parse(idText.Trim())));
+                    filterData.Parameters.Add(new NpgsqlParameter(paramName, Int64.Parse(idText.Trim().Trim('\''))));
                     idParamNames.Add(paramName);
                 }
                 sqlWhere.AppendFormat(" and a.id in ({0})", string.Join(",", idParamNames));

@@ -173,7 +173,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
             }
             else
             {
-                _deskQuery.OrderIds = Entity.GetIDS(_orderList,"OrderId");
+                _deskQuery.OrderIds = Entity.GetIDS(_orderList,"OrderId", true);
             }
 
             var _deskDao = new DeskDao();
