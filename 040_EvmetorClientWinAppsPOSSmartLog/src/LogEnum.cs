@@ -296,6 +296,11 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
         Dele = DeleteOrder,
         DeleteEmptyOrder = DeleteNullOrder,
         Exemption = RewardOrder,
+        ItemFixPriceMobile = DisCount,
+        MobileShopMobileRefund = ReturnOrder,
+        Update = ReturnOrder,
+        消赠 = UnRewardItem,
+        送菜 = RewardItem,
     }
 
     public enum LogType
@@ -303,7 +308,8 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
         PC,
         OPERATION,
         Normal = PC,
-        WorkBench = PC
+        WorkBench = PC,
+        Bill = OPERATION,
     }
 
     public enum BillLogType
@@ -312,6 +318,7 @@ namespace Evmetor.Client.WinApps.POS.SmartLog
         NONE,
         Normal = Sale,
         Order = Sale,
-        订单销售 = Sale
+        订单销售 = Sale,
+        OrderBill = Sale,
     }
 }

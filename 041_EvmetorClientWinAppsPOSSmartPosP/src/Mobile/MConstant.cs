@@ -46,6 +46,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
         挂账 = 13,
         outbiz_cancel = 14,
         Finish = CheckOut,
+        Returned = Refund,
     }
 
     /// <summary>
@@ -73,5 +74,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Mobile
         AlreadyPay = 12,
         TuidanyuanJia = 13,
         Xianjin = Offline,
+        Cash = Offline,
+        GoeasyAliPay = ZalreNo_Ali,
+        GoeasyWxPay = ZalreNo_Wx,
+        WeChat = Weixin,
     }
 }

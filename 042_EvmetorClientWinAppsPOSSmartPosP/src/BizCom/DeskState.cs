@@ -42,5 +42,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         PaidAttend = Accounted,
         InActived = Disabled,
         Dirty = UnClean,
+        Occupied = Using,
+        On = Using,
+        停用 = Disabled,
+        就绪 = Free,
+        就餐 = Using,
+        使用中 = Using,
     }
 }

@@ -10,6 +10,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Discount = Precent,
         ByMoney = Amount,
         DiscountAmount = Amount,
-        ValueMode = Amount
+        ValueMode = Amount,
+        Proportion = Precent,
+        LasterMode = Precent,
     }
 }

@@ -44,5 +44,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         MenuPuls = Reward,
         赠品 = Reward,
         赠菜 = Reward,
+        CustomGift = Gift,
+        H5MP = WctOnlinePrice,
+        PromotionAndMenberVipPrice = Promotion,
     }
 }

@@ -156,5 +156,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         WholeOrderDiscount = DiscountBill,
         WholeOrderDiscountByAdmin = DiscountBill,
         ClickItemDiscounts = DiscountBill,
+        ComponentStep = AssemblyPackageDiscount,
+        FullSentOrExchange = FullReductionGift,
+        IsPackageDiscount = PackageItemDiscount,
+        ItemPresent = PosPresent,
+        LineDiscount = DiscountOne,
+        No = None,
+        NotDiscount = None,
+        Whole = DiscountBill,
+        none = None,
+        GrantCheck = DiscountBill,
     }
 }

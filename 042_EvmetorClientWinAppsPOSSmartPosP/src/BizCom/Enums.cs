@@ -299,6 +299,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// </summary>
         NoUpload = None,
         Processing = None,
+        On = None,
+        OnLine = Uploaded,
+        UploadSuccess = Uploaded,
     }
 
     /// <summary>
@@ -338,7 +341,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 优惠券(支付渠道)
         /// </summary>
         优惠券 = 7,
-        WeChat = WCT
+        WeChat = WCT,
+        Coupon = 优惠券,
     }
 
     /// <summary>
@@ -423,7 +427,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         CookBookAll = 112,
         [Description("PC")]
         DeskControl = Locked,
-        Menu = 点单
+        Menu = 点单,
+        CashierTermianl = None,
+        MobileCastOrder = Create,
+        PendingStates = None,
+        桌台 = None,
+        移动POS下单 = Create,
     }
 
     /// <summary>

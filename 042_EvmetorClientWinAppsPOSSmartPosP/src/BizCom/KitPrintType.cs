@@ -98,5 +98,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         presstarted = WakeUp,
         PrintStart = WakeUp,
         ChageStatus = Change,
+        GONG_GUAN = 69,
+        ZHANG_WAI = 70,
+        CUI_CAI = HurryUp,
+        DIAN_CAI = Order,
+        JIA_CAI = AddItem,
+        NULL = None,
+        TUI_CAI = Cancel,
+        称重通知 = WctWeightNotice,
     }
 }

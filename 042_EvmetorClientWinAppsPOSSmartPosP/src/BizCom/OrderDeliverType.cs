@@ -24,5 +24,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         不送货 = SelfTake,
         HAVE_ME_TAKE_OUT = SelfTake,
         DELIVERY_TAKE_OUT = TakeOut,
+        Dinner = None,
     }
 }

@@ -290,5 +290,27 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         外卖 = Takeout,
         WeighingMachine = 其他称量流程,
         醍美团 = MeiTuan,
+        MobileShop = MobilePos,
+        [EnumRemark("转菜开台")]
+        TF = 282,
+        [EnumRemark("扫码原单")]
+        WardCode = 283,
+        [EnumRemark("邀约码")]
+        邀约码 = 284,
+        Background = WebTotalCashiers,
+        Frontend = POS,
+        MOBILESHOP = MobilePos,
+        MOBILESHOP_WCT = Wct,
+        SaleTable = 餐台,
+        WCT8 = Wct,
+        WechatWaiter = WeChat,
+        WwmMobileOrder = WTA,
+        会员预约 = DeskSub,
+        商品零售 = RetailOrder,
+        商品零售汉讯 = RetailOrder,
+        桌台就餐 = TableEating,
+        移动POS = MobilePos,
+        自助点单 = SelfOrder,
+        后台POS = WebTotalCashiers,
     }
 }

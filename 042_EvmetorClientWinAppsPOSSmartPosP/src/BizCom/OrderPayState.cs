@@ -46,5 +46,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Complete = Pay,
         PaidAll = AllPay,
         Null = Empty,
+        Done = Pay,
+        NoPay = UnPay,
+        PaySucess = Pay,
+        毫无付款 = UnPay,
+        取消冻结 = 127,
     }
 }

@@ -141,6 +141,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         CMF = UnConfirm,
         Void = 已作废,
         Begin = Empty,
-        Success = PrePay
+        Success = PrePay,
+        CancelBill = Cancel,
+        Opening = Using,
+        Print = PrePay,
+        PrintOn = Using,
+        Process = Using,
+        暂时订单 = Cache,
+        P已点份待下单 = Advance,
     }
 }

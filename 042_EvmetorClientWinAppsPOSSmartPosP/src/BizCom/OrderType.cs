@@ -56,5 +56,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         外汉外卖 = 外卖,
         点菜 = SALE,
         退菜 = RETURN,
+        Counter = SALE,
+        Expense = RETURN,
+        Returned = RETURN,
+        Sale = SALE,
     }
 }

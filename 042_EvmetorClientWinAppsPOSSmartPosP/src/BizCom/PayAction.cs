@@ -40,5 +40,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Collect = Pay,
         pay = Pay,
         抹零 = WipeZero,
+        Collectionc = Pay,
+        Common = Pay,
+        OnlinePayMobile = 在线付款,
+        onLine = 在线付款,
+        onLineBack = 在线付款,
+        HM = Payment,
+        ChangePay = Change,
     }
 }

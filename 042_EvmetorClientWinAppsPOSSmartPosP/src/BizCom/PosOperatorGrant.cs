@@ -51,6 +51,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         GrantDiscountNew = DiscountOne,
         DishRefund = ReturnItem,
         GrantRefundDishNew = ReturnItem,
-        结账 = SettleAccounts
+        结账 = SettleAccounts,
+        DiscountWhole = DiscountBill,
+        DiscountLimit = DiscountBill,
     }
 }

@@ -12,5 +12,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         UnSync = 4,
         未上传 = 5,
         NonUpload = 未上传,
+        INIT = Normal,
+        NoUpload = 未上传,
+        Notupload = 未上传,
     }
 }

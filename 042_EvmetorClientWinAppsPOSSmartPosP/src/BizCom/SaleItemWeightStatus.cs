@@ -16,6 +16,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         IsWeight = FinishWeight,
         Weight = FinishWeight,
         已称 = FinishWeight,
-        Format = FinishWeight
+        Format = FinishWeight,
+        Not = None,
+        待称重 = WaitWeight,
     }
 }

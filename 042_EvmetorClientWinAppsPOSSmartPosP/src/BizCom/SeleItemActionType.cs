@@ -27,5 +27,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Default = SALE,
         NoAllow = 19,
         Charge = RETURN,
+        Addition = AddGoods,
+        Return = RETURN,
     }
 }

@@ -22,5 +22,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
         Settled = 13,
         BookOn = Booked,
         UnSettled = Opened,
+        预订中 = Booked,
+        已失约 = Expired,
+        已作废 = Canceled,
+        已完成 = Opened,
+        已转单 = Tran,
     }
 }
