@@ -430,6 +430,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Menu = 点单,
         CashierTermianl = None,
         MobileCastOrder = Create,
+        Normal = None,
         PendingStates = None,
         桌台 = None,
         移动POS下单 = Create,

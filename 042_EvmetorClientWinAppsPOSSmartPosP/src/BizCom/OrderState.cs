@@ -134,7 +134,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Initial = 新建,
         Ordered = 已下单,
         Invalid = 已作废,
-        New = 新单,
+        New = 新建,
         Wait = Waiting,
         UnKnowOr = Unkonw,
         WaitConfirm = UnConfirm,

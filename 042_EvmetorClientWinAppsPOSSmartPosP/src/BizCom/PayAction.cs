@@ -39,7 +39,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// </summary>
         Collect = Pay,
         pay = Pay,
-        抹零 = WipeZero,
+        抹零 = ODD,
         Collectionc = Pay,
         Common = Pay,
         OnlinePayMobile = 在线付款,
