@@ -12,9 +12,6 @@ namespace DotNetDBF
     public enum NativeDbType : byte
     {
         Char = (byte)'C',
-        Date = (byte)'D',
-        Float = (byte)'F',
-        Logical = (byte)'L',
         Numeric = (byte)'N'
     }
 

@@ -24,8 +24,6 @@ namespace Enterprise.Tests.Middleware
             new DatabaseInitTask().CreateItemTablesForPG();
             GlobalConfig.Current.ClientType = "1";
             ClientConfig.Current.ClientType = "1";
-            GlobalConfig.Current.ClientType = "1";
-            ClientConfig.Current.ClientType = "1";
             ConfigureModelMapping.Configure();
         }
 

@@ -723,7 +723,8 @@ namespace EVMETOR.Renbenor.Client.Modules
             }
             return false;
         }
-            /// <summary>
+
+        /// <summary>
         /// 数据校验。浏览上一行/下一行时（isView）：没有修改直接通过，有修改时询问是否先保存。
         /// </summary>
         private bool CheckData()
@@ -949,18 +950,11 @@ namespace EVMETOR.Renbenor.Client.Modules
         }
 
         /// <summary>
-        /// 身份证号离开：18 位或 15 位号码带出生日
+        /// 身份证号：去掉首尾空格
         /// </summary>
         private void ucSocialId_Leave(object sender, EventArgs e)
         {
-            string id = ucSocialId.Value.Trim();
-            string birth = id.Length == 18 ? id.Substring(6, 8) : id.Length == 15 ? "19" + id.Substring(6, 6) : string.Empty;
-            DateTime date;
-            if (DateTime.TryParseExact(birth, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out date))
-            {
-                ucBirthday.DateValue = date;
-                ucBirthday_Validated(null, null);
-            }
+            ucSocialId.Value = ucSocialId.Value.Trim();
         }
 
         /// <summary>

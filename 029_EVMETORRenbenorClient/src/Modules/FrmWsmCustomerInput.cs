@@ -22,7 +22,7 @@ using EVMETOR.Renbenor.ExControls.DataGrid;
 using EVMETOR.Renbenor.Model;
 using EVMETOR.Renbenor.Util;
 using EVMETOR.Renbenor.ExControls;
-using SIPinYinHelper = EVMETOR.Client.Common.ChinesePinYinHelper;
+using static EVMETOR.Client.Common.ChinesePinYinHelper;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {
@@ -532,7 +532,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // 分端
             if (string.IsNullOrEmpty(this.txtSubNo.Text) && !string.IsNullOrEmpty(this.txtSupName.Text))
             {
-                this.txtSubNo.Text = SIPinYinHelper.ChineseCap(this.txtSupName.Text.Trim());
+                this.txtSubNo.Text = this.txtSupName.Text.Trim().ChineseCap();
             }
             // Settlement "1" needs a period, and "2" needs a monthly date. The other settlement
             // types need neither.
@@ -710,7 +710,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// </summary>
         private void txtSupName_TextChanged(object sender, EventArgs e)
         {
-            this.txtSubNo.Text = SIPinYinHelper.ChineseCap(this.txtSupName.Text.Trim());
+            this.txtSubNo.Text = this.txtSupName.Text.Trim().ChineseCap();
         }
 
         // 回车切换到下一个控件
