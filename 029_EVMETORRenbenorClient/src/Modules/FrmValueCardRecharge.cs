@@ -30,7 +30,6 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
 using FrmMain = EVMETOR.Renbenor.Client.POS.FrmMain;
-using FrmVipChoose = EVMETOR.FOOD.Client.Modules.FrmVipChoose;
 using EVMETOR.FOOD.Client.Pos;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device;

@@ -1,4 +1,4 @@
-namespace EVMETOR.FOOD.Client.Modules
+namespace EVMETOR.Renbenor.Client.Modules
 {
     partial class FrmVipChoose
     {

@@ -10,7 +10,7 @@ using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.Util;
 using System.Drawing.Imaging;
 
-namespace EVMETOR.FOOD.Client.Modules
+namespace EVMETOR.Renbenor.Client.Modules
 {
     public partial class FrmVipChoose : FrmPopup
     {

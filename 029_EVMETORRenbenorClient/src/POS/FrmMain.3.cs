@@ -401,7 +401,7 @@ namespace EVMETOR.Renbenor.Client.POS
                 return;
             }
 
-            EVMETOR.FOOD.Client.Modules.FrmVipInfo vipInfo = new EVMETOR.FOOD.Client.Modules.FrmVipInfo();
+            EVMETOR.Renbenor.Client.POS.Vip.FrmVipInfo vipInfo = new EVMETOR.Renbenor.Client.POS.Vip.FrmVipInfo();
             vipInfo.CurOperId = GSale.Operator.oper_id;
             vipInfo.ShowDialog();
         }

@@ -14,7 +14,7 @@ using System.IO;
 using System.Text;
 using System.Drawing;
 
-namespace EVMETOR.FOOD.Client.Pos
+namespace EVMETOR.Renbenor.Client.POS
 {
     public class FrmPosPrintQuery : FrmChild
     {

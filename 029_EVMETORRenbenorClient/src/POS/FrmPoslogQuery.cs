@@ -16,7 +16,7 @@ using EVMETOR.Renbenor.Util;
 using System.IO;
 
 
-namespace EVMETOR.FOOD.Client.Pos
+namespace EVMETOR.Renbenor.Client.POS
 {
 	public class FrmPoslogQuery : FrmChild
     {

@@ -18,7 +18,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Util;
 
-namespace EVMETOR.FOOD.Client.Pos
+namespace EVMETOR.Renbenor.Client.POS
 {
     /// <summary>
     /// 商品查询

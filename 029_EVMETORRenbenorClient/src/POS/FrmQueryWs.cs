@@ -23,7 +23,7 @@ using EVMETOR.Renbenor.Util;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Transfer;
 
-namespace EVMETOR.FOOD.Client.Pos
+namespace EVMETOR.Renbenor.Client.POS
 {
     /// <summary>
     /// Delivery order query form. The caller reads OperType and RetFlowNo after the form closes

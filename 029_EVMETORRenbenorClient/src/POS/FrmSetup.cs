@@ -1,5 +1,3 @@
-using FrmPoslogQuery = EVMETOR.FOOD.Client.Pos.FrmPoslogQuery;
-using FrmPosPrintQuery = EVMETOR.FOOD.Client.Pos.FrmPosPrintQuery;
 using System;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Util;

@@ -1,4 +1,3 @@
-using WxFunc = EVMETOR.FOOD.Client.Pos.WxFunc;
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;

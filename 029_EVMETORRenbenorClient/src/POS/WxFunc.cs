@@ -16,7 +16,7 @@ using EVMETOR.FOOD.Common;
 using Newtonsoft.Json;
 using EVMETOR.FOOD.Model;
 
-namespace EVMETOR.FOOD.Client.Pos
+namespace EVMETOR.Renbenor.Client.POS
 {
     /// <summary>
     /// 微信相关的函数

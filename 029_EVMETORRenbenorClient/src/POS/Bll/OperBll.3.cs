@@ -1,4 +1,3 @@
-using FrmQueryItem = EVMETOR.FOOD.Client.Pos.FrmQueryItem;
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;

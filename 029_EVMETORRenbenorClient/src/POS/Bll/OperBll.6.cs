@@ -1,4 +1,3 @@
-using FrmQueryItem = EVMETOR.FOOD.Client.Pos.FrmQueryItem;
 using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using System;
 using System.Collections.Generic;

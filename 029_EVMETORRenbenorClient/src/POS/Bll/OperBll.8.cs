@@ -1,4 +1,3 @@
-using FrmQueryWs = EVMETOR.FOOD.Client.Pos.FrmQueryWs;
 using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using FrmVipInfo = EVMETOR.FOOD.Client.Modules.FrmVipInfo;
 using FrmChild = EVMETOR.FOOD.Base.FrmChild;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using FrmVipInfo = EVMETOR.FOOD.Client.Modules.FrmVipInfo;
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;

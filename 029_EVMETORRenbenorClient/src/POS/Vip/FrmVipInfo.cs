@@ -19,7 +19,7 @@ using SIPinYinHelper = EVMETOR.Client.Common.ChinesePinYinHelper;
 using t_bd_branch_info = EVMETOR.Renbenor.Model.t_bd_branch_info;
 using FrmValueCardRecharge = EVMETOR.Renbenor.Client.Modules.FrmValueCardRecharge;
 
-namespace EVMETOR.FOOD.Client.Modules
+namespace EVMETOR.Renbenor.Client.POS.Vip
 {
     public class FrmVipInfo : FrmChild
     {
