@@ -1,5 +1,4 @@
 using System;
-using FrmSysDogReg = EVMETOR.Renbenor.Client.Modules.FrmSysDogReg;
 using LockInfo = EVMETOR.Renbenor.Common.LockInfo;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Data;

@@ -1,5 +1,4 @@
 using System;
-using FrmSysDogReg = EVMETOR.Renbenor.Client.Modules.FrmSysDogReg;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using DisplayStyle = EVMETOR.Win.Controls.DisplayStyle;
 using RoundStyle = EVMETOR.Win.Controls.RoundStyle;

@@ -1,5 +1,4 @@
 using System;
-using FrmError = EVMETOR.Renbenor.Client.FrmError;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -690,6 +690,11 @@ namespace EVMETOR.FOOD.Client.Properties
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("vipManage800", resourceCulture); }
         }
 
+        internal static System.Drawing.Bitmap exception_display
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("exception_display", resourceCulture); }
+        }
+
         internal static System.Drawing.Bitmap whsManage800
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("whsManage800", resourceCulture); }
