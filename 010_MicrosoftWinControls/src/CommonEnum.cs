@@ -24,6 +24,13 @@ namespace Microsoft.WinControls
         /// 水平（Horizontal 的另一名称）
         /// </summary>
         Horizon = Horizontal,
+
+        /// <summary>
+        /// 横向（Horizontal 的另一名称）、纵向（Vertical 的另一名称）
+        /// </summary>
+        Row = Horizontal,
+        RightToLeft = Horizontal,
+        Column = Vertical,
     }
 
     /// <summary>
@@ -61,6 +68,13 @@ namespace Microsoft.WinControls
         /// 分割线加分割条
         /// </summary>
         LineAndSplit,
+
+        /// <summary>
+        /// 阴影在底部（Line_Shadow 的另一名称）；双线（LineAndSplit 的另一名称）
+        /// </summary>
+        Shadow = Line_Shadow,
+        Bottom = Line_Shadow,
+        Double = LineAndSplit,
 
     }
 
@@ -235,6 +249,11 @@ namespace Microsoft.WinControls.Default
         All = FixedSingle,
         Square = FixedSingle,
         Rounded = Radius,
+        Rectangle = FixedSingle,
+        Custom = FixedSingle,
+        RoundRect = Radius,
+        DefaultMenuStyle = Radius,
+        DefaultMainArea = Radius,
     }
 
     /// <summary>

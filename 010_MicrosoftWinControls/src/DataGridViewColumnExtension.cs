@@ -39,7 +39,7 @@ namespace Microsoft.WinControls
         /// Setters create the ColumnPropertyExData and CellDecorateData on first use, so a column
         /// needs no prior setup.
         /// </summary>
-        public static void SetOffset(this DataGridViewColumn _dc, Int32 _offsetX, Int32 _offsetY)
+        public static void SetOffset(this DataGridViewColumn _dc, Int32 _offsetX, Int32 _offsetY = 0)
         {
             if (_dc.HeaderCell.Style.Tag == null)
                 _dc.HeaderCell.Style.Tag = new ColumnPropertyExData();

@@ -230,6 +230,11 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         ON_OFF = Switch,
 
         /// <summary>
+        /// 等宽页签，不显示复选框（None 的另一名称）
+        /// </summary>
+        SameWidth = None,
+
+        /// <summary>
         /// 按钮样式；选中时整块填充
         /// </summary>
         Button = 10,

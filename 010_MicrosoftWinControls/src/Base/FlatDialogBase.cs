@@ -33,6 +33,21 @@ namespace Microsoft.WinControls.Base
             this.ResumeLayout(false);
         }
 
+        private int m_borderWidth = 10;
+
+        /// <summary>
+        /// 获取或设置窗体边缘到内容区的宽度（四周相同，露出窗体背景色作边框）
+        /// </summary>
+        public int BorderWidth
+        {
+            get { return m_borderWidth; }
+            set
+            {
+                m_borderWidth = value;
+                this.contentPanel.Bounds = new Rectangle(value, value, this.ClientSize.Width - 2 * value, this.ClientSize.Height - 2 * value);
+            }
+        }
+
         private Label btnClose;
 
         /// <summary>

@@ -26,6 +26,11 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         /// <summary>
         /// 文字下画线（BottomLine 的另一名称）
         /// </summary>
-        TextBottom = BottomLine
+        TextBottom = BottomLine,
+        /// <summary>
+        /// 默认外观（Default 的另一名称）；横向底色加底线（Both 的另一名称）
+        /// </summary>
+        Normal = Default,
+        HorizontalBackdrop = Both
     }
 }

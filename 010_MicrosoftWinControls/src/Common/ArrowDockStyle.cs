@@ -24,6 +24,10 @@ namespace Microsoft.WinControls.Common
         /// <summary>
         /// 箭头向右
         /// </summary>
-        Right
+        Right,
+        /// <summary>
+        /// 居中，不画侧边箭头（None 的另一名称）
+        /// </summary>
+        Center = None
     }
 }

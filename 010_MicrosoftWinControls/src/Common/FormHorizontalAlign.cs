@@ -8,6 +8,8 @@ namespace Microsoft.WinControls.Common
         Left,
         Right,
         /// <summary>靠右（Right 的另一名称）</summary>
-        AroundRight = Right
+        AroundRight = Right,
+        /// <summary>与控件居中对齐</summary>
+        Center
     }
 }

@@ -22,6 +22,8 @@ namespace Microsoft.WinControls.Common
         Line = 7,
         Draw,
         Rectangle,
-        Auto
+        Auto,
+        /// <summary>无标记（none 的另一名称）</summary>
+        Default = none
     }
 }

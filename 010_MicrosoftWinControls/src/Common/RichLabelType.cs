@@ -77,7 +77,25 @@ namespace Microsoft.WinControls.Common
         Circle = 12,
         Geometry = 13,
         RoundIconText = 14,
-        None = 15
+        None = 15,
+        /// <summary>文本（Text 的另一名称）：标签、居中标签、字符串、长文本、多行、富文本、换行框、波浪、尖角标签</summary>
+        Label = Text,
+        CenterLabel = Text,
+        String = Text,
+        LongText = Text,
+        MultipleLines = Text,
+        RichText = Text,
+        RectWrapLabel = Text,
+        Wave = Text,
+        Sharp = Text,
+        /// <summary>图片文件（Image 的另一名称）</summary>
+        ImageFile = Image,
+        /// <summary>带数量的圆形角标（NumericTip 的另一名称：数量为 0 时不画）</summary>
+        Flag = NumericTip,
+        RoundCountTip = NumericTip,
+        CustomCircleWithQuantity = NumericTip,
+        PeakChildRight_TR_go = NumericTip,
+        Ellipse = NumericTip
     }
 
 }

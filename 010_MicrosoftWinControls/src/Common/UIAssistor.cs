@@ -297,6 +297,10 @@ namespace Microsoft.WinControls.Common
                 // -150 in parent coordinates.
                 l = l + w - _popupForm.Width;
             }
+            else if (_horizontalAlign == FormHorizontalAlign.Center)
+            {
+                l = l + (w - _popupForm.Width) / 2;
+            }
             if (_verticalAlign == FormVerticalAlign.Bottom)
             {
                 // Bottom alignment places the popup so its lower edge is one pixel above the

@@ -570,25 +570,26 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Com
             }
         }
 
-        /// <summary>打开输入描述窗体</summary>
-        public static DialogResult ShowInputDescription(string _prompt, ref string _textvalue, int _width = 0, int _height = 0)
+        /// <summary>打开输入描述窗体（location_x、location_y 大于 0 时放在该屏幕位置）</summary>
+        public static DialogResult ShowInputDescription(string prompt, ref string value, int location_x = 0, int location_y = 0)
         {
-            // The _textvalue argument is copied into the form before opening and copied back
+            // The value argument is copied into the form before opening and copied back
             // afterwards.
             FrmInputDescription _form = new FrmInputDescription();
-            _form.Prompt = _prompt;
-            if (_width > 100)
-                _form.Width = _width;
-            if (_height > 20)
-                _form.Height = _height;
-            _form.Value = _textvalue;
+            _form.Prompt = prompt;
+            if (location_x > 0 && location_y > 0)
+            {
+                _form.StartPosition = FormStartPosition.Manual;
+                _form.Location = new System.Drawing.Point(location_x, location_y);
+            }
+            _form.Value = value;
 
             // The keyboard is hidden after the form is set up and before the modal loop starts.
             FrmKeyboard.HideKeyboard();
             DialogResult _ret = OpenDialog(SysEnvironment.MaskForm, _form);
             // The value is written back whatever the dialog result, including on cancel. Callers
             // should check the result before using it.
-            _textvalue = _form.Value;
+            value = _form.Value;
             return _ret;
         }
 

@@ -227,5 +227,35 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
 
         /// <summary>输入的内容</summary>
         public string Value { get { return txtValue.Text; } set { txtValue.Text = value; } }
+
+        /// <summary>可输入的最多字数</summary>
+        public int ValueLength { get { return txtValue.MaxLength; } set { txtValue.MaxLength = value; } }
+
+        private Label btnClose;
+
+        /// <summary>右上角显示关闭按钮（点击即取消）</summary>
+        public bool IsShowCloseButton
+        {
+            get { return btnClose != null && btnClose.Visible; }
+            set
+            {
+                if (btnClose == null)
+                {
+                    btnClose = new Label();
+                    btnClose.Text = "×";
+                    btnClose.Font = new Font("微软雅黑", 16F);
+                    btnClose.ForeColor = Color.Gray;
+                    btnClose.Size = new Size(36, 36);
+                    btnClose.TextAlign = ContentAlignment.MiddleCenter;
+                    btnClose.Cursor = Cursors.Hand;
+                    btnClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+                    btnClose.Location = new Point(this.ClientSize.Width - btnClose.Width - 4, 4);
+                    btnClose.Click += (s, e) => this.DialogResult = DialogResult.Cancel;
+                    this.Controls.Add(btnClose);
+                }
+                btnClose.Visible = value;
+                btnClose.BringToFront();
+            }
+        }
     }
 }

@@ -101,6 +101,17 @@ namespace Microsoft.WinControls.Default.Buttons
 
         }
 
+        /// <summary>
+        /// 回到初始外观：清除鼠标悬停与焦点状态并重绘
+        /// </summary>
+        public void InitFace()
+        {
+            m_isIn = false;
+            m_isFocused = false;
+            ResetTip();
+            this.Invalidate();
+        }
+
         protected override void OnMouseEnter(EventArgs e)
         {
             m_isIn = true;

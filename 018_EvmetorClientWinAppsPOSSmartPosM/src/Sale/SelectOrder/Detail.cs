@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartLog;
+using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default.ListView;
@@ -309,7 +310,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
             gridView.VirtualMode = true;
             gridView.AllowUserToAddRows = false;
             gridView.AutoGenerateColumns = false;
-            gridView.BorderStyle = BorderStyle.None;
+            gridView.BorderStyle = System.Windows.Forms.BorderStyle.None;
             gridView.IsDrawCellOutBorder = true;
             // Scroll bars are off, and paging goes through btnPrevious and btnNext.
             gridView.ScrollBars = ScrollBars.None;

@@ -207,7 +207,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
             grid.VirtualMode = true;
             grid.AllowUserToAddRows = false;
             grid.AutoGenerateColumns = false;
-            grid.BorderStyle = BorderStyle.None;
+            grid.BorderStyle = System.Windows.Forms.BorderStyle.None;
             grid.IsDrawCellOutBorder = false;//保证内边框不留空白
             grid.ScrollBars = ScrollBars.None;
             grid.SuppressKeyPress = true;  //禁止处理通过Key事件自动处理

@@ -37,7 +37,20 @@ namespace Microsoft.WinControls.Default.DataGrid
         VirtualMode = Default,
         CrossColumn = Default,
         ColumnModeList = ListView,
-        TreeListView = ListView
+        TreeListView = ListView,
+
+        /// <summary>
+        /// 一行一项的表格（Default 的另一名称）；一格一项的多列排列（ListView 的另一名称）
+        /// </summary>
+        ImageAndText = Default,
+        CrossSheetList = Default,
+        Style = Default,
+        OneDimensional = Default,
+        GridView = ListView,
+        CrossColumnsView = ListView,
+        CrossView = ListView,
+        CrossYX = ListView,
+        Crose = ListView
     }
 
     #endregion

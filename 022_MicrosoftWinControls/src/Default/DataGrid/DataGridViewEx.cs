@@ -288,6 +288,12 @@ namespace Microsoft.WinControls.Default.DataGrid
             SetBindSource((object)_list);
         }
 
+        /// <summary>Lays a typed list out one item per cell (the generic form callers write).</summary>
+        public void SetListViewSource<T>(List<T> _list, int _columnCount)
+        {
+            SetListViewSource((IList)_list, _columnCount);
+        }
+
         /// <summary>Adds the item; its row becomes current and/or is scrolled into view.</summary>
         public void AddItem(object _item, bool _isSetCurrent, bool _isScrollToItem)
         {
@@ -433,6 +439,22 @@ namespace Microsoft.WinControls.Default.DataGrid
         /// <summary>Called when a button hosted in a cell is clicked.</summary>
         public CellButtonClickHandler BeforeButtonClick;
 
+        /// <summary>Called after a button hosted in a cell was clicked.</summary>
+        public CellButtonClickHandler AfterButtonClick;
+
+        /// <summary>Called when the current cell moves to another row (sender: the grid).</summary>
+        public EventHandler CustomCurrentRowChanged;
+        private int m_lastCurrentRowIndex = -1;
+
+        protected override void OnCurrentCellChanged(EventArgs e)
+        {
+            base.OnCurrentCellChanged(e);
+            int ix = CurrentCell == null ? -1 : CurrentCell.RowIndex;
+            if (ix == m_lastCurrentRowIndex) return;
+            m_lastCurrentRowIndex = ix;
+            CustomCurrentRowChanged?.Invoke(this, EventArgs.Empty);
+        }
+
         protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e)
         {
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.Button != MouseButtons.Left)
@@ -529,6 +551,46 @@ namespace Microsoft.WinControls.Default.DataGrid
             return EndVisibleRowIndex;
         }
 
+        public int GetFirstVisibleRowIndex()
+        {
+            return FirstVisibleRowIndex;
+        }
+
+        private Action m_pendingVisibleRange;
+
+        /// <summary>The bound list is rebuilt: the grid stops following it (and repainting) until
+        /// ResumeBinding.</summary>
+        public void SuspendNewBinding()
+        {
+            IsSuspending = true;
+            BindingSource bs = DataSource as BindingSource;
+            if (bs != null) bs.RaiseListChangedEvents = false;
+        }
+
+        /// <summary>ResetVisibleRange for a list rebuilt under SuspendNewBinding; applied once the
+        /// binding resumes.</summary>
+        public void ResetNewVisibleRange(int _height, int _firstIndex, bool _isSelectFirst, bool _isRefresh)
+        {
+            m_pendingVisibleRange = () => ResetVisibleRange(_height, _firstIndex, _isSelectFirst, _isRefresh);
+            if (!IsSuspending) ResumeBinding(false);
+        }
+
+        /// <summary>The grid follows its bound list again; _isRefresh rereads the rebuilt list.</summary>
+        public void ResumeBinding(bool _isRefresh)
+        {
+            BindingSource bs = DataSource as BindingSource;
+            if (bs != null)
+            {
+                bs.RaiseListChangedEvents = true;
+                if (_isRefresh) bs.ResetBindings(false);
+            }
+            IsSuspending = false;
+            Action range = m_pendingVisibleRange;
+            m_pendingVisibleRange = null;
+            range?.Invoke();
+            Invalidate();
+        }
+
         /// <summary>Number of rows, from _from on in the given direction, that fill _height pixels
         /// (at least one).</summary>
         private int RowsInHeight(int _from, int _step, int _height)
@@ -544,16 +606,16 @@ namespace Microsoft.WinControls.Default.DataGrid
             return Math.Max(count, 1);
         }
 
-        /// <summary>Scrolls up by the rows that fill _height pixels.</summary>
-        public void SkipUp(int _height)
+        /// <summary>Scrolls up by the rows that fill _height pixels (0: one row).</summary>
+        public void SkipUp(int _height = 0)
         {
             int first = FirstDisplayedScrollingRowIndex;
             if (first <= 0) return;
             FirstDisplayedScrollingRowIndex = Math.Max(0, first - RowsInHeight(first - 1, -1, _height));
         }
 
-        /// <summary>Scrolls down by the rows that fill _height pixels.</summary>
-        public void SkipDown(int _height)
+        /// <summary>Scrolls down by the rows that fill _height pixels (0: one row).</summary>
+        public void SkipDown(int _height = 0)
         {
             int first = FirstDisplayedScrollingRowIndex;
             if (first < 0 || EndVisibleRowIndex >= Rows.Count - 1) return;
@@ -569,7 +631,7 @@ namespace Microsoft.WinControls.Default.DataGrid
         }
 
         /// <summary>Height that shows every visible row and the column headers, plus _offset pixels.</summary>
-        public int GetFitHeight(int _offset)
+        public int GetFitHeight(int _offset = 0)
         {
             int height = ColumnHeadersVisible ? ColumnHeadersHeight : 0;
             foreach (DataGridViewRow row in Rows)

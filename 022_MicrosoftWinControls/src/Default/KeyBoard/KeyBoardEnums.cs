@@ -46,6 +46,11 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// 横排的数字键盘（Numeric 的另一名称）
         /// </summary>
         Horizontal = Numeric,
+
+        /// <summary>
+        /// 全键盘（Default 的另一名称）
+        /// </summary>
+        JKeyBoarType = Default,
     }
     #endregion
 

@@ -156,6 +156,12 @@ namespace Microsoft.WinControls.Default.ListView
         ParentFill = Center,
         LeftUp = Top_Left,
         CenterTop = Top_Center,
+        TopCenter = Top_Center,
+        LeftCenter = Middle_Left,
+        CenterNone = Center,
+        FillItem = Center,
+        Down = Bottom,
+        Default = Float_Left,
     }
 
     #region 文本对齐方式

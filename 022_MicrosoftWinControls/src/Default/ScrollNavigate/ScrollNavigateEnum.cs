@@ -25,7 +25,14 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
         /// <summary>
         /// 横向平铺（Flat 的另一名称）
         /// </summary>
-        Horizontal = Flat
+        Horizontal = Flat,
+
+        /// <summary>
+        /// 蒙板（Flat 的另一名称）
+        /// </summary>
+        Normal = Flat,
+        Default = Flat,
+        ShowTopBorder = Flat
     }
 
     /// <summary>
@@ -56,7 +63,9 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
         /// <summary>
         /// 箭头（LargeArrow 的另一名称）
         /// </summary>
-        Arrow = LargeArrow
+        Arrow = LargeArrow,
+        Image = LargeArrow,
+        Enabled = LargeArrow
     }
 
     /// <summary>

@@ -23,7 +23,14 @@ namespace Microsoft.WinControls.Default.SelectControl
         /// <summary>
         /// 弹出（随输入弹出列表，Dynamic 的另一名称）
         /// </summary>
-        Popup = Dynamic
+        Popup = Dynamic,
+
+        /// <summary>
+        /// 按键或点击时弹出（Dynamic 的另一名称）；手动、不可见（None 的另一名称）
+        /// </summary>
+        KeyAndClick = Dynamic,
+        Manual = None,
+        Invisible = None
     }
 
     /// <summary>

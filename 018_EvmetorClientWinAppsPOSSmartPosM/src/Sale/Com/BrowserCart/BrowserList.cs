@@ -1,4 +1,5 @@
 using Microsoft.Common;
+using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default.ListView;
@@ -961,7 +962,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
             dg.ColumnHeadersDefaultCellStyle.Font = new Font(dg.Font.FontFamily, 10);
             dg.ColumnHeadersDefaultCellStyle.ForeColor = Color.FromArgb(122, 125, 136); //灰色
             dg.ColumnHeadersDefaultCellStyle.BackColor = Color.FromArgb(255, 255, 255);
-            dg.BorderStyle = BorderStyle.None;
+            dg.BorderStyle = System.Windows.Forms.BorderStyle.None;
 
             //设置边框样式
             dg.CustomCellBorderVisible = true;

@@ -6,6 +6,7 @@ using System.Drawing.Text;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Common;
+using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default.ListView;
@@ -590,7 +591,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
             dg.TreeConfig.Indent = 0;
 
             // 表格事件
-            dg.CurrentRowOffsetVisibleChanged = dg_currentRowOffsetVisibleChanged;
+            dg.CurrentRowOffsetVisibleChanged += dg_currentRowOffsetVisibleChanged;
             dg.AfterCellMouseDownClick += dg_afterCellMouseDownClick;
             dg.BeforeButtonClick = dg_buttonClick;
             dg.GetCellItemContentHandler = GetCellItemContent;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.ComponentModel;
 
+using Microsoft.WinControls;
 using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default.ListView;
@@ -386,7 +387,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
             dg.MultiSelect = false;
             dg.HideSelection = false;
             dg.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            dg.BorderStyle = BorderStyle.None;
+            dg.BorderStyle = System.Windows.Forms.BorderStyle.None;
             dg.IsDrawCellOutBorder = true;
 
             dg.ShowCellToolTips = false;
@@ -998,7 +999,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
             dg.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             dg.ColumnHeadersDefaultCellStyle.Font = new Font(dg.Font.FontFamily, 11);
             dg.ColumnHeadersDefaultCellStyle.ForeColor = Color.FromArgb(200, 0, 0, 0);
-            dg.BorderStyle = BorderStyle.None;
+            dg.BorderStyle = System.Windows.Forms.BorderStyle.None;
             dg.CustomCellBorderVisible = true;
             dg.IsDrawCellOutBorder = false;
             dg.CellBorderStyle = DataGridViewCellBorderStyle.SingleHorizontal;

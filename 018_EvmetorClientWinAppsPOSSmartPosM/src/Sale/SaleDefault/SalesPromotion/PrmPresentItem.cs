@@ -235,7 +235,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
             grid.MultiSelect = false;
             grid.HideSelection = false;
             grid.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            grid.BorderStyle = BorderStyle.None;
+            grid.BorderStyle = System.Windows.Forms.BorderStyle.None;
             grid.IsDrawCellOutBorder = true;
             grid.ShowCellToolTips = false;
             // Row height and tile height are kept equal so that each tile fills its row.

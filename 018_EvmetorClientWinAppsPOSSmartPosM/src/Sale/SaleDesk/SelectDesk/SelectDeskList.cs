@@ -452,7 +452,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk
             grid.MultiSelect = false;
             grid.HideSelection = false;
             grid.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            grid.BorderStyle = BorderStyle.None;
+            grid.BorderStyle = System.Windows.Forms.BorderStyle.None;
             grid.IsDrawCellOutBorder = true;
             grid.ShowCellToolTips = false;
 

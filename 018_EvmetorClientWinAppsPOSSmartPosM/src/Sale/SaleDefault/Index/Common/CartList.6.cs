@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
+using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.DataGrid;
@@ -64,7 +65,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             gridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             gridView.ColumnHeadersDefaultCellStyle.Font = new Font(gridView.Font.FontFamily, 10f);//设置表头文字
             gridView.ColumnHeadersDefaultCellStyle.ForeColor = Color.FromArgb(200, 0, 0, 0);
-            gridView.BorderStyle = BorderStyle.None;
+            gridView.BorderStyle = System.Windows.Forms.BorderStyle.None;
             gridView.CustomCellBorderVisible = true;
             gridView.IsDrawCellOutBorder = false;
             gridView.CellBorderStyle = DataGridViewCellBorderStyle.SingleHorizontal;

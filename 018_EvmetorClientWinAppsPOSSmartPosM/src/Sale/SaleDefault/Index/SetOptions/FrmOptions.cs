@@ -726,7 +726,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
             gridView.MultiSelect = false;
             gridView.HideSelection = false;
             gridView.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            gridView.BorderStyle = BorderStyle.None;
+            gridView.BorderStyle = System.Windows.Forms.BorderStyle.None;
 
             gridView.IsDrawCellOutBorder = true;
             gridView.ShowCellToolTips = false;
@@ -1320,7 +1320,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
             gridView.MultiSelect = false;
             gridView.HideSelection = false;
             gridView.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            gridView.BorderStyle = BorderStyle.None;
+            gridView.BorderStyle = System.Windows.Forms.BorderStyle.None;
 
             gridView.IsDrawCellOutBorder = true;
             gridView.ShowCellToolTips = false;
@@ -1852,7 +1852,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
             gridView.MultiSelect = false;
             gridView.HideSelection = false;
             gridView.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            gridView.BorderStyle = BorderStyle.None;
+            gridView.BorderStyle = System.Windows.Forms.BorderStyle.None;
 
             gridView.IsDrawCellOutBorder = true;
             gridView.ShowCellToolTips = false;

@@ -662,7 +662,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Vie
             grid.MultiSelect = false;
             grid.HideSelection = false;
             grid.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            grid.BorderStyle = BorderStyle.None;
+            grid.BorderStyle = System.Windows.Forms.BorderStyle.None;
             grid.IsDrawCellOutBorder = true;
             grid.ShowCellToolTips = false;
             // Row height and list item height both come from ItemHeight, so rows fill the grid.

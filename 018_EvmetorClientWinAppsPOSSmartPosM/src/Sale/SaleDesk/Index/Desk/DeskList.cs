@@ -658,7 +658,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             //选择模式 -- 单元格(允许刷新一行)
             dgex.SelectionMode = DataGridViewSelectionMode.CellSelect;
             //边框
-            dgex.BorderStyle = BorderStyle.None;
+            dgex.BorderStyle = System.Windows.Forms.BorderStyle.None;
             dgex.IsDrawCellOutBorder = true;
             //不要显示单元格Tip
             dgex.ShowCellToolTips = false;

@@ -109,13 +109,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
         /// </summary>
         private void paylist_click(Object sender,EventArgs e)
         {
-            var obj = sender as CheckBoxList.CheckBoxEx;
+            var obj = sender as Microsoft.WinControls.Default.CheckBoxList.CheckBoxEx;
             if (!obj.Checked)
             {
                 return;
             }
             var item = obj.Data as PayModeData;
-            GLog.Instance.WriteLog(string.Format("点击[{0}]按钮[{1}]", (sender as CheckBoxList.CheckBoxEx).Text, "paylist_click"), GLogEnum.Operate);
+            GLog.Instance.WriteLog(string.Format("点击[{0}]按钮[{1}]", (sender as Microsoft.WinControls.Default.CheckBoxList.CheckBoxEx).Text, "paylist_click"), GLogEnum.Operate);
             switch (item.PayModeCode)
             {
                 //多平台支付

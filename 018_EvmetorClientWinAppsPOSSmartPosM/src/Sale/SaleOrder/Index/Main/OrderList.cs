@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Common;
 using Microsoft.Common.Extensoin;
+using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.Buttons;
 using Microsoft.WinControls.Default.DataGrid;
@@ -644,7 +645,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
             g.VirtualMode = true;
             g.AllowUserToAddRows = false;
             g.AutoGenerateColumns = false;
-            g.BorderStyle = BorderStyle.None;
+            g.BorderStyle = System.Windows.Forms.BorderStyle.None;
 
             g.IsDrawCellOutBorder = true;
             g.ScrollBars = ScrollBars.None;

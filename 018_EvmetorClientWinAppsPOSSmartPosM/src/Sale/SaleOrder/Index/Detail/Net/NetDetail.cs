@@ -161,7 +161,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
         /// </summary>
         private void CreateLayout_Footer()
         {
-            Panel p = this.footer;
+            Control p = this.footer;
             p.Padding = new Padding(0, 5, 0, 0);
             p.Visible = true;
             this.bannerFooter.Controls.Add(p);

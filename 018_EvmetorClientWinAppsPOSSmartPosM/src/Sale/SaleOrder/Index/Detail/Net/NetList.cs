@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.DataGrid;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode;
