@@ -187,6 +187,11 @@ namespace Microsoft.WinControls.Default
         /// 不画箭头
         /// </summary>
         None = 10,
+
+        /// <summary>
+        /// 圆形图标（Icon 的另一名称）
+        /// </summary>
+        ArrowStyleMoreCricle = Icon,
     }
 
     /// <summary>
@@ -292,6 +297,10 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         /// <summary>
         /// 垂直停靠
         /// </summary>
-        Vertical
+        Vertical,
+        /// <summary>
+        /// 排在同一行（Horizontal 的另一名称）
+        /// </summary>
+        SameLine = Horizontal
     }
 }

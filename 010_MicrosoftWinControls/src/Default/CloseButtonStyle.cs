@@ -11,6 +11,9 @@ namespace Microsoft.WinControls.Default
         CloseOnly = Default,
         HasCloseButton = Default,
         /// <summary>细线关闭按钮（Default 的另一名称）</summary>
-        ThinXP = Default
+        ThinXP = Default,
+        /// <summary>普通、平面关闭按钮（Default 的另一名称）</summary>
+        Normal = Default,
+        Flat = Default
     }
 }

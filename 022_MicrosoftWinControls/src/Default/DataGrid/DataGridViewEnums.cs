@@ -87,7 +87,12 @@ namespace Microsoft.WinControls.Default.DataGrid
         Compose,
         All,
         Center,
-        Manual
+        Manual,
+
+        /// <summary>
+        /// 右半格划线（Line 的另一名称）
+        /// </summary>
+        RightHalfCross = Line
     }
 
     #endregion

@@ -51,7 +51,12 @@ namespace Microsoft.WinControls.Default.SelectControl
         /// <summary>
         /// 在控件下方弹出（DropdownList 的另一名称）
         /// </summary>
-        Bottom = DropdownList
+        Bottom = DropdownList,
+
+        /// <summary>
+        /// 在控件处弹出，下方放不下时在上方（DropdownList 的另一名称）
+        /// </summary>
+        Top = DropdownList
     }
 
     /// <summary>
