@@ -15,5 +15,15 @@ namespace Microsoft.Common
         {
             return Entity.GetIDS<T>(_list, _idColName, _isIncludeSign);
         }
+
+        /// <summary>
+        /// 将主列表所有子列表的数据放置在一个集合中
+        /// </summary>
+        public static List<C> MergeChildList<P, C>(this List<P> _list, string _childListName)
+            where P : class
+            where C : class
+        {
+            return Entity.MergeChildList<P, C>(_list, _childListName);
+        }
     }
 }

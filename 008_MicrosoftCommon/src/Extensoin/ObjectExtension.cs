@@ -130,6 +130,11 @@ namespace Microsoft.Common.Extensoin
             return Entity.GetProperty(_o, _propertyName);
         }
 
+        public static T GetProperty<T>(this Object _o, string _propertyName, T _emptyValue = null) where T : class
+        {
+            return Entity.GetProperty<T>(_o, _propertyName, _emptyValue);
+        }
+
         public static object GetComplexProperty(this Object _o, string _propertyName)
         {
             return Entity.GetComplexProperty(_o, _propertyName);

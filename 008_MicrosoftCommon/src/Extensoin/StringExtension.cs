@@ -14,5 +14,21 @@ namespace Microsoft.Common
         {
             return ComEntityBase.Select(_sqlStr, _conn);
         }
+
+        /// <summary>
+        /// 文本非空
+        /// </summary>
+        public static bool HasValue(this string _value)
+        {
+            return !string.IsNullOrEmpty(_value);
+        }
+
+        /// <summary>
+        /// 文本为空
+        /// </summary>
+        public static bool NoHasValue(this string _value)
+        {
+            return string.IsNullOrEmpty(_value);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Microsoft.Common;
+using Microsoft.Common.Extensoin;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Default.CheckBoxList;
 using Evmetor.Client.WinApps.POS.Common;
