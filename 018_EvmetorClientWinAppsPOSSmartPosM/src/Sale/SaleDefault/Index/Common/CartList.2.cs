@@ -13,6 +13,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Microsoft.Common;
 using System.Linq;
 using SystemParm = Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
+using ListDistinct = Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesPromotion.FrmSalesPromotion.ListDistinct;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Common
 {

@@ -445,7 +445,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                     SysUIAssistor.ShowPrompt("转桌台成功", string.Format("订单[{0}]在桌台[{1}]生成新订单[{2}]", saleOrderData.OrderNo, deskData.DeskName, _order.OrderNo));
                     // A panel built with null arguments is used here only to reach PrintOrder for
                     // the new order.
-                    new ActionBottomPanel(null, null, null).PrintOrder(_order, _order.ItemList, "点餐-转桌台");
+                    new SaleDesk.Index.Detail.ActionBottomPanel(null, null, null).PrintOrder(_order, _order.ItemList, "点餐-转桌台");
                     cartList.dg.ClearData();
                     cartList.dg.Refresh();
 
