@@ -133,7 +133,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Vie
             get
             {
                 // Heights below 60 fall back to 120.
-                int height = this.otherSettingProxy.GetdishHeith();
+                int height = this.otherSettingProxy.GetdishHeigh();
                 if (height < 60)
                 {
                     height = 120;
