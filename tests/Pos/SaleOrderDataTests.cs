@@ -25,5 +25,17 @@ namespace Enterprise.Tests.Pos
 
             Assert.Equal(100m, order.PayAmount);
         }
+
+        /// <summary>
+        /// An order's source text is the remark of its FromType, also for a source that other
+        /// names share.
+        /// </summary>
+        [Fact]
+        public void SourceTextIsTheRemarkOfTheSource()
+        {
+            var order = new SaleOrderData() { FromType = OrderFromType.Desk };
+
+            Assert.Equal("营业", order.FromTypeStr);
+        }
     }
 }

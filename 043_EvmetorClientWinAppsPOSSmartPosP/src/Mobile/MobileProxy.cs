@@ -1853,7 +1853,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
                 }
                 _jObject["AreaName"] = _saleOrderData.AreaName;
                 _jObject["IsTakeAway"] = false;
-                _jObject["DiscountType"] = _saleOrderData.DiscountType.ToString();
+                // The member declared first gives the name; ToString may give one of its aliases.
+                _jObject["DiscountType"] = Array.Find(_saleOrderData.DiscountType.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static), f => f.GetValue(null).Equals(_saleOrderData.DiscountType))?.Name ?? _saleOrderData.DiscountType.ToString();
                 _jObject["OperatorCode"] = _saleOrderData.OperatorData.UserCode;
                 _jObject["OperDate"] = _saleOrderData.BillDate;
                 _jObject["Memo"] = _saleOrderData.Memo;

@@ -325,7 +325,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.ShortcutKey
             new ShortcutKeyData { Name ="数据下传",Code = FunctionKeys.DataDown.ToString(), Keys ="F4" },
             new ShortcutKeyData { Name ="退单",Code = FunctionKeys.ReturnOrder.ToString(), Keys ="F2" },
             new ShortcutKeyData { Name ="口味",Code = FunctionKeys.Flavor.ToString(), Keys ="F5" },
-            new ShortcutKeyData { Name ="加料",Code = FunctionKeys.AddFood.ToString(), Keys ="F6" },
+            new ShortcutKeyData { Name ="加料",Code = nameof(FunctionKeys.AddFood), Keys ="F6" },
             new ShortcutKeyData { Name ="赠送",Code = FunctionKeys.Give.ToString(), Keys ="F7" },
             new ShortcutKeyData { Name ="打折改价/整单打折",Code = FunctionKeys.Discount.ToString(), Keys ="F3" },
             new ShortcutKeyData { Name ="预结账单",Code = FunctionKeys.ProBill.ToString(), Keys ="F1" },

@@ -29,9 +29,10 @@ namespace Evmetor.Client.WinApps.POS.Common
         public static string GetEnumRemark(Enum val)
         {
 
-            // A value with no named member, such as a combined or out-of-range number, gives a
-            // ToString with no matching field, so fi_ is null.
-            FieldInfo fi_ = val.GetType().GetField(val.ToString());
+            // A value with no named member, such as a combined or out-of-range number, has no
+            // matching field, so fi_ is null. Of several names for one value, ToString may give
+            // any; the member declared first, which carries the remark, is read.
+            FieldInfo fi_ = Array.Find(val.GetType().GetFields(BindingFlags.Public | BindingFlags.Static), f => val.Equals(f.GetValue(null)));
             if (fi_ == null)
             {
                 return string.Empty;
