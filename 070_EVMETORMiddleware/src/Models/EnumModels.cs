@@ -14,8 +14,7 @@ namespace EVMETOR.Middleware.Models
         全部 = 0,
         未审核 = 1,
         已审核 = 2,
-        作废 = -1,
-        All = 全部
+        作废 = -1
     }
 
     /// <summary>

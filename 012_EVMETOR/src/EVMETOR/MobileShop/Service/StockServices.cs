@@ -168,7 +168,7 @@ namespace EVMETOR.MobileShop.Service
             {
                 BeginDate = DateTime.Now.AddMonths(-2),
                 EndDate = DateTime.Now,
-                SheetStatus = SheetStatus.All,
+                SheetStatus = SheetStatus.全部,
                 BranchNo = ClientConfig.Current.OwnerBranch.ChBranchno
             };
             var modelChainMaster = _chainService.QueryChainSheet(querymodel);
@@ -829,7 +829,7 @@ namespace EVMETOR.MobileShop.Service
             {
                 BeginDate = DateTime.Now.AddMonths(-2),
                 EndDate = DateTime.Now,
-                SheetStatus = SheetStatus.All,
+                SheetStatus = SheetStatus.全部,
                 BranchNo = ClientConfig.Current.OwnerBranch.ChBranchno
             };
             var modelChainMaster = _pdService.QueryPdSheet(querymodel);
@@ -1065,7 +1065,7 @@ namespace EVMETOR.MobileShop.Service
             {
                 BeginDate = DateTime.Now.AddMonths(-2),
                 EndDate = DateTime.Now.AddHours(23).AddMinutes(59).AddSeconds(59),
-                SheetStatus = SheetStatus.All,
+                SheetStatus = SheetStatus.全部,
                 BranchNo = ClientConfig.Current.OwnerBranch.ChBranchno
             };
             var list = _chainService.QueryAdjustSheet(querymodel).ToList().OrderByDescending(s => s.Operdate);
@@ -1220,7 +1220,7 @@ namespace EVMETOR.MobileShop.Service
             {
                 BeginDate = DateTime.Now.AddMonths(-2),
                 EndDate = DateTime.Now.AddHours(23).AddMinutes(59).AddSeconds(59),
-                SheetStatus = SheetStatus.All,
+                SheetStatus = SheetStatus.全部,
                 BranchNo = ClientConfig.Current.OwnerBranch.ChBranchno
             };
             var list = _voucherService.QueryVoucherStockOutSheet(querymodel).ToList().OrderByDescending(s => s.Operdate);
@@ -1458,7 +1458,7 @@ namespace EVMETOR.MobileShop.Service
             {
                 BeginDate = DateTime.Now.AddMonths(-2),
                 EndDate = DateTime.Now.AddHours(23).AddMinutes(59).AddSeconds(59),
-                SheetStatus = SheetStatus.All,
+                SheetStatus = SheetStatus.全部,
                 BranchNo = ClientConfig.Current.OwnerBranch.ChBranchno
             };
             var list = _voucherService.QueryVoucherEnterStockSheet(querymodel).ToList().OrderByDescending(s => s.Operdate);
@@ -1834,7 +1834,7 @@ namespace EVMETOR.MobileShop.Service
             var queryModel = new SheetQueryModel();
             queryModel.BeginDate = DateTime.Now.AddMonths(-2);
             queryModel.EndDate = DateTime.Now;
-            queryModel.SheetStatus = SheetStatus.All;
+            queryModel.SheetStatus = SheetStatus.全部;
             queryModel.BranchNo = ClientConfig.Current.BranchNo;
             // Order sheets use BranchNo, while saving uses the owner branch number for the lookup.
             var pagelist = _voucherPurMasterService.QueryVoucherEnterOrderSheet(queryModel);
@@ -2098,7 +2098,7 @@ namespace EVMETOR.MobileShop.Service
             {
                 BeginDate = DateTime.Now.AddMonths(-2),
                 EndDate = DateTime.Now,
-                SheetStatus = SheetStatus.All,
+                SheetStatus = SheetStatus.全部,
                 BranchNo = ClientConfig.Current.OwnerBranch.ChBranchno
             };
             var list = _chainService.QueryReturnSheet(querymodel) ?? new List<ChainMasterModel>();
@@ -2255,7 +2255,7 @@ namespace EVMETOR.MobileShop.Service
             var queryModel = new SheetQueryModel();
             queryModel.BeginDate = DateTime.Now.AddMonths(-2);
             queryModel.EndDate = DateTime.Now;
-            queryModel.SheetStatus = SheetStatus.All;
+            queryModel.SheetStatus = SheetStatus.全部;
             queryModel.BranchNo = ClientConfig.Current.BranchNo;
             queryModel.Type = "A";
             var list = (_voucherPurMasterService.QueryVoucherEnterOrderSheet(queryModel) ?? new List<VoucherPurMasterModel>()).Where(s => s.Type == "A");
