@@ -1030,7 +1030,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // An empty audit date prints as empty.
             d.Add("work_date", uctvWorkDate.Value == "" ? "" : System.DateTime.Parse(uctvWorkDate.Value).ToString("yyyy-MM-dd HH:mm:ss"));
             // Any state other than Save is printed as audited.
-            d.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            d.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
 
             _printInitData.ParamterValues = d;
 

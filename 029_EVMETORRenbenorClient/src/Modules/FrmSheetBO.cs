@@ -363,7 +363,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             Params.Add("sheet_no", uctlSheetNo.Value);
             // Any state other than Save prints as approved, including a new sheet that has not
             // been saved.
-            Params.Add("sheet_status", (_sheetState.ToString() == "Save" ? "已保存" : "已审核"));
+            Params.Add("sheet_status", (_sheetState == SheetState.Save ? "已保存" : "已审核"));
             Params.Add("print_title", "门店费用单");
             Params.Add("PayWayType", ucPayWay.Value + "[" + ucPayWay.ObjName + "]");
             //单尾

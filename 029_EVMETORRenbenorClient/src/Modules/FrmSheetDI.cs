@@ -1400,7 +1400,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // An empty approval date prints as empty rather than being parsed.
             paramterValues.Add("work_date", this.uctvWorkDate.Value == "" ? "" : DateTime.Parse(this.uctvWorkDate.Value).ToString("yyyy-MM-dd HH:mm:ss"));
             // Any state other than Save prints as approved.
-            paramterValues.Add("sheet_status",  this._sheetState.ToString()== "Save"? "已保存":"已审核");
+            paramterValues.Add("sheet_status",  this._sheetState == SheetState.Save? "已保存":"已审核");
             _printInitData.ParamterValues = paramterValues;
             PrintSheet2.PrintSheet(_printInitData);
         }

@@ -1485,7 +1485,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             ParamterValues.Add("confirm_man", uctvConfirmMan.Value); 
             ParamterValues.Add("work_date", this.uctvWorkDate.Value=="" ? "" : DateTime.Parse(uctvWorkDate.Value).ToString("yyyy-MM-dd HH:mm:ss"));
             // Any state other than Save prints as approved, including a new unsaved sheet.
-            ParamterValues.Add("sheet_status", _sheetState.ToString()=="Save"? "已保存" : "已审核"); 
+            ParamterValues.Add("sheet_status", _sheetState == SheetState.Save? "已保存" : "已审核"); 
             _printInitData.ParamterValues = ParamterValues;
             PrintSheet2.PrintSheet(_printInitData);
         }

@@ -985,7 +985,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             p.Add("confirm_man", uctvConfirmMan.Value);
             p.Add("work_date", uctvWorkDate.Value == "" ? "" : DateTime.Parse(uctvWorkDate.Value).ToString("yyyy-MM-dd HH:mm:ss"));
             // Any state name other than "Save" prints as reviewed.
-            p.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");//单据状态 
+            p.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");//单据状态 
 
             _printInitData.ParamterValues = p;
             Template.PrintSheet2.PrintSheet(_printInitData);

@@ -1386,7 +1386,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             tmpInputParams.Add("memo", txtMemo.Text);
             // Any state whose name is not "Save" prints as approved.
-            tmpInputParams.Add("sheet_status", (_sheetState.ToString() == "Save" ? "已保存" : "已审核"));
+            tmpInputParams.Add("sheet_status", (_sheetState == SheetState.Save ? "已保存" : "已审核"));
             _printInitData.ParamterValues = tmpInputParams;
 
             PrintSheet2.PrintSheet(_printInitData);

@@ -535,7 +535,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             printParameters.Add("memo", this.txtMemo.Text);
             // Any state other than Save prints as approved, including a new sheet that has not
             // been saved.
-            printParameters.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            printParameters.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             printParameters.Add("payin_date", this.ucJKTime.DateValue.ToString("yyyy-MM-dd"));
             printParameters.Add("sell_date", this.ucSellDate.DateValue.ToString("yyyy-MM-dd"));
             _printInitData.ParamterValues = printParameters;

@@ -1207,7 +1207,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             parameters.Add("confirm_man", uctvConfirmMan.Value);
             parameters.Add("work_date", SIString.TryDateTime(uctvWorkDate.Value, DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss"));
             // Every state other than Save, including Modify, is printed as 已审核.
-            parameters.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            parameters.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             _printInitData.ParamterValues = parameters;
             PrintSheet2.PrintSheet(_printInitData);
         }

@@ -452,7 +452,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             sqlParams.Add("confirm_man", uctvConfirmMan.Value);
             sqlParams.Add("work_date", uctvWorkDate.Value == "" ? "" : DateTime.Parse(uctvWorkDate.Value).ToString("yyyy-MM-dd HH:mm:ss"));
-            sqlParams.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            sqlParams.Add("sheet_status", _sheetState == EVMETOR.Renbenor.Model.SheetState.Save ? "已保存" : "已审核");
 
             _printInitData.ParamterValues = sqlParams;
 

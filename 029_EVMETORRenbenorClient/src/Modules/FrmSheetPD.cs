@@ -761,7 +761,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             param.Add("confirm_man", uctvApperId.Value);//审核员
             param.Add("work_date", uctvApperDate.Value);//审核日期    
             // Only the Save state prints 已保存; every other state prints 已审核.
-            param.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");//单据状态
+            param.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");//单据状态
             _printInitData.ParamterValues = param;
 
             PrintSheet2.PrintSheet(_printInitData);

@@ -1292,7 +1292,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             custParams.Add("confirm_man", this.uctvConfirmMan.Value);
             custParams.Add("ValidDate", this.ucdtValidDate.DateValue.ToString("yyyy-MM-dd HH:mm:ss"));
             custParams.Add("work_date", this.uctvWorkDate.Value == "" ? "" : System.DateTime.Parse(this.uctvWorkDate.Value).ToString("yyyy-MM-dd HH:mm:ss"));            
-            custParams.Add("sheet_status", this._sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            custParams.Add("sheet_status", this._sheetState == SheetState.Save ? "已保存" : "已审核");
             this._printInitData.ParamterValues = custParams;
             PrintSheet2.PrintSheet(this._printInitData);
         }

@@ -1337,7 +1337,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             masterPrintEntity.Add("order_no", ucOrder.Value);//订单编号
             // Any state other than Save prints as checked, which includes a sheet that has not
             // been saved.
-            masterPrintEntity.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            masterPrintEntity.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             _printInitData.ParamterValues = masterPrintEntity;
 
             PrintSheet2.PrintSheet(_printInitData);

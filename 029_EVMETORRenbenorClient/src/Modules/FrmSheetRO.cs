@@ -1587,7 +1587,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             dict.Add("work_date", this.uctvWorkDate.Value);
             dict.Add("pursheet_no", ucOrder.Value);
             // Any state other than Save, including Add, prints as approved.
-            dict.Add("sheet_status", this._sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            dict.Add("sheet_status", this._sheetState == SheetState.Save ? "已保存" : "已审核");
 
             _printInitData.ParamterValues = dict;
             PrintSheet2.PrintSheet(_printInitData);

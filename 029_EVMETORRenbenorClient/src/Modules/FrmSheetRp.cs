@@ -822,7 +822,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             paraValues.Add("ItemTable", this.dgvDetail.DtSource);
             paraValues.Add("sheet_no", uctlSheetNo.Value);
             // Any state other than Save prints as approved.
-            paraValues.Add("sheet_status", (_sheetState.ToString() == "Save") ? "已保存" : "已审核");
+            paraValues.Add("sheet_status", (_sheetState == SheetState.Save) ? "已保存" : "已审核");
             paraValues.Add("print_title", "客户结算单");
             paraValues.Add("PayWayType", ucPayWay.Value + "[" + ucPayWay.ObjName + "]");
             paraValues.Add("sheet_amt", txtAmt.Text.Trim());//结帐金额

@@ -1880,7 +1880,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             dataSource.Add("work_date", uctvWorkDate.Value);
             dataSource.Add("cusName", ucunSupcut.ObjName);
             dataSource.Add("cusAddress", supAddress);
-            dataSource.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            dataSource.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             dataSource.Add("order_no", ucOrder.Value);
             dataSource.Add("sheet_amt", ItemAmt);
             dataSource.Add("sheet_amt_chinese", ChineseMoney.UpMoney(itemAmtNum));

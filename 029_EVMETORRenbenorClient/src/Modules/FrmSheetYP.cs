@@ -1027,7 +1027,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             paramterValues.Add("oper_date", SIString.TryDateTime(uctvOperDate.Value, DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss"));
             // Any state other than Save prints as approved, and that includes a new sheet that has
             // not been saved.
-            paramterValues.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            paramterValues.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
 
             this._printInitData.ParamterValues = paramterValues;
 

@@ -353,7 +353,7 @@ namespace EVMETOR.FOOD.Client.Modules
             _printInitData.ParamterValues.Add("work_date", uctvWorkDate.Value);
             _printInitData.ParamterValues.Add("memo", this.txtMemo.Text);
             // Any state other than Save, Edit included, prints as "已审核".
-            _printInitData.ParamterValues.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            _printInitData.ParamterValues.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             _printInitData.ParamterValues.Add("db_no", cbbDealType.Text);
             _printInitData.ParamterValues.Add("oper_id", string.Format("{0} {1}", GOper.OperId, GOper.OperName));
             _printInitData.ParamterValues.Add("branch_name", string.Format("{0} {1}", ucBranchNO.Value, ucBranchNO.ObjName));

@@ -1270,7 +1270,7 @@ namespace EVMETOR.FOOD.Client.Modules
             _printInitData.ParamterValues.Add("oper_date", this.uctvOperDate.Value);
             _printInitData.ParamterValues.Add("work_date", this.uctvWorkDate.Value);
             _printInitData.ParamterValues.Add("memo", this.txtMemo.Text);
-            _printInitData.ParamterValues.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            _printInitData.ParamterValues.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             _printInitData.ParamterValues.Add("oper_id", string.Format("{0} {1}", GOper.OperId, GOper.OperName));
             _printInitData.ParamterValues.Add("branch_name", string.Format("{0} {1}", this.ucBranchNO.Value, this.ucBranchNO.ObjName));
             _printInitData.ParamterValues.Add("d_branch_name", string.Format("{0} {1}", this.ucOutBranch.Value, this.ucOutBranch.ObjName));

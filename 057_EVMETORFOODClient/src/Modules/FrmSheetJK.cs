@@ -592,7 +592,7 @@ namespace EVMETOR.FOOD.Client.Modules
             _printInitData.ParamterValues.Add("print_title", _printInitData.PrintReportName);
             _printInitData.ParamterValues.Add("memo", txtMemo.Text);
             // Any state other than Save prints as approved.
-            _printInitData.ParamterValues.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            _printInitData.ParamterValues.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             _printInitData.ParamterValues.Add("payin_date", ucJKTime.DateValue.ToString("yyyy-MM-dd"));
             _printInitData.ParamterValues.Add("sell_date", ucSellDate.DateValue.ToString("yyyy-MM-dd"));
 

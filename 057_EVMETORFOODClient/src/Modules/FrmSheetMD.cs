@@ -144,7 +144,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 _printInitData.ParamterValues.Add("work_date", uctvWorkDate.Value);
                 _printInitData.ParamterValues.Add("memo", txtMemo.Text);
                 // Any state other than "Save" is printed as audited; there is no third label.
-                _printInitData.ParamterValues.Add("sheet_status", (this._sheetState.ToString() == "Save" ? "已保存" : "已审核"));
+                _printInitData.ParamterValues.Add("sheet_status", (this._sheetState == SheetState.Save ? "已保存" : "已审核"));
                 // oper_id here is the operator currently logged in, not the maker of the sheet;
                 // the sheet's maker goes under operatorName.
                 _printInitData.ParamterValues.Add("oper_id", string.Format("{0} {1}", GOper.OperId, GOper.OperName));

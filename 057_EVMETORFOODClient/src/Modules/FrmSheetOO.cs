@@ -986,7 +986,7 @@ namespace EVMETOR.FOOD.Client.Modules
             _printInitData.ParamterValues.Add("work_date", uctvWorkDate.Value);
             _printInitData.ParamterValues.Add("memo", txtMemo.Text);
             // Any state other than Save prints as checked, and that includes a new sheet.
-            _printInitData.ParamterValues.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            _printInitData.ParamterValues.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             _printInitData.ParamterValues.Add("supcust_no", ucSReason.ObjName);
             _printInitData.ParamterValues.Add("db_no", cbbDbNo.Text);
             _printInitData.ParamterValues.Add("operator", ucscnOrderMan.ObjName);

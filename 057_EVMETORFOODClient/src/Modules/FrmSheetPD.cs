@@ -415,7 +415,7 @@ namespace EVMETOR.FOOD.Client.Modules
             _printInitData.ParamterValues.Add("memo", txtMemo.Text);
             // The status label is "已保存" only when the state name is exactly "Save". Every other
             // state prints the approved label.
-            _printInitData.ParamterValues.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            _printInitData.ParamterValues.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             _printInitData.ParamterValues.Add("oper_range", ucOperRange.Text);
             _printInitData.ParamterValues.Add("check_cls", ucSearchCLsBrand.TextObj.Text);
             _printInitData.ParamterValues.Add("work_date", uctvApperDate.Value);

@@ -1701,7 +1701,7 @@ namespace EVMETOR.FOOD.Client.Modules
             //备注
             _printInitData.ParamterValues.Add("memo", txtMemo.Text);
             //单据状态
-            _printInitData.ParamterValues.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            _printInitData.ParamterValues.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             //供应商名称
             _printInitData.ParamterValues.Add("sup_name", ucunSupcut.ObjName);
             //订单号

@@ -1919,7 +1919,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this._printInitData.ParamterValues.Add("work_date", this.uctvWorkDate.Value);
             this._printInitData.ParamterValues.Add("print_title", this._printInitData.PrintReportName);
             this._printInitData.ParamterValues.Add("memo", this.txtMemo.Text);
-            this._printInitData.ParamterValues.Add("sheet_status", this._sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            this._printInitData.ParamterValues.Add("sheet_status", this._sheetState == SheetState.Save ? "已保存" : "已审核");
             this._printInitData.ParamterValues.Add("valid_date", this.ucdtValidDate.DateValue.ToShortDateString());
             this._printInitData.ParamterValues.Add("oper_id", string.Format("{0} {1}", GOper.OperId, GOper.OperName));
             this._printInitData.ParamterValues.Add("branch_name", string.Format("{0} {1}", GVar.BranchNo, GVar.BranchName));

@@ -1530,7 +1530,7 @@ namespace EVMETOR.FOOD.Client.Modules
             _printInitData.ParamterValues.Add("memo", txtMemo.Text);
             // The slip shows "saved" only for the Save state. Every other state prints as
             // approved.
-            _printInitData.ParamterValues.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            _printInitData.ParamterValues.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             _printInitData.ParamterValues.Add("sup_name", ucunSupcut.ObjName);
             _printInitData.ParamterValues.Add("order_no", ucOrder.Value);
             _printInitData.ParamterValues.Add("order_amt", txtOrderAmt.Text);

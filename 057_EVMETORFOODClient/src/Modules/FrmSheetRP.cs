@@ -539,7 +539,7 @@ namespace EVMETOR.FOOD.Client.Modules
             _printInitData.ParamterValues.Add("memo", this.txtMemo.Text);
             // Any state other than Save prints as approved, including a new sheet that was never
             // saved.
-            _printInitData.ParamterValues.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            _printInitData.ParamterValues.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             _printInitData.ParamterValues.Add("oper_id", string.Format("{0} {1}", GOper.OperId, GOper.OperName));
 
             OperatorBll l_bll = new OperatorBll();

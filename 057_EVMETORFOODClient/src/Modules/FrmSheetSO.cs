@@ -1814,7 +1814,7 @@ namespace EVMETOR.FOOD.Client.Modules
             _printInitData.ParamterValues.Add("print_title", _printInitData.PrintReportName);
             _printInitData.ParamterValues.Add("memo", txtMemo.Text);
             // Any state other than Save prints as approved.
-            _printInitData.ParamterValues.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            _printInitData.ParamterValues.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             _printInitData.ParamterValues.Add("sup_name", ucunSupcut.ObjName);
             _printInitData.ParamterValues.Add("order_no", ucOrder.Value);
             _printInitData.ParamterValues.Add("pay_date", ucdtValidDate.DateValue.ToShortDateString());

@@ -763,7 +763,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             ParamterValues.Add("ItemTable", this.dgvDetail.DtSource);
             ParamterValues.Add("sheet_no", this.uctlSheetNo.Value);
             // Only "Save" prints as saved. Every other state prints as approved.
-            ParamterValues.Add("sheet_status", this._sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            ParamterValues.Add("sheet_status", this._sheetState == SheetState.Save ? "已保存" : "已审核");
             ParamterValues.Add("print_title", "券退回明细");
             ParamterValues.Add("PayWayType", this.ucPayway.ObjName);
             ParamterValues.Add("sheet_amt", this.txtSheetAmt.Text.Trim());

@@ -958,7 +958,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             #region 表头信息
             paramterValue.Add("sheet_no", uctlSheetNo.Value);
             // Any state other than Save prints as approved, including a new sheet.
-            paramterValue.Add("sheet_status", _sheetState.ToString() == "Save" ? "已保存" : "已审核");
+            paramterValue.Add("sheet_status", _sheetState == SheetState.Save ? "已保存" : "已审核");
             paramterValue.Add("print_title", "券销售明细");
 
             paramterValue.Add("PayWayType", this.ucPayway.ObjName);
