@@ -5,6 +5,7 @@ using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Microsoft.WinControls;
+using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.Common;
 using System.Threading.Tasks;
 using Microsoft.Common;

@@ -60,5 +60,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Expense = RETURN,
         Returned = RETURN,
         Sale = SALE,
+        // 销售、赠送、重结 (the online order confirm dialog's order kinds)
+        Consume = SALE,
+        Present = GIFT,
+        Backout = ANEWSALE,
     }
 }

@@ -29,6 +29,61 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
 {
     public partial class SaleOrderProxy
     {
+        /// <summary>
+        /// 删除单品：the row is already taken out of the order. The source's own handler (Scan,
+        /// Mobile, ELM) or a local save runs first; promotions are then recalculated and the order
+        /// saved, and the deleted row is logged.
+        /// </summary>
+        public SQLResult<SaleOrderData> ReturnItem(SaleOrderData _saleOrderData, SaleItemData _saleItemData)
+        {
+            switch (_saleOrderData.FromType)
+            {
+                case OrderFromType.Scan:
+                    this.ReturnItem_Scan(_saleOrderData, _saleItemData);
+                    break;
+                case OrderFromType.Mobile:
+                    this.ReturnItem_MeiTuan(_saleOrderData, _saleItemData);
+                    break;
+                case OrderFromType.ELM:
+                    this.ReturnItem_ELM(_saleOrderData, _saleItemData);
+                    break;
+                default:
+                    // The update keeps stored rows that are no longer in the order, so the
+                    // deleted row's sale flow is removed by itself.
+                    this.Update(_saleOrderData);
+                    this.DeleteSaleFlow(_saleItemData);
+                    break;
+            }
+
+            ReferParameter referParameter = new ReferParameter();
+            referParameter.WorkDate = DateTime.Now.ToString("yyyy-MM-dd");
+            referParameter.WorkTime = DateTime.Now.ToString("HH:mm:ss");
+            this.CalculatePromotion(_saleOrderData, referParameter);
+
+            SQLResult<SaleOrderData> _updateSaleOrderDataResult = UpdateSaleOrderData(_saleOrderData);
+
+            List<LocalMode.BaseInfo.ReturnItemLog.ReturnItemData> returnItemDataList = new List<LocalMode.BaseInfo.ReturnItemLog.ReturnItemData>();
+            LocalMode.BaseInfo.ReturnItemLog.ReturnItemData returnItemData = new LocalMode.BaseInfo.ReturnItemLog.ReturnItemData();
+            returnItemData.BillNo = _saleOrderData.OrderNo;
+            returnItemData.TenantId = _saleOrderData.TenantId;
+            returnItemData.BranchId = _saleOrderData.BranchId;
+            returnItemData.ItemId = _saleItemData.ItemId;
+            returnItemData.ItemName = _saleItemData.ItemName;
+            returnItemData.UnitName = _saleItemData.UnitName;
+            returnItemData.Price = _saleItemData.SalePrice;
+            // A zero returned quantity is logged as 1.
+            returnItemData.Quantity = (_saleItemData.ReturnSaleQty == 0) ? 1 : _saleItemData.ReturnSaleQty;
+            returnItemData.OperDate = SysEnvironment.WorkTime;
+            returnItemData.Reason = "单品退菜";
+            returnItemData.IsPaid = "N";
+            returnItemData.Flag = 1;
+            returnItemData.DataStatus = ReturnItemDataStatus.AddInto;
+            returnItemDataList.Add(returnItemData);
+            new ReturnItemProxy().InsertList(returnItemDataList);
+
+            return _updateSaleOrderDataResult;
+        }
+
         public SQLResult<SaleOrderData> ReturnItem(SaleOrderData _saleOrderData, SaleItemData _returnItemData, decimal _selloffQuantity)
         {
             SQLResult<SaleOrderData> _sqlResult = new SQLResult<SaleOrderData>();

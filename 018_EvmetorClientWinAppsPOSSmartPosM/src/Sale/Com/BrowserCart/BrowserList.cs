@@ -513,7 +513,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
         public void SetDescription()
         {
             string orgDescription = "";
-            if (SysUIAssistor.ShowInputDescription(prompt: "请输入单品备注信息：", value: ref orgDescription, location_x: 521, location_y: 335) != DialogResult.OK)
+            if (SysUIAssistor.ShowInputDescription("请输入单品备注信息：", ref orgDescription, 521, 335) != DialogResult.OK)
             {
                 return;
             }

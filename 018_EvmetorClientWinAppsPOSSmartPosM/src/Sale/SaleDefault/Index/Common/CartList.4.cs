@@ -21,6 +21,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
     public partial class CartList : UserControl
     {
         /// <summary>
+        /// 减菜的来源（每次减菜后清空）
+        /// </summary>
+        public string DisributeComeFrom { get; set; }
+
+        /// <summary>
         /// Adds a reward line to the promotion order for the two withdraw reduction types and
         /// returns true in every path. Any other reduction type changes nothing.
         /// </summary>

@@ -12,6 +12,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
+using FrmNewConfirmDialog = Evmetor.Client.WinApps.POS.SysBase.ComDialogs.FrmConfirmDialog;
 using EasyConfig.Model;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
 using Microsoft.WinControls.Default.DataGrid;
