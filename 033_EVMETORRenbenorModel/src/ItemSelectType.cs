@@ -42,6 +42,10 @@ namespace EVMETOR.Renbenor.Model
         STP_ITEM_ANY_CLS = ItemCls,
         STP_ITEM_BRAND = ItemBrand,
         STP_GREATERTHANZERO = 5,
+        // 线B盘点基础设置（FrmStmPDInit）的写法
+        ChooseItemCls = ItemCls,
+        ChooseItemBrand = ItemBrand,
+        AllItemInfo = ItemAll,
     }
 
 }

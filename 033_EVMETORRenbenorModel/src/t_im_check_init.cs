@@ -186,6 +186,10 @@ namespace EVMETOR.Renbenor.Model
         /// 备用字段
         /// </summary>
         public string other1 { get; set; }
+        /// <summary>
+        /// 0 while the stock snapshot of the batch is being taken (line B's batches are listed by isnull(successFlag, 2) &lt;&gt; 0)
+        /// </summary>
+        public System.Nullable<int> successFlag { get; set; }
 
         public bool IsNew
         {

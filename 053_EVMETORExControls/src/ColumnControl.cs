@@ -64,6 +64,7 @@ namespace EVMETOR.ExControls
         CheckBoxItem = CheckBox,
         // 线B Modules 的下拉列写法
         ComboBoxCtl = CombBox,
+        ComboList = CombBox,
         DictionaryCombobox = CombBox,
         STRINGCOMBOBOX = CombBox,
     }

@@ -16,6 +16,9 @@ namespace EVMETOR.Hardware.Balance
 
     public static class ZKYT
     {
+        /// <summary>Whether the scale's driver was opened: no scale attached, never.</summary>
+        public static bool IsInit { get { return false; } }
+        public static int PostCommand(string command) { return -1; }
         /// <summary>Weighing calls (standard reading, zero, tare): no scale attached.</summary>
         public static int read_standard(byte[] buffer) { return -1; }
         public static int send_zero() { return -1; }
@@ -35,12 +38,27 @@ namespace EVMETOR.Hardware.Balance
         public static int send_tare(StringBuilder tare) { return -1; }
         /// <summary>The scale's printer port: none attached, so it does not open.</summary>
         public static bool OpenSComm(int com, string baudrate) { return false; }
+        public static bool InitSComm(string port) { return false; }
+        public static int PrnCnEn(string text) { return -1; }
         public static int CloseSComm() { return 0; }
         public static int PrnCnEn(string text, int width) { return -1; }
         public static int OpenPrinter() { return -1; }
         public static int ClosePrinterEx() { return 0; }
         public static int BeginPrint() { return -1; }
         public static int PrintText(StringBuilder text, int size) { return -1; }
+    }
+
+    /// <summary>
+    /// The Chinese character pack of the PCS-100 scale's printer: no scale attached, the pack does
+    /// not load and the printer port does not open.
+    /// </summary>
+    public static class ZKYT_CountryChinese_Encoding
+    {
+        public static bool Init_CountryChinesePack(string port) { return false; }
+        public static bool OpenCommport() { return false; }
+        public static int PrintText(string text, int size) { return -1; }
+        public static int Zkyt_Feed() { return -1; }
+        public static int CloseCommport() { return 0; }
     }
 
     public static class TLDISMART

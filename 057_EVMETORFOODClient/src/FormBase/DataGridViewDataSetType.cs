@@ -6,6 +6,8 @@ namespace EVMETOR.FOOD.Client.FormBase
     /// </summary>
     public enum DataGridViewDataSetType
     {
-        CustomDataSourceSet = 1
+        CustomDataSourceSet = 1,
+        /// <summary>The purchase-price lists (RightPower.PurPrice): the same column table.</summary>
+        PurPrice = CustomDataSourceSet
     }
 }

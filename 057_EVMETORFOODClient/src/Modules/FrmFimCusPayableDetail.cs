@@ -1,4 +1,5 @@
 using System;
+using RightPower = EVMETOR.FOOD.Client.FormBase.DataGridViewDataSetType;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;

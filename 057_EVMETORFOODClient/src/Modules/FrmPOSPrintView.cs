@@ -19,6 +19,10 @@ using EVMETOR.FOOD.Common;
 using EVMETOR.Renbenor.Model.Pos.Device;
 using t_pos_printer_out = EVMETOR.Hardware.Printer.t_pos_printer_out;
 using WinPrinter = EVMETOR.Hardware.Printer.WinPrinter;
+using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+using ZKYT = EVMETOR.Hardware.Balance.ZKYT;
+using ZKYT_ACS_S313 = EVMETOR.Hardware.Balance.ZKYT_ACS_S313;
+using ZKYT_CountryChinese_Encoding = EVMETOR.Hardware.Balance.ZKYT_CountryChinese_Encoding;
 using EVMETOR.Renbenor.ExControls;
 
 namespace EVMETOR.FOOD.Client.Modules
@@ -363,7 +367,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     string backStr_DibalCS1100N = "";
                     // The scale is told the template path only when the bill file was written
                     // successfully.
-                    if(GLog.WritePrintBillInfo(prtList, out tplFile))
+                    if(GLog.WritePrintBillInfo(prtList, ref tplFile))
                     {
                         string cmdLabeler;
                         //2.将路径通知称

@@ -486,7 +486,7 @@ namespace EVMETOR.FOOD.Client.Modules
             listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("item_name", "品名", 150, EVMETOR.ExControls.AlignmentMethod.Left, true));
             listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("unit_no", "单位", 40, true));
             listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("item_size", "商品规格", 70, EVMETOR.ExControls.AlignmentMethod.Left));
-            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("unit_no2", "辅助单位", 70, EVMETOR.Renbenor.ExControls.ColumnControl.ComboList, this._baseInfoBll.GetDataForMuchUnit()));
+            listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("unit_no2", "辅助单位", 70, EVMETOR.ExControls.ColumnControl.ComboList, this._baseInfoBll.GetDataForMuchUnit()));
             listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("large_qty", "单位数量", 70, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Qty, EVMETOR.ExControls.PriceGrantType.Sale_Mny, true, false, true));
             listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("real_qty", "数量", 60, EVMETOR.ExControls.AlignmentMethod.Right, true, EVMETOR.ExControls.GlobalFormatType.Qty, EVMETOR.ExControls.PriceGrantType.Sale_Mny, true, false, true));
             listDataColPar.Add(new EVMETOR.ExControls.DataColumnParm("valid_price", "单价", 80, EVMETOR.ExControls.AlignmentMethod.Right, false, EVMETOR.ExControls.GlobalFormatType.Price, EVMETOR.ExControls.PriceGrantType.Cost_Prc, true, false, true));
@@ -875,7 +875,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
                 //判断strItemNo是否是辅助编码，如果是，就转成主商品编码
                 string errInfo = string.Empty;
-                string mainItemNo = EVMETOR.FOOD.BLL.GCommonBll.GetAutoItemNo(strItemNo, ref errInfo);
+                string mainItemNo = EVMETOR.FOOD.BLL.GCommonBll.GetAutoItemNo(strItemNo, out errInfo);
                 if (!string.IsNullOrEmpty(mainItemNo))
                 {
                     if (this.dgvDetail.DtSource.Select(string.Format(" item_no = '{0}'", mainItemNo)).Length > 0)
@@ -1337,7 +1337,7 @@ namespace EVMETOR.FOOD.Client.Modules
             dataOper = dalOper.GetOperatorInfo(this.ucConsigner.Value);
             _printInitData.ParamterValues.Add("operator", dataOper == null ? this.ucConsigner.Value : string.Format("{0} {1}", dataOper.oper_id, dataOper.oper_name));
 
-            EVMETOR.FOOD.Client.Template.PrintSheet2.PrintSheet(_printInitData);
+            EVMETOR.FOOD.Client.PrintSheet2.PrintSheet(_printInitData);
 
         }
 
@@ -1434,7 +1434,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
             string strWhere = GenWhereIn(dtIn);
 
-            EVMETOR.FOOD.Model.t_bd_item_info_select selModel = EVMETOR.FOOD.Client.GPubClass.GetItemWhereModel();
+            EVMETOR.Renbenor.Model.t_bd_item_info_select selModel = EVMETOR.FOOD.Client.GPubClass.GetItemWhereModel();
             selModel.LastWhereSql = string.Format(" AND (RTRIM(LTRIM(t_bd_item_info.item_no)) in ({0}) OR RTRIM(LTRIM(t_bd_item_much_unit.item_unitcode)) in ({0}))", strWhere);
             av = _itemInfoBll.GetItemInfoByDcm(ucBranchNO.Value, ucDBranchNO.Value, EVMETOR.FOOD.Client.GVar.BranchNo, selModel);
 

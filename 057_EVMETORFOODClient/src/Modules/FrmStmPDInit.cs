@@ -1033,7 +1033,7 @@ namespace EVMETOR.FOOD.Client.Modules
             selectPara.IsSelectSingle = false;
             if (ucclRange.Text == "类别盘点")
             {
-                selectPara.SelectType = EVMETOR.FOOD.Model.ItemSelectType.ChooseItemCls;
+                selectPara.SelectType = EVMETOR.Renbenor.Model.ItemSelectType.ChooseItemCls;
                 selectPara.StrSelect = clsBrand;
                 // Items are picked for the current sheet and the current stock location, using the
                 // operator's category and brand data grants.
@@ -1048,7 +1048,7 @@ namespace EVMETOR.FOOD.Client.Modules
             }
             else if (ucclRange.Text == "品牌盘点")
             {
-                selectPara.SelectType = EVMETOR.FOOD.Model.ItemSelectType.ChooseItemBrand;
+                selectPara.SelectType = EVMETOR.Renbenor.Model.ItemSelectType.ChooseItemBrand;
                 selectPara.StrSelect = clsBrand;
                 dt = bllItemInfo.GetItemInfoByPDBasFuck(txtSheetNo.Text.Trim(), GVar.StockNo, selectPara);
                 if (dt.Rows.Count == 0)
@@ -1059,7 +1059,7 @@ namespace EVMETOR.FOOD.Client.Modules
             }
             else
             {
-                selectPara.SelectType = EVMETOR.FOOD.Model.ItemSelectType.AllItemInfo;
+                selectPara.SelectType = EVMETOR.Renbenor.Model.ItemSelectType.AllItemInfo;
                 selectPara.StrSelect = "";
                 dt = bllItemInfo.GetItemInfoByPDBasFuck(txtSheetNo.Text.Trim(), GVar.StockNo, selectPara);
                 if (dt.Rows.Count == 0)
@@ -1102,7 +1102,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // the caller stops.
             if (_DtExistsItemSubno != null && _DtExistsItemSubno.Rows.Count > 0)
             {
-                FrmExistsItemSubno frm = new FrmExistsItemSubno(); 
+                EVMETOR.Renbenor.Client.FormCommon.FrmExistsItemSubno frm = new EVMETOR.Renbenor.Client.FormCommon.FrmExistsItemSubno(); 
                 frm.ExistsItemSubno = _DtExistsItemSubno;
                 frm.LabelName = "已启用盘点使用自编码功能，下传到盘点机不允许自编码重复，请修改后再下传";
                 frm.ShowDialog();

@@ -280,6 +280,10 @@ namespace EVMETOR.FOOD.Client.Pos
         public static double SendActivePackInterval { get { return _sendActivePackInterval; } set { _sendActivePackInterval = value; } }
         private static EVMETOR.FOOD.Device.Balance.PCScalesTypeEnum _defaultScalesType = (EVMETOR.FOOD.Device.Balance.PCScalesTypeEnum)99;
         public static EVMETOR.FOOD.Device.Balance.PCScalesTypeEnum DefaultScalesType { get { return _defaultScalesType; } set { _defaultScalesType = value; } }
+        /// <summary>
+        /// The port of the PC scale's printer (device setting scale_port, read by GInit into BalanceFatory.PrinterPort)
+        /// </summary>
+        public static string DefaultScaleComPort { get { return EVMETOR.FOOD.Device.Balance.BalanceFatory.PrinterPort; } }
         private static bool _isPCSacleWeighing = false; //是否是强制重量
         public static bool IsPCSacleWeighing { get { return _isPCSacleWeighing; } set { _isPCSacleWeighing = value; } }
         private static bool _isPCConfirmWgt = false; //确认重量

@@ -32,6 +32,7 @@ namespace EVMETOR.Renbenor.DAL.EF.Mapping
 			 this.Property(entity => entity.sheet_amt).HasColumnName("sheet_amt");
 			 // IsNew is kept out of the table mapping and is never persisted.
 			 this.Ignore(entity => entity.IsNew);
+			 this.Ignore(entity => entity.successFlag);
         }
     }
 }
