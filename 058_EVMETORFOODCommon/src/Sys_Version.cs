@@ -26,7 +26,16 @@ namespace EVMETOR.FOOD.Common {
         NZYP = 13,
         NFCP = 14,
         JDSM = 15,
-        SGSS = 16
+        SGSS = 16,
+        /// <summary>
+        /// Editions the member form (057 FrmMemberInfo) names, where each does what its default
+        /// does; their numbers stand nowhere in the tree: numbered on from SGSS.
+        /// </summary>
+        Jewelry = 17,
+        CaiPu = 18,
+        PetRetail = 19,
+        ZhiZun = 20,
+        XX_XueXiao = 21
 
     }
 }

@@ -11,6 +11,7 @@ using EVMETOR.Renbenor.Util;
 using System;
 using System.Windows.Forms;
 using System.IO;
+using SIPinYinHelper = EVMETOR.Client.Common.ChinesePinYinHelper;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
@@ -788,5 +789,279 @@ namespace EVMETOR.FOOD.Client.Modules
             return false;
         }
 
+        /// <summary>
+        /// 数据校验。浏览上一行/下一行时（isView）：没有修改直接通过，有修改时询问是否先保存。
+        /// </summary>
+        private bool CheckData()
+        {
+            if (isView)
+            {
+                if (_model == null || _menuMode == null || !_menuMode.GrantEdit || !CheckChange(_model))
+                {
+                    return true;
+                }
+                if (MsgBox.ShowYesNo("存在修改数据,是否保存？") == DialogResult.No)
+                {
+                    return true;
+                }
+                return SaveData();
+            }
+
+            if (string.IsNullOrEmpty(ucCardType.Id))
+            {
+                MsgBox.Show("会员卡类型不能为空，请选择！"); ucCardType.Focus();
+                return false;
+            }
+            if (string.IsNullOrEmpty(ucVipId.Value.Trim()))
+            {
+                MsgBox.Show("会员ID不能为空，请重新输入！"); ucVipId.Focus();
+                return false;
+            }
+            if (string.IsNullOrEmpty(ucCardNum.Value.Trim()))
+            {
+                MsgBox.Show("会员卡号不能为空，请重新输入！"); ucCardNum.Focus();
+                return false;
+            }
+            if (string.IsNullOrEmpty(ucVipName.Text.Trim()))
+            {
+                MsgBox.Show("会员姓名不能为空，请重新输入！"); ucVipName.Focus();
+                return false;
+            }
+            if (!ucPassword.Value.Trim().Equals(ucRePassword.Value.Trim()))
+            {
+                MsgBox.Show("两次输入密码不一致，请重新输入！"); ucRePassword.Focus();
+                return false;
+            }
+            if (_isNew)
+            {
+                if (_vipinfoBll.IsExistCard(ucVipId.Value.Trim()))
+                {
+                    MsgBox.Show("会员ID[" + ucVipId.Value.Trim() + "]已经存在，请重新输入！"); ucVipId.Focus();
+                    return false;
+                }
+                if (_vipinfoBll.ExistCardNum(ucCardNum.Value.Trim()))
+                {
+                    MsgBox.Show("会员卡号[" + ucCardNum.Value.Trim() + "]已经存在，请重新输入！"); ucCardNum.Focus();
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 保存会员资料及本行业版本的资料页
+        /// </summary>
+        private bool SaveData()
+        {
+            isView = false;
+            if (!CheckData())
+            {
+                return false;
+            }
+
+            SetDataToModel(_model);
+            string cardId = _model.card_id.Trim();
+            Sys_Version version = (Sys_Version)Convert.ToInt32(GVar.SysVerNo);
+            object expandModel = null;
+            switch (version)
+            {
+                case Sys_Version.HZYP:
+                    expandModel = SetHZYP(cardId);
+                    break;
+                case Sys_Version.MYYP:
+                    expandModel = SetMYYP(cardId);
+                    break;
+                case Sys_Version.SPWJ:
+                    expandModel = SetSPWJ(cardId);
+                    break;
+                case Sys_Version.BJSP:
+                    expandModel = SetBJSP(cardId);
+                    break;
+                case Sys_Version.NZYP:
+                    expandModel = SetNZYP(cardId);
+                    break;
+            }
+
+            bool ok = _isNew ? _vipinfoBll.Insert(_model, expandModel, version) : _vipinfoBll.Update(_model, expandModel, version);
+            if (!ok)
+            {
+                MsgBox.Show("保存失败！");
+                return false;
+            }
+            MsgBox.Show("保存成功！");
+            _isNew = false;
+            _cardId = cardId;
+            UpdateData = true;
+            ucVipId.txtEnabled = false;
+            ucVipTax.txtEnabled = false;
+            return true;
+        }
+
+        /// <summary>
+        /// 有无皮肤问题：只有“有”时才可录入日期、原因、症状和就医
+        /// </summary>
+        private void rdo_Click(object sender, EventArgs e)
+        {
+            dtpTime.Enabled = this.rdoHavHZYP.Checked;
+            this.txtCause.Enabled = this.rdoHavHZYP.Checked;
+            plSymptom.Enabled = this.rdoHavHZYP.Checked;
+            this.plHospital.Enabled = this.rdoHavHZYP.Checked;
+        }
+
+        /// <summary>
+        /// 宝宝姓名简称
+        /// </summary>
+        private void txtName_Leave(object sender, EventArgs e)
+        {
+            txtZJM.Text = SIPinYinHelper.ChineseCap(txtName.Text.Trim());
+        }
+
+        /// <summary>
+        /// 耕地面积、养殖数量：两位小数，空为未填
+        /// </summary>
+        private void txt_Leave(object sender, EventArgs e)
+        {
+            TextBox txt = sender as TextBox;
+            if (txt != null && txt.Text.Trim() != string.Empty)
+            {
+                txt.Text = SIString.TryDec(txt.Text.Trim()).ToString("0.00");
+            }
+        }
+
+        /// <summary>
+        /// 会员简拼
+        /// </summary>
+        private void ucVipName_TextChanged(object sender, EventArgs e)
+        {
+            txtVipRem.Text = SIPinYinHelper.ChineseCap(ucVipName.Text.Trim());
+        }
+
+        /// <summary>
+        /// 会员ID：去掉读卡器给的头尾字符，只允许字母和数字，新会员不得重复
+        /// </summary>
+        private void ucVipId_Leave(object sender, EventArgs e)
+        {
+            if (!_isNew)
+            {
+                return;
+            }
+            string cardId = _vipinfoBll.ReplaceFix(ucVipId.Value.Trim(), _dicSys);
+            if (cardId == string.Empty)
+            {
+                return;
+            }
+            if (!System.Text.RegularExpressions.Regex.IsMatch(cardId, @"^[A-Za-z0-9]+$"))
+            {
+                MsgBox.Show("卡ID只能由英文字母、数字组成！");
+                ucVipId.Value = string.Empty;
+                ucVipId.Focus();
+                return;
+            }
+            ucVipId.Value = cardId;
+            if (_vipinfoBll.IsExistCard(cardId))
+            {
+                MsgBox.Show("会员ID[" + cardId + "]已经存在，请重新输入！");
+                ucVipId.Focus();
+            }
+        }
+
+        /// <summary>
+        /// 会员卡号：去掉读卡器给的头尾字符，只允许字母和数字，新会员不得重复
+        /// </summary>
+        private void ucCardNum_Leave(object sender, EventArgs e)
+        {
+            string cardNum = _vipinfoBll.ReplaceFix(ucCardNum.Value.Trim(), _dicSys);
+            if (cardNum == string.Empty)
+            {
+                return;
+            }
+            if (!System.Text.RegularExpressions.Regex.IsMatch(cardNum, @"^[A-Za-z0-9]+$"))
+            {
+                MsgBox.Show("卡号只能由英文字母、数字组成！");
+                ucCardNum.Value = string.Empty;
+                ucCardNum.Focus();
+                return;
+            }
+            ucCardNum.Value = cardNum;
+            if (_isNew && _vipinfoBll.ExistCardNum(cardNum))
+            {
+                MsgBox.Show("会员卡号[" + cardNum + "]已经存在，请重新输入！");
+                ucCardNum.Focus();
+            }
+        }
+
+        /// <summary>
+        /// 生日改后重算年龄
+        /// </summary>
+        private void ucBirthday_Validated(object sender, EventArgs e)
+        {
+            ucAge.Value = (DateTime.Now.Year - ucBirthday.DateValue.Year).ToString();
+        }
+
+        /// <summary>
+        /// 身份证号离开：18 位或 15 位号码带出生日
+        /// </summary>
+        private void ucSocialId_LostFocus(object sender, EventArgs e)
+        {
+            string id = ucSocialId.Value.Trim();
+            string birth = id.Length == 18 ? id.Substring(6, 8) : id.Length == 15 ? "19" + id.Substring(6, 6) : string.Empty;
+            DateTime date;
+            if (DateTime.TryParseExact(birth, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out date))
+            {
+                ucBirthday.DateValue = date;
+                ucBirthday_Validated(null, null);
+            }
+        }
+
+        /// <summary>
+        /// 手工激活会员卡
+        /// </summary>
+        private void btnAlive_Click(object sender, EventArgs e)
+        {
+            string cardId = ucVipId.Value.Trim();
+            if (!_vipinfoBll.IsExistCard(cardId))
+            {
+                MsgBox.Show("该会员卡还未保存！");
+                return;
+            }
+            if (_vipinfoBll.IsAlive(cardId))
+            {
+                MsgBox.Show("该会员卡已激活！");
+                return;
+            }
+            MsgBox.Show(_vipinfoBll.UpdateAlive(cardId) ? "激活成功！" : "激活失败！");
+        }
+
+        /// <summary>
+        /// 新会员：窗体激活时光标在会员ID（同“增加”之后）
+        /// </summary>
+        private void FrmMemberInfo_Activated(object sender, EventArgs e)
+        {
+            if (_isNew)
+            {
+                ucVipId.Focus();
+            }
+        }
+
+        /// <summary>
+        /// 快捷键：F2 保存，F3 激活，Esc 关闭
+        /// </summary>
+        private void FrmMemberInfo_KeyDown(object sender, KeyEventArgs e)
+        {
+            switch (e.KeyCode)
+            {
+                case Keys.F2:
+                    if (btnSave.Enabled)
+                        btnSave_Click(null, null);
+                    break;
+                case Keys.F3:
+                    if (btnAlive.Visible)
+                        btnAlive_Click(null, null);
+                    break;
+                case Keys.Escape:
+                    btnClose_Click(null, null);
+                    break;
+            }
+        }
     }
 }

@@ -288,11 +288,10 @@ namespace EVMETOR.FOOD.Client.Modules
         private bool isView = false;//是否查询 查询为只读
 
         /// <summary>
-        /// The model is passed by ref so that a handler can assign a different record, such as the
-        /// previous or next row. After the call returns, the caller's own variable then points at
-        /// that record.
+        /// The list hands back the card id of the next (true) or previous (false) row, which the
+        /// form then loads.
         /// </summary>
-        public delegate void NextOrPreDataRow(ref t_rm_vip_info model);//定义委托
+        public delegate string NextOrPreDataRow(bool next);//定义委托
         /// <summary>
         /// This is a plain public delegate field, not an event, so any code holding the form can
         /// replace or invoke it directly. It stays null until something is assigned to it, and
