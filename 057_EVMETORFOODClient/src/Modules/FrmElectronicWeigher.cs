@@ -1,4 +1,6 @@
 using System;
+using Win32Uility = EVMETOR.Renbenor.Device.Balance.Win32Uility;
+using PluFIle = EVMETOR.Renbenor.Device.Balance.PluFIle;
 using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using DataGridViewEx = EVMETOR.ExControls.DataGridViewEx;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
