@@ -1,4 +1,5 @@
 using GConn = EVMETOR.Renbenor.Client.Common.GConn;
+using ItemBll = EVMETOR.Renbenor.Client.POS.Bll.Base.ItemBll;
 using EVMETOR.Renbenor.Common.Global;
 using EVMETOR.Renbenor.Client.Common;
 using t_rm_saleflow = EVMETOR.Renbenor.Model.Pos.t_rm_saleflow;

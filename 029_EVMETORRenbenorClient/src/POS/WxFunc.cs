@@ -3,6 +3,8 @@ using EVMETOR.Renbenor.Client.Common;
 using t_rm_saleflow = EVMETOR.Renbenor.Model.Pos.t_rm_saleflow;
 using t_rm_payflow = EVMETOR.Renbenor.Model.Pos.t_rm_payflow;
 using WxOrder = EVMETOR.Renbenor.Client.Common.WxOrder;
+using WddBll = EVMETOR.Renbenor.Client.POS.Bll.Base.WddBll;
+using AppInfo = EVMETOR.Renbenor.Common.AppInfo;
 using System;
 using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;

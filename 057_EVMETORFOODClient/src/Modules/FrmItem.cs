@@ -127,18 +127,18 @@ namespace EVMETOR.FOOD.Client.Modules
         private TextBoxEx textBoxEx1;
         private LabelEx labelEx23;
         private CheckBoxEx chkVipFlag;
-        private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb1;
+        private UControls.UCCombList ucComb1;
         private UControls.UCTextView ucText1;
         private UControls.UCTextView ucText6;
-        private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb6;
-        private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb5;
+        private UControls.UCCombList ucComb6;
+        private UControls.UCCombList ucComb5;
         private UControls.UCTextView ucText5;
         private UControls.UCTextView ucText4;
-        private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb4;
-        private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb3;
+        private UControls.UCCombList ucComb4;
+        private UControls.UCCombList ucComb3;
         private UControls.UCTextView ucText3;
         private UControls.UCTextView ucText2;
-        private EVMETOR.Renbenor.Client.UControls.UCCombList ucComb2;
+        private UControls.UCCombList ucComb2;
         private ButtonEx btnSaveAndNew;
         private ComboBoxEx cmbMeasureFlag;
         private LabelEx labelEx9;
@@ -279,7 +279,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 }
                 else
                 {
-                    EVMETOR.Renbenor.Client.UControls.UCCombList ucCombList = ctrl as EVMETOR.Renbenor.Client.UControls.UCCombList;
+                    UControls.UCCombList ucCombList = ctrl as UControls.UCCombList;
                     if (ucCombList != null && ucCombList.Name.Equals(string.Format("ucComb{0}", index)))
                     {
                         ucCombList.Title = title;
@@ -483,7 +483,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 }
                 else
                 {
-                    EVMETOR.Renbenor.Client.UControls.UCCombList ucCombList = ctrl as EVMETOR.Renbenor.Client.UControls.UCCombList;
+                    UControls.UCCombList ucCombList = ctrl as UControls.UCCombList;
                     if (ucCombList != null)
                     {
                         if (ucCombList.Tag == null || ucCombList.Tag.ToString() == "") continue;
@@ -1002,7 +1002,7 @@ namespace EVMETOR.FOOD.Client.Modules
             foreach (Control ctrl in this.gbDefine.Controls)
             {
                 if (!ctrl.Visible) continue;
-                EVMETOR.Renbenor.Client.UControls.UCCombList ucComb = ctrl as EVMETOR.Renbenor.Client.UControls.UCCombList;
+                UControls.UCCombList ucComb = ctrl as UControls.UCCombList;
                 if (ucComb != null)
                 {
                     if (string.IsNullOrEmpty(ucComb.Value)) continue;
@@ -1051,7 +1051,7 @@ namespace EVMETOR.FOOD.Client.Modules
                         foreach (Control ctrl in mControl.Controls)
                         {
                             if (!ctrl.Visible) continue;
-                            EVMETOR.Renbenor.Client.UControls.UCCombList ucComb = ctrl as EVMETOR.Renbenor.Client.UControls.UCCombList;
+                            UControls.UCCombList ucComb = ctrl as UControls.UCCombList;
                             if (ucComb != null)
                             {
                                 if (string.IsNullOrEmpty(ucComb.Value)) continue;
@@ -1228,16 +1228,16 @@ namespace EVMETOR.FOOD.Client.Modules
             this.cmbCombSta = new ComboBoxEx(this.components);
             this.gbDefine = new GroupBoxEx(this.components);
             this.ucText6 = new UControls.UCTextView();
-            this.ucComb6 = new EVMETOR.Renbenor.Client.UControls.UCCombList();
-            this.ucComb5 = new EVMETOR.Renbenor.Client.UControls.UCCombList();
+            this.ucComb6 = new UControls.UCCombList();
+            this.ucComb5 = new UControls.UCCombList();
             this.ucText5 = new UControls.UCTextView();
             this.ucText4 = new UControls.UCTextView();
-            this.ucComb4 = new EVMETOR.Renbenor.Client.UControls.UCCombList();
-            this.ucComb3 = new EVMETOR.Renbenor.Client.UControls.UCCombList();
+            this.ucComb4 = new UControls.UCCombList();
+            this.ucComb3 = new UControls.UCCombList();
             this.ucText3 = new UControls.UCTextView();
             this.ucText2 = new UControls.UCTextView();
-            this.ucComb2 = new EVMETOR.Renbenor.Client.UControls.UCCombList();
-            this.ucComb1 = new EVMETOR.Renbenor.Client.UControls.UCCombList();
+            this.ucComb2 = new UControls.UCCombList();
+            this.ucComb1 = new UControls.UCCombList();
             this.ucText1 = new UControls.UCTextView();
             this.chkEngift = new CheckBoxEx(this.components);
             this.chkEndis = new CheckBoxEx(this.components);

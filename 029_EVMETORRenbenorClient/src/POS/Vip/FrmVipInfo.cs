@@ -18,6 +18,12 @@ using EVMETOR.FOOD.Model;
 using SIPinYinHelper = EVMETOR.Client.Common.ChinesePinYinHelper;
 using t_bd_branch_info = EVMETOR.Renbenor.Model.t_bd_branch_info;
 using FrmValueCardRecharge = EVMETOR.Renbenor.Client.Modules.FrmValueCardRecharge;
+// Line A's state, which line A's start sets (not line B's 058 AppInfo, 054 GConn/SystemParmBll, 067 GFunc/GReader).
+using AppInfo = EVMETOR.Renbenor.Common.AppInfo;
+using GConn = EVMETOR.Renbenor.Client.Common.GConn;
+using GFunc = EVMETOR.Renbenor.Client.Common.GFunc;
+using GReader = EVMETOR.Renbenor.Client.Common.GReader;
+using SystemParmBll = EVMETOR.Renbenor.Client.POS.Bll.Base.SystemParmBll;
 
 namespace EVMETOR.Renbenor.Client.POS.Vip
 {
@@ -329,7 +335,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
             {
                 case Keys.F1:
                     this.ucVipId.Text = string.Empty;
-                    if (GVip.VipCardType == 1)
+                    if (EVMETOR.Renbenor.Common.Global.GVip.VipCardType == 1)
                     {
                         ucVipId.Text = GFunc.GetCardID();//读取卡号，鼠标转到卡号上
                         ucVipId_Leave(null, null);
