@@ -403,7 +403,7 @@ namespace EVMETOR.FOOD.Client.Modules
         /// which is read here during Load. Any other list, or an unmatched CardType, takes the
         /// first item.
         /// </summary>
-        private void SelectFirst(EVMETOR.Renbenor.Client.UControls.UCCombList controlobj)
+        private void SelectFirst(EVMETOR.FOOD.Client.UControls.UCCombList controlobj)
         {
             if (_isNew && controlobj.ComboBoxObject.Items.Count > 0)
             {

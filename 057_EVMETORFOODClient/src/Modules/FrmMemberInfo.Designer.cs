@@ -27,7 +27,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.labelEx16 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.labelEx14 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucCreateDate = new System.Windows.Forms.DateTimePicker();
-            this.ucOperID = new EVMETOR.Renbenor.Client.UControls.UCCombList();
+            this.ucOperID = new EVMETOR.FOOD.Client.UControls.UCCombList();
             this.labelEx13 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucBthFlag = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.ucVipId = new EVMETOR.FOOD.Client.UControls.UCTextView();
@@ -60,8 +60,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucRalvibexNum = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucVipTax = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucDecNum = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.ucCardStatus = new EVMETOR.Renbenor.Client.UControls.UCCombList();
-            this.ucCardType = new EVMETOR.Renbenor.Client.UControls.UCCombList();
+            this.ucCardStatus = new EVMETOR.FOOD.Client.UControls.UCCombList();
+            this.ucCardType = new EVMETOR.FOOD.Client.UControls.UCCombList();
             this.tabDetail = new System.Windows.Forms.TabPage();
             this.labelEx15 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucMarriage = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
@@ -89,7 +89,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.labelEx8 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucWeight = new EVMETOR.FOOD.Client.UControls.UCTextView();
             this.ucHeight = new EVMETOR.FOOD.Client.UControls.UCTextView();
-            this.ucSalaryLevel = new EVMETOR.Renbenor.Client.UControls.UCCombList();
+            this.ucSalaryLevel = new EVMETOR.FOOD.Client.UControls.UCCombList();
             this.txtRegPlace = new EVMETOR.Renbenor.ExControls.TextBoxEx(this.components);
             this.labelEx7 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.ucHomePlace = new EVMETOR.FOOD.Client.UControls.UCTextView();

@@ -43,8 +43,8 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.FOOD.Client.UControls.UCTextView ucRalvibexNum;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucVipTax;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucDecNum;
-        private EVMETOR.Renbenor.Client.UControls.UCCombList ucCardStatus;
-        private EVMETOR.Renbenor.Client.UControls.UCCombList ucCardType;
+        private EVMETOR.FOOD.Client.UControls.UCCombList ucCardStatus;
+        private EVMETOR.FOOD.Client.UControls.UCCombList ucCardType;
         private System.Windows.Forms.TabPage tabDetail;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucRePassword;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucPassword;
@@ -80,7 +80,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private System.Windows.Forms.RadioButton radWork;
         private System.Windows.Forms.RadioButton radWork7;
         private System.Windows.Forms.RadioButton radWork6;
-        private EVMETOR.Renbenor.Client.UControls.UCCombList ucSalaryLevel;
+        private EVMETOR.FOOD.Client.UControls.UCCombList ucSalaryLevel;
         private EVMETOR.Renbenor.ExControls.TextBoxEx txtRegPlace;
         private EVMETOR.Win.Controls.LabelEx labelEx7;
         private EVMETOR.FOOD.Client.UControls.UCTextView ucHomePlace;
@@ -111,7 +111,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private EVMETOR.Renbenor.ExControls.ComboBoxEx ucBloodType;
         private EVMETOR.Win.Controls.LabelEx labelEx13;
         private EVMETOR.Renbenor.ExControls.ComboBoxEx ucBthFlag;
-        private EVMETOR.Renbenor.Client.UControls.UCCombList ucOperID;
+        private EVMETOR.FOOD.Client.UControls.UCCombList ucOperID;
         private EVMETOR.Win.Controls.LabelEx labelEx14;
         private System.Windows.Forms.DateTimePicker ucCreateDate;
         private EVMETOR.Win.Controls.LabelEx labelEx15;
