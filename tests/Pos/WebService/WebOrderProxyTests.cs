@@ -36,6 +36,7 @@ namespace Enterprise.Tests.Pos.WebService
                 if (!SysCreateDb.TestNpgsql())
                     return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
                 SysCreateDb.CreateTables();
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteHelper.Instance.InitFace(); // as FrmBackground does at start: the local store's folder
                 try
                 {
                     var first = new SaleItemData { ItemId = 1, SaleQuantity = 2 };
@@ -58,6 +59,7 @@ namespace Enterprise.Tests.Pos.WebService
                 if (!SysCreateDb.TestNpgsql())
                     return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
                 SysCreateDb.CreateTables();
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteHelper.Instance.InitFace(); // as FrmBackground does at start: the local store's folder
                 using (var conn = new NpgsqlConnection(_connectionString))
                 {
                     conn.Open();
@@ -92,6 +94,7 @@ namespace Enterprise.Tests.Pos.WebService
                 if (!SysCreateDb.TestNpgsql())
                     return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
                 SysCreateDb.CreateTables();
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteHelper.Instance.InitFace(); // as FrmBackground does at start: the local store's folder
                 SysCreateDb.UpdateSql();
                 SysCreateDb.UpdateColumnSql();
                 SysEnvironment.LoginData.OperatorData.TenantId = 7;
