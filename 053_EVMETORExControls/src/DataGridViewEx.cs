@@ -693,7 +693,7 @@ namespace EVMETOR.ExControls
         /// <param name="columnName">列名称,在Datatable中一定有这个列名的列</param>
         /// <param name="headerText">列的中文标识符 对应DataGridView上的列样式</param>
         public void Add(string columnName, string headerText, int width, AlignmentMethod direction,
-            bool isSum, GlobalFormatType globalFormatType, PriceGrantType priceGrandType)
+            bool isSum = false, GlobalFormatType colFormatType = GlobalFormatType.None, PriceGrantType grantType = PriceGrantType.None)
         {
             DataColumnParm d = new DataColumnParm();
             d.ColumnName = columnName;
@@ -701,8 +701,8 @@ namespace EVMETOR.ExControls
             d.Width = width;
             d.Direction = direction;
             d.IsSum = isSum;
-            d.GlobalFormat = globalFormatType;
-            d.PriceGrant = priceGrandType;
+            d.GlobalFormat = colFormatType;
+            d.PriceGrant = grantType;
             this.AddColumnParm(d);
         }
         // Column forms the report forms of both lines call: the same column settings, with isSum,

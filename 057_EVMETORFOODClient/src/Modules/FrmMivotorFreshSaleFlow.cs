@@ -74,13 +74,13 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             base.LoadToolBar();
             //新增“打印”
-            var toolStripItem = ((ToolStrip)aw).Items.Add("小票打印(&O)", Resources.sheet_master_posprint, new EventHandler(tlMain_Print1));
+            var toolStripItem = tlMain.Items.Add("小票打印(&O)", Resources.sheet_master_posprint, new EventHandler(tlMain_Print1));
             toolStripItem.Name = "tliPrint1";
             // Without print permission the receipt button is added but disabled; with no menu
             // model it stays enabled.
             if (MenuModel != null && !MenuModel.GrantPrint)
             {
-                ((ToolStrip)aw).Items["tliPrint1"].Enabled = false;
+                tlMain.Items["tliPrint1"].Enabled = false;
             }        
         }
         protected override void InitGridViewColumns()
