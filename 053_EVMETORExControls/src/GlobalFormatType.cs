@@ -27,6 +27,12 @@ namespace EVMETOR.ExControls
         DateTime = 7,
         /// <summary>文本</summary>
         String = 8,
+        /// <summary>文本列；高级查询（FrmQueryConEx）按名字 "Text" 认出，可用“含有”类操作符</summary>
+        Text = 9,
+        /// <summary>整数列；高级查询按名字 "int" 校验数值、不加引号</summary>
+        @int = 10,
+        /// <summary>日期列；高级查询按名字 "date" 校验日期</summary>
+        date = 11,
 
         // 不格式化
         COMMON = None,
@@ -394,7 +400,6 @@ namespace EVMETOR.ExControls
         // 日期
         Data = Date,
         DATE = Date,
-        date = Date,
         DATE_FORMAT = Date,
         DateFormat = Date,
         DateFormatString = Date,
@@ -439,7 +444,6 @@ namespace EVMETOR.ExControls
         IsToString = String,
         Mobile = String,
         No = String,
-        Text = String,
         Text20LV = String,
         TextType = String,
         VARCHAR = String,

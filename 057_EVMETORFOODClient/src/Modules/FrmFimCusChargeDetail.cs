@@ -163,11 +163,11 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             // Clear first, so that running the setup again does not add the columns a second time.
             dgvSearch.ListColumn.Clear();            
-            dgvSearch.Add("ralvibex_date", "结算日期", 120, EVMETOR.ExControls.AlignmentMethod.center, false, EVMETOR.ExControls.GlobalFormatType.date, EVMETOR.ExControls.PriceGrantType.Null);
+            dgvSearch.Add("ralvibex_date", "结算日期", 120, EVMETOR.ExControls.AlignmentMethod.center, false, EVMETOR.ExControls.GlobalFormatType.Date, EVMETOR.ExControls.PriceGrantType.Null);
             dgvSearch.Add("supcust_no", "客户编码", 80);            
             dgvSearch.Add("sup_name", "客户名称", 100);
             dgvSearch.Add("voucher_no", "单号", 120);
-            dgvSearch.Add("oper_date", "操作日期", 120, EVMETOR.ExControls.AlignmentMethod.center, false, EVMETOR.ExControls.GlobalFormatType.date, EVMETOR.ExControls.PriceGrantType.Null);
+            dgvSearch.Add("oper_date", "操作日期", 120, EVMETOR.ExControls.AlignmentMethod.center, false, EVMETOR.ExControls.GlobalFormatType.Date, EVMETOR.ExControls.PriceGrantType.Null);
             dgvSearch.Add("charge_no", "费用代码", 100);
             dgvSearch.Add("charge_name", "费用名称", 100);
             dgvSearch.Add("sub_amt", "费用金额", 100, EVMETOR.ExControls.AlignmentMethod.right, true, EVMETOR.ExControls.GlobalFormatType.AmtNo4, EVMETOR.ExControls.PriceGrantType.Null);
