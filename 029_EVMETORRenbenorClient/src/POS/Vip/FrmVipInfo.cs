@@ -24,6 +24,8 @@ using GConn = EVMETOR.Renbenor.Client.Common.GConn;
 using GFunc = EVMETOR.Renbenor.Client.Common.GFunc;
 using GReader = EVMETOR.Renbenor.Client.Common.GReader;
 using SystemParmBll = EVMETOR.Renbenor.Client.POS.Bll.Base.SystemParmBll;
+using OperatorBll = EVMETOR.Renbenor.Client.POS.Bll.Base.OperatorBll;
+using TillVipBll = EVMETOR.Renbenor.Client.POS.Bll.Base.VipBll;
 
 namespace EVMETOR.Renbenor.Client.POS.Vip
 {
@@ -99,7 +101,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         {
             ucCardType.DisplayMember = "type_name";
             ucCardType.ValueMember = "type_id";
-            ucCardType.DataSource = _vipBll.GetListVipType();
+            ucCardType.DataSource = new TillVipBll().GetListVipType();
             ucCardType.SelectedIndex = 0;
         }
 

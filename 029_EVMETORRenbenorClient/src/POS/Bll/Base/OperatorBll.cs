@@ -84,5 +84,10 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
             return oper;
         }
         #endregion
+
+        public DataTable GetListOpertor(string branchNo, string branchType)
+        {
+            return GConn.ServerDal.GetListOpertor(branchNo, branchType);
+        }
     }
 }

@@ -397,6 +397,13 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
             return DBHelper.GetData("select oper_id, oper_name from t_sys_operator where branch_no = @branch_no and (oper_id like @key or oper_name like @key) order by oper_id",
                 new SqlParameter("@branch_no", branchNo ?? string.Empty), new SqlParameter("@key", operId ?? "%"));
         }
+        public DataTable GetListOpertor(string branchNo, string branchType)
+        {
+            return DBHelper.GetData(@"select * from t_sys_operator
+                                      where branch_no = @branch_no or (@branch_type <> '5' and branch_no in ('全部', 'ALL'))
+                                      order by oper_id",
+                new SqlParameter("@branch_no", branchNo ?? string.Empty), new SqlParameter("@branch_type", branchType ?? string.Empty));
+        }
         public int GetVipGiftForFull(string branchNo, decimal ralvibexNum)
         {
             string sql = " select count(1) from t_rm_vip_good where vg_vip_num <= @vg_vip_num and vg_branch_no = @vg_branch_no";
