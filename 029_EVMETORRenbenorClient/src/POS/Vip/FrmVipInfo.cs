@@ -18,14 +18,15 @@ using EVMETOR.FOOD.Model;
 using SIPinYinHelper = EVMETOR.Client.Common.ChinesePinYinHelper;
 using t_bd_branch_info = EVMETOR.Renbenor.Model.t_bd_branch_info;
 using FrmValueCardRecharge = EVMETOR.Renbenor.Client.Modules.FrmValueCardRecharge;
-// Line A's state, which line A's start sets (not line B's 058 AppInfo, 054 GConn/SystemParmBll, 067 GFunc/GReader).
+// Line A's state, which line A's start sets (not line B's 058 AppInfo, 054 GConn/SystemParmBll/VipBll/OperatorBll, 067 GFunc/GReader).
 using AppInfo = EVMETOR.Renbenor.Common.AppInfo;
 using GConn = EVMETOR.Renbenor.Client.Common.GConn;
 using GFunc = EVMETOR.Renbenor.Client.Common.GFunc;
 using GReader = EVMETOR.Renbenor.Client.Common.GReader;
 using SystemParmBll = EVMETOR.Renbenor.Client.POS.Bll.Base.SystemParmBll;
 using OperatorBll = EVMETOR.Renbenor.Client.POS.Bll.Base.OperatorBll;
-using TillVipBll = EVMETOR.Renbenor.Client.POS.Bll.Base.VipBll;
+using VipBll = EVMETOR.Renbenor.Client.POS.Bll.Base.VipBll;
+using t_rm_vip_info = EVMETOR.Renbenor.Model.t_rm_vip_info;
 
 namespace EVMETOR.Renbenor.Client.POS.Vip
 {
@@ -101,7 +102,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
         {
             ucCardType.DisplayMember = "type_name";
             ucCardType.ValueMember = "type_id";
-            ucCardType.DataSource = new TillVipBll().GetListVipType();
+            ucCardType.DataSource = _vipBll.GetListVipType();
             ucCardType.SelectedIndex = 0;
         }
 

@@ -554,6 +554,26 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
         }
         #endregion
 
+        public string GetTradeTypeBranch(string branchNo)
+        {
+            return GConn.IsConnectServer ? GConn.ServerDal.GetTradeTypeBranch(branchNo) : GConn.LocalDal.GetTradeTypeBranch(branchNo);
+        }
+
+        public string GetVipBranchClsNo(string cardId)
+        {
+            return GConn.IsConnectServer ? GConn.ServerDal.GetVipBranchClsNo(cardId) : GConn.LocalDal.GetVipBranchClsNo(cardId);
+        }
+
+        /// <summary>
+        /// 本店范围内的会员（断网时不分门店）
+        /// </summary>
+        public t_rm_vip_info GetVipInfoInBranch(string cardId, string branchNo, string JMVipUsedRange)
+        {
+            if (GConn.IsConnectServer && GConn.ServerDal.GetVipInfoIDInBranch(cardId, branchNo, JMVipUsedRange).Rows.Count == 0)
+                return null;
+            return GetVipInfo(cardId);
+        }
+
         #region 返回Exists
         /// <summary>
         /// 返回Exists

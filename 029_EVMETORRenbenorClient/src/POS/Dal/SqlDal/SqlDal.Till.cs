@@ -567,6 +567,14 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
         {
             return VipQuery(VipInfoColumns, "b.type_id is not null and a.card_id = @input", cardId, null, null, "top 1 ");
         }
+        public DataTable GetVipInfoIDInBranch(string cardId, string branchNo, string JMVipUsedRange)
+        {
+            return VipQuery(VipInfoColumns, "b.type_id is not null and a.card_id = @input", cardId, branchNo, JMVipUsedRange, "top 1 ");
+        }
+        public string GetTradeTypeBranch(string branchNo)
+        {
+            return SIString.TryStr(DBHelper.GetSingle("select top 1 trade_type from t_bd_branch_info where branch_no = @branchNo", new SqlParameter("@branchNo", branchNo ?? string.Empty)));
+        }
         public DataTable GetVipListByOther(string input)
         {
             return VipQuery(VipListColumns, "b.type_id is not null and " + string.Format(VipMatch, "like"), "%" + input + "%", null, null, string.Empty);

@@ -160,6 +160,16 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
             string sql = " select trim(type_id) as type_id,'[' || trim(type_id) || ']' || type_name as type_name  from t_rm_vip_type";
             return _posItemHelper.GetData(sql);
         }
+
+        public string GetTradeTypeBranch(string branchNo)
+        {
+            return SIString.TryStr(_posItemHelper.GetSingle("select trade_type from t_bd_branch_info where branch_no = @branchNo limit 1", new SQLiteParameter("@branchNo", branchNo)));
+        }
+
+        public string GetVipBranchClsNo(string cardId)
+        {
+            return SIString.TryStr(_posItemHelper.GetSingle("select branch_clsno from t_bd_branch_info where branch_no = (select branch_no from t_rm_vip_info where card_id = @cardId)", new SQLiteParameter("@cardId", cardId)));
+        }
         #endregion
         #region 商品分页处理
         /// <summary>
