@@ -6,9 +6,9 @@ namespace EVMETOR.Renbenor.Client.FormCommon
 {
     /// <summary>
     /// Lists the items whose own codes (item_subno) clash before a download to the stocktake
-    /// terminal, under the caller's note.
+    /// terminal, under the caller's note: the rows list of FrmNotImport with a note above it.
     /// </summary>
-    public class FrmExistsItemSubno : Form
+    public class FrmExistsItemSubno : FrmNotImport
     {
         private readonly Label _label = new Label
         {
@@ -18,28 +18,16 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             TextAlign = ContentAlignment.MiddleLeft
         };
 
-        private readonly DataGridView _grid = new DataGridView
-        {
-            Dock = DockStyle.Fill,
-            ReadOnly = true,
-            AllowUserToAddRows = false,
-            AllowUserToDeleteRows = false,
-            AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells
-        };
-
         public FrmExistsItemSubno()
         {
             this.Text = "重复的自编码";
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.ClientSize = new Size(640, 400);
-            this.Controls.Add(_grid);
             this.Controls.Add(_label);
         }
 
         public DataTable ExistsItemSubno
         {
-            get { return _grid.DataSource as DataTable; }
-            set { _grid.DataSource = value; }
+            get { return DtNotImport; }
+            set { DtNotImport = value; }
         }
 
         public string LabelName
