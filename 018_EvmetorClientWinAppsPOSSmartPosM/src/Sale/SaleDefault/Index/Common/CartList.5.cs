@@ -18,7 +18,6 @@ using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewCho
 using Microsoft.WinControls.Default.DataGrid;
 using Evmetor.Client.WinApps.POS.SmartPos.Controls;
 using Evmetor.Client.WinApps.POS.SmartPosPro;
-using FrmNewConfirmDialog = Evmetor.Client.WinApps.POS.SysBase.ComDialogs.FrmConfirmDialog;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Common
 {
