@@ -9,7 +9,7 @@ namespace Evmetor.Client.WinApps.POS.Common.Extend
 {
     public static class ClassExtend
     {
-        public static List<string> GetDescriptionList<T>(T oriclass)
+        public static List<string> GetDescriptionList<T>(this T oriclass)
         {
             return GetDescriptionList(oriclass.GetType());
         }

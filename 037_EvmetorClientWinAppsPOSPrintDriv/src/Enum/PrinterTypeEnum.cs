@@ -21,6 +21,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Enum
         SELF_YTJ = YTJ,
         PDFPrint = 7,
         IMAGE = 8,//只收集打印内容(GetPrintList),不送打印机
+        WINIO = WIN,
         Netrworkprinter = WIN,//按名称打开的网络共享驱动打印机(厨打重试提示显示其名称,其它显示IP)
     }
 }

@@ -16,5 +16,6 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Enum
         TICKET = DOCUMENT,
         PingGu = DOCUMENT,
         JpgImage = DOCUMENT,
+        Style = DOCUMENT,
     }
 }

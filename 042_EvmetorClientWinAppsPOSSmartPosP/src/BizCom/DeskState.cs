@@ -44,6 +44,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Dirty = UnClean,
         Occupied = Using,
         On = Using,
+        UseStateOn = Using,
         停用 = Disabled,
         就绪 = Free,
         就餐 = Using,

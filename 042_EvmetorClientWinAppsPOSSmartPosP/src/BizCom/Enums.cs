@@ -462,7 +462,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// Values are explicit 0 and 1, so COMMAND is the value of an unset field.
         /// </summary>
         COMMAND = 0,
-        DOCUMENT = 1
+        DOCUMENT = 1,
+        linux = COMMAND,
+        windows = DOCUMENT
     }
     public enum StoredValueState
     {

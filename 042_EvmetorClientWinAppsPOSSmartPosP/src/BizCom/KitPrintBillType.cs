@@ -18,5 +18,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         KitPrintBillTypeWait = 4,
         KitPrintBillTypeSend = 5,
         DiningOut = 6,
+        OneDishOneBill = OneItemOneBill,
+        OneBillManyDish = OneTableOneBill,
     }
 }

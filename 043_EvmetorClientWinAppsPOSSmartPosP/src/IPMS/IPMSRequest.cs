@@ -1,5 +1,6 @@
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
+using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.IPMS;
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -432,7 +433,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.IPMS
                 // Every call builds a new IntegratedRequest, so each query first requests its own
                 // security token, costing two HTTP posts.
                 string sPostStr = GetRequestParam("queryPostRalvibexList", request);
-                return SysHttpHelper.RequestXmlPost<IPMSResponse<PostRalvibexResponse>>(IPMSBingSouce.RequestUrl, sPostStr);
+                return SysHttpHelper.RequestToThird<IPMSResponse<PostRalvibexResponse>>(IPMSBingSouce.RequestUrl, sPostStr);
             }
             catch (Exception ex)
             {
@@ -464,7 +465,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.IPMS
                 };
 
                 string sPostStr = GetRequestParam("queryPostLimit", request);
-                return SysHttpHelper.RequestXmlPost<IPMSResponse<PostLimitResponse>>(IPMSBingSouce.RequestUrl, sPostStr);
+                return SysHttpHelper.RequestToThird<IPMSResponse<PostLimitResponse>>(IPMSBingSouce.RequestUrl, sPostStr);
             }
             catch (Exception ex)
             {
@@ -499,7 +500,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.IPMS
                 };
 
                 string sPostStr = GetRequestParam("doRalvibexPost", request);
-                return SysHttpHelper.RequestXmlPost<BaseResponse>(IPMSBingSouce.RequestUrl, sPostStr);
+                return SysHttpHelper.RequestToThird<BaseResponse>(IPMSBingSouce.RequestUrl, sPostStr);
             }
             catch (Exception ex)
             {
@@ -564,7 +565,7 @@ action, request.integratedRequest, request.queryParam, request.logicSymbol, requ
                 md5Pwg = StringToMD5Hash(IPMSBingSouce.RequestKey + md5Pwg);
                 string receiverResult = string.Format(@"<?xml version=""1.0"" encoding=""UTF-8""?><Doc><action>applySecurityToken</action><item><name>userCode</name><value>{0}</value></item><item><name>key</name><value>{1}</value></item></Doc>",
                     IPMSBingSouce.RequestKey, md5Pwg);
-                return SysHttpHelper.RequestXmlPost<SecurityTokenResponse>(IPMSBingSouce.RequestUrl, receiverResult);
+                return SysHttpHelper.RequestToThird<SecurityTokenResponse>(IPMSBingSouce.RequestUrl, receiverResult);
             }
             catch (Exception exp)
             {

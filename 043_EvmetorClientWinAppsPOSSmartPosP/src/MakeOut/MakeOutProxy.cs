@@ -61,10 +61,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut
         {
             // The local SQLite value takes priority; the shared system parameter is read only when
             // the local one is empty. An empty value from both gives default settings.
-            string value = SQLiteSystemParmProxy.GetValue(MAKE_OUT_SET_Key);
+            string value = SQLiteSystemParmProxy.GetValue(MAKE_OUT_SET_Key, "");
             if (string.IsNullOrEmpty(value))
             {
-                value = SystemParmProxy.GetValue(MAKE_OUT_SET_Key);
+                value = SystemParmProxy.GetValue(MAKE_OUT_SET_Key, "");
             }
             if (string.IsNullOrEmpty(value))
             {

@@ -11,6 +11,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.Set
     public enum MakeOutSortPriority
     {
         Duration,
-        AddVegetables
+        AddVegetables,
+        Custom = AddVegetables
     }
 }

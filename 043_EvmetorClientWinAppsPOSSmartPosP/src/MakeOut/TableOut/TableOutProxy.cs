@@ -203,7 +203,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.TableOut
             deskQuery.IsAttachSaleItems_AttachItem = "0";
             deskQuery.Subdate = DateTime.Now.ToString("yyyy/MM/dd");
             // Only the first page of 100 desks is read. Desks past that page do not show here.
-            PaginationResult<List<DeskData>> deskDataListR = _deskDao.SelectPage(deskQuery, 0, 100);
+            PaginationResult<List<DeskData>> deskDataListR = _deskDao.SelectPage(deskQuery, 0, 100, false);
             result.Data = deskDataListR.Data;
             List<DeskData> deskDataList = result?.Data;
             List<DeskData> newDeskList = new List<DeskData>();

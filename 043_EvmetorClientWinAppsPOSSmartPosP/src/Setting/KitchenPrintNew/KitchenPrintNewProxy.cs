@@ -83,7 +83,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrintNew
             query.KeyIds = m_allKeyIds;
             query.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;//租户
             SystemParmProxy spProxy = new SystemParmProxy();
-            SingleDataResult<Dictionary<string, string>> result = spProxy.Select(query);
+            SQLResult<Dictionary<string, string>> result = spProxy.Select(query);
             Dictionary<string, string> allSpdata = result.Data;
             // Copies the returned key/value pairs onto the matching properties of data.
             data.SetDictionaryValue<KitchenPrintNewData>(allSpdata);
