@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Enterprise.Tests.Middleware;
+using Evmetor.Client.WinApps.POS.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.Set;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.Setting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.PrintModel;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.Setting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrintNew;
+using Xunit;
+
+namespace Enterprise.Tests.Pos
+{
+    /// <summary>
+    /// 043's make-out (出品) proxies: the order of the dishes waiting at the pass, the make-out
+    /// ticket, the make-out printers of the branch, and the new kitchen-print settings page's
+    /// proxy, on this machine's PostgreSQL as the master till creates it.
+    /// </summary>
+    public class MakeOutTests : IClassFixture<BranchDatabaseFixture>
+    {
+        private readonly BranchDatabaseFixture fixture;
+
+        public MakeOutTests(BranchDatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private static BaseOutData Dish(string name, int minutes, string hurry, bool timedOut)
+        {
+            return new BaseOutData
+            {
+                DishName = name,
+                Operdate = DateTime.Now.AddMinutes(-minutes).ToString("yyyy-MM-dd HH:mm:ss"),
+                Hurry = hurry,
+                Warn = timedOut ? DateTime.Now.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss") : "",
+            };
+        }
+
+        /// <summary>
+        /// The default order puts added dishes first, then urged dishes past their time, urged,
+        /// timed out, and the rest, each group longest-waiting first.
+        /// </summary>
+        [Fact]
+        public void DefaultSortPutsAddedThenUrgedThenTimedOutDishesFirst()
+        {
+            var dishes = new List<BaseOutData>
+            {
+                Dish("plain", 30, "N", false),
+                Dish("late", 20, "N", true),
+                Dish("urged", 10, "C", false),
+                Dish("added", 5, "Y", false),
+                Dish("urgedLate", 25, "C", true),
+                Dish("plainOld", 40, "N", false),
+            };
+            var sorted = MakeOutSort.SortMakeOutData(new MakeOutSetData(), dishes);
+            Assert.Equal(new[] { "added", "urgedLate", "urged", "late", "plainOld", "plain" }, sorted.Select(d => d.DishName));
+        }
+
+        [Fact]
+        public void DurationSortKeepsTheLongestWaitingFirst()
+        {
+            var dishes = new List<BaseOutData> { Dish("added", 5, "Y", false), Dish("old", 40, "N", false) };
+            var sorted = MakeOutSort.SortMakeOutData(new MakeOutSetData { SortPriority = MakeOutSortPriority.Duration }, dishes);
+            Assert.Equal(new[] { "old", "added" }, sorted.Select(d => d.DishName));
+        }
+
+        [Fact]
+        public void AnEmptyMakeOutTicketIsNotPrinted()
+        {
+            var result = new MakeOutPrintTemplate(7, 3).PrintData(new List<BaseOutData>(), "餐桌上菜单");
+            Assert.Equal("空订单不打印小票", result.ErrMessage);
+        }
+
+        public class Till : MarshalByRefObject
+        {
+            private static void Start()
+            {
+                SysCreateDb.CreateTables();
+                SysCreateDb.UpdateSql();
+                SysCreateDb.UpdateColumnSql();
+                SysCreateDb.CreateMakeOutTables(); // nothing in the tree starts these two yet (see README)
+                SysCreateDb.GenerateDefaultData();
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteHelper.Instance.InitFace();
+                SysEnvironment.LoginData.OperatorData.TenantId = 7;
+                SysEnvironment.LoginData.OperatorData.BranchId = 3;
+            }
+
+            private static void Close()
+            {
+                ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+            }
+
+            /// <summary>Sets the branch's printers up from the model list, twice, then saves one by name twice; answers counts and the saved baud rate.</summary>
+            public string[] Printers()
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                Start();
+                try
+                {
+                    var proxy = new MakeOutPrintProxy();
+                    var init = proxy.InitData();
+                    if (proxy.GetAllPrintList().Data == null)
+                        return new[] { init.ErrMessage, proxy.GetAllPrintList().ErrMessage };
+                    int afterInit = proxy.GetAllPrintList().Data.Count;
+                    proxy.InitData();
+                    int afterSecondInit = proxy.GetAllPrintList().Data.Count;
+                    var printer = new PrinterSettingData { TenantId = 7, BranchId = 3, dev_name = "pass", dev_std = 3, port_type = "COM", baudrate = 9600, parity = "n", databit = 8, stopbit = 1 };
+                    proxy.Save(printer);
+                    printer.baudrate = 19200;
+                    var saved = proxy.Save(printer);
+                    var list = proxy.GetAllPrintList().Data;
+                    return new[] { (init.ErrMessage ?? "") + (saved.ErrMessage ?? ""), (afterInit > 0 && afterInit == afterSecondInit).ToString(), (list.Count - afterInit).ToString(), list.Single(p => p.dev_name == "pass").baudrate.ToString() };
+                }
+                finally
+                {
+                    Close();
+                }
+            }
+
+            /// <summary>Opens the new kitchen-print settings as its page does, before and after the one-dish-one-ticket switch is saved.</summary>
+            public string[] KitchenSchemes()
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                Start();
+                try
+                {
+                    var proxy = new KitchenPrintNewProxy();
+                    var data = proxy.GetAll();
+                    string before = string.Join(",", data.KitPrintSchemesDataList.Select(s => s.KitPrintSchemeNo)) + " " + (int)data.KitPrintSchemesDataList[0].KitPrintBillType;
+                    Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("IsOneDishOneBill", "1");
+                    var again = new KitchenPrintNewProxy().GetAll();
+                    return new[] { before, again.KitPrintSchemesDataList.Select(s => (int)s.KitPrintBillType).Distinct().Single().ToString() };
+                }
+                finally
+                {
+                    Close();
+                }
+            }
+        }
+
+        private string[] RunTill(Func<Till, string[]> _call)
+        {
+            string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + ".config");
+            File.WriteAllText(config, "<configuration><appSettings>"
+                + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
+                + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
+                + "</appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
+                return _call(till);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+
+        /// <summary>
+        /// The branch's printers start from the model list once (a second set-up adds none); a
+        /// printer saved again under its name is updated, not added twice.
+        /// </summary>
+        [Fact]
+        public void BranchPrintersStartFromTheModelsAndSaveByName()
+        {
+            Assert.Equal(new[] { "", "True", "1", "19200" }, RunTill(till => till.Printers()));
+        }
+
+        /// <summary>
+        /// With nothing saved the page shows the ten schemes built from the old printer slots
+        /// (one ticket per table); after the switch is saved every scheme prints one dish a ticket.
+        /// </summary>
+        [Fact]
+        public void NewKitchenPrintPageBuildsTheDefaultSchemesFromTheSavedSwitch()
+        {
+            Assert.Equal(new[] { "1,2,3,4,5,6,7,8,9,99 " + (int)KitPrintBillType.OneTableOneBill, ((int)KitPrintBillType.OneItemOneBill).ToString() }, RunTill(till => till.KitchenSchemes()));
+        }
+    }
+}
