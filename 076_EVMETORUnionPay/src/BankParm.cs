@@ -63,6 +63,10 @@ namespace EVMETOR.UnionPay
         public string goodlist { get; set; } = string.Empty;
         /// <summary>门店名称</summary>
         public string branch_name { get; set; } = string.Empty;
+        /// <summary>终端上可改金额</summary>
+        public bool IsInputAmount { get; set; }
+        /// <summary>扫码交易的退款单号</summary>
+        public string ScanRefundNo { get; set; } = string.Empty;
     }
 }
 

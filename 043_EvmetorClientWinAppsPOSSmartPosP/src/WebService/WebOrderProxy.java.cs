@@ -481,7 +481,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
         /// </summary>
         /// <param name="_paycode"></param>
         /// <returns></returns>
-        private static SupportedPayment TransFromPayment(string _paycode)
+        public static SupportedPayment TransFromPayment(string _paycode)
         {
             SupportedPayment payment = SupportedPayment.SXP;
             switch (_paycode)
