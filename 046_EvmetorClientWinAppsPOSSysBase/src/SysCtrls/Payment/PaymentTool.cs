@@ -44,7 +44,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 sqlResult.ErrMessage = "获取不到该支付的配置数据";
                 return sqlResult;
             }
-            SQLResult<string> tradeNum = new WebOrderProxy().GenerateAuthorizePayTradeNo();
+            SQLResult<string> tradeNum = new WebBaseMobileShopProxy().GenerateAuthorizePayTradeNo();
             if (!string.IsNullOrEmpty(tradeNum.ErrMessage))
             {
                 sqlResult.ErrMessage = "生成订单号异常";
