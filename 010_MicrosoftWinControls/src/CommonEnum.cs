@@ -259,6 +259,7 @@ namespace Microsoft.WinControls.Default
         RoundRect = Radius,
         DefaultMenuStyle = Radius,
         DefaultMainArea = Radius,
+        Combin = FixedSingle,
     }
 
     /// <summary>

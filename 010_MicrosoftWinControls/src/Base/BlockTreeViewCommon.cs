@@ -239,6 +239,7 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         /// </summary>
         Button = 10,
         MaxiFill = 11,
+        Full = Default,
     }
 
 }

@@ -16,6 +16,13 @@ namespace Microsoft.WinControls.Base
         {
 
         }
+
+        /// <summary>超出时以省略号结尾（Label.AutoEllipsis）</summary>
+        public bool EndEllipsis
+        {
+            get { return AutoEllipsis; }
+            set { AutoEllipsis = value; }
+        }
         protected Form ParentForm
         {
             get

@@ -36,6 +36,21 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         public HorizontalAlignment Align { get; set; } = HorizontalAlignment.Left;
         public int TextOffsetY { get; set; }
         public TextRenderingHint TextQuality { get; set; } = TextRenderingHint.AntiAliasGridFit;
+        /// <summary>选中时方框的颜色（Empty：默认颜色）</summary>
+        public Color ItemBoxSelectColor { get; set; }
+        /// <summary>显示 ToolTipText 的提示控件</summary>
+        public ToolTip ToolTip { get; set; }
+        /// <summary>提示文字（有 ToolTip 时显示）</summary>
+        public string ToolTipText
+        {
+            get { return m_toolTipText; }
+            set
+            {
+                m_toolTipText = value;
+                ToolTip?.SetToolTip(this, value);
+            }
+        }
+        private string m_toolTipText;
 
         /// <summary>The background fills the whole item instead of the area inside Padding.</summary>
         public bool IsFullBounds { get; set; }

@@ -13,6 +13,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Dish = FoodCoupon,
         CASH = CashCoupon,
         SE = FoodCoupon,
-        Discounts = CashCoupon
+        Discounts = CashCoupon,
+        Amount = CashCoupon,
+        SkuPlan = FoodCoupon,
+        Item = FoodCoupon,
+        Error = CashCoupon
     }
 }

@@ -12,6 +12,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// </summary>
         LimitTime = Custom,
         TimeSpan = Custom,
-        Relative = Custom
+        Relative = Custom,
+        DayCount = Custom
     }
 }

@@ -52,6 +52,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         WaiMai = 外卖,
         ReturnOrder = RETURN,
         External = 36,
+        /// <summary>
+        /// 退项
+        /// </summary>
+        GoodsRefund = 37,
         外汉堂食 = 堂食,
         外汉外卖 = 外卖,
         点菜 = SALE,

@@ -47,5 +47,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         onLineBack = 在线付款,
         HM = Payment,
         ChangePay = Change,
+        /// <summary>
+        /// 单品折扣（会员电子券、积分兑换的单品折扣）
+        /// </summary>
+        SingleDiscount = 19,
+        /// <summary>
+        /// 会员优惠
+        /// </summary>
+        Member = 20,
+        /// <summary>
+        /// 补款
+        /// </summary>
+        Increment = 21,
+        Coupon = CouponPay,
+        Decrement = Refund,
     }
 }

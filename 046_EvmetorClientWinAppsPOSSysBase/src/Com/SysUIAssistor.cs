@@ -300,7 +300,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Com
         public static DialogResult ShowYesNo(string _prompt, int _width = 0, int _height = 0, Font _font = null
             , ContentAlignment _promptAlign = ContentAlignment.MiddleCenter, ContentAlignment _noteAlign = ContentAlignment.MiddleCenter
             , int _indent = 0 , string note = "", string note1 = "" , string note2 = ""
-            , bool IsYesNoCancel = false )
+            , bool IsYesNoCancel = false, string yesText = "", string noText = "")
         {
             // IsYesNoCancel chooses between the three-button and two-button dialogs. Both use
             // SysEnvironment.MaskForm as the container.
@@ -327,7 +327,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Com
                       _note: note, _width: _width, _height: _height,
                       _offsetTop: 0,
                       _font: _font, _promptAlign: _promptAlign, _noteAlign: _noteAlign,
-                      _indent: _indent, note1: note1);
+                      _indent: _indent, note1: note1, yesText: yesText, noText: noText);
             }
                
         }
@@ -404,7 +404,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Com
            , int _height = 0, int _offsetTop = 0, Font _font = null
            , ContentAlignment _promptAlign = ContentAlignment.MiddleCenter
            , ContentAlignment _noteAlign = ContentAlignment.MiddleCenter
-           , int _indent = 0, string note1 = "")
+           , int _indent = 0, string note1 = "", string yesText = "", string noText = "")
         {
             // This reuses the confirm dialog and swaps the button captions to Yes/No. Prompt is
             // set after the alignment, indent and font.
@@ -422,8 +422,8 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Com
                 confirmDialog.lblPrompt.Font = _font;
             confirmDialog.Prompt = _prompt;
             // The captions carry the key names Enter and Esc as shown to the user.
-            confirmDialog.btnConfirm.Text = "是Enter";
-            confirmDialog.btnCancel.Text = "否Esc";
+            confirmDialog.btnConfirm.Text = string.IsNullOrEmpty(yesText) ? "是Enter" : yesText;
+            confirmDialog.btnCancel.Text = string.IsNullOrEmpty(noText) ? "否Esc" : noText;
 
             if (_width > 100)
                 confirmDialog.Width = _width;

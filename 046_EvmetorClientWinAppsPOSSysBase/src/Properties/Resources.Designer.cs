@@ -89,6 +89,14 @@ namespace Evmetor.Client.WinApps.POS.SysBase.Properties
         }
 
         /// <summary>
+        /// System.Drawing.Bitmap corn_checked1（占位图）
+        /// </summary>
+        internal static System.Drawing.Bitmap corn_checked1
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("corn_checked1", resourceCulture); }
+        }
+
+        /// <summary>
         /// System.Drawing.Bitmap pay_baked（占位图）
         /// </summary>
         internal static System.Drawing.Bitmap pay_baked

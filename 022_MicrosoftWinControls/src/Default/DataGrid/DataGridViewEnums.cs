@@ -50,7 +50,8 @@ namespace Microsoft.WinControls.Default.DataGrid
         CrossColumnsView = ListView,
         CrossView = ListView,
         CrossYX = ListView,
-        Crose = ListView
+        Crose = ListView,
+        Property = Default
     }
 
     #endregion

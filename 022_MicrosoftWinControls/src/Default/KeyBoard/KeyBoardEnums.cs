@@ -51,6 +51,9 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// 全键盘（Default 的另一名称）
         /// </summary>
         JKeyBoarType = Default,
+        Money2 = Money,
+        None = Default,
+        Normal = Default,
     }
     #endregion
 
@@ -167,7 +170,11 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// </summary>
         Confirm = None,
         Delete = None,
-        DeleteBackword = None
+        DeleteBackword = None,
+        Del = Delete,
+        Percentage = None,
+        Money = None,
+        EndCollection = Confirm
     }
 
     #endregion

@@ -349,7 +349,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                     {
                         for (int l = 0; l < vi.SaleQuantity; l++)
                         {
-                            itemSaleList.Add(vi.Copy() as SaleItemData);
+                            itemSaleList.Add(Serial.Copy(vi) as SaleItemData);
                         }
                     }
                 }

@@ -404,7 +404,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 {
                     if ((int)_payAmount > m_cacheOrder.MemberInfoNow.RemainScore)
                     {
-                        SysUIAssistor.ShowPrompt("会员消费失败", $"消费积分[{(int)_payAmount}]大于剩余积分[{m_cacheOrder.MemberInfoNow.RemainScore}]", owner: this);
+                        SysUIAssistor.ShowPrompt("会员消费失败", $"消费积分[{(int)_payAmount}]大于剩余积分[{m_cacheOrder.MemberInfoNow.RemainScore}]", win: this);
                         return;
                     }
                     m_cacheOrder.MemberInfoNow.CurrentConsumeInfoData.ConsumeScore = (int)_payAmount;
@@ -415,7 +415,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                     // handling runs again so the operator can top up.
                     if (_payAmount > m_cacheOrder.MemberInfoNow.RemainAmount)
                     {
-                        SysUIAssistor.ShowPrompt("会员消费失败", $"消费金额[{_payAmount.ToString("0.####")}]大于剩余储值金额[{m_cacheOrder.MemberInfoNow.RemainAmount.ToString("0.####")}]", owner: this);
+                        SysUIAssistor.ShowPrompt("会员消费失败", $"消费金额[{_payAmount.ToString("0.####")}]大于剩余储值金额[{m_cacheOrder.MemberInfoNow.RemainAmount.ToString("0.####")}]", win: this);
                         CalculateSmallSaving(m_cacheOrder.MemberInfoNow);
                         return;
                     }
@@ -501,7 +501,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             }
             // An operator without the member-saving grant must pass the authority dialog;
             // cancelling it stops the top-up.
-            if (!SysEnvironment.LoginData.OperatorData.GrantOption.MemberSaving && SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(PosOperatorGrant.Member_Saving)) != DialogResult.OK)
+            if (!SysEnvironment.LoginData.OperatorData.GrantOption.MemberSaving && SysUIAssistor.ShowMaskFlatDialog(new FrmGaveAuthority(PosOperatorGrant.MemberSaving)) != DialogResult.OK)
             {
                 return false;
             }
@@ -515,7 +515,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             m_areaRight_RechargeRule.CurSelectRule.ConsumeAmount = m_cacheOrder.MemberInfoNow.ConsumeAmount + _payamount;
             m_areaRight_RechargeRule.CurSelectRule.RemainAmount = m_cacheOrder.MemberInfoNow.RemainAmount;
 
-            if (SysUIAssistor.ShowMaskFlatDialog(new FrmRecharge(m_areaRight_RechargeRule.CurSelectRule) { MemberInfo = memberData }, owner: this) != DialogResult.OK)
+            if (SysUIAssistor.ShowMaskFlatDialog(new FrmRecharge(m_areaRight_RechargeRule.CurSelectRule) { MemberInfo = memberData }, _referMaskForm: this) != DialogResult.OK)
             {
                 return false;
             }

@@ -35,7 +35,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
         /// <summary>
         /// 移动支付：条码支付（付款码为空时由支付窗口扫码）
         /// </summary>
-        public static SQLResult<MobilePayReturnResult> MobilePay(string payModeCode, decimal payAmount, string orderNo, Form owner, bool needQuery = true, string payCode = "")
+        public static SQLResult<MobilePayReturnResult> MobilePay(string payModeCode, decimal payAmount, string orderNo, IWin32Window owner, bool needQuery = true, string payCode = "")
         {
             SQLResult<MobilePayReturnResult> sqlResult = new SQLResult<MobilePayReturnResult>();
             Dictionary<string, string> payParms = SysEnvironment.PayParms;
