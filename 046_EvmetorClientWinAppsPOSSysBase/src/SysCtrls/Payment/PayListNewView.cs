@@ -29,7 +29,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Odd;
 using MobilePayReturnResult = Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.MobilePayReturnResult;
 using GLog = Evmetor.Client.WinApps.POS.SmartLog.GLog;
 using LinqKit;
-using FrmCustom = Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.FrmNewCustom;
 
 namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
 {

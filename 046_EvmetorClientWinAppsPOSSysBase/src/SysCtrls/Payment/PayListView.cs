@@ -13,7 +13,6 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartLog;
-using FrmCustom = Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.FrmNewCustom;
 namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
 {
     public class PayListView : UserControl
