@@ -1,6 +1,7 @@
 // Stand-in for the till's receipt printer (GPosDevice of EVMETOR.Client.Common, not in the
 // source). No receipt printer is attached here: InitPrinter answers that the printer is not
 // ready, so the callers print nothing (they print only after InitPrinter succeeds).
+// The slips for the pad (MobilePrintOrderDish, MobileShopPrintData) are none without a printer.
 // GPosDeviceSingle is the same printer as an object (one per print job, as 079's callers use it).
 // The cash drawer behind it is not there either: OpenCash opens nothing. What the receipt code
 // asks of it that is no device work (the member number and name as a receipt shows them) is done.
@@ -38,6 +39,22 @@ namespace EVMETOR.Client.Common
 
         public static void KcPrintOrderDish(OrderMasterModel order, string title)
         {
+        }
+
+        /// <summary>
+        /// The order slip's lines for the pad to print: no printer is set up, so there are none.
+        /// </summary>
+        public static List<PrintString> MobilePrintOrderDish(OrderTempMasterModel order, List<OrderDishModel> dishes, string title)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The checkout slip's blocks for the pad to print: no printer is set up, so there are none.
+        /// </summary>
+        public static List<MobilePrintBlock> MobileShopPrintData(OrderMasterModel order, CheckoutMasterModel checkout, string title, string endString)
+        {
+            return null;
         }
 
         /// <summary>
@@ -84,6 +101,14 @@ namespace EVMETOR.Client.Common
             }
             return memberName.Substring(0, 1) + new string('*', memberName.Length - 1);
         }
+    }
+
+    /// <summary>
+    /// One printed copy of a slip: the bytes sent to the printer, one entry a line.
+    /// </summary>
+    public class MobilePrintBlock
+    {
+        public List<byte[]> Strs { get; set; } = new List<byte[]>();
     }
 
     public class GPosDeviceSingle

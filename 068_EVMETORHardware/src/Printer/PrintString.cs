@@ -752,6 +752,11 @@ namespace EVMETOR.Hardware.Printer
         public string Command { get; set; }
 
         /// <summary>
+        /// 打印机收到的这一行（编码后的文字和指令）
+        /// </summary>
+        public byte[] Body { get; set; }
+
+        /// <summary>
         /// 打印控制指令描述
         /// </summary>
         public string CommandDesc { get; set; }

@@ -61,6 +61,14 @@ namespace JalviNo.Dinner.MobileShop.ClientMiddleware.Common
         }
 
         /// <summary>
+        /// 清除以前营业日的折扣缓存（折扣只在当天的账单上）
+        /// </summary>
+        public void ClearDiscountCacheInfoByTime()
+        {
+            DisCacheList.RemoveAll(d => d.OperDate < DateTime.Today);
+        }
+
+        /// <summary>
         /// 记录移动POS日志
         /// </summary>
         public void WriteLog(string message, Exception ex = null)

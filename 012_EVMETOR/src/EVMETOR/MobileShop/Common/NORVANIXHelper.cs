@@ -105,6 +105,31 @@ namespace EVMETOR.MobileShop.Common
         }
 
         /// <summary>
+        /// 订单退款(收银端退单并退回付款): 参数 payno, refundType, operId; 返回 APIResult 的 JSON
+        /// </summary>
+        public static Func<JObject, string> RefundOrder { get; set; }
+
+        /// <summary>
+        /// 部分退款(收银端按菜品退款): 参数 payno, dishList; 返回 APIResult 的 JSON
+        /// </summary>
+        public static Func<JObject, string> PartRefundOrder { get; set; }
+
+        /// <summary>
+        /// 上传设备离线时已付款的订单(收银端入账): 参数 orderList; 返回 APIResult 的 JSON
+        /// </summary>
+        public static Func<JObject, string> UploadOfflineOrders { get; set; }
+
+        /// <summary>
+        /// 支付历史订单(星食客支付 "Jalvino" / 银商 "UnionPay", 收银端的支付客户端): 参数 payType, uuid; 返回 APIResult 的 JSON
+        /// </summary>
+        public static Func<JObject, string> GetPayHistoryOrder { get; set; }
+
+        /// <summary>
+        /// 团购券(抖音券、团餐菜品券)的查询、核销, 收银端对接券平台: 参数 action 及其数据; 返回 APIResult 的 JSON
+        /// </summary>
+        public static Func<JObject, string> GroupTicket { get; set; }
+
+        /// <summary>
         /// 现金结账
         /// </summary>
         /// <param name="orderID"></param>

@@ -19,6 +19,19 @@ namespace EVMETOR.MobileShop.Service
 	{
 		public APIResult ReturnDish(string uuid, string operId, string tableNo, string dishIntId, string dishNo, decimal orderQty, decimal returnQty, string reason)
 		{
+			return ReturnBillDish(uuid, operId, tableNo, null, null, dishIntId, dishNo, orderQty, returnQty, reason);
+		}
+
+		/// <summary>
+		/// 共享台单单退菜：退台上该方的账单
+		/// </summary>
+		public APIResult ShareReturnOrderDish(string uuid, string operId, string tableNo, string billNo, string wayNo, string dishIntId, string dishNo, decimal orderQty, decimal returnQty, string reason)
+		{
+			return ReturnBillDish(uuid, operId, tableNo, billNo, wayNo, dishIntId, dishNo, orderQty, returnQty, reason);
+		}
+
+		private APIResult ReturnBillDish(string uuid, string operId, string tableNo, string shareBillNo, string shareWayNo, string dishIntId, string dishNo, decimal orderQty, decimal returnQty, string reason)
+		{
 			new APIResult();
 			try
 			{
@@ -56,7 +69,7 @@ namespace EVMETOR.MobileShop.Service
 						Msg = "台未开台,退菜失败"
 					};
 				}
-				text = dataTable.Rows[0]["ch_billno"].ToString();
+				text = string.IsNullOrEmpty(shareBillNo) ? dataTable.Rows[0]["ch_billno"].ToString() : shareBillNo.Trim();
 				empty = dataTable.Rows[0]["ch_lockflag"].ToString();
 				if (string.IsNullOrEmpty(text))
 				{
@@ -211,7 +224,7 @@ namespace EVMETOR.MobileShop.Service
 				catch
 				{
 				}
-				var request = new { billNo = text, tableNo, dishIntId, dishNo, orderQty, returnQty, reason, operId };
+				var request = new { billNo = text, tableNo, wayNo = shareWayNo ?? "", dishIntId, dishNo, orderQty, returnQty, reason, operId };
 				JObject jObject = new JObject();
 				jObject.Add("OrderActionReturnDish", JToken.FromObject(request));
 				string text6 = NORVANIXHelper.ReturnDish(jObject);

@@ -24,6 +24,19 @@ namespace EVMETOR.MobileShop.Service
         /// </summary>
         public APIResult PresentDish(string uuid, string tableNo, string dishIntId, string dishNo, string presentFlag, string memo, string operId)
         {
+            return PresentBillDish(tableNo, "", dishIntId, dishNo, presentFlag, memo, operId);
+        }
+
+        /// <summary>
+        /// 共享台单赠菜：赠送台上该方账单的菜品
+        /// </summary>
+        public APIResult SharePresentDish(string uuid, string tableNo, string billno, string wayNo, string dishIntId, string dishNo, string presentFlag, string memo, string operId)
+        {
+            return PresentBillDish(tableNo, billno, dishIntId, dishNo, presentFlag, memo, operId);
+        }
+
+        private APIResult PresentBillDish(string tableNo, string shareBillNo, string dishIntId, string dishNo, string presentFlag, string memo, string operId)
+        {
             // Every exit path below rolls back or commits first and then closes the shared
             // PostgreSQL connection. A new return added here must do the same, or the shared
             // connection stays open.
@@ -78,6 +91,7 @@ namespace EVMETOR.MobileShop.Service
                     AddParameter(cmd, "@dishIntId", dishIntId.TryInt());
                     AddParameter(cmd, "@operId", operId);
                     AddParameter(cmd, "@memo", string.IsNullOrWhiteSpace(memo) ? "" : memo);
+                    AddParameter(cmd, "@shareBillNo", (shareBillNo ?? "").Trim());
                     // The dish number is trimmed before the lookup, because the stored codes are
                     // compared through trim().
                     cmd.CommandText = "select vch_dishname from selrofen_bt_dish where trim(ch_dishno) = @dishNo";
@@ -112,7 +126,7 @@ namespace EVMETOR.MobileShop.Service
                                                                  A.num_price  as ldec_price, 
                                                                  A.num_price_add as ldec_add_price
                                                          from    selrofen_u_tmp_orderdish A, selrofen_bt_table B
-                                                         WHERE   trim(A.ch_billno) = trim(B.ch_billno)
+                                                         WHERE   (@shareBillNo = '' AND trim(A.ch_billno) = trim(B.ch_billno) OR trim(A.ch_billno) = @shareBillNo)
                                                                  AND trim(A.ch_tableno)= trim(B.ch_tableno)
                                                                  AND B.ch_temp = 'N'
                                                                  AND trim(A.ch_dishno) = @dishNo 
@@ -484,6 +498,19 @@ namespace EVMETOR.MobileShop.Service
         /// </summary>
         public APIResult DishMakeOut(string uuid, string tableNo, string dishNo, string dishIntId, string operId)
         {
+            return MakeOutBillDish(tableNo, "", dishNo, dishIntId, operId);
+        }
+
+        /// <summary>
+        /// 共享台单厨打划菜：划台上该方账单的菜品
+        /// </summary>
+        public APIResult ShareDishMakeOut(string uuid, string tableNo, string wayNo, string billNo, string dishNo, string dishIntId, string operId)
+        {
+            return MakeOutBillDish(tableNo, billNo, dishNo, dishIntId, operId);
+        }
+
+        private APIResult MakeOutBillDish(string tableNo, string shareBillNo, string dishNo, string dishIntId, string operId)
+        {
             bool IsUpload = false;
             // In UploadDown mode, dish rows are read from selrofen_u_orderdish. Otherwise they are
             // read from selrofen_u_tmp_orderdish.
@@ -501,6 +528,7 @@ namespace EVMETOR.MobileShop.Service
                     AddParameter(cmd, "@tableNo", tableNo);
                     AddParameter(cmd, "@dishNo", dishNo);
                     AddParameter(cmd, "@dishIntId", dishIntId.TryInt());
+                    AddParameter(cmd, "@shareBillNo", (shareBillNo ?? "").Trim());
                     //先判断是否做过反结账操作
                     cmd.CommandText = @"select count(1) From selrofen_bt_table a
                                                          LEFT JOIN selrofen_u_tmp_table e ON e.ch_billno = a.ch_billno  AND a.ch_tableno = e.ch_tableno
@@ -522,7 +550,7 @@ namespace EVMETOR.MobileShop.Service
                     string billNo = string.Empty;
                     //获取单据号
                     cmd.CommandText = @"select a.ch_billno  from selrofen_u_tmp_table a,selrofen_bt_table b
-	                                                    where a.ch_billno = coalesce(b.ch_billno,'') AND a.ch_tableno = b.ch_tableno 
+	                                                    where (@shareBillNo = '' AND a.ch_billno = coalesce(b.ch_billno,'') OR trim(a.ch_billno) = @shareBillNo) AND a.ch_tableno = b.ch_tableno 
 	                                                    AND b.ch_tableno = @tableNo and a.ch_state = '1'
 	                                                    AND b.ch_temp = 'N' 
 	                                                    and coalesce( ch_payno,'') = '' 

@@ -618,8 +618,8 @@ namespace EVMETOR.MobileShop.Service
                             foreach (var item in order.Tables)
                             {
                                 // Every dish returned by GetDiscountAllOrderDishes(false) gets the
-                                // same rebate value.
-                                item.OrderDishes.GetDiscountAllOrderDishes(false).ToList().ForEach(x => x.Rebate = discountModel.DiscountVaule);
+                                // same discount rate.
+                                item.OrderDishes.GetDiscountAllOrderDishes(false).ToList().ForEach(x => x.IntDiscount = (int)discountModel.DiscountVaule);
                             }
 
                             discountResultFlag = true;
@@ -638,7 +638,14 @@ namespace EVMETOR.MobileShop.Service
                             }
                             foreach (var item in order.Tables)
                             {
-                                item.OrderDishes.GetDiscountProOrderDishes().ToList().ForEach(x => x.Rebate = SelectedProjectDiscount);
+                                // Each dish takes the plan's discount of its dish type; a dish
+                                // whose type the plan lacks is left.
+                                item.OrderDishes.GetDiscountProOrderDishes().ToList().ForEach(x =>
+                                {
+                                    var typeDiscount = SelectedProjectDiscount.details.FirstOrDefault(s => s.ch_typeno == x.Dish.ChTypeno);
+                                    if (typeDiscount == null) return;
+                                    x.IntDiscount = typeDiscount.int_discount;
+                                });
                             }
                             discountResultFlag = true;
                         }

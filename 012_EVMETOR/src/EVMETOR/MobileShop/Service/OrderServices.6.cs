@@ -144,19 +144,19 @@ namespace EVMETOR.MobileShop.Service
                                 if (dishGroup != null && dishGroup.Count() > 0)
                                 {
                                     decimal curOrderItemCnt = 0;
-                                    // A line with a positive NumSub counts by that quantity
-                                    // instead of NumSale, so each line adds one of the two, never
-                                    // both.
+                                    // A line with a positive weight counts by that weight
+                                    // instead of its quantity, so each line adds one of the two,
+                                    // never both.
                                     dishGroup.ToList().ForEach(orderDish =>
                                     {
-                                        if (orderDish.NumSub > 0)
+                                        if (orderDish.NumWeight > 0)
                                         {
                                             //如果是划菜，累加划菜数量
-                                            curOrderItemCnt = curOrderItemCnt + orderDish.NumSub;
+                                            curOrderItemCnt = curOrderItemCnt + orderDish.NumWeight;
                                         }
                                         else
                                         {
-                                            curOrderItemCnt = curOrderItemCnt + orderDish.NumSale;
+                                            curOrderItemCnt = curOrderItemCnt + orderDish.Qty;
                                         }
                                     });
 

@@ -258,8 +258,8 @@ namespace EVMETOR.MobileShop.Service
                         i.VchMemberno = memberno;
                     });
                 });
-                // A dish coupon is recognised by "菜品券" in the dish memo. It is matched on barcode,
-                // class number and dish number together.
+                // A dish coupon is recognised by "菜品券" in the dish memo. It is matched on the
+                // coupon number in the memo (as the WCT3 checkout reads it) and the dish number.
                 var isHaveDishTicket = tempOrder.Tables[0].OrderDishes.ToList().Exists(x => x.VchMemo != null && x.VchMemo.Contains("菜品券"));
                 if (isHaveDishTicket)
                 {
@@ -272,7 +272,7 @@ namespace EVMETOR.MobileShop.Service
                             VipDishTicketModel ticket = null;
                             if (!string.IsNullOrEmpty(item.VchMemo))
                             {
-                                ticket = myTicketlist.Find(x => x.BarCode == item.VchMemo && x.ClsNo== item.ChClsno && x.DishNo == item.ChDishno);
+                                ticket = myTicketlist.Find(x => item.VchMemo.Contains(x.DishfavNo) && x.DishNo == item.ChDishno);
                                 if (dishFavList != null && dishFavList.Count > 0 && ticket!=null)
                                 {
                                     var currticket = dishFavList.FirstOrDefault(x => x.ch_dishfavno == ticket.TicketNo);
@@ -900,7 +900,11 @@ namespace EVMETOR.MobileShop.Service
                     var printOrder = SerializationHelper.DeserializeObjectFromBytes<OrderMasterModel>(SerializationHelper.SerializeObjectToBytes(currentOrder));
                     Task.Factory.StartNew(() =>
                     {
-                        CommonService.PrintCheckout(printOrder, vipcardno, false, false, "");
+                        // The till's kitchen, dish-out and label prints, as the WCT3 checkout does.
+                        GKitchenLabelPrinter.KitchenPrint(printOrder, "厨打单", (UTogoModel)null);
+                        GKitchenLabelPrinter.DishOutPrint(printOrder, "出品单");
+                        GKitchenLabelPrinter.LabelPrint(printOrder, "1", (UTogoModel)null);
+                        GKitchenLabelPrinter.DishOutCommand(printOrder, false);
                     });
                 }
        

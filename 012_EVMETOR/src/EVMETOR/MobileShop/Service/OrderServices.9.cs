@@ -31,7 +31,7 @@ namespace EVMETOR.MobileShop.Service
                 var tickets = memberSaleTicketSetService.GetAllMemberSaleTicketSet();
                 // Ticket sets whose mode number starts with "Z" are excluded. The rest are sorted
                 // from largest to smallest amount so larger tickets are used first.
-                tickets = tickets.Where(o => !o.ChModeno.StartsWith("Z") //过滤掉抹零 
+                tickets = tickets.Where(o => !o.TicketNo.StartsWith("Z") //过滤掉抹零 
 
                 ).OrderByDescending(o => o.TicketAmt).ToList();//高塑到低排序
                 foreach (var t in tickets)

@@ -304,6 +304,41 @@ namespace EVMETOR.MobileShop.Service
         /// <returns></returns>
         public APIResult ChangeDish(string uuid, string originalTableNo, string newTableNo, string dishIntId, string dishNo, string num, string operId)
         {
+            return ChangeBillDish(originalTableNo, "", "", newTableNo, "", "", dishIntId, dishNo, num, operId);
+        }
+
+        /// <summary>
+        /// 共享台单转菜：从台上一方的账单转到另一台(或同台另一方)的账单
+        /// </summary>
+        public APIResult ShareChangeDish(string uuid, string originalTableNo, string originalWayNo, string originalBillNo, string newTableNo, string newWayNo, string newBillNo, string dishIntId, string dishNo, string num, string operId)
+        {
+            return ChangeBillDish(originalTableNo, originalWayNo, originalBillNo, newTableNo, newWayNo, newBillNo, dishIntId, dishNo, num, operId);
+        }
+
+        /// <summary>
+        /// 共享台单批量转菜：逐个菜品转，遇到失败即停
+        /// </summary>
+        public APIResult BatchChangeDish(BatchChangeDishModel model)
+        {
+            if (model == null || model.Dishes == null || model.Dishes.Count == 0)
+            {
+                return new APIResult { State = false, Msg = "转菜失败，没有选择转菜菜品！" };
+            }
+            foreach (var dish in model.Dishes)
+            {
+                var result = ChangeBillDish(model.originalTableNo, model.OriginalWayNo, model.OriginalBillNo, model.NewTableNo, model.NewWayNo, model.NewBillNo, dish.disInitId, dish.dishno, dish.count, model.OperId);
+                if (!result.State)
+                {
+                    return result;
+                }
+            }
+            return new APIResult { State = true, Msg = "转菜成功" };
+        }
+
+        private APIResult ChangeBillDish(string originalTableNo, string originalWayNo, string originalBillNo, string newTableNo, string newWayNo, string newBillNo, string dishIntId, string dishNo, string num, string operId)
+        {
+            originalBillNo = (originalBillNo ?? "").Trim();
+            newBillNo = (newBillNo ?? "").Trim();
             var fromTableNo = originalTableNo.Trim();
             var toTableNo = newTableNo.Trim();
             var intId = dishIntId.Trim();
@@ -323,7 +358,7 @@ namespace EVMETOR.MobileShop.Service
                     Msg = "登录操作员无转菜权限！"
                 };
             }
-            if (fromTableNo.Equals(toTableNo))
+            if (fromTableNo.Equals(toTableNo) && originalBillNo == newBillNo)
             {
                 return new APIResult
                 {
@@ -354,7 +389,7 @@ namespace EVMETOR.MobileShop.Service
                     Msg = "转菜失败，转出餐桌已锁！",
                 };
             }
-            var fromBillNo = dtOut.Rows[0]["ch_billno"].ToString();
+            var fromBillNo = originalBillNo == "" ? dtOut.Rows[0]["ch_billno"].ToString() : originalBillNo;
 
             //3.判断转入餐桌和转入账单是否锁定，开台状态
             sql = string.Format(@"Select a.int_id as int_id, trim(b.ch_billno) as ch_billno,  trim(ch_typeno) as ch_typeno ,vch_tablename,
@@ -377,7 +412,7 @@ namespace EVMETOR.MobileShop.Service
                     Msg = "转菜失败，转入餐桌已锁！",
                 };
             }
-            var toBillNo = dtIn.Rows[0]["ch_billno"].ToString();
+            var toBillNo = newBillNo == "" ? dtIn.Rows[0]["ch_billno"].ToString() : newBillNo;
 
 
             //5.判断菜不否在原餐桌上，是否可以转出
@@ -394,6 +429,10 @@ namespace EVMETOR.MobileShop.Service
             JObject ChangeDish = new JObject();
             ChangeDish.Add("FromTableNo", JToken.FromObject(fromTableNo));
             ChangeDish.Add("ToTableNo", JToken.FromObject(toTableNo));
+            ChangeDish.Add("FromBillNo", JToken.FromObject(fromBillNo));
+            ChangeDish.Add("FromWayNo", JToken.FromObject(originalWayNo ?? ""));
+            ChangeDish.Add("ToBillNo", JToken.FromObject(toBillNo));
+            ChangeDish.Add("ToWayNo", JToken.FromObject(newWayNo ?? ""));
             ChangeDish.Add("OperId", JToken.FromObject(operId));
             ChangeDish.Add("IntId", JToken.FromObject(intId));
             ChangeDish.Add("DishNo", JToken.FromObject(dishNo));
