@@ -70,6 +70,28 @@ namespace Enterprise.Tests.Middleware
             Assert.Equal("B2", service.ShareGetBillNo("A1", "2", "0", "").Data);
         }
 
+        // A dish of a shared bill is given away on that bill; the same dish of the table's own bill
+        // stays sold.
+        [Fact]
+        public void SharedPresentGivesTheDishOfThatBill()
+        {
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute("delete from selrofen_bt_dish");
+                db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1) values ('D1', 'rice', 'T1', 20)");
+                db.Execute("update selrofen_u_tmp_orderdish set ch_suitflag = 'N', ch_presentflag = 'N', ch_specialflag = 'N', ch_consult = '0', num_price_add = 0, int_discount = 100");
+            }
+
+            var result = OrderService().SharePresentDish("pad-1", "A1", "B2", "2", "1", "D1", "Y", "", "0000");
+
+            Assert.True(result.State, result.Msg);
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                Assert.Equal("Y", db.ExecuteScalar<string>("select ch_presentflag from selrofen_u_tmp_orderdish where ch_billno = 'B2'"));
+                Assert.Equal("N", db.ExecuteScalar<string>("select ch_presentflag from selrofen_u_tmp_orderdish where ch_billno = 'B1'"));
+            }
+        }
+
         // A discount below the operator's lowest rate is refused; cancelling it is not.
         [Fact]
         public void DishDiscountBelowOperatorLimitIsRefused()
