@@ -92,6 +92,26 @@ namespace Enterprise.Tests.Middleware
             }
         }
 
+        // A dish returned from a shared bill is handed to the till with that bill and its way.
+        [Fact]
+        public void SharedReturnDishHandsTheTillThatBill()
+        {
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute("delete from selrofen_sys_parameter where vch_parameter = 'sys_ReturnDishOperatorReason'");
+                db.Execute("insert into selrofen_sys_parameter (vch_parameter, vch_value) values ('sys_ReturnDishOperatorReason', 'False')");
+                db.Execute("update selrofen_u_tmp_orderdish set ch_suitflag = 'N', ch_specialflag = 'N'");
+            }
+            JObject handed = null;
+            NORVANIXHelper.ReturnDish = p => { handed = p; return "Y"; };
+
+            var result = OrderService().ShareReturnOrderDish("pad-1", "0000", "A1", "B2", "2", "1", "D1", 1, 1, "");
+
+            Assert.True(result.State, result.Msg);
+            Assert.Equal("B2", (string)handed["OrderActionReturnDish"]["billNo"]);
+            Assert.Equal("2", (string)handed["OrderActionReturnDish"]["wayNo"]);
+        }
+
         // A discount below the operator's lowest rate is refused; cancelling it is not.
         [Fact]
         public void DishDiscountBelowOperatorLimitIsRefused()
