@@ -12,7 +12,8 @@ namespace DotNetDBF
     public enum NativeDbType : byte
     {
         Char = (byte)'C',
-        Numeric = (byte)'N'
+        Numeric = (byte)'N',
+        Number = Numeric
     }
 
     public class DBFField

@@ -27,6 +27,7 @@ namespace EVMETOR.Hardware.Balance
         public static int ClosePrinterEx() { return 0; }
         public static int BeginPrint() { return -1; }
         public static int PrintText(StringBuilder text, int size) { return -1; }
+        public static int OpenCashDrawerEx() { return -1; }
     }
 
     public static class ZKYT_ACS_S313
@@ -42,6 +43,7 @@ namespace EVMETOR.Hardware.Balance
         public static int PrnCnEn(string text) { return -1; }
         public static int CloseSComm() { return 0; }
         public static int PrnCnEn(string text, int width) { return -1; }
+        public static int PrnOpenDrawer() { return -1; }
         public static int OpenPrinter() { return -1; }
         public static int ClosePrinterEx() { return 0; }
         public static int BeginPrint() { return -1; }
@@ -76,6 +78,9 @@ namespace EVMETOR.Hardware.Balance
         public static int send_pre_tare_stdcall(StringBuilder tare) { return -1; }
         public static int ShowProduct_stdcall(StringBuilder name, int price, int type, int amount, StringBuilder text, int mode) { return -1; }
         public static int ShowBalance_stdcall(int total, int paid, int change) { return -1; }
+        public static int ShowDisplayText_stdcall(int row, int col, int size, StringBuilder text) { return -1; }
+        /// <summary>The drawer on the scale: none attached.</summary>
+        public static int OpenCashDrawerEx_stdcall() { return -1; }
     }
 
     public static class DIGI5800

@@ -18,6 +18,7 @@ using System.IO;
 using System.Text;
 using System.Diagnostics;
 using EVMETOR.Renbenor.Common.Device;
+using FrmPDJset = EVMETOR.Renbenor.Client.Modules.FrmMivotorSettingForDevice;
 
 namespace EVMETOR.Renbenor.Client.Modules
 {

@@ -1,4 +1,8 @@
 using PrintString = EVMETOR.Hardware.Printer.PrintString;
+using CashBox = EVMETOR.Hardware.CashBox.CashBox;
+using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+using GDevice = EVMETOR.Renbenor.Client.Common.GDevice;
+using FrmDevicePrinter = EVMETOR.Renbenor.Client.POS.FrmDevicePrinter;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -241,9 +245,9 @@ namespace EVMETOR.Renbenor.Client.Modules
 					// The blank lines feed the paper past the tear bar, because this path sends no
 					// cut command.
 					list.Add(new PrintString("\n\n\n\n"));
-					PosPrinter.OpenPrinter(combPrintName.Text, null, "");
-					PosPrinter.PrintOut(list);
-					PosPrinter.ClosePrinter();
+					GDevice.PosPrinter.OpenPrinter(combPrintName.Text, null, "");
+					GDevice.PosPrinter.PrintOut(list);
+					GDevice.PosPrinter.ClosePrinter();
 				}
 				catch(Exception ex)
 				{
@@ -285,20 +289,20 @@ namespace EVMETOR.Renbenor.Client.Modules
 				// The current IsWindowPrinter value is saved here and restored after the test, so
 				// a port test does not leave the shared printer set to port mode. If any call
 				// below throws, the catch skips the restore.
-				bool isWindowPrinter = PosPrinter.IsWindowPrinter;
+				bool isWindowPrinter = GDevice.PosPrinter.IsWindowPrinter;
 				// Any printer already open is closed first, so the reopen below uses this row and
 				// port instead of a session opened earlier.
-				PosPrinter.ClosePrinter();
+				GDevice.PosPrinter.ClosePrinter();
 				// The printer is forced to port mode so the test goes to combPrintPort with the
 				// database row's settings, even when Windows printing is ticked on this screen.
-				PosPrinter.IsWindowPrinter = false;
-				PosPrinter.OpenPrinter(combPrintName.Text, t_sys_pos_printer, combPrintPort.Text);
-				PosPrinter.PrintOut("打印测试:\r\n");
-				PosPrinter.PrintOut("ABCDEFG1234567890\r\n");
-				PosPrinter.PrintOut("*===================*\r\n");
-				PosPrinter.PrintCut();
-				PosPrinter.ClosePrinter();
-				PosPrinter.IsWindowPrinter = isWindowPrinter;
+				GDevice.PosPrinter.IsWindowPrinter = false;
+				GDevice.PosPrinter.OpenPrinter(combPrintName.Text, t_sys_pos_printer, combPrintPort.Text);
+				GDevice.PosPrinter.PrintOut("打印测试:\r\n");
+				GDevice.PosPrinter.PrintOut("ABCDEFG1234567890\r\n");
+				GDevice.PosPrinter.PrintOut("*===================*\r\n");
+				GDevice.PosPrinter.PrintCut();
+				GDevice.PosPrinter.ClosePrinter();
+				GDevice.PosPrinter.IsWindowPrinter = isWindowPrinter;
 			}
 			catch(Exception ex2)
 			{

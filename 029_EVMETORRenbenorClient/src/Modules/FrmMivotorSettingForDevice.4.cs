@@ -737,7 +737,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             sw.Close();
             fs.Close();
             // 下载先保存
-            if (!SaveBalance()) return;
+            if (!SavedgItem()) return;
             using (FrmElectronicWeigher f = new FrmElectronicWeigher(selectedrows.ToArray(), whichscale, localpath, pformat, pType))
             {
                 f.Owner = this;

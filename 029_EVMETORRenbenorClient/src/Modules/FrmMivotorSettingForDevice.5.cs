@@ -247,7 +247,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             {
                 string caption = pdjDownType.Equals(PdjDownType.供应商) ? "供应商编码" : "机构编码";
                 SearchCodeFlag searchCodeFlag = pdjDownType.Equals(PdjDownType.供应商) ? SearchCodeFlag.供应商档案 : SearchCodeFlag.门店机构档案;
-                FormCommon.FrmSearchCode frmSearchCode = new FormCommon.FrmSearchCode(searchCodeFlag, caption, true);
+                FormCommon.FrmSearchCode frmSearchCode = new FormCommon.FrmSearchCode(searchCodeFlag, caption) { MultiSelect = true };
                 frmSearchCode.ShowDialog();
                 if (frmSearchCode.Value != "")
                 {                    

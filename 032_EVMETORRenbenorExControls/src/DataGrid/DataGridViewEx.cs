@@ -76,6 +76,17 @@ namespace EVMETOR.Renbenor.ExControls.DataGrid
         }
 
         /// <summary>
+        /// The grid's table: line A's forms bind it through DataSource and then read it here, so
+        /// a table bound that way stands for DtSource until one is set.
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public override DataTable DtSource
+        {
+            get { return base.DtSource ?? DataSource as DataTable; }
+            set { base.DtSource = value; }
+        }
+
+        /// <summary>
         /// Enter moves on as this says (NextCell: to the next cell of the row; EnterNextRow/MoveDown:
         /// to the row below); Normal leaves Enter to the grid.
         /// </summary>

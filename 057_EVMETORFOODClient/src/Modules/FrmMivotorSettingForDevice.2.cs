@@ -15,6 +15,12 @@ using EVMETOR.FOOD.Client.FormBase;
 using EVMETOR.FOOD.Device;
 using GDevice = EVMETOR.FOOD.Client.Pos.GDevice;
 using EVMETOR.FOOD.Device.Balance;
+using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
+using ZKYT = EVMETOR.Hardware.Balance.ZKYT;
+using ZKYT_ACS_S313 = EVMETOR.Hardware.Balance.ZKYT_ACS_S313;
+using CashBox = EVMETOR.Hardware.CashBox.CashBox;
+using CashDrawerBoard = EVMETOR.Hardware.Balance.CashDrawerBoard;
+using FrmDeviceDisplayer = EVMETOR.Renbenor.Client.Modules.FrmDeviceDisplayer;
 
 namespace EVMETOR.FOOD.Client.Modules
 {
@@ -591,10 +597,10 @@ namespace EVMETOR.FOOD.Client.Modules
                         CashBoxType = 11;
                         break;
                 }
-                CashBox.HSInitCashDrawer(CashBoxType);
-                CashBox.HSOpenCashDrawer(CashBoxType);
+                CashDrawerBoard.HSInitCashDrawer(CashBoxType);
+                CashDrawerBoard.HSOpenCashDrawer(CashBoxType);
                 // A false result from HSCheckCashDrawer is reported as an opened drawer.
-                if (!CashBox.HSCheckCashDrawer(CashBoxType))
+                if (!CashDrawerBoard.HSCheckCashDrawer(CashBoxType))
                 {
                     MsgBox.Show("钱箱开启成功！");
                 }
@@ -603,7 +609,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     MsgBox.Show("钱箱开启失败！");
                 }
                 // The port service is closed after every board test, whether it succeeded or not.
-                CashBox.HSClosePortService();
+                CashDrawerBoard.HSClosePortService();
             }
         }
 

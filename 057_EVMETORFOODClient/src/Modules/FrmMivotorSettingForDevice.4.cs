@@ -10,6 +10,7 @@ using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
 using EVMETOR.FOOD.Device.Comm;
 using EVMETOR.FOOD.Client.FormBase;
+using FrmExistsItemSubno = EVMETOR.Renbenor.Client.FormCommon.FrmExistsItemSubno;
 
 namespace EVMETOR.FOOD.Client.Modules
 {

@@ -404,7 +404,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private void btnMht_Click(object sender, EventArgs e)
         {
             // The bundle id chosen in the list picks which help document opens.
-            FrmSysViewDoc frmViewDoc = new FrmSysViewDoc(lstPCSet.SelectedValue.TryInt());
+            FrmSysViewDoc frmViewDoc = new FrmSysViewDoc(lstPCSet.SelectedValue.TryInt() + ".mht");
             frmViewDoc.ShowDialog();
         }
 

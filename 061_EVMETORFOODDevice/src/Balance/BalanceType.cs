@@ -58,6 +58,18 @@ namespace EVMETOR.FOOD.Device.Balance
         JZTM,
         CSFXStudy,
         NeedManualIn,
+        // 收银秤一体机（设备设置按机型选的秤，此处没有驱动）
+        SOCKET_PS101_D2,
+        DSWXSCALE_DSW200,
+        DSWXSCALE_DSW200A,
+        DSWXSCALE_DSW800A,
+        UDP_PRINTER_MSA3114_D2,
+        UDP_PRINTER_SP_POS88IV_D2,
+        UDP_PRINTER_SP_POS88IV_D2_USB,
+        UDP_PRINTER_JRLM216II_D1,
+        PRICE_PRINTER_OA_D1,
+        PRICE_PRINTER_LX_D1,
+        SCALE_XK3190_A9,
         // 未设置秤的其他写法
         NONE = None,
         NULL = None,

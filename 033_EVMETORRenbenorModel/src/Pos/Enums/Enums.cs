@@ -377,7 +377,9 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         按商品 = Item,
         供应商 = Supply,
         按供应商 = Supply,
-        按机构 = ORg
+        按机构 = ORg,
+        FullDown = Item,
+        Supplier = Supply
     }
 
     /// <summary>
