@@ -164,16 +164,16 @@ namespace EVMETOR.FOOD.DAL
         }
 
         /// <summary>
-        /// 默认的秤类型，存为收银机（posId 为空时为分店）的参数 scales_type_id
+        /// 默认的秤类型，存为收银机（posId 为空时为分店）的参数 pos_pc_scalestype（设备设置存的名字）
         /// </summary>
         public string GetDefaultScalesTypeId(string branchNo, string posId)
         {
-            return GCommonDal.GetSysParm(string.IsNullOrEmpty(posId) ? branchNo : posId, "scales_type_id", string.Empty);
+            return GCommonDal.GetSysParm(string.IsNullOrEmpty(posId) ? branchNo : posId, "pos_pc_scalestype", string.Empty);
         }
 
         public bool SetDefaultScalesTypeName(string branchNo, string operid, string scalesTypeId, string posId)
         {
-            return GCommonDal.SetSysParm(string.IsNullOrEmpty(posId) ? branchNo : posId, "scales_type_id", scalesTypeId);
+            return GCommonDal.SetSysParm(string.IsNullOrEmpty(posId) ? branchNo : posId, "pos_pc_scalestype", scalesTypeId);
         }
 
         /// <summary>
