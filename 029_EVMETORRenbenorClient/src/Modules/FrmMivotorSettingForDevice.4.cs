@@ -156,6 +156,32 @@ namespace EVMETOR.Renbenor.Client.Modules
             }
         }
 
+        /// <summary>
+        /// 条码秤商品: the branch's scale goods (t_rm_balance_branch, with the item's name, code and
+        /// price) for the goods page. The columns the page's buttons fill that the stored rows
+        /// lack are added, and the weighing code shows as the grid's text (2 计数, else 计重).
+        /// </summary>
+        private void InitBalance()
+        {
+            DataTable dt = new RMBalanceBranchBll().GetList(GVar.StockNo);
+            foreach (string col in new[] { "flow", "id", "partno", "item_no", "item_name", "item_subno", "item_subname", "unit", "weighing", "usedate", "bartype",
+                "packtype", "packerror", "account", "other1", "other2", "other3", "other4", "other5", "other6", "other7", "other8" })
+            {
+                if (!dt.Columns.Contains(col)) dt.Columns.Add(col, typeof(string));
+            }
+            foreach (string col in new[] { "price", "sale_price", "change_price", "en_dis", "tare", "packweight" })
+            {
+                if (!dt.Columns.Contains(col)) dt.Columns.Add(col, typeof(decimal));
+            }
+            foreach (DataRow row in dt.Rows)
+            {
+                row["weighing"] = SIString.TryStr(row["weighing"]).Trim() == "2" ? "计数" : "计重";
+            }
+            dt.AcceptChanges();
+            dgItem.DtSource = dt;
+            dgItem.DataBind();
+        }
+
         private void btnSavItem_Click(object sender, EventArgs e)
         {
             if (!SavedgItem()) { return; }
@@ -591,7 +617,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             }
             if (!_lstLoaded.Contains("tvBalance"))
             {
-                // The balance page is only marked as loaded here; no init runs for it.
+                InitBalance();//条码秤商品
                 _lstLoaded.Add("tvBalance");
             }
             if (!_lstLoaded.Contains("tvDouble"))

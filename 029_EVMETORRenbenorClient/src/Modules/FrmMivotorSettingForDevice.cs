@@ -375,13 +375,14 @@ namespace EVMETOR.Renbenor.Client.Modules
                     this.InitReader();
                     _lstLoaded.Add(e.Node.Name);
                     break;
-                // The balance page has no Init call; the node is only recorded as seen.
+                // The balance page's goods list loads the first time its node is chosen.
                 case "tvBalance":                   
                     tcnMain.Controls.Clear();
                     tcnMain.Controls.Add(this.tpBalance);
                     this.tcnMain.SelectedIndex = 0;
                     if (_lstLoaded.Contains(e.Node.Name))                 
                         break;
+                    this.InitBalance();
                     _lstLoaded.Add(e.Node.Name);
                     break;
                 case "tvDouble":

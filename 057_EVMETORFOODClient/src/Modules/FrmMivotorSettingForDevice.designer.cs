@@ -261,7 +261,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.gpPCSet.Controls.Add(this.lstPCSet);
             this.lstPCSet.Location = new System.Drawing.Point(10, 20);
             this.lstPCSet.Name = "lstPCSet";
-            this.lstPCSet.Size = new System.Drawing.Size(200, 250);
+            this.lstPCSet.Size = new System.Drawing.Size(200, 180);
             this.lstPCSet.SelectedIndexChanged += new System.EventHandler(this.lstPCSet_SelectedIndexChanged);
             // 
             // gpPCSet
@@ -269,7 +269,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.tpPcSet.Controls.Add(this.gpPCSet);
             this.gpPCSet.Location = new System.Drawing.Point(12, 14);
             this.gpPCSet.Name = "gpPCSet";
-            this.gpPCSet.Size = new System.Drawing.Size(226, 285);
+            this.gpPCSet.Size = new System.Drawing.Size(226, 215);
             this.gpPCSet.Text = "收银秤(一体机)类型";
             // 
             // labelEx14
@@ -278,7 +278,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.labelEx14.AutoSize = true;
             this.labelEx14.Location = new System.Drawing.Point(244, 17);
             this.labelEx14.Name = "labelEx14";
-            this.labelEx14.Size = new System.Drawing.Size(340, 120);
+            this.labelEx14.Size = new System.Drawing.Size(340, 100);
             this.labelEx14.Text = "请参照硬件说明书对硬件进行设置。";
             this.labelEx14.AutoSize = false;
             // 
@@ -286,7 +286,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             this.tpPcSet.Controls.Add(this.labelEx8);
             this.labelEx8.AutoSize = true;
-            this.labelEx8.Location = new System.Drawing.Point(12, 311);
+            this.labelEx8.Location = new System.Drawing.Point(12, 241);
             this.labelEx8.Name = "labelEx8";
             this.labelEx8.Size = new System.Drawing.Size(400, 12);
             this.labelEx8.Text = "选择本机的收银秤或一体机类型，打印机、客显、钱箱和电子秤随之设置。";
@@ -295,7 +295,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             this.tpPcSet.Controls.Add(this.cbbContWeighing);
             this.cbbContWeighing.AutoSize = true;
-            this.cbbContWeighing.Location = new System.Drawing.Point(12, 338);
+            this.cbbContWeighing.Location = new System.Drawing.Point(12, 268);
             this.cbbContWeighing.Name = "cbbContWeighing";
             this.cbbContWeighing.Size = new System.Drawing.Size(70, 16);
             this.cbbContWeighing.Text = "连续称重";
@@ -306,7 +306,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             this.tpPcSet.Controls.Add(this.cbbConfirmWgt);
             this.cbbConfirmWgt.AutoSize = true;
-            this.cbbConfirmWgt.Location = new System.Drawing.Point(88, 338);
+            this.cbbConfirmWgt.Location = new System.Drawing.Point(88, 268);
             this.cbbConfirmWgt.Name = "cbbConfirmWgt";
             this.cbbConfirmWgt.Size = new System.Drawing.Size(106, 16);
             this.cbbConfirmWgt.Text = "重量稳定后确认";
@@ -316,7 +316,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             this.tpPcSet.Controls.Add(this.chkDS982);
             this.chkDS982.AutoSize = true;
-            this.chkDS982.Location = new System.Drawing.Point(200, 338);
+            this.chkDS982.Location = new System.Drawing.Point(200, 268);
             this.chkDS982.Name = "chkDS982";
             this.chkDS982.Size = new System.Drawing.Size(76, 16);
             this.chkDS982.Text = "DS982取重";
@@ -326,7 +326,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             this.tpPcSet.Controls.Add(this.cbbIsFreshWay);
             this.cbbIsFreshWay.AutoSize = true;
-            this.cbbIsFreshWay.Location = new System.Drawing.Point(282, 338);
+            this.cbbIsFreshWay.Location = new System.Drawing.Point(282, 268);
             this.cbbIsFreshWay.Name = "cbbIsFreshWay";
             this.cbbIsFreshWay.Size = new System.Drawing.Size(94, 16);
             this.cbbIsFreshWay.Text = "生鲜称重方式";
@@ -336,7 +336,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             this.tpPcSet.Controls.Add(this.cbbIsLeftBlank);
             this.cbbIsLeftBlank.AutoSize = true;
-            this.cbbIsLeftBlank.Location = new System.Drawing.Point(12, 368);
+            this.cbbIsLeftBlank.Location = new System.Drawing.Point(12, 298);
             this.cbbIsLeftBlank.Name = "cbbIsLeftBlank";
             this.cbbIsLeftBlank.Size = new System.Drawing.Size(94, 16);
             this.cbbIsLeftBlank.Text = "标签左边留空";
@@ -346,7 +346,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             this.tpPcSet.Controls.Add(this.chkPCScale);
             this.chkPCScale.AutoSize = true;
-            this.chkPCScale.Location = new System.Drawing.Point(112, 368);
+            this.chkPCScale.Location = new System.Drawing.Point(112, 298);
             this.chkPCScale.Name = "chkPCScale";
             this.chkPCScale.Size = new System.Drawing.Size(106, 16);
             this.chkPCScale.Text = "使用收银秤接口";
@@ -356,7 +356,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // btnSetPCScale
             // 
             this.tpPcSet.Controls.Add(this.btnSetPCScale);
-            this.btnSetPCScale.Location = new System.Drawing.Point(224, 368);
+            this.btnSetPCScale.Location = new System.Drawing.Point(224, 298);
             this.btnSetPCScale.Name = "btnSetPCScale";
             this.btnSetPCScale.Size = new System.Drawing.Size(76, 23);
             this.btnSetPCScale.Text = "收银秤设置";
@@ -367,7 +367,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // btnMht
             // 
             this.tpPcSet.Controls.Add(this.btnMht);
-            this.btnMht.Location = new System.Drawing.Point(306, 368);
+            this.btnMht.Location = new System.Drawing.Point(306, 298);
             this.btnMht.Name = "btnMht";
             this.btnMht.Size = new System.Drawing.Size(75, 23);
             this.btnMht.Text = "说明文档";
@@ -380,7 +380,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             this.tpPcSet.Controls.Add(this.labelEx9);
             this.labelEx9.AutoSize = true;
-            this.labelEx9.Location = new System.Drawing.Point(12, 403);
+            this.labelEx9.Location = new System.Drawing.Point(12, 333);
             this.labelEx9.Name = "labelEx9";
             this.labelEx9.Size = new System.Drawing.Size(76, 12);
             this.labelEx9.Text = "收银秤说明：";
@@ -389,7 +389,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // 
             this.tpPcSet.Controls.Add(this.labelEx13);
             this.labelEx13.AutoSize = true;
-            this.labelEx13.Location = new System.Drawing.Point(94, 403);
+            this.labelEx13.Location = new System.Drawing.Point(94, 333);
             this.labelEx13.Name = "labelEx13";
             this.labelEx13.Size = new System.Drawing.Size(64, 12);
             this.labelEx13.Text = "银联类型：";
