@@ -39,7 +39,6 @@ namespace EVMETOR.FOOD.Client.Modules
             this.btnSetPCScale = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.btnMht = new Microsoft.WinControls.Default.Buttons.ButtonEx(this.components);
             this.labelEx9 = new EVMETOR.Win.Controls.LabelEx(this.components);
-            this.labelEx13 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.tpPrinter = new System.Windows.Forms.TabPage();
             this.label18 = new System.Windows.Forms.Label();
             this.combPrintName = new System.Windows.Forms.ComboBox();
@@ -192,6 +191,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.txtCodeHeight = new System.Windows.Forms.TextBox();
             this.tpUnionPay = new System.Windows.Forms.TabPage();
             this.chkEnableUP = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
+            this.labelEx13 = new EVMETOR.Win.Controls.LabelEx(this.components);
             this.cboUnionPay = new EVMETOR.Renbenor.ExControls.ComboBoxEx(this.components);
             this.pnlUnionPrint = new EVMETOR.Renbenor.ExControls.PanelEx(this.components);
             this.chkPrintUP = new EVMETOR.Renbenor.ExControls.CheckBoxEx(this.components);
@@ -382,17 +382,8 @@ namespace EVMETOR.FOOD.Client.Modules
             this.labelEx9.AutoSize = true;
             this.labelEx9.Location = new System.Drawing.Point(12, 333);
             this.labelEx9.Name = "labelEx9";
-            this.labelEx9.Size = new System.Drawing.Size(76, 12);
-            this.labelEx9.Text = "收银秤说明：";
-            // 
-            // labelEx13
-            // 
-            this.tpPcSet.Controls.Add(this.labelEx13);
-            this.labelEx13.AutoSize = true;
-            this.labelEx13.Location = new System.Drawing.Point(94, 333);
-            this.labelEx13.Name = "labelEx13";
-            this.labelEx13.Size = new System.Drawing.Size(64, 12);
-            this.labelEx13.Text = "银联类型：";
+            this.labelEx9.Size = new System.Drawing.Size(220, 12);
+            this.labelEx9.Text = "(打印机、客显和钱箱可在各自页面修改)";
             this.tpPcSet.BackColor = System.Drawing.Color.White;
             this.tpPcSet.Location = new System.Drawing.Point(4, 26);
             this.tpPcSet.Name = "tpPcSet";
@@ -1807,11 +1798,20 @@ namespace EVMETOR.FOOD.Client.Modules
             this.chkEnableUP.Size = new System.Drawing.Size(94, 16);
             this.chkEnableUP.Text = "启用银联支付";
             // 
+            // labelEx13
+            // 
+            this.tpUnionPay.Controls.Add(this.labelEx13);
+            this.labelEx13.AutoSize = true;
+            this.labelEx13.Location = new System.Drawing.Point(12, 47);
+            this.labelEx13.Name = "labelEx13";
+            this.labelEx13.Size = new System.Drawing.Size(64, 12);
+            this.labelEx13.Text = "银联类型：";
+            // 
             // cboUnionPay
             // 
             this.tpUnionPay.Controls.Add(this.cboUnionPay);
             this.cboUnionPay.FormattingEnabled = true;
-            this.cboUnionPay.Location = new System.Drawing.Point(12, 44);
+            this.cboUnionPay.Location = new System.Drawing.Point(82, 44);
             this.cboUnionPay.Name = "cboUnionPay";
             this.cboUnionPay.Size = new System.Drawing.Size(121, 20);
             this.cboUnionPay.SelectedIndexChanged += new System.EventHandler(this.cboUnionPay_SelectedIndexChanged);
