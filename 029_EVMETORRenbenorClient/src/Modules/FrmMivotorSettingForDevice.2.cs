@@ -1,7 +1,7 @@
 using PrintString = EVMETOR.Hardware.Printer.PrintString;
 using CashBox = EVMETOR.Hardware.CashBox.CashBox;
 using TLDISMART = EVMETOR.Hardware.Balance.TLDISMART;
-using GDevice = EVMETOR.Renbenor.Client.Common.GDevice;
+using static EVMETOR.Renbenor.Client.Common.GDevice;
 using FrmDevicePrinter = EVMETOR.Renbenor.Client.POS.FrmDevicePrinter;
 using System;
 using System.Collections.Generic;
@@ -245,9 +245,9 @@ namespace EVMETOR.Renbenor.Client.Modules
 					// The blank lines feed the paper past the tear bar, because this path sends no
 					// cut command.
 					list.Add(new PrintString("\n\n\n\n"));
-					GDevice.PosPrinter.OpenPrinter(combPrintName.Text, null, "");
-					GDevice.PosPrinter.PrintOut(list);
-					GDevice.PosPrinter.ClosePrinter();
+					PosPrinter.OpenPrinter(combPrintName.Text, null, "");
+					PosPrinter.PrintOut(list);
+					PosPrinter.ClosePrinter();
 				}
 				catch(Exception ex)
 				{
@@ -289,20 +289,20 @@ namespace EVMETOR.Renbenor.Client.Modules
 				// The current IsWindowPrinter value is saved here and restored after the test, so
 				// a port test does not leave the shared printer set to port mode. If any call
 				// below throws, the catch skips the restore.
-				bool isWindowPrinter = GDevice.PosPrinter.IsWindowPrinter;
+				bool isWindowPrinter = PosPrinter.IsWindowPrinter;
 				// Any printer already open is closed first, so the reopen below uses this row and
 				// port instead of a session opened earlier.
-				GDevice.PosPrinter.ClosePrinter();
+				PosPrinter.ClosePrinter();
 				// The printer is forced to port mode so the test goes to combPrintPort with the
 				// database row's settings, even when Windows printing is ticked on this screen.
-				GDevice.PosPrinter.IsWindowPrinter = false;
-				GDevice.PosPrinter.OpenPrinter(combPrintName.Text, t_sys_pos_printer, combPrintPort.Text);
-				GDevice.PosPrinter.PrintOut("打印测试:\r\n");
-				GDevice.PosPrinter.PrintOut("ABCDEFG1234567890\r\n");
-				GDevice.PosPrinter.PrintOut("*===================*\r\n");
-				GDevice.PosPrinter.PrintCut();
-				GDevice.PosPrinter.ClosePrinter();
-				GDevice.PosPrinter.IsWindowPrinter = isWindowPrinter;
+				PosPrinter.IsWindowPrinter = false;
+				PosPrinter.OpenPrinter(combPrintName.Text, t_sys_pos_printer, combPrintPort.Text);
+				PosPrinter.PrintOut("打印测试:\r\n");
+				PosPrinter.PrintOut("ABCDEFG1234567890\r\n");
+				PosPrinter.PrintOut("*===================*\r\n");
+				PosPrinter.PrintCut();
+				PosPrinter.ClosePrinter();
+				PosPrinter.IsWindowPrinter = isWindowPrinter;
 			}
 			catch(Exception ex2)
 			{

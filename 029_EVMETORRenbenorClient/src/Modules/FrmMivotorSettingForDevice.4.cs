@@ -159,7 +159,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// <summary>
         /// 条码秤商品: the branch's scale goods (t_rm_balance_branch, with the item's name, code and
         /// price) for the goods page. The columns the page's buttons fill that the stored rows
-        /// lack are added, and the weighing code shows as the grid's text (2 计数, else 计重).
+        /// lack are added, and the weighing code shows as the text SavedgItem maps back (1 计重,
+        /// 2 计数; any other code stays as stored).
         /// </summary>
         private void InitBalance()
         {
@@ -175,7 +176,9 @@ namespace EVMETOR.Renbenor.Client.Modules
             }
             foreach (DataRow row in dt.Rows)
             {
-                row["weighing"] = SIString.TryStr(row["weighing"]).Trim() == "2" ? "计数" : "计重";
+                string weighing = SIString.TryStr(row["weighing"]).Trim();
+                if (weighing == "1") row["weighing"] = "计重";
+                else if (weighing == "2") row["weighing"] = "计数";
             }
             dt.AcceptChanges();
             dgItem.DtSource = dt;
