@@ -825,7 +825,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
             if (string.IsNullOrEmpty(sqlmembermodel.ErrMessage))
             {
                 _order.MemberInfo = sqlmembermodel.Data;
-                this.paySelectPanel.payList.ShowStoreCard(FocuseNext: false);
+                this.paySelectPanel.payList.ShowStoreCard(false);
                 return true;
             }
             else
@@ -861,7 +861,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
             if (string.IsNullOrEmpty(sqlmembermodel.ErrMessage))
             {
                 _order.MemberInfo = sqlmembermodel.Data;
-                this.paySelectPanel.payList.ShowCouponPayment(FocuseNext: true);
+                this.paySelectPanel.payList.ShowCouponPayment(true);
                 return true;
             }
             else

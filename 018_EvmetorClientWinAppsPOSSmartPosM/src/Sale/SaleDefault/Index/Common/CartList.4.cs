@@ -26,6 +26,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
         public string DisributeComeFrom { get; set; }
 
         /// <summary>
+        /// 标记本次改动来自减菜（"sub"，与 Delete/RefreshOrderAndNotifyPrint 的动作同名），减菜结束时清空
+        /// </summary>
+        private void changePrintStatus()
+        {
+            this.DisributeComeFrom = "sub";
+        }
+
+        /// <summary>
         /// Adds a reward line to the promotion order for the two withdraw reduction types and
         /// returns true in every path. Any other reduction type changes nothing.
         /// </summary>

@@ -864,7 +864,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
                             if (!isZjd && !isXjd && mobilePay.Contains(_payItem.PayMode.PayModeCode))
                             {
                                 GLog.Instance.WriteLog(string.Format("订单[{0}]移动退款", _data.OrderNo), GLogEnum.Pay);
-                                SQLResult<MobilePayReturnResult> mobileResult = PaymentTool.MobileReturn(_payModeCode, _payItem, _payItem.PayAmount, this);
+                                SQLResult<MobilePayReturnResult> mobileResult = PaymentTool.MobileReturn(_payModeCode, _payItem, _payItem.PayAmount, this.FindForm());
                                 if (!string.IsNullOrEmpty(mobileResult.ErrMessage))
                                 {
                                     SysUIAssistor.ShowPrompt(payModeName + "退款失败", mobileResult.ErrMessage);
