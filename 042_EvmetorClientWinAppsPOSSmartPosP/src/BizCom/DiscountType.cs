@@ -166,5 +166,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Whole = DiscountBill,
         none = None,
         GrantCheck = DiscountBill,
+        // the re-checkout (FrmCookBook) keeps the price of lines at or above PackageItem
+        PackageItem = 103,
+        SetMealItem = 104,
     }
 }

@@ -302,6 +302,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         On = None,
         OnLine = Uploaded,
         UploadSuccess = Uploaded,
+        NoCheck = Empty,
+        PendingUpload = Net,
+        UploadingFailed = Fail,
+        UnUpload = None,
+        LocalUploaded = Uploaded,
     }
 
     /// <summary>
@@ -473,6 +478,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Exception=1,
         Commit = 2,
         Finish = 3,
+        Enabled = Commit,
+        Disabled = Normal,
     }
     /// <summary>
     /// 反结账方式

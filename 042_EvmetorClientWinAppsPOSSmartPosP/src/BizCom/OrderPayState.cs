@@ -51,5 +51,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         PaySucess = Pay,
         毫无付款 = UnPay,
         取消冻结 = 127,
+        hasPayed = Pay,
     }
 }

@@ -64,5 +64,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Consume = SALE,
         Present = GIFT,
         Backout = ANEWSALE,
+        // the bill detail's order kinds
+        销售 = SALE,
+        退款 = RETURN,
+        赠送 = GIFT,
+        重结 = ANEWSALE,
+        直接退款 = RETURN,
+        eat = 堂食,
+        OrderPresell = 预售,
     }
 }

@@ -47,5 +47,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         onLineBack = 在线付款,
         HM = Payment,
         ChangePay = Change,
+        REAL_CHANGE = Change,
     }
 }

@@ -12,6 +12,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         SaleReceipt = 4,
         TemporarySaleReceipt = 9,
         PrintLabel = 8,
-        PrintInvoice = 10
+        PrintInvoice = 10,
+        // the bill screen's reprint kinds: kitchen ticket, total receipt, receipt, label; and-ticket has no list entry
+        PrintTicket = KitPrint,
+        ReceiptTemplate = TotalReceipt,
+        PrintFormView = SaleReceipt,
+        NormalTemplate = PrintLabel,
+        ReceiptTemplateAndTicket = 11,
     }
 }

@@ -15,5 +15,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         INIT = Normal,
         NoUpload = 未上传,
         Notupload = 未上传,
+        UnUpload = 未上传,
     }
 }

@@ -29,5 +29,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Charge = RETURN,
         Addition = AddGoods,
         Return = RETURN,
+        Init = SALE,
+        Edit = 20,
     }
 }

@@ -20,6 +20,8 @@ using Evmetor.Client.WinApps.POS.SmartLog;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
 {
+    using FrmMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.FrmMain;
+
     public partial class FrmCookBook : FrmBase
     {
         public String Caller { set; get; }
@@ -196,10 +198,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
         {
             SaleOrderData _data = GetData();
             // Orders numbered "MB…" keep their current state, and all others are marked
-            // CloseSucceed.
+            // Pay (paid).
             if (!_data.OrderNo.StartsWith("MB"))
             {
-                _data.State = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderState.CloseSucceed;
+                _data.State = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderState.Pay;
             }
             if (!ValidateData(_data))
             {
@@ -287,12 +289,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
                 // SaleAmount is rebuilt from zero over top-level items only, e.g. 20 + 3 + 2 + 0 =
                 // 25 for one item.
                 saleData.SaleAmount += _item.SaleRealAmount + _item.AttachAmount + _item.ChildAttachAmount + _item.ChildddPriceAmount;
-                _item.ProgressState = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.SaleItemProgressStatus.ItemComplete;
+                _item.ProgressState = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.SaleItemProgressStatus.Cooked;
                 if (_item.ChildItems != null)
                 {
                     foreach (SaleItemData _child in _item.ChildItems)
                     {
-                        _child.ProgressState = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.SaleItemProgressStatus.ItemComplete;
+                        _child.ProgressState = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.SaleItemProgressStatus.Cooked;
                     }
                 }
             }

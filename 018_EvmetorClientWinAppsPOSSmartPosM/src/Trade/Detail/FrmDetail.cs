@@ -38,6 +38,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Evmetor.Client.WinApps.POS.SmartPosPro;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
 {
@@ -195,7 +196,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                     {
                         case PrintMode.PrintTicket:
                             {
-                                Microsoft.Common.SQLResult<string> _res = m_kitchenprintproxy.KitPrint(_order, _printData,KitPrintType.OrderPrint, null);
+                                Microsoft.Common.SQLResult<string> _res = m_kitchenprintproxy.KitPrint(_order, _printData,KitPrintType.Order, null);
 
                                 if (string.IsNullOrEmpty(_res.ErrMessage))
                                 {
@@ -271,7 +272,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
             }
             // Orders placed through the WeChat client can only be reopened when ScanCodePayWay is
             // "2".
-            if (processor.Bean.OrderData.FromType == OrderFromType.WeChatClient && SystemParamTool.GetValue("ScanCodePayWay", "1", SysEnvironment.LoginData.OperatorData.TenantId) != "2")
+            if (processor.Bean.OrderData.FromType == OrderFromType.Wct && SystemParamTool.GetValue("ScanCodePayWay", "1", SysEnvironment.LoginData.OperatorData.TenantId) != "2")
             {
                 SysUIAssistor.ShowPromptWithOffset("微餐厅餐前支付的订单，不能重新结账");
                 return;
@@ -322,10 +323,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                     });
                     // CardNo holds comma-separated desk names, and the first one is the master
                     // desk.
-                    Microsoft.Common.SQLResult<List<DeskData>> deskRes = deskProxy.GetTableByDeskName(processor.Bean.OrderData.CardNo.Split(',')[0], false);
+                    Microsoft.Common.SQLResult<List<DeskData>> deskRes = deskProxy.GetTableByDeskName(processor.Bean.OrderData.CardNo.Split(',')[0], ib: false);
                     // Table and mobile orders whose desks still exist are recreated as a new open
                     // bill on those desks. All other orders reopen in the ordering screen.
-                    if (processor.Bean.OrderData.FromType == OrderFromType.WInDk || processor.Bean.OrderData.FromType == OrderFromType.WinMobile || processor.Bean.OrderData.FromType == OrderFromType.WeChatClient || processor.Bean.OrderData.FromType == OrderFromType.WeChatWaiter)
+                    if (processor.Bean.OrderData.FromType == OrderFromType.Desk || processor.Bean.OrderData.FromType == OrderFromType.Mobile || processor.Bean.OrderData.FromType == OrderFromType.Wct || processor.Bean.OrderData.FromType == OrderFromType.WechatWaiter)
                     {
                         if (deskRes.Data != null && deskRes.Data.Count>0)
                         {
@@ -333,7 +334,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                             for (int i = 0; i < cardNos.Length; i++)
                             {
                                 //已开台
-                                DeskData desk = deskProxy.GetTableByDeskName(cardNos[i], false).Data[0];
+                                DeskData desk = deskProxy.GetTableByDeskName(cardNos[i], ib: false).Data[0];
 
                                 if (i == 0)
                                 {
@@ -341,7 +342,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                                 }
                                 processor.Bean.OrderData.DeskList.Add(desk);                                      
                             }
-                            processor.Bean.OrderData.State = processor.Bean.OrderData.FromType == OrderFromType.WeChatClient ? OrderState.clientOrdered : OrderState.UnCheckout;
+                            processor.Bean.OrderData.State = processor.Bean.OrderData.FromType == OrderFromType.Wct ? OrderState.已下单 : OrderState.Using;
                             processor.Bean.OrderData.PayList = null;
                             processor.Bean.OrderData.DeskData.MasterDesk = null;
                             foreach (SaleItemData item in processor.Bean.OrderData.ItemList)
@@ -354,7 +355,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                                     if (attachItem.PropertyCode == "spec")
                                         item.ItemData.PriceData.RetailPrice -= attachItem.Price;
                                 }
-                                item.ProgressState = SaleItemProgressStatus.Done;//出品完成
+                                item.ProgressState = SaleItemProgressStatus.Cooked;//出品完成
                             }
                             #region 重新生成账单
                             // The new bill number prefix comes from GetOrderNum. For example,
@@ -374,7 +375,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                             }
                             // Desks are marked in use only after the new bill has been created and
                             // saved.
-                            var stateRes = new DeskProxy().UpdataState(processor.Bean.OrderData.DeskList, DeskState.inused, DateTime.Now.ToShortDateString());
+                            var stateRes = new DeskProxy().UpdataState(processor.Bean.OrderData.DeskList, DeskState.Using, DateTime.Now.ToShortDateString());
 
                             if (!string.IsNullOrEmpty(stateRes.ErrMessage))
                             {
@@ -400,7 +401,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                     {
                         f.ActionType = SeleItemActionType.Init;
                         f.DiscountType = DiscountType.NormalDiscount;
-                        f.DiscountReason = DiscountReason.NoDiscount;
+                        f.DiscountReason = DiscountReason.None;
                     });
 
                     if (SysUIAssistor.ShowDialog(cookBookMaster) == DialogResult.OK)
@@ -426,9 +427,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
         {
             switch (fromType)
             {
-                case OrderFromType.WinMobile:
+                case OrderFromType.Mobile:
                     return "MB";
-                case OrderFromType.WeChatClient:
+                case OrderFromType.Wct:
                     return "WCT";
                 default:
                     return "TF";
@@ -466,7 +467,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
             _returnOrder.OrderId = _data.OrderId;  //退单ID和正式账单ID相同
             _returnOrder.OrderNo = _data.OrderNo;
             _returnOrder.OperatorData = _data.OperatorData;
-            _returnOrder.SaleType = OrderType.returned;
+            _returnOrder.SaleType = OrderType.Returned;
             _returnOrder.MemberId = _data.MemberId; //会员ID
             _returnOrder.MemberInfo = _data.MemberInfo;
             _returnOrder.CardNo = _data.CardNo;
@@ -578,7 +579,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                 // The three-way prompt is skipped only when there is exactly one refund-action pay
                 // line and some pay line is cash. In that case the refund keeps the original pay
                 // mode without asking.
-                if (processor.Bean.OrderData.PayList.Where(f => f.PayAction == PayAction.refund).ToList().Count != 1 || !processor.Bean.OrderData.PayList.Any(f => f.PayMode.PayModeCode.Equals("CAS")))
+                if (processor.Bean.OrderData.PayList.Where(f => f.PayAction == PayAction.Refund).ToList().Count != 1 || !processor.Bean.OrderData.PayList.Any(f => f.PayMode.PayModeCode.Equals("CAS")))
                 {
                     if (_isShowtips)
                     {
@@ -697,7 +698,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
             #endregion
 
             //如果退单的订单是来自于万餐厅 则通知万餐厅退菜
-            if (_returnOrder.FromType == OrderFromType.Wwm)
+            if (_returnOrder.FromType == OrderFromType.WTA)
             {
                 var wctproxy = new WctTakeAwayProxy();
                 wctproxy.CancelOrder(_returnOrder, true);
@@ -712,7 +713,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                 && SysUIAssistor.ShowConfirm(string.Format("订单[{0}]为1小时内下的单是否需要退菜厨打", processor.Bean.OrderData.OrderNo)) == DialogResult.OK)
             {
                 var KitchenPrintProxy = new KitchenPrintProxy();
-                KitchenPrintProxy.KitPrint(processor.Bean.OrderData, _returnOrder.ItemList, KitPrintType.RefuseItemPrint, null);
+                KitchenPrintProxy.KitPrint(processor.Bean.OrderData, _returnOrder.ItemList, KitPrintType.Cancel, null);
             }
 
             //打印退款单
@@ -744,11 +745,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
             {
                 // SaleAmount is negative on a return, so it is negated to log a positive figure.
                 // The "#.##" format prints an empty string for zero.
-                SpecialOperLogService.WriteSpecialOperLog(string.Format("单号：{0}，进行了整单退款，金额：{1}元", _returnOrder?.OrderNo, (-_returnOrder.SaleAmount).ToString("#.##")), _returnOrder?.OrderNo, LogAction.Return, "", BillLogType.SaleOrderRecord);
+                SpecialOperLogService.WriteSpecialOperLog(string.Format("单号：{0}，进行了整单退款，金额：{1}元", _returnOrder?.OrderNo, (-_returnOrder.SaleAmount).ToString("#.##")), _returnOrder?.OrderNo, LogAction.Return, "", BillLogType.Sale);
             }
             else
             {
-                SpecialOperLogService.WriteSpecialOperLog(string.Format("单号：{0}，进行了部分退款，退款菜品：{1}，金额：{2}元", _returnOrder?.OrderNo, string.Join(",", _returnOrder.ItemList.Select(f => f.ItemName)), (-_returnOrder.SaleAmount).ToString("#.##")), _returnOrder?.OrderNo, LogAction.Return, "", BillLogType.SaleOrderRecord);
+                SpecialOperLogService.WriteSpecialOperLog(string.Format("单号：{0}，进行了部分退款，退款菜品：{1}，金额：{2}元", _returnOrder?.OrderNo, string.Join(",", _returnOrder.ItemList.Select(f => f.ItemName)), (-_returnOrder.SaleAmount).ToString("#.##")), _returnOrder?.OrderNo, LogAction.Return, "", BillLogType.Sale);
             }
             return _result;
         }
@@ -775,7 +776,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
 
             // Mobile orders are recognised either by source type or by "MB" in the order number.
             // "MB" is the prefix GetOrderNum gives orders regenerated from WinMobile.
-            if (_data.FromType == OrderFromType.WinMobile || _data.OrderNo.Contains("MB"))//微信手机点
+            if (_data.FromType == OrderFromType.Mobile || _data.OrderNo.Contains("MB"))//微信手机点
             {
                 if (!_returnPayByRmb)
                 {
@@ -931,7 +932,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
 
             #region 当使用服务费和抹零退款时不可销账退部分退 直接退现金
             List<PayItemData> offsetPay = _data.PayList.Where(f => f.PayAction == PayAction.pay).ToList();
-            List<PayItemData> sourcePay = _data.PayList.Where(f => f.PayAction == PayAction.refund).ToList();
+            List<PayItemData> sourcePay = _data.PayList.Where(f => f.PayAction == PayAction.Refund).ToList();
             PayItemData _sourcePay = new PayItemData();
             // With more than one refund-action tender, a partial refund cannot be split across
             // them, so the whole amount goes back as cash.
@@ -1065,7 +1066,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
         public bool RoundCheck(SaleOrderData _data)
         {
             List<PayItemData> offsetPay = _data.PayList.Where(f => f.PayAction == PayAction.pay).ToList();
-            List<PayItemData> sourcePay = _data.PayList.Where(f => f.PayAction == PayAction.refund).ToList();
+            List<PayItemData> sourcePay = _data.PayList.Where(f => f.PayAction == PayAction.Refund).ToList();
             if (offsetPay.Count > 0) //服务费和抹零抵消
             {
                 SaleOrderData _data1 = Serial.Copy(processor.Bean.OrderData) as SaleOrderData;
@@ -1170,7 +1171,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
 
             // The online record decides the route. A paid order is refunded through the mobile
             // payment channel, and an unpaid one is only marked returned as cash.
-            if ((int)obj["PayStatus"] == (int)MOrderStatus.Payed) //服务器标记的是已支付 则线上退款
+            if ((int)obj["PayStatus"] == (int)MOrderStatus.CheckOut) //服务器标记的是已支付 则线上退款
             {
                 string _payCode = "SXP_WX";
                 if (_order.PayList != null && _order.PayList.Count > 0)
@@ -1183,10 +1184,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                 }
                 // Any code other than ZFB, SXP_WX or SXP_ALI maps to WeChat. With no pay lines at
                 // all, SXP_WX is used.
-                PayType _payType = _payCode == "ZFB" ? PayType.Alipay : _payCode == "SXP_WX" ? PayType.SxpWeChat : _payCode == "SXP_ALI" ? PayType.SxpAlipay : PayType.WeChat;
+                PayType _payType = _payCode == "ZFB" ? PayType.AliPay : _payCode == "SXP_WX" ? PayType.WeChat : _payCode == "SXP_ALI" ? PayType.AliPay : PayType.WeChat;
                 GLog.Instance.WriteLog(string.Format("手机订单[{0}]线上退款,payType[{1}]", _order.OrderNo, _payType.ToString()), GLogEnum.Exception);
 
-                SQLResult<JObject> ret = proxy.UpdateOrderStatus(obj, MOrderStatus.ReturnPay, _payType);
+                SQLResult<JObject> ret = proxy.UpdateOrderStatus(obj, MOrderStatus.Refund, _payType);
                 // Each loop pass shows the choice again until the online refund succeeds, the cash
                 // fallback succeeds, or the operator cancels. "Yes" also sets _returnPayByRmb so
                 // that FullRefund sends the remaining lines as cash.
@@ -1200,7 +1201,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                     {
                         _returnPayByRmb = true;
                         GLog.Instance.WriteLog(string.Format("手机订单[{0}]线下退款", _order.OrderNo), GLogEnum.Exception);
-                        SQLResult<JObject> cashRet = proxy.UpdateOrderStatus(obj, MOrderStatus.ReturnPay, PayType.RMB);
+                        SQLResult<JObject> cashRet = proxy.UpdateOrderStatus(obj, MOrderStatus.Refund, PayType.Offline);
                         if (string.IsNullOrEmpty(cashRet.ErrMessage))
                         {
                             break;
@@ -1212,7 +1213,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                     {
                         //再试一次
                         GLog.Instance.WriteLog(string.Format("手机订单[{0}]线上退款,payType[{1}]", _order.OrderNo, _payType.ToString()), GLogEnum.CustomerProfessionalBehavior);
-                        ret = proxy.UpdateOrderStatus(obj, MOrderStatus.ReturnPay, _payType);
+                        ret = proxy.UpdateOrderStatus(obj, MOrderStatus.Refund, _payType);
                     }
                     else
                     {
@@ -1223,7 +1224,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
             else
             {
                 //该订单在线上未支付，按现金退款修改线上订单状态
-                SQLResult<JObject> ret = proxy.UpdateOrderStatus(obj, MOrderStatus.ReturnPay, PayType.RMB);
+                SQLResult<JObject> ret = proxy.UpdateOrderStatus(obj, MOrderStatus.Refund, PayType.Offline);
                 if (!string.IsNullOrEmpty(ret.ErrMessage))
                 {
                     SysUIAssistor.ShowPrompt("手机订单退单提示", ret.ErrMessage, 0, 0, 0, null, false);

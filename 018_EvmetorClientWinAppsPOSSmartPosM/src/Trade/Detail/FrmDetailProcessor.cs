@@ -27,9 +27,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
     {
         public FrmDetailProcessor(FrmDetail _face)
         {
-            m_Face = _face;
-            m_Bean = new FrmDetailBean();
-            m_Proxy = new SaleOrderProxy();
+            Face = _face;
+            Bean = new FrmDetailBean();
+            Proxy = new SaleOrderProxy();
         }
 
         public void SelectInit()
@@ -39,8 +39,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
             // Selects which initial data the proxy returns; InitData expects a "PrintMode" entry
             // in the result.
             innerQuery.Action = "trade-search-child";
-            innerQuery.TenantId = m_Bean.TenantId; //商户归属地ID
-            SQLResult<Dictionary<string, Object>> result = m_Proxy.SelectInit(innerQuery);
+            innerQuery.TenantId = Bean.TenantId; //商户归属地ID
+            SQLResult<Dictionary<string, Object>> result = Proxy.SelectInit(innerQuery);
             // An error message stops loading, so the order itself is never queried.
             if (!String.IsNullOrEmpty(result.ErrMessage))
             {
@@ -52,7 +52,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
 
         public void InitData(SQLResult<Dictionary<string, Object>> _result)
         {
-            FrmDetail face = m_Face;
+            FrmDetail face = Face;
 
             Dictionary<string, Object> dict = _result.Data;
             int selectIndex = 0;
@@ -90,7 +90,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                 return;
             }
             //请稍后
-            SysUIAssistor.ShowMessage(m_Face);
+            SysUIAssistor.ShowMessage(Face);
             SQLResult<SaleOrderData> result = null;
             try
             {
@@ -101,8 +101,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                     // exactly "1"; result stays null otherwise.
                     if (EasyConfigCy.Instance.Config?.environmentConfig?.TradeUseOnline == "1")
                     {
-                        result = m_Proxy.SelectByNo(Bean.OrderData.OrderNo);
-                        SysUIAssistor.HideMessage(m_Face);
+                        result = Proxy.SelectByNo(Bean.OrderData.OrderNo);
+                        SysUIAssistor.HideMessage(Face);
                     }
                 }
                 //表示断网了，使用离线查询出来的数据
@@ -110,9 +110,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                 {
                     //寻找参数
                     OfflineOrderQuery query = GetParameters();
-                    result = m_Proxy.SelectOfflineById(query);
+                    result = Proxy.SelectOfflineById(query);
                     //请稍后
-                    SysUIAssistor.HideMessage(m_Face);
+                    SysUIAssistor.HideMessage(Face);
                     // Only the offline error is reported; when online succeeded this block is
                     // skipped and result.Data is used directly.
                     if (!String.IsNullOrEmpty(result.ErrMessage))
@@ -140,7 +140,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
             {
                 // Any exception, including a null Data, lands here; the wait message is hidden so
                 // the screen is not left blocked.
-                SysUIAssistor.HideMessage(m_Face);
+                SysUIAssistor.HideMessage(Face);
                 GLog.Instance.WriteLog("Trade->FrmDetailProcessor->1:[" + ex.Message + "]", GLogEnum.Exception);
                 MessageBox.Show("Trade->FrmDetailProcessor->1:" + ex.Message, "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -156,7 +156,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
         /// <param name="_orderData"></param>
         public void ShowData(SaleOrderData _orderData)
         {
-            FrmDetail face = m_Face;
+            FrmDetail face = Face;
             // With a null order the panels keep their old contents, but enabled state is still
             // refreshed.
             if (_orderData != null)

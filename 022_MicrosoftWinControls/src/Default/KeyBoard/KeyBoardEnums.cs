@@ -167,7 +167,11 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// </summary>
         Confirm = None,
         Delete = None,
-        DeleteBackword = None
+        DeleteBackword = None,
+        // the member exchange keyboard's key styles (keys drawn in the colours set)
+        generalKeyPlacement = None,
+        generalKeyPlacementWidth5 = None,
+        generalKeyPlacementHeight16 = None
     }
 
     #endregion
