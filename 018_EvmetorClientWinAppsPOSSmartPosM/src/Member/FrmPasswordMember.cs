@@ -1,105 +1,72 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
+using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
 {
     /// <summary>
-    /// 修改会员密码：当前密码（会员有密码时）、新密码、确认密码，经 MemberProxy.SetPassword 提交云端
+    /// 修改会员密码：原密码(会员没有密码时可空)、新密码、确认新密码，经MemberProxy.SetPassword保存到会员服务。
+    /// 两次新密码不同或服务返回错误时提示并留在窗体上。
     /// </summary>
-    public class FrmPasswordMember : Form
+    public class FrmPasswordMember : FrmConfirmDialog
     {
-        public Label lblTitle = new Label();
         public TextBox txtOldPassword = new TextBox();
-        public TextBox txtPassword = new TextBox();
-        public TextBox txtConfirm = new TextBox();
-        public Label lblMessage = new Label();
-        public Button btnOk = new Button();
-        public Button btnCancel = new Button();
-
-        /// <summary>
-        /// 会员信息
-        /// </summary>
-        public MemberData MemberInfo { get; set; }
+        public TextBox txtNewPassword = new TextBox();
+        public TextBox txtConfirmPassword = new TextBox();
 
         public FrmPasswordMember()
         {
+            Prompt = "修改会员密码";
+            lblPrompt.Dock = DockStyle.Top;
+            lblPrompt.Height = 50;
             var font = new Font("微软雅黑", 14F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
-            this.FormBorderStyle = FormBorderStyle.None;
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.ShowInTaskbar = false;
-            this.BackColor = Color.White;
-            this.Size = new Size(420, 360);
-
-            lblTitle.Font = font;
-            lblTitle.TextAlign = ContentAlignment.MiddleCenter;
-            lblTitle.SetBounds(20, 15, 380, 40);
-            lblTitle.Text = "修改会员密码";
-
-            int top = 65;
-            foreach (var item in new[] { Tuple.Create(txtOldPassword, "当前密码"), Tuple.Create(txtPassword, "新密码"), Tuple.Create(txtConfirm, "确认密码") })
+            // Top-docked controls stack from the back: old, new, then the confirmation under the prompt.
+            foreach (var box in new[] { txtOldPassword, txtNewPassword, txtConfirmPassword })
             {
-                var label = new Label() { Font = font, Text = item.Item2, TextAlign = ContentAlignment.MiddleRight };
-                label.SetBounds(20, top, 110, 36);
-                item.Item1.Font = font;
-                item.Item1.PasswordChar = '*';
-                item.Item1.SetBounds(140, top, 240, 36);
-                this.Controls.Add(label);
-                this.Controls.Add(item.Item1);
-                top += 50;
+                box.Dock = DockStyle.Top;
+                box.Font = font;
+                box.UseSystemPasswordChar = true;
+                this.Controls.Add(box);
+                box.BringToFront();
             }
-
-            lblMessage.ForeColor = Color.Red;
-            lblMessage.TextAlign = ContentAlignment.MiddleCenter;
-            lblMessage.SetBounds(20, 215, 380, 50);
-
-            btnOk.Font = font;
-            btnOk.Text = "确认";
-            btnOk.FlatStyle = FlatStyle.Flat;
-            btnOk.SetBounds(60, 285, 140, 46);
-            btnOk.Click += new EventHandler(this.btnOk_Click);
-
-            btnCancel.Font = font;
-            btnCancel.Text = "取消";
-            btnCancel.FlatStyle = FlatStyle.Flat;
-            btnCancel.SetBounds(220, 285, 140, 46);
-            btnCancel.Click += (s, e) => this.Close();
-
-            this.Controls.Add(lblTitle);
-            this.Controls.Add(lblMessage);
-            this.Controls.Add(btnOk);
-            this.Controls.Add(btnCancel);
-            this.AcceptButton = btnOk;
+            lblNote.ForeColor = Color.Red;
+            Note = "依次输入原密码、新密码、确认新密码";
+            this.Height = 340;
+            btnConfirm.DialogResult = DialogResult.None;
+            btnConfirm.Click += btnConfirm_click;
         }
 
-        private void btnOk_Click(object sender, EventArgs e)
+        /// <summary>会员</summary>
+        public MemberData MemberInfo { get; set; }
+
+        private void btnConfirm_click(object sender, System.EventArgs e)
         {
             if (MemberInfo == null)
                 return;
-            if (string.IsNullOrEmpty(txtPassword.Text))
+            string newPassword = txtNewPassword.Text.Trim();
+            if (string.IsNullOrEmpty(newPassword))
             {
-                lblMessage.Text = "注意：请输入新密码！";
+                Note = "请输入新密码";
+                txtNewPassword.Focus();
                 return;
             }
-            if (txtPassword.Text != txtConfirm.Text)
+            if (newPassword != txtConfirmPassword.Text.Trim())
             {
-                lblMessage.Text = "注意：两次输入的密码不一致！";
+                Note = "两次输入的新密码不一致";
+                txtConfirmPassword.Focus();
                 return;
             }
-            string password = MemberInfo.Password;
-            MemberInfo.OldPassword = txtOldPassword.Text;
-            MemberInfo.Password = txtPassword.Text;
+            MemberInfo.OldPassword = txtOldPassword.Text.Trim();
+            MemberInfo.Password = newPassword;
             var result = new MemberProxy().SetPassword(MemberInfo);
-            MemberInfo.Password = password;
-            if (!result.Data)
+            if (!string.IsNullOrEmpty(result.ErrMessage))
             {
-                lblMessage.Text = result.ErrMessage;
+                Note = result.ErrMessage;
                 return;
             }
             this.DialogResult = DialogResult.OK;
-            this.Close();
         }
     }
 }

@@ -40,6 +40,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Collect = Pay,
         pay = Pay,
         抹零 = ODD,
+        REAL_CHANGE = Change,
         Collectionc = Pay,
         Common = Pay,
         OnlinePayMobile = 在线付款,
@@ -47,6 +48,5 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         onLineBack = 在线付款,
         HM = Payment,
         ChangePay = Change,
-        REAL_CHANGE = Change,
     }
 }
