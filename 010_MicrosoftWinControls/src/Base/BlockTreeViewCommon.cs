@@ -208,6 +208,7 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         /// 复选框样式（System 的另一名称）
         /// </summary>
         CheckBoxStyle = System,
+        CheckBoxAndText = System,
 
         /// <summary>
         /// 圆形（RadioDefault 的另一名称）

@@ -218,7 +218,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             this.tabsHeader.DefaultIndex = 0;
             this.tabsHeader.Font = new System.Drawing.Font("微软雅黑", 16F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
             this.tabsHeader.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(40)))), ((int)(((byte)(40)))), ((int)(((byte)(40)))));
-            this.tabsHeader.ItemFillMode = Microsoft.WinControls.Default.TabHeader.ItemFillMode.FixedWidth;
+            this.tabsHeader.ItemFillMode = Microsoft.WinControls.Default.TabHeader.ItemFillMode.Fixed;
             tabHeaderData1.Data = null;
             tabHeaderData1.Form = null;
             tabHeaderData1.Icon = null;

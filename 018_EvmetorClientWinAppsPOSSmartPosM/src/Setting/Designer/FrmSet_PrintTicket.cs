@@ -224,7 +224,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             // Two font sets are kept. The Win bars, with 小号/中号/大号, apply only to a fiscal print on
             // a Windows driver printer; the other bars, with 小/大/倍宽/倍高, apply in every other case.
             // The set not in use is reset to its small entry.
-            if (printTicketProxy.WinPrintType == WinPrintModel.FiscalPrint && printTicketProxy.PrinterType == PrinterType.WinPrinter)
+            if (printTicketProxy.WinPrintType == WinPrintModel.DOCUMENT && printTicketProxy.PrinterType == PrinterType.WIN)
             {
                 baseInfo.WinThcReceiptTitleFontSize.SetCurrentItem(printTicketProxy.TitleFont, true);
                 baseInfo.WinThcReceiptMemoFontSize.SetCurrentItem(printTicketProxy.MemoFont, true);
@@ -292,22 +292,22 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         {
             switch (printTicketProxy.PrinterType)
             {
-                case PrinterType.Net://网口ESCPOS
+                case PrinterType.TCP://网口ESCPOS
                     baseInfo.mtbIp.Text = printTicketProxy.PrinterTcpIP;
                     baseInfo.cmbPricingScalePort.comboBox.Text = printTicketProxy.PrinterTcpPort;
                     break;
-                case PrinterType.SerialPort://串口
+                case PrinterType.COM://串口
                     baseInfo.cmbReceiptPrintName.comboBox.Text = printTicketProxy.PrintName;
                     baseInfo.cmbPricingScalePort.comboBox.Text = printTicketProxy.PrinterSerialPort;
                     break;
-                case PrinterType.LPTPort://并口
+                case PrinterType.LPT://并口
                     baseInfo.cmbReceiptPrintName.comboBox.Text = printTicketProxy.PrintName;
                     baseInfo.cmbPricingScalePort.comboBox.Text = printTicketProxy.PrinterLptPort;
                     break;
-                case PrinterType.WinPrinter://win驱动
+                case PrinterType.WIN://win驱动
                     baseInfo.cmbReceiptPrintName.comboBox.Text = printTicketProxy.PrintName;
                     break;
-                case PrinterType.None:
+                case PrinterType.NONE:
                 default:
                     break;
             }
@@ -442,7 +442,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 printTicketProxy.IsMergeSameItem = baseInfo.swMergeSameItem.Checked;
 
                 //打印类型 
-                printTicketProxy.PrinterType = baseInfo.printerType == PrinterType.None ? printTicketProxy.PrinterType : baseInfo.printerType;
+                printTicketProxy.PrinterType = baseInfo.printerType == PrinterType.NONE ? printTicketProxy.PrinterType : baseInfo.printerType;
                 // PrinterType has just been resolved, and a selection of None keeps the stored
                 // type. The IP and printer name are stored for every type. The port text goes into
                 // the port field that matches the type, and the baud rate, parity, byte size and
@@ -451,22 +451,22 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 printTicketProxy.PrintName = baseInfo.cmbReceiptPrintName.comboBox.Text;
                 switch (printTicketProxy.PrinterType)
                 {
-                    case PrinterType.Net://网口ESCPOS
+                    case PrinterType.TCP://网口ESCPOS
                         printTicketProxy.PrinterTcpPort = baseInfo.cmbPricingScalePort.comboBox.Text;
                         break;
-                    case PrinterType.SerialPort://串口
+                    case PrinterType.COM://串口
                         printTicketProxy.PrinterSerialPort = baseInfo.cmbPricingScalePort.comboBox.Text;
                         printTicketProxy.BaudRate = baseInfo.BaudRate.Text;
                         printTicketProxy.Parity = baseInfo.Parity.comboBox.Text;
                         printTicketProxy.ByteSize = baseInfo.ByteSize.Text;
                         printTicketProxy.StopBits = baseInfo.StopBits.Text;
                         break;
-                    case PrinterType.LPTPort://并口
+                    case PrinterType.LPT://并口
                         printTicketProxy.PrinterLptPort = baseInfo.cmbPricingScalePort.comboBox.Text;
                         break;
-                    case PrinterType.None:
+                    case PrinterType.NONE:
                         break;
-                    case PrinterType.WinPrinter:
+                    case PrinterType.WIN:
                         break;
                     default:
                         break;
@@ -482,7 +482,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 // WinPrintType is stored before the font branch, because the branch picks the bar
                 // set from the newly stored type and print type.
                 printTicketProxy.WinPrintType = baseInfo.GetWinPrintTypeValue(baseInfo.WinPrintType.comboBox.Text.Trim());
-                if (printTicketProxy.WinPrintType == WinPrintModel.FiscalPrint && printTicketProxy.PrinterType == PrinterType.WinPrinter)
+                if (printTicketProxy.WinPrintType == WinPrintModel.DOCUMENT && printTicketProxy.PrinterType == PrinterType.WIN)
                 {
                     printTicketProxy.TitleFont = baseInfo.WinThcReceiptTitleFontSize.CurBar.Text;
                     printTicketProxy.ContentFont = baseInfo.WinThcReceiptContentFontSize.CurBar.Text;
@@ -549,18 +549,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             string type = "驱动";
             switch (_printerType)
             {
-                case PrinterType.None:
+                case PrinterType.NONE:
                     break;
-                case PrinterType.Net:
+                case PrinterType.TCP:
                     type = "网口";
                     break;
-                case PrinterType.SerialPort:
+                case PrinterType.COM:
                     type = "串口";
                     break;
-                case PrinterType.LPTPort:
+                case PrinterType.LPT:
                     type = "并口";
                     break;
-                case PrinterType.WinPrinter:
+                case PrinterType.WIN:
                     type = "驱动";
                     break;
                 default:
@@ -577,20 +577,20 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         public PrintDriver.Enum.PrinterTypeEnum ToPrinterTypeEnum(PrinterType _type)
         {
             // None and unknown types fall back to the Windows driver channel.
-            PrintDriver.Enum.PrinterTypeEnum type = PrintDriver.Enum.PrinterTypeEnum.WinPrinter;
+            PrintDriver.Enum.PrinterTypeEnum type = PrintDriver.Enum.PrinterTypeEnum.WIN;
             switch (_type)
             {
-                case PrinterType.WinPrinter:
-                    type = PrintDriver.Enum.PrinterTypeEnum.WinPrinter;
+                case PrinterType.WIN:
+                    type = PrintDriver.Enum.PrinterTypeEnum.WIN;
                     break;
-                case PrinterType.SerialPort:
-                    type = PrintDriver.Enum.PrinterTypeEnum.SerialPort;
+                case PrinterType.COM:
+                    type = PrintDriver.Enum.PrinterTypeEnum.COM;
                     break;
-                case PrinterType.LPTPort:
-                    type = PrintDriver.Enum.PrinterTypeEnum.LptPort;
+                case PrinterType.LPT:
+                    type = PrintDriver.Enum.PrinterTypeEnum.LPT;
                     break;
-                case PrinterType.Net:
-                    type = PrintDriver.Enum.PrinterTypeEnum.TcpNetPort;
+                case PrinterType.TCP:
+                    type = PrintDriver.Enum.PrinterTypeEnum.TCP;
                     break;
                 default:
                     break;
@@ -613,23 +613,23 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             channelInitParam.PrinterType = ToPrinterTypeEnum(baseInfo.printerType);
             switch (channelInitParam.PrinterType)
             {
-                case PrintDriver.Enum.PrinterTypeEnum.TcpNetPort:
+                case PrintDriver.Enum.PrinterTypeEnum.TCP:
                     channelInitParam.Ip = baseInfo.mtbIp.Text;
                     // For network printers the port is fixed at 9100 here; the port typed on the
                     // settings tab is not used by this sample drawing.
                     channelInitParam.Port = 9100;
                     break;
-                case PrintDriver.Enum.PrinterTypeEnum.SerialPort:
+                case PrintDriver.Enum.PrinterTypeEnum.COM:
                     // The port number is the fourth character of the port text. For example "COM3"
                     // gives 3, and "COM12" would give 1. Empty text and "NONE" leave PortNum
                     // unset, and text shorter than four characters makes Substring throw.
                     if (!(baseInfo.cmbPricingScalePort.comboBox.Text == "") && !(baseInfo.cmbPricingScalePort.comboBox.Text == "NONE"))
                         channelInitParam.PortNum = int.Parse(baseInfo.cmbPricingScalePort.comboBox.Text.Substring(3, 1));
                     break;
-                case PrintDriver.Enum.PrinterTypeEnum.LptPort:
+                case PrintDriver.Enum.PrinterTypeEnum.LPT:
                     channelInitParam.LptName = baseInfo.cmbPricingScalePort.comboBox.Text;
                     break;
-                case PrintDriver.Enum.PrinterTypeEnum.WinPrinter:
+                case PrintDriver.Enum.PrinterTypeEnum.WIN:
                     break;
                 default:
                     break;
@@ -892,7 +892,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 
                 // The bill title uses width factor 3 with "大号" on a fiscal Windows printer and
                 // width factor 2 with "大" otherwise, matching the two sets of font names.
-                if (printTicketProxy.PrinterType == PrinterType.WinPrinter && printTicketProxy.WinPrintType == WinPrintModel.FiscalPrint)
+                if (printTicketProxy.PrinterType == PrinterType.WIN && printTicketProxy.WinPrintType == WinPrintModel.DOCUMENT)
                 {
                     addlsbBillViewMainItem(new PrintTicketTool
                     {
@@ -1164,7 +1164,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                     int _score = 0;
                     // Refund orders earn no points, but the available-points line is still printed
                     // from the current RemainScore.
-                    if (_saleOrderData.SaleType != SmartPosPro.LocalMode.BizCom.OrderType.Refund)
+                    if (_saleOrderData.SaleType != SmartPosPro.LocalMode.BizCom.OrderType.RETURN)
                     {
                         int _scoreCardinal = 0;
                         // A ScoreCardinal that is not a whole number makes int.Parse throw. The
@@ -1421,8 +1421,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                     // using the content font's width factor.
                     foreach (string item in Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTicket.PrintTicketTool.BlockByte(itemNames[k], printTicketProxy.PrinterByte, _contentFont[0]))
                     {
-                        PrintTicketTool printTicketTool = new PrintTicketTool() { Name = "", Value = item, Fontsize = printTicketProxy.ContentFont };
-                        addlsbBillViewMainItem(printTicketTool);
+                        PrintTicketTool itemTool = new PrintTicketTool() { Name = "", Value = item, Fontsize = printTicketProxy.ContentFont };
+                        addlsbBillViewMainItem(itemTool);
                     }
                 }
 
@@ -1564,7 +1564,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             payItemDatas = _saleOrderData.PayList.FindAll(item => { return item.PayAction == SmartPosPro.LocalMode.BizCom.PayAction.Change; });//找零
             PrintFooterContenItem(payItemDatas, "找零");
 
-            payItemDatas = _saleOrderData.PayList.FindAll(item => { return item.PayAction == SmartPosPro.LocalMode.BizCom.PayAction.Ignore; });//抹零
+            payItemDatas = _saleOrderData.PayList.FindAll(item => { return item.PayAction == SmartPosPro.LocalMode.BizCom.PayAction.ODD; });//抹零
             PrintFooterContenItem(payItemDatas, "抹零");
 
             #region 新增打印积分
@@ -1713,9 +1713,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             //订单来源类型
             saleOrderData.FromType = SmartPosPro.LocalMode.BizCom.OrderFromType.POS;
             //订单状态
-            saleOrderData.State = SmartPosPro.LocalMode.BizCom.OrderState.AlreadyClose;
+            saleOrderData.State = SmartPosPro.LocalMode.BizCom.OrderState.Pay;
             //订单支付状态
-            saleOrderData.PayState = SmartPosPro.LocalMode.BizCom.OrderPayState.NoPayMent;
+            saleOrderData.PayState = SmartPosPro.LocalMode.BizCom.OrderPayState.UnPay;
             saleOrderData.DeskList = new List<SmartPosPro.LocalMode.BaseInfo.Desk.DeskData>();
             SmartPosPro.LocalMode.Member.Archive.MemberData memberData = new SmartPosPro.LocalMode.Member.Archive.MemberData();
             memberData.MemberId = 10086;
@@ -1750,8 +1750,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             saleOrderData.SourceBillNo = "TEST888021903181123070000";
             saleOrderData.ReturnReason = "测试退款数据";
             // State was set earlier as well; this later value is the one that stays.
-            saleOrderData.State = SmartPosPro.LocalMode.BizCom.OrderState.WaitToProcessing;
-            saleOrderData.PayState = SmartPosPro.LocalMode.BizCom.OrderPayState.NoPayMent;
+            saleOrderData.State = SmartPosPro.LocalMode.BizCom.OrderState.Waiting;
+            saleOrderData.PayState = SmartPosPro.LocalMode.BizCom.OrderPayState.UnPay;
             saleOrderData.ItemList = new List<SmartPosPro.LocalMode.Sale.SaleOrder.SaleItemData>();
             // The five items are two "鸡蛋炒饭" in category 1, one ten-character name, and two long
             // names in category 2. The long names and categories test wrapping and grouping.
@@ -1817,7 +1817,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             // within the same clock tick get the same quantity, and the preview can change on
             // every refresh.
             saleItemData.SaleQuantity = _qtyRandom.Next(1, 10);
-            saleItemData.DiscountType = SmartPosPro.LocalMode.BizCom.DiscountType.Specials;
+            saleItemData.DiscountType = SmartPosPro.LocalMode.BizCom.DiscountType.DiscountOne;
             saleItemData.Memo = "单品折扣";
             saleItemData.ActionType = SmartPosPro.LocalMode.BizCom.SeleItemActionType.Normal;
             saleItemData.SalePrice = 12;
@@ -1954,7 +1954,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             printerSize = baseInfo.PrintSize == "" ? printTicketProxy.PrinterSize : baseInfo.PrintSize;
             // The choice between the two bar sets follows the same fiscal-print and Windows-driver
             // rule used when loading and saving.
-            if (printTicketProxy.WinPrintType == WinPrintModel.FiscalPrint && printTicketProxy.PrinterType == PrinterType.WinPrinter)
+            if (printTicketProxy.WinPrintType == WinPrintModel.DOCUMENT && printTicketProxy.PrinterType == PrinterType.WIN)
             {
                 contentFon = baseInfo.WinThcReceiptContentFontSize.CurBar.Text;
             }

@@ -296,7 +296,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTick
             // The proxy is rebuilt on every call so the printer type and mode are read fresh.
             // GetWinPrintString then reads the same static field.
             printProxy = new PrintTicketProxy();
-            if (printProxy.PrinterType == PrinterType.WindowPrinter && printProxy.WinPrintType == WinPrintModel.MysystemPrint)
+            if (printProxy.PrinterType == PrinterType.WIN && printProxy.WinPrintType == WinPrintModel.DOCUMENT)
             {
                 return WinPrintText(_oriString, -1, _byteLength, _size, _fitChar, isItem);
             }
@@ -340,7 +340,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTick
         public static string RightByte(string _oriString, int _byteLength, char _fitChar = ' ', int _size = 1)
         {
             printProxy = new PrintTicketProxy();
-            if (printProxy.PrinterType == PrinterType.WindowPrinter && printProxy.WinPrintType == WinPrintModel.MysystemPrint)
+            if (printProxy.PrinterType == PrinterType.WIN && printProxy.WinPrintType == WinPrintModel.DOCUMENT)
             {
                 return WinPrintText(_oriString, 1, _byteLength, _size, _fitChar);
             }
@@ -379,7 +379,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTick
         public static string CenterByte(string _oriString, int _byteLength, char _fitChar = ' ', int _size = 1)
         {
             printProxy = new PrintTicketProxy();
-            if (printProxy.PrinterType == PrinterType.WindowPrinter && printProxy.WinPrintType == WinPrintModel.MysystemPrint)
+            if (printProxy.PrinterType == PrinterType.WIN && printProxy.WinPrintType == WinPrintModel.DOCUMENT)
             {
                 return WinPrintText(_oriString, 0, _byteLength, _size, _fitChar);
             }
@@ -425,7 +425,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTick
             List<string> blockList = new List<string>();
             Font font = new System.Drawing.Font("宋体", 9);
             printProxy = new PrintTicketProxy();
-            if (printProxy.PrinterType == PrinterType.WindowPrinter && printProxy.WinPrintType == WinPrintModel.MysystemPrint)
+            if (printProxy.PrinterType == PrinterType.WIN && printProxy.WinPrintType == WinPrintModel.DOCUMENT)
             {
                 font = ToFontSize(_size);
                 // The Windows path returns one entry per line of the measured text and skips the
