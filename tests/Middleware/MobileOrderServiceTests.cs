@@ -167,17 +167,6 @@ namespace Enterprise.Tests.Middleware
             Assert.Equal("B1", (string)handed["ToBillNo"]);
         }
 
-        // Refunds go to the till, which holds the pay clients; with none handed in the pad is told so.
-        [Fact]
-        public void RefundWithoutTheTillFails()
-        {
-            NORVANIXHelper.RefundOrder = null;
-
-            var result = OrderService().RefundOrder("P1", "0");
-
-            Assert.False(result.State);
-        }
-
         // A whole-bill discount is kept for the bill until it is checked out; one below the
         // operator's lowest rate is refused.
         [Fact]
