@@ -302,6 +302,10 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         /// <summary>
         /// 排在同一行（Horizontal 的另一名称）
         /// </summary>
-        SameLine = Horizontal
+        SameLine = Horizontal,
+        /// <summary>
+        /// 横向排列、居中（Horizontal 的另一名称）
+        /// </summary>
+        VHCenter = Horizontal
     }
 }

@@ -240,6 +240,8 @@ namespace Microsoft.WinControls.Default.CheckBoxList
         Button = 10,
         MaxiFill = 11,
         Full = Default,
+        /// <summary>四角圆弧（AllArc 的另一名称）</summary>
+        Arc = AllArc,
     }
 
 }

@@ -95,7 +95,9 @@ namespace Microsoft.WinControls.Common
         RoundCountTip = NumericTip,
         CustomCircleWithQuantity = NumericTip,
         PeakChildRight_TR_go = NumericTip,
-        Ellipse = NumericTip
+        Ellipse = NumericTip,
+        /// <summary>圆角图标（Image 的另一名称）</summary>
+        Arc = Image
     }
 
 }

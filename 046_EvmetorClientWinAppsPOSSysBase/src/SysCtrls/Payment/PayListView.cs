@@ -13,6 +13,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartLog;
+using ContentItemDockStyle = Microsoft.WinControls.Default.ListView.ContentItemDockStyle;
 namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
 {
     public class PayListView : UserControl
@@ -430,7 +431,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             // attach and child price amounts) is treated as the order total. For example, items
             // summing to 90 with SaleAmount 80 and 5 already paid gives 85 ≠ 90, so SaleAmount is
             // set to 90, the item total alone.
-            if ((SaleOrder.ItemList != null) && SaleOrder.ItemList.Any(c => c.DiscountType != SmartPosPro.LocalMode.Sale.SaleStreamDiscountType.NoDiscount))
+            if ((SaleOrder.ItemList != null) && SaleOrder.ItemList.Any(c => c.DiscountType != SmartPosPro.LocalMode.BizCom.DiscountType.None))
             {
                 decimal otherPayAmount = 0;
                 if ((SaleOrder.PayList != null) && SaleOrder.PayList.Any())
