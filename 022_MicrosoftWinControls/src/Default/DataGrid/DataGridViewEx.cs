@@ -22,6 +22,7 @@ namespace Microsoft.WinControls.Default.DataGrid
         #region Fields
 
         private IList m_source;
+        private int m_listColumnCount;
         private readonly List<DataGridViewColumn> m_crossColumns = new List<DataGridViewColumn>();
         private readonly HashSet<DataGridViewRow> m_disabledRows = new HashSet<DataGridViewRow>();
         private GridListViewItemParameters m_listViewItemParameters = new GridListViewItemParameters();
@@ -251,6 +252,7 @@ namespace Microsoft.WinControls.Default.DataGrid
         public void SetListViewSource(IList _list, int _columnCount)
         {
             m_source = _list;
+            m_listColumnCount = _columnCount;
             ViewMode = GridViewMode.ListView;
             m_disabledRows.Clear();
             DataSource = null;
@@ -292,6 +294,17 @@ namespace Microsoft.WinControls.Default.DataGrid
         public void SetListViewSource<T>(List<T> _list, int _columnCount)
         {
             SetListViewSource((IList)_list, _columnCount);
+        }
+
+        /// <summary>In VirtualMode the grid keeps no cell values: a list-view cell reads its item from the bound list.</summary>
+        protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
+        {
+            base.OnCellValueNeeded(e);
+            if (ViewMode == GridViewMode.ListView && m_source != null && e.ColumnIndex < m_listColumnCount)
+            {
+                int i = e.RowIndex * m_listColumnCount + e.ColumnIndex;
+                e.Value = i < m_source.Count ? m_source[i] : null;
+            }
         }
 
         /// <summary>Adds the item; its row becomes current and/or is scrolled into view.</summary>

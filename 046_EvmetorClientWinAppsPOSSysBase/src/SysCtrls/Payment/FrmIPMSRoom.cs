@@ -84,7 +84,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
             }
             catch (Exception ex)
             {
-                lblNote.Text = ex.Message;
+                lblNote.Text = "查询房号失败：" + ex.Message;
                 return;
             }
             if (m_customer == null)
