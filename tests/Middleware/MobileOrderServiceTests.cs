@@ -7,6 +7,7 @@ using EVMETOR.PGSwitch.Preparation;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Model;
+using EVMETOR.Client.Common;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using DataProviderFactory = EVMETOR.MobileShop.Common.DataProviderFactory;
@@ -54,6 +55,43 @@ namespace Enterprise.Tests.Middleware
             {
                 return db.ExecuteScalar<int?>("select int_discount from selrofen_u_tmp_orderdish where ch_billno = '" + billNo + "' and int_id = 1");
             }
+        }
+
+        // A pad places an order (the host's Confirm: a bill for the table, the next line id, then
+        // Confirm) and reads it back (GetOrder).
+        [Fact]
+        public void PlacedPadOrderIsReadBack()
+        {
+            GlobalConfig.Current.ClientType = "1";
+            ClientConfig.Current.ClientType = "1";
+            ClientConfig.Current.PosNo = "01";
+            ClientConfig.Current.OwnerBranch = new EVMETOR.Middleware.Models.Sys.SysCompanyModel { ChBranchno = "0001" };
+            ConfigureModelMapping.Configure();
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                // The booking tables the till's table list reads (no schema in the tree creates them).
+                db.Execute(@"create table if not exists selrofen_bt_table_reservation (int_id serial primary key, ch_bookingperson varchar(30), ch_appointmentphone varchar(20),
+                    ch_bustype varchar(2), ch_time timestamp, ch_state char(1), ch_reservationnum varchar(6), ch_limit int, ch_remark varchar(100))");
+                db.Execute(@"create table if not exists selrofen_bt_table_reservationdetail (int_id serial primary key, ch_reservationid int, ch_tableno varchar(4),
+                    ch_state char(1), dt_canceltime timestamp, ch_billno varchar(15))");
+                db.Execute("delete from selrofen_bt_dish");
+                db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1) values ('D2', 'tea', 'T1', 8)");
+                db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_lockflag, ch_kind) values ('A2', 'N', 2, 'A2', 'N', '0')");
+            }
+            var service = OrderService();
+            var billNo = (string)service.GetBillNo("A2", "1", "").Data;
+            var id = System.Convert.ToInt32(service.GetOrderIntId(billNo, "A2").Data) + 1;
+            var dishes = "[{\"billno\":\"" + billNo + "\",\"tableno\":\"A2\",\"id\":" + id + ",\"dishno\":\"D2\",\"num\":2,\"price\":8,\"price_org\":8,\"suitflag\":\"N\",\"special\":\"N\",\"dishflag\":\"N\"}]";
+
+            var placed = service.Confirm("pad-1", dishes, "[]", 2, "0000", "u1", "7001");
+            Assert.True(placed.State, placed.Msg);
+            var read = service.GetOrder("pad-1", billNo, "A2", "1", "", false);
+
+            Assert.True(read.State, read.Msg);
+            var order = JObject.FromObject(read.Data);
+            Assert.Equal(billNo, (string)order["billno"]);
+            Assert.Equal(16m, (decimal)order["total_cost"]);
+            Assert.Equal(2m, (decimal)order["Details"].First(l => (string)l["ch_dishno"] == "D2")["num_num"]);
         }
 
         // A dish discount on a shared bill is saved on that bill's line only.

@@ -758,6 +758,8 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
 
                     // The stop flag of a table, which the table uploads and the table count read.
                     db.Execute("alter table selrofen_bt_table add column if not exists ch_stopflag char(1) null default 'N'");
+                    // The card bound to a table, which the till's table lists read and its card binding writes.
+                    db.Execute("alter table selrofen_bt_table add column if not exists vch_cardid varchar(15) null");
 
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_u_tmp_togo'");
                     if (recordCount == 0)

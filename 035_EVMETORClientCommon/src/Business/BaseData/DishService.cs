@@ -13,7 +13,7 @@ namespace EVMETOR.Client.Common.Business.BaseData
     /// <summary>
     /// 商品服务:从本地数据库读取商品与菜系(点单、结账、微餐厅订单用)
     /// </summary>
-    public class DishService : IDisposable
+    public partial class DishService : IDisposable
     {
         private IRepository<Dish> _dishRepository = null;
 

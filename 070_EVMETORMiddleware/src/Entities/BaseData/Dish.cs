@@ -5,7 +5,7 @@ using EVMETOR.Core.Data;
 namespace EVMETOR.Middleware.Entities.BaseData
 {
 	/// <summary>
-	/// Dish catalogue entry; no mapping class for it appears alongside.
+	/// Dish catalogue entry (selrofen_bt_dish), mapped by DishMap.
 	/// </summary>
 	[Serializable]
 	public class Dish : BaseEntity

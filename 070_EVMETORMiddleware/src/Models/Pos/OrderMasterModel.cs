@@ -47,7 +47,7 @@ namespace EVMETOR.Middleware.Models.Pos
         /// <summary>
         /// 账单的台位(每台含点菜明细OrderDishes)
         /// </summary>
-        public IList<OrderTableModel> Tables { get; set; }
+        public IList<OrderTableModel> Tables { get; set; } = new List<OrderTableModel>();
 
         /// <summary>
         /// 取餐号

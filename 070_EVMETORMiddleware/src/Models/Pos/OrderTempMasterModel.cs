@@ -140,7 +140,7 @@ namespace EVMETOR.Middleware.Models.Pos
         /// <summary>
         /// 账单的台位(每台含点菜明细OrderDishes)
         /// </summary>
-        public IList<OrderTempTableModel> Tables { get; set; }
+        public IList<OrderTempTableModel> Tables { get; set; } = new List<OrderTempTableModel>();
 
         /// <summary>
         /// 营业时段

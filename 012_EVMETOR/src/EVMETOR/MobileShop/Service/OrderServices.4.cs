@@ -100,6 +100,8 @@ namespace EVMETOR.MobileShop.Service
             }
 
             model.Bustype = busy;
+            model.Busmode = "1";
+            model.Upflag = "N";
             model.OperDate = DateTime.Now;
 
             var table = new OrderTempTableModel()

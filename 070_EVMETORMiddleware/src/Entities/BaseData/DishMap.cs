@@ -1,6 +1,6 @@
-using EVMETOR.Food.Branch.Core.Data.Mapping;
+using EVMETOR.Core.Data.Mapping;
 
-namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.BaseData
+namespace EVMETOR.Middleware.Entities.BaseData
 {
     /// <summary>
     /// Maps the Dish entity onto selrofen_bt_dish. Each property chain ends with AddToEntityMapping, so

@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using EVMETOR.Middleware.Entities.BaseData;
+using EVMETOR.Middleware.Models;
+using EVMETOR.Middleware.Models.BaseData;
+using EVMETOR.Middleware.Models.Pos;
+
+namespace EVMETOR.Client.Common.Business.BaseData
+{
+    /// <summary>
+    /// The till's dish service is the in-process 070 IDishService (ServiceProxy.Create without an
+    /// address finds it). The members the till does not keep are the head office's, as the
+    /// contract's other local services leave them.
+    /// </summary>
+    public partial class DishService : EVMETOR.Middleware.Services.BaseData.IDishService
+    {
+        public void UpdateDishPrice()
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<DishModel> GetAllDishesAndSpecs(bool filterStop = true)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<DishModel> GetMaterialAllDishes(string MaterialNo, bool allSpecs = false, bool filterStop = true)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool CheckDishIsRealPrice(string dishNo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<OrderDishModel> GetOrderDishByBillNo(string billNo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<OrderDishModel> GetOrderDishByListTogo(IList<UTogoModel> togoList)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<DishSeriesModel> NewGetDishSeries()
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<DishType> GetDishTypes()
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<DishModel> QueryDish(string seriesNo, string typeNo, string condiction, string branchNo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public List<MaterialModel> GetMaterialModelByNo(string dishNo, string branchNo, string dishSpec = "")
+        {
+            throw new NotSupportedException();
+        }
+
+        public Dictionary<string, Dictionary<string, string>> GetPrintState(string branchNo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public List<string> GetHotDish(int cnt = 20)
+        {
+            throw new NotSupportedException();
+        }
+
+        public List<Dish> GetWct3MustDishList(string branchNo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public List<Dish> GetWct3WmMustDishList(string branchNo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public PlusMemberTypeModel GetPMReference(string franchiseesNo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<PlusMemberTypeModel> GetPMDisProject(string ProjectNO)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<PlusMemberTypeModel> GetPMSpeProject(string ProjectNO)
+        {
+            throw new NotSupportedException();
+        }
+
+        public string GetWct3CanDianType(string branchNo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public string GetWct3WMCanDianType(string branchNo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<OrderDishModel> GetOrderDishByPayno(string payno)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool SaveMSDishPicUrl(List<UploadImgResultModel> uploadDishImgList)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool SavePadLogoUrl(UploadImgResultModel uploadLogo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public UploadImgResultModel GetPadLogoInfo()
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<UploadImgResultModel> GetMSDishPicInfo()
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool DeleteMSDishPicInfo()
+        {
+            throw new NotSupportedException();
+        }
+
+        public string GetDishRecipeCode(string dishNo, string spec, out string dishNoRecipeCode, out string specRecipeCode)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}
