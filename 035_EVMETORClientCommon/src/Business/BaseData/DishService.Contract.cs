@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using EVMETOR.Middleware.Entities.BaseData;
 using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.BaseData;
@@ -44,9 +46,17 @@ namespace EVMETOR.Client.Common.Business.BaseData
             throw new NotSupportedException();
         }
 
+        /// <summary>
+        /// 移动端的菜品类别节点:同 GetDishSeries,大类的上级为空串(移动端以 ParentNo == "" 认大类)
+        /// </summary>
         public IList<DishSeriesModel> NewGetDishSeries()
         {
-            throw new NotSupportedException();
+            var series = GetDishSeries();
+            foreach (var s in series.Where(s => s.ParentNo == null))
+            {
+                s.ParentNo = "";
+            }
+            return series;
         }
 
         public IList<DishType> GetDishTypes()
@@ -69,9 +79,18 @@ namespace EVMETOR.Client.Common.Business.BaseData
             throw new NotSupportedException();
         }
 
+        /// <summary>
+        /// 当月的热销单品:本月点得最多(点单数减退菜数)的 cnt 个商品编码,多的在前
+        /// </summary>
         public List<string> GetHotDish(int cnt = 20)
         {
-            throw new NotSupportedException();
+            var db = _dishRepository.DatabaseHelper;
+            var table = db.ExecuteQueryAsDataTable(
+                "select ch_dishno from selrofen_u_orderdish where dt_operdate >= @begin group by ch_dishno order by sum(num_num - coalesce(num_back, 0)) desc limit @cnt",
+                CommandType.Text,
+                db.CreateParameter("@begin", new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)),
+                db.CreateParameter("@cnt", cnt));
+            return table.Rows.Cast<DataRow>().Select(r => r[0].ToString().Trim()).ToList();
         }
 
         public List<Dish> GetWct3MustDishList(string branchNo)
