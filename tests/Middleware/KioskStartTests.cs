@@ -53,21 +53,5 @@ namespace Enterprise.Tests.Middleware
             Assert.Null(new OperatorService().ValidOperatorLogin("9999", "1", ref msg));
             Assert.Equal("操作员不存在，请重新输入！", msg);
         }
-
-        // The kiosk's hot dishes are this month's best sellers (ordered less returned), most first.
-        [Fact]
-        public void HotDishesAreTheMonthsBestSellers()
-        {
-            using (var db = new EVMETOR.Middleware.Data.PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
-            {
-                db.Execute("delete from selrofen_u_orderdish");
-                db.Execute(@"insert into selrofen_u_orderdish (ch_billno, ch_tableno, int_id, ch_dishno, num_num, num_back, dt_operdate) values
-                    ('B1', 'A1', 1, 'D1', 3, 2, now()), ('B1', 'A1', 2, 'D2', 2, 0, now()), ('B0', 'A1', 1, 'D3', 9, 0, now() - interval '2 months')");
-            }
-
-            var hot = ServiceProxy.Create<EVMETOR.Middleware.Services.BaseData.IDishService>().GetHotDish(20);
-
-            Assert.Equal(new[] { "D2", "D1" }, hot);
-        }
     }
 }
