@@ -192,6 +192,7 @@ namespace Microsoft.WinControls.Default
         /// 圆形图标（Icon 的另一名称）
         /// </summary>
         ArrowStyleMoreCricle = Icon,
+        RightFan = Icon,
     }
 
     /// <summary>
@@ -259,6 +260,9 @@ namespace Microsoft.WinControls.Default
         RoundRect = Radius,
         DefaultMenuStyle = Radius,
         DefaultMainArea = Radius,
+        FineRadius = Radius,
+        Simple = Default,
+        RoundRectangle = Radius,
     }
 
     /// <summary>

@@ -28,6 +28,7 @@ namespace Microsoft.WinControls.Common
         /// <summary>
         /// 居中，不画侧边箭头（None 的另一名称）
         /// </summary>
-        Center = None
+        Center = None,
+        TopLeft = Top
     }
 }

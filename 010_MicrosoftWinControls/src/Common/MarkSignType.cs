@@ -24,6 +24,7 @@ namespace Microsoft.WinControls.Common
         Rectangle,
         Auto,
         /// <summary>无标记（none 的另一名称）</summary>
-        Default = none
+        Default = none,
+        Circle = dot
     }
 }

@@ -14,5 +14,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         WaitConfim = UnReceive,
         DefaultNull = None,
         WctState = UnReceive,
+        Confirm = UnReceive,
     }
 }

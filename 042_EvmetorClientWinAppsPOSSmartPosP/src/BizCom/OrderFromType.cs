@@ -304,6 +304,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         SaleTable = 餐台,
         WCT8 = Wct,
         WechatWaiter = WeChat,
+        WxOrder = WeChat,
         WwmMobileOrder = WTA,
         会员预约 = DeskSub,
         商品零售 = RetailOrder,

@@ -700,7 +700,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.SetMember
             {
                 if (SysEnvironment.IsBreakNetwork)  // 断网时
                 {
-                    if (SysUIAssistor.ShowPrompt("无网络", "请检查网线是否插好！", MessageBoxButtons.OK) != DialogResult.OK)
+                    if (SysUIAssistor.ShowPrompt("无网络", "请检查网线是否插好！") != DialogResult.OK)
                         return;
                 }
                 else

@@ -50,7 +50,8 @@ namespace Microsoft.WinControls.Default.DataGrid
         CrossColumnsView = ListView,
         CrossView = ListView,
         CrossYX = ListView,
-        Crose = ListView
+        Crose = ListView,
+        CrossElement = Default
     }
 
     #endregion
@@ -92,7 +93,9 @@ namespace Microsoft.WinControls.Default.DataGrid
         /// <summary>
         /// 右半格划线（Line 的另一名称）
         /// </summary>
-        RightHalfCross = Line
+        RightHalfCross = Line,
+        DisplayNullValue = Default,
+        Normal = Default
     }
 
     #endregion

@@ -162,6 +162,9 @@ namespace Microsoft.WinControls.Default.ListView
         FillItem = Center,
         Down = Bottom,
         Default = Float_Left,
+        TopBorder = Top,
+        BottomBorder = Bottom,
+        Null = Float_Left,
     }
 
     #region 文本对齐方式

@@ -30,7 +30,8 @@ namespace Microsoft.WinControls.Default.SelectControl
         /// </summary>
         KeyAndClick = Dynamic,
         Manual = None,
-        Invisible = None
+        Invisible = None,
+        WhenFocus = Static
     }
 
     /// <summary>

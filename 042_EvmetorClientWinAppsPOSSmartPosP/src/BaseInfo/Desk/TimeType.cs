@@ -13,5 +13,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
         LateNight = 4,
         Default = All,
         全部 = All,
+        即将到期 = All,
     }
 }

@@ -220,7 +220,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.Child.SaleInfo
             _dg.ColumnHeadersDefaultCellStyle.Font = new Font(_dg.Font.FontFamily, 10);
             _dg.ColumnHeadersDefaultCellStyle.ForeColor = Color.FromArgb(150, 0, 0, 0);
             _dg.ColumnHeadersDefaultCellStyle.BackColor = Color.White;
-            _dg.BorderStyle = BorderStyle.None;
+            _dg.BorderStyle = System.Windows.Forms.BorderStyle.None;
             _dg.CustomCellBorderVisible = true;
             _dg.IsDrawCellOutBorder = false;
             _dg.CellBorderPattern = new float[] { 2f, 2f };

@@ -1,3 +1,6 @@
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Common.Body;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Common.Top;
+
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Home {
     partial class FrmDeskSub_Subscribe {
         /// <summary>

@@ -8,7 +8,6 @@ using Microsoft.WinControls;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default;
-using Microsoft.Data;
 using EasyConfig;
 
 using Evmetor.Client.WinApps.POS.SysBase.Base;

@@ -567,7 +567,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Comm
             dg.MultiSelect = false;
             dg.HideSelection = false;
             dg.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            dg.BorderStyle = BorderStyle.None;
+            dg.BorderStyle = System.Windows.Forms.BorderStyle.None;
             dg.IsDrawCellOutBorder = true;
             dg.ShowCellToolTips = false;
             // The row height equals ItemHeight so that RowCount rows fill the grid. Example: 3
