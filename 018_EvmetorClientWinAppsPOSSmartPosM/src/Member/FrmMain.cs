@@ -268,7 +268,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
             txtSearch.Text = "";
             // FrmDetail is hosted as a non-top-level child filling blkDetail. SetEnabled and
             // ReloadData use the detail field, so it is assigned here on load.
-            FrmDetail _detail = detail = new FrmDetail(this);
+            Detail.FrmDetail _detail = detail = new Detail.FrmDetail(this);
             _detail.TopLevel = false;
             _detail.Visible = true;
             _detail.Dock = DockStyle.Fill;

@@ -302,6 +302,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         On = None,
         OnLine = Uploaded,
         UploadSuccess = Uploaded,
+        NoCheck = Empty,
+        PendingUpload = None,
+        UploadingFailed = Fail,
     }
 
     /// <summary>
@@ -473,6 +476,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Exception=1,
         Commit = 2,
         Finish = 3,
+        Enabled = Exception,
+        Disabled = Normal,
     }
     /// <summary>
     /// 反结账方式

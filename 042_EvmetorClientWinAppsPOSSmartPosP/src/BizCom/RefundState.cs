@@ -7,6 +7,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
     {
         Empty = -99,
         None = 0,
-        Refund = 1
+        Refund = 1,
+        Refunded = Refund,
+        NoRefund = None
     }
 }

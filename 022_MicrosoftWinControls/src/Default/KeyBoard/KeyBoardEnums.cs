@@ -167,7 +167,10 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// </summary>
         Confirm = None,
         Delete = None,
-        DeleteBackword = None
+        DeleteBackword = None,
+        generalKeyPlacement = None,
+        generalKeyPlacementWidth5 = None,
+        generalKeyPlacementHeight16 = None
     }
 
     #endregion
