@@ -303,8 +303,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         OnLine = Uploaded,
         UploadSuccess = Uploaded,
         NoCheck = Empty,
-        PendingUpload = None,
+        PendingUpload = Net,
         UploadingFailed = Fail,
+        UnUpload = None,
+        LocalUploaded = Uploaded,
     }
 
     /// <summary>
@@ -476,7 +478,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Exception=1,
         Commit = 2,
         Finish = 3,
-        Enabled = Exception,
+        Enabled = Commit,
         Disabled = Normal,
     }
     /// <summary>

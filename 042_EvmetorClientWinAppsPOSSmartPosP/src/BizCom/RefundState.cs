@@ -9,6 +9,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         None = 0,
         Refund = 1,
         Refunded = Refund,
-        NoRefund = None
+        NoRefund = None,
     }
 }

@@ -146,6 +146,10 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// 不用预设外观，按键按设置的颜色绘制（None 的另一名称）
         /// </summary>
         Normal = None,
+        // the member exchange keyboard's key styles (keys drawn in the colours set)
+        generalKeyPlacement = None,
+        generalKeyPlacementWidth5 = None,
+        generalKeyPlacementHeight16 = None,
 
         /// <summary>
         /// 按键以设置的背景色填充（与 None 同样按颜色绘制）
@@ -167,10 +171,7 @@ namespace Microsoft.WinControls.Default.KeyBoard
         /// </summary>
         Confirm = None,
         Delete = None,
-        DeleteBackword = None,
-        generalKeyPlacement = None,
-        generalKeyPlacementWidth5 = None,
-        generalKeyPlacementHeight16 = None
+        DeleteBackword = None
     }
 
     #endregion
