@@ -151,6 +151,7 @@ namespace Microsoft.WinControls.Default
         /// 图标样式
         /// </summary>
         Icon,
+        RightFan = Icon,
 
         /// <summary>
         /// 三角样式，朝左
@@ -192,7 +193,6 @@ namespace Microsoft.WinControls.Default
         /// 圆形图标（Icon 的另一名称）
         /// </summary>
         ArrowStyleMoreCricle = Icon,
-        RightFan = Icon,
     }
 
     /// <summary>
@@ -209,11 +209,14 @@ namespace Microsoft.WinControls.Default
         /// 默认样式
         /// </summary>
         Default,
+        Simple = Default,
 
         /// <summary>
         /// 圆角样式
         /// </summary>
         Radius,
+        RoundRectangle = Radius,
+        FineRadius = Radius,
 
         /// <summary>
         /// 圆角样式（Radius 的另一名称）
@@ -260,9 +263,6 @@ namespace Microsoft.WinControls.Default
         RoundRect = Radius,
         DefaultMenuStyle = Radius,
         DefaultMainArea = Radius,
-        FineRadius = Radius,
-        Simple = Default,
-        RoundRectangle = Radius,
     }
 
     /// <summary>

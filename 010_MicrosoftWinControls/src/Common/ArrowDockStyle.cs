@@ -13,6 +13,7 @@ namespace Microsoft.WinControls.Common
         /// 箭头向上
         /// </summary>
         Top,
+        TopLeft = Top,
         /// <summary>
         /// 箭头向下
         /// </summary>
@@ -28,7 +29,6 @@ namespace Microsoft.WinControls.Common
         /// <summary>
         /// 居中，不画侧边箭头（None 的另一名称）
         /// </summary>
-        Center = None,
-        TopLeft = Top
+        Center = None
     }
 }

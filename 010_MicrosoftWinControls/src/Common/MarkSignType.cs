@@ -7,6 +7,7 @@ namespace Microsoft.WinControls.Common
     {
         none,
         dot,
+        Circle = dot,
         /// <summary>三角（朝右）、朝下三角、加号、减号加号、叉号</summary>
         Triangle,
         TriangleDown,
@@ -24,7 +25,6 @@ namespace Microsoft.WinControls.Common
         Rectangle,
         Auto,
         /// <summary>无标记（none 的另一名称）</summary>
-        Default = none,
-        Circle = dot
+        Default = none
     }
 }

@@ -7,6 +7,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
     {
         None = -99,
         UnReceive = 1,
+        Confirm = UnReceive,
         Receive = 2,
         微店开台 = 3,
         Received = 4,
@@ -14,6 +15,5 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         WaitConfim = UnReceive,
         DefaultNull = None,
         WctState = UnReceive,
-        Confirm = UnReceive,
     }
 }

@@ -10,6 +10,7 @@ namespace Microsoft.WinControls.Default.DataGrid
     public enum GridViewMode
     {
         Default,
+        CrossElement = Default,
         ListView,
 
         /// <summary>
@@ -50,8 +51,7 @@ namespace Microsoft.WinControls.Default.DataGrid
         CrossColumnsView = ListView,
         CrossView = ListView,
         CrossYX = ListView,
-        Crose = ListView,
-        CrossElement = Default
+        Crose = ListView
     }
 
     #endregion
@@ -64,6 +64,8 @@ namespace Microsoft.WinControls.Default.DataGrid
     public enum CellDisableMode
     {
         Default,
+        Normal = Default,
+        DisplayNullValue = Default,
 
         /// <summary>
         /// 遮罩圆钝
@@ -93,9 +95,7 @@ namespace Microsoft.WinControls.Default.DataGrid
         /// <summary>
         /// 右半格划线（Line 的另一名称）
         /// </summary>
-        RightHalfCross = Line,
-        DisplayNullValue = Default,
-        Normal = Default
+        RightHalfCross = Line
     }
 
     #endregion

@@ -119,12 +119,15 @@ namespace Microsoft.WinControls.Default.ListView
         /// edge, corner or centre.
         /// </summary>
         Float_Left,
+        Null = Float_Left,
         Top,
+        TopBorder = Top,
         Top_Left,
         Top_Center,
         Top_Right,
         Center,
         Bottom,
+        BottomBorder = Bottom,
         Bottom_Left,
         Bottom_Center,
         Bottom_Right,
@@ -162,9 +165,6 @@ namespace Microsoft.WinControls.Default.ListView
         FillItem = Center,
         Down = Bottom,
         Default = Float_Left,
-        TopBorder = Top,
-        BottomBorder = Bottom,
-        Null = Float_Left,
     }
 
     #region 文本对齐方式

@@ -14,6 +14,7 @@ namespace Microsoft.WinControls.Default.SelectControl
         /// 静态
         /// </summary>
         Static,
+        WhenFocus = Static,
 
         /// <summary>
         /// 随搜索条件动态放置
@@ -30,8 +31,7 @@ namespace Microsoft.WinControls.Default.SelectControl
         /// </summary>
         KeyAndClick = Dynamic,
         Manual = None,
-        Invisible = None,
-        WhenFocus = Static
+        Invisible = None
     }
 
     /// <summary>

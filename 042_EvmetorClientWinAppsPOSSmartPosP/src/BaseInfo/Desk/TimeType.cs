@@ -6,6 +6,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
     public enum TimeType
     {
         All = -99,
+        即将到期 = All,
         Morn = 0,
         After = 1,
         AfterTea = 2,
@@ -13,6 +14,5 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
         LateNight = 4,
         Default = All,
         全部 = All,
-        即将到期 = All,
     }
 }
