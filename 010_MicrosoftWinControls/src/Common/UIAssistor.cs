@@ -511,6 +511,9 @@ namespace Microsoft.WinControls.Common
 
                     // Retrieve the event key field
                     FieldInfo fieldInfo = _eventType.GetField(_eventName, BindingFlags.IgnoreCase | BindingFlags.Public | BindingFlags.Static | BindingFlags.NonPublic);
+                    // Mono names the key fields the other way round ("ClickEvent" for "EventClick").
+                    if (fieldInfo == null && _eventName.StartsWith("Event"))
+                        fieldInfo = _eventType.GetField(_eventName.Substring(5) + "Event", BindingFlags.IgnoreCase | BindingFlags.Public | BindingFlags.Static | BindingFlags.NonPublic);
                     if (fieldInfo == null)
                         return null;
 
