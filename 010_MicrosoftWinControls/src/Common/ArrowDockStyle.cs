@@ -13,6 +13,7 @@ namespace Microsoft.WinControls.Common
         /// 箭头向上
         /// </summary>
         Top,
+        TopLeft = Top,
         /// <summary>
         /// 箭头向下
         /// </summary>

@@ -10,6 +10,7 @@ namespace Microsoft.WinControls.Default.DataGrid
     public enum GridViewMode
     {
         Default,
+        CrossElement = Default,
         ListView,
 
         /// <summary>
@@ -64,6 +65,8 @@ namespace Microsoft.WinControls.Default.DataGrid
     public enum CellDisableMode
     {
         Default,
+        Normal = Default,
+        DisplayNullValue = Default,
 
         /// <summary>
         /// 遮罩圆钝

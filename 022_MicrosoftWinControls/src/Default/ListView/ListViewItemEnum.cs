@@ -119,12 +119,15 @@ namespace Microsoft.WinControls.Default.ListView
         /// edge, corner or centre.
         /// </summary>
         Float_Left,
+        Null = Float_Left,
         Top,
+        TopBorder = Top,
         Top_Left,
         Top_Center,
         Top_Right,
         Center,
         Bottom,
+        BottomBorder = Bottom,
         Bottom_Left,
         Bottom_Center,
         Bottom_Right,

@@ -6,6 +6,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk
     public enum TimeType
     {
         All = -99,
+        即将到期 = All,
         Morn = 0,
         After = 1,
         AfterTea = 2,
