@@ -20,5 +20,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         DiningOut = 6,
         OneDishOneBill = OneItemOneBill,
         OneBillManyDish = OneTableOneBill,
+        Order = OneTableOneBill,
     }
 }

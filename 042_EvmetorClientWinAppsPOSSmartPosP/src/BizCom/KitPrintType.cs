@@ -106,5 +106,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         NULL = None,
         TUI_CAI = Cancel,
         称重通知 = WctWeightNotice,
+        CheckAndAdd = Order,
+        UnfinishedOrder = Order,
     }
 }

@@ -40,6 +40,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         KitWeightConfirmed = 32,
         ServePrinted = 33,
         KitNoProcess = 34,
+        Accepted = KitNoProcess,
         TasteOrdered = 35,
         ItemStatusSended = 36,
         ItemStatusNoBack = 37,

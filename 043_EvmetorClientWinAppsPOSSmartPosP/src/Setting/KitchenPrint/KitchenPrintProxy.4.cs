@@ -213,6 +213,23 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint
 
             #endregion
         }
+        /// <summary>
+        /// 厨打更多设置保存到当前模板（PrintTemplateId，未设时为默认模板 0）
+        /// </summary>
+        public void SaveBillBaseMore()
+        {
+            SaveBillBaseMore(m_printTemplateId >= 0 ? m_printTemplateId : 0);
+        }
+
+        /// <summary>
+        /// 厨打设置页的保存：开关和各项由属性即时保存，这里保存只在内存中的厨打更多设置，再重读缓存
+        /// </summary>
+        public void SaveAll()
+        {
+            SaveBillBaseMore();
+            GetAll();
+        }
+
         public void SaveBillBaseMore(int index)
         {
             // The mask is built from the same flags the loader reads, so a save followed by a load

@@ -7,7 +7,8 @@ using Evmetor.Client.WinApps.POS.SysBase.Com;
 using System.Collections.Generic;
 using Microsoft.Common.ShareModel;
 using System.Linq.Expressions;
-using Microsoft.WinFormDefault.Balance.Keyin;
+using Microsoft.WinControls.Default;
+using KeyBoard = Microsoft.WinControls.Default.KeyBoard;
 using System.Runtime.Remoting.Messaging;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
@@ -185,11 +186,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                 // printer fields.
                 switch (KitchenPrintSchemes.KitPrinterType)
                 {
-                    case PrinterTypeEnum.WiFi:
+                    case PrinterTypeEnum.TCP:
                         kitchenPrintSetting.mtbIp.Text = KitchenPrintSchemes.KitPrinterIP;
                         kitchenPrintSetting.cmbPricingScalePort.comboBox.Text = KitchenPrintSchemes.KitPrinterPort;
                         break;
-                    case PrinterTypeEnum.Win:
+                    case PrinterTypeEnum.WIN:
                     default:
                         kitchenPrintSetting.cmbReceiptPrintName.comboBox.Text = KitchenPrintSchemes.KitPrinter;
                         kitchenPrintSetting.WinPrintType.comboBox.Text = KitchenPrintSchemes.KitPrintWinPrintModelValue;
@@ -197,11 +198,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                 }
                 switch (KitchenPrintSchemes.ManufPrinterType)
                 {
-                    case PrinterTypeEnum.WiFi:
+                    case PrinterTypeEnum.TCP:
                         manufacturePrintSetting.mtbIp.Text = KitchenPrintSchemes.ManufPrinterIP;
                         manufacturePrintSetting.cmbPricingScalePort.comboBox.Text = KitchenPrintSchemes.ManufPrinterPort;
                         break;
-                    case PrinterTypeEnum.Win:
+                    case PrinterTypeEnum.WIN:
                     default:
                         manufacturePrintSetting.cmbReceiptPrintName.comboBox.Text = KitchenPrintSchemes.ManufPrinter;
                         manufacturePrintSetting.WinPrintType.comboBox.Text = KitchenPrintSchemes.ManufWinPrintModelValue;
@@ -253,11 +254,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                 //厨打
                 switch (kitPrintSchemesData.KitPrinterType)
                 {
-                    case PrinterTypeEnum.WiFi:
+                    case PrinterTypeEnum.TCP:
                         kitchenPrintSetting.mtbIp.Text = kitPrintSchemesData.KitPrinterIP;
                         kitchenPrintSetting.cmbPricingScalePort.comboBox.Text = kitPrintSchemesData.KitPrinterPort;
                         break;
-                    case PrinterTypeEnum.Win:
+                    case PrinterTypeEnum.WIN:
                     default:
                         kitchenPrintSetting.cmbReceiptPrintName.comboBox.Text = kitPrintSchemesData.KitPrinter;
                         kitchenPrintSetting.WinPrintType.comboBox.Text = kitPrintSchemesData.KitPrintWinPrintModelValue;
@@ -266,11 +267,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                 //出品
                 switch (kitPrintSchemesData.ManufPrinterType)
                 {
-                    case PrinterTypeEnum.WiFi:
+                    case PrinterTypeEnum.TCP:
                         manufacturePrintSetting.mtbIp.Text = kitPrintSchemesData.ManufPrinterIP;
                         manufacturePrintSetting.cmbPricingScalePort.comboBox.Text = kitPrintSchemesData.ManufPrinterPort;
                         break;
-                    case PrinterTypeEnum.Win:
+                    case PrinterTypeEnum.WIN:
                     default:
                         manufacturePrintSetting.cmbReceiptPrintName.comboBox.Text = kitPrintSchemesData.ManufPrinter;
                         manufacturePrintSetting.WinPrintType.comboBox.Text = kitPrintSchemesData.ManufWinPrintModelValue;
@@ -301,7 +302,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             }
             if (kitchenPrintSetting.swReceiptOpen.Checked)
             {
-                if (kitchenPrintSetting.printerType == PrinterTypeEnum.WiFi)
+                if (kitchenPrintSetting.printerType == PrinterTypeEnum.TCP)
                 {
                     if (string.IsNullOrEmpty(kitchenPrintSetting.mtbIp.Text))
                     {
@@ -326,7 +327,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                         return false;
                     }
                 }
-                if (kitchenPrintSetting.printerType == PrinterTypeEnum.Win)
+                if (kitchenPrintSetting.printerType == PrinterTypeEnum.WIN)
                 {
                     if (string.IsNullOrEmpty(kitchenPrintSetting.cmbReceiptPrintName.comboBox.Text))
                     {
@@ -338,7 +339,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             }
             if (manufacturePrintSetting.swReceiptOpen.Checked)
             {
-                if (manufacturePrintSetting.printerType == PrinterTypeEnum.WiFi)
+                if (manufacturePrintSetting.printerType == PrinterTypeEnum.TCP)
                 {
                     if (string.IsNullOrEmpty(manufacturePrintSetting.mtbIp.Text))
                     {
@@ -362,7 +363,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                         return false;
                     }
                 }
-                if (manufacturePrintSetting.printerType == PrinterTypeEnum.Win)
+                if (manufacturePrintSetting.printerType == PrinterTypeEnum.WIN)
                 {
                     if (string.IsNullOrEmpty(manufacturePrintSetting.cmbReceiptPrintName.comboBox.Text))
                     {
@@ -387,7 +388,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
 
             if (frmSet_KitchenPrintSetting.swReceiptOpen.Checked)
             {
-                if (frmSet_KitchenPrintSetting.printerType == PrinterTypeEnum.WiFi)
+                if (frmSet_KitchenPrintSetting.printerType == PrinterTypeEnum.TCP)
                 {
                     if (string.IsNullOrEmpty(frmSet_KitchenPrintSetting.mtbIp.Text))
                     {
@@ -411,7 +412,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                         return false;
                     }
                 }
-                if (frmSet_KitchenPrintSetting.printerType == PrinterTypeEnum.Win)
+                if (frmSet_KitchenPrintSetting.printerType == PrinterTypeEnum.WIN)
                 {
                     if (string.IsNullOrEmpty(frmSet_KitchenPrintSetting.cmbReceiptPrintName.comboBox.Text))
                     {
@@ -423,7 +424,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             }
             if (frmSet_ManufacturePrintSetting.swReceiptOpen.Checked)
             {
-                if (frmSet_ManufacturePrintSetting.printerType == PrinterTypeEnum.WiFi)
+                if (frmSet_ManufacturePrintSetting.printerType == PrinterTypeEnum.TCP)
                 {
                     if (string.IsNullOrEmpty(frmSet_ManufacturePrintSetting.mtbIp.Text))
                     {
@@ -447,7 +448,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                         return false;
                     }
                 }
-                if (frmSet_ManufacturePrintSetting.printerType == PrinterTypeEnum.Win)
+                if (frmSet_ManufacturePrintSetting.printerType == PrinterTypeEnum.WIN)
                 {
                     if (string.IsNullOrEmpty(frmSet_ManufacturePrintSetting.cmbReceiptPrintName.comboBox.Text))
                     {
@@ -520,12 +521,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                 // Only the fields for the chosen printer type are written; the other type's
                 // address, port or printer name keep their old values, so switching back later
                 // restores them.
-                if (kitchenPrintSetting.printerType == PrinterTypeEnum.WiFi)
+                if (kitchenPrintSetting.printerType == PrinterTypeEnum.TCP)
                 {
                     data.KitPrinterIP = kitchenPrintSetting.mtbIp.Text;
                     data.KitPrinterPort = kitchenPrintSetting.cmbPricingScalePort.comboBox.Text;
                 }
-                else if (kitchenPrintSetting.printerType == PrinterTypeEnum.Win)
+                else if (kitchenPrintSetting.printerType == PrinterTypeEnum.WIN)
                 {
                     data.KitPrintWinPrintModel = kitchenPrintSetting.GetWinPrintTypeValue(kitchenPrintSetting.WinPrintType.comboBox.Text.Trim());
                     data.KitPrinter = kitchenPrintSetting.cmbReceiptPrintName.comboBox.Text;
@@ -542,12 +543,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                 //新增单据类型
                 data.ManufBillType = GetComboBoxBillType(manufacturePrintSetting.cmbPrintBillType) ?? data.ManufBillType;
 
-                if (manufacturePrintSetting.printerType == PrinterTypeEnum.WiFi)
+                if (manufacturePrintSetting.printerType == PrinterTypeEnum.TCP)
                 {
                     data.ManufPrinterIP = manufacturePrintSetting.mtbIp.Text;
                     data.ManufPrinterPort = manufacturePrintSetting.cmbPricingScalePort.comboBox.Text;
                 }
-                else if (manufacturePrintSetting.printerType == PrinterTypeEnum.Win)
+                else if (manufacturePrintSetting.printerType == PrinterTypeEnum.WIN)
                 {
                     data.ManufWinPrintModel = manufacturePrintSetting.GetWinPrintTypeValue(manufacturePrintSetting.WinPrintType.comboBox.Text.Trim());
                     data.ManufPrinter = manufacturePrintSetting.cmbReceiptPrintName.comboBox.Text;
@@ -597,12 +598,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                 //新增单据类型
                 data.KitPrintBillType = GetComboBoxBillType(frmSet_KitchenPrintSetting.cmbPrintBillType) ?? data.KitPrintBillType;
 
-                if (frmSet_KitchenPrintSetting.printerType == PrinterTypeEnum.WiFi)
+                if (frmSet_KitchenPrintSetting.printerType == PrinterTypeEnum.TCP)
                 {
                     data.KitPrinterIP = frmSet_KitchenPrintSetting.mtbIp.Text;
                     data.KitPrinterPort = frmSet_KitchenPrintSetting.cmbPricingScalePort.comboBox.Text;
                 }
-                else if (frmSet_KitchenPrintSetting.printerType == PrinterTypeEnum.Win)
+                else if (frmSet_KitchenPrintSetting.printerType == PrinterTypeEnum.WIN)
                 {
                     data.KitPrintWinPrintModel = frmSet_KitchenPrintSetting.GetWinPrintTypeValue(frmSet_KitchenPrintSetting.WinPrintType.comboBox.Text.Trim());
                     data.KitPrinter = frmSet_KitchenPrintSetting.cmbReceiptPrintName.comboBox.Text;
@@ -618,12 +619,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
                 //新增单据类型
                 data.ManufBillType = GetComboBoxBillType(frmSet_ManufacturePrintSetting.cmbPrintBillType) ?? data.ManufBillType;
 
-                if (frmSet_ManufacturePrintSetting.printerType == PrinterTypeEnum.WiFi)
+                if (frmSet_ManufacturePrintSetting.printerType == PrinterTypeEnum.TCP)
                 {
                     data.ManufPrinterIP = frmSet_ManufacturePrintSetting.mtbIp.Text;
                     data.ManufPrinterPort = frmSet_ManufacturePrintSetting.cmbPricingScalePort.comboBox.Text;
                 }
-                else if (frmSet_ManufacturePrintSetting.printerType == PrinterTypeEnum.Win)
+                else if (frmSet_ManufacturePrintSetting.printerType == PrinterTypeEnum.WIN)
                 {
                     data.ManufWinPrintModel = frmSet_ManufacturePrintSetting.GetWinPrintTypeValue(frmSet_ManufacturePrintSetting.WinPrintType.comboBox.Text.Trim());
                     data.ManufPrinter = frmSet_ManufacturePrintSetting.cmbReceiptPrintName.comboBox.Text;

@@ -17,7 +17,6 @@ using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrintNew.Detail;
-using static Evmetor.Client.WinApps.POS.SysBase.Com.Modules.Pop.SalePlanAdoptPop;
 using System.Linq;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew;
 using Evmetor.Client.WinApps.POS.SmartLog;

@@ -9,6 +9,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrint;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.PrintPreView;
+using PrintPreView = Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrintNew.Detail.Child.LeftArea.PrintPreView;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrint.Detail
 {
@@ -119,7 +120,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             this.bannerLeft = new Microsoft.WinControls.Default.PanelEx();
             this.gbPreShow = new System.Windows.Forms.GroupBox();
             this.btnPrintTest = new Microsoft.WinControls.Default.Buttons.ButtonEx();
-            this.pvPreView = new Evmetor.Client.WinApps.POS.SysBase.SysCtrls.PrintPreView.PrintPreView();
+            this.pvPreView = new PrintPreView();
             this.tabDetailSet = new Microsoft.WinControls.Default.TabHeader.TabHeaderBar();
             this.tabtailSet = new Microsoft.WinControls.Default.TabHeader.TabHeaderBar();
             this.panel1 = new System.Windows.Forms.Panel();
