@@ -264,6 +264,7 @@ namespace Microsoft.WinControls.Default
         DefaultMenuStyle = Radius,
         DefaultMainArea = Radius,
         Combin = FixedSingle,
+        Rect = FixedSingle,
     }
 
     /// <summary>

@@ -8,6 +8,7 @@ namespace Microsoft.WinControls.Common
         Top,
         Bottom,
         /// <summary>靠下（Bottom 的另一名称）</summary>
-        AroundBottom = Bottom
+        AroundBottom = Bottom,
+        OutBottom = Bottom
     }
 }

@@ -163,6 +163,7 @@ namespace Microsoft.WinControls.Default.ListView
         LeftCenter = Middle_Left,
         CenterNone = Center,
         FillItem = Center,
+        Middle = Center,
         Down = Bottom,
         Default = Float_Left,
     }

@@ -32,7 +32,8 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
         /// </summary>
         Normal = Flat,
         Default = Flat,
-        ShowTopBorder = Flat
+        ShowTopBorder = Flat,
+        Image = Flat
     }
 
     /// <summary>
@@ -65,7 +66,8 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
         /// </summary>
         Arrow = LargeArrow,
         Image = LargeArrow,
-        Enabled = LargeArrow
+        Enabled = LargeArrow,
+        Single = LargeArrow
     }
 
     /// <summary>
@@ -87,6 +89,7 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
         /// <summary>
         /// 未设样式，按 Arrow 显示
         /// </summary>
-        None
+        None,
+        Image = Arrow
     }
 }

@@ -24,6 +24,7 @@ namespace Microsoft.WinControls.Default.TabHeader
         /// 按项宽（Fixed 的另一名称）
         /// </summary>
         WidthByItem = Fixed,
+        Auto = Fixed,
 
         /// <summary>
         /// 以下为自动分配（Fill 的另一名称）

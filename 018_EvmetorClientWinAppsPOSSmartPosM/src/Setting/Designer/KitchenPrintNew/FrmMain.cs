@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
+using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default;
@@ -179,7 +180,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             gridView.ColumnHeadersDefaultCellStyle.BackColor = Color.WhiteSmoke;
 
             gridView.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
-            gridView.BorderStyle = BorderStyle.FixedSingle; //固定边框
+            gridView.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle; //固定边框
 
             //绘制的单元格不要默认边框线
             gridView.CustomCellBorderVisible = true;
