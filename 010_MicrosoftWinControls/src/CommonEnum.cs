@@ -75,6 +75,7 @@ namespace Microsoft.WinControls
         Shadow = Line_Shadow,
         Bottom = Line_Shadow,
         Double = LineAndSplit,
+        Both = LineAndSplit,
 
     }
 

@@ -77,6 +77,10 @@ namespace Evmetor.Client.WinApps.POS.Common.ICBCMis
 
         [Description("代付")]
         Pay_For_Another = 30,
+
+        签到 = Sign_In,
+        结算打印 = Print_Amount,
+        重印打印 = Reprint,
     }
 
 }

@@ -14,7 +14,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.WineStorage.
         private Microsoft.WinControls.LineSpeator lineTop;
         private System.Windows.Forms.Label lblCaption;
         private Microsoft.WinControls.Default.PanelEx panel1;
-        private Common.BlinkBrowser blinkBrowser1;
+        private Report.Common.BlinkBrowser blinkBrowser1;
 
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -45,7 +45,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.WineStorage.
             this.lblCaption = new System.Windows.Forms.Label();
             this.bannerWork = new System.Windows.Forms.Panel();
             this.panel1 = new Microsoft.WinControls.Default.PanelEx();
-            this.blinkBrowser1 = new Common.BlinkBrowser();
+            this.blinkBrowser1 = new Report.Common.BlinkBrowser();
             this.bannerTop.SuspendLayout();
             this.bannerWork.SuspendLayout();
             this.panel1.SuspendLayout();
