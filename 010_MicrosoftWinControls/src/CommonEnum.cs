@@ -141,6 +141,7 @@ namespace Microsoft.WinControls.Default
         /// 不显示图标
         /// </summary>
         Hide = 2,
+        DoubleArrow = red_small,
     }
 
     /// <summary>
@@ -194,6 +195,7 @@ namespace Microsoft.WinControls.Default
         /// 圆形图标（Icon 的另一名称）
         /// </summary>
         ArrowStyleMoreCricle = Icon,
+        Bold = Solid,
     }
 
     /// <summary>
@@ -266,6 +268,7 @@ namespace Microsoft.WinControls.Default
         DefaultMainArea = Radius,
         Combin = FixedSingle,
         Rect = FixedSingle,
+        TopBottomLeftRight = FixedSingle,
     }
 
     /// <summary>

@@ -307,6 +307,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         UploadingFailed = Fail,
         UnUpload = None,
         LocalUploaded = Uploaded,
+        NotUploaded = None,
     }
 
     /// <summary>

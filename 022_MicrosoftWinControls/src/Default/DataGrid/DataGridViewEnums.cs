@@ -96,7 +96,8 @@ namespace Microsoft.WinControls.Default.DataGrid
         /// <summary>
         /// 右半格划线（Line 的另一名称）
         /// </summary>
-        RightHalfCross = Line
+        RightHalfCross = Line,
+        Cancel = Line,
     }
 
     #endregion

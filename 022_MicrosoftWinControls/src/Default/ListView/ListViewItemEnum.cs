@@ -166,6 +166,7 @@ namespace Microsoft.WinControls.Default.ListView
         Middle = Center,
         Down = Bottom,
         Default = Float_Left,
+        Width40_Right = Middle_Right,
     }
 
     #region 文本对齐方式
@@ -184,7 +185,8 @@ namespace Microsoft.WinControls.Default.ListView
         Right,
 
         /// <summary>居中（Center 的另一名称）</summary>
-        Middle = Center
+        Middle = Center,
+        Width40_Center = Center,
     }
 
     #endregion
@@ -205,7 +207,8 @@ namespace Microsoft.WinControls.Default.ListView
         Bottom,
 
         /// <summary>居中（Middle 的另一名称）</summary>
-        Center = Middle
+        Center = Middle,
+        VerticalCenter = Middle,
     }
 
     #endregion

@@ -32,7 +32,8 @@ namespace Microsoft.WinControls.Default.SelectControl
         KeyAndClick = Dynamic,
         Manual = None,
         Invisible = None,
-        Normal = None
+        Normal = None,
+        ByContent = Dynamic,
     }
 
     /// <summary>
@@ -58,7 +59,8 @@ namespace Microsoft.WinControls.Default.SelectControl
         /// <summary>
         /// 在控件处弹出，下方放不下时在上方（DropdownList 的另一名称）
         /// </summary>
-        Top = DropdownList
+        Top = DropdownList,
+        DownLeft = DropdownList,
     }
 
     /// <summary>

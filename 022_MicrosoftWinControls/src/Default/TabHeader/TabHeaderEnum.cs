@@ -33,6 +33,7 @@ namespace Microsoft.WinControls.Default.TabHeader
         GrowToWholeLine = Fill,
         Balance = Fill,
         AutoWithMaxLimit = Fill,
-        Average = Fill
+        Average = Fill,
+        EqualDivision = Fill,
     }
 }

@@ -6,6 +6,7 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 
 using Microsoft.Common;
+using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default;
 using Microsoft.WinControls.Default.Buttons;
@@ -357,7 +358,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
             datagrid.ColumnHeadersDefaultCellStyle.BackColor = Color.FromArgb(247, 248, 248);
             datagrid.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
 
-            datagrid.BorderStyle = BorderStyle.None;
+            datagrid.BorderStyle = System.Windows.Forms.BorderStyle.None;
             datagrid.CustomCellBorderVisible = true;
             datagrid.IsDrawCellOutBorder = false;
 

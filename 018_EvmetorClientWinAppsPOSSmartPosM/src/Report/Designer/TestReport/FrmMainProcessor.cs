@@ -18,6 +18,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Offline;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
+using FrmMainBean = Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.FrmMainBean;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
 {
@@ -129,7 +130,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
                     //赋值参数
                     SaleOrderQuery query = GetParameters();
                     //优先查远程的数据，如果没有的话，查询离线订单数据再显示
-                    result = this.Proxy.SelectTrade(query, 0, Int32.MaxValue);
+                    result = this.Proxy.SelectTrade(query, 0, Int32.MaxValue, true);
 
                     // If the server query reports an error, the local store is used instead. In
                     // that case res stays null, so nothing is merged and only the local result is
