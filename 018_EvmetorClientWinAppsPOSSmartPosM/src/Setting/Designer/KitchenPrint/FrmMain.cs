@@ -51,6 +51,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             this.RefreshUI();
         }
         void UIBindDate() {
+            // The more settings of the default template, which the more panel shows and SaveAll writes back.
+            _kitchenPrintProxy.GetTemplate(0);
             _isPrint = _kitchenPrintProxy.Enable;
             // Setting chkTotalDish.Checked raises CheckedChanged, which is wired to btn_Click.
             // When the stored value differs from the designer default, the master-POS check and
