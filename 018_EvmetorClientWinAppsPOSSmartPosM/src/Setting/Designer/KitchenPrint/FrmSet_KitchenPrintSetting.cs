@@ -62,7 +62,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             AddRow(_title, swReceiptOpen);
             swReceiptOpen.CheckedChanged += (s, e) => SetControlsEnabled(swReceiptOpen.Checked);
             thcReceiptPrintType = AddTabs("打印方式", "驱动", "网口");
-            thcReceiptPrintType.ItemClick += (s, e) => printerType = ((TabHeaderBar)s).Text == "网口" ? PrinterTypeEnum.TCP : PrinterTypeEnum.WIN;
+            // SetCurrentItem with a text no tab has hands on no tab: nothing is chosen then.
+            thcReceiptPrintType.ItemClick += (s, e) => { if (s is TabHeaderBar bar) printerType = bar.Text == "网口" ? PrinterTypeEnum.TCP : PrinterTypeEnum.WIN; };
             AddRow("打印机", cmbReceiptPrintName);
             foreach (string name in PrinterSettings.InstalledPrinters)
                 cmbReceiptPrintName.comboBox.Items.Add(name);
@@ -72,7 +73,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             AddRow("端口", cmbPricingScalePort);
             cmbPricingScalePort.comboBox.Items.Add("9100");
             thcReceiptPrintSize = AddTabs("纸张", "58mm", "76mm", "80mm");
-            thcReceiptPrintSize.ItemClick += (s, e) => PrintSize = ((TabHeaderBar)s).Text;
+            thcReceiptPrintSize.ItemClick += (s, e) => { if (s is TabHeaderBar bar) PrintSize = bar.Text; };
             AddRow("打印份数", numprinterNoteCount);
             AddRow("单据类型", cmbPrintBillType);
             var billTypes = new List<ComItemData>();
