@@ -9,8 +9,8 @@ namespace Microsoft.WinControls.Common
         Right,
         /// <summary>靠右（Right 的另一名称）</summary>
         AroundRight = Right,
-        ControlLeft = Left,
         /// <summary>与控件居中对齐</summary>
-        Center
+        Center,
+        ControlLeft = Left
     }
 }
