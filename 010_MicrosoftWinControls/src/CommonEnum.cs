@@ -75,6 +75,7 @@ namespace Microsoft.WinControls
         Shadow = Line_Shadow,
         Bottom = Line_Shadow,
         Double = LineAndSplit,
+        Both = LineAndSplit,
 
     }
 
@@ -140,6 +141,7 @@ namespace Microsoft.WinControls.Default
         /// 不显示图标
         /// </summary>
         Hide = 2,
+        DoubleArrow = red_small,
     }
 
     /// <summary>
@@ -193,6 +195,7 @@ namespace Microsoft.WinControls.Default
         /// 圆形图标（Icon 的另一名称）
         /// </summary>
         ArrowStyleMoreCricle = Icon,
+        Bold = Solid,
     }
 
     /// <summary>
@@ -264,6 +267,8 @@ namespace Microsoft.WinControls.Default
         DefaultMenuStyle = Radius,
         DefaultMainArea = Radius,
         Combin = FixedSingle,
+        Rect = FixedSingle,
+        TopBottomLeftRight = FixedSingle,
     }
 
     /// <summary>

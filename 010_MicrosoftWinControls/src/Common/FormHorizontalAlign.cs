@@ -10,6 +10,7 @@ namespace Microsoft.WinControls.Common
         /// <summary>靠右（Right 的另一名称）</summary>
         AroundRight = Right,
         /// <summary>与控件居中对齐</summary>
-        Center
+        Center,
+        ControlLeft = Left
     }
 }

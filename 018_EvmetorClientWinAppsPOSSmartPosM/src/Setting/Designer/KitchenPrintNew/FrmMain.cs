@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
+using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.DataGrid;
 using Microsoft.WinControls.Default;
@@ -17,7 +18,6 @@ using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PrintKitchen;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPrintNew.Detail;
-using static Evmetor.Client.WinApps.POS.SysBase.Com.Modules.Pop.SalePlanAdoptPop;
 using System.Linq;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Setting.KitchenPrintNew;
 using Evmetor.Client.WinApps.POS.SmartLog;
@@ -180,7 +180,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             gridView.ColumnHeadersDefaultCellStyle.BackColor = Color.WhiteSmoke;
 
             gridView.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
-            gridView.BorderStyle = BorderStyle.FixedSingle; //固定边框
+            gridView.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle; //固定边框
 
             //绘制的单元格不要默认边框线
             gridView.CustomCellBorderVisible = true;
