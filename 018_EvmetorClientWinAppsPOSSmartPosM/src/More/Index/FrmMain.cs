@@ -143,7 +143,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Index
 
         private Form GetChildForm(String _name)
         {
-            string filePath = AppTool.GetRunPath() + "\\Evmetor.Client.WinApps.POS.SmartPos.Main.exe";
+            string filePath = AppTool.GetRunPath() + "\\Evmetor.Client.WinApps.POS.SmartPos.exe";
             // For example btnSaveWine gives
             // Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.WineStorage.Home.FrmWineStorage,
             // loaded from the exe in the run path.

@@ -191,7 +191,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Index
             // Every click creates a new page from the SmartPos executable in the run path, found
             // by its full type name. A null result makes ShowChild keep the home screen and show a
             // message.
-            Form form = Assemble.CreateInstance(AppTool.GetRunPath() + "\\Evmetor.Client.WinApps.POS.SmartPos.Main.exe", "Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer." + _name) as Form;
+            Form form = Assemble.CreateInstance(AppTool.GetRunPath() + "\\Evmetor.Client.WinApps.POS.SmartPos.exe", "Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer." + _name) as Form;
             if (form is FrmSet_Other)//支付方式需要操作主页面事件
             {
                 FrmSet_Other f = form as FrmSet_Other;
