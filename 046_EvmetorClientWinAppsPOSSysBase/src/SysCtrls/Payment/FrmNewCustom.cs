@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
 {
     /// <summary>
-    /// 自定义支付：录入支付金额、交易号与备注；有订单时金额不超过未付金额
+    /// 自定义支付：录入支付金额（不超过未付金额）、交易号与备注
     /// </summary>
     public class FrmNewCustom : FrmPayBase
     {
@@ -52,15 +52,12 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
         {
             base.OnLoad(e);
             lblTitle.Text = PayModeCode;
-            if (SaleOrder != null)
-            {
-                txtPayAmount.Text = MaxAmount.ToString("0.##");
-                txtPayAmount.SelectAll();
-            }
+            txtPayAmount.Text = MaxAmount.ToString("0.##");
+            txtPayAmount.SelectAll();
         }
 
         /// <summary>
-        /// 确认支付：金额须大于0；有订单时不超过未付金额
+        /// 确认支付：金额须大于0且不超过未付金额
         /// </summary>
         public void Save()
         {
@@ -70,7 +67,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment
                 lblNote.Text = "提示：请输入正确的支付金额！";
                 return;
             }
-            if (SaleOrder != null && amount > MaxAmount)
+            if (amount > MaxAmount)
             {
                 lblNote.Text = string.Format("提示：支付金额不能大于未付金额[{0}]！", MaxAmount.ToString("0.##"));
                 return;
