@@ -111,9 +111,9 @@ namespace Microsoft.WinControls.Common
         /// <returns>程序运行目录</returns>
         public static string GetRunPath()
         {
-            // Strips the file name at the last backslash, so "C:\App\run.exe" gives "C:\App"
+            // Strips the file name at the last directory separator, so "C:\App\run.exe" gives "C:\App"
             // without a trailing separator.
-            return Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\"));
+            return Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
         }
 
         /// <summary>

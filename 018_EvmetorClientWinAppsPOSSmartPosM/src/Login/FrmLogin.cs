@@ -64,7 +64,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
             else
             {
                 DateTime lastLoginTime = DateTime.MinValue;
-                result = m_loginProxy.OffLineLoginPOS(txtTenantCode.Text.Trim(), txtAccount.Text.Trim(), txtPassword.Text, ref msg, ref lastLoginTime);
+                result = m_loginProxy.OffLineLogin(txtTenantCode.Text.Trim(), txtAccount.Text.Trim(), txtPassword.Text, ref msg, ref lastLoginTime);
             }
 
             if (!result)

@@ -121,7 +121,7 @@ namespace Microsoft.WinControls.Default.DataGrid
 
         #region Tree
 
-        public ListTreeViewConfig TreeConfig { get; set; }
+        public ListTreeViewConfig TreeConfig { get; set; } = new ListTreeViewConfig();
 
         /// <summary>Expand and collapse clicks are ignored.</summary>
         public bool IsIgnoreEc { get; set; }

@@ -422,8 +422,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos
                 form.FormBorderStyle = FormBorderStyle.None;
                 form.StartPosition = FormStartPosition.Manual;
                 form.Dock = DockStyle.Fill;
-                form.Visible = true;
                 this.icc.Controls.Add(form);
+                form.Visible = true;
                 form.BringToFront();
                 // Only the chosen form stays visible, and GetCurrentForm relies on this to find
                 // the active screen.
