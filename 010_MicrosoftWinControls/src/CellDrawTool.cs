@@ -1424,16 +1424,18 @@ namespace Microsoft.WinControls
                     item.ParentColor = GetCellBackColor(_dg, e.RowIndex, e.ColumnIndex, e.CellStyle);
                 }
 
+                // A list-view row binds no object: its items are read as C0..Cn of one row data.
+                object rowData = row.DataBoundItem ?? (_dg.ViewMode == GridViewMode.ListView ? GetListViewRowData(row) : null);
                 RichItemGetContentHandlerConfig config = new RichItemGetContentHandlerConfig();
                 config.Caller = _dg;
-                config.Data = row.DataBoundItem;
+                config.Data = rowData;
                 config.Value = cell.Value;
                 config.Parameters = new object[] { column, cell };
                 // Hot areas from the rich label are offset by the space and padding so they line
                 // up with the cell's own coordinates.
                 config.HotAreaOffsetX = viewParas.Space + cellPadding.Left;
                 config.HotAreaOffsetY = viewParas.Space + cellPadding.Top;
-                RichItemsDrawResult result = RichItemTool.DrawRichLabel(g, layout, column.Items, row.DataBoundItem, config, isCurrentCell);
+                RichItemsDrawResult result = RichItemTool.DrawRichLabel(g, layout, column.Items, rowData, config, isCurrentCell);
                 int offsetY = result.OffsetY;
                 DataGridViewCellExtension.SetHotAreas(cell, result.HotAreas);
 
@@ -1653,5 +1655,18 @@ namespace Microsoft.WinControls
             }
         }
         #endregion
+
+        /// <summary>
+        /// The row's items as one GridListViewItemData, cell i as Ci.
+        /// </summary>
+        private static GridListViewItemData GetListViewRowData(DataGridViewRow _row)
+        {
+            GridListViewItemData data = new GridListViewItemData();
+            foreach (DataGridViewCell cell in _row.Cells)
+            {
+                Entity.SetProperty(data, "C" + cell.ColumnIndex, cell.Value);
+            }
+            return data;
+        }
     }
 }
