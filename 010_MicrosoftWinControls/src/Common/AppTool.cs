@@ -111,9 +111,9 @@ namespace Microsoft.WinControls.Common
         /// <returns>程序运行目录</returns>
         public static string GetRunPath()
         {
-            // Strips the file name, so "C:\App\run.exe" gives "C:\App" (and "/app/run.exe" "/app")
+            // Strips the file name at the last directory separator, so "C:\App\run.exe" gives "C:\App"
             // without a trailing separator.
-            return System.IO.Path.GetDirectoryName(Application.ExecutablePath);
+            return Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
         }
 
         /// <summary>
