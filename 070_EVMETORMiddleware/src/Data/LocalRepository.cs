@@ -20,9 +20,9 @@ namespace EVMETOR.Middleware.Data
         #region|构造函数|
         public LocalRepository(string dbFile, string password)
         {
-            // ClientType "0" or empty selects the local SQLite file; any other value selects the
-            // PostgreSQL connection string from GlobalConfig.
-            if (GlobalConfig.Current.ClientType == "0" || string.IsNullOrEmpty(GlobalConfig.Current.ClientType))
+            // ClientType "0" selects the local SQLite file, as ClientConfig.IsSqlite reads it; any
+            // other value, unset included, selects the PostgreSQL connection string from GlobalConfig.
+            if (GlobalConfig.Current.ClientType == "0")
             {
                 if (string.IsNullOrWhiteSpace(dbFile))
                 {
