@@ -137,9 +137,10 @@ namespace SqlServerStandIn
             return scope.ReturnValue ?? scope.LastValue;
         }
 
+        /// <summary>SQL Server ignores trailing blanks when it compares names ("pr_x " is pr_x).</summary>
         private string RoutineFile(string name)
         {
-            return Path.Combine(dataDirectory, Database, name.Split('.').Last().Trim('[', ']') + ".sql");
+            return Path.Combine(dataDirectory, Database, name.TrimEnd().Split('.').Last().Trim('[', ']') + ".sql");
         }
 
         /// <summary>create/alter procedure|function: the routine is kept as its file (header, "as", body).</summary>
