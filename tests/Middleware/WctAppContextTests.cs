@@ -46,7 +46,7 @@ namespace Enterprise.Tests.Middleware
             }
         }
 
-        private static void ResetServiceContainer()
+        internal static void ResetServiceContainer()
         {
             typeof(ClientServiceContainer).GetField("container", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }

@@ -126,7 +126,8 @@ namespace JalviNo.Dinner.WCT3.ClientService.ServiceContainer
                 MethodInfo method = null;
                 try
                 {
-                    method = service.GetType().GetMethod(methodName);
+                    // the contract's method: a service may also hold other forms of the same name
+                    method = Assembly.Load(middlewareAssembly).GetType(interfaceName).GetMethod(methodName);
                 }
                 catch (Exception ex)
                 {

@@ -60,6 +60,11 @@ namespace JalviNo.Dinner.WCT3.Client
                 ClientContext.Current.UserPaltformProductCode = "WCT3DC";
                 ClientContext.Current.WebSocketUrl = "http://203.0.113.10:8089/";
             }
+            // The host's appSettings may name the cloud's address, as the KZ helper's Bootup reads it.
+            if (ConfigurationManager.AppSettings["APIUrl"] != null)
+            {
+                ClientContext.Current.APIUrl = ConfigurationManager.AppSettings["APIUrl"];
+            }
 
 
             SetProduct(ProductCode.食通天8);

@@ -1,0 +1,151 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using EVMETOR.Client.Common;
+using EVMETOR.Middleware;
+using EVMETOR.Middleware.Data;
+using EVMETOR.PGSQLServer;
+using EVMETOR.PGSwitch.Preparation;
+using EVMETOR.WCTServiceExtensions;
+using Enterprise.Tests.Middleware;
+using JALVINO.Client;
+using JalviNo.Dinner.SocketMiddleware;
+using JalviNo.Dinner.SocketMiddleware.Model;
+using JalviNo.Dinner.WCT3.ClientService;
+using JalviNo.Dinner.WCT3.ClientService.ServiceContainer;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare;
+using JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility;
+using Newtonsoft.Json.Linq;
+using WCT3CloudStandIn;
+using SocketServer = WCT3CloudStandIn.SocketServer;
+using Xunit;
+
+namespace Enterprise.Tests.Ordering
+{
+    /// <summary>The helper against the WCT3 cloud stand-in and its socket server.</summary>
+    [Collection("WCT3 helper context")]
+    public class WctCloudTests : IClassFixture<BranchDatabaseFixture>
+    {
+        private readonly BranchDatabaseFixture fixture;
+
+        public WctCloudTests(BranchDatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        internal static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        // The helper's sign-in (APIUtil, as its login dialog and Bootup call it): a given account is
+        // signed in with its shop, an unknown one refused; then the token check and the socket
+        // server list that the main window connects to.
+        [Fact]
+        public void HelperSignsInToTheCloudAndGetsItsSocketServer()
+        {
+            string accounts = Path.GetTempFileName();
+            File.WriteAllText(accounts, "[{\"PhoneNo\":\"13800000000\",\"PassWord\":\"123456\",\"UserName\":\"店长\",\"Shopid\":\"1001\",\"ProductType\":\"0\"}]");
+            string savedUrl = ClientContext.Current.APIUrl;
+            using (var socket = new SocketServer(0))
+            using (var cloud = new CloudServer(FreePort(), accounts, socket))
+            {
+                socket.Start();
+                cloud.Start();
+                ClientContext.Current.APIUrl = "http://127.0.0.1:" + cloud.Port + "/";
+                ResetApiUtil();
+                try
+                {
+                    APIResult<EvmetorMember> signedIn = APIUtil.Instance.UserLogin("13800000000", "123456");
+                    Assert.True(signedIn.State, signedIn.Msg);
+                    Assert.Equal("1001", signedIn.Data.Shopid);
+
+                    APIResult<EvmetorMember> refused = APIUtil.Instance.UserLogin("13900000000", "123456");
+                    Assert.False(refused.State);
+                    Assert.Equal((int)EnumCode.用户手机号不存在, refused.Code);
+                    Assert.False(APIUtil.Instance.UserLogin("13800000000", "654321").State);
+
+                    JalviNoContext.Permission = new AuthorizationPermisson { uid = "13800000000", pwd = "123456", permission = "2" };
+                    Assert.True(APIUtil.Instance.CheckToken());
+                    var servers = APIUtil.Instance.GetServers();
+                    Assert.Equal(socket.Port, servers.Data[0].port);
+                }
+                finally
+                {
+                    ClientContext.Current.APIUrl = savedUrl;
+                    ResetApiUtil();
+                    File.Delete(accounts);
+                }
+            }
+        }
+
+        // An order pushed through the cloud's socket server to the helper started by the till
+        // (WCT3AppContext: 079's services in 091's container): a scan order on table A1 opens the
+        // table on a new bill in the branch database, and the table's state read back names it.
+        [Fact]
+        public void OrderPushedThroughTheSocketServerOpensTheTableOnTheBranchDatabase()
+        {
+            PgConfig.Current.PGSQLConnectionStrings = fixture.ConnectionString;
+            GlobalConfig.Current.PGSQLConnectionStrings = fixture.ConnectionString;
+            new DatabaseInitTask().CreateItemTablesForPG();
+            GlobalConfig.Current.ClientType = "1";
+            ClientConfig.Current.ClientType = "1";
+            ConfigureModelMapping.Configure();
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                // the booking tables the scan order checks (no schema in the tree creates them)
+                db.Execute(@"create table if not exists selrofen_bt_table_reservation (int_id serial primary key, ch_bookingperson varchar(30), ch_appointmentphone varchar(20),
+                    ch_bustype varchar(2), ch_time timestamp, ch_state char(1), ch_reservationnum varchar(6), ch_limit int, ch_remark varchar(100))");
+                db.Execute(@"create table if not exists selrofen_bt_table_reservationdetail (int_id serial primary key, ch_reservationid int, ch_tableno varchar(4),
+                    ch_state char(1), dt_canceltime timestamp, ch_billno varchar(15))");
+                db.Execute("delete from selrofen_bt_table");
+                db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_typeno, ch_stopflag) values ('A1', 'N', 0, '大厅1', '01', 'N')");
+                db.Execute("delete from selrofen_sys_parameter where vch_parameter in ('wct_shopmode', 'wct_paymode')");
+                db.Execute("insert into selrofen_sys_parameter (vch_parameter, vch_value) values ('wct_shopmode', '1'), ('wct_paymode', '0')");
+            }
+            WctAppContextTests.ResetServiceContainer();
+            const string sign = "1001_0101";
+            using (var socket = new SocketServer(0))
+            {
+                socket.Start();
+                ClientSocketManager helper = null;
+                try
+                {
+                    // the till's operator logged in
+                    EVMETOR.Core.Singleton<EVMETOR.Middleware.Models.Sys.OperatorModel>.Instance = new EVMETOR.Middleware.Models.Sys.OperatorModel { VchOperID = "0001" };
+                    WCT3AppContext.InitConfigValue();
+                    helper = new ClientSocketManager("127.0.0.1", socket.Port, sign, ClientServiceContainer.Instance);
+                    helper.Connect();
+                    Assert.True(socket.WaitOnline(sign, 15000));
+
+                    var bill = JObject.Parse(socket.Call(sign, "[\"JalviNo.Dinner.SocketMiddleware.Interface.IOrderClientService\",\"GetBillNo\",\"A1\",\"1\"]"));
+                    Assert.True(bill.Value<bool>("State"), bill.ToString());
+                    string billno = bill.Value<string>("Data");
+
+                    var state = JObject.Parse(socket.Call(sign, "[\"JalviNo.Dinner.SocketMiddleware.Interface.IOrderClientService\",\"GetTableState\",\"A1\"]"));
+                    Assert.True(state["Data"].Value<bool>("opened"), state.ToString());
+                    Assert.Equal(billno, state["Data"].Value<string>("billno"));
+                }
+                finally
+                {
+                    helper?.Close();
+                    EVMETOR.Core.Singleton<EVMETOR.Middleware.Models.Sys.OperatorModel>.Instance = null;
+                    ClientServiceContainer.ServiceAssembly = null;
+                    ClientContext.Current.UseOutService = false;
+                    WctAppContextTests.ResetServiceContainer();
+                }
+            }
+        }
+
+        private static void ResetApiUtil()
+        {
+            typeof(APIUtil).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+    }
+}
