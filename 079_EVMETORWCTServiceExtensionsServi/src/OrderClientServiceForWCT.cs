@@ -272,6 +272,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                                     }
                                     return new APIResult { State = false, Msg = msg };
                                 }
+                                // the table is opened on a bill number of its own: the order goes on that bill
+                                billno = table.Billno;
                             }
                         }
                     }

@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -36,6 +37,15 @@ namespace WCT3.PBWebBrowser
             {
                 Content.baseUrl = "http://prod.example/";
                 Content.websocketurl = "http://203.0.113.10:8089/";
+            }
+            // The host's appSettings may name the cloud's addresses.
+            if (ConfigurationManager.AppSettings["WCT3BaseUrl"] != null)
+            {
+                Content.baseUrl = ConfigurationManager.AppSettings["WCT3BaseUrl"];
+            }
+            if (ConfigurationManager.AppSettings["WCT3WebSocketUrl"] != null)
+            {
+                Content.websocketurl = ConfigurationManager.AppSettings["WCT3WebSocketUrl"];
             }
             // ShowDialog returns after the window closes but may leave it undisposed, so it is
             // only recreated once disposed.

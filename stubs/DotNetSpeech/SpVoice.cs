@@ -1,6 +1,7 @@
 // Stand-in for the SAPI speech COM interop (DotNetSpeech): speech output is a device that is not
-// rebuilt here. It offers one voice and takes text to speak without producing sound; the last
+// rebuilt here. It offers one voice and writes the text it speaks to the console; the last
 // spoken text and rate stay readable on the object.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -65,6 +66,7 @@ namespace DotNetSpeech
         public int Speak(string text, SpeechVoiceSpeakFlags flags)
         {
             LastSpoken = text;
+            Console.WriteLine(text);
             return 0;
         }
 

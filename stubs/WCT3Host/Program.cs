@@ -3,12 +3,16 @@
 // Bootup.Init, SetProduct(WctPos)), StartBus (helper mode "2") and, from its menu, ShowMain; on
 // closing StopBus. With no argument this host does those steps. Given a helper mode it does the
 // same steps on the helper's own services on SQL Server (091) instead. It shows the helper's window
-// and closes the helper when the window is closed.
+// and closes the helper when the window is closed. Given "kz" it starts the KZ helper (085) through
+// the till's KZ plug-in (069's KZAppContext: InitConfigValue, the KZ shop code, StartBus, ShowMain,
+// StopBus) instead.
 //   WCT3Host.exe [helper mode on 091: 1 head office, 2 branch, 3 single shop]
+//   WCT3Host.exe kz [KZ shop code]
 using System;
 using System.Windows.Forms;
 using JalviNo.Dinner.WCT3.Client;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
+using EVMETOR.KZService;
 using EVMETOR.WCTServiceExtensions;
 
 namespace WCT3Host
@@ -18,6 +22,20 @@ namespace WCT3Host
         [STAThread]
         private static void Main(string[] args)
         {
+            if (args.Length > 0 && args[0] == "kz")
+            {
+                KZAppContext.InitConfigValue();
+                if (args.Length > 1)
+                {
+                    KZAppContext.SetkzShopCode(args[1]);
+                }
+                if (KZAppContext.StartBus())
+                {
+                    KZAppContext.ShowMain(null);
+                }
+                KZAppContext.StopBus();
+                return;
+            }
             if (args.Length == 0)
             {
                 WCT3AppContext.InitConfigValue();

@@ -17,7 +17,9 @@ using JalviNo.Dinner.WCT3.ClientService;
 using JalviNo.Dinner.WCT3.ClientService.ServiceContainer;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility;
+using EVMETOR.KZService;
 using Newtonsoft.Json.Linq;
+using KzServiceContainer = JalviNo.Dinner.WCT3.KZClientService.ServiceContainer.ClientServiceContainer;
 using WCT3CloudStandIn;
 using SocketServer = WCT3CloudStandIn.SocketServer;
 using Xunit;
@@ -91,21 +93,9 @@ namespace Enterprise.Tests.Ordering
         [Fact]
         public void OrderPushedThroughTheSocketServerOpensTheTableOnTheBranchDatabase()
         {
-            PgConfig.Current.PGSQLConnectionStrings = fixture.ConnectionString;
-            GlobalConfig.Current.PGSQLConnectionStrings = fixture.ConnectionString;
-            new DatabaseInitTask().CreateItemTablesForPG();
-            GlobalConfig.Current.ClientType = "1";
-            ClientConfig.Current.ClientType = "1";
-            ConfigureModelMapping.Configure();
+            PrepareBranchDatabase("A1");
             using (var db = new PGSqlHelper(fixture.ConnectionString))
             {
-                // the booking tables the scan order checks (no schema in the tree creates them)
-                db.Execute(@"create table if not exists selrofen_bt_table_reservation (int_id serial primary key, ch_bookingperson varchar(30), ch_appointmentphone varchar(20),
-                    ch_bustype varchar(2), ch_time timestamp, ch_state char(1), ch_reservationnum varchar(6), ch_limit int, ch_remark varchar(100))");
-                db.Execute(@"create table if not exists selrofen_bt_table_reservationdetail (int_id serial primary key, ch_reservationid int, ch_tableno varchar(4),
-                    ch_state char(1), dt_canceltime timestamp, ch_billno varchar(15))");
-                db.Execute("delete from selrofen_bt_table");
-                db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_typeno, ch_stopflag) values ('A1', 'N', 0, '大厅1', '01', 'N')");
                 db.Execute("delete from selrofen_sys_parameter where vch_parameter in ('wct_shopmode', 'wct_paymode')");
                 db.Execute("insert into selrofen_sys_parameter (vch_parameter, vch_value) values ('wct_shopmode', '1'), ('wct_paymode', '0')");
             }
@@ -141,6 +131,69 @@ namespace Enterprise.Tests.Ordering
                     WctAppContextTests.ResetServiceContainer();
                 }
             }
+        }
+
+        // The KZ helper started by the till's KZ plug-in (069's KZAppContext: 069's services in 093's
+        // container) takes a call from the cashier plug-in's socket server: the bill number for an
+        // order on table A1, from the branch database's counter of the day.
+        [Fact]
+        public void KzHelperHandlesAnOrderPushedThroughThePluginSocketServer()
+        {
+            PrepareBranchDatabase("A2");
+            ResetKzServiceContainer();
+            const string sign = "KZ01_";
+            using (var socket = new SocketServer(0))
+            {
+                socket.Start();
+                ClientSocketManager helper = null;
+                try
+                {
+                    ClientConfig.Current.SaleMode = "Table"; // the till takes table orders
+                    KZAppContext.InitConfigValue();
+                    KZAppContext.SetkzShopCode("KZ01");
+                    helper = new ClientSocketManager("127.0.0.1", socket.Port, sign, KzServiceContainer.Instance);
+                    helper.Connect();
+                    Assert.True(socket.WaitOnline(sign, 15000));
+
+                    var bill = JObject.Parse(socket.Call(sign, "[\"JalviNo.Dinner.KZSocketMiddleware.Interface.IOrderClientService\",\"GetBillNo\",\"A2\",\"1\",false,\"1\",\"\"]"));
+                    Assert.True(bill.Value<bool>("State"), bill.ToString());
+                    Assert.Contains(DateTime.Now.ToString("yyMMdd"), bill.Value<string>("Data"));
+                }
+                finally
+                {
+                    helper?.Close();
+                    ClientConfig.Current.SaleMode = null;
+                    KzServiceContainer.ServiceAssembly = null;
+                    ClientContext.Current.UseOutService = false;
+                    ResetKzServiceContainer();
+                }
+            }
+        }
+
+        /// <summary>The till's branch database with one free table.</summary>
+        private void PrepareBranchDatabase(string tableno)
+        {
+            PgConfig.Current.PGSQLConnectionStrings = fixture.ConnectionString;
+            GlobalConfig.Current.PGSQLConnectionStrings = fixture.ConnectionString;
+            new DatabaseInitTask().CreateItemTablesForPG();
+            GlobalConfig.Current.ClientType = "1";
+            ClientConfig.Current.ClientType = "1";
+            ConfigureModelMapping.Configure();
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                // the booking tables the table list reads (no schema in the tree creates them)
+                db.Execute(@"create table if not exists selrofen_bt_table_reservation (int_id serial primary key, ch_bookingperson varchar(30), ch_appointmentphone varchar(20),
+                    ch_bustype varchar(2), ch_time timestamp, ch_state char(1), ch_reservationnum varchar(6), ch_limit int, ch_remark varchar(100))");
+                db.Execute(@"create table if not exists selrofen_bt_table_reservationdetail (int_id serial primary key, ch_reservationid int, ch_tableno varchar(4),
+                    ch_state char(1), dt_canceltime timestamp, ch_billno varchar(15))");
+                db.Execute("delete from selrofen_bt_table where ch_tableno = @0", tableno);
+                db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_typeno, ch_stopflag) values (@0, 'N', 0, @0, '01', 'N')", tableno);
+            }
+        }
+
+        private static void ResetKzServiceContainer()
+        {
+            typeof(KzServiceContainer).GetField("container", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         private static void ResetApiUtil()

@@ -760,6 +760,11 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                     db.Execute("alter table selrofen_bt_table add column if not exists ch_stopflag char(1) null default 'N'");
                     // The card bound to a table, which the till's table lists read and its card binding writes.
                     db.Execute("alter table selrofen_bt_table add column if not exists vch_cardid varchar(15) null");
+                    // The table's receipt print projects, banquet type and lock note, which opening a table writes.
+                    db.Execute("alter table selrofen_bt_table add column if not exists ReceiptPrePrintProjectId int null");
+                    db.Execute("alter table selrofen_bt_table add column if not exists ReceiptTotalPrintProjectId int null");
+                    db.Execute("alter table selrofen_bt_table add column if not exists vch_BanquetTypeNo varchar(2) null");
+                    db.Execute("alter table selrofen_bt_table add column if not exists vch_lock_note varchar(200) null");
 
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_u_tmp_togo'");
                     if (recordCount == 0)

@@ -282,7 +282,8 @@ namespace EVMETOR.Client.Common.Business.Pos
                 OperID = orderTableModel.OperID,
                 OperDate = orderTableModel.DtOperdate,
                 Business = "2",
-                Busmode = "1"
+                Busmode = "1",
+                Upflag = "N"
             };
             OrderTempMaster tempMaster = Mapper.Map<OrderTempMaster>(tempMasterModel);
             EntityMapping tempMasterMapping = EntityMappingCollection.Mappings[typeof(OrderTempMaster).FullName];
