@@ -127,7 +127,8 @@ namespace WCT3CloudStandIn
                     return JsonConvert.SerializeObject(refused);
                 }
                 result.State = true;
-                result.Data = member;
+                result.Data = JsonConvert.DeserializeObject<EvmetorMember>(JsonConvert.SerializeObject(member));
+                result.Data.PassWord = null; // the reply names the account, not its password
                 return JsonConvert.SerializeObject(result);
             }
             if (route == "api/account/check")

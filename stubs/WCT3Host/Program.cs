@@ -1,4 +1,6 @@
-// Stand-in for the restaurant till that hosts the WCT3 ordering helper (090). The till starts the
+// Stand-in for the restaurant till that hosts the WCT3 ordering helper (090). As the master till it
+// works on the branch PostgreSQL (ClientType 1), takes table orders and has an operator (0001)
+// logged in. The till starts the
 // helper through WCT3AppContext (079): InitConfigValue (079's services on the branch PostgreSQL,
 // Bootup.Init, SetProduct(WctPos)), StartBus (helper mode "2") and, from its menu, ShowMain; on
 // closing StopBus. With no argument this host does those steps. Given a helper mode it does the
@@ -12,7 +14,11 @@ using System;
 using System.Windows.Forms;
 using JalviNo.Dinner.WCT3.Client;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
+using EVMETOR.Client.Common;
 using EVMETOR.KZService;
+using EVMETOR.Middleware;
+using EVMETOR.Middleware.Data;
+using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.WCTServiceExtensions;
 
 namespace WCT3Host
@@ -22,6 +28,12 @@ namespace WCT3Host
         [STAThread]
         private static void Main(string[] args)
         {
+            // the master till on the branch PostgreSQL, taking table orders, with an operator logged in
+            GlobalConfig.Current.ClientType = "1";
+            ClientConfig.Current.ClientType = "1";
+            ClientConfig.Current.SaleMode = "Table";
+            EVMETOR.Core.Singleton<OperatorModel>.Instance = new OperatorModel { VchOperID = "0001" };
+            ConfigureModelMapping.Configure();
             if (args.Length > 0 && args[0] == "kz")
             {
                 KZAppContext.InitConfigValue();
