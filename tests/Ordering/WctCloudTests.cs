@@ -82,6 +82,9 @@ namespace Enterprise.Tests.Ordering
                 {
                     ClientContext.Current.APIUrl = savedUrl;
                     ResetApiUtil();
+                    JalviNoContext.Permission = null;
+                    typeof(Utils).GetField("_oauthClient", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                    typeof(Utils).GetField("_oauthToken", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                     File.Delete(accounts);
                 }
             }
