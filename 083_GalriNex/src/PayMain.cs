@@ -2,8 +2,10 @@ using AliV2CR;
 using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
 using Jalvino.V2Https;
+using EVMETOR.Renbenor.Util;
+using LibBarCodePay;
+using RenmeTo;
 using ZalreNo;
-using EvmetorWxpayWCF;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -21,7 +23,7 @@ using JalvinoPayModels;
 namespace GalriNex
 { 
 
-    public class PayMain
+    public partial class PayMain
     {
         public PayReturnToProduct Main(ZalreNoInfo payinfo)
         {
@@ -870,8 +872,8 @@ namespace GalriNex
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
 
-                string schema = "https";
-                string _host = "apis.gateway.example";
+                string schema = GParam.ApiSchema;
+                string _host = GParam.ApiMainUrl;
                 string _path = "/zalreno/v2tradeQuery";
                 string httpUrl = schema + "://" + _host + _path;
 
@@ -1043,8 +1045,8 @@ namespace GalriNex
 
 
 
-                string schema = "https";
-                string _host = "apis.gateway.example";
+                string schema = GParam.ApiSchema;
+                string _host = GParam.ApiMainUrl;
                 string _path = "/zalreno/v2tradepay";
                 string httpUrl = schema + "://" + _host + _path;
 
@@ -1253,8 +1255,8 @@ namespace GalriNex
 
                 //v3
                 //调用v3接口
-                string schema = "https";
-                string _host = "apis.gateway.example";
+                string schema = GParam.ApiSchema;
+                string _host = GParam.ApiMainUrl;
                 string _path = "/zalreno/V3TradeClose";
                 string httpUrl = schema + "://" + _host + _path;
 
@@ -1479,8 +1481,8 @@ namespace GalriNex
                     payinfo.out_request_no = ZalreNoUtil.MakeOutTradeNo(payinfo);
                 }
                 rt.out_request_no = payinfo.out_request_no;
-                string schema = "https";
-                string _host = "apis.gateway.example";
+                string schema = GParam.ApiSchema;
+                string _host = GParam.ApiMainUrl;
                 string _path = "/zalreno/v2traderefund";
                 string httpUrl = schema + "://" + _host + _path;
 
@@ -1818,8 +1820,8 @@ namespace GalriNex
 
 
 
-                string schema = "https";
-                string _host = "apis.gateway.example";
+                string schema = GParam.ApiSchema;
+                string _host = GParam.ApiMainUrl;
                 string _path = "/zalreno/V2TradeRefundQuery";
                 string httpUrl = schema + "://" + _host + _path;
                 string str_req = string.Empty;
@@ -1924,8 +1926,8 @@ namespace GalriNex
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
 
-                string schema = "https";
-                string _host = "apis.gateway.example";
+                string schema = GParam.ApiSchema;
+                string _host = GParam.ApiMainUrl;
                 string _path = "/zalreno/WxFaceAuthInfo";
                 string httpUrl = schema + "://" + _host + _path;
                 var param = JsonConvert.SerializeObject(payinfo, j);
@@ -2020,8 +2022,8 @@ namespace GalriNex
 
 
 
-                string schema = "https";
-                string _host = "apis.gateway.example";
+                string schema = GParam.ApiSchema;
+                string _host = GParam.ApiMainUrl;
                 string _path = "/zalreno/V2AuthCodeToOpenId";
                 string httpUrl = schema + "://" + _host + _path;
 
@@ -2085,8 +2087,8 @@ namespace GalriNex
                 DefaultValueHandling = DefaultValueHandling.Ignore
 
             };
-            string schema = "https";
-            string _host = "apis.gateway.example";
+            string schema = GParam.ApiSchema;
+            string _host = GParam.ApiMainUrl;
             string _path = "/zalreno/checkorder";
             string httpUrl = schema + "://" + _host + _path;
 
@@ -2216,8 +2218,8 @@ namespace GalriNex
                 DefaultValueHandling = DefaultValueHandling.Ignore
 
             };
-            string schema = "https";
-            string _host = "apis.gateway.example";
+            string schema = GParam.ApiSchema;
+            string _host = GParam.ApiMainUrl;
             string _path = "/zalreno/V3WxXp";
             string httpUrl = schema + "://" + _host + _path;
 
@@ -2323,8 +2325,8 @@ namespace GalriNex
                 DefaultValueHandling = DefaultValueHandling.Ignore
 
             };
-            string schema = "https";
-            string _host = "apis.gateway.example";
+            string schema = GParam.ApiSchema;
+            string _host = GParam.ApiMainUrl;
             string _path = "/zalreno/V3WxXpSign";
             string httpUrl = schema + "://" + _host + _path;
 
@@ -2429,8 +2431,8 @@ namespace GalriNex
                 DefaultValueHandling = DefaultValueHandling.Ignore
 
             };
-            string schema = "https";
-            string _host = "apis.gateway.example";
+            string schema = GParam.ApiSchema;
+            string _host = GParam.ApiMainUrl;
             string _path = "/zalreno/V3MchCh";
             string httpUrl = schema + "://" + _host + _path;
 

@@ -42,6 +42,9 @@ namespace GalriNex
         public string path { get; set; }
         public string subscribeAppid { get; set; }
         public string request_data { get; set; }
+        public string req_rsa_index { get; set; }
+        public string req_rsa_data { get; set; }
+        public string req_aes_data { get; set; }
         public string SwfitpassMchNo { get; set; }
         public string SwfitpassKey { get; set; }
         public string IsTdRWKJ { get; set; }
@@ -68,6 +71,11 @@ namespace GalriNex
     /// What PayMain.Main hands back to the till: tradeflag 1 paid, 0 failed, 2 still waiting;
     /// the server's code and msg, the order numbers and the wallet used.
     /// </summary>
+    /// <summary>The RSA helper the scan-code client shares with the WeChat one.</summary>
+    public class DllChecker : DalreVo.DllChecker
+    {
+    }
+
     public class PayReturnToProduct
     {
         public int tradeflag { get; set; }
@@ -89,5 +97,8 @@ namespace GalriNex
         public string merchant_name { get; set; }
         public string zalreno_channel { get; set; }
         public string sub_openid { get; set; }
+        public string openid { get; set; }
+        public string buyer_user_id { get; set; }
+        public string buyer_logon_id { get; set; }
     }
 }

@@ -1,7 +1,11 @@
 namespace DalreVo
 {
-    using LibBarcodePay;
+    using LibBarCodePay;
     using Newtonsoft.Json;
+    using EVMETOR.Renbenor.Util;
+    using GalriNex;
+    using Jalvino.V2Https;
+    using XmlSerializerUtil = VallaTec.XmlSerializerUtil;
     using System;
     using System.Collections.Generic;
     using System.IO;

@@ -107,5 +107,23 @@ namespace DalreVo
                 return Convert.ToBase64String(rsa.Encrypt(Encoding.UTF8.GetBytes(str), false));
             }
         }
+
+        /// <summary>
+        /// Opens an amount the till sent RSA-encrypted (Base64), with the private key (.NET key XML)
+        /// of the exe's appSettings DllCheckerPrivateKey; that key stands nowhere here, so this throws.
+        /// </summary>
+        public static string RSADecrypt(string str)
+        {
+            string key = System.Configuration.ConfigurationManager.AppSettings["DllCheckerPrivateKey"];
+            if (string.IsNullOrEmpty(key))
+            {
+                throw new CryptographicException("DllCheckerPrivateKey is empty");
+            }
+            using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+            {
+                rsa.FromXmlString(key);
+                return Encoding.UTF8.GetString(rsa.Decrypt(Convert.FromBase64String(str), false));
+            }
+        }
     }
 }

@@ -2,8 +2,11 @@ namespace ObneNex
 {
     using LibBarCodePay;
     using Newtonsoft.Json;
-    using PublicCtl;
+    using EVMETOR.Win.Controls;
+    using RenmeTo;
     using Jalvino.V2Https;
+    using EVMETOR.Renbenor.Util;
+    using GalriNex;
     using SpeechLib;
     using ObneNex.Models;
     using ObneNex.Properties;

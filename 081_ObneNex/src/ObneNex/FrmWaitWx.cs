@@ -8,6 +8,10 @@ using Newtonsoft.Json;
 using System.Net;
 using ObneNex.Models;
 using Jalvino.V2Https;
+using GalriNex;
+using EVMETOR.Renbenor.Util;
+using LibBarCodePay;
+using RenmeTo;
 using System.IO;
 
 namespace ObneNex

@@ -11,10 +11,12 @@ using System.Threading;
 using System.Windows.Forms;
 using ZalreNo;
 using GalriNex;
-using EvmetorWxpayWCF;
 using RenmeTo;
 using Newtonsoft.Json;
 using Jalvino.V2Https;
+using EVMETOR.Renbenor.Util;
+using LibBarCodePay;
+using JalvinoPayModels;
 using System.Collections;
 using swiftpass.utils;
 
@@ -283,7 +285,7 @@ namespace AliV2CR
 			//===================================
 			QueryRst = String.Empty;
 			
-            string ad = "https";
+            string ad = GParam.ApiSchema;
             string uri="/zalreno/V3TradeQuery";
             string url=ad+"://"+GParam.ApiMainUrl+uri;
 			
@@ -693,7 +695,7 @@ namespace AliV2CR
 			var jss=new JsonSerializerSettings();
 			jss.DefaultValueHandling=DefaultValueHandling.Ignore;
 			
-            string ad = "https";
+            string ad = GParam.ApiSchema;
             string uri="/zalreno/v3tradepay";
             string url=ad+"://"+GParam.ApiMainUrl+uri;
 			
@@ -980,7 +982,7 @@ namespace AliV2CR
 
                 int httpTimeOut =63;//63秒超时
 
-                string ad = "https";
+                string ad = GParam.ApiSchema;
                 string uri="/zalreno/v2traderefund";
 	            string reqUrl=ad+"://"+GParam.ApiMainUrl+uri;
 				

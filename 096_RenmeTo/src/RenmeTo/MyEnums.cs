@@ -10,6 +10,8 @@ namespace RenmeTo {
         payquery,    
         precreate,
         auth_code_to_openid,
+        payment,
+        testbeforepay,
     }
 
     /// <summary>
@@ -44,5 +46,13 @@ namespace RenmeTo {
         /// 查询订单
         /// </summary>
         QueryOrder
+    }
+
+    /// <summary>
+    /// 支付客户端的接口方式：被扫（收银台扫顾客付款码）即客户端的普通操作。
+    /// </summary>
+    public static class CliIntfType
+    {
+        public const PayClientOperType PASSIVESCAN = PayClientOperType.Common;
     }
 }

@@ -1,6 +1,7 @@
 using AliV2CR;
 using Newtonsoft.Json;
 using Jalvino.V2Https;
+using EVMETOR.Renbenor.Util;
 using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
@@ -9,6 +10,8 @@ using System.Reflection;
 using System.Text;
 using ThoughtWorks.QRCode.Codec;
 using RenmeTo;
+using LibBarCodePay;
+using GalriNex;
 using CommonUtils;
 
 namespace ZalreNo
@@ -40,11 +43,11 @@ namespace ZalreNo
             return zalreNoId + s1 + rNo;
         }
         //CLM->EVMETOR
-        public static RenmeTo.ZalreNoInfo MakeModel(RenmeTo.ZalreNoInfo payinfo)
+        public static GalriNex.ZalreNoInfo MakeModel(GalriNex.ZalreNoInfo payinfo)
         {
             // Works on a shallow copy so the caller's payinfo keeps its plain values after the
             // fields below are cleared.
-            RenmeTo.ZalreNoInfo s2 = payinfo.ShallowCopy();
+            GalriNex.ZalreNoInfo s2 = payinfo.ShallowCopy();
 
             StringBuilder rR1 = new StringBuilder(2000);
             string _SPLITE = "[sp]";
@@ -137,7 +140,7 @@ namespace ZalreNo
             return false;
         }
         #endregion
-        public static string MakeOutTradeNo(RenmeTo.ZalreNoInfo payinfo)
+        public static string MakeOutTradeNo(GalriNex.ZalreNoInfo payinfo)
         {
             Random rx = new Random();
             string sid = payinfo.softdog_id;

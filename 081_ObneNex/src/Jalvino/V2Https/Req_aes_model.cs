@@ -17,5 +17,7 @@ namespace Jalvino.V2Https
         public string app_id { get; set; }
         //订单号
         public string out_trade_no { get; set; }
+        public string zalreno_id { get; set; }
+        public string sub_appid { get; set; }
     }
 }
