@@ -753,7 +753,7 @@ namespace GalriNex
                 GLog.WLog("GetMchName");
                 var req_data = JsonConvert.SerializeObject(pit2, j);
 
-                var str_req = MU.HttpReq("http://mchinfo.gateway.example:18110/api/mchinfov2", req_data, 10);
+                var str_req = MU.HttpReq(GParam.ApiSchema + "://" + GParam.ApiMainUrl + "/api/mchinfov2", req_data, 10);
                 GLog.WLog("GetMchName结束：" + str_req);
                 var mchInfoOut = JsonConvert.DeserializeObject<MchInfoOut>(str_req);
                 if (mchInfoOut != null && !string.IsNullOrEmpty(mchInfoOut.merchant_name))

@@ -572,7 +572,7 @@ namespace DalreVo
         /// </summary>
         public void H5Pay(WxPayInfo payinfo, WxReturnToProduct rt)
         {
-            string scheme = "https";
+            string scheme = GParam.ApiSchema;
             string domain = GParam.domain_name;
             string apiPath = "/WxAgent/H5Pay";
             string url = ((scheme + "://") + domain) + apiPath;
@@ -649,7 +649,7 @@ namespace DalreVo
                 JsonSerializerSettings settings = new JsonSerializerSettings {
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
-                string scheme = "https";
+                string scheme = GParam.ApiSchema;
                 string domain = GParam.domain_name;
                 string apiPath = "/api/V2GetMchId";
                 string url = ((scheme + "://") + domain) + apiPath;
@@ -707,7 +707,7 @@ namespace DalreVo
                 JsonSerializerSettings settings = new JsonSerializerSettings {
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
-                string scheme = "https";
+                string scheme = GParam.ApiSchema;
                 string domain = GParam.domain_name;
                 string apiPath = "/api/V2FaceAuth";
                 string url = ((scheme + "://") + domain) + apiPath;
@@ -764,7 +764,7 @@ namespace DalreVo
                 JsonSerializerSettings settings = new JsonSerializerSettings {
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
-                string scheme = "https";
+                string scheme = GParam.ApiSchema;
                 string domain = GParam.domain_name;
                 string apiPath = "/api/V2FacePay";
                 string url = ((scheme + "://") + domain) + apiPath;
@@ -814,7 +814,7 @@ namespace DalreVo
                 JsonSerializerSettings settings = new JsonSerializerSettings {
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
-                string scheme = "https";
+                string scheme = GParam.ApiSchema;
                 string domain = GParam.domain_name;
                 string apiPath = "/api/V2FacePayQuery";
                 string url = ((scheme + "://") + domain) + apiPath;
@@ -863,7 +863,7 @@ namespace DalreVo
                 JsonSerializerSettings settings = new JsonSerializerSettings {
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
-                string scheme = "https";
+                string scheme = GParam.ApiSchema;
                 string domain = GParam.domain_name;
                 string apiPath = "/api/V2OrderQuery";
                 string url = ((scheme + "://") + domain) + apiPath;

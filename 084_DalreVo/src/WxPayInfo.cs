@@ -55,6 +55,15 @@ namespace DalreVo
         public string z_proxy_ip { get; set; }
         public string z_proxy_port { get; set; }
         public string z_main_esc_cfm { get; set; }
+        public string req_rsa_index { get; set; }
+        public string req_rsa_data { get; set; }
+        public string req_aes_data { get; set; }
+
+        public WxPayInfo ShallowCopy()
+        {
+            return (WxPayInfo)MemberwiseClone();
+        }
+
         public List<ali_goods_detail> goods_detail { get; set; }
     }
 

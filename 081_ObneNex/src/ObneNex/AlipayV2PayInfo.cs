@@ -30,7 +30,29 @@ namespace ObneNex
         public string out_trade_no { get; set; }
         public string auth_code { get; set; }
         public int EnableQueryOrderBtn { get; set; }
+        public string cust_out_trade_no { get; set; }
+        public string trade_no { get; set; }
+        public string out_request_no { get; set; }
+        public string timeout_express { get; set; }
+        public string privite_key_str_p1 { get; set; }
+        public string alipay_publick_key_str_p1 { get; set; }
+        public string version { get; set; }
+        public string request_data { get; set; }
+        public string qr_code { get; set; }
+        public string bill_date { get; set; }
+        public string evmetor_is_checkorder { get; set; }
+        public int TestBeforePay { get; set; }
+        public int TestNetTimeOut { get; set; }
+        public string BarcodeAutoEnter { get; set; }
+        public string req_rsa_index { get; set; }
+        public string req_rsa_data { get; set; }
+        public string req_aes_data { get; set; }
         public List<goods_detail> goods_detail { get; set; }
+
+        public AlipayV2PayInfo ShallowCopy()
+        {
+            return (AlipayV2PayInfo)MemberwiseClone();
+        }
     }
 
     /// <summary>One goods line of a pay request (the same fields as DalreVo's).</summary>

@@ -876,7 +876,7 @@ namespace ObneNex
             JsonSerializerSettings settings = new JsonSerializerSettings {
                 DefaultValueHandling = DefaultValueHandling.Ignore
             };
-            string requestUrl = "https://api.paygate.example/api/v2tradeQuery";
+            string requestUrl = GParam.ApiSchema + "://" + GParam.ApiMainUrl + "/api/v2tradeQuery";
             string newGuidA = "RA" + Guid.NewGuid().ToString("N").Substring(0, 0x10);
             string random_str_b = "RB" + Guid.NewGuid().ToString("N").Substring(0, 0x10);
             string k = "K" + Guid.NewGuid().ToString("N").Substring(0, 15);
@@ -961,7 +961,7 @@ namespace ObneNex
                 JsonSerializerSettings settings = new JsonSerializerSettings {
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
-                string requestUrl = "https://api.paygate.example/api/V2TradePay";
+                string requestUrl = GParam.ApiSchema + "://" + GParam.ApiMainUrl + "/api/V2TradePay";
                 string newGuidA = "RA" + Guid.NewGuid().ToString("N").Substring(0, 0x10);
                 string random_str_b = "RB" + Guid.NewGuid().ToString("N").Substring(0, 0x10);
                 string k = "K" + Guid.NewGuid().ToString("N").Substring(0, 15);

@@ -329,8 +329,8 @@ namespace ObneNex
             JsonSerializerSettings st = new JsonSerializerSettings();
             st.DefaultValueHandling = DefaultValueHandling.Ignore;
 
-            string txttp = "https";
-            string ipaddress = "apia.payserver.example";
+            string txttp = GParam.ApiSchema;
+            string ipaddress = GParam.ApiMainUrl;
             string txtpath = "/api/v2tradeQuery";
 
             string url = txttp + "://" + ipaddress + txtpath;
@@ -586,8 +586,8 @@ namespace ObneNex
             JsonSerializerSettings st = new JsonSerializerSettings();
             st.DefaultValueHandling = DefaultValueHandling.Ignore;
 
-            string txttp = "https";
-            string ipaddress = "apia.payserver.example";
+            string txttp = GParam.ApiSchema;
+            string ipaddress = GParam.ApiMainUrl;
             string txtpath = "/api/V2TradePay";
 
             string txturl = txttp + "://" + ipaddress + txtpath;
@@ -795,8 +795,8 @@ namespace ObneNex
                 JsonSerializerSettings st = new JsonSerializerSettings();
                 st.DefaultValueHandling = DefaultValueHandling.Ignore;
 
-                string txttp = "https";
-                string ipaddress = "apia.payserver.example";
+                string txttp = GParam.ApiSchema;
+                string ipaddress = GParam.ApiMainUrl;
                 string txtpath = "/api/v2traderefund";
 
                 string url = txttp + "://" + ipaddress + txtpath;
@@ -1363,8 +1363,8 @@ namespace ObneNex
                 JsonSerializerSettings st = new JsonSerializerSettings();
                 st.DefaultValueHandling = DefaultValueHandling.Ignore;
 
-                string txttp = "https";
-                string ipaddress = "apia.payserver.example";
+                string txttp = GParam.ApiSchema;
+                string ipaddress = GParam.ApiMainUrl;
                 string txtpath = "/api/V2TradeRefundQuery";
 
                 string url = txttp + "://" + ipaddress + txtpath;
