@@ -13,7 +13,7 @@ namespace GalriNex
     /// 扫码支付客户端的运行参数：文件名、超时、代理，以及支付服务器的地址（exe 配置 appSettings：
     /// zalreno_port 为 server_ip 上的端口，zalreno_api_schema/zalreno_api_host 为 V2/V3 接口的地址）
     /// </summary>
-    public static class GParam
+    internal static class GParam
     {
         public static string IniSectionName = "ZalreNo";
         public static string CfgIniName = "ZalreNoCfg.ini";
@@ -63,7 +63,7 @@ namespace GalriNex
     }
 
     /// <summary>支付客户端日志：程序目录 Log\ZalreNo_yyyyMMdd.log（web 调用时为站点目录）</summary>
-    public static class GLog
+    internal static class GLog
     {
         public static bool _isWeb;
         private static readonly object _lock = new object();
@@ -97,7 +97,7 @@ namespace GalriNex
     }
 
     /// <summary>支付客户端的通用方法：HTTP 请求、异常文本、北京时间、提示框、模型复制</summary>
-    public static class MU
+    internal static class MU
     {
         public static string HttpReq(string url, string data, int timeOutSeconds = 30)
         {

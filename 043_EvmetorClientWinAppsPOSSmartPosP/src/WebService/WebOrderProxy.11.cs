@@ -36,8 +36,6 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Web.Services;
 using System.Xml.Serialization;
-using static Evmetor.Client.WinApps.POS.LocalMode.EventMessages.AuthorizePayMerchantProcessEvent;
-using static Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService.WebPosProxy;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {
