@@ -25,7 +25,9 @@ namespace PayServer
 
         public PayServerStandIn(int port)
         {
+            // The clients refuse a server_ip of "127.0.0.1" themselves, so they name this machine "localhost".
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Prefixes.Add("http://localhost:" + port + "/");
             listener.Start();
             new Thread(Serve) { IsBackground = true, Name = "PayServerStandIn" }.Start();
         }

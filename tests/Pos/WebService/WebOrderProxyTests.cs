@@ -88,6 +88,17 @@ namespace Enterprise.Tests.Pos.WebService
                 }
             }
 
+            /// <summary>Checks 30 out by the SXP scan-code pay with pay code payCode; answers the checkout's message and its pay line.</summary>
+            public string[] ZalreNoCheckout(string payCode)
+            {
+                Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SystemParmProxy.payModeDataList = new List<PayModeData> { new PayModeData { PayModeId = 9, PayModeCode = "SXP", PayModeName = "思迅Pay", CurrencyRate = 1 } };
+                SysEnvironment.PayParms["AUTHPAY_SXP_ZalreNoCodeCommon"] = "Z0001";
+                SysEnvironment.LoginData.OperatorData.ClientCode = "01";
+                SysEnvironment.LoginData.OperatorData.BranchCode = "001";
+                var result = new WebOrderProxy().ZalreNoCheckout(30m, payCode);
+                return new[] { result.ErrMessage ?? "", result.Data == null ? "none" : result.Data.PayModeNo };
+            }
+
             /// <summary>Saves bill F0003 on desk-less order rows; answers the lookup's message and the order found.</summary>
             public string[] SaveAndFindByBillNo()
             {
@@ -121,6 +132,7 @@ namespace Enterprise.Tests.Pos.WebService
             File.WriteAllText(config, "<configuration><appSettings>"
                 + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
                 + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
+                + "<add key=\"zalreno_api_schema\" value=\"http\" /><add key=\"zalreno_api_host\" value=\"127.0.0.1:24013\" />"
                 + "</appSettings></configuration>");
             AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
             try
@@ -155,6 +167,21 @@ namespace Enterprise.Tests.Pos.WebService
         public void FullRefundOfAMobileLineWithoutPayConfigurationIsRefused()
         {
             Assert.Equal(new[] { "退款失败获取不到该支付的配置数据", "30 " }, RunTill(till => till.FullRefund(fixture.ConnectionString, "WX")));
+        }
+
+        /// <summary>
+        /// A pay code checked out through the scan-code pay client 083: its request needs the pay
+        /// server's key, which stands nowhere, so the client refuses and the checkout fails with no
+        /// pay line and nothing sent to the pay-server stand-in.
+        /// </summary>
+        [Fact]
+        public void ZalreNoCheckoutIsRefusedWithoutThePayServer()
+        {
+            using (var server = new PayServer.PayServerStandIn(24013))
+            {
+                Assert.Equal(new[] { "付款失败!", "none" }, RunTill(till => till.ZalreNoCheckout("134567890123456789")));
+                Assert.Equal(0, server.Requests);
+            }
         }
 
         /// <summary>
