@@ -1,7 +1,11 @@
 namespace DalreVo
 {
-    using LibBarcodePay;
+    using LibBarCodePay;
     using Newtonsoft.Json;
+    using EVMETOR.Renbenor.Util;
+    using GalriNex;
+    using Jalvino.V2Https;
+    using XmlSerializerUtil = VallaTec.XmlSerializerUtil;
     using System;
     using System.Collections.Generic;
     using System.IO;
@@ -568,7 +572,7 @@ namespace DalreVo
         /// </summary>
         public void H5Pay(WxPayInfo payinfo, WxReturnToProduct rt)
         {
-            string scheme = "https";
+            string scheme = GParam.ApiSchema;
             string domain = GParam.domain_name;
             string apiPath = "/WxAgent/H5Pay";
             string url = ((scheme + "://") + domain) + apiPath;
@@ -645,7 +649,7 @@ namespace DalreVo
                 JsonSerializerSettings settings = new JsonSerializerSettings {
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
-                string scheme = "https";
+                string scheme = GParam.ApiSchema;
                 string domain = GParam.domain_name;
                 string apiPath = "/api/V2GetMchId";
                 string url = ((scheme + "://") + domain) + apiPath;
@@ -703,7 +707,7 @@ namespace DalreVo
                 JsonSerializerSettings settings = new JsonSerializerSettings {
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
-                string scheme = "https";
+                string scheme = GParam.ApiSchema;
                 string domain = GParam.domain_name;
                 string apiPath = "/api/V2FaceAuth";
                 string url = ((scheme + "://") + domain) + apiPath;
@@ -760,7 +764,7 @@ namespace DalreVo
                 JsonSerializerSettings settings = new JsonSerializerSettings {
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
-                string scheme = "https";
+                string scheme = GParam.ApiSchema;
                 string domain = GParam.domain_name;
                 string apiPath = "/api/V2FacePay";
                 string url = ((scheme + "://") + domain) + apiPath;
@@ -810,7 +814,7 @@ namespace DalreVo
                 JsonSerializerSettings settings = new JsonSerializerSettings {
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
-                string scheme = "https";
+                string scheme = GParam.ApiSchema;
                 string domain = GParam.domain_name;
                 string apiPath = "/api/V2FacePayQuery";
                 string url = ((scheme + "://") + domain) + apiPath;
@@ -859,7 +863,7 @@ namespace DalreVo
                 JsonSerializerSettings settings = new JsonSerializerSettings {
                     DefaultValueHandling = DefaultValueHandling.Ignore
                 };
-                string scheme = "https";
+                string scheme = GParam.ApiSchema;
                 string domain = GParam.domain_name;
                 string apiPath = "/api/V2OrderQuery";
                 string url = ((scheme + "://") + domain) + apiPath;

@@ -55,6 +55,15 @@ namespace DalreVo
         public string z_proxy_ip { get; set; }
         public string z_proxy_port { get; set; }
         public string z_main_esc_cfm { get; set; }
+        public string req_rsa_index { get; set; }
+        public string req_rsa_data { get; set; }
+        public string req_aes_data { get; set; }
+
+        public WxPayInfo ShallowCopy()
+        {
+            return (WxPayInfo)MemberwiseClone();
+        }
+
         public List<ali_goods_detail> goods_detail { get; set; }
     }
 
@@ -105,6 +114,24 @@ namespace DalreVo
             {
                 rsa.FromXmlString(xmlPublicKey);
                 return Convert.ToBase64String(rsa.Encrypt(Encoding.UTF8.GetBytes(str), false));
+            }
+        }
+
+        /// <summary>
+        /// Opens an amount the till sent RSA-encrypted (Base64), with the private key (.NET key XML)
+        /// of the exe's appSettings DllCheckerPrivateKey; that key stands nowhere here, so this throws.
+        /// </summary>
+        public static string RSADecrypt(string str)
+        {
+            string key = System.Configuration.ConfigurationManager.AppSettings["DllCheckerPrivateKey"];
+            if (string.IsNullOrEmpty(key))
+            {
+                throw new CryptographicException("DllCheckerPrivateKey is empty");
+            }
+            using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+            {
+                rsa.FromXmlString(key);
+                return Encoding.UTF8.GetString(rsa.Decrypt(Convert.FromBase64String(str), false));
             }
         }
     }

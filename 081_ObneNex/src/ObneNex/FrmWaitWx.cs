@@ -8,6 +8,10 @@ using Newtonsoft.Json;
 using System.Net;
 using ObneNex.Models;
 using Jalvino.V2Https;
+using GalriNex;
+using EVMETOR.Renbenor.Util;
+using LibBarCodePay;
+using RenmeTo;
 using System.IO;
 
 namespace ObneNex
@@ -325,8 +329,8 @@ namespace ObneNex
             JsonSerializerSettings st = new JsonSerializerSettings();
             st.DefaultValueHandling = DefaultValueHandling.Ignore;
 
-            string txttp = "https";
-            string ipaddress = "apia.payserver.example";
+            string txttp = GParam.ApiSchema;
+            string ipaddress = GParam.ApiMainUrl;
             string txtpath = "/api/v2tradeQuery";
 
             string url = txttp + "://" + ipaddress + txtpath;
@@ -582,8 +586,8 @@ namespace ObneNex
             JsonSerializerSettings st = new JsonSerializerSettings();
             st.DefaultValueHandling = DefaultValueHandling.Ignore;
 
-            string txttp = "https";
-            string ipaddress = "apia.payserver.example";
+            string txttp = GParam.ApiSchema;
+            string ipaddress = GParam.ApiMainUrl;
             string txtpath = "/api/V2TradePay";
 
             string txturl = txttp + "://" + ipaddress + txtpath;
@@ -791,8 +795,8 @@ namespace ObneNex
                 JsonSerializerSettings st = new JsonSerializerSettings();
                 st.DefaultValueHandling = DefaultValueHandling.Ignore;
 
-                string txttp = "https";
-                string ipaddress = "apia.payserver.example";
+                string txttp = GParam.ApiSchema;
+                string ipaddress = GParam.ApiMainUrl;
                 string txtpath = "/api/v2traderefund";
 
                 string url = txttp + "://" + ipaddress + txtpath;
@@ -1359,8 +1363,8 @@ namespace ObneNex
                 JsonSerializerSettings st = new JsonSerializerSettings();
                 st.DefaultValueHandling = DefaultValueHandling.Ignore;
 
-                string txttp = "https";
-                string ipaddress = "apia.payserver.example";
+                string txttp = GParam.ApiSchema;
+                string ipaddress = GParam.ApiMainUrl;
                 string txtpath = "/api/V2TradeRefundQuery";
 
                 string url = txttp + "://" + ipaddress + txtpath;
