@@ -1,5 +1,4 @@
 using EVMETOR.Renbenor.ExControls;
-using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 namespace EVMETOR.Renbenor.Client
 {
