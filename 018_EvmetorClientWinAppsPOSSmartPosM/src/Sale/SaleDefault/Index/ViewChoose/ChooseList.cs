@@ -1494,7 +1494,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Vie
             {
                 if (SystemParmProxy.itemCategoryDataList == null || SystemParmProxy.itemCategoryDataList.Count < 1)
                 {
-                    SystemParmProxy.SetItemDataList();
+                    SystemParmProxy.SetItemCategoryDataList();
                 }
                 if (_action == "summary")
                 {
