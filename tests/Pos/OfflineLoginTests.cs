@@ -36,30 +36,9 @@ namespace Enterprise.Tests.Pos
         {
             public string[] Login(string _connectionString, bool _openModules)
             {
-                var ext = Assembly.Load("System.Resources.Extensions, Version=8.0.0.0, Culture=neutral, PublicKeyToken=cc7b13ffcd2ddd51");
-                AppDomain.CurrentDomain.AssemblyResolve += (o, a) => new AssemblyName(a.Name).Name == ext.GetName().Name ? ext : null;
-                if (!SysCreateDb.TestNpgsql())
-                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
-                SysCreateDb.CreateTables();
-                SysCreateDb.UpdateSql();
-                SysCreateDb.UpdateColumnSql();
-                SysCreateDb.UpdateColumnPrimarykeySql();
-                string hash = BitConverter.ToString(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("1234<password-salt>"))).Replace("-", "");
-                using (var conn = new NpgsqlConnection(_connectionString))
-                {
-                    conn.Open();
-                    var cmd = new NpgsqlCommand(@"delete from Operators; delete from LoginLogs;
-                        insert into Operators (Id, TenantId, TenantCode, BranchId, Code, Name, Password, EmployeeId, Status, IsCashier, PosGrant, DiscountLimit, DiscountAmount)
-                        values (1, 7, 'T7', 3, '1001', 'Cashier', @pwd, 1, 'Y', 'Y', 2147483647, 100, 0);
-                        insert into LoginLogs (OperId, LoginType, Account, LastNetLinkTime, LastLoginTime, TenantId, TenantCode, TenantName, BranchId, BranchCode, BranchName, ClientIP, ClientGuid)
-                        values (1, '1', '1001', now(), now() - interval '1 hour', 7, 'T7', 'Shop', 3, 'B3', 'Main', '127.0.0.1', @guid)", conn);
-                    cmd.Parameters.AddWithValue("pwd", hash);
-                    cmd.Parameters.AddWithValue("guid", SysTool.GetClientGuid());
-                    cmd.ExecuteNonQuery();
-                }
-
-                // The account's valid date, as the last online login kept it (FrmIndex.ValidTS).
-                SystemParamTool.SetValue("ValidDate", DateTime.Now.AddYears(1).ToString("yyyy-MM-dd"), 7);
+                string error = PrepareLogin(_connectionString);
+                if (error != null)
+                    return new[] { error };
 
                 var seen = new List<string>();
                 // A prompt would wait for a click: it is noted and closed.
@@ -123,7 +102,37 @@ namespace Enterprise.Tests.Pos
                 }
             }
 
-            private static void Set(Form _form, string _field, string _text)
+            /// <summary>The till's tables and this till's login record, as an online login leaves them.</summary>
+            public static string PrepareLogin(string _connectionString)
+            {
+                var ext = Assembly.Load("System.Resources.Extensions, Version=8.0.0.0, Culture=neutral, PublicKeyToken=cc7b13ffcd2ddd51");
+                AppDomain.CurrentDomain.AssemblyResolve += (o, a) => new AssemblyName(a.Name).Name == ext.GetName().Name ? ext : null;
+                if (!SysCreateDb.TestNpgsql())
+                    return "no database: " + SysNpgsqlInit.Instance.ConnectionStr;
+                SysCreateDb.CreateTables();
+                SysCreateDb.UpdateSql();
+                SysCreateDb.UpdateColumnSql();
+                SysCreateDb.UpdateColumnPrimarykeySql();
+                string hash = BitConverter.ToString(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("1234<password-salt>"))).Replace("-", "");
+                using (var conn = new NpgsqlConnection(_connectionString))
+                {
+                    conn.Open();
+                    var cmd = new NpgsqlCommand(@"delete from Operators; delete from LoginLogs;
+                        insert into Operators (Id, TenantId, TenantCode, BranchId, Code, Name, Password, EmployeeId, Status, IsCashier, PosGrant, DiscountLimit, DiscountAmount)
+                        values (1, 7, 'T7', 3, '1001', 'Cashier', @pwd, 1, 'Y', 'Y', 2147483647, 100, 0);
+                        insert into LoginLogs (OperId, LoginType, Account, LastNetLinkTime, LastLoginTime, TenantId, TenantCode, TenantName, BranchId, BranchCode, BranchName, ClientIP, ClientGuid)
+                        values (1, '1', '1001', now(), now() - interval '1 hour', 7, 'T7', 'Shop', 3, 'B3', 'Main', '127.0.0.1', @guid)", conn);
+                    cmd.Parameters.AddWithValue("pwd", hash);
+                    cmd.Parameters.AddWithValue("guid", SysTool.GetClientGuid());
+                    cmd.ExecuteNonQuery();
+                }
+
+                // The account's valid date, as the last online login kept it (FrmIndex.ValidTS).
+                SystemParamTool.SetValue("ValidDate", DateTime.Now.AddYears(1).ToString("yyyy-MM-dd"), 7);
+                return null;
+            }
+
+            internal static void Set(Form _form, string _field, string _text)
             {
                 ((TextBox)typeof(FrmLogin).GetField(_field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_form)).Text = _text;
             }

@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Enterprise.Tests.Middleware;
+using Evmetor.Client.WinApps.POS.Common;
+using Evmetor.Client.WinApps.POS.SmartPos;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.Login;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
+using Microsoft.WinControls.Common;
+using Newtonsoft.Json.Linq;
+using Npgsql;
+using Xunit;
+using SaleMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.FrmMain;
+
+namespace Enterprise.Tests.Pos
+{
+    /// <summary>
+    /// The fast sale after an offline login: the dishes written as the data download writes them
+    /// (DataExchangeProxy.SaveData) show on the fast-sale screen under their category; two are
+    /// tapped into the cart and paid in cash, and the bill is stored in the till's offline orders.
+    /// </summary>
+    public class FastSaleTests : IClassFixture<BranchDatabaseFixture>
+    {
+        private readonly BranchDatabaseFixture fixture;
+
+        public FastSaleTests(BranchDatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        public class Till : MarshalByRefObject
+        {
+            private const string Item = @"{{""Id"":{0},""CategoryId"":11,""SortNo"":{0},""ItemCode"":""{1}"",""ItemName"":""{2}"",""UnitName"":""份"",""Mnemonic"":""{1}"",""SalePrice"":{3},
+                ""ImagePath"":"""",""Description"":"""",""ExceptSaleQty"":"""",""ExceptSaleEndDate"":"""",""StockQty"":"""",""ManageMode"":"""",""Discounted"":""Y"",""Weighted"":""N"",
+                ""PrinterNo"":"""",""LabelPrintOpened"":""N"",""IsCurrentPrice"":""N"",""Status"":""1"",""WarnOne"":"""",""WarnTwo"":"""",""SubdId"":""0"",""Spelling"":""N"",
+                ""dishDeduct"":""0"",""dishAmt"":0,""ServiceDeduct"":""0"",""ServiceAmt"":0,""SaleDeduct"":""0"",""SaleAmt"":0,""MinNum"":0,""Revision"":1,""IsPresented"":""N""}}";
+
+            public string[] Sell(string _connectionString)
+            {
+                string error = OfflineLoginTests.Till.PrepareLogin(_connectionString);
+                if (error != null)
+                    return new[] { error };
+                // The download's tables for the tenant the login signs in to.
+                SysEnvironment.LoginData.OperatorData.TenantId = 7;
+                SysEnvironment.LoginData.OperatorData.BranchId = 3;
+                var download = new Dictionary<string, string>
+                {
+                    { "payments", @"[{""Id"":1,""Code"":""CAS"",""Name"":""现金"",""CurrencyId"":1,""CurrencyCode"":""RMB"",""CurrencyName"":""人民币"",""CurrencyRate"":1,""PaymentType"":""1"",""IsEnable"":true,""SortNo"":1,""IsRechargeUsed"":""N"",""Revision"":1}]" },
+                    { "categories", @"[{""Id"":11,""Name"":""热菜"",""SortNo"":1,""Type"":""1"",""PrinterNo"":""1"",""IsVisiable"":""Y"",""IsCashCoupon"":""N"",""Revision"":1}]" },
+                    { "items", "[" + string.Format(Item, 101, "1001", "宫保鸡丁", 28) + "," + string.Format(Item, 102, "1002", "米饭", 2) + "]" },
+                };
+                foreach (var table in download)
+                {
+                    DataExchangeProxy.DeleteData(table.Key);
+                    var saved = DataExchangeProxy.SaveData(JArray.Parse(table.Value), table.Key);
+                    if (!string.IsNullOrEmpty(saved.ErrMessage))
+                        return new[] { saved.ErrMessage };
+                }
+
+                var seen = new List<string>();
+                var closer = new Timer { Interval = 200 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is FrmIndex)).ToList())
+                    {
+                        seen.Add("prompt " + prompt.GetType().Name);
+                        prompt.Close();
+                    }
+                };
+                var timer = new Timer { Interval = 300 };
+                timer.Tick += (s, e) =>
+                {
+                    var index = Application.OpenForms.OfType<FrmIndex>().FirstOrDefault();
+                    if (index == null || !index.Visible)
+                        return;
+                    timer.Stop();
+                    try
+                    {
+                        var sale = (SaleMain)index.GetCurrentForm();
+                        var list = sale.chooseView.chooseList;
+                        var grid = (DataGridView)typeof(ChooseList).GetField("dg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+                        var dishes = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is ItemData).ToList();
+                        seen.Add(string.Join(",", dishes.Select(c => ((ItemData)c.Value).ItemName)));
+                        var tap = typeof(ChooseList).GetMethod("dg_afterCellMouseDownClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                        foreach (var dish in dishes)
+                        {
+                            grid.CurrentCell = dish;
+                            tap.Invoke(list, new object[] { grid, null, null });
+                        }
+                        seen.Add("cart " + sale.Bean.SaleOrder.ItemList.Count + " " + sale.Bean.SaleOrder.SaleAmount.ToString("0.00"));
+                        sale.chooseView.cart.QuickPay("CAS");
+                    }
+                    catch (Exception ex)
+                    {
+                        seen.Add(ex.ToString());
+                    }
+                    index.Close();
+                };
+                string menu = Path.Combine(AppTool.GetRunPath(), "resources", "xml", "menuDefault.xml");
+                bool placed = !File.Exists(menu);
+                if (placed)
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(menu));
+                    File.WriteAllBytes(menu, File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "resources", "xml", "menuDefault.xml")));
+                }
+                try
+                {
+                    using (var frm = new FrmLogin())
+                    {
+                        frm.Show();
+                        OfflineLoginTests.Till.Set(frm, "txtTenantCode", "T7");
+                        OfflineLoginTests.Till.Set(frm, "txtAccount", "1001");
+                        OfflineLoginTests.Till.Set(frm, "txtPassword", "1234");
+                        closer.Start();
+                        timer.Start();
+                        ((Button)typeof(FrmLogin).GetField("btnLogin", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm)).PerformClick();
+                    }
+                    using (var conn = new NpgsqlConnection(_connectionString))
+                    {
+                        conn.Open();
+                        // The bills 账单 lists: the till's offline orders and their payments.
+                        var cmd = new NpgsqlCommand("select count(*), sum(SaleMoney) from OffBillinfo", conn);
+                        using (var reader = cmd.ExecuteReader())
+                        {
+                            reader.Read();
+                            seen.Add("bills " + reader.GetInt64(0) + " " + (reader.IsDBNull(1) ? "" : reader.GetDecimal(1).ToString("0.00")));
+                        }
+                    }
+                    return seen.ToArray();
+                }
+                finally
+                {
+                    if (placed)
+                        Directory.Delete(Path.Combine(AppTool.GetRunPath(), "resources"), true);
+                    timer.Stop();
+                    closer.Stop();
+                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void TwoDishesSoldByFastSaleArePaidInCashAndTheBillIsStored()
+        {
+            string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + ".config");
+            File.WriteAllText(config, "<configuration><appSettings>"
+                + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
+                + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
+                + "</appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = Path.GetDirectoryName(typeof(Till).Assembly.Location), ConfigurationFile = config });
+            try
+            {
+                var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
+                Assert.Equal(new[] { "宫保鸡丁,米饭", "cart 2 30.00", "bills 1 30.00" }, till.Sell(fixture.ConnectionString));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+    }
+}
