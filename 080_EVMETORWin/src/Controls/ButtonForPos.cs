@@ -207,7 +207,7 @@ namespace EVMETOR.Win.Controls
                     TextRenderer.DrawText(g, MyUpText, upFont, new Rectangle(0, 2, Width, upFont.Height + 2), MyUpForeColor, upAlign);
                     if (upFont != UpFont) upFont.Dispose();
                 }
-                if (DisplayStyle != DisplayStyle.Image) TextRenderer.DrawText(g, _myText, MyFont, textRect, MyForeColor, (IsTextLeftFlag ? TextFormatFlags.Left : TextFormatFlags.HorizontalCenter) | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
+                if (DisplayStyle != DisplayStyle.Image) TextRenderer.DrawText(g, _myText, MyFont, textRect, TextColor, (IsTextLeftFlag ? TextFormatFlags.Left : TextFormatFlags.HorizontalCenter) | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
                 DrawCorner(g, IsShowLeftUpCorner, LeftUpCornerContent, TextFormatFlags.Left | TextFormatFlags.Top);
                 DrawCorner(g, IsShowRightUpCorner, RightUpCornerContent, TextFormatFlags.Right | TextFormatFlags.Top);
                 DrawCorner(g, IsShowLeftDownCorner, LeftDownCornerContent, TextFormatFlags.Left | TextFormatFlags.Bottom);
@@ -222,10 +222,16 @@ namespace EVMETOR.Win.Controls
             }
         }
 
+        /// <summary>The text colour: MyForeColor, or the control's ForeColor where MyForeColor is left empty.</summary>
+        private Color TextColor
+        {
+            get { return MyForeColor.IsEmpty ? ForeColor : MyForeColor; }
+        }
+
         private void DrawCorner(Graphics g, bool show, string content, TextFormatFlags flags)
         {
             if (!show || string.IsNullOrEmpty(content)) return;
-            TextRenderer.DrawText(g, content, DownFont, new Rectangle(3, 3, Width - 6, Height - 6), MyForeColor, flags | TextFormatFlags.SingleLine);
+            TextRenderer.DrawText(g, content, DownFont, new Rectangle(3, 3, Width - 6, Height - 6), TextColor, flags | TextFormatFlags.SingleLine);
         }
 
         private GraphicsPath CreatePath(Rectangle rect)
