@@ -37,7 +37,7 @@ namespace Enterprise.Tests.FreshFood
         }
 
         /// <summary>Presses OK and returns the text of the message box it shows (which is closed).</summary>
-        private static string PressOk(FrmRegister form)
+        internal static string PressOk(FrmRegister form)
         {
             // Under Mono the box is now and then not seen by the timer; press once more then.
             return PressOkOnce(form) ?? PressOkOnce(form);
