@@ -1,7 +1,8 @@
 // Stand-in for the head-office eShop web service that the scale download tool (052) calls
 // (POST <server address>/<controller>/<action>?posId=..&..., JSON back; a string comes back as
 // plain text). It answers the calls 052 makes (connection test, stores, tills, operator, price
-// grant, system values, item classes, brands, suppliers, weighed items, the saved scale items)
+// grant, system values, item classes, brands, suppliers, weighed items, the branch's scale
+// items, the saved scale items)
 // from the head-office database it is given, on the SQL Server stand-in.
 using System;
 using System.Collections.Generic;
