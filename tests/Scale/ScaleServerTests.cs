@@ -1,0 +1,75 @@
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using EShopService;
+using EVMETOR.ElectronicScale;
+using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
+using EVMETOR.Renbenor.Util;
+using Enterprise.Tests.SqlServer;
+using Xunit;
+
+namespace Enterprise.Tests.Scale
+{
+    /// <summary>
+    /// The scale tool's head-office calls (052 WebApiBLL, through its server address setting) on the
+    /// head-office service stand-in, which answers from line B's shipped database on the SQL Server
+    /// stand-in: connection test, stores and tills for the set-up, the operator for the login and
+    /// the weighed goods at the store's price for the download.
+    /// </summary>
+    public class ScaleServerTests : IClassFixture<SqlServerFixture>
+    {
+        private readonly SqlServerFixture fixture;
+
+        public ScaleServerTests(SqlServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void SetUpLoginAndWeighedGoodsComeFromHeadOffice()
+        {
+            string repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(ScaleServerTests).Assembly.Location), "..", "..", "..", ".."));
+            SqlServerStandIn.Program.LoadScript(fixture.DataDirectory, "isszmbalv3", Path.Combine(repo, "059_EVMETORFOODDAL", "Database", "isszmbalv3.sql"));
+            Assert.True(DBHelper.SetSqlConn("127.0.0.1", fixture.Port, "isszmbalv3", "sa", "sa", "tests"));
+            DBHelper.ExecuteSql(@"insert into t_bd_item_info (item_no, item_name, item_subno, unit_no, measure_flag, price, sale_price, base_price, status, sale_flag)
+                values ('200001', N'红富士苹果', '0001', N'公斤', '1', 6, 9.8, 9.8, '1', '0'), ('200002', N'香蕉', '0002', N'公斤', '1', 3, 5.6, 5.6, '1', '0'),
+                       ('300001', N'矿泉水', '', N'瓶', '0', 1, 2, 2, '1', '0')");
+            DBHelper.ExecuteSql("insert into t_pc_branch_price (branch_no, item_no, price, sale_price, base_price, sale_flag) values ('001006', '200002', 3, 4.9, 5.6, '0')");
+
+            string address = "http://127.0.0.1:" + FreePort() + "/";
+            using (var server = new EShopServer(address, "Data Source=127.0.0.1," + fixture.Port + ";Initial Catalog=isszmbalv3;User ID=sa;Password=sa"))
+            {
+                server.Start();
+                GParam.ServerUrl = address;
+                GParam.PosId = "0101";   // the till chosen at set-up, which the calls name
+                var bll = GParam.ServerBll;
+
+                Assert.True(bll.TestConnection());
+                Assert.Contains("001006", bll.GetBranchList().Rows.Cast<DataRow>().Select(r => r["branch_no"].ToString()));
+                DataRow pos = bll.GetPosList().Rows.Cast<DataRow>().Single();
+                Assert.Equal("001006", pos["branch_no"]);
+                Assert.Equal("0101", pos["pos_id"]);
+                Assert.Equal("001006", bll.GetStore(GParam.PosId));
+
+                DataRow oper = bll.GetCashierInfo("1001", "001006").Rows[0];
+                Assert.Equal("1001", SIEncrypt.Decrypt(oper["oper_pw"].ToString().Trim()));
+
+                var goods = bll.GetItemInfoByAllWeight("001006").Rows.Cast<DataRow>().ToDictionary(r => r["item_no"].ToString(), r => System.Convert.ToDecimal(r["sale_price"]));
+                Assert.Equal(new[] { "200001", "200002" }, goods.Keys.OrderBy(k => k));
+                Assert.Equal(9.8m, goods["200001"]);
+                Assert.Equal(4.9m, goods["200002"]);   // the store's own price
+            }
+        }
+    }
+}
