@@ -83,6 +83,7 @@ namespace Enterprise.Tests.FreshFood
         {
             // FrmBackground after the dongle check: the store's settings, then FrmLogin for 1001
             typeof(AppInfo).GetField("_branchNo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "001006");
+            typeof(AppInfo).GetField("_branchType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "1");
             using (var background = new FrmBackground())
             {
                 Assert.True((bool)typeof(FrmBackground).GetMethod("SetSysInfo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(background, null));
