@@ -6,11 +6,18 @@
  * - GetWindowLong/SetWindowLong: each window's values are kept by index; SetWindowLong answers the
  *   value it replaces (0 for one never set).
  * - DrawText: with DT_CALCRECT it measures the text in the font selected into the device context
- *   (gdi32 stand-in) through GDI+ and widens the rectangle to it; it draws nothing. */
+ *   (gdi32 stand-in) through GDI+ and widens the rectangle to it; it draws nothing.
+ * - AnimateWindow: no animation; the callers show or hide the window themselves afterwards, so
+ *   it only answers success. */
 #include <stdlib.h>
 #include <string.h>
 #include <math.h>
 #include <dlfcn.h>
+
+int AnimateWindow(void *hwnd, unsigned int time, unsigned int flags)
+{
+    return hwnd != NULL;
+}
 
 void *GetWindowDC(void *hwnd)
 {
