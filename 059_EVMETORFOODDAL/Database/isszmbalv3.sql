@@ -72,7 +72,16 @@ create table t_bd_branch_info (
     zbtg_flag varchar(100),
     version_flag varchar(100),
     num_oper varchar(100),
-    query_self varchar(100)
+    query_self varchar(100),
+    card_id varchar(50),
+    card_no varchar(50),
+    item_no varchar(50),
+    mobile varchar(50),
+    oper_date datetime,
+    social_id varchar(50),
+    vip_name nvarchar(100),
+    vip_rem nvarchar(100),
+    vip_tel varchar(50)
 )
 go
 create table t_bd_item_barcode (
@@ -107,7 +116,9 @@ create table t_bd_item_cls (
     display_flag varchar(100),
     comp_rate numeric(16,4),
     trans_flag varchar(100),
-    return_rate numeric(16,4)
+    item_subname nvarchar(100),
+    return_rate numeric(16,4),
+    unit_no varchar(50)
 )
 go
 create table t_bd_item_cls_breakpoint (
@@ -122,7 +133,9 @@ create table t_bd_item_combsplit (
     item_no varchar(100),
     item_qty numeric(16,4),
     memo nvarchar(100),
-    relation_px varchar(100)
+    relation_px varchar(100),
+    branch_no varchar(50),
+    filename nvarchar(100)
 )
 go
 create table t_bd_item_combsplit_breakpoint (
@@ -232,7 +245,8 @@ create table t_bd_item_info (
     promote_flag varchar(100),
     modify_oper_id varchar(100),
     new_oper_id varchar(100),
-    allow_flag varchar(50)
+    allow_flag varchar(50),
+    plan_no varchar(50)
 )
 go
 create table t_bd_item_info_breakpoint (
@@ -578,6 +592,7 @@ create table t_fm_recpay_flow (
     ralvibex_type varchar(100),
     oper_date datetime,
     other_amt numeric(16,4),
+    pay_amt numeric(16,4),
     pay_date datetime,
     ralvibex_date datetime
 )
@@ -696,7 +711,8 @@ create table t_im_comb_split_detail (
     qty numeric(16,4),
     price numeric(16,4),
     valid_date datetime,
-    memo nvarchar(100)
+    memo nvarchar(100),
+    flow_id int
 )
 go
 create table t_im_flow (
@@ -1078,6 +1094,8 @@ create table t_rm_function (
 go
 create table t_rm_gift_branch (
     flow_id numeric(16,4),
+    branch_no varchar(50),
+    flow_no varchar(50),
     gift_branch varchar(50),
     gift_flow varchar(50),
     gift_no varchar(50),
@@ -1109,6 +1127,7 @@ create table t_rm_gift_item_cls (
     gift_branch varchar(50),
     gift_flow varchar(50),
     gift_no varchar(50),
+    giftcert_no varchar(50),
     item_clsno varchar(50)
 )
 go
@@ -1303,8 +1322,14 @@ create table t_rm_payflow (
     chg_amt numeric(16,4),
     jf_flag varchar(100),
     residual_amt varchar(100),
-    up_flag varchar(50),
-    rdm_no varchar(50)
+    giftcert_no varchar(50),
+    item_name nvarchar(100),
+    item_no varchar(50),
+    item_subname nvarchar(100),
+    pos_id varchar(50),
+    rdm_no varchar(50),
+    unit_no varchar(50),
+    up_flag varchar(50)
 )
 go
 create table t_rm_payin_detail (
@@ -1315,7 +1340,8 @@ create table t_rm_payin_detail (
     par_value numeric(16,4),
     rate numeric(16,4),
     memo nvarchar(100),
-    casher_id varchar(100)
+    casher_id varchar(100),
+    oper_name nvarchar(100)
 )
 go
 create table t_rm_payin_master (
@@ -1591,6 +1617,7 @@ create table t_rm_saleflow (
     temp_dram_flag varchar(100),
     brand_rate numeric(16,4),
     gift_msg varchar(50),
+    sale_amt numeric(16,4),
     up_flag varchar(50)
 )
 go
@@ -1602,7 +1629,10 @@ create table t_rm_saleman (
     memo nvarchar(100),
     return_rate numeric(16,4),
     sale_duty varchar(100),
-    sale_duty_rate numeric(16,4)
+    sale_duty_rate numeric(16,4),
+    item_no varchar(50),
+    oper_date datetime,
+    real_qty numeric(16,4)
 )
 go
 create table t_rm_saleman_breakpoint (
@@ -1784,7 +1814,18 @@ create table t_rm_vip_acclist (
     oper_des varchar(100),
     memo nvarchar(100),
     com_flag varchar(100),
-    up_flag varchar(50)
+    birthday datetime,
+    item_clsno varchar(50),
+    item_name nvarchar(100),
+    item_no varchar(50),
+    mobile varchar(50),
+    oper_date datetime,
+    real_qty numeric(16,4),
+    sale_id varchar(50),
+    type_id varchar(50),
+    up_flag varchar(50),
+    vip_name nvarchar(100),
+    vip_tel varchar(50)
 )
 go
 create table t_rm_vip_discount (
@@ -1937,7 +1978,8 @@ create table t_rm_vip_info (
     send_amt numeric(16,4),
     send_start_date datetime,
     send_end_date datetime,
-    isalive varchar(50)
+    isalive varchar(50),
+    item_no varchar(50)
 )
 go
 create table t_rm_vip_info_breakpoint (
@@ -2026,7 +2068,8 @@ create table t_rm_vip_type (
     price_type int,
     item_flag varchar(100),
     update_ralvibex numeric(16,4),
-    update_amt numeric(16,4)
+    update_amt numeric(16,4),
+    sheet_id varchar(50)
 )
 go
 create table t_sys_cm_breakpoint (
@@ -2053,7 +2096,10 @@ create table t_sys_columns (
     col_defwidth varchar(100),
     col_visible varchar(100),
     col_print varchar(100),
-    col_defvisible varchar(100)
+    col_defvisible varchar(100),
+    oper_id varchar(50),
+    col_checkbox varchar(1),
+    col_combobox varchar(100)
 )
 go
 create table t_sys_customer (
@@ -2159,7 +2205,8 @@ create table t_sys_operator (
     area_manager varchar(100),
     oper_flag varchar(100),
     cashier_pro_id varchar(50),
-    cashier_status varchar(50)
+    cashier_status varchar(50),
+    sheet_id varchar(50)
 )
 go
 create table t_sys_operator_breakpoint (
@@ -2186,7 +2233,9 @@ create table t_sys_plukey (
     item_name nvarchar(100),
     plu_key varchar(100),
     memo nvarchar(100),
-    branch_no varchar(100)
+    branch_no varchar(100),
+    code_id varchar(50),
+    type_no varchar(50)
 )
 go
 create table t_sys_pos_display (
@@ -2246,7 +2295,13 @@ create table t_sys_pos_printer (
     printer_init varchar(100),
     printer_big varchar(100),
     printer_cut varchar(100),
-    parity varchar(50)
+    card_no varchar(50),
+    cashier_no varchar(50),
+    item_no varchar(50),
+    memo nvarchar(100),
+    oper_date datetime,
+    parity varchar(50),
+    sheet_no varchar(50)
 )
 go
 create table t_sys_pos_status (
@@ -2261,7 +2316,11 @@ create table t_sys_pos_status (
     lastcashier varchar(100),
     status varchar(100),
     other varchar(100),
-    com_flag varchar(100)
+    com_flag varchar(100),
+    branch_no varchar(50),
+    filename nvarchar(100),
+    sys_var_id varchar(50),
+    sys_var_value numeric(16,4)
 )
 go
 create table t_sys_scales_type (
@@ -2331,7 +2390,8 @@ create table t_sys_system (
     sys_inited varchar(100),
     memo nvarchar(100),
     branch_no varchar(100),
-    oper_id varchar(100)
+    oper_id varchar(100),
+    item_clsno varchar(50)
 )
 go
 create table t_wm_sheet_detail (
