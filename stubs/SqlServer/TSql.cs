@@ -464,6 +464,15 @@ namespace SqlServerStandIn
                 if (percent) continue;
                 t.Insert(end, Word("limit"));
                 t.InsertRange(end + 1, count);
+                // SQLite takes no limit inside one arm of a union: that arm becomes a subquery.
+                bool arm = (end + 1 + count.Count < t.Count && (t[end + 1 + count.Count].Is("union") || t[end + 1 + count.Count].Is("except") || t[end + 1 + count.Count].Is("intersect")))
+                    || (select > 0 && (t[select - 1].Is("union") || t[select - 1].Is("all") || t[select - 1].Is("except") || t[select - 1].Is("intersect")));
+                if (arm)
+                {
+                    t.Insert(end + 1 + count.Count, new Token(TokenKind.Sym, ")"));
+                    t.InsertRange(select, new[] { Word("select"), new Token(TokenKind.Sym, "*"), Word("from"), new Token(TokenKind.Sym, "(") });
+                    i += 4;
+                }
             }
         }
 
