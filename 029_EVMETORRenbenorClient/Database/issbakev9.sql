@@ -290,6 +290,8 @@ create table t_bd_supcust_area (
     supcust_comp_rate numeric(16,4),
     oper_id nvarchar(100),
     oper_date datetime,
+    type_id nvarchar(100),
+    type_name nvarchar(100),
     primary key (supcust_clsno, supcust_flag)
 )
 GO
@@ -2444,8 +2446,8 @@ create table t_wm_sheet_master (
 GO
 
 create table t_bd_appitem_info (
-    branch_no nvarchar(100) not null,
     item_no nvarchar(100) not null,
+    branch_no nvarchar(100),
     item_name nvarchar(100),
     item_subname nvarchar(100),
     item_clsno nvarchar(100),
@@ -2527,7 +2529,7 @@ create table t_bd_appitem_info (
     new_oper_id nvarchar(100),
     oper_id nvarchar(100),
     oper_date datetime,
-    primary key (branch_no, item_no)
+    primary key (item_no)
 )
 GO
 

@@ -90,6 +90,9 @@ namespace EVMETOR.Renbenor.DAL
                 .OrderBy(x => x.DeclaringType == entity.GetType() ? 0 : 1)
                 .FirstOrDefault();
             object v = p == null ? null : p.GetValue(entity, null);
+            // A date the model holds as DateTime (not nullable) and nobody set reads MinValue,
+            // which the server's datetime cannot take: it is stored as no date.
+            if (v is DateTime && (DateTime)v == DateTime.MinValue) v = null;
             return v ?? DBNull.Value;
         }
 
