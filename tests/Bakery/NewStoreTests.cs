@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EVMETOR.Renbenor.BLL;
+using EVMETOR.Renbenor.Client;
+using EVMETOR.Renbenor.Client.Modules;
+using EVMETOR.Renbenor.Client.UControls;
+using EVMETOR.Renbenor.Common;
+using EVMETOR.Renbenor.DAL;
+using EVMETOR.Renbenor.Model;
+using EVMETOR.Renbenor.Util;
+using SqlServerStandIn;
+using Xunit;
+using FuncMode = EVMETOR.Renbenor.Client.FormBase.FuncMode;
+using GVar = EVMETOR.Renbenor.Common.Global.GVar;
+
+namespace Enterprise.Tests.Bakery
+{
+    /// <summary>Line A's shipped database script (029 Database/issbakev9.sql) loaded into the SQL
+    /// Server stand-in, started in-process on a free port.</summary>
+    public sealed class NewStoreDatabaseFixture : IDisposable
+    {
+        private readonly string dataDirectory = Path.Combine(Path.GetTempPath(), "issbakev9-" + Guid.NewGuid().ToString("N"));
+        private readonly TdsServer server;
+
+        public NewStoreDatabaseFixture()
+        {
+            Program.LoadScript(dataDirectory, "issbakev9", Path.Combine(Path.GetDirectoryName(typeof(NewStoreDatabaseFixture).Assembly.Location), "Database", "issbakev9.sql"));
+            server = new TdsServer(0, dataDirectory);
+            server.Start();
+        }
+
+        public string Port { get { return server.Port.ToString(); } }
+
+        public void Dispose()
+        {
+            DBHelper.CloseSqlConn();
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
+            server.Dispose();
+            try { Directory.Delete(dataDirectory, true); } catch (IOException) { }
+        }
+    }
+
+    /// <summary>
+    /// A new store on the shipped database, as the program runs it: the first-run screen saves the
+    /// settings, the start reads them back and (behind the dongle check, which refuses) loads the
+    /// store, operator 1001 logs in and the main window's menu opens line A's forms.
+    /// </summary>
+    public class NewStoreTests : IClassFixture<NewStoreDatabaseFixture>
+    {
+        private readonly NewStoreDatabaseFixture fixture;
+
+        public NewStoreTests(NewStoreDatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        private static object Call(object form, string name, params object[] args)
+        {
+            return form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, args);
+        }
+
+        /// <summary>Runs the action, closing each message box it shows; returns their texts.</summary>
+        private static string Boxes(Action action, Func<Form, bool> until = null, Action<Form> then = null)
+        {
+            string shown = string.Empty;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                {
+                    if (until != null && until(f))
+                    {
+                        timer.Stop();
+                        then(f);
+                        return;
+                    }
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    if (text != null)
+                    {
+                        shown += "[" + text.GetValue(f) + "]";
+                        f.Close();
+                    }
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return shown;
+        }
+
+        /// <summary>First run (FrmRegister for branch 001), the start's steps after the dongle check,
+        /// and the login of 1001; the job runs in the main window, which is then closed.</summary>
+        private void InMainWindow(Action<FrmMainEx> job, Action<FrmRegister> registered = null)
+        {
+            AppInfo.InitDefualtAppInfo();
+            string regPath = AppInfo.RegPath;
+            Assert.False(SIRegEditor.CheckRegistryPath(regPath), "a real installation's settings are on this machine");
+            try
+            {
+                using (var register = new FrmRegister())
+                {
+                    Field<TextBox>(register, "txtServer").Text = "127.0.0.1";
+                    Field<TextBox>(register, "txtPort").Text = fixture.Port;
+                    Field<TextBox>(register, "txtDbName").Text = "issbakev9";
+                    Field<TextBox>(register, "txtBranch").Text = "001";
+                    Assert.Equal("[保存成功！]", Boxes(() => Call(register, "btnOK_Click", null, EventArgs.Empty)));
+                    if (registered != null) registered(register);
+                }
+                string err = string.Empty;
+                Assert.True(AppInfo.GetAppInfo(ref err), err);
+                Assert.True(DBHelper.SetSqlConn(AppInfo.ServerName, AppInfo.ServerPort, AppInfo.DbName, AppInfo.DbLoginID, AppInfo.DbLoginPwd, AppInfo.AppCode));
+                Assert.NotEqual(0, LockInfo.CheckLock(true));
+                // What FrmBackground does once the check has passed: the store, then the login.
+                var background = (FrmBackground)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FrmBackground));
+                Assert.True((bool)typeof(FrmBackground).GetMethod("SetSysInfo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(background, null));
+                Exception failed = null;
+                bool opened = false;
+                using (var login = new FrmLogin())
+                {
+                    Field<TextBox>(login, "txtUser").Text = "1001";
+                    Field<TextBox>(login, "txtPwd").Text = "1001";
+                    string boxes = Boxes(() => Call(login, "LoginProcess"), f => f is FrmMainEx, f =>
+                    {
+                        opened = true;
+                        try { job((FrmMainEx)f); }
+                        catch (Exception e) { failed = e; }
+                        finally { f.Close(); }
+                    });
+                    Assert.True(opened, boxes);
+                }
+                if (failed != null) throw new Exception(failed.Message, failed);
+            }
+            finally
+            {
+                int pos = regPath.IndexOf('\\');
+                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(regPath.Substring(pos + 1), false);
+            }
+        }
+
+        /// <summary>Opens a menu entry as its tile would; returns the form it put in a tab.</summary>
+        private static Form Open(FrmMainEx main, string menuId)
+        {
+            var menu = Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
+            string boxes = Boxes(() => Call(main, "OpenFunction", menu[menuId], ""));
+            TabPage tab = Field<TabControl>(main, "tpMain").SelectedTab;
+            Assert.True(tab.Tag == menu[menuId], boxes);
+            return (Form)tab.Controls[0];
+        }
+
+        private static string Save(Form form, string handler = "btnSave_Click")
+        {
+            return Boxes(() => Call(form, handler, null, EventArgs.Empty));
+        }
+
+        [Fact]
+        public void FirstRunSettingsReadBackAndOperator1001OpensTheMainMenu()
+        {
+            string typedPassword = null;
+            InMainWindow(main =>
+            {
+                Assert.Equal("一号店", GVar.BranchName);
+                Assert.Equal("001001", GVar.StockNo);
+                Assert.Equal("烘焙店", GVar.Cus_Name);
+                var menu = Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
+                Assert.Equal("采购收货单", menu["2106"].FuncName);
+                Assert.IsType<FrmItemList>(Open(main, "B101"));
+            }, register => typedPassword = Field<TextBox>(register, "txtPass").Text.Trim());
+            // The password was stored encrypted (IssPos stand-in) and read back at start.
+            Assert.False(string.IsNullOrEmpty(typedPassword));
+            Assert.Equal(typedPassword, AppInfo.DbLoginPwd);
+        }
+
+        [Fact]
+        public void ItemsAndACustomerAreSavedFromTheMainMenu()
+        {
+            InMainWindow(main =>
+            {
+                // Head office's class, brand, region and customer type, as its files hold them.
+                new BDItemClsBll().Insert(new t_bd_item_cls { item_clsno = "01", item_clsname = "面包", cls_parent = "", display_flag = "1" });
+                new BDBaseCodeBll().Insert(new t_bd_base_code { type_no = "PP", code_id = "01", code_name = "自制" });
+                new BDBaseCodeBll().Insert(new t_bd_base_code { type_no = "RG", code_id = "01", code_name = "本市" });
+                DBHelper.ExecuteSql("insert into t_bd_supcust_area (supcust_clsno, supcust_clsname, supcust_flag, type_id, type_name) values ('01', N'团购', 'C', '01', N'团购')");
+
+                Open(main, "B101");
+                foreach (var item in new[] { new[] { "1001", "吐司", "6" }, new[] { "1002", "蛋挞", "5" } })
+                {
+                    using (var form = new FrmItem("", "01", "01", ""))
+                    {
+                        form.Show();
+                        Field<TextBox>(form, "txtItemNo").Text = item[0];
+                        Field<TextBox>(form, "txtSubNo").Text = item[0];
+                        Field<TextBox>(form, "txtItemName").Text = item[1];
+                        Field<TextBox>(form, "txtSalePrice").Text = item[2];
+                        Field<UCSearchCodeName>(form, "ucBrand").Value = "01";
+                        Assert.Equal("[保存成功！]", Save(form));
+                    }
+                }
+                DataTable items = DBHelper.GetData("select branch_no, item_no, item_name, sale_price from t_bd_appitem_info order by item_no");
+                Assert.Equal(new[] { "001|1001|吐司|6", "001|1002|蛋挞|5" },
+                    items.Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + r[2] + "|" + Convert.ToDecimal(r[3]).ToString("0")));
+
+                var list = (FrmWsmCustomer)Open(main, "5104");
+                using (var form = new FrmWsmCustomerInput("", string.Empty, list.MenuModel))
+                {
+                    form.Show();
+                    Field<TextBox>(form, "txtSupcustNo").Text = "C001";
+                    Field<TextBox>(form, "txtSupName").Text = "华夏公司";
+                    Field<ComboBox>(form, "cmbRegionNo").SelectedIndex = 0;
+                    Field<ComboBox>(form, "cmbSupCls").SelectedIndex = 0;
+                    Assert.Equal("[保存成功！]", Save(form));
+                }
+                var customer = (t_bd_supcust_info)new BDSupcustInfoBll().GetEntity("C", "C001");
+                Assert.Equal("华夏公司", customer.sup_name);
+                Assert.Equal("01", customer.region_no);
+            });
+        }
+    }
+}
