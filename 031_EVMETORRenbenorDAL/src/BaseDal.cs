@@ -67,14 +67,16 @@ namespace EVMETOR.Renbenor.DAL
                 string[] cols;
                 lock (_tableColumns)
                 {
-                    if (!_tableColumns.TryGetValue(TableName, out cols))
+                    // per database: FrmChangeDb can point the program at another one
+                    string key = DBHelper.ConnectionString + "|" + TableName;
+                    if (!_tableColumns.TryGetValue(key, out cols))
                     {
                         DataTable schema = DBHelper.GetData("select top 0 * from " + TableName);
                         HashSet<string> props = new HashSet<string>(_modelType.GetProperties()
                             .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
                             .Select(p => p.Name), StringComparer.OrdinalIgnoreCase);
                         cols = schema.Columns.Cast<DataColumn>().Select(c => c.ColumnName).Where(props.Contains).ToArray();
-                        _tableColumns[TableName] = cols;
+                        _tableColumns[key] = cols;
                     }
                 }
                 return cols;
