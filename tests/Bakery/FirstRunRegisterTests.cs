@@ -14,8 +14,6 @@ namespace Enterprise.Tests.Bakery
     /// <summary>
     /// The first-run screen (FrmRegister, which FrmBackground opens while the settings key is
     /// missing): the branch typed in is checked on the server before the settings are written.
-    /// (Writing them needs the password encryption of the native IssPos.dll, which has no
-    /// stand-in yet.)
     /// </summary>
     public class FirstRunRegisterTests : IClassFixture<SqlServerFixture>
     {
