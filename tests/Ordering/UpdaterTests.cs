@@ -46,7 +46,24 @@ namespace Enterprise.Tests.Ordering
             try
             {
                 UpgradeUtils.UpdateBaseAddress = new Uri("http://127.0.0.1:" + port + "/");
-                new UpdateHelper(target, "9.1", (msg, per) => { }).Update("9.1", false);
+                // The updater ends the program with Application.Exit once it is done. Outside a message
+                // loop its quit message goes to the queue of the thread that first used Windows Forms
+                // and ends the next modal dialog there (with Cancel); run inside a loop of this thread,
+                // the quit ends that loop.
+                Exception failure = null;
+                using (var form = new System.Windows.Forms.Form())
+                {
+                    form.Shown += (s, e) =>
+                    {
+                        try { new UpdateHelper(target, "9.1", (msg, per) => { }).Update("9.1", false); }
+                        catch (Exception ex) { failure = ex; }
+                        if (!form.IsDisposed)
+                            form.Close();
+                    };
+                    System.Windows.Forms.Application.Run(form);
+                }
+                if (failure != null)
+                    throw failure;
 
                 Assert.Equal("new menu", File.ReadAllText(Path.Combine(dir, "menu.txt")));
             }
@@ -54,13 +71,6 @@ namespace Enterprise.Tests.Ordering
             {
                 listener.Stop();
                 Directory.Delete(dir, true);
-                // The updater ends the program with Application.Exit once it is done; the quit message
-                // it posts would end the next test's modal dialog, so a throwaway dialog takes it here.
-                using (var form = new System.Windows.Forms.Form())
-                {
-                    form.Shown += (s, e) => form.Close();
-                    form.ShowDialog();
-                }
             }
         }
     }

@@ -58,6 +58,9 @@ namespace Enterprise.Tests.Pos
                     if (index == null || !index.Visible)
                         return;
                     timer.Stop();
+                    // Background uploads ask for the cloud sign-in, which is not to be had here, and show
+                    // its failure through this hook (closing that prompt ends the till): the cashier's OK.
+                    Evmetor.Client.WinApps.POS.SmartPosPro.LoginTool.LogError = _msg => true;
                     seen.Add(string.Join(",", index.menuBanner.items.Select(m => m.Name)));
                     if (_openModules)
                     {

@@ -313,8 +313,5 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         移动POS = MobilePos,
         自助点单 = SelfOrder,
         后台POS = WebTotalCashiers,
-        SmartPos = POS,
-        JALVINO_POS = POS,
-        AliPay = MobileAliToShop,
     }
 }
