@@ -2591,7 +2591,7 @@ insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, stat
 insert into t_sys_customer (name, branch_no, address, tel) values (N'生鲜一店', '000', N'', '')
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('MoneyMask', N'金额显示格式', 'N2', '000')
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('NumberMask', N'数量显示格式', 'N2', '000')
-insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('sys_version_no', N'系统版本', '3.0', '000')
+insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('sys_version_no', N'系统版本', '0', '000')
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('Record_OperLog', N'操作日志记录', '0', '000')
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('single_login', N'单点登录', '0', '000')
 -- The first operator: 1001 (系统管理员), password 1001, stored as SIEncrypt.Encrypt writes it
