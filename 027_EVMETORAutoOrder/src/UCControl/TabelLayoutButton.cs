@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using EVMETOR.Middleware.Models.BaseData;
+using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Vip;
 
 namespace EVMETOR.AutoOrder.UCControl
@@ -13,11 +14,11 @@ namespace EVMETOR.AutoOrder.UCControl
     }
 
     /// <summary>
-    /// 电子券按钮:TagModel为该券,IsHand为已使用
+    /// 电子券按钮:TagModel为该券(菜品券按钮为该菜品),IsHand为已使用
     /// </summary>
     public class TabelLayoutButton : TableLayoutControl
     {
-        public VipMemberTicketModel TagModel { get; set; }
+        public dynamic TagModel { get; set; }
 
         public bool IsHand { get; set; }
     }
@@ -42,6 +43,25 @@ namespace EVMETOR.AutoOrder.UCControl
                 TextAlign = ContentAlignment.MiddleLeft,
                 Dock = DockStyle.Fill,
                 Font = new Font("微软雅黑", 12.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134))),
+                ForeColor = Color.White,
+                BackColor = Color.FromArgb(70, 170, 230),
+                FlatStyle = FlatStyle.Flat
+            };
+        }
+
+        /// <summary>
+        /// 第index个菜品券菜品的按钮:显示菜名与券名,TagModel为该菜品;菜品已有折扣(ChDisNo)时显示usedText
+        /// </summary>
+        public static TabelLayoutButton CreateTicketDish(OrderDishModel dish, int index, string usedText)
+        {
+            if (dish == null || dish.VipDishTicket == null) return null;
+            return new TabelLayoutButton
+            {
+                TagModel = dish,
+                Name = "btnTicketDish" + index,
+                Text = dish.ChDishName + "\r\n" + (string.IsNullOrWhiteSpace(dish.ChDisNo) ? dish.VipDishTicket.TicketName : usedText),
+                Dock = DockStyle.Fill,
+                Font = new Font("微软雅黑", 10.5F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134))),
                 ForeColor = Color.White,
                 BackColor = Color.FromArgb(70, 170, 230),
                 FlatStyle = FlatStyle.Flat

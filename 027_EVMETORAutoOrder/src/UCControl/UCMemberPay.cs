@@ -407,7 +407,7 @@ namespace EVMETOR.AutoOrder.UCControl
             if (InputMember == null || !string.IsNullOrWhiteSpace(InputMember.Cardno))
             {
                 //根据会员号获取数据
-                InputMember = _vipMember.GetVipMemberModel(memberNo);
+                InputMember = _vipMember.GetAllInfo(memberNo, ClientConfig.Current.BranchNo);
             }
 
         }
@@ -420,7 +420,9 @@ namespace EVMETOR.AutoOrder.UCControl
             // Replaces _currentOrder with the branch's table order from the server.
             // ListCurrentOrderDish is left as it was.
             _orderMasterService = ServiceProxy.Create<IOrderMasterService>(ClientConfig.Current.ServerAddress);
-            _currentOrder = _orderMasterService.GetOrderMasterInfo(ClientConfig.Current.BranchNo, EVMETOR.Middleware.DataObject.VchKind.Table);
+            _currentOrder = ConvertOrderToSale.ConvertDishesToOrder(ListCurrentOrderDish);
+            _cashSetting = Middleware.Models.Sys.SysSettingModel.CashierSettingModel.GetCashierSetting(ClientConfig.Current.PosNo);
+            _payModeService = ServiceProxy.Create<IPayModeService>();
         }
 
         /// <summary>
@@ -436,13 +438,13 @@ namespace EVMETOR.AutoOrder.UCControl
             // otherwise does the member's own Favourable mode apply.
             if (temp != null && !string.IsNullOrWhiteSpace(temp.VchVipKind) && !"金额卡".Equals(temp.VchVipKind))
             {
-                this._checkout = ConvertOrderToSale.ConvertOrderToCheckout(temp, jzprice, this.InputMember.MType.Favourable == "2");
+                this._checkout = ConvertOrderToSale.ConvertOrderToCheckout(temp, jzprice, _cashSetting, this.InputMember.MType.Favourable == "2");
             }
             else if (this.InputMember.MType.Favourable == "1")
             {
                 // 会员价折扣
                 // 会员价会掩盖正常的手动折扣，手动折扣和会员价要达到100%
-                this._checkout = ConvertOrderToSale.ConvertOrderToCheckout(temp, true, true);
+                this._checkout = ConvertOrderToSale.ConvertOrderToCheckout(temp, true, _cashSetting, true);
 
                 // These are stamped on _currentOrder, not on the copy. After the first Favourable
                 // "1" build the order carries the member's kind, so later rebuilds take the first
@@ -454,7 +456,7 @@ namespace EVMETOR.AutoOrder.UCControl
             else
             {
                 // 会员折扣
-                this._checkout = ConvertOrderToSale.ConvertOrderToCheckout(temp, jzprice);
+                this._checkout = ConvertOrderToSale.ConvertOrderToCheckout(temp, jzprice, _cashSetting);
             }
 
             // The labels are rewritten on every rebuild; the 优惠 label shows the discount amount.
@@ -1027,7 +1029,7 @@ namespace EVMETOR.AutoOrder.UCControl
                 var max = strZkList.ToList().Max();
 
                 // The payment mode is looked up once and reused on later clicks.
-                if (_dzqPaymode == null) _dzqPaymode = _payModeService.GetAllPaymodeByBranchNo(ClientConfig.Current.BranchNo);
+                if (_dzqPaymode == null) _dzqPaymode = AllPayModes.FirstOrDefault(p => "WW".Equals(p.Paymodeno, StringComparison.CurrentCultureIgnoreCase));
                 if (_dzqPaymode == null) return;
                 Label lbl = UCControlHelper.CreateLableForPayModes(_dzqPaymode, button);
 

@@ -332,5 +332,47 @@ namespace EVMETOR.Client.Common.Business
                 }
             }
         }
+
+        /// <summary>
+        /// 加料沽清:当前有效(在沽清时段内、ch_state 为 1)的沽清记录中,编号是加料(selrofen_cp_material.ch_no)的那些;
+        /// ChNo 为加料编号。addOnNo 为空时返回全部加料
+        /// </summary>
+        public List<DishWarnModel> GetDishMaterialWarn(string addOnNo)
+        {
+            return _localDbHelper.ExecuteQueryAsList<DishWarnModel>(@"select w.int_flowID as IntFlowID, trim(w.ch_dishno) as ChDishno, trim(w.ch_dishno) as ChNo,
+                    coalesce(w.num_warn, 0) as NumWarn, coalesce(w.num_sale, 0) as NumSale
+                from selrofen_u_dish_warn w join selrofen_cp_material m on trim(m.ch_no) = trim(w.ch_dishno)
+                where (@no = '' or trim(w.ch_dishno) = @no) and w.dt_operdate <= @now and w.dt_end >= @now and w.ch_state = '1'", CommandType.Text,
+                _localDbHelper.CreateParameter("@no", (addOnNo ?? "").Trim()),
+                _localDbHelper.CreateParameter("@now", DateTime.Now)).ToList();
+        }
+
+        /// <summary>
+        /// 加料沽清检查:订单各行所点加料(ChMaterialflag 为 Y 的做法)按加料编号合计数量,超过沽清余量时不通过;
+        /// showMessage 时 msg 说明哪个加料不足
+        /// </summary>
+        public bool CheckMaterialWarn(DishMaterialWarnCheckModel dish, List<OrderDishModel> orderDishes, bool showMessage, ref string msg)
+        {
+            var addOns = orderDishes.Where(d => d.Memo != null).SelectMany(d => d.Memo)
+                .Where(m => "Y".Equals(m.ChMaterialflag) && !string.IsNullOrWhiteSpace(m.ChNo)).ToList();
+            if (addOns.Count == 0)
+            {
+                return true;
+            }
+            foreach (var warn in GetDishMaterialWarn(""))
+            {
+                var used = addOns.Where(m => m.ChNo.Trim() == warn.ChNo).ToList();
+                decimal num = used.Sum(m => m.NumNum - m.NumBack);
+                if (num > 0 && num > warn.NumWarn - warn.NumSale)
+                {
+                    if (showMessage)
+                    {
+                        msg = string.Format("{0}的加料【{1}】已沽清,剩余{2}", dish.DishName, used[0].VchPrintMemo, Math.Max(warn.NumWarn - warn.NumSale, 0));
+                    }
+                    return false;
+                }
+            }
+            return true;
+        }
     }
 }

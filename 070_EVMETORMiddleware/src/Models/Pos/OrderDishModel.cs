@@ -652,6 +652,17 @@ namespace EVMETOR.Middleware.Models.Pos
         /// <summary>用升级券前的规格</summary>
         public string VchSpecOrg { get; set; }
 
+        /// <summary>
+        /// 取 source 的各可写属性值(会员菜品券计算后的菜品:券、优惠额、升级后的规格与价格...)
+        /// </summary>
+        public void CopyProperty(OrderDishModel source)
+        {
+            foreach (var property in typeof(OrderDishModel).GetProperties().Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0))
+            {
+                property.SetValue(this, property.GetValue(source));
+            }
+        }
+
         #endregion
     }
 }
