@@ -540,6 +540,9 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                         )");
                     }
 
+                    // The branch columns that SysCompanyMap reads beyond the table above.
+                    db.Execute("alter table t_hq_branch_info add column if not exists pospwd varchar(50) null, add column if not exists iscreateflow char(1) null, add column if not exists vch_FranchiseesNo varchar(2) null, add column if not exists FoodPlazaNo varchar(4) null, add column if not exists SaleType char(1) null, add column if not exists IsNotAllowReturnOrder char(1) null, add column if not exists wx_delivery_shopid varchar(100) null, add column if not exists member_typeno varchar(2) null");
+
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_sys_parameter'");
                     if (recordCount == 0)
                     {
