@@ -1,5 +1,5 @@
 // Stand-in for the self-order application's host program (not in the source): it starts the
-// kiosk as AutoAppContext asks: the branch, till, client type and branch database of its
+// kiosk as AutoAppContext asks: the branch, till, client type, branch server and branch database of its
 // .exe.config, the branch data layer's table and type mappings, settings (InitConfigValue), then
 // the login screen (ShowLogin). Its login hooks accept the operator
 // that the login screen has already verified. The kiosk runs in an application domain named after
@@ -39,6 +39,8 @@ namespace EVMETOR.AutoOrder
             var settings = ConfigurationManager.AppSettings;
             ClientConfig.Current.BranchNo = settings["BranchNo"];
             ClientConfig.Current.PosNo = settings["PosNo"];
+            ClientConfig.Current.ServerAddress = settings["ServerAddress"];
+        ClientConfig.Current.ServerAddress = settings["ServerAddress"];
             GlobalConfig.Current.ClientType = ClientConfig.Current.ClientType = settings["ClientType"];
             GlobalConfig.Current.PGSQLConnectionStrings = PgConfig.Current.PGSQLConnectionStrings = settings["PGSQLConnectionStrings"];
             AutoAppContext.ApiPosLogin = operId => true;

@@ -239,6 +239,14 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
+        /// 转换为指定类型,无法转换时返回该类型的默认值(obj.TryConvert(type) 取此重载,而非以 type 为默认值的泛型重载)
+        /// </summary>
+        public static object TryConvert(this object obj, Type type)
+        {
+            return obj.TryConvert(type, false);
+        }
+
+        /// <summary>
         /// 转换为指定类型
         /// </summary>
         /// <param name="obj">要转换的值</param>

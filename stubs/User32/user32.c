@@ -8,13 +8,54 @@
  * - DrawText: with DT_CALCRECT it measures the text in the font selected into the device context
  *   (gdi32 stand-in) through GDI+ and widens the rectangle to it; it draws nothing.
  * - AnimateWindow: no animation; the callers show or hide the window themselves afterwards, so
- *   it only answers success. */
+ *   it only answers success.
+ * - HideCaret: the toolkit's text boxes draw their own caret; it answers success for a window.
+ * - GetLastInputInfo: the X server's idle time (XScreenSaver extension) taken from the monotonic
+ *   millisecond clock that Environment.TickCount reads; fails when there is no X display. */
 #include <stdlib.h>
 #include <string.h>
 #include <math.h>
 #include <dlfcn.h>
+#include <time.h>
 
 int AnimateWindow(void *hwnd, unsigned int time, unsigned int flags)
+{
+    return hwnd != NULL;
+}
+
+typedef struct { unsigned int cbSize; unsigned int dwTime; } LASTINPUTINFO;
+typedef struct { unsigned long window; int state; int kind; unsigned long til_or_since; unsigned long idle; unsigned long event_mask; } XScreenSaverInfo;
+
+int GetLastInputInfo(LASTINPUTINFO *info)
+{
+    static void *dpy;
+    static int (*query)(void *, unsigned long, XScreenSaverInfo *);
+    static unsigned long root;
+    XScreenSaverInfo ss;
+    struct timespec now;
+    if (dpy == NULL)
+    {
+        void *x11 = dlopen("libX11.so.6", RTLD_NOW);
+        void *xss = dlopen("libXss.so.1", RTLD_NOW);
+        void *(*open_display)(const char *) = x11 ? (void *(*)(const char *))dlsym(x11, "XOpenDisplay") : NULL;
+        unsigned long (*default_root)(void *) = x11 ? (unsigned long (*)(void *))dlsym(x11, "XDefaultRootWindow") : NULL;
+        query = xss ? (int (*)(void *, unsigned long, XScreenSaverInfo *))dlsym(xss, "XScreenSaverQueryInfo") : NULL;
+        if (open_display == NULL || default_root == NULL || query == NULL || (dpy = open_display(NULL)) == NULL)
+        {
+            return 0;
+        }
+        root = default_root(dpy);
+    }
+    if (!query(dpy, root, &ss))
+    {
+        return 0;
+    }
+    clock_gettime(CLOCK_MONOTONIC, &now);
+    info->dwTime = (unsigned int)(now.tv_sec * 1000 + now.tv_nsec / 1000000 - ss.idle);
+    return 1;
+}
+
+int HideCaret(void *hwnd)
 {
     return hwnd != NULL;
 }

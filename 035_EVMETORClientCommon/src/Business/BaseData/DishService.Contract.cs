@@ -21,11 +21,6 @@ namespace EVMETOR.Client.Common.Business.BaseData
             throw new NotSupportedException();
         }
 
-        public IList<DishModel> GetAllDishesAndSpecs(bool filterStop = true)
-        {
-            throw new NotSupportedException();
-        }
-
         public IList<DishModel> GetMaterialAllDishes(string MaterialNo, bool allSpecs = false, bool filterStop = true)
         {
             throw new NotSupportedException();

@@ -48,6 +48,20 @@ namespace EVMETOR.Client.Common.Business.BaseData
         }
 
         /// <summary>
+        /// 全部菜品及其各规格(v_bt_dish:无规格的菜一行,有规格的每个规格一行,价格为该规格的)
+        /// </summary>
+        public IList<DishModel> GetAllDishesAndSpecs(bool filterStop = true)
+        {
+            string sql = "select * from v_bt_dish";
+            if (filterStop)
+            {
+                sql += " where coalesce(ch_stopflag,'N') <> 'Y'";
+            }
+            var dishes = _dishRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<Dish>(sql);
+            return Mapper.Map<IList<DishModel>>(dishes);
+        }
+
+        /// <summary>
         /// 按商品编码取一个商品,没有时为 null
         /// </summary>
         public DishModel GetSigleDish(string dishno)
