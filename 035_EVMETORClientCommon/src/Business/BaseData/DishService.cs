@@ -34,7 +34,7 @@ namespace EVMETOR.Client.Common.Business.BaseData
         }
 
         /// <summary>
-        /// 所有商品;excludeOrEnable 为 true 时不含停用(ch_stopflag 'Y')的商品
+        /// 所有商品;excludeOrEnable 为 true 时不含停用(ch_stopflag 'Y')的商品,各带其规格(DishSpecs)
         /// </summary>
         public IList<DishModel> GetAllDishes(bool includeOptionFlag = false, bool excludeOrEnable = true)
         {
@@ -44,7 +44,15 @@ namespace EVMETOR.Client.Common.Business.BaseData
                 sql += " where coalesce(ch_stopflag,'N') <> 'Y'";
             }
             var dishes = _dishRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<Dish>(sql);
-            return Mapper.Map<IList<DishModel>>(dishes);
+            var models = Mapper.Map<IList<DishModel>>(dishes);
+            // 各商品的规格(selrofen_bt_dish_spec),无规格时为空表
+            var specs = _dishRepository.DatabaseHelper.ExecuteQueryAsList<DishSpecModel>(@"select ch_dishno as ChDishno, vch_spec as VchSpec,
+                    num_price1 as NumPrice1, num_m_price1 as NumMPrice1, num_outprice as NumOutprice from selrofen_bt_dish_spec order by ch_dishno, vch_spec");
+            foreach (var model in models)
+            {
+                model.DishSpecs = specs.Where(s => s.ChDishno.Trim() == model.ChDishno.Trim()).ToList();
+            }
+            return models;
         }
 
         /// <summary>

@@ -253,9 +253,11 @@ namespace EVMETOR.Middleware.Models.Pos
 
         public OrderDishModel()
         {
-            // A discount of 100 means full price, as for the other dish lines.
+            // A discount of 100 means full price, as for the other dish lines; a new line is no
+            // special-price dish until a special price is applied ("Y").
             this.UUID = Guid.NewGuid().SequentialGUID();
             this.IntDiscount = 100;
+            this.ChSpecialflag = "N";
             this.Memo = new List<OrderDishMemoModel>();
             this.Logs = new List<OrderDishLogModel>();
         }
