@@ -1,7 +1,7 @@
 // Stand-in for the self-order application's host program (not in the source): it starts the
-// kiosk as AutoAppContext asks: the branch, till, client type, branch server and branch database of its
-// .exe.config, the branch data layer's table and type mappings, settings (InitConfigValue), then
-// the login screen (ShowLogin). Its login hooks accept the operator
+// kiosk as AutoAppContext asks: the product name, branch, till, client type, branch server and
+// branch database of its .exe.config, the branch data layer's table and type mappings, settings
+// (InitConfigValue), then the login screen (ShowLogin). Its login hooks accept the operator
 // that the login screen has already verified. The kiosk runs in an application domain named after
 // the program, whose name gives its settings file (Data\EVMETOR.AutoOrder.xml); Mono's first
 // domain has no application name.
@@ -37,7 +37,8 @@ namespace EVMETOR.AutoOrder
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             var settings = ConfigurationManager.AppSettings;
-            ClientConfig.Current.BranchNo = settings["BranchNo"];
+            ClientConfig.Current.Enviroument.ProductName = settings["ProductName"];
+        ClientConfig.Current.BranchNo = settings["BranchNo"];
             ClientConfig.Current.PosNo = settings["PosNo"];
             ClientConfig.Current.ServerAddress = settings["ServerAddress"];
         ClientConfig.Current.ServerAddress = settings["ServerAddress"];
