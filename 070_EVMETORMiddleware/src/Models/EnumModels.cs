@@ -71,6 +71,7 @@ namespace EVMETOR.Middleware.Models
         BILL_TABLE_BILLNO = HangBill,
         CheckoutMaster = Checkout,
         MobilePay = EvmetorUnionPayNo,
+        DinnerWrite = EvmetorUnionPayNo,
         ALIPAY_WECHAT_WXPAY = WxPayNo,
         WxPayTrade = WxPayNo,
         SessionNumber = ZFBPayNo,

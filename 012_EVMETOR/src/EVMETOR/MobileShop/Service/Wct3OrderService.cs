@@ -8,7 +8,6 @@ using EVMETOR.Middleware;
 using Newtonsoft.Json;
 using EVMETOR.Middleware.Services.Pos;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
-using JalviNo.Dinner.MobileShop.ClientMiddleware.ClientModel.Response;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -19,12 +18,15 @@ using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Models;
 using GalriNex;
 using SysSettingModel = EVMETOR.Middleware.Models.Sys.SysSettingModel;
+using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
+using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
 
 namespace EVMETOR.MobileShop.Service
 {
     /// <summary>
     /// 微餐厅3.0订单服务
     /// </summary>
+    [ProductFlag(ProductCodes.WCT)]
     public class Wct3OrderService : IWct3OrderService, IBaseBusiness
     {
         #region ==构造函数==

@@ -33,6 +33,11 @@ namespace JalviNo.Dinner.MobileShop.ClientMiddleware
         /// </summary>
         public bool IsTest { get; set; }
 
+        /// <summary>
+        /// 微餐厅3.0的商户号(CommonService.GetWct3ShopId)，订单服务创建时读取
+        /// </summary>
+        public string Wct3_ShopId { get; set; }
+
         private IList<t_ipad_register_info> registedDevices;
 
         /// <summary>
