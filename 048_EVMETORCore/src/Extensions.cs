@@ -239,12 +239,20 @@ namespace EVMETOR.Core
         }
 
         /// <summary>
+        /// 转换为指定类型,无法转换时返回该类型的默认值(一个非泛型的重载,x.TryConvert(prop.PropertyType) 不会绑定到上面的泛型方法)
+        /// </summary>
+        public static object TryConvert(this object obj, Type type)
+        {
+            return obj.TryConvert(type, false);
+        }
+
+        /// <summary>
         /// 转换为指定类型
         /// </summary>
         /// <param name="obj">要转换的值</param>
         /// <param name="type">目标类型(可为Nullable)</param>
         /// <param name="throwOnError">转换失败时是否抛出异常;否则返回目标类型的默认值(Nullable与引用类型为null)</param>
-        public static object TryConvert(this object obj, Type type, bool throwOnError = false)
+        public static object TryConvert(this object obj, Type type, bool throwOnError)
         {
             if (type == null)
             {
