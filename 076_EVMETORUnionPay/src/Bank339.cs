@@ -1,6 +1,5 @@
 using AliV2CR;
-using AliV2CRUI;
-using AliV2Model;
+using RenmeTo;
 using Newtonsoft.Json;
 using GalriNex;
 using System;

@@ -54,6 +54,7 @@ namespace GalriNex
         public string z_proxy_ip { get; set; }
         public string z_proxy_port { get; set; }
         public string z_main_esc_cfm { get; set; }
+        public string BarcodeAutoEnter { get; set; }
         public List<goods_detail> goods_detail { get; set; }
 
         public ZalreNoInfo ShallowCopy()
@@ -100,5 +101,6 @@ namespace GalriNex
         public string openid { get; set; }
         public string buyer_user_id { get; set; }
         public string buyer_logon_id { get; set; }
+        public RenmeTo.PayClientOperType PayClientOperType { get; set; }
     }
 }

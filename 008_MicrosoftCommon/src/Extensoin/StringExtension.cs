@@ -30,5 +30,13 @@ namespace Microsoft.Common
         {
             return string.IsNullOrEmpty(_s);
         }
+
+        /// <summary>
+        /// 为空（null或空串）
+        /// </summary>
+        public static bool IsEmpty(this string _s)
+        {
+            return string.IsNullOrEmpty(_s);
+        }
     }
 }

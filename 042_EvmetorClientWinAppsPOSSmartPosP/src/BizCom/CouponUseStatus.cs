@@ -14,6 +14,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 可用（未使用 UnUse 的另一名称）
         /// </summary>
         Usable = UnUse,
-        NoUse = UnUse
+        NoUse = UnUse,
+        /// <summary>
+        /// 部分核销
+        /// </summary>
+        Part = 4
     }
 }

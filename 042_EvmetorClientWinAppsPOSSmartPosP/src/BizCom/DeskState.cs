@@ -56,5 +56,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         就绪 = Free,
         就餐 = Using,
         使用中 = Using,
+        /// <summary>
+        /// 超时使用
+        /// </summary>
+        OverTimeUse = 17,
     }
 }

@@ -43,6 +43,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Coupon
             return new MemberCouponService().SelectIncomeAmount(_query);
         }
 
+        /// <summary>
+        /// 会员券的状态(按 MemberCouponId 查询云端)
+        /// </summary>
+        public SQLResult<List<SmartPosPro.LocalMode.Member.Archive.MemberCouponStatus>> SelectStatus(MemberCouponQuery _query)
+        {
+            return new MemberCouponService().SelectStatus(_query);
+        }
+
         private SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData> GetServerCouponData(MemberCouponQuery _query)
         {
             SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData> _queryResult = new SQLResult<SmartPosPro.LocalMode.Member.Archive.MemberData>();

@@ -40,7 +40,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             decimal MJJE, string ticketno, decimal ticketamt, decimal num_payrealamount, bool isRetry, string sxid,
             string cancelmemdis, decimal mlje,string vch_cardnumber,string typeno,string typename,decimal num_buyprice,string vch_tel,string wx_sub_openid,decimal intducpoint,
             decimal intducamt, string plusid,string operId,decimal miandanAmount, string voucherTicketNo, decimal voucherTicketAmount,List<OtherPayMode> otherPayModeInfo, MemberInfo secmember,
-            bool billPrint = true, bool paybillPrint = true, int bussmode = 0,OrderFromType orderFromType = OrderFromType.SmartPos)
+            bool billPrint = true, bool paybillPrint = true, int bussmode = 0,OrderFromType orderFromType = OrderFromType.POS)
         {
             SQLResult<object> rsl = new SQLResult<object>();
 
@@ -86,7 +86,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 _saleOrdeData.ConsumerCount = personnum;
             }
             #endregion
-            _saleOrdeData.State = OrderState.CheckOuted;  //需要的话，可以打印小票
+            _saleOrdeData.State = OrderState.Paid;  //需要的话，可以打印小票
             if (string.IsNullOrEmpty(_saleOrdeData.sxid) && !string.IsNullOrEmpty(sxid2))
             {
                 _saleOrdeData.sxid = sxid2;
@@ -182,7 +182,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
                 if (ret.Data != null)
                 {
-                    if (ret.Data.Any(x => x.Status == CouponUseStatus.Used || x.Status == CouponUseStatus.Frozen))
+                    if (ret.Data.Any(x => x.Status == CouponUseStatus.Used || x.Status == CouponUseStatus.Part))
                     {
                         rsl.ErrMessage = String.Format("优惠券已使用, 请刷新订单!");
                         return rsl;
@@ -244,7 +244,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 itemData.BranchCode = SysEnvironment.LoginData.OperatorData.BranchCode;
                 itemData.PayMode = payModeData;
                 itemData.PayAmount = miandanAmount;
-                itemData.PayAction = PayAction.FreeRefund;
+                itemData.PayAction = PayAction.Free;
                 itemData.OrderNo = "";
                 itemData.RewardAmount = 0;
                 itemData.PayOrderNo = "";
@@ -270,7 +270,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 itemData.BranchCode = SysEnvironment.LoginData.OperatorData.BranchCode;
                 itemData.PayMode = payModeData;
                 itemData.PayAmount = mlje;
-                itemData.PayAction = PayAction.Abovepay;
+                itemData.PayAction = PayAction.ODD;
                 itemData.OrderNo = "";
                 itemData.RewardAmount = 0;
                 itemData.PayOrderNo = "";
@@ -282,7 +282,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
             if (_saleOrdeData.PayList != null && _saleOrdeData.PayList.Count > 0)//这个我们不需要判断付款方式
             {
-                _saleOrdeData.PayState = OrderPayState.PARTPAY;
+                _saleOrdeData.PayState = OrderPayState.Part;
             }
             SQLResult<CheckoutDetailModel> payResult = new SQLResult<CheckoutDetailModel>();
 
@@ -391,7 +391,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                  {
                     //打印结账单
                     PrintTemplate printTemplate = new PrintTemplate();
-                    SQLResult<string> printResultt = printTemplate.SaleReceipt(_saleOrdeData, _saleOrdeData.ItemList, "结账单", false, 1, OrderFromType.SmartPos);
+                    SQLResult<string> printResultt = printTemplate.SaleReceipt(_saleOrdeData, _saleOrdeData.ItemList, "结账单", false, 1, OrderFromType.POS);
                     if (!string.IsNullOrEmpty(printResultt.ErrMessage) && !printResultt.ErrMessage.Contains("未开启"))
                     {
                         GLog.Instance.WriteLog($"小票打印失败：{printResultt.ErrMessage}", GLogEnum.WebMobileProxy);

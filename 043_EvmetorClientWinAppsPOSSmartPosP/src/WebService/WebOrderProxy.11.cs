@@ -13,6 +13,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Coupon;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MobileShop;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.DeskArea;
@@ -242,14 +243,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             if (couponPays.Count > 0)
             {
                 var memberCouponQuery = new MemberCouponQuery();
-                memberCouponQuery.TenantId = LoginData.OperatorData.TenantId;
+                memberCouponQuery.TenantId = LoginData.TenantId;
                 memberCouponQuery.MemberCouponId = couponPays.Select(x => x.PayCardNo).Select(long.Parse).ToArray();
                 var memberCouponProxy = new MemberCouponProxy();
                 var result2 = memberCouponProxy.SelectStatus(memberCouponQuery);
                 if (result2.Data != null)
                 {
                     //如果优惠券已经核销过，不允许继续在点单页面操作
-                    if (result2.Data.Any(x => x.Status == CouponUseStatus.WriteOff || x.Status == CouponUseStatus.Part))
+                    if (result2.Data.Any(x => x.Status == CouponUseStatus.Used || x.Status == CouponUseStatus.Part))
                     {
                         result.ErrMessage = $@"优惠券已使用, 请刷新订单!";
                         return result;
@@ -268,14 +269,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     return result;
                 }
                 var payitem = new PayItemData();
-                payitem.TenantId = LoginData.OperatorData.TenantId;
-                payitem.TenantCode = LoginData.OperatorData.TenantCode;
-                payitem.TenantName = LoginData.OperatorData.TenantName;
-                payitem.BranchId = LoginData.OperatorData.BranchId;
-                payitem.BranchCode = LoginData.OperatorData.BranchCode;
+                payitem.TenantId = LoginData.TenantId;
+                payitem.TenantCode = LoginData.TenantCode;
+                payitem.TenantName = LoginData.TenantName;
+                payitem.BranchId = LoginData.BranchId;
+                payitem.BranchCode = LoginData.BranchCode;
                 payitem.PayMode = paytype;
                 payitem.PayAmount = miandanAmount;
-                payitem.PayAction = PayAction.MianDan;
+                payitem.PayAction = PayAction.Free;
                 payitem.OrderNo = "";
                 payitem.RewardAmount = 0;
                 payitem.PayOrderNo = "";
@@ -296,14 +297,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     return result;
                 }
                 var payitem = new PayItemData();
-                payitem.TenantId = LoginData.OperatorData.TenantId;
-                payitem.TenantCode = LoginData.OperatorData.TenantCode;
-                payitem.TenantName = LoginData.OperatorData.TenantName;
-                payitem.BranchId = LoginData.OperatorData.BranchId;
-                payitem.BranchCode = LoginData.OperatorData.BranchCode;
+                payitem.TenantId = LoginData.TenantId;
+                payitem.TenantCode = LoginData.TenantCode;
+                payitem.TenantName = LoginData.TenantName;
+                payitem.BranchId = LoginData.BranchId;
+                payitem.BranchCode = LoginData.BranchCode;
                 payitem.PayMode = paytype;
                 payitem.PayAmount = mlje;
-                payitem.PayAction = PayAction.Rebalance;
+                payitem.PayAction = PayAction.ODD;
                 payitem.OrderNo = "";
                 payitem.RewardAmount = 0;
                 payitem.PayOrderNo = "";
@@ -419,7 +420,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
             // When the operator lookup fails, the order keeps its existing operator fields without
             // raising an error.
-            var operatorData = m_operatorDao.Select(0, operId, LoginData.OperatorData.TenantCode);
+            var operatorData = m_operatorDao.Select(0, operId, LoginData.TenantCode);
             if (operatorData != null
                 && string.IsNullOrEmpty(operatorData.ErrMessage)
                 && operatorData.Data != null)
@@ -444,7 +445,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             }
 
             var memberCouponQuery2 = new MemberCouponQuery();
-            memberCouponQuery2.TenantId = LoginData.OperatorData.TenantId;
+            memberCouponQuery2.TenantId = LoginData.TenantId;
             // The coupon ids are read again from the whole payment list, because payment modes
             // added above could include coupons.
             memberCouponQuery2.MemberCouponId = _saleOrdeData.PayList.Where(x => x.PayMode.PayModeCode == "COU").Select(x => x.PayCardNo).Select(long.Parse).ToArray();
@@ -642,7 +643,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             if (bussmode == 0)
             {
                 // The received flag is set only for normal ordering (bussmode 0).
-                Common.LocalDALCacheData.Instance.IsReceivedDeskOrder = true;
+                POS.Common.LocalDALCacheData.Instance.IsReceivedDeskOrder = true;
             }
             if (TempPrintlable.Count > 0)
             {

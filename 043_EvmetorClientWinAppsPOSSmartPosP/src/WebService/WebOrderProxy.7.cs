@@ -227,7 +227,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             , string operId
             , decimal miandanAmount
             , string voucherTicketNo
-            , decimal voucherTicketAmount, ReturnPayOrder order, bool billPrint, bool paybillPrint, int bussmode = 0, bool isTemporary = false, string billkind = "", bool isClearTable = false, OrderFromType orderFromType = OrderFromType.JALVINO_POS)
+            , decimal voucherTicketAmount, ReturnPayOrder order, bool billPrint, bool paybillPrint, int bussmode = 0, bool isTemporary = false, string billkind = "", bool isClearTable = false, OrderFromType orderFromType = OrderFromType.POS)
         {
             var result = new Microsoft.Common.SQLResult<object>();
 
@@ -600,7 +600,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 // their source orders.
                 _order.UpdateTime = Microsoft.Common.Entity.GetIDS(_orderList, "UpdateTime", false);
             }
-            else if (_order.FromType == OrderFromType.LEXIANG_WECHAT)
+            else if (_order.FromType == OrderFromType.WeChat)
             {
                 _order.UpdateTime = Microsoft.Common.Entity.GetIDS(_orderList, "UpdateTime", false);
             }

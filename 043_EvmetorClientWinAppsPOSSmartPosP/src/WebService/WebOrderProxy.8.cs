@@ -33,7 +33,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
        List<OtherPayMode> otherPayModeInfo,  ReturnPayOrder sorder,  bool billPrint = true,
       bool paybillPrint = true,  int bussmode = 0,  bool isTemporary = false,
        string billkind = "",  OrderFromType orderFromType =
-      OrderFromType.AliPay)
+      OrderFromType.MobileAliToShop)
     {
       SQLResult<object> _result = new SQLResult<object>();
       DeskData _deskData = null;
@@ -97,7 +97,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
         if (null != _deskData && !string.IsNullOrWhiteSpace(operId))
         {
           SQLResult<bool> lockRes = Locked(TableLockType.Pay,
-                                           TableLockType.PackageMandatoryAccount,
+                                           TableLockType.买单,
                                            _deskData.DeskName,
                                            "移动POS点餐确认结账",
                                            "移动POS:" + operId + "_" + sxid);
@@ -307,7 +307,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
      bool paybillPrint = true,  int bussmode = 0,
       bool isTemporary = false,  string billkind = "",
      bool isClearTable = false,  OrderFromType orderFromType =
-    OrderFromType.AliPay)
+    OrderFromType.MobileAliToShop)
     {
       SQLResult<object> _result = new SQLResult<object>();
       // The multi-order path wins over the temporary flag, so a temporary request with several

@@ -75,7 +75,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 _saleOrdeData.ConsumerCount = personnum;
             }
 
-            _saleOrdeData.State = OrderState.Settled;
+            _saleOrdeData.State = OrderState.Paid;
 
             if (string.IsNullOrEmpty(_saleOrdeData.sxid))
             {
@@ -204,7 +204,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                 if (couponCheck.Data != null)
                 {
                     //检查优惠券，假如已经核销过，则不能再使用。
-                    if (couponCheck.Data.Any(x => x.Status == CouponUseStatus.Use || x.Status == CouponUseStatus.Part))
+                    if (couponCheck.Data.Any(x => x.Status == CouponUseStatus.Used || x.Status == CouponUseStatus.Part))
                     {
                         sqlResult.ErrMessage = string.Format("优惠券已使用, 请刷新订单!");
                         return sqlResult;
@@ -262,7 +262,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     BranchCode = SysEnvironment.LoginData.OperatorData.BranchCode,
                     PayMode = mdPayMode,
                     PayAmount = miandanAmount,
-                    PayAction = PayAction.Check,
+                    PayAction = PayAction.Free,
                     OrderNo = "",
                     RewardAmount = 0,
                     PayOrderNo = "",
@@ -289,7 +289,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                     BranchCode = SysEnvironment.LoginData.OperatorData.BranchCode,
                     PayMode = mlPayMode,
                     PayAmount = mlje,
-                    PayAction = PayAction.AddMore,
+                    PayAction = PayAction.ODD,
                     OrderNo = "",
                     RewardAmount = 0,
                     PayOrderNo = "",
@@ -301,7 +301,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 
             if (_saleOrdeData.PayList != null && _saleOrdeData.PayList.Count > 0)
             {
-                _saleOrdeData.PayState = OrderPayState.Settled;
+                _saleOrdeData.PayState = OrderPayState.Part;
             }
 
             paymode = paymode.ToLower();

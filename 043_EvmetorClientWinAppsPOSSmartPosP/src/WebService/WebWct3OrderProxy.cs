@@ -18,6 +18,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using GalriNex;
+using MellaFen.AuthorizePay;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
 {
@@ -342,7 +343,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             }
             // Only a successful local update sets the shared received-order flag. The desk proxy's
             // own error text is replaced by a fixed message.
-            var result1 = m_deskProxy.UpdataWctState(deskdata, DeskWctState.LocalRecordDelete);
+            var result1 = m_deskProxy.UpdataWctState(deskdata, DeskWctState.None);
             if (!result1.ErrMessage.IsEmpty())
             {
                 result.Data = false;
@@ -618,7 +619,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             try
             {
                 DalreVo.EvmetorWxpayMain evmetorWxpayMain = new DalreVo.EvmetorWxpayMain();
-                DalreVo.PayReturnToProduct pay08Result = evmetorWxpayMain.Main(info);
+                DalreVo.WxReturnToProduct pay08Result = evmetorWxpayMain.Main(info);
                 // Only wxpay_tradeflag 0 is treated as failure.
                 if (pay08Result.wxpay_tradeflag == 0)
                 {

@@ -45,7 +45,11 @@ namespace RenmeTo {
         /// <summary>
         /// 查询订单
         /// </summary>
-        QueryOrder
+        QueryOrder,
+        /// <summary>
+        /// 手工核销（查询订单后核销）
+        /// </summary>
+        HeXiao = QueryOrder
     }
 
     /// <summary>
