@@ -99,6 +99,38 @@ namespace Enterprise.Tests.Pos.WebService
                 return new[] { result.ErrMessage ?? "", result.Data == null ? "none" : result.Data.PayModeNo };
             }
 
+            /// <summary>Saves bill F0004 (30) and checks it out by scan code (paymode sxpay, 083's client) with pay code payCode; answers the checkout's message and the bill's pay lines after.</summary>
+            public string[] CheckOutSumByScanCode(string payCode)
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                SysCreateDb.CreateTables();
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteHelper.Instance.InitFace(); // as FrmBackground does at start: the local store's folder
+                SysCreateDb.UpdateSql();
+                SysCreateDb.UpdateColumnSql();
+                SysEnvironment.LoginData.OperatorData.TenantId = 7;
+                SysEnvironment.LoginData.OperatorData.BranchId = 3;
+                try
+                {
+                    var order = new SaleOrderData { OrderId = Guid.NewGuid().ToString("N"), OrderNo = "F0004", TenantId = 7, BranchId = 3, SaleType = OrderType.SALE, FromType = OrderFromType.Desk, SaleAmount = 30 };
+                    var saved = new SaleOrderProxy().Insert(order);
+                    if (!string.IsNullOrEmpty(saved.ErrMessage))
+                        return new[] { saved.ErrMessage };
+                    Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm.SystemParmProxy.payModeDataList = new List<PayModeData> { new PayModeData { PayModeId = 9, PayModeCode = "SXP", PayModeName = "思迅Pay", CurrencyRate = 1 } };
+                    SysEnvironment.PayParms["AUTHPAY_SXP_ZalreNoCodeCommon"] = "Z0001";
+                    SysEnvironment.LoginData.OperatorData.ClientCode = "01";
+                    SysEnvironment.LoginData.OperatorData.BranchCode = "001";
+                    var result = new WebOrderProxy().CheckOutSum("F0004", "", "", "0", 30m, 0m, 0m, "", payCode, "", "", "sxpay", 0m, 0m, 1,
+                        0m, "", 0m, 30m, false, "", "", 0m, "", "", "", 0m, "", "", 0m, 0m, "", "", 0m, "", 0m, new List<JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.OtherPayMode>(), null);
+                    var found = new SaleOrderProxy().SelectSaleOrderData("F0004");
+                    return new[] { result.ErrMessage ?? "", found.Data == null ? "none" : found.Data.PayList.Count.ToString() };
+                }
+                finally
+                {
+                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+                }
+            }
+
             /// <summary>Saves bill F0003 on desk-less order rows; answers the lookup's message and the order found.</summary>
             public string[] SaveAndFindByBillNo()
             {
@@ -180,6 +212,21 @@ namespace Enterprise.Tests.Pos.WebService
             using (var server = new PayServer.PayServerStandIn(24013))
             {
                 Assert.Equal(new[] { "付款失败!", "none" }, RunTill(till => till.ZalreNoCheckout("134567890123456789")));
+                Assert.Equal(0, server.Requests);
+            }
+        }
+
+        /// <summary>
+        /// A mobile order's checkout (WebOrderProxy.CheckOutSum) paid by scan code: the order is
+        /// found, the pay goes through the scan-code pay client, which refuses without the pay
+        /// server's key, so the checkout ends with the refusal and the bill keeps no pay line.
+        /// </summary>
+        [Fact]
+        public void MobileCheckoutByScanCodeIsRefusedWithoutThePayServer()
+        {
+            using (var server = new PayServer.PayServerStandIn(24013))
+            {
+                Assert.Equal(new[] { "付款失败!", "0" }, RunTill(till => till.CheckOutSumByScanCode("134567890123456789")));
                 Assert.Equal(0, server.Requests);
             }
         }
