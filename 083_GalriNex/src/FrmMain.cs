@@ -49,6 +49,12 @@ namespace GalriNex
             if (string.IsNullOrEmpty(payinfo.refund_amount))
             {
                 txtAuthCode.Focus();
+                // A caller that already holds the scanned code asks (BarcodeAutoEnter "1") to have it entered at once.
+                if (payinfo.BarcodeAutoEnter == "1" && !string.IsNullOrEmpty(payinfo.auth_code))
+                {
+                    txtAuthCode.Text = payinfo.auth_code;
+                    TxtAuthCode_KeyDown(txtAuthCode, new KeyEventArgs(Keys.Enter));
+                }
                 return;
             }
             txtAuthCode.Enabled = false;

@@ -113,6 +113,36 @@ namespace Enterprise.Tests.Payments
             Assert.Contains("\"qrCode\":\"284567890123456789\"", log);
         }
 
+        /// <summary>
+        /// Adapter 339 hands the scanned code to the scan-code pay client 083 (GalriNex.PayMain),
+        /// which needs the store's pay id from SXbankinfos.ini: there is none here, so the client
+        /// refuses with its own message box (closed by the timer) and the sale is not paid.
+        /// </summary>
+        [Fact]
+        public void Adapter_339_hands_a_scanned_code_to_the_scan_code_pay_client()
+        {
+            new BankSetting { BankCode = "339" }.Save();
+            string clientLog = Path.Combine(Path.GetDirectoryName(typeof(Bank).Assembly.Location), "Log", "ZalreNo_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
+            long logged = File.Exists(clientLog) ? new FileInfo(clientLog).Length : 0;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible)?.Close();
+            timer.Start();
+            try
+            {
+                Bank bank = new Bank();
+                BankParm result = bank.ParseInput(bank.Request(bank.ParseOutput(new BankParm { TransType = TransType.Pay, Amount = 12.5m, PosID = "01", OperID = "1001", FlowNo = "F0001", PayCode = "134567890123456789" })));
+
+                Assert.Equal(0, result.Response);
+                byte[] bytes = File.ReadAllBytes(clientLog);
+                string log = Encoding.UTF8.GetString(bytes, (int)logged, bytes.Length - (int)logged);
+                Assert.Contains("zalreno_id不能为空！", log);
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
         [Fact]
         public void Adapter_126_refuses_to_send_an_unsigned_request()
         {
