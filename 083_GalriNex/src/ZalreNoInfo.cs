@@ -68,15 +68,15 @@ namespace GalriNex
     {
     }
 
-    /// <summary>
-    /// What PayMain.Main hands back to the till: tradeflag 1 paid, 0 failed, 2 still waiting;
-    /// the server's code and msg, the order numbers and the wallet used.
-    /// </summary>
     /// <summary>The RSA helper the scan-code client shares with the WeChat one.</summary>
     public class DllChecker : DalreVo.DllChecker
     {
     }
 
+    /// <summary>
+    /// What PayMain.Main hands back to the till: tradeflag 1 paid, 0 failed, 2 still waiting;
+    /// the server's code and msg, the order numbers and the wallet used.
+    /// </summary>
     public class PayReturnToProduct
     {
         public int tradeflag { get; set; }
