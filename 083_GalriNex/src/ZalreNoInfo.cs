@@ -54,6 +54,7 @@ namespace GalriNex
         public string z_proxy_ip { get; set; }
         public string z_proxy_port { get; set; }
         public string z_main_esc_cfm { get; set; }
+        public string BarcodeAutoEnter { get; set; }
         public List<goods_detail> goods_detail { get; set; }
 
         public ZalreNoInfo ShallowCopy()
@@ -67,15 +68,15 @@ namespace GalriNex
     {
     }
 
-    /// <summary>
-    /// What PayMain.Main hands back to the till: tradeflag 1 paid, 0 failed, 2 still waiting;
-    /// the server's code and msg, the order numbers and the wallet used.
-    /// </summary>
     /// <summary>The RSA helper the scan-code client shares with the WeChat one.</summary>
     public class DllChecker : DalreVo.DllChecker
     {
     }
 
+    /// <summary>
+    /// What PayMain.Main hands back to the till: tradeflag 1 paid, 0 failed, 2 still waiting;
+    /// the server's code and msg, the order numbers and the wallet used.
+    /// </summary>
     public class PayReturnToProduct
     {
         public int tradeflag { get; set; }
@@ -100,5 +101,6 @@ namespace GalriNex
         public string openid { get; set; }
         public string buyer_user_id { get; set; }
         public string buyer_logon_id { get; set; }
+        public RenmeTo.PayClientOperType PayClientOperType { get; set; }
     }
 }
