@@ -38,10 +38,9 @@ namespace EVMETOR.AutoOrder
             Application.SetCompatibleTextRenderingDefault(false);
             var settings = ConfigurationManager.AppSettings;
             ClientConfig.Current.Enviroument.ProductName = settings["ProductName"];
-        ClientConfig.Current.BranchNo = settings["BranchNo"];
+            ClientConfig.Current.BranchNo = settings["BranchNo"];
             ClientConfig.Current.PosNo = settings["PosNo"];
             ClientConfig.Current.ServerAddress = settings["ServerAddress"];
-        ClientConfig.Current.ServerAddress = settings["ServerAddress"];
             GlobalConfig.Current.ClientType = ClientConfig.Current.ClientType = settings["ClientType"];
             GlobalConfig.Current.PGSQLConnectionStrings = PgConfig.Current.PGSQLConnectionStrings = settings["PGSQLConnectionStrings"];
             AutoAppContext.ApiPosLogin = operId => true;
