@@ -3009,7 +3009,7 @@ GO
 -- The new store: head office 000, store 001 and its stock 001001 (FrmRegister offers 001).
 insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status, display_flag, branch_clsno) values ('000', N'总部', '0', '0', '0', '1', '')
 insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status, display_flag, branch_clsno) values ('001', N'一号店', '0', '1', '0', '1', '')
-insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status, display_flag, branch_clsno) values ('001001', N'一号店仓库', '3', '1', '0', '1', '')
+insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status, display_flag, branch_clsno) values ('001001', N'一号店仓库', '3', '3', '0', '1', '')
 -- The customer (the licensed company) whose name, address and phone the program shows.
 insert into t_sys_customer (name, branch_no, address, tel) values (N'烘焙店', '000', '', '')
 -- The system parameters FrmBackground and FrmRegister read (GetSysParm falls back to its default for the others).

@@ -69,8 +69,9 @@ namespace Enterprise.Tests.Bakery
             return form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, args);
         }
 
-        /// <summary>Runs the action, closing each message box it shows; returns their texts.</summary>
-        private static string Boxes(Action action, Func<Form, bool> until = null, Action<Form> then = null)
+        /// <summary>Runs the action, closing each message box it shows (answering Yes to those whose
+        /// text holds yesTo); returns their texts.</summary>
+        private static string Boxes(Action action, Func<Form, bool> until = null, Action<Form> then = null, string yesTo = null)
         {
             string shown = string.Empty;
             var timer = new Timer { Interval = 100 };
@@ -88,7 +89,10 @@ namespace Enterprise.Tests.Bakery
                     if (text != null)
                     {
                         shown += "[" + text.GetValue(f) + "]";
-                        f.Close();
+                        if (yesTo != null && shown.Contains(yesTo))
+                            f.DialogResult = DialogResult.Yes;
+                        else
+                            f.Close();
                     }
                 }
             };
@@ -222,6 +226,65 @@ namespace Enterprise.Tests.Bakery
                 var customer = (t_bd_supcust_info)new BDSupcustInfoBll().GetEntity("C", "C001");
                 Assert.Equal("华夏公司", customer.sup_name);
                 Assert.Equal("01", customer.region_no);
+            });
+        }
+
+        /// <summary>Head office's files a store's sheets need: a class, a supplier and two items
+        /// (as the data download leaves them in t_bd_item_info).</summary>
+        private static void HeadOfficeItems()
+        {
+            new BDItemClsBll().Insert(new t_bd_item_cls { item_clsno = "01", item_clsname = "面包", cls_parent = "", display_flag = "1" });
+            DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, display_flag) values ('S001', 'S', N'面粉厂', '1')");
+            foreach (var item in new[] { new[] { "1001", "吐司", "6", "4" }, new[] { "1002", "蛋挞", "5", "3" } })
+                DBHelper.ExecuteSql("insert into t_bd_item_info (item_no, item_subno, item_name, item_clsno, unit_no, main_supcust, sale_price, price, purchase_spec, purchase_tax, status, item_stock, combine_sta, item_sup_flag, display_flag)"
+                    + " values (@no, @no, @name, '01', N'个', 'S001', @sale, @price, 1, 0, '1', '0', '0', 'A', '1')",
+                    new System.Data.SqlClient.SqlParameter("@no", item[0]), new System.Data.SqlClient.SqlParameter("@name", item[1]),
+                    new System.Data.SqlClient.SqlParameter("@sale", decimal.Parse(item[2])), new System.Data.SqlClient.SqlParameter("@price", decimal.Parse(item[3])));
+        }
+
+        /// <summary>Opens a sheet list from the menu and a new sheet from its toolbar's 新增.</summary>
+        private static T NewSheet<T>(FrmMainEx main, string menuId) where T : Form
+        {
+            Form list = Open(main, menuId);
+            Assert.Equal("", Boxes(() => Call(list, "tlMain_NewSheet", null, EventArgs.Empty)));
+            return (T)Field<TabControl>(main, "tpMain").SelectedTab.Controls[0];
+        }
+
+        /// <summary>Types an item code and a quantity into the sheet's last row, as its grid's cell edits end.</summary>
+        private static string EnterItem(EVMETOR.Renbenor.Client.FormBase.FrmSheet sheet, string itemNo, decimal qty)
+        {
+            var grid = sheet.dgvDetail;
+            return Boxes(() =>
+            {
+                int row = grid.Rows.Count - 1;
+                foreach (var cell in new[] { Tuple.Create("item_no", (object)itemNo), Tuple.Create("real_qty", (object)qty) })
+                {
+                    int col = grid.Columns[cell.Item1].Index;
+                    grid.CurrentCell = grid[col, row];
+                    sheet.dgvDetail_CellBeginEdit(grid, new DataGridViewCellCancelEventArgs(col, row));
+                    grid.CurrentCell.Value = cell.Item2;
+                    sheet.dgvDetail_CellEndEdit(grid, new DataGridViewCellEventArgs(col, row));
+                }
+            });
+        }
+
+        [Fact]
+        public void APurchaseSheetIsMadeSavedAndApprovedFromTheMainMenu()
+        {
+            InMainWindow(main =>
+            {
+                HeadOfficeItems();
+                var sheet = NewSheet<FrmSheetPI>(main, "2106");
+                var supplier = Field<UCSearchCodeName>(sheet, "ucunSupcut");
+                supplier.Value = "S001";
+                Assert.Equal("", EnterItem(sheet, "1001", 10));
+                Call(sheet, "AddNewRow");
+                Assert.Equal("", EnterItem(sheet, "1002", 20));
+                string shown = Boxes(() => Call(sheet, "tlMain_SaveData", null, EventArgs.Empty), yesTo: "是否现在审核");
+                DataTable master = DBHelper.GetData("select sheet_no, approve_flag, sheet_amt from t_pm_sheet_master where trans_no = 'PI'");
+                Assert.True(1 == master.Rows.Count, shown);
+                Assert.Equal("1", master.Rows[0]["approve_flag"]);
+                Assert.Equal(100m, Convert.ToDecimal(master.Rows[0]["sheet_amt"]));
             });
         }
     }

@@ -20,7 +20,7 @@ namespace EVMETOR.Renbenor.DAL
         #region 商品查询（单据选商品）
 
         /// <summary>
-        /// 单据选商品的共用查询：商品档案，附加列 extraColumns 与联接 joins；itemNo 非空时只取该商品，
+        /// 单据选商品的共用查询：商品档案与类别名称，附加列 extraColumns 与联接 joins；itemNo 非空时只取该商品，
         /// 否则按查询界面给出的条件（selectModel.StrWhere）、数据权限与附加条件，IsSelectTop 时取前 100 条。
         /// </summary>
         private DataTable QueryItems(string extraColumns, string joins, string itemNo, t_bd_item_info_select selectModel, params SqlParameter[] parms)
@@ -29,10 +29,10 @@ namespace EVMETOR.Renbenor.DAL
             sql.Append("select ");
             if (selectModel != null && selectModel.IsSelectTop && string.IsNullOrEmpty(itemNo))
                 sql.Append("top 100 ");
-            sql.Append("i.*");
+            sql.Append("i.*, c.item_clsname");
             if (!string.IsNullOrEmpty(extraColumns))
                 sql.Append(", ").Append(extraColumns);
-            sql.Append(" from t_bd_item_info i ").Append(joins ?? string.Empty).Append(" where 1 = 1 ");
+            sql.Append(" from t_bd_item_info i left join t_bd_item_cls c on c.item_clsno = i.item_clsno ").Append(joins ?? string.Empty).Append(" where 1 = 1 ");
             List<SqlParameter> all = new List<SqlParameter>(parms);
             if (!string.IsNullOrEmpty(itemNo))
             {

@@ -87,6 +87,20 @@ namespace EVMETOR.Renbenor.ExControls.DataGrid
         }
 
         /// <summary>
+        /// A table bound through DataSource gets the grid's calculated columns (IsNewColumn) as
+        /// expression columns, as DataBind adds them to DtSource.
+        /// </summary>
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            DataTable dt = DataSource as DataTable;
+            if (dt != null && columnParms != null)
+                foreach (DataColumnParm d in columnParms)
+                    if (d.IsNewColumn && !dt.Columns.Contains(d.ColumnName))
+                        dt.Columns.Add(d.ColumnName, typeof(decimal), d.CalculateType);
+            base.OnDataSourceChanged(e);
+        }
+
+        /// <summary>
         /// Enter moves on as this says (NextCell: to the next cell of the row; EnterNextRow/MoveDown:
         /// to the row below); Normal leaves Enter to the grid.
         /// </summary>
