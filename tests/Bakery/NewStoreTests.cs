@@ -287,5 +287,24 @@ namespace Enterprise.Tests.Bakery
                 Assert.Equal(100m, Convert.ToDecimal(master.Rows[0]["sheet_amt"]));
             });
         }
+
+        [Fact]
+        public void ATransferOutSheetIsMadeSavedAndApprovedFromTheMainMenu()
+        {
+            InMainWindow(main =>
+            {
+                HeadOfficeItems();
+                // Another store of the chain and its warehouse, from head office's branch file.
+                DBHelper.ExecuteSql("insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status) values ('002', N'二号店', '0', '1', '0'), ('002001', N'二号店仓库', '3', '3', '0')");
+                var sheet = NewSheet<FrmSheetDO>(main, "9105");
+                Field<UCSearchCodeName>(sheet, "ucDBranchNO").RealValue = "002001";
+                Assert.Equal("", EnterItem(sheet, "1001", 5));
+                string shown = Boxes(() => Call(sheet, "tlMain_SaveData", null, EventArgs.Empty), yesTo: "是否现在审核");
+                DataTable master = DBHelper.GetData("select sheet_no, approve_flag, branch_no, d_branch_no from t_im_sheet_master where trans_no = 'DO'");
+                Assert.True(1 == master.Rows.Count, shown);
+                Assert.True("1|001001|002001" == master.Rows[0]["approve_flag"] + "|" + master.Rows[0]["branch_no"] + "|" + master.Rows[0]["d_branch_no"], shown);
+                Assert.Equal(5m, Convert.ToDecimal(DBHelper.GetSingle("select real_qty from t_im_sheet_detail where item_no = '1001'")));
+            });
+        }
     }
 }

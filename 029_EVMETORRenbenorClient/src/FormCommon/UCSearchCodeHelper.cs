@@ -84,6 +84,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                     dataColumnParms.Add(new DataColumnParm("branch_fax", "传真"));
                     break;
                 case SearchCodeFlag.InAllStock:
+                case SearchCodeFlag.Branch:    // 店铺信息: the branch and warehouse file, as InAllStock
                     dataColumnParms.Add(new DataColumnParm("branch_no", "分店/仓库编码"));
                     dataColumnParms.Add(new DataColumnParm("branch_name", "分店/仓库名称"));
                     dataColumnParms.Add(new DataColumnParm("branch_man", "联系人"));
@@ -447,6 +448,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                     break;
                 case SearchCodeFlag.InMaintenanceQuotation:
                 case SearchCodeFlag.InAllStock:
+                case SearchCodeFlag.Branch:    // 店铺信息: the branch and warehouse file, as InAllStock
                     dtCur = GCommonBll.GetBranchSearchFormData(lp);
                     break;
                 case SearchCodeFlag.InDirectNegotiationQuotation:
@@ -651,6 +653,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                     lp.Add("branch_no", ComparOperators.Like, ParamDataType.Varchar, string.Format("%{0}%", value));
                     break;
                 case SearchCodeFlag.InAllStock:
+                case SearchCodeFlag.Branch:    // 店铺信息: the branch and warehouse file, as InAllStock
                     lp.Add("branch_no", ComparOperators.Like, ParamDataType.Varchar, string.Format("%{0}%", value));
                     break;
                 case SearchCodeFlag.InDirectNegotiationQuotation:
@@ -1050,6 +1053,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                 case SearchCodeFlag.InStock:
                 case SearchCodeFlag.InDirectNegotiationQuotation:
                 case SearchCodeFlag.InAllStock:
+                case SearchCodeFlag.Branch:    // 店铺信息: the branch and warehouse file, as InAllStock
                     li.ID = "branch_no";
                     li.Name = "branch_name";
                     break;

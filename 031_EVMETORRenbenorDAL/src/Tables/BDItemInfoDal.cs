@@ -179,11 +179,11 @@ namespace EVMETOR.Renbenor.DAL
         }
 
         /// <summary>
-        /// 配送调拨：调出机构的库存与调入机构的价格
+        /// 配送调拨：调出机构的库存与调入机构的价格（进价为调拨价 valid_price）
         /// </summary>
         public DataTable GetItemInfoByDcm(string tobranchNo, string frombranchNo, string loginbranchNo, string itemNo, t_bd_item_info_select selectModel, string transNo)
         {
-            return QueryItems(PriceColumns + ", " + StockColumns, BranchPriceJoin + StockJoin, itemNo, selectModel,
+            return QueryItems(PriceColumns + ", isnull(p.price, i.price) as valid_price, " + StockColumns, BranchPriceJoin + StockJoin, itemNo, selectModel,
                 new SqlParameter("@branch_no", (string.IsNullOrEmpty(tobranchNo) ? loginbranchNo ?? string.Empty : tobranchNo).Trim()),
                 new SqlParameter("@stock_no", StockOf(string.IsNullOrEmpty(frombranchNo) ? loginbranchNo : frombranchNo)));
         }

@@ -12,6 +12,19 @@ namespace EVMETOR.Renbenor.DAL
         public IMSheetMasterDal() : base(typeof(t_im_sheet_master), "t_im_sheet_detail") { }
 
         /// <summary>
+        /// The detail lines with their retail amount (sale_amt, quantity times retail price), which
+        /// the transfer sheets show and set.
+        /// </summary>
+        public override DataTable GetDetailsBySheetNo(string strSheetNo)
+        {
+            DataTable dt = base.GetDetailsBySheetNo(strSheetNo);
+            dt.Columns.Add("sale_amt", typeof(decimal));
+            foreach (DataRow row in dt.Rows)
+                row["sale_amt"] = (row["real_qty"] as decimal? ?? 0m) * (row["sale_price"] as decimal? ?? 0m);
+            return dt;
+        }
+
+        /// <summary>
         /// 除本单外是否已有单据引用了这张原单
         /// </summary>
         public bool ExistsVoucherNo(string voucher_no, string sheet_no)

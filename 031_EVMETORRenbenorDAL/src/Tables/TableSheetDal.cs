@@ -32,11 +32,12 @@ namespace EVMETOR.Renbenor.DAL
 
         /// <summary>
         /// The sheet's detail lines with the item's file columns the sheets fill in when an item
-        /// is entered (name, sub-number, mnemonic, unit, size, class name, purchase spec, shelf days).
+        /// is entered (name, sub-number, mnemonic, unit, size, class name, purchase spec, shelf
+        /// days, stock and bundle flags).
         /// </summary>
         public override DataTable GetDetailsBySheetNo(string strSheetNo)
         {
-            string sql = @"select d.*, i.item_subno, i.item_name, i.item_rem, i.unit_no, i.item_size, c.item_clsname, i.purchase_spec, i.valid_days
+            string sql = @"select d.*, i.item_subno, i.item_name, i.item_rem, i.unit_no, i.item_size, c.item_clsname, i.purchase_spec, i.valid_days, i.item_stock, i.combine_sta
                            from " + _detailTable + @" d left join t_bd_item_info i on d.item_no = i.item_no
                            left join t_bd_item_cls c on i.item_clsno = c.item_clsno
                            where d.sheet_no = @sheet_no";
