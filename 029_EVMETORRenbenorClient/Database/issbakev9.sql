@@ -1808,6 +1808,12 @@ create table t_rm_vip_health_identity_pos (
 )
 GO
 
+-- The member file's extension fields (FrmMemberList: sys_var_id vip_pro_code1..10 and the caption).
+create table t_rm_vip_extend (
+    sys_var_id nvarchar(100),
+    property_value nvarchar(100)
+)
+
 create table t_rm_vip_info (
     card_id nvarchar(100) not null,
     card_no nvarchar(100),

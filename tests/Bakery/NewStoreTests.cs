@@ -233,11 +233,13 @@ namespace Enterprise.Tests.Bakery
         /// (as the data download leaves them in t_bd_item_info).</summary>
         private static void HeadOfficeItems()
         {
-            new BDItemClsBll().Insert(new t_bd_item_cls { item_clsno = "01", item_clsname = "面包", cls_parent = "", display_flag = "1" });
+            if (Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_bd_item_info where item_no = '2001'")) > 0)
+                return;
+            new BDItemClsBll().Insert(new t_bd_item_cls { item_clsno = "02", item_clsname = "蛋糕", cls_parent = "", display_flag = "1" });
             DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, display_flag) values ('S001', 'S', N'面粉厂', '1')");
-            foreach (var item in new[] { new[] { "1001", "吐司", "6", "4" }, new[] { "1002", "蛋挞", "5", "3" } })
+            foreach (var item in new[] { new[] { "2001", "吐司", "6", "4" }, new[] { "2002", "蛋挞", "5", "3" } })
                 DBHelper.ExecuteSql("insert into t_bd_item_info (item_no, item_subno, item_name, item_clsno, unit_no, main_supcust, sale_price, price, purchase_spec, purchase_tax, status, item_stock, combine_sta, item_sup_flag, display_flag)"
-                    + " values (@no, @no, @name, '01', N'个', 'S001', @sale, @price, 1, 0, '1', '0', '0', 'A', '1')",
+                    + " values (@no, @no, @name, '02', N'个', 'S001', @sale, @price, 1, 0, '1', '0', '0', 'A', '1')",
                     new System.Data.SqlClient.SqlParameter("@no", item[0]), new System.Data.SqlClient.SqlParameter("@name", item[1]),
                     new System.Data.SqlClient.SqlParameter("@sale", decimal.Parse(item[2])), new System.Data.SqlClient.SqlParameter("@price", decimal.Parse(item[3])));
         }
@@ -277,9 +279,9 @@ namespace Enterprise.Tests.Bakery
                 var sheet = NewSheet<FrmSheetPI>(main, "2106");
                 var supplier = Field<UCSearchCodeName>(sheet, "ucunSupcut");
                 supplier.Value = "S001";
-                Assert.Equal("", EnterItem(sheet, "1001", 10));
+                Assert.Equal("", EnterItem(sheet, "2001", 10));
                 Call(sheet, "AddNewRow");
-                Assert.Equal("", EnterItem(sheet, "1002", 20));
+                Assert.Equal("", EnterItem(sheet, "2002", 20));
                 string shown = Boxes(() => Call(sheet, "tlMain_SaveData", null, EventArgs.Empty), yesTo: "是否现在审核");
                 DataTable master = DBHelper.GetData("select sheet_no, approve_flag, sheet_amt from t_pm_sheet_master where trans_no = 'PI'");
                 Assert.True(1 == master.Rows.Count, shown);
@@ -298,12 +300,32 @@ namespace Enterprise.Tests.Bakery
                 DBHelper.ExecuteSql("insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status) values ('002', N'二号店', '0', '1', '0'), ('002001', N'二号店仓库', '3', '3', '0')");
                 var sheet = NewSheet<FrmSheetDO>(main, "9105");
                 Field<UCSearchCodeName>(sheet, "ucDBranchNO").RealValue = "002001";
-                Assert.Equal("", EnterItem(sheet, "1001", 5));
+                Assert.Equal("", EnterItem(sheet, "2001", 5));
                 string shown = Boxes(() => Call(sheet, "tlMain_SaveData", null, EventArgs.Empty), yesTo: "是否现在审核");
                 DataTable master = DBHelper.GetData("select sheet_no, approve_flag, branch_no, d_branch_no from t_im_sheet_master where trans_no = 'DO'");
                 Assert.True(1 == master.Rows.Count, shown);
                 Assert.True("1|001001|002001" == master.Rows[0]["approve_flag"] + "|" + master.Rows[0]["branch_no"] + "|" + master.Rows[0]["d_branch_no"], shown);
-                Assert.Equal(5m, Convert.ToDecimal(DBHelper.GetSingle("select real_qty from t_im_sheet_detail where item_no = '1001'")));
+                Assert.Equal(5m, Convert.ToDecimal(DBHelper.GetSingle("select real_qty from t_im_sheet_detail where item_no = '2001'")));
+            });
+        }
+
+        [Fact]
+        public void AMemberIsAddedFromTheMainMenu()
+        {
+            InMainWindow(main =>
+            {
+                // Head office's stored-value card type.
+                DBHelper.ExecuteSql("insert into t_rm_vip_type (type_id, type_name, saving_flag, limit_times) values ('01', N'储值卡', '1', 0)");
+                var list = (FrmMemberList)Open(main, "6201");
+                using (var form = new FrmMemberInfo(string.Empty, list.MenuModel))
+                {
+                    form.Show();
+                    Field<UCTextView>(form, "ucVipId").Value = "M001";
+                    Field<UCTextView>(form, "ucCardNum").Value = "M001";
+                    Field<TextBox>(form, "ucVipName").Text = "张三";
+                    Assert.Contains("保存成功", Save(form));
+                }
+                Assert.Equal("张三", DBHelper.GetSingle("select vip_name from t_rm_vip_info where card_id = 'M001'").ToString().Trim());
             });
         }
     }
