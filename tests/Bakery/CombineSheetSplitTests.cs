@@ -44,7 +44,8 @@ namespace Enterprise.Tests.Bakery
         {
             Assert.True(fixture.Connected);
             Create("t_sys_system", "branch_no varchar(6), sys_var_id varchar(30), sys_var_value nvarchar(60)");
-            Create("t_bd_item_info", "item_no varchar(20) primary key, item_subno varchar(20), item_name nvarchar(40), unit_no nvarchar(8), sale_price decimal(16,4), price decimal(16,4), status char(1), combine_sta char(1), purchase_spec decimal(16,4)");
+            Create("t_bd_item_info", "item_no varchar(20) primary key, item_subno varchar(20), item_name nvarchar(40), item_clsno varchar(6), unit_no nvarchar(8), sale_price decimal(16,4), price decimal(16,4), status char(1), combine_sta char(1), purchase_spec decimal(16,4)");
+            Create("t_bd_item_cls", "item_clsno varchar(6), item_clsname nvarchar(20)");
             Create("t_pc_branch_price", "item_no varchar(20), branch_no varchar(6), sale_price decimal(16,4), price decimal(16,4), sale_flag char(1)");
             Create("t_im_branch_stock", "item_no varchar(20), branch_no varchar(6), stock_qty decimal(16,4), avg_cost decimal(16,4)");
             Create("t_bd_item_combsplit", "comb_item_no varchar(20), item_no varchar(20), item_qty decimal(16,4)");

@@ -41,6 +41,7 @@ namespace Enterprise.Tests.Bakery
         {
             Assert.True(fixture.Connected);
             Create("t_bd_item_info", "item_no varchar(20) primary key, item_name nvarchar(40), item_clsno varchar(6), item_brand varchar(6), price decimal(16,4), sale_price decimal(16,4)");
+            Create("t_bd_item_cls", "item_clsno varchar(6), item_clsname nvarchar(20)");
             Create("t_pc_branch_price", "branch_no varchar(6), item_no varchar(20), price decimal(16,4), sale_price decimal(16,4)");
             Create("t_im_branch_stock", "branch_no varchar(6), item_no varchar(20), stock_qty decimal(16,4), avg_cost decimal(16,4)");
             DBHelper.ExecuteSql("insert into t_bd_item_info (item_no, item_name, item_clsno, item_brand) values ('0001', N'吐司', '01', 'B1'), ('0002', N'法棍', '0101', 'B2'), ('0003', N'蛋糕', '02', 'B1')");

@@ -48,6 +48,7 @@ namespace Enterprise.Tests.Bakery
         public void PurchaseItemLookupKeepsTheSuppliersItemsWithTheBranchsMainStock()
         {
             DBHelper.ExecuteSql("create table t_bd_item_info (item_no varchar(20) primary key, item_subno varchar(20), item_name nvarchar(40), item_clsno varchar(6), item_brand varchar(6), main_supcust varchar(8), price decimal(16,4), sale_price decimal(16,4), status char(1))");
+            DBHelper.ExecuteSql("create table t_bd_item_cls (item_clsno varchar(6), item_clsname nvarchar(20))");
             DBHelper.ExecuteSql("create table t_bd_supcust_item (item_no varchar(20), supcust_no varchar(8))");
             DBHelper.ExecuteSql("create table t_pc_branch_price (branch_no varchar(6), item_no varchar(20), price decimal(16,4), sale_price decimal(16,4), sale_flag char(1))");
             DBHelper.ExecuteSql("create table t_im_branch_stock (branch_no varchar(6), item_no varchar(20), stock_qty decimal(16,4), avg_cost decimal(16,4))");
