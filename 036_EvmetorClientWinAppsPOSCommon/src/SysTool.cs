@@ -707,6 +707,7 @@ namespace Evmetor.Client.WinApps.POS.Common
                 case Keys.OemPipe: keyStr = @"\"; break;
                 case Keys.OemCloseBrackets: keyStr = "]"; break;
                 case Keys.Next: keyStr = "PageDown"; break;
+                case Keys.Enter: keyStr = "Enter"; break;
                 default:
                     {
                         if (!string.IsNullOrEmpty(keys.ToString()))

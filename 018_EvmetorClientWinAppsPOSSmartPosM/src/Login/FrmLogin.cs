@@ -5,6 +5,7 @@ using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
 {
@@ -72,6 +73,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
                 lblMessage.Text = msg;
                 return;
             }
+
+            // 缓存系统设置：没有在线登录留下的设置时为空设置
+            SystemParmProxy.GetParmResult();
 
             var frmIndex = new FrmIndex();
             Visible = false;
