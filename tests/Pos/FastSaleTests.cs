@@ -8,6 +8,7 @@ using Enterprise.Tests.Middleware;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPos;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Login;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
@@ -22,7 +23,9 @@ namespace Enterprise.Tests.Pos
     /// <summary>
     /// The fast sale after an offline login: the dishes written as the data download writes them
     /// (DataExchangeProxy.SaveData) show on the fast-sale screen under their category; two are
-    /// tapped into the cart and paid in cash, and the bill is stored in the till's offline orders.
+    /// tapped into the cart and paid in cash, with the cash quick-pay button or from the keyboard
+    /// (Enter, the 结账 shortcut, opens the pay dialog; Enter there settles the amount in cash), and
+    /// the bill is stored in the till's offline orders.
     /// </summary>
     public class FastSaleTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -40,7 +43,7 @@ namespace Enterprise.Tests.Pos
                 ""PrinterNo"":"""",""LabelPrintOpened"":""N"",""IsCurrentPrice"":""N"",""Status"":""1"",""WarnOne"":"""",""WarnTwo"":"""",""SubdId"":""0"",""Spelling"":""N"",
                 ""dishDeduct"":""0"",""dishAmt"":0,""ServiceDeduct"":""0"",""ServiceAmt"":0,""SaleDeduct"":""0"",""SaleAmt"":0,""MinNum"":0,""Revision"":1,""IsPresented"":""N""}}";
 
-            public string[] Sell(string _connectionString)
+            public string[] Sell(string _connectionString, bool _byKeyboard)
             {
                 string error = OfflineLoginTests.Till.PrepareLogin(_connectionString);
                 if (error != null)
@@ -54,6 +57,12 @@ namespace Enterprise.Tests.Pos
                     { "categories", @"[{""Id"":11,""Name"":""热菜"",""SortNo"":1,""Type"":""1"",""PrinterNo"":""1"",""IsVisiable"":""Y"",""IsCashCoupon"":""N"",""Revision"":1}]" },
                     { "items", "[" + string.Format(Item, 101, "1001", "宫保鸡丁", 28) + "," + string.Format(Item, 102, "1002", "米饭", 2) + "]" },
                 };
+                // Each sale starts from a till without bills.
+                using (var conn = new NpgsqlConnection(_connectionString))
+                {
+                    conn.Open();
+                    new NpgsqlCommand("delete from OffBillinfo", conn).ExecuteNonQuery();
+                }
                 foreach (var table in download)
                 {
                     DataExchangeProxy.DeleteData(table.Key);
@@ -63,13 +72,32 @@ namespace Enterprise.Tests.Pos
                 }
 
                 var seen = new List<string>();
+                int enter = 0; // 1 while the pay dialog handles Enter (it may show prompts), 2 after
                 var closer = new Timer { Interval = 200 };
                 closer.Tick += (s, e) =>
                 {
-                    foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is FrmIndex)).ToList())
+                    foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is FrmIndex) && !(f is FrmPay)).ToList())
                     {
                         seen.Add("prompt " + prompt.GetType().Name);
                         prompt.Close();
+                    }
+                    // The pay dialog loads when activated (a window manager's message, which Xvfb alone
+                    // doesn't send); then Enter.
+                    var pay = Application.OpenForms.OfType<FrmPay>().FirstOrDefault(f => f.Visible);
+                    if (pay == null || pay.DialogResult != DialogResult.None || enter == 1)
+                        return;
+                    if (enter == 2)
+                    {
+                        seen.Add("pay dialog still open");
+                        pay.Close();
+                    }
+                    else
+                    {
+                        enter = 1;
+                        typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pay, new object[] { EventArgs.Empty });
+                        seen.Add("pay " + pay.Bean.SaleOrder.SaleAmount.ToString("0.00"));
+                        pay.PreviewKeys(Keys.Enter);
+                        enter = 2;
                     }
                 };
                 var timer = new Timer { Interval = 300 };
@@ -96,7 +124,10 @@ namespace Enterprise.Tests.Pos
                             tap.Invoke(list, new object[] { grid, null, null });
                         }
                         seen.Add("cart " + sale.Bean.SaleOrder.ItemList.Count + " " + sale.Bean.SaleOrder.SaleAmount.ToString("0.00"));
-                        sale.chooseView.cart.QuickPay("CAS");
+                        if (_byKeyboard)
+                            typeof(SaleMain).GetMethod("ProcessShortcut", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(sale, new object[] { Keys.Enter });
+                        else
+                            sale.chooseView.cart.QuickPay("CAS");
                     }
                     catch (Exception ex)
                     {
@@ -150,6 +181,17 @@ namespace Enterprise.Tests.Pos
         [Fact]
         public void TwoDishesSoldByFastSaleArePaidInCashAndTheBillIsStored()
         {
+            Assert.Equal(new[] { "宫保鸡丁,米饭", "cart 2 30.00", "bills 1 30.00" }, Sell(false));
+        }
+
+        [Fact]
+        public void EnterPaysTheFastSaleInCash()
+        {
+            Assert.Equal(new[] { "宫保鸡丁,米饭", "cart 2 30.00", "pay 30.00", "bills 1 30.00" }, Sell(true));
+        }
+
+        private string[] Sell(bool _byKeyboard)
+        {
             string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + ".config");
             File.WriteAllText(config, "<configuration><appSettings>"
                 + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
@@ -159,7 +201,7 @@ namespace Enterprise.Tests.Pos
             try
             {
                 var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
-                Assert.Equal(new[] { "宫保鸡丁,米饭", "cart 2 30.00", "bills 1 30.00" }, till.Sell(fixture.ConnectionString));
+                return till.Sell(fixture.ConnectionString, _byKeyboard);
             }
             finally
             {
