@@ -159,8 +159,8 @@ namespace EVMETOR.Renbenor.Client.POS
             this.tblMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tblMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 70F));
             this.tblMain.Controls.Add(this.plTop, 0, 0);
-            this.tblMain.Controls.Add(this.tblBottom, 0, 1);
-            this.tblMain.Controls.Add(this.tlCenter, 0, 2);
+            this.tblMain.Controls.Add(this.tblBottom, 0, 2);
+            this.tblMain.Controls.Add(this.tlCenter, 0, 1);
             this.tblMain.Dock = System.Windows.Forms.DockStyle.Fill;
             // plTop
             this.plTop.Name = "plTop";
@@ -311,10 +311,10 @@ namespace EVMETOR.Renbenor.Client.POS
             this.tblClsAndItem.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F));
             this.tblClsAndItem.Controls.Add(this.plItemPredict, 0, 0);
             this.tblClsAndItem.Controls.Add(this.plClsBig, 0, 1);
-            this.tblClsAndItem.Controls.Add(this.plBottom, 0, 2);
+            this.tblClsAndItem.Controls.Add(this.plItem, 0, 2);
             this.tblClsAndItem.Controls.Add(this.plClsSmall, 0, 3);
             this.tblClsAndItem.Controls.Add(this.plButton, 0, 4);
-            this.tblClsAndItem.Controls.Add(this.plItem, 0, 5);
+            this.tblClsAndItem.Controls.Add(this.plBottom, 0, 5);
             this.tblClsAndItem.Dock = System.Windows.Forms.DockStyle.Fill;
             // lbInput
             this.lbInput.Name = "lbInput";
@@ -510,8 +510,8 @@ namespace EVMETOR.Renbenor.Client.POS
             this.tlCenter.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 78F));
             this.tlCenter.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 365F));
             this.tlCenter.Controls.Add(this.tableLayoutPanelEx1, 0, 0);
-            this.tlCenter.Controls.Add(this.tblSale, 1, 0);
-            this.tlCenter.Controls.Add(this.plComFunc, 2, 0);
+            this.tlCenter.Controls.Add(this.tblSale, 2, 0);
+            this.tlCenter.Controls.Add(this.plComFunc, 1, 0);
             this.tlCenter.Dock = System.Windows.Forms.DockStyle.Fill;
             // btnNum7
             this.btnNum7.Name = "btnNum7";
