@@ -1278,20 +1278,26 @@ namespace EVMETOR.ExControls
                 // and the current sort order. Example: PageSize 20, PageIndex 3, row index 4 gives
                 // 20*2+4+1 = 45. This assumes column 0 is the "rownum" column that
                 // SetDataGridViewColumns inserts when RowNoVisible is true.
+                // A number already in place is not written again: each write invalidates the
+                // cell, which would paint it again without end.
                 if (this.rowNoVisible && e.RowIndex > -1 && e.ColumnIndex == 0)
                 {
+                    string rowNo;
                     if (AllowPaging)
                     {
                         //更新序号
-                        this.Rows[e.RowIndex].Cells[0].Value = (this.PageSize
+                        rowNo = (this.PageSize
                                 * (this.PageIndex - 1) + e.RowIndex + 1).ToString();
                     }
                     else
                     {
                         //更新序号
-                        this.Rows[e.RowIndex].Cells[0].Value = (e.RowIndex + 1).ToString();
+                        rowNo = (e.RowIndex + 1).ToString();
                     }
-
+                    if (!rowNo.Equals(this.Rows[e.RowIndex].Cells[0].Value))
+                    {
+                        this.Rows[e.RowIndex].Cells[0].Value = rowNo;
+                    }
                 }
                 base.OnCellPainting(e);
             }

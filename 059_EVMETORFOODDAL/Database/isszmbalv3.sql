@@ -266,7 +266,7 @@ create table t_bd_item_much_unit (
     base_price6 numeric(16,4),
     base_price7 numeric(16,4),
     base_price8 numeric(16,4),
-    code_ varchar(50),
+    code_order int,
     item_no varchar(50),
     item_unitcode varchar(50),
     sale_price numeric(16,4),
@@ -2467,6 +2467,9 @@ create table sys_verfile (
     filebody image,
     is_branch_file char(1)
 )
+go
+create view At_Much_Unit as
+    select distinct unit_no as unit_no2, unit_no as unit_no1 from t_bd_item_much_unit
 go
 create function dbo.fn_get_branch_name(@branch_no varchar(20)) returns nvarchar(100)
 as
