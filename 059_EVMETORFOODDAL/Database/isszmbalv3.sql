@@ -3,15 +3,90 @@
 -- Load: mono stubs/SqlServer/bin/Debug/net48/SqlServerStandIn.exe isszmbalv3 059_EVMETORFOODDAL/Database/isszmbalv3.sql
 
 create table t_bd_appitem_info (
-    autoflg varchar(50),
-    cls varchar(50),
-    clsno varchar(50),
-    gd varchar(50),
+    item_no nvarchar(100) not null,
+    branch_no nvarchar(100),
     item_name nvarchar(100),
-    item_no varchar(50),
-    item_subno varchar(50),
-    subno varchar(50),
-    supno varchar(50)
+    item_subname nvarchar(100),
+    item_clsno nvarchar(100),
+    item_brand nvarchar(100),
+    item_brandname nvarchar(100),
+    unit_no nvarchar(100),
+    item_size nvarchar(100),
+    build_date datetime,
+    modify_date datetime,
+    stop_date datetime,
+    item_supcust nvarchar(100),
+    pur_unit nvarchar(100),
+    item_rem nvarchar(100),
+    return_rate numeric(16,4),
+    update_date nvarchar(100),
+    pro_code1 nvarchar(100),
+    pro_code2 nvarchar(100),
+    pro_code3 nvarchar(100),
+    pro_code4 nvarchar(100),
+    pro_code5 nvarchar(100),
+    pro_code6 nvarchar(100),
+    item_picture nvarchar(100),
+    product_area nvarchar(100),
+    measure_flag nvarchar(100),
+    item_sup_flag nvarchar(100),
+    sup_rate numeric(16,4),
+    picture_type nvarchar(100),
+    base_price1 numeric(16,4),
+    base_price2 numeric(16,4),
+    base_price3 numeric(16,4),
+    base_price4 numeric(16,4),
+    base_price5 numeric(16,4),
+    base_price6 numeric(16,4),
+    base_price7 numeric(16,4),
+    base_price8 numeric(16,4),
+    vip_ralvibex_flag nvarchar(100),
+    vip_ralvibex_num numeric(16,4),
+    memo nvarchar(500),
+    item_subno nvarchar(100),
+    combine_sta nvarchar(100),
+    status nvarchar(100),
+    display_flag nvarchar(100),
+    po_cycle numeric(16,4),
+    so_cycle numeric(16,4),
+    automin_flag nvarchar(100),
+    en_dis nvarchar(100),
+    change_price nvarchar(100),
+    purchase_tax numeric(16,4),
+    sale_tax numeric(16,4),
+    purchase_spec numeric(16,4),
+    shipment_spec numeric(16,4),
+    main_supcust nvarchar(100),
+    item_stock nvarchar(100),
+    fresh_sque nvarchar(100),
+    abc nvarchar(100),
+    branch_price nvarchar(100),
+    dpfm_type nvarchar(100),
+    sale_flag nvarchar(100),
+    valid_days numeric(16,4),
+    item_com nvarchar(100),
+    en_gift nvarchar(100),
+    com_flag nvarchar(100),
+    scheme_price numeric(16,4),
+    vip_price2 numeric(16,4),
+    vip_price3 numeric(16,4),
+    vip_price4 numeric(16,4),
+    vip_price5 numeric(16,4),
+    vip_price numeric(16,4),
+    sale_min_price numeric(16,4),
+    price numeric(16,4),
+    base_price numeric(16,4),
+    sale_price numeric(16,4),
+    print_1 nvarchar(100),
+    print_2 nvarchar(100),
+    print_3 nvarchar(100),
+    print_4 nvarchar(100),
+    promote_flag nvarchar(100),
+    modify_oper_id nvarchar(100),
+    new_oper_id nvarchar(100),
+    oper_id nvarchar(100),
+    oper_date datetime,
+    primary key (item_no)
 )
 go
 create table t_bd_auto_subno (
@@ -925,13 +1000,6 @@ create table t_pc_price_flow_master (
     other1 varchar(100),
     other2 varchar(100),
     other3 varchar(100)
-)
-go
-create table t_pm_app_item (
-    branch_no varchar(50),
-    item_no varchar(50),
-    oper_date datetime,
-    oper_id varchar(50)
 )
 go
 create table t_pm_sheet_detail (
@@ -2597,6 +2665,10 @@ insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) va
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('sys_version_no', N'系统版本', '0', '000')
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('Record_OperLog', N'操作日志记录', '0', '000')
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('single_login', N'单点登录', '0', '000')
+-- The class, brand and supplier that new items and purchases name until head office sends its own
+insert into t_bd_item_cls (item_clsno, item_clsname, cls_parent, display_flag) values ('01', N'生鲜', '', '1')
+insert into t_bd_item_brand (item_brandno, item_brandname, brand_parent, display_flag) values ('01', N'散装', '', '1')
+insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, display_flag) values ('0001', 'S', N'生鲜供应商', '1')
 -- The first operator: 1001 (系统管理员), password 1001, stored as SIEncrypt.Encrypt writes it
 insert into t_sys_operator (oper_id, oper_name, oper_pw, oper_status, branch_no, charge, price_grant, grant_type, area_manager, limit_discount, cashier_status) values ('1001', N'系统管理员', '30.-', N'正常', N'全部', '1', '1111111111', '0', '0', 0, N'退出')
 -- The till of this machine: host_name() is the machine the script is loaded on

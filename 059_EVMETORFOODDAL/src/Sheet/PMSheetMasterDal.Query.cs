@@ -73,84 +73,33 @@ namespace EVMETOR.FOOD.DAL
             }
         }
 
-        /// <summary>
-        /// 可在要货终端订的商品（t_pm_app_item）
-        /// </summary>
+        // 门店申请的新商品（t_bd_appitem_info），同线A的申请商品
+        private static readonly EVMETOR.Renbenor.DAL.PMSheetMasterDal _appItemDal = new EVMETOR.Renbenor.DAL.PMSheetMasterDal();
+
         public DataTable GetAppItem(string branchNo, string itemNo)
         {
-            return DBHelper.GetData(@"select a.*, i.item_name, i.item_subno, i.unit_no, i.item_size, i.item_clsno, i.item_brand, i.main_supcust
-                                      from t_pm_app_item a join t_bd_item_info i on i.item_no = a.item_no
-                                      where a.branch_no = @branch_no and (@item_no = '' or a.item_no = @item_no)
-                                      order by a.item_no",
-                new SqlParameter("@branch_no", branchNo ?? string.Empty), new SqlParameter("@item_no", itemNo ?? string.Empty));
+            return _appItemDal.GetAppItem(branchNo, itemNo);
         }
 
-        /// <summary>
-        /// 同上，可按类别、品牌、供应商筛选，并可分页（totalCount 带回总行数）
-        /// </summary>
         public DataTable GetAppItem(string branchNo, string itemNo, string clsNo, string brandNo, string supcustNo,
             int pageIndex, int pageSize, ref object totalCount, bool isPaging)
         {
-            string where = @" from t_pm_app_item a join t_bd_item_info i on i.item_no = a.item_no
-                              where a.branch_no = @branch_no and (@item_no = '' or a.item_no like @item_no + '%')
-                                and (@cls_no = '' or i.item_clsno like @cls_no + '%')
-                                and (@brand_no = '' or i.item_brand = @brand_no)
-                                and (@supcust_no = '' or i.main_supcust = @supcust_no)";
-            Func<SqlParameter[]> parms = () => new[]
-            {
-                new SqlParameter("@branch_no", branchNo ?? string.Empty), new SqlParameter("@item_no", itemNo ?? string.Empty),
-                new SqlParameter("@cls_no", clsNo ?? string.Empty), new SqlParameter("@brand_no", brandNo ?? string.Empty),
-                new SqlParameter("@supcust_no", supcustNo ?? string.Empty)
-            };
-            totalCount = DBHelper.GetSingle("select count(1)" + where, parms());
-            DataTable dt = DBHelper.GetData("select a.*, i.item_name, i.item_subno, i.unit_no, i.item_size, i.item_clsno, i.item_brand, i.main_supcust"
-                + where + " order by a.item_no", parms());
-            if (!isPaging || pageSize <= 0)
-            {
-                return dt;
-            }
-            DataTable page = dt.Clone();
-            for (int i = Math.Max(pageIndex - 1, 0) * pageSize; i < dt.Rows.Count && page.Rows.Count < pageSize; i++)
-            {
-                page.ImportRow(dt.Rows[i]);
-            }
-            return page;
+            return _appItemDal.GetAppItem(branchNo, itemNo, clsNo, brandNo, supcustNo, pageIndex, pageSize, ref totalCount, isPaging);
         }
 
-        /// <summary>
-        /// 终端默认的可订商品（分店为 000 的设置）
-        /// </summary>
         public DataTable GetDefaultItem()
         {
-            return GetAppItem("000", string.Empty);
+            return _appItemDal.GetDefaultItem();
         }
 
-        /// <summary>
-        /// 加入（saveFlag 为 0）或改（其他值）终端可订商品，retMsg 带回提示
-        /// </summary>
         public int SaveAppItem(t_bd_item_info item, string operId, string branchNo, int saveFlag, ref object retMsg)
         {
-            SqlParameter[] parms =
-            {
-                new SqlParameter("@branch_no", branchNo ?? string.Empty), new SqlParameter("@item_no", item.item_no ?? string.Empty),
-                new SqlParameter("@oper_id", operId ?? string.Empty)
-            };
-            bool exists = Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_pm_app_item where branch_no = @branch_no and item_no = @item_no",
-                new SqlParameter("@branch_no", branchNo ?? string.Empty), new SqlParameter("@item_no", item.item_no ?? string.Empty))) > 0;
-            if (saveFlag == 0 && exists)
-            {
-                retMsg = "商品已存在";
-                return 0;
-            }
-            retMsg = string.Empty;
-            return DBHelper.ExecuteSql(exists
-                ? "update t_pm_app_item set oper_id = @oper_id, oper_date = getdate() where branch_no = @branch_no and item_no = @item_no"
-                : "insert into t_pm_app_item (branch_no, item_no, oper_id, oper_date) values (@branch_no, @item_no, @oper_id, getdate())", parms);
+            return _appItemDal.SaveAppItem(item, operId, branchNo, saveFlag, ref retMsg);
         }
 
         public int DelAppItem(string itemNo)
         {
-            return DBHelper.ExecuteSql("delete from t_pm_app_item where item_no = @item_no", new SqlParameter("@item_no", itemNo ?? string.Empty));
+            return _appItemDal.DelAppItem(itemNo);
         }
     }
 }
