@@ -1020,7 +1020,7 @@ create table t_pm_sheet_detail (
     item_unitcode varchar(100),
     unit_no2 varchar(100),
     product_date datetime,
-    tax varchar(50)
+    tax numeric(16,4)
 )
 go
 create table t_pm_sheet_master (
@@ -2442,10 +2442,10 @@ create table t_sys_sheetno_flow (
     last_time datetime,
     mastertablename nvarchar(100),
     sheet_id varchar(50),
-    sheet_value numeric(16,4),
+    sheet_value int,
     sheetflag varchar(50),
     sql varchar(50),
-    temp_value numeric(16,4)
+    temp_value int
 )
 go
 create table t_sys_system (

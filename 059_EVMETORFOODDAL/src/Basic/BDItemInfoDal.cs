@@ -13,7 +13,40 @@ namespace EVMETOR.FOOD.DAL
     {
         public DataTable GetItemInfoByPur(string branchNo, string supcustNo, string itemNo, t_bd_item_info_select selectModel)
         {
-            return GetItemInfoByPur(branchNo, string.Empty, supcustNo, itemNo, selectModel);
+            return WithUnitAndClass(GetItemInfoByPur(branchNo, string.Empty, supcustNo, itemNo, selectModel));
+        }
+
+        /// <summary>
+        /// 线 B 单据明细要的商品列：类别名称，首个多包装单位（code_order 1）作辅助单位 unit_no2，其换算 unit_spec（无则 1）与单位条码 item_unitcode
+        /// </summary>
+        private static DataTable WithUnitAndClass(DataTable items)
+        {
+            if (items == null || items.Columns.Contains("unit_no2"))
+            {
+                return items;
+            }
+            items.Columns.Add("unit_no2", typeof(string));
+            items.Columns.Add("unit_spec", typeof(decimal));
+            items.Columns.Add("item_unitcode", typeof(string));
+            if (!items.Columns.Contains("item_clsname"))
+            {
+                items.Columns.Add("item_clsname", typeof(string));
+            }
+            foreach (DataRow row in items.Rows)
+            {
+                DataTable extra = DBHelper.GetData(@"select c.item_clsname, u.unit_no, isnull(u.unit_spec, 1) as unit_spec, u.item_unitcode
+                                                     from t_bd_item_info i left join t_bd_item_cls c on c.item_clsno = i.item_clsno
+                                                     left join t_bd_item_much_unit u on u.item_no = i.item_no and u.code_order = 1
+                                                     where i.item_no = @item_no", new SqlParameter("@item_no", row["item_no"]));
+                if (extra != null && extra.Rows.Count > 0)
+                {
+                    row["item_clsname"] = extra.Rows[0]["item_clsname"];
+                    row["unit_no2"] = extra.Rows[0]["unit_no"];
+                    row["unit_spec"] = extra.Rows[0]["unit_spec"];
+                    row["item_unitcode"] = extra.Rows[0]["item_unitcode"];
+                }
+            }
+            return items;
         }
 
         /// <summary>
@@ -39,7 +72,7 @@ namespace EVMETOR.FOOD.DAL
 
         public DataTable GetItemInfoByDcm(string tobranchNo, string frombranchNo, string loginbranchNo, string itemNo, t_bd_item_info_select selectModel)
         {
-            return GetItemInfoByDcm(tobranchNo, frombranchNo, loginbranchNo, itemNo, selectModel, string.Empty);
+            return WithUnitAndClass(GetItemInfoByDcm(tobranchNo, frombranchNo, loginbranchNo, itemNo, selectModel, string.Empty));
         }
 
         public DataTable GetItemInfoByCR(string branchNo, string sheetNo, string itemNo, t_bd_item_info_select selectModel)

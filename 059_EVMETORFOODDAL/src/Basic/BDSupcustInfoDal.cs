@@ -13,7 +13,7 @@ namespace EVMETOR.FOOD.DAL
     /// </summary>
     public class BDSupcustInfoDal : EntityDal<t_bd_supcust_info>
     {
-        public BDSupcustInfoDal() : base("supcust_no", "supcust_flag") { }
+        public BDSupcustInfoDal() : base("supcust_no") { }
 
         public DataTable Select(string flag)
         {

@@ -19,10 +19,20 @@ namespace EVMETOR.FOOD.DAL
         /// </summary>
         public DataTable GetDetailsBySheetNoByOrder(string voucherNo)
         {
-            return DBHelper.GetData(@"select d.*, i.item_name, i.item_subno, i.unit_no, i.item_size
+            return GetDetailsBySheetNo(voucherNo);
+        }
+
+        /// <summary>
+        /// 明细连同明细表格里商品的列：自编码、助记码、品名、规格、单位、类别、采购规格，辅助单位的换算（unit_spec，无则 1）
+        /// </summary>
+        public override DataTable GetDetailsBySheetNo(string strSheetNo)
+        {
+            return DBHelper.GetData(@"select d.*, i.item_subno, i.item_rem, i.item_name, i.item_size, i.unit_no, c.item_clsname, i.purchase_spec,
+                                             isnull(u.unit_spec, 1) as unit_spec
                                       from t_pm_sheet_detail d left join t_bd_item_info i on i.item_no = d.item_no
-                                      where d.sheet_no = @voucher_no",
-                new SqlParameter("@voucher_no", voucherNo ?? string.Empty));
+                                      left join t_bd_item_cls c on c.item_clsno = i.item_clsno
+                                      left join t_bd_item_much_unit u on u.item_no = d.item_no and u.unit_no = d.unit_no2
+                                      where d.sheet_no = @sheet_no", GetSheetParamete(strSheetNo));
         }
     }
 }
