@@ -175,7 +175,7 @@ namespace EVMETOR.FOOD.Common
         // without a value above. They follow, one value each, so each stays distinct and a
         // sheet of one of the kinds above never takes their branches; the name is what
         // ToString() hands to the queries.
-        AllSheetTransNo,
+        AllSheetTransNo = PS + 1,
         BI_POM,
         CHECK,
         CHECK_Direct_Post,

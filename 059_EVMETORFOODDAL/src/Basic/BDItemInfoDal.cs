@@ -72,7 +72,17 @@ namespace EVMETOR.FOOD.DAL
 
         public DataTable GetItemInfoByDcm(string tobranchNo, string frombranchNo, string loginbranchNo, string itemNo, t_bd_item_info_select selectModel)
         {
-            return WithUnitAndClass(GetItemInfoByDcm(tobranchNo, frombranchNo, loginbranchNo, itemNo, selectModel, string.Empty));
+            // 调拨价（valid_price）：调入分店的配送价方案
+            DataTable items = WithUnitAndClass(GetItemInfoByDcm(tobranchNo, frombranchNo, loginbranchNo, itemNo, selectModel, string.Empty));
+            if (items != null && !items.Columns.Contains("valid_price"))
+            {
+                items.Columns.Add("valid_price", typeof(decimal));
+                foreach (DataRow row in items.Rows)
+                {
+                    row["valid_price"] = Common.GCommonDal.GetSchemePrice(row["item_no"].ToString(), tobranchNo, frombranchNo, loginbranchNo);
+                }
+            }
+            return items;
         }
 
         public DataTable GetItemInfoByCR(string branchNo, string sheetNo, string itemNo, t_bd_item_info_select selectModel)

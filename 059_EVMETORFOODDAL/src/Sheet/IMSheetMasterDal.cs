@@ -49,6 +49,18 @@ namespace EVMETOR.FOOD.DAL
                 new SqlParameter("@sheet_no", sheet_no ?? string.Empty), new SqlParameter("@branch_no", branch_no ?? string.Empty));
         }
 
+        /// <summary>
+        /// 明细连同明细表格里商品的列：自编码、品名、规格、单位、库存与组合属性、采购规格，辅助单位的换算（unit_spec，无则 1），售价金额
+        /// </summary>
+        public override DataTable GetDetailsBySheetNo(string strSheetNo)
+        {
+            return DBHelper.GetData(@"select d.*, i.item_subno, i.item_name, i.item_size, i.unit_no, i.item_stock, i.combine_sta, i.purchase_spec,
+                                             isnull(u.unit_spec, 1) as unit_spec, d.real_qty * d.sale_price as sale_amt
+                                      from t_im_sheet_detail d left join t_bd_item_info i on i.item_no = d.item_no
+                                      left join t_bd_item_much_unit u on u.item_no = d.item_no and u.unit_no = d.unit_no2
+                                      where d.sheet_no = @sheet_no", GetSheetParamete(strSheetNo));
+        }
+
         public DataTable GetDetailsBySheetNo2(string sheet_no)
         {
             return DBHelper.GetData(@"select d.*, i.item_name, i.item_subno, i.unit_no, i.item_size
