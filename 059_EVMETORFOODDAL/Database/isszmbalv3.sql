@@ -2625,7 +2625,6 @@ create procedure p_saleflow_upload @flow_no varchar(20), @flow_id numeric(16,4),
     @Brand_rate numeric(16,4), @sale_rate numeric(16,4), @sale_duty_rate numeric(16,4), @plan_no varchar(20), @series_no varchar(200), @gift_msg varchar(200),
     @outParam varchar(20) = '' output
 as
-    set nocount on
     if exists (select 1 from t_rm_saleflow where flow_no = @flow_no and flow_id = @flow_id)
     begin
         set @outParam = @flow_no
@@ -2641,7 +2640,6 @@ create procedure p_payflow_upload @flow_no varchar(20), @flow_id numeric(16,4), 
     @sell_way varchar(1), @card_no varchar(20), @card_id varchar(20), @vip_no varchar(20), @coin_no varchar(3), @coin_rate numeric(16,4), @pay_amount numeric(16,4),
     @oper_date datetime, @oper_id varchar(4), @sale_man varchar(4), @cashier_no varchar(4), @memo varchar(40), @voucher_no varchar(18), @shift_no numeric(16,4), @rdm_no varchar(30)
 as
-    set nocount on
     if not exists (select 1 from t_rm_payflow where flow_no = @flow_no and flow_id = @flow_id)
         insert into t_rm_payflow (flow_no, flow_id, sale_amount, branch_no, pay_way, sell_way, card_no, card_id, vip_no, coin_no, coin_rate, pay_amount,
             oper_date, oper_id, sale_man, cashier_no, memo, voucher_no, shift_no, rdm_no, com_flag)
@@ -2651,7 +2649,6 @@ go
 create procedure p_acclist_upload @flow_no varchar(20), @card_id varchar(20), @card_no varchar(20), @card_type varchar(2), @branch_no varchar(6),
     @oper_type varchar(1), @oper_id varchar(4), @ope_date datetime, @consume_amt numeric(16,4), @ralvibex_num numeric(16,4), @oper_des varchar(18), @memo varchar(200)
 as
-    set nocount on
     if not exists (select 1 from t_rm_vip_acclist where flow_no = @flow_no and card_id = @card_id and oper_type = @oper_type)
         insert into t_rm_vip_acclist (flow_no, card_id, card_no, card_type, branch_no, oper_type, oper_id, ope_date, consum_amt, ralvibex_num, oper_des, memo, com_flag)
         values (@flow_no, @card_id, @card_no, @card_type, @branch_no, @oper_type, @oper_id, @ope_date, @consume_amt, @ralvibex_num, @oper_des, @memo, '1')
