@@ -1,0 +1,217 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EVMETOR.FOOD.Client;
+using EVMETOR.FOOD.Client.FormBase;
+using EVMETOR.FOOD.Client.Modules;
+using EVMETOR.FOOD.Common;
+using EVMETOR.Renbenor.DAL;
+using Enterprise.Tests.SqlServer;
+using Xunit;
+
+namespace Enterprise.Tests.FreshFood
+{
+    /// <summary>
+    /// Line B's back-office jobs on the shipped database (059 Database/isszmbalv3.sql): each screen
+    /// is made from its menu row as FrmMenu makes it, right after the dongle check and the login of
+    /// 1001, and worked through its own handlers; what is saved is read back from the database.
+    /// </summary>
+    public class BackOfficeJobsTests : IClassFixture<SqlServerFixture>
+    {
+        private const string Database = "isszmbalv3";
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public BackOfficeJobsTests(SqlServerFixture fixture)
+        {
+            if (!File.Exists(Path.Combine(fixture.DataDirectory, Database + ".db")))
+            {
+                string repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(BackOfficeJobsTests).Assembly.Location), "..", "..", "..", ".."));
+                SqlServerStandIn.Program.LoadScript(fixture.DataDirectory, Database, Path.Combine(repo, "059_EVMETORFOODDAL", "Database", Database + ".sql"));
+                // head office's goods, as its download brings them, and a second store to transfer to
+                DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests");
+                DBHelper.ExecuteSql(@"insert into t_bd_item_info (item_no, item_name, item_subno, item_clsno, item_brand, unit_no, price, base_price, sale_price, vip_price,
+                    measure_flag, main_supcust, status, display_flag, item_stock, sale_flag) values
+                    ('200001', N'五花肉', '2001', '01', '01', N'斤', 12, 13, 16, 15, '1', '0001', '1', '1', '0', '1'),
+                    ('200002', N'鸡蛋', '2002', '01', '01', N'斤', 4, 4.5, 5.5, 5.2, '1', '0001', '1', '1', '0', '1')");
+                DBHelper.ExecuteSql("insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status) values ('001007', N'生鲜二店', '2', '1', '0')");
+            }
+            Assert.True(DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests"));
+            typeof(AppInfo).GetField("_branchNo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "001006");
+            typeof(AppInfo).GetField("_branchType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "1");
+            using (var background = new FrmBackground())
+            {
+                Assert.True((bool)typeof(FrmBackground).GetMethod("SetSysInfo", Any).Invoke(background, null));
+            }
+            GOper.OperId = "1001";
+            GOper.FuncGrantData = null;
+        }
+
+        private static object Field(object form, string name)
+        {
+            for (Type t = form.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, Any | BindingFlags.DeclaredOnly);
+                if (f != null) return f.GetValue(form);
+            }
+            throw new MissingFieldException(form.GetType().Name, name);
+        }
+
+        private static object Call(object form, string name, params object[] args)
+        {
+            for (Type t = form.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(Any | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+                if (m != null) return m.Invoke(form, args);
+            }
+            throw new MissingMethodException(form.GetType().Name, name);
+        }
+
+        /// <summary>The screen of a menu row, made as FrmMenu.OpenFunction makes it.</summary>
+        private static FrmBase OpenFromMenu(string menuId)
+        {
+            using (var menu = new FrmMenu())
+            {
+                menu.Show();   // its Load reads the operator's menus
+                var func = (FuncMode)Call(menu, "GetFuncMode", menuId);
+                Assert.True((bool)Call(menu, "OpenGrant", func));
+                menu.Hide();
+                string name = func.FuncFrm.ToUpper() == "FRMSHEET" ? "FrmSheet" + func.FuncParam.Replace("TransNo=", string.Empty) : func.FuncFrm;
+                Type type = typeof(FrmMenu).Assembly.GetType("EVMETOR.FOOD.Client.Modules." + name);
+                var form = (FrmBase)Activator.CreateInstance(type);
+                form.MenuModel = func;
+                form.Show();
+                return form;
+            }
+        }
+
+        /// <summary>Runs a handler and answers each message box it shows (Yes to a question, else OK); returns their texts.</summary>
+        private static List<string> Answering(Action handler)
+        {
+            var shown = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    FieldInfo text = box.GetType().GetField("msgbox_text", Any);
+                    if (box.Visible && text != null)
+                    {
+                        shown.Add((string)text.GetValue(box));
+                        Button button = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes") ?? box.Controls.OfType<Button>().First();
+                        button.PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                handler();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return shown;
+        }
+
+        /// <summary>Types into a detail cell and leaves it, as the grid hands the edit to the sheet.</summary>
+        private static void Enter(FrmSheet sheet, int row, string column, string value)
+        {
+            DataTable detail = sheet.dgvDetail.DtSource;
+            if (row >= detail.Rows.Count)
+            {
+                Call(sheet, "AddNewRow");
+            }
+            typeof(FrmSheet).GetField("_backUpData", Any).SetValue(sheet, detail.DefaultView[row][column]);
+            detail.DefaultView[row][column] = value;
+            Call(sheet, "dgvDetail_CellEndEdit", sheet.dgvDetail, new DataGridViewCellEventArgs(sheet.dgvDetail.Columns[column].Index, row));
+        }
+
+        [Fact]
+        public void NewItemsAreSavedAsTheStoresApplicationsAndListed()
+        {
+            var list = (FrmItemList)OpenFromMenu("7101");
+            try
+            {
+                foreach (var item in new[] { new[] { "100001", "红富士苹果", "5", "8" }, new[] { "100002", "西红柿", "2.5", "3.8" } })
+                {
+                    using (var form = new FrmItem(string.Empty, "01", string.Empty, string.Empty))
+                    {
+                        form.Show();
+                        ((Control)Field(form, "txtItemNo")).Text = item[0];
+                        ((Control)Field(form, "txtItemName")).Text = item[1];
+                        ((EVMETOR.FOOD.Client.UControls.UCSearchCodeName)Field(form, "ucBrand")).Value = "01";
+                        ((Control)Field(form, "txtUnitNo")).Text = "斤";
+                        ((Control)Field(form, "txtPrice")).Text = item[2];
+                        ((Control)Field(form, "txtSalePrice")).Text = item[3];
+                        Assert.Equal(new[] { "保存成功！" }, Answering(() => Call(form, "btnSave_Click", null, EventArgs.Empty)));
+                    }
+                }
+                list.GetData(false);
+                DataGridView grid = (DataGridView)Field(list, "dgvList");
+                Assert.Equal(new[] { "红富士苹果", "西红柿" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["item_name"].Value.ToString()));
+                Assert.Equal("生鲜一店", grid.Rows[0].Cells["branchName"].Value);
+                DataTable saved = DBHelper.GetData("select item_clsno, item_brand, sale_price, branch_no from t_bd_appitem_info where item_no = '100002'");
+                Assert.Equal("01", saved.Rows[0]["item_clsno"]);
+                Assert.Equal(3.8m, saved.Rows[0]["sale_price"]);
+                Assert.Equal("001006", saved.Rows[0]["branch_no"]);
+            }
+            finally
+            {
+                list.Close();
+            }
+        }
+
+        [Fact]
+        public void PurchaseAndTransferSheetsAreSavedAndApproved()
+        {
+            foreach (var job in new[] { new { menu = "2102", head = "ucunSupcut", partner = "0001", master = "t_pm_sheet_master", detail = "t_pm_sheet_detail", amount = 240m },
+                                        new { menu = "8101", head = "ucDBranchNO", partner = "001007", master = "t_im_sheet_master", detail = "t_im_sheet_detail", amount = 79m } })
+            {
+                var sheet = (FrmSheet)OpenFromMenu(job.menu);
+                try
+                {
+                    ((EVMETOR.FOOD.Client.UControls.UCSearchCodeName)Field(sheet, job.head)).Value = job.partner;
+                    Enter(sheet, 0, "item_no", "200001");
+                    Enter(sheet, 0, "real_qty", job.menu == "2102" ? "10" : "4");
+                    Enter(sheet, 1, "item_no", "200002");
+                    Enter(sheet, 1, "real_qty", job.menu == "2102" ? "30" : "6");
+                    List<string> shown = Answering(() => Call(sheet, "tlMain_SaveData", null, EventArgs.Empty));
+                    Assert.Equal("保存成功!", shown[0]);
+                    Assert.Equal("审核成功！", shown.Last());
+                }
+                finally
+                {
+                    sheet.Close();
+                }
+                DataTable master = DBHelper.GetData("select sheet_no, branch_no, approve_flag, confirm_man, sheet_amt from " + job.master);
+                Assert.Equal(1, master.Rows.Count);
+                Assert.StartsWith(job.menu == "2102" ? "PI001006" : "DO001006", master.Rows[0]["sheet_no"].ToString());
+                Assert.Equal("1", master.Rows[0]["approve_flag"]);
+                Assert.Equal("1001", master.Rows[0]["confirm_man"]);
+                Assert.Equal(job.amount, master.Rows[0]["sheet_amt"]);
+                Assert.Equal(2, Convert.ToInt32(DBHelper.GetSingle("select count(*) from " + job.detail)));
+            }
+        }
+
+        [Fact]
+        public void SystemSettingIsSavedForTheStore()
+        {
+            var form = OpenFromMenu("B101");
+            try
+            {
+                ((NumericUpDown)Field(form, "nudSheetDefQueryItemCnt")).Value = 80;
+                Assert.Equal(new[] { "保存成功!" }, Answering(() => ((Button)Field(form, "btnSave")).PerformClick()));
+            }
+            finally
+            {
+                form.Close();
+            }
+            Assert.Equal("80", DBHelper.GetSingle("select sys_var_value from t_sys_system where sys_var_id = 'sheetdef_qryitem_cnt' and branch_no = '001006'"));
+        }
+    }
+}
