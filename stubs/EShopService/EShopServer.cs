@@ -1,7 +1,7 @@
 // Stand-in for the head-office eShop web service that the scale download tool (052) calls
 // (POST <server address>/<controller>/<action>?posId=..&..., JSON back; a string comes back as
 // plain text). It answers the calls 052 makes (connection test, stores, tills, operator, price
-// grant, system values, item classes, brands, suppliers, weighed items, the branch's scale
+// grant, system values, item classes, brands, suppliers, weighed items, the goods picked by the client's own conditions, the branch's scale
 // items, the saved scale items)
 // from the head-office database it is given, on the SQL Server stand-in.
 using System;
@@ -110,6 +110,15 @@ namespace EShopService
                     return Json(Query("select supcust_no, sup_name from t_bd_supcust_info where supcust_flag = 'S' order by supcust_no"));
                 case "GetItemInfoByAllWeight":
                     return Json(Query("select " + ItemColumns + " where i.measure_flag in ('1', '2') order by i.item_no", "@branch_no", query["branchNo"]));
+                case "GetItemInfoByBas":
+                    // the client hands its own where clause (conditions on t_bd_item_info, then its order by),
+                    // with '{2}' standing for the single item it asks for; the store's price when IsSelectSingle
+                    string where = JsonConvert.DeserializeObject<string>(string.IsNullOrEmpty(body) ? "\"\"" : body) ?? string.Empty;
+                    string columns = ItemColumns.Replace("t_bd_item_info i ", "t_bd_item_info ").Replace("i.", "t_bd_item_info.");
+                    if (query["IsSelectSingle"] != "True")
+                        columns = columns.Replace("p.branch_no = @branch_no", "1 = 0");
+                    return Json(Query("select " + columns + " where 1 = 1 " + where.Replace("'{2}'", "@item_no"),
+                        "@branch_no", StoreOf(query["branch_no"]), "@item_no", Uri.UnescapeDataString(query["itemNo"] ?? string.Empty)));
                 case "GetBalanceBranchListNoItem":
                     return Json(Query("select * from t_rm_balance_branch where branch_no = @branch_no", "@branch_no", query["branchNo"]));
                 case "GetSavedScaleBasicItemInfo":
@@ -120,6 +129,12 @@ namespace EShopService
                     return Json(Query("select " + ItemColumns + " where i.item_no in (" + list + ") order by i.item_no", args.ToArray()));
             }
             throw new KeyNotFoundException("No action " + action + " here.");
+        }
+
+        /// <summary>The store whose number begins with the four characters the client sends.</summary>
+        private string StoreOf(string prefix)
+        {
+            return Text(Query("select top 1 branch_no from t_bd_branch_info where branch_no like @prefix + '%' and branch_no <> '000' order by branch_no", "@prefix", prefix ?? string.Empty));
         }
 
         private DataTable Query(string sql, params object[] nameValues)

@@ -65,7 +65,11 @@ namespace Enterprise.Tests.FreshFood
                 order_man varchar(10), oper_id varchar(10), confirm_man varchar(10), trans_flag char(1), acct_flag char(1), sheet_amt decimal(16,4),
                 branch_flag char(1), com_flag char(1), in_flag char(1), memo nvarchar(100), print_num int, modified_id varchar(10), modified_date datetime)");
             DBHelper.ExecuteSql(@"create table t_pm_sheet_detail (sheet_no varchar(20), item_no varchar(20), real_qty decimal(16,4),
-                valid_price decimal(16,4), sub_amt decimal(16,4), other1 varchar(20))");
+                valid_price decimal(16,4), sub_amt decimal(16,4), other1 varchar(20), unit_no2 varchar(10))");
+            DBHelper.ExecuteSql(@"create table t_bd_item_info (item_no varchar(20), item_subno varchar(20), item_rem varchar(20), item_name nvarchar(40),
+                item_size varchar(20), unit_no nvarchar(10), item_clsno varchar(10), purchase_spec decimal(16,4))");
+            DBHelper.ExecuteSql("create table t_bd_item_cls (item_clsno varchar(10), item_clsname nvarchar(20))");
+            DBHelper.ExecuteSql("create table t_bd_item_much_unit (item_no varchar(20), unit_no varchar(10), unit_spec decimal(16,4))");
             DBHelper.ExecuteSql("create table t_bd_supcust_info (supcust_no varchar(10), supcust_flag char(1), sup_name nvarchar(40))");
             DBHelper.ExecuteSql("create table t_bd_branch_info (branch_no varchar(10), branch_name nvarchar(40))");
             DBHelper.ExecuteSql("insert into t_bd_supcust_info values ('S01', 'S', N'鲜果供应')");

@@ -69,6 +69,13 @@ namespace Enterprise.Tests.Scale
                 Assert.Equal(new[] { "200001", "200002" }, goods.Keys.OrderBy(k => k));
                 Assert.Equal(9.8m, goods["200001"]);
                 Assert.Equal(4.9m, goods["200002"]);   // the store's own price
+
+                // the item picker hands head office its own conditions: one item asked for, or a keyword
+                DataRow picked = new MainBLL().GetItemInfoByBas("001006", new t_bd_item_info_select { IsSelectSingle = true, IsSelectTop = true, StrWhere = "200002" }).Rows.Cast<DataRow>().Single();
+                Assert.Equal("香蕉", picked["item_name"]);
+                Assert.Equal(4.9m, System.Convert.ToDecimal(picked["sale_price"]));
+                var found = new MainBLL().GetItemInfoByBas("001006", new t_bd_item_info_select { IsSelectWhere = true, StrWhere = "苹果" });
+                Assert.Equal(new[] { "200001" }, found.Rows.Cast<DataRow>().Select(r => r["item_no"].ToString()));
             }
         }
     }
