@@ -2715,7 +2715,7 @@ insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', 'B102', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('B103', N'操作日志', 'FUNC', 'S', '1', 'FrmSysLog', '', 'B000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', 'B103', '1', '1', '1', '1', '1', '1', '1', '1')
-insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('B104', N'报表中心', 'FUNC', 'S', '1', 'FrmRpts', '', 'B000')
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('B104', N'收银对帐', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=MivotorOperPay', 'B000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', 'B104', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu_branch_desktop (branch_no, menu_id, sort_no) values ('001006', '2102', 1)
 insert into t_sys_menu_branch_desktop (branch_no, menu_id, sort_no) values ('001006', '8101', 2)

@@ -199,6 +199,34 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
+        public void CashierReportListsTheTillsUploadedPayments()
+        {
+            // a cash payment of the till, as 054's upload hands it to the procedure (no @outParam)
+            DBHelper.ExecuteSql("exec p_payflow_upload 'F1', 1, 16, '001006', 'RMB', 'A', '', '', '', 'RMB', 1, 16, @day, '1001', '', '1001', '', '', 1, ''",
+                new System.Data.SqlClient.SqlParameter("@day", DateTime.Today.AddHours(10)));
+            var rpts = (FrmRpts)OpenFromMenu("B104");
+            try
+            {
+                var report = (FrmRptQuery)((Dictionary<string, object>)Field(rpts, "_dicForm"))["FrmMivotorOperPay"];
+                ((Button)Field(report, "btnSearch")).PerformClick();
+                var grid = (DataGridView)Field(report, "dgvSearch");
+                for (int i = 0; i < 100 && grid.Rows.Count == 0; i++)
+                {
+                    System.Threading.Thread.Sleep(100);   // the query runs on its own thread and hands its rows back to the form
+                    Application.DoEvents();
+                }
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single();
+                Assert.Equal("系统管理员", row.Cells["oper_name"].Value);
+                Assert.Equal("人民币", row.Cells["pay_way"].Value);
+                Assert.Equal(16m, Convert.ToDecimal(row.Cells["real_amt"].Value));
+            }
+            finally
+            {
+                rpts.Close();
+            }
+        }
+
+        [Fact]
         public void SystemSettingIsSavedForTheStore()
         {
             var form = OpenFromMenu("B101");
