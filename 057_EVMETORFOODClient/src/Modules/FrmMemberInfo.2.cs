@@ -1,5 +1,5 @@
 using System;
-using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
+using FrmPopup = EVMETOR.FOOD.Client.FormBase.FrmPopup;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using System;
-using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
+using FrmPopup = EVMETOR.FOOD.Client.FormBase.FrmPopup;
 using System.ComponentModel;
 using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
