@@ -2459,7 +2459,8 @@ create table t_sys_system (
     memo nvarchar(100),
     branch_no varchar(100),
     oper_id varchar(100),
-    item_clsno varchar(50)
+    item_clsno varchar(50),
+    vch_file nvarchar(4000)
 )
 go
 create table t_wm_sheet_detail (
