@@ -3,15 +3,90 @@
 -- Load: mono stubs/SqlServer/bin/Debug/net48/SqlServerStandIn.exe isszmbalv3 059_EVMETORFOODDAL/Database/isszmbalv3.sql
 
 create table t_bd_appitem_info (
-    autoflg varchar(50),
-    cls varchar(50),
-    clsno varchar(50),
-    gd varchar(50),
+    item_no nvarchar(100) not null,
+    branch_no nvarchar(100),
     item_name nvarchar(100),
-    item_no varchar(50),
-    item_subno varchar(50),
-    subno varchar(50),
-    supno varchar(50)
+    item_subname nvarchar(100),
+    item_clsno nvarchar(100),
+    item_brand nvarchar(100),
+    item_brandname nvarchar(100),
+    unit_no nvarchar(100),
+    item_size nvarchar(100),
+    build_date datetime,
+    modify_date datetime,
+    stop_date datetime,
+    item_supcust nvarchar(100),
+    pur_unit nvarchar(100),
+    item_rem nvarchar(100),
+    return_rate numeric(16,4),
+    update_date nvarchar(100),
+    pro_code1 nvarchar(100),
+    pro_code2 nvarchar(100),
+    pro_code3 nvarchar(100),
+    pro_code4 nvarchar(100),
+    pro_code5 nvarchar(100),
+    pro_code6 nvarchar(100),
+    item_picture nvarchar(100),
+    product_area nvarchar(100),
+    measure_flag nvarchar(100),
+    item_sup_flag nvarchar(100),
+    sup_rate numeric(16,4),
+    picture_type nvarchar(100),
+    base_price1 numeric(16,4),
+    base_price2 numeric(16,4),
+    base_price3 numeric(16,4),
+    base_price4 numeric(16,4),
+    base_price5 numeric(16,4),
+    base_price6 numeric(16,4),
+    base_price7 numeric(16,4),
+    base_price8 numeric(16,4),
+    vip_ralvibex_flag nvarchar(100),
+    vip_ralvibex_num numeric(16,4),
+    memo nvarchar(500),
+    item_subno nvarchar(100),
+    combine_sta nvarchar(100),
+    status nvarchar(100),
+    display_flag nvarchar(100),
+    po_cycle numeric(16,4),
+    so_cycle numeric(16,4),
+    automin_flag nvarchar(100),
+    en_dis nvarchar(100),
+    change_price nvarchar(100),
+    purchase_tax numeric(16,4),
+    sale_tax numeric(16,4),
+    purchase_spec numeric(16,4),
+    shipment_spec numeric(16,4),
+    main_supcust nvarchar(100),
+    item_stock nvarchar(100),
+    fresh_sque nvarchar(100),
+    abc nvarchar(100),
+    branch_price nvarchar(100),
+    dpfm_type nvarchar(100),
+    sale_flag nvarchar(100),
+    valid_days numeric(16,4),
+    item_com nvarchar(100),
+    en_gift nvarchar(100),
+    com_flag nvarchar(100),
+    scheme_price numeric(16,4),
+    vip_price2 numeric(16,4),
+    vip_price3 numeric(16,4),
+    vip_price4 numeric(16,4),
+    vip_price5 numeric(16,4),
+    vip_price numeric(16,4),
+    sale_min_price numeric(16,4),
+    price numeric(16,4),
+    base_price numeric(16,4),
+    sale_price numeric(16,4),
+    print_1 nvarchar(100),
+    print_2 nvarchar(100),
+    print_3 nvarchar(100),
+    print_4 nvarchar(100),
+    promote_flag nvarchar(100),
+    modify_oper_id nvarchar(100),
+    new_oper_id nvarchar(100),
+    oper_id nvarchar(100),
+    oper_date datetime,
+    primary key (item_no)
 )
 go
 create table t_bd_auto_subno (
@@ -266,7 +341,7 @@ create table t_bd_item_much_unit (
     base_price6 numeric(16,4),
     base_price7 numeric(16,4),
     base_price8 numeric(16,4),
-    code_ varchar(50),
+    code_order int,
     item_no varchar(50),
     item_unitcode varchar(50),
     sale_price numeric(16,4),
@@ -927,13 +1002,6 @@ create table t_pc_price_flow_master (
     other3 varchar(100)
 )
 go
-create table t_pm_app_item (
-    branch_no varchar(50),
-    item_no varchar(50),
-    oper_date datetime,
-    oper_id varchar(50)
-)
-go
 create table t_pm_sheet_detail (
     flow_id numeric(16,4),
     sheet_no varchar(100),
@@ -952,7 +1020,7 @@ create table t_pm_sheet_detail (
     item_unitcode varchar(100),
     unit_no2 varchar(100),
     product_date datetime,
-    tax varchar(50)
+    tax numeric(16,4)
 )
 go
 create table t_pm_sheet_master (
@@ -2374,10 +2442,10 @@ create table t_sys_sheetno_flow (
     last_time datetime,
     mastertablename nvarchar(100),
     sheet_id varchar(50),
-    sheet_value numeric(16,4),
+    sheet_value int,
     sheetflag varchar(50),
     sql varchar(50),
-    temp_value numeric(16,4)
+    temp_value int
 )
 go
 create table t_sys_system (
@@ -2391,7 +2459,8 @@ create table t_sys_system (
     memo nvarchar(100),
     branch_no varchar(100),
     oper_id varchar(100),
-    item_clsno varchar(50)
+    item_clsno varchar(50),
+    vch_file nvarchar(4000)
 )
 go
 create table t_wm_sheet_detail (
@@ -2467,6 +2536,9 @@ create table sys_verfile (
     filebody image,
     is_branch_file char(1)
 )
+go
+create view At_Much_Unit as
+    select distinct unit_no as unit_no2, unit_no as unit_no1 from t_bd_item_much_unit
 go
 create function dbo.fn_get_branch_name(@branch_no varchar(20)) returns nvarchar(100)
 as
@@ -2554,7 +2626,6 @@ create procedure p_saleflow_upload @flow_no varchar(20), @flow_id numeric(16,4),
     @Brand_rate numeric(16,4), @sale_rate numeric(16,4), @sale_duty_rate numeric(16,4), @plan_no varchar(20), @series_no varchar(200), @gift_msg varchar(200),
     @outParam varchar(20) = '' output
 as
-    set nocount on
     if exists (select 1 from t_rm_saleflow where flow_no = @flow_no and flow_id = @flow_id)
     begin
         set @outParam = @flow_no
@@ -2570,7 +2641,6 @@ create procedure p_payflow_upload @flow_no varchar(20), @flow_id numeric(16,4), 
     @sell_way varchar(1), @card_no varchar(20), @card_id varchar(20), @vip_no varchar(20), @coin_no varchar(3), @coin_rate numeric(16,4), @pay_amount numeric(16,4),
     @oper_date datetime, @oper_id varchar(4), @sale_man varchar(4), @cashier_no varchar(4), @memo varchar(40), @voucher_no varchar(18), @shift_no numeric(16,4), @rdm_no varchar(30)
 as
-    set nocount on
     if not exists (select 1 from t_rm_payflow where flow_no = @flow_no and flow_id = @flow_id)
         insert into t_rm_payflow (flow_no, flow_id, sale_amount, branch_no, pay_way, sell_way, card_no, card_id, vip_no, coin_no, coin_rate, pay_amount,
             oper_date, oper_id, sale_man, cashier_no, memo, voucher_no, shift_no, rdm_no, com_flag)
@@ -2580,7 +2650,6 @@ go
 create procedure p_acclist_upload @flow_no varchar(20), @card_id varchar(20), @card_no varchar(20), @card_type varchar(2), @branch_no varchar(6),
     @oper_type varchar(1), @oper_id varchar(4), @ope_date datetime, @consume_amt numeric(16,4), @ralvibex_num numeric(16,4), @oper_des varchar(18), @memo varchar(200)
 as
-    set nocount on
     if not exists (select 1 from t_rm_vip_acclist where flow_no = @flow_no and card_id = @card_id and oper_type = @oper_type)
         insert into t_rm_vip_acclist (flow_no, card_id, card_no, card_type, branch_no, oper_type, oper_id, ope_date, consum_amt, ralvibex_num, oper_des, memo, com_flag)
         values (@flow_no, @card_id, @card_no, @card_type, @branch_no, @oper_type, @oper_id, @ope_date, @consume_amt, @ralvibex_num, @oper_des, @memo, '1')
@@ -2594,6 +2663,10 @@ insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) va
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('sys_version_no', N'系统版本', '0', '000')
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('Record_OperLog', N'操作日志记录', '0', '000')
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('single_login', N'单点登录', '0', '000')
+-- The class, brand and supplier that new items and purchases name until head office sends its own
+insert into t_bd_item_cls (item_clsno, item_clsname, cls_parent, display_flag) values ('01', N'生鲜', '', '1')
+insert into t_bd_item_brand (item_brandno, item_brandname, brand_parent, display_flag) values ('01', N'散装', '', '1')
+insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, display_flag) values ('0001', 'S', N'生鲜供应商', '1')
 -- The first operator: 1001 (系统管理员), password 1001, stored as SIEncrypt.Encrypt writes it
 insert into t_sys_operator (oper_id, oper_name, oper_pw, oper_status, branch_no, charge, price_grant, grant_type, area_manager, limit_discount, cashier_status) values ('1001', N'系统管理员', '30.-', N'正常', N'全部', '1', '1111111111', '0', '0', 0, N'退出')
 -- The till of this machine: host_name() is the machine the script is loaded on
@@ -2643,7 +2716,7 @@ insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', 'B102', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('B103', N'操作日志', 'FUNC', 'S', '1', 'FrmSysLog', '', 'B000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', 'B103', '1', '1', '1', '1', '1', '1', '1', '1')
-insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('B104', N'报表中心', 'FUNC', 'S', '1', 'FrmRpts', '', 'B000')
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('B104', N'收银对帐', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=MivotorOperPay', 'B000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', 'B104', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu_branch_desktop (branch_no, menu_id, sort_no) values ('001006', '2102', 1)
 insert into t_sys_menu_branch_desktop (branch_no, menu_id, sort_no) values ('001006', '8101', 2)
