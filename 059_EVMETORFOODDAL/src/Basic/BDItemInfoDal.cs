@@ -74,8 +74,11 @@ namespace EVMETOR.FOOD.DAL
         {
             // 调拨价（valid_price）：调入分店的配送价方案
             DataTable items = WithUnitAndClass(GetItemInfoByDcm(tobranchNo, frombranchNo, loginbranchNo, itemNo, selectModel, string.Empty));
-            if (items != null && !items.Columns.Contains("valid_price"))
+            if (items != null)
             {
+                // line A's query gives its purchase price as valid_price; line B's is the scheme's
+                if (items.Columns.Contains("valid_price"))
+                    items.Columns.Remove("valid_price");
                 items.Columns.Add("valid_price", typeof(decimal));
                 foreach (DataRow row in items.Rows)
                 {

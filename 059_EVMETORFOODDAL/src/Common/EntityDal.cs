@@ -45,7 +45,9 @@ namespace EVMETOR.FOOD.DAL.Common
             lock (tableColumnCache)
             {
                 HashSet<string> columns;
-                if (tableColumnCache.TryGetValue(tableName, out columns))
+                // per database: FrmChangeDb can point the program at another one
+                string key = DBHelper.ConnectionString + "|" + tableName;
+                if (tableColumnCache.TryGetValue(key, out columns))
                 {
                     return columns;
                 }
@@ -53,7 +55,7 @@ namespace EVMETOR.FOOD.DAL.Common
                 {
                     DataTable dt = DBHelper.GetData("select * from " + tableName + " where 1 = 0");
                     columns = new HashSet<string>(dt.Columns.Cast<DataColumn>().Select(c => c.ColumnName), StringComparer.OrdinalIgnoreCase);
-                    tableColumnCache[tableName] = columns;
+                    tableColumnCache[key] = columns;
                     return columns;
                 }
                 catch (Exception)
