@@ -2382,6 +2382,7 @@ create table t_sys_system (
     oper_id nvarchar(100),
     oper_date datetime,
     pos_id nvarchar(100),
+    vch_file nvarchar(4000),
     primary key (branch_no, sys_var_id)
 )
 GO
