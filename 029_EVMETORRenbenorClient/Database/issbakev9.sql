@@ -3022,6 +3022,8 @@ insert into t_sys_customer (name, branch_no, address, tel) values (N'烘焙店',
 -- The system parameters FrmBackground and FrmRegister read (GetSysParm falls back to its default for the others).
 insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) values ('000', 'product_flag', N'产品标识', '1')
 insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) values ('000', 'sys_version_no', N'系统版本', '0')
+-- Cash, the payment every store takes (recharge and the till list t_bd_payment_info's pay_flag 0 rows).
+insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate) values ('RMB', '0', N'人民币', 1)
 -- The first operator: code 1001, password 1001 (kept in the form FrmLogin decodes with SIEncrypt).
 insert into t_sys_operator (oper_id, oper_name, oper_pw, oper_status, oper_type, branch_no, data_grant, price_grant, charge, area_manager, grant_type, limit_discount, save_discount)
     values ('1001', N'系统管理员', '30.-', N'正常', '1', N'全部', '0', '1111111111', '1', '0', '0', 0, 1)

@@ -328,5 +328,39 @@ namespace Enterprise.Tests.Bakery
                 Assert.Equal("张三", DBHelper.GetSingle("select vip_name from t_rm_vip_info where card_id = 'M001'").ToString().Trim());
             });
         }
+
+        [Fact]
+        public void AStoredValueCardIsRechargedFromTheMainMenu()
+        {
+            InMainWindow(main =>
+            {
+                // Head office's stored-value card type and its switch for stored value.
+                DBHelper.ExecuteSql("insert into t_rm_vip_type (type_id, type_name, saving_flag, limit_times) values ('02', N'储值卡', '1', 0)");
+                DBHelper.ExecuteSql("insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) values ('000', 'pos_vip_sav', N'储值功能', '1')");
+                var list = (FrmMemberList)Open(main, "6201");
+                using (var form = new FrmMemberInfo(string.Empty, list.MenuModel))
+                {
+                    form.Show();
+                    Field<UCTextView>(form, "ucVipId").Value = "M002";
+                    Field<UCTextView>(form, "ucCardNum").Value = "M002";
+                    Field<TextBox>(form, "ucVipName").Text = "李四";
+                    Assert.Contains("保存成功", Save(form));
+                }
+                var menu = Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
+                string shown = null;
+                Boxes(() => Call(main, "OpenFunction", menu["6301"], ""), f => f is FrmValueCardRecharge, f =>
+                {
+                    Field<TextBox>(f, "txtCardId").Text = "M002";
+                    shown = Save(f, "btnSearch_Click");
+                    Field<TextBox>(f, "txtReChargeAmt").Text = "100";
+                    Field<TextBox>(f, "txtPayAmt").Text = "100";
+                    shown += Boxes(() => Call(f, "btnValueCardRecharge_Click", null, EventArgs.Empty), yesTo: "是否确认储值卡充值");
+                    f.Close();
+                });
+                Assert.True(shown.Contains("充值成功"), shown);
+                string residual = DBHelper.GetSingle("select residual_amt from t_rm_vip_info where card_id = 'M002'").ToString();
+                Assert.Equal(100m, new EVMETOR.FOOD.BLL.RMVipInfoBll().Decrypt(residual));
+            });
+        }
     }
 }

@@ -76,7 +76,11 @@ namespace EVMETOR.Renbenor.DAL
 
         public DataTable GetCardVipInfo(string cardId)
         {
-            return DBHelper.GetData(@"select v.*, t.type_name from t_rm_vip_info v left join t_rm_vip_type t on t.type_id = v.card_type
+            // saving_flag is the card type's (first, so the card's own column comes back as saving_flag1);
+            // VIPCREDENTIALS names the credential (FrmMemberInfo's codes 1-6).
+            return DBHelper.GetData(@"select t.saving_flag, v.*, t.type_name,
+                case v.vip_credentials when '2' then N'军官证' when '3' then N'驾照' when '4' then N'护照' when '5' then N'学生证' when '6' then N'其他' else N'身份证' end as VIPCREDENTIALS
+                from t_rm_vip_info v left join t_rm_vip_type t on t.type_id = v.card_type
                 where v.card_id = @card_id", P("@card_id", cardId));
         }
 
