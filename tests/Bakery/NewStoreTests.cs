@@ -330,6 +330,24 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
+        public void ASettingIsSavedFromTheMainMenu()
+        {
+            InMainWindow(main =>
+            {
+                var menu = Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
+                string shown = null;
+                Boxes(() => Call(main, "OpenFunction", menu["B301"], ""), f => f is FrmSystemSetting, f =>
+                {
+                    Field<NumericUpDown>(f, "nudSheetDefQueryItemCnt").Value = 50;
+                    shown = Save(f);
+                    f.Close();
+                });
+                Assert.Equal("[保存成功!]", shown);
+                Assert.Equal("50", DBHelper.GetSingle("select sys_var_value from t_sys_system where branch_no = '001' and sys_var_id = 'sheetdef_qryitem_cnt'").ToString().Trim());
+            });
+        }
+
+        [Fact]
         public void AStoredValueCardIsRechargedFromTheMainMenu()
         {
             InMainWindow(main =>
