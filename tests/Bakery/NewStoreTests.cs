@@ -330,6 +330,26 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
+        public void AReportIsRunFromTheMainMenu()
+        {
+            InMainWindow(main =>
+            {
+                DBHelper.ExecuteSql("insert into t_sys_operator_log (flow_id, oper_date, oper_id, trans_no, description, branch_no) values (1, getdate(), '1001', 'PI', N'审核', '001')");
+                var rpts = (EVMETOR.Renbenor.Client.Modules.FormBase.FrmRpts)Open(main, "B106");
+                var report = (EVMETOR.Renbenor.Client.Modules.Rpt.FrmSysLog)Field<SplitContainer>(rpts, "splitList").Panel2.Controls[0];
+                var grid = Field<DataGridView>(report, "dgvSearch");
+                var search = Field<Control>(report, "btnSearch");
+                string shown = Save(report, "btnSearch_Click");
+                var wait = System.Diagnostics.Stopwatch.StartNew();
+                while (!(search.Enabled && grid.DataSource is DataTable) && wait.Elapsed < TimeSpan.FromSeconds(20))
+                    Application.DoEvents();
+                Assert.True(grid.DataSource is DataTable, shown);
+                DataRow row = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Single();
+                Assert.Equal("1001|系统管理员|PI", row["oper_id"].ToString().Trim() + "|" + row["oper_name"] + "|" + row["model_name"]);
+            });
+        }
+
+        [Fact]
         public void ASettingIsSavedFromTheMainMenu()
         {
             InMainWindow(main =>
