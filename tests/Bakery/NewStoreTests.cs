@@ -350,6 +350,31 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
+        public void TheTillOpensFromTheMainMenu()
+        {
+            InMainWindow(main =>
+            {
+                // Head office's POS registration of this machine for store 001.
+                DBHelper.ExecuteSql("insert into t_sys_pos_status (posid, posdesc, hostip, hostname, status) values ('0101', N'1号收银机', '001', @host, '0')",
+                    new System.Data.SqlClient.SqlParameter("@host", SysEnvironment.ComputerName));
+                var menu = Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
+                EVMETOR.Renbenor.Client.POS.FrmMain till = null;
+                string shown = Boxes(() =>
+                {
+                    Call(main, "OpenFunction", menu["4106"], "");
+                    var wait = System.Diagnostics.Stopwatch.StartNew();
+                    while (till == null && wait.Elapsed < TimeSpan.FromSeconds(60))
+                        Application.DoEvents();
+                }, f => f is EVMETOR.Renbenor.Client.POS.FrmMain && f.Visible, f => till = (EVMETOR.Renbenor.Client.POS.FrmMain)f);
+                Assert.True(till != null, shown);
+                Assert.Equal("0101", EVMETOR.Renbenor.Common.Global.GSale.PosId);
+                // Closing the till asks 您确定要退出前台收银系统吗？; the test ends it without the question.
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is FrmMainEx)).ToList())
+                    f.Dispose();
+            });
+        }
+
+        [Fact]
         public void ASettingIsSavedFromTheMainMenu()
         {
             InMainWindow(main =>
