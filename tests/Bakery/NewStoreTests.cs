@@ -328,5 +328,102 @@ namespace Enterprise.Tests.Bakery
                 Assert.Equal("张三", DBHelper.GetSingle("select vip_name from t_rm_vip_info where card_id = 'M001'").ToString().Trim());
             });
         }
+
+        [Fact]
+        public void AReportIsRunFromTheMainMenu()
+        {
+            InMainWindow(main =>
+            {
+                DBHelper.ExecuteSql("insert into t_sys_operator_log (flow_id, oper_date, oper_id, trans_no, description, branch_no) values (1, getdate(), '1001', 'PI', N'审核', '001')");
+                var rpts = (EVMETOR.Renbenor.Client.Modules.FormBase.FrmRpts)Open(main, "B106");
+                var report = (EVMETOR.Renbenor.Client.Modules.Rpt.FrmSysLog)Field<SplitContainer>(rpts, "splitList").Panel2.Controls[0];
+                var grid = Field<DataGridView>(report, "dgvSearch");
+                var search = Field<Control>(report, "btnSearch");
+                string shown = Save(report, "btnSearch_Click");
+                var wait = System.Diagnostics.Stopwatch.StartNew();
+                while (!(search.Enabled && grid.DataSource is DataTable) && wait.Elapsed < TimeSpan.FromSeconds(20))
+                    Application.DoEvents();
+                Assert.True(grid.DataSource is DataTable, shown);
+                DataRow row = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Single();
+                Assert.Equal("1001|系统管理员|PI", row["oper_id"].ToString().Trim() + "|" + row["oper_name"] + "|" + row["model_name"]);
+            });
+        }
+
+        [Fact]
+        public void TheTillOpensFromTheMainMenu()
+        {
+            InMainWindow(main =>
+            {
+                // Head office's POS registration of this machine for store 001.
+                DBHelper.ExecuteSql("insert into t_sys_pos_status (posid, posdesc, hostip, hostname, status) values ('0101', N'1号收银机', '001', @host, '0')",
+                    new System.Data.SqlClient.SqlParameter("@host", SysEnvironment.ComputerName));
+                var menu = Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
+                EVMETOR.Renbenor.Client.POS.FrmMain till = null;
+                string shown = Boxes(() =>
+                {
+                    Call(main, "OpenFunction", menu["4106"], "");
+                    var wait = System.Diagnostics.Stopwatch.StartNew();
+                    while (till == null && wait.Elapsed < TimeSpan.FromSeconds(60))
+                        Application.DoEvents();
+                }, f => f is EVMETOR.Renbenor.Client.POS.FrmMain && f.Visible, f => till = (EVMETOR.Renbenor.Client.POS.FrmMain)f);
+                Assert.True(till != null, shown);
+                Assert.Equal("0101", EVMETOR.Renbenor.Common.Global.GSale.PosId);
+                // Closing the till asks 您确定要退出前台收银系统吗？; the test ends it without the question.
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is FrmMainEx)).ToList())
+                    f.Dispose();
+            });
+        }
+
+        [Fact]
+        public void ASettingIsSavedFromTheMainMenu()
+        {
+            InMainWindow(main =>
+            {
+                var menu = Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
+                string shown = null;
+                Boxes(() => Call(main, "OpenFunction", menu["B301"], ""), f => f is FrmSystemSetting, f =>
+                {
+                    Field<NumericUpDown>(f, "nudSheetDefQueryItemCnt").Value = 50;
+                    shown = Save(f);
+                    f.Close();
+                });
+                Assert.Equal("[保存成功!]", shown);
+                Assert.Equal("50", DBHelper.GetSingle("select sys_var_value from t_sys_system where branch_no = '001' and sys_var_id = 'sheetdef_qryitem_cnt'").ToString().Trim());
+            });
+        }
+
+        [Fact]
+        public void AStoredValueCardIsRechargedFromTheMainMenu()
+        {
+            InMainWindow(main =>
+            {
+                // Head office's stored-value card type and its switch for stored value.
+                DBHelper.ExecuteSql("insert into t_rm_vip_type (type_id, type_name, saving_flag, limit_times) values ('02', N'储值卡', '1', 0)");
+                DBHelper.ExecuteSql("insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) values ('000', 'pos_vip_sav', N'储值功能', '1')");
+                var list = (FrmMemberList)Open(main, "6201");
+                using (var form = new FrmMemberInfo(string.Empty, list.MenuModel))
+                {
+                    form.Show();
+                    Field<UCTextView>(form, "ucVipId").Value = "M002";
+                    Field<UCTextView>(form, "ucCardNum").Value = "M002";
+                    Field<TextBox>(form, "ucVipName").Text = "李四";
+                    Assert.Contains("保存成功", Save(form));
+                }
+                var menu = Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
+                string shown = null;
+                Boxes(() => Call(main, "OpenFunction", menu["6301"], ""), f => f is FrmValueCardRecharge, f =>
+                {
+                    Field<TextBox>(f, "txtCardId").Text = "M002";
+                    shown = Save(f, "btnSearch_Click");
+                    Field<TextBox>(f, "txtReChargeAmt").Text = "100";
+                    Field<TextBox>(f, "txtPayAmt").Text = "100";
+                    shown += Boxes(() => Call(f, "btnValueCardRecharge_Click", null, EventArgs.Empty), yesTo: "是否确认储值卡充值");
+                    f.Close();
+                });
+                Assert.True(shown.Contains("充值成功"), shown);
+                string residual = DBHelper.GetSingle("select residual_amt from t_rm_vip_info where card_id = 'M002'").ToString();
+                Assert.Equal(100m, new EVMETOR.FOOD.BLL.RMVipInfoBll().Decrypt(residual));
+            });
+        }
     }
 }
