@@ -75,12 +75,13 @@ namespace GalriNex
 
     /// <summary>
     /// What PayMain.Main hands back to the till: tradeflag 1 paid, 0 failed, 2 still waiting;
-    /// the server's code and msg, the order numbers and the wallet used.
+    /// the server's code and msg (code empty where the client refuses without setting one),
+    /// the order numbers and the wallet used.
     /// </summary>
     public class PayReturnToProduct
     {
         public int tradeflag { get; set; }
-        public string code { get; set; }
+        public string code { get; set; } = "";
         public string msg { get; set; }
         public string out_trade_no { get; set; }
         public string trade_no { get; set; }

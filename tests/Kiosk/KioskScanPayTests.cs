@@ -103,7 +103,8 @@ namespace Enterprise.Tests.Kiosk
                 Assert.Contains(shown, t => t.Contains("softdog_id"));
                 var checkout = (CheckoutMasterModel)typeof(UCOrderDish).GetField("_checkout", Any).GetValue(dish);
                 Assert.Empty(checkout.Details);
-                Assert.NotEqual("付款成功", ((Control)typeof(UCOrderDish).GetField("lbPayMsg", Any).GetValue(dish)).Text);
+                // the pay view tells the customer the pay failed and waits for another scan
+                Assert.StartsWith("付款失败", ((Control)typeof(UCOrderDish).GetField("lbPayMsg", Any).GetValue(dish)).Text);
                 form.Close();
             }
         }
