@@ -1927,6 +1927,12 @@ create table t_rm_vip_good_flow (
     vip_num numeric(16,4)
 )
 go
+-- The member file's extension fields (FrmMemberInfo: sys_var_id vip_pro_code1..10 and the caption).
+create table t_rm_vip_extend (
+    sys_var_id nvarchar(100),
+    property_value nvarchar(100)
+)
+go
 create table t_rm_vip_info (
     vip_no varchar(100),
     vip_name nvarchar(100),
@@ -2667,6 +2673,8 @@ insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) va
 insert into t_bd_item_cls (item_clsno, item_clsname, cls_parent, display_flag) values ('01', N'生鲜', '', '1')
 insert into t_bd_item_brand (item_brandno, item_brandname, brand_parent, display_flag) values ('01', N'散装', '', '1')
 insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, display_flag) values ('0001', 'S', N'生鲜供应商', '1')
+-- The member card type that new members name until head office sends its own
+insert into t_rm_vip_type (type_id, type_name, discount, saving_flag, ralvibex_flag) values ('01', N'储值卡', 1, '1', '1')
 -- The first operator: 1001 (系统管理员), password 1001, stored as SIEncrypt.Encrypt writes it
 insert into t_sys_operator (oper_id, oper_name, oper_pw, oper_status, branch_no, charge, price_grant, grant_type, area_manager, limit_discount, cashier_status) values ('1001', N'系统管理员', '30.-', N'正常', N'全部', '1', '1111111111', '0', '0', 0, N'退出')
 -- The till of this machine: host_name() is the machine the script is loaded on

@@ -52,6 +52,11 @@ namespace EVMETOR.FOOD.Client.Modules
             // NewDataInit and NormalDataInit write to controls, so they must run after
             // InitializeComponent.
             InitializeComponent();
+            // The chained assignment runs right to left, so btnNew's designer position is the
+            // anchor, and btnNext and btnAlive are moved onto that same column with their Top
+            // values untouched. It must come after InitializeComponent, since the buttons are null
+            // before that call.
+            this.btnAlive.Left = this.btnNext.Left = this.btnNew.Left;
             this._cardId = cardId;
             _dicSys = GCommonBll.GetSysParm("000", new string[] { "vip_ret_saving", "pos_vipcard_header", "pos_vipcard_footer" }, new string[] { "0", "", "" });
             if (string.IsNullOrEmpty(cardId))

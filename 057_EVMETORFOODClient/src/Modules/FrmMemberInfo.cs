@@ -300,17 +300,10 @@ namespace EVMETOR.FOOD.Client.Modules
         /// </summary>
         public NextOrPreDataRow SetDataEvent;    //定义数据更新委托
 
+        /// <summary>The menu's member file (FrmMenu creates its forms without arguments): a new member.</summary>
         public FrmMemberInfo()
+            : this(string.Empty)
         {
-            // This creates every control field declared above, so nothing on the form may be
-            // touched before it.
-            InitializeComponent();
-            // The chained assignment runs right to left, so btnNew's designer position is the
-            // anchor, and btnNext and btnAlive are moved onto that same column with their Top
-            // values untouched. It must come after InitializeComponent, since the buttons are null
-            // before that call.
-            this.btnAlive.Left = this.btnNext.Left = this.btnNew.Left;
-
         }
 
         /// <summary>
