@@ -2107,9 +2107,10 @@ create table t_rm_vip_savelist (
     oper_des varchar(50),
     oper_id varchar(50),
     oper_type varchar(50),
+    payway varchar(50),
     ralvibex_num numeric(16,4),
     real_amt numeric(16,4),
-    residue_amt numeric(16,4),
+    residue_amt varchar(100),
     sav_amt numeric(16,4)
 )
 go

@@ -74,9 +74,11 @@ namespace EVMETOR.Renbenor.DAL
             return DBHelper.GetData("select * from t_rm_vip_extend");
         }
 
+        /// <summary>The card with its type's name and stored-value flag and the name of its credential (VIPCREDENTIALS, as the member form numbers them)</summary>
         public DataTable GetCardVipInfo(string cardId)
         {
-            return DBHelper.GetData(@"select v.*, t.type_name from t_rm_vip_info v left join t_rm_vip_type t on t.type_id = v.card_type
+            return DBHelper.GetData(@"select t.type_name, t.saving_flag, case rtrim(v.vip_credentials) when '2' then N'军官证' when '3' then N'驾照' when '4' then N'护照'
+                when '5' then N'学生证' when '6' then N'其他' else N'身份证' end as VIPCREDENTIALS, v.* from t_rm_vip_info v left join t_rm_vip_type t on t.type_id = v.card_type
                 where v.card_id = @card_id", P("@card_id", cardId));
         }
 
