@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Microsoft.Reporting.WinForms
@@ -120,14 +121,22 @@ namespace Microsoft.Reporting.WinForms
             foreach (ReportParameter p in parameters) SetParameters(p);
         }
 
+        /// <summary>The data the owner handed to the subreports at the last Refresh.</summary>
+        public ReportDataSourceCollection SubreportDataSources { get; } = new ReportDataSourceCollection();
+
         public IList<ReportParameter> GetParameters() { return new List<ReportParameter>(_parameters.Values); }
 
         /// <summary>Asks the owner for the data of every loaded subreport, as a renderer would.</summary>
         public void Refresh()
         {
+            SubreportDataSources.Clear();
             if (SubreportProcessing != null)
                 foreach (string name in _subreports.Keys)
-                    SubreportProcessing(this, new SubreportProcessingEventArgs(name, GetParameters()));
+                {
+                    var args = new SubreportProcessingEventArgs(name, GetParameters());
+                    SubreportProcessing(this, args);
+                    foreach (ReportDataSource ds in args.DataSources) SubreportDataSources.Add(ds);
+                }
             Changed?.Invoke(this, EventArgs.Empty);
         }
     }
@@ -201,7 +210,7 @@ namespace Microsoft.Reporting.WinForms
         {
             _summary.Items.Clear();
             _summary.Items.Add(LocalReport.DisplayName ?? LocalReport.ReportPath ?? "");
-            foreach (ReportDataSource ds in LocalReport.DataSources)
+            foreach (ReportDataSource ds in LocalReport.DataSources.Concat(LocalReport.SubreportDataSources))
             {
                 int rows = ds.Value is System.Data.DataTable dt ? dt.Rows.Count : ds.Value is ICollection c ? c.Count : 0;
                 _summary.Items.Add(ds.Name + ": " + rows);

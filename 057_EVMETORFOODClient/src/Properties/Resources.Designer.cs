@@ -28,7 +28,7 @@ namespace EVMETOR.FOOD.Client.Properties
         }
 
         /// <summary>
-        /// The common report layout (an empty report here; the layout is not in the tree).
+        /// The common report layout: the table that FrmReportPrint fills with the printed columns.
         /// </summary>
         internal static byte[] CommRdlc
         {
