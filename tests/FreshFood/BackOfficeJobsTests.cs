@@ -219,11 +219,68 @@ namespace Enterprise.Tests.FreshFood
                 Assert.Equal("系统管理员", row.Cells["oper_name"].Value);
                 Assert.Equal("人民币", row.Cells["pay_way"].Value);
                 Assert.Equal(16m, Convert.ToDecimal(row.Cells["real_amt"].Value));
+
+                // 打印: the preview gets the report's title and its rows through the CommRdlc subreport
+                Microsoft.Reporting.WinForms.LocalReport printed = null;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    Form print = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is FrmReportPrint && f.Visible);
+                    if (print != null)
+                    {
+                        timer.Stop();
+                        printed = ((Microsoft.Reporting.WinForms.ReportViewer)Field(print, "RvPrint")).LocalReport;
+                        print.Close();
+                    }
+                };
+                timer.Start();
+                Call(report, "tlMain_Print", null, EventArgs.Empty);
+                timer.Dispose();
+                Assert.StartsWith("收银员对帐_", printed.DisplayName);
+                Assert.Equal("收银员对帐", printed.GetParameters().Single(p => p.Name == "print_title").Values.Single());
+                Assert.Equal(1, ((DataTable)printed.SubreportDataSources["ReportDB"].Value).Rows.Count);
             }
             finally
             {
                 rpts.Close();
             }
+        }
+
+        [Fact]
+        public void ANewMemberIsSavedAndItsStoredValueCardRecharged()
+        {
+            var member = OpenFromMenu("6101");
+            try
+            {
+                ((EVMETOR.FOOD.Client.UControls.UCTextView)Field(member, "ucVipId")).Value = "M001";
+                ((EVMETOR.FOOD.Client.UControls.UCTextView)Field(member, "ucCardNum")).Value = "C001";
+                ((Control)Field(member, "ucVipName")).Text = "张三";
+                Assert.Equal(new[] { "保存成功！" }, Answering(() => Call(member, "btnSave_Click", null, EventArgs.Empty)));
+            }
+            finally
+            {
+                member.Close();
+            }
+            Assert.Equal("01", DBHelper.GetSingle("select card_type from t_rm_vip_info where card_id = 'M001'"));
+            // stored value is switched on at head office
+            DBHelper.ExecuteSql("insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('pos_vip_sav', N'储值', '1', '000')");
+            var recharge = OpenFromMenu("6305");
+            try
+            {
+                ((Control)Field(recharge, "txtCardId")).Text = "M001";
+                Call(recharge, "btnSearch_Click", null, EventArgs.Empty);
+                Assert.Equal("张三", ((Control)Field(recharge, "txtCardName")).Text);
+                ((Control)Field(recharge, "txtReChargeAmt")).Text = "100";
+                ((Control)Field(recharge, "txtPayAmt")).Text = "100";
+                Assert.Equal(new[] { "是否确认储值卡充值?", "充值成功!" }, Answering(() => Call(recharge, "btnValueCardRecharge_Click", null, EventArgs.Empty)));
+            }
+            finally
+            {
+                recharge.Close();
+            }
+            var bll = new EVMETOR.FOOD.BLL.RMVipInfoBll();
+            Assert.Equal(100m, bll.Decrypt(DBHelper.GetSingle("select residual_amt from t_rm_vip_info where card_id = 'M001'").ToString()));
+            Assert.Equal("RMB", DBHelper.GetSingle("select payway from t_rm_vip_savelist where card_id = 'M001'"));
         }
 
         [Fact]
