@@ -370,7 +370,8 @@ create table t_bd_payment_info (
     jf_flag varchar(100),
     pay_memo nvarchar(100),
     available bit,
-    remain_amt numeric(16,4)
+    remain_amt numeric(16,4),
+    status varchar(1)
 )
 go
 create table t_bd_payment_info_breakpoint (
@@ -2130,6 +2131,7 @@ create table t_rm_vip_type (
     type_name nvarchar(100),
     sale_way varchar(100),
     discount numeric(16,4),
+    discount2 numeric(16,4),
     oper_id varchar(100),
     oper_date datetime,
     ralvibex_flag varchar(100),
@@ -2675,12 +2677,12 @@ insert into t_bd_item_cls (item_clsno, item_clsname, cls_parent, display_flag) v
 insert into t_bd_item_brand (item_brandno, item_brandname, brand_parent, display_flag) values ('01', N'散装', '', '1')
 insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, display_flag) values ('0001', 'S', N'生鲜供应商', '1')
 -- The member card type that new members name until head office sends its own
-insert into t_rm_vip_type (type_id, type_name, discount, saving_flag, ralvibex_flag) values ('01', N'储值卡', 1, '1', '1')
+insert into t_rm_vip_type (type_id, type_name, sale_way, discount, discount2, oper_id, oper_date, saving_flag, ralvibex_flag) values ('01', N'储值卡', '1', 1, 1, '1001', getdate(), '1', '1')
 -- The first operator: 1001 (系统管理员), password 1001, stored as SIEncrypt.Encrypt writes it
 insert into t_sys_operator (oper_id, oper_name, oper_pw, oper_status, branch_no, charge, price_grant, grant_type, area_manager, limit_discount, cashier_status) values ('1001', N'系统管理员', '30.-', N'正常', N'全部', '1', '1111111111', '0', '0', 0, N'退出')
 -- The till of this machine: host_name() is the machine the script is loaded on
 insert into t_sys_pos_status (posid, posdesc, hostip, hostname, status, com_flag) values ('0101', N'1号收银机', '001006', host_name(), '0', '0')
-insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate, available) values ('RMB', '0', N'人民币', 1, '1')
+insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate, available, status) values ('RMB', '0', N'人民币', 1, '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4000', N'前台管理', 'MENU', '', '1', '', '', '4000')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4102', N'前台设置', 'FUNC', 'S', '1', 'FrmMivotorSettingForPOS', '', '4000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '4102', '1', '1', '1', '1', '1', '1', '1', '1')
