@@ -371,6 +371,8 @@ namespace Enterprise.Tests.Bakery
                 // Closing the till asks 您确定要退出前台收银系统吗？; the test ends it without the question.
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is FrmMainEx)).ToList())
                     f.Dispose();
+                // The till switched its sales to the server (GConn.ChangeToServer); later tests start offline.
+                EVMETOR.Renbenor.Client.Common.GConn.ChangeToLocal();
             });
         }
 
