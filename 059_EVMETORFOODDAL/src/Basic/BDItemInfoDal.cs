@@ -76,7 +76,7 @@ namespace EVMETOR.FOOD.DAL
             DataTable items = WithUnitAndClass(GetItemInfoByDcm(tobranchNo, frombranchNo, loginbranchNo, itemNo, selectModel, string.Empty));
             if (items != null)
             {
-                // line A's query gives its purchase price as valid_price; line B's is the scheme's
+                // 线 A 的查询以进价作 valid_price，线 B 的调拨价取配送价方案
                 if (items.Columns.Contains("valid_price"))
                     items.Columns.Remove("valid_price");
                 items.Columns.Add("valid_price", typeof(decimal));

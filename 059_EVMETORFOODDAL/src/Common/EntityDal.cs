@@ -45,7 +45,7 @@ namespace EVMETOR.FOOD.DAL.Common
             lock (tableColumnCache)
             {
                 HashSet<string> columns;
-                // per database: FrmChangeDb can point the program at another one
+                // 按库分开缓存：FrmChangeDb 可换到另一个库
                 string key = DBHelper.ConnectionString + "|" + tableName;
                 if (tableColumnCache.TryGetValue(key, out columns))
                 {
