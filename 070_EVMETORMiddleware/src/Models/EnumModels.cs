@@ -75,7 +75,14 @@ namespace EVMETOR.Middleware.Models
         ALIPAY_WECHAT_WXPAY = WxPayNo,
         WxPayTrade = WxPayNo,
         SessionNumber = ZFBPayNo,
-        OrderPayNo = Checkout
+        OrderPayNo = Checkout,
+        PosBill = Order,
+        OrderSheet = Order,
+        PayNo = Checkout,
+        PayBill = Checkout,
+        Sun = ZalreNoNo,
+        Wx = WxPayNo,
+        Ali = ZFBPayNo
     }
 
     /// <summary>

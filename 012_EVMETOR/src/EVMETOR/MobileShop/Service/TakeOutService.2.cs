@@ -28,6 +28,7 @@ using EVMETOR.Middleware.Models;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
+using EVMETOR.Middleware.Models.Sys.SysSettingModel;
 using EVMETOR.Middleware.Services.BaseData;
 using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Middleware.Services.Sys;
@@ -106,7 +107,7 @@ namespace EVMETOR.MobileShop.Service
             // Two separate signals are checked. isExists counts orders approved by another client,
             // and flag counts orders the platform has accepted that a background thread is already
             // handling. Either one blocks a manual approval.
-            var flag = _uTmpOrderdishQuService.QueryApprovedOrder(ClientConfig.Current.BranchNo, orderStr.Trim(','), ref isExists);
+            var flag = _uTmpOrderdishQuService.QueryApprovedOrder(ClientConfig.Current.BranchNo, orderStr.Trim(','), out isExists);
 
             int dtExists = 0;
             isExists = isExists + dtExists;
@@ -174,7 +175,7 @@ namespace EVMETOR.MobileShop.Service
                 // has already accepted can still be approved here.
                 if (orginType.Equals("EL") || orginType.Equals("BD") || orginType.Equals("MT"))
                 {
-                    WMResultDataModel wmResult = TakeOutOper.Invoke(checkOrderModel.FullOrderno, ClientConfig.Current.BranchNo, orginType, "ReceiveOrder", string.Empty);
+                    WMResultDataModel wmResult = NORVANIXHelper.TakeOutOper.Invoke(checkOrderModel.FullOrderno, ClientConfig.Current.BranchNo, orginType, "ReceiveOrder", string.Empty);
                     if (wmResult == null)
                         return new APIResult() { State = false, Msg = strSuccMsg };
                     if (wmResult.ErrorCode == null || (wmResult.ErrorCode.Equals("Sucess") == false && wmResult.ErrorCode.Equals("AlreadyOrder") == false))

@@ -89,14 +89,14 @@ namespace EVMETOR.MobileShop.Service
             }
 
             int approveOrderCount = 0;
-            // The return value counts orders a platform has already taken, and the ref argument
+            // The return value counts orders a platform has already taken, and the out argument
             // counts orders approved by another client; both the local and the KB queries add to
             // each count.
-            int approvingOrderCount = _uTmpOrderdishQuService.QueryApprovedOrder(ClientConfig.Current.BranchNo, billNoArray.Trim(','), ref approveOrderCount);
+            int approvingOrderCount = _uTmpOrderdishQuService.QueryApprovedOrder(ClientConfig.Current.BranchNo, billNoArray.Trim(','), out approveOrderCount);
 
             //口碑已审核订单
             int approveKbOrderCount = 0;
-            approvingOrderCount += commonService.QueryApprovedKbOrder(billNoArray.Trim(','), ref approveKbOrderCount);
+            approvingOrderCount += commonService.QueryApprovedKbOrder(billNoArray.Trim(','), out approveKbOrderCount);
             approveOrderCount += approveKbOrderCount;
 
             // Approval by another client is checked before platform acceptance, so when both apply
@@ -628,7 +628,7 @@ namespace EVMETOR.MobileShop.Service
                 batchNoArray = batchNoArray + x.Billno + ",";
             });
 
-            if (_togoService.Send(sendList, emp))
+            if (_togoService.Send(sendList, emp, out _))
             {
                 Logger.Info(string.Format("【5】门店外卖手动送出：外送成功！[Pos机号：{0}, 单号：{1}]", ClientConfig.Current.PosNo, batchNoArray.Trim(',')));
                 //打印结果

@@ -64,7 +64,7 @@ namespace EVMETOR.MobileShop.Service
                 // SendWS runs only if this receipt step succeeded. Only orders that pass both
                 // steps are listed for printing and counted in n.
                 var flag = _uTmpOrderdishQuService.ReceiptOrderDishQu(togoModel.ChBillno, ClientConfig.Current.BranchNo, string.Empty);
-                if (flag && _togoService.SendWS(togoModel, emp))
+                if (flag && _togoService.SendWS(togoModel, emp, out _))
                 {
                     s = s + togoModel.ChBillno + ",";
                     arrayList.Add(togoModel.ChBillno);

@@ -89,7 +89,7 @@ namespace EVMETOR.MobileShop.Service
                     string kzreturnMessage = string.Empty;
                     //判断该单使用到了餐易付款
                     string needOnlyReturnInKZ = checkoutOld.Details.ToList().Exists(x => x.Computer != null && x.Computer.Contains("餐易")) ? "1" : "0";
-                    bool isKzSuccess = kzservice.KzReturn(kzOrderNo, spotOrderno, kzreturnType, needOnlyReturnInKZ, ref kzreturnMessage);
+                    bool isKzSuccess = kzservice.KzReturn(kzOrderNo, spotOrderno, kzreturnType, needOnlyReturnInKZ, out kzreturnMessage);
                     Logger.KZLog(string.Format("客至订单{0} 反结账/退单：{1}", kzOrderNo, kzreturnMessage));
 
 

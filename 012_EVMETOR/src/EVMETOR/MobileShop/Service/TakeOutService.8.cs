@@ -385,7 +385,7 @@ namespace EVMETOR.MobileShop.Service
                         GetFoodNo = orderModel.Getfoodno,
                     };
                     //酒水最低消费有的话，产生酒水账
-                    checkout.Calcuate(orderMaster);
+                    checkout.Calcuate(orderMaster, _cashSetting);
 
                     UTogoModel togoMaster = new UTogoModel
                     {

@@ -272,7 +272,7 @@ namespace EVMETOR.MobileShop.Service
                     // order is handled online; when the online refund succeeds nothing is changed
                     // locally.
                     string onlyOnlineStr = cm3.Details.ToList().Exists(x => x.Computer != null && x.Computer.Contains("餐易")) ? "1" : "0";
-                    var taskResult = kzBus.KzReturn(kzOrderNo, unPayNo, kzOperType, onlyOnlineStr, ref stateMsg);
+                    var taskResult = kzBus.KzReturn(kzOrderNo, unPayNo, kzOperType, onlyOnlineStr, out stateMsg);
                     Logger.KZLog($"客至订单{kzOrderNo} 反结账/退单：{stateMsg}");
                     if (!taskResult)
                     {
