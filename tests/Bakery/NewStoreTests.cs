@@ -59,19 +59,19 @@ namespace Enterprise.Tests.Bakery
             this.fixture = fixture;
         }
 
-        private static T Field<T>(object form, string name)
+        internal static T Field<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
-        private static object Call(object form, string name, params object[] args)
+        internal static object Call(object form, string name, params object[] args)
         {
             return form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, args);
         }
 
         /// <summary>Runs the action, closing each message box it shows (answering Yes to those whose
         /// text holds yesTo); returns their texts.</summary>
-        private static string Boxes(Action action, Func<Form, bool> until = null, Action<Form> then = null, string yesTo = null)
+        internal static string Boxes(Action action, Func<Form, bool> until = null, Action<Form> then = null, string yesTo = null)
         {
             string shown = string.Empty;
             var timer = new Timer { Interval = 100 };
@@ -104,7 +104,7 @@ namespace Enterprise.Tests.Bakery
 
         /// <summary>First run (FrmRegister for branch 001), the start's steps after the dongle check,
         /// and the login of 1001; the job runs in the main window, which is then closed.</summary>
-        private void InMainWindow(Action<FrmMainEx> job, Action<FrmRegister> registered = null)
+        internal void InMainWindow(Action<FrmMainEx> job, Action<FrmRegister> registered = null)
         {
             AppInfo.InitDefualtAppInfo();
             string regPath = AppInfo.RegPath;
@@ -152,7 +152,7 @@ namespace Enterprise.Tests.Bakery
         }
 
         /// <summary>Opens a menu entry as its tile would; returns the form it put in a tab.</summary>
-        private static Form Open(FrmMainEx main, string menuId)
+        internal static Form Open(FrmMainEx main, string menuId)
         {
             var menu = Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
             string boxes = Boxes(() => Call(main, "OpenFunction", menu[menuId], ""));
