@@ -177,7 +177,8 @@ namespace Microsoft.Reporting.WinForms
 
         public DisplayMode DisplayMode { get; private set; }
 
-        public DisplayMode SetDisplayMode(DisplayMode mode) { DisplayMode = mode; return mode; }
+        /// <summary>Switching the layout renders the report again (here: lists the summary).</summary>
+        public DisplayMode SetDisplayMode(DisplayMode mode) { DisplayMode = mode; ShowSummary(); return mode; }
 
         public bool ShowProgress { get; set; } = true;
 
