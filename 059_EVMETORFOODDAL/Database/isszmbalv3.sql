@@ -2672,10 +2672,11 @@ insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) va
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('sys_version_no', N'系统版本', '0', '000')
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('Record_OperLog', N'操作日志记录', '0', '000')
 insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('single_login', N'单点登录', '0', '000')
--- The class, brand and supplier that new items and purchases name until head office sends its own
+-- The class, brand, supplier and customer area that new items, purchases and customers name until head office sends its own
 insert into t_bd_item_cls (item_clsno, item_clsname, cls_parent, display_flag) values ('01', N'生鲜', '', '1')
 insert into t_bd_item_brand (item_brandno, item_brandname, brand_parent, display_flag) values ('01', N'散装', '', '1')
 insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, display_flag) values ('0001', 'S', N'生鲜供应商', '1')
+insert into t_bd_supcust_area (supcust_clsno, supcust_clsname, supcust_flag, supcust_cls_parent, supcust_display_flag, supcust_comp_rate) values ('01', N'本地', 'C', '', '1', 0)
 -- The member card type that new members name until head office sends its own
 insert into t_rm_vip_type (type_id, type_name, sale_way, discount, discount2, oper_id, oper_date, saving_flag, ralvibex_flag) values ('01', N'储值卡', '1', 1, 1, '1001', getdate(), '1', '1')
 -- The first operator: 1001 (系统管理员), password 1001, stored as SIEncrypt.Encrypt writes it

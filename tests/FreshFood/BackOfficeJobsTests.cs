@@ -284,6 +284,24 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
+        public void ANewCustomerIsSavedFromTheMenu()
+        {
+            var customer = OpenFromMenu("5101");
+            try
+            {
+                ((Control)Field(customer, "txtSupcustNo")).Text = "C001";
+                ((Control)Field(customer, "txtSupName")).Text = "鲜果批发";
+                ((ComboBox)Field(customer, "cmbRegionNo")).SelectedIndex = 0;   // 本地, the store's area
+                Assert.Equal(new[] { "保存成功！" }, Answering(() => ((Button)Field(customer, "btnSave")).PerformClick()));
+            }
+            finally
+            {
+                customer.Close();
+            }
+            Assert.Equal("01", DBHelper.GetSingle("select region_no from t_bd_supcust_info where supcust_no = 'C001' and supcust_flag = 'C'"));
+        }
+
+        [Fact]
         public void SystemSettingIsSavedForTheStore()
         {
             var form = OpenFromMenu("B101");

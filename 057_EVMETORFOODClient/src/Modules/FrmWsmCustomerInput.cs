@@ -131,8 +131,17 @@ namespace EVMETOR.FOOD.Client.Modules
             btnSave.Enabled = MenuModel.GrantEdit;
         }
 
+        /// <summary>The menu's customer file (FrmMenu creates its forms without arguments): a new customer.</summary>
+        public FrmWsmCustomerInput()
+            : this(string.Empty, string.Empty, new FuncMode())
+        {
+        }
+
         private void FrmVipInfo_Load(object sender, EventArgs e)
         {
+            // FrmMenu hands its grants in through MenuModel after the constructor.
+            btnNew.Enabled = MenuModel.GrantEdit;
+            btnSave.Enabled = MenuModel.GrantEdit;
             // The item grid columns are set once at load; the discount grid gets its columns on
             // each tab switch because its columns depend on cmbUseWay.
             dgvItem.ListColumn = SetDgvItemColumns();

@@ -93,12 +93,12 @@ namespace EVMETOR.FOOD.DAL.Common
         }
 
         /// <summary>
-        /// 实体各字段的参数，空值传 DBNull
+        /// 实体各字段的参数，空值传 DBNull（未设置的日期 DateTime.MinValue 也是空值）
         /// </summary>
         public static SqlParameter[] Parameters(IEntity entity, string suffix)
         {
             return Columns(entity.GetType())
-                .Select(c => new SqlParameter("@" + c.Name + suffix, c.GetValue(entity, null) ?? DBNull.Value))
+                .Select(c => { object v = c.GetValue(entity, null); return new SqlParameter("@" + c.Name + suffix, v == null || DateTime.MinValue.Equals(v) ? DBNull.Value : v); })
                 .ToArray();
         }
 
