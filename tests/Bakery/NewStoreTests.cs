@@ -59,19 +59,19 @@ namespace Enterprise.Tests.Bakery
             this.fixture = fixture;
         }
 
-        private static T Field<T>(object form, string name)
+        internal static T Field<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
-        private static object Call(object form, string name, params object[] args)
+        internal static object Call(object form, string name, params object[] args)
         {
             return form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, args);
         }
 
         /// <summary>Runs the action, closing each message box it shows (answering Yes to those whose
         /// text holds yesTo); returns their texts.</summary>
-        private static string Boxes(Action action, Func<Form, bool> until = null, Action<Form> then = null, string yesTo = null)
+        internal static string Boxes(Action action, Func<Form, bool> until = null, Action<Form> then = null, string yesTo = null)
         {
             string shown = string.Empty;
             var timer = new Timer { Interval = 100 };
@@ -104,7 +104,7 @@ namespace Enterprise.Tests.Bakery
 
         /// <summary>First run (FrmRegister for branch 001), the start's steps after the dongle check,
         /// and the login of 1001; the job runs in the main window, which is then closed.</summary>
-        private void InMainWindow(Action<FrmMainEx> job, Action<FrmRegister> registered = null)
+        internal void InMainWindow(Action<FrmMainEx> job, Action<FrmRegister> registered = null)
         {
             AppInfo.InitDefualtAppInfo();
             string regPath = AppInfo.RegPath;
@@ -231,7 +231,7 @@ namespace Enterprise.Tests.Bakery
 
         /// <summary>Head office's files a store's sheets need: a class, a supplier and two items
         /// (as the data download leaves them in t_bd_item_info).</summary>
-        private static void HeadOfficeItems()
+        internal static void HeadOfficeItems()
         {
             if (Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_bd_item_info where item_no = '2001'")) > 0)
                 return;
@@ -368,9 +368,10 @@ namespace Enterprise.Tests.Bakery
                 }, f => f is EVMETOR.Renbenor.Client.POS.FrmMain && f.Visible, f => till = (EVMETOR.Renbenor.Client.POS.FrmMain)f);
                 Assert.True(till != null, shown);
                 Assert.Equal("0101", EVMETOR.Renbenor.Common.Global.GSale.PosId);
-                // Closing the till asks 您确定要退出前台收银系统吗？; the test ends it without the question.
+                // Closing the till asks 您确定要退出前台收银系统吗？; the test ends it without the question (and marks it closed).
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is FrmMainEx)).ToList())
                     f.Dispose();
+                EVMETOR.Renbenor.Client.POS.FrmMain.ThisOpened = false;
                 // The till switched its sales to the server (GConn.ChangeToServer); later tests start offline.
                 EVMETOR.Renbenor.Client.Common.GConn.ChangeToLocal();
             });

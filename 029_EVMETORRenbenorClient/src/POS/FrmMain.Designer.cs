@@ -775,6 +775,10 @@ namespace EVMETOR.Renbenor.Client.POS
             this.plMsg.Controls.Add(this.plNotice);
             this.plMsg.Controls.Add(this.lbMessage);
             this.plMsg.Controls.Add(this.lstMsg);
+            // DisplayMsg shows the controls whose Tag names the message type (VIP, PRT, ORDER):
+            // the prompt and notices always, the list with promotions and orders.
+            this.lblMsg.Tag = this.plNotice.Tag = this.lbMessage.Tag = "VIP,PRT,ORDER";
+            this.lstMsg.Tag = "PRT,ORDER";
             this.plMsg.Dock = System.Windows.Forms.DockStyle.Right;
             this.plMsg.Width = 300;
             // lblMemo

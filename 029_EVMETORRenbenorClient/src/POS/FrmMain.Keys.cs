@@ -45,7 +45,8 @@ namespace EVMETOR.Renbenor.Client.POS
         }
 
         /// <summary>
-        /// The sale lines, their binding to the grid, the till's business object and the idle timer.
+        /// The sale lines, their binding to the grid, the till's business object and the idle timer;
+        /// then the start-up sale state (retail, lines of an unfinished sale restored).
         /// </summary>
         private void InitData()
         {
@@ -57,6 +58,7 @@ namespace EVMETOR.Renbenor.Client.POS
             _timerIdle.Interval = 1000;
             _timerIdle.Tick += _timerIdle_Tick;
             _timerIdle.Enabled = true;
+            ResetSaleState(true, false);
         }
 
         /// <summary>
@@ -96,8 +98,9 @@ namespace EVMETOR.Renbenor.Client.POS
 
         /// <summary>
         /// A function button: its Tag is a function id, or (the "other" list) a function's name as
-        /// t_rm_function.func_name holds it. "其他" opens the list, "退出" closes the till; a name
-        /// no function carries does nothing.
+        /// t_rm_function.func_name holds it. "其他" opens the list, "退出" closes the till,
+        /// "网络切换" switches between online and offline sales; a name no function carries does
+        /// nothing.
         /// </summary>
         private void ListFunc_Click(object sender, EventArgs e)
         {
@@ -118,6 +121,11 @@ namespace EVMETOR.Renbenor.Client.POS
             }
             plOtherFuncEx.Visible = false;
             string tag = btn.Tag.ToString().Replace(" ", string.Empty);
+            if (tag == "网络切换")
+            {
+                ChangeNet();
+                return;
+            }
             t_rm_function func = GetKeyFunc(tag);
             if (func == null && GParam.FunKeys != null)
             {

@@ -289,6 +289,7 @@ namespace EVMETOR.Renbenor.Client.POS
             : this()
         {
             _frmMain = frmMain;
+            _frmMain.SetPosState(PosOpState.Iching);//收银机显示“正在交易“
 
             //得到总付款金额
             GetTotalAmt();

@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using EVMETOR.Renbenor.Client;
+using EVMETOR.Renbenor.Client.Common;
+using EVMETOR.Renbenor.Client.POS.Bll.Base;
+using EVMETOR.Renbenor.DAL;
+using EVMETOR.Renbenor.Util;
+using Xunit;
+using FuncMode = EVMETOR.Renbenor.Client.FormBase.FuncMode;
+using Till = EVMETOR.Renbenor.Client.POS.FrmMain;
+using static Enterprise.Tests.Bakery.NewStoreTests;
+
+namespace Enterprise.Tests.Bakery
+{
+    /// <summary>
+    /// Line A's till on the shipped database, opened from the main menu as NewStoreTests opens it:
+    /// a sale rung up offline through the till's keys and buttons, and the upload and download the
+    /// till runs when it opens online.
+    /// </summary>
+    public class TillSaleTests : IClassFixture<NewStoreDatabaseFixture>
+    {
+        private readonly NewStoreTests store;
+
+        public TillSaleTests(NewStoreDatabaseFixture fixture)
+        {
+            store = new NewStoreTests(fixture);
+        }
+
+        /// <summary>Opens POS销售 from the menu (head office has registered this machine as till
+        /// 0101), runs the job in the till and closes it; sales start offline again afterwards.</summary>
+        private static void InTill(FrmMainEx main, Action<Till> job)
+        {
+            if (Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_sys_pos_status")) == 0)
+                DBHelper.ExecuteSql("insert into t_sys_pos_status (posid, posdesc, hostip, hostname, status) values ('0101', N'1号收银机', '001', @host, '0')",
+                    new System.Data.SqlClient.SqlParameter("@host", SysEnvironment.ComputerName));
+            // The till's start downloads in full, as on a till whose item file is new: the item file
+            // is shared by the test runs and the server keeps no change log for a partial download.
+            EVMETOR.Renbenor.Common.AppInfo.IsAllDownload = true;
+            var menu = Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
+            Till till = null;
+            string shown = Boxes(() =>
+            {
+                Call(main, "OpenFunction", menu["4106"], "");
+                var wait = System.Diagnostics.Stopwatch.StartNew();
+                while (till == null && wait.Elapsed < TimeSpan.FromSeconds(60))
+                    Application.DoEvents();
+            }, f => f is Till && f.Visible, f => till = (Till)f);
+            Assert.True(till != null, shown);
+            try { job(till); }
+            finally
+            {
+                Boxes(() => till.Close(), yesTo: "退出前台收银系统");
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is FrmMainEx)).ToList())
+                    f.Dispose();
+                GConn.ChangeToLocal();
+            }
+        }
+
+        /// <summary>Types an item code on the keyboard and presses Enter.</summary>
+        private static string Plu(Till till, string code)
+        {
+            return Boxes(() =>
+            {
+                foreach (char c in code + "\r")
+                    Call(till, "FrmMain_KeyDown", till, new KeyEventArgs(c == '\r' ? Keys.Return : Keys.D0 + (c - '0')));
+            }) + Field<Label>(till, "lbMessage").Text;
+        }
+
+        /// <summary>Clicks a button of the till's bar, or one of the 其他 list by its caption.</summary>
+        private static string Click(Till till, string button, string yesTo = null)
+        {
+            Control btn = button.StartsWith("btn") ? Field<Control>(till, button)
+                : Field<Control>(till, "plOtherFuncEx").Controls.Cast<Control>().First(c => button == ("" + c.Tag).Replace(" ", ""));
+            return Boxes(() => Call(till, "ListFunc_Click", btn, EventArgs.Empty), yesTo: yesTo);
+        }
+
+        /// <summary>结算, then 现金 for the whole amount on the pay screen.</summary>
+        private static string PayCash(Till till)
+        {
+            string shown = string.Empty;
+            string paid = string.Empty;
+            shown += Boxes(() => Call(till, "ListFunc_Click", Field<Control>(till, "btnSaleForTot"), EventArgs.Empty), f => f.GetType().Name == "FrmPay" && f.Visible, pay =>
+            {
+                paid = Boxes(() => Call(pay, "picPayNum_Click", Field<Control>(pay, "buttonForPos1"), EventArgs.Empty)) + Field<Control>(pay, "lbMsg").Text;
+                if (!pay.IsDisposed)
+                    pay.Close();
+            });
+            return shown + paid + Field<Label>(till, "lbMessage").Text;
+        }
+
+        private static DataTable LocalSales()
+        {
+            return GConn.GetLocalDal().GetSaleHelper().GetData("select flow_no, item_no, sale_qnty, sale_money from t_rm_saleflow order by flow_no, flow_id");
+        }
+
+        [Fact]
+        public void ASaleIsHeldRecalledPaidInCashAndReturnedOffline()
+        {
+            store.InMainWindow(main =>
+            {
+                HeadOfficeItems();
+                InTill(main, till =>
+                {
+                    var earlier = LocalSales().Rows.Cast<DataRow>().Select(r => r["flow_no"]).ToList();
+                    string shown = Click(till, "网络切换", yesTo: "转为断网销售");
+                    Assert.False(GConn.IsConnectServer, shown);
+                    shown += Plu(till, "2001") + Plu(till, "2002");
+                    var lines = Field<List<EVMETOR.Renbenor.Model.Pos.t_rm_saleflow>>(till, "_listSaleFlow");
+                    Assert.True(2 == lines.Count, shown);
+                    Func<IEnumerable<string>> heldSales = () => new HungBillBll().GetHungBill().Rows.Cast<DataRow>().Select(r => r["flow_no"].ToString().Trim()).ToList();
+                    var before = heldSales();
+                    shown += Click(till, "挂单");
+                    Assert.True(0 == lines.Count, shown);
+                    // Recalled from the list of held sales when the till holds others.
+                    string held = heldSales().Except(before).Single();
+                    Control other = Field<Control>(till, "plOtherFuncEx").Controls.Cast<Control>().First(c => "挂单" == ("" + c.Tag).Replace(" ", ""));
+                    shown += Boxes(() => Call(till, "ListFunc_Click", other, EventArgs.Empty), f => f.GetType().Name == "FrmHungBill", list =>
+                    {
+                        var grid = Field<DataGridView>(list, "dgvFlow");
+                        grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["flow_no"].Value.ToString().Trim() == held).Cells[0];
+                        Call(list, "btnOK_Click", null, EventArgs.Empty);
+                    });
+                    Assert.True(2 == lines.Count, shown);
+                    shown += PayCash(till);
+                    shown += Click(till, "btnSaleForRet");
+                    shown += Plu(till, "2001");
+                    shown += PayCash(till);
+                    var sales = LocalSales().Rows.Cast<DataRow>().Where(r => !earlier.Contains(r["flow_no"])).ToList();
+                    Assert.True("2001|1|6,2002|1|5,2001|-1|-6" == string.Join(",", sales.Select(r =>
+                        r["item_no"] + "|" + Convert.ToDecimal(r["sale_qnty"]).ToString("0") + "|" + Convert.ToDecimal(r["sale_money"]).ToString("0"))), shown);
+                    // Paid in cash (RMB): 11 for the sale, -6 back for the return.
+                    var pays = GConn.GetLocalDal().GetSaleHelper().GetData("select flow_no, pay_way, pay_amount from t_rm_payflow order by flow_no").Rows.Cast<DataRow>();
+                    Assert.Equal("RMB|11,RMB|-6", string.Join(",", pays.Where(r => sales.Any(l => l["flow_no"].Equals(r["flow_no"])))
+                        .Select(r => r["pay_way"].ToString().Trim() + "|" + Convert.ToDecimal(r["pay_amount"]).ToString("0"))));
+                });
+            });
+        }
+
+        [Fact]
+        public void AnOfflineSaleIsUploadedAndTheItemFileDownloadedWhenTheTillOpensOnline()
+        {
+            store.InMainWindow(main =>
+            {
+                HeadOfficeItems();
+                string flowNo = null;
+                InTill(main, till =>
+                {
+                    string shown = Click(till, "网络切换", yesTo: "转为断网销售") + Plu(till, "2002") + PayCash(till);
+                    flowNo = LocalSales().Rows.Cast<DataRow>().Select(r => r["flow_no"].ToString()).LastOrDefault();
+                    Assert.True(flowNo != null, shown);
+                });
+                // Head office renames an item meanwhile; the till's next start online uploads and downloads.
+                DBHelper.ExecuteSql("update t_bd_item_info set item_name = N'葡式蛋挞' where item_no = '2002'");
+                InTill(main, till =>
+                {
+                    Assert.Empty(LocalSales().Rows);
+                    DataTable sale = DBHelper.GetData("select item_no, sale_qnty, sale_money from t_rm_saleflow where flow_no = @flow", new System.Data.SqlClient.SqlParameter("@flow", flowNo));
+                    Assert.Equal("2002|1|5", string.Join(",", sale.Rows.Cast<DataRow>().Select(r => r[0] + "|" + Convert.ToDecimal(r[1]).ToString("0") + "|" + Convert.ToDecimal(r[2]).ToString("0"))));
+                    Assert.Equal(5m, Convert.ToDecimal(DBHelper.GetSingle("select sum(pay_amount) from t_rm_payflow where flow_no = @flow", new System.Data.SqlClient.SqlParameter("@flow", flowNo))));
+                    Assert.Equal("葡式蛋挞", GConn.GetLocalDal().GetItemHelper().GetSingle("select item_name from t_bd_item_info where item_no = '2002'"));
+                });
+            });
+        }
+    }
+}
