@@ -231,7 +231,7 @@ namespace Enterprise.Tests.Bakery
 
         /// <summary>Head office's files a store's sheets need: a class, a supplier and two items
         /// (as the data download leaves them in t_bd_item_info).</summary>
-        private static void HeadOfficeItems()
+        internal static void HeadOfficeItems()
         {
             if (Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_bd_item_info where item_no = '2001'")) > 0)
                 return;
@@ -368,9 +368,10 @@ namespace Enterprise.Tests.Bakery
                 }, f => f is EVMETOR.Renbenor.Client.POS.FrmMain && f.Visible, f => till = (EVMETOR.Renbenor.Client.POS.FrmMain)f);
                 Assert.True(till != null, shown);
                 Assert.Equal("0101", EVMETOR.Renbenor.Common.Global.GSale.PosId);
-                // Closing the till asks 您确定要退出前台收银系统吗？; the test ends it without the question.
+                // Closing the till asks 您确定要退出前台收银系统吗？; the test ends it without the question (and marks it closed).
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is FrmMainEx)).ToList())
                     f.Dispose();
+                EVMETOR.Renbenor.Client.POS.FrmMain.ThisOpened = false;
                 // The till switched its sales to the server (GConn.ChangeToServer); later tests start offline.
                 EVMETOR.Renbenor.Client.Common.GConn.ChangeToLocal();
             });
