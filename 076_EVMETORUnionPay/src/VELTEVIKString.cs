@@ -65,7 +65,7 @@ namespace EVMETOR.UnionPay
         {
             string text = "";
             if (keyCode >= System.Windows.Forms.Keys.A && keyCode <= System.Windows.Forms.Keys.Z)
-                text = keyCode.ToString();
+                text = bShift ? keyCode.ToString() : keyCode.ToString().ToLower();
             else if (keyCode >= System.Windows.Forms.Keys.D0 && keyCode <= System.Windows.Forms.Keys.D9)
             {
                 if (bShift)
