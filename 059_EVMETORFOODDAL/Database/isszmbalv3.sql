@@ -877,6 +877,32 @@ create table t_im_sheet_master (
     d_branch_name nvarchar(100)
 )
 go
+create table t_order_bill_weixin (
+    sheet_no varchar(20),
+    branch_no varchar(6),
+    branch_name nvarchar(40),
+    item_no varchar(20),
+    item_name nvarchar(60),
+    unit_name nvarchar(10),
+    item_size nvarchar(40),
+    type_name nvarchar(20),
+    price numeric(16,4),
+    real_qty numeric(16,4),
+    orderman nvarchar(20),
+    ordertel varchar(20),
+    oper_date datetime,
+    address nvarchar(100),
+    openid varchar(40),
+    shopid varchar(20),
+    ver varchar(10),
+    pay_type varchar(1),
+    deal_type varchar(1),
+    card_id varchar(20),
+    paystatus varchar(1),
+    memo nvarchar(100),
+    IsDownload varchar(1)
+)
+go
 create table t_pc_branch_data (
     flow_no numeric(16,4),
     sheet_no varchar(100),
@@ -2624,8 +2650,16 @@ end
 go
 create procedure pr_get_item_info @item_no varchar(20), @branch_no varchar(20)
 as
-    select i.*, isnull(p.sale_price, i.sale_price) as branch_sale_price, isnull(p.vip_price, i.vip_price) as branch_vip_price
-    from t_bd_item_info i left join t_pc_branch_price p on p.item_no = i.item_no and p.branch_no = @branch_no
+    select i.item_no, i.item_subno, i.item_name, i.item_subname, i.item_clsno, i.unit_no, i.item_picture, i.pro_code1, i.pro_code2,
+        isnull(p.price, i.price) as price, isnull(p.sale_price, i.sale_price) as sale_price, isnull(p.vip_price, i.vip_price) as vip_price,
+        isnull(p.vip_price2, i.vip_price2) as vip_price2, isnull(p.vip_price3, i.vip_price3) as vip_price3, isnull(p.vip_price4, i.vip_price4) as vip_price4,
+        isnull(p.vip_price5, i.vip_price5) as vip_price5, i.measure_flag, i.item_brand, i.combine_sta, i.status, isnull(p.sale_flag, i.sale_flag) as sale_flag,
+        i.item_stock, i.en_dis, i.change_price, i.promote_flag, i.dpfm_type, i.return_rate, c.return_rate as clss_rate, b.return_rate as Brand_rate,
+        i.vip_ralvibex_flag, i.allow_flag, i.vip_ralvibex_num, i.price as cost_price, i.sup_rate, i.fresh_sque, i.item_size,
+        isnull(p.sale_min_price, i.sale_min_price) as sale_min_price
+    from t_bd_item_info i left join t_bd_item_cls c on c.item_clsno = i.item_clsno
+        left join t_bd_item_brand b on b.item_brandno = i.item_brand
+        left join t_pc_branch_price p on p.item_no = i.item_no and p.branch_no = @branch_no
     where i.item_no = @item_no
 go
 create procedure p_saleflow_upload @flow_no varchar(20), @flow_id numeric(16,4), @branch_no varchar(6), @item_no varchar(20), @source_price numeric(16,4),
@@ -2683,6 +2717,48 @@ insert into t_sys_operator (oper_id, oper_name, oper_pw, oper_status, branch_no,
 -- The till of this machine: host_name() is the machine the script is loaded on
 insert into t_sys_pos_status (posid, posdesc, hostip, hostname, status, com_flag) values ('0101', N'1号收银机', '001006', host_name(), '0', '0')
 insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate, available, status) values ('RMB', '0', N'人民币', 1, '1', '1')
+-- The till's keys as the key settings (4102) show them by default: sale keys, then pay keys (type p)
+insert into t_rm_function (branch_no, func_id, func_name, func_udname, pos_key, flag, type) values
+    ('000', 'plu', N'PLU', N'PLU', 'enter', '1', ''),
+    ('000', 'can', N'删除', N'删除', 'u', '1', ''),
+    ('000', 'num', N'数量', N'数量', '*', '1', ''),
+    ('000', 'prc', N'单价', N'单价', 'w', '1', ''),
+    ('000', 'dct', N'折扣', N'折扣', 'o', '1', ''),
+    ('000', 'dou', N'营业员', N'营业员', 'l', '1', ''),
+    ('000', 'vip', N'会员', N'会员', 'm', '1', ''),
+    ('000', 'gdj', N'挂单', N'挂单', 'p', '1', ''),
+    ('000', 'ret', N'退货', N'退货', 'a', '1', ''),
+    ('000', 'ord', N'订货', N'订货', 'z', '1', ''),
+    ('000', 'hhj', N'换货', N'换货', 'h', '1', ''),
+    ('000', 'giv', N'赠送', N'赠送', 's', '1', ''),
+    ('000', 'wgt', N'重量', N'重量', '/', '1', ''),
+    ('000', 'prilevo', N'非交易收入', N'非交易收入', 't', '1', ''),
+    ('000', 'djf', N'订金返还', N'订金返还', 'k', '1', ''),
+    ('000', 'dsh', N'订金收取', N'订金收取', 'd', '1', ''),
+    ('000', 'gsh', N'挂账回款', N'挂账回款', 'g', '1', ''),
+    ('000', 'key', N'切换键盘', N'切换键盘', 'q', '1', ''),
+    ('000', 'opd', N'开钱箱', N'开钱箱', 'x', '1', ''),
+    ('000', 'tot', N'结算', N'结算', '+', '1', ''),
+    ('000', 'swe', N'连称', N'连称', 'n', '1', ''),
+    ('000', 'wdd', N'微订单', N'微订单', 'b', '1', ''),
+    ('000', 'zjm', N'助记码', N'助记码', 'j', '1', ''),
+    ('000', 'prepackage', N'预包装', N'预包装', 'e', '1', ''),
+    ('000', 'rechg', N'充值', N'充值', 'c', '1', '')
+insert into t_rm_function (branch_no, func_id, func_name, func_udname, pos_key, flag, type) values
+    ('000', 'rmb', N'人民币', N'人民币', '-', '1', 'p'),
+    ('000', 'cdt', N'银行卡', N'银行卡', 'y', '1', 'p'),
+    ('000', 'jf', N'积分付款', N'积分付款', 'j', '1', 'p'),
+    ('000', 'cek', N'支票', N'支票', 'v', '1', 'p'),
+    ('000', 'sav', N'储值卡付款', N'储值卡付款', 'f', '1', 'p'),
+    ('000', 'gwq', N'购物券', N'购物券', 'e', '1', 'p'),
+    ('000', 'gua', N'挂账', N'挂账', 'i', '1', 'p'),
+    ('000', 'order', N'订金', N'订金', 'h', '1', 'p'),
+    ('000', 'payother', N'付款方式', N'付款方式', ',', '1', 'p'),
+    ('000', 'alldis', N'整单折扣', N'整单折扣', 'z', '1', 'p'),
+    ('000', 'allcan', N'整单取消', N'整单取消', 'x', '1', 'p'),
+    ('000', 'allprc', N'整单议价', N'整单议价', 'c', '1', 'p'),
+    ('000', 'zfb', N'支付宝', N'支付宝', 'b', '1', 'p'),
+    ('000', 'wxz', N'微信支付', N'微信支付', 'w', '1', 'p')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4000', N'前台管理', 'MENU', '', '1', '', '', '4000')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4102', N'前台设置', 'FUNC', 'S', '1', 'FrmMivotorSettingForPOS', '', '4000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '4102', '1', '1', '1', '1', '1', '1', '1', '1')

@@ -770,6 +770,8 @@ namespace EVMETOR.FOOD.Client.Pos
                 _sendActivePackThread = new Thread(SendActivePackMethod);
                 _sendActivePackThread.Start();
             }
+            // 开始交易：取回掉电前未结算的商品行（流水号已由 GInit.CheckSysInfo 取得）
+            ResetSaleState(true, false);
             //重启之后查找未支付完成的小票且数据库连接可用
             if (new LostSaveBll().IsExistPay())
             {

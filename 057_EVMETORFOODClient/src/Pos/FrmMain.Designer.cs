@@ -252,6 +252,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.plSaleTitle.Name = "plSaleTitle";
             this.plSaleTitle.Controls.Add(this.lbInput);
             this.plSaleTitle.Controls.Add(this.lbBalQnty);
+            this.plSaleTitle.Controls.Add(this.lbMessage);
             this.plSaleTitle.Dock = System.Windows.Forms.DockStyle.Fill;
             // GvSaleFlow
             this.GvSaleFlow.Name = "GvSaleFlow";
@@ -692,6 +693,7 @@ namespace EVMETOR.FOOD.Client.Pos
             // lbMessage
             this.lbMessage.Name = "lbMessage";
             this.lbMessage.AutoSize = true;
+            this.lbMessage.Location = new System.Drawing.Point(3, 62);
             // btnSaleForPrc
             this.btnSaleForPrc.Name = "btnSaleForPrc";
             this.btnSaleForPrc.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -771,8 +773,8 @@ namespace EVMETOR.FOOD.Client.Pos
             this.btnSaleForGdj.Name = "btnSaleForGdj";
             this.btnSaleForGdj.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btnSaleForGdj.MyText = "挂单";
-            this.btnSaleForGdj.Tag = "gdj";
-            this.btnSaleForGdj.Click += new System.EventHandler(this.picSaleFunc_Click);
+            this.btnSaleForGdj.Tag = "挂单";
+            this.btnSaleForGdj.Click += new System.EventHandler(this.ListFunc_Click);
             // btnSaleForGiv
             this.btnSaleForGiv.Name = "btnSaleForGiv";
             this.btnSaleForGiv.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -214,7 +214,8 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         ChgDisplay = OpChange,
         // 显示销售（锁屏计时不锁）：没有代码设它
         ShowSale = 104,
-        // 057 前台的写法：录入（空闲、销售中）与结算（付款窗口）两个状态
+        // 057 前台的写法：录入（空闲、销售中）与合计两个状态；付款窗口（结算，FunKeyTot 设 Finish）在录入状态下付款，
+        // 它的现金（Normal）、储值（结算）与付款（SaleOper）检查同一状态
         None = OpNone,
         PosSale = OpNone,
         poNone = OpNone,
@@ -232,10 +233,10 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         初始 = OpNone,
         待机 = OpNone,
         合计 = OpTotal,
-        结算 = OpTotal,
+        结算 = OpNone,
         找零 = OpChange,
-        SaleOper = OpTotal,
-        Finish = OpTotal,
+        SaleOper = OpNone,
+        Finish = OpNone,
         paysale = OpTotal,
         IsSale = OpTotal,
         // 线B客显测试（设备设置）：显示商品行
