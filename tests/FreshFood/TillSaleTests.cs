@@ -14,11 +14,12 @@ using Xunit;
 namespace Enterprise.Tests.FreshFood
 {
     /// <summary>
-    /// Line B's till on the shipped database (059 Database/isszmbalv3.sql, with its key rows): opened
-    /// from FrmMenu's 销售收银 tile right after the dongle check and the login of 1001, as the program
-    /// opens it (Pos.FrmBackground, the first download, Pos.FrmMain), and worked through its own
-    /// buttons: two items, 挂单 (hold) and again (recall), 结算 with 现金, then 退货 by the receipt
-    /// (全退) and its cash refund. The till is online, so both receipts land in the server's flows.
+    /// Line B's till on the shipped database (059 Database/isszmbalv3.sql, with its key rows), right after
+    /// the dongle check and the login of 1001: opened as FrmMenu's 销售收银 opens it (Pos.FrmBackground,
+    /// the first download, Pos.FrmMain) and worked through its own buttons: two items, 挂单 (hold) and
+    /// again (recall), 结算 with 现金, then 退货 by the receipt (全退) with its cash refund; the till is
+    /// online, so both receipts land in the server's flows. Then 数据重传 (4105) sends the till's backup
+    /// of a receipt the server lacks through the upload procedures.
     /// </summary>
     public class TillSaleTests : IClassFixture<SqlServerFixture>
     {
@@ -142,18 +143,10 @@ namespace Enterprise.Tests.FreshFood
             int held = -1, recalled = -1;
             List<string> returned = null;
             var open = new Timer { Interval = 200 };
-            bool done = false;
             open.Tick += (s, e) =>
             {
-                var background = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmBackground>().FirstOrDefault(f => f.Visible);
-                if (done && background != null)
-                {
-                    open.Stop();
-                    background.DialogResult = DialogResult.Cancel;   // the till's host form, which shows once the till is closed
-                    return;
-                }
                 var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
-                if (till == null || done) return;
+                if (till == null) return;
                 open.Stop();
                 try
                 {
@@ -177,8 +170,6 @@ namespace Enterprise.Tests.FreshFood
                 finally
                 {
                     Answering(() => till.Close(), null);   // Yes to 您确定要退出前台收银系统吗？
-                    done = true;
-                    open.Start();
                 }
             };
             try
@@ -187,15 +178,11 @@ namespace Enterprise.Tests.FreshFood
                 {
                     menu.Show();
                     open.Start();
-                    try
-                    {
-                        Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
-                    }
-                    catch (TargetInvocationException ex) when (ex.InnerException is ObjectDisposedException)
-                    {
-                        // Mono: Pos.FrmBackground closes (and disposes) itself in its own Load once the till is shut,
-                        // and Mono's ShowDialog then touches the disposed form
-                    }
+                    // 销售收银 (FrmMenu.Menu_Click) hides the menu and opens the till's host form, whose Load runs the
+                    // till; shown here without a modal loop of its own: the host closes and disposes itself inside
+                    // its Load, which Mono's ShowDialog does not survive (it throws on the disposed form)
+                    menu.Hide();
+                    new EVMETOR.FOOD.Client.Pos.FrmBackground(GOper.OperId) { TradeType = "5" }.Show();
                 }
                 foreach (Form f in Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmBackground>().ToList())
                     f.Dispose();
@@ -214,6 +201,67 @@ namespace Enterprise.Tests.FreshFood
             DataTable lines = DBHelper.GetData("select item_no, sale_qnty, sell_way from t_rm_saleflow where flow_no = @flow order by item_no",
                 new System.Data.SqlClient.SqlParameter("@flow", pays.Rows[1]["flow_no"]));
             Assert.Equal(new[] { "200001|-1|B", "200002|-1|B" }, lines.Rows.Cast<DataRow>().Select(r => r["item_no"] + "|" + Convert.ToDecimal(r["sale_qnty"]).ToString("0.##") + "|" + r["sell_way"]));
+        }
+            [Fact]
+        public void ReUploadFromTheMenuBringsTheTillsBackedUpReceiptToTheServer()
+        {
+            // the till's backup of a paid receipt (GLog.WriteUploadData after 结算), which the server lacks
+            string dir = Application.StartupPath + @"\RenbenorData";
+            foreach (string kind in new[] { "saleflow", "payflow", "acclist" })
+                File.Delete(Path.Combine(Application.StartupPath, "RenbenorData", kind + DateTime.Now.ToString("yyyyMMdd") + ".txt"));
+            EVMETOR.FOOD.Client.Pos.GSys.UploadFile = dir;
+            string flow = "0102" + DateTime.Now.ToString("yyyyMMdd") + "0001";
+            var lines = new List<EVMETOR.FOOD.Base.t_rm_saleflow>
+            {
+                new EVMETOR.FOOD.Base.t_rm_saleflow { flow_no = flow, flow_id = 1, branch_no = "001006", item_no = "200001", source_price = 16, sale_price = 16, sale_qnty = 1, sale_money = 16, sell_way = "A", oper_id = "1001", sale_man = "9999", oper_date = DateTime.Now },
+                new EVMETOR.FOOD.Base.t_rm_saleflow { flow_no = flow, flow_id = 2, branch_no = "001006", item_no = "200002", source_price = 5.5m, sale_price = 5.5m, sale_qnty = 1, sale_money = 5.5m, sell_way = "A", oper_id = "1001", sale_man = "9999", oper_date = DateTime.Now },
+            };
+            var pays = new List<EVMETOR.FOOD.Base.t_rm_payflow>
+            {
+                new EVMETOR.FOOD.Base.t_rm_payflow { flow_no = flow, flow_id = 1, branch_no = "001006", pay_way = "RMB", coin_no = "RMB", coin_rate = 1, sale_amount = 21.5m, pay_amount = 21.5m, sell_way = "A", oper_id = "1001", cashier_no = "1001", oper_date = DateTime.Now },
+            };
+            EVMETOR.FOOD.Client.Pos.GLog.WriteUploadData(lines, pays, null);
+
+            // 数据重传 (4105) from the menu: 重传 sends the day's backup through p_saleflow_upload and p_payflow_upload
+            string result = null;
+            var seen = new List<string>();
+            var answer = new Timer { Interval = 200 };
+            answer.Tick += (s, e) =>
+            {
+                seen.Add(string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "+" : "-"))));
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "FrmReTransfer");
+                if (form == null) return;
+                var send = (Control)Field(form, "btnEnter");
+                var close = (Control)Field(form, "btnEsc");
+                if (result == null && send.Enabled && close.Enabled)
+                {
+                    result = string.Empty;
+                    Call(form, "btnEnter_Click", send, EventArgs.Empty);
+                }
+                else if (result == string.Empty && close.Enabled)
+                {
+                    result = ((Control)Field(form, "lblMsg")).Text;
+                    form.Close();
+                }
+            };
+            using (var menu = new FrmMenu())
+            {
+                menu.Show();
+                var func = (FuncMode)Call(menu, "GetFuncMode", "4105");
+                Assert.True((bool)Call(menu, "OpenGrant", func));
+                answer.Start();
+                try
+                {
+                    EVMETOR.FOOD.Client.Pos.GInit.ReTransfer(func.GrantEdit);   // as FrmMenu.OpenFunction opens FrmReTransfer
+                }
+                finally
+                {
+                    answer.Dispose();
+                }
+            }
+            Assert.True("重传成功!" == result, result + " " + string.Join(" / ", seen.Distinct()));
+            Assert.Equal(2, Convert.ToInt32(DBHelper.GetSingle("select count(*) from t_rm_saleflow where flow_no = @flow", new System.Data.SqlClient.SqlParameter("@flow", flow))));
+            Assert.Equal(21.5m, Convert.ToDecimal(DBHelper.GetSingle("select pay_amount from t_rm_payflow where flow_no = @flow and pay_way = 'RMB'", new System.Data.SqlClient.SqlParameter("@flow", flow))));
         }
     }
 }
