@@ -1,0 +1,267 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EVMETOR.FOOD.Client;
+using EVMETOR.FOOD.Common;
+using EVMETOR.Renbenor.DAL;
+using Enterprise.Tests.SqlServer;
+using Xunit;
+
+namespace Enterprise.Tests.FreshFood
+{
+    /// <summary>
+    /// Line B's till on the shipped database (059 Database/isszmbalv3.sql, with its key rows), right after
+    /// the dongle check and the login of 1001: opened as FrmMenu's 销售收银 opens it (Pos.FrmBackground,
+    /// the first download, Pos.FrmMain) and worked through its own buttons: two items, 挂单 (hold) and
+    /// again (recall), 结算 with 现金, then 退货 by the receipt (全退) with its cash refund; the till is
+    /// online, so both receipts land in the server's flows. Then 数据重传 (4105) sends the till's backup
+    /// of a receipt the server lacks through the upload procedures.
+    /// </summary>
+    public class TillSaleTests : IClassFixture<SqlServerFixture>
+    {
+        private const string Database = "isszmbalv3";
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public TillSaleTests(SqlServerFixture fixture)
+        {
+            if (!File.Exists(Path.Combine(fixture.DataDirectory, Database + ".db")))
+            {
+                string repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(TillSaleTests).Assembly.Location), "..", "..", "..", ".."));
+                SqlServerStandIn.Program.LoadScript(fixture.DataDirectory, Database, Path.Combine(repo, "059_EVMETORFOODDAL", "Database", Database + ".sql"));
+                DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests");
+                // head office's goods, on sale by the piece
+                DBHelper.ExecuteSql(@"insert into t_bd_item_info (item_no, item_name, item_subno, item_clsno, item_brand, unit_no, price, base_price, sale_price, vip_price,
+                    measure_flag, main_supcust, status, display_flag, item_stock, sale_flag) values
+                    ('200001', N'五花肉', '2001', '01', '01', N'斤', 12, 13, 16, 15, '0', '0001', '1', '1', '0', '0'),
+                    ('200002', N'鸡蛋', '2002', '01', '01', N'斤', 4, 4.5, 5.5, 5.2, '0', '0001', '1', '1', '0', '0')");
+            }
+            Assert.True(DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests"));
+            typeof(AppInfo).GetField("_branchNo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "001006");
+            typeof(AppInfo).GetField("_branchType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "1");
+            using (var background = new FrmBackground())
+            {
+                Assert.True((bool)typeof(FrmBackground).GetMethod("SetSysInfo", Any).Invoke(background, null));
+            }
+            GOper.OperId = "1001";
+            GOper.FuncGrantData = null;
+        }
+
+        private static object Call(object target, string name, params object[] args)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(Any | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+                if (m != null) return m.Invoke(target, args);
+            }
+            throw new MissingMethodException(target.GetType().Name, name);
+        }
+
+        private static object Field(object target, string name)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, Any | BindingFlags.DeclaredOnly);
+                if (f != null) return f.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        /// <summary>A click on a till button (its Click handlers run).</summary>
+        private static void Press(Control button)
+        {
+            typeof(Control).GetMethod("OnClick", Any).Invoke(button, new object[] { EventArgs.Empty });
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c)) yield return d;
+            }
+        }
+
+        /// <summary>
+        /// Answers the dialogs the till opens while a button runs, as the cashier does: 退货原因 OK,
+        /// Yes to 是否按单退货, the receipt number, 全退, the newest hold, 现金 in the pay window; returns the message texts.
+        /// </summary>
+        private static List<string> Answering(Action press, string receipt)
+        {
+            var shown = new List<string>();
+            var timer = new Timer { Interval = 150 };
+            timer.Tick += (s, e) =>
+            {
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                if (top == null || top is EVMETOR.FOOD.Client.Pos.FrmMain) return;
+                timer.Stop();
+                FieldInfo text = top.GetType().GetField("msgbox_text", Any);
+                if (text != null)
+                {
+                    shown.Add((string)text.GetValue(top));
+                    (top.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes") ?? top.Controls.OfType<Button>().First()).PerformClick();
+                }
+                else shown.Add(top.GetType().Name);
+                if (top is EVMETOR.FOOD.Client.Pos.FrmReturnMemo)
+                    Call(top, "btnOK_Click", null, EventArgs.Empty);
+                else if (top is EVMETOR.FOOD.Client.Pos.FrmInputRetFlowNo)
+                {
+                    ((Control)Field(top, "txtInput")).Text = receipt;
+                    Call(top, "FrmInputRetFlowNo_KeyDown", top, new KeyEventArgs(Keys.Enter));
+                }
+                else if (top is EVMETOR.FOOD.Client.Pos.FrmHungBill)
+                {
+                    var list = (DataGridView)Field(top, "dgvFlow");   // the newest hold is the last
+                    list.CurrentCell = list.Rows[list.Rows.Count - 1].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                    Call(top, "btnOK_Click", null, EventArgs.Empty);
+                }
+                else if (top is EVMETOR.FOOD.Client.Pos.FrmReturnItem)
+                    Call(top, "btnAllRet_Click", null, EventArgs.Empty);
+                else if (top is EVMETOR.FOOD.Client.Pos.FrmPay)
+                    Press((Control)Field(top, "buttonForPos1"));   // 现金
+                timer.Start();
+            };
+            timer.Start();
+            try
+            {
+                press();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return shown;
+        }
+
+        [Fact]
+        public void TwoItemsAreHeldRecalledPaidInCashAndReturnedByTheReceipt()
+        {
+            Exception failure = null;
+            int held = -1, recalled = -1;
+            List<string> returned = null;
+            var open = new Timer { Interval = 200 };
+            open.Tick += (s, e) =>
+            {
+                var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
+                if (till == null) return;
+                open.Stop();
+                try
+                {
+                    List<Control> controls = All(till).ToList();
+                    Press(controls.First(c => "200001".Equals(c.Tag)));
+                    Press(controls.First(c => "200002".Equals(c.Tag)));
+                    Control hold = (Control)Field(till, "btnSaleForGdj");
+                    Press(hold);
+                    held = till.ListSaleFlow.Count;
+                    Answering(() => Press(hold), null);   // the till's other holds are listed to choose from
+                    recalled = till.ListSaleFlow.Count;
+                    Answering(() => Press((Control)Field(till, "btnSaleForTot")), null);
+                    string receipt = DBHelper.GetSingle("select max(flow_no) from t_rm_payflow").ToString();
+                    returned = Answering(() => Press((Control)Field(till, "btnSaleForRet")), receipt);
+                    returned.AddRange(Answering(() => Press((Control)Field(till, "btnSaleForTot")), null));
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    Answering(() => till.Close(), null);   // Yes to 您确定要退出前台收银系统吗？
+                }
+            };
+            try
+            {
+                using (var menu = new FrmMenu())
+                {
+                    menu.Show();
+                    open.Start();
+                    // 销售收银 (FrmMenu.Menu_Click) hides the menu and opens the till's host form, whose Load runs the
+                    // till; shown here without a modal loop of its own: the host closes and disposes itself inside
+                    // its Load, which Mono's ShowDialog does not survive (it throws on the disposed form)
+                    menu.Hide();
+                    new EVMETOR.FOOD.Client.Pos.FrmBackground(GOper.OperId) { TradeType = "5" }.Show();
+                }
+                foreach (Form f in Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmBackground>().ToList())
+                    f.Dispose();
+            }
+            finally
+            {
+                open.Dispose();
+                EVMETOR.FOOD.Base.GConn.ChangeToLocal();   // the till went online; later tests start offline
+            }
+            Assert.Null(failure);
+            Assert.Equal(0, held);
+            Assert.Equal(2, recalled);
+            DataTable pays = DBHelper.GetData("select flow_no, pay_way, pay_amount, sell_way from t_rm_payflow where branch_no = '001006' order by flow_no");
+            Assert.True(pays.Rows.Count == 2, string.Join(" / ", returned));
+            Assert.Equal(new[] { "RMB|21.5|A", "RMB|-21.5|B" }, pays.Rows.Cast<DataRow>().Select(r => r["pay_way"] + "|" + Convert.ToDecimal(r["pay_amount"]).ToString("0.##") + "|" + r["sell_way"]));
+            DataTable lines = DBHelper.GetData("select item_no, sale_qnty, sell_way from t_rm_saleflow where flow_no = @flow order by item_no",
+                new System.Data.SqlClient.SqlParameter("@flow", pays.Rows[1]["flow_no"]));
+            Assert.Equal(new[] { "200001|-1|B", "200002|-1|B" }, lines.Rows.Cast<DataRow>().Select(r => r["item_no"] + "|" + Convert.ToDecimal(r["sale_qnty"]).ToString("0.##") + "|" + r["sell_way"]));
+        }
+            [Fact]
+        public void ReUploadFromTheMenuBringsTheTillsBackedUpReceiptToTheServer()
+        {
+            // the till's backup of a paid receipt (GLog.WriteUploadData after 结算), which the server lacks
+            string dir = Application.StartupPath + @"\RenbenorData";
+            foreach (string kind in new[] { "saleflow", "payflow", "acclist" })
+                File.Delete(Path.Combine(Application.StartupPath, "RenbenorData", kind + DateTime.Now.ToString("yyyyMMdd") + ".txt"));
+            EVMETOR.FOOD.Client.Pos.GSys.UploadFile = dir;
+            string flow = "0102" + DateTime.Now.ToString("yyyyMMdd") + "0001";
+            var lines = new List<EVMETOR.FOOD.Base.t_rm_saleflow>
+            {
+                new EVMETOR.FOOD.Base.t_rm_saleflow { flow_no = flow, flow_id = 1, branch_no = "001006", item_no = "200001", source_price = 16, sale_price = 16, sale_qnty = 1, sale_money = 16, sell_way = "A", oper_id = "1001", sale_man = "9999", oper_date = DateTime.Now },
+                new EVMETOR.FOOD.Base.t_rm_saleflow { flow_no = flow, flow_id = 2, branch_no = "001006", item_no = "200002", source_price = 5.5m, sale_price = 5.5m, sale_qnty = 1, sale_money = 5.5m, sell_way = "A", oper_id = "1001", sale_man = "9999", oper_date = DateTime.Now },
+            };
+            var pays = new List<EVMETOR.FOOD.Base.t_rm_payflow>
+            {
+                new EVMETOR.FOOD.Base.t_rm_payflow { flow_no = flow, flow_id = 1, branch_no = "001006", pay_way = "RMB", coin_no = "RMB", coin_rate = 1, sale_amount = 21.5m, pay_amount = 21.5m, sell_way = "A", oper_id = "1001", cashier_no = "1001", oper_date = DateTime.Now },
+            };
+            EVMETOR.FOOD.Client.Pos.GLog.WriteUploadData(lines, pays, null);
+
+            // 数据重传 (4105) from the menu: 重传 sends the day's backup through p_saleflow_upload and p_payflow_upload
+            string result = null;
+            var seen = new List<string>();
+            var answer = new Timer { Interval = 200 };
+            answer.Tick += (s, e) =>
+            {
+                seen.Add(string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "+" : "-"))));
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "FrmReTransfer");
+                if (form == null) return;
+                var send = (Control)Field(form, "btnEnter");
+                var close = (Control)Field(form, "btnEsc");
+                if (result == null && send.Enabled && close.Enabled)
+                {
+                    result = string.Empty;
+                    Call(form, "btnEnter_Click", send, EventArgs.Empty);
+                }
+                else if (result == string.Empty && close.Enabled)
+                {
+                    result = ((Control)Field(form, "lblMsg")).Text;
+                    form.Close();
+                }
+            };
+            using (var menu = new FrmMenu())
+            {
+                menu.Show();
+                var func = (FuncMode)Call(menu, "GetFuncMode", "4105");
+                Assert.True((bool)Call(menu, "OpenGrant", func));
+                answer.Start();
+                try
+                {
+                    EVMETOR.FOOD.Client.Pos.GInit.ReTransfer(func.GrantEdit);   // as FrmMenu.OpenFunction opens FrmReTransfer
+                }
+                finally
+                {
+                    answer.Dispose();
+                }
+            }
+            Assert.True("重传成功!" == result, result + " " + string.Join(" / ", seen.Distinct()));
+            Assert.Equal(2, Convert.ToInt32(DBHelper.GetSingle("select count(*) from t_rm_saleflow where flow_no = @flow", new System.Data.SqlClient.SqlParameter("@flow", flow))));
+            Assert.Equal(21.5m, Convert.ToDecimal(DBHelper.GetSingle("select pay_amount from t_rm_payflow where flow_no = @flow and pay_way = 'RMB'", new System.Data.SqlClient.SqlParameter("@flow", flow))));
+        }
+    }
+}
