@@ -125,7 +125,8 @@ namespace Enterprise.Tests.Bakery
                     });
                     Assert.True(2 == lines.Count, shown);
                     shown += PayCash(till);
-                    shown += Click(till, "btnSaleForRet");
+                    // 退货 by its key: the stored key is "a".
+                    shown += Boxes(() => Call(till, "FrmMain_KeyDown", till, new KeyEventArgs(Keys.A)));
                     shown += Plu(till, "2001");
                     shown += PayCash(till);
                     var sales = LocalSales().Rows.Cast<DataRow>().Where(r => !earlier.Contains(r["flow_no"])).ToList();
