@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Text;
 using EVMETOR.Hardware.Printer.Driver;
@@ -21,8 +22,16 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
         {
             PrivateFontCollection fonts = new PrivateFontCollection();
             fonts.AddFontFile(打印字体路径);
+            loadedFonts.Add(fonts);
             return fonts.Families[0];
         }
+
+        /// <summary>
+        /// The collections of the families handed out stay referenced: under Mono (libgdiplus) a
+        /// family does not keep its private collection alive, and drawing with a family whose
+        /// collection has been finalized crashes the process.
+        /// </summary>
+        private static readonly List<PrivateFontCollection> loadedFonts = new List<PrivateFontCollection>();
 
         /// <summary>
         /// All these paths are rooted at the application base folder; the "2" variants point to a
