@@ -37,6 +37,7 @@ namespace Enterprise.Tests.Middleware
             finally
             {
                 File.Delete(file);
+                if (Directory.GetFileSystemEntries(dir).Length == 0) Directory.Delete(dir);
             }
         }
     }
