@@ -75,14 +75,7 @@ namespace EVMETOR.Middleware.Models
         ALIPAY_WECHAT_WXPAY = WxPayNo,
         WxPayTrade = WxPayNo,
         SessionNumber = ZFBPayNo,
-        OrderPayNo = Checkout,
-        PosBill = Order,
-        OrderSheet = Order,
-        PayNo = Checkout,
-        PayBill = Checkout,
-        Sun = ZalreNoNo,
-        Wx = WxPayNo,
-        Ali = ZFBPayNo
+        OrderPayNo = Checkout
     }
 
     /// <summary>

@@ -15,8 +15,6 @@ namespace EVMETOR.Middleware.Models.Pos
         退单 = 10,
         整单折扣 = 11,
         Discount = 折扣,
-        Return = 退单,
-        SetReturn = 退单,
         /// <summary>
         /// 87 is not part of the 1 to 10 run of values.
         /// </summary>

@@ -50,11 +50,6 @@ namespace EVMETOR.Middleware.Models.Pos
         public IList<OrderTableModel> Tables { get; set; } = new List<OrderTableModel>();
 
         /// <summary>
-        /// 外卖发票抬头(打印结账小票用)
-        /// </summary>
-        public TakeAwayInvoiceModel TakeAwayInvoice { get; set; }
-
-        /// <summary>
         /// 取餐号
         /// </summary>
         public string GetFoodNo { get; set; }
