@@ -109,8 +109,17 @@ namespace Enterprise.Tests.FreshFood
                     Call(top, "btnOK_Click", null, EventArgs.Empty);
                 else if (top is EVMETOR.FOOD.Client.Pos.FrmInputRetFlowNo)
                 {
-                    ((Control)Field(top, "txtInput")).Text = receipt;
-                    Call(top, "FrmInputRetFlowNo_KeyDown", top, new KeyEventArgs(Keys.Enter));
+                    if (receipt == null)
+                    {
+                        top.Close();   // the receipt was refused once: no second try
+                    }
+                    else
+                    {
+                        ((Control)Field(top, "txtInput")).Text = receipt;
+                        receipt = null;
+                        // Enter after this tick, so that the timer answers a refusal it shows.
+                        top.BeginInvoke((Action)(() => Call(top, "FrmInputRetFlowNo_KeyDown", top, new KeyEventArgs(Keys.Enter))));
+                    }
                 }
                 else if (top is EVMETOR.FOOD.Client.Pos.FrmHungBill)
                 {
@@ -142,6 +151,10 @@ namespace Enterprise.Tests.FreshFood
             Exception failure = null;
             int held = -1, recalled = -1;
             List<string> returned = null;
+            // The till's start uploads offline sales left in the local sale file (shared with line A's till
+            // and earlier runs); this sale's receipts are the server's flows that come after it.
+            Func<List<object>> flows = () => DBHelper.GetData("select distinct flow_no from t_rm_payflow").Rows.Cast<DataRow>().Select(r => r[0]).ToList();
+            List<object> before = null;
             var open = new Timer { Interval = 200 };
             open.Tick += (s, e) =>
             {
@@ -150,6 +163,7 @@ namespace Enterprise.Tests.FreshFood
                 open.Stop();
                 try
                 {
+                    before = flows();
                     List<Control> controls = All(till).ToList();
                     Press(controls.First(c => "200001".Equals(c.Tag)));
                     Press(controls.First(c => "200002".Equals(c.Tag)));
@@ -158,9 +172,9 @@ namespace Enterprise.Tests.FreshFood
                     held = till.ListSaleFlow.Count;
                     Answering(() => Press(hold), null);   // the till's other holds are listed to choose from
                     recalled = till.ListSaleFlow.Count;
-                    Answering(() => Press((Control)Field(till, "btnSaleForTot")), null);
-                    string receipt = DBHelper.GetSingle("select max(flow_no) from t_rm_payflow").ToString();
-                    returned = Answering(() => Press((Control)Field(till, "btnSaleForRet")), receipt);
+                    returned = Answering(() => Press((Control)Field(till, "btnSaleForTot")), null);
+                    string receipt = flows().Except(before).Single().ToString();
+                    returned.AddRange(Answering(() => Press((Control)Field(till, "btnSaleForRet")), receipt));
                     returned.AddRange(Answering(() => Press((Control)Field(till, "btnSaleForTot")), null));
                 }
                 catch (Exception ex)
@@ -192,14 +206,15 @@ namespace Enterprise.Tests.FreshFood
                 open.Dispose();
                 EVMETOR.FOOD.Base.GConn.ChangeToLocal();   // the till went online; later tests start offline
             }
-            Assert.Null(failure);
+            Assert.True(failure == null, failure + " / " + string.Join(" / ", returned ?? new List<string>()));
             Assert.Equal(0, held);
             Assert.Equal(2, recalled);
-            DataTable pays = DBHelper.GetData("select flow_no, pay_way, pay_amount, sell_way from t_rm_payflow where branch_no = '001006' order by flow_no");
-            Assert.True(pays.Rows.Count == 2, string.Join(" / ", returned));
-            Assert.Equal(new[] { "RMB|21.5|A", "RMB|-21.5|B" }, pays.Rows.Cast<DataRow>().Select(r => r["pay_way"] + "|" + Convert.ToDecimal(r["pay_amount"]).ToString("0.##") + "|" + r["sell_way"]));
+            var pays = DBHelper.GetData("select flow_no, pay_way, pay_amount, sell_way from t_rm_payflow where branch_no = '001006' order by flow_no").Rows.Cast<DataRow>()
+                .Where(r => !before.Contains(r["flow_no"])).ToList();
+            string paid = string.Join(",", pays.Select(r => r["flow_no"] + "|" + r["pay_way"] + "|" + Convert.ToDecimal(r["pay_amount"]).ToString("0.##") + "|" + r["sell_way"]));
+            Assert.True(System.Text.RegularExpressions.Regex.IsMatch(paid, @"^\d{16}\|RMB\|21\.5\|A,\d{16}\|RMB\|-21\.5\|B$"), paid + " / " + string.Join(" / ", returned));
             DataTable lines = DBHelper.GetData("select item_no, sale_qnty, sell_way from t_rm_saleflow where flow_no = @flow order by item_no",
-                new System.Data.SqlClient.SqlParameter("@flow", pays.Rows[1]["flow_no"]));
+                new System.Data.SqlClient.SqlParameter("@flow", pays[1]["flow_no"]));
             Assert.Equal(new[] { "200001|-1|B", "200002|-1|B" }, lines.Rows.Cast<DataRow>().Select(r => r["item_no"] + "|" + Convert.ToDecimal(r["sale_qnty"]).ToString("0.##") + "|" + r["sell_way"]));
         }
             [Fact]
