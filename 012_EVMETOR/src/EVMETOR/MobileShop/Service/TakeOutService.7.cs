@@ -11,7 +11,7 @@ using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
-using JalviNo.Dinner.MobileShop.NetworkMiddleware.HttpAPIAttribute;
+//using JalviNo.Dinner.MobileShop.NetworkMiddleware.HttpAPIAttribute;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Client.Common;
