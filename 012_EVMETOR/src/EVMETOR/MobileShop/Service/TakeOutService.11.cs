@@ -15,6 +15,8 @@ namespace EVMETOR.MobileShop.Service
 {
     public partial class TakeOutService : ITakeOutService, IBaseBusiness
     {
+        private TakeOutDataService _takeOutService = new TakeOutDataService();
+
         #region 外卖单
         /// <summary>
         /// 查询外卖单列表
@@ -133,7 +135,7 @@ namespace EVMETOR.MobileShop.Service
         /// <param name="chperson"></param>
         /// <param name="chtel"></param>
         /// <returns></returns>
-        public List<UTmpOrderdishModel> utmp_orderdishQuery(string sbillno, string chperson, string chtel)
+        public List<OrderTempDishModel> utmp_orderdishQuery(string sbillno, string chperson, string chtel)
         {
             return _takeOutService.utmp_orderdishQuery(sbillno, chperson, chtel);
         }

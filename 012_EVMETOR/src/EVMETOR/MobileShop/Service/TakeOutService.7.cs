@@ -8,6 +8,7 @@ using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Middleware.Services.Sys;
 using EVMETOR.Middleware.Services.Pos;
+using EVMETOR.Core;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
@@ -222,7 +223,7 @@ namespace EVMETOR.MobileShop.Service
                     }
                     p.VchMemo = string.Concat(daySeq, "】", p.VchMemo);
 
-                    resultList.ToDynamicList().Add(new
+                    resultList.TryConvert<List<object>>().Add(new
                     {
                         p.ChBillno,
                         p.ChBillnoOnLine,

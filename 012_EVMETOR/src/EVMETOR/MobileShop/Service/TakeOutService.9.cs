@@ -428,7 +428,7 @@ namespace EVMETOR.MobileShop.Service
         public APIResult GetOtherOrderData(string uuid, string states)
         {
             List<object> resultList = new List<object>();
-            var data = _togoService.FilterSourceListTogo(states);
+            var data = _togoService.FilterSourceListTogo(states, "", "", true);
             if (data != null)
             {
                 data.ToList().ForEach(item2 =>
@@ -442,7 +442,7 @@ namespace EVMETOR.MobileShop.Service
                     // get an empty link.
                     if (item2.Chbillno.StartsWith("BD") && item2.Chpaymodeno == "WP")
                     {
-                        bankurl = ConfigHelper.GetAppConfigText("web3ZfbPayUrl") + "?timestamp=" + Computer.CreateTimeStamp(false);
+                        bankurl = Evmetor.Client.WinApps.POS.Common.SysConfig.GetKeyValue("web3ZfbPayUrl") + "?timestamp=" + EVMETOR.SelviRio.Globle.GetTimeStamp();
                     }
                     var resultData = new
                     {
