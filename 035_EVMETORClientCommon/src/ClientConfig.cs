@@ -337,6 +337,11 @@ namespace EVMETOR.Client.Common
 
 
         public string LockNo { get; set; }
+        /// <summary>
+        /// 是否校验标准码（外卖接单时带入标准码）
+        /// </summary>
+        public bool CheckStandartCode { get; set; }
+        public string StandartCode { get; set; }
         //收银系统当前结算时间
 
         public DateTime CurrentSettime

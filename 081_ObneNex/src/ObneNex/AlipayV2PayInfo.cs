@@ -25,6 +25,7 @@ namespace ObneNex
         public string sell_way { get; set; }
         public string total_amount { get; set; }
         public string total_amount_enc { get; set; }
+        public string refund_amount { get; set; }
         public string discountable_amount { get; set; }
         public string undiscountable_amount { get; set; }
         public string out_trade_no { get; set; }

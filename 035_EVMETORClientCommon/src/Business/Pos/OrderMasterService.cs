@@ -165,5 +165,17 @@ namespace EVMETOR.Client.Common.Business.Pos
         }
 
 
+
+        /// <summary>
+        /// 外卖接单：菜品实价之和为菜品金额，加包装费和服务费为应收，已收超过应收的部分为找零
+        /// </summary>
+        public UTogoModel GetPayModelForAmount(UTogoModel togo, List<OrderDishModel> orderDishes, List<CheckoutDetailModel> chargeDetails)
+        {
+            togo.SumRealPrice = orderDishes.Sum(d => d.RealPrices);
+            togo.SumPracticalBill = togo.SumRealPrice + togo.SumPackPrice + chargeDetails.Sum(c => c.PracticalBill);
+            togo.SumPayAbleAmouts = togo.SumPracticalBill;
+            togo.ReturnPay = Math.Max(0, togo.ReceivePay - togo.SumPayAbleAmouts);
+            return togo;
+        }
     }
 }

@@ -96,5 +96,13 @@ namespace EVMETOR.Middleware.Models.BaseData {
 
         /// <summary>是否开钱箱(Y开)</summary>
         public virtual string IsOpenMoneyBox { get; set; }
+        /// <summary>
+        /// 付款方式类别（PayModeEnum，外卖接单混合支付用）
+        /// </summary>
+        public virtual decimal PayModeType { get; set; }
+        /// <summary>
+        /// 该付款方式的金额
+        /// </summary>
+        public virtual decimal PayModeAmount { get; set; }
     }
 }

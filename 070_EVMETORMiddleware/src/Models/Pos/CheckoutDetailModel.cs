@@ -180,5 +180,32 @@ namespace EVMETOR.Middleware.Models.Pos
         /// 存储是否是定金
         /// </summary>
         public string IsDeposit { get; set; }
+
+        // 外卖接单（012 TakeOutService）服务费明细字段
+        public virtual string DeskNo { get; set; }
+        public virtual string TogoNo { get; set; }
+        public virtual string MergeNo { get; set; }
+        public virtual string BranchNo { get; set; }
+        public virtual string ChargeItemNo { get; set; }
+        public virtual string DishName { get; set; }
+        public virtual string DishClass { get; set; }
+        public virtual int InvalidFlag { get; set; }
+        public virtual decimal DishNum { get; set; }
+        public virtual decimal Price { get; set; }
+        public virtual string Unit { get; set; }
+        public virtual decimal PricingNum { get; set; }
+        public virtual int PricingType { get; set; }
+        public virtual decimal BargainPrice { get; set; }
+        public virtual int DishDisType { get; set; }
+        public virtual decimal PrivilegeRate { get; set; }
+        public virtual string AppraisementNo { get; set; }
+        public virtual string AppraisementName { get; set; }
+        public virtual decimal TotalPrice { get; set; }
+        public virtual decimal RealPrice { get; set; }
+        public virtual decimal PracticalBill { get; set; }
+        public virtual string OpeUserName { get; set; }
+        public virtual DateTime TimeA { get; set; }
+        public virtual int PayFlag { get; set; }
+        public virtual int BuffetDish { get; set; }
     }
 }

@@ -666,5 +666,32 @@ namespace EVMETOR.Middleware.Models.Pos
         }
 
         #endregion
+
+        // 外卖接单（012 TakeOutService）新单菜品字段
+        public virtual string BranchNo { get; set; }
+        public virtual int DishState { get; set; }
+        public virtual DateTime TimeB { get; set; }
+        public virtual string DishName { get; set; }
+        public virtual string DishClass { get; set; }
+        public virtual int IsTempDish { get; set; }
+        public virtual int InvalidFlag { get; set; }
+        public virtual decimal? Price { get; set; }
+        public virtual decimal PricingNum { get; set; }
+        public virtual int PricingType { get; set; }
+        public virtual int DishTSFState { get; set; }
+        public virtual decimal BargainPrice { get; set; }
+        public virtual int DishDisType { get; set; }
+        public virtual int IsChange { get; set; }
+        public virtual string PayFlag { get; set; }
+        public virtual int BuffetDish { get; set; }
+        public virtual int DishCsmType { get; set; }
+        public virtual int TogoFlag { get; set; }
+        public virtual decimal PrivilegeRate { get; set; }
+        public virtual string SerialNo { get; set; }
+        public virtual string TogoNo { get; set; }
+        public virtual decimal TotalPrice { get; set; }
+        public virtual decimal RealPrices { get; set; }
+        public virtual string StandardCode { get; set; }
+        public virtual string DishOperationId { get; set; }
     }
 }

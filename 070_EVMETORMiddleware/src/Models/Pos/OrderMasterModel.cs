@@ -50,6 +50,16 @@ namespace EVMETOR.Middleware.Models.Pos
         public IList<OrderTableModel> Tables { get; set; } = new List<OrderTableModel>();
 
         /// <summary>
+        /// 外卖发票抬头(打印结账小票用)
+        /// </summary>
+        public TakeAwayInvoiceModel TakeAwayInvoice { get; set; }
+
+        /// <summary>
+        /// 业务标志（外卖退单为 "S"）
+        /// </summary>
+        public virtual string FlagBussiness { get; set; }
+
+        /// <summary>
         /// 取餐号
         /// </summary>
         public string GetFoodNo { get; set; }

@@ -603,6 +603,42 @@ namespace EVMETOR.Middleware.Models.Pos
         /// </summary>
         public string IsTakeOut { get; set; }
         #endregion
+
+        // 外卖接单（012 TakeOutService）新单所读字段
+        public virtual int TmpState { get; set; }
+        public virtual string BranchNo { get; set; }
+        public virtual string StandardCode { get; set; }
+        public virtual string CustomerName { get; set; }
+        public virtual string DishPeopleRalvibex { get; set; }
+        public virtual int PrePayType { get; set; }
+        public virtual decimal SumDishNum { get; set; }
+        public virtual decimal SumPackPrice { get; set; }
+        public virtual decimal SumPayAbleAmouts { get; set; }
+        public virtual decimal SumPracticalBill { get; set; }
+        public virtual decimal SumTradingBoxNum { get; set; }
+        public virtual decimal SumTradingBoxPrice { get; set; }
+        public virtual decimal SumTradingPriceFA { get; set; }
+        public virtual decimal SurplusAmounts { get; set; }
+        public virtual string DishClass { get; set; }
+        public virtual int IsTempDish { get; set; }
+        public virtual int InvalidFlag { get; set; }
+        public virtual decimal DishNum { get; set; }
+        public virtual string Unit { get; set; }
+        public virtual decimal PricingNum { get; set; }
+        public virtual int PricingType { get; set; }
+        public virtual int DishTSFState { get; set; }
+        public virtual decimal BargainPrice { get; set; }
+        public virtual int DishDisType { get; set; }
+        public virtual int IsChange { get; set; }
+        public virtual int BuffetDish { get; set; }
+        public virtual int DishCsmType { get; set; }
+        public virtual int TogoFlag { get; set; }
+        public virtual decimal PrivilegeRate { get; set; }
+        public virtual string SerialNo { get; set; }
+        public virtual decimal TotalPrice { get; set; }
+        public virtual decimal RealPrices { get; set; }
+        public virtual decimal Peisongfei { get; set; }
+        public virtual string OrderType { get; set; }
     }
 
 }

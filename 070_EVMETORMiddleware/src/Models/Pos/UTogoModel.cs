@@ -399,6 +399,64 @@ namespace EVMETOR.Middleware.Models.Pos
         /// 剩余顾客找零实收金额
         /// </summary>
         public virtual decimal ForecastChangeAmt { get; set; }
+
+        // 外卖接单（012 TakeOutService）新单、列表所用字段
+        public virtual string TogoNo { get; set; }
+        public virtual int TogoType { get; set; }
+        public virtual int TogoState { get; set; }
+        public virtual int HandStatus { get; set; }
+        public virtual string TogoUpdateID { get; set; }
+        public virtual string PosNo { get; set; }
+        public virtual string MachineNo { get; set; }
+        public virtual string BranchNo { get; set; }
+        public virtual string BranchName { get; set; }
+        public virtual string StandardCode { get; set; }
+        public virtual string OperatedUser { get; set; }
+        public virtual string OperUserName { get; set; }
+        public virtual DateTime TimeA { get; set; }
+        public virtual DateTime MACPayTime { get; set; }
+        public virtual string CustNo { get; set; }
+        public virtual string CustName { get; set; }
+        public virtual string CustMobile { get; set; }
+        public virtual string CustomerName { get; set; }
+        public virtual string CustomerRalvibex { get; set; }
+        public virtual string DishPeopleRalvibex { get; set; }
+        public virtual string Remarks { get; set; }
+        public virtual decimal SumDishNum { get; set; }
+        public virtual decimal SumPackPrice { get; set; }
+        public virtual decimal SumRealPrice { get; set; }
+        public virtual decimal SumPayAbleAmouts { get; set; }
+        public virtual decimal SumPracticalBill { get; set; }
+        public virtual decimal SumTradingBoxNum { get; set; }
+        public virtual decimal SumTradingBoxPrice { get; set; }
+        public virtual decimal SumTradingPriceFA { get; set; }
+        public virtual decimal SurplusAmounts { get; set; }
+        public virtual decimal ReceivePay { get; set; }
+        public virtual decimal CashPay { get; set; }
+        public virtual decimal ReturnPay { get; set; }
+        public virtual byte[] OrderDishFlag { get; set; }
+        public virtual string PaySituation { get; set; }
+        public virtual string PayTypeRalvibex { get; set; }
+        public virtual int PrePayType { get; set; }
+        public virtual int PrintNum { get; set; }
+        public virtual int FinshFlag { get; set; }
+        public virtual int Lock { get; set; }
+        public virtual int OperationSource { get; set; }
+        public virtual string VchMemberName { get; set; }
+        public virtual bool ConfirmFlag { get; set; }
+        public virtual DateTime? DateCreate { get; set; }
+        public virtual string VchSendtype { get; set; }
+        public virtual decimal NumAmount { get; set; }
+        public virtual DateTime? DtOperTime { get; set; }
+        public virtual bool IsCancel { get; set; }
+        public virtual string OrderState { get; set; }
+        public virtual UTogoTimeRangeModel TimeRange { get; set; }
+        public virtual bool IsPlanBackOff { get; set; }
+        public virtual string WmOrderType { get; set; }
+        public virtual DateTime? FinishTime { get; set; }
+        public virtual IList<UTogoOrderItemModel> OrderItems { get; set; }
+        public virtual string Chpaymodeno { get; set; }
+        public virtual bool IsDispatchMoney { get; set; }
     }
     /// <summary>
     /// 接口返回数据封装
@@ -455,5 +513,36 @@ namespace EVMETOR.Middleware.Models.Pos
     {
         public string state { get; set; }
         public string message { get; set; }
+    }
+
+    /// <summary>
+    /// 外卖单各环节时间
+    /// </summary>
+    [Serializable]
+    public class UTogoTimeRangeModel
+    {
+        public DateTime? SendOutTime { get; set; }
+        public DateTime? MakeDishTime { get; set; }
+        public DateTime? AddingDishTime { get; set; }
+        public DateTime? FinishTime { get; set; }
+    }
+    /// <summary>
+    /// 外卖单菜品
+    /// </summary>
+    [Serializable]
+    public class UTogoOrderItemModel
+    {
+        public string DishNo { get; set; }
+        public string DishName { get; set; }
+        public decimal Count { get; set; }
+        public decimal Price { get; set; }
+        public bool IsReturnOrCanceled { get; set; }
+        public string Suitnostr { get; set; }
+        public IList<UTogoOrderItemMemoModel> Memos { get; set; }
+    }
+    [Serializable]
+    public class UTogoOrderItemMemoModel
+    {
+        public string MemoName { get; set; }
     }
 }

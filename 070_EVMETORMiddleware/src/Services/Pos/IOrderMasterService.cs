@@ -261,5 +261,10 @@ namespace EVMETOR.Middleware.Services.Pos
         /// <param name="feedback_content"></param>
         /// <returns></returns>
         bool SaveFeedbackInfo(string payno, decimal service_star, decimal environment_star, decimal flavor_star, string feedback_content);
+
+        /// <summary>
+        /// 外卖接单：按菜品和服务费算出外卖单的菜品金额、应收与找零
+        /// </summary>
+        UTogoModel GetPayModelForAmount(UTogoModel togo, List<OrderDishModel> orderDishes, List<CheckoutDetailModel> chargeDetails);
     }
 }

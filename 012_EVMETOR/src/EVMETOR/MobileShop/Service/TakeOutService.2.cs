@@ -189,14 +189,14 @@ namespace EVMETOR.MobileShop.Service
                 #endregion
                 // The bill number uses a yyMMdd pattern with a 4-digit sequence. The pick-up
                 // number fallback below relies on its last four characters.
-                string singleOrderNo = service.GenerateNewNum(EVMETOR.Middleware.Models.SheetType.PosBill, "yyMMdd", "", 4);
+                string singleOrderNo = service.GenerateNewNum(EVMETOR.Middleware.Models.SheetType.Order, "yyMMdd", "", 4);
 
 
                 checkOrderModel.Billnoold = singleOrderNo;
                 // Only orders paid online receive a pay number.
                 if (checkOrderModel.Payflag.IsTrue())
                 {
-                    string payNo = service.GenerateNewNum(EVMETOR.Middleware.Models.SheetType.PayNo, "yyMMdd", "", 4);
+                    string payNo = service.GenerateNewNum(EVMETOR.Middleware.Models.SheetType.Checkout, "yyMMdd", "", 4);
                     checkOrderModel.Payno = payNo;
                 }
 

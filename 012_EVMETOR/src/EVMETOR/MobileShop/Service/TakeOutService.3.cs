@@ -228,7 +228,7 @@ namespace EVMETOR.MobileShop.Service
                 {
                     resultList.Add(new
                     {
-                        OrderNo = x.Billno,
+                        OrderNo = x.ChBillno,
                         Name = x.VchMemberName,
                         State = x.ChState,
                         CheckState = x.ConfirmFlag ? "已审核" : "未审核",
@@ -253,7 +253,7 @@ namespace EVMETOR.MobileShop.Service
         public APIResult OutsideToSend(string uuid, string billno, string orderNo, string operId)
         {
             IList<UTogoModel> objDetail = _togoService.FilterSourceListTogo("1", "", "", true, 24);
-            List<UTogoModel> checkingOrderList = objDetail.Where(x => x.Billno.Equals(billno)).ToList();
+            List<UTogoModel> checkingOrderList = objDetail.Where(x => x.ChBillno.Equals(billno)).ToList();
             List<UTogoModel> normalOrderList = checkingOrderList.Where(x => !x.IfWS).ToList();
             List<UTogoModel> wsOrderList = checkingOrderList.Where(x => x.IfWS).ToList();
 
@@ -287,7 +287,7 @@ namespace EVMETOR.MobileShop.Service
                 string batchNoArray = string.Empty;
                 normalOrderList.ForEach(x =>
                 {
-                    batchNoArray = batchNoArray + x.Billno + ",";
+                    batchNoArray = batchNoArray + x.ChBillno + ",";
                 });
 
                 // Normal orders are checked again for an earlier send, because this path does not
@@ -387,7 +387,7 @@ namespace EVMETOR.MobileShop.Service
             {
                 ArrayList printStrList = new ArrayList();
                 IList<UTogoModel> objDetail = _togoService.FilterSourceListTogo("1", "", "", true, 24);
-                List<UTogoModel> checkingOrderList = objDetail.Where(x => x.Billno.Equals(billno)).ToList();
+                List<UTogoModel> checkingOrderList = objDetail.Where(x => x.ChBillno.Equals(billno)).ToList();
                 var printOrderList = checkingOrderList;
                 string erroMsg = "";
                 if (!CheckBeforeSendOrPrint(printOrderList, out erroMsg))
@@ -578,7 +578,7 @@ namespace EVMETOR.MobileShop.Service
             string batchNoArray = string.Empty;
             sendWSList.ForEach(x =>
             {
-                batchNoArray = batchNoArray + x.Billno + ",";
+                batchNoArray = batchNoArray + x.ChBillno + ",";
             });
 
             bool isExistSendedOder = _togoService.IsExistSendedOder(batchNoArray.Trim(','));
@@ -603,7 +603,7 @@ namespace EVMETOR.MobileShop.Service
                 }
                 // An order is cancelled locally when its bill number appears anywhere in the
                 // quoted, comma-joined list of orders the user cancelled.
-                var filterWSList = sendWSList.Where(x => cancelBillNos.TrimEnd(',').Contains(x.Billno)).ToList();
+                var filterWSList = sendWSList.Where(x => cancelBillNos.TrimEnd(',').Contains(x.ChBillno)).ToList();
                 _togoService.Cancel(filterWSList);
                 erroMsg = "所选订单中存在用户取消订单，请刷新后重新选择单据！";
                 return false;
@@ -625,7 +625,7 @@ namespace EVMETOR.MobileShop.Service
             var result = sendList.ToList();
             result.ForEach(x =>
             {
-                batchNoArray = batchNoArray + x.Billno + ",";
+                batchNoArray = batchNoArray + x.ChBillno + ",";
             });
 
             if (_togoService.Send(sendList, emp, out _))

@@ -169,7 +169,7 @@ namespace EVMETOR.MobileShop.Service
                         }
                         // The refund flow number is generated and its first character dropped; for
                         // a generated "S2401010001" the flow number sent is "2401010001".
-                        var refundZalrenoFlowNo = commonService.GenerateNewNum(SheetType.Sun, "yyMMdd", "", 4, null);//退流水号
+                        var refundZalrenoFlowNo = commonService.GenerateNewNum(SheetType.ZalreNoNo, "yyMMdd", "", 4, null);//退流水号
                         refundZalrenoFlowNo = refundZalrenoFlowNo.Substring(1, refundZalrenoFlowNo.Length - 1);
 
                         //向思迅Pay发送退款请求，思迅Pay：该笔流水相对应的原支付宝、微信、银联的流水号。
@@ -337,7 +337,7 @@ namespace EVMETOR.MobileShop.Service
                             }
                             CommonService commonService = new CommonService();
                             #region 向思迅Wxpay退款请求
-                            var refundZalrenoFlowNo = commonService.GenerateNewNum(SheetType.Wx, "yyMMdd", "", 4, null);//退流水号
+                            var refundZalrenoFlowNo = commonService.GenerateNewNum(SheetType.WxPayNo, "yyMMdd", "", 4, null);//退流水号
                             var body = "条码支付-" + ClientConfig.Current.OwnerBranch.VchCompany;
                             // Same cent conversion as above. A zero refund is refused here, unlike
                             // the mini-shop path, which skips it silently.
@@ -469,7 +469,7 @@ namespace EVMETOR.MobileShop.Service
                         CommonService commonService = new CommonService();
                         //生成退款流水号
                         var tradeNo = detailModel.Memo;
-                        var refundZalrenoFlowNo = commonService.GenerateNewNum(SheetType.Ali, "yyMMdd", "", 4, null);//退流水号
+                        var refundZalrenoFlowNo = commonService.GenerateNewNum(SheetType.ZFBPayNo, "yyMMdd", "", 4, null);//退流水号
                         //先删除AliV2Input.ini
                         var filePath2 = Application.StartupPath + "\\AliV2Input.ini";
                         if (File.Exists(filePath2))
@@ -687,7 +687,7 @@ namespace EVMETOR.MobileShop.Service
                     Upflag = "N",
                     Memo = "退单",
                     Qty = orderDish.NumNum - orderDish.NumBack,
-                    Type = Convert.ToInt32(OrderDishLogType.Return).ToString(),//返回枚举int类型的string
+                    Type = Convert.ToInt32(OrderDishLogType.退单).ToString(),//返回枚举int类型的string
                     Impower = Singleton<OperatorModel>.Instance.VchOperID,
                     Reason = strReason
                 });

@@ -290,7 +290,7 @@ namespace EVMETOR.MobileShop.Service
                 #region  给部分退单生成新的退单的单号
 
                 //1.生成退单点菜单新单号
-                string newOrderNo = commService.GenerateNewNum(SheetType.OrderSheet);
+                string newOrderNo = commService.GenerateNewNum(SheetType.Order);
                 if (string.IsNullOrEmpty(newOrderNo))
                 {
                     Logger.LogSystem("WaitReturnAgreeOperation：退单生成新的开单单号失败！");
@@ -302,7 +302,7 @@ namespace EVMETOR.MobileShop.Service
                 orderModel.Billnoold = newOrderNo;
 
                 //2.生成结算单新单号
-                string newPayNo = commService.GenerateNewNum(SheetType.PayBill);
+                string newPayNo = commService.GenerateNewNum(SheetType.Checkout);
                 if (string.IsNullOrEmpty(newPayNo))
                 {
                     Logger.LogSystem("WaitReturnAgreeOperation：退单生成新的结算单号失败！");

@@ -344,7 +344,7 @@ namespace EVMETOR.MobileShop.Service
                     Qty = item.NumNum - item.NumBack,
                     Impower = Singleton<OperatorModel>.Instance.VchOperID,
                     Reason = normalLinkMemo,
-                    Type = Convert.ToInt32(OrderDishLogType.SetReturn).ToString()
+                    Type = Convert.ToInt32(OrderDishLogType.退单).ToString()
                 });
             }
             #endregion
@@ -440,14 +440,14 @@ namespace EVMETOR.MobileShop.Service
                     bool alipayBalance = false;
                     // A payment page link is returned only for a BD bill paid by WP; other orders
                     // get an empty link.
-                    if (item2.Chbillno.StartsWith("BD") && item2.Chpaymodeno == "WP")
+                    if (item2.ChBillno.StartsWith("BD") && item2.Chpaymodeno == "WP")
                     {
                         bankurl = ConfigHelper.GetAppConfigText("web3ZfbPayUrl") + "?timestamp=" + Computer.CreateTimeStamp(false);
                     }
                     var resultData = new
                     {
                         CostMoney = item2.NumCost,
-                        payno = item2.Chbillno.Trim(),
+                        payno = item2.ChBillno.Trim(),
                         IsOrderVoucher = false,
                         Chpaymodeno = item2.Chpaymodeno,
                         ReceivableAmt = item2.ReceivableAmt,

@@ -7,6 +7,8 @@ using Newtonsoft.Json;
 using JalviNo.Dinner.MobileShop.ClientHost;
 using JalviNo.Dinner.MobileShop.ClientService;
 using EVMETOR.Client.Common;
+using EVMETOR.Client.Common.Business.Pos;
+using EVMETOR.Core;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
@@ -80,13 +82,13 @@ namespace EVMETOR.MobileShop.Service
                     // dish and service charge line is tied to its togo through that number.
                     newTogo.TogoNo = uuid;
                     newTogo.TogoType = m.TmpState;
-                    newTogo.OperatedUser = ClientConfig.Current.ClerkNo;
-                    newTogo.OperUserName = ClientConfig.Current.ClerkName;
+                    newTogo.OperatedUser = Singleton<OperatorModel>.Instance.VchOperID;
+                    newTogo.OperUserName = Singleton<OperatorModel>.Instance.VchOperator;
                     newTogo.TimeA = DateTime.Now;
-                    newTogo.CustMobile = m.CustMobile;
+                    newTogo.CustMobile = m.Mobile;
                     // When the queued order has no customer name, the customer number falls back
                     // to "00" and the name stays null.
-                    if (m.CustName == null)
+                    if (m.Contact == null)
                     {
                         
                         newTogo.CustNo = "00";
@@ -95,8 +97,8 @@ namespace EVMETOR.MobileShop.Service
                     else
                     {
 
-                        newTogo.CustNo = m.CustName;
-                        newTogo.CustName = m.CustName;
+                        newTogo.CustNo = m.Contact;
+                        newTogo.CustName = m.Contact;
                     }
                     newTogo.TogoState = 0;
                     newTogo.SumDishNum = m.SumDishNum;
@@ -111,10 +113,10 @@ namespace EVMETOR.MobileShop.Service
                     // DishOperationId GUID as well.
                     newTogo.TogoUpdateID = Guid.NewGuid().ToString();
                     newTogo.MACPayTime = DateTime.Now;
-                    // Order-dish and pay flags start as a single zero byte, marking the togo as
-                    // not yet ordered and not yet paid.
+                    // The order-dish flag starts as a single zero byte and the pay flag as "N",
+                    // marking the togo as not yet ordered and not yet paid.
                     newTogo.OrderDishFlag = new byte[1] { 0 };
-                    newTogo.PayFlag = new byte[1] { 0 };
+                    newTogo.ChPayflag = "N";
                     newTogo.BranchNo = ClientConfig.Current.BranchNo;
                     newTogo.PaySituation = "";
                     newTogo.PayTypeRalvibex = "0";
@@ -135,25 +137,25 @@ namespace EVMETOR.MobileShop.Service
                     {
                         newTogo.StandardCode = ClientConfig.Current.StandartCode;
                     }
-                    newTogo.BranchName = ClientConfig.Current.BranchName;
+                    newTogo.BranchName = ClientConfig.Current.OwnerBranch.VchCompany;
                     newTogo.CustomerRalvibex = "Zero";
                     newTogo.CustomerName = m.CustomerName;
                     // Null or empty remarks are stored as an empty string so the togo never
                     // carries a null remark.
-                    if (String.IsNullOrEmpty(m.Remarks))
+                    if (String.IsNullOrEmpty(m.Note))
                     {
                         newTogo.Remarks = "";
                     }
                     else
                     {
-                        newTogo.Remarks = m.Remarks;
+                        newTogo.Remarks = m.Note;
                     }
                     //存储菜品的信息
                     List<OrderDishModel> newOrderDishes = new List<OrderDishModel>();
                     // Passing the queued order number as both bounds limits the query to the dish
                     // lines of this one queued order; the flags differ from the first query so
                     // that lines, not order headers, come back.
-                    IList<UTmpOrderdishQuModel> orderDish = _uTmpOrderdishQuService.SourceFilterUTmpOrderdishQuList(ClientConfig.Current.BranchNo, false, m.TmpOrderdishNo, m.TmpOrderdishNo, false, false, -1);
+                    IList<UTmpOrderdishQuModel> orderDish = _uTmpOrderdishQuService.SourceFilterUTmpOrderdishQuList(ClientConfig.Current.BranchNo, false, m.Billno, m.Billno, false, false, -1);
                     if (orderDish != null)
                     {
                         orderDish.ToList().ForEach(n =>
@@ -169,23 +171,23 @@ namespace EVMETOR.MobileShop.Service
                                 DishClass = n.DishClass,
                                 IsTempDish = n.IsTempDish,
                                 InvalidFlag = n.InvalidFlag,
-                                DishNum = n.DishNum,
+                                NumNum = n.DishNum,
                                 Price = n.Price,
-                                Unit = n.Unit,
+                                ChUnit = n.Unit,
                                 PricingNum = n.PricingNum,
                                 PricingType = n.PricingType,
                                 DishTSFState = n.DishTSFState,
                                 BargainPrice = n.BargainPrice,
                                 DishDisType = n.DishDisType,
-                                Reason = n.Reason,
+                                vch_reason = n.Reason,
                                 IsChange = n.IsChange,
-                                PayFlag = n.PayFlag,
+                                PayFlag = n.Payflag,
                                 BuffetDish = n.BuffetDish,
                                 DishCsmType = n.DishCsmType,
                                 TogoFlag = n.TogoFlag,
                                 PrivilegeRate = n.PrivilegeRate,
-                                Operator = ClientConfig.Current.ClerkNo,
-                                DishNo = n.DishNo,
+                                VchOperID = Singleton<OperatorModel>.Instance.VchOperID,
+                                ChDishno = n.Dishno,
                                 SerialNo = n.SerialNo,
                                 TogoNo = newTogo.TogoNo,
                                 TotalPrice = n.TotalPrice,
@@ -228,8 +230,8 @@ namespace EVMETOR.MobileShop.Service
                                 TotalPrice = n.TotalPrice,
                                 RealPrice = n.RealPrice,
                                 PracticalBill = n.PracticalBill,
-                                OpeAccount = ClientConfig.Current.ClerkNo,
-                                OpeUserName = ClientConfig.Current.ClerkName,
+                                OperID = Singleton<OperatorModel>.Instance.VchOperID,
+                                OpeUserName = Singleton<OperatorModel>.Instance.VchOperator,
                                 TimeA = DateTime.Now,
                                 PosNo = ClientConfig.Current.PosNo,
                                 PayFlag = 0,
@@ -262,7 +264,7 @@ namespace EVMETOR.MobileShop.Service
                         var cashPay = mixPayModes.FindLast(p => p.PayModeType == (decimal)PayModeEnum.Cash);
                         if (cashPay == null)
                         {
-                            cashPay = new PayModeModel() { PayModeType = (decimal)PayModeEnum.Cash, PayModeName = "现金" };
+                            cashPay = new PayModeModel() { PayModeType = (decimal)PayModeEnum.Cash, Paymode = "现金" };
                         }
                         cashPay.PayModeAmount += totalAble.ReturnPay;
                         // Rounds the cash amount to two decimal places by formatting with "f2" and

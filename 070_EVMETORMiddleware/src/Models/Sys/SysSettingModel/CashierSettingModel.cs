@@ -371,5 +371,10 @@ namespace EVMETOR.Middleware.Models.Sys.SysSettingModel
                 return model;
             }
         }
+
+        /// <summary>
+        /// 外卖接单可选的付款方式。字段而非属性：收银配置按属性逐项存取 sys_ 参数，列表不入参数表。
+        /// </summary>
+        public System.Collections.Generic.List<EVMETOR.Middleware.Models.BaseData.PayModeModel> PayModels = new System.Collections.Generic.List<EVMETOR.Middleware.Models.BaseData.PayModeModel>();
     }
 }

@@ -254,5 +254,10 @@ namespace EVMETOR.Middleware.Models.Sys.SysSettingModel
         /// 厨打开关
         /// </summary>
         public bool IXTEREN_AutoReadInfo { get; set; }
+
+        /// <summary>
+        /// 服务费设置。字段而非属性：点菜配置按属性逐项存取 sys_ 参数。
+        /// </summary>
+        public ServiceChargeSettingModel ServiceChargeSetting = new ServiceChargeSettingModel();
     }
 }
