@@ -50,9 +50,10 @@ namespace EVMETOR.Client.Common
         }
 
         /// <summary>
-        /// The checkout slip's blocks for the pad to print: no printer is set up, so there are none.
+        /// The checkout slip's blocks for the pad to print (with the take-out order when the slip is
+        /// a take-out's): no printer is set up, so there are none.
         /// </summary>
-        public static List<MobilePrintBlock> MobileShopPrintData(OrderMasterModel order, CheckoutMasterModel checkout, string title, string endString)
+        public static List<MobilePrintBlock> MobileShopPrintData(OrderMasterModel order, CheckoutMasterModel checkout, string title, string endString, object detail = null, object togo = null)
         {
             return null;
         }
@@ -104,11 +105,34 @@ namespace EVMETOR.Client.Common
     }
 
     /// <summary>
-    /// One printed copy of a slip: the bytes sent to the printer, one entry a line.
+    /// One printed copy of a slip: the bytes sent to the printer, one entry a line; or one element
+    /// of a slip that a device lays out itself (text, picture or barcode, where and how to print it).
     /// </summary>
     public class MobilePrintBlock
     {
         public List<byte[]> Strs { get; set; } = new List<byte[]>();
+
+        public string Text { get; set; }
+        public int Wait { get; set; }
+        public bool IsBelowCut { get; set; }
+        public bool IsCut { get; set; }
+        public bool IsPrintBarcode { get; set; }
+        public bool IsUserBmp { get; set; }
+        public int Left { get; set; }
+        public int Pos { get; set; }
+        public int PourOut { get; set; }
+        public int Size { get; set; }
+        public int Width { get; set; }
+        public int Row { get; set; }
+        public int PrintCount { get; set; }
+        public bool IsAlwaysPrint { get; set; }
+        public byte[] Bmp { get; set; }
+        public string BarcodeContent { get; set; }
+        public int DeminLine { get; set; }
+        public int DeminRight { get; set; }
+        public int BarcodeType { get; set; }
+        public int BarcodeWidth { get; set; }
+        public int BarcodeHeight { get; set; }
     }
 
     public class GPosDeviceSingle

@@ -1,7 +1,7 @@
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
-//using JalviNo.Dinner.MobileShop.NetworkMiddleware.Util;
-//using JalviNo.MobileShop.Context;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Util;
+using MobileShopApplictionContext = JalviNo.Dinner.MobileShop.ClientMiddleware.Common.MobileCofingContext;
 using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Core.Utils;
