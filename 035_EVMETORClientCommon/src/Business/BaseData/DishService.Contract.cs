@@ -31,9 +31,15 @@ namespace EVMETOR.Client.Common.Business.BaseData
             throw new NotSupportedException();
         }
 
+        /// <summary>
+        /// The dishes ordered on a bill of this till (selrofen_u_orderdish), without their memos.
+        /// </summary>
         public IList<OrderDishModel> GetOrderDishByBillNo(string billNo)
         {
-            throw new NotSupportedException();
+            var rows = _dishRepository.DatabaseHelper.ExecuteQueryAsListWithMapper<EVMETOR.Middleware.Entities.Pos.OrderDish>(
+                "select * from selrofen_u_orderdish where ch_billno = @billno order by int_id", CommandType.Text,
+                _dishRepository.DatabaseHelper.CreateParameter("@billno", (billNo ?? "").Trim()));
+            return AutoMapper.Mapper.Map<IList<OrderDishModel>>(rows);
         }
 
         public IList<OrderDishModel> GetOrderDishByListTogo(IList<UTogoModel> togoList)
