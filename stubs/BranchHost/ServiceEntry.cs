@@ -25,6 +25,12 @@ namespace EVMETOR.Host
             // The web API also names the type as "FullName~Namespace".
             Type serviceType = arg.GetServiceType() ?? finder.FindClassOfType(arg.TypeString.Split('~')[0], StringComparison.Ordinal);
             Type implementation = finder.FindClassesOfType(serviceType).FirstOrDefault(t => !t.Assembly.IsDynamic);
+            // The server's connection check (ICommonService, whose server side is not in the source):
+            // the call reached this host, so the till is connected.
+            if (implementation == null && serviceType == typeof(EVMETOR.Middleware.Services.ICommonService) && arg.InvokeName == "CheckConnection")
+            {
+                return JsonConvert.SerializeObject(new ResponseResult<object> { Data = true });
+            }
             if (implementation == null)
             {
                 throw new InvalidOperationException("服务端没有服务" + serviceType.FullName);

@@ -49,10 +49,13 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
 //using TimerRegister;
+using ProductCodes = EVMETOR.Mobile.Common.ProductCodes;
+using ProductFlagAttribute = EVMETOR.Mobile.Common.ProductFlagAttribute;
 
 namespace EVMETOR.MobileShop.Service
 {
     //所有外卖相关的在此类里面写
+    [ProductFlag(ProductCodes.WCT)]
     public partial class TakeOutService : ITakeOutService
     {
         //14.审核外卖订单
