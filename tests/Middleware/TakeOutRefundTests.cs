@@ -8,6 +8,7 @@ using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Mobile.Common;
+using EVMETOR.MobileShop.Service;
 using EVMETOR.PGSQLServer;
 using EVMETOR.PGSwitch.Preparation;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
@@ -80,10 +81,11 @@ namespace Enterprise.Tests.Middleware
                 GlobalConfig.Current.UseWcfTrans = false;
                 ClientConfig.Current.ServerAddress = url;
                 MobileConfig.Current.SetupProduct = ProductCodes.WCT;
+                var service = (TakeOutService)ServiceFactory.CreateService<ITakeOutService>();
                 timer.Start();
                 try
                 {
-                    result = ServiceFactory.CreateService<ITakeOutService>().WaitSendCancelOrder("pad-1", "W0001", "", "1001");
+                    result = service.WaitSendCancelOrder("pad-1", "W0001", "", "1001");
                 }
                 finally
                 {
@@ -92,7 +94,7 @@ namespace Enterprise.Tests.Middleware
                 }
             }
             Assert.False(result.State);
-            Assert.Equal("取消思迅Pay退款！" + GalriNex.JalvinoPayOutput.PayRsp.msg, result.Msg);
+            Assert.Equal("取消思迅Pay退款！退款 时出错：key setting V2RsaPublicKeys is empty", result.Msg);
             Assert.Equal("退款 时出错：key setting V2RsaPublicKeys is empty", shown);
             using (var db = new PGSqlHelper(fixture.ConnectionString))
             {

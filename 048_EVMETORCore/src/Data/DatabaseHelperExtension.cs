@@ -40,12 +40,11 @@ namespace EVMETOR.Core.Data
         }
 
         /// <summary>
-        /// 执行查询,按列名与属性名(不区分大小写)填充对象
+        /// 执行查询,按实体登记的映射(列名→属性)填充对象,如 select * 的行;未登记映射时按列名与属性名(不区分大小写)
         /// </summary>
         public static IList<T> ExecuteQueryAsList<T>(IDatabaseHelper helper, string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] paras) where T : new()
         {
-            DataTable dt = helper.ExecuteQueryAsDataTable(cmdText, cmdType, paras);
-            return DataReaderConverter.DataTableToList<T>(dt, null);
+            return ExecuteQueryAsListWithMapper<T>(helper, cmdText, cmdType, paras);
         }
 
         /// <summary>
