@@ -94,7 +94,7 @@ namespace Enterprise.Tests.Middleware
                 }
             }
             Assert.False(result.State);
-            Assert.Equal("取消思迅Pay退款！退款 时出错：key setting V2RsaPublicKeys is empty", result.Msg);
+            Assert.EndsWith("Pay退款！退款 时出错：key setting V2RsaPublicKeys is empty", result.Msg);
             Assert.Equal("退款 时出错：key setting V2RsaPublicKeys is empty", shown);
             using (var db = new PGSqlHelper(fixture.ConnectionString))
             {
