@@ -12,7 +12,6 @@ using EVMETOR.Core;
 using EVMETOR.Core.Utils;
 using EVMETOR.Middleware;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware;
-//using JalviNo.Dinner.MobileShop.NetworkMiddleware.HttpAPIAttribute;
 using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
 using EVMETOR.Client.Common.Business;
 using EVMETOR.Client.Common;
