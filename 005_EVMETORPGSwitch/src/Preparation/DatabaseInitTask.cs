@@ -1770,34 +1770,6 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                                 )");
                     }
 
-                    // The online orders of the order queue (070's UTmpOrderdishQu columns), whose
-                    // cancelled rows the takeaway list reads by the bill they were taken into.
-                    db.Execute(@"create table if not exists selrofen_u_tmp_orderdish_qu (
-                                  int_flowID SERIAL primary key, ch_billno varchar(15) not null, ch_tableno varchar(4) not null,
-                                  int_id int not null, ch_dishno varchar(20), vch_spec varchar(50), num_num numeric(18, 2),
-                                  num_back numeric(18, 2), num_price numeric(18, 2), num_price_org numeric(18, 2),
-                                  num_price_add numeric(18, 2), int_discount int, vch_memberno varchar(20), ch_consult varchar(1),
-                                  ch_suitflag varchar(1), ch_suitno varchar(7), ch_specialflag varchar(1), ch_faviurable varchar(1),
-                                  ch_presentflag varchar(1), ch_hungflag varchar(1), vch_operID varchar(6),
-                                  dt_operdate timestamp(0) without time zone, vch_computer varchar(30), ch_payno varchar(15),
-                                  wirless_no varchar(500), vch_orspe varchar(20), ch_ordishno varchar(7), ch_saveflag varchar(1),
-                                  ch_alreadypay varchar(1), parent_flowid int, ch_upflag varchar(1), int_suititem int,
-                                  num_price_add_suit numeric(18, 2), ch_dishflag varchar(1), vch_table_print varchar(1),
-                                  ch_hand varchar(1), ch_orderstate varchar(1), dt_orderdate timestamp(0) without time zone,
-                                  vch_chktext varchar(200), num_amount numeric(18, 2), ch_specialflag_m varchar(1), int_oldid int,
-                                  num_changamt numeric(18, 2), ch_mcountflag varchar(1), num_mcount numeric(18, 2),
-                                  ch_allowanceflag varchar(1), ch_allowanceno varchar(10), num_allowance numeric(18, 2),
-                                  ch_bookno varchar(15), orderid varchar(50), status int not null default 0, mobile varchar(50),
-                                  vch_dish_memo varchar(400), note varchar(400), vch_memo varchar(500), tablenumber varchar(50),
-                                  people int, ch_sendflag varchar(1) not null default 'N', ch_billno_old varchar(20),
-                                  ch_print varchar(1) not null default 'N', ch_deal varchar(1) not null default 'N', contact varchar(50),
-                                  diningtime timestamp(0) without time zone, vch_address varchar(200), ch_payflag varchar(1),
-                                  ch_wxpayno varchar(100), ch_paymode varchar(1), ch_state varchar(1), orderno varchar(50),
-                                  ch_isread varchar(1), ch_memberno varchar(20), num_card_remain numeric(18, 2),
-                                  num_card_point numeric(18, 2), num_point numeric(18, 2), back_reason varchar(100),
-                                  DaySeq varchar(50), isTakeout varchar(50), num_disamt numeric(18, 2)
-                                )");
-
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_bt_dish_allowance'");
                     if (recordCount == 0)
                     {
