@@ -5,7 +5,13 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build Enterprise.sln -nologo -v q -clp:NoSummary
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
-runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# The runner's folder is the tests' Application.StartupPath, where the programs keep their local
+# files (AppData, item.db, sale.db, settings): each run starts from a fresh copy of it, as a new
+# machine would, and removes it after.
+runner_dir=$(mktemp -d)
+trap 'rm -rf "$runner_dir"' EXIT
+cp -r "$packages/xunit.runner.console/2.9.3/tools/net48/." "$runner_dir"
+runner="$runner_dir/xunit.console.exe"
 result=$(mktemp)
 status=0
 rm -f "$result"
@@ -18,7 +24,7 @@ while kill -0 "$runner_pid" 2>/dev/null && [ ! -s "$result" ]; do sleep 1; done
 for _ in $(seq 1 20); do kill -0 "$runner_pid" 2>/dev/null || break; sleep 1; done
 if kill -0 "$runner_pid" 2>/dev/null; then
   pkill -P "$runner_pid" 2>/dev/null || true
-  pkill -f "xunit.console.exe tests/bin/Debug/net48/Enterprise.Tests.dll" 2>/dev/null || true
+  pkill -f "$runner tests/bin/Debug/net48/Enterprise.Tests.dll" 2>/dev/null || true
   kill "$runner_pid" 2>/dev/null || true
 else
   wait "$runner_pid" || status=$?

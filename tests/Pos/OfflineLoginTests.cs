@@ -110,6 +110,8 @@ namespace Enterprise.Tests.Pos
             {
                 var ext = Assembly.Load("System.Resources.Extensions, Version=8.0.0.0, Culture=neutral, PublicKeyToken=cc7b13ffcd2ddd51");
                 AppDomain.CurrentDomain.AssemblyResolve += (o, a) => new AssemblyName(a.Name).Name == ext.GetName().Name ? ext : null;
+                // The start's local set-up (FrmBackground): the AppData folder beside the exe and its cloudCY.db.
+                typeof(FrmBackground).GetMethod("InitLocalConnect", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
                 if (!SysCreateDb.TestNpgsql())
                     return "no database: " + SysNpgsqlInit.Instance.ConnectionStr;
                 SysCreateDb.CreateTables();
