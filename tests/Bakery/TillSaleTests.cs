@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client;
@@ -31,8 +32,18 @@ namespace Enterprise.Tests.Bakery
 
         /// <summary>Opens POS销售 from the menu (head office has registered this machine as till
         /// 0101), runs the job in the till and closes it; sales start offline again afterwards.</summary>
+        private static bool newTill = true;
+
         private static void InTill(FrmMainEx main, Action<Till> job)
         {
+            // A new till's folder: its start makes item.db and sale.db beside the exe (the other
+            // line's till, started by other classes, keeps files of the same names there).
+            if (newTill)
+            {
+                newTill = false;
+                foreach (string file in new[] { "item.db", "sale.db" })
+                    File.Delete(Path.Combine(Application.StartupPath, file));
+            }
             if (Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_sys_pos_status")) == 0)
                 DBHelper.ExecuteSql("insert into t_sys_pos_status (posid, posdesc, hostip, hostname, status) values ('0101', N'1号收银机', '001', @host, '0')",
                     new System.Data.SqlClient.SqlParameter("@host", SysEnvironment.ComputerName));

@@ -26,8 +26,18 @@ namespace Enterprise.Tests.FreshFood
         private const string Database = "isszmbalv3";
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
+        private static bool newTill = true;
+
         public TillSaleTests(SqlServerFixture fixture)
         {
+            // A new till's folder: its start makes item.db and sale.db beside the exe (the other
+            // line's till, started by other classes, keeps files of the same names there).
+            if (newTill)
+            {
+                newTill = false;
+                foreach (string file in new[] { "item.db", "sale.db" })
+                    File.Delete(Path.Combine(Application.StartupPath, file));
+            }
             if (!File.Exists(Path.Combine(fixture.DataDirectory, Database + ".db")))
             {
                 string repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(TillSaleTests).Assembly.Location), "..", "..", "..", ".."));
