@@ -3,7 +3,8 @@
 // logged in. The till starts the
 // helper through WCT3AppContext (079): InitConfigValue (079's services on the branch PostgreSQL,
 // Bootup.Init, SetProduct(WctPos)), StartBus (helper mode "2") and, from its menu, ShowMain; on
-// closing StopBus. With no argument this host does those steps. Given a helper mode it does the
+// closing StopBus. With no argument this host does those steps, and starts the Koubei order job
+// (017) as the till does. Given a helper mode it does the
 // same steps on the helper's own services on SQL Server (091) instead. It shows the helper's window
 // and closes the helper when the window is closed. Given "kz" it starts the KZ helper (085) through
 // the till's KZ plug-in (069's KZAppContext: InitConfigValue, the KZ shop code, StartBus, ShowMain,
@@ -15,7 +16,12 @@ using System.Windows.Forms;
 using JalviNo.Dinner.WCT3.Client;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using EVMETOR.Client.Common;
+using EVMETOR.Core.Utils;
+using EVMETOR.KBOrderServices;
 using EVMETOR.KZService;
+using EVMETOR.Mobile.Common;
+using EVMETOR.PGSQLServer;
+using JalviNo.Dinner.KB.Client;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Models.Sys;
@@ -23,7 +29,7 @@ using EVMETOR.WCTServiceExtensions;
 
 namespace WCT3Host
 {
-    internal static class Program
+    public static class Program
     {
         [STAThread]
         private static void Main(string[] args)
@@ -51,6 +57,7 @@ namespace WCT3Host
             if (args.Length == 0)
             {
                 WCT3AppContext.InitConfigValue();
+                StartKoubei();
                 if (WCT3AppContext.StartBus())
                 {
                     WCT3AppContext.ShowMain(null);
@@ -66,6 +73,17 @@ namespace WCT3Host
                 Bootup.ShowConfig(helperMode);
             }
             Bootup.Close();
+        }
+
+        /// <summary>
+        /// 口碑点餐: the Koubei order job on the branch database (its tables); it serves only when
+        /// a Koubei account is stored (kb_helper_cfg), and then the till reads the Koubei orders.
+        /// </summary>
+        public static void StartKoubei()
+        {
+            DataProviderFactory.FactoryMethod = () => new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings);
+            StartupKBOrderServiceJob.Init(IniFileHelper.GetLocalSysParam("para", "WSTest", "true", Application.StartupPath + "\\Data\\HidePara.ini"));
+            ClientConfig.Current.EnableKB = KBApplictionInitialization.CheckUserBaseData();
         }
     }
 }
