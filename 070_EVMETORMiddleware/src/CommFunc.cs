@@ -77,7 +77,7 @@ namespace EVMETOR.Middleware
 
         public static SysSettingModel.CashierSettingModel GetCashierSetting(string clientNo)
         {
-            return null;
+            return SysSettingModel.CashierSettingModel.GetCashierSetting(clientNo);
         }
 
         public static SysSettingModel.OrderDishSettingModel GetOrderDishSetting(string clientNo)

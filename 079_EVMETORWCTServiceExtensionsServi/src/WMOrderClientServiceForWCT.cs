@@ -333,6 +333,12 @@ namespace EVMETOR.WCTServiceExtensions.Service
                          VoiceAlert();
                         PosPrint(taskOrder, taskPayInfo);
                     });
+                    // 外卖自动配送: the paid order (under the bill number FinishPay saved it with)
+                    // goes to Dada when the cashier setting is on.
+                    if (CommFunc.GetCashierSetting(ClientConfig.Current.PosNo).IsDaDaSend)
+                    {
+                        CeateDaDaDeliverOrder(payInfo.Billno, payInfo.Cost);
+                    }
                 }
 
                 // Runs whether resp.State is true or false, so a failed result is stored under the
