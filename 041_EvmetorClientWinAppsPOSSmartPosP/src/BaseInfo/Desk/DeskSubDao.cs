@@ -701,13 +701,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Desk
             {
                 if (_deskQuery.SubdateEqual == ">=")
                 {
-                    _SQLFilterData.Parameters.Add(new NpgsqlParameter("@SubStartdate", _deskQuery.Subdate + " 0:00"));
+                    _SQLFilterData.Parameters.Add(new NpgsqlParameter("@SubStartdate", DateTime.Parse(_deskQuery.Subdate).Date));
                     _StringBuilder.Append(" and a.subtime >= @SubStartdate ");
                 }
                 else
                 {
-                    _SQLFilterData.Parameters.Add(new NpgsqlParameter("@SubStartdate", _deskQuery.Subdate + " 0:00"));
-                    _SQLFilterData.Parameters.Add(new NpgsqlParameter("@SubEnddate", (DateTime.Parse(_deskQuery.Subdate).AddDays(1)).ToString("yyyy/MM/dd") + " 0:00"));
+                    _SQLFilterData.Parameters.Add(new NpgsqlParameter("@SubStartdate", DateTime.Parse(_deskQuery.Subdate).Date));
+                    _SQLFilterData.Parameters.Add(new NpgsqlParameter("@SubEnddate", DateTime.Parse(_deskQuery.Subdate).Date.AddDays(1)));
                     _StringBuilder.Append(" and a.subtime between @SubStartdate and @SubEnddate ");
                 }
 

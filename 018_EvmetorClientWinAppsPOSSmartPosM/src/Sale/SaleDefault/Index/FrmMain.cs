@@ -51,6 +51,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            // Mono raises Load again when the form's handle is recreated under a new parent (the
+            // desk's dish form): the screen is built once.
+            if (this.chooseView != null)
+            {
+                return;
+            }
             this.InitFace();
             // Set after InitFace. "2" sends paging and up/down keys to chooseView; any other value
             // sends them to chooseList.

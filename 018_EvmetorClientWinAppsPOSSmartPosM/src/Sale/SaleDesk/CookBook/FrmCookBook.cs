@@ -256,6 +256,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook
       form.TopLevel = false;
       form.Dock = DockStyle.Fill;
 
+      // Load builds the inner screen; Mono raises it only once the form has a handle, which
+      // showing a form without a parent doesn't create.
+      IntPtr handle = form.Handle;
       form.Visible = true;
       // This lets the inner screen start this form's save.
       form.Action = Save;

@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Enterprise.Tests.Middleware;
+using Evmetor.Client.WinApps.POS.Common;
+using Evmetor.Client.WinApps.POS.SmartPos;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.Login;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
+using Microsoft.WinControls.Common;
+using Newtonsoft.Json.Linq;
+using Npgsql;
+using SaleMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.FrmMain;
+
+namespace Enterprise.Tests.Pos
+{
+    /// <summary>
+    /// A till after an offline login (OfflineLoginTests.PrepareLogin) with the download's dishes,
+    /// cash, an area and four tables (DataExchangeProxy.SaveData): the module of a menu item is
+    /// opened from FrmIndex and a scenario (a static method of the test class) works in it.
+    /// Prompts are noted and closed unless the scenario's OnModal takes them.
+    /// </summary>
+    public class TillModuleSession : MarshalByRefObject
+    {
+        private const string Item = @"{{""Id"":{0},""CategoryId"":11,""SortNo"":{0},""ItemCode"":""{1}"",""ItemName"":""{2}"",""UnitName"":""份"",""Mnemonic"":""{1}"",""SalePrice"":{3},
+            ""ImagePath"":"""",""Description"":"""",""ExceptSaleQty"":"""",""ExceptSaleEndDate"":"""",""StockQty"":"""",""ManageMode"":"""",""Discounted"":""Y"",""Weighted"":""N"",
+            ""PrinterNo"":"""",""LabelPrintOpened"":""N"",""IsCurrentPrice"":""N"",""Status"":""1"",""WarnOne"":"""",""WarnTwo"":"""",""SubdId"":""0"",""Spelling"":""N"",
+            ""dishDeduct"":""0"",""dishAmt"":0,""ServiceDeduct"":""0"",""ServiceAmt"":0,""SaleDeduct"":""0"",""SaleAmt"":0,""MinNum"":0,""Revision"":1,""IsPresented"":""N""}}";
+
+        /// <summary>Set by a scenario: a modal form it handles itself (true: left open).</summary>
+        public static Func<Form, bool> OnModal;
+
+        public static string ConnectionString;
+
+        public string[] Run(string _connectionString, string _module, string _scenarioType, string _scenario)
+        {
+            ConnectionString = _connectionString;
+            string error = OfflineLoginTests.Till.PrepareLogin(_connectionString);
+            if (error != null)
+                return new[] { error };
+            SysEnvironment.LoginData.OperatorData.TenantId = 7;
+            SysEnvironment.LoginData.OperatorData.BranchId = 3;
+            var download = new Dictionary<string, string>
+            {
+                { "payments", @"[{""Id"":1,""Code"":""CAS"",""Name"":""现金"",""CurrencyId"":1,""CurrencyCode"":""RMB"",""CurrencyName"":""人民币"",""CurrencyRate"":1,""PaymentType"":""1"",""IsEnable"":true,""SortNo"":1,""IsRechargeUsed"":""N"",""Revision"":1}]" },
+                { "categories", @"[{""Id"":11,""Name"":""热菜"",""SortNo"":1,""Type"":""1"",""PrinterNo"":""1"",""IsVisiable"":""Y"",""IsCashCoupon"":""N"",""Revision"":1}]" },
+                { "items", "[" + string.Format(Item, 101, "1001", "宫保鸡丁", 28) + "," + string.Format(Item, 102, "1002", "米饭", 2) + "]" },
+                { "tableareas", @"[{""Id"":21,""Name"":""大厅"",""SortNo"":1,""Revision"":1}]" },
+                { "tables", string.Format(@"[{0}]", string.Join(",", Enumerable.Range(1, 4).Select(i => string.Format(@"{{""Id"":{0},""Name"":""A{1}"",""AreaId"":21,""Seats"":4,""Revision"":1,""Code"":""A{1}"",""SortNo"":{1}}}", 30 + i, i)))) },
+            };
+            using (var conn = new NpgsqlConnection(_connectionString))
+            {
+                conn.Open();
+                new NpgsqlCommand("delete from OffBillinfo", conn).ExecuteNonQuery();
+            }
+            foreach (var table in download)
+            {
+                DataExchangeProxy.DeleteData(table.Key);
+                var saved = DataExchangeProxy.SaveData(JArray.Parse(table.Value), table.Key);
+                if (!string.IsNullOrEmpty(saved.ErrMessage))
+                    return new[] { saved.ErrMessage };
+            }
+
+            var seen = new List<string>();
+            var scenario = typeof(TillModuleSession).Assembly.GetType(_scenarioType).GetMethod(_scenario, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            var traced = new HashSet<string>();
+            var closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is FrmIndex)).ToList())
+                {
+                    Console.Error.WriteLine("TRACE modal " + prompt.GetType().Name + " " + string.Join(" ", prompt.Controls.Cast<Control>().SelectMany(Texts).Where(t => t.Length > 0)));
+                    if (!traced.Contains(prompt.GetType().Name)) { traced.Add(prompt.GetType().Name); Console.Error.WriteLine(string.Join("\n", Environment.StackTrace.Split('\n').Where(l => l.Contains("Evmetor") || l.Contains("Enterprise")))); }
+                    if (OnModal != null && OnModal(prompt))
+                        continue;
+                    seen.Add("prompt " + prompt.GetType().Name + " " + string.Join(" ", prompt.Controls.Cast<Control>().SelectMany(Texts).Where(t => t.Length > 0)));
+                    prompt.Close();
+                }
+            };
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                var index = Application.OpenForms.OfType<FrmIndex>().FirstOrDefault();
+                if (index == null || !index.Visible)
+                    return;
+                timer.Stop();
+                // A secondary till polls the master till every 5 seconds; there is none here.
+                ((Timer)Field(index, "m_timerMobileOrderMessage"))?.Stop();
+                // Background uploads ask for the cloud sign-in, which is not to be had here: the cashier's OK.
+                Evmetor.Client.WinApps.POS.SmartPosPro.LoginTool.LogError = _msg => true;
+                try
+                {
+                    Console.Error.WriteLine("TRACE load " + _module);
+                    var module = Open(_module);
+                    Pump(500);
+                    Console.Error.WriteLine("TRACE loaded " + module);
+                    scenario.Invoke(null, new object[] { module, seen });
+                }
+                catch (Exception ex)
+                {
+                    Console.Error.WriteLine("TRACE " + (ex.InnerException ?? ex));
+                    seen.Add((ex.InnerException ?? ex).ToString());
+                }
+                index.Close();
+            };
+            string menu = Path.Combine(AppTool.GetRunPath(), "resources", "xml", "menuDefault.xml");
+            bool placed = !File.Exists(menu);
+            if (placed)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(menu));
+                File.WriteAllBytes(menu, File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "resources", "xml", "menuDefault.xml")));
+            }
+            try
+            {
+                using (var frm = new FrmLogin())
+                {
+                    frm.Show();
+                    OfflineLoginTests.Till.Set(frm, "txtTenantCode", "T7");
+                    OfflineLoginTests.Till.Set(frm, "txtAccount", "1001");
+                    OfflineLoginTests.Till.Set(frm, "txtPassword", "1234");
+                    closer.Start();
+                    timer.Start();
+                    ((Button)typeof(FrmLogin).GetField("btnLogin", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm)).PerformClick();
+                }
+                return seen.ToArray();
+            }
+            finally
+            {
+                if (placed)
+                    Directory.Delete(Path.Combine(AppTool.GetRunPath(), "resources"), true);
+                OnModal = null;
+                timer.Stop();
+                closer.Stop();
+                ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
+            }
+        }
+
+        /// <summary>Opens a menu item's module from FrmIndex (as a click on the menu does).</summary>
+        public static FrmBaseChild Open(string _module)
+        {
+            var index = Application.OpenForms.OfType<FrmIndex>().First();
+            index.LoadForm(index.menuBanner.items.First(m => m.Name == _module));
+            Pump(1000);
+            return index.GetCurrentForm();
+        }
+
+        /// <summary>The fast sale of the two dishes (宫保鸡丁, 米饭), paid in cash; the bill's amount.</summary>
+        public static string SellInCash()
+        {
+            var sale = (SaleMain)Open("saleDefault");
+            var list = sale.chooseView.chooseList;
+            var grid = (DataGridView)Field(list, "dg");
+            PumpUntil(() => grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => c.Value is ItemData));
+            foreach (var dish in grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is ItemData).ToList())
+            {
+                grid.CurrentCell = dish;
+                Call(list, "dg_afterCellMouseDownClick", grid, null, null);
+            }
+            string amount = sale.Bean.SaleOrder.SaleAmount.ToString("0.00");
+            sale.chooseView.cart.QuickPay("CAS");
+            Pump(500);
+            return amount;
+        }
+
+        /// <summary>Lets the till's timers and messages run for _ms milliseconds.</summary>
+        public static void Pump(int _ms)
+        {
+            var end = DateTime.Now.AddMilliseconds(_ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Pumps until _done holds (at most 10 seconds).</summary>
+        public static bool PumpUntil(Func<bool> _done)
+        {
+            var end = DateTime.Now.AddSeconds(10);
+            while (!_done() && DateTime.Now < end)
+                Pump(100);
+            return _done();
+        }
+
+        public static object Field(object _owner, string _name)
+        {
+            for (var type = _owner.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(_name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return field.GetValue(_owner);
+            }
+            throw new MissingFieldException(_owner.GetType().Name, _name);
+        }
+
+        public static object Call(object _owner, string _name, params object[] _args)
+        {
+            for (var type = _owner.GetType(); type != null; type = type.BaseType)
+            {
+                var method = type.GetMethod(_name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (method != null)
+                    return method.Invoke(_owner, _args);
+            }
+            throw new MissingMethodException(_owner.GetType().Name, _name);
+        }
+
+        private static IEnumerable<string> Texts(Control _control)
+        {
+            return new[] { _control.Text }.Concat(_control.Controls.Cast<Control>().SelectMany(Texts));
+        }
+
+        /// <summary>Runs a scenario in a till of its own (an application domain with the till's settings).</summary>
+        public static string[] Start(BranchDatabaseFixture _fixture, string _module, Type _scenarioType, string _scenario)
+        {
+            string config = Path.Combine(Path.GetTempPath(), _fixture.DatabaseName + ".config");
+            File.WriteAllText(config, "<configuration><appSettings>"
+                + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + _fixture.DatabaseName + "\" />"
+                + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
+                + "</appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = Path.GetDirectoryName(typeof(TillModuleSession).Assembly.Location), ConfigurationFile = config });
+            try
+            {
+                var till = (TillModuleSession)domain.CreateInstanceAndUnwrap(typeof(TillModuleSession).Assembly.FullName, typeof(TillModuleSession).FullName);
+                return till.Run(_fixture.ConnectionString, _module, _scenarioType.FullName, _scenario);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+    }
+}
