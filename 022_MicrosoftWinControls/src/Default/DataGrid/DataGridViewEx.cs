@@ -481,13 +481,27 @@ namespace Microsoft.WinControls.Default.DataGrid
             DataGridViewCell cell = Rows[e.RowIndex].Cells[e.ColumnIndex];
             // A disabled row or cell can't be chosen.
             if (!GetRowEnable(e.RowIndex) || !cell.GetEnable()) return;
+            int lastRowIndex = CurrentCell == null ? -1 : CurrentCell.RowIndex;
             base.OnCellMouseDown(e);
             if (cell.Visible) CurrentCell = cell;
             if (!IsIgnoreEc && ValidateTreeConfig() && Columns[e.ColumnIndex].Name == TreeConfig.EcIconPropertyName)
             {
                 ChangeEcStatus(e.RowIndex);
             }
-            AfterCellMouseDownClick?.Invoke(this, e, null);
+            // A press on a hot area that the cell's painting left (a rich label's button) is a
+            // click on a button named after the area's action.
+            HotArea area = RichItemTool.GetHotArea(cell.GetHotAreas(), e.X, e.Y);
+            if (area == null || !area.Enable)
+            {
+                AfterCellMouseDownClick?.Invoke(this, e, null);
+                return;
+            }
+            using (Button button = new Button() { Name = area.Action, Text = (area.Config as RichLabelItem)?.Text })
+            {
+                BeforeButtonClick?.Invoke(cell, button, lastRowIndex);
+                AfterCellMouseDownClick?.Invoke(this, e, button);
+                AfterButtonClick?.Invoke(cell, button, lastRowIndex);
+            }
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
