@@ -171,12 +171,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift
                             }
                         }
 
-                        // The names cross over: itemReport shows CategorySaleDataList and
-                        // categoryReport shows ItemCategoryList.
-                        m_transferShiftData = GetReports();
-                        transferReport.ShowData(m_transferShiftData);
-                        itemReport.ShowData(m_transferShiftData.CategorySaleDataList);
-                        categoryReport.ShowData(m_transferShiftData.ItemCategoryList);
+                        ShowReports();
                         break;
                     }
                 case "btnHandover":
@@ -347,6 +342,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift
             // reportHeader_changed uses every one of them if AfterItemChanged is raised.
             Application.DoEvents();
             reportHeader.InitFace();
+        }
+
+        /// <summary>
+        /// Shows the reports of the header's time range. The names cross over: itemReport shows
+        /// CategorySaleDataList and categoryReport shows ItemCategoryList.
+        /// </summary>
+        public void ShowReports()
+        {
+            m_transferShiftData = GetReports();
+            transferReport.ShowData(m_transferShiftData);
+            itemReport.ShowData(m_transferShiftData.CategorySaleDataList);
+            categoryReport.ShowData(m_transferShiftData.ItemCategoryList);
         }
 
         private TransferShiftData GetReports(bool isUpload = false)

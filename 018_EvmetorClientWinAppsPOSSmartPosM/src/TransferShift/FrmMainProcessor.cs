@@ -63,7 +63,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift
         /// </summary>
         public void SelectInit()
         {
-            // InitData only sets Face.IsInited, so passing a null result is accepted.
+            // InitData queries the reports itself, so passing a null result is accepted.
             InitData(null);
         }
 
@@ -73,7 +73,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift
         /// <param name="_result">查询信息</param>
         public void InitData(SQLResult<Dictionary<string, object>> _result)
         {
-            // Marks the form as initialised. No query result is loaded here.
+            // The on-screen reports show the sales of the header's range (the shift) before handover.
+            Face.ShowReports();
             Face.IsInited = true;
         }
 

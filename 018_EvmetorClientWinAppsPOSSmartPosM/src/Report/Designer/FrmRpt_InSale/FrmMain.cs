@@ -12,6 +12,7 @@ using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.Common;
 using Microsoft.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InSale
 {
@@ -81,6 +82,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InS
 
         public void SetEnabled()
         {
+        }
+
+        public void ShowData(TransferShiftData _data)
+        {
+            main.ShowData(_data);
         }
 
         /// <summary>

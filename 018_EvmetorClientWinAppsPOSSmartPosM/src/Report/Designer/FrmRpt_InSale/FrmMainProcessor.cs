@@ -10,6 +10,8 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Common.ComBase;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.TransferShift;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InSale
 {
@@ -60,6 +62,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InS
         {
             var _face = this.Face;
             var _data = _result.Data;
+            // The figures are the sales of the shift: from the operator's last handover until now.
+            var oper = SysEnvironment.LoginData.OperatorData;
+            var query = new TransferShiftQuery
+            {
+                TenantId = oper.TenantId,
+                BranchId = oper.BranchId,
+                OperId = oper.UserId,
+                OperCode = oper.UserCode,
+                BeginOperDate = TransferShiftProxy.GetOperatorTransferShiftTime(),
+                EndOperDate = DateTime.Now
+            };
+            TransferShiftData shift = new TransferShiftProxy().Select(query);
+            shift.BeginTime = query.BeginOperDate;
+            shift.EndTime = query.EndOperDate;
+            _face.ShowData(shift);
         }
 
         private List<SaleOrderData> OrdersToFilter(List<SaleOrderData> _orders, List<SaleOrderData> _mergerOrders)

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -51,6 +53,23 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InS
         public void SetEnabled()
         {
 
+        }
+
+        /// <summary>营业概况: the business figures; 营业数据: the category sales; 异常操作统计: the
+        /// discounted, given, free, erased and returned sales.</summary>
+        public void ShowData(TransferShiftData _data)
+        {
+            summary.ShowData(_data);
+            detail.ShowData(_data.CategorySaleDataList);
+            BusinessReportData b = _data.BusinessData;
+            exOperate.ShowData(new List<CategorySaleData>
+            {
+                new CategorySaleData { TypeName = "折扣", PayCount = b.DiscountOrderSum, PayAmt = b.DiscountAmount },
+                new CategorySaleData { TypeName = "赠菜", PayCount = b.GivingOrderSum, PayAmt = b.GivingAmount },
+                new CategorySaleData { TypeName = "免单", PayCount = b.FreeOrderSum, PayAmt = b.FreeAmount },
+                new CategorySaleData { TypeName = "抹数", PayCount = b.EraseOrderSum, PayAmt = b.EraseAmount },
+                new CategorySaleData { TypeName = "退菜", PayAmt = b.ReturnAmount },
+            });
         }
     }
 }

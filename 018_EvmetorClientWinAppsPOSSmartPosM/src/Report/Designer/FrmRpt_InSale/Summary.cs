@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift;
 
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InSale
 {
@@ -14,6 +16,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InS
         {
             InitializeComponent();
             mainForm = _mainForm;
+            report = new TransferReport(_mainForm) { Dock = DockStyle.Fill };
+            this.Controls.Add(report);
+        }
+
+        private TransferReport report;
+
+        public void ShowData(TransferShiftData _data)
+        {
+            report.ShowData(_data);
         }
 
         protected override void OnLoad(EventArgs e)
