@@ -51,6 +51,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 
         private void FrmSet_PrintTicket_Load(object sender, EventArgs e)
         {
+            // Load runs again each time the hosting settings screen re-parents or shows the page
+            // (under Mono): the page is built once, so Save reads the panels the user edits.
+            if (baseInfo != null)
+            {
+                return;
+            }
             // InitFace must run first: it creates baseInfo, headAndTail and headDetail, which
             // InitializeData fills. It also draws the first preview from the values already stored
             // in the proxy.
