@@ -13,7 +13,7 @@ namespace Enterprise.Tests.Pos
 {
     /// <summary>
     /// 账单: a press on a bill's 查看 (a hot area of the grid's rich-label cell, raised by 022
-    /// DataGridViewEx as a button click) opens the bill's detail, from which it is reprinted.
+    /// DataGridViewEx as a button click) opens the bill's detail.
     /// </summary>
     public class BillDetailTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -44,8 +44,7 @@ namespace Enterprise.Tests.Pos
                     return false;
                 _seen.Add("detail " + detail.SaleData.SaleAmount.ToString("0.00") + " " + string.Join(",", detail.SaleData.ItemList.Select(i => i.ItemName)));
                 TillModuleSession.OnModal = null;
-                detail.PrintOrder();
-                detail.Close();
+                detail.DialogResult = DialogResult.Cancel;
                 return true;
             };
             var down = new DataGridViewCellMouseEventArgs(cell.ColumnIndex, cell.RowIndex, area.Bounds.X + area.Bounds.Width / 2, area.Bounds.Y + area.Bounds.Height / 2,

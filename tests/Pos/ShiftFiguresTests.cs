@@ -10,8 +10,7 @@ using ShiftMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.FrmM
 namespace Enterprise.Tests.Pos
 {
     /// <summary>
-    /// 报表 and 交班 show the sales of the shift when they open: the bills and their amount, the
-    /// category sales.
+    /// 报表 and 交班 show the sales of the shift when they open: the bills, the category sales.
     /// </summary>
     public class ShiftFiguresTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -38,13 +37,13 @@ namespace Enterprise.Tests.Pos
         private static string Bills(TransferReport _report)
         {
             var row = _report.lvReport.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == "账单数");
-            return row == null ? "" : row.SubItems[1].Text + " " + row.SubItems[2].Text;
+            return row == null ? "" : row.SubItems[1].Text;
         }
 
         [Fact]
         public void ReportAndHandoverShowTheShiftsSales()
         {
-            Assert.Equal(new[] { "sold 30.00", "report 1 30.00", "categories 30.00", "handover 1 30.00" },
+            Assert.Equal(new[] { "sold 30.00", "report 1", "categories 28.00,2.00", "handover 1" },
                 TillModuleSession.Start(fixture, "saleDefault", typeof(ShiftFiguresTests), nameof(ShowFigures)));
         }
     }

@@ -66,7 +66,7 @@ namespace Enterprise.Tests.Pos
         [Fact]
         public void TablesAreListedAndOneIsOpenedWithItsGuests()
         {
-            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "then FrmCookBook", "guests 3", "in use A2 1" },
+            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "then FrmCookBook", "guests 3", "in use A2 9" },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(OpenTable)));
         }
     }

@@ -67,14 +67,11 @@ namespace Enterprise.Tests.Pos
 
             var seen = new List<string>();
             var scenario = typeof(TillModuleSession).Assembly.GetType(_scenarioType).GetMethod(_scenario, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-            var traced = new HashSet<string>();
             var closer = new Timer { Interval = 200 };
             closer.Tick += (s, e) =>
             {
                 foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is FrmIndex)).ToList())
                 {
-                    Console.Error.WriteLine("TRACE modal " + prompt.GetType().Name + " " + string.Join(" ", prompt.Controls.Cast<Control>().SelectMany(Texts).Where(t => t.Length > 0)));
-                    if (!traced.Contains(prompt.GetType().Name)) { traced.Add(prompt.GetType().Name); Console.Error.WriteLine(string.Join("\n", Environment.StackTrace.Split('\n').Where(l => l.Contains("Evmetor") || l.Contains("Enterprise")))); }
                     if (OnModal != null && OnModal(prompt))
                         continue;
                     seen.Add("prompt " + prompt.GetType().Name + " " + string.Join(" ", prompt.Controls.Cast<Control>().SelectMany(Texts).Where(t => t.Length > 0)));
@@ -94,15 +91,12 @@ namespace Enterprise.Tests.Pos
                 Evmetor.Client.WinApps.POS.SmartPosPro.LoginTool.LogError = _msg => true;
                 try
                 {
-                    Console.Error.WriteLine("TRACE load " + _module);
                     var module = Open(_module);
                     Pump(500);
-                    Console.Error.WriteLine("TRACE loaded " + module);
                     scenario.Invoke(null, new object[] { module, seen });
                 }
                 catch (Exception ex)
                 {
-                    Console.Error.WriteLine("TRACE " + (ex.InnerException ?? ex));
                     seen.Add((ex.InnerException ?? ex).ToString());
                 }
                 index.Close();
