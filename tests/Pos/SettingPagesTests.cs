@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Enterprise.Tests.Middleware;
+using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.Service.Device;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Common;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer;
@@ -35,6 +37,24 @@ namespace Enterprise.Tests.Pos
         }
 
         private static void SavePages(SettingMain _setting, List<string> _seen)
+        {
+            // The settings screen loads its pages from the exe beside it (the run path), here the test runner's.
+            string exe = Path.Combine(AppTool.GetRunPath(), "Evmetor.Client.WinApps.POS.SmartPos.exe");
+            bool placed = !File.Exists(exe);
+            if (placed)
+                File.Copy(typeof(SettingMain).Assembly.Location, exe);
+            try
+            {
+                SavePageSettings(_setting, _seen);
+            }
+            finally
+            {
+                if (placed)
+                    File.Delete(exe);
+            }
+        }
+
+        private static void SavePageSettings(SettingMain _setting, List<string> _seen)
         {
             var ticket = Page<FrmSet_PrintTicket>(_setting, "btnPrintTicket", "小票打印");
             // The panel the user sees and edits.
