@@ -17,8 +17,9 @@ namespace Enterprise.Tests.Middleware
             this.fixture = fixture;
         }
 
-        // A checkout numbers its bill and its payment on the branch database: each kind counts on
-        // from the day's last number, and the kinds count apart.
+        // A checkout numbers its bill and its payment on the branch database: each number starts
+        // with its kind's letter, each kind counts on from the day's last number, and the kinds
+        // count apart.
         [Fact]
         public void BillNumbersCountOnPerKind()
         {
@@ -32,9 +33,9 @@ namespace Enterprise.Tests.Middleware
             var service = new CommonService();
             string day = DateTime.Now.ToString("yyMMdd");
 
-            Assert.Equal(day + "0001", service.GenerateNewNum(SheetType.Bill, "yyMMdd", "", 4));
-            Assert.Equal(day + "0002", service.GenerateNewNum(SheetType.开台, "yyMMdd", "", 4));
-            Assert.Equal(day + "0001", service.GenerateNewNum(SheetType.CheckoutBill, "yyMMdd", "", 4));
+            Assert.Equal("B" + day + "0001", service.GenerateNewNum(SheetType.Bill, "yyMMdd", "", 4));
+            Assert.Equal("B" + day + "0002", service.GenerateNewNum(SheetType.开台, "yyMMdd", "", 4));
+            Assert.Equal("P" + day + "0001", service.GenerateNewNum(SheetType.CheckoutBill, "yyMMdd", "", 4));
         }
 
         // The kitchen print numbers an order's dishes for their labels: each call takes a block of

@@ -60,14 +60,14 @@ namespace EVMETOR.Client.Common.Business
         }
 
         /// <summary>
-        /// 生成单号:前缀 + 日期(dateFormat) + 当日流水(length 位)。流水按单据类型(base_BillNo.NumType,类型的编号)
+        /// 生成单号:单据类型的字母((char)sheetType) + 前缀 + 日期(dateFormat) + 当日流水(length 位)。流水按单据类型(base_BillNo.NumType,类型的编号)
         /// 与日期(CreateDate,yyyyMMdd)各自累加;db 为空时用本地数据库
         /// </summary>
         public string GenerateNewNum(SheetType sheetType, string dateFormat = "yyMMdd", string prefix = "", int length = 4, IDatabaseHelper db = null)
         {
             DateTime now = DateTime.Now;
             int index = NextBillNoIndex(db ?? _localDbHelper, ((int)sheetType).ToString(), 1, 1);
-            return (prefix ?? "") + now.ToString(dateFormat) + index.ToString().PadLeft(length, '0');
+            return ((char)sheetType).ToString() + (prefix ?? "") + now.ToString(dateFormat) + index.ToString().PadLeft(length, '0');
         }
 
         /// <summary>

@@ -356,7 +356,7 @@ namespace EVMETOR.MobileShop.Service
             string entity = "";
             CommonService commonService = new CommonService();
 
-            // The payment number is built by GenerateNewNum from a yyMMdd date part and a 4-wide
+            // The payment number is built by GenerateNewNum from its kind's letter, a yyMMdd date part and a 4-wide
             // sequence; kind is only logged.
             entity = commonService.GenerateNewNum(SheetType.OrderPayNo, "yyMMdd", string.Empty, 4);
 
