@@ -50,9 +50,9 @@ namespace DataTransfer.Business
                         // The subquery keeps only the latest com_no for each item changed after
                         // the begin date. For example, if an item was logged with com_no 5, 8 and
                         // 12, only row 12 and its change_type is returned. The LEFT JOIN keeps log
-                        // rows whose item no longer exists in t_bd_item_info; their item columns
-                        // come back null.
-                        sql = string.Format(@"SELECT a.change_type,b.item_no,item_subno, b.item_name, b.item_subname, b.item_clsno, b.item_brand, b.item_brandname, b.unit_no, b.item_size, b.price, b.base_price, b.sale_price, b.combine_sta, b.status, b.display_flag, b.en_dis, b.change_price, b.item_supcust, b.main_supcust, b.item_stock, b.item_rem, b.vip_price, b.vip_price2, b.vip_price3, b.vip_price4, b.vip_price5, b.valid_days, b.sale_min_price, b.com_flag, b.vip_ralvibex_flag, b.vip_ralvibex_num, b.sale_flag, b.measure_flag, b.base_price1, b.en_gift, b.base_price2, b.base_price3, b.base_price4, b.base_price5, b.base_price6, b.base_price7, b.base_price8, b.dpfm_type, b.return_rate, b.print_1, b.print_2, b.print_3, b.print_4, b.sup_rate FROM t_bd_item_info_breakpoint  a
+                        // rows whose item no longer exists in t_bd_item_info; item_no comes from
+                        // the log row, their other item columns come back null.
+                        sql = string.Format(@"SELECT a.change_type,a.item_no,item_subno, b.item_name, b.item_subname, b.item_clsno, b.item_brand, b.item_brandname, b.unit_no, b.item_size, b.price, b.base_price, b.sale_price, b.combine_sta, b.status, b.display_flag, b.en_dis, b.change_price, b.item_supcust, b.main_supcust, b.item_stock, b.item_rem, b.vip_price, b.vip_price2, b.vip_price3, b.vip_price4, b.vip_price5, b.valid_days, b.sale_min_price, b.com_flag, b.vip_ralvibex_flag, b.vip_ralvibex_num, b.sale_flag, b.measure_flag, b.base_price1, b.en_gift, b.base_price2, b.base_price3, b.base_price4, b.base_price5, b.base_price6, b.base_price7, b.base_price8, b.dpfm_type, b.return_rate, b.print_1, b.print_2, b.print_3, b.print_4, b.sup_rate FROM t_bd_item_info_breakpoint  a
                             LEFT JOIN dbo.t_bd_item_info b ON a.item_no = b.item_no 
                             WHERE a.com_no IN(
                             SELECT MAX(com_no) FROM t_bd_item_info_breakpoint
