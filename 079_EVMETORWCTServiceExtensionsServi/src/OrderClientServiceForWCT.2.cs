@@ -41,6 +41,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
             model.Business = ClientConfig.Current.SaleMode.ToLower() == "pos" ? "1" : "2";
             model.OperID = operId;
             model.Bustype = busyType;
+            model.Busmode = "1";
+            model.Upflag = "N";
             model.OperDate = DateTime.Now;
 
             Middleware.Models.Pos.OrderTempTableModel table = new Middleware.Models.Pos.OrderTempTableModel

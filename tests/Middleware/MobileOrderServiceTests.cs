@@ -69,11 +69,6 @@ namespace Enterprise.Tests.Middleware
             ConfigureModelMapping.Configure();
             using (var db = new PGSqlHelper(fixture.ConnectionString))
             {
-                // The booking tables the till's table list reads (no schema in the tree creates them).
-                db.Execute(@"create table if not exists selrofen_bt_table_reservation (int_id serial primary key, ch_bookingperson varchar(30), ch_appointmentphone varchar(20),
-                    ch_bustype varchar(2), ch_time timestamp, ch_state char(1), ch_reservationnum varchar(6), ch_limit int, ch_remark varchar(100))");
-                db.Execute(@"create table if not exists selrofen_bt_table_reservationdetail (int_id serial primary key, ch_reservationid int, ch_tableno varchar(4),
-                    ch_state char(1), dt_canceltime timestamp, ch_billno varchar(15))");
                 db.Execute("delete from selrofen_bt_dish");
                 db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1) values ('D2', 'tea', 'T1', 8)");
                 db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_lockflag, ch_kind) values ('A2', 'N', 2, 'A2', 'N', '0')");

@@ -30,12 +30,6 @@ namespace Enterprise.Tests.Middleware
             DataProviderFactory.FactoryMethod = () => new PGSqlHelper(fixture.ConnectionString);
             using (var db = new PGSqlHelper(fixture.ConnectionString))
             {
-                // The booking tables are created by nothing in the source: the columns the code reads.
-                db.Execute(@"create table if not exists selrofen_bt_table_reservation (int_id serial primary key, ch_bookingperson varchar(30), ch_appointmentphone varchar(20),
-                    ch_bustype varchar(2), ch_time timestamp, ch_state char(1), ch_reservationnum varchar(6), ch_limit int, ch_remark varchar(100),
-                    vch_markerid varchar(10), vch_waiterid varchar(10), ch_upflag char(1))");
-                db.Execute(@"create table if not exists selrofen_bt_table_reservationdetail (int_id serial primary key, ch_reservationid int, ch_tableno varchar(4),
-                    ch_state char(1), dt_canceltime timestamp, ch_billno varchar(15), ch_upflag char(1))");
                 db.Execute("delete from selrofen_bt_table_reservation; delete from selrofen_bt_table_reservationdetail; delete from selrofen_bt_table; delete from selrofen_bt_bustype");
                 db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_typeno, ch_lockflag, ch_kind) values ('A1', 'N', 1, 'A1', '01', 'N', '1'), ('A2', 'N', 2, 'A2', '01', 'N', '1')");
                 db.Execute("insert into selrofen_bt_bustype (ch_bustype, vch_name, dt_begin) values ('2', '晚市', '2000-01-01 17:00:00')");

@@ -173,6 +173,73 @@ namespace Enterprise.Tests.Ordering
             }
         }
 
+        // A scan order confirmed through the cloud's socket server (Confirm, as the WCT3 cloud
+        // sends it) on table A3 of a fresh branch database: its bill from GetBillNo starts with the
+        // bill kind's letter, its dish is kept on the branch database, and the waiter's order
+        // notice for the table is stored; the waiter then marks the call done (WaiterConfirm).
+        [Fact]
+        public void OrderConfirmedThroughTheSocketServerKeepsItsDishesAndTheWaiterNotice()
+        {
+            PrepareBranchDatabase("A3");
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute("delete from selrofen_bt_dish where ch_dishno = 'D9'");
+                db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1) values ('D9', 'tea', 'T1', 8)");
+            }
+            WctAppContextTests.ResetServiceContainer();
+            const string sign = "1001_0101";
+            // the till's settings file (its print settings left at their defaults)
+            string settings = Path.GetTempFileName(), oldSettings = ClientConfig.Current.Enviroument.ConfigFile;
+            File.WriteAllText(settings, "<Configuration />");
+            using (var socket = new SocketServer(0))
+            {
+                socket.Start();
+                ClientSocketManager helper = null;
+                try
+                {
+                    ClientConfig.Current.Enviroument.ConfigFile = settings;
+                    EVMETOR.Core.Singleton<EVMETOR.Middleware.Models.Sys.OperatorModel>.Instance = new EVMETOR.Middleware.Models.Sys.OperatorModel { VchOperID = "0001" };
+                    ClientConfig.Current.SaleMode = "Table"; // the till takes table orders
+                    WCT3AppContext.InitConfigValue();
+                    helper = new ClientSocketManager("127.0.0.1", socket.Port, sign, ClientServiceContainer.Instance);
+                    helper.Connect();
+                    Assert.True(socket.WaitOnline(sign, 15000));
+                    const string service = "\"JalviNo.Dinner.SocketMiddleware.Interface.IOrderClientService\"";
+
+                    var bill = JObject.Parse(socket.Call(sign, "[" + service + ",\"GetBillNo\",\"A3\",\"1\"]"));
+                    Assert.True(bill.Value<bool>("State"), bill.ToString());
+                    string billno = bill.Value<string>("Data");
+                    Assert.StartsWith("B" + DateTime.Now.ToString("yyMMdd"), billno);
+
+                    var dishes = new JArray(new JObject { ["billno"] = billno, ["tableno"] = "A3", ["id"] = 1, ["dishno"] = "D9", ["spec"] = "", ["num"] = 2, ["price"] = 8, ["price_org"] = 8,
+                        ["suitflag"] = "N", ["dishflag"] = "N", ["special"] = "N", ["operdate"] = DateTime.Now });
+                    string call = new JArray(service.Trim('"'), "Confirm", dishes.ToString(), "[]", 2, "0001", "u1").ToString();
+                    var confirmed = JObject.Parse(socket.Call(sign, call));
+                    Assert.True(confirmed.Value<bool>("State"), confirmed.ToString());
+
+                    var waiter = JObject.Parse(socket.Call(sign, "[" + service + ",\"WaiterConfirm\",\"1\",\"A3\",\"0001\",\"加水\"]"));
+                    Assert.True(waiter.Value<bool>("State"), waiter.ToString());
+                    using (var db = new PGSqlHelper(fixture.ConnectionString))
+                    {
+                        Assert.Equal(2m, db.ExecuteScalar<decimal>("select sum(num_num) from selrofen_u_tmp_orderdish where ch_billno = @0 and ch_dishno = 'D9'", billno));
+                        Assert.Equal("1", db.ExecuteScalar<string>("select ch_flag from wct_waiter_confirm where ch_tableno = 'A3'"));
+                        Assert.Equal("加水", db.ExecuteScalar<string>("select vch_memo from wct_waiter_confirm where ch_tableno = 'A3'"));
+                    }
+                }
+                finally
+                {
+                    helper?.Close();
+                    EVMETOR.Core.Singleton<EVMETOR.Middleware.Models.Sys.OperatorModel>.Instance = null;
+                    ClientConfig.Current.SaleMode = null;
+                    ClientConfig.Current.Enviroument.ConfigFile = oldSettings;
+                    File.Delete(settings);
+                    ClientServiceContainer.ServiceAssembly = null;
+                    ClientContext.Current.UseOutService = false;
+                    WctAppContextTests.ResetServiceContainer();
+                }
+            }
+        }
+
         /// <summary>The till's branch database with one free table.</summary>
         private void PrepareBranchDatabase(string tableno)
         {
@@ -184,11 +251,6 @@ namespace Enterprise.Tests.Ordering
             ConfigureModelMapping.Configure();
             using (var db = new PGSqlHelper(fixture.ConnectionString))
             {
-                // the booking tables the table list reads (no schema in the tree creates them)
-                db.Execute(@"create table if not exists selrofen_bt_table_reservation (int_id serial primary key, ch_bookingperson varchar(30), ch_appointmentphone varchar(20),
-                    ch_bustype varchar(2), ch_time timestamp, ch_state char(1), ch_reservationnum varchar(6), ch_limit int, ch_remark varchar(100))");
-                db.Execute(@"create table if not exists selrofen_bt_table_reservationdetail (int_id serial primary key, ch_reservationid int, ch_tableno varchar(4),
-                    ch_state char(1), dt_canceltime timestamp, ch_billno varchar(15))");
                 db.Execute("delete from selrofen_bt_table where ch_tableno = @0", tableno);
                 db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_typeno, ch_stopflag) values (@0, 'N', 0, @0, '01', 'N')", tableno);
             }

@@ -97,6 +97,10 @@ namespace EVMETOR.PGSwitch.Preparation
                  CONSTRAINT PK_wct_pushorder PRIMARY KEY (key)         
             )");
                     }
+                    // The waiter calls of WCT3 tables, one row a table (ch_flag '1' called, '2' taken
+                    // offline, '3' deleted), which the WCT3 helper's waiter confirmation writes and its
+                    // waiter notice reads.
+                    db.Execute("create table if not exists wct_waiter_confirm (ch_tableno varchar(4) not null primary key, ch_flag char(1) null, vch_operid varchar(6) null, dt_operdate timestamp(0) without time zone null, vch_memo varchar(200) null, vch_confirm_operid varchar(6) null, dt_confirm_operdate timestamp(0) without time zone null)");
 
                     // Date and time columns are timestamp(0), which rounds stored values to whole
                     // seconds. For example, 12:00:00.6 is stored as 12:00:01.
@@ -768,6 +772,11 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                     db.Execute("alter table selrofen_bt_table add column if not exists ReceiptTotalPrintProjectId int null");
                     db.Execute("alter table selrofen_bt_table add column if not exists vch_BanquetTypeNo varchar(2) null");
                     db.Execute("alter table selrofen_bt_table add column if not exists vch_lock_note varchar(200) null");
+                    // The bookings of tables (ch_state '1' valid, '2' cancelled) and their tables (ch_state
+                    // '1'/'4' valid, '2' cancelled), which the table lists, the bill numbers and the pad's
+                    // bookings read.
+                    db.Execute("create table if not exists selrofen_bt_table_reservation (int_id serial primary key, ch_bookingperson varchar(30) null, ch_appointmentphone varchar(20) null, ch_bustype varchar(2) null, ch_time timestamp(0) without time zone null, ch_state char(1) null, ch_reservationnum varchar(6) null, ch_limit int null, ch_remark varchar(100) null, vch_markerid varchar(6) null, vch_waiterid varchar(6) null, ch_upflag char(1) null default 'N')");
+                    db.Execute("create table if not exists selrofen_bt_table_reservationdetail (int_id serial primary key, ch_reservationid int not null, ch_tableno varchar(4) not null, ch_state char(1) null, dt_canceltime timestamp(0) without time zone null, ch_billno varchar(15) null, ch_upflag char(1) null default 'N')");
 
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_u_tmp_togo'");
                     if (recordCount == 0)
@@ -1164,6 +1173,8 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                            constraint PK_SELROFEN_CP_MEMO_TYPE primary key (ch_typeno)
                         )");
                     }
+                    // Whether a memo type's memos may be chosen together, which the practice dialogs read.
+                    db.Execute("alter table selrofen_cp_memo_type add column if not exists ch_multiselect char(1) null default 'N'");
 
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_cp_memo'");
                     if (recordCount == 0)
@@ -1769,6 +1780,10 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                                   CONSTRAINT PK_selrofen_u_togo PRIMARY KEY ( ch_billno )
                                 )");
                     }
+                    // The deliveries of takeaway bills (ch_orderType 'DD' courier, 'CD' aggregator, 'WX'
+                    // WeChat; ch_state '0' asked, '1' dispatched, '-1' failed), which the delivery
+                    // services write and the takeaway screens read.
+                    db.Execute("create table if not exists t_bt_dada_deliver_master (ch_billno varchar(15) not null, ch_payno varchar(15) null, num_deliverFee numeric(12,2) null default 0, num_fee numeric(12,2) null default 0, ch_deliveryNo varchar(50) null, ch_state varchar(2) null, dt_operdate timestamp(0) without time zone null, ch_errorMessage varchar(200) null, num_orderamount numeric(12,2) null default 0, ch_receiver_name varchar(50) null, ch_receiver_address varchar(500) null, ch_receiver_phone varchar(30) null, ch_upflag char(1) null default 'N', ch_branchNo varchar(20) null, ch_orderType varchar(4) null, ch_extOrderId varchar(100) null, ch_deliverSysType varchar(20) null, ch_deliverSysName varchar(50) null, order_status varchar(10) null, order_status_txt varchar(50) null, transporter_name varchar(50) null, transporter_phone varchar(30) null)");
 
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_bt_dish_allowance'");
                     if (recordCount == 0)

@@ -50,15 +50,34 @@ namespace EVMETOR.Middleware.Data
         public bool ReNameParams { get; set; }
 
         /// <summary>
-        /// Runs a statement; see EnableNamedParams and ReNameParams for the placeholders.
+        /// Runs a statement; see EnableNamedParams and ReNameParams for the placeholders. DbParameter
+        /// arguments are bound by their names.
         /// </summary>
         public new int Execute(string sql, params object[] args)
         {
-            if (this.EnableNamedParams && !this.ReNameParams)
+            if (this.EnableNamedParams && !this.ReNameParams && !HasDbParameters(args))
             {
                 return base.Execute(sql, args);
             }
             return Run(sql, CommandType.Text, args, cmd => cmd.ExecuteNonQuery());
+        }
+
+        /// <summary>
+        /// The first value of a query as T (default when there is none); DbParameter arguments are
+        /// bound by their names, as in Execute.
+        /// </summary>
+        public new T ExecuteScalar<T>(string sql, params object[] args)
+        {
+            if (!HasDbParameters(args))
+            {
+                return base.ExecuteScalar<T>(sql, args);
+            }
+            object value = Run(sql, CommandType.Text, args, cmd => cmd.ExecuteScalar());
+            if (value == null || value == DBNull.Value)
+            {
+                return default(T);
+            }
+            return (T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
         }
 
         /// <summary>
@@ -154,6 +173,11 @@ namespace EVMETOR.Middleware.Data
                 cmd.Parameters.Add(p);
             }
             return cmd;
+        }
+
+        private static bool HasDbParameters(object[] args)
+        {
+            return Flatten(args).OfType<DbParameter>().Any();
         }
 
         private static object[] Flatten(object[] args)
