@@ -6,14 +6,17 @@ using System.Reflection;
 using System.Windows.Forms;
 using Enterprise.Tests.Middleware;
 using EVMETOR.AutoOrder;
+using EVMETOR.AutoOrder.Forms;
 using EVMETOR.AutoOrder.UCControl;
 using EVMETOR.Client.Common;
 using EVMETOR.Client.Common.Business.BaseData;
 using EVMETOR.Core;
 using EVMETOR.Middleware;
+using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Models.BaseData;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys;
+using EVMETOR.Middleware.Models.Sys.SysSettingModel;
 using EVMETOR.PGSQLServer;
 using EVMETOR.PGSwitch.Preparation;
 using Npgsql;
@@ -30,8 +33,11 @@ namespace Enterprise.Tests.Kiosk
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
+        private readonly string connection;
+
         public KioskScanPayTests(BranchDatabaseFixture fixture)
         {
+            connection = fixture.ConnectionString;
             PgConfig.Current.PGSQLConnectionStrings = GlobalConfig.Current.PGSQLConnectionStrings = fixture.ConnectionString;
             new DatabaseInitTask().CreateItemTablesForPG();
             string repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(KioskScanPayTests).Assembly.Location), "..", "..", "..", ".."));
@@ -52,6 +58,36 @@ namespace Enterprise.Tests.Kiosk
                 File.WriteAllText(ClientConfig.Current.Enviroument.ConfigFile, "<Configuration />");
             }
             Singleton<OperatorModel>.Instance = new OperatorModel { VchOperID = "1001", VchOperator = "自助" };
+        }
+
+        // The practice dialog of an ordered dish (FrmDishPractice, as the order screen opens it)
+        // lists the branch's add-ons beside its practice types.
+        [Fact]
+        public void PracticeDialogListsTheBranchAddOns()
+        {
+            using (var db = new PGSqlHelper(connection))
+            {
+                db.Execute("delete from selrofen_cp_memo_type; delete from selrofen_cp_material_type; delete from selrofen_cp_material");
+                db.Execute("insert into selrofen_cp_memo_type (ch_typeno, vch_typename) values ('01', '口味')");
+                db.Execute("insert into selrofen_cp_material_type (ch_typeno, vch_typename) values ('J1', '加料')");
+                db.Execute("insert into selrofen_cp_material (ch_no, vch_print_memo, ch_typeno, num_price) values ('J001', '加蛋', 'J1', 2), ('J002', '加面', 'J1', 3)");
+            }
+            using (var dialog = new FrmDishPractice(new OrderDishModel { ChDishno = "10001", Memo = new List<OrderDishMemoModel>() }))
+            {
+                dialog.Show();
+                var memos = (IList<CpMemoModel>)typeof(FrmDishPractice).GetField("_allMemos", Any).GetValue(dialog);
+                Assert.Equal(new[] { "J001", "J002" }, memos.Where(m => !m.IsMemo).Select(m => m.ChNo).ToArray());
+                dialog.Close();
+            }
+        }
+
+        // Member pay's points value and rounding coupon come from the branch's cashier parameters.
+        [Fact]
+        public void MemberPayReadsTheBranchCashierParameters()
+        {
+            var rows = new CashierSettingModel().GetDataSourceDataTable("0001").Rows.Cast<System.Data.DataRow>();
+            Assert.Equal(0.5m, rows.Where(r => r["Rank_Pub"].ToString() == "c").Select(r => Convert.ToDecimal(r["pub_Value"])).Single());
+            Assert.Empty(new CashierSettingModel().GetDataSourceDataTable("0002").Rows);
         }
 
         [Fact]

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using EVMETOR.Client.Common;
+using EVMETOR.Middleware;
+using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.Middleware.Models.Sys.SysSettingModel;
 
@@ -84,14 +86,15 @@ namespace EVMETOR.AutoOrder.UCControl
         }
 
         /// <summary>
-        /// 收银参数表(Rank_Pub 参数类别,pub_Value 值:c 积分抵现比例,f 抹零券金额);门店未下发时为空表
+        /// 门店的收银参数(selrofen_sys_rank_pub:Rank_Pub 参数类别,pub_Value 值:c 积分抵现比例,f 抹零券金额);门店未设置时为空表
         /// </summary>
         public static DataTable GetDataSourceDataTable(this CashierSettingModel setting, string branchNo)
         {
-            var table = new DataTable();
-            table.Columns.Add("Rank_Pub");
-            table.Columns.Add("pub_Value");
-            return table;
+            using (var db = new PGSqlHelper(GlobalConfig.Current.PGSQLConnectionStrings))
+            {
+                return db.ExecuteQueryAsDataTable("select Rank_Pub, pub_Value from selrofen_sys_rank_pub where ch_branchno = @branchno", CommandType.Text,
+                    db.CreateParameter("@branchno", branchNo ?? ""));
+            }
         }
     }
 
