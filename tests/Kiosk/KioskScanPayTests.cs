@@ -44,7 +44,9 @@ namespace Enterprise.Tests.Kiosk
             using (var conn = new NpgsqlConnection(fixture.ConnectionString))
             {
                 conn.Open();
-                new NpgsqlCommand(File.ReadAllText(Path.Combine(repo, "027_EVMETORAutoOrder", "Database", "kiosk.sql")), conn).ExecuteNonQuery();
+                // the kiosk's rows, once for the class's database
+                if (Convert.ToInt32(new NpgsqlCommand("select count(*) from t_hq_branch_info", conn).ExecuteScalar()) == 0)
+                    new NpgsqlCommand(File.ReadAllText(Path.Combine(repo, "027_EVMETORAutoOrder", "Database", "kiosk.sql")), conn).ExecuteNonQuery();
             }
             GlobalConfig.Current.ClientType = ClientConfig.Current.ClientType = "1";
             ClientConfig.Current.Enviroument.ProductName = "门店系统";
