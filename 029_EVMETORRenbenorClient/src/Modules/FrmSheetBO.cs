@@ -25,7 +25,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         public FrmSheetBO()
             : base()
         {
-            _transNo = SheetTransNo.SaleBack;
+            _transNo = SheetTransNo.BO;
             _domainModel = new t_fm_cash_master();
             _baseSheetBll = _fmSheetMasterBll;
             InitializeComponent();

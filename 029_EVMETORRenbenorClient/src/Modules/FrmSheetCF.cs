@@ -35,7 +35,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         private Dictionary<string, string> _dicSys = new Dictionary<string, string>();
         public FrmSheetCF()
         {
-            this._transNo = SheetTransNo.t_rm_tend_vip_conver_master;
+            this._transNo = SheetTransNo.CF;
             this._domainModel = new t_rm_tend_vip_conver_master();
             this._baseSheetBll = _rMTendVipConverMasterBll;
             InitializeComponent();

@@ -338,7 +338,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             // These are set before InitSheetMaster runs, because it uses _transNo and
             // _baseSheetBll.
-            _transNo = SheetTransNo.CombineSheetID;
+            _transNo = SheetTransNo.IO;
             _domainModel = new t_im_sheet_master();
             _baseSheetBll = _IOSheetMasterBll;
 

@@ -30,7 +30,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             // The transaction number, the domain model and the business object are set before
             // InitializeComponent, for the FrmSheet base to use.
-            this._transNo = SheetTransNo.SHEET_JK;
+            this._transNo = SheetTransNo.JK;
             this._domainModel = new t_rm_payin_master();
             this._baseSheetBll = _jkSheetMasterBll;
             InitializeComponent();

@@ -21,7 +21,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             // The transaction number is set before InitializeComponent and is later passed as
             // TransNo in every query.
-            _transNo = SheetTransNo.FrmSheetListAP;
+            _transNo = SheetTransNo.AP;
             _BaseSheetBll = new IMSheetMasterBll();
             _domainModel = new t_im_sheet_master();
             InitializeComponent();

@@ -24,7 +24,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         public FrmSheetListCF()
         {
              //设置业务单据类型
-            _transNo = SheetTransNo.RMTendVipConverMaster_CF;
+            _transNo = SheetTransNo.CF;
             _BaseSheetBll = new RMTendVipConverMasterBll();
             _domainModel = new t_rm_tend_vip_conver_master();
             InitializeComponent();

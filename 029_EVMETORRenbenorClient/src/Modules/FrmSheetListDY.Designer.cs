@@ -250,7 +250,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// </summary>
         public FrmSheetListDY()
 		{
-            _transNo = SheetTransNo.BHD;
+            _transNo = SheetTransNo.DY;
             _BaseSheetBll = new PMSheetMasterBll();
             _domainModel = new t_pm_sheet_master();
             InitializeComponent();

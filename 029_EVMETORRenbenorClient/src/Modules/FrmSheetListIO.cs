@@ -20,7 +20,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             // Sets the document type before InitializeComponent so the base list form's setup
             // already sees the combined in/out type, BLL and model.
-            _transNo = SheetTransNo.出入库综合单;
+            _transNo = SheetTransNo.IO;
             _BaseSheetBll = new IMSheetMasterBll();
             _domainModel = new t_im_sheet_master();
             InitializeComponent();

@@ -14,7 +14,7 @@ namespace EVMETOR.Renbenor.Client.Modules {
         public FrmSheetListJK() {
             // These three fields must be set before InitializeComponent, since the base list form
             // works from the transaction number, business object and model chosen here.
-            _transNo = SheetTransNo.T_RM_PAY_IN;		
+            _transNo = SheetTransNo.JK;		
             _BaseSheetBll = new JKSheetMasterBll();
             _domainModel = new t_rm_payin_master();
             InitializeComponent();

@@ -229,9 +229,9 @@ namespace EVMETOR.Renbenor.Client.Modules
         public FrmSheetListMD()
         {
             // Sets the sheet type, business layer and model before InitializeComponent, so the
-            // base form has them before any designer code runs. M61 is the only document type this
+            // base form has them before any designer code runs. MD is the only document type this
             // screen lists.
-            _transNo = SheetTransNo.M61;
+            _transNo = SheetTransNo.MD;
             _BaseSheetBll = new IMSheetMasterBll();
             _domainModel = new t_im_sheet_master();
             InitializeComponent();

@@ -25,7 +25,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// </summary>
         public FrmSheetListMM()
         {
-            _transNo = SheetTransNo.首营商品移库单;
+            _transNo = SheetTransNo.MM;
             _BaseSheetBll = new IMSheetMasterBll();//普通单据始终使用mm库
             _domainModel = new t_im_sheet_master();
             InitializeComponent();

@@ -23,7 +23,7 @@ namespace EVMETOR.Renbenor.Client.Modules
     {
         public FrmSheetListPD()
         {
-            this._transNo = SheetTransNo.t_im_check_init;
+            this._transNo = SheetTransNo.PD;
             this._BaseSheetBll = new IMCheckPDBll();
             this._domainModel = new t_im_check_init();
             InitializeComponent();

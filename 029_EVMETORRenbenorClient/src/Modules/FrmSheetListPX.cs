@@ -43,7 +43,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             // The transaction number, sheet BLL and domain model are set before
             // InitializeComponent so the base form has them ready when the form builds.
-            this._transNo = SheetTransNo.ProvPriceSheetType;
+            this._transNo = SheetTransNo.PX;
             this._BaseSheetBll = new BLL.PCPriceFlowMasterBll();
             this._domainModel = new EVMETOR.Renbenor.Model.t_pc_price_flow_master();
 

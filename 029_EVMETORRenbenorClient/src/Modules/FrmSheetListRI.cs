@@ -31,7 +31,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             // These choose the sheet type, business object and domain model that the base list
             // form works with.
-            _transNo = SheetTransNo.WM_GROUPRETURN;
+            _transNo = SheetTransNo.RI;
             _BaseSheetBll = new WMSheetMasterBll();
             _domainModel = new t_wm_sheet_master();
             InitializeComponent();

@@ -19,7 +19,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         public FrmSheetListRP()
         {
             //系统表单类别
-            _transNo = SheetTransNo.FMRecpayTransNo;
+            _transNo = SheetTransNo.RP;
             //单据信息表处理类
             _BaseSheetBll = new FMRecpayMasterBll();
             //单据实体

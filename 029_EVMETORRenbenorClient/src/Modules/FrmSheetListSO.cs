@@ -305,7 +305,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // the base class already holds them while the controls are built.
             _BaseSheetBll = new WMSheetMasterBll();
             _domainModel = new t_wm_sheet_master();//单据主档类，定义单据有哪些字段
-            _transNo = SheetTransNo.SO_TUANGOU;//团购底定
+            _transNo = SheetTransNo.SO;//团购底定
 
             //初始化各种控件
             InitializeComponent();

@@ -281,7 +281,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         public FrmSheetMM()
         {
 
-            this._transNo = EVMETOR.Renbenor.Model.SheetTransNo.IM6206_MM;
+            this._transNo = EVMETOR.Renbenor.Model.SheetTransNo.MM;
             this._domainModel = new EVMETOR.Renbenor.Model.t_im_sheet_master();
             this._baseSheetBll = this._iMSheetMasterBll;
             InitializeComponent();

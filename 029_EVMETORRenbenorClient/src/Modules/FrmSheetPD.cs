@@ -286,7 +286,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             // The transaction type, domain model and BLL are set before InitializeComponent, so
             // the base form has them when the controls are built.
-            _transNo = SheetTransNo.PDSHEET;
+            _transNo = SheetTransNo.PD;
             _domainModel = new t_im_check_sum();
             // This form's sheet operations go through the check-init BLL.
             _baseSheetBll = _checkInitBll;

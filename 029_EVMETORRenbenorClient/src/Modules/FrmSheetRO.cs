@@ -40,7 +40,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// </summary>
         public FrmSheetRO()
         {
-            _transNo = SheetTransNo.PR;
+            _transNo = SheetTransNo.RO;
             _domainModel = new t_pm_sheet_master();
             _baseSheetBll = _pMSheetMasterBll;
 

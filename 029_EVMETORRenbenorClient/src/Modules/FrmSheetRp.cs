@@ -33,7 +33,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         string supcust_no = "";
         public FrmSheetRP()
         {
-            _transNo = Model.SheetTransNo.客户收款单;
+            _transNo = Model.SheetTransNo.RP;
             _domainModel = new t_fm_recpay_master();
             _baseSheetBll = _fmSheetMasterBll;
             InitializeComponent();

@@ -19,7 +19,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
     {
         public FrmSheetListMC()
         {
-            this._transNo = SheetTransNo.SHEET_MC;
+            this._transNo = SheetTransNo.MC;
             InitializeComponent();
         }
 

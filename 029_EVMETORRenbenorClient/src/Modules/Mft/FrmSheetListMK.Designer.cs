@@ -11,7 +11,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
 
         public FrmSheetListMK()
         {
-            this._transNo = SheetTransNo.MFT_MK;
+            this._transNo = SheetTransNo.MK;
             InitializeComponent();
         }
 

@@ -19,7 +19,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
     {
         public FrmSheetMB()
         {
-            _transNo = SheetTransNo.SHEET_MB;
+            _transNo = SheetTransNo.MB;
             InitializeComponent();
             this.txtOperDate.TextFormat = GVar.DateFormat;
             this.txtWorkDate.TextFormat = GVar.DateFormat;

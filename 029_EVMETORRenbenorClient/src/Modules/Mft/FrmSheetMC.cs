@@ -27,7 +27,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
     {
         public FrmSheetMC()
         {
-            _transNo = SheetTransNo.ToolExchg;
+            _transNo = SheetTransNo.MC;
             InitializeComponent();
 
             txtItemQty.TextFormat = GVar.NumberFormat;

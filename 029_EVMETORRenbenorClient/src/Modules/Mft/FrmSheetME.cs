@@ -26,7 +26,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
 
         public FrmSheetME()
         {
-            _transNo = SheetTransNo.原料调拨;
+            _transNo = SheetTransNo.ME;
             _sheetState = SheetState.新单;
             InitializeComponent();
             // Mapping is first assigned from resources inside InitializeComponent, so these column

@@ -18,7 +18,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
     {
         public FrmSheetRE():base()
         {
-            _transNo = SheetTransNo.MS0;
+            _transNo = SheetTransNo.RE;
             _sheetState = SheetState.Add;
 
 

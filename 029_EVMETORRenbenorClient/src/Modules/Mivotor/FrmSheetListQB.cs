@@ -18,7 +18,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
     {
         public FrmSheetListQB()
         {
-            this._transNo = SheetTransNo.SB;
+            this._transNo = SheetTransNo.QB;
             this._BaseSheetBll = new QSSheetMasterBll();
             this._domainModel = new t_rm_gift_sheet_master();
             InitializeComponent();
@@ -102,7 +102,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             param.SupcustNo = ucscSupcustNo.Value.Trim();
             param.SheetNo = txtSheetNo.Text.Trim();
             param.OperID = ucscOperNo.Value.Trim();
-            // The sheet type is always SheetTransNo.SB, set in the constructor.
+            // The sheet type is always SheetTransNo.QB, set in the constructor.
             param.TransNo = _transNo.ToString();
             return param;
         }

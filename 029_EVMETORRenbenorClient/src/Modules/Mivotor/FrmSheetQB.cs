@@ -38,7 +38,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Mivotor
             InitializeComponent();
 
             InitializeComponent();
-            _transNo = SheetTransNo.QBA9;
+            _transNo = SheetTransNo.QB;
             _domainModel = new t_rm_gift_sheet_master();
             _baseSheetBll = _qBSheetMasterBll;
 

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EVMETOR.Renbenor.Client;
+using EVMETOR.Renbenor.Client.FormBase;
+using EVMETOR.Renbenor.Client.Modules.Mft;
+using EVMETOR.Renbenor.Model;
+using Xunit;
+
+namespace Enterprise.Tests.Bakery
+{
+    /// <summary>
+    /// Every sheet list of the back office, hosted in a tab of the main window as its menu entry
+    /// hosts it: 新增 opens the sheet form of the list's kind (FrmSheet + kind), which writes the
+    /// trans_no the list queries.
+    /// </summary>
+    public class SheetListTests : IClassFixture<NewStoreDatabaseFixture>
+    {
+        private readonly NewStoreDatabaseFixture fixture;
+
+        public SheetListTests(NewStoreDatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void EverySheetListOpensANewSheetOfItsKind()
+        {
+            FieldInfo kindField = typeof(FrmSheetList).GetField("_transNo", BindingFlags.Instance | BindingFlags.NonPublic);
+            new NewStoreTests(fixture).InMainWindow(main =>
+            {
+                var menu = NewStoreTests.Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
+                var tabs = NewStoreTests.Field<TabControl>(main, "tpMain");
+                // FrmSheetListCR stays out: its sheet form stands nowhere in the tree.
+                var lists = typeof(FrmMainEx).Assembly.GetTypes()
+                    .Where(t => t.Name.StartsWith("FrmSheetList") && t.Name != "FrmSheetListCR" && typeof(FrmSheetList).IsAssignableFrom(t) && t != typeof(FrmSheetListME))
+                    .Select(t => (FrmSheetList)Activator.CreateInstance(t))
+                    .Concat(new[] { SheetTransNo.ME, SheetTransNo.MC, SheetTransNo.MK, SheetTransNo.MB, SheetTransNo.RE }.Select(k => new FrmSheetListME(k)))
+                    .ToList();
+                Assert.True(lists.Count > 20);
+                var before = tabs.TabPages.Cast<TabPage>().ToList();
+                string failed = string.Empty;
+                foreach (FrmSheetList list in lists)
+                {
+                    var kind = (SheetTransNo)kindField.GetValue(list);
+                    var page = new TabPage { Text = list.GetType().Name };
+                    list.MenuModel = menu["2106"];
+                    list.TopLevel = false;
+                    list.Dock = DockStyle.Fill;
+                    page.Controls.Add(list);
+                    main.AddNewPage(page);
+                    list.Visible = true;
+                    string shown;
+                    try { shown = NewStoreTests.Boxes(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty)); }
+                    catch (TargetInvocationException e) { shown = e.InnerException.ToString(); }
+                    var sheet = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p) && p != page).SelectMany(p => p.Controls.OfType<FrmSheet>()).FirstOrDefault();
+                    if (sheet == null || sheet.GetType().Name != "FrmSheet" + kind || sheet.TransNo != kind)
+                        failed += list.GetType().Name + " " + kind + ": " + (sheet == null ? "no sheet" : sheet.GetType().Name + " " + sheet.TransNo) + " " + shown + "\n";
+                    tabs.SelectedTab = before[0];
+                    foreach (TabPage open in tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).ToList())
+                    {
+                        tabs.TabPages.Remove(open);
+                        foreach (Control c in open.Controls.Cast<Control>().ToList())
+                            c.Dispose();
+                        open.Dispose();
+                    }
+                }
+                Assert.True(failed == string.Empty, failed);
+            });
+        }
+    }
+}
