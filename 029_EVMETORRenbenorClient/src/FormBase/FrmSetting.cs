@@ -1,6 +1,6 @@
 using System;
 using Global = EVMETOR.Renbenor.Common.Global;
-using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
+using ButtonEx = EVMETOR.Renbenor.ExControls.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.ComponentModel;
 using System.Data;

@@ -1,6 +1,6 @@
 using System;
 using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
-using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
+using ButtonEx = EVMETOR.Renbenor.ExControls.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;
 using System.ComponentModel;

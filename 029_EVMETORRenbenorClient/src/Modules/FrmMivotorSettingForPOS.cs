@@ -1,6 +1,6 @@
 using EVMETOR.Renbenor.Client.FormBase;
 using DataGridViewEx = EVMETOR.Renbenor.ExControls.DataGrid.DataGridViewEx;
-using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
+using ButtonEx = EVMETOR.Renbenor.ExControls.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using EVMETOR.Renbenor.ExControls;
 using EVMETOR.Renbenor.ExControls.DataGrid;

@@ -25,11 +25,11 @@ namespace EVMETOR.Renbenor.DAL
         }
 
         /// <summary>
-        /// 这台机器（IP）的收银机
+        /// 这台机器（按机器名，如收银的 SqlDal.GetMachinePosId）的收银机
         /// </summary>
         public DataTable GetMachinePosId(string machineIp)
         {
-            return DBHelper.GetData("select posid from t_sys_pos_status where hostip = @ip", new SqlParameter("@ip", machineIp ?? string.Empty));
+            return DBHelper.GetData("select posid from t_sys_pos_status where hostname = @hostname", new SqlParameter("@hostname", machineIp ?? string.Empty));
         }
 
         /// <summary>
