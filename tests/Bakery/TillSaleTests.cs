@@ -165,5 +165,29 @@ namespace Enterprise.Tests.Bakery
                 });
             });
         }
+
+        [Fact]
+        public void TheEntriesOfTheOtherListRunTheirFunctions()
+        {
+            store.InMainWindow(main =>
+            {
+                InTill(main, till =>
+                {
+                    string all = string.Empty;
+                    foreach (var entry in new[] { "数据重传|FrmReTransfer", "本店库存|FrmQueryStock", "跨店库存|FrmQueryStock", "会员查询|FrmQueryVip",
+                        "会员维护|FrmVipInfo", "客户信息|FrmCustPos", "系统公告|暂无系统公告", "打印切换|是否屏蔽当前小票打印", "更改密码|收银员[1001]的密码不允许在前台修改" })
+                    {
+                        string[] parts = entry.Split('|');
+                        string opened = string.Empty;
+                        Control btn = Field<Control>(till, "plOtherFuncEx").Controls.Cast<Control>().First(c => parts[0] == ("" + c.Tag).Replace(" ", ""));
+                        string shown = Boxes(() => Call(till, "ListFunc_Click", btn, EventArgs.Empty),
+                            f => f.Visible && !(f is Till) && !(f is FrmMainEx) && f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null,
+                            f => { opened = f.GetType().Name; f.Close(); }) + Field<Label>(till, "lbMessage").Text;
+                        all += parts[0] + ": " + opened + shown + " ";
+                        Assert.True((opened + shown).Contains(parts[1]), all);
+                    }
+                });
+            });
+        }
     }
 }

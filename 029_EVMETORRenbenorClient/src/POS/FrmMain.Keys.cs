@@ -99,8 +99,8 @@ namespace EVMETOR.Renbenor.Client.POS
         /// <summary>
         /// A function button: its Tag is a function id, or (the "other" list) a function's name as
         /// t_rm_function.func_name holds it. "其他" opens the list, "退出" closes the till,
-        /// "网络切换" switches between online and offline sales; a name no function carries does
-        /// nothing.
+        /// "网络切换" switches between online and offline sales; the list's other entries run the
+        /// till function of their name.
         /// </summary>
         private void ListFunc_Click(object sender, EventArgs e)
         {
@@ -125,6 +125,46 @@ namespace EVMETOR.Renbenor.Client.POS
             {
                 ChangeNet();
                 return;
+            }
+            // Entries that no stored key carries run what their F key (or menu) runs.
+            switch (tag)
+            {
+                case "数据重传":
+                    _operBll.DataReTransfer();
+                    return;
+                case "本店库存":
+                case "跨店库存":
+                    CheckDbConnect();
+                    _operBll.QureyForStock(tag == "本店库存");
+                    return;
+                case "更改密码":
+                    CheckDbConnect();
+                    _operBll.FunForOperPwd();
+                    return;
+                case "会员查询":
+                    _operBll.QureyForVip(_vipInfo);
+                    return;
+                case "会员维护":
+                    NewVipInfo();
+                    return;
+                case "系统公告":
+                    GetsysMsg();
+                    return;
+                case "打印切换":
+                    _operBll.FunForStopPrint();
+                    return;
+                case "单品促销":
+                    CalHandPromotion(tag, false);
+                    return;
+                case "非交易":
+                    tag = "prilevo";
+                    break;
+                case "商品赠送":
+                    tag = "giv";
+                    break;
+                case "客户信息":
+                    tag = "cus";
+                    break;
             }
             t_rm_function func = GetKeyFunc(tag);
             if (func == null && GParam.FunKeys != null)
