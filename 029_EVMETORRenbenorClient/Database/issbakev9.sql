@@ -3027,6 +3027,47 @@ update t_pc_price_flow_master set valid_flag = '1'
 where trans_no = 'PX' and approve_flag = '1' and isnull(valid_flag, '0') <> '1' and valid_date <= getdate()
 GO
 
+-- The till's re-upload (数据重传, POS/Transfer/FrmReTransfer) sends each line of its day files
+-- RenbenorData/saleflow, payflow and acclist*.txt to these, one parameter a column of the file;
+-- a line already on the server is skipped (a sale line hands its flow_no back in @outParam).
+create procedure p_saleflow_upload @flow_no varchar(20), @flow_id numeric(16,4), @branch_no varchar(6), @item_no varchar(20), @source_price numeric(16,4),
+    @sale_price numeric(16,4), @cost_price numeric(16,4), @sale_qnty numeric(16,4), @sale_money numeric(16,4), @sell_way varchar(1), @oper_id varchar(6),
+    @sale_man varchar(6), @oper_date datetime, @shift_no numeric(16,4), @spec_flag varchar(10), @pref_amt numeric(16,4), @in_price numeric(16,4),
+    @ralvibex_num numeric(16,4), @dec_rate numeric(16,4), @card_id varchar(20), @card_no varchar(20), @pro_id int, @clss_rate numeric(16,4),
+    @Brand_rate numeric(16,4), @sale_rate numeric(16,4), @sale_duty_rate numeric(16,4), @plan_no varchar(20), @series_no varchar(200), @gift_msg varchar(200),
+    @outParam varchar(20) = '' output
+as
+    if exists (select 1 from t_rm_saleflow where flow_no = @flow_no and flow_id = @flow_id)
+    begin
+        set @outParam = @flow_no
+        return
+    end
+    insert into t_rm_saleflow (flow_no, flow_id, branch_no, item_no, source_price, sale_price, cost_price, sale_qnty, sale_money, sell_way, oper_id, sale_man,
+        oper_date, shift_no, spec_flag, pref_amt, in_price, ralvibex_num, dec_rate, card_id, card_no, pro_id, clss_rate, Brand_rate, sale_rate, sale_duty_rate, plan_no, serials_no, Gift_Msg, com_flag)
+    values (@flow_no, @flow_id, @branch_no, @item_no, @source_price, @sale_price, @cost_price, @sale_qnty, @sale_money, @sell_way, @oper_id, @sale_man,
+        @oper_date, @shift_no, @spec_flag, @pref_amt, @in_price, @ralvibex_num, @dec_rate, @card_id, @card_no, @pro_id, @clss_rate, @Brand_rate, @sale_rate, @sale_duty_rate, @plan_no, @series_no, @gift_msg, '1')
+    set @outParam = ''
+GO
+
+create procedure p_payflow_upload @flow_no varchar(20), @flow_id numeric(16,4), @sale_amount numeric(16,4), @branch_no varchar(6), @pay_way varchar(3),
+    @sell_way varchar(1), @card_no varchar(20), @card_id varchar(20), @vip_no varchar(20), @coin_no varchar(3), @coin_rate numeric(16,4), @pay_amount numeric(16,4),
+    @oper_date datetime, @oper_id varchar(4), @sale_man varchar(4), @cashier_no varchar(4), @memo varchar(40), @voucher_no varchar(18), @shift_no numeric(16,4), @rdm_no varchar(30)
+as
+    if not exists (select 1 from t_rm_payflow where flow_no = @flow_no and flow_id = @flow_id)
+        insert into t_rm_payflow (flow_no, flow_id, sale_amount, branch_no, pay_way, sell_way, card_no, card_id, vip_no, coin_no, coin_rate, pay_amount,
+            oper_date, oper_id, sale_man, cashier_no, memo, voucher_no, shift_no, RandomNo, com_flag)
+        values (@flow_no, @flow_id, @sale_amount, @branch_no, @pay_way, @sell_way, @card_no, @card_id, @vip_no, @coin_no, @coin_rate, @pay_amount,
+            @oper_date, @oper_id, @sale_man, @cashier_no, @memo, @voucher_no, @shift_no, @rdm_no, '1')
+GO
+
+create procedure p_acclist_upload @flow_no varchar(20), @card_id varchar(20), @card_no varchar(20), @card_type varchar(2), @branch_no varchar(6),
+    @oper_type varchar(1), @oper_id varchar(4), @ope_date datetime, @consume_amt numeric(16,4), @ralvibex_num numeric(16,4), @oper_des varchar(18), @memo varchar(200)
+as
+    if not exists (select 1 from t_rm_vip_acclist where flow_no = @flow_no and card_id = @card_id and oper_type = @oper_type)
+        insert into t_rm_vip_acclist (flow_no, card_id, card_no, card_type, branch_no, oper_type, oper_id, ope_date, consum_amt, ralvibex_num, oper_des, memo, com_flag)
+        values (@flow_no, @card_id, @card_no, @card_type, @branch_no, @oper_type, @oper_id, @ope_date, @consume_amt, @ralvibex_num, @oper_des, @memo, '1')
+GO
+
 -- The new store: head office 000, store 001 and its stock 001001 (FrmRegister offers 001).
 insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status, display_flag, branch_clsno) values ('000', N'总部', '0', '0', '0', '1', '')
 insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status, display_flag, branch_clsno) values ('001', N'一号店', '0', '1', '0', '1', '')
