@@ -180,8 +180,9 @@ namespace Enterprise.Tests.Bakery
                         string[] parts = entry.Split('|');
                         string opened = string.Empty;
                         Control btn = Field<Control>(till, "plOtherFuncEx").Controls.Cast<Control>().First(c => parts[0] == ("" + c.Tag).Replace(" ", ""));
+                        var open = Application.OpenForms.Cast<Form>().ToList();
                         string shown = Boxes(() => Call(till, "ListFunc_Click", btn, EventArgs.Empty),
-                            f => f.Visible && !(f is Till) && !(f is FrmMainEx) && f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null,
+                            f => f.Visible && !open.Contains(f) && f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null,
                             f => { opened = f.GetType().Name; f.Close(); }) + Field<Label>(till, "lbMessage").Text;
                         all += parts[0] + ": " + opened + shown + " ";
                         Assert.True((opened + shown).Contains(parts[1]), all);
