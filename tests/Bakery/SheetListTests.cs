@@ -33,9 +33,10 @@ namespace Enterprise.Tests.Bakery
             {
                 var menu = NewStoreTests.Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
                 var tabs = NewStoreTests.Field<TabControl>(main, "tpMain");
-                // FrmSheetListCR stays out: its sheet form stands nowhere in the tree.
+                // FrmSheetListCR stays out: its sheet form stands nowhere in the tree; so does
+                // FrmSheetListMM: its sheets come from a stocktake's approval and FrmSheetMM shows one.
                 var lists = typeof(FrmMainEx).Assembly.GetTypes()
-                    .Where(t => t.Name.StartsWith("FrmSheetList") && t.Name != "FrmSheetListCR" && typeof(FrmSheetList).IsAssignableFrom(t) && t != typeof(FrmSheetListME))
+                    .Where(t => t.Name.StartsWith("FrmSheetList") && t.Name != "FrmSheetListCR" && t.Name != "FrmSheetListMM" && typeof(FrmSheetList).IsAssignableFrom(t) && t != typeof(FrmSheetListME))
                     .Select(t => (FrmSheetList)Activator.CreateInstance(t))
                     .Concat(new[] { SheetTransNo.ME, SheetTransNo.MC, SheetTransNo.MK, SheetTransNo.MB, SheetTransNo.RE }.Select(k => new FrmSheetListME(k)))
                     .ToList();
@@ -53,7 +54,12 @@ namespace Enterprise.Tests.Bakery
                     main.AddNewPage(page);
                     list.Visible = true;
                     string shown;
-                    try { shown = NewStoreTests.Boxes(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty)); }
+                    string failedLoad = string.Empty;
+                    try
+                    {
+                        shown = NewStoreTests.Boxes(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty),
+                            f => f is ThreadExceptionDialog, f => { failedLoad = "[" + f.Text + "]"; f.Close(); }) + failedLoad;
+                    }
                     catch (TargetInvocationException e) { shown = e.InnerException.ToString(); }
                     var sheet = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p) && p != page).SelectMany(p => p.Controls.OfType<FrmSheet>()).FirstOrDefault();
                     if (sheet == null || sheet.GetType().Name != "FrmSheet" + kind || sheet.TransNo != kind)
