@@ -25,6 +25,28 @@ namespace Enterprise.Tests.Bakery
             this.fixture = fixture;
         }
 
+        /// <summary>Runs the action, closing every dialog it opens (message boxes, a load's
+        /// exception); returns their texts.</summary>
+        private static string CloseDialogs(Action action)
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            string shown = string.Empty;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !before.Contains(f)).ToList())
+                {
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    shown += "[" + (text != null ? text.GetValue(f) : f.GetType().Name + " " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text))) + "]";
+                    f.Close();
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return shown;
+        }
+
         [Fact]
         public void EverySheetListOpensANewSheetOfItsKind()
         {
@@ -54,12 +76,7 @@ namespace Enterprise.Tests.Bakery
                     main.AddNewPage(page);
                     list.Visible = true;
                     string shown;
-                    string failedLoad = string.Empty;
-                    try
-                    {
-                        shown = NewStoreTests.Boxes(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty),
-                            f => f is ThreadExceptionDialog, f => { failedLoad = "[" + f.Text + "]"; f.Close(); }) + failedLoad;
-                    }
+                    try { shown = CloseDialogs(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty)); }
                     catch (TargetInvocationException e) { shown = e.InnerException.ToString(); }
                     var sheet = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p) && p != page).SelectMany(p => p.Controls.OfType<FrmSheet>()).FirstOrDefault();
                     if (sheet == null || sheet.GetType().Name != "FrmSheet" + kind || sheet.TransNo != kind)
