@@ -73,10 +73,16 @@ namespace Enterprise.Tests.Bakery
                     list.TopLevel = false;
                     list.Dock = DockStyle.Fill;
                     page.Controls.Add(list);
-                    main.AddNewPage(page);
-                    list.Visible = true;
                     string shown;
-                    try { shown = CloseDialogs(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty)); }
+                    try
+                    {
+                        shown = CloseDialogs(() =>
+                        {
+                            main.AddNewPage(page);
+                            list.Visible = true;
+                            NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty);
+                        });
+                    }
                     catch (TargetInvocationException e) { shown = e.InnerException.ToString(); }
                     var sheet = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p) && p != page).SelectMany(p => p.Controls.OfType<FrmSheet>()).FirstOrDefault();
                     if (sheet == null || sheet.GetType().Name != "FrmSheet" + kind || sheet.TransNo != kind)
