@@ -57,11 +57,12 @@ namespace Enterprise.Tests.Bakery
                 var tabs = NewStoreTests.Field<TabControl>(main, "tpMain");
                 // FrmSheetListCR stays out: its sheet form stands nowhere in the tree; so does
                 // FrmSheetListMM: its sheets come from a stocktake's approval and FrmSheetMM shows one.
-                var lists = typeof(FrmMainEx).Assembly.GetTypes()
+                List<FrmSheetList> lists = null;
+                string created = CloseDialogs(() => lists = typeof(FrmMainEx).Assembly.GetTypes()
                     .Where(t => t.Name.StartsWith("FrmSheetList") && t.Name != "FrmSheetListCR" && t.Name != "FrmSheetListMM" && typeof(FrmSheetList).IsAssignableFrom(t) && t != typeof(FrmSheetListME))
                     .Select(t => (FrmSheetList)Activator.CreateInstance(t))
                     .Concat(new[] { SheetTransNo.ME, SheetTransNo.MC, SheetTransNo.MK, SheetTransNo.MB, SheetTransNo.RE }.Select(k => new FrmSheetListME(k)))
-                    .ToList();
+                    .ToList());
                 Assert.True(lists.Count > 20);
                 var before = tabs.TabPages.Cast<TabPage>().ToList();
                 string failed = string.Empty;
@@ -96,7 +97,7 @@ namespace Enterprise.Tests.Bakery
                         open.Dispose();
                     }
                 }
-                Assert.True(failed == string.Empty, failed);
+                Assert.True(failed == string.Empty, created + failed);
             });
         }
     }
