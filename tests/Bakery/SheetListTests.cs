@@ -88,14 +88,18 @@ namespace Enterprise.Tests.Bakery
                     var sheet = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p) && p != page).SelectMany(p => p.Controls.OfType<FrmSheet>()).FirstOrDefault();
                     if (sheet == null || sheet.GetType().Name != "FrmSheet" + kind || sheet.TransNo != kind)
                         failed += list.GetType().Name + " " + kind + ": " + (sheet == null ? "no sheet" : sheet.GetType().Name + " " + sheet.TransNo) + " " + shown + "\n";
-                    tabs.SelectedTab = before[0];
-                    foreach (TabPage open in tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).ToList())
+                    CloseDialogs(() =>
                     {
-                        tabs.TabPages.Remove(open);
-                        foreach (Control c in open.Controls.Cast<Control>().ToList())
-                            c.Dispose();
-                        open.Dispose();
-                    }
+                        tabs.SelectedTab = before[0];
+                        foreach (TabPage open in tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).ToList())
+                        {
+                            tabs.TabPages.Remove(open);
+                            foreach (Control c in open.Controls.Cast<Control>().ToList())
+                                c.Dispose();
+                            open.Dispose();
+                        }
+                        Application.DoEvents();
+                    });
                 }
                 Assert.True(failed == string.Empty, created + failed);
             });
