@@ -2427,6 +2427,8 @@ create table t_sys_pos_status (
 )
 go
 create table t_sys_scales_type (
+    type_id varchar(10),
+    type_name nvarchar(40),
     hard_type varchar(50)
 )
 go
@@ -2717,6 +2719,8 @@ insert into t_rm_vip_type (type_id, type_name, sale_way, discount, discount2, op
 insert into t_sys_operator (oper_id, oper_name, oper_pw, oper_status, branch_no, charge, price_grant, grant_type, area_manager, limit_discount, cashier_status) values ('1001', N'系统管理员', '30.-', N'正常', N'全部', '1', '1111111111', '0', '0', 0, N'退出')
 -- The till of this machine: host_name() is the machine the script is loaded on
 insert into t_sys_pos_status (posid, posdesc, hostip, hostname, status, com_flag) values ('0101', N'1号收银机', '001006', host_name(), '0', '0')
+-- The PC scale types of the standard hardware (hard_type 0) that device settings (4104) lists: 99, no scale bundle
+insert into t_sys_scales_type (type_id, type_name, hard_type) values ('99', N'不配置设备', '0')
 insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate, available, status) values ('RMB', '0', N'人民币', 1, '1', '1')
 -- The till's keys as the key settings (4102) show them by default: sale keys, then pay keys (type p)
 insert into t_rm_function (branch_no, func_id, func_name, func_udname, pos_key, flag, type) values

@@ -302,6 +302,36 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
+        public void DeviceSettingsListTheScaleTypesAndAreSavedForThisTill()
+        {
+            var form = OpenFromMenu("4104");
+            try
+            {
+                var scaleTypes = (ListBox)Field(form, "lstPCSet");
+                scaleTypes.SelectedIndex = 0;   // a new till has none chosen
+                Assert.Equal("99", scaleTypes.SelectedValue);
+                ((ComboBox)Field(form, "cbbScalePort")).Text = "COM3";
+                List<string> shown = Answering(() => Call(form, "btnSave_Click", null, EventArgs.Empty));
+                Assert.DoesNotContain(shown, t => t.Contains("失败") || t.Contains("权限"));
+            }
+            finally
+            {
+                form.Close();
+            }
+            Assert.Equal("COM3", DBHelper.GetSingle("select sys_var_value from t_sys_system where branch_no = '0101' and sys_var_id = 'device_scale_port'"));
+            Assert.Equal("99", DBHelper.GetSingle("select sys_var_value from t_sys_system where branch_no = '0101' and sys_var_id = 'pos_pc_scalestype'"));
+            form = OpenFromMenu("4104");
+            try
+            {
+                Assert.Equal("COM3", ((ComboBox)Field(form, "cbbScalePort")).Text);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void SystemSettingIsSavedForTheStore()
         {
             var form = OpenFromMenu("B101");
