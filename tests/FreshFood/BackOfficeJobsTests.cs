@@ -332,6 +332,18 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
+        public void TheScaleEntryOpensTheScaleToolStarter()
+        {
+            using (var menu = new FrmMenu())
+            {
+                menu.Show();
+                var func = (FuncMode)Call(menu, "GetFuncMode", "B213");
+                // the starter looks for the scale tool beside the program (here the test runner's folder)
+                Assert.Equal(new[] { "没有找到电子秤程序：EVMETOR.ElectronicScale.exe" }, Answering(() => Call(menu, "OpenFunction", func)));
+            }
+        }
+
+        [Fact]
         public void SystemSettingIsSavedForTheStore()
         {
             var form = OpenFromMenu("B101");
