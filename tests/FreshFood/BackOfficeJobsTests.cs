@@ -169,17 +169,18 @@ namespace Enterprise.Tests.FreshFood
         [Fact]
         public void PurchaseAndTransferSheetsAreSavedAndApproved()
         {
-            foreach (var job in new[] { new { menu = "2102", head = "ucunSupcut", partner = "0001", master = "t_pm_sheet_master", detail = "t_pm_sheet_detail", amount = 240m },
-                                        new { menu = "8101", head = "ucDBranchNO", partner = "001007", master = "t_im_sheet_master", detail = "t_im_sheet_detail", amount = 79m } })
+            foreach (var job in new[] { new { menu = "2102", head = "ucunSupcut", partner = "0001", master = "t_pm_sheet_master", detail = "t_pm_sheet_detail", amount = 240m, sheet = "PI" },
+                                        new { menu = "2104", head = "ucunSupcut", partner = "0001", master = "t_pm_sheet_master", detail = "t_pm_sheet_detail", amount = 36m, sheet = "RO" },
+                                        new { menu = "8101", head = "ucDBranchNO", partner = "001007", master = "t_im_sheet_master", detail = "t_im_sheet_detail", amount = 79m, sheet = "DO" } })
             {
                 var sheet = (FrmSheet)OpenFromMenu(job.menu);
                 try
                 {
                     ((EVMETOR.FOOD.Client.UControls.UCSearchCodeName)Field(sheet, job.head)).Value = job.partner;
                     Enter(sheet, 0, "item_no", "200001");
-                    Enter(sheet, 0, "real_qty", job.menu == "2102" ? "10" : "4");
+                    Enter(sheet, 0, "real_qty", job.sheet == "PI" ? "10" : job.sheet == "RO" ? "2" : "4");
                     Enter(sheet, 1, "item_no", "200002");
-                    Enter(sheet, 1, "real_qty", job.menu == "2102" ? "30" : "6");
+                    Enter(sheet, 1, "real_qty", job.sheet == "PI" ? "30" : job.sheet == "RO" ? "3" : "6");
                     List<string> shown = Answering(() => Call(sheet, "tlMain_SaveData", null, EventArgs.Empty));
                     Assert.Equal("保存成功!", shown[0]);
                     Assert.Equal("审核成功！", shown.Last());
@@ -188,13 +189,13 @@ namespace Enterprise.Tests.FreshFood
                 {
                     sheet.Close();
                 }
-                DataTable master = DBHelper.GetData("select sheet_no, branch_no, approve_flag, confirm_man, sheet_amt from " + job.master);
+                DataTable master = DBHelper.GetData("select sheet_no, branch_no, approve_flag, confirm_man, sheet_amt from " + job.master + " where sheet_no like '" + job.sheet + "%'");
                 Assert.Equal(1, master.Rows.Count);
-                Assert.StartsWith(job.menu == "2102" ? "PI001006" : "DO001006", master.Rows[0]["sheet_no"].ToString());
+                Assert.StartsWith(job.sheet + "001006", master.Rows[0]["sheet_no"].ToString());
                 Assert.Equal("1", master.Rows[0]["approve_flag"]);
                 Assert.Equal("1001", master.Rows[0]["confirm_man"]);
                 Assert.Equal(job.amount, master.Rows[0]["sheet_amt"]);
-                Assert.Equal(2, Convert.ToInt32(DBHelper.GetSingle("select count(*) from " + job.detail)));
+                Assert.Equal(2, Convert.ToInt32(DBHelper.GetSingle("select count(*) from " + job.detail + " where sheet_no = '" + master.Rows[0]["sheet_no"] + "'")));
             }
         }
 

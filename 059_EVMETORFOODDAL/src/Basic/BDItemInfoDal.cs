@@ -54,7 +54,7 @@ namespace EVMETOR.FOOD.DAL
         /// </summary>
         public DataTable GetItemInfoByPurRO(string branchNo, string supcustNo, string itemNo, t_bd_item_info_select selectModel)
         {
-            return GetItemInfoByPur(branchNo, string.Empty, supcustNo, itemNo, selectModel);
+            return GetItemInfoByPur(branchNo, supcustNo, itemNo, selectModel);
         }
 
         public DataTable GetItemInfoByWsm(string branchNo, string supcustNo, string itemNo, t_bd_item_info_select selectModel)

@@ -23,11 +23,11 @@ namespace EVMETOR.FOOD.DAL
         }
 
         /// <summary>
-        /// 明细连同明细表格里商品的列：自编码、助记码、品名、规格、单位、类别、采购规格，辅助单位的换算（unit_spec，无则 1）
+        /// 明细连同明细表格里商品的列：自编码、助记码、品名、规格、单位、类别、采购规格、组合状态与库存标志（退货单读写），辅助单位的换算（unit_spec，无则 1）
         /// </summary>
         public override DataTable GetDetailsBySheetNo(string strSheetNo)
         {
-            return DBHelper.GetData(@"select d.*, i.item_subno, i.item_rem, i.item_name, i.item_size, i.unit_no, c.item_clsname, i.purchase_spec,
+            return DBHelper.GetData(@"select d.*, i.item_subno, i.item_rem, i.item_name, i.item_size, i.unit_no, c.item_clsname, i.purchase_spec, i.combine_sta, i.item_stock,
                                              isnull(u.unit_spec, 1) as unit_spec
                                       from t_pm_sheet_detail d left join t_bd_item_info i on i.item_no = d.item_no
                                       left join t_bd_item_cls c on c.item_clsno = i.item_clsno
