@@ -192,14 +192,10 @@ namespace Enterprise.Tests.FreshFood
                 {
                     menu.Show();
                     open.Start();
-                    // 销售收银 (FrmMenu.Menu_Click) hides the menu and opens the till's host form, whose Load runs the
-                    // till; shown here without a modal loop of its own: the host closes and disposes itself inside
-                    // its Load, which Mono's ShowDialog does not survive (it throws on the disposed form)
-                    menu.Hide();
-                    new EVMETOR.FOOD.Client.Pos.FrmBackground(GOper.OperId) { TradeType = "5" }.Show();
+                    // 销售收银: the menu hides, the till's host form runs the till modally, and the menu comes back
+                    Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
+                    Assert.True(menu.Visible);
                 }
-                foreach (Form f in Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmBackground>().ToList())
-                    f.Dispose();
             }
             finally
             {

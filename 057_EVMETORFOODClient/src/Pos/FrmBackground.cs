@@ -103,7 +103,12 @@ namespace EVMETOR.FOOD.Client.Pos
 
         private void FrmBackground_FormClosed(object sender, FormClosedEventArgs e)
         {
-            this.Dispose(true);
+            // Shown alone it is disposed as it closes; shown modally (the menu's 销售收银, the login) it
+            // closes inside its own Load, and a form disposed here would be touched again by ShowDialog.
+            if (!this.Modal)
+            {
+                this.Dispose(true);
+            }
         }
     }
 }
