@@ -2796,6 +2796,9 @@ insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '7102', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('7103', N'商品库存汇总', 'FUNC', 'S', '1', 'FrmStmItemSumary', '', '7000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '7103', '1', '1', '1', '1', '1', '1', '1', '1')
+-- The stocktake batch (FrmStmPDInit) that the stocktake sheet (7102) approves
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('7104', N'盘点号申请', 'FUNC', '', '1', 'FrmStmPDInit', '', '7000')
+insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '7104', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('8000', N'配送管理', 'MENU', '', '1', '', '', '8000')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('8101', N'调出单', 'FUNC', 'S', '1', 'FrmSheet', 'TransNo=DO', '8000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '8101', '1', '1', '1', '1', '1', '1', '1', '1')

@@ -345,6 +345,21 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
+        public void TheStocktakeBatchScreenOpensFromItsMenuRow()
+        {
+            var form = OpenFromMenu("7104");
+            try
+            {
+                Assert.IsType<FrmStmPDInit>(form);
+                Assert.Equal("001006", ((EVMETOR.FOOD.Client.UControls.UCSearchCode)Field(form, "ucclBranchNO")).Value);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void SystemSettingIsSavedForTheStore()
         {
             var form = OpenFromMenu("B101");
