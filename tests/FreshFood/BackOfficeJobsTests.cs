@@ -35,9 +35,10 @@ namespace Enterprise.Tests.FreshFood
                 DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests");
                 DBHelper.ExecuteSql(@"insert into t_bd_item_info (item_no, item_name, item_subno, item_clsno, item_brand, unit_no, price, base_price, sale_price, vip_price,
                     measure_flag, main_supcust, status, display_flag, item_stock, sale_flag) values
-                    ('200001', N'五花肉', '2001', '01', '01', N'斤', 12, 13, 16, 15, '1', '0001', '1', '1', '0', '1'),
-                    ('200002', N'鸡蛋', '2002', '01', '01', N'斤', 4, 4.5, 5.5, 5.2, '1', '0001', '1', '1', '0', '1')");
+                    ('200001', N'五花肉', '2001', '01', '01', N'斤', 12, 13, 16, 15, '1', '0001', '1', '1', '0', '0'),
+                    ('200002', N'鸡蛋', '2002', '01', '01', N'斤', 4, 4.5, 5.5, 5.2, '1', '0001', '1', '1', '0', '0')");
                 DBHelper.ExecuteSql("insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status) values ('001007', N'生鲜二店', '2', '1', '0')");
+                DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, region_no, display_flag) values ('C900', 'C', N'鲜果批发', '01', '1')");
             }
             Assert.True(DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests"));
             typeof(AppInfo).GetField("_branchNo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "001006");
@@ -128,7 +129,7 @@ namespace Enterprise.Tests.FreshFood
             }
             typeof(FrmSheet).GetField("_backUpData", Any).SetValue(sheet, detail.DefaultView[row][column]);
             detail.DefaultView[row][column] = value;
-            Call(sheet, "dgvDetail_CellEndEdit", sheet.dgvDetail, new DataGridViewCellEventArgs(sheet.dgvDetail.Columns[column].Index, row));
+            Assert.Empty(Answering(() => Call(sheet, "dgvDetail_CellEndEdit", sheet.dgvDetail, new DataGridViewCellEventArgs(sheet.dgvDetail.Columns[column].Index, row))));
         }
 
         [Fact]
@@ -171,16 +172,17 @@ namespace Enterprise.Tests.FreshFood
         {
             foreach (var job in new[] { new { menu = "2102", head = "ucunSupcut", partner = "0001", master = "t_pm_sheet_master", detail = "t_pm_sheet_detail", amount = 240m, sheet = "PI" },
                                         new { menu = "2104", head = "ucunSupcut", partner = "0001", master = "t_pm_sheet_master", detail = "t_pm_sheet_detail", amount = 36m, sheet = "RO" },
-                                        new { menu = "8101", head = "ucDBranchNO", partner = "001007", master = "t_im_sheet_master", detail = "t_im_sheet_detail", amount = 79m, sheet = "DO" } })
+                                        new { menu = "8101", head = "ucDBranchNO", partner = "001007", master = "t_im_sheet_master", detail = "t_im_sheet_detail", amount = 79m, sheet = "DO" },
+                                        new { menu = "5102", head = "ucunSupcut", partner = "C900", master = "t_wm_sheet_master", detail = "t_wm_sheet_detail", amount = 48.5m, sheet = "SO" } })
             {
                 var sheet = (FrmSheet)OpenFromMenu(job.menu);
                 try
                 {
                     ((EVMETOR.FOOD.Client.UControls.UCSearchCodeName)Field(sheet, job.head)).Value = job.partner;
                     Enter(sheet, 0, "item_no", "200001");
-                    Enter(sheet, 0, "real_qty", job.sheet == "PI" ? "10" : job.sheet == "RO" ? "2" : "4");
+                    Enter(sheet, 0, "real_qty", job.sheet == "PI" ? "10" : job.sheet == "DO" ? "4" : "2");
                     Enter(sheet, 1, "item_no", "200002");
-                    Enter(sheet, 1, "real_qty", job.sheet == "PI" ? "30" : job.sheet == "RO" ? "3" : "6");
+                    Enter(sheet, 1, "real_qty", job.sheet == "PI" ? "30" : job.sheet == "DO" ? "6" : "3");
                     List<string> shown = Answering(() => Call(sheet, "tlMain_SaveData", null, EventArgs.Empty));
                     Assert.Equal("保存成功!", shown[0]);
                     Assert.Equal("审核成功！", shown.Last());

@@ -57,9 +57,27 @@ namespace EVMETOR.FOOD.DAL
             return GetItemInfoByPur(branchNo, supcustNo, itemNo, selectModel);
         }
 
+        /// <summary>
+        /// 批发：单据的单位列，客户价 valid_price（批发价 wm_price），成本价 cost_price（档案进价）与主供应商名称 sup_name
+        /// </summary>
         public DataTable GetItemInfoByWsm(string branchNo, string supcustNo, string itemNo, t_bd_item_info_select selectModel)
         {
-            return GetItemInfoByWsm(branchNo, supcustNo, itemNo, string.Empty, selectModel);
+            DataTable items = WithUnitAndClass(GetItemInfoByWsm(branchNo, supcustNo, itemNo, string.Empty, selectModel));
+            if (items == null || items.Columns.Contains("valid_price"))
+            {
+                return items;
+            }
+            items.Columns.Add("valid_price", typeof(decimal));
+            items.Columns.Add("cost_price", typeof(decimal));
+            items.Columns.Add("sup_name", typeof(string));
+            foreach (DataRow row in items.Rows)
+            {
+                row["valid_price"] = row["wm_price"];
+                row["cost_price"] = row["price"];
+                row["sup_name"] = DBHelper.GetSingle("select sup_name from t_bd_supcust_info where supcust_no = @supcust_no and supcust_flag = 'S'",
+                    new SqlParameter("@supcust_no", row["main_supcust"])) ?? System.DBNull.Value;
+            }
+            return items;
         }
 
         /// <summary>
@@ -67,7 +85,7 @@ namespace EVMETOR.FOOD.DAL
         /// </summary>
         public DataTable GetItemInfoByWsmRI(string branchNo, string supcustNo, string itemNo, t_bd_item_info_select selectModel)
         {
-            return GetItemInfoByWsm(branchNo, supcustNo, itemNo, string.Empty, selectModel);
+            return GetItemInfoByWsm(branchNo, supcustNo, itemNo, selectModel);
         }
 
         public DataTable GetItemInfoByDcm(string tobranchNo, string frombranchNo, string loginbranchNo, string itemNo, t_bd_item_info_select selectModel)

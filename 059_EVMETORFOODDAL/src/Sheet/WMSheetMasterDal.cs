@@ -26,6 +26,29 @@ namespace EVMETOR.FOOD.DAL
         }
 
         /// <summary>
+        /// 明细连同明细表格里商品的列：自编码、品名、规格、单位、采购规格、主供应商及其名称、库存标志，辅助单位的换算（unit_spec，无则 1）与其单价 large_price
+        /// </summary>
+        public override DataTable GetDetailsBySheetNo(string strSheetNo)
+        {
+            return DBHelper.GetData(@"select d.*, i.item_subno, i.item_name, i.item_size, i.unit_no, i.purchase_spec, i.main_supcust, s.sup_name, i.item_stock,
+                                             isnull(u.unit_spec, 1) as unit_spec, d.valid_price * isnull(u.unit_spec, 1) as large_price
+                                      from t_wm_sheet_detail d left join t_bd_item_info i on i.item_no = d.item_no
+                                      left join t_bd_supcust_info s on s.supcust_no = i.main_supcust and s.supcust_flag = 'S'
+                                      left join t_bd_item_much_unit u on u.item_no = d.item_no and u.unit_no = d.unit_no2
+                                      where d.sheet_no = @sheet_no", GetSheetParamete(strSheetNo));
+        }
+
+        /// <summary>
+        /// 主表连同客户的名称、地址、联系人、电话、手机与邮编（单据抬头显示）
+        /// </summary>
+        public override DataTable GetMasterSheetDataBySheetNo(string sheetNo)
+        {
+            return DBHelper.GetData(@"select m.*, s.sup_name, s.sup_addr, s.sup_man, s.sup_tel, s.mobile, s.zip
+                                      from t_wm_sheet_master m left join t_bd_supcust_info s on s.supcust_no = m.supcust_no and s.supcust_flag = 'C'
+                                      where m.sheet_no = @sheet_no", GetSheetParamete(sheetNo));
+        }
+
+        /// <summary>
         /// 批发订单是否已被引用（有单据以它为来源单号）
         /// </summary>
         public bool GetSOSheet(string voucherNo)
