@@ -173,7 +173,8 @@ namespace Enterprise.Tests.FreshFood
             foreach (var job in new[] { new { menu = "2102", head = "ucunSupcut", partner = "0001", master = "t_pm_sheet_master", detail = "t_pm_sheet_detail", amount = 240m, sheet = "PI" },
                                         new { menu = "2104", head = "ucunSupcut", partner = "0001", master = "t_pm_sheet_master", detail = "t_pm_sheet_detail", amount = 36m, sheet = "RO" },
                                         new { menu = "8101", head = "ucDBranchNO", partner = "001007", master = "t_im_sheet_master", detail = "t_im_sheet_detail", amount = 79m, sheet = "DO" },
-                                        new { menu = "5102", head = "ucunSupcut", partner = "C900", master = "t_wm_sheet_master", detail = "t_wm_sheet_detail", amount = 48.5m, sheet = "SO" } })
+                                        new { menu = "5102", head = "ucunSupcut", partner = "C900", master = "t_wm_sheet_master", detail = "t_wm_sheet_detail", amount = 48.5m, sheet = "SO" },
+                                        new { menu = "8102", head = "ucOutBranch", partner = "001007", master = "t_im_sheet_master", detail = "t_im_sheet_detail", amount = 39.5m, sheet = "DI" } })
             {
                 var sheet = (FrmSheet)OpenFromMenu(job.menu);
                 try

@@ -246,7 +246,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucOutBranch.Location = new System.Drawing.Point(15, 63);
             this.ucOutBranch.Name = "ucOutBranch";
             this.ucOutBranch.ObjName = "";
-            this.ucOutBranch.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Supply;
+            this.ucOutBranch.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Branch;
             this.ucOutBranch.Size = new System.Drawing.Size(350, 23);
             this.ucOutBranch.TabIndex = 83;
             this.ucOutBranch.Title = "调出分店:";
@@ -436,7 +436,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.ucOutBranch.Location = new System.Drawing.Point(15, 63);
                 this.ucOutBranch.Name = "ucOutBranch";
                 this.ucOutBranch.ObjName = "";
-                this.ucOutBranch.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Supply;
+                this.ucOutBranch.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Branch;
                 this.ucOutBranch.Size = new System.Drawing.Size(267, 23);
                 this.ucOutBranch.TabIndex = 83;
                 this.ucOutBranch.Title = "调出分店:";
