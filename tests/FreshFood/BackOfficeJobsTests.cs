@@ -35,9 +35,10 @@ namespace Enterprise.Tests.FreshFood
                 DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests");
                 DBHelper.ExecuteSql(@"insert into t_bd_item_info (item_no, item_name, item_subno, item_clsno, item_brand, unit_no, price, base_price, sale_price, vip_price,
                     measure_flag, main_supcust, status, display_flag, item_stock, sale_flag) values
-                    ('200001', N'五花肉', '2001', '01', '01', N'斤', 12, 13, 16, 15, '1', '0001', '1', '1', '0', '1'),
-                    ('200002', N'鸡蛋', '2002', '01', '01', N'斤', 4, 4.5, 5.5, 5.2, '1', '0001', '1', '1', '0', '1')");
+                    ('200001', N'五花肉', '2001', '01', '01', N'斤', 12, 13, 16, 15, '1', '0001', '1', '1', '0', '0'),
+                    ('200002', N'鸡蛋', '2002', '01', '01', N'斤', 4, 4.5, 5.5, 5.2, '1', '0001', '1', '1', '0', '0')");
                 DBHelper.ExecuteSql("insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status) values ('001007', N'生鲜二店', '2', '1', '0')");
+                DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, region_no, display_flag) values ('C900', 'C', N'鲜果批发', '01', '1')");
             }
             Assert.True(DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests"));
             typeof(AppInfo).GetField("_branchNo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "001006");
@@ -128,7 +129,7 @@ namespace Enterprise.Tests.FreshFood
             }
             typeof(FrmSheet).GetField("_backUpData", Any).SetValue(sheet, detail.DefaultView[row][column]);
             detail.DefaultView[row][column] = value;
-            Call(sheet, "dgvDetail_CellEndEdit", sheet.dgvDetail, new DataGridViewCellEventArgs(sheet.dgvDetail.Columns[column].Index, row));
+            Assert.Empty(Answering(() => Call(sheet, "dgvDetail_CellEndEdit", sheet.dgvDetail, new DataGridViewCellEventArgs(sheet.dgvDetail.Columns[column].Index, row))));
         }
 
         [Fact]
@@ -169,17 +170,20 @@ namespace Enterprise.Tests.FreshFood
         [Fact]
         public void PurchaseAndTransferSheetsAreSavedAndApproved()
         {
-            foreach (var job in new[] { new { menu = "2102", head = "ucunSupcut", partner = "0001", master = "t_pm_sheet_master", detail = "t_pm_sheet_detail", amount = 240m },
-                                        new { menu = "8101", head = "ucDBranchNO", partner = "001007", master = "t_im_sheet_master", detail = "t_im_sheet_detail", amount = 79m } })
+            foreach (var job in new[] { new { menu = "2102", head = "ucunSupcut", partner = "0001", master = "t_pm_sheet_master", detail = "t_pm_sheet_detail", amount = 240m, sheet = "PI" },
+                                        new { menu = "2104", head = "ucunSupcut", partner = "0001", master = "t_pm_sheet_master", detail = "t_pm_sheet_detail", amount = 36m, sheet = "RO" },
+                                        new { menu = "8101", head = "ucDBranchNO", partner = "001007", master = "t_im_sheet_master", detail = "t_im_sheet_detail", amount = 79m, sheet = "DO" },
+                                        new { menu = "5102", head = "ucunSupcut", partner = "C900", master = "t_wm_sheet_master", detail = "t_wm_sheet_detail", amount = 48.5m, sheet = "SO" },
+                                        new { menu = "8102", head = "ucOutBranch", partner = "001007", master = "t_im_sheet_master", detail = "t_im_sheet_detail", amount = 39.5m, sheet = "DI" } })
             {
                 var sheet = (FrmSheet)OpenFromMenu(job.menu);
                 try
                 {
                     ((EVMETOR.FOOD.Client.UControls.UCSearchCodeName)Field(sheet, job.head)).Value = job.partner;
                     Enter(sheet, 0, "item_no", "200001");
-                    Enter(sheet, 0, "real_qty", job.menu == "2102" ? "10" : "4");
+                    Enter(sheet, 0, "real_qty", job.sheet == "PI" ? "10" : job.sheet == "DO" ? "4" : "2");
                     Enter(sheet, 1, "item_no", "200002");
-                    Enter(sheet, 1, "real_qty", job.menu == "2102" ? "30" : "6");
+                    Enter(sheet, 1, "real_qty", job.sheet == "PI" ? "30" : job.sheet == "DO" ? "6" : "3");
                     List<string> shown = Answering(() => Call(sheet, "tlMain_SaveData", null, EventArgs.Empty));
                     Assert.Equal("保存成功!", shown[0]);
                     Assert.Equal("审核成功！", shown.Last());
@@ -188,13 +192,13 @@ namespace Enterprise.Tests.FreshFood
                 {
                     sheet.Close();
                 }
-                DataTable master = DBHelper.GetData("select sheet_no, branch_no, approve_flag, confirm_man, sheet_amt from " + job.master);
+                DataTable master = DBHelper.GetData("select sheet_no, branch_no, approve_flag, confirm_man, sheet_amt from " + job.master + " where sheet_no like '" + job.sheet + "%'");
                 Assert.Equal(1, master.Rows.Count);
-                Assert.StartsWith(job.menu == "2102" ? "PI001006" : "DO001006", master.Rows[0]["sheet_no"].ToString());
+                Assert.StartsWith(job.sheet + "001006", master.Rows[0]["sheet_no"].ToString());
                 Assert.Equal("1", master.Rows[0]["approve_flag"]);
                 Assert.Equal("1001", master.Rows[0]["confirm_man"]);
                 Assert.Equal(job.amount, master.Rows[0]["sheet_amt"]);
-                Assert.Equal(2, Convert.ToInt32(DBHelper.GetSingle("select count(*) from " + job.detail)));
+                Assert.Equal(2, Convert.ToInt32(DBHelper.GetSingle("select count(*) from " + job.detail + " where sheet_no = '" + master.Rows[0]["sheet_no"] + "'")));
             }
         }
 
@@ -299,6 +303,63 @@ namespace Enterprise.Tests.FreshFood
                 customer.Close();
             }
             Assert.Equal("01", DBHelper.GetSingle("select region_no from t_bd_supcust_info where supcust_no = 'C001' and supcust_flag = 'C'"));
+        }
+
+        [Fact]
+        public void DeviceSettingsListTheScaleTypesAndAreSavedForThisTill()
+        {
+            var form = OpenFromMenu("4104");
+            try
+            {
+                var scaleTypes = (ListBox)Field(form, "lstPCSet");
+                scaleTypes.SelectedIndex = 0;   // a new till has none chosen
+                Assert.Equal("99", scaleTypes.SelectedValue);
+                ((ComboBox)Field(form, "cbbScalePort")).Text = "COM3";
+                List<string> shown = Answering(() => Call(form, "btnSave_Click", null, EventArgs.Empty));
+                Assert.DoesNotContain(shown, t => t.Contains("失败") || t.Contains("权限"));
+            }
+            finally
+            {
+                form.Close();
+            }
+            Assert.Equal("COM3", DBHelper.GetSingle("select sys_var_value from t_sys_system where branch_no = '0101' and sys_var_id = 'device_scale_port'"));
+            Assert.Equal("99", DBHelper.GetSingle("select sys_var_value from t_sys_system where branch_no = '0101' and sys_var_id = 'pos_pc_scalestype'"));
+            form = OpenFromMenu("4104");
+            try
+            {
+                Assert.Equal("COM3", ((ComboBox)Field(form, "cbbScalePort")).Text);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void TheScaleEntryOpensTheScaleToolStarter()
+        {
+            using (var menu = new FrmMenu())
+            {
+                menu.Show();
+                var func = (FuncMode)Call(menu, "GetFuncMode", "B213");
+                // the starter looks for the scale tool beside the program (here the test runner's folder)
+                Assert.Equal(new[] { "没有找到电子秤程序：EVMETOR.ElectronicScale.exe" }, Answering(() => Call(menu, "OpenFunction", func)));
+            }
+        }
+
+        [Fact]
+        public void TheStocktakeBatchScreenOpensFromItsMenuRow()
+        {
+            var form = OpenFromMenu("7104");
+            try
+            {
+                Assert.IsType<FrmStmPDInit>(form);
+                Assert.Equal("001006", ((EVMETOR.FOOD.Client.UControls.UCSearchCode)Field(form, "ucclBranchNO")).Value);
+            }
+            finally
+            {
+                form.Close();
+            }
         }
 
         [Fact]
