@@ -259,7 +259,7 @@ namespace EVMETOR.ExControls
                     dcb.HeaderText = d.HeadText;
                     dcb.Visible = d.IsVisiable;
                     dcb.ReadOnly = d.IsReadonly;
-                    dcb.Width = d.Width;
+                    dcb.Width = Math.Max(d.Width, dcb.MinimumWidth);
                     // ValueMember is then overwritten in effect by the data table's layout. Column
                     // 0 of DtData must hold the stored value and column 1 the text shown, so
                     // DtData must have at least two columns.
@@ -279,7 +279,7 @@ namespace EVMETOR.ExControls
                     dcb.HeaderText = d.HeadText;
                     dcb.Visible = d.IsVisiable;
                     dcb.ReadOnly = d.IsReadonly;
-                    dcb.Width = d.Width;
+                    dcb.Width = Math.Max(d.Width, dcb.MinimumWidth);
                     // Checkbox cells store the strings "1" and "0" rather than bools, so the bound
                     // source column is expected to hold those strings.
                     dcb.ValueType = typeof(System.String);
@@ -296,7 +296,7 @@ namespace EVMETOR.ExControls
                     dc.DataPropertyName = d.ColumnName;
                     dc.Visible = d.IsVisiable;
                     dc.ReadOnly = d.IsReadonly;
-                    dc.Width = d.Width;
+                    dc.Width = Math.Max(d.Width, dc.MinimumWidth);
                     dc.DefaultCellStyle.Alignment = GetAlignment(d.Direction);
                     dc.Tag = d; //放入自定义的列类型
                     dc.DefaultCellStyle.Format = d.GlobalFormatString;
