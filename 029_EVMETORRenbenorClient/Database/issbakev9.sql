@@ -3027,6 +3027,13 @@ update t_pc_price_flow_master set valid_flag = '1'
 where trans_no = 'PX' and approve_flag = '1' and isnull(valid_flag, '0') <> '1' and valid_date <= getdate()
 GO
 
+-- Head office's store areas (report conditions name a store or an area).
+create table t_bd_branch_area (
+    branch_clsname nvarchar(100),
+    branch_clsno varchar(50)
+)
+go
+
 -- The names the reports look up by code (RptQueryDal: branches, operators, item classes and brands).
 create function dbo.fn_get_branch_name(@branch_no varchar(20)) returns nvarchar(100)
 as
@@ -3105,11 +3112,7 @@ insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, 
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('B106', N'操作日志', '1', 'FrmRpts', 'S', 'RptNo=SysLog', 'B000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('B203', N'系统公告', '1', 'FrmSysNotice', 'S', '', 'B000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('B301', N'系统设置', '1', 'FrmSystemSetting', 'D', '', 'B000')
--- The report groups of FrmRpts that the rows above leave out (上户 groups stay off: the menu drops the 上户 ids).
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4210', N'营业员销售提成', '1', 'FrmRpts', 'S', 'RptNo=MivotorSaleManCommissions', '4000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4112', N'促销销售查询', '1', 'FrmRpts', 'S', 'RptNo=MivotorPromoteSale', '4000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4114', N'促销历史查询', '1', 'FrmRpts', 'S', 'RptNo=MivotorPromoteHistory', '4000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4115', N'长短款报表', '1', 'FrmRpts', 'S', 'RptNo=MivotorCdkAmt', '4000')
+-- The report groups of FrmRpts that the rows above leave out (those that stay off are named in README).
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4116', N'毛利汇总报表', '1', 'FrmRpts', 'S', 'RptNo=MivotorGrossProfitSum', '4000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4117', N'分店销售汇总', '1', 'FrmRpts', 'S', 'RptNo=BranchSaleRate', '4000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4118', N'商品综合查询', '1', 'FrmRpts', 'S', 'RptNo=ItemQuery', '4000')
@@ -3119,8 +3122,6 @@ insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, 
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('5112', N'团购销售查询', '1', 'FrmRpts', 'S', 'RptNo=WsmSale', '5000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('8109', N'客户往来帐款', '1', 'FrmRpts', 'S', 'RptNo=FimCustomer', '5000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('6403', N'充值卡项目查询', '1', 'FrmRpts', 'S', 'RptNo=VipProject', '6000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('6404', N'会员卡激活汇总', '1', 'FrmRpts', 'S', 'RptNo=VipAlive', '6000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('6405', N'营业员项目充值提成', '1', 'FrmRpts', 'S', 'RptNo=SaleManSavRate', '6000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7107', N'库存异常告警', '1', 'FrmRpts', 'S', 'RptNo=StmStockQueryExpection', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7110', N'盘点报表', '1', 'FrmRpts', 'S', 'RptNo=StmPDQuery', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7206', N'其它分店库存', '1', 'FrmRpts', 'S', 'RptNo=StmStockQueryBranch', '7000')
@@ -3128,25 +3129,12 @@ insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, 
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7112', N'库存积压报表', '1', 'FrmRpts', 'S', 'RptNo=ItemOverStock', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7113', N'补货分析', '1', 'FrmRpts', 'S', 'RptNo=ReplenishmentAnalysis', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7114', N'采购查询', '1', 'FrmRpts', 'S', 'RptNo=PurchaseQuery', '7000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('9108', N'分店补货跟踪', '1', 'FrmRpts', 'S', 'RptNo=DcmBuyinAnalyze', '8000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('9109', N'直调查询', '1', 'FrmRpts', 'S', 'RptNo=DcmDirectly', '8000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('9110', N'机构往来帐款', '1', 'FrmRpts', 'S', 'RptNo=FimBranchAmt', '8000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('B107', N'每日提醒', '1', 'FrmRpts', 'S', 'RptNo=SysAlert', 'B000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J201', N'领料出库查询', '1', 'FrmRpts', 'S', 'RptNo=MEQuery', 'J000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J202', N'领料退回查询', '1', 'FrmRpts', 'S', 'RptNo=REQuery', 'J000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J203', N'裱花入库查询', '1', 'FrmRpts', 'S', 'RptNo=MSQuery', 'J000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J204', N'现烤入库查询', '1', 'FrmRpts', 'S', 'RptNo=MRQuery', 'J000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J205', N'现烤退回查询', '1', 'FrmRpts', 'S', 'RptNo=MKQuery', 'J000')
--- The sheet lists that the rows above leave out (the flow diagrams' tiles give the ids they show).
+-- The sheet lists that the rows above leave out (the flow diagrams' tiles give the ids they show; production sheets stay off, see README).
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('2104', N'采购退货单', '1', 'frmsheet', 'S', 'TransNo=RO', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7103', N'调拨差异单', '1', 'frmsheet', 'S', 'TransNo=MM', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7104', N'预盘单', '1', 'frmsheet', 'S', 'TransNo=YP', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7102', N'损益单', '1', 'frmsheet', 'S', 'TransNo=MD', 'J000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J101', N'领料出库单', '1', 'frmsheet', 'S', 'TransNo=ME', 'J000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J109', N'领料退回单', '1', 'frmsheet', 'S', 'TransNo=RE', 'J000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J103', N'单店裱花入库', '1', 'frmsheet', 'S', 'TransNo=MC', 'J000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J104', N'现烤入库', '1', 'frmsheet', 'S', 'TransNo=MB', 'J000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J105', N'现烤退回', '1', 'frmsheet', 'S', 'TransNo=MK', 'J000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('8106', N'客户结算单', '1', 'frmsheet', 'S', 'TransNo=RP', '5000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4124', N'缴款单', '1', 'frmsheet', 'S', 'TransNo=JK', '4000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('D107', N'券销售', '1', 'frmsheet', 'S', 'TransNo=QS', '4000')

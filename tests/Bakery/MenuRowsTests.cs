@@ -38,10 +38,10 @@ namespace Enterprise.Tests.Bakery
 
         /// <summary>Runs the action; answers each message box it shows (Yes where it asks, recording its
         /// text) and hands each other window it opens to onWindow, then closes that window.</summary>
-        internal static string Watch(Action action, Action<Form> onWindow)
+        internal static string Watch(Action action, Action<Form> onWindow, Form owner)
         {
             string shown = string.Empty;
-            var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>()) { owner };
             var handled = new List<Form>();
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -135,6 +135,9 @@ namespace Enterprise.Tests.Bakery
             {
                 var menu = NewStoreTests.Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
                 var tabs = NewStoreTests.Field<TabControl>(main, "tpMain");
+                // Head office's POS registration of this machine for store 001 (the till settings ask for it).
+                DBHelper.ExecuteSql("insert into t_sys_pos_status (posid, posdesc, hostip, hostname, status) values ('0101', N'1号收银机', '001', @host, '0')",
+                    new System.Data.SqlClient.SqlParameter("@host", SysEnvironment.ComputerName));
                 rows = menu.Count;
                 foreach (FuncMode func in menu.Values.ToList())
                 {
@@ -161,7 +164,7 @@ namespace Enterprise.Tests.Bakery
                     {
                         dialog = true;
                         queried += Query(f, failures, absent, where);
-                    });
+                    }, main);
                     if (!dialog && tabs.TabPages.Count > before)
                     {
                         TabPage page = tabs.SelectedTab;
@@ -170,7 +173,7 @@ namespace Enterprise.Tests.Bakery
                         {
                             try { queried += Query(form, failures, absent, where); }
                             catch (Exception e) { failures.Add(where + ": " + (e.InnerException ?? e).Message); }
-                        }, f => { });
+                        }, f => { }, main);
                         tabs.TabPages.Remove(page);
                         form.Dispose();
                         page.Dispose();

@@ -38,6 +38,10 @@ namespace Enterprise.Tests.FreshFood
             Assert.True(DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests"));
             typeof(AppInfo).GetField("_branchNo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "001006");
             typeof(AppInfo).GetField("_branchType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "1");
+            // The settings the start reads (FrmMenu tests the connection with them before each screen).
+            foreach (var setting in new[] { new[] { "_serverName", "127.0.0.1" }, new[] { "_serverPort", fixture.Port }, new[] { "_dbName", Database },
+                                            new[] { "_dbLoginID", "sa" }, new[] { "_dbLoginPwd", "sa" }, new[] { "_appCode", "tests" } })
+                typeof(AppInfo).GetField(setting[0], BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, setting[1]);
             using (var background = new FrmBackground())
             {
                 Assert.True((bool)typeof(FrmBackground).GetMethod("SetSysInfo", Any).Invoke(background, null));
@@ -125,7 +129,7 @@ namespace Enterprise.Tests.FreshFood
                     {
                         window = true;
                         queried += Query(f, failures, absent, where);
-                    });
+                    }, menu);
                     // 数据重传 runs the re-upload in place, with no window of its own.
                     if (window || func.FuncFrm == "FrmReTransfer") opened++;
                     else failures.Add(where + ": nothing opened");
