@@ -4,8 +4,9 @@ namespace EVMETOR.Mobile.Common
 {
     /// <summary>
     /// Product line that the mobile ordering service is installed for (MobileConfig.SetupProduct);
-    /// ServiceFactory picks the service classes flagged with it (the
-    /// members after isshsk9 are the flags of 012's services).
+    /// ServiceFactory picks the service classes flagged with it. isshsk9 is the handhelds' (071's
+    /// services); WCT is the pads', whose services (012) carry the flags that follow it, all one
+    /// product, so one SetupProduct serves every controller of the pads' host (088).
     /// </summary>
     public enum ProductCodes
     {
@@ -19,28 +20,28 @@ namespace EVMETOR.Mobile.Common
         WCT = 2,
 
         [Description("Mobile_Shop")]
-        Mobile_Shop = 3,
+        Mobile_Shop = WCT,
 
         [Description("BusinessMobileShop")]
-        BusinessMobileShop = 4,
+        BusinessMobileShop = WCT,
 
         [Description("EvmetorDinner")]
-        EvmetorDinner = 5,
+        EvmetorDinner = WCT,
 
         [Description("Restaurant")]
-        Restaurant = 6,
+        Restaurant = WCT,
 
         [Description("NORVANIX")]
-        NORVANIX = 7,
+        NORVANIX = WCT,
 
         [Description("SaleWine")]
-        SaleWine = 8,
+        SaleWine = WCT,
 
         [Description("SystemOper")]
-        SystemOper = 9,
+        SystemOper = WCT,
 
         [Description("EPOS")]
-        EPOS,
+        EPOS = 10,
 
         [Description("MEX")]
         MEX,

@@ -7,11 +7,21 @@
 // same steps on the helper's own services on SQL Server (091) instead. It shows the helper's window
 // and closes the helper when the window is closed. Given "kz" it starts the KZ helper (085) through
 // the till's KZ plug-in (069's KZAppContext: InitConfigValue, the KZ shop code, StartBus, ShowMain,
-// StopBus) instead.
+// StopBus) instead. Given "mobile" it starts the pads' host (087) as the till does for the pads'
+// product: the pads' services (012) on the branch PostgreSQL, the registered devices, the local
+// Web API on the port of the setting localport; it serves until the process ends.
 //   WCT3Host.exe [helper mode on 091: 1 head office, 2 branch, 3 single shop]
 //   WCT3Host.exe kz [KZ shop code]
+//   WCT3Host.exe mobile
 using System;
+using System.Configuration;
+using System.Threading;
 using System.Windows.Forms;
+using JalviNo.Dinner.MobileShop.ClientHost;
+using JalviNo.Dinner.MobileShop.ClientMiddleware;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
+using EVMETOR.Mobile.Common;
+using EVMETOR.PGSQLServer;
 using JalviNo.Dinner.WCT3.Client;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using EVMETOR.Client.Common;
@@ -23,10 +33,10 @@ using EVMETOR.WCTServiceExtensions;
 
 namespace WCT3Host
 {
-    internal static class Program
+    public static class Program
     {
         [STAThread]
-        private static void Main(string[] args)
+        public static void Main(string[] args)
         {
             // the master till on the branch PostgreSQL, taking table orders, with an operator logged in
             GlobalConfig.Current.ClientType = "1";
@@ -48,6 +58,12 @@ namespace WCT3Host
                 KZAppContext.StopBus();
                 return;
             }
+            if (args.Length > 0 && args[0] == "mobile")
+            {
+                StartMobileHost(ConfigurationManager.AppSettings["localport"]);
+                Console.WriteLine("LocalEPosHost serving port " + ConfigurationManager.AppSettings["localport"]);
+                Thread.Sleep(Timeout.Infinite);
+            }
             if (args.Length == 0)
             {
                 WCT3AppContext.InitConfigValue();
@@ -66,6 +82,19 @@ namespace WCT3Host
                 Bootup.ShowConfig(helperMode);
             }
             Bootup.Close();
+        }
+
+        /// <summary>
+        /// The till's start of the pads' host: the pads' product, their services on the branch
+        /// database, the devices registered there, then the local Web API on the port.
+        /// </summary>
+        public static void StartMobileHost(string port)
+        {
+            MobileCofingContext.Current.SetupProduct = ProductCodes.WCT;
+            EVMETOR.MobileShop.Common.DataProviderFactory.FactoryMethod = () => new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings);
+            MobileCofingContext.Current.MobileConfig = new MobileDeviceConfig();
+            MobileShopContext.Current.RegistedDevices = MobileShopContext.Current.GetMobileDevices();
+            LocalEPosHost.StartHost(port);
         }
     }
 }

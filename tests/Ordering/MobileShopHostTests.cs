@@ -70,13 +70,11 @@ namespace Enterprise.Tests.Ordering
             File.WriteAllBytes(Path.Combine(dir, "D001.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47 });
             string saved = GlobalSettings.PadDishImageDirectory;
             GlobalSettings.PadDishImageDirectory = dir;
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            // the host starts once a process: on the port the pads' ordering test starts it on
+            string port = PadOrderingTests.Port;
             try
             {
-                LocalEPosHost.StartHost(port.ToString());
+                LocalEPosHost.StartHost(port);
                 using (var client = new HttpClient())
                 {
                     string url = "http://127.0.0.1:" + port + "/PadDishImage/GetDishImageByNo?uuid=pad1&dishNo=D001";

@@ -1001,6 +1001,13 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                         )");
                     }
 
+                    // The table bookings and their tables, which the table list reads (the pads' table download).
+                    db.Execute(@"create table if not exists selrofen_bt_table_reservation (int_id serial primary key, ch_bookingperson varchar(30) null, ch_appointmentphone varchar(20) null,
+                        ch_bustype varchar(2) null, ch_time timestamp(0) without time zone null, ch_state char(1) null, ch_reservationnum varchar(6) null, ch_limit int null,
+                        ch_remark varchar(100) null, vch_markerid varchar(10) null, vch_waiterid varchar(10) null, ch_upflag char(1) null)");
+                    db.Execute(@"create table if not exists selrofen_bt_table_reservationdetail (int_id serial primary key, ch_reservationid int null, ch_tableno varchar(4) null,
+                        ch_state char(1) null, dt_canceltime timestamp(0) without time zone null, ch_billno varchar(15) null, ch_upflag char(1) null)");
+
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_bt_dish_type_self'");
                     if (recordCount == 0)
                     {

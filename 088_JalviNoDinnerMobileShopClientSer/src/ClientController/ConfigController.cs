@@ -102,10 +102,10 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
            // request fields.
            para.Data.Content = Newtonsoft.Json.JsonConvert.SerializeObject(new
            {
-               ID = id,
+               LoginId = id,
                Pwd = pwd,
                UUID = uuid,
-               AppVersion = appversion
+               Version = appversion
            });
            result = _systemOperServices.Login(para);
            return result;

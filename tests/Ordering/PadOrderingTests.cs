@@ -1,0 +1,65 @@
+using System;
+using HttpClient = System.Net.Http.HttpClient;
+using EVMETOR.Middleware;
+using EVMETOR.Middleware.Data;
+using EVMETOR.PGSQLServer;
+using EVMETOR.PGSwitch.Preparation;
+using Enterprise.Tests.Middleware;
+using JalviNo.Dinner.MobileShop.ClientService;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Enterprise.Tests.Ordering
+{
+    /// <summary>
+    /// A pad ordering through the pads' host (087) as the till stand-in starts it, on the branch
+    /// PostgreSQL. The host's trial check refuses a new install; the pad works inside its trial time.
+    /// </summary>
+    public class PadOrderingTests : IClassFixture<BranchDatabaseFixture>, IDisposable
+    {
+        internal const string Port = "58720";
+        private readonly BranchDatabaseFixture fixture;
+        private readonly HttpClient client = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + Port + "/") };
+
+        public PadOrderingTests(BranchDatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+            PgConfig.Current.PGSQLConnectionStrings = fixture.ConnectionString;
+            GlobalConfig.Current.PGSQLConnectionStrings = fixture.ConnectionString;
+            new DatabaseInitTask().CreateItemTablesForPG();
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute("delete from t_ipad_register_info; delete from selrofen_u_tmp_table; delete from selrofen_u_tmp_orderdish; delete from selrofen_bt_table");
+                db.Execute("insert into t_ipad_register_info (ipaduid, ipadname, devtype, hasright) values ('pad-1', 'pad', 'ipad', 'Y')");
+                db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_typeno, ch_lockflag, int_person) values ('A1', 'N', 1, 'A1', '01', 'N', 4)");
+            }
+            GlobalSettings.TryLast = DateTime.Now.AddDays(1);
+            WCT3Host.Program.StartMobileHost(Port);
+        }
+
+        public void Dispose()
+        {
+            GlobalSettings.TryLast = DateTime.MinValue;
+            client.Dispose();
+        }
+
+        private JObject Get(string url)
+        {
+            return JObject.Parse(client.GetStringAsync(url).Result);
+        }
+
+        // The login reaches the operator check (an unknown operator is named as such); the table
+        // list comes down to the pad.
+        [Fact]
+        public void PadLogsInAndDownloadsTheTables()
+        {
+            JObject login = Get("Config/Login?uuid=pad-1&id=9999&pwd=1&appversion=");
+            Assert.False((bool)login["State"]);
+            Assert.Equal("用户不存在", (string)login["Msg"]);
+
+            JObject tables = Get("Config/DownloadData?uuid=pad-1&dataType=Tables");
+            Assert.True((bool)tables["State"], (string)tables["Msg"]);
+            Assert.Equal("A1", (string)tables["Data"][0]["tableno"]);
+        }
+    }
+}
