@@ -8,8 +8,10 @@
 // and closes the helper when the window is closed. Given "kz" it starts the KZ helper (085) through
 // the till's KZ plug-in (069's KZAppContext: InitConfigValue, the KZ shop code, StartBus, ShowMain,
 // StopBus) instead. Given "mobile" it starts the pads' host (087) as the till does for the pads'
-// product: the pads' services (012) on the branch PostgreSQL, the registered devices, the local
-// Web API on the port of the setting localport; it serves until the process ends.
+// product: the pads' services (012) on the branch PostgreSQL, the registered devices, the till's
+// hooks that the pads' services call (open a table, urge a table's dishes: 035's table and kitchen
+// services), the local Web API on the port of the setting localport; it serves until the process
+// ends.
 //   WCT3Host.exe [helper mode on 091: 1 head office, 2 branch, 3 single shop]
 //   WCT3Host.exe kz [KZ shop code]
 //   WCT3Host.exe mobile
@@ -20,8 +22,15 @@ using System.Windows.Forms;
 using JalviNo.Dinner.MobileShop.ClientHost;
 using JalviNo.Dinner.MobileShop.ClientMiddleware;
 using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
+using EVMETOR.Client.Common.Business;
 using EVMETOR.Mobile.Common;
+using EVMETOR.MobileShop.Common;
+using EVMETOR.Middleware.Models.BaseData;
+using EVMETOR.Middleware.Models.Pos;
+using EVMETOR.Middleware.Services.BaseData;
+using EVMETOR.Middleware.Services.Pos;
 using EVMETOR.PGSQLServer;
+using Newtonsoft.Json.Linq;
 using JalviNo.Dinner.WCT3.Client;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using EVMETOR.Client.Common;
@@ -38,12 +47,7 @@ namespace WCT3Host
         [STAThread]
         public static void Main(string[] args)
         {
-            // the master till on the branch PostgreSQL, taking table orders, with an operator logged in
-            GlobalConfig.Current.ClientType = "1";
-            ClientConfig.Current.ClientType = "1";
-            ClientConfig.Current.SaleMode = "Table";
-            EVMETOR.Core.Singleton<OperatorModel>.Instance = new OperatorModel { VchOperID = "0001" };
-            ConfigureModelMapping.Configure();
+            StartTill();
             if (args.Length > 0 && args[0] == "kz")
             {
                 KZAppContext.InitConfigValue();
@@ -85,6 +89,18 @@ namespace WCT3Host
         }
 
         /// <summary>
+        /// The master till on the branch PostgreSQL, taking table orders, with an operator logged in.
+        /// </summary>
+        public static void StartTill()
+        {
+            GlobalConfig.Current.ClientType = "1";
+            ClientConfig.Current.ClientType = "1";
+            ClientConfig.Current.SaleMode = "Table";
+            EVMETOR.Core.Singleton<OperatorModel>.Instance = new OperatorModel { VchOperID = "0001" };
+            ConfigureModelMapping.Configure();
+        }
+
+        /// <summary>
         /// The till's start of the pads' host: the pads' product, their services on the branch
         /// database, the devices registered there, then the local Web API on the port.
         /// </summary>
@@ -94,7 +110,38 @@ namespace WCT3Host
             EVMETOR.MobileShop.Common.DataProviderFactory.FactoryMethod = () => new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings);
             MobileCofingContext.Current.MobileConfig = new MobileDeviceConfig();
             MobileShopContext.Current.RegistedDevices = MobileShopContext.Current.GetMobileDevices();
+            NORVANIXHelper.OpenTable = OpenTable;
+            NORVANIXHelper.SetTableUrgent = p => new KitchenBusinessService().SetTableUrgent((string)p["tableno"], (string)p["operid"]);
             LocalEPosHost.StartHost(port);
+        }
+
+        /// <summary>
+        /// A pad opens a table: the till opens it as its own table screen does, on a bill number of
+        /// its own, with the pad's person count, remark and operator.
+        /// </summary>
+        private static bool OpenTable(JObject p)
+        {
+            JToken opening = p["OrderTempTableModel"];
+            DiningTableModel table = ServiceProxy.Create<IDiningTableService>().GetTableByNo((string)opening["TableNo"]);
+            DateTime now = DateTime.Now;
+            table.CurrentPerson = (int)opening["Person"];
+            table.Opertime = now;
+            table.Kind = "1";
+            table.State = "N";
+            var model = new OrderTempTableModel
+            {
+                TableNo = table.Tableno,
+                Person = table.CurrentPerson,
+                Memo = (string)opening["VchMemo"],
+                OperID = (string)opening["VchOperId"],
+                DtOperdate = now,
+                Workno = "",
+                MarkId = "",
+                Waiter = "",
+                BanquetTypeNo = ""
+            };
+            string error = "";
+            return ServiceProxy.Create<IOrderTempService>().OpenTableMoblileShop(model, false, ref table, ref error);
         }
     }
 }

@@ -32,8 +32,11 @@ namespace Enterprise.Tests.Ordering
                 db.Execute("delete from t_ipad_register_info; delete from selrofen_u_tmp_table; delete from selrofen_u_tmp_orderdish; delete from selrofen_bt_table");
                 db.Execute("insert into t_ipad_register_info (ipaduid, ipadname, devtype, hasright) values ('pad-1', 'pad', 'ipad', 'Y')");
                 db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_typeno, ch_lockflag, int_person) values ('A1', 'N', 1, 'A1', '01', 'N', 4)");
+                db.Execute("delete from selrofen_bt_dish");
+                db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1) values ('D1', 'rice', 'T1', 20), ('D2', 'tea', 'T1', 8)");
             }
             GlobalSettings.TryLast = DateTime.Now.AddDays(1);
+            WCT3Host.Program.StartTill();
             WCT3Host.Program.StartMobileHost(Port);
         }
 
@@ -60,6 +63,31 @@ namespace Enterprise.Tests.Ordering
             JObject tables = Get("Config/DownloadData?uuid=pad-1&dataType=Tables");
             Assert.True((bool)tables["State"], (string)tables["Msg"]);
             Assert.Equal("A1", (string)tables["Data"][0]["tableno"]);
+        }
+
+        // A pad opens a table, orders two dishes on it and urges them; the till's database holds
+        // the open bill and its dishes.
+        [Fact]
+        public void PadOpensATableAndOrdersTwoDishes()
+        {
+            JObject opened = Get("Table/OpenTable?uuid=pad-1&billno=&tableNo=A1&personNum=3&remark=&operId=0001&original=");
+            Assert.True((bool)opened["State"], (string)opened["Msg"]);
+            Assert.False((bool)Get("Table/OpenTable?uuid=pad-1&billno=&tableNo=A9&personNum=3&remark=&operId=0001&original=")["State"]);
+
+            string order = "{\"evmetor_uuid\":\"pad-1\",\"evmetor_tno\":\"A1\",\"Data\":{\"UID\":\"u1\",\"operId\":\"0001\",\"personnum\":3,\"Details\":["
+                + "{\"itemno\":\"D1\",\"item_name\":\"rice\",\"ordernum\":1,\"saleprice\":20},{\"itemno\":\"D2\",\"item_name\":\"tea\",\"ordernum\":2,\"saleprice\":8}]}}";
+            var placed = JObject.Parse(client.PostAsync("Order/Confirm", new System.Net.Http.StringContent(order, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result);
+            Assert.True((bool)placed["State"], (string)placed["Msg"]);
+            JObject urged = Get("Table/UrgeDishes?uuid=pad-1&tableNo=A1&operId=0001");
+            Assert.True((bool)urged["State"], (string)urged["Msg"]);
+
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                string billNo = db.ExecuteScalar<string>("select ch_billno from selrofen_bt_table where ch_tableno = 'A1'");
+                Assert.Equal(3, db.ExecuteScalar<int>("select int_person from selrofen_u_tmp_table where ch_billno = @0 and ch_state = '1'", billNo));
+                Assert.Equal(2m, db.ExecuteScalar<decimal>("select num_num from selrofen_u_tmp_orderdish where ch_tableno = 'A1' and ch_dishno = 'D2'"));
+                Assert.Equal(1m, db.ExecuteScalar<decimal>("select num_num from selrofen_u_tmp_orderdish where ch_tableno = 'A1' and ch_dishno = 'D1'"));
+            }
         }
     }
 }
