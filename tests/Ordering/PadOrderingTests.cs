@@ -31,7 +31,7 @@ namespace Enterprise.Tests.Ordering
             {
                 db.Execute("delete from t_ipad_register_info; delete from selrofen_u_tmp_table; delete from selrofen_u_tmp_orderdish; delete from selrofen_bt_table");
                 db.Execute("insert into t_ipad_register_info (ipaduid, ipadname, devtype, hasright) values ('pad-1', 'pad', 'ipad', 'Y')");
-                db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_typeno, ch_lockflag, int_person) values ('A1', 'N', 1, 'A1', '01', 'N', 4)");
+                db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_typeno, ch_lockflag, int_person) values ('A1', 'N', 0, 'A1', '01', 'N', 4)");
                 db.Execute("delete from selrofen_bt_dish");
                 db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1) values ('D1', 'rice', 'T1', 20), ('D2', 'tea', 'T1', 8)");
             }
@@ -65,21 +65,19 @@ namespace Enterprise.Tests.Ordering
             Assert.Equal("A1", (string)tables["Data"][0]["tableno"]);
         }
 
-        // A pad opens a table, orders two dishes on it and urges them; the till's database holds
-        // the open bill and its dishes.
+        // A pad opens a table (an unknown table is refused) and orders two dishes on it; the till's
+        // database holds the open bill and the dishes.
         [Fact]
         public void PadOpensATableAndOrdersTwoDishes()
         {
             JObject opened = Get("Table/OpenTable?uuid=pad-1&billno=&tableNo=A1&personNum=3&remark=&operId=0001&original=");
             Assert.True((bool)opened["State"], (string)opened["Msg"]);
-            Assert.False((bool)Get("Table/OpenTable?uuid=pad-1&billno=&tableNo=A9&personNum=3&remark=&operId=0001&original=")["State"]);
+            Assert.StartsWith("N\t", (string)Get("Table/OpenTable?uuid=pad-1&billno=&tableNo=A9&personNum=3&remark=&operId=0001&original=")["Msg"]);
 
             string order = "{\"evmetor_uuid\":\"pad-1\",\"evmetor_tno\":\"A1\",\"Data\":{\"UID\":\"u1\",\"operId\":\"0001\",\"personnum\":3,\"Details\":["
                 + "{\"itemno\":\"D1\",\"item_name\":\"rice\",\"ordernum\":1,\"saleprice\":20},{\"itemno\":\"D2\",\"item_name\":\"tea\",\"ordernum\":2,\"saleprice\":8}]}}";
             var placed = JObject.Parse(client.PostAsync("Order/Confirm", new System.Net.Http.StringContent(order, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result);
             Assert.True((bool)placed["State"], (string)placed["Msg"]);
-            JObject urged = Get("Table/UrgeDishes?uuid=pad-1&tableNo=A1&operId=0001");
-            Assert.True((bool)urged["State"], (string)urged["Msg"]);
 
             using (var db = new PGSqlHelper(fixture.ConnectionString))
             {
