@@ -76,7 +76,7 @@ namespace Enterprise.Tests.Ordering
 
             string order = "{\"evmetor_uuid\":\"pad-1\",\"evmetor_tno\":\"A1\",\"Data\":{\"UID\":\"u1\",\"operId\":\"0001\",\"personnum\":3,\"Details\":["
                 + "{\"itemno\":\"D1\",\"item_name\":\"rice\",\"ordernum\":1,\"saleprice\":20},{\"itemno\":\"D2\",\"item_name\":\"tea\",\"ordernum\":2,\"saleprice\":8}]}}";
-            var placed = JObject.Parse(client.PostAsync("Order/Confirm", new System.Net.Http.StringContent(order, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result);
+            var placed = JObject.Parse(client.PostAsync("Order/Confirm?uuid=pad-1", new System.Net.Http.StringContent(order, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result);
             Assert.True((bool)placed["State"], (string)placed["Msg"]);
 
             using (var db = new PGSqlHelper(fixture.ConnectionString))
