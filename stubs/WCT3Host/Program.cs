@@ -99,7 +99,7 @@ namespace WCT3Host
         /// </summary>
         public static void StartKoubei()
         {
-            DataProviderFactory.FactoryMethod = () => new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings);
+            EVMETOR.Mobile.Common.DataProviderFactory.FactoryMethod = () => new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings);
             StartupKBOrderServiceJob.Init(IniFileHelper.GetLocalSysParam("para", "WSTest", "true", Application.StartupPath + "\\Data\\HidePara.ini"));
             ClientConfig.Current.EnableKB = KBApplictionInitialization.CheckUserBaseData();
         }
