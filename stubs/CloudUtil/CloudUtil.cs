@@ -1,11 +1,16 @@
-// Stand-in for the vendor's cloud sign-in client (CloudUtil): the cloud session, its encryption and
-// the Mifare card reader it wraps cannot be had here. It keeps the operator, branch, keys and user
-// data that the till hands it (GetUserData returns what SetUserData stored), holds no cloud session
-// (RequestSessionKey and RequestShakehands answer empty, so callers take their "not signed in"
-// path), refuses the cloud encryption (NotSupportedException), and reports every card reader call
-// as failed (no device).
+// Stand-in for the vendor's cloud sign-in client (CloudUtil): the vendor's cloud session, its
+// encryption and the Mifare card reader it wraps cannot be had here. It keeps the operator, branch,
+// keys and user data that the till hands it (GetUserData returns what SetUserData stored). Its
+// encryption (Encrypt, UsrEncrypt; TripleDESDescrypt reverses them) is Triple DES under a stand-in
+// key of its own, Base64 text, which the cloud stand-in (stubs/CloudCY) decrypts the same way. The
+// session is the one the cloud stand-in hands out: its handshake (SetShakehands, which carries the
+// tenant code in front of a tab) and, after an online sign-in, the login code (SetCheckCode) as the
+// session key; before that RequestSessionKey answers empty and callers take their "not signed in"
+// path. Every card reader call answers failed (no device).
 using System;
 using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace Evmetor.Client.WinApps.POS.Common
 {
@@ -77,21 +82,24 @@ namespace Evmetor.Client.WinApps.POS.Common
         }
 
         /// <summary>
-        /// 云端会话：替身没有云端会话
+        /// 云端会话：联机登录后的登录码，未登录时为空
         /// </summary>
         public static string RequestSessionKey()
         {
-            return string.Empty;
+            return GetUserData("CheckCode");
         }
 
         public static string RequestShakehands()
         {
-            return string.Empty;
+            return Shakehands ?? string.Empty;
         }
 
+        /// <summary>
+        /// 握手数据中的租户编码
+        /// </summary>
         public static string RequestTenantCode()
         {
-            return string.Empty;
+            return string.IsNullOrEmpty(Shakehands) ? string.Empty : TripleDESDescrypt(Shakehands).Split('\t')[0];
         }
 
         public static string PKV()
@@ -101,17 +109,40 @@ namespace Evmetor.Client.WinApps.POS.Common
 
         public static string Encrypt(string _text)
         {
-            throw new NotSupportedException("cloud encryption is not available");
+            using (var des = CreateCipher())
+            {
+                byte[] data = Encoding.UTF8.GetBytes(_text ?? string.Empty);
+                return Convert.ToBase64String(des.CreateEncryptor().TransformFinalBlock(data, 0, data.Length));
+            }
         }
 
         public static string UsrEncrypt(string _text)
         {
-            throw new NotSupportedException("cloud encryption is not available");
+            return Encrypt(_text);
         }
 
         public static string TripleDESDescrypt(string _text)
         {
-            throw new NotSupportedException("cloud encryption is not available");
+            using (var des = CreateCipher())
+            {
+                byte[] data = Convert.FromBase64String(_text);
+                return Encoding.UTF8.GetString(des.CreateDecryptor().TransformFinalBlock(data, 0, data.Length));
+            }
+        }
+
+        /// <summary>
+        /// Triple DES under the stand-in's own key (the MD5 of its name)
+        /// </summary>
+        private static TripleDES CreateCipher()
+        {
+            var des = TripleDES.Create();
+            using (var md5 = MD5.Create())
+            {
+                des.Key = md5.ComputeHash(Encoding.UTF8.GetBytes("CloudUtil stand-in"));
+            }
+            des.Mode = CipherMode.ECB;
+            des.Padding = PaddingMode.PKCS7;
+            return des;
         }
 
         #region 读卡器（无设备）

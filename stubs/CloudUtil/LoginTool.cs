@@ -1,5 +1,6 @@
-// Stand-in for the vendor's cloud sign-in listener (LoginTool): there is no cloud sign-in here, so
-// StartListening listens for nothing and DoLogin reports through LogError that it cannot sign in.
+// Stand-in for the vendor's cloud sign-in listener (LoginTool): StartListening listens for nothing.
+// The till asks DoLogin only while CloudUtil holds no session (no online sign-in since the start);
+// it has no password to sign in with, so it reports through LogError that it cannot sign in.
 using System;
 
 namespace Evmetor.Client.WinApps.POS.SmartPosPro

@@ -10,7 +10,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
 {
     /// <summary>
-    /// 登录窗口：联网时在线登录，断网时按本地登录记录离线登录，成功后进入主界面
+    /// 登录窗口：云端可连时在线登录，否则按本地登录记录离线登录，成功后进入主界面
     /// </summary>
     public class FrmLogin : FrmBase
     {
@@ -58,7 +58,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
         {
             string msg = "";
             bool result;
-            if (SysTool.TestLocalConnection())
+            // 能连上云端时在线登录（TestServerConnection 记下云端是否应答）
+            if (SysTool.TestServerConnection() && !SysEnvironment.IsBreakNetwork)
             {
                 result = m_loginProxy.OnLineLogin(txtTenantCode.Text.Trim(), txtAccount.Text.Trim(), txtPassword.Text, "", ref msg);
             }
