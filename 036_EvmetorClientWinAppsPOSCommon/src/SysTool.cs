@@ -1162,8 +1162,17 @@ namespace Evmetor.Client.WinApps.POS.Common
         {
             object objVal = null;
             ManagementObjectSearcher mos = new ManagementObjectSearcher();
-            mos.Query = new SelectQuery(className, "", new string[] { propertieKey });
-            ManagementObjectCollection objCol = mos.Get();
+            ManagementObjectCollection objCol;
+            try
+            {
+                mos.Query = new SelectQuery(className, "", new string[] { propertieKey });
+                objCol = mos.Get();
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no WMI: the value is unknown, as when no instance holds it.
+                return objVal;
+            }
             foreach (ManagementObject mo in objCol)
             {
                 if (mo.Properties[propertieKey].Value != null)

@@ -12,6 +12,7 @@ using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
+using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Microsoft.WinControls.Common;
 using Newtonsoft.Json.Linq;
 using Npgsql;
@@ -43,7 +44,8 @@ namespace Enterprise.Tests.Pos
                 ""PrinterNo"":"""",""LabelPrintOpened"":""N"",""IsCurrentPrice"":""N"",""Status"":""1"",""WarnOne"":"""",""WarnTwo"":"""",""SubdId"":""0"",""Spelling"":""N"",
                 ""dishDeduct"":""0"",""dishAmt"":0,""ServiceDeduct"":""0"",""ServiceAmt"":0,""SaleDeduct"":""0"",""SaleAmt"":0,""MinNum"":0,""Revision"":1,""IsPresented"":""N""}}";
 
-            public string[] Sell(string _connectionString, bool _byKeyboard)
+            /// <param name="_online">a fresh till: it signs in to the cloud stand-in and downloads the dishes from the sale screen</param>
+            public string[] Sell(string _connectionString, bool _byKeyboard, bool _online = false)
             {
                 string error = OfflineLoginTests.Till.PrepareLogin(_connectionString);
                 if (error != null)
@@ -61,9 +63,9 @@ namespace Enterprise.Tests.Pos
                 using (var conn = new NpgsqlConnection(_connectionString))
                 {
                     conn.Open();
-                    new NpgsqlCommand("delete from OffBillinfo", conn).ExecuteNonQuery();
+                    new NpgsqlCommand("delete from OffBillinfo" + (_online ? "; delete from Operators; delete from LoginLogs" : ""), conn).ExecuteNonQuery();
                 }
-                foreach (var table in download)
+                foreach (var table in _online ? new Dictionary<string, string>() : download)
                 {
                     DataExchangeProxy.DeleteData(table.Key);
                     var saved = DataExchangeProxy.SaveData(JArray.Parse(table.Value), table.Key);
@@ -113,6 +115,16 @@ namespace Enterprise.Tests.Pos
                     try
                     {
                         var sale = (SaleMain)index.GetCurrentForm();
+                        if (_online)
+                        {
+                            // The sale screen's 数据下传 (a master till's): the download, then the screen's refresh.
+                            seen.Add(SysEnvironment.LoginData.OperatorData.UserName + "@" + SysEnvironment.TenantData.TenantCode);
+                            // The list's entries whose address names no host (系统参数 and four more) fail
+                            // on every till before they reach the cloud.
+                            using (var down = new FrmDown(sale, false))
+                                seen.AddRange(down.DownLoad().Where(e => !e.Contains("Invalid URI")));
+                            typeof(Evmetor.Client.WinApps.POS.SmartPos.Modules.FrmBaseChild).GetMethod("FormDataRefresh", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(sale, new object[] { sale });
+                        }
                         var list = sale.chooseView.chooseList;
                         var grid = (DataGridView)typeof(ChooseList).GetField("dg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
                         var dishes = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is ItemData).ToList();
@@ -153,6 +165,8 @@ namespace Enterprise.Tests.Pos
                         closer.Start();
                         timer.Start();
                         ((Button)typeof(FrmLogin).GetField("btnLogin", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm)).PerformClick();
+                        // A refused login leaves its message on the form.
+                        seen.AddRange(new[] { ((Label)typeof(FrmLogin).GetField("lblMessage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm)).Text }.Where(m => m != ""));
                     }
                     using (var conn = new NpgsqlConnection(_connectionString))
                     {

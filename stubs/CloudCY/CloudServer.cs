@@ -1,0 +1,250 @@
+// Stand-in for the restaurant POS's (018) vendor cloud, on 127.0.0.1 (HttpListener). It serves the
+// tenants of its own cloud.json: the handshake (a known tenant gets this cloud's own address as its
+// API and sign-in host), the online login of the tenant's operators (others refused with the
+// cloud's message), the till's info and the tenant's settings, the data download of the tenant's
+// rows (a table the tenant holds no rows of answers an empty page), the discount authorisation
+// (请授权) within the operator's limits, and the bill upload and its check (bills kept while it
+// runs). The till's secrets come encrypted by CloudUtil and are read back with it. A login hands
+// out a login code, the session key of the till's later requests. Any other address answers 404,
+// as an address the cloud does not know.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using Evmetor.Client.WinApps.POS.Common;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace CloudCYStandIn
+{
+    public class CloudServer : IDisposable
+    {
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly JArray _tenants;
+        /// <summary>login code -> tenant and operator</summary>
+        private readonly ConcurrentDictionary<string, Tuple<JObject, JObject>> _sessions = new ConcurrentDictionary<string, Tuple<JObject, JObject>>();
+        /// <summary>tenant code \t bill number -> uploaded bill</summary>
+        private readonly ConcurrentDictionary<string, JObject> _bills = new ConcurrentDictionary<string, JObject>();
+        /// <summary>till guid -> till code</summary>
+        private readonly ConcurrentDictionary<string, string> _clients = new ConcurrentDictionary<string, string>();
+
+        /// <param name="port">HTTP port on 127.0.0.1</param>
+        /// <param name="dataFile">cloud.json: the tenants, their branch, operators (plain passwords), settings and download tables</param>
+        public CloudServer(int port, string dataFile)
+        {
+            Port = port;
+            _tenants = (JArray)JObject.Parse(File.ReadAllText(dataFile, Encoding.UTF8))["Tenants"];
+            _listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
+        }
+
+        public int Port { get; private set; }
+
+        private string Host { get { return string.Format("http://127.0.0.1:{0}/", Port); } }
+
+        public void Start()
+        {
+            _listener.Start();
+            new Thread(Listen) { IsBackground = true, Name = "cloud http" }.Start();
+        }
+
+        public void Dispose()
+        {
+            _listener.Close();
+        }
+
+        private void Listen()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = _listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                ThreadPool.QueueUserWorkItem(_ => Handle(context));
+            }
+        }
+
+        private void Handle(HttpListenerContext context)
+        {
+            int status = 200;
+            string body;
+            try
+            {
+                string text;
+                using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                    text = reader.ReadToEnd();
+                JToken answer = Answer(context.Request.Url.AbsolutePath.Trim('/').ToLowerInvariant(), text.TrimStart().StartsWith("{") ? JObject.Parse(text) : new JObject());
+                if (answer == null)
+                    status = 404;
+                body = answer == null ? "" : answer.ToString(Formatting.None);
+            }
+            catch (Exception ex)
+            {
+                status = 500;
+                body = ex.Message;
+            }
+            try
+            {
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                context.Response.StatusCode = status;
+                context.Response.ContentType = "application/json; charset=utf-8";
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private static JObject Refused(string _message)
+        {
+            return new JObject { ["Code"] = 1, ["Message"] = _message };
+        }
+
+        private JToken Answer(string _path, JObject _request)
+        {
+            if (_path == "clientsystem/shakehands")
+                return Shakehands(_request);
+            if (_path == "api/clientsystem/testconnection")
+                return true;
+            if (_path == "api/clientaccount/login")
+                return Login(_request);
+            Tuple<JObject, JObject> session;
+            if (!_path.StartsWith("api/") || !_sessions.TryGetValue((string)_request["SessionKey"] ?? "", out session))
+                return _path.StartsWith("api/client") ? Refused("未登录或登录已失效") : null;
+            JObject tenant = session.Item1;
+            if (_path == "api/clientsystem/clientinfo")
+            {
+                string guid = (string)_request["GUID"] ?? "";
+                string code = _clients.GetOrAdd(guid, _ => (_clients.Count + 1).ToString("00"));
+                return new JObject
+                {
+                    ["Code"] = 0, ["ClientCode"] = code, ["BillDate"] = DateTime.Now.ToString("yyyy-MM-dd"), ["Time"] = DateTime.Now.ToString("HH:mm:ss"),
+                    ["BillMaxNo"] = 0, ["OffTimeLimit"] = "168", ["HasMemberSavingGrant"] = "Y"
+                };
+            }
+            if (_path == "api/clientsystem/clientsetting")
+                return new JObject { ["Code"] = 0, ["Settings"] = tenant["Settings"] ?? new JArray(), ["Count"] = ((JArray)tenant["Settings"] ?? new JArray()).Count };
+            if (_path == "api/clientsystem/cashiergrant")
+                return Grant(tenant, _request);
+            if (_path == "api/clientbill/offcommit")
+            {
+                foreach (JObject bill in (JArray)_request["BillList"] ?? new JArray())
+                    _bills[tenant["TenantCode"] + "\t" + bill["BillNo"]] = bill;
+                return new JObject { ["Code"] = 0 };
+            }
+            if (_path == "api/clientbill/newoffverify")
+            {
+                var nos = ((string)_request["BillNos"] ?? "").Split(',').Where(n => n != "").ToList();
+                Func<string, bool> held = n => _bills.ContainsKey(tenant["TenantCode"] + "\t" + n);
+                return new JObject { ["Code"] = 0, ["SuccessBillNo"] = string.Join(",", nos.Where(held)), ["FailBillNo"] = string.Join(",", nos.Where(n => !held(n))) };
+            }
+            if (_request["StartId"] != null)
+                return Download(tenant, _path.Substring(_path.LastIndexOf('/') + 1), (long)_request["StartId"], (int?)_request["RequestCount"] ?? 0);
+            return null;
+        }
+
+        /// <summary>请授权: the operator's password (UsrEncrypt) and grant, and the discount rate, exemption or change within the operator's limits.</summary>
+        private JObject Grant(JObject _tenant, JObject _request)
+        {
+            JObject oper = ((JArray)_tenant["Operators"]).Cast<JObject>().FirstOrDefault(o => (string)o["Code"] == (string)_request["OperatorCode"]);
+            if (oper == null || (string)oper["Password"] != CloudUtil.TripleDESDescrypt((string)_request["Password"]))
+                return Refused("帐号或密码错误");
+            int grant = (int)_request["PosGrant"];
+            if (((int)oper["PosGrant"] & grant) != grant)
+                return Refused("该操作员没有此权限");
+            if ((int)_request["DiscountRate"] > 0 && (int)_request["DiscountRate"] < (int)oper["DiscountLimit"])
+                return Refused("超出该操作员的折扣权限");
+            if ((decimal)_request["ExemptLimit"] > (decimal)oper["ExemptLimit"] || (decimal)_request["OddLimit"] > (decimal)oper["OddLimit"])
+                return Refused("超出该操作员的金额权限");
+            return new JObject { ["Code"] = 0 };
+        }
+
+        /// <summary>The tenant and operator of the encrypted "tenant code \t operator code"; a known tenant gets this cloud as its host.</summary>
+        private JObject Shakehands(JObject _request)
+        {
+            string[] names = CloudUtil.TripleDESDescrypt((string)_request["TenantCode"]).Split('\t');
+            JObject tenant = _tenants.Cast<JObject>().FirstOrDefault(t => string.Equals((string)t["TenantCode"], names[0], StringComparison.OrdinalIgnoreCase));
+            if (tenant == null)
+                return Refused("租户不存在");
+            JObject oper = ((JArray)tenant["Operators"]).Cast<JObject>().FirstOrDefault(o => names.Length > 1 && (string)o["Code"] == names[1]);
+            return new JObject
+            {
+                ["Code"] = 0, ["Shakehands"] = CloudUtil.Encrypt(tenant["TenantCode"] + "\t" + Guid.NewGuid().ToString("N")), ["HostName"] = Host, ["LoginHostName"] = Host,
+                ["HexOperatorId"] = oper == null ? "" : string.Format("{0:x}", (long)oper["Id"]), ["TenantId"] = tenant["TenantId"]
+            };
+        }
+
+        /// <summary>The operator ("N" code, or "Y"/"O" hexadecimal id) of the handshake's tenant with its password; answers the login code.</summary>
+        private JObject Login(JObject _request)
+        {
+            string shakehands = (string)_request["SessionKey"];
+            string tenantCode = string.IsNullOrEmpty(shakehands) ? "" : CloudUtil.TripleDESDescrypt(shakehands).Split('\t')[0];
+            JObject tenant = _tenants.Cast<JObject>().FirstOrDefault(t => (string)t["TenantCode"] == tenantCode);
+            if (tenant == null)
+                return Refused("请先握手");
+            string account = CloudUtil.TripleDESDescrypt((string)_request["OperatorCode"]);
+            string password = CloudUtil.TripleDESDescrypt((string)_request["Password"]);
+            JObject oper = ((JArray)tenant["Operators"]).Cast<JObject>().FirstOrDefault(o => account.StartsWith("N")
+                ? (string)o["Code"] == account.Substring(1)
+                : account.Length > 1 && string.Format("{0:x}", (long)o["Id"]) == account.Substring(1));
+            if (oper == null || (string)oper["Password"] != password)
+                return Refused("帐号或密码错误");
+            if ((string)oper["Status"] != "Y")
+                return Refused("帐号已停用");
+            string loginCode = Guid.NewGuid().ToString("N");
+            _sessions[loginCode] = Tuple.Create(tenant, oper);
+            return new JObject
+            {
+                ["Code"] = 0, ["TenantKey"] = Guid.NewGuid().ToString("N"), ["LoginCode"] = loginCode,
+                ["TenantId"] = tenant["TenantId"], ["TenantCode"] = tenant["TenantCode"], ["TenantName"] = tenant["TenantName"],
+                ["ValidDate"] = tenant["ValidDate"], ["CloudValidDate"] = tenant["ValidDate"], ["DcbValidDate"] = tenant["ValidDate"],
+                ["BranchId"] = tenant["BranchId"], ["BranchCode"] = tenant["BranchCode"], ["BranchName"] = tenant["BranchName"],
+                ["OperatorId"] = oper["Id"], ["OperatorCode"] = oper["Code"], ["OperatorName"] = oper["Name"], ["IsCashier"] = oper["IsCashier"],
+                ["IsWinPcPassword"] = "N", ["PosGrant"] = oper["PosGrant"], ["DiscountLimit"] = oper["DiscountLimit"], ["ExemptLimit"] = oper["ExemptLimit"],
+                ["OddLimit"] = oper["OddLimit"], ["IsUseDiscountScheme"] = oper["IsUseDiscountScheme"]
+            };
+        }
+
+        /// <summary>A page of the tenant's rows of one table after StartId, in Id order (operators with the till's password hash).</summary>
+        private JObject Download(JObject _tenant, string _table, long _startId, int _count)
+        {
+            JArray rows;
+            if (_table == "operators")
+            {
+                rows = new JArray(((JArray)_tenant["Operators"]).Cast<JObject>().Select(o =>
+                {
+                    var row = (JObject)o.DeepClone();
+                    row["Password"] = PasswordHash((string)o["Password"]);
+                    return row;
+                }));
+            }
+            else
+            {
+                var table = ((JObject)_tenant["Tables"]).Properties().FirstOrDefault(p => string.Equals(p.Name, _table, StringComparison.OrdinalIgnoreCase));
+                rows = table == null ? new JArray() : (JArray)table.Value;
+            }
+            var page = rows.Where(r => r["Id"] == null || (long)r["Id"] > _startId).OrderBy(r => (long?)r["Id"] ?? 0).ToList();
+            if (_count > 0)
+                page = page.Take(_count).ToList();
+            return new JObject { ["Code"] = 0, ["Total"] = rows.Count, ["Count"] = page.Count, ["PartialEntityList"] = new JArray(page) };
+        }
+
+        /// <summary>The till's stored form of a password (LgoinService: MD5 of the password and its salt, hexadecimal).</summary>
+        private static string PasswordHash(string _password)
+        {
+            using (var md5 = MD5.Create())
+                return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(_password + "<password-salt>"))).Replace("-", "");
+        }
+    }
+}
