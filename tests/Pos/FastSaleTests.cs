@@ -119,10 +119,11 @@ namespace Enterprise.Tests.Pos
                         {
                             // The sale screen's 数据下传 (a master till's): the download, then the screen's refresh.
                             seen.Add(SysEnvironment.LoginData.OperatorData.UserName + "@" + SysEnvironment.TenantData.TenantCode);
-                            // The list's entries whose address names no host (系统参数 and four more) fail
-                            // on every till before they reach the cloud.
+                            // Errors of the tables the sale reads (others fail on every till: addresses with
+                            // no host, tables the local schema lacks).
+                            var needed = new[] { "付款方式:", "品项类别:", "品项档案:", "操作员:" };
                             using (var down = new FrmDown(sale, false))
-                                seen.AddRange(down.DownLoad().Where(e => !e.Contains("Invalid URI")));
+                                seen.AddRange(down.DownLoad().Where(e => needed.Any(e.StartsWith)));
                             typeof(Evmetor.Client.WinApps.POS.SmartPos.Modules.FrmBaseChild).GetMethod("FormDataRefresh", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(sale, new object[] { sale });
                         }
                         var list = sale.chooseView.chooseList;
