@@ -3168,8 +3168,6 @@ insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, 
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7206', N'其它分店库存', '1', 'FrmRpts', 'S', 'RptNo=StmStockQueryBranch', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7111', N'批次进销存', '1', 'FrmRpts', 'S', 'RptNo=BacthStockSum', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7112', N'库存积压报表', '1', 'FrmRpts', 'S', 'RptNo=ItemOverStock', '7000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7113', N'补货分析', '1', 'FrmRpts', 'S', 'RptNo=ReplenishmentAnalysis', '7000')
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7114', N'采购查询', '1', 'FrmRpts', 'S', 'RptNo=PurchaseQuery', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('9108', N'分店补货跟踪', '1', 'FrmRpts', 'S', 'RptNo=DcmBuyinAnalyze', '8000')
 -- The sheet lists that the rows above leave out (the flow diagrams' tiles give the ids they show; production sheets stay off, see README).
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('2104', N'采购退货单', '1', 'frmsheet', 'S', 'TransNo=RO', '7000')

@@ -67,7 +67,7 @@ namespace Enterprise.Tests.FreshFood
             DBHelper.ExecuteSql(@"create table t_pm_sheet_detail (sheet_no varchar(20), item_no varchar(20), real_qty decimal(16,4),
                 valid_price decimal(16,4), sub_amt decimal(16,4), other1 varchar(20), unit_no2 varchar(10))");
             DBHelper.ExecuteSql(@"create table t_bd_item_info (item_no varchar(20), item_subno varchar(20), item_rem varchar(20), item_name nvarchar(40),
-                item_size varchar(20), unit_no nvarchar(10), item_clsno varchar(10), purchase_spec decimal(16,4))");
+                item_size varchar(20), unit_no nvarchar(10), item_clsno varchar(10), purchase_spec decimal(16,4), combine_sta char(1), item_stock char(1))");
             DBHelper.ExecuteSql("create table t_bd_item_cls (item_clsno varchar(10), item_clsname nvarchar(20))");
             DBHelper.ExecuteSql("create table t_bd_item_much_unit (item_no varchar(20), unit_no varchar(10), unit_spec decimal(16,4))");
             DBHelper.ExecuteSql("create table t_bd_supcust_info (supcust_no varchar(10), supcust_flag char(1), sup_name nvarchar(40))");
