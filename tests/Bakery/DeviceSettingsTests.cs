@@ -31,8 +31,8 @@ namespace Enterprise.Tests.Bakery
             {
                 try { DBHelper.ExecuteSql("drop table " + t); } catch (Exception) { }
             }
-            DBHelper.ExecuteSql("create table t_sys_pos_status (posid varchar(10), hostip varchar(50))");
-            DBHelper.ExecuteSql("insert into t_sys_pos_status (posid, hostip) values ('P01', @host)", new System.Data.SqlClient.SqlParameter("@host", SysEnvironment.ComputerName));
+            DBHelper.ExecuteSql("create table t_sys_pos_status (posid varchar(10), hostip varchar(50), hostname varchar(50))");
+            DBHelper.ExecuteSql("insert into t_sys_pos_status (posid, hostname) values ('P01', @host)", new System.Data.SqlClient.SqlParameter("@host", SysEnvironment.ComputerName));
             DBHelper.ExecuteSql("create table t_sys_system (branch_no varchar(10), sys_var_id varchar(60), sys_var_name nvarchar(60), sys_var_value nvarchar(200), oper_id varchar(10))");
             DBHelper.ExecuteSql("create table t_sys_pos_printer (flowid int, branch_no varchar(10), dev_name nvarchar(40), dev_std int, port_type varchar(10), baudrate int, parity char(1), databit int, stopbit int, flag_dtr int, flag_rts int, printer_type int, printer_delay int, printer_hz varchar(1), printer_init varchar(40), printer_big varchar(40), printer_cut varchar(40))");
             DBHelper.ExecuteSql("create table t_sys_pos_display (flowid int, branch_no varchar(10), dev_name nvarchar(40), dev_std int, port_type varchar(10), baudrate int, parity char(1), databit int, stopbit int, flag_dtr int, flag_rts int, disp_lines int, disp_lang varchar(4), disp_length int, init_cmd varchar(40), disp_cmd_10 varchar(40), disp_cmd_11 varchar(40), disp_cmd_12 varchar(40), disp_cmd_20 varchar(40), disp_cmd_21 varchar(40), disp_cmd_22 varchar(40), disp_light int, disp_black varchar(40), disp_price varchar(40), disp_total varchar(40), disp_paid varchar(40), disp_chge varchar(40), func_sound int, sound_cmd1 varchar(40), sound_cmd2 varchar(40), sound_cmd3 varchar(40))");
