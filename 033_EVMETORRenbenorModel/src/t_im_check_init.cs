@@ -190,6 +190,10 @@ namespace EVMETOR.Renbenor.Model
         /// 0 while the stock snapshot of the batch is being taken (line B's batches are listed by isnull(successFlag, 2) &lt;&gt; 0)
         /// </summary>
         public System.Nullable<int> successFlag { get; set; }
+        /// <summary>
+        /// 单据类型：盘点批次是 PD（表中无此列；单据的保存按它找主表的数据访问）
+        /// </summary>
+        public string trans_no { get { return "PD"; } }
 
         public bool IsNew
         {

@@ -735,6 +735,11 @@ create table t_im_check_init (
     branch_flag varchar(100),
     com_flag varchar(100),
     other1 varchar(100),
+    work_date datetime,
+    start_time datetime,
+    end_time datetime,
+    print_num int,
+    successFlag int,
     oper_date datetime
 )
 go
@@ -767,7 +772,29 @@ create table t_im_check_renbenor (
     stock_qty numeric(16,4)
 )
 go
+create table t_im_check_renbenor_tmp (
+    branch_no varchar(50),
+    cost_price numeric(16,4),
+    item_no varchar(50),
+    sheet_no varchar(50),
+    stock_qty numeric(16,4)
+)
+go
 create table t_im_check_sum (
+    flow_id numeric(16,4),
+    sheet_no varchar(100),
+    branch_no varchar(100),
+    item_no varchar(100),
+    in_price numeric(16,4),
+    sale_price numeric(16,4),
+    stock_qty numeric(16,4),
+    check_qty numeric(16,4),
+    balance_qty numeric(16,4),
+    process_status varchar(100),
+    memo nvarchar(100)
+)
+go
+create table t_im_check_sum_tmp (
     flow_id numeric(16,4),
     sheet_no varchar(100),
     branch_no varchar(100),

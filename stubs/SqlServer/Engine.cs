@@ -208,7 +208,7 @@ namespace SqlServerStandIn
             finally { depth--; }
         }
 
-        private static string Key(string name) { return (name.StartsWith("@") ? name : "@" + name).ToLowerInvariant(); }
+        private static string Key(string name) { name = name.TrimEnd(); return (name.StartsWith("@") ? name : "@" + name).ToLowerInvariant(); }
 
         private static void Declare(Scope scope, string name, object value, string type)
         {

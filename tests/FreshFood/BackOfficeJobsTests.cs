@@ -348,18 +348,53 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
-        public void TheStocktakeBatchScreenOpensFromItsMenuRow()
+        public void AStocktakeBatchIsStartedAndItsSheetSavedAndApproved()
         {
-            var form = OpenFromMenu("7104");
+            DBHelper.ExecuteSql("insert into t_im_branch_stock (branch_no, item_no, stock_qty, avg_cost) values ('001006', '200001', 10, 12), ('001006', '200002', 20, 4)");
+            var init = OpenFromMenu("7104");
+            string batch;
             try
             {
-                Assert.IsType<FrmStmPDInit>(form);
-                Assert.Equal("001006", ((EVMETOR.FOOD.Client.UControls.UCSearchCode)Field(form, "ucclBranchNO")).Value);
+                Assert.Equal("001006", ((EVMETOR.FOOD.Client.UControls.UCSearchCode)Field(init, "ucclBranchNO")).Value);
+                Assert.Equal("保存成功!", Answering(() => Call(init, "btnSave_Click", null, EventArgs.Empty)).Last());   // 全场盘点
+                batch = ((Control)Field(init, "txtSheetNo")).Text;
             }
             finally
             {
-                form.Close();
+                init.Close();
             }
+            var sheet = (FrmSheet)OpenFromMenu("7102");
+            try
+            {
+                // 打开: the list of the store's open batches hands the chosen one back
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    Form list = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is FrmSheetListPD && f.Visible);
+                    if (list != null)
+                    {
+                        timer.Stop();
+                        Call(list, "btnQuery_Click", null, EventArgs.Empty);
+                        Call(list, "btnOk_Click", null, EventArgs.Empty);
+                    }
+                };
+                timer.Start();
+                Call(sheet, "tlMain_OpenSheet", null, EventArgs.Empty);
+                timer.Dispose();
+                DataTable detail = sheet.dgvDetail.DtSource;
+                Assert.Equal(new[] { 10m, 20m }, detail.Rows.Cast<DataRow>().OrderBy(r => r["item_no"]).Select(r => Convert.ToDecimal(r["stock_qty"])));
+                Enter(sheet, detail.Rows.IndexOf(detail.Select("item_no = '200001'")[0]), "check_qty", "8");
+                Call(sheet, "tlDetailList_AddNewRow", null, EventArgs.Empty);   // 全选
+                List<string> shown = Answering(() => Call(sheet, "tlMain_SaveData", null, EventArgs.Empty));
+                Assert.Equal("保存成功!", shown[0]);
+                Assert.Equal("审核成功！", shown.Last());
+            }
+            finally
+            {
+                sheet.Close();
+            }
+            Assert.Equal("1", DBHelper.GetSingle("select approve_flag from t_im_check_init where sheet_no = '" + batch + "'"));
+            Assert.Equal(8m, DBHelper.GetSingle("select check_qty from t_im_check_sum where sheet_no = '" + batch + "' and item_no = '200001' and process_status = '1'"));
         }
 
         [Fact]

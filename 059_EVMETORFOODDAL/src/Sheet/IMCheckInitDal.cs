@@ -3,6 +3,7 @@ using DBHelper = EVMETOR.Renbenor.DAL.DBHelper;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 using EVMETOR.FOOD.DAL.Common;
 using EVMETOR.FOOD.Model;
 using EVMETOR.Renbenor.Util;
@@ -33,6 +34,20 @@ namespace EVMETOR.FOOD.DAL
         }
 
         /// <summary>
+        /// 批次的盘点汇总连同差异处理单表格的列：仓库、类别、品牌的名称，自编码、品名、单位；差异原因（code_id）存在 memo
+        /// </summary>
+        public override DataTable GetDetailsBySheetNo(string strSheetNo)
+        {
+            return DBHelper.GetData(@"select s.*, s.memo as code_id, b.branch_name, i.item_clsno, c.item_clsname, i.item_brand, r.item_brandname,
+                                             i.item_subno, i.item_name, i.unit_no
+                                      from t_im_check_sum s left join t_bd_item_info i on i.item_no = s.item_no
+                                      left join t_bd_branch_info b on b.branch_no = s.branch_no
+                                      left join t_bd_item_cls c on c.item_clsno = i.item_clsno
+                                      left join t_bd_item_brand r on r.item_brandno = i.item_brand
+                                      where s.sheet_no = @sheet_no", GetSheetParamete(strSheetNo));
+        }
+
+        /// <summary>
         /// 批次下的盘点单
         /// </summary>
         public DataTable GetInitCheckNo(string sheet_no)
@@ -42,14 +57,35 @@ namespace EVMETOR.FOOD.DAL
         }
 
         /// <summary>
-        /// 盘点期初参数变更后：按范围（类别或品牌）重记批次的盘点范围
+        /// 盘点批次保存后备份盘点范围内各商品的账面库存（t_im_check_renbenor）与盘点汇总（t_im_check_sum），
+        /// 两者各存一份到 _tmp 备份表，完成后批次记 successFlag = 1。range 为界面的范围序号：2 类别、3 品牌
+        /// （clsBrand 可用“,”分隔多个），其余为全部商品
         /// </summary>
         public void CheckInitAfterSave(string checkNo, string range, string branchNo, string clsBrand, string tempStr)
         {
-            DBHelper.ExecuteSql(@"update t_im_check_init set check_range = @range, check_cls = @cls_brand, memo = @temp
-                                  where sheet_no = @sheet_no and branch_no = @branch_no",
-                new SqlParameter("@range", range ?? string.Empty), new SqlParameter("@cls_brand", clsBrand ?? string.Empty), new SqlParameter("@temp", tempStr ?? string.Empty),
-                new SqlParameter("@sheet_no", checkNo ?? string.Empty), new SqlParameter("@branch_no", branchNo ?? string.Empty));
+            List<SqlParameter> parms = new List<SqlParameter> { new SqlParameter("@sheet_no", checkNo ?? string.Empty), new SqlParameter("@branch_no", branchNo ?? string.Empty) };
+            string filter = string.Empty;
+            if (range == "2" || range == "3")
+            {
+                string[] codes = (clsBrand ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                filter = " and (" + string.Join(" or ", codes.Select((c, i) => range == "2" ? "i.item_clsno like @code" + i : "i.item_brand = @code" + i)) + ")";
+                parms.AddRange(codes.Select((c, i) => new SqlParameter("@code" + i, c.Trim() + (range == "2" ? "%" : string.Empty))));
+            }
+            DBHelper.ExecuteSql(@"delete from t_im_check_renbenor where sheet_no = @sheet_no;
+                delete from t_im_check_renbenor_tmp where sheet_no = @sheet_no;
+                delete from t_im_check_sum where sheet_no = @sheet_no;
+                delete from t_im_check_sum_tmp where sheet_no = @sheet_no;
+                insert into t_im_check_renbenor (sheet_no, branch_no, item_no, stock_qty, cost_price)
+                    select @sheet_no, @branch_no, i.item_no, isnull(s.stock_qty, 0), isnull(s.avg_cost, i.price)
+                    from t_bd_item_info i left join t_im_branch_stock s on s.item_no = i.item_no and s.branch_no = @branch_no where 1 = 1" + filter + @";
+                insert into t_im_check_renbenor_tmp (sheet_no, branch_no, item_no, stock_qty, cost_price)
+                    select sheet_no, branch_no, item_no, stock_qty, cost_price from t_im_check_renbenor where sheet_no = @sheet_no;
+                insert into t_im_check_sum (sheet_no, branch_no, item_no, in_price, sale_price, stock_qty, check_qty, balance_qty, process_status)
+                    select r.sheet_no, r.branch_no, r.item_no, r.cost_price, i.sale_price, r.stock_qty, 0, 0 - r.stock_qty, '0'
+                    from t_im_check_renbenor r, t_bd_item_info i where r.sheet_no = @sheet_no and i.item_no = r.item_no;
+                insert into t_im_check_sum_tmp (sheet_no, branch_no, item_no, in_price, sale_price, stock_qty, check_qty, balance_qty, process_status)
+                    select sheet_no, branch_no, item_no, in_price, sale_price, stock_qty, check_qty, balance_qty, process_status from t_im_check_sum where sheet_no = @sheet_no;
+                update t_im_check_init set successFlag = 1 where sheet_no = @sheet_no", parms.ToArray());
         }
 
         /// <summary>
