@@ -240,6 +240,86 @@ namespace Enterprise.Tests.Ordering
             }
         }
 
+        // A takeaway order through the cloud's socket server (IWMOrderClientService: its bill and
+        // pay numbers, the dishes, the customer, then the paid checkout) on a till whose cashier
+        // setting 外卖自动配送 is on and whose shop is registered with Dada: the paid order is handed
+        // to Dada for a fee quote, which the Dada stand-in refuses, so the bill's delivery row holds
+        // the customer and the failed state.
+        [Fact]
+        public void TakeawayOrderPaidThroughTheSocketServerIsHandedToDada()
+        {
+            PrepareBranchDatabase("W1");
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute("delete from selrofen_bt_dish where ch_dishno = 'D8'");
+                db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1) values ('D8', 'noodles', 'T1', 8)");
+                // the pay modes of the head office's data (WeChat pay, and the points pay a checkout needs)
+                db.Execute("delete from selrofen_bt_paymode where ch_paymodeno in ('ZW', 'Z3')");
+                db.Execute("insert into selrofen_bt_paymode (ch_paymodeno, vch_paymode, ch_type, num_rate) values ('ZW', '微信支付', '1', 1), ('Z3', '积分付款', '1', 1)");
+                db.Execute("delete from selrofen_sys_parameter where vch_parameter in ('sys_IsDaDaSend', 'sys_dadaShopMobile')");
+                db.Execute("insert into selrofen_sys_parameter (vch_parameter, vch_value) values ('sys_IsDaDaSend', 'True'), ('sys_dadaShopMobile', '13800000001')");
+            }
+            WctAppContextTests.ResetServiceContainer();
+            const string sign = "1001_0101";
+            string settings = Path.GetTempFileName(), oldSettings = ClientConfig.Current.Enviroument.ConfigFile;
+            File.WriteAllText(settings, "<Configuration />");
+            using (var socket = new SocketServer(0))
+            {
+                socket.Start();
+                ClientSocketManager helper = null;
+                try
+                {
+                    ClientConfig.Current.Enviroument.ConfigFile = settings;
+                    ClientConfig.Current.PosNo = "01";
+                    ClientConfig.Current.SaleMode = "Table"; // a restaurant till
+                    ClientConfig.Current.BranchNo = "0001";
+                    ClientConfig.Current.OwnerBranch = new EVMETOR.Middleware.Models.Sys.SysCompanyModel { ChBranchno = "0001", VchCompany = "本店" };
+                    EVMETOR.Core.Singleton<EVMETOR.Middleware.Models.Sys.OperatorModel>.Instance = new EVMETOR.Middleware.Models.Sys.OperatorModel { VchOperID = "0001" };
+                    WCT3AppContext.InitConfigValue();
+                    helper = new ClientSocketManager("127.0.0.1", socket.Port, sign, ClientServiceContainer.Instance);
+                    helper.Connect();
+                    Assert.True(socket.WaitOnline(sign, 15000));
+                    const string service = "JalviNo.Dinner.SocketMiddleware.Interface.IWMOrderClientService";
+
+                    var bill = JObject.Parse(socket.Call(sign, new JArray(service, "GetBillNo", "1").ToString()));
+                    Assert.True(bill.Value<bool>("State"), bill.ToString());
+                    string billno = bill.Value<string>("Data");
+                    var pay = JObject.Parse(socket.Call(sign, new JArray(service, "GetPayNo", "1").ToString()));
+                    Assert.True(pay.Value<bool>("State"), pay.ToString());
+                    string payno = pay.Value<string>("Data");
+
+                    var dishes = new JArray(new JObject { ["billno"] = billno, ["tableno"] = "W1", ["id"] = 1, ["dishno"] = "D8", ["spec"] = "", ["num"] = 2, ["price"] = 8, ["price_org"] = 8,
+                        ["suitflag"] = "N", ["dishflag"] = "N", ["special"] = "N", ["operdate"] = DateTime.Now });
+                    var ordered = JObject.Parse(socket.Call(sign, new JArray(service, "RequestOfflineDataV2", dishes.ToString(), "[]", "null", 1).ToString()));
+                    Assert.True(ordered.Value<bool>("State"), ordered.ToString());
+                    var customer = JObject.Parse(socket.Call(sign, new JArray(service, "Finnish", billno, "1 Road", "Lee", "13900000000", DateTime.Now.AddHours(1), payno, "", "", "", "").ToString()));
+                    Assert.True(customer.Value<bool>("State"), customer.ToString());
+
+                    var paid = JObject.Parse(socket.Call(sign, new JArray(service, "CheckOutSum", billno, payno, "W1", "1", 16m, 0m, 0m, "", "T0001", "", "", "WX", 0m, 0m, 1, 0m, "", 0m,
+                        16m, false, "1", "", "", 0m, "", "", "", 0m, "", "", 0m, 0m, "", null, 0m, 0m).ToString()));
+                    Assert.True(paid.Value<bool>("State"), paid.ToString());
+                    using (var db = new PGSqlHelper(fixture.ConnectionString))
+                    {
+                        string paidBill = "B" + billno.Substring(1);
+                        Assert.Equal("-1", db.ExecuteScalar<string>("select ch_state from t_bt_dada_deliver_master where ch_billno = @0", paidBill));
+                        Assert.Equal("Lee", db.ExecuteScalar<string>("select ch_receiver_name from t_bt_dada_deliver_master where ch_billno = @0", paidBill));
+                        Assert.Equal(16m, db.ExecuteScalar<decimal>("select num_orderamount from t_bt_dada_deliver_master where ch_billno = @0", paidBill));
+                    }
+                }
+                finally
+                {
+                    helper?.Close();
+                    EVMETOR.Core.Singleton<EVMETOR.Middleware.Models.Sys.OperatorModel>.Instance = null;
+                    ClientConfig.Current.SaleMode = null;
+                    ClientConfig.Current.Enviroument.ConfigFile = oldSettings;
+                    File.Delete(settings);
+                    ClientServiceContainer.ServiceAssembly = null;
+                    ClientContext.Current.UseOutService = false;
+                    WctAppContextTests.ResetServiceContainer();
+                }
+            }
+        }
+
         /// <summary>The till's branch database with one free table.</summary>
         private void PrepareBranchDatabase(string tableno)
         {

@@ -101,6 +101,9 @@ namespace EVMETOR.PGSwitch.Preparation
                     // offline, '3' deleted), which the WCT3 helper's waiter confirmation writes and its
                     // waiter notice reads.
                     db.Execute("create table if not exists wct_waiter_confirm (ch_tableno varchar(4) not null primary key, ch_flag char(1) null, vch_operid varchar(6) null, dt_operdate timestamp(0) without time zone null, vch_memo varchar(200) null, vch_confirm_operid varchar(6) null, dt_confirm_operdate timestamp(0) without time zone null)");
+                    // The dish coupons of WCT3 bills (a row a coupon on a dish line), which the WCT3
+                    // helper's coupon step writes and its checkout reads and uses.
+                    db.Execute("create table if not exists selrofen_wct_dishfav (billno varchar(15) not null, ch_dishfavno varchar(50) null, fav_type varchar(2) null, int_id int null, int_id_fav int null, memberno varchar(50) null, tableno varchar(10) null, ticket_amt numeric(12,2) null default 0, num_buyprice numeric(12,2) null default 0)");
 
                     // Date and time columns are timestamp(0), which rounds stored values to whole
                     // seconds. For example, 12:00:00.6 is stored as 12:00:01.
@@ -1369,6 +1372,8 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                            constraint PK_SELROFEN_U_TABLE primary key (ch_billno, ch_tableno)
                         )");
                     }
+                    // The columns the bill's table entity (OrderTable) writes beside the table's own.
+                    db.Execute("alter table selrofen_u_table add column if not exists vch_markid varchar(6) null, add column if not exists vch_waiter varchar(6) null, add column if not exists billnomemo varchar(100) null, add column if not exists vch_banquettypeno varchar(2) null");
 
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_u_master'");
                     if (recordCount == 0)
@@ -1393,6 +1398,8 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                            constraint PK_SELROFEN_U_MASTER primary key (ch_billno)
                         )");
                     }
+                    // The columns the bill entity (OrderMaster) writes beside the table's own.
+                    db.Execute("alter table selrofen_u_master add column if not exists ch_billnoonline varchar(50) null, add column if not exists vch_discountmemo varchar(500) null");
 
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_u_orderdish'");
                     if (recordCount == 0)
@@ -1457,6 +1464,8 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                             ch_kitchenPrintFlag  char(1)              NULL DEFAULT ('0')
                         )");
                     }
+                    // The columns the dish line entity (OrderDish) writes beside the table's own.
+                    db.Execute("alter table selrofen_u_orderdish add column if not exists num_weight numeric(18, 3) null, add column if not exists num_imbalance numeric(18, 2) null, add column if not exists vch_lscseriesno varchar(2) null, add column if not exists kz_flowid varchar(50) null, add column if not exists num_price_suit numeric(18, 2) null, add column if not exists int_barcode int null, add column if not exists num_received numeric(18, 2) null, add column if not exists num_suit_received numeric(18, 2) null, add column if not exists is_replenish char(1) null, add column if not exists cook_batch_mark_no varchar(30) null, add column if not exists is_tea_fee char(1) null");
 
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_u_orderdish_memo'");
                     if (recordCount == 0)
@@ -1540,6 +1549,8 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                            constraint PK_SELROFEN_U_CHECKOUT_MASTER primary key (ch_payno)
                         )");
                     }
+                    // The columns the checkout entity (CheckoutMaster) writes beside the table's own.
+                    db.Execute("alter table selrofen_u_checkout_master add column if not exists num_service numeric(18, 2) null, add column if not exists vch_reason varchar(500) null, add column if not exists kztradeno varchar(100) null, add column if not exists sx_id varchar(100) null, add column if not exists num_received numeric(18, 2) null");
 
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_u_checkout_detail'");
                     if (recordCount == 0)
@@ -1580,6 +1591,8 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                            vch_posno varchar(32) null
                         )");
                     }
+                    // The columns the pay line entity (CheckoutDetail) writes beside the table's own.
+                    db.Execute("alter table selrofen_u_checkout_detail add column if not exists wx_sub_openid varchar(100) null, add column if not exists kztradeno varchar(100) null, add column if not exists num_received numeric(18, 2) null");
 
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_u_cp'");
                     if (recordCount == 0)
@@ -1780,6 +1793,8 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                                   CONSTRAINT PK_selrofen_u_togo PRIMARY KEY ( ch_billno )
                                 )");
                     }
+                    // The columns the takeaway entity (UTogo) writes beside the table's own.
+                    db.Execute("alter table selrofen_u_togo add column if not exists ch_billnoonline varchar(50) null, add column if not exists vch_discountmemo varchar(500) null, add column if not exists num_ForecastChangeAmt numeric(12,2) not null default 0, add column if not exists isTakeout char(1) null, add column if not exists is_print char(1) null");
                     // The deliveries of takeaway bills (ch_orderType 'DD' courier, 'CD' aggregator, 'WX'
                     // WeChat; ch_state '0' asked, '1' dispatched, '-1' failed), which the delivery
                     // services write and the takeaway screens read.

@@ -321,19 +321,20 @@ namespace EVMETOR.Middleware.Data
         public DbParameter CreateParameter(string paraName, object paraValue, ParameterDirection direction = ParameterDirection.Input, PropertyMapping mapping = null)
         {
             var param = new NpgsqlParameter(paraName, paraValue ?? DBNull.Value) { Direction = direction };
-            if (paraValue is string && mapping == null)
+            Type propertyType = mapping != null && mapping.Property != null ? mapping.Property.PropertyType : null;
+            if (paraValue is string || (paraValue == null && propertyType == typeof(string)))
             {
                 // Text values go untyped, as literals do, so the server reads them as the column's
-                // type (the callers pass dates and numbers as text too).
+                // type (the callers pass dates and numbers as text too, the entities their UUID).
                 param.NpgsqlDbType = NpgsqlTypes.NpgsqlDbType.Unknown;
-            }
-            if (mapping != null && mapping.Property != null)
-            {
-                param.DbType = mapping.Property.PropertyType.ToDbType();
-                if (mapping.MaxLength > 0 && param.DbType == DbType.String)
+                if (mapping != null && mapping.MaxLength > 0)
                 {
                     param.Size = mapping.MaxLength;
                 }
+            }
+            else if (propertyType != null)
+            {
+                param.DbType = propertyType.ToDbType();
             }
             return param;
         }

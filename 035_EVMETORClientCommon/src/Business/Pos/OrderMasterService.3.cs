@@ -670,6 +670,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                 BanquetTypeNo = exitObj.TryStr();
             }
             order.OperDate = DateTime.Now;
+            order.Upflag = "N";
             // Every table, dish, memo and log is re-stamped with the final bill and pay numbers.
             // This must run after the numbers are generated above, or the rows would be saved with
             // stale or empty keys.

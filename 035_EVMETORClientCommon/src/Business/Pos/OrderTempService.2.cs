@@ -184,7 +184,8 @@ namespace EVMETOR.Client.Common.Business.Pos
                     Bustype = _commonService.DetermineBusyType(),
                     OperID = Singleton<OperatorModel>.Instance.VchOperID,
                     OperDate = table.Opertime == null ? DateTime.Now : Convert.ToDateTime(table.Opertime.TryDateTime()),
-                    State = "1"
+                    State = "1",
+                    Upflag = "N"
                 };
 
                 OrderTempMaster orderMaster = Mapper.Map<OrderTempMaster>(master);
