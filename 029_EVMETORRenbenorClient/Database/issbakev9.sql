@@ -2988,8 +2988,8 @@ GO
 create table t_sys_sheetno_flow (
     sheet_id nvarchar(100),
     branch_no nvarchar(100),
-    sheet_value numeric(16,4),
-    temp_value numeric(16,4),
+    sheet_value int,
+    temp_value int,
     last_time datetime
 )
 GO

@@ -291,6 +291,34 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
+        public void AnApprovedPurchaseSheetPrintsItsLines()
+        {
+            InMainWindow(main =>
+            {
+                HeadOfficeItems();
+                // The program's templates (RdlcN beside the exe) in the tests' program folder.
+                string templates = Path.Combine(Application.StartupPath, "RdlcN");
+                if (!Directory.Exists(templates))
+                {
+                    Directory.CreateDirectory(templates);
+                    foreach (string file in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(typeof(NewStoreTests).Assembly.Location), "RdlcN")))
+                        File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
+                }
+                var sheet = NewSheet<FrmSheetPI>(main, "2106");
+                Field<UCSearchCodeName>(sheet, "ucunSupcut").Value = "S001";
+                Assert.Equal("", EnterItem(sheet, "2001", 3));
+                string shown = Boxes(() => Call(sheet, "tlMain_SaveData", null, EventArgs.Empty), yesTo: "是否现在审核");
+                var lines = new List<string>();
+                shown += Boxes(() => Call(sheet, "tlMain_Print", null, EventArgs.Empty), f => f.Controls.OfType<ListBox>().Any(), f =>
+                {
+                    lines.AddRange(f.Controls.OfType<ListBox>().Single().Items.Cast<object>().Select(o => o.ToString()));
+                    f.Close();
+                });
+                Assert.True(lines.Any(l => l.Contains("2001") && l.Contains("吐司") && l.Contains("3")), shown + string.Join("\n", lines));
+            });
+        }
+
+        [Fact]
         public void ATransferOutSheetIsMadeSavedAndApprovedFromTheMainMenu()
         {
             InMainWindow(main =>
