@@ -327,6 +327,9 @@ namespace EVMETOR.Renbenor.Client.Modules
         protected override void InitSheetMaster()
         {
             EVMETOR.Renbenor.Model.t_im_sheet_master model = _iMSheetMasterBll.GetEntity(_sheetNo) as EVMETOR.Renbenor.Model.t_im_sheet_master;
+            // A new sheet (no sheet number) shows an empty one of this kind.
+            if (model == null)
+                model = new EVMETOR.Renbenor.Model.t_im_sheet_master { trans_no = _transNo.ToString(), oper_id = EVMETOR.Renbenor.Common.Global.GOper.OperId, oper_date = DateTime.Now };
             pnlMasterInfo.Enabled = false;
             dgvDetail.ReadOnly = true;
             dgvDetail.SelectionMode = DataGridViewSelectionMode.FullRowSelect;

@@ -39,7 +39,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         public FrmSheetYP()
         {
 
-            _transNo = SheetTransNo.预盘单;
+            _transNo = SheetTransNo.YP;
             _domainModel = new t_im_checkrecord_master();
 
             _baseSheetBll = _IMCheckRecordMasterBll;
@@ -959,7 +959,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 c_qty = SIString.TryDec(row["c_qty"]);
                 f_qty = SIString.TryDec(row["f_qty"]);
                 m_qty = SIString.TryDec(row["qty"]);
-                if (_transNo.Equals(SheetTransNo.预盘单))
+                if (_transNo.Equals(SheetTransNo.YP))
                 {
                     DataRow[] existrows;
                     // Example: two import rows for the same item, with c_qty 3 and then 2, give

@@ -12,6 +12,17 @@ namespace EVMETOR.Renbenor.DAL
         public QBSheetMasterDal() : base(typeof(t_rm_gift_sheet_master), "t_rm_gift_sheet_detail") { }
 
         /// <summary>
+        /// The sheet's coupon lines (no item columns): the coupon number as the grid's
+        /// giftcert_no and its class name as gift_type_name.
+        /// </summary>
+        public override DataTable GetDetailsBySheetNo(string strSheetNo)
+        {
+            return DBHelper.GetData(@"select d.*, d.gift_from as giftcert_no, c.gift_cls_name as gift_type_name
+                                      from t_rm_gift_sheet_detail d left join t_rm_gift_cls c on d.gift_type = c.gift_cls_no
+                                      where d.sheet_no = @sheet_no", GetSheetParamete(strSheetNo));
+        }
+
+        /// <summary>
         /// 往来单位在本店的单据
         /// </summary>
         public DataTable GetSupCustSheet(string supCustNo, string branchNo)
