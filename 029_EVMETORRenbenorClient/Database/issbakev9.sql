@@ -3068,6 +3068,37 @@ as
         values (@flow_no, @card_id, @card_no, @card_type, @branch_no, @oper_type, @oper_id, @ope_date, @consume_amt, @ralvibex_num, @oper_des, @memo, '1')
 GO
 
+-- 收银日报 (4109 收银对账, RptQueryDal.GetMivotorPay): the payments of the date range per store and
+-- cashier, a column a payment kind (the codes of 日点算表, GetMivotorDayPay); 合计 leaves 挂账 out.
+create procedure p_cashier_daysum_report @adt_from datetime, @adt_to datetime, @as_operid varchar(20), @as_branchNO varchar(20)
+as
+select c.*, b.branch_name, oper_signe = '',
+    sale_sum = c.sale_cash_rmb + c.sale_cash_hkd + c.sale_cash_usd + c.sale_bill_rmb + c.sale_card_bank + c.sale_card_sav + c.sale_card_shp + c.sale_card_VIP + c.other_payway + c.trade_cash_ord + c.sale_gzh + c.sale_chg + c.give_cash_rmb,
+    sale_sumNotChG = c.sale_cash_rmb + c.sale_cash_hkd + c.sale_cash_usd + c.sale_bill_rmb + c.sale_card_bank + c.sale_card_sav + c.sale_card_shp + c.sale_card_VIP + c.other_payway + c.trade_cash_ord + c.sale_gzh
+from (
+    select a.branch_no, a.oper_id, oper_name = (select max(o.oper_name) from t_sys_operator o where o.oper_id = a.oper_id),
+        sale_cash_rmb = sum(case when a.pay_way = 'RMB' then isnull(a.pay_amount, 0) else 0 end),
+        sale_cash_hkd = sum(case when a.pay_way = 'HKD' then isnull(a.pay_amount, 0) else 0 end),
+        sale_cash_usd = sum(case when a.pay_way = 'USD' then isnull(a.pay_amount, 0) else 0 end),
+        sale_bill_rmb = sum(case when a.pay_way = 'CHQ' then isnull(a.pay_amount, 0) else 0 end),
+        sale_card_bank = sum(case when a.pay_way = 'CRD' then isnull(a.pay_amount, 0) else 0 end),
+        sale_card_sav = sum(case when a.pay_way = 'SAV' then isnull(a.pay_amount, 0) else 0 end),
+        sale_card_shp = sum(case when a.pay_way = 'SHP' then isnull(a.pay_amount, 0) else 0 end),
+        sale_card_VIP = sum(case when a.pay_way = 'VIP' then isnull(a.pay_amount, 0) else 0 end),
+        trade_cash_gz = sum(case when a.pay_way = 'GZH' then isnull(a.pay_amount, 0) else 0 end),
+        trade_cash_djf = sum(case when a.pay_way = 'DJF' then isnull(a.pay_amount, 0) else 0 end),
+        give_cash_rmb = sum(case when a.pay_way = 'GIF' then isnull(a.pay_amount, 0) else 0 end),
+        sale_chg = sum(case when a.pay_way = 'CHG' then isnull(a.pay_amount, 0) else 0 end),
+        other_payway = sum(case when a.pay_way not in ('ORD', 'CHG', 'RMB', 'HKD', 'USD', 'CHQ', 'CRD', 'VIP', 'SAV', 'SAX', 'SHP', 'GZH', 'GIF', 'DJF') then isnull(a.pay_amount, 0) else 0 end),
+        trade_cash_ord = sum(case when isnull(a.memo, '') in ('订金', '退订金') then isnull(a.pay_amount, 0) else 0 end),
+        sale_gzh = sum(case when isnull(a.memo, '') = '挂账回款' then isnull(a.pay_amount, 0) else 0 end)
+    from t_rm_payflow a
+    where a.oper_date between @adt_from and @adt_to and a.oper_id like @as_operid and a.branch_no like @as_branchNO
+    group by a.branch_no, a.oper_id) c
+left join t_bd_branch_info b on b.branch_no = c.branch_no
+
+GO
+
 -- Head office's store areas (report conditions name a store or an area).
 create table t_bd_branch_area (
     branch_clsname nvarchar(100),

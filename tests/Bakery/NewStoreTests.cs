@@ -378,6 +378,38 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
+        public void TheCashiersDayReportSumsThePaymentsOfEachCashier()
+        {
+            InMainWindow(main =>
+            {
+                // Yesterday's payments of cashier 1001 at store 001 (cash and stored value) and one of another store.
+                foreach (var pay in new[] { Tuple.Create("001", "RMB", 16m), Tuple.Create("001", "SAV", 4m), Tuple.Create("002", "RMB", 9m) })
+                    DBHelper.ExecuteSql("insert into t_rm_payflow (flow_no, flow_id, branch_no, pay_way, sell_way, coin_rate, pay_amount, oper_date, oper_id) values ('P1', 1, @branch, @way, 'A', 1, @amt, @day, '1001')",
+                        new System.Data.SqlClient.SqlParameter("@branch", pay.Item1), new System.Data.SqlClient.SqlParameter("@way", pay.Item2),
+                        new System.Data.SqlClient.SqlParameter("@amt", pay.Item3), new System.Data.SqlClient.SqlParameter("@day", DateTime.Today.AddDays(-1).AddHours(10)));
+                var rpts = (EVMETOR.Renbenor.Client.Modules.FormBase.FrmRpts)Open(main, "4109");
+                var tree = Field<TreeView>(rpts, "trvList");
+                Func<TreeNodeCollection, TreeNode> find = null;
+                find = nodes => nodes.Cast<TreeNode>().Select(n => n.Tag != null && n.Tag.ToString().StartsWith("FrmMivotorPay,") ? n : find(n.Nodes)).FirstOrDefault(n => n != null);
+                string shown = Boxes(() => tree.SelectedNode = find(tree.Nodes));
+                var report = (EVMETOR.Renbenor.Client.Modules.Rpt.FrmMivotorPay)rpts._dicForm["FrmMivotorPay"];
+                var grid = Field<DataGridView>(report, "dgvSearch");
+                var search = Field<Control>(report, "btnSearch");
+                shown += Save(report, "btnSearch_Click");
+                var wait = System.Diagnostics.Stopwatch.StartNew();
+                while (!(search.Enabled && grid.DataSource is DataTable) && wait.Elapsed < TimeSpan.FromSeconds(20))
+                    Application.DoEvents();
+                Assert.True(grid.DataSource is DataTable, shown);
+                // The form adds a 小计 row per store.
+                var rows = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().ToList();
+                DataRow row = rows.Single(r => r["oper_id"].ToString() == "1001" && r["branch_no"].ToString() == "001");
+                Assert.DoesNotContain(rows, r => r["branch_no"].ToString() == "002");
+                Assert.Equal("001|一号店|1001|系统管理员|16|4|20", row["branch_no"] + "|" + row["branch_name"] + "|" + row["oper_id"] + "|" + row["oper_name"] + "|"
+                    + Convert.ToDecimal(row["sale_cash_rmb"]).ToString("0") + "|" + Convert.ToDecimal(row["sale_card_sav"]).ToString("0") + "|" + Convert.ToDecimal(row["sale_sum"]).ToString("0"));
+            });
+        }
+
+        [Fact]
         public void TheTillOpensFromTheMainMenu()
         {
             InMainWindow(main =>
