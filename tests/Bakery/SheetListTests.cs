@@ -66,42 +66,45 @@ namespace Enterprise.Tests.Bakery
                 string raised = string.Empty;
                 System.Threading.ThreadExceptionEventHandler onError = (s, e) => raised += e.Exception + " ";
                 Application.ThreadException += onError;
-                foreach (FuncMode row in rows)
+                try
                 {
-                    raised = string.Empty;
-                    string kind = row.FuncParam.Substring("TransNo=".Length);
-                    var transNo = (SheetTransNo)Enum.Parse(typeof(SheetTransNo), kind);
-                    string shown = string.Empty;
-                    FrmSheetList list = null;
-                    foreach (string flow in flows)
+                    foreach (FuncMode row in rows)
                     {
-                        shown += CloseDialogs(() => NewStoreTests.Call(main, "OpenFunction", row, flow));
-                        list = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).SelectMany(p => p.Controls.OfType<FrmSheetList>()).FirstOrDefault();
-                        if (list != null) break;
-                    }
-                    FrmSheet sheet = null;
-                    if (list != null)
-                    {
-                        try { shown += CloseDialogs(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty)); }
-                        catch (TargetInvocationException e) { shown += e.InnerException.ToString(); }
-                        sheet = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).SelectMany(p => p.Controls.OfType<FrmSheet>()).FirstOrDefault();
-                    }
-                    if (raised != string.Empty || list == null || (SheetTransNo)kindField.GetValue(list) != transNo || sheet == null || sheet.GetType().Name != "FrmSheet" + kind || sheet.TransNo != transNo)
-                        failed += row.FuncId + " " + kind + ": " + (list == null ? "no list" : sheet == null ? "no sheet" : sheet.GetType().Name + " " + sheet.TransNo) + " " + shown + raised + "\n";
-                    CloseDialogs(() =>
-                    {
-                        tabs.SelectedTab = before[0];
-                        foreach (TabPage open in tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).ToList())
+                        raised = string.Empty;
+                        string kind = row.FuncParam.Substring("TransNo=".Length);
+                        var transNo = (SheetTransNo)Enum.Parse(typeof(SheetTransNo), kind);
+                        string shown = string.Empty;
+                        FrmSheetList list = null;
+                        foreach (string flow in flows)
                         {
-                            tabs.TabPages.Remove(open);
-                            foreach (Control c in open.Controls.Cast<Control>().ToList())
-                                c.Dispose();
-                            open.Dispose();
+                            shown += CloseDialogs(() => NewStoreTests.Call(main, "OpenFunction", row, flow));
+                            list = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).SelectMany(p => p.Controls.OfType<FrmSheetList>()).FirstOrDefault();
+                            if (list != null) break;
                         }
-                        Application.DoEvents();
-                    });
+                        FrmSheet sheet = null;
+                        if (list != null)
+                        {
+                            try { shown += CloseDialogs(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty)); }
+                            catch (TargetInvocationException e) { shown += e.InnerException.ToString(); }
+                            sheet = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).SelectMany(p => p.Controls.OfType<FrmSheet>()).FirstOrDefault();
+                        }
+                        if (raised != string.Empty || list == null || (SheetTransNo)kindField.GetValue(list) != transNo || sheet == null || sheet.GetType().Name != "FrmSheet" + kind || sheet.TransNo != transNo)
+                            failed += row.FuncId + " " + kind + ": " + (list == null ? "no list" : sheet == null ? "no sheet" : sheet.GetType().Name + " " + sheet.TransNo) + " " + shown + raised + "\n";
+                        CloseDialogs(() =>
+                        {
+                            tabs.SelectedTab = before[0];
+                            foreach (TabPage open in tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).ToList())
+                            {
+                                tabs.TabPages.Remove(open);
+                                foreach (Control c in open.Controls.Cast<Control>().ToList())
+                                    c.Dispose();
+                                open.Dispose();
+                            }
+                            Application.DoEvents();
+                        });
+                    }
                 }
-                Application.ThreadException -= onError;
+                finally { Application.ThreadException -= onError; }
                 Assert.True(failed == string.Empty, failed);
             });
         }
