@@ -3,8 +3,8 @@
 // API and sign-in host), the online login of the tenant's operators (others refused with the
 // cloud's message), the till's info and the tenant's settings, the data download of the tenant's
 // rows (a table the tenant holds no rows of answers an empty page), the discount authorisation
-// (请授权) within the operator's limits, and the bill upload and its check (bills kept while it
-// runs). The till's secrets come encrypted by CloudUtil and are read back with it. A login hands
+// (请授权) within the operator's limits, the bill upload and its check, and the members (look-up,
+// new member, stored-value recharge, pay a bill by member; bills and members kept while it runs). The till's secrets come encrypted by CloudUtil and are read back with it. A login hands
 // out a login code, the session key of the till's later requests. Any other address answers 404,
 // as an address the cloud does not know.
 using System;
@@ -30,6 +30,10 @@ namespace CloudCYStandIn
         private readonly ConcurrentDictionary<string, Tuple<JObject, JObject>> _sessions = new ConcurrentDictionary<string, Tuple<JObject, JObject>>();
         /// <summary>tenant code \t bill number -> uploaded bill</summary>
         private readonly ConcurrentDictionary<string, JObject> _bills = new ConcurrentDictionary<string, JObject>();
+        /// <summary>tenant code \t member id -> member (its balance a plain number)</summary>
+        private readonly ConcurrentDictionary<string, JObject> _members = new ConcurrentDictionary<string, JObject>();
+        /// <summary>GUIDs of the recharges taken</summary>
+        private readonly ConcurrentDictionary<string, bool> _savings = new ConcurrentDictionary<string, bool>();
         /// <summary>till guid -> till code</summary>
         private readonly ConcurrentDictionary<string, string> _clients = new ConcurrentDictionary<string, string>();
 
@@ -39,6 +43,9 @@ namespace CloudCYStandIn
         {
             Port = port;
             _tenants = (JArray)JObject.Parse(File.ReadAllText(dataFile, Encoding.UTF8))["Tenants"];
+            foreach (JObject tenant in _tenants)
+                foreach (JObject member in (JArray)tenant["Members"] ?? new JArray())
+                    _members[tenant["TenantCode"] + "\t" + member["Id"]] = member;
             _listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
         }
 
@@ -149,6 +156,14 @@ namespace CloudCYStandIn
                 Func<string, bool> held = n => _bills.ContainsKey(tenant["TenantCode"] + "\t" + n);
                 return new JObject { ["Code"] = 0, ["SuccessBillNo"] = string.Join(",", nos.Where(held)), ["FailBillNo"] = string.Join(",", nos.Where(n => !held(n))) };
             }
+            if (_path == "api/clientmember/memberget")
+                return MemberGet(tenant, _request);
+            if (_path == "api/clientmember/memberupdate")
+                return MemberUpdate(tenant, (JObject)_request["Member"]);
+            if (_path == "api/clientmember/newmembersaving")
+                return MemberSaving(tenant, _request);
+            if (_path == "api/clientbill/savcommit")
+                return SavCommit(tenant, (JObject)_request["Bill"]);
             if (_request["StartId"] != null)
                 return Download(tenant, _path.Substring(_path.LastIndexOf('/') + 1), (long)_request["StartId"], (int?)_request["RequestCount"] ?? 0);
             return null;
@@ -168,6 +183,85 @@ namespace CloudCYStandIn
             if ((decimal)_request["ExemptLimit"] > (decimal)oper["ExemptLimit"] || (decimal)_request["OddLimit"] > (decimal)oper["OddLimit"])
                 return Refused("超出该操作员的金额权限");
             return new JObject { ["Code"] = 0 };
+        }
+
+        private IEnumerable<JObject> Members(JObject _tenant)
+        {
+            return _members.Where(m => m.Key.StartsWith(_tenant["TenantCode"] + "\t")).Select(m => m.Value);
+        }
+
+        /// <summary>The member of the id, else of the code or phone, with its category (amounts as the till reads them: Base64 of UTF-32 text).</summary>
+        private JObject MemberGet(JObject _tenant, JObject _request)
+        {
+            string id = (string)_request["MemberId"] ?? "", code = (string)_request["MemberCode"] ?? "", phone = (string)_request["Phone"] ?? "";
+            JObject member = Members(_tenant).FirstOrDefault(m => id != "" ? (string)m["Id"] == id : code != "" && (string)m["Code"] == code || phone != "" && (string)m["Phone"] == phone);
+            if (member == null)
+                return Refused("会员不存在");
+            var answer = (JObject)member.DeepClone();
+            foreach (string amount in new[] { "SavingRemainAmt", "BookUpAmount", "DepositAmt", "AllowanceAmt", "Principal" })
+                answer[amount] = Convert.ToBase64String(Encoding.UTF32.GetBytes(((decimal?)member[amount] ?? 0).ToString()));
+            string password = (string)member["Password"];
+            answer["Password"] = string.IsNullOrEmpty(password) ? "" : PasswordHash(password, "<PASSWORD_SALT>");
+            JObject category = ((JArray)_tenant["Tables"]["membercategories"]).Cast<JObject>().First(c => (long)c["Id"] == (long)member["CategoryId"]);
+            return new JObject { ["Code"] = 0, ["Member"] = answer, ["MemberCategory"] = category, ["CouponList"] = new JArray() };
+        }
+
+        /// <summary>A new member (Id 0: its code not yet held) or the member's new fields; the password comes by UsrEncrypt.</summary>
+        private JObject MemberUpdate(JObject _tenant, JObject _member)
+        {
+            long id = (long?)_member["Id"] ?? 0;
+            JObject member = Members(_tenant).FirstOrDefault(m => (long)m["Id"] == id);
+            if (id == 0)
+            {
+                if (Members(_tenant).Any(m => (string)m["Code"] == (string)_member["Code"]))
+                    return Refused("会员号已存在");
+                lock (_members)
+                {
+                    member = new JObject { ["Id"] = Members(_tenant).Select(m => (long)m["Id"]).DefaultIfEmpty(0).Max() + 1, ["CardNo"] = _member["Code"], ["Status"] = 0, ["SavingRemainAmt"] = 0, ["AccountScore"] = 0, ["RemainScore"] = 0, ["OperDate"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+                    _members[_tenant["TenantCode"] + "\t" + member["Id"]] = member;
+                }
+            }
+            else if (member == null)
+                return Refused("会员不存在");
+            foreach (string field in new[] { "CategoryId", "Phone", "Sex", "Name", "Birthday", "Code", "Memo", "MarketerId", "ExpireDate" })
+                member[field] = _member[field];
+            if (!string.IsNullOrEmpty((string)_member["Password"]))
+                member["Password"] = CloudUtil.TripleDESDescrypt((string)_member["Password"]);
+            return new JObject { ["Code"] = 0 };
+        }
+
+        /// <summary>储值充值: the member's balance takes the saving (paid and gift, encrypted); a recharge's GUID counts once.</summary>
+        private JObject MemberSaving(JObject _tenant, JObject _request)
+        {
+            JObject member = Members(_tenant).FirstOrDefault(m => string.Format("{0:x}", (long)m["Id"]) == (string)_request["HexMemberId"]);
+            if (member == null)
+                return Refused("会员不存在");
+            if (!_savings.TryAdd((string)_request["GUID"] ?? Guid.NewGuid().ToString(), true))
+                return Refused("该单据已充值，不能重复充值");
+            lock (member)
+                member["SavingRemainAmt"] = (decimal)member["SavingRemainAmt"] + decimal.Parse(CloudUtil.TripleDESDescrypt((string)_request["SavingRemainAmt"]));
+            return new JObject { ["Code"] = 0 };
+        }
+
+        /// <summary>A bill paid by member: its stored-value payments (SAV) come off the members' balances, refused beyond them; the bill is kept as uploaded.</summary>
+        private JObject SavCommit(JObject _tenant, JObject _bill)
+        {
+            var pays = ((JArray)_bill["PayFlows"] ?? new JArray()).Cast<JObject>().Where(p => (string)p["PaymentCode"] == "SAV")
+                .Select(p => Tuple.Create(Members(_tenant).FirstOrDefault(m => (long)m["Id"] == (long)p["MemberId"]), (decimal)p["PayAmt"])).ToList();
+            if (pays.Any(p => p.Item1 == null))
+                return Refused("会员不存在");
+            lock (_members)
+            {
+                if (_bills.ContainsKey(_tenant["TenantCode"] + "\t" + _bill["BillNo"]))
+                    return Refused(string.Format("销售单[{0}]已存在", _bill["BillNo"]));
+                if (pays.GroupBy(p => p.Item1).Any(g => g.Sum(p => p.Item2) > (decimal)g.Key["SavingRemainAmt"]))
+                    return Refused("储值余额不足");
+                foreach (var pay in pays)
+                    pay.Item1["SavingRemainAmt"] = (decimal)pay.Item1["SavingRemainAmt"] - pay.Item2;
+                _bills[_tenant["TenantCode"] + "\t" + _bill["BillNo"]] = _bill;
+            }
+            JObject payer = pays.Select(p => p.Item1).FirstOrDefault();
+            return new JObject { ["Code"] = 0, ["RemainSavingAmount"] = payer == null ? 0 : payer["SavingRemainAmt"], ["MemberAccountScore"] = payer == null ? 0 : payer["AccountScore"] };
         }
 
         /// <summary>The tenant and operator of the encrypted "tenant code \t operator code"; a known tenant gets this cloud as its host.</summary>
@@ -225,7 +319,7 @@ namespace CloudCYStandIn
                 rows = new JArray(((JArray)_tenant["Operators"]).Cast<JObject>().Select(o =>
                 {
                     var row = (JObject)o.DeepClone();
-                    row["Password"] = PasswordHash((string)o["Password"]);
+                    row["Password"] = PasswordHash((string)o["Password"], "<password-salt>");
                     return row;
                 }));
             }
@@ -240,11 +334,11 @@ namespace CloudCYStandIn
             return new JObject { ["Code"] = 0, ["Total"] = rows.Count, ["Count"] = page.Count, ["PartialEntityList"] = new JArray(page) };
         }
 
-        /// <summary>The till's stored form of a password (LgoinService: MD5 of the password and its salt, hexadecimal).</summary>
-        private static string PasswordHash(string _password)
+        /// <summary>The till's stored form of a password (LgoinService for operators, FrmStoreCard for members: MD5 of the password and its salt, hexadecimal).</summary>
+        private static string PasswordHash(string _password, string _salt)
         {
             using (var md5 = MD5.Create())
-                return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(_password + "<password-salt>"))).Replace("-", "");
+                return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(_password + _salt))).Replace("-", "");
         }
     }
 }
