@@ -11,7 +11,10 @@ using Evmetor.Client.WinApps.POS.SmartPos.Modules.Login;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.ViewChoose;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive;
+using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Microsoft.WinControls.Common;
 using Newtonsoft.Json.Linq;
@@ -45,7 +48,8 @@ namespace Enterprise.Tests.Pos
                 ""dishDeduct"":""0"",""dishAmt"":0,""ServiceDeduct"":""0"",""ServiceAmt"":0,""SaleDeduct"":""0"",""SaleAmt"":0,""MinNum"":0,""Revision"":1,""IsPresented"":""N""}}";
 
             /// <param name="_online">a fresh till: it signs in to the cloud stand-in and downloads the dishes from the sale screen</param>
-            public string[] Sell(string _connectionString, bool _byKeyboard, bool _online = false)
+            /// <param name="_byMember">the pay dialog's 储值卡 instead of Enter: the cloud's member 8001 pays the whole bill</param>
+            public string[] Sell(string _connectionString, bool _byKeyboard, bool _online = false, bool _byMember = false)
             {
                 string error = OfflineLoginTests.Till.PrepareLogin(_connectionString);
                 if (error != null)
@@ -78,10 +82,20 @@ namespace Enterprise.Tests.Pos
                 var closer = new Timer { Interval = 200 };
                 closer.Tick += (s, e) =>
                 {
-                    foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is FrmIndex) && !(f is FrmPay)).ToList())
+                    foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is FrmIndex) && !(f is FrmPay) && !(f is FrmStoreCard)).ToList())
                     {
                         seen.Add("prompt " + prompt.GetType().Name);
                         prompt.Close();
+                    }
+                    // The member pay dialog: the member by code, its whole balance offered, then 确认.
+                    var card = Application.OpenForms.OfType<FrmStoreCard>().FirstOrDefault(f => f.Visible && f.DialogResult == DialogResult.None);
+                    if (card != null && card.txtSearchCode.Text == "")
+                    {
+                        card.txtSearchCode.Text = "8001";
+                        card.SelectMember();
+                        seen.Add("member " + card.txtMemberCode.Text + " " + card.txtStoreAmount.Text + " " + card.txtPayAmount.Text + card.lblNote.Text);
+                        card.btnConfirm.PerformClick();
+                        return;
                     }
                     // The pay dialog loads when activated (a window manager's message, which Xvfb alone
                     // doesn't send); then Enter.
@@ -98,6 +112,12 @@ namespace Enterprise.Tests.Pos
                         enter = 1;
                         typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pay, new object[] { EventArgs.Empty });
                         seen.Add("pay " + pay.Bean.SaleOrder.SaleAmount.ToString("0.00"));
+                        if (_byMember)
+                        {
+                            // 储值卡 opens its dialog modally: posted, so this timer goes on to fill it.
+                            pay.BeginInvoke((Action)(() => { pay.paySelectPanel.payList.ShowStoreCard(false); enter = 2; }));
+                            return;
+                        }
                         pay.PreviewKeys(Keys.Enter);
                         enter = 2;
                     }
@@ -179,6 +199,12 @@ namespace Enterprise.Tests.Pos
                             reader.Read();
                             seen.Add("bills " + reader.GetInt64(0) + " " + (reader.IsDBNull(1) ? "" : reader.GetDecimal(1).ToString("0.00")));
                         }
+                    }
+                    if (_byMember)
+                    {
+                        // The member's balance as the cloud answers it after the bill.
+                        var member = new MemberProxy().SelectById(new MemberQuery { MemberCode = "8001", Phone = "8001" });
+                        seen.Add("balance " + (member.Data == null ? member.ErrMessage : member.Data.RemainAmount.ToString("0.00")));
                     }
                     return seen.ToArray();
                 }

@@ -18,8 +18,9 @@ namespace Enterprise.Tests.Pos
 {
     /// <summary>
     /// 会员 on a till signed in online at the cloud stand-in (cloud.json's member 8001, balance 50):
-    /// the member screen's look-up, a new member from its 新增, and a recharge of 100 from its 充值
-    /// dialog, each through 044's MemberService to the cloud's own member store.
+    /// the member screen's look-up, a new member from its 新增, a recharge of 100 from its 充值
+    /// dialog, each through 044's MemberService to the cloud's own member store, and a fast sale
+    /// paid by the member (the pay dialog's 储值卡; the bill's SavCommit takes it off the balance).
     /// </summary>
     public class MemberTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -145,6 +146,13 @@ namespace Enterprise.Tests.Pos
         public void NewMemberIsMadeOnTheCloud()
         {
             Assert.Equal(new[] { "8002 李雷 0.00 储值卡" }, Run(_till => _till.AddMember()));
+        }
+
+        [Fact]
+        public void BillPaidByMemberComesOffTheMembersBalance()
+        {
+            Assert.Equal(new[] { "收银员@T7", "宫保鸡丁,米饭", "cart 2 30.00", "pay 30.00", "member 8001 50 30", "bills 1 30.00", "balance 20.00" },
+                new OnlineLoginTests(fixture).RunTill(_till => ((FastSaleTests.Till)_till).Sell(fixture.ConnectionString, true, true, true), typeof(FastSaleTests.Till)).Where(s => !s.StartsWith("prompt ")));
         }
 
         [Fact]
