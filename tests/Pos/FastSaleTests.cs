@@ -200,6 +200,22 @@ namespace Enterprise.Tests.Pos
                             seen.Add("bills " + reader.GetInt64(0) + " " + (reader.IsDBNull(1) ? "" : reader.GetDecimal(1).ToString("0.00")));
                         }
                     }
+                    if (_online)
+                    {
+                        // The sale's background upload (UploadData after the pay): the bill is sent, then
+                        // marked 上传完毕 (5) once the cloud's check answers that it holds it.
+                        string state = "";
+                        using (var conn = new NpgsqlConnection(_connectionString))
+                        {
+                            conn.Open();
+                            for (int i = 0; i < 100 && state != "5"; i++)
+                            {
+                                System.Threading.Thread.Sleep(200);
+                                state = new NpgsqlCommand("select string_agg(UploadStatus::text, ',') from OffBillinfo", conn).ExecuteScalar().ToString();
+                            }
+                        }
+                        seen.Add("upload " + state);
+                    }
                     if (_byMember)
                     {
                         // The member's balance as the cloud answers it after the bill.

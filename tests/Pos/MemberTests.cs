@@ -151,7 +151,7 @@ namespace Enterprise.Tests.Pos
         [Fact]
         public void BillPaidByMemberComesOffTheMembersBalance()
         {
-            Assert.Equal(new[] { "收银员@T7", "宫保鸡丁,米饭", "cart 2 30.00", "pay 30.00", "member 8001 50 30", "bills 1 30.00", "balance 20.00" },
+            Assert.Equal(new[] { "收银员@T7", "宫保鸡丁,米饭", "cart 2 30.00", "pay 30.00", "member 8001 50 30", "bills 1 30.00", "upload 5", "balance 20.00" },
                 new OnlineLoginTests(fixture).RunTill(_till => ((FastSaleTests.Till)_till).Sell(fixture.ConnectionString, true, true, true), typeof(FastSaleTests.Till)).Where(s => !s.StartsWith("prompt ")));
         }
 

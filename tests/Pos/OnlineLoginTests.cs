@@ -18,7 +18,7 @@ namespace Enterprise.Tests.Pos
     /// <summary>
     /// A fresh till (no operator or login rows) signs in online at the cloud stand-in (App.config's
     /// cloud addresses, here a free port), downloads the tenant's dishes from the sale screen and
-    /// sells them; an account the cloud doesn't hold is refused with the cloud's message; 请授权
+    /// sells them, and the sale's background upload hands the bill to the cloud; an account the cloud doesn't hold is refused with the cloud's message; 请授权
     /// asks the cloud.
     /// </summary>
     public class OnlineLoginTests : IClassFixture<BranchDatabaseFixture>
@@ -84,9 +84,9 @@ namespace Enterprise.Tests.Pos
         }
 
         [Fact]
-        public void FreshTillSignsInOnlineDownloadsTheDishesAndSellsThem()
+        public void FreshTillSignsInOnlineDownloadsTheDishesSellsThemAndUploadsTheBill()
         {
-            Assert.Equal(new[] { "收银员@T7", "宫保鸡丁,米饭", "cart 2 30.00", "bills 1 30.00" }, RunTill(_till => ((FastSaleTests.Till)_till).Sell(fixture.ConnectionString, false, true), typeof(FastSaleTests.Till)));
+            Assert.Equal(new[] { "收银员@T7", "宫保鸡丁,米饭", "cart 2 30.00", "bills 1 30.00", "upload 5" }, RunTill(_till => ((FastSaleTests.Till)_till).Sell(fixture.ConnectionString, false, true), typeof(FastSaleTests.Till)));
         }
 
         [Fact]
