@@ -14,10 +14,10 @@ using Xunit;
 namespace Enterprise.Tests.Pos
 {
     /// <summary>
-    /// 046's member recharge dialog with a chosen rule (charge 100, gift 20). The cloud's saving
-    /// call cannot be signed here (the CloudUtil stand-in refuses its encryption), so the top-up is
-    /// kept in the till's PostgreSQL as a committed one waiting for upload (SavingExceptionFlows,
-    /// upload failed) with the member's balance raised, and the dialog shows the refusal.
+    /// 046's member recharge dialog with a chosen rule (charge 100, gift 20). No cloud answers the
+    /// saving call here, so the top-up is kept in the till's PostgreSQL as a committed one waiting
+    /// for upload (SavingExceptionFlows, upload failed) with the member's balance raised, and the
+    /// dialog shows the refusal.
     /// </summary>
     public class RechargeTests : IClassFixture<BranchDatabaseFixture>
     {
