@@ -65,19 +65,22 @@ namespace Enterprise.Tests.Ordering
             Assert.Equal("A1", (string)tables["Data"][0]["tableno"]);
         }
 
-        // A pad opens a table (an unknown table is refused) and orders two dishes on it; the till's
-        // database holds the open bill and the dishes.
+        // A pad orders two dishes on a table and urges them (the order is a pending bill of the
+        // table's, which the urge finds), then opens the table for its guests (an unknown table is
+        // refused); the till's database holds the open bill and the dishes.
         [Fact]
-        public void PadOpensATableAndOrdersTwoDishes()
+        public void PadOrdersTwoDishesUrgesThemAndOpensTheTable()
         {
-            JObject opened = Get("Table/OpenTable?uuid=pad-1&billno=&tableNo=A1&personNum=3&remark=&operId=0001&original=");
-            Assert.True((bool)opened["State"], (string)opened["Msg"]);
-            Assert.StartsWith("N\t", (string)Get("Table/OpenTable?uuid=pad-1&billno=&tableNo=A9&personNum=3&remark=&operId=0001&original=")["Msg"]);
-
             string order = "{\"evmetor_uuid\":\"pad-1\",\"evmetor_tno\":\"A1\",\"Data\":{\"UID\":\"u1\",\"operId\":\"0001\",\"personnum\":3,\"Details\":["
                 + "{\"itemno\":\"D1\",\"item_name\":\"rice\",\"ordernum\":1,\"saleprice\":20},{\"itemno\":\"D2\",\"item_name\":\"tea\",\"ordernum\":2,\"saleprice\":8}]}}";
             var placed = JObject.Parse(client.PostAsync("Order/Confirm?uuid=pad-1", new System.Net.Http.StringContent(order, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result);
             Assert.True((bool)placed["State"], (string)placed["Msg"]);
+            JObject urged = Get("Table/UrgeDishes?uuid=pad-1&tableNo=A1&operId=0001");
+            Assert.True((bool)urged["State"], (string)urged["Msg"]);
+
+            JObject opened = Get("Table/OpenTable?uuid=pad-1&billno=&tableNo=A1&personNum=3&remark=&operId=0001&original=");
+            Assert.True((bool)opened["State"], (string)opened["Msg"]);
+            Assert.StartsWith("N\t", (string)Get("Table/OpenTable?uuid=pad-1&billno=&tableNo=A9&personNum=3&remark=&operId=0001&original=")["Msg"]);
 
             using (var db = new PGSqlHelper(fixture.ConnectionString))
             {
