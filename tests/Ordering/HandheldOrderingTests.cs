@@ -36,7 +36,7 @@ namespace Enterprise.Tests.Ordering
             {
                 db.Execute("delete from selrofen_u_tmp_table; delete from selrofen_u_tmp_orderdish; delete from selrofen_bt_table; delete from selrofen_bt_dish");
                 db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_typeno, ch_lockflag, int_person) values ('A1', 'N', 0, 'A1', '01', 'N', 4)");
-                db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1) values ('D1', 'rice', 'T1', 20), ('D2', 'tea', 'T1', 8)");
+                db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1, vch_dcb_code) values ('D1', 'rice', 'T1', 20, '101'), ('D2', 'tea', 'T1', 8, '102')");
             }
         }
 
@@ -66,7 +66,8 @@ namespace Enterprise.Tests.Ordering
         }
 
         // The operator's login is refused by the dongle, a short login record is refused; the
-        // handheld opens a table and orders two dishes on it, which the bill open on the table holds.
+        // handheld opens a table and orders two dishes on it by their handheld codes (an unknown code is
+        // refused), which the bill open on the table holds.
         [Fact]
         public void HandheldOpensATableAndOrdersTwoDishes()
         {
@@ -89,7 +90,8 @@ namespace Enterprise.Tests.Ordering
 
                 byte[] head = Text("A1", 4).Concat(Text("0001", 4)).Concat(Text("", 14)).Concat(BitConverter.GetBytes(0)).Concat(new byte[] { 0 })
                     .Concat(new byte[4]).Concat(Text("H1", 4)).Concat(new byte[] { 2 }).Concat(BitConverter.GetBytes(3600)).ToArray();
-                byte[] order = head.Concat(Dish(1, "D1", "rice", 1, 2000)).Concat(Dish(2, "D2", "tea", 2, 800)).ToArray();
+                Assert.Equal("\u0001菜品[109]不存在！", Call(station, "ConfirmOrder", head.Concat(Dish(1, "109", "rice", 1, 2000)).ToArray()));
+                byte[] order = head.Concat(Dish(1, "101", "rice", 1, 2000)).Concat(Dish(2, "102", "tea", 2, 800)).ToArray();
                 Assert.Equal("\0落单成功！", Call(station, "ConfirmOrder", order));
             }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Linq;
 using EVMETOR.Core.Data;
@@ -81,7 +82,7 @@ namespace EVMETOR.Mobile.Common.Business
             JObject jObject = new JObject();
             jObject.Add("BillNo", billNo);
             jObject.Add("TableNo", order.TableNo.Trim());
-            jObject.Add("DishNo", order.DishNo.Trim());
+            jObject.Add("DishNo", GetDishNo(order.DishNo));
             jObject.Add("ReturnQty", order.ReturnQty);
             jObject.Add("Reason", order.Reason);
             jObject.Add("OperId", order.OperId);
@@ -109,6 +110,15 @@ namespace EVMETOR.Mobile.Common.Business
             {
                 return refused;
             }
+            foreach (OrderDish dish in order.Dishes)
+            {
+                string dishNo = GetDishNo(dish.DishNo);
+                if (dishNo == "")
+                {
+                    return Error(string.Format("菜品[{0}]不存在！", dish.DishNo));
+                }
+                dish.DishNo = dishNo;
+            }
             JObject jObject = new JObject();
             jObject.Add("BillNo", billNo);
             jObject.Add("TableNo", order.TableNo.Trim());
@@ -134,7 +144,7 @@ namespace EVMETOR.Mobile.Common.Business
             JObject jObject = new JObject();
             jObject.Add("BillNo", billNo);
             jObject.Add("TableNo", tableNo.Trim());
-            jObject.Add("DishNo", dishNo.Trim());
+            jObject.Add("DishNo", dishNo == "" ? "" : GetDishNo(dishNo));
             jObject.Add("OperId", operId);
             return Answer(MobileHelper.SaveMakeOut(jObject), "出品成功！");
         }
@@ -157,6 +167,16 @@ namespace EVMETOR.Mobile.Common.Business
             }
             billNo = (data.Rows[0].Field<string>("ch_billno") ?? "").Trim();
             return billNo == "" ? Error("此台还没有开台！") : null;
+        }
+
+        /// <summary>
+        /// The dish of a handheld's dish code (vch_dcb_code, the 5-byte code of its records), or "".
+        /// </summary>
+        private string GetDishNo(string dcbCode)
+        {
+            object dishNo = _dbHelper.ExecuteQueryAsSingle("select trim(ch_dishno) from selrofen_bt_dish where trim(vch_dcb_code) = @code",
+                CommandType.Text, _dbHelper.CreateParameter("@code", (dcbCode ?? "").Trim()));
+            return dishNo == null || dishNo == DBNull.Value ? "" : dishNo.ToString();
         }
 
         private ReturnModel Answer(string error, string success)
