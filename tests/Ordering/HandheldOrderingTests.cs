@@ -66,8 +66,8 @@ namespace Enterprise.Tests.Ordering
         }
 
         // The operator's login is refused by the dongle, a short login record is refused; the
-        // handheld opens a table and orders two dishes on it by their handheld codes (an unknown code is
-        // refused), which the bill open on the table holds.
+        // handheld downloads the menu, opens a table and orders two dishes on it by their handheld codes
+        // (an unknown code is refused), which the bill open on the table holds.
         [Fact]
         public void HandheldOpensATableAndOrdersTwoDishes()
         {
@@ -84,6 +84,19 @@ namespace Enterprise.Tests.Ordering
                 byte[] login = Text("0001", 4).Concat(Text("00000001", 8)).Concat(Text("0001", 4)).Concat(Text("123456", 6)).ToArray();
                 Assert.Equal("0未检测到加密锁", Call(station, "Login", login));
                 Assert.Equal("0登录失败！", Call(station, "Login", login.Take(12).ToArray()));
+
+                // The menu comes down: the two dishes by their codes, names and prices.
+                byte[] name = Encoding.Default.GetBytes("GetDishInfo");
+                station.SetData(1, 0, name, name.Length);
+                int size = 0;
+                string error = "";
+                Assert.Equal(0, station.SendData(1, ref size, ref error));
+                Assert.Equal(3, station.GetRecvCount(1));
+                byte[] dish = new byte[53];
+                Assert.Equal(53, station.GetRecvData(1, 2, ref dish, 53));
+                Assert.Equal("102", Encoding.Default.GetString(dish, 0, 5).TrimEnd('\0'));
+                Assert.Equal("tea", Encoding.Default.GetString(dish, 5, 20).TrimEnd('\0'));
+                Assert.Equal(800, BitConverter.ToInt32(dish, 39));
 
                 byte[] opening = Text("A1", 4).Concat(Text("3", 2)).Concat(Text("", 4)).Concat(Text("window", 12)).Concat(Text("0001", 4)).ToArray();
                 Assert.Equal("\0开台成功！", Call(station, "OpenTable", opening));
