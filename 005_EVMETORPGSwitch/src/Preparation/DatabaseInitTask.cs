@@ -1785,6 +1785,35 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                     // services write and the takeaway screens read.
                     db.Execute("create table if not exists t_bt_dada_deliver_master (ch_billno varchar(15) not null, ch_payno varchar(15) null, num_deliverFee numeric(12,2) null default 0, num_fee numeric(12,2) null default 0, ch_deliveryNo varchar(50) null, ch_state varchar(2) null, dt_operdate timestamp(0) without time zone null, ch_errorMessage varchar(200) null, num_orderamount numeric(12,2) null default 0, ch_receiver_name varchar(50) null, ch_receiver_address varchar(500) null, ch_receiver_phone varchar(30) null, ch_upflag char(1) null default 'N', ch_branchNo varchar(20) null, ch_orderType varchar(4) null, ch_extOrderId varchar(100) null, ch_deliverSysType varchar(20) null, ch_deliverSysName varchar(50) null, order_status varchar(10) null, order_status_txt varchar(50) null, transporter_name varchar(50) null, transporter_phone varchar(30) null)");
 
+                    // The online orders of the order queue (070's UTmpOrderdishQu columns and the
+                    // branch of each, as the takeaway host's queue keeps them), which the branch
+                    // server's queue service (035 UTmpOrderdishQuService) lists for the pads.
+                    db.Execute(@"create table if not exists selrofen_u_tmp_orderdish_qu (
+                                  int_flowID SERIAL primary key, ch_billno varchar(15) not null, ch_tableno varchar(4) not null,
+                                  int_id int not null, ch_dishno varchar(20), vch_spec varchar(50), num_num numeric(18, 2),
+                                  num_back numeric(18, 2), num_price numeric(18, 2), num_price_org numeric(18, 2),
+                                  num_price_add numeric(18, 2), int_discount int, vch_memberno varchar(20), ch_consult varchar(1),
+                                  ch_suitflag varchar(1), ch_suitno varchar(7), ch_specialflag varchar(1), ch_faviurable varchar(1),
+                                  ch_presentflag varchar(1), ch_hungflag varchar(1), vch_operID varchar(6),
+                                  dt_operdate timestamp(0) without time zone, vch_computer varchar(30), ch_payno varchar(15),
+                                  wirless_no varchar(500), vch_orspe varchar(20), ch_ordishno varchar(7), ch_saveflag varchar(1),
+                                  ch_alreadypay varchar(1), parent_flowid int, ch_upflag varchar(1), int_suititem int,
+                                  num_price_add_suit numeric(18, 2), ch_dishflag varchar(1), vch_table_print varchar(1),
+                                  ch_hand varchar(1), ch_orderstate varchar(1), dt_orderdate timestamp(0) without time zone,
+                                  vch_chktext varchar(200), num_amount numeric(18, 2), ch_specialflag_m varchar(1), int_oldid int,
+                                  num_changamt numeric(18, 2), ch_mcountflag varchar(1), num_mcount numeric(18, 2),
+                                  ch_allowanceflag varchar(1), ch_allowanceno varchar(10), num_allowance numeric(18, 2),
+                                  ch_bookno varchar(15), orderid varchar(50), status int not null default 0, mobile varchar(50),
+                                  vch_dish_memo varchar(400), note varchar(400), vch_memo varchar(500), tablenumber varchar(50),
+                                  people int, ch_sendflag varchar(1) not null default 'N', ch_billno_old varchar(20),
+                                  ch_print varchar(1) not null default 'N', ch_deal varchar(1) not null default 'N', contact varchar(50),
+                                  diningtime timestamp(0) without time zone, vch_address varchar(200), ch_payflag varchar(1),
+                                  ch_wxpayno varchar(100), ch_paymode varchar(1), ch_state varchar(1), orderno varchar(50),
+                                  ch_isread varchar(1), ch_memberno varchar(20), num_card_remain numeric(18, 2),
+                                  num_card_point numeric(18, 2), num_point numeric(18, 2), back_reason varchar(100),
+                                  DaySeq varchar(50), isTakeout varchar(50), num_disamt numeric(18, 2), ch_branchno varchar(20)
+                                )");
+
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_bt_dish_allowance'");
                     if (recordCount == 0)
                     {

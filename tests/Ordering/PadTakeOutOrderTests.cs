@@ -1,0 +1,80 @@
+using System.Net;
+using System.Net.Sockets;
+using EVMETOR.Client.Common;
+using EVMETOR.Core;
+using EVMETOR.Middleware;
+using EVMETOR.Middleware.Data;
+using EVMETOR.Middleware.Models.Sys;
+using EVMETOR.Mobile.Common;
+using EVMETOR.PGSQLServer;
+using EVMETOR.PGSwitch.Preparation;
+using Enterprise.Tests.Middleware;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Enterprise.Tests.Ordering
+{
+    /// <summary>
+    /// The pads' new take-out list (012 TakeOutService.NewTakeOutOrder): the online orders queued
+    /// on the branch database, read through the branch server's queue service (035, on the branch
+    /// host stand-in).
+    /// </summary>
+    public class PadTakeOutOrderTests : IClassFixture<BranchDatabaseFixture>
+    {
+        public PadTakeOutOrderTests(BranchDatabaseFixture fixture)
+        {
+            PgConfig.Current.PGSQLConnectionStrings = fixture.ConnectionString;
+            GlobalConfig.Current.PGSQLConnectionStrings = fixture.ConnectionString;
+            new DatabaseInitTask().CreateItemTablesForPG();
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute("delete from selrofen_u_tmp_orderdish_qu; delete from selrofen_bt_dish");
+                db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1) values ('D1', 'rice', 'T1', 20), ('D2', 'tea', 'T1', 8)");
+                db.Execute(@"insert into selrofen_u_tmp_orderdish_qu (ch_billno, ch_tableno, int_id, ch_dishno, num_num, num_back, num_price, orderno, ch_state, contact, mobile, dt_operdate, ch_branchno)
+                    values ('MT202612150001', '', 1, 'D1', 1, 0, 20, 'o-1', '0', 'Li', '13800000000', now(), '0001'), ('MT202612150001', '', 2, 'D2', 2, 0, 8, 'o-1', '0', 'Li', '13800000000', now(), '0001'),
+                    ('MT202612150002', '', 1, 'D1', 1, 0, 20, 'o-2', '4', 'Wang', '13900000000', now(), '0001')");
+            }
+        }
+
+        // The pad lists the new order with its two dishes and amount; the cancelled order is left out.
+        [Fact]
+        public void PadListsTheNewTakeOutOrders()
+        {
+            GlobalConfig.Current.ClientType = ClientConfig.Current.ClientType = "1";
+            ClientConfig.Current.BranchNo = "0001";
+            ClientConfig.Current.PosNo = "01";
+            ClientConfig.Current.OwnerBranch = new SysCompanyModel { ChBranchno = "0001", VchCompany = "本店" };
+            Singleton<OperatorModel>.Instance = new OperatorModel { VchOperID = "1001", VchOperator = "管理员" };
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            APIResult result;
+            using (EVMETOR.Host.Program.Start(url))
+            {
+                GlobalConfig.Current.ServerWebAddr = url;
+                GlobalConfig.Current.UseWcfTrans = false;
+                ClientConfig.Current.ServerAddress = url;
+                MobileConfig.Current.SetupProduct = ProductCodes.WCT;
+                try
+                {
+                    result = ((EVMETOR.MobileShop.Service.TakeOutService)ServiceFactory.CreateService<ITakeOutService>()).NewTakeOutOrder("pad-1");
+                }
+                finally
+                {
+                    ClientConfig.Current.ServerAddress = null;
+                }
+            }
+            Assert.True(result.State, result.Msg);
+            JArray orders = JArray.FromObject(result.Data);
+            JObject order = (JObject)Assert.Single(orders);
+            Assert.Equal("Li", (string)order["Togo"]["CustName"]);
+            Assert.Equal(36m, (decimal)order["Togo"]["SumPayAbleAmouts"]);
+            Assert.Equal(2, ((JArray)order["OrderDish"]).Count);
+            Assert.Equal("tea", (string)order["OrderDish"][1]["DishName"]);
+            Assert.Equal(2m, (decimal)order["OrderDish"][1]["NumNum"]);
+        }
+    }
+}
