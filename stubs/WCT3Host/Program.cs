@@ -105,13 +105,20 @@ namespace WCT3Host
         }
 
         /// <summary>
-        /// The master till on the branch PostgreSQL, taking table orders, with an operator logged in.
+        /// The master till on the branch PostgreSQL, taking table orders, with an operator logged in,
+        /// calling the branch server of its setting ServerAddress.
         /// </summary>
         public static void StartTill()
         {
             GlobalConfig.Current.ClientType = "1";
             ClientConfig.Current.ClientType = "1";
             ClientConfig.Current.SaleMode = "Table";
+            // The branch server the till calls (the branch host stand-in), where one is set.
+            string server = ConfigurationManager.AppSettings["ServerAddress"];
+            if (server != null)
+            {
+                ClientConfig.Current.ServerAddress = GlobalConfig.Current.ServerWebAddr = server;
+            }
             EVMETOR.Core.Singleton<OperatorModel>.Instance = new OperatorModel { VchOperID = "0001" };
             ConfigureModelMapping.Configure();
         }
