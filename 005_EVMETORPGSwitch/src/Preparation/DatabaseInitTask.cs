@@ -1780,6 +1780,8 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                                   CONSTRAINT PK_selrofen_u_togo PRIMARY KEY ( ch_billno )
                                 )");
                     }
+                    // The takeaway record's columns that the till's entity mapping (070 UTogo) writes as well.
+                    db.Execute("alter table selrofen_u_togo add column if not exists ch_billnoonline varchar(50) null, add column if not exists vch_discountmemo varchar(500) null, add column if not exists num_forecastchangeamt numeric(12,2) not null default 0, add column if not exists istakeout varchar(50) null, add column if not exists is_print varchar(1) null");
                     // The deliveries of takeaway bills (ch_orderType 'DD' courier, 'CD' aggregator, 'WX'
                     // WeChat; ch_state '0' asked, '1' dispatched, '-1' failed), which the delivery
                     // services write and the takeaway screens read.

@@ -66,6 +66,7 @@ namespace EVMETOR.Client.Common.Business.Pos
             return lines.GroupBy(l => l.Billno).Select(g =>
             {
                 UTmpOrderdishQuModel order = g.First();
+                order.OrderDishList = g.Select(ToOrderDish).ToList();
                 order.SumDishNum = g.Sum(l => l.DishNum);
                 order.SumPayAbleAmouts = g.Sum(l => l.TotalPrice);
                 order.SumPracticalBill = order.SumPayAbleAmouts - g.Sum(l => l.num_disamt);
@@ -78,7 +79,7 @@ namespace EVMETOR.Client.Common.Business.Pos
         /// </summary>
         public bool IsExistsCancelOrder(string branchNo, string billNos, bool isSelectWS = true)
         {
-            string[] bills = (billNos ?? "").Split(',').Select(b => b.Trim().Trim('\'')).Where(b => b != "").ToArray();
+            string[] bills = Bills(billNos);
             if (bills.Length == 0)
             {
                 return false;
@@ -90,9 +91,76 @@ namespace EVMETOR.Client.Common.Business.Pos
             return _dbHelper.ExecuteQueryAsSingle(sql, CommandType.Text, parameters.ToArray()).TryInt() > 0;
         }
 
+        /// <summary>
+        /// The lines of one queued order.
+        /// </summary>
+        public IList<UTmpOrderdishQuModel> GetUTmpOrderdishDetailQuListByBillNo(string billno, string branchNo)
+        {
+            return _dbHelper.ExecuteQueryAsDataTable(@"select q.*, d.vch_dishname, u.vch_unitname from selrofen_u_tmp_orderdish_qu q
+                left join selrofen_bt_dish d on d.ch_dishno = q.ch_dishno left join selrofen_bt_dish_unit u on u.ch_unitno = d.ch_unitno
+                where q.ch_billno = @billno and coalesce(q.ch_branchno, @branchno) = @branchno order by q.int_id", CommandType.Text,
+                Param("@billno", billno ?? ""), Param("@branchno", branchNo ?? "")).AsEnumerable().Select(ToModel).ToList();
+        }
+
+        /// <summary>
+        /// Of the bills (quoted, as IsExistsCancelOrder takes them): how many are being handled
+        /// (ch_deal 'Y') and not yet taken into a store bill; approvedCnt, how many another
+        /// client has taken into a store bill already.
+        /// </summary>
+        public int QueryApprovedOrder(string branchNo, string billNos, out int approvedCnt)
+        {
+            approvedCnt = 0;
+            string[] bills = Bills(billNos);
+            if (bills.Length == 0)
+            {
+                return 0;
+            }
+            var parameters = bills.Select((b, i) => Param("@bill" + i, b)).ToList();
+            parameters.Add(Param("@branchno", branchNo ?? ""));
+            string where = " from selrofen_u_tmp_orderdish_qu where coalesce(ch_branchno, @branchno) = @branchno and ch_billno in ("
+                + string.Join(", ", bills.Select((b, i) => "@bill" + i)) + ")";
+            approvedCnt = _dbHelper.ExecuteQueryAsSingle("select count(distinct ch_billno)" + where + " and coalesce(ch_billno_old, '') <> ''", CommandType.Text, parameters.ToArray()).TryInt();
+            return _dbHelper.ExecuteQueryAsSingle("select count(distinct ch_billno)" + where + " and ch_deal = 'Y' and coalesce(ch_billno_old, '') = ''", CommandType.Text, parameters.ToArray()).TryInt();
+        }
+
+        /// <summary>
+        /// An order approved at the till: the store bill it was taken into (Billnoold), its pay
+        /// number, state '1'.
+        /// </summary>
+        public bool CheckOrderDishQu(UTmpOrderdishQuModel orderdishQuModel, string branchNo)
+        {
+            return _dbHelper.ExecuteNonQuery("update selrofen_u_tmp_orderdish_qu set ch_billno_old = @billnoold, ch_payno = @payno, ch_state = '1' where ch_billno = @billno and coalesce(ch_branchno, @branchno) = @branchno",
+                CommandType.Text, Param("@billnoold", orderdishQuModel.Billnoold ?? ""), Param("@payno", orderdishQuModel.Payno ?? ""),
+                Param("@billno", orderdishQuModel.Billno), Param("@branchno", branchNo ?? "")) > 0;
+        }
+
+        /// <summary>
+        /// The order's state written back (state "4" when its store records could not be made).
+        /// </summary>
+        public bool BackWriteOrderDishQuState(UTmpOrderdishQuModel orderdishQuModel, string branchNo, string state = "4")
+        {
+            return _dbHelper.ExecuteNonQuery("update selrofen_u_tmp_orderdish_qu set ch_state = @state where ch_billno = @billno and coalesce(ch_branchno, @branchno) = @branchno",
+                CommandType.Text, Param("@state", state), Param("@billno", orderdishQuModel.Billno), Param("@branchno", branchNo ?? "")) > 0;
+        }
+
         public DishModel GetDishInfoByNo(string dishNo)
         {
             return new EVMETOR.Client.Common.Business.BaseData.DishService().GetSigleDish(dishNo);
+        }
+
+        private static string[] Bills(string billNos)
+        {
+            return (billNos ?? "").Split(',').Select(b => b.Trim().Trim('\'')).Where(b => b != "").ToArray();
+        }
+
+        private static OrderDishModel ToOrderDish(UTmpOrderdishQuModel line)
+        {
+            return new OrderDishModel
+            {
+                ChBillno = line.Billno, ChTableno = line.Tableno, IntId = line.Id, ChDishno = line.Dishno, VchSpec = line.Spec ?? "", NumNum = line.DishNum,
+                NumPrice = line.Price ?? 0, NumPriceOrg = line.Priceorg ?? 0, IntDiscount = 100, ChConsult = "0", ChSuitflag = "N", ChSpecialflag = "N",
+                ChPresentflag = "N", ChHungflag = "N", DtOperdate = line.Operdate ?? DateTime.Now, Dish = line.Dish, Memo = new List<OrderDishMemoModel>()
+            };
         }
 
         private DbParameter Param(string name, object value)
@@ -124,7 +192,6 @@ namespace EVMETOR.Client.Common.Business.Pos
         public IList<OrderDishModel> GetOrderDishByBillNo(string billno, string branchNo, string orderno) { throw new NotSupportedException(); }
         public bool CancleOrderDishQu(IList<UTmpOrderdishQuModel> orderDishQuList, string branchNo, string operId, ref string errMsg) { throw new NotSupportedException(); }
         public bool CancleOrderDishQuForSend(IList<UTogoModel> togoList, string branchNo, string operId, ref string error) { throw new NotSupportedException(); }
-        public bool CheckOrderDishQu(UTmpOrderdishQuModel orderdishQuModel, string branchNo) { throw new NotSupportedException(); }
         public bool SendOrderDishQu(string oldBillNo, string branchNo, string payNo) { throw new NotSupportedException(); }
         public bool ReceiptOrderDishQu(string oldBillNo, string branchNo, string payNo) { throw new NotSupportedException(); }
         public bool SendWCTTogoMessage(UTogoModel togoModel, IList<OrderDishModel> dishes, string branchNo, string togoOperID) { throw new NotSupportedException(); }
@@ -132,12 +199,10 @@ namespace EVMETOR.Client.Common.Business.Pos
         public int QueryOrderdishQuForTakeAway(string branchNos) { throw new NotSupportedException(); }
         public int QueryOrderdishQuForAutoVerify(string branchNo) { throw new NotSupportedException(); }
         public int QueryOtherClientApprovedOrderdishQu(string branchNo) { throw new NotSupportedException(); }
-        public bool BackWriteOrderDishQuState(UTmpOrderdishQuModel orderdishQuModel, string branchNo, string state = "4") { throw new NotSupportedException(); }
         public bool BackCheckOrderDishQu(UTmpOrderdishQuModel orderdishQuModel, string branchNo) { throw new NotSupportedException(); }
         public bool CheckMOBillQu(UTmpOrderdishQuModel orderdishQuModel, string branchNo) { throw new NotSupportedException(); }
         public bool CheckSMBillState(UTmpOrderdishQuModel orderdishQuModel, string branchNo) { throw new NotSupportedException(); }
         public IList<UTmpOrderdishQuModel> GetUTmpOrderdishQu(string type, string branchNo) { throw new NotSupportedException(); }
-        public int QueryApprovedOrder(string branchNo, string billNos, out int approvedCnt) { throw new NotSupportedException(); }
         public UTmpOrderdishQuModel GetUserCancelOrderByBilloldNo(string branchNo, string billNo) { throw new NotSupportedException(); }
         public IList<UTmpOrderdishQuModel> GetUserCancelOrders(string branchNo, string billNos) { throw new NotSupportedException(); }
         public IList<UTmpOrderdishQuModel> SearchCompleteUTmpOrder(string branchNo, string filter, string source, string dtDate) { throw new NotSupportedException(); }
@@ -170,7 +235,6 @@ namespace EVMETOR.Client.Common.Business.Pos
         public UTmpOrderdishQuModel GetUTmpOrderdishQuByBillno(string branchNo, string billNo) { throw new NotSupportedException(); }
         public bool UpdateAgreeReturnStatusForPartRefund(string orderno, string branchNo, string agreeReturnStatus, string backReason = "") { throw new NotSupportedException(); }
         public bool HasPartRefund(string orderno, string branchNo) { throw new NotSupportedException(); }
-        public IList<UTmpOrderdishQuModel> GetUTmpOrderdishDetailQuListByBillNo(string billno, string branchNo) { throw new NotSupportedException(); }
         public string GetCDDeliver(List<string> orderList, string branchNo) { throw new NotSupportedException(); }
         public bool CheckUTempIsCheckout(string orderno) { throw new NotSupportedException(); }
         public bool CheckUTempParRefund(string orderno) { throw new NotSupportedException(); }
