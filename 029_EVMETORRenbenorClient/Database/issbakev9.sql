@@ -146,7 +146,6 @@ create table t_bd_item_cls (
     trans_flag nvarchar(100),
     item_type nvarchar(100),
     oper_id nvarchar(100),
-    oper_date datetime,
     primary key (item_clsno)
 )
 GO
@@ -247,7 +246,6 @@ create table t_bd_item_info (
     modify_oper_id nvarchar(100),
     new_oper_id nvarchar(100),
     oper_id nvarchar(100),
-    oper_date datetime,
     primary key (item_no)
 )
 GO
@@ -351,7 +349,6 @@ create table t_bd_supcust_info (
     branch_no nvarchar(100),
     cust_type nvarchar(100),
     price_type nvarchar(100),
-    oper_date datetime,
     primary key (supcust_no)
 )
 GO
@@ -2417,8 +2414,7 @@ create table t_wm_sheet_detail (
     send_large_qty numeric(16,4),
     sale_price numeric(16,4),
     memo nvarchar(500),
-    oper_id nvarchar(100),
-    oper_date datetime
+    oper_id nvarchar(100)
 )
 GO
 

@@ -553,7 +553,12 @@ create table t_da_jxc_daysum (
     pos_ret_qty numeric(16,4),
     pos_send_qty numeric(16,4),
     so_amt numeric(16,4),
-    so_qty numeric(16,4)
+    so_qty numeric(16,4),
+    pos_amt numeric(16,4),
+    pos_ret_amt numeric(16,4),
+    pi_qty numeric(16,4),
+    pi_amt numeric(16,4),
+    avg_profit_amt numeric(16,4)
 )
 go
 create table t_da_saleman_daysum (
@@ -566,7 +571,13 @@ create table t_da_saleman_daysum (
     pos_send_qty numeric(16,4),
     sale_id varchar(50),
     sale_price numeric(16,4),
-    sale_rate numeric(16,4)
+    sale_rate numeric(16,4),
+    pos_amt numeric(16,4),
+    pos_ret_amt numeric(16,4),
+    return_rate numeric(16,4),
+    pos_send_amt numeric(16,4),
+    sale_rate_amt numeric(16,4),
+    sale_ration_amt numeric(16,4)
 )
 go
 create table t_da_saleman_deduct_flow (
@@ -839,7 +850,8 @@ create table t_im_sheet_detail (
     memo nvarchar(100),
     item_unitcode varchar(100),
     unit_no2 varchar(100),
-    product_date datetime
+    product_date datetime,
+    come_num numeric(16,4)
 )
 go
 create table t_im_sheet_master (
@@ -874,7 +886,8 @@ create table t_im_sheet_master (
     valid_date datetime,
     order_status varchar(100),
     branch_name nvarchar(100),
-    d_branch_name nvarchar(100)
+    d_branch_name nvarchar(100),
+    md_flag nvarchar(100)
 )
 go
 create table t_order_bill_weixin (
@@ -1047,7 +1060,10 @@ create table t_pm_sheet_detail (
     item_unitcode varchar(100),
     unit_no2 varchar(100),
     product_date datetime,
-    tax numeric(16,4)
+    tax numeric(16,4),
+    come_num numeric(16,4),
+    produce_date datetime,
+    expire_date datetime
 )
 go
 create table t_pm_sheet_master (
@@ -1510,7 +1526,8 @@ create table t_rm_plan_flow (
     rule_no varchar(50),
     sale_price numeric(16,4),
     vip_type varchar(50),
-    week varchar(50)
+    week varchar(50),
+    [limit] numeric(16,4)
 )
 go
 create table t_rm_plan_master (
@@ -2574,6 +2591,58 @@ create table sys_verfile (
     is_branch_file char(1)
 )
 go
+-- The charge details of the customer and store accounts, and the stock limits the stock alert reads.
+create table t_fm_charge_detail (
+    flow_id numeric(16,4),
+    sheet_no varchar(50),
+    charge_no varchar(50),
+    sub_amt numeric(16,4),
+    remark nvarchar(500),
+    oper_id varchar(50),
+    oper_date datetime
+)
+go
+create table t_im_stock_target (
+    branch_no varchar(50),
+    item_no varchar(50),
+    max_qty numeric(16,4),
+    min_qty numeric(16,4)
+)
+go
+-- The member sheets and the salesmen's item day sums the member and commission reports read.
+create table t_vip_sheet_master (
+    sheet_no varchar(50),
+    db_no varchar(10)
+)
+go
+create table t_vip_sheet_detail (
+    sheet_no varchar(50),
+    item_no varchar(50),
+    real_qty numeric(16,4),
+    send_qty numeric(16,4),
+    orgi_price numeric(16,4),
+    valid_price numeric(16,4),
+    sale_price numeric(16,4),
+    cost_price numeric(16,4)
+)
+go
+create table t_saleman_item_daysum (
+    branch_no varchar(50),
+    oper_date datetime,
+    sale_id varchar(50),
+    sale_name nvarchar(100),
+    up_sale_id varchar(50),
+    item_no varchar(50),
+    real_qty numeric(16,4),
+    real_amt numeric(16,4),
+    sale_rate_amt numeric(16,4),
+    brand_rate_amt numeric(16,4),
+    clss_rate_amt numeric(16,4),
+    return_rate_amt numeric(16,4),
+    sale_duty varchar(50),
+    sale_duty_rate numeric(16,4)
+)
+go
 create view At_Much_Unit as
     select distinct unit_no as unit_no2, unit_no as unit_no1 from t_bd_item_much_unit
 go
@@ -2773,7 +2842,7 @@ insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '4104', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4105', N'数据重传', 'FUNC', '', '1', 'FrmReTransfer', '', '4000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '4105', '1', '1', '1', '1', '1', '1', '1', '1')
-insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4106', N'销售流水查询', 'FUNC', 'S', '1', 'FrmMivotorSaleFlow', '', '4000')
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4106', N'销售流水查询', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=MivotorSaleFlow', '4000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '4106', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('5000', N'批发管理', 'MENU', '', '1', '', '', '5000')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('5101', N'批发客户', 'FUNC', '', '1', 'FrmWsmCustomerInput', '', '5000')
@@ -2794,7 +2863,7 @@ insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '7101', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('7102', N'存货盘点单', 'FUNC', 'S', '1', 'FrmSheet', 'TransNo=PD', '7000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '7102', '1', '1', '1', '1', '1', '1', '1', '1')
-insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('7103', N'商品库存汇总', 'FUNC', 'S', '1', 'FrmStmItemSumary', '', '7000')
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('7103', N'商品库存汇总', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=StmStockQuery', '7000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '7103', '1', '1', '1', '1', '1', '1', '1', '1')
 -- The stocktake batch (FrmStmPDInit) that the stocktake sheet (7102) approves
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('7104', N'盘点号申请', 'FUNC', '', '1', 'FrmStmPDInit', '', '7000')
@@ -2822,8 +2891,6 @@ insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '4203', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4204', N'时段销售分析', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=MivotorSaleAnalyze', '4000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '4204', '1', '1', '1', '1', '1', '1', '1', '1')
-insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4205', N'长短款报表', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=MivotorCdkAmt', '4000')
-insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '4205', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4206', N'销售汇总', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=MivotorSaleSum', '4000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '4206', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4207', N'营业员销售提成', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=MivotorSaleManCommissions', '4000')
@@ -2854,10 +2921,6 @@ insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '7204', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('7205', N'采购查询', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=StmPmQuery', '7000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '7205', '1', '1', '1', '1', '1', '1', '1', '1')
-insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('8201', N'分店补货跟踪', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=DcmBuyinAnalyze', '8000')
-insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '8201', '1', '1', '1', '1', '1', '1', '1', '1')
-insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('8202', N'直调查询', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=DcmDirectly', '8000')
-insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '8202', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('8203', N'机构往来帐款', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=FimBranchAmt', '8000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '8203', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('B301', N'每日提醒', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=SysAlert', 'B000')

@@ -235,7 +235,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                 col_combobox.HeaderText = li.HeadText;
                 col_combobox.Visible = li.IsVisiable;
                 col_combobox.ReadOnly = li.IsReadonly;
-                col_combobox.Width = li.Width;
+                col_combobox.Width = Math.Max(li.Width, col_combobox.MinimumWidth);
                 col_combobox.ValueMember = li.ColumnName;
                 // DtData must be set and have at least two columns.
                 col_combobox.DataPropertyName = li.DtData.Columns[0].ColumnName;
@@ -253,7 +253,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                 col_checkbox.HeaderText = li.HeadText;
                 col_checkbox.Visible = li.IsVisiable;
                 col_checkbox.ReadOnly = li.IsReadonly;
-                col_checkbox.Width = li.Width;
+                col_checkbox.Width = Math.Max(li.Width, col_checkbox.MinimumWidth);
                 // Cell values are the strings "1" and "0", not booleans.
                 col_checkbox.ValueType = typeof(string);
                 col_checkbox.TrueValue = "1";
@@ -268,7 +268,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                 col.Name = li.ColumnName;
                 col.DataPropertyName = li.ColumnName;
                 col.ReadOnly = li.IsReadonly;
-                col.Width = li.Width;
+                col.Width = Math.Max(li.Width, col.MinimumWidth);
                 col.DefaultCellStyle.Alignment = GetAlignment(li.Direction);
                 col.Tag = li;
                 col.Visible = li.IsVisiable;

@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EVMETOR.FOOD.Client;
+using EVMETOR.FOOD.Client.FormBase;
+using EVMETOR.FOOD.Client.Modules;
+using EVMETOR.FOOD.Common;
+using EVMETOR.Renbenor.DAL;
+using EVMETOR.Renbenor.Model;
+using Enterprise.Tests.SqlServer;
+using Xunit;
+using Xunit.Abstractions;
+using Watch = Enterprise.Tests.Bakery.MenuRowsTests;
+
+namespace Enterprise.Tests.FreshFood
+{
+    /// <summary>
+    /// Every row of line B's shipped menu (059 Database/isszmbalv3.sql) on a new store, after the
+    /// login of 1001: FrmMenu opens it as its buttons do (NormalMenu_Click), and each form's query
+    /// runs (QueryData where the form has one; every report of a FrmRpts group through
+    /// FrmRptQuery.GetData with the conditions and paging model its search sets). A message box, an exception or a
+    /// row that opens nothing fails the test.
+    /// </summary>
+    public class MenuRowsTests : IClassFixture<SqlServerFixture>
+    {
+        private const string Database = "isszmbalv3";
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        private readonly ITestOutputHelper output;
+
+        public MenuRowsTests(SqlServerFixture fixture, ITestOutputHelper output)
+        {
+            this.output = output;
+            string repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(MenuRowsTests).Assembly.Location), "..", "..", "..", ".."));
+            SqlServerStandIn.Program.LoadScript(fixture.DataDirectory, Database, Path.Combine(repo, "059_EVMETORFOODDAL", "Database", Database + ".sql"));
+            Assert.True(DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests"));
+            typeof(AppInfo).GetField("_branchNo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "001006");
+            typeof(AppInfo).GetField("_branchType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "1");
+            // The settings the start reads (FrmMenu tests the connection with them before each screen).
+            foreach (var setting in new[] { new[] { "_serverName", "127.0.0.1" }, new[] { "_serverPort", fixture.Port }, new[] { "_dbName", Database },
+                                            new[] { "_dbLoginID", "sa" }, new[] { "_dbLoginPwd", "sa" }, new[] { "_appCode", "tests" } })
+                typeof(AppInfo).GetField(setting[0], BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, setting[1]);
+            using (var background = new FrmBackground())
+            {
+                Assert.True((bool)typeof(FrmBackground).GetMethod("SetSysInfo", Any).Invoke(background, null));
+            }
+            GOper.OperId = "1001";
+            GOper.FuncGrantData = null;
+        }
+
+        private static object Field(object form, string name)
+        {
+            for (Type t = form.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, Any | BindingFlags.DeclaredOnly);
+                if (f != null) return f.GetValue(form);
+            }
+            throw new MissingFieldException(form.GetType().Name, name);
+        }
+
+        /// <summary>Runs a report's query as QueryData hands it to its query thread (GetData, here on this thread).</summary>
+        private static void Run(FrmRptQuery report)
+        {
+            var condition = (SheetQueryParamsEntity)typeof(FrmRptQuery).GetMethod("GetSqlWhereCondtions", Any).Invoke(report, null);
+            condition.DataGrantBranch = GVar.BranchNo;
+            condition.DataGrantType = GOper.DataGrantType;
+            condition.ItemBrandDataGrant = GOper.ItemBrandDataGrant;
+            condition.ItemClsDataGrant = GOper.ItemClsDataGrant;
+            typeof(FrmRptQuery).GetField("_sheetWhere", Any).SetValue(report, condition);
+            var model = new EVMETOR.FOOD.Model.PagingDataModel();
+            typeof(FrmBase).GetMethod("SetPagingDataModelBeforeExecute", Any).Invoke(report, new[] { model, Field(report, "dgvSearch") });
+            report.GetData(model);
+        }
+
+        /// <summary>Runs a form's query; returns how many queries ran.</summary>
+        private static int Query(Form form, List<string> failures, List<string> absent, string where)
+        {
+            // A report the menu opens on its own.
+            if (form is FrmRptQuery)
+            {
+                Run((FrmRptQuery)form);
+                return 1;
+            }
+            var rpts = form as FrmRpts;
+            if (rpts == null)
+            {
+                MethodInfo query = form.GetType().GetMethod("QueryData", Any, null, Type.EmptyTypes, null);
+                if (query == null) return 0;
+                query.Invoke(form, null);
+                return 1;
+            }
+            int ran = 0;
+            var tree = (TreeView)Field(rpts, "trvList");
+            foreach (TreeNode node in tree.Nodes[0].Nodes)
+            {
+                // A report whose form the program does not hold (README names them) is counted apart.
+                string name = node.Tag.ToString().Split(',')[0];
+                if (form.GetType().Assembly.GetTypes().All(t => t.Name != name))
+                {
+                    absent.Add(where + " / " + node.Text + " (" + name + ")");
+                    continue;
+                }
+                try
+                {
+                    Console.WriteLine("  report " + node.Text);
+                    tree.SelectedNode = node;
+                    var report = (FrmRptQuery)((SplitContainer)Field(rpts, "splitList")).Panel2.Controls[0];
+                    Run(report);
+                    ran++;
+                }
+                catch (Exception e)
+                {
+                    failures.Add(where + " / " + node.Text + ": " + (e.InnerException ?? e).Message);
+                }
+            }
+            return ran;
+        }
+
+        [Fact]
+        public void EveryShippedMenuRowOpensAndItsQueryRuns()
+        {
+            var failures = new List<string>();
+            var absent = new List<string>();
+            int rows = 0, opened = 0, queried = 0;
+            using (var menu = new FrmMenu())
+            {
+                menu.Show();   // its Load reads the operator's menus
+                var funcs = (Dictionary<string, FuncMode>)Field(menu, "_dicCurFuncsList");
+                foreach (FuncMode func in funcs.Values.Where(f => f.FuncFrm != string.Empty && f.FuncId != "B213").ToList())
+                {
+                    rows++;
+                    string where = func.FuncId + " " + func.FuncName.Trim();
+                    Console.WriteLine("menu row " + where);
+                    bool window = false;
+                    string shown = Watch.Watch(() =>
+                    {
+                        try { typeof(FrmMenu).GetMethod("NormalMenu_Click", Any).Invoke(menu, new object[] { new Button { Tag = func }, EventArgs.Empty }); }
+                        catch (Exception e) { failures.Add(where + ": " + (e.InnerException ?? e).Message); }
+                    }, f =>
+                    {
+                        window = true;
+                        queried += Query(f, failures, absent, where);
+                    }, menu);
+                    // 数据重传 runs the re-upload in place, with no window of its own.
+                    if (window || func.FuncFrm == "FrmReTransfer") opened++;
+                    else failures.Add(where + ": nothing opened");
+                    if (shown != string.Empty) failures.Add(where + ": " + shown);
+                }
+                menu.Close();
+            }
+            output.WriteLine("rows {0}, opened {1}, queried {2}; reports whose form is not in the program: {3}", rows, opened, queried, string.Join("; ", absent));
+            Assert.True(failures.Count == 0, string.Join("\n", failures));
+        }
+    }
+}
