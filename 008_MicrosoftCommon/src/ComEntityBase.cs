@@ -3660,11 +3660,15 @@ namespace Microsoft.Common {
                 {
                     cmd.Transaction = _trans;
                 }
-                foreach (SqlParameter para in objAdapter.InsertCommand.Parameters)
+                // The insert's parameters are copied in the connection's own provider (PostgreSQL too).
+                foreach (DbParameter para in objAdapter.InsertCommand.Parameters)
                 {
-                    cmd.Parameters.Add(new SqlParameter(para.ParameterName, para.SqlDbType, para.Size, para.SourceColumn));
+                    cmd.Parameters.Add(((ICloneable)para).Clone());
                 }
 
+                // The where names a whole bill, whose first row would be read back into every
+                // inserted line (and clash on its key): the lines keep what they were given.
+                cmd.UpdatedRowSource = UpdateRowSource.None;
                 objAdapter.InsertCommand = cmd;
             }
             return objAdapter;

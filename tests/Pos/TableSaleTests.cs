@@ -1,9 +1,15 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Enterprise.Tests.Middleware;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.OpenDesk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
+using Microsoft.WinControls.Default.CheckBoxList;
 using Npgsql;
 using Xunit;
 using DeskMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.FrmMain;
@@ -12,7 +18,8 @@ namespace Enterprise.Tests.Pos
 {
     /// <summary>
     /// 桌台: the module lists the area's tables (with today's bookings, 041 DeskSubDao); a table is
-    /// opened with its guests (FrmOpen) and its order is stored.
+    /// opened with its guests (FrmOpen), two dishes are ordered (FrmCookBook) and sent to the
+    /// kitchen, urged, paid in cash from the quick pay bar, and the table is cleared.
     /// </summary>
     public class TableSaleTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -23,51 +30,102 @@ namespace Enterprise.Tests.Pos
             this.fixture = fixture;
         }
 
-        private static void OpenTable(DeskMain _desks, List<string> _seen)
+        private static string Query(string _sql)
+        {
+            using (var conn = new NpgsqlConnection(TillModuleSession.ConnectionString))
+            {
+                conn.Open();
+                return Convert.ToString(new NpgsqlCommand(_sql, conn).ExecuteScalar());
+            }
+        }
+
+        /// <summary>Opens the table _index of the list with three guests and orders the two dishes.</summary>
+        private static void OpenTable(DeskMain _desks, int _index, List<string> _seen)
         {
             var grid = _desks.defaultView.deskList.dg;
             TillModuleSession.PumpUntil(() => grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => c.Value is DeskData));
             var cells = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is DeskData).ToList();
             _seen.Add(string.Join(",", cells.Select(c => ((DeskData)c.Value).DeskName)));
-            grid.CurrentCell = cells[1];
+            grid.CurrentCell = cells[_index];
             TillModuleSession.Pump(300);
             _seen.Add("table " + _desks.Bean.DeskData.DeskName);
-            // The open dialog takes three guests; the dishes dialog that follows is left.
-            bool confirmed = false;
+            bool confirmed = false, ordered = false;
             TillModuleSession.OnModal = f =>
             {
                 var open = f as FrmOpen;
-                if (open != null && confirmed)
-                    return false;
-                if (open == null && !(f is Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook.FrmCookBook))
-                    return false;
-                if (open == null)
+                var cookBook = f as FrmCookBook;
+                if (open != null && !confirmed)
                 {
-                    _seen.Add("then " + f.GetType().Name);
-                    f.DialogResult = DialogResult.Cancel;
-                    f.Visible = false;
+                    confirmed = true;
+                    ((Microsoft.WinControls.Default.TextBoxUC)TillModuleSession.Field(open, "txtConsumer")).Text = "3";
+                    TillModuleSession.Call(open, "Confirm");
                     return true;
                 }
-                confirmed = true;
-                ((Microsoft.WinControls.Default.TextBoxUC)TillModuleSession.Field(open, "txtConsumer")).Text = "3";
-                TillModuleSession.Call(open, "Confirm");
+                if (cookBook != null && ordered)
+                {
+                    // 下单 didn't close it: the prompts say why.
+                    cookBook.DialogResult = DialogResult.Cancel;
+                    return true;
+                }
+                if (cookBook == null)
+                    return false;
+                ordered = true;
+                var list = cookBook.innerForm.chooseView.chooseList;
+                var dishes = (DataGridView)TillModuleSession.Field(list, "dg");
+                TillModuleSession.PumpUntil(() => dishes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => c.Value is ItemData));
+                foreach (var dish in dishes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is ItemData).ToList())
+                {
+                    dishes.CurrentCell = dish;
+                    TillModuleSession.Call(list, "dg_afterCellMouseDownClick", dishes, null, null);
+                }
+                // 下单 after this tick, so that its prompts are closed as the cashier's.
+                cookBook.BeginInvoke(new Action(() => TillModuleSession.Call(cookBook, "Save")));
                 return true;
             };
             _desks.defaultView.detail.leftPanel.Open();
             TillModuleSession.OnModal = null;
-            using (var conn = new NpgsqlConnection(TillModuleSession.ConnectionString))
-            {
-                conn.Open();
-                _seen.Add("guests " + new NpgsqlCommand("select string_agg(ConsumerCount::text, ',') from BillInfo", conn).ExecuteScalar());
-                _seen.Add("in use " + new NpgsqlCommand("select string_agg(Name || ' ' || UseState, ',') from Tables where coalesce(UseState, 0) <> 0", conn).ExecuteScalar());
-            }
+            TillModuleSession.Pump(500);
+        }
+
+        private static void SellAtTable(DeskMain _desks, List<string> _seen)
+        {
+            // The store clears its tables by hand after checkout (其他: 自动清台 off).
+            new OtherSettingProxy("AutoClearDesk") { AutoClearDesk = false }.Save();
+            OpenTable(_desks, 1, _seen);
+            _seen.Add("guests " + Query("select string_agg(ConsumerCount::text, ',') from BillInfo"));
+            _seen.Add("ordered " + Query("select string_agg(ItemName || ' ' || ProgressState, ',' order by RowNo) from SaleFlows"));
+            _seen.Add("in use " + Query("select string_agg(Name || ' ' || UseState, ',') from Tables where coalesce(UseState, 0) <> 0"));
+            _desks.defaultView.detail.leftPanel.DispatchAction("btnUrge");
+            _seen.Add("urged " + Query("select string_agg(ItemName || ' ' || ProgressState, ',' order by RowNo) from SaleFlows"));
+            var payModes = (CheckBoxListEx)TillModuleSession.Field(TillModuleSession.Field(_desks.defaultView.detail.footer, "quickPayView"), "ckList");
+            var cash = Controls(payModes).OfType<CheckBoxEx>().First(c => ((PayModeData)c.Data).PayModeCode == "CAS");
+            cash.Checked = true;
+            TillModuleSession.Call(payModes, "chk_click", cash, EventArgs.Empty);
+            TillModuleSession.Pump(500);
+            // The paid bill leaves the open orders for the till's sales.
+            _seen.Add("paid " + Query("select count(*) from BillInfo") + " open, sold " + Query("select string_agg(SaleMoney::text, ',') from OffBillInfo"));
+            _seen.Add("after pay " + Query("select string_agg(Name || ' ' || UseState, ',') from Tables where coalesce(UseState, 0) <> 0"));
+            // The cashier picks the paid table in the reloaded list and clears it.
+            var grid = _desks.defaultView.deskList.dg;
+            TillModuleSession.PumpUntil(() => grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => (c.Value as DeskData)?.DeskName == "A2"));
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).First(c => (c.Value as DeskData)?.DeskName == "A2");
+            TillModuleSession.Pump(300);
+            _desks.defaultView.detail.leftPanel.DispatchAction("btnClear");
+            _seen.Add("cleared " + Query("select string_agg(Name || ' ' || UseState, ',') from Tables where coalesce(UseState, 0) <> 0"));
+        }
+
+        private static IEnumerable<Control> Controls(Control _control)
+        {
+            return _control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
         }
 
         [Fact]
-        public void TablesAreListedAndOneIsOpenedWithItsGuests()
+        public void ATableIsOpenedOrderedUrgedPaidInCashAndCleared()
         {
-            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "then FrmCookBook", "guests 3", "in use A2 9" },
-                TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(OpenTable)));
+            // Progress 2: the kitchen ticket is out; 5: urged. Table state 1: in use; 2: to be cleared.
+            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "guests 3", "ordered 宫保鸡丁 2,米饭 2", "in use A2 1", "urged 宫保鸡丁 5,米饭 5",
+                "paid 0 open, sold 30.00", "after pay A2 2", "cleared " },
+                TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(SellAtTable)));
         }
     }
 }

@@ -75,8 +75,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
                 return;
             }
 
-            // 缓存系统设置（没有在线登录留下的设置时为空设置）与付款方式，结账窗口读取它们
+            // 缓存系统设置（没有在线登录留下的设置时为空设置）、门店参数（自动清台等，设置页保存时也写入）与付款方式，结账窗口读取它们
             SystemParmProxy.GetParmResult();
+            SystemParmProxy.GetSysParmDictionary();
             SystemParmProxy.GetPayModeData();
 
             var frmIndex = new FrmIndex();

@@ -47,7 +47,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         Zero = Free,
         Vacancy = Free,
         PaidAttend = Accounted,
-        InActived = Disabled,
+        InActived = UnClean,
         Dirty = UnClean,
         Occupied = Using,
         On = Using,

@@ -182,7 +182,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.BaseInfo.Premium
             }
             if (!string.IsNullOrEmpty(_premiumQuery.BusinessModel))
             {
-                oRes.Parameters.Add(new NpgsqlParameter("@businessModel", _premiumQuery.BusinessModel));
+                oRes.Parameters.Add(new NpgsqlParameter("@businessModel", int.Parse(_premiumQuery.BusinessModel)));
                 condition.Append(" and a.BusinessModel = @businessModel");
             }
             string sWhere = condition.ToString();

@@ -35,7 +35,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index
 
         /// <summary>
         /// Starts as Blank cast to DeskState, so the two enums must keep matching numeric values
-        /// for this default to mean an empty desk.
+        /// for this default to mean no state filter (全部).
         /// </summary>
         private DeskState m_deskState =(DeskState)DeskInfoState.Blank;
         DeskData m_deskData = null;
