@@ -27,8 +27,7 @@ namespace Enterprise.Tests.Pos
             /// <summary>Saves the page's "more" settings (as the more panel and the tail part fill them) and reads the default template back.</summary>
             public string[] SaveAndReadBack()
             {
-                // The start's local set-up (FrmBackground): the AppData folder beside the exe and its cloudCY.db.
-                typeof(Evmetor.Client.WinApps.POS.SmartPos.Modules.Login.FrmBackground).GetMethod("InitLocalConnect", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                OfflineLoginTests.Till.LocalSetUp();
                 if (!SysCreateDb.TestNpgsql())
                     return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
                 SysCreateDb.CreateTables();

@@ -105,13 +105,24 @@ namespace Enterprise.Tests.Pos
                 }
             }
 
+            /// <summary>
+            /// The start's local set-up (FrmBackground): the AppData folder beside the exe, its cloudCY.db with the
+            /// local settings' table (SQLiteCreateDb, as InitFace makes it), then InitLocalConnect.
+            /// </summary>
+            public static void LocalSetUp()
+            {
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteHelper.Instance.InitFace();
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteCreateDb.CreateTables();
+                Evmetor.Client.WinApps.POS.Common.SQLite.SQLiteCreateDb.UpdateSql();
+                typeof(FrmBackground).GetMethod("InitLocalConnect", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            }
+
             /// <summary>The till's tables and this till's login record, as an online login leaves them.</summary>
             public static string PrepareLogin(string _connectionString)
             {
                 var ext = Assembly.Load("System.Resources.Extensions, Version=8.0.0.0, Culture=neutral, PublicKeyToken=cc7b13ffcd2ddd51");
                 AppDomain.CurrentDomain.AssemblyResolve += (o, a) => new AssemblyName(a.Name).Name == ext.GetName().Name ? ext : null;
-                // The start's local set-up (FrmBackground): the AppData folder beside the exe and its cloudCY.db.
-                typeof(FrmBackground).GetMethod("InitLocalConnect", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                LocalSetUp();
                 if (!SysCreateDb.TestNpgsql())
                     return "no database: " + SysNpgsqlInit.Instance.ConnectionStr;
                 SysCreateDb.CreateTables();
