@@ -884,8 +884,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
             {
                 // Only the part after the last '/' is kept, and it is looked for under Uploads
                 // beside the executable. Example: "a/b/c.png" becomes StartupPath\Uploads\c.png.
-                // If that file is missing, the bundled default.png is used.
-                var filename = item.PictureData.FileName;
+                // If that file is missing (or the dish has no picture), default.png is used.
+                var filename = item.PictureData.FileName ?? "";
                 filename = filename.Substring(filename.LastIndexOf("/") + 1);
                 item.PictureData.FileName = Application.StartupPath + @"\Uploads\" + filename;
                 if (!File.Exists(item.PictureData.FileName))

@@ -101,7 +101,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
             // 
             // spLine
             // 
-            this.spLine.Direction = Microsoft.WinControls.SplitLineDirection.Horizontal;
+            this.spLine.Direction = Microsoft.WinControls.SplitLineDirection.Vertical;
             this.spLine.Dock = System.Windows.Forms.DockStyle.Left;
             this.spLine.LineColorA = System.Drawing.Color.FromArgb(201, 201, 201);
             this.spLine.LineColorB = System.Drawing.Color.White;
@@ -117,7 +117,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
             // 
             // lineTop
             // 
-            this.lineTop.Direction = Microsoft.WinControls.SplitLineDirection.Vertical;
+            this.lineTop.Direction = Microsoft.WinControls.SplitLineDirection.Horizontal;
             this.lineTop.Dock = System.Windows.Forms.DockStyle.Top;
             this.lineTop.LineColorA = System.Drawing.Color.FromArgb(201, 201, 201);
             this.lineTop.LineColorB = System.Drawing.Color.White;
