@@ -31,6 +31,7 @@ namespace CloudCYStandIn
         /// <summary>tenant code \t bill number -> uploaded bill</summary>
         private readonly ConcurrentDictionary<string, JObject> _bills = new ConcurrentDictionary<string, JObject>();
         /// <summary>till guid -> till code</summary>
+        private readonly ConcurrentDictionary<string, decimal> _exceptSaleQty = new ConcurrentDictionary<string, decimal>();
         private readonly ConcurrentDictionary<string, string> _clients = new ConcurrentDictionary<string, string>();
 
         /// <param name="port">HTTP port on 127.0.0.1</param>
@@ -141,6 +142,13 @@ namespace CloudCYStandIn
             {
                 foreach (JObject bill in (JArray)_request["BillList"] ?? new JArray())
                     _bills[tenant["TenantCode"] + "\t" + bill["BillNo"]] = bill;
+                return new JObject { ["Code"] = 0 };
+            }
+            if (_path == "api/clientitem/resetitemexceptsaleqty")
+            {
+                // 沽清: the remaining count of each item (NewQty), kept per tenant.
+                foreach (JObject setting in (JArray)_request["settings"] ?? new JArray())
+                    _exceptSaleQty[tenant["TenantCode"] + "\t" + setting["ItemId"]] = (decimal)setting["NewQty"];
                 return new JObject { ["Code"] = 0 };
             }
             if (_path == "api/clientbill/newoffverify")

@@ -208,13 +208,28 @@ namespace Enterprise.Tests.Pos
         }
 
         /// <summary>Runs a scenario in a till of its own (an application domain with the till's settings).</summary>
-        public static string[] Start(BranchDatabaseFixture _fixture, string _module, Type _scenarioType, string _scenario)
+        /// <param name="_online">signs in online, at a cloud stand-in on a free port</param>
+        public static string[] Start(BranchDatabaseFixture _fixture, string _module, Type _scenarioType, string _scenario, bool _online = false)
         {
+            string hosts = "";
+            CloudCYStandIn.CloudServer cloud = null;
+            if (_online)
+            {
+                var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                free.Start();
+                int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+                free.Stop();
+                string host = "http://127.0.0.1:" + port + "/";
+                hosts = "<add key=\"WebApiHost\" value=\"" + host + "\" /><add key=\"passport\" value=\"" + host + "\" />"
+                    + "<add key=\"PlatformWebsiteHostUrl\" value=\"" + host + "\" /><add key=\"OffBillHost\" value=\"" + host.TrimEnd('/') + "\" />";
+                cloud = new CloudCYStandIn.CloudServer(port, Path.Combine(Path.GetDirectoryName(typeof(TillModuleSession).Assembly.Location), "cloud.json"));
+                cloud.Start();
+            }
             string config = Path.Combine(Path.GetTempPath(), _fixture.DatabaseName + ".config");
             File.WriteAllText(config, "<configuration><appSettings>"
                 + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + _fixture.DatabaseName + "\" />"
                 + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
-                + "</appSettings></configuration>");
+                + hosts + "</appSettings></configuration>");
             AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup() { ApplicationBase = Path.GetDirectoryName(typeof(TillModuleSession).Assembly.Location), ConfigurationFile = config });
             try
             {
@@ -225,6 +240,7 @@ namespace Enterprise.Tests.Pos
             {
                 AppDomain.Unload(domain);
                 File.Delete(config);
+                cloud?.Dispose();
             }
         }
     }
