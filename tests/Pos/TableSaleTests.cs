@@ -19,7 +19,8 @@ namespace Enterprise.Tests.Pos
     /// <summary>
     /// 桌台: the module lists the area's tables (with today's bookings, 041 DeskSubDao); a table is
     /// opened with its guests (FrmOpen), two dishes are ordered (FrmCookBook) and sent to the
-    /// kitchen, urged, paid in cash from the quick pay bar, and the table is cleared.
+    /// kitchen, urged, paid in cash from the quick pay bar, and the table is cleared; an open
+    /// table's order is transferred to another table (转桌).
     /// </summary>
     public class TableSaleTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -114,6 +115,30 @@ namespace Enterprise.Tests.Pos
             _seen.Add("cleared " + Query("select string_agg(Name || ' ' || UseState, ',') from Tables where coalesce(UseState, 0) <> 0"));
         }
 
+        private static void TransferTable(DeskMain _desks, List<string> _seen)
+        {
+            OpenTable(_desks, 1, _seen);
+            // 转桌 to A3, picked in the table dialog.
+            TillModuleSession.OnModal = f =>
+            {
+                var select = f as Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk.FrmSelectDesk;
+                if (select == null || select.DialogResult != DialogResult.None)
+                    return select != null;
+                var grid = ((Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk.SelectDeskList)TillModuleSession.Field(select, "deskList")).dg;
+                var target = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).FirstOrDefault(c => (c.Value as DeskData)?.DeskName == "A3");
+                _seen.Add("offered " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => (c.Value as DeskData)?.DeskName).Where(n => n != null)));
+                if (target == null)
+                    return false;
+                grid.CurrentCell = target;
+                select.BeginInvoke(new Action(() => TillModuleSession.Call(select, "Save")));
+                return true;
+            };
+            _desks.defaultView.detail.leftPanel.DispatchAction("btnTransferDesk");
+            TillModuleSession.OnModal = null;
+            TillModuleSession.Pump(500);
+            _seen.Add("order at " + Query("select string_agg(t.Name, ',') from TableBill b join Tables t on t.Id = b.DeskId"));
+        }
+
         private static IEnumerable<Control> Controls(Control _control)
         {
             return _control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
@@ -122,10 +147,30 @@ namespace Enterprise.Tests.Pos
         [Fact]
         public void ATableIsOpenedOrderedUrgedPaidInCashAndCleared()
         {
+            NoOrders();
             // Progress 2: the kitchen ticket is out; 5: urged. Table state 1: in use; 2: to be cleared.
             Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "guests 3", "ordered 宫保鸡丁 2,米饭 2", "in use A2 1", "urged 宫保鸡丁 5,米饭 5",
                 "paid 0 open, sold 30.00", "after pay A2 2", "cleared " },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(SellAtTable)));
+        }
+
+        [Fact]
+        public void AnOpenTablesOrderIsTransferredToAnother()
+        {
+            NoOrders();
+            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "offered A1,A3,A4", "order at A3" },
+                TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(TransferTable)));
+        }
+
+        /// <summary>The tables are free and hold no orders (the tests of the class share the till's database).</summary>
+        private void NoOrders()
+        {
+            using (var conn = new NpgsqlConnection(fixture.ConnectionString))
+            {
+                conn.Open();
+                new NpgsqlCommand(@"do $$ begin if to_regclass('tablebill') is not null then
+                    delete from TableBill; delete from SaleFlows; delete from PayFlows; delete from BillInfo; update Tables set UseState = 0; end if; end $$", conn).ExecuteNonQuery();
+            }
         }
     }
 }
