@@ -1,3 +1,4 @@
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using EVMETOR.Client.Common;
@@ -75,6 +76,57 @@ namespace Enterprise.Tests.Ordering
             Assert.Equal(2, ((JArray)order["OrderDish"]).Count);
             Assert.Equal("tea", (string)order["OrderDish"][1]["DishName"]);
             Assert.Equal(2m, (decimal)order["OrderDish"][1]["NumNum"]);
+        }
+
+        // Approving a listed (unpaid, own-channel) order takes it into a store bill: the order's
+        // lines and its takeaway record in the branch database, the queued order marked approved.
+        [Fact]
+        public void PadApprovesATakeOutOrderIntoAStoreBill()
+        {
+            GlobalConfig.Current.ClientType = ClientConfig.Current.ClientType = "1";
+            ClientConfig.Current.BranchNo = "0001";
+            ClientConfig.Current.PosNo = "01";
+            ClientConfig.Current.OwnerBranch = new SysCompanyModel { ChBranchno = "0001", VchCompany = "本店" };
+            Singleton<OperatorModel>.Instance = new OperatorModel { VchOperID = "1001", VchOperator = "管理员" };
+            using (var db = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
+            {
+                db.Execute(@"insert into selrofen_u_tmp_orderdish_qu (ch_billno, ch_tableno, int_id, ch_dishno, num_num, num_back, num_price, orderno, ch_state, contact, mobile, dt_operdate, ch_branchno)
+                    values ('WS202612150003', '', 1, 'D1', 1, 0, 20, 'o-3', '0', 'Zhao', '13700000000', now(), '0001'), ('WS202612150003', '', 2, 'D2', 2, 0, 8, 'o-3', '0', 'Zhao', '13700000000', now(), '0001')");
+            }
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            APIResult result;
+            // the till's settings file (its settings left at their defaults)
+            string settings = Path.GetTempFileName(), oldSettings = ClientConfig.Current.Enviroument.ConfigFile;
+            File.WriteAllText(settings, "<Configuration />");
+            using (EVMETOR.Host.Program.Start(url))
+            {
+                GlobalConfig.Current.ServerWebAddr = url;
+                GlobalConfig.Current.UseWcfTrans = false;
+                ClientConfig.Current.ServerAddress = url;
+                ClientConfig.Current.Enviroument.ConfigFile = settings;
+                MobileConfig.Current.SetupProduct = ProductCodes.WCT;
+                try
+                {
+                    result = ((EVMETOR.MobileShop.Service.TakeOutService)ServiceFactory.CreateService<ITakeOutService>()).CheckTakeOurOrder("", "WS202612150003", "o-3", "1001");
+                }
+                finally
+                {
+                    ClientConfig.Current.ServerAddress = null;
+                    ClientConfig.Current.Enviroument.ConfigFile = oldSettings;
+                    File.Delete(settings);
+                }
+            }
+            Assert.True(result.State, result.Msg);
+            using (var db = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
+            {
+                string billno = db.ExecuteScalar<string>("select max(ch_billno_old) from selrofen_u_tmp_orderdish_qu where ch_billno = 'WS202612150003' and ch_state = '1'");
+                Assert.False(string.IsNullOrEmpty(billno));
+                Assert.Equal(2L, db.ExecuteScalar<long>("select count(*) from selrofen_u_orderdish where ch_billno = @0", billno));
+                Assert.Equal("Zhao", db.ExecuteScalar<string>("select vch_person from selrofen_u_togo where ch_billno = @0", billno));
+            }
         }
     }
 }

@@ -208,6 +208,7 @@ namespace EVMETOR.MobileShop.Service
                         OperDate = DateTime.Now,
                         OperID = operId,
                         Bustype = service.DetermineBusyType(null, null),
+                        Upflag = "N",
 
                         GetFoodNo = checkOrderModel.Getfoodno
                     };
