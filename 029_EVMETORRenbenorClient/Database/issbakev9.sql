@@ -3209,8 +3209,7 @@ insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, 
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('8203', N'费用单', '1', 'frmsheet', 'S', 'TransNo=BO', 'B000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('B108', N'商品调价单', '1', 'frmsheet', 'S', 'TransNo=PX', 'B000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('6307', N'储值卡项目维护', '1', 'FrmSheetCFMge', 'S', '', '6000')
--- 盘点录入 (the stock flow's tile 7108: stocktake sheets CR), the wholesale order and return searches, and 数据重传 (FrmMainEx opens FrmReTransfer for 4113).
-insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7108', N'盘点录入', '1', 'frmsheet', 'S', 'TransNo=CR', '7000')
+-- The wholesale order and return searches, and 数据重传 (FrmMainEx opens FrmReTransfer for 4113).
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('5110', N'销售订单查询', '1', 'FrmSaleSheetSearch', 'S', '', '5000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('5111', N'销售退货单查询', '1', 'FrmSaleRtnSearch', 'S', '', '5000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4113', N'数据重传', '1', 'FrmReTransfer', 'D', '', '4000')
