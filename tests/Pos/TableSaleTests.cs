@@ -113,6 +113,9 @@ namespace Enterprise.Tests.Pos
             TillModuleSession.Pump(300);
             _desks.defaultView.detail.leftPanel.DispatchAction("btnClear");
             _seen.Add("cleared " + Query("select string_agg(Name || ' ' || UseState, ',') from Tables where coalesce(UseState, 0) <> 0"));
+            // The checkout's one-off upload (043 DataExchangeProxy.UploadData: ten tasks, 5 s apart)
+            // ends before the till's domain is unloaded, which Mono can't do during its HTTP calls.
+            TillModuleSession.Pump(55000);
         }
 
         private static void TransferTable(DeskMain _desks, List<string> _seen)
