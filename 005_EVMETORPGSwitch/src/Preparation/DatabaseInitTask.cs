@@ -1828,6 +1828,8 @@ constraint PK_t_st_provider primary key (ch_providerno) )");
                                   num_card_point numeric(18, 2), num_point numeric(18, 2), back_reason varchar(100),
                                   DaySeq varchar(50), isTakeout varchar(50), num_disamt numeric(18, 2), ch_branchno varchar(20)
                                 )");
+                    // A refund the customer asks for, as the KB queue keeps it (RefundStatus, isUserCancel).
+                    db.Execute("alter table selrofen_u_tmp_orderdish_qu add column if not exists RefundStatus int null, add column if not exists isUserCancel varchar(4) null");
 
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_bt_dish_allowance'");
                     if (recordCount == 0)
