@@ -1,3 +1,4 @@
+// The function named by row 0 is a convention of this tree: 007 names it nowhere (RequestModel, its rows, the URL, the headers), and the base station program is not in the tree.
 using System;
 using System.Linq;
 using System.Reflection;
