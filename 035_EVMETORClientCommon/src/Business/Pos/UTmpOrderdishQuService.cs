@@ -307,7 +307,10 @@ namespace EVMETOR.Client.Common.Business.Pos
 
         public DishModel GetDishInfoByNo(string dishNo)
         {
-            return new EVMETOR.Client.Common.Business.BaseData.DishService().GetSigleDish(dishNo);
+            using (var dishService = new EVMETOR.Client.Common.Business.BaseData.DishService())
+            {
+                return dishService.GetSigleDish(dishNo);
+            }
         }
 
         private bool AgreeReturn(string column, string value, string branchNo, string agreeReturnStatus, string backReason)
