@@ -82,11 +82,12 @@ namespace EVMETOR.Client.Common.Business.Pos
         }
 
         /// <summary>
-        /// One queued order (its first line, with its dishes and amounts) by its own bill number.
+        /// One queued order (its first line, with its dishes and amounts) by its own bill number
+        /// or the platform's order number (the take-out record's online bill).
         /// </summary>
         public UTmpOrderdishQuModel GetUTmpOrderdishQuByBillno(string branchNo, string billNo)
         {
-            return Orders(Query(branchNo, "ch_billno = @billno order by int_id", Param("@billno", billNo ?? ""))).FirstOrDefault();
+            return Orders(Query(branchNo, "(ch_billno = @billno or orderno = @billno) order by int_id", Param("@billno", billNo ?? ""))).FirstOrDefault();
         }
 
         /// <summary>
@@ -189,7 +190,7 @@ namespace EVMETOR.Client.Common.Business.Pos
         /// </summary>
         public bool UpdateOnLineOrderStatus(UTogoModel togoModel, string branchNo, string orderStatus)
         {
-            return Execute(branchNo, "status = @status where ch_billno = @billno or ch_billno_old = @billnoold", Param("@status", orderStatus.TryInt()),
+            return Execute(branchNo, "status = @status where orderno = @billno or ch_billno = @billno or ch_billno_old = @billnoold", Param("@status", orderStatus.TryInt()),
                 Param("@billno", togoModel.ChBillnoOnLine ?? ""), Param("@billnoold", togoModel.ChBillno ?? ""));
         }
 
@@ -202,19 +203,19 @@ namespace EVMETOR.Client.Common.Business.Pos
         }
 
         /// <summary>
-        /// The customer's refund of an order was refused online.
+        /// The customer's refund of an order (its bill or the platform's order number) was refused online.
         /// </summary>
         public bool IsOnLineRejectedOrder(string branchNo, string billNo)
         {
-            return Query(branchNo, "ch_billno = @billno and RefundStatus = 5 and isUserCancel = '5'", Param("@billno", billNo ?? "")).Count > 0;
+            return Query(branchNo, "(ch_billno = @billno or orderno = @billno) and RefundStatus = 5 and isUserCancel = '5'", Param("@billno", billNo ?? "")).Count > 0;
         }
 
         /// <summary>
-        /// The customer's refund of an order was agreed.
+        /// The customer's refund of an order (its bill or the platform's order number) was agreed.
         /// </summary>
         public bool IsOnLineAgreedOrder(string branchNo, string billNo)
         {
-            return Query(branchNo, "ch_billno = @billno and RefundStatus = 3 and isUserCancel = '4'", Param("@billno", billNo ?? "")).Count > 0;
+            return Query(branchNo, "(ch_billno = @billno or orderno = @billno) and RefundStatus = 3 and isUserCancel = '4'", Param("@billno", billNo ?? "")).Count > 0;
         }
 
         /// <summary>
@@ -244,7 +245,6 @@ namespace EVMETOR.Client.Common.Business.Pos
                 string head = order.Billno.Length < 2 ? "" : order.Billno.Substring(0, 2);
                 order.BillType = head == "MT" ? "美团订单" : head == "EL" ? "饿了么订单" : head == "BD" ? "百度订单" : "未知";
                 order.OrderCancelStatus = "用户申请退单";
-                order.FullOrderno = order.Orderno;
             }
             return orders;
         }
@@ -298,6 +298,14 @@ namespace EVMETOR.Client.Common.Business.Pos
         }
 
         /// <summary>
+        /// The queue keeps no part refund of its orders (WriteBackPartRefundInfo is not supported yet): none.
+        /// </summary>
+        public bool HasPartRefund(string orderno, string branchNo)
+        {
+            return false;
+        }
+
+        /// <summary>
         /// The queue keeps no invoice for its orders: none.
         /// </summary>
         public TakeAwayInvoiceModel GetTakeAwayInvoice(string branchNo, string billNoOld)
@@ -343,6 +351,7 @@ namespace EVMETOR.Client.Common.Business.Pos
                 line.Note = line.Note ?? ""; line.Address = line.Address ?? ""; line.Payflag = line.Payflag ?? ""; line.Paymode = line.Paymode ?? ""; line.State = line.State ?? "";
                 line.Billnoold = line.Billnoold ?? ""; line.DaySeq = line.DaySeq ?? "";
                 line.BranchNo = branchNo;
+                line.FullOrderno = line.Orderno;
                 line.CustomerName = line.Contact;
                 line.CheckFlag = line.State == "4";
                 line.DishNum = (line.Num ?? 0) - (line.Back ?? 0);
@@ -454,7 +463,6 @@ namespace EVMETOR.Client.Common.Business.Pos
         public bool KbOrderInfoCallWrite(string paraListStr) { throw new NotSupportedException(); }
         public bool UpdateWMPartRedundInfo(string branchNo) { throw new NotSupportedException(); }
         public bool WriteBackPartRefundInfo(UTmpOrderdishQuModel orderdishQuModel, string branchNo) { throw new NotSupportedException(); }
-        public bool HasPartRefund(string orderno, string branchNo) { throw new NotSupportedException(); }
         public string GetCDDeliver(List<string> orderList, string branchNo) { throw new NotSupportedException(); }
         public bool CheckUTempIsCheckout(string orderno) { throw new NotSupportedException(); }
         public bool CheckUTempParRefund(string orderno) { throw new NotSupportedException(); }
