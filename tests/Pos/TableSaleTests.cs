@@ -8,7 +8,9 @@ using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.OpenDesk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
+using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Microsoft.WinControls.Default.CheckBoxList;
 using Npgsql;
 using Xunit;
@@ -142,6 +144,37 @@ namespace Enterprise.Tests.Pos
             _seen.Add("order at " + Query("select string_agg(t.Name, ',') from TableBill b join Tables t on t.Id = b.DeskId"));
         }
 
+        private static void ReturnADish(DeskMain _desks, List<string> _seen)
+        {
+            OpenTable(_desks, 1, _seen);
+            // 退菜 on 米饭: the row's 退菜 button in the table's dish list; one portion is only confirmed.
+            var grid = _desks.defaultView.detail.cartList.dg;
+            TillModuleSession.OnModal = f =>
+            {
+                var confirm = f as FrmConfirmDialog;
+                if (confirm == null)
+                    return false;
+                _seen.Add("asked " + confirm.lblPrompt.Text);
+                confirm.btnConfirm.PerformClick();
+                return true;
+            };
+            // The table's order is listed without its update time (041 desk-orders), so the first
+            // press reloads it and asks to press again.
+            for (int press = 0; press < 2; press++)
+            {
+                var rice = grid.Rows.Cast<DataGridViewRow>().First(r => ((SaleItemData)r.DataBoundItem).ItemName == "米饭");
+                grid.CurrentCell = rice.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                using (var button = new Button { Name = "return", Text = "退菜" })
+                    grid.BeforeButtonClick(grid.CurrentCell, button, rice.Index);
+                TillModuleSession.Pump(300);
+            }
+            TillModuleSession.OnModal = null;
+            TillModuleSession.Pump(500);
+            _seen.Add("flows " + Query("select string_agg(ItemName || ' ' || SaleQty::numeric(9,0) || ' ' || coalesce(ReturnSaleQty, 0)::numeric(9,0) || ' ' || ProgressState || ' ' || SaleMoney::numeric(9,2), ',' order by RowNo) from SaleFlows"));
+            _seen.Add("bill " + Query("select string_agg(SaleMoney::text, ',') from BillInfo"));
+            _seen.Add("log " + Query("select string_agg(ItemName || ' ' || Qty, ',') from ReturnItemLogs where BillNo in (select BillNo from BillInfo)"));
+        }
+
         private static IEnumerable<Control> Controls(Control _control)
         {
             return _control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
@@ -163,6 +196,16 @@ namespace Enterprise.Tests.Pos
             NoOrders();
             Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "offered A1,A3,A4", "order at A3" },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(TransferTable)));
+        }
+
+        [Fact]
+        public void ADishIsReturnedFromAnOpenTablesOrder()
+        {
+            NoOrders();
+            // Progress 6: returned; the row stays with no quantity left, and the bill loses its price.
+            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "asked 原订单已被修改，现已加载最新订单，请重新操作", "asked 该菜品将会删除！真的要退吗？",
+                "flows 宫保鸡丁 1 0 2 28.00,米饭 0 1 6 0.00", "bill 28.00", "log 米饭 1.00" },
+                TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(ReturnADish)));
         }
 
         /// <summary>The tables are free and hold no orders (the tests of the class share the till's database).</summary>

@@ -542,6 +542,18 @@ namespace Microsoft.WinControls.Default.DataGrid
         public int FirstVisibleRowIndex { get { return FirstDisplayedScrollingRowIndex; } }
         public int EndVisibleRowIndex { get { return FirstDisplayedScrollingRowIndex < 0 ? -1 : FirstDisplayedScrollingRowIndex + DisplayedRowCount(false) - 1; } }
 
+        /// <summary>The first visible cell of the top row shown; Mono's grid returns only a cell that was set.</summary>
+        public new DataGridViewCell FirstDisplayedCell
+        {
+            get
+            {
+                int row = FirstDisplayedScrollingRowIndex;
+                DataGridViewColumn column = Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Visible);
+                return base.FirstDisplayedCell ?? (row >= 0 && row < Rows.Count && column != null ? Rows[row].Cells[column.Index] : null);
+            }
+            set { base.FirstDisplayedCell = value; }
+        }
+
         /// <summary>Builds the grid's columns from CrossColumns: a plain column as it is, a cross
         /// column by its leaf columns, left to right.</summary>
         public void CreateStyleColumns()
