@@ -20,7 +20,8 @@ namespace Enterprise.Tests.Pos
     /// 桌台: the module lists the area's tables (with today's bookings, 041 DeskSubDao); a table is
     /// opened with its guests (FrmOpen), two dishes are ordered (FrmCookBook) and sent to the
     /// kitchen, urged, paid in cash from the quick pay bar, and the table is cleared; an open
-    /// table's order is transferred to another table (转桌).
+    /// table's order is transferred to another table (转桌), and a second table is joined to an
+    /// open table's order (并桌).
     /// </summary>
     public class TableSaleTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -142,6 +143,43 @@ namespace Enterprise.Tests.Pos
             _seen.Add("order at " + Query("select string_agg(t.Name, ',') from TableBill b join Tables t on t.Id = b.DeskId"));
         }
 
+        private static void MergeTables(DeskMain _desks, List<string> _seen)
+        {
+            OpenTable(_desks, 1, _seen);
+            // 并桌: the open dialog's 加桌 picks A3, then the dialog is confirmed.
+            bool added = false;
+            TillModuleSession.OnModal = f =>
+            {
+                var open = f as FrmOpen;
+                if (open != null)
+                {
+                    if (!added)
+                    {
+                        added = true;
+                        open.BeginInvoke(new Action(() => { TillModuleSession.Call(open, "AddDesks"); TillModuleSession.Call(open, "Confirm"); }));
+                    }
+                    return true;
+                }
+                var select = f as Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk.FrmSelectDesk;
+                if (select == null || select.DialogResult != DialogResult.None)
+                    return select != null;
+                var deskList = TillModuleSession.Field(select, "deskList");
+                var grid = ((Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk.SelectDeskList)deskList).dg;
+                var target = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).FirstOrDefault(c => (c.Value as DeskData)?.DeskName == "A3");
+                if (target == null)
+                    return false;
+                grid.CurrentCell = target;
+                TillModuleSession.Call(deskList, "dg_cellClick", grid, new DataGridViewCellEventArgs(target.ColumnIndex, target.RowIndex));
+                select.BeginInvoke(new Action(() => TillModuleSession.Call(select, "Save")));
+                return true;
+            };
+            _desks.defaultView.detail.leftPanel.DispatchAction("btnAdd");
+            TillModuleSession.OnModal = null;
+            TillModuleSession.Pump(500);
+            _seen.Add("order at " + Query("select string_agg(distinct t.Name, ',') from TableBill b join Tables t on t.Id = b.DeskId"));
+            _seen.Add("in use " + Query("select string_agg(Name || ' ' || UseState, ',' order by Name) from Tables where coalesce(UseState, 0) <> 0"));
+        }
+
         private static IEnumerable<Control> Controls(Control _control)
         {
             return _control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
@@ -163,6 +201,15 @@ namespace Enterprise.Tests.Pos
             NoOrders();
             Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "offered A1,A3,A4", "order at A3" },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(TransferTable)));
+        }
+
+        [Fact]
+        public void TwoTablesAreMergedIntoOneOrder()
+        {
+            NoOrders();
+            // Table state 9: the joined table is opening.
+            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "order at A2,A3", "in use A2 1,A3 9" },
+                TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(MergeTables)));
         }
 
         /// <summary>The tables are free and hold no orders (the tests of the class share the till's database).</summary>
