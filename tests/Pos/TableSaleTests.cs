@@ -176,7 +176,9 @@ namespace Enterprise.Tests.Pos
             _desks.defaultView.detail.leftPanel.DispatchAction("btnAdd");
             TillModuleSession.OnModal = null;
             TillModuleSession.Pump(500);
-            _seen.Add("order at " + Query("select string_agg(distinct t.Name, ',') from TableBill b join Tables t on t.Id = b.DeskId"));
+            // One order (A2's, with its dishes) holds both tables, A2 as the master.
+            _seen.Add(Query("select count(*) from BillInfo") + " order at " + Query("select string_agg(t.Name || ' ' || b.IsMaster, ',' order by t.Name) from TableBill b join Tables t on t.Id = b.DeskId")
+                + ", dishes " + Query("select count(*) from SaleFlows f join TableBill b on b.OrderNo = f.BillNo where b.IsMaster = '1'"));
             _seen.Add("in use " + Query("select string_agg(Name || ' ' || UseState, ',' order by Name) from Tables where coalesce(UseState, 0) <> 0"));
         }
 
@@ -208,7 +210,7 @@ namespace Enterprise.Tests.Pos
         {
             NoOrders();
             // Table state 9: the joined table is opening.
-            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "order at A2,A3", "in use A2 1,A3 9" },
+            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "1 order at A2 1,A3 0, dishes 2", "in use A2 1,A3 9" },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(MergeTables)));
         }
 

@@ -55,7 +55,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 {
                     // The batch IN list is built by Entity.GetIDS and is not passed through
                     // EscapeSqlText.
-                    string _ids = Entity.GetIDS(_orderList, "OrderNo");
+                    string _ids = Entity.GetIDS(_orderList, "OrderNo", true);
                     _strWhere = string.Format("BillNo in ({0})", _ids);
                 }
 

@@ -487,8 +487,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
             if (this.dg.Rows.Count > 0)
             {
                 // Selects the first displayed row, so the scroll position is kept instead of
-                // jumping to row 0.
-                this.dg.CurrentCell = dg.Rows[dg.FirstDisplayedCell.RowIndex].Cells[0];
+                // jumping to row 0 (Mono leaves FirstDisplayedCell null until it is set).
+                this.dg.CurrentCell = dg.Rows[dg.FirstDisplayedScrollingRowIndex].Cells[0];
             }
             if (this.Caller != "saleOrder")
             {
