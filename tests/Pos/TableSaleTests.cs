@@ -139,7 +139,9 @@ namespace Enterprise.Tests.Pos
             };
             _desks.defaultView.detail.leftPanel.DispatchAction("btnTransferDesk");
             TillModuleSession.OnModal = null;
-            TillModuleSession.Pump(500);
+            // The desk states' background upload (DeskList.UploadData: three cloud sign-in tries 1 s
+            // apart, then its HTTP post) ends before the till's domain is unloaded (Mono hangs then).
+            TillModuleSession.Pump(5000);
             _seen.Add("order at " + Query("select string_agg(t.Name, ',') from TableBill b join Tables t on t.Id = b.DeskId"));
         }
 
@@ -147,7 +149,7 @@ namespace Enterprise.Tests.Pos
         {
             OpenTable(_desks, 1, _seen);
             // 并桌: the open dialog's 加桌 picks A3, then the dialog is confirmed.
-            bool added = false;
+            bool added = false, confirmed = false;
             TillModuleSession.OnModal = f =>
             {
                 var open = f as FrmOpen;
@@ -156,9 +158,10 @@ namespace Enterprise.Tests.Pos
                     if (!added)
                     {
                         added = true;
-                        open.BeginInvoke(new Action(() => { TillModuleSession.Call(open, "AddDesks"); TillModuleSession.Call(open, "Confirm"); }));
+                        open.BeginInvoke(new Action(() => { TillModuleSession.Call(open, "AddDesks"); TillModuleSession.Call(open, "Confirm"); confirmed = true; }));
                     }
-                    return true;
+                    // A dialog that 确定 left open (its error shown) is noted and closed: the test fails, not hangs.
+                    return !confirmed || open.DialogResult != DialogResult.None;
                 }
                 var select = f as Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk.FrmSelectDesk;
                 if (select == null || select.DialogResult != DialogResult.None)
@@ -175,7 +178,8 @@ namespace Enterprise.Tests.Pos
             };
             _desks.defaultView.detail.leftPanel.DispatchAction("btnAdd");
             TillModuleSession.OnModal = null;
-            TillModuleSession.Pump(500);
+            // As after 转桌, the desk states' upload ends first.
+            TillModuleSession.Pump(5000);
             // One order (A2's, with its dishes) holds both tables, A2 as the master.
             _seen.Add(Query("select count(*) from BillInfo") + " order at " + Query("select string_agg(t.Name || ' ' || b.IsMaster, ',' order by t.Name) from TableBill b join Tables t on t.Id = b.DeskId")
                 + ", dishes " + Query("select count(*) from SaleFlows f join TableBill b on b.OrderNo = f.BillNo where b.IsMaster = '1'"));
