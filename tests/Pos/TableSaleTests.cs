@@ -22,7 +22,8 @@ namespace Enterprise.Tests.Pos
     /// 桌台: the module lists the area's tables (with today's bookings, 041 DeskSubDao); a table is
     /// opened with its guests (FrmOpen), two dishes are ordered (FrmCookBook) and sent to the
     /// kitchen, urged, paid in cash from the quick pay bar, and the table is cleared; an open
-    /// table's order is transferred to another table (转桌).
+    /// table's order is transferred to another table (转桌), and a second table is joined to an
+    /// open table's order (并桌).
     /// </summary>
     public class TableSaleTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -140,7 +141,9 @@ namespace Enterprise.Tests.Pos
             };
             _desks.defaultView.detail.leftPanel.DispatchAction("btnTransferDesk");
             TillModuleSession.OnModal = null;
-            TillModuleSession.Pump(500);
+            // The desk states' background upload (DeskList.UploadData: three cloud sign-in tries 1 s
+            // apart, then its HTTP post) ends before the till's domain is unloaded (Mono hangs then).
+            TillModuleSession.Pump(5000);
             _seen.Add("order at " + Query("select string_agg(t.Name, ',') from TableBill b join Tables t on t.Id = b.DeskId"));
         }
 
@@ -175,6 +178,47 @@ namespace Enterprise.Tests.Pos
             _seen.Add("log " + Query("select string_agg(ItemName || ' ' || Qty, ',') from ReturnItemLogs where BillNo in (select BillNo from BillInfo)"));
         }
 
+        private static void MergeTables(DeskMain _desks, List<string> _seen)
+        {
+            OpenTable(_desks, 1, _seen);
+            // 并桌: the open dialog's 加桌 picks A3, then the dialog is confirmed.
+            bool added = false, confirmed = false;
+            TillModuleSession.OnModal = f =>
+            {
+                var open = f as FrmOpen;
+                if (open != null)
+                {
+                    if (!added)
+                    {
+                        added = true;
+                        open.BeginInvoke(new Action(() => { TillModuleSession.Call(open, "AddDesks"); TillModuleSession.Call(open, "Confirm"); confirmed = true; }));
+                    }
+                    // A dialog that 确定 left open (its error shown) is noted and closed: the test fails, not hangs.
+                    return !confirmed || open.DialogResult != DialogResult.None;
+                }
+                var select = f as Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk.FrmSelectDesk;
+                if (select == null || select.DialogResult != DialogResult.None)
+                    return select != null;
+                var deskList = TillModuleSession.Field(select, "deskList");
+                var grid = ((Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk.SelectDeskList)deskList).dg;
+                var target = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).FirstOrDefault(c => (c.Value as DeskData)?.DeskName == "A3");
+                if (target == null)
+                    return false;
+                grid.CurrentCell = target;
+                TillModuleSession.Call(deskList, "dg_cellClick", grid, new DataGridViewCellEventArgs(target.ColumnIndex, target.RowIndex));
+                select.BeginInvoke(new Action(() => TillModuleSession.Call(select, "Save")));
+                return true;
+            };
+            _desks.defaultView.detail.leftPanel.DispatchAction("btnAdd");
+            TillModuleSession.OnModal = null;
+            // As after 转桌, the desk states' upload ends first.
+            TillModuleSession.Pump(5000);
+            // One order (A2's, with its dishes) holds both tables, A2 as the master.
+            _seen.Add(Query("select count(*) from BillInfo") + " order at " + Query("select string_agg(t.Name || ' ' || b.IsMaster, ',' order by t.Name) from TableBill b join Tables t on t.Id = b.DeskId")
+                + ", dishes " + Query("select count(*) from SaleFlows f join TableBill b on b.OrderNo = f.BillNo where b.IsMaster = '1'"));
+            _seen.Add("in use " + Query("select string_agg(Name || ' ' || UseState, ',' order by Name) from Tables where coalesce(UseState, 0) <> 0"));
+        }
+
         private static IEnumerable<Control> Controls(Control _control)
         {
             return _control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
@@ -206,6 +250,15 @@ namespace Enterprise.Tests.Pos
             Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "asked 原订单已被修改，现已加载最新订单，请重新操作", "asked 该菜品将会删除！真的要退吗？",
                 "flows 宫保鸡丁 1 0 2 28.00,米饭 0 1 6 0.00", "bill 28.00", "log 米饭 1.00" },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(ReturnADish)));
+        }
+
+        [Fact]
+        public void TwoTablesAreMergedIntoOneOrder()
+        {
+            NoOrders();
+            // Table state 9: the joined table is opening.
+            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "1 order at A2 1,A3 0, dishes 2", "in use A2 1,A3 9" },
+                TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(MergeTables)));
         }
 
         /// <summary>The tables are free and hold no orders (the tests of the class share the till's database).</summary>
