@@ -128,19 +128,21 @@ namespace Enterprise.Tests.Bakery
                 var background = (FrmBackground)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FrmBackground));
                 Assert.True((bool)typeof(FrmBackground).GetMethod("SetSysInfo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(background, null));
                 Exception failed = null;
-                bool opened = false;
+                Form main = null;
                 using (var login = new FrmLogin())
                 {
                     Field<TextBox>(login, "txtUser").Text = "1001";
                     Field<TextBox>(login, "txtPwd").Text = "1001";
                     string boxes = Boxes(() => Call(login, "LoginProcess"), f => f is FrmMainEx, f =>
                     {
-                        opened = true;
+                        main = f;
                         try { job((FrmMainEx)f); }
                         catch (Exception e) { failed = e; }
                         finally { f.Close(); }
                     });
-                    Assert.True(opened, boxes);
+                    // The program ends after its main window; here the closed dialog, its idle timer and its tabs' forms go.
+                    if (main != null) main.Dispose();
+                    Assert.True(main != null, boxes);
                 }
                 if (failed != null) throw new Exception(failed.Message, failed);
             }

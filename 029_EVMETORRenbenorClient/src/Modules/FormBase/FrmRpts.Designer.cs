@@ -17,6 +17,9 @@ namespace EVMETOR.Renbenor.Client.Modules.FormBase
             {
                 components.Dispose();
             }
+            // The report forms kept for reopening go with the window; only the one shown is its child.
+            if (disposing)
+                foreach (System.Windows.Forms.Form form in _dicForm.Values) form.Dispose();
             base.Dispose(disposing);
         }
 
