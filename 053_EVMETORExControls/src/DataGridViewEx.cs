@@ -990,10 +990,11 @@ namespace EVMETOR.ExControls
                 this.PagingPanel.Width = this.Width;
                 this.PagingPanel.Height = this.FooterHeight+2;
             }
-            // All paging controls are recreated on every refresh, and the old ones are removed
-            // without being disposed. btnFirst through txtCurrPage always point to the latest set
-            // of controls.
-            this.PagingPanel.Controls.Clear();
+            // All paging controls are recreated on every refresh; the old ones are disposed (a
+            // control only removed keeps its window). btnFirst through txtCurrPage always point to
+            // the latest set of controls.
+            while (this.PagingPanel.Controls.Count > 0)
+                this.PagingPanel.Controls[0].Dispose();
             this.DrawPaingPanelTopLine();
             this.PagingPanel.BorderStyle = BorderStyle.None;
             Label lblRecordNumber = new Label();

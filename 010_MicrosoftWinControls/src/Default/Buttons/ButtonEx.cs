@@ -469,8 +469,10 @@ namespace Microsoft.WinControls.Default.Buttons
             base.OnLocationChanged(e);
             this.Refresh();
             // A second refresh is queued after 50 ms so the button repaints after the parent has
-            // finished moving it.
-            Common.UIAssistor.AsyncCall(this, "Refresh", null, 50);
+            // finished moving it. A button with no window yet has nothing to repaint (its window
+            // paints when made), so none is queued for it.
+            if (this.IsHandleCreated)
+                Common.UIAssistor.AsyncCall(this, "Refresh", null, 50);
         }
 
         protected override void OnEnabledChanged(EventArgs e)

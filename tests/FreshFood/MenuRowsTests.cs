@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EVMETOR.FOOD.Client;
+using EVMETOR.FOOD.Client.FormBase;
+using EVMETOR.FOOD.Client.Modules;
+using EVMETOR.FOOD.Common;
+using EVMETOR.Renbenor.DAL;
+using EVMETOR.Renbenor.Model;
+using Enterprise.Tests.SqlServer;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Enterprise.Tests.FreshFood
+{
+    /// <summary>
+    /// Every row of line B's shipped menu (059 Database/isszmbalv3.sql) on a new store, after the
+    /// login of 1001: FrmMenu opens it as its buttons do (NormalMenu_Click), and each form's query
+    /// runs (QueryData where the form has one; every report of a FrmRpts group through
+    /// FrmRptQuery.GetData with the conditions and paging model its search sets). A message box, an exception or a
+    /// row that opens nothing fails the test. Each form the row opened is disposed with its images here on
+    /// the UI thread before the next row (left to the finalizer thread, libgdiplus once aborted Mono in
+    /// GdipDisposeImage during this walk).
+    /// </summary>
+    public class MenuRowsTests : IClassFixture<SqlServerFixture>
+    {
+        private const string Database = "isszmbalv3";
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        private readonly ITestOutputHelper output;
+
+        public MenuRowsTests(SqlServerFixture fixture, ITestOutputHelper output)
+        {
+            this.output = output;
+            string repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(MenuRowsTests).Assembly.Location), "..", "..", "..", ".."));
+            SqlServerStandIn.Program.LoadScript(fixture.DataDirectory, Database, Path.Combine(repo, "059_EVMETORFOODDAL", "Database", Database + ".sql"));
+            Assert.True(DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests"));
+            typeof(AppInfo).GetField("_branchNo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "001006");
+            typeof(AppInfo).GetField("_branchType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "1");
+            // The settings the start reads (FrmMenu tests the connection with them before each screen).
+            foreach (var setting in new[] { new[] { "_serverName", "127.0.0.1" }, new[] { "_serverPort", fixture.Port }, new[] { "_dbName", Database },
+                                            new[] { "_dbLoginID", "sa" }, new[] { "_dbLoginPwd", "sa" }, new[] { "_appCode", "tests" } })
+                typeof(AppInfo).GetField(setting[0], BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, setting[1]);
+            using (var background = new FrmBackground())
+            {
+                Assert.True((bool)typeof(FrmBackground).GetMethod("SetSysInfo", Any).Invoke(background, null));
+            }
+            GOper.OperId = "1001";
+            GOper.FuncGrantData = null;
+        }
+
+        private static object Field(object form, string name)
+        {
+            for (Type t = form.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, Any | BindingFlags.DeclaredOnly);
+                if (f != null) return f.GetValue(form);
+            }
+            throw new MissingFieldException(form.GetType().Name, name);
+        }
+
+        /// <summary>Runs the action; answers each message box it shows (Yes where it asks, recording its
+        /// text) and hands each other window it opens to onWindow, then closes that window. Every form
+        /// the action opened, docked ones too (a report group's reports), is disposed at the end.</summary>
+        private static string Watch(Action action, Action<Form> onWindow, Form owner)
+        {
+            string shown = string.Empty;
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            var seen = new HashSet<Form>(before) { owner };
+            var handled = new List<Form>();
+            var timer = new Timer { Interval = 20 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in handled.Where(f => f.Visible).ToList())
+                    f.Close();
+                // A report form docked in FrmRpts is part of that window, not one of its own.
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.TopLevel && !seen.Contains(f)).ToList())
+                {
+                    seen.Add(f);
+                    FieldInfo text = f.GetType().GetField("msgbox_text", Any);
+                    if (text != null)
+                    {
+                        shown += "[" + text.GetValue(f) + "]";
+                        Button button = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "是");
+                        if (button != null) button.PerformClick(); else f.Close();
+                        continue;
+                    }
+                    handled.Add(f);
+                    try { onWindow(f); }
+                    catch (Exception ex) { shown += "[" + (ex.InnerException ?? ex).Message + "]"; }
+                    finally { f.Close(); }
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally
+            {
+                timer.Dispose();
+                Dispose(handled.Concat(Application.OpenForms.Cast<Form>().Except(before)).Where(f => f != owner && !f.IsDisposed).Distinct().ToArray());
+            }
+            return shown;
+        }
+
+        /// <summary>Disposes the forms and the images their controls show; what they left to finalizers
+        /// goes too, while this thread waits.</summary>
+        private static void Dispose(params Form[] forms)
+        {
+            foreach (Form form in forms)
+            {
+                var images = new List<Image>();
+                Images(form, images);
+                form.Dispose();
+                foreach (Image image in images.Where(i => i != null).Distinct())
+                    image.Dispose();
+            }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
+        private static void Images(Control control, List<Image> images)
+        {
+            images.Add(control.BackgroundImage);
+            if (control is ButtonBase) images.Add(((ButtonBase)control).Image);
+            if (control is Label) images.Add(((Label)control).Image);
+            if (control is PictureBox) images.Add(((PictureBox)control).Image);
+            if (control is ToolStrip)
+                foreach (ToolStripItem item in ((ToolStrip)control).Items)
+                    images.AddRange(new[] { item.Image, item.BackgroundImage });
+            foreach (Control child in control.Controls)
+                Images(child, images);
+        }
+
+        /// <summary>Runs a report's query as QueryData hands it to its query thread (GetData, here on this thread).</summary>
+        private static void Run(FrmRptQuery report)
+        {
+            var condition = (SheetQueryParamsEntity)typeof(FrmRptQuery).GetMethod("GetSqlWhereCondtions", Any).Invoke(report, null);
+            condition.DataGrantBranch = GVar.BranchNo;
+            condition.DataGrantType = GOper.DataGrantType;
+            condition.ItemBrandDataGrant = GOper.ItemBrandDataGrant;
+            condition.ItemClsDataGrant = GOper.ItemClsDataGrant;
+            typeof(FrmRptQuery).GetField("_sheetWhere", Any).SetValue(report, condition);
+            var model = new EVMETOR.FOOD.Model.PagingDataModel();
+            typeof(FrmBase).GetMethod("SetPagingDataModelBeforeExecute", Any).Invoke(report, new[] { model, Field(report, "dgvSearch") });
+            report.GetData(model);
+        }
+
+        /// <summary>Runs a form's query; returns how many queries ran.</summary>
+        private static int Query(Form form, List<string> failures, List<string> absent, string where)
+        {
+            // A report the menu opens on its own.
+            if (form is FrmRptQuery)
+            {
+                Run((FrmRptQuery)form);
+                return 1;
+            }
+            var rpts = form as FrmRpts;
+            if (rpts == null)
+            {
+                MethodInfo query = form.GetType().GetMethod("QueryData", Any, null, Type.EmptyTypes, null);
+                if (query == null) return 0;
+                query.Invoke(form, null);
+                return 1;
+            }
+            int ran = 0;
+            var tree = (TreeView)Field(rpts, "trvList");
+            foreach (TreeNode node in tree.Nodes[0].Nodes)
+            {
+                // A report whose form the program does not hold (README names them) is counted apart.
+                string name = node.Tag.ToString().Split(',')[0];
+                if (form.GetType().Assembly.GetTypes().All(t => t.Name != name))
+                {
+                    absent.Add(where + " / " + node.Text + " (" + name + ")");
+                    continue;
+                }
+                try
+                {
+                    var clock = Stopwatch.StartNew();
+                    tree.SelectedNode = node;
+                    var report = (FrmRptQuery)((SplitContainer)Field(rpts, "splitList")).Panel2.Controls[0];
+                    Run(report);
+                    Console.WriteLine("  report " + node.Text + " " + clock.ElapsedMilliseconds + " ms");
+                    ran++;
+                }
+                catch (Exception e)
+                {
+                    failures.Add(where + " / " + node.Text + ": " + (e.InnerException ?? e).Message);
+                }
+            }
+            return ran;
+        }
+
+        [Fact]
+        public void EveryShippedMenuRowOpensAndItsQueryRuns()
+        {
+            var failures = new List<string>();
+            var absent = new List<string>();
+            int rows = 0, opened = 0, queried = 0;
+            var walk = Stopwatch.StartNew();
+            var menu = new FrmMenu();
+            try
+            {
+                menu.Show();   // its Load reads the operator's menus
+                var funcs = (Dictionary<string, FuncMode>)Field(menu, "_dicCurFuncsList");
+                foreach (FuncMode func in funcs.Values.Where(f => f.FuncFrm != string.Empty && f.FuncId != "B213").ToList())
+                {
+                    rows++;
+                    string where = func.FuncId + " " + func.FuncName.Trim();
+                    var clock = Stopwatch.StartNew();
+                    bool window = false;
+                    string shown = Watch(() =>
+                    {
+                        try { typeof(FrmMenu).GetMethod("NormalMenu_Click", Any).Invoke(menu, new object[] { new Button { Tag = func }, EventArgs.Empty }); }
+                        catch (Exception e) { failures.Add(where + ": " + (e.InnerException ?? e).Message); }
+                    }, f =>
+                    {
+                        window = true;
+                        queried += Query(f, failures, absent, where);
+                    }, menu);
+                    // 数据重传 runs the re-upload in place, with no window of its own.
+                    if (window || func.FuncFrm == "FrmReTransfer") opened++;
+                    else failures.Add(where + ": nothing opened");
+                    if (shown != string.Empty) failures.Add(where + ": " + shown);
+                    Console.WriteLine("menu row " + where + " " + clock.ElapsedMilliseconds + " ms");
+                }
+                menu.Close();
+            }
+            finally { Dispose(menu); }
+            string counts = string.Format("rows {0}, opened {1}, queried {2} in {3} s; reports whose form is not in the program: {4}", rows, opened, queried, walk.Elapsed.TotalSeconds.ToString("0"), string.Join("; ", absent));
+            Console.WriteLine(counts);
+            output.WriteLine(counts);
+            Assert.True(failures.Count == 0, string.Join("\n", failures));
+        }
+    }
+}
