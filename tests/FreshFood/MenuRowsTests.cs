@@ -228,7 +228,13 @@ namespace Enterprise.Tests.FreshFood
                 }
                 menu.Close();
             }
-            finally { Dispose(menu); }
+            finally
+            {
+                Dispose(menu);
+                // The delayed refreshes (50 ms) that the last row's buttons queued run here, not in a later test.
+                for (var pump = Stopwatch.StartNew(); pump.ElapsedMilliseconds < 200; System.Threading.Thread.Sleep(10))
+                    Application.DoEvents();
+            }
             string counts = string.Format("rows {0}, opened {1}, queried {2} in {3} s; reports whose form is not in the program: {4}", rows, opened, queried, walk.Elapsed.TotalSeconds.ToString("0"), string.Join("; ", absent));
             Console.WriteLine(counts);
             output.WriteLine(counts);
