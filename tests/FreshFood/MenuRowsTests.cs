@@ -100,14 +100,14 @@ namespace Enterprise.Tests.FreshFood
             finally
             {
                 timer.Dispose();
-                Dispose(handled.Concat(Application.OpenForms.Cast<Form>().Except(before)).Where(f => f != owner && !f.IsDisposed).Distinct().ToArray());
+                DisposeForms(handled.Concat(Application.OpenForms.Cast<Form>().Except(before)).Where(f => f != owner && !f.IsDisposed).Distinct().ToArray());
             }
             return shown;
         }
 
         /// <summary>Disposes the forms and the images their controls show; what they left to finalizers
         /// goes too, while this thread waits.</summary>
-        private static void Dispose(params Form[] forms)
+        private static void DisposeForms(params Form[] forms)
         {
             foreach (Form form in forms)
             {
@@ -230,7 +230,7 @@ namespace Enterprise.Tests.FreshFood
             }
             finally
             {
-                Dispose(menu);
+                DisposeForms(menu);
                 // The delayed refreshes (50 ms) that the last row's buttons queued run here, not in a later test.
                 for (var pump = Stopwatch.StartNew(); pump.ElapsedMilliseconds < 200; System.Threading.Thread.Sleep(10))
                     Application.DoEvents();
