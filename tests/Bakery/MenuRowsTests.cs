@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -37,13 +38,15 @@ namespace Enterprise.Tests.Bakery
         }
 
         /// <summary>Runs the action; answers each message box it shows (Yes where it asks, recording its
-        /// text) and hands each other window it opens to onWindow, then closes that window.</summary>
-        internal static string Watch(Action action, Action<Form> onWindow, Form owner)
+        /// text) and hands each other window it opens to onWindow, then closes that window; those are disposed at the end, with
+        /// every other form the action opened (docked ones too, a report group's reports) when disposeOpened.</summary>
+        internal static string Watch(Action action, Action<Form> onWindow, Form owner, bool disposeOpened = false)
         {
             string shown = string.Empty;
-            var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>()) { owner };
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            var seen = new HashSet<Form>(before) { owner };
             var handled = new List<Form>();
-            var timer = new Timer { Interval = 100 };
+            var timer = new Timer { Interval = 20 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in handled.Where(f => f.Visible).ToList())
@@ -71,10 +74,38 @@ namespace Enterprise.Tests.Bakery
             finally
             {
                 timer.Dispose();
-                foreach (Form f in handled.Where(f => !f.IsDisposed))
-                    f.Dispose();
+                DisposeForms(handled.Concat(disposeOpened ? Application.OpenForms.Cast<Form>().Except(before) : new Form[0]).Where(f => f != owner && !f.IsDisposed).Distinct().ToArray());
             }
             return shown;
+        }
+
+        /// <summary>Disposes the forms and the images their controls show; what they left to finalizers
+        /// goes too, while this thread waits.</summary>
+        internal static void DisposeForms(params Form[] forms)
+        {
+            foreach (Form form in forms)
+            {
+                var images = new List<Image>();
+                Images(form, images);
+                form.Dispose();
+                foreach (Image image in images.Where(i => i != null).Distinct())
+                    image.Dispose();
+            }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
+        private static void Images(Control control, List<Image> images)
+        {
+            images.Add(control.BackgroundImage);
+            if (control is ButtonBase) images.Add(((ButtonBase)control).Image);
+            if (control is Label) images.Add(((Label)control).Image);
+            if (control is PictureBox) images.Add(((PictureBox)control).Image);
+            if (control is ToolStrip)
+                foreach (ToolStripItem item in ((ToolStrip)control).Items)
+                    images.AddRange(new[] { item.Image, item.BackgroundImage });
+            foreach (Control child in control.Controls)
+                Images(child, images);
         }
 
         /// <summary>Lets the message loop run as it runs between a user's clicks, so that the delayed calls of

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -61,77 +60,6 @@ namespace Enterprise.Tests.FreshFood
                 if (f != null) return f.GetValue(form);
             }
             throw new MissingFieldException(form.GetType().Name, name);
-        }
-
-        /// <summary>Runs the action; answers each message box it shows (Yes where it asks, recording its
-        /// text) and hands each other window it opens to onWindow, then closes that window. Every form
-        /// the action opened, docked ones too (a report group's reports), is disposed at the end.</summary>
-        private static string Watch(Action action, Action<Form> onWindow, Form owner)
-        {
-            string shown = string.Empty;
-            var before = Application.OpenForms.Cast<Form>().ToList();
-            var seen = new HashSet<Form>(before) { owner };
-            var handled = new List<Form>();
-            var timer = new Timer { Interval = 20 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in handled.Where(f => f.Visible).ToList())
-                    f.Close();
-                // A report form docked in FrmRpts is part of that window, not one of its own.
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.TopLevel && !seen.Contains(f)).ToList())
-                {
-                    seen.Add(f);
-                    FieldInfo text = f.GetType().GetField("msgbox_text", Any);
-                    if (text != null)
-                    {
-                        shown += "[" + text.GetValue(f) + "]";
-                        Button button = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "是");
-                        if (button != null) button.PerformClick(); else f.Close();
-                        continue;
-                    }
-                    handled.Add(f);
-                    try { onWindow(f); }
-                    catch (Exception ex) { shown += "[" + (ex.InnerException ?? ex).Message + "]"; }
-                    finally { f.Close(); }
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally
-            {
-                timer.Dispose();
-                DisposeForms(handled.Concat(Application.OpenForms.Cast<Form>().Except(before)).Where(f => f != owner && !f.IsDisposed).Distinct().ToArray());
-            }
-            return shown;
-        }
-
-        /// <summary>Disposes the forms and the images their controls show; what they left to finalizers
-        /// goes too, while this thread waits.</summary>
-        private static void DisposeForms(params Form[] forms)
-        {
-            foreach (Form form in forms)
-            {
-                var images = new List<Image>();
-                Images(form, images);
-                form.Dispose();
-                foreach (Image image in images.Where(i => i != null).Distinct())
-                    image.Dispose();
-            }
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-        }
-
-        private static void Images(Control control, List<Image> images)
-        {
-            images.Add(control.BackgroundImage);
-            if (control is ButtonBase) images.Add(((ButtonBase)control).Image);
-            if (control is Label) images.Add(((Label)control).Image);
-            if (control is PictureBox) images.Add(((PictureBox)control).Image);
-            if (control is ToolStrip)
-                foreach (ToolStripItem item in ((ToolStrip)control).Items)
-                    images.AddRange(new[] { item.Image, item.BackgroundImage });
-            foreach (Control child in control.Controls)
-                Images(child, images);
         }
 
         /// <summary>Runs a report's query as QueryData hands it to its query thread (GetData, here on this thread).</summary>
@@ -211,7 +139,7 @@ namespace Enterprise.Tests.FreshFood
                     string where = func.FuncId + " " + func.FuncName.Trim();
                     var clock = Stopwatch.StartNew();
                     bool window = false;
-                    string shown = Watch(() =>
+                    string shown = Enterprise.Tests.Bakery.MenuRowsTests.Watch(() =>
                     {
                         try { typeof(FrmMenu).GetMethod("NormalMenu_Click", Any).Invoke(menu, new object[] { new Button { Tag = func }, EventArgs.Empty }); }
                         catch (Exception e) { failures.Add(where + ": " + (e.InnerException ?? e).Message); }
@@ -219,7 +147,7 @@ namespace Enterprise.Tests.FreshFood
                     {
                         window = true;
                         queried += Query(f, failures, absent, where);
-                    }, menu);
+                    }, menu, true);
                     // 数据重传 runs the re-upload in place, with no window of its own.
                     if (window || func.FuncFrm == "FrmReTransfer") opened++;
                     else failures.Add(where + ": nothing opened");
@@ -230,7 +158,7 @@ namespace Enterprise.Tests.FreshFood
             }
             finally
             {
-                DisposeForms(menu);
+                Enterprise.Tests.Bakery.MenuRowsTests.DisposeForms(menu);
                 // The delayed refreshes (50 ms) that the last row's buttons queued run here, not in a later test.
                 for (var pump = Stopwatch.StartNew(); pump.ElapsedMilliseconds < 200; System.Threading.Thread.Sleep(10))
                     Application.DoEvents();
