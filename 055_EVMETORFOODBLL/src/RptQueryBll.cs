@@ -749,7 +749,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetReplenishDetails(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetReplenishDetails(model, lineA));
+            return _rptQueryDal.GetReplenishDetails(model, dataModel);
         }
 
         #endregion

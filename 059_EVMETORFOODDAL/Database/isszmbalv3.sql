@@ -1710,9 +1710,6 @@ create table t_rm_saleflow (
     serials_no varchar(100),
     posid varchar(100),
     last_item_name nvarchar(100),
-    item_name nvarchar(100),
-    item_subname nvarchar(100),
-    item_subno varchar(100),
     item_clsno varchar(100),
     price numeric(16,4),
     vip_price numeric(16,4),
@@ -1734,13 +1731,10 @@ create table t_rm_saleflow (
     allow_flag varchar(100),
     source_vip_price numeric(16,4),
     temp_vip_price numeric(16,4),
-    unit_no varchar(100),
     is_muchunit bit,
     unit_no2 varchar(100),
     item_unitcode varchar(100),
-    unit_spec numeric(16,4),
     unit_qty numeric(16,4),
-    item_size varchar(100),
     sale_min_price numeric(16,4),
     maf_add_price numeric(16,4),
     ranking_no varchar(100),
@@ -2993,4 +2987,21 @@ insert into t_sys_menu_branch_desktop (branch_no, menu_id, sort_no) values ('001
 insert into t_sys_menu_branch_desktop (branch_no, menu_id, sort_no) values ('001006', '4106', 6)
 insert into t_sys_menu_branch_desktop (branch_no, menu_id, sort_no) values ('001006', 'B101', 7)
 insert into t_sys_menu_branch_desktop (branch_no, menu_id, sort_no) values ('001006', '4105', 8)
+go
+-- The member card rows FrmMenu's franchise checks name (6204 挂失, 6205 挂失后恢复, 6206 退卡, 6207 作废: FrmVipCardChangeStatus by its parameter;
+-- 6208 换卡 as the member flow shows it), the store's requisition sheet (DY) and the replenishment tracking report group.
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('6204', N'卡挂失', 'FUNC', '', '1', 'FrmVipCardChangeStatus', 'ToLoss', '6000')
+insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '6204', '1', '1', '1', '1', '1', '1', '1', '1')
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('6205', N'卡挂失恢复', 'FUNC', '', '1', 'FrmVipCardChangeStatus', 'ReActive', '6000')
+insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '6205', '1', '1', '1', '1', '1', '1', '1', '1')
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('6206', N'退卡', 'FUNC', '', '1', 'FrmVipCardChangeStatus', 'Quit', '6000')
+insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '6206', '1', '1', '1', '1', '1', '1', '1', '1')
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('6207', N'卡作废', 'FUNC', '', '1', 'FrmVipCardChangeStatus', 'Cancel', '6000')
+insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '6207', '1', '1', '1', '1', '1', '1', '1', '1')
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('6208', N'换卡', 'FUNC', '', '1', 'FrmVipCardChange', '', '6000')
+insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '6208', '1', '1', '1', '1', '1', '1', '1', '1')
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('8105', N'调货申请单', 'FUNC', 'S', '1', 'FrmSheet', 'TransNo=DY', '8000')
+insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '8105', '1', '1', '1', '1', '1', '1', '1', '1')
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('8204', N'分店补货跟踪', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=DcmBuyinAnalyze', '8000')
+insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '8204', '1', '1', '1', '1', '1', '1', '1', '1')
 go

@@ -41,6 +41,10 @@ namespace Enterprise.Tests.FreshFood
                 DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, region_no, display_flag) values ('C900', 'C', N'鲜果批发', '01', '1')");
             }
             Assert.True(DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests"));
+            // the settings the start reads (the program's name, the server the scale tool is handed)
+            AppInfo.InitDefualtAppInfo();
+            foreach (var setting in new[] { new[] { "_serverName", "127.0.0.1" }, new[] { "_serverPort", fixture.Port }, new[] { "_dbLoginID", "sa" }, new[] { "_dbLoginPwd", "sa" } })
+                typeof(AppInfo).GetField(setting[0], BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, setting[1]);
             typeof(AppInfo).GetField("_branchNo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "001006");
             typeof(AppInfo).GetField("_branchType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "1");
             using (var background = new FrmBackground())
@@ -117,6 +121,31 @@ namespace Enterprise.Tests.FreshFood
                 timer.Dispose();
             }
             return shown;
+        }
+
+        /// <summary>Picks a report of a menu row's group in its tree, searches and returns the rows it lists.</summary>
+        private static List<DataGridViewRow> Search(FrmRpts rpts, string report)
+        {
+            var tree = (TreeView)Field(rpts, "trvList");
+            Func<TreeNodeCollection, IEnumerable<TreeNode>> nodes = null;
+            nodes = c => c.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(nodes(n.Nodes)));
+            tree.SelectedNode = nodes(tree.Nodes).Single(n => n.Text == report);
+            var query = (FrmRptQuery)rpts.Controls.Cast<Control>().SelectMany(All).OfType<FrmRptQuery>().Single(f => f.Visible);
+            ((Button)Field(query, "btnSearch")).PerformClick();
+            var grid = (DataGridView)Field(query, "dgvSearch");
+            for (int i = 0; i < 100 && grid.Rows.Count == 0; i++)
+            {
+                System.Threading.Thread.Sleep(100);   // the query runs on its own thread
+                Application.DoEvents();
+            }
+            return grid.Rows.Cast<DataGridViewRow>().ToList();
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            yield return parent;
+            foreach (Control c in parent.Controls)
+                foreach (Control d in All(c)) yield return d;
         }
 
         /// <summary>Types into a detail cell and leaves it, as the grid hands the edit to the sheet.</summary>
@@ -199,6 +228,18 @@ namespace Enterprise.Tests.FreshFood
                 Assert.Equal("1001", master.Rows[0]["confirm_man"]);
                 Assert.Equal(job.amount, master.Rows[0]["sheet_amt"]);
                 Assert.Equal(2, Convert.ToInt32(DBHelper.GetSingle("select count(*) from " + job.detail + " where sheet_no = '" + master.Rows[0]["sheet_no"] + "'")));
+            }
+            // 7205 采购查询 → 商品汇总: the store box holds the login's store and the approved purchases and returns are summed
+            var rpts = (FrmRpts)OpenFromMenu("7205");
+            try
+            {
+                List<DataGridViewRow> rows = Search(rpts, "商品汇总");
+                Assert.Equal("001006", ((EVMETOR.FOOD.Client.UControls.UCSearchCode)Field(((Dictionary<string, object>)Field(rpts, "_dicForm"))["FrmStmPmItemSummary"], "ucBranchNo")).Value);
+                Assert.Equal(new[] { "200001|10|-2", "200002|30|-3" }, rows.Select(r => r.Cells["item_no"].Value + "|" + Convert.ToDecimal(r.Cells["pi_qty"].Value).ToString("0.##") + "|" + Convert.ToDecimal(r.Cells["ro_qty"].Value).ToString("0.##")).OrderBy(x => x));
+            }
+            finally
+            {
+                rpts.Close();
             }
         }
 
@@ -348,6 +389,52 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
+        public void TheScaleToolStartsFromB213WithItsArgumentsAndStaysUp()
+        {
+            // the scale tool beside the program, as the build puts it beside 057's exe
+            string from = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(BackOfficeJobsTests).Assembly.Location), "..", "..", "..", "..", "052_EVMETORElectronicScale", "bin", "Debug", "net48"));
+            List<string> copied = Directory.GetFiles(from).Select(f => Path.Combine(Application.StartupPath, Path.GetFileName(f)))
+                .Concat(new[] { "item.db", "sale.db", "Application.xml" }.Select(f => Path.Combine(Application.StartupPath, f))).Where(f => !File.Exists(f)).ToList();
+            foreach (string file in copied.Where(f => File.Exists(Path.Combine(from, Path.GetFileName(f)))))
+                File.Copy(Path.Combine(from, Path.GetFileName(file)), file);
+            Func<int[]> scales = () => Directory.GetDirectories("/proc").Select(d => Path.GetFileName(d)).Where(d => d.All(char.IsDigit))
+                .Where(d => { try { return File.ReadAllText("/proc/" + d + "/cmdline").Contains("EVMETOR.ElectronicScale.exe"); } catch (Exception) { return false; } })
+                .Select(int.Parse).ToArray();
+            int[] before = scales();
+            System.Diagnostics.Process scale = null;
+            try
+            {
+                using (var menu = new FrmMenu())
+                {
+                    menu.Show();
+                    Assert.Empty(Answering(() => Call(menu, "OpenFunction", (FuncMode)Call(menu, "GetFuncMode", "B213"))));
+                }
+                for (int i = 0; i < 100 && scale == null; i++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                    int id = scales().Except(before).FirstOrDefault();
+                    if (id != 0) scale = System.Diagnostics.Process.GetProcessById(id);
+                }
+                Assert.NotNull(scale);
+                string args = File.ReadAllText("/proc/" + scale.Id + "/cmdline").Replace('\0', ' ');
+                Assert.Contains(" FOOD3 ", args);
+                Assert.Contains(" 001006 ", args);
+                System.Threading.Thread.Sleep(3000);
+                Assert.False(scale.HasExited);   // it stays up (its window waits for the user)
+            }
+            finally
+            {
+                if (scale != null && !scale.HasExited)
+                {
+                    scale.Kill();
+                    scale.WaitForExit(10000);
+                }
+                foreach (string file in copied)
+                    File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void AStocktakeBatchIsStartedAndItsSheetSavedAndApproved()
         {
             DBHelper.ExecuteSql("insert into t_im_branch_stock (branch_no, item_no, stock_qty, avg_cost) values ('001006', '200001', 10, 12), ('001006', '200002', 20, 4)");
@@ -384,6 +471,9 @@ namespace Enterprise.Tests.FreshFood
                 DataTable detail = sheet.dgvDetail.DtSource;
                 Assert.Equal(new[] { 10m, 20m }, detail.Rows.Cast<DataRow>().OrderBy(r => r["item_no"]).Select(r => Convert.ToDecimal(r["stock_qty"])));
                 Enter(sheet, detail.Rows.IndexOf(detail.Select("item_no = '200001'")[0]), "check_qty", "8");
+                Enter(sheet, detail.Rows.IndexOf(detail.Select("item_no = '200002'")[0]), "check_qty", "21");
+                // 盈亏 = count - book
+                Assert.Equal(new[] { -2m, 1m }, detail.Rows.Cast<DataRow>().OrderBy(r => r["item_no"]).Select(r => Convert.ToDecimal(r["balance_qty"])));
                 Call(sheet, "tlDetailList_AddNewRow", null, EventArgs.Empty);   // 全选
                 List<string> shown = Answering(() => Call(sheet, "tlMain_SaveData", null, EventArgs.Empty));
                 Assert.Equal("保存成功!", shown[0]);
@@ -395,6 +485,129 @@ namespace Enterprise.Tests.FreshFood
             }
             Assert.Equal("1", DBHelper.GetSingle("select approve_flag from t_im_check_init where sheet_no = '" + batch + "'"));
             Assert.Equal(8m, DBHelper.GetSingle("select check_qty from t_im_check_sum where sheet_no = '" + batch + "' and item_no = '200001' and process_status = '1'"));
+            Assert.Equal(1m, DBHelper.GetSingle("select balance_qty from t_im_check_sum where sheet_no = '" + batch + "' and item_no = '200002'"));
+            // 7204 盘点报表 → 盘点差异 lists the differences of the approved count
+            var rpts = (FrmRpts)OpenFromMenu("7204");
+            try
+            {
+                Assert.Equal(new[] { "200001|-2", "200002|1" }, Search(rpts, "盘点差异").Select(r => r.Cells["item_no"].Value + "|" + Convert.ToDecimal(r.Cells["balance_qty"].Value).ToString("0.##")).OrderBy(x => x));
+            }
+            finally
+            {
+                rpts.Close();
+            }
+        }
+
+        [Fact]
+        public void ASalesReceiptOpensInTheReceiptViewWithItsLines()
+        {
+            // the till's receipt on the server, and a window receipt printer for this till
+            DBHelper.ExecuteSql(@"insert into t_rm_saleflow (flow_id, flow_no, branch_no, item_no, source_price, sale_price, sale_qnty, sale_money, sell_way, oper_id, sale_man, oper_date) values
+                (1, '0101202612150001', '001006', '200001', 16, 16, 2, 32, 'A', '1001', '9999', getdate())");
+            DBHelper.ExecuteSql(@"insert into t_rm_payflow (flow_id, flow_no, branch_no, sale_amount, pay_way, pay_amount, coin_no, coin_rate, sell_way, oper_id, oper_date, memo) values
+                (1, '0101202612150001', '001006', 32, 'RMB', 32, 'RMB', 1, 'A', '1001', getdate(), '')");
+            DBHelper.ExecuteSql("update t_bd_item_info set item_subname = N'五花肉' where item_no = '200001'");   // the receipt prints the short name
+            DBHelper.ExecuteSql("insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('device_select_win_print', N'窗口打印', '1', '0101'), ('device_win_printer', N'打印机', 'PDF', '0101')");
+            var rpts = (FrmRpts)OpenFromMenu("4106");
+            try
+            {
+                List<DataGridViewRow> rows = Search(rpts, "销售流水");
+                var report = (FrmRptQuery)((Dictionary<string, object>)Field(rpts, "_dicForm"))["FrmMivotorSaleFlow"];
+                var grid = (DataGridView)Field(report, "dgvSearch");
+                DataGridViewRow sale = rows.FirstOrDefault(r => "0101202612150001".Equals(r.Cells["flow_no"].Value.ToString().Trim()));
+                Assert.True(sale != null, string.Join(",", rows.Select(r => r.Cells["flow_no"].Value)));
+                grid.CurrentCell = sale.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                List<string> lines = null;
+                string title = null;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    Form view = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is FrmPOSPrintView && f.Visible);
+                    if (view == null) return;
+                    timer.Stop();
+                    title = view.Text;
+                    lines = ((ListBox)Field(view, "listBox1")).Items.Cast<object>().Select(o => o.ToString()).ToList();
+                    view.Close();
+                };
+                timer.Start();
+                Call(report, "dgvSearch_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, grid.CurrentCell.RowIndex));
+                timer.Dispose();
+                Assert.Equal(AppInfo.AppName, title);
+                Assert.True(lines.Any(l => l.Contains("五花肉")), string.Join(" / ", lines));
+                Assert.Contains(lines, l => l.Contains("32.00"));
+            }
+            finally
+            {
+                rpts.Close();
+                // the other reports of this class sum the store's flows
+                DBHelper.ExecuteSql("delete from t_rm_saleflow where flow_no = '0101202612150001'; delete from t_rm_payflow where flow_no = '0101202612150001'");
+            }
+        }
+
+        [Fact]
+        public void TheCardFormsOpenFromTheirMenuRowsOnLineBsBase()
+        {
+            var loss = OpenFromMenu("6204");
+            try
+            {
+                Assert.IsType<FrmVipCardChangeStatus>(loss);
+                Assert.Equal("挂失", ((Control)Field(loss, "lblTitle")).Text);
+                Assert.Equal(AppInfo.AppName, loss.Text);
+            }
+            finally
+            {
+                loss.Close();
+            }
+            var change = OpenFromMenu("6208");
+            try
+            {
+                Assert.IsType<FrmVipCardChange>(change);
+            }
+            finally
+            {
+                change.Close();
+            }
+            using (var form = new FrmChangeDb())
+            {
+                form.Show();
+                Assert.Equal(AppInfo.AppName, form.Text);
+            }
+        }
+
+        [Fact]
+        public void ARequisitionIsSavedApprovedAndListedInTheReplenishmentTracking()
+        {
+            var sheet = (FrmSheet)OpenFromMenu("8105");
+            string sheetNo;
+            try
+            {
+                Assert.IsType<FrmSheetDY>(sheet);
+                ((EVMETOR.FOOD.Client.UControls.UCSearchCodeName)Field(sheet, "ucDBranchNO")).Value = "001007";   // ship from the other store
+                Enter(sheet, 0, "item_no", "200002");
+                Enter(sheet, 0, "real_qty", "6");
+                List<string> shown = Answering(() => Call(sheet, "tlMain_SaveData", null, EventArgs.Empty));
+                Assert.Equal("保存成功!", shown[0]);
+                Assert.Equal("审核成功！", shown.Last());
+            }
+            finally
+            {
+                sheet.Close();
+            }
+            DataTable master = DBHelper.GetData("select sheet_no, branch_no, d_branch_no, approve_flag from t_im_sheet_master where trans_no = 'DY'");
+            Assert.Equal("001007|001006|1", master.Rows[0]["branch_no"] + "|" + master.Rows[0]["d_branch_no"] + "|" + master.Rows[0]["approve_flag"]);
+            sheetNo = master.Rows[0]["sheet_no"].ToString();
+            // 8204 分店补货跟踪 → 要货明细 with its sheet quantity and amount columns
+            var rpts = (FrmRpts)OpenFromMenu("8204");
+            try
+            {
+                DataGridViewRow row = Search(rpts, "要货明细").Single();
+                Assert.Equal(sheetNo, row.Cells["sheet_no"].Value);
+                Assert.Equal(6m, Convert.ToDecimal(row.Cells["real_qty"].Value));
+            }
+            finally
+            {
+                rpts.Close();
+            }
         }
 
         [Fact]

@@ -223,6 +223,63 @@ namespace Enterprise.Tests.FreshFood
                 new System.Data.SqlClient.SqlParameter("@flow", pays[1]["flow_no"]));
             Assert.Equal(new[] { "200001|-1|B", "200002|-1|B" }, lines.Rows.Cast<DataRow>().Select(r => r["item_no"] + "|" + Convert.ToDecimal(r["sale_qnty"]).ToString("0.##") + "|" + r["sell_way"]));
         }
+        [Fact]
+        public void TheKeyBarsKeysRunTheirFunctionsAndExitLeavesTheTill()
+        {
+            Exception failure = null;
+            var seen = new List<string>();
+            var open = new Timer { Interval = 200 };
+            open.Tick += (s, e) =>
+            {
+                var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
+                if (till == null) return;
+                open.Stop();
+                try
+                {
+                    var other = (Control)Field(till, "plOtherFuncEx");
+                    Press((Control)Field(till, "btnSaleForOther"));
+                    seen.Add("其他:" + other.Visible);
+                    Press((Control)Field(till, "btnSaleForOther"));
+                    seen.Add("其他:" + other.Visible);
+                    foreach (string key in new[] { "btnQL", "btnQp", "btnAqp" })
+                    {
+                        ((Control)Field(till, "lbMessage")).Text = string.Empty;
+                        Press((Control)Field(till, key));
+                        seen.Add(((Control)Field(till, "lbMessage")).Text);
+                    }
+                    // 退出: Yes to 您确定要退出前台收银系统吗？
+                    seen.AddRange(Answering(() => Press((Control)Field(till, "btnSaleForExit")), null));
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    if (till.Visible) Answering(() => till.Close(), null);
+                }
+            };
+            try
+            {
+                using (var menu = new FrmMenu())
+                {
+                    menu.Show();
+                    open.Start();
+                    Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
+                    Assert.True(menu.Visible);
+                }
+            }
+            finally
+            {
+                open.Dispose();
+                EVMETOR.FOOD.Base.GConn.ChangeToLocal();
+            }
+            Assert.True(failure == null, failure + " / " + string.Join(" / ", seen));
+            Assert.Equal(new[] { "其他:True", "其他:False" }, seen.Take(2));
+            Assert.DoesNotContain(string.Empty, seen.Skip(2).Take(3));
+            Assert.Contains(seen.Skip(5), t => t.Contains("退出"));
+        }
+
             [Fact]
         public void ReUploadFromTheMenuBringsTheTillsBackedUpReceiptToTheServer()
         {

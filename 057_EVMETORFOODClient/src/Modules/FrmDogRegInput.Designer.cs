@@ -1,5 +1,5 @@
 using EVMETOR.FOOD.Client.FormBase;
-using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
+using FrmPopup = EVMETOR.FOOD.Client.FormBase.FrmPopup;
 namespace EVMETOR.FOOD.Client.Modules
 {
     partial class FrmDogRegInput : FrmPopup

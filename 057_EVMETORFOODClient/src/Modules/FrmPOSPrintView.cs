@@ -1,5 +1,5 @@
 using System;
-using FrmPopup = EVMETOR.Renbenor.Client.FormBase.FrmPopup;
+using FrmPopup = EVMETOR.FOOD.Client.FormBase.FrmPopup;
 using ButtonEx = Microsoft.WinControls.Default.Buttons.ButtonEx;
 using LabelEx = EVMETOR.Win.Controls.LabelEx;
 using System.Collections.Generic;

@@ -150,7 +150,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucDBranchNO.Location = new System.Drawing.Point(378, 60);
             this.ucDBranchNO.Name = "ucDBranchNO";
             this.ucDBranchNO.ObjName = "";
-            this.ucDBranchNO.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Customer_No_DivLimit;
+            this.ucDBranchNO.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Branch;
             this.ucDBranchNO.Size = new System.Drawing.Size(350, 23);
             this.ucDBranchNO.TabIndex = 88;
             this.ucDBranchNO.Title = "发货分店:";
@@ -366,7 +366,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 this.ucDBranchNO.Location = new System.Drawing.Point(292, 60);
                 this.ucDBranchNO.Name = "ucDBranchNO";
                 this.ucDBranchNO.ObjName = "";
-                this.ucDBranchNO.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Customer_No_DivLimit;
+                this.ucDBranchNO.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Branch;
                 this.ucDBranchNO.Size = new System.Drawing.Size(264, 23);
                 this.ucDBranchNO.TabIndex = 88;
                 this.ucDBranchNO.Title = "发货分店:";

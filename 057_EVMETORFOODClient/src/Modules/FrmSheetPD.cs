@@ -213,6 +213,10 @@ namespace EVMETOR.FOOD.Client.Modules
             }
 
             _isChange = true;
+            if (dgvCol.Name == "check_qty")
+            {
+                drv["balance_qty"] = SIString.TryDec(drv["check_qty"].ToString()) - SIString.TryDec(drv["stock_qty"].ToString());
+            }
             // Footer totals are recalculated from the default view, so they follow any sort or
             // filter applied to the grid.
             this.dgvDetail.FooterDataRefresh(dgvDetail.DtSource.DefaultView);

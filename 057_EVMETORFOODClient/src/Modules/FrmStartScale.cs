@@ -34,7 +34,7 @@ namespace EVMETOR.FOOD.Client.Modules
             //控制台程序名（程序需要放在同一文件夹）
             string appName = "EVMETOR.ElectronicScale.exe";
 
-            string program = Application.StartupPath + "\\" + appName;
+            string program = Path.Combine(Application.StartupPath, appName);
 
             //判断控制台文件是否存在，若不存在不执行
             if (!File.Exists(program))

@@ -82,8 +82,7 @@ namespace EVMETOR.FOOD.Client.Modules
             entity.ItemNo = this.ucscitemNo.Value.Trim() + "%";
             entity.ItemClsNo = this.ucscClsNo.Value.Trim() + "%";
             entity.BrandNo = this.ucscPPNo.Value.Trim() + "%";
-            // The store box is disabled in the designer and preset to "000", so the query is
-            // normally restricted to store codes beginning with 000.
+            // The store box is disabled; InitBranchNo sets it to the login's store.
             entity.BranchNo = this.ucBranchNo.Value.Trim() + "%";
             entity.SupcustNo = this.ucscSupcustNo.Value.Trim() + "%";
             return entity;

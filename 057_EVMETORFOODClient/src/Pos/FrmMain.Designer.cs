@@ -329,11 +329,13 @@ namespace EVMETOR.FOOD.Client.Pos
             this.btnSaleForOther.Name = "btnSaleForOther";
             this.btnSaleForOther.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btnSaleForOther.MyText = "其他";
+            this.btnSaleForOther.Tag = "other";
             this.btnSaleForOther.Click += new System.EventHandler(this.picSaleFunc_Click);
             // btnSaleForExit
             this.btnSaleForExit.Name = "btnSaleForExit";
             this.btnSaleForExit.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btnSaleForExit.MyText = "退出";
+            this.btnSaleForExit.Tag = "exit";
             this.btnSaleForExit.Click += new System.EventHandler(this.picSaleFunc_Click);
             // btnSaleForLeft
             this.btnSaleForLeft.Name = "btnSaleForLeft";
