@@ -545,7 +545,7 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
-        public void TheCardFormsOpenFromTheirMenuRowsOnLineBsBase()
+        public void TheCardAndStartFormsStandOnLineBsPopup()
         {
             var loss = OpenFromMenu("6204");
             try
@@ -571,6 +571,14 @@ namespace Enterprise.Tests.FreshFood
             {
                 form.Show();
                 Assert.Equal(AppInfo.AppName, form.Text);
+            }
+            // the dongle registration stays refusing (the licence stand-in refuses every code)
+            using (var form = new FrmDogRegInput())
+            {
+                form.Show();
+                ((RadioButton)Field(form, "rdoRegNo")).Checked = true;
+                ((Control)Field(form, "txtRegNo")).Text = "12345678";
+                Assert.Equal(new[] { "注册失败！" }, Answering(() => ((Button)Field(form, "btnReg")).PerformClick()));
             }
         }
 
