@@ -18,6 +18,8 @@
 //   WCT3Host.exe mobile
 using System;
 using System.Configuration;
+using System.IO;
+using System.Xml.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using JalviNo.Dinner.MobileShop.ClientHost;
@@ -42,6 +44,9 @@ using JalviNo.Dinner.KB.Client;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Models.Sys;
+using EVMETOR.Middleware.Services.Sys;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
+using Newtonsoft.Json;
 using EVMETOR.WCTServiceExtensions;
 
 namespace WCT3Host
@@ -105,22 +110,34 @@ namespace WCT3Host
         }
 
         /// <summary>
-        /// The master till on the branch PostgreSQL, taking table orders, with an operator logged in,
-        /// calling the branch server of its setting ServerAddress.
+        /// The master till on the branch PostgreSQL, taking table orders, with an operator logged in:
+        /// its branch (BranchNo, with the branch's row of the branch database), its number (PosNo)
+        /// and the branch server it calls (ServerAddress), from this stand-in's settings file, and
+        /// its own settings file (Data), which the till's settings code reads and writes.
         /// </summary>
         public static void StartTill()
         {
+            // WCT3Host.exe.config, also where another program's process starts the till
+            KeyValueConfigurationCollection settings = ConfigurationManager.OpenExeConfiguration(typeof(Program).Assembly.Location).AppSettings.Settings;
             GlobalConfig.Current.ClientType = "1";
             ClientConfig.Current.ClientType = "1";
             ClientConfig.Current.SaleMode = "Table";
+            ClientConfig.Current.BranchNo = settings["BranchNo"]?.Value;
+            ClientConfig.Current.PosNo = settings["PosNo"]?.Value;
             // The branch server the till calls (the branch host stand-in), where one is set.
-            string server = ConfigurationManager.AppSettings["ServerAddress"];
+            string server = settings["ServerAddress"]?.Value;
             if (server != null)
             {
                 ClientConfig.Current.ServerAddress = GlobalConfig.Current.ServerWebAddr = server;
             }
             EVMETOR.Core.Singleton<OperatorModel>.Instance = new OperatorModel { VchOperID = "0001" };
             ConfigureModelMapping.Configure();
+            ClientConfig.Current.OwnerBranch = ServiceProxy.Create<ICompanyService>().GetCompany(ClientConfig.Current.BranchNo);
+            // A new till's settings file holds only its root, to which the settings code adds.
+            if (!File.Exists(ClientConfig.Current.Enviroument.ConfigFile))
+            {
+                new XDocument(new XElement("Configuration")).Save(ClientConfig.Current.Enviroument.ConfigFile);
+            }
         }
 
         /// <summary>
@@ -131,7 +148,8 @@ namespace WCT3Host
         {
             MobileCofingContext.Current.SetupProduct = ProductCodes.WCT;
             EVMETOR.MobileShop.Common.DataProviderFactory.FactoryMethod = () => new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings);
-            MobileCofingContext.Current.MobileConfig = new MobileDeviceConfig();
+            // the config saved through the pads' settings (SaveConfig), the default where none is saved
+            MobileCofingContext.Current.MobileConfig = JsonConvert.DeserializeObject<MobileDeviceConfig>(ServiceFactory.CreateService<ISystemConfigSetting>().GetConfigInfo());
             MobileShopContext.Current.RegistedDevices = MobileShopContext.Current.GetMobileDevices();
             NORVANIXHelper.OpenTable = OpenTable;
             NORVANIXHelper.SetTableUrgent = p => new KitchenBusinessService().SetTableUrgent((string)p["tableno"], (string)p["operid"]);

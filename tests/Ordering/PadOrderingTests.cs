@@ -2,10 +2,16 @@ using System;
 using HttpClient = System.Net.Http.HttpClient;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
+using EVMETOR.Middleware.Models.Pos;
+using EVMETOR.Mobile.Common;
 using EVMETOR.PGSQLServer;
 using EVMETOR.PGSwitch.Preparation;
 using Enterprise.Tests.Middleware;
+using JalviNo.Dinner.MobileShop.ClientMiddleware.Common;
 using JalviNo.Dinner.MobileShop.ClientService;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware;
+using JalviNo.Dinner.MobileShop.NetworkMiddleware.Interface;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -29,7 +35,7 @@ namespace Enterprise.Tests.Ordering
             new DatabaseInitTask().CreateItemTablesForPG();
             using (var db = new PGSqlHelper(fixture.ConnectionString))
             {
-                db.Execute("delete from t_ipad_register_info; delete from selrofen_u_tmp_table; delete from selrofen_u_tmp_orderdish; delete from selrofen_bt_table");
+                db.Execute("delete from t_sys_mobile_shop_config; delete from t_ipad_register_info; delete from selrofen_u_tmp_table; delete from selrofen_u_tmp_orderdish; delete from selrofen_bt_table");
                 db.Execute("insert into t_ipad_register_info (ipaduid, ipadname, devtype, hasright) values ('pad-1', 'pad', 'ipad', 'Y')");
                 db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_typeno, ch_lockflag, int_person) values ('A1', 'N', 0, 'A1', '01', 'N', 4)");
                 db.Execute("delete from selrofen_bt_dish");
@@ -65,30 +71,35 @@ namespace Enterprise.Tests.Ordering
             Assert.Equal("A1", (string)tables["Data"][0]["tableno"]);
         }
 
-        // A pad orders two dishes on a table and urges them (the order is a pending bill of the
-        // table's, which the urge finds), then opens the table for its guests (an unknown table is
-        // refused); the till's database holds the open bill and the dishes.
+        // With a mode saved through the pads' settings that keeps the table's bill (seat ordering)
+        // and the host restarted, a pad opens A1 for 3 guests (an unknown table is refused), orders
+        // two dishes, which go on A1's bill, and urges them.
         [Fact]
-        public void PadOrdersTwoDishesUrgesThemAndOpensTheTable()
+        public void PadOpensTheTableOrdersTwoDishesOnItsBillAndUrgesThem()
         {
-            string order = "{\"evmetor_uuid\":\"pad-1\",\"evmetor_tno\":\"A1\",\"Data\":{\"UID\":\"u1\",\"operId\":\"0001\",\"personnum\":3,\"Details\":["
-                + "{\"itemno\":\"D1\",\"item_name\":\"rice\",\"ordernum\":1,\"saleprice\":20},{\"itemno\":\"D2\",\"item_name\":\"tea\",\"ordernum\":2,\"saleprice\":8}]}}";
-            var placed = JObject.Parse(client.PostAsync("Order/Confirm?uuid=pad-1", new System.Net.Http.StringContent(order, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result);
-            Assert.True((bool)placed["State"], (string)placed["Msg"]);
-            JObject urged = Get("Table/UrgeDishes?uuid=pad-1&tableNo=A1&operId=0001");
-            Assert.True((bool)urged["State"], (string)urged["Msg"]);
+            string config = JsonConvert.SerializeObject(new MobileDeviceConfig { DownloadSetting = new DownloadSettingModel { BunessMode = BunessMode.WctSeatOrder } });
+            APIResult saved = ServiceFactory.CreateService<ISystemConfigSetting>().SaveConfig(config);
+            Assert.True(saved.State, saved.Msg);
+            WCT3Host.Program.StartTill();
+            WCT3Host.Program.StartMobileHost(Port);
 
             JObject opened = Get("Table/OpenTable?uuid=pad-1&billno=&tableNo=A1&personNum=3&remark=&operId=0001&original=");
             Assert.True((bool)opened["State"], (string)opened["Msg"]);
             Assert.StartsWith("N\t", (string)Get("Table/OpenTable?uuid=pad-1&billno=&tableNo=A9&personNum=3&remark=&operId=0001&original=")["Msg"]);
+            string order = "{\"evmetor_uuid\":\"pad-1\",\"evmetor_tno\":\"A1\",\"Data\":{\"UID\":\"u1\",\"operId\":\"0001\",\"personnum\":3,\"Details\":["
+                + "{\"itemno\":\"D1\",\"item_name\":\"rice\",\"ordernum\":1,\"saleprice\":20},{\"itemno\":\"D2\",\"item_name\":\"tea\",\"ordernum\":2,\"saleprice\":8}]}}";
+            var placed = JObject.Parse(client.PostAsync("Order/Confirm?uuid=pad-1", new System.Net.Http.StringContent(order, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result);
+            Assert.True((bool)placed["State"], (string)placed["Msg"]);
 
             using (var db = new PGSqlHelper(fixture.ConnectionString))
             {
                 string billNo = db.ExecuteScalar<string>("select ch_billno from selrofen_bt_table where ch_tableno = 'A1'");
                 Assert.Equal(3, db.ExecuteScalar<int>("select int_person from selrofen_u_tmp_table where ch_billno = @0 and ch_state = '1'", billNo));
-                Assert.Equal(2m, db.ExecuteScalar<decimal>("select num_num from selrofen_u_tmp_orderdish where ch_tableno = 'A1' and ch_dishno = 'D2'"));
-                Assert.Equal(1m, db.ExecuteScalar<decimal>("select num_num from selrofen_u_tmp_orderdish where ch_tableno = 'A1' and ch_dishno = 'D1'"));
+                Assert.Equal(2m, db.ExecuteScalar<decimal>("select num_num from selrofen_u_tmp_orderdish where ch_billno = @0 and ch_dishno = 'D2'", billNo));
+                Assert.Equal(1m, db.ExecuteScalar<decimal>("select num_num from selrofen_u_tmp_orderdish where ch_billno = @0 and ch_dishno = 'D1'", billNo));
             }
+            JObject urged = Get("Table/UrgeDishes?uuid=pad-1&tableNo=A1&operId=0001");
+            Assert.True((bool)urged["State"], (string)urged["Msg"]);
         }
     }
 }

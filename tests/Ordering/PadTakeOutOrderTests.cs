@@ -31,7 +31,8 @@ namespace Enterprise.Tests.Ordering
             new DatabaseInitTask().CreateItemTablesForPG();
             using (var db = new PGSqlHelper(fixture.ConnectionString))
             {
-                db.Execute("delete from selrofen_u_tmp_orderdish_qu; delete from selrofen_bt_dish");
+                db.Execute("delete from selrofen_u_tmp_orderdish_qu; delete from selrofen_bt_dish; delete from t_hq_branch_info");
+                db.Execute("insert into t_hq_branch_info (ch_branchno, vch_company, ch_regflag) values ('0001', '本店', 'Y')");
                 db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1) values ('D1', 'rice', 'T1', 20), ('D2', 'tea', 'T1', 8)");
                 db.Execute(@"insert into selrofen_u_tmp_orderdish_qu (ch_billno, ch_tableno, int_id, ch_dishno, num_num, num_back, num_price, orderno, ch_state, contact, mobile, dt_operdate, ch_branchno)
                     values ('MT202612150001', '', 1, 'D1', 1, 0, 20, 'o-1', '0', 'Li', '13800000000', now(), '0001'), ('MT202612150001', '', 2, 'D2', 2, 0, 8, 'o-1', '0', 'Li', '13800000000', now(), '0001'),
@@ -43,11 +44,7 @@ namespace Enterprise.Tests.Ordering
         [Fact]
         public void PadListsTheNewTakeOutOrders()
         {
-            GlobalConfig.Current.ClientType = ClientConfig.Current.ClientType = "1";
-            ClientConfig.Current.BranchNo = "0001";
-            ClientConfig.Current.PosNo = "01";
-            ClientConfig.Current.OwnerBranch = new SysCompanyModel { ChBranchno = "0001", VchCompany = "本店" };
-            Singleton<OperatorModel>.Instance = new OperatorModel { VchOperID = "1001", VchOperator = "管理员" };
+            WCT3Host.Program.StartTill();
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
@@ -83,11 +80,7 @@ namespace Enterprise.Tests.Ordering
         [Fact]
         public void PadApprovesATakeOutOrderIntoAStoreBill()
         {
-            GlobalConfig.Current.ClientType = ClientConfig.Current.ClientType = "1";
-            ClientConfig.Current.BranchNo = "0001";
-            ClientConfig.Current.PosNo = "01";
-            ClientConfig.Current.OwnerBranch = new SysCompanyModel { ChBranchno = "0001", VchCompany = "本店" };
-            Singleton<OperatorModel>.Instance = new OperatorModel { VchOperID = "1001", VchOperator = "管理员" };
+            WCT3Host.Program.StartTill();
             using (var db = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
             {
                 db.Execute(@"insert into selrofen_u_tmp_orderdish_qu (ch_billno, ch_tableno, int_id, ch_dishno, num_num, num_back, num_price, orderno, ch_state, contact, mobile, dt_operdate, ch_branchno)
@@ -98,15 +91,11 @@ namespace Enterprise.Tests.Ordering
             string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
             probe.Stop();
             APIResult result;
-            // the till's settings file (its settings left at their defaults)
-            string settings = Path.GetTempFileName(), oldSettings = ClientConfig.Current.Enviroument.ConfigFile;
-            File.WriteAllText(settings, "<Configuration />");
             using (EVMETOR.Host.Program.Start(url))
             {
                 GlobalConfig.Current.ServerWebAddr = url;
                 GlobalConfig.Current.UseWcfTrans = false;
                 ClientConfig.Current.ServerAddress = url;
-                ClientConfig.Current.Enviroument.ConfigFile = settings;
                 MobileConfig.Current.SetupProduct = ProductCodes.WCT;
                 try
                 {
@@ -115,8 +104,6 @@ namespace Enterprise.Tests.Ordering
                 finally
                 {
                     ClientConfig.Current.ServerAddress = null;
-                    ClientConfig.Current.Enviroument.ConfigFile = oldSettings;
-                    File.Delete(settings);
                 }
             }
             Assert.True(result.State, result.Msg);

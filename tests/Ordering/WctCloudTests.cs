@@ -188,18 +188,13 @@ namespace Enterprise.Tests.Ordering
             }
             WctAppContextTests.ResetServiceContainer();
             const string sign = "1001_0101";
-            // the till's settings file (its print settings left at their defaults)
-            string settings = Path.GetTempFileName(), oldSettings = ClientConfig.Current.Enviroument.ConfigFile;
-            File.WriteAllText(settings, "<Configuration />");
             using (var socket = new SocketServer(0))
             {
                 socket.Start();
                 ClientSocketManager helper = null;
                 try
                 {
-                    ClientConfig.Current.Enviroument.ConfigFile = settings;
-                    EVMETOR.Core.Singleton<EVMETOR.Middleware.Models.Sys.OperatorModel>.Instance = new EVMETOR.Middleware.Models.Sys.OperatorModel { VchOperID = "0001" };
-                    ClientConfig.Current.SaleMode = "Table"; // the till takes table orders
+                    WCT3Host.Program.StartTill();
                     WCT3AppContext.InitConfigValue();
                     helper = new ClientSocketManager("127.0.0.1", socket.Port, sign, ClientServiceContainer.Instance);
                     helper.Connect();
@@ -231,8 +226,6 @@ namespace Enterprise.Tests.Ordering
                     helper?.Close();
                     EVMETOR.Core.Singleton<EVMETOR.Middleware.Models.Sys.OperatorModel>.Instance = null;
                     ClientConfig.Current.SaleMode = null;
-                    ClientConfig.Current.Enviroument.ConfigFile = oldSettings;
-                    File.Delete(settings);
                     ClientServiceContainer.ServiceAssembly = null;
                     ClientContext.Current.UseOutService = false;
                     WctAppContextTests.ResetServiceContainer();
@@ -261,20 +254,13 @@ namespace Enterprise.Tests.Ordering
             }
             WctAppContextTests.ResetServiceContainer();
             const string sign = "1001_0101";
-            string settings = Path.GetTempFileName(), oldSettings = ClientConfig.Current.Enviroument.ConfigFile;
-            File.WriteAllText(settings, "<Configuration />");
             using (var socket = new SocketServer(0))
             {
                 socket.Start();
                 ClientSocketManager helper = null;
                 try
                 {
-                    ClientConfig.Current.Enviroument.ConfigFile = settings;
-                    ClientConfig.Current.PosNo = "01";
-                    ClientConfig.Current.SaleMode = "Table"; // a restaurant till
-                    ClientConfig.Current.BranchNo = "0001";
-                    ClientConfig.Current.OwnerBranch = new EVMETOR.Middleware.Models.Sys.SysCompanyModel { ChBranchno = "0001", VchCompany = "本店" };
-                    EVMETOR.Core.Singleton<EVMETOR.Middleware.Models.Sys.OperatorModel>.Instance = new EVMETOR.Middleware.Models.Sys.OperatorModel { VchOperID = "0001" };
+                    WCT3Host.Program.StartTill();
                     WCT3AppContext.InitConfigValue();
                     helper = new ClientSocketManager("127.0.0.1", socket.Port, sign, ClientServiceContainer.Instance);
                     helper.Connect();
@@ -311,8 +297,6 @@ namespace Enterprise.Tests.Ordering
                     helper?.Close();
                     EVMETOR.Core.Singleton<EVMETOR.Middleware.Models.Sys.OperatorModel>.Instance = null;
                     ClientConfig.Current.SaleMode = null;
-                    ClientConfig.Current.Enviroument.ConfigFile = oldSettings;
-                    File.Delete(settings);
                     ClientServiceContainer.ServiceAssembly = null;
                     ClientContext.Current.UseOutService = false;
                     WctAppContextTests.ResetServiceContainer();
@@ -320,7 +304,7 @@ namespace Enterprise.Tests.Ordering
             }
         }
 
-        /// <summary>The till's branch database with one free table.</summary>
+        /// <summary>The till's branch database with the branch's row and one free table.</summary>
         private void PrepareBranchDatabase(string tableno)
         {
             PgConfig.Current.PGSQLConnectionStrings = fixture.ConnectionString;
@@ -331,7 +315,8 @@ namespace Enterprise.Tests.Ordering
             ConfigureModelMapping.Configure();
             using (var db = new PGSqlHelper(fixture.ConnectionString))
             {
-                db.Execute("delete from selrofen_bt_table where ch_tableno = @0", tableno);
+                db.Execute("delete from t_hq_branch_info; delete from selrofen_bt_table where ch_tableno = @0", tableno);
+                db.Execute("insert into t_hq_branch_info (ch_branchno, vch_company, ch_regflag) values ('0001', '本店', 'Y')");
                 db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_typeno, ch_stopflag) values (@0, 'N', 0, @0, '01', 'N')", tableno);
             }
         }

@@ -2607,6 +2607,17 @@ SELECT int_flowID
                 constraint PK_T_IPAD_REGISTER_INFO primary key  (iPadUid))");
                     }
 
+                    // the pads' settings (012's SystemConfigSettingServices: mobileShopConfig)
+                    recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 't_sys_mobile_shop_config'");
+                    if (recordCount == 0)
+                    {
+                        db.Execute(@"CREATE TABLE t_sys_mobile_shop_config(
+                sys_var_name         varchar(100)         null,
+                sys_var_value        varchar(8000)        null,
+                sys_var_desc         varchar(100)         null,
+                dt_date              timestamp            null)");
+                    }
+
                     recordCount = db.ExecuteScalar<int>("select count(*) from pg_class where relname = 'selrofen_bt_disproject_master'");
                     if (recordCount == 0)
                     {
