@@ -1,6 +1,6 @@
 // Stand-in for the restaurant till that hosts the WCT3 ordering helper (090). As the master till it
 // works on the branch PostgreSQL (ClientType 1), takes table orders and has an operator (0001)
-// logged in. The till starts the
+// logged in; its branch and number come from its settings file (BranchNo, PosNo). The till starts the
 // helper through WCT3AppContext (079): InitConfigValue (079's services on the branch PostgreSQL,
 // Bootup.Init, SetProduct(WctPos)), StartBus (helper mode "2") and, from its menu, ShowMain; on
 // closing StopBus. With no argument this host does those steps, and starts the Koubei order job
@@ -11,8 +11,8 @@
 // StopBus) instead. Given "mobile" it starts the pads' host (087) as the till does for the pads'
 // product: the pads' services (012) on the branch PostgreSQL, the registered devices, the till's
 // hooks that the pads' services call (open a table, urge a table's dishes: 035's table and kitchen
-// services), the local Web API on the port of the setting localport; it serves until the process
-// ends.
+// services), the pads' saved config, the local Web API on the port of the setting localport; it
+// serves until the process ends.
 //   WCT3Host.exe [helper mode on 091: 1 head office, 2 branch, 3 single shop]
 //   WCT3Host.exe kz [KZ shop code]
 //   WCT3Host.exe mobile

@@ -1,11 +1,8 @@
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using EVMETOR.Client.Common;
-using EVMETOR.Core;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
-using EVMETOR.Middleware.Models.Sys;
 using EVMETOR.Mobile.Common;
 using EVMETOR.PGSQLServer;
 using EVMETOR.PGSwitch.Preparation;
@@ -20,7 +17,7 @@ namespace Enterprise.Tests.Ordering
     /// <summary>
     /// The pads' new take-out list (012 TakeOutService.NewTakeOutOrder): the online orders queued
     /// on the branch database, read through the branch server's queue service (035, on the branch
-    /// host stand-in).
+    /// host stand-in), on the till as the till stand-in's start (WCT3Host) sets it up.
     /// </summary>
     public class PadTakeOutOrderTests : IClassFixture<BranchDatabaseFixture>
     {
