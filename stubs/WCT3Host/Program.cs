@@ -56,7 +56,11 @@ namespace WCT3Host
         [STAThread]
         public static void Main(string[] args)
         {
-            StartTill();
+            // the till on its branch database, for the helpers on it (a helper mode is on SQL Server)
+            if (args.Length == 0 || args[0] == "kz" || args[0] == "mobile")
+            {
+                StartTill();
+            }
             if (args.Length > 0 && args[0] == "kz")
             {
                 KZAppContext.InitConfigValue();
