@@ -80,7 +80,6 @@ create table t_bd_branch_info (
     num_oper nvarchar(100),
     query_self nvarchar(100),
     oper_id nvarchar(100),
-    oper_date datetime,
     primary key (branch_no)
 )
 GO
@@ -1286,7 +1285,8 @@ create table t_rm_plan_master (
     Multiple_Flag nvarchar(100),
     AllSaleAmt numeric(16,4),
     SaleAmt numeric(16,4),
-    SaleQty numeric(16,4)
+    SaleQty numeric(16,4),
+    approve_flag varchar(50)
 )
 GO
 
@@ -1912,6 +1912,7 @@ create table t_rm_vip_info (
     send_amt numeric(16,4),
     send_start_date datetime,
     send_end_date datetime,
+    isalive varchar(50),
     primary key (card_id)
 )
 GO
@@ -2605,10 +2606,26 @@ create table t_da_saleman_daysum (
     sale_rate numeric(16,4),
     sale_price numeric(16,4),
     return_rate numeric(16,4),
-    branch_name nvarchar(100),
-    item_name nvarchar(100),
-    dpfm_type nvarchar(100),
-    item_clsno nvarchar(100)
+    cost_price numeric(16,4)
+)
+GO
+
+-- A salesperson's day sums by item with their commissions (营业员项目充值提成 reports).
+create table t_saleman_item_daysum (
+    branch_no varchar(50),
+    oper_date datetime,
+    sale_id varchar(50),
+    sale_name nvarchar(100),
+    up_sale_id varchar(50),
+    item_no varchar(50),
+    real_qty numeric(16,4),
+    real_amt numeric(16,4),
+    sale_rate_amt numeric(16,4),
+    brand_rate_amt numeric(16,4),
+    clss_rate_amt numeric(16,4),
+    return_rate_amt numeric(16,4),
+    sale_duty varchar(50),
+    sale_duty_rate numeric(16,4)
 )
 GO
 
@@ -2755,7 +2772,8 @@ create table t_rm_plan_flow (
     week nvarchar(100),
     branch_no nvarchar(100),
     limit_vip nvarchar(100),
-    type_id nvarchar(100)
+    type_id nvarchar(100),
+    [limit] numeric(16,4)
 )
 GO
 
@@ -3127,6 +3145,13 @@ begin
     return (select item_brandname from t_bd_item_brand where item_brandno = @item_brandno)
 end
 go
+-- An item's purchase price at a branch, else its file's (库存商品汇总; GCommonDal.GetValidPrice).
+create function dbo.fn_get_valid_price(@item_no varchar(20), @supcust_no varchar(20), @branch_no varchar(20)) returns numeric(16,4)
+as
+begin
+    return isnull((select price from t_pc_branch_price where item_no = @item_no and branch_no = @branch_no), (select price from t_bd_item_info where item_no = @item_no))
+end
+go
 
 -- The new store: head office 000, store 001 and its stock 001001 (FrmRegister offers 001).
 insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status, display_flag, branch_clsno) values ('000', N'总部', '0', '0', '0', '1', '')
@@ -3196,6 +3221,17 @@ insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, 
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7111', N'批次进销存', '1', 'FrmRpts', 'S', 'RptNo=BacthStockSum', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7112', N'库存积压报表', '1', 'FrmRpts', 'S', 'RptNo=ItemOverStock', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('9108', N'分店补货跟踪', '1', 'FrmRpts', 'S', 'RptNo=DcmBuyinAnalyze', '8000')
+-- The report groups whose queries the schema and the SQL Server stand-in now answer, in the numbering they shipped with.
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4210', N'营业员销售提成', '1', 'FrmRpts', 'S', 'RptNo=MivotorSaleManCommissions', '4000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4112', N'促销销售查询', '1', 'FrmRpts', 'S', 'RptNo=MivotorPromoteSale', '4000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4114', N'促销历史查询', '1', 'FrmRpts', 'S', 'RptNo=MivotorPromoteHistory', '4000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4115', N'长短款报表', '1', 'FrmRpts', 'S', 'RptNo=MivotorCdkAmt', '4000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('6404', N'会员卡激活汇总', '1', 'FrmRpts', 'S', 'RptNo=VipAlive', '6000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('6405', N'营业员项目充值提成', '1', 'FrmRpts', 'S', 'RptNo=SaleManSavRate', '6000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7113', N'补货分析', '1', 'FrmRpts', 'S', 'RptNo=ReplenishmentAnalysis', '7000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7114', N'采购查询', '1', 'FrmRpts', 'S', 'RptNo=PurchaseQuery', '7000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('9109', N'直调查询', '1', 'FrmRpts', 'S', 'RptNo=DcmDirectly', '8000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('B107', N'每日提醒', '1', 'FrmRpts', 'S', 'RptNo=SysAlert', 'B000')
 -- The sheet lists that the rows above leave out (the flow diagrams' tiles give the ids they show; production sheets stay off, see README).
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('2104', N'采购退货单', '1', 'frmsheet', 'S', 'TransNo=RO', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7103', N'调拨差异单', '1', 'frmsheet', 'S', 'TransNo=MM', '7000')

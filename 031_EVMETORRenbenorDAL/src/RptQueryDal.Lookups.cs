@@ -75,17 +75,30 @@ namespace EVMETOR.Renbenor.DAL
                                     and isnull(t_pm_sheet_master.supcust_no, '') like @supcustNo ";
 
         /// <summary>
-        /// 采购商品统计：已审核的进货与退货按商品合计（退货记负）
+        /// 采购商品统计：已审核的进货与退货按商品合计；单价为零的进货为赠送，实采为进货减退货，销价金额按商品售价
         /// </summary>
         public DataTable GetPurItemSummary(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(@" SELECT t_pm_sheet_detail.item_no, t_bd_item_info.item_subno, t_bd_item_info.item_name, t_bd_item_info.unit_no, t_bd_item_info.item_clsno,
-                                    sum(case t_pm_sheet_master.trans_no when 'RO' then -t_pm_sheet_detail.real_qty else t_pm_sheet_detail.real_qty end) as real_qty,
-                                    sum(case t_pm_sheet_master.trans_no when 'RO' then -t_pm_sheet_detail.sub_amt else t_pm_sheet_detail.sub_amt end) as sub_amt ");
+            strSql.Append(@" SELECT item_no, item_subno, item_name, item_size, unit_no, real_qty, sub_amt, return_qty, return_amt, give_qty,
+                                    real_qty - return_qty as Actual_qty, sub_amt - return_amt as Actual_amt, sale_amt, sale_amt - (sub_amt - return_amt) as plus_amt,
+                                    tax, tax_amt, main_supcust, sup_name, item_clsno, item_clsname, item_brand, item_brandname
+                               FROM (SELECT t_pm_sheet_detail.item_no, t_bd_item_info.item_subno, t_bd_item_info.item_name, t_bd_item_info.item_size, t_bd_item_info.unit_no,
+                                    sum(case t_pm_sheet_master.trans_no when 'PI' then t_pm_sheet_detail.real_qty else 0 end) as real_qty,
+                                    sum(case t_pm_sheet_master.trans_no when 'PI' then t_pm_sheet_detail.sub_amt else 0 end) as sub_amt,
+                                    sum(case t_pm_sheet_master.trans_no when 'RO' then t_pm_sheet_detail.real_qty else 0 end) as return_qty,
+                                    sum(case t_pm_sheet_master.trans_no when 'RO' then t_pm_sheet_detail.sub_amt else 0 end) as return_amt,
+                                    sum(case when t_pm_sheet_master.trans_no = 'PI' and isnull(t_pm_sheet_detail.valid_price, 0) = 0 then t_pm_sheet_detail.real_qty else 0 end) as give_qty,
+                                    sum(case t_pm_sheet_master.trans_no when 'RO' then -1 else 1 end * t_pm_sheet_detail.real_qty * isnull(t_bd_item_info.sale_price, 0)) as sale_amt,
+                                    max(t_pm_sheet_detail.tax) as tax,
+                                    sum(case t_pm_sheet_master.trans_no when 'RO' then -1 else 1 end * t_pm_sheet_detail.sub_amt * isnull(t_pm_sheet_detail.tax, 0) / (1 + isnull(t_pm_sheet_detail.tax, 0))) as tax_amt,
+                                    t_bd_item_info.main_supcust, max(t_bd_supcust_info.sup_name) as sup_name, t_bd_item_info.item_clsno,
+                                    (select item_clsname from t_bd_item_cls where item_clsno = t_bd_item_info.item_clsno) as item_clsname,
+                                    t_bd_item_info.item_brand, (select item_brandname from t_bd_item_brand where item_brandno = t_bd_item_info.item_brand) as item_brandname ");
             strSql.Append(PurchaseFrom);
             strSql.Append(GetGrantSQL(null, "t_bd_item_info", "t_bd_item_info", model));
-            strSql.Append(@" group by t_pm_sheet_detail.item_no, t_bd_item_info.item_subno, t_bd_item_info.item_name, t_bd_item_info.unit_no, t_bd_item_info.item_clsno");
+            strSql.Append(@" group by t_pm_sheet_detail.item_no, t_bd_item_info.item_subno, t_bd_item_info.item_name, t_bd_item_info.item_size, t_bd_item_info.unit_no,
+                                      t_bd_item_info.main_supcust, t_bd_item_info.item_clsno, t_bd_item_info.item_brand) t ");
             dataModel.OrderStr = " item_no asc ";
             return GCommonDal.GetPagingData(dataModel, strSql.ToString(), GetParam(model));
         }
@@ -96,9 +109,14 @@ namespace EVMETOR.Renbenor.DAL
         public DataTable GetPurItemDetail(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(@" SELECT t_pm_sheet_master.sheet_no, t_pm_sheet_master.trans_no, t_pm_sheet_master.oper_date, t_pm_sheet_master.supcust_no, t_bd_supcust_info.sup_name,
-                                    t_pm_sheet_detail.item_no, t_bd_item_info.item_subno, t_bd_item_info.item_name, t_bd_item_info.unit_no,
-                                    t_pm_sheet_detail.valid_price, t_pm_sheet_detail.real_qty, t_pm_sheet_detail.sub_amt ");
+            strSql.Append(@" SELECT t_pm_sheet_master.branch_no, (select branch_name from t_bd_branch_info where branch_no = t_pm_sheet_master.branch_no) as branch_name,
+                                    t_pm_sheet_master.sheet_no, t_pm_sheet_master.trans_no, t_pm_sheet_master.oper_date, t_pm_sheet_master.supcust_no, t_bd_supcust_info.sup_name,
+                                    t_pm_sheet_detail.item_no, t_bd_item_info.item_subno, t_bd_item_info.item_name, t_bd_item_info.item_size, t_bd_item_info.unit_no,
+                                    t_pm_sheet_detail.valid_price, t_pm_sheet_detail.real_qty, t_pm_sheet_detail.sub_amt,
+                                    case when isnull(t_pm_sheet_detail.valid_price, 0) = 0 then t_pm_sheet_detail.real_qty else 0 end as give_qty,
+                                    t_bd_item_info.item_clsno, (select item_clsname from t_bd_item_cls where item_clsno = t_bd_item_info.item_clsno) as item_clsname,
+                                    t_bd_item_info.item_brand, (select item_brandname from t_bd_item_brand where item_brandno = t_bd_item_info.item_brand) as item_brandname,
+                                    t_pm_sheet_detail.memo, t_pm_sheet_master.memo as memo1 ");
             strSql.Append(PurchaseFrom);
             strSql.Append(GetGrantSQL(null, "t_bd_item_info", "t_bd_item_info", model));
             dataModel.OrderStr = " sheet_no asc ";
@@ -106,23 +124,38 @@ namespace EVMETOR.Renbenor.DAL
         }
 
         /// <summary>
-        /// 补货分析：门店商品的库存与期间销售，库存低于期间销量时建议补足差额
+        /// 补货分析：门店商品的库存、本周（近7天）、上周与近四周平均销量、在途（已审未收的直调出库）与安全库存（库存指标下限），
+        /// 可售天数按四周日均销量，建议订量补足四周平均加安全库存减库存与在途
         /// </summary>
         public DataTable GetReplenishmentAnalysisData(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(@" SELECT t_im_branch_stock.branch_no, t_im_branch_stock.item_no, t_bd_item_info.item_subno, t_bd_item_info.item_name, t_bd_item_info.unit_no,
-                                    t_im_branch_stock.stock_qty, isnull(s.sale_qnty, 0) as sale_qnty,
-                                    case when isnull(s.sale_qnty, 0) > t_im_branch_stock.stock_qty then isnull(s.sale_qnty, 0) - t_im_branch_stock.stock_qty else 0 end as suggest_qty
+            strSql.Append(@" SELECT t.*,
+                                    case when avg_4week_saleqty > 0 then stock_qty * 7 / avg_4week_saleqty else 0 end as can_sele_days,
+                                    case when avg_4week_saleqty + safe_qty - stock_qty - route_qty > 0 then avg_4week_saleqty + safe_qty - stock_qty - route_qty else 0 end as advise_stock
+                               FROM (SELECT t_im_branch_stock.branch_no, left(t_bd_item_info.item_clsno, 2) as item_clsno0,
+                                    (select item_clsname from t_bd_item_cls where item_clsno = left(t_bd_item_info.item_clsno, 2)) as item_kbname,
+                                    t_bd_item_info.item_clsno, (select item_clsname from t_bd_item_cls where item_clsno = t_bd_item_info.item_clsno) as item_clsname,
+                                    t_bd_item_info.item_subno, (select item_brandname from t_bd_item_brand where item_brandno = t_bd_item_info.item_brand) as item_brandname,
+                                    t_im_branch_stock.item_no, t_bd_item_info.item_name, t_bd_item_info.po_cycle, t_bd_item_info.purchase_spec, t_bd_item_info.unit_no, t_bd_item_info.item_size,
+                                    isnull(t_im_branch_stock.stock_qty, 0) as stock_qty,
+                                    isnull((select sum(sale_qnty) from t_rm_saleflow where branch_no = t_im_branch_stock.branch_no and item_no = t_im_branch_stock.item_no
+                                            and oper_date >= dateadd(day, -14, getdate()) and oper_date < dateadd(day, -7, getdate())), 0) as prev_week_saleqty,
+                                    isnull((select sum(sale_qnty) from t_rm_saleflow where branch_no = t_im_branch_stock.branch_no and item_no = t_im_branch_stock.item_no
+                                            and oper_date >= dateadd(day, -28, getdate())), 0) / 4 as avg_4week_saleqty,
+                                    isnull((select sum(sale_qnty) from t_rm_saleflow where branch_no = t_im_branch_stock.branch_no and item_no = t_im_branch_stock.item_no
+                                            and oper_date >= dateadd(day, -7, getdate())), 0) as cur_week_saleqty,
+                                    isnull((select sum(d.real_qty) from t_im_sheet_master m, t_im_sheet_detail d where m.sheet_no = d.sheet_no and m.trans_no = 'DO' and m.approve_flag = '1'
+                                            and m.d_branch_no = t_im_branch_stock.branch_no and d.item_no = t_im_branch_stock.item_no
+                                            and not exists (select 1 from t_im_sheet_master i where i.trans_no = 'DI' and i.voucher_no = m.sheet_no and i.approve_flag = '1')), 0) as route_qty,
+                                    isnull((select min_qty from t_im_stock_target where branch_no = t_im_branch_stock.branch_no and item_no = t_im_branch_stock.item_no), 0) as safe_qty
                                FROM t_im_branch_stock
                                left join t_bd_item_info on t_bd_item_info.item_no = t_im_branch_stock.item_no
-                               left join (select item_no, sum(sale_qnty) as sale_qnty from t_rm_saleflow
-                                          where branch_no like @branchNo and oper_date >= @beginDate and oper_date <= @endDate group by item_no) s
-                                      on s.item_no = t_im_branch_stock.item_no
                                WHERE t_im_branch_stock.branch_no like @branchNo
                                  and t_im_branch_stock.item_no like @itemNo
                                  and t_bd_item_info.item_clsno like @ItemClsNo ");
             strSql.Append(GetGrantSQL(null, "t_bd_item_info", "t_bd_item_info", model));
+            strSql.Append(" ) t ");
             dataModel.OrderStr = " item_no asc ";
             return GCommonDal.GetPagingData(dataModel, strSql.ToString(), GetParam(model));
         }

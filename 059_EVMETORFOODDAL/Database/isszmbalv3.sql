@@ -2958,6 +2958,11 @@ insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', 'B303', '1', '1', '1', '1', '1', '1', '1', '1')
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('B304', N'商品查询', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=ItemQuery', 'B000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', 'B304', '1', '1', '1', '1', '1', '1', '1', '1')
+-- 长短款报表 (FULL OUTER JOIN) and 直调查询, which the SQL Server stand-in now answers, in the numbering they shipped with.
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4205', N'长短款报表', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=MivotorCdkAmt', '4000')
+insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '4205', '1', '1', '1', '1', '1', '1', '1', '1')
+insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('8202', N'直调查询', 'FUNC', 'S', '1', 'FrmRpts', 'RptNo=DcmDirectly', '8000')
+insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '8202', '1', '1', '1', '1', '1', '1', '1', '1')
 -- The sheets, the promotion scheme list and the point exchange that the rows above leave out (a sheet's own list opens from it).
 insert into t_sys_menu (menu_id, menu_name, menu_type, open_type, net_flag, net_menu_code, net_open_parameter, net_parent_mode) values ('4107', N'缴款单', 'FUNC', 'S', '1', 'FrmSheet', 'TransNo=JK', '4000')
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7) values ('1001', '4107', '1', '1', '1', '1', '1', '1', '1', '1')

@@ -222,6 +222,7 @@ namespace SqlServerStandIn
             if (t.Count > 2 && t[0].Is("truncate") && t[1].Is("table")) t.RemoveRange(0, 2);
             if (t.Count > 0 && statement[0].Is("truncate")) t.InsertRange(0, new[] { new Token(TokenKind.Word, "delete"), new Token(TokenKind.Word, "from") });
             Functions(t);
+            OldOuterJoins(t);
             RightJoins(t);
             var after = Ddl(t);
             SelectInto(t);
@@ -363,30 +364,84 @@ namespace SqlServerStandIn
         private static readonly HashSet<string> JoinEnd = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         { "join", "left", "right", "inner", "cross", "full", "where", "group", "order", "having", "union", "except", "intersect" };
 
-        /// <summary>SQLite lacks right join: "from A right join B on c" (A first in its join chain)
-        /// becomes "from B left join A on c".</summary>
+        /// <summary>The old outer join "where (x *= b.col)", b a table of the from list, becomes
+        /// "from ..., a left join b on (x = b.col)" (a: the table x names) with the condition 1 = 1.</summary>
+        private static void OldOuterJoins(List<Token> t)
+        {
+            for (int p = 1; p + 4 < t.Count; p++)
+            {
+                if (!t[p].IsSym("*") || !t[p + 1].IsSym("=") || !t[p + 2].IsName || !t[p + 3].IsSym(".") || !t[p + 4].IsName) continue;
+                int open = p - 1, depth = 0;
+                for (; open >= 0; open--)
+                {
+                    if (t[open].IsSym(")")) depth++;
+                    else if (t[open].IsSym("(") && --depth < 0) break;
+                }
+                if (open < 0 || Close(t, open) != p + 5) continue;
+                var lhs = t.GetRange(open + 1, p - open - 1);
+                int qualifier = lhs.FindIndex(x => x.IsName);
+                while (qualifier >= 0 && !(qualifier + 1 < lhs.Count && lhs[qualifier + 1].IsSym(".")))
+                    qualifier = lhs.FindIndex(qualifier + 1, x => x.IsName);
+                if (qualifier < 0) continue;
+                // the from list of the same select
+                int where = open - 1, from;
+                for (depth = 0; where >= 0; where--)
+                {
+                    if (t[where].IsSym(")")) depth++;
+                    else if (t[where].IsSym("(")) depth--;
+                    else if (depth == 0 && t[where].Is("where")) break;
+                }
+                for (from = where, depth = 0; from >= 0; from--)
+                {
+                    if (t[from].IsSym(")")) depth++;
+                    else if (t[from].IsSym("(")) depth--;
+                    else if (depth == 0 && t[from].Is("from")) break;
+                }
+                if (where < 0 || from < 0) continue;
+                var entries = SplitCommas(t, from + 1, where);
+                Func<List<Token>, string, bool> named = (e, name) => e.Count > 0 && e[e.Count - 1].Text.Equals(name, StringComparison.OrdinalIgnoreCase);
+                var inner = entries.FirstOrDefault(e => named(e, t[p + 2].Text) && !e.Any(x => x.Is("join")));
+                var outer = entries.FirstOrDefault(e => named(e, lhs[qualifier].Text));
+                if (inner == null || outer == null || inner == outer) continue;
+                var on = Sql("left join").Concat(inner).Concat(Sql("on (")).Concat(lhs).Concat(Sql("=")).Concat(t.GetRange(p + 2, 3)).Concat(Sql(")")).ToList();
+                t.RemoveRange(open + 1, p + 5 - open - 1);
+                t.InsertRange(open + 1, Sql("1 = 1"));
+                var list = new List<Token>();
+                foreach (var e in entries.Where(e => e != inner))
+                {
+                    if (list.Count > 0) list.Add(new Token(TokenKind.Sym, ","));
+                    list.AddRange(e);
+                    if (e == outer) list.AddRange(on);
+                }
+                t.RemoveRange(from + 1, where - from - 1);
+                t.InsertRange(from + 1, list);
+                p = from;
+            }
+        }
+
+        /// <summary>SQLite lacks right and full join. "L right join R on c" (L: the join chain before it)
+        /// becomes "R left join (L) on c"; "L full join R on c" becomes a two-row driver whose first row
+        /// carries L left join R, the second the rows of R that match no row of L.</summary>
         private static void RightJoins(List<Token> t)
         {
             for (int j = 2; j + 1 < t.Count; j++)
             {
-                if (!t[j].Is("right")) continue;
+                bool full = t[j].Is("full");
+                if (!full && !t[j].Is("right")) continue;
                 int join = t[j + 1].Is("outer") ? j + 2 : j + 1;
                 if (join >= t.Count || !t[join].Is("join")) continue;
-                // the left operand: name or (subquery), then [as] alias, right after from or ","
-                int start = j - 1;
-                if (t[start].IsName && !IsKeyword(t[start].Text) && start > 0 && (t[start - 1].IsSym(")") || t[start - 1].Is("as") || (t[start - 1].IsName && !IsKeyword(t[start - 1].Text))))
-                    start--;
-                if (t[start].Is("as")) start--;
-                if (t[start].IsSym(")"))
+                // the left operand: the join chain back to from, "," or an opening parenthesis
+                int start = j - 1, depth = 0;
+                bool chain = false;
+                for (; start >= 0; start--)
                 {
-                    int depth = 0;
-                    for (; start >= 0; start--)
-                    {
-                        if (t[start].IsSym(")")) depth++;
-                        else if (t[start].IsSym("(") && --depth == 0) break;
-                    }
+                    if (t[start].IsSym(")")) depth++;
+                    else if (t[start].IsSym("(") && --depth < 0) break;
+                    else if (depth == 0 && (t[start].Is("from") || t[start].IsSym(","))) break;
+                    else if (depth == 0 && t[start].Is("join")) chain = true;
                 }
-                if (start < 1 || !(t[start - 1].Is("from") || t[start - 1].IsSym(","))) continue;
+                start++;
+                if (start >= j) continue;
                 // the right operand and its on-condition, up to the next join or clause
                 int right = join + 1, on = right;
                 if (on < t.Count && t[on].IsSym("(")) on = Close(t, on);
@@ -400,13 +455,34 @@ namespace SqlServerStandIn
                     else if (level == 0 && (t[end].IsSym(",") || t[end].IsSym(";") || (t[end].Kind == TokenKind.Word && JoinEnd.Contains(t[end].Text)))) break;
                 }
                 if (on >= t.Count) continue;
-                var swapped = new List<Token>(t.GetRange(right, on - right)) { Word("left"), Word("join") };
-                swapped.AddRange(t.GetRange(start, j - start));
-                swapped.AddRange(t.GetRange(on, end - on));
+                var left = t.GetRange(start, j - start);
+                var wrapped = chain ? Sql("(").Concat(left).Concat(Sql(")")).ToList() : left;
+                var rightOperand = t.GetRange(right, on - right);
+                var condition = t.GetRange(on + 1, end - on - 1);
+                var swapped = new List<Token>();
+                if (!full)
+                {
+                    swapped.AddRange(rightOperand);
+                    swapped.AddRange(Sql("left join"));
+                    swapped.AddRange(wrapped);
+                    swapped.AddRange(t.GetRange(on, end - on));
+                }
+                else
+                {
+                    string driver = "__full" + j;
+                    var unmatched = Sql("not exists ( select 1 from").Concat(left).Concat(Sql("where")).Concat(condition).Concat(Sql(")")).ToList();
+                    swapped.AddRange(Sql("( select 0 as k where exists ( select 1 from").Concat(left).Concat(Sql(") union all select 1 where exists ( select 1 from"))
+                        .Concat(rightOperand).Concat(Sql("where")).Concat(unmatched).Concat(Sql(") ) " + driver + " left join")).Concat(wrapped)
+                        .Concat(Sql("on " + driver + ".k = 0 left join")).Concat(rightOperand).Concat(Sql("on ( " + driver + ".k = 0 and (")).Concat(condition)
+                        .Concat(Sql(") ) or ( " + driver + ".k = 1 and")).Concat(unmatched).Concat(Sql(")")));
+                }
                 t.RemoveRange(start, end - start);
                 t.InsertRange(start, swapped);
+                j = start;
             }
         }
+
+        private static List<Token> Sql(string text) { return Tokenize(text); }
 
         /// <summary>select ... into name from ... becomes create [temp] table name as select ... from ...;
         /// identity(int, 1, 1) numbers the rows in the statement's order.</summary>
@@ -563,12 +639,29 @@ namespace SqlServerStandIn
             Flush(t, operands, plus, stringVariable);
         }
 
+        /// <summary>A + between strings concatenates; from the first number on, the chain adds (int outranks
+        /// varchar: '1000' + 1 is 1001), and SQLite's || binding tighter than + keeps that order.</summary>
         private static void Flush(List<Token> t, List<int[]> operands, List<int> plus, Func<string, bool> stringVariable)
         {
-            if (plus.Count > 0 && operands.Any(o => IsString(t, o[0], o[1], stringVariable)))
-                foreach (var p in plus) t[p] = new Token(TokenKind.Sym, "||");
+            int number = operands.FindIndex(o => IsNumber(t, o[0], o[1]));
+            if (number < 0) number = operands.Count;
+            if (plus.Count > 0 && operands.Take(number).Any(o => IsString(t, o[0], o[1], stringVariable)))
+                foreach (var p in plus.Take(number - 1)) t[p] = new Token(TokenKind.Sym, "||");
             operands.Clear();
             plus.Clear();
+        }
+
+        private static readonly HashSet<string> NumberFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        { "datepart", "datediff", "len", "datalength", "charindex", "count", "abs", "round", "floor", "ceiling", "power", "year", "month", "day" };
+
+        private static bool IsNumber(List<Token> t, int s, int e)
+        {
+            if (e - s == 1) return t[s].Kind == TokenKind.Num;
+            if (t[s].Kind != TokenKind.Word || e - s < 3 || !t[s + 1].IsSym("(") || Close(t, s + 1) != e - 1) return false;
+            if (t[s].Text.Equals("tsql_convert", StringComparison.OrdinalIgnoreCase))
+                return t[s + 2].Kind == TokenKind.Str && (t[s + 2].Text.Contains("int") || t[s + 2].Text.StartsWith("numeric") || t[s + 2].Text.StartsWith("decimal")
+                    || t[s + 2].Text.Contains("money") || t[s + 2].Text == "float" || t[s + 2].Text == "real");
+            return NumberFunctions.Contains(t[s].Text);
         }
 
         private static bool IsString(List<Token> t, int s, int e, Func<string, bool> stringVariable)

@@ -8,7 +8,9 @@ using EVMETOR.Renbenor.BLL;
 using EVMETOR.Renbenor.Client;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Client.Modules.FormBase;
+using EVMETOR.Renbenor.Client.Modules.Rpt;
 using EVMETOR.Renbenor.Client.UControl.FlowDiagram;
+using EVMETOR.Renbenor.Client.UControls;
 using EVMETOR.Renbenor.DAL;
 using EVMETOR.Renbenor.DAL.Rpt;
 using EVMETOR.Renbenor.Model;
@@ -22,8 +24,8 @@ namespace Enterprise.Tests.Bakery
     /// <summary>
     /// Every row of line A's shipped menu (029 Database/issbakev9.sql) on a new store: the main
     /// window opens it as its tile or its link among the page's other functions does, and each form's query runs (a sheet list's
-    /// QueryData; every report of a FrmRpts group through its query method, as FrmRptQuery.GetData
-    /// calls it with QueryData's conditions and the grid's paging model). A message box, an exception or a row that opens nothing fails the test.
+    /// QueryData; every report of a FrmRpts group through its own 查询 button, waiting for its query thread). A message box, an
+    /// exception, a report query that gives no result or does not end, or a row that opens nothing fails the test.
     /// </summary>
     public class MenuRowsTests : IClassFixture<NewStoreDatabaseFixture>
     {
@@ -46,10 +48,12 @@ namespace Enterprise.Tests.Bakery
             var before = Application.OpenForms.Cast<Form>().ToList();
             var seen = new HashSet<Form>(before) { owner };
             var handled = new List<Form>();
+            // A window whose query runs in onWindow (the message loop turning while it waits) stays open till it ends.
+            var active = new HashSet<Form>();
             var timer = new Timer { Interval = 20 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in handled.Where(f => f.Visible).ToList())
+                foreach (Form f in handled.Where(f => f.Visible && !active.Contains(f)).ToList())
                     f.Close();
                 // A report form docked in FrmRpts is part of that window, not one of its own.
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.TopLevel && !seen.Contains(f)).ToList())
@@ -64,9 +68,10 @@ namespace Enterprise.Tests.Bakery
                         continue;
                     }
                     handled.Add(f);
+                    active.Add(f);
                     try { onWindow(f); }
                     catch (Exception ex) { shown += "[" + (ex.InnerException ?? ex).Message + "]"; }
-                    finally { f.Close(); }
+                    finally { active.Remove(f); f.Close(); }
                 }
             };
             timer.Start();
@@ -120,6 +125,61 @@ namespace Enterprise.Tests.Bakery
             }
         }
 
+        /// <summary>The longest a report's query may take before the walk counts it as one that does not end.</summary>
+        internal const int ReportTimeout = 30000;
+
+        /// <summary>Clicks a report window's 查询 and lets the message loop run, as between a user's clicks, until its
+        /// query thread has ended and the window has taken the result (查询 enabled again). Returns what went wrong:
+        /// a query that does not end, a window left loading, or no result in its grid; null when it answered.</summary>
+        internal static string Search(Form report, Func<object> result)
+        {
+            // Its own watcher answers the message boxes the query shows: a timer does not tick again while its
+            // Tick runs, and a report that a row opens as a dialog is queried inside the row's watcher's Tick.
+            string failed = null;
+            string shown = Watch(() => failed = ClickSearch(report, result), f => { }, report);
+            return shown != string.Empty ? shown + failed : failed;
+        }
+
+        private static string ClickSearch(Form report, Func<object> result)
+        {
+            var button = (Button)FieldOf(report, "btnSearch");
+            button.PerformClick();
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            long ended = -1;
+            while (clock.ElapsedMilliseconds < ReportTimeout)
+            {
+                Application.DoEvents();
+                var thread = (System.Threading.Thread)FieldOf(report, "_thread");
+                if (thread == null || !thread.IsAlive)
+                {
+                    if (ended < 0) ended = clock.ElapsedMilliseconds;
+                    if (button.Enabled || clock.ElapsedMilliseconds - ended > 1000) break;
+                }
+                System.Threading.Thread.Sleep(10);
+            }
+            var running = (System.Threading.Thread)FieldOf(report, "_thread");
+            string failed = null;
+            if (running != null && running.IsAlive)
+            {
+                running.Abort();
+                failed = "the query did not end within " + ReportTimeout / 1000 + " s";
+            }
+            else if (!button.Enabled) failed = "the query ended but the window stayed loading (查询 disabled)";
+            else if (result() == null) failed = "the query gave no result";
+            Console.WriteLine("    " + clock.ElapsedMilliseconds + " ms " + (failed ?? "answered"));
+            return failed;
+        }
+
+        internal static object FieldOf(object form, string name)
+        {
+            for (Type t = form.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, Any | BindingFlags.DeclaredOnly);
+                if (f != null) return f.GetValue(form);
+            }
+            throw new MissingFieldException(form.GetType().Name, name);
+        }
+
         /// <summary>Runs a form's query; returns how many queries ran.</summary>
         private static int Query(Form form, List<string> failures, List<string> absent, string where)
         {
@@ -147,26 +207,11 @@ namespace Enterprise.Tests.Bakery
                     Console.WriteLine("  report " + node.Text);
                     tree.SelectedNode = node;
                     var report = (FrmRptQuery)NewStoreTests.Field<SplitContainer>(rpts, "splitList").Panel2.Controls[0];
-                    // What QueryData hands its query thread: the conditions with the operator's grants, the paging model of the grid.
-                    var condition = (SheetQueryParamsEntity)typeof(FrmRptQuery).GetMethod("GetSqlWhereCondtions", Any).Invoke(report, null);
-                    condition.DataGrantBranch = GVar.BranchNo;
-                    condition.DataGrantType = GOper.DataGrantType;
-                    condition.ItemBrandDataGrant = GOper.ItemBrandDataGrant;
-                    condition.ItemClsDataGrant = GOper.ItemClsDataGrant;
-                    var model = new PagingDataModel();
-                    typeof(FrmBase).GetMethod("SetPagingDataModelBeforeExecute", Any).Invoke(report, new[] { model, NewStoreTests.Field<object>(report, "dgvSearch") });
-                    // GetData's call, whose errors it shows only as "the target of an invocation".
-                    if (report.SubReportName.Contains("_") && report.SubReportName.StartsWith("FrmMft"))
-                    {
-                        FieldInfo field = typeof(FrmRptQuery).GetField("_queryModel", Any);
-                        object bound = typeof(FrmBase).GetMethod("AutoModelBinding", Any).MakeGenericMethod(field.FieldType).Invoke(report, new[] { field.GetValue(report) });
-                        typeof(RptForMftDal).GetMethod(report.InvokeMethodName).Invoke(new RptForMftDal(), new[] { bound });
-                    }
-                    else
-                    {
-                        model.GeAllData = true;
-                        typeof(RptQueryBll).GetMethod(report.InvokeMethodName).Invoke(new RptQueryBll(), new object[] { condition, model });
-                    }
+                    // 出入库明细 asks for a brand, class or supplier (CheckCondictions): the class a user would type.
+                    if (report is FrmStmIODetail)
+                        NewStoreTests.Field<UCSearchCode>(report, "ucscClsNo").Value = "01";
+                    string failed = Search(report, () => ((DataGridView)FieldOf(report, "dgvSearch")).DataSource);
+                    if (failed != null) failures.Add(where + " / " + node.Text + ": " + failed);
                     ran++;
                 }
                 catch (Exception e)

@@ -20,9 +20,9 @@ namespace Enterprise.Tests.FreshFood
     /// <summary>
     /// Every row of line B's shipped menu (059 Database/isszmbalv3.sql) on a new store, after the
     /// login of 1001: FrmMenu opens it as its buttons do (NormalMenu_Click), and each form's query
-    /// runs (QueryData where the form has one; every report of a FrmRpts group through
-    /// FrmRptQuery.GetData with the conditions and paging model its search sets). A message box, an exception or a
-    /// row that opens nothing fails the test. Each form the row opened is disposed with its images here on
+    /// runs (QueryData where the form has one; every report of a FrmRpts group through its own 查询 button,
+    /// waiting for its query thread). A message box, an exception, a report query that gives no result or does
+    /// not end, or a row that opens nothing fails the test. Each form the row opened is disposed with its images here on
     /// the UI thread before the next row (left to the finalizer thread, libgdiplus once aborted Mono in
     /// GdipDisposeImage during this walk).
     /// </summary>
@@ -62,18 +62,10 @@ namespace Enterprise.Tests.FreshFood
             throw new MissingFieldException(form.GetType().Name, name);
         }
 
-        /// <summary>Runs a report's query as QueryData hands it to its query thread (GetData, here on this thread).</summary>
-        private static void Run(FrmRptQuery report)
+        /// <summary>Clicks the report's 查询 and waits for its query (Bakery MenuRowsTests.Search); returns what went wrong or null.</summary>
+        private static string Run(FrmRptQuery report)
         {
-            var condition = (SheetQueryParamsEntity)typeof(FrmRptQuery).GetMethod("GetSqlWhereCondtions", Any).Invoke(report, null);
-            condition.DataGrantBranch = GVar.BranchNo;
-            condition.DataGrantType = GOper.DataGrantType;
-            condition.ItemBrandDataGrant = GOper.ItemBrandDataGrant;
-            condition.ItemClsDataGrant = GOper.ItemClsDataGrant;
-            typeof(FrmRptQuery).GetField("_sheetWhere", Any).SetValue(report, condition);
-            var model = new EVMETOR.FOOD.Model.PagingDataModel();
-            typeof(FrmBase).GetMethod("SetPagingDataModelBeforeExecute", Any).Invoke(report, new[] { model, Field(report, "dgvSearch") });
-            report.GetData(model);
+            return Enterprise.Tests.Bakery.MenuRowsTests.Search(report, () => ((EVMETOR.ExControls.DataGridViewEx)Field(report, "dgvSearch")).DtSource);
         }
 
         /// <summary>Runs a form's query; returns how many queries ran.</summary>
@@ -82,7 +74,8 @@ namespace Enterprise.Tests.FreshFood
             // A report the menu opens on its own.
             if (form is FrmRptQuery)
             {
-                Run((FrmRptQuery)form);
+                string failed = Run((FrmRptQuery)form);
+                if (failed != null) failures.Add(where + ": " + failed);
                 return 1;
             }
             var rpts = form as FrmRpts;
@@ -109,7 +102,11 @@ namespace Enterprise.Tests.FreshFood
                     var clock = Stopwatch.StartNew();
                     tree.SelectedNode = node;
                     var report = (FrmRptQuery)((SplitContainer)Field(rpts, "splitList")).Panel2.Controls[0];
-                    Run(report);
+                    // 出入库明细 asks for a brand, class or supplier (CheckCondictions): the class a user would type.
+                    if (report is FrmStmIODetail)
+                        ((EVMETOR.FOOD.Client.UControls.UCSearchCode)Field(report, "ucscClsNo")).Value = "01";
+                    string failed = Run(report);
+                    if (failed != null) failures.Add(where + " / " + node.Text + ": " + failed);
                     Console.WriteLine("  report " + node.Text + " " + clock.ElapsedMilliseconds + " ms");
                     ran++;
                 }

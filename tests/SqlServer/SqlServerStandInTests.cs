@@ -88,6 +88,41 @@ namespace Enterprise.Tests.SqlServer
             Assert.Equal(7m, sums["qty"]);
         }
 
+        /// <summary>What the reports' SQL relies on: int outranks varchar in +, right and full outer joins
+        /// (the right join after another join, the full join between two grouped subqueries as 长短款报表 has it)
+        /// and the old outer join *= (直调查询 大类汇总).</summary>
+        [Fact]
+        public void Plus_with_a_number_adds_and_right_and_full_joins_answer_as_SQL_Server()
+        {
+            DBHelper.ExecuteSql("create table t_pay_a (cashier varchar(10), amt int); insert into t_pay_a values ('01', 5); insert into t_pay_a values ('02', 7); " +
+                "create table t_pay_b (cashier varchar(10), amt int); insert into t_pay_b values ('02', 3); insert into t_pay_b values ('03', 4); " +
+                "create table t_cashier (cashier varchar(10), name varchar(10)); insert into t_cashier values ('01', 'A'); insert into t_cashier values ('02', 'B')");
+
+            var plus = DBHelper.GetData("select '1000' + 1 as n, right(cast(power(10,3) as varchar) + datepart(hour, convert(datetime, '2020-01-01 07:30:00')) + 1, 2) + ':00' as label, 'a' + 'b' as s");
+            Assert.Equal(1001L, Convert.ToInt64(plus.Rows[0]["n"]));
+            Assert.Equal("08:00", plus.Rows[0]["label"]);
+            Assert.Equal("ab", plus.Rows[0]["s"]);
+
+            var right = DBHelper.GetData("select c.cashier, a.amt, b.amt as amt_b from t_cashier c join t_pay_a a on a.cashier = c.cashier right join t_pay_b b on b.cashier = a.cashier order by b.cashier");
+            Assert.Equal(new[] { "02|7|3", "||4" }, Rows(right));
+
+            var full = DBHelper.GetData("select cashier = isnull(t1.cashier, t2.cashier), t1.amt, t2.amt as amt_b, t3.name from " +
+                "(select cashier, amt = sum(amt) from t_pay_a group by cashier) t1 full outer join (select cashier, sum(amt) as amt from t_pay_b group by cashier) t2 " +
+                "on t1.cashier = t2.cashier, t_cashier t3 where t3.cashier = '01' order by 1");
+            Assert.Equal(new[] { "01|5||A", "02|7|3|A", "03||4|A" }, Rows(full));
+
+            var old = DBHelper.GetData("select b.cashier, c.name from t_pay_b b, t_cashier c where (b.cashier *= c.cashier) and b.amt > 0 order by b.cashier");
+            Assert.Equal(new[] { "02|B", "03|" }, Rows(old));
+        }
+
+        private static string[] Rows(DataTable table)
+        {
+            var rows = new List<string>();
+            foreach (DataRow row in table.Rows)
+                rows.Add(string.Join("|", row.ItemArray));
+            return rows.ToArray();
+        }
+
         [Fact]
         public void Failing_statement_throws_SqlException_and_its_transaction_rolls_back()
         {

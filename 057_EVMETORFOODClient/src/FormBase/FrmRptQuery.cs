@@ -328,7 +328,8 @@ namespace EVMETOR.FOOD.Client.FormBase
 					tlMain.Items["tliSet"].Enabled = false;
 					tlMain.Items["tliPrint"].Enabled = false;
 					tlMain.Items["tliClose"].Enabled = false;
-					(ParentForm.Controls.Find("trvList", true)[0] as TreeViewEx).Enabled = false;
+					if (this.ParentForm != null)
+						(ParentForm.Controls.Find("trvList", true)[0] as TreeViewEx).Enabled = false;
 					btnSearch.Enabled = false;
 					dgvSearch.DataSource = null;
 					dgvSearch.IsDataLoading = true;
