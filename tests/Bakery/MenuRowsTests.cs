@@ -283,7 +283,9 @@ namespace Enterprise.Tests.Bakery
                 }
             });
             Settle();
-            output.WriteLine("rows {0}, opened {1}, queried {2}; reports whose form is not in the program: {3}", rows, opened, queried, string.Join("; ", absent));
+            string counts = string.Format("rows {0}, opened {1}, queried {2}; reports whose form is not in the program: {3}", rows, opened, queried, string.Join("; ", absent));
+            Console.WriteLine(counts);
+            output.WriteLine(counts);
             Assert.True(failures.Count == 0, string.Join("\n", failures));
             Assert.Equal(rows, opened);
         }
