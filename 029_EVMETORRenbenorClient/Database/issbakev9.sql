@@ -758,6 +758,35 @@ create table t_ms_sheet_master (
 )
 GO
 
+-- Online orders the till downloads and prints (POS WxFunc, SqlDal.Till GetWddNumInfo/GetWddSaleRowInfo,
+-- SqlDal.TillServer GetWddInfo): one row per ordered item, IsDownload '1' once the till has it.
+create table t_order_bill_weixin (
+    sheet_no nvarchar(100),
+    branch_no nvarchar(100),
+    branch_name nvarchar(100),
+    item_no nvarchar(100),
+    item_name nvarchar(100),
+    unit_name nvarchar(100),
+    item_size nvarchar(100),
+    type_name nvarchar(100),
+    price numeric(16,4),
+    real_qty numeric(16,4),
+    orderman nvarchar(100),
+    ordertel nvarchar(100),
+    oper_date datetime,
+    address nvarchar(500),
+    openid nvarchar(100),
+    shopid nvarchar(100),
+    ver nvarchar(100),
+    pay_type nvarchar(100),
+    deal_type nvarchar(100),
+    card_id nvarchar(100),
+    paystatus nvarchar(100),
+    memo nvarchar(500),
+    IsDownload nvarchar(100)
+)
+GO
+
 create table t_pc_branch_data (
     flow_no numeric(16,4) not null,
     sheet_no nvarchar(100),

@@ -37,14 +37,19 @@ namespace Enterprise.Tests.Bakery
                 while (!(search.Enabled && grid.DataSource is DataTable) && wait.Elapsed < TimeSpan.FromSeconds(20))
                     Application.DoEvents();
 
-                // 打印: the rows are fetched again (FrmProcessing) and handed to the preview.
+                // 打印: the rows are fetched again (FrmProcessing, whose wait dialog closes each
+                // time the fetch ends; one left open would hang the print) and handed to the preview.
                 Microsoft.Reporting.WinForms.LocalReport printed = null;
-                string shown = NewStoreTests.Boxes(() => NewStoreTests.Call(report, "tlMain_Print", null, EventArgs.Empty), f => f is FrmReportPrint, f =>
+                for (int print = 0; print < 10; print++)
                 {
-                    printed = NewStoreTests.Field<Microsoft.Reporting.WinForms.ReportViewer>(f, "RvPrint").LocalReport;
-                    f.Close();
-                });
-                Assert.True(printed != null, shown);
+                    printed = null;
+                    string shown = NewStoreTests.Boxes(() => NewStoreTests.Call(report, "tlMain_Print", null, EventArgs.Empty), f => f is FrmReportPrint, f =>
+                    {
+                        printed = NewStoreTests.Field<Microsoft.Reporting.WinForms.ReportViewer>(f, "RvPrint").LocalReport;
+                        f.Close();
+                    });
+                    Assert.True(printed != null, print + ": " + shown);
+                }
                 Assert.StartsWith(report.Text + "_", printed.DisplayName);
                 Assert.Equal(report.Text, printed.GetParameters().Single(p => p.Name == "print_title").Values.Single());
                 DataRow row = ((DataTable)printed.SubreportDataSources["ReportDB"].Value).Rows.Cast<DataRow>().Single();

@@ -174,6 +174,10 @@ namespace Enterprise.Tests.Bakery
                     Assert.Equal(5m, Convert.ToDecimal(DBHelper.GetSingle("select sum(pay_amount) from t_rm_payflow where flow_no = @flow", new System.Data.SqlClient.SqlParameter("@flow", flowNo))));
                     Assert.Equal("葡式蛋挞", GConn.GetLocalDal().GetItemHelper().GetSingle("select item_name from t_bd_item_info where item_no = '2002'"));
                 });
+                // A till restarted online without its flow number file (another run of the same
+                // till) continues after the server's last flow number of the day.
+                File.Delete(EVMETOR.Renbenor.Common.Global.GSys.FlowNoFile);
+                InTill(main, till => Assert.Equal(int.Parse(flowNo.Substring(flowNo.Length - 4)) + 1, EVMETOR.Renbenor.Common.Global.GSale.FlowNo));
             });
         }
 

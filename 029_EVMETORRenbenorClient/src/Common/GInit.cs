@@ -1786,8 +1786,8 @@ namespace EVMETOR.Renbenor.Client.Common
                     OtherBll otherBll = new OtherBll();
                     string maxFlowNo = otherBll.GetMaxTodayFlowNo(Global.GSale.PosId);
                     // Only raised, never lowered, so numbers already used offline are not
-                    // reissued.
-                    if (maxFlowNo != string.Empty && SIString.TryInt(flowNo) < SIString.TryInt(maxFlowNo))
+                    // reissued; the file holds the next number, so the server's last one is used.
+                    if (maxFlowNo != string.Empty && SIString.TryInt(flowNo) <= SIString.TryInt(maxFlowNo))
                     {
                         flowNo = (SIString.TryInt(maxFlowNo) + 1).ToString();
                     }

@@ -55,19 +55,24 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             this.Shown += FrmProcessing_Shown;
         }
 
-        private async void FrmProcessing_Shown(object sender, EventArgs e)
+        private void FrmProcessing_Shown(object sender, EventArgs e)
         {
-            try
+            if (_model != null)
+                _model.GeAllData = true;
+            // The dialog is closed by a message posted to its own thread when the work ends, so
+            // the close reaches the modal loop whichever thread the work finished on.
+            Task.Run(() => Query()).ContinueWith(t => BeginInvoke(new Action(() =>
             {
-                if (_model != null)
-                    _model.GeAllData = true;
-                dt = await Task.Run(() => Query());
-            }
-            catch (Exception ex)
-            {
-                MsgBox.ShowError("检索数据失败：" + (ex.InnerException ?? ex).Message);
-            }
-            this.Close();
+                if (t.IsFaulted)
+                {
+                    Exception ex = t.Exception.InnerException;
+                    MsgBox.ShowError("检索数据失败：" + (ex.InnerException ?? ex).Message);
+                }
+                else
+                    dt = t.Result;
+                this.DialogResult = DialogResult.OK;
+                this.Close();
+            })));
         }
 
         private DataTable Query()

@@ -161,10 +161,11 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
         }
         public string GetMaxTodayFlowNo(string posId)
         {
-            return SIString.TryStr(DBHelper.GetSingle(@"select max(flow_no) from t_rm_payflow
-                                                         where pos_id = @pos_id and oper_date >= @today and oper_date < @tomorrow",
-                new SqlParameter("@pos_id", posId ?? string.Empty),
-                new SqlParameter("@today", DateTime.Today), new SqlParameter("@tomorrow", DateTime.Today.AddDays(1))));
+            // A flow number is the till's id, the day (yyyyMMdd) and a four-digit counter
+            // (GFunc), with a "T" before it when sold offline; today's last counter is returned.
+            string flowNo = (posId ?? string.Empty) + DateTime.Today.ToString("yyyyMMdd") + "____";
+            return SIString.TryStr(DBHelper.GetSingle(@"select max(right(flow_no, 4)) from t_rm_payflow where flow_no like @flow_no or flow_no like @t_flow_no",
+                new SqlParameter("@flow_no", flowNo), new SqlParameter("@t_flow_no", "T" + flowNo)));
         }
         public DataTable GetOtherPayWay()
         {
