@@ -24,8 +24,9 @@ namespace Enterprise.Tests.Bakery
             this.fixture = fixture;
         }
 
-        /// <summary>Runs the action, closing every message box it shows; returns their texts.</summary>
-        private static string CloseDialogs(Action action)
+        /// <summary>Runs the action, closing every message box it shows (answering Yes to those whose
+        /// text holds yesTo); returns their texts.</summary>
+        private static string CloseDialogs(Action action, string yesTo = null)
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
             string shown = string.Empty;
@@ -36,7 +37,10 @@ namespace Enterprise.Tests.Bakery
                 {
                     FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     shown += "[" + (text != null ? text.GetValue(f) : f.GetType().Name) + "]";
-                    f.Close();
+                    if (yesTo != null && text != null && ("" + text.GetValue(f)).Contains(yesTo))
+                        f.DialogResult = DialogResult.Yes;
+                    else
+                        f.Close();
                 }
             };
             timer.Start();
@@ -90,6 +94,170 @@ namespace Enterprise.Tests.Bakery
                         }
                         if (raised != string.Empty || list == null || (SheetTransNo)kindField.GetValue(list) != transNo || sheet == null || sheet.GetType().Name != "FrmSheet" + kind || sheet.TransNo != transNo)
                             failed += row.FuncId + " " + kind + ": " + (list == null ? "no list" : sheet == null ? "no sheet" : sheet.GetType().Name + " " + sheet.TransNo) + " " + shown + raised + "\n";
+                        CloseDialogs(() =>
+                        {
+                            tabs.SelectedTab = before[0];
+                            foreach (TabPage open in tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).ToList())
+                            {
+                                tabs.TabPages.Remove(open);
+                                foreach (Control c in open.Controls.Cast<Control>().ToList())
+                                    c.Dispose();
+                                open.Dispose();
+                            }
+                            Application.DoEvents();
+                        });
+                    }
+                }
+                finally { Application.ThreadException -= onError; }
+                Assert.True(failed == string.Empty, failed);
+            });
+        }
+
+        /// <summary>The master fields a new sheet asks for, by the name of their control: the
+        /// customer (C001) or supplier (S001), the other store's warehouse (002001) or the other
+        /// store (002), the store's second warehouse (001002).</summary>
+        private static readonly Dictionary<string, string> Masters = new Dictionary<string, string>
+        {
+            { "ucunSupcut", "S001" }, { "ucCustom", "C001" }, { "ucDBranchNO", "002001" }, { "ucOutBranch", "002" },
+            { "ucInBranch", "001" }, { "ucInBranchNO", "001002" },
+        };
+
+        /// <summary>Kinds this test does not take through yet: stocktaking (YP, PD) and the transfer
+        /// difference (MM) need a count or a receipt first, the receipt of a transfer (DI) another
+        /// store's transfer out, the customer settlement (RP) open receivables, the coupon sheets
+        /// (QS, QB) and the card project recharge (CF) their files.</summary>
+        private static readonly string[] Pending = { "YP", "PD", "MM", "DI", "RP", "QS", "QB", "CF" };
+
+        /// <summary>The two lines typed into a kind's grid, column by column: items and their
+        /// quantities, or the kind's own lines (prices, payments, fees).</summary>
+        private static string[][] LinesOf(string kind, DataGridView grid)
+        {
+            switch (kind)
+            {
+                case "PX": return new[] { new[] { "item_no", "2001", "new_price", "5" }, new[] { "item_no", "2002", "new_price", "4" } };
+                case "JK": return new[] { new[] { "casher_id", "1001", "pay_way", "RMB", "par_value", "100" }, new[] { "casher_id", "1001", "pay_way", "CRD", "par_value", "50" } };
+                case "BO": return new[] { new[] { "pay_way", "F01", "fee_amount", "100" }, new[] { "pay_way", "F02", "fee_amount", "200" } };
+            }
+            string qty = new[] { "real_qty", "check_qty", "c_qty", "order_qty" }.FirstOrDefault(c => grid.Columns.Contains(c)) ?? "real_qty";
+            return new[] { new[] { "item_no", "2001", qty, "2" }, new[] { "item_no", "2002", qty, "3" } };
+        }
+
+        /// <summary>Types a line into the sheet's last row, as its grid's cell edits end.</summary>
+        private static string TypeLine(FrmSheet sheet, string[] cells, int row = -1)
+        {
+            var grid = sheet.dgvDetail;
+            return CloseDialogs(() =>
+            {
+                if (row < 0)
+                    row = grid.Rows.Count - 1;
+                for (int i = 0; i < cells.Length; i += 2)
+                {
+                    int col = grid.Columns[cells[i]].Index;
+                    grid.CurrentCell = grid[col, row];
+                    sheet.dgvDetail_CellBeginEdit(grid, new DataGridViewCellCancelEventArgs(col, row));
+                    grid.CurrentCell.Value = cells[i + 1];
+                    sheet.dgvDetail_CellEndEdit(grid, new DataGridViewCellEventArgs(col, row));
+                }
+            });
+        }
+
+        [Fact]
+        public void EverySheetKindSavesAndApprovesTwoItemsTypedIntoItsGrid()
+        {
+            string[] flows = new[] { "" }.Concat(typeof(FrmMainEx).Assembly.GetTypes()
+                .Where(t => t.Name.StartsWith("UCFlowFor")).Select(t => t.Name.Replace("UCFlowFor", ""))).Distinct().ToArray();
+            new NewStoreTests(fixture).InMainWindow(main =>
+            {
+                NewStoreTests.HeadOfficeItems();
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status) values ('002', N'二号店', '0', '1', '0'), ('002001', N'二号店仓库', '3', '3', '0'), ('001002', N'一号店二仓', '3', '3', '0')");
+                // Head office's pay ways (a second one for payments in) and fee codes (pay_flag 6).
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate) values ('CRD', '0', N'银行卡', 1), ('F01', '6', N'水电费', 100), ('F02', '6', N'房租', 200)");
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, display_flag, branch_no) values ('C001', 'C', N'华夏公司', '1', '000')");
+                var menu = NewStoreTests.Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
+                var tabs = NewStoreTests.Field<TabControl>(main, "tpMain");
+                var before = tabs.TabPages.Cast<TabPage>().ToList();
+                var rows = menu.Values.Where(m => string.Equals(m.FuncFrm, "frmsheet", StringComparison.OrdinalIgnoreCase)
+                    && m.FuncParam != null && m.FuncParam.StartsWith("TransNo=") && m.FuncParam.Length > "TransNo=".Length
+                    && !Pending.Contains(m.FuncParam.Substring("TransNo=".Length)))
+                    .OrderBy(m => m.FuncParam == "TransNo=RI").ToList();
+                string failed = string.Empty;
+                string raised = string.Empty;
+                System.Threading.ThreadExceptionEventHandler onError = (s, e) => raised += e.Exception + " ";
+                Application.ThreadException += onError;
+                try
+                {
+                    foreach (FuncMode row in rows)
+                    {
+                        raised = string.Empty;
+                        string kind = row.FuncParam.Substring("TransNo=".Length);
+                        string shown = string.Empty;
+                        FrmSheetList list = null;
+                        foreach (string flow in flows)
+                        {
+                            shown += CloseDialogs(() => NewStoreTests.Call(main, "OpenFunction", row, flow));
+                            list = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).SelectMany(p => p.Controls.OfType<FrmSheetList>()).FirstOrDefault();
+                            if (list != null) break;
+                        }
+                        FrmSheet sheet = null;
+                        try
+                        {
+                            shown += CloseDialogs(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty));
+                            sheet = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).SelectMany(p => p.Controls.OfType<FrmSheet>()).First();
+                            if (kind == "RI")
+                            {
+                                // Returns by sheet (rtn_by_sheet 1): the sale's number typed as the
+                                // order, whose two lines are then returned one each.
+                                var order = NewStoreTests.Field<EVMETOR.Renbenor.Client.UControls.UCSearchCodeName>(sheet, "ucOrder");
+                                order.Value = EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select max(sheet_no) from t_wm_sheet_master where trans_no = 'SO'").ToString();
+                                shown += CloseDialogs(() => NewStoreTests.Call(order, "txtValue_Leave", null, EventArgs.Empty));
+                            }
+                            foreach (var master in Masters)
+                            {
+                                var field = sheet.GetType().GetField(master.Key, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                                if (field != null && field.GetValue(sheet) is EVMETOR.Renbenor.Client.UControls.UCSearchCodeName uc && uc.Visible && string.IsNullOrEmpty(uc.Value))
+                                {
+                                    // Typed into the code box, which looks it up as the box is left.
+                                    uc.Value = kind == "SO" || kind == "RI" ? master.Value.Replace("S001", "C001") : master.Value;
+                                    shown += CloseDialogs(() => NewStoreTests.Call(uc, "txtValue_Leave", null, EventArgs.Empty));
+                                }
+                            }
+                            // 商品调价单: the purchase price is the price changed.
+                            if (kind == "PX")
+                                NewStoreTests.Field<CheckBox>(sheet, "cbInPrice").Checked = true;
+                            string[][] lines = LinesOf(kind, sheet.dgvDetail);
+                            if (kind == "RI")
+                            {
+                                shown += TypeLine(sheet, new[] { "real_qty", "1" }, 0) + TypeLine(sheet, new[] { "real_qty", "1" }, 1);
+                            }
+                            else
+                            {
+                                shown += TypeLine(sheet, lines[0]);
+                                shown += CloseDialogs(() => NewStoreTests.Call(sheet, "AddNewRow"));
+                                shown += TypeLine(sheet, lines[1]);
+                            }
+                            shown += CloseDialogs(() => NewStoreTests.Call(sheet, "tlMain_SaveData", null, EventArgs.Empty), "是否现在审核");
+                        }
+                        catch (Exception e) { shown += (e.InnerException ?? e).ToString(); }
+                        // The list, queried again, shows the sheet approved.
+                        string listed = "no list";
+                        if (list != null)
+                        {
+                            shown += CloseDialogs(() =>
+                            {
+                                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(p => p.Controls.Contains(list));
+                                Application.DoEvents();
+                            });
+                            Func<Control, IEnumerable<Control>> all = null;
+                            all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+                            foreach (RadioButton approvedOnly in all(list).OfType<RadioButton>().Where(r => r.Text.Contains("已审")))
+                                approvedOnly.PerformClick();
+                            shown += CloseDialogs(() => NewStoreTests.Field<Button>(list, "btnQuery").PerformClick());
+                            var grid = NewStoreTests.Field<DataGridView>(list, "dgvMaster");
+                            listed = string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.DataBoundItem is System.Data.DataRowView v
+                                && v.Row.Table.Columns.Contains("approve_flag") ? v.Row["approve_flag"].ToString() : "?"));
+                        }
+                        if (raised != string.Empty || listed != "1")
+                            failed += row.FuncId + " " + kind + ": " + listed + " " + shown + raised + "\n";
                         CloseDialogs(() =>
                         {
                             tabs.SelectedTab = before[0];

@@ -1187,6 +1187,11 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                     li.ID = "sheet_no";
                     li.Name = "sheet_no";
                     break;
+                case SearchCodeFlag.InSS:    //批发订单
+                case SearchCodeFlag.InSO:    //批发销售单
+                    li.ID = "sheet_no";
+                    li.Name = "sup_name";
+                    break;
                 // Callers get null for unlisted flags and must handle it before reading ID or
                 // Name.
                 default:

@@ -1499,7 +1499,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucOrder.Location = new System.Drawing.Point(407, 111);
             this.ucOrder.Name = "ucOrder";
             this.ucOrder.ObjName = "";
-            this.ucOrder.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.WholesaleOrder;
+            this.ucOrder.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.InSO;
             this.ucOrder.Size = new System.Drawing.Size(310, 23);
             this.ucOrder.TabIndex = 7;
             this.ucOrder.Title = "订 单 号:";

@@ -22,10 +22,11 @@ namespace EVMETOR.Renbenor.DAL
         /// </summary>
         public DataTable GetGiftByCls(string branchNo, string cls_type, bool managerQI, bool managerQO, string gif_no)
         {
-            return DBHelper.GetData(@"select * from t_rm_gift_certificate
-                                      where (@cls = '' or gift_type = @cls) and giftcert_no like @gif_no
-                                        and (@manager = 1 or branch_no = @branch_no)
-                                      order by giftcert_no",
+            return DBHelper.GetData(@"select g.*, isnull(c.gift_cls_name, g.gift_cls_name) as gift_type_name
+                                      from t_rm_gift_certificate g left join t_rm_gift_cls c on c.gift_cls_no = g.gift_type
+                                      where (@cls = '' or g.gift_type = @cls) and g.giftcert_no like @gif_no
+                                        and (@manager = 1 or g.send_branch = @branch_no)
+                                      order by g.giftcert_no",
                 new SqlParameter("@branch_no", branchNo ?? string.Empty), new SqlParameter("@cls", cls_type ?? string.Empty),
                 new SqlParameter("@gif_no", (gif_no ?? string.Empty).Trim() + "%"),
                 new SqlParameter("@manager", managerQI || managerQO ? 1 : 0));

@@ -65,7 +65,8 @@ namespace EVMETOR.Renbenor.DAL
         private const string BranchPriceJoin = " left join t_pc_branch_price p on p.item_no = i.item_no and p.branch_no = @branch_no ";
         private const string StockJoin = " left join t_im_branch_stock s on s.item_no = i.item_no and s.branch_no = @stock_no ";
         private const string PriceColumns = "isnull(p.sale_price, i.sale_price) as branch_sale_price, isnull(p.price, i.price) as branch_price";
-        private const string StockColumns = "isnull(s.stock_qty, 0) as stock_qty, isnull(s.avg_cost, 0) as avg_cost";
+        // 成本价 cost_price：库存平均成本，无库存记录时取档案进价
+        private const string StockColumns = "isnull(s.stock_qty, 0) as stock_qty, isnull(s.avg_cost, 0) as avg_cost, isnull(s.avg_cost, i.price) as cost_price";
 
         /// <summary>
         /// 库存仓：六位的仓库编码，三位的分店编码取其主仓（分店编码 + 001）
@@ -77,12 +78,11 @@ namespace EVMETOR.Renbenor.DAL
         }
 
         /// <summary>
-        /// 批发价列：调用方给出商品档案中的价格列名，只接受列名字符
+        /// 批发价列：系统参数 bi_wm_price_h（批发单优先取批发价）为 1 时取批发价 base_price，否则取售价
         /// </summary>
         private static string PriceColumn(string wmPrice)
         {
-            string c = (wmPrice ?? string.Empty).Trim();
-            return c.Length > 0 && c.All(ch => char.IsLetterOrDigit(ch) || ch == '_') ? c : "sale_price";
+            return (wmPrice ?? string.Empty).Trim() == "1" ? "base_price" : "sale_price";
         }
 
         /// <summary>
@@ -169,11 +169,12 @@ namespace EVMETOR.Renbenor.DAL
         }
 
         /// <summary>
-        /// 批发：商品与所选价格列作为批发价，带仓库库存
+        /// 批发：商品与所选价格列作为批发价（客户价 valid_price 同批发价），主供应商名称 sup_name，带仓库库存
         /// </summary>
         public DataTable GetItemInfoByWsm(string branchNo, string supcustNo, string itemNo, string wmPrice, t_bd_item_info_select selectModel)
         {
-            return QueryItems("i." + PriceColumn(wmPrice) + " as wm_price, " + PriceColumns + ", " + StockColumns, BranchPriceJoin + StockJoin, itemNo, selectModel,
+            return QueryItems("i." + PriceColumn(wmPrice) + " as wm_price, i." + PriceColumn(wmPrice) + " as valid_price, sup.sup_name, " + PriceColumns + ", " + StockColumns,
+                BranchPriceJoin + StockJoin + " left join t_bd_supcust_info sup on sup.supcust_no = i.main_supcust and sup.supcust_flag = 'S' ", itemNo, selectModel,
                 new SqlParameter("@branch_no", (branchNo ?? string.Empty).Trim()),
                 new SqlParameter("@stock_no", StockOf(branchNo)));
         }
@@ -218,7 +219,7 @@ namespace EVMETOR.Renbenor.DAL
         public DataTable GetRefreshInfoByWsm(string branchNo, string supcustNo, string wmPrice, List<string> strWhere)
         {
             List<SqlParameter> parms = new List<SqlParameter> { new SqlParameter("@branch_no", (branchNo ?? string.Empty).Trim()), new SqlParameter("@stock_no", StockOf(branchNo)) };
-            string sql = "select i.*, i." + PriceColumn(wmPrice) + " as wm_price, " + PriceColumns + ", " + StockColumns
+            string sql = "select i.*, i." + PriceColumn(wmPrice) + " as wm_price, i." + PriceColumn(wmPrice) + " as valid_price, " + PriceColumns + ", " + StockColumns
                 + " from t_bd_item_info i " + BranchPriceJoin + StockJoin + " where i.item_no in (" + InList(strWhere ?? new List<string>(), parms) + ")";
             return DBHelper.GetData(sql, parms.ToArray());
         }

@@ -19,6 +19,9 @@ namespace EVMETOR.Renbenor.DAL
         {
             DataTable dt = base.GetDetailsBySheetNo(strSheetNo);
             dt.Columns.Add("sale_amt", typeof(decimal));
+            // 库存：录入商品时由商品资料填入（店间直调等单据显示）
+            if (!dt.Columns.Contains("stock_qty"))
+                dt.Columns.Add("stock_qty", typeof(decimal));
             foreach (DataRow row in dt.Rows)
                 row["sale_amt"] = (row["real_qty"] as decimal? ?? 0m) * (row["sale_price"] as decimal? ?? 0m);
             return dt;

@@ -11,6 +11,21 @@ namespace EVMETOR.Renbenor.DAL
     {
         public JKSheetMasterDal() : base(typeof(t_rm_payin_master), "t_rm_payin_detail") { }
 
+        /// <summary>
+        /// 缴款明细连同收银员名称、缴款名称与人民币金额（缴款金额 × 汇率）
+        /// </summary>
+        public override DataTable GetDetailsBySheetNo(string strSheetNo)
+        {
+            DataTable dt = DBHelper.GetData(@"select d.*, o.oper_name as casher_name, p.pay_name
+                                      from t_rm_payin_detail d left join t_sys_operator o on o.oper_id = d.casher_id
+                                      left join t_bd_payment_info p on p.pay_way = d.pay_way
+                                      where d.sheet_no = @sheet_no", GetSheetParamete(strSheetNo));
+            dt.Columns.Add("rmb_value", typeof(decimal));
+            foreach (DataRow row in dt.Rows)
+                row["rmb_value"] = (row["par_value"] as decimal? ?? 0m) * (row["rate"] as decimal? ?? 0m);
+            return dt;
+        }
+
         public DataTable GetMasterBySheetNo(string sheetNo)
         {
             return DBHelper.GetData("select * from t_rm_payin_master where sheet_no = @sheet_no", GetSheetParamete(sheetNo));

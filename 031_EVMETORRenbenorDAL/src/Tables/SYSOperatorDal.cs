@@ -80,9 +80,12 @@ namespace EVMETOR.Renbenor.DAL
         /// <summary>
         /// 本店的收银员
         /// </summary>
+        /// <summary>
+        /// 机构的收银员：编码与名称在前（casher_id、casher_name），供缴款单表格的下拉列取值与显示
+        /// </summary>
         public DataTable GetCash(string branchNo)
         {
-            return DBHelper.GetData(@"select * from t_sys_operator
+            return DBHelper.GetData(@"select oper_id as casher_id, oper_name as casher_name, oper_type, branch_no from t_sys_operator
                                       where oper_type = '1' and (branch_no = @branch_no or branch_no = '全部')
                                       order by oper_id",
                 new SqlParameter("@branch_no", branchNo ?? string.Empty));

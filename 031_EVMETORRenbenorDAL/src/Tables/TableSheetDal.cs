@@ -33,13 +33,18 @@ namespace EVMETOR.Renbenor.DAL
         /// <summary>
         /// The sheet's detail lines with the item's file columns the sheets fill in when an item
         /// is entered (name, sub-number, mnemonic, unit, size, class name, purchase spec, shelf
-        /// days, stock and bundle flags).
+        /// days, stock and bundle flags, main supplier and its name).
         /// </summary>
         public override DataTable GetDetailsBySheetNo(string strSheetNo)
         {
-            string sql = @"select d.*, i.item_subno, i.item_name, i.item_rem, i.unit_no, i.item_size, c.item_clsname, i.purchase_spec, i.valid_days, i.item_stock, i.combine_sta
+            // Detail lines of payments, fees or settlements name no item.
+            if (!_detail.Columns.Contains("item_no"))
+                return DBHelper.GetData("select d.* from " + _detailTable + " d where d.sheet_no = @sheet_no", GetSheetParamete(strSheetNo));
+            string sql = @"select d.*, i.item_subno, i.item_name, i.item_rem, i.unit_no, i.item_size, c.item_clsname, i.purchase_spec, i.valid_days, i.item_stock, i.combine_sta,
+                           i.main_supcust, s.sup_name
                            from " + _detailTable + @" d left join t_bd_item_info i on d.item_no = i.item_no
                            left join t_bd_item_cls c on i.item_clsno = c.item_clsno
+                           left join t_bd_supcust_info s on s.supcust_no = i.main_supcust and s.supcust_flag = 'S'
                            where d.sheet_no = @sheet_no";
             return DBHelper.GetData(sql, GetSheetParamete(strSheetNo));
         }

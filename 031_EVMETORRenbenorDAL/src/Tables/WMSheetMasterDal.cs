@@ -12,6 +12,21 @@ namespace EVMETOR.Renbenor.DAL
         public WMSheetMasterDal() : base(typeof(t_wm_sheet_master), "t_wm_sheet_detail") { }
 
         /// <summary>
+        /// 明细连同折扣 num1（折后价 / 原价，原价为零时为 1），批发单据录入时填写
+        /// </summary>
+        public override DataTable GetDetailsBySheetNo(string strSheetNo)
+        {
+            DataTable dt = base.GetDetailsBySheetNo(strSheetNo);
+            dt.Columns.Add("num1", typeof(decimal));
+            foreach (DataRow row in dt.Rows)
+            {
+                decimal orgi = row["orgi_price"] as decimal? ?? 0m;
+                row["num1"] = orgi == 0m ? 1m : (row["valid_price"] as decimal? ?? 0m) / orgi;
+            }
+            return dt;
+        }
+
+        /// <summary>
         /// 主表连同客户资料（名称、地址、联系人、手机、电话、邮编）、机构与制单人名称，本单的应收、已收、未收
         /// （t_fm_recpay_flow 中原单号为本单的行）与客户的应收余额 rc_amt
         /// </summary>
