@@ -614,6 +614,12 @@ create table t_im_checkrecord_master (
 )
 GO
 
+-- A count sheet (预盘单 YP) records who approved it and when (BaseSheetDal.Approve).
+alter table t_im_checkrecord_master add confirm_man nvarchar(100)
+GO
+alter table t_im_checkrecord_master add work_date datetime
+GO
+
 create table t_im_pdjin (
     sheet_no nvarchar(100) not null,
     sup_no nvarchar(100),

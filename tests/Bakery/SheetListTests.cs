@@ -119,14 +119,15 @@ namespace Enterprise.Tests.Bakery
         private static readonly Dictionary<string, string> Masters = new Dictionary<string, string>
         {
             { "ucunSupcut", "S001" }, { "ucCustom", "C001" }, { "ucDBranchNO", "002001" }, { "ucOutBranch", "002" },
-            { "ucInBranch", "001" }, { "ucInBranchNO", "001002" },
+            { "ucInBranch", "001" }, { "ucInBranchNO", "001002" }, { "ucPayway", "CSH" },
         };
 
-        /// <summary>Kinds this test does not take through yet: stocktaking (YP, PD) and the transfer
-        /// difference (MM) need a count or a receipt first, the receipt of a transfer (DI) another
-        /// store's transfer out, the customer settlement (RP) open receivables, the coupon sheets
-        /// (QS, QB) and the card project recharge (CF) their files.</summary>
-        private static readonly string[] Pending = { "YP", "PD", "MM", "DI", "RP", "QS", "QB", "CF" };
+        /// <summary>Kinds this test does not take through yet: the count (PD) and the transfer
+        /// difference (MM) are made from a stocktaking batch and a receipt, the receipt of a
+        /// transfer (DI) from another store's transfer out, whose store its sending-store box
+        /// does not look up; the customer settlement (RP) settles receivables that approving a
+        /// sale does not write; the card project recharge (CF) needs a member's card projects.</summary>
+        private static readonly string[] Pending = { "PD", "MM", "DI", "RP", "CF" };
 
         /// <summary>The two lines typed into a kind's grid, column by column: items and their
         /// quantities, or the kind's own lines (prices, payments, fees).</summary>
@@ -137,6 +138,8 @@ namespace Enterprise.Tests.Bakery
                 case "PX": return new[] { new[] { "item_no", "2001", "new_price", "5" }, new[] { "item_no", "2002", "new_price", "4" } };
                 case "JK": return new[] { new[] { "casher_id", "1001", "pay_way", "RMB", "par_value", "100" }, new[] { "casher_id", "1001", "pay_way", "CRD", "par_value", "50" } };
                 case "BO": return new[] { new[] { "pay_way", "F01", "fee_amount", "100" }, new[] { "pay_way", "F02", "fee_amount", "200" } };
+                case "QS":
+                case "QB": return new[] { new[] { "giftcert_no", "Q001" }, new[] { "giftcert_no", "Q002" } };
             }
             string qty = new[] { "real_qty", "check_qty", "c_qty", "order_qty" }.FirstOrDefault(c => grid.Columns.Contains(c)) ?? "real_qty";
             return new[] { new[] { "item_no", "2001", qty, "2" }, new[] { "item_no", "2002", qty, "3" } };
@@ -170,8 +173,11 @@ namespace Enterprise.Tests.Bakery
             {
                 NewStoreTests.HeadOfficeItems();
                 EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status) values ('002', N'二号店', '0', '1', '0'), ('002001', N'二号店仓库', '3', '3', '0'), ('001002', N'一号店二仓', '3', '3', '0')");
-                // Head office's pay ways (a second one for payments in) and fee codes (pay_flag 6).
-                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate) values ('CRD', '0', N'银行卡', 1), ('F01', '6', N'水电费', 100), ('F02', '6', N'房租', 200)");
+                // Head office's pay ways (a second one for payments in), fee codes (pay_flag 6), a
+                // way of receiving (pay_flag 2) and two gift certificates of the store (class 01).
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate) values ('CRD', '0', N'银行卡', 1), ('F01', '6', N'水电费', 100), ('F02', '6', N'房租', 200), ('CSH', '2', N'现金', 1)");
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_rm_gift_cls (gift_cls_no, gift_cls_name, face_amount) values ('01', N'蛋糕券', 50)");
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_rm_gift_certificate (giftcert_no, gift_type, gift_money, status, send_branch, oper_date) values ('Q001', '01', 50, '0', '001001', getdate()), ('Q002', '01', 50, '0', '001001', getdate())");
                 EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, display_flag, branch_no) values ('C001', 'C', N'华夏公司', '1', '000')");
                 var menu = NewStoreTests.Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
                 var tabs = NewStoreTests.Field<TabControl>(main, "tpMain");
@@ -217,7 +223,7 @@ namespace Enterprise.Tests.Bakery
                                 if (field != null && field.GetValue(sheet) is EVMETOR.Renbenor.Client.UControls.UCSearchCodeName uc && uc.Visible && string.IsNullOrEmpty(uc.Value))
                                 {
                                     // Typed into the code box, which looks it up as the box is left.
-                                    uc.Value = kind == "SO" || kind == "RI" ? master.Value.Replace("S001", "C001") : master.Value;
+                                    uc.Value = kind == "SO" || kind == "RI" || kind == "QS" || kind == "QB" ? master.Value.Replace("S001", "C001") : master.Value;
                                     shown += CloseDialogs(() => NewStoreTests.Call(uc, "txtValue_Leave", null, EventArgs.Empty));
                                 }
                             }
@@ -236,6 +242,9 @@ namespace Enterprise.Tests.Bakery
                                 shown += TypeLine(sheet, lines[1]);
                             }
                             shown += CloseDialogs(() => NewStoreTests.Call(sheet, "tlMain_SaveData", null, EventArgs.Empty), "是否现在审核");
+                            // A kind whose save does not offer to approve is approved from the toolbar (审核).
+                            if (!shown.Contains("审核成功"))
+                                shown += CloseDialogs(() => NewStoreTests.Call(sheet, "tlMain_Approve", null, EventArgs.Empty), "审核");
                         }
                         catch (Exception e) { shown += (e.InnerException ?? e).ToString(); }
                         // The list, queried again, shows the sheet approved.
@@ -256,7 +265,10 @@ namespace Enterprise.Tests.Bakery
                             listed = string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.DataBoundItem is System.Data.DataRowView v
                                 && v.Row.Table.Columns.Contains("approve_flag") ? v.Row["approve_flag"].ToString() : "?"));
                         }
-                        if (raised != string.Empty || listed != "1")
+                        // 预盘单's list holds only the sheets still to approve: the approved count is read instead.
+                        if (kind == "YP")
+                            listed += "|" + EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select count(1) from t_im_checkrecord_master where approve_flag = '1'");
+                        if (raised != string.Empty || listed != (kind == "YP" ? "|1" : "1"))
                             failed += row.FuncId + " " + kind + ": " + listed + " " + shown + raised + "\n";
                         CloseDialogs(() =>
                         {

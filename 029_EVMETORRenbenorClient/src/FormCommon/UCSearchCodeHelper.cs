@@ -280,6 +280,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                     dataColumnParms.Add(new DataColumnParm("pay_way", "编码", 100));
                     dataColumnParms.Add(new DataColumnParm("pay_name", "名称", 100));
                     break;
+                case SearchCodeFlag.PayWay:
                 case SearchCodeFlag.InGRPayWay:
                     dataColumnParms.Add(new DataColumnParm("pay_way", "编码", 100));
                     dataColumnParms.Add(new DataColumnParm("pay_name", "名称", 100));
@@ -511,6 +512,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                 case SearchCodeFlag.InPosNoSavPayWay:
                     dtCur = GCommonBll.GetPosNoSavPayWaySearchFormData(lp);
                     break;
+                case SearchCodeFlag.PayWay:
                 case SearchCodeFlag.InGRPayWay:
                     dtCur = GCommonBll.GetPayWaySearchFormData(lp);
                     break;
@@ -839,6 +841,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                 case SearchCodeFlag.InPosNoSavPayWay:
                     lp.Add("pay_way", ComparOperators.Like, ParamDataType.Varchar, value);
                     break;
+                case SearchCodeFlag.PayWay:
                 case SearchCodeFlag.InGRPayWay:    //支付方式
                     lp.Add("pay_way", ComparOperators.Like, ParamDataType.Varchar, string.Format("%{0}%", value));
                     break;
@@ -1091,6 +1094,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                     li.ID = "pay_way";
                     li.Name = "pay_name";
                     break;
+                case SearchCodeFlag.PayWay:
                 case SearchCodeFlag.InGRPayWay:    //支付方式
                     li.ID = "pay_way";
                     li.Name = "pay_name";
