@@ -1196,6 +1196,10 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                     li.ID = "sheet_no";
                     li.Name = "sup_name";
                     break;
+                case SearchCodeFlag.InVipCardID:    //会员卡ID
+                    li.ID = "card_id";
+                    li.Name = "tempother";
+                    break;
                 // Callers get null for unlisted flags and must handle it before reading ID or
                 // Name.
                 default:

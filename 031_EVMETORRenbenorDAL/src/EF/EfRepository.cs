@@ -48,7 +48,8 @@ namespace EVMETOR.Renbenor.DAL.EF
 
         public T GetById(object id)
         {
-            return this.Entities.Find(id);
+            // A composite key comes as an array of its values (the start passes new object[] { "1001" }).
+            return this.Entities.Find(id as object[] ?? new[] { id });
         }
 
         public void Insert(T entity)

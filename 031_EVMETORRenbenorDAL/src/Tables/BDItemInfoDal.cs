@@ -65,8 +65,8 @@ namespace EVMETOR.Renbenor.DAL
         private const string BranchPriceJoin = " left join t_pc_branch_price p on p.item_no = i.item_no and p.branch_no = @branch_no ";
         private const string StockJoin = " left join t_im_branch_stock s on s.item_no = i.item_no and s.branch_no = @stock_no ";
         private const string PriceColumns = "isnull(p.sale_price, i.sale_price) as branch_sale_price, isnull(p.price, i.price) as branch_price";
-        // 成本价 cost_price：库存平均成本，无库存记录时取档案进价
-        private const string StockColumns = "isnull(s.stock_qty, 0) as stock_qty, isnull(s.avg_cost, 0) as avg_cost, isnull(s.avg_cost, i.price) as cost_price";
+        // 成本价 cost_price：档案进价
+        private const string StockColumns = "isnull(s.stock_qty, 0) as stock_qty, isnull(s.avg_cost, 0) as avg_cost, i.price as cost_price";
 
         /// <summary>
         /// 库存仓：六位的仓库编码，三位的分店编码取其主仓（分店编码 + 001）
