@@ -255,13 +255,13 @@ namespace Enterprise.Tests.Bakery
         }
 
         /// <summary>Types an item code and a quantity into the sheet's last row, as its grid's cell edits end.</summary>
-        internal static string EnterItem(EVMETOR.Renbenor.Client.FormBase.FrmSheet sheet, string itemNo, decimal qty, string qtyColumn = "real_qty")
+        private static string EnterItem(EVMETOR.Renbenor.Client.FormBase.FrmSheet sheet, string itemNo, decimal qty)
         {
             var grid = sheet.dgvDetail;
             return Boxes(() =>
             {
                 int row = grid.Rows.Count - 1;
-                foreach (var cell in new[] { Tuple.Create("item_no", (object)itemNo), Tuple.Create(qtyColumn, (object)qty) })
+                foreach (var cell in new[] { Tuple.Create("item_no", (object)itemNo), Tuple.Create("real_qty", (object)qty) })
                 {
                     int col = grid.Columns[cell.Item1].Index;
                     grid.CurrentCell = grid[col, row];

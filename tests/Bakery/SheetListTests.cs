@@ -114,11 +114,11 @@ namespace Enterprise.Tests.Bakery
         }
 
         /// <summary>The master fields a new sheet asks for, by the name of their control: the
-        /// customer (C001) or supplier (S001), the other store's warehouse (002001) or the other
-        /// store (002), the store's second warehouse (001002).</summary>
+        /// customer (C001) or supplier (S001), the other store's warehouse (002001), the store
+        /// (001) and its second warehouse (001002), the way of receiving (CSH).</summary>
         private static readonly Dictionary<string, string> Masters = new Dictionary<string, string>
         {
-            { "ucunSupcut", "S001" }, { "ucCustom", "C001" }, { "ucDBranchNO", "002001" }, { "ucOutBranch", "002" },
+            { "ucunSupcut", "S001" }, { "ucCustom", "C001" }, { "ucDBranchNO", "002001" },
             { "ucInBranch", "001" }, { "ucInBranchNO", "001002" }, { "ucPayway", "CSH" },
         };
 
