@@ -2623,6 +2623,15 @@ namespace Evmetor.Client.WinApps.POS.Common
                 }
 
 
+                // 数据下传的“下载登录图片”与“清除数据同步处理”先清空其本地表
+                foreach (string table in new[] { "LoginImages", "DeleteSaleItems" })
+                {
+                    if (!HasTable(table))
+                    {
+                        ComEntityBase.Execute("CREATE TABLE " + table + "(Id BIGINT PRIMARY KEY NOT NULL, TenantId bigint default 0 not null, Revision bigint not null default 0);", _connectstring);
+                    }
+                }
+
                 // The original, refund and new order figures sit side by side in one row. Status
                 // and UploadStatus start at 0.
                 if (!HasTable("OrderResettlements"))

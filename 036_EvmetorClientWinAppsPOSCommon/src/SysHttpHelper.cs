@@ -16,6 +16,7 @@ namespace Evmetor.Client.WinApps.POS.Common
         /// <summary>
         /// POST请求，正文按UTF-8发送；传输失败时ErrorMessage与Error有值，否则Data为响应正文
         /// </summary>
+        /// <param name="url">绝对地址，或相对云端主机（SysConfig.WebApiHost）的路径</param>
         /// <param name="isJson">true时以application/json发送，否则以表单发送</param>
         /// <param name="isEncrypt">Marks requests whose money fields need the cloud encryption.
         /// No such encryption is available here, so the request is sent as a plain one.</param>
@@ -24,6 +25,10 @@ namespace Evmetor.Client.WinApps.POS.Common
             HttpResult result = new HttpResult();
             try
             {
+                if (!Uri.IsWellFormedUriString(url, UriKind.Absolute))
+                {
+                    url = SysConfig.WebApiHost + url.TrimStart('/');
+                }
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                 request.Method = "POST";
                 request.ContentType = isJson ? "application/json; charset=utf-8" : "application/x-www-form-urlencoded; charset=utf-8";

@@ -1,11 +1,15 @@
 // Stand-in for the restaurant POS's (018) master till (主收银), which can't run here: its start
 // (FrmBackground) runs a bundled PostgreSQL as a Windows service. This host does the rest of that
 // start on the database of its settings (PgServerIP, PgDatabase... as in 018's App.config): the
-// tables through 036's SysCreateDb, the clearing of order and table locks, then the master's local
-// service (100's WebServerHelper) on the port LocalServerPort of the database (9500), which the
-// secondary tills (副收银) poll; it serves until the process ends.
+// tables through 036's SysCreateDb, the clearing of order and table locks, the online login of
+// the master's cashier (TenantCode, Account, Password of its settings, at the cloud of WebApiHost)
+// and, for a new store (044's NeedReDownData), 数据下传's full list through 018's FrmDown (one
+// line a table, √ or ×), then the master's local service (100's WebServerHelper) on the port
+// LocalServerPort of the database (9500), which the secondary tills (副收银) poll; it serves until
+// the process ends. Without the cloud the download is left out, as the master till's is.
 //   MONO_IOMAP=all mono MasterTill.exe
 using System;
+using System.Configuration;
 using System.Threading;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.Common.SQLite;
@@ -13,6 +17,9 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.SyncSale;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm;
+using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 
 namespace MasterTill
 {
@@ -59,6 +66,18 @@ namespace MasterTill
             saleOrderProxy.CleanLocked();
             saleOrderProxy.DeleteWctUnReceiveOrder();
             new DeskProxy().CleanLocked();
+
+            // The master's cashier signs in online; a new store downloads the cloud's data.
+            string msg = "";
+            if (!SysTool.TestServerConnection() || SysEnvironment.IsBreakNetwork)
+                Console.WriteLine("数据下传 no cloud at " + SysConfig.WebApiHost);
+            else if (!new LoginProxy().OnLineLogin(ConfigurationManager.AppSettings["TenantCode"], ConfigurationManager.AppSettings["Account"], ConfigurationManager.AppSettings["Password"], "", ref msg))
+                Console.WriteLine("数据下传 login " + msg);
+            else if (SystemParamTool.GetValue("NeedReDownData", "N", SysEnvironment.TenantData.TenantId) == "Y")
+            {
+                var list = SysDataTool.GetDownlistData().Data;
+                FrmDown.DownLoad(list, false, (index, err) => Console.WriteLine("数据下传 " + list[index].DataName + (string.IsNullOrEmpty(err) ? " √" : " × " + err)));
+            }
 
             // FrmBackground.OpenLocalServer: from LocalServerPort on, five tries within 9500-9700,
             // and the port that opened is kept for the secondary tills.

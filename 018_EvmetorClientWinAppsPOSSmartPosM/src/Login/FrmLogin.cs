@@ -4,6 +4,9 @@ using System.Windows.Forms;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SysBase.Base;
 using Evmetor.Client.WinApps.POS.SysBase.Com;
+using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
 
@@ -58,8 +61,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
         {
             string msg = "";
             bool result;
+            bool online = SysTool.TestServerConnection() && !SysEnvironment.IsBreakNetwork;
             // 能连上云端时在线登录（TestServerConnection 记下云端是否应答）
-            if (SysTool.TestServerConnection() && !SysEnvironment.IsBreakNetwork)
+            if (online)
             {
                 result = m_loginProxy.OnLineLogin(txtTenantCode.Text.Trim(), txtAccount.Text.Trim(), txtPassword.Text, "", ref msg);
             }
@@ -73,6 +77,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
             {
                 lblMessage.Text = msg;
                 return;
+            }
+
+            // 主收银在线登录后，新门店（换了门店或上次下传未全部成功：NeedReDownData）先做全量数据下传
+            if (online && new SQLiteSyncSaleProxy().IsMasterPos && SystemParamTool.GetValue("NeedReDownData", "N", SysEnvironment.TenantData.TenantId) == "Y")
+            {
+                using (var down = new FrmDown(this, false))
+                {
+                    down.ShowDialog(this);
+                }
             }
 
             // 缓存系统设置（没有在线登录留下的设置时为空设置）、门店参数（自动清台等，设置页保存时也写入）与付款方式，结账窗口读取它们

@@ -1164,6 +1164,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
             this.btnAdd.Size = new System.Drawing.Size(172, 45);
             this.btnAdd.TabIndex = 3;
             this.btnAdd.TabStop = false;
+            this.btnAdd.Text = "新增";
             this.btnAdd.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
             this.btnAdd.TextOffsetX = 10;
             this.btnAdd.TextOffsetY = 0;

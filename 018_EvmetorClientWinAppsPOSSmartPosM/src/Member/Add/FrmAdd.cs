@@ -68,7 +68,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Add
         }
 
         /// <summary>
-        /// 面板在上，保存、取消按钮在下
+        /// 面板在上，保存、取消按钮在下（同其它平面遮罩对话框，放在内容面板上）
         /// </summary>
         private void AddPanel(UserControl _panel)
         {
@@ -76,9 +76,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Add
             _panel.Location = new Point(0, 0);
             btnConfirm.SetBounds(_panel.Width / 2 - 130, _panel.Height + 12, 120, 46);
             btnCancel.SetBounds(_panel.Width / 2 + 10, _panel.Height + 12, 120, 46);
-            this.Controls.Add(_panel);
-            this.Controls.Add(btnConfirm);
-            this.Controls.Add(btnCancel);
+            contentPanel.Controls.Add(_panel);
+            contentPanel.Controls.Add(btnConfirm);
+            contentPanel.Controls.Add(btnCancel);
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

@@ -23,6 +23,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child
         public Label lblMember = new Label();
         public ListBox lstRule = new ListBox();
         public PanelRechargeCustomize panelCustomize;
+        public Label lblPayMode = new Label();
         public ComboBox cboPayMode = new ComboBox();
         public Label lblNote = new Label();
         public Button btnConfirm = new Button();
@@ -42,9 +43,8 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child
             panelCustomize = new PanelRechargeCustomize(this);
             panelCustomize.Location = new Point(395, 85);
             panelCustomize.Visible = false;
-            Label label = new Label();
-            label.Text = "支付方式";
-            label.SetBounds(395, 384, 90, 30);
+            lblPayMode.Text = "支付方式";
+            lblPayMode.SetBounds(395, 384, 90, 30);
             cboPayMode.DropDownStyle = ComboBoxStyle.DropDownList;
             cboPayMode.DisplayMember = "PayModeName";
             cboPayMode.Font = new Font("微软雅黑", 14F);
@@ -57,12 +57,15 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child
             btnCancel.Text = "取消";
             btnCancel.SetBounds(670, 505, 110, 44);
             btnCancel.Click += (s, e) => { DialogResult = DialogResult.Cancel; Close(); };
-            contentPanel.Controls.AddRange(new Control[] { lblTitle, lblMember, lstRule, panelCustomize, label, cboPayMode, lblNote, btnConfirm, btnCancel });
+            contentPanel.Controls.AddRange(new Control[] { lblTitle, lblMember, lstRule, panelCustomize, lblPayMode, cboPayMode, lblNote, btnConfirm, btnCancel });
         }
 
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            // 支付方式在金额面板（按字体缩放后）之下
+            cboPayMode.Top = panelCustomize.Bottom + 8;
+            lblPayMode.Top = cboPayMode.Top + 4;
             MemberData _member = m_host.MemberInfo;
             if (_member == null)
             {

@@ -8,6 +8,7 @@ using Microsoft.Common;
 using Newtonsoft.Json.Linq;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.SystemParm;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.DataExchange;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
 using Evmetor.Client.WinApps.POS.SmartPosPro.SerivceDAL.Common;
@@ -116,33 +117,46 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
         /// </summary>
         public List<string> DownLoad()
         {
-            var errors = new List<string>();
-            for (int i = 0; i < DownList.Count; i++)
+            return DownLoad(DownList, m_isIncremental, (index, err) =>
             {
-                var d = DownList[i];
-                string err = DownOne(d);
+                if (this.IsHandleCreated)
+                {
+                    this.BeginInvoke(new Action(() =>
+                    {
+                        lstTables.Items[index] = DownList[index].DataName + (string.IsNullOrEmpty(err) ? "  √" : "  ×");
+                        progress.Value = index + 1;
+                    }));
+                }
+            });
+        }
+
+        /// <summary>
+        /// 逐表下传清单（主收银登录后与本窗体共用），每表完成时回调其序号与错误；记下下传日期与是否全部成功（登录时据此判断是否需要重新下传）
+        /// </summary>
+        public static List<string> DownLoad(List<DownListData> _list, bool _isIncremental, Action<int, string> _done)
+        {
+            var errors = new List<string>();
+            for (int i = 0; i < _list.Count; i++)
+            {
+                var d = _list[i];
+                string err = DownOne(d, _isIncremental);
                 if (!string.IsNullOrEmpty(err))
                 {
                     errors.Add(d.DataName + ":" + err);
                     GLog.Instance.WriteLog("数据下传失败 " + d.SaveTablename + ":" + err, GLogEnum.Error);
                 }
-                int index = i;
-                if (this.IsHandleCreated)
-                {
-                    this.BeginInvoke(new Action(() =>
-                    {
-                        lstTables.Items[index] = d.DataName + (string.IsNullOrEmpty(err) ? "  √" : "  ×");
-                        progress.Value = index + 1;
-                    }));
-                }
+                _done(i, err);
             }
+            int tenantId = SysEnvironment.LoginData.OperatorData.TenantId;
+            SystemParamTool.SetValue("DownLoadDate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), tenantId);
+            SystemParamTool.SetValue("IsDownloadSuccess", errors.Count == 0 ? "1" : "0", tenantId);
             return errors;
         }
 
         /// <summary>
         /// 下传一张表：按 StartId 分页取完，全量先清空本地表再保存，增量按时间戳取变动的行并删除云端已删的行
         /// </summary>
-        private string DownOne(DownListData _down)
+        private static string DownOne(DownListData _down, bool _isIncremental)
         {
             var rows = new JArray();
             List<long> ids = null;
@@ -155,7 +169,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
                     ["ValueType"] = 0,
                     ["RequestCount"] = _down.RequestCount
                 };
-                if (m_isIncremental)
+                if (_isIncremental)
                 {
                     formData["Timestamp"] = DataExchangeProxy.GetMaxTimestamp(_down.SaveTablename);
                 }
@@ -187,7 +201,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
                 startId = page.Last()["Id"].Value<long>();
             }
 
-            if (m_isIncremental)
+            if (_isIncremental)
             {
                 var saved = DataExchangeProxy.SaveIncrementalData(rows, _down.SaveTablename);
                 if (!string.IsNullOrEmpty(saved.ErrMessage))
