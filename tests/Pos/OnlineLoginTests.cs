@@ -95,8 +95,8 @@ namespace Enterprise.Tests.Pos
             Assert.Equal(new[] { "帐号或密码错误" }, RunTill(_till => new[] { ((Till)_till).Refused(fixture.ConnectionString) }, typeof(Till)));
         }
 
-        /// <summary>Runs _job on a till whose cloud addresses point at a cloud stand-in on a free port.</summary>
-        internal string[] RunTill(Func<object, string[]> _job, Type _till)
+        /// <summary>Runs _job on a till whose cloud addresses point at a cloud stand-in on a free port (_cloudUp is told its address once it runs).</summary>
+        internal string[] RunTill(Func<object, string[]> _job, Type _till, Action<string> _cloudUp = null)
         {
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
@@ -116,6 +116,7 @@ namespace Enterprise.Tests.Pos
                 using (var cloud = new CloudServer(port, Path.Combine(Path.GetDirectoryName(_till.Assembly.Location), "cloud.json")))
                 {
                     cloud.Start();
+                    _cloudUp?.Invoke(host);
                     return _job(domain.CreateInstanceAndUnwrap(_till.Assembly.FullName, _till.FullName));
                 }
             }

@@ -11,15 +11,18 @@ using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPos;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Login;
 using Microsoft.WinControls.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Xunit;
+using SaleMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.FrmMain;
 
 namespace Enterprise.Tests.Pos
 {
     /// <summary>
     /// A fresh, empty till database: the master till stand-in (stubs/MasterTill, in a process and
-    /// folder of its own) prepares it and serves its local service; 018 started as a secondary till
-    /// (副收银, 主收银IP 127.0.0.1) signs in online at the cloud stand-in and its poll of the master
-    /// is answered, with no 链接不上主收银 prompt.
+    /// folder of its own) prepares it, signs in online at the cloud stand-in and runs 数据下传's
+    /// full list (each table √), and serves its local service; 018 started as a secondary till
+    /// (副收银, 主收银IP 127.0.0.1) signs in online, sells 宫保鸡丁 from the downloaded menu by a
+    /// click, and its poll of the master is answered, with no 链接不上主收银 prompt.
     /// </summary>
     public class SecondaryTillTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -80,6 +83,8 @@ namespace Enterprise.Tests.Pos
                             // The first poll of the master that is answered notes its address.
                             if (GLog.Instance.WebServiceLog || DateTime.Now > polledBy)
                             {
+                                timer.Stop();
+                                try { Sell(seen); } catch (Exception ex) { seen.Add(ex.Message); }
                                 seen.Add("polled " + GLog.Instance.RemoteServerIp + ":" + GLog.Instance.LocalServerPort);
                                 timer.Stop();
                                 form.Close();
@@ -120,6 +125,25 @@ namespace Enterprise.Tests.Pos
                 }
             }
 
+            /// <summary>The sale screen's downloaded menu: 宫保鸡丁 tapped with a click goes into the cart.</summary>
+            private static void Sell(List<string> _seen)
+            {
+                var sale = (SaleMain)TillModuleSession.Open("saleDefault");
+                var grid = (DataGridView)TillModuleSession.Field(sale.chooseView.chooseList, "dg");
+                Func<List<DataGridViewCell>> dishes = () => grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is ItemData).ToList();
+                TillModuleSession.PumpUntil(() => dishes().Count > 0);
+                _seen.Add(string.Join(",", dishes().Select(c => ((ItemData)c.Value).ItemName)));
+                var dish = dishes().FirstOrDefault(c => ((ItemData)c.Value).ItemName == "宫保鸡丁");
+                if (dish == null)
+                    return;
+                var cell = grid.GetCellDisplayRectangle(dish.ColumnIndex, dish.RowIndex, false);
+                UserClick.Click(grid, new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                TillModuleSession.PumpUntil(() => sale.Bean.SaleOrder != null && sale.Bean.SaleOrder.SaleAmount > 0);
+                if (sale.Bean.SaleOrder == null)
+                    return;
+                _seen.Add("cart " + sale.Bean.SaleOrder.ItemList.Count + " " + sale.Bean.SaleOrder.SaleAmount.ToString("0.00"));
+            }
+
             private static object Field(Form _form, string _name)
             {
                 return _form.GetType().GetField(_name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_form);
@@ -132,36 +156,60 @@ namespace Enterprise.Tests.Pos
         }
 
         [Fact]
-        public void MasterTillPreparesAFreshDatabaseAndAnswersTheSecondaryTillsPoll()
+        public void MasterTillDownloadsANewStoreAndTheSecondaryTillSellsItsDishes()
         {
             // The stand-in's exe in a folder of its own (its local store beside it), its assemblies
-            // from the tests' folder, its settings at the fresh database.
+            // from the tests' folder, its settings at the fresh database and the cloud stand-in.
             string bin = Path.GetDirectoryName(typeof(SecondaryTillTests).Assembly.Location);
             string folder = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + "_master");
-            Directory.CreateDirectory(folder);
-            File.Copy(Path.Combine(bin, "MasterTill.exe"), Path.Combine(folder, "MasterTill.exe"));
-            File.WriteAllText(Path.Combine(folder, "MasterTill.exe.config"), "<configuration><appSettings>"
-                + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
-                + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
-                + "</appSettings></configuration>");
-            var info = new ProcessStartInfo("mono", "MasterTill.exe") { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true };
-            info.EnvironmentVariables["MONO_PATH"] = bin;
-            info.EnvironmentVariables["MONO_IOMAP"] = "all";
-            var master = Process.Start(info);
+            Process master = null;
+            var downloaded = new List<string>();
+            string port = "";
             try
             {
-                string started = master.StandardOutput.ReadLine() ?? "";
-                Assert.StartsWith("master till on database 127.0.0.1, local service http://127.0.0.1:", started);
-                string port = started.Split(':').Last().Split('/')[0];
-                Assert.Equal(new[] { "收银员@T7", "polled 127.0.0.1:" + port }, new OnlineLoginTests(fixture).RunTill(_till => ((Till)_till).Start(), typeof(Till)));
+                var seen = new OnlineLoginTests(fixture).RunTill(_till => ((Till)_till).Start(), typeof(Till), _host =>
+                {
+                    Directory.CreateDirectory(folder);
+                    File.Copy(Path.Combine(bin, "MasterTill.exe"), Path.Combine(folder, "MasterTill.exe"));
+                    File.WriteAllText(Path.Combine(folder, "MasterTill.exe.config"), "<configuration><appSettings>"
+                        + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
+                        + "<add key=\"PgUser\" value=\"issfoodv6\" /><add key=\"PgPassword\" value=\"&lt;password&gt;;Pooling=false\" />"
+                        + "<add key=\"WebApiHost\" value=\"" + _host + "\" /><add key=\"passport\" value=\"" + _host + "\" />"
+                        + "<add key=\"PlatformWebsiteHostUrl\" value=\"" + _host + "\" /><add key=\"OffBillHost\" value=\"" + _host.TrimEnd('/') + "\" />"
+                        + "<add key=\"TenantCode\" value=\"T7\" /><add key=\"Account\" value=\"1001\" /><add key=\"Password\" value=\"1234\" />"
+                        + "</appSettings></configuration>");
+                    var info = new ProcessStartInfo("mono", "MasterTill.exe") { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true };
+                    info.EnvironmentVariables["MONO_PATH"] = bin;
+                    info.EnvironmentVariables["MONO_IOMAP"] = "all";
+                    master = Process.Start(info);
+                    string line;
+                    while ((line = master.StandardOutput.ReadLine()) != null && line.StartsWith("数据下传 "))
+                        downloaded.Add(line.Substring(5));
+                    Assert.StartsWith("master till on database 127.0.0.1, local service http://127.0.0.1:", line);
+                    port = line.Split(':').Last().Split('/')[0];
+                });
+                // 数据下传's full list, each table √ (the cloud's rows, or none).
+                Assert.Equal(SysDataToolNames(), downloaded.Select(d => d.Substring(0, d.Length - 2)).ToList());
+                Assert.All(downloaded, d => Assert.EndsWith(" √", d));
+                Assert.Equal(new[] { "收银员@T7", "宫保鸡丁,米饭", "cart 1 28.00", "polled 127.0.0.1:" + port }, seen);
             }
             finally
             {
-                master.Kill();
-                master.WaitForExit();
-                master.Dispose();
-                Directory.Delete(folder, true);
+                if (master != null)
+                {
+                    master.Kill();
+                    master.WaitForExit();
+                    master.Dispose();
+                }
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
             }
+        }
+
+        /// <summary>The captions of 036 SysDataTool's full download list.</summary>
+        private static List<string> SysDataToolNames()
+        {
+            return SysDataTool.GetDownlistData().Data.Select(d => d.DataName).ToList();
         }
     }
 }
