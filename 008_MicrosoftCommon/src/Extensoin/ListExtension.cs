@@ -11,7 +11,7 @@ namespace Microsoft.Common
         /// 取ID的列表
         /// </summary>
         /// <param name="_isIncludeSign">是否包含名称描述标识</param>
-        public static string GetIDS<T>(this List<T> _list, string _idColName, bool _isIncludeSign = false) where T : class, new()
+        public static string GetIDS<T>(this List<T> _list, string _idColName, bool _isIncludeSign = true) where T : class, new()
         {
             return Entity.GetIDS<T>(_list, _idColName, _isIncludeSign);
         }

@@ -101,7 +101,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         CustomerSubmit = 160,
         已经分配 = 161,
         GF = 162,
-        KF = 163,
+        KF = Using,
         Created = UnReceive,
         ConfrimOrder = Confirmed,
         ReceiveOrderConfirm = Confirmed,

@@ -38,7 +38,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
             if (b != null)
             {
                 AddGroup("营业统计");
-                AddRow("账单数", b.OrderSum.ToString(), b.SaleAmount.ToString("0.00"));
+                AddRow("账单数", b.OrderSum.ToString(), b.SaleRealAmount.ToString("0.00"));
                 AddRow("已收消费", "", b.SaleRealAmount.ToString("0.00"));
                 AddRow("现金消费", "", b.CasSaleRealAmount.ToString("0.00"));
                 AddRow("已收营业收入", "", b.RealIncomeAmt.ToString("0.00"));

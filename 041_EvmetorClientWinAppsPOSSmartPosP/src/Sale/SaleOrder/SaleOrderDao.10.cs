@@ -185,6 +185,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.Sale.SaleOrder
                 Table.SetValue(dr, "Price", item.SalePrice);
                 Table.SetValue(dr, "Qty", item.SaleQuantity);
                 Table.SetValue(dr, "OperDate", log_time);
+                Table.SetValue(dr, "OperId", SysEnvironment.LoginData.OperatorData.UserId);
+                Table.SetValue(dr, "Type", (int)ReturnItemType.ReturnOrder);
                 // New return log rows start unpaid, with Flag 1 and DataStatus 0.
                 Table.SetValue(dr, "IsPaid", "N");
                 Table.SetValue(dr, "Reason", _saleOrderData.ReturnReason);

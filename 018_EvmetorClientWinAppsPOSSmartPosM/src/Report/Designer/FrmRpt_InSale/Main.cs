@@ -20,7 +20,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_InS
             // here.
             InitializeComponent();
             mainForm = _mainForm;
-            InitFace();
         }
 
         protected override void OnLoad(EventArgs e)

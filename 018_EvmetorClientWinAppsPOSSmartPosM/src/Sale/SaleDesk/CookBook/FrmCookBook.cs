@@ -698,6 +698,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook
       this.btnSave.TabIndex = 162;
       this.btnSave.Text = "请选择菜品";
       this.btnSave.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+      this.btnSave.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttons_click);
       // 
       // btnReturn
       // 
