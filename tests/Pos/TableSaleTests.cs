@@ -5,12 +5,15 @@ using System.Windows.Forms;
 using Enterprise.Tests.Middleware;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.OpenDesk;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
+using Microsoft.WinControls;
+using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.CheckBoxList;
 using Npgsql;
 using Xunit;
@@ -43,103 +46,119 @@ namespace Enterprise.Tests.Pos
             }
         }
 
-        /// <summary>Opens the table _index of the list with three guests and orders the two dishes.</summary>
-        private static void OpenTable(DeskMain _desks, int _index, List<string> _seen)
+        /// <summary>The tile of the table _name in a table grid.</summary>
+        private static DataGridViewCell Tile(DataGridView _grid, string _name)
+        {
+            TillModuleSession.PumpUntil(() => _grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => (c.Value as DeskData)?.DeskName == _name));
+            return _grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).First(c => (c.Value as DeskData)?.DeskName == _name);
+        }
+
+        /// <summary>Clicks a cell of a grid where it is shown.</summary>
+        private static void ClickCell(DataGridView _grid, DataGridViewCell _cell)
+        {
+            var bounds = _grid.GetCellDisplayRectangle(_cell.ColumnIndex, _cell.RowIndex, false);
+            TillModuleSession.Click(_grid, new System.Drawing.Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
+        }
+
+        /// <summary>Clicks the key _code of a number pad.</summary>
+        private static void ClickKey(Control _keyboard, string _code)
+        {
+            TillModuleSession.Click(Controls(_keyboard).First(c => _code.Equals(c.Tag) && c.Visible));
+        }
+
+        /// <summary>Clicks the free table _name's tile: 开台 with three guests (typed into 人数, the number pad's 确定), then the two dishes and 下单.</summary>
+        private static void OpenTable(DeskMain _desks, string _name, List<string> _seen)
         {
             var grid = _desks.defaultView.deskList.dg;
-            TillModuleSession.PumpUntil(() => grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => c.Value is DeskData));
-            var cells = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is DeskData).ToList();
-            _seen.Add(string.Join(",", cells.Select(c => ((DeskData)c.Value).DeskName)));
-            grid.CurrentCell = cells[_index];
-            TillModuleSession.Pump(300);
-            _seen.Add("table " + _desks.Bean.DeskData.DeskName);
-            bool confirmed = false, ordered = false;
+            var tile = Tile(grid, _name);
+            _seen.Add(string.Join(",", grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => (c.Value as DeskData)?.DeskName).Where(n => n != null)));
+            bool opened = false, ordered = false, saved = false;
             TillModuleSession.OnModal = f =>
             {
                 var open = f as FrmOpen;
                 var cookBook = f as FrmCookBook;
-                if (open != null && !confirmed)
+                if (open != null && !opened)
                 {
-                    confirmed = true;
-                    ((Microsoft.WinControls.Default.TextBoxUC)TillModuleSession.Field(open, "txtConsumer")).Text = "3";
-                    TillModuleSession.Call(open, "Confirm");
+                    opened = true;
+                    _seen.Add("open " + _name);
+                    var keyboard = (Control)TillModuleSession.Field(open, "keyBoard");
+                    open.BeginInvoke(new Action(() => { TillModuleSession.Click((Control)TillModuleSession.Field(open, "txtConsumer")); TillModuleSession.Type("3"); ClickKey(keyboard, "enter"); }));
                     return true;
                 }
-                if (cookBook != null && ordered)
-                {
-                    // 下单 didn't close it: the prompts say why.
-                    cookBook.DialogResult = DialogResult.Cancel;
-                    return true;
-                }
-                if (cookBook == null)
-                    return false;
+                if (cookBook == null || ordered)
+                    return open != null ? open.DialogResult == DialogResult.None : cookBook != null && !saved;
                 ordered = true;
-                var list = cookBook.innerForm.chooseView.chooseList;
-                var dishes = (DataGridView)TillModuleSession.Field(list, "dg");
-                TillModuleSession.PumpUntil(() => dishes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => c.Value is ItemData));
-                foreach (var dish in dishes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is ItemData).ToList())
+                cookBook.BeginInvoke(new Action(() =>
                 {
-                    dishes.CurrentCell = dish;
-                    TillModuleSession.Call(list, "dg_afterCellMouseDownClick", dishes, null, null);
-                }
-                // 下单 after this tick, so that its prompts are closed as the cashier's.
-                cookBook.BeginInvoke(new Action(() => TillModuleSession.Call(cookBook, "Save")));
+                    var dishes = (DataGridView)TillModuleSession.Field(cookBook.innerForm.chooseView.chooseList, "dg");
+                    TillModuleSession.PumpUntil(() => dishes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => c.Value is ItemData));
+                    foreach (var dish in dishes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is ItemData).ToList())
+                        ClickCell(dishes, dish);
+                    TillModuleSession.Click((Control)TillModuleSession.Field(cookBook, "btnSave"));
+                    saved = true;
+                }));
                 return true;
             };
-            _desks.defaultView.detail.leftPanel.Open();
+            ClickCell(grid, tile);
+            TillModuleSession.PumpUntil(() => ordered && !Application.OpenForms.OfType<FrmCookBook>().Any());
             TillModuleSession.OnModal = null;
             TillModuleSession.Pump(500);
+        }
+
+        /// <summary>Clicks a button of the table's action bar.</summary>
+        private static void ClickAction(DeskMain _desks, string _button)
+        {
+            TillModuleSession.Click((Control)TillModuleSession.Field(_desks.defaultView.detail.leftPanel, _button));
         }
 
         private static void SellAtTable(DeskMain _desks, List<string> _seen)
         {
             // The store clears its tables by hand after checkout (其他: 自动清台 off).
             new OtherSettingProxy("AutoClearDesk") { AutoClearDesk = false }.Save();
-            OpenTable(_desks, 1, _seen);
+            OpenTable(_desks, "A2", _seen);
             _seen.Add("guests " + Query("select string_agg(ConsumerCount::text, ',') from BillInfo"));
             _seen.Add("ordered " + Query("select string_agg(ItemName || ' ' || ProgressState, ',' order by RowNo) from SaleFlows"));
             _seen.Add("in use " + Query("select string_agg(Name || ' ' || UseState, ',') from Tables where coalesce(UseState, 0) <> 0"));
-            _desks.defaultView.detail.leftPanel.DispatchAction("btnUrge");
+            ClickAction(_desks, "btnUrge");
             _seen.Add("urged " + Query("select string_agg(ItemName || ' ' || ProgressState, ',' order by RowNo) from SaleFlows"));
             var payModes = (CheckBoxListEx)TillModuleSession.Field(TillModuleSession.Field(_desks.defaultView.detail.footer, "quickPayView"), "ckList");
             var cash = Controls(payModes).OfType<CheckBoxEx>().First(c => ((PayModeData)c.Data).PayModeCode == "CAS");
-            cash.Checked = true;
-            TillModuleSession.Call(payModes, "chk_click", cash, EventArgs.Empty);
+            TillModuleSession.Click(cash);
             TillModuleSession.Pump(500);
             // The paid bill leaves the open orders for the till's sales.
             _seen.Add("paid " + Query("select count(*) from BillInfo") + " open, sold " + Query("select string_agg(SaleMoney::text, ',') from OffBillInfo"));
             _seen.Add("after pay " + Query("select string_agg(Name || ' ' || UseState, ',') from Tables where coalesce(UseState, 0) <> 0"));
             // The cashier picks the paid table in the reloaded list and clears it.
             var grid = _desks.defaultView.deskList.dg;
-            TillModuleSession.PumpUntil(() => grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => (c.Value as DeskData)?.DeskName == "A2"));
-            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).First(c => (c.Value as DeskData)?.DeskName == "A2");
-            TillModuleSession.Pump(300);
-            _desks.defaultView.detail.leftPanel.DispatchAction("btnClear");
+            ClickCell(grid, Tile(grid, "A2"));
+            ClickAction(_desks, "btnClear");
             _seen.Add("cleared " + Query("select string_agg(Name || ' ' || UseState, ',') from Tables where coalesce(UseState, 0) <> 0"));
             // The checkout's one-off upload (043 DataExchangeProxy.UploadData: ten tasks, 5 s apart)
             // ends before the till's domain is unloaded, which Mono can't do during its HTTP calls.
             TillModuleSession.Pump(55000);
         }
 
+        /// <summary>In the table dialog (FrmSelectDesk): notes the tables offered, clicks _name's tile and 确定.</summary>
+        private static bool PickTable(Form _form, string _name, List<string> _seen, ref bool _picked)
+        {
+            var select = _form as FrmSelectDesk;
+            if (select == null || _picked)
+                return select != null && select.DialogResult == DialogResult.None;
+            _picked = true;
+            var grid = ((SelectDeskList)TillModuleSession.Field(select, "deskList")).dg;
+            var tile = Tile(grid, _name);
+            _seen.Add("offered " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => (c.Value as DeskData)?.DeskName).Where(n => n != null)));
+            select.BeginInvoke(new Action(() => { ClickCell(grid, tile); TillModuleSession.Click((Control)TillModuleSession.Field(select, "btnConfirm")); }));
+            return true;
+        }
+
         private static void TransferTable(DeskMain _desks, List<string> _seen)
         {
-            OpenTable(_desks, 1, _seen);
+            OpenTable(_desks, "A2", _seen);
             // 转桌 to A3, picked in the table dialog.
-            TillModuleSession.OnModal = f =>
-            {
-                var select = f as Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk.FrmSelectDesk;
-                if (select == null || select.DialogResult != DialogResult.None)
-                    return select != null;
-                var grid = ((Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk.SelectDeskList)TillModuleSession.Field(select, "deskList")).dg;
-                var target = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).FirstOrDefault(c => (c.Value as DeskData)?.DeskName == "A3");
-                _seen.Add("offered " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => (c.Value as DeskData)?.DeskName).Where(n => n != null)));
-                if (target == null)
-                    return false;
-                grid.CurrentCell = target;
-                select.BeginInvoke(new Action(() => TillModuleSession.Call(select, "Save")));
-                return true;
-            };
-            _desks.defaultView.detail.leftPanel.DispatchAction("btnTransferDesk");
+            bool picked = false;
+            TillModuleSession.OnModal = f => PickTable(f, "A3", _seen, ref picked);
+            ClickAction(_desks, "btnTransferDesk");
             TillModuleSession.OnModal = null;
             // The desk states' background upload (DeskList.UploadData: three cloud sign-in tries 1 s
             // apart, then its HTTP post) ends before the till's domain is unloaded (Mono hangs then).
@@ -149,7 +168,7 @@ namespace Enterprise.Tests.Pos
 
         private static void ReturnADish(DeskMain _desks, List<string> _seen)
         {
-            OpenTable(_desks, 1, _seen);
+            OpenTable(_desks, "A2", _seen);
             // 退菜 on 米饭: the row's 退菜 button in the table's dish list; one portion is only confirmed.
             var grid = _desks.defaultView.detail.cartList.dg;
             TillModuleSession.OnModal = f =>
@@ -180,7 +199,7 @@ namespace Enterprise.Tests.Pos
 
         private static void MergeTables(DeskMain _desks, List<string> _seen)
         {
-            OpenTable(_desks, 1, _seen);
+            OpenTable(_desks, "A2", _seen);
             // 并桌: the open dialog's 加桌 picks A3, then the dialog is confirmed.
             bool added = false, confirmed = false;
             TillModuleSession.OnModal = f =>
@@ -228,17 +247,17 @@ namespace Enterprise.Tests.Pos
         public void ATableIsOpenedOrderedUrgedPaidInCashAndCleared()
         {
             NoOrders();
+            var seen = TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(SellAtTable));
             // Progress 2: the kitchen ticket is out; 5: urged. Table state 1: in use; 2: to be cleared.
-            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "guests 3", "ordered 宫保鸡丁 2,米饭 2", "in use A2 1", "urged 宫保鸡丁 5,米饭 5",
-                "paid 0 open, sold 30.00", "after pay A2 2", "cleared " },
-                TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(SellAtTable)));
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "guests 3", "ordered 宫保鸡丁 2,米饭 2", "in use A2 1", "urged 宫保鸡丁 5,米饭 5",
+                "paid 0 open, sold 30.00", "after pay A2 2", "cleared " }, seen);
         }
 
         [Fact]
         public void AnOpenTablesOrderIsTransferredToAnother()
         {
             NoOrders();
-            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "offered A1,A3,A4", "order at A3" },
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "offered A1,A3,A4", "order at A3" },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(TransferTable)));
         }
 
@@ -247,7 +266,7 @@ namespace Enterprise.Tests.Pos
         {
             NoOrders();
             // Progress 6: returned; the row stays with no quantity left, and the bill loses its price.
-            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "asked 原订单已被修改，现已加载最新订单，请重新操作", "asked 该菜品将会删除！真的要退吗？",
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "asked 原订单已被修改，现已加载最新订单，请重新操作", "asked 该菜品将会删除！真的要退吗？",
                 "flows 宫保鸡丁 1 0 2 28.00,米饭 0 1 6 0.00", "bill 28.00", "log 米饭 1.00" },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(ReturnADish)));
         }
@@ -257,7 +276,7 @@ namespace Enterprise.Tests.Pos
         {
             NoOrders();
             // Table state 9: the joined table is opening.
-            Assert.Equal(new[] { "A1,A2,A3,A4", "table A2", "1 order at A2 1,A3 0, dishes 2", "in use A2 1,A3 9" },
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "1 order at A2 1,A3 0, dishes 2", "in use A2 1,A3 9" },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(MergeTables)));
         }
 

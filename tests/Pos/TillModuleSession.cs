@@ -180,6 +180,53 @@ namespace Enterprise.Tests.Pos
             return _done();
         }
 
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(IntPtr _name);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern int XCloseDisplay(IntPtr _display);
+        [System.Runtime.InteropServices.DllImport("libXtst.so.6")]
+        private static extern int XTestFakeMotionEvent(IntPtr _display, int _screen, int _x, int _y, ulong _delay);
+        [System.Runtime.InteropServices.DllImport("libXtst.so.6")]
+        private static extern int XTestFakeButtonEvent(IntPtr _display, uint _button, bool _press, ulong _delay);
+        [System.Runtime.InteropServices.DllImport("libXtst.so.6")]
+        private static extern int XTestFakeKeyEvent(IntPtr _display, uint _keycode, bool _press, ulong _delay);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern uint XKeysymToKeycode(IntPtr _display, IntPtr _keysym);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern IntPtr XStringToKeysym(string _name);
+
+        /// <summary>Types _text (digits and letters) on the X server's keyboard, into the control that has the focus.</summary>
+        public static void Type(string _text)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            foreach (char c in _text)
+            {
+                uint code = XKeysymToKeycode(display, XStringToKeysym(c.ToString()));
+                XTestFakeKeyEvent(display, code, true, 0);
+                XTestFakeKeyEvent(display, code, false, 20);
+            }
+            XCloseDisplay(display);
+            Pump(300);
+        }
+
+        /// <summary>
+        /// Clicks _control where the screen shows it (_at in its client area, its centre if not
+        /// given): the X server's pointer moves there and its left button is pressed and released,
+        /// so the click reaches whatever window is shown at that point.
+        /// </summary>
+        public static void Click(Control _control, System.Drawing.Point? _at = null)
+        {
+            if (!_control.Visible)
+                throw new InvalidOperationException(_control.Name + " is not shown");
+            var point = _control.PointToScreen(_at ?? new System.Drawing.Point(_control.ClientSize.Width / 2, _control.ClientSize.Height / 2));
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XTestFakeMotionEvent(display, -1, point.X, point.Y, 0);
+            XTestFakeButtonEvent(display, 1, true, 0);
+            XTestFakeButtonEvent(display, 1, false, 50);
+            XCloseDisplay(display);
+            Pump(300);
+        }
+
         public static object Field(object _owner, string _name)
         {
             for (var type = _owner.GetType(); type != null; type = type.BaseType)
