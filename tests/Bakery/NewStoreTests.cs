@@ -419,6 +419,10 @@ namespace Enterprise.Tests.Bakery
                 // Head office's POS registration of this machine for store 001.
                 DBHelper.ExecuteSql("insert into t_sys_pos_status (posid, posdesc, hostip, hostname, status) values ('0101', N'1号收银机', '001', @host, '0')",
                     new System.Data.SqlClient.SqlParameter("@host", SysEnvironment.ComputerName));
+                // A new till's folder: its start makes item.db and sale.db beside the exe (line B's
+                // till, started by other classes, keeps files of the same names there).
+                foreach (string file in new[] { "item.db", "sale.db" })
+                    File.Delete(Path.Combine(Application.StartupPath, file));
                 var menu = Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
                 EVMETOR.Renbenor.Client.POS.FrmMain till = null;
                 string shown = Boxes(() =>

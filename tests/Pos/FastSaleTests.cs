@@ -262,7 +262,7 @@ namespace Enterprise.Tests.Pos
             }
             finally
             {
-                AppDomain.Unload(domain);
+                TillModuleSession.Unload(domain);
                 File.Delete(config);
             }
         }

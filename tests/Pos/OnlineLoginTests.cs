@@ -122,7 +122,7 @@ namespace Enterprise.Tests.Pos
             }
             finally
             {
-                AppDomain.Unload(domain);
+                TillModuleSession.Unload(domain);
                 File.Delete(config);
             }
         }

@@ -254,6 +254,18 @@ namespace Enterprise.Tests.Pos
             return new[] { _control.Text }.Concat(_control.Controls.Cast<Control>().SelectMany(Texts));
         }
 
+        /// <summary>
+        /// Unloads a till's domain. Mono can't unload it while one of its threads is inside an HTTP
+        /// call (the till's timed uploads, 043 TimingTaskProxy), so the unload is waited for a
+        /// bounded time and a stuck one does not hold the remaining tests.
+        /// </summary>
+        public static void Unload(AppDomain _domain)
+        {
+            var unload = new System.Threading.Thread(() => { try { AppDomain.Unload(_domain); } catch (Exception) { } }) { IsBackground = true };
+            unload.Start();
+            unload.Join(TimeSpan.FromSeconds(60));
+        }
+
         /// <summary>Runs a scenario in a till of its own (an application domain with the till's settings).</summary>
         /// <param name="_online">signs in online, at a cloud stand-in on a free port</param>
         public static string[] Start(BranchDatabaseFixture _fixture, string _module, Type _scenarioType, string _scenario, bool _online = false)
@@ -285,7 +297,7 @@ namespace Enterprise.Tests.Pos
             }
             finally
             {
-                AppDomain.Unload(domain);
+                Unload(domain);
                 File.Delete(config);
                 cloud?.Dispose();
             }
