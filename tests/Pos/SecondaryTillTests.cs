@@ -137,7 +137,7 @@ namespace Enterprise.Tests.Pos
                 if (dish == null)
                     return;
                 var cell = grid.GetCellDisplayRectangle(dish.ColumnIndex, dish.RowIndex, false);
-                UserClick.Click(grid, new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                TillModuleSession.Click(grid, new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
                 TillModuleSession.PumpUntil(() => sale.Bean.SaleOrder != null && sale.Bean.SaleOrder.SaleAmount > 0);
                 if (sale.Bean.SaleOrder == null)
                     return;
