@@ -540,7 +540,6 @@ namespace EVMETOR.Renbenor.Model
         cf_input_shoptype = BranchNo,
         门店机构档案 = BranchNo,
         StockBranch = StockNo,
-        SearchStock = StockNo,
         仓库查找 = StockNo,
         仓库编码 = StockNo,
         CUINFO = Custom,
@@ -586,6 +585,8 @@ namespace EVMETOR.Renbenor.Model
         IsCloseEnglish = 0,
         IsCloseKeyboard = 0,
         NoButton = 0,
+        // 调出分店（FrmSheetDI）写作 SearchBranch|SearchStock：分店查询（Branch）已含仓库，合写时不改变类别
+        SearchStock = 0,
         OnlyCode = 0,
         OnlyDirect = 0,
     }

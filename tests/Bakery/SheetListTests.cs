@@ -118,7 +118,7 @@ namespace Enterprise.Tests.Bakery
         /// (001) and its second warehouse (001002), the way of receiving (CSH).</summary>
         private static readonly Dictionary<string, string> Masters = new Dictionary<string, string>
         {
-            { "ucunSupcut", "S001" }, { "ucCustom", "C001" }, { "ucDBranchNO", "002001" },
+            { "ucunSupcut", "S001" }, { "ucCustom", "C001" }, { "ucDBranchNO", "002001" }, { "ucOutBranch", "002001" },
             { "ucInBranch", "001" }, { "ucInBranchNO", "001002" }, { "ucPayway", "CSH" },
         };
 
@@ -127,7 +127,7 @@ namespace Enterprise.Tests.Bakery
         /// transfer (DI) from another store's transfer out, whose store its sending-store box
         /// does not look up; the customer settlement (RP) settles receivables that approving a
         /// sale does not write; the card project recharge (CF) needs a member's card projects.</summary>
-        private static readonly string[] Pending = { "PD", "MM", "DI", "RP", "CF" };
+        private static readonly string[] Pending = { "PD", "MM", "RP", "CF" };
 
         /// <summary>The two lines typed into a kind's grid, column by column: items and their
         /// quantities, or the kind's own lines (prices, payments, fees).</summary>
