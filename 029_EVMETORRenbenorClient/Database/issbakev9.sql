@@ -2898,7 +2898,16 @@ GO
 
 create table t_rm_tend_vip_conver_detail (
     sheet_no nvarchar(100),
-    item_no nvarchar(100)
+    flow_id int,
+    item_no nvarchar(100),
+    old_qty numeric(16,4),
+    real_qty numeric(16,4),
+    sale_price numeric(16,4),
+    old_amt numeric(16,4),
+    num1 numeric(16,4),
+    begin_date datetime,
+    real_operdate datetime,
+    comments nvarchar(100)
 )
 GO
 

@@ -41,7 +41,7 @@ namespace EVMETOR.Renbenor.DAL
         public TableDal(Type modelType, params string[] keyColumns)
         {
             _modelType = modelType;
-            TableName = modelType.Name;
+            TableName = modelType == null ? null : modelType.Name;
             KeyColumns = keyColumns;
         }
 
@@ -72,10 +72,11 @@ namespace EVMETOR.Renbenor.DAL
                     if (!_tableColumns.TryGetValue(key, out cols))
                     {
                         DataTable schema = DBHelper.GetData("select top 0 * from " + TableName);
-                        HashSet<string> props = new HashSet<string>(_modelType.GetProperties()
+                        // no model class: all the table's columns (a detail whose model stands in another part)
+                        HashSet<string> props = _modelType == null ? null : new HashSet<string>(_modelType.GetProperties()
                             .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
                             .Select(p => p.Name), StringComparer.OrdinalIgnoreCase);
-                        cols = schema.Columns.Cast<DataColumn>().Select(c => c.ColumnName).Where(props.Contains).ToArray();
+                        cols = schema.Columns.Cast<DataColumn>().Select(c => c.ColumnName).Where(c => props == null || props.Contains(c)).ToArray();
                         _tableColumns[key] = cols;
                     }
                 }

@@ -115,19 +115,17 @@ namespace Enterprise.Tests.Bakery
 
         /// <summary>The master fields a new sheet asks for, by the name of their control: the
         /// customer (C001) or supplier (S001), the other store's warehouse (002001), the store
-        /// (001) and its second warehouse (001002), the way of receiving (CSH).</summary>
+        /// (001) and its second warehouse (001002), the way of receiving (CSH), the member's card (V001).</summary>
         private static readonly Dictionary<string, string> Masters = new Dictionary<string, string>
         {
             { "ucunSupcut", "S001" }, { "ucCustom", "C001" }, { "ucDBranchNO", "002001" }, { "ucOutBranch", "002001" },
-            { "ucInBranch", "001" }, { "ucInBranchNO", "001002" }, { "ucPayway", "CSH" },
+            { "ucInBranch", "001" }, { "ucInBranchNO", "001002" }, { "ucPayway", "CSH" }, { "ucCardId", "V001" },
         };
 
         /// <summary>Kinds this test does not take through yet: the count (PD) and the transfer
-        /// difference (MM) are made from a stocktaking batch and a receipt, the receipt of a
-        /// transfer (DI) from another store's transfer out, whose store its sending-store box
-        /// does not look up; the customer settlement (RP) settles receivables that approving a
-        /// sale does not write; the card project recharge (CF) needs a member's card projects.</summary>
-        private static readonly string[] Pending = { "PD", "MM", "RP", "CF" };
+        /// difference (MM) are made from a stocktaking batch and a receipt; the customer
+        /// settlement (RP) settles receivables that approving a sale does not write.</summary>
+        private static readonly string[] Pending = { "PD", "MM", "RP" };
 
         /// <summary>The two lines typed into a kind's grid, column by column: items and their
         /// quantities, or the kind's own lines (prices, payments, fees).</summary>
@@ -151,6 +149,8 @@ namespace Enterprise.Tests.Bakery
             var grid = sheet.dgvDetail;
             return CloseDialogs(() =>
             {
+                // The user goes into the grid, leaving the box last typed in (which looks its code up).
+                grid.Focus();
                 if (row < 0)
                     row = grid.Rows.Count - 1;
                 for (int i = 0; i < cells.Length; i += 2)
@@ -179,6 +179,11 @@ namespace Enterprise.Tests.Bakery
                 EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_rm_gift_cls (gift_cls_no, gift_cls_name, face_amount) values ('01', N'蛋糕券', 50)");
                 EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_rm_gift_certificate (giftcert_no, gift_type, gift_money, status, send_branch, oper_date) values ('Q001', '01', 50, '0', '001001', getdate()), ('Q002', '01', 50, '0', '001001', getdate())");
                 EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, display_flag, branch_no) values ('C001', 'C', N'华夏公司', '1', '000')");
+                // A member's card of a project card type (item_flag 1) with two projects (items 2001
+                // and 2002, 10.00 and 8.00 a time).
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_rm_vip_type (type_id, type_name, item_flag) values ('02', N'次卡', '1')");
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_rm_vip_info (card_id, card_no, card_type, card_status, branch_no, residual_amt, save_amt, sav_end_date) values ('V001', 'V001', '02', '0', '001', '0', 0, dateadd(year, 1, getdate()))");
+                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_rm_tend_vip_info (card_id, card_no, item_no, limit_qty, real_qty, sale_price, limit_amt) values ('V001', 'V001', '2001', 0, 0, 10, 0), ('V001', 'V001', '2002', 0, 0, 8, 0)");
                 var menu = NewStoreTests.Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
                 var tabs = NewStoreTests.Field<TabControl>(main, "tpMain");
                 var before = tabs.TabPages.Cast<TabPage>().ToList();
@@ -231,7 +236,8 @@ namespace Enterprise.Tests.Bakery
                             if (kind == "PX")
                                 NewStoreTests.Field<CheckBox>(sheet, "cbInPrice").Checked = true;
                             string[][] lines = LinesOf(kind, sheet.dgvDetail);
-                            if (kind == "RI")
+                            // Returns and card recharges: the lines the sale or the card's projects gave.
+                            if (kind == "RI" || kind == "CF")
                             {
                                 shown += TypeLine(sheet, new[] { "real_qty", "1" }, 0) + TypeLine(sheet, new[] { "real_qty", "1" }, 1);
                             }

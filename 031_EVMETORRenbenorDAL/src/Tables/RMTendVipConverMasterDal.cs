@@ -28,11 +28,13 @@ namespace EVMETOR.Renbenor.DAL
         }
 
         /// <summary>
-        /// 卡上的项目：各商品的限用次数、已用次数与单价
+        /// 卡上的项目，作充值单的明细：原有次数（限用减已用）、原有金额、单价，充值数量与金额待输入
         /// </summary>
         public DataTable GetProjectDataByCardId(string cardId)
         {
-            return DBHelper.GetData(@"select t.*, i.item_name, i.unit_no, isnull(t.limit_qty, 0) - isnull(t.real_qty, 0) as remain_qty
+            return DBHelper.GetData(@"select 0 as flow_id, t.item_no, i.item_name, i.unit_no, isnull(t.limit_qty, 0) - isnull(t.real_qty, 0) as old_qty,
+                                      cast(0 as numeric(16,4)) as real_qty, t.sale_price, t.limit_amt as old_amt, cast(0 as numeric(16,4)) as num1,
+                                      t.oper_date as begin_date, t.real_operdate, t.comments
                                       from t_rm_tend_vip_info t left join t_bd_item_info i on i.item_no = t.item_no
                                       where t.card_id = @card_id order by t.item_no", new SqlParameter("@card_id", cardId ?? string.Empty));
         }

@@ -21,7 +21,8 @@ namespace EVMETOR.Renbenor.DAL
             _masterTable = masterType.Name;
             _detailTable = detailTable;
             _master = new TableDal(masterType, "sheet_no");
-            _detail = new TableDal(masterType.Assembly.GetType("EVMETOR.Renbenor.Model." + detailTable) ?? masterType, "sheet_no");
+            // 029 writes the card projects' lines (t_rm_tend_vip_conver_detail) with 064's model: the table's own columns
+            _detail = new TableDal(detailTable, masterType.Assembly.GetType("EVMETOR.Renbenor.Model." + detailTable), "sheet_no");
         }
 
         public override DataTable GetData(SheetQueryParamsEntity objWhere)
