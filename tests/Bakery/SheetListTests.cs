@@ -119,13 +119,12 @@ namespace Enterprise.Tests.Bakery
         private static readonly Dictionary<string, string> Masters = new Dictionary<string, string>
         {
             { "ucunSupcut", "S001" }, { "ucCustom", "C001" }, { "ucDBranchNO", "002001" }, { "ucOutBranch", "002001" },
-            { "ucInBranch", "001" }, { "ucInBranchNO", "001002" }, { "ucPayway", "CSH" }, { "ucCardId", "V001" },
+            { "ucInBranch", "001" }, { "ucInBranchNO", "001002" }, { "ucPayway", "CSH" }, { "ucCardId", "V001" }, { "ucPayWay", "CSH" },
         };
 
         /// <summary>Kinds this test does not take through yet: the count (PD) and the transfer
-        /// difference (MM) are made from a stocktaking batch and a receipt; the customer
-        /// settlement (RP) settles receivables that approving a sale does not write.</summary>
-        private static readonly string[] Pending = { "PD", "MM", "RP" };
+        /// difference (MM) are made from a stocktaking batch and a receipt.</summary>
+        private static readonly string[] Pending = { "PD", "MM" };
 
         /// <summary>The two lines typed into a kind's grid, column by column: items and their
         /// quantities, or the kind's own lines (prices, payments, fees).</summary>
@@ -190,7 +189,7 @@ namespace Enterprise.Tests.Bakery
                 var rows = menu.Values.Where(m => string.Equals(m.FuncFrm, "frmsheet", StringComparison.OrdinalIgnoreCase)
                     && m.FuncParam != null && m.FuncParam.StartsWith("TransNo=") && m.FuncParam.Length > "TransNo=".Length
                     && !Pending.Contains(m.FuncParam.Substring("TransNo=".Length)))
-                    .OrderBy(m => m.FuncParam == "TransNo=RI").ToList();
+                    .OrderBy(m => m.FuncParam == "TransNo=RI" ? 1 : m.FuncParam == "TransNo=RP" ? 2 : 0).ToList();
                 string failed = string.Empty;
                 string raised = string.Empty;
                 System.Threading.ThreadExceptionEventHandler onError = (s, e) => raised += e.Exception + " ";
@@ -241,6 +240,12 @@ namespace Enterprise.Tests.Bakery
                             {
                                 shown += TypeLine(sheet, new[] { "real_qty", "1" }, 0) + TypeLine(sheet, new[] { "real_qty", "1" }, 1);
                             }
+                            // The customer's settlement: the sale's and the return's open amounts received in full.
+                            else if (kind == "RP")
+                            {
+                                for (int i = 0; i < 2; i++)
+                                    shown += TypeLine(sheet, new[] { "sheet_amt", sheet.dgvDetail["not_amt", i].Value.ToString() }, i);
+                            }
                             else
                             {
                                 shown += TypeLine(sheet, lines[0]);
@@ -274,7 +279,10 @@ namespace Enterprise.Tests.Bakery
                         // 预盘单's list holds only the sheets still to approve: the approved count is read instead.
                         if (kind == "YP")
                             listed += "|" + EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select count(1) from t_im_checkrecord_master where approve_flag = '1'");
-                        if (raised != string.Empty || listed != (kind == "YP" ? "|1" : "1"))
+                        // The settlement leaves the customer nothing owing (the sale's amount less the return's).
+                        if (kind == "RP")
+                            listed += "|" + Convert.ToDecimal(EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select sum(should_amt - already_amt - other_amt) from t_fm_recpay_flow where supcust_no = 'C001'")).ToString("0.00");
+                        if (raised != string.Empty || listed != (kind == "YP" ? "|1" : kind == "RP" ? "1|0.00" : "1"))
                             failed += row.FuncId + " " + kind + ": " + listed + " " + shown + raised + "\n";
                         CloseDialogs(() =>
                         {

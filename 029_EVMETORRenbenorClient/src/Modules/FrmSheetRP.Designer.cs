@@ -209,7 +209,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.ucCustom.Location = new System.Drawing.Point(10, 54);
             this.ucCustom.Name = "ucCustom";
             this.ucCustom.ObjName = "";
-            this.ucCustom.SearchFlag = ((Model.SearchCodeFlag)(((Model.SearchCodeFlag.SupCust | Model.SearchCodeFlag.IsCloseKeyboard)| Model.SearchCodeFlag.IsCloseEnglish)));
+            this.ucCustom.SearchFlag = ((Model.SearchCodeFlag)(((Model.SearchCodeFlag.Customer | Model.SearchCodeFlag.IsCloseKeyboard)| Model.SearchCodeFlag.IsCloseEnglish)));
             this.ucCustom.Size = new System.Drawing.Size(350, 23);
             this.ucCustom.TabIndex = 109;
             this.ucCustom.Title = "客    户:";
