@@ -3293,6 +3293,7 @@ insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, 
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('5110', N'销售订单查询', '1', 'FrmSaleSheetSearch', 'S', '', '5000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('5111', N'销售退货单查询', '1', 'FrmSaleRtnSearch', 'S', '', '5000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4113', N'数据重传', '1', 'FrmReTransfer', 'D', '', '4000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7109', N'盘点号申请', '1', 'FrmStmPDInit', 'D', '', '7000')
 -- The first operator may do everything on every menu entry (open, edit, delete, print, setting, approve, price, excel).
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7, grant8, grant9)
     select '1001', menu_id, '1', '1', '1', '1', '1', '1', '1', '1', '1', '1' from t_sys_menu

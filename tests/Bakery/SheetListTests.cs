@@ -122,9 +122,9 @@ namespace Enterprise.Tests.Bakery
             { "ucInBranch", "001" }, { "ucInBranchNO", "001002" }, { "ucPayway", "CSH" }, { "ucCardId", "V001" }, { "ucPayWay", "CSH" },
         };
 
-        /// <summary>Kinds this test does not take through yet: the count (PD) and the transfer
-        /// difference (MM) are made from a stocktaking batch and a receipt.</summary>
-        private static readonly string[] Pending = { "PD", "MM" };
+        /// <summary>Kinds this test does not take through yet: the transfer difference (MM), a
+        /// sheet the program only shows (its form is read-only) and nothing in the tree writes.</summary>
+        private static readonly string[] Pending = { "MM" };
 
         /// <summary>The two lines typed into a kind's grid, column by column: items and their
         /// quantities, or the kind's own lines (prices, payments, fees).</summary>
@@ -211,7 +211,32 @@ namespace Enterprise.Tests.Bakery
                         FrmSheet sheet = null;
                         try
                         {
-                            shown += CloseDialogs(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty));
+                            if (kind == "PD")
+                            {
+                                // 盘点号申请 starts the stocktaking batch of the store's warehouse (新建, the
+                                // warehouse, 保存), which the count's list then opens.
+                                var batch = new Timer { Interval = 100 };
+                                batch.Tick += (s, e) =>
+                                {
+                                    var init = Application.OpenForms.OfType<EVMETOR.Renbenor.Client.Modules.FrmStmPDInit>().FirstOrDefault(f => f.Visible);
+                                    if (init == null)
+                                        return;
+                                    batch.Stop();
+                                    NewStoreTests.Field<Button>(init, "btnNew").PerformClick();
+                                    NewStoreTests.Field<EVMETOR.Renbenor.Client.UControls.UCSearchCode>(init, "ucclBranchNO").Value = "001001";
+                                    shown += CloseDialogs(() => NewStoreTests.Field<Button>(init, "btnSave").PerformClick(), "是否继续保存");
+                                    init.Close();
+                                };
+                                batch.Start();
+                                try { NewStoreTests.Call(main, "OpenFunction", menu.Values.First(m => m.FuncFrm == "FrmStmPDInit"), ""); }
+                                finally { batch.Dispose(); }
+                                shown += CloseDialogs(() => NewStoreTests.Field<Button>(list, "btnQuery").PerformClick());
+                                var batches = NewStoreTests.Field<DataGridView>(list, "dgvMaster");
+                                batches.CurrentCell = batches[1, 0];
+                                shown += CloseDialogs(() => NewStoreTests.Call(list, "dgvMaster_CellDoubleClick", batches, new DataGridViewCellEventArgs(1, 0)));
+                            }
+                            else
+                                shown += CloseDialogs(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty));
                             sheet = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).SelectMany(p => p.Controls.OfType<FrmSheet>()).First();
                             if (kind == "RI")
                             {
@@ -239,6 +264,14 @@ namespace Enterprise.Tests.Bakery
                             if (kind == "RI" || kind == "CF")
                             {
                                 shown += TypeLine(sheet, new[] { "real_qty", "1" }, 0) + TypeLine(sheet, new[] { "real_qty", "1" }, 1);
+                            }
+                            // The count: the two items' counted quantities typed on the batch's lines, all
+                            // lines taken into the count (全选).
+                            else if (kind == "PD")
+                            {
+                                foreach (string[] line in lines)
+                                    shown += TypeLine(sheet, new[] { line[2], line[3] }, sheet.dgvDetail.Rows.Cast<DataGridViewRow>().First(r => "" + r.Cells["item_no"].Value == line[1]).Index);
+                                ((ToolStrip)NewStoreTests.Field<Control>(sheet, "tlDetailList")).Items["detail_add"].PerformClick();
                             }
                             // The customer's settlement: the sale's and the return's open amounts received in full.
                             else if (kind == "RP")
@@ -279,10 +312,13 @@ namespace Enterprise.Tests.Bakery
                         // 预盘单's list holds only the sheets still to approve: the approved count is read instead.
                         if (kind == "YP")
                             listed += "|" + EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select count(1) from t_im_checkrecord_master where approve_flag = '1'");
+                        // The count holds the two quantities typed (2 and 3).
+                        if (kind == "PD")
+                            listed += "|" + Convert.ToDecimal(EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select sum(check_qty) from t_im_check_sum")).ToString("0");
                         // The settlement leaves the customer nothing owing (the sale's amount less the return's).
                         if (kind == "RP")
                             listed += "|" + Convert.ToDecimal(EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select sum(should_amt - already_amt - other_amt) from t_fm_recpay_flow where supcust_no = 'C001'")).ToString("0.00");
-                        if (raised != string.Empty || listed != (kind == "YP" ? "|1" : kind == "RP" ? "1|0.00" : "1"))
+                        if (raised != string.Empty || listed != (kind == "YP" ? "|1" : kind == "RP" ? "1|0.00" : kind == "PD" ? "1|5" : "1"))
                             failed += row.FuncId + " " + kind + ": " + listed + " " + shown + raised + "\n";
                         CloseDialogs(() =>
                         {

@@ -29,6 +29,18 @@ namespace EVMETOR.Renbenor.DAL
         }
 
         /// <summary>
+        /// 盘点批号的明细（各商品的账面与盘点数）连同仓库名称、商品的类别与品牌，差异原因 code_id 存于 memo
+        /// </summary>
+        public override DataTable GetDetailsBySheetNo(string strSheetNo)
+        {
+            return DBHelper.GetData(@"select d.*, d.memo as code_id, b.branch_name, i.item_clsno, c.item_clsname, i.item_brand, r.item_brandname, i.item_subno, i.item_name, i.unit_no
+                                      from t_im_check_sum d left join t_bd_item_info i on i.item_no = d.item_no
+                                      left join t_bd_item_cls c on c.item_clsno = i.item_clsno left join t_bd_item_brand r on r.item_brandno = i.item_brand
+                                      left join t_bd_branch_info b on b.branch_no = d.branch_no
+                                      where d.sheet_no = @sheet_no order by d.item_no", GetSheetParamete(strSheetNo));
+        }
+
+        /// <summary>
         /// 批次保存后记下盘点范围内各商品的账面库存：range 为 1 时按类别/品牌（clsBrand 前缀，tempStr 为 'cls' 或 'brand'），否则全部商品
         /// </summary>
         public void CheckInitAfterSave(string checkNo, string range, string branchNo, string clsBrand, string tempStr)
