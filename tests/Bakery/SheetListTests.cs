@@ -122,10 +122,6 @@ namespace Enterprise.Tests.Bakery
             { "ucInBranch", "001" }, { "ucInBranchNO", "001002" }, { "ucPayway", "CSH" }, { "ucCardId", "V001" }, { "ucPayWay", "CSH" },
         };
 
-        /// <summary>Kinds this test does not take through yet: the transfer difference (MM), a
-        /// sheet the program only shows (its form is read-only) and nothing in the tree writes.</summary>
-        private static readonly string[] Pending = { "MM" };
-
         /// <summary>The two lines typed into a kind's grid, column by column: items and their
         /// quantities, or the kind's own lines (prices, payments, fees).</summary>
         private static string[][] LinesOf(string kind, DataGridView grid)
@@ -187,8 +183,7 @@ namespace Enterprise.Tests.Bakery
                 var tabs = NewStoreTests.Field<TabControl>(main, "tpMain");
                 var before = tabs.TabPages.Cast<TabPage>().ToList();
                 var rows = menu.Values.Where(m => string.Equals(m.FuncFrm, "frmsheet", StringComparison.OrdinalIgnoreCase)
-                    && m.FuncParam != null && m.FuncParam.StartsWith("TransNo=") && m.FuncParam.Length > "TransNo=".Length
-                    && !Pending.Contains(m.FuncParam.Substring("TransNo=".Length)))
+                    && m.FuncParam != null && m.FuncParam.StartsWith("TransNo=") && m.FuncParam.Length > "TransNo=".Length)
                     .OrderBy(m => m.FuncParam == "TransNo=RI" ? 1 : m.FuncParam == "TransNo=RP" ? 2 : 0).ToList();
                 string failed = string.Empty;
                 string raised = string.Empty;
@@ -211,6 +206,13 @@ namespace Enterprise.Tests.Bakery
                         FrmSheet sheet = null;
                         try
                         {
+                            if (kind == "MM")
+                            {
+                                // 调拨差异单 comes from head office (to be received in the store's warehouse,
+                                // db_no '-'): the store's list shows it and its read-only form its lines.
+                                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_im_sheet_master (sheet_no, trans_no, db_no, branch_no, d_branch_no, approve_flag, in_flag, sheet_amt, oper_id, oper_date, confirm_man, work_date) values ('MM00026121500001', 'MM', '-', '002001', '001001', '1', '0', 26, '1001', getdate(), '1001', getdate())");
+                                EVMETOR.Renbenor.DAL.DBHelper.ExecuteSql("insert into t_im_sheet_detail (flow_id, sheet_no, item_no, real_qty, valid_price, sub_amt) values (1, 'MM00026121500001', '2001', 2, 5, 10), (2, 'MM00026121500001', '2002', 2, 8, 16)");
+                            }
                             if (kind == "PD")
                             {
                                 // 盘点号申请 starts the stocktaking batch of the store's warehouse (新建, the
@@ -230,10 +232,13 @@ namespace Enterprise.Tests.Bakery
                                 batch.Start();
                                 try { NewStoreTests.Call(main, "OpenFunction", menu.Values.First(m => m.FuncFrm == "FrmStmPDInit"), ""); }
                                 finally { batch.Dispose(); }
+                            }
+                            if (kind == "PD" || kind == "MM")
+                            {
                                 shown += CloseDialogs(() => NewStoreTests.Field<Button>(list, "btnQuery").PerformClick());
-                                var batches = NewStoreTests.Field<DataGridView>(list, "dgvMaster");
-                                batches.CurrentCell = batches[1, 0];
-                                shown += CloseDialogs(() => NewStoreTests.Call(list, "dgvMaster_CellDoubleClick", batches, new DataGridViewCellEventArgs(1, 0)));
+                                var listGrid = NewStoreTests.Field<DataGridView>(list, "dgvMaster");
+                                listGrid.CurrentCell = listGrid[1, 0];
+                                shown += CloseDialogs(() => NewStoreTests.Call(list, "dgvMaster_CellDoubleClick", listGrid, new DataGridViewCellEventArgs(1, 0)));
                             }
                             else
                                 shown += CloseDialogs(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty));
@@ -279,15 +284,16 @@ namespace Enterprise.Tests.Bakery
                                 for (int i = 0; i < 2; i++)
                                     shown += TypeLine(sheet, new[] { "sheet_amt", sheet.dgvDetail["not_amt", i].Value.ToString() }, i);
                             }
-                            else
+                            else if (kind != "MM")
                             {
                                 shown += TypeLine(sheet, lines[0]);
                                 shown += CloseDialogs(() => NewStoreTests.Call(sheet, "AddNewRow"));
                                 shown += TypeLine(sheet, lines[1]);
                             }
-                            shown += CloseDialogs(() => NewStoreTests.Call(sheet, "tlMain_SaveData", null, EventArgs.Empty), "是否现在审核");
+                            if (kind != "MM")
+                                shown += CloseDialogs(() => NewStoreTests.Call(sheet, "tlMain_SaveData", null, EventArgs.Empty), "是否现在审核");
                             // A kind whose save does not offer to approve is approved from the toolbar (审核).
-                            if (!shown.Contains("审核成功"))
+                            if (kind != "MM" && !shown.Contains("审核成功"))
                                 shown += CloseDialogs(() => NewStoreTests.Call(sheet, "tlMain_Approve", null, EventArgs.Empty), "审核");
                         }
                         catch (Exception e) { shown += (e.InnerException ?? e).ToString(); }
@@ -312,13 +318,16 @@ namespace Enterprise.Tests.Bakery
                         // 预盘单's list holds only the sheets still to approve: the approved count is read instead.
                         if (kind == "YP")
                             listed += "|" + EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select count(1) from t_im_checkrecord_master where approve_flag = '1'");
+                        // The difference sheet opens with its two lines.
+                        if (kind == "MM")
+                            listed += "|" + (sheet == null ? 0 : sheet.dgvDetail.Rows.Count);
                         // The count holds the two quantities typed (2 and 3).
                         if (kind == "PD")
                             listed += "|" + Convert.ToDecimal(EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select sum(check_qty) from t_im_check_sum")).ToString("0");
                         // The settlement leaves the customer nothing owing (the sale's amount less the return's).
                         if (kind == "RP")
                             listed += "|" + Convert.ToDecimal(EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select sum(should_amt - already_amt - other_amt) from t_fm_recpay_flow where supcust_no = 'C001'")).ToString("0.00");
-                        if (raised != string.Empty || listed != (kind == "YP" ? "|1" : kind == "RP" ? "1|0.00" : kind == "PD" ? "1|5" : "1"))
+                        if (raised != string.Empty || listed != (kind == "YP" ? "|1" : kind == "RP" ? "1|0.00" : kind == "PD" ? "1|5" : kind == "MM" ? "1|2" : "1"))
                             failed += row.FuncId + " " + kind + ": " + listed + " " + shown + raised + "\n";
                         CloseDialogs(() =>
                         {
