@@ -699,7 +699,7 @@ create table t_im_sheet_master (
 GO
 
 create table t_ms_sheet_detail (
-    flow_id numeric(16,4),
+    flow_id numeric(14,0) identity(1,1),
     sheet_no nvarchar(100),
     item_no nvarchar(100),
     Order_qty numeric(16,4),
@@ -718,6 +718,22 @@ create table t_ms_sheet_detail (
     Produce_date datetime,
     oper_id nvarchar(100),
     oper_date datetime
+)
+GO
+
+-- Recipes (配方) of a made item: 裱花入库 fills its lines with the recipe's raw materials (FrmSheet.GetDetailYLMC).
+create table t_bd_item_bom_master (
+    bom_no nvarchar(100) not null,
+    comb_item_no nvarchar(100),
+    primary key (bom_no)
+)
+GO
+
+create table t_bd_item_bom_detail (
+    bom_no nvarchar(100) not null,
+    item_no nvarchar(100) not null,
+    item_qty numeric(16,4),
+    primary key (bom_no, item_no)
 )
 GO
 
@@ -3284,6 +3300,17 @@ insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, 
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('5110', N'销售订单查询', '1', 'FrmSaleSheetSearch', 'S', '', '5000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('5111', N'销售退货单查询', '1', 'FrmSaleRtnSearch', 'S', '', '5000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('4113', N'数据重传', '1', 'FrmReTransfer', 'D', '', '4000')
+-- 门店加工 (J000): the production sheets under their flow diagram's tile ids, their report groups after them.
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J101', N'领料出库单', '1', 'frmsheet', 'S', 'TransNo=ME', 'J000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J103', N'单店裱花入库', '1', 'frmsheet', 'S', 'TransNo=MC', 'J000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J104', N'现烤入库', '1', 'frmsheet', 'S', 'TransNo=MB', 'J000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J105', N'现烤退回', '1', 'frmsheet', 'S', 'TransNo=MK', 'J000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J109', N'领料退回单', '1', 'frmsheet', 'S', 'TransNo=RE', 'J000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J110', N'领料出库查询', '1', 'FrmRpts', 'S', 'RptNo=MEQuery', 'J000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J111', N'领料退回查询', '1', 'FrmRpts', 'S', 'RptNo=REQuery', 'J000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J112', N'裱花入库查询', '1', 'FrmRpts', 'S', 'RptNo=MSQuery', 'J000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J113', N'现烤入库查询', '1', 'FrmRpts', 'S', 'RptNo=MRQuery', 'J000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('J114', N'现烤退回查询', '1', 'FrmRpts', 'S', 'RptNo=MKQuery', 'J000')
 -- The first operator may do everything on every menu entry (open, edit, delete, print, setting, approve, price, excel).
 insert into t_sys_oper_grant (oper_id, func_id, grant0, grant1, grant2, grant3, grant4, grant5, grant6, grant7, grant8, grant9)
     select '1001', menu_id, '1', '1', '1', '1', '1', '1', '1', '1', '1', '1' from t_sys_menu

@@ -33,6 +33,11 @@ namespace EVMETOR.ExControls
         @int = 10,
         /// <summary>日期列；高级查询按名字 "date" 校验日期</summary>
         date = 11,
+        /// <summary>录入校验的金额、单价、非负数列：单据明细保存前（FrmSheet.GetErrorMSG）只校验这三种格式的列，
+        /// 不是显示格式，所以各有自己的值，不与 Money/Price/Quantity 同值</summary>
+        en_amount = 12,
+        en_price = 13,
+        en_nonnegativeNumber = 14,
 
         // 不格式化
         COMMON = None,
@@ -96,7 +101,6 @@ namespace EVMETOR.ExControls
         CurrencyDetail = Money,
         CurrencyFormat_12 = Money,
         CurrencyFormat_9 = Money,
-        en_amount = Money,
         FmtMoneyStr = Money,
         FormatMoney = Money,
         FormatSum = Money,
@@ -171,7 +175,6 @@ namespace EVMETOR.ExControls
         Cost_Price = Price,
         DecimalPrice = Price,
         DgvPrice = Price,
-        en_price = Price,
         FixedPrice = Price,
         FmtPriceStr = Price,
         FT_ComPrice = Price,
@@ -243,7 +246,6 @@ namespace EVMETOR.ExControls
         DOUBLE_1 = Quantity,
         Double_2 = Quantity,
         Eleven2 = Quantity,
-        en_nonnegativeNumber = Quantity,
         Float = Quantity,
         FLOAT2_VALUE = Quantity,
         FLOAT4_VALUE = Quantity,

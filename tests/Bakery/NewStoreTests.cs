@@ -39,6 +39,10 @@ namespace Enterprise.Tests.Bakery
         public void Dispose()
         {
             DBHelper.CloseSqlConn();
+            // The program's one EF context is made on the first database it meets; the next class has another.
+            var context = typeof(EVMETOR.Renbenor.DAL.EF.EvmetorObjectContext).GetField("_context", BindingFlags.Static | BindingFlags.NonPublic);
+            ((IDisposable)context.GetValue(null))?.Dispose();
+            context.SetValue(null, null);
             System.Data.SqlClient.SqlConnection.ClearAllPools();
             server.Dispose();
             try { Directory.Delete(dataDirectory, true); } catch (IOException) { }
@@ -255,7 +259,7 @@ namespace Enterprise.Tests.Bakery
         }
 
         /// <summary>Types an item code and a quantity into the sheet's last row, as its grid's cell edits end.</summary>
-        private static string EnterItem(EVMETOR.Renbenor.Client.FormBase.FrmSheet sheet, string itemNo, decimal qty)
+        internal static string EnterItem(EVMETOR.Renbenor.Client.FormBase.FrmSheet sheet, string itemNo, decimal qty)
         {
             var grid = sheet.dgvDetail;
             return Boxes(() =>

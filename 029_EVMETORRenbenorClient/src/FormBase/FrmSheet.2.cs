@@ -29,11 +29,11 @@ namespace EVMETOR.Renbenor.Client.FormBase
         {
             // Only these five document types get the item lookup and amount recalculation below;
             // for any other type this handler does nothing.
-            if (_transNo == SheetTransNo.IMBuyOut
-                || _transNo == SheetTransNo.IMDestroy
-                || _transNo == SheetTransNo.IMInferior
-                || _transNo == SheetTransNo.IMInferiorReturn
-                || _transNo == SheetTransNo.IMConsum)
+            if (_transNo == SheetTransNo.ME
+                || _transNo == SheetTransNo.MC
+                || _transNo == SheetTransNo.MB
+                || _transNo == SheetTransNo.RE
+                || _transNo == SheetTransNo.MK)
             {
                 // The cell's value from before the edit is captured as text up front so the
                 // item_no case can tell whether the code was changed or only re-confirmed.
@@ -110,7 +110,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
 
                                     bool needReSet = false;
                                     //领料
-                                    if (_transNo == SheetTransNo.IMBuyOut || _transNo == SheetTransNo.IMInferiorReturn)
+                                    if (_transNo == SheetTransNo.ME || _transNo == SheetTransNo.RE)
                                     {
                                         // Requisitions and requisition returns accept only GoodsZ,
                                         // GoodsY and GoodsB item types.
@@ -120,7 +120,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
                                             // The grid flag puts focus back on the rejected cell
                                             // so the user corrects it before moving on.
                                             dgvDetail.BackFocusIfCheckFail = true;
-                                            if (_transNo == SheetTransNo.IMInferiorReturn)
+                                            if (_transNo == SheetTransNo.RE)
                                             {
                                                 MsgBox.Show("领料退回单只能录入半成品、原辅料或包装材料。");
                                             }
@@ -132,7 +132,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
                                         }
                                     }
                                     //裱花 
-                                    else if (_transNo == SheetTransNo.IMDestroy)
+                                    else if (_transNo == SheetTransNo.MC)
                                     {
                                         // Decorating receipts accept only GoodsY and GoodsB item
                                         // types.
@@ -145,7 +145,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
                                         }
                                     }
                                     //现烤
-                                    else if (_transNo == SheetTransNo.IMInferior || _transNo == SheetTransNo.IMConsum)
+                                    else if (_transNo == SheetTransNo.MB || _transNo == SheetTransNo.MK)
                                     {
                                         // Fresh-baking receipts and returns accept only GoodsZ and
                                         // GoodsC item types.
@@ -153,7 +153,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
                                         {
                                             dgvDetail.CurrentCell.Value = null;
                                             dgvDetail.BackFocusIfCheckFail = true;
-                                            if (_transNo == SheetTransNo.IMInferior)
+                                            if (_transNo == SheetTransNo.MB)
                                             {
                                                 MsgBox.Show("现烤入库单只能录入半成品、成品。");
                                             }
@@ -231,13 +231,13 @@ namespace EVMETOR.Renbenor.Client.FormBase
                                 }
                                 bool needReSet = false;
                                 //领料
-                                if (_transNo == SheetTransNo.IMBuyOut || _transNo == SheetTransNo.IMInferiorReturn)
+                                if (_transNo == SheetTransNo.ME || _transNo == SheetTransNo.RE)
                                 {
                                     if (model.ItemType != ItemType.GoodsZ && model.ItemType != ItemType.GoodsY && model.ItemType != ItemType.GoodsB)
                                     {
                                         dgvDetail.CurrentCell.Value = null;
                                         dgvDetail.BackFocusIfCheckFail = true;
-                                        if (_transNo == SheetTransNo.IMInferiorReturn)
+                                        if (_transNo == SheetTransNo.RE)
                                         {
                                             MsgBox.Show("领料退回单只能录入半成品、原辅料或包装材料。");
                                         }
@@ -249,7 +249,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
                                     }
                                 }
                                 //裱花 
-                                else if (_transNo == SheetTransNo.IMDestroy)
+                                else if (_transNo == SheetTransNo.MC)
                                 {
                                     if (model.ItemType != ItemType.GoodsY && model.ItemType != ItemType.GoodsB)
                                     {
@@ -260,13 +260,13 @@ namespace EVMETOR.Renbenor.Client.FormBase
                                     }
                                 }
                                 //现烤
-                                else if (_transNo == SheetTransNo.IMInferior || _transNo == SheetTransNo.IMConsum)
+                                else if (_transNo == SheetTransNo.MB || _transNo == SheetTransNo.MK)
                                 {
                                     if (model.ItemType != ItemType.GoodsZ && model.ItemType != ItemType.GoodsC)
                                     {
                                         dgvDetail.CurrentCell.Value = null;
                                         dgvDetail.BackFocusIfCheckFail = true;
-                                        if (_transNo == SheetTransNo.IMInferior)
+                                        if (_transNo == SheetTransNo.MB)
                                         {
                                             MsgBox.Show("现烤入库单只能录入半成品、成品。");
                                         }

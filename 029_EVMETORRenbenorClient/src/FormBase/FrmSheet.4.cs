@@ -103,16 +103,16 @@ namespace EVMETOR.Renbenor.Client.FormBase
 
                     switch (this._transNo)
                     {
-                        case SheetTransNo.入库单:
-                        case SheetTransNo.配送退货:
-                            // Goods-in and delivery returns are stored with "-" and the outgoing
-                            // kinds with "+"; other transaction kinds keep whatever Db_no already
-                            // holds.
+                        case SheetTransNo.MB:
+                        case SheetTransNo.RE:
+                            // 现烤入库 and 领料退回 are stored with "-" and the other production
+                            // kinds (领料出库, 现烤退回, 裱花入库) with "+"; other transaction kinds
+                            // keep whatever Db_no already holds.
                             this._sheetData.Db_no = "-";
                             break;
-                        case SheetTransNo.出库单:
-                        case SheetTransNo.配送出库单:
-                        case SheetTransNo.补货出库:
+                        case SheetTransNo.ME:
+                        case SheetTransNo.MK:
+                        case SheetTransNo.MC:
                             this._sheetData.Db_no = "+";
                             break;
                         default:
@@ -170,9 +170,9 @@ namespace EVMETOR.Renbenor.Client.FormBase
             this.dgvDetail.Focus();
             // These five transaction kinds are stored through the repository and the EF model;
             // every other kind goes through the business layer further down.
-            if (_transNo == SheetTransNo.出库单 ||
-               _transNo == SheetTransNo.入库单 || _transNo == SheetTransNo.补货出库 ||
-               _transNo == SheetTransNo.配送退货 || _transNo == SheetTransNo.配送出库单
+            if (_transNo == SheetTransNo.ME ||
+               _transNo == SheetTransNo.MB || _transNo == SheetTransNo.MC ||
+               _transNo == SheetTransNo.RE || _transNo == SheetTransNo.MK
                 )
             {
                 if (this.SaveMftSheet(true))
@@ -354,9 +354,9 @@ namespace EVMETOR.Renbenor.Client.FormBase
         {
             this.dgvDetail.Focus();
             /*************************出库单对应出库单 入库单对应入库单的数据对象**********/
-            if (_transNo == SheetTransNo.出库单 ||
-               _transNo == SheetTransNo.入库单 || _transNo == SheetTransNo.补货出库 ||
-               _transNo == SheetTransNo.配送退货 || _transNo == SheetTransNo.配送出库单
+            if (_transNo == SheetTransNo.ME ||
+               _transNo == SheetTransNo.MB || _transNo == SheetTransNo.MC ||
+               _transNo == SheetTransNo.RE || _transNo == SheetTransNo.MK
                 )
             {
                 try
@@ -549,9 +549,9 @@ namespace EVMETOR.Renbenor.Client.FormBase
         protected virtual void tlMain_DelSheet(object sender, EventArgs e)
         {
             /*************************出库单对应出库单 入库单对应入库单的数据对象**********/
-            if (_transNo == SheetTransNo.出库单 ||
-                _transNo == SheetTransNo.入库单 || _transNo == SheetTransNo.补货出库 ||
-                _transNo == SheetTransNo.配送退货 || _transNo == SheetTransNo.配送出库单)
+            if (_transNo == SheetTransNo.ME ||
+                _transNo == SheetTransNo.MB || _transNo == SheetTransNo.MC ||
+                _transNo == SheetTransNo.RE || _transNo == SheetTransNo.MK)
             {
                 try
                 {
@@ -664,9 +664,9 @@ namespace EVMETOR.Renbenor.Client.FormBase
 
         protected virtual void tlMain_Print(object sender, EventArgs e)
         {
-            if (_transNo == SheetTransNo.出库单 ||
-                _transNo == SheetTransNo.入库单 || _transNo == SheetTransNo.补货出库 ||
-                _transNo == SheetTransNo.配送退货 || _transNo == SheetTransNo.配送出库单)
+            if (_transNo == SheetTransNo.ME ||
+                _transNo == SheetTransNo.MB || _transNo == SheetTransNo.MC ||
+                _transNo == SheetTransNo.RE || _transNo == SheetTransNo.MK)
             {
                 List<IBindingControl> ls = new List<IBindingControl>();
                 this.GetAllBindingControls(this, ls);

@@ -183,7 +183,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
             detailData.total_tax = (detailData.sub_amt * detailData.tax) / (detailData.tax + 1);//修改金额和税率后需变动不含税金额
             // Only ingredient sheets of this type take their branch from the sheet header's BOM
             // branch.
-            if (_transNo == SheetTransNo.W现品配料)
+            if (_transNo == SheetTransNo.MC)
             {
                detailData.branch_no = _sheetData.Bom_branch_no;
             }

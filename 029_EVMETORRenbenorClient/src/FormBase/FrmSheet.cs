@@ -268,18 +268,22 @@ namespace EVMETOR.Renbenor.Client.FormBase
         {
             // Only these five document types load a header here; for other types _sheetData and
             // _sheetState are left to the subclass.
-            if (_transNo == SheetTransNo.CG || _transNo == SheetTransNo.ZL || _transNo == SheetTransNo.CD || _transNo == SheetTransNo.ZD || _transNo == SheetTransNo.JY)
+            if (_transNo == SheetTransNo.MC || _transNo == SheetTransNo.ME || _transNo == SheetTransNo.RE || _transNo == SheetTransNo.MB || _transNo == SheetTransNo.MK)
             {
+                // The production sheets read and write their header, lines and items through the EF model.
+                _sheetRepository = new EfRepository<t_ms_sheet_master>(EvmetorObjectContext.Instance);
+                _itemRepository = new EfRepository<t_bd_item_info>(EvmetorObjectContext.Instance);
+                _itemBll = new BDItemInfoBll();
                 // An empty sheet number means a new sheet: the header is created in memory with
                 // the current operator and time and nothing is read from the database.
                 if (string.IsNullOrEmpty(_sheetNo))
                 {
                     _sheetData = new t_ms_sheet_master()//初始化实体对象
                     {
-                        Oper_id = Global.GOper.OperId,
-                        Oper_date = DateTime.Now,
+                        oper_id = Global.GOper.OperId,
+                        oper_date = DateTime.Now,
                     };
-                    if (_transNo == SheetTransNo.CG)
+                    if (_transNo == SheetTransNo.MC)
                         _sheetData.Com_item_qty = 1;
                     _sheetState = SheetState.Creating;
                 }
@@ -306,7 +310,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
         /// </summary>
         protected virtual void InitSheetDetail()
         {
-            if (_transNo == SheetTransNo.CG || _transNo == SheetTransNo.ZL || _transNo == SheetTransNo.CD || _transNo == SheetTransNo.ZD || _transNo == SheetTransNo.JY)
+            if (_transNo == SheetTransNo.MC || _transNo == SheetTransNo.ME || _transNo == SheetTransNo.RE || _transNo == SheetTransNo.MB || _transNo == SheetTransNo.MK)
             {
                 // An approved sheet cannot be edited in the grid.
                 dgvDetail.ReadOnly = _sheetState == SheetState.Approved;
@@ -362,7 +366,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
         }
         protected virtual List<DataColumnParm> SetDetailSheetColumns()
         {
-            if (_transNo == SheetTransNo.CG || _transNo == SheetTransNo.ZL || _transNo == SheetTransNo.CD || _transNo == SheetTransNo.ZD || _transNo == SheetTransNo.JY)
+            if (_transNo == SheetTransNo.MC || _transNo == SheetTransNo.ME || _transNo == SheetTransNo.RE || _transNo == SheetTransNo.MB || _transNo == SheetTransNo.MK)
             {
                 List<DataColumnParm> list = new List<DataColumnParm>();
                 #region 列
@@ -451,7 +455,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
                 list.Add(new DataColumnParm { ColumnName = "produce_date", HeadText = "生产日期", Width = 130, Direction = AlignmentMethod.Left, IsSum = false, GlobalFormat = GlobalFormatType.DateTime, PriceGrant = PriceGrantType.None, IsVisiable = true, IsReadonly = false, IsPrint = false, ColumnType = ColumnType.DataGridViewDateTimeColumn });
 
 	            // Cost and retail price columns are left out of this document type's grid.
-	            if (_transNo != SheetTransNo.CD) 
+	            if (_transNo != SheetTransNo.RE) 
 	            {
 	                list.Add(new DataColumnParm 
 	                {
@@ -513,8 +517,8 @@ namespace EVMETOR.Renbenor.Client.FormBase
 	                list.Add(new DataColumnParm { ColumnName = "total_tax", HeadText = "税额", Width = 80, Direction = AlignmentMethod.Right, IsSum = true, GlobalFormat = GlobalFormatType.Price2, PriceGrant = PriceGrantType.Purprice, IsVisiable = true, IsReadonly = true,IsPrint = true });
                     list.Add(new DataColumnParm { ColumnName = "valid_price_notax", HeadText = "不含税进价", Width = 80, Direction = AlignmentMethod.Right, IsSum = true, GlobalFormat = GlobalFormatType.Price2, PriceGrant = PriceGrantType.Purprice, IsVisiable = true, IsReadonly = true, IsPrint = true });
 	            }
-	            // Only purchase sheets show the raw material warehouse of each line.
-	            if (_transNo == SheetTransNo.CG)
+	            // Only 裱花入库 (MC) shows the raw material warehouse of each line.
+	            if (_transNo == SheetTransNo.MC)
 	            {
                     list.Add(new DataColumnParm
                     {

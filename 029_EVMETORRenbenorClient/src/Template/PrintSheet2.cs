@@ -1153,7 +1153,7 @@ namespace EVMETOR.Renbenor.Client.Template
             // here gets no header captions and an empty window title.
             switch (transNo)
             {
-                case SheetTransNo.SocProcessIn://裱花入库
+                case SheetTransNo.MC://裱花入库
                     title = "裱花入库单";
                     //添加标题配置
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "sheet_no"), ChineseName = "单据编号" });
@@ -1175,7 +1175,7 @@ namespace EVMETOR.Renbenor.Client.Template
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "approve_status"), ChineseName = "单据状态" });
                     break;
 
-                case SheetTransNo.ProMatOut://领料出库
+                case SheetTransNo.ME://领料出库
                     title = "领料出库单";
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "sheet_no"), ChineseName = "单据编号" });
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "branch_no"), ChineseName = "原料仓库编码" });
@@ -1192,7 +1192,7 @@ namespace EVMETOR.Renbenor.Client.Template
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "approve_status"), ChineseName = "单据状态" });
                     break;
 
-                case SheetTransNo.ProMatRefund://领料退回
+                case SheetTransNo.RE://领料退回
                     title = "领料退回单";
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "sheet_no"), ChineseName = "单据编号" });
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "branch_no"), ChineseName = "原料仓库编码" });
@@ -1209,7 +1209,7 @@ namespace EVMETOR.Renbenor.Client.Template
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "approve_status"), ChineseName = "单据状态" });
                     break;
 
-                case SheetTransNo.PbOtherProductIn://现烤入库
+                case SheetTransNo.MB://现烤入库
                     title = "现烤入库单";
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "sheet_no"), ChineseName = "单据编号" });
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "branch_no"), ChineseName = "仓库编码" });
@@ -1227,7 +1227,7 @@ namespace EVMETOR.Renbenor.Client.Template
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "approve_status"), ChineseName = "单据状态" });
                     break;
 
-                case SheetTransNo.PbOtherProductRefund://现烤退回
+                case SheetTransNo.MK://现烤退回
                     title = "现烤退回单";
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "sheet_no"), ChineseName = "单据编号" });
                     RdlEngine.Utils.NameDictItem.AddNameDictItem("TitleDataSet", new RdlEngine.Utils.NameDictItem() { EnglishName = string.Format(parListName, "branch_no"), ChineseName = "原料仓库编码" });

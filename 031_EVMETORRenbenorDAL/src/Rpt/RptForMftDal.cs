@@ -252,13 +252,13 @@ namespace EVMETOR.Renbenor.DAL.Rpt
             dataModel.EndDate = dataModel.EndDate.Date.AddHours(23)
                 .AddMinutes(59).AddSeconds(59);
 
-            // SheetStatus is bound as it is, with no "%" default, and only its first character is
-            // sent. A value of "%" lists sheets in every status, and "1" lists only approved ones.
+            // An empty SheetStatus becomes "%", and only its first character is sent. A value of
+            // "%" lists sheets in every status, and "1" lists only approved ones.
             SqlParameter[] parms = {
                                        new SqlParameter("@p1", dataModel.BeginDate){SqlDbType=SqlDbType.DateTime,Size=8},
                                        new SqlParameter("@p2", dataModel.EndDate){SqlDbType=SqlDbType.DateTime,Size=8},
                                        new SqlParameter("@p3", string.IsNullOrEmpty(dataModel.BranchNo)?"%":dataModel.BranchNo){SqlDbType=SqlDbType.VarChar,Size=6},
-                                       new SqlParameter("@p4",dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
+                                       new SqlParameter("@p4",string.IsNullOrEmpty(dataModel.SheetStatus)?"%":dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
                                        new SqlParameter("@p7",EVMETOR.Renbenor.Common.Global.GVar.BranchNo+"%"){SqlDbType=SqlDbType.VarChar,Size=9}
                                    };
 
@@ -321,7 +321,7 @@ namespace EVMETOR.Renbenor.DAL.Rpt
             dataModel.EndDate = dataModel.EndDate.Date.AddHours(23)
                 .AddMinutes(59).AddSeconds(59);
 
-            // @p6 takes SheetStatus without a default, as in the sheet list. Branch, class and
+            // @p6 takes SheetStatus, an empty one as "%". Branch, class and
             // item follow the shared prefix rules.
             SqlParameter[] parms = {
                                        new SqlParameter("@p1", dataModel.BeginDate){SqlDbType=SqlDbType.DateTime,Size=8},
@@ -329,7 +329,7 @@ namespace EVMETOR.Renbenor.DAL.Rpt
                                        new SqlParameter("@p3", string.IsNullOrEmpty(dataModel.BranchNo)?"%":dataModel.BranchNo){SqlDbType=SqlDbType.VarChar,Size=6},
                                        new SqlParameter("@p4", string.IsNullOrEmpty(dataModel.ClassNo)? "%" : dataModel.ClassNo.Trim()+"%" ){SqlDbType=SqlDbType.VarChar,Size=6},
                                        new SqlParameter("@p5",string.IsNullOrEmpty(dataModel.ItemNo)?"%":dataModel.ItemNo+"%"){SqlDbType=SqlDbType.VarChar,Size=20},
-                                       new SqlParameter("@p6",dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
+                                       new SqlParameter("@p6",string.IsNullOrEmpty(dataModel.SheetStatus)?"%":dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
                                        new SqlParameter("@p7",EVMETOR.Renbenor.Common.Global.GVar.BranchNo+"%"){SqlDbType=SqlDbType.VarChar,Size=9}
                                    };
 
@@ -395,7 +395,7 @@ namespace EVMETOR.Renbenor.DAL.Rpt
                                        new SqlParameter("@p3", string.IsNullOrEmpty(dataModel.BranchNo)?"%":dataModel.BranchNo){SqlDbType=SqlDbType.VarChar,Size=6},
                                        new SqlParameter("@p4", string.IsNullOrEmpty(dataModel.ClassNo)? "%" : dataModel.ClassNo.Trim()+"%" ){SqlDbType=SqlDbType.VarChar,Size=6},
                                        new SqlParameter("@p5",string.IsNullOrEmpty(dataModel.ItemNo)?"%":dataModel.ItemNo+"%"){SqlDbType=SqlDbType.VarChar,Size=20},
-                                       new SqlParameter("@p6",dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
+                                       new SqlParameter("@p6",string.IsNullOrEmpty(dataModel.SheetStatus)?"%":dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
                                        new SqlParameter("@p7",EVMETOR.Renbenor.Common.Global.GVar.BranchNo+"%"){SqlDbType=SqlDbType.VarChar,Size=9}
                                    };
 
@@ -1004,12 +1004,12 @@ namespace EVMETOR.Renbenor.DAL.Rpt
             dataModel.EndDate = dataModel.EndDate.Date.AddHours(23)
                 .AddMinutes(59).AddSeconds(59);
 
-            // SheetStatus is bound as it is, with no "%" default.
+            // An empty SheetStatus becomes "%".
             SqlParameter[] parms = {
                                        new SqlParameter("@p1", dataModel.BeginDate){SqlDbType=SqlDbType.DateTime,Size=8},
                                        new SqlParameter("@p2", dataModel.EndDate){SqlDbType=SqlDbType.DateTime,Size=8},
                                        new SqlParameter("@p3", string.IsNullOrEmpty(dataModel.BranchNo)?"%":dataModel.BranchNo){SqlDbType=SqlDbType.VarChar,Size=6},
-                                       new SqlParameter("@p4",dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
+                                       new SqlParameter("@p4",string.IsNullOrEmpty(dataModel.SheetStatus)?"%":dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
                                        new SqlParameter("@p7",EVMETOR.Renbenor.Common.Global.GVar.BranchNo+"%"){SqlDbType=SqlDbType.VarChar,Size=9}
                                    };
 
@@ -1077,14 +1077,14 @@ namespace EVMETOR.Renbenor.DAL.Rpt
             dataModel.EndDate = dataModel.EndDate.Date.AddHours(23)
                 .AddMinutes(59).AddSeconds(59);
 
-            // @p6 takes SheetStatus without a default.
+            // @p6 takes SheetStatus, an empty one as "%".
             SqlParameter[] parms = {
                                        new SqlParameter("@p1", dataModel.BeginDate){SqlDbType=SqlDbType.DateTime,Size=8},
                                        new SqlParameter("@p2", dataModel.EndDate){SqlDbType=SqlDbType.DateTime,Size=8},
                                        new SqlParameter("@p3", string.IsNullOrEmpty(dataModel.BranchNo)?"%":dataModel.BranchNo){SqlDbType=SqlDbType.VarChar,Size=6},
                                        new SqlParameter("@p4",string.IsNullOrEmpty(dataModel.ClassNo)? "%" : dataModel.ClassNo.Trim()+"%"){SqlDbType=SqlDbType.VarChar,Size=20},
                                        new SqlParameter("@p5",string.IsNullOrEmpty(dataModel.ItemNo)?"%":dataModel.ItemNo+"%"){SqlDbType=SqlDbType.VarChar,Size=20},
-                                       new SqlParameter("@p6",dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
+                                       new SqlParameter("@p6",string.IsNullOrEmpty(dataModel.SheetStatus)?"%":dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
                                        new SqlParameter("@p7",EVMETOR.Renbenor.Common.Global.GVar.BranchNo+"%"){SqlDbType=SqlDbType.VarChar,Size=9}
                                    };
 
@@ -1144,12 +1144,12 @@ namespace EVMETOR.Renbenor.DAL.Rpt
             dataModel.EndDate = dataModel.EndDate.Date.AddHours(23)
                 .AddMinutes(59).AddSeconds(59);
 
-            // SheetStatus is bound as it is. OrderMan is a prefix match of up to 20 characters.
+            // An empty SheetStatus becomes "%". OrderMan is a prefix match of up to 20 characters.
             SqlParameter[] parms = {
                                        new SqlParameter("@p1", dataModel.BeginDate){SqlDbType=SqlDbType.DateTime,Size=8},
                                        new SqlParameter("@p2", dataModel.EndDate){SqlDbType=SqlDbType.DateTime,Size=8},
                                        new SqlParameter("@p3", string.IsNullOrEmpty(dataModel.BranchNo)?"%":dataModel.BranchNo){SqlDbType=SqlDbType.VarChar,Size=6},
-                                       new SqlParameter("@p4",dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
+                                       new SqlParameter("@p4",string.IsNullOrEmpty(dataModel.SheetStatus)?"%":dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
                                        new SqlParameter("@p7",EVMETOR.Renbenor.Common.Global.GVar.BranchNo+"%"){SqlDbType=SqlDbType.VarChar,Size=9},
                                        new SqlParameter("@p8",string.IsNullOrEmpty(dataModel.OrderMan)?"%":dataModel.OrderMan+"%"){SqlDbType=SqlDbType.VarChar,Size=20}
                                    };
@@ -1325,12 +1325,12 @@ namespace EVMETOR.Renbenor.DAL.Rpt
             dataModel.EndDate = dataModel.EndDate.Date.AddHours(23)
                 .AddMinutes(59).AddSeconds(59);
 
-            // SheetStatus is bound as it is, with no "%" default.
+            // An empty SheetStatus becomes "%".
             SqlParameter[] parms = {
                                        new SqlParameter("@p1", dataModel.BeginDate){SqlDbType=SqlDbType.DateTime,Size=8},
                                        new SqlParameter("@p2", dataModel.EndDate){SqlDbType=SqlDbType.DateTime,Size=8},
                                        new SqlParameter("@p3", string.IsNullOrEmpty(dataModel.BranchNo)?"%":dataModel.BranchNo){SqlDbType=SqlDbType.VarChar,Size=6},
-                                       new SqlParameter("@p4",dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
+                                       new SqlParameter("@p4",string.IsNullOrEmpty(dataModel.SheetStatus)?"%":dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
                                        new SqlParameter("@p7",EVMETOR.Renbenor.Common.Global.GVar.BranchNo+"%"){SqlDbType=SqlDbType.VarChar,Size=9}
                                    };
 
@@ -1390,7 +1390,7 @@ namespace EVMETOR.Renbenor.DAL.Rpt
             dataModel.EndDate = dataModel.EndDate.Date.AddHours(23)
                 .AddMinutes(59).AddSeconds(59);
 
-            // @p6 takes SheetStatus without a default. Branch, class and item follow the shared
+            // @p6 takes SheetStatus, an empty one as "%". Branch, class and item follow the shared
             // prefix rules.
             SqlParameter[] parms = {
                                        new SqlParameter("@p1", dataModel.BeginDate){SqlDbType=SqlDbType.DateTime,Size=8},
@@ -1398,7 +1398,7 @@ namespace EVMETOR.Renbenor.DAL.Rpt
                                        new SqlParameter("@p3", string.IsNullOrEmpty(dataModel.BranchNo)?"%":dataModel.BranchNo){SqlDbType=SqlDbType.VarChar,Size=6},
                                        new SqlParameter("@p4",string.IsNullOrEmpty(dataModel.ClassNo)? "%" : dataModel.ClassNo.Trim()+"%"){SqlDbType=SqlDbType.VarChar,Size=20},
                                        new SqlParameter("@p5",string.IsNullOrEmpty(dataModel.ItemNo)?"%":dataModel.ItemNo+"%"){SqlDbType=SqlDbType.VarChar,Size=20},
-                                       new SqlParameter("@p6",dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
+                                       new SqlParameter("@p6",string.IsNullOrEmpty(dataModel.SheetStatus)?"%":dataModel.SheetStatus){SqlDbType=SqlDbType.VarChar,Size=1},
                                        new SqlParameter("@p7",EVMETOR.Renbenor.Common.Global.GVar.BranchNo+"%"){SqlDbType=SqlDbType.VarChar,Size=9} 
                                    };
 

@@ -149,7 +149,7 @@ namespace EVMETOR.Renbenor.Model.Mft
         }
 
         [DisplayName("制单日期")]
-        public virtual DateTime? Oper_date
+        public virtual DateTime? oper_date
         {
             set;get;
         }
@@ -179,7 +179,7 @@ namespace EVMETOR.Renbenor.Model.Mft
         }
 
         [DisplayName("制单人")]
-        public virtual string Oper_id
+        public virtual string oper_id
         {
             set;get;
         }

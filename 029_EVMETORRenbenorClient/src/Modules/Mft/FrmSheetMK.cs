@@ -33,8 +33,8 @@ namespace EVMETOR.Renbenor.Client.Modules.Mft
         public FrmSheetMK()
         {
             // The transaction type is set before the designer code runs, so everything built from
-            // here on sees the stock-count type.
-            this._transNo = SheetTransNo.盘点单;
+            // here on sees the 现烤退回 type.
+            this._transNo = SheetTransNo.MK;
             InitializeComponent();
             // Each popup column caption maps to the field of the picked row shown under it.
             this.cbxOrderMan.Mapping.Add("编码", "oper_id");

@@ -12,8 +12,9 @@ namespace EVMETOR.Renbenor.DAL.EF.Mapping
         {
             this.ToTable("t_bd_item_cls");
             this.HasKey(entity => entity.item_clsno);
-            // IsNew is kept in memory only.
+            // IsNew is kept in memory only; the table has no oper_date.
             this.Ignore(entity => entity.IsNew);
+            this.Ignore(entity => entity.oper_date);
         }
     }
 }

@@ -284,6 +284,8 @@ namespace EVMETOR.Renbenor.DAL.EF.Mapping
             this.Ignore(entity => entity.new_oper_id);
             // 线B商品表的列（生鲜水果），线A的表没有
             this.Ignore(entity => entity.fresh_sque);
+            // 线A的表没有 oper_date（基类的操作时间）
+            this.Ignore(entity => entity.oper_date);
 
             // IsNew stays in memory only, marking records not yet saved.
             this.Ignore(entity => entity.IsNew);          
