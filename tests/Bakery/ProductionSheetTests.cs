@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client;
 using EVMETOR.Renbenor.Client.FormBase;
@@ -88,7 +87,7 @@ namespace Enterprise.Tests.Bakery
                             // A new production sheet's grid is empty: each line starts with the grid's 新增行.
                             // Quantities with a fraction: the SQL Server stand-in hands back a whole product of
                             // two decimal columns (real_qty * sale_price) as an int, which EF does not read into
-                            // the line's decimal (README).
+                            // the line's decimal.
                             foreach (string item in kind.Value[1])
                             {
                                 shown += NewStoreTests.Boxes(() => NewStoreTests.Call(sheet, "tlDetailList_AddNewRow", null, EventArgs.Empty));
