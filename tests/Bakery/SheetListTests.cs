@@ -183,7 +183,8 @@ namespace Enterprise.Tests.Bakery
                 var tabs = NewStoreTests.Field<TabControl>(main, "tpMain");
                 var before = tabs.TabPages.Cast<TabPage>().ToList();
                 var rows = menu.Values.Where(m => string.Equals(m.FuncFrm, "frmsheet", StringComparison.OrdinalIgnoreCase)
-                    && m.FuncParam != null && m.FuncParam.StartsWith("TransNo=") && m.FuncParam.Length > "TransNo=".Length)
+                    && m.FuncParam != null && m.FuncParam.StartsWith("TransNo=") && m.FuncParam.Length > "TransNo=".Length
+                    && !m.FuncId.StartsWith("J"))   // 门店加工's sheets: ProductionSheetTests
                     .OrderBy(m => m.FuncParam == "TransNo=RI" ? 1 : m.FuncParam == "TransNo=RP" ? 2 : 0).ToList();
                 string failed = string.Empty;
                 string raised = string.Empty;
