@@ -3,7 +3,8 @@
 // API and sign-in host), the online login of the tenant's operators (others refused with the
 // cloud's message), the till's info and the tenant's settings, the data download of the tenant's
 // rows (a table the tenant holds no rows of answers an empty page), the discount authorisation
-// (请授权) within the operator's limits, the bill upload and its check, and the members (look-up,
+// (请授权) within the operator's limits, the bill upload (online and offline; a return booked
+// against its source bill) and its check, a kept bill read back by number, and the members (look-up,
 // new member, stored-value recharge, pay a bill by member; bills and members kept while it runs). The till's secrets come encrypted by CloudUtil and are read back with it. A login hands
 // out a login code, the session key of the till's later requests. Any other address answers 404,
 // as an address the cloud does not know.
@@ -148,9 +149,16 @@ namespace CloudCYStandIn
             if (_path == "api/clientbill/offcommit")
             {
                 foreach (JObject bill in (JArray)_request["BillList"] ?? new JArray())
-                    _bills[tenant["TenantCode"] + "\t" + bill["BillNo"]] = bill;
+                    Keep(tenant, bill, false);
                 return new JObject { ["Code"] = 0 };
             }
+            if (_path == "api/clientbill/commit")
+            {
+                string refused = Keep(tenant, (JObject)_request["Bill"], true);
+                return refused == null ? new JObject { ["Code"] = 0 } : Refused(refused);
+            }
+            if (_path == "api/clientbill/getbillbyno")
+                return BillByNo(tenant, (string)_request["BillNo"] ?? "");
             if (_path == "api/clientitem/resetitemexceptsaleqty")
             {
                 // 沽清: the remaining count of each item (NewQty), kept per tenant.
@@ -280,6 +288,63 @@ namespace CloudCYStandIn
             }
             JObject payer = pays.Select(p => p.Item1).FirstOrDefault();
             return new JObject { ["Code"] = 0, ["RemainSavingAmount"] = payer == null ? 0 : payer["SavingRemainAmt"], ["MemberAccountScore"] = payer == null ? 0 : payer["AccountScore"] };
+        }
+
+        /// <summary>
+        /// Keeps an uploaded bill; a return (its SourceBillNo a kept bill) books its lines against the
+        /// source's: their returned quantities and return records, the source marked returned. Online
+        /// (_refuse) a bill number held already or a return beyond the quantity left is refused.
+        /// </summary>
+        private string Keep(JObject _tenant, JObject _bill, bool _refuse)
+        {
+            string key = _tenant["TenantCode"] + "\t" + _bill["BillNo"];
+            lock (_bills)
+            {
+                if (_bills.ContainsKey(key))
+                    return _refuse ? string.Format("销售单[{0}]已存在", _bill["BillNo"]) : null;
+                JObject source;
+                var returns = new List<Tuple<JObject, JObject>>();
+                if (_bills.TryGetValue(_tenant["TenantCode"] + "\t" + _bill["SourceBillNo"], out source))
+                {
+                    foreach (JObject flow in ((JArray)_bill["SaleFlows"] ?? new JArray()).Cast<JObject>().Where(f => (decimal)f["Qty"] < 0))
+                    {
+                        JObject sold = ((JArray)source["SaleFlows"]).Cast<JObject>().FirstOrDefault(f => (string)f["HexItemId"] == (string)flow["HexItemId"]
+                            && (decimal)f["Qty"] - ((decimal?)f["ReturnQty"] ?? 0) + (decimal)flow["Qty"] >= 0);
+                        if (sold == null && _refuse)
+                            return string.Format("菜品[{0}]已超出可退数量", flow["ItemName"]);
+                        if (sold != null)
+                            returns.Add(Tuple.Create(sold, flow));
+                    }
+                }
+                foreach (var line in returns)
+                {
+                    line.Item1["ReturnQty"] = ((decimal?)line.Item1["ReturnQty"] ?? 0) - (decimal)line.Item2["Qty"];
+                    if (!(source["ReturnBillInfos"] is JArray))
+                        source["ReturnBillInfos"] = new JArray();
+                    ((JArray)source["ReturnBillInfos"]).Add(new JObject
+                    {
+                        ["ItemSaleType"] = line.Item2["ItemSaleType"], ["Amt"] = line.Item2["Amount"], ["Qty"] = line.Item2["Qty"], ["OperDate"] = _bill["OperDate"],
+                        ["OperCode"] = _bill["OperatorCode"], ["Reason"] = _bill["ReturnReason"] ?? "", ["ItemId"] = Convert.ToInt64((string)line.Item2["HexItemId"], 16), ["ItemName"] = line.Item2["ItemName"]
+                    });
+                    source["SaleStatus"] = 1;
+                }
+                _bills[key] = _bill;
+            }
+            return null;
+        }
+
+        /// <summary>A kept bill as the till reads it back (退款, 重新结账): its lines named with their category.</summary>
+        private JObject BillByNo(JObject _tenant, string _billNo)
+        {
+            JObject bill;
+            if (!_bills.TryGetValue(_tenant["TenantCode"] + "\t" + _billNo, out bill))
+                return Refused(string.Format("单据[{0}]不存在", _billNo));
+            var answer = (JObject)bill.DeepClone();
+            var categories = (JArray)_tenant["Tables"]["categories"] ?? new JArray();
+            foreach (JObject flow in (JArray)answer["SaleFlows"] ?? new JArray())
+                flow["CategoryName"] = categories.Cast<JObject>().Where(c => (long)c["Id"] == ((long?)flow["CategoryId"] ?? 0)).Select(c => c["Name"]).FirstOrDefault() ?? "";
+            answer["MemberMECouponStatus"] = answer["MemberMECouponStatus"] ?? 0;
+            return new JObject { ["Code"] = 0, ["Bill"] = answer };
         }
 
         /// <summary>The tenant and operator of the encrypted "tenant code \t operator code"; a known tenant gets this cloud as its host.</summary>

@@ -2,15 +2,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Enterprise.Tests.Middleware;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports;
-using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.TransferShift;
 using Xunit;
-using ShiftMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.FrmMain;
 
 namespace Enterprise.Tests.Pos
 {
     /// <summary>
-    /// 报表 and 交班 show the sales of the shift when they open: the bills, the category sales.
+    /// 报表 and 交班, opened from the left bar after a sale, show the day's figures on the screen: the
+    /// bills and their amount (营业概况), the category sales (营业数据).
     /// </summary>
     public class ShiftFiguresTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -24,27 +22,23 @@ namespace Enterprise.Tests.Pos
         private static void ShowFigures(Form _module, List<string> _seen)
         {
             _seen.Add("sold " + TillModuleSession.SellInCash());
-            var report = TillModuleSession.Open("report");
-            var main = TillModuleSession.Field(report, "main");
-            _seen.Add("report " + Bills((TransferReport)TillModuleSession.Field(TillModuleSession.Field(main, "summary"), "report")));
-            var categories = ((DataGridView)TillModuleSession.Field(TillModuleSession.Field(main, "detail"), "dg")).DataSource as List<CategorySaleData>;
-            _seen.Add("categories " + string.Join(",", categories.Select(c => c.PayAmt.ToString("0.00"))));
-            var shift = (ShiftMain)TillModuleSession.Open("transferShift");
-            TillModuleSession.PumpUntil(() => shift.IsInited);
-            _seen.Add("handover " + Bills(shift.transferReport));
-        }
-
-        private static string Bills(TransferReport _report)
-        {
-            var row = _report.lvReport.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == "账单数");
-            return row == null ? "" : row.SubItems[1].Text;
+            var report = TillModuleSession.Menu("report");
+            TillModuleSession.Pump(1000);
+            _seen.AddRange(TillModuleSession.Shown(report).Select(t => "report " + t));
+            var shift = TillModuleSession.Menu("transferShift");
+            TillModuleSession.Pump(1000);
+            _seen.AddRange(TillModuleSession.Shown(shift).Select(t => "handover " + t));
         }
 
         [Fact]
         public void ReportAndHandoverShowTheShiftsSales()
         {
-            Assert.Equal(new[] { "sold 30.00", "report 1", "categories 28.00,2.00", "handover 1" },
-                TillModuleSession.Start(fixture, "saleDefault", typeof(ShiftFiguresTests), nameof(ShowFigures)));
+            var seen = TillModuleSession.Start(fixture, "saleDefault", typeof(ShiftFiguresTests), nameof(ShowFigures));
+            Assert.Equal("sold 30.00", seen[0]);
+            // 营业概况 and 营业数据 (the dishes sold), each figure shown once: no second, empty set of panels.
+            foreach (string shown in new[] { "report 营业概况", "report 账单数 1 30.00", "report 现金 1 30.00", "report 营业数据", "report 宫保鸡丁 1.0000 28.00", "report 米饭 1.0000 2.00", "handover 账单数 1 30.00" })
+                Assert.Single(seen, shown);
+            Assert.Single(seen, t => t.StartsWith("report 账单数"));
         }
     }
 }

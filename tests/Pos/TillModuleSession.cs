@@ -10,6 +10,7 @@ using Evmetor.Client.WinApps.POS.SmartPos;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Login;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
 using Microsoft.WinControls.Common;
 using Newtonsoft.Json.Linq;
@@ -91,6 +92,8 @@ namespace Enterprise.Tests.Pos
                 Evmetor.Client.WinApps.POS.SmartPosPro.LoginTool.LogError = _msg => true;
                 try
                 {
+                    // The store's quick-pay tile on the fast sale: 现金.
+                    new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting.OtherSettingProxy("QuickPay") { QuickPay = "CAS" }.Save();
                     var module = Open(_module);
                     Pump(500);
                     scenario.Invoke(null, new object[] { module, seen });
@@ -142,22 +145,57 @@ namespace Enterprise.Tests.Pos
             return index.GetCurrentForm();
         }
 
-        /// <summary>The fast sale of the two dishes (宫保鸡丁, 米饭), paid in cash; the bill's amount.</summary>
+        /// <summary>Clicks the menu item _module on FrmIndex's left bar; the module it shows.</summary>
+        public static FrmBaseChild Menu(string _module)
+        {
+            var index = Application.OpenForms.OfType<FrmIndex>().First();
+            Click(index.menuBanner.items.First(m => m.Name == _module));
+            Pump(1000);
+            return index.GetCurrentForm();
+        }
+
+        /// <summary>Clicks a cell of a grid where it is shown (_at in the cell, its centre if not given).</summary>
+        public static void ClickCell(DataGridView _grid, DataGridViewCell _cell, System.Drawing.Point? _at = null)
+        {
+            var bounds = _grid.GetCellDisplayRectangle(_cell.ColumnIndex, _cell.RowIndex, false);
+            var at = _at ?? new System.Drawing.Point(bounds.Width / 2, bounds.Height / 2);
+            Click(_grid, new System.Drawing.Point(bounds.X + at.X, bounds.Y + at.Y));
+        }
+
+        /// <summary>The fast sale of the two dishes (宫保鸡丁, 米饭) tapped on the sale screen, paid with its quick-pay 现金 tile; the bill's amount.</summary>
         public static string SellInCash()
         {
             var sale = (SaleMain)Open("saleDefault");
-            var list = sale.chooseView.chooseList;
-            var grid = (DataGridView)Field(list, "dg");
+            var grid = (DataGridView)Field(sale.chooseView.chooseList, "dg");
             PumpUntil(() => grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => c.Value is ItemData));
             foreach (var dish in grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is ItemData).ToList())
-            {
-                grid.CurrentCell = dish;
-                Call(list, "dg_afterCellMouseDownClick", grid, null, null);
-            }
+                ClickCell(grid, dish);
             string amount = sale.Bean.SaleOrder.SaleAmount.ToString("0.00");
-            sale.chooseView.cart.QuickPay("CAS");
+            var payModes = (DataGridView)Field(sale.chooseView.cart.bottomPanel, "dg");
+            ClickCell(payModes, payModes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).First(c => (c.Value as PayModeData)?.PayModeCode == "CAS"));
             Pump(500);
             return amount;
+        }
+
+        /// <summary>The texts the screen shows in _control: its visible labels, list-view rows and the cells of grid rows shown whole or reached by the grid's scroll bar (each row's cells with a space between).</summary>
+        public static List<string> Shown(Control _control)
+        {
+            var shown = new List<string>();
+            if (!_control.Visible)
+                return shown;
+            var grid = _control as DataGridView;
+            var list = _control as ListView;
+            if (grid != null)
+                shown.AddRange(grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible && (grid.Controls.OfType<VScrollBar>().Any(b => b.Visible)
+                    || grid.GetRowDisplayRectangle(r.Index, false).Height > 0 && grid.GetRowDisplayRectangle(r.Index, false).Bottom <= grid.ClientSize.Height + 1))
+                    .Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Where(c => c.Visible).Select(c => Convert.ToString(c.FormattedValue)).Where(t => t.Length > 0))));
+            else if (list != null)
+                shown.AddRange(list.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text))));
+            else if (_control is Label && _control.Text.Length > 0)
+                shown.Add(_control.Text);
+            foreach (Control child in _control.Controls)
+                shown.AddRange(Shown(child));
+            return shown;
         }
 
         /// <summary>Lets the till's timers and messages run for _ms milliseconds.</summary>

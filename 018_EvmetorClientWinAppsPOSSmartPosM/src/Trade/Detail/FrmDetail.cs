@@ -529,7 +529,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
         public bool OrderRefund(bool _isPart, bool _isShowtips = true, bool _isShowMemo = true, bool _isPrint = true)
         {
             bool _result = false;
-            if (SaleData.UploadStatus != UploadState.Uploaded)
+            if (SaleData.UploadStatus == UploadState.UnUpload)
             {
                 SysUIAssistor.ShowPromptWithOffset("单据未上传，不能退款。");
                 return _result;

@@ -669,10 +669,10 @@ namespace Microsoft.WinControls.Default.DataGrid
             FirstDisplayedScrollingRowIndex = Math.Max(0, top);
         }
 
-        /// <summary>Height that shows every visible row and the column headers, plus _offset pixels.</summary>
+        /// <summary>Height of every visible row and the column header row (counted hidden too: its callers take their margins off it), plus _offset pixels.</summary>
         public int GetFitHeight(int _offset = 0)
         {
-            int height = ColumnHeadersVisible ? ColumnHeadersHeight : 0;
+            int height = ColumnHeadersHeight;
             foreach (DataGridViewRow row in Rows)
             {
                 if (row.Visible) height += row.Height;
