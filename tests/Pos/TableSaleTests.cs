@@ -166,35 +166,69 @@ namespace Enterprise.Tests.Pos
             _seen.Add("order at " + Query("select string_agg(t.Name, ',') from TableBill b join Tables t on t.Id = b.DeskId"));
         }
 
+        /// <summary>Clicks the row's button _action in the strip the row shows under its dish once it is clicked.</summary>
+        private static void ClickRowButton(DataGridView _grid, string _dish, string _action)
+        {
+            var cell = _grid.Rows.Cast<DataGridViewRow>().First(r => ((SaleItemData)r.DataBoundItem).ItemName == _dish).Cells["ItemName"];
+            var bounds = _grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
+            if (!(cell.GetHotAreas() ?? new List<HotArea>()).Any(a => a.Action == _action))
+            {
+                TillModuleSession.Click(_grid, new System.Drawing.Point(bounds.X + 60, bounds.Y + 10));
+                TillModuleSession.Pump(300);
+                bounds = _grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
+            }
+            var button = cell.GetHotAreas().First(a => a.Action == _action).Bounds;
+            TillModuleSession.Click(_grid, new System.Drawing.Point(bounds.X + button.X + button.Width / 2, bounds.Y + button.Y + button.Height / 2));
+        }
+
+        /// <summary>Notes a prompt's text and clicks its 确认 (a reason asked for is typed first).</summary>
+        private static bool Confirm(Form _form, List<string> _seen, HashSet<Form> _handled)
+        {
+            var confirm = _form as FrmConfirmDialog;
+            if (confirm == null || !_handled.Add(confirm))
+                return confirm != null;
+            _seen.Add("asked " + confirm.lblPrompt.Text);
+            confirm.BeginInvoke(new Action(() =>
+            {
+                // No window manager runs under Xvfb to keep a modal prompt above the main window,
+                // which raises itself when clicked (FrmIndex.OnClick): it is raised as one would.
+                confirm.BringToFront();
+                if (confirm is FrmInputDescription reason)
+                {
+                    TillModuleSession.Click(reason.txtValue);
+                    TillModuleSession.Type("cold");
+                }
+                TillModuleSession.Click(confirm.btnConfirm);
+            }));
+            return true;
+        }
+
         private static void ReturnADish(DeskMain _desks, List<string> _seen)
         {
             OpenTable(_desks, "A2", _seen);
             // 退菜 on 米饭: the row's 退菜 button in the table's dish list; one portion is only confirmed.
             var grid = _desks.defaultView.detail.cartList.dg;
-            TillModuleSession.OnModal = f =>
-            {
-                var confirm = f as FrmConfirmDialog;
-                if (confirm == null)
-                    return false;
-                _seen.Add("asked " + confirm.lblPrompt.Text);
-                confirm.btnConfirm.PerformClick();
-                return true;
-            };
+            var handled = new HashSet<Form>();
+            TillModuleSession.OnModal = f => Confirm(f, _seen, handled);
             // The table's order is listed without its update time (041 desk-orders), so the first
             // press reloads it and asks to press again.
             for (int press = 0; press < 2; press++)
             {
-                var rice = grid.Rows.Cast<DataGridViewRow>().First(r => ((SaleItemData)r.DataBoundItem).ItemName == "米饭");
-                grid.CurrentCell = rice.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                using (var button = new Button { Name = "return", Text = "退菜" })
-                    grid.BeforeButtonClick(grid.CurrentCell, button, rice.Index);
-                TillModuleSession.Pump(300);
+                ClickRowButton(grid, "米饭", "return");
+                TillModuleSession.Pump(1000);
             }
-            TillModuleSession.OnModal = null;
             TillModuleSession.Pump(500);
             _seen.Add("flows " + Query("select string_agg(ItemName || ' ' || SaleQty::numeric(9,0) || ' ' || coalesce(ReturnSaleQty, 0)::numeric(9,0) || ' ' || ProgressState || ' ' || SaleMoney::numeric(9,2), ',' order by RowNo) from SaleFlows"));
             _seen.Add("bill " + Query("select string_agg(SaleMoney::text, ',') from BillInfo"));
             _seen.Add("log " + Query("select string_agg(ItemName || ' ' || Qty, ',') from ReturnItemLogs where BillNo in (select BillNo from BillInfo)"));
+            // 整单退菜 returns the rest of the order, with the reason typed.
+            ClickAction(_desks, "btnReturn");
+            TillModuleSession.Pump(1000);
+            TillModuleSession.OnModal = null;
+            _seen.Add("whole " + Query("select count(*) from BillInfo") + " open, flows " + Query("select string_agg(ItemName || ' ' || coalesce(ReturnSaleQty, 0)::numeric(9,0) || ' ' || ProgressState, ',' order by RowNo) from SaleFlows"));
+            _seen.Add("log " + Query("select string_agg(ItemName || ' ' || Qty || ' ' || Type, ',' order by ItemName) from ReturnItemLogs"));
+            _seen.Add("in use " + Query("select string_agg(Name || ' ' || UseState, ',') from Tables where coalesce(UseState, 0) <> 0"));
+            TillModuleSession.Pump(5000);
         }
 
         private static void MergeTables(DeskMain _desks, List<string> _seen)
@@ -266,8 +300,10 @@ namespace Enterprise.Tests.Pos
         {
             NoOrders();
             // Progress 6: returned; the row stays with no quantity left, and the bill loses its price.
+            // 整单退菜 then returns the order (log type 1; the row's return is type 2) and frees the table.
             Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "asked 原订单已被修改，现已加载最新订单，请重新操作", "asked 该菜品将会删除！真的要退吗？",
-                "flows 宫保鸡丁 1 0 2 28.00,米饭 0 1 6 0.00", "bill 28.00", "log 米饭 1.00" },
+                "flows 宫保鸡丁 1 0 2 28.00,米饭 0 1 6 0.00", "bill 28.00", "log 米饭 1.00",
+                "asked 请输入退菜理由：", "whole 0 open, flows ", "log 宫保鸡丁 1.00 1,米饭 1.00 2,米饭 0.00 1", "in use " },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(ReturnADish)));
         }
 

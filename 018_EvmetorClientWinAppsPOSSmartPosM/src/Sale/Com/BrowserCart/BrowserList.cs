@@ -1194,7 +1194,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
             {
                 Name = "buttons",
                 Action = _action,
-                Dock = ContentItemDockStyle.Right,
+                Dock = ContentItemDockStyle.Bottom_Left,
                 LabelType = RichLabelType.Sharp,
                 ParentColor = Color.White
             };
@@ -1209,8 +1209,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
             b.Text = _text;
             b.Width = 43;
             b.Height = 35;
-            // Buttons dock right and step 48 px apart: index 0 sits at 2, index 1 at 50, and index
-            // 5 at 242.
+            // Buttons sit in the strip at the bottom of the open row, 48 px apart from its left:
+            // index 0 at 2, index 1 at 50, and index 5 at 242.
             b.OffsetX = (b.Width + 5) * _index + 2;
             b.OffsetY = -16;
             b.TextHorizontalAlign = TextHorizontalAlign.Center;
