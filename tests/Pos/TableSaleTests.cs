@@ -190,9 +190,6 @@ namespace Enterprise.Tests.Pos
             _seen.Add("asked " + confirm.lblPrompt.Text);
             confirm.BeginInvoke(new Action(() =>
             {
-                // No window manager runs under Xvfb to keep a modal prompt above the main window,
-                // which raises itself when clicked (FrmIndex.OnClick): it is raised as one would.
-                confirm.BringToFront();
                 if (confirm is FrmInputDescription reason)
                 {
                     TillModuleSession.Click(reason.txtValue);
@@ -233,40 +230,36 @@ namespace Enterprise.Tests.Pos
 
         private static void MergeTables(DeskMain _desks, List<string> _seen)
         {
-            OpenTable(_desks, "A2", _seen);
-            // 并桌: the open dialog's 加桌 picks A3, then the dialog is confirmed.
-            bool added = false, confirmed = false;
+            // A2's order is moved to A3 (转桌), then A1 is joined to it (并桌).
+            TransferTable(_desks, _seen);
+            var grid = _desks.defaultView.deskList.dg;
+            ClickCell(grid, Tile(grid, "A3"));
+            // 并桌: the dialog's 加桌 picks A1 in the table dialog, then the number pad's 确定.
+            bool added = false, picked = false, joined = false, confirmed = false;
             TillModuleSession.OnModal = f =>
             {
                 var open = f as FrmOpen;
-                if (open != null)
+                if (open == null)
+                    return PickTable(f, "A1", _seen, ref picked);
+                if (!added)
                 {
-                    if (!added)
-                    {
-                        added = true;
-                        open.BeginInvoke(new Action(() => { TillModuleSession.Call(open, "AddDesks"); TillModuleSession.Call(open, "Confirm"); confirmed = true; }));
-                    }
-                    // A dialog that 确定 left open (its error shown) is noted and closed: the test fails, not hangs.
-                    return !confirmed || open.DialogResult != DialogResult.None;
+                    added = true;
+                    open.BeginInvoke(new Action(() => { TillModuleSession.Click((Control)TillModuleSession.Field(open, "btnAdd")); joined = true; }));
                 }
-                var select = f as Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk.FrmSelectDesk;
-                if (select == null || select.DialogResult != DialogResult.None)
-                    return select != null;
-                var deskList = TillModuleSession.Field(select, "deskList");
-                var grid = ((Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk.SelectDeskList)deskList).dg;
-                var target = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).FirstOrDefault(c => (c.Value as DeskData)?.DeskName == "A3");
-                if (target == null)
-                    return false;
-                grid.CurrentCell = target;
-                TillModuleSession.Call(deskList, "dg_cellClick", grid, new DataGridViewCellEventArgs(target.ColumnIndex, target.RowIndex));
-                select.BeginInvoke(new Action(() => TillModuleSession.Call(select, "Save")));
-                return true;
+                else if (joined)
+                {
+                    joined = false;
+                    open.BeginInvoke(new Action(() => { ClickKey((Control)TillModuleSession.Field(open, "keyBoard"), "enter"); confirmed = true; }));
+                }
+                // A dialog that 确定 left open (its error shown) is noted and closed: the test fails, not hangs.
+                return !confirmed || open.DialogResult != DialogResult.None;
             };
-            _desks.defaultView.detail.leftPanel.DispatchAction("btnAdd");
+            ClickAction(_desks, "btnAdd");
+            TillModuleSession.PumpUntil(() => confirmed && !Application.OpenForms.OfType<FrmOpen>().Any());
             TillModuleSession.OnModal = null;
             // As after 转桌, the desk states' upload ends first.
             TillModuleSession.Pump(5000);
-            // One order (A2's, with its dishes) holds both tables, A2 as the master.
+            // One order (A2's, with its dishes) holds both tables, A3 (where it was moved) as the master.
             _seen.Add(Query("select count(*) from BillInfo") + " order at " + Query("select string_agg(t.Name || ' ' || b.IsMaster, ',' order by t.Name) from TableBill b join Tables t on t.Id = b.DeskId")
                 + ", dishes " + Query("select count(*) from SaleFlows f join TableBill b on b.OrderNo = f.BillNo where b.IsMaster = '1'"));
             _seen.Add("in use " + Query("select string_agg(Name || ' ' || UseState, ',' order by Name) from Tables where coalesce(UseState, 0) <> 0"));
@@ -312,7 +305,7 @@ namespace Enterprise.Tests.Pos
         {
             NoOrders();
             // Table state 9: the joined table is opening.
-            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "1 order at A2 1,A3 0, dishes 2", "in use A2 1,A3 9" },
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "offered A1,A3,A4", "order at A3", "offered A1,A2,A4", "1 order at A1 0,A3 1, dishes 2", "in use A1 9,A3 1" },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(MergeTables)));
         }
 

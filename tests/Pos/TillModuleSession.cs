@@ -212,12 +212,20 @@ namespace Enterprise.Tests.Pos
         /// <summary>
         /// Clicks _control where the screen shows it (_at in its client area, its centre if not
         /// given): the X server's pointer moves there and its left button is pressed and released,
-        /// so the click reaches whatever window is shown at that point.
+        /// so the click reaches whatever window is shown at that point. No window manager runs under
+        /// Xvfb to keep a modal dialog above the main window (which raises itself when clicked,
+        /// FrmIndex.OnClick), so the dialog is raised first, as one would.
         /// </summary>
         public static void Click(Control _control, System.Drawing.Point? _at = null)
         {
             if (!_control.Visible)
                 throw new InvalidOperationException(_control.Name + " is not shown");
+            var form = _control.TopLevelControl as Form;
+            if (form != null && form.Modal)
+            {
+                form.BringToFront();
+                Pump(100);
+            }
             var point = _control.PointToScreen(_at ?? new System.Drawing.Point(_control.ClientSize.Width / 2, _control.ClientSize.Height / 2));
             IntPtr display = XOpenDisplay(IntPtr.Zero);
             XTestFakeMotionEvent(display, -1, point.X, point.Y, 0);

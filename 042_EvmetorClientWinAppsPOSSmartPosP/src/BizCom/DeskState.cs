@@ -44,6 +44,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         UnPaidAttend = Using,
         OpensNotHeld = Using,
         Open = Opening,
+        /// <summary>
+        /// No number for Zero is shown by the code: DeskList's bottom-band switch only needs it apart
+        /// from Used, Open, Close, Empty and Null; 10 is no stored state.
+        /// </summary>
         Zero = 10,
         Vacancy = Free,
         PaidAttend = Accounted,
