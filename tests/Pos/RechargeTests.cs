@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Enterprise.Tests.Middleware;
 using Evmetor.Client.WinApps.POS.Common;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion;
@@ -10,13 +14,16 @@ using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child;
 using Npgsql;
 using Xunit;
+using MemberMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.FrmMain;
 
 namespace Enterprise.Tests.Pos
 {
     /// <summary>
-    /// 046's member recharge dialog with a chosen rule (charge 100, gift 20). No cloud answers the
-    /// saving call here, so the top-up is kept in the till's PostgreSQL as a committed one waiting
-    /// for upload (SavingExceptionFlows, upload failed) with the member's balance raised, and the
+    /// 046's member recharge dialogs: from the member screen of a till signed in online (cloud.json's
+    /// member 8001, balance 50), 储值充值 of an amount typed in, paid by a pay mode the cashier
+    /// picks, all by clicks; and with a chosen rule (charge 100, gift 20) where no cloud answers the
+    /// saving call, so the top-up is kept in the till's PostgreSQL as a committed one waiting for
+    /// upload (SavingExceptionFlows, upload failed) with the member's balance raised, and the
     /// dialog shows the refusal.
     /// </summary>
     public class RechargeTests : IClassFixture<BranchDatabaseFixture>
@@ -55,7 +62,7 @@ namespace Enterprise.Tests.Pos
                     frm.Show();
                     var child = (FrmRechargeDefault)typeof(FrmRecharge).GetField("m_form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
                     string amount = child.txtRecharge.Text;
-                    child.btnConfirm.PerformClick();
+                    TillModuleSession.Click(child.btnConfirm);
                     using (var conn = new NpgsqlConnection(_connectionString))
                     {
                         conn.Open();
@@ -89,6 +96,87 @@ namespace Enterprise.Tests.Pos
                     return items;
                 }
             }
+        }
+
+        private static string Query(string _sql)
+        {
+            using (var conn = new NpgsqlConnection(TillModuleSession.ConnectionString))
+            {
+                conn.Open();
+                return Convert.ToString(new NpgsqlCommand(_sql, conn).ExecuteScalar());
+            }
+        }
+
+        /// <summary>Types _text into the member screen's search box and clicks 查询: the member it shows.</summary>
+        private static string Search(MemberMain _member, string _text)
+        {
+            TillModuleSession.Click(_member.txtSearch);
+            TillModuleSession.Type(_text);
+            TillModuleSession.Click((Control)TillModuleSession.Field(_member, "btnSearch"));
+            return Shown(_member);
+        }
+
+        private static string Shown(MemberMain _member)
+        {
+            var member = _member.Bean.MemberData;
+            return member == null ? "no member" : member.MemberCode + " " + member.MemberName + " " + member.Phone + " " + member.RemainAmount.ToString("0.00") + " " + member.MemberTypeData.MemberTypeName;
+        }
+
+        private static void ClickItem(ListBox _list, int _index)
+        {
+            var item = _list.GetItemRectangle(_index);
+            TillModuleSession.Click(_list, new System.Drawing.Point(item.X + 20, item.Y + item.Height / 2));
+        }
+
+        /// <summary>8001's 储值充值: 自定义金额 100 typed in, 银行卡 picked from the pay modes, one click on 确认.</summary>
+        private static void RechargeByCard(MemberMain _member, List<string> _seen)
+        {
+            Query("insert into Payments (Id, TenantId, Code, Name, CurrencyId, CurrencyCode, CurrencyName, CurrencyRate, PaymentType, IsEnable, IsRechargeUsed, SortNo) values (3, 0, 'BANK', '银行卡', 1, 'RMB', '人民币', 1, 1, true, 'Y', 3)");
+            Search(_member, "8001");
+            bool clicked = false;
+            DateTime until = DateTime.MaxValue;
+            TillModuleSession.OnModal = f =>
+            {
+                var recharge = f as FrmRecharge;
+                if (recharge == null)
+                    return false;
+                if (!clicked)
+                {
+                    clicked = true;
+                    recharge.BeginInvoke(new Action(() =>
+                    {
+                        try
+                        {
+                            var rule = (FrmRechargeSelectRule)TillModuleSession.Field(recharge, "m_form");
+                            _seen.Add("pay modes " + string.Join(",", rule.cboPayMode.Items.Cast<PayModeData>().Select(p => p.PayModeName)));
+                            ClickItem(rule.cboPayMode, 1);
+                            ClickItem(rule.lstRule, rule.lstRule.Items.Count - 1);
+                            TillModuleSession.Click((Control)TillModuleSession.Field(rule.panelCustomize, "txtRecharge"));
+                            TillModuleSession.Type("100");
+                            TillModuleSession.Click(rule.btnConfirm);
+                        }
+                        catch (Exception ex)
+                        {
+                            _seen.Add(ex.Message);
+                        }
+                        // A dialog that 确认 left open is closed (and noted) a few seconds later.
+                        until = DateTime.Now.AddSeconds(5);
+                    }));
+                }
+                return DateTime.Now < until;
+            };
+            TillModuleSession.Click((Control)TillModuleSession.Field(_member, "btnRecharge"));
+            TillModuleSession.PumpUntil(() => clicked && !Application.OpenForms.OfType<FrmRecharge>().Any(f => f.Visible));
+            TillModuleSession.OnModal = null;
+            _seen.Add(Shown(_member));
+            _seen.Add(Query("select string_agg(PaymentName || ' ' || RealAmount::numeric, ',') from SavingFlows"));
+        }
+
+        [Fact]
+        public void AmountTypedInIsPaidByThePickedPayModeWithOneClick()
+        {
+            Assert.Equal(new[] { "pay modes 现金,银行卡", "8001 王芳 13800000001 150.00 储值卡", "银行卡 100.00" },
+                TillModuleSession.Start(fixture, "member", typeof(RechargeTests), nameof(RechargeByCard), true));
         }
 
         /// <summary>

@@ -90,5 +90,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Add
             }
             base.OnFormClosing(e);
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            // 新增面板保存成功后先 Dispose 再 Close：对话框显示中先关闭它，对话框结束后再释放（句柄已销毁的模式窗体，其对话框循环不再结束）
+            if (disposing && Modal && Visible)
+            {
+                Close();
+                BeginInvoke(new Action(Dispose));
+                return;
+            }
+            base.Dispose(disposing);
+        }
     }
 }

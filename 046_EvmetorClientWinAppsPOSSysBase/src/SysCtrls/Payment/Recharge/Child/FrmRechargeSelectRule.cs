@@ -24,7 +24,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child
         public ListBox lstRule = new ListBox();
         public PanelRechargeCustomize panelCustomize;
         public Label lblPayMode = new Label();
-        public ComboBox cboPayMode = new ComboBox();
+        public ListBox cboPayMode = new ListBox();
         public Label lblNote = new Label();
         public Button btnConfirm = new Button();
         public Button btnCancel = new Button();
@@ -43,9 +43,10 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child
             panelCustomize = new PanelRechargeCustomize(this);
             panelCustomize.Location = new Point(395, 85);
             panelCustomize.Visible = false;
+            // 金额面板只到金额框下（其下为支付方式）
+            panelCustomize.Height = 90;
             lblPayMode.Text = "支付方式";
             lblPayMode.SetBounds(395, 384, 90, 30);
-            cboPayMode.DropDownStyle = ComboBoxStyle.DropDownList;
             cboPayMode.DisplayMember = "PayModeName";
             cboPayMode.Font = new Font("微软雅黑", 14F);
             cboPayMode.SetBounds(490, 380, 290, 34);
@@ -63,8 +64,9 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            // 支付方式在金额面板（按字体缩放后）之下
+            // 支付方式列表在金额面板（按字体缩放后）之下、提示之上：内嵌窗体中下拉框的列表点不中
             cboPayMode.Top = panelCustomize.Bottom + 8;
+            cboPayMode.Height = lblNote.Top - 8 - cboPayMode.Top;
             lblPayMode.Top = cboPayMode.Top + 4;
             MemberData _member = m_host.MemberInfo;
             if (_member == null)

@@ -73,7 +73,6 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child
         /// <lastmodifytime>2015-12-30</lastmodifytime>
         private void txtRecharge_textChanged(Object sender, EventArgs e)
         {
-            Application.DoEvents();
             TextBoxEx txt = sender as TextBoxEx;
             // Ignores any sender that is not a TextBoxEx with an owner.
             if (txt == null || txt.Owner == null) { return; }
