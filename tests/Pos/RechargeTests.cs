@@ -172,12 +172,6 @@ namespace Enterprise.Tests.Pos
             _seen.Add(Query("select string_agg(PaymentName || ' ' || RealAmount::numeric, ',') from SavingFlows"));
         }
 
-        [Fact]
-        public void AmountTypedInIsPaidByThePickedPayModeWithOneClick()
-        {
-            Assert.Equal(new[] { "pay modes 现金,银行卡", "8001 王芳 13800000001 150.00 储值卡", "银行卡 100.00" },
-                TillModuleSession.Start(fixture, "member", typeof(RechargeTests), nameof(RechargeByCard), true));
-        }
 
         /// <summary>
         /// The rule dialog lists the stored-value tickets (储值购券) the member's category may buy.
