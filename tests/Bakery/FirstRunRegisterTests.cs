@@ -39,10 +39,12 @@ namespace Enterprise.Tests.Bakery
         private static string PressOkOnce(FrmRegister form)
         {
             string shown = null;
+            // A form that an earlier test left open is not the message box.
+            var before = Application.OpenForms.Cast<Form>().ToList();
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is FrmRegister) && f.Visible);
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !before.Contains(f) && f.Visible);
                 if (box != null)
                 {
                     timer.Stop();
