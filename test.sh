@@ -20,7 +20,13 @@ runner_pid=$!
 # The runner writes its XML when every test has run; threads that the code under test leaves
 # behind (reconnect loops, heartbeats) may keep Mono from exiting after that, so it gets a
 # short grace period and is then stopped.
-while kill -0 "$runner_pid" 2>/dev/null && [ ! -s "$result" ]; do sleep 1; done
+# A run that has not ended in an hour hangs: Mono prints every thread's stack (SIGQUIT), then the
+# runner is stopped and the run fails.
+for _ in $(seq 1 3600); do kill -0 "$runner_pid" 2>/dev/null && [ ! -s "$result" ] || break; sleep 1; done
+if [ ! -s "$result" ] && kill -0 "$runner_pid" 2>/dev/null; then
+  pkill -QUIT -f "^mono $runner " 2>/dev/null || true
+  sleep 5
+fi
 for _ in $(seq 1 20); do kill -0 "$runner_pid" 2>/dev/null || break; sleep 1; done
 if kill -0 "$runner_pid" 2>/dev/null; then
   pkill -P "$runner_pid" 2>/dev/null || true
@@ -30,7 +36,9 @@ else
   wait "$runner_pid" || status=$?
 fi
 python3 - "$result" <<'PY'
-import sys, xml.etree.ElementTree as ET
+import os, sys, xml.etree.ElementTree as ET
+if not os.path.exists(sys.argv[1]):
+    sys.exit("the runner wrote no result: the run did not end")
 root = ET.parse(sys.argv[1]).getroot()
 passed = sum(int(a.get("passed", 0)) for a in root.iter("assembly"))
 failed = sum(int(a.get("failed", 0)) + int(a.get("errors", 0)) for a in root.iter("assembly"))
