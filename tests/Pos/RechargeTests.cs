@@ -9,9 +9,11 @@ using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Member.Archive;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child;
+using Newtonsoft.Json.Linq;
 using Npgsql;
 using Xunit;
 using MemberMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.FrmMain;
@@ -96,6 +98,98 @@ namespace Enterprise.Tests.Pos
                     return items;
                 }
             }
+        }
+
+        private static string Query(string _sql)
+        {
+            using (var conn = new NpgsqlConnection(TillModuleSession.ConnectionString))
+            {
+                conn.Open();
+                return Convert.ToString(new NpgsqlCommand(_sql, conn).ExecuteScalar());
+            }
+        }
+
+        /// <summary>Types _text into the member screen's search box and clicks 查询: the member it shows.</summary>
+        private static string Search(MemberMain _member, string _text)
+        {
+            TillModuleSession.Click(_member.txtSearch);
+            TillModuleSession.Type(_text);
+            TillModuleSession.Click((Control)TillModuleSession.Field(_member, "btnSearch"));
+            return Shown(_member);
+        }
+
+        private static string Shown(MemberMain _member)
+        {
+            var member = _member.Bean.MemberData;
+            return member == null ? "no member" : member.MemberCode + " " + member.MemberName + " " + member.Phone + " " + member.RemainAmount.ToString("0.00") + " " + member.MemberTypeData.MemberTypeName;
+        }
+
+        private static void ClickItem(ListBox _list, int _index)
+        {
+            var item = _list.GetItemRectangle(_index);
+            TillModuleSession.Click(_list, new System.Drawing.Point(item.X + 20, item.Y + item.Height / 2));
+        }
+
+        /// <summary>
+        /// 8001's 储值充值: 银行卡, a pay mode for recharges, comes with the store's download of pay
+        /// modes; 自定义金额 100 typed in, 银行卡 picked from the pay modes shown, one click on 确认.
+        /// </summary>
+        private static void RechargeByCard(MemberMain _member, List<string> _seen)
+        {
+            var saved = DataExchangeProxy.SaveData(JArray.Parse(@"[{""Id"":3,""Code"":""BANK"",""Name"":""银行卡"",""CurrencyId"":1,""CurrencyCode"":""RMB"",""CurrencyName"":""人民币"",""CurrencyRate"":1,""PaymentType"":""1"",""IsEnable"":true,""SortNo"":3,""IsRechargeUsed"":""Y"",""Revision"":1}]"), "payments");
+            if (!string.IsNullOrEmpty(saved.ErrMessage))
+                _seen.Add(saved.ErrMessage);
+            Search(_member, "8001");
+            bool clicked = false;
+            DateTime until = DateTime.MaxValue;
+            TillModuleSession.OnModal = f =>
+            {
+                var recharge = f as FrmRecharge;
+                if (recharge == null)
+                    return false;
+                // A dialog still open 20 seconds after it showed is closed (and noted).
+                if (until == DateTime.MaxValue)
+                    until = DateTime.Now.AddSeconds(20);
+                var rule = TillModuleSession.Field(recharge, "m_form") as FrmRechargeSelectRule;
+                // The dialog shows before its Load has listed the pay modes (FlatMaskBase's Load
+                // lets other messages run), so the cashier's clicks wait for the list.
+                if (!clicked && rule != null && rule.cboPayMode.Items.Count > 0)
+                {
+                    clicked = true;
+                    recharge.BeginInvoke(new Action(() =>
+                    {
+                        try
+                        {
+                            var names = rule.cboPayMode.Items.Cast<PayModeData>().Select(p => p.PayModeName).ToList();
+                            _seen.Add("pay modes " + string.Join(",", names));
+                            ClickItem(rule.cboPayMode, names.IndexOf("银行卡"));
+                            ClickItem(rule.lstRule, rule.lstRule.Items.Count - 1);
+                            TillModuleSession.Click((Control)TillModuleSession.Field(rule.panelCustomize, "txtRecharge"));
+                            TillModuleSession.Type("100");
+                            TillModuleSession.Click(rule.btnConfirm);
+                        }
+                        catch (Exception ex)
+                        {
+                            _seen.Add(ex.Message);
+                        }
+                        // A dialog that the one click on 确认 left open is closed (and noted) a few seconds later.
+                        until = DateTime.Now.AddSeconds(5);
+                    }));
+                }
+                return DateTime.Now < until;
+            };
+            TillModuleSession.Click((Control)TillModuleSession.Field(_member, "btnRecharge"));
+            TillModuleSession.PumpUntil(() => clicked && !Application.OpenForms.OfType<FrmRecharge>().Any(f => f.Visible));
+            TillModuleSession.OnModal = null;
+            _seen.Add(Shown(_member));
+            _seen.Add(Query("select string_agg(PaymentName || ' ' || RealAmount::numeric, ',') from SavingFlows"));
+        }
+
+        [Fact]
+        public void AmountTypedInIsPaidByThePickedPayModeWithOneClick()
+        {
+            Assert.Equal(new[] { "pay modes 现金,银行卡", "8001 王芳 13800000001 150.00 储值卡", "银行卡 100.00" },
+                TillModuleSession.Start(fixture, "member", typeof(RechargeTests), nameof(RechargeByCard), true));
         }
 
         /// <summary>
