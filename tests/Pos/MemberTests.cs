@@ -13,6 +13,7 @@ using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child;
 using Microsoft.WinControls.Default;
 using Xunit;
+using MemberMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.FrmMain;
 
 namespace Enterprise.Tests.Pos
 {
@@ -88,22 +89,6 @@ namespace Enterprise.Tests.Pos
                 return Signed(() => LookUp("13800000001"));
             }
 
-            public string[] AddMember()
-            {
-                return Signed(() =>
-                {
-                    using (var frm = new FrmAdd { Action = "add" })
-                    {
-                        frm.Show();
-                        foreach (var field in new Dictionary<string, string> { { "txtMemberCode", "8002" }, { "txtPhone", "13800000002" }, { "txtMemberName", "李雷" } })
-                            ((TextBoxUC)typeof(BaseInfo).GetField(field.Key, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm.baseInfo)).Text = field.Value;
-                        frm.baseInfo.cmbMemberType.comboBox.SelectedIndex = 0;
-                        frm.btnConfirm.PerformClick();
-                    }
-                    LookUp("8002");
-                });
-            }
-
             public string[] Recharge100()
             {
                 return Signed(() =>
@@ -142,10 +127,88 @@ namespace Enterprise.Tests.Pos
             Assert.Equal(new[] { "8001 王芳 50.00 储值卡" }, Run(_till => _till.LookUpByPhone()));
         }
 
+        /// <summary>The member screen's 查询 of _text, typed into its search box: the member it shows.</summary>
+        private static string Search(MemberMain _member, string _text)
+        {
+            // the box's ✕ (its right edge) clears what an earlier search left in it
+            TillModuleSession.Click(_member.txtSearch, new System.Drawing.Point(_member.txtSearch.Width - _member.txtSearch.ClearButtonClickWidth / 2, _member.txtSearch.Height / 2));
+            TillModuleSession.Click(_member.txtSearch);
+            TillModuleSession.Type(_text);
+            TillModuleSession.Click(_member.Controls.Find("btnSearch", true)[0]);
+            var member = _member.Bean.MemberData;
+            return member == null ? "no member" : member.MemberCode + " " + member.MemberName + " " + member.Phone + " " + member.Memo + " " + member.RemainAmount.ToString("0.00");
+        }
+
+        /// <summary>
+        /// Clicks _button of the member screen and, in the FrmAdd it opens, clicks each field, types
+        /// its text and clicks 保存; the dialog is closed (and noted) if it is still open 10 seconds
+        /// after it showed. The clicks run from the dialog's loop (the click on _button waits in it).
+        /// </summary>
+        private static void Save(MemberMain _member, string _button, Dictionary<string, string> _fields, List<string> _seen)
+        {
+            bool started = false;
+            DateTime until = DateTime.MaxValue;
+            TillModuleSession.OnModal = f =>
+            {
+                var add = f as FrmAdd;
+                if (add == null)
+                    return false;
+                if (until == DateTime.MaxValue)
+                    until = DateTime.Now.AddSeconds(10);
+                // the dialog's Load adds its panel: the clicks wait for its first field
+                if (!started && add.Controls.Find(_fields.Keys.First(), true).Length > 0)
+                {
+                    started = true;
+                    add.BeginInvoke(new Action(() =>
+                    {
+                        try
+                        {
+                            foreach (var field in _fields)
+                            {
+                                TillModuleSession.Click(add.Controls.Find(field.Key, true)[0]);
+                                TillModuleSession.Type(field.Value);
+                            }
+                            // 保存 closes the dialog: its click is left to the dialog's own loop.
+                            TillModuleSession.Click(add.btnConfirm, null, false);
+                        }
+                        catch (Exception ex)
+                        {
+                            _seen.Add(ex.Message);
+                        }
+                    }));
+                }
+                return DateTime.Now < until;
+            };
+            TillModuleSession.Click(_member.Controls.Find(_button, true)[0]);
+            TillModuleSession.PumpUntil(() => until != DateTime.MaxValue && !Application.OpenForms.OfType<FrmAdd>().Any());
+            TillModuleSession.OnModal = null;
+        }
+
+        /// <summary>新增: member 8002 typed into the dialog and saved; the look-up of 8002.</summary>
+        private static void AddMember(MemberMain _member, List<string> _seen)
+        {
+            Save(_member, "btnAdd", new Dictionary<string, string> { { "txtMemberCode", "8002" }, { "txtPhone", "13800000002" }, { "txtMemberName", "李雷" } }, _seen);
+            _seen.Add(Search(_member, "8002"));
+        }
+
+        /// <summary>修改资料 of 8001: a memo typed in and saved; the member the screen shows after.</summary>
+        private static void EditMember(MemberMain _member, List<string> _seen)
+        {
+            Search(_member, "8001");
+            Save(_member, "btnEdit", new Dictionary<string, string> { { "txtMemo", "vip" } }, _seen);
+            _seen.Add(Search(_member, "8001"));
+        }
+
         [Fact]
         public void NewMemberIsMadeOnTheCloud()
         {
-            Assert.Equal(new[] { "8002 李雷 0.00 储值卡" }, Run(_till => _till.AddMember()));
+            Assert.Equal(new[] { "8002 李雷 13800000002  0.00" }, TillModuleSession.Start(fixture, "member", typeof(MemberTests), nameof(AddMember), true));
+        }
+
+        [Fact]
+        public void EditedMemberIsSavedOnTheCloud()
+        {
+            Assert.Equal(new[] { "prompt FrmPrompt 操作成功！ 确定 取消", "8001 王芳 13800000001 vip 50.00" }, TillModuleSession.Start(fixture, "member", typeof(MemberTests), nameof(EditMember), true));
         }
 
         [Fact]

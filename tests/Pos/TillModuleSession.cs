@@ -232,19 +232,50 @@ namespace Enterprise.Tests.Pos
         private static extern uint XKeysymToKeycode(IntPtr _display, IntPtr _keysym);
         [System.Runtime.InteropServices.DllImport("libX11.so.6")]
         private static extern IntPtr XStringToKeysym(string _name);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern IntPtr XGetKeyboardMapping(IntPtr _display, byte _first, int _codes, out int _perCode);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern int XChangeKeyboardMapping(IntPtr _display, int _first, int _perCode, IntPtr[] _keysyms, int _codes);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern int XFree(IntPtr _data);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern int XSync(IntPtr _display, bool _discard);
 
-        /// <summary>Types _text (digits and letters) on the X server's keyboard, into the control that has the focus.</summary>
+        /// <summary>
+        /// Types _text on the X server's keyboard, into the control that has the focus: digits and
+        /// letters by their keys; another character (a name in Chinese) by the key of "a", given
+        /// the character's keysym while it is pressed (as a keyboard layout would) and its own after.
+        /// </summary>
         public static void Type(string _text)
         {
             IntPtr display = XOpenDisplay(IntPtr.Zero);
+            uint spare = XKeysymToKeycode(display, XStringToKeysym("a"));
+            int perCode;
+            IntPtr mapped = XGetKeyboardMapping(display, (byte)spare, 1, out perCode);
+            var own = new IntPtr[perCode];
+            System.Runtime.InteropServices.Marshal.Copy(mapped, own, 0, perCode);
+            XFree(mapped);
             foreach (char c in _text)
             {
-                uint code = XKeysymToKeycode(display, XStringToKeysym(c.ToString()));
+                uint code = c < 128 ? XKeysymToKeycode(display, XStringToKeysym(c.ToString())) : spare;
+                if (c >= 128)
+                    Remap(display, spare, Enumerable.Repeat((IntPtr)(0x01000000 | c), perCode).ToArray());
                 XTestFakeKeyEvent(display, code, true, 0);
                 XTestFakeKeyEvent(display, code, false, 20);
+                XSync(display, false);
+                Pump(100);
+                if (c >= 128)
+                    Remap(display, spare, own);
             }
             XCloseDisplay(display);
             Pump(300);
+        }
+
+        private static void Remap(IntPtr _display, uint _code, IntPtr[] _keysyms)
+        {
+            XChangeKeyboardMapping(_display, (int)_code, _keysyms.Length, _keysyms, 1);
+            XSync(_display, false);
+            Pump(200);
         }
 
         /// <summary>
@@ -253,8 +284,11 @@ namespace Enterprise.Tests.Pos
         /// so the click reaches whatever window is shown at that point. No window manager runs under
         /// Xvfb to keep a modal dialog above the main window (which raises itself when clicked,
         /// FrmIndex.OnClick), so the dialog is raised first, as one would.
+        /// With _pump false the click is left to the message loop the caller returns to: a click that
+        /// closes a modal dialog is to be seen by the dialog's own loop, which ends only when it sees
+        /// the dialog closing (Mono waits forever in the loop of a dialog destroyed before it saw that).
         /// </summary>
-        public static void Click(Control _control, System.Drawing.Point? _at = null)
+        public static void Click(Control _control, System.Drawing.Point? _at = null, bool _pump = true)
         {
             if (!_control.Visible)
                 throw new InvalidOperationException(_control.Name + " is not shown");
@@ -270,7 +304,8 @@ namespace Enterprise.Tests.Pos
             XTestFakeButtonEvent(display, 1, true, 0);
             XTestFakeButtonEvent(display, 1, false, 50);
             XCloseDisplay(display);
-            Pump(300);
+            if (_pump)
+                Pump(300);
         }
 
         public static object Field(object _owner, string _name)
