@@ -6,6 +6,7 @@ using Enterprise.Tests.Middleware;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.OpenDesk;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectMutilOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
@@ -26,7 +27,7 @@ namespace Enterprise.Tests.Pos
     /// opened with its guests (FrmOpen), two dishes are ordered (FrmCookBook) and sent to the
     /// kitchen, urged, paid in cash from the quick pay bar, and the table is cleared; an open
     /// table's order is transferred to another table (转桌), and a second table is joined to an
-    /// open table's order (并桌).
+    /// open table's order (并桌) and the joined order is paid in cash.
     /// </summary>
     public class TableSaleTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -111,6 +112,14 @@ namespace Enterprise.Tests.Pos
             TillModuleSession.Click((Control)TillModuleSession.Field(_desks.defaultView.detail.leftPanel, _button));
         }
 
+        /// <summary>Clicks the 现金 tile of the quick pay bar under the table's order.</summary>
+        private static void PayInCash(DeskMain _desks)
+        {
+            var payModes = (CheckBoxListEx)TillModuleSession.Field(TillModuleSession.Field(_desks.defaultView.detail.footer, "quickPayView"), "ckList");
+            TillModuleSession.Click(Controls(payModes).OfType<CheckBoxEx>().First(c => ((PayModeData)c.Data).PayModeCode == "CAS"));
+            TillModuleSession.Pump(500);
+        }
+
         private static void SellAtTable(DeskMain _desks, List<string> _seen)
         {
             // The store clears its tables by hand after checkout (其他: 自动清台 off).
@@ -121,10 +130,7 @@ namespace Enterprise.Tests.Pos
             _seen.Add("in use " + Query("select string_agg(Name || ' ' || UseState, ',') from Tables where coalesce(UseState, 0) <> 0"));
             ClickAction(_desks, "btnUrge");
             _seen.Add("urged " + Query("select string_agg(ItemName || ' ' || ProgressState, ',' order by RowNo) from SaleFlows"));
-            var payModes = (CheckBoxListEx)TillModuleSession.Field(TillModuleSession.Field(_desks.defaultView.detail.footer, "quickPayView"), "ckList");
-            var cash = Controls(payModes).OfType<CheckBoxEx>().First(c => ((PayModeData)c.Data).PayModeCode == "CAS");
-            TillModuleSession.Click(cash);
-            TillModuleSession.Pump(500);
+            PayInCash(_desks);
             // The paid bill leaves the open orders for the till's sales.
             _seen.Add("paid " + Query("select count(*) from BillInfo") + " open, sold " + Query("select string_agg(SaleMoney::text, ',') from OffBillInfo"));
             _seen.Add("after pay " + Query("select string_agg(Name || ' ' || UseState, ',') from Tables where coalesce(UseState, 0) <> 0"));
@@ -263,6 +269,30 @@ namespace Enterprise.Tests.Pos
             _seen.Add(Query("select count(*) from BillInfo") + " order at " + Query("select string_agg(t.Name || ' ' || b.IsMaster, ',' order by t.Name) from TableBill b join Tables t on t.Id = b.DeskId")
                 + ", dishes " + Query("select count(*) from SaleFlows f join TableBill b on b.OrderNo = f.BillNo where b.IsMaster = '1'"));
             _seen.Add("in use " + Query("select string_agg(Name || ' ' || UseState, ',' order by Name) from Tables where coalesce(UseState, 0) <> 0"));
+            // 现金 on A3 settles the joined order (其他: 自动清台 on, as shipped): the dialog of the
+            // orders to settle (A3's ticked), 确定.
+            new OtherSettingProxy("AutoClearDesk") { AutoClearDesk = true }.Save();
+            ClickCell(grid, Tile(grid, "A3"));
+            bool settled = false, paid = false;
+            TillModuleSession.OnModal = f =>
+            {
+                var orders = f as FrmSelectDeskOrderMutil;
+                if (orders == null || settled)
+                    return orders != null && !paid;
+                settled = true;
+                _seen.Add("settle " + orders.Title);
+                orders.BeginInvoke(new Action(() => { TillModuleSession.Click((Control)TillModuleSession.Field(orders, "btnConfirm")); paid = true; }));
+                return true;
+            };
+            PayInCash(_desks);
+            TillModuleSession.PumpUntil(() => paid && !Application.OpenForms.OfType<FrmSelectDeskOrderMutil>().Any());
+            TillModuleSession.OnModal = null;
+            TillModuleSession.Pump(1000);
+            _seen.Add("paid " + Query("select count(*) from BillInfo") + " open, sold " + Query("select string_agg(SaleMoney::text, ',') from OffBillInfo")
+                + ", dishes " + Query("select string_agg(ItemName, ',' order by ItemName) from OffSaleFlows where BillNo in (select BillNo from OffBillInfo)"));
+            _seen.Add("after pay " + Query("select string_agg(Name || ' ' || UseState, ',' order by Name) from Tables where coalesce(UseState, 0) <> 0"));
+            // As after the first checkout, its upload ends before the domain is unloaded.
+            TillModuleSession.Pump(55000);
         }
 
         private static IEnumerable<Control> Controls(Control _control)
@@ -301,11 +331,12 @@ namespace Enterprise.Tests.Pos
         }
 
         [Fact]
-        public void TwoTablesAreMergedIntoOneOrder()
+        public void TwoTablesAreMergedIntoOneOrderPaidInCash()
         {
             NoOrders();
-            // Table state 9: the joined table is opening.
-            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "offered A1,A3,A4", "order at A3", "offered A1,A2,A4", "1 order at A1 0,A3 1, dishes 2", "in use A1 9,A3 1" },
+            // Table state 9: the joined table is opening. The cash sale frees both tables.
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "offered A1,A3,A4", "order at A3", "offered A1,A2,A4", "1 order at A1 0,A3 1, dishes 2", "in use A1 9,A3 1",
+                "settle 请选择要结算的单据", "paid 0 open, sold 30.00, dishes 宫保鸡丁,米饭", "after pay " },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(MergeTables)));
         }
 

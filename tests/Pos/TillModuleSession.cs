@@ -71,7 +71,7 @@ namespace Enterprise.Tests.Pos
             var closer = new Timer { Interval = 200 };
             closer.Tick += (s, e) =>
             {
-                foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is FrmIndex)).ToList())
+                foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is FrmIndex) && OnScreen(f)).ToList())
                 {
                     if (OnModal != null && OnModal(prompt))
                         continue;
@@ -232,6 +232,30 @@ namespace Enterprise.Tests.Pos
         private static extern uint XKeysymToKeycode(IntPtr _display, IntPtr _keysym);
         [System.Runtime.InteropServices.DllImport("libX11.so.6")]
         private static extern IntPtr XStringToKeysym(string _name);
+
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern int XGetWindowAttributes(IntPtr _display, IntPtr _window, IntPtr _attributes);
+
+        /// <summary>
+        /// Whether _form's window is on the screen (X's map state IsViewable). A modal form is
+        /// Visible while its Load still runs, before its window is shown; a Load that pumps messages
+        /// (FlatMaskBase's) lets the prompt timer see it then, and a click falls on the window below.
+        /// </summary>
+        public static bool OnScreen(Form _form)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            IntPtr attributes = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
+            try
+            {
+                // map_state sits at byte 92 of XWindowAttributes on 64-bit; 2 is IsViewable.
+                return XGetWindowAttributes(display, _form.Handle, attributes) != 0 && System.Runtime.InteropServices.Marshal.ReadInt32(attributes, 92) == 2;
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(attributes);
+                XCloseDisplay(display);
+            }
+        }
 
         /// <summary>Types _text (digits and letters) on the X server's keyboard, into the control that has the focus.</summary>
         public static void Type(string _text)

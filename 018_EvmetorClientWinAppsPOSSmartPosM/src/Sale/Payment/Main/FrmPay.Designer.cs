@@ -367,8 +367,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main
                 mergeOrder.CardNo = _cardno.Substring(1);
             }
 
-            mergeOrder.SourceIds = Entity.GetIDS(_orderList, "OrderId");
-            mergeOrder.SourceNos = Entity.GetIDS(_orderList, "OrderNo");
+            mergeOrder.SourceIds = Entity.GetIDS(_orderList, "OrderId", true);
+            mergeOrder.SourceNos = Entity.GetIDS(_orderList, "OrderNo", true);
             if (mergeOrder.OrderNo.StartsWith("MB") || (int)mergeOrder.FromType == (int)OrderFromType.MobileOrderTable)
             {
                 mergeOrder.UpdateTime = Entity.GetIDS(_orderList, "UpdateTime", false);
