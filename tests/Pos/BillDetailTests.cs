@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Enterprise.Tests.Middleware;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.ReturnCause;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
@@ -12,8 +14,9 @@ using TradeMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.FrmMain;
 namespace Enterprise.Tests.Pos
 {
     /// <summary>
-    /// 账单: a press on a bill's 查看 (a hot area of the grid's rich-label cell, raised by 022
-    /// DataGridViewEx as a button click) opens the bill's detail.
+    /// 账单 (signed in online, the bill uploaded to the cloud stand-in): a click on a bill's 查看
+    /// opens its detail with every dish; 退款 reloads the bill from the cloud and 整单退款 returns
+    /// it there; the next 退款 reloads it with its returned dishes.
     /// </summary>
     public class BillDetailTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -24,40 +27,113 @@ namespace Enterprise.Tests.Pos
             this.fixture = fixture;
         }
 
-        private static void ViewBill(Form _module, List<string> _seen)
+        /// <summary>Clicks the first bill's 查看 and works in its detail once shown (the refund's questions answered: 是, the first reason, 确认).</summary>
+        private static void InDetail(DataGridView _bills, List<string> _seen, Action<FrmDetail> _work)
         {
-            _seen.Add("sold " + TillModuleSession.SellInCash());
-            var trade = (TradeMain)TillModuleSession.Open("trade");
-            var grid = trade.dg;
-            TillModuleSession.PumpUntil(() => grid.Rows.Count > 0);
-            var cell = grid.Rows[0].Cells["ItemName"];
-            grid.Refresh();
+            var cell = _bills.Rows[0].Cells["ItemName"];
+            _bills.Refresh();
             TillModuleSession.Pump(300);
-            HotArea area = cell.GetHotAreas()?.FirstOrDefault();
-            _seen.Add("area " + area?.Action);
-            if (area == null)
-                return;
+            HotArea view = cell.GetHotAreas().First(a => a.Action == "detail");
+            bool started = false, ended = false, answering = false;
+            var answered = new Dictionary<Form, int>();
             TillModuleSession.OnModal = f =>
             {
                 var detail = f as FrmDetail;
-                if (detail == null)
+                if (detail != null)
+                {
+                    if (!started && detail.salePanel != null && detail.salePanel.dg.Rows.Count > 0)
+                    {
+                        started = true;
+                        detail.BeginInvoke(new Action(() =>
+                        {
+                            try
+                            {
+                                TillModuleSession.Pump(500);
+                                _work(detail);
+                            }
+                            catch (Exception ex)
+                            {
+                                _seen.Add(ex.Message);
+                            }
+                            ended = true;
+                            if (!detail.IsDisposed)
+                                detail.DialogResult = DialogResult.Cancel;
+                        }));
+                    }
+                    return true;
+                }
+                // A question is answered by clicks; one that is still open after three tries (or whose
+                // click failed) is cancelled and noted, so the test fails instead of waiting for it.
+                var reason = f as FrmRetunCauseInfo;
+                Control answer = reason != null ? (Control)TillModuleSession.Field(reason, "btnConfirm")
+                    : f.GetType().Name == "MessageBoxForm" ? f.Controls.Cast<Control>().FirstOrDefault(c => c is Button && (c.Text == "Yes" || c.Text == "是")) : null;
+                if (answer == null)
                     return false;
-                _seen.Add("detail " + detail.SaleData.SaleAmount.ToString("0.00") + " " + string.Join(",", detail.SaleData.ItemList.Select(i => i.ItemName)));
-                TillModuleSession.OnModal = null;
-                detail.DialogResult = DialogResult.Cancel;
+                if (answering)
+                    return true;
+                answered.TryGetValue(f, out int tries);
+                answered[f] = ++tries;
+                if (tries == 1)
+                    _seen.Add("asked " + f.GetType().Name);
+                if (tries > 3)
+                {
+                    _seen.Add("unanswered " + f.GetType().Name);
+                    f.DialogResult = DialogResult.Cancel;
+                    return true;
+                }
+                answering = true;
+                f.BeginInvoke(new Action(() =>
+                {
+                    try
+                    {
+                        if (reason != null)
+                            TillModuleSession.Click((Control)TillModuleSession.Field(reason, "customPanel3"));
+                        TillModuleSession.Click(answer);
+                    }
+                    catch (Exception ex)
+                    {
+                        _seen.Add(ex.Message);
+                        answered[f] = 3;
+                    }
+                    answering = false;
+                }));
                 return true;
             };
-            var down = new DataGridViewCellMouseEventArgs(cell.ColumnIndex, cell.RowIndex, area.Bounds.X + area.Bounds.Width / 2, area.Bounds.Y + area.Bounds.Height / 2,
-                new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            TillModuleSession.Call(grid, "OnCellMouseDown", down);
+            TillModuleSession.ClickCell(_bills, cell, new System.Drawing.Point(view.Bounds.X + view.Bounds.Width / 2, view.Bounds.Y + view.Bounds.Height / 2));
+            TillModuleSession.PumpUntil(() => ended && !Application.OpenForms.OfType<FrmDetail>().Any());
             TillModuleSession.OnModal = null;
         }
 
-        [Fact]
-        public void ViewOpensTheBillsDetail()
+        private static Control Footer(FrmDetail _detail, string _button)
         {
-            var seen = TillModuleSession.Start(fixture, "saleDefault", typeof(BillDetailTests), nameof(ViewBill));
-            Assert.Equal(new[] { "sold 30.00", "area detail", "detail 30.00 宫保鸡丁,米饭" }, seen.Take(3));
+            return (Control)TillModuleSession.Field(_detail.footer, _button);
+        }
+
+        private static void RefundBill(Form _module, List<string> _seen)
+        {
+            _seen.Add("sold " + TillModuleSession.SellInCash());
+            var trade = (TradeMain)TillModuleSession.Menu("trade");
+            TillModuleSession.PumpUntil(() => trade.dg.Rows.Count > 0);
+            InDetail(trade.dg, _seen, detail =>
+            {
+                _seen.Add("dishes " + string.Join(",", TillModuleSession.Shown(detail.salePanel.dg)));
+                TillModuleSession.Click(Footer(detail, "btnRefund"));
+                _seen.Add("refund mode " + Footer(detail, "btnOrderRefund").Visible);
+                TillModuleSession.Click(Footer(detail, "btnOrderRefund"));
+            });
+            InDetail(trade.dg, _seen, detail =>
+            {
+                TillModuleSession.Click(Footer(detail, "btnRefund"));
+                _seen.Add("returned " + string.Join(",", TillModuleSession.Shown(detail.returnPanel.dg)));
+            });
+        }
+
+        [Fact]
+        public void AnUploadedBillIsRefundedAtTheCloud()
+        {
+            var seen = TillModuleSession.Start(fixture, "saleDefault", typeof(BillDetailTests), nameof(RefundBill), true);
+            Assert.Equal(new[] { "sold 30.00", "dishes 28 28,2 2", "refund mode True", "asked FrmRetunCauseInfo", "asked MessageBoxForm", "prompt FrmPrompt 退款成功 确定 取消" }, seen.Take(6));
+            Assert.Matches("^returned 宫保鸡丁 .* -1.0000 28,米饭 .* -1.0000 2$", seen.Last());
         }
     }
 }

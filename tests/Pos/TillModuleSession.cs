@@ -71,7 +71,9 @@ namespace Enterprise.Tests.Pos
             var closer = new Timer { Interval = 200 };
             closer.Tick += (s, e) =>
             {
-                foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is FrmIndex)).ToList())
+                // A dialog is taken once the X server shows it: a FlatMaskBase dialog pumps messages
+                // in its Load (frm_load), before its window is mapped, and a click sent then is lost.
+                foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is FrmIndex) && Mapped(f)).ToList())
                 {
                     if (OnModal != null && OnModal(prompt))
                         continue;
@@ -247,29 +249,107 @@ namespace Enterprise.Tests.Pos
             Pump(300);
         }
 
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern IntPtr XDefaultRootWindow(IntPtr _display);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern bool XQueryPointer(IntPtr _display, IntPtr _window, out IntPtr _root, out IntPtr _child, out int _rootX, out int _rootY, out int _x, out int _y, out uint _mask);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern int XQueryTree(IntPtr _display, IntPtr _window, out IntPtr _root, out IntPtr _parent, out IntPtr _children, out uint _count);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern int XFree(IntPtr _data);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern int XGetWindowAttributes(IntPtr _display, IntPtr _window, out XWindowAttributes _attributes);
+
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+        private struct XWindowAttributes
+        {
+            public int x, y, width, height, border_width, depth;
+            public IntPtr visual, root;
+            public int c_class, bit_gravity, win_gravity, backing_store;
+            public IntPtr backing_planes, backing_pixel;
+            public int save_under;
+            public IntPtr colormap;
+            public int map_installed, map_state;
+            public IntPtr all_event_masks, your_event_mask, do_not_propagate_mask;
+            public int override_redirect;
+            public IntPtr screen;
+        }
+
+        /// <summary>The window of _window's top-level form: its ancestor that is a child of the root window.</summary>
+        private static IntPtr TopWindow(IntPtr _display, IntPtr _window)
+        {
+            IntPtr root = XDefaultRootWindow(_display);
+            while (_window != IntPtr.Zero)
+            {
+                IntPtr parent, children;
+                if (XQueryTree(_display, _window, out IntPtr _, out parent, out children, out uint _) == 0)
+                    return IntPtr.Zero;
+                if (children != IntPtr.Zero)
+                    XFree(children);
+                if (parent == root)
+                    return _window;
+                _window = parent;
+            }
+            return IntPtr.Zero;
+        }
+
+        /// <summary>Whether the X server shows _form's window (mapped, with its parents: IsViewable).</summary>
+        private static bool Mapped(Form _form)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            try
+            {
+                return XGetWindowAttributes(display, _form.Handle, out XWindowAttributes attributes) != 0 && attributes.map_state == 2;
+            }
+            finally
+            {
+                XCloseDisplay(display);
+            }
+        }
+
         /// <summary>
         /// Clicks _control where the screen shows it (_at in its client area, its centre if not
         /// given): the X server's pointer moves there and its left button is pressed and released,
         /// so the click reaches whatever window is shown at that point. No window manager runs under
         /// Xvfb to keep a modal dialog above the main window (which raises itself when clicked,
-        /// FrmIndex.OnClick), so the dialog is raised first, as one would.
+        /// FrmIndex.OnClick), so the dialog is raised first, as one would. The button is pressed only
+        /// once the X server shows _control's form at that point (a dialog is mapped after its Load,
+        /// and may open behind another window); if it does not within 10 seconds, the click fails.
         /// </summary>
         public static void Click(Control _control, System.Drawing.Point? _at = null)
         {
+            PumpUntil(() => _control.Visible);
             if (!_control.Visible)
                 throw new InvalidOperationException(_control.Name + " is not shown");
             var form = _control.TopLevelControl as Form;
-            if (form != null && form.Modal)
-            {
-                form.BringToFront();
-                Pump(100);
-            }
-            var point = _control.PointToScreen(_at ?? new System.Drawing.Point(_control.ClientSize.Width / 2, _control.ClientSize.Height / 2));
             IntPtr display = XOpenDisplay(IntPtr.Zero);
-            XTestFakeMotionEvent(display, -1, point.X, point.Y, 0);
-            XTestFakeButtonEvent(display, 1, true, 0);
-            XTestFakeButtonEvent(display, 1, false, 50);
-            XCloseDisplay(display);
+            try
+            {
+                IntPtr root = XDefaultRootWindow(display), top = IntPtr.Zero, shown = IntPtr.Zero;
+                var point = System.Drawing.Point.Empty;
+                var end = DateTime.Now.AddSeconds(10);
+                for (bool first = true; ; first = false)
+                {
+                    if (form != null && form.Modal && (first || shown != top))
+                        form.BringToFront();
+                    Pump(100);
+                    point = _control.PointToScreen(_at ?? new System.Drawing.Point(_control.ClientSize.Width / 2, _control.ClientSize.Height / 2));
+                    XTestFakeMotionEvent(display, -1, point.X, point.Y, 0);
+                    top = TopWindow(display, _control.Handle);
+                    XQueryPointer(display, root, out IntPtr _, out shown, out int _, out int _, out int _, out int _, out uint _);
+                    if (top != IntPtr.Zero && shown == top || DateTime.Now > end)
+                        break;
+                }
+                if (top == IntPtr.Zero || shown != top)
+                    throw new InvalidOperationException(_control.Name + " of " + form?.GetType().Name + " is not shown at " + point + ": "
+                        + (Control.FromHandle(shown)?.GetType().Name ?? "window 0x" + shown.ToString("x")) + " is there");
+                XTestFakeButtonEvent(display, 1, true, 0);
+                XTestFakeButtonEvent(display, 1, false, 50);
+            }
+            finally
+            {
+                XCloseDisplay(display);
+            }
             Pump(300);
         }
 
