@@ -36,6 +36,7 @@ namespace Enterprise.Tests.Pos
             HotArea view = cell.GetHotAreas().First(a => a.Action == "detail");
             bool started = false, ended = false, answering = false;
             var answered = new Dictionary<Form, int>();
+            var giveUp = DateTime.Now.AddSeconds(30);
             TillModuleSession.OnModal = f =>
             {
                 var detail = f as FrmDetail;
@@ -60,7 +61,8 @@ namespace Enterprise.Tests.Pos
                                 detail.DialogResult = DialogResult.Cancel;
                         }));
                     }
-                    return true;
+                    // A detail that shows no dishes within 30 s, or stays open after the work, is left to the closer (and noted).
+                    return (started || DateTime.Now < giveUp) && !ended;
                 }
                 // A question is answered by clicks; one that is still open after three tries (or whose
                 // click failed) is cancelled and noted, so the test fails instead of waiting for it.
