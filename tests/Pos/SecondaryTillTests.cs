@@ -10,8 +10,11 @@ using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPos;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Login;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main;
 using Microsoft.WinControls.Common;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
+using Npgsql;
 using Xunit;
 using SaleMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.FrmMain;
 
@@ -22,7 +25,8 @@ namespace Enterprise.Tests.Pos
     /// folder of its own) prepares it, signs in online at the cloud stand-in and runs 数据下传's
     /// full list (each table √), and serves its local service; 018 started as a secondary till
     /// (副收银, 主收银IP 127.0.0.1) signs in online, sells 宫保鸡丁 from the downloaded menu by a
-    /// click, and its poll of the master is answered, with no 链接不上主收银 prompt.
+    /// click, pays it in cash through 结账Enter and the pay dialog's 结账 (the bill is saved), and its
+    /// poll of the master is answered, with no 链接不上主收银 prompt.
     /// </summary>
     public class SecondaryTillTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -125,7 +129,7 @@ namespace Enterprise.Tests.Pos
                 }
             }
 
-            /// <summary>The sale screen's downloaded menu: 宫保鸡丁 tapped with a click goes into the cart.</summary>
+            /// <summary>The sale screen's downloaded menu: 宫保鸡丁 tapped with a click goes into the cart and is paid in cash.</summary>
             private static void Sell(List<string> _seen)
             {
                 var sale = (SaleMain)TillModuleSession.Open("saleDefault");
@@ -142,6 +146,47 @@ namespace Enterprise.Tests.Pos
                 if (sale.Bean.SaleOrder == null)
                     return;
                 _seen.Add("cart " + sale.Bean.SaleOrder.ItemList.Count + " " + sale.Bean.SaleOrder.SaleAmount.ToString("0.00"));
+                // 结账Enter opens the pay dialog; a click on its 收款 box (the amount due), then on its key
+                // pad's 结账. That key sends Enter, which the dialog's keys take in its own loop (a test's
+                // pump hands keys to the focused box alone), so it is clicked from another thread.
+                FrmPay shown = null;
+                System.Threading.Thread clicker = null;
+                DateTime giveUp = DateTime.MaxValue;
+                var payTimer = new Timer { Interval = 200 };
+                payTimer.Tick += (s, e) =>
+                {
+                    var pay = Application.OpenForms.OfType<FrmPay>().FirstOrDefault(f => f.Visible);
+                    if (pay == null || pay == shown && DateTime.Now < giveUp)
+                        return;
+                    if (pay == shown)
+                    {
+                        _seen.Add("pay dialog still open");
+                        pay.Close();
+                        return;
+                    }
+                    shown = pay;
+                    giveUp = DateTime.Now.AddSeconds(20);
+                    TillModuleSession.Click(pay.paySummary.txtCash);
+                    var shows = TillModuleSession.Shown(pay.paySummary);
+                    var modes = All(pay.paySelectPanel).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()))
+                        .Select(c => c.Value as PayModeData).Where(m => m != null).Select(m => m.PayModeName);
+                    _seen.Add("pay " + shows[shows.IndexOf("应收金额") + 1] + " 收款 " + pay.paySummary.txtCash.Text + " " + string.Join(",", modes));
+                    var confirm = All(pay.paySummary).First(c => c.Text == "结账" && c.Visible);
+                    clicker = new System.Threading.Thread(() => { try { TillModuleSession.Click(confirm); } catch (Exception ex) { _seen.Add(ex.Message); } }) { IsBackground = true };
+                    clicker.Start();
+                };
+                payTimer.Start();
+                TillModuleSession.Click(All(sale).First(c => c.Text == "结账Enter" && c.Visible));
+                TillModuleSession.PumpUntil(() => shown != null && !shown.Visible);
+                payTimer.Stop();
+                payTimer.Dispose();
+                clicker?.Join(TimeSpan.FromSeconds(10));
+                _seen.Add("cart " + sale.Bean.SaleOrder.ItemList.Count);
+            }
+
+            private static IEnumerable<Control> All(Control _control)
+            {
+                return _control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
             }
 
             private static object Field(Form _form, string _name)
@@ -191,7 +236,17 @@ namespace Enterprise.Tests.Pos
                 // 数据下传's full list, each table √ (the cloud's rows, or none).
                 Assert.Equal(SysDataToolNames(), downloaded.Select(d => d.Substring(0, d.Length - 2)).ToList());
                 Assert.All(downloaded, d => Assert.EndsWith(" √", d));
-                Assert.Equal(new[] { "收银员@T7", "宫保鸡丁,米饭", "cart 1 28.00", "polled 127.0.0.1:" + port }, seen);
+                Assert.Equal(new[] { "收银员@T7", "宫保鸡丁,米饭", "cart 1 28.00", "pay 28.00 收款 28.00 储值卡", "cart 0", "polled 127.0.0.1:" + port }, seen);
+                // The paid bill, saved as 账单 lists it: the till's orders.
+                using (var conn = new NpgsqlConnection(fixture.ConnectionString))
+                {
+                    conn.Open();
+                    using (var reader = new NpgsqlCommand("select count(*), sum(SaleMoney) from OffBillinfo", conn).ExecuteReader())
+                    {
+                        reader.Read();
+                        Assert.Equal("bills 1 28.00", "bills " + reader.GetInt64(0) + " " + (reader.IsDBNull(1) ? "" : reader.GetDecimal(1).ToString("0.00")));
+                    }
+                }
             }
             finally
             {

@@ -232,14 +232,20 @@ namespace Enterprise.Tests.Pos
         private static extern uint XKeysymToKeycode(IntPtr _display, IntPtr _keysym);
         [System.Runtime.InteropServices.DllImport("libX11.so.6")]
         private static extern IntPtr XStringToKeysym(string _name);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern IntPtr XDefaultRootWindow(IntPtr _display);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern IntPtr XInternAtom(IntPtr _display, string _name, bool _onlyIfExists);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern int XChangeProperty(IntPtr _display, IntPtr _window, IntPtr _property, IntPtr _type, int _format, int _mode, IntPtr[] _data, int _count);
 
-        /// <summary>Types _text (digits and letters) on the X server's keyboard, into the control that has the focus.</summary>
+        /// <summary>Types _text (digits and letters, \n the Enter key) on the X server's keyboard, into the control that has the focus.</summary>
         public static void Type(string _text)
         {
             IntPtr display = XOpenDisplay(IntPtr.Zero);
             foreach (char c in _text)
             {
-                uint code = XKeysymToKeycode(display, XStringToKeysym(c.ToString()));
+                uint code = XKeysymToKeycode(display, XStringToKeysym(c == '\n' ? "Return" : c.ToString()));
                 XTestFakeKeyEvent(display, code, true, 0);
                 XTestFakeKeyEvent(display, code, false, 20);
             }
@@ -252,7 +258,9 @@ namespace Enterprise.Tests.Pos
         /// given): the X server's pointer moves there and its left button is pressed and released,
         /// so the click reaches whatever window is shown at that point. No window manager runs under
         /// Xvfb to keep a modal dialog above the main window (which raises itself when clicked,
-        /// FrmIndex.OnClick), so the dialog is raised first, as one would.
+        /// FrmIndex.OnClick) and to make it the active window, so the dialog is raised first and
+        /// named the root window's _NET_ACTIVE_WINDOW, as one would; Mono activates a form when
+        /// that property names it (a dialog such as the pay dialog loads its data on activation).
         /// </summary>
         public static void Click(Control _control, System.Drawing.Point? _at = null)
         {
@@ -262,6 +270,12 @@ namespace Enterprise.Tests.Pos
             if (form != null && form.Modal)
             {
                 form.BringToFront();
+                if (Form.ActiveForm != form)
+                {
+                    IntPtr root = XOpenDisplay(IntPtr.Zero);
+                    XChangeProperty(root, XDefaultRootWindow(root), XInternAtom(root, "_NET_ACTIVE_WINDOW", false), (IntPtr)33, 32, 0, new[] { form.Handle }, 1);
+                    XCloseDisplay(root);
+                }
                 Pump(100);
             }
             var point = _control.PointToScreen(_at ?? new System.Drawing.Point(_control.ClientSize.Width / 2, _control.ClientSize.Height / 2));
