@@ -182,6 +182,11 @@ namespace Enterprise.Tests.Pos
                 payTimer.Dispose();
                 clicker?.Join(TimeSpan.FromSeconds(10));
                 _seen.Add("cart " + sale.Bean.SaleOrder.ItemList.Count);
+                // The paid bill goes up to the cloud in the background: 上传完毕 (5) once the cloud holds it.
+                string state = "";
+                using (var conn = SysConnection.GetNpgsqlConnectionSql())
+                    TillModuleSession.PumpUntil(() => (state = Convert.ToString(new NpgsqlCommand("select string_agg(UploadStatus::text, ',') from OffBillinfo", conn).ExecuteScalar())) == "5");
+                _seen.Add("upload " + state);
             }
 
             private static IEnumerable<Control> All(Control _control)
@@ -236,7 +241,7 @@ namespace Enterprise.Tests.Pos
                 // 数据下传's full list, each table √ (the cloud's rows, or none).
                 Assert.Equal(SysDataToolNames(), downloaded.Select(d => d.Substring(0, d.Length - 2)).ToList());
                 Assert.All(downloaded, d => Assert.EndsWith(" √", d));
-                Assert.Equal(new[] { "收银员@T7", "宫保鸡丁,米饭", "cart 1 28.00", "pay 28.00 收款 28.00 储值卡", "cart 0", "polled 127.0.0.1:" + port }, seen);
+                Assert.Equal(new[] { "收银员@T7", "宫保鸡丁,米饭", "cart 1 28.00", "pay 28.00 收款 28.00 储值卡", "cart 0", "upload 5", "polled 127.0.0.1:" + port }, seen);
                 // The paid bill, saved as 账单 lists it: the till's orders.
                 using (var conn = new NpgsqlConnection(fixture.ConnectionString))
                 {

@@ -239,13 +239,13 @@ namespace Enterprise.Tests.Pos
         [System.Runtime.InteropServices.DllImport("libX11.so.6")]
         private static extern int XChangeProperty(IntPtr _display, IntPtr _window, IntPtr _property, IntPtr _type, int _format, int _mode, IntPtr[] _data, int _count);
 
-        /// <summary>Types _text (digits and letters, \n the Enter key) on the X server's keyboard, into the control that has the focus.</summary>
+        /// <summary>Types _text (digits and letters) on the X server's keyboard, into the control that has the focus.</summary>
         public static void Type(string _text)
         {
             IntPtr display = XOpenDisplay(IntPtr.Zero);
             foreach (char c in _text)
             {
-                uint code = XKeysymToKeycode(display, XStringToKeysym(c == '\n' ? "Return" : c.ToString()));
+                uint code = XKeysymToKeycode(display, XStringToKeysym(c.ToString()));
                 XTestFakeKeyEvent(display, code, true, 0);
                 XTestFakeKeyEvent(display, code, false, 20);
             }
