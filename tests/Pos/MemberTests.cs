@@ -1,17 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Enterprise.Tests.Middleware;
-using Evmetor.Client.WinApps.POS.Common;
-using Evmetor.Client.WinApps.POS.SmartPos.Modules.Member;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Add;
-using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
-using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Login;
-using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge;
-using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment.Recharge.Child;
-using Microsoft.WinControls.Default;
 using Xunit;
 using MemberMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.FrmMain;
 
@@ -19,9 +11,9 @@ namespace Enterprise.Tests.Pos
 {
     /// <summary>
     /// 会员 on a till signed in online at the cloud stand-in (cloud.json's member 8001, balance 50):
-    /// the member screen's look-up, a new member from its 新增, a recharge of 100 from its 充值
-    /// dialog, each through 044's MemberService to the cloud's own member store, and a fast sale
-    /// paid by the member (the pay dialog's 储值卡; the bill's SavCommit takes it off the balance).
+    /// the member screen's 新增 and 修改资料, saved through 044's MemberService to the cloud's own
+    /// member store and looked up after by its 查询 (RechargeTests recharges from its 充值), and a
+    /// fast sale paid by the member (the pay dialog's 储值卡; the bill's SavCommit takes it off the balance).
     /// </summary>
     public class MemberTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -30,101 +22,6 @@ namespace Enterprise.Tests.Pos
         public MemberTests(BranchDatabaseFixture fixture)
         {
             this.fixture = fixture;
-        }
-
-        public class Till : MarshalByRefObject
-        {
-            private readonly List<string> seen = new List<string>();
-
-            /// <summary>Runs _job signed in online as the cashier; prompts are noted and closed.</summary>
-            private string[] Signed(Action _job)
-            {
-                var ext = Assembly.Load("System.Resources.Extensions, Version=8.0.0.0, Culture=neutral, PublicKeyToken=cc7b13ffcd2ddd51");
-                AppDomain.CurrentDomain.AssemblyResolve += (o, a) => new AssemblyName(a.Name).Name == ext.GetName().Name ? ext : null;
-                string error = OfflineLoginTests.Till.PrepareLogin(Connection);
-                if (error != null)
-                    return new[] { error };
-                var closer = new Timer { Interval = 200 };
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is FrmRecharge)).ToList())
-                    {
-                        seen.Add("prompt " + string.Join(" ", prompt.Controls.Cast<Control>().Select(c => c.Text).Where(t => t != "")));
-                        prompt.Close();
-                    }
-                };
-                try
-                {
-                    string msg = "";
-                    if (!new LoginProxy().OnLineLogin("T7", "1001", "1234", "", ref msg))
-                        return new[] { msg };
-                    closer.Start();
-                    _job();
-                    return seen.ToArray();
-                }
-                finally
-                {
-                    closer.Stop();
-                    ((System.Data.Common.DbConnection)typeof(SysCreateDb).GetField("_connectstring", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Close();
-                }
-            }
-
-            public string Connection { get; set; }
-
-            /// <summary>The member screen's 查询 of _text: the member it shows, with its balance.</summary>
-            private void LookUp(string _text)
-            {
-                using (var frm = new FrmMain())
-                {
-                    frm.Show();
-                    frm.txtSearch.Text = _text;
-                    typeof(FrmMain).GetMethod("Search", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, null);
-                    var member = frm.Bean.MemberData;
-                    seen.Add(member == null ? "no member" : member.MemberCode + " " + member.MemberName + " " + member.RemainAmount.ToString("0.00") + " " + member.MemberTypeData.MemberTypeName);
-                }
-            }
-
-            public string[] LookUpByPhone()
-            {
-                return Signed(() => LookUp("13800000001"));
-            }
-
-            public string[] Recharge100()
-            {
-                return Signed(() =>
-                {
-                    using (var main = new FrmMain())
-                    {
-                        main.Show();
-                        // 数据下传 brings the pay modes the recharge is paid by.
-                        using (var down = new FrmDown(main, false))
-                            down.DownLoad();
-                        main.txtSearch.Text = "8001";
-                        typeof(FrmMain).GetMethod("Search", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
-                        using (var frm = new FrmRecharge { MemberInfo = main.Bean.MemberData })
-                        {
-                            frm.Show();
-                            var child = (FrmRechargeSelectRule)typeof(FrmRecharge).GetField("m_form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
-                            child.lstRule.SelectedIndex = child.lstRule.Items.Count - 1;
-                            ((TextBoxUC)typeof(PanelRechargeCustomize).GetField("txtRecharge", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(child.panelCustomize)).Text = "100";
-                            child.btnConfirm.PerformClick();
-                            seen.Add(frm.DialogResult + " " + child.lblNote.Text);
-                        }
-                    }
-                    LookUp("8001");
-                });
-            }
-        }
-
-        private string[] Run(Func<Till, string[]> _job)
-        {
-            return new OnlineLoginTests(fixture).RunTill(_till => { ((Till)_till).Connection = fixture.ConnectionString; return _job((Till)_till); }, typeof(Till));
-        }
-
-        [Fact]
-        public void MemberLookedUpByPhoneShowsTheCloudsBalance()
-        {
-            Assert.Equal(new[] { "8001 王芳 50.00 储值卡" }, Run(_till => _till.LookUpByPhone()));
         }
 
         /// <summary>The member screen's 查询 of _text, typed into its search box: the member it shows.</summary>
@@ -216,12 +113,6 @@ namespace Enterprise.Tests.Pos
         {
             Assert.Equal(new[] { "收银员@T7", "宫保鸡丁,米饭", "cart 2 30.00", "pay 30.00", "member 8001 50 30", "bills 1 30.00", "upload 5", "balance 20.00" },
                 new OnlineLoginTests(fixture).RunTill(_till => ((FastSaleTests.Till)_till).Sell(fixture.ConnectionString, true, true, true), typeof(FastSaleTests.Till)).Where(s => !s.StartsWith("prompt ")));
-        }
-
-        [Fact]
-        public void RechargeOf100RaisesTheMembersBalance()
-        {
-            Assert.Equal(new[] { "OK ", "8001 王芳 150.00 储值卡" }, Run(_till => _till.Recharge100()));
         }
     }
 }

@@ -166,6 +166,7 @@ namespace Enterprise.Tests.Pos
                     }
                     shown = pay;
                     giveUp = DateTime.Now.AddSeconds(20);
+                    TillModuleSession.Activate(pay);
                     TillModuleSession.Click(pay.paySummary.txtCash);
                     var shows = TillModuleSession.Shown(pay.paySummary);
                     var modes = All(pay.paySelectPanel).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()))

@@ -341,13 +341,24 @@ namespace Enterprise.Tests.Pos
         }
 
         /// <summary>
+        /// Makes _form the active window, as a window manager would when it shows: the root window's
+        /// _NET_ACTIVE_WINDOW names it, and Mono activates the form that property names (the pay
+        /// dialog loads its data on activation).
+        /// </summary>
+        public static void Activate(Form _form)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XChangeProperty(display, XDefaultRootWindow(display), XInternAtom(display, "_NET_ACTIVE_WINDOW", false), (IntPtr)33, 32, 0, new[] { _form.Handle }, 1);
+            XCloseDisplay(display);
+            Pump(100);
+        }
+
+        /// <summary>
         /// Clicks _control where the screen shows it (_at in its client area, its centre if not
         /// given): the X server's pointer moves there and its left button is pressed and released,
         /// so the click reaches whatever window is shown at that point. No window manager runs under
         /// Xvfb to keep a modal dialog above the main window (which raises itself when clicked,
-        /// FrmIndex.OnClick) and to make it the active window, so the dialog is raised first and
-        /// named the root window's _NET_ACTIVE_WINDOW, as one would; Mono activates a form when
-        /// that property names it (a dialog such as the pay dialog loads its data on activation). The button is pressed only
+        /// FrmIndex.OnClick), so the dialog is raised first, as one would. The button is pressed only
         /// once the X server shows _control's form at that point (a dialog is mapped after its Load,
         /// and may open behind another window); if it does not within 10 seconds, the click fails.
         /// With _pump false the click is left to the message loop the caller returns to: a click that
@@ -369,14 +380,7 @@ namespace Enterprise.Tests.Pos
                 for (bool first = true; ; first = false)
                 {
                     if (form != null && form.Modal && (first || shown != top))
-                    {
                         form.BringToFront();
-                        if (Form.ActiveForm != form)
-                        {
-                            XChangeProperty(display, root, XInternAtom(display, "_NET_ACTIVE_WINDOW", false), (IntPtr)33, 32, 0, new[] { form.Handle }, 1);
-                            XSync(display, false);
-                        }
-                    }
                     Pump(100);
                     point = _control.PointToScreen(_at ?? new System.Drawing.Point(_control.ClientSize.Width / 2, _control.ClientSize.Height / 2));
                     XTestFakeMotionEvent(display, -1, point.X, point.Y, 0);
