@@ -169,15 +169,15 @@ namespace Enterprise.Tests.Pos
                     TillModuleSession.Activate(pay);
                     TillModuleSession.Click(pay.paySummary.txtCash);
                     var shows = TillModuleSession.Shown(pay.paySummary);
-                    var modes = All(pay.paySelectPanel).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()))
+                    var modes = TillModuleSession.Controls(pay.paySelectPanel).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()))
                         .Select(c => c.Value as PayModeData).Where(m => m != null).Select(m => m.PayModeName);
                     _seen.Add("pay " + shows[shows.IndexOf("应收金额") + 1] + " 收款 " + pay.paySummary.txtCash.Text + " " + string.Join(",", modes));
-                    var confirm = All(pay.paySummary).First(c => c.Text == "结账" && c.Visible);
+                    var confirm = TillModuleSession.Controls(pay.paySummary).First(c => c.Text == "结账" && c.Visible);
                     clicker = new System.Threading.Thread(() => { try { TillModuleSession.Click(confirm); } catch (Exception ex) { _seen.Add(ex.Message); } }) { IsBackground = true };
                     clicker.Start();
                 };
                 payTimer.Start();
-                TillModuleSession.Click(All(sale).First(c => c.Text == "结账Enter" && c.Visible));
+                TillModuleSession.Click(TillModuleSession.Controls(sale).First(c => c.Text == "结账Enter" && c.Visible));
                 TillModuleSession.PumpUntil(() => shown != null && !shown.Visible);
                 payTimer.Stop();
                 payTimer.Dispose();
@@ -188,11 +188,6 @@ namespace Enterprise.Tests.Pos
                 using (var conn = SysConnection.GetNpgsqlConnectionSql())
                     TillModuleSession.PumpUntil(() => (state = Convert.ToString(new NpgsqlCommand("select string_agg(UploadStatus::text, ',') from OffBillinfo", conn).ExecuteScalar())) == "5");
                 _seen.Add("upload " + state);
-            }
-
-            private static IEnumerable<Control> All(Control _control)
-            {
-                return _control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
             }
 
             private static object Field(Form _form, string _name)

@@ -64,7 +64,7 @@ namespace Enterprise.Tests.Pos
         /// <summary>Clicks the key _code of a number pad.</summary>
         private static void ClickKey(Control _keyboard, string _code)
         {
-            TillModuleSession.Click(Controls(_keyboard).First(c => _code.Equals(c.Tag) && c.Visible));
+            TillModuleSession.Click(TillModuleSession.Controls(_keyboard).First(c => _code.Equals(c.Tag) && c.Visible));
         }
 
         /// <summary>Clicks the free table _name's tile: 开台 with three guests (typed into 人数, the number pad's 确定), then the two dishes and 下单.</summary>
@@ -116,7 +116,7 @@ namespace Enterprise.Tests.Pos
         private static void PayInCash(DeskMain _desks)
         {
             var payModes = (CheckBoxListEx)TillModuleSession.Field(TillModuleSession.Field(_desks.defaultView.detail.footer, "quickPayView"), "ckList");
-            TillModuleSession.Click(Controls(payModes).OfType<CheckBoxEx>().First(c => ((PayModeData)c.Data).PayModeCode == "CAS"));
+            TillModuleSession.Click(TillModuleSession.Controls(payModes).OfType<CheckBoxEx>().First(c => ((PayModeData)c.Data).PayModeCode == "CAS"));
             TillModuleSession.Pump(500);
         }
 
@@ -293,11 +293,6 @@ namespace Enterprise.Tests.Pos
             _seen.Add("after pay " + Query("select string_agg(Name || ' ' || UseState, ',' order by Name) from Tables where coalesce(UseState, 0) <> 0"));
             // As after the first checkout, its upload ends before the domain is unloaded.
             TillModuleSession.Pump(55000);
-        }
-
-        private static IEnumerable<Control> Controls(Control _control)
-        {
-            return _control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
         }
 
         [Fact]

@@ -425,6 +425,12 @@ namespace Enterprise.Tests.Pos
             throw new MissingMethodException(_owner.GetType().Name, _name);
         }
 
+        /// <summary>_control's controls and theirs, all the way down.</summary>
+        public static IEnumerable<Control> Controls(Control _control)
+        {
+            return _control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
         private static IEnumerable<string> Texts(Control _control)
         {
             return new[] { _control.Text }.Concat(_control.Controls.Cast<Control>().SelectMany(Texts));
