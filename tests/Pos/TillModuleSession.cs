@@ -249,7 +249,7 @@ namespace Enterprise.Tests.Pos
 
         /// <summary>
         /// Types _text on the X server's keyboard, into the control that has the focus: digits and
-        /// letters by their keys; another character (a name in Chinese) by the key of "a", given
+        /// small letters by their keys; another character (a capital, a name in Chinese) by the key of "a", given
         /// the character's keysym while it is pressed (as a keyboard layout would) and its own after.
         /// </summary>
         public static void Type(string _text)
@@ -263,14 +263,15 @@ namespace Enterprise.Tests.Pos
             XFree(mapped);
             foreach (char c in _text)
             {
-                uint code = c < 128 ? XKeysymToKeycode(display, XStringToKeysym(c.ToString())) : spare;
-                if (c >= 128)
-                    Remap(display, spare, Enumerable.Repeat((IntPtr)(0x01000000 | c), perCode).ToArray());
+                bool remap = c >= 128 || char.IsUpper(c);
+                uint code = remap ? spare : XKeysymToKeycode(display, XStringToKeysym(c.ToString()));
+                if (remap)
+                    Remap(display, spare, Enumerable.Repeat((IntPtr)(c < 128 ? c : 0x01000000 | c), perCode).ToArray());
                 XTestFakeKeyEvent(display, code, true, 0);
                 XTestFakeKeyEvent(display, code, false, 20);
                 XSync(display, false);
                 Pump(100);
-                if (c >= 128)
+                if (remap)
                     Remap(display, spare, own);
             }
             XCloseDisplay(display);
@@ -401,6 +402,12 @@ namespace Enterprise.Tests.Pos
             }
             if (_pump)
                 Pump(300);
+        }
+
+        /// <summary>Clicks a tool strip's item where the strip shows it.</summary>
+        public static void Click(ToolStripItem _item, bool _pump = true)
+        {
+            Click(_item.Owner, new System.Drawing.Point(_item.Bounds.X + _item.Bounds.Width / 2, _item.Bounds.Y + _item.Bounds.Height / 2), _pump);
         }
 
         public static object Field(object _owner, string _name)
