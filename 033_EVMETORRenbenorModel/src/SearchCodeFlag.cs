@@ -567,7 +567,7 @@ namespace EVMETOR.Renbenor.Model
         PurchaseOrder = POListForPI,
         POSheet = POListForPI,
         WholesaleOrder = SSListForSO,
-        SaleSheet = GigtListForQB,
+        SaleSheet = InQBSelectYPSheetNO_New,
         DISheet = ROSelectDISheetNO,
         DSP_AP = DOSelectAPSheetNO,
         PISheet = DOSelectPISheetNO,

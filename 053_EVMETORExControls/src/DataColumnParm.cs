@@ -337,8 +337,13 @@ namespace EVMETOR.ExControls
             : this(columnName, headText, width, direction, isSum, formatType, default(PriceGrantType))
         {
         }
-        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isReadonly)
-            : this(columnName, headText, width, direction, isSum, formatType, priceGrantType, true, isReadonly)
+        /// <summary>
+        /// A trailing flag after the price grant is whether the column shows (as in the longer form,
+        /// which gives the read-only flag after it): the sheets' typed columns pass true (预盘单's 货号
+        /// and counts, the settlement's 实收/优惠金额), a hidden one false (预盘单's 自编码).
+        /// </summary>
+        public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType, PriceGrantType priceGrantType, bool isVisiable)
+            : this(columnName, headText, width, direction, isSum, formatType, priceGrantType, isVisiable, false)
         {
         }
         public DataColumnParm(string columnName, string headText, int width, AlignmentMethod direction, bool isSum, GlobalFormatType formatType, PriceGrantType priceGrantType,bool isVisiable,bool isreadOnly)

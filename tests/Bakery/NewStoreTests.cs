@@ -140,6 +140,9 @@ namespace Enterprise.Tests.Bakery
                     string boxes = Boxes(() => Call(login, "LoginProcess"), f => f is FrmMainEx, f =>
                     {
                         main = f;
+                        // The main window is maximized (its designer's WindowState), which takes a window
+                        // manager; none runs under Xvfb, so it is given the screen as one would.
+                        f.Bounds = Screen.PrimaryScreen.Bounds;
                         try { job((FrmMainEx)f); }
                         catch (Exception e) { failed = e; }
                         finally { f.Close(); }

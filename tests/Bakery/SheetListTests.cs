@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using EVMETOR.Renbenor.Client;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Model;
+using Enterprise.Tests.Pos;
 using Xunit;
 
 namespace Enterprise.Tests.Bakery
@@ -62,8 +63,9 @@ namespace Enterprise.Tests.Bakery
                 var tabs = NewStoreTests.Field<TabControl>(main, "tpMain");
                 var before = tabs.TabPages.Cast<TabPage>().ToList();
                 var rows = menu.Values.Where(m => string.Equals(m.FuncFrm, "frmsheet", StringComparison.OrdinalIgnoreCase)
-                    && m.FuncParam != null && m.FuncParam.StartsWith("TransNo=") && m.FuncParam.Length > "TransNo=".Length).ToList();
-                Assert.True(rows.Count >= 20, string.Join(",", rows.Select(r => r.FuncParam)));
+                    && m.FuncParam != null && m.FuncParam.StartsWith("TransNo=") && m.FuncParam.Length > "TransNo=".Length
+                    && m.FuncParam != "TransNo=PD").ToList();   // the count's list has no 新建: a count opens from its batch
+                Assert.True(rows.Count >= 19, string.Join(",", rows.Select(r => r.FuncParam)));
                 string failed = string.Empty;
                 // An exception of a form's load (raised in the message loop) is written down as the
                 // kind's failure, not left to the toolkit.
@@ -88,8 +90,7 @@ namespace Enterprise.Tests.Bakery
                         FrmSheet sheet = null;
                         if (list != null)
                         {
-                            try { shown += CloseDialogs(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty)); }
-                            catch (TargetInvocationException e) { shown += e.InnerException.ToString(); }
+                            shown += CloseDialogs(() => TillModuleSession.Click(((ToolStrip)TillModuleSession.Field(list, "tlMain")).Items["tliNew"]));
                             sheet = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).SelectMany(p => p.Controls.OfType<FrmSheet>()).FirstOrDefault();
                         }
                         if (raised != string.Empty || list == null || (SheetTransNo)kindField.GetValue(list) != transNo || sheet == null || sheet.GetType().Name != "FrmSheet" + kind || sheet.TransNo != transNo)
@@ -131,32 +132,79 @@ namespace Enterprise.Tests.Bakery
                 case "PX": return new[] { new[] { "item_no", "2001", "new_price", "5" }, new[] { "item_no", "2002", "new_price", "4" } };
                 case "JK": return new[] { new[] { "casher_id", "1001", "pay_way", "RMB", "par_value", "100" }, new[] { "casher_id", "1001", "pay_way", "CRD", "par_value", "50" } };
                 case "BO": return new[] { new[] { "pay_way", "F01", "fee_amount", "100" }, new[] { "pay_way", "F02", "fee_amount", "200" } };
-                case "QS":
-                case "QB": return new[] { new[] { "giftcert_no", "Q001" }, new[] { "giftcert_no", "Q002" } };
+                case "QS": return new[] { new[] { "giftcert_no", "Q001" }, new[] { "giftcert_no", "Q002" } };
             }
             string qty = new[] { "real_qty", "check_qty", "c_qty", "order_qty" }.FirstOrDefault(c => grid.Columns.Contains(c)) ?? "real_qty";
             return new[] { new[] { "item_no", "2001", qty, "2" }, new[] { "item_no", "2002", qty, "3" } };
         }
 
-        /// <summary>Types a line into the sheet's last row, as its grid's cell edits end.</summary>
+        /// <summary>Types a line into a row of the sheet's grid (its last if none is given): each cell
+        /// is clicked and its value typed; the click on the row's first cell ends the last edit.</summary>
         private static string TypeLine(FrmSheet sheet, string[] cells, int row = -1)
         {
             var grid = sheet.dgvDetail;
             return CloseDialogs(() =>
             {
-                // The user goes into the grid, leaving the box last typed in (which looks its code up).
-                grid.Focus();
                 if (row < 0)
                     row = grid.Rows.Count - 1;
                 for (int i = 0; i < cells.Length; i += 2)
                 {
-                    int col = grid.Columns[cells[i]].Index;
-                    grid.CurrentCell = grid[col, row];
-                    sheet.dgvDetail_CellBeginEdit(grid, new DataGridViewCellCancelEventArgs(col, row));
-                    grid.CurrentCell.Value = cells[i + 1];
-                    sheet.dgvDetail_CellEndEdit(grid, new DataGridViewCellEventArgs(col, row));
+                    // A column right of the grid's edge is scrolled to with the scroll bar's arrow.
+                    var bar = grid.Controls.OfType<HScrollBar>().FirstOrDefault(b => b.Visible);
+                    for (int n = 0; n < 30 && bar != null && grid.GetCellDisplayRectangle(grid.Columns[cells[i]].Index, row, false).Width < grid.Columns[cells[i]].Width; n++)
+                        TillModuleSession.Click(bar, new System.Drawing.Point(bar.Width - 6, bar.Height / 2));
+                    // Mono's drop-down cell lists the items of the grid's first drop-down column in each
+                    // of them and keeps the name it shows (.NET the value behind it), so no pick of a
+                    // cashier or pay way can be made there: the value is put in the cell, as the pick
+                    // would, and its end of edit run.
+                    if (grid.Columns[cells[i]] is DataGridViewComboBoxColumn)
+                    {
+                        grid.CurrentCell = grid[cells[i], row];
+                        sheet.dgvDetail_CellBeginEdit(grid, new DataGridViewCellCancelEventArgs(grid.CurrentCell.ColumnIndex, row));
+                        grid.CurrentCell.Value = cells[i + 1];
+                        sheet.dgvDetail_CellEndEdit(grid, new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, row));
+                        continue;
+                    }
+                    TillModuleSession.ClickCell(grid, grid[cells[i], row]);
+                    TillModuleSession.Type(cells[i + 1]);
                 }
+                TillModuleSession.ClickCell(grid, grid.Rows[row].Cells.Cast<DataGridViewCell>().First(c => c.Visible));
             });
+        }
+
+        /// <summary>Clicks a control, or a tool strip's item by its name, closing the message boxes it shows.</summary>
+        private static string Press(object control, string yesTo = null)
+        {
+            return CloseDialogs(() =>
+            {
+                if (control is ToolStripItem item)
+                    TillModuleSession.Click(item);
+                else
+                    TillModuleSession.Click((Control)control);
+            }, yesTo);
+        }
+
+        /// <summary>Picks the record of a code box's code in the list its button opens (a box that takes no typing).</summary>
+        private static string Pick(object box, string code)
+        {
+            // The box left as the button is pressed may answer first (a return's customer box asks
+            // for the order), which takes the click: the button is pressed again.
+            string shown = string.Empty;
+            for (int i = 0; i < 2 && ((Control)TillModuleSession.Field(box, "txtValue")).Text.Trim() != code; i++)
+                shown += NewStoreTests.Boxes(() => TillModuleSession.Click((Control)TillModuleSession.Field(box, "btnShow"), new System.Drawing.Point(4, 4)),
+                f => f is EVMETOR.Renbenor.Client.FormCommon.FrmSearchCode && f.Visible, f =>
+                {
+                    var found = (DataGridView)TillModuleSession.Field(f, "dgv");
+                    TillModuleSession.PumpUntil(() => found.Rows.Count > 0);
+                    TillModuleSession.ClickCell(found, found.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).First(c => c.Visible && ("" + c.Value).Trim() == code));
+                    TillModuleSession.Click((Control)TillModuleSession.Field(f, "btnOk"), null, false);
+                });
+            return shown;
+        }
+
+        private static ToolStripItem Item(Control form, string strip, string name)
+        {
+            return ((ToolStrip)TillModuleSession.Field(form, strip)).Items[name];
         }
 
         [Fact]
@@ -185,7 +233,7 @@ namespace Enterprise.Tests.Bakery
                 var rows = menu.Values.Where(m => string.Equals(m.FuncFrm, "frmsheet", StringComparison.OrdinalIgnoreCase)
                     && m.FuncParam != null && m.FuncParam.StartsWith("TransNo=") && m.FuncParam.Length > "TransNo=".Length
                     && !m.FuncId.StartsWith("J"))   // 门店加工's sheets: ProductionSheetTests
-                    .OrderBy(m => m.FuncParam == "TransNo=RI" ? 1 : m.FuncParam == "TransNo=RP" ? 2 : 0).ToList();
+                    .OrderBy(m => m.FuncParam == "TransNo=RI" || m.FuncParam == "TransNo=QB" ? 1 : m.FuncParam == "TransNo=RP" ? 2 : 0).ToList();
                 string failed = string.Empty;
                 string raised = string.Empty;
                 System.Threading.ThreadExceptionEventHandler onError = (s, e) => raised += e.Exception + " ";
@@ -225,10 +273,10 @@ namespace Enterprise.Tests.Bakery
                                     if (init == null)
                                         return;
                                     batch.Stop();
-                                    NewStoreTests.Field<Button>(init, "btnNew").PerformClick();
-                                    NewStoreTests.Field<EVMETOR.Renbenor.Client.UControls.UCSearchCode>(init, "ucclBranchNO").Value = "001001";
-                                    shown += CloseDialogs(() => NewStoreTests.Field<Button>(init, "btnSave").PerformClick(), "是否继续保存");
-                                    init.Close();
+                                    shown += Press(TillModuleSession.Field(init, "btnNew"));
+                                    shown += Pick(TillModuleSession.Field(init, "ucclBranchNO"), "001001");
+                                    shown += Press(TillModuleSession.Field(init, "btnSave"), "是否继续保存");
+                                    TillModuleSession.Click((Control)TillModuleSession.Field(init, "btnClose"), null, false);
                                 };
                                 batch.Start();
                                 try { NewStoreTests.Call(main, "OpenFunction", menu.Values.First(m => m.FuncFrm == "FrmStmPDInit"), ""); }
@@ -236,99 +284,98 @@ namespace Enterprise.Tests.Bakery
                             }
                             if (kind == "PD" || kind == "MM")
                             {
-                                shown += CloseDialogs(() => NewStoreTests.Field<Button>(list, "btnQuery").PerformClick());
+                                shown += Press(TillModuleSession.Field(list, "btnQuery"));
+                                // The sheet is opened by a double click on its row.
                                 var listGrid = NewStoreTests.Field<DataGridView>(list, "dgvMaster");
-                                listGrid.CurrentCell = listGrid[1, 0];
-                                shown += CloseDialogs(() => NewStoreTests.Call(list, "dgvMaster_CellDoubleClick", listGrid, new DataGridViewCellEventArgs(1, 0)));
+                                var cell = listGrid.GetCellDisplayRectangle(1, 0, false);
+                                var at = new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2);
+                                shown += CloseDialogs(() =>
+                                {
+                                    TillModuleSession.Click(listGrid, at, false);
+                                    TillModuleSession.Click(listGrid, at);
+                                });
                             }
                             else
-                                shown += CloseDialogs(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty));
+                                shown += Press(Item(list, "tlMain", "tliNew"));
                             sheet = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).SelectMany(p => p.Controls.OfType<FrmSheet>()).First();
+                            // Returns by sheet (rtn_by_sheet 1): the sale picked as the order, whose two
+                            // lines are then returned one each; the certificates' return takes the
+                            // certificate sale's lines.
+                            if (kind == "QB")
+                                shown += Pick(TillModuleSession.Field(sheet, "ucOrder"), EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select max(sheet_no) from t_rm_gift_sheet_master where trans_no = 'QS'").ToString());
                             if (kind == "RI")
                             {
-                                // Returns by sheet (rtn_by_sheet 1): the sale's number typed as the
-                                // order, whose two lines are then returned one each.
-                                var order = NewStoreTests.Field<EVMETOR.Renbenor.Client.UControls.UCSearchCodeName>(sheet, "ucOrder");
-                                order.Value = EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select max(sheet_no) from t_wm_sheet_master where trans_no = 'SO'").ToString();
-                                shown += CloseDialogs(() => NewStoreTests.Call(order, "txtValue_Leave", null, EventArgs.Empty));
+                                shown += Pick(TillModuleSession.Field(sheet, "ucOrder"), EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select max(sheet_no) from t_wm_sheet_master where trans_no = 'SO'").ToString());
                             }
                             foreach (var master in Masters)
                             {
                                 var field = sheet.GetType().GetField(master.Key, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
                                 if (field != null && field.GetValue(sheet) is EVMETOR.Renbenor.Client.UControls.UCSearchCodeName uc && uc.Visible && string.IsNullOrEmpty(uc.Value))
                                 {
-                                    // Typed into the code box, which looks it up as the box is left.
-                                    uc.Value = kind == "SO" || kind == "RI" || kind == "QS" || kind == "QB" ? master.Value.Replace("S001", "C001") : master.Value;
-                                    shown += CloseDialogs(() => NewStoreTests.Call(uc, "txtValue_Leave", null, EventArgs.Empty));
+                                    // Typed into the code box, which looks it up as the box is left (the next click).
+                                    shown += Press(TillModuleSession.Field(uc, "txtValue"));
+                                    TillModuleSession.Type(kind == "SO" || kind == "RI" || kind == "QS" || kind == "QB" ? master.Value.Replace("S001", "C001") : master.Value);
                                 }
                             }
                             // 商品调价单: the purchase price is the price changed.
                             if (kind == "PX")
-                                NewStoreTests.Field<CheckBox>(sheet, "cbInPrice").Checked = true;
+                                shown += Press(TillModuleSession.Field(sheet, "cbInPrice"));
                             string[][] lines = LinesOf(kind, sheet.dgvDetail);
                             // Returns and card recharges: the lines the sale or the card's projects gave.
                             if (kind == "RI" || kind == "CF")
                             {
                                 shown += TypeLine(sheet, new[] { "real_qty", "1" }, 0) + TypeLine(sheet, new[] { "real_qty", "1" }, 1);
                             }
-                            // The count: the two items' counted quantities typed on the batch's lines, all
-                            // lines taken into the count (全选).
+                            // The count: the batch's lines all taken into it (全选). Its counted quantities
+                            // are read-only here (盘点录入 gives them, whose form is not in the tree).
                             else if (kind == "PD")
-                            {
-                                foreach (string[] line in lines)
-                                    shown += TypeLine(sheet, new[] { line[2], line[3] }, sheet.dgvDetail.Rows.Cast<DataGridViewRow>().First(r => "" + r.Cells["item_no"].Value == line[1]).Index);
-                                ((ToolStrip)NewStoreTests.Field<Control>(sheet, "tlDetailList")).Items["detail_add"].PerformClick();
-                            }
+                                shown += Press(Item(sheet, "tlDetailList", "detail_add"));
                             // The customer's settlement: the sale's and the return's open amounts received in full.
                             else if (kind == "RP")
                             {
                                 for (int i = 0; i < 2; i++)
                                     shown += TypeLine(sheet, new[] { "sheet_amt", sheet.dgvDetail["not_amt", i].Value.ToString() }, i);
                             }
-                            else if (kind != "MM")
+                            else if (kind != "MM" && kind != "QB")
                             {
                                 shown += TypeLine(sheet, lines[0]);
-                                shown += CloseDialogs(() => NewStoreTests.Call(sheet, "AddNewRow"));
+                                shown += Press(Item(sheet, "tlDetailList", "detail_add"));
                                 shown += TypeLine(sheet, lines[1]);
                             }
                             if (kind != "MM")
-                                shown += CloseDialogs(() => NewStoreTests.Call(sheet, "tlMain_SaveData", null, EventArgs.Empty), "是否现在审核");
-                            // A kind whose save does not offer to approve is approved from the toolbar (审核).
-                            if (kind != "MM" && !shown.Contains("审核成功"))
-                                shown += CloseDialogs(() => NewStoreTests.Call(sheet, "tlMain_Approve", null, EventArgs.Empty), "审核");
+                                shown += Press(Item(sheet, "tlMain", "tliSave"), "是否现在审核");
+                            // A kind whose save does not offer to approve is approved from the toolbar (审核);
+                            // 预盘单's form has no 审核.
+                            if (kind != "MM" && kind != "YP" && !shown.Contains("审核成功"))
+                                shown += Press(Item(sheet, "tlMain", "tliApprove"), "审核");
                         }
                         catch (Exception e) { shown += (e.InnerException ?? e).ToString(); }
                         // The list, queried again, shows the sheet approved.
                         string listed = "no list";
                         if (list != null)
                         {
-                            shown += CloseDialogs(() =>
-                            {
-                                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(p => p.Controls.Contains(list));
-                                Application.DoEvents();
-                            });
+                            var tab = tabs.GetTabRect(tabs.TabPages.IndexOf(tabs.TabPages.Cast<TabPage>().First(p => p.Controls.Contains(list))));
+                            shown += CloseDialogs(() => TillModuleSession.Click(tabs, new System.Drawing.Point(tab.X + tab.Width / 2, tab.Y + tab.Height / 2)));
                             Func<Control, IEnumerable<Control>> all = null;
                             all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
                             foreach (RadioButton approvedOnly in all(list).OfType<RadioButton>().Where(r => r.Text.Contains("已审")))
-                                approvedOnly.PerformClick();
-                            shown += CloseDialogs(() => NewStoreTests.Field<Button>(list, "btnQuery").PerformClick());
+                                shown += Press(approvedOnly);
+                            shown += Press(TillModuleSession.Field(list, "btnQuery"));
                             var grid = NewStoreTests.Field<DataGridView>(list, "dgvMaster");
                             listed = string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.DataBoundItem is System.Data.DataRowView v
                                 && v.Row.Table.Columns.Contains("approve_flag") ? v.Row["approve_flag"].ToString() : "?"));
                         }
-                        // 预盘单's list holds only the sheets still to approve: the approved count is read instead.
-                        if (kind == "YP")
-                            listed += "|" + EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select count(1) from t_im_checkrecord_master where approve_flag = '1'");
+                        // 预盘单's list holds the sheets still to approve: it shows the one saved.
                         // The difference sheet opens with its two lines.
                         if (kind == "MM")
                             listed += "|" + (sheet == null ? 0 : sheet.dgvDetail.Rows.Count);
-                        // The count holds the two quantities typed (2 and 3).
+                        // The approved count holds the batch's two items.
                         if (kind == "PD")
-                            listed += "|" + Convert.ToDecimal(EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select sum(check_qty) from t_im_check_sum")).ToString("0");
+                            listed += "|" + EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select count(1) from t_im_check_sum");
                         // The settlement leaves the customer nothing owing (the sale's amount less the return's).
                         if (kind == "RP")
                             listed += "|" + Convert.ToDecimal(EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select sum(should_amt - already_amt - other_amt) from t_fm_recpay_flow where supcust_no = 'C001'")).ToString("0.00");
-                        if (raised != string.Empty || listed != (kind == "YP" ? "|1" : kind == "RP" ? "1|0.00" : kind == "PD" ? "1|5" : kind == "MM" ? "1|2" : "1"))
+                        if (raised != string.Empty || listed != (kind == "YP" ? "0" : kind == "RP" ? "1|0.00" : kind == "PD" ? "1|2" : kind == "MM" ? "1|2" : "1"))
                             failed += row.FuncId + " " + kind + ": " + listed + " " + shown + raised + "\n";
                         CloseDialogs(() =>
                         {

@@ -249,7 +249,7 @@ namespace Enterprise.Tests.Pos
 
         /// <summary>
         /// Types _text on the X server's keyboard, into the control that has the focus: digits and
-        /// small letters by their keys; another character (a capital, a name in Chinese) by the key of "a", given
+        /// small letters, "-", "." and Enter ("\r") by their keys; another character (a capital, a name in Chinese) by the key of "a", given
         /// the character's keysym while it is pressed (as a keyboard layout would) and its own after.
         /// </summary>
         public static void Type(string _text)
@@ -264,7 +264,7 @@ namespace Enterprise.Tests.Pos
             foreach (char c in _text)
             {
                 bool remap = c >= 128 || char.IsUpper(c);
-                uint code = remap ? spare : XKeysymToKeycode(display, XStringToKeysym(c.ToString()));
+                uint code = remap ? spare : XKeysymToKeycode(display, XStringToKeysym(c == '-' ? "minus" : c == '.' ? "period" : c == '\r' ? "Return" : c.ToString()));
                 if (remap)
                     Remap(display, spare, Enumerable.Repeat((IntPtr)(c < 128 ? c : 0x01000000 | c), perCode).ToArray());
                 XTestFakeKeyEvent(display, code, true, 0);
