@@ -86,7 +86,7 @@ namespace Enterprise.Tests.Bakery
             using (var form = new Form())
             {
                 ComplexCombox combo = NewCombo(form);
-                combo.Mapping = new Dictionary<string, string> { { "Code", "编码" }, { "Name", "名称" } };
+                combo.Mapping = new Dictionary<string, string> { { "编码", "Code" }, { "名称", "Name" } };
                 TextBox box = combo.Controls.OfType<TextBox>().Single();
 
                 combo.Text = "T";

@@ -1,12 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Enterprise.Tests.Pos;
 using EVMETOR.Renbenor.Client;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.Client.Modules.FormBase;
+using EVMETOR.Renbenor.Client.UControl.FlowDiagram;
 using EVMETOR.Renbenor.ExControls.ComplexCombox;
 using EVMETOR.Renbenor.DAL;
+using PopupControlHost = EVMETOR.Win.Controls.ComplexCombox.PopupControlHost;
 using Xunit;
 
 namespace Enterprise.Tests.Bakery
@@ -43,14 +48,22 @@ namespace Enterprise.Tests.Bakery
             new NewStoreTests(fixture).InMainWindow(main =>
             {
                 NewStoreTests.HeadOfficeItems();
+                // Head office's rows carry a base price, which the EF model of the item look-up (加工商品编码's list) requires.
+                DBHelper.ExecuteSql("update t_bd_item_info set base_price = price where base_price is null");
                 DBHelper.ExecuteSql("insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status) values ('001002', N'一号店二仓', '3', '3', '0')");
                 foreach (var item in new[] { new[] { "3001", "面粉", "4" }, new[] { "3002", "黄油", "4" }, new[] { "2003", "裱花蛋糕", "7" }, new[] { "2004", "现烤面包", "7" } })
                     DBHelper.ExecuteSql("insert into t_bd_item_info (item_no, item_subno, item_name, item_clsno, unit_no, main_supcust, sale_price, price, base_price, purchase_spec, purchase_tax, status, item_stock, combine_sta, item_sup_flag, display_flag)"
                         + " values (@no, @no, @name, '02', N'个', 'S001', 10, 5, 5, 1, 0, '1', '0', @type, 'A', '1')",
                         new System.Data.SqlClient.SqlParameter("@no", item[0]), new System.Data.SqlClient.SqlParameter("@name", item[1]), new System.Data.SqlClient.SqlParameter("@type", item[2]));
-                var menu = NewStoreTests.Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
-                var tabs = NewStoreTests.Field<TabControl>(main, "tpMain");
+                // The main window asks to be maximized; no window manager runs under Xvfb to do it, so the test does.
+                main.Bounds = Screen.PrimaryScreen.Bounds;
+                var tabs = (TabControl)TillModuleSession.Field(main, "tpMain");
                 var before = tabs.TabPages.Cast<TabPage>().ToList();
+                Func<TabPage, string> select = page => NewStoreTests.Boxes(() =>
+                {
+                    var header = tabs.GetTabRect(tabs.TabPages.IndexOf(page));
+                    TillModuleSession.Click(tabs, new Point(header.X + header.Width / 2, header.Y + header.Height / 2));
+                });
                 // What a user closes: every tab opened since, with its forms.
                 Action closeTabs = () => NewStoreTests.Boxes(() =>
                 {
@@ -64,6 +77,9 @@ namespace Enterprise.Tests.Bakery
                     }
                     Application.DoEvents();
                 });
+                // 门店加工 on the module bar shows the production tiles and, beside them, the other rows (the reports).
+                TillModuleSession.Click((Control)TillModuleSession.Field(TillModuleSession.Field(main, "ucMode"), "ucModelMft"));
+                var flow = (Control)TillModuleSession.Field(main, "plFlow");
                 string failed = string.Empty;
                 string raised = string.Empty;
                 System.Threading.ThreadExceptionEventHandler onError = (s, e) => raised += e.Exception + " ";
@@ -73,61 +89,75 @@ namespace Enterprise.Tests.Bakery
                     foreach (var kind in Kinds)
                     {
                         raised = string.Empty;
-                        FuncMode row = menu[kind.Key];
-                        string shown = NewStoreTests.Boxes(() => NewStoreTests.Call(main, "OpenFunction", row, "Mft"));
+                        var tile = TillModuleSession.Controls(flow).OfType<UCFunctionICO>().Single(t => t.FuncID == kind.Key);
+                        string shown = NewStoreTests.Boxes(() => TillModuleSession.Click((Control)TillModuleSession.Field(tile, "picICO")));
                         var list = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).SelectMany(p => p.Controls.OfType<FrmSheetList>()).FirstOrDefault();
                         string listed = "no list";
                         try
                         {
-                            shown += NewStoreTests.Boxes(() => NewStoreTests.Call(list, "tlMain_NewSheet", null, EventArgs.Empty));
+                            shown += NewStoreTests.Boxes(() => TillModuleSession.Click(((ToolStrip)TillModuleSession.Field(list, "tlMain")).Items["tliNew"]));
                             FrmSheet sheet = tabs.TabPages.Cast<TabPage>().Where(p => !before.Contains(p)).SelectMany(p => p.Controls.OfType<FrmSheet>()).First();
                             string[] boxes = kind.Value[0];
                             for (int i = 0; i < boxes.Length; i += 2)
-                                shown += NewStoreTests.Boxes(() => NewStoreTests.Field<ComplexCombox>(sheet, boxes[i]).Value = boxes[i + 1]);
-                            // A new production sheet's grid is empty: each line starts with the grid's 新增行.
-                            // Quantities with a fraction: the SQL Server stand-in hands back a whole product of
-                            // two decimal columns (real_qty * sale_price) as an int, which EF does not read into
-                            // the line's decimal.
+                                shown += Pick((ComplexCombox)TillModuleSession.Field(sheet, boxes[i]), boxes[i + 1]);
+                            // A new production sheet's grid is empty: each line starts with the grid's 新增行;
+                            // the click on the next cell ends the edit of the one before. Quantities with a
+                            // fraction: the SQL Server stand-in hands back a whole decimal as an int, which EF
+                            // does not read into the line's decimal.
+                            var grid = sheet.dgvDetail;
                             foreach (string item in kind.Value[1])
-                            {
-                                shown += NewStoreTests.Boxes(() => NewStoreTests.Call(sheet, "tlDetailList_AddNewRow", null, EventArgs.Empty));
-                                shown += NewStoreTests.EnterItem(sheet, item, 1.5m);
-                            }
-                            shown += NewStoreTests.Boxes(() => NewStoreTests.Call(sheet, "tlMain_SaveData", null, EventArgs.Empty), yesTo: "是否现在审核");
+                                shown += NewStoreTests.Boxes(() =>
+                                {
+                                    TillModuleSession.Click(((ToolStrip)TillModuleSession.Field(sheet, "tlDetailList")).Items["detail_add"]);
+                                    var row = grid.Rows[grid.Rows.Count - 1];
+                                    TillModuleSession.ClickCell(grid, row.Cells["item_no"]);
+                                    TillModuleSession.Type(item);
+                                    TillModuleSession.ClickCell(grid, row.Cells["real_qty"]);
+                                    TillModuleSession.Type("1");
+                                    Press("period");
+                                    TillModuleSession.Type("5");
+                                    TillModuleSession.ClickCell(grid, row.Cells["item_no"]);
+                                });
+                            var tools = (ToolStrip)TillModuleSession.Field(sheet, "tlMain");
+                            shown += NewStoreTests.Boxes(() => TillModuleSession.Click(tools.Items["tliSave"]), yesTo: "是否现在审核");
                             if (!shown.Contains("审核成功"))
-                                shown += NewStoreTests.Boxes(() => NewStoreTests.Call(sheet, "tlMain_Approve", null, EventArgs.Empty), yesTo: "审核");
+                                shown += NewStoreTests.Boxes(() => TillModuleSession.Click(tools.Items["tliApprove"]), yesTo: "审核");
                             // The list, queried again, shows the sheet approved.
-                            shown += NewStoreTests.Boxes(() =>
-                            {
-                                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(p => p.Controls.Contains(list));
-                                Application.DoEvents();
-                            });
-                            shown += NewStoreTests.Boxes(() => NewStoreTests.Field<Button>(list, "btnQuery").PerformClick());
-                            var grid = NewStoreTests.Field<DataGridView>(list, "dgvMaster");
-                            listed = string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["approve_flag"].Value + ""));
+                            shown += select(tabs.TabPages.Cast<TabPage>().First(p => p.Controls.Contains(list)));
+                            var query = (Control)TillModuleSession.Field(list, "btnQuery");
+                            shown += NewStoreTests.Boxes(() => TillModuleSession.Click(query, ShownPart(query)));
+                            var master = (DataGridView)TillModuleSession.Field(list, "dgvMaster");
+                            listed = string.Join(",", master.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["approve_flag"].Value + ""));
                         }
                         catch (Exception e) { shown += (e.InnerException ?? e).ToString(); }
                         if (raised != string.Empty || listed != "1")
-                            failed += row.FuncId + " " + row.FuncParam + ": " + listed + " " + shown + raised + "\n";
+                            failed += kind.Key + ": " + listed + " " + shown + raised + "\n";
                         closeTabs();
                     }
                 }
                 finally { Application.ThreadException -= onError; }
                 Assert.True(failed == string.Empty, failed);
 
-                // The production report groups (J110-J114): each report's 查询, as a user clicks it.
+                // The production report groups (J110-J114), from the rows beside the tiles: each report's 查询, as a user clicks it.
                 string answers = string.Empty;
                 foreach (string group in new[] { "J110", "J111", "J112", "J113", "J114" })
                 {
-                    var rpts = (FrmRpts)NewStoreTests.Open(main, group);
-                    var tree = NewStoreTests.Field<TreeView>(rpts, "trvList");
+                    var link = TillModuleSession.Controls((Control)TillModuleSession.Field(main, "ucFunc")).OfType<LinkLabel>().Single(l => ((FuncMode)l.Tag).FuncId == group);
+                    answers += NewStoreTests.Boxes(() => TillModuleSession.Click(link));
+                    var rpts = (FrmRpts)tabs.SelectedTab.Controls[0];
+                    var tree = (TreeView)TillModuleSession.Field(rpts, "trvList");
                     foreach (TreeNode node in tree.Nodes[0].Nodes)
                     {
-                        tree.SelectedNode = node;
-                        var report = (FrmRptQuery)NewStoreTests.Field<SplitContainer>(rpts, "splitList").Panel2.Controls[0];
-                        var grid = (DataGridView)MenuRowsTests.FieldOf(report, "dgvSearch");
-                        string wrong = MenuRowsTests.Search(report, () => grid.DataSource);
-                        answers += group + " " + node.Text + ": " + (wrong ?? grid.Rows.Count.ToString()) + "\n";
+                        answers += NewStoreTests.Boxes(() => TillModuleSession.Click(tree, new Point(node.Bounds.X + node.Bounds.Width / 2, node.Bounds.Y + node.Bounds.Height / 2)));
+                        var report = (FrmRptQuery)((SplitContainer)TillModuleSession.Field(rpts, "splitList")).Panel2.Controls[0];
+                        var grid = (DataGridView)TillModuleSession.Field(report, "dgvSearch");
+                        var search = (Control)TillModuleSession.Field(report, "btnSearch");
+                        answers += NewStoreTests.Boxes(() =>
+                        {
+                            TillModuleSession.Click(search, ShownPart(search));
+                            TillModuleSession.PumpUntil(() => search.Enabled && grid.DataSource != null);
+                        });
+                        answers += group + " " + node.Text + ": " + (grid.DataSource == null ? "no answer" : grid.Rows.Count.ToString()) + "\n";
                     }
                     closeTabs();
                 }
@@ -136,6 +166,52 @@ namespace Enterprise.Tests.Bakery
                 // approved sheets' items (a detail or order-man report may list none: no stock rows, no order man).
                 Assert.True(answers.Split('\n').Where(a => a != string.Empty).All(a => char.IsDigit(a[a.Length - 1]) && !a.Contains("按商品汇总: 0")), answers);
             });
+        }
+
+        /// <summary>Fills a look-up box as a user does: opens its list with ▼ and double-clicks the row of the code
+        /// (text typed into the box is gone under Mono once its list shows: the box loses the focus and clears it).</summary>
+        private static string Pick(ComplexCombox box, string code)
+        {
+            return NewStoreTests.Boxes(() =>
+            {
+                TillModuleSession.Click((Control)TillModuleSession.Field(box, "btnShow"));
+                var grid = Application.OpenForms.OfType<PopupControlHost>().Single(f => f.Visible).Controls.OfType<DataGridView>().Single();
+                var cell = grid.GetCellDisplayRectangle(0, TillModuleSession.Shown(grid).FindIndex(r => r.Contains(code)), false);
+                var at = new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2);
+                TillModuleSession.Click(grid, at, false);
+                TillModuleSession.Click(grid, at);
+            });
+        }
+
+        /// <summary>Where a user clicks a control its parents show only in part: the middle of the part shown.</summary>
+        private static Point ShownPart(Control control)
+        {
+            var shown = control.RectangleToScreen(control.ClientRectangle);
+            for (var parent = control.Parent; parent != null; parent = parent.Parent)
+                shown.Intersect(parent.RectangleToScreen(parent.ClientRectangle));
+            return control.PointToClient(new Point(shown.X + shown.Width / 2, shown.Y + shown.Height / 2));
+        }
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")]
+        private static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XStringToKeysym(string name);
+        [DllImport("libX11.so.6")]
+        private static extern uint XKeysymToKeycode(IntPtr display, IntPtr keysym);
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, ulong delay);
+
+        /// <summary>Presses the key of a keysym, such as the decimal point's "period" (TillModuleSession.Type types digits and letters).</summary>
+        private static void Press(string keysym)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            uint code = XKeysymToKeycode(display, XStringToKeysym(keysym));
+            XTestFakeKeyEvent(display, code, true, 0);
+            XTestFakeKeyEvent(display, code, false, 20);
+            XCloseDisplay(display);
+            TillModuleSession.Pump(100);
         }
     }
 }

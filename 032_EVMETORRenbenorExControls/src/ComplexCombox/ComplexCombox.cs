@@ -54,6 +54,8 @@ namespace EVMETOR.Renbenor.ExControls.ComplexCombox
             _normoalHost = new PopupControlHost(_lookupContext);
 
             _lookupContext.PopupControlHost = _normoalHost;
+            // The panel is a form of its own: it goes with the box.
+            this.Disposed += (s, e) => _normoalHost.Dispose();
             txtEdit.TextChanged += new EventHandler(txtValue_TextChanged);
             this.Leave += new EventHandler(this_Leave);
             this.Paint += new PaintEventHandler(ComplexCombox_Paint);

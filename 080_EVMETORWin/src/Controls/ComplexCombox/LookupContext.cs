@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace EVMETOR.Win.Controls.ComplexCombox
 {
     /// <summary>
-    /// 下拉查找的上下文：弹出面板要列出的数据（DataSource）和列（Mapping：属性名 -> 列标题），
+    /// 下拉查找的上下文：弹出面板要列出的数据（DataSource）和列（Mapping：列标题 -> 属性名），
     /// 选中的对象（ContextValue）。选中一行时触发 CloseHandler，清除时触发 ClearHandler。
     /// </summary>
     public class LookupContext

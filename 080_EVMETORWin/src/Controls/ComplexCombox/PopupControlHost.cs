@@ -8,7 +8,7 @@ namespace EVMETOR.Win.Controls.ComplexCombox
 {
     /// <summary>
     /// 下拉查找的弹出面板：无边框的置顶窗体，用表格列出 LookupContext.DataSource
-    /// （列取自 Mapping：属性名 -> 列标题）。双击或回车选中一行，“清除”清除目标；
+    /// （列取自 Mapping：列标题 -> 属性名）。双击或回车选中一行，“清除”清除目标；
     /// CanResize 时可拖右下角改变大小。Close 只隐藏面板，下次 Show 再用。
     /// </summary>
     public class PopupControlHost : Form
@@ -151,7 +151,7 @@ namespace EVMETOR.Win.Controls.ComplexCombox
             {
                 foreach (KeyValuePair<string, string> m in mapping)
                 {
-                    _grid.Columns.Add(new DataGridViewTextBoxColumn { Name = m.Key, DataPropertyName = m.Key, HeaderText = m.Value });
+                    _grid.Columns.Add(new DataGridViewTextBoxColumn { Name = m.Value, DataPropertyName = m.Value, HeaderText = m.Key });
                 }
             }
             _grid.DataSource = _context.DataSource;
