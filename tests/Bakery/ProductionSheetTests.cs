@@ -59,11 +59,6 @@ namespace Enterprise.Tests.Bakery
                 main.Bounds = Screen.PrimaryScreen.Bounds;
                 var tabs = (TabControl)TillModuleSession.Field(main, "tpMain");
                 var before = tabs.TabPages.Cast<TabPage>().ToList();
-                Func<TabPage, string> select = page => NewStoreTests.Boxes(() =>
-                {
-                    var header = tabs.GetTabRect(tabs.TabPages.IndexOf(page));
-                    TillModuleSession.Click(tabs, new Point(header.X + header.Width / 2, header.Y + header.Height / 2));
-                });
                 // What a user closes: every tab opened since, with its forms.
                 Action closeTabs = () => NewStoreTests.Boxes(() =>
                 {
@@ -122,8 +117,9 @@ namespace Enterprise.Tests.Bakery
                             shown += NewStoreTests.Boxes(() => TillModuleSession.Click(tools.Items["tliSave"]), yesTo: "是否现在审核");
                             if (!shown.Contains("审核成功"))
                                 shown += NewStoreTests.Boxes(() => TillModuleSession.Click(tools.Items["tliApprove"]), yesTo: "审核");
-                            // The list, queried again, shows the sheet approved.
-                            shown += select(tabs.TabPages.Cast<TabPage>().First(p => p.Controls.Contains(list)));
+                            // The list, its tab's header clicked and queried again, shows the sheet approved.
+                            var header = tabs.GetTabRect(tabs.TabPages.IndexOf(tabs.TabPages.Cast<TabPage>().First(p => p.Controls.Contains(list))));
+                            shown += NewStoreTests.Boxes(() => TillModuleSession.Click(tabs, new Point(header.X + header.Width / 2, header.Y + header.Height / 2)));
                             var query = (Control)TillModuleSession.Field(list, "btnQuery");
                             shown += NewStoreTests.Boxes(() => TillModuleSession.Click(query, ShownPart(query)));
                             var master = (DataGridView)TillModuleSession.Field(list, "dgvMaster");
@@ -143,26 +139,26 @@ namespace Enterprise.Tests.Bakery
                 foreach (string group in new[] { "J110", "J111", "J112", "J113", "J114" })
                 {
                     var link = TillModuleSession.Controls((Control)TillModuleSession.Field(main, "ucFunc")).OfType<LinkLabel>().Single(l => ((FuncMode)l.Tag).FuncId == group);
-                    answers += NewStoreTests.Boxes(() => TillModuleSession.Click(link));
+                    answers += NewStoreTests.Boxes(() => TillModuleSession.Click(link)) + "\n";
                     var rpts = (FrmRpts)tabs.SelectedTab.Controls[0];
                     var tree = (TreeView)TillModuleSession.Field(rpts, "trvList");
                     foreach (TreeNode node in tree.Nodes[0].Nodes)
                     {
-                        answers += NewStoreTests.Boxes(() => TillModuleSession.Click(tree, new Point(node.Bounds.X + node.Bounds.Width / 2, node.Bounds.Y + node.Bounds.Height / 2)));
+                        string shown = NewStoreTests.Boxes(() => TillModuleSession.Click(tree, new Point(node.Bounds.X + node.Bounds.Width / 2, node.Bounds.Y + node.Bounds.Height / 2)));
                         var report = (FrmRptQuery)((SplitContainer)TillModuleSession.Field(rpts, "splitList")).Panel2.Controls[0];
                         var grid = (DataGridView)TillModuleSession.Field(report, "dgvSearch");
                         var search = (Control)TillModuleSession.Field(report, "btnSearch");
-                        answers += NewStoreTests.Boxes(() =>
+                        shown += NewStoreTests.Boxes(() =>
                         {
                             TillModuleSession.Click(search, ShownPart(search));
                             TillModuleSession.PumpUntil(() => search.Enabled && grid.DataSource != null);
                         });
-                        answers += group + " " + node.Text + ": " + (grid.DataSource == null ? "no answer" : grid.Rows.Count.ToString()) + "\n";
+                        answers += group + " " + node.Text + ": " + (grid.DataSource == null ? "no answer" : grid.Rows.Count.ToString()) + shown + "\n";
                     }
                     closeTabs();
                 }
                 Console.WriteLine(answers);
-                // Every report answers (a row count, not a failure); each group's item summary lists the
+                // Every report answers (a row count, no message box, not a failure); each group's item summary lists the
                 // approved sheets' items (a detail or order-man report may list none: no stock rows, no order man).
                 Assert.True(answers.Split('\n').Where(a => a != string.Empty).All(a => char.IsDigit(a[a.Length - 1]) && !a.Contains("按商品汇总: 0")), answers);
             });
