@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Enterprise.Tests.Pos;
 using EVMETOR.Renbenor.Client;
 using EVMETOR.Renbenor.Client.Common;
 using EVMETOR.Renbenor.Client.POS.Bll.Base;
@@ -60,44 +62,83 @@ namespace Enterprise.Tests.Bakery
                     Application.DoEvents();
             }, f => f is Till && f.Visible, f => till = (Till)f);
             Assert.True(till != null, shown);
-            try { job(till); }
+            // Maximized (its WindowState) as a window manager would; none runs under Xvfb.
+            till.Bounds = Screen.PrimaryScreen.Bounds;
+            try
+            {
+                job(till);
+                // 退出, as the cashier leaves the till.
+                Boxes(() => TillModuleSession.Click(Field<Control>(till, "btnSaleForExit")), yesTo: "退出前台收银系统");
+            }
             finally
             {
-                Boxes(() => till.Close(), yesTo: "退出前台收银系统");
+                if (!till.IsDisposed)
+                    Boxes(() => till.Close(), yesTo: "退出前台收银系统");
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is FrmMainEx)).ToList())
                     f.Dispose();
                 GConn.ChangeToLocal();
             }
         }
 
-        /// <summary>Types an item code on the keyboard and presses Enter.</summary>
-        private static string Plu(Till till, string code)
+        /// <summary>Types on the keyboard into the till (an item code and Enter: its PLU).</summary>
+        private static string Type(Till till, string keys)
         {
+            // The window that takes the keys is the active one (no window manager activates it here).
+            TillModuleSession.Activate(till);
             return Boxes(() =>
             {
-                foreach (char c in code + "\r")
-                    Call(till, "FrmMain_KeyDown", till, new KeyEventArgs(c == '\r' ? Keys.Return : Keys.D0 + (c - '0')));
+                TillModuleSession.Type(keys.TrimEnd('\r'));
+                if (keys.EndsWith("\r"))
+                    Enter();
             }) + Field<Label>(till, "lbMessage").Text;
         }
 
-        /// <summary>Clicks a button of the till's bar, or one of the 其他 list by its caption.</summary>
-        private static string Click(Till till, string button, string yesTo = null)
+        /// <summary>Presses Enter on the X server's keyboard (TillModuleSession.Type types characters, not Enter).</summary>
+        private static void Enter()
         {
-            Control btn = button.StartsWith("btn") ? Field<Control>(till, button)
-                : Field<Control>(till, "plOtherFuncEx").Controls.Cast<Control>().First(c => button == ("" + c.Tag).Replace(" ", ""));
-            return Boxes(() => Call(till, "ListFunc_Click", btn, EventArgs.Empty), yesTo: yesTo);
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            uint code = XKeysymToKeycode(display, XStringToKeysym("Return"));
+            XTestFakeKeyEvent(display, code, true, 0);
+            XTestFakeKeyEvent(display, code, false, 20);
+            XSync(display, false);
+            XCloseDisplay(display);
+            TillModuleSession.Pump(300);
+        }
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(IntPtr _display);
+        [DllImport("libX11.so.6")]
+        private static extern int XCloseDisplay(IntPtr _display);
+        [DllImport("libX11.so.6")]
+        private static extern int XSync(IntPtr _display, bool _discard);
+        [DllImport("libX11.so.6")]
+        private static extern uint XKeysymToKeycode(IntPtr _display, IntPtr _keysym);
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XStringToKeysym(string _name);
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeKeyEvent(IntPtr _display, uint _keycode, bool _press, ulong _delay);
+
+        /// <summary>Clicks a button of the till's bar, or 其他 and then one of its list by its caption.</summary>
+        private static string Click(Till till, string button, string yesTo = null, Func<Form, bool> until = null, Action<Form> then = null)
+        {
+            return Boxes(() =>
+            {
+                if (!button.StartsWith("btn"))
+                    TillModuleSession.Click(Field<Control>(till, "btnSaleForOther"));
+                TillModuleSession.Click(button.StartsWith("btn") ? Field<Control>(till, button)
+                    : Field<Control>(till, "plOtherFuncEx").Controls.Cast<Control>().First(c => button == ("" + c.Tag).Replace(" ", "")));
+            }, until, then, yesTo);
         }
 
         /// <summary>结算, then 现金 for the whole amount on the pay screen.</summary>
         private static string PayCash(Till till)
         {
-            string shown = string.Empty;
             string paid = string.Empty;
-            shown += Boxes(() => Call(till, "ListFunc_Click", Field<Control>(till, "btnSaleForTot"), EventArgs.Empty), f => f.GetType().Name == "FrmPay" && f.Visible, pay =>
+            string shown = Click(till, "btnSaleForTot", until: f => f.GetType().Name == "FrmPay" && f.Visible, then: pay =>
             {
-                paid = Boxes(() => Call(pay, "picPayNum_Click", Field<Control>(pay, "buttonForPos1"), EventArgs.Empty)) + Field<Control>(pay, "lbMsg").Text;
-                if (!pay.IsDisposed)
-                    pay.Close();
+                // The active window, as a window manager makes a dialog that shows (and the till again after it).
+                TillModuleSession.Activate(pay);
+                paid = Boxes(() => TillModuleSession.Click(Field<Control>(pay, "buttonForPos1"))) + Field<Control>(pay, "lbMsg").Text;
             });
             return shown + paid + Field<Label>(till, "lbMessage").Text;
         }
@@ -118,7 +159,7 @@ namespace Enterprise.Tests.Bakery
                     var earlier = LocalSales().Rows.Cast<DataRow>().Select(r => r["flow_no"]).ToList();
                     string shown = Click(till, "网络切换", yesTo: "转为断网销售");
                     Assert.False(GConn.IsConnectServer, shown);
-                    shown += Plu(till, "2001") + Plu(till, "2002");
+                    shown += Type(till, "2001\r") + Type(till, "2002\r");
                     var lines = Field<List<EVMETOR.Renbenor.Model.Pos.t_rm_saleflow>>(till, "_listSaleFlow");
                     Assert.True(2 == lines.Count, shown);
                     Func<IEnumerable<string>> heldSales = () => new HungBillBll().GetHungBill().Rows.Cast<DataRow>().Select(r => r["flow_no"].ToString().Trim()).ToList();
@@ -127,18 +168,17 @@ namespace Enterprise.Tests.Bakery
                     Assert.True(0 == lines.Count, shown);
                     // Recalled from the list of held sales when the till holds others.
                     string held = heldSales().Except(before).Single();
-                    Control other = Field<Control>(till, "plOtherFuncEx").Controls.Cast<Control>().First(c => "挂单" == ("" + c.Tag).Replace(" ", ""));
-                    shown += Boxes(() => Call(till, "ListFunc_Click", other, EventArgs.Empty), f => f.GetType().Name == "FrmHungBill", list =>
+                    shown += Click(till, "挂单", until: f => f.GetType().Name == "FrmHungBill" && f.Visible, then: list =>
                     {
                         var grid = Field<DataGridView>(list, "dgvFlow");
-                        grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["flow_no"].Value.ToString().Trim() == held).Cells[0];
-                        Call(list, "btnOK_Click", null, EventArgs.Empty);
+                        TillModuleSession.ClickCell(grid, grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["flow_no"].Value.ToString().Trim() == held).Cells[0]);
+                        TillModuleSession.Click((Control)TillModuleSession.Field(list, "btnOK"), _pump: false);
                     });
                     Assert.True(2 == lines.Count, shown);
                     shown += PayCash(till);
                     // 退货 by its key: the stored key is "a".
-                    shown += Boxes(() => Call(till, "FrmMain_KeyDown", till, new KeyEventArgs(Keys.A)));
-                    shown += Plu(till, "2001");
+                    shown += Type(till, "a");
+                    shown += Type(till, "2001\r");
                     shown += PayCash(till);
                     var sales = LocalSales().Rows.Cast<DataRow>().Where(r => !earlier.Contains(r["flow_no"])).ToList();
                     Assert.True("2001|1|6,2002|1|5,2001|-1|-6" == string.Join(",", sales.Select(r =>
@@ -160,7 +200,7 @@ namespace Enterprise.Tests.Bakery
                 string flowNo = null;
                 InTill(main, till =>
                 {
-                    string shown = Click(till, "网络切换", yesTo: "转为断网销售") + Plu(till, "2002") + PayCash(till);
+                    string shown = Click(till, "网络切换", yesTo: "转为断网销售") + Type(till, "2002\r") + PayCash(till);
                     flowNo = LocalSales().Rows.Cast<DataRow>().Select(r => r["flow_no"].ToString()).LastOrDefault();
                     Assert.True(flowNo != null, shown);
                 });
@@ -197,11 +237,10 @@ namespace Enterprise.Tests.Bakery
                     {
                         string[] parts = entry.Split('|');
                         string opened = string.Empty;
-                        Control btn = Field<Control>(till, "plOtherFuncEx").Controls.Cast<Control>().First(c => parts[0] == ("" + c.Tag).Replace(" ", ""));
                         var open = Application.OpenForms.Cast<Form>().ToList();
-                        string shown = Boxes(() => Call(till, "ListFunc_Click", btn, EventArgs.Empty),
-                            f => f.Visible && !open.Contains(f) && f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null,
-                            f => { opened = f.GetType().Name; f.Close(); }) + Field<Label>(till, "lbMessage").Text;
+                        string shown = Click(till, parts[0],
+                            until: f => f.Visible && !open.Contains(f) && f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null,
+                            then: f => { opened = f.GetType().Name; f.Close(); }) + Field<Label>(till, "lbMessage").Text;
                         all += parts[0] + ": " + opened + shown + " ";
                         Assert.True((opened + shown).Contains(parts[1]), all);
                     }
