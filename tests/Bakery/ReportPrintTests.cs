@@ -1,10 +1,10 @@
-using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using EVMETOR.Renbenor.Client;
 using EVMETOR.Renbenor.Client.FormBase;
 using EVMETOR.Renbenor.DAL;
+using Enterprise.Tests.Pos;
 using Xunit;
 
 namespace Enterprise.Tests.Bakery
@@ -32,10 +32,8 @@ namespace Enterprise.Tests.Bakery
                 var report = (FrmRptQuery)NewStoreTests.Field<SplitContainer>(rpts, "splitList").Panel2.Controls[0];
                 var grid = NewStoreTests.Field<DataGridView>(report, "dgvSearch");
                 var search = NewStoreTests.Field<Control>(report, "btnSearch");
-                NewStoreTests.Boxes(() => NewStoreTests.Call(report, "btnSearch_Click", null, EventArgs.Empty));
-                var wait = System.Diagnostics.Stopwatch.StartNew();
-                while (!(search.Enabled && grid.DataSource is DataTable) && wait.Elapsed < TimeSpan.FromSeconds(20))
-                    Application.DoEvents();
+                NewStoreTests.Boxes(() => TillModuleSession.Click(search));
+                TillModuleSession.PumpUntil(() => search.Enabled && grid.DataSource is DataTable);
 
                 // 打印: the rows are fetched again (FrmProcessing, whose wait dialog closes each
                 // time the fetch ends; one left open would hang the print) and handed to the preview.
@@ -43,10 +41,12 @@ namespace Enterprise.Tests.Bakery
                 for (int print = 0; print < 10; print++)
                 {
                     printed = null;
-                    string shown = NewStoreTests.Boxes(() => NewStoreTests.Call(report, "tlMain_Print", null, EventArgs.Empty), f => f is FrmReportPrint, f =>
+                    string shown = NewStoreTests.Boxes(() => TillModuleSession.Click(NewStoreTests.Field<ToolStrip>(report, "tlMain").Items["tliPrint"]), f => f is FrmReportPrint, f =>
                     {
                         printed = NewStoreTests.Field<Microsoft.Reporting.WinForms.ReportViewer>(f, "RvPrint").LocalReport;
-                        f.Close();
+                        // Maximized (its WindowState) as a window manager would; none runs under Xvfb.
+                        f.Bounds = Screen.PrimaryScreen.Bounds;
+                        TillModuleSession.Click(NewStoreTests.Field<Control>(f, "btnExit"), _pump: false);
                     });
                     Assert.True(printed != null, print + ": " + shown);
                 }

@@ -72,6 +72,7 @@ namespace Enterprise.Tests.Bakery
             }
             finally
             {
+                // After a failure: the till, and what it left open.
                 if (!till.IsDisposed)
                     Boxes(() => till.Close(), yesTo: "退出前台收银系统");
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is FrmMainEx)).ToList())
@@ -89,20 +90,25 @@ namespace Enterprise.Tests.Bakery
             {
                 TillModuleSession.Type(keys.TrimEnd('\r'));
                 if (keys.EndsWith("\r"))
-                    Enter();
+                    Press("Return");
             }) + Field<Label>(till, "lbMessage").Text;
         }
 
-        /// <summary>Presses Enter on the X server's keyboard (TillModuleSession.Type types characters, not Enter).</summary>
-        private static void Enter()
+        /// <summary>
+        /// Presses a key on the X server's keyboard by its name ("Return", "Escape": TillModuleSession.Type
+        /// types characters). Unpumped, it is left to the loop the caller returns to: a dialog's own loop
+        /// takes its dialog keys, which a test's DoEvents does not.
+        /// </summary>
+        private static void Press(string key, bool pump = true)
         {
             IntPtr display = XOpenDisplay(IntPtr.Zero);
-            uint code = XKeysymToKeycode(display, XStringToKeysym("Return"));
+            uint code = XKeysymToKeycode(display, XStringToKeysym(key));
             XTestFakeKeyEvent(display, code, true, 0);
             XTestFakeKeyEvent(display, code, false, 20);
             XSync(display, false);
             XCloseDisplay(display);
-            TillModuleSession.Pump(300);
+            if (pump)
+                TillModuleSession.Pump(300);
         }
 
         [DllImport("libX11.so.6")]
@@ -240,7 +246,13 @@ namespace Enterprise.Tests.Bakery
                         var open = Application.OpenForms.Cast<Form>().ToList();
                         string shown = Click(till, parts[0],
                             until: f => f.Visible && !open.Contains(f) && f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null,
-                            then: f => { opened = f.GetType().Name; f.Close(); }) + Field<Label>(till, "lbMessage").Text;
+                            then: f =>
+                            {
+                                opened = f.GetType().Name;
+                                // Escape, taken by the dialog's own loop once it is the active window.
+                                TillModuleSession.Activate(f);
+                                Press("Escape", false);
+                            }) + Field<Label>(till, "lbMessage").Text;
                         all += parts[0] + ": " + opened + shown + " ";
                         Assert.True((opened + shown).Contains(parts[1]), all);
                     }
