@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Enterprise.Tests.Pos;
 using EVMETOR.Renbenor.Client;
@@ -55,8 +54,6 @@ namespace Enterprise.Tests.Bakery
                     DBHelper.ExecuteSql("insert into t_bd_item_info (item_no, item_subno, item_name, item_clsno, unit_no, main_supcust, sale_price, price, base_price, purchase_spec, purchase_tax, status, item_stock, combine_sta, item_sup_flag, display_flag)"
                         + " values (@no, @no, @name, '02', N'个', 'S001', 10, 5, 5, 1, 0, '1', '0', @type, 'A', '1')",
                         new System.Data.SqlClient.SqlParameter("@no", item[0]), new System.Data.SqlClient.SqlParameter("@name", item[1]), new System.Data.SqlClient.SqlParameter("@type", item[2]));
-                // The main window asks to be maximized; no window manager runs under Xvfb to do it, so the test does.
-                main.Bounds = Screen.PrimaryScreen.Bounds;
                 var tabs = (TabControl)TillModuleSession.Field(main, "tpMain");
                 var before = tabs.TabPages.Cast<TabPage>().ToList();
                 // What a user closes: every tab opened since, with its forms.
@@ -108,9 +105,7 @@ namespace Enterprise.Tests.Bakery
                                     TillModuleSession.ClickCell(grid, row.Cells["item_no"]);
                                     TillModuleSession.Type(item);
                                     TillModuleSession.ClickCell(grid, row.Cells["real_qty"]);
-                                    TillModuleSession.Type("1");
-                                    Press("period");
-                                    TillModuleSession.Type("5");
+                                    TillModuleSession.Type("1.5");
                                     TillModuleSession.ClickCell(grid, row.Cells["item_no"]);
                                 });
                             var tools = (ToolStrip)TillModuleSession.Field(sheet, "tlMain");
@@ -186,28 +181,6 @@ namespace Enterprise.Tests.Bakery
             for (var parent = control.Parent; parent != null; parent = parent.Parent)
                 shown.Intersect(parent.RectangleToScreen(parent.ClientRectangle));
             return control.PointToClient(new Point(shown.X + shown.Width / 2, shown.Y + shown.Height / 2));
-        }
-
-        [DllImport("libX11.so.6")]
-        private static extern IntPtr XOpenDisplay(IntPtr name);
-        [DllImport("libX11.so.6")]
-        private static extern int XCloseDisplay(IntPtr display);
-        [DllImport("libX11.so.6")]
-        private static extern IntPtr XStringToKeysym(string name);
-        [DllImport("libX11.so.6")]
-        private static extern uint XKeysymToKeycode(IntPtr display, IntPtr keysym);
-        [DllImport("libXtst.so.6")]
-        private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, ulong delay);
-
-        /// <summary>Presses the key of a keysym, such as the decimal point's "period" (TillModuleSession.Type types digits and letters).</summary>
-        private static void Press(string keysym)
-        {
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
-            uint code = XKeysymToKeycode(display, XStringToKeysym(keysym));
-            XTestFakeKeyEvent(display, code, true, 0);
-            XTestFakeKeyEvent(display, code, false, 20);
-            XCloseDisplay(display);
-            TillModuleSession.Pump(100);
         }
     }
 }
