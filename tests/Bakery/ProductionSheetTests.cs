@@ -116,7 +116,7 @@ namespace Enterprise.Tests.Bakery
                             var header = tabs.GetTabRect(tabs.TabPages.IndexOf(tabs.TabPages.Cast<TabPage>().First(p => p.Controls.Contains(list))));
                             shown += NewStoreTests.Boxes(() => TillModuleSession.Click(tabs, new Point(header.X + header.Width / 2, header.Y + header.Height / 2)));
                             var query = (Control)TillModuleSession.Field(list, "btnQuery");
-                            shown += NewStoreTests.Boxes(() => TillModuleSession.Click(query, ShownPart(query)));
+                            shown += NewStoreTests.Boxes(() => TillModuleSession.Click(query));
                             var master = (DataGridView)TillModuleSession.Field(list, "dgvMaster");
                             listed = string.Join(",", master.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["approve_flag"].Value + ""));
                         }
@@ -145,7 +145,7 @@ namespace Enterprise.Tests.Bakery
                         var search = (Control)TillModuleSession.Field(report, "btnSearch");
                         shown += NewStoreTests.Boxes(() =>
                         {
-                            TillModuleSession.Click(search, ShownPart(search));
+                            TillModuleSession.Click(search);
                             TillModuleSession.PumpUntil(() => search.Enabled && grid.DataSource != null);
                         });
                         answers += group + " " + node.Text + ": " + (grid.DataSource == null ? "no answer" : grid.Rows.Count.ToString()) + shown + "\n";
@@ -172,15 +172,6 @@ namespace Enterprise.Tests.Bakery
                 TillModuleSession.Click(grid, at, false);
                 TillModuleSession.Click(grid, at);
             });
-        }
-
-        /// <summary>Where a user clicks a control its parents show only in part: the middle of the part shown.</summary>
-        private static Point ShownPart(Control control)
-        {
-            var shown = control.RectangleToScreen(control.ClientRectangle);
-            for (var parent = control.Parent; parent != null; parent = parent.Parent)
-                shown.Intersect(parent.RectangleToScreen(parent.ClientRectangle));
-            return control.PointToClient(new Point(shown.X + shown.Width / 2, shown.Y + shown.Height / 2));
         }
     }
 }

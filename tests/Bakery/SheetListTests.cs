@@ -191,7 +191,7 @@ namespace Enterprise.Tests.Bakery
             // for the order), which takes the click: the button is pressed again.
             string shown = string.Empty;
             for (int i = 0; i < 2 && ((Control)TillModuleSession.Field(box, "txtValue")).Text.Trim() != code; i++)
-                shown += NewStoreTests.Boxes(() => TillModuleSession.Click((Control)TillModuleSession.Field(box, "btnShow"), new System.Drawing.Point(4, 4)),
+                shown += NewStoreTests.Boxes(() => TillModuleSession.Click((Control)TillModuleSession.Field(box, "btnShow")),
                 f => f is EVMETOR.Renbenor.Client.FormCommon.FrmSearchCode && f.Visible, f =>
                 {
                     var found = (DataGridView)TillModuleSession.Field(f, "dgv");

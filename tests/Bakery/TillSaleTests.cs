@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Enterprise.Tests.Pos;
 using EVMETOR.Renbenor.Client;
@@ -86,43 +85,8 @@ namespace Enterprise.Tests.Bakery
         {
             // The window that takes the keys is the active one (no window manager activates it here).
             TillModuleSession.Activate(till);
-            return Boxes(() =>
-            {
-                TillModuleSession.Type(keys.TrimEnd('\r'));
-                if (keys.EndsWith("\r"))
-                    Press("Return");
-            }) + Field<Label>(till, "lbMessage").Text;
+            return Boxes(() => TillModuleSession.Type(keys)) + Field<Label>(till, "lbMessage").Text;
         }
-
-        /// <summary>
-        /// Presses a key on the X server's keyboard by its name ("Return", "Escape": TillModuleSession.Type
-        /// types characters). Unpumped, it is left to the loop the caller returns to: a dialog's own loop
-        /// takes its dialog keys, which a test's DoEvents does not.
-        /// </summary>
-        private static void Press(string key, bool pump = true)
-        {
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
-            uint code = XKeysymToKeycode(display, XStringToKeysym(key));
-            XTestFakeKeyEvent(display, code, true, 0);
-            XTestFakeKeyEvent(display, code, false, 20);
-            XSync(display, false);
-            XCloseDisplay(display);
-            if (pump)
-                TillModuleSession.Pump(300);
-        }
-
-        [DllImport("libX11.so.6")]
-        private static extern IntPtr XOpenDisplay(IntPtr _display);
-        [DllImport("libX11.so.6")]
-        private static extern int XCloseDisplay(IntPtr _display);
-        [DllImport("libX11.so.6")]
-        private static extern int XSync(IntPtr _display, bool _discard);
-        [DllImport("libX11.so.6")]
-        private static extern uint XKeysymToKeycode(IntPtr _display, IntPtr _keysym);
-        [DllImport("libX11.so.6")]
-        private static extern IntPtr XStringToKeysym(string _name);
-        [DllImport("libXtst.so.6")]
-        private static extern int XTestFakeKeyEvent(IntPtr _display, uint _keycode, bool _press, ulong _delay);
 
         /// <summary>Clicks a button of the till's bar, or 其他 and then one of its list by its caption.</summary>
         private static string Click(Till till, string button, string yesTo = null, Func<Form, bool> until = null, Action<Form> then = null)
@@ -251,7 +215,7 @@ namespace Enterprise.Tests.Bakery
                                 opened = f.GetType().Name;
                                 // Escape, taken by the dialog's own loop once it is the active window.
                                 TillModuleSession.Activate(f);
-                                Press("Escape", false);
+                                TillModuleSession.Press("Escape", false);
                             }) + Field<Label>(till, "lbMessage").Text;
                         all += parts[0] + ": " + opened + shown + " ";
                         Assert.True((opened + shown).Contains(parts[1]), all);

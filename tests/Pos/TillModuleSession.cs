@@ -278,6 +278,22 @@ namespace Enterprise.Tests.Pos
             Pump(300);
         }
 
+        /// <summary>
+        /// Presses a key by its X name ("Escape"). Unpumped, it is left to the loop the caller returns
+        /// to: a dialog's own loop takes its dialog keys, which a test's DoEvents does not.
+        /// </summary>
+        public static void Press(string _keysym, bool _pump = true)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            uint code = XKeysymToKeycode(display, XStringToKeysym(_keysym));
+            XTestFakeKeyEvent(display, code, true, 0);
+            XTestFakeKeyEvent(display, code, false, 20);
+            XSync(display, false);
+            XCloseDisplay(display);
+            if (_pump)
+                Pump(300);
+        }
+
         private static void Remap(IntPtr _display, uint _code, IntPtr[] _keysyms)
         {
             XChangeKeyboardMapping(_display, (int)_code, _keysyms.Length, _keysyms, 1);
@@ -355,8 +371,8 @@ namespace Enterprise.Tests.Pos
         }
 
         /// <summary>
-        /// Clicks _control where the screen shows it (_at in its client area, its centre if not
-        /// given): the X server's pointer moves there and its left button is pressed and released,
+        /// Clicks _control where the screen shows it (_at in its client area, if not given the middle
+        /// of the part its parents show): the X server's pointer moves there and its left button is pressed and released,
         /// so the click reaches whatever window is shown at that point. No window manager runs under
         /// Xvfb to keep a modal dialog above the main window (which raises itself when clicked,
         /// FrmIndex.OnClick), so the dialog is raised first, as one would. The button is pressed only
@@ -383,7 +399,7 @@ namespace Enterprise.Tests.Pos
                     if (form != null && form.Modal && (first || shown != top))
                         form.BringToFront();
                     Pump(100);
-                    point = _control.PointToScreen(_at ?? new System.Drawing.Point(_control.ClientSize.Width / 2, _control.ClientSize.Height / 2));
+                    point = _at.HasValue ? _control.PointToScreen(_at.Value) : ShownCentre(_control);
                     XTestFakeMotionEvent(display, -1, point.X, point.Y, 0);
                     top = TopWindow(display, _control.Handle);
                     XQueryPointer(display, root, out IntPtr _, out shown, out int _, out int _, out int _, out int _, out uint _);
@@ -402,6 +418,15 @@ namespace Enterprise.Tests.Pos
             }
             if (_pump)
                 Pump(300);
+        }
+
+        /// <summary>The screen point in the middle of the part of _control its parents show (a control may stick out of its panel).</summary>
+        private static System.Drawing.Point ShownCentre(Control _control)
+        {
+            var shown = _control.RectangleToScreen(_control.ClientRectangle);
+            for (var parent = _control.Parent; parent != null; parent = parent.Parent)
+                shown.Intersect(parent.RectangleToScreen(parent.ClientRectangle));
+            return new System.Drawing.Point(shown.X + shown.Width / 2, shown.Y + shown.Height / 2);
         }
 
         /// <summary>Clicks a tool strip's item where the strip shows it.</summary>
