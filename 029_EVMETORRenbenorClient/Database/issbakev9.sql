@@ -2233,6 +2233,13 @@ create table t_sys_oper_data_grant (
 )
 GO
 
+create table t_sys_data_grant (
+    oper_id nvarchar(100) not null,
+    item_clsno nvarchar(100) not null,
+    primary key (oper_id, item_clsno)
+)
+GO
+
 create table t_sys_oper_grant (
     oper_id nvarchar(100) not null,
     func_id nvarchar(100) not null,
@@ -3291,6 +3298,7 @@ insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, 
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7113', N'补货分析', '1', 'FrmRpts', 'S', 'RptNo=ReplenishmentAnalysis', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('7114', N'采购查询', '1', 'FrmRpts', 'S', 'RptNo=PurchaseQuery', '7000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('9109', N'直调查询', '1', 'FrmRpts', 'S', 'RptNo=DcmDirectly', '8000')
+insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('9110', N'机构往来帐款', '1', 'FrmRpts', 'S', 'RptNo=FimBranchAmt', '8000')
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('B107', N'每日提醒', '1', 'FrmRpts', 'S', 'RptNo=SysAlert', 'B000')
 -- The sheet lists that the rows above leave out (the flow diagrams' tiles give the ids they show; production sheets stay off, see README).
 insert into t_sys_menu (menu_id, menu_name, net_flag, net_menu_code, open_type, net_open_parameter, net_parent_mode) values ('2104', N'采购退货单', '1', 'frmsheet', 'S', 'TransNo=RO', '7000')

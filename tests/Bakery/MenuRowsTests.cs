@@ -181,7 +181,7 @@ namespace Enterprise.Tests.Bakery
         }
 
         /// <summary>Runs a form's query; returns how many queries ran.</summary>
-        private static int Query(Form form, List<string> failures, List<string> absent, string where)
+        private static int Query(Form form, List<string> failures, string where)
         {
             var rpts = form as FrmRpts;
             if (rpts == null)
@@ -195,13 +195,6 @@ namespace Enterprise.Tests.Bakery
             var tree = NewStoreTests.Field<TreeView>(rpts, "trvList");
             foreach (TreeNode node in tree.Nodes[0].Nodes)
             {
-                // A report whose form the program does not hold (README names them) is counted apart.
-                string name = node.Tag.ToString().Split(',')[0];
-                if (form.GetType().Assembly.GetTypes().All(t => t.Name != name))
-                {
-                    absent.Add(where + " / " + node.Text + " (" + name + ")");
-                    continue;
-                }
                 try
                 {
                     Console.WriteLine("  report " + node.Text);
@@ -226,7 +219,6 @@ namespace Enterprise.Tests.Bakery
         public void EveryShippedMenuRowOpensAndItsQueryRuns()
         {
             var failures = new List<string>();
-            var absent = new List<string>();
             int rows = 0, opened = 0, queried = 0;
             new NewStoreTests(fixture).InMainWindow(main =>
             {
@@ -260,7 +252,7 @@ namespace Enterprise.Tests.Bakery
                     }, f =>
                     {
                         dialog = true;
-                        queried += Query(f, failures, absent, where);
+                        queried += Query(f, failures, where);
                     }, main);
                     if (!dialog && tabs.TabPages.Count > before)
                     {
@@ -268,7 +260,7 @@ namespace Enterprise.Tests.Bakery
                         var form = (Form)page.Controls[0];
                         shown += Watch(() =>
                         {
-                            try { queried += Query(form, failures, absent, where); }
+                            try { queried += Query(form, failures, where); }
                             catch (Exception e) { failures.Add(where + ": " + (e.InnerException ?? e).Message); }
                         }, f => { }, main);
                         tabs.TabPages.Remove(page);
@@ -283,7 +275,7 @@ namespace Enterprise.Tests.Bakery
                 }
             });
             Settle();
-            string counts = string.Format("rows {0}, opened {1}, queried {2}; reports whose form is not in the program: {3}", rows, opened, queried, string.Join("; ", absent));
+            string counts = string.Format("rows {0}, opened {1}, queried {2}", rows, opened, queried);
             Console.WriteLine(counts);
             output.WriteLine(counts);
             Assert.True(failures.Count == 0, string.Join("\n", failures));
