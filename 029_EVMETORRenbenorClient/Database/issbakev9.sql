@@ -245,6 +245,7 @@ create table t_bd_item_info (
     modify_oper_id nvarchar(100),
     new_oper_id nvarchar(100),
     oper_id nvarchar(100),
+    item_usage nvarchar(100),
     primary key (item_no)
 )
 GO

@@ -180,8 +180,9 @@ namespace Enterprise.Tests.Bakery
             throw new MissingFieldException(form.GetType().Name, name);
         }
 
-        /// <summary>Runs a form's query; returns how many queries ran.</summary>
-        private static int Query(Form form, List<string> failures, string where)
+        /// <summary>Runs a form's query; returns how many queries ran. Each report of a group is queried once
+        /// (again where another group lists it, but for the second pass).</summary>
+        private static int Query(Form form, List<string> failures, string where, HashSet<string> walked, bool again)
         {
             var rpts = form as FrmRpts;
             if (rpts == null)
@@ -195,6 +196,8 @@ namespace Enterprise.Tests.Bakery
             var tree = NewStoreTests.Field<TreeView>(rpts, "trvList");
             foreach (TreeNode node in tree.Nodes[0].Nodes)
             {
+                if (!walked.Add(node.Tag.ToString()) && again)
+                    continue;
                 try
                 {
                     Console.WriteLine("  report " + node.Text);
@@ -220,6 +223,7 @@ namespace Enterprise.Tests.Bakery
         {
             var failures = new List<string>();
             int rows = 0, opened = 0, queried = 0;
+            var walked = new HashSet<string>();
             new NewStoreTests(fixture).InMainWindow(main =>
             {
                 var menu = NewStoreTests.Field<Dictionary<string, FuncMode>>(main, "_dicCurFuncsList");
@@ -227,51 +231,62 @@ namespace Enterprise.Tests.Bakery
                 // Head office's POS registration of this machine for store 001 (the till settings ask for it).
                 DBHelper.ExecuteSql("insert into t_sys_pos_status (posid, posdesc, hostip, hostname, status) values ('0101', N'1号收银机', '001', @host, '0')",
                     new System.Data.SqlClient.SqlParameter("@host", SysEnvironment.ComputerName));
-                rows = menu.Count;
-                foreach (FuncMode func in menu.Values.ToList())
+                for (int pass = 0; pass < 2; pass++)
                 {
-                    // The till is a program of its own (TheTillOpensFromTheMainMenu).
-                    if (func.FuncName == "POS销售") { rows--; continue; }
-                    string where = func.FuncId + " " + func.FuncName.Trim();
-                    Console.WriteLine("menu row " + where);
-                    int before = tabs.TabPages.Count;
-                    bool dialog = false;
-                    string shown = Watch(() =>
+                    // The second pass: the report groups again, with the head-office parameters on that change
+                    // their lists (4210's configured commissions, the member group's 商品用途购买分析); only the reports not yet queried.
+                    bool again = pass == 1;
+                    if (again)
                     {
-                        try
-                        {
-                            // Its tile on its module's page where it has one, else its link in the page's other functions.
-                            NewStoreTests.Call(main, "tlMain_NavClick", func.SuperFunc, EventArgs.Empty);
-                            var tile = NewStoreTests.Field<Panel>(main, "plFlow").Controls[0].Controls.OfType<UCFunctionICO>().FirstOrDefault(t => t.FuncID == func.FuncId);
-                            if (tile != null)
-                                main.CustomFunction(tile);
-                            else
-                                NewStoreTests.Call(main, "Func_Click", new LinkLabel { Tag = func }, EventArgs.Empty);
-                        }
-                        catch (Exception e) { failures.Add(where + ": " + (e.InnerException ?? e).Message); }
-                    }, f =>
-                    {
-                        dialog = true;
-                        queried += Query(f, failures, where);
-                    }, main);
-                    if (!dialog && tabs.TabPages.Count > before)
-                    {
-                        TabPage page = tabs.SelectedTab;
-                        var form = (Form)page.Controls[0];
-                        shown += Watch(() =>
-                        {
-                            try { queried += Query(form, failures, where); }
-                            catch (Exception e) { failures.Add(where + ": " + (e.InnerException ?? e).Message); }
-                        }, f => { }, main);
-                        tabs.TabPages.Remove(page);
-                        form.Dispose();
-                        page.Dispose();
-                        dialog = true;
+                        GCommonBll.SetSysParm("000", "saleman_deduct", "1");
+                        GCommonBll.SetSysParm("000", "sys_version_no", "1");
                     }
-                    Settle();
-                    if (dialog) opened++;
-                    else failures.Add(where + ": nothing opened");
-                    if (shown != string.Empty) failures.Add(where + ": " + shown);
+                    foreach (FuncMode func in menu.Values.Where(f => !again || f.FuncFrm == "FrmRpts").ToList())
+                    {
+                        // The till is a program of its own (TheTillOpensFromTheMainMenu).
+                        if (func.FuncName == "POS销售") continue;
+                        rows++;
+                        string where = func.FuncId + " " + func.FuncName.Trim();
+                        Console.WriteLine("menu row " + where);
+                        int before = tabs.TabPages.Count;
+                        bool dialog = false;
+                        string shown = Watch(() =>
+                        {
+                            try
+                            {
+                                // Its tile on its module's page where it has one, else its link in the page's other functions.
+                                NewStoreTests.Call(main, "tlMain_NavClick", func.SuperFunc, EventArgs.Empty);
+                                var tile = NewStoreTests.Field<Panel>(main, "plFlow").Controls[0].Controls.OfType<UCFunctionICO>().FirstOrDefault(t => t.FuncID == func.FuncId);
+                                if (tile != null)
+                                    main.CustomFunction(tile);
+                                else
+                                    NewStoreTests.Call(main, "Func_Click", new LinkLabel { Tag = func }, EventArgs.Empty);
+                            }
+                            catch (Exception e) { failures.Add(where + ": " + (e.InnerException ?? e).Message); }
+                        }, f =>
+                        {
+                            dialog = true;
+                            queried += Query(f, failures, where, walked, again);
+                        }, main);
+                        if (!dialog && tabs.TabPages.Count > before)
+                        {
+                            TabPage page = tabs.SelectedTab;
+                            var form = (Form)page.Controls[0];
+                            shown += Watch(() =>
+                            {
+                                try { queried += Query(form, failures, where, walked, again); }
+                                catch (Exception e) { failures.Add(where + ": " + (e.InnerException ?? e).Message); }
+                            }, f => { }, main);
+                            tabs.TabPages.Remove(page);
+                            form.Dispose();
+                            page.Dispose();
+                            dialog = true;
+                        }
+                        Settle();
+                        if (dialog) opened++;
+                        else failures.Add(where + ": nothing opened");
+                        if (shown != string.Empty) failures.Add(where + ": " + shown);
+                    }
                 }
             });
             Settle();
