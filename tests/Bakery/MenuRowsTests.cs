@@ -24,7 +24,8 @@ namespace Enterprise.Tests.Bakery
     /// <summary>
     /// Every row of line A's shipped menu (029 Database/issbakev9.sql) on a new store: the main
     /// window opens it as its tile or its link among the page's other functions does, and each form's query runs (a sheet list's
-    /// QueryData; every report of a FrmRpts group through its own 查询 button, waiting for its query thread). A message box, an
+    /// QueryData; every report of a FrmRpts group through its own 查询 button, waiting for its query thread; the groups
+    /// again with the head-office parameters on that change their lists). A message box, an
     /// exception, a report query that gives no result or does not end, or a row that opens nothing fails the test.
     /// </summary>
     public class MenuRowsTests : IClassFixture<NewStoreDatabaseFixture>
