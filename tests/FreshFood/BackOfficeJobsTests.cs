@@ -55,7 +55,7 @@ namespace Enterprise.Tests.FreshFood
             GOper.FuncGrantData = null;
         }
 
-        private static object Field(object form, string name)
+        internal static object Field(object form, string name)
         {
             for (Type t = form.GetType(); t != null; t = t.BaseType)
             {
@@ -76,7 +76,7 @@ namespace Enterprise.Tests.FreshFood
         }
 
         /// <summary>The screen of a menu row, made as FrmMenu.OpenFunction makes it.</summary>
-        private static FrmBase OpenFromMenu(string menuId)
+        internal static FrmBase OpenFromMenu(string menuId)
         {
             using (var menu = new FrmMenu())
             {
@@ -94,7 +94,7 @@ namespace Enterprise.Tests.FreshFood
         }
 
         /// <summary>Runs a handler and answers each message box it shows (Yes to a question, else OK); returns their texts.</summary>
-        private static List<string> Answering(Action handler)
+        internal static List<string> Answering(Action handler)
         {
             var shown = new List<string>();
             var timer = new Timer { Interval = 100 };
@@ -124,7 +124,7 @@ namespace Enterprise.Tests.FreshFood
         }
 
         /// <summary>Picks a report of a menu row's group in its tree, searches and returns the rows it lists.</summary>
-        private static List<DataGridViewRow> Search(FrmRpts rpts, string report)
+        internal static List<DataGridViewRow> Search(FrmRpts rpts, string report)
         {
             var tree = (TreeView)Field(rpts, "trvList");
             Func<TreeNodeCollection, IEnumerable<TreeNode>> nodes = null;
@@ -149,7 +149,7 @@ namespace Enterprise.Tests.FreshFood
         }
 
         /// <summary>Types into a detail cell and leaves it, as the grid hands the edit to the sheet.</summary>
-        private static void Enter(FrmSheet sheet, int row, string column, string value)
+        internal static void Enter(FrmSheet sheet, int row, string column, string value)
         {
             DataTable detail = sheet.dgvDetail.DtSource;
             if (row >= detail.Rows.Count)

@@ -31,11 +31,11 @@ namespace EVMETOR.FOOD.DAL
         }
 
         /// <summary>
-        /// 付款方式的汇率，无记录时为 0
+        /// 付款方式的汇率（付款标志为空时不限标志，缴款单即如此取），无记录时为 0
         /// </summary>
         public decimal GetPayRate(string payflag, string payway)
         {
-            return SIString.TryDec(DBHelper.GetSingle("select rate from t_bd_payment_info where pay_flag = @pay_flag and pay_way = @pay_way",
+            return SIString.TryDec(DBHelper.GetSingle("select rate from t_bd_payment_info where (@pay_flag = '' or pay_flag = @pay_flag) and pay_way = @pay_way",
                 new SqlParameter("@pay_flag", payflag ?? string.Empty),
                 new SqlParameter("@pay_way", payway ?? string.Empty)));
         }

@@ -63,11 +63,11 @@ namespace EVMETOR.FOOD.DAL
         }
 
         /// <summary>
-        /// 分店的收银员
+        /// 分店的收银员，列名同缴款明细的收银员列（casher_id、casher_name）
         /// </summary>
         public DataTable GetCash(string branchNo)
         {
-            return DBHelper.GetData("select oper_id, oper_name from t_sys_operator where charge = '1' and (branch_no = @branch_no or branch_no = '全部') order by oper_id",
+            return DBHelper.GetData("select oper_id as casher_id, oper_name as casher_name from t_sys_operator where charge = '1' and (branch_no = @branch_no or branch_no = '全部') order by oper_id",
                 new SqlParameter("@branch_no", branchNo ?? string.Empty));
         }
 
