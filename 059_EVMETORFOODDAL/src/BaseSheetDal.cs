@@ -265,6 +265,7 @@ namespace EVMETOR.FOOD.DAL
                 case "MI"://其它入库
                 case "MO"://其它出库
                 case "DY"://配货
+                case "MD"://调拨差异
                     dal = new IMSheetMasterDal();
                     break;
                 case "YH"://原货退回

@@ -3,6 +3,7 @@ using GlobalFormatType = EVMETOR.ExControls.GlobalFormatType;
 using PriceGrantType = EVMETOR.ExControls.PriceGrantType;
 using AlignmentMethod = EVMETOR.ExControls.AlignmentMethod;
 using DataColumnParm = EVMETOR.ExControls.DataColumnParm;
+using MsgBox = EVMETOR.Renbenor.Common.MsgBox;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -81,15 +82,28 @@ namespace EVMETOR.FOOD.Client.Modules
 
         protected override void InitSheetMaster()
         {
-            // A sheet number with no stored record gives an empty model, so the form opens blank
-            // instead of failing.
+            // A sheet number with no stored record opens a new sheet, received by this store from
+            // the store chosen as 调出分店; a saved sheet stays editable, an approved one is read-only.
             t_im_sheet_master model = _iMSheetMasterBll.GetEntity(_sheetNo) as t_im_sheet_master;
-            if (model == null) model = new t_im_sheet_master();
-            // The form is view-only: the header panel is disabled and the grid is read-only.
-            // SetSheetControlsState is then left to set the toolbar for that state.
-            this.pnlMasterInfo.Enabled = false;
-            dgvDetail.ReadOnly = true;
-            dgvDetail.SelectionMode = DataGridViewSelectionMode.FullRowSelect;//可选择整行
+            if (model == null)
+            {
+                _sheetState = SheetState.New;
+                model = new t_im_sheet_master();
+                model.trans_no = _transNo.ToString();
+                model.oper_date = DateTime.Now;
+                model.oper_id = GOper.OperId;
+                model.d_branch_no = GVar.BranchNo;
+                model.d_branch_name = GVar.BranchName;
+            }
+            else
+            {
+                _sheetNo = model.sheet_no;
+                _sheetState = model.approve_flag == "1" ? SheetState.Approve : SheetState.Save;
+                _domainModel = model;
+            }
+            this.pnlMasterInfo.Enabled = _sheetState != SheetState.Approve;
+            dgvDetail.ReadOnly = _sheetState == SheetState.Approve;
+            dgvDetail.SelectionMode = _sheetState == SheetState.Approve ? DataGridViewSelectionMode.FullRowSelect : DataGridViewSelectionMode.CellSelect;
             SetSheetControlsState();
 
             // Key fields are forced to empty strings because sheet_no is trimmed below; a null
@@ -124,6 +138,147 @@ namespace EVMETOR.FOOD.Client.Modules
             this.uctvWorkDate.Value = model.work_date.ToString();
             this.dgvDetail.DtSource = this._baseSheetBll.GetDataBySheetNo(model.sheet_no.Trim());
             this.dgvDetail.DataBind();
+            if (_sheetState == SheetState.New)
+            {
+                AddNewRow();
+            }
+        }
+
+        /// <summary>
+        /// 货号录入取商品（调入、调出分店的调拨价），数量或单价录入重算金额
+        /// </summary>
+        public override void dgvDetail_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0)
+            {
+                return;
+            }
+            DataGridViewColumn dgvCol = dgvDetail.Columns[e.ColumnIndex];
+            DataRowView rowView = ((DataTable)((DataGridView)sender).DataSource).DefaultView[e.RowIndex];
+            if (!MasterDataValiad())
+            {
+                dgvDetail[e.ColumnIndex, e.RowIndex].Value = _backUpData;
+                return;
+            }
+            switch (dgvCol.Name)
+            {
+                case "item_no":
+                    string itemNo = SIString.TryStr(rowView["item_no"]).Trim();
+                    if (itemNo == SIString.TryStr(_backUpData).Trim())
+                    {
+                        return;
+                    }
+                    DataTable dt = itemNo == string.Empty ? null : _itemInfoBll.GetSingleInfoByDcm(ucBranchNO.Value, ucOutBranch.Value, GVar.BranchNo, itemNo, GPubClass.GetItemWhereModel());
+                    if (dt == null || dt.Rows.Count == 0 || SIString.TryStr(dt.Rows[0]["sale_flag"]) == "2")
+                    {
+                        rowView["item_no"] = SIString.TryStr(_backUpData);
+                        MsgBox.Show(string.Format("该商品[{0}]不存在，或为淘汰商品!", itemNo));
+                        return;
+                    }
+                    int same = FindSameItem(SIString.TryStr(dt.Rows[0]["item_no"]), e.RowIndex);
+                    if (same > 0)
+                    {
+                        rowView["item_no"] = SIString.TryStr(_backUpData);
+                        MsgBox.Show(string.Format("编码为[{0}]的商品已存在第[{1}]行，\r\n单据中不允许重复输入", itemNo, same));
+                        return;
+                    }
+                    DataRow row = dt.Rows[0];
+                    rowView["item_no"] = row["item_no"];
+                    rowView["item_name"] = row["item_name"];
+                    rowView["unit_no"] = row["unit_no"];
+                    rowView["purchase_spec"] = row["purchase_spec"];
+                    rowView["valid_price"] = row["valid_price"];
+                    rowView["orgi_price"] = row["scheme_price"];
+                    rowView["sub_amt"] = SIString.TryDec(rowView["real_qty"]) * SIString.TryDec(row["valid_price"]);
+                    rowView.EndEdit();
+                    if (e.RowIndex == this.dgvDetail.RowCount - 1)
+                    {
+                        tlDetailList_AddNewRow(sender, null);
+                    }
+                    break;
+                case "large_qty":
+                    rowView["real_qty"] = SIString.TryDec(rowView["large_qty"]) * (SIString.TryDec(rowView["purchase_spec"]) == 0 ? 1 : SIString.TryDec(rowView["purchase_spec"]));
+                    rowView["sub_amt"] = SIString.TryDec(rowView["real_qty"]) * SIString.TryDec(rowView["valid_price"]);
+                    break;
+                case "real_qty":
+                case "valid_price":
+                    rowView["large_qty"] = SIString.TryDec(rowView["real_qty"]) / (SIString.TryDec(rowView["purchase_spec"]) == 0 ? 1 : SIString.TryDec(rowView["purchase_spec"]));
+                    rowView["sub_amt"] = SIString.TryDec(rowView["real_qty"]) * SIString.TryDec(rowView["valid_price"]);
+                    break;
+            }
+            _isChange = true;
+            dgvDetail.FooterDataRefresh(dgvDetail.DtSource.DefaultView);
+            dgvDetail.Refresh();
+        }
+
+        protected override bool MasterDataValiad()
+        {
+            this.ucOutBranch.CheckData();
+            if (String.IsNullOrEmpty(this.ucOutBranch.Value))
+            {
+                MsgBox.Show("请选择调出分店！");
+                return false;
+            }
+            if (this.ucBranchNO.Value.Equals(this.ucOutBranch.Value))
+            {
+                MsgBox.Show("调入分店与调出分店不能相同！");
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 主单：调出分店（branch_no）调入本店（d_branch_no），原始单号与经手人
+        /// </summary>
+        protected override IEntity GetMasterEntityData()
+        {
+            AcceptChanges();
+            t_im_sheet_master model = _sheetState == SheetState.New ? new t_im_sheet_master() : (t_im_sheet_master)_domainModel;
+            model.trans_no = _transNo.ToString();
+            model.db_no = "+";
+            model.branch_no = this.ucOutBranch.Value;
+            model.d_branch_no = this.ucBranchNO.Value;
+            model.order_man = this.ucConsigner.Value;
+            model.voucher_no = this.ucVoucherNo.Value;
+            if (string.IsNullOrEmpty(model.approve_flag))
+            {
+                model.approve_flag = "0";
+            }
+            model.oper_id = GOper.OperId;
+            model.oper_date = DateTime.Now;
+            model.memo = this.txtMemo.Text.Trim();
+            return model;
+        }
+
+        /// <summary>
+        /// 明细：有货号的行，金额 = 数量 × 单价，合计为单据金额
+        /// </summary>
+        protected override List<IEntity> GetDetailEntityData(IEntity masterEntity)
+        {
+            t_im_sheet_master model = (t_im_sheet_master)masterEntity;
+            List<IEntity> details = new List<IEntity>();
+            model.sheet_amt = 0;
+            foreach (DataRow dr in this.dgvDetail.DtSource.Rows)
+            {
+                if (string.IsNullOrEmpty(dr["item_no"].ToString()))
+                {
+                    continue;
+                }
+                t_im_sheet_detail detail = new t_im_sheet_detail()
+                {
+                    sheet_no = model.sheet_no,
+                    item_no = dr["item_no"].ToString(),
+                    real_qty = SIString.TryDec(dr["real_qty"]),
+                    large_qty = SIString.TryDec(dr["large_qty"]),
+                    orgi_price = SIString.TryDec(dr["orgi_price"]),
+                    valid_price = SIString.TryDec(dr["valid_price"]),
+                    memo = SIString.TryStr(dr["memo"])
+                };
+                detail.sub_amt = detail.real_qty * detail.valid_price;
+                model.sheet_amt += detail.sub_amt;
+                details.Add(detail);
+            }
+            return details;
         }
 
         /// <summary>打印列表</summary>
