@@ -819,6 +819,26 @@ create table t_im_check_sum_tmp (
     memo nvarchar(100)
 )
 go
+create table t_im_comb_split_master (
+    sheet_no varchar(100),
+    trans_no varchar(100),
+    db_no varchar(100),
+    branch_no varchar(100),
+    branch_name nvarchar(100),
+    item_no varchar(100),
+    item_name nvarchar(100),
+    qty numeric(16,4),
+    price numeric(16,4),
+    sheet_amt numeric(16,4),
+    valid_date datetime,
+    approve_flag varchar(100),
+    oper_id varchar(100),
+    oper_date datetime,
+    confirm_man varchar(100),
+    work_date datetime,
+    memo nvarchar(100)
+)
+go
 create table t_im_comb_split_detail (
     sheet_no varchar(100),
     item_no varchar(100),

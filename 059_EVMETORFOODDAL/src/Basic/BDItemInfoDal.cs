@@ -145,11 +145,11 @@ namespace EVMETOR.FOOD.DAL
         }
 
         /// <summary>
-        /// 组合商品的配方：成分商品与每份的数量（qty）
+        /// 组合商品的配方：成分商品与每份的数量（qty），连同其状态（sale_flag）与是否管库存（item_stock）
         /// </summary>
         public DataTable GetCombineSplit(string itemNo)
         {
-            return DBHelper.GetData(@"select c.item_no, i.item_subno, i.item_name, i.unit_no, i.item_size, c.item_qty as qty, i.price, i.sale_price
+            return DBHelper.GetData(@"select c.item_no, i.item_subno, i.item_name, i.unit_no, i.item_size, c.item_qty as qty, i.price, i.sale_price, i.sale_flag, i.item_stock
                                       from t_bd_item_combsplit c inner join t_bd_item_info i on i.item_no = c.item_no
                                       where c.comb_item_no = @item_no order by c.item_no",
                 new SqlParameter("@item_no", (itemNo ?? string.Empty).Trim()));
