@@ -320,8 +320,7 @@ create table t_bd_item_info (
     promote_flag varchar(100),
     modify_oper_id varchar(100),
     new_oper_id varchar(100),
-    allow_flag varchar(50),
-    plan_no varchar(50)
+    allow_flag varchar(50)
 )
 go
 create table t_bd_item_info_breakpoint (

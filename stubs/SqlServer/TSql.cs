@@ -145,7 +145,7 @@ namespace SqlServerStandIn
             throw new TsqlException("Unclosed quotation mark after the character string '" + sb + "'.", 105);
         }
 
-        /// <summary>Drops the dbo. owner prefix and the table hints (nolock...), which SQLite has no use for.</summary>
+        /// <summary>Drops the dbo. owner prefix and the table hints (nolock...), which SQLite has no use for; quotes the column limit of a list.</summary>
         private static List<Token> Prepare(List<Token> t)
         {
             var result = new List<Token>();
@@ -175,6 +175,13 @@ namespace SqlServerStandIn
                         i = j;
                         continue;
                     }
+                }
+                // limit, a column name to T-SQL (t_rm_plan_flow's), is a keyword to SQLite: in a list
+                // (after "(" or ",") it is the column
+                if (t[i].Is("limit") && result.Count > 0 && (result[result.Count - 1].IsSym(",") || result[result.Count - 1].IsSym("(")))
+                {
+                    result.Add(new Token(TokenKind.Ident, t[i].Text));
+                    continue;
                 }
                 result.Add(t[i]);
             }

@@ -120,6 +120,7 @@ namespace Enterprise.Tests.FreshFood
 
             Sheet("B105", sheet =>
             {
+                TillModuleSession.Click((Control)Field(sheet, "cbSalePrice"));   // 零售价 is adjusted
                 Enter(sheet, 0, "item_no", "200001");
                 Enter(sheet, 0, "new_price3", "17");
                 Enter(sheet, 1, "item_no", "200002");
@@ -192,7 +193,7 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
-        public void ASplitOfACombinedItemIsSaved()
+        public void ASplitOfACombinedItemIsSavedAndApproved()
         {
             // head office's platter of one 五花肉 and two 鸡蛋, split at the store
             DBHelper.ExecuteSql(@"insert into t_bd_item_info (item_no, item_name, item_subno, item_clsno, item_brand, unit_no, price, base_price, sale_price, vip_price,
@@ -206,13 +207,16 @@ namespace Enterprise.Tests.FreshFood
                 Assert.Empty(Answering(() =>
                 {
                     TillModuleSession.Click((Control)Field(sheet, "txtQty"));
+                    foreach (char c in "0.00")
+                        TillModuleSession.Press("BackSpace");
                     TillModuleSession.Type("3");
                     TillModuleSession.Click((Control)Field(sheet, "txtItemNo"));
                     TillModuleSession.Type("200003\r");
                 }));
                 Assert.Equal(new[] { 3m, 6m }, sheet.dgvDetail.DtSource.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["qty"])));
                 List<string> shown = Save(sheet);
-                Assert.Equal("保存成功!", shown.First(t => !t.Contains("库存")));
+                Assert.Equal("保存成功!", shown[0]);
+                Assert.Equal("审核成功！", shown.Last());
             });
             DataTable lines = DBHelper.GetData("select d.item_no, d.qty from t_im_comb_split_master m join t_im_comb_split_detail d on d.sheet_no = m.sheet_no where m.item_no = '200003' order by d.item_no");
             Assert.Equal(new[] { "200001|3", "200002|6" }, lines.Rows.Cast<DataRow>().Select(r => r[0] + "|" + Convert.ToDecimal(r[1]).ToString("0.##")));
