@@ -156,7 +156,7 @@ namespace Enterprise.Tests.FreshFood
             try
             {
                 // 新增 opens the plan's steps: its name, a discount on chosen goods, both goods picked
-                // in the item chooser (全部选择, 确定) and their discounts typed, 保存, 退出
+                // in the item chooser (one row, 选择, the other, 确定) and their discounts typed, 保存, 退出
                 using (OnShown<EVMETOR.FOOD.Client.Modules.Plan.FrmPlanInput>(input => shown = Answering(() =>
                 {
                     TillModuleSession.Click((Control)Field(input, "txtPlanName"));
@@ -167,8 +167,11 @@ namespace Enterprise.Tests.FreshFood
                     using (OnShown<EVMETOR.FOOD.Client.FormCommon.FrmItemSelect>(chooser =>
                     {
                         var found = (DataGridView)Field(chooser, "dgvItem");
-                        TillModuleSession.PumpUntil(() => found.Rows.Count == 2);
-                        TillModuleSession.Click(((ToolStrip)Field(chooser, "tlMain")).Items[0]);
+                        Assert.True(TillModuleSession.PumpUntil(() => found.Rows.Count >= 2));
+                        Func<string, DataGridViewCell> cell = item => found.Rows.Cast<DataGridViewRow>().Single(r => ("" + r.Cells["item_no"].Value).Trim() == item).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                        TillModuleSession.ClickCell(found, cell("200001"));
+                        TillModuleSession.Click((Control)Field(chooser, "buttonEx1"));   // 选择: taken, the chooser stays
+                        TillModuleSession.ClickCell(found, cell("200002"));
                         TillModuleSession.Click((Control)Field(chooser, "btnConfirm"), null, false);
                     }))
                         TillModuleSession.Click((Control)Field(input, "btnSelect"));

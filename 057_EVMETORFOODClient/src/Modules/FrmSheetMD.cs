@@ -164,11 +164,11 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 case "item_no":
                     string itemNo = SIString.TryStr(rowView["item_no"]).Trim();
-                    if (itemNo == SIString.TryStr(_backUpData).Trim())
+                    if (itemNo == string.Empty || itemNo == SIString.TryStr(_backUpData).Trim())
                     {
                         return;
                     }
-                    DataTable dt = itemNo == string.Empty ? null : _itemInfoBll.GetSingleInfoByDcm(ucBranchNO.Value, ucOutBranch.Value, GVar.BranchNo, itemNo, GPubClass.GetItemWhereModel());
+                    DataTable dt = _itemInfoBll.GetSingleInfoByDcm(ucBranchNO.Value, ucOutBranch.Value, GVar.BranchNo, itemNo, GPubClass.GetItemWhereModel());
                     if (dt == null || dt.Rows.Count == 0 || SIString.TryStr(dt.Rows[0]["sale_flag"]) == "2")
                     {
                         rowView["item_no"] = SIString.TryStr(_backUpData);
