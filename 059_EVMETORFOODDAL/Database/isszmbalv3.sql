@@ -320,8 +320,7 @@ create table t_bd_item_info (
     promote_flag varchar(100),
     modify_oper_id varchar(100),
     new_oper_id varchar(100),
-    allow_flag varchar(50),
-    plan_no varchar(50)
+    allow_flag varchar(50)
 )
 go
 create table t_bd_item_info_breakpoint (
@@ -816,6 +815,26 @@ create table t_im_check_sum_tmp (
     check_qty numeric(16,4),
     balance_qty numeric(16,4),
     process_status varchar(100),
+    memo nvarchar(100)
+)
+go
+create table t_im_comb_split_master (
+    sheet_no varchar(100),
+    trans_no varchar(100),
+    db_no varchar(100),
+    branch_no varchar(100),
+    branch_name nvarchar(100),
+    item_no varchar(100),
+    item_name nvarchar(100),
+    qty numeric(16,4),
+    price numeric(16,4),
+    sheet_amt numeric(16,4),
+    valid_date datetime,
+    approve_flag varchar(100),
+    oper_id varchar(100),
+    oper_date datetime,
+    confirm_man varchar(100),
+    work_date datetime,
     memo nvarchar(100)
 )
 go
