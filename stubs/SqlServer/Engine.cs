@@ -557,10 +557,17 @@ namespace SqlServerStandIn
                             return lastCount;
                         }
                         var set = new ResultSet { Names = new string[reader.FieldCount], Types = new TdsType[reader.FieldCount] };
+                        var declared = new string[reader.FieldCount];
+                        for (int i = 0; i < declared.Length; i++) declared[i] = Declared(reader.GetDataTypeName(i));
                         while (reader.Read())
                         {
                             var row = new object[reader.FieldCount];
-                            for (int i = 0; i < row.Length; i++) row[i] = Value(reader, i);
+                            for (int i = 0; i < row.Length; i++)
+                            {
+                                row[i] = Value(reader, i);
+                                if ((row[i] is double || row[i] is long) && declared[i] != null)
+                                    row[i] = Convert.ToDecimal(row[i], CultureInfo.InvariantCulture);
+                            }
                             set.Rows.Add(row);
                         }
                         ThrowFunctionError();
@@ -568,7 +575,7 @@ namespace SqlServerStandIn
                         {
                             var name = reader.GetName(i);
                             set.Names[i] = name.IndexOfAny(new[] { ' ', '(' }) >= 0 ? "" : name;
-                            set.Types[i] = ColumnType(reader.GetDataTypeName(i), reader.GetFieldType(i), set.Rows, i);
+                            set.Types[i] = ColumnType(declared[i] ?? reader.GetDataTypeName(i), declared[i] != null ? typeof(decimal) : reader.GetFieldType(i), set.Rows, i);
                         }
                         lastCount = set.Rows.Count;
                         return set;
@@ -591,6 +598,14 @@ namespace SqlServerStandIn
             var error = FunctionError;
             FunctionError = null;
             if (error != null) throw error;
+        }
+
+        /// <summary>A decimal column as TSql declares it ("real decimal(16,4)"): its SQL Server type, else null.</summary>
+        private static string Declared(string type)
+        {
+            var parts = (type ?? "").Split(new[] { ' ' }, 2);
+            return parts.Length == 2 && parts[0].Equals("real", StringComparison.OrdinalIgnoreCase)
+                && TSql.DecimalTypes.Contains(parts[1].Split('(')[0].Trim()) ? parts[1] : null;
         }
 
         private static object Value(SQLiteDataReader reader, int i)

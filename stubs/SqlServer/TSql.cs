@@ -235,6 +235,9 @@ namespace SqlServerStandIn
         private static readonly HashSet<string> CharTypes = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname" };
 
+        public static readonly HashSet<string> DecimalTypes = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        { "decimal", "numeric", "money", "smallmoney" };
+
         /// <summary>create table/index in SQL Server's form: clustered, on [primary] and with (...) options go;
         /// character columns compare case-insensitively (collate nocase) as under a _CI_ collation;
         /// identity columns are filled from the rowid by a trigger, which is returned to run after.</summary>
@@ -275,6 +278,9 @@ namespace SqlServerStandIn
                     item.Insert(end, new Token(TokenKind.Sym, ")"));
                     item.Insert(def + 1, new Token(TokenKind.Sym, "("));
                 }
+                // decimal columns keep their decimals in arithmetic (SQLite's numeric affinity would store 1.0 as
+                // the integer 1, and 1 / 4 is 0): "real decimal(16,4)" stores reals, Engine reads them back as decimal
+                if (DecimalTypes.Contains(item[1].Text)) item.Insert(1, Word("real"));
                 int identity = item.FindIndex(x => x.Is("identity"));
                 if (identity < 0) continue;
                 int identityEnd = identity + 1 < item.Count && item[identity + 1].IsSym("(") ? Close(item, identity + 1) + 1 : identity + 1;

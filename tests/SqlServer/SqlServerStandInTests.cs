@@ -115,6 +115,24 @@ namespace Enterprise.Tests.SqlServer
             Assert.Equal(new[] { "02|B", "03|" }, Rows(old));
         }
 
+        /// <summary>As on SQL Server, a numeric/decimal/money value (and its sum) divided by an integer keeps its
+        /// decimals (7113's 四周平均: one item sold in four weeks is 0.25), while int by int stays integer division.</summary>
+        [Fact]
+        public void Decimal_columns_keep_their_decimals_in_arithmetic_and_int_by_int_stays_whole()
+        {
+            DBHelper.ExecuteSql("create table t_sale_week (item_no varchar(20), sale_qty numeric(16,4), sale_amt money, days int)");
+            DBHelper.ExecuteSql("insert into t_sale_week values (@item, @qty, @amt, @days)", new SqlParameter("@item", "2001"),
+                new SqlParameter("@qty", 1m), new SqlParameter("@amt", 10m), new SqlParameter("@days", 1));
+
+            var row = DBHelper.GetData("select sum(sale_qty) / 4 as avg_qty, sale_amt / 4 as amt, 2 * sale_amt as twice, days / 4 as whole, sale_qty " +
+                "from t_sale_week group by sale_qty, sale_amt, days").Rows[0];
+            Assert.Equal(0.25m, row["avg_qty"]);
+            Assert.Equal(2.5m, row["amt"]);
+            Assert.Equal(20m, row["twice"]);
+            Assert.Equal(0, row["whole"]);
+            Assert.Equal(1m, row["sale_qty"]);
+        }
+
         private static string[] Rows(DataTable table)
         {
             var rows = new List<string>();
