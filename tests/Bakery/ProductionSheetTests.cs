@@ -47,8 +47,6 @@ namespace Enterprise.Tests.Bakery
             new NewStoreTests(fixture).InMainWindow(main =>
             {
                 NewStoreTests.HeadOfficeItems();
-                // Head office's rows carry a base price, which the EF model of the item look-up (加工商品编码's list) requires.
-                DBHelper.ExecuteSql("update t_bd_item_info set base_price = price where base_price is null");
                 DBHelper.ExecuteSql("insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status) values ('001002', N'一号店二仓', '3', '3', '0')");
                 foreach (var item in new[] { new[] { "3001", "面粉", "4" }, new[] { "3002", "黄油", "4" }, new[] { "2003", "裱花蛋糕", "7" }, new[] { "2004", "现烤面包", "7" } })
                     DBHelper.ExecuteSql("insert into t_bd_item_info (item_no, item_subno, item_name, item_clsno, unit_no, main_supcust, sale_price, price, base_price, purchase_spec, purchase_tax, status, item_stock, combine_sta, item_sup_flag, display_flag)"
@@ -93,9 +91,7 @@ namespace Enterprise.Tests.Bakery
                             for (int i = 0; i < boxes.Length; i += 2)
                                 shown += Pick((ComplexCombox)TillModuleSession.Field(sheet, boxes[i]), boxes[i + 1]);
                             // A new production sheet's grid is empty: each line starts with the grid's 新增行;
-                            // the click on the next cell ends the edit of the one before. Quantities with a
-                            // fraction: the SQL Server stand-in hands back a whole decimal as an int, which EF
-                            // does not read into the line's decimal.
+                            // the click on the next cell ends the edit of the one before.
                             var grid = sheet.dgvDetail;
                             foreach (string item in kind.Value[1])
                                 shown += NewStoreTests.Boxes(() =>
@@ -105,7 +101,7 @@ namespace Enterprise.Tests.Bakery
                                     TillModuleSession.ClickCell(grid, row.Cells["item_no"]);
                                     TillModuleSession.Type(item);
                                     TillModuleSession.ClickCell(grid, row.Cells["real_qty"]);
-                                    TillModuleSession.Type("1.5");
+                                    TillModuleSession.Type("2");
                                     TillModuleSession.ClickCell(grid, row.Cells["item_no"]);
                                 });
                             var tools = (ToolStrip)TillModuleSession.Field(sheet, "tlMain");
