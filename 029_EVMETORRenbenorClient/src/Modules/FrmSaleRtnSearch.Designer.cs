@@ -139,7 +139,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // 
             this.rdoUn.AutoSize = true;
             this.rdoUn.Checked = true;
-            this.rdoUn.Location = new System.Drawing.Point(209, 60);
+            this.rdoUn.Location = new System.Drawing.Point(209, 107);
             this.rdoUn.Name = "rdoUn";
             this.rdoUn.Size = new System.Drawing.Size(59, 16);
             this.rdoUn.TabIndex = 77;
@@ -152,7 +152,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // 
             this.lbApprove.AutoSize = true;
             this.lbApprove.BackColor = System.Drawing.Color.Transparent;
-            this.lbApprove.Location = new System.Drawing.Point(26, 61);
+            this.lbApprove.Location = new System.Drawing.Point(26, 108);
             this.lbApprove.Name = "lbApprove";
             this.lbApprove.Size = new System.Drawing.Size(59, 12);
             this.lbApprove.TabIndex = 37;
@@ -190,7 +190,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // rdoAll
             // 
             this.rdoAll.AutoSize = true;
-            this.rdoAll.Location = new System.Drawing.Point(152, 60);
+            this.rdoAll.Location = new System.Drawing.Point(152, 107);
             this.rdoAll.Name = "rdoAll";
             this.rdoAll.Size = new System.Drawing.Size(47, 16);
             this.rdoAll.TabIndex = 71;
@@ -202,7 +202,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // rdoEn
             // 
             this.rdoEn.AutoSize = true;
-            this.rdoEn.Location = new System.Drawing.Point(284, 60);
+            this.rdoEn.Location = new System.Drawing.Point(284, 107);
             this.rdoEn.Name = "rdoEn";
             this.rdoEn.Size = new System.Drawing.Size(59, 16);
             this.rdoEn.TabIndex = 78;
@@ -224,7 +224,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // radioButtonEx1
             // 
             this.radioButtonEx1.AutoSize = true;
-            this.radioButtonEx1.Location = new System.Drawing.Point(330, 60);
+            this.radioButtonEx1.Location = new System.Drawing.Point(330, 107);
             this.radioButtonEx1.Name = "radioButtonEx1";
             this.radioButtonEx1.Size = new System.Drawing.Size(83, 16);
             this.radioButtonEx1.TabIndex = 80;

@@ -48,7 +48,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.pnlCondition.Controls.Add(this.rdoUn);
             this.pnlCondition.Controls.Add(this.rdoEn);
             this.pnlCondition.Controls.Add(this.rdoAll);
-            this.pnlCondition.Size = new System.Drawing.Size(632, 110);
+            this.pnlCondition.Size = new System.Drawing.Size(632, 137);
             this.pnlCondition.Controls.SetChildIndex(this.rdoAll, 0);
             this.pnlCondition.Controls.SetChildIndex(this.rdoEn, 0);
             this.pnlCondition.Controls.SetChildIndex(this.rdoUn, 0);
@@ -136,7 +136,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // 
             this.rdoUn.AutoSize = true;
             this.rdoUn.Checked = true;
-            this.rdoUn.Location = new System.Drawing.Point(214, 59);
+            this.rdoUn.Location = new System.Drawing.Point(214, 106);
             this.rdoUn.Name = "rdoUn";
             this.rdoUn.Size = new System.Drawing.Size(59, 16);
             this.rdoUn.TabIndex = 77;
@@ -149,7 +149,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // 
             this.lbApprove.AutoSize = true;
             this.lbApprove.BackColor = System.Drawing.Color.Transparent;
-            this.lbApprove.Location = new System.Drawing.Point(32, 60);
+            this.lbApprove.Location = new System.Drawing.Point(32, 107);
             this.lbApprove.Name = "lbApprove";
             this.lbApprove.Size = new System.Drawing.Size(59, 12);
             this.lbApprove.TabIndex = 37;
@@ -187,7 +187,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // rdoAll
             // 
             this.rdoAll.AutoSize = true;
-            this.rdoAll.Location = new System.Drawing.Point(159, 59);
+            this.rdoAll.Location = new System.Drawing.Point(159, 106);
             this.rdoAll.Name = "rdoAll";
             this.rdoAll.Size = new System.Drawing.Size(47, 16);
             this.rdoAll.TabIndex = 71;
@@ -199,7 +199,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             // rdoEn
             // 
             this.rdoEn.AutoSize = true;
-            this.rdoEn.Location = new System.Drawing.Point(276, 59);
+            this.rdoEn.Location = new System.Drawing.Point(276, 106);
             this.rdoEn.Name = "rdoEn";
             this.rdoEn.Size = new System.Drawing.Size(59, 16);
             this.rdoEn.TabIndex = 78;
