@@ -2185,7 +2185,7 @@ create table t_sys_customer (
 GO
 
 create table t_sys_mailmsg_info (
-    flow_id numeric(16,4),
+    flow_id numeric(16,0) identity(1,1),
     msg_from nvarchar(500),
     msg_branch nvarchar(500),
     msg_oper nvarchar(500),
