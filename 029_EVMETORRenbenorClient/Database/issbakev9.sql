@@ -163,11 +163,11 @@ GO
 
 create table t_bd_item_info (
     item_no nvarchar(100) not null,
-    item_name nvarchar(100),
+    item_name nvarchar(100) not null default '',
     item_subname nvarchar(100),
-    item_clsno nvarchar(100),
-    item_brand nvarchar(100),
-    item_brandname nvarchar(100),
+    item_clsno nvarchar(100) not null default '',
+    item_brand nvarchar(100) not null default '',
+    item_brandname nvarchar(100) not null default '',
     unit_no nvarchar(100),
     item_size nvarchar(100),
     build_date datetime,
@@ -201,9 +201,9 @@ create table t_bd_item_info (
     vip_ralvibex_flag nvarchar(100),
     vip_ralvibex_num numeric(16,4),
     memo nvarchar(500),
-    item_subno nvarchar(100),
-    combine_sta nvarchar(100),
-    status nvarchar(100),
+    item_subno nvarchar(100) not null default '',
+    combine_sta nvarchar(100) not null default '0',
+    status nvarchar(100) not null default '1',
     display_flag nvarchar(100),
     po_cycle numeric(16,4),
     so_cycle numeric(16,4),
@@ -232,8 +232,8 @@ create table t_bd_item_info (
     vip_price5 numeric(16,4),
     vip_price numeric(16,4),
     sale_min_price numeric(16,4),
-    price numeric(16,4),
-    base_price numeric(16,4),
+    price numeric(16,4) not null default 0,
+    base_price numeric(16,4) not null default 0,
     sale_price numeric(16,4),
     print_1 nvarchar(100),
     print_2 nvarchar(100),
@@ -2186,7 +2186,7 @@ create table t_sys_customer (
 GO
 
 create table t_sys_mailmsg_info (
-    flow_id numeric(16,4),
+    flow_id numeric(16,0) identity(1,1),
     msg_from nvarchar(500),
     msg_branch nvarchar(500),
     msg_oper nvarchar(500),
