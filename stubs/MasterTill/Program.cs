@@ -7,7 +7,7 @@
 // line a table, √ or ×), then the master's local service (100's WebServerHelper) on the port
 // LocalServerPort of the database (9500), which the secondary tills (副收银) poll; it serves until
 // the process ends. Without the cloud the download is left out, as the master till's is.
-//   MONO_IOMAP=all mono MasterTill.exe
+//   MONO_IOMAP=all xvfb-run -a mono MasterTill.exe   (its online login reads the screen, as the master till does)
 using System;
 using System.Configuration;
 using System.Threading;

@@ -224,9 +224,12 @@ namespace Enterprise.Tests.Pos
                         + "<add key=\"PlatformWebsiteHostUrl\" value=\"" + _host + "\" /><add key=\"OffBillHost\" value=\"" + _host.TrimEnd('/') + "\" />"
                         + "<add key=\"TenantCode\" value=\"T7\" /><add key=\"Account\" value=\"1001\" /><add key=\"Password\" value=\"1234\" />"
                         + "</appSettings></configuration>");
-                    var info = new ProcessStartInfo("mono", "MasterTill.exe") { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true };
+                    // Started as README says, on an X server of its own (not the tests' display).
+                    var info = new ProcessStartInfo("xvfb-run", "-a mono MasterTill.exe") { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true };
                     info.EnvironmentVariables["MONO_PATH"] = bin;
                     info.EnvironmentVariables["MONO_IOMAP"] = "all";
+                    info.EnvironmentVariables.Remove("DISPLAY");
+                    info.EnvironmentVariables.Remove("XAUTHORITY");
                     master = Process.Start(info);
                     string line;
                     while ((line = master.StandardOutput.ReadLine()) != null && line.StartsWith("数据下传 "))
@@ -253,7 +256,10 @@ namespace Enterprise.Tests.Pos
             {
                 if (master != null)
                 {
-                    master.Kill();
+                    // The master (xvfb-run's child) is ended; xvfb-run then ends with its X server.
+                    foreach (string child in master.HasExited ? new string[0] : File.ReadAllText("/proc/" + master.Id + "/task/" + master.Id + "/children").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                        if (File.ReadAllText("/proc/" + child + "/cmdline").Contains("MasterTill.exe"))
+                            Process.GetProcessById(int.Parse(child)).Kill();
                     master.WaitForExit();
                     master.Dispose();
                 }
