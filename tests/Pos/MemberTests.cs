@@ -33,7 +33,7 @@ namespace Enterprise.Tests.Pos
             TillModuleSession.Type(_text);
             TillModuleSession.Click(_member.Controls.Find("btnSearch", true)[0]);
             var member = _member.Bean.MemberData;
-            return member == null ? "no member" : member.MemberCode + " " + member.MemberName + " " + member.Phone + " " + member.Memo + " " + member.RemainAmount.ToString("0.00");
+            return member == null ? "no member" : member.MemberCode + " " + member.MemberName + " " + member.Sex + " " + member.Phone + " " + member.Memo + " " + member.RemainAmount.ToString("0.00");
         }
 
         /// <summary>
@@ -88,24 +88,24 @@ namespace Enterprise.Tests.Pos
             _seen.Add(Search(_member, "8002"));
         }
 
-        /// <summary>修改资料 of 8001: a memo typed in and saved; the member the screen shows after.</summary>
+        /// <summary>修改资料 of 8001: 男 clicked and a memo typed in and saved; the member the screen shows after.</summary>
         private static void EditMember(MemberMain _member, List<string> _seen)
         {
             Search(_member, "8001");
-            Save(_member, "btnEdit", new Dictionary<string, string> { { "txtMemo", "vip" } }, _seen);
+            Save(_member, "btnEdit", new Dictionary<string, string> { { "radioman", "" }, { "txtMemo", "vip" } }, _seen);
             _seen.Add(Search(_member, "8001"));
         }
 
         [Fact]
         public void NewMemberIsMadeOnTheCloud()
         {
-            Assert.Equal(new[] { "8002 李雷 13800000002  0.00" }, TillModuleSession.Start(fixture, "member", typeof(MemberTests), nameof(AddMember), true));
+            Assert.Equal(new[] { "8002 李雷 男 13800000002  0.00" }, TillModuleSession.Start(fixture, "member", typeof(MemberTests), nameof(AddMember), true));
         }
 
         [Fact]
         public void EditedMemberIsSavedOnTheCloud()
         {
-            Assert.Equal(new[] { "prompt FrmPrompt 操作成功！ 确定 取消", "8001 王芳 13800000001 vip 50.00" }, TillModuleSession.Start(fixture, "member", typeof(MemberTests), nameof(EditMember), true));
+            Assert.Equal(new[] { "prompt FrmPrompt 操作成功！ 确定 取消", "8001 王芳 男 13800000001 vip 50.00" }, TillModuleSession.Start(fixture, "member", typeof(MemberTests), nameof(EditMember), true));
         }
 
         [Fact]

@@ -181,7 +181,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
             Data.MemberName = txtMemberName.Text;
             Data.Phone = txtPhone.Text;
             Data.Birthday = dtpBirthday.Value.ToString("yyyy-MM-dd HH:mm");
-            Data.Sex = radioman.Checked ? "M" : "W";
+            Data.Sex = radioman.Checked ? "W" : "M";
             Data.Memo = this.txtMemo.Text;
             var resultTemp = _Proxy.Insert(Data);
             if (!string.IsNullOrEmpty(resultTemp.ErrMessage)) {
