@@ -235,10 +235,23 @@ namespace Enterprise.Tests.Pos
             }
         }
 
+        /// <summary>The two dishes clicked into the cart and paid with the quick-pay 现金 tile; the bills stored.</summary>
+        private static void SellTwoDishes(Form _module, List<string> _seen)
+        {
+            _seen.Add("sold " + TillModuleSession.SellInCash(_seen));
+            using (var conn = new NpgsqlConnection(TillModuleSession.ConnectionString))
+            {
+                conn.Open();
+                _seen.Add("bills " + new NpgsqlCommand("select count(*) || ' ' || coalesce(sum(SaleMoney), 0) from OffBillinfo", conn).ExecuteScalar());
+            }
+        }
+
         [Fact]
         public void TwoDishesSoldByFastSaleArePaidInCashAndTheBillIsStored()
         {
-            Assert.Equal(new[] { "宫保鸡丁,米饭", "cart 2 30.00", "bills 1 30.00" }, Sell(false));
+            // The cart's rows as shown: 行, 数量 and 金额 (the dish's name is painted, not a cell value).
+            Assert.Equal(new[] { "cart 1 1 28,2 1 2", "sold 30.00", "bills 1 30.00" },
+                TillModuleSession.Start(fixture, "saleDefault", typeof(FastSaleTests), nameof(SellTwoDishes)));
         }
 
         [Fact]

@@ -95,6 +95,7 @@ namespace Enterprise.Tests.Pos
                     TillModuleSession.PumpUntil(() => dishes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => c.Value is ItemData));
                     foreach (var dish in dishes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is ItemData).ToList())
                         ClickCell(dishes, dish);
+                    _seen.Add("cart " + string.Join(",", TillModuleSession.Shown(cookBook.innerForm.chooseView.cart.cartList.dg)));
                     TillModuleSession.Click((Control)TillModuleSession.Field(cookBook, "btnSave"));
                     saved = true;
                 }));
@@ -301,7 +302,7 @@ namespace Enterprise.Tests.Pos
             NoOrders();
             var seen = TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(SellAtTable));
             // Progress 2: the kitchen ticket is out; 5: urged. Table state 1: in use; 2: to be cleared.
-            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "guests 3", "ordered 宫保鸡丁 2,米饭 2", "in use A2 1", "urged 宫保鸡丁 5,米饭 5",
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", Cart, "guests 3", "ordered 宫保鸡丁 2,米饭 2", "in use A2 1", "urged 宫保鸡丁 5,米饭 5",
                 "paid 0 open, sold 30.00", "after pay A2 2", "cleared " }, seen);
         }
 
@@ -309,7 +310,7 @@ namespace Enterprise.Tests.Pos
         public void AnOpenTablesOrderIsTransferredToAnother()
         {
             NoOrders();
-            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "offered A1,A3,A4", "order at A3" },
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", Cart, "offered A1,A3,A4", "order at A3" },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(TransferTable)));
         }
 
@@ -319,7 +320,7 @@ namespace Enterprise.Tests.Pos
             NoOrders();
             // Progress 6: returned; the row stays with no quantity left, and the bill loses its price.
             // 整单退菜 then returns the order (log type 1; the row's return is type 2) and frees the table.
-            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "asked 原订单已被修改，现已加载最新订单，请重新操作", "asked 该菜品将会删除！真的要退吗？",
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", Cart, "asked 原订单已被修改，现已加载最新订单，请重新操作", "asked 该菜品将会删除！真的要退吗？",
                 "flows 宫保鸡丁 1 0 2 28.00,米饭 0 1 6 0.00", "bill 28.00", "log 米饭 1.00",
                 "asked 请输入退菜理由：", "whole 0 open, flows ", "log 宫保鸡丁 1.00 1,米饭 1.00 2,米饭 0.00 1", "in use " },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(ReturnADish)));
@@ -330,10 +331,13 @@ namespace Enterprise.Tests.Pos
         {
             NoOrders();
             // Table state 9: the joined table is opening. The cash sale frees both tables.
-            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "offered A1,A3,A4", "order at A3", "offered A1,A2,A4", "1 order at A1 0,A3 1, dishes 2", "in use A1 9,A3 1",
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", Cart, "offered A1,A3,A4", "order at A3", "offered A1,A2,A4", "1 order at A1 0,A3 1, dishes 2", "in use A1 9,A3 1",
                 "settle 请选择要结算的单据", "paid 0 open, sold 30.00, dishes 宫保鸡丁,米饭", "after pay " },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(MergeTables)));
         }
+
+        /// <summary>The cart of 单台点菜 after the two dishes as shown: 行, 数量 and 金额 of each (the name is painted, not a cell value).</summary>
+        private const string Cart = "cart 1 1 28,2 1 2";
 
         /// <summary>The tables are free and hold no orders (the tests of the class share the till's database).</summary>
         private void NoOrders()

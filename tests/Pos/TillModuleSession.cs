@@ -164,14 +164,15 @@ namespace Enterprise.Tests.Pos
             Click(_grid, new System.Drawing.Point(bounds.X + at.X, bounds.Y + at.Y));
         }
 
-        /// <summary>The fast sale of the two dishes (宫保鸡丁, 米饭) tapped on the sale screen, paid with its quick-pay 现金 tile; the bill's amount.</summary>
-        public static string SellInCash()
+        /// <summary>The fast sale of the two dishes (宫保鸡丁, 米饭) tapped on the sale screen, paid with its quick-pay 现金 tile; the bill's amount (_seen, if given, notes the cart's rows as shown before the pay).</summary>
+        public static string SellInCash(List<string> _seen = null)
         {
             var sale = (SaleMain)Open("saleDefault");
             var grid = (DataGridView)Field(sale.chooseView.chooseList, "dg");
             PumpUntil(() => grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => c.Value is ItemData));
             foreach (var dish in grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is ItemData).ToList())
                 ClickCell(grid, dish);
+            _seen?.Add("cart " + string.Join(",", Shown(sale.chooseView.cart.cartList.dg)));
             string amount = sale.Bean.SaleOrder.SaleAmount.ToString("0.00");
             var payModes = (DataGridView)Field(sale.chooseView.cart.bottomPanel, "dg");
             ClickCell(payModes, payModes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).First(c => (c.Value as PayModeData)?.PayModeCode == "CAS"));

@@ -296,7 +296,12 @@ namespace Microsoft.WinControls.Default.DataGrid
             SetListViewSource((IList)_list, _columnCount);
         }
 
-        /// <summary>In VirtualMode the grid keeps no cell values: a list-view cell reads its item from the bound list.</summary>
+        /// <summary>
+        /// In VirtualMode the grid keeps no cell values: a list-view cell reads its item from the bound
+        /// list. A column with a DataPropertyName that Mono left unbound (bound before the list had an
+        /// item type, e.g. an empty BindingSource, .NET rebinds it when the type changes) reads that
+        /// property of its row's bound item.
+        /// </summary>
         protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
         {
             base.OnCellValueNeeded(e);
@@ -304,6 +309,14 @@ namespace Microsoft.WinControls.Default.DataGrid
             {
                 int i = e.RowIndex * m_listColumnCount + e.ColumnIndex;
                 e.Value = i < m_source.Count ? m_source[i] : null;
+            }
+            else if (e.Value == null && e.ColumnIndex >= 0 && e.RowIndex >= 0 && e.RowIndex < Rows.Count
+                && !string.IsNullOrEmpty(Columns[e.ColumnIndex].DataPropertyName) && !Columns[e.ColumnIndex].IsDataBound)
+            {
+                object item = Rows[e.RowIndex].DataBoundItem;
+                PropertyDescriptor property = item == null ? null : TypeDescriptor.GetProperties(item).Find(Columns[e.ColumnIndex].DataPropertyName, true);
+                if (property != null)
+                    e.Value = property.GetValue(item);
             }
         }
 
