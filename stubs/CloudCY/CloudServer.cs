@@ -3,7 +3,7 @@
 // API and sign-in host), the online login of the tenant's operators (others refused with the
 // cloud's message), the till's info and the tenant's settings, the data download of the tenant's
 // rows (a table the tenant holds no rows of answers an empty page), the discount authorisation
-// (请授权) within the operator's limits, the bill upload (online and offline; a return booked
+// (请授权) within the operator's limits, the desks' use states (餐台状态上传), the bill upload (online and offline; a return booked
 // against its source bill) and its check, a kept bill read back by number, and the members (look-up,
 // new member, stored-value recharge, pay a bill by member; bills and members kept while it runs). The till's secrets come encrypted by CloudUtil and are read back with it. A login hands
 // out a login code, the session key of the till's later requests. Any other address answers 404,
@@ -38,6 +38,8 @@ namespace CloudCYStandIn
         /// <summary>till guid -> till code</summary>
         private readonly ConcurrentDictionary<string, decimal> _exceptSaleQty = new ConcurrentDictionary<string, decimal>();
         private readonly ConcurrentDictionary<string, string> _clients = new ConcurrentDictionary<string, string>();
+        /// <summary>tenant code \t desk id -> the desk's last uploaded state (DeskId, DeskCode, UseState)</summary>
+        private readonly ConcurrentDictionary<string, JObject> _desks = new ConcurrentDictionary<string, JObject>();
 
         /// <param name="port">HTTP port on 127.0.0.1</param>
         /// <param name="dataFile">cloud.json: the tenants, their branch, operators (plain passwords), settings and download tables</param>
@@ -171,6 +173,13 @@ namespace CloudCYStandIn
                 var nos = ((string)_request["BillNos"] ?? "").Split(',').Where(n => n != "").ToList();
                 Func<string, bool> held = n => _bills.ContainsKey(tenant["TenantCode"] + "\t" + n);
                 return new JObject { ["Code"] = 0, ["SuccessBillNo"] = string.Join(",", nos.Where(held)), ["FailBillNo"] = string.Join(",", nos.Where(n => !held(n))) };
+            }
+            if (_path == "api/clientdesk/uploadstate")
+            {
+                // 餐台状态上传: each desk's use state, kept per tenant.
+                foreach (JObject desk in (JArray)_request["Desks"] ?? new JArray())
+                    _desks[tenant["TenantCode"] + "\t" + desk["DeskId"]] = desk;
+                return new JObject { ["Code"] = 0 };
             }
             if (_path == "api/clientmember/memberget")
                 return MemberGet(tenant, _request);

@@ -16,6 +16,7 @@ using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.CheckBoxList;
+using Newtonsoft.Json.Linq;
 using Npgsql;
 using Xunit;
 using DeskMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.FrmMain;
@@ -25,7 +26,8 @@ namespace Enterprise.Tests.Pos
     /// <summary>
     /// 桌台: the module lists the area's tables (with today's bookings, 041 DeskSubDao); a table is
     /// opened with its guests (FrmOpen), two dishes are ordered (FrmCookBook) and sent to the
-    /// kitchen, urged, paid in cash from the quick pay bar, and the table is cleared; an open
+    /// kitchen, urged, paid in cash from the quick pay bar (online: the checkout's upload hands the
+    /// desks' states to the cloud stand-in), and the table is cleared; an open
     /// table's order is transferred to another table (转桌), and a second table is joined to an
     /// open table's order (并桌) and the joined order is paid in cash.
     /// </summary>
@@ -300,10 +302,12 @@ namespace Enterprise.Tests.Pos
         public void ATableIsOpenedOrderedUrgedPaidInCashAndCleared()
         {
             NoOrders();
-            var seen = TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(SellAtTable));
+            // Online: the checkout's upload sends the desks' states (044 UploadDataService.UploadDesk), which the cloud holds.
+            var seen = TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(SellAtTable), true,
+                _cloud => "cloud " + string.Join(",", ((IDictionary<string, JObject>)TillModuleSession.Field(_cloud, "_desks")).Values.Select(d => d["DeskCode"] + " " + d["UseState"]).OrderBy(d => d)));
             // Progress 2: the kitchen ticket is out; 5: urged. Table state 1: in use; 2: to be cleared.
             Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", Cart, "guests 3", "ordered 宫保鸡丁 2,米饭 2", "in use A2 1", "urged 宫保鸡丁 5,米饭 5",
-                "paid 0 open, sold 30.00", "after pay A2 2", "cleared " }, seen);
+                "paid 0 open, sold 30.00", "after pay A2 2", "cleared ", "cloud A1 0,A2 0,A3 0,A4 0" }, seen);
         }
 
         [Fact]

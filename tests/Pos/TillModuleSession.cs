@@ -483,7 +483,8 @@ namespace Enterprise.Tests.Pos
 
         /// <summary>Runs a scenario in a till of its own (an application domain with the till's settings).</summary>
         /// <param name="_online">signs in online, at a cloud stand-in on a free port</param>
-        public static string[] Start(BranchDatabaseFixture _fixture, string _module, Type _scenarioType, string _scenario, bool _online = false)
+        /// <param name="_atCloud">what the cloud stand-in holds after the run (noted after the scenario's lines)</param>
+        public static string[] Start(BranchDatabaseFixture _fixture, string _module, Type _scenarioType, string _scenario, bool _online = false, Func<CloudCYStandIn.CloudServer, string> _atCloud = null)
         {
             string hosts = "";
             CloudCYStandIn.CloudServer cloud = null;
@@ -508,7 +509,8 @@ namespace Enterprise.Tests.Pos
             try
             {
                 var till = (TillModuleSession)domain.CreateInstanceAndUnwrap(typeof(TillModuleSession).Assembly.FullName, typeof(TillModuleSession).FullName);
-                return till.Run(_fixture.ConnectionString, _module, _scenarioType.FullName, _scenario);
+                var seen = till.Run(_fixture.ConnectionString, _module, _scenarioType.FullName, _scenario);
+                return _atCloud == null ? seen : seen.Concat(new[] { _atCloud(cloud) }).ToArray();
             }
             finally
             {
