@@ -16,6 +16,7 @@ using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Microsoft.WinControls.Default.CheckBoxList;
+using Newtonsoft.Json.Linq;
 using Npgsql;
 using Xunit;
 using DeskMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.FrmMain;
@@ -25,7 +26,8 @@ namespace Enterprise.Tests.Pos
     /// <summary>
     /// 桌台: the module lists the area's tables (with today's bookings, 041 DeskSubDao); a table is
     /// opened with its guests (FrmOpen), two dishes are ordered (FrmCookBook) and sent to the
-    /// kitchen, urged, paid in cash from the quick pay bar, and the table is cleared; an open
+    /// kitchen, urged, paid in cash from the quick pay bar (online: the checkout's upload hands the
+    /// desks' states to the cloud stand-in), and the table is cleared; an open
     /// table's order is transferred to another table (转桌), and a second table is joined to an
     /// open table's order (并桌) and the joined order is paid in cash.
     /// </summary>
@@ -95,6 +97,7 @@ namespace Enterprise.Tests.Pos
                     TillModuleSession.PumpUntil(() => dishes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => c.Value is ItemData));
                     foreach (var dish in dishes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is ItemData).ToList())
                         ClickCell(dishes, dish);
+                    _seen.Add("cart " + string.Join(",", TillModuleSession.Shown(cookBook.innerForm.chooseView.cart.cartList.dg)));
                     TillModuleSession.Click((Control)TillModuleSession.Field(cookBook, "btnSave"));
                     saved = true;
                 }));
@@ -299,17 +302,19 @@ namespace Enterprise.Tests.Pos
         public void ATableIsOpenedOrderedUrgedPaidInCashAndCleared()
         {
             NoOrders();
-            var seen = TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(SellAtTable));
+            // Online: the checkout's upload sends the desks' states (044 UploadDataService.UploadDesk), which the cloud holds.
+            var seen = TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(SellAtTable), true,
+                _cloud => "cloud " + string.Join(",", ((IDictionary<string, JObject>)TillModuleSession.Field(_cloud, "_desks")).Values.Select(d => d["DeskCode"] + " " + d["UseState"]).OrderBy(d => d)));
             // Progress 2: the kitchen ticket is out; 5: urged. Table state 1: in use; 2: to be cleared.
-            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "guests 3", "ordered 宫保鸡丁 2,米饭 2", "in use A2 1", "urged 宫保鸡丁 5,米饭 5",
-                "paid 0 open, sold 30.00", "after pay A2 2", "cleared " }, seen);
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", Cart, "guests 3", "ordered 宫保鸡丁 2,米饭 2", "in use A2 1", "urged 宫保鸡丁 5,米饭 5",
+                "paid 0 open, sold 30.00", "after pay A2 2", "cleared ", "cloud A1 0,A2 0,A3 0,A4 0" }, seen);
         }
 
         [Fact]
         public void AnOpenTablesOrderIsTransferredToAnother()
         {
             NoOrders();
-            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "offered A1,A3,A4", "order at A3" },
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", Cart, "offered A1,A3,A4", "order at A3" },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(TransferTable)));
         }
 
@@ -319,7 +324,7 @@ namespace Enterprise.Tests.Pos
             NoOrders();
             // Progress 6: returned; the row stays with no quantity left, and the bill loses its price.
             // 整单退菜 then returns the order (log type 1; the row's return is type 2) and frees the table.
-            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "asked 原订单已被修改，现已加载最新订单，请重新操作", "asked 该菜品将会删除！真的要退吗？",
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", Cart, "asked 原订单已被修改，现已加载最新订单，请重新操作", "asked 该菜品将会删除！真的要退吗？",
                 "flows 宫保鸡丁 1 0 2 28.00,米饭 0 1 6 0.00", "bill 28.00", "log 米饭 1.00",
                 "asked 请输入退菜理由：", "whole 0 open, flows ", "log 宫保鸡丁 1.00 1,米饭 1.00 2,米饭 0.00 1", "in use " },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(ReturnADish)));
@@ -330,10 +335,13 @@ namespace Enterprise.Tests.Pos
         {
             NoOrders();
             // Table state 9: the joined table is opening. The cash sale frees both tables.
-            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "offered A1,A3,A4", "order at A3", "offered A1,A2,A4", "1 order at A1 0,A3 1, dishes 2", "in use A1 9,A3 1",
+            Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", Cart, "offered A1,A3,A4", "order at A3", "offered A1,A2,A4", "1 order at A1 0,A3 1, dishes 2", "in use A1 9,A3 1",
                 "settle 请选择要结算的单据", "paid 0 open, sold 30.00, dishes 宫保鸡丁,米饭", "after pay " },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(MergeTables)));
         }
+
+        /// <summary>The cart of 单台点菜 after the two dishes as shown: 行, 数量 and 金额 of each (the name is painted, not a cell value).</summary>
+        private const string Cart = "cart 1 1 28,2 1 2";
 
         /// <summary>The tables are free and hold no orders (the tests of the class share the till's database).</summary>
         private void NoOrders()

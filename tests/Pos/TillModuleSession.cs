@@ -164,14 +164,15 @@ namespace Enterprise.Tests.Pos
             Click(_grid, new System.Drawing.Point(bounds.X + at.X, bounds.Y + at.Y));
         }
 
-        /// <summary>The fast sale of the two dishes (宫保鸡丁, 米饭) tapped on the sale screen, paid with its quick-pay 现金 tile; the bill's amount.</summary>
-        public static string SellInCash()
+        /// <summary>The fast sale of the two dishes (宫保鸡丁, 米饭) tapped on the sale screen, paid with its quick-pay 现金 tile; the bill's amount (_seen, if given, notes the cart's rows as shown before the pay).</summary>
+        public static string SellInCash(List<string> _seen = null)
         {
             var sale = (SaleMain)Open("saleDefault");
             var grid = (DataGridView)Field(sale.chooseView.chooseList, "dg");
             PumpUntil(() => grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Any(c => c.Value is ItemData));
             foreach (var dish in grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value is ItemData).ToList())
                 ClickCell(grid, dish);
+            _seen?.Add("cart " + string.Join(",", Shown(sale.chooseView.cart.cartList.dg)));
             string amount = sale.Bean.SaleOrder.SaleAmount.ToString("0.00");
             var payModes = (DataGridView)Field(sale.chooseView.cart.bottomPanel, "dg");
             ClickCell(payModes, payModes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).First(c => (c.Value as PayModeData)?.PayModeCode == "CAS"));
@@ -482,7 +483,8 @@ namespace Enterprise.Tests.Pos
 
         /// <summary>Runs a scenario in a till of its own (an application domain with the till's settings).</summary>
         /// <param name="_online">signs in online, at a cloud stand-in on a free port</param>
-        public static string[] Start(BranchDatabaseFixture _fixture, string _module, Type _scenarioType, string _scenario, bool _online = false)
+        /// <param name="_atCloud">what the cloud stand-in holds after the run (noted after the scenario's lines)</param>
+        public static string[] Start(BranchDatabaseFixture _fixture, string _module, Type _scenarioType, string _scenario, bool _online = false, Func<CloudCYStandIn.CloudServer, string> _atCloud = null)
         {
             string hosts = "";
             CloudCYStandIn.CloudServer cloud = null;
@@ -507,7 +509,8 @@ namespace Enterprise.Tests.Pos
             try
             {
                 var till = (TillModuleSession)domain.CreateInstanceAndUnwrap(typeof(TillModuleSession).Assembly.FullName, typeof(TillModuleSession).FullName);
-                return till.Run(_fixture.ConnectionString, _module, _scenarioType.FullName, _scenario);
+                var seen = till.Run(_fixture.ConnectionString, _module, _scenarioType.FullName, _scenario);
+                return _atCloud == null ? seen : seen.Concat(new[] { _atCloud(cloud) }).ToArray();
             }
             finally
             {
