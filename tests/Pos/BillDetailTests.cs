@@ -3,11 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Enterprise.Tests.Middleware;
+using Evmetor.Client.WinApps.POS.SmartPos;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.ReturnCause;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
+using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.AmoutSummary;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
+using Npgsql;
 using Xunit;
 using TradeMain = Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.FrmMain;
 
@@ -16,7 +21,8 @@ namespace Enterprise.Tests.Pos
     /// <summary>
     /// 账单 (signed in online, the bill uploaded to the cloud stand-in): a click on a bill's 查看
     /// opens its detail with every dish; 退款 reloads the bill from the cloud and 整单退款 returns
-    /// it there; the next 退款 reloads it with its returned dishes.
+    /// it there (a cash bill in cash, unasked); the next 退款 reloads it with its returned dishes.
+    /// 重新结账 refunds the bill and opens its order again.
     /// </summary>
     public class BillDetailTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -27,7 +33,7 @@ namespace Enterprise.Tests.Pos
             this.fixture = fixture;
         }
 
-        /// <summary>Clicks the first bill's 查看 and works in its detail once shown (the refund's questions answered: 是, the first reason, 确认).</summary>
+        /// <summary>Clicks the first bill's 查看 and works in its detail once shown (the refund's questions answered: 是, the first reason, 确认; 反结账's 确认).</summary>
         private static void InDetail(DataGridView _bills, List<string> _seen, Action<FrmDetail> _work)
         {
             var cell = _bills.Rows[0].Cells["ItemName"];
@@ -64,10 +70,27 @@ namespace Enterprise.Tests.Pos
                     // A detail that shows no dishes within 30 s, or stays open after the work, is left to the closer (and noted).
                     return (started || DateTime.Now < giveUp) && !ended;
                 }
+                var cookBook = f as FrmCookBook;
+                if (cookBook != null)
+                {
+                    // 重新结账's order screen: its footer noted, then left (a teardown, not the job).
+                    if (answered.ContainsKey(f))
+                        return true;
+                    answered[f] = 1;
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        TillModuleSession.Pump(500);
+                        _seen.AddRange(TillModuleSession.Controls(cookBook).OfType<OrderAmountSummaryPanel>().SelectMany(TillModuleSession.Shown).Select(t => "reopened " + t));
+                        cookBook.DialogResult = DialogResult.Cancel;
+                    }));
+                    return true;
+                }
                 // A question is answered by clicks; one that is still open after three tries (or whose
                 // click failed) is cancelled and noted, so the test fails instead of waiting for it.
                 var reason = f as FrmRetunCauseInfo;
+                var confirm = f as FrmConfirmDialog;
                 Control answer = reason != null ? (Control)TillModuleSession.Field(reason, "btnConfirm")
+                    : confirm != null && confirm.Prompt.Contains("反结账") ? confirm.btnConfirm
                     : f.GetType().Name == "MessageBoxForm" ? f.Controls.Cast<Control>().FirstOrDefault(c => c is Button && (c.Text == "Yes" || c.Text == "是")) : null;
                 if (answer == null)
                     return false;
@@ -111,7 +134,24 @@ namespace Enterprise.Tests.Pos
             return (Control)TillModuleSession.Field(_detail.footer, _button);
         }
 
-        private static void RefundBill(Form _module, List<string> _seen)
+        /// <summary>The amounts of the return bills the till stored.</summary>
+        private static string ReturnBills()
+        {
+            using (var conn = new NpgsqlConnection(TillModuleSession.ConnectionString))
+            {
+                conn.Open();
+                using (var reader = new NpgsqlCommand("select salemoney from offbillinfo where saletype = 1 order by billno", conn).ExecuteReader())
+                {
+                    var bills = new List<string>();
+                    while (reader.Read())
+                        bills.Add(reader.GetDecimal(0).ToString("0.00"));
+                    return "return bills " + string.Join(",", bills);
+                }
+            }
+        }
+
+        /// <summary>A cash sale of the two dishes, its bill's detail opened from 账单 and put in refund mode; _refund refunds it; the returns shown by the next 退款.</summary>
+        private static void Refund(List<string> _seen, Action<FrmDetail> _refund)
         {
             _seen.Add("sold " + TillModuleSession.SellInCash());
             var trade = (TradeMain)TillModuleSession.Menu("trade");
@@ -121,8 +161,9 @@ namespace Enterprise.Tests.Pos
                 _seen.Add("dishes " + string.Join(",", TillModuleSession.Shown(detail.salePanel.dg)));
                 TillModuleSession.Click(Footer(detail, "btnRefund"));
                 _seen.Add("refund mode " + Footer(detail, "btnOrderRefund").Visible);
-                TillModuleSession.Click(Footer(detail, "btnOrderRefund"));
+                _refund(detail);
             });
+            _seen.Add(ReturnBills());
             InDetail(trade.dg, _seen, detail =>
             {
                 TillModuleSession.Click(Footer(detail, "btnRefund"));
@@ -130,12 +171,36 @@ namespace Enterprise.Tests.Pos
             });
         }
 
+        private static void RefundBill(Form _module, List<string> _seen)
+        {
+            Refund(_seen, detail => TillModuleSession.Click(Footer(detail, "btnOrderRefund")));
+        }
+
+        /// <summary>重新结账 of the cash bill: the order screen it opens.</summary>
+        private static void ReopenBill(Form _module, List<string> _seen)
+        {
+            _seen.Add("sold " + TillModuleSession.SellInCash());
+            var trade = (TradeMain)TillModuleSession.Menu("trade");
+            TillModuleSession.PumpUntil(() => trade.dg.Rows.Count > 0);
+            InDetail(trade.dg, _seen, detail => TillModuleSession.Click(Footer(detail, "btnResetAccount")));
+            _seen.Add("till open " + Application.OpenForms.OfType<FrmIndex>().Any(f => f.Visible));
+        }
+
         [Fact]
         public void AnUploadedBillIsRefundedAtTheCloud()
         {
             var seen = TillModuleSession.Start(fixture, "saleDefault", typeof(BillDetailTests), nameof(RefundBill), true);
-            Assert.Equal(new[] { "sold 30.00", "dishes 28 28,2 2", "refund mode True", "asked FrmRetunCauseInfo", "asked MessageBoxForm", "prompt FrmPrompt 退款成功 确定 取消" }, seen.Take(6));
+            // A cash-only bill goes back in cash without asking the way (退款提示).
+            Assert.Equal(new[] { "sold 30.00", "dishes 28 28,2 2", "refund mode True", "asked FrmRetunCauseInfo", "prompt FrmPrompt 退款成功 确定 取消" }, seen.Take(5));
+            Assert.Contains("return bills -30.00", seen);
             Assert.Matches("^returned 宫保鸡丁 .* -1.0000 28,米饭 .* -1.0000 2$", seen.Last());
+        }
+
+        [Fact]
+        public void ReopeningAFastSaleBillOpensItsOrder()
+        {
+            var seen = TillModuleSession.Start(fixture, "saleDefault", typeof(BillDetailTests), nameof(ReopenBill), true);
+            Assert.True(seen.Contains("reopened 数量:2  原价:30.00  优惠:0.00  应收:30.00") && seen.Last() == "till open True", string.Join(" | ", seen));
         }
     }
 }

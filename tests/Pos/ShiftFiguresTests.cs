@@ -39,6 +39,9 @@ namespace Enterprise.Tests.Pos
             foreach (string shown in new[] { "report 营业概况", "report 账单数 1 30.00", "report 现金 1 30.00", "report 营业数据", "report 宫保鸡丁 1.0000 28.00", "report 米饭 1.0000 2.00", "handover 账单数 1 30.00" })
                 Assert.Single(seen, shown);
             Assert.Single(seen, t => t.StartsWith("report 账单数"));
+            // Cash on the cloud's pay modes is received income.
+            Assert.Single(seen, t => System.Text.RegularExpressions.Regex.IsMatch(t, "^report 已收营业收入 +30.00$"));
+            Assert.Single(seen, t => System.Text.RegularExpressions.Regex.IsMatch(t, "^report 未收营业收入 +0.00$"));
         }
     }
 }

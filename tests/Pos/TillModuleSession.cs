@@ -21,7 +21,7 @@ namespace Enterprise.Tests.Pos
 {
     /// <summary>
     /// A till after an offline login (OfflineLoginTests.PrepareLogin) with the download's dishes,
-    /// cash, an area and four tables (DataExchangeProxy.SaveData): the module of a menu item is
+    /// the cloud stand-in's pay modes, an area and four tables (DataExchangeProxy.SaveData): the module of a menu item is
     /// opened from FrmIndex and a scenario (a static method of the test class) works in it.
     /// Prompts are noted and closed unless the scenario's OnModal takes them.
     /// </summary>
@@ -47,7 +47,7 @@ namespace Enterprise.Tests.Pos
             SysEnvironment.LoginData.OperatorData.BranchId = 3;
             var download = new Dictionary<string, string>
             {
-                { "payments", @"[{""Id"":1,""Code"":""CAS"",""Name"":""现金"",""CurrencyId"":1,""CurrencyCode"":""RMB"",""CurrencyName"":""人民币"",""CurrencyRate"":1,""PaymentType"":""1"",""IsEnable"":true,""SortNo"":1,""IsRechargeUsed"":""N"",""Revision"":1}]" },
+                { "payments", JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cloud.json")))["Tenants"][0]["Tables"]["payments"].ToString() },
                 { "categories", @"[{""Id"":11,""Name"":""热菜"",""SortNo"":1,""Type"":""1"",""PrinterNo"":""1"",""IsVisiable"":""Y"",""IsCashCoupon"":""N"",""Revision"":1}]" },
                 { "items", "[" + string.Format(Item, 101, "1001", "宫保鸡丁", 28) + "," + string.Format(Item, 102, "1002", "米饭", 2) + "]" },
                 { "tableareas", @"[{""Id"":21,""Name"":""大厅"",""SortNo"":1,""Revision"":1}]" },

@@ -38,7 +38,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom
         /// 收款（Pay 的另一名称）
         /// </summary>
         Collect = Pay,
-        pay = Pay,
+        /// <summary>
+        /// 服务费、抹零的抵消行（整单退时冲回，不原路退）
+        /// </summary>
+        pay = ODD,
+        /// <summary>
+        /// 原路退回的支付行：付款本身
+        /// </summary>
+        refund = Pay,
         抹零 = ODD,
         REAL_CHANGE = Change,
         Collectionc = Pay,

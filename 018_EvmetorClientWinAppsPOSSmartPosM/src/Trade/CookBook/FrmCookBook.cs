@@ -119,11 +119,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
             // A Form must have TopLevel false before it can be added as a child control.
             work.TopLevel = false;
             work.Dock = DockStyle.Fill;
-            work.Visible = true;
-
             // The embedded form calls back into Save through Action.
             work.Action = new FrmMain.DelegateProcess(this.Save);
             this.bannerWork.Controls.Add(work);
+            // Load builds the inner screen; Mono raises it only once the form has a handle, which
+            // showing a form doesn't create before its window is shown.
+            IntPtr handle = work.Handle;
+            work.Visible = true;
             ItemProxy _itemProxy = new ItemProxy();
             ItemList.ForEach(f =>
             {

@@ -579,7 +579,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                 // The three-way prompt is skipped only when there is exactly one refund-action pay
                 // line and some pay line is cash. In that case the refund keeps the original pay
                 // mode without asking.
-                if (processor.Bean.OrderData.PayList.Where(f => f.PayAction == PayAction.Refund).ToList().Count != 1 || !processor.Bean.OrderData.PayList.Any(f => f.PayMode.PayModeCode.Equals("CAS")))
+                if (processor.Bean.OrderData.PayList.Where(f => f.PayAction == PayAction.refund).ToList().Count != 1 || !processor.Bean.OrderData.PayList.Any(f => f.PayMode.PayModeCode.Equals("CAS")))
                 {
                     if (_isShowtips)
                     {
@@ -932,7 +932,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
 
             #region 当使用服务费和抹零退款时不可销账退部分退 直接退现金
             List<PayItemData> offsetPay = _data.PayList.Where(f => f.PayAction == PayAction.pay).ToList();
-            List<PayItemData> sourcePay = _data.PayList.Where(f => f.PayAction == PayAction.Refund).ToList();
+            List<PayItemData> sourcePay = _data.PayList.Where(f => f.PayAction == PayAction.refund).ToList();
             PayItemData _sourcePay = new PayItemData();
             // With more than one refund-action tender, a partial refund cannot be split across
             // them, so the whole amount goes back as cash.
@@ -1066,7 +1066,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
         public bool RoundCheck(SaleOrderData _data)
         {
             List<PayItemData> offsetPay = _data.PayList.Where(f => f.PayAction == PayAction.pay).ToList();
-            List<PayItemData> sourcePay = _data.PayList.Where(f => f.PayAction == PayAction.Refund).ToList();
+            List<PayItemData> sourcePay = _data.PayList.Where(f => f.PayAction == PayAction.refund).ToList();
             if (offsetPay.Count > 0) //服务费和抹零抵消
             {
                 SaleOrderData _data1 = Serial.Copy(processor.Bean.OrderData) as SaleOrderData;
