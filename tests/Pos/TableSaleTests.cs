@@ -12,6 +12,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.PayMode;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SQLite;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
@@ -208,11 +209,30 @@ namespace Enterprise.Tests.Pos
 
         private static void ReturnADish(DeskMain _desks, List<string> _seen)
         {
+            // The till prints its kitchen tickets itself (主收银): a 副收银 with no master fails the return's ticket.
+            var role = new SQLiteSyncSaleProxy();
+            role.SyncSaleType = SyncSaleType.Server;
+            try
+            {
+                ReturnADishAsMaster(_desks, _seen);
+            }
+            finally
+            {
+                role.SyncSaleType = SyncSaleType.Client;
+            }
+        }
+
+        private static void ReturnADishAsMaster(DeskMain _desks, List<string> _seen)
+        {
             OpenTable(_desks, "A2", _seen);
             // 退菜 on 米饭: the row's 退菜 button in the table's dish list; one portion is only confirmed.
             var grid = _desks.defaultView.detail.cartList.dg;
             var handled = new HashSet<Form>();
             TillModuleSession.OnModal = f => Confirm(f, _seen, handled);
+            // The order's footer as the return leaves it (the table's timed refresh lists the order the table held before).
+            var footer = TillModuleSession.Controls((Control)TillModuleSession.Field(_desks.defaultView.detail.cartList, "summaryPanel")).OfType<Label>().First();
+            var footers = new List<string>();
+            footer.TextChanged += (s, e) => footers.Add(footer.Text);
             // The table's order is listed without its update time (041 desk-orders), so the first
             // press reloads it and asks to press again.
             for (int press = 0; press < 2; press++)
@@ -220,6 +240,7 @@ namespace Enterprise.Tests.Pos
                 ClickRowButton(grid, "米饭", "return");
                 TillModuleSession.Pump(1000);
             }
+            _seen.Add("footer " + (footers.FirstOrDefault(t => t.Contains("原价:28.00")) ?? string.Join(",", footers)));
             TillModuleSession.Pump(500);
             _seen.Add("flows " + Query("select string_agg(ItemName || ' ' || SaleQty::numeric(9,0) || ' ' || coalesce(ReturnSaleQty, 0)::numeric(9,0) || ' ' || ProgressState || ' ' || SaleMoney::numeric(9,2), ',' order by RowNo) from SaleFlows"));
             _seen.Add("bill " + Query("select string_agg(SaleMoney::text, ',') from BillInfo"));
@@ -317,10 +338,10 @@ namespace Enterprise.Tests.Pos
         public void ADishIsReturnedFromAnOpenTablesOrder()
         {
             NoOrders();
-            // Progress 6: returned; the row stays with no quantity left, and the bill loses its price.
+            // Progress 6: returned; the row stays with no quantity left, and the bill and the order's footer lose its price.
             // 整单退菜 then returns the order (log type 1; the row's return is type 2) and frees the table.
             Assert.Equal(new[] { "A1,A2,A3,A4", "open A2", "asked 原订单已被修改，现已加载最新订单，请重新操作", "asked 该菜品将会删除！真的要退吗？",
-                "flows 宫保鸡丁 1 0 2 28.00,米饭 0 1 6 0.00", "bill 28.00", "log 米饭 1.00",
+                "footer 数量:1  原价:28.00  优惠:0.00  应收:28.00", "flows 宫保鸡丁 1 0 2 28.00,米饭 0 1 6 0.00", "bill 28.00", "log 米饭 1.00",
                 "asked 请输入退菜理由：", "whole 0 open, flows ", "log 宫保鸡丁 1.00 1,米饭 1.00 2,米饭 0.00 1", "in use " },
                 TillModuleSession.Start(fixture, "saleDesk", typeof(TableSaleTests), nameof(ReturnADish)));
         }

@@ -19,7 +19,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.AmoutSummary
         }
 
         /// <summary>
-        /// 显示单据的汇总（表格只在有单时刷新）
+        /// 计算并显示单据的汇总：应收按菜品计算（退菜即时扣除），优惠为原价与应收之差（表格只在有单时刷新）
         /// </summary>
         public void ShowData(SaleOrderData order, DataGridView dg)
         {
@@ -28,8 +28,9 @@ namespace Evmetor.Client.WinApps.POS.SysBase.SysCtrls.AmoutSummary
                 lblSummary.Text = string.Empty;
                 return;
             }
+            decimal saleAmount = SaleOrderTool.CalculateOrderSaleAmount(order);
             lblSummary.Text = string.Format("数量:{0:0.##}  原价:{1:0.00}  优惠:{2:0.00}  应收:{3:0.00}",
-                order.ItemSaleQty, order.OriginalAmount, order.DiscountAmount, order.SaleAmount);
+                order.ItemSaleQty, order.OriginalAmount, order.NewOriginalAmount - saleAmount, saleAmount);
             if (dg != null) dg.Refresh();
         }
     }
