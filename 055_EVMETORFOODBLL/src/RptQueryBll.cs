@@ -719,7 +719,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetBranchAnalyse(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetBranchAnalyse(model, lineA));
+            return _rptQueryDal.GetBranchAnalyse(model, dataModel);
         }
 
         #endregion
@@ -734,7 +734,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetClsAnalyse(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetClsAnalyse(model, lineA));
+            return _rptQueryDal.GetClsAnalyse(model, dataModel);
         }
 
         #endregion
@@ -764,7 +764,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetDYSheetState(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetDYSheetState(model, lineA));
+            return _rptQueryDal.GetDYSheetState(model, dataModel);
         }
 
         #endregion
@@ -779,7 +779,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetInItemAnalyse(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetInItemAnalyse(model, lineA));
+            return _rptQueryDal.GetInItemAnalyse(model, dataModel);
         }
 
         #endregion
@@ -793,7 +793,7 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public DataTable GetReplenishTraceStore(SheetQueryParamsEntity model, PagingDataModel dataModel)
         {
-            return ByLineA(dataModel, lineA => _lineARptQueryDal.GetReplenishTraceStore(model, lineA));
+            return _rptQueryDal.GetReplenishTraceStore(model, dataModel);
         }
         #endregion
 

@@ -109,6 +109,10 @@ namespace EVMETOR.FOOD.Common
         Combine=75,
         Apart=76,
         ROSelectRTSheetNO=77,
+        /// <summary>
+        /// 单门店：报表中锁定为登录门店的门店框（FrmRptQuery.InitBranchNo），即设计器中停用并预置门店的 BranchNo 框
+        /// </summary>
+        SINGLE_BRANCH = BranchNo,
 
         // 查询帮助框（UCSearchCode）按这些类别取数据（UCSearchCodeHelper 的 switch），各值互不相同。
         APP_CHECKNO = 200,
@@ -174,7 +178,7 @@ namespace EVMETOR.FOOD.Common
 
         // 各窗体沿用的其他写法，都是上面某一类的别名。
         ALL = None,
-        B0 = None,
+        B0 = SINGLE_BRANCH,
         B01 = None,
         B1 = None,
         B2 = None,
@@ -235,7 +239,7 @@ namespace EVMETOR.FOOD.Common
         BranchInf = Branch,
         BRANCHINFO = Branch,
         BranchInfo = Branch,
-        BranchItem = Branch,
+        BranchItem = SINGLE_BRANCH,
         BranchMng = Branch,
         BranchNO = Branch,
         BranchStorage = Branch,
@@ -251,7 +255,6 @@ namespace EVMETOR.FOOD.Common
         Shop = Branch,
         SI_BASE_BRANCH = Branch,
         SI_BASE_BRANCH_STOCK = Branch,
-        SINGLE_BRANCH = Branch,
         SSF_BRANCH = Branch,
         STORE = Branch,
         Store = Branch,
@@ -401,7 +404,7 @@ namespace EVMETOR.FOOD.Common
         PoSheetNo = POList,
         ViewSheet = POList,
         cmbPaywayType = PayWay,
-        cmbRP = PayWay,
+        cmbRP = Customer,
         PaymentInfo = PayWay,
         SI_PAY_WAY_INFORMATION = PayWay,
         Place = PlaceNo,
@@ -453,7 +456,7 @@ namespace EVMETOR.FOOD.Common
         VipCardNo = 计算器会员证帮助卡,
         All_IPOS = 计算器分POS帮助卡,
         PosDepartment = 计算器分POS帮助卡,
-        PosFlag = 计算器分POS帮助卡,
+        PosFlag = Branch,
         POSID_FLAG = 计算器分POS帮助卡,
         POSNo = 计算器分POS帮助卡,
         Live = 锁定时内容检查卡,

@@ -911,7 +911,7 @@ create table t_im_sheet_master (
     other_appr_date datetime,
     com_flag1 varchar(100),
     valid_date datetime,
-    order_status varchar(100),
+    order_status varchar(100) default '0',
     branch_name nvarchar(100),
     d_branch_name nvarchar(100),
     md_flag nvarchar(100)

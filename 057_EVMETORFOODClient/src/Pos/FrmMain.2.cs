@@ -747,6 +747,8 @@ namespace EVMETOR.FOOD.Client.Pos
                 ResetFuncKey();
             }
             ResetOtherFunc();
+            // 底部按键栏排好（窗体显示、最大化）后，其他功能列表的格子随按键的大小重排
+            this.btnSaleForRet.SizeChanged += (s, ev) => ResetOtherFunc();
             //添加翻页按钮
             ResetSaleCursor();
             //添加触摸屏

@@ -764,7 +764,7 @@ namespace EVMETOR.FOOD.Client.Pos
             // btnQp
             this.btnQp.Name = "btnQp";
             this.btnQp.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.btnQp.MyText = "清屏";
+            this.btnQp.MyText = "清皮";
             this.btnQp.Click += new System.EventHandler(this.btnQp_Click);
             // btnAqp
             this.btnAqp.Name = "btnAqp";
