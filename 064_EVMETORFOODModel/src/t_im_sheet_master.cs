@@ -261,7 +261,8 @@ namespace EVMETOR.FOOD.Model
             get { return _valid_date; }
         }
 
-        private string _order_status;
+        // 新单据的状态从 '0' 开始（isszmbalv3.sql 的列默认值）：实体插入时写出每一列，表的默认值用不上
+        private string _order_status = "0";
 
         public string order_status
         {
