@@ -40,7 +40,7 @@ namespace Enterprise.Tests.FreshFood
                     ('200101', N'牛腩', '2101', '01', '01', N'斤', 30, 32, 38, 36, '1', '0001', '1', '1', '0', '0'),
                     ('200102', N'白菜', '2102', '01', '01', N'斤', 1, 1.2, 2, 1.8, '1', '0001', '1', '1', '0', '0')");
                 DBHelper.ExecuteSql("insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status) values ('001007', N'生鲜二店', '2', '1', '0')");
-                DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, region_no, display_flag) values ('K01', 'C', N'食堂客户', '01', '1')");
+                DBHelper.ExecuteSql("insert into t_bd_supcust_info (supcust_no, supcust_flag, sup_name, region_no, display_flag, mbranch_no) values ('K01', 'C', N'食堂客户', '01', '1', '001006')");
             }
             Assert.True(DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests"));
             AppInfo.InitDefualtAppInfo();
@@ -244,6 +244,52 @@ namespace Enterprise.Tests.FreshFood
             {
                 rpts.Close();
             }
+        }
+        [Fact]
+        public void ACustomerSettlementForK01AndATransferRequestFrom001007AreSavedAndApproved()
+        {
+            // 5104 客户结算单: the 客户 box finds the customer K01 and lists its open account, received in full by transfer (PTZ)
+            DBHelper.ExecuteSql("insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate, available, status) values ('PTZ', '2', N'转账', 1, '1', '1')");
+            DBHelper.ExecuteSql("insert into t_fm_recpay_flow (voucher_no, trans_no, supcust_no, branch_no, should_amt, already_amt, oper_date) values ('SO00100601', 'SO', 'K01', '001006', 80, 0, getdate())");
+            var rp = (FrmSheet)Open("5104");
+            var saved = new List<string>();
+            try
+            {
+                var customer = (UCSearchCodeName)Field(rp, "ucCustom");
+                saved.AddRange(Boxes(() =>
+                {
+                    TypeCode(customer, "K01");
+                    TypeCode((Control)Field(rp, "ucPayWay"), "PTZ");
+                    TillModuleSession.ClickCell(rp.dgvDetail, rp.dgvDetail["sheet_amt", 0]);
+                    TillModuleSession.Type("80");
+                    TillModuleSession.ClickCell(rp.dgvDetail, rp.dgvDetail["voucher_no", 0]);
+                    TillModuleSession.Click(((ToolStrip)Field(rp, "tlMain")).Items["tliSave"]);
+                }));
+                Assert.Equal("K01|食堂客户", customer.Value + "|" + customer.ObjName);
+            }
+            finally
+            {
+                rp.Close();
+            }
+            // 8103 店间直调申请单: the 发货分店 box finds the store 001007, two items
+            var ap = (FrmSheet)Open("8103");
+            try
+            {
+                var store = (UCSearchCodeName)Field(ap, "ucDBranchNO");
+                TypeCode(store, "001007");
+                Assert.Equal("001007|生鲜二店", store.Value + "|" + store.ObjName);
+                Line(ap, 0, "200101", "2");
+                Line(ap, 1, "200102", "5");
+                saved.AddRange(Save(ap));
+            }
+            finally
+            {
+                ap.Close();
+            }
+            Assert.True(saved.Count(t => t == "审核成功！") == 2, string.Join(" / ", saved));
+            Assert.Equal("K01|1|80", string.Join(",", DBHelper.GetData("select supcust_no, approve_flag, sheet_amt from t_fm_recpay_master").Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + Convert.ToDecimal(r[2]).ToString("0.##"))));
+            Assert.Equal(80m, Convert.ToDecimal(DBHelper.GetSingle("select already_amt from t_fm_recpay_flow where voucher_no = 'SO00100601'")));   // K01's account received
+            Assert.Equal("001007|001006|1", string.Join(",", DBHelper.GetData("select branch_no, d_branch_no, approve_flag from t_im_sheet_master where trans_no = 'AP'").Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + r[2])));
         }
     }
 }
