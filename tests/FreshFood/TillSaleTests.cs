@@ -280,6 +280,75 @@ namespace Enterprise.Tests.FreshFood
             Assert.Contains(seen.Skip(5), t => t.Contains("退出"));
         }
 
+        [Fact]
+        public void TheOtherListsCellsAreAsWideAsTheBottomKeysAndAnEntryOpensByAClick()
+        {
+            Exception failure = null;
+            var seen = new List<string>();
+            var open = new Timer { Interval = 200 };
+            open.Tick += (s, e) =>
+            {
+                var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
+                if (till == null) return;
+                open.Stop();
+                try
+                {
+                    till.Bounds = Screen.PrimaryScreen.Bounds;   // maximized: no window manager runs under Xvfb to give it the screen
+                    Enterprise.Tests.Pos.TillModuleSession.Pump(500);
+                    Control key = (Control)Field(till, "btnSaleForRet");
+                    Enterprise.Tests.Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForOther"));
+                    List<Control> cells = ((Control)Field(till, "plOtherFuncEx")).Controls.Cast<Control>().Where(c => c.Tag != null).ToList();
+                    seen.Add(string.Join(",", cells.Select(c => (Math.Abs(c.Width - key.Width) <= 1 && c.Height == key.Height) + " " + key.Width).Distinct()));
+                    // 本店库存 opens the store's stock query, which is closed as it shows
+                    var closer = new Timer { Interval = 200 };
+                    closer.Tick += (t, a) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Owner == null && f.GetType().Namespace == typeof(EVMETOR.FOOD.Client.Pos.FrmMain).Namespace && !(f is EVMETOR.FOOD.Client.Pos.FrmMain) && f.GetType().Name != "FrmBackground");
+                        if (dialog == null) return;
+                        seen.Add(dialog.GetType().Name);
+                        dialog.Close();
+                    };
+                    closer.Start();
+                    try
+                    {
+                        Enterprise.Tests.Pos.TillModuleSession.Click(cells.Single(c => c.Tag.ToString().Replace(" ", string.Empty) == "本店库存"));
+                        Enterprise.Tests.Pos.TillModuleSession.PumpUntil(() => seen.Count > 1);
+                    }
+                    finally
+                    {
+                        closer.Dispose();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    Answering(() => till.Close(), null);
+                }
+            };
+            try
+            {
+                using (var menu = new FrmMenu())
+                {
+                    menu.Show();
+                    open.Start();
+                    Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
+                }
+            }
+            finally
+            {
+                open.Dispose();
+                EVMETOR.FOOD.Base.GConn.ChangeToLocal();
+            }
+            Assert.True(failure == null, failure + " / " + string.Join(" / ", seen));
+            Assert.Equal(2, seen.Count);
+            // each cell a bottom key's size (less the cells' seam), the key as the bar lays it on the screen (a tenth of it, less margins)
+            Assert.True(seen[0].StartsWith("True ") && int.Parse(seen[0].Substring(5)) * 10 > Screen.PrimaryScreen.Bounds.Width * 9 / 10, seen[0]);
+            Assert.Equal("FrmQueryStock", seen[1]);
+        }
+
             [Fact]
         public void ReUploadFromTheMenuBringsTheTillsBackedUpReceiptToTheServer()
         {
