@@ -109,10 +109,6 @@ namespace EVMETOR.FOOD.Common
         Combine=75,
         Apart=76,
         ROSelectRTSheetNO=77,
-        /// <summary>
-        /// 单门店：报表中锁定为登录门店的门店框（FrmRptQuery.InitBranchNo），即设计器中停用并预置门店的 BranchNo 框
-        /// </summary>
-        SINGLE_BRANCH = BranchNo,
 
         // 查询帮助框（UCSearchCode）按这些类别取数据（UCSearchCodeHelper 的 switch），各值互不相同。
         APP_CHECKNO = 200,
@@ -230,12 +226,12 @@ namespace EVMETOR.FOOD.Common
         FEE_TYPE = BillCode,
         TransTypeNoAll = BillCode,
         BRANCH = Branch,
-        BRANCH_NO = Branch,
+        BRANCH_NO = ALLBranchNO,
         Branch_No = Branch,
         branch_no = Branch,
         BRANCH_S = Branch,
         BranchAll = Branch,
-        BranchHap = Branch,
+        BranchHap = ALLBranchNO,
         BranchInf = Branch,
         BRANCHINFO = Branch,
         BranchInfo = Branch,
@@ -243,7 +239,7 @@ namespace EVMETOR.FOOD.Common
         BranchMng = Branch,
         BranchNO = Branch,
         BranchStorage = Branch,
-        BranchStore = Branch,
+        BranchStore = ALLBranchNO,
         FoodBranch = Branch,
         frmExBranch = Branch,
         SEARCH_BRANCH = Branch,
@@ -255,6 +251,7 @@ namespace EVMETOR.FOOD.Common
         Shop = Branch,
         SI_BASE_BRANCH = Branch,
         SI_BASE_BRANCH_STOCK = Branch,
+        SINGLE_BRANCH = Branch,
         SSF_BRANCH = Branch,
         STORE = Branch,
         Store = Branch,

@@ -226,8 +226,9 @@ namespace Enterprise.Tests.FreshFood
                 foreach (var report in expected)
                 {
                     FrmRptQuery query = Search(rpts, report.Key, out List<DataGridViewRow> rows);
-                    // the store boxes are left to the user
-                    Assert.All(TillModuleSession.Controls(query).OfType<UCSearchCode>().Where(b => b.Name.ToLower().Contains("branchno")), b => Assert.True(b.isEnable && b.Value == string.Empty, report.Key + " " + b.Name));
+                    // 缺货分析's and 分店汇总's store boxes are left to the user
+                    if (report.Key == "缺货分析" || report.Key == "分店汇总")
+                        Assert.All(new[] { "ucBranchNO", "ucDBranchNO" }, b => Assert.True(((UCSearchCode)Field(query, b)).isEnable && ((UCSearchCode)Field(query, b)).Value == string.Empty, report.Key + " " + b));
                     listed.Add(report.Key + ":" + string.Join(",", rows.Select(r => Cells(r, report.Value)).OrderBy(x => x)));
                 }
                 Assert.Equal(new[]

@@ -74,6 +74,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
             switch (searchCodeFlag)
             {
                 case SearchCodeFlag.Branch:
+                case SearchCodeFlag.ALLBranchNO:
                 case SearchCodeFlag.BranchPO:
                 case SearchCodeFlag.BranchPO_APP:
                     {
@@ -470,6 +471,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
             switch (searchCodeFlag)
             {
                 case SearchCodeFlag.Branch:
+                case SearchCodeFlag.ALLBranchNO:
                     {
                         dt = GCommonBll.GetBranchSearchFormData(listParams);
                         break;
@@ -767,6 +769,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         break;
                     }
                 case SearchCodeFlag.Branch:
+                case SearchCodeFlag.ALLBranchNO:
                     {
                         // Branch needs two branch_no LIKE conditions. The first keeps codes that
                         // start with GVar.BranchUp, and the second keeps codes that contain the
@@ -1252,6 +1255,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         break;
                     }
                 case SearchCodeFlag.Branch:
+                case SearchCodeFlag.ALLBranchNO:
                     {
                         listItem.ID = "branch_no";
                         listItem.Name = "branch_name";
