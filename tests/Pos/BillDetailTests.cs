@@ -21,7 +21,8 @@ namespace Enterprise.Tests.Pos
     /// <summary>
     /// 账单 (signed in online, the bill uploaded to the cloud stand-in): a click on a bill's 查看
     /// opens its detail with every dish; 退款 reloads the bill from the cloud and 整单退款 returns
-    /// it there (a cash bill in cash, unasked); the next 退款 reloads it with its returned dishes.
+    /// it there (a cash bill in cash, unasked), as 部分退款 does one dish of two (the other's − on
+    /// the refund grid); the next 退款 reloads it with its returned dishes.
     /// 重新结账 refunds the bill and opens its order again.
     /// </summary>
     public class BillDetailTests : IClassFixture<BranchDatabaseFixture>
@@ -140,11 +141,11 @@ namespace Enterprise.Tests.Pos
             using (var conn = new NpgsqlConnection(TillModuleSession.ConnectionString))
             {
                 conn.Open();
-                using (var reader = new NpgsqlCommand("select salemoney from offbillinfo where saletype = 1 order by billno", conn).ExecuteReader())
+                using (var reader = new NpgsqlCommand("select b.salemoney, string_agg(p.paymentcode || ' ' || p.payamt::numeric(15,2)::text, ',') from offbillinfo b left join offpayflows p on p.billno = b.billno where b.saletype = 1 group by b.billno, b.salemoney order by b.billno", conn).ExecuteReader())
                 {
                     var bills = new List<string>();
                     while (reader.Read())
-                        bills.Add(reader.GetDecimal(0).ToString("0.00"));
+                        bills.Add(reader.GetDecimal(0).ToString("0.00") + " " + (reader.IsDBNull(1) ? "" : reader.GetString(1)));
                     return "return bills " + string.Join(",", bills);
                 }
             }
@@ -176,6 +177,26 @@ namespace Enterprise.Tests.Pos
             Refund(_seen, detail => TillModuleSession.Click(Footer(detail, "btnOrderRefund")));
         }
 
+        /// <summary>部分退款: the − of 米饭's row on the refund grid clicked (its quantity to return 1 → 0), then 确认退款: 宫保鸡丁 alone goes back.</summary>
+        private static void RefundOneDish(Form _module, List<string> _seen)
+        {
+            Refund(_seen, detail =>
+            {
+                var grid = detail.salePanel.dg;
+                var cell = grid.Rows.Cast<DataGridViewRow>().First(r => ((SaleItemData)r.DataBoundItem).ItemName == "米饭").Cells["ItemName"];
+                grid.Refresh();
+                TillModuleSession.Pump(300);
+                HotArea sub = cell.GetHotAreas()?.FirstOrDefault(a => a.Action == "btnSub");
+                if (sub == null)
+                {
+                    _seen.Add("no − on 米饭");
+                    return;
+                }
+                TillModuleSession.ClickCell(grid, cell, new System.Drawing.Point(sub.Bounds.X + sub.Bounds.Width / 2, sub.Bounds.Y + sub.Bounds.Height / 2));
+                TillModuleSession.Click(Footer(detail, "brnConfirmRefund"));
+            });
+        }
+
         /// <summary>重新结账 of the cash bill: the order screen it opens.</summary>
         private static void ReopenBill(Form _module, List<string> _seen)
         {
@@ -192,8 +213,16 @@ namespace Enterprise.Tests.Pos
             var seen = TillModuleSession.Start(fixture, "saleDefault", typeof(BillDetailTests), nameof(RefundBill), true);
             // A cash-only bill goes back in cash without asking the way (退款提示).
             Assert.Equal(new[] { "sold 30.00", "dishes 28 28,2 2", "refund mode True", "asked FrmRetunCauseInfo", "prompt FrmPrompt 退款成功 确定 取消" }, seen.Take(5));
-            Assert.Contains("return bills -30.00", seen);
+            Assert.Contains("return bills -30.00 CAS -30.00", seen);
             Assert.Matches("^returned 宫保鸡丁 .* -1.0000 28,米饭 .* -1.0000 2$", seen.Last());
+        }
+
+        [Fact]
+        public void OneDishOfTwoIsRefundedInPart()
+        {
+            var seen = TillModuleSession.Start(fixture, "saleDefault", typeof(BillDetailTests), nameof(RefundOneDish), true);
+            Assert.True(seen.Contains("return bills -28.00 CAS -28.00"), string.Join(" | ", seen));
+            Assert.Matches("^returned 宫保鸡丁 .* -1(\\.0000)? 28$", seen.Last());
         }
 
         [Fact]

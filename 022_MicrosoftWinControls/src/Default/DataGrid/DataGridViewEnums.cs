@@ -24,9 +24,14 @@ namespace Microsoft.WinControls.Default.DataGrid
         CrossColumnsMode = Default,
 
         /// <summary>
+        /// 一行一项的列表（Default 的另一名称：查看's dishes and returns, a coupon's items, the kitchen
+        /// schemes bind one item a row; the tile grids that set it are laid out by SetListViewSource)
+        /// </summary>
+        List = Default,
+
+        /// <summary>
         /// 列表显示（ListView 的另一名称）
         /// </summary>
-        List = ListView,
         ListStyle = ListView,
         ListViewMode = ListView,
         GridListView = ListView,
