@@ -24,13 +24,14 @@ namespace Enterprise.Tests.Bakery
         public void RechargeAddsToTheCardAndToTheBranchTotal()
         {
             Assert.True(fixture.Connected);
-            foreach (string table in new[] { "t_rm_vip_info", "t_rm_vip_savelist", "t_rm_vip_type" })
+            foreach (string table in new[] { "t_rm_vip_info", "t_rm_vip_savelist", "t_rm_vip_type", "t_sys_operator" })
             {
                 try { DBHelper.ExecuteSql("drop table " + table); } catch (Exception) { }
             }
             DBHelper.ExecuteSql("create table t_rm_vip_info (card_id varchar(20) primary key, card_no varchar(20), card_type varchar(4), branch_no varchar(6), oper_id varchar(10), residual_amt varchar(40), save_amt decimal(16,4), modify_date datetime, vip_credentials varchar(2))");
             DBHelper.ExecuteSql("create table t_rm_vip_savelist (card_id varchar(20), card_no varchar(20), card_type varchar(4), branch_no varchar(6), flow_no varchar(20), consum_amt decimal(16,4), oper_des nvarchar(40), oper_type varchar(2), oper_id varchar(10), ope_date datetime, real_amt decimal(16,4), memo nvarchar(60), payway varchar(10), residue_amt varchar(40))");
-            DBHelper.ExecuteSql("create table t_rm_vip_type (type_id varchar(4), type_name nvarchar(20), saving_flag varchar(1))");
+            DBHelper.ExecuteSql("create table t_rm_vip_type (type_id varchar(4), type_name nvarchar(20), saving_flag varchar(1), ralvibex_flag varchar(1))");
+            DBHelper.ExecuteSql("create table t_sys_operator (oper_id varchar(10), oper_name nvarchar(20))");
             DBHelper.ExecuteSql("insert into t_rm_vip_info (card_id, card_no, card_type, branch_no, residual_amt, save_amt) values ('B001', 'B001', '01', '002', '0', 50)");
             var bll = new EVMETOR.FOOD.BLL.RMVipInfoBll();
             var card = new EVMETOR.FOOD.Model.t_rm_vip_info { card_id = "B001", card_no = "B001", card_type = "01" };

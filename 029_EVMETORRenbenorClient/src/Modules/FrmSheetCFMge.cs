@@ -196,7 +196,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         private void QueryDetailData()
         {
-            if (dgvMaster != null && dgvMaster.Rows.Count > 0)
+            if (dgvMaster != null && dgvMaster.CurrentRow != null)
             {
                 string cardId = dgvMaster.CurrentRow.Cells["card_id"].Value.ToString();
 

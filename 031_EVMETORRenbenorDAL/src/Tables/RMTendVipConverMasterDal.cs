@@ -12,19 +12,20 @@ namespace EVMETOR.Renbenor.DAL
         public RMTendVipConverMasterDal() : base(typeof(t_rm_tend_vip_conver_master), "t_rm_tend_vip_conver_detail") { }
 
         /// <summary>
-        /// 次卡会员：次卡项目表与会员表联查，sqlWhere 为调用方给出的条件（以 and 开头）
+        /// 会员资料，sqlWhere 为调用方给出的条件（以 and 开头）
         /// </summary>
         public DataTable GetVipInfo(string sqlWhere)
         {
-            return DBHelper.GetData(@"select distinct v.* from t_rm_vip_info v inner join t_rm_tend_vip_info t on t.card_id = v.card_id where 1 = 1 " + (sqlWhere ?? string.Empty));
+            return DBHelper.GetData("select * from t_rm_vip_info where 1 = 1 " + (sqlWhere ?? string.Empty));
         }
 
         /// <summary>
-        /// 一张卡的会员资料
+        /// 一张卡上的项目，连同商品名称
         /// </summary>
         public DataTable GetTendVipInfo(string card_id)
         {
-            return DBHelper.GetData("select * from t_rm_vip_info where card_id = @card_id", new SqlParameter("@card_id", card_id ?? string.Empty));
+            return DBHelper.GetData(@"select t.*, i.item_name, i.unit_no from t_rm_tend_vip_info t left join t_bd_item_info i on i.item_no = t.item_no
+                                      where t.card_id = @card_id order by t.item_no", new SqlParameter("@card_id", card_id ?? string.Empty));
         }
 
         /// <summary>
@@ -111,11 +112,11 @@ namespace EVMETOR.Renbenor.DAL
         }
 
         /// <summary>
-        /// 这个商品是否已是某张卡的项目
+        /// 这个商品是否是储值项目（某个卡类型的项目，t_rm_tend_vip_type）
         /// </summary>
         public bool IsExistsItem(string item_no)
         {
-            return DBHelper.Exists("select count(1) from t_rm_tend_vip_info where item_no = @item_no", new SqlParameter("@item_no", item_no ?? string.Empty));
+            return DBHelper.Exists("select count(1) from t_rm_tend_vip_type where item_no = @item_no", new SqlParameter("@item_no", item_no ?? string.Empty));
         }
     }
 }

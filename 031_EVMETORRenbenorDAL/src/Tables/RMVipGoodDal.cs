@@ -71,11 +71,11 @@ namespace EVMETOR.Renbenor.DAL
 
         /// <summary>
         /// 会员积分够兑换、在有效期内、本分店（分店编码以礼品分店开头）或全部分店（ALL）的礼品，
-        /// gift 不空时按礼品编码、自编码或品名过滤；vg_num1、vg_vip_num1 留着原数量与原积分
+        /// gift 不空时按礼品编码、自编码或品名过滤；is_select 为未选（'0'），vg_num1、vg_vip_num1 留着原数量与原积分
         /// </summary>
         public DataTable GetGiftList(decimal ralvibexNum, string branchNo, string gift)
         {
-            return DBHelper.GetData("select t.*, t.vg_num as vg_num1, t.vg_vip_num as vg_vip_num1 from (" + GoodsWithItem + @") t
+            return DBHelper.GetData("select '0' as is_select, t.*, t.vg_num as vg_num1, t.vg_vip_num as vg_vip_num1 from (" + GoodsWithItem + @") t
                                      where (@branch_no like t.vg_branch_no + '%' or t.vg_branch_no = 'ALL') and t.vg_vip_num <= @num
                                        and getdate() between t.vg_bdate and t.vg_edate
                                        and (@gift = '' or t.vg_no like '%' + @gift + '%' or t.item_subno like '%' + @gift + '%' or t.item_name like '%' + @gift + '%')",
@@ -84,15 +84,15 @@ namespace EVMETOR.Renbenor.DAL
         }
 
         /// <summary>
-        /// 会员在礼品的有效期内已在本分店兑换该礼品（分店 vg_branchNo 的礼品）的数量
+        /// 会员在礼品的有效期内已在本分店（或其仓库，兑换记在仓库下）兑换该礼品的数量（兑换流水不记礼品的分店 vg_branchNo）
         /// </summary>
         public int GetGiftNum(string vip_no, string branchNo, string vg_branchNo, string item_no, string startData, string endData)
         {
-            object num = DBHelper.GetSingle(@"select sum(vg_num) from t_rm_vip_good_flow
-                                              where card_id = @vip_no and branch_no = @branch_no and vg_branch_no = @vg_branch_no
+            object num = DBHelper.GetSingle(@"select sum(item_num) from t_rm_vip_good_flow
+                                              where card_id = @vip_no and branch_no like @branch_no + '%'
                                                 and item_no = @item_no and oper_date >= @start and oper_date < dateadd(day, 1, @end)",
                 new SqlParameter("@vip_no", vip_no ?? string.Empty), new SqlParameter("@branch_no", branchNo ?? string.Empty),
-                new SqlParameter("@vg_branch_no", vg_branchNo ?? string.Empty), new SqlParameter("@item_no", item_no ?? string.Empty),
+                new SqlParameter("@item_no", item_no ?? string.Empty),
                 new SqlParameter("@start", startData ?? string.Empty), new SqlParameter("@end", endData ?? string.Empty));
             return num == null || num == DBNull.Value ? 0 : Convert.ToInt32(num);
         }

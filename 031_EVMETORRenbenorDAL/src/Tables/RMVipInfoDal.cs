@@ -74,16 +74,19 @@ namespace EVMETOR.Renbenor.DAL
             return DBHelper.GetData("select * from t_rm_vip_extend");
         }
 
-        /// <summary>The card with its type's name and stored-value flag and the name of its credential (VIPCREDENTIALS, as the member form numbers them)</summary>
+        /// <summary>The card with its type's name (also as card_type_name), stored-value and points flags, the name of the operator
+        /// who issued it (oper_name) and the name of its credential (VIPCREDENTIALS, as the member form numbers them)</summary>
         public DataTable GetCardVipInfo(string cardId)
         {
-            return DBHelper.GetData(@"select t.type_name, t.saving_flag, case rtrim(v.vip_credentials) when '2' then N'军官证' when '3' then N'驾照' when '4' then N'护照'
+            return DBHelper.GetData(@"select t.type_name, t.type_name as card_type_name, t.saving_flag, t.ralvibex_flag, o.oper_name,
+                case rtrim(v.vip_credentials) when '2' then N'军官证' when '3' then N'驾照' when '4' then N'护照'
                 when '5' then N'学生证' when '6' then N'其他' else N'身份证' end as VIPCREDENTIALS, v.* from t_rm_vip_info v left join t_rm_vip_type t on t.type_id = v.card_type
-                where v.card_id = @card_id", P("@card_id", cardId));
+                left join t_sys_operator o on o.oper_id = v.oper_id where v.card_id = @card_id", P("@card_id", cardId));
         }
 
         /// <summary>
-        /// 补卡/换卡：新卡按新资料插入（余额、积分、储值随旧卡），旧卡置为作废；transItemSaving 时旧卡的储值流水转到新卡
+        /// 换卡：新卡（已有的卡）取 newModel 的（加密的）余额，旧卡作废、余额为 oldModel.memo（加密的 0）；
+        /// transItemSaving 时旧卡的储值流水转到新卡
         /// </summary>
         public bool GetNewCard(t_rm_vip_info oldModel, t_rm_vip_info newModel, bool transItemSaving, out string mess)
         {
@@ -92,15 +95,15 @@ namespace EVMETOR.Renbenor.DAL
             {
                 try
                 {
-                    if (DBHelper.Exists("select count(1) from t_rm_vip_info where card_id = @card_id", P("@card_id", newModel.card_id)))
+                    if (DBHelper.ExecuteSql("update t_rm_vip_info set residual_amt = @residual_amt, source_card_id = @old_id, modify_date = getdate() where card_id = @card_id",
+                        new[] { P("@residual_amt", newModel.residual_amt), P("@old_id", oldModel.card_id), P("@card_id", newModel.card_id) }, trans) == 0)
                     {
-                        mess = "新卡号已存在";
+                        mess = "新卡不存在";
                         trans.Rollback();
                         return false;
                     }
-                    DBHelper.ExecuteSql(GetInsertSql(), GetModelParamete(newModel), trans);
-                    DBHelper.ExecuteSql("update t_rm_vip_info set card_status = @status, modify_date = getdate() where card_id = @card_id",
-                        new[] { P("@status", ((int)CardStatus.ToVoid).ToString()), P("@card_id", oldModel.card_id) }, trans);
+                    DBHelper.ExecuteSql("update t_rm_vip_info set card_status = @status, residual_amt = @residual_amt, modify_date = getdate() where card_id = @card_id",
+                        new[] { P("@status", ((int)CardStatus.ToVoid).ToString()), P("@residual_amt", oldModel.memo), P("@card_id", oldModel.card_id) }, trans);
                     if (transItemSaving)
                         DBHelper.ExecuteSql("update t_rm_vip_savelist set card_id = @new_id, card_no = @new_no where card_id = @old_id",
                             new[] { P("@new_id", newModel.card_id), P("@new_no", newModel.card_no), P("@old_id", oldModel.card_id) }, trans);
@@ -127,7 +130,7 @@ namespace EVMETOR.Renbenor.DAL
                 P("@new_id", newCardId), P("@old_id", oldCardId)) > 0;
         }
 
-        /// <summary>积分兑换礼品：扣积分，逐件记礼品流水（t_rm_vip_good_flow）</summary>
+        /// <summary>积分兑换礼品：扣积分，逐件记礼品流水（t_rm_vip_good_flow）；0 成功，1 失败（mess 为原因）</summary>
         public int ScoreDec(t_rm_vip_info model, List<t_rm_vip_good> list, decimal addScore, out string mess)
         {
             mess = string.Empty;
@@ -135,34 +138,34 @@ namespace EVMETOR.Renbenor.DAL
             {
                 try
                 {
-                    int n = DBHelper.ExecuteSql(@"update t_rm_vip_info set now_ralvibex_num = isnull(now_ralvibex_num, 0) - @score,
+                    DBHelper.ExecuteSql(@"update t_rm_vip_info set now_ralvibex_num = isnull(now_ralvibex_num, 0) - @score,
                             dec_num = isnull(dec_num, 0) + @score, modify_date = getdate() where card_id = @card_id",
                         new[] { P("@score", addScore), P("@card_id", model.card_id) }, trans);
                     foreach (t_rm_vip_good good in list ?? new List<t_rm_vip_good>())
-                        DBHelper.ExecuteSql(@"insert into t_rm_vip_good_flow(card_id, vg_no, vg_num, vg_vip_num, branch_no, oper_id, oper_date)
-                                values(@card_id, @vg_no, @vg_num, @vg_vip_num, @branch_no, @oper_id, getdate())",
-                            new[] { P("@card_id", model.card_id), P("@vg_no", good.vg_no), P("@vg_num", good.vg_num), P("@vg_vip_num", good.vg_vip_num),
-                                P("@branch_no", model.branch_no), P("@oper_id", model.oper_id) }, trans);
+                        DBHelper.ExecuteSql(@"insert into t_rm_vip_good_flow(card_id, vip_no, item_no, item_num, vip_num, branch_no, oper_id, oper_date, memo)
+                                values(@card_id, @vip_no, @item_no, @item_num, @vip_num, @branch_no, @oper_id, getdate(), @memo)",
+                            new[] { P("@card_id", model.card_id), P("@vip_no", model.card_no), P("@item_no", good.vg_no), P("@item_num", good.vg_num),
+                                P("@vip_num", good.vg_vip_num), P("@branch_no", model.branch_no), P("@oper_id", model.oper_id), P("@memo", model.memo) }, trans);
                     trans.Commit();
-                    return n;
+                    return 0;
                 }
                 catch (Exception ex)
                 {
                     trans.Rollback();
                     mess = ex.Message;
-                    return 0;
+                    return 1;
                 }
             }
         }
 
-        /// <summary>积分调整（清零时为负的当前积分）</summary>
+        /// <summary>积分调整：累计积分与剩余积分同加（清零时为负的当前积分）</summary>
         public int AddScore(t_rm_vip_info model, decimal addScore, out string mess)
         {
             mess = string.Empty;
             try
             {
-                return DBHelper.ExecuteSql(@"update t_rm_vip_info set now_ralvibex_num = isnull(now_ralvibex_num, 0) + @score, modify_date = getdate()
-                    where card_id = @card_id", P("@score", addScore), P("@card_id", model.card_id));
+                return DBHelper.ExecuteSql(@"update t_rm_vip_info set ralvibex_num = isnull(ralvibex_num, 0) + @score, now_ralvibex_num = isnull(now_ralvibex_num, 0) + @score,
+                    modify_date = getdate() where card_id = @card_id", P("@score", addScore), P("@card_id", model.card_id));
             }
             catch (Exception ex)
             {
@@ -206,7 +209,7 @@ namespace EVMETOR.Renbenor.DAL
             }
         }
 
-        /// <summary>积分转储值：model 带新的积分与（加密的）余额</summary>
+        /// <summary>积分转储值：model 带（加密的）新余额，dec_num 为这次用去的积分</summary>
         public bool ScoreToSaveAmt(t_rm_vip_info model, string flow_no, out string mess)
         {
             mess = string.Empty;
@@ -214,9 +217,9 @@ namespace EVMETOR.Renbenor.DAL
             {
                 try
                 {
-                    DBHelper.ExecuteSql(@"update t_rm_vip_info set residual_amt = @residual_amt, now_ralvibex_num = @score, dec_num = @dec_num,
-                        modify_date = getdate() where card_id = @card_id",
-                        new[] { P("@residual_amt", model.residual_amt), P("@score", model.now_ralvibex_num), P("@dec_num", model.dec_num), P("@card_id", model.card_id) }, trans);
+                    DBHelper.ExecuteSql(@"update t_rm_vip_info set residual_amt = @residual_amt, now_ralvibex_num = isnull(now_ralvibex_num, 0) - @dec_num,
+                        dec_num = isnull(dec_num, 0) + @dec_num, modify_date = getdate() where card_id = @card_id",
+                        new[] { P("@residual_amt", model.residual_amt), P("@dec_num", model.dec_num), P("@card_id", model.card_id) }, trans);
                     SaveFlow(trans, model, flow_no, 0, 0, "3", "积分转储值", string.Empty, string.Empty);
                     trans.Commit();
                     return true;
@@ -322,8 +325,8 @@ namespace EVMETOR.Renbenor.DAL
         }
 
         /// <summary>
-        /// 换卡：旧卡资料复制为新卡（new_residual_amt 为新卡加密余额），旧卡作废；amtzearo = "1" 时旧卡余额清零；
-        /// 记一笔换卡储值流水（旧卡余额 old_remain_amt 转入）
+        /// 换卡：已有的新卡取 new_residual_amt（加密的合计余额），旧卡作废、余额为 amtzearo（加密的 0）；
+        /// 记一笔换卡储值流水（old_remain_amt 转入）；返回改到的新卡行数
         /// </summary>
         public int Change_Card(string old_card_id, string new_card_id, string branchNo, string operId, decimal old_remain_amt, string new_residual_amt, string amtzearo)
         {
@@ -331,14 +334,11 @@ namespace EVMETOR.Renbenor.DAL
             {
                 try
                 {
-                    string cols = string.Join(",", Columns.Where(c => c != "card_id" && c != "card_no" && c != "residual_amt" && c != "card_status"
-                        && c != "source_card_id" && c != "oper_id" && c != "oper_date" && c != "branch_no").Select(c => "[" + c + "]"));
-                    SqlParameter[] parms = { P("@old_id", old_card_id), P("@new_id", new_card_id), P("@residual_amt", new_residual_amt),
+                    SqlParameter[] parms = { P("@old_id", old_card_id), P("@new_id", new_card_id), P("@residual_amt", new_residual_amt), P("@old_amt", amtzearo),
                         P("@branch_no", branchNo), P("@oper_id", operId), P("@amt", old_remain_amt), P("@status", ((int)CardStatus.ToVoid).ToString()) };
-                    int n = DBHelper.ExecuteSql("insert into t_rm_vip_info(card_id, card_no, residual_amt, card_status, source_card_id, oper_id, oper_date, branch_no, " + cols
-                        + ") select @new_id, @new_id, @residual_amt, '0', card_id, @oper_id, getdate(), @branch_no, " + cols + " from t_rm_vip_info where card_id = @old_id", Clone(parms), trans);
-                    DBHelper.ExecuteSql("update t_rm_vip_info set card_status = @status" + (amtzearo == "1" ? ", residual_amt = '0'" : string.Empty)
-                        + ", modify_date = getdate() where card_id = @old_id", Clone(parms), trans);
+                    int n = DBHelper.ExecuteSql("update t_rm_vip_info set residual_amt = @residual_amt, source_card_id = @old_id, modify_date = getdate() where card_id = @new_id",
+                        Clone(parms), trans);
+                    DBHelper.ExecuteSql("update t_rm_vip_info set card_status = @status, residual_amt = @old_amt, modify_date = getdate() where card_id = @old_id", Clone(parms), trans);
                     DBHelper.ExecuteSql(@"insert into t_rm_vip_savelist(card_id,card_no,card_type,branch_no,consum_amt,oper_des,oper_type,oper_id,ope_date,real_amt,memo,residue_amt)
                         select card_id, card_no, card_type, @branch_no, @amt, '换卡', '4', @oper_id, getdate(), 0, @old_id, residual_amt from t_rm_vip_info where card_id = @new_id",
                         Clone(parms), trans);

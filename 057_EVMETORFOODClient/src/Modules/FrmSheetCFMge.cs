@@ -611,7 +611,7 @@ namespace EVMETOR.FOOD.Client.Modules
         private void QueryDetailData()
         {
 
-            if (dgvMaster != null && dgvMaster.Rows.Count > 0)
+            if (dgvMaster != null && dgvMaster.CurrentRow != null)
             {
                 string cardId = dgvMaster.CurrentRow.Cells["card_id"].Value.ToString();
                 RMTendVipConverMasterBll bll = new RMTendVipConverMasterBll();

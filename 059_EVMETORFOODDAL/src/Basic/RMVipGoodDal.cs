@@ -56,11 +56,11 @@ namespace EVMETOR.FOOD.DAL
         }
 
         /// <summary>
-        /// 积分够兑换、在有效期内的分店赠品
+        /// 积分够兑换、在有效期内的分店赠品，连同商品编码与自编码；is_select 为未选（'0'），vg_num1、vg_vip_num1 留着原数量与原积分
         /// </summary>
         public DataTable GetGiftList(decimal ralvibexNum, string branchNo)
         {
-            return DBHelper.GetData(@"select g.*, i.item_name, i.unit_no from t_rm_vip_good g
+            return DBHelper.GetData(@"select '0' as is_select, g.*, g.vg_num as vg_num1, g.vg_vip_num as vg_vip_num1, i.item_no, i.item_subno, i.item_name, i.unit_no from t_rm_vip_good g
                                       left join t_bd_item_info i on i.item_no = g.vg_no
                                       where g.vg_branch_no = @branch_no and g.vg_vip_num <= @num
                                         and getdate() between g.vg_bdate and g.vg_edate",
@@ -72,9 +72,9 @@ namespace EVMETOR.FOOD.DAL
         /// </summary>
         public int GetGiftNum(string vip_no, string branchNo, string item_no, string startData, string endData)
         {
-            return SIString.TryInt(DBHelper.GetSingle(@"select sum(vg_num) from t_rm_vip_good_flow
+            return SIString.TryInt(DBHelper.GetSingle(@"select sum(item_num) from t_rm_vip_good_flow
                                                          where card_id = @vip_no and branch_no = @branch_no and item_no = @item_no
-                                                           and oper_date >= @start and oper_date <= @end",
+                                                           and oper_date >= @start and oper_date < dateadd(day, 1, @end)",
                 new SqlParameter("@vip_no", vip_no ?? string.Empty), new SqlParameter("@branch_no", branchNo ?? string.Empty),
                 new SqlParameter("@item_no", item_no ?? string.Empty), new SqlParameter("@start", startData ?? string.Empty),
                 new SqlParameter("@end", endData ?? string.Empty)));
