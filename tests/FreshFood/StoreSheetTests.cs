@@ -153,6 +153,11 @@ namespace Enterprise.Tests.FreshFood
         {
             var plans = OpenFromMenu("4208");
             List<string> shown = null;
+            // An exception of the list's reload (raised in the message loop) is what the program's
+            // error screen would show.
+            string raised = string.Empty;
+            System.Threading.ThreadExceptionEventHandler onError = (s, e) => raised += e.Exception + " ";
+            Application.ThreadException += onError;
             try
             {
                 // 新增 opens the plan's steps: its name, a discount on chosen goods, both goods picked
@@ -185,14 +190,30 @@ namespace Enterprise.Tests.FreshFood
                     TillModuleSession.Click((Control)Field(input, "btnExit"), null, false);
                 })))
                     TillModuleSession.Click(((ToolStrip)Field(plans, "toolStrip1")).Items["tsbAdd"]);
+                Assert.Equal(new[] { "保存成功！" }, shown);
+                DataTable plan = DBHelper.GetData("select m.plan_name, f.rule_no, f.item_no, f.rate from t_rm_plan_master m join t_rm_plan_flow f on f.plan_no = m.plan_no order by f.item_no");
+                Assert.Equal(new[] { "tejia|DDI|200001|0.9", "tejia|DDI|200002|0.8" }, plan.Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + r[2] + "|" + Convert.ToDecimal(r[3]).ToString("0.##")));
+
+                // the reloaded list's plan row clicked: 编辑 opens it, 删单 deletes it
+                var list = (DataGridView)Field(plans, "dgvMaster");
+                TillModuleSession.ClickCell(list, list.Rows[0].Cells.Cast<DataGridViewCell>().First(c => c.Visible));
+                string name = null;
+                using (OnShown<EVMETOR.FOOD.Client.Modules.Plan.FrmPlanInput>(input =>
+                {
+                    name = ((Control)Field(input, "txtPlanName")).Text;
+                    TillModuleSession.Click((Control)Field(input, "btnExit"), null, false);
+                }))
+                    Assert.Empty(Answering(() => TillModuleSession.Click(((ToolStrip)Field(plans, "toolStrip1")).Items["tsbEdit"])));
+                Assert.Equal("tejia", name);
+                Assert.Equal("删除成功！", Answering(() => TillModuleSession.Click(((ToolStrip)Field(plans, "toolStrip1")).Items["tsbDel"])).Last());
+                Assert.Equal(0, Convert.ToInt32(DBHelper.GetSingle("select count(*) from t_rm_plan_master")));
             }
             finally
             {
+                Application.ThreadException -= onError;
                 plans.Close();
             }
-            Assert.Equal(new[] { "保存成功！" }, shown);
-            DataTable plan = DBHelper.GetData("select m.plan_name, f.rule_no, f.item_no, f.rate from t_rm_plan_master m join t_rm_plan_flow f on f.plan_no = m.plan_no order by f.item_no");
-            Assert.Equal(new[] { "tejia|DDI|200001|0.9", "tejia|DDI|200002|0.8" }, plan.Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + r[2] + "|" + Convert.ToDecimal(r[3]).ToString("0.##")));
+            Assert.True(raised == string.Empty, raised);
         }
 
         [Fact]

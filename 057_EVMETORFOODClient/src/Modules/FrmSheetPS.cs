@@ -358,6 +358,14 @@ namespace EVMETOR.FOOD.Client.Modules
             frm.ShowDialog();
         }
 
+        /// <summary>
+        /// The plan rows carry plan_no, not sheet_no; the buttons read it from the current row.
+        /// </summary>
+        protected override void dgvMaster_RowEnter(object sender, DataGridViewCellEventArgs e)
+        {
+            _sheetNo = SIString.TryStr(this.dgvMaster.Rows[e.RowIndex].Cells["plan_no"].Value);
+        }
+
         private void tsbExit_Click(object sender, EventArgs e)
         {
             this.Close();
