@@ -527,7 +527,8 @@ namespace EVMETOR.Renbenor.Model
         BranchDept = BranchNo,
         BranchInfo = BranchNo,
         BranchStock = BranchNo,
-        BranchUsers = BranchNo,
+        // 系统公告的收件人写作 BranchUsers|All|OnlyCode：All 是操作员（4），合写仍须是门店，故取含 4 的 InAllStock（分店/仓库档案，同 Branch）
+        BranchUsers = InAllStock,
         DBranch = BranchNo,
         DistBranch = BranchNo,
         DataAuthority = BranchNo,

@@ -34,13 +34,14 @@ namespace Enterprise.Tests.Bakery
                 foreach (string subject in new[] { "N1", "N2" })
                     shown += NewStoreTests.Boxes(() => TillModuleSession.Click(tools.Items["tliNew"]), f => f is FrmSysNoticeInput && f.Visible, f =>
                     {
-                        // 收件人: the first entry of the list its button opens; then the title and the text typed.
+                        // 收件人: the store 001 in the list of stores its button opens (a list without it: its
+                        // first row, which the saved recipient then shows); then the title and the text typed.
                         shown += NewStoreTests.Boxes(() => TillModuleSession.Click((Control)TillModuleSession.Field(NewStoreTests.Field<Control>(f, "txtMsgBranch"), "btnShow")),
                             g => g is EVMETOR.Renbenor.Client.FormCommon.FrmSearchCode && g.Visible, g =>
                             {
                                 var found = (DataGridView)TillModuleSession.Field(g, "dgv");
                                 TillModuleSession.PumpUntil(() => found.Rows.Count > 0);
-                                TillModuleSession.ClickCell(found, found.Rows[0].Cells.Cast<DataGridViewCell>().First(c => c.Visible));
+                                TillModuleSession.ClickCell(found, (found.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Cells.Cast<DataGridViewCell>().Any(c => ("" + c.Value).Trim() == "001")) ?? found.Rows[0]).Cells.Cast<DataGridViewCell>().First(c => c.Visible));
                                 TillModuleSession.Click((Control)TillModuleSession.Field(g, "btnOk"), null, false);
                             });
                         TillModuleSession.Click(((EVMETOR.Renbenor.Client.UControls.UCTextView)NewStoreTests.Field<Control>(f, "txtMsgSubject")).TextObj);
@@ -57,7 +58,7 @@ namespace Enterprise.Tests.Bakery
                 TillModuleSession.ClickCell(grid, grid.Rows[0].Cells["msg_subject"]);
                 shown += NewStoreTests.Boxes(() => TillModuleSession.Click(tools.Items["tliDelete"]));
                 Assert.True(listed() == "N1", listed() + shown);
-                Assert.Equal("N1", DBHelper.GetSingle("select msg_subject from t_sys_mailmsg_info").ToString());
+                Assert.Equal("N1|001", DBHelper.GetSingle("select msg_subject + '|' + msg_branch from t_sys_mailmsg_info").ToString());
             });
         }
     }
