@@ -24,8 +24,7 @@ namespace Microsoft.WinControls.Default.DataGrid
         CrossColumnsMode = Default,
 
         /// <summary>
-        /// 一行一项的列表（Default 的另一名称：查看's dishes and returns, a coupon's items, the kitchen
-        /// schemes bind one item a row; the tile grids that set it are laid out by SetListViewSource)
+        /// 一行一项的列表（Default 的另一名称；平铺的表格由 SetListViewSource 自行切换为 ListView）
         /// </summary>
         List = Default,
 
