@@ -37,11 +37,11 @@ namespace Enterprise.Tests.FreshFood
                 DBHelper.ExecuteSql("update t_rm_vip_type set item_flag = '1' where type_id = '01'");
                 DBHelper.ExecuteSql("insert into t_rm_tend_vip_type (type_id, item_no, sale_price) values ('01', '200101', 40)");
                 DBHelper.ExecuteSql("insert into t_rm_vip_good (vg_no, vg_num, vg_vip_num, vg_bdate, vg_edate, vg_branch_no, vg_limit_num) values ('200101', 1, 50, '2020-01-01', '2099-12-31', '001006', 1)");
-                foreach (var m in new[] { new[] { "V11", "30" }, new[] { "V12", "20" } })
+                foreach (var m in new[] { new[] { "V11", "30", "吴一" }, new[] { "V12", "20", "会员" } })
                     DBHelper.ExecuteSql(@"insert into t_rm_vip_info (card_id, card_no, card_type, vip_name, card_status, oper_id, branch_no, vip_start_date, vip_end_date,
-                        sav_start_date, sav_end_date, residual_amt, ralvibex_num, dec_num, now_ralvibex_num, use_num) values (@id, @id, '01', N'会员', '0', '1001', '001006',
+                        sav_start_date, sav_end_date, residual_amt, ralvibex_num, dec_num, now_ralvibex_num, use_num) values (@id, @id, '01', @name, '0', '1001', '001006',
                         '2020-01-01', '2099-12-31', '2020-01-01', '2099-12-31', @amt, 100, 0, 100, 100)",
-                        new System.Data.SqlClient.SqlParameter("@id", m[0]), new System.Data.SqlClient.SqlParameter("@amt", Vip.Encrypt(m[1])));
+                        new System.Data.SqlClient.SqlParameter("@id", m[0]), new System.Data.SqlClient.SqlParameter("@amt", Vip.Encrypt(m[1])), new System.Data.SqlClient.SqlParameter("@name", m[2]));
             }
             Assert.True(DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests"));
             AppInfo.InitDefualtAppInfo();
@@ -101,10 +101,11 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
-        public void CardV11IsChangedToV12WhichTakesItsBalance()
+        public void CardV11IsChangedToV12WhichTakesItsBalanceAndHolder()
         {
-            string shown = InScreen("6208", f => TypeInto(C(f, "txtCardNo"), "V11\r") + TypeInto(C(f, "txtCardNewNo"), "V12") + ClickOn(C(f, "btnChangeCard")));
-            Assert.True(shown.Contains("换卡成功"), shown);
+            string shown = InScreen("6208", f => TypeInto(C(f, "txtCardNo"), "V11\r") + TypeInto(C(f, "txtCardNewNo"), "V12") + ClickOn(C(f, "btnChangeCard"), "旧卡资料复制"));
+            Assert.True(shown.Contains("换卡成功") && shown.Contains("资料复制成功"), shown);
+            Assert.Equal("吴一", DBHelper.GetSingle("select vip_name from t_rm_vip_info where card_id = 'V12'").ToString());
             Assert.Equal(50m, Balance("V12"));
             Assert.Equal(0m, Balance("V11"));
             Assert.Equal("3", DBHelper.GetSingle("select card_status from t_rm_vip_info where card_id = 'V11'").ToString().Trim());

@@ -177,14 +177,22 @@ namespace Enterprise.Tests.FreshFood
             {
                 rpts.Close();
             }
-            // 7205's and 4206's 商品汇总: their single-store boxes hold the login's store
-            foreach (var report in new[] { new[] { "7205", "商品汇总" }, new[] { "4206", "商品汇总" } })
+            // a count and a till's payment at each store
+            DBHelper.ExecuteSql("insert into t_im_check_init (sheet_no, branch_no, approve_flag, oper_date) values ('PD00100601', '001006', '1', getdate()), ('PD00100701', '001007', '1', getdate())");
+            DBHelper.ExecuteSql(@"insert into t_im_check_sum (sheet_no, branch_no, item_no, in_price, sale_price, stock_qty, check_qty, balance_qty) values
+                ('PD00100601', '001006', '200101', 30, 38, 5, 4, -1), ('PD00100701', '001007', '200102', 1, 2, 6, 6, 0)");
+            DBHelper.ExecuteSql(@"insert into t_rm_payflow (flow_no, branch_no, pay_way, sell_way, coin_rate, pay_amount, oper_date, oper_id) values
+                ('1', '001006', 'RMB', 'A', 1, 30, getdate(), '1001'), ('2', '001007', 'RMB', 'A', 1, 8, getdate(), '1001')");
+            // 7205's and 4206's 商品汇总, 7204's 商品汇总 and B104's 收银日报(日期): their single-store boxes hold the login's store, whose rows the last two list
+            foreach (var report in new[] { new[] { "7205", "商品汇总" }, new[] { "4206", "商品汇总" }, new[] { "7204", "商品汇总", "001006|PD00100601" }, new[] { "B104", "收银日报(日期)", "001006|1001" } })
             {
                 rpts = (FrmRpts)Open(report[0]);
                 try
                 {
-                    FrmRptQuery query = Search(rpts, report[1], out List<DataGridViewRow> _);
+                    FrmRptQuery query = Search(rpts, report[1], out List<DataGridViewRow> rows);
                     Assert.Equal("001006|False", ((UCSearchCode)Field(query, "ucBranchNo")).Value + "|" + ((UCSearchCode)Field(query, "ucBranchNo")).isEnable);
+                    if (report.Length > 2)
+                        Assert.Equal(new[] { report[2] }, rows.Select(r => Cells(r, "branch_no", report[0] == "7204" ? "sheet_no" : "oper_id")));
                 }
                 finally
                 {

@@ -119,15 +119,15 @@ namespace EVMETOR.Renbenor.DAL
             }
         }
 
-        /// <summary>旧卡的会员资料（姓名、联系方式、积分、储值）复制到新卡</summary>
+        /// <summary>旧卡的会员资料（姓名、联系方式、消费）复制到新卡；储值与积分由换卡（GetNewCard）处理，不在此复制</summary>
         public bool CopyOldCardInfoToNewCard(string oldCardId, string newCardId)
         {
-            return DBHelper.ExecuteSql(@"update n set n.vip_name = o.vip_name, n.vip_sex = o.vip_sex, n.vip_add = o.vip_add, n.vip_tel = o.vip_tel,
-                    n.mobile = o.mobile, n.birthday = o.birthday, n.social_id = o.social_id, n.save_amt = o.save_amt, n.residual_amt = o.residual_amt,
-                    n.consum_amt = o.consum_amt, n.consum_count = o.consum_count, n.now_ralvibex_num = o.now_ralvibex_num,
-                    n.ralvibex_num = o.ralvibex_num, n.dec_num = o.dec_num, n.source_card_id = o.card_id
-                from t_rm_vip_info n, t_rm_vip_info o where n.card_id = @new_id and o.card_id = @old_id",
-                P("@new_id", newCardId), P("@old_id", oldCardId)) > 0;
+            string[] cols = { "vip_name", "vip_sex", "vip_add", "vip_tel", "mobile", "birthday", "social_id", "consum_amt", "consum_count" };
+            DataTable old = DBHelper.GetData("select " + string.Join(", ", cols) + " from t_rm_vip_info where card_id = @old_id", P("@old_id", oldCardId));
+            if (old.Rows.Count == 0)
+                return false;
+            return DBHelper.ExecuteSql("update t_rm_vip_info set " + string.Join(", ", cols.Select(c => c + " = @" + c)) + ", source_card_id = @old_id where card_id = @new_id",
+                cols.Select(c => P("@" + c, old.Rows[0][c])).Concat(new[] { P("@old_id", oldCardId), P("@new_id", newCardId) }).ToArray()) > 0;
         }
 
         /// <summary>积分兑换礼品：扣积分，逐件记礼品流水（t_rm_vip_good_flow）；0 成功，1 失败（mess 为原因）</summary>
