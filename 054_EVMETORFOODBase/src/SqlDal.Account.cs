@@ -8,7 +8,7 @@ namespace EVMETOR.FOOD.Base
     /// <summary>
     /// The cashier's reconciliation (AccountBll) on head office: the money a cashier took that the
     /// till's own payment records do not hold, stored-value recharges (t_rm_vip_savelist, oper_type
-    /// 1, paid amount real_amt; the recharge screen records the till number as flow_no) and credit
+    /// 4, paid amount real_amt; the recharge screen records the till number as flow_no) and credit
     /// repayments (t_rm_payflow rows with memo 挂账回款). Periods as the local queries: after the
     /// start, up to and with the end.
     /// </summary>
@@ -17,7 +17,7 @@ namespace EVMETOR.FOOD.Base
         public DataTable GetValueCardRechargeAccount(string branchNo, string posId, string cashierId, DateTime dtFrom, DateTime dtTo)
         {
             string strSql = @"select payway as pay_way, sum(real_amt) as payAmount from t_rm_vip_savelist
-                where oper_type = '1' and branch_no = @branchNo and flow_no = @posId and oper_id = @cashierId
+                where oper_type = '4' and branch_no = @branchNo and flow_no = @posId and oper_id = @cashierId
                   and ope_date > @begintime and ope_date <= @endtime
                 group by payway";
             return DBHelper.GetData(strSql, new SqlParameter[] {

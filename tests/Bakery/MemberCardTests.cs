@@ -15,7 +15,8 @@ namespace Enterprise.Tests.Bakery
 {
     /// <summary>
     /// Line A's member-card rows on the shipped database, from the main menu, by clicks and keys:
-    /// 换卡 (6205), the points grant (6303), 积分转储值 (6304), 积分兑换 (6302) and 储值卡项目维护 (6307).
+    /// 换卡 (6205), the points grant (6303), 积分转储值 (6304), 积分兑换 (6302), 储值卡项目维护 (6307) and
+    /// 储值卡充值 (6301) with its 充值记录查询 (6402).
     /// Members M001-M003 (card type 01: stored value, points and card items) as 6201 and 6301 leave them.
     /// </summary>
     public class MemberCardTests : IClassFixture<NewStoreDatabaseFixture>
@@ -144,7 +145,26 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
-        public void ACardItemIsMadeForAMemberFoundByItsCardId()
+        public void RechargesOfTwoMembersAreListedInTheRechargeReport()
+        {
+            new NewStoreTests(fixture).InMainWindow(main =>
+            {
+                Members();
+                DBHelper.ExecuteSql("delete from t_rm_vip_savelist; delete from t_sys_system where sys_var_id = 'pos_vip_sav'");
+                DBHelper.ExecuteSql("insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) values ('000', 'pos_vip_sav', N'储值功能', '1')");
+                string shown = string.Empty;
+                foreach (var r in new[] { new[] { "M001", "100" }, new[] { "M002", "30" } })
+                    shown += InDialog(main, "6301", f => TypeInto(C(f, "txtCardId"), r[0] + "\r") + TypeInto(C(f, "txtReChargeAmt"), r[1])
+                        + TypeInto(C(f, "txtPayAmt"), r[1]) + ClickOn(C(f, "btnPointPrize"), "是否确认储值卡充值"));
+                Assert.True(shown.Split(new[] { "充值成功" }, StringSplitOptions.None).Length == 3, shown);
+                DataGridView report = AccountReportTests.Query(main, "ucModelVip", "6402", "充值记录查询");
+                Assert.Equal(new[] { "M001 100.00", "M002 30.00" }, report.Rows.Cast<DataGridViewRow>().Where(r => r.Cells["card_id"].Value != null)
+                    .Select(r => r.Cells["card_id"].Value.ToString().Trim() + " " + Convert.ToDecimal(r.Cells["consum_amt"].Value).ToString("0.00")).OrderBy(r => r));
+            });
+        }
+
+        [Fact]
+        public void ACardItemIsMadeForAMemberFoundByItsCardIdOrItsName()
         {
             new NewStoreTests(fixture).InMainWindow(main =>
             {
@@ -153,8 +173,32 @@ namespace Enterprise.Tests.Bakery
                 // Head office's stored-value item of card type 01.
                 DBHelper.ExecuteSql("insert into t_rm_tend_vip_type (type_id, item_no, sale_price) values ('01', '2001', 6)");
                 var form = NewStoreTests.Open(main, "6307");
-                string shown = TypeInto(C(form, "ucSchValue").Controls["txtValue"], "M001") + ClickOn(C(form, "btnSearch"));
+                var box = C(form, "ucSchValue");
+                string shown = TypeInto(box.Controls["txtValue"], "M001") + ClickOn(C(form, "btnSearch"));
                 var master = (DataGridView)C(form, "dgvMaster");
+                Assert.True(TillModuleSession.Shown(master).Single().Contains("M001 M001 张三"), shown);
+                // 姓名: 李四 picked in the list the box's button opens, then 张三 typed and 查询.
+                TillModuleSession.Click(C(form, "cmbSchType"));
+                foreach (string key in new[] { "Down", "Down", "Return" })
+                    TillModuleSession.Press(key);
+                string listed = null;
+                // A list that takes no choice stays open: it is closed after 5 seconds, and the test fails.
+                var late = new Timer { Interval = 5000 };
+                shown += NewStoreTests.Boxes(() => TillModuleSession.Click((Control)TillModuleSession.Field(box, "btnShow")),
+                    f => f is EVMETOR.Renbenor.Client.FormCommon.FrmSearchCode && f.Visible, f =>
+                    {
+                        var found = (DataGridView)TillModuleSession.Field(f, "dgv");
+                        TillModuleSession.PumpUntil(() => found.Rows.Count > 0);
+                        listed = string.Join(",", TillModuleSession.Shown(found));
+                        TillModuleSession.ClickCell(found, found.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["vip_name"]).Single(c => ("" + c.Value).Trim() == "李四"));
+                        TillModuleSession.Click((Control)TillModuleSession.Field(f, "btnOk"), null, false);
+                        late.Tick += (s, e) => { late.Stop(); f.Close(); };
+                        late.Start();
+                    });
+                late.Dispose();
+                Assert.True(listed != null && listed.Contains("张三") && listed.Contains("李四"), listed + shown);
+                Assert.True(TillModuleSession.Shown(master).Single().Contains("M002 M002 李四"), shown);
+                shown += TypeInto(box.Controls["txtValue"], "张三") + ClickOn(C(form, "btnSearch"));
                 Assert.True(TillModuleSession.Shown(master).Single().Contains("M001 M001 张三"), shown);
                 var tools = (ToolStrip)C(form, "tlDetailList");
                 var grid = (DataGridView)C(form, "dgvDetail");

@@ -1200,6 +1200,14 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                     li.ID = "card_id";
                     li.Name = "tempother";
                     break;
+                case SearchCodeFlag.InVipCardNO:    //会员卡号
+                    li.ID = "card_no";
+                    li.Name = "tempother";
+                    break;
+                case SearchCodeFlag.InVipName:    //会员姓名
+                    li.ID = "vip_name";
+                    li.Name = "tempother";
+                    break;
                 // Callers get null for unlisted flags and must handle it before reading ID or
                 // Name.
                 default:

@@ -196,7 +196,7 @@ namespace EVMETOR.Renbenor.DAL
                 {
                     DBHelper.ExecuteSql(@"update t_rm_vip_info set residual_amt = @residual_amt, save_amt = @save_amt, modify_date = getdate()
                         where card_id = @card_id", new[] { P("@residual_amt", model.residual_amt), P("@save_amt", model.save_amt), P("@card_id", model.card_id) }, trans);
-                    SaveFlow(trans, model, flow_no, lastAmt + favAmt, lastAmt, "1", "充值", payWay, cardNo);
+                    SaveFlow(trans, model, flow_no, lastAmt + favAmt, lastAmt, "4", "充值", payWay, cardNo);
                     trans.Commit();
                     return true;
                 }
@@ -376,7 +376,7 @@ namespace EVMETOR.Renbenor.DAL
         {
             return DBHelper.GetData(@"select s.card_id, max(v.vip_name) as vip_name, sum(isnull(s.consum_amt, 0)) as sav_amt
                 from t_rm_vip_savelist s left join t_rm_vip_info v on v.card_id = s.card_id
-                where (@branch_no = '' or s.branch_no = @branch_no) and s.ope_date >= @begin and s.ope_date < @end and s.oper_type = '1'
+                where (@branch_no = '' or s.branch_no = @branch_no) and s.ope_date >= @begin and s.ope_date < @end and s.oper_type = '4'
                 group by s.card_id order by s.card_id",
                 P("@branch_no", branch_no ?? string.Empty), P("@begin", BeginDate.Date), P("@end", EndDate.Date.AddDays(1)));
         }

@@ -128,7 +128,7 @@ namespace EVMETOR.FOOD.DAL
                     DBHelper.ExecuteSql(@"update t_rm_vip_info set residual_amt = @residual_amt, save_amt = isnull(save_amt, 0) + @save_amt, modify_date = getdate()
                         where card_id = @card_id", new[] { P("@residual_amt", model.residual_amt), P("@save_amt", model.save_amt ?? 0m), P("@card_id", model.card_id) }, trans);
                     DBHelper.ExecuteSql(@"insert into t_rm_vip_savelist(card_id,card_no,card_type,branch_no,flow_no,consum_amt,oper_des,oper_type,oper_id,ope_date,real_amt,memo,payway,residue_amt)
-                        values(@card_id,@card_no,@card_type,@branch_no,@flow_no,@amt,@oper_des,'1',@oper_id,getdate(),@real_amt,@memo,@payway,@residue_amt)",
+                        values(@card_id,@card_no,@card_type,@branch_no,@flow_no,@amt,@oper_des,'4',@oper_id,getdate(),@real_amt,@memo,@payway,@residue_amt)",
                         new[] { P("@card_id", model.card_id), P("@card_no", model.card_no), P("@card_type", model.card_type), P("@branch_no", model.branch_no),
                             P("@flow_no", flow_no), P("@amt", model.save_amt ?? 0m), P("@oper_des", string.IsNullOrEmpty(model.vip_add) ? "充值" : model.vip_add),
                             P("@oper_id", model.oper_id), P("@real_amt", model.consum_amt ?? 0m), P("@memo", string.IsNullOrEmpty(cardNo) ? model.memo : cardNo),
@@ -218,7 +218,7 @@ namespace EVMETOR.FOOD.DAL
         public DataTable GetSavingAmt(string branch_no, DateTime BeginDate, DateTime EndDate)
         {
             return DBHelper.GetData(@"select isnull(sum(consum_amt), 0) as sav_amt from t_rm_vip_savelist
-                where branch_no = @branch_no and ope_date between @begin and @end and oper_type = '1'",
+                where branch_no = @branch_no and ope_date between @begin and @end and oper_type = '4'",
                 P("@branch_no", branch_no ?? string.Empty), P("@begin", BeginDate), P("@end", EndDate));
         }
 
