@@ -371,13 +371,11 @@ namespace EVMETOR.Renbenor.DAL
             return DBHelper.GetData("select * from t_sys_saving_grant where branch_no = @branch_no", P("@branch_no", branch_no ?? string.Empty));
         }
 
-        /// <summary>期间内有充值（储值流水）的会员及其充值合计</summary>
+        /// <summary>期间内本店的充值合计（储值流水）</summary>
         public DataTable GetSavAmt(string branch_no, DateTime BeginDate, DateTime EndDate)
         {
-            return DBHelper.GetData(@"select s.card_id, max(v.vip_name) as vip_name, sum(isnull(s.consum_amt, 0)) as sav_amt
-                from t_rm_vip_savelist s left join t_rm_vip_info v on v.card_id = s.card_id
-                where (@branch_no = '' or s.branch_no = @branch_no) and s.ope_date >= @begin and s.ope_date < @end and s.oper_type = '4'
-                group by s.card_id order by s.card_id",
+            return DBHelper.GetData(@"select isnull(sum(s.consum_amt), 0) as sav_amt from t_rm_vip_savelist s
+                where (@branch_no = '' or s.branch_no = @branch_no) and s.ope_date >= @begin and s.ope_date < @end and s.oper_type = '4'",
                 P("@branch_no", branch_no ?? string.Empty), P("@begin", BeginDate.Date), P("@end", EndDate.Date.AddDays(1)));
         }
 
