@@ -38,12 +38,10 @@ namespace EVMETOR.FOOD.Base
             string strSql = @"select msg_from,msg_branch,msg_oper,msg_subject,msg_detail,oper_date from t_sys_mailmsg_info
                 where oper_date>=@oper_date 
                 and (msg_branch like @branchNo  or msg_branch ='*') 
-                and (CHARINDEX(@ibranchNo,delflag_branch)=0 OR delflag_branch IS NULL)
                 order by oper_date desc";
             DataTable dt = DBHelper.GetData(strSql, new SqlParameter[] {
                 new SqlParameter("@oper_date", DateTime.Today.AddDays(-3)),
-                new SqlParameter("@branchNo", "%" + branchNo.Trim() + "%"),
-                new SqlParameter("@ibranchNo", branchNo.Trim()) });
+                new SqlParameter("@branchNo", "%" + branchNo.Trim() + "%") });
             List<t_sys_mailmsg_info> list = new List<t_sys_mailmsg_info>();
             foreach (DataRow row in dt.Rows)
             {

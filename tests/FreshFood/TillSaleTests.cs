@@ -281,7 +281,7 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
-        public void TheOtherListsCellsAreAsWideAsTheBottomKeysAndAnEntryOpensByAClick()
+        public void TheOtherListsCellsAreAsWideAsTheBottomKeysLieOnTheScreenAndOpenByAClick()
         {
             Exception failure = null;
             var seen = new List<string>();
@@ -299,11 +299,13 @@ namespace Enterprise.Tests.FreshFood
                     Enterprise.Tests.Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForOther"));
                     List<Control> cells = ((Control)Field(till, "plOtherFuncEx")).Controls.Cast<Control>().Where(c => c.Tag != null).ToList();
                     seen.Add(string.Join(",", cells.Select(c => (Math.Abs(c.Width - key.Width) <= 1 && c.Height == key.Height) + " " + key.Width).Distinct()));
-                    // 本店库存 opens the store's stock query, which is closed as it shows
+                    // right of the sale list and the function column, over the item picker: the middle of every entry on the screen
+                    seen.Add(string.Join(",", cells.Where(c => !Screen.PrimaryScreen.Bounds.Contains(c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2)))).Select(c => c.Tag)));
+                    // 本店库存, 系统公告, 会员查询 and 更改密码 (the last column) open their forms, each closed as it shows; 连秤重置 (the last row) answers
                     var closer = new Timer { Interval = 200 };
                     closer.Tick += (t, a) =>
                     {
-                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Owner == null && f.GetType().Namespace == typeof(EVMETOR.FOOD.Client.Pos.FrmMain).Namespace && !(f is EVMETOR.FOOD.Client.Pos.FrmMain) && f.GetType().Name != "FrmBackground");
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Owner == null && f.GetType().Namespace.StartsWith("EVMETOR.FOOD.Client.") && !(f is EVMETOR.FOOD.Client.Pos.FrmMain) && f.GetType().Name != "FrmBackground");
                         if (dialog == null) return;
                         seen.Add(dialog.GetType().Name);
                         dialog.Close();
@@ -311,8 +313,14 @@ namespace Enterprise.Tests.FreshFood
                     closer.Start();
                     try
                     {
-                        Enterprise.Tests.Pos.TillModuleSession.Click(cells.Single(c => c.Tag.ToString().Replace(" ", string.Empty) == "本店库存"));
-                        Enterprise.Tests.Pos.TillModuleSession.PumpUntil(() => seen.Count > 1);
+                        foreach (string entry in new[] { "本店库存", "系统公告", "会员查询", "更改密码", "连秤重置" })
+                        {
+                            int count = seen.Count;
+                            if (entry != "本店库存") Enterprise.Tests.Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForOther"));
+                            Enterprise.Tests.Pos.TillModuleSession.Click(cells.Single(c => c.Tag.ToString().Replace(" ", string.Empty) == entry));
+                            if (entry == "连秤重置") seen.Add(((Control)Field(till, "lbMessage")).Text);
+                            Enterprise.Tests.Pos.TillModuleSession.PumpUntil(() => seen.Count > count);
+                        }
                     }
                     finally
                     {
@@ -343,10 +351,9 @@ namespace Enterprise.Tests.FreshFood
                 EVMETOR.FOOD.Base.GConn.ChangeToLocal();
             }
             Assert.True(failure == null, failure + " / " + string.Join(" / ", seen));
-            Assert.Equal(2, seen.Count);
             // each cell a bottom key's size (less the cells' seam), the key as the bar lays it on the screen (a tenth of it, less margins)
             Assert.True(seen[0].StartsWith("True ") && int.Parse(seen[0].Substring(5)) * 10 > Screen.PrimaryScreen.Bounds.Width * 9 / 10, seen[0]);
-            Assert.Equal("FrmQueryStock", seen[1]);
+            Assert.Equal(new[] { "", "FrmQueryStock", "FrmSysMsg", "FrmQueryVip", "FrmChangePwd", "提示：可拿下当前商品后重新进行连续称重！" }, seen.Skip(1));
         }
 
             [Fact]

@@ -474,8 +474,8 @@ namespace EVMETOR.FOOD.Client.Pos
             this.tlCenter.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tlCenter.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 78F));
             this.tlCenter.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 365F));
-            this.tlCenter.Controls.Add(this.tableLayoutPanelEx1, 0, 0);
-            this.tlCenter.Controls.Add(this.tblSale, 2, 0);
+            this.tlCenter.Controls.Add(this.tblSale, 0, 0);
+            this.tlCenter.Controls.Add(this.tableLayoutPanelEx1, 2, 0);
             this.tlCenter.Controls.Add(this.plComFunc, 1, 0);
             this.tlCenter.Dock = System.Windows.Forms.DockStyle.Fill;
             // btnNum7
@@ -572,8 +572,9 @@ namespace EVMETOR.FOOD.Client.Pos
             this.tableLayoutPanelEx1.Name = "tableLayoutPanelEx1";
             this.tableLayoutPanelEx1.ColumnCount = 1;
             this.tableLayoutPanelEx1.RowCount = 2;
+            this.tableLayoutPanelEx1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanelEx1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanelEx1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F));
+            this.tableLayoutPanelEx1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanelEx1.Controls.Add(this.tblClsAndItem, 0, 0);
             this.tableLayoutPanelEx1.Controls.Add(this.tblNum, 0, 1);
             this.tableLayoutPanelEx1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -615,6 +616,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.tblNum.Controls.Add(this.btnNum9, 2, 0);
             this.tblNum.Controls.Add(this.btnNum8, 1, 0);
             this.tblNum.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tblNum.Height = 365;
             // tblSale
             this.tblSale.Name = "tblSale";
             this.tblSale.ColumnCount = 1;
@@ -657,6 +659,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.tblComFunc.Name = "tblComFunc";
             this.tblComFunc.ColumnCount = 1;
             this.tblComFunc.RowCount = 14;
+            this.tblComFunc.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tblComFunc.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.1F));
             this.tblComFunc.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.1F));
             this.tblComFunc.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.1F));

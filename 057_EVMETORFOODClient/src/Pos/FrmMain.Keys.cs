@@ -155,6 +155,9 @@ namespace EVMETOR.FOOD.Client.Pos
                 case "更改密码":
                     new FrmChangePwd(GSale.CashierNo).ShowDialog();
                     return;
+                case "会员查询":
+                    _operBll.QureyForVip();
+                    return;
                 case "系统公告":
                     new FrmSysMsg().ShowDialog();
                     return;
