@@ -4,9 +4,11 @@ using System.Linq;
 using System.Windows.Forms;
 using Enterprise.Tests.Middleware;
 using Evmetor.Client.WinApps.POS.SmartPos;
+using Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Payment.Main;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail;
 using Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.ReturnCause;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.AmoutSummary;
@@ -23,7 +25,7 @@ namespace Enterprise.Tests.Pos
     /// opens its detail with every dish; 退款 reloads the bill from the cloud and 整单退款 returns
     /// it there (a cash bill in cash, unasked), as 部分退款 does one dish of two (the other's − on
     /// the refund grid); the next 退款 reloads it with its returned dishes.
-    /// 重新结账 refunds the bill and opens its order again.
+    /// 重新结账 refunds the bill and opens its order again; paid there, it is a new sale in 营业概况.
     /// </summary>
     public class BillDetailTests : IClassFixture<BranchDatabaseFixture>
     {
@@ -34,7 +36,8 @@ namespace Enterprise.Tests.Pos
             this.fixture = fixture;
         }
 
-        /// <summary>Clicks the first bill's 查看 and works in its detail once shown (the refund's questions answered: 是, the first reason, 确认; 反结账's 确认).</summary>
+        /// <summary>Clicks the first bill's 查看 and works in its detail once shown (the refund's questions answered: 是, the first reason, 确认; 反结账's 确认;
+        /// 重新结账's order gets one more 米饭 and is paid: its 收款 box, then 结账).</summary>
         private static void InDetail(DataGridView _bills, List<string> _seen, Action<FrmDetail> _work)
         {
             var cell = _bills.Rows[0].Cells["ItemName"];
@@ -72,17 +75,35 @@ namespace Enterprise.Tests.Pos
                     return (started || DateTime.Now < giveUp) && !ended;
                 }
                 var cookBook = f as FrmCookBook;
-                if (cookBook != null)
+                var pay = f as FrmPay;
+                if (cookBook != null || pay != null)
                 {
-                    // 重新结账's order screen: its footer noted, then left (a teardown, not the job).
+                    // 重新结账's order screen (its footer noted) and its pay dialog.
                     if (answered.ContainsKey(f))
                         return true;
                     answered[f] = 1;
                     f.BeginInvoke(new Action(() =>
                     {
-                        TillModuleSession.Pump(500);
-                        _seen.AddRange(TillModuleSession.Controls(cookBook).OfType<OrderAmountSummaryPanel>().SelectMany(TillModuleSession.Shown).Select(t => "reopened " + t));
-                        cookBook.DialogResult = DialogResult.Cancel;
+                        try
+                        {
+                            TillModuleSession.Pump(500);
+                            if (pay != null)
+                            {
+                                TillModuleSession.Activate(pay);
+                                TillModuleSession.Click(pay.paySummary.txtCash);
+                                TillModuleSession.Click(TillModuleSession.Controls(pay.paySummary).First(c => c.Text == "结账" && c.Visible), null, false);
+                                return;
+                            }
+                            _seen.AddRange(TillModuleSession.Controls(cookBook).OfType<OrderAmountSummaryPanel>().SelectMany(TillModuleSession.Shown).Select(t => "reopened " + t));
+                            var dishes = (DataGridView)TillModuleSession.Field(cookBook.innerForm.chooseView.chooseList, "dg");
+                            TillModuleSession.ClickCell(dishes, dishes.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).First(c => (c.Value as ItemData)?.ItemName == "米饭"));
+                            TillModuleSession.Click((Control)TillModuleSession.Field(cookBook.innerForm.chooseView.cart.bottomPanel_trade, "btnSave"), null, false);
+                        }
+                        catch (Exception ex)
+                        {
+                            _seen.Add(ex.Message);
+                            f.DialogResult = DialogResult.Cancel;
+                        }
                     }));
                     return true;
                 }
@@ -197,13 +218,16 @@ namespace Enterprise.Tests.Pos
             });
         }
 
-        /// <summary>重新结账 of the cash bill: the order screen it opens.</summary>
+        /// <summary>重新结账 of the cash bill: the order screen it opens, paid again with one more 米饭; 营业概况's income then.</summary>
         private static void ReopenBill(Form _module, List<string> _seen)
         {
             _seen.Add("sold " + TillModuleSession.SellInCash());
             var trade = (TradeMain)TillModuleSession.Menu("trade");
             TillModuleSession.PumpUntil(() => trade.dg.Rows.Count > 0);
             InDetail(trade.dg, _seen, detail => TillModuleSession.Click(Footer(detail, "btnResetAccount")));
+            var report = TillModuleSession.Menu("report");
+            TillModuleSession.Pump(1000);
+            _seen.AddRange(TillModuleSession.Shown(report).Where(t => t.Contains("营业收入")).Select(t => "report " + System.Text.RegularExpressions.Regex.Replace(t, " +", " ")));
             _seen.Add("till open " + Application.OpenForms.OfType<FrmIndex>().Any(f => f.Visible));
         }
 
@@ -229,7 +253,9 @@ namespace Enterprise.Tests.Pos
         public void ReopeningAFastSaleBillOpensItsOrder()
         {
             var seen = TillModuleSession.Start(fixture, "saleDefault", typeof(BillDetailTests), nameof(ReopenBill), true);
-            Assert.True(seen.Contains("reopened 数量:2  原价:30.00  优惠:0.00  应收:30.00") && seen.Last() == "till open True", string.Join(" | ", seen));
+            // 30.00 sold, returned, and sold again as 32.00 (a sale): received once, nothing unreceived.
+            Assert.True(seen.Contains("reopened 数量:2  原价:30.00  优惠:0.00  应收:30.00") && seen.Contains("report 已收营业收入 32.00")
+                && seen.Contains("report 未收营业收入 0.00") && seen.Last() == "till open True", string.Join(" | ", seen));
         }
     }
 }
