@@ -2830,7 +2830,8 @@ insert into t_sys_operator (oper_id, oper_name, oper_pw, oper_status, branch_no,
 insert into t_sys_pos_status (posid, posdesc, hostip, hostname, status, com_flag) values ('0101', N'1号收银机', '001006', host_name(), '0', '0')
 -- The PC scale types of the standard hardware (hard_type 0) that device settings (4104) lists: 99, no scale bundle
 insert into t_sys_scales_type (type_id, type_name, hard_type) values ('99', N'不配置设备', '0')
-insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate, available, status) values ('RMB', '0', N'人民币', 1, '1', '1')
+-- Cash, under the name the receipt's 收款方式 search (GCommonDal.GetPayWaySearchFormData) looks RMB up by
+insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate, available, status) values ('RMB', '0', N'人民币现金', 1, '1', '1')
 -- The till's keys as the key settings (4102) show them by default: sale keys, then pay keys (type p)
 insert into t_rm_function (branch_no, func_id, func_name, func_udname, pos_key, flag, type) values
     ('000', 'plu', N'PLU', N'PLU', 'enter', '1', ''),

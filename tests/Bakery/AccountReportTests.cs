@@ -60,7 +60,7 @@ namespace Enterprise.Tests.Bakery
 
         /// <summary>Opens the menu row from its module (its tile, else its link beside the tiles), clicks the report
         /// in the group's list and its 查询; returns the report's grid once it answered without a message box.</summary>
-        private static DataGridView Query(FrmMainEx main, string module, string menuId, string report)
+        internal static DataGridView Query(FrmMainEx main, string module, string menuId, string report)
         {
             string shown = NewStoreTests.Boxes(() =>
             {

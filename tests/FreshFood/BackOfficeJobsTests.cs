@@ -262,7 +262,7 @@ namespace Enterprise.Tests.FreshFood
                 }
                 DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single();
                 Assert.Equal("系统管理员", row.Cells["oper_name"].Value);
-                Assert.Equal("人民币", row.Cells["pay_way"].Value);
+                Assert.Equal("人民币现金", row.Cells["pay_way"].Value);
                 Assert.Equal(16m, Convert.ToDecimal(row.Cells["real_amt"].Value));
 
                 // 打印: the preview gets the report's title and its rows through the CommRdlc subreport

@@ -249,28 +249,40 @@ namespace Enterprise.Tests.FreshFood
         [Fact]
         public void ACustomerSettlementForK01AndATransferRequestFrom001007AreSavedAndApproved()
         {
-            // 5104 客户结算单: the 客户 box finds the customer K01 and lists its open account, received in full by transfer (PTZ)
-            DBHelper.ExecuteSql("insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate, available, status) values ('PTZ', '2', N'转账', 1, '1', '1')");
-            DBHelper.ExecuteSql("insert into t_fm_recpay_flow (voucher_no, trans_no, supcust_no, branch_no, should_amt, already_amt, oper_date) values ('SO00100601', 'SO', 'K01', '001006', 80, 0, getdate())");
-            var rp = (FrmSheet)Open("5104");
+            // 5102 批发销售单 to K01 (132.00), saved and approved, which puts it on K01's account
+            var so = (FrmSheet)Open("5102");
             var saved = new List<string>();
             try
             {
-                var customer = (UCSearchCodeName)Field(rp, "ucCustom");
-                saved.AddRange(Boxes(() =>
-                {
-                    TypeCode(customer, "K01");
-                    TypeCode((Control)Field(rp, "ucPayWay"), "PTZ");
-                    TillModuleSession.ClickCell(rp.dgvDetail, rp.dgvDetail["sheet_amt", 0]);
-                    TillModuleSession.Type("80");
-                    TillModuleSession.ClickCell(rp.dgvDetail, rp.dgvDetail["voucher_no", 0]);
-                    TillModuleSession.Click(((ToolStrip)Field(rp, "tlMain")).Items["tliSave"]);
-                }));
-                Assert.Equal("K01|食堂客户", customer.Value + "|" + customer.ObjName);
+                TypeCode((Control)Field(so, "ucunSupcut"), "K01");
+                Line(so, 0, "200101", "3");
+                Line(so, 1, "200102", "9");
+                saved.AddRange(Save(so));
             }
             finally
             {
-                rp.Close();
+                so.Close();
+            }
+            // 5104 客户结算单: the 客户 box finds the customer K01 and lists the sale, received in full in cash (收款方式 RMB, as a new sheet has it)
+            var rp = (FrmSheet)Open("5104");
+            try
+            {
+                var customer = (UCSearchCodeName)Field(rp, "ucCustom");
+                var payWay = (UCSearchCodeName)Field(rp, "ucPayWay");
+                saved.AddRange(Boxes(() =>
+                {
+                    TypeCode(customer, "K01");
+                    Assert.Equal("SO001006|132", Convert.ToString(rp.dgvDetail["voucher_no", 0].Value).Substring(0, 8) + "|" + Convert.ToDecimal(rp.dgvDetail["not_amt", 0].Value).ToString("0.##"));
+                    TillModuleSession.ClickCell(rp.dgvDetail, rp.dgvDetail["sheet_amt", 0]);
+                    TillModuleSession.Type("132");
+                    TillModuleSession.ClickCell(rp.dgvDetail, rp.dgvDetail["voucher_no", 0]);
+                    TillModuleSession.Click(((ToolStrip)Field(rp, "tlMain")).Items["tliSave"]);
+                }));
+                Assert.Equal("K01|食堂客户|RMB|人民币现金", customer.Value + "|" + customer.ObjName + "|" + payWay.Value + "|" + payWay.ObjName);
+            }
+            finally
+            {
+                Boxes(rp.Close);   // the 客户 box, left as the form closes, looks K01 up again
             }
             // 8103 店间直调申请单: the 发货分店 box finds the store 001007, two items
             var ap = (FrmSheet)Open("8103");
@@ -287,9 +299,19 @@ namespace Enterprise.Tests.FreshFood
             {
                 ap.Close();
             }
-            Assert.True(saved.Count(t => t == "审核成功！") == 2, string.Join(" / ", saved));
-            Assert.Equal("K01|1|80", string.Join(",", DBHelper.GetData("select supcust_no, approve_flag, sheet_amt from t_fm_recpay_master").Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + Convert.ToDecimal(r[2]).ToString("0.##"))));
-            Assert.Equal(80m, Convert.ToDecimal(DBHelper.GetSingle("select already_amt from t_fm_recpay_flow where voucher_no = 'SO00100601'")));   // K01's account received
+            Assert.True(saved.Count(t => t == "审核成功！") == 3, string.Join(" / ", saved));
+            Assert.Equal("K01|1|132", string.Join(",", DBHelper.GetData("select supcust_no, approve_flag, sheet_amt from t_fm_recpay_master").Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + Convert.ToDecimal(r[2]).ToString("0.##"))));
+            // 5204 客户往来帐款 → 历史往来帐款: K01's sale, received
+            var rpts = (FrmRpts)Open("5204");
+            try
+            {
+                Search(rpts, "历史往来帐款", out List<DataGridViewRow> rows);
+                Assert.Equal(new[] { "SO001006|K01|132|132" }, rows.Select(r => Cells(r, "voucher_no").Substring(0, 8) + "|" + Cells(r, "supcust_no", "should_amt", "already_amt")));
+            }
+            finally
+            {
+                rpts.Close();
+            }
             Assert.Equal("001007|001006|1", string.Join(",", DBHelper.GetData("select branch_no, d_branch_no, approve_flag from t_im_sheet_master where trans_no = 'AP'").Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + r[2])));
         }
     }

@@ -69,7 +69,7 @@ namespace Enterprise.Tests.FreshFood
             var rpts = (FrmRpts)OpenFromMenu("4205");
             try
             {
-                Assert.Equal(new[] { "人民币|16|100|84", "支付宝|0|30|30" }, Search(rpts, "长短款日报表")
+                Assert.Equal(new[] { "人民币现金|16|100|84", "支付宝|0|30|30" }, Search(rpts, "长短款日报表")
                     .Select(r => r.Cells["pay_name"].Value + "|" + Convert.ToDecimal(r.Cells["sale_amount"].Value).ToString("0.##") + "|" + Convert.ToDecimal(r.Cells["payin_amount"].Value).ToString("0.##") + "|" + Convert.ToDecimal(r.Cells["c_diff"].Value).ToString("0.##")).OrderBy(x => x));
             }
             finally

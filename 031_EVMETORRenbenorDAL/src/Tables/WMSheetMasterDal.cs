@@ -45,15 +45,15 @@ namespace EVMETOR.Renbenor.DAL
         }
 
         /// <summary>
-        /// 审核：批发销售（SO）记客户一笔应收，退货（RI）记一笔负的应收（t_fm_recpay_flow，原单号为本单，约定付款日期 pay_date），
+        /// 审核：批发销售（SO）记客户一笔应收，退货（RI）记一笔负的应收（t_fm_recpay_flow，往来类型 C 即客户，原单号为本单，约定付款日期 pay_date），
         /// 结算单（RP）按原单号收款
         /// </summary>
         public override bool Approve(IEntity entity)
         {
             if (!base.Approve(entity))
                 return false;
-            DBHelper.ExecuteSql(@"insert into t_fm_recpay_flow (voucher_no, trans_no, supcust_no, branch_no, pay_way, sheet_amt, should_amt, already_amt, other_amt, ralvibex_date, settle_flag, oper_id, oper_date)
-                                  select sheet_no, trans_no, supcust_no, branch_no, pay_way, sheet_amt, case when trans_no = 'RI' then -1 else 1 end * isnull(sheet_amt, 0), 0, 0, pay_date, '0', confirm_man, getdate()
+            DBHelper.ExecuteSql(@"insert into t_fm_recpay_flow (voucher_no, trans_no, supcust_no, branch_no, ralvibex_type, pay_way, sheet_amt, should_amt, already_amt, other_amt, ralvibex_date, settle_flag, oper_id, oper_date)
+                                  select sheet_no, trans_no, supcust_no, branch_no, 'C', pay_way, sheet_amt, case when trans_no = 'RI' then -1 else 1 end * isnull(sheet_amt, 0), 0, 0, pay_date, '0', confirm_man, getdate()
                                   from t_wm_sheet_master where sheet_no = @sheet_no and trans_no in ('SO', 'RI')", GetSheetParamete(Common.GCommonDal.GetEntityFieldValue(entity, "sheet_no")));
             return true;
         }
