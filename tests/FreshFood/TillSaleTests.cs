@@ -301,7 +301,7 @@ namespace Enterprise.Tests.FreshFood
                     seen.Add(string.Join(",", cells.Select(c => (Math.Abs(c.Width - key.Width) <= 1 && c.Height == key.Height) + " " + key.Width).Distinct()));
                     // right of the sale list and the function column, over the item picker: the middle of every entry on the screen
                     seen.Add(string.Join(",", cells.Where(c => !Screen.PrimaryScreen.Bounds.Contains(c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2)))).Select(c => c.Tag)));
-                    // 本店库存, 系统公告, 会员查询 and 更改密码 (the last column) open their forms, each closed as it shows; 连秤重置 (the last row) answers
+                    // 本店库存, 系统公告, 会员查询, 更改密码 (the last column), 快速调价, 帮助, 积分兑换, 会员维护 and 调货申请单 open their forms, each closed as it shows; 连秤重置 (the last row) answers
                     var closer = new Timer { Interval = 200 };
                     closer.Tick += (t, a) =>
                     {
@@ -313,7 +313,7 @@ namespace Enterprise.Tests.FreshFood
                     closer.Start();
                     try
                     {
-                        foreach (string entry in new[] { "本店库存", "系统公告", "会员查询", "更改密码", "连秤重置" })
+                        foreach (string entry in new[] { "本店库存", "系统公告", "会员查询", "更改密码", "快速调价", "帮助", "积分兑换", "会员维护", "调货申请单", "连秤重置" })
                         {
                             int count = seen.Count;
                             if (entry != "本店库存") Enterprise.Tests.Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForOther"));
@@ -353,7 +353,7 @@ namespace Enterprise.Tests.FreshFood
             Assert.True(failure == null, failure + " / " + string.Join(" / ", seen));
             // each cell a bottom key's size (less the cells' seam), the key as the bar lays it on the screen (a tenth of it, less margins)
             Assert.True(seen[0].StartsWith("True ") && int.Parse(seen[0].Substring(5)) * 10 > Screen.PrimaryScreen.Bounds.Width * 9 / 10, seen[0]);
-            Assert.Equal(new[] { "", "FrmQueryStock", "FrmSysMsg", "FrmQueryVip", "FrmChangePwd", "提示：可拿下当前商品后重新进行连续称重！" }, seen.Skip(1));
+            Assert.Equal(new[] { "", "FrmQueryStock", "FrmSysMsg", "FrmQueryVip", "FrmChangePwd", "FrmChangeSalePrice", "FrmHelpInfo", "FrmPointExchange", "FrmVipInfo", "FrmSheetDY", "提示：可拿下当前商品后重新进行连续称重！" }, seen.Skip(1));
         }
 
             [Fact]

@@ -975,7 +975,7 @@ namespace EVMETOR.FOOD.Client.Pos
         }
 
         /// <summary>
-        /// 【没有调用】
+        /// 会员维护
         /// </summary>
         private void NewVipInfo()
         {

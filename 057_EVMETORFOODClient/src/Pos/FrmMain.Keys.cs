@@ -4,6 +4,9 @@ using System.Windows.Forms;
 using EVMETOR.FOOD.Base;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
+using EVMETOR.FOOD.Client.Modules;
+using EVMETOR.FOOD.Client.UnionPay;
+using EVMETOR.Renbenor.Model.Pos.Enums;
 using EVMETOR.Renbenor.Common;
 using EVMETOR.Renbenor.Util;
 
@@ -138,11 +141,63 @@ namespace EVMETOR.FOOD.Client.Pos
                     funcId = "swe";
                     break;
                 case "非交易":
-                    funcId = "opd";
-                    break;
-                case "快速调价":
                     funcId = "prilevo";
                     break;
+                case "快速调价":
+                    t_sys_operator oper = GSale.Operator.Clone() as t_sys_operator;
+                    if (GFunc.PosCheckGrant(ref oper, PosGrant.QTA))
+                    {
+                        new FrmChangeSalePrice().ShowDialog();
+                    }
+                    return;
+                case "帮助":
+                    new FrmHelpInfo().ShowDialog();
+                    return;
+                case "打印切换":
+                    _operBll.FunForStopPrint();
+                    return;
+                case "外送":
+                    _operBll.WSong();
+                    return;
+                case "会员维护":
+                    NewVipInfo();
+                    return;
+                case "积分兑换":
+                    NewFrmPointExchange();
+                    return;
+                case "电子秤":
+                    new FrmStartScale().ShowDialog();
+                    return;
+                case "数据传输":
+                    GInit.PosTransfer();
+                    return;
+                case "银联卡":
+                    new FrmUnionPayFunc(UnionPayFunc.GetBank()).ShowDialog();
+                    return;
+                case "网络切换":
+                    ChangeNet();
+                    return;
+                case "数据重传":
+                case "调货申请单":
+                case "直调收货单":
+                    // Opened as the menu opens them (4105, 8105 TransNo=DY, 8102 TransNo=DI), under the operator's grant.
+                    FuncMode funcMenu = new FuncMode();
+                    funcMenu.FuncId = tag == "数据重传" ? "4105" : tag == "调货申请单" ? "8105" : "8102";
+                    funcMenu.FuncName = tag;
+                    if (!OpenGrantEx(ref funcMenu))
+                    {
+                        return;
+                    }
+                    if (tag == "数据重传")
+                    {
+                        GInit.ReTransfer(funcMenu.GrantEdit);
+                        return;
+                    }
+                    FormBase.FrmSheet sheet = tag == "调货申请单" ? (FormBase.FrmSheet)new FrmSheetDY(this) : new FrmSheetDI(this);
+                    sheet.MenuModel = funcMenu;
+                    sheet.WindowState = FormWindowState.Maximized;
+                    sheet.ShowDialog();
+                    return;
                 case "取批发价":
                     _operBll.FunKeyBasePrice();
                     return;
