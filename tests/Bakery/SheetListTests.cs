@@ -306,6 +306,9 @@ namespace Enterprise.Tests.Bakery
                             if (kind == "RI")
                             {
                                 shown += Pick(TillModuleSession.Field(sheet, "ucOrder"), EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select max(sheet_no) from t_wm_sheet_master where trans_no = 'SO'").ToString());
+                                // Under Mono the picker's closing leaves no control of the form with the keys
+                                // (a click on the grid does not take them): a click into 备注 gives them back.
+                                shown += Press(TillModuleSession.Field(sheet, "txtMemo"));
                             }
                             foreach (var master in Masters)
                             {
@@ -375,11 +378,11 @@ namespace Enterprise.Tests.Bakery
                         // The settlement leaves the customer nothing owing (the sale's amount less the return's).
                         if (kind == "RP")
                             listed += "|" + Convert.ToDecimal(EVMETOR.Renbenor.DAL.DBHelper.GetSingle("select sum(should_amt - already_amt - other_amt) from t_fm_recpay_flow where supcust_no = 'C001'")).ToString("0.00");
-                        // 8109 应收帐款(明细) lists the customer's sale and, negative, its return (of the sale's lines as saved: 27.00 each).
+                        // 8109 应收帐款(明细) lists the customer's sale and, negative, its return (one of each of the sale's lines: 11.00).
                         if (kind == "RI")
                             listed += "|" + string.Join(",", AccountReportTests.Query(main, "ucModelWsm", "8109", "应收帐款(明细)").Rows.Cast<DataGridViewRow>().Where(r => r.Cells["voucher_no"].Value != null)
                                 .Select(r => r.Cells["voucher_no"].Value.ToString().Substring(0, 2) + Convert.ToDecimal(r.Cells["should_amt"].Value).ToString("0.00")).OrderBy(x => x));
-                        if (raised != string.Empty || listed != (kind == "YP" ? "0" : kind == "RP" ? "1|0.00" : kind == "PD" ? "1|2" : kind == "MM" ? "1|2" : kind == "RI" ? "1|RI-27.00,SO27.00" : "1"))
+                        if (raised != string.Empty || listed != (kind == "YP" ? "0" : kind == "RP" ? "1|0.00" : kind == "PD" ? "1|2" : kind == "MM" ? "1|2" : kind == "RI" ? "1|RI-11.00,SO27.00" : "1"))
                             failed += row.FuncId + " " + kind + ": " + listed + " " + shown + raised + "\n";
                         CloseDialogs(() =>
                         {
