@@ -3,19 +3,26 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# The tests run under a UTF-8 locale whatever the machine's: Mono takes its default encoding from it
+# (ASCII under C, where the programs' Chinese text is lost) and under C reads keys through X's input method.
+export LC_ALL=C.UTF-8
 dotnet build Enterprise.sln -nologo -v q -clp:NoSummary
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 # The runner's folder is the tests' Application.StartupPath, where the programs keep their local
 # files (AppData, item.db, sale.db, settings): each run starts from a fresh copy of it, as a new
 # machine would, and removes it after.
 runner_dir=$(mktemp -d)
-trap 'rm -rf "$runner_dir"' EXIT
+# Mono's registry is the machine's other half: the programs keep their settings in its machine store
+# (MONO_REGISTRY_PATH, else /etc/mono/registry) and its user store (~/.mono/registry), so the runner
+# gets a home and a registry of its own too, removed after; a crashed run leaves nothing to the next.
+home_dir=$(mktemp -d)
+trap 'rm -rf "$runner_dir" "$home_dir"' EXIT
 cp -r "$packages/xunit.runner.console/2.9.3/tools/net48/." "$runner_dir"
 runner="$runner_dir/xunit.console.exe"
 result=$(mktemp)
 status=0
 rm -f "$result"
-xvfb-run -a mono "$runner" tests/bin/Debug/net48/Enterprise.Tests.dll -noappdomain -xml "$result" &
+HOME="$home_dir" MONO_REGISTRY_PATH="$home_dir/registry" xvfb-run -a mono "$runner" tests/bin/Debug/net48/Enterprise.Tests.dll -noappdomain -xml "$result" &
 runner_pid=$!
 # The runner writes its XML when every test has run; threads that the code under test leaves
 # behind (reconnect loops, heartbeats) may keep Mono from exiting after that, so it gets a

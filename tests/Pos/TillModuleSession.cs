@@ -236,6 +236,8 @@ namespace Enterprise.Tests.Pos
         [System.Runtime.InteropServices.DllImport("libX11.so.6")]
         private static extern IntPtr XStringToKeysym(string _name);
         [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern IntPtr XKeycodeToKeysym(IntPtr _display, uint _keycode, int _index);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
         private static extern IntPtr XGetKeyboardMapping(IntPtr _display, byte _first, int _codes, out int _perCode);
         [System.Runtime.InteropServices.DllImport("libX11.so.6")]
         private static extern int XChangeKeyboardMapping(IntPtr _display, int _first, int _perCode, IntPtr[] _keysyms, int _codes);
@@ -249,8 +251,8 @@ namespace Enterprise.Tests.Pos
         private static extern int XChangeProperty(IntPtr _display, IntPtr _window, IntPtr _property, IntPtr _type, int _format, int _mode, IntPtr[] _data, int _count);
 
         /// <summary>
-        /// Types _text on the X server's keyboard, into the control that has the focus: digits and
-        /// small letters, "-", "." and Enter ("\r") by their keys; another character (a capital, a name in Chinese) by the key of "a", given
+        /// Types _text on the X server's keyboard, into the control that has the focus: a character that a
+        /// key gives unshifted (a digit, a small letter, a space, "-", ".", Enter "\r") by that key; another (a capital, a name in Chinese) by the key of "a", given
         /// the character's keysym while it is pressed (as a keyboard layout would) and its own after.
         /// </summary>
         public static void Type(string _text)
@@ -264,10 +266,15 @@ namespace Enterprise.Tests.Pos
             XFree(mapped);
             foreach (char c in _text)
             {
-                bool remap = c >= 128 || char.IsUpper(c);
-                uint code = remap ? spare : XKeysymToKeycode(display, XStringToKeysym(c == '-' ? "minus" : c == '.' ? "period" : c == '\r' ? "Return" : c.ToString()));
+                // a Latin-1 character's keysym is its code, another's 0x01000000 and its code
+                var keysym = (IntPtr)(c == '\r' ? 0xff0d : c < 256 ? c : 0x01000000 | c);
+                uint code = XKeysymToKeycode(display, keysym);
+                bool remap = code == 0 || XKeycodeToKeysym(display, code, 0) != keysym;
                 if (remap)
-                    Remap(display, spare, Enumerable.Repeat((IntPtr)(c < 128 ? c : 0x01000000 | c), perCode).ToArray());
+                {
+                    code = spare;
+                    Remap(display, spare, Enumerable.Repeat(keysym, perCode).ToArray());
+                }
                 XTestFakeKeyEvent(display, code, true, 0);
                 XTestFakeKeyEvent(display, code, false, 20);
                 XSync(display, false);
