@@ -305,7 +305,7 @@ namespace Enterprise.Tests.FreshFood
                     var closer = new Timer { Interval = 200 };
                     closer.Tick += (t, a) =>
                     {
-                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Owner == null && f.GetType().Namespace.StartsWith("EVMETOR.FOOD.Client.") && !(f is EVMETOR.FOOD.Client.Pos.FrmMain) && f.GetType().Name != "FrmBackground");
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && (f.Modal || f.Owner == null && f.GetType().Namespace.StartsWith("EVMETOR.FOOD.Client.")) && !(f is EVMETOR.FOOD.Client.Pos.FrmMain) && f.GetType().Name != "FrmBackground");
                         if (dialog == null) return;
                         seen.Add(dialog.GetType().Name);
                         dialog.Close();
