@@ -301,11 +301,11 @@ namespace Enterprise.Tests.FreshFood
                     seen.Add(string.Join(",", cells.Select(c => (Math.Abs(c.Width - key.Width) <= 1 && c.Height == key.Height) + " " + key.Width).Distinct()));
                     // right of the sale list and the function column, over the item picker: the middle of every entry on the screen
                     seen.Add(string.Join(",", cells.Where(c => !Screen.PrimaryScreen.Bounds.Contains(c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2)))).Select(c => c.Tag)));
-                    // 本店库存, 系统公告, 会员查询, 更改密码 (the last column), 快速调价, 帮助, 积分兑换, 会员维护 and 调货申请单 open their forms, each closed as it shows (the newest box, over any form left open before); 连秤重置 (the last row) answers
+                    // 本店库存, 系统公告, 会员查询, 更改密码 (the last column), 快速调价, 帮助, 积分兑换, 会员维护 and 调货申请单 open their forms, each closed as it shows (the newest window, over any form left open before); 连秤重置 (the last row) answers
                     var closer = new Timer { Interval = 200 };
                     closer.Tick += (t, a) =>
                     {
-                        Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && (f.Modal || f.Owner == null && f.GetType().Namespace.StartsWith("EVMETOR.FOOD.Client.")) && !(f is EVMETOR.FOOD.Client.Pos.FrmMain) && f.GetType().Name != "FrmBackground");
+                        Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.TopLevel && (f.Modal || f.Owner == null && f.GetType().Namespace.StartsWith("EVMETOR.FOOD.Client.")) && !(f is EVMETOR.FOOD.Client.Pos.FrmMain) && f.GetType().Name != "FrmBackground");
                         if (dialog == null) return;
                         seen.Add(dialog.GetType().Name);
                         dialog.Close();
