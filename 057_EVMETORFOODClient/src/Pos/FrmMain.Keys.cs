@@ -81,7 +81,8 @@ namespace EVMETOR.FOOD.Client.Pos
 
         /// <summary>
         /// A button of the other-function list or of the common keys: its Tag is a caption of
-        /// GetOtherFuncList (padded names allowed), or the key id that the scale mode's bottom keys carry (hhj, rechg). Captions of a sale key run it through
+        /// GetOtherFuncList (padded names allowed), or the key id that the scale mode's bottom keys
+        /// carry (hhj, rechg). Captions of a sale key run it through
         /// CallKeyFunc; the others open their screen. A caption with nothing behind it does nothing.
         /// </summary>
         private void ListFunc_Click(object sender, EventArgs e)
