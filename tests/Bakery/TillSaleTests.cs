@@ -192,6 +192,36 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
+        public void ANonTradeIncomeIsSavedOnlineAndListedIn4108()
+        {
+            store.InMainWindow(main =>
+            {
+                // Head office's non-trade pay way (pay_flag 1).
+                if (Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_bd_payment_info where pay_way = 'F31'")) == 0)
+                    DBHelper.ExecuteSql("insert into t_bd_payment_info (pay_way, pay_flag, pay_name) values ('F31', '1', N'废品收入')");
+                string shown = string.Empty;
+                InTill(main, till =>
+                {
+                    // The save's answer comes after the dialog has closed.
+                    shown = Boxes(() => Click(till, "非交易", until: f => f.GetType().Name == "FrmPrilevo" && f.Visible, then: dialog =>
+                    {
+                        TillModuleSession.Activate(dialog);
+                        TillModuleSession.Click(Field<Control>(dialog, "txtAmt"));
+                        TillModuleSession.Press("End");
+                        for (int i = 0; i < 4; i++)
+                            TillModuleSession.Press("BackSpace", false);
+                        TillModuleSession.Type("12.5");
+                        TillModuleSession.Click(Field<Control>(dialog, "radIn"));
+                        TillModuleSession.Click(Field<Control>(dialog, "btnOK"));
+                    }));
+                    Assert.True(GConn.IsConnectServer, shown);
+                });
+                DataGridView list = AccountReportTests.Query(main, "ucModelSale", "4108", "非交易收入");
+                Assert.True(TillModuleSession.Shown(list).Any(r => r.Contains("废品收入") && r.Contains("12.5")), shown);
+            });
+        }
+
+        [Fact]
         public void TheEntriesOfTheOtherListRunTheirFunctions()
         {
             store.InMainWindow(main =>

@@ -40,7 +40,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
         public int SavePayFlow(List<t_rm_payflow> listPayflow, IDbTransaction iTrans)
         {
             var local = new Dal.SqliteDal.SqliteDal(null, null);
-            string sql = local.GetPayInsertSql();
+            string sql = ServerInsertSql(local.GetPayInsertSql());
             int rows = 0;
             foreach (var item in listPayflow)
             {
@@ -51,7 +51,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
         public int SavePayFlow(List<t_rm_payflow> listPayflow, List<PosSqlClass> posSqlList)
         {
             var local = new Dal.SqliteDal.SqliteDal(null, null);
-            string sql = local.GetPayInsertSql();
+            string sql = ServerInsertSql(local.GetPayInsertSql());
             foreach (var item in listPayflow)
             {
                 posSqlList.Add(new PosSqlClass { Sql = sql, paramDetail = ToSqlParameters(local.GetPayInsertParamete(item)) });
@@ -61,7 +61,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
         public int SaveSaleFlow(List<t_rm_saleflow> listSaleflow, IDbTransaction iTrans)
         {
             var local = new Dal.SqliteDal.SqliteDal(null, null);
-            string sql = local.GetSaleInsertSql();
+            string sql = ServerInsertSql(local.GetSaleInsertSql());
             int rows = 0;
             foreach (var item in listSaleflow)
             {
@@ -72,7 +72,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
         public int SaveSaleFlow(List<t_rm_saleflow> listSaleflow, List<PosSqlClass> posSqlList)
         {
             var local = new Dal.SqliteDal.SqliteDal(null, null);
-            string sql = local.GetSaleInsertSql();
+            string sql = ServerInsertSql(local.GetSaleInsertSql());
             foreach (var item in listSaleflow)
             {
                 posSqlList.Add(new PosSqlClass { Sql = sql, paramDetail = ToSqlParameters(local.GetSaleInsertParamete(item)) });
@@ -659,6 +659,14 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
                 new SqlParameter("@pay_flag", (object)entity.pay_flag ?? DBNull.Value), new SqlParameter("@oper_id", (object)entity.oper_id ?? DBNull.Value),
                 new SqlParameter("@oper_date", (object)entity.oper_date ?? DBNull.Value), new SqlParameter("@real_date", (object)entity.real_date ?? DBNull.Value),
             };
+        }
+        /// <summary>
+        /// The till's insert (SqliteDal) with the server's names of two columns, as p_payflow_upload
+        /// and the server's sale table name them: rdm_no is RandomNo, certificateno is CertNo.
+        /// </summary>
+        private static string ServerInsertSql(string localInsert)
+        {
+            return localInsert.Replace(",rdm_no)", ",RandomNo)").Replace(",certificateno,", ",CertNo,");
         }
         private static List<SqlParameter> ToSqlParameters(IEnumerable<System.Data.SQLite.SQLiteParameter> local)
         {
