@@ -940,7 +940,6 @@ namespace EVMETOR.FOOD.Client.Pos
             this.KeyPreview = true;
             this.Name = "FrmMain";
             this.Text = "FrmMain";
-            this.TopMost = true;
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             ((System.ComponentModel.ISupportInitialize)(this.GvSaleFlow)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._bindingSaleFlow)).EndInit();
