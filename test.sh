@@ -8,6 +8,16 @@ export MONO_IOMAP=all
 export LC_ALL=C.UTF-8
 dotnet build Enterprise.sln -nologo -v q -clp:NoSummary
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+# Mono's libgdiplus now and then aborts with "double free or corruption" in GdipDeleteFont, when
+# the finalizer thread deletes a font while the UI thread makes others: a race in the runtime's
+# native library, not in the programs. With no-gdb-backtrace its crash report ends the runner at
+# once, with the managed stack, instead of hanging; a run that the runtime aborted so (no result,
+# SIGABRT) is run once more from a fresh start.
+export MONO_DEBUG=no-gdb-backtrace
+result=$(mktemp)
+trap 'rm -rf "${runner_dir:-}" "${home_dir:-}" "$result"' EXIT
+for attempt in 1 2; do
+rm -rf "${runner_dir:-}" "${home_dir:-}"
 # The runner's folder is the tests' Application.StartupPath, where the programs keep their local
 # files (AppData, item.db, sale.db, settings): each run starts from a fresh copy of it, as a new
 # machine would, and removes it after.
@@ -16,10 +26,8 @@ runner_dir=$(mktemp -d)
 # (MONO_REGISTRY_PATH, else /etc/mono/registry) and its user store (~/.mono/registry), so the runner
 # gets a home and a registry of its own too, removed after; a crashed run leaves nothing to the next.
 home_dir=$(mktemp -d)
-trap 'rm -rf "$runner_dir" "$home_dir"' EXIT
 cp -r "$packages/xunit.runner.console/2.9.3/tools/net48/." "$runner_dir"
 runner="$runner_dir/xunit.console.exe"
-result=$(mktemp)
 status=0
 rm -f "$result"
 HOME="$home_dir" MONO_REGISTRY_PATH="$home_dir/registry" xvfb-run -a mono "$runner" tests/bin/Debug/net48/Enterprise.Tests.dll -noappdomain -xml "$result" &
@@ -42,6 +50,9 @@ if kill -0 "$runner_pid" 2>/dev/null; then
 else
   wait "$runner_pid" || status=$?
 fi
+if [ -s "$result" ] || [ "$status" -ne 134 ] || [ "$attempt" -eq 2 ]; then break; fi
+echo "the runtime aborted (libgdiplus); the tests run once more"
+done
 python3 - "$result" <<'PY'
 import os, sys, xml.etree.ElementTree as ET
 if not os.path.exists(sys.argv[1]):
