@@ -1338,7 +1338,18 @@ create table t_rm_plan_master (
     AllSaleAmt numeric(16,4),
     SaleAmt numeric(16,4),
     SaleQty numeric(16,4),
-    approve_flag varchar(50)
+    approve_flag varchar(50),
+    plan_memo nvarchar(500),
+    begin_date datetime,
+    end_date datetime,
+    week nvarchar(100),
+    amt numeric(16,4),
+    ex_amt numeric(16,4),
+    oper_man nvarchar(100),
+    oper_date datetime,
+    confirm_man nvarchar(100),
+    stop_man nvarchar(100),
+    stop_date datetime
 )
 GO
 
@@ -2804,7 +2815,7 @@ GO
 create table t_rm_plan_detail (
     plan_no nvarchar(100),
     rule_para nvarchar(100),
-    rule_val numeric(16,4),
+    rule_val nvarchar(100),
     row_id numeric(16,4)
 )
 GO
