@@ -3231,6 +3231,57 @@ begin
     return isnull((select price from t_pc_branch_price where item_no = @item_no and branch_no = @branch_no), (select price from t_bd_item_info where item_no = @item_no))
 end
 go
+-- An item's price of one name (price, base_price, sale_price, scheme_price, vip_price..vip_price5
+-- or sale_flag) at a branch, else its file's (the till's 查询 and 助记码, SqlDal GetItemQureyData).
+create function dbo.fn_get_branch_price(@item_no varchar(20), @price_name varchar(20), @branch_no varchar(20)) returns numeric(16,4)
+as
+begin
+    declare @price numeric(16,4)
+    select @price = case @price_name when 'price' then price when 'base_price' then base_price when 'sale_price' then sale_price
+        when 'scheme_price' then scheme_price when 'vip_price' then vip_price when 'vip_price2' then vip_price2 when 'vip_price3' then vip_price3
+        when 'vip_price4' then vip_price4 when 'vip_price5' then vip_price5 when 'sale_flag' then sale_flag end
+    from t_pc_branch_price where item_no = @item_no and branch_no = @branch_no
+    if @price is null
+        select @price = case @price_name when 'price' then price when 'base_price' then base_price when 'sale_price' then sale_price
+            when 'scheme_price' then scheme_price when 'vip_price' then vip_price when 'vip_price2' then vip_price2 when 'vip_price3' then vip_price3
+            when 'vip_price4' then vip_price4 when 'vip_price5' then vip_price5 when 'sale_flag' then sale_flag end
+        from t_bd_item_info where item_no = @item_no
+    return @price
+end
+go
+-- The online till's item (POS ItemBll.GetItemInfo through SqlDal.GetItemInfoByProc): the item of
+-- that code, else of that barcode, with the branch's prices over the item's (the till refuses a
+-- stopped item or a raw material itself); ShowColorSize 1 names its colour and size.
+create procedure pr_get_item_info @item_no varchar(20), @branch_no varchar(20), @ShowColorSize varchar(1) = '0'
+as
+    if not exists (select 1 from t_bd_item_info where item_no = @item_no)
+        select @item_no = item_no from t_bd_item_barcode where item_barcode = @item_no
+    select i.item_no, i.item_subno, i.item_name, i.item_subname, i.item_clsno, i.item_brand, i.item_rem, i.en_gift, i.sale_min_price,
+        isnull(p.price, i.price) as price, isnull(p.sale_price, i.sale_price) as sale_price, isnull(p.vip_price, i.vip_price) as vip_price,
+        isnull(p.vip_price2, i.vip_price2) as vip_price2, isnull(p.vip_price3, i.vip_price3) as vip_price3, isnull(p.vip_price4, i.vip_price4) as vip_price4,
+        isnull(p.vip_price5, i.vip_price5) as vip_price5, i.measure_flag, i.combine_sta, i.status, isnull(p.sale_flag, i.sale_flag) as sale_flag,
+        i.item_stock, i.en_dis, i.change_price, (case when i.sale_type = '1' then 'Y' else 'N' end) as promote_flag, i.dpfm_type, i.return_rate,
+        isnull(c.return_rate, 0) as clss_rate, isnull(b.return_rate, 0) as Brand_rate, i.vip_ralvibex_flag, isnull(i.vip_ralvibex_num, 0) as vip_ralvibex_num,
+        isnull(p.price, i.price) as cost_price, i.sup_rate, i.unit_no, isnull(i.item_size, '') as item_size, i.print_1, i.print_2, i.print_3, i.print_4, i.item_picture,
+        (case when @ShowColorSize = '1' then isnull(color.code_name, i.pro_code1) else i.pro_code1 end) as pro_code1,
+        (case when @ShowColorSize = '1' then isnull(size.code_name, i.pro_code2) else i.pro_code2 end) as pro_code2
+    from t_bd_item_info i left join t_bd_item_cls c on c.item_clsno = i.item_clsno
+        left join t_bd_item_brand b on b.item_brandno = i.item_brand
+        left join t_pc_branch_price p on p.item_no = i.item_no and p.branch_no = @branch_no
+        left join t_bd_base_code color on color.code_id = i.pro_code1 and color.type_no = 'S1'
+        left join t_bd_base_code size on size.code_id = i.pro_code2 and size.type_no = 'S2'
+    where i.item_no = @item_no
+go
+-- 促销历史查询's plan (FrmPromotePlan, RptQueryDal.GetSendGift): the gifts of the plan's rule line
+-- @rowId, each an item (rule_para BARCODEn, rule_val its code) and its quantity (Rn).
+create procedure pr_get_plan_detail @plan_no varchar(20), @rowId int
+as
+    select i.item_no, i.item_name, i.unit_no, convert(numeric(16,4), q.rule_val) as sale_qty, i.sale_price, i.price, i.item_size
+    from t_rm_plan_detail g inner join t_bd_item_info i on i.item_no = g.rule_val
+        left join t_rm_plan_detail q on q.plan_no = g.plan_no and q.row_id = g.row_id and q.rule_para = 'R' + substring(g.rule_para, 8, 10)
+    where g.plan_no = @plan_no and g.row_id = @rowId and g.rule_para like 'BARCODE%'
+    order by g.rule_para
+go
 
 -- The new store: head office 000, store 001 and its stock 001001 (FrmRegister offers 001).
 insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status, display_flag, branch_clsno) values ('000', N'总部', '0', '0', '0', '1', '')
