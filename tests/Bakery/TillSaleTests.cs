@@ -162,6 +162,25 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
+        public void AnItemIsSoldOnlineByItsCode()
+        {
+            store.InMainWindow(main =>
+            {
+                HeadOfficeItems();
+                InTill(main, till =>
+                {
+                    // The shipped settings (no pos_item_local): the till online asks head office for the
+                    // item, and the paid sale is saved there.
+                    Func<List<string>> sold = () => DBHelper.GetData("select flow_no, sale_qnty, sale_money from t_rm_saleflow where item_no = '2001'").Rows.Cast<DataRow>()
+                        .Select(r => r[0] + "|" + Convert.ToDecimal(r[1]).ToString("0") + "|" + Convert.ToDecimal(r[2]).ToString("0")).ToList();
+                    var earlier = sold();
+                    string shown = Type(till, "2001\r") + PayCash(till);
+                    Assert.True(GConn.IsConnectServer && sold().Except(earlier).Select(l => l.Substring(l.IndexOf('|'))).SequenceEqual(new[] { "|1|6" }), shown);
+                });
+            });
+        }
+
+        [Fact]
         public void AnOfflineSaleIsUploadedAndTheItemFileDownloadedWhenTheTillOpensOnline()
         {
             store.InMainWindow(main =>
