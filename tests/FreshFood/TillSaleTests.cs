@@ -48,6 +48,12 @@ namespace Enterprise.Tests.FreshFood
                     measure_flag, main_supcust, status, display_flag, item_stock, sale_flag) values
                     ('200001', N'五花肉', '2001', '01', '01', N'斤', 12, 13, 16, 15, '0', '0001', '1', '1', '0', '0'),
                     ('200002', N'鸡蛋', '2002', '01', '01', N'斤', 4, 4.5, 5.5, 5.2, '0', '0001', '1', '1', '0', '0')");
+                // member V01 of card type 01 (member price), charged 50; head office's stored-value payment (SAV) and its switch
+                DBHelper.ExecuteSql(@"insert into t_rm_vip_info (card_id, card_no, card_type, vip_name, card_status, oper_id, branch_no, vip_start_date, vip_end_date,
+                    sav_start_date, sav_end_date, use_num, residual_amt) values ('V01', 'V01', '01', N'会员', '0', '1001', '001006', '2020-01-01', '2099-12-31', '2020-01-01', '2099-12-31', 9999999, @amt)",
+                    new System.Data.SqlClient.SqlParameter("@amt", new EVMETOR.FOOD.BLL.RMVipInfoBll().Encrypt("50")));
+                DBHelper.ExecuteSql("insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate, available, status) values ('SAV', '0', N'储值卡', 1, '1', '1')");
+                DBHelper.ExecuteSql("insert into t_sys_system (sys_var_id, sys_var_name, sys_var_value, branch_no) values ('pos_vip_sav', N'储值', '1', '000')");
             }
             Assert.True(DBHelper.SetSqlConn("127.0.0.1", fixture.Port, Database, "sa", "sa", "tests"));
             typeof(AppInfo).GetField("_branchNo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "001006");
@@ -354,6 +360,69 @@ namespace Enterprise.Tests.FreshFood
             // each cell a bottom key's size (less the cells' seam), the key as the bar lays it on the screen (a tenth of it, less margins)
             Assert.True(seen[0].StartsWith("True ") && int.Parse(seen[0].Substring(5)) * 10 > Screen.PrimaryScreen.Bounds.Width * 9 / 10, seen[0]);
             Assert.Equal(new[] { "", "FrmQueryStock", "FrmSysMsg", "FrmQueryVip", "FrmChangePwd", "FrmChangeSalePrice", "FrmHelpInfo", "FrmPointExchange", "FrmVipInfo", "FrmSheetDY", "提示：可拿下当前商品后重新进行连续称重！" }, seen.Skip(1));
+        }
+
+        [Fact]
+        public void TheMemberKeyRefusesAWrongCardTakesV01AtMemberPricesAndItsCardPays()
+        {
+            Exception failure = null;
+            string wrong = null, boxes = null;
+            decimal price = 0;
+            var open = new Timer { Interval = 200 };
+            open.Tick += (s, e) =>
+            {
+                var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
+                if (till == null) return;
+                open.Stop();
+                try
+                {
+                    // 会员: the card window; a wrong card, then V01
+                    boxes = Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForVip")), f => f is EVMETOR.FOOD.VIP.FrmInputVip, f =>
+                    {
+                        var card = (Control)Field(f, "txtCardId");
+                        Pos.TillModuleSession.Click(card);
+                        wrong = Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Type("X99\r"));
+                        Pos.TillModuleSession.Click(card);
+                        boxes += Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Type("V01\r"));
+                    });
+                    Pos.TillModuleSession.Click(All(till).First(c => "200001".Equals(c.Tag)));
+                    price = till.ListSaleFlow.Single().sale_price;
+                    // 结算, then the card's key (f) in the pay window: V01's card pays the rest
+                    boxes += Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForTot")), f => f is EVMETOR.FOOD.Client.Pos.FrmPay, f =>
+                        boxes += Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Type("f"), d => d is EVMETOR.FOOD.VIP.FrmSavPay, d =>
+                        {
+                            Pos.TillModuleSession.Click((Control)Field(d, "txtCardId"));
+                            Pos.TillModuleSession.Type("V01\r");
+                            Pos.TillModuleSession.Type("\r");
+                        }));
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    Answering(() => till.Close(), null);
+                }
+            };
+            try
+            {
+                using (var menu = new FrmMenu())
+                {
+                    menu.Show();
+                    open.Start();
+                    Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
+                }
+            }
+            finally
+            {
+                open.Dispose();
+                EVMETOR.FOOD.Base.GConn.ChangeToLocal();
+            }
+            Assert.True(failure == null, failure + " / " + wrong + " / " + boxes);
+            Assert.Equal("[未输入有效会员卡号,请重新输入！]", wrong);
+            Assert.Equal(15m, price);
+            Assert.Equal(35m, new EVMETOR.FOOD.BLL.RMVipInfoBll().Decrypt(DBHelper.GetSingle("select residual_amt from t_rm_vip_info where card_id = 'V01'").ToString()));
         }
 
             [Fact]
