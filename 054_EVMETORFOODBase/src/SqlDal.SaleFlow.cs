@@ -135,7 +135,7 @@ namespace EVMETOR.FOOD.Base
             const string sql = @"select flow_id,flow_no,s.branch_no,rtrim(s.item_no) as item_no,s.source_price,s.sale_price,s.cost_price,
                                  sale_qnty,sale_money,(case when sell_way ='C' then '赠送' when sell_way ='B' then '退货' when sell_way ='A' then '销售' else '其他' end) as sell_way,s.oper_id,
                                  sale_man, s.oper_date,shift_no,spec_flag,pref_amt,s.in_price,
-                                 ralvibex_num,dec_rate,card_id,card_no,pro_id,clss_rate,Brand_rate,sale_rate,sale_duty_rate,plan_no,item_unitcode,unit_no2,unit_qty,
+                                 ralvibex_num,dec_rate,card_id,card_no,pro_id,clss_rate,Brand_rate,sale_rate,sale_duty_rate,plan_no,s.item_unitcode,s.unit_no2,unit_qty,
                                  i.unit_no,i.item_name,i.item_subname,i.item_size,u.unit_spec
                                 from t_rm_saleflow s
                                 left join t_bd_item_info i on i.item_no = s.item_no

@@ -425,6 +425,56 @@ namespace Enterprise.Tests.FreshFood
             Assert.Equal(35m, new EVMETOR.FOOD.BLL.RMVipInfoBll().Decrypt(DBHelper.GetSingle("select residual_amt from t_rm_vip_info where card_id = 'V01'").ToString()));
         }
 
+        [Fact]
+        public void F6FindsTheNewestSaleWithItsLines()
+        {
+            Exception failure = null;
+            string lines = null, boxes = null;
+            var open = new Timer { Interval = 200 };
+            open.Tick += (s, e) =>
+            {
+                var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
+                if (till == null) return;
+                open.Stop();
+                try
+                {
+                    Pos.TillModuleSession.Click(All(till).First(c => "200002".Equals(c.Tag)));
+                    Answering(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForTot")), null);
+                    // F6 交易查询 opens on the till's newest receipt
+                    Pos.TillModuleSession.Activate(till);
+                    boxes = Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Press("F6"), f => f is EVMETOR.FOOD.Client.Pos.FrmQureyBill, f =>
+                    {
+                        lines = string.Join(",", ((DataGridView)Field(f, "dGVSaleFlow")).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["item_no"].Value + " " + r.Cells["item_name"].Value));
+                        Pos.TillModuleSession.Click((Control)Field(f, "btnEsc"), null, false);
+                    });
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    Answering(() => till.Close(), null);
+                }
+            };
+            try
+            {
+                using (var menu = new FrmMenu())
+                {
+                    menu.Show();
+                    open.Start();
+                    Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
+                }
+            }
+            finally
+            {
+                open.Dispose();
+                EVMETOR.FOOD.Base.GConn.ChangeToLocal();
+            }
+            Assert.True(failure == null, failure + " / " + boxes);
+            Assert.True("200002 鸡蛋" == lines, lines + " / " + boxes);
+        }
+
             [Fact]
         public void ReUploadFromTheMenuBringsTheTillsBackedUpReceiptToTheServer()
         {
