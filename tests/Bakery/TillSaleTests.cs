@@ -191,6 +191,55 @@ namespace Enterprise.Tests.Bakery
             });
         }
 
+        /// <summary>Head office's member M002 (the shipped card type 01: member prices, stored value) with 20
+        /// on the card, 2001's member price 5.5, and the items the till sells online from its item file.</summary>
+        private static void Member()
+        {
+            HeadOfficeItems();
+            if (Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_rm_vip_info where card_id = 'M002'")) > 0)
+                return;
+            DBHelper.ExecuteSql("update t_bd_item_info set vip_price = 5.5 where item_no = '2001'");
+            DBHelper.ExecuteSql("insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) values ('000', 'pos_item_local', 'pos_item_local', '1')");
+            DBHelper.ExecuteSql(@"insert into t_rm_vip_info (card_id, card_no, card_type, vip_name, card_status, oper_id, branch_no, vip_start_date, vip_end_date,
+                sav_start_date, sav_end_date, residual_amt, ralvibex_num, dec_num, now_ralvibex_num, use_num) values ('M002', 'M002', '01', N'李四', '0', '1001', '001',
+                '2020-01-01', '2099-12-31', '2020-01-01', '2099-12-31', @amt, 0, 0, 0, 100)", new System.Data.SqlClient.SqlParameter("@amt", new EVMETOR.FOOD.BLL.RMVipInfoBll().Encrypt("20")));
+        }
+
+        /// <summary>Presses a key of the till that opens a dialog, and runs the job in that dialog once it shows.</summary>
+        private static string InDialog(Till till, string key, string dialog, Action<Form> job)
+        {
+            string inside = string.Empty;
+            string shown = Boxes(() =>
+            {
+                TillModuleSession.Activate(till);
+                TillModuleSession.Press(key);
+            }, f => f.GetType().Name == dialog && f.Visible, f =>
+            {
+                TillModuleSession.Activate(f);
+                inside = Boxes(() => job(f));
+            });
+            return shown + inside;
+        }
+
+        [Fact]
+        public void AMemberAttachedOnlineBuysAtTheMemberPrice()
+        {
+            store.InMainWindow(main =>
+            {
+                Member();
+                InTill(main, till =>
+                {
+                    // 会员 by its key "m", then the card number.
+                    string shown = InDialog(till, "m", "FrmInputVip", f => TillModuleSession.Type("M002\r")) + Type(till, "2001\r");
+                    var lines = Field<List<EVMETOR.Renbenor.Model.Pos.t_rm_saleflow>>(till, "_listSaleFlow");
+                    Assert.True(1 == lines.Count && 5.5m == lines[0].sale_price, shown);
+                    shown += PayCash(till);
+                    Assert.True(GConn.IsConnectServer, shown);
+                    Assert.Equal(5.5m, Convert.ToDecimal(DBHelper.GetSingle("select sum(sale_money) from t_rm_saleflow where card_id = 'M002'")));
+                });
+            });
+        }
+
         [Fact]
         public void ANonTradeIncomeIsSavedOnlineAndListedIn4108()
         {

@@ -607,11 +607,15 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqlDal
         private const string VipMatch = "(a.card_id {0} @input or a.card_no {0} @input or a.mobile {0} @input or a.vip_tel {0} @input or a.vip_name {0} @input or a.vip_rem {0} @input or a.social_id {0} @input)";
         private const string VipOtherMatch = "(a.card_id like @input or a.card_no like @input or a.vip_name like @input or a.vip_tel like @input or a.social_id like @input or a.mobile like @input or a.vip_email like @input)";
         private const string VipListColumns = "b.type_name, a.card_id, a.card_no, a.vip_tel, a.vip_name, a.mobile, a.social_id, a.vip_rem, a.card_status";
-        private const string VipInfoColumns = @"b.type_name, a.consum_amt, a.consum_count, b.sale_way, b.saving_flag, b.discount, b.discount2, b.price_type,
+        private const string VipInfoColumns = @"b.type_name, a.consum_amt, a.consum_count, b.sale_way, b.saving_flag, b.discount, b.price_type,
             a.card_type, a.ralvibex_num, a.dec_num, a.use_num, a.pass, a.card_id, a.card_no, a.sav_start_date,
             a.residual_amt, a.live_place, a.mobile, a.vip_tel, a.sav_end_date, b.ralvibex_amt, b.sale_amt,
             a.now_ralvibex_num, a.memo, a.vip_add, b.item_flag, b.ralvibex_flag, a.father_card, a.vip_email,
-            a.vip_name, a.card_status, a.bth_flag, a.birthday, a.vip_start_date, a.vip_end_date, a.branch_no, a.vip_sex";
+            a.vip_name, a.card_status, a.bth_flag, a.birthday, a.vip_start_date, a.vip_end_date, a.branch_no, a.vip_sex,
+            a.vip_credentials, a.vip_work, a.vip_intent, a.degree, a.vip_zip, a.marriage, a.social_id, a.nation, a.homeplace, a.reg_place,
+            a.salary_level, a.weight, a.height, a.blood_type, a.favor, a.annex_property1, a.annex_property2, a.annex_property3, a.annex_property4,
+            a.annex_property5, a.annex_property6, a.annex_property7, a.annex_property8, a.annex_property9, a.annex_property10,
+            a.vip_spec_date1, a.vip_spec_date2, a.vip_spec_date3";
         private string VipRangeFilter(string cardOrInput, string branchNo, string JMVipUsedRange, List<SqlParameter> parms)
         {
             bool franchise = AppInfo.BranchType == "4";
