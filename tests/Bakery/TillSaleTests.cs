@@ -241,6 +241,37 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
+        public void AnOnlineSaleIsListedByTheBillQueryAndReprinted()
+        {
+            store.InMainWindow(main =>
+            {
+                Member();
+                // The receipts printed are written to the day's 小票 file (head office's billprintlog).
+                DBHelper.ExecuteSql("insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) values ('001', 'billprintlog', 'billprintlog', '1')");
+                InTill(main, till =>
+                {
+                    var earlier = DBHelper.GetData("select distinct flow_no from t_rm_saleflow").Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToList();
+                    string shown = Type(till, "2001\r") + Type(till, "2002\r") + PayCash(till);
+                    string flow = DBHelper.GetData("select distinct flow_no from t_rm_saleflow").Rows.Cast<DataRow>().Select(r => r[0].ToString()).Except(earlier).Single();
+                    string bills = EVMETOR.Renbenor.Common.Global.GSys.BillFile;
+                    int printed = File.Exists(bills) ? File.ReadAllLines(bills).Length : 0;
+                    List<string> listed = null;
+                    // F6 交易查询: the flow number and Enter list its lines; F2 打印 reprints it.
+                    shown += InDialog(till, "F6", "FrmQureyBill", f =>
+                    {
+                        TillModuleSession.Type(flow + "\r");
+                        listed = TillModuleSession.Shown(Field<DataGridView>(f, "dGVSaleFlow"));
+                        TillModuleSession.Press("F2");
+                        TillModuleSession.Press("Escape", false);
+                    });
+                    Assert.True(2 == listed.Count(r => r.Contains(flow)) && listed.Any(r => r.Contains("吐司")), shown + string.Join("|", listed));
+                    string reprint = string.Join("\n", File.ReadAllLines(bills).Skip(printed));
+                    Assert.True(reprint.Contains("6.00") && reprint.Contains("5.00") && reprint.Contains("11.00"), shown + reprint);
+                });
+            });
+        }
+
+        [Fact]
         public void ANonTradeIncomeIsSavedOnlineAndListedIn4108()
         {
             store.InMainWindow(main =>
