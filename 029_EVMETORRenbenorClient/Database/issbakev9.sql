@@ -2969,6 +2969,19 @@ create table t_rm_vip_savelist (
 )
 GO
 
+-- Stored-value gifts head office grants a member, returned at the till as 储值赠送 (pay way SAC:
+-- SqlDal.TillServer GetSacMoney lists those of the card not yet returned, UpdateSacFlow marks them).
+create table t_rm_vip_sac_flow (
+    flow_id numeric(16,4),
+    card_id nvarchar(100),
+    ralvibex_num numeric(16,4),
+    begin_date datetime,
+    end_date datetime,
+    ex_flag nvarchar(100),
+    re_amt numeric(16,4)
+)
+GO
+
 create table t_shd_recpay_flow_detail (
     pay_date datetime,
     supcust_no nvarchar(100),
