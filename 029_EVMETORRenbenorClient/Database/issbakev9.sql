@@ -3118,6 +3118,16 @@ as
         values (@flow_no, @card_id, @card_no, @card_type, @branch_no, @oper_type, @oper_id, @ope_date, @consume_amt, @ralvibex_num, @oper_des, @memo, '1')
 GO
 
+-- A stored-value payment whose sale was never saved: the till's next start finds the card's
+-- t_rm_vip_savelist row under the flow number it is about to use (IsExistStorPay) and hands back
+-- the balance before that payment (encrypted ×10000, as residual_amt is kept); the flow's rows of
+-- the card go, so the money is given back once.
+create procedure Pr_Delete_StorPay @flow_no varchar(20), @residuamt varchar(100), @card_id varchar(20)
+as
+    update t_rm_vip_info set residual_amt = @residuamt where card_id = @card_id
+    delete from t_rm_vip_savelist where flow_no = @flow_no and card_id = @card_id
+GO
+
 -- 收银日报 (4109 收银对账, RptQueryDal.GetMivotorPay): the payments of the date range per store and
 -- cashier, a column a payment kind (the codes of 日点算表, GetMivotorDayPay); 合计 leaves 挂账 out.
 create procedure p_cashier_daysum_report @adt_from datetime, @adt_to datetime, @as_operid varchar(20), @as_branchNO varchar(20)

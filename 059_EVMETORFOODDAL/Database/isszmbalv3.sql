@@ -2808,6 +2808,15 @@ as
         insert into t_rm_vip_acclist (flow_no, card_id, card_no, card_type, branch_no, oper_type, oper_id, ope_date, consum_amt, ralvibex_num, oper_des, memo, com_flag)
         values (@flow_no, @card_id, @card_no, @card_type, @branch_no, @oper_type, @oper_id, @ope_date, @consume_amt, @ralvibex_num, @oper_des, @memo, '1')
 go
+-- A stored-value payment whose sale was never saved: the till's next start finds the card's
+-- t_rm_vip_savelist row under the flow number it is about to use (IsExistStorPay) and hands back
+-- the balance before that payment (encrypted ×10000, as residual_amt is kept); the flow's rows of
+-- the card go, so the money is given back once.
+create procedure Pr_Delete_StorPay @flow_no varchar(20), @residuamt varchar(100), @card_id varchar(20)
+as
+    update t_rm_vip_info set residual_amt = @residuamt where card_id = @card_id
+    delete from t_rm_vip_savelist where flow_no = @flow_no and card_id = @card_id
+go
 -- Rows a new store needs
 insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status, zbtg_flag, display_flag, com_grant, account, indep_bal, dec_rate) values ('000', N'总部', '2', '0', '0', '0', '1', '1', '0', '0', 0)
 insert into t_bd_branch_info (branch_no, branch_name, property, trade_type, status, zbtg_flag, display_flag, com_grant, account, indep_bal, dec_rate) values ('001006', N'生鲜一店', '2', '1', '0', '0', '1', '1', '0', '0', 0)
