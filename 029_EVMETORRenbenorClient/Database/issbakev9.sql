@@ -3210,6 +3210,8 @@ insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) va
 insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) values ('000', 'sys_version_no', N'系统版本', '0')
 -- Cash, the payment every store takes (recharge and the till list t_bd_payment_info's pay_flag 0 rows).
 insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate) values ('RMB', '0', N'人民币', 1)
+-- The member card type that new members name until head office sends its own (会员维护 lists the types).
+insert into t_rm_vip_type (type_id, type_name, sale_way, discount, oper_id, oper_date, saving_flag, ralvibex_flag) values ('01', N'储值卡', '1', 1, '1001', getdate(), '1', '1')
 -- The till's keys for every store (branch 000; the till downloads them): the sale keys and the
 -- names the till's 其他 list calls them by.
 insert into t_rm_function (branch_no, func_id, func_name, func_udname, pos_key) values ('000', 'plu', N'PLU', N'PLU', 'enter'), ('000', 'can', N'删除', N'删除', 'u'), ('000', 'num', N'数量', N'数量', '*'), ('000', 'prc', N'单价', N'单价', 'w'), ('000', 'dct', N'折扣', N'折扣', 'o'), ('000', 'dou', N'营业员', N'营业员', 'l'), ('000', 'vip', N'会员', N'会员', 'm'), ('000', 'gdj', N'挂单', N'挂单', 'p'), ('000', 'ret', N'退货', N'退货', 'a'), ('000', 'ord', N'订货', N'订货', 'z'), ('000', 'hhj', N'换货', N'换货', 'h'), ('000', 'giv', N'赠送', N'赠送', 's'), ('000', 'wgt', N'重量', N'重量', '/'), ('000', 'prilevo', N'非交易收入', N'非交易收入', 't'), ('000', 'djf', N'订金返还', N'订金返还', 'k'), ('000', 'dsh', N'订金收取', N'订金收取', 'd'), ('000', 'gsh', N'挂账回款', N'挂账回款', 'g'), ('000', 'key', N'切换键盘', N'切换键盘', 'q'), ('000', 'opd', N'开钱箱', N'开钱箱', 'x'), ('000', 'tot', N'结算', N'结算', '+')

@@ -351,8 +351,6 @@ namespace Enterprise.Tests.Bakery
         {
             InMainWindow(main =>
             {
-                // Head office's stored-value card type.
-                DBHelper.ExecuteSql("insert into t_rm_vip_type (type_id, type_name, saving_flag, limit_times) values ('01', N'储值卡', '1', 0)");
                 var list = (FrmMemberList)Open(main, "6201");
                 using (var form = new FrmMemberInfo(string.Empty, list.MenuModel))
                 {

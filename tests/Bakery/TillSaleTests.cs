@@ -306,9 +306,6 @@ namespace Enterprise.Tests.Bakery
         {
             store.InMainWindow(main =>
             {
-                // Head office's member card type (会员维护 lists the types).
-                if (Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_rm_vip_type")) == 0)
-                    DBHelper.ExecuteSql("insert into t_rm_vip_type (type_id, type_name, saving_flag, limit_times) values ('01', N'储值卡', '1', 0)");
                 InTill(main, till =>
                 {
                     string all = string.Empty;
