@@ -272,6 +272,25 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
+        public void TheCashierStatementOpensOnline()
+        {
+            store.InMainWindow(main =>
+            {
+                InTill(main, till =>
+                {
+                    // F11 收银对账 shows the cashier's statement since the last one; 退出 closes it.
+                    List<string> statement = null;
+                    string shown = InDialog(till, "F11", "FrmAccount", f =>
+                    {
+                        statement = Field<ListBox>(f, "listBox").Items.Cast<string>().ToList();
+                        TillModuleSession.Click(Field<Control>(f, "btnCance"), _pump: false);
+                    });
+                    Assert.True(statement != null && statement.Any(l => l.Contains("收银对账单")) && statement.Any(l => l.Contains("1001")), shown);
+                });
+            });
+        }
+
+        [Fact]
         public void ANonTradeIncomeIsSavedOnlineAndListedIn4108()
         {
             store.InMainWindow(main =>

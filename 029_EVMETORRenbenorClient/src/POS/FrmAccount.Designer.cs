@@ -79,7 +79,6 @@ namespace EVMETOR.Renbenor.Client.POS
             this.dtpFrom.CustomFormat = "yyyy-MM-dd HH:mm:ss";
             this.dtpFrom.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dtpFrom.Location = new System.Drawing.Point(43, 6);
-            this.dtpFrom.MaxDate = new System.DateTime(2020, 12, 31, 0, 0, 0, 0);
             this.dtpFrom.MinDate = new System.DateTime(2001, 1, 1, 0, 0, 0, 0);
             this.dtpFrom.Name = "dtpFrom";
             this.dtpFrom.Size = new System.Drawing.Size(154, 21);
