@@ -1477,52 +1477,7 @@ create table t_rm_saleflow (
     MainItem nvarchar(100),
     maf_price_memo nvarchar(500),
     maf_add_price numeric(16,4),
-    posid nvarchar(100),
-    last_item_name nvarchar(100),
-    source_money numeric(16,4),
-    item_name nvarchar(100),
-    item_subname nvarchar(100),
-    item_subno nvarchar(100),
-    item_clsno nvarchar(100),
-    price numeric(16,4),
-    vip_price numeric(16,4),
-    vip_price2 numeric(16,4),
-    vip_price3 numeric(16,4),
-    vip_price4 numeric(16,4),
-    vip_price5 numeric(16,4),
-    item_brand nvarchar(100),
-    combine_sta int,
-    sale_flag int,
-    item_stock nvarchar(100),
-    en_dis nvarchar(100),
-    change_price nvarchar(100),
-    measure_flag int,
-    promote_flag nvarchar(100),
-    dpfm_type nvarchar(100),
-    vip_ralvibex_flag nvarchar(100),
-    vip_ralvibex_num numeric(16,4),
-    allow_flag nvarchar(100),
-    source_vip_price numeric(16,4),
-    Procode1 nvarchar(100),
-    Procode2 nvarchar(100),
-    sale_min_price numeric(16,4),
-    unit_no nvarchar(100),
-    sale_name nvarchar(100),
-    unit_no2 nvarchar(100),
-    unit_spec numeric(16,4),
-    unit_qty numeric(16,4),
-    item_size nvarchar(100),
-    stock_num numeric(16,4),
-    en_gift nvarchar(100),
-    item_rem nvarchar(100),
-    SaleManName nvarchar(100),
-    milk_flag nvarchar(100),
-    item_picture nvarchar(100),
-    temp_vip_price numeric(16,4),
-    Gift_Msg nvarchar(500),
-    temp_vip_jf numeric(16,4),
-    temp_rec_flow_id int,
-    temp_dram_flag nvarchar(100)
+    Gift_Msg nvarchar(500)
 )
 GO
 
@@ -3025,6 +2980,19 @@ create table t_rm_vip_savelist (
 )
 GO
 
+-- Stored-value gifts head office grants a member, returned at the till as 储值赠送 (pay way SAC:
+-- SqlDal.TillServer GetSacMoney lists those of the card not yet returned, UpdateSacFlow marks them).
+create table t_rm_vip_sac_flow (
+    flow_id numeric(16,4),
+    card_id nvarchar(100),
+    ralvibex_num numeric(16,4),
+    begin_date datetime,
+    end_date datetime,
+    ex_flag nvarchar(100),
+    re_amt numeric(16,4)
+)
+GO
+
 create table t_shd_recpay_flow_detail (
     pay_date datetime,
     supcust_no nvarchar(100),
@@ -3161,6 +3129,16 @@ as
         values (@flow_no, @card_id, @card_no, @card_type, @branch_no, @oper_type, @oper_id, @ope_date, @consume_amt, @ralvibex_num, @oper_des, @memo, '1')
 GO
 
+-- A stored-value payment whose sale was never saved: the till's next start finds the card's
+-- t_rm_vip_savelist row under the flow number it is about to use (IsExistStorPay) and hands back
+-- the balance before that payment (encrypted ×10000, as residual_amt is kept); the flow's rows of
+-- the card go, so the money is given back once.
+create procedure Pr_Delete_StorPay @flow_no varchar(20), @residuamt varchar(100), @card_id varchar(20)
+as
+    update t_rm_vip_info set residual_amt = @residuamt where card_id = @card_id
+    delete from t_rm_vip_savelist where flow_no = @flow_no and card_id = @card_id
+GO
+
 -- 收银日报 (4109 收银对账, RptQueryDal.GetMivotorPay): the payments of the date range per store and
 -- cashier, a column a payment kind (the codes of 日点算表, GetMivotorDayPay); 合计 leaves 挂账 out.
 create procedure p_cashier_daysum_report @adt_from datetime, @adt_to datetime, @as_operid varchar(20), @as_branchNO varchar(20)
@@ -3294,6 +3272,8 @@ insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) va
 insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) values ('000', 'sys_version_no', N'系统版本', '0')
 -- Cash, the payment every store takes (recharge and the till list t_bd_payment_info's pay_flag 0 rows).
 insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate) values ('RMB', '0', N'人民币', 1)
+-- The member card type that new members name until head office sends its own (会员维护 lists the types).
+insert into t_rm_vip_type (type_id, type_name, sale_way, discount, oper_id, oper_date, saving_flag, ralvibex_flag) values ('01', N'储值卡', '1', 1, '1001', getdate(), '1', '1')
 -- The till's keys for every store (branch 000; the till downloads them): the sale keys and the
 -- names the till's 其他 list calls them by.
 insert into t_rm_function (branch_no, func_id, func_name, func_udname, pos_key) values ('000', 'plu', N'PLU', N'PLU', 'enter'), ('000', 'can', N'删除', N'删除', 'u'), ('000', 'num', N'数量', N'数量', '*'), ('000', 'prc', N'单价', N'单价', 'w'), ('000', 'dct', N'折扣', N'折扣', 'o'), ('000', 'dou', N'营业员', N'营业员', 'l'), ('000', 'vip', N'会员', N'会员', 'm'), ('000', 'gdj', N'挂单', N'挂单', 'p'), ('000', 'ret', N'退货', N'退货', 'a'), ('000', 'ord', N'订货', N'订货', 'z'), ('000', 'hhj', N'换货', N'换货', 'h'), ('000', 'giv', N'赠送', N'赠送', 's'), ('000', 'wgt', N'重量', N'重量', '/'), ('000', 'prilevo', N'非交易收入', N'非交易收入', 't'), ('000', 'djf', N'订金返还', N'订金返还', 'k'), ('000', 'dsh', N'订金收取', N'订金收取', 'd'), ('000', 'gsh', N'挂账回款', N'挂账回款', 'g'), ('000', 'key', N'切换键盘', N'切换键盘', 'q'), ('000', 'opd', N'开钱箱', N'开钱箱', 'x'), ('000', 'tot', N'结算', N'结算', '+')
