@@ -218,7 +218,6 @@ namespace Enterprise.Tests.Bakery
             if (Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_rm_vip_info where card_id = 'M002'")) > 0)
                 return;
             DBHelper.ExecuteSql("update t_bd_item_info set vip_price = 5.5 where item_no = '2001'");
-            DBHelper.ExecuteSql("insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) values ('000', 'pos_item_local', 'pos_item_local', '1')");
             DBHelper.ExecuteSql(@"insert into t_rm_vip_info (card_id, card_no, card_type, vip_name, card_status, oper_id, branch_no, vip_start_date, vip_end_date,
                 sav_start_date, sav_end_date, residual_amt, ralvibex_num, dec_num, now_ralvibex_num, use_num) values ('M002', 'M002', '01', N'李四', '0', '1001', '001',
                 '2020-01-01', '2099-12-31', '2020-01-01', '2099-12-31', @amt, 0, 0, 0, 100)", new System.Data.SqlClient.SqlParameter("@amt", new EVMETOR.FOOD.BLL.RMVipInfoBll().Encrypt("20")));
