@@ -389,7 +389,8 @@ namespace Enterprise.Tests.FreshFood
                     price = till.ListSaleFlow.Single().sale_price;
                     // 结算, then the card's key (f) in the pay window: V01's card pays the rest
                     boxes += Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForTot")), f => f is EVMETOR.FOOD.Client.Pos.FrmPay, f =>
-                        boxes += Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Type("f"), d => d is EVMETOR.FOOD.VIP.FrmSavPay, d =>
+                        // the pay window takes the key once active, as a window manager makes a dialog that shows
+                        boxes += Bakery.NewStoreTests.Boxes(() => { Pos.TillModuleSession.Activate(f); Pos.TillModuleSession.Type("f"); }, d => d is EVMETOR.FOOD.VIP.FrmSavPay, d =>
                         {
                             Pos.TillModuleSession.Click((Control)Field(d, "txtCardId"));
                             Pos.TillModuleSession.Type("V01\r");
