@@ -161,6 +161,14 @@ namespace Enterprise.Tests.FreshFood
             return shown;
         }
 
+        /// <summary>Closes the till (Yes to its question); a sale that a failed step left unpaid is dropped first,
+        /// as the till refuses to close on one, so that the test fails rather than waits.</summary>
+        private static void Leave(EVMETOR.FOOD.Client.Pos.FrmMain till)
+        {
+            ((BindingSource)Field(till, "_bindingSaleFlow")).Clear();
+            Answering(() => till.Close(), null);
+        }
+
         [Fact]
         public void TwoItemsAreHeldRecalledPaidInCashAndReturnedByTheReceipt()
         {
@@ -374,6 +382,7 @@ namespace Enterprise.Tests.FreshFood
                 var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
                 if (till == null) return;
                 open.Stop();
+                till.Bounds = Screen.PrimaryScreen.Bounds;   // maximized: no window manager runs under Xvfb to give it the screen
                 try
                 {
                     // 会员: the card window; a wrong card, then V01
@@ -403,7 +412,7 @@ namespace Enterprise.Tests.FreshFood
                 }
                 finally
                 {
-                    Answering(() => till.Close(), null);
+                    Leave(till);
                 }
             };
             try
@@ -437,6 +446,7 @@ namespace Enterprise.Tests.FreshFood
                 var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
                 if (till == null) return;
                 open.Stop();
+                till.Bounds = Screen.PrimaryScreen.Bounds;   // maximized: no window manager runs under Xvfb to give it the screen
                 try
                 {
                     Pos.TillModuleSession.Click(All(till).First(c => "200002".Equals(c.Tag)));
@@ -455,7 +465,7 @@ namespace Enterprise.Tests.FreshFood
                 }
                 finally
                 {
-                    Answering(() => till.Close(), null);
+                    Leave(till);
                 }
             };
             try
