@@ -2976,7 +2976,8 @@ create table t_rm_vip_savelist (
     new_cardno nvarchar(100),
     com_flag nvarchar(100),
     card_no nvarchar(100),
-    residue_amt numeric(16,4)
+    residue_amt numeric(16,4),
+    pre_amt numeric(16,4)
 )
 GO
 

@@ -259,6 +259,38 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
+        public void AMemberPaysByHerStoredValueCard()
+        {
+            store.InMainWindow(main =>
+            {
+                Member();
+                // Head office's stored-value pay way and its switch (read by the till from store 000).
+                if (Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_bd_payment_info where pay_way = 'SAV'")) == 0)
+                    DBHelper.ExecuteSql("insert into t_bd_payment_info (pay_way, pay_flag, pay_name, rate) values ('SAV', '0', N'储值卡', 1)");
+                if (Convert.ToInt32(DBHelper.GetSingle("select count(1) from t_sys_system where sys_var_id = 'pos_vip_sav'")) == 0)
+                    DBHelper.ExecuteSql("insert into t_sys_system (branch_no, sys_var_id, sys_var_name, sys_var_value) values ('000', 'pos_vip_sav', N'储值消费', '1')");
+                Func<decimal> balance = () => new EVMETOR.FOOD.BLL.RMVipInfoBll().Decrypt(DBHelper.GetSingle("select residual_amt from t_rm_vip_info where card_id = 'M002'").ToString());
+                decimal before = balance();
+                InTill(main, till =>
+                {
+                    string shown = InDialog(till, "m", "FrmInputVip", f => TillModuleSession.Type("M002\r")) + Type(till, "2001\r");
+                    // 结算, then 储值卡: the card number and Enter, and Enter on the amount due (5.5).
+                    shown += Click(till, "btnSaleForTot", until: f => f.GetType().Name == "FrmPay" && f.Visible, then: pay =>
+                    {
+                        TillModuleSession.Activate(pay);
+                        shown += Boxes(() => TillModuleSession.Click(Field<Control>(pay, "buttonForPos11")), f => f.GetType().Name == "FrmSavPay" && f.Visible, card =>
+                        {
+                            TillModuleSession.Activate(card);
+                            TillModuleSession.Click(Field<Control>(card, "txtCardId"));
+                            shown += Boxes(() => TillModuleSession.Type("M002\r\r"));
+                        }) + Field<Control>(pay, "lbMsg").Text;
+                    });
+                    Assert.True(before - 5.5m == balance(), shown);
+                });
+            });
+        }
+
+        [Fact]
         public void AnOnlineSaleIsListedByTheBillQueryAndReprinted()
         {
             store.InMainWindow(main =>

@@ -416,13 +416,13 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         // 其他销售方式：线A没有代码写入它们的 sell_way，各取一个不与 A/B/C 重复的字母
         Batch = 69,                    // 批发 'E'
         Wholesale = Batch,
-        VipSale = 70,                  // 'F'
-        VipSaleBack = 71,              // 'G'
+        VipSale = Sale,                // 储值卡、储值赠送、支付宝付款窗口：销售单（非销售即退货）
+        VipSaleBack = Return,
         Lend = 72,                     // 'H'
         In = 73,                       // 'I'
         Out = 79,                      // 'O'
         SAV = 83,                      // 储值 'S'
-        POS_SALEWAY_SR = SAV,
+        POS_SALEWAY_SR = Sale,         // 储值卡付款窗口：零售时付款，其他方式退款（057 同一窗口比较的是 Sale）
         SelfServeRetail = 82,          // 'R'
         // 057 前台的写法（取值同上）
         None = Sale,
