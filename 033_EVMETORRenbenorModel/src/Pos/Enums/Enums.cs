@@ -405,24 +405,24 @@ namespace EVMETOR.Renbenor.Model.Pos.Enums
         Retail = Sale,
         零售 = Sale,
         NormalWay = Sale,
+        VipSale = Sale,                // 付款窗口（储值卡、储值赠送、支付宝）：销售单，其余按退货
+        POS_SALEWAY_SR = Sale,         // 储值卡付款窗口（057 同一窗口比较 Sale）
         BACKUP = Return,
         Sale_Return = Return,
         退货 = Return,
         POS_SALE_BACK = Return,
         Refund = Return,
         RET = Return,
+        VipSaleBack = Return,
         Present_Dram = Gift,
         auto = Sale,                   // FrmMain 的初值，载入时设为零售
         // 其他销售方式：线A没有代码写入它们的 sell_way，各取一个不与 A/B/C 重复的字母
         Batch = 69,                    // 批发 'E'
         Wholesale = Batch,
-        VipSale = Sale,                // 储值卡、储值赠送、支付宝付款窗口：销售单（非销售即退货）
-        VipSaleBack = Return,
         Lend = 72,                     // 'H'
         In = 73,                       // 'I'
         Out = 79,                      // 'O'
         SAV = 83,                      // 储值 'S'
-        POS_SALEWAY_SR = Sale,         // 储值卡付款窗口：零售时付款，其他方式退款（057 同一窗口比较的是 Sale）
         SelfServeRetail = 82,          // 'R'
         // 057 前台的写法（取值同上）
         None = Sale,
