@@ -37,6 +37,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift
             this.Controls.Add(lblTo);
             this.Controls.Add(dtpTo);
             this.Controls.Add(btnSearch);
+            this.InitFace();
         }
 
         /// <summary>
