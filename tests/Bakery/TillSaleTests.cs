@@ -162,6 +162,32 @@ namespace Enterprise.Tests.Bakery
         }
 
         [Fact]
+        public void TwoItemsRungUpShowInTheSaleGridUnderItsCaptionWithTheirTotal()
+        {
+            store.InMainWindow(main =>
+            {
+                HeadOfficeItems();
+                InTill(main, till =>
+                {
+                    string shown = Type(till, "2001\r") + Type(till, "2002\r");
+                    var grid = till.GvSaleFlow;
+                    // Each row two lines high: at least the code's row height (tHeight; ResetRowSize may stretch it).
+                    string heights = string.Join("/", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Height));
+                    Assert.True(grid.Height > Field<Control>(till, "plSaleTitle").Height && 2 == grid.DisplayedRowCount(false)
+                        && grid.Rows.Cast<DataGridViewRow>().All(r => r.Height >= till.tHeight), shown + grid.Height + ": " + heights);
+                    // The sum of 吐司 6 and 蛋挞 5, inside each panel that holds it (plSaleTitle_Paint lets it stick out 2 pixels).
+                    var total = Field<Label>(till, "lbSaleTotalAmt");
+                    var seen = total.RectangleToScreen(total.ClientRectangle);
+                    seen.Inflate(-2, 0);
+                    for (Control c = total.Parent; c != null; c = c.Parent)
+                        Assert.True(total.Visible && c.RectangleToScreen(c.ClientRectangle).Contains(seen), c.Name + seen);
+                    Assert.Equal("11.00", total.Text);
+                    PayCash(till);
+                });
+            });
+        }
+
+        [Fact]
         public void AnItemIsSoldOnlineByItsCode()
         {
             store.InMainWindow(main =>

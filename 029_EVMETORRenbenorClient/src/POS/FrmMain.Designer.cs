@@ -262,12 +262,12 @@ namespace EVMETOR.Renbenor.Client.POS
             this.lbAmtTip.AutoSize = true;
             // plSaleTitle
             this.plSaleTitle.Name = "plSaleTitle";
-            this.plSaleTitle.Controls.Add(this.lbInput);
-            this.plSaleTitle.Controls.Add(this.lbBalQnty);
-            this.plSaleTitle.Controls.Add(this.lblPreferAmt);
-            this.plSaleTitle.Controls.Add(this.label1);
-            this.plSaleTitle.Controls.Add(this.lblWeight);
-            this.plSaleTitle.Controls.Add(this.lblMoney);
+            this.plSaleDown.Controls.Add(this.lbInput);
+            this.plSaleDown.Controls.Add(this.lbBalQnty);
+            this.plSaleDown.Controls.Add(this.lblPreferAmt);
+            this.plSaleDown.Controls.Add(this.label1);
+            this.plSaleDown.Controls.Add(this.lblWeight);
+            this.plSaleDown.Controls.Add(this.lblMoney);
             this.plSaleTitle.Dock = System.Windows.Forms.DockStyle.Fill;
             // GvSaleFlow
             this.GvSaleFlow.Name = "GvSaleFlow";
@@ -276,6 +276,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.plSaleDown.Name = "plSaleDown";
             this.plSaleDown.Controls.Add(this.tblMiddleRight);
             this.plSaleDown.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.plSaleDown.Padding = new System.Windows.Forms.Padding(0, 24, 0, 0);
             // tblBottom
             this.tblBottom.Name = "tblBottom";
             this.tblBottom.ColumnCount = 9;
@@ -291,9 +292,9 @@ namespace EVMETOR.Renbenor.Client.POS
             this.tblBottom.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 11.1F));
             this.tblBottom.Controls.Add(this.btnSaleForWdd, 0, 0);
             this.tblBottom.Controls.Add(this.btnSaleForExp, 1, 0);
-            this.tblBottom.Controls.Add(this.btnSaleForRet, 2, 0);
+            this.tblBottom.Controls.Add(this.btnSaleForRet, 4, 0);
             this.tblBottom.Controls.Add(this.btnSaleForRecharge, 3, 0);
-            this.tblBottom.Controls.Add(this.btnForItem, 4, 0);
+            this.tblBottom.Controls.Add(this.btnForItem, 2, 0);
             this.tblBottom.Controls.Add(this.btnSaleForVip, 5, 0);
             this.tblBottom.Controls.Add(this.btnSaleForTot, 6, 0);
             this.tblBottom.Controls.Add(this.btnSaleForOther, 7, 0);
@@ -484,7 +485,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.plOtherFuncEx.Name = "plOtherFuncEx";
             // plSalePosNum
             this.plSalePosNum.Name = "plSalePosNum";
-            this.plSalePosNum.Controls.Add(this.lbSaleTotalQty);
+            this.plSaleDown.Controls.Add(this.lbSaleTotalQty);
             this.plSalePosNum.Dock = System.Windows.Forms.DockStyle.Left;
             this.plSalePosNum.Width = 120;
             // panelEx3
@@ -499,7 +500,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.lbSaleTotalQty.AutoSize = true;
             // plSalePosNum2
             this.plSalePosNum2.Name = "plSalePosNum2";
-            this.plSalePosNum2.Controls.Add(this.lbSaleTotalAmt);
+            this.plSaleDown.Controls.Add(this.lbSaleTotalAmt);
             this.plSalePosNum2.Dock = System.Windows.Forms.DockStyle.Left;
             this.plSalePosNum2.Width = 120;
             // tlCenter
@@ -646,14 +647,14 @@ namespace EVMETOR.Renbenor.Client.POS
             this.tblSale.Name = "tblSale";
             this.tblSale.ColumnCount = 1;
             this.tblSale.RowCount = 4;
-            this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 60F));
+            this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 110F));
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F));
-            this.tblSale.Controls.Add(this.plMiddleLeft, 0, 0);
-            this.tblSale.Controls.Add(this.plSaleTitle, 0, 1);
-            this.tblSale.Controls.Add(this.GvSaleFlow, 0, 2);
-            this.tblSale.Controls.Add(this.plSaleDown, 0, 3);
+            this.tblSale.Controls.Add(this.plMiddleLeft, 0, 3);
+            this.tblSale.Controls.Add(this.plSaleTitle, 0, 0);
+            this.tblSale.Controls.Add(this.GvSaleFlow, 0, 1);
+            this.tblSale.Controls.Add(this.plSaleDown, 0, 2);
             this.tblSale.Dock = System.Windows.Forms.DockStyle.Fill;
             // plClsBig
             this.plClsBig.Name = "plClsBig";
@@ -914,7 +915,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FrmMain_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.GvSaleFlow)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._bindingSaleFlow)).EndInit();
-            this.ResumeLayout(false);
+            this.ResumeLayout(true);
         }
     }
 }

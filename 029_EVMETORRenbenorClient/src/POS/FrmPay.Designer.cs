@@ -82,7 +82,6 @@ namespace EVMETOR.Renbenor.Client.POS
             this.tblPanelBalance.Name = "tblPanelBalance";
             // plPayInfo: the amounts (gbpayinfo) above the pay list
             this.plPayInfo.Controls.Add(this.GvPayFlow);
-            this.plPayInfo.Controls.Add(this.plPayListTilte);
             this.plPayInfo.Controls.Add(this.gbpayinfo);
             this.plPayInfo.Dock = System.Windows.Forms.DockStyle.Fill;
             this.plPayInfo.Name = "plPayInfo";
@@ -391,7 +390,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.Shown += new System.EventHandler(this.FrmPay_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.GvPayFlow)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._bindingPayFlow)).EndInit();
-            this.ResumeLayout(false);
+            this.ResumeLayout(true);
         }
     }
 }
