@@ -371,6 +371,63 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
+        public void TwoItemsStandInTheSaleGridUnderItsCaptionBarWithTheirTotal()
+        {
+            Exception failure = null;
+            var seen = new List<string>();
+            var open = new Timer { Interval = 200 };
+            open.Tick += (s, e) =>
+            {
+                var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
+                if (till == null) return;
+                open.Stop();
+                till.Bounds = Screen.PrimaryScreen.Bounds;   // maximized: no window manager runs under Xvfb to give it the screen
+                try
+                {
+                    Pos.TillModuleSession.Click(All(till).First(c => "200001".Equals(c.Tag)));
+                    Pos.TillModuleSession.Click(All(till).First(c => "200002".Equals(c.Tag)));
+                    var grid = (DataGridView)Field(till, "GvSaleFlow");
+                    var total = (Control)Field(till, "lbSaleTotalAmt");
+                    int height = ((System.Drawing.Size)Field(till, "_rowSize")).Height;
+                    seen.Add((grid.Height > ((Control)Field(till, "plSaleTitle")).Height) + " " + grid.Height);
+                    seen.Add(grid.DisplayedRowCount(false) + " " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Height == height)));
+                    // the total where the screen shows it: its middle inside its parents and the till
+                    var shown = total.RectangleToScreen(total.ClientRectangle);
+                    for (Control parent = total.Parent; parent != null; parent = parent.Parent)
+                        shown.Intersect(parent.RectangleToScreen(parent.ClientRectangle));
+                    seen.Add(total.Text + " " + (total.Visible && shown.Contains(total.PointToScreen(new System.Drawing.Point(total.Width / 2, total.Height / 2)))));
+                    Answering(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForTot")), null);   // 结算 → 现金: no sale is left for the next start
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    Leave(till);
+                }
+            };
+            try
+            {
+                using (var menu = new FrmMenu())
+                {
+                    menu.Show();
+                    open.Start();
+                    Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
+                }
+            }
+            finally
+            {
+                open.Dispose();
+                EVMETOR.FOOD.Base.GConn.ChangeToLocal();
+            }
+            Assert.True(failure == null, failure + " / " + string.Join(" / ", seen));
+            Assert.True(seen[0].StartsWith("True "), seen[0]);
+            Assert.Equal("2 True,True", seen[1]);
+            Assert.Equal(21.5m.ToString(EVMETOR.FOOD.Client.Pos.GParam.FormatMoney) + " True", seen[2]);
+        }
+
+        [Fact]
         public void TheMemberKeyRefusesAWrongCardTakesV01AtMemberPricesAndItsCardPays()
         {
             Exception failure = null;

@@ -250,16 +250,14 @@ namespace EVMETOR.FOOD.Client.Pos
             this.lbAmtTip.AutoSize = true;
             // plSaleTitle
             this.plSaleTitle.Name = "plSaleTitle";
-            this.plSaleTitle.Controls.Add(this.lbInput);
-            this.plSaleTitle.Controls.Add(this.lbBalQnty);
-            this.plSaleTitle.Controls.Add(this.lbMessage);
+            this.plSaleDown.Controls.Add(this.lbInput);
+            this.plSaleDown.Controls.Add(this.lbMessage);
             this.plSaleTitle.Dock = System.Windows.Forms.DockStyle.Fill;
             // GvSaleFlow
             this.GvSaleFlow.Name = "GvSaleFlow";
             this.GvSaleFlow.Dock = System.Windows.Forms.DockStyle.Fill;
             // plSaleDown
             this.plSaleDown.Name = "plSaleDown";
-            this.plSaleDown.Controls.Add(this.tblMiddleRight);
             this.plSaleDown.Dock = System.Windows.Forms.DockStyle.Fill;
             // tblBottom
             this.tblBottom.Name = "tblBottom";
@@ -449,7 +447,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.plOtherFuncEx.Name = "plOtherFuncEx";
             // plSalePosNum
             this.plSalePosNum.Name = "plSalePosNum";
-            this.plSalePosNum.Controls.Add(this.lbSaleTotalQty);
+            this.plSaleDown.Controls.Add(this.lbSaleTotalQty);
             this.plSalePosNum.Dock = System.Windows.Forms.DockStyle.Left;
             this.plSalePosNum.Width = 120;
             // panelEx3
@@ -464,7 +462,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.lbSaleTotalQty.AutoSize = true;
             // plSalePosNum2
             this.plSalePosNum2.Name = "plSalePosNum2";
-            this.plSalePosNum2.Controls.Add(this.lbSaleTotalAmt);
+            this.plSaleDown.Controls.Add(this.lbSaleTotalAmt);
             this.plSalePosNum2.Dock = System.Windows.Forms.DockStyle.Left;
             this.plSalePosNum2.Width = 120;
             // tlCenter
@@ -620,15 +618,16 @@ namespace EVMETOR.FOOD.Client.Pos
             // tblSale
             this.tblSale.Name = "tblSale";
             this.tblSale.ColumnCount = 1;
-            this.tblSale.RowCount = 4;
+            this.tblSale.RowCount = 5;
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 60F));
+            this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 110F));
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F));
+            this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 110F));
             this.tblSale.Controls.Add(this.plMiddleLeft, 0, 0);
             this.tblSale.Controls.Add(this.plSaleTitle, 0, 1);
             this.tblSale.Controls.Add(this.GvSaleFlow, 0, 2);
-            this.tblSale.Controls.Add(this.plSaleDown, 0, 3);
+            this.tblSale.Controls.Add(this.plSaleDown, 0, 4);
             this.tblSale.Dock = System.Windows.Forms.DockStyle.Fill;
             // plClsBig
             this.plClsBig.Name = "plClsBig";
@@ -698,7 +697,7 @@ namespace EVMETOR.FOOD.Client.Pos
             // lbMessage
             this.lbMessage.Name = "lbMessage";
             this.lbMessage.AutoSize = true;
-            this.lbMessage.Location = new System.Drawing.Point(3, 62);
+            this.lbMessage.Location = new System.Drawing.Point(3, 72);
             // btnSaleForPrc
             this.btnSaleForPrc.Name = "btnSaleForPrc";
             this.btnSaleForPrc.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -712,7 +711,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.btnSaleForDct.Tag = "dct";
             this.btnSaleForDct.Click += new System.EventHandler(this.picSaleFunc_Click);
             // lbInput
-            this.lbInput.Location = new System.Drawing.Point(3, 3);
+            this.lbInput.Location = new System.Drawing.Point(3, 20);
             this.lbInput.Size = new System.Drawing.Size(300, 50);
             this.lbInput.Font = new System.Drawing.Font("微软雅黑", 20F);
             this.lbCursor.Size = new System.Drawing.Size(2, 30);
@@ -748,6 +747,8 @@ namespace EVMETOR.FOOD.Client.Pos
             this.GvSaleFlow.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.GvSaleFlow.BackgroundColor = System.Drawing.Color.White;
             this.GvSaleFlow.DataSource = this._bindingSaleFlow;
+            // Mono adds the bound rows without RowsAdded: they take _rowSize when the current row moves
+            this.GvSaleFlow.RowStateChanged += (s, e) => this.GvSaleFlow_RowsAdded(s, null);
             // timer1: the clock and the input cursor
             this.tblBottom.Controls.Add(this.btnQL, 0, 0);
             this.tblBottom.Controls.Add(this.btnQp, 1, 0);
@@ -891,7 +892,6 @@ namespace EVMETOR.FOOD.Client.Pos
             this.plLw.Paint += new System.Windows.Forms.PaintEventHandler(this.plLw_Paint);
             this.tblSale.RowStyles[3].Height = 60F;
             this.tblSale.Controls.Add(this.tblSaleRowWeight, 0, 3);
-            this.plSaleDown.Visible = false;
             // the change of the last sale, the till type and the product picture
             this.panel2.Name = "panel2";
             this.panel2.Dock = System.Windows.Forms.DockStyle.Right;
@@ -943,7 +943,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             ((System.ComponentModel.ISupportInitialize)(this.GvSaleFlow)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._bindingSaleFlow)).EndInit();
-            this.ResumeLayout(false);
+            this.ResumeLayout(true);
         }
     }
 }

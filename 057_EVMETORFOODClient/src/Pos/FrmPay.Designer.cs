@@ -81,7 +81,6 @@ namespace EVMETOR.FOOD.Client.Pos
             this.tblPanelBalance.Name = "tblPanelBalance";
             // plPayInfo: the amounts (gbpayinfo) above the pay list
             this.plPayInfo.Controls.Add(this.GvPayFlow);
-            this.plPayInfo.Controls.Add(this.plPayListTilte);
             this.plPayInfo.Controls.Add(this.gbpayinfo);
             this.plPayInfo.Dock = System.Windows.Forms.DockStyle.Fill;
             this.plPayInfo.Name = "plPayInfo";
@@ -384,7 +383,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.Shown += new System.EventHandler(this.FrmPay_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.GvPayFlow)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._bindingPayFlow)).EndInit();
-            this.ResumeLayout(false);
+            this.ResumeLayout(true);
         }
     }
 }
