@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Drawing;
 
 namespace EVMETOR.Renbenor.ExControls
 {
@@ -16,16 +15,6 @@ namespace EVMETOR.Renbenor.ExControls
             : this()
         {
             container.Add(this);
-        }
-
-        /// <summary>
-        /// The forms set ForeColor to Transparent, which hides the stock Button caption; this
-        /// button draws its caption itself, in the control text colour then.
-        /// </summary>
-        public override Color ForeColor
-        {
-            get { return base.ForeColor.A == 0 ? SystemColors.ControlText : base.ForeColor; }
-            set { base.ForeColor = value; }
         }
     }
 }

@@ -486,6 +486,68 @@ namespace Enterprise.Tests.FreshFood
             Assert.True("200002 鸡蛋" == lines, lines + " / " + boxes);
         }
 
+        [Fact]
+        public void F6sKeysShowTheirCaptions()
+        {
+            Exception failure = null;
+            string boxes = null;
+            var drawn = new List<string>();
+            var blank = new List<string>();
+            var open = new Timer { Interval = 200 };
+            open.Tick += (s, e) =>
+            {
+                var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
+                if (till == null) return;
+                open.Stop();
+                till.Bounds = Screen.PrimaryScreen.Bounds;   // maximized: no window manager runs under Xvfb to give it the screen
+                try
+                {
+                    // F6 交易查询: each of its keys (their designer sets ForeColor Transparent) draws its caption dark on its light face
+                    Pos.TillModuleSession.Activate(till);
+                    boxes = Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Press("F6"), f => f is EVMETOR.FOOD.Client.Pos.FrmQureyBill, f =>
+                    {
+                        foreach (var key in All(f).OfType<Microsoft.WinControls.Default.Buttons.ButtonEx>().Where(b => b.Enabled && !b.Focused))
+                            using (var bitmap = new System.Drawing.Bitmap(key.Width, key.Height))
+                            {
+                                key.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, key.Width, key.Height));
+                                bool caption = false;
+                                for (int x = 0; x < bitmap.Width && !caption; x++)
+                                    for (int y = 0; y < bitmap.Height && !caption; y++)
+                                        caption = bitmap.GetPixel(x, y).GetBrightness() < 0.25f;
+                                drawn.Add(key.Text);
+                                if (!caption) blank.Add(key.Text);
+                            }
+                        Pos.TillModuleSession.Click((Control)Field(f, "btnEsc"), null, false);
+                    });
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    Leave(till);
+                }
+            };
+            try
+            {
+                using (var menu = new FrmMenu())
+                {
+                    menu.Show();
+                    open.Start();
+                    Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
+                }
+            }
+            finally
+            {
+                open.Dispose();
+                EVMETOR.FOOD.Base.GConn.ChangeToLocal();
+            }
+            Assert.True(failure == null, failure + " / " + boxes);
+            Assert.Contains("查询(Ent)", drawn);
+            Assert.True(blank.Count == 0, string.Join(",", blank) + " / " + boxes);
+        }
+
             [Fact]
         public void ReUploadFromTheMenuBringsTheTillsBackedUpReceiptToTheServer()
         {

@@ -204,6 +204,16 @@ namespace Microsoft.WinControls.Default.Buttons
         }
 
 
+        /// <summary>
+        /// The forms set ForeColor to Transparent; the caption is drawn in ForeColor, in the
+        /// control text colour then.
+        /// </summary>
+        public override Color ForeColor
+        {
+            get { return base.ForeColor.A == 0 ? SystemColors.ControlText : base.ForeColor; }
+            set { base.ForeColor = value; }
+        }
+
         #region Custom color
         /// <summary>
         /// 字符颜色
