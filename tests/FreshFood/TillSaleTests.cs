@@ -548,6 +548,67 @@ namespace Enterprise.Tests.FreshFood
             Assert.True(blank.Count == 0, string.Join(",", blank) + " / " + boxes);
         }
 
+        [Fact]
+        public void TheMemberWindowsPadTakesTheCardByItsConfirmKey()
+        {
+            Exception failure = null;
+            string boxes = null;
+            decimal price = 0;
+            var open = new Timer { Interval = 200 };
+            open.Tick += (s, e) =>
+            {
+                var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
+                if (till == null) return;
+                open.Stop();
+                till.Bounds = Screen.PrimaryScreen.Bounds;   // maximized: no window manager runs under Xvfb to give it the screen
+                try
+                {
+                    // 会员: V01 typed in, then the pad's 确定 (shown within the pad) takes it as Enter does
+                    boxes = Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForVip")), f => f is EVMETOR.FOOD.VIP.FrmInputVip, f =>
+                    {
+                        try
+                        {
+                            Pos.TillModuleSession.Click((Control)Field(f, "txtCardId"));
+                            Pos.TillModuleSession.Type("V01");
+                            Pos.TillModuleSession.Activate(f);   // the pad's keys go to the active window, as a window manager makes a dialog that shows
+                            boxes += Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Click((Control)Field(Field(f, "NKey"), "btnConfirm")));
+                        }
+                        catch (Exception ex)
+                        {
+                            failure = ex;
+                            f.Close();   // a 确定 off the pad leaves the window open: the test fails rather than waits
+                        }
+                    });
+                    Pos.TillModuleSession.Click(All(till).First(c => "200001".Equals(c.Tag)));
+                    price = till.ListSaleFlow.Single().sale_price;
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    Leave(till);
+                }
+            };
+            try
+            {
+                using (var menu = new FrmMenu())
+                {
+                    menu.Show();
+                    open.Start();
+                    Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
+                }
+            }
+            finally
+            {
+                open.Dispose();
+                EVMETOR.FOOD.Base.GConn.ChangeToLocal();
+            }
+            Assert.True(failure == null, failure + " / " + boxes);
+            Assert.Equal(15m, price);
+        }
+
             [Fact]
         public void ReUploadFromTheMenuBringsTheTillsBackedUpReceiptToTheServer()
         {
