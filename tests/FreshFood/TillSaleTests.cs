@@ -169,6 +169,48 @@ namespace Enterprise.Tests.FreshFood
             Answering(() => till.Close(), null);
         }
 
+        /// <summary>Opens 销售收银 from the menu, gives the till the screen (maximized: no window manager runs under
+        /// Xvfb to give it), runs the job in it and leaves it; returns what the job threw.</summary>
+        private static Exception InTill(Action<EVMETOR.FOOD.Client.Pos.FrmMain> job)
+        {
+            Exception failure = null;
+            var open = new Timer { Interval = 200 };
+            open.Tick += (s, e) =>
+            {
+                var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
+                if (till == null) return;
+                open.Stop();
+                till.Bounds = Screen.PrimaryScreen.Bounds;
+                try
+                {
+                    job(till);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    Leave(till);
+                }
+            };
+            try
+            {
+                using (var menu = new FrmMenu())
+                {
+                    menu.Show();
+                    open.Start();
+                    Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
+                }
+            }
+            finally
+            {
+                open.Dispose();
+                EVMETOR.FOOD.Base.GConn.ChangeToLocal();
+            }
+            return failure;
+        }
+
         [Fact]
         public void TwoItemsAreHeldRecalledPaidInCashAndReturnedByTheReceipt()
         {
@@ -373,54 +415,24 @@ namespace Enterprise.Tests.FreshFood
         [Fact]
         public void TwoItemsStandInTheSaleGridUnderItsCaptionBarWithTheirTotal()
         {
-            Exception failure = null;
             var seen = new List<string>();
-            var open = new Timer { Interval = 200 };
-            open.Tick += (s, e) =>
+            Exception failure = InTill(till =>
             {
-                var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
-                if (till == null) return;
-                open.Stop();
-                till.Bounds = Screen.PrimaryScreen.Bounds;   // maximized: no window manager runs under Xvfb to give it the screen
-                try
-                {
-                    Pos.TillModuleSession.Click(All(till).First(c => "200001".Equals(c.Tag)));
-                    Pos.TillModuleSession.Click(All(till).First(c => "200002".Equals(c.Tag)));
-                    var grid = (DataGridView)Field(till, "GvSaleFlow");
-                    var total = (Control)Field(till, "lbSaleTotalAmt");
-                    int height = ((System.Drawing.Size)Field(till, "_rowSize")).Height;
-                    seen.Add((grid.Height > ((Control)Field(till, "plSaleTitle")).Height) + " " + grid.Height);
-                    seen.Add(grid.DisplayedRowCount(false) + " " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Height == height)));
-                    // the total where the screen shows it: its middle inside its parents and the till
-                    var shown = total.RectangleToScreen(total.ClientRectangle);
-                    for (Control parent = total.Parent; parent != null; parent = parent.Parent)
-                        shown.Intersect(parent.RectangleToScreen(parent.ClientRectangle));
-                    seen.Add(total.Text + " " + (total.Visible && shown.Contains(total.PointToScreen(new System.Drawing.Point(total.Width / 2, total.Height / 2)))));
-                    Answering(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForTot")), null);   // 结算 → 现金: no sale is left for the next start
-                }
-                catch (Exception ex)
-                {
-                    failure = ex;
-                }
-                finally
-                {
-                    Leave(till);
-                }
-            };
-            try
-            {
-                using (var menu = new FrmMenu())
-                {
-                    menu.Show();
-                    open.Start();
-                    Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
-                }
-            }
-            finally
-            {
-                open.Dispose();
-                EVMETOR.FOOD.Base.GConn.ChangeToLocal();
-            }
+                Pos.TillModuleSession.Click(All(till).First(c => "200001".Equals(c.Tag)));
+                Pos.TillModuleSession.Pump(SystemInformation.DoubleClickTime);   // two taps closer than that are one double click
+                Pos.TillModuleSession.Click(All(till).First(c => "200002".Equals(c.Tag)));
+                var grid = (DataGridView)Field(till, "GvSaleFlow");
+                var total = (Control)Field(till, "lbSaleTotalAmt");
+                int height = ((System.Drawing.Size)Field(till, "_rowSize")).Height;
+                seen.Add((grid.Height > ((Control)Field(till, "plSaleTitle")).Height) + " " + grid.Height);
+                seen.Add(grid.DisplayedRowCount(false) + " " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Height == height)));
+                // the total where the screen shows it: its middle inside its parents and the till
+                var shown = total.RectangleToScreen(total.ClientRectangle);
+                for (Control parent = total.Parent; parent != null; parent = parent.Parent)
+                    shown.Intersect(parent.RectangleToScreen(parent.ClientRectangle));
+                seen.Add(total.Text + " " + (total.Visible && shown.Contains(total.PointToScreen(new System.Drawing.Point(total.Width / 2, total.Height / 2)))));
+                Answering(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForTot")), null);   // 结算 → 现金: no sale is left for the next start
+            });
             Assert.True(failure == null, failure + " / " + string.Join(" / ", seen));
             Assert.True(seen[0].StartsWith("True "), seen[0]);
             Assert.Equal("2 True,True", seen[1]);
@@ -546,60 +558,29 @@ namespace Enterprise.Tests.FreshFood
         [Fact]
         public void F6sKeysShowTheirCaptions()
         {
-            Exception failure = null;
             string boxes = null;
             var drawn = new List<string>();
             var blank = new List<string>();
-            var open = new Timer { Interval = 200 };
-            open.Tick += (s, e) =>
+            Exception failure = InTill(till =>
             {
-                var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
-                if (till == null) return;
-                open.Stop();
-                till.Bounds = Screen.PrimaryScreen.Bounds;   // maximized: no window manager runs under Xvfb to give it the screen
-                try
+                // F6 交易查询: each of its keys (their designer sets ForeColor Transparent) draws its caption dark on its light face
+                Pos.TillModuleSession.Activate(till);
+                boxes = Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Press("F6"), f => f is EVMETOR.FOOD.Client.Pos.FrmQureyBill, f =>
                 {
-                    // F6 交易查询: each of its keys (their designer sets ForeColor Transparent) draws its caption dark on its light face
-                    Pos.TillModuleSession.Activate(till);
-                    boxes = Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Press("F6"), f => f is EVMETOR.FOOD.Client.Pos.FrmQureyBill, f =>
-                    {
-                        foreach (var key in All(f).OfType<Microsoft.WinControls.Default.Buttons.ButtonEx>().Where(b => b.Enabled && !b.Focused))
-                            using (var bitmap = new System.Drawing.Bitmap(key.Width, key.Height))
-                            {
-                                key.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, key.Width, key.Height));
-                                bool caption = false;
-                                for (int x = 0; x < bitmap.Width && !caption; x++)
-                                    for (int y = 0; y < bitmap.Height && !caption; y++)
-                                        caption = bitmap.GetPixel(x, y).GetBrightness() < 0.25f;
-                                drawn.Add(key.Text);
-                                if (!caption) blank.Add(key.Text);
-                            }
-                        Pos.TillModuleSession.Click((Control)Field(f, "btnEsc"), null, false);
-                    });
-                }
-                catch (Exception ex)
-                {
-                    failure = ex;
-                }
-                finally
-                {
-                    Leave(till);
-                }
-            };
-            try
-            {
-                using (var menu = new FrmMenu())
-                {
-                    menu.Show();
-                    open.Start();
-                    Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
-                }
-            }
-            finally
-            {
-                open.Dispose();
-                EVMETOR.FOOD.Base.GConn.ChangeToLocal();
-            }
+                    foreach (var key in All(f).OfType<Microsoft.WinControls.Default.Buttons.ButtonEx>().Where(b => b.Enabled && !b.Focused))
+                        using (var bitmap = new System.Drawing.Bitmap(key.Width, key.Height))
+                        {
+                            key.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, key.Width, key.Height));
+                            bool caption = false;
+                            for (int x = 0; x < bitmap.Width && !caption; x++)
+                                for (int y = 0; y < bitmap.Height && !caption; y++)
+                                    caption = bitmap.GetPixel(x, y).GetBrightness() < 0.25f;
+                            drawn.Add(key.Text);
+                            if (!caption) blank.Add(key.Text);
+                        }
+                    Pos.TillModuleSession.Click((Control)Field(f, "btnEsc"), null, false);
+                });
+            });
             Assert.True(failure == null, failure + " / " + boxes);
             Assert.Contains("查询(Ent)", drawn);
             Assert.True(blank.Count == 0, string.Join(",", blank) + " / " + boxes);
@@ -608,61 +589,32 @@ namespace Enterprise.Tests.FreshFood
         [Fact]
         public void TheMemberWindowsPadTakesTheCardByItsConfirmKey()
         {
-            Exception failure = null;
+            Exception pad = null;
             string boxes = null;
             decimal price = 0;
-            var open = new Timer { Interval = 200 };
-            open.Tick += (s, e) =>
+            Exception failure = InTill(till =>
             {
-                var till = Application.OpenForms.OfType<EVMETOR.FOOD.Client.Pos.FrmMain>().FirstOrDefault(f => f.Visible);
-                if (till == null) return;
-                open.Stop();
-                till.Bounds = Screen.PrimaryScreen.Bounds;   // maximized: no window manager runs under Xvfb to give it the screen
-                try
+                // 会员: V01 typed in, then the pad's 确定 (shown within the pad) takes it as Enter does
+                boxes = Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForVip")), f => f is EVMETOR.FOOD.VIP.FrmInputVip, f =>
                 {
-                    // 会员: V01 typed in, then the pad's 确定 (shown within the pad) takes it as Enter does
-                    boxes = Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForVip")), f => f is EVMETOR.FOOD.VIP.FrmInputVip, f =>
+                    try
                     {
-                        try
-                        {
-                            Pos.TillModuleSession.Click((Control)Field(f, "txtCardId"));
-                            Pos.TillModuleSession.Type("V01");
-                            Pos.TillModuleSession.Activate(f);   // the pad's keys go to the active window, as a window manager makes a dialog that shows
-                            boxes += Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Click((Control)Field(Field(f, "NKey"), "btnConfirm")));
-                        }
-                        catch (Exception ex)
-                        {
-                            failure = ex;
-                            f.Close();   // a 确定 off the pad leaves the window open: the test fails rather than waits
-                        }
-                    });
-                    Pos.TillModuleSession.Click(All(till).First(c => "200001".Equals(c.Tag)));
-                    price = till.ListSaleFlow.Single().sale_price;
-                }
-                catch (Exception ex)
-                {
-                    failure = ex;
-                }
-                finally
-                {
-                    Leave(till);
-                }
-            };
-            try
-            {
-                using (var menu = new FrmMenu())
-                {
-                    menu.Show();
-                    open.Start();
-                    Call(menu, "Menu_Click", Field(menu, "btnPOSSale"), EventArgs.Empty);
-                }
-            }
-            finally
-            {
-                open.Dispose();
-                EVMETOR.FOOD.Base.GConn.ChangeToLocal();
-            }
-            Assert.True(failure == null, failure + " / " + boxes);
+                        Pos.TillModuleSession.Click((Control)Field(f, "txtCardId"));
+                        Pos.TillModuleSession.Type("V01");
+                        Pos.TillModuleSession.Activate(f);   // the pad's keys go to the active window, as a window manager makes a dialog that shows
+                        boxes += Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Click((Control)Field(Field(f, "NKey"), "btnConfirm")));
+                    }
+                    catch (Exception ex)
+                    {
+                        pad = ex;
+                        f.Close();   // a 确定 off the pad leaves the window open: the test fails rather than waits
+                    }
+                });
+                Pos.TillModuleSession.Click(All(till).First(c => "200001".Equals(c.Tag)));
+                price = till.ListSaleFlow.Single().sale_price;
+                Answering(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForTot")), null);   // 结算 → 现金: the member leaves with the sale
+            });
+            Assert.True(failure == null && pad == null, failure + " " + pad + " / " + boxes);
             Assert.Equal(15m, price);
         }
 
