@@ -205,8 +205,7 @@ namespace Microsoft.WinControls.Default.Buttons
 
 
         /// <summary>
-        /// The forms set ForeColor to Transparent; the caption is drawn in ForeColor, in the
-        /// control text colour then.
+        /// 窗体把 ForeColor 设为 Transparent 时，按控件文字颜色绘制标题
         /// </summary>
         public override Color ForeColor
         {
