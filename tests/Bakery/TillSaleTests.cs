@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -100,14 +101,16 @@ namespace Enterprise.Tests.Bakery
             }, until, then, yesTo);
         }
 
-        /// <summary>结算, then 现金 for the whole amount on the pay screen.</summary>
-        private static string PayCash(Till till)
+        /// <summary>结算, then 现金 for the whole amount on the pay screen (or for the cash typed there).</summary>
+        private static string PayCash(Till till, string cash = null)
         {
             string paid = string.Empty;
             string shown = Click(till, "btnSaleForTot", until: f => f.GetType().Name == "FrmPay" && f.Visible, then: pay =>
             {
                 // The active window, as a window manager makes a dialog that shows (and the till again after it).
                 TillModuleSession.Activate(pay);
+                if (cash != null)
+                    TillModuleSession.Type(cash);
                 paid = Boxes(() => TillModuleSession.Click(Field<Control>(pay, "buttonForPos1"))) + Field<Control>(pay, "lbMsg").Text;
             });
             return shown + paid + Field<Label>(till, "lbMessage").Text;
@@ -182,7 +185,22 @@ namespace Enterprise.Tests.Bakery
                     for (Control c = total.Parent; c != null; c = c.Parent)
                         Assert.True(total.Visible && c.RectangleToScreen(c.ClientRectangle).Contains(seen), c.Name + seen);
                     Assert.Equal("11.00", total.Text);
-                    PayCash(till);
+                    // 应收 and the big total clear of the input line, and after a cash sale of 20.00 the 上单
+                    // captions and figures: each shown whole inside every panel that holds it, so on the screen.
+                    Func<string, Rectangle> seenOf = name => { var l = Field<Label>(till, name); return l.RectangleToScreen(l.ClientRectangle); };
+                    Func<string, bool> shows = name =>
+                    {
+                        for (Control c = Field<Label>(till, name).Parent; c != null; c = c.Parent)
+                            if (!c.RectangleToScreen(c.ClientRectangle).Contains(seenOf(name)))
+                                return false;
+                        return Field<Label>(till, name).Visible && seenOf(name).Width > 0;
+                    };
+                    var tip = new[] { "lbAmtTip", "lbTotalAmt" };
+                    Assert.True(tip.All(l => shows(l) && !seenOf(l).IntersectsWith(seenOf("lbInput"))), string.Join(" ", tip.Concat(new[] { "lbInput" }).Select(l => l + seenOf(l))));
+                    shown += PayCash(till, "20");
+                    var last = new[] { "Sheet", "Qty", "Amt", "Chg", "Pre" }.SelectMany(l => new[] { "lbLast" + l, "lbLast" + l + "Text" });
+                    Assert.True(last.All(shows) && Field<Label>(till, "lbLastAmtText").Text == "11.00" && Field<Label>(till, "lbLastChgText").Text == "9.00",
+                        shown + string.Join(" ", last.Select(l => Field<Label>(till, l).Text + seenOf(l))));
                 });
             });
         }

@@ -235,8 +235,8 @@ namespace EVMETOR.Renbenor.Client.POS
             this.tblMiddleRight.ColumnCount = 3;
             this.tblMiddleRight.RowCount = 1;
             this.tblMiddleRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 40F));
-            this.tblMiddleRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 30F));
-            this.tblMiddleRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 30F));
+            this.tblMiddleRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 0F));
+            this.tblMiddleRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 60F));
             this.tblMiddleRight.Controls.Add(this.plAmtLeft, 0, 0);
             this.tblMiddleRight.Controls.Add(this.plAmtCenter, 1, 0);
             this.tblMiddleRight.Controls.Add(this.plAmtRight, 2, 0);
@@ -276,7 +276,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.plSaleDown.Name = "plSaleDown";
             this.plSaleDown.Controls.Add(this.tblMiddleRight);
             this.plSaleDown.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.plSaleDown.Padding = new System.Windows.Forms.Padding(0, 24, 0, 0);
+            this.plSaleDown.Padding = new System.Windows.Forms.Padding(0, 64, 0, 0);
             // tblBottom
             this.tblBottom.Name = "tblBottom";
             this.tblBottom.ColumnCount = 9;
@@ -406,44 +406,44 @@ namespace EVMETOR.Renbenor.Client.POS
             this.btnSaleUp.Click += new System.EventHandler(this.ListFunc_Click);
             // panelEx2
             this.panelEx2.Name = "panelEx2";
+            this.panelEx2.Controls.Add(this.plLastRight);
             this.panelEx2.Controls.Add(this.plLastCenter);
             this.panelEx2.Controls.Add(this.plLastLeft);
-            this.panelEx2.Controls.Add(this.plLastRight);
             this.panelEx2.Dock = System.Windows.Forms.DockStyle.Fill;
             // lbLastSheet
             this.lbLastSheet.Name = "lbLastSheet";
+            this.lbLastSheet.Text = "上单号";
             this.lbLastSheet.AutoSize = true;
             // lbLastSheetText
             this.lbLastSheetText.Name = "lbLastSheetText";
-            this.lbLastSheetText.Text = "上单号";
             this.lbLastSheetText.AutoSize = true;
             // lbLastChgText
             this.lbLastChgText.Name = "lbLastChgText";
-            this.lbLastChgText.Text = "上单找零";
             this.lbLastChgText.AutoSize = true;
             // lbLastPreText
             this.lbLastPreText.Name = "lbLastPreText";
-            this.lbLastPreText.Text = "上单实收";
             this.lbLastPreText.AutoSize = true;
             // lbLastQtyText
             this.lbLastQtyText.Name = "lbLastQtyText";
-            this.lbLastQtyText.Text = "上单数量";
             this.lbLastQtyText.AutoSize = true;
             // lbLastAmtText
             this.lbLastAmtText.Name = "lbLastAmtText";
-            this.lbLastAmtText.Text = "上单金额";
             this.lbLastAmtText.AutoSize = true;
             // lbLastChg
             this.lbLastChg.Name = "lbLastChg";
+            this.lbLastChg.Text = "上单找零";
             this.lbLastChg.AutoSize = true;
             // lbLastQty
             this.lbLastQty.Name = "lbLastQty";
+            this.lbLastQty.Text = "上单数量";
             this.lbLastQty.AutoSize = true;
             // lbLastPre
             this.lbLastPre.Name = "lbLastPre";
+            this.lbLastPre.Text = "上单优惠";
             this.lbLastPre.AutoSize = true;
             // lbLastAmt
             this.lbLastAmt.Name = "lbLastAmt";
+            this.lbLastAmt.Text = "上单金额";
             this.lbLastAmt.AutoSize = true;
             // plLastCenter
             this.plLastCenter.Name = "plLastCenter";
@@ -649,7 +649,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.tblSale.RowCount = 4;
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 120F));
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F));
             this.tblSale.Controls.Add(this.plMiddleLeft, 0, 3);
             this.tblSale.Controls.Add(this.plSaleTitle, 0, 0);
@@ -685,6 +685,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.tblComFunc.Name = "tblComFunc";
             this.tblComFunc.ColumnCount = 1;
             this.tblComFunc.RowCount = 14;
+            this.tblComFunc.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tblComFunc.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.1F));
             this.tblComFunc.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.1F));
             this.tblComFunc.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.1F));
@@ -854,7 +855,14 @@ namespace EVMETOR.Renbenor.Client.POS
             this.lbBalQnty.Location = new System.Drawing.Point(420, 30);
             this.lblPreferAmt.Location = new System.Drawing.Point(520, 5);
             this.lbTotalAmt.Font = new System.Drawing.Font("微软雅黑", 26F, System.Drawing.FontStyle.Bold);
-            this.lbTotalAmt.Location = new System.Drawing.Point(60, 20);
+            this.lbTotalAmt.Location = new System.Drawing.Point(60, 0);
+            this.lbLastSheetText.Location = new System.Drawing.Point(0, 20);
+            this.lbLastQtyText.Location = new System.Drawing.Point(55, 0);
+            this.lbLastAmt.Location = new System.Drawing.Point(0, 20);
+            this.lbLastAmtText.Location = new System.Drawing.Point(55, 20);
+            this.lbLastChgText.Location = new System.Drawing.Point(55, 0);
+            this.lbLastPre.Location = new System.Drawing.Point(0, 20);
+            this.lbLastPreText.Location = new System.Drawing.Point(55, 20);
             this.lbTime.Location = new System.Drawing.Point(700, 50);
             this.lbPosTip.Location = new System.Drawing.Point(200, 50);
             this.lbPosId.Location = new System.Drawing.Point(250, 50);
@@ -888,6 +896,7 @@ namespace EVMETOR.Renbenor.Client.POS
             this.GvSaleFlow.ReadOnly = true;
             this.GvSaleFlow.RowHeadersVisible = false;
             this.GvSaleFlow.ColumnHeadersVisible = false;
+            this.GvSaleFlow.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.GvSaleFlow.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.GvSaleFlow.BackgroundColor = System.Drawing.Color.White;
             this.GvSaleFlow.DataSource = this._bindingSaleFlow;
