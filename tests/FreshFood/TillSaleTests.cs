@@ -426,17 +426,33 @@ namespace Enterprise.Tests.FreshFood
                 int height = ((System.Drawing.Size)Field(till, "_rowSize")).Height;
                 seen.Add((grid.Height > ((Control)Field(till, "plSaleTitle")).Height) + " " + grid.Height);
                 seen.Add(grid.DisplayedRowCount(false) + " " + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Height == height)));
-                // the total where the screen shows it: its middle inside its parents and the till
-                var shown = total.RectangleToScreen(total.ClientRectangle);
-                for (Control parent = total.Parent; parent != null; parent = parent.Parent)
-                    shown.Intersect(parent.RectangleToScreen(parent.ClientRectangle));
-                seen.Add(total.Text + " " + (total.Visible && shown.Contains(total.PointToScreen(new System.Drawing.Point(total.Width / 2, total.Height / 2)))));
+                // where the screen shows a control: its rectangle inside its parents
+                Func<Control, System.Drawing.Rectangle> shown = c =>
+                {
+                    var r = c.RectangleToScreen(c.ClientRectangle);
+                    for (Control parent = c.Parent; parent != null; parent = parent.Parent)
+                        r.Intersect(parent.RectangleToScreen(parent.ClientRectangle));
+                    return r;
+                };
+                seen.Add(total.Text + " " + (total.Visible && shown(total).Contains(total.PointToScreen(new System.Drawing.Point(total.Width / 2, total.Height / 2)))));
+                // the labels that are not shown whole on the screen in the till, or that lie over another of them
+                Func<string[], string> misplaced = names => string.Join(",", names.Where(n =>
+                {
+                    var c = (Control)Field(till, n);
+                    return !c.Visible || c.FindForm() != till || c.Width == 0 || shown(c) != c.RectangleToScreen(c.ClientRectangle) || !Screen.PrimaryScreen.Bounds.Contains(shown(c))
+                        || names.Any(o => o != n && shown((Control)Field(till, o)).IntersectsWith(shown(c)));
+                }));
+                seen.Add(misplaced(new[] { "lbInput", "lbAmtTip", "lbTotalAmt" }));
                 Answering(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForTot")), null);   // 结算 → 现金: no sale is left for the next start
+                // the sale's figures beside their captions (上单号, 上单数量, 上单金额, 上单找零, 上单优惠)
+                seen.Add(misplaced(new[] { "lbLastSheet", "lbLastSheetText", "lbLastQty", "lbLastQtyText", "lbLastAmt", "lbLastAmtText", "lbLastChg", "lbLastChgText", "lbLastPre", "lbLastPreText" }));
             });
             Assert.True(failure == null, failure + " / " + string.Join(" / ", seen));
             Assert.True(seen[0].StartsWith("True "), seen[0]);
             Assert.Equal("2 True,True", seen[1]);
             Assert.Equal(21.5m.ToString(EVMETOR.FOOD.Client.Pos.GParam.FormatMoney) + " True", seen[2]);
+            Assert.Equal(string.Empty, seen[3]);
+            Assert.Equal(string.Empty, seen[4]);
         }
 
         [Fact]

@@ -227,8 +227,10 @@ namespace EVMETOR.FOOD.Client.Pos
             this.tblMiddleRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 30F));
             this.tblMiddleRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 30F));
             this.tblMiddleRight.Controls.Add(this.plAmtLeft, 0, 0);
-            this.tblMiddleRight.Controls.Add(this.plAmtCenter, 1, 0);
-            this.tblMiddleRight.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tblMiddleRight.Controls.Add(this.panelEx2, 1, 0);
+            this.tblMiddleRight.SetColumnSpan(this.panelEx2, 2);
+            this.tblMiddleRight.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.tblMiddleRight.Height = 60;
             // plAmtLeft
             this.plAmtLeft.Name = "plAmtLeft";
             this.plAmtLeft.Controls.Add(this.lbTotalAmt);
@@ -258,6 +260,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.GvSaleFlow.Dock = System.Windows.Forms.DockStyle.Fill;
             // plSaleDown
             this.plSaleDown.Name = "plSaleDown";
+            this.plSaleDown.Controls.Add(this.tblMiddleRight);
             this.plSaleDown.Dock = System.Windows.Forms.DockStyle.Fill;
             // tblBottom
             this.tblBottom.Name = "tblBottom";
@@ -372,44 +375,51 @@ namespace EVMETOR.FOOD.Client.Pos
             this.btnSaleUp.Click += new System.EventHandler(this.picSaleFunc_Click);
             // panelEx2
             this.panelEx2.Name = "panelEx2";
+            this.panelEx2.Controls.Add(this.plLastRight);
             this.panelEx2.Controls.Add(this.plLastCenter);
             this.panelEx2.Controls.Add(this.plLastLeft);
-            this.panelEx2.Controls.Add(this.plLastRight);
             this.panelEx2.Dock = System.Windows.Forms.DockStyle.Fill;
             // lbLastSheet
             this.lbLastSheet.Name = "lbLastSheet";
+            this.lbLastSheet.Text = "上单号";
             this.lbLastSheet.AutoSize = true;
             // lbLastSheetText
             this.lbLastSheetText.Name = "lbLastSheetText";
-            this.lbLastSheetText.Text = "上单号";
+            this.lbLastSheetText.Location = new System.Drawing.Point(55, 0);
             this.lbLastSheetText.AutoSize = true;
             // lbLastChgText
             this.lbLastChgText.Name = "lbLastChgText";
-            this.lbLastChgText.Text = "上单找零";
+            this.lbLastChgText.Location = new System.Drawing.Point(55, 0);
             this.lbLastChgText.AutoSize = true;
             // lbLastPreText
             this.lbLastPreText.Name = "lbLastPreText";
-            this.lbLastPreText.Text = "上单实收";
+            this.lbLastPreText.Location = new System.Drawing.Point(150, 0);
             this.lbLastPreText.AutoSize = true;
             // lbLastQtyText
             this.lbLastQtyText.Name = "lbLastQtyText";
-            this.lbLastQtyText.Text = "上单数量";
+            this.lbLastQtyText.Location = new System.Drawing.Point(55, 0);
             this.lbLastQtyText.AutoSize = true;
             // lbLastAmtText
             this.lbLastAmtText.Name = "lbLastAmtText";
-            this.lbLastAmtText.Text = "上单金额";
+            this.lbLastAmtText.Location = new System.Drawing.Point(150, 0);
             this.lbLastAmtText.AutoSize = true;
             // lbLastChg
             this.lbLastChg.Name = "lbLastChg";
+            this.lbLastChg.Text = "上单找零";
             this.lbLastChg.AutoSize = true;
             // lbLastQty
             this.lbLastQty.Name = "lbLastQty";
+            this.lbLastQty.Text = "上单数量";
             this.lbLastQty.AutoSize = true;
             // lbLastPre
             this.lbLastPre.Name = "lbLastPre";
+            this.lbLastPre.Text = "上单优惠";
+            this.lbLastPre.Location = new System.Drawing.Point(105, 0);
             this.lbLastPre.AutoSize = true;
             // lbLastAmt
             this.lbLastAmt.Name = "lbLastAmt";
+            this.lbLastAmt.Text = "上单金额";
+            this.lbLastAmt.Location = new System.Drawing.Point(105, 0);
             this.lbLastAmt.AutoSize = true;
             // plLastCenter
             this.plLastCenter.Name = "plLastCenter";
@@ -417,22 +427,22 @@ namespace EVMETOR.FOOD.Client.Pos
             this.plLastCenter.Controls.Add(this.lbLastAmtText);
             this.plLastCenter.Controls.Add(this.lbLastQty);
             this.plLastCenter.Controls.Add(this.lbLastAmt);
-            this.plLastCenter.Dock = System.Windows.Forms.DockStyle.Left;
-            this.plLastCenter.Width = 120;
+            this.plLastCenter.Dock = System.Windows.Forms.DockStyle.Top;
+            this.plLastCenter.Height = 18;
             // plLastLeft
             this.plLastLeft.Name = "plLastLeft";
             this.plLastLeft.Controls.Add(this.lbLastSheet);
             this.plLastLeft.Controls.Add(this.lbLastSheetText);
-            this.plLastLeft.Dock = System.Windows.Forms.DockStyle.Left;
-            this.plLastLeft.Width = 120;
+            this.plLastLeft.Dock = System.Windows.Forms.DockStyle.Top;
+            this.plLastLeft.Height = 18;
             // plLastRight
             this.plLastRight.Name = "plLastRight";
             this.plLastRight.Controls.Add(this.lbLastChgText);
             this.plLastRight.Controls.Add(this.lbLastPreText);
             this.plLastRight.Controls.Add(this.lbLastChg);
             this.plLastRight.Controls.Add(this.lbLastPre);
-            this.plLastRight.Dock = System.Windows.Forms.DockStyle.Left;
-            this.plLastRight.Width = 120;
+            this.plLastRight.Dock = System.Windows.Forms.DockStyle.Top;
+            this.plLastRight.Height = 18;
             // lbBranchNo
             this.lbBranchNo.Name = "lbBranchNo";
             this.lbBranchNo.AutoSize = true;
@@ -623,7 +633,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F));
-            this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 180F));
             this.tblSale.Controls.Add(this.plMiddleLeft, 0, 0);
             this.tblSale.Controls.Add(this.plSaleTitle, 0, 1);
             this.tblSale.Controls.Add(this.GvSaleFlow, 0, 2);
@@ -719,7 +729,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.lbCursor.BackColor = System.Drawing.Color.Black;
             this.lbBalQnty.Location = new System.Drawing.Point(420, 30);
             this.lbTotalAmt.Font = new System.Drawing.Font("微软雅黑", 26F, System.Drawing.FontStyle.Bold);
-            this.lbTotalAmt.Location = new System.Drawing.Point(60, 20);
+            this.lbTotalAmt.Location = new System.Drawing.Point(0, 15);
             this.lbPosTip.Location = new System.Drawing.Point(200, 50);
             this.lbPosId.Location = new System.Drawing.Point(250, 50);
             this.lbCashierTips.Location = new System.Drawing.Point(320, 50);
@@ -747,6 +757,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.GvSaleFlow.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.GvSaleFlow.BackgroundColor = System.Drawing.Color.White;
             this.GvSaleFlow.DataSource = this._bindingSaleFlow;
+            this.GvSaleFlow.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // Mono adds the bound rows without RowsAdded: they take _rowSize when the current row moves
             this.GvSaleFlow.RowStateChanged += (s, e) => this.GvSaleFlow_RowsAdded(s, null);
             // timer1: the clock and the input cursor
