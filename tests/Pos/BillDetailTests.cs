@@ -12,6 +12,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SysBase.ComDialogs;
 using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.AmoutSummary;
+using Evmetor.Client.WinApps.POS.SysBase.SysCtrls.Payment;
 using Microsoft.WinControls;
 using Microsoft.WinControls.Common;
 using Npgsql;
@@ -90,6 +91,8 @@ namespace Enterprise.Tests.Pos
                             if (pay != null)
                             {
                                 TillModuleSession.Activate(pay);
+                                var pad = TillModuleSession.Controls(pay.paySummary).OfType<NumKeyBoard>().First();
+                                _seen.Add("pad rows " + string.Join(",", new[] { "7", "4", "1", "0" }.Select(k => TillModuleSession.Controls(pad).First(c => c.Text == k).Height)));
                                 TillModuleSession.Click(pay.paySummary.txtCash);
                                 TillModuleSession.Click(TillModuleSession.Controls(pay.paySummary).First(c => c.Text == "结账" && c.Visible), null, false);
                                 return;
@@ -256,6 +259,8 @@ namespace Enterprise.Tests.Pos
             // 30.00 sold, returned, and sold again as 32.00 (a sale): received once, nothing unreceived.
             Assert.True(seen.Contains("reopened 数量:2  原价:30.00  优惠:0.00  应收:30.00") && seen.Contains("report 已收营业收入 32.00")
                 && seen.Contains("report 未收营业收入 0.00") && seen.Last() == "till open True", string.Join(" | ", seen));
+            // 结账's key pad: its four rows of keys equally high.
+            Assert.Contains("pad rows 58,58,58,58", seen);
         }
     }
 }
