@@ -385,23 +385,18 @@ namespace EVMETOR.FOOD.Client.Pos
             this.lbLastSheet.AutoSize = true;
             // lbLastSheetText
             this.lbLastSheetText.Name = "lbLastSheetText";
-            this.lbLastSheetText.Location = new System.Drawing.Point(55, 0);
             this.lbLastSheetText.AutoSize = true;
             // lbLastChgText
             this.lbLastChgText.Name = "lbLastChgText";
-            this.lbLastChgText.Location = new System.Drawing.Point(55, 0);
             this.lbLastChgText.AutoSize = true;
             // lbLastPreText
             this.lbLastPreText.Name = "lbLastPreText";
-            this.lbLastPreText.Location = new System.Drawing.Point(150, 0);
             this.lbLastPreText.AutoSize = true;
             // lbLastQtyText
             this.lbLastQtyText.Name = "lbLastQtyText";
-            this.lbLastQtyText.Location = new System.Drawing.Point(55, 0);
             this.lbLastQtyText.AutoSize = true;
             // lbLastAmtText
             this.lbLastAmtText.Name = "lbLastAmtText";
-            this.lbLastAmtText.Location = new System.Drawing.Point(150, 0);
             this.lbLastAmtText.AutoSize = true;
             // lbLastChg
             this.lbLastChg.Name = "lbLastChg";
@@ -414,12 +409,10 @@ namespace EVMETOR.FOOD.Client.Pos
             // lbLastPre
             this.lbLastPre.Name = "lbLastPre";
             this.lbLastPre.Text = "上单优惠";
-            this.lbLastPre.Location = new System.Drawing.Point(105, 0);
             this.lbLastPre.AutoSize = true;
             // lbLastAmt
             this.lbLastAmt.Name = "lbLastAmt";
             this.lbLastAmt.Text = "上单金额";
-            this.lbLastAmt.Location = new System.Drawing.Point(105, 0);
             this.lbLastAmt.AutoSize = true;
             // plLastCenter
             this.plLastCenter.Name = "plLastCenter";
@@ -730,6 +723,13 @@ namespace EVMETOR.FOOD.Client.Pos
             this.lbBalQnty.Location = new System.Drawing.Point(420, 30);
             this.lbTotalAmt.Font = new System.Drawing.Font("微软雅黑", 26F, System.Drawing.FontStyle.Bold);
             this.lbTotalAmt.Location = new System.Drawing.Point(0, 15);
+            this.lbLastSheetText.Location = new System.Drawing.Point(55, 0);
+            this.lbLastChgText.Location = new System.Drawing.Point(55, 0);
+            this.lbLastPreText.Location = new System.Drawing.Point(150, 0);
+            this.lbLastQtyText.Location = new System.Drawing.Point(55, 0);
+            this.lbLastAmtText.Location = new System.Drawing.Point(150, 0);
+            this.lbLastPre.Location = new System.Drawing.Point(105, 0);
+            this.lbLastAmt.Location = new System.Drawing.Point(105, 0);
             this.lbPosTip.Location = new System.Drawing.Point(200, 50);
             this.lbPosId.Location = new System.Drawing.Point(250, 50);
             this.lbCashierTips.Location = new System.Drawing.Point(320, 50);
