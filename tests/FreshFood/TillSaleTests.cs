@@ -442,7 +442,9 @@ namespace Enterprise.Tests.FreshFood
                     return !c.Visible || c.FindForm() != till || c.Width == 0 || shown(c) != c.RectangleToScreen(c.ClientRectangle) || !Screen.PrimaryScreen.Bounds.Contains(shown(c))
                         || names.Any(o => o != n && shown((Control)Field(till, o)).IntersectsWith(shown(c)));
                 }));
-                seen.Add(misplaced(new[] { "lbInput", "lbAmtTip", "lbTotalAmt" }));
+                // 数量 on the line just rung (鸡蛋 5.50): 200 of it, a total of four figures before the point
+                Bakery.NewStoreTests.Boxes(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForNum")), f => f is EVMETOR.FOOD.Client.Pos.FrmInputNum, f => { Pos.TillModuleSession.Activate(f); Pos.TillModuleSession.Type("200\r"); });
+                seen.Add(((Control)Field(till, "lbTotalAmt")).Text + " " + misplaced(new[] { "lbInput", "lbAmtTip", "lbTotalAmt" }));
                 Answering(() => Pos.TillModuleSession.Click((Control)Field(till, "btnSaleForTot")), null);   // 结算 → 现金: no sale is left for the next start
                 // the sale's figures beside their captions (上单号, 上单数量, 上单金额, 上单找零, 上单优惠)
                 seen.Add(misplaced(new[] { "lbLastSheet", "lbLastSheetText", "lbLastQty", "lbLastQtyText", "lbLastAmt", "lbLastAmtText", "lbLastChg", "lbLastChgText", "lbLastPre", "lbLastPreText" }));
@@ -451,7 +453,7 @@ namespace Enterprise.Tests.FreshFood
             Assert.True(seen[0].StartsWith("True "), seen[0]);
             Assert.Equal("2 True,True", seen[1]);
             Assert.Equal(21.5m.ToString(EVMETOR.FOOD.Client.Pos.GParam.FormatMoney) + " True", seen[2]);
-            Assert.Equal(string.Empty, seen[3]);
+            Assert.Equal(1116m.ToString(EVMETOR.FOOD.Client.Pos.GParam.FormatMoney) + " ", seen[3]);
             Assert.Equal(string.Empty, seen[4]);
         }
 

@@ -221,16 +221,15 @@ namespace EVMETOR.FOOD.Client.Pos
             this.lbSaleMan.AutoSize = true;
             // tblMiddleRight
             this.tblMiddleRight.Name = "tblMiddleRight";
-            this.tblMiddleRight.ColumnCount = 3;
-            this.tblMiddleRight.RowCount = 1;
-            this.tblMiddleRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 40F));
-            this.tblMiddleRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 30F));
-            this.tblMiddleRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 30F));
+            this.tblMiddleRight.ColumnCount = 1;
+            this.tblMiddleRight.RowCount = 2;
+            this.tblMiddleRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tblMiddleRight.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 45F));
+            this.tblMiddleRight.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 55F));
             this.tblMiddleRight.Controls.Add(this.plAmtLeft, 0, 0);
-            this.tblMiddleRight.Controls.Add(this.panelEx2, 1, 0);
-            this.tblMiddleRight.SetColumnSpan(this.panelEx2, 2);
+            this.tblMiddleRight.Controls.Add(this.panelEx2, 0, 1);
             this.tblMiddleRight.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.tblMiddleRight.Height = 60;
+            this.tblMiddleRight.Height = 110;
             // plAmtLeft
             this.plAmtLeft.Name = "plAmtLeft";
             this.plAmtLeft.Controls.Add(this.lbTotalAmt);
@@ -626,7 +625,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F));
-            this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 180F));
+            this.tblSale.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 235F));
             this.tblSale.Controls.Add(this.plMiddleLeft, 0, 0);
             this.tblSale.Controls.Add(this.plSaleTitle, 0, 1);
             this.tblSale.Controls.Add(this.GvSaleFlow, 0, 2);
@@ -722,7 +721,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.lbCursor.BackColor = System.Drawing.Color.Black;
             this.lbBalQnty.Location = new System.Drawing.Point(420, 30);
             this.lbTotalAmt.Font = new System.Drawing.Font("微软雅黑", 26F, System.Drawing.FontStyle.Bold);
-            this.lbTotalAmt.Location = new System.Drawing.Point(0, 15);
+            this.lbTotalAmt.Location = new System.Drawing.Point(28, 0);
             this.lbLastSheetText.Location = new System.Drawing.Point(55, 0);
             this.lbLastChgText.Location = new System.Drawing.Point(55, 0);
             this.lbLastPreText.Location = new System.Drawing.Point(150, 0);
