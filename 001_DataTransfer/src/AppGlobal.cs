@@ -667,15 +667,17 @@ namespace DataTransfer
             }
         }
 
+        private static System.Threading.Mutex _processMutex;
+
         /// <summary>
         /// 判断传输程序是否运行
         /// </summary>
         public static bool CheckRenbenor9Process()
         {
             bool createNew;
-            // The mutex is created already owned, and on first creation the local reference is
-            // dropped without closing it. Whether a later call still finds the name taken depends
-            // on that instance staying alive in the process.
+            // The mutex is created already owned, and on first creation the instance is kept in a
+            // static field without closing it, so it stays alive for the life of the process and
+            // a later call still finds the name taken.
             System.Threading.Mutex m = new System.Threading.Mutex(true, "EVMETOR.Renbenor.Client", out createNew);
             // A false createNew means another process, or an earlier call that still holds the
             // mutex, already created this name. The method then reports true, meaning a copy is
@@ -688,6 +690,7 @@ namespace DataTransfer
                 m = null;
                 return true;
             }
+            _processMutex = m;
             return false;
         }
     }
