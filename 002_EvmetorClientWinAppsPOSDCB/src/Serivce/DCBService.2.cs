@@ -753,6 +753,7 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
             }
             catch (Exception ex)
             {
+                m_returnCmdList.Add("查账失败，请重试");
                 GLog.Instance.WriteLog(string.Format("QueryBill:[{0}]", ex.Message), GLogEnum.Error);
             }
         }
@@ -828,6 +829,7 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
             }
             catch (Exception ex)
             {
+                m_returnCmdList.Add("划菜失败");
                 GLog.Instance.WriteLog(string.Format("QueryTableAll:[{0}]", ex.Message), GLogEnum.Error);
             }
         }
