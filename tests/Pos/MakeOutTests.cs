@@ -5,14 +5,23 @@ using System.Linq;
 using System.Reflection;
 using Enterprise.Tests.Middleware;
 using Evmetor.Client.WinApps.POS.Common;
+using Evmetor.Client.WinApps.POS.DCB.Serivce;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BaseInfo.Item;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.Set;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.MakeOut.Setting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.PrintModel;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.MakeOut.Setting;
+using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder;
 using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.KitchenPrintNew;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Enterprise.Tests.Pos
@@ -144,6 +153,32 @@ namespace Enterprise.Tests.Pos
                     Close();
                 }
             }
+
+            /// <summary>Opens table A1 with dish 1001 on two lines, sends both to the kitchen, then serves 1001 as the handheld's 划菜 does; answers the messages and the serve.</summary>
+            public string[] ServeADishOrderedOnTwoLines()
+            {
+                if (!SysCreateDb.TestNpgsql())
+                    return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
+                Start();
+                try
+                {
+                    DataExchangeProxy.SaveData(JArray.Parse(@"[{""Id"":31,""Name"":""A1"",""AreaId"":21,""Seats"":4,""Revision"":1,""Code"":""A1"",""SortNo"":1}]"), "tables");
+                    var desk = new DeskProxy().GetTableByDeskCode("A1").Data[0];
+                    desk.IsMaster = "1";
+                    var order = new SaleOrderData { OrderId = Guid.NewGuid().ToString("N"), OrderNo = "T0001", TenantId = 7, BranchId = 3, SaleType = OrderType.SALE, FromType = OrderFromType.Desk, SaleAmount = 56 };
+                    order.DeskList.Add(desk);
+                    for (int row = 1; row <= 2; row++)
+                        order.ItemList.Add(new SaleItemData { OrderNo = "T0001", RowNo = row, ItemCode = "1001", ItemData = new ItemData { ItemCode = "1001", ItemName = "宫保鸡丁" }, SaleQuantity = 1, SalePrice = 28, SaleAmount = 28 });
+                    var saved = new SaleOrderProxy().Insert(order);
+                    var sent = new DishOutProxy().DishoutSave(order, order.ItemList);
+                    var served = DCBService.Instance.DishMakeOut("", "A1", "1001");
+                    return new[] { (saved.ErrMessage ?? "") + (sent.ErrMessage ?? ""), served.Data + " " + served.ErrMessage };
+                }
+                finally
+                {
+                    Close();
+                }
+            }
         }
 
         private string[] RunTill(Func<Till, string[]> _call)
@@ -184,6 +219,16 @@ namespace Enterprise.Tests.Pos
         public void NewKitchenPrintPageBuildsTheDefaultSchemesFromTheSavedSwitch()
         {
             Assert.Equal(new[] { "1,2,3,4,5,6,7,8,9,99 " + (int)KitPrintBillType.OneTableOneBill, ((int)KitPrintBillType.OneItemOneBill).ToString() }, RunTill(till => till.KitchenSchemes()));
+        }
+
+        /// <summary>
+        /// A dish ordered on two lines has a make-out record for each; 002's 划菜 (DCBService.DishMakeOut)
+        /// serves it from the first record still waiting.
+        /// </summary>
+        [Fact]
+        public void ADishOrderedOnTwoLinesIsServedFromTheHandheld()
+        {
+            Assert.Equal(new[] { "", "True " }, RunTill(till => till.ServeADishOrderedOnTwoLines()));
         }
     }
 }

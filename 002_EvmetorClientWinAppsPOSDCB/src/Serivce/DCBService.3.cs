@@ -566,9 +566,9 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
                     result.ErrMessage = SearchResult.ErrMessage;
                     return result;
                 }
-                // Exactly one pending record is needed; when there is none, a second query tells
+                // At least one pending record is needed; when there is none, a second query tells
                 // "already served" apart from "nothing pending".
-                if (SearchResult.Data == null || SearchResult.Data.Count != 1)
+                if (SearchResult.Data == null || SearchResult.Data.Count == 0)
                 {
 
                     if(m_dishOutProxy.SelectOut(query).Data?.Count > 0)
@@ -582,7 +582,7 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
                     result.Data = false;
                     return result;
                 }
-                DishOutData _data = SearchResult.Data[0];
+                DishOutData _data = SearchResult.Data.FirstOrDefault(x => x.Num > x.NumOut) ?? SearchResult.Data[0];
                 // Serves only while fewer portions have been served than were ordered.
                 if (_data.Num > _data.NumOut)
                 {
