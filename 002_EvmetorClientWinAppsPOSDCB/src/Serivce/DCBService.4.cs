@@ -38,8 +38,8 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
                 return result;
             }
             var deskData = deskDataList.FirstOrDefault();
-            // OrderList is dereferenced here before the null check below, so this multi-order
-            // check runs first and a null list throws instead of reaching the "no order" message.
+            // OrderList is never null (its getter gives an empty list), so this multi-order
+            // check can run before the "no order" check below.
             if (deskData.OrderList.Count > 1)
             {
                 result.ErrMessage = $"存在多订单，请到前台";
@@ -165,6 +165,7 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
             string IsTrailCalculation = "Y";
             string moreInfo = "";
             SaleOrderData tempSaleOrderData = null;
+            string lockedDeskName = null;
             try
             {
                 //------------先重新获取最新桌台单据
@@ -271,6 +272,7 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
                         result.ErrMessage = lockResult.ErrMessage;
                         return result;
                     }
+                    lockedDeskName = deskData.DeskName;
                 }
                 tempSaleOrderData = saleOrderData;
                 var exitOrderdResult = m_saleOrderDao.ExistOffline(saleOrderData.SourceBillNo.Trim());
@@ -282,9 +284,8 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
                 }
                 if (exitOrderdResult.Data)
                 {
-                    // sourceBillNo is never assigned in this method, so the bill number in this
-                    // message is always empty.
-                    result.ErrMessage = string.Format("订单[{0}]已结账，不能点菜！", sourceBillNo);
+                    // The message shows the order's source bill number.
+                    result.ErrMessage = string.Format("订单[{0}]已结账，不能点菜！", saleOrderData.SourceBillNo);
                     UnLocked(deskData.DeskName);
                     return result;
                 }
@@ -367,8 +368,11 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
             }
             catch (Exception ex)
             {
-                // An exception thrown after Locked skips every UnLocked call, so the table stays
-                // locked.
+                // An exception thrown after Locked releases the table lock here.
+                if (lockedDeskName != null)
+                {
+                    UnLocked(lockedDeskName);
+                }
                 result.ErrMessage = ex.Message;
             }
             return result;
@@ -433,9 +437,9 @@ namespace Evmetor.Client.WinApps.POS.DCB.Serivce
                         var resultSaleItem = ConvertToSaleItemDataDetail(saleItemData, _dish, itemData, waiterId, serviceFee);
                         if (!string.IsNullOrEmpty(resultSaleItem.ErrMessage))
                         {
-                            // A detail conversion error is only logged. The item is still added,
-                            // possibly only partly filled.
+                            // A detail conversion error is logged and fails the whole conversion.
                             SmartLog.GLog.Instance.WriteLog(resultSaleItem.ErrMessage, GLogEnum.CGWebApi);
+                            throw new Exception(resultSaleItem.ErrMessage);
                         }
                         if (_dish.SuitFlag == "P")
                         {
