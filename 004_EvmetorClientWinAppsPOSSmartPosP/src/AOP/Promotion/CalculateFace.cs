@@ -29,11 +29,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.AOP.Promotion
         /// <returns></returns>
         public static SQLResult<bool> Calculate(SaleOrderData _saleOrder, string _action = "add")
         {
-            // Date and time are read in two separate calls to DateTime.Now, so around midnight
-            // they can come from different days.
+            // Date and time are taken from a single read of DateTime.Now, so they always come
+            // from the same moment.
+            DateTime _now = DateTime.Now;
             ReferParameter _parameter = new ReferParameter() {
-                WorkDate = DateTime.Now.ToString("yyyy-MM-dd"),
-                WorkTime = DateTime.Now.ToString("HH:mm:ss"),
+                WorkDate = _now.ToString("yyyy-MM-dd"),
+                WorkTime = _now.ToString("HH:mm:ss"),
                 Action = _action
             };
             

@@ -14,10 +14,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
         public static SQLResult<bool> Calculate(LocalMode.Sale.SaleOrder.SaleOrderData _saleOrder, string _action = "add")
         {
             ReferParameter _workTime = new ReferParameter();
-            // Date and time come from two separate reads of DateTime.Now, so a call right at
-            // midnight can pair one day's date with the next day's time.
-            _workTime.WorkDate = DateTime.Now.ToString("yyyy-MM-dd");
-            _workTime.WorkTime = DateTime.Now.ToString("HH:mm:ss");
+            // Date and time come from one read of DateTime.Now, so they match.
+            DateTime _now = DateTime.Now;
+            _workTime.WorkDate = _now.ToString("yyyy-MM-dd");
+            _workTime.WorkTime = _now.ToString("HH:mm:ss");
             _workTime.Action = _action;
             Calculator _calc = new Calculator();
             return _calc.Calculate(_saleOrder, _workTime);
