@@ -34,6 +34,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
         private DateTime m_refreshTime = DateTime.Parse("1990-01-01");
 
         /// <summary>
+        /// True when m_regularList currently holds the threshold rules built by RefreshEffectRegulars
+        /// </summary>
+        private bool m_isEffectList = false;
+
+        /// <summary>
         /// 促销资料刷新时间
         /// </summary>
         private readonly int m_interval = 10;
@@ -216,9 +221,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
         {
             SQLResult<bool> result = new SQLResult<bool>() { Data = true };
             // m_refreshTime is shared with RefreshEffectRegulars, so within 10 seconds of either
-            // refresh, the rule list left by the last one is kept, whichever method asks. The 10
+            // refresh, the cached list is kept only if the last refresh built this same kind. The 10
             // here is a literal and does not read m_interval.
-            if ((DateTime.Now - m_refreshTime).TotalSeconds <= 10)
+            if (!m_isEffectList && (DateTime.Now - m_refreshTime).TotalSeconds <= 10)
             {
                 return result;
             }
@@ -243,6 +248,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
             }
             // The timestamp is set only after the scope lists are built, so a failure part-way
             // through forces a full rebuild on the next call.
+            m_isEffectList = false;
             m_refreshTime = DateTime.Now;
             return result;
         }
@@ -254,13 +260,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
         private SQLResult<bool> RefreshEffectRegulars()
         {
             SQLResult<bool> result = new SQLResult<bool>() { Data = true };
-            if ((DateTime.Now - m_refreshTime).TotalSeconds <= 10)
+            if (m_isEffectList && (DateTime.Now - m_refreshTime).TotalSeconds <= 10)
             {
                 return result;
             }
             // Rules are ordered by ReduceAmount, highest first, so the largest reduction is judged
             // and listed first.
-            m_regularList = SystemParmProxy.regularDataList.Where(f => f.DiscountType == DiscountType.FullCapacityDiscount).OrderByDescending(v => v.ReduceAmount).ToList();
+            m_regularList = SystemParmProxy.regularDataList.Where(f => f.DiscountType == DiscountType.FullCapacityDiscount || f.DiscountType == DiscountType.FullCapacityGiveAway_Merge).OrderByDescending(v => v.ReduceAmount).ToList();
             foreach (var _regular in m_regularList)
             {
                 if (_regular.ApplyType == ApplyType.DisabledItem)
@@ -282,6 +288,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
                     _regular.GiftItemId = m_regularList.FindAll(f => { return f.SheetNo == _regular.SheetNo && f.ItemApplyMode == PromotionItemApplyMode.Gift; }).Select(f => new RegularItemIdData() { ItemId = f.ItemId, SpecId = f.SpecId }).ToList();
                 }
             }
+            m_isEffectList = true;
             m_refreshTime = DateTime.Now;
             return result;
         }
@@ -295,9 +302,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
         private SQLResult<bool> RefreshRegularsSing(SaleOrderData _saleOrder, SaleItemData _saleItemData)
         {
             SQLResult<bool> result = new SQLResult<bool>() { Data = true };
-            // This list is rebuilt on every call and does not touch m_refreshTime. It keeps the
+            // This list is rebuilt on every call, and m_refreshTime is reset so the next cached
+            // refresh rebuilds its own list. It keeps the
             // rules for this item or for all items (ItemId 0), plus every AddPrice rule.
             m_regularList = SystemParmProxy.regularDataList.Where(x => ((x.ItemId == 0 || x.ItemId == _saleItemData.ItemId) && x.DiscountType != DiscountType.AddPrice) || x.DiscountType == DiscountType.AddPrice && x.DiscountType != DiscountType.FullCapacityDiscount && !(x.DiscountType == DiscountType.FullCapacityGiveAway_Merge)).ToList();
+            m_refreshTime = DateTime.Parse("1990-01-01");
             foreach (var _regular in m_regularList)
             {
                 if (_regular.ApplyType == ApplyType.DisabledItem)
@@ -308,7 +317,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
                 else
                 {
                     _regular.EnabledItemId = m_regularList.FindAll(f => { return f.SheetNo == _regular.SheetNo; }).Select(f => new RegularItemIdData() { ItemId = f.ItemId, SpecId = f.SpecId }).ToList();
-                    _regular.DisabledCategoryId = m_regularList.FindAll(f => { return f.SheetNo == _regular.SheetNo; }).Select(f => f.CategoryId).ToList();
+                    _regular.EnabledCategoryId = m_regularList.FindAll(f => { return f.SheetNo == _regular.SheetNo; }).Select(f => f.CategoryId).ToList();
                 }
             }
             return result;
@@ -1266,8 +1275,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
                         break;
                     case DiscountType.AddPrice:
                         // The rate is the candidate as a percentage of the current sale price plus
-                        // spec amount. For example, 45 against 50 gives 90.
-                        _saleItem.DiscountRate = ((_applyResult.Price / (_saleItem.SalePrice + _saleItem.SpecAmount)) * 100);
+                        // spec price. For example, 45 against 50 gives 90.
+                        _saleItem.DiscountRate = ((_applyResult.Price / (_saleItem.SalePrice + _saleItem.SpecPrice)) * 100);
                         // An AddPrice candidate covers spec and item together, so the spec part is
                         // taken off before it is stored as the item price. The method then returns
                         // and skips the lowering step below.
@@ -1472,9 +1481,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
                 decimal sumAmount = fullReductionRegularItemList.Select(f => f.SaleQuantity).Sum();
                 decimal fullAmount = _regular.FullAmount;
                 int multipleCount = (int)(sumAmount / fullAmount);
-                // AddPrice is built up from zero, so it must be cleared before the type handlers
-                // run.
-                _regular.AddPrice = 0;
+                // For the discount type AddPrice is built up from zero, so it must be cleared before
+                // that handler runs. Gift types scale the configured add-on price.
+                if (_regular.FullReductionType == FullReductionType.FullCapacityDiscount) { _regular.AddPrice = 0; }
                 switch (_regular.FullReductionType)
                 {
                     case FullReductionType.GiftAddPrice:
@@ -1928,7 +1937,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
                     continue;
                 }
 
-                if (_saleItem.DiscountType == DiscountType.NoDiscountType || !(_saleItem.DiscountType == DiscountType.SecondGoodsFlat && _saleItem.DiscountRate < 100))
+                if ((_saleItem.DiscountType == DiscountType.NoDiscountType || _saleItem.DiscountType == DiscountType.SecondGoodsFlat || _saleItem.DiscountType == DiscountType.MemberDiscounts) && !(_saleItem.DiscountType == DiscountType.SecondGoodsFlat && _saleItem.DiscountRate < 100) && !(_saleItem.DiscountType == DiscountType.MemberDiscounts && _saleItem.OriginalPrice != _saleItem.SalePrice))
                 {
                     if (_saleItem.SaleQuantity > 0 && VaildateItemEnable(_saleOrder, _saleItem, _regular, _referParameters) && (_saleItem.Tag == null || (_saleItem.Tag as List<ApplyResultData>).Count == 0))
                     {
@@ -1943,7 +1952,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.AOP.Promotion
             {
                 decimal fullAmount = _regular.FullAmount;
                 int multipleCount = (int)(sumAmount / fullAmount);
-                _regular.AddPrice = 0;
+                if (_regular.FullReductionType == FullReductionType.FullCapacityDiscount) { _regular.AddPrice = 0; }
                 switch (_regular.FullReductionType)
                 {
                     case FullReductionType.GiftAddPrice:
