@@ -94,7 +94,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Desk
             _deskSubQuery.Desksubstate = DeskSubState.Booked;
             // The cutoff is local time formatted as text, for example "2024/01/05 18:30:00"; rows
             // with exprietime earlier than that count as expired.
-            _deskSubQuery.Where = "exprietime < '" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + "'";
+            _deskSubQuery.Where = "exprietime < '" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
 
             DeskSubDao _deskSubDao = new DeskSubDao();
             SQLResult<List<DeskSubData>> _expriedQuery = Select(_deskSubQuery);

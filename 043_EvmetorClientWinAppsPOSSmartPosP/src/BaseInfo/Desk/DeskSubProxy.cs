@@ -118,7 +118,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk
             query.Desksubstate = DeskSubState.Normal;
             // The cutoff is local time in "yyyy/MM/dd HH:mm:ss" form, concatenated into the filter
             // text. Only reservations still in Normal state whose expiry time is before now match.
-            query.Where = "exprietime < '" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + "'"; //更新过期预订
+            query.Where = "exprietime < '" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'"; //更新过期预订
             var deskDal = new DeskSubDao();
             // The select runs first so UpdateStatus is issued only when at least one expired row
             // exists. A select error stops the run before any update.

@@ -1493,7 +1493,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             deskSubQuery.Timetype = (TimeType)int.Parse(mealTimeModel.GetMealTimeTypeByNow());
             deskSubQuery.Subdate = DateTime.Now.ToString("yyyy/MM/dd");
             deskSubQuery.Desksubstate = DeskSubState.BookOn;
-            deskSubQuery.Where = "exprietime >= '" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + "'";
+            deskSubQuery.Where = "exprietime >= '" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
             bool isNeedShow = false;
             // Nothing to mark before the first page has loaded.
             if (m_pageData.Data == null)
