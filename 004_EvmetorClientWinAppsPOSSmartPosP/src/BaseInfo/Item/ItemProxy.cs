@@ -163,8 +163,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Item
             }
 
             // When the query errored but did not throw, Data may be null or empty; an empty list
-            // gives null, meaning no dish was found.
-            if (_itemListResult.Data.Count() == 0)
+            // gives null, meaning no dish was found; null Data likewise gives null.
+            if (_itemListResult.Data == null || _itemListResult.Data.Count() == 0)
             {
                 
                 return null;

@@ -155,9 +155,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Item
                 throw new Exception("error from MobileProxy.SelectItemData():" + ex.Message);
             }
 
-            // Returns null when nothing matches. When several items match the code or name, the
-            // first row returned wins.
-            if (result.Data.Count() == 0)
+            // Returns null when nothing matches or the query failed. When several items match the
+            // code or name, the first row returned wins.
+            if (result.Data == null || result.Data.Count() == 0)
             {
                 return null;
             }
