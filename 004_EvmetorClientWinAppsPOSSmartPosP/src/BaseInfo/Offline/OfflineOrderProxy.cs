@@ -189,9 +189,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.BaseInfo.Offline
                 }
 
                 // A payment is refused when the order already holds a row with the same PayCardNo,
-                // which stops the same payment being recorded twice. A null PayCardNo on a stored
-                // row makes Equals throw, and the catch below turns that into an error.
-                if (_sqlPayItemResult.Data != null && _sqlPayItemResult.Data.Find((f) => { return f.PayCardNo.Equals(payItemData.PayCardNo); }) != null)
+                // which stops the same payment being recorded twice. A stored row with a null
+                // PayCardNo never counts as a match.
+                if (_sqlPayItemResult.Data != null && _sqlPayItemResult.Data.Find((f) => { return f.PayCardNo != null && f.PayCardNo.Equals(payItemData.PayCardNo); }) != null)
                 {
                     _sqlResult.ErrMessage = string.Format("订单[{0}]已存在支付单号[{1}]的数据。", payItemData.OrderNo, payItemData.PayCardNo);
                     return _sqlResult;

@@ -193,8 +193,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Offline
                 if (payitemResult.Data != null)
                 {
                     // The comparison is exact and case-sensitive. A stored row whose PayCardNo is
-                    // null throws here, and the catch below reports that as an error.
-                    if (payitemResult.Data.Find(f => f.PayCardNo.Equals(payItemData.PayCardNo)) != null)
+                    // null never counts as a match.
+                    if (payitemResult.Data.Find(f => f.PayCardNo != null && f.PayCardNo.Equals(payItemData.PayCardNo)) != null)
                     {
                         _sqlResult.ErrMessage = string.Format("订单[{0}]已存在支付单号[{1}]的数据。",
                             payItemData.OrderNo, payItemData.PayCardNo);
