@@ -54,6 +54,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Common
                     if (_clientSyncProxy.ConnectEndPoint(servIP, servPort, syncLocalData) == null)
                     {
                         errMsg = "连接主收银失败！";
+                        _clientSyncProxy.Dispose();
                     }
                 }
             }

@@ -66,6 +66,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common
                     if (_clientSyncProxy.ConnectEndPoint(ip, port,syncLocalData) == null)
                     {
                         strReturn = "连接主收银失败！";
+                        _clientSyncProxy.Dispose();
                     }
                 }
             }
