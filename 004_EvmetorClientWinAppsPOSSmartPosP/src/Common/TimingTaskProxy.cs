@@ -31,7 +31,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Common
             }
             // A key that is already present throws ArgumentException. The first run is due only
             // one interval after it is added.
-            TaskList.Add(key, new TimeingTaskData(true, timeSpan, DateTime.Now, DateTime.Now, taskAction));
+            lock (TaskList)
+            {
+                TaskList.Add(key, new TimeingTaskData(true, timeSpan, DateTime.Now, DateTime.Now, taskAction));
+            }
+        }
+
+        private List<KeyValuePair<string, TimeingTaskData>> SnapshotTasks()
+        {
+            lock (TaskList)
+            {
+                return new List<KeyValuePair<string, TimeingTaskData>>(TaskList);
+            }
         }
 
         private object lockObj = new object();
@@ -44,13 +55,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Common
             if (timer == null)
             {
                 // Calling Start while the loop is still running only sets the flag again, and Stop
-                // takes effect only after the current pass ends. Adding to TaskList during a pass
-                // makes the foreach throw, which ends the loop.
+                // takes effect only after the current pass ends. Each pass works on a copy of
+                // TaskList, so tasks added during a pass are picked up by the next pass.
                 timer = Task.Factory.StartNew(() =>
                 {
                     while (enabled)
                     {
-                        foreach (var item in TaskList)
+                        foreach (var item in SnapshotTasks())
                         {
                             if (item.Value.Enabled)
                             {
@@ -83,7 +94,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Common
                         }
                         Thread.Sleep(20000);
                     }
-                    timer.Dispose();
                     timer = null;
                 });
             }
@@ -104,15 +114,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Common
         public void Run()
         {
             // At most two Run passes can be in flight; further calls are dropped. The counter is
-            // not synchronized.
-            if (taskCount > 1)
+            // updated atomically.
+            if (Interlocked.Increment(ref taskCount) > 2)
             {
+                Interlocked.Decrement(ref taskCount);
                 return;
             }
-            taskCount++;
             Task.Factory.StartNew(() =>
             {
-                foreach (var item in TaskList)
+                foreach (var item in SnapshotTasks())
                 {
                     lock (lockObj)
                     {
@@ -135,7 +145,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Common
                     }
                     Thread.Sleep(5000);
                 }
-                taskCount--;
+                Interlocked.Decrement(ref taskCount);
             });
         }
 

@@ -31,7 +31,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common
 			}
 			//build timeTaskData
 			TimeingTaskData _taskData = new TimeingTaskData(true,timeSpan,DateTime.Now, DateTime.Now, taskAction);
-			TaskList.Add(key, _taskData);
+			lock (TaskList) {
+				TaskList.Add(key, _taskData);
+			}
+		}
+
+		// Each pass works on a copy, so a task added during a pass is picked up by the next pass.
+		List<KeyValuePair<string, TimeingTaskData>> SnapshotTasks() {
+			lock (TaskList) {
+				return new List<KeyValuePair<string, TimeingTaskData>>(TaskList);
+			}
 		}
 
 		public void Start() {
@@ -41,7 +50,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common
 				// Start can launch a new one after Stop.
 				timer = Task.Factory.StartNew(() => {
 					while (enabled) {
-						foreach (KeyValuePair<string, TimeingTaskData> item in TaskList) {
+						foreach (KeyValuePair<string, TimeingTaskData> item in SnapshotTasks()) {
 							if (item.Value.Enabled) {
 								// Checks are coarse: with the 5-second gap after each run and the
 								// 20-second pass sleep, a task can start up to about 20 seconds
@@ -79,14 +88,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common
 		//执行一次
 		int taskCount = 0;
 		public void Run() {
-			// The counter lets at most two one-off runs overlap; the shared lock still runs the
-			// actions one at a time.
-			if (taskCount>1) {
+			// The counter, updated atomically, lets at most two one-off runs overlap; the shared
+			// lock still runs the actions one at a time.
+			if (System.Threading.Interlocked.Increment(ref taskCount) > 2) {
+				System.Threading.Interlocked.Decrement(ref taskCount);
 				return;
 			}
-			taskCount++;
 			Task.Factory.StartNew(() => {
-				foreach (KeyValuePair<string, TimeingTaskData> item in TaskList) {
+				foreach (KeyValuePair<string, TimeingTaskData> item in SnapshotTasks()) {
 					lock (lockObj) {
 						try {
 							item.Value.LastBeginTime = DateTime.Now;
@@ -101,7 +110,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Common
 					//配置项的执行间隔
 					System.Threading.Thread.Sleep(5000);
 				}
-				taskCount--;
+				System.Threading.Interlocked.Decrement(ref taskCount);
 			});
 		}
 	}
