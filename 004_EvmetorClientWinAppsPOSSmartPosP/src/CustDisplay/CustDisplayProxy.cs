@@ -87,7 +87,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.CustDisplay
             SystemParmProxy.SetValue("DisplayPort", m_disPort, -1L, SysTool.GetClientGuid());
             // Drops the shared instance so the next ShowToCustDisppay call builds a new proxy from
             // the saved settings and reopens the port.
-            m_instance = null;
+            lock (m_syncRoot)
+            {
+                if (m_instance != null)
+                    m_instance.Close();
+                m_instance = null;
+            }
         }
 
         #region 成员
@@ -748,6 +753,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.CustDisplay
         /// </summary>
         private static CustDisplayProxy m_instance;
 
+        private static readonly object m_syncRoot = new object();
+
         /// <summary>
         /// Lists the display models for one language. Returns null when the query reports an error,
         /// so callers must handle null as well as an empty list.
@@ -783,12 +790,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.CustDisplay
                                                           string _line2)
         {
             var result = new SQLResult<string>();
+            lock (m_syncRoot)
+            {
             try
             {
                 // The setting is re-read on every call, so setting DisplayType below 0 turns the
-                // display off at once, without reopening. Only the per-machine value is checked
-                // here, with no global fallback.
-                if (short.Parse(SystemParmProxy.GetValue("DisplayType", "-1", -1L, SysTool.GetLocalIp(), SysTool.GetClientGuid())) < 0)
+                // display off at once, without reopening. As in the constructor, the global value
+                // is used when the per-machine value is unset.
+                var disType = short.Parse(SystemParmProxy.GetValue("DisplayType", "-1", -1L, SysTool.GetLocalIp(), SysTool.GetClientGuid()));
+                if (disType == -1)
+                    disType = short.Parse(SystemParmProxy.GetValue("DisplayType", "-1", -1L, null, null));
+                if (disType < 0)
                 {
                     result.Tag = "None";
                     return result;
@@ -811,9 +823,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.CustDisplay
                 GLog.Instance.WriteLog("客显显示错误:" + ex.Message, GLogEnum.ErrorLog);
                 // Discards the instance so a failed port or bad model record is rebuilt on the
                 // next call rather than reused.
+                var failed = m_instance;
                 m_instance = null;
+                if (failed != null)
+                    failed.Close();
                 result.Tag = "Err";
                 result.Data = ex.Message;
+            }
             }
             return result;
         }

@@ -61,6 +61,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay
         //单个指令发送延时
         private const int _cmd_sleep = 30;
         private static CustDisplayProxy m_instance;
+        private static readonly object m_syncRoot = new object();
        
         public CustDisplayProxy()
         {
@@ -120,9 +121,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay
 
             SystemParmProxy.SetValue("DisplayPort", this.m_disPort,
                        -1, SysTool.GetClientGuid(), 0, BizCom.SysParmsCategory.其它设施);
-            // Clearing the shared instance makes the next ShowToCustDisppay call build a new one
-            // from the settings just saved.
-            m_instance = null;
+            // Closing and clearing the shared instance makes the next ShowToCustDisppay call build
+            // a new one from the settings just saved.
+            lock (m_syncRoot)
+            {
+                if (m_instance != null)
+                    m_instance.Close();
+                m_instance = null;
+            }
         }
 
         public bool MoneyDispWay
@@ -957,6 +963,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay
         public static SQLResult<string> ShowToCustDisppay(int _state, string _itemName, string _itemQty, string _line1, string _line2)
         {
             SQLResult<string> _sqlResult = new SQLResult<string>();
+            lock (m_syncRoot)
+            {
             try
             {
                 if (short.Parse(SystemParmProxy.TryGetValue(SystemParmProxy.Npgsysparm, "DisplayType", "-1")) < 0)
@@ -989,11 +997,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog("客显显示错误:" + ex.Message, GLogEnum.警告);
-                // Any error drops the shared instance, so the next call rebuilds it and reopens
-                // the port. The error comes back in Data with Tag "Err" and is not thrown.
+                // Any error closes and drops the shared instance, so the next call rebuilds it and
+                // reopens the port. The error comes back in Data with Tag "Err" and is not thrown.
+                var failed = CustDisplayProxy.m_instance;
                 CustDisplayProxy.m_instance = null;
+                if (failed != null)
+                    failed.Close();
                 _sqlResult.Tag = "Err";
                 _sqlResult.Data = ex.Message;
+            }
             }
 
             return _sqlResult;
