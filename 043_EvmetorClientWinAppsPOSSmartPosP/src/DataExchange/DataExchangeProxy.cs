@@ -202,11 +202,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.DataExchange
                             // picture keeps its old local copy.
                             if (!File.Exists(Application.StartupPath + path))
                             {
-                                SaveImgToLocal(Application.StartupPath, netImage, path);
+                                using (SaveImgToLocal(Application.StartupPath, netImage, path)) { }
                             }
                             if (!File.Exists(Application.StartupPath + rPath))
                             {
-                                SaveImgToLocal(Application.StartupPath, uploadpath_r, rPath);
+                                using (SaveImgToLocal(Application.StartupPath, uploadpath_r, rPath)) { }
                             }
                         }
                         catch
