@@ -43,9 +43,9 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
             GLog.Instance.WriteLog("扫码订单:推送新菜" + JsonConvert.SerializeObject(_items), GLogEnum.MobileOrder);
             try
             {
-                // The show-scan setting is rechecked for each bill. Its return, like the
-                // duplicate-bill return, leaves the whole method. Later bills, the sound,
-                // auto-confirm and the IsReceivedDeskOrder flag are all skipped.
+                // The show-scan setting is rechecked for each bill. Its return leaves the whole
+                // method. Later bills, the sound, auto-confirm and the IsReceivedDeskOrder flag
+                // are all skipped. A bill that already exists is skipped on its own.
                 foreach (JObject _bill in _items)
                 {
                     if (!otherSettingProxy.GetShowScan())
@@ -55,7 +55,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                     }
                     if (ExistBill(_bill["BillNo"].ToString()))
                     {
-                        return;
+                        continue;
                     }
                     // A card number already tied to a table marks the bill as a table bill before
                     // it is stored.
@@ -146,17 +146,17 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                                 {
                                     MobileProxy mobileSer = new MobileProxy();
                                     mobileSer.PrintLabel(_bill, _newsaleflows);
-                                });
+                                }).ContinueWith(LogTaskError);
                                 //打印厨打
                                 Task.Factory.StartNew(() =>
                                 {
                                     PrintKitBill(_bill, _newsaleflows);
-                                });
+                                }).ContinueWith(LogTaskError);
 
                                 Task.Factory.StartNew(() =>
                                 {
                                     PrintTotalBill(_bill, _newsaleflows);
-                                });
+                                }).ContinueWith(LogTaskError);
                             }
                         }
                         AddMobileData(_bill);
@@ -178,10 +178,9 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                             if (_bill["MobileOrderStatus"].ToString() == ((int)MOrderStatus.Acceptd).ToString())
                             {
                                 GLog.Instance.WriteLog($"手机订单[{_bill["BillNo"].ToString()}]已接单且已付款，流转到订单上传中", GLogEnum.MobileOrder);
-                                // The commit result is ignored. Only the status update decides
-                                // whether the local copy is deleted and the receipt printed.
-                                CommitMobileOrder(_bill);
-                                if (UpdateOrderStatus(_bill, MOrderStatus.Paid))
+                                // The status is updated, the local copy deleted and the receipt
+                                // printed only after the commit succeeds.
+                                if (CommitMobileOrder(_bill) && UpdateOrderStatus(_bill, MOrderStatus.Paid))
                                 {
                                     DelLocalMobileBill(_bill["BillNo"].ToString());
                                     PrintBill(_bill);
@@ -189,7 +188,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                             }
 
                         }
-                    });
+                    }).ContinueWith(LogTaskError);
                 });
             }
             catch (Exception ex)
@@ -275,6 +274,14 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
             MobileProxy mobileSer = new MobileProxy();
             var model = mobileSer.ConvertToSaleOrderData(_bill);
             return string.IsNullOrEmpty(mobileSer.CommitMobileOrder(model).ErrMessage) ? true : false;
+        }
+
+        private void LogTaskError(Task _task)
+        {
+            if (_task.IsFaulted)
+            {
+                GLog.Instance.WriteLog("手机订单后台任务失败，原因：" + _task.Exception.GetBaseException().Message, GLogEnum.Debug);
+            }
         }
 
         public JObject AuotoComfrim(JObject _bill)

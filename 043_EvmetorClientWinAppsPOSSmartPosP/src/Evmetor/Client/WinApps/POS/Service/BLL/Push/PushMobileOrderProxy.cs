@@ -46,11 +46,11 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                         return;
                     }
 
-                    // A bill already held online or offline ends the whole batch, not just this
-                    // bill, so later bills in the same push are not saved.
+                    // A bill already held online or offline is skipped; later bills in the same
+                    // push are still saved.
                     if (ExistBill(_bill["BillNo"].ToString()))
                     {
-                        return;
+                        continue;
                     }
 
                     //根据桌台卡号，设置订单类型，堂食
@@ -153,22 +153,22 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                                 Task.Factory.StartNew(() =>
                                 {
                                     // The label, kitchen and total prints run on separate tasks
-                                    // with no set order between them, and their exceptions are not
-                                    // seen by the catch below.
+                                    // with no set order between them; their exceptions are logged
+                                    // by LogTaskError, not seen by the catch below.
                                     new MobileProxy().PrintLabel(_bill, _newsaleflows);
-                                });
+                                }).ContinueWith(LogTaskError);
 
                                 //打印厨打
                                 Task.Factory.StartNew(() =>
                                 {
                                     PrintKitBill(_bill, _newsaleflows);
-                                });
+                                }).ContinueWith(LogTaskError);
 
                                 //打印总单
                                 Task.Factory.StartNew(() =>
                                 {
                                     PrintTotalBill(_bill, _newsaleflows);
-                                });
+                                }).ContinueWith(LogTaskError);
                             }
                         }
 
@@ -199,13 +199,11 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                             // not upload it again.
                             if (_bill["MobileOrderStatus"].ToString() == ((int)MOrderStatus.服务器已接单).ToString())
                             {
-                                // The upload result is ignored, and the local copy is deleted and
-                                // printed whenever the status update succeeds.
+                                // The status is updated, the local copy deleted and the receipt
+                                // printed only after the upload succeeds.
                                 GLog.Instance.WriteLog($"手机订单[{_bill["BillNo"].ToString()}]已接单且已付款，流转到订单上传中", GLogEnum.MobileOrder);
-                                //上传支付订单
-                                CommitMobileOrder(_bill);
-                                //更改手机订单状态为订单上传中
-                                if (UpdateOrderStatus(_bill, MOrderStatus.已结账))
+                                //上传支付订单，更改手机订单状态为订单上传中
+                                if (CommitMobileOrder(_bill) && UpdateOrderStatus(_bill, MOrderStatus.已结账))
                                 {
                                     //删除本地手机订单
                                     DelLocalMobileBill(_bill["BillNo"].ToString());
@@ -215,7 +213,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                             }
                         }
 
-                    });
+                    }).ContinueWith(LogTaskError);
 
                 });
             }
@@ -335,6 +333,14 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                 return true;
             }
             return false;
+        }
+
+        private void LogTaskError(Task _task)
+        {
+            if (_task.IsFaulted)
+            {
+                GLog.Instance.WriteLog("手机订单后台任务失败，原因：" + _task.Exception.GetBaseException().Message, GLogEnum.Exception);
+            }
         }
 
         /// <summary>
