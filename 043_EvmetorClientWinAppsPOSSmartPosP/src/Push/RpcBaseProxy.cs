@@ -2025,8 +2025,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                             // This inner test is stricter than the outer one. An unpaid order is
                             // always deleted. An order still awaiting confirmation is deleted only
                             // once its last update is more than 259200 seconds (72 hours) old.
-                            // Between 600 seconds and 72 hours the order is kept, but its
-                            // quantities are still handed back below.
+                            // Between 600 seconds and 72 hours the order is kept. Its
+                            // quantities are handed back only when it is deleted, so a kept
+                            // order does not give them back again on every call.
                             if (saleOrderData.PayState == OrderPayState.UnPayment || (saleOrderData.PayState == OrderPayState.UnConfrim && DateTimeExtend.GetTotalSeconds(DateTime.Now, saleOrderData.UpdateTime) > 259200))
                             {
                                 Microsoft.Common.SQLResult<SaleOrderData> resultOfDel = m_saleorderproxy.Delete(saleOrderData);
@@ -2035,25 +2036,25 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                                     result.ErrMessage = resultOfDel.ErrMessage;
                                     return result;
                                 }
-                            }
 
-                            foreach (SaleItemData _item in saleOrderData.ItemList)
-                            {
-                                _item.ActionType = SeleItemActionType.ReturnAdd;
-                                if (_item.ChildItems != null)
+                                foreach (SaleItemData _item in saleOrderData.ItemList)
                                 {
-                                    foreach (SaleItemData _cItem in _item.ChildItems)
+                                    _item.ActionType = SeleItemActionType.ReturnAdd;
+                                    if (_item.ChildItems != null)
                                     {
-                                        _cItem.ActionType = SeleItemActionType.ReturnAdd;
+                                        foreach (SaleItemData _cItem in _item.ChildItems)
+                                        {
+                                            _cItem.ActionType = SeleItemActionType.ReturnAdd;
+                                        }
                                     }
                                 }
-                            }
 
-                            RabbitQMClient.SQLResult<bool> returnQuantityResult = UpdateQuantityBatch(saleOrderData.ItemList);
-                            if (!string.IsNullOrEmpty(returnQuantityResult.ErrMessage))
-                            {
-                                result.ErrMessage = string.Format("订单[{0}]退沽清数量:{1}", saleOrderData.OrderNo, returnQuantityResult.ErrMessage);
-                                return result;
+                                RabbitQMClient.SQLResult<bool> returnQuantityResult = UpdateQuantityBatch(saleOrderData.ItemList);
+                                if (!string.IsNullOrEmpty(returnQuantityResult.ErrMessage))
+                                {
+                                    result.ErrMessage = string.Format("订单[{0}]退沽清数量:{1}", saleOrderData.OrderNo, returnQuantityResult.ErrMessage);
+                                    return result;
+                                }
                             }
                         }
                     }

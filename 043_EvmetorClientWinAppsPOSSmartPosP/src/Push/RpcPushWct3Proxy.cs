@@ -117,12 +117,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
 
             if (m_completeEventParam != null)
             {
+                var completeParam = m_completeEventParam;
                 Task.Factory.StartNew(() =>
                 {
                     var param = new RpcRabbitClientArgs()
                     {
                         QueryType = queryType,
-                        Param = m_completeEventParam
+                        Param = completeParam
                     };
                     BaseRpcPushProxy.CompleteEvent?.Invoke(this, param);
                 });
@@ -500,6 +501,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     if (!locked.Data)
                     {
                         reslt.ErrMessage = locked.ErrMessage;
+                        _deskName = string.Empty;
                         return reslt;
                     }
                 }
@@ -1095,6 +1097,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
         {
             var reslt = new RpcResult<object>();
             bool isCouPayAutoAccount = true;
+            string cardNo = string.Empty;
             try
             {
                 var _checkOutSumRequest = JsonConvert.DeserializeObject<CheckOutSumRequest>(data.QueryData.ToString());
@@ -1133,6 +1136,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     }
                     return reslt;
                 }
+                cardNo = _saleOrdeData.CardNo;
 
                 if (!string.IsNullOrEmpty(_checkOutSumRequest.out_trade_no))
                 {
@@ -1347,13 +1351,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 }
 
                 reslt.Data = _saleOrdeData.TakeNo;
-
-                UnLocked(_saleOrdeData.CardNo);
                 #endregion
             }
             catch (Exception ex)
             {
                 reslt.ErrMessage = ex.Message;
+            }
+            finally
+            {
+                UnLocked(cardNo);
             }
             return reslt;
         }

@@ -239,10 +239,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                             if (order.PayState == OrderPayState.毫无付款 ||
                                 (order.PayState == OrderPayState.取消冻结 && DateTime.Now.GetTotalSeconds(order.UpdateTime) > 10 * 60))
                             {
-                                // Deletion has a stricter rule than giving stock back. A
-                                // cancelled-freeze order is deleted only after 3 * 24 * 60 * 60 =
-                                // 259200 seconds, but its stock is returned as soon as the
-                                // 600-second rule above passes.
+                                // A cancelled-freeze order is deleted only after 3 * 24 * 60 * 60 =
+                                // 259200 seconds, and its stock is returned only with the delete,
+                                // so a kept order does not give it back again on every call.
                                 if (order.PayState == OrderPayState.毫无付款 ||
                                     (order.PayState == OrderPayState.取消冻结 && DateTime.Now.GetTotalSeconds(order.UpdateTime) > 3 * 24 * 60 * 60))
                                 {
@@ -252,18 +251,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
                                         rslt.ErrMessage = delResult.ErrMessage;
                                         return rslt;
                                     }
-                                }
 
-                                // Stock is returned by adding the negative sale quantity. For
-                                // example, 3 sold gives UpdateQuantity(..., -3). This loop runs
-                                // even for orders the branch above did not delete.
-                                foreach (SaleItemData itemData in order.ItemList)
-                                {
-                                    SQLResult<bool> UpdateResult = UpdateQuantity(itemData.ItemData, itemData.SaleQuantity * -1);
-                                    if (!string.IsNullOrEmpty(UpdateResult.ErrMessage))
+                                    // Stock is returned by adding the negative sale quantity. For
+                                    // example, 3 sold gives UpdateQuantity(..., -3).
+                                    foreach (SaleItemData itemData in order.ItemList)
                                     {
-                                        rslt.ErrMessage = string.Format("订单[{2}]品项[{0}]退沽清数量:{1}", itemData.ItemName, UpdateResult.ErrMessage, order.OrderNo);
-                                        return rslt;
+                                        SQLResult<bool> UpdateResult = UpdateQuantity(itemData.ItemData, itemData.SaleQuantity * -1);
+                                        if (!string.IsNullOrEmpty(UpdateResult.ErrMessage))
+                                        {
+                                            rslt.ErrMessage = string.Format("订单[{2}]品项[{0}]退沽清数量:{1}", itemData.ItemName, UpdateResult.ErrMessage, order.OrderNo);
+                                            return rslt;
+                                        }
                                     }
                                 }
 

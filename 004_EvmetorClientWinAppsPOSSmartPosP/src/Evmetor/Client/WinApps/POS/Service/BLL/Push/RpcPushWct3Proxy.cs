@@ -129,11 +129,12 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
 
             if (m_completeEventParam != null)
             {
+                var _param = m_completeEventParam;
                 Task.Factory.StartNew(() =>
                 {
                     var _args = new RpcRabbitClientArgs();
                     _args.QueryType = _queryType;
-                    _args.Param = m_completeEventParam;
+                    _args.Param = _param;
                     CompleteEvent?.Invoke(this, _args);
                 });
             }
@@ -412,7 +413,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
             }
             if (!string.IsNullOrEmpty(result.ErrMessage) && SystemParmProxy.GetValue("IsEmpCheck", "false") == "true")
             {
-                m_completeEventParam = String.Format(result.ErrMessage);
+                m_completeEventParam = result.ErrMessage;
             }
             return result;
         }
@@ -504,6 +505,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                     if (!rsp.Data)
                     {
                         result.ErrMessage = rsp.ErrMessage;
+                        cardNo = string.Empty;
                         return result;
                     }
                 }
@@ -1157,6 +1159,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
         private RpcResult<object> CheckOutSum(BaseRpcRequest data)
         {
             var result = new RpcResult<object>();
+            string cardNo = string.Empty;
             try
             {
                 bool flag = true;//是否已全额付款
@@ -1182,6 +1185,8 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                     }
                     return result;
                 }
+
+                cardNo = _saleOrdeData.CardNo;
 
                 if (_saleOrdeData.ConsumerCount <= 1 && checkOutSumRequest.personnum > 1 && _saleOrdeData.ConsumerCount != 0)
                 {
@@ -1302,11 +1307,14 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                 }
 
                 result.Data = _saleOrdeData.TakeNo;
-                UnLocked(_saleOrdeData.CardNo);
             }
             catch (Exception ex)
             {
                 result.ErrMessage = ex.Message;
+            }
+            finally
+            {
+                UnLocked(cardNo);
             }
 
             return result;
@@ -1474,7 +1482,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                     result.ErrMessage = e.ErrMessage;
                     return result;
                 }
-                var offlineOrderData = saleOrderData;
+                var offlineOrderData = e.Data;
                 if (offlineOrderData != null)
                 {
                     result.Data = BillState.UnReceivePay;//4
@@ -1908,7 +1916,7 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                 {
                     if (_deskData != null && !string.IsNullOrEmpty(_deskData.ToString()))
                     {
-                        if (string.IsNullOrEmpty(_deskData.AreaName))
+                        if (!string.IsNullOrEmpty(_deskData.AreaName))
                         {
                             saleOrderData.AreaName = _deskData.AreaName;
                         }
@@ -3255,14 +3263,14 @@ namespace Evmetor.Client.WinApps.POS.Service.BLL.Push
                                     result.ErrMessage = o16.ErrMessage;
                                     return result;
                                 }
-                            }
-                            foreach (var _item in o15.ItemList)
-                            {
-                                RabbitQMClient.SQLResult<bool> dd = UpdateQuantity(_item.ItemData, _item.SaleQuantity * -1);
-                                if (!string.IsNullOrEmpty(dd.ErrMessage))
+                                foreach (var _item in o15.ItemList)
                                 {
-                                    result.ErrMessage = $"订单[{o15.OrderNo}]菜品[{_item.ItemName}]退估清数量:{dd.ErrMessage}";
-                                    return result;
+                                    RabbitQMClient.SQLResult<bool> dd = UpdateQuantity(_item.ItemData, _item.SaleQuantity * -1);
+                                    if (!string.IsNullOrEmpty(dd.ErrMessage))
+                                    {
+                                        result.ErrMessage = $"订单[{o15.OrderNo}]菜品[{_item.ItemName}]退估清数量:{dd.ErrMessage}";
+                                        return result;
+                                    }
                                 }
                             }
                         }
