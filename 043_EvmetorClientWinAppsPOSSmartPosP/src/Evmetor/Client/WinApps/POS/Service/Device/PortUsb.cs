@@ -158,15 +158,15 @@ namespace Evmetor.Client.WinApps.POS.Service.Device
             IntPtr pBytes;
 
             // A null Bytes throws here. The buffer is freed after the send, and the method returns
-            // true whatever SendBytesToPrinter reports.
+            // what SendBytesToPrinter reports.
             pBytes = Marshal.AllocCoTaskMem(Bytes.Length);
             Marshal.Copy(Bytes, 0, pBytes, Bytes.Length);
 
-            SendBytesToPrinter(szPrinterName, pBytes, Bytes.Length);
+            bool bSuccess = SendBytesToPrinter(szPrinterName, pBytes, Bytes.Length);
 
             Marshal.FreeCoTaskMem(pBytes);
 
-            return true;
+            return bSuccess;
 
         }
 
