@@ -18,7 +18,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.IPMS
         private IPMSService _IPMSService;
         private Evmetor.Client.WinApps.POS.ServiceMode.BaseInfo.IPMSBingSouce _IPMSBingSouce = null;
         /// <summary>
-        /// Loaded once and cached. A null service result leaves the cache empty and returns null,
+        /// Loaded once and cached. A null service result leaves the cache empty and throws,
         /// so the next access retries. An error message, a non-zero code or an empty list throws
         /// instead, and only the first list entry is used.
         /// </summary>
@@ -29,6 +29,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.IPMS
                 if (_IPMSBingSouce == null)
                 {
                     var _soures = _IPMSService.GetIPMSBingSouces();
+                    if (_soures == null)
+                    {
+                        throw new Exception("后台访问数据失败");
+                    }
                     if (_soures != null)
                     {
                         if (!string.IsNullOrEmpty(_soures.Message))

@@ -328,9 +328,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.IPMS
         private ServiceMode.BaseInfo.IPMSBingSouce _IPMSBingSouce = null;
 
         /// <summary>
-        /// Loaded from the service on first use and cached for the life of this proxy. A service
-        /// message, a non-zero Code or an empty list each throws. A null reply is not cached, so
-        /// the next access fetches again.
+        /// Loaded from the service on first use and cached for the life of this proxy. A null reply,
+        /// a service message, a non-zero Code or an empty list each throws, and nothing is cached,
+        /// so the next access fetches again.
         /// </summary>
         public ServiceMode.BaseInfo.IPMSBingSouce IPMSBingSouce
         {
@@ -339,6 +339,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.IPMS
                 if (_IPMSBingSouce == null)
                 {
                     ServiceMode.BaseInfo.IPMSBingSouceDowns bingSouce = _IPMSService.GetIPMSBingSouces();
+                    if (bingSouce == null)
+                    {
+                        throw new Exception("后台访问数据失败");
+                    }
                     if (bingSouce != null)
                     {
                         if (!string.IsNullOrEmpty(bingSouce.Message))
