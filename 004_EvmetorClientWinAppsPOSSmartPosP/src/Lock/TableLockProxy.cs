@@ -398,10 +398,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Lock
                     _operCode = string.Format("{0}/{1}", _lockedData.OperCode, _lockedData.User);
                 }
 
-                // When User is set, the combined "OperCode/User" string is compared with the bare
-                // user code, so a lock whose User is non-empty is reported as a conflict even to
-                // its own holder. An empty stored User against a null argument also mismatches.
-                if (_operCode != SysEnvironment.LoginData.OperatorData.UserCode || _lockedData.User != user)
+                // The stored operator code is compared with the login code and the stored User with
+                // the given user. An empty stored User against a null argument also mismatches.
+                if (_lockedData.OperCode != SysEnvironment.LoginData.OperatorData.UserCode || _lockedData.User != user)
                 {
                     if (isLocal)
                     {

@@ -90,10 +90,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Lock
                 // "A01" with user "T3" gives "A01/T3".
                 string strOperName = locked.Data.OperCode;
                 if (!string.IsNullOrEmpty(locked.Data.User)) strOperName += string.Format("/{0}", locked.Data.User);
-                // The lock belongs to the caller only if the combined holder string equals the
+                // The lock belongs to the caller only if the stored operator code equals the
                 // logged-in user code and the User field matches. Even then, a different IP still
                 // counts as held by someone else.
-                if (!(strOperName == SysEnvironment.LoginData.OperatorData.UserCode && locked.Data.User == user))
+                if (!(locked.Data.OperCode == SysEnvironment.LoginData.OperatorData.UserCode && locked.Data.User == user))
                 {
                     if (isLocal)
                         sQLResult.Tag = string.Format("[{0}]已被[{1}]于[{2}]加锁[{3}]，请沟通后进行解锁\n同时操作可能引起数据异常！", mark, strOperName, locked.Data.LockedTime, locked.Data.Reason);
