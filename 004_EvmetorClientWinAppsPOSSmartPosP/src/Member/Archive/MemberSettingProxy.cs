@@ -41,9 +41,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.Archive
             get
             {
                 int result = 0;
-                // Reads the IsAllowScorePaying parameter, whose "Y"/"N" values do not parse, so
-                // this is 0 unless that parameter holds a number.
-                int.TryParse(SystemParmProxy.GetValue("IsAllowScorePaying", "0"), out result);
+                // Reads the ScoreCardinal parameter; a value that does not parse gives 0.
+                int.TryParse(SystemParmProxy.GetValue("ScoreCardinal", "0"), out result);
                 return result;
             }
         }

@@ -31,10 +31,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.Archive
             get
             {
                 int _ScoreCardinal = 0;
-                // This reads the IsAllowScorePaying key, the same key as the boolean flag below. A
-                // "Y"/"N" value fails to parse and leaves 0, and only a numeric value gives a
-                // nonzero cardinal.
-                int.TryParse(SystemParm.SystemParmProxy.GetValue("IsAllowScorePaying", "0", -1), out _ScoreCardinal);
+                // Reads the ScoreCardinal parameter; a value that does not parse gives 0.
+                int.TryParse(SystemParm.SystemParmProxy.GetValue("ScoreCardinal", "0", -1), out _ScoreCardinal);
                 return _ScoreCardinal;
             }
         }
