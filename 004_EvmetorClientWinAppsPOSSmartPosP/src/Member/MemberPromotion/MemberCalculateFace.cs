@@ -140,7 +140,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Member.MemberPromotion
             List<MemberApplyData<SavingGiftData>> datas = memberData.Tag as List<MemberApplyData<SavingGiftData>>;
             // The loop walks backwards, so RemoveAt does not shift items that are still waiting to
             // be checked.
-            for (int i = datas.Count - 1; i >= 0; i--)
+            for (int i = (datas?.Count ?? 0) - 1; i >= 0; i--)
             {
                 // An entry is kept only while its saving amount plus reward is at least the real
                 // recharge amount. For example, a saving of 100 plus a reward of 20 is kept for a
