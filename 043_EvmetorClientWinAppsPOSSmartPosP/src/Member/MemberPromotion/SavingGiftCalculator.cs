@@ -34,7 +34,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion
                 // Tag is replaced on every call so matches from an earlier calculation are not
                 // mixed into this one.
                 memberData.Tag = new List<MemberApplyData<SavingGiftData>>();
-                RefreshRegulars(memberData);
+                SQLResult<bool> refreshResult = RefreshRegulars(memberData);
+                if (!string.IsNullOrEmpty(refreshResult.ErrMessage))
+                {
+                    result.ErrMessage = refreshResult.ErrMessage;
+                    return result;
+                }
                 Calculate_Default(memberData, _referParameters);
                 SetDiscountInformation_Order(memberData);
             }

@@ -45,7 +45,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion
 
                 // Order matters: rules are refreshed, each rule appends a record to Tag, and only
                 // the last record is copied onto the recharge data.
-                RefreshRegulars(memberData);
+                SQLResult<bool> refreshResult = RefreshRegulars(memberData);
+                if (!string.IsNullOrEmpty(refreshResult.ErrMessage))
+                {
+                    result.ErrMessage = refreshResult.ErrMessage;
+                    return result;
+                }
                 Calculate_Default(memberData, _referParameters);
                 SetDiscountInformation_Order(memberData);
             }
@@ -80,7 +85,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Member.MemberPromotion
 
             SQLResult<List<SmallSavingData>> selectResult = m_smallsavingDao.Select(query);
             // On a failed load the previous list and refresh time are kept, so the next call
-            // retries and calculation goes on with the old rules.
+            // retries, and the error is passed back to the caller.
             if (!string.IsNullOrEmpty(selectResult.ErrMessage))
             {
                 result.ErrMessage = selectResult.ErrMessage;
