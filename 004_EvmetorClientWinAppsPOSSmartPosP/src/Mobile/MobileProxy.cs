@@ -454,6 +454,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile
                 mergerOrder = false;
                 if (!string.IsNullOrEmpty(_onlineResult.ErrMessage))
                 {
+                    RestoreBillLastOperDate(_billno, _saleOrderData.UpdateTime);
+                    sqlResult.ErrMessage = _onlineResult.ErrMessage;
                     return sqlResult;
                 }
                 var _newData = _onlineResult.Data;
@@ -496,15 +498,24 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile
                     // Sets the same far-future stamp as MobileBillUpdateOrder before the cloud
                     // call, so a refresh that runs between this line and the response keeps the
                     // local copy.
+                    var _localOrder = SelectSaleOrderData(_billno).Data;
                     ChangeBillLastOperDate(_billno, DateTime.Now.AddYears(100));//设置时间戳为未以后，已按本地更新时间为准
                     var _onlineResult = MobileBillAddItemsApi(_billno, saleflows);
                     sqlResult.ErrMessage = _onlineResult.ErrMessage;
+                    if (!string.IsNullOrEmpty(_onlineResult.ErrMessage) && _localOrder != null)
+                    {
+                        RestoreBillLastOperDate(_billno, _localOrder.UpdateTime);
+                    }
                     if (string.IsNullOrEmpty(_onlineResult.ErrMessage))
                     {
                         var _newData = _onlineResult.Data;
                         if (_newData != null && !string.IsNullOrEmpty(_newData.ToString()) && _newData["BillNo"].ToString() == _billno && localAdd)
                         {
                             AddMobileData(_newData);
+                        }
+                        else if (_localOrder != null)
+                        {
+                            RestoreBillLastOperDate(_billno, _localOrder.UpdateTime);
                         }
                     }
                     else if (_onlineResult.ErrMessage.Contains("已付款"))
@@ -593,6 +604,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile
                             AddMobileData(_newData);
                         }
                         LocalDALCacheData.Instance.IsReceivedDeskOrder = true;
+                    }
+                    else
+                    {
+                        GLog.Instance.WriteLog("error from MobileProxy.MobileBillUpdateItem():手机订单加菜需更新到服务器出错，原因" + _onlineResult.ErrMessage, GLogEnum.Error);
+                        return false;
                     }
 
                 }
@@ -1307,7 +1323,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile
 
                     var _saleItemData = new SaleItemData();
 
-                    ConvertToSaleItemDataDetail(_saleItemData, _item);
+                    var _detailResult = ConvertToSaleItemDataDetail(_saleItemData, _item);
+                    if (!string.IsNullOrEmpty(_detailResult.ErrMessage))
+                    {
+                        throw new Exception(_detailResult.ErrMessage);
+                    }
 
                     //套餐主菜子菜处理
                     if (_item["ItemSaleType"].ToString() == "1"
@@ -1357,8 +1377,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile
             try
             {
                 // HexItemId is a base-16 string. A value that is not valid hex throws, and this
-                // line is then reported only through ErrMessage, which ConvertToSaleItemData
-                // ignores for top-level items.
+                // line is then reported through ErrMessage, which ConvertToSaleItemData
+                // raises as an error for top-level items.
                 var _itemData = SelectItemData(Convert.ToInt64(_item["HexItemId"].ToString(), 16), _item["ItemCode"].ToString(), _item["ItemName"].ToString());
                 if (_itemData == null)
                 {
@@ -1970,6 +1990,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile
                     _item["PayAmt"] = f.PayAmount;
                     _item["PayCardNo"] = f.PayCardNo;
                     _item["PaymentCode"] = f.PayMode.PayModeCode;
+                    _item["PaymentName"] = f.PayMode.PayModeName;
                     _item["PaymentId"] = f.PayMode.PayModeId;
                     _item["PayOrderNo"] = f.PayOrderNo;
                     _item["PayScore"] = f.PayScore;
@@ -2188,6 +2209,20 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile
             }
             return null;
 
+        }
+
+        /// <summary>
+        /// 恢复本地订单的更新时间
+        /// </summary>
+        /// <param name="_billNo">订单号</param>
+        /// <param name="_time">原更新时间</param>
+        private void RestoreBillLastOperDate(string _billNo, string _time)
+        {
+            DateTime _oldTime;
+            if (DateTime.TryParse(_time, out _oldTime))
+            {
+                ChangeBillLastOperDate(_billNo, _oldTime);
+            }
         }
 
         /// <summary>
@@ -2876,11 +2911,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile
             try
             {
                 var _saleOrderProxy = new SaleOrderProxy();
-                var _bill = DeConvertSaleOrderData(_saleOrderData);
-                var _saleflows = new List<JObject>();
                 _saleOrderData.CardNo = _cardno;
-                var _flag = MobileBillUpdateItem(_bill, null, false, _saleflows);
-                if (!_flag)
+                var _updateResult = MobileBillUpdateOrder(_saleOrderData);
+                if (!string.IsNullOrEmpty(_updateResult.ErrMessage))
                 {
                     result.ErrMessage = string.Format("error from MobileProxy.TransferDeskOrder():{0}", "更新手机订单到服务器出错");
                 }
@@ -2995,9 +3028,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Mobile
                         _paginationResult.RecNum = _recNum;
                         if (_paginationResult.RecNum > 0)
                         {
-                            // One page is always added. For example, 20 records at page size 10
-                            // give 3 pages.
-                            _paginationResult.PageCount = _paginationResult.RecNum / _pageSize + 1;
+                            // Rounds up to whole pages. For example, 20 records at page size 10
+                            // give 2 pages.
+                            _paginationResult.PageCount = (_paginationResult.RecNum + _pageSize - 1) / _pageSize;
                         }
                     }
                     _paginationResult.ErrMessage = _responseData["Message"].ToString();

@@ -537,6 +537,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
                     }
                     sqlResult.Data = _saleOrderData;
                 }
+                else
+                {
+                    RestoreBillLastOperDate(_billNo, _saleOrderData.UpdateTime);
+                    sqlResult.ErrMessage = updateApiResult.ErrMessage;
+                }
 
             }
             catch (Exception ex)
@@ -565,6 +570,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
                 // scan orders are sent to the server.
                 if (_billno.Trim().ToUpper().StartsWith("MB"))
                 {
+                    SaleOrderData localOrder = SelectSaleOrderData(_billno).Data;
                     ChangeBillLastOperDate(_billno, System.DateTime.Now.AddYears(100));
 
                     //加载扫码订单流水到服务器
@@ -580,9 +586,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
                         {
                             this.AddMobileData(billdata);
                         }
+                        else if (localOrder != null)
+                        {
+                            RestoreBillLastOperDate(_billno, localOrder.UpdateTime);
+                        }
                     }
                     else
                     {
+                        if (localOrder != null)
+                        {
+                            RestoreBillLastOperDate(_billno, localOrder.UpdateTime);
+                        }
                         // When the server says the order is already paid, the local copy is
                         // removed so it is not edited again.
                         if (addApiResult.ErrMessage.Contains("已付款"))
@@ -681,6 +695,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
                             this.AddMobileData(billdata);
                         }
                         LocalDALCacheData.Instance.IsReceivedDeskOrder = true;
+                    }
+                    else
+                    {
+                        GLog.Instance.WriteLog("error from MobileProxy.MobileBillUpdateItem():手机订单加菜需更新到服务器出错，原因" + updateApiResult.ErrMessage);
+                        return false;
                     }
                 }
 
@@ -1306,7 +1325,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
                     }
 
                     SaleItemData saleItemData = new SaleItemData();
-                    this.ConvertToSaleItemDataDetail(saleItemData, item);
+                    SQLResult<SaleItemData> detailResult = this.ConvertToSaleItemDataDetail(saleItemData, item);
+                    if (!string.IsNullOrEmpty(detailResult.ErrMessage))
+                    {
+                        throw new Exception(detailResult.ErrMessage);
+                    }
 
                     // A line is treated as a package when its type is 1 or when the local item has
                     // child items.
@@ -2053,6 +2076,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
 
                     _jObject["PayCardNo"] = f.PayCardNo;     //支付卡号 string,
                     _jObject["PaymentCode"] = f.PayMode.PayModeCode;    //支付方式编码 string,
+                    _jObject["PaymentName"] = f.PayMode.PayModeName;    //支付方式名称 string,
                     _jObject["PaymentId"] = f.PayMode.PayModeId;//支付方式id number,
 
                     _jObject["PayOrderNo"] = f.PayOrderNo;               //第三方支付平台的订单号 string
@@ -2258,6 +2282,20 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
             return _list;
         }
 
+
+        /// <summary>
+        /// 恢复本地订单的更新时间
+        /// </summary>
+        /// <param name="_billNo">订单号</param>
+        /// <param name="_time">原更新时间</param>
+        private void RestoreBillLastOperDate(string _billNo, string _time)
+        {
+            DateTime _oldTime;
+            if (DateTime.TryParse(_time, out _oldTime))
+            {
+                ChangeBillLastOperDate(_billNo, _oldTime);
+            }
+        }
 
         /// <summary>
         /// 改变该订单的操作时间，防止被自动取消
@@ -3057,16 +3095,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
             try
             {
                 SaleOrderProxy _saleOrderProxy = new SaleOrderProxy();
-                JObject _saleOrderData1 = DeConvertSaleOrderData(_saleOrderData);
-
-                List<JObject> allitemdra = new List<JObject>();
-                // The new card is set on the object after the JSON is built, so the request still
-                // carries the old card.
+                // The new card is set before the order is sent, so the server gets the new table.
                 _saleOrderData.CardNo = _cardno;
 
-                // With an empty list and no single flow, MobileBillUpdateItem sends no flows.
-                bool operresult = MobileBillUpdateItem(_saleOrderData1, null, false, allitemdra);
-                if (!operresult)
+                SQLResult<SaleOrderData> updateResult = MobileBillUpdateOrder(_saleOrderData);
+                if (!string.IsNullOrEmpty(updateResult.ErrMessage))
                 {
                     sqlResult.ErrMessage = string.Format("error from MobileProxy.TransferDeskOrder():{0}", "更新手机订单到服务器出错");
                 }
@@ -3201,9 +3234,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Mobile
                         paginationResult.RecNum = recNum;
                         if (paginationResult.RecNum > 0)
                         {
-                            // Integer division plus one gives one page too many when RecNum is an
-                            // exact multiple. Example: RecNum 20, size 10 gives 3.
-                            paginationResult.PageCount = (paginationResult.RecNum / _pageSize) + 1;
+                            // Rounds up to whole pages. Example: RecNum 20, size 10 gives 2.
+                            paginationResult.PageCount = (paginationResult.RecNum + _pageSize - 1) / _pageSize;
                         }
                     }
 
