@@ -320,7 +320,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PCDataSync
                     var synCommand = GetCommandModel();
                     if (synCommand == null)
                         break;
-                    UpdateLocal(synCommand);
+                    try
+                    {
+                        UpdateLocal(synCommand);
+                    }
+                    catch (Exception updateEx)
+                    {
+                        System.Diagnostics.Trace.WriteLine(updateEx);
+                    }
                 }
             }
             catch (Exception ex)
@@ -328,7 +335,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PCDataSync
             }
             finally
             {
-                _sendTask = null;
+                lock (_commandList)
+                {
+                    _sendTask = null;
+                    if (_commandList.Count > 0)
+                        _sendTask = Task.Factory.StartNew(() => ReceiveCommandTask());
+                }
                 LocalDALCacheData.Instance.IsReceivedDeskOrder = true;
             }
         }

@@ -1,5 +1,6 @@
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.ProcessSocket;
+using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.PCDataSync;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PCDataSync;
 using System;
@@ -311,7 +312,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PCDataSync
                     {
                         return;
                     }
-                    UpdateLocal(synCommandData);
+                    try
+                    {
+                        UpdateLocal(synCommandData);
+                    }
+                    catch (Exception ex)
+                    {
+                        GLog.Instance.WriteLog("数据同步：执行指令出错：" + ex.Message, GLogEnum.Process);
+                    }
                 }
             }
             catch (Exception)
@@ -319,7 +327,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PCDataSync
             }
             finally
             {
-                _sendTask = null;
+                // A command queued after the last empty check is picked up by a new worker.
+                lock (_commandList)
+                {
+                    _sendTask = null;
+                    if (_commandList.Count > 0)
+                        _sendTask = Task.Factory.StartNew(ReceiveCommandTask);
+                }
                 LocalDALCacheData.Instance.IsReceivedDeskOrder = true;
             }
         }
