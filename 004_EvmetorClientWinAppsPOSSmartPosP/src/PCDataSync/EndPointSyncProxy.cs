@@ -73,9 +73,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PCDataSync
                 return this._zmqRequest.SendMessage(JsonConvert.SerializeObject(synCommandData));
             }
             this.AddList(synCommandData);
-            if (this._sendTask == null)
+            lock (_commandList)
             {
-                this._sendTask = Task.Factory.StartNew(this.SendCommandTask);
+                if (this._sendTask == null)
+                {
+                    this._sendTask = Task.Factory.StartNew(this.SendCommandTask);
+                }
             }
 
             return true;
@@ -99,6 +102,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PCDataSync
                             synCommandData = _commandList[0];
                             _commandList.Remove(synCommandData);
                         }
+                        else
+                        {
+                            this._sendTask = null;
+                            return;
+                        }
                     }
                     if (synCommandData == null) return;
                     bool sent = _zmqRequest.SendMessage(JsonConvert.SerializeObject(synCommandData));
@@ -112,7 +120,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PCDataSync
             catch (Exception)
             {
             }
-            finally { this._sendTask = null; }
+            finally
+            {
+                lock (_commandList)
+                {
+                    if (this._sendTask != null && this._sendTask.Id == Task.CurrentId) this._sendTask = null;
+                }
+            }
         }
 
         /// <summary>

@@ -111,9 +111,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PCDataSync
             //异步
             AddList(synCommandData);
 
-            if (_sendTask == null)
+            lock (_commandList)
             {
-                _sendTask = Task.Factory.StartNew(SendCommandTask);
+                if (_sendTask == null)
+                {
+                    _sendTask = Task.Factory.StartNew(SendCommandTask);
+                }
             }
             return true;
         }
@@ -133,6 +136,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PCDataSync
                         {
                             synCommandData = _commandList[0];
                             _commandList.Remove(synCommandData);
+                        }
+                        else
+                        {
+                            // Cleared under the lock, so a command queued from now on starts a
+                            // new worker.
+                            _sendTask = null;
+                            return;
                         }
                     }
                     if (synCommandData == null)
@@ -155,7 +165,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PCDataSync
             }
             finally
             {
-                _sendTask = null;
+                lock (_commandList)
+                {
+                    if (_sendTask != null && _sendTask.Id == Task.CurrentId) _sendTask = null;
+                }
             }
         }
 
