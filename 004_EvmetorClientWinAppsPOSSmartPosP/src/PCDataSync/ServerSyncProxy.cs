@@ -410,12 +410,20 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PCDataSync
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.TraceError(ex.ToString());
             }
             finally
             {
-                this._sendTask = null;
+                lock (_commandList)
+                {
+                    this._sendTask = null;
+                    if (_commandList.Count > 0)
+                    {
+                        this._sendTask = Task.Factory.StartNew(this.ReceiveCommandTask);
+                    }
+                }
                 LocalDALCacheData.Instance.IsReceivedDeskOrder = true;
             }
         }

@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using Evmetor.Client.WinApps.POS.Common;
 using Evmetor.Client.WinApps.POS.ProcessSocket;
+using Evmetor.Client.WinApps.POS.SmartLog;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalDAL.PCDataSync;
 using Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.PCDataSync;
 using System;
@@ -516,12 +517,20 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PCDataSync
                     #endregion
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                GLog.Instance.WriteLog("数据同步：执行指令出错：" + ex.Message, GLogEnum.Process);
             }
             finally
             {
-                _sendTask = null;
+                // A command queued after the last empty check, or left after an error, is picked
+                // up by a new worker.
+                lock (_commandList)
+                {
+                    _sendTask = null;
+                    if (_commandList.Count > 0)
+                        _sendTask = Task.Factory.StartNew(ReceiveCommandTask);
+                }
                 LocalDALCacheData.Instance.IsReceivedDeskOrder = true;
             }
         }
