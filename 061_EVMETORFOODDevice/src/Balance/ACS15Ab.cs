@@ -27,6 +27,7 @@ namespace EVMETOR.FOOD.Device.Balance
         private bool isgetdate = false;
         private string retmsgs = "";
         private bool isbusy = false;
+        private string bufs = "";
 
         public override string GetName()
         {
@@ -42,15 +43,16 @@ namespace EVMETOR.FOOD.Device.Balance
             decValue = 0;
             retmsg = "";
             isgetdate = false;
+            bufs = "";
             //byte to string
             byte[] ss = new byte[] { 80 };//发送指令
-            _portCom.Write(ss, 0, 1);
-            System.Threading.Thread.Sleep(900);
-            // The handler is attached only after the sleep, so a reply that already arrived is
-            // never raised as an event.
+            // The handler is attached before the request is written, so a quick reply is not
+            // missed.
             _portCom.DataReceived += new SerialDataReceivedEventHandler(_portCom_DataReceived);
             try
             {
+                _portCom.Write(ss, 0, 1);
+                System.Threading.Thread.Sleep(900);
                 DateTime dt = DateTime.Now;
 
                 while ((DateTime.Now - dt).TotalSeconds < 5)
@@ -71,21 +73,19 @@ namespace EVMETOR.FOOD.Device.Balance
         }
         private void _portCom_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            // Once a malformed frame has set isbusy, nothing ever clears it, so every later event
-            // on this instance is ignored.
+            // Chunks are collected until a framed reply is parsed.
             if (isbusy)
             {
                 return;
             }
-            string data = _portCom.ReadExisting();
+            bufs += _portCom.ReadExisting();
+            string data = bufs;
             
             byte[] a = new byte[] { 0x0A, 0x0D };
             // The reading is the 5 characters after LF CR; the frame must be at least 7 long with
-            // LF CR no later than Length-3.
-            if (data.Length>=7 && data.IndexOf(System.Text.Encoding.ASCII.GetString(a)) >= 0 && data.IndexOf(System.Text.Encoding.ASCII.GetString(a)) <= data.Length - 3)
+            // LF CR no later than Length-7.
+            if (data.Length>=7 && data.IndexOf(System.Text.Encoding.ASCII.GetString(a)) >= 0 && data.IndexOf(System.Text.Encoding.ASCII.GetString(a)) <= data.Length - 7)
             {
-                // Substring(idx+2, 5) throws if fewer than 5 characters follow LF CR, which the
-                // bound check above allows.
                 data = data.Substring(data.IndexOf(System.Text.Encoding.ASCII.GetString(a)) + 2, 5);
 
                 if (!decimal.TryParse(data, out decValues))
@@ -108,7 +108,6 @@ namespace EVMETOR.FOOD.Device.Balance
             }
             else
             {
-                isbusy = true;
                 retmsgs = "超时,未取到数据！";
             }
 

@@ -34,16 +34,17 @@ namespace EVMETOR.Hardware.Balance
             retmsgs = "";
             isgetdate = false;
             isbusy = false;
+            bufs = "";
 
             decValue = default(decimal);
             retmsg = "";
             DateTime beginDt = DateTime.Now;
             byte[] sendhz = new byte[1] { 0x50 };
-            _portCom.Write(sendhz, 0, 1);
-            // The handler is attached only after this wait, so reply bytes that arrive during the
-            // 900 ms stay in the port buffer until the next DataReceived event.
-            Thread.Sleep(900);
+            // The handler is attached before the request is written, so a quick reply is not
+            // missed.
             _portCom.DataReceived += new SerialDataReceivedEventHandler(_portCom_DataReceived);
+            _portCom.Write(sendhz, 0, 1);
+            Thread.Sleep(900);
             try
             {
                 var d = DateTime.Now;
@@ -75,6 +76,7 @@ namespace EVMETOR.Hardware.Balance
         private decimal decValues;
         private bool isgetdate;
         private bool isbusy;
+        private string bufs = "";
         /// <summary>
         /// Runs on a SerialPort worker thread, not the caller's thread. GetData reads the fields
         /// this handler writes.
@@ -87,7 +89,8 @@ namespace EVMETOR.Hardware.Balance
             }
             try
             {
-                string str = _portCom.ReadExisting();
+                bufs += _portCom.ReadExisting();
+                string str = bufs;
                 Config.Log(string.Format("ACS15Ab ReadExisting 原始数据 :{0}", str));
                 byte[] sendhz = new byte[2] { 0x0a, 0x0d };
 

@@ -16,6 +16,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
         private decimal decValues = 0m;
         private bool isgetdate = false;
         private bool isbusy = false;
+        private string bufs = "";
 
         private string retmsgs = "";
         public ACS15Ab()
@@ -36,17 +37,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             retmsgs = "";
             isgetdate = false;
             isbusy = false;
+            bufs = "";
             decValue = 0m;
             retmsg = "";
             DateTime tmBybegin = DateTime.Now;
 
             byte[] bytePara = new byte[1] { 0x50 };
-            _portCom.Write(bytePara, 0, bytePara.Length);
-            
-            Thread.Sleep(ResponseTime);
             _portCom.DataReceived += new SerialDataReceivedEventHandler(_portCom_DataReceived);
+            
             try
             {
+                _portCom.Write(bytePara, 0, bytePara.Length);
+                Thread.Sleep(ResponseTime);
                 DateTime dd = DateTime.Now;
                 // Spins for up to five seconds until the handler sets isgetdate. On timeout the
                 // handler's last message is returned.
@@ -70,13 +72,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
         }
         private void _portCom_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            // After a short or unframed chunk arrives, later chunks are ignored until the next
-            // GetData resets the flag.
+            // Chunks are collected until a framed reply is parsed; later chunks are then ignored
+            // until the next GetData resets the flag.
             if (isbusy)
             {
                 return;
             }
-            string dd = _portCom.ReadExisting();
+            bufs += _portCom.ReadExisting();
+            string dd = bufs;
             byte[] begin = new byte[2] { 10, 13 };            
             int intIndexBg = dd.IndexOf(System.Text.Encoding.ASCII.GetString(begin));
             // Needs five characters after the LF CR pair. For example "\n\r01250" yields "01250",
@@ -93,10 +96,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
                
                 decValues /=1000m;
                 isgetdate = true;
+                isbusy = true;
             }
             else
             {
-                isbusy = true;
                 retmsgs = "超时,未取到数据！";
             }
         }

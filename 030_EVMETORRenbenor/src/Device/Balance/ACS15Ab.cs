@@ -12,6 +12,7 @@ namespace EVMETOR.Renbenor.Device.Balance
         decimal decValues;
         bool isgetdate = false;
         bool isbusy=false;
+        string bufs = "";
      
         public override string GetName()
         {
@@ -23,6 +24,7 @@ namespace EVMETOR.Renbenor.Device.Balance
             retmsgs = "";
             isgetdate = false;
             isbusy = false;
+            bufs = "";
             decValue = 0;
             retmsg = "";
 
@@ -30,13 +32,12 @@ namespace EVMETOR.Renbenor.Device.Balance
             // 0x50 is the request byte this scale expects before it sends a weight.
             byte[] pInBuffer = { 0x50 };
 
-            _portCom.Write(pInBuffer, 0, 1);
-            // Pauses before subscribing, so data that arrives during the sleep is read in the
-            // handler's first ReadExisting call.
-            System.Threading.Thread.Sleep(900);
+            // Subscribes before writing, so a quick reply is not missed.
             _portCom.DataReceived += new SerialDataReceivedEventHandler(_portCom_DataReceived);
             try
             {
+                _portCom.Write(pInBuffer, 0, 1);
+                System.Threading.Thread.Sleep(900);
                 var dttime = DateTime.Now;
                 // Busy-waits on a flag set on the serial event thread; the flags are not volatile.
                 while ((DateTime.Now - dttime).TotalSeconds < 5)
@@ -59,16 +60,17 @@ namespace EVMETOR.Renbenor.Device.Balance
         }
         void _portCom_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            // Once a bad frame is seen, isbusy ignores every later event until the next GetData
-            // resets it.
+            // Chunks are collected until a framed reply is parsed; later events are then ignored
+            // until the next GetData resets isbusy.
             if (isbusy) return;
-            string strvalues = _portCom.ReadExisting();
+            bufs += _portCom.ReadExisting();
+            string strvalues = bufs;
 
             byte[] pInBuffer = { 10, 13 };
 
             // Needs LF CR with 5 characters after it. Example: "\n\r01003" gives "01003", which
             // /1000 turns into 1.003.
-            if ((strvalues.Length >= 7) && (strvalues.IndexOf(Encoding.ASCII.GetString(pInBuffer)) >= 0) && (strvalues.IndexOf(Encoding.ASCII.GetString(pInBuffer)) <= strvalues.Length - 3))
+            if ((strvalues.Length >= 7) && (strvalues.IndexOf(Encoding.ASCII.GetString(pInBuffer)) >= 0) && (strvalues.IndexOf(Encoding.ASCII.GetString(pInBuffer)) <= strvalues.Length - 7))
             {
                 strvalues = strvalues.Substring(strvalues.IndexOf(Encoding.ASCII.GetString(pInBuffer)) + 2, 5);
                 if (!decimal.TryParse(strvalues, out decValues))
@@ -80,11 +82,10 @@ namespace EVMETOR.Renbenor.Device.Balance
 
                 decValues = decValues / 1000; //大华15AB  1003的这种 需要/1000               
                 isgetdate = true;
-
+                isbusy = true;
             }
             else
             {
-                isbusy = true;
                 retmsgs = "超时,未取到数据！";
             }
         }

@@ -17,6 +17,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
         private decimal decValues = default;
         private bool isgetdate = false;
         private bool isbusy = false;
+        private string bufs = "";
         private string retmsgs = "";
         public ACS15Ab() { }
 
@@ -36,17 +37,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             retmsgs = "";
             isgetdate = false;
             isbusy = false;
+            bufs = "";
             decValue = default;
             retmsg = "";
             _ = DateTime.Now;
             var outbyte = new byte[] { 80 };
-            // The request is written before the handler is attached, so any reply that arrives
-            // during the sleep is read on the next DataReceived event.
-            _portCom.Write(outbyte, 0, 1);
-            Thread.Sleep(ResponseTime);
+            // The handler is attached before the request is written, so a quick reply is not
+            // missed.
             _portCom.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(_portCom_DataReceived);
             try
             {
+                _portCom.Write(outbyte, 0, 1);
+                Thread.Sleep(ResponseTime);
                 var _lasttime = DateTime.Now;
                 // Busy-waits without sleeping; Cancel ends the wait early with false.
                 while ((DateTime.Now - _lasttime).TotalSeconds < 5)
@@ -75,12 +77,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
         {
             try
             {
-                // After one unusable frame sets isbusy, later events are ignored until the next
-                // GetData resets it.
+                // Chunks are collected until a framed reply is parsed; later events are then
+                // ignored until the next GetData resets isbusy.
                 if (isbusy) return;
                 if (_portCom.IsOpen)
                 {
-                    var data = _portCom.ReadExisting();
+                    bufs += _portCom.ReadExisting();
+                    var data = bufs;
                     var _chk = new byte[] { 0x0a, 0x0d };
                     var idx = data.IndexOf(Encoding.ASCII.GetString(_chk));
                     GLog.Instance.WriteLog("取重获取串口(" + _portCom.PortName + ")数据：" + data, GLogEnum.Itd);
@@ -98,11 +101,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                         }
                         decValues = decValues / 1000;
                         isgetdate = true;
+                        isbusy = true;
                         return;
                     }
-                    // A frame that is too short or has no separator ends this read, and the
-                    // message reports a timeout.
-                    isbusy = true;
+                    // A frame that is too short or has no separator so far reports a timeout
+                    // unless more of the reply arrives.
                     retmsgs = "超时,未取到数据！";
                 }
             }
