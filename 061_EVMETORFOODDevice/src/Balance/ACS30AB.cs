@@ -68,7 +68,7 @@ namespace EVMETOR.FOOD.Device.Balance
 
             // A frame needs at least 22 characters and the bytes 0x0A 0x0D. The weight is the five
             // characters that follow them.
-            if (text.Length >= 22 && text.IndexOf(ASCIIEncoding.ASCII.GetString(mychar1)) >= 0)
+            if (text.Length >= 22 && text.IndexOf(ASCIIEncoding.ASCII.GetString(mychar1)) >= 0 && text.IndexOf(ASCIIEncoding.ASCII.GetString(mychar1)) + 7 <= text.Length)
             {
                 text = text.Substring(text.IndexOf(ASCIIEncoding.ASCII.GetString(mychar1)) + 2, 5).Trim();
                 if (!decimal.TryParse(text, out decValues))

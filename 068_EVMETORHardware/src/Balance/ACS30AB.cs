@@ -69,7 +69,7 @@ namespace EVMETOR.Hardware.Balance
             byte[] sendhz = new byte[2] { 0x0a, 0x0d };
             // At least 22 characters must be buffered before parsing, so short partial frames are
             // ignored.
-            if (str.Length >= 22 && str.IndexOf(System.Text.Encoding.ASCII.GetString(sendhz)) >= 0)
+            if (str.Length >= 22 && str.IndexOf(System.Text.Encoding.ASCII.GetString(sendhz)) >= 0 && str.IndexOf(System.Text.Encoding.ASCII.GetString(sendhz)) + 7 <= str.Length)
             {
                 // Takes the 5 characters after the LF CR pair as grams. For example "00520"
                 // becomes 0.520 kg.

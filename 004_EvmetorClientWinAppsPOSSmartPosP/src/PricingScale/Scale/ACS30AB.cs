@@ -70,7 +70,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             byte[] begin = new byte[2] { 10, 13 };
             // Requires at least 22 characters, then takes the five characters after the first LF
             // CR pair and trims them. For example "\n\r 0850" gives 850, read as 0.850.
-            if (dd.Length >= 22 && dd.IndexOf(System.Text.Encoding.ASCII.GetString(begin)) >= 0)
+            if (dd.Length >= 22 && dd.IndexOf(System.Text.Encoding.ASCII.GetString(begin)) >= 0 && dd.IndexOf(System.Text.Encoding.ASCII.GetString(begin)) + 7 <= dd.Length)
             {
                 dd = dd.Substring(dd.IndexOf(System.Text.Encoding.ASCII.GetString(begin)) + 2, 5).Trim();
                 if (!decimal.TryParse(dd, out decValues))

@@ -67,7 +67,7 @@ namespace EVMETOR.Renbenor.Device.Balance
             byte[] dsss = new byte[] { 10, 13 };
      
 
-            if (data.Length >= 22 && data.IndexOf(System.Text.Encoding.ASCII.GetString(dsss)) >= 0)
+            if (data.Length >= 22 && data.IndexOf(System.Text.Encoding.ASCII.GetString(dsss)) >= 0 && data.IndexOf(System.Text.Encoding.ASCII.GetString(dsss)) + 7 <= data.Length)
             {
                 data = data.Substring(data.IndexOf(System.Text.Encoding.ASCII.GetString(dsss)) + 2, 5).Trim();
                 if (!decimal.TryParse(data, out  decValues))
