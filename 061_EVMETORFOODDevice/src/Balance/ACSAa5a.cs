@@ -13,8 +13,9 @@ namespace EVMETOR.FOOD.Device.Balance
     {
         private string retmsgs = "";
         private decimal decValues;
-        private bool isgetdate;
+        private volatile bool isgetdate;
         private bool isbusy = false;
+        private string recvbuf = "";
         public override string GetName()
         {
             return "ACS-Aa-5a(应答式通迅协议)/大华15公斤计价秤";
@@ -28,14 +29,15 @@ namespace EVMETOR.FOOD.Device.Balance
             DateTime dtstart = DateTime.Now;
             //写取重量命令
             byte[] outbyte = new byte[] { (byte)0x50 };//P
-            _portCom.Write(outbyte, 0, 1);
-            // The 900 ms sleep comes before the handler is attached, so bytes that arrive during
-            // it are only picked up by the handler's later ReadExisting.
-            Thread.Sleep(900);
             isgetdate = false;
+            recvbuf = "";
+            // The handler is attached before the request is written, so a quick reply is not
+            // missed.
             _portCom.DataReceived += new SerialDataReceivedEventHandler(_portCom_DataReceived);
             try
             {
+                _portCom.Write(outbyte, 0, 1);
+                Thread.Sleep(900);
                 DateTime dtstarts = DateTime.Now;
                 // This loop polls a flag set on the serial event thread and keeps one core busy
                 // for up to 5 seconds.
@@ -62,15 +64,15 @@ namespace EVMETOR.FOOD.Device.Balance
         }
         void _portCom_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            // Once a malformed reply sets isbusy, nothing in this class clears it, so every later
-            // event returns here.
+            // Chunks are collected until a framed reply is parsed.
             if (isbusy)
             {
                 return;
             }
-            string readValue = _portCom.ReadExisting();
+            recvbuf += _portCom.ReadExisting();
+            string readValue = recvbuf;
             byte[] lastbyte = new byte[] { 0x0A, 0x0D };
-            if (readValue.Length >= 7 && readValue.IndexOf(System.Text.Encoding.ASCII.GetString(lastbyte)) >= 0 && readValue.IndexOf(System.Text.Encoding.ASCII.GetString(lastbyte)) <= (readValue.Length - 3))
+            if (readValue.Length >= 7 && readValue.IndexOf(System.Text.Encoding.ASCII.GetString(lastbyte)) >= 0 && readValue.IndexOf(System.Text.Encoding.ASCII.GetString(lastbyte)) <= (readValue.Length - 7))
             {
                 // Five characters after the line feed and carriage return pair are the weight in
                 // grams, so 01500 becomes 1.500.
@@ -87,7 +89,6 @@ namespace EVMETOR.FOOD.Device.Balance
             }
             else
             {
-                isbusy = true;
                 retmsgs = "超时,未取到数据！";
             }
         }

@@ -26,6 +26,7 @@ namespace EVMETOR.Hardware.Balance
             retmsgs = "";
             isgetdate = false;
             isbusy = false;
+            recvbuf = "";
 
             decValue = default(decimal);
             retmsg = "";
@@ -64,8 +65,9 @@ namespace EVMETOR.Hardware.Balance
         }
 
         private decimal decValues;
-        private bool isgetdate;
+        private volatile bool isgetdate;
         private bool isbusy;
+        private string recvbuf = "";
         void _portCom_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             try
@@ -75,7 +77,8 @@ namespace EVMETOR.Hardware.Balance
                     return;
                 }
 
-                string str = _portCom.ReadExisting();
+                recvbuf += _portCom.ReadExisting();
+                string str = recvbuf;
                 byte[] sendhz = new byte[2] { 0x0a, 0x0d };
                 // If LF CR is missing, IndexOf is -1, so parsing starts at index 1. The catch
                 // handles a substring that runs past the end.

@@ -12,8 +12,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
     public class ACSAa5a : BalanceBase
     {
         private decimal decValues = 0m;
-        private bool isgetdate = false;
+        private volatile bool isgetdate = false;
         private bool isbusy = false;
+        private string recvbuf = "";
 
         private string retmsgs = "";
         public ACSAa5a()
@@ -35,15 +36,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             isbusy = false;
             decValue = 0m;
             retmsg = "";
+            recvbuf = "";
             DateTime tmBybegin = DateTime.Now;
 
             byte[] bytePara = new byte[1] { 0x50 };
-            _portCom.Write(bytePara, 0, bytePara.Length);
-
-            Thread.Sleep(ResponseTime);
             _portCom.DataReceived += new SerialDataReceivedEventHandler(_portCom_DataReceived);
             try
             {
+                _portCom.Write(bytePara, 0, bytePara.Length);
+                Thread.Sleep(ResponseTime);
                 DateTime dd = DateTime.Now;
                 // Spins for up to five seconds waiting for the handler to flag a parsed value.
                 while ((DateTime.Now - dd).TotalSeconds < 5)
@@ -68,7 +69,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             {
                 return;
             }
-            string dd = _portCom.ReadExisting();
+            recvbuf += _portCom.ReadExisting();
+            string dd = recvbuf;
             // The number lies between character 3 and "KG". It is already in kilograms, so unlike
             // the gram-based drivers it is not divided by 1000.
             if (dd.Length >= 11 && dd.IndexOf("KG") >= 0)
@@ -85,9 +87,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             }
             else
             {
-                // A reply without "KG", or shorter than 11 characters, ends listening for this
-                // call.
-                isbusy = true;
+                // A reply containing "KG" but shorter than 11 characters ends listening for this
+                // call; otherwise more of the reply may still arrive.
+                isbusy = dd.IndexOf("KG") >= 0;
                 retmsgs = "超时,未取到数据！";
             }
         }

@@ -15,8 +15,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
         /// 苯取重获取到的重量
         /// </summary>
         private decimal decValues = 0;
-        private bool isgetdate = false;
+        private volatile bool isgetdate = false;
         private bool isbusy = false;
+        private string recvbuf = "";
         private string retmsgs = "";
         public ACSAa5a() { }
 
@@ -34,14 +35,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             isbusy = false;
             decValue = default;
             retmsg = "";
+            recvbuf = "";
             _ = DateTime.Now;
             // Byte 80 ('P') asks the scale to send one weight frame.
             var outbyte = new byte[] { 80 };
-            _portCom.Write(outbyte, 0, 1);
-            Thread.Sleep(ResponseTime);
             _portCom.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(_portCom_DataReceived);
             try
             {
+                _portCom.Write(outbyte, 0, 1);
+                Thread.Sleep(ResponseTime);
                 var _lasttime = DateTime.Now;
                 while ((DateTime.Now - _lasttime).TotalSeconds < 5)
                 {
@@ -70,7 +72,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                 if (isbusy) return;
                 if (_portCom.IsOpen)
                 {
-                    var data = _portCom.ReadExisting();
+                    recvbuf += _portCom.ReadExisting();
+                    var data = recvbuf;
                     GLog.Instance.WriteLog("取重获取串口(" + _portCom.PortName + ")数据：" + data, GLogEnum.Itd);
                     // The value is read as kilograms directly, taken from index 3 up to "KG"; for
                     // example "ST 1.250KG..." gives 1.250 with no scaling.
@@ -88,7 +91,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                         isgetdate = true;
                         return;
                     }
-                    isbusy = true;
+                    // A reply containing "KG" but shorter than 11 characters ends listening for
+                    // this call; otherwise more of the reply may still arrive.
+                    isbusy = data.IndexOf("KG") >= 0;
                     retmsgs = "超时,未取到数据！";
                 }
             }
