@@ -10,7 +10,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
     {
         private byte[] outbyte = new byte[1] { 0x50 };
         private decimal decValues = 0m;
-        private bool isgetdate = false;
+        private volatile bool isgetdate = false;
         private bool isbusy = false;
 
         private string retmsgs = "";

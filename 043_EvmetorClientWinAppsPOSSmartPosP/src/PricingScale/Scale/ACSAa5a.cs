@@ -114,7 +114,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
         /// 苯取重获取到的重量
         /// </summary>
         private decimal decValues = 0;
-        private bool isgetdate = false;
+        private volatile bool isgetdate = false;
         private bool isbusy = false;
         private string retmsgs = "";
         /// <summary>
