@@ -190,8 +190,7 @@ namespace EVMETOR.FOOD.Device.Balance
             {
                 if (_portCom != null && _portCom.IsOpen)
                 {
-                    // DTR and RTS are raised before each write; any error while sending is
-                    // swallowed.
+                    // DTR and RTS are raised before each write.
                     _portCom.DtrEnable = true;
                     _portCom.RtsEnable = true;
                     _portCom.ReadTimeout = 5000;
@@ -200,7 +199,7 @@ namespace EVMETOR.FOOD.Device.Balance
             }
             catch
             {
-
+                throw;
             }
         }
 

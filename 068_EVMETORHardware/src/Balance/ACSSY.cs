@@ -108,7 +108,10 @@ namespace EVMETOR.Hardware.Balance
                     }
                 }
             }
-            catch { }
+            catch
+            {
+                throw;
+            }
         }
 
         /// <summary>

@@ -146,7 +146,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
                 }
             }
             catch
-            { }
+            {
+                throw;
+            }
         }
 
         /// <summary>

@@ -154,7 +154,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                     _portCom.ReadTimeout = 5000;
                 }
             }
-            catch { }
+            catch
+            {
+                throw;
+            }
         }
 
 
