@@ -232,7 +232,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             bool _state = false;
             StringBuilder strMsg = new StringBuilder(20);//声明返回值
 
-            string strWeight = strMsg.ToString().Substring(0, strMsg.Length - 1);                //获取出当前校验秤的重量
+            string strWeight = strMsg.ToString().Substring(0, Math.Max(0, strMsg.Length - 1));                //获取出当前校验秤的重量
             _state = true;
             return _state;
 
@@ -250,8 +250,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             int xx = 2304;
             byte[] ba = Encoding.Default.GetBytes(displayInfo);
             IntPtr iii = Marshal.AllocHGlobal(ba.Length);
-            Marshal.Copy(ba, 0, iii, ba.Length);
-            AclasDevice_ConsumerDisplayASCII(xx, iii, ba.Length);
+            try
+            {
+                Marshal.Copy(ba, 0, iii, ba.Length);
+                AclasDevice_ConsumerDisplayASCII(xx, iii, ba.Length);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(iii);
+            }
         }
 
         public static void ConsumerDisplayCMD()

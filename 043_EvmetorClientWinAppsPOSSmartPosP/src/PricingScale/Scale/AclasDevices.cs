@@ -215,8 +215,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             int messageType = AclasDevices.CONSUMERDISPLAY_ASCII;
             byte[] byData = Encoding.Default.GetBytes(displayInfo);
             var pDataInfo = Marshal.AllocHGlobal(byData.Length);
-            Marshal.Copy(byData, 0, pDataInfo, byData.Length);
-            AclasDevices.AclasDevice_ConsumerDisplayASCII(messageType, pDataInfo, byData.Length);
+            try
+            {
+                Marshal.Copy(byData, 0, pDataInfo, byData.Length);
+                AclasDevices.AclasDevice_ConsumerDisplayASCII(messageType, pDataInfo, byData.Length);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(pDataInfo);
+            }
         }
 
         public static void ConsumerDisplayCMD()
