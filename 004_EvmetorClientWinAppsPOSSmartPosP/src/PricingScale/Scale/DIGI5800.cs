@@ -61,8 +61,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
                     return false;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                retmsg = ex.Message;
             }
             return false;
         }

@@ -93,9 +93,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                 return false;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 //无秤
+                retmsg = ex.Message;
             }
 
             return false;
