@@ -39,7 +39,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             Thread.Sleep(ResponseTime);
             strTemp = _portCom.ReadExisting();
             byte[] Char1 = new byte[] { 0x01, 0x02 };
-            if (strTemp.Length > 10 && strTemp.IndexOf(Encoding.ASCII.GetString(Char1)) >= 0)
+            if (strTemp.Length > 10 && strTemp.IndexOf(Encoding.ASCII.GetString(Char1)) >= 0 && strTemp.Length - strTemp.IndexOf(Encoding.ASCII.GetString(Char1)) >= 10)
             {
                 strTemp = strTemp.Substring(strTemp.IndexOf(Encoding.ASCII.GetString(Char1))).Substring(3, 7);
                 if (strTemp.Substring(0, 1) == "1")

@@ -27,7 +27,7 @@ namespace EVMETOR.Renbenor.Device.Balance
             byte[] bytes = { 0x01, 0x02 };
             // Anything of 10 characters or fewer, or lacking the 0x01 0x02 marker, is reported as
             // a timeout.
-            if (sReadValue.Length > 10 && sReadValue.IndexOf(System.Text.Encoding.ASCII.GetString(bytes)) >= 0)
+            if (sReadValue.Length > 10 && sReadValue.IndexOf(System.Text.Encoding.ASCII.GetString(bytes)) >= 0 && sReadValue.Length - sReadValue.IndexOf(System.Text.Encoding.ASCII.GetString(bytes)) >= 10)
             {
                 // Keeps the 7 characters at offsets 3 to 9 from where the marker starts.
                 sReadValue = sReadValue.Substring(sReadValue.IndexOf(System.Text.Encoding.ASCII.GetString(bytes))).Substring(3,7); 

@@ -40,7 +40,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             // Despite the name, 0x01 0x02 marks the start of the frame. The seven-character weight
             // field begins three characters after it.
             byte[] endFlg = { 0x01, 0x02 };//启始符
-            if (tempStr.Length > 10 && tempStr.IndexOf(Encoding.ASCII.GetString(endFlg)) >= 0)
+            if (tempStr.Length > 10 && tempStr.IndexOf(Encoding.ASCII.GetString(endFlg)) >= 0 && tempStr.Length - tempStr.IndexOf(Encoding.ASCII.GetString(endFlg)) >= 10)
             {
                 // Skips any bytes before the marker, so a partial earlier frame does not shift the
                 // field.
