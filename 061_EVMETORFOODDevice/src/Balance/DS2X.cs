@@ -32,8 +32,8 @@ namespace EVMETOR.FOOD.Device.Balance
             // returning false.
             strQ = _portCom.ReadLine();
 
-            // A reply starting with byte 1 is rejected. An empty line makes Substring throw here.
-            if (strQ.Substring(0, 1) == System.Text.Encoding.ASCII.GetString(x1))
+            // A reply starting with byte 1 is rejected.
+            if (strQ.Length > 0 && strQ.Substring(0, 1) == System.Text.Encoding.ASCII.GetString(x1))
             {
                 return false;
             }

@@ -39,7 +39,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             this._portCom.Write("#05\r");
             
             strTemp = _portCom.ReadLine();
-            if (strTemp.Substring(0, 1) == Encoding.ASCII.GetString(Char1))
+            if (strTemp.Length > 0 && strTemp.Substring(0, 1) == Encoding.ASCII.GetString(Char1))
             {
                 return false;
             }

@@ -33,8 +33,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             // port's read timeout expires.
             _portCom.Write("#05\r");
             tempStr = _portCom.ReadLine();
-            // An empty line throws on Substring, and a reply starting with 0x01 is rejected.
-            if (tempStr.Substring(0, 1) == Encoding.ASCII.GetString(end1))
+            // A reply starting with 0x01 is rejected.
+            if (tempStr.Length > 0 && tempStr.Substring(0, 1) == Encoding.ASCII.GetString(end1))
             {
                 return false;
             }
