@@ -42,9 +42,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             strTemp = _portCom.ReadExisting();
             byte[] dat2 = new byte[] { 0x02, 0x20 };
             int num2 = strTemp.IndexOf(Encoding.ASCII.GetString(dat2));
-            if (strTemp.Length >= 7 && num2 >= 0 && num2 + 7 <= strTemp.Length)
+            if (strTemp.Length >= 7 && num2 >= 0 && num2 + 8 <= strTemp.Length)
             {
-                strTemp = strTemp.Substring(2, 6);
+                strTemp = strTemp.Substring(num2 + 2, 6);
                 if (!decimal.TryParse(strTemp, out decValue))
                 {
                     retmsg = "未知数据！" + strTemp;

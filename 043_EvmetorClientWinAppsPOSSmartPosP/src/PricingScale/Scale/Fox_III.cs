@@ -31,11 +31,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
 
             byte[] end = { 0x02, 0x20 };
             int nlen = tempStr.IndexOf(Encoding.ASCII.GetString(end));
-            // The presence and position of the 0x02 0x20 marker are checked, but the field is read
-            // from fixed index 2. This matches only when the marker is at the start of the buffer.
-            if (tempStr.Length >= 7 && nlen >= 0 && nlen + 7 <= tempStr.Length)
+            // The six-character weight field follows the 0x02 0x20 marker.
+            if (tempStr.Length >= 7 && nlen >= 0 && nlen + 8 <= tempStr.Length)
             {
-                tempStr = tempStr.Substring(2, 6);
+                tempStr = tempStr.Substring(nlen + 2, 6);
                 if (!Decimal.TryParse(tempStr, out decValue))
                 {
                     retmsg = "未知数据！" + tempStr;
