@@ -30,9 +30,18 @@ namespace EVMETOR.FOOD.Device.Balance
             string readValue = "";
             DateTime dtStart = DateTime.Now;
             _portCom.Write("\nKk6\r\nKk6\r");
-            // This reads at once with no wait, so only bytes already buffered count; any reply
-            // that is not exactly 21 characters is reported as a timeout.
-            readValue = _portCom.ReadExisting();
+            // Reads until 21 characters arrive or the port's read timeout passes; any reply that
+            // is not exactly 21 characters is reported as a timeout.
+            try
+            {
+                while (readValue.Length < 21)
+                {
+                    readValue += (char)_portCom.ReadChar();
+                }
+            }
+            catch (System.TimeoutException)
+            {
+            }
             if (readValue.Length == 21)
             {
                 // Seven characters from offset 2 of the reply are taken as the weight and used

@@ -27,10 +27,20 @@ namespace EVMETOR.Hardware.Balance
             string str = "";
             DateTime startdate = DateTime.Now;
             byte[] getgrossweights = new byte[] { 0x0A, 0x4B, 0x6B, 0x36, 0x0D,0x4B, 0x6B, 0x36, 0x0A, 0x0D};
-            // ReadExisting returns only what is already buffered. The reply must be exactly 21
-            // characters, and the 7 characters from index 2 are parsed with no scaling.
+            // Reads until 21 characters arrive or the port's read timeout passes. The reply must
+            // be exactly 21 characters, and the 7 characters from index 2 are parsed with no
+            // scaling.
             _portCom.Write("\nKk6\r\nKk6\r");
-            str = _portCom.ReadExisting();
+            try
+            {
+                while (str.Length < 21)
+                {
+                    str += (char)_portCom.ReadChar();
+                }
+            }
+            catch (System.TimeoutException)
+            {
+            }
             if (str.Length == 21)
             {
                 str = str.Substring(2, 7);

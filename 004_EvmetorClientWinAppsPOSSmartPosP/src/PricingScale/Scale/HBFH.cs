@@ -37,7 +37,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             retmsg = "";
             string strTemp = "";
             _portCom.Write("\nKk6\r\nKk6\r");
-            strTemp = _portCom.ReadExisting();
+            try
+            {
+                while (strTemp.Length < 21)
+                {
+                    strTemp += (char)_portCom.ReadChar();
+                }
+            }
+            catch (System.TimeoutException)
+            {
+            }
             if (strTemp.Length == 21)
             {
                 strTemp = strTemp.Substring(2, 7);

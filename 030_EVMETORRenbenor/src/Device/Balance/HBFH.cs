@@ -23,10 +23,19 @@ namespace EVMETOR.Renbenor.Device.Balance
             retmsg = "";
             string weightValue = "";
 
-            // ReadExisting takes only what is already buffered right after the write, so a slow
-            // reply has a length other than 21 and is reported as a timeout.
+            // Reads until 21 characters arrive or the port's read timeout passes; a reply of
+            // another length is reported as a timeout.
             _portCom.Write("\nKk6\r\nKk6\r");
-            weightValue = _portCom.ReadExisting();
+            try
+            {
+                while (weightValue.Length < 21)
+                {
+                    weightValue += (char)_portCom.ReadChar();
+                }
+            }
+            catch (System.TimeoutException)
+            {
+            }
             if (weightValue.Length == 21)
             {
                 // In a 21-character reply the weight is the seven characters starting at position

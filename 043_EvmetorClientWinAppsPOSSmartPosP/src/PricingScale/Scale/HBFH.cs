@@ -35,9 +35,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                 return false;
             }
 
-            // Reads at once with no delay, so it relies on the reply already being buffered. Only
-            // a reply of exactly 21 characters is accepted, and the weight is at index 2.
-            tempStr = _portCom.ReadExisting();
+            // Reads until 21 characters arrive or the port's read timeout passes. Only a reply of
+            // exactly 21 characters is accepted, and the weight is at index 2.
+            try
+            {
+                while (tempStr.Length < 21)
+                {
+                    tempStr += (char)_portCom.ReadChar();
+                }
+            }
+            catch (TimeoutException)
+            {
+            }
             if (tempStr.Length == 21)
             {
                 tempStr = tempStr.Substring(2, 7);
