@@ -77,7 +77,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             }
             if (Zjz.Length > 2)
             {
-                if (!decimal.TryParse(Zjz.Replace("KG", "").Replace(",",".").Trim(), out decValue))
+                if (!decimal.TryParse(Zjz.Replace("KG", "").Trim().TrimEnd(',').Replace(",","."), out decValue))
                 {
                     retmsg = "未知数据！" + Zjz;
                     return false;

@@ -58,8 +58,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             }
             if (buff.Length > 2)
             {
-                // Example: "1,250KG" becomes "1.250" and parses as 1.250.
-                if (!decimal.TryParse(buff.Replace("KG", "").Replace(",", ".").Trim(), out decValue))
+                // Examples: "1,250KG" becomes "1.250", and "294.363,KG" becomes "294.363".
+                if (!decimal.TryParse(buff.Replace("KG", "").Trim().TrimEnd(',').Replace(",", "."), out decValue))
                 {
                     retmsg = "未知数据！" + buff;
                     return false;
