@@ -78,8 +78,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
                     return true;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                retmsg = ex.Message;
             }
             return false;
         }

@@ -82,8 +82,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                     return false;
                 }
             }
-            catch              
+            catch (System.Exception ex)
             {
+                retmsg = ex.Message;
                 return false;
             }
         }
