@@ -241,11 +241,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Printer
                 for (int j = 0; j < labelcoumt; j++)//循环标签打印需要项
                 {
                     PrintLabelStyleData cakeyLable = printLabelProxy.LabelData[j];
-                    if (!cakeyLable.Check)
+                    if (!cakeyLable.Check && j < labelcoumt - 1)
                     {
                         continue;
                     }
-                    switch (cakeyLable.Name)
+                    switch (cakeyLable.Check ? cakeyLable.Name : string.Empty)
                     {
                         case "名称":
                             printString += labd.ItemData.ItemName;
@@ -261,24 +261,24 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Printer
                             printString += "￥" + (labd.SalePrice + labd.AttcahPrice + labd.ChildAttcahPrice).ToString("#0.####");
                             break;
                         case "口味":
-                            printString = printString + labd.PrintAttachroperty_Taste;
+                            string taste = labd.PrintAttachroperty_Taste;
                             if (!string.IsNullOrEmpty(labd.Memo))
                             {
-                                printString += labd.Memo;
+                                taste += labd.Memo;
                             }
-                            if (string.IsNullOrEmpty(printString))
+                            if (string.IsNullOrEmpty(taste))
                             {
                                 break;
                             }
-                            printString += "口味:" + printString;
+                            printString += "口味:" + taste;
                             break;
                         case "加料":
-                            printString += labd.PrintAttachroperty_Condiments;
-                            if (string.IsNullOrEmpty(printString))
+                            string condiments = labd.PrintAttachroperty_Condiments;
+                            if (string.IsNullOrEmpty(condiments))
                             {
                                 break;
                             }
-                            printString += "加料:" + printString;
+                            printString += "加料:" + condiments;
                             break;
                         case "时间":
                             try
@@ -379,6 +379,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Printer
                                 // string, in the current font.
                                 wy = wy + F_stringsize.Height;//控制下一行打印
                             } while (stringlen != 0);
+                            f.Dispose();
                         }
 
                     }

@@ -319,9 +319,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Printer
                     for (int i = 0; i < labelCount; i++)
                     {
                         PrintLabelStyleData labelData = printLabelProxy.LabelData[i];
-                        if (labelData.Check)
+                        if (labelData.Check || i >= labelCount - 1)
                         {
-                            switch (labelData.Name)
+                            switch (labelData.Check ? labelData.Name : string.Empty)
                             {
                                 case "名称":
                                     content += saleItem.ItemData.ItemName;
@@ -339,21 +339,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Printer
                                     content += EasyGParam.CurrencySymbol + (saleItem.SalePrice + saleItem.AttcahPrice + saleItem.ChildAttcahPrice).ToString("#0.####");
                                     break;
                                 case "口味":
-                                    content += saleItem.PrintAttachroperty_Taste;
+                                    string taste = saleItem.PrintAttachroperty_Taste;
                                     if (!string.IsNullOrEmpty(saleItem.Memo))
                                     {
-                                        content += saleItem.Memo;
+                                        taste += saleItem.Memo;
                                     }
-                                    // content may already hold earlier unflushed fields, so the
-                                    // "口味:" prefix goes before all of them, not just the taste
-                                    // text.
-                                    if (!string.IsNullOrEmpty(content))
-                                        content = "口味:" + content;
+                                    if (!string.IsNullOrEmpty(taste))
+                                        content += "口味:" + taste;
                                     break;
                                 case "加料":
-                                    content += saleItem.PrintAttachroperty_Condiments;
-                                    if (!string.IsNullOrEmpty(content))
-                                        content = "加料:" + content;
+                                    string condiments = saleItem.PrintAttachroperty_Condiments;
+                                    if (!string.IsNullOrEmpty(condiments))
+                                        content += "加料:" + condiments;
                                     break;
                                 case "时间":
                                     // BillDate is shown as yy-MM-dd HH:mm when it parses;
@@ -472,6 +469,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Printer
                                         g.DrawString(currStr, font, System.Drawing.Brushes.Black, new PointF(leftMargin, topY), stringFormat);
                                         topY += labelSize.Height;
                                     } while (buttCount != 0);//如果没有剩余字符停下
+                                    font.Dispose();
                                 }
                             }
                         }
