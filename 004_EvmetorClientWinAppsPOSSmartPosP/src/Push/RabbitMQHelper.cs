@@ -28,14 +28,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
         public static void HandlePushMsg()
         {
 
-            // While the network is down, the method waits 10 s and calls itself again. Each retry
-            // adds a stack frame to the blocking caller.
-            if (SysEnvironment.IsBreakNetwork)
+            // While the network is down, the method waits 10 s and checks again, blocking the
+            // caller.
+            while (SysEnvironment.IsBreakNetwork)
             {
                 RabbitClient.IsInitSuc = false;
                 Thread.Sleep(1000 * 10);
-                HandlePushMsg();
-                return;
             }
             var queuemessage = new RabbitClientConfig
             {
@@ -89,26 +87,27 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
             if (RabbitClient.IsInitSuc)
             {
                 RabbitClient.Client.CompleteEvent += m_CompleteEvent;
+                m_count = 1;
                 GLog.Instance.WriteLog("连接推送服务器成功");
                 return;
             }
             else
             {
-                // Only a few failure counts are logged. With doubling from 1 the count goes 1, 2,
-                // 4, 8, 16, 32, so 1 is the only one ever logged.
+                // Only a few failure counts are logged. The count goes up by one per failure, so
+                // 1, 20 and 50 are logged.
                 if (m_count == 1 || m_count == 20 || m_count == 50)
                 {
                     GLog.Instance.WriteLog("第" + m_count.ToString() + "次连接推送服务器失败");
                 }
             }
-            // The wait is 5 s times m_count. Waits grow as 5, 10, 20, 40 s with no cap, and
-            // m_count is never reset.
+            // The wait is 5 s times m_count. Waits grow as 5, 10, 15, 20 s, and m_count is
+            // reset after a successful connect.
             Thread.Sleep(1000 * 5 * m_count);
             if(!SysEnvironment.IsBreakNetwork)
             {
-                // The backoff doubles only while the network is up. During an outage the current
+                // The backoff grows only while the network is up. During an outage the current
                 // wait is kept.
-                m_count = m_count * 2;
+                m_count = m_count + 1;
             }
 
             // Each failed attempt recurses instead of looping.

@@ -33,14 +33,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
         private static int m_count = 1;
         public static void HandlePushMsg()
         {
-            // While the network is marked broken, it waits 10 s and tries again without counting
+            // While the network is marked broken, it waits 10 s and checks again without counting
             // an attempt or changing the backoff.
-            if (SysEnvironment.IsBreakNetwork)
+            while (SysEnvironment.IsBreakNetwork)
             {
                 RabbitClient.IsInitSuc = false;
                 System.Threading.Thread.Sleep(10 * 1000);
-                HandlePushMsg();
-                return;
             }
             RabbitClientConfig config = new RabbitClientConfig();
             config.HostName = GParam.RabbitPushServer;
@@ -118,23 +116,23 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 // CompleteEvent is added on every successful connect, so if a later call connects
                 // again, the handler is attached again.
                 RabbitClient.Client.CompleteEvent += m_CompleteEvent;
+                m_count = 1;
                 SysConfig.PushStatus = PushStatus.Connect;
                 GLog.Instance.WriteLog("连接推送服务器成功", GLogEnum.Push);
             }
             else
             {
-                // m_count takes the values 1, 2, 4, 8 and so on, so only the counts listed here
-                // that it actually reaches produce a log line.
+                // m_count goes up by one per failure, so 1, 20 and 50 are logged.
                 if (m_count == 1 || m_count == 20 || m_count == 50)
                 {
                     GLog.Instance.WriteLog("第" + m_count.ToString() + "次连接推送服务器失败", GLogEnum.Push);
                 }
-                // The wait is 5 s times m_count: 5 s, 10 s, 20 s, 40 s and so on. m_count is never
-                // reset, and it doubles only while the network is up.
+                // The wait is 5 s times m_count: 5 s, 10 s, 15 s, 20 s and so on. m_count is reset
+                // after a successful connect, and it grows only while the network is up.
                 System.Threading.Thread.Sleep(5000 * m_count);
                 if (!SysEnvironment.IsBreakNetwork)
                 {
-                    m_count = m_count * 2;
+                    m_count = m_count + 1;
                 }
                 HandlePushMsg();
             }
