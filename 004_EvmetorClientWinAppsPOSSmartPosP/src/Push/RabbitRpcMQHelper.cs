@@ -34,6 +34,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
         /// </summary>
         public static void HandlePushMsg()
         {
+        retry:
             // The RPC channel does not start when OpenWct is "0" or MasterPoslogin is "1". Any
             // other value, including null, goes on to connect.
             if (m_config?.wct3Config?.OpenWct =="0" || m_config?.environmentConfig?.MasterPoslogin=="1")
@@ -46,10 +47,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
                 // The offline tip uses its own flag, so it is shown at most once for the life of
                 // the process.
                 ShowTip($"当前网络处于断开状态,微餐厅服务开启失败", ref m_hasOfflineTip);
-                RabbitClient.IsInitSuc = false;
+                RabbitRpcClient.IsInitSuc = false;
                 Thread.Sleep(10000);
-                HandlePushMsg();
-                return;
+                goto retry;
             }
             var queuemessage = new RabbitRpcClientConfig
             {
@@ -126,7 +126,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
             // failure counts 1, 20 and 50 are all logged.
             m_count++;
 
-            HandlePushMsg();
+            goto retry;
         }
 
         /// <summary>

@@ -56,6 +56,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
         /// </summary>
         public static void HandlePushMsg()
         {
+        retry:
             // Push is not started when the online-ordering switch is "0" or the master till forces
             // login; this check runs on every retry too.
             if (m_config?.wct3Config?.OpenWct == "0" || m_config?.environmentConfig?.MasterPoslogin == "1")
@@ -69,10 +70,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             if (SysEnvironment.IsBreakNetwork)
             {
                 ShowTip(string.Format("当前网络处于断开状态,微餐厅服务开启失败"), ref m_hasOfflineTip);
-                RabbitClient.IsInitSuc = false;
+                RabbitRpcClient.IsInitSuc = false;
                 Thread.Sleep(10000);
-                HandlePushMsg();
-                return;
+                goto retry;
             }
 
 
@@ -144,9 +144,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             }
             System.Threading.Thread.Sleep(2000 * sleepTime);
             m_count += 1;
-            // Each retry calls this method again on the same thread and never stops, so the call
-            // stack grows with every failure.
-            HandlePushMsg();
+            // Each retry goes back to the start on the same thread and never stops.
+            goto retry;
         }
 
 
