@@ -86,15 +86,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
             }
 
             // The event is raised on a background task, so the reply is returned without waiting
-            // for subscribers. The closure reads the field when the task runs, not when it is
-            // queued.
-            if (m_completeEventParam != null)
+            // for subscribers. The closure uses the value captured when the task is queued.
+            object completeEventParam = m_completeEventParam;
+            if (completeEventParam != null)
             {
                 Task.Factory.StartNew(() =>
                 {
                     RpcRabbitClientArgs args = new RpcRabbitClientArgs();
                     args.QueryType = _data.QueryType;
-                    args.Param = m_completeEventParam;
+                    args.Param = completeEventParam;
                     CompleteEvent?.Invoke(this, args);
                 });
             }
@@ -144,6 +144,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
         {
             RpcResult<object> returndata = new RpcResult<object>();
             string billnoerr = string.Empty;
+            List<KeyValuePair<ItemData, decimal>> deducted = new List<KeyValuePair<ItemData, decimal>>();
             try
             {
                 var request = JsonConvert.DeserializeObject<RequestOfflineDataV2Request>(data.QueryData.ToString());
@@ -208,23 +209,25 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
                     returndata.ErrMessage = isenoughresult.ErrMessage;
                     return returndata;
                 }
-                // Deduction runs line by line. If a later line fails, the lines before it stay
-                // deducted and the order is not saved.
+                // Deduction runs line by line. If a later step fails before the order is saved,
+                // the lines already deducted are given back.
                 foreach (SaleItemData saleItemData in saleOrderData.ItemList)
                 {
                     RabbitQMClient.SQLResult<bool> enough = UpdateQuantity(saleItemData.ItemData, saleItemData.SaleQuantity);
                     if (!string.IsNullOrEmpty(enough.ErrMessage))
                     {
+                        RestoreQuantity(deducted);
                         returndata.ErrMessage = string.Format("菜品[{0}]估清:{1}", saleItemData.ItemName, enough.ErrMessage);
                         return returndata;
                     }
+                    deducted.Add(new KeyValuePair<ItemData, decimal>(saleItemData.ItemData, saleItemData.SaleQuantity));
                 }
                 #endregion
 
                 // Promotions run after the stock steps, and premium lines added here were not part
                 // of the stock check. The sale amount is recomputed inside this call.
                 returndata = CalculatePromotion(saleOrderData);
-                if (!string.IsNullOrEmpty(returndata.ErrMessage)) { return returndata; }
+                if (!string.IsNullOrEmpty(returndata.ErrMessage)) { RestoreQuantity(deducted); return returndata; }
 
                 if (saleOrderData.ItemList != null && saleOrderData.ItemList.Count > 0)
                 {
@@ -236,9 +239,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
                 Microsoft.Common.SQLResult<SaleOrderData> returnOrderData = m_saleorderdao.Insert(saleOrderData, null);
                 if (!string.IsNullOrEmpty(returnOrderData.ErrMessage))
                 {
+                    RestoreQuantity(deducted);
                     returndata.ErrMessage = returnOrderData.ErrMessage;
                     return returndata;
                 }
+                deducted.Clear();
 
                 SaleOrderData saleOrderResult = returnOrderData.Data;
                 if (saleOrderResult == null)
@@ -251,6 +256,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
             }
             catch (Exception e)
             {
+                RestoreQuantity(deducted);
                 returndata.ErrMessage = e.Message;
             }
             return returndata;
@@ -395,9 +401,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
                 {
                     saleOrderData.TakeNo = saleOrderData.CardNo;
                 }
-                // The member is looked up again when the order has none and the request names one,
-                // or when the request matches neither the stored member code nor the stored phone.
-                if ((saleOrderData.MemberInfo == null && !string.IsNullOrEmpty(request.memberno)) || (saleOrderData.MemberInfo != null && !((saleOrderData.MemberInfo.MemberCode ?? "").Equals(request.memberno) || (saleOrderData.MemberInfo.Phone ?? "").Equals(request.memberno))))
+                // The member is looked up again when the request names one and the order has none,
+                // or the request matches neither the stored member code nor the stored phone.
+                if ((saleOrderData.MemberInfo == null && !string.IsNullOrEmpty(request.memberno)) || (saleOrderData.MemberInfo != null && !string.IsNullOrEmpty(request.memberno) && !((saleOrderData.MemberInfo.MemberCode ?? "").Equals(request.memberno) || (saleOrderData.MemberInfo.Phone ?? "").Equals(request.memberno))))
                 {
                     RabbitQMClient.SQLResult<MemberData> memberResult = ConvertToMember(request.memberno);
                     // ConvertToMember returns an empty MemberData when nothing is found.
@@ -532,7 +538,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
                     // and each one is marked as master.
                     if (bdDesk != null && !string.IsNullOrEmpty(bdDesk.ToString()))
                     {
-                        if (string.IsNullOrEmpty(bdDesk.AreaName))
+                        if (!string.IsNullOrEmpty(bdDesk.AreaName))
                         {
                             returndata.AreaName = bdDesk.AreaName;
                         }
@@ -1557,6 +1563,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Push
                 returndata.Data = false;
             }
             return returndata;
+        }
+
+        private void RestoreQuantity(List<KeyValuePair<ItemData, decimal>> deducted)
+        {
+            foreach (KeyValuePair<ItemData, decimal> pair in deducted)
+            {
+                RabbitQMClient.SQLResult<bool> restore = UpdateQuantity(pair.Key, pair.Value * -1);
+                if (!string.IsNullOrEmpty(restore.ErrMessage))
+                {
+                    SmartLog.GLog.Instance.WriteLog(string.Format("微外卖退估清数量失败:{0}", restore.ErrMessage), GLogEnum.V3PrintLog);
+                }
+            }
+            deducted.Clear();
         }
 
         /// <summary>

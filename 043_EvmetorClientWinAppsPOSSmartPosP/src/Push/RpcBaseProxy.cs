@@ -246,7 +246,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 {
                     if (item != null && !string.IsNullOrEmpty(item.ToString()))
                     {
-                        if (string.IsNullOrEmpty(item.AreaName))
+                        if (!string.IsNullOrEmpty(item.AreaName))
                         {
                             saleOrderData.AreaName = item.AreaName;
                         }

@@ -63,13 +63,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                     res = HandleOnlineCheckOut(data);
                     break;
             }
-            if (base.m_completeEventParam != null)
+            // The task uses the value captured when it is queued.
+            object completeEventParam = base.m_completeEventParam;
+            if (completeEventParam != null)
             {
                 Task.Factory.StartNew(() =>
                 {
                     RpcRabbitClientArgs args = new RpcRabbitClientArgs();
                     args.QueryType = data.QueryType;
-                    args.Param = m_completeEventParam;
+                    args.Param = completeEventParam;
                     CompleteEvent?.Invoke(this, args);
                 });
             }
@@ -293,13 +295,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 }
             }
 
-            if (m_completeEventParam != null)
+            // The task uses the value captured when it is queued.
+            object completeEventParam = m_completeEventParam;
+            if (completeEventParam != null)
             {
                 Task.Factory.StartNew(() =>
                 {
                     RpcRabbitClientArgs args = new RpcRabbitClientArgs();
                     args.QueryType = _queryType;
-                    args.Param = m_completeEventParam;
+                    args.Param = completeEventParam;
                     CompleteEvent?.Invoke(this, args);
                 });
             }

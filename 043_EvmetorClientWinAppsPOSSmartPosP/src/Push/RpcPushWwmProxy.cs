@@ -72,15 +72,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
             }
 
             //异步通知用
-            if (m_completeEventParam != null)
+            object completeEventParam = m_completeEventParam;
+            if (completeEventParam != null)
             {
                 // The completion event runs on a worker thread after the handler has finished, so
-                // UI notices or voice prompts do not hold up the RPC reply.
+                // UI notices or voice prompts do not hold up the RPC reply. It uses the value
+                // captured when the task is queued.
                 Task.Factory.StartNew(() =>
                 {
                     RabbitQMClient.RpcRabbitClientArgs _rpcRabbitClientArgs = new RabbitQMClient.RpcRabbitClientArgs();
                     _rpcRabbitClientArgs.QueryType = _data.QueryType;
-                    _rpcRabbitClientArgs.Param = m_completeEventParam;
+                    _rpcRabbitClientArgs.Param = completeEventParam;
                     BaseRpcPushProxy.CompleteEvent?.Invoke(this, _rpcRabbitClientArgs);
                 });
             }
@@ -450,7 +452,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Push
                 }
                 //会员信息
                 if (((_saleOrderData.MemberInfo == null && !string.IsNullOrEmpty(_checkOutSumRequest.memberno)) ||
-                    (_saleOrderData.MemberInfo != null && !("" + _saleOrderData.MemberInfo.MemberCode).Equals(_checkOutSumRequest.memberno) &&
+                    (_saleOrderData.MemberInfo != null && !string.IsNullOrEmpty(_checkOutSumRequest.memberno) && !("" + _saleOrderData.MemberInfo.MemberCode).Equals(_checkOutSumRequest.memberno) &&
                     !("" + _saleOrderData.MemberInfo.Phone).Equals(_checkOutSumRequest.memberno))))
                 {
                     RabbitQMClient.SQLResult<MemberData> _convertToMemberResult = ConvertToMember(_checkOutSumRequest.memberno, false);
