@@ -44,7 +44,7 @@ namespace Enterprise.Tests.Pos
             }
 
             /// <summary>Saves a two-row order, deletes its second row; answers the rows kept and the log.</summary>
-            public string[] DeleteSecondRow(string _connectionString, string _billNo)
+            public string[] DeleteSecondRow(string _connectionString, string _billNo, bool _paidScan = false)
             {
                 if (!SysCreateDb.TestNpgsql())
                     return new[] { "no database: " + SysNpgsqlInit.Instance.ConnectionStr };
@@ -60,9 +60,11 @@ namespace Enterprise.Tests.Pos
                         TenantId = 7,
                         BranchId = 3,
                         SaleType = OrderType.SALE,
-                        FromType = OrderFromType.Fast,
+                        FromType = _paidScan ? OrderFromType.Scan : OrderFromType.Fast,
                         SaleAmount = 55,
                     };
+                    if (_paidScan)
+                        order.PayState = OrderPayState.已支付;
                     order.ItemList.Add(Row(_billNo, 1, 11, "Noodles", 25));
                     order.ItemList.Add(Row(_billNo, 2, 12, "Beer", 30));
                     var proxy = new SaleOrderProxy();
@@ -93,6 +95,26 @@ namespace Enterprise.Tests.Pos
         [Fact]
         public void DeletedRowLeavesTheOrderAndIsLogged()
         {
+            string[] result = RunTill(till => till.DeleteSecondRow(fixture.ConnectionString, "D0001"));
+
+            Assert.Equal(new[] { "", "Noodles", "Beer 单品退菜" }, result);
+        }
+
+        /// <summary>
+        /// A paid scan order (MB bill) cannot be changed on the mobile server, so the delete is
+        /// refused and the order keeps the row, with nothing logged.
+        /// </summary>
+        [Fact]
+        public void RefusedScanDeleteKeepsTheRow()
+        {
+            string[] result = RunTill(till => till.DeleteSecondRow(fixture.ConnectionString, "MB0001", true));
+
+            Assert.NotEqual("", result[0]);
+            Assert.Equal(new[] { "Noodles,Beer", "" }, new[] { result[1], result[2] });
+        }
+
+        private string[] RunTill(Func<Till, string[]> _run)
+        {
             string config = Path.Combine(Path.GetTempPath(), fixture.DatabaseName + ".config");
             File.WriteAllText(config, "<configuration><appSettings>"
                 + "<add key=\"PgServerIP\" value=\"127.0.0.1\" /><add key=\"PgDatabase\" value=\"" + fixture.DatabaseName + "\" />"
@@ -102,9 +124,7 @@ namespace Enterprise.Tests.Pos
             try
             {
                 var till = (Till)domain.CreateInstanceAndUnwrap(typeof(Till).Assembly.FullName, typeof(Till).FullName);
-                string[] result = till.DeleteSecondRow(fixture.ConnectionString, "D0001");
-
-                Assert.Equal(new[] { "", "Noodles", "Beer 单品退菜" }, result);
+                return _run(till);
             }
             finally
             {

@@ -930,7 +930,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder
             switch (_saleOrderData.FromType)
             {
                 case OrderFromType.Scan:
-                    this.ReturnItem_Scan(_saleOrderData, _saleItemData);
+                    result = this.ReturnItem_Scan(_saleOrderData, _saleItemData);
+                    if (!string.IsNullOrEmpty(result.ErrMessage))
+                    {
+                        return result;
+                    }
                     break;
                 case OrderFromType.Mobile:
                     this.ReturnItem_MeiTuan(_saleOrderData, _saleItemData);
@@ -1137,6 +1141,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder
             OfflineOrderProxy _proxy = new OfflineOrderProxy();
 
             SQLResult<List<OfflineOrderData>> _result = _proxy.Select(_offlineOrderQuery);
+            result.ErrMessage = _result.ErrMessage;
             if (string.IsNullOrEmpty(_result.ErrMessage))
             {
                 result.Data = this.ConvertToSaleOrderList(_result.Data);
@@ -1176,6 +1181,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Sale.SaleOrder
                     SaleOrderDao _dao = new SaleOrderDao();
                     OfflineOrderProxy _proxy = new OfflineOrderProxy();
                     PaginationResult<List<OfflineOrderData>> _result = _proxy.SelectPage(_offlineOrderQuery, _pageIndex, _pageSize, _isGetRecCount);
+                    result.ErrMessage = _result.ErrMessage;
                     if (string.IsNullOrEmpty(_result.ErrMessage))
                     {
                         result.Data = this.ConvertToSaleOrderList(_result.Data);

@@ -39,7 +39,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
             switch (_saleOrderData.FromType)
             {
                 case OrderFromType.Scan:
-                    this.ReturnItem_Scan(_saleOrderData, _saleItemData);
+                    SQLResult<SaleOrderData> _scanResult = this.ReturnItem_Scan(_saleOrderData, _saleItemData);
+                    if (!string.IsNullOrEmpty(_scanResult.ErrMessage))
+                    {
+                        return _scanResult;
+                    }
                     break;
                 case OrderFromType.Mobile:
                     this.ReturnItem_MeiTuan(_saleOrderData, _saleItemData);

@@ -77,10 +77,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
                 default:
                     // Cached offline orders are read through OfflineOrderProxy and turned into
                     // SaleOrderData. If ErrMessage is set, the empty result with the defaults
-                    // above is returned, and the error text is not copied across.
+                    // above is returned with the error text.
                     SaleOrderDao _saleOrderDao = new SaleOrderDao();
                     OfflineOrderProxy _offlineOrderProxy = new OfflineOrderProxy();
                     PaginationResult<List<OfflineOrderData>> _paginationResult = _offlineOrderProxy.SelectPage(_offlineOrderQuery, _pageIndex, _pageSize, _isGetRecCount);
+                    result.ErrMessage = _paginationResult.ErrMessage;
                     if (string.IsNullOrEmpty(_paginationResult.ErrMessage))
                     {
                         result.Data = ConvertToSaleOrderList(_paginationResult.Data, false);

@@ -331,10 +331,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Sale.SaleOrder
             SaleOrderDao dao = new SaleOrderDao();
             Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Offline.OfflineOrderProxy proxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Offline.OfflineOrderProxy();
             SQLResult<List<OfflineOrderData>> offlineSQLResult = proxy.Select(_offlineOrderQuery);
+            s.ErrMessage = offlineSQLResult.ErrMessage;
             if (string.IsNullOrEmpty(offlineSQLResult.ErrMessage))
             {
-                // On a query error, Data stays null and ErrMessage stays empty, so callers see no
-                // rows and no message.
                 s.Data = ConvertToSaleOrderList(offlineSQLResult.Data,_offlineOrderQuery.NoHavSaleFlow);
             }
             return s;
