@@ -100,6 +100,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.SellOff
             // Errors from the lookup are not passed on; a failed lookup with null data reads as
             // Normal.
             SQLResult<SaleState> _result = new SQLResult<SaleState>() { Data = SaleState.Normal };
+            if (isIgnoreSaleState)
+            {
+                return _result;
+            }
 
             SellOffQuery _sellOffQuery = new SellOffQuery();
             _sellOffQuery.ItemId = _itemData.ItemId;

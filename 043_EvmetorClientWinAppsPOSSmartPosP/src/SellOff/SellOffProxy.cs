@@ -106,6 +106,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SellOff
         public SQLResult<SaleState> SelectSaleStatus(LocalMode.BaseInfo.Item.ItemData _itemData, decimal _sellQuantity, bool isIgnoreSaleState = false)
         {
             SQLResult<SaleState> result = new SQLResult<SaleState> { Data = SaleState.normal };
+            if (isIgnoreSaleState)
+            {
+                return result;
+            }
             SellOffQuery query = new SellOffQuery { ItemId = _itemData.ItemId };
             SellOffDao dao = new SellOffDao();
             SQLResult<SellOffData> rs = dao.SelectById(query);
