@@ -109,6 +109,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.BackupSysParms
 							doubleScreenProxy.PlayTimeSpan = int.Parse(settingData.FirstOrDefault(f => f.KeyId == "sp_playTimeSpan").KeyValue);
 							doubleScreenProxy.Remarks = settingData.FirstOrDefault(f => f.KeyId == "sp_remarks").KeyValue;
 							doubleScreenProxy.TwoDimeCodePath = settingData.FirstOrDefault(f => f.KeyId == "sp_twoDimeCodePath").KeyValue;
+
+							returnMsg.Data = true;
 						}
 						catch (Exception ex)
 						{
@@ -135,9 +137,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.BackupSysParms
 							{
 								syncSaleProxy.SyncSaleType = SyncSaleType.Client; ;
 							}
-							syncSaleProxy.LocalServerPort = int.Parse(SystemParmProxy.GetValue("LocalServerPort", "9500"));
-							syncSaleProxy.RemoteServerIp = SystemParmProxy.GetValue("LocalRemoteServerIP", "127.0.0.1");
-							syncSaleProxy.RemoteServerPort = int.Parse(SystemParmProxy.GetValue("LocalRemoteServerPort", "9500"));
+							// An unset port is backed up as empty text and restores as the default 9500.
+							string localPort = settingData.FirstOrDefault(f => f.KeyId == "LocalServerPort").KeyValue;
+							string remotePort = settingData.FirstOrDefault(f => f.KeyId == "LocalRemoteServerPort").KeyValue;
+							syncSaleProxy.LocalServerPort = int.Parse(string.IsNullOrEmpty(localPort) ? "9500" : localPort);
+							syncSaleProxy.RemoteServerIp = settingData.FirstOrDefault(f => f.KeyId == "LocalRemoteServerIP").KeyValue;
+							syncSaleProxy.RemoteServerPort = int.Parse(string.IsNullOrEmpty(remotePort) ? "9500" : remotePort);
 
 							returnMsg.Data = true;
 						}

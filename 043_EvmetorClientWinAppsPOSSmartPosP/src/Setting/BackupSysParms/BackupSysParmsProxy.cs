@@ -111,6 +111,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BackupSysParms
                             doubleScreenProxy.PlayTimeSpan = int.Parse(list.FirstOrDefault(f => f.KeyId == "sp_playTimeSpan").KeyValue);
                             doubleScreenProxy.Remarks = list.FirstOrDefault(f => f.KeyId == "sp_remarks").KeyValue;
                             doubleScreenProxy.TwoDimeCodePath = list.FirstOrDefault(f => f.KeyId == "sp_twoDimeCodePath").KeyValue;                            
+                            result.Data = true;
                         }
                         catch (Exception)
                         {
@@ -135,9 +136,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BackupSysParms
                                 syncSaleProxy.SyncSaleType = SyncSaleType.Client;
                             }
                            
-                            syncSaleProxy.LocalServerPort = int.Parse(SystemParmProxy.GetValue("LocalServerPort", "9500"));
-                            syncSaleProxy.RemoteServerIp = SystemParmProxy.GetValue("LocalRemoteServerIP", "127.0.0.1");
-                            syncSaleProxy.RemoteServerPort = int.Parse(SystemParmProxy.GetValue("LocalRemoteServerPort", "9500"));
+                            // An unset port is backed up as empty text and restores as the default 9500.
+                            string localPort = list.FirstOrDefault(f => f.KeyId == "LocalServerPort").KeyValue;
+                            string remotePort = list.FirstOrDefault(f => f.KeyId == "LocalRemoteServerPort").KeyValue;
+                            syncSaleProxy.LocalServerPort = int.Parse(string.IsNullOrEmpty(localPort) ? "9500" : localPort);
+                            syncSaleProxy.RemoteServerIp = list.FirstOrDefault(f => f.KeyId == "LocalRemoteServerIP").KeyValue;
+                            syncSaleProxy.RemoteServerPort = int.Parse(string.IsNullOrEmpty(remotePort) ? "9500" : remotePort);
                             // result.Data always reflects the last group handled, because each
                             // case overwrites it.
                             result.Data = true;
