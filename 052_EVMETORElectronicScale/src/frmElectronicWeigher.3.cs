@@ -789,7 +789,7 @@ namespace EVMETOR.ElectronicScale
                     // The price text is padded to 7 with zeros, then 3 integer digits and 2
                     // decimals are taken around the dot. For example, 12.50 gives "0012.50", which
                     // becomes "012" + "50".
-                    str = sale_price.ToString().PadLeft(7, '0');
+                    str = sale_price.ToString("0.00").PadLeft(7, '0');
                     pos = str.IndexOf(".");
                     if (str.Length <= (pos + 1))
                     {

@@ -223,7 +223,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                     strInfo = strInfo + salePrice.ToString("0.00") + "\t";
                     strTmp = row["usedate"].ToString();
                     if (string.IsNullOrEmpty(strTmp)) strTmp = "0";
-                    strInfo = strInfo + row["usedate"].ToString() + "\t";
+                    strInfo = strInfo + strTmp + "\t";
                     break;
                 case "7":
                     // Download and transfer to the scale use different line layouts for the same
@@ -520,7 +520,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                     strInfo += itemNoD.PadLeft(6, '0').Substring(itemNoD.Length > 6 ? itemNoD.Length - 6 : 0);
                     // Price text is padded to seven; with two decimals the result is three integer
                     // digits and two decimals, e.g. 12.34 → "0012.34" → "01234".
-                    strTmp = salePrice.ToString().PadLeft(7, '0');
+                    strTmp = salePrice.ToString("0.00").PadLeft(7, '0');
                     pos = strTmp.IndexOf(".");
                     if (strTmp.Length <= pos + 1)
                         strInfo = strInfo + strTmp.Substring(pos - 4, 4) + strTmp.Substring(pos + 1);

@@ -597,7 +597,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BarScale
 
                     len = row["usedate"].ToString();
                     if (string.IsNullOrEmpty(len)) len = "0";
-                    value = value + row["usedate"].ToString() + "\t";
+                    value = value + len + "\t";
                     #endregion
                     break;
                 case "7":
@@ -1004,7 +1004,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BarScale
 
                     // The price text is zero-padded to 7 characters before the point is located.
                     // Example: 12.50 gives "0012.50", which becomes "012" + "50" = "01250".
-                    mUnitPrice1 = price.ToString().PadLeft(7, '0');
+                    mUnitPrice1 = price.ToString("0.00").PadLeft(7, '0');
                     idx = mUnitPrice1.IndexOf(".");
                     if (mUnitPrice1.Length <= idx + 1)
                     {
@@ -1260,7 +1260,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BarScale
                     // The name is padded or cut to exactly 24 characters and is not trimmed.
                     value = value + (Pname.PadRight(24).Substring(0, 24)) + ",";
 
-                    value += vformat.PadLeft(7).Substring(olderPcode.Length > 7 ? olderPcode.Length - 7 : 0);
+                    value += vformat.PadLeft(7).Substring(vformat.Length > 7 ? vformat.Length - 7 : 0);
                     value += ",4,";
 
                     // Shelf life is right-aligned to 4 characters, and longer values keep their
@@ -1390,7 +1390,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BarScale
             get
             {
                 // Weight multiplier mapping: "0" → 1, "1" → 0.0001, "2" → 0.001, "3" → 0.01, "4" →
-                // 0.0001. Anything else gives 0.01. Example: setting "2" turns barcode digits
+                // 0.1. Anything else gives 0.01. Example: setting "2" turns barcode digits
                 // 01500 into 1.5.
                 switch (this.AccuracyWeight)
                 {
@@ -1407,7 +1407,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BarScale
                         this.m_pluAccuracyWeight = new decimal(1, 0, 0, false, 3);
                         break;
                     case "4":
-                        this.m_pluAccuracyWeight = new decimal(1, 0, 0, false, 4);
+                        this.m_pluAccuracyWeight = new decimal(1, 0, 0, false, 1);
                         break;
                     default:
                         this.m_pluAccuracyWeight = new decimal(1, 0, 0, false, 2);
