@@ -176,7 +176,7 @@ namespace EVMETOR.FOOD.Device
         public string GetCardId()
         {
             int icdev = getcardInfo();
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(33);
             // Reads 32 bytes from offset 0x20 (32), the card number area.
             if (srd_4428(icdev, 0x0020, 32, r_string) != 0)
             {
@@ -199,7 +199,8 @@ namespace EVMETOR.FOOD.Device
                 temp = temp.Substring(0, 32);
             // The stored value was written as 31 padded characters plus "/", so after decrypting,
             // the last character is dropped to remove that terminator.
-            temp = RW_X86_MW_RF35LT_M1.Decrypt(temp).Trim();
+            try { temp = RW_X86_MW_RF35LT_M1.Decrypt(temp).Trim(); }
+            catch { ic_exit(icdev); throw; }
             if (temp.Length > 0)
             {
                 temp = temp.Remove(temp.Length - 1);
@@ -326,7 +327,8 @@ namespace EVMETOR.FOOD.Device
         private bool of_convert_icrw_pass(int icdev)
         {
             // Converts an older card: it checks the default "FFFF" code, writes the system code,
-            // then writes the issue mark. The handle is released on every path.
+            // then writes the issue mark. The handle is released on every failure path; on success
+            // it stays open for the caller.
             StringBuilder r_string = new StringBuilder();
             if (srd_4428(icdev, 128, 7, r_string) != 0)
             {
@@ -410,8 +412,6 @@ namespace EVMETOR.FOOD.Device
                 throw new ApplicationException("写卡失败!");
             }
 
-            ic_exit(icdev);
-
             return true;
 
         }
@@ -454,7 +454,7 @@ namespace EVMETOR.FOOD.Device
             int icdev = getcardInfo();
 
             //读取密码
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(33);
             // The password area at offset 64 is decrypted the same way as the card number, but
             // without the check for a blank card.
             if (srd_4428(icdev, 64, 32, r_string) != 0)
@@ -487,7 +487,7 @@ namespace EVMETOR.FOOD.Device
             int icdev = getcardInfo();
 
             //读取卡号
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(33);
             // Checks that the card on the reader is the expected one before writing, so a swapped
             // card is never overwritten.
             if (srd_4428(icdev, 32, 32, r_string) != 0)
@@ -537,7 +537,7 @@ namespace EVMETOR.FOOD.Device
         public decimal GetCardAmt()
         {
             int icdev = getcardInfo();
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(33);
             // Here the last character is removed and the value padded before decrypting, the
             // reverse of the order used for card number and password.
             if (srd_4428((short)icdev, 96, 32, r_string) != 0)
@@ -592,11 +592,11 @@ namespace EVMETOR.FOOD.Device
             if (!of_check_icrw_pass(icdev))
             {
                 ic_exit(icdev);
-                return;
+                throw new ApplicationException("IC卡校验已取消,未写卡!");
             }
 
             //卡上信息
-            StringBuilder temp = new StringBuilder();
+            StringBuilder temp = new StringBuilder(33);
             if (srd_4428(icdev, 32, 32, temp) != 0)
             {
                 dv_beep(icdev, 20);
@@ -625,13 +625,12 @@ namespace EVMETOR.FOOD.Device
             strData = RW_X86_MW_RF35LT_M1.Encrypt(strData);
             byte[] b = System.Text.Encoding.Default.GetBytes(strData);
 
-            // Writes the balance at 0x60 (96). A failed write returns quietly, so the caller gets
-            // no signal.
+            // Writes the balance at 0x60 (96). A failed write throws.
             if (swr_4428(icdev, 0x60, 32, b) != 0)
             {
                 dv_beep(icdev, 20);
                 ic_exit(icdev);
-                return;
+                throw new ApplicationException("写卡余额失败!");
             }
 
             ic_exit(icdev);
@@ -798,7 +797,7 @@ namespace EVMETOR.FOOD.Device
                 }
 
                 //卡上信息
-                StringBuilder temp = new StringBuilder();
+                StringBuilder temp = new StringBuilder(33);
                 if (srd_4428(icdev, 32, 32, temp) != 0)
                 {
                     throw new ApplicationException("读卡号失败!不能写卡!");

@@ -166,7 +166,7 @@ namespace EVMETOR.Hardware.Card
         {
             var icdev = getcardInfo();
 
-            StringBuilder info = new StringBuilder();
+            StringBuilder info = new StringBuilder(33);
             if (srd_4428(icdev, 32, 32, info) != 0)
             {
                 dv_beep(icdev, 20);
@@ -368,7 +368,6 @@ namespace EVMETOR.Hardware.Card
                 throw new ApplicationException("写卡失败!");
             }
 
-            ic_exit(icdev);
             return true;
         }
 
@@ -401,7 +400,7 @@ namespace EVMETOR.Hardware.Card
             var icdev = getcardInfo();
 
             //读数据口令
-            StringBuilder realData = new StringBuilder();
+            StringBuilder realData = new StringBuilder(33);
             if (srd_4428(icdev, 64, 32, realData) != 0)
             {
                 dv_beep(icdev, 20);
@@ -446,7 +445,7 @@ namespace EVMETOR.Hardware.Card
             var icdev = getcardInfo();
 
             //验证卡号
-            StringBuilder _CardNo = new StringBuilder();
+            StringBuilder _CardNo = new StringBuilder(33);
             if (srd_4428(icdev, 32, 32, _CardNo) != 0)
             {
                 dv_beep(icdev, 20);
@@ -509,7 +508,7 @@ namespace EVMETOR.Hardware.Card
         {
             var icdev = getcardInfo();
 
-            StringBuilder _lpMoney = new StringBuilder();
+            StringBuilder _lpMoney = new StringBuilder(33);
             if (srd_4428((short)icdev, 96, 32, _lpMoney) != 0)
             {
                 dv_beep(icdev, 20);
@@ -571,12 +570,12 @@ namespace EVMETOR.Hardware.Card
             if (!of_check_icrw_pass(icdev))
             {
                 ic_exit(icdev);
-                return;
+                throw new ApplicationException("IC卡校验已取消,未写卡!");
             }
 
             
             //验证卡号
-            StringBuilder _CardNo = new StringBuilder();
+            StringBuilder _CardNo = new StringBuilder(33);
             if (srd_4428(icdev, 32, 32, _CardNo) != 0)
             {
                 dv_beep(icdev, 20);
@@ -620,7 +619,7 @@ namespace EVMETOR.Hardware.Card
             {
                 dv_beep(icdev, 20);
                 ic_exit(icdev);
-                return;
+                throw new ApplicationException("写卡余额失败!");
             }
 
             ic_exit(icdev);
@@ -783,7 +782,7 @@ namespace EVMETOR.Hardware.Card
                     return false;
                 }
                 //验证卡号
-                StringBuilder _CardNo = new StringBuilder();
+                StringBuilder _CardNo = new StringBuilder(33);
                 if (srd_4428(icdev, 32, 32, _CardNo) != 0)
                 {
                     throw new ApplicationException("读卡号失败!不能写卡!");

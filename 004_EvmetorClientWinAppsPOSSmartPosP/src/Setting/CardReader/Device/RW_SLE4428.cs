@@ -144,7 +144,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
         {
             int n = getcardInfo();
 
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(33);
             if (srd_4428(n, 0x20, 32, r_string) != 0)
             {
                 dv_beep(n, 20);
@@ -167,7 +167,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
             if (readCard.Length >= 32)
                 readCard = readCard.Substring(0, 32);
 
-            readCard = Decrypt(readCard).Trim();
+            try { readCard = Decrypt(readCard).Trim(); }
+            catch { ic_exit(n); throw; }
             if (readCard.Length > 0)
                 readCard = readCard.Remove(readCard.Length - 1);
 
@@ -203,7 +204,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
         public string GetCardPass()
         {
             int n = getcardInfo();
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(33);
             if (srd_4428(n, 0x40, 32, r_string) != 0)
             {
                 dv_beep(n, 20);
@@ -232,7 +233,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
         public void SetCardPass(string cardId, string password)
         {
             int n = getcardInfo();
-            StringBuilder lpsr = new StringBuilder();
+            StringBuilder lpsr = new StringBuilder(33);
             if (srd_4428(n, 0x20, 32, lpsr) != 0)
             {
                 dv_beep(n, 20);
@@ -281,7 +282,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
         {
             int n = getcardInfo();
             Decimal curValue;
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(33);
             if (srd_4428((Int16)n, 0x60, 32, r_string) != 0)
             {
                 dv_beep(n, 20);
@@ -327,10 +328,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
 
             if (!of_check_icrw_pass(n))
             {
-                ic_exit(n); return;
+                ic_exit(n); throw new ApplicationException("IC卡校验已取消,未写卡!");
             }
 
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(33);
             if (srd_4428(n, 0x20, 32, r_string) != 0)
             {
                 dv_beep(n, 20);
@@ -368,7 +369,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
             {
                 dv_beep(n, 20);
                 ic_exit(n);
-                return;
+                throw new ApplicationException("写卡余额失败!");
             }
 
             ic_exit(n);
@@ -491,7 +492,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
                 if (!of_check_icrw_pass(n))
                 { ic_exit(n); return false; }
 
-                StringBuilder r_string = new StringBuilder();
+                StringBuilder r_string = new StringBuilder(33);
                 if (srd_4428(n, 0x20, 32, r_string) != 0)
                 {
                     throw new ApplicationException("读卡号失败!不能写卡!");
@@ -696,7 +697,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
                 ic_exit(icdev);
                 throw new ApplicationException("写卡失败!");
             }
-            ic_exit(icdev);
             return true;
         }
 

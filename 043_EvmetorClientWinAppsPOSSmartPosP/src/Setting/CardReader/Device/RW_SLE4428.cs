@@ -96,7 +96,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             int icdev = this.getcardInfo();
 
 
-            StringBuilder sData = new StringBuilder();
+            StringBuilder sData = new StringBuilder(33);
             if (srd_4428(icdev, 32, 32, sData) != 0)
             {
                 //失败声音
@@ -122,7 +122,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             strData = strData.TrimEnd('\0');
             if (strData.Length >= 32)
                 strData = strData.Substring(0, 32);
-            strData = Decrypt(strData).Trim();
+            try { strData = Decrypt(strData).Trim(); }
+            catch { ic_exit(icdev); throw; }
 
             if (strData.Length > 0)
                 strData = strData.Remove(strData.Length - 1);
@@ -159,7 +160,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             int icdev = this.getcardInfo();
 
 
-            StringBuilder sData = new StringBuilder();
+            StringBuilder sData = new StringBuilder(33);
             //卡密码
             if (srd_4428(icdev, 64, 32, sData) != 0)
             {
@@ -193,7 +194,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             int icdev = this.getcardInfo();
 
             string strData, pData;
-            StringBuilder sData = new StringBuilder();
+            StringBuilder sData = new StringBuilder(33);
             if (srd_4428(icdev, 32, 32, sData) != 0)
             {
                 //失败声音
@@ -252,7 +253,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             int icdev = this.getcardInfo();
 
 
-            StringBuilder sData = new StringBuilder();
+            StringBuilder sData = new StringBuilder(33);
             if (srd_4428((short)icdev, 96, 32, sData) != 0)
             {
                 //失败声音
@@ -303,12 +304,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             if (!this.of_check_icrw_pass(icdev))
             {
                 ic_exit(icdev);
-                return;
+                throw new ApplicationException("IC卡校验已取消,未写卡!");
             }
 
 
             string strData, pData;
-            StringBuilder sData = new StringBuilder();
+            StringBuilder sData = new StringBuilder(33);
             if (srd_4428(icdev, 32, 32, sData) != 0)
             {
                 //失败声音
@@ -354,7 +355,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 //失败声音
                 dv_beep(icdev, 20);
                 ic_exit(icdev);
-                return;
+                throw new ApplicationException("写卡余额失败!");
             }
             ic_exit(icdev);
         }
@@ -537,7 +538,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 throw new ApplicationException("写卡失败!");
             }
 
-            ic_exit(icdev);
             return true;
         }
         #endregion
@@ -682,7 +682,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
 
                 string strData, pData;
 
-                StringBuilder sData = new StringBuilder();
+                StringBuilder sData = new StringBuilder(33);
                 if (srd_4428(icdev, 32, 32, sData) != 0)
                 {
                     throw new ApplicationException("读卡号失败!不能写卡!");
