@@ -334,25 +334,22 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.OtherSetting
             DateTime lastDate = DateTime.Parse(SystemParmProxy.GetValue("AutoCardLastDate", "1990-01-01", -1L, null, null));           
             int currentCardNo = int.Parse(SystemParmProxy.GetValue("AutoCurrentCardNo", "1", -1L, null, null));
 
-            // Resets to 1 rather than MinCardNo when the stored number has reached MaxCardNo, or
-            // when the stored last date falls on a different day from now. TimeSpan.Days truncates
-            // toward zero, so a last date under 24 hours in the past, for example yesterday at
-            // 00:00 read this morning at 09:00, gives 0 days and does not trigger the reset.
-            if (currentCardNo >= this._autoCardNoData.MaxCardNo || (lastDate - DateTime.Now).Days != 0)
+            // Resets to MinCardNo when the stored number has passed MaxCardNo, or when the stored
+            // last date falls on a different calendar day from now.
+            if (currentCardNo > this._autoCardNoData.MaxCardNo || lastDate.Date != DateTime.Now.Date)
             {
-                currentCardNo = 1;
+                currentCardNo = this._autoCardNoData.MinCardNo;
             }
             if (!preview)
             {
-                // Preview mode leaves the counter untouched so the same number is returned again
+                // Preview mode leaves the counter and the last date untouched so the same number is returned again
                 // on the next call. A normal call stores currentCardNo + 1 with no upper check
                 // here; the wrap is left to the next call through the MaxCardNo comparison above.
                 SystemParmProxy.SetValue("AutoCurrentCardNo", (currentCardNo+1).ToString(), -1, null);
+                // The last date is written only by a normal call, so a preview does not move the
+                // day marker forward.
+                SystemParmProxy.SetValue("AutoCardLastDate", DateTime.Now.ToString("yyyy-MM-dd"), -1, null);
             }
-            // The last date is written even in preview mode, so a preview on a new day moves the
-            // day marker forward. A later non-preview call that day then no longer sees a day
-            // change.
-            SystemParmProxy.SetValue("AutoCardLastDate", DateTime.Now.ToString("yyyy-MM-dd"), -1, null);           
             return currentCardNo;
         }
         /// <summary>
@@ -522,57 +519,62 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.OtherSetting
                     result = this.SaveAutoCardNoData();
                     break;
                 case "ClosePay":
-                    // Only AutoCardNoData sets result in the single-type branches. For the other
-                    // types Save returns false even when the write succeeded.
-                    this.SaveClosePay();
+                    result = this.SaveClosePay();
                     break;
                 case "DateBiilNoData":
-                    this.SaveDateBiilNo();
+                    result = this.SaveDateBiilNo();
                     break;
                 case "CardNoTip":
-                    this.SaveCardNoTip();
+                    result = this.SaveCardNoTip();
                     break;
                 case "AutoClearDesk":
-                    this.SaveAutoClearDesk();
+                    result = this.SaveAutoClearDesk();
                     break;
                 case "ItemSignShow":
-                    this.SaveItemSignShow();
+                    result = this.SaveItemSignShow();
                     break;
                 case "SelfRegu":
-                    this.SaveSelfRegu();
+                    result = this.SaveSelfRegu();
                     break;
                 case "CodePayOpen":
-                    this.SaveCodePayOpen();
+                    result = this.SaveCodePayOpen();
                     break;
                 case "IsFullScreen":
-                    this.SaveIsFullScreen();
+                    result = this.SaveIsFullScreen();
                     break;
                 case "ShowScan":
-                    this.SaveShowScan();
+                    result = this.SaveShowScan();
                     break;
                 case "Wct3AutoAccount":
-                    this.SaveWct3AutoAccount();
+                    result = this.SaveWct3AutoAccount();
                     break;
                 case "WctTakeAwayAuto":
-                    this.SaveWctTakeAwayAuto();
+                    result = this.SaveWctTakeAwayAuto();
                     break;
                 case "Lockable":
-                    this.SaveLockable();
+                    result = this.SaveLockable();
                     break;
                 case "QuickPay":
-                    this.SaveQuickPay();
+                    result = this.SaveQuickPay();
                     break;
                 case "dishWidth":
-                    this.SavedishWidth();
+                    result = this.SavedishWidth();
                     break;
                 case "dishHeight":
-                    this.SavedishHeight();
+                    result = this.SavedishHeight();
                     break;
                 case "dishFont":
-                    this.SavedishFont();
+                    result = this.SavedishFont();
                     break;
                 case "rbSelect":
-                    this.SaverbSelect();
+                    result = this.SaverbSelect();
+                    break;
+                case "StartModuleCode":
+                    result = this.SaveStartModuleCode();
+                    break;
+                // These types load no settings group, so there is nothing to write.
+                case "AllSearch":
+                case "NULL":
                     break;
                 default:
                     // With no specific type set, every group is saved in sequence and the chain
@@ -693,10 +695,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.OtherSetting
 
                     // Moves the reset moment to the day after today. With the reset time on day
                     // 100 and today being day 102, k = 2 and the new reset time lands on day 103
-                    // at the same clock time. Because DayOfYear ignores the year, a reset time
-                    // stored from an earlier year is also pushed forward by the day-of-year
-                    // difference only.
-                    int k = DateTime.Now.DayOfYear - this._autoCardNoData.AutoCardResetTime.DayOfYear;
+                    // at the same clock time. The difference is counted in whole calendar days,
+                    // so a reset time from an earlier year also lands on the day after today.
+                    int k = (DateTime.Now.Date - this._autoCardNoData.AutoCardResetTime.Date).Days;
                     this._autoCardNoData.AutoCardResetTime = this._autoCardNoData.AutoCardResetTime.AddDays(k + 1);
                     // Writes the full date and time, while SaveAutoCardNoData writes only HH:mm:ss
                     // under the same key. Both shapes are read back by DateTime.Parse in

@@ -462,18 +462,19 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
             int cardNo = 0;
             LastDate = DateTime.Parse(SmartPosPro.Proxy.SystemParm.SystemParmProxy.GetValue("AutoCardLastDate", "1990-01-01"));
             cardNo = int.Parse(SmartPosPro.Proxy.SystemParm.SystemParmProxy.GetValue("AutoCurrentCardNo", "1"));
-            if ((cardNo >= _autoCardNoData.MaxCardNo) == ((LastDate - DateTime.Now).Days != 0))
+            // Resets to MinCardNo when the stored number has passed MaxCardNo, or when the stored
+            // last date falls on a different calendar day from now.
+            if (cardNo > _autoCardNoData.MaxCardNo || LastDate.Date != DateTime.Now.Date)
             {
-                cardNo = 1;
+                cardNo = _autoCardNoData.MinCardNo;
             }
-            // In preview the stored counter is left unchanged, so the same number comes back on
-            // the next call.
+            // In preview the stored counter and last-used date are left unchanged, so the same
+            // number comes back on the next call.
             if (!preview)
             {
                 SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCurrentCardNo", (cardNo + 1).ToString(), -1L, null, 0, SysParmsCategory.SettingOther);
+                SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardLastDate", DateTime.Now.ToString("yyyy-MM-dd"), -1L, null, 0, SysParmsCategory.SettingOther);
             }
-            // The last-used date is written even in preview.
-            SmartPosPro.Proxy.SystemParm.SystemParmProxy.SetValue("AutoCardLastDate", DateTime.Now.ToString("yyyy-MM-dd"), -1L, null, 0, SysParmsCategory.SettingOther);
 
             return cardNo;
 
@@ -711,86 +712,93 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
                     result = SaveAutoCardNoData();
                     break;
                 case "ClosePay":
-                    SaveClosePay();
+                    result = SaveClosePay();
                     break;
                 case "DateBiilNoData":
-                    SaveDateBiilNo();
+                    result = SaveDateBiilNo();
                     break;
                 case "CardNoTip":
-                    SaveCardNoTip();
+                    result = SaveCardNoTip();
                     break;
                 case "AutoClearDesk":
-                    SaveAutoClearDesk();
+                    result = SaveAutoClearDesk();
                     break;
                 case "SubdVisible":
-                    SaveSubdVisible();
+                    result = SaveSubdVisible();
                     break;
                 case "KitchenPrintVisible":
-                    SaveKitchenPrintVisible();
+                    result = SaveKitchenPrintVisible();
                     break;
                 case "ItemSignShow":
-                    SaveItemSignShow();
+                    result = SaveItemSignShow();
                     break;
                 case "SelfRegu":
-                    SaveSelfRegu();
+                    result = SaveSelfRegu();
                     break;
                 case "CodePayOpen":
-                    SaveCodePayOpen();
+                    result = SaveCodePayOpen();
                     break;
                 case "IsFullScreen":
-                    SaveIsFullScreen();
+                    result = SaveIsFullScreen();
                     break;
                 case "ShowScan":
-                    SaveShowScan();
+                    result = SaveShowScan();
                     break;
                 case "Wct3AutoAccount":
-                    SaveWct3AutoAccount();
+                    result = SaveWct3AutoAccount();
                     break;
                 case "WctTakeAwayAuto":
-                    SaveWctTakeAwayAuto();
+                    result = SaveWctTakeAwayAuto();
                     break;
                 case "WctTakeAwayAutoDelivery":
-                    SaveWctTakeAwayAutoDelivery();
+                    result = SaveWctTakeAwayAutoDelivery();
                     break;
                 case "Lockable":
-                    SaveLockable();
+                    result = SaveLockable();
                     break;
                 case "QuickPay":
-                    SaveQuickPay();
+                    result = SaveQuickPay();
                     break;
                 case "TypeVisible":
-                    SaveTypeVisible();
+                    result = SaveTypeVisible();
                     break;
                 case "dishWidth":
-                    SavedishWidth();
+                    result = SavedishWidth();
                     break;
 
                 case "dishHeight":
-                    SavedishHeight();
+                    result = SavedishHeight();
                     break;
                 case "dishFont":
-                    SavedishFont();
+                    result = SavedishFont();
                     break;
                 case "rbSelect":
-                    SaverbSelect();
+                    result = SaverbSelect();
                     break;
                 case "WaiterInType":
-                    SaveWaiterInType();
+                    result = SaveWaiterInType();
                     break;
                 case "SaveItemIsSaleter":
-                    SaveItemIsSaleter();
+                    result = SaveItemIsSaleter();
                     break;
                 case "SaveItemIsCurOper":
-                    SaveItemIsCurOper();
+                    result = SaveItemIsCurOper();
                     break;
                 case "tableWidth":
-                    SaveTableWidth();
+                    result = SaveTableWidth();
                     break;
                 case "tableHeight":
-                    SaveTableHeight();
+                    result = SaveTableHeight();
                     break;
                 case "tableColumns":
-                    SaveTableColumns();
+                    result = SaveTableColumns();
+                    break;
+                case "StartModuleCode":
+                    result = SaveStartModuleCode();
+                    break;
+                // These types load no settings group, so there is nothing to write.
+                case "AllSearch":
+                case "NULL":
                     break;
 
                 default:
@@ -943,8 +951,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.OtherSetting
                     _autoCardNoData.CurrentCardNo = _autoCardNoData.MinCardNo;
                     // This moves the reset moment to the day after today at the same clock time.
                     // Example: a reset time on day 60, with today being day 62, gives subday 2,
-                    // and the reset moves to day 63.
-                    int subday = DateTime.Now.DayOfYear - _autoCardNoData.AutoCardResetTime.DayOfYear;
+                    // and the reset moves to day 63. Whole calendar days are counted, so a reset
+                    // time from an earlier year also lands on the day after today.
+                    int subday = (DateTime.Now.Date - _autoCardNoData.AutoCardResetTime.Date).Days;
                     _autoCardNoData.AutoCardResetTime = _autoCardNoData.AutoCardResetTime.AddDays(subday + 1);
                     // The full date and time are written here. SaveAutoCardNoData writes only the
                     // time, and both forms are read back by DateTime.Parse.
