@@ -165,8 +165,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API
                 count = 0;
                 Length = 0;
                 Length = serialPort.BytesToRead;
-                // The reply buffer is sized from the bytes present 50 ms after writing, so a reply
-                // that has not started yet gives length 0.
+                while (Length == 0 && i++ < Overtime)
+                {
+                    Thread.Sleep(50);
+                    Length = serialPort.BytesToRead;
+                }
+                // The reply buffer is sized from the bytes present once the reply has started,
+                // waiting up to Overtime polls for it to start.
                 ReceiveData = new byte[Length];
 
 
@@ -298,9 +303,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API
             }
             finally
             {
-                isStopPayReceive = true;
-                computeTime.Abort();
-                computeTime = null;
+                if (computeTime == Thread.CurrentThread)
+                {
+                    isStopPayReceive = true;
+                    computeTime.Abort();
+                    computeTime = null;
+                }
             }
         }
 
@@ -379,7 +387,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API
 
                 // A reply split into two bursts is joined only when the two parts add up to
                 // exactly 92 bytes; otherwise the latest burst replaces what was held.
-                if (curcount + Payresult == 92)//前一部分加事件缓存等于92
+                if (curcount + Payresult == 92 && !ReferenceEquals(eventData, ReceiveData))//前一部分加事件缓存等于92
                 {
                     Payresult = (curcount + Payresult);
                     outlist = new List<byte>();
@@ -415,10 +423,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API
                 string retn = GetValue(outList, 7, 2);
                 if (retn == "00")
                 {
-                    // Field offsets here index ReceiveData without the added STX. Merchant is
+                    // Field offsets here index outList, which always starts with STX. Merchant is
                     // 9+15, terminal 24+8, reference 32+12, card 44+20, amount 64+12 in cents, and
                     // time 76+14 as yyyyMMddHHmmss.
-                    List<byte> rescuslist = new List<byte>(ReceiveData);
+                    List<byte> rescuslist = new List<byte>(outList);
                     string merchnum = GetValue(rescuslist, 9, 15);
                     string termnum = GetValue(rescuslist, 24, 8);
                     string referenceNum = GetValue(rescuslist, 32, 12);
@@ -464,9 +472,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API
                 byte[] temp1 = new byte[40];
                 List<byte> tempList = new List<byte>();
                 tempList.AddRange(ReceiveData);
-                // A copy of 40 bytes from an empty or short list throws here.
-                tempList.CopyTo(0, temp1, 11, 40);
-                MsgStr = Byte_To_Str(tempList.ToArray());
+                // At most 40 bytes are copied from the list.
+                tempList.CopyTo(0, temp1, 0, Math.Min(tempList.Count, temp1.Length));
+                MsgStr = GetValue(tempList, 0, tempList.Count);
+                if (string.IsNullOrEmpty(MsgStr)) MsgStr = "等待POS机返回超时，请重试";
             }
 
             return null;
@@ -552,9 +561,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API
                 {
                     // The error text is the data length minus the 2-byte result code, starting at
                     // offset 9.
-                    byte[] temp1 = new byte[outdatalen - 2];
-                    outList.CopyTo(9, temp1, 0, outdatalen - 2);
-                    MsgStr = Byte_To_Str(temp1);
+                    MsgStr = GetValue(outList, 9, outdatalen - 2);
                     return false;
                 }
             }

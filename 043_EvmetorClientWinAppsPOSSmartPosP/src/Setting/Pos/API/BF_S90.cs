@@ -181,8 +181,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
         }
 
         /// <summary>
-        /// Writes a command and sizes the reply buffer from BytesToRead after 50 ms. If nothing has
-        /// arrived by then, the buffer is zero-length and the loop exits at once.
+        /// Writes a command and sizes the reply buffer from BytesToRead once the reply has started,
+        /// waiting up to Overtime 50 ms polls for it to start.
         /// </summary>
         public int SendCommand(byte[] SendData,ref byte[] ReceiveData, int Overtime)
         {
@@ -204,6 +204,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
                     ReadOutCount = 0;
                     maxsize = 0;
                     maxsize = serialPort.BytesToRead;
+                    while (maxsize == 0 && TimeCount++ < Overtime)
+                    {
+                        System.Threading.Thread.Sleep(50);
+                        maxsize = serialPort.BytesToRead;
+                    }
                     ReceiveData = new byte[maxsize];
                     // Overtime counts 50 ms ticks, not milliseconds. Example: 20 means about one
                     // second.
@@ -358,10 +363,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
             finally
             {
                 // Setting isStopPayReceive ends the wait loop in Pay after `time` seconds, here
-                // 60.
-                this.isStopPayReceive = true;
-                computeTime.Abort();
-                computeTime = null;
+                // 60; a timer left over from an earlier Pay does nothing.
+                if (computeTime == Thread.CurrentThread)
+                {
+                    this.isStopPayReceive = true;
+                    computeTime.Abort();
+                    computeTime = null;
+                }
             }
         }
         #endregion
@@ -435,7 +443,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
                 int len = this.eventData == null ? 0 : this.eventData.Length;
                 // A reply that came in two chunks is joined only when the chunk lengths add up to
                 // exactly 92. Otherwise the latest chunk replaces everything received before it.
-                if (len + Payresult == 92)
+                if (len + Payresult == 92 && !ReferenceEquals(this.eventData, this.ReceiveData))
                 {
                     Payresult = len + Payresult;
                     outputlist = new List<byte>();
@@ -483,9 +491,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
                 //刷卡应答成功 00
                 if (answer_cmd == "00")
                 {
-                    // The fields are read from ReceiveData, not from outputlist, so the offsets
-                    // are shifted by one when the STX was added above.
-                    List<byte> list = new List<byte>(ReceiveData);
+                    // The fields are read from outputlist, which always starts with STX.
+                    List<byte> list = new List<byte>(outputlist);
 
                     //POSID
                     string MerchantNum = GetValue(list, 9, 15);
@@ -547,13 +554,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
             }
             else
             {
-                // With no reply, ReceiveData is empty and CopyTo throws. When a reply is present,
-                // MsgStr holds the whole reply, not only the copied part.
-                byte[] Bytes = new byte[40];
                 List<byte> list = new List<byte>();
                 list.AddRange(ReceiveData);
-                list.CopyTo(0, Bytes, 11, 40);
-                MsgStr = Byte_To_Str(list.ToArray());
+                MsgStr = GetValue(list, 0, list.Count);
+                if (string.IsNullOrEmpty(MsgStr)) MsgStr = "等待POS机返回超时，请重试";
                 return null;
             }
         }
@@ -631,10 +635,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
                 else
                 {
                     // On an error code, the message text is answer_msg_length - 2 bytes from
-                    // offset 9. A short reply makes CopyTo throw.
-                    byte[] byts = new byte[answer_msg_length - 2];
-                    outList.CopyTo(9, byts, 0, answer_msg_length - 2);
-                    MsgStr = Byte_To_Str(byts);
+                    // offset 9.
+                    MsgStr = GetValue(outList, 9, answer_msg_length - 2);
                     return false;
                 }
             }
