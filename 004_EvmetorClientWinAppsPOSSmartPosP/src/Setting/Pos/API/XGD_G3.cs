@@ -24,8 +24,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API
 
         private string Bankall(string request)
         {
-            // The StringBuilder has default capacity; the DLL writes the response into it.
-            StringBuilder result = new StringBuilder();
+            // The DLL writes a response of up to 16384 bytes into the StringBuilder.
+            StringBuilder result = new StringBuilder(16384);
             Bankall(request, result);
             return result.ToString();
         }
@@ -103,6 +103,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API
                 // A "00" prefix means success.
                 if (responString.Substring(0, 2) == "00" && Payresult > 2)
                 {
+                    responString = responString.PadRight(135);
                     string commandCode = responString.Substring(2, 4);
                     // Response offsets: card 6+20, auth 26+6, amount 32+12 in cents, issuer
                     // message 44+40, merchant 84+15, terminal 99+8, 107+6, date MMdd at 113, time
@@ -115,19 +116,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.Pos.API
                     {
                         issue = responString.Substring(44, 40);
                     }
-                    // These substrings throw if the response is shorter than the offsets require;
+                    // A short response is padded with blanks, so missing fields come out blank;
                     // only the issuer field is length-checked.
                     string ShopNum = responString.Substring(84, 15);
                     string termnum = responString.Substring(99, 8);
                     string id = responString.Substring(107, 6);
                     decimal paymoney = 0;
-                    if (!string.IsNullOrEmpty(money))
+                    if (!string.IsNullOrWhiteSpace(money))
                         paymoney = Convert.ToDecimal(money) / 100;
                     string tdateD = responString.Substring(113, 4);
                     string tdateT = responString.Substring(117, 6);
                     DateTime tradingDate = new DateTime();
-                    if (!string.IsNullOrEmpty(tdateT))
+                    if (!string.IsNullOrWhiteSpace(tdateT) && !string.IsNullOrWhiteSpace(tdateD))
                         tradingDate = DateTime.ParseExact(tdateD + tdateT, "MMddHHmmss", System.Globalization.CultureInfo.CurrentCulture);//发生时间DateTime类型,
+                    if (tradingDate > DateTime.Now.AddDays(1))
+                        tradingDate = tradingDate.AddYears(-1);
                     string refernum = responString.Substring(123, 12);
                     returnData.ReferenceNum = refernum;//优先
                     returnData.CardNum = cardNum;

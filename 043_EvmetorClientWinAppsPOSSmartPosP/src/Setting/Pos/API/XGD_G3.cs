@@ -109,7 +109,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
                 // characters 44-83 when present.
                 if (ResponseStr.Substring(0, 2) == "00" && Payresult > 2)
                 {
-
+                    ResponseStr = ResponseStr.PadRight(135);
                     string IsErr = ResponseStr.Substring(2, 4);
                     string CardNum = ResponseStr.Substring(6, 20);
                     string CardType = ResponseStr.Substring(26, 6);
@@ -119,13 +119,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
                     {
                         Errmsg = ResponseStr.Substring(44, 40);
                     }
-                    // Read past the length check above: any successful reply shorter than 99
-                    // characters throws here, since Substring needs the full range present.
+                    // A short reply is padded with blanks, so missing fields come out blank.
                     string MerchantNum = ResponseStr.Substring(84, 15);
                     string TerminalNum = ResponseStr.Substring(99, 8);
                     string BankProvening = ResponseStr.Substring(107, 6);
                     decimal nPayAmount = 0;
-                    if (!string.IsNullOrEmpty(PayAmount))
+                    if (!string.IsNullOrWhiteSpace(PayAmount))
                     {
                         // The reply amount is in cents, so "000000001234" gives 12.34.
                         nPayAmount = Convert.ToDecimal(PayAmount) / 100;
@@ -135,7 +134,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Pos.API
 
                     string ExpiryTime = ResponseStr.Substring(117, 6);
                     DateTime nExpiryDate = new DateTime();
-                    if (!string.IsNullOrEmpty(ExpiryTime))
+                    if (!string.IsNullOrWhiteSpace(ExpiryTime) && !string.IsNullOrWhiteSpace(ExpiryDate))
                     {
                         // Parsed as yyyyMMddHH, so ten characters: the four from 113 plus the
                         // first six from 117.
