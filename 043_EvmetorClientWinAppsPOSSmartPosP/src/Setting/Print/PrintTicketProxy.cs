@@ -835,9 +835,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.Print
             SQLiteSystemParmProxy.SetValue("xp_prt_enableNew", this.ReceiptDetailModel.EnableNew ? "1" : "0", -1L);
             if (this.ReceiptDetailModel.EnableNew)
             {
-                // The bit values must match the masks in GetReceiptDetailViewModelNew, from 2 up
+                // The bit values must match the masks in GetReceiptDetailViewModelNew, from 1 up
                 // to 0x10000. The highest bit still fits in an int.
-                int modes = (0 | (this.ReceiptDetailModel.IsBillPrintName ? 0 : 0)) | (this.ReceiptDetailModel.IsBillPrintQty ? 2 : 0);
+                int modes = (0 | (this.ReceiptDetailModel.IsBillPrintName ? 1 : 0)) | (this.ReceiptDetailModel.IsBillPrintQty ? 2 : 0);
                 modes |= this.ReceiptDetailModel.IsBillPrintPrice ? 4 : 0;
                 modes |= this.ReceiptDetailModel.IsBillPrintAmount ? 8 : 0;
                 modes |= this.ReceiptDetailModel.IsBillPrintSalePrice ? 0x10 : 0;
