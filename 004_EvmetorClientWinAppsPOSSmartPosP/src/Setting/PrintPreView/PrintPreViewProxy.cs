@@ -150,7 +150,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintPreView
         public void PrintBlankLine()
         {
             Font font = new Font("宋体", 9f);
-            SendLineText(GetStringWithChar("", _bytesOfLine), true, font, _bytesOfLine);
+            SendLineText(GetStringWithChar(" ", _bytesOfLine), true, font, _bytesOfLine);
             // After a line break the whole line width is available again.
             _bytesOfLeft = _bytesOfLine;
         }
@@ -175,10 +175,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintPreView
                 // text.
                 List<PrintOutContentLable> listPrint = new List<PrintOutContentLable>{
                 new PrintOutContentLable{IsImage = true,Text = imgPath}};
-                _printChannel.Close();
+                if (_printChannel != null) _printChannel.Close();
                 DocumentChannel docChannel = new DocumentChannel();
                 docChannel.PrintOut(_InitParam.PrinterName, listPrint, "");
-                _printChannel.Open(_InitParam);
+                if (_printChannel != null) _printChannel.Open(_InitParam);
             }
             else
             {
@@ -254,6 +254,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintPreView
             g.PageUnit = GraphicsUnit.Millimeter;
             SizeF curSize = g.MeasureString(testStr, font);
             SizeF defSize = g.MeasureString(testStr, divrFont);
+            g.Dispose(); divrFont.Dispose();
             if (curSize.Width == 0) curSize.Width = 1;
             // multiple is how many 9pt dashes fit in the width of one dash in the current font. A
             // font whose dash is twice as wide gives 0.5, so a width of 30 shrinks to 15. curSize
@@ -473,6 +474,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintPreView
             }
             Size aFontSize = TextRenderer.MeasureText(str, font); //求这个字符串的wdith和height
             int byteLength = _encoding.GetByteCount(str);
+            if (byteLength == 0) return str;
             // flag is the average screen pixels per encoded byte of this string in this font.
             double flag = (double)aFontSize.Width / byteLength;
             // The paper width in pixels divided by pixels per byte gives how many bytes fit on a
@@ -708,8 +710,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintPreView
                 {
                     Byte[] oriByteArr = new Byte[_byteLength];
                     // Taken from the end of the byte array, offset one byte back from the last
-                    // byte.
-                    Array.Copy(temp, temp.Length - _byteLength - 1, oriByteArr, 0, _byteLength);
+                    // byte where there is room.
+                    Array.Copy(temp, Math.Max(0, temp.Length - _byteLength - 1), oriByteArr, 0, _byteLength);
                     String oriString = _encoding.GetString(oriByteArr);
                     oriString = oriString.Substring(0, oriString.Length - 1);
                     sb.Append(oriString);

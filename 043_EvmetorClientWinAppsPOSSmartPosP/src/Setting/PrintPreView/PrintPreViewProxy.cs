@@ -336,7 +336,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
         public void PrintBlankLine()
         {
             Font fontDefault = new Font("宋体", 9);
-            SendLineText(GetStringWithChar("", _bytesOfLine), true, fontDefault, _bytesOfLine);
+            SendLineText(GetStringWithChar(" ", _bytesOfLine), true, fontDefault, _bytesOfLine);
             // After a line break the whole line width is free again. Print methods compare text
             // against this remaining budget.
             _bytesOfLeft = _bytesOfLine;
@@ -544,6 +544,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
 
             SizeF testSize = graphics.MeasureString(str1, font);/*测量字符串长度*/
             SizeF defSize = graphics.MeasureString(str1, fontDefault);/*测量字符串长度*/
+            graphics.Dispose(); fontDefault.Dispose();
             // Guards the division below. A zero-width measurement would otherwise give an infinite
             // rate.
             if (testSize.Width == 0)
@@ -624,8 +625,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
 
         private void PrintOutText(Encoding encoding, string text, int type, Font font, bool isline, int textWidth)
         {
-            // Empty text adds no block. This applies to the blank line too, because
-            // GetStringWithChar("", n) is empty.
+            // Empty text adds no block.
             if (string.IsNullOrEmpty(text))
                 return;
             PrintOutContentLable output;
@@ -890,6 +890,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
             }
             var strSize = TextRenderer.MeasureText(str, font);
             var rnum = _encoding.GetByteCount(str);
+            if (rnum == 0) return str;
             double rate = (double)strSize.Width / (double)rnum;
             // The page width in pixels divided by the pixels per byte gives the bytes that fit on
             // a line. The added 0.6 rounds up from .4. Example: at 96 DPI a 32-byte line maps to
@@ -1097,7 +1098,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintPreView
                 if (_byteLength <= srcBitArray.Length)
                 {
                     byte[] bits = new byte[_byteLength];
-                    Array.Copy(srcBitArray, srcBitArray.Length - _byteLength - 1, bits, 0, _byteLength);
+                    Array.Copy(srcBitArray, Math.Max(0, srcBitArray.Length - _byteLength - 1), bits, 0, _byteLength);
                     string retStr = _encoding.GetString(bits);
                     retStr = retStr.Substring(0, retStr.Length - 1);
                     result.Append(retStr);  /*算法存在漏洞，暂时方案为末尾减一*/
