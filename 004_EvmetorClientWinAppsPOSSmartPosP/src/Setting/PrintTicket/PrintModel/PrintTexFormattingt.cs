@@ -51,7 +51,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
             string stars = "";
             decimal d = _charlength / 2m;
             decimal b = _str.Length / 2m;
-            int num = (int)(d - b);
+            int num = Math.Max(1, (int)(d - b));
             for (int i = 1; i < _charlength; i ++ )
 			{
 			    if (i == num)
@@ -103,6 +103,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
             Size textLength = TextRenderer.MeasureText(str, font);
             //中文长度的多少倍数 
             int stringBytes = new PrintTicketProxy(null).OnEncoding.GetByteCount(str);
+            if (stringBytes == 0) return str;
             //标签图片的长度/标签中文字符串的长度 
             double ss = Convert.ToDouble(textLength.Width) / Convert.ToDouble(stringBytes);
             //标签像素点除每个中文字符的长度 
@@ -119,7 +120,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.PrintTicket.PrintMod
                         str = str + stars;
                         break;
                     case TextAlign.Right:
-                        stars = "".PadLeft(num - str.Length);
+                        stars = "".PadLeft(num - stringBytes);
                         str = stars + str;
                         break;
                     default:

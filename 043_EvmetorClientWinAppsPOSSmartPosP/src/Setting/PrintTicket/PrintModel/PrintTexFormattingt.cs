@@ -33,7 +33,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
               // Example: with _charlength 32 and a 10-character string, the start is 16 - 5 = 11.
               decimal str_reall_length = Convert.ToDecimal(_str.Length / 2.0);
               //得到实际开始位置,也是空格要循环的次数。
-              int _truebegin =Convert.ToInt32((finalLength - str_reall_length));
+              int _truebegin =Math.Max(1, Convert.ToInt32((finalLength - str_reall_length)));
               for (int resultIndex = 1; resultIndex < _charlength; resultIndex++)
                {
                   if (resultIndex == _truebegin)
@@ -90,6 +90,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
             // This is a byte count in the printer encoding, so a double-byte character counts as
             // 2.
             int pearlength = posprint.OnEncoding.GetByteCount(str);     //GetByteCount是获取一个String长度byte数组 如果是gb2312 一个汉字占2个byte数组
+            if (pearlength == 0) return str;
             // This is the average pixels per byte. For example, 120 px over 10 bytes gives 12 px
             // per byte.
             double zoom = size.Width / (double)pearlength; //计算单个字节(byte)平均几个像素
@@ -104,7 +105,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.PrintTicket.Print
                         str = str + "".PadLeft((rowmaxchar - pearlength) / 2);//居左//2代表的下面，最大字符总长度除于(2)
                         break;
                     case TextAlign.Right:
-                        str = "".PadLeft(rowmaxchar - str.Length) + str;//居右
+                        str = "".PadLeft(rowmaxchar - pearlength) + str;//居右
                         break;
                     default:
                         str = "".PadLeft((rowmaxchar - pearlength) / 2) + str + "".PadLeft((rowmaxchar - pearlength) / 2);//居中
