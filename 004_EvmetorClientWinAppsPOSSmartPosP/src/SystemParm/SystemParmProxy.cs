@@ -127,8 +127,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm
             SQLResult<SystemParmData> _sqlResult = new SystemParmDao().SelectById(_systemParmQuery);
             if (!string.IsNullOrEmpty(_sqlResult.ErrMessage))
             {
-                // A DAO error and a missing row both come back as null, so SetValue treats an
-                // error the same as "not found" and tries an insert.
+                // A DAO error and a missing row both come back as null.
                 return null;
             }
             return _sqlResult.Data;
@@ -195,7 +194,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm
 
             // Reads back with the same tenant and clientIP it will write, so the update targets
             // the same row the lookup found.
-            SystemParmData _systemParmData = GetValue(_keyId, _tenantId, _clientIP);
+            SystemParmQuery _systemParmQuery = new SystemParmQuery()
+            {
+                TenantId = _tenantId < 0 ? SysEnvironment.LoginData.OperatorData.TenantId : (int)_tenantId,
+                KeyId = _keyId,
+            };
+            if (!string.IsNullOrEmpty(_clientIP))
+            {
+                _systemParmQuery.ClientIP = _clientIP;
+            }
+            SQLResult<SystemParmData> _selectResult = _systemParmDao.SelectById(_systemParmQuery);
+            if (!string.IsNullOrEmpty(_selectResult.ErrMessage))
+            {
+                return false;
+            }
+            SystemParmData _systemParmData = _selectResult.Data;
             if (null == _systemParmData)
             {
                 _systemParmData = new SystemParmData();
@@ -375,8 +388,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.SystemParm
                         "AutoClosePay,ClosePayTime,CodePayOpen,IsOpen,MinNum,MaxNum,WctTakeAwayAuto,SelfRegu,ItemSignShow",
             };
 
-            // Null if the query failed, in which case the Add below throws.
-            Npgsysparm = GetDictionary(_systemParmQuery);
+            // Empty if the query failed, so the defaults apply.
+            Npgsysparm = GetDictionary(_systemParmQuery) ?? new Dictionary<string, string>();
 
             // Looks for a per-terminal value first, keyed by this client's GUID and then by its
             // IP. Int16.Parse throws if the stored value is not a number.

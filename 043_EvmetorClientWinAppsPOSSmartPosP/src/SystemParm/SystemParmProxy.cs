@@ -277,7 +277,20 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm
 
             //先检查是否存在参数,这里完全可以选择不查询参数表,直接更新,然后根据返回值判断是否支持更新,从而实现新增操作.
             //兼顾到日后的代码重构,这里我们让它先查询再确定操作方式
-            SystemParmData data = GetValue(_keyId, _tenantId, _clientIP);
+            // A query error is not taken as a missing row, so no duplicate row is inserted.
+            SystemParmQuery _query = new SystemParmQuery();
+            _query.TenantId = _tenantId < 0 ? SysEnvironment.LoginData.OperatorData.TenantId : (int)_tenantId;
+            _query.KeyId = _keyId;
+            if (!string.IsNullOrEmpty(_clientIP))
+            {
+                _query.ClientIP = _clientIP;
+            }
+            SQLResult<SystemParmData> selectResult = dao.SelectById(_query);
+            if (!string.IsNullOrEmpty(selectResult.ErrMessage))
+            {
+                return false;
+            }
+            SystemParmData data = selectResult.Data;
             if (data == null)
             {
                 //无此参数记录,创建新的记录
@@ -618,7 +631,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm
             SystemParmQuery _query = new SystemParmQuery();
             _query.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
             _query.KeyIds = keyId;
-            Npgsysparm = GetDictionary(_query);
+            // Empty if the query failed, so the defaults apply.
+            Npgsysparm = GetDictionary(_query) ?? new Dictionary<string, string>();
             if (Npgsysparm.ContainsKey("AutoCardResetTime"))
             {
                 // A reset time stored in a localized long form (with year, month, day, weekday or
@@ -671,8 +685,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm
             {
                 GLog.Instance.WriteLog(string.Format("Proxy->SystemParmProxy->4:[{0}]", result.ErrMessage), GLogEnum.二级日志);
                 MessageBox.Show("Proxy->SystemParmProxy->4:" + result.ErrMessage, "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // Callers receive null on error. GetSysParmDictionary calls ContainsKey on the
-                // result right away.
+                // Callers receive null on error.
                 return null;
             }
             return result.Data;
