@@ -55,10 +55,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
         {
             get
             {
-                // A missing setting falls back to "N", which is not empty and reaches
-                // Convert.ToInt64, which throws a FormatException; only an empty stored value
-                // yields null.
-                var poiid = SystemParmProxy.GetValue("ElePoiId", "N", -1);
+                // A missing setting falls back to an empty string; a missing or empty stored
+                // value yields null.
+                var poiid = SystemParmProxy.GetValue("ElePoiId", string.Empty, -1);
                 if (!String.IsNullOrEmpty(poiid))
                 {
                     return Convert.ToInt64(poiid);
