@@ -315,7 +315,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
                     {
                         if (returnResult.Data != null)
                         {
-                            SaveToLocal(returnResult.Data, UploadState.UploadSccess, false);
+                            SQLResult<string> saveReturnResult = SaveToLocal(returnResult.Data, UploadState.UploadSccess, false);
+                            if (!string.IsNullOrEmpty(saveReturnResult.ErrMessage))
+                            {
+                                _sqlResult.ErrMessage += string.Format("订单[{0}]保存退菜数据到本地出错:{1}", _orderno, saveReturnResult.ErrMessage);
+                            }
                         }
                         else
                         {
@@ -729,9 +733,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
             }
             catch (Exception e)
             {
-                // If an exception occurs, it is only logged, and the caller receives whatever
-                // ErrMessage has been gathered so far, possibly empty.
+                // If an exception occurs, it is logged and its message is added to ErrMessage.
                 GLog.Instance.WriteLog(string.Format("餐道美团单据，保存到本地失败,单号:{0},原因:{1}", order.OrderNo, e.Message), GLogEnum.Error);
+                _sqlResult.ErrMessage += string.Format("保存到本地失败,原因:{0}", e.Message);
             }
             return _sqlResult;
         }
@@ -832,6 +836,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
             catch (Exception e)
             {
                 GLog.Instance.WriteLog(string.Format("获取餐道美团单据列表，失败,原因：{0}", e.Message), GLogEnum.Error);
+                _paginationResult.ErrMessage = string.Format("获取餐道美团单据列表，失败,原因：{0}", e.Message);
             }
             return _paginationResult;
         }
@@ -876,8 +881,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
                 _sqlResult = DeliveringOrder(_orderId);
                 if (string.IsNullOrEmpty(_sqlResult.ErrMessage))
                 {
-                    // After a successful prepare call, the local order is saved with state Return.
-                    _order.State = OrderState.Return;
+                    // After a successful prepare call, the local order is saved with state Deliverimg.
+                    _order.State = OrderState.Deliverimg;
                     SQLResult<string> saveResult = SaveToLocal(_order, UploadState.UploadSccess, false);
                     if (!string.IsNullOrEmpty(saveResult.ErrMessage))
                     {
@@ -918,8 +923,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
                 if (string.IsNullOrEmpty(_sqlResult.ErrMessage))
                 {
                     // After a successful finish-preparing call, the local order is saved with
-                    // state Return.
-                    _order.State = OrderState.Return;
+                    // state Delivered.
+                    _order.State = OrderState.Delivered;
                     SQLResult<string> saveResult = SaveToLocal(_order, UploadState.UploadSccess, false);
                     if (!string.IsNullOrEmpty(saveResult.ErrMessage))
                     {
@@ -1182,9 +1187,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
             ConvertToSaleOrderData_Common(_returnOrderData, order);
 
             // The return bill points back to the sale through SourceBillNo, which holds the
-            // platform order number.
+            // local bill number.
             _returnOrderData.SaleType = OrderType.ReturnSale;
-            _returnOrderData.SourceBillNo = order.orderNo;
+            _returnOrderData.SourceBillNo = order.extOrderId;
             // The return bill number is the source number plus "_1". ConvertToReturnData uses the
             // same rule, so both routes produce the same number and the existence check in
             // ArgeeRefund can recognise a bill already saved.
@@ -1250,12 +1255,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
 
                         _detail.num = _product.num;
                         _detail.price = _product.price;
-                        // The line total uses the list price times quantity for both the original
-                        // and the real-time total. Only the unit real-time price takes the refund
-                        // price.
+                        // The original line total uses the list price times quantity. The
+                        // real-time unit price and total take the refund price.
                         _detail.totalPrice = (_product.price * _product.num);
                         _detail.realTimePrice = _product.refundPrice;
-                        _detail.realTimeTotalPrice = (_product.price * _product.num);
+                        _detail.realTimeTotalPrice = (_product.refundPrice * _product.num);
 
                         _detail.isDiscount = false;
                         _details.Add(_detail);
@@ -1282,6 +1286,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
             // amount for the return bill.
             order.price = (float)(decimal)_returnOrderData.SaleAmount;
             _returnOrderData.PayList = ConvertToPayItemData(order);
+            if (order.paymentDetails != null && order.paymentDetails.Count == 1)
+            {
+                foreach (var pay in _returnOrderData.PayList)
+                {
+                    pay.PayAmount = _returnOrderData.SaleAmount;
+                    pay.RealPayAmount = _returnOrderData.SaleAmount;
+                }
+            }
 
             string fromTypeText = SaleOrderTool.GetFromTypeText(_returnOrderData.FromType);
             if (!string.IsNullOrEmpty(fromTypeText) && _returnOrderData.PayList != null)
@@ -1330,9 +1342,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
             bill.CustomerInfo.Telephone = order.phone;
             bill.CustomerInfo.ArriveAddress = order.address;
             bill.CustomerInfo.ArriveNote = (order.sendTime ?? DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss");
-            // One trailing comma is removed from the phone number. This call assumes the phone is
-            // not null.
-            if (bill.CustomerInfo.Telephone.EndsWith(","))
+            // One trailing comma is removed from the phone number. A null phone is left as it
+            // is.
+            if (bill.CustomerInfo.Telephone != null && bill.CustomerInfo.Telephone.EndsWith(","))
             {
                 bill.CustomerInfo.Telephone = bill.CustomerInfo.Telephone.Substring(0, bill.CustomerInfo.Telephone.Length - 1);
             }
@@ -1656,14 +1668,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
                     {
                         TakeawayOrderPayDetail payDetail = order.paymentDetails[i];
                         //每个餐道支付转成一个支付方式
-                        _payMode.PayModeName = "餐道" + payDetail.typeName;
+                        PayModeData _linePayMode = JsonConvert.DeserializeObject<PayModeData>(JsonConvert.SerializeObject(_payMode));
+                        _linePayMode.PayModeName = "餐道" + payDetail.typeName;
                         PayItemData _payItemData = new PayItemData();
                         _payItemData.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
                         _payItemData.TenantCode = SysEnvironment.LoginData.OperatorData.TenantCode;
                         _payItemData.TenantName = SysEnvironment.LoginData.OperatorData.TenantName;
                         _payItemData.BranchId = SysEnvironment.LoginData.OperatorData.BranchId;
                         _payItemData.BranchCode = SysEnvironment.LoginData.OperatorData.BranchCode;
-                        _payItemData.PayMode = _payMode;
+                        _payItemData.PayMode = _linePayMode;
                         // The last payment takes whatever discount is left rather than its own
                         // proportional share, so rounding in the earlier shares can never make the
                         // recorded amounts differ from the merchant price.

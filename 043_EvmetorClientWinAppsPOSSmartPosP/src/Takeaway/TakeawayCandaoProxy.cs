@@ -523,6 +523,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                         if (returnOrderResult.Data != null)
                         {
                             SQLResult<string> saveReturnOrderResult = SaveToLocal(returnOrderResult.Data, UploadState.None, false);
+                            if (!string.IsNullOrEmpty(saveReturnOrderResult.ErrMessage))
+                            {
+                                result.ErrMessage += string.Format("订单[{0}]保存退项数据到本地出错:{1}", _order.OrderNo, saveReturnOrderResult.ErrMessage);
+                            }
                         }
                         else
                         {
@@ -983,6 +987,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog(string.Format("餐道美团单据，保存到本地失败,单号:{0},原因:{1}", order.OrderNo, ex.Message), GLogEnum.WARN);
+                result.ErrMessage += string.Format("保存到本地失败,原因:{0}", ex.Message);
             }
             return result;
         }
@@ -1077,6 +1082,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog(string.Format("获取餐道美团单据列表，失败,原因：{0}", ex.Message), GLogEnum.WARN);
+                pagingresults.ErrMessage = string.Format("获取餐道美团单据列表，失败,原因：{0}", ex.Message);
             }
             return pagingresults;
         }
@@ -1167,6 +1173,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog(string.Format("获取餐道美团单据列表，失败,原因：{0}", ex.Message), GLogEnum.WARN);
+                pagingresults.ErrMessage = string.Format("获取餐道美团单据列表，失败,原因：{0}", ex.Message);
             }
             return pagingresults;
         }
@@ -1209,9 +1216,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 result = DeliveringOrder(tmp_orderId);
                 if (string.IsNullOrEmpty(result.ErrMessage))
                 {
-                    // The state is set to Cancel here before saving, as in DeliveredOrder below.
-                    // Note that SaveToLocal skips an order number that already exists.
-                    _order.State = OrderState.Cancel;
+                    // The state is set to Delivering here before saving. Note that SaveToLocal
+                    // skips an order number that already exists.
+                    _order.State = OrderState.Delivering;
                     SQLResult<string> saveResult = SaveToLocal(_order, UploadState.None, false);
                     if (!string.IsNullOrEmpty(saveResult.ErrMessage))
                     {
@@ -1251,7 +1258,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                 result = DeliveredOrder(tmp_orderId);
                 if (string.IsNullOrEmpty(result.ErrMessage))
                 {
-                    _order.State = OrderState.Cancel;
+                    _order.State = OrderState.Delivered;
                     SQLResult<string> saveResult = SaveToLocal(_order, UploadState.None, false);
                     if (!string.IsNullOrEmpty(saveResult.ErrMessage))
                     {
@@ -1651,7 +1658,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             SaleOrderData returnOrder = new SaleOrderData();
             ConvertToSaleOrderData_Common(returnOrder, order);
             returnOrder.SaleType = OrderType.RETURN;
-            returnOrder.SourceBillNo = order.orderNo;
+            returnOrder.SourceBillNo = order.extOrderId;
             // The return order number is the sale order number with "_1" appended.
             // ConvertToReturnData uses the same rule, and ArgeeRefund checks Exist against it to
             // avoid saving twice.
@@ -1703,11 +1710,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                         }
                         item.num = _product.num;
                         item.price = _product.price;
-                        // totalPrice and realTimeTotalPrice both use the list price times
-                        // quantity. realTimePrice takes the refund price.
+                        // totalPrice uses the list price times quantity. realTimePrice and
+                        // realTimeTotalPrice take the refund price.
                         item.totalPrice = _product.price * _product.num;
                         item.realTimePrice = _product.refundPrice;
-                        item.realTimeTotalPrice = _product.price * _product.num;
+                        item.realTimeTotalPrice = _product.refundPrice * _product.num;
                         item.isDiscount = false;
                         ReturnSaleItemList.Add(item);
                     }
@@ -1731,6 +1738,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             // This changes the caller's order object, since it is not cloned.
             order.price = (float)returnOrder.SaleAmount;
             returnOrder.PayList = ConvertToPayItemData(order);
+            if (order.paymentDetails != null && order.paymentDetails.Count == 1)
+            {
+                foreach (var pay in returnOrder.PayList)
+                {
+                    pay.PayAmount = returnOrder.SaleAmount;
+                    pay.RealPayAmount = returnOrder.SaleAmount;
+                }
+            }
             string tmpFromTypeText = SaleOrderTool.GetFromTypeText(returnOrder.FromType);
             if (!string.IsNullOrEmpty(tmpFromTypeText) && returnOrder.PayList != null)
             {
@@ -1783,9 +1798,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             bill.CustomerInfo.Telephone = order.phone;//客户手机
             bill.CustomerInfo.ArriveAddress = order.address;//送达地址
             bill.CustomerInfo.ArriveNote = order.sendTime;//送达时间
-            // A phone like "17000000000," loses its trailing comma. Telephone must not be null
-            // here, or EndsWith will throw.
-            if (bill.CustomerInfo.Telephone.EndsWith(","))
+            // A phone like "17000000000," loses its trailing comma. A null phone is left as it is.
+            if (bill.CustomerInfo.Telephone != null && bill.CustomerInfo.Telephone.EndsWith(","))
             {
                 bill.CustomerInfo.Telephone = bill.CustomerInfo.Telephone.Substring(0, bill.CustomerInfo.Telephone.Length - 1);
             }
