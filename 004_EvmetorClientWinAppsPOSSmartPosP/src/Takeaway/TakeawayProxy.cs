@@ -1065,9 +1065,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
                         try
                         {
                             res_data = eleme.DeliveringMeituanOrder(_order);
-                            // The proxy's ErrMessage is copied through, but only a thrown
+                            // The proxy's ErrMessage is copied through, and either it or a thrown
                             // exception skips the state change below.
                             result.ErrMessage = res_data.ErrMessage;
+
+                            if (!string.IsNullOrEmpty(result.ErrMessage))
+                            {
+                                return result;
+                            }
                         }
                         catch (Exception ex)
                         {
@@ -1320,9 +1325,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
             {
                 TakeawayELMProxy mt = new TakeawayELMProxy();
                 result = mt.PoiUpdateAtuoConfirm(_isAuto);
-                // The local flag is set whenever the remote call returns without throwing, even if
-                // its result carries an ErrMessage.
-                EleHelper.AutoConfirm = _isAuto;
+                // The local flag is set only when the remote call returns without throwing and
+                // its result carries no ErrMessage.
+                if (string.IsNullOrEmpty(result.ErrMessage))
+                {
+                    EleHelper.AutoConfirm = _isAuto;
+                }
             }
             catch (Exception ex)
             {
@@ -1430,6 +1438,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
                         {
                             res_data = candao.DeliveringOrder(_order);
                             result.ErrMessage = res_data.ErrMessage;
+
+                            if (!string.IsNullOrEmpty(result.ErrMessage))
+                            {
+                                return result;
+                            }
                         }
                         catch (Exception ex)
                         {
@@ -1597,12 +1610,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Takeaway
 
                 if(res.Data != null)
                 {
-                    // This branch writes into result.Data, but result was created empty above and
-                    // res is never copied into it. The Status mapping is: busy equal to 1 becomes
+                    // This branch copies the store data from res into result.Data. The Status
+                    // mapping is: busy equal to 1 becomes
                     // "2" (paused), and any other value becomes "1" (open).
+                    result.Data = JObject.FromObject(res.Data);
                     result.Data["Status"] = res.Data.busy == 1 ? "2" : "1";
                     result.Data["AutoConfirm"] = EleHelper.AutoConfirm;
-                    result.Data["OpenTime"] = result.Data["data"]["openTime"];
+                    result.Data["OpenTime"] = result.Data["data"] != null ? result.Data["data"]["openTime"] : null;
                 }
             }
             catch (Exception ex)

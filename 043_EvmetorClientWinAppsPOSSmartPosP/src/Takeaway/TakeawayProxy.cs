@@ -1258,11 +1258,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                         {
                             _r1 = _TakeawayELMProxy.DeliveringMeituanOrder(_order);
                             _result.ErrMessage = _r1.ErrMessage;
+                            if (!string.IsNullOrEmpty(_result.ErrMessage))
+                            {
+                                return _result;
+                            }
                         }
                         catch (Exception ex1) { _result.ErrMessage = "配送单据失败，原因：" + ex1.Message; return _result; }
 
-                        // State moves to delivering even when _r1 carried an error message,
-                        // because only an exception returns early here.
+                        // State moves to delivering only when the platform call neither threw
+                        // nor returned an error message.
                         _order.State = OrderState.配送中;
                         _result.Data = "配送单据成功";
                         #endregion
@@ -1489,12 +1493,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
             try
             {
                 var _TakeawayELMProxy = new TakeawayELMProxy();
-                // The local flag is set only when the platform call did not throw. The same
-                // EleHelper flag is shared with the Candao group.
+                // The local flag is set only when the platform call neither threw nor returned an
+                // error message. The same EleHelper flag is shared with the Candao group.
                 _result = _TakeawayELMProxy.PoiUpdateAtuoConfirm(_isAuto);
 
                 // 存到Config,自动打印要用
-                EleHelper.AutoConfirm = _isAuto;
+                if (string.IsNullOrEmpty(_result.ErrMessage))
+                {
+                    EleHelper.AutoConfirm = _isAuto;
+                }
             }
             catch (Exception ex)
             {
@@ -1688,11 +1695,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                         {
                             _r1 = _proxy.DeliveringOrder(_order);
                             _result.ErrMessage = _r1.ErrMessage;
+                            if (!string.IsNullOrEmpty(_result.ErrMessage))
+                            {
+                                return _result;
+                            }
                         }
                         catch (Exception ex1) { _result.ErrMessage = "配送单据失败，原因：" + ex1.Message; return _result; }
 
-                        // As with ELM, an error returned in _r1 without an exception still moves
-                        // the order to delivering.
+                        // As with ELM, an error returned in _r1 leaves the state unchanged.
                         _order.State = OrderState.配送中;
                         _result.Data = "配送单据成功";
                         #endregion
@@ -1873,15 +1883,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Takeaway
                     return _result;
                 }
 
-                // _result.Data is never assigned in this method, so these writes to the keys act
-                // on a null JObject. The resulting exception is caught and returned as ErrMessage.
+                // The store data is copied from _result1 into _result.Data before the keys are set.
                 if (_result1.Data != null)
                 {
                     // busy == 1 maps to "2" and anything else maps to "1", matching the two values
                     // that GetPoiInfo_Meituan gives.
+                    _result.Data = JObject.FromObject(_result1.Data);
                     _result.Data["Status"] = _result1.Data.busy == 1 ? "2" : "1";
                     _result.Data["AutoConfirm"] = EleHelper.AutoConfirm;
-                    _result.Data["OpenTime"] = _result.Data["data"]["openTime"];
+                    _result.Data["OpenTime"] = _result.Data["data"] != null ? _result.Data["data"]["openTime"] : null;
                 }
             }
             catch (Exception ex)
