@@ -257,9 +257,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.WebService
             JObject jObject = new JObject();
             try
             {
-                // This WebClient is never disposed. UploadString sends the body as a POST with
+                // This WebClient is disposed when the block ends. UploadString sends the body as a POST with
                 // UTF-8 encoding.
-                WebClient wc = new WebClient();
+                using (WebClient wc = new WebClient())
+                {
                 wc.Encoding = Encoding.UTF8;
                 wc.Headers.Add("Content-Type", "application/json");
                 string data = JsonConvert.SerializeObject(_httpQuery);
@@ -269,6 +270,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.WebService
                 // A reply that is not a JSON object throws here and is caught below. The caller
                 // then sees the parse error text as Message.
                 jObject = JsonConvert.DeserializeObject<JObject>(httpResult);
+                }
             }
             catch (Exception ex)
             {

@@ -380,8 +380,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             try
             {
 
-                // A new WebClient is created on every call and never disposed.
-                System.Net.WebClient wc = new System.Net.WebClient();
+                // A new WebClient is created on every call and disposed when the block ends.
+                using (System.Net.WebClient wc = new System.Net.WebClient())
+                {
 
                 wc.Encoding = System.Text.Encoding.UTF8;
 
@@ -395,6 +396,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
        
                 Console.WriteLine("更新服务器单据结果:" + result);
                 backJson = JsonConvert.DeserializeObject<JObject>(result);
+                }
             }
             catch (Exception ex)
             {
