@@ -58,7 +58,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.WebService
             }
             catch (Exception ee)
             {
-                returnResult = string.Format($"打印厨打失败，原因：{ee.Message}");
+                returnResult = $"打印厨打失败，原因：{ee.Message}";
                 GLog.Instance.WriteLog("(WebServiceProxy)" + returnResult, GLogEnum.RUNDATA);
             }
             return returnResult;
@@ -81,7 +81,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.WebService
             }
             catch (Exception ee)
             {
-                returnResult = string.Format($"打印标签失败，原因：{ee.Message}");
+                returnResult = $"打印标签失败，原因：{ee.Message}";
                 GLog.Instance.WriteLog("(WebServiceProxy)" + returnResult, GLogEnum.RUNDATA);
             }
             return returnResult;

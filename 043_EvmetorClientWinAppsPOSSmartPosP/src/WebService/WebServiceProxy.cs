@@ -78,7 +78,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             }
             catch (Exception ex)
             {
-                msg = string.Format("打印厨打失败，原因：" + ex.Message);
+                msg = "打印厨打失败，原因：" + ex.Message;
                 GLog.Instance.WriteLog("(WebServiceProxy)" + msg, GLogEnum.logInfo);
             }
 
@@ -99,7 +99,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.WebService
             }
             catch (Exception ex)
             {
-                msg = string.Format("打印标签失败，原因：" + ex.Message);
+                msg = "打印标签失败，原因：" + ex.Message;
                 GLog.Instance.WriteLog("(WebServiceProxy)" + msg, GLogEnum.logInfo);
             }
 
