@@ -154,6 +154,11 @@ namespace EVMETOR.PGSwitch
 
         private void btnRetry_Click(object sender, EventArgs e)
         {
+            if (this._BGWorker.IsBusy == true)
+            {
+                MessageBox.Show("正在切换中，请等待...");
+                return;
+            }
             // 先检查标准版是否仍然是主收银
             string clientType = RegistryStorage.OpenAfterStart(@"Software\evmetor\isscyms\3.5\setup", "ClientType");
             // A missing ClientType is read as "0", the standard version.
@@ -213,13 +218,6 @@ namespace EVMETOR.PGSwitch
                 {
                     return;
                 }
-            }
-            // Checked after the reinstall prompt, so a second click during a run can still stop
-            // and delete the service before reaching this check.
-            if (this._BGWorker.IsBusy == true)
-            {
-                MessageBox.Show("正在切换中，请等待...");
-                return;
             }
             this._BGWorker.RunWorkerAsync();
         }
@@ -876,7 +874,7 @@ where table_schema='public' and table_name='{0}' order by ordinal_position asc",
         /// <returns></returns>
         private string SplitString(string str, int maxlenth, string name)
         {
-            if (ASCIIEncoding.Default.GetByteCount(str) <= maxlenth)
+            if (str.Length <= maxlenth)
             {
                 return str;
             }
@@ -896,13 +894,13 @@ where table_schema='public' and table_name='{0}' order by ordinal_position asc",
         }
 
         /// <summary>
-        /// Finds the first sequence whose name contains the table name and restarts it after the
+        /// Finds the sequence owned by the table's int_flowid column and restarts it after the
         /// highest int_flowid.
         /// </summary>
         private void ReSetSEQ(PGSqlHelper db, string tablename)
         {
             // 查询序列
-            string seq = db.ExecuteScalar<string>(string.Format(@"select relname  from pg_class where relkind='S' and relname like '%{0}%'", tablename));
+            string seq = db.ExecuteScalar<string>("select pg_get_serial_sequence(@0, 'int_flowid')", tablename);
             if (string.IsNullOrEmpty(seq))
             {
                 return;
