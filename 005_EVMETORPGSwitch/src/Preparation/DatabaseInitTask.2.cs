@@ -239,9 +239,10 @@ namespace EVMETOR.PGSwitch.Preparation
                         // again.
                         helper.AbortTransaction();
                     }
-                    // The exception is logged and not rethrown, so the caller returns normally and
-                    // cannot tell from the call whether seeding succeeded.
+                    // The exception is logged and rethrown, so the caller can tell from the call
+                    // that seeding did not succeed.
                     SLogger.Error("初始化数据异常", ex);
+                    throw;
                 }
             }
                        
