@@ -14,8 +14,9 @@ namespace EVMETOR.CheckAccount.Common
         public static void Info(string msg) {
             try
             {
-                // Append mode, with any failure such as a missing AccountLog folder swallowed, so
-                // logging never throws.
+                // Append mode, creating the AccountLog folder when missing, with any failure
+                // swallowed, so logging never throws.
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(infoPath));
                 using (System.IO.StreamWriter sw = new System.IO.StreamWriter(infoPath, true))
                 {
                     // The timestamp follows the message with no separator.
@@ -29,6 +30,7 @@ namespace EVMETOR.CheckAccount.Common
         {
             try
             {
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(errorPath));
                 using (System.IO.StreamWriter sw = new System.IO.StreamWriter(errorPath, true))
                 {
                     sw.WriteLine(msg + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
