@@ -28,9 +28,9 @@ namespace EVMETOR.PGSwitch
                 float _size = ofile.Length / 1048576.0F;
                 if (_size >= 5)
                 {
-                    // The backup name adds hour and minute, so a second rollover in the same
-                    // minute overwrites the earlier backup because Copy is told to overwrite.
-                    string newFileName = string.Format("{0}\\{1}SwitchLog.log", fileNameRootPath, DateTime.Now.ToString("yyyyMMddHHmm"));
+                    // The backup name adds the time to the millisecond, so a second rollover in
+                    // the same minute gets its own backup.
+                    string newFileName = string.Format("{0}\\{1}SwitchLog.log", fileNameRootPath, DateTime.Now.ToString("yyyyMMddHHmmssfff"));
                     File.Copy(logFileName, newFileName, true);    //为备份文件
                     // Deleting after copying lets the Append below start a fresh, empty file under
                     // the daily name.

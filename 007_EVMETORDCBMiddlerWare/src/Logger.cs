@@ -44,7 +44,7 @@ namespace EVMETOR.DCBMiddlerWare
                     //原大小
                     if (File.Exists(path) && new FileInfo(path).Length / 1048576.0 >= 5)
                     {
-                        var loadpath = string.Format("{0}\\{2}{1}.log", logPath, DateTime.Now.ToString("yyyyMMddHHmm"), name);
+                        var loadpath = string.Format("{0}\\{2}{1}.log", logPath, DateTime.Now.ToString("yyyyMMddHHmmssfff"), name);
                         File.Copy(path, loadpath, true);
                         File.Delete(path);
                     }
@@ -63,9 +63,9 @@ namespace EVMETOR.DCBMiddlerWare
                     {
 
                         DirectoryInfo outdir = new DirectoryInfo(logPath);
-                        // The pattern adds "log" after the name, so it looks for files like
-                        // DCB_ErrorLoglog*, which the names above never produce.
-                        List<FileInfo> outcfiles = outdir.GetFiles(string.Format("{0}*.Log", name + "log")).OrderBy(p => p.CreationTime).ToList(); 
+                        // The pattern looks for files that start with the name, such as
+                        // DCB_ErrorLog*, which matches the names above.
+                        List<FileInfo> outcfiles = outdir.GetFiles(string.Format("{0}*.Log", name)).OrderBy(p => p.CreationTime).ToList(); 
                         if (outcfiles != null && outcfiles.Count > count)
                         {
                             // Keeps the newest 10, not count, once there are more than count

@@ -33,8 +33,8 @@ namespace EVMETOR.Hardware
                     if (!Directory.Exists(dir)) Directory.CreateDirectory(dir);
 
                     // Rollover starts at 5 × 1048576 = 5,242,880 bytes. The full file is copied to
-                    // a name stamped to the minute and then deleted, so the append below starts a
-                    // new file. A second rollover in the same minute overwrites the earlier copy.
+                    // a name stamped to the millisecond and then deleted, so the append below
+                    // starts a new file. A second rollover in the same minute keeps the earlier copy.
                     if (File.Exists(path))
                     {
                         //先判断文件的大小，再判断是否需要重新创建文件
@@ -48,7 +48,7 @@ namespace EVMETOR.Hardware
                         ////1MB=1024*1024Byte=1048576
                         if ((fs.Length / 1048576.0f) >= 5)
                         {
-                            string path1 = string.Format("{0}\\{1}PrintLog.log", dir, DateTime.Now.ToString("yyyyMMddHHmm"));
+                            string path1 = string.Format("{0}\\{1}PrintLog.log", dir, DateTime.Now.ToString("yyyyMMddHHmmssfff"));
                             File.Copy(path, path1, true);
                             File.Delete(path);
                         }

@@ -134,7 +134,7 @@ namespace EVMETOR.Middleware
                 if (File.Exists(file) && (new FileInfo(file).Length / (float)(1048576)) >= 5F)
                 {
                     string destFile = string.Format("{0}\\{1}RecordInfo.Log", AppDomain.CurrentDomain.BaseDirectory + "\\Log"
-                        , DateTime.Now.ToString("yyyyMMddHHmm"));
+                        , DateTime.Now.ToString("yyyyMMddHHmmssfff"));
                     File.Copy(file, destFile, true);//拷贝至将备份文件目录
                     File.Delete(file);
                 }
@@ -151,7 +151,7 @@ namespace EVMETOR.Middleware
 
                 //备份文件
                 System.IO.DirectoryInfo dir = new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "\\Log");
-                // The pattern also matches the minute-stamped backups, so the current file and
+                // The pattern also matches the time-stamped backups, so the current file and
                 // backups together are capped at the 60 newest.
                 List<FileInfo> files = dir.GetFiles("*RecordInfo.Log").OrderBy(p => p.CreationTime).ToList();
                 if (files != null && files.Count > 60)
@@ -181,7 +181,7 @@ namespace EVMETOR.Middleware
                 {
                     string destFile = string.Format("{0}\\{1}LockInfo.log"
                         , AppDomain.CurrentDomain.BaseDirectory
-                        , DateTime.Now.ToString("yyyyMMddHHmm"));
+                        , DateTime.Now.ToString("yyyyMMddHHmmssfff"));
                     File.Copy(file, destFile, true);//拷贝至将备份文件目录
                     File.Delete(file);
                 }
@@ -220,7 +220,7 @@ namespace EVMETOR.Middleware
                 if (File.Exists(file) && (new FileInfo(file).Length / (float)(1048576)) >= 5F)
                 {
                     string destFile = string.Format("{0}\\{1}debug.Log", AppDomain.CurrentDomain.BaseDirectory + "\\Log"
-                        , DateTime.Now.ToString("yyyyMMddHHmm"));
+                        , DateTime.Now.ToString("yyyyMMddHHmmssfff"));
                     File.Copy(file, destFile, true);//拷贝至将备份文件目录
                     File.Delete(file);
                 }
@@ -632,10 +632,10 @@ namespace EVMETOR.Middleware
                     //超过5M
                     if (File.Exists(filePath) && (new FileInfo(filePath).Length / (float)(1048576)) >= 5F)
                     {
-                        // The backup keeps the same prefix with a minute stamp, so pruning still
-                        // matches it; a second rollover in the same minute overwrites the earlier
-                        // backup because Copy overwrites.
-                        string destFile = string.Format(@"{0}\{2}{1}.log", rootPath, DateTime.Now.ToString("yyyyMMddHHmm"), name);
+                        // The backup keeps the same prefix with a time stamp to the millisecond, so
+                        // pruning still matches it and a second rollover in the same minute keeps
+                        // the earlier backup.
+                        string destFile = string.Format(@"{0}\{2}{1}.log", rootPath, DateTime.Now.ToString("yyyyMMddHHmmssfff"), name);
                         File.Copy(filePath, destFile, true);//拷贝至将备份文件目录
                         File.Delete(filePath);
                     }

@@ -67,7 +67,7 @@ namespace EVMETOR.SelviRio
                     float fsize = fi.Length / 1048576.0f;
                     if (fsize >= 5)
                     {
-                        string newpath = string.Format("{0}\\{1}Log.log", filepath, DateTime.Now.ToString("yyyyMMddHHmm"));
+                        string newpath = string.Format("{0}\\{1}Log.log", filepath, DateTime.Now.ToString("yyyyMMddHHmmssfff"));
                         File.Copy(path, newpath, true);
                         File.Delete(path);
                     }

@@ -30,12 +30,13 @@ namespace EVMETOR.WCTQueuingNumServices
                     Directory.CreateDirectory(newPath);
                 }
 
-                // At 5 MB or more the day's file is copied to a minute-stamped name and deleted,
+                // At 5 MB or more the day's file is copied to a time-stamped name and deleted,
                 // so the next write starts it afresh.
                 if (File.Exists(path) && new FileInfo(path).Length / 1024f / 1024f >= 5)// 大于5MB
                 {
-                    // A second rotation within the same minute overwrites the earlier backup.
-                    string renbenorPath = string.Format(@"{0}\{1}Log.log", newPath, DateTime.Now.ToString("yyyyMMddHHmm"));
+                    // The stamp runs to the millisecond, so a second rotation within the same
+                    // minute keeps the earlier backup.
+                    string renbenorPath = string.Format(@"{0}\{1}Log.log", newPath, DateTime.Now.ToString("yyyyMMddHHmmssfff"));
                     File.Copy(path, renbenorPath, true);
                     File.Delete(path);
                 }

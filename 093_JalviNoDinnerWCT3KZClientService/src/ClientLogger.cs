@@ -63,7 +63,7 @@ namespace JalviNo.Dinner.WCT3.KZClientService
                         float size = new FileInfo(logpath).Length / (1024f * 1024f);
                         if (size >= 5)
                         {
-                            var logpath2 = $"{logbasedir}\\{DateTime.Now.ToString("yyyyMMddHHmm")}Log.log";
+                            var logpath2 = $"{logbasedir}\\{DateTime.Now.ToString("yyyyMMddHHmmssfff")}Log.log";
                             File.Copy(logpath, logpath2, true);
                             File.Delete(logpath);
                         }

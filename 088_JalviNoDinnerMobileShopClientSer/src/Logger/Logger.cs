@@ -46,7 +46,7 @@ namespace JalviNo.Dinner.MobileShop.ClientService.Logger
                         float size = file.Length / 1048576.0F;
                         if (size >= 5)
                         {
-                            string newPath = string.Format(@"{0}\{2}{1}.log", logDir, DateTime.Now.ToString("yyyyMMddHHmm"), name);
+                            string newPath = string.Format(@"{0}\{2}{1}.log", logDir, DateTime.Now.ToString("yyyyMMddHHmmssfff"), name);
                             File.Copy(logFilePath, newPath, true);
                             File.Delete(logFilePath);
                         }
