@@ -14,8 +14,8 @@ namespace Microsoft.Common
     public class FileTransaction
     {
         /// <summary>
-        /// Actions are kept in the order they were done. Commit and Rollback both walk them in that
-        /// same order.
+        /// Actions are kept in the order they were done. Commit walks them in that order and
+        /// Rollback walks them in reverse.
         /// </summary>
         List<ActionData> m_list = new List<ActionData>();
 
@@ -31,11 +31,11 @@ namespace Microsoft.Common
             ndata.TargetFileName = _targetFlieName;
             ndata.Action = "copy";
             bool _isExist = false;
-            // An existing target is renamed to a temporary name, given as a bare file name, before
+            // An existing target is renamed to a temporary name in its own directory before
             // the copy, so that Rollback can bring it back.
             if (System.IO.File.Exists(_targetFlieName))
             {
-                string _tempName = "Temp$" + Guid.NewGuid().ToString().Replace("-","");
+                string _tempName = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(_targetFlieName)), "Temp$" + Guid.NewGuid().ToString().Replace("-",""));
                 Microsoft.VisualBasic.FileSystem.Rename(_targetFlieName, _tempName);
                 ndata.TempFlieName = _tempName;
                 // When the target already existed, the record is added before the copy. A failed
@@ -57,7 +57,7 @@ namespace Microsoft.Common
             ActionData ndata = new ActionData();
             ndata.SourceFlieName = _sourceFileName;   
             ndata.Action = "delete";
-            string _tempName = "Temp$" + Guid.NewGuid().ToString().Replace("-", "");
+            string _tempName = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(_sourceFileName)), "Temp$" + Guid.NewGuid().ToString().Replace("-", ""));
             // The file is only renamed here. It is removed for good in Commit or renamed back in
             // Rollback.
             Microsoft.VisualBasic.FileSystem.Rename(_sourceFileName, _tempName);
@@ -81,6 +81,7 @@ namespace Microsoft.Common
                 else if (item.Action == "delete")
                     System.IO.File.Delete(item.TempFlieName);
             }
+            m_list.Clear();
         }
 
         /// <summary>
@@ -88,8 +89,9 @@ namespace Microsoft.Common
         /// </summary>
         public void Rollback()
         {
-            foreach (ActionData item in m_list)
+            for (int i = m_list.Count - 1; i >= 0; i--)
             {
+                ActionData item = m_list[i];
                 if (item.Action == "copy")
                 {
                     // The copied file is removed first so the rename of the original back into
@@ -102,6 +104,7 @@ namespace Microsoft.Common
                 else if (item.Action == "delete")
                     Microsoft.VisualBasic.FileSystem.Rename(item.TempFlieName, item.SourceFlieName);
             }
+            m_list.Clear();
         }
     }
 
@@ -163,8 +166,8 @@ namespace Microsoft.Common
         public static byte[] SaveObjectBytes(object _object)
         {
             MemoryStream _ms = SaveObjectMS(_object);
-            // GetBuffer can carry unused trailing bytes after the XML.
-            byte[] buf = _ms.GetBuffer();
+            // ToArray returns only the bytes written, with no unused trailing capacity.
+            byte[] buf = _ms.ToArray();
             _ms.Close();
             return buf;
         }
@@ -218,8 +221,8 @@ namespace Microsoft.Common
             if (_fileName == null || _fileName == "")
                 _fileName = Path.GetTempFileName();
 
-            FileStream _fs = new FileStream(_fileName, FileMode.Create);
             System.Xml.Serialization.XmlSerializer ser = new System.Xml.Serialization.XmlSerializer(_object.GetType());
+            FileStream _fs = new FileStream(_fileName, FileMode.Create);
             try
             {
                 ser.Serialize(_fs, _object);
@@ -282,7 +285,7 @@ namespace Microsoft.Common
         /// <returns></returns>
         public static object  ReadObject(string _fileName,Type  _type)
         {
-            FileStream fs = new FileStream(_fileName, FileMode.Open);
+            FileStream fs = new FileStream(_fileName, FileMode.Open, FileAccess.Read);
             object _object = null;
             try
             {
