@@ -601,7 +601,7 @@ begin
 --防止自己终止自己的进程    
 --否则会报错不能用KILL 来终止您自己的进程。     
 IF @spid <> @@SPID  
-   exec( 'stop   '+@spid)   
+   exec( 'kill   '+@spid)   
 fetch next from cDblogin into @spid   
 end       
 close cDblogin   
@@ -791,29 +791,35 @@ from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
                 isLocalCon = false;
             }
             PaginationData pgData = new PaginationData();
-            pgData.PageIndex = _startPageIndex;
-            pgData.PageSize = _pageSize;
-            pgData.RecNum = 0;
-            // The page index is zero-based and the offset is index times size. For example, index
-            // 2 with size 20 appends "limit 20 offset 40", which gives rows 41 to 60. _sqlStr must
-            // be a plain query with no limit or offset clause of its own.
-            SQLData data = Select(_sqlStr + string.Format(
-                @" limit {0} offset {1}",
-                _pageSize,
-                _startPageIndex * _pageSize), _parameters, _conn, _trans, _fillTableName, false);
+            try
+            {
+                pgData.PageIndex = _startPageIndex;
+                pgData.PageSize = _pageSize;
+                pgData.RecNum = 0;
+                // The page index is zero-based and the offset is index times size. For example, index
+                // 2 with size 20 appends "limit 20 offset 40", which gives rows 41 to 60. _sqlStr must
+                // be a plain query with no limit or offset clause of its own.
+                SQLData data = Select(_sqlStr + string.Format(
+                    @" limit {0} offset {1}",
+                    _pageSize,
+                    _startPageIndex * _pageSize), _parameters, _conn, _trans, _fillTableName, false);
 
-            pgData.Table = data.Table;
-            if (_isGetRows)
-            {
-                // The total count is run on the original, unpaged SQL with the same parameters, so
-                // RecNum covers every matching row. When _isGetRows is false, RecNum stays 0.
-                pgData.RecNum = GetRecNum(_sqlStr, _parameters, _conn, _trans);
+                pgData.Table = data.Table;
+                if (_isGetRows)
+                {
+                    // The total count is run on the original, unpaged SQL with the same parameters, so
+                    // RecNum covers every matching row. When _isGetRows is false, RecNum stays 0.
+                    pgData.RecNum = GetRecNum(_sqlStr, _parameters, _conn, _trans);
+                }
             }
-            // The connection is closed only on the normal path. If Select or GetRecNum throws, a
-            // connection this method opened is not closed here.
-            if (_conn != null && !isLocalCon)
+            finally
             {
-                _conn.Close();
+                // The connection is closed in finally, so a connection this method opened is
+                // released even if Select or GetRecNum throws.
+                if (_conn != null && !isLocalCon)
+                {
+                    _conn.Close();
+                }
             }
             return pgData;
         }

@@ -756,7 +756,7 @@ namespace Microsoft.Common
             "--防止自己终止自己的进程    " + "\n" +
             "--否则会报错不能用KILL 来终止您自己的进程。     " + "\n" +
             "IF @spid <> @@SPID  " + "\n" +
-            "   exec( 'stop   '+@spid)   " + "\n" +
+            "   exec( 'kill   '+@spid)   " + "\n" +
             "fetch next from cDblogin into @spid   " + "\n" +
             "end       " + "\n" +
             "close cDblogin   " + "\n" +
@@ -1008,19 +1008,25 @@ from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
             // Page index is zero-based because the offset is index times size. Page 2 with size 20
             // gives "limit 20 offset 40", which returns rows 41 to 60. Page 0 returns the first
             // page.
-            SQLData data = ReadSelect(_sqlStr + string.Format(" limit {0} offset {1}", _pageSize, _startPageIndex * _pageSize), _parameters, _conn, _trans, _fillTableName);
-            pageData.Table = data.Table;
-            if (_isGetRows)
+            try
             {
-                // The total is counted on the original statement without limit and offset, so
-                // RecNum covers every matching row, not just this page.
-                pageData.RecNum = GetRecNum(_sqlStr, _parameters, _conn, _trans);
+                SQLData data = ReadSelect(_sqlStr + string.Format(" limit {0} offset {1}", _pageSize, _startPageIndex * _pageSize), _parameters, _conn, _trans, _fillTableName);
+                pageData.Table = data.Table;
+                if (_isGetRows)
+                {
+                    // The total is counted on the original statement without limit and offset, so
+                    // RecNum covers every matching row, not just this page.
+                    pageData.RecNum = GetRecNum(_sqlStr, _parameters, _conn, _trans);
+                }
             }
-            // The connection is closed only when this method opened it. If ReadSelect or GetRecNum
-            // throws, this line is not reached.
-            if (_conn != null && !isOpen)
+            finally
             {
-                _conn.Close();
+                // The connection is closed only when this method opened it, also when ReadSelect
+                // or GetRecNum throws.
+                if (_conn != null && !isOpen)
+                {
+                    _conn.Close();
+                }
             }
             return pageData;
         }
