@@ -305,6 +305,7 @@ namespace Microsoft.Common
             finally
             {
                 if (!isConnOpenByMe) _conn.Close();
+                cmd.Dispose();
             }
 
             return identityID;
@@ -394,9 +395,9 @@ namespace Microsoft.Common
 
             if (string.IsNullOrEmpty(_fillTableName))
             {
-                // The offset 6 is the length of the default " from ". The first word after it,
+                // The offset is the length of _fromTag. The first word after it,
                 // usually the table name, becomes the DataTable name when none was given.
-                _fillTableName = _sqlStr.Substring(_sqlStr.IndexOf(_fromTag) + 6).Trim().Split(' ')[0];
+                _fillTableName = _sqlStr.Substring(_sqlStr.IndexOf(_fromTag) + _fromTag.Length).Trim().Split(' ')[0];
             }
 
             PaginationData pageDataInfo = new PaginationData();
