@@ -1326,7 +1326,7 @@ where id=object_id('{0}')";
                         if (columnLength != "") {
                             columnLength = "(" + columnLength + ")";
                         }
-                        if (columnType == "decimal") {
+                        if (columnType == "decimal" || columnType == "numeric") {
                             sbProperities.AppendFormat(",[{0}] {1} {2} ({3},{4})\r\n", columnName, columnType, columnLength, columnPrec, columnScale);
                         } else {
                             sbProperities.AppendFormat(",[{0}] {1} {2}\r\n", columnName, columnType, columnLength);
@@ -1357,10 +1357,14 @@ where id=object_id('{0}')";
                 _conn.Open();
                 isOpend = false;
             }
-            DataTable dt = Select(@"select [TABLE_SCHEMA] as [Schema], [TABLE_SCHEMA]+'.' + [TABLE_Name] as TableName
+            DataTable dt;
+            try {
+                dt = Select(@"select [TABLE_SCHEMA] as [Schema], [TABLE_SCHEMA]+'.' + [TABLE_Name] as TableName
 from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
-            if (!isOpend) {
-                _conn.Close();
+            } finally {
+                if (!isOpend) {
+                    _conn.Close();
+                }
             }
             return dt;
         }
@@ -1402,6 +1406,7 @@ from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
                     isOpend = false;
                 }
             }
+            try {
             string[] sqlNofiltering = ProcessPaginagtionSQL(_sqlStr, _conn, _trans);
             _sqlStr = sqlNofiltering[0];
             string sqlEnd = sqlNofiltering[1];//存储过程最后要执行的Execute方法
@@ -1456,11 +1461,13 @@ from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
             if (!string.IsNullOrEmpty(sqlEnd)) {
                 ComEntityBase.Execute(sqlEnd, _conn, _trans);//执行尾
             }
+            return package;
+            } finally {
             if (_conn != null) {
                 if (!isOpend)
                     _conn.Close();
             }
-            return package;
+            }
         }
         /// <summary>
         /// 取主表带索引的分页对象
@@ -1626,7 +1633,7 @@ from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
             string insertOption = "IDENTITY(int, 1,1) AS tempID";
 
             //防止带Top
-            string selectFields = _srcSQL.Substring(6, _srcSQL.IndexOf(_fromTag) - 6).Trim();
+            string selectFields = _srcSQL.Substring(6, _srcSQL.ToLower().IndexOf(_fromTag) - 6).Trim();
             int recordNum = -100;
             if (selectFields.Length > 3) {
                 if (selectFields.Substring(0, 3) == "top") {//去掉原有选项中的top比如：top 100 Name
@@ -1638,18 +1645,19 @@ from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
                     selectFields = selectFields.Substring(selectFields.IndexOf(" ")).Trim();
                 }
             }
-            string fromTableDesc = _srcSQL.Substring(_srcSQL.IndexOf(_fromTag));
+            string fromTableDesc = _srcSQL.Substring(_srcSQL.ToLower().IndexOf(_fromTag));
             arrSqlList.Add(string.Format("SELECT TOP {0} {1},{2} INTO " + tempTableName + " " + "{3}", iPageRecord.ToString(), insertOption, selectFields, fromTableDesc));
             //选择数据：从第1页开始读取记录  
             string _tempSQL = " tempID > " + ((_startPageIndex - 1) * _pageSize);
             arrSqlList.Add(string.Format("SELECT * FROM {0} WHERE {1}", tempTableName, _tempSQL)); //添加临时表
+            arrSqlList.Add(string.Format("DROP TABLE {0}", tempTableName));
             string sql = "";
             for (int i = 0; i < arrSqlList.Count; i++) {
                 sql = sql + arrSqlList[i].ToString() + ";";
             }
             if (_fillTableName == null || _fillTableName.Trim() == "") {
-                if (string.IsNullOrEmpty(_fromTag)) {
-                    _fillTableName = _sqlStr.ToLower().Substring(_sqlStr.IndexOf(" from ") + 6).Trim().Split(' ')[0];
+                if (_sqlStr.ToLower().IndexOf(" from ") >= 0) {
+                    _fillTableName = _sqlStr.ToLower().Substring(_sqlStr.ToLower().IndexOf(" from ") + 6).Trim().Split(' ')[0];
                 }
             }
 
@@ -1717,7 +1725,7 @@ from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
             int var2Index = _sqlStr.IndexOf("declare @pageEnd char(1)");
             if (var2Index > 0) {
                 sqlEnd = _sqlStr.Substring(var2Index + 24).Trim();
-                _sqlStr = _sqlStr.Substring(0, var2Index).Replace("/r/n", " ").Trim();
+                _sqlStr = _sqlStr.Substring(0, var2Index).Replace("\r\n", " ").Trim();
             }
             return new string[] { _sqlStr, sqlEnd };
         }
@@ -1895,7 +1903,7 @@ begin
 --防止自己终止自己的进程    
 --否则会报错不能用KILL 来终止您自己的进程。     
 IF @spid <> @@SPID  
-   exec( 'stop   '+@spid)   
+   exec( 'kill   '+@spid)   
 fetch next from cDblogin into @spid   
 end       
 close cDblogin   
