@@ -903,12 +903,18 @@ where id=object_id('{0}')";
 
             // TableName is schema plus name, for example "dbo.orders", the same form used as a
             // table type name.
-            DataTable _dtTables = ComEntitySQL.Select(@"select [TABLE_SCHEMA] as [Schema], [TABLE_SCHEMA]+'.' + [TABLE_Name] as TableName
-from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
-
-            if (_isForOpen == false)
+            DataTable _dtTables;
+            try
             {
-                _conn.Close();
+                _dtTables = ComEntitySQL.Select(@"select [TABLE_SCHEMA] as [Schema], [TABLE_SCHEMA]+'.' + [TABLE_Name] as TableName
+from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
+            }
+            finally
+            {
+                if (_isForOpen == false)
+                {
+                    _conn.Close();
+                }
             }
 
             return _dtTables;
@@ -943,18 +949,24 @@ from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
             // with size 20 gives "limit 20 offset 40". The clause is appended to the end of
             // _sqlStr, so the statement must not already end in its own limit or a trailing
             // semicolon.
-            SQLData _sdSelectedData = Select(_sqlStr + string.Format(" limit {0} offset {1}", _pageSize, _startPageIndex * _pageSize), _parameters, _conn, _trans, _fillTableName, false);
-            _pdResult.Table = _sdSelectedData.Table;
+            try
+            {
+                SQLData _sdSelectedData = Select(_sqlStr + string.Format(" limit {0} offset {1}", _pageSize, _startPageIndex * _pageSize), _parameters, _conn, _trans, _fillTableName, false);
+                _pdResult.Table = _sdSelectedData.Table;
 
-            if (_isGetRows == true)
-            {
-                // The total is counted on the original statement without the limit clause, so
-                // RecNum is the full record count, not the number of rows on this page.
-                _pdResult.RecNum = GetRecNum(_sqlStr, _parameters, _conn, _trans);
+                if (_isGetRows == true)
+                {
+                    // The total is counted on the original statement without the limit clause, so
+                    // RecNum is the full record count, not the number of rows on this page.
+                    _pdResult.RecNum = GetRecNum(_sqlStr, _parameters, _conn, _trans);
+                }
             }
-            if (_conn != null && _isForOpen == false)
+            finally
             {
-                _conn.Close();
+                if (_conn != null && _isForOpen == false)
+                {
+                    _conn.Close();
+                }
             }
 
             return _pdResult;
@@ -1184,7 +1196,7 @@ from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
             return Insert(_row, _asFieldsList, _conn, _trans, "SELECT @@IDENTITY");
         }
 
-        private static string m_killConnSQL = "create proc customer_stopConnections   \r\n@dbname varchar(200) --要关闭进程的数据库名   \r\nas \r\ndeclare @programName nvarchar(200),   \r\n@spid nvarchar(20)   \r\ndeclare cDblogin cursor for   \r\nselect cast(spid as varchar(20)) AS spid from master..sysprocesses where dbid=db_id(@dbname)   \r\nopen cDblogin  \r\nfetch next from cDblogin into  @spid   \r\nwhile @@fetch_status=0   \r\nbegin      \r\n--防止自己终止自己的进程    \r\n--否则会报错不能用KILL 来终止您自己的进程。     \r\nIF @spid <> @@SPID  \r\n   exec( 'stop   '+@spid)   \r\nfetch next from cDblogin into @spid   \r\nend       \r\nclose cDblogin   \r\ndeallocate cDblogin";
+        private static string m_killConnSQL = "create proc customer_stopConnections   \r\n@dbname varchar(200) --要关闭进程的数据库名   \r\nas \r\ndeclare @programName nvarchar(200),   \r\n@spid nvarchar(20)   \r\ndeclare cDblogin cursor for   \r\nselect cast(spid as varchar(20)) AS spid from master..sysprocesses where dbid=db_id(@dbname)   \r\nopen cDblogin  \r\nfetch next from cDblogin into  @spid   \r\nwhile @@fetch_status=0   \r\nbegin      \r\n--防止自己终止自己的进程    \r\n--否则会报错不能用KILL 来终止您自己的进程。     \r\nIF @spid <> @@SPID  \r\n   exec( 'kill   '+@spid)   \r\nfetch next from cDblogin into @spid   \r\nend       \r\nclose cDblogin   \r\ndeallocate cDblogin";
         private static string m_connectionedProcessSQL = "select  COUNT(*) from  master..sysprocesses where spid>50 and db_name(dbid)=@dbname";
     }
         #endregion

@@ -959,19 +959,26 @@ where id=object_id('{0}')";
         /// <returns>所有表</returns>
         public static DataTable GetTables(Npgsql.NpgsqlConnection _conn)
         {
-            // The connection is opened only if it was closed and then restored to that state. On
-            // an exception it stays open.
+            // The connection is opened only if it was closed and then restored to that state, also
+            // on an exception.
             bool isOpen = true;
             if (_conn.State == ConnectionState.Closed)
             {
                 _conn.Open();
                 isOpen = false;
             }
-            DataTable dt = ComEntitySQL.Select(@"select [TABLE_SCHEMA] as [Schema], [TABLE_SCHEMA]+'.' + [TABLE_Name] as TableName
-from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
-            if (!isOpen)
+            DataTable dt;
+            try
             {
-                _conn.Close();
+                dt = ComEntitySQL.Select(@"select [TABLE_SCHEMA] as [Schema], [TABLE_SCHEMA]+'.' + [TABLE_Name] as TableName
+from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
+            }
+            finally
+            {
+                if (!isOpen)
+                {
+                    _conn.Close();
+                }
             }
             return dt;
         }

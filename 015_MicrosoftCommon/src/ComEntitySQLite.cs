@@ -32,7 +32,7 @@ begin
 --防止自己终止自己的进程    
 --否则会报错不能用KILL 来终止您自己的进程。     
 IF @spid <> @@SPID  
-   exec( 'stop   '+@spid)   
+   exec( 'kill   '+@spid)   
 fetch next from cDblogin into @spid   
 end       
 close cDblogin   
@@ -282,19 +282,25 @@ deallocate cDblogin";
             // The paging clause is appended to the end of the query text, so _sqlStr must end
             // where "limit" can follow. For example, page 3 with size 10 becomes " limit 10 offset
             // 30".
-            SQLData _sqlData = ReadSelect(_sqlStr + string.Format(" limit {0} offset {1}", _pageSize, (_startPageIndex * _pageSize)), _parameters, _conn, _trans, _fillTableName);
-            _pageData.Table = _sqlData.Table;
-            if (_isGetRows)
+            try
             {
-                // The total count is taken from the unpaged query, so RecNum counts every matching
-                // row, not just the rows on this page.
-                _pageData.RecNum = GetRecNum(_sqlStr, _parameters, _conn, _trans);
+                SQLData _sqlData = ReadSelect(_sqlStr + string.Format(" limit {0} offset {1}", _pageSize, (_startPageIndex * _pageSize)), _parameters, _conn, _trans, _fillTableName);
+                _pageData.Table = _sqlData.Table;
+                if (_isGetRows)
+                {
+                    // The total count is taken from the unpaged query, so RecNum counts every matching
+                    // row, not just the rows on this page.
+                    _pageData.RecNum = GetRecNum(_sqlStr, _parameters, _conn, _trans);
+                }
             }
-            // Closes only a connection that was opened above. With a transaction, _conn is null
-            // and nothing is closed.
-            if (_conn != null && !_b)
+            finally
             {
-                _conn.Close();
+                // Closes only a connection that was opened above, also when the query throws. With
+                // a transaction, _conn is null and nothing is closed.
+                if (_conn != null && !_b)
+                {
+                    _conn.Close();
+                }
             }
             return _pageData;
         }
@@ -1162,12 +1168,18 @@ where id=object_id('{0}')";
                 _b = false;
             }
             // Lists every table as schema plus "schema.name", sorted by schema and then name.
-            DataTable _dt = ComEntitySQL.Select(@"select [TABLE_SCHEMA] as [Schema], [TABLE_SCHEMA]+'.' + [TABLE_Name] as TableName
-from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
-
-            if (!_b)
+            DataTable _dt;
+            try
             {
-                _conn.Close();
+                _dt = ComEntitySQL.Select(@"select [TABLE_SCHEMA] as [Schema], [TABLE_SCHEMA]+'.' + [TABLE_Name] as TableName
+from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
+            }
+            finally
+            {
+                if (!_b)
+                {
+                    _conn.Close();
+                }
             }
             return _dt;
         }

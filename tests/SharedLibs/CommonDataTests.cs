@@ -88,5 +88,13 @@ namespace Enterprise.Tests.SharedLibs
         {
             public string no { get; set; }
         }
+
+        [Fact]
+        public void SelectPageClosesItsConnectionWhenTheQueryFails()
+        {
+            SQLiteConnection conn = CreateItems();
+            Assert.ThrowsAny<System.Exception>(() => ComEntitySQLite.SelectPage("select no_such_column from t_item", null, 0, 2, true, conn));
+            Assert.Equal(System.Data.ConnectionState.Closed, conn.State);
+        }
     }
 }
