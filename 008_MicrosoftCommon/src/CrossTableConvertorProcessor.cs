@@ -206,7 +206,7 @@ namespace Microsoft.Common
                 }
                 string _strWhere = _strSql.ToString().Substring(5);
                 //开始交叉列的列循环
-                for (int _i = _fixColumnNames.Length; _i < _dtCross.Columns.Count; _i++)
+                for (int _i = _fixColumnNames.Distinct().Count(); _i < _dtCross.Columns.Count; _i++)
                 {
                     string[] _sp = new string[] { "§§" };
                     string[] _spResult = _dtCross.Columns[_i].ColumnName.Split(_sp, StringSplitOptions.None);
