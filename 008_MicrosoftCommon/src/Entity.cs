@@ -269,11 +269,11 @@ namespace Microsoft.Common {
                     break;
                 case "Char":
                     if (_o != null && _o.ToString() != "") {
-                        // The Char case returns a one-character string, not a char. For T = char,
-                        // the (T) cast in GetValue throws on the boxed string.
-                        _re = _o.ToString().Substring(0, 1);
+                        // The Char case returns the first character as a boxed char, so the (T)
+                        // cast in GetValue succeeds for T = char.
+                        _re = _o.ToString()[0];
                     } else {
-                        _re = "";
+                        _re = '\0';
                     }
 
                     break;
@@ -339,12 +339,11 @@ namespace Microsoft.Common {
             string[] _propertyArray = _propertyName.Split(new char[] { '.' });
             BindingFlags _bf = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.GetField | BindingFlags.GetProperty;
             for (int i = 0; i < _propertyArray.Length - 1; i++) {
-                // Each intermediate segment is invoked on _type, which stays the outer object's
-                // type, while _object moves down the path. A path deeper than one level therefore
-                // looks up the second segment on the root type; after the loop, _propertyName
-                // holds the last segment.
+                // Each intermediate segment is invoked on _type, which follows _object down the
+                // path; after the loop, _propertyName holds the last segment.
                 _object = _type.InvokeMember(_propertyArray[i],
                     _bf, null, _object, new object[] { });
+                _type = _object.GetType();
                 _propertyName = _propertyArray[i + 1];
             }
 
@@ -390,13 +389,16 @@ namespace Microsoft.Common {
                         _fi.SetValue(_object, 0);
                     }
                 } else if (_fieldTypeName.ToLower() == "boolean") {
-                    // The unboxing cast requires the value to be a real bool. A string "true" or a
-                    // null throws here; this branch has no try block.
-                    _fi.SetValue(_object, (bool)_value);
+                    // Null or empty text gives false; other values go through Convert.ToBoolean.
+                    _fi.SetValue(_object, _value != null && _value.ToString() != "" && Convert.ToBoolean(_value));
                 } else {
                     try {
-                        // For all other types the assignment is attempted and a mismatch is
-                        // swallowed, leaving the member unchanged.
+                        // Text for a Nullable target is converted to its underlying type first;
+                        // for all other types a mismatch is swallowed, leaving the member unchanged.
+                        Type _nt = Nullable.GetUnderlyingType(_fi.FieldType);
+                        if (_nt != null && _value is string) {
+                            _value = (string)_value == "" ? null : Convert.ChangeType(_value, _nt);
+                        }
                         _fi.SetValue(_object, _value);
                     } catch { }
                 }
@@ -440,12 +442,16 @@ namespace Microsoft.Common {
                         _pi.SetValue(_object, 0, null);
                     }
                 } else if (_pi.PropertyType.Name.ToLower() == "boolean") {
-                    // Same unboxing rule as for fields: only a real bool is accepted.
-                    _pi.SetValue(_object, (bool)_value, null);
+                    // Null or empty text gives false; other values go through Convert.ToBoolean.
+                    _pi.SetValue(_object, _value != null && _value.ToString() != "" && Convert.ToBoolean(_value), null);
                 } else {
                     try {
-                        // Mismatched types, including Nullable targets given plain strings, are
-                        // swallowed here.
+                        // Text for a Nullable target is converted to its underlying type first;
+                        // other mismatched types are swallowed here.
+                        Type _nt = Nullable.GetUnderlyingType(_pi.PropertyType);
+                        if (_nt != null && _value is string) {
+                            _value = (string)_value == "" ? null : Convert.ChangeType(_value, _nt);
+                        }
                         _pi.SetValue(_object, _value, null);
                     } catch { }
                 }
@@ -551,23 +557,21 @@ namespace Microsoft.Common {
                 if (n.IndexOf("[") > 0) {
                     SummaryExpressionInfo _expInfo = GetSummaryExpressionInfo(n);
 
-                    // ConvertObjectToList copies the items into a new List<object>, so the
-                    // _data.Add below adds to that copy, not to the list held by _p.
+                    // ConvertObjectToList copies the items into a new List<object> used only for
+                    // the lookup; a new item is added to the list held by _p.
                     List<object> _data = ConvertObjectToList<object>(_p);
 
                     object _parentObject = Entity.GetChildObject(_data, _expInfo.FieldName, _expInfo.FieldValue);
 
                     if (_parentObject == null) {
                         if (_isCreateWhenNull) {
-                            // _data is List<object>, so GetGenericArguments()[0] is object and the
-                            // created item is a plain object, not an element of the real list's
-                            // type.
-                            _parentObject = Assemble.CreateInstance(_data.GetType().GetGenericArguments()[0]);
+                            // The item is created with the element type of the real list held by _p.
+                            _parentObject = Assemble.CreateInstance(_p.GetType().GetGenericArguments()[0]);
                             // The new item gets the filter field set from the expression, so a
                             // later lookup with the same filter can find it.
                             Entity.SetProperty(_parentObject, _expInfo.FieldName, _expInfo.FieldValue);
 
-                            _data.Add(_parentObject);
+                            Assemble.Call(_p, "Add", _parentObject);
                         } else {
                             return null;
                         }
@@ -1598,10 +1602,9 @@ namespace Microsoft.Common {
                     _groupIndex++;
                 }
 
-                // The index is written into _groupPropertyName, the same field that was read, not
-                // into _groupIndexName, so the next item is compared with the original text held
-                // in _preGroupValue.
-                SetProperty(_item, _groupPropertyName, _groupIndex);
+                // The index is written into _groupIndexName; the next item is compared with the
+                // original text held in _preGroupValue.
+                SetProperty(_item, _groupIndexName, _groupIndex);
                 _preGroupValue = _v;
             }
         }
@@ -1934,9 +1937,8 @@ namespace Microsoft.Common {
                     string _mtext = _item[_textColName].ToString();
                     if (!string.IsNullOrEmpty(_mtext)) {
                         if (!_isIncludeSign) {
-                            // The separator is prepended to every entry and the first character is
-                            // stripped at the end, so a multi-character _spChar such as "; "
-                            // leaves " " at the start of the result.
+                            // The separator is prepended to every entry and the leading separator
+                            // is stripped at the end.
                             _re.Append(_spChar + _mtext.Trim());
                         } else {
                             _re.Append(_spChar + "'" + _mtext.Trim() + "'");
@@ -2012,8 +2014,8 @@ namespace Microsoft.Common {
 
             string _rs = _re.ToString();
             if (!string.IsNullOrEmpty(_rs)) {
-                // Removes one character, the leading separator added before the first entry.
-                _rs = _rs.Substring(1);
+                // Removes the leading separator added before the first entry.
+                _rs = _rs.Substring(_spChar.Length);
             }
 
             return _rs;
@@ -2596,9 +2598,8 @@ namespace Microsoft.Common {
             where C : class, new() {
             string _childIds = "";
             if (_object != null) {
-                // With a parent object, its own id is returned. Passing a single object to
-                // GetValueString treats it as an enumerable, which a plain object is not.
-                _childIds = Entity.GetValueString(_object, _idName);
+                // With a parent object, its own id is returned.
+                _childIds = Entity.GetValue<string>(_object, _idName);
                 if (_isIncludeSign && !string.IsNullOrEmpty(_childIds)) {
                     _childIds = "'" + _childIds + "'";
                 }
@@ -2827,9 +2828,9 @@ namespace Microsoft.Common {
                     foreach (C _c in _cs) {
                         _result.Add(_c);
                     }
-                } else {
-                    // Non-list values, including null, are appended as single items, so a parent
-                    // without children adds a null entry.
+                } else if (v != null) {
+                    // Other non-null values are appended as single items; a parent without
+                    // children adds nothing.
                     C _c = v as C;
                     _result.Add(_c);
                 }
@@ -3050,7 +3051,7 @@ namespace Microsoft.Common {
                         if (!string.IsNullOrEmpty(v) && v != _emptyValue) {
                             return _dic[_id];
                         }
-                    } else if (_id.ToString() == _compareValue.ToString()) {
+                    } else if (v == _compareValue) {
                         return _dic[_id];
                     }
                 }
@@ -3107,12 +3108,12 @@ namespace Microsoft.Common {
                 }
 
                 //排除的字段
-                if (_isExFields && !string.IsNullOrEmpty(_fields) && _fields.IndexOf(_pi.Name) >= 0) {
+                if (_isExFields && !string.IsNullOrEmpty(_fields) && ("," + _fields.Replace(" ", "") + ",").IndexOf("," + _pi.Name + ",") >= 0) {
                     continue;
                 }
 
                 //仅比较指定的字段
-                if (!_isExFields && (string.IsNullOrEmpty(_fields) || _fields.IndexOf(_pi.Name) < 0)) {
+                if (!_isExFields && (string.IsNullOrEmpty(_fields) || ("," + _fields.Replace(" ", "") + ",").IndexOf("," + _pi.Name + ",") < 0)) {
                     continue;
                 }
 

@@ -96,5 +96,20 @@ namespace Enterprise.Tests.SharedLibs
             Assert.ThrowsAny<System.Exception>(() => ComEntitySQLite.SelectPage("select no_such_column from t_item", null, 0, 2, true, conn));
             Assert.Equal(System.Data.ConnectionState.Closed, conn.State);
         }
+
+        public class ShopFlags
+        {
+            public string Name { get; set; }
+            public bool Enabled { get; set; }
+        }
+
+        [Fact]
+        public void EntitySetsABooleanPropertyFromTextAndFromAMissingSourceValue()
+        {
+            ShopFlags flags = Entity.RefreshObject(new ShopFlags(), new LineData { Name = "Tea" });
+            Assert.Equal("Tea", flags.Name);
+            Entity.SetProperty(flags, "Enabled", "True");
+            Assert.True(flags.Enabled);
+        }
     }
 }
