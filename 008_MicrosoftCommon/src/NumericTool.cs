@@ -19,7 +19,7 @@ namespace Microsoft.Common
         public static string Format(decimal _value, int _decimalPlace, bool _isAddSign = false, bool _isSplit = false)
         {
             // The "N" format uses the current culture, so the group separator and decimal mark
-            // follow the thread culture; only "," is stripped below.
+            // follow the thread culture; the culture's group separator is stripped below.
             string _str = _value.ToString("N" + _decimalPlace);
             // A leading "+" is added to non-negative results, so zero also becomes "+0.00".
             if (_isAddSign && !string.IsNullOrEmpty(_str) && _str.Substring(0, 1) != "+" && _str.Substring(0, 1) != "-")
@@ -28,7 +28,7 @@ namespace Microsoft.Common
             }
             if (!_isSplit)
             {
-                _str = _str.Replace(",", "");
+                _str = _str.Replace(NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
             }
             return _str;
         }
@@ -55,7 +55,7 @@ namespace Microsoft.Common
             }
             if (!_isSplit)
             {
-                _str = _str.Replace(",", "");
+                _str = _str.Replace(NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
             }
             return _str;
         }
@@ -139,13 +139,17 @@ namespace Microsoft.Common
         /// <returns></returns>
         public static bool CheckRange(string _srcStr, decimal _min, decimal _max, bool _isIncludeSign)
         {
-            // An empty string counts as numeric, so decimal.Parse here throws on empty input.
+            // An empty string counts as numeric, so text that does not parse returns false here.
             bool _isNumberic = IsNumeric(_srcStr, _isIncludeSign);
             if (!_isNumberic)
             {
                 return _isNumberic;
             }
-            decimal _value = decimal.Parse(_srcStr);
+            decimal _value;
+            if (!decimal.TryParse(_srcStr, out _value))
+            {
+                return false;
+            }
             if (_value < _min || _value > _max)
             {
                 return false;

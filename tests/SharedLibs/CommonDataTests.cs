@@ -111,5 +111,21 @@ namespace Enterprise.Tests.SharedLibs
             Entity.SetProperty(flags, "Enabled", "True");
             Assert.True(flags.Enabled);
         }
+
+        [Fact]
+        public void NumericFormatDropsTheCultureGroupSeparator()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                Assert.Equal("1234,50", NumericTool.Format(1234.5m, 2));
+                Assert.Equal("1234,50", NumericTool.Format((object)1234.5m, 2));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }
