@@ -14,7 +14,8 @@ namespace Microsoft.Common
     /// <param name="_size">图片大小</param>
     public static void SavePicture(string _saveFileName, System.IO.Stream _stream, int _size)
     {
-        System.Drawing.Image img = System.Drawing.Bitmap.FromStream(_stream);
+        using (System.Drawing.Image img = System.Drawing.Bitmap.FromStream(_stream))
+        {
         double proportion = ((double)img.Size.Width) / (img.Size.Height + 0.0);
         int width, height;
 
@@ -29,17 +30,21 @@ namespace Microsoft.Common
             height = _size;
         }
 
-        Bitmap bmp = new Bitmap(img, width, height);
-        System.IO.FileStream fs = new System.IO.FileStream(_saveFileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-        bmp.Save(fs, img.RawFormat);
-        fs.Close();
+        using (Bitmap bmp = new Bitmap(img, width, height))
+        using (System.IO.FileStream fs = new System.IO.FileStream(_saveFileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+        {
+            bmp.Save(fs, img.RawFormat);
+            fs.Close();
+        }
+        }
     }
 
     public static void SavePicture(string _saveFileName, byte[] _bytes, int _size)
     {
         System.IO.MemoryStream fs = new System.IO.MemoryStream(_bytes);
 
-        System.Drawing.Image src = System.Drawing.Image.FromStream(fs);
+        using (System.Drawing.Image src = System.Drawing.Image.FromStream(fs))
+        {
         System.Drawing.Image dest;
 
         double proportion = ((double)src.Size.Width) / (src.Size.Height + 0.0);
@@ -61,28 +66,40 @@ namespace Microsoft.Common
         else
             dest = src;
 
-        System.IO.FileStream fw = new System.IO.FileStream(_saveFileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-        dest.Save(fw, src.RawFormat);
-        fw.Close();
+        try
+        {
+            using (System.IO.FileStream fw = new System.IO.FileStream(_saveFileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+            {
+                dest.Save(fw, src.RawFormat);
+                fw.Close();
+            }
+        }
+        finally
+        {
+            if (dest != src)
+                dest.Dispose();
+        }
+        }
         fs.Close();
     }
 
     public static void SavePicture(string _saveFileName, System.IO.Stream _stream, int _width,int _height)
     {
-        System.Drawing.Image src = System.Drawing.Bitmap.FromStream(_stream);
-
-        System.Drawing.Bitmap bmp = new Bitmap(src, _width, _height);
-
-        System.IO.FileStream fs = new System.IO.FileStream(_saveFileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-        bmp.Save(fs, src.RawFormat);
-        fs.Close();
+        using (System.Drawing.Image src = System.Drawing.Bitmap.FromStream(_stream))
+        using (System.Drawing.Bitmap bmp = new Bitmap(src, _width, _height))
+        using (System.IO.FileStream fs = new System.IO.FileStream(_saveFileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+        {
+            bmp.Save(fs, src.RawFormat);
+            fs.Close();
+        }
     }
 
     public static void SavePicture(string _saveFileName, byte[] _bytes,int _width,int _height)
     {
         System.IO.MemoryStream fs = new System.IO.MemoryStream(_bytes);
 
-        System.Drawing.Image src = System.Drawing.Image.FromStream(fs);
+        using (System.Drawing.Image src = System.Drawing.Image.FromStream(fs))
+        {
         System.Drawing.Image dest;
 
         if (_width != -1 && _height != -1)
@@ -90,9 +107,20 @@ namespace Microsoft.Common
         else
             dest = src;
 
-        System.IO.FileStream fw = new System.IO.FileStream(_saveFileName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-        dest.Save(fw, src.RawFormat);
-        fw.Close();
+        try
+        {
+            using (System.IO.FileStream fw = new System.IO.FileStream(_saveFileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+            {
+                dest.Save(fw, src.RawFormat);
+                fw.Close();
+            }
+        }
+        finally
+        {
+            if (dest != src)
+                dest.Dispose();
+        }
+        }
         fs.Close();
     }
 
