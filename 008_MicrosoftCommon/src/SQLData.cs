@@ -30,7 +30,7 @@ namespace Microsoft.Common
              {
                  m_dataSet = new DataSet();
                  if(m_table != null)
-                     m_dataSet.Tables.Add(m_table);
+                     m_dataSet.Tables.Add(m_table.DataSet == null ? m_table : m_table.Copy());
              }
              return m_dataSet;
          }
