@@ -16,7 +16,7 @@ namespace Microsoft.Common
     public static Byte[] SaveObjectBytes(object _object)
     {
       System.IO.MemoryStream ms = SaveObjectMS(_object);
-      Byte[] ret = ms.GetBuffer();
+      Byte[] ret = ms.ToArray();
       ms.Close();
       return ret;
     }

@@ -26,9 +26,8 @@ namespace Microsoft.WinControls.Common
             //处理图片
             MemoryStream ms = new MemoryStream();
             _img.Save(ms, ImageFormat.Png);
-            // GetBuffer returns the whole internal buffer, which can be longer than the PNG data
-            // written into it.
-            byte[] bytImage = ms.GetBuffer();
+            // ToArray returns only the PNG data written, without unused buffer space.
+            byte[] bytImage = ms.ToArray();
             ms.Dispose();
             return bytImage;
         }
