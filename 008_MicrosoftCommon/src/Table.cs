@@ -814,7 +814,7 @@ namespace Microsoft.Common
                 // Each row is filled before it is added, so column constraints are checked against
                 // complete values.
                 DataRow row = _dt.NewRow();
-                CopyDataToRow<T>(data, row, _mapping, _excludeProperties, _collapseList);
+                CopyDataToRow<T>(data, row, null, null, _collapseList);
                 _dt.Rows.Add(row);
             }
             RemoveColumnAndMapping(_dt, _excludeProperties, _mapping);
@@ -1312,7 +1312,7 @@ namespace Microsoft.Common
                 foreach (DataRow subRow in _dtChild.Rows)
                 {
                     if (subRow[_topValueColumnName].ToString() != _topValue
-                        && subRow[_childLinkName].ToString() == row[_primaryColumnName].ToString()
+                        && subRow[_childLinkName].ToString() == topPrimaryVal
                         && subRow[_childParentName].ToString() == row[_childPrimaryColName].ToString()
                         )
                     {
@@ -1363,7 +1363,7 @@ namespace Microsoft.Common
         {
             foreach (T data in _list)
             {
-                ConvertTabeToLevelSummary<T>(data, _dtChild, _primaryColumnName, _primaryTextName, _primaryValueName, _topValueColumnName, _topValue, _childPrimaryColName, _childLinkName, _childTextName, _childValueName, _childParentName);
+                ConvertTabeToLevelSummary<T>(data, _dtChild, _primaryColumnName, _primaryTextName, _primaryValueName, _topValueColumnName, _topValue, _childLinkName, _childPrimaryColName, _childTextName, _childValueName, _childParentName);
             }
         }
 
@@ -1922,9 +1922,9 @@ namespace Microsoft.Common
                 // first-appearance order.
                 DataView dv = dict[key].DefaultView;
                 // The direction comes from the first row of each group. With _isOddOnAsc true, 3
-                // gives ASC and 4 gives DESC. With it false, the result is always DESC. A
+                // gives ASC and 4 gives DESC. With it false, 3 gives DESC and 4 gives ASC. A
                 // non-integer value throws from int.Parse.
-                string orderMode = (int.Parse(dv[0].Row[_orderModeByFieldName].ToString()) % 2 == 1) & _isOddOnAsc ? "ASC" : "DESC";
+                string orderMode = (int.Parse(dv[0].Row[_orderModeByFieldName].ToString()) % 2 == 1) == _isOddOnAsc ? "ASC" : "DESC";
                 string orderBy = _sortFieldName + " " + orderMode;
                 if (!string.IsNullOrEmpty(_tailOrderBy))
                 {
@@ -2283,7 +2283,7 @@ namespace Microsoft.Common
                 {
                     if (_dt.Columns.Contains(field.Name))
                     {
-                        _row[field.Name] = field.GetValue(_data, null);
+                        _row[field.Name] = field.GetValue(_data, null) ?? DBNull.Value;
                     }
                 }
                 else
@@ -2299,7 +2299,7 @@ namespace Microsoft.Common
                         {
                             if (_dt.Columns.Contains(subfield.Name))
                             {
-                                _row[subfield.Name] = subfield.GetValue(subdata, null);
+                                _row[subfield.Name] = subfield.GetValue(subdata, null) ?? DBNull.Value;
                             }
                         }
                     }
@@ -2377,7 +2377,7 @@ namespace Microsoft.Common
                 if (collapseData == null && field.PropertyType.Namespace == "System"
                     && field.PropertyType.Name.ToLower().IndexOf("list") != 0)
                 {
-                    dt.Columns.Add(new DataColumn(field.Name, field.PropertyType));
+                    dt.Columns.Add(new DataColumn(field.Name, Nullable.GetUnderlyingType(field.PropertyType) ?? field.PropertyType));
                 }
             }
             if (_collapseList != null)
@@ -2394,7 +2394,7 @@ namespace Microsoft.Common
                             continue;
                         if (subfield.PropertyType.Namespace == "System"
                             && subfield.PropertyType.Name.ToLower().IndexOf("list") != 0)
-                            dt.Columns.Add(new DataColumn(subfield.Name, subfield.PropertyType));
+                            dt.Columns.Add(new DataColumn(subfield.Name, Nullable.GetUnderlyingType(subfield.PropertyType) ?? subfield.PropertyType));
                     }
                 }
             }
