@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -94,14 +95,15 @@ namespace Microsoft.Common
         }
 
         /// <summary>
-        /// One shared DataTable holds a computed column; rows are never cleared, so Rows[0] keeps
-        /// the first added row and concurrent callers share this state.
+        /// One shared DataTable holds a computed column; rows are cleared before each evaluation
+        /// and calls are serialised because all callers share this state.
         /// </summary>
         private static DataTable m_dtCalculate;
         /// <summary>
         /// 简单计算
         /// </summary>
         /// <returns></returns>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static string Calculate(string _expression)
         {
             if (m_dtCalculate == null)
@@ -114,6 +116,7 @@ namespace Microsoft.Common
             // The expression follows DataColumn.Expression syntax; assigning an invalid expression
             // throws.
             _dt.Columns[0].Expression = _expression;
+            _dt.Rows.Clear();
             _dt.Rows.Add(_dt.NewRow());
             return _dt.Rows[0][0].ToString();
         }
@@ -123,6 +126,7 @@ namespace Microsoft.Common
         /// 简单计算
         /// </summary>
         /// <returns></returns>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static bool Calculate(object _data, string _expression)
         {
             if (m_dtCalculate == null)
@@ -147,16 +151,18 @@ namespace Microsoft.Common
                 }
             }
             string _newExpression = _expression.Replace("||", " OR ").Replace("&&", "AND").Replace("==", "=").Replace("\"", "'").Replace("!=", "<>");
+            Dictionary<string, string> _fieldValues = new Dictionary<string, string>();
             foreach (string _field in _fields)
             {
                 string _property = _field.Replace(" ", "");
                 string _value = Entity.GetComplexProperty<string>(_data, _property);
-                // Each field path is replaced with its quoted string value, so comparisons are
-                // textual; a path that also occurs inside another value or field is replaced there
-                // too.
-                _newExpression = _newExpression.Replace(_property, "'" + (_value ?? "").Replace("'", "''") + "'");
+                // Each field path maps to its quoted string value, so comparisons are textual;
+                // all paths are replaced in one pass that skips quoted literals.
+                _fieldValues[_property] = "'" + (_value ?? "").Replace("'", "''") + "'";
             }
+            _newExpression = ReplaceFields(_newExpression, _fieldValues);
             _dt.Columns[0].Expression = _newExpression;
+            _dt.Rows.Clear();
             _dt.Rows.Add(_dt.NewRow());
             // DataTable returns "True" for a true boolean result; any other text, including
             // "False", maps to false.
@@ -165,6 +171,29 @@ namespace Microsoft.Common
                 return true;
             }
             return false;
+        }
+        private static string ReplaceFields(string _expression, Dictionary<string, string> _fieldValues)
+        {
+            List<string> _names = new List<string>();
+            foreach (string _name in _fieldValues.Keys)
+            {
+                if (_name.Length > 0)
+                {
+                    _names.Add(_name);
+                }
+            }
+            if (_names.Count == 0)
+            {
+                return _expression;
+            }
+            _names.Sort((_a, _b) => _b.Length.CompareTo(_a.Length));
+            List<string> _escaped = new List<string>();
+            foreach (string _name in _names)
+            {
+                _escaped.Add(Regex.Escape(_name));
+            }
+            string _pattern = "'(?:[^']|'')*'|" + string.Join("|", _escaped.ToArray());
+            return Regex.Replace(_expression, _pattern, _m => _m.Value.StartsWith("'") ? _m.Value : _fieldValues[_m.Value]);
         }
         /// <summary>
         /// 获得整数的2分之一，即是0.5，则返回1，不是整数.XXX，则返回三舍四入后的整数
@@ -363,12 +392,12 @@ namespace Microsoft.Common
                 _json = _json.Substring(1, _json.Length - 2);
             }
             Dictionary<string, string> _keyValuePairs = new Dictionary<string, string>();
-            // Splitting on every comma and colon means values holding commas or colons (times,
-            // URLs, nested objects) break; a duplicate key throws from Add. Values keep their
-            // quotes while keys lose them.
-            foreach (var _itemValue in _json.ToString().Split(','))
+            // Items are split on commas outside double quotes and each item at its first colon, so
+            // quoted values may hold commas or colons; nested objects still break; a duplicate key
+            // throws from Add. Values keep their quotes while keys lose them.
+            foreach (var _itemValue in Regex.Split(_json.ToString(), ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)"))
             {
-                string[] _keyValue = _itemValue.Split(':');
+                string[] _keyValue = _itemValue.Split(new char[] { ':' }, 2);
                 _keyValuePairs.Add(_keyValue[0].Trim().Replace("\"", ""), _keyValue[1].Trim());
             }
             return _keyValuePairs;
