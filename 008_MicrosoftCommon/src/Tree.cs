@@ -416,6 +416,8 @@ namespace Microsoft.Common
                 else
                     _filter = string.Format("trim({0})='{1}'", _primaryColName, _primaryValue.ToString());
             }
+            else if (_primaryValue == null || Convert.IsDBNull(_primaryValue))
+                return _dt;
             else
                 _filter = string.Format("{0}={1}", _primaryColName, _primaryValue.ToString());
 
@@ -459,10 +461,15 @@ namespace Microsoft.Common
             // starting at _deep + 1.
             for (int i = 0; i < _dataView.Count; i++)
             {
-                string _pValueI = _dataView[i].Row[_primaryColName].ToString();
+                string _pValueI = _dataView[i].Row[_primaryColName].ToString().Trim();
                 TreeNodeEx nodeI = _rsHash[_pValueI] as TreeNodeEx;
-                // A row whose id is blank has no hash entry, so nodeI is null here and this line
-                // throws.
+                // A row whose id is blank has no hash entry, so a standalone node is made for it.
+                if (nodeI == null)
+                {
+                    nodeI = new TreeNodeEx();
+                    nodeI.Tag = _dataView[i].Row;
+                    nodeI.Nodes = new List<TreeNodeEx>();
+                }
                 DataRow dr = nodeI.Tag as DataRow;
                 string n = dr[_primaryColName].ToString().Trim();
                 string n1 = dr[_parentColName].ToString().Trim();             
