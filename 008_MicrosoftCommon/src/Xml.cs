@@ -67,13 +67,18 @@ namespace Microsoft.Common
             XmlWriterSettings _config = new XmlWriterSettings();
             _config.Indent = true;
             _config.IndentChars = "\t";
-            // The writer is closed only when every call succeeds. An exception leaves the file
-            // open.
+            // The writer is closed whether or not every call succeeds.
             XmlWriter _writer = XmlWriter.Create(_fileName, _config);
-            _xmlDoc.WriteContentTo(_writer);
-            _writer.WriteEndDocument();
-            //刷新并关闭文件
-            _writer.Close();
+            try
+            {
+                _xmlDoc.WriteContentTo(_writer);
+                _writer.WriteEndDocument();
+            }
+            finally
+            {
+                //刷新并关闭文件
+                _writer.Close();
+            }
         }
     }
 }
