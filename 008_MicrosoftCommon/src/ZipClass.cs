@@ -22,8 +22,7 @@ namespace Microsoft.Common
         /// </summary>
         private long m_fileSize;
         /// <summary>
-        /// The second at which Processing last fired. It is never reset between calls, so a second
-        /// run on the same instance compares against the old value.
+        /// The second at which Processing last fired. It is reset at the start of each operation.
         /// </summary>
         private int m_lastSeconds;
 
@@ -44,6 +43,7 @@ namespace Microsoft.Common
             // The clock starts before the size lookup and BeginProcess, so the handler's run time
             // counts in Seconds.
             m_startTime = DateTime.Now;
+            m_lastSeconds = 0;
             if (File.Exists(_sourceFileName))
             {
                 FileInfo _file = new FileInfo(_sourceFileName);
@@ -103,6 +103,7 @@ namespace Microsoft.Common
             // A single Read call fills the buffer. That relies on FileStream returning the whole
             // file at once.
             _fileStream.Read(buffer, 0, buffer.Length);
+            _fileStream.Close();
             return buffer;
         }
         #endregion
@@ -128,6 +129,7 @@ namespace Microsoft.Common
         public void GetUnZipFile(string _zipFileName, string _targetFileName)
         {
             m_startTime = DateTime.Now;
+            m_lastSeconds = 0;
 
             if (File.Exists(_zipFileName))
             {
@@ -156,7 +158,7 @@ namespace Microsoft.Common
                     {
                         // The target is fixed by the first file entry. Every later entry is
                         // written to the same path, and each one overwrites the one before.
-                        if (_targetFileName == null) _targetFileName = GetEntryPath(null, _currEntry.Name);
+                        if (_targetFileName == null) { _targetFileName = GetEntryPath(null, _currEntry.Name); Directory.CreateDirectory(Path.GetDirectoryName(_targetFileName)); }
                         UnZipEntry(_zipStream, _currEntry, _targetFileName);
                     }
                 }
@@ -198,17 +200,20 @@ namespace Microsoft.Common
         /// <param name="_targetFileName">解压后存储的文件名，默认使用压缩文件名</param>
         public void GetUnZipFile(byte[] _zipFileBytes, string _targetFileName)
         {
-            // Works like the file overload but raises no progress events and closes no streams if
-            // an error occurs.
+            // Works like the file overload but raises no progress events.
             ZipInputStream _zipStream = new ZipInputStream(new MemoryStream(_zipFileBytes));
+            try
+            {
             ZipEntry _currEntry = null;
             while ((_currEntry = _zipStream.GetNextEntry()) != null)
             {
                 if (Path.GetFileName(_currEntry.Name) != string.Empty)
                 {
-                    if (_targetFileName == null) _targetFileName = GetEntryPath(null, _currEntry.Name);
+                    if (_targetFileName == null) { _targetFileName = GetEntryPath(null, _currEntry.Name); Directory.CreateDirectory(Path.GetDirectoryName(_targetFileName)); }
 
                     FileStream _streamWriter = File.Create(_targetFileName);
+                    try
+                    {
                     // The chunk size of 2048 bytes only sets how much is copied per read. The loop
                     // ends when Read returns 0, at the end of the current entry.
                     int _size = 2048;
@@ -221,10 +226,18 @@ namespace Microsoft.Common
                         else
                             break;
                     }
-                    _streamWriter.Close();
+                    }
+                    finally
+                    {
+                        _streamWriter.Close();
+                    }
                 }
             }
-            _zipStream.Close();
+            }
+            finally
+            {
+                _zipStream.Close();
+            }
         }
 
         #endregion
@@ -245,9 +258,8 @@ namespace Microsoft.Common
             _zipStream.PutNextEntry(entry);
             _zipStream.Write(_unZipBytes, 0, _unZipBytes.Length);
             _zipStream.Close();
-            // GetBuffer returns the whole internal buffer, which can be longer than the written
-            // data. Zip readers ignore the trailing zeros.
-            Byte[] _zipBytes = _memoFile.GetBuffer();
+            // ToArray returns only the written data and works after the stream is closed.
+            Byte[] _zipBytes = _memoFile.ToArray();
             _memoFile.Close();
 
             return _zipBytes;
@@ -267,6 +279,17 @@ namespace Microsoft.Common
             if (_currEntry == null)
             {
                 return null;
+            }
+            if (_currEntry.Size < 0)
+            {
+                MemoryStream _outStream = new MemoryStream();
+                byte[] _buffer = new byte[2048];
+                int _size;
+                while ((_size = _zipStream.Read(_buffer, 0, _buffer.Length)) > 0)
+                    _outStream.Write(_buffer, 0, _size);
+                _zipStream.Close();
+                _memoFile.Close();
+                return _outStream.ToArray();
             }
             // The array is sized from the entry's header Size. ReadByte returns -1 at the end, so
             // a byte that is short becomes 255.
@@ -329,6 +352,7 @@ namespace Microsoft.Common
             try
             {
                 m_startTime = DateTime.Now;
+                m_lastSeconds = 0;
                 if (File.Exists(_zipFileName))
                 {
                     FileInfo _file = new FileInfo(_zipFileName);
@@ -463,7 +487,7 @@ namespace Microsoft.Common
             }
             catch (System.Exception e)
             {
-                new Exception(e.Message);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -482,9 +506,9 @@ namespace Microsoft.Common
             FileStream _streamWriter = File.Create(_targetFileName);
             try
             {
-                // The buffer is capped at 8129 bytes. An entry with an unknown size (-1) makes
-                // this allocation throw.
-                byte[] _data = new byte[_zipEntry.Size > 8129 ? 8129 : _zipEntry.Size];
+                // The buffer is capped at 8129 bytes, and an entry with an unknown size (-1) uses
+                // the cap.
+                byte[] _data = new byte[_zipEntry.Size > 8129 || _zipEntry.Size < 0 ? 8129 : _zipEntry.Size];
                 int _size = 0;
 
                 long _zipFileSize = _zipEntry.Size;
@@ -504,7 +528,7 @@ namespace Microsoft.Common
                         _processedInSize += _size;
 
                         //取下次尺寸，并判断是否为剩余长度，如果是，则只分配剩余部分，否则，继续分配
-                        if (_size + 8129 >= _zipFileSize)
+                        if (_zipFileSize >= 0 && _size + 8129 >= _zipFileSize)
                             _data = new byte[_zipFileSize - _size];
 
                         if (Processing != null)
