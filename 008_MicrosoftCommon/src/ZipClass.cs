@@ -64,12 +64,18 @@ namespace Microsoft.Common
                 File.Delete(_zipFileName);
 
             FileStream _writeStream = new FileStream(_zipFileName, FileMode.Append);
-            ZipOutputStream _zipStream = new ZipOutputStream(_writeStream);
-            ZipEntry(_zipStream, _sourceFileName, _writeSize, "file");
-            // The zip stream is closed before the file stream, so the central directory is written
-            // to disk before the file handle is released.
-            _zipStream.Close();
-            _writeStream.Close();
+            try
+            {
+                ZipOutputStream _zipStream = new ZipOutputStream(_writeStream);
+                ZipEntry(_zipStream, _sourceFileName, _writeSize, "file");
+                // The zip stream is closed before the file stream, so the central directory is
+                // written to disk before the file handle is released.
+                _zipStream.Close();
+            }
+            finally
+            {
+                _writeStream.Close();
+            }
 
             if (EndProcess != null)
             {
@@ -116,8 +122,8 @@ namespace Microsoft.Common
         /// <param name="_zipFileName">压缩文件名</param>
         public void GetUnZipFile(string _zipFileName)
         {
-            // A null target means the output file is named after the first entry and written under
-            // the current directory.
+            // A null target means each file entry is written under the current directory by its
+            // own name.
             GetUnZipFile(_zipFileName, null);
         }
 
@@ -156,10 +162,10 @@ namespace Microsoft.Common
                     // Directory entries have an empty file name and are skipped.
                     if (System.IO.Path.GetFileName(_currEntry.Name) != string.Empty)
                     {
-                        // The target is fixed by the first file entry. Every later entry is
-                        // written to the same path, and each one overwrites the one before.
-                        if (_targetFileName == null) { _targetFileName = GetEntryPath(null, _currEntry.Name); Directory.CreateDirectory(Path.GetDirectoryName(_targetFileName)); }
-                        UnZipEntry(_zipStream, _currEntry, _targetFileName);
+                        // Without a target, each file entry is written to its own path.
+                        string _entryTargetFileName = _targetFileName;
+                        if (_entryTargetFileName == null) { _entryTargetFileName = GetEntryPath(null, _currEntry.Name); Directory.CreateDirectory(Path.GetDirectoryName(_entryTargetFileName)); }
+                        UnZipEntry(_zipStream, _currEntry, _entryTargetFileName);
                     }
                 }
             }
@@ -209,9 +215,10 @@ namespace Microsoft.Common
             {
                 if (Path.GetFileName(_currEntry.Name) != string.Empty)
                 {
-                    if (_targetFileName == null) { _targetFileName = GetEntryPath(null, _currEntry.Name); Directory.CreateDirectory(Path.GetDirectoryName(_targetFileName)); }
+                    string _entryTargetFileName = _targetFileName;
+                    if (_entryTargetFileName == null) { _entryTargetFileName = GetEntryPath(null, _currEntry.Name); Directory.CreateDirectory(Path.GetDirectoryName(_entryTargetFileName)); }
 
-                    FileStream _streamWriter = File.Create(_targetFileName);
+                    FileStream _streamWriter = File.Create(_entryTargetFileName);
                     try
                     {
                     // The chunk size of 2048 bytes only sets how much is copied per read. The loop

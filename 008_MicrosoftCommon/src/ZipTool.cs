@@ -25,33 +25,43 @@ namespace Microsoft.Common
             GC.Collect();
             //被压缩的文件
             FileStream _sourceFS = new FileStream(_sourceFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-            //清除当前相同的压缩文件名
-            if (File.Exists(_zipFileName))
-                File.Delete(_zipFileName);          
-            //压缩后的文件
-            FileStream _zipFS = new FileStream(_zipFileName, FileMode.Append);
-
-            //压缩处理类
-            ZipOutputStream _zipOS = new ZipOutputStream(_zipFS);
-            //ZipEntry
-            ZipEntry _zipEntry = new ZipEntry(_targetFileName);
-            _zipOS.PutNextEntry(_zipEntry);
-            //缓存器
-            int _localbufferSize = 0;
-            // _writeSize must be positive, or the buffer cannot be built or read into.
-            byte[] _localbuffer = new byte[_writeSize];
-            int i_index = 0;
-            while ((_localbufferSize = _sourceFS.Read(_localbuffer, 0, _writeSize)) > 0)
+            FileStream _zipFS = null;
+            try
             {
-                i_index += _localbufferSize;
-                _zipOS.Write(_localbuffer, 0, _localbufferSize);
+                //清除当前相同的压缩文件名
+                if (File.Exists(_zipFileName))
+                    File.Delete(_zipFileName);          
+                //压缩后的文件
+                _zipFS = new FileStream(_zipFileName, FileMode.Append);
+
+                //压缩处理类
+                ZipOutputStream _zipOS = new ZipOutputStream(_zipFS);
+                //ZipEntry
+                ZipEntry _zipEntry = new ZipEntry(_targetFileName);
+                _zipOS.PutNextEntry(_zipEntry);
+                //缓存器
+                int _localbufferSize = 0;
+                // _writeSize must be positive, or the buffer cannot be built or read into.
+                byte[] _localbuffer = new byte[_writeSize];
+                int i_index = 0;
+                while ((_localbufferSize = _sourceFS.Read(_localbuffer, 0, _writeSize)) > 0)
+                {
+                    i_index += _localbufferSize;
+                    _zipOS.Write(_localbuffer, 0, _localbufferSize);
+                }
+                // The zip stream is closed before the file stream, so the central directory gets
+                // written first. Closing the zip stream also closes _zipFS.
+                _zipOS.Close();
+                _sourceFS.Close();
+                _zipFS.Close();
+                return _zipFileName;           
             }
-            // The zip stream is closed before the file stream, so the central directory gets
-            // written first. Closing the zip stream also closes _zipFS.
-            _zipOS.Close();
-            _sourceFS.Close();
-            _zipFS.Close();
-            return _zipFileName;           
+            finally
+            {
+                _sourceFS.Close();
+                if (_zipFS != null)
+                    _zipFS.Close();
+            }
         }
 
         /// <summary>
@@ -93,35 +103,50 @@ namespace Microsoft.Common
         {
             //ZipInputStream
             ZipInputStream _decodeIndex = new ZipInputStream(File.OpenRead(_zipFileName));
-
-            //ZipEntry
-            ZipEntry _theEntry;
-            // Directory entries, whose file name part is empty, are skipped.
-            while ((_theEntry = _decodeIndex.GetNextEntry()) != null)
+            try
             {
-                if (Path.GetFileName(_theEntry.Name) != string.Empty)
+                //ZipEntry
+                ZipEntry _theEntry;
+                // Directory entries, whose file name part is empty, are skipped.
+                while ((_theEntry = _decodeIndex.GetNextEntry()) != null)
                 {
-                    //为空则解压缩到文件同级目录
-                    if (_targetFileName == null)
-                        _targetFileName = GetEntryPath(_theEntry.Name);
-                    //创建文件
-                    FileStream _writerFile = File.Create(_targetFileName);
-                    //缓存器
-                    int size = 2048;
-                    byte[] data = new byte[2048];
-                    //循环文件解压写入
-                    while (true)
+                    if (Path.GetFileName(_theEntry.Name) != string.Empty)
                     {
-                        size = _decodeIndex.Read(data, 0, data.Length);
-                        if (size > 0)
-                            _writerFile.Write(data, 0, size);
-                        else
-                            break;
+                        //为空则解压缩到文件同级目录
+                        string _entryTargetFileName = _targetFileName;
+                        if (_entryTargetFileName == null)
+                        {
+                            _entryTargetFileName = GetEntryPath(_theEntry.Name);
+                            Directory.CreateDirectory(Path.GetDirectoryName(_entryTargetFileName));
+                        }
+                        //创建文件
+                        FileStream _writerFile = File.Create(_entryTargetFileName);
+                        try
+                        {
+                            //缓存器
+                            int size = 2048;
+                            byte[] data = new byte[2048];
+                            //循环文件解压写入
+                            while (true)
+                            {
+                                size = _decodeIndex.Read(data, 0, data.Length);
+                                if (size > 0)
+                                    _writerFile.Write(data, 0, size);
+                                else
+                                    break;
+                            }
+                        }
+                        finally
+                        {
+                            _writerFile.Close();
+                        }
                     }
-                    _writerFile.Close();
                 }
             }
-            _decodeIndex.Close();
+            finally
+            {
+                _decodeIndex.Close();
+            }
         }
 
         /// <summary>
@@ -143,32 +168,48 @@ namespace Microsoft.Common
             // This works the same way as the file-based overload, but reads the archive from
             // memory.
             ZipInputStream _decodeIndex = new ZipInputStream(new MemoryStream(_zipFileBytes));
-            ZipEntry _theEntry;
-            while ((_theEntry = _decodeIndex.GetNextEntry()) != null)
+            try
             {
-                if (Path.GetFileName(_theEntry.Name) != string.Empty)
+                ZipEntry _theEntry;
+                while ((_theEntry = _decodeIndex.GetNextEntry()) != null)
                 {
-                    //为空则解压缩到文件同级目录
-                    if (_targetFileName == null)
-                        _targetFileName = GetEntryPath(_theEntry.Name);
-                    //创建文件
-                    FileStream _writerFile = File.Create(_targetFileName);
-                    //缓存器
-                    int size = 2048;
-                    byte[] data = new byte[2048];
-                    //循环文件解压写入
-                    while (true)
+                    if (Path.GetFileName(_theEntry.Name) != string.Empty)
                     {
-                        size = _decodeIndex.Read(data, 0, data.Length);
-                        if (size > 0)
-                            _writerFile.Write(data, 0, size);
-                        else
-                            break;
+                        //为空则解压缩到文件同级目录
+                        string _entryTargetFileName = _targetFileName;
+                        if (_entryTargetFileName == null)
+                        {
+                            _entryTargetFileName = GetEntryPath(_theEntry.Name);
+                            Directory.CreateDirectory(Path.GetDirectoryName(_entryTargetFileName));
+                        }
+                        //创建文件
+                        FileStream _writerFile = File.Create(_entryTargetFileName);
+                        try
+                        {
+                            //缓存器
+                            int size = 2048;
+                            byte[] data = new byte[2048];
+                            //循环文件解压写入
+                            while (true)
+                            {
+                                size = _decodeIndex.Read(data, 0, data.Length);
+                                if (size > 0)
+                                    _writerFile.Write(data, 0, size);
+                                else
+                                    break;
+                            }
+                        }
+                        finally
+                        {
+                            _writerFile.Close();
+                        }
                     }
-                    _writerFile.Close();
                 }
             }
-            _decodeIndex.Close();
+            finally
+            {
+                _decodeIndex.Close();
+            }
         }
 
         /// <summary>
@@ -191,9 +232,9 @@ namespace Microsoft.Common
             _zout.Write(_unZipBytes, 0, _unZipBytes.Length);
             _zout.Close();
 
-            // GetBuffer returns the whole internal buffer, which can carry unused zero bytes after
-            // the zip data.
-            byte[] zipdata = _ms.GetBuffer();
+            // ToArray returns only the bytes written, without unused buffer space after the zip
+            // data.
+            byte[] zipdata = _ms.ToArray();
             _ms.Close();
             return zipdata;
         }
@@ -212,6 +253,17 @@ namespace Microsoft.Common
             ZipEntry _theEntry = _zin.GetNextEntry();
             if (_theEntry == null)
                 return null;
+            if (_theEntry.Size < 0)
+            {
+                MemoryStream _outStream = new MemoryStream();
+                byte[] _buffer = new byte[2048];
+                int _size;
+                while ((_size = _zin.Read(_buffer, 0, _buffer.Length)) > 0)
+                    _outStream.Write(_buffer, 0, _size);
+                _zin.Close();
+                _ms.Close();
+                return _outStream.ToArray();
+            }
 
             //Memory
             byte[] ziparr = new byte[_theEntry.Size];
