@@ -39,10 +39,12 @@ namespace Microsoft.Common
             // The target archive is deleted first, so FileMode.Append below writes a new file from
             // offset zero.
             GC.Collect();
-            FileStream _sourceStream = new FileStream(_sourceFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            using (FileStream _sourceStream = new FileStream(_sourceFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
 
             if (File.Exists(_zipFileName)) File.Delete(_zipFileName);
-            FileStream _writeStream = new FileStream(_zipFileName, FileMode.Append);
+            using (FileStream _writeStream = new FileStream(_zipFileName, FileMode.Append))
+            {
             ZipOutputStream _zipStream = new ZipOutputStream(_writeStream);
 
             // The entry is named _targetFileName and not after the source, so the archive can
@@ -65,6 +67,8 @@ namespace Microsoft.Common
             _zipStream.Close();
             _sourceStream.Close();
             _writeStream.Close();
+            }
+            }
 
             return _zipFileName;
         }
@@ -82,6 +86,7 @@ namespace Microsoft.Common
             FileStream _fileStream = new FileStream(_zipFileName, FileMode.Open, FileAccess.Read);
             byte[] buffer = new byte[_fileStream.Length];
             _fileStream.Read(buffer, 0, buffer.Length);
+            _fileStream.Close();
 
             return buffer;
         }
@@ -105,17 +110,19 @@ namespace Microsoft.Common
         /// <param name="_targetFileName">解压后存储的文件名，默认使用压缩文件名</param>
         public static void GetUnFile(string _zipFileName, string _targetFileName)
         {
-            ZipInputStream _zipStream = new ZipInputStream(File.OpenRead(_zipFileName));
+            using (ZipInputStream _zipStream = new ZipInputStream(File.OpenRead(_zipFileName)))
+            {
             ZipEntry _currEntry = null;
             while ((_currEntry = _zipStream.GetNextEntry()) != null)
             {
                 if (Path.GetFileName(_currEntry.Name) != string.Empty)
                 {
-                    // The first file entry sets the output path. Later entries overwrite that same
-                    // file.
-                    if (_targetFileName == null) _targetFileName = GetEntryPath(_currEntry.Name);
+                    // Without a target, each file entry is written to its own path.
+                    string _entryTargetFileName = _targetFileName;
+                    if (_entryTargetFileName == null) { _entryTargetFileName = GetEntryPath(_currEntry.Name); Directory.CreateDirectory(Path.GetDirectoryName(_entryTargetFileName)); }
 
-                    FileStream _streamWriter = File.Create(_targetFileName);
+                    using (FileStream _streamWriter = File.Create(_entryTargetFileName))
+                    {
                     int _size = 2048;
                     byte[] _data = new byte[2048];
                     while (true)
@@ -127,9 +134,11 @@ namespace Microsoft.Common
                             break;
                     }
                     _streamWriter.Close();
+                    }
                 }
             }
             _zipStream.Close();
+            }
         }
 
         /// <summary>
@@ -148,15 +157,18 @@ namespace Microsoft.Common
         /// <param name="_targetFileName">解压后存储的文件名，默认使用压缩文件名</param>
         public static void GetUnFile(byte[] _zipFileBytes, string _targetFileName)
         {
-            ZipInputStream _zipStream = new ZipInputStream(new MemoryStream(_zipFileBytes));
+            using (ZipInputStream _zipStream = new ZipInputStream(new MemoryStream(_zipFileBytes)))
+            {
             ZipEntry _currEntry = null;
             while ((_currEntry = _zipStream.GetNextEntry()) != null)
             {
                 if (Path.GetFileName(_currEntry.Name) != string.Empty)
                 {
-                    if (_targetFileName == null) _targetFileName = GetEntryPath(_currEntry.Name);
+                    string _entryTargetFileName = _targetFileName;
+                    if (_entryTargetFileName == null) { _entryTargetFileName = GetEntryPath(_currEntry.Name); Directory.CreateDirectory(Path.GetDirectoryName(_entryTargetFileName)); }
 
-                    FileStream _streamWriter = File.Create(_targetFileName);
+                    using (FileStream _streamWriter = File.Create(_entryTargetFileName))
+                    {
                     int _size = 2048;
                     byte[] _data = new byte[2048];
                     while (true)
@@ -168,9 +180,11 @@ namespace Microsoft.Common
                             break;
                     }
                     _streamWriter.Close();
+                    }
                 }
             }
             _zipStream.Close();
+            }
         }
 
         /// <summary>
@@ -204,8 +218,8 @@ namespace Microsoft.Common
             _zipStream.PutNextEntry(entry);
             _zipStream.Write(_unZipBytes, 0, _unZipBytes.Length);
             _zipStream.Close();
-            // GetBuffer can return trailing unused bytes beyond the written length.
-            Byte[] _zipBytes = _memoFile.GetBuffer();
+            // ToArray returns only the written length, without trailing unused buffer bytes.
+            Byte[] _zipBytes = _memoFile.ToArray();
             _memoFile.Close();
 
             return _zipBytes;
@@ -223,6 +237,17 @@ namespace Microsoft.Common
             if (_currEntry == null)
             {
                 return null;
+            }
+            if (_currEntry.Size < 0)
+            {
+                MemoryStream _outStream = new MemoryStream();
+                byte[] _buffer = new byte[2048];
+                int _size;
+                while ((_size = _zipStream.Read(_buffer, 0, _buffer.Length)) > 0)
+                    _outStream.Write(_buffer, 0, _size);
+                _zipStream.Close();
+                _memoFile.Close();
+                return _outStream.ToArray();
             }
             // Sized from the header Size. After the end of the data, ReadByte's -1 is stored as
             // 255.
