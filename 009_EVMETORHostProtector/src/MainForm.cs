@@ -315,10 +315,12 @@ namespace EVMETOR.Host.Protector
         {
             try
             {
-                ServiceController serviceController = new ServiceController(servicesName);
-                if (serviceController.Status == ServiceControllerStatus.Stopped)
+                using (ServiceController serviceController = new ServiceController(servicesName))
                 {
-                    serviceController.Start();
+                    if (serviceController.Status == ServiceControllerStatus.Stopped)
+                    {
+                        serviceController.Start();
+                    }
                 }
             }
             catch (Exception ex)
