@@ -296,6 +296,7 @@ namespace Microsoft.WinControls.Base
                 Pen penSplit = new Pen(this.SplitLineColor);
                 // Drawn at Height - 1 so the line sits on the last visible pixel row.
                 tmpGraph.DrawLine(penSplit, 0, this.Height - 1, this.Width, this.Height - 1);
+                penSplit.Dispose();
             }
 
 
@@ -324,6 +325,7 @@ namespace Microsoft.WinControls.Base
             int defTextY = p1.Y;
             SolidBrush b = new SolidBrush(this.ForeColor);
             tmpGraph.DrawString(this.Text, this.Font, b, defTextX, defTextY);
+            b.Dispose();
 
             //根据折叠/收缩状态绘制图标
             Bitmap imgCollapse = GetCollapseIcon();
@@ -335,9 +337,12 @@ namespace Microsoft.WinControls.Base
                     ? this.Width - imgCollapse.Width - 2 : 2;
                 int defCollapseY = p1.Y + (int)(textSize.Height - imgCollapse.Height) / 2;
                 tmpGraph.DrawImage(imgCollapse, defCollapseX + this.CollapseIconOffsetX, defCollapseY + this.CollapseIconOffsetY);
+                imgCollapse.Dispose();
             }
 
             _esrc.Graphics.DrawImage(tmpBitmap, 0, 0);
+            tmpGraph.Dispose();
+            tmpBitmap.Dispose();
         }
 
         /// <summary>
