@@ -204,11 +204,11 @@ namespace Microsoft.WinControls.Base
         {
             if (m.Msg == WM_NCPAINT && IsShowShadow)
             {
-                // The value 2 is passed for DWM attribute 2 with a size argument of 5. The
+                // The value 2 is passed for DWM attribute 2 with a size argument of 4. The
                 // one-pixel margins extend the DWM frame into the client area so that a shadow is
                 // drawn around the borderless window.
                 int v = 2;
-                DwmSetWindowAttribute(this.Handle, 2, ref v, 5);
+                DwmSetWindowAttribute(this.Handle, 2, ref v, sizeof(int));
                 MARGINS margins = new MARGINS()
                 {
                     bottomHeight = 1,
