@@ -62,6 +62,8 @@ namespace Microsoft.WinControls.Base
             set 
             {
                 m_titleHeight = value;
+                this.Padding = new Padding(this.Padding.Left, m_titleHeight, this.Padding.Right, this.Padding.Bottom);
+                this.Invalidate();
             }
         }
         public bool IsDialog
@@ -145,30 +147,34 @@ namespace Microsoft.WinControls.Base
             base.OnPaint(e);
             // Fills the whole clip rectangle, so every invalidated area takes TitleBackColor, not
             // only the title strip.
-            e.Graphics.FillRectangle(new SolidBrush(TitleBackColor), e.ClipRectangle);
+            using (SolidBrush bcb = new SolidBrush(TitleBackColor))
+            {
+                e.Graphics.FillRectangle(bcb, e.ClipRectangle);
+            }
             if (!String.IsNullOrEmpty(this.Text))
             {
                 int x = 5;
                 int y = 0;
-                Bitmap bitMap = null;
                 Image img = null;
                 if (Icon != null)
                 {
-                    bitMap = GraphicsTool.GetTransparentBackgroundImage(Icon);
                     img = GraphicsTool.Zoom(Icon, 16, 16);
                     // Centres the 16x16 icon vertically. With the default height, y = (35 - 16) /
                     // 2 = 9.
                     y = (m_titleHeight - 16) / 2;
                     e.Graphics.DrawImage(img, x, y);
-                    x += bitMap.Width;
+                    img.Dispose();
+                    x += 16;
                 }
                 SizeF sizeF = e.Graphics.MeasureString(this.Text, this.Font);
                 x += 5;
                 // Centres the text vertically. For example, text 17 high in a 35 title gives y =
                 // 9.
                 y = (int)(m_titleHeight - sizeF.Height) / 2;
-                SolidBrush fcb = new SolidBrush(this.ForeColor);
-                e.Graphics.DrawString(this.Text, this.Font, fcb, x, y);
+                using (SolidBrush fcb = new SolidBrush(TitleForeColor))
+                {
+                    e.Graphics.DrawString(this.Text, this.Font, fcb, x, y);
+                }
             }
         }
         private void ResetBoxes()
