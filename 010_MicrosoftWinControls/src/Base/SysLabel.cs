@@ -198,13 +198,12 @@ namespace Microsoft.WinControls.Base
             // The border is drawn only when it is visible and the formatted text is not empty.
             if (this.BorderParameters != null && this.BorderParameters.Visible && !string.IsNullOrEmpty(this.Text))
             {
-                // The border is sized from the clip rectangle, so a partial repaint draws it over
-                // only the invalidated area.
-                Rectangle rectangle = e.ClipRectangle;
-                Pen penLine = new Pen(this.BorderParameters.Color);
+                // The border is sized from the client rectangle, so a partial repaint draws it
+                // at its full size.
+                Rectangle rectangle = this.ClientRectangle;
                 BorderParameters bp = this.BorderParameters;
                 // A positive Width or Height overrides that dimension and applies the matching
-                // offset; 0 keeps the clip size.
+                // offset; 0 keeps the client size.
                 if (bp.Width > 0)
                 {
                     rectangle = new Rectangle(rectangle.Left + bp.OffsetX, rectangle.Top, bp.Width, rectangle.Height);
@@ -245,7 +244,7 @@ namespace Microsoft.WinControls.Base
     }
     /// <summary>
     /// Border settings for SysLabel: hidden by default, Silver line, White fill, radius 8, and 0
-    /// for Width and Height, which means the clip size is used.
+    /// for Width and Height, which means the client size is used.
     /// </summary>
     public class BorderParameters
     {
