@@ -114,8 +114,8 @@ namespace Microsoft.WinControls
             int bottom = top + h;
             Pen pen = new Pen(_dg.GridColor);
             Pen pen1 = new Pen(_dg.GridColor);
-            if (_dg.HeaderHorizontalBorderColor != Color.Empty) pen = new Pen(_dg.HeaderHorizontalBorderColor);
-            if (_dg.HeaderVerticalBorderColor != Color.Empty) pen1 = new Pen(_dg.HeaderVerticalBorderColor);
+            if (_dg.HeaderHorizontalBorderColor != Color.Empty) pen.Color = _dg.HeaderHorizontalBorderColor;
+            if (_dg.HeaderVerticalBorderColor != Color.Empty) pen1.Color = _dg.HeaderVerticalBorderColor;
 
             if (_dg.ColumnHeadersBorderStyle != DataGridViewHeaderBorderStyle.None)
             {
@@ -154,6 +154,11 @@ namespace Microsoft.WinControls
             StringFormat gf = new StringFormat();
             gf.Alignment = StringAlignment.Center;
             g.DrawString(text, font, sliTxt, txtRect, gf);
+            sliBackGround.Dispose();
+            pen.Dispose();
+            pen1.Dispose();
+            sliTxt.Dispose();
+            gf.Dispose();
         }
         /// <summary>
         /// 绘制跨列的表头的叶子点的列
@@ -196,8 +201,8 @@ namespace Microsoft.WinControls
             int bottom = top + h;
             Pen pen = new Pen(_dg.GridColor);
             Pen pen1 = new Pen(_dg.GridColor);
-            if (_dg.HeaderHorizontalBorderColor != Color.Empty) pen = new Pen(_dg.HeaderHorizontalBorderColor);
-            if (_dg.HeaderVerticalBorderColor != Color.Empty) pen1 = new Pen(_dg.HeaderVerticalBorderColor);
+            if (_dg.HeaderHorizontalBorderColor != Color.Empty) pen.Color = _dg.HeaderHorizontalBorderColor;
+            if (_dg.HeaderVerticalBorderColor != Color.Empty) pen1.Color = _dg.HeaderVerticalBorderColor;
             if (_dg.ColumnHeadersBorderStyle != DataGridViewHeaderBorderStyle.None)
             {
                 g.DrawLine(pen, left, top, right, top);
@@ -220,6 +225,10 @@ namespace Microsoft.WinControls
             Rectangle txtRect = new Rectangle(xt, yt, mWidth, tHeight);
 
             g.DrawString(text, _dg.ColumnHeadersDefaultCellStyle.Font, sliTxt, txtRect, sf);
+            sliHeader.Dispose();
+            pen.Dispose();
+            pen1.Dispose();
+            sliTxt.Dispose();
         }
         /// <summary>
         /// 绘制普通的表头
@@ -616,7 +625,10 @@ namespace Microsoft.WinControls
             Rectangle layout = new Rectangle(left, top, width, height);
             if (_isDrawBackground)
             {
-                g.FillRectangle(new SolidBrush(_dg.BackgroundColor), layout);
+                using (SolidBrush bgBrush = new SolidBrush(_dg.BackgroundColor))
+                {
+                    g.FillRectangle(bgBrush, layout);
+                }
             }
 
             // In list view an empty cell only gets the grid background, which leaves a gap between
@@ -646,7 +658,7 @@ namespace Microsoft.WinControls
                 // repair pass applies the handler itself.
                 if (_dg.GetCellBorderColorHandler != null && !_dg.IsRepairBorder)
                 {
-                    borderColor = _dg.GetCellBorderColorHandler(cell, cell.Value, borderColor);
+                    borderColor = _dg.GetCellBorderColorHandler(cell, cell != null ? cell.Value : null, borderColor);
                 }
                 //绘制圆角矩形边框
                 BorderTool.DrawArcBorder(g, layout, borderColor, radius, borderWidth);
@@ -660,7 +672,10 @@ namespace Microsoft.WinControls
 
         private static void DrawBoder_ListMode_CustomBorder(Graphics g, DataGridViewEx _dg, DataGridViewCellPaintingEventArgs e, Rectangle _rect, Color _bgColor)
         {
-            g.FillRectangle(new SolidBrush(_bgColor), _rect);
+            using (SolidBrush bgBrush = new SolidBrush(_bgColor))
+            {
+                g.FillRectangle(bgBrush, _rect);
+            }
             if (!_dg.CustomCellBorderVisible) return;
             int left = _rect.X;
             int top = _rect.Y;
@@ -733,7 +748,7 @@ namespace Microsoft.WinControls
                     g.DrawLine(debugPen, left, bottom, right, bottom);//最后一行下边
                 }
             }
-
+            debugPen.Dispose();
         }
 
         /// <summary>
@@ -974,7 +989,6 @@ namespace Microsoft.WinControls
             }
 
             Color foreColor = GetCellForeColor(_dg, e.RowIndex, e.ColumnIndex, e.CellStyle);
-            SolidBrush fontBrush = new SolidBrush(foreColor);
             Font font = column.DefaultCellStyle.Font == null ? _dg.DefaultCellStyle.Font : column.DefaultCellStyle.Font;
             // The style's font wins over the column font whenever a style is given.
             if (e.CellStyle != null)
@@ -1007,13 +1021,15 @@ namespace Microsoft.WinControls
                 }
                 else
                 {
-                    // Without an icon the check is shown as a mark; the comparison is by
-                    // reference, so a boxed value equal to TrueValue but a different object shows
-                    // nothing.
-                    text = e.Value == checkColumn.TrueValue ? "√" : "";
+                    // Without an icon the check is shown as a mark when the value equals
+                    // TrueValue.
+                    text = object.Equals(e.Value, checkColumn.TrueValue) ? "√" : "";
                 }
             }
-            g.DrawString(text, font, fontBrush, layout);
+            using (SolidBrush fontBrush = new SolidBrush(foreColor))
+            {
+                g.DrawString(text, font, fontBrush, layout);
+            }
         }
 
         /// <summary>
@@ -1045,6 +1061,7 @@ namespace Microsoft.WinControls
             Rectangle layout = e.CellBounds;
             layout = new Rectangle(para.TextPosition.X, para.TextPosition.Y, layout.Width, (int)para.TextSize.Height);
             g.DrawString(text, font, fontBrush, layout);
+            fontBrush.Dispose();
         }
 
         private static ContentParameters GetContentPosition(DataGridViewEx _dg, DataGridViewCellPaintingEventArgs e, string _type = "content", string _srcText = null)
@@ -1108,8 +1125,8 @@ namespace Microsoft.WinControls
                 case DataGridViewContentAlignment.BottomCenter:
                     // For center alignment icon and text are centered as one block; text 40 wide
                     // and icon 16 in a 100 px cell starts at 22.
-                    ex = tx = e.CellBounds.X + (e.CellBounds.Width - (int)size1.Width - (int)size2.Width) / 2;
-                    ix = tx - (int)size1.Width;
+                    ex = ix = e.CellBounds.X + (e.CellBounds.Width - (int)size1.Width - (int)size2.Width) / 2;
+                    tx = ix + (int)size1.Width;
                     break;
                 case DataGridViewContentAlignment.TopRight:
                 case DataGridViewContentAlignment.MiddleRight:
@@ -1382,7 +1399,7 @@ namespace Microsoft.WinControls
                 Rectangle rect = e.CellBounds;
                 // For a disabled cell the drawing goes to an off-screen bitmap at (0,0) so the
                 // mask can be blended before it is copied to the cell.
-                Bitmap img = new Bitmap(rect.Width, rect.Height);
+                Bitmap img = null;
                 Graphics g = e.Graphics;
                 if (!enbale)
                 {
@@ -1400,6 +1417,7 @@ namespace Microsoft.WinControls
                 //列表视图时：空白行直接退出,计划退出
                 if (_dg.ViewMode == GridViewMode.ListView && e.Value == null)
                 {
+                    if (!enbale) { g.Dispose(); img.Dispose(); }
                     return true;
                 }
                 //表格列表计算布局区句柄
@@ -1479,6 +1497,8 @@ namespace Microsoft.WinControls
                     // The masked bitmap is copied onto the cell only for disabled cells; enabled
                     // cells were drawn directly.
                     e.Graphics.DrawImage(img, e.CellBounds.Location);
+                    g.Dispose();
+                    img.Dispose();
                 }
 
             }
@@ -1631,11 +1651,11 @@ namespace Microsoft.WinControls
             {
                 if (!_dg.Enabled || !_dg.GetRowEnable(rowIndex))
                 {
-                    icon = e.Value == column.TrueValue ? Resources.check_system_true_disable : Resources.check_system_false_disable;
+                    icon = object.Equals(e.Value, column.TrueValue) ? Resources.check_system_true_disable : Resources.check_system_false_disable;
                 }
                 else
                 {
-                    icon = e.Value == column.TrueValue ? Resources.check_system_true : Resources.check_system_false;
+                    icon = object.Equals(e.Value, column.TrueValue) ? Resources.check_system_true : Resources.check_system_false;
                 }
             }
             return icon;

@@ -105,6 +105,38 @@ namespace Enterprise.Tests.SharedLibs
         }
 
         [Fact]
+        public void CentredCellIconAndTextAreCentredTogether()
+        {
+            using (Form form = new Form())
+            using (Bitmap icon = new Bitmap(16, 16))
+            {
+                Grid dg = NewGrid(form);
+                dg.Columns[0].Width = 40;
+                dg.Columns.Add(new DataGridViewTextBoxColumn { Name = "No", Width = 150 });
+                dg.Columns[1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                using (Graphics g = Graphics.FromImage(icon)) g.Clear(Color.Red);
+                dg.Rows.Add("a", "12");
+                dg.Rows.Add("b", "12");
+                dg.Rows[1].Cells[1].SetIcon(icon);
+                using (Bitmap bmp = new Bitmap(dg.Width, dg.Height))
+                {
+                    dg.DrawToBitmap(bmp, new Rectangle(Point.Empty, dg.Size));
+                    Rectangle cell = dg.GetCellDisplayRectangle(1, 1, false);
+                    int iconLeft = -1, textRight = -1;
+                    for (int x = cell.Left; x < cell.Right; x++)
+                        for (int y = cell.Top; y < cell.Bottom; y++)
+                        {
+                            Color c = bmp.GetPixel(x, y);
+                            if (c.R > 200 && c.G < 60 && c.B < 60) { if (iconLeft < 0) iconLeft = x; }
+                            else if (c.R < 128 && c.G < 128 && c.B < 128) textRight = x;
+                        }
+                    Assert.True(iconLeft >= 0 && textRight > iconLeft, iconLeft + " " + textRight);
+                    Assert.InRange((iconLeft - cell.Left) - (cell.Right - 1 - textRight), -8, 8);
+                }
+            }
+        }
+
+        [Fact]
         public void PressOnTheTreeColumnCollapsesTheChildRows()
         {
             using (Form form = new Form())
