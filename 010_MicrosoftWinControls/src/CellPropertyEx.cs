@@ -195,6 +195,10 @@ namespace Microsoft.WinControls
             }
 
             ColumnPropertyExData ex = _cell.Style.Tag as ColumnPropertyExData;
+            if (ex == null)
+            {
+                return;
+            }
 
             // The decoration object is created on demand, the first time an icon is set.
             if (ex.DecorateData == null)
