@@ -186,6 +186,14 @@ namespace Microsoft.WinControls
             ctrl.GridParameter.IsProcessing = false;
         }
 
+        public override void DetachEditingControl()
+        {
+            CheckBoxListCellExCellEditingControl ctrl = null;
+            if (this.DataGridView != null) ctrl = this.DataGridView.EditingControl as CheckBoxListCellExCellEditingControl;
+            if (ctrl != null) ctrl.AfterChecked -= new EventHandler(this.chkList_afterChecked);
+            base.DetachEditingControl();
+        }
+
         protected object GetCellData()
         {
             object data = this.OwningRow.DataBoundItem;
