@@ -926,7 +926,7 @@ namespace EVMETOR.DeliveryService
                 }
 
 
-                string comdSql = string.Format(@"if not exists(select 1 from TakeOutOrder_log where OrderId=@orderId and BusinessType='MT' and Status=@status)
+                string comdSql = string.Format(@"if not exists(select 1 from TakeOutOrder_log where OrderId=@orderId and BusinessType='CD' and Status=@status)
                          begin   insert into TakeOutOrder_log(OrderId,BusinessType,Status,Remark)values(@orderId,'{0}',@status,'{1}') end", "CD", "订单状态变更");
 
                 if (AppSetting.DbType != "1" && AppSetting.DbType != null)

@@ -125,7 +125,7 @@ namespace EVMETOR.DeliveryService
                         });
                         _dataHelper.ExecuteNonQuery(dicComd, 60);
                         dicComd.Clear();
-                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='plat')
+                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='plat' and feeTypeId=@feeTypeId)
                                       begin    ");
                         comdSql += string.Format(@"INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) VALUES(@comment,@feeTypeDesc,@feeTypeId,@moneyCent,@orderId,@ch_branchNo,getdate(),@orderStatus,@businessType,@activeSide,@orderIdView)  end;   ");
                         if (mtPoiReceiveDetail != null && mtPoiReceiveDetail.actOrderChargeByMt != null)
@@ -150,7 +150,7 @@ namespace EVMETOR.DeliveryService
                             });
                         }
 
-                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='merchant')
+                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='merchant' and feeTypeId=@feeTypeId)
                                       begin    ");
                         comdSql += string.Format(@"INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) VALUES(@comment,@feeTypeDesc,@feeTypeId,@moneyCent,@orderId,@ch_branchNo,getdate(),@orderStatus,@businessType,@activeSide,@orderIdView)  end;     ");
                         if (mtPoiReceiveDetail != null && mtPoiReceiveDetail.actOrderChargeByPoi != null)
@@ -177,8 +177,8 @@ namespace EVMETOR.DeliveryService
                         _dataHelper.ExecuteNonQuery(dicComd, 60);
                         break;
                     case 9:
-                        string SqlCmd = @"INSERT INTO [cyhq_u_tmp_orderdish_qu_Settlement]([foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],orderState,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode) select [foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],9,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode  From cyhq_u_tmp_orderdish_qu_Settlement as m where m.orderId=@orderId and m.orderState=8  and  businessType='MT'    ";
-                        SqlCmd += @"      INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) select [comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],9,businessType,activeSide,orderIdView  From cyhq_u_tmp_orderdish_qu_SettlementAct as b where b.orderId=@orderId and b.orderState=8 and  businessType='MT' ";
+                        string SqlCmd = @"INSERT INTO [cyhq_u_tmp_orderdish_qu_Settlement]([foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],orderState,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode) select [foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],9,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode  From cyhq_u_tmp_orderdish_qu_Settlement as m where m.orderId=@orderId and m.orderState=8  and  businessType='MT' and not exists (select 1 From cyhq_u_tmp_orderdish_qu_Settlement where orderId=@orderId and orderState=9 and businessType='MT')    ";
+                        SqlCmd += @"      if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=9 and businessType='MT') begin INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) select [comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],9,businessType,activeSide,orderIdView  From cyhq_u_tmp_orderdish_qu_SettlementAct as b where b.orderId=@orderId and b.orderState=8 and  businessType='MT' end ";
                         _dataHelper.ExecuteNonQuery(SqlCmd, CommandType.Text, new DbParameter[] { new SqlParameter("@orderId", orderId ?? string.Empty) });
                         break;
                 }
@@ -232,7 +232,7 @@ namespace EVMETOR.DeliveryService
                         });
                         _dataHelper.ExecuteNonQuery(dicComd, 60);
                         dicComd.Clear();
-                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='plat')
+                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType=@businessType and activeSide='plat' and feeTypeId=@feeTypeId)
                                       begin    ");
                         comdSql += string.Format(@"INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) VALUES(@comment,@feeTypeDesc,@feeTypeId,@moneyCent,@orderId,@ch_branchNo,getdate(),@orderStatus,@businessType,@activeSide,@orderIdView)  end;   ");
                         if (cdOrderModel.discounts != null)
@@ -259,13 +259,14 @@ namespace EVMETOR.DeliveryService
                                 }
                             });
                         }
-                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='merchant')
+                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType=@businessType and activeSide='merchant' and feeTypeId=@feeTypeId)
                                       begin    ");
                         comdSql += string.Format(@"INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) VALUES(@comment,@feeTypeDesc,@feeTypeId,@moneyCent,@orderId,@ch_branchNo,getdate(),@orderStatus,@businessType,@activeSide,@orderIdView)  end;     ");
                         if (cdOrderModel.discounts != null)
                         {
                             cdOrderModel.discounts.ForEach(item =>
                             {
+                                if (item.thirdSubsidy != 0 && item.merchantSubsidy == 0) return;
                                 dicComd.Add(comdSql, new DbParameter[]
                                 {
                                     new SqlParameter("@orderId",cdOrderModel.orderId),
@@ -1009,11 +1010,17 @@ namespace EVMETOR.DeliveryService
                         }
                     }
                 }
+                else
+                {
+                    Tran.Rollback();
+                }
 
             }
-            catch
+            catch (Exception ex)
             {
                 Tran.Rollback();
+                LogHelper.Error(ex, "Comon");
+                throw;
             }
         }
 

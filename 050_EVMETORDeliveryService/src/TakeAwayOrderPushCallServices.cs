@@ -97,7 +97,7 @@ namespace EVMETOR.DeliveryService
 
                 // An order that already has a refund in RefundStatus 3 is answered with failure,
                 // and its local rows are not cancelled.
-                var refundCount = _dataHelper.ExecuteQueryAsSingle("select count(1) From waimai_order_refund where OrderId=@orderId and RefundStatus=3", CommandType.Text, new DbParameter[] { NewParameter("@orderId", mtCancelOrderModel.orderCancel.orderId) });
+                var refundCount = _dataHelper.ExecuteQueryAsSingle("select count(1) From waimai_order_refund where OrderId=@orderId and RefundStatus=3", CommandType.Text, new DbParameter[] { NewParameter("@orderId", mtCancelOrderModel?.orderCancel?.orderId) });
                 if (refundCount != null && Convert.ToInt32(refundCount) > 0)
                 {
                     responseModel.Sucess = false;
@@ -134,7 +134,7 @@ namespace EVMETOR.DeliveryService
                     MtSaveOnlineCancelOrder(mtCancelOrderModel);
                 }
                 //星食客云端商户推送取消订单数据
-                if (AppSetting.ProductName.Contains("星食客") && !AppSetting.DbType.Equals("1"))
+                if (AppSetting.ProductName.Contains("星食客") && AppSetting.DbType != null && AppSetting.DbType != "1")
                 {
                     MtSaveOnlineCancelOrder(mtCancelOrderModel);
                 }
@@ -712,9 +712,9 @@ namespace EVMETOR.DeliveryService
                 {
                     updateSql = @"update dbo.cyhq_u_tmp_orderdish_qu set isReceived = 'Y' WHERE exists(select 1 From cyhq_u_tmp_orderdish_qu a where a.int_flowID=cyhq_u_tmp_orderdish_qu.int_flowID and a.orderno = @orderId )";
                 }
-                // The existence check looks for BusinessType 'MT', but the insert writes 'CD'.
-                // Under the shown text, the check never sees rows written here.
-                string insertSql = @"if not exists(select 1 from TakeOutOrder_log where OrderId=@orderId and BusinessType='MT' and Status=@status)
+                // The existence check and the insert both use BusinessType 'CD', so a repeated
+                // push of the same status adds nothing.
+                string insertSql = @"if not exists(select 1 from TakeOutOrder_log where OrderId=@orderId and BusinessType='CD' and Status=@status)
                          begin   insert into TakeOutOrder_log(OrderId,BusinessType,Status,Remark)values(@orderId,'CD',@status,'订单状态变更') end";
                 if (AppSetting.DbType != null && AppSetting.DbType != "1")
                 {
@@ -817,17 +817,16 @@ namespace EVMETOR.DeliveryService
                             new SqlParameter("@orderIdView",mtOrderModel.order.orderIdView),
                        });
 
-                        // The guard is per side, not per activity. Once one plat row exists for
-                        // this order and state, later plat activities in a repeated push are
-                        // skipped.
-                        sqlComd = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='plat')
+                        // The guard is per side and activity, so each activity is stored once
+                        // per order and state.
+                        sqlComd = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='plat' and feeTypeId=@feeTypeId)
                                       begin    ");
                         sqlComd += string.Format(@"INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) VALUES(@comment,@feeTypeDesc,@feeTypeId,@moneyCent,@orderId,@ch_branchNo,getdate(),@orderStatus,@businessType,@activeSide,@orderIdView)  end;   ");
                         int j = 0;
 
-                        // poiReceiveDetail is read here without the null check used above, so a
-                        // missing detail throws and goes straight to the catch.
-                        if (poiReceiveDetail.actOrderChargeByMt != null)
+                        // A missing poiReceiveDetail skips the activity rows, and the summary row
+                        // is still saved.
+                        if (poiReceiveDetail?.actOrderChargeByMt != null)
                         {
                             poiReceiveDetail.actOrderChargeByMt.ForEach(item =>
                             {
@@ -855,10 +854,10 @@ namespace EVMETOR.DeliveryService
                             });
                         }
 
-                        sqlComd = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='merchant')
+                        sqlComd = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='merchant' and feeTypeId=@feeTypeId)
                                       begin    ");
                         sqlComd += string.Format(@"INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) VALUES(@comment,@feeTypeDesc,@feeTypeId,@moneyCent,@orderId,@ch_branchNo,getdate(),@orderStatus,@businessType,@activeSide,@orderIdView)  end;     ");
-                        if (poiReceiveDetail.actOrderChargeByPoi != null)
+                        if (poiReceiveDetail?.actOrderChargeByPoi != null)
                         {
                             poiReceiveDetail.actOrderChargeByPoi.ForEach(item =>
                             {
@@ -890,8 +889,8 @@ namespace EVMETOR.DeliveryService
                     case 9:
                         // State 9 is produced by copying state 8. If the new-order settlement was
                         // never saved, this inserts nothing.
-                        string sqlSelect = @"INSERT INTO [cyhq_u_tmp_orderdish_qu_Settlement]([foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],orderState,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode) select [foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],9,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode  From cyhq_u_tmp_orderdish_qu_Settlement as m where m.orderId=@orderId and m.orderState=8  and  businessType='MT'    ";
-                        sqlSelect += @"      INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) select [comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],9,businessType,activeSide,orderIdView  From cyhq_u_tmp_orderdish_qu_SettlementAct as b where b.orderId=@orderId and b.orderState=8 and  businessType='MT' ";
+                        string sqlSelect = @"INSERT INTO [cyhq_u_tmp_orderdish_qu_Settlement]([foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],orderState,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode) select [foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],9,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode  From cyhq_u_tmp_orderdish_qu_Settlement as m where m.orderId=@orderId and m.orderState=8  and  businessType='MT' and not exists (select 1 From cyhq_u_tmp_orderdish_qu_Settlement where orderId=@orderId and orderState=9 and businessType='MT')    ";
+                        sqlSelect += @"      if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=9 and businessType='MT') begin INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) select [comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],9,businessType,activeSide,orderIdView  From cyhq_u_tmp_orderdish_qu_SettlementAct as b where b.orderId=@orderId and b.orderState=8 and  businessType='MT' end ";
                         _dataHelper.ExecuteNonQuery(sqlSelect, CommandType.Text, new DbParameter[] { NewParameter("@orderId", orderId) });
                         break;
                 }
@@ -1292,10 +1291,16 @@ namespace EVMETOR.DeliveryService
                         }
                     }
                 }
+                else
+                {
+                    transaction.Rollback();
+                }
             }
-            catch
+            catch (Exception ex)
             {
                 transaction.Rollback();
+                LogHelper.Error(ex, "Comon");
+                throw;
             }
 
         }
@@ -1352,10 +1357,9 @@ namespace EVMETOR.DeliveryService
                        });
                         _dataHelper.ExecuteNonQuery(dicComd, 60);
                         dicComd.Clear();
-                        // The existence guard checks BusinessType 'MT', while the insert uses
-                        // @businessType. For other types, the guard does not see the rows this
-                        // writes.
-                        sqlComd = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='plat')
+                        // The existence guard checks the same @businessType and feeTypeId that the
+                        // insert writes, so each activity is stored once per order and state.
+                        sqlComd = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType=@businessType and activeSide='plat' and feeTypeId=@feeTypeId)
                                       begin    ");
                         sqlComd += string.Format(@"INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) VALUES(@comment,@feeTypeDesc,@feeTypeId,@moneyCent,@orderId,@ch_branchNo,getdate(),@orderStatus,@businessType,@activeSide,@orderIdView)  end;   ");
 
@@ -1392,15 +1396,16 @@ namespace EVMETOR.DeliveryService
 
                         }
 
-                        sqlComd = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='merchant')
+                        sqlComd = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType=@businessType and activeSide='merchant' and feeTypeId=@feeTypeId)
                                       begin    ");
                         sqlComd += string.Format(@"INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) VALUES(@comment,@feeTypeDesc,@feeTypeId,@moneyCent,@orderId,@ch_branchNo,getdate(),@orderStatus,@businessType,@activeSide,@orderIdView)  end;     ");
                         if (cdOrderModel.discounts != null)
                         {
-                            // Every discount is written as a merchant row, including the ones
-                            // already written as plat above.
+                            // Every discount not already written as plat above is written as a
+                            // merchant row.
                             cdOrderModel.discounts.ForEach(item =>
                             {
+                                if (item.thirdSubsidy != 0 && item.merchantSubsidy == 0) return;
                                 dicComd.Add(sqlComd, new DbParameter[]
                                     {
                                         new SqlParameter("@orderId", cdOrderModel.orderId),
@@ -1422,11 +1427,11 @@ namespace EVMETOR.DeliveryService
                         #endregion
                         break;
                     case 9:
-                        // The copy matches on orderId alone, without a businessType filter, so
-                        // state-8 rows of any type with this orderId are duplicated as state 9.
-                        string sqlSelect = @"INSERT INTO [cyhq_u_tmp_orderdish_qu_Settlement]([foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],orderState,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode,mobile,contact,dayseq) select [foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],9,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode,mobile,contact,dayseq  From cyhq_u_tmp_orderdish_qu_Settlement as m where m.orderId=@orderId and m.orderState=8  ";
-                        sqlSelect += @"      INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) select [comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],9,businessType,activeSide,orderIdView  From cyhq_u_tmp_orderdish_qu_SettlementAct as b where b.orderId=@orderId and b.orderState=8  ";
-                        _dataHelper.ExecuteNonQuery(sqlSelect, CommandType.Text, new DbParameter[] { NewParameter("@orderId", orderId) });
+                        // The copy matches on orderId and the business type prefix, and is skipped
+                        // when state-9 rows of that type already exist.
+                        string sqlSelect = @"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_Settlement where orderId=@orderId and orderState=9 and businessType like @businessType + '%') begin INSERT INTO [cyhq_u_tmp_orderdish_qu_Settlement]([foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],orderState,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode,mobile,contact,dayseq) select [foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],9,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode,mobile,contact,dayseq  From cyhq_u_tmp_orderdish_qu_Settlement as m where m.orderId=@orderId and m.orderState=8 and m.businessType like @businessType + '%' end  ";
+                        sqlSelect += @"      if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=9 and businessType like @businessType + '%') begin INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) select [comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],9,businessType,activeSide,orderIdView  From cyhq_u_tmp_orderdish_qu_SettlementAct as b where b.orderId=@orderId and b.orderState=8 and b.businessType like @businessType + '%' end  ";
+                        _dataHelper.ExecuteNonQuery(sqlSelect, CommandType.Text, new DbParameter[] { NewParameter("@orderId", orderId), NewParameter("@businessType", bunessType) });
                         break;
                 }
             }

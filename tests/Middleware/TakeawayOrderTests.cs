@@ -81,5 +81,22 @@ namespace Enterprise.Tests.Middleware
             Assert.Equal(-3m, rows[0].num_disamt);
             Assert.Equal("0001", db.ExecuteQueryAsSingle("select distinct ch_branchno from selrofen_u_tmp_orderdish_qu", CommandType.Text));
         }
+
+        // A repeated cancel push of a CanDao order copies its settlement (state 8) to state 9 once.
+        [Fact]
+        public void RepeatedCanDaoCancelKeepsOneClosedSettlement()
+        {
+            AppSetting.ConfigFile = Path.Combine(Path.GetDirectoryName(typeof(TakeawayOrderTests).Assembly.Location), "EVMETOR.TakeawayHost.xml");
+            var db = new MsSqlHelper(AppSetting.ConnectionString);
+            db.ExecuteNonQuery("insert into cyhq_u_tmp_orderdish_qu_Settlement(orderId, orderState, businessType, wmPoiReceiveCent) values('910001', 8, 'MTW', 35)", CommandType.Text);
+            db.ExecuteNonQuery("insert into cyhq_u_tmp_orderdish_qu_SettlementAct(orderId, orderState, businessType, activeSide, feeTypeId, moneyCent) values('910001', 8, 'MTW', 'plat', '1', 3)", CommandType.Text);
+
+            var services = new TakeAwayOrderPushCallServices();
+            services.CDSaveOrderSettlement(null, "910001", 9, "MT");
+            services.CDSaveOrderSettlement(null, "910001", 9, "MT");
+
+            Assert.Equal(1, Convert.ToInt32(db.ExecuteQueryAsSingle("select count(1) from cyhq_u_tmp_orderdish_qu_Settlement where orderId = '910001' and orderState = 9", CommandType.Text)));
+            Assert.Equal(1, Convert.ToInt32(db.ExecuteQueryAsSingle("select count(1) from cyhq_u_tmp_orderdish_qu_SettlementAct where orderId = '910001' and orderState = 9", CommandType.Text)));
+        }
     }
 }

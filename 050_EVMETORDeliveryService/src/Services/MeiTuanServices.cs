@@ -1083,10 +1083,9 @@ namespace EVMETOR.DeliveryService.Services
                         _dataHelper.ExecuteNonQuery(dicComd);
                         dicComd.Clear();
 
-                        // The guard checks for any 'plat' row of this order and status, so only
-                        // the first platform discount is inserted. Later ones are skipped by the
-                        // SQL.
-                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='plat')
+                        // The guard checks for a 'plat' row of this order, status and activity, so
+                        // each platform discount is inserted once.
+                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='plat' and feeTypeId=@feeTypeId)
                                       begin    ");
                         comdSql += string.Format("INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) VALUES(@comment,@feeTypeDesc,@feeTypeId,@moneyCent,@orderId,@ch_branchNo,getdate(),@orderStatus,@businessType,@activeSide,@orderIdView)  end;   ");
                         //平台优惠
@@ -1112,7 +1111,7 @@ namespace EVMETOR.DeliveryService.Services
                             });
                         }
 
-                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='merchant')
+                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and  businessType='MT' and activeSide='merchant' and feeTypeId=@feeTypeId)
                                       begin    ");
                         comdSql += string.Format("INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) VALUES(@comment,@feeTypeDesc,@feeTypeId,@moneyCent,@orderId,@ch_branchNo,getdate(),@orderStatus,@businessType,@activeSide,@orderIdView)  end;     ");
                        
@@ -1143,10 +1142,10 @@ namespace EVMETOR.DeliveryService.Services
                         _dataHelper.ExecuteNonQuery(dicComd);
                         break;
                     case 9:
-                        // This copies every status 8 row as status 9 without an existence guard,
-                        // so repeating it adds more rows.
-                        var reSql = @"INSERT INTO [cyhq_u_tmp_orderdish_qu_Settlement]([foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],orderState,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode,mobile,contact,dayseq) select [foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],9,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode,mobile,contact,dayseq  From cyhq_u_tmp_orderdish_qu_Settlement as m where m.orderId=@orderId and m.orderState=8  and  businessType='MT'    ";
-                        reSql += @"      INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) select [comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],9,businessType,activeSide,orderIdView  From cyhq_u_tmp_orderdish_qu_SettlementAct as b where b.orderId=@orderId and b.orderState=8 and  businessType='MT' ";
+                        // This copies the status 8 rows as status 9 unless status 9 rows already
+                        // exist, so repeating it adds nothing.
+                        var reSql = @"INSERT INTO [cyhq_u_tmp_orderdish_qu_Settlement]([foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],orderState,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode,mobile,contact,dayseq) select [foodShareFeeChargeByPoi],[logisticsFee],[orderId],[originalPrice],[wmPoiReceiveCent],[ch_branchNo],[operDate],9,businessType,platChargeFee,merchantChargeFee,orderIdView,logisticsCode,mobile,contact,dayseq  From cyhq_u_tmp_orderdish_qu_Settlement as m where m.orderId=@orderId and m.orderState=8  and  businessType='MT' and not exists (select 1 From cyhq_u_tmp_orderdish_qu_Settlement where orderId=@orderId and orderState=9 and businessType='MT')    ";
+                        reSql += @"      if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=9 and businessType='MT') begin INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) select [comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],9,businessType,activeSide,orderIdView  From cyhq_u_tmp_orderdish_qu_SettlementAct as b where b.orderId=@orderId and b.orderState=8 and  businessType='MT' end ";
 
                         _dataHelper.ExecuteNonQuery(reSql, CommandType.Text, new DbParameter[] { new SqlParameter("@orderId", (object)orderId ?? "") });
                         break;
@@ -1221,7 +1220,7 @@ namespace EVMETOR.DeliveryService.Services
                         _dataHelper.ExecuteNonQuery(dicComd);
                         dicComd.Clear();
 
-                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus  and activeSide='plat')
+                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus  and activeSide='plat' and feeTypeId=@feeTypeId)
                                       begin    ");
                         comdSql += string.Format("INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) VALUES(@comment,@feeTypeDesc,@feeTypeId,@moneyCent,@orderId,@ch_branchNo,getdate(),@orderStatus,@businessType,@activeSide,@orderIdView)  end;   ");
                         //平台优惠
@@ -1252,16 +1251,17 @@ namespace EVMETOR.DeliveryService.Services
                             });
                         }
 
-                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and activeSide='merchant')
+                        comdSql = string.Format(@"if not EXISTS (select 1 From cyhq_u_tmp_orderdish_qu_SettlementAct where orderId=@orderId and orderState=@orderStatus and activeSide='merchant' and feeTypeId=@feeTypeId)
                                       begin    ");
                         comdSql += string.Format("INSERT INTO [dbo].[cyhq_u_tmp_orderdish_qu_SettlementAct]([comment],[feeTypeDesc],[feeTypeId],[moneyCent],[orderId],[ch_branchNo],[OperDate],orderState,businessType,activeSide,orderIdView) VALUES(@comment,@feeTypeDesc,@feeTypeId,@moneyCent,@orderId,@ch_branchNo,getdate(),@orderStatus,@businessType,@activeSide,@orderIdView)  end;     ");
                         //商家优惠
                         if (cdOrderModel.discounts != null)
                         {
-                            // Every discount is offered as 'merchant'. The guard keeps only the
-                            // first for this order and status, whatever its subsidy split.
+                            // Every discount not already written as 'plat' above is offered as
+                            // 'merchant', once per order, status and activity.
                             cdOrderModel.discounts.ForEach(item =>
                             {
+                                if (item.thirdSubsidy != 0 && item.merchantSubsidy == 0) return;
                                 dicComd.Add(comdSql, new DbParameter[]
                                        {
                                     new SqlParameter("@orderId", cdOrderModel.orderId.ToString()),
