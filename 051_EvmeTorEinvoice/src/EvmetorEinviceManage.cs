@@ -72,9 +72,9 @@ namespace EvmeTor.Einvoice
                     if (frm.DialogResult == DialogResult.Yes)   //按钮确定
                     {
                         result.Code = 1;
-                        // The format string has no placeholder, so the settings text is not
-                        // included in the message.
-                        result.Message = string.Format("设置完成:", EinvoiceModel.Instance.ToString());
+                        // EinvoiceModel has no ToString of its own (it would give the type name)
+                        // and holds AppSecret, so the message carries no settings text.
+                        result.Message = "设置完成:";
 
                         strResult = JsonDataContractJsonSerializer.Instance.SerializeObject(result);
                         FPLog.Info("传出调用：" + strResult);
@@ -515,13 +515,15 @@ namespace EvmeTor.Einvoice
                 }
 
                 // Unless TradeType is "1", the per-row rate is discarded and the ini "Rate"
-                // applies to every row. An unparsable value gives 0, since TryParse sets rate to 0
-                // on failure; only negatives are reset to 0.06.
+                // applies to every row. An unparsable or negative value is reset to 0.06.
                 if (string.IsNullOrEmpty(Config.Instance.TradeType) || Config.Instance.TradeType != "1")
                 {
                     string sratestr = IniHelper.GetLocalSysParam("para", "Rate", "0.06", Config.Instance.IniFile);
                     decimal rate = 0.06M;
-                    decimal.TryParse(sratestr, out rate);
+                    if (!decimal.TryParse(sratestr, out rate))
+                    {
+                        rate = 0.06M;
+                    }
                     if (rate < 0)
                     {
                         rate = 0.06M;
