@@ -29,7 +29,7 @@ namespace EvmeTor.Einvoice.FP
             // A nonzero result means success. A null key removes the whole section and a null
             // value removes the key. A path without a folder is looked up in the Windows
             // directory.
-            return WritePrivateProfileString(section, key, value, filePath);
+            return unchecked((int)WritePrivateProfileString(section, key, value, filePath));
         }
 
        /// <summary>
