@@ -96,7 +96,7 @@ namespace EvmeTor.Einvoice.Forms
                     }
                     // Eleven digits: a three-digit prefix from the listed groups, then 8 more,
                     // e.g. "13812345678".
-                    if (!new Regex(@"^((1[3,5,8][0-9])|(14[5,7])|(17[0,6,7,8])|(19[7]))\d{8}$").IsMatch(this.hangTianUserModel.Mobile))
+                    if (!new Regex(@"^((1[358][0-9])|(14[57])|(17[0678])|(19[7]))\d{8}$").IsMatch(this.hangTianUserModel.Mobile))
                     {
                         throw new ArgumentException("手机号码格式不正确");
                     }
@@ -125,7 +125,7 @@ namespace EvmeTor.Einvoice.Forms
                     {
                         throw new ArgumentException("联系方式手机号为必填项");
                     }
-                    if (!new Regex(@"^((1[3,5,8][0-9])|(14[5,7])|(17[0,6,7,8])|(19[7]))\d{8}$").IsMatch(this.hangTianUserModel.Mobile))
+                    if (!new Regex(@"^((1[358][0-9])|(14[57])|(17[0678])|(19[7]))\d{8}$").IsMatch(this.hangTianUserModel.Mobile))
                     {
                         throw new ArgumentException("手机号码格式不正确");
                     }
