@@ -68,8 +68,8 @@ namespace EvmeTor.Einvoice.Forms
                 int left, top;
                 // This centres the panel in the maximised window, rounded to whole pixels. A
                 // height of 1080 with the 384-pixel panel gives a top of 348.
-                left = int.Parse(((decimal)(this.Width - pnlMain.Width) / 2).ToString("N0"));
-                top = int.Parse(((decimal)(this.Height - pnlMain.Height) / 2).ToString("N0"));
+                left = int.Parse(((decimal)(this.Width - pnlMain.Width) / 2).ToString("F0"));
+                top = int.Parse(((decimal)(this.Height - pnlMain.Height) / 2).ToString("F0"));
                 pnlMain.Location = new Point(left, top);
             }
             // The timer starts with the first attempt, so the countdown and the cancel-button
@@ -106,7 +106,7 @@ namespace EvmeTor.Einvoice.Forms
                 {
                     reTry = false;
                     Thread.Sleep(3000);
-                    this.bwTrans.RunWorkerAsync();
+                    this.BeginInvoke(new Action(() => this.bwTrans.RunWorkerAsync()));
                 });
             }
         }
@@ -206,6 +206,7 @@ namespace EvmeTor.Einvoice.Forms
                             if (bitqrcode != null)
                             {
                                 SaveImg(GParam._QcPath, bitqrcode, _InvoiceInfo.BillNo);
+                                bitqrcode.Dispose();
                                 if (_InvoiceRecordInfo != null)
                                 {
                                     _InvoiceRecordInfo.URL = UrlDecodeStr;
@@ -216,11 +217,16 @@ namespace EvmeTor.Einvoice.Forms
                                     GCommonFunc.StartTaskQueue(_InvoiceRecordInfo);
                                 }
                             }
+                            else
+                            {
+                                throw new Exception("二维码生成失败");
+                            }
                         }
                         else
                         {
                             MessageBox.Show("生成的二维码异常，请重新开票！");
                             ELogger.Info("开票二维码URL:" + UrlDecodeStr.ToString());
+                            throw new Exception("二维码链接无效");
                         }
                     }
 
@@ -243,6 +249,7 @@ namespace EvmeTor.Einvoice.Forms
                             if (bitqrcode != null)
                             {
                                 SaveImg(GParam._QcPath, bitqrcode, _InvoiceInfo.BillNo);
+                                bitqrcode.Dispose();
                             }
                         }
                         else
@@ -281,7 +288,7 @@ namespace EvmeTor.Einvoice.Forms
                     _Result.Message = resultMessage;
                     this.Close();
                 }
-                else
+                else if (ex is WebException)
                 {
                     //// 网络异常
                     var webex = (WebException)ex;
@@ -311,6 +318,14 @@ namespace EvmeTor.Einvoice.Forms
                         _Result.Message = resultMessage;
                         this.Close();
                     }
+                }
+                else
+                {
+                    resultMessage = "开票失败:" + ex.Message;
+                    ELogger.Info("bwTrans_RunWorkerCompleted:" + resultMessage);
+                    _Result.Code = 0;
+                    _Result.Message = resultMessage;
+                    this.Close();
                 }
             }
         }
@@ -583,8 +598,10 @@ namespace EvmeTor.Einvoice.Forms
                 // Any failure returns false, including a null or malformed link, a failed
                 // connection, and an HTTP error status, since GetResponse throws for these.
                 WebRequest myReq = WebRequest.Create(strUri);
-                WebResponse result = myReq.GetResponse();
-                return true;
+                using (WebResponse result = myReq.GetResponse())
+                {
+                    return true;
+                }
             }
             catch
             {
@@ -638,13 +655,16 @@ namespace EvmeTor.Einvoice.Forms
                 Directory.CreateDirectory(strPath);
             }
             // The copy keeps the source size, and DrawImageUnscaled places pixels 1:1.
-            Bitmap tmpBmp = new Bitmap(img.Width, img.Height);
-            Graphics g = Graphics.FromImage(tmpBmp);
-            g.DrawImageUnscaled(img, 0, 0);
-            g.Dispose();
-            string newFileName = fileName + ".jpg";
-            // A file with the same bill number is overwritten.
-            tmpBmp.Save(strPath + "/" + newFileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+            using (Bitmap tmpBmp = new Bitmap(img.Width, img.Height))
+            {
+                using (Graphics g = Graphics.FromImage(tmpBmp))
+                {
+                    g.DrawImageUnscaled(img, 0, 0);
+                }
+                string newFileName = fileName + ".jpg";
+                // A file with the same bill number is overwritten.
+                tmpBmp.Save(strPath + "/" + newFileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
         }
     }
 }
