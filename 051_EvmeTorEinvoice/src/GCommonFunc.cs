@@ -132,6 +132,10 @@ namespace EvmeTor.Einvoice
                          {
                              model = JsonConvert.DeserializeObject<EInvoiceConfigurationModel>(GCommonFunc.Decrypt(arrs[0], arrs[1]));
                          }
+                         else
+                         {
+                             return;
+                         }
                      }
                      catch (Exception ex)
                      {
@@ -758,9 +762,9 @@ namespace EvmeTor.Einvoice
             for (int x = 0; x < items.Length; x++)
             {
                 string[] keyvalue = items[x].Split("=".ToArray());
-                if (keyvalue.Length == 0)
+                if (keyvalue.Length < 2)
                 {
-                    return t;
+                    continue;
                 }
                 if (!dic.ContainsKey(keyvalue[0].ToString()))
                 {
