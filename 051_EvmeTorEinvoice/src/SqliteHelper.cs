@@ -317,12 +317,23 @@ namespace EvmeTor.Einvoice
             using (SQLiteConnection dbConn = new SQLiteConnection(ConnectionString))
             {
                 dbConn.Open();
-                // The password in ConnectionString does not change, so this instance and any new
-                // one built with the old password will fail to open the database afterwards.
+                // ConnectionString is updated below to the new password; any other instance built
+                // with the old password will fail to open the database afterwards.
                 dbConn.ChangePassword(pwd);
                 dbConn.Close();
                 dbConn.Dispose();
             }
+            DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
+            builder.ConnectionString = ConnectionString;
+            if (string.IsNullOrEmpty(pwd))
+            {
+                builder.Remove("Password");
+            }
+            else
+            {
+                builder["Password"] = pwd;
+            }
+            ConnectionString = builder.ConnectionString;
             return result;
         }
     }
