@@ -145,10 +145,11 @@ namespace EvmeTor.Einvoice
         {
             HttpWebRequest Myrq = (HttpWebRequest)System.Net.WebRequest.Create(URL);
             Myrq.Method = "GET";
-            HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse();
+            using (HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse())
+            using (Stream st = myrp.GetResponseStream())
+            using (Stream so = new FileStream(FileFullName, FileMode.Create, FileAccess.Write))
+            {
             long totalBytes = myrp.ContentLength;
-            Stream st = myrp.GetResponseStream();
-            Stream so = new FileStream(FileFullName, FileMode.OpenOrCreate, FileAccess.Write);
             long totalDownloadedByte = 0;
             byte[] by = new byte[1024];
             int osize = st.Read(by, 0, (int)by.Length);
@@ -162,9 +163,10 @@ namespace EvmeTor.Einvoice
                 so.Flush();
                 osize = st.Read(by, 0, (int)by.Length);
             }
-            // Streams are closed only on success; an exception mid-download leaves both open.
+            // Streams are closed here on success; the using blocks also close them on an exception.
             so.Close();
             st.Close();
+            }
             System.Threading.Thread.Sleep(6);
         }
 
