@@ -13,6 +13,7 @@ namespace EVMETOR.ElectronicScale.ApiLib
         /// <param name="message">消息</param>
         /// <param name="url">请求路径</param>
         public ApiException(string message, string url, string _extMsg = "")
+            : base(message)
         {
             this.Message = message;
             this.Url = url;
