@@ -65,7 +65,10 @@ namespace EVMETOR.ElectronicScale.ApiLib
             if (!string.IsNullOrEmpty(path))
                 url.Append('/').Append(path.Trim('/'));
             url.Append('/').Append(action);
-            List<KeyValuePair<string, string>> all = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("posId", UrlEncode(PosId)) };
+            // A posId given with the call replaces the service's own, so the key is sent once.
+            List<KeyValuePair<string, string>> all = new List<KeyValuePair<string, string>>();
+            if (parameters == null || !parameters.ContainsKey("posId"))
+                all.Add(new KeyValuePair<string, string>("posId", UrlEncode(PosId)));
             if (parameters != null)
                 all.AddRange(parameters.Select(kv => new KeyValuePair<string, string>(kv.Key, kv.Value)));
             url.Append('?').Append(string.Join("&", all.Select(kv => kv.Key + "=" + kv.Value)));

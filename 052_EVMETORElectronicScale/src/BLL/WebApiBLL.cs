@@ -268,7 +268,10 @@ namespace EVMETOR.ElectronicScale.BLL
         /// <returns></returns>
         public string GetStore(string posId)
         {
-            string store = GParam.ApiService.Post<string>("GetStore", null, "", SystemController, 15000, false);
+            string store = GParam.ApiService.Create("GetStore", SystemController)
+                .SetTimeout(15000)
+                .AddPrameter("posId", posId)
+                .Result<string>();
             return store;
         }
         #endregion
