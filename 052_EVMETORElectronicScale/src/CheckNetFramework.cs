@@ -7,7 +7,7 @@ namespace EVMETOR.ElectronicScale
     {
         /// <summary>
         /// This only tests that the v4 setup key exists under HKLM. It says nothing of the exact
-        /// 4.x release installed. The opened key is not disposed.
+        /// 4.x release installed. The opened key is closed before returning.
         /// </summary>
         public static bool CheckNetFramework4()
         {
@@ -16,6 +16,7 @@ namespace EVMETOR.ElectronicScale
             {
                 return false;
             }
+            rsg4.Close();
             return true;
         }
     }
