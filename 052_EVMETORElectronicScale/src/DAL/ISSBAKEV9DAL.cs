@@ -23,8 +23,8 @@ namespace EVMETOR.ElectronicScale.DAL
         {
             string sqlstr = string.Empty;
             // Lists only approved (approve_flag '1') PX sheets, newest first. A sheet matches when
-            // its branch_no is 'ALL' or when "|" plus the branch number appears in branch_list2. A
-            // branch number that is a prefix of another also matches that longer number.
+            // its branch_no is 'ALL' or when the branch number appears as a whole "|"-separated entry
+            // in branch_list2. A branch number that is a prefix of another does not match that longer number.
             sqlstr = @"    
             select 
                 sheet_no,
@@ -40,7 +40,7 @@ namespace EVMETOR.ElectronicScale.DAL
             where 
 	            trans_no='PX' AND 
 	            approve_flag='1' AND 
-	            (branch_no='ALL' OR branch_list2 like '%|'+@branch_no+'%') AND 
+	            (branch_no='ALL' OR ('|'+branch_list2+'|') like '%|'+@branch_no+'|%') AND 
 	            oper_date >= @startDate AND 
 	            oper_date <= @endDate AND  
 	            sheet_no like '%'+@sheet_no+'%' 
