@@ -164,7 +164,7 @@ namespace EVMETOR.ElectronicScale.DAL.ISSYYTV3
                             where 
                             rule_no = 'PS' and 
                             approve_flag = '1' and 
-                            ((strftime('%w',date('now','localtime'))>0 and substr(week,strftime('%w',date('now','localtime')),1) = '1') OR (strftime('%w',date('now','localtime'))=0 and substr(week, 7, 1) = '1')) and 	
+                            ((strftime('%w',date('now','localtime'))>'0' and substr(week,strftime('%w',date('now','localtime')),1) = '1') OR (strftime('%w',date('now','localtime'))='0' and substr(week, 7, 1) = '1')) and 	
                             begin_date < datetime('now','localtime') and 
                             end_date > datetime('now','localtime') and 
                             (vip_type = 'All' or vip_type is null or vip_type = '无') and  
@@ -186,7 +186,7 @@ namespace EVMETOR.ElectronicScale.DAL.ISSYYTV3
                                 where 
                                 rule_no = 'PT' and 
                                 approve_flag = '1' and 
-                                ((strftime('%w',date('now','localtime'))>0 and substr(week,strftime('%w',date('now','localtime')),1) = '1') OR (strftime('%w',date('now','localtime'))=0 and substr(week, 7, 1) = '1')) and 	
+                                ((strftime('%w',date('now','localtime'))>'0' and substr(week,strftime('%w',date('now','localtime')),1) = '1') OR (strftime('%w',date('now','localtime'))='0' and substr(week, 7, 1) = '1')) and 	
                                 begin_date < datetime('now','localtime') and 
                                 end_date > datetime('now','localtime') and 
                                 (vip_type = 'All' or vip_type is null or vip_type = '无') and  
