@@ -238,44 +238,43 @@ namespace EVMETOR.ElectronicScale.DAL
            string bartype = "";
             try
             {
-                // This delete runs on its own, outside the statements handed to ExecuteSqlTran, so
-                // it takes effect even if the insert batch later fails.
-                this.dbPosItem.ExecuteSql("DELETE FROM t_rm_balance");//先清空临时表；
+                // This delete is the first statement handed to ExecuteSqlTran, so it is undone
+                // together with the inserts if the batch fails.
+                list.Add(new SqlLiteTranParam { sql = "DELETE FROM t_rm_balance", param = new SQLiteParameter[0] });//先清空临时表；
                 foreach (t_rm_balance_branch barModel in listfunc)
                 {
                     SqlLiteTranParam param = new SqlLiteTranParam();
-                    // Every string field is read with ToString(), so a null field throws
-                    // NullReferenceException here; unlike the server path in SaveData, nulls are
-                    // not mapped to DBNull.
+                    // Optional string fields go through ToDbValue, so a null is mapped to DBNull as
+                    // on the server path in SaveData; partno, id and item_no must be supplied.
                     SQLiteParameter[] sqlParams = new SQLiteParameter[21];
-                    sqlParams[0] = new SQLiteParameter("@flow", barModel.flow.ToString());
+                    sqlParams[0] = new SQLiteParameter("@flow", ToDbValue(barModel.flow));
                     sqlParams[1] = new SQLiteParameter("@partno", barModel.partno.ToString());
                     sqlParams[2] = new SQLiteParameter("@id", barModel.id.ToString());
                     sqlParams[3] = new SQLiteParameter("@item_no", barModel.item_no.ToString());
                     // The local table stores weighing as a code: "计数" becomes "2", any other value
                     // becomes "1". The variable named bartype only carries this code; @bartype
                     // takes barModel.bartype.
-                    if (barModel.weighing.ToString().Equals("计数"))
+                    if ("计数".Equals(ToDbValue(barModel.weighing)))
                         bartype = "2";
                     else
                         bartype = "1";
                     sqlParams[4] = new SQLiteParameter("@weighing", bartype);
-                    sqlParams[5] = new SQLiteParameter("@usedate", barModel.usedate.ToString());
-                    sqlParams[6] = new SQLiteParameter("@bartype", barModel.bartype.ToString());
-                    sqlParams[7] = new SQLiteParameter("@unit", barModel.unit.ToString());
+                    sqlParams[5] = new SQLiteParameter("@usedate", ToDbValue(barModel.usedate));
+                    sqlParams[6] = new SQLiteParameter("@bartype", ToDbValue(barModel.bartype));
+                    sqlParams[7] = new SQLiteParameter("@unit", ToDbValue(barModel.unit));
                     sqlParams[8] = new SQLiteParameter("@tare", barModel.tare);
-                    sqlParams[9] = new SQLiteParameter("@packtype", barModel.packtype.ToString());
+                    sqlParams[9] = new SQLiteParameter("@packtype", ToDbValue(barModel.packtype));
                     sqlParams[10] = new SQLiteParameter("@packweight", barModel.packweight);
-                    sqlParams[11] = new SQLiteParameter("@packerror", barModel.packerror.ToString());
-                    sqlParams[12] = new SQLiteParameter("@account", barModel.account.ToString());
-                    sqlParams[13] = new SQLiteParameter("@other1", barModel.other1.ToString());
-                    sqlParams[14] = new SQLiteParameter("@other2", barModel.other2.ToString());
-                    sqlParams[15] = new SQLiteParameter("@other3", barModel.other3.ToString());
-                    sqlParams[16] = new SQLiteParameter("@other4", barModel.other4.ToString());
-                    sqlParams[17] = new SQLiteParameter("@other5", barModel.other5.ToString());
-                    sqlParams[18] = new SQLiteParameter("@other6", barModel.other6.ToString());
-                    sqlParams[19] = new SQLiteParameter("@other7", barModel.other7.ToString());
-                    sqlParams[20] = new SQLiteParameter("@other8", barModel.other8.ToString());
+                    sqlParams[11] = new SQLiteParameter("@packerror", ToDbValue(barModel.packerror));
+                    sqlParams[12] = new SQLiteParameter("@account", ToDbValue(barModel.account));
+                    sqlParams[13] = new SQLiteParameter("@other1", ToDbValue(barModel.other1));
+                    sqlParams[14] = new SQLiteParameter("@other2", ToDbValue(barModel.other2));
+                    sqlParams[15] = new SQLiteParameter("@other3", ToDbValue(barModel.other3));
+                    sqlParams[16] = new SQLiteParameter("@other4", ToDbValue(barModel.other4));
+                    sqlParams[17] = new SQLiteParameter("@other5", ToDbValue(barModel.other5));
+                    sqlParams[18] = new SQLiteParameter("@other6", ToDbValue(barModel.other6));
+                    sqlParams[19] = new SQLiteParameter("@other7", ToDbValue(barModel.other7));
+                    sqlParams[20] = new SQLiteParameter("@other8", ToDbValue(barModel.other8));
                     param.sql = sql;
                     param.param = sqlParams;
                     list.Add(param);
@@ -288,7 +287,12 @@ namespace EVMETOR.ElectronicScale.DAL
             }
             // Returns the number of rows queued, not rows reported as written; an empty list
             // returns 0 after the table has already been cleared.
-            return list.Count;
+            return list.Count - 1;
+        }
+
+        private static object ToDbValue(object value)
+        {
+            return value == null ? DBNull.Value : (object)value.ToString();
         }
 
     }
