@@ -159,7 +159,7 @@ namespace EVMETOR.ElectronicScale.DAL.ZMBALV3
 			                    ((strftime('%w',date('now','localtime'))>'0' and substr(week,strftime('%w',date('now','localtime')),1) = '1') OR (strftime('%w',date('now','localtime'))='0' and substr(week, 7, 1) = '1')) and 	
 			                    begin_date < datetime('now','localtime') and 
 			                    end_date > datetime('now','localtime') and 
-			                    (vip_type = 'All' or vip_type = null or vip_type = '无') and  
+			                    (vip_type = 'All' or vip_type is null or vip_type = '无') and  
 			                    t_rm_plan_master.plan_no = t_rm_plan_detail.plan_no and 
 			                    t_rm_plan_detail.rule_para like 'ITEM%' and 
 			                    rule_val = @item_no 
@@ -181,7 +181,7 @@ namespace EVMETOR.ElectronicScale.DAL.ZMBALV3
 				                    ((strftime('%w',date('now','localtime'))>'0' and substr(week,strftime('%w',date('now','localtime')),1) = '1') OR (strftime('%w',date('now','localtime'))='0' and substr(week, 7, 1) = '1')) and 	
 				                    begin_date < datetime('now','localtime') and 
 				                    end_date > datetime('now','localtime') and 
-				                    (vip_type = 'All' or vip_type = null or vip_type = '无') and  
+				                    (vip_type = 'All' or vip_type is null or vip_type = '无') and  
 				                    t_rm_plan_master.plan_no = t_rm_plan_detail.plan_no and 
 				                    t_rm_plan_detail.rule_para like 'ITEM%' and 
 				                    rule_val = @item_no 
