@@ -130,7 +130,7 @@ namespace EVMETOR.ElectronicScale.DAL.eShop4
             // Both bounds are strict and compare against local time, so a plan is inactive at its
             // exact begin or end moment.
             PSSql += "     where rule_no = 'PS' and approve_flag = '1' and datetime(begin_date) < datetime('now','localtime') and datetime(end_date) > datetime('now','localtime')";
-            PSSql += "     and (vip_type = 'ALL' or vip_type = null or vip_type = '无')";
+            PSSql += "     and (vip_type = 'ALL' or vip_type is null or vip_type = '无')";
             PSSql += "     and t_rm_plan_master.plan_no = t_rm_plan_detail.plan_no ";
             PSSql += "     and t_rm_plan_detail.rule_para like 'ITEM%' and rule_val ='" + EscapeSql(itemNo) + "'";
             // The R row is paired with the matching ITEM row through the same plan_no and row_id.
@@ -147,10 +147,10 @@ namespace EVMETOR.ElectronicScale.DAL.eShop4
         public bool SaveData(string branchNo, List<t_rm_balance_branch> listfunc)
         {
             int burialpoint;
-            // SaveBalance returns the number of rows deleted, not inserted. Saving into an already
-            // empty table therefore reports false even when the inserts succeed.
+            // SaveBalance returns the number of rows deleted, not inserted, so an already empty
+            // table yields zero and is still a successful save.
             burialpoint = SaveBalance(listfunc);
-            if (burialpoint <= 0)
+            if (burialpoint < 0)
                 return false;
 
             return true;
@@ -179,9 +179,13 @@ namespace EVMETOR.ElectronicScale.DAL.eShop4
             {
                 string weig = "";
 
-                // The delete runs as a separate statement before the transaction. If the inserts
-                // then fail, the table is left empty.
-                result = this.dbPosItem.ExecuteSql("DELETE FROM t_rm_balance");
+                // The delete runs as the first statement of the transaction, so it is undone if the
+                // inserts fail.
+                result = Convert.ToInt32(this.dbPosItem.GetObjectSingle("SELECT COUNT(*) FROM t_rm_balance"));
+                SqlLiteTranParam deleteModel = new SqlLiteTranParam();
+                deleteModel.sql = "DELETE FROM t_rm_balance";
+                deleteModel.param = new SQLiteParameter[0];
+                sqlStringList.Add(deleteModel);
 
                 foreach (t_rm_balance_branch p in listfunc)
                 {
@@ -222,7 +226,7 @@ namespace EVMETOR.ElectronicScale.DAL.eShop4
                     sqlModel.param = parameters;
                     sqlStringList.Add(sqlModel);
                 }
-                // All inserts go through one transactional call, so they succeed or fail together.
+                // The delete and all inserts go through one transactional call, so they succeed or fail together.
                 this.dbPosItem.ExecuteSqlTran(sqlStringList);
             }
             catch (SQLiteException ex)
