@@ -201,13 +201,23 @@ namespace EVMETOR.FOOD.Device.Comm
             string FilePath = defFileName.Substring(0, defFileName.LastIndexOf("\\"));
             string connStr = string.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Extended Properties=dBASE IV;User ID=Admin;Password=;", FilePath);
             OleDbConnection conn = new OleDbConnection(connStr);
-            conn.Open();
-            OleDbCommand cmd = conn.CreateCommand();
-            cmd.CommandText = "select * from " + tablename;
-            cmd.CommandType = CommandType.Text;
-            // The caller owns the reader, and closing or disposing it also closes the connection
-            // opened here.
-            return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            OleDbCommand cmd = null;
+            try
+            {
+                conn.Open();
+                cmd = conn.CreateCommand();
+                cmd.CommandText = "select * from " + tablename;
+                cmd.CommandType = CommandType.Text;
+                // The caller owns the reader, and closing or disposing it also closes the connection
+                // opened here.
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                if (cmd != null) cmd.Dispose();
+                conn.Dispose();
+                throw;
+            }
         }
         /// <summary>
         /// 获取文本文件数据
@@ -311,10 +321,9 @@ namespace EVMETOR.FOOD.Device.Comm
                                     rowStr += dt.Rows[i][j].ToString() + splitflag;
                             }
                         }
-                        // Drops the last character, which is the trailing separator when splitflag
-                        // is one character long. A table with no columns leaves rowStr empty, and
-                        // Remove then throws.
-                        rowStr = rowStr.Remove(rowStr.Length - 1);
+                        // Drops the whole trailing separator, whatever its length. A table with no
+                        // columns leaves rowStr empty, and Remove then throws.
+                        rowStr = rowStr.Remove(rowStr.Length - splitflag.Length);
 
                         if (!string.IsNullOrEmpty(rowStr))
                         {

@@ -215,11 +215,21 @@ namespace EVMETOR.Renbenor.Common.Device
             // The connection is not disposed here. CommandBehavior.CloseConnection closes it when
             // the returned reader is closed, so the caller must close or dispose the reader.
             OleDbConnection conn = new OleDbConnection(strConn);
-            conn.Open();
-            OleDbCommand cmd = conn.CreateCommand();
-            cmd.CommandText = "select * from " + fileName;
-            cmd.CommandType = CommandType.Text;
-            return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            OleDbCommand cmd = null;
+            try
+            {
+                conn.Open();
+                cmd = conn.CreateCommand();
+                cmd.CommandText = "select * from " + fileName;
+                cmd.CommandType = CommandType.Text;
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                if (cmd != null) cmd.Dispose();
+                conn.Dispose();
+                throw;
+            }
         }
         /// <summary>
         /// 获取指令文件数据
@@ -334,9 +344,9 @@ namespace EVMETOR.Renbenor.Common.Device
                         }
                     }
                     //去掉最后的分隔符
-                    text = text.Remove(text.Length - 1);
-                    // The trailing separator was removed one character at a time, which fits a
-                    // single-character splitflag. A line left empty is not written.
+                    text = text.Remove(text.Length - splitflag.Length);
+                    // The whole trailing separator is removed, whatever its length. A line left
+                    // empty is not written.
                     if (!string.IsNullOrEmpty(text))
                     {
                         sw.WriteLine(text);
