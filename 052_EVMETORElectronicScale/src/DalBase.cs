@@ -831,8 +831,8 @@ namespace EVMETOR.ElectronicScale
                          )";
                     // Each statement gets a new command bound to the raw connection. The sale
                     // store has no helper wrapper like the other two.
-                    PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                    using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
 
                     //当前交易付款表
                     SQLText = @"create table if not exists t_cur_payflow (
@@ -860,8 +860,8 @@ namespace EVMETOR.ElectronicScale
                             chg_amt numeric(15,2) default(0),
                             pay_card varchar(20)
                             )";
-                    PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                    using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
                     
                     //POS挂单表
                     SQLText = @"create table if not exists t_rm_hungbill(
@@ -873,8 +873,8 @@ namespace EVMETOR.ElectronicScale
                             vip_saleway varchar(1),
                             vip_discount numeric(5,4) default(0),
                             constraint pk_t_rm_hungbill primary key(flow_no))";
-                    PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                    using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
 
                     //POS挂单明细表
                     SQLText = @"create table if not exists t_rm_hungflow(
@@ -913,8 +913,8 @@ namespace EVMETOR.ElectronicScale
                             specpriceflowno numeric(16),
                             dec_ralvibex numeric(12,2) default(0),                
                             constraint pk_t_cur_saleflow primary key(flow_no,flow_id) )";
-                    PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                    using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
 
                     //销售流水表
                     SQLText = @"create table if not exists t_rm_saleflow (
@@ -950,8 +950,8 @@ namespace EVMETOR.ElectronicScale
                             memo                 varchar(40)          null,
                             item_sn varchar(50) null
                             )";
-                    PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                    using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
 
                     //支付流水表
                     SQLText = @"create table if not exists t_rm_payflow(
@@ -979,8 +979,8 @@ namespace EVMETOR.ElectronicScale
                             pay_flag             varchar(1)              null default '0',
                             com_flag             varchar(1)              null default '0'
                             )";
-                     PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                     using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
 
                     //操作员操作日志
                     SQLText = @"create table if not exists t_rm_operator_log (
@@ -1002,8 +1002,8 @@ namespace EVMETOR.ElectronicScale
                             award_grant          varchar(6)           null,
                             branch_no            varchar(6)           null
                             )";
-                    PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                    using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
 
                     //pos机操作日志
                     SQLText = @"create table if not exists t_rm_log (
@@ -1019,8 +1019,8 @@ namespace EVMETOR.ElectronicScale
                             other1 varchar(20),
                             com_flag varchar(1) default('0')
                             )";
-                    PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                    using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
 
                     //钱箱开箱次数
                     SQLText = @"create table if not exists t_rm_opendrawer_number (
@@ -1029,8 +1029,8 @@ namespace EVMETOR.ElectronicScale
                             number int,
                             constraint pk_t_rm_opendrawer_number primary key(oper_date, cashier_id)
                             )";
-                    PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                    using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
 
                     //断点表
                     SQLText = @"CREATE TABLE if not exists t_sys_cm_breakpoint
@@ -1042,8 +1042,8 @@ namespace EVMETOR.ElectronicScale
                                 bk_datetime datetime     null,
                                 bk_flow     decimal(16)  null,
                                 constraint PK_T_SYS_CM_BREAKPOINT primary key  (branch_no, pos_id, com_table))";
-                    PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                    using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
 
 
                     //积分流水表
@@ -1058,8 +1058,8 @@ namespace EVMETOR.ElectronicScale
                         use_num numeric(16,2) NULL,
                         oper_date datetime null
                     )";
-                    PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                    using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
 
                    //收银机结账表
                     SQLText = @"create table if not exists t_rm_pos_account 
@@ -1073,8 +1073,8 @@ namespace EVMETOR.ElectronicScale
                    sale_amt  numeric(16,4) null default (0),
                    hand_amt  numeric(16,4) null default (0),
                    com_flag  char(1)  null default ('0'))";
-                    PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                    using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
 
                     //POS支付宝记录表
                     SQLText = @"create table if not exists t_rm_zfb_payflow 
@@ -1088,8 +1088,8 @@ namespace EVMETOR.ElectronicScale
                    pay_amt  numeric(16,4) null default (0),
                     memo  varchar(200)  null,
                    com_flag  char(1)  null default ('0'))";
-                    PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale);
-                    PosSaleCommand.ExecuteNonQuery();
+                    using (PosSaleCommand = new SQLiteCommand(SQLText, _dbPosSale))
+                        PosSaleCommand.ExecuteNonQuery();
 
 
 
@@ -1141,8 +1141,8 @@ namespace EVMETOR.ElectronicScale
                 {
                     try
                     {
-                        PosSaleCommand = new SQLiteCommand(upgradeSql[i],_dbPosSale);
-                        PosSaleCommand.ExecuteNonQuery();
+                        using (PosSaleCommand = new SQLiteCommand(upgradeSql[i],_dbPosSale))
+                            PosSaleCommand.ExecuteNonQuery();
                     }
                     catch
                     {
