@@ -99,7 +99,7 @@ namespace EVMETOR.ElectronicScale
     /// <param name="com"></param>
     /// <param name="baudrate"></param>
     /// <returns></returns>
-    [DllImport("pbusdrv.dll", EntryPoint = "PBusTransferPLUCluster")]
+    [DllImport("pbusdrv.dll", EntryPoint = "PBusConnect")]
     public static extern int PBusTransferPLUCluster(StringBuilder zkfile, StringBuilder cfgfile, int serialno, StringBuilder com, int baudrate);
 
     [DllImport("pbusdrv.dll", EntryPoint = "PBusDisConnect")]
@@ -180,7 +180,7 @@ namespace EVMETOR.ElectronicScale
     /// 聚秤秤
     /// </summary>
     /// <returns></returns>
-    [DllImport("runwait.dll", EntryPoint = "F_Describe")]
+    [DllImport("runwait.dll", EntryPoint = "RunWait")]
     public static extern uint F_Describe(string command, uint style);
 
     /// <summary>
@@ -408,7 +408,7 @@ namespace EVMETOR.ElectronicScale
       [DllImport(LibraryName, CallingConvention = CallingConvention.StdCall)]
       public static extern IntPtr AclasSDK_ExecTaskW(uint Addr, uint Port, uint ProtocolType,
     uint ProcType,
-    uint DataType, string FileName,
+    uint DataType, [MarshalAs(UnmanagedType.LPWStr)] string FileName,
     TASSDKOnProgressEvent OnProgress,
     Pointer lpUserData
   );
@@ -443,15 +443,15 @@ namespace EVMETOR.ElectronicScale
               for (int i = 0; i < 4; i++)
               {
                 // Math.Pow returns a double, hence the outer conversion back to uint. A part that
-                // is not a number throws into the catch, and the sum built up to that point is
-                // returned.
-                iRet += Convert.ToUInt32(Convert.ToUInt32(ipInFo[i]) * Math.Pow(2, (3 - i) * 8));
+                // is not a number or exceeds 255 throws into the catch, and 0 is returned.
+                iRet += Convert.ToUInt32(Convert.ToByte(ipInFo[i]) * Math.Pow(2, (3 - i) * 8));
               }
             }
           }
         }
         catch (Exception)
         {
+          iRet = 0;
         }
         return iRet;
       }
@@ -721,7 +721,7 @@ namespace EVMETOR.ElectronicScale
     UInt32 Addr,
     uint ProcType,					//下载、上载、删除
     UInt32 DataType,
-    string FileName,
+    [MarshalAs(UnmanagedType.LPWStr)] string FileName,
     TASSDKOnProgressEvent OnProgress,
     Pointer lpUserData
   );
