@@ -222,14 +222,14 @@ namespace EVMETOR.ElectronicScale
             for (i = 0; i < sHost4.Length; i++)
             {
                 // Convert.ToUInt32 throws on a non-numeric or negative part. A part above 255
-                // returns the sum built so far, not 0.
+                // returns 0.
                 if ((Convert.ToUInt32(sHost4[i]) >= 0) && (Convert.ToUInt32(sHost4[i]) <= 0xFF))
                 {
                     result += Convert.ToUInt32((Convert.ToUInt32(sHost4[i]) << ((3 - i) * 8)));
                 }
                 else
                 {
-                    return result;
+                    return 0;
                 }
             }
 
@@ -558,6 +558,8 @@ namespace EVMETOR.ElectronicScale
             // XML declaration, and every other model writes gb2312. A character gb2312 cannot
             // encode is written as a replacement character.
             StreamWriter sw = new StreamWriter(aFile, barscale == "K" ? Encoding.Unicode : barscale == "H" ? Encoding.UTF8 : Encoding.GetEncoding("gb2312"));  //使用gb2312编码
+            try
+            {
             if (barscale == "G")
             {
                 sw.WriteLine("<?xml version=\"1.0\" standalone=\"yes\"?>");
@@ -585,6 +587,8 @@ namespace EVMETOR.ElectronicScale
             {
                 FileStream aFile2 = new FileStream(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + DataFilename, FileMode.Create, FileAccess.Write);
                 StreamWriter sw2 = new StreamWriter(aFile2, barscale == "K" ? Encoding.Unicode : barscale == "H" ? Encoding.UTF8 : Encoding.GetEncoding("gb2312"));  //使用gb2312编码
+                try
+                {
                 // This header line is written into the main item file, not into Message1.txt. Its
                 // column order has to match what writeToLocal returns for "Z".
                 sw.WriteLine("ID\tItemCode\tDepartmentID\tGroupID\tName1\tName2\tName3\tPrice\tUnitID\tBarcodeType1\tBarcodeType2\tLabel1ID\tLabel2ID\tProducedDate\tFreshnessDate\tValidDate\tPackageType\tPackageWeight\tPackagePrice\tPackageRange\tPackageDays\tPackageHours\tText1ID\tText2ID\tText3ID\tText4ID\tText5ID\tText6ID\tText7ID\tText8ID\tDiscountID\tDiscountRate\tHalfDiscount\tQuarterDiscount\tTareID\tTareValue\tIceID\tICEValue\tOriginID\tTraceabilityID\tLimitPrice\tTax1\tTax2\tTax3\tTax4\tFlag1\tFlag2\tFlag3\tProducedDateRule\tFreshnessDateFrom\tValidDateFrom\tPackageDateFrom\tSpeedCode\tPosition1\tSalesCategory\tDiscountBeginTime\tDiscountEndTime\tDiscountPrice\tDiscountFlag\tMessage1");
@@ -608,8 +612,12 @@ namespace EVMETOR.ElectronicScale
                     if (!string.IsNullOrEmpty(pStr))
                         sw.WriteLine(pStr);
                 }
-                sw2.Close();
-                aFile2.Close();
+                }
+                finally
+                {
+                    sw2.Close();
+                    aFile2.Close();
+                }
             }
             else
             {
@@ -638,10 +646,13 @@ namespace EVMETOR.ElectronicScale
             {
                 sw.Flush();  //刷新流
             }
-            // The writers are closed only on the normal path. If an exception is thrown earlier,
-            // the file handles stay open until they are finalized.
-            sw.Close();
-            aFile.Close();
+            }
+            finally
+            {
+                // The writers are closed here, also when an exception is thrown earlier.
+                sw.Close();
+                aFile.Close();
+            }
             GLog.WriteLog(string.Format("准备传输，参数【barscale={0}】【filename={1}】【pformat={2}】【pType={3}】",new object[]{barscale,filename,pformat,pType}));
             // The returned name is relative to the application base folder, for example
             // "bPlus\<guid>\<guid>.xml" or "Digicon\plu_import.csv".
