@@ -233,10 +233,8 @@ namespace EVMETOR.ElectronicScale
 												item.tare = v;
 												int result4 = 0;
 												int.TryParse(Row["packweight"].ToString().Trim(), out result4);
-												// Unlike the TryParse just above, decimal.Parse
-												// throws on a blank pack weight, which ends the
-												// branch through its catch.
-												p = decimal.Parse(Row["packweight"].ToString().Trim());
+												// A blank or non-numeric pack weight gives 0.
+												decimal.TryParse(Row["packweight"].ToString().Trim(), out p);
 												item.packageweight = int.Parse(p.ToString("0"));
 												byte result5 = 0;
 												// PadRight(1) makes an empty field a single space so
@@ -248,7 +246,7 @@ namespace EVMETOR.ElectronicScale
 												byte result6 = 0;
 												smsgChar = Row["other2"].ToString().Trim().PadRight(1)[0];
 												byte.TryParse(smsgChar.ToString(), out result6);
-												item.message2 = 0;
+												item.message2 = result6;
 												byte result7 = 0;
 												smsgChar = Row["other3"].ToString().Trim().PadRight(1)[0];
 												byte.TryParse(smsgChar.ToString(), out result7);
@@ -271,10 +269,9 @@ namespace EVMETOR.ElectronicScale
 												DataTable dtable = DBFUility.ReadTableFDBF(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "AclasMsg.dbf");
 												if (dtable == null || dtable.Rows.Count == 0)
 												{
-													// This return leaves the whole handler, so the
-													// remaining scales and groups are skipped. The outer
-													// finally still shows the summary.
-													return;
+													// An empty or unreadable message table sends no
+													// messages, and the disconnect below still runs.
+													dtable = new DataTable();
 												}
 												foreach (DataRow row in dtable.Rows)
 												{
@@ -330,9 +327,9 @@ namespace EVMETOR.ElectronicScale
 								try
 								{
 									string transPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "Transscale.ini";
-									// This checks the grid's row selection, not the checkboxes.
-									// With no selected row the whole handler returns.
-									if (this.dgv1.SelectedRows.Count == 0)
+									// This checks the ticked and reachable scales of this group.
+									// With none the whole handler returns.
+									if (curCountScaleInfo.Count == 0)
 									{
 										return;
 									}
@@ -681,24 +678,21 @@ namespace EVMETOR.ElectronicScale
 											StringBuilder stringBuilder5 = new StringBuilder();
 											FileStream fileStream = new FileStream(filename3, FileMode.Open, FileAccess.Read);
 											StreamReader streamReader = new StreamReader(fileStream, Encoding.GetEncoding("gb2312"));
-											// The first line is appended without a newline, and
-											// every later read, including the final null, adds
-											// "\n". For example, the lines "A" and "B" give
-											// "AB\n\n".
+											// Every line is followed by "\n". For example, the
+											// lines "A" and "B" give "A\nB\n".
 											string strLine = streamReader.ReadLine();
-											stringBuilder5.Append(strLine);
 											while (strLine != null)
 											{
-												strLine = streamReader.ReadLine();
 												stringBuilder5.Append(strLine);
 												stringBuilder5.Append("\n");
+												strLine = streamReader.ReadLine();
 											}
-											connectRe = Win32Uility.scSendPluAstra(stringBuilder5.ToString(), Item.ip.ToString().Trim(), port);
-											// The reader is closed only after the send. An
-											// exception in scSendPluAstra leaves the file open
-											// until it is collected.
+											// The reader is closed before the send, so an
+											// exception in scSendPluAstra does not keep the file
+											// open.
 											streamReader.Close();
 											fileStream.Close();
+											connectRe = Win32Uility.scSendPluAstra(stringBuilder5.ToString(), Item.ip.ToString().Trim(), port);
 											if (connectRe < 0.0)
 											{
 												faillist.AppendLine(string.Format("秤IP:【{0}】下传失败!", Item.ip.ToString().Trim()));
@@ -1282,7 +1276,7 @@ namespace EVMETOR.ElectronicScale
 													Win32Uility.Win32UilityForAclasSDK.AclasSDK_WaitForTask(taskHandle);
 													// A handle of -1 marks a failed task. It is checked
 													// after the wait returns.
-													if (taskHandle == new IntPtr(-1))
+													if (taskHandle == new IntPtr(-1) || !Win32Uility.Win32UilityForAclasSDK.IsSuccess)
 													{
 														faillist.AppendLine(string.Format("秤IP:【{0}】下传失败!", scaleIp));
 													}
@@ -1444,7 +1438,7 @@ namespace EVMETOR.ElectronicScale
 												try
 												{
 													char messageChar = dataSource[j]["other1"].ToString().Trim().PadRight(1)[0];
-													if (byte.TryParse(messageChar.ToString(), out message1))
+													if (!byte.TryParse(messageChar.ToString(), out message1))
 													{
 														message1 = 0;
 													}
@@ -1458,7 +1452,7 @@ namespace EVMETOR.ElectronicScale
 												try
 												{
 													char messageChar = dataSource[j]["other2"].ToString().Trim().PadRight(1)[0];
-													if (byte.TryParse(messageChar.ToString(), out message2))
+													if (!byte.TryParse(messageChar.ToString(), out message2))
 													{
 														message2 = 0;
 													}
@@ -1638,11 +1632,11 @@ namespace EVMETOR.ElectronicScale
 											frameData += "{";
 											if (this.rBnFullname)
 											{
-												frameData = frameData + "\"PluName\":\"" + dataSource[j]["item_name"].ToString().Trim() + "\",";
+												frameData = frameData + "\"PluName\":\"" + EscapePluJsonText(dataSource[j]["item_name"].ToString().Trim()) + "\",";
 											}
 											else
 											{
-												frameData = frameData + "\"PluName\":\"" + dataSource[j]["item_subname"].ToString().Trim() + "\",";
+												frameData = frameData + "\"PluName\":\"" + EscapePluJsonText(dataSource[j]["item_subname"].ToString().Trim()) + "\",";
 											}
 											string pluCode = dataSource[j]["id"].ToString().Trim();
 											// The code is checked here as in model "Y": 1 to 5
@@ -1724,7 +1718,7 @@ namespace EVMETOR.ElectronicScale
 											try
 											{
 												char messageChar = dataSource[j]["other1"].ToString().Trim().PadRight(1)[0];
-												if (byte.TryParse(messageChar.ToString(), out message1))
+												if (!byte.TryParse(messageChar.ToString(), out message1))
 												{
 													message1 = 0;
 												}
@@ -1738,7 +1732,7 @@ namespace EVMETOR.ElectronicScale
 											try
 											{
 												char messageChar = dataSource[j]["other2"].ToString().Trim().PadRight(1)[0];
-												if (byte.TryParse(messageChar.ToString(), out message2))
+												if (!byte.TryParse(messageChar.ToString(), out message2))
 												{
 													message2 = 0;
 												}
@@ -1849,7 +1843,7 @@ namespace EVMETOR.ElectronicScale
 												Win32Uility.Win32UilityForAclasSDK.IsSuccess = true;
 												IntPtr taskHandle = Win32Uility.Win32UilityForAclasSDK.AclasSDK_ExecTaskA(deviceInfo.Addr, deviceInfo.Port, deviceInfo.ProtocolType, 0u, 0u, downloadFile, new Win32Uility.TASSDKOnProgressEvent(Win32Uility.Win32UilityForAclasSDK.OnProgressEvent), null);
 												Win32Uility.Win32UilityForAclasSDK.AclasSDK_WaitForTask(taskHandle);
-												if (taskHandle == new IntPtr(-1))
+												if (taskHandle == new IntPtr(-1) || !Win32Uility.Win32UilityForAclasSDK.IsSuccess)
 												{
 													faillist.AppendLine(string.Format("秤IP:【{0}】下传失败!", scaleIp));
 												}
@@ -1903,6 +1897,27 @@ namespace EVMETOR.ElectronicScale
 				// a DataTable, are only logged and shown to no one.
 				GLog.WriteLog(ex, "下传异常");
 			}
+		}
+
+		private static string EscapePluJsonText(string text)
+		{
+			StringBuilder escaped = new StringBuilder(text.Length);
+			foreach (char c in text)
+			{
+				if (c == '"' || c == '\\')
+				{
+					escaped.Append('\\').Append(c);
+				}
+				else if (c < ' ')
+				{
+					escaped.Append("\\u").Append(((int)c).ToString("x4"));
+				}
+				else
+				{
+					escaped.Append(c);
+				}
+			}
+			return escaped.ToString();
 		}
 	}
 }

@@ -416,8 +416,10 @@ namespace EVMETOR.Renbenor.Client.Modules
                                         Int32.TryParse(dr2["packweight"].ToString().Trim(), out packageweight);
                                         // This overwrites the TryParse result above it, so a
                                         // decimal packweight such as "1.6" ends up as 2. A blank
-                                        // value throws here instead of staying 0.
-                                        packageweight = int.Parse(decimal.Parse(dr2["packweight"].ToString().Trim()).ToString("0"));
+                                        // or non-numeric value gives 0.
+                                        decimal packweight;
+                                        decimal.TryParse(dr2["packweight"].ToString().Trim(), out packweight);
+                                        packageweight = int.Parse(packweight.ToString("0"));
 
                                         byte message1 = 0;
                                         // PadRight(1) makes sure index 0 exists when the field is
@@ -441,7 +443,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                                         plu.tare = tare;
                                         plu.packageweight = packageweight;
                                         plu.message1 = message1;
-                                        plu.message2 = 0;
+                                        plu.message2 = message2;
                                         plu.multilabel = 0;
 
                                         // The same single-element slot is reused for every item,
@@ -456,10 +458,9 @@ namespace EVMETOR.Renbenor.Client.Modules
                                     DataTable dt3 = DBFUility.ReadTableFDBF(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"AclasMsg.dbf");
                                     if (dt3 == null || dt3.Rows.Count == 0)
                                     {
-                                        // An empty or unreadable message table returns from the
-                                        // whole click. The summary message is then never shown,
-                                        // and the rest of the selected scales are skipped.
-                                        return;
+                                        // An empty or unreadable message table sends no
+                                        // messages, and the disconnect below still runs.
+                                        dt3 = new DataTable();
                                     }
 
                                     foreach (DataRow mdr in dt3.Rows)
@@ -807,22 +808,19 @@ namespace EVMETOR.Renbenor.Client.Modules
 
                                 FileStream fs = new FileStream(sourcedatafile, FileMode.Open, FileAccess.Read);
                                 StreamReader sr = new StreamReader(fs, System.Text.Encoding.GetEncoding("gb2312"));
-                                // The first line is appended without a line break and every later
-                                // line is followed by "\n", so lines 1 and 2 are joined. The final
-                                // null read still appends one extra "\n".
+                                // Every line is followed by "\n".
                                 string line = sr.ReadLine();
-                                sbSendData.Append(line);
                                 while (line != null)
                                 {
-                                    line = sr.ReadLine();
                                     sbSendData.Append(line);
                                     sbSendData.Append("\n");
+                                    line = sr.ReadLine();
                                 }
-
-                                connresult = Win32Uility.scSendPluAstra(sbSendData.ToString(), dr["ip"].ToString().Trim(), destPort);
 
                                 sr.Close();
                                 fs.Close();
+
+                                connresult = Win32Uility.scSendPluAstra(sbSendData.ToString(), dr["ip"].ToString().Trim(), destPort);
                             }
                         }
                     }

@@ -782,9 +782,8 @@ namespace EVMETOR.FOOD.Client.Modules
                                     int.TryParse(dr2["packweight"].ToString().Trim(), out packageweight);
                                     // packweight is parsed a second time as a decimal and
                                     // formatted with "0", which rounds to a whole number, so 1.5
-                                    // is sent as 2. An empty packweight makes decimal.Parse throw
-                                    // here even though the TryParse above tolerated it.
-                                    price =(decimal) decimal.Parse(dr2["packweight"].ToString().Trim());
+                                    // is sent as 2. A blank or non-numeric packweight gives 0.
+                                    decimal.TryParse(dr2["packweight"].ToString().Trim(), out price);
                                     plu.packageweight = int.Parse(price.ToString("0"));
 
                                     byte messge1 = 0;
@@ -797,7 +796,7 @@ namespace EVMETOR.FOOD.Client.Modules
                                     byte messge2 = 0;
                                     c = dr2["other2"].ToString().Trim().PadRight(1)[0];
                                     byte.TryParse(c.ToString(), out messge2);
-                                    plu.message2 = 0;
+                                    plu.message2 = messge2;
                                     byte messge3 = 0;
                                     c = dr2["other3"].ToString().Trim().PadRight(1)[0];
                                     byte.TryParse(c.ToString(), out messge3);
@@ -817,10 +816,9 @@ namespace EVMETOR.FOOD.Client.Modules
                                 DataTable dt = DBFUility.ReadTableFDBF(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"AclasMsg.dbf");
                                 if (dt == null || dt.Rows.Count == 0)
                                 {
-                                    // An empty or unreadable table returns from the whole handler.
-                                    // The remaining selected scales, the disconnect call and the
-                                    // summary box are skipped, and only the finally block runs.
-                                    return;
+                                    // An empty or unreadable table sends no messages, and the
+                                    // disconnect call below still runs.
+                                    dt = new DataTable();
                                 }
                                 foreach (DataRow dr3 in dt.Rows)
                                 {
@@ -1176,16 +1174,15 @@ namespace EVMETOR.FOOD.Client.Modules
                             FileStream fs = new FileStream(iniFile, FileMode.Open, FileAccess.Read);
                             StreamReader sr = new StreamReader(fs, Encoding.GetEncoding("gb2312"));
                             string line = sr.ReadLine();
-                            build.Append(line);
                             while (line != null)
                             {
-                                line = sr.ReadLine();
                                 build.Append(line);
                                 build.Append("\n");
+                                line = sr.ReadLine();
                             }
-                            dwRet = Win32Uility.scSendPluAstra(build.ToString(), dr["ip"].ToString().Trim(), port);
                             sr.Close();
                             fs.Close();
+                            dwRet = Win32Uility.scSendPluAstra(build.ToString(), dr["ip"].ToString().Trim(), port);
                         }
                     }
                 }

@@ -680,7 +680,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.BarScale
                                             byte bmessage2 = 0;
                                             char cother2 = _barscale.other2.ToString().Trim().PadRight(1)[0];
                                             byte.TryParse(cother2.ToString(), out bmessage2);
-                                            temp.message2 = 0;
+                                            temp.message2 = bmessage2;
 
                                             //多重标签
                                             byte bmultilabel = 0;
@@ -700,9 +700,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.BarScale
                                         if (File.Exists(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"AclasMsg.dbf"))
                                         {
                                             DataTable dt = ReadTableFDBF(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"AclasMsg.dbf");
-                                            // An empty table returns from Download at once, before
-                                            // the disconnect below and before the summary message.
-                                            if (dt == null || dt.Rows.Count == 0) return;
+                                            // An empty table sends no messages, and the disconnect
+                                            // below still runs.
+                                            if (dt == null || dt.Rows.Count == 0) dt = new DataTable();
                                             foreach (DataRow dr in dt.Rows)
                                             {
                                                 string msgno = TryStr(dr["m1"], null).Trim();
@@ -1005,16 +1005,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.BarScale
                                     FileStream fs = new FileStream(Filename, FileMode.Open, FileAccess.Read);
                                     StreamReader sr = new StreamReader(fs, Encoding.GetEncoding("gb2312"));
                                     string line = sr.ReadLine();
-                                    pd.Append(line);
                                     while (line != null)
                                     {
-                                        line = sr.ReadLine();
                                         pd.Append(line);
                                         pd.Append("\n");
+                                        line = sr.ReadLine();
                                     }
-                                    double v = BarScaleProtocol.scSendPluAstra(pd.ToString(), model.ScalesIp.ToString().Trim(), p);
                                     sr.Close();
                                     fs.Close();
+                                    double v = BarScaleProtocol.scSendPluAstra(pd.ToString(), model.ScalesIp.ToString().Trim(), p);
                                 }
                             }
                         }
