@@ -38,12 +38,19 @@ namespace EVMETOR.ElectronicScale
            // On reset the saved address is prefilled so the user can reconnect without typing it.
            if (isReset && File.Exists(Application.StartupPath + "\\Application.xml"))
            {
-               var xmlDoc = new XmlDocument();
-               xmlDoc.XmlResolver = null;
-               xmlDoc.Load(Application.StartupPath + "\\Application.xml");
-               var nsmgr = new XmlNamespaceManager(xmlDoc.NameTable);
-               var node = xmlDoc.SelectSingleNode("applicationConfig/ServerUrl", nsmgr);
-               _defaultHttp = node.InnerText;
+               try
+               {
+                   var xmlDoc = new XmlDocument();
+                   xmlDoc.XmlResolver = null;
+                   xmlDoc.Load(Application.StartupPath + "\\Application.xml");
+                   var nsmgr = new XmlNamespaceManager(xmlDoc.NameTable);
+                   var node = xmlDoc.SelectSingleNode("applicationConfig/ServerUrl", nsmgr);
+                   _defaultHttp = node != null ? node.InnerText : string.Empty;
+               }
+               catch (Exception)
+               {
+                   _defaultHttp = string.Empty;
+               }
                txtServerUrl.Text = _defaultHttp;
            }
         }
@@ -342,9 +349,14 @@ namespace EVMETOR.ElectronicScale
         {
             try
             {
-                if (txtServerUrl.Text == string.Empty)
+                if (string.IsNullOrWhiteSpace(txtServerUrl.Text))
                 {
                     MessageBox.Show("输入服务器地址为空！\r\n请到[" + GParam.AppTitle + "-> 系统管理 -> 前台安装]获取该地址！", GParam.AppTitle);
+                    return;
+                }
+                if (txtServerUrl.Text.Trim() != _strConn)
+                {
+                    MessageBox.Show("服务器地址已更改，请先点击连接按钮！", GParam.AppTitle);
                     return;
                 }
                 //保存配置文件
@@ -402,7 +414,7 @@ namespace EVMETOR.ElectronicScale
             // Visibility flips before the checkboxes are cleared, so any FilterPosList raised by
             // unchecking sees the new state. The two 50-pixel steps above must stay equal.
             plFilter.Visible = !plFilter.Visible;
-            cbbBind.SelectedText = "绑定状态";
+            cbbBind.SelectedIndex = 0;
             ckbAsc.Checked = ckbDesc.Checked = false;
 
             // Closing the panel restores the default list: the whole branch, sorted by pos_id
@@ -435,14 +447,17 @@ namespace EVMETOR.ElectronicScale
 
         private void txtKey_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // KeyPress fires before the pressed character is added, so Text is the text from
-            // before this keystroke.
-            string strKey = txtKey.Text.Trim();
-            if (string.IsNullOrEmpty(strKey))
+            // KeyPress fires before the pressed character is added, so the text is read once
+            // this keystroke has been applied.
+            BeginInvoke(new MethodInvoker(() =>
             {
-                return;
-            }
-            FilterPosList();
+                string strKey = txtKey.Text.Trim();
+                if (string.IsNullOrEmpty(strKey))
+                {
+                    return;
+                }
+                FilterPosList();
+            }));
         }
 
         private void txtKey_Enter(object sender, EventArgs e)
