@@ -100,17 +100,21 @@ namespace EVMETOR.ElectronicScale
             }
 
             List<string> items = new List<string>();
-            // Maps item_no to its row index. A duplicate item_no in the local table makes Add
-            // throw ArgumentException.
-            Dictionary<string, int> itemExists = new Dictionary<string, int>();
+            // Maps item_no to its row indexes. A duplicate item_no in the local table gets one
+            // entry holding every matching row index.
+            Dictionary<string, List<int>> itemExists = new Dictionary<string, List<int>>();
 
             for (int i = 0; i < dataSource.Rows.Count; i++)
             {
                 string itemNo = SIString.TryStr(dataSource.Rows[i]["item_no"]);
                 if (!string.IsNullOrEmpty(itemNo))
                 {
-                    items.Add(itemNo);
-                    itemExists.Add(itemNo, i);
+                    if (!itemExists.ContainsKey(itemNo))
+                    {
+                        items.Add(itemNo);
+                        itemExists.Add(itemNo, new List<int>());
+                    }
+                    itemExists[itemNo].Add(i);
                 }
             }
 
@@ -127,7 +131,9 @@ namespace EVMETOR.ElectronicScale
                 {
                     // Only these columns are overwritten. Columns such as flow, partno and tare
                     // keep their local values.
-                    DataRow lrow = dataSource.Rows[itemExists[itemNo]];
+                    foreach (int idx in itemExists[itemNo])
+                    {
+                    DataRow lrow = dataSource.Rows[idx];
                     lrow["weighing"] = row["weighing"];         //称重类型
                     lrow["change_price"] = row["change_price"]; //允许改价
                     lrow["en_dis"] = row["en_dis"];             //允许折扣
@@ -137,6 +143,7 @@ namespace EVMETOR.ElectronicScale
                     lrow["base_price"] = row["base_price"];      //统一价
                     lrow["sale_price"] = row["sale_price"];     //时价
                     lrow["item_subno"] = row["item_subno"];
+                    }
                 }
             }
 
