@@ -13,7 +13,7 @@ namespace EVMETOR.ElectronicScale
         #region 导入DLL
 
         [DllImport("kernel32", EntryPoint = "WritePrivateProfileString")]
-        private static extern long WritePrivateProfileString(string strSection, string strKey, string strVal, string strFilePath);
+        private static extern int WritePrivateProfileString(string strSection, string strKey, string strVal, string strFilePath);
 
         [DllImport("kernel32", EntryPoint = "GetPrivateProfileString")]
         private static extern int GetPrivateProfileString(string strSection, string strKey, string strDef, System.Text.StringBuilder retVal, int intSize, string strfilePath);
