@@ -46,7 +46,7 @@ namespace EVMETOR.ElectronicScale
         /// ByValArray fields are marshalled inline at exactly SizeConst bytes, so the managed array
         /// must be allocated to that length before marshalling.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
         public byte[] T_Bar_Fix_L_Data;			//3C 留皮条码固定代码
         [MarshalAs(UnmanagedType.I4)]
         public int T_Bar_Flag;					//40 留皮条码标识符
@@ -102,7 +102,7 @@ namespace EVMETOR.ElectronicScale
         {
             // A default struct leaves every array field null; call this before filling or
             // marshalling so each byte array exists at the size its SizeConst declares.
-            this.T_Bar_Fix_L_Data = new byte[10];
+            this.T_Bar_Fix_L_Data = new byte[4];
             this.Last_Act_Date = new byte[16];
             this.Ethernet_Addr = new byte[12];
             this.Ip_Addr = new byte[12];
