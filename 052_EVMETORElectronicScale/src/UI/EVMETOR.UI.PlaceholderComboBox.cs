@@ -62,6 +62,7 @@ namespace EVMETOR.ElectronicScale.UI
             ///实现绘制
             e.Graphics.DrawString(value, this.Font, e.Index < 0 ? Brushes.LightGray : Brushes.Black, new RectangleF(e.Bounds.X, e.Bounds.Y, e.Bounds.Width, (float)e.Bounds.Height), fmt);
             e.DrawFocusRectangle();
+            fmt.Dispose();
             return;
         }
 
