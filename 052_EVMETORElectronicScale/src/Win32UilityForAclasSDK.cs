@@ -72,7 +72,7 @@ namespace EVMETOR.ElectronicScale
              UInt32 ProcType, UInt32 DataType, string FileName,
              TASSDKOnProgressEvent OnProgress, System.Reflection.Pointer lpUserData);
 
-        [DllImport("AclasSDK.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+        [DllImport("AclasSDK.dll", CharSet = CharSet.Unicode, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
         public static extern IntPtr AclasSDK_ExecTaskW(UInt32 Addr, UInt32 Port, UInt32 ProtocolType,
              UInt32 ProcType, UInt32 DataType, string FileName,
              TASSDKOnProgressEvent OnProgress, System.Reflection.Pointer lpUserData);
@@ -134,15 +134,15 @@ namespace EVMETOR.ElectronicScale
                     {
                         for (int x = 0; x < 4; x++)
                         {
-                            // A conversion error is swallowed, and the method returns whatever was
-                            // summed before the failing octet.
-                            intResult += Convert.ToUInt32((Convert.ToUInt32(ips[x]) * Math.Pow(2, (3 - x) * 8)));
+                            // A conversion error is swallowed, and the method returns 0.
+                            intResult += Convert.ToUInt32((Convert.ToByte(ips[x]) * Math.Pow(2, (3 - x) * 8)));
                         }
                     }
                 }
             }
             catch (Exception)
             {
+                intResult = 0;
             }
             return intResult;
         }
