@@ -239,6 +239,7 @@ namespace EVMETOR.ExControls
         private Font _downFont = new Font("宋体", 12, FontStyle.Regular);
 
         private string _imagePath = string.Empty;
+        private int _imageLoadVersion;
         public virtual string ImagePath
         {
             get
@@ -251,6 +252,7 @@ namespace EVMETOR.ExControls
                 // _imagePath keeps its previous value.
                 if (string.IsNullOrEmpty(value))
                 {
+                    _imageLoadVersion++;
                     _image = Properties.Resources.NoImage;
                     Invalidate();
                     return;
@@ -259,7 +261,8 @@ namespace EVMETOR.ExControls
                 // The file is loaded on a thread-pool task so a slow disk does not block the UI
                 // thread. Only the part after the last '/' is used, and it is looked up under the
                 // Uploads folder beside the executable. A missing file yields the NoImage
-                // resource. Any exception is swallowed and the task returns null.
+                // resource. Any exception is swallowed and the task returns the NoImage resource.
+                int version = ++_imageLoadVersion;
                 Task<Image> tk = new Task<Image>((path) =>
                 {
                     Bitmap img = null;
@@ -280,7 +283,7 @@ namespace EVMETOR.ExControls
                         // therefore returns the name once a load has run.
                         _imagePath = name;
                     }
-                    catch { }
+                    catch { img = Properties.Resources.NoImage; }
                     return img;
 
                 }, value);
@@ -289,14 +292,34 @@ namespace EVMETOR.ExControls
                 // Paint code reads _image, so the old bitmap must not be drawn after this point.
                 tk.ContinueWith((tsk) =>
                 {
-                    _image.Dispose();
-                    _image = tsk.Result;
-                    // Invalidate is marshalled with Invoke because this continuation runs off the
-                    // UI thread. Without a window handle, Invoke cannot run, so repainting is
-                    // skipped.
+                    Action swap = () =>
+                    {
+                        // A result from an older request is dropped so the newest image is kept.
+                        if (version != _imageLoadVersion)
+                        {
+                            if (tsk.Result != null)
+                            {
+                                tsk.Result.Dispose();
+                            }
+                            return;
+                        }
+                        if (_image != null)
+                        {
+                            _image.Dispose();
+                        }
+                        _image = tsk.Result;
+                        this.Invalidate();
+                    };
+                    // The swap is marshalled with Invoke because this continuation runs off the
+                    // UI thread. Without a window handle, Invoke cannot run, so the swap runs here
+                    // and repainting is skipped.
                     if (IsHandleCreated)
                     {
-                        this.Invoke(new Action(() => { this.Invalidate(); }));
+                        this.Invoke(swap);
+                    }
+                    else
+                    {
+                        swap();
                     }
                 });
 
@@ -310,8 +333,8 @@ namespace EVMETOR.ExControls
             {
                 return _itemText;
             }
-            // A change is detected only when one side is null or the Code differs. A new ItemText
-            // with the same Code but a different name or price is ignored and not repainted.
+            // A change is detected when one side is null, a different instance is assigned, or
+            // the Code differs.
             set
             {
                 if (_itemText == null && value == null)
@@ -324,7 +347,7 @@ namespace EVMETOR.ExControls
                     hasChanged = true;
                 }
 
-                if (!hasChanged && _itemText.Code != value.Code)
+                if (!hasChanged && (!ReferenceEquals(_itemText, value) || _itemText.Code != value.Code))
                 {
                     hasChanged = true;
                 }
@@ -337,7 +360,7 @@ namespace EVMETOR.ExControls
             }
         }
 
-        [DefaultValue("true")]
+        [DefaultValue(true)]
         public bool IsDrawBorder
         {
             get
@@ -351,7 +374,7 @@ namespace EVMETOR.ExControls
             }
         }
 
-        [DefaultValue("false")]
+        [DefaultValue(false)]
         public bool IsGrass
         {
             get
@@ -529,9 +552,11 @@ namespace EVMETOR.ExControls
                 }
                 catch (Exception)
                 {
-                    Image img = GetItemImg();
-                    g.InterpolationMode = InterpolationMode.HighQualityBilinear;
-                    g.DrawImage(img, rectImage, 0, 0, img.Width, img.Height, GraphicsUnit.Pixel);
+                    using (Image img = GetItemImg())
+                    {
+                        g.InterpolationMode = InterpolationMode.HighQualityBilinear;
+                        g.DrawImage(img, rectImage, 0, 0, img.Width, img.Height, GraphicsUnit.Pixel);
+                    }
                 }
             }
             else
@@ -664,13 +689,13 @@ namespace EVMETOR.ExControls
                     else
                     {
                         Rectangle rect = new Rectangle(rectText.X + 2, rectText.Y, rectText.Width, rectText.Height - rectText.Y);
-                        int nameLength = _itemText.Name.Length;
+                        int nameLength = (_itemText.Name ?? "").Length;
                         float fontSize = _itemText.NameFont.Size;
 
                         // Here the name's character count is compared with the rectangle width in
                         // pixels. A name with at least that many characters is cut to width-2
                         // characters and "..." is appended.
-                        string name = (!string.IsNullOrEmpty(_itemText.Name) && _itemText.Name.Length >= rect.Width) ? _itemText.Name.Substring(0, rect.Width - 2) + "..." : _itemText.Name;
+                        string name = (!string.IsNullOrEmpty(_itemText.Name) && _itemText.Name.Length >= rect.Width) ? _itemText.Name.Substring(0, Math.Max(rect.Width - 2, 0)) + "..." : _itemText.Name;
                         TextRenderer.DrawText(g, name, _itemText.PriceFont, rect, MyForeColor, TextFormatHelper.GetTextFormatFlags(ContentAlignment.MiddleCenter, RightToLeft == RightToLeft.Yes));
                     }
                     #endregion
@@ -794,11 +819,16 @@ namespace EVMETOR.ExControls
                         {
                             moveDistance = 9;
                         }
-                        g.DrawLine(new Pen(_bottomColor, 8), rectText.X - 1 - moveDistance, rectText.Y + rectText.Height - 4, rectText.X + rectText.Width + 1 + moveDistance, rectText.Height - 4);
+                        using (Pen bottomPen = new Pen(_bottomColor, 8))
+                        {
+                            g.DrawLine(bottomPen, rectText.X - 1 - moveDistance, rectText.Y + rectText.Height - 4, rectText.X + rectText.Width + 1 + moveDistance, rectText.Height - 4);
+                        }
                     }
                     #endregion
                 }
             }
+            sf.Dispose();
+            brush.Dispose();
         }
 
         private void CalculateRect(out Rectangle imageRect, out Rectangle textRect)
@@ -1021,6 +1051,10 @@ namespace EVMETOR.ExControls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && _image != null)
+            {
+                _image.Dispose();
             }
             base.Dispose(disposing);
         }

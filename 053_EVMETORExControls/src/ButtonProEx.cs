@@ -176,7 +176,7 @@ namespace EVMETOR.ExControls
             }
         }
 
-        [DefaultValue("true")]
+        [DefaultValue(true)]
         [Description("是否画边框")]
         public bool IsDrawBorder
         {
