@@ -84,7 +84,7 @@ namespace EVMETOR.ExControls
         /// <summary>
         /// 按钮边框颜色
         /// </summary>
-        [DefaultValue(typeof(Color), "0, 0, 0")]
+        [DefaultValue(typeof(Color), "255, 255, 255")]
         public Color BorderColor
         {
             get
@@ -98,7 +98,7 @@ namespace EVMETOR.ExControls
             }
         }
 
-        [DefaultValue(typeof(Color), "0, 0, 0")]
+        [DefaultValue(typeof(Color), "255, 255, 255")]
         public Color HoverColor
         {
             get

@@ -77,6 +77,7 @@ namespace EVMETOR.ExControls
         /// </summary>
         /// <param name="container">组件容器</param>
         public ButtonProEx(IContainer container)
+            : this()
         {
             // This constructor adds the button to the container, so the container disposes it
             // along with its other components.
@@ -188,7 +189,7 @@ namespace EVMETOR.ExControls
             }
         }
 
-        [DefaultValue(typeof(Color), "0, 0, 0")]
+        [DefaultValue(typeof(Color), "Gray")]
         [Description("边框颜色")]
         public Color BorderColor
         {
@@ -432,7 +433,7 @@ namespace EVMETOR.ExControls
                     break;
                 case TextImageRelation.TextAboveImage:
                     imageRect = new Rectangle((this.Width - ImageWidth) / 2, this.Height - ImageWidth - 3, ImageWidth, ImageWidth);
-                    textRect = new Rectangle(0, 3, this.Width, this.Height - imageRect.Y - 3);
+                    textRect = new Rectangle(0, 3, this.Width, imageRect.Y - 3);
                     break;
                 case TextImageRelation.TextBeforeImage:
                     // The image is inset 6 px from the right edge, and the text ends 3 px before
