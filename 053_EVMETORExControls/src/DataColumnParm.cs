@@ -421,6 +421,8 @@ namespace EVMETOR.ExControls
         {
             _columnName = columnName;
             _headText = headText;
+            _width = width;
+            _direction = direction;
             _isStatus = isStatus;
             _statusText = statusText;
         }
