@@ -58,6 +58,7 @@ namespace EVMETOR.ExControls
             // 195 px text box.
             this.mtxtdate.Width = this.Width - 25;
             this.Height = 29;
+            this.mtxtdate.MouseDown -= new MouseEventHandler(mtxtdate_MouseDown);
             this.mtxtdate.MouseDown += new MouseEventHandler(mtxtdate_MouseDown);
             // The 18 px button starts where the text box ends; it must be rebuilt whenever
             // mtxtdate.Width changes, as OnResize does.
@@ -211,6 +212,10 @@ namespace EVMETOR.ExControls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (tsddate != null))
+            {
+                tsddate.Dispose();
             }
             base.Dispose(disposing);
         }
