@@ -99,7 +99,7 @@ namespace EVMETOR.ExControls
         /// <summary>
         /// 基础颜色
         /// </summary>
-        [DefaultValue(typeof(Color), "0, 0, 0")]
+        [DefaultValue(typeof(Color), "")]
         public Color BaseColor
         {
             get { return this._baseColor; }
@@ -120,7 +120,7 @@ namespace EVMETOR.ExControls
         /// <summary>
         /// 边框背景
         /// </summary>
-        [DefaultValue(typeof(Color), "0, 0, 0")]
+        [DefaultValue(typeof(Color), "")]
         public Color BorderColor
         {
             get
@@ -136,7 +136,7 @@ namespace EVMETOR.ExControls
         /// <summary>
         /// 鼠标悬浮颜色
         /// </summary>
-        [DefaultValue(typeof(Color), "0, 0, 0")]
+        [DefaultValue(typeof(Color), "")]
         public Color HoverColor
         {
             get
@@ -152,7 +152,7 @@ namespace EVMETOR.ExControls
         /// <summary>
         /// 按下时的颜色
         /// </summary>
-        [DefaultValue(typeof(Color), "0, 0, 0")]
+        [DefaultValue(typeof(Color), "")]
         public Color PressColor
         {
             get
@@ -168,7 +168,7 @@ namespace EVMETOR.ExControls
         /// <summary>
         /// 按下时的边框颜色
         /// </summary>
-        [DefaultValue(typeof(Color), "0, 0, 0")]
+        [DefaultValue(typeof(Color), "")]
         public Color PressBorderColor
         {
             get
@@ -184,7 +184,7 @@ namespace EVMETOR.ExControls
         /// <summary>
         /// 图片大小
         /// </summary>
-        [DefaultValue(18)]
+        [DefaultValue(0)]
         public int ImageWidth
         {
             get
@@ -243,7 +243,7 @@ namespace EVMETOR.ExControls
         /// <summary>
         /// 文字
         /// </summary>
-        [DefaultValue(ContentAlignment.MiddleLeft)]
+        [DefaultValue(ContentAlignment.MiddleCenter)]
         public ContentAlignment TextAlign
         {
             get
@@ -539,8 +539,8 @@ namespace EVMETOR.ExControls
         /// <param name="g"></param>
         private void DrawText(Graphics g)
         {
-            // The text area is the clip bounds minus Padding, not the control size.
-            RectangleF rect = g.ClipBounds;
+            // The text area is the client area minus Padding.
+            RectangleF rect = this.ClientRectangle;
             RectangleF rectText = new RectangleF(this.Padding.Left, this.Padding.Top,  rect.Width - this.Padding.Left - this.Padding.Right, rect.Height - this.Padding.Top - this.Padding.Bottom);
             StringFormat format = new StringFormat();
             // Text starts centered on both axes, and any alignment value not listed below keeps
@@ -588,7 +588,11 @@ namespace EVMETOR.ExControls
                 default:
                     break;
             }
-            g.DrawString(Text, Font, new SolidBrush(ForeColor), rectText, format);
+            using (var brush = new SolidBrush(ForeColor))
+            {
+                g.DrawString(Text, Font, brush, rectText, format);
+            }
+            format.Dispose();
         }
 
         /// <summary>
