@@ -202,9 +202,10 @@ namespace EVMETOR.ExControls
                     this.Height = this.CurrentHoverConfig.Height;
                     // Centres on the owner. Example: owner at (100,50) sized 800×600 and overlay
                     // 300×146 gives (350,277).
-                    Location = new Point(
-                        parentForm.Location.X + (parentForm.Width - Width) / 2,
-                        parentForm.Location.Y + (parentForm.Height - Height) / 2);
+                    if (parentForm != null)
+                        Location = new Point(
+                            parentForm.Location.X + (parentForm.Width - Width) / 2,
+                            parentForm.Location.Y + (parentForm.Height - Height) / 2);
                 }
                 //先做异步调用
                 var task = Task<TResult>.Factory.StartNew(() =>
@@ -257,7 +258,7 @@ namespace EVMETOR.ExControls
                         //回调
                         if (_canceling == false)
                         {
-                            this.ControlRefreshCallInvoke(parentForm, () =>
+                            this.ControlRefreshCallInvoke(parentForm ?? this, () =>
                             {
                                 // Precedence is success, then timeout, then failure. task.Result
                                 // does not block here, because the loop only ends early when
@@ -274,7 +275,7 @@ namespace EVMETOR.ExControls
                                 {
                                     FailCallback?.Invoke(task.Result);
                                 }
-                            }, parentForm);
+                            }, parentForm ?? this);
                         }
                     }, "弹窗遮罩进度信息#97");
                 }).ContinueWith(ts =>
@@ -467,8 +468,12 @@ namespace EVMETOR.ExControls
         {
             GraphicsPath FormPath = new GraphicsPath();
             Rectangle rect = new Rectangle(0, 0, this.Width, this.Height);
+            FormPath.Dispose();
             FormPath = GetRoundedRectPath(rect, 10);
+            Region oldRegion = this.Region;
             this.Region = new Region(FormPath);
+            FormPath.Dispose();
+            oldRegion?.Dispose();
         }
 
         private GraphicsPath GetRoundedRectPath(Rectangle rect, int radius)
