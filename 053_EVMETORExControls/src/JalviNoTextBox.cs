@@ -5,8 +5,8 @@ namespace EVMETOR.ExControls
 {
     public partial class JalviNoTextBox : System.Windows.Forms.UserControl
     {
-        protected System.Drawing.Color _borderColor;
-        protected System.Drawing.Color _enterBorderColor;
+        protected System.Drawing.Color _borderColor = System.Drawing.Color.FromArgb( 209, 218, 240 );
+        protected System.Drawing.Color _enterBorderColor = System.Drawing.Color.FromArgb( 28, 103, 241 );
         protected System.Drawing.Color _backColor;
         protected System.Drawing.Color _enterBackColor;
         protected bool _showInnerLabel;
@@ -18,6 +18,7 @@ namespace EVMETOR.ExControls
             this.txtInner.Enter += this.TxtInner_Enter;
             this.txtInner.Leave += this.TxtInner_Leave;
             panelInner.BorderColor = BorderColor;
+            panelInner.Radius = 10;
             // Only the base background is transparent. The BackColor override paints the inner
             // panel and text box, so the rounded panel is what shows the colour.
             base.BackColor = System.Drawing.Color.Transparent;
