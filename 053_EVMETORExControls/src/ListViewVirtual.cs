@@ -37,8 +37,8 @@ namespace EVMETOR.ExControls
                 string compareStringY;
                 try
                 {
-                    compareStringX = x.SubItems[SortColumn].Text;
-                    compareStringY = y.SubItems[SortColumn].Text;
+                    compareStringX = SortColumn < x.SubItems.Count ? x.SubItems[SortColumn].Text : string.Empty;
+                    compareStringY = SortColumn < y.SubItems.Count ? y.SubItems[SortColumn].Text : string.Empty;
                 }
                 catch (Exception e)
                 {
@@ -171,7 +171,9 @@ namespace EVMETOR.ExControls
         }
         public void RemoveCurrent()
         {
-            this.CurrentCacheItemsSource.RemoveAt(2);
+            if (this.SelectedIndices.Count <= 0)
+                return;
+            this.CurrentCacheItemsSource.RemoveAt(this.SelectedIndices[0]);
             this.VirtualListSize = this.CurrentCacheItemsSource.Count;
         }
         /// <summary>
