@@ -62,7 +62,7 @@ namespace EVMETOR.ExControls
                 {
                     string resourceContent = File.ReadAllText(resourcePath);
                     resource = Newtonsoft.Json.Linq.JObject.Parse(resourceContent);
-                    localResource.Add(className,resource);
+                    localResource[className] = resource;
                 }
             }
             catch (Exception)
