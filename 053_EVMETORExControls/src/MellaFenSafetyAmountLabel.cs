@@ -10,7 +10,8 @@ namespace EVMETOR.ExControls
     /// <summary>
     /// Panel that paints an amount kept only as ciphertext. The plaintext is decrypted inside
     /// OnPaint on each paint and never stored in a field. The integer part and decimal point use
-    /// Font, the decimals use DecimalsFont, and the prefix uses PrefixFont. Interference lines are
+    /// Font, the decimals use DecimalsFont, and the prefix uses PrefixFont, or Font when PrefixFont
+    /// is null. Interference lines are
     /// drawn in ForeColor over the figure.
     /// </summary>
     public class MellaFenSafetyAmountLabel : Panel
@@ -363,15 +364,15 @@ namespace EVMETOR.ExControls
                 if (!string.IsNullOrEmpty(Prefix))
                 {
                     var posPrefix = new Point((int)(posStart.X-szPrefixPx.Width)+PrefixOffsetX, (int)posStart.Y+PrefixOffsetY);
-                    g.DrawString(Prefix, PrefixFont, brush, posPrefix);
+                    g.DrawString(Prefix, PrefixFont ?? Font, brush, posPrefix);
                 }
 
                 if (!string.IsNullOrEmpty(decimals))
                 {
-                    // Placed directly after the measured "12." width. Y is taken from the control
-                    // top, not posStart.Y: integer height 30 and decimals height 20 put it at 10 +
+                    // Placed directly after the measured "12." width. Y is taken from posStart.Y:
+                    // integer height 30 and decimals height 20 put it at posStart.Y + 10 +
                     // DecimalsOffsetY.
-                    var posDecimals = new Point((int)(posStart.X + szIntegerAmount.Width) + DecimalsOffsetX, (int)(DecimalsOffsetY+(szIntegerAmount.Height-szDecimals.Height)));
+                    var posDecimals = new Point((int)(posStart.X + szIntegerAmount.Width) + DecimalsOffsetX, (int)(posStart.Y + DecimalsOffsetY+(szIntegerAmount.Height-szDecimals.Height)));
                     g.DrawString(decimals, DecimalsFont, brush, posDecimals);
                 }
             }
@@ -468,8 +469,9 @@ namespace EVMETOR.ExControls
                                 matrix = new Matrix();
                                 matrix.RotateAt(ajust, new Point(startX, startY), MatrixOrder.Append);
                                 g.Transform = matrix;
+                                matrix.Dispose();
 
-                                if (InterferenceLineAngle < 60)
+                                if (InterferenceLineAngle < 90)
                                 {
                                     // The segment is drawn as a 45° line with dx = dy =
                                     // lineLength, then rotated. For vertical extent 30 and angle
@@ -550,6 +552,7 @@ namespace EVMETOR.ExControls
                                 matrix = new Matrix();
                                 matrix.RotateAt(ajust, new Point(startX, startY), MatrixOrder.Append);
                                 g.Transform = matrix;
+                                matrix.Dispose();
 
                                 lineLength = Convert.ToInt32((Height - startY - InterferenceLineOffsetBottom) / Math.Tan(InterferenceLineAngle * (Math.PI / 180)));
 
@@ -573,6 +576,7 @@ namespace EVMETOR.ExControls
                         {
                             matrix = new Matrix();
                             g.Transform = matrix;
+                            matrix.Dispose();
                         }
                     }
                 }
