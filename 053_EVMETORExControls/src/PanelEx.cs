@@ -63,29 +63,30 @@ namespace EVMETOR.ExControls
         {
             // Lines end at size minus one, because a one-pixel pen drawn at Width or Height would
             // land outside the control.
+            base.OnPaint(pe);
             Pen p = new Pen(_borderColor, 1);
             switch(_borderType)
             {
                 case DockStyle.Top:
-                    pe.Graphics.DrawLine(p, 0, 0, pe.ClipRectangle.Width - 1, 0);
+                    pe.Graphics.DrawLine(p, 0, 0, this.Width - 1, 0);
                     break;
                 case DockStyle.Left:
-                    pe.Graphics.DrawLine(p, 0, 0, 0, pe.ClipRectangle.Height - 1);
+                    pe.Graphics.DrawLine(p, 0, 0, 0, this.Height - 1);
                     break;
                 case DockStyle.Right:
-                    pe.Graphics.DrawLine(p, pe.ClipRectangle.Width - 1, 0, pe.ClipRectangle.Width - 1, pe.ClipRectangle.Height - 1);
+                    pe.Graphics.DrawLine(p, this.Width - 1, 0, this.Width - 1, this.Height - 1);
                     break;
                 case DockStyle.Bottom:
-                    pe.Graphics.DrawLine(p, 0, pe.ClipRectangle.Height - 1, pe.ClipRectangle.Width - 1, pe.ClipRectangle.Height - 1);
+                    pe.Graphics.DrawLine(p, 0, this.Height - 1, this.Width - 1, this.Height - 1);
                     break;
                 case DockStyle.Fill:
                     pe.Graphics.DrawRectangle(p,0,0,this.Width-1,this.Height-1);
                     break;
                 // None, and any other value, falls back to the plain panel paint with no border.
                 default:
-                    base.OnPaint(pe);
                     break;
             }
+            p.Dispose();
         }
 
         /// <summary>

@@ -40,11 +40,12 @@ namespace EVMETOR.Win.Controls
 
         #region 绘图
         /// <summary>
-        /// base.OnPaint, which raises the Paint event, runs only when BorderType is None; every
-        /// other style draws its line instead.
+        /// base.OnPaint, which raises the Paint event, runs first; every style other than None
+        /// then draws its line.
         /// </summary>
         protected override void OnPaint(PaintEventArgs pe)
         {
+            base.OnPaint(pe);
             Pen pen = new Pen(_borderColor, 1);
             //设置显示边框
             switch (_borderType)
@@ -67,9 +68,9 @@ namespace EVMETOR.Win.Controls
                     pe.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
                     break;
                 default:
-                    base.OnPaint(pe);
                     break;
             }
+            pen.Dispose();
         }
         #endregion
 
