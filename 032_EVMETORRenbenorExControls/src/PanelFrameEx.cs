@@ -16,6 +16,7 @@ namespace EVMETOR.Renbenor.ExControls
         public PanelFrameEx()
         {
             InitializeComponent();
+            this.ResizeRedraw = true;
         }
         /// <summary>
         /// Registers the panel with the designer container so the panel is disposed with it. The
@@ -25,6 +26,7 @@ namespace EVMETOR.Renbenor.ExControls
         {
             container.Add(this);
             InitializeComponent();
+            this.ResizeRedraw = true;
         }
 
         #endregion
@@ -92,7 +94,7 @@ namespace EVMETOR.Renbenor.ExControls
         #region 方法
         /// <summary>
         /// When the border is shown, this draws a one-pixel frame in BorderColor and marks each
-        /// corner in BorderColorAss. base.OnPaint runs only when the border is hidden.
+        /// corner in BorderColorAss, after base.OnPaint.
         /// </summary>
         protected override void OnPaint(PaintEventArgs pe)
         {
@@ -100,6 +102,8 @@ namespace EVMETOR.Renbenor.ExControls
             {
                 base.OnPaint(pe); return;
             }
+
+            base.OnPaint(pe);
 
             //声明一个pen对象
             Pen p = new Pen(_borderColor, 1);
@@ -116,6 +120,8 @@ namespace EVMETOR.Renbenor.ExControls
             // control is clipped.
             pe.Graphics.DrawLine(p2, this.Width - 2, this.Height - 2, this.Width, this.Height);
 
+            p.Dispose();
+            p2.Dispose();
         }
 
 

@@ -19,6 +19,7 @@ namespace EVMETOR.ExControls
             : base()
         {
             InitializeComponent();
+            this.ResizeRedraw = true;
         }
 
         public PanelFrameEx(System.ComponentModel.IContainer container)
@@ -29,6 +30,7 @@ namespace EVMETOR.ExControls
             /// </summary>
             container.Add(this);
             InitializeComponent();
+            this.ResizeRedraw = true;
         }
         /// <summary>
         /// These setters do not call Invalidate, so a change shows only at the next repaint.
@@ -61,6 +63,8 @@ namespace EVMETOR.ExControls
                 return;
             }
 
+            base.OnPaint(pe);
+
             Pen p1 = new Pen(_borderColor, 1);
             Pen p2 = new Pen(_borderColorAss, 1);
 
@@ -69,9 +73,12 @@ namespace EVMETOR.ExControls
             // Each short line covers the pixel just inside one corner, in the assist color, so the
             // corners look softened.
             pe.Graphics.DrawLine(p2, 0, 0, 1, 1);
-            pe.Graphics.DrawLine(p2, 0, pe.ClipRectangle.Height - 1, 1, pe.ClipRectangle.Height - 2);
-            pe.Graphics.DrawLine(p2, pe.ClipRectangle.Width - 1, 0, pe.ClipRectangle.Width - 2, 1);
-            pe.Graphics.DrawLine(p2, pe.ClipRectangle.Width - 2, pe.ClipRectangle.Height - 2, pe.ClipRectangle.Width, pe.ClipRectangle.Height);
+            pe.Graphics.DrawLine(p2, 0, this.Height - 1, 1, this.Height - 2);
+            pe.Graphics.DrawLine(p2, this.Width - 1, 0, this.Width - 2, 1);
+            pe.Graphics.DrawLine(p2, this.Width - 2, this.Height - 2, this.Width, this.Height);
+
+            p1.Dispose();
+            p2.Dispose();
         }
 
       

@@ -58,6 +58,7 @@ namespace EVMETOR.Win.Controls
         public PanelFrameEx()
         {
             InitializeComponent();
+            this.ResizeRedraw = true;
         }
 
         public PanelFrameEx(System.ComponentModel.IContainer container)
@@ -65,6 +66,7 @@ namespace EVMETOR.Win.Controls
             container.Add(this);
 
             InitializeComponent();
+            this.ResizeRedraw = true;
         }
         #endregion
 
@@ -77,13 +79,14 @@ namespace EVMETOR.Win.Controls
         #region 绘图
         protected override void OnPaint(PaintEventArgs pe)
         {
-            // With the frame hidden, the base paint runs; with it shown, base.OnPaint is not
-            // called.
+            // With the frame hidden, only the base paint runs; with it shown, the frame is drawn
+            // after it.
             if (!_showBorder)
             {
                 base.OnPaint(pe);
                 return;
             }
+            base.OnPaint(pe);
             Pen pen = new Pen(_borderColor, 1);
             Pen penAss = new Pen(_borderColorAss, 1);
             pe.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
@@ -94,6 +97,8 @@ namespace EVMETOR.Win.Controls
             pe.Graphics.DrawLine(penAss, 0, Height - 1, 1, Height - 2);
             pe.Graphics.DrawLine(penAss, Width - 1, 0, Width - 2, 1);
             pe.Graphics.DrawLine(penAss, Width - 2, Height - 2, Width, Height);
+            pen.Dispose();
+            penAss.Dispose();
         }
         #endregion
 
