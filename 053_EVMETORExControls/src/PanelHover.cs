@@ -49,7 +49,7 @@ namespace EVMETOR.ExControls
 
             if (this._showTime > 0)
             {
-                this._mouseSee = new System.Windows.Forms.Timer();
+                this._mouseSee = new System.Windows.Forms.Timer(this.components);
                 // The hover count grows in 100 ms steps.
                 this._mouseSee.Interval = 100;
                 this._mouseSee.Tick += MouseSee_Tick;
@@ -132,7 +132,7 @@ namespace EVMETOR.ExControls
         {
             Rectangle rect = new Rectangle();
 
-            Point p = LocationOnClient(this);
+            Point p = this.Parent != null ? this.Parent.PointToScreen(this.Location) : LocationOnClient(this);
 
             rect.Location = p;
             rect.Width = this.Width;
