@@ -467,7 +467,11 @@ namespace EVMETOR.Renbenor.ExControls
         {
             this.Nodes.Remove(_root);
 
-            foreach (TreeNode tn in _root.Nodes)
+            // The children are taken out of _root.Nodes before being added to the visible list.
+            TreeNode[] children = new TreeNode[_root.Nodes.Count];
+            _root.Nodes.CopyTo(children, 0);
+            _root.Nodes.Clear();
+            foreach (TreeNode tn in children)
             {
                 // Unless SimpleRootNodeTagVaild is set, the nodes moved to the top level lose
                 // their code in Tag.
@@ -500,6 +504,10 @@ namespace EVMETOR.Renbenor.ExControls
                 components.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing)
+            {
+                _imglist.Dispose();
+            }
         }
 
         private System.ComponentModel.IContainer components;

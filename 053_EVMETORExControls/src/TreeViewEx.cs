@@ -314,8 +314,11 @@ namespace EVMETOR.ExControls
         public void ChangToSimpleModel()
         {
             this.Nodes.Remove(_root);
-            // Adding a node to Nodes can take it out of _root.Nodes during this loop.
-            foreach (TreeNode node in _root.Nodes)
+            // The children are taken out of _root.Nodes before being added to the visible list.
+            TreeNode[] children = new TreeNode[_root.Nodes.Count];
+            _root.Nodes.CopyTo(children, 0);
+            _root.Nodes.Clear();
+            foreach (TreeNode node in children)
             {
                 if (!SimpleRootNodeTagVaild)
                     node.Tag = "";
@@ -339,6 +342,10 @@ namespace EVMETOR.ExControls
             }
             
             base.Dispose(disposing);
+            if (disposing)
+            {
+                _imglist.Dispose();
+            }
         }
 
         #region 自动生成代码

@@ -260,5 +260,28 @@ namespace Enterprise.Tests.WinControls
                 Assert.Equal(1m, line.Qty);
             }
         }
+
+        [Fact]
+        public void TreeSimpleModelShowsEveryChildOfTheRootOnTop()
+        {
+            using (Form form = new Form())
+            {
+                EVMETOR.ExControls.TreeViewEx tree = new EVMETOR.ExControls.TreeViewEx();
+                form.Controls.Add(tree);
+                form.Show();
+                tree.newRoot();
+                tree.Nodes.Remove(tree.Root);
+                foreach (string name in new[] { "日报", "月报", "年报" })
+                {
+                    tree.Root.Nodes.Add(new TreeNode(name));
+                }
+                tree.Nodes.Add(tree.Root);
+
+                tree.ChangToSimpleModel();
+
+                Assert.Equal(new[] { "日报", "月报", "年报" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                Assert.Empty(tree.Root.Nodes);
+            }
+        }
     }
 }

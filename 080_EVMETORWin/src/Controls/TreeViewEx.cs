@@ -598,7 +598,11 @@ namespace EVMETOR.Win.Controls
         public void ChangToSimpleModel()
         {
             this.Nodes.Remove(_root);
-            foreach (TreeNode tn in _root.Nodes)
+            // The children are taken out of _root.Nodes before being added to the visible list.
+            TreeNode[] children = new TreeNode[_root.Nodes.Count];
+            _root.Nodes.CopyTo(children, 0);
+            _root.Nodes.Clear();
+            foreach (TreeNode tn in children)
             {
                 // Tags are cleared unless SimpleRootNodeTagVaild is set, so code that reads Tag on
                 // these top nodes will get an empty string.
@@ -655,6 +659,10 @@ namespace EVMETOR.Win.Controls
                 components.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing)
+            {
+                _imglist.Dispose();
+            }
         }
         private IContainer components;
         private void InitializeComponent()
