@@ -55,10 +55,9 @@ namespace EVMETOR.FOOD.Base
                 objPosDisplay.disp_chge = dr["disp_chge"].ToString().Trim();
                 objPosDisplay.func_sound = Convert.ToInt16(dr["func_sound"]);
                 objPosDisplay.sound_cmd1 = dr["sound_cmd1"].ToString().Trim();
-                // sound_cmd2 and sound_cmd3 are both filled from the sound_cmd1 column, so all
-                // three always hold the same text here.
-                objPosDisplay.sound_cmd2 = dr["sound_cmd1"].ToString().Trim();
-                objPosDisplay.sound_cmd3 = dr["sound_cmd1"].ToString().Trim();
+                // sound_cmd2 and sound_cmd3 are each filled from their own column.
+                objPosDisplay.sound_cmd2 = dr["sound_cmd2"].ToString().Trim();
+                objPosDisplay.sound_cmd3 = dr["sound_cmd3"].ToString().Trim();
                 listPosDisplay.Add(objPosDisplay);
             }
             return listPosDisplay;
@@ -122,8 +121,8 @@ namespace EVMETOR.FOOD.Base
                 posDisplay.disp_chge = dr["disp_chge"].ToString().Trim();
                 posDisplay.func_sound = Convert.ToInt16(dr["func_sound"]);
                 posDisplay.sound_cmd1 = dr["sound_cmd1"].ToString().Trim();
-                posDisplay.sound_cmd2 = dr["sound_cmd1"].ToString().Trim();
-                posDisplay.sound_cmd3 = dr["sound_cmd1"].ToString().Trim();
+                posDisplay.sound_cmd2 = dr["sound_cmd2"].ToString().Trim();
+                posDisplay.sound_cmd3 = dr["sound_cmd3"].ToString().Trim();
             }
             //保存收银客显到本地
             if (GConn.IsConnectServer && posDisplay != null)

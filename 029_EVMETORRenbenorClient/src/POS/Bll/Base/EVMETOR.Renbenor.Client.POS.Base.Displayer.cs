@@ -57,10 +57,9 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
                 entity.disp_chge = row["disp_chge"].ToString().Trim();
                 entity.func_sound = Convert.ToInt16(row["func_sound"]);
                 entity.sound_cmd1 = row["sound_cmd1"].ToString().Trim();
-                // sound_cmd2 and sound_cmd3 are both filled from the sound_cmd1 column, so all
-                // three hold the same text.
-                entity.sound_cmd2 = row["sound_cmd1"].ToString().Trim();
-                entity.sound_cmd3 = row["sound_cmd1"].ToString().Trim();
+                // sound_cmd2 and sound_cmd3 are each filled from their own column.
+                entity.sound_cmd2 = row["sound_cmd2"].ToString().Trim();
+                entity.sound_cmd3 = row["sound_cmd3"].ToString().Trim();
                 list.Add(entity);
             }
 
@@ -134,9 +133,8 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
                 displayer.disp_chge = row["disp_chge"].ToString().Trim();
                 displayer.func_sound = Convert.ToInt16(row["func_sound"]);
                 displayer.sound_cmd1 = row["sound_cmd1"].ToString().Trim();
-                // As in the list reader, sound_cmd2 and sound_cmd3 repeat the sound_cmd1 column.
-                displayer.sound_cmd2 = row["sound_cmd1"].ToString().Trim();
-                displayer.sound_cmd3 = row["sound_cmd1"].ToString().Trim();
+                displayer.sound_cmd2 = row["sound_cmd2"].ToString().Trim();
+                displayer.sound_cmd3 = row["sound_cmd3"].ToString().Trim();
             }
 
             // Refreshes the local cache only with data that just came from head office; a local
