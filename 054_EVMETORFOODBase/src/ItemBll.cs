@@ -138,6 +138,7 @@ namespace EVMETOR.FOOD.Base
                     // The source price is reset to the unit price, so later price changes are
                     // measured from the unit price, not the base price.
                     entity.source_price = entity.sale_price;
+                    entity.sale_money = entity.sale_price * entity.sale_qnty;
                     return entity;
                 }
                 // Both a missing unit code and an item that no longer resolves give null, so
