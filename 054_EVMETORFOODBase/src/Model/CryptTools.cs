@@ -48,7 +48,7 @@ namespace EVMETOR.FOOD.Base.Model
             }
             catch (Exception)
             {
-                return "";
+                throw;
             }
         }
 
@@ -76,7 +76,7 @@ namespace EVMETOR.FOOD.Base.Model
             }
             catch (Exception)
             {
-                return "";
+                throw;
             }
         }
     }
