@@ -141,7 +141,7 @@ namespace EVMETOR.FOOD.Base
         {
             string strSql = @"select branch_no ,item_no,sale_qnty =sum(sale_qnty) 
                               from t_rm_saleflow
-                              where t_rm_saleflow.flow_no in  (select flow_no from t_rm_payflow where voucher_no ='010201301090006')
+                              where t_rm_saleflow.flow_no in  (select flow_no from t_rm_payflow where voucher_no like upper(@FlowNo))
                                     and flow_no like upper(@FlowNo)
                                 and branch_no =@branchNo
                                 group by branch_no ,item_no ";
