@@ -553,7 +553,7 @@ namespace EVMETOR.FOOD.Base
             // approved plans of the given rule that are open at this moment.
             string tSqlString = @"
                 SELECT d.* FROM t_rm_plan_master m INNER JOIN t_rm_plan_detail d ON m.rule_no = @rule_no AND m.approve_flag = '1' AND begin_date < datetime('now','localtime') AND end_date > datetime('now','localtime')
-                    AND (m.vip_type = 'All' OR m.vip_type = NULL OR vip_type = '无') AND m.plan_no = d.plan_no INNER JOIN (SELECT plan_no, row_id FROM t_rm_plan_detail WHERE rule_para LIKE 'ITEM%' AND rule_val = @item_no) tmp ON d.plan_no = tmp.plan_no AND d.row_id = tmp.row_id
+                    AND (upper(m.vip_type) = 'ALL' OR m.vip_type IS NULL OR vip_type = '无') AND m.plan_no = d.plan_no INNER JOIN (SELECT plan_no, row_id FROM t_rm_plan_detail WHERE rule_para LIKE 'ITEM%' AND rule_val = @item_no) tmp ON d.plan_no = tmp.plan_no AND d.row_id = tmp.row_id
             ";
 
             SQLiteParameter[] tSqlParams = new SQLiteParameter[] {
@@ -596,10 +596,10 @@ namespace EVMETOR.FOOD.Base
                 where 
                 rule_no = 'PS' and 
                 approve_flag = '1' and 
-                ((strftime('%w',date('now','localtime'))>0 and substr(week,strftime('%w',date('now','localtime')),1) = '1') OR (strftime('%w',date('now','localtime'))=0 and substr(week, 7, 1) = '1')) and 	
+                ((cast(strftime('%w',date('now','localtime')) as integer)>0 and substr(week,strftime('%w',date('now','localtime')),1) = '1') OR (cast(strftime('%w',date('now','localtime')) as integer)=0 and substr(week, 7, 1) = '1')) and 	
                 begin_date < datetime('now','localtime') and 
                 end_date > datetime('now','localtime') and 
-                (vip_type = 'All' or vip_type = null or vip_type = '无') and  
+                (upper(vip_type) = 'ALL' or vip_type is null or vip_type = '无') and  
                 t_rm_plan_master.plan_no = t_rm_plan_detail.plan_no and 
                 t_rm_plan_detail.rule_para like 'ITEM%' and 
                 rule_val = @item_no 
@@ -618,10 +618,10 @@ namespace EVMETOR.FOOD.Base
                     where 
                     rule_no = 'PT' and 
                     approve_flag = '1' and 
-                    ((strftime('%w',date('now','localtime'))>0 and substr(week,strftime('%w',date('now','localtime')),1) = '1') OR (strftime('%w',date('now','localtime'))=0 and substr(week, 7, 1) = '1')) and 	
+                    ((cast(strftime('%w',date('now','localtime')) as integer)>0 and substr(week,strftime('%w',date('now','localtime')),1) = '1') OR (cast(strftime('%w',date('now','localtime')) as integer)=0 and substr(week, 7, 1) = '1')) and 	
                     begin_date < datetime('now','localtime') and 
                     end_date > datetime('now','localtime') and 
-                    (vip_type = 'All' or vip_type = null or vip_type = '无') and  
+                    (upper(vip_type) = 'ALL' or vip_type is null or vip_type = '无') and  
                     t_rm_plan_master.plan_no = t_rm_plan_detail.plan_no and 
                     t_rm_plan_detail.rule_para like 'ITEM%' and 
                     rule_val = @item_no 
