@@ -23,7 +23,7 @@ namespace EVMETOR.FOOD.Base
             int i = 0;
 
             // 计算促销编号 
-            int.TryParse(_posItemHelper.GetSingle("SELECT MAX(CAST(REPLACE(plan_no, @prefix, '') AS INT)) FROM t_rm_plan_master",
+            int.TryParse(_posItemHelper.GetSingle("SELECT MAX(CAST(REPLACE(plan_no, @prefix, '') AS INT)) FROM t_rm_plan_master WHERE plan_no LIKE @prefix || '%'",
                 new SQLiteParameter("@prefix", string.Format("{0}{1:yyMMdd}", posID, DateTime.Now))).ToString(), out i);
 
             List<SqlLiteTranParm> parmList = new List<SqlLiteTranParm>();
@@ -45,7 +45,7 @@ namespace EVMETOR.FOOD.Base
                                                                              new SQLiteParameter("@end_date", endTime.ToString("yyyy-MM-dd") + " 23:59:59.099"),
                                                                              new SQLiteParameter("@week", "1111111"),
                                                                              new SQLiteParameter("@vip_type", "无"),
-                                                                             new SQLiteParameter("@confirm_date", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.ms")),
+                                                                             new SQLiteParameter("@confirm_date", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff")),
                                                                              new SQLiteParameter("@approve_flag", "1"),
                                                                              new SQLiteParameter("@rule_no", "PS"),
                                                                              new SQLiteParameter("@range_flag", "I"),
