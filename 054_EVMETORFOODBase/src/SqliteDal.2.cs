@@ -55,7 +55,7 @@ namespace EVMETOR.FOOD.Base
             int ir = _posItemHelper.ExecuteSql(sql, new SQLiteParameter("@dev_name", printer.dev_name),
                                               new SQLiteParameter("@port_type", printer.port_type),
                                               new SQLiteParameter("@baudrate", printer.baudrate),
-                                              new SQLiteParameter("@parity", printer.parity),
+                                              new SQLiteParameter("@parity", printer.parity.ToString()),
                                               new SQLiteParameter("@databit", printer.databit),
                                               new SQLiteParameter("@stopbit", printer.stopbit),
                                               new SQLiteParameter("@flag_dtr", printer.flag_dtr),
@@ -738,12 +738,11 @@ namespace EVMETOR.FOOD.Base
             // ()", which SQLite reads as an empty list, so no row matches.
             strSql.AppendFormat(" and sell_way in ('A', 'B', 'D') and pay_way in ({0}) ", payWay);
             // The lower bound is an exclusive '>' against a millisecond string. The upper bound is
-            // formatted without milliseconds, so a record at 12:00:00.500 sorts after "12:00:00"
-            // as text and falls outside an end time of 12:00:00.
+            // formatted with milliseconds as well, so sub-second order is kept at both ends.
             object dt = _posSaleHelper.GetSingle(strSql.ToString(), new SQLiteParameter("@branchNo", branchNo),
                                                  new SQLiteParameter("@cashierId", cashierId),
                                                  new SQLiteParameter("@begintime", dtFrom.ToString("yyyy-MM-dd HH:mm:ss.fff")),
-                                                 new SQLiteParameter("@endtime", dtTo.ToString("yyyy-MM-dd HH:mm:ss")));
+                                                 new SQLiteParameter("@endtime", dtTo.ToString("yyyy-MM-dd HH:mm:ss.fff")));
             return dt.TryDec();
         }
         #endregion

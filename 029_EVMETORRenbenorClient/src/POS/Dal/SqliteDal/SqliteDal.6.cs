@@ -331,7 +331,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
                 new SQLiteParameter("@dev_name", printer.dev_name),
                 new SQLiteParameter("@port_type", printer.port_type),
                 new SQLiteParameter("@baudrate", printer.baudrate),
-                new SQLiteParameter("@parity", printer.parity),
+                new SQLiteParameter("@parity", printer.parity.ToString()),
                 new SQLiteParameter("@databit", printer.databit),
                 new SQLiteParameter("@stopbit", printer.stopbit),
                 new SQLiteParameter("@flag_dtr", printer.flag_dtr),
