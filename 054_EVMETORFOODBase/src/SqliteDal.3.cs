@@ -700,8 +700,8 @@ namespace EVMETOR.FOOD.Base
         /// <returns></returns>
         public int SetItemKey(List<t_sys_plukey> listKey)
         {
-            string strSql = @"INSERT INTO t_sys_plukey(item_no,item_name,memo)
-                              VALUES(@item_no,@item_name,@memo) ";
+            string strSql = @"INSERT INTO t_sys_plukey(item_no,item_name,plu_key,memo)
+                              VALUES(@item_no,@item_name,@plu_key,@memo) ";
             // The delete runs before the inserts and outside the try. If an insert fails, the
             // table is left holding only the rows already written.
             _posItemHelper.ExecuteSql(@"DELETE FROM t_sys_plukey");
@@ -710,8 +710,7 @@ namespace EVMETOR.FOOD.Base
             {
                 foreach (t_sys_plukey pkey in listKey)
                 {
-                    // @plu_key is bound but not in the insert statement, so the plu_key column is
-                    // not set here.
+                    // @plu_key is bound and written to the plu_key column by the insert statement.
                     SQLiteParameter[] PlukeyPara = { 
 						new SQLiteParameter("@item_no", pkey.item_no),
                         new SQLiteParameter("@item_name", pkey.item_name),
@@ -736,10 +735,11 @@ namespace EVMETOR.FOOD.Base
             {
                 // Drawer openings are counted per cashier per calendar day, keyed by a date string
                 // in yyyy-MM-dd form.
+                string operDate = System.DateTime.Now.ToString("yyyy-MM-dd");
                 string sql = @" select count(1) from t_rm_opendrawer_number 
                                     where oper_date = @oper_date and cashier_id = @cashier_id";
                 object result = _posSaleHelper.GetSingle(sql,
-                    new SQLiteParameter("@oper_date", System.DateTime.Now.ToString("yyyy-MM-dd")),
+                    new SQLiteParameter("@oper_date", operDate),
                     new SQLiteParameter("@cashier_id", cashierId));
                 // The count decides between inserting the first opening of the day with 1 and
                 // incrementing the existing row.
@@ -751,10 +751,9 @@ namespace EVMETOR.FOOD.Base
                 {
                     sql = "Update t_rm_opendrawer_number set number = number + 1  where oper_date = @oper_date and cashier_id = @cashier_id";
                 }
-                // The date is read again here, so a call that crosses midnight can check one day
-                // and write the next.
+                // The same date is used here, so the check and the write refer to one day.
                 _posSaleHelper.ExecuteSql(sql,
-                  new SQLiteParameter("@oper_date", System.DateTime.Now.ToString("yyyy-MM-dd")),
+                  new SQLiteParameter("@oper_date", operDate),
                   new SQLiteParameter("@cashier_id", cashierId));
             }
             catch (System.Exception E)

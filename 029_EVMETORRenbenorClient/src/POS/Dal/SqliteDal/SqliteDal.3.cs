@@ -278,8 +278,9 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
             {
                 // Counts are kept per day and per cashier. The day is stored as a "yyyy-MM-dd"
                 // string, so the key must be built in the same format wherever it is read.
+                string operDate = DateTime.Now.ToString("yyyy-MM-dd");
                 string sql = " select count(1) from t_rm_opendrawer_number \r\n                                    where oper_date = @oper_date and cashier_id = @cashier_id";
-                object obj = _posSaleHelper.GetSingle(sql, new SQLiteParameter("@oper_date", DateTime.Now.ToString("yyyy-MM-dd")), new SQLiteParameter("@cashier_id", cashierId));
+                object obj = _posSaleHelper.GetSingle(sql, new SQLiteParameter("@oper_date", operDate), new SQLiteParameter("@cashier_id", cashierId));
                 // No row yet for today and this cashier starts the count at 1. Otherwise the
                 // existing count is raised by one.
                 if (SIString.TryInt(obj) == 0)
@@ -290,7 +291,7 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
                 {
                     sql = "Update t_rm_opendrawer_number set number = number + 1  where oper_date = @oper_date and cashier_id = @cashier_id";
                 }
-                _posSaleHelper.ExecuteSql(sql, new SQLiteParameter("@oper_date", DateTime.Now.ToString("yyyy-MM-dd")), new SQLiteParameter("@cashier_id", cashierId));
+                _posSaleHelper.ExecuteSql(sql, new SQLiteParameter("@oper_date", operDate), new SQLiteParameter("@cashier_id", cashierId));
             }
             catch (Exception ex)
             {
