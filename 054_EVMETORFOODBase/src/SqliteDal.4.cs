@@ -52,7 +52,7 @@ namespace EVMETOR.FOOD.Base
         {
             // Looks up the salesperson by id alone, with no branch filter, and only among rows
             // with status '正常'.
-            string strSql = " select top 1 * from t_rm_saleman where trim(sale_id) = @sale_id and sale_status ='正常' ";
+            string strSql = " select * from t_rm_saleman where trim(sale_id) = @sale_id and sale_status ='正常' limit 1 ";
             return _posItemHelper.GetData(strSql, new SQLiteParameter("@sale_id", saleMan));
         }
 
@@ -265,9 +265,9 @@ namespace EVMETOR.FOOD.Base
         public string GetPayInsertSql()
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("insert into t_rm_payflow(vip_no,coin_no,coin_rate,pay_amount,oper_date,oper_id,counter_no,sale_man,cashier_no,memo,flow_id,voucher_no,shift_no,com_flag,flow_no,sale_amount,branch_no,pay_way,sell_way,card_no,card_id,remark");
+            strSql.Append("insert into t_rm_payflow(vip_no,coin_no,coin_rate,pay_amount,oper_date,oper_id,counter_no,sale_man,cashier_no,memo,flow_id,voucher_no,shift_no,com_flag,flow_no,sale_amount,branch_no,pay_way,sell_way,card_no,card_id,rdm_no,remark");
             strSql.Append(") values (");
-            strSql.Append("@vip_no,@coin_no,@coin_rate,@pay_amount,@oper_date,@oper_id,@counter_no,@sale_man,@cashier_no,@memo,@flow_id,@voucher_no,@shift_no,@com_flag,@flow_no,@sale_amount,@branch_no,@pay_way,@sell_way,@card_no,@card_id,@remark");
+            strSql.Append("@vip_no,@coin_no,@coin_rate,@pay_amount,@oper_date,@oper_id,@counter_no,@sale_man,@cashier_no,@memo,@flow_id,@voucher_no,@shift_no,@com_flag,@flow_no,@sale_amount,@branch_no,@pay_way,@sell_way,@card_no,@card_id,@rdm_no,@remark");
             strSql.Append(") ");
             return strSql.ToString();
         }

@@ -47,5 +47,33 @@ namespace Enterprise.Tests.FreshFood
                 try { Directory.Delete(dir, true); } catch { }
             }
         }
+
+        [Fact]
+        public void TillFindsASalesmanAndAnItemByItsMnemonicCode()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "food-till-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                GConn.InitLocalDal(Path.Combine(dir, "item.db"), Path.Combine(dir, "sale.db"));
+                var create = new CreateBll();
+                create.CreateItem();
+                create.UpdateItem();
+                SqliteDal dal = GConn.GetLocalDal();
+                var item = new SqliteHelper { ConnectString = GConn.GetLocalItemHelperStr() };
+                item.ExecuteSql("insert into t_rm_saleman(branch_no,sale_id,sale_name) values('001','07','Li')");
+                item.ExecuteSql("insert into t_bd_item_brand(item_brandno,item_brandname) values('B1','Orchard')");
+                item.ExecuteSql("insert into t_bd_item_info(item_no,item_name,item_clsno,item_rem,item_brand,sale_flag,sale_price) values('2001','Apples','01','PG','B1','1',8.8)");
+
+                Assert.Equal("Li", dal.GetSaleManInfo("07").Rows[0]["sale_name"].ToString());
+                System.Data.DataTable found = dal.GetItemQureyDataByRem("001", "PG", false, false);
+                Assert.Equal("Orchard", found.Rows[0]["item_brandname"].ToString());
+            }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                try { Directory.Delete(dir, true); } catch { }
+            }
+        }
     }
 }

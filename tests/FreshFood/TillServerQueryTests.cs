@@ -86,7 +86,7 @@ namespace Enterprise.Tests.FreshFood
                 serials_no varchar(20),gift_msg varchar(40),item_unitcode varchar(20),unit_no2 varchar(10),unit_qty decimal(16,4))");
             DBHelper.ExecuteSql(@"create table t_rm_payflow (vip_no varchar(20),coin_no varchar(4),coin_rate decimal(16,4),pay_amount decimal(16,4),oper_date datetime,oper_id varchar(10),
                 counter_no varchar(10),sale_man varchar(10),cashier_no varchar(10),memo varchar(40),flow_id int,voucher_no varchar(20),shift_no varchar(4),com_flag char(1),
-                flow_no varchar(20),sale_amount decimal(16,4),branch_no varchar(10),pay_way varchar(4),sell_way char(1),card_no varchar(20),card_id varchar(20),remark varchar(40))");
+                flow_no varchar(20),sale_amount decimal(16,4),branch_no varchar(10),pay_way varchar(4),sell_way char(1),card_no varchar(20),card_id varchar(20),rdm_no varchar(30),remark varchar(40))");
             GConn.SetServerDal(new SqlDal());
             var bll = new SaleBillBll();
             var queue = new System.Collections.Generic.List<PosSqlClass>();
