@@ -201,7 +201,7 @@ namespace EVMETOR.FOOD.Base
                             [item_qty] numeric(16,4) NULL,
                             [memo] [varchar](20) NULL,
                             [relation_px] [char](1) NULL DEFAULT ('0'),
-                            constraint PK_t_bd_item_combsplit primary key (comb_item_no))";
+                            constraint PK_t_bd_item_combsplit primary key (comb_item_no,item_no))";
                 try
                 {
                     _posItemHelper.ExecuteSql(sSql);

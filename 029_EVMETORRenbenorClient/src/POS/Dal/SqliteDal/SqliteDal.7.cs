@@ -200,16 +200,15 @@ namespace EVMETOR.Renbenor.Client.POS.Dal.SqliteDal
                         {
                         }
                        
-                        // The key is comb_item_no alone, so each combined item can hold only one
-                        // component row here. A second component for the same comb_item_no is
-                        // rejected.
+                        // The key is comb_item_no with item_no, so a combined item can hold
+                        // several component rows.
                         sql="CREATE TABLE if not exists t_bd_item_combsplit("+
                             "                            [comb_item_no] [char](20) NOT NULL,"+
 	                        "                            [item_no] [char](20) NOT NULL,"+
 	                        "                            [item_qty] numeric(16,4) NULL,"+
 	                        "                            [memo] [varchar](20) NULL,"+
 	                        "                            [relation_px] [char](1) NULL DEFAULT ('0'),"+
-                            "                            constraint PK_t_bd_item_combsplit primary key (comb_item_no))";
+                            "                            constraint PK_t_bd_item_combsplit primary key (comb_item_no,item_no))";
                         try
                         {
                             _posItemHelper.ExecuteSql(sql);
