@@ -686,9 +686,9 @@ namespace EVMETOR.FOOD.Base
                                     left outer join t_bd_item_brand on (t_bd_item_brand.item_brandno = t_bd_item_info.item_brand)
                                where upper(ltrim(rtrim(item_no))) = @itemNo ";
 
-            // Unlike the other lookups, itemNo is not trimmed here. Leading or trailing spaces in
-            // the input therefore make the item not found.
-            return this._posItemHelper.GetData(strSQL, new SQLiteParameter("@itemNo", itemNo));
+            // As in the other lookups, itemNo is trimmed here, so leading or trailing spaces in
+            // the input do not stop the match.
+            return this._posItemHelper.GetData(strSQL, new SQLiteParameter("@itemNo", itemNo.Trim()));
         }
 
         /// <summary>
