@@ -151,9 +151,9 @@ namespace EVMETOR.FOOD.Base
             // in it.
             string sql = @"  select  t_bd_item_info.item_no,t_bd_item_info.item_name,t_bd_item_info.item_subno,t_bd_item_info.item_rem,
                                       t_bd_item_info.unit_no,t_bd_item_info.item_size,
-                                      item_brand =rtrim(t_bd_item_info.item_brand),
-                                      item_brandname =( select item_brandname from t_bd_item_brand
-                                          where  t_bd_item_info.item_brand =t_bd_item_brand.item_brandno )  ,
+                                      rtrim(t_bd_item_info.item_brand) as item_brand,
+                                      ( select item_brandname from t_bd_item_brand
+                                          where  t_bd_item_info.item_brand =t_bd_item_brand.item_brandno )  as item_brandname,
                                        ( select item_clsname from t_bd_item_cls
                                           where  t_bd_item_info.item_clsno =t_bd_item_cls.item_clsno ) as item_clsname ,
                                       t_bd_item_info.item_clsno,
