@@ -535,7 +535,8 @@ namespace EVMETOR.FOOD.Base
             ls_consume_type = this.GetVipRefValue(is_vip_type, "pos_consume_type");
             ls_ralvibex_flag = this.GetVipRefValue(is_vip_type, "pos_vipitem_point");
             //卡类型单品积分规则未配置的时候默认按照零售价积分
-            ls_ralvibex_flag = "1";
+            if (string.IsNullOrEmpty(ls_ralvibex_flag))
+                ls_ralvibex_flag = "1";
             ls_tjjf_flag = this.GetVipRefValue(is_vip_type, "pos_vip_policy");
             ls_vipjf_flag = this.GetVipRefValue(is_vip_type, "pos_vipprice_point");
             ls_ralvibex_int = this.GetVipRefValue(is_vip_type, "pos_vip_ralvibex_int");
@@ -641,7 +642,10 @@ namespace EVMETOR.FOOD.Base
             if (Math.Abs(money) > 0)
             {
                 if (Math.Abs(money) >= Math.Abs(disMoney))
+                {
                     _totalPoints = 0; //连续消费
+                    disMoney = 0;
+                }
                 else
                 {
                     disMoney = disMoney - money;
@@ -1205,10 +1209,7 @@ namespace EVMETOR.FOOD.Base
  
             
             //生日、月生日
-            if (string.IsNullOrEmpty(_bth_flag) || _birthday==null)
-            {
-                return 1;
-            }
+            bool lb_birthday = !(string.IsNullOrEmpty(_bth_flag) || _birthday==null);
             int local_month,local_day;
             if (_bth_flag == "公历" || string.IsNullOrEmpty(_bth_flag))
             {
@@ -1232,7 +1233,7 @@ namespace EVMETOR.FOOD.Base
             }
 
             decimal j2_num=0.0M;
-            if (ls_vip_birthday == "1")//是否为固定额会员
+            if (lb_birthday && ls_vip_birthday == "1")//是否为固定额会员
             {
                 //生日倍数计算
                 if (_birthday.Value.Month == local_month && _birthday.Value.Day == local_day)
@@ -1241,7 +1242,7 @@ namespace EVMETOR.FOOD.Base
                 }
             }
             decimal j3_num=0.0M;
-            if (ls_vip_birthday_m == "1")//生日月
+            if (lb_birthday && ls_vip_birthday_m == "1")//生日月
             {
                 if (_birthday.Value.Month == local_month)
                     j3_num = totalPoints * li_vip_birthday_n_m; //乘倍数                   
@@ -1277,7 +1278,7 @@ namespace EVMETOR.FOOD.Base
                 bool lb_week_day = (is_vip_date.Length == 7 && (is_vip_date.Substring((DateTime.Now.DayOfWeek == 0 ? 7 : Convert.ToInt32(DateTime.Now.DayOfWeek)) - 1, 1) == "1"));
                 if (lb_month_day || lb_week_day)
                 {
-                    if (Math.Abs(totalPoints*idc_vip_times)>_totalPoints)
+                    if (Math.Abs(totalPoints*idc_vip_times)>Math.Abs(_totalPoints))
                     {
                         _totalPoints = totalPoints * idc_vip_times;
                         description = string.Format(",会员日[{0}]倍",idc_vip_times);

@@ -576,6 +576,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll.Base
                 if (Math.Abs(_totalDisJf) >= Math.Abs(_totalAmt))
                 {
                     _totalPoints = 0;
+                    _totalAmt = 0;
                 }
                 else
                 {
