@@ -82,6 +82,12 @@ namespace EVMETOR.FOOD.Base.WcfService
                 }
                 return retString.Contains("1");
             }
+            catch (WebException ex)
+            {
+                if (ex.Response != null)
+                    ex.Response.Close();
+                return false;
+            }
             catch (Exception)
             {
                 // Any network or parsing error counts as not connected.
@@ -152,6 +158,12 @@ namespace EVMETOR.FOOD.Base.WcfService
                 }
                 // Success is judged the same loose way as in the connection check.
                 return retString.Contains("1");
+            }
+            catch (WebException ex)
+            {
+                if (ex.Response != null)
+                    ex.Response.Close();
+                return false;
             }
             catch (Exception)
             {
