@@ -88,8 +88,8 @@ namespace EVMETOR.FOOD.Base
         /// </summary>
         public string rule_flag
         {
-            get { return _rule_no; }
-            set { _rule_no = value; }
+            get { return _rule_flag; }
+            set { _rule_flag = value; }
         }
 
         private string _rule_no = string.Empty;
