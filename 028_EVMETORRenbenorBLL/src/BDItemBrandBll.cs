@@ -52,6 +52,7 @@ namespace EVMETOR.Renbenor.BLL
         public IEntity DataRowToIEntity(DataRow row)
         {
             t_bd_item_brand entity = new t_bd_item_brand();
+            entity.item_brandno = SIString.TryStr(row["item_brandno"]);
 
             entity.item_brandname = SIString.TryStr(row["item_brandname"]);
             entity.item_flag = SIString.TryStr(row["item_flag"]);

@@ -76,9 +76,10 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public IEntity DataRowToIEntity(DataRow row)
         {
-            // The brand number is not read. The mapping mirrors the category mapping field for
+            // The brand number is read as the key. The mapping mirrors the category mapping field for
             // field.
             t_bd_item_brand entity = new t_bd_item_brand();
+            entity.item_brandno = SIString.TryStr(row["item_brandno"]);
             entity.item_brandname = SIString.TryStr(row["item_brandname"]);
             entity.item_flag = SIString.TryStr(row["item_flag"]);
             entity.brand_parent = SIString.TryStr(row["brand_parent"]);
