@@ -70,6 +70,7 @@ namespace EVMETOR.Renbenor.BLL
         public IEntity DataRowToIEntity(DataRow row)
         {
             t_bd_item_cls entity = new t_bd_item_cls();
+            entity.item_clsno = SIString.TryStr(row["item_clsno"]);
             entity.item_clsname = SIString.TryStr(row["item_clsname"]);
             entity.item_flag = SIString.TryStr(row["item_flag"]);
             entity.cls_parent = SIString.TryStr(row["cls_parent"]);

@@ -86,9 +86,10 @@ namespace EVMETOR.FOOD.BLL
         /// <returns></returns>
         public IEntity DataRowToIEntity(DataRow row)
         {
-            // The category number is not read, so the entity carries only the descriptive and flag
+            // The entity carries the category number together with the descriptive and flag
             // fields listed below.
             t_bd_item_cls entity = new t_bd_item_cls();
+            entity.item_clsno = SIString.TryStr(row["item_clsno"]);
             entity.item_clsname = SIString.TryStr(row["item_clsname"]);
             entity.item_flag = SIString.TryStr(row["item_flag"]);
             entity.cls_parent = SIString.TryStr(row["cls_parent"]);
