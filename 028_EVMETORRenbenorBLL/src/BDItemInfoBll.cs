@@ -315,6 +315,7 @@ namespace EVMETOR.Renbenor.BLL
         public IEntity DataRowToIEntity(DataRow row)
         {
             t_bd_item_info Model = new t_bd_item_info();
+            Model.item_no = SIString.TryStr(row["item_no"]);
 
             Model.item_subno = SIString.TryStr(row["item_subno"]);
             Model.item_name = SIString.TryStr(row["item_name"]);

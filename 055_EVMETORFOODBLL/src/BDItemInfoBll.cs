@@ -62,6 +62,7 @@ namespace EVMETOR.FOOD.BLL
             t_bd_item_info item = new t_bd_item_info();
 
             //**********项目信息**********
+            item.item_no = SIString.TryStr(row["item_no"]);
             item.item_subno = SIString.TryStr(row["item_subno"]);
             item.item_name = SIString.TryStr(row["item_name"]);
             item.item_subname = SIString.TryStr(row["item_subname"]);
