@@ -227,9 +227,8 @@ namespace EVMETOR.FOOD.BLL
             model.tax = SIString.TryDec(row["tax"]);
             model.sale_price = SIString.TryDec(row["sale_price"]);
             model.memo = SIString.TryStr(row["memo"]);
-            // Value is read on the result of TryDateTime, so a null or unparseable product_date
-            // throws InvalidOperationException instead of leaving the date empty.
-            model.product_date = SIString.TryDateTime(row["product_date"]).Value;
+            // A null or unparseable product_date leaves the date empty (null).
+            model.product_date = SIString.TryDateTime(row["product_date"]);
             return model;
         }
 
