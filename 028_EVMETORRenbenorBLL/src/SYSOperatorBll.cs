@@ -64,6 +64,7 @@ namespace EVMETOR.Renbenor.BLL
         public IEntity DataRowToIEntity(DataRow row)
         {
             t_sys_operator entity = new t_sys_operator();
+            entity.oper_id = SIString.TryStr(row["oper_id"]);
             entity.oper_name = SIString.TryStr(row["oper_name"]);
             entity.oper_pw = SIString.TryStr(row["oper_pw"]);
             entity.oper_status = SIString.TryStr(row["oper_status"]);

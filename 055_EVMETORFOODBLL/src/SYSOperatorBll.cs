@@ -222,6 +222,9 @@ namespace EVMETOR.FOOD.BLL
             // The row must contain every column read below, or the DataRow indexer throws.
             t_sys_operator oper = new t_sys_operator();
 
+            //oper_id
+            oper.oper_id = SIString.TryStr(row["oper_id"]);
+
             oper.oper_name = SIString.TryStr(row["oper_name"]);
 
             //oper_pw
