@@ -26,6 +26,15 @@ namespace EVMETOR.Core.BusinessRules
         }
         #endregion
 
+        public MinRule()
+        {
+        }
+
+        public MinRule(T min)
+        {
+            this.Min = min;
+        }
+
         #region ==公共函数==
         /// <summary>
         /// 验证参数是否有效

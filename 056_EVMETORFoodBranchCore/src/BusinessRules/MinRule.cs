@@ -8,6 +8,15 @@ namespace EVMETOR.Food.Branch.Core.BusinessRules
     {
         public T Min { get; private set; }
 
+        public MinRule()
+        {
+        }
+
+        public MinRule(T min)
+        {
+            this.Min = min;
+        }
+
         public override void CheckRule(object value)
         {
             // The value is converted to T first. Min is inclusive, so a value equal to Min passes.
