@@ -154,8 +154,8 @@ namespace EVMETOR.Food.Branch.Core.Data
             _sql = new StringBuilder();
             _sql.AppendFormat("(CASE {0} ", _switchField);
             // For example, Case("1", "'A'") plus Else("'B'") gives "(CASE <field> WHEN 1 THEN 'A'
-            // ELSE 'B' END)". Each entry is written in the dictionary's enumeration order.
-            foreach (var condiction in Condictions.Keys)
+            // ELSE 'B' END)". WHEN entries keep the dictionary's enumeration order, and ELSE is written last.
+            foreach (var condiction in Condictions.Keys.OrderBy(k => string.IsNullOrEmpty(k)))
             {
                 if (string.IsNullOrEmpty(condiction))
                 {
@@ -584,7 +584,7 @@ namespace EVMETOR.Food.Branch.Core.Data
             var select = string.Format("SELECT {0}", _fields.Select(f => f.ToString()).Aggregate((s1, s2) => { return s1 + ", " + s2; }));
             var where = _where.ToString().TrimStart(' ').TrimEnd(' ');
             // A leading AND, left when AND() was called before the first condition, is removed.
-            if (where.StartsWith("and", StringComparison.CurrentCultureIgnoreCase))
+            if (where.StartsWith("and ", StringComparison.CurrentCultureIgnoreCase) || where.Equals("and", StringComparison.CurrentCultureIgnoreCase))
             {
                 where = where.Substring(3);
             }
