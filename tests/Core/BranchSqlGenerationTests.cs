@@ -26,6 +26,24 @@ namespace Enterprise.Tests.Core
         }
     }
 
+    public class BranchDishNote : BaseEntity
+    {
+        public int Id { get; set; }
+        [Readonly]
+        public string Note { get; set; }
+    }
+
+    public class BranchDishNoteMap : EntityMappingConfiguration<BranchDishNote>
+    {
+        public BranchDishNoteMap()
+        {
+            Map(m => m.Table("t_dish_note"));
+            Property(e => e.Id).HasColumnName("int_id").HasPrimaryKey().AddToEntityMapping();
+            Property(e => e.Note).HasColumnName("vch_note").AddToEntityMapping();
+            AddToEntityMapping();
+        }
+    }
+
     public class BranchSqlGenerationTests
     {
         private static EntityMapping Mapping()
@@ -40,9 +58,18 @@ namespace Enterprise.Tests.Core
             EntityMapping mapping = Mapping();
 
             Assert.Equal("INSERT INTO t_dish([ch_dishno], [vch_name], [vch_oper]) VALUES(@ch_dishno, @vch_name, @vch_oper)", mapping.InsertSql);
-            Assert.Equal("UPDATE t_dish SET ch_dishno = @ch_dishno, vch_name = @vch_name WHERE int_id = @int_id", mapping.GetUpdateSql());
-            Assert.Equal("DELETE FROM t_dish WHERE int_id = @int_id", mapping.DeleteSql);
-            Assert.Equal("SELECT int_id AS Id, RTRIM(ch_dishno) AS DishNo, RTRIM(vch_name) AS Name, RTRIM(vch_oper) AS CreatedBy FROM t_dish WHERE int_id = @int_id", mapping.SelectUniqueSql);
+            Assert.Equal("UPDATE t_dish SET [ch_dishno] = @ch_dishno, [vch_name] = @vch_name WHERE [int_id] = @int_id", mapping.GetUpdateSql());
+            Assert.Equal("DELETE FROM t_dish WHERE [int_id] = @int_id", mapping.DeleteSql);
+            Assert.Equal("SELECT [int_id] AS [Id], RTRIM([ch_dishno]) AS [DishNo], RTRIM([vch_name]) AS [Name], RTRIM([vch_oper]) AS [CreatedBy] FROM t_dish WHERE [int_id] = @int_id", mapping.SelectUniqueSql);
+        }
+
+        [Fact]
+        public void MappingWhoseOtherColumnsAreReadonlyUpdatesOnlyItsKey()
+        {
+            new BranchDishNoteMap();
+            EntityMapping mapping = EntityMappingCollection.Mappings[typeof(BranchDishNote).FullName];
+
+            Assert.Equal("UPDATE t_dish_note SET [int_id] = @int_id WHERE [int_id] = @int_id", mapping.GetUpdateSql());
         }
 
         [Fact]

@@ -182,15 +182,15 @@ namespace EVMETOR.Core.Data.Mapping
             var setClause = string.Empty;
             var whereClause = CreatePrimaryKeyWhereClause();
 
-            // When every column is a key, all columns are SET to their own parameters, since an
-            // empty SET is invalid SQL. The Readonly filter is not applied in that case.
-            if (PropertyMappingCollection.Where(p => p.IsPrimaryKey == false).Count() == 0)
+            // When no writable non-key column exists, the key columns are SET to their own
+            // parameters, since an empty SET is invalid SQL. The Readonly filter is not applied to keys.
+            if (filtered.Where(p => p.IsPrimaryKey == false).Count() == 0)
             {
-                setClause = PropertyMappingCollection.Select(p => p.ColumnName + " = @" + p.ColumnName).Aggregate((s1, s2) => s1 + ", " + s2);
+                setClause = PropertyMappingCollection.Where(p => p.IsPrimaryKey).Select(p => p.ColumnName + " = @" + p.ColumnName).Aggregate((s1, s2) => s1 + ", " + s2);
             }
             else
             {
-                // If every non-key column is Readonly, Aggregate throws InvalidOperationException.
+                // Only writable non-key columns are SET.
                 setClause = filtered.Where(p => p.IsPrimaryKey == false).ToList().Select(p => p.ColumnName + " = @" + p.ColumnName).Aggregate((s1, s2) => s1 + ", " + s2);
             }
 

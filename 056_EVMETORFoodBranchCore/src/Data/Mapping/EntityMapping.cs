@@ -145,7 +145,7 @@ namespace EVMETOR.Food.Branch.Core.Data.Mapping
         {
             // String columns are RTRIMmed to drop trailing spaces. Every column is aliased to its
             // property name, so readers map results by property name.
-            var propertyList = PropertyMappingCollection.Select(prop => prop.Property.PropertyType == typeof(string) ? string.Format("RTRIM({0}) AS {1}", prop.ColumnName, prop.PropertyName) : string.Format("{0} AS {1}", prop.ColumnName, prop.PropertyName)).Aggregate((p1, p2) => { return p1 + ", " + p2; });
+            var propertyList = PropertyMappingCollection.Select(prop => prop.Property.PropertyType == typeof(string) ? string.Format("RTRIM([{0}]) AS [{1}]", prop.ColumnName, prop.PropertyName) : string.Format("[{0}] AS [{1}]", prop.ColumnName, prop.PropertyName)).Aggregate((p1, p2) => { return p1 + ", " + p2; });
             SelectSql = string.Format("SELECT {0} FROM {1}", propertyList, TableName);
 
             var whereClause = CreatePrimaryKeyWhereClause();
@@ -183,16 +183,16 @@ namespace EVMETOR.Food.Branch.Core.Data.Mapping
             var setClause = string.Empty;
             var whereClause = CreatePrimaryKeyWhereClause();
 
-            // When every column is a key, all columns are SET to their own parameters, since an
-            // empty SET is invalid SQL. The Readonly filter is not applied in that case.
-            if (PropertyMappingCollection.Where(p => p.IsPrimaryKey == false).Count() == 0)
+            // When no writable non-key column exists, the key columns are SET to their own
+            // parameters, since an empty SET is invalid SQL. The Readonly filter is not applied to keys.
+            if (filtered.Where(p => p.IsPrimaryKey == false).Count() == 0)
             {
-                setClause = PropertyMappingCollection.Select(p => p.ColumnName + " = @" + p.ColumnName).Aggregate((s1, s2) => s1 + ", " + s2);
+                setClause = PropertyMappingCollection.Where(p => p.IsPrimaryKey).Select(p => "[" + p.ColumnName + "] = @" + p.ColumnName).Aggregate((s1, s2) => s1 + ", " + s2);
             }
             else
             {
-                // If every non-key column is Readonly, Aggregate throws InvalidOperationException.
-                setClause = filtered.Where(p => p.IsPrimaryKey == false).ToList().Select(p => p.ColumnName + " = @" + p.ColumnName).Aggregate((s1, s2) => s1 + ", " + s2);
+                // Only writable non-key columns are SET.
+                setClause = filtered.Where(p => p.IsPrimaryKey == false).ToList().Select(p => "[" + p.ColumnName + "] = @" + p.ColumnName).Aggregate((s1, s2) => s1 + ", " + s2);
             }
 
             var sql = string.Format("UPDATE {0} SET {1} WHERE {2}", TableName, setClause, whereClause);
@@ -206,9 +206,9 @@ namespace EVMETOR.Food.Branch.Core.Data.Mapping
         public string CreatePrimaryKeyWhereClause()
         {
             var keys = PropertyMappingCollection.Where(p => p.IsPrimaryKey).ToList();
-            // Composite keys are joined with AND, for example "OrderId = @OrderId AND LineNo =
+            // Composite keys are joined with AND, for example "[OrderId] = @OrderId AND [LineNo] =
             // @LineNo".
-            string where = keys.Select(k => k.ColumnName + " = @" + k.ColumnName).Aggregate((k1, k2) => k1 + " AND " + k2);
+            string where = keys.Select(k => "[" + k.ColumnName + "] = @" + k.ColumnName).Aggregate((k1, k2) => k1 + " AND " + k2);
 
             return where;
         }
