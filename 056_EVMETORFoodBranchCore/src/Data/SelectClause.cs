@@ -22,7 +22,7 @@ namespace EVMETOR.Food.Branch.Core.Data
             this.Join = join;
             // Copies the FROM and JOIN text once at construction. Later Join or On calls are not
             // reflected here.
-            _sql.AppendFormat(join.ToString());
+            _sql.Append(join.ToString());
             this.Fields = new List<Field>();
         }
 
@@ -87,11 +87,11 @@ namespace EVMETOR.Food.Branch.Core.Data
             EntityMapping selectEntityMapping = EntityMappingCollection.Mappings[typeof(SelectEntity).FullName];
             foreach (var item in selectEntityMapping.PropertyMappingCollection)
             {
-                // At the first property whose alias already exists, the whole method returns, so
-                // no later property of the entity is added either.
+                // A property whose alias already exists is skipped, and the remaining properties
+                // of the entity are still added.
                 if (Fields.Any(f => f.Alias.Equals(item.PropertyName)))
                 {
-                    return this;
+                    continue;
                 }
                 Fields.Add(new Field { Mapping = item, ColumnName = string.Format("[{0}].[{1}]", alias, item.ColumnName), Alias = item.PropertyName });
             }
