@@ -95,7 +95,10 @@ namespace EVMETOR.Food.Branch.Core
                     return null;
                 }
                 var func = ObjectLinqConverter.GetExecuteDelegate(ms);
-                _setterCache.Add(cacheKey,func);
+                lock (_setterCache.SyncRoot)
+                {
+                    _setterCache[cacheKey] = func;
+                }
                 return func;
             }
         }
