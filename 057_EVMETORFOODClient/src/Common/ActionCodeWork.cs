@@ -106,10 +106,12 @@ namespace EVMETOR.FOOD.Client.Common
                     if (enUrl.Length > 0)
                     {
                         string enPar = GPAR2.UpUrl + "?Action_Code=" + enUrl;
-                        WebClient client = new WebClient();
-                        client.Headers["Content-Type"] = "application/json";
-                        client.Encoding = Encoding.UTF8;
-                        client.DownloadString(enPar);
+                        using (WebClient client = new WebClient())
+                        {
+                            client.Headers["Content-Type"] = "application/json";
+                            client.Encoding = Encoding.UTF8;
+                            client.DownloadString(enPar);
+                        }
                     }
                     ACode = null;
                 }
