@@ -236,9 +236,9 @@ namespace EVMETOR.FOOD.Client.FormBase
                 col_combobox.Visible = li.IsVisiable;
                 col_combobox.ReadOnly = li.IsReadonly;
                 col_combobox.Width = Math.Max(li.Width, col_combobox.MinimumWidth);
-                col_combobox.ValueMember = li.ColumnName;
+                col_combobox.DataPropertyName = li.ColumnName;
                 // DtData must be set and have at least two columns.
-                col_combobox.DataPropertyName = li.DtData.Columns[0].ColumnName;
+                col_combobox.ValueMember = li.DtData.Columns[0].ColumnName;
                 col_combobox.DisplayMember = li.DtData.Columns[1].ColumnName;
                 col_combobox.DataSource = li.DtData;
                 col_combobox.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
