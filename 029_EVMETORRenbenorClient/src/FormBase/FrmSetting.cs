@@ -320,6 +320,8 @@ namespace EVMETOR.Renbenor.Client.FormBase
             
                 MsgBox.Show("获取默认信息成功！");
             }
+
+            frmShopDefaultItem.Dispose();
         }
 
         /// <summary>
@@ -327,6 +329,12 @@ namespace EVMETOR.Renbenor.Client.FormBase
         /// </summary>
         protected virtual void btnSave_Click(object sender, EventArgs e)
         {
+            if (_sysData == null)
+            {
+                MsgBox.Show("保存失败!");
+                return;
+            }
+
             // Runs before the rows are cleared, so a subclass can still read the values loaded
             // from the server; after the next line the table holds only what SaveParm adds.
             this.BeforeSysDataClear();

@@ -414,6 +414,8 @@ namespace EVMETOR.FOOD.Client.FormBase
                 InitControl();
                 MsgBox.Show("获取默认信息成功！");
             }
+
+            frm.Dispose();
         }
 
         protected virtual void btnSave_Click(object sender, EventArgs e)
@@ -421,6 +423,12 @@ namespace EVMETOR.FOOD.Client.FormBase
             // Save rebuilds the table from scratch: rows are cleared first and SaveParm re-adds
             // every value, so any setting a subclass does not re-add is absent from what
             // SaveSystemData receives.
+            if (_sysData == null)
+            {
+                MsgBox.Show("保存失败!");
+                return;
+            }
+
             _sysData.Rows.Clear();
 
             try
