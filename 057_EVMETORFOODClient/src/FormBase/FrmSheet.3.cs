@@ -442,11 +442,13 @@ namespace EVMETOR.FOOD.Client.FormBase
             // The list form type is found by name, for example FrmSheetList followed by the
             // _transNo name in this namespace. If no such type exists, Type.GetType returns null
             // and CreateInstance throws.
-            var frm = (FrmSheetList)Activator.CreateInstance(Type.GetType(string.Format("{0}.FrmSheetList{1}", GetType().Namespace, _transNo)));
-            frm.MenuModel = MenuModel;
-            frm.ShowDialog();
-            // SheetNo is taken whatever way the dialog closed, and InitSheet reloads from it.
-            _sheetNo = frm.SheetNo;
+            using (var frm = (FrmSheetList)Activator.CreateInstance(Type.GetType(string.Format("{0}.FrmSheetList{1}", GetType().Namespace, _transNo))))
+            {
+                frm.MenuModel = MenuModel;
+                frm.ShowDialog();
+                // SheetNo is taken whatever way the dialog closed, and InitSheet reloads from it.
+                _sheetNo = frm.SheetNo;
+            }
             InitSheet(); //打开单据
         }
 
