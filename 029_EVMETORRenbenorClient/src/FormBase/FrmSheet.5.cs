@@ -322,7 +322,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
                 catch (Exception exception)
                 {
                     Logger.Instance.Error(exception);
-                    throw exception;
+                    base.BeginInvoke(new MethodInvoker(() => MsgBox.Show(exception.Message)));
                 }
             }
             finally

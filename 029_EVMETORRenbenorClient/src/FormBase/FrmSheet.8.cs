@@ -444,7 +444,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
             }
             catch (Exception e)
             {
-                throw e;
+                this.BeginInvoke(new MethodInvoker(() => MsgBox.Show(e.Message)));
             }
             finally
             {

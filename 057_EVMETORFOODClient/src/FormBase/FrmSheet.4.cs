@@ -832,7 +832,7 @@ namespace EVMETOR.FOOD.Client.FormBase
                 {
                     fStream.Close();
                 }
-                throw exc;
+                this.BeginInvoke(new MethodInvoker(() => EVMETOR.Renbenor.Common.MsgBox.Show(exc.Message)));
             }
             finally
             {

@@ -395,7 +395,7 @@ namespace EVMETOR.FOOD.Client.FormBase
             }
             catch (Exception ex)
             {
-                throw ex;
+                this.BeginInvoke(new MethodInvoker(() => MsgBox.Show(ex.Message)));
             }
             finally
             {
