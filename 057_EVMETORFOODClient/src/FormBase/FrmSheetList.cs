@@ -93,7 +93,7 @@ namespace EVMETOR.FOOD.Client.FormBase
             dgvMaster.ReadOnly = true;
 
             // Double-clicking a row runs the same handler as the Edit button, so it opens the
-            // current _sheetNo without a separate permission check.
+            // current _sheetNo; the sheet form applies the grants itself.
             dgvMaster.DoubleClick += new EventHandler(this.tlMain_EditSheet);
             // RowEnter keeps _sheetNo and the Delete button state in step with the focused row;
             // Edit and Delete act on that cached number, not on the selection at click time.
@@ -208,6 +208,7 @@ namespace EVMETOR.FOOD.Client.FormBase
             FrmSheet newSheet = (FrmSheet)Activator.CreateInstance(Type.GetType(string.Format("{0}.FrmSheet{1}", this.GetType().Namespace, _transNo)));
             newSheet.MenuModel = MenuModel;
             newSheet.ShowDialog();
+            newSheet.Dispose();
             this.QueryData();
         }
         protected virtual void tlMain_EditSheet(object sender, EventArgs e)
@@ -219,6 +220,7 @@ namespace EVMETOR.FOOD.Client.FormBase
             FrmSheet newSheet = (FrmSheet)Activator.CreateInstance(Type.GetType(string.Format("{0}.FrmSheet{1}", this.GetType().Namespace, _transNo)), _sheetNo);
             newSheet.MenuModel = MenuModel;
             newSheet.ShowDialog();
+            newSheet.Dispose();
             this.QueryData();
         }
         protected virtual void tlMain_DelSheet(object sender, EventArgs e)
@@ -297,7 +299,7 @@ namespace EVMETOR.FOOD.Client.FormBase
             // re-enable Delete for a user without GrantDelete.
             if (MenuModel != null)
             {  
-                if (MenuModel.GrantDelete == false)
+                if (MenuModel.GrantDelete == false || MenuModel.GrantOpen == false)
                 {
                     this.tlMain.Items["tliDelete"].Enabled = false;
                 }
