@@ -167,8 +167,8 @@ namespace EVMETOR.FOOD.Client.FormBase
             t_sys_sheet_paper_size model = new t_sys_sheet_paper_size();
             model.frm_id = _sheetID;
             model.paper_name = this.txtPaperName.Text.Trim();
-            // CheckBeforeSave has already confirmed both texts parse as double; here they are
-            // parsed again as decimal for the model.
+            // CheckBeforeSave has already confirmed both texts parse as decimal; here they are
+            // parsed again for the model.
             model.paper_width = decimal.Parse(this.txtPaperWidth.Text.Trim());
             model.paper_height = decimal.Parse(this.txtPaperHeight.Text.Trim());
             model.oper_date = DateTime.Now;
@@ -218,7 +218,7 @@ namespace EVMETOR.FOOD.Client.FormBase
         /// <returns></returns>
         private bool CheckBeforeSave()
         {
-            double _width, _height;
+            decimal _width, _height;
             string _name = this.txtPaperName.Text.Trim();
             if (string.IsNullOrEmpty(_name))
             {
@@ -244,14 +244,14 @@ namespace EVMETOR.FOOD.Client.FormBase
             }
 
 
-            if (!double.TryParse(this.txtPaperWidth.Text.Trim(), out _width))
+            if (!decimal.TryParse(this.txtPaperWidth.Text.Trim(), out _width))
             {
                 MessageBox.Show("纸张宽度不合法，请重新输入!", AppInfo.AppName);
                 this.txtPaperWidth.Focus();
                 return false;
             }
 
-            if (!double.TryParse(this.txtPaperHeight.Text.Trim(), out _height))
+            if (!decimal.TryParse(this.txtPaperHeight.Text.Trim(), out _height))
             {
                 MessageBox.Show("纸张高度不合法，请重新输入!", AppInfo.AppName);
                 this.txtPaperHeight.Focus();
@@ -467,9 +467,9 @@ namespace EVMETOR.FOOD.Client.FormBase
                 return;
             }
 
-            // A bare S key, with no modifier, triggers Select; with KeyPreview on this also fires
-            // while typing an "S" in a text box.
-            if (e.KeyData == Keys.S)
+            // A bare S key, with no modifier, triggers Select unless one of the text boxes has
+            // focus.
+            if (e.KeyData == Keys.S && !txtPaperName.Focused && !txtPaperWidth.Focused && !txtPaperHeight.Focused)
             {
                 btnSelect_click(null, null);
                 return;
