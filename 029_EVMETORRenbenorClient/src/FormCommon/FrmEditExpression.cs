@@ -164,8 +164,8 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                 foreach (DataGridViewRow dgvr in this._dgvMain.Rows)
                 {
                     // Blank-item rows are skipped so placeholder rows stay empty; a null item_no
-                    // cell value would throw here, so every row is assumed to hold a value.
-                    if (_dgvMain.Columns.Contains("item_no") && string.IsNullOrEmpty(dgvr.Cells["item_no"].Value.ToString().Trim()))
+                    // cell value counts as blank.
+                    if (_dgvMain.Columns.Contains("item_no") && string.IsNullOrEmpty(Convert.ToString(dgvr.Cells["item_no"].Value).Trim()))
                         continue;
                     decimal dValue = 0;
                     // The source value is read per row before the target is written, so with
@@ -196,7 +196,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
 
                     if (bExist)
                     {
-                        if (_dgvMain.Columns.Contains("item_no") && string.IsNullOrEmpty(dgvr.Cells["item_no"].Value.ToString().Trim()))
+                        if (_dgvMain.Columns.Contains("item_no") && string.IsNullOrEmpty(Convert.ToString(dgvr.Cells["item_no"].Value).Trim()))
                             continue;
                         decimal dValue = 0;
                         dValue = this.CalcResultWithExpr(dgvr);
@@ -214,7 +214,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                 // Apply reports false without refreshing the summary.
                 DataGridViewRow dgvr2 = this._dgvMain.CurrentRow;
                 //商品为空不计算
-                if (_dgvMain.Columns.Contains("item_no") && string.IsNullOrEmpty(dgvr2.Cells["item_no"].Value.ToString().Trim()))
+                if (_dgvMain.Columns.Contains("item_no") && string.IsNullOrEmpty(Convert.ToString(dgvr2.Cells["item_no"].Value).Trim()))
                     return false;
                 decimal dValue = 0;
                 dValue = this.CalcResultWithExpr(dgvr2);

@@ -256,7 +256,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
                     // are never given a computed value.
                     if (this._dgvMain.Columns.Contains("item_no"))
                     {
-                        if (string.IsNullOrEmpty(dgvr.Cells["item_no"].Value.ToString().Trim()))
+                        if (string.IsNullOrEmpty(Convert.ToString(dgvr.Cells["item_no"].Value).Trim()))
                         {
                             continue;
                         }
@@ -309,7 +309,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
 
                     if (this._dgvMain.Columns.Contains("item_no"))
                     {
-                        if (string.IsNullOrEmpty(dgvr.Cells["item_no"].Value.ToString().Trim()))
+                        if (string.IsNullOrEmpty(Convert.ToString(dgvr.Cells["item_no"].Value).Trim()))
                         {
                             continue;
                         }
@@ -337,7 +337,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
                 DataGridViewRow dgvr = this._dgvMain.CurrentRow;
                 if (this._dgvMain.Columns.Contains("item_no"))
                 {
-                    if (string.IsNullOrEmpty(dgvr.Cells["item_no"].Value.ToString().Trim()))
+                    if (string.IsNullOrEmpty(Convert.ToString(dgvr.Cells["item_no"].Value).Trim()))
                     {
                          return false;
                     }
