@@ -85,6 +85,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
                     // A scale code whose decoded item number matches no item falls back to the
                     // plain path, taking the typed quantity instead of the decoded one.
                     isPlu = false;
+                    itemNo = original;
                     itemQty = SIString.TryDec(txtItemQty.Text.Trim());   //赋为原来数量
                 }
                 else if (!GParam.IsPluBarWght)
