@@ -158,7 +158,8 @@ namespace EVMETOR.FOOD.Client.FormCommon
             // btnQuery
             // 
             this.btnQuery.ForeColor = System.Drawing.Color.Transparent;
-            this.btnQuery.Location = new System.Drawing.Point(641, 25);
+            this.btnQuery.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnQuery.Location = new System.Drawing.Point(544, 25);
             this.btnQuery.Name = "btnQuery";
             this.btnQuery.Size = new System.Drawing.Size(75, 23);
             this.btnQuery.TabIndex = 16;
