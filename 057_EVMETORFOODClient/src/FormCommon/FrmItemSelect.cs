@@ -482,8 +482,8 @@ namespace EVMETOR.FOOD.Client.FormCommon
                     col.Add(new DataColumnParm("en_dis", "", 60, false));
                     break;
             }
-            col.Add(new DataColumnParm("price", "进货价", 80, AlignmentMethod.Right, GlobalFormatType.PriceFormat, PriceGrantType.Retail));
-            col.Add(new DataColumnParm("sale_price", "零售价", 80, AlignmentMethod.Right, GlobalFormatType.PriceFormat, PriceGrantType.Stock));
+            col.Add(new DataColumnParm("price", "进货价", 80, AlignmentMethod.Right, GlobalFormatType.PriceFormat, PriceGrantType.InPrice));
+            col.Add(new DataColumnParm("sale_price", "零售价", 80, AlignmentMethod.Right, GlobalFormatType.PriceFormat, PriceGrantType.Retail));
             col.Add(new DataColumnParm("vip_price", "会员价", 80, AlignmentMethod.Right, GlobalFormatType.PriceFormat, PriceGrantType.Vip));
             // Order, wholesale and transfer types already added their own unit columns, so only
             // the default case adds a single unit column here.
@@ -837,6 +837,10 @@ namespace EVMETOR.FOOD.Client.FormCommon
 
             // Clone copies only the schema. The selected rows' values are then copied in, so the
             // callback receives rows detached from the main grid.
+            if (this.dgvItem.DtSource == null)
+            {
+                return;
+            }
             DataTable dt = this.dgvItem.DtSource.Clone();
             foreach (DataGridViewRow gvr in this.dgvItem.SelectedRows)
             {
