@@ -314,7 +314,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                                 // The type names are compared case-sensitively here, while "Text"
                                 // is compared ignoring case. An "INT" column would skip the
                                 // numeric check.
-                                if (datatype == "int" && !decimal.TryParse(colValue, out decValue))
+                                if (datatype == "int" && !decimal.TryParse(colValue, System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out decValue))
                                 {
                                     MessageBox.Show("第 " + rowNo.ToString() + " 行[" + colDes + "]非数值，请重新输入！", AppInfo.AppName);
                                     return false;

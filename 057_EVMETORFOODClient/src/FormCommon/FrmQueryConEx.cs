@@ -2,6 +2,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using EVMETOR.FOOD.BLL;
 using EVMETOR.FOOD.Common;
@@ -249,7 +250,7 @@ namespace EVMETOR.FOOD.Client.FormCommon
                         string colValue = row.Cells["colValue"].Value.ToString().Trim();
                         decimal dValue = 0;
                         DateTime dTime = DateTime.Now;
-                        if (colType == "int" && !decimal.TryParse(colValue, out dValue))
+                        if (colType == "int" && !decimal.TryParse(colValue, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out dValue))
                         {
                             MessageBox.Show("第 " + rowIndex.ToString() + " 行[" + colDes + "]非数值，请重新输入！", AppInfo.AppName);
                             return false;
