@@ -130,6 +130,8 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             float height = size.Height;
             e.Graphics.DrawRectangle(pen, 0, 0, width, height);
             e.Graphics.FillRectangle(brush, 0, 0, width, height);
+            pen.Dispose();
+            brush.Dispose();
         }
 
         protected override CreateParams CreateParams
