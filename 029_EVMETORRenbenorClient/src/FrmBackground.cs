@@ -252,6 +252,8 @@ namespace EVMETOR.Renbenor.Client
                   BinaryWriter binaryWriter = (BinaryWriter) null;
                   int num = 1000;
                   byte[] buffer = new byte[num];
+                  try
+                  {
                   fileStream = new FileStream(path1, FileMode.OpenOrCreate, FileAccess.Write);
                   binaryWriter = new BinaryWriter((global::System.IO.Stream) fileStream);
                   long fieldOffset = 0;
@@ -264,10 +266,14 @@ namespace EVMETOR.Renbenor.Client
                   }
                   binaryWriter.Write(buffer, 0, (int) bytes);
                   binaryWriter.Flush();
+                  }
+                  finally
+                  {
                   if (binaryWriter != null)
                     binaryWriter.Close();
                   if (fileStream != null)
                     fileStream.Close();
+                  }
                   Thread.Sleep(500);
                   SICommonFun.UnZip(path1, Application.StartupPath + "\\");
                   global::System.IO.File.Delete(path1);
@@ -293,7 +299,7 @@ namespace EVMETOR.Renbenor.Client
     {
       try
       {
-        string processName = "POSUpdate.exe";
+        string processName = "POSUpdate";
         for (System.Diagnostics.Process[] processesByName = System.Diagnostics.Process.GetProcessesByName(processName); processesByName.Length > 0; processesByName = System.Diagnostics.Process.GetProcessesByName(processName))
         {
           Application.DoEvents();

@@ -245,6 +245,8 @@ namespace EVMETOR.FOOD.Client
                             long startIndex;
                             long outbytes = 0;
                             #region 写文件内容
+                            try
+                            {
                             fs = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write);
                             bw = new BinaryWriter(fs);
                             outbytes = 0;
@@ -258,12 +260,16 @@ namespace EVMETOR.FOOD.Client
                             }
                             bw.Write(outByte, 0, (int)startIndex);
                             bw.Flush();
-                            #endregion
+                            }
+                            finally
+                            {
                             //关闭流文件，很重要
                             if (bw != null)
                                 bw.Close();
                             if (fs != null)
                                 fs.Close();
+                            }
+                            #endregion
                             Thread.Sleep(500);
                             //解压缩文件
                             SICommonFun.UnZip(filePath, Application.StartupPath + @"\");
@@ -293,7 +299,7 @@ namespace EVMETOR.FOOD.Client
         {
             try
             {
-                string processName = "POSUpdate.exe";
+                string processName = "POSUpdate";
                 Process[] procee = Process.GetProcessesByName(processName);
                 while (procee.Length > 0)
                 {
