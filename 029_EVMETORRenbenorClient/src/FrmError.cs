@@ -78,7 +78,7 @@ namespace EVMETOR.Renbenor.Client
             if (this.mCopyToClipInfo != "")
             {
                 // Without the copy flag, the clipboard data is cleared when the application exits.
-                Clipboard.SetDataObject(this.mCopyToClipInfo);
+                Clipboard.SetDataObject(this.mCopyToClipInfo, true);
             }
         }
 

@@ -77,7 +77,7 @@ namespace EVMETOR.FOOD.Client
             if (this.mCopyToClipInfo != "")
             {
                 // Without the copy flag, the clipboard data is cleared when the application exits.
-                Clipboard.SetDataObject(this.mCopyToClipInfo);
+                Clipboard.SetDataObject(this.mCopyToClipInfo, true);
             }
         }
 
