@@ -234,6 +234,11 @@ namespace EVMETOR.FOOD.Client
                     GOper.FuncGrantData = operBll.GetMenuData(oper);
                 }
 
+                if (GVar.TradeType == "5" && !GOper.CashierFlag && oper != "1001")
+                {
+                    MsgBox.Show("当前用户[" + oper + "]不为收银员！");
+                    return;
+                }
                 GOper.OperId = oper;
                 GOper.OperName = SIString.TryStr(dr["oper_name"]).Trim();
                 operBll.UpdateCashierStatus(GOper.OperId, true);
