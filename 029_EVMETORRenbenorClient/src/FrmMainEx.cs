@@ -596,13 +596,11 @@ namespace EVMETOR.Renbenor.Client
             if (funid == "4113")
             {
                 var funMode = GetFuncMode(funid);
-                if (funMode != null && !OpenGrant(funMode))
+                if (funMode == null || !OpenGrant(funMode))
                 {
                     return true;
                 }
 
-                // funMode is dereferenced even when GetFuncMode returned null, that is, when 4113
-                // is not in the loaded menu.
                 GInit.ReTransfer(funMode.GrantEdit);
                 return true;
             }

@@ -515,6 +515,10 @@ namespace EVMETOR.FOOD.Client
             else if (funid == "4113")
             {
                 FuncMode funInfo = GetFuncMode(funid);
+                if (funInfo == null)
+                {
+                    return true;
+                }
                 if (funInfo != null)
                 {
                     if (!OpenGrant(funInfo))
