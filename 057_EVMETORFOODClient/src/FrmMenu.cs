@@ -300,6 +300,7 @@ namespace EVMETOR.FOOD.Client
         {
             if (_curMainButtonForPos == curButton)
             {
+                curButton.IsDrawBorder = true;
                 return;
             }
             if (_curMainButtonForPos != null)
@@ -767,7 +768,7 @@ namespace EVMETOR.FOOD.Client
                 // equals the tag. Ids whose characters 2 to 4 are "000", such as "B000", are
                 // skipped. FuncId must be at least four characters long, or Substring throws.
                 if (funGroup.Value.SuperFunc.Substring(0, 1) == menuTag
-                    && funGroup.Key.Substring(1, 3) != "000" && i1 < tlpSubMenu.Controls.Count)
+                    && funGroup.Key.Substring(1, 3) != "000" && i1 >= 0)
                 {
                     ButtonForPos btn = this.tlpSubMenu.Controls[i1] as ButtonForPos;
                     FuncMode funInfo = funGroup.Value;
