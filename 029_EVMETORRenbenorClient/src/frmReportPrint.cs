@@ -128,7 +128,7 @@ namespace EVMETOR.Renbenor.Client
                     this.RvPrint.LocalReport.Refresh();
 
                     // 设置打印文档名称
-                    this.RvPrint.LocalReport.DisplayName = this._printModel.ReportName + "_" + DateTime.Now.ToShortDateString().Replace("-", "");
+                    this.RvPrint.LocalReport.DisplayName = this._printModel.ReportName + "_" + DateTime.Now.ToShortDateString().Replace("-", "").Replace("/", "");
                     this.RvPrint.SetDisplayMode(DisplayMode.PrintLayout);
 
                     // 删除临时报表文件
@@ -146,6 +146,15 @@ namespace EVMETOR.Renbenor.Client
             {
                 // Rethrowing the caught object resets the stack trace to this line.
                 throw emp;
+            }
+            finally
+            {
+                try
+                {
+                    File.Delete(Application.StartupPath + "/Rdlc/" + _prefixReportFileName + _printModel.TemplateName + rdlcLastFixName + "CommRdlc.rdlc");
+                }
+                catch (Exception)
+                { }
             }
 
         }
@@ -345,7 +354,12 @@ namespace EVMETOR.Renbenor.Client
             }
             else
             {
-                MemoryStream memoryStream = new MemoryStream((byte[])Properties.Resources.ResourceManager.GetObject(_printModel.TemplateName + rdlcLastFixName));
+                object resourceObject = Properties.Resources.ResourceManager.GetObject(_printModel.TemplateName + rdlcLastFixName);
+                if (resourceObject == null)
+                {
+                    resourceObject = Properties.Resources.ResourceManager.GetObject(_printModel.TemplateName);
+                }
+                MemoryStream memoryStream = new MemoryStream((byte[])resourceObject);
                 xmlDoc.Load(memoryStream);
                 memoryStream.Close();
             }
@@ -794,6 +808,7 @@ namespace EVMETOR.Renbenor.Client
             try
             {
                 // 保存复选框图片
+                System.IO.Directory.CreateDirectory(Application.StartupPath + "\\Rdlc\\");
                 Properties.Resources.discheckbox.Save(Application.StartupPath + "\\Rdlc\\discheckbox.bmp");
                 Properties.Resources.checkbox.Save(Application.StartupPath + "\\Rdlc\\checkbox.bmp");
             }

@@ -117,10 +117,9 @@ namespace EVMETOR.FOOD.Client
                     // are checked against the parameters that definition declares.
                     RvPrint.LocalReport.SetParameters(pp);
                     RvPrint.LocalReport.Refresh();
-                    // The display name becomes the default file name when exporting. Dashes are
-                    // stripped from the culture's short date; separators such as "/" stay as they
-                    // are.
-                    RvPrint.LocalReport.DisplayName = _printModel.ReportName + "_" + DateTime.Now.ToShortDateString().Replace("-", "");
+                    // The display name becomes the default file name when exporting. Dashes and
+                    // slashes are stripped from the culture's short date.
+                    RvPrint.LocalReport.DisplayName = _printModel.ReportName + "_" + DateTime.Now.ToShortDateString().Replace("-", "").Replace("/", "");
                     RvPrint.SetDisplayMode(DisplayMode.PrintLayout);
 
                     // The definitions have already been read into the viewer, so the generated
@@ -141,6 +140,15 @@ namespace EVMETOR.FOOD.Client
                 // The exception is rethrown to the caller; a failure while building or loading
                 // leaves the form open with an empty viewer.
                 throw ex;
+            }
+            finally
+            {
+                try
+                {
+                    File.Delete(Application.StartupPath + "/Rdlc/" + _prefixReportFileName + _printModel.TemplateName + rdlcLastFixName + "CommRdlc" + ".rdlc");
+                }
+                catch (Exception)
+                { }
             }
         }
         
@@ -353,7 +361,7 @@ namespace EVMETOR.FOOD.Client
         #endregion
         #region LoadPageSize
         /// <summary>
-        /// Copies the suffixed template, with PageHeight and PageWidth set from the report model,
+        /// Copies the suffixed (or else the base) template, with PageHeight and PageWidth set from the report model,
         /// into a per-operator file for frmsheet templates. Other templates return at once, and the
         /// return value is always true.
         /// </summary>
@@ -373,9 +381,14 @@ namespace EVMETOR.FOOD.Client
             double _pagewidth = _printModel.PaperWidth;
             double _pageheight = _printModel.PaperHeight;
             XmlDocument xmlDoc = new System.Xml.XmlDocument();
-            // Only the suffixed resource name is used here, unlike the fallback in the Load
-            // handler.
-            System.IO.MemoryStream stream = new System.IO.MemoryStream((byte[])Properties.Resources.ResourceManager.GetObject(_printModel.TemplateName + rdlcLastFixName));
+            // The suffixed resource is tried first and the base template is used when it is
+            // missing, as in the Load handler.
+            object _obj = Properties.Resources.ResourceManager.GetObject(_printModel.TemplateName + rdlcLastFixName);
+            if (_obj == null)
+            {
+                _obj = Properties.Resources.ResourceManager.GetObject(_printModel.TemplateName);
+            }
+            System.IO.MemoryStream stream = new System.IO.MemoryStream((byte[])_obj);
             xmlDoc.Load(stream);
             stream.Close();
 
@@ -749,6 +762,7 @@ namespace EVMETOR.FOOD.Client
             {
                 // The bitmaps are rewritten to disk each time a checkbox column is built. A failed
                 // write is ignored, and the cell then points to whatever file is already there.
+                System.IO.Directory.CreateDirectory(Application.StartupPath + "\\Rdlc\\");
                 Properties.Resources.discheckbox.Save(Application.StartupPath + "\\Rdlc\\discheckbox.bmp");
                 Properties.Resources.checkbox.Save(Application.StartupPath + "\\Rdlc\\checkbox.bmp");
             }
