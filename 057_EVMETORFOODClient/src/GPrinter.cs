@@ -217,16 +217,17 @@ namespace EVMETOR.FOOD.Client {
                     return true;
                 }
                 else if(PrinterName=="碧彩XC100"){
-                    // Nothing is printed when the XC100 is not initialised, yet the method still
-                    // reports success.
+                    // Nothing is printed when the XC100 is not initialised, and the method then
+                    // reports failure.
                     if(BizerXC100Printer.IsInit){
                         BizerXC100Printer.ClearPrePrintBuffer();
                         foreach(PrintString item in listPrtStr){
                             BizerXC100Printer.PrePrintText(item.PrtSrt,41);
                         }
                         BizerXC100Printer.BeginPrint(0);
+                        return true;
                     }
-                    return true;
+                    return false;
                 }
                 else if(PrinterName=="迪宝CS1100"){
                     string sendMsg="";
@@ -237,8 +238,9 @@ namespace EVMETOR.FOOD.Client {
                     if(GLog.WritePrintBillInfo(listPrtStr,ref filePath)){
                         string cmd=DIBALCS1100N.PrintBmpLabeler.Replace("FILE",filePath);
                         DIBALCS1100N.SendMessage(cmd,ref receiveMsg);
+                        return true;
                     }
-                    return true;
+                    return false;
                 }
                 return false;
             }
