@@ -519,6 +519,8 @@ namespace EVMETOR.FOOD.Client
                 return false;
             }
 
+            try
+            {
             Microsoft.Office.Interop.Excel.Workbooks m_objBooks = m_objExcel.Workbooks;
 
             Microsoft.Office.Interop.Excel.Workbook m_objBook = m_objBooks.Add(Microsoft.Office.Interop.Excel.XlWBATemplate.xlWBATWorksheet);
@@ -568,9 +570,13 @@ namespace EVMETOR.FOOD.Client
 
                 }
             }
-            m_objExcel.Quit();
-            // Forces a collection so COM wrappers held by the runtime get released after Quit.
-            GC.Collect();
+            }
+            finally
+            {
+                m_objExcel.Quit();
+                // Forces a collection so COM wrappers held by the runtime get released after Quit.
+                GC.Collect();
+            }
 
             return true;
         }
@@ -651,6 +657,8 @@ namespace EVMETOR.FOOD.Client
             StreamReader stream = new StreamReader(fileStream);
             string task;//读取一行
 
+            try
+            {
             while ((task = stream.ReadLine()) != null)
             {
                 object[] colStrs = task.Split('\t');//将一行分成多列
@@ -692,8 +700,12 @@ namespace EVMETOR.FOOD.Client
                     importDt.Rows.Add(objs);
                 }
             }
-            stream.Close();
-            fileStream.Close();
+            }
+            finally
+            {
+                stream.Close();
+                fileStream.Close();
+            }
             return importDt;
         }
 
@@ -714,8 +726,14 @@ namespace EVMETOR.FOOD.Client
             myConn.Open();
             OleDbDataAdapter myCommand = new OleDbDataAdapter(strCom, myConn);
             DataSet myDataSet = new DataSet();
-            myCommand.Fill(myDataSet, "[Sheet1$]");
-            myConn.Close();
+            try
+            {
+                myCommand.Fill(myDataSet, "[Sheet1$]");
+            }
+            finally
+            {
+                myConn.Close();
+            }
             return myDataSet.Tables[0];
         }
 

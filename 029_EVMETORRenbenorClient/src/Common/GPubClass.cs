@@ -573,6 +573,8 @@ namespace EVMETOR.Renbenor.Client.Common
                 return false;
             }
 
+            try
+            {
             Workbooks wbs = xApp.Workbooks;
             Workbook wb = wbs.Add(XlWBATemplate.xlWBATWorksheet);
 
@@ -630,11 +632,15 @@ namespace EVMETOR.Renbenor.Client.Common
                 }
             }
 
-            // Quit plus a forced collection releases the Excel process. If the method exits before
-            // this point, the Excel instance stays running. This method returns true even when
-            // SaveAs failed and the error was only shown in a message box.
-            xApp.Quit();
-            GC.Collect();
+            }
+            finally
+            {
+                // Quit plus a forced collection releases the Excel process, also when the export
+                // throws. This method returns true even when SaveAs failed and the error was only
+                // shown in a message box.
+                xApp.Quit();
+                GC.Collect();
+            }
 
             return true;
         }
@@ -719,6 +725,8 @@ namespace EVMETOR.Renbenor.Client.Common
             StreamReader reader = new StreamReader(fs);
             string strInfo = string.Empty;
 
+            try
+            {
             while ((strInfo = reader.ReadLine()) != null)
             {
                 object[] strArray = strInfo.Split('\t');
@@ -762,8 +770,12 @@ namespace EVMETOR.Renbenor.Client.Common
                     importDt.Rows.Add(dataArray);
                 }
             }
-            reader.Close();
-            fs.Close();
+            }
+            finally
+            {
+                reader.Close();
+                fs.Close();
+            }
 
             return importDt;
         }
@@ -788,8 +800,14 @@ namespace EVMETOR.Renbenor.Client.Common
             myConn.Open();
             OleDbDataAdapter myCommand = new OleDbDataAdapter(strCom, myConn);
             DataSet ds = new DataSet();
-            myCommand.Fill(ds, "[Sheet1$]");
-            myConn.Close();
+            try
+            {
+                myCommand.Fill(ds, "[Sheet1$]");
+            }
+            finally
+            {
+                myConn.Close();
+            }
 
             return ds.Tables[0];
         }
