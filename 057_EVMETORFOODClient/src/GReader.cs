@@ -165,7 +165,7 @@ namespace EVMETOR.FOOD.Client
                 {
                     // This pumps pending UI messages before the blocking read, so the form
                     // repaints first.
-                    Application.DoEvents();
+                    System.Windows.Forms.Application.DoEvents();
                     strCardID = _devReadWirter.GetCardId();
                 }
                 catch (Exception e)
