@@ -66,7 +66,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucDBranchNO.Location = new System.Drawing.Point(244, 72);
             this.ucDBranchNO.MuteChoose = false;
             this.ucDBranchNO.Name = "ucDBranchNO";
-            this.ucDBranchNO.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.SearchCasher;
+            this.ucDBranchNO.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.SearchStore;
             this.ucDBranchNO.Size = new System.Drawing.Size(177, 23);
             this.ucDBranchNO.TabIndex = 129;
             this.ucDBranchNO.Title = "调入仓库:";
