@@ -51,7 +51,7 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("mo_qty", "调出数量", 80, AlignmentMethod.RIGHT, true, GlobalFormatType.NUMBERIC, PriceGrantType.QTY);
             dgvSearch.Add("mo_amt", "调出金额", 80, AlignmentMethod.RIGHT, true, GlobalFormatType.NUMBERIC, PriceGrantType.COST);
             dgvSearch.Add("mi_qty", "调入数量", 80, AlignmentMethod.RIGHT, true, GlobalFormatType.NUMBERIC, PriceGrantType.QTY);
-            dgvSearch.Add("mi_amt", "调入金额", 80, AlignmentMethod.RIGHT, true, GlobalFormatType.NUMBERIC, PriceGrantType.SALE);
+            dgvSearch.Add("mi_amt", "调入金额", 80, AlignmentMethod.RIGHT, true, GlobalFormatType.NUMBERIC, PriceGrantType.COST);
             dgvSearch.Add("valid_price", "实价", 80, AlignmentMethod.RIGHT, true, GlobalFormatType.NUMBERIC, PriceGrantType.COST);
             dgvSearch.Add("item_size", "规格", 80);
             dgvSearch.Add("unit_no", "单位", 80);
