@@ -106,6 +106,27 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
+        public void ParallelPrinterIsSavedWithoutABaudRate()
+        {
+            Assert.True(fixture.Connected);
+            DBHelper.ExecuteSql(@"if not exists(select 1 from sysobjects where id = OBJECT_ID('t_sys_pos_printer')) create table t_sys_pos_printer (flowid int identity, branch_no varchar(10), dev_name nvarchar(40), dev_std int, port_type varchar(10),
+                baudrate decimal(10,0), parity char(1), databit int, stopbit int, flag_dtr int, flag_rts int, printer_hz varchar(2), printer_type int,
+                printer_delay int, printer_init varchar(100), printer_big varchar(100), printer_cut varchar(100))");
+            GVar.StockNo = "0101";
+            using (var form = new FrmDevicePrinter(""))
+            {
+                form.Show();
+                Field<TextBox>(form, "tbxName").Text = "LPT-80";
+                Field<ComboBox>(form, "combPorttype").SelectedIndex = 1;   // 并口(LPT) needs no baud rate
+                Field<TextBox>(form, "tbxBaudrate").Text = "";
+                Assert.Contains("成功", PressOk(form));
+            }
+            object portType = DBHelper.GetSingle("select port_type from t_sys_pos_printer where dev_name = 'LPT-80'");
+            DBHelper.ExecuteSql("drop table t_sys_pos_printer");   // the other printer case creates it afresh
+            Assert.Equal("LPT", Convert.ToString(portType));
+        }
+
+        [Fact]
         public void WholeSheetDiscountTakesARateUpToOneOrAPositiveAmount()
         {
             using (var form = new FrmDctBySheet(1234.5m))

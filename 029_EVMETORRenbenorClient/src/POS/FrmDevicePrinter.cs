@@ -122,14 +122,24 @@ namespace EVMETOR.Renbenor.Client.POS
                 }
             }
 
+            int baudrate = 0;
+            short databit;
+            short stopbit;
+            // An LPT printer may leave the baud rate empty; it is then stored as 0.
+            if (((combPorttype.SelectedIndex == 0 || tbxBaudrate.Text.Trim() != "") && !int.TryParse(tbxBaudrate.Text.Trim(), out baudrate)) || !short.TryParse(combDatabit.Text, out databit) || !short.TryParse(combStopbit.Text, out stopbit))
+            {
+                MsgBox.Show("端口参数无效，请检查后再保存!");
+                tbxBaudrate.Focus();
+                return;
+            }
             pp = new t_sys_pos_printer();
             pp.dev_name = tbxName.Text.Trim();
             pp.dev_std = 1;
             pp.port_type = (combPorttype.SelectedIndex == 0 ? "COM" : "LPT");
-            pp.baudrate = Convert.ToInt32(tbxBaudrate.Text);
+            pp.baudrate = baudrate;
             pp.parity = combParity.Text.ToCharArray()[0];
-            pp.databit = Convert.ToInt16(combDatabit.Text);
-            pp.stopbit = Convert.ToInt16(combStopbit.Text);
+            pp.databit = databit;
+            pp.stopbit = stopbit;
             pp.flag_dtr = 0;
             pp.flag_rts = 0;
             pp.printer_type = (combPrintType.SelectedIndex + 1);
@@ -198,7 +208,7 @@ namespace EVMETOR.Renbenor.Client.POS
         #region 按钮事件：btnDel_Click(object sender, EventArgs e)
         private void btnDel_Click(object sender, EventArgs e)
         {
-            string pName = tbxName.Text;
+            string pName = tbxName.Text.Trim();
            
             if (GConn.IsConnectServer)
             {

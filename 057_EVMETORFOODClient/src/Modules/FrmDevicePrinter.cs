@@ -164,8 +164,8 @@ namespace EVMETOR.FOOD.Client.Modules
 					tbxName.Focus();
 					return;
 				}
-				// Only COM needs a baud rate, yet line 162 parses it for LPT too, so an empty box
-				// throws FormatException outside the try block.
+				// Only COM needs a baud rate; the serial fields are checked again below before the
+				// record is built.
 				if (combPorttype.SelectedIndex == 0 && tbxBaudrate.Text.Trim() == "")
 				{
 					MsgBox.Show("串口打印机印必须指定端口波特率!");
@@ -173,13 +173,23 @@ namespace EVMETOR.FOOD.Client.Modules
 					return;
 				}
 			}
+			int baudrate = 0;
+			short databit;
+			short stopbit;
+			// An LPT printer may leave the baud rate empty; it is then stored as 0.
+			if (((combPorttype.SelectedIndex == 0 || tbxBaudrate.Text.Trim() != "") && !int.TryParse(tbxBaudrate.Text.Trim(), out baudrate)) || !short.TryParse(combDatabit.Text, out databit) || !short.TryParse(combStopbit.Text, out stopbit))
+			{
+				MsgBox.Show("端口参数无效，请检查后再保存!");
+				tbxBaudrate.Focus();
+				return;
+			}
 			printer = new t_sys_pos_printer();
 			printer.dev_name = tbxName.Text.Trim();
 			printer.port_type = ((combPorttype.SelectedIndex == 0) ? "COM" : "LPT");
-			printer.baudrate = Convert.ToInt32(tbxBaudrate.Text);
+			printer.baudrate = baudrate;
 			printer.parity = SIString.TryChar(combParity.Text.Trim(), 'n');
-			printer.databit = Convert.ToInt16(combDatabit.Text);
-			printer.stopbit = Convert.ToInt16(combStopbit.Text);
+			printer.databit = databit;
+			printer.stopbit = stopbit;
 			// Combo index 0 (thermal) is stored as 1 and index 1 as 2, matching the load mapping
 			// in the constructor.
 			printer.printer_type = combPrintType.SelectedIndex + 1;
@@ -278,7 +288,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
 		private void btnDel_Click(object sender, EventArgs e)
 		{
-			string name = tbxName.Text;
+			string name = tbxName.Text.Trim();
 			t_sys_pos_printer posPrinter = null;
             if (isConnServr)
 			{
