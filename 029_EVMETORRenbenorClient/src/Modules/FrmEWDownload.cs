@@ -56,7 +56,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             if (File.Exists(this.initFile))
             {
-                dgv1.DataSource = DBFUility.ReadTableFDBF(this.initFile);
+                this.mWeighterSet = DBFUility.ReadTableFDBF(this.initFile);
+                dgv1.DataSource = this.mWeighterSet;
             }
             this.checkBox1.Checked = false;
         }

@@ -55,7 +55,8 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             if (File.Exists(initFile))
             {
-                dgv1.DataSource = DBFUility.ReadTableFDBF(initFile);
+                mWeighterSet = DBFUility.ReadTableFDBF(initFile);
+                dgv1.DataSource = mWeighterSet;
             }
             // The box is ticked only when the stored value is "1". A missing value falls back to
             // "0".
@@ -68,7 +69,7 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 new DataColumnParm("mid","信息号",60,AlignmentMethod.Left,true),
                 new DataColumnParm("m1","行1",60,AlignmentMethod.Left,true),
-                new DataColumnParm("m2","行1",60,AlignmentMethod.Left,true),
+                new DataColumnParm("m2","行2",60,AlignmentMethod.Left,true),
                 new DataColumnParm("m3","行3",60,AlignmentMethod.Left,true),
                 new DataColumnParm("m4","行4",60,AlignmentMethod.Left,true),        
                 new DataColumnParm("m5","行5",60,AlignmentMethod.Left,true),
