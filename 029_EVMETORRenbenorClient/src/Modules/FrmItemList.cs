@@ -83,10 +83,11 @@ namespace EVMETOR.Renbenor.Client.Modules
                 this.tlMain.Items["tliSet"].Enabled = false;
                 this.tlMain.Items["tliPrint"].Enabled = false;
             }
-            //没有编辑权限不可以新增和删除
+            //没有编辑权限不可以新增、修改和删除
             if (!this.MenuModel.GrantEdit)
             {
                 this.tlMain.Items["tliNew"].Enabled = false;
+                this.tlMain.Items["tliEdit"].Enabled = false;
                 this.tlMain.Items["tliDel"].Enabled = false;
             }
             //没有删除权限不可以点击所有删除按钮
@@ -304,6 +305,8 @@ namespace EVMETOR.Renbenor.Client.Modules
         #region //表格事件
         private void dgvList_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (!this.MenuModel.GrantEdit)
+                return;
             // A header cell reports index -1; this keeps header and row-header double-clicks from
             // opening the dialog.
             if (e.ColumnIndex >= 0 && e.RowIndex >= 0)

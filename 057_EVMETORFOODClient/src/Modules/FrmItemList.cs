@@ -90,8 +90,8 @@ namespace EVMETOR.FOOD.Client.Modules
             #region 权限控制
 
             // These checks only ever disable items and never re-enable one. A later grant cannot
-            // restore what an earlier check turned off. Without edit rights, New and Delete are
-            // off, but Edit stays available.
+            // restore what an earlier check turned off. Without edit rights, New, Edit and Delete
+            // are off.
             if (!MenuModel.GrantOpen)
             {
                 tlMain.Items["tliNew"].Enabled = false;
@@ -104,6 +104,7 @@ namespace EVMETOR.FOOD.Client.Modules
             if (!MenuModel.GrantEdit)
             {
                 tlMain.Items["tliNew"].Enabled = false;
+                tlMain.Items["tliEdit"].Enabled = false;
                 tlMain.Items["tliDel"].Enabled = false;
             }
             if (!MenuModel.GrantDelete)
@@ -294,6 +295,8 @@ namespace EVMETOR.FOOD.Client.Modules
         }
         private void dgvList_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (!MenuModel.GrantEdit)
+                return;
             // A header row or header column has index -1; a double-click there is ignored.
             if (e.ColumnIndex >= 0 && e.RowIndex >= 0)
             {
