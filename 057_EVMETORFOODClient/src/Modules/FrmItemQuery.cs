@@ -112,13 +112,14 @@ namespace EVMETOR.FOOD.Client.Modules
                 paramsList.ItemNo = "";
                 paramsList.IsDefault = true;
                 paramsList.SheetAmt = null;
+                paramsList.IsNoEliminate = this.chkEliminate.Checked;
             }
             else
             {
                 paramsList.ItemNo = this.txtQuery.Text.Trim();
                 paramsList.IsDefault = this.chkQuery.Checked;
-                // The hide-discontinued flag is only copied on this branch; with an extended
-                // condition it keeps whatever default the entity starts with.
+                // The hide-discontinued flag is copied on both branches, so the checkbox also
+                // applies with an extended condition.
                 paramsList.IsNoEliminate = this.chkEliminate.Checked;
                 // An empty days box means no age limit (null), not zero days; a zero would be
                 // passed on as a real value.
