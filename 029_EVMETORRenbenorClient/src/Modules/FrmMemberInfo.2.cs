@@ -60,8 +60,8 @@ namespace EVMETOR.Renbenor.Client.Modules
             {
                 NormalDataInit(cardId);
             }
-            // This button state is set again in ControlInit during Load, where it is always
-            // enabled, so the reader check here does not hold after the form is shown.
+            // This button state is set again in ControlInit during Load, with the same reader
+            // check.
             this.btnWrite.Enabled = Client.Common.GReader.VipCardType == 1;
 
             //会员卡类型不允许用户编辑
@@ -274,13 +274,13 @@ namespace EVMETOR.Renbenor.Client.Modules
             {
                 ucVipId.txtEnabled = true;
                 ucVipTax.txtEnabled = true;
-                this.btnWrite.Enabled = true;
+                this.btnWrite.Enabled = Client.Common.GReader.VipCardType == 1;
             }
             else
             {
                 ucVipId.txtEnabled = false;
                 ucVipTax.txtEnabled = false;
-                this.btnWrite.Enabled = true;
+                this.btnWrite.Enabled = Client.Common.GReader.VipCardType == 1;
             }
             // The birthday is reset to 1900-01-01, which serves as the "no date" value; it is set
             // again further down.

@@ -250,13 +250,13 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 ucVipId.txtEnabled = true;
                 ucVipTax.txtEnabled = true;
-                btnWrite.Enabled = true;
+                btnWrite.Enabled = GReader.VipCardType == (int)VipCardType.Magnet;
             }
             else
             {
                 ucVipId.txtEnabled = false;
                 ucVipTax.txtEnabled = false;
-                btnWrite.Enabled = true;
+                btnWrite.Enabled = GReader.VipCardType == (int)VipCardType.Magnet;
             }
             this.ucBirthday.DateValue = new DateTime(1900, 1, 1);
 
