@@ -396,6 +396,9 @@ namespace EVMETOR.Renbenor.Client.Modules
             item.before_eat_1 = txtBeforeEat1.Text;     //之前使用过
             item.before_eat_2 = txtBeforeEat2.Text;     //之前使用过2
             item.before_eat_3 = txtBeforeEat3.Text;       //之前使用过3
+            item.like_buy_1 = txtLikeBuy1.Text;   //推荐竞品
+            item.like_buy_2 = txtLikeBuy2.Text;   //推荐竞品2
+            item.like_buy_3 = txtLikeBuy3.Text;  //推荐竞品3
             item.forbid_eat_1 = txtForbit1.Text;        //忌食
             item.forbid_eat_2 = txtForbit2.Text;        //忌食2
             item.forbid_eat_3 = txtForbit3.Text;        //忌食3

@@ -416,6 +416,10 @@ namespace EVMETOR.FOOD.Client.Modules
             _vip.before_eat_2 = txtBeforeEat2.Text;
             _vip.before_eat_3 = txtBeforeEat3.Text;
 
+            _vip.like_buy_1 = txtLikeBuy1.Text;//最想购买的保健品牌（第一）
+            _vip.like_buy_2 = txtLikeBuy2.Text;//最想购买的保健品牌（第二）
+            _vip.like_buy_3 = txtLikeBuy3.Text;//最想购买的保健品牌（第三）
+
             _vip.forbid_eat_1 = txtForbit1.Text;//不可食用的食品
             _vip.forbid_eat_2 = txtForbit2.Text;
             _vip.forbid_eat_3 = txtForbit3.Text;
@@ -723,7 +727,8 @@ namespace EVMETOR.FOOD.Client.Modules
                 return true;
             }
 
-            if (vip.vip_end_date.Value.Date != ucVipEndDate.Text.TryDateTime().Value.Date)//有效结束时间
+            if ((vip.vip_end_date == null) != (ucVipEndDate.Text.TryDateTime() == null)
+                || (vip.vip_end_date != null && vip.vip_end_date.Value.Date != ucVipEndDate.Text.TryDateTime().Value.Date))//有效结束时间
             {
                 return true;
             }
