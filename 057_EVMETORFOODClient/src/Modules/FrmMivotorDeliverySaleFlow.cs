@@ -28,6 +28,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
 		private void dgvSearch_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
+			if (e.RowIndex < 0) return;
 			PrintView();  //打印
 		}
 

@@ -24,13 +24,14 @@ namespace EVMETOR.FOOD.Client.Modules
         public FrmMivotorFreshSaleFlow()
         {
             InitializeComponent();
-            // Double-clicking any cell, header included, reprints the current row's receipt, the
+            // Double-clicking a row's cell (not a header) reprints the current row's receipt, the
             // same as the toolbar button.
             dgvSearch.CellDoubleClick += new DataGridViewCellEventHandler(dgvSearch_CellDoubleClick);
         }
 
         private void dgvSearch_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0) return;
             PrintView();
         }
 

@@ -23,6 +23,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         void dgvSearch_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0) return;
             PrintView();
         }
 

@@ -31,6 +31,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private void dgvSearch_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0) return;
             PrintView();
         }
 
