@@ -40,7 +40,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
             dgvSearch.Add("avg_cost_amt", "销售成本", 100, AlignmentMethod.MiddleRight, true, GlobalFormatType.Sub_Total, PriceGrantType.采购成本);
 
-            dgvSearch.Add("avg_profit_amt", "毛利", 100, AlignmentMethod.MiddleRight, true, GlobalFormatType.Qty, PriceGrantType.采购成本);
+            dgvSearch.Add("avg_profit_amt", "毛利", 100, AlignmentMethod.MiddleRight, true, GlobalFormatType.Sub_Total, PriceGrantType.采购成本);
             // Each rate column is added with summing off, because a column total of rates has no
             // meaning. CustomDataGridViewStyle fills its footer instead.
             dgvSearch.Add("profit_rate", "毛利率", 100, AlignmentMethod.MiddleRight, false, GlobalFormatType.毛利率, PriceGrantType.采购成本);
