@@ -145,7 +145,7 @@ namespace EVMETOR.FOOD.Client.Modules
            
             dgvSearch.Add("spec_flag", "特价类型", 100);
             dgvSearch.Add("sale_qnty", "销售数量", 100, AlignmentMethod.Right, true, GlobalFormatType.整数, PriceGrantType.Default);
-            dgvSearch.Add("sale_money", "销售金额", 100, AlignmentMethod.Right, true, GlobalFormatType.数量, PriceGrantType.Sale_Money);
+            dgvSearch.Add("sale_money", "销售金额", 100, AlignmentMethod.Right, true, GlobalFormatType.金额, PriceGrantType.Sale_Money);
             dgvSearch.Add("pref_amt", "优惠金额", 100, AlignmentMethod.Right, false, GlobalFormatType.单价, PriceGrantType.Sale_Money);
 
             this.SetDataGridViewColumns(dgvSearch, this.Name, 1);
