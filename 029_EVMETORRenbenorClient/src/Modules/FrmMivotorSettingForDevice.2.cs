@@ -284,12 +284,12 @@ namespace EVMETOR.Renbenor.Client.Modules
 			t_sys_pos_printer.printer_init = SIString.TryStr(dataRow["printer_init"]).Trim();
 			t_sys_pos_printer.printer_big = SIString.TryStr(dataRow["printer_big"]).Trim();
 			t_sys_pos_printer.printer_cut = SIString.TryStr(dataRow["printer_cut"]).Trim();
+			// The current IsWindowPrinter value is saved here and restored after the test, so
+			// a port test does not leave the shared printer set to port mode, also when a call
+			// below throws.
+			bool isWindowPrinter = PosPrinter.IsWindowPrinter;
 			try
 			{
-				// The current IsWindowPrinter value is saved here and restored after the test, so
-				// a port test does not leave the shared printer set to port mode. If any call
-				// below throws, the catch skips the restore.
-				bool isWindowPrinter = PosPrinter.IsWindowPrinter;
 				// Any printer already open is closed first, so the reopen below uses this row and
 				// port instead of a session opened earlier.
 				PosPrinter.ClosePrinter();
@@ -301,12 +301,15 @@ namespace EVMETOR.Renbenor.Client.Modules
 				PosPrinter.PrintOut("ABCDEFG1234567890\r\n");
 				PosPrinter.PrintOut("*===================*\r\n");
 				PosPrinter.PrintCut();
-				PosPrinter.ClosePrinter();
-				PosPrinter.IsWindowPrinter = isWindowPrinter;
 			}
 			catch(Exception ex2)
 			{
 				MsgBox.Show("打印机异常，详细信息： \r\n" + ex2.Message);
+			}
+			finally
+			{
+				PosPrinter.ClosePrinter();
+				PosPrinter.IsWindowPrinter = isWindowPrinter;
 			}
 		}
 
@@ -405,13 +408,19 @@ namespace EVMETOR.Renbenor.Client.Modules
 			else
 			{
 				CashBox cashBox = new CashBox();
-				if (cashBox.Open(txtDrawerCommand.Text.Trim(), combDrawerPort.Text.Trim(), null))
+				try
 				{
-					cashBox.OpenCashBox();
+					if (cashBox.Open(txtDrawerCommand.Text.Trim(), combDrawerPort.Text.Trim(), null))
+					{
+						cashBox.OpenCashBox();
+					}
 				}
-				// Dispose runs whether or not Open succeeded. An exception from Open or
-				// OpenCashBox is not caught here and skips it.
-				cashBox.Dispose();
+				finally
+				{
+					// Dispose runs whether or not Open succeeded, also when Open or OpenCashBox
+					// throws.
+					cashBox.Dispose();
+				}
 			}
 		}
 
@@ -553,8 +562,8 @@ namespace EVMETOR.Renbenor.Client.Modules
 			t_sys_pos_display.disp_chge = dataRow["disp_chge"].ToString().Trim();
 			t_sys_pos_display.func_sound = Convert.ToInt16(dataRow["func_sound"]);
 			t_sys_pos_display.sound_cmd1 = dataRow["sound_cmd1"].ToString().Trim();
-			t_sys_pos_display.sound_cmd2 = dataRow["sound_cmd1"].ToString().Trim();
-			t_sys_pos_display.sound_cmd3 = dataRow["sound_cmd1"].ToString().Trim();
+			t_sys_pos_display.sound_cmd2 = dataRow["sound_cmd2"].ToString().Trim();
+			t_sys_pos_display.sound_cmd3 = dataRow["sound_cmd3"].ToString().Trim();
 			CustDisplay custDisplay = new CustDisplay();
 			try
 			{
@@ -570,6 +579,10 @@ namespace EVMETOR.Renbenor.Client.Modules
 			catch(Exception ex)
 			{
 				MsgBox.Show("客显异常，详细信息： \r\n" + ex.Message);
+			}
+			finally
+			{
+				custDisplay.Close();
 			}
 		}
 

@@ -228,11 +228,11 @@ namespace EVMETOR.FOOD.Client.Modules
             printer.printer_cut = SIString.TryStr(Row["printer_cut"]).Trim();
 
             #endregion
+            // The printer mode is saved first and put back after the test, so a test run on
+            // the raw port does not leave a Windows printer setting switched off.
+            bool old_IsWindowPrinter = GPrinter.PosPrinter.IsWindowPrinter;
             try
             {
-                // The printer mode is saved first and put back after the test, so a test run on
-                // the raw port does not leave a Windows printer setting switched off.
-                bool old_IsWindowPrinter = GPrinter.PosPrinter.IsWindowPrinter;
                 GPrinter.PosPrinter.ClosePrinter();
                 // The test always drives the chosen port directly, whatever the Windows printer
                 // checkbox says.
@@ -242,12 +242,15 @@ namespace EVMETOR.FOOD.Client.Modules
                 GPrinter.PosPrinter.PrintOut("ABCDEFG1234567890\r\n");
                 GPrinter.PosPrinter.PrintOut("*===================*\r\n");
                 GPrinter.PosPrinter.PrintCut();
-                GPrinter.PosPrinter.ClosePrinter();
-                GPrinter.PosPrinter.IsWindowPrinter = old_IsWindowPrinter;
             }
             catch (Exception ex)
             {
                 MsgBox.Show("打印机异常，详细信息： \r\n" + ex.Message);
+            }
+            finally
+            {
+                GPrinter.PosPrinter.ClosePrinter();
+                GPrinter.PosPrinter.IsWindowPrinter = old_IsWindowPrinter;
             }
         }
 
@@ -572,12 +575,18 @@ namespace EVMETOR.FOOD.Client.Modules
                     return;
                 }
                 CashBox czDrawer = new CashBox();
-                // The drawer is only opened if the port opens; the object is disposed either way.
-                if (czDrawer.Open(this.txtDrawerCommand.Text.Trim(), this.combDrawerPort.Text.Trim(), null))
+                try
                 {
-                    czDrawer.OpenCashBox();
+                    // The drawer is only opened if the port opens; the object is disposed either way.
+                    if (czDrawer.Open(this.txtDrawerCommand.Text.Trim(), this.combDrawerPort.Text.Trim(), null))
+                    {
+                        czDrawer.OpenCashBox();
+                    }
                 }
-                czDrawer.Dispose();
+                finally
+                {
+                    czDrawer.Dispose();
+                }
                 return;
             }
             else//通过驱动板来控制钱箱
@@ -855,8 +864,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
             display.func_sound = Convert.ToInt16(Row["func_sound"]);
             display.sound_cmd1 = Row["sound_cmd1"].ToString().Trim();
-            display.sound_cmd2 = Row["sound_cmd1"].ToString().Trim();
-            display.sound_cmd3 = Row["sound_cmd1"].ToString().Trim();
+            display.sound_cmd2 = Row["sound_cmd2"].ToString().Trim();
+            display.sound_cmd3 = Row["sound_cmd3"].ToString().Trim();
 
             #endregion
             CustDisplay custDisp = new CustDisplay();
@@ -873,6 +882,10 @@ namespace EVMETOR.FOOD.Client.Modules
             catch (Exception ex)
             {
                 MsgBox.Show("客显异常，详细信息： \r\n" + ex.Message);
+            }
+            finally
+            {
+                custDisp.Close();
             }
         }
 
