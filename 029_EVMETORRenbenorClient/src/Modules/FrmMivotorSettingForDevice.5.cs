@@ -416,12 +416,12 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.waiting1.Visible = true;
 
             string sissli_port_8 = sissli_port;
-            // Unlike saving, a non-numeric baud rate or device number throws here instead of
-            // falling back to the default; empty text does fall back to 57600 and 0.
-            long sissll_baud = string.IsNullOrEmpty(this.tbxBaudrate.Text.Trim()) ? 57600 : long.Parse(this.tbxBaudrate.Text.Trim());
-            int sissgi_pdj_sn = string.IsNullOrEmpty(this.textBox1.Text.Trim()) ? 0 : int.Parse(this.textBox1.Text.Trim());
             try
             {
+                // Unlike saving, a non-numeric baud rate or device number is not replaced by the
+                // default; the catch below reports it. Empty text does fall back to 57600 and 0.
+                long sissll_baud = string.IsNullOrEmpty(this.tbxBaudrate.Text.Trim()) ? 57600 : long.Parse(this.tbxBaudrate.Text.Trim());
+                int sissgi_pdj_sn = string.IsNullOrEmpty(this.textBox1.Text.Trim()) ? 0 : int.Parse(this.textBox1.Text.Trim());
                 // A model not listed here does nothing and shows no message.
                 switch (pdjType)
                 {
@@ -436,6 +436,14 @@ namespace EVMETOR.Renbenor.Client.Modules
                         break;
 
                 }
+            }
+            catch (FormatException)
+            {
+                MsgBox.Show("波特率或序号不是正确的数字!");
+            }
+            catch (OverflowException)
+            {
+                MsgBox.Show("波特率或序号不是正确的数字!");
             }
             finally
             {

@@ -691,13 +691,13 @@ namespace EVMETOR.FOOD.Client.Modules
             }
             waiting1.Visible = true;
             string com = port;
-            // long.Parse and int.Parse throw on text that is not a number. The try starts later,
-            // so such an exception leaves this handler.
-            long nBaud = string.IsNullOrEmpty(this.tbxBaudrate.Text.Trim()) ? 57600 : long.Parse(this.tbxBaudrate.Text.Trim());
-            int nSn = string.IsNullOrEmpty(this.textBox1.Text.Trim()) ? 0 : int.Parse(this.textBox1.Text.Trim());
-
             try
             {
+                // long.Parse and int.Parse throw on text that is not a number. The catch below
+                // reports that to the user.
+                long nBaud = string.IsNullOrEmpty(this.tbxBaudrate.Text.Trim()) ? 57600 : long.Parse(this.tbxBaudrate.Text.Trim());
+                int nSn = string.IsNullOrEmpty(this.textBox1.Text.Trim()) ? 0 : int.Parse(this.textBox1.Text.Trim());
+
                 switch (pdj)
                 {
                     // The SX3700 does not take a download from this button.
@@ -712,6 +712,14 @@ namespace EVMETOR.FOOD.Client.Modules
                     default:
                         break;
                 }
+            }
+            catch (FormatException)
+            {
+                MsgBox.Show("波特率或序号不是正确的数字!");
+            }
+            catch (OverflowException)
+            {
+                MsgBox.Show("波特率或序号不是正确的数字!");
             }
             finally
             {
