@@ -391,13 +391,13 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             DataTable dt = dataGridViewEx1.DataSource as DataTable;
             // Rows are removed from the end back to the start so that removing one does not shift
-            // the indexes of rows still to be checked; this relies on grid row order matching
-            // table row order.
+            // the indexes of rows still to be checked; each grid row's bound data row is removed,
+            // so sorting or filtering does not matter.
             for (int i = dataGridViewEx1.Rows.Count - 1; i >= 0; i--)
             {
-                if (dataGridViewEx1.Rows[i].Selected)
+                if (dataGridViewEx1.Rows[i].Selected && !dataGridViewEx1.Rows[i].IsNewRow)
                 {
-                    dt.Rows.RemoveAt(i);
+                    dt.Rows.Remove(((DataRowView)dataGridViewEx1.Rows[i].DataBoundItem).Row);
                 }
             }
             dt.AcceptChanges();

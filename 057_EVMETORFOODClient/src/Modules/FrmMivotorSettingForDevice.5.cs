@@ -531,9 +531,9 @@ namespace EVMETOR.FOOD.Client.Modules
             string str1 = "";
 
             int Port;//端口
-            // The digit is made zero-based for ExFPut, so "COM1" becomes 0; a non-numeric ending
+            // The trailing number is made zero-based for ExFPut, so "COM1" becomes 0; a non-numeric ending
             // leaves Port at 0 from the failed TryParse.
-            if (int.TryParse(sissli_port.Substring(sissli_port.Length - 1), out Port))
+            if (int.TryParse(sissli_port.Substring(sissli_port.TrimEnd("0123456789".ToCharArray()).Length), out Port))
             {
                 Port--;
             }
@@ -593,13 +593,13 @@ namespace EVMETOR.FOOD.Client.Modules
         private void buttonEx12_Click(object sender, EventArgs e)
         {
             DataTable boundTable = (dataGridViewEx1.DataSource as DataTable);
-            // Rows are walked from the end so RemoveAt does not shift the indexes of rows not yet
-            // visited; this assumes grid row order matches the bound table's row order.
+            // Rows are walked from the end so removals do not shift the indexes of rows not yet
+            // visited; each grid row's bound data row is removed, so sorting or filtering does not matter.
             for (int i = dataGridViewEx1.Rows.Count - 1; i >= 0; i--)
             {
-                if (dataGridViewEx1.Rows[i].Selected)
+                if (dataGridViewEx1.Rows[i].Selected && !dataGridViewEx1.Rows[i].IsNewRow)
                 {
-                    boundTable.Rows.RemoveAt(i);
+                    boundTable.Rows.Remove(((DataRowView)dataGridViewEx1.Rows[i].DataBoundItem).Row);
                 }
 
             }
