@@ -177,5 +177,35 @@ namespace Enterprise.Tests.Bakery
                 timer.Dispose();
             }
         }
+
+        [Fact]
+        public void AColourSavedAsTextDoesNotStopTheScreenOpening()
+        {
+            Assert.True(fixture.Connected);
+            CreateTables();
+            DBHelper.ExecuteSql("insert into t_sys_system (branch_no, sys_var_id, sys_var_value) values ('P01', 'device_color_red', 'abc')");
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is FrmMivotorSettingForDevice) && f.Visible && f.Modal);
+                if (box != null)
+                    box.Close();
+            };
+            timer.Start();
+            try
+            {
+                using (var form = new FrmMivotorSettingForDevice())
+                {
+                    form.Show();
+                    TreeView tree = Field<TreeView>(form, "tvMain");
+                    tree.SelectedNode = tree.Nodes.Find("tvDouble", true)[0];
+                    Assert.Equal("abc", Field<Control>(form, "tbRed").Text);
+                }
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
     }
 }

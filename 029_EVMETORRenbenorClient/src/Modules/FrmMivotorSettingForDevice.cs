@@ -506,20 +506,20 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             this.cbxUsePicBox.Checked = this.GetParmValue("device", "use_picbox", "0") == "1" ? true : false;
 
-            // The colour channels are parsed with Convert.ToInt16. A stored value that is not a
-            // number throws here, and a value outside 0 to 255 throws in Color.FromArgb below.
+            // The colour channels are read with SIString.TryShort, so a stored value that is not a
+            // number gives 0. A value outside 0 to 255 throws in Color.FromArgb below.
             // With the defaults, the colour is (199, 219, 242).
             string sValue = GetParmValue("device", "color_red", "199");
             tbRed.Text = sValue;
-            int rd = Convert.ToInt16(sValue);
+            int rd = SIString.TryShort(sValue);
 
             sValue = GetParmValue("device", "color_green", "219");
             tbGreen.Text = sValue;
-            int gn = Convert.ToInt16(sValue);
+            int gn = SIString.TryShort(sValue);
 
             sValue = GetParmValue("device", "color_blue", "242");
             tbBlue.Text = sValue;
-            int bl = Convert.ToInt16(sValue);
+            int bl = SIString.TryShort(sValue);
 
             this.lbColor.BackColor = System.Drawing.Color.FromArgb(rd, gn, bl);
 

@@ -356,16 +356,16 @@ namespace EVMETOR.FOOD.Client.Modules
 
             string value = GetParmValue("device", "color_red", "199");
             this.tbRed.Text = value;
-            // Convert.ToInt16 throws on a stored value that is not numeric. Only ResetColor clamps
+            // A stored value that is not numeric is read through SIString.TryShort. Only ResetColor clamps
             // values to 0..255, so an out-of-range stored colour reaches Color.FromArgb unchanged
             // here.
-            short r = Convert.ToInt16(value);
+            short r = SIString.TryShort(value);
             value = GetParmValue("device", "color_green", "219");
             this.tbGreen.Text = value;
-            short g = Convert.ToInt16(value);
+            short g = SIString.TryShort(value);
             value = GetParmValue("device", "color_blue", "242");
             this.tbBlue.Text = value;
-            short b = Convert.ToInt16(value);
+            short b = SIString.TryShort(value);
             this.lbColor.BackColor = Color.FromArgb(r, g, b);
             value = GetParmValue("device", "double_set_wh", "0");
             if (value == "1")
