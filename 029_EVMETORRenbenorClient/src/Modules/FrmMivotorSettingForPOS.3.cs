@@ -157,10 +157,10 @@ namespace EVMETOR.Renbenor.Client.Modules
                             row.EndEdit();
                             return;
                         }
-                        // Duplicate path: the cell keeps the typed code and the message names the
-                        // first other row that holds it, for example row 3 when the match is at
-                        // view index 2.
-                        row[dgvColumn.Name] = SIString.TryStr(row["item_no"]).Trim();
+                        // Duplicate path: the typed code is cleared, so the row is not saved, and the
+                        // message names the first other row that holds it, for example row 3 when
+                        // the match is at view index 2.
+                        row[dgvColumn.Name] = string.Empty;
                         if (!string.IsNullOrEmpty(retMsg))
                         {
                             MsgBox.Show(retMsg);

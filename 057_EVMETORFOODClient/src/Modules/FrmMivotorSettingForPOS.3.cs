@@ -51,7 +51,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
 			//商品走势
 			SaveValueForBranch(dtpBeginDate.Tag, dtpBeginDate.DateValue);
-			SaveValueForBranch(dtpBeginDate.Tag, dtpBeginDate.DateValue);
+			SaveValueForBranch(dtpEndDate.Tag, dtpEndDate.DateValue);
 			SaveValueForBranch(nudTopNum.Tag, nudTopNum.Value);
 
 			SaveValueForPos("random_num", (chkRdmNum.Checked ? "1" : "0"));
@@ -601,10 +601,9 @@ namespace EVMETOR.FOOD.Client.Modules
 							drv.EndEdit();
 							return;
 						}
-						// A duplicate row keeps the item number that was typed and only the
-						// message is shown; its name is not filled in, so SavePluKey skips it
-						// unless a name was already there.
-						drv[dgvc.Name] = SIString.TryStr(drv["item_no"]);
+						// A duplicate row has the typed item number cleared and the message is
+						// shown; with no item number, SavePluKey skips it.
+						drv[dgvc.Name] = string.Empty;
 						if (!string.IsNullOrEmpty(retMsg))
 						{
 							MsgBox.Show(retMsg); return;
