@@ -809,7 +809,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 var key = e.KeyData;
                 // Modifier keys, Escape, NumLock, digits, arrows, the decimal key and F1 to F12
                 // can never be assigned here. Arrow presses are simply ignored.
-                if (key == Keys.Shift || key == Keys.ControlKey || key == Keys.Control || key == Keys.Alt
+                if (e.KeyCode == Keys.ShiftKey || e.KeyCode == Keys.ControlKey || key == Keys.Control || e.KeyCode == Keys.Menu
                     || key == Keys.Escape || key == Keys.NumLock
                     || (key >= Keys.NumPad0 && key <= Keys.NumPad9)
                     || (key >= Keys.D0 && key <= Keys.D9)
@@ -894,7 +894,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             {
                 var btnTemp = sender as Button;
                 var key = e.KeyData;
-                if (key == Keys.Shift || key == Keys.ControlKey || key == Keys.Control || key == Keys.Alt
+                if (e.KeyCode == Keys.ShiftKey || e.KeyCode == Keys.ControlKey || key == Keys.Control || e.KeyCode == Keys.Menu
                     || key == Keys.Escape || key == Keys.NumLock
                     || (key >= Keys.NumPad0 && key <= Keys.NumPad9)
                     || (key >= Keys.D0 && key <= Keys.D9)

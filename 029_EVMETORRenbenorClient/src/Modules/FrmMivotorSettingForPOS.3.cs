@@ -231,9 +231,8 @@ namespace EVMETOR.Renbenor.Client.Modules
             DataTable dtBindData = dgvItem.DataSource as DataTable;
             if (dgvItem.CurrentRow != null)
             {
-                // The current grid row index is used as the table row index, which holds only
-                // while the grid shows the table rows in their own order.
-                dtBindData.Rows.Remove(dtBindData.Rows[dgvItem.CurrentRow.Index]);
+                // The table row is taken from the grid row's bound item, so sorting does not change which row is removed.
+                dtBindData.Rows.Remove(((DataRowView)dgvItem.CurrentRow.DataBoundItem).Row);
             }
         }
         private void btnKeyAdd_Click(object sender, EventArgs e)

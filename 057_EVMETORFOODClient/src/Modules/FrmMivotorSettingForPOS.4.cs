@@ -74,8 +74,8 @@ namespace EVMETOR.FOOD.Client.Modules
 
             if (dgvSaleCls.CurrentRow != null)
             {
-                // The grid row index is used directly as the row index in the bound table.
-                dt.Rows.Remove(dt.Rows[dgvSaleCls.CurrentRow.Index]);
+                // The table row is taken from the grid row's bound item, so sorting does not change which row is removed.
+                dt.Rows.Remove(((DataRowView)dgvSaleCls.CurrentRow.DataBoundItem).Row);
             }
         }
 
@@ -354,10 +354,10 @@ namespace EVMETOR.FOOD.Client.Modules
 
                 // Modifier keys, digits, arrows, the decimal key, Escape, NumLock and F1 to F12
                 // cannot be assigned; pressing them does nothing.
-                if (key == Keys.Shift) return;
-                if (key == Keys.ControlKey) return;
+                if (e.KeyCode == Keys.ShiftKey) return;
+                if (e.KeyCode == Keys.ControlKey) return;
                 if (key == Keys.Control) return;
-                if (key == Keys.Alt) return;
+                if (e.KeyCode == Keys.Menu) return;
                 if (key == Keys.Escape) return;
                 if (key == Keys.NumLock) return;
                 if (key >= Keys.NumPad0 && key <= Keys.NumPad9) return;
