@@ -282,6 +282,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             chkPrtSource.Checked = GetParmValue("pos_prn_source", "1") == "1";
             ckhPrtRowDicount.Checked = GetParmValue("pos_prn_discount", "0") == "1";
             chkIsPromotionFlag.Checked = GetParmValue("pos_prn_specflag", "0") == "1";
+            ckhPrtMemo.Checked = GetParmValue("pos_prn_memo", "0") == "1";
 
             _strValue = GetParmValue("pos_prn_qty_dp", "2");
             nudQtyDp.Value = SIString.TryDec(_strValue);
@@ -1215,6 +1216,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                     InitControl();
                     MsgBox.Show("获取默认信息成功！");
                 }
+                frm.Dispose();
                 return;
             }
         }

@@ -273,6 +273,7 @@ namespace EVMETOR.FOOD.Client.Modules
             chkPrtSource.Checked = GetParmValue("pos_prn_source", "1") == "1";
             ckhPrtRowDicount.Checked = GetParmValue("pos_prn_discount", "0") == "1";
             chkIsPromotionFlag.Checked = GetParmValue("pos_prn_specflag", "0") == "1";
+            ckhPrtMemo.Checked = GetParmValue("pos_prn_memo", "0") == "1";
             //打印小数位数
             _strValue = GetParmValue("pos_prn_qty_dp", "2");
             nudQtyDp.Value = SIString.TryDec(_strValue);
@@ -1100,7 +1101,8 @@ namespace EVMETOR.FOOD.Client.Modules
                 return false;
             }
             //
-            return SavePrintHeader()
+            return ValidParam()
+                && SavePrintHeader()
                 && SavePrintDetail()
                 && SavePrintFooter()
                 && SavePrintOther()
@@ -1142,6 +1144,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 InitControl();
                 MsgBox.Show("获取默认信息成功！");
             }
+            frmSearch.Dispose();
         }
 
         #endregion 默认设置
