@@ -136,11 +136,17 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvNormal.DtSource.ImportRow(drTarget);
             dgvNormal.DtSource.AcceptChanges();
 
-            // This selects the newly added favourite, which is appended as the last row of the
-            // table.
-            DataGridViewRow row = dgvNormal.Rows[dgvNormal.DtSource.Rows.Count - 1];
-            row.Selected = true;
-            dgvNormal.CurrentCell = row.Cells["menu_name"];
+            // This selects the newly added favourite, searched for by id because the sorted view
+            // may not show it as the last row.
+            foreach (DataGridViewRow row in dgvNormal.Rows)
+            {
+                if (SIString.TryStr(drTarget["menu_id"]) == SIString.TryStr(row.Cells["menu_id"].Value))
+                {
+                    row.Selected = true;
+                    dgvNormal.CurrentCell = row.Cells["menu_name"];
+                    break;
+                }
+            }
             // Removing the grid row also removes its bound row from dgvList's table.
             dgvList.Rows.RemoveAt(rowIndex);
             dgvList.DtSource.AcceptChanges(); 
