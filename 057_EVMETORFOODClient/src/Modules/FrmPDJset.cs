@@ -194,10 +194,9 @@ namespace EVMETOR.FOOD.Client.Modules
 
         private void buttonEx5_Click(object sender, EventArgs e)
         {
-            // The device type and port used for sending are fixed here. They are not read from the
-            // saved settings.
-            String strpdjtype = "SX3300";
-            String strPort = "COM1";
+            // The device type and port are read from the saved settings.
+            String strpdjtype = GetLocalSysParam("app_env", "pdj_name", "NONE");
+            String strPort = GetLocalSysParam("app_env", "pdj_port", "NONE");
             if (strPort == "NONE" || strpdjtype == "NONE")
             {
                 MsgBox.Show("请设置好盘点机类型和通讯端口后再下传！");
@@ -304,6 +303,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // btnSave_Click_1 only ever stores numbers parsed by int.TryParse.
             sissll_baud = long.Parse(this.GetLocalSysParam("app_env", "pdj_baud", "57600").Trim());
             pdj_sn = int.Parse(this.GetLocalSysParam("app_env", "pdj_sn", "0").Trim());
+            this.weighterSet.Rows.Clear();
 
             // Rows with a blank item_no are skipped, so they never reach the file or the device.
             foreach (DataRow _itemRow in this.dgv1.DtSource.Rows)
@@ -317,6 +317,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 DataRow _dr = this.weighterSet.NewRow();
                 _dr["item_clsno"] = SIString.TryStr(_itemRow["item_clsno"]);
                 _dr["item_no"] = barCode;
+                _dr["item_subno"] = itemsubno;
                 _dr["item_name"] = SIString.TryStr(_itemRow["item_name"]);
                 _dr["item_size"] = SIString.TryStr(_itemRow["item_size"]);
                 _dr["item_unit"] = SIString.TryStr(_itemRow["unit_no"]);
@@ -338,11 +339,14 @@ namespace EVMETOR.FOOD.Client.Modules
                 {
                     _dr["sale_price"] = SIString.TryDec(_itemRow["sale_price"]);
                 }
-                // ref_nqty is only set when checkBox3 is checked. In every other case the field
-                // stays DBNull.
+                // checkBox3 means "do not download quantity", so ref_nqty is sent as 0.
                 if (checkBox3.Checked)
                 {
                     _dr["ref_nqty"] = 0m;
+                }
+                else
+                {
+                    _dr["ref_nqty"] = SIString.TryDec(_itemRow["qty"]);
                 }
                 weighterSet.Rows.Add(_dr);
             }
@@ -370,9 +374,9 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 DBFUility.WriteRowData(mPath, dr.Row.ItemArray);
             }
-            // The send is always labelled "入库盘点" (in-stock count). Because of that, the file name
-            // on the device is rkd.dbf even when ckd.dbf was written.
-            this.wirte_data_from_longfly("入库盘点", sissli_port, sissll_baud, pdj_sn, mPath);
+            // The send is labelled "入库盘点" (in-stock count) or "出库盘点" (out-stock count) to match
+            // the selected option.
+            this.wirte_data_from_longfly(radioButton1.Checked ? "入库盘点" : "出库盘点", sissli_port, sissll_baud, pdj_sn, mPath);
         }
 
         /// <summary>
