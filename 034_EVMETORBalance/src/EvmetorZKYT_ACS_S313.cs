@@ -205,15 +205,15 @@ namespace EVMETOR.Balance
                 // before padding and a single "\n" is then appended.
                 if (prtStr.PrtSrt.EndsWith("\r\n"))
                     prtStr.PrtSrt = prtStr.PrtSrt.Replace("\r\n", " ")
-                                                .PadRight(32 - Encoding.Default.GetByteCount(
-                                                                                  prtStr.PrtSrt) + prtStr.PrtSrt.Length, ' ') + "\n";
+                                                .PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(
+                                                                                  prtStr.PrtSrt) + prtStr.PrtSrt.Length), ' ') + "\n";
                 else if (prtStr.PrtSrt.EndsWith("\n"))
                     prtStr.PrtSrt = prtStr.PrtSrt.Replace("\n", " ")
-                                                .PadRight(32 - Encoding.Default.GetByteCount(
-                                                                                  prtStr.PrtSrt) + prtStr.PrtSrt.Length, ' ') + "\n";
+                                                .PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(
+                                                                                  prtStr.PrtSrt) + prtStr.PrtSrt.Length), ' ') + "\n";
                 else
                     prtStr.PrtSrt = prtStr.PrtSrt
-                                           .PadRight(32 - Encoding.Default.GetByteCount(prtStr.PrtSrt) + prtStr.PrtSrt.Length, ' ');
+                                           .PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(prtStr.PrtSrt) + prtStr.PrtSrt.Length), ' ');
 
                 //执行打印
                 PrnCnEn(prtStr.PrtSrt, 32);

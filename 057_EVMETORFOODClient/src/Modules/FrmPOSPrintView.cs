@@ -429,7 +429,7 @@ namespace EVMETOR.FOOD.Client.Modules
                             // - 4 + 2 = 30, which adds 28 spaces. If a line is already over 32
                             // bytes, the width is below its length and PadRight leaves it
                             // unchanged.
-                            prt.PrtSrt = prt.PrtSrt.PadRight(32 - Encoding.Default.GetByteCount(prt.PrtSrt) + prt.PrtSrt.Length, ' ');
+                            prt.PrtSrt = prt.PrtSrt.PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(prt.PrtSrt) + prt.PrtSrt.Length), ' ');
                             ZKYT_ACS_S313.PrnCnEn(prt.PrtSrt);
                         }
                         ZKYT_ACS_S313.CloseSComm();

@@ -711,18 +711,18 @@ namespace EVMETOR.FOOD.Client.Pos
                             {
                                 // The byte count is taken before the "\r\n" is replaced by one
                                 // space, so the ending is counted in the width.
-                                str.PrtSrt = str.PrtSrt.Replace("\r\n", " ").PadRight(32 - Encoding.Default.GetByteCount(str.PrtSrt) + str.PrtSrt.Length, ' ') + "\n";
+                                str.PrtSrt = str.PrtSrt.Replace("\r\n", " ").PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(str.PrtSrt) + str.PrtSrt.Length), ' ') + "\n";
                             }
                             else if (str.PrtSrt.EndsWith("\n"))
                             {
-                                str.PrtSrt = str.PrtSrt.Replace("\n", " ").PadRight(32 - Encoding.Default.GetByteCount(str.PrtSrt) + str.PrtSrt.Length, ' ') + "\n";
+                                str.PrtSrt = str.PrtSrt.Replace("\n", " ").PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(str.PrtSrt) + str.PrtSrt.Length), ' ') + "\n";
                             }
                             else
                             {
                                 // For example, a line of 2 Chinese characters and 4 ASCII
                                 // characters has 6 characters and 8 bytes. It is padded to 32 − 8
                                 // + 6 = 30 characters, which is 32 bytes.
-                                str.PrtSrt = str.PrtSrt.PadRight(32 - Encoding.Default.GetByteCount(str.PrtSrt) + str.PrtSrt.Length, ' ') + "\n";
+                                str.PrtSrt = str.PrtSrt.PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(str.PrtSrt) + str.PrtSrt.Length), ' ') + "\n";
                             }
                             ZKYT_ACS_S313.PrnCnEn(str.PrtSrt, 32);
                         }

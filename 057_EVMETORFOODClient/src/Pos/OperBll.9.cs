@@ -365,15 +365,15 @@ namespace EVMETOR.FOOD.Client.Pos
                                             // takes one char off the width. A line of 2 such chars
                                             // is 4 bytes, so it pads to width 30, and 28 spaces
                                             // bring it to 32 bytes.
-                                            item.PrtSrt = item.PrtSrt.Replace("\r\n", " ").PadRight(32 - Encoding.Default.GetByteCount(item.PrtSrt) + item.PrtSrt.Length, ' ') + "\n";
+                                            item.PrtSrt = item.PrtSrt.Replace("\r\n", " ").PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(item.PrtSrt) + item.PrtSrt.Length), ' ') + "\n";
                                         }
                                         else if (item.PrtSrt.EndsWith("\n"))
                                         {
-                                            item.PrtSrt = item.PrtSrt.Replace("\n", " ").PadRight(32 - Encoding.Default.GetByteCount(item.PrtSrt) + item.PrtSrt.Length, ' ') + "\n";
+                                            item.PrtSrt = item.PrtSrt.Replace("\n", " ").PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(item.PrtSrt) + item.PrtSrt.Length), ' ') + "\n";
                                         }
                                         else
                                         {
-                                            item.PrtSrt = item.PrtSrt.PadRight(32 - Encoding.Default.GetByteCount(item.PrtSrt) + item.PrtSrt.Length, ' ') + "\n";
+                                            item.PrtSrt = item.PrtSrt.PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(item.PrtSrt) + item.PrtSrt.Length), ' ') + "\n";
                                         }
 
                                         ZKYT_ACS_S313.PrnCnEn(item.PrtSrt, 32);

@@ -745,14 +745,14 @@ namespace EVMETOR.FOOD.Client.Pos
                                         // 32 bytes. A trailing CRLF is first turned into a single
                                         // space and a lone "\n" is appended instead. The width is
                                         // measured on the string before that replacement.
-                                        s.PrtSrt = s.PrtSrt.Replace("\r\n", " ").PadRight(32 - Encoding.Default.GetByteCount(s.PrtSrt) + s.PrtSrt.Length, ' ') + "\n";
+                                        s.PrtSrt = s.PrtSrt.Replace("\r\n", " ").PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(s.PrtSrt) + s.PrtSrt.Length), ' ') + "\n";
                                     }
                                     else if (s.PrtSrt.EndsWith("\n"))
                                     {
                                         // A line ending only in "\n" gets the same 32-byte
                                         // padding, with its newline turned into a space and one
                                         // "\n" put back at the end.
-                                        s.PrtSrt = s.PrtSrt.Replace("\n", " ").PadRight(32 - Encoding.Default.GetByteCount(s.PrtSrt) + s.PrtSrt.Length, ' ') + "\n";
+                                        s.PrtSrt = s.PrtSrt.Replace("\n", " ").PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(s.PrtSrt) + s.PrtSrt.Length), ' ') + "\n";
                                     }
                                     else
                                     {
@@ -760,7 +760,7 @@ namespace EVMETOR.FOOD.Client.Pos
                                         // ended with "\n", so every line sent to PrnCnEn ends in
                                         // exactly one "\n". PrtSrt is overwritten in place, so a
                                         // later copy pads an already padded line again.
-                                        s.PrtSrt = s.PrtSrt.PadRight(32 - Encoding.Default.GetByteCount(s.PrtSrt) + s.PrtSrt.Length, ' ') + "\n";
+                                        s.PrtSrt = s.PrtSrt.PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(s.PrtSrt) + s.PrtSrt.Length), ' ') + "\n";
                                     }
                                     ZKYT_ACS_S313.PrnCnEn(s.PrtSrt, 32);
                                 }
