@@ -181,7 +181,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                     return;
                 }
                 //赋值
-                model.card_id = txtCardId.Text.Trim();
+                model.card_id = str;
                 model.branch_no = GVar.BranchNo;
                 model.oper_id = GOper.OperId;
                 model.memo = txtRemark.Text.Trim();

@@ -177,7 +177,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     MsgBox.Show("会员卡限用次数小于或等于零，不允许进行积分奖励操作!");
                     return;
                 }
-                ent.card_id = txtCardId.Text.Trim();
+                ent.card_id = strCardId;
                 ent.branch_no = GVar.BranchNo;
                 ent.oper_id = GOper.OperId;
                 ent.memo = txtRemark.Text.Trim();
