@@ -192,9 +192,16 @@ namespace EVMETOR.Renbenor.Client.Modules
                 txtUseAccnum.Focus();
                 return;
             }
-            // Throws a FormatException if the text is not a valid number. Only empty text is
-            // caught by the check above.
-            decimal useAccum = Convert.ToDecimal(txtUseAccnum.Text.Trim());
+            // Text that is not a valid number is refused here. Only empty text is caught by the
+            // check above.
+            decimal useAccum;
+            if (!decimal.TryParse(txtUseAccnum.Text.Trim(), out useAccum))
+            {
+                MsgBox.Show("本次使用积分必须为数字！");
+                txtUseAccnum.Focus();
+                txtUseAccnum.SelectAll();
+                return;
+            }
 
             if (useAccum <= 0)
             {
@@ -314,10 +321,10 @@ namespace EVMETOR.Renbenor.Client.Modules
                 model.residual_amt = strResAmt;
                 model.save_amt = resAmt;
 
-                model.ralvibex_num = useAccum;
-                // This runs after ralvibex_num has been set to useAccum on the line above, so it uses
-                // that new value rather than the card's original total.
+                // This runs before ralvibex_num is set to useAccum on the line below, so it uses
+                // the card's original total.
                 model.now_ralvibex_num = (model.ralvibex_num - model.dec_num) - useAccum;
+                model.ralvibex_num = useAccum;
                 model.dec_num = useAccum;
                 model.branch_no = GVar.BranchNo;
                 model.oper_id = GOper.OperId;

@@ -176,8 +176,15 @@ namespace EVMETOR.FOOD.Client.Modules
         txtUseAccnum.Focus();
         return;
       }
-      // A non-numeric entry throws here. Only emptiness is checked above.
-      decimal UseRalvibexNum = Convert.ToDecimal(txtUseAccnum.Text.Trim());
+      // A non-numeric entry is refused here. Only emptiness is checked above.
+      decimal UseRalvibexNum;
+      if (!decimal.TryParse(txtUseAccnum.Text.Trim(), out UseRalvibexNum))
+      {
+        MsgBox.Show("本次使用积分必须为数字！");
+        txtUseAccnum.Focus();
+        txtUseAccnum.SelectAll();
+        return;
+      }
       if (UseRalvibexNum <= 0)
       {
         MsgBox.Show("本次使用积分必须大于0！");
@@ -279,10 +286,10 @@ namespace EVMETOR.FOOD.Client.Modules
                 string _newResidualAmtJMHE = bll.Encrypt(_newResidualAmt.ToString());
                 va.residual_amt = _newResidualAmtJMHE;
                 va.save_amt =_accnum;
-                // Keep this order. now_ralvibex_num reads ralvibex_num after it is reassigned just above and
-                // dec_num before it is reassigned just below.
-                va.ralvibex_num = UseRalvibexNum;
+                // Keep this order. now_ralvibex_num reads ralvibex_num and dec_num before they are
+                // reassigned just below.
                 va.now_ralvibex_num = va.ralvibex_num - va.dec_num - UseRalvibexNum;
+                va.ralvibex_num = UseRalvibexNum;
                 va.dec_num = UseRalvibexNum;
                 va.branch_no = GVar.BranchNo;
                 va.oper_id = GOper.OperId;
