@@ -62,6 +62,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 if (string.IsNullOrEmpty(dr["item_no"].ToString()))
                 {
                     dr.Delete();
+                    i--;
                     continue;
                 }
                 // Only this check sets intDelRow, so the caller treats a zero quantity as fixable

@@ -243,6 +243,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 if (string.IsNullOrEmpty(row["item_no"].ToString()))
                 {
                     row.Delete();
+                    i--;
                     continue;
                 }
                 // This is the only failure that sets intDelRow, so the caller offers to delete
@@ -410,7 +411,7 @@ namespace EVMETOR.FOOD.Client.Modules
             t_rm_vip_info reVipInfo = (t_rm_vip_info)vipInfobll.GetEntity(ucCardId.Value);
             // Only the dates are compared, so a card whose end date is today still passes. The
             // card field is cleared on failure so the expired card cannot be saved.
-            if (reVipInfo.sav_end_date.Value.Date < DateTime.Now.Date)
+            if (reVipInfo != null && reVipInfo.sav_end_date.HasValue && reVipInfo.sav_end_date.Value.Date < DateTime.Now.Date)
             {
                 MsgBox.ShowOK(string.Format("会员卡：{0} 储值有效期已经过期！储值结束日期：{1}", ucCardId.Value, reVipInfo.sav_end_date.Value.ToShortDateString()));
                 ucCardId.Value = string.Empty;
