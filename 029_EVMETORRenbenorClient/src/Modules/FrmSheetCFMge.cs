@@ -316,7 +316,7 @@ namespace EVMETOR.Renbenor.Client.Modules
         {
             if (dgvDetail != null && dgvDetail.Rows.Count > 0)
             {
-                var curRow = dgvDetail.DtSource.Rows[dgvDetail.DtSource.Rows.Count - 1];
+                var curRow = dgvDetail.DtSource.DefaultView[dgvDetail.DtSource.DefaultView.Count - 1];
                 string itemNo = curRow["item_no"].TryStr().Trim();
 
                 if (string.IsNullOrEmpty(itemNo))
@@ -399,7 +399,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             {
                 if (dgvDetail.Rows[dgvDetail.RowCount - 1].Cells["item_no"].Value.ToString().Trim() == string.Empty)
                 {
-                    dgvDetail.DtSource.Rows.Remove(dgvDetail.DtSource.Rows[dgvDetail.RowCount - 1]);
+                    dgvDetail.DtSource.Rows.Remove(dgvDetail.DtSource.DefaultView[dgvDetail.RowCount - 1].Row);
                 }
             }
             string retMsg = string.Empty;
@@ -475,7 +475,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                     }
                 }
 
-                if (isEmptyRow) drv.Delete();
+                if (isEmptyRow) { drv.Delete(); i--; }
                
             }
 

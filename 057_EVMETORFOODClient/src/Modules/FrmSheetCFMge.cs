@@ -679,7 +679,7 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             if (dgvDetail != null && dgvDetail.Rows.Count > 0)
             {
-                DataRow lastRow = dgvDetail.DtSource.Rows[dgvDetail.DtSource.Rows.Count - 1];
+                DataRowView lastRow = dgvDetail.DtSource.DefaultView[dgvDetail.DtSource.DefaultView.Count - 1];
                 string itemNo = SIString.TryStr(lastRow["item_no"]).Trim();
                 if (String.IsNullOrEmpty(itemNo))
                 {
@@ -759,7 +759,7 @@ namespace EVMETOR.FOOD.Client.Modules
             if (dgvDetail.RowCount > 0 && dgvDetail.Rows[dgvDetail.RowCount - 1].Cells["item_no"].Value.ToString().Trim() == string.Empty)
             {
                 //删除未录入编码的行
-                dgvDetail.DtSource.Rows.Remove(dgvDetail.DtSource.Rows[dgvDetail.RowCount - 1]);
+                dgvDetail.DtSource.Rows.Remove(dgvDetail.DtSource.DefaultView[dgvDetail.RowCount - 1].Row);
             }
             string retMsg = string.Empty;
             for (int i = e.DataGridViewRows.Count - 1; i >= 0; i--)
@@ -836,6 +836,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 if (isdel)
                 {
                     drv.Delete();
+                    i--;
                 }
             }
             if (dgvDetail.DtSource.DefaultView.Count <= 0)
