@@ -253,12 +253,11 @@ namespace EVMETOR.Renbenor.Client.Modules
             {
                 masterModel.supcust_no = string.Empty;
             }
-            //如果付货款日期为空,默认当前日期
+            //如果付货款日期为空,默认当前日期加结算天数
             if (!masterModel.pay_date.HasValue)
             {
                 int deaultDate = SIString.TryInt(_htSysVar["sh_def_pay_date"]);
                 masterModel.pay_date = DateTime.Today.AddDays(deaultDate);
-                masterModel.pay_date = DateTime.Today;
             }
             uctlSheetNo.Value = masterModel.sheet_no;
             ucOutBranch.RealValue = masterModel.branch_no;

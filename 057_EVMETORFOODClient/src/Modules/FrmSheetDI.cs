@@ -619,7 +619,6 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 int payday = SIString.TryInt(_htSysVar["sh_def_pay_date"]);
                 masterModel.pay_date = DateTime.Today.AddDays(payday);
-                masterModel.pay_date = DateTime.Today;
             }
 
 
