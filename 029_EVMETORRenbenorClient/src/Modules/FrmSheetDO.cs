@@ -335,13 +335,11 @@ namespace EVMETOR.Renbenor.Client.Modules
            {
                sheet_master_model.supcust_no = string.Empty;
            }
-           // Only when no pay date is set. The second assignment overwrites the first, so the date
-           // ends up as today.
+           // Only when no pay date is set: today plus the default pay days.
            if (!sheet_master_model.pay_date.HasValue)
            {
                int iPayDate = SIString.TryInt(_htSysVar["sh_def_pay_date"]);
                sheet_master_model.pay_date = DateTime.Today.AddDays(iPayDate);
-               sheet_master_model.pay_date = DateTime.Today;
            }
 
             //基本信息显示

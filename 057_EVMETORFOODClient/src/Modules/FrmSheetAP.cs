@@ -342,7 +342,6 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 int day = SIString.TryInt(_htSysVar["sh_def_pay_date"]);
                 masterInfo.pay_date = DateTime.Today.AddDays(day);
-                masterInfo.pay_date = DateTime.Today;
             }
 #endregion
 

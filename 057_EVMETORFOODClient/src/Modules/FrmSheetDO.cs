@@ -490,7 +490,6 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 int sh_def_pay_date = SIString.TryInt(_htSysVar["sh_def_pay_date"]);
                 master.pay_date = DateTime.Today.AddDays(sh_def_pay_date);
-                master.pay_date = DateTime.Today;
             }
 
             uctlSheetNo.Value = master.sheet_no;
@@ -1059,9 +1058,8 @@ namespace EVMETOR.FOOD.Client.Modules
                 //验证生产日期
                 if (dgvDetail.DtSource.Rows[index]["product_date"] != null && dgvDetail.DtSource.Rows[index]["product_date"] != DBNull.Value)
                 {
-                    // Only whole days are compared. A date later today still gives 0 days and
-                    // passes.
-                    if ((SIString.TryDateTime(dgvDetail.DtSource.Rows[index]["product_date"]).Value - DateTime.Now).Days > 0)
+                    // Only calendar dates are compared. A time later today still passes.
+                    if (SIString.TryDateTime(dgvDetail.DtSource.Rows[index]["product_date"]).Value.Date > DateTime.Today)
                     {
                         MsgBox.Show(string.Format("第{0}行商品的生产日期不能大于当前日期！", index + 1));
                         return false;

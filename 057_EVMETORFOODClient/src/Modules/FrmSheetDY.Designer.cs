@@ -1076,7 +1076,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
                     if (dtRow["product_date"] != null && dtRow["product_date"] != DBNull.Value)
                     {
-                        if ((EVMETOR.Renbenor.Util.SIString.TryDateTime(dtRow["product_date"]).Value - System.DateTime.Now).Days > 0)
+                        if (EVMETOR.Renbenor.Util.SIString.TryDateTime(dtRow["product_date"]).Value.Date > System.DateTime.Today)
                         {
                             EVMETOR.Renbenor.Common.MsgBox.Show(string.Format("第{0}行商品的生产日期不能大于当前日期！", colIndex + 1));
                             return false;

@@ -1186,10 +1186,8 @@ namespace EVMETOR.FOOD.Client.Modules
                     // actual date to compare.
                     if(dgvDetail.DtSource.Rows[i]["product_date"]!=null&&dgvDetail.DtSource.Rows[i]["product_date"]!=System.DBNull.Value)
                     {
-                        // TimeSpan.Days truncates toward zero, so a production date is refused
-                        // only when it lies at least a full 24 hours ahead. At 10:00 today,
-                        // tomorrow 00:00 is 14 hours ahead, Days is 0, and the date passes.
-                        if ((SIString.TryDateTime(dgvDetail.DtSource.Rows[i]["product_date"]).Value - DateTime.Now).Days > 0)
+                        // Only calendar dates are compared. A time later today still passes.
+                        if (SIString.TryDateTime(dgvDetail.DtSource.Rows[i]["product_date"]).Value.Date > DateTime.Today)
                         {
                             MsgBox.Show(string.Format("第{0}行商品的生产日期不能大于当前日期！", i + 1));
                             return false;

@@ -1192,9 +1192,8 @@ namespace EVMETOR.FOOD.Client.Modules
                     realQty = dgvDetail.DtSource.Rows[i]["real_qty"].TryDec();
                     sendQty = dgvDetail.DtSource.Rows[i]["send_qty"].TryDec();
                     if (dgvDetail.DtSource.Rows[i]["product_date"] != null && dgvDetail.DtSource.Rows[i]["product_date"] != DBNull.Value) {
-                        // Days counts whole days only. A production date later today, or less than
-                        // 24 hours ahead, passes this check.
-                        if ((dgvDetail.DtSource.Rows[i]["product_date"].TryDateTime().Value - System.DateTime.Now).Days > 0) {
+                        // Only calendar dates are compared. A time later today still passes.
+                        if (dgvDetail.DtSource.Rows[i]["product_date"].TryDateTime().Value.Date > System.DateTime.Today) {
                             MsgBox.Show(string.Format("第{0}行商品的生产日期不能大于当前日期！", (i + 1)));
                             return false;
                         }
