@@ -238,11 +238,12 @@ namespace EVMETOR.Renbenor.Client.Modules
                         _backUpData = string.Empty;
                     }
                     string cashier_id = SIString.TryStr(drv["casher_id"]);
-                    // A duplicate cashier and payment method pair puts the old method back, but
-                    // the rate lookup below still runs.
+                    // A duplicate cashier and payment method pair puts the old method back, and
+                    // the rate lookup below runs for the old method.
                     if (FindSamePro(this.dgvDetail.DataSource as DataTable, cashier_id, pay_name, ref _Msg) == false)
                     {
                         drv[column.Name] = _backUpData.ToString();
+                        pay_name = SIString.TryStr(drv[column.Name]);
                         if (!string.IsNullOrEmpty(_Msg))
                         {
                             MsgBox.Show(_Msg);

@@ -254,6 +254,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     if (!FindSamePro(dgvDetail.DataSource as DataTable, cashierName1, paywayValue, ref _Msg))
                     {
                         drv[dgcol.Name] = _backUpData.ToString();
+                        paywayValue = SIString.TryStr(drv[dgcol.Name]);
                         if (!string.IsNullOrEmpty(_Msg))
                             MsgBox.Show(_Msg);
                     }
