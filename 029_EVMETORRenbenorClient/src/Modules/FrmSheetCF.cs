@@ -312,7 +312,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             }
             uctvOperId.Value = model.oper_id.Trim();
             uctvOperDate.Value = model.oper_date.ToString();
-            uctvConfirmMan.Value = model.confirm_man.Trim();
+            uctvConfirmMan.Value = SIString.TryStr(model.confirm_man).Trim();
             uctvWorkDate.Value = model.work_date.ToString();
 
             txtSheetAmt.Text = SIString.TryDec(model.sheet_amt).ToString(GVar.AmountFormat);

@@ -163,7 +163,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtMemo.Text = postionInList.memo;
             uctvOperId.Value = postionInList.oper_id.Trim();
             uctvOperDate.Value = postionInList.oper_date.ToString();
-            uctvConfirmMan.Value = postionInList.confirm_man.Trim();
+            uctvConfirmMan.Value = SIString.TryStr(postionInList.confirm_man).Trim();
             uctvWorkDate.Value = postionInList.work_date.ToString();
             // A new sheet has an empty number, so this loads the detail grid with an empty number.
             this.dgvDetail.DataSource = this._baseSheetBll.GetDataBySheetNo(postionInList.sheet_no.Trim());

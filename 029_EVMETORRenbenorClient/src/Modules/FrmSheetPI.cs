@@ -335,7 +335,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtMemo.Text = masterModel.memo;
             this.uctvOperId.Value = masterModel.oper_id.Trim();
             this.uctvOperDate.Value = masterModel.oper_date.ToString();
-            this.uctvConfirmMan.Value = masterModel.confirm_man.Trim();
+            this.uctvConfirmMan.Value = SIString.TryStr(masterModel.confirm_man).Trim();
             this.uctvWorkDate.Value = masterModel.work_date.ToString();
 
             if (_htSysVar["must_order"].Equals("1"))                    //当有此开关时,必须先有订单num

@@ -186,7 +186,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtMemo.Text = recModel.memo;// 备注
             this.uctvOperId.Value = recModel.oper_id.Trim();//制单人
             this.uctvOperDate.Value = recModel.oper_date.ToString();//制单日期
-            this.uctvConfirmMan.Value = recModel.confirm_man.Trim();//审核人
+            this.uctvConfirmMan.Value = SIString.TryStr(recModel.confirm_man).Trim();//审核人
             this.uctvWorkDate.Value = recModel.work_date.ToString();//审核日期      
             this.dgvDetail.DataSource = this._baseSheetBll.GetDataBySheetNo(recModel.sheet_no.Trim());
             // 新增状态 添加空行

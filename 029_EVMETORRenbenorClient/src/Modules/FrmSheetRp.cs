@@ -218,7 +218,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             this.uctvOperId.Value = domainModel.oper_id.Trim();
             this.uctvOperDate.Value = domainModel.oper_date.ToString();
-            this.uctvConfirmMan.Value = domainModel.confirm_man.Trim();
+            this.uctvConfirmMan.Value = SIString.TryStr(domainModel.confirm_man).Trim();
             this.uctvWorkDate.Value = domainModel.work_date.ToString();
 
             this.dgvDetail.DataSource = _baseSheetBll.GetDataBySheetNo(domainModel.sheet_no.Trim());

@@ -514,7 +514,7 @@ namespace EVMETOR.FOOD.Client.Modules
             }
             uctvOperId.Value = domainModel.oper_id.Trim();
             uctvOperDate.Value = domainModel.oper_date.ToString();
-            uctvConfirmMan.Value = domainModel.confirm_man.Trim();
+            uctvConfirmMan.Value = SIString.TryStr(domainModel.confirm_man).Trim();
             uctvWorkDate.Value = domainModel.work_date.ToString();
             txtSheetAmt.Text = SIString.TryDec(domainModel.sheet_amt).ToString(GVar.AmountFormat);
             // For a new sheet the sheet number is empty, so the rows come from the card alone.

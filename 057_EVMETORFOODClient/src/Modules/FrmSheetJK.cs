@@ -175,7 +175,7 @@ namespace EVMETOR.FOOD.Client.Modules
 
             uctvOperId.Value = mm.oper_id.Trim();
             uctvOperDate.Value = mm.oper_date.ToString();
-            uctvConfirmMan.Value = mm.confirm_man.Trim();
+            uctvConfirmMan.Value = SIString.TryStr(mm.confirm_man).Trim();
             uctvWorkDate.Value = mm.work_date.ToString();
 
             dgvDetail.DtSource = _baseSheetBll.GetDataBySheetNo(mm.sheet_no.Trim());

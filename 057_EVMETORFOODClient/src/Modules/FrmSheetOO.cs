@@ -201,7 +201,7 @@ namespace EVMETOR.FOOD.Client.Modules
             txtMemo.Text = mModel.memo;
             uctvOperId.Value = mModel.oper_id.Trim();
             uctvOperDate.Value = mModel.oper_date.ToString();
-            uctvConfirmMan.Value = mModel.confirm_man.Trim();
+            uctvConfirmMan.Value = SIString.TryStr(mModel.confirm_man).Trim();
             uctvWorkDate.Value = mModel.work_date.ToString();
             ucscnOrderMan.RealValue = mModel.order_man.Trim();
             dgvDetail.DtSource = _baseSheetBll.GetDataBySheetNo(mModel.sheet_no.Trim());
@@ -740,10 +740,12 @@ namespace EVMETOR.FOOD.Client.Modules
                     if (drs != null && drs.Length > 0)
                     {
                         // A component that is already on the sheet, or that comes from more than
-                        // one bundle, is merged into one row. Only real_qty is added, so sub_amt
-                        // and sale_money on that row keep their earlier values.
+                        // one bundle, is merged into one row. real_qty is added, and sub_amt
+                        // and sale_money are recomputed from the row's prices.
                         decimal totalQty = SIString.TryDec(drs[0]["real_qty"]) + SIString.TryDec(dr0["real_qty"]);
                         drs[0]["real_qty"] = totalQty; //数量相加
+                        drs[0]["sub_amt"] = totalQty * SIString.TryDec(drs[0]["valid_price"]);
+                        drs[0]["sale_money"] = totalQty * SIString.TryDec(drs[0]["sale_price"]);
                     }
                     else
                     {
@@ -1115,7 +1117,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 // qty and recompute the amount, instead of adding a second row.
                 if (_DtImprot.Columns.Contains("real_qty")) //当前作业是否存在此商品,若存在数量累加
                 {
-                    DataRow[] drs = _DtImprot.Select(string.Format("item_no='{0}'", itemNo));
+                    DataRow[] drs = _DtImprot.Select(string.Format("item_no='{0}'", itemNo.Replace("'", "''")));
                     if (drs != null && drs.Length > 0) //当前作业已存在此商品
                     {
                         drs[0]["real_qty"] = SIString.TryDec(drs[0]["real_qty"]) + qty;  //数量累加
@@ -1124,7 +1126,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     }
                 }
 
-                DataRow[] ds = av.Select(string.Format("item_no='{0}'", itemNo));
+                DataRow[] ds = av.Select(string.Format("item_no='{0}'", itemNo.Replace("'", "''")));
                 if (ds != null && ds.Length > 0)
                 {
                     string sale_flag = ds[0]["sale_flag"].ToString().Trim();

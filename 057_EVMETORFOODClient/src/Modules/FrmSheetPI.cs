@@ -572,7 +572,7 @@ namespace EVMETOR.FOOD.Client.Modules
             txtMemo.Text = masterEntity.memo;
             uctvOperId.Value = masterEntity.oper_id.Trim();
             uctvOperDate.Value = masterEntity.oper_date.ToString();
-            uctvConfirmMan.Value = masterEntity.confirm_man.Trim();
+            uctvConfirmMan.Value = SIString.TryStr(masterEntity.confirm_man).Trim();
             uctvWorkDate.Value = masterEntity.work_date.ToString();
 
             if (_htSysVar["must_order"].Equals("1"))

@@ -1032,7 +1032,7 @@ namespace EVMETOR.FOOD.Client.Modules
             txtMemo.Text = sheetDataEntity.memo;
             uctvOperId.Value = sheetDataEntity.oper_id.Trim();
             uctvOperDate.Value = sheetDataEntity.oper_date.ToString();            
-            uctvConfirmMan.Value = sheetDataEntity.confirm_man.Trim();
+            uctvConfirmMan.Value = SIString.TryStr(sheetDataEntity.confirm_man).Trim();
             uctvWorkDate.Value = sheetDataEntity.work_date.ToString();            
             #endregion
 

@@ -297,7 +297,7 @@ namespace EVMETOR.FOOD.Client.Modules
             txtMemo.Text = l_masterData.memo;
             uctvOperId.Value = l_masterData.oper_id.Trim();
             uctvOperDate.Value = l_masterData.oper_date.ToString();
-            uctvConfirmMan.Value = l_masterData.confirm_man.Trim();
+            uctvConfirmMan.Value = SIString.TryStr(l_masterData.confirm_man).Trim();
             uctvWorkDate.Value = l_masterData.work_date.ToString();
 
             //加载明细表
