@@ -495,6 +495,8 @@ namespace EVMETOR.Renbenor.Client.Modules
             }
 
             DataTable dt = _checkInitBll.GetInitCheckNo(ucSCSheetNo.Value);
+            if (dt.Rows.Count == 0)
+                return;
             // Only the first row of the lookup result is read.
             ucOperRange.SelectedIndex = SIString.TryInt((dt.Rows[0]["oper_range"].ToString()).Trim());
             ucSearchCLsBrand.Value = dt.Rows[0]["check_cls"].ToString().Trim();

@@ -263,6 +263,8 @@ namespace EVMETOR.FOOD.Client.Modules
                 return;
             // Fills the master fields from the first row returned for the chosen batch number.
             DataTable model = _checkInitBll.GetInitCheckNo(ucSCSheetNo.Value);
+            if (model.Rows.Count == 0)
+                return;
             ucOperRange.SelectedIndex = SIString.TryInt(model.Rows[0]["oper_range"].ToString().Trim());
             ucSearchCLsBrand.Value = model.Rows[0]["check_cls"].ToString().Trim();
             ucSearchBranch.Value = model.Rows[0]["branch_no"].ToString().Trim();
