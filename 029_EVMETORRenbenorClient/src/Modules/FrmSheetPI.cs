@@ -105,15 +105,15 @@ namespace EVMETOR.Renbenor.Client.Modules
             this.txtMemo.Text = model.memo;
             // The supplier is locked once it is taken from the order.
             this.ucunSupcut.Enabled = false;
-            // Both dates write ucdtValidDate; when both are set, valid_date wins because it is
-            // assigned last.
+            // When the order has no pay date, the pay-date picker shows valid_date instead.
             if (model.pay_date != null)
             {
                 this.ucdtValidDate.DateValue = Convert.ToDateTime(model.pay_date);
             }
             if (model.valid_date != null)
             {
-                this.ucdtValidDate.DateValue = model.valid_date.Value;
+                if (model.pay_date == null)
+                    this.ucdtValidDate.DateValue = model.valid_date.Value;
                 this.ucValid.DateValue = model.valid_date.Value;
             }
 

@@ -351,13 +351,13 @@ namespace EVMETOR.FOOD.Client.Modules
             ucBranchNo.Value = masterEntity.branch_no;
             ucclOpertor.RealValue = masterEntity.order_man;
             txtMemo.Text = masterEntity.memo;
-            // When the order has both dates, the pay-date picker ends up showing valid_date,
-            // because that is assigned last.
+            // When the order has no pay date, the pay-date picker shows valid_date instead.
             if (masterEntity.pay_date != null)
                 ucdtValidDate.DateValue = Convert.ToDateTime(masterEntity.pay_date);
             if (masterEntity.valid_date != null)
             {
-                ucdtValidDate.DateValue = masterEntity.valid_date.Value;
+                if (masterEntity.pay_date == null)
+                    ucdtValidDate.DateValue = masterEntity.valid_date.Value;
                 ucValid.DateValue = masterEntity.valid_date.Value;
             }
             // The grid is replaced, so rows typed before choosing an order are discarded.
@@ -1352,7 +1352,7 @@ namespace EVMETOR.FOOD.Client.Modules
                                     newdr["item_size"] = RowContent["item_size"];
                                     newdr["item_clsname"] = RowContent["item_clsname"];
                                     newdr["real_qty"] = SplitQty;
-                                    newdr["large_qty"] = SplitQty / SIString.TryDec(newdr["unit_spec"]);
+                                    newdr["large_qty"] = SIString.TryDec(newdr["unit_spec"]) == 0 ? SplitQty : SplitQty / SIString.TryDec(newdr["unit_spec"]);
                                     newdr["valid_price"] = SpliterValidPrice;
                                     newdr["sub_amt"] = SplitQty * SpliterValidPrice;
                                     newdr["sale_price"] = RowContent["sale_price"];
@@ -1842,17 +1842,17 @@ namespace EVMETOR.FOOD.Client.Modules
                 // recomputed at that row's price.
                 if (_DtImprot.Columns.Contains("real_qty"))
                 {//如果商品重复，那么数量叠加
-                    DataRow[] rowsZd = _DtImprot.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", sItemNo));
+                    DataRow[] rowsZd = _DtImprot.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", sItemNo.Replace("'", "''")));
                     if (rowsZd != null && rowsZd.Length > 0)
                     {
                         rowsZd[0]["real_qty"] = SIString.TryDec(rowsZd[0]["real_qty"]) + real_qty;
-                        rowsZd[0]["large_qty"] = SIString.TryDec(rowsZd[0]["real_qty"]) / SIString.TryDec(rowsZd[0]["unit_spec"]);
+                        rowsZd[0]["large_qty"] = SIString.TryDec(rowsZd[0]["unit_spec"]) == 0 ? SIString.TryDec(rowsZd[0]["real_qty"]) : SIString.TryDec(rowsZd[0]["real_qty"]) / SIString.TryDec(rowsZd[0]["unit_spec"]);
                         rowsZd[0]["sub_amt"] = SIString.TryDec(rowsZd[0]["real_qty"]) * SIString.TryDec(rowsZd[0]["valid_price"]);
                         continue;
                     }
                 }                
                 // When a code matches several rows, the one with the lowest code_order is used.
-                DataRow[] rows = av.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", sItemNo), "code_order asc");
+                DataRow[] rows = av.Select(string.Format("item_no='{0}' OR item_unitcode='{0}'", sItemNo.Replace("'", "''")), "code_order asc");
 
                 if (rows != null && rows.Length > 0)
                 {
@@ -1907,7 +1907,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     dr["real_qty"] = real_qty;
                     dr["send_qty"] = 0;
                     // large_qty = quantity / unit_spec, so 36 units at 12 per case give 3.
-                    dr["large_qty"] = real_qty / SIString.TryDec(dr["unit_spec"]);
+                    dr["large_qty"] = SIString.TryDec(dr["unit_spec"]) == 0 ? real_qty : real_qty / SIString.TryDec(dr["unit_spec"]);
                     dr["tax"] = rows[0]["purchase_tax"];
                     dr["sub_amt"] = real_qty * SIString.TryDec(dr["valid_price"]);
                     dr["memo"] = string.Empty;
