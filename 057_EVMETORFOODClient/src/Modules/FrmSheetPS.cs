@@ -148,8 +148,10 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             t_rm_plan_master model = new t_rm_plan_master();
 
-            FrmPlanInput frm = new FrmPlanInput(model);
-            frm.ShowDialog();
+            using (FrmPlanInput frm = new FrmPlanInput(model))
+            {
+                frm.ShowDialog();
+            }
             // The list is reloaded after the dialog closes whatever its outcome, so a newly saved
             // plan appears.
             QueryData();
@@ -354,8 +356,11 @@ namespace EVMETOR.FOOD.Client.Modules
             #endregion
             // Editing opens the input form for a plan in any status. The existing plan object is
             // passed rather than a new one.
-            FrmPlanInput frm = new FrmPlanInput(mm);
-            frm.ShowDialog();
+            using (FrmPlanInput frm = new FrmPlanInput(mm))
+            {
+                frm.ShowDialog();
+            }
+            QueryData();
         }
 
         /// <summary>
