@@ -621,12 +621,12 @@ namespace EVMETOR.Renbenor.Client.Modules
                             MsgBox.Show("商品[" + itemNo + "]为淘汰商品,不允许发生业务!");
                             return false;
                         }
-                        if (dgvDetail.DtSource.Rows.Count <= 0)
-                        {
-                            MsgBox.Show("请至少输入一笔数据！");
-                            return false;
-                        }
                     }
+                }
+                if (dgvDetail.DtSource.Select().Length <= 0)
+                {
+                    MsgBox.Show("请至少输入一笔数据！");
+                    return false;
                 }
             }
             this.AcceptChanges();
@@ -1131,6 +1131,10 @@ namespace EVMETOR.Renbenor.Client.Modules
             if (pr)
             {
                 base.tlMain_SaveData(sender, e);
+                if (string.IsNullOrEmpty(this._sheetNo))
+                {
+                    return;
+                }
                 ListParams lstParam = new ListParams();
                 lstParam.Add("sheet_no", ComparOperators.Equal, ParamDataType.String, this._sheetNo);
                 lstParam.Add("branch_no", ComparOperators.Equal, ParamDataType.String, GVar.BranchNo);

@@ -1560,16 +1560,17 @@ namespace EVMETOR.FOOD.Client.Modules
                             return false;
                         }
 
-                        #region 2011-05-07 在检查期初数据是否已生成时，明细数据如果为空，会报错，表收益再审核前进行检查
-
-                        if (dgvDetail.DtSource.Rows.Count <= 0)
-                        {
-                            MsgBox.Show("请至少输入一笔数据！");
-                            return false;
-                        }
-                        #endregion
                     }
                 }
+
+                #region 2011-05-07 在检查期初数据是否已生成时，明细数据如果为空，会报错，表收益再审核前进行检查
+
+                if (dgvDetail.DtSource.Select().Length <= 0)
+                {
+                    MsgBox.Show("请至少输入一笔数据！");
+                    return false;
+                }
+                #endregion
             }
             AcceptChanges();
             return true;
@@ -2393,6 +2394,10 @@ namespace EVMETOR.FOOD.Client.Modules
         protected override void tlMain_SaveData(object sender, EventArgs e)
         {
             base.tlMain_SaveData(sender, e);
+            if (string.IsNullOrEmpty(this._sheetNo))
+            {
+                return;
+            }
             ListParams parms = new ListParams();
             parms.Add("sheet_no", ComparOperators.Equal, ParamDataType.String, this._sheetNo);
             parms.Add("branch_no", ComparOperators.Equal, ParamDataType.String, GVar.BranchNo);
