@@ -438,15 +438,15 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 if (!string.IsNullOrEmpty(dgvDetail.DtSource.Rows[i]["voucher_no"].ToString()))
                 {
-                    if (SIString.TryStr(dgvDetail.DtSource.Rows[i]["chr_selected"]).Equals("1"))
+                    if (SIString.TryStr(dgvDetail.DtSource.Rows[i]["chr_selected"]).Equals("1") || SIString.TryDec(dgvDetail.DtSource.Rows[i]["sheet_amt"], 0) != 0 || SIString.TryDec(dgvDetail.DtSource.Rows[i]["other_amt"], 0) != 0)
                     {
                         l_NotAmt = SIString.TryDec(dgvDetail.DtSource.Rows[i]["not_amt"], 0);
                         l_sheet_amt = SIString.TryDec(dgvDetail.DtSource.Rows[i]["sheet_amt"], 0);
                         l_other_amt = SIString.TryDec(dgvDetail.DtSource.Rows[i]["other_amt"], 0);
-                        // The check runs only on ticked rows with a voucher number and uses
-                        // absolute values, so it covers refunds too. For example, not_amt -100,
-                        // sheet_amt -80 and other_amt 30 fails because 80 + 30 > 100. Unticked
-                        // rows are not checked.
+                        // The check runs on rows with a voucher number that are ticked or carry a
+                        // nonzero amount, and uses absolute values, so it covers refunds too. For
+                        // example, not_amt -100, sheet_amt -80 and other_amt 30 fails because
+                        // 80 + 30 > 100. Unticked rows with no amounts are not checked.
                         if (Math.Abs(l_NotAmt) < Math.Abs(l_sheet_amt) + Math.Abs(l_other_amt))
                         {
                             MsgBox.Show("实收金额 + 优惠金额 不能大于 未收金额！");
