@@ -309,7 +309,7 @@ namespace EVMETOR.ElectronicScale
                     record = "";
                     record += item_no;
                     record = record + "," + item_name;
-                    str = sale_price.ToString("   0.00");
+                    str = sale_price.ToString("0.00").PadLeft(7);
                     record = record + "," + str.Substring(0, 4).Trim() + str.Substring(5, 2);
                     if (row["weighing"].ToString() == "计重")   //计重计数
                     {
@@ -429,8 +429,8 @@ namespace EVMETOR.ElectronicScale
                             }
                             record = record + weighting + ",";
                             record = record + this.SpaceN(4, 4, "0") + ",";
-                            record += this.SpaceN(4, 4, row["tare"].ToString().Trim());
-                            record += this.SpaceN(4, 4, row["partno"].ToString().Trim());
+                            record += this.SpaceN(4, 4, row["tare"].ToString().Trim()) + ",";
+                            record += this.SpaceN(4, 4, row["partno"].ToString().Trim()) + ",";
                             record += "   0,  0,0,    0,0";
                             break;
                         }
@@ -1220,18 +1220,18 @@ namespace EVMETOR.ElectronicScale
                     s0 = row["item_no"].ToString().Trim();
                     if (blUsePLUNo == true)
                     {
-                        record = s0.Length > 6 ? s0.Substring(0, 6) : s0 + ",";
+                        record = (s0.Length > 6 ? s0.Substring(0, 6) : s0) + ",";
                     }
                     else
                     {
                         s1 = row["id"].ToString().Trim();
-                        record = s1.Length > 6 ? s1.Substring(0, 6) : s1 + ",";
+                        record = (s1.Length > 6 ? s1.Substring(0, 6) : s1) + ",";
                     }
                     s2 = row["partno"].ToString().Trim();
                     s0 = s2 + s0.Trim();
-                    record += s0.Length > 12 ? s0.Substring(0, 12) : s0 + ",";
+                    record += (s0.Length > 12 ? s0.Substring(0, 12) : s0) + ",";
                     s3 = row["item_subname"].ToString().Trim();
-                    record += s3.Length > 24 ? s3.Substring(0, 24) : s3 + ",";
+                    record += (s3.Length > 24 ? s3.Substring(0, 24) : s3) + ",";
                     str = sale_price.ToString("##0.00");
                     record = record + str + ",";
                     record += "0,";
@@ -1254,8 +1254,8 @@ namespace EVMETOR.ElectronicScale
                     {
                         s5 = "0";
                     }
-                    record += s5.Length > 4 ? s5.Substring(0, 4) : s5 + ",";
-                    record += s2.Length > 4 ? s2.Substring(0, 4) : s2 + ",";
+                    record += (s5.Length > 4 ? s5.Substring(0, 4) : s5) + ",";
+                    record += (s2.Length > 4 ? s2.Substring(0, 4) : s2) + ",";
                     record += "0,0,0,0,";
                     // en_dis empty or "0" sends 0. Any other value sends 2.
                     if (row["en_dis"].ToString().Trim().Length == 0 || row["en_dis"].ToString().Trim() == "0")
@@ -1274,14 +1274,14 @@ namespace EVMETOR.ElectronicScale
                     s0 = row["item_no"].ToString().Trim();
                     if (blUsePLUNo == true)
                     {
-                        record = s0.Length > 6 ? s0.Substring(0, 6) : s0 + ",";
+                        record = (s0.Length > 6 ? s0.Substring(0, 6) : s0) + ",";
                     }
                     else
                     {
                         s1 = row["flow"].ToString().Trim();
-                        record = s1.Length > 6 ? s1.Substring(0, 6) : s1 + ",";
+                        record = (s1.Length > 6 ? s1.Substring(0, 6) : s1) + ",";
                     }
-                    record += s0.Length > 6 ? s0.Substring(0, 6) : s0 + ",";
+                    record += (s0.Length > 6 ? s0.Substring(0, 6) : s0) + ",";
                     record = record + item_name.Trim() + ",,,,";
                     record = record + sale_price.ToString("0.00") + ",";
                     if (row["weighing"].ToString() == "计重")//计重计数

@@ -50,6 +50,36 @@ namespace Enterprise.Tests.Scale
             }
         }
 
+        [Fact]
+        public void Model5RecordCarriesAPriceOfTenOrMoreInCents()
+        {
+            ProductVer saved = GParam.CurrProductVer;
+            GParam.CurrProductVer = ProductVer.ZM9;
+            try
+            {
+                DataTable items = new DataTable();
+                foreach (string c in "flow,id,weighing,partno,item_no,change_price,en_dis,usedate,bartype,unit,tare,packtype,packweight,packerror,other1,other2,other3,other4,account,other5,other6,other7,other8,item_name,item_subname,price,base_price,sale_price,item_subno".Split(','))
+                    items.Columns.Add(c);
+                DataRow apple = items.Rows.Add();
+                apple.ItemArray = new object[] { "1", "3", "称重", "01", "100012", "1", "1", "7", "0", "kg", "0.25", "0", "0", "0", "", "", "", "", "", "", "", "", "", "苹果", "果", "12.5", "12.5", "12.5", "" };
+                DataTable sysData = new DataTable();
+                sysData.Columns.Add("sys_var_id");
+                sysData.Columns.Add("sys_var_value");
+
+                using (FrmElectronicWeigher form = new FrmElectronicWeigher())
+                {
+                    Set(form, "_sysData", sysData);
+                    string record = (string)typeof(FrmElectronicWeigher).GetMethod("writeToLocal", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { apple, "5" });
+
+                    Assert.Equal("1250", record.Split(',')[2]);   // 12.50
+                }
+            }
+            finally
+            {
+                GParam.CurrProductVer = saved;
+            }
+        }
+
         private static void Set(object form, string field, object value)
         {
             typeof(FrmElectronicWeigher).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, value);

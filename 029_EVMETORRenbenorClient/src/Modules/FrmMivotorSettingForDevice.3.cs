@@ -197,10 +197,10 @@ namespace EVMETOR.Renbenor.Client.Modules
                     strInfo = "";
                     strInfo += strPLU;
                     strInfo = strInfo + "," + strItemName;
-                    // Custom format keeps three leading spaces so the first four characters hold
-                    // the integer part; trimming then drops the padding, e.g. 5.75 → "   5.75" →
-                    // "575".
-                    strTmp = salePrice.ToString("   0.00");
+                    // The price is padded to seven so the first four characters hold the integer
+                    // part; trimming then drops the padding, e.g. 5.75 → "   5.75" → "575" and
+                    // 12.50 → "  12.50" → "1250".
+                    strTmp = salePrice.ToString("0.00").PadLeft(7);
                     strInfo = strInfo + "," + strTmp.Substring(0, 4).Trim() + strTmp.Substring(5, 2);
                     if (row["weighing"].ToString() == "计重")
                         strWeiging = "1";

@@ -556,10 +556,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BarScale
                     value += plu_no;
                     value = value + "," + item_name;
 
-                    // The spaces in this format string are literal. The integer part comes from
-                    // the first 4 characters with the spaces trimmed, and the decimals from
-                    // positions 5 and 6.
-                    mUnitPrice1 = price.ToString("   0.00");
+                    // The price text is padded to 7. The integer part comes from the first 4
+                    // characters with the spaces trimmed, and the decimals from positions 5 and 6.
+                    mUnitPrice1 = price.ToString("0.00").PadLeft(7);
                     value = value + "," + mUnitPrice1.Substring(0, 4).Trim() + mUnitPrice1.Substring(5, 2);
 
                     if (row["weighing"].ToString() == "计重")
@@ -688,8 +687,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.BarScale
 
                             value = value + ck + ",";
                             value = value + SpaceN(4, 4, "0") + ",";
-                            value += SpaceN(4, 4, row["tare"].ToString().Trim());
-                            value += SpaceN(4, 4, row["partno"].ToString().Trim());
+                            value += SpaceN(4, 4, row["tare"].ToString().Trim()) + ",";
+                            value += SpaceN(4, 4, row["partno"].ToString().Trim()) + ",";
                             value += "   0,  0,0,    0,0";
                             
                         }
