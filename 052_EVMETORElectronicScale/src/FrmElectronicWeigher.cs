@@ -1632,11 +1632,11 @@ namespace EVMETOR.ElectronicScale
 											frameData += "{";
 											if (this.rBnFullname)
 											{
-												frameData = frameData + "\"PluName\":\"" + EscapePluJsonText(dataSource[j]["item_name"].ToString().Trim()) + "\",";
+												frameData = frameData + "\"PluName\":" + Newtonsoft.Json.JsonConvert.ToString(dataSource[j]["item_name"].ToString().Trim()) + ",";
 											}
 											else
 											{
-												frameData = frameData + "\"PluName\":\"" + EscapePluJsonText(dataSource[j]["item_subname"].ToString().Trim()) + "\",";
+												frameData = frameData + "\"PluName\":" + Newtonsoft.Json.JsonConvert.ToString(dataSource[j]["item_subname"].ToString().Trim()) + ",";
 											}
 											string pluCode = dataSource[j]["id"].ToString().Trim();
 											// The code is checked here as in model "Y": 1 to 5
@@ -1897,27 +1897,6 @@ namespace EVMETOR.ElectronicScale
 				// a DataTable, are only logged and shown to no one.
 				GLog.WriteLog(ex, "下传异常");
 			}
-		}
-
-		private static string EscapePluJsonText(string text)
-		{
-			StringBuilder escaped = new StringBuilder(text.Length);
-			foreach (char c in text)
-			{
-				if (c == '"' || c == '\\')
-				{
-					escaped.Append('\\').Append(c);
-				}
-				else if (c < ' ')
-				{
-					escaped.Append("\\u").Append(((int)c).ToString("x4"));
-				}
-				else
-				{
-					escaped.Append(c);
-				}
-			}
-			return escaped.ToString();
 		}
 	}
 }
