@@ -439,7 +439,6 @@ namespace EVMETOR.Renbenor.Client.Modules
             {
                 int iDate = SIString.TryInt(GCommonBll.GetSysParm(GVar.BranchNo, "sh_def_pay_date", "1"));
                 _sheet.pay_date = DateTime.Today.AddDays(iDate);
-                _sheet.pay_date = DateTime.Today; //为0
             }
 
             //主表UI赋值
@@ -1396,7 +1395,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 }
             }
 
-            if (ucOrder.Value != string.Empty && _paid_amt > 0 && !SavePayRecord(_sheetNo, ucOrder.Value.Trim(), ucunSupcut.Value, _paid_amt))
+            if (_sheetState == SheetState.View && ucOrder.Value != string.Empty && _paid_amt > 0 && !SavePayRecord(_sheetNo, ucOrder.Value.Trim(), ucunSupcut.Value, _paid_amt))
             {
                 MsgBox.Show("更新订金金额失败，请重试！");
             }
@@ -1443,13 +1442,15 @@ namespace EVMETOR.Renbenor.Client.Modules
 
                 FrmAtoncePay frmAtoncePay = new FrmAtoncePay(SIString.TryDec(txtSheetAmt.Text) - _paid_amt - promoteAmt);//售出-预付 的差价
                 frmAtoncePay.ShowDialog();
-                if (frmAtoncePay.RetAmt == 0)
+                decimal retAmt = frmAtoncePay.RetAmt;
+                frmAtoncePay.Dispose();
+                if (retAmt == 0)
                 {
                     InitSheetMaster();
                     return;
                 }
 
-                if (!SavePayRecord(_sheetNo, null, ucunSupcut.Value, frmAtoncePay.RetAmt))
+                if (!SavePayRecord(_sheetNo, null, ucunSupcut.Value, retAmt))
                 {
                     InitSheetMaster();
                     return;
@@ -1625,6 +1626,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             dlg.ShowDialog();
             if (dlg.RetAmt == 0)
             {
+                dlg.Dispose();
                 return;
             }
 
@@ -1680,11 +1682,12 @@ namespace EVMETOR.Renbenor.Client.Modules
                     if (amt > 0)
                     {
                         ((DataGridView)dgvDetail).Rows[lastIndex].Cells["sub_amt"].Value = SIString.TryDec(dgvDetail.DtSource.Rows[lastIndex]["sub_amt"]) - amt;
-                        ((DataGridView)dgvDetail).Rows[lastIndex].Cells["valid_price"].Value = SIString.TryDec(dgvDetail.DtSource.Rows[lastIndex]["sub_amt"]) / _qty;
+                        ((DataGridView)dgvDetail).Rows[lastIndex].Cells["valid_price"].Value = SIString.TryDec(dgvDetail.DtSource.Rows[lastIndex]["sub_amt"]) / SIString.TryDec(dgvDetail.DtSource.Rows[lastIndex]["real_qty"]);
 
                     }
                 }
             }
+            dlg.Dispose();
             ((DataGridView)dgvDetail).EndEdit();
             dgvDetail.RecalculateSummary();
             ((DataGridView)dgvDetail).Refresh();

@@ -830,6 +830,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 MsgBox.Show("客户[" + ucunSupcut.ObjName.Trim() + "]已被冻结业务，可到[客户]中解除冻结！");
                 ucunSupcut.Value = string.Empty;
                 ucunSupcut.ObjName = string.Empty;
+                return false;
             }
             if (string.IsNullOrEmpty(ucBranchNO.Value))
             {

@@ -714,7 +714,6 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 int iDay = SIString.TryInt(GCommonBll.GetSysParm(GVar.BranchNo, "sh_def_pay_date", "1"));
                 _mstEntity.pay_date = DateTime.Today.AddDays(iDay);
-                _mstEntity.pay_date = DateTime.Today;
             }
 
             uctlSheetNo.Value = _mstEntity.sheet_no;
@@ -737,7 +736,14 @@ namespace EVMETOR.FOOD.Client.Modules
             if (cts != null)
             {
                 textBoxEx5.Text = SIString.TryStr(cts.credit_amt);
-                textBoxEx6.Text = SIString.TryStr(cts.credit_amt - _supcustInfoBll.GetSumNoPayAmt(_mstEntity.supcust_no));
+                if ((decimal?)(cts.credit_amt - _supcustInfoBll.GetSumNoPayAmt(_mstEntity.supcust_no)) < 0)
+                {
+                    textBoxEx6.Text = "0";
+                }
+                else
+                {
+                    textBoxEx6.Text = SIString.TryStr(cts.credit_amt - _supcustInfoBll.GetSumNoPayAmt(_mstEntity.supcust_no));
+                }
             }
             else
             {
@@ -1193,6 +1199,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 MsgBox.Show("客户[" + ucunSupcut.ObjName.Trim() + "]已被冻结业务，可到[客户]中解除冻结！");
                 ucunSupcut.Value = string.Empty;
                 ucunSupcut.ObjName = string.Empty;
+                return false;
             }
             if (string.IsNullOrEmpty(ucBranchNO.Value))
             {
@@ -1683,7 +1690,7 @@ namespace EVMETOR.FOOD.Client.Modules
             }
 
             //审核时，如果是按订单审核，则删除订金，并新增收款单
-            if (ucOrder.Value != string.Empty && _paid_amt > 0)
+            if (_sheetState == SheetState.Review && ucOrder.Value != string.Empty && _paid_amt > 0)
             {
                 if (!SavePayRecord(_sheetNo, ucOrder.Value.Trim(), ucunSupcut.Value, _paid_amt))
                 {
@@ -1710,15 +1717,17 @@ namespace EVMETOR.FOOD.Client.Modules
 
                 FrmAtoncePay atoncePay = new FrmAtoncePay(SIString.TryDec(txtSheetAmt.Text) - _paid_amt);
                 atoncePay.ShowDialog();
+                decimal retAmt = atoncePay.RetAmt;
+                atoncePay.Dispose();
                 // A returned amount of 0 means the user cancelled; the sheet is reloaded without
                 // taking a payment.
-                if (atoncePay.RetAmt == 0)//金额为0
+                if (retAmt == 0)//金额为0
                 {
                     InitSheetMaster();
                     return;
                 }
 
-                if (!SavePayRecord(_sheetNo, null, ucunSupcut.Value, atoncePay.RetAmt))
+                if (!SavePayRecord(_sheetNo, null, ucunSupcut.Value, retAmt))
                 {
                     InitSheetMaster();
                     return;
@@ -1966,6 +1975,7 @@ namespace EVMETOR.FOOD.Client.Modules
             // A returned value of 0 means the dialog was cancelled.
             if (dctBySheet.RetAmt == 0)
             {
+                dctBySheet.Dispose();
                 return;
             }
             decimal rate = dctBySheet.RetAmt;
@@ -2023,9 +2033,10 @@ namespace EVMETOR.FOOD.Client.Modules
                 if (diff > 0)
                 {
                     this.dgvDetail.Rows[lastInedx].Cells["sub_amt"].Value = SIString.TryDec(dgvDetail.DtSource.Rows[lastInedx]["sub_amt"]) - diff;
-                    this.dgvDetail.Rows[lastInedx].Cells["valid_price"].Value = SIString.TryDec(dgvDetail.DtSource.Rows[lastInedx]["sub_amt"]) / real_qty;
+                    this.dgvDetail.Rows[lastInedx].Cells["valid_price"].Value = SIString.TryDec(dgvDetail.DtSource.Rows[lastInedx]["sub_amt"]) / SIString.TryDec(dgvDetail.DtSource.Rows[lastInedx]["real_qty"]);
                 }
             }
+            dctBySheet.Dispose();
             this.dgvDetail.EndEdit();
             this.dgvDetail.FooterDataRefresh(dgvDetail.DtSource.DefaultView);
             this.dgvDetail.Refresh();
