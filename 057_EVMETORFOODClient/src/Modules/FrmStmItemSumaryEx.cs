@@ -41,7 +41,7 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("avg_price", "平均成本价", 100, AlignmentMethod.Right, false, GlobalFormatType.Price, PriceGrantType.CostPriceGrant);
             dgvSearch.Add("stock_amt", "成本金额", 100, AlignmentMethod.Right, true, GlobalFormatType.Money, PriceGrantType.CostPriceGrant);
             dgvSearch.Add("cost_amt", "不含税成本金额", 100, AlignmentMethod.Right, true, GlobalFormatType.Money, PriceGrantType.CostPriceGrant);
-            dgvSearch.Add(" stock_diff", "进销差价金额", 100, AlignmentMethod.Right, true, GlobalFormatType.Money, PriceGrantType.SalePriceGrant);
+            dgvSearch.Add("stock_diff", "进销差价金额", 100, AlignmentMethod.Right, true, GlobalFormatType.Money, PriceGrantType.SalePriceGrant);
             dgvSearch.Add("sale_price", "销售价", 100, AlignmentMethod.Right, false, GlobalFormatType.Price, PriceGrantType.SysPriceGrant);
             dgvSearch.Add("stock_sale", "库存售价金额", 100, AlignmentMethod.Right, true, GlobalFormatType.Money, PriceGrantType.SysPriceGrant);
             dgvSearch.Add("item_brand", "品牌编码", 100);

@@ -49,7 +49,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             dgvSearch.Add("stock_amt", "成本金额", 100, AlignmentMethod.Right, true, GlobalFormatType.AmountFormat, PriceGrantType.PurchasePrice);
             dgvSearch.Add("cost_amt", "不含税成本金额", 100, AlignmentMethod.Right, true, GlobalFormatType.AmountFormat, PriceGrantType.PurchasePrice);
 
-            dgvSearch.Add(" stock_diff", "进销差价金额", 100, AlignmentMethod.Right, true, GlobalFormatType.AmountFormat, PriceGrantType.ProfitPrice);
+            dgvSearch.Add("stock_diff", "进销差价金额", 100, AlignmentMethod.Right, true, GlobalFormatType.AmountFormat, PriceGrantType.ProfitPrice);
             dgvSearch.Add("sale_price", "销售价", 100, AlignmentMethod.Right, false, GlobalFormatType.PriceFormat, PriceGrantType.SalePrice);
             dgvSearch.Add("stock_sale", "库存售价金额", 100, AlignmentMethod.Right, true, GlobalFormatType.AmountFormat, PriceGrantType.SalePrice);
             dgvSearch.Add("item_brand", "品牌编码", 100);
