@@ -416,9 +416,9 @@ namespace EVMETOR.Renbenor.Client.Modules
                                                                         this._strInitFile) == "1";
                 bool pdj_price = Util.SIIniFile.GetLocalSysParam("", "pdj_price", "0", this._strInitFile) == "1";
                 bool pdj_stock_qty = Util.SIIniFile.GetLocalSysParam("", "pdj_stock_qty", "0", this._strInitFile) == "1";
-                // The names here are matched case-sensitively, and an unknown name does nothing at
-                // all, with no message shown.
-                switch (strPDJ_Name)
+                // The names here are matched without regard to case, and an unknown name does
+                // nothing at all, with no message shown.
+                switch ((strPDJ_Name ?? "").ToUpper())
                 {
                     case "SX3300":
 

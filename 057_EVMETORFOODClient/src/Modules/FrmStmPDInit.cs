@@ -227,7 +227,8 @@ namespace EVMETOR.FOOD.Client.Modules
                 }
                 catch (Exception ex)
                 {
-
+                    MsgBox.Show("备份库存数据异常，请重新申请批号!");
+                    return;
                 }
                 MsgBox.Show("保存成功!");
             }
@@ -386,9 +387,9 @@ namespace EVMETOR.FOOD.Client.Modules
                 bool pdj_price = SIIniFile.GetLocalSysParam("", "pdj_price", "0", _strInitFile) == "1";
                 bool pdj_stock_qty = SIIniFile.GetLocalSysParam("", "pdj_stock_qty", "0", _strInitFile) == "1";
                 
-                // The match here is case-sensitive, unlike the check above. A type in other
-                // casing, or one not listed, does nothing.
-                switch (pdjType)
+                // The match here ignores case, like the check above. A type not listed does
+                // nothing.
+                switch ((pdjType ?? "").ToUpper())
                 {
                     case "SX3300":
                         wirte_data_to_sx3300(sisslpdj_port, sissll_baud, sissgi_pdj_sn, pdjType, sale_price, pdj_price, pdj_stock_qty);
