@@ -272,7 +272,9 @@ namespace EVMETOR.Renbenor.Client.Modules {
                 f.ShowDialog();
 
                 int index = f.SelectedIndex;
-                if (f.IsCancel || index == -1) {
+                bool isCancel = f.IsCancel;
+                f.Dispose();
+                if (isCancel || index == -1) {
                     this.txtCardId.Clear();
                     return;
                 }
@@ -285,7 +287,7 @@ namespace EVMETOR.Renbenor.Client.Modules {
                 }
 
                 if (!dt.Rows[index]["card_status"].TryStr().Equals("0")) {
-                    MsgBox.Show(this.txtCardStatus.Text + "非正常状态的卡不允许充值！");
+                    MsgBox.Show(GPubClass.GetCardStatusByFlag(dt.Rows[index]["card_status"].ToString().Trim()) + "非正常状态的卡不允许充值！");
                     this.txtCardId.Clear();
                     return;
                 }
@@ -321,7 +323,7 @@ namespace EVMETOR.Renbenor.Client.Modules {
                 return;
             }
             if (!dt.Rows[0]["card_status"].TryStr().Equals("0")) {
-                MsgBox.Show(this.txtCardStatus.Text + "非正常状态的卡不允许充值！");
+                MsgBox.Show(GPubClass.GetCardStatusByFlag(dt.Rows[0]["card_status"].ToString().Trim()) + "非正常状态的卡不允许充值！");
                 this.txtCardId.Clear();
                 return;
             }
@@ -836,7 +838,7 @@ namespace EVMETOR.Renbenor.Client.Modules {
                     // Success is confirmed only when the card row read back holds exactly the
                     // encrypted balance written above. Any other value reports failure even though
                     // UpdateResidualAmt returned true.
-                    DataTable dt = this._vipInfoBll.GetCardVipInfo(tmpVipId);
+                    DataTable dt = (_isUseVipInJM == "1" || _isUseVipInJM == "2") ? this._vipInfoBll.GetCardVipInfoInBranch(tmpVipId, AppInfo.BranchNo, _isUseVipInJM) : this._vipInfoBll.GetCardVipInfo(tmpVipId);
                     if (dt != null && dt.Rows.Count > 0) {
                         DataRow[] dr = dt.Select(string.Format(" card_id='{0}'", txtCard.Text.Trim()));
                         string tmpResidualAmt = dr[0]["residual_amt"].ToString();
@@ -1253,12 +1255,15 @@ namespace EVMETOR.Renbenor.Client.Modules {
             FrmPayBarCode f = new FrmPayBarCode(payAmt, string.Empty);
             f.PayFlowNo = curFlowNo;
             f.ShowDialog();
+            bool isCancel = f.IsCancel;
+            string returnMemo = f.ReturnMemo;
+            f.Dispose();
             // Alipay 1.0 is handled by the barcode dialog. A trade number is taken only when the
             // dialog was not cancelled.
-            if (f.IsCancel) {
+            if (isCancel) {
                 return false;
             }
-            tradeNo = f.ReturnMemo;
+            tradeNo = returnMemo;
             return true;
         }
 

@@ -252,7 +252,9 @@ namespace EVMETOR.FOOD.Client.Modules {
                 f.ShowDialog();
 
                 int index = f.SelectedIndex;
-                if (f.IsCancel || index == -1) {
+                bool isCancel = f.IsCancel;
+                f.Dispose();
+                if (isCancel || index == -1) {
                     this.txtCardId.Clear();
                     return;
                 }
@@ -265,7 +267,7 @@ namespace EVMETOR.FOOD.Client.Modules {
                 }
 
                 if (!dt.Rows[index]["card_status"].TryStr().Equals("0")) {
-                    MsgBox.Show(this.txtCardStatus.Text + "非正常状态的卡不允许充值！");
+                    MsgBox.Show(GPubClass.GetCardStatusByFlag(dt.Rows[index]["card_status"].ToString().Trim()) + "非正常状态的卡不允许充值！");
                     this.txtCardId.Clear();
                     return;
                 }
@@ -301,7 +303,7 @@ namespace EVMETOR.FOOD.Client.Modules {
                 return;
             }
             if (!dt.Rows[0]["card_status"].TryStr().Equals("0")) {
-                MsgBox.Show(this.txtCardStatus.Text + "非正常状态的卡不允许充值！");
+                MsgBox.Show(GPubClass.GetCardStatusByFlag(dt.Rows[0]["card_status"].ToString().Trim()) + "非正常状态的卡不允许充值！");
                 this.txtCardId.Clear();
                 return;
             }
@@ -816,7 +818,7 @@ namespace EVMETOR.FOOD.Client.Modules {
                     // Success is confirmed only when the card row read back holds exactly the
                     // encrypted balance written above. Any other value reports failure even though
                     // UpdateResidualAmt returned true.
-                    DataTable dt = this._vipInfoBll.GetCardVipInfo(tmpVipId);
+                    DataTable dt = (_isUseVipInJM == "1" || _isUseVipInJM == "2") ? this._vipInfoBll.GetCardVipInfoInBranch(tmpVipId, AppInfo.BranchNo, _isUseVipInJM) : this._vipInfoBll.GetCardVipInfo(tmpVipId);
                     if (dt != null && dt.Rows.Count > 0) {
                         DataRow[] dr = dt.Select(string.Format(" card_id='{0}'", txtCard.Text.Trim()));
                         string tmpResidualAmt = dr[0]["residual_amt"].ToString();
@@ -1233,12 +1235,15 @@ namespace EVMETOR.FOOD.Client.Modules {
             FrmPayBarCode f = new FrmPayBarCode(payAmt, string.Empty);
             f.PayFlowNo = curFlowNo;
             f.ShowDialog();
+            bool isCancel = f.IsCancel;
+            string returnMemo = f.ReturnMemo;
+            f.Dispose();
             // Alipay 1.0 is handled by the barcode dialog. A trade number is taken only when the
             // dialog was not cancelled.
-            if (f.IsCancel) {
+            if (isCancel) {
                 return false;
             }
-            tradeNo = f.ReturnMemo;
+            tradeNo = returnMemo;
             return true;
         }
 
