@@ -167,6 +167,11 @@ namespace EVMETOR.Renbenor.Client.Modules
                     MsgBox.Show("新卡不存在");
                     return;
                 }
+                if (oldCardEntity.card_id == newCardEntity.card_id)
+                {
+                    MsgBox.Show("新旧卡不能是同一张卡");
+                    return;
+                }
                 // The new card must also have status 0; an inactive or locked target is refused
                 // before any balance is touched.
                 if ((int)Convert.ToDecimal(newCardEntity.card_status) != 0)

@@ -205,6 +205,7 @@ namespace EVMETOR.FOOD.Client.Modules
                     enNewInfo = _vipinfoBll.GetEntity(txtNewCardNoTemp) as t_rm_vip_info;
                 }
                 if (enNewInfo == null) { MsgBox.Show("新卡不存在"); return; }
+                if (enOldInfo.card_id == enNewInfo.card_id) { MsgBox.Show("新旧卡不能是同一张卡"); return; }
                 if (Convert.ToDecimal(enNewInfo.card_status) != 0) { MsgBox.Show("新卡状态不正常,不能换卡!"); return; }
                 // A new card whose end date has already passed is refused, even if its status is
                 // normal.
