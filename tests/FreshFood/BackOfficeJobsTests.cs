@@ -329,6 +329,25 @@ namespace Enterprise.Tests.FreshFood
         }
 
         [Fact]
+        public void AQuitCardTypedWithoutASearchHasItsBalanceRefunded()
+        {
+            var bll = new EVMETOR.FOOD.BLL.RMVipInfoBll();
+            DBHelper.ExecuteSql("insert into t_rm_vip_info (card_id, card_no, card_type, vip_name, card_status, branch_no, residual_amt, save_amt) values ('Q001', 'Q001', '01', N'李四', '0', '001', @amt, 50)",
+                new System.Data.SqlClient.SqlParameter("@amt", bll.Encrypt("50")));
+            var quit = OpenFromMenu("6206");
+            try
+            {
+                ((Control)Field(quit, "txtCardId")).Text = "Q001";
+                Assert.Contains("退卡时是否退金额？", Answering(() => ((Button)Field(quit, "btnStatusChange")).PerformClick()));
+            }
+            finally
+            {
+                quit.Close();
+            }
+            Assert.Equal("0", DBHelper.GetSingle("select residual_amt from t_rm_vip_info where card_id = 'Q001'").ToString().Trim());
+        }
+
+        [Fact]
         public void ANewCustomerIsSavedFromTheMenu()
         {
             var customer = OpenFromMenu("5101");

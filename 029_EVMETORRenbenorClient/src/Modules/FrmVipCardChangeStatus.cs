@@ -115,8 +115,10 @@ namespace EVMETOR.Renbenor.Client.Modules
                 }
                 entity.oper_id = Global.GOper.OperId;
                 entity.branch_no = Global.GVar.BranchNo;
-                // The balance here is read from the on-screen text filled by the last lookup, not
-                // reloaded with the entity. The refund decision depends on that displayed figure.
+                // The display is refreshed for this card first; the balance is then read from the
+                // on-screen text, not reloaded with the entity. The refund decision depends on that
+                // displayed figure.
+                GetVipCardInfo();
                 entity.consum_amt = this.txtResidualAmt.Text.TryDec();
 
                 // card_status goes through decimal before int so that a stored value like "1.0"

@@ -138,9 +138,10 @@ namespace EVMETOR.FOOD.Client.Modules
 
                 entity.oper_id = GOper.OperId;
                 entity.branch_no = GVar.BranchNo;
-                // This is the balance shown by the last lookup, parsed from the read-only text
-                // box, not re-read from the entity. It decides whether a refund of the balance is
-                // offered.
+                // The display is refreshed for this card first, then the balance is parsed from
+                // the read-only text box, not re-read from the entity. It decides whether a refund
+                // of the balance is offered.
+                GetVipCardInfo();
                 entity.consum_amt = SIString.TryDec(txtResidualAmt.Text);
                 #region  卡状态验证
                 // A card already in the target status is rejected first, before any
