@@ -397,6 +397,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 MessageBox.Show("卡ID只能由英文字母、数字组成！");
                 ucVipId.Text="";
                 ucVipId.Focus();
+                return;
             }
             else
             {

@@ -412,6 +412,7 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
                 MessageBox.Show("卡ID只能由英文字母、数字组成！");
                 ucVipId.Text="";
                 ucVipId.Focus();
+                return;
             }
             else
             {
