@@ -39,9 +39,8 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("return_qty", "退货数量", 100, AlignmentMethod.RightCenter, true, GlobalFormatType.No_Format, PriceGrantType.Long_Num);
             dgvSearch.Add("return_amt", "退货金额", 100, AlignmentMethod.RightCenter, true, GlobalFormatType.ThreeDecimalsFormat, PriceGrantType.Amt_Len);
             dgvSearch.Add("send_qty", "赠送数量", 100, AlignmentMethod.RightCenter, true, GlobalFormatType.No_Format, PriceGrantType.Long_Num);
-            // Unlike the other amount columns, the free-goods amount uses the Long_Num grant type
-            // rather than Amt_Len.
-            dgvSearch.Add("send_amt", "赠送金额", 100, AlignmentMethod.RightCenter, true, GlobalFormatType.ThreeDecimalsFormat, PriceGrantType.Long_Num);
+            // Like the other amount columns, the free-goods amount uses the Amt_Len grant type.
+            dgvSearch.Add("send_amt", "赠送金额", 100, AlignmentMethod.RightCenter, true, GlobalFormatType.ThreeDecimalsFormat, PriceGrantType.Amt_Len);
             dgvSearch.Add("sub_qty", "小计数量", 100, AlignmentMethod.RightCenter, true, GlobalFormatType.No_Format, PriceGrantType.Long_Num);
             dgvSearch.Add("sub_amt", "小计金额", 100, AlignmentMethod.RightCenter, true, GlobalFormatType.ThreeDecimalsFormat, PriceGrantType.Amt_Len);
             dgvSearch.Add("tax_amt", "税额", 100, AlignmentMethod.RightCenter, true, GlobalFormatType.ThreeDecimalsFormat, PriceGrantType.Amt_Len);
