@@ -238,7 +238,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucscSupcustNo.Location = new System.Drawing.Point(180, 30);
             this.ucscSupcustNo.MuteChoose = false;
             this.ucscSupcustNo.Name = "ucscSupcustNo";
-            this.ucscSupcustNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.SUPCUST;
+            this.ucscSupcustNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.CUSTOMER;
             this.ucscSupcustNo.Size = new System.Drawing.Size(198, 23);
             this.ucscSupcustNo.TabIndex = 89;
             this.ucscSupcustNo.Title = "客    户:";

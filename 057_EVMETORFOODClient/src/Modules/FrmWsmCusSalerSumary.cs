@@ -125,7 +125,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucscSupcustNo.Location = new System.Drawing.Point(184, 29);
             this.ucscSupcustNo.MuteChoose = false;
             this.ucscSupcustNo.Name = "ucscSupcustNo";
-            this.ucscSupcustNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.frmExSupcust;
+            this.ucscSupcustNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Customer;
             this.ucscSupcustNo.Size = new System.Drawing.Size(179, 23);
             this.ucscSupcustNo.TabIndex = 89;
             this.ucscSupcustNo.Title = "客    户:";

@@ -98,7 +98,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucscSupcustNo.Location = new System.Drawing.Point(184, 28);
             this.ucscSupcustNo.MuteChoose = false;
             this.ucscSupcustNo.Name = "ucscSupcustNo";
-            this.ucscSupcustNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Supcust;
+            this.ucscSupcustNo.SearchFlag = EVMETOR.FOOD.Common.SearchCodeFlag.Customer;
             this.ucscSupcustNo.Size = new System.Drawing.Size(200, 23);
             this.ucscSupcustNo.TabIndex = 89;
             this.ucscSupcustNo.Title = "客    户:";

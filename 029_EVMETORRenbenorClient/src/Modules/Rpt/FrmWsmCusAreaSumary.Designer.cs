@@ -95,7 +95,7 @@ namespace EVMETOR.Renbenor.Client.Modules.Rpt
             this.ucscSupcustNo.isEnable = true;
             this.ucscSupcustNo.Location = new System.Drawing.Point(184, 28);
             this.ucscSupcustNo.Name = "ucscSupcustNo";
-            this.ucscSupcustNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.SupCust;
+            this.ucscSupcustNo.SearchFlag = EVMETOR.Renbenor.Model.SearchCodeFlag.Customer;
             this.ucscSupcustNo.Size = new System.Drawing.Size(200, 23);
             this.ucscSupcustNo.TabIndex = 89;
             this.ucscSupcustNo.Title = "客    户:";
