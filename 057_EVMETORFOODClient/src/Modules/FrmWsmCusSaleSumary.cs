@@ -196,7 +196,7 @@ namespace EVMETOR.FOOD.Client.Modules
             this.ucscSupcustNo.Location = new Point(0xb8, 0x1d);
             this.ucscSupcustNo.MuteChoose = false;
             this.ucscSupcustNo.Name = "ucscSupcustNo";
-            this.ucscSupcustNo.SearchFlag = SearchCodeFlag.供应商;
+            this.ucscSupcustNo.SearchFlag = SearchCodeFlag.客户;
             this.ucscSupcustNo.Size = new Size(0xbb, 0x17);
             this.ucscSupcustNo.TabIndex = 0x59;
             this.ucscSupcustNo.Title = "客    户:";
