@@ -44,7 +44,6 @@ namespace EVMETOR.FOOD.Client.Modules
             dgvSearch.Add("confirm_man", "审核人", 80);
             dgvSearch.Add("supcust_no", "客户编码", 80);
             dgvSearch.Add("sup_name", "客户名称", 80);
-            dgvSearch.Add("oper_date", "操作日期", 80);
 
             // Runs after every column is added, passing this form's name so the settings apply to
             // the finished column list.
