@@ -397,73 +397,73 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// <summary>
         /// Compares the model with the controls, field by field, and returns true at the first
         /// difference. Text boxes are trimmed before comparing. A null string field in the model
-        /// counts as different from an empty box.
+        /// counts as an empty box.
         /// </summary>
         private bool CheckChange(t_bd_supcust_info model)
         {
-            if (model.supcust_no != this.txtSupcustNo.Text.Trim())
+            if (model.supcust_no.TryStr() != this.txtSupcustNo.Text.Trim())
                 return true;
 
-            if (model.sup_name != this.txtSupName.Text.Trim())
+            if (model.sup_name.TryStr() != this.txtSupName.Text.Trim())
                 return true;
 
-            if (model.sub_no != this.txtSubNo.Text.Trim())
+            if (model.sub_no.TryStr() != this.txtSubNo.Text.Trim())
                 return true;
 
-            if (model.sup_man != this.txtSupMan.Text.Trim())
+            if (model.sup_man.TryStr() != this.txtSupMan.Text.Trim())
                 return true;
 
-            if (model.mobile != this.txtMobile.Text.Trim())
+            if (model.mobile.TryStr() != this.txtMobile.Text.Trim())
                 return true;
 
-            if (model.sup_tel != this.txtSupTel.Text.Trim())
+            if (model.sup_tel.TryStr() != this.txtSupTel.Text.Trim())
                 return true;
 
-            if (model.sup_addr != this.txtSupAddr.Text.Trim())
+            if (model.sup_addr.TryStr() != this.txtSupAddr.Text.Trim())
                 return true;
 
-            if (model.sup_fax != this.txtSupFax.Text.Trim())
+            if (model.sup_fax.TryStr() != this.txtSupFax.Text.Trim())
                 return true;
 
-            if (model.zip != this.txtZip.Text.Trim())
+            if (model.zip.TryStr() != this.txtZip.Text.Trim())
                 return true;
 
-            if (model.sup_email != this.txtSupEmail.Text.Trim())
+            if (model.sup_email.TryStr() != this.txtSupEmail.Text.Trim())
                 return true;
 
             if (model.discount != this.txtDiscount.Text.Trim().TryDec())
                 return true;
 
-            if (model.oper_id != this.ucOperId.Value.Trim())
+            if (model.oper_id.TryStr() != this.ucOperId.Value.Trim())
                 return true;
 
-            if (model.region_no != this.cmbRegionNo.SelectedValue.TryStr())
+            if (model.region_no.TryStr() != this.cmbRegionNo.SelectedValue.TryStr())
                 return true;
 
-            if (model.pay_flag != ((ListItem)this.cmbPayflag.SelectedItem).ID)
+            if (model.pay_flag.TryStr() != ((ListItem)this.cmbPayflag.SelectedItem).ID)
                 return true;
 
-            if (model.cust_type != this.cmbSupCls.SelectedValue.TryStr())
+            if (model.cust_type.TryStr() != this.cmbSupCls.SelectedValue.TryStr())
                 return true;
 
-            if (model.order_flag != ((ListItem)this.cmbOrderFlag.SelectedItem).ID)
+            if (model.order_flag.TryStr() != ((ListItem)this.cmbOrderFlag.SelectedItem).ID)
                 return true;
 
-            if (model.check_out_flag != ((ListItem)this.cmbCheckOutFlag.SelectedItem).ID)
+            if (model.check_out_flag.TryStr() != ((ListItem)this.cmbCheckOutFlag.SelectedItem).ID)
                 return true;
 
-            if (model.sup_acct_back != this.txtSupAcctBank.Text.Trim())
+            if (model.sup_acct_back.TryStr() != this.txtSupAcctBank.Text.Trim())
                 return true;
 
             // The default price combo may have no selection, so it is compared only when one
             // exists.
             if (this.cmbRalvibexFlag.SelectedItem != null)
             {
-                if (model.price_type != ((ListItem)this.cmbRalvibexFlag.SelectedItem).ID)
+                if (model.price_type.TryStr() != ((ListItem)this.cmbRalvibexFlag.SelectedItem).ID)
                     return true;
             }
 
-            if (model.sup_acct_no != this.txtSupAcctNo.Text.Trim())
+            if (model.sup_acct_no.TryStr() != this.txtSupAcctNo.Text.Trim())
                 return true;
 
             // Numbers are compared as nullable decimals. A null model value differs from any
@@ -472,7 +472,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             if (checkOutDay != this.txtCheckOutDay.Text.Trim().TryDec())
                 return true;
 
-            if (model.shopcard != this.txtShopCard.Text.Trim())
+            if (model.shopcard.TryStr() != this.txtShopCard.Text.Trim())
                 return true;
 
             decimal? checkOutDate = model.check_out_date;
@@ -480,7 +480,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             if (checkOutDate != this.txtCheckOutDate.Text.Trim().TryDec())
                 return true;
 
-            if (model.sup_tax_no != this.txtSupTaxNo.Text.Trim())
+            if (model.sup_tax_no.TryStr() != this.txtSupTaxNo.Text.Trim())
                 return true;
 
             decimal? creditAmt = model.credit_amt;
@@ -608,8 +608,11 @@ namespace EVMETOR.Renbenor.Client.Modules
             if (MenuModel != null && MenuModel.GrantEdit && CheckChange(_model) &&
                 MsgBox.ShowYesNo("存在修改数据,是否保存？") == DialogResult.Yes)
             {
-                // The form still closes after this save, even if validation fails.
-                SaveData();
+                // The form stays open when the save fails validation, so those edits are kept.
+                if (!SaveData())
+                {
+                    return;
+                }
             }
             base.btnClose_Click(sender, e);
         }
@@ -618,13 +621,13 @@ namespace EVMETOR.Renbenor.Client.Modules
         /// </summary>
         private void btnNew_Click(object sender, EventArgs e)
         {
-            // Unsaved changes trigger a prompt. Choosing Yes only saves and stays on the current
-            // record. Choosing No, or having no changes, starts a blank new record.
+            // Unsaved changes trigger a prompt. A failed save stays on the current record;
+            // otherwise, or having no changes, a blank new record is started.
             if (CheckChange(_model))
             {
-                if (MsgBox.ShowYesNo("存在修改数据,是否保存？") == DialogResult.Yes)
+                if (MsgBox.ShowYesNo("存在修改数据,是否保存？") == DialogResult.Yes && !this.SaveData())
                 {
-                    SaveData();
+                    return;
                 }
                 else
                 {

@@ -456,54 +456,53 @@ namespace EVMETOR.FOOD.Client.Modules
         private bool CheckChange(t_bd_supcust_info model)
         {
             // Any field that differs from the model after trimming counts as a change; string
-            // fields that are null in the model differ from empty text, so an untouched loaded
-            // record can still report a change.
-            if (model.supcust_no != (this.txtSupcustNo.Text.Trim()))
+            // fields that are null in the model count as empty text.
+            if (SIString.TryStr(model.supcust_no) != (this.txtSupcustNo.Text.Trim()))
             {
                 return true;
             }
 
-            if (model.sup_name != (this.txtSupName.Text.Trim()))
+            if (SIString.TryStr(model.sup_name) != (this.txtSupName.Text.Trim()))
             {
                 return true;
             }
 
-            if (model.sub_no != (this.txtSubNo.Text.Trim()))
+            if (SIString.TryStr(model.sub_no) != (this.txtSubNo.Text.Trim()))
             {
                 return true;
             }
 
-            if (model.sup_man != (this.txtSupMan.Text.Trim()))
+            if (SIString.TryStr(model.sup_man) != (this.txtSupMan.Text.Trim()))
             {
                 return true;
             }
 
-            if (model.mobile != (this.txtMobile.Text.Trim()))
+            if (SIString.TryStr(model.mobile) != (this.txtMobile.Text.Trim()))
             {
                 return true;
             }
 
-            if (model.sup_tel != (this.txtSupTel.Text.Trim()))
+            if (SIString.TryStr(model.sup_tel) != (this.txtSupTel.Text.Trim()))
             {
                 return true;
             }
 
-            if (model.sup_addr != (this.txtSupAddr.Text.Trim()))
+            if (SIString.TryStr(model.sup_addr) != (this.txtSupAddr.Text.Trim()))
             {
                 return true;
             }
 
-            if (model.sup_fax != (this.txtSupFax.Text.Trim()))
+            if (SIString.TryStr(model.sup_fax) != (this.txtSupFax.Text.Trim()))
             {
                 return true;
             }
 
-            if (model.zip != (this.txtZip.Text.Trim()))
+            if (SIString.TryStr(model.zip) != (this.txtZip.Text.Trim()))
             {
                 return true;
             }
 
-            if (model.sup_email != (this.txtSupEmail.Text.Trim()))
+            if (SIString.TryStr(model.sup_email) != (this.txtSupEmail.Text.Trim()))
             {
                 return true;
             }
@@ -512,47 +511,47 @@ namespace EVMETOR.FOOD.Client.Modules
                 return true;
             }
 
-            if (model.oper_id != (this.ucOperId.Value.Trim()))
+            if (SIString.TryStr(model.oper_id) != (this.ucOperId.Value.Trim()))
             {
                 return true;
             }
 
-            if (model.region_no != (SIString.TryStr(cmbRegionNo.SelectedValue)))
+            if (SIString.TryStr(model.region_no) != (SIString.TryStr(cmbRegionNo.SelectedValue)))
             {
                 return true;
             }
 
-            if (model.pay_flag != (((ListItem)cmbPayflag.SelectedItem).ID))
+            if (SIString.TryStr(model.pay_flag) != (((ListItem)cmbPayflag.SelectedItem).ID))
             {
                 return true;
             }
 
-            if (model.sup_type != (SIString.TryStr(cmbSupType.SelectedValue)))
+            if (SIString.TryStr(model.sup_type) != (SIString.TryStr(cmbSupType.SelectedValue)))
             {
                 return true;
             }
 
-            if (model.order_flag != (((ListItem)cmbOrderFlag.SelectedItem).ID))
+            if (SIString.TryStr(model.order_flag) != (((ListItem)cmbOrderFlag.SelectedItem).ID))
             {
                 return true;
             }
 
-            if (model.check_out_flag != (((ListItem)cmbCheckOutFlag.SelectedItem).ID))
+            if (SIString.TryStr(model.check_out_flag) != (((ListItem)cmbCheckOutFlag.SelectedItem).ID))
             {
                 return true;
             }
 
-            if (model.sup_acct_back != (this.txtSupAcctBank.Text.Trim()))
+            if (SIString.TryStr(model.sup_acct_back) != (this.txtSupAcctBank.Text.Trim()))
             {
                 return true;
             }
 
-            if (model.ralvibex_level != (((ListItem)cmbRalvibexFlag.SelectedItem).ID))
+            if (SIString.TryStr(model.ralvibex_level) != (((ListItem)cmbRalvibexFlag.SelectedItem).ID))
             {
                 return true;
             }
 
-            if (model.sup_acct_no != (this.txtSupAcctNo.Text.Trim()))
+            if (SIString.TryStr(model.sup_acct_no) != (this.txtSupAcctNo.Text.Trim()))
             {
                 return true;
             }
@@ -562,7 +561,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 return true;
             }
 
-            if (model.shopcard != (this.txtShopCard.Text.Trim()))
+            if (SIString.TryStr(model.shopcard) != (this.txtShopCard.Text.Trim()))
             {
                 return true;
             }
@@ -572,7 +571,7 @@ namespace EVMETOR.FOOD.Client.Modules
                 return true;
             }
 
-            if (model.sup_tax_no != (this.txtSupTaxNo.Text.Trim()))
+            if (SIString.TryStr(model.sup_tax_no) != (this.txtSupTaxNo.Text.Trim()))
             {
                 return true;
             }
@@ -582,12 +581,12 @@ namespace EVMETOR.FOOD.Client.Modules
                 return true;
             }
 
-            if (model.use_way != (((ListItem)cmbUseWay.SelectedItem).ID))
+            if (SIString.TryStr(model.use_way) != (((ListItem)cmbUseWay.SelectedItem).ID))
             {
                 return true;
             }
 
-            if (model.memo != (this.txtMemo.Text.Trim()))
+            if (SIString.TryStr(model.memo) != (this.txtMemo.Text.Trim()))
             {
                 return true;
             }
@@ -734,9 +733,11 @@ namespace EVMETOR.FOOD.Client.Modules
             {
                 if (MsgBox.ShowYesNo("存在修改数据,是否保存？") == DialogResult.Yes)
                 {
-                    // The form closes even when the save fails validation, so those edits are lost
-                    // after the message.
-                    SaveData();
+                    // The form stays open when the save fails validation, so those edits are kept.
+                    if (!SaveData())
+                    {
+                        return;
+                    }
                 }
             }
 
@@ -752,11 +753,11 @@ namespace EVMETOR.FOOD.Client.Modules
         {
             if (CheckChange(_model))
             {
-                if (MsgBox.ShowYesNo("存在修改数据,是否保存？") == DialogResult.Yes)
+                if (MsgBox.ShowYesNo("存在修改数据,是否保存？") == DialogResult.Yes && !SaveData())
                 {
-                    // If the user chooses to save, the form stays on the current record even when
-                    // the save succeeds, and no new blank record is started.
-                    SaveData();
+                    // If the save fails, the form stays on the current record and no new blank
+                    // record is started.
+                    return;
                 }
                 else
                 {
