@@ -1534,7 +1534,7 @@ namespace EVMETOR.FOOD.Client.Modules.Plan
                 // A quantity discount (DQ) may list the same item more than once, for different
                 // thresholds. Every other mode rejects the duplicate and moves on to the next
                 // item.
-                if (!this.rdoDisB.Checked && this.dgvDetail.DtSource.Select(string.Format(" item_no = '{0}'", itemNo.Replace("'", "''"))).Length > 0)
+                if (!(this.rdoDis.Checked && this.rdoDisB.Checked) && this.dgvDetail.DtSource.Select(string.Format(" item_no = '{0}'", itemNo.Replace("'", "''"))).Length > 0)
                 {
                     MsgBox.Show(string.Format("编码为[{0}]的商品已存在，单据中不允许重复输入", itemNo));
                     continue;
