@@ -39,7 +39,7 @@ namespace EVMETOR.Renbenor.Client.POS
             }
             else if (e.KeyCode == Keys.F4)
             {
-                if (btnAccount.Enabled)
+                if (btnAccount.Enabled && btnAccount.Visible)
                 {
                     btnAccount_Click(null, null);
                 }

@@ -208,8 +208,8 @@ namespace EVMETOR.FOOD.Client.Pos
 			}
 			else if (e.KeyCode == Keys.F4)
 			{
-				// Shortcuts honour Enabled, so the keyboard cannot bypass a disabled button.
-				if (this.btnAccount.Enabled)
+				// Shortcuts honour Enabled and Visible, so the keyboard cannot bypass a disabled or hidden button.
+				if (this.btnAccount.Enabled && this.btnAccount.Visible)
 				{
 					this.btnAccount_Click(null, null);
 				}
