@@ -52,8 +52,8 @@ namespace EVMETOR.FOOD.Client.Pos
             string itemNo = this.txtItemNo.Text.Trim();          // 货号
             decimal oldPrice = SIString.TryDec(this.txtOldSalePrice.Text.Trim());       // 原零售价
             decimal newPrice = SIString.TryDec(this.txtNewSalePrice.Text.Trim());       // 新零售价
-            // The minimum price is read back from a hidden label filled by BindItemByItemNo;
-            // before any item is bound it holds the label's design text, not a figure.
+            // The old and minimum prices are taken again from the item record looked up below,
+            // so they always belong to the item code being submitted.
             decimal minSalePrice = SIString.TryDec(this.lblSaleMinPrice.Text);       // 最低零售价
 
             // 在联网情况下
@@ -76,13 +76,16 @@ namespace EVMETOR.FOOD.Client.Pos
             }
 
             // 商品不存在
-            if (this.itemBll.GetItemInfo(GSale.StoreNo, itemNo, 0, GParam.IsShowItemFullName, GParam.ItemDisplayUnit) == null)
+            t_rm_saleflow itemInfo = this.itemBll.GetItemInfo(GSale.StoreNo, itemNo, 0, GParam.IsShowItemFullName, GParam.ItemDisplayUnit);
+            if (itemInfo == null)
             {
                 MsgBox.Show(string.Format("货号[{0}]的商品不存在！", itemNo));
                 this.txtItemNo.Focus();
                 this.txtItemNo.SelectAll();
                 return;
             }
+            oldPrice = SIString.TryDec(itemInfo.sale_price);
+            minSalePrice = SIString.TryDec(itemInfo.sale_min_price);
 
             // 新零售价为空
             if (string.IsNullOrEmpty(this.txtNewSalePrice.Text.Trim()))
@@ -224,6 +227,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     frmQuery.ShowDialog();
 
                     string RetItemNo = SIString.TryStr(frmQuery.RetItemNo).Trim();
+                    frmQuery.Dispose();
 
                     if (!string.IsNullOrEmpty(RetItemNo))
                     {
