@@ -228,6 +228,7 @@ namespace EVMETOR.Renbenor.Client.POS
                 txtMemo1.Text = frm.RetCustInfo.cust_other1;
                 txtMemo2.Text = frm.RetCustInfo.cust_other2;
             }
+            frm.Dispose();
         }
 
         private void txtCusNo_KeyDown(object sender, KeyEventArgs e)

@@ -552,6 +552,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 txtMemo1.Text = from.RetCustInfo.cust_other1;
                 txtMemo2.Text = from.RetCustInfo.cust_other2;
             }
+            from.Dispose();
         }
 
         private void txtCusNo_KeyDown(object sender, KeyEventArgs e)
