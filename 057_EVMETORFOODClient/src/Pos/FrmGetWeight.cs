@@ -109,6 +109,8 @@ namespace EVMETOR.FOOD.Client.Pos
             }
             e.Graphics.FillEllipse(b, r);
             e.Graphics.DrawEllipse(p, r);
+            b.Dispose();
+            p.Dispose();
         }
 
         private void plLw_Paint(object sender, PaintEventArgs e)
@@ -126,6 +128,8 @@ namespace EVMETOR.FOOD.Client.Pos
             }
             e.Graphics.FillEllipse(b, r);
             e.Graphics.DrawEllipse(p, r);
+            b.Dispose();
+            p.Dispose();
         }
 
         private void plPz_Paint(object sender, PaintEventArgs e)
@@ -143,6 +147,8 @@ namespace EVMETOR.FOOD.Client.Pos
             }
             e.Graphics.FillEllipse(b, r);
             e.Graphics.DrawEllipse(p, r);
+            b.Dispose();
+            p.Dispose();
         }
 
 
@@ -201,7 +207,9 @@ namespace EVMETOR.FOOD.Client.Pos
             }
             catch (Exception ex)
             {
+                timerIsmart.Enabled = false;
                 MessageBox.Show(ex.Message);
+                timerIsmart.Enabled = true;
             }
         }
 
@@ -578,7 +586,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 string[] arrData = weightInfo.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries);
                 if (arrData.Length > 1 && "1".Equals(arrData[0]))
                 {
-                    _WD = arrData[2];
+                    if (arrData.Length > 2) _WD = arrData[2];
                     if (Int32.TryParse(arrData[1].ToString(), out val))
                     {
                         double dval = val / 1000d;
@@ -592,7 +600,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     {
                         net = "0.000";
                     }
-                    if (Int32.TryParse(arrData[3], out val))
+                    if (arrData.Length > 3 && Int32.TryParse(arrData[3], out val))
                     {
                         double dval = val / 1000d;
                         if (GParam.IsQtyMultiply)
