@@ -59,9 +59,9 @@ namespace EVMETOR.Renbenor.Client.POS
                 }
                 _retNum = SIString.TryDec(txtInput.Text);
                 // The limit applies to the absolute value, so negative entries are bounded too.
-                // Exactly MaxSaleQty passes; the message shows MaxSaleQty minus 0.01, for example
-                // 10000 shown as "9,999.99".
-                if (Math.Abs(_retNum) > GParam.MaxSaleQty)
+                // Exactly MaxSaleQty is rejected; the message shows MaxSaleQty minus 0.01, for
+                // example 10000 shown as "9,999.99".
+                if (Math.Abs(_retNum) >= GParam.MaxSaleQty)
                 {
                     MsgBox.Show(string.Format("数值不能大于{0}！", (GParam.MaxSaleQty - 0.01M).ToString("#,###,###.00")));
                     return;

@@ -61,9 +61,9 @@ namespace EVMETOR.FOOD.Client.Pos
 
                 #region  检查商品数量是否大于系统允许的最大显示位数
 
-                // The limit is exclusive: a value equal to MaxSaleQty passes. The message shows
+                // The limit is exclusive: a value equal to MaxSaleQty is rejected. The message shows
                 // MaxSaleQty minus 0.01, e.g. 10000 shows as "9,999.99".
-                if (Math.Abs(_retNum) > GParam.MaxSaleQty)
+                if (Math.Abs(_retNum) >= GParam.MaxSaleQty)
                 {
                     MsgBox.Show(string.Format("数值不能大于{0}！", (GParam.MaxSaleQty - new Decimal(0.01)).ToString("#,###,###.00")));
                     return;

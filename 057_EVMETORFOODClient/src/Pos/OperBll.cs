@@ -108,7 +108,7 @@ namespace EVMETOR.FOOD.Client.Pos
             // 退货处理
             if (retNum < 0 && _frmMain.CurSaleWay == PosSaleWay.psSell)
             {
-                if (Math.Abs(retNum) > GParam.MaxSaleQty)
+                if (Math.Abs(retNum) >= GParam.MaxSaleQty)
                 {
                     _frmMain.ShowMessage(string.Format("输入的数值过大，请输入(0.01-{0}间的正负数)！",
                         (GParam.MaxSaleQty - 0.01M).ToString("#,###,###.00")));

@@ -94,7 +94,7 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
  
              if (newNum < 0 && _frmMain.CurSaleWay == PosSaleWay.SALE)
              {
-                 if (Math.Abs(newNum) > GParam.MaxSaleQty)
+                 if (Math.Abs(newNum) >= GParam.MaxSaleQty)
                  {
                      _frmMain.ShowMessage(string.Format("输入的数值过大，请输入(0.01-{0}间的正负数)！", (GParam.MaxSaleQty - 0.01M).ToString("#,###,###.00")));
                      _frmMain.DefaultItemQnty = 1;
