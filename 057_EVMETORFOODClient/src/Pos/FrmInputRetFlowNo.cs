@@ -157,9 +157,8 @@ namespace EVMETOR.FOOD.Client.Pos
 
             if (!GParam.IsReturnMore && _retBll.CheckSaleBillHadRet(sheetNo))
             {
-                // Returning here skips the rdmNo assignment below, so RdmNo stays empty for flag
-                // "H".
-                if (Flag == "H") { return true; }
+                // Returning here skips the rdmNo assignment below, so flag "H" sets rdmNo itself.
+                if (Flag == "H") { if (isrdm) { rdmNo = cFlowNo; } return true; }
                 MsgBox.Show("销售单[" + sheetNo + "]已有过退货,不允许再次退货！");
                 return false;
             }
