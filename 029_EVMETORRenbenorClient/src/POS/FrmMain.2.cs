@@ -731,8 +731,9 @@ namespace EVMETOR.Renbenor.Client.POS
                         vbll.ReBackStorPay(id, sacAmt, orderNo);
                     }
                 }
-                catch
-                {  
+                catch (Exception ex)
+                {
+                    GLog.WriteErrorLog(ex.Message);
                 }
             }
 

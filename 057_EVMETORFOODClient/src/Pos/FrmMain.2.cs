@@ -184,11 +184,11 @@ namespace EVMETOR.FOOD.Client.Pos
             // The refresh only runs while dtZjm holds a table.
             if (GConn.IsConnectServer && dtZjm != null)
             {
+                System.Data.DataTable dt = dtZjm;
                 try
                 {
                     // The old table is kept aside and dtZjm is left null while reloading, so the
                     // old data comes back if the query returns null.
-                    System.Data.DataTable dt = dtZjm;
                     dtZjm = null;
                     if (this._touchScreenBll.ExistSaleCls(GSale.PosId))
                     {
@@ -205,7 +205,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 }
                 catch (Exception)
                 {
-
+                    dtZjm = dt;
                 }
             }
         }
@@ -798,9 +798,9 @@ namespace EVMETOR.FOOD.Client.Pos
                             bll.ReBackStorPay(trace_no, pay, card_no);
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
-
+                        GLog.WriteErrorLog(ex.Message);
                     }
                 }
             isFirstLoad = false;
