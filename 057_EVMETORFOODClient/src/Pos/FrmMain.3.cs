@@ -725,7 +725,7 @@ namespace EVMETOR.FOOD.Client.Pos
                         SellData sellData = new SellData();
                         sellData.ItemName = saleflow.item_name;
                         sellData.ItemPicPath = saleflow.ItemPicture;
-                        sellData.ItemPrice = saleflow.sale_price.ToString(GParam.FormatMoney);
+                        sellData.ItemPrice = saleflow.sale_price.ToString(GParam.FormatPrice);
                         sellData.ItemQty = saleflow.sale_qnty.ToString(GParam.FormatQty);
                         sellData.ItemAmt = saleflow.sale_money.ToString(GParam.FormatMoney);
                         //----------------以上单品模式-----------------
