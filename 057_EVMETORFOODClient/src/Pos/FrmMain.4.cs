@@ -407,6 +407,8 @@ namespace EVMETOR.FOOD.Client.Pos
             }
             e.Graphics.FillEllipse(sb3, rc3);
             e.Graphics.DrawEllipse(mypen3, rc3);
+            sb3.Dispose();
+            mypen3.Dispose();
         }
 
         //零位
@@ -426,6 +428,8 @@ namespace EVMETOR.FOOD.Client.Pos
             }
             e.Graphics.FillEllipse(sb1, rc1);
             e.Graphics.DrawEllipse(mypen1, rc1);
+            sb1.Dispose();
+            mypen1.Dispose();
 
         }
         //净重
@@ -445,6 +449,8 @@ namespace EVMETOR.FOOD.Client.Pos
             }
             e.Graphics.FillEllipse(sb2, rc2);
             e.Graphics.DrawEllipse(mypen2, rc2);
+            sb2.Dispose();
+            mypen2.Dispose();
         }
         #endregion
 
@@ -1025,7 +1031,7 @@ namespace EVMETOR.FOOD.Client.Pos
             if (GParam.IsPCSacleWeighing)
             {
                 GWeight.CurPCTareWeight = Convert.ToDecimal(tare);
-                GWeight.CurPCWeight = Convert.ToDecimal(net);
+                GWeight.CurPCWeight = net.TryDec();
             }
             _WD = WD;
             _LW = LW;
@@ -1153,8 +1159,8 @@ namespace EVMETOR.FOOD.Client.Pos
 
             if (GParam.IsPCSacleWeighing)
             {
-                GWeight.CurPCTareWeight = Convert.ToDecimal(tare);
-                GWeight.CurPCWeight = Convert.ToDecimal(net);
+                GWeight.CurPCTareWeight = tare.TryDec();
+                GWeight.CurPCWeight = net.TryDec();
             }
             _WD = WD;
             _LW = LW;
