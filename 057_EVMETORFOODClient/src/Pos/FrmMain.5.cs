@@ -43,7 +43,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
                 if (RetArray.Length > 1 && "1".Equals(RetArray[0]))
                 {
-                    Scalestate = RetArray[2];  //0 稳定 1 运动中 
+                    if (RetArray.Length > 2) Scalestate = RetArray[2];  //0 稳定 1 运动中 
                     int out_out = 0;
                     if (int.TryParse(RetArray[1].ToString(), out out_out))
                     {
@@ -62,7 +62,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     {
                         net = "0.000";
                     }
-                    if (int.TryParse(RetArray[3], out out_out))
+                    if (RetArray.Length > 3 && int.TryParse(RetArray[3], out out_out))
                     {
                         double out_outresult = out_out / 1000.0;
 
@@ -283,7 +283,7 @@ namespace EVMETOR.FOOD.Client.Pos
             if (GParam.IsPCSacleWeighing)
             {
                 GWeight.CurPCTareWeight = Convert.ToDecimal(tare); //获取PC电子秤的皮重
-                GWeight.CurPCWeight = Convert.ToDecimal(net);   //获取PC电子秤的重量
+                GWeight.CurPCWeight = SIString.TryDec(net);   //获取PC电子秤的重量
             }
             _WD = Scalestate;   //0 稳定 1 运动中 -1 超重
             _LW = Weight;   //0 稳定 1 运动中 -1 超重
