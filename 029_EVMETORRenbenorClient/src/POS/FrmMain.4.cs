@@ -442,12 +442,12 @@ namespace EVMETOR.Renbenor.Client.POS
         private bool InitTouchScreenForClsBig()
         {
             // Number of category buttons that fit the panel height; the height is then stretched
-            // so they fill it, e.g. 400 high with 45+5 per button gives 8 buttons of 50.
+            // so they fill it, e.g. 400 high with 45+5 per button gives 8 buttons of 45.
             _bigClsNum = plClsBig.Height / (_myClsButtonSize.Height + _spaceLen);
 
             if (_bigClsNum > 0)
             {
-                _myClsButtonSize.Height = plClsBig.Height / _bigClsNum;
+                _myClsButtonSize.Height = plClsBig.Height / _bigClsNum - _spaceLen;
             }
 
             if (_bigClsNum > 0)
@@ -486,7 +486,7 @@ namespace EVMETOR.Renbenor.Client.POS
             _smallClsNum = plClsSmall.Width / (_mySmallClsButtonSize.Width + _spaceLen);
             if (_smallClsNum > 0)
             {
-                _mySmallClsButtonSize.Width = plClsSmall.Width / _smallClsNum;
+                _mySmallClsButtonSize.Width = plClsSmall.Width / _smallClsNum - _spaceLen;
             }
             if (_smallClsNum > 0)
             {

@@ -19,6 +19,8 @@ namespace EVMETOR.FOOD.Client.Pos
     using DisplayStyle = EVMETOR.Win.Controls.DisplayStyle;
 	public partial class FrmMain : Form
 	{
+		private Font _itemSetPageFont;
+
 		/// <summary>
 		/// Builds the touch layout and fills it. The grids must be created before any page call,
 		/// because the paging methods only fill buttons that already exist. Returns false only when
@@ -152,13 +154,13 @@ namespace EVMETOR.FOOD.Client.Pos
 		/// <summary>
 		/// Fits as many main-category buttons as the panel height allows, then stretches each one
 		/// to fill the leftover space. For example, height 400 with button height 50 and spacing 10
-		/// gives 6 buttons of height 66. Buttons start hidden until a page fills them.
+		/// gives 6 buttons of height 56. Buttons start hidden until a page fills them.
 		/// </summary>
 		private bool InitTouchScreenForClsBig()
 		{
 			this._bigClsNum = this.plClsBig.Height / (this._myClsButtonSize.Height + this._spaceLen);
 			if (this._bigClsNum > 0)
-				this._myClsButtonSize.Height = this.plClsBig.Height / this._bigClsNum;
+				this._myClsButtonSize.Height = this.plClsBig.Height / this._bigClsNum - this._spaceLen;
 			if (this._bigClsNum > 0)
 			{
 				this.plClsBig.Controls.Clear();
@@ -192,7 +194,7 @@ namespace EVMETOR.FOOD.Client.Pos
 		{
 			this._smallClsNum = this.plClsSmall.Width / (this._mySmallClsButtonSize.Width + this._spaceLen);
 			if (this._smallClsNum > 0)
-				this._mySmallClsButtonSize.Width = this.plClsSmall.Width / this._smallClsNum;
+				this._mySmallClsButtonSize.Width = this.plClsSmall.Width / this._smallClsNum - this._spaceLen;
 			if (this._smallClsNum > 0)
 			{
 				this.plClsSmall.Controls.Clear();
@@ -328,9 +330,9 @@ namespace EVMETOR.FOOD.Client.Pos
 			{
 				if (isNextPage)
 				{
-					// Stops advancing once a full page past the current one would exceed the total
-					// count.
-					if ((this._curItemPredictPageIndex + 1) * this._xItemPredictNum * this._yItemPredictNum > this._itemPredictCount)
+					// Stops advancing once the items shown through the current page already reach
+					// the total count.
+					if (this._xItemPredictNum * this._yItemPredictNum - 1 + this._curItemPredictPageIndex * (this._xItemPredictNum * this._yItemPredictNum - 2) >= this._itemPredictCount)
 						return false;
 					++this._curItemPredictPageIndex;
 				}
@@ -469,7 +471,7 @@ namespace EVMETOR.FOOD.Client.Pos
 			{
 				if (isNextPage)
 				{
-					if ((this._curClsPageIndex + 1) * size > this._clsCount)
+					if ((this._curClsPageIndex + 1) * size >= this._clsCount)
 						return false;
 					++this._curClsPageIndex;
 				}
@@ -507,7 +509,7 @@ namespace EVMETOR.FOOD.Client.Pos
 			{
 				if (isNextPage)
 				{
-					if ((this._curBigClsPageIndex + 1) * this._bigClsNum > this._bigClsCount)
+					if ((this._curBigClsPageIndex + 1) * this._bigClsNum >= this._bigClsCount)
 						return false;
 					++this._curBigClsPageIndex;
 				}
@@ -620,9 +622,11 @@ namespace EVMETOR.FOOD.Client.Pos
 					control.Tag = (object)SIString.TryStr(itemDt.Rows[index1][colForNo]).Trim();
 					if (GParam.pos_itemset_check)
 					{
-						control.MyFont = new Font("宋体", (float)GParam.itemFontSize, FontStyle.Regular);
-						control.UpFont = new Font("宋体", (float)GParam.itemFontSize, FontStyle.Regular);
-						control.DownFont = new Font("宋体", (float)GParam.itemFontSize, FontStyle.Regular);
+						if (this._itemSetPageFont == null || this._itemSetPageFont.Size != (float)GParam.itemFontSize)
+							this._itemSetPageFont = new Font("宋体", (float)GParam.itemFontSize, FontStyle.Regular);
+						control.MyFont = this._itemSetPageFont;
+						control.UpFont = this._itemSetPageFont;
+						control.DownFont = this._itemSetPageFont;
 					}
 					control.Visible = true;
 					++index1;
