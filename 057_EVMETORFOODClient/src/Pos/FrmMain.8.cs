@@ -58,6 +58,7 @@ namespace EVMETOR.FOOD.Client.Pos
             // The highlight follows the binding source's Position, not the grid's own selection.
             if (BindingSaleFlow.Current != null && BindingSaleFlow.Position == e.RowIndex)
             {
+                sb1.Dispose();
                 sb1 = new SolidBrush(_gridSelectRowColor);
             }
 
@@ -107,6 +108,8 @@ namespace EVMETOR.FOOD.Client.Pos
                 lst.Add(new PaintModel() { Text = row.sale_money.ToString(GParam.FormatMoney), Value = 0.24F, Font = _gridFont, FontBrush = sb, IsTop = true, IsPecent = true, SF = formatf });
 
                 PaintFunc.RePaint(e.Graphics, e.RowBounds, lst);
+                if (fontl != _gridFont)
+                    fontl.Dispose();
             }
 
             //绘制第3行
@@ -123,7 +126,7 @@ namespace EVMETOR.FOOD.Client.Pos
             // = 85 so the two don't overlap.
             if (row.sell_way == "C")
             {
-                e.Graphics.DrawString("[赠]", _gridNameFont, new SolidBrush(Color.Red), resultR, sformat);
+                e.Graphics.DrawString("[赠]", _gridNameFont, Brushes.Red, resultR, sformat);
                 RectangleF resultR2 = new RectangleF(85, e.RowBounds.Y + e.RowBounds.Height / 2, wRowth, e.RowBounds.Height / 2);
                 e.Graphics.DrawString(totalStr, _gridNameFont, sb, resultR2, sformat);
             }
@@ -133,7 +136,14 @@ namespace EVMETOR.FOOD.Client.Pos
             }
 
             //绘制底部分割线
-            e.Graphics.DrawLine(new Pen(_lineColor), e.RowBounds.X, e.RowBounds.Y + e.RowBounds.Height - 1, e.RowBounds.X + e.RowBounds.Width, e.RowBounds.Y + e.RowBounds.Height - 1);
+            using (Pen linePen = new Pen(_lineColor))
+                e.Graphics.DrawLine(linePen, e.RowBounds.X, e.RowBounds.Y + e.RowBounds.Height - 1, e.RowBounds.X + e.RowBounds.Width, e.RowBounds.Y + e.RowBounds.Height - 1);
+            sb1.Dispose();
+            sb.Dispose();
+            format.Dispose();
+            formatn.Dispose();
+            formatf.Dispose();
+            sformat.Dispose();
         }
 
         /// <summary>
