@@ -149,8 +149,8 @@ namespace EVMETOR.Renbenor.Client.POS
                 //按下的是backspace
                 string inputamt = string.Empty;
                 // Backspace at position 0 removes only the selected text, so with no selection the
-                // text stays as it is; anywhere else it removes the character before the caret
-                // plus any selection.
+                // text stays as it is; anywhere else it removes the selection, or the character
+                // before the caret when nothing is selected.
                 if (e.KeyChar == 8)
                 {
                     if (txtPayInput.SelectionStart == 0)
@@ -160,7 +160,7 @@ namespace EVMETOR.Renbenor.Client.POS
                     else
                     {
 
-                        inputamt = txtPayInput.Text.Substring(0, txtPayInput.SelectionStart - 1)
+                        inputamt = txtPayInput.Text.Substring(0, txtPayInput.SelectionStart - (txtPayInput.SelectionLength > 0 ? 0 : 1))
                             + txtPayInput.Text.Substring(txtPayInput.SelectionStart + txtPayInput.SelectionLength, txtPayInput.Text.Length - txtPayInput.SelectionStart - txtPayInput.SelectionLength);
                     }
                 }
@@ -387,17 +387,11 @@ namespace EVMETOR.Renbenor.Client.POS
                                 MsgBox.Show("当前挂账回款不允许部分付款，请先付款完毕！");
                                 return;
                             }
-                            // Agreeing here clears the deposit order info even if the next prompt
-                            // is then declined.
                             if (_frmMain.OrderInfo.isOrderStatus)
                             {
                                 if (MsgBox.ShowYesNo("存在订金付款,退出将取消订金付款,确认是否退出？") == DialogResult.No)
                                 {
                                     isCancel = false;
-                                }
-                                else
-                                {
-                                    _frmMain.SetOrderInfo(new t_rm_order_info());
                                 }
                             }
                             if (_listPayFlow.Count > 0)
@@ -409,6 +403,10 @@ namespace EVMETOR.Renbenor.Client.POS
                             }
                             if (isCancel)
                             {
+                                if (_frmMain.OrderInfo.isOrderStatus)
+                                {
+                                    _frmMain.SetOrderInfo(new t_rm_order_info());
+                                }
                                 ShowMessage("取消付款！");
                                 // _retType -1 tells the caller that payment was cancelled; 0 means
                                 // the sale finished.
@@ -632,10 +630,6 @@ namespace EVMETOR.Renbenor.Client.POS
                                 {
                                     isCancel = false;
                                 }
-                                else
-                                {
-                                    _frmMain.SetOrderInfo(new t_rm_order_info());
-                                }
                             }
                             if (_listPayFlow.Count > 0)
                             {
@@ -647,6 +641,10 @@ namespace EVMETOR.Renbenor.Client.POS
                             if (!isCancel)
                             {
                                 break;
+                            }
+                            if (_frmMain.OrderInfo.isOrderStatus)
+                            {
+                                _frmMain.SetOrderInfo(new t_rm_order_info());
                             }
                             ShowMessage("取消付款！");
                             _retType = -1;

@@ -47,7 +47,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     }
                     else
                     {
-                        inputTxt = txtPayInput.Text.Substring(0, txtPayInput.SelectionStart - 1) +
+                        inputTxt = txtPayInput.Text.Substring(0, txtPayInput.SelectionStart - (txtPayInput.SelectionLength > 0 ? 0 : 1)) +
                         txtPayInput.Text.Substring(txtPayInput.SelectionStart + txtPayInput.SelectionLength,
                         txtPayInput.Text.Length - txtPayInput.SelectionStart - txtPayInput.SelectionLength);
                     }
@@ -318,13 +318,6 @@ namespace EVMETOR.FOOD.Client.Pos
                                 {
                                     isContinue = false;
                                 }
-                                else
-                                {
-                                    // Confirming the exit clears the deposit order info on the
-                                    // main form. This happens before the second prompt, so
-                                    // answering No there still leaves the deposit cleared.
-                                    _frmMain.SetOrderInfo(new t_rm_order_info());
-                                }
                             }
                             if (_listPayFlow.Count > 0)
                             {
@@ -336,6 +329,12 @@ namespace EVMETOR.FOOD.Client.Pos
                             if (isContinue
                                 )
                             {
+                                // Confirming the exit clears the deposit order info on the
+                                // main form, only once every prompt has been confirmed.
+                                if (_frmMain.OrderInfo.isOrderStatus)
+                                {
+                                    _frmMain.SetOrderInfo(new t_rm_order_info());
+                                }
                                 GLog.WriteKZLog(false, "CallKeyFunc ESC 退出调用撤销");
                                 if (KeZhiPayResult != null)
                                 {
@@ -928,12 +927,12 @@ namespace EVMETOR.FOOD.Client.Pos
                                 {
                                     goodsId = flow.item_no,
                                     goodsName = flow.item_name,
-                                    num = Math.Abs(Convert.ToDouble(flow.sale_qnty)),
-                                    gPrice = Math.Abs(Convert.ToDouble(Math.Round(flow.sale_money, 4)))
+                                    num = Convert.ToDouble(num),
+                                    gPrice = Convert.ToDouble(num * Math.Abs(Math.Round(flow.sale_price, 4)))
                                 });
                                 // The refund is the matched quantity times the absolute sale price
-                                // rounded to 4 places. The goods entry itself still sends the full
-                                // returned quantity and money.
+                                // rounded to 4 places. The goods entry sends the same matched
+                                // quantity and its money.
                                 repealFee += num * Math.Abs(Math.Round(flow.sale_price, 4));
                                 dr["sale_qnty"] = orgSaleNum - num;
                                 itemNum -= num;
