@@ -289,7 +289,7 @@ namespace EVMETOR.FOOD.Client.Pos
 							stringBuilder.Append("微信程序返回数据：\r\n{ wxpay_tradeflag:");
 							stringBuilder.Append((text8 != null) ? text8 : "");
 							stringBuilder.Append(", out_trade_no:");
-							stringBuilder.Append((payWayInfo.PayMemo != null) ? payWayInfo.PayMemo : "");
+							stringBuilder.Append((text9 != null) ? text9 : "");
 							stringBuilder.Append("}，程序判断为微信支付失败\r\n");
 							GLog.WritePayLog(stringBuilder.ToString(), null);
 							string text10 = string.Format("交易有异常，商户单号[{0}]不包含业务流水号[{1}]", text9, flowNo);
@@ -521,10 +521,6 @@ namespace EVMETOR.FOOD.Client.Pos
                                                 {
                                                     flag = false;
                                                 }
-                                                else
-                                                {
-                                                    _frmMain.SetOrderInfo(new t_rm_order_info());
-                                                }
                                             }
                                             if (_listPayFlow.Count > 0 && MsgBox.ShowYesNo("在未付款完毕时退出，将取消付款，确认是否退出？") == DialogResult.No)
                                             {
@@ -533,6 +529,10 @@ namespace EVMETOR.FOOD.Client.Pos
                                             if (flag)
                                             {
                                                 GLog.WriteKZLog(false, "CallKeyFunc ESC 退出调用撤销");
+                                                if (_frmMain.OrderInfo.isOrderStatus)
+                                                {
+                                                    _frmMain.SetOrderInfo(new t_rm_order_info());
+                                                }
                                                 // Both the KeZhi payment and the member-wallet hold
                                                 // are released before closing. The hold is released
                                                 // with operFlg "0".
