@@ -97,7 +97,7 @@ namespace EVMETOR.FOOD.Client.Pos
                         // This customer display model, when open, shows the text through
                         // DisplayStr only if MoneyDispWay is false. Otherwise nothing is sent to
                         // it.
-                        if (GDevice.PosDisplay.CustDispName.Equals("中科英泰WIN3000(CD110)") && GDevice.PosDisplay.IsOpen)
+                        if (GDevice.PosDisplay != null && GDevice.PosDisplay.CustDispName.Equals("中科英泰WIN3000(CD110)") && GDevice.PosDisplay.IsOpen)
                         {
                             if (!GDevice.PosDisplay.MoneyDispWay)
                             {
@@ -155,7 +155,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     case PCScalesTypeEnum.AVC大客户显示器:
                         break;
                     case PCScalesTypeEnum.哲扬:
-                        decimal totalAmt = Convert.ToDecimal(lbRemainAmt.Text.Trim());
+                        decimal totalAmt = _balancePayAmt;
                         decimal paidAmt = Convert.ToDecimal(lbPaedAmt.Text.Trim());
                         int TotalAmt = (int)(totalAmt * 100);
                         int PaidAmt = (int)(paidAmt * 100);
@@ -196,13 +196,12 @@ namespace EVMETOR.FOOD.Client.Pos
                         break;
                     case PCScalesTypeEnum.客显:
                     case PCScalesTypeEnum.不配置设备:
-                        if (GDevice.PosDisplay.CustDispName.Equals("中科英泰WIN3000(CD110)") && GDevice.PosDisplay.IsOpen)
+                        if (GDevice.PosDisplay != null && GDevice.PosDisplay.CustDispName.Equals("中科英泰WIN3000(CD110)") && GDevice.PosDisplay.IsOpen)
                         {
                             if (!GDevice.PosDisplay.MoneyDispWay)
                             {
-                                // This path sends the remaining amount, not the change, with the
-                                // "找零" label.
-                                GDevice.PosDisplay.DisplayStr(lbRemainAmt.Text, "找零");
+                                // This path sends the change with the "找零" label.
+                                GDevice.PosDisplay.DisplayStr(lbChgAmt.Text, "找零");
                             }
                         }
                         else
