@@ -374,6 +374,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     chgPayFlow.oper_date = payFlow.oper_date;
                     chgPayFlow.voucher_no = SIString.TryStr(_frmMain.RetInfo.ReturnSrcFlowNo).Trim();
                     chgPayFlow.sale_man = payFlow.sale_man;
+                    chgPayFlow.flow_id = _bindingPayFlow.Count + 1;
                 }
                 else
                 {
@@ -695,6 +696,7 @@ namespace EVMETOR.FOOD.Client.Pos
                                             string failMsg = _resultFinalPaymentModel != null ? _resultFinalPaymentModel.msg : string.Empty;
                                             if (MsgBox.ShowYesNo("客至确认支付失败！原因：" + failMsg + "\r\n是否重试？") == DialogResult.No)
                                             {
+                                                finalPayment.operFlg = "0";
                                                 _paymentMetho.SettleOrCancel(finalPayment);
                                                 ShowMessage("付款失败！");
                                                 _retType = -1;
