@@ -363,9 +363,11 @@ namespace EVMETOR.FOOD.Client.Pos
                 _frmMain.SetPosState(PosOpState.paysale);
                 // A second FrmPay instance records the payment. This form then marks the sheet as
                 // settled, clears the micro-order state and closes itself.
-                var f = new FrmPay(_frmMain, true);
-                f.PayRemark = _frmMain.WddSheetNo;
-                f.PayAmt(order, _frmMain.WddAmt);
+                using (var f = new FrmPay(_frmMain, true))
+                {
+                    f.PayRemark = _frmMain.WddSheetNo;
+                    f.PayAmt(order, _frmMain.WddAmt);
+                }
                 var wddBll = new WddBll();
                 wddBll.UpdateWddInfo(AppInfo.BranchNo, _frmMain.WddSheetNo);
                 // These resets run after the payment and the sheet update, so a failure in either
