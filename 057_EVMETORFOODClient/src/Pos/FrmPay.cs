@@ -736,10 +736,11 @@ namespace EVMETOR.FOOD.Client.Pos
             sf.LineAlignment = StringAlignment.Center;
 
             Color linecolor = Color.Silver;
+            var linePen = new Pen(linecolor);
             var font = new Font("宋体", 13, FontStyle.Regular, GraphicsUnit.Point, 134);
             var rect1 = new Rectangle(0, 0, tblPanelBalance.Width - 2, 29);
             e.Graphics.FillRectangle(backgroundBrush, rect1);
-            e.Graphics.DrawLine(new Pen(linecolor), 0, 0, rect1.Width, 0);
+            e.Graphics.DrawLine(linePen, 0, 0, rect1.Width, 0);
 
             // The header is painted by hand using the same shares as the grid columns. Values with
             // IsPecent set are fractions of the width, and the rest are pixels. Changing a grid
@@ -804,7 +805,12 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 PaintFunc.RePaint(e.Graphics, rect1, list);
             }
-            e.Graphics.DrawLine(new Pen(linecolor), 0, rect1.Height - 1, rect1.Width, rect1.Height - 1);
+            e.Graphics.DrawLine(linePen, 0, rect1.Height - 1, rect1.Width, rect1.Height - 1);
+            linePen.Dispose();
+            font.Dispose();
+            sf.Dispose();
+            backgroundBrush.Dispose();
+            penBrush.Dispose();
         }
 
         /// <summary>
