@@ -65,6 +65,7 @@ namespace EVMETOR.Renbenor.Client.POS
             InitializeComponent();
             this.Text = "支付宝条码支付";
             this.lbTitle.Text = "支付宝条码支付";
+            this.txtPayMoney.Text = payAmt.ToString("0.00");
             this.txtAmount.Text = payAmt.ToString("0.00");
         }
 

@@ -50,6 +50,7 @@ namespace EVMETOR.FOOD.Client.Pos
             this.Text = "支付宝条码支付";
             this.lbTitle.Text = "支付宝条码支付";
 
+            this.txtPayMoney.Text = payAmt.ToString("0.00");
             this.txtAmount.Text = payAmt.ToString("0.00");
         }
 
@@ -241,14 +242,18 @@ namespace EVMETOR.FOOD.Client.Pos
             try
             {
                 GLog.WriteZfbLog($"BarCodePay方法开始");
-                WebClient wc = new WebClient();
-                wc.Headers["Content-Type"] = "application/json";
-                wc.Encoding = System.Text.Encoding.UTF8;
-                string js = JsonConvert.SerializeObject(copyPay);
+                string js;
+                string res;
+                using (WebClient wc = new WebClient())
+                {
+                    wc.Headers["Content-Type"] = "application/json";
+                    wc.Encoding = System.Text.Encoding.UTF8;
+                    js = JsonConvert.SerializeObject(copyPay);
 
-                string WCFIP = GParam.WCFIP;
+                    string WCFIP = GParam.WCFIP;
 
-                string res = wc.UploadString("http://" + WCFIP + ":18911/PayServer/CreatAndPay1", "POST", js);
+                    res = wc.UploadString("http://" + WCFIP + ":18911/PayServer/CreatAndPay1", "POST", js);
+                }
 
                 var returnRes = JsonConvert.DeserializeObject<ReturnPayInfo>(res);
                 GLog.WriteZfbLog(string.Format("请求开始，金额：{0} JSON数据：{1}", payinfo.pay_amt, js));
@@ -322,14 +327,18 @@ namespace EVMETOR.FOOD.Client.Pos
             try
             {
                 GLog.WriteZfbLog($"BarCodeReturn方法开始");
-                WebClient wc = new WebClient();
-                wc.Headers["Content-Type"] = "application/json";
-                wc.Encoding = System.Text.Encoding.UTF8;
-                string js = JsonConvert.SerializeObject(copyPay);
+                string js;
+                string res;
+                using (WebClient wc = new WebClient())
+                {
+                    wc.Headers["Content-Type"] = "application/json";
+                    wc.Encoding = System.Text.Encoding.UTF8;
+                    js = JsonConvert.SerializeObject(copyPay);
 
-                string WCFIP = GParam.WCFIP;
+                    string WCFIP = GParam.WCFIP;
 
-                string res = wc.UploadString("http://" + WCFIP + ":18911/PayServer/Refund1", "POST", js);
+                    res = wc.UploadString("http://" + WCFIP + ":18911/PayServer/Refund1", "POST", js);
+                }
 
                 var returnRes = JsonConvert.DeserializeObject<ReturnPayInfo>(res);
                 GLog.WriteZfbLog(string.Format("请求开始，金额：{0} JSON数据：{1}", payinfo.pay_amt, js));
