@@ -25,7 +25,7 @@ namespace EVMETOR.FOOD.Client.Pos
         private Size _myPayWaySize = new System.Drawing.Size(80, 80);//付款按钮的大小
         private PayBll _payBll = new PayBll();
         private String _retPayWay = "";
-        private bool _isCancel;
+        private bool _isCancel = true;
 
         public FrmPayOtherForTouch()
         {
@@ -145,7 +145,7 @@ namespace EVMETOR.FOOD.Client.Pos
             //加载付款方式
             int columnWidth = pnlPayOther.Width / 5 - 4;
             int rowHeight = 60;
-            int payCount = lstPayWay.Count;
+            int payCount = lstPayWay == null ? 0 : lstPayWay.Count;
             // Rows shrink as the count grows so more buttons fit the panel. For example, 25
             // methods give 40-pixel rows and 60 give 25-pixel rows.
             if (payCount > 20) rowHeight = 40;
