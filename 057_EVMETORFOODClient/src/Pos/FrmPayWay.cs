@@ -78,7 +78,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 this.lbPayNo.Text = _payInfo.PayCardName;
                 this.txtPayNo.Enabled = true;
             }
-            if (this.txtPayAmt.Enabled)
+            if (this.txtPayNo.Enabled)
             {
                 this.txtPayNo.Focus();
                 if (_payInfo.pay_way == "SHP" && GParam.IsCertUse && _curSaleWay == PosSaleWay.POS)
