@@ -278,7 +278,17 @@ namespace EVMETOR.Renbenor.Client.POS
                 tBxDate.Focus();
                 return;
             }
-            FileStream fileStream = new FileStream(_filePath, FileMode.Open, FileAccess.Read);
+            FileStream fileStream;
+            try
+            {
+                fileStream = new FileStream(_filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            }
+            catch (IOException)
+            {
+                MsgBox.Show("日志不存在或给其他程序打开!");
+                tBxDate.Focus();
+                return;
+            }
             StreamReader sr = new StreamReader(fileStream, System.Text.Encoding.UTF8);
             tBxResult.Text = sr.ReadToEnd();
             sr.Close();
