@@ -158,7 +158,6 @@ namespace EVMETOR.Renbenor.Client.POS
                     new DataColumnParm("flow_no","单号",150),
                     new DataColumnParm("oper_date", "销售日期", 150),
                     new DataColumnParm("oper_id", "收银员"),
-                    new DataColumnParm("sale_amt", "金额"), 
                     new DataColumnParm("sale_amt", "金额", 100, AlignmentMethod.RightDataTypeIsNumber),
                     new DataColumnParm("cust_name", "客户名称"), 
                     new DataColumnParm("cust_man", "联系人",60), 

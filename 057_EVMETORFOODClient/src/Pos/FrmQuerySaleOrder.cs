@@ -187,7 +187,6 @@ namespace EVMETOR.FOOD.Client.Pos
             lstField.Add(new DataColumnParm("flow_no", "单号", 150));
             lstField.Add(new DataColumnParm("oper_date", "销售日期", 150));
             lstField.Add(new DataColumnParm("oper_id", "收银员"));
-            lstField.Add(new DataColumnParm("sale_amt", "金额"));
             lstField.Add(new DataColumnParm("sale_amt", "金额", 100, AlignmentMethod.RIGHT));
             lstField.Add(new DataColumnParm("cust_name", "客户名称"));
             lstField.Add(new DataColumnParm("cust_man", "联系人", 60));
