@@ -501,10 +501,16 @@ namespace EVMETOR.Renbenor.Client.POS
             // queueing a second query while this one runs.
             btnQuery.Enabled = false;
 
-            // Results are limited to the current store.
-            dgvCust.DtSource = _wsBl.WsGetSelect(GSale.StoreNo, "0", _str);
-            dgvCust.DataBind();
-            btnQuery.Enabled = true;
+            try
+            {
+                // Results are limited to the current store.
+                dgvCust.DtSource = _wsBl.WsGetSelect(GSale.StoreNo, "0", _str);
+                dgvCust.DataBind();
+            }
+            finally
+            {
+                btnQuery.Enabled = true;
+            }
         }
 
         /// <summary>
