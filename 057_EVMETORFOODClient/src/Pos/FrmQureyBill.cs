@@ -409,18 +409,19 @@ namespace EVMETOR.FOOD.Client.Pos
 
             // If any payment row's memo is the delivery-return marker, the printed total and
             // discount are forced to 0. Any other line type is treated as not "A" and gets sale
-            // way 1. listPayflow[0] requires at least one payment row.
+            // way 1. With no payment rows, the printed total is 0.
             t_sys_printer_pay printPay = new t_sys_printer_pay()
             {
                 pos_sale_way = listSaleflow[0].sell_way == "A" ? 0 : 1,
-                total_amt = listPayflow.Exists(m => m.memo.Trim() == "外送退单") ? 0 : listPayflow[0].sale_amount,
+                total_amt = listPayflow.Exists(m => m.memo.Trim() == "外送退单") || listPayflow.Count == 0 ? 0 : listPayflow[0].sale_amount,
                 total_qty = total_qty,
                 dis_amt = listPayflow.Exists(m => m.memo.Trim() == "外送退单") ? 0 : dis_amt,
                 source_amt = source_amt,
                 type_total = printList.Count
             };
 
-            printPay.PayRemark = listPayflow[0].remark;
+            if (listPayflow.Count > 0)
+                printPay.PayRemark = listPayflow[0].remark;
 
             #region 计算 会员打印信息
             // The card number on the first sale line marks this as a member sale. The member's
@@ -467,11 +468,11 @@ namespace EVMETOR.FOOD.Client.Pos
             List<t_rm_tend_vip_detail> list_tend_vip_detail = new List<t_rm_tend_vip_detail>();
             // Stored-value project lines print only when the first payment row has a card number
             // and the savings-count option is on.
-            if (listPayflow[0].card_no != "" && PrintInfo.IsPrint_savcount)
+            if (listPayflow.Count > 0 && listPayflow[0].card_no != "" && PrintInfo.IsPrint_savcount)
             {
 
                 DataTable dtProjectDetail = _vipBll.GetVipProjectDetail(listPayflow[0].card_no);
-                if (dtProjectDetail.Rows.Count > 0 && dtProjectDetail != null)
+                if (dtProjectDetail != null && dtProjectDetail.Rows.Count > 0)
                 {
                     foreach (DataRow row in dtProjectDetail.Rows)
                     {
@@ -575,6 +576,21 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 PayOperForPrintDataBll printBll = new PayOperForPrintDataBll(null,null);
                 printBll.PosTmplPrt(printHead, printPay, payflowD, listSaleflow, listPayflow,true);
+                if (!GParam.IsUseScaleAPI || !GDevice.EvmetorBalanceFactory.IsPCPrinter)
+                {
+                    switch (GParam.DefaultScalesType)
+                    {
+                        case PCScalesTypeEnum.TM_A:
+                        case PCScalesTypeEnum.TCS_A:
+                        case PCScalesTypeEnum.JH_A:
+                        case PCScalesTypeEnum.GAIN_A:
+                        case PCScalesTypeEnum.SpaceLabel:
+                        case PCScalesTypeEnum.DAHUA_A:
+                            GDevice.PosPrinter.ClosePrinter();
+                            break;
+                        default: break;
+                    }
+                }
                 return true;
             }
 
