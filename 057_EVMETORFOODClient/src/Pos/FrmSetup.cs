@@ -149,12 +149,18 @@ namespace EVMETOR.FOOD.Client.Pos
         private void PrintLogParm()
         {
             // The viewer is shown modally, so this window waits until it closes.
-            new FrmPosPrintQuery().ShowDialog();
+            using (FrmPosPrintQuery frm = new FrmPosPrintQuery())
+            {
+                frm.ShowDialog();
+            }
         }
 
         private void SaleLogParm()
         {
-            new FrmPoslogQuery().ShowDialog();
+            using (FrmPoslogQuery frm = new FrmPoslogQuery())
+            {
+                frm.ShowDialog();
+            }
         }
     }
 }
