@@ -350,6 +350,7 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 this.txtQuery.Text = frm.InputText;
             }
+            frm.Dispose();
         }
 
         protected override void Dispose(bool disposing)
