@@ -385,11 +385,13 @@ namespace EVMETOR.Renbenor.Client.Common
                 judgeGrantForm.ShowDialog();
                 if (judgeGrantForm.IsCancel)
                 {
+                    judgeGrantForm.Dispose();
                     return false;
                 }
                 else
                 {
                     operModel = judgeGrantForm.RetOperator;
+                    judgeGrantForm.Dispose();
 
                     GLog.WritePosOperLog("GRA", false, string.Empty, 0, 0, string.Empty, string.Empty,
                         string.Format("[{0}]操作权限由[{1}]{2}授权!", sgrantname, operModel.oper_id, operModel.oper_name), operModel.oper_id);
@@ -423,11 +425,13 @@ namespace EVMETOR.Renbenor.Client.Common
                 judgeGrantForm.ShowDialog();
                 if (judgeGrantForm.IsCancel)
                 {
+                    judgeGrantForm.Dispose();
                     return false;
                 }
                 else
                 {
                     operModel = judgeGrantForm.RetOperator;
+                    judgeGrantForm.Dispose();
 
                     GLog.WritePosOperLog("GRA", false, string.Empty, 0, 0, string.Empty, string.Empty,
                         string.Format("[{0}]操作权限由[{1}]{2}授权!", sgrantname, operModel.oper_id, operModel.oper_name), operModel.oper_id);

@@ -350,12 +350,14 @@ namespace EVMETOR.FOOD.Client.Pos
                 if (frmGrant.IsCancel)
                 {
                     MessageText = string.Format("您取消了[{0}]授权!", oprName);
+                    frmGrant.Dispose();
                     return false;
                 }
                 else
                 {
                     //  返回授权人的信息
                     operModel = frmGrant.RetOperator;
+                    frmGrant.Dispose();
                     // Only a completed grant is logged, under the granting operator's id; a
                     // cancelled form returns false without a log entry.
                     GLog.WritePosOperLog("GRA", false, string.Empty, 0, 0, string.Empty, string.Empty
@@ -393,12 +395,14 @@ namespace EVMETOR.FOOD.Client.Pos
                     if (frmGrant.IsCancel)
                     {
                         MessageText = string.Format("您取消了[{0}]授权!", oprName);
+                        frmGrant.Dispose();
                         return false;
                     }
                     else
                     {
                         //  返回授权人的信息
                         operModel = frmGrant.RetOperator;
+                        frmGrant.Dispose();
                         GLog.WritePosOperLog("GRA", false, string.Empty, 0, 0, string.Empty, string.Empty
                             , string.Format("[{0}]操作权限授权!", oprName), operModel.oper_id); 
                     }
