@@ -383,14 +383,14 @@ namespace EVMETOR.Renbenor.Client.Common
                     File.SetAttributes(GSys.BillFile, FileAttributes.Normal);
                 }
 
-                FileStream fs = new FileStream(GSys.BillFile, FileMode.Append, FileAccess.Write);
-                StreamWriter sw = new StreamWriter(fs);
-                foreach (PrintString prtStr in listPrtStr)
+                using (FileStream fs = new FileStream(GSys.BillFile, FileMode.Append, FileAccess.Write))
+                using (StreamWriter sw = new StreamWriter(fs))
                 {
-                    sw.WriteLine(prtStr.PrtSrt.ToString());
+                    foreach (PrintString prtStr in listPrtStr)
+                    {
+                        sw.WriteLine(prtStr.PrtSrt.ToString());
+                    }
                 }
-                sw.Close();
-                fs.Close();
             }
             catch (Exception ex)
             {

@@ -140,18 +140,20 @@ namespace EVMETOR.FOOD.Client.Pos
                 string path = GSys.BillFile.Substring(0, GSys.BillFile.LastIndexOf("\\"));
                 if (!Directory.Exists(path))
                     Directory.CreateDirectory(path);
-                FileStream fileStream = new FileStream(GSys.BillFile, FileMode.Append, FileAccess.Write);
-                StreamWriter streamWriter = new StreamWriter((Stream)fileStream);
-                foreach (PrintString printString in listPrtStr)
-                    streamWriter.WriteLine(printString.PrtSrt.ToString());
-                streamWriter.Close();
-                fileStream.Close();
+                using (FileStream fileStream = new FileStream(GSys.BillFile, FileMode.Append, FileAccess.Write))
+                using (StreamWriter streamWriter = new StreamWriter((Stream)fileStream))
+                {
+                    foreach (PrintString printString in listPrtStr)
+                        streamWriter.WriteLine(printString.PrtSrt.ToString());
+                    streamWriter.Close();
+                    fileStream.Close();
+                }
             }
             catch (Exception ex)
             {
             }
-            // Always returns true. Every exception is swallowed, and on failure the stream is left
-            // to the finalizer.
+            // Always returns true. Every exception is swallowed, and on failure the stream is
+            // still closed.
             return true;
         }
 
@@ -171,7 +173,9 @@ namespace EVMETOR.FOOD.Client.Pos
                 // The label font is never smaller than 16 points. Larger configured sizes are used
                 // as they are.
                 float num = GWinFont.FontSize > 16 ? (float)GWinFont.FontSize : 16f;
-                GLog.TextToBitmap(stringBuilder.ToString(), new Font("宋体", num, FontStyle.Bold), Rectangle.Empty, Color.Transparent, Color.White).Save(filePath, System.Drawing.Imaging.ImageFormat.Bmp);
+                using (Font font = new Font("宋体", num, FontStyle.Bold))
+                using (Bitmap labelBitmap = GLog.TextToBitmap(stringBuilder.ToString(), font, Rectangle.Empty, Color.Transparent, Color.White))
+                    labelBitmap.Save(filePath, System.Drawing.Imaging.ImageFormat.Bmp);
                 return true;
             }
             catch (Exception ex)
@@ -198,6 +202,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 Bitmap bitmap = new Bitmap(1, 1);
                 Graphics graphics = Graphics.FromImage((Image)bitmap);
                 SizeF sizeF = graphics.MeasureString(text, font, PointF.Empty, format);
+                graphics.Dispose();
                 // The measured size is rounded up by adding 1 and truncating. With a left blank,
                 // 58 pixels are added to the width. For example, a measured width of 200.4 gives
                 // 201, or 259 with the blank.
@@ -220,8 +225,10 @@ namespace EVMETOR.FOOD.Client.Pos
                 graphics1.Clear(Color.White);
             graphics1.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             // The background is filled only inside rect. The caller passes white here.
-            graphics1.FillRectangle((Brush)new SolidBrush(backColor), rect);
+            using (SolidBrush backBrush = new SolidBrush(backColor))
+                graphics1.FillRectangle((Brush)backBrush, rect);
             graphics1.DrawString(text, font, Brushes.Black, (RectangleF)rect, format);
+            graphics1.Dispose();
             return image;
         }
 
