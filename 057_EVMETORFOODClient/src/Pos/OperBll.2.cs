@@ -233,12 +233,12 @@ namespace EVMETOR.FOOD.Client.Pos
                                         {
                                             rightStr_DIGI5800 = rightStr_DIGI5800.Substring(rightStr_DIGI5800.Length - 14, 14);
                                         }
-                                        rightStr_DIGI5800 = "Price:" + rightStr_DIGI5800.PadLeft(14 - rightStr_DIGI5800.Length, ' ');
+                                        rightStr_DIGI5800 = "Price:" + rightStr_DIGI5800.PadLeft(14, ' ');
                                         if (rightStr2_DIGI5800.Length > 14)
                                         {
                                             rightStr2_DIGI5800 = rightStr2_DIGI5800.Substring(rightStr2_DIGI5800.Length - 14, 14);
                                         }
-                                        rightStr2_DIGI5800 = "Total:" + rightStr2_DIGI5800.PadLeft(14 - rightStr2_DIGI5800.Length, ' ');
+                                        rightStr2_DIGI5800 = "Total:" + rightStr2_DIGI5800.PadLeft(14, ' ');
                                         EVMETOR.FOOD.Device.Balance.DIGI5800.ShowDisplayText(1, 1, 0, rightStr_DIGI5800);
                                         EVMETOR.FOOD.Device.Balance.DIGI5800.ShowDisplayText(1, 2, 0, rightStr2_DIGI5800);
 
@@ -263,7 +263,7 @@ namespace EVMETOR.FOOD.Client.Pos
                                     break;
                                 case PCScalesTypeEnum.LSCSlave:
                                     //兼容MT15-P06/08
-                                    if(GDevice.PosDisplay.CustDispName.Equals("中科英泰WIN3000(CD110)") && GDevice.PosDisplay.IsOpen)
+                                    if(GDevice.PosDisplay != null && GDevice.PosDisplay.CustDispName.Equals("中科英泰WIN3000(CD110)") && GDevice.PosDisplay.IsOpen)
                                     {
                                         if(!GDevice.PosDisplay.MoneyDispWay)
                                         {
@@ -287,9 +287,8 @@ namespace EVMETOR.FOOD.Client.Pos
                         }
                         else
                         {
-                            // Unlike the branch above, this reads PosDisplay before any null
-                            // check.
-                            if (GDevice.PosDisplay.CustDispName.Equals("中科英泰WIN3000(CD110)") && GDevice.PosDisplay.IsOpen)
+                            // PosDisplay is checked for null before it is read.
+                            if (GDevice.PosDisplay != null && GDevice.PosDisplay.CustDispName.Equals("中科英泰WIN3000(CD110)") && GDevice.PosDisplay.IsOpen)
                             {
                                 if (!GDevice.PosDisplay.MoneyDispWay)
                                 {
@@ -859,7 +858,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     // If this year's birthday has passed, the next one falls next year. Day is
                     // clamped to the month length so 29 February becomes 28 February in a non-leap
                     // year.
-                    if (todayDt.DayOfYear > birthDate.DayOfYear)
+                    if (todayDt.Month > month || (todayDt.Month == month && todayDt.Day > day))
                     {
                         year = year + 1;
                     }
