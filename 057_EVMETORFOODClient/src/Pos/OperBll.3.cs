@@ -415,16 +415,6 @@ namespace EVMETOR.FOOD.Client.Pos
             _frmMain.ShowMessage(string.Format("第{0}笔挂单，开始交易。", tryGdj.ToString()));
             if (GParam.IsPrtHangBil)
             {
-                //如果不使用通联称钱箱打印
-                if (!(GParam.IsUseScaleAPI && GDevice.EvmetorBalanceFactory != null && GDevice.EvmetorBalanceFactory.IsPCPrinter)) 
-                {
-                    // When the scale's built-in printer is not used and no receipt printer is set
-                    // up, the method returns false even though the hold has already been saved.
-                    if (GDevice.PosPrinter == null)
-                    {
-                        return false;
-                    }
-                }
                 if (!_frmMain.IsStopPrint)
                 {
                     //如果使用通联称钱箱打印
@@ -450,7 +440,7 @@ namespace EVMETOR.FOOD.Client.Pos
                         GDevice.EvmetorBalanceFactory.Print(list);
                     }
                     //正常小票打印机打印
-                    else
+                    else if (GDevice.PosPrinter != null)
                     {
                         GDevice.PosPrinter.OpenPrinter(GDevice.PrinterName, GDevice.PrintPortInfo, GDevice.PrinterPort);
                         PrintPaper printPaper = new PrintPaper(GDevice.PosPrinter);
@@ -467,9 +457,15 @@ namespace EVMETOR.FOOD.Client.Pos
                         list.Add(new PrintString(string.Format("        欢迎下次光临     ")));//页脚
                         GFunc.AddListPrt(list, printPaper.PrintFooterEmptyLine());
 
-                        GDevice.PosPrinter.PrintOut(list);
-                        GDevice.PosPrinter.PrintCut();
-                        GDevice.PosPrinter.ClosePrinter();
+                        try
+                        {
+                            GDevice.PosPrinter.PrintOut(list);
+                            GDevice.PosPrinter.PrintCut();
+                        }
+                        finally
+                        {
+                            GDevice.PosPrinter.ClosePrinter();
+                        }
                     }
                 }
             }

@@ -576,10 +576,8 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             _frmMain.ShowMessage(string.Format("第{0}笔挂单，开始交易。", i.ToString()));
 
             ///挂单打印
-            if (Global.GParam.IsPrtHangBil)
+            if (Global.GParam.IsPrtHangBil && GDevice.PosPrinter != null)
             {
-                if (GDevice.PosPrinter == null) return false; //打印机对象未创建
-
                 GDevice.PosPrinter.OpenPrinter(GDevice.PrinterName, GDevice.PrintPortInfo, GDevice.PrinterPort);
                 PrintPaper _pp = new PrintPaper(GDevice.PosPrinter);
                 List<PrintString> pListData = new List<PrintString>();
@@ -605,9 +603,15 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                     GLog.WritePrintInfo(pListData);
                 }
 
-                GDevice.PosPrinter.PrintOut(pListData);
-                GDevice.PosPrinter.PrintCut();
-                GDevice.PosPrinter.ClosePrinter();
+                try
+                {
+                    GDevice.PosPrinter.PrintOut(pListData);
+                    GDevice.PosPrinter.PrintCut();
+                }
+                finally
+                {
+                    GDevice.PosPrinter.ClosePrinter();
+                }
             }
 
             LostSaveBll lostsaveBll = new LostSaveBll();
