@@ -242,7 +242,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     _lostSaveBll.DeleteTempData(DeleteModel.FlowNo);
 
                     // 开始打印
-                    if (GParam.IsUseScaleAPI)
+                    if (GParam.IsUseScaleAPI && GDevice.EvmetorBalanceFactory != null && GDevice.EvmetorBalanceFactory.IsPCPrinter)
                     {
                         if (GDevice.EvmetorBalanceFactory != null)
                         {
@@ -323,7 +323,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     // Waits 500 ms after sending, before the cut and close below.
                     Thread.Sleep(500);
 
-                    if (GParam.IsUseScaleAPI)
+                    if (GParam.IsUseScaleAPI && GDevice.EvmetorBalanceFactory != null && GDevice.EvmetorBalanceFactory.IsPCPrinter)
                     {
                     }
                     else
@@ -341,9 +341,11 @@ namespace EVMETOR.FOOD.Client.Pos
                                 DIGI5800.CutPaper();
                                 DIGI5800.ClosePrinterEx();
                                 break;
-                            // ACS_S313 has no matching case in the open switch above, so it is
-                            // only closed here.
+                            // ACS_S313 is opened by the default branch above, so the POS printer
+                            // is cut and closed here along with the serial link.
                             case PCScalesTypeEnum.ACS_S313: 
+                                GDevice.PosPrinter.PrintCut();
+                                GDevice.PosPrinter.ClosePrinter();
                                 ZKYT_ACS_S313.CloseSComm();
                                 break;
                             default:
@@ -648,7 +650,9 @@ namespace EVMETOR.FOOD.Client.Pos
         {
             try
             {
-                e.Result = _frmMain.lbNet.Text;
+                string netText = null;
+                _frmMain.lbNet.Invoke((MethodInvoker)delegate { netText = _frmMain.lbNet.Text; });
+                e.Result = netText;
             }
             catch (Exception)
             {
