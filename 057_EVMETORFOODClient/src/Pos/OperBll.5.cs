@@ -145,6 +145,7 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 VipBll _bll = new VipBll();
                 t_rm_vip_info vipInfo = _bll.GetVipInfo(tmpVipNo);
+                if (vipInfo != null)
                 {
                     this._frmMain.SetVipSaleState(true, vipInfo);
                     // Shown points are accumulated minus deducted, for example 120.00 - 20.00 =
@@ -308,8 +309,8 @@ namespace EVMETOR.FOOD.Client.Pos
             List<t_rm_payflow> payflowlist = _frmpay.ListPayFlow;
             foreach (t_rm_payflow pay in payflowlist)
             {
-                // Each payment line gets its own flow number. The settlement call and the printed
-                // slip request further numbers separately.
+                // Each payment line gets its own flow number. The settlement call requests a further
+                // number, which the printed slip shows.
                 pay.flow_no = GFunc.GetFlowNo();
                 pay.branch_no = GSale.StoreNo;
                 pay.oper_date = DateTime.Now;
@@ -328,11 +329,12 @@ namespace EVMETOR.FOOD.Client.Pos
                 }
             }
             SaleSpeInfoBll dshSaleOrderBll = new SaleSpeInfoBll();
+            string settleFlowNo = GFunc.GetFlowNo();
             try
             {//回款事务处理，主要是更新订货金额
                 // Order amounts are updated from the payment lines; an exception here stops the
                 // key before any slip is printed.
-                dshSaleOrderBll.UpdateOrderData(payflowlist, saleflowno, GFunc.GetFlowNo(), saleorder.sale_amt, GSale.CashierNo);
+                dshSaleOrderBll.UpdateOrderData(payflowlist, saleflowno, settleFlowNo, saleorder.sale_amt, GSale.CashierNo);
             }
             catch (Exception ex)
             {
@@ -351,7 +353,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     PrintResult.Add(new EVMETOR.Balance.EVMETORPrintString(string.Format("==========挂账回款凭证=======")));
                     PrintResult.Add(new EVMETOR.Balance.EVMETORPrintString(string.Format("收银台号:{0}", GSale.PosId)));
                     PrintResult.Add(new EVMETOR.Balance.EVMETORPrintString(string.Format("操作时间:{0}", DateTime.Now.ToString("yyyy-MM-dd  HH:mm:ss"))));
-                    PrintResult.Add(new EVMETOR.Balance.EVMETORPrintString(string.Format("交易编号:{0}", GFunc.GetFlowNo())));
+                    PrintResult.Add(new EVMETOR.Balance.EVMETORPrintString(string.Format("交易编号:{0}", settleFlowNo)));
                     PrintResult.Add(new EVMETOR.Balance.EVMETORPrintString(string.Format("人 民 币:{0}元", saleorder.sale_amt)));
                     PrintResult.Add(new EVMETOR.Balance.EVMETORPrintString(string.Format("收 银 员:{0}({1})", GSale.CashierNo, GSale.Operator == null ? "" : GSale.Operator.oper_name)));
                     PrintResult.Add(new EVMETOR.Balance.EVMETORPrintString(string.Format("门店编码:{0}", GSale.StoreNo)));
@@ -373,7 +375,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     PrintResult.Add(new EVMETOR.FOOD.Device.PrintString(string.Format("==========挂账回款凭证=======")));
                     PrintResult.Add(new EVMETOR.FOOD.Device.PrintString(string.Format("收银台号:{0}", GSale.PosId)));
                     PrintResult.Add(new EVMETOR.FOOD.Device.PrintString(string.Format("操作时间:{0}", DateTime.Now.ToString("yyyy-MM-dd  HH:mm:ss"))));
-                    PrintResult.Add(new EVMETOR.FOOD.Device.PrintString(string.Format("交易编号:{0}", GFunc.GetFlowNo())));
+                    PrintResult.Add(new EVMETOR.FOOD.Device.PrintString(string.Format("交易编号:{0}", settleFlowNo)));
                     PrintResult.Add(new EVMETOR.FOOD.Device.PrintString(string.Format("人 民 币:{0}元", saleorder.sale_amt)));
                     PrintResult.Add(new EVMETOR.FOOD.Device.PrintString(string.Format("收 银 员:{0}({1})", GSale.CashierNo, GSale.Operator == null ? "" : GSale.Operator.oper_name)));
                     PrintResult.Add(new EVMETOR.FOOD.Device.PrintString(string.Format("门店编码:{0}", GSale.StoreNo)));
@@ -489,6 +491,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 return false;
             }
             string saleflowno = frm.SheetNo;
+            string prevWddSheetNo = _frmMain.WddSheetNo;
             _frmMain.WddSheetNo = saleflowno;
             t_rm_vip_info vipInfo = null;
             if (!String.IsNullOrEmpty(frm.card_id))
@@ -510,6 +513,7 @@ namespace EVMETOR.FOOD.Client.Pos
             decimal sheetAmount = 0;
             WddBll _wddBll = new WddBll();
             System.Data.DataTable dt = _wddBll.GetWddSaleRow(AppInfo.BranchNo, saleflowno);
+            int startCount = _frmMain.ListSaleFlow.Count;
 
             if (dt != null && dt.Rows.Count > 0)
             {
@@ -540,6 +544,11 @@ namespace EVMETOR.FOOD.Client.Pos
                     {
                         // Stops at the first unknown item; the rest of the order is not loaded.
                         this._frmMain.ShowMessage("订单商品[" + SIString.TryStr(row["item_no"]) + "]不存在，调出订单失败！");
+                        while (_frmMain.ListSaleFlow.Count > startCount)
+                        {
+                            _frmMain.ListSaleFlow.RemoveAt(_frmMain.ListSaleFlow.Count - 1);
+                        }
+                        _frmMain.WddSheetNo = prevWddSheetNo;
                         return false;
                     }
                 }
@@ -638,11 +647,14 @@ namespace EVMETOR.FOOD.Client.Pos
                 request.Method = "GET";
 
 
-                System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
-                System.IO.Stream ResponseStream = response.GetResponseStream();
-                System.IO.StreamReader reader = new System.IO.StreamReader(ResponseStream, System.Text.Encoding.UTF8);
-                //在这里对接收到的页面内容进行处理
-                string result = reader.ReadToEnd();
+                string result;
+                using (System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse())
+                using (System.IO.Stream ResponseStream = response.GetResponseStream())
+                using (System.IO.StreamReader reader = new System.IO.StreamReader(ResponseStream, System.Text.Encoding.UTF8))
+                {
+                    //在这里对接收到的页面内容进行处理
+                    result = reader.ReadToEnd();
+                }
                 ReturnData rData = Newtonsoft.Json.JsonConvert.DeserializeObject<ReturnData>(result);
                 // Only trade_state "0" counts as paid. A missing body, data or state leaves the
                 // order unpaid.

@@ -450,10 +450,13 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                 webRequest.Timeout = 6000;
                 webRequest.ContentType = "application/json; charset=utf-8";
                 webRequest.Method = "GET";
-                HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
-                Stream responseStream = webResponse.GetResponseStream();
-                StreamReader reader = new StreamReader(responseStream, Encoding.UTF8);
-                string content = reader.ReadToEnd();
+                string content;
+                using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
+                using (Stream responseStream = webResponse.GetResponseStream())
+                using (StreamReader reader = new StreamReader(responseStream, Encoding.UTF8))
+                {
+                    content = reader.ReadToEnd();
+                }
                 ReturnData entity = Newtonsoft.Json.JsonConvert.DeserializeObject<ReturnData>(content);
                 // Only a trade_state of "0" counts as paid. A missing Data or empty state means
                 // unpaid.
