@@ -1026,15 +1026,15 @@ namespace EVMETOR.FOOD.Client.Pos
                             }
                             if (this._frmMain.CurSaleWay == PosSaleWay.SALE)
                             {
-                                saleflow.sale_qnty = Convert.ToDecimal(frmGetWeight.ItemWeight);
+                                saleflow.sale_qnty = curWgt;
                                 SaleQtyInPLU(this._frmMain.ListSaleFlow, saleflow, true);
                                 //提示 saleflow.remark
-                                saleflow.sale_money = Convert.ToDecimal(frmGetWeight.ItemWeight) * saleflow.sale_price;
+                                saleflow.sale_money = curWgt * saleflow.sale_price;
                             }
                             if (this._frmMain.CurSaleWay == PosSaleWay.RTN)
                             {
-                                saleflow.sale_qnty = -Math.Abs(Convert.ToDecimal(frmGetWeight.ItemWeight));
-                                saleflow.sale_money = -Math.Abs(Convert.ToDecimal(frmGetWeight.ItemWeight) * saleflow.sale_price);
+                                saleflow.sale_qnty = -Math.Abs(curWgt);
+                                saleflow.sale_money = -Math.Abs(curWgt * saleflow.sale_price);
                             }
                         }
                         else
@@ -1278,15 +1278,15 @@ namespace EVMETOR.FOOD.Client.Pos
                             }
                             if (this._frmMain.CurSaleWay == PosSaleWay.SALE)
                             {
-                                saleflow.sale_qnty = Convert.ToDecimal(frmGetWeight.ItemWeight);
+                                saleflow.sale_qnty = curWgt;
                                 SaleQtyInPLU(this._frmMain.ListSaleFlow, saleflow, true);
                                 //提示 saleflow.remark
-                                saleflow.sale_money = Convert.ToDecimal(frmGetWeight.ItemWeight) * saleflow.sale_price;
+                                saleflow.sale_money = curWgt * saleflow.sale_price;
                             }
                             if (this._frmMain.CurSaleWay == PosSaleWay.RTN)
                             {
-                                saleflow.sale_qnty = -Math.Abs(Convert.ToDecimal(frmGetWeight.ItemWeight));
-                                saleflow.sale_money = -Math.Abs(Convert.ToDecimal(frmGetWeight.ItemWeight) * saleflow.sale_price);
+                                saleflow.sale_qnty = -Math.Abs(curWgt);
+                                saleflow.sale_money = -Math.Abs(curWgt * saleflow.sale_price);
                             }
                             #endregion
                         }
@@ -1652,10 +1652,10 @@ namespace EVMETOR.FOOD.Client.Pos
                         // Price and total strings are cut to their last 14 characters before they
                         // go on the DIGI5800 display lines.
                         if (pStr.Length > 14) { pStr = pStr.Substring(pStr.Length - 14, 14); }
-                        pStr = "Price:" + pStr.PadLeft(14 - pStr.Length, ' ');
+                        pStr = "Price:" + pStr.PadLeft(14, ' ');
 
                         if (sStr.Length > 14) { sStr = sStr.Substring(sStr.Length - 14, 14); }
-                        sStr = "Total:" + sStr.PadLeft(14 - sStr.Length, ' ');
+                        sStr = "Total:" + sStr.PadLeft(14, ' ');
 
                         DIGI5800.ShowDisplayText(1, 1, 0, pStr);
                         DIGI5800.ShowDisplayText(1, 2, 0, sStr);
