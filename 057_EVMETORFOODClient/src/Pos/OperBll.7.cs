@@ -190,7 +190,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
             // The display value is formatted with two decimals, the point is removed, and the
             // result is left-padded to six digits. For example, 12.50 becomes "001250".
-            byte[] pricebuf = System.Text.ASCIIEncoding.ASCII.GetBytes((GParam.MoneyDispWay ? dSaleMoney : dSalePrice).ToString("##0.00").Replace(".", "").PadLeft(6, '0'));
+            byte[] pricebuf = System.Text.ASCIIEncoding.ASCII.GetBytes(Math.Min(Math.Abs(GParam.MoneyDispWay ? dSaleMoney : dSalePrice), 9999.99M).ToString("##0.00").Replace(".", "").PadLeft(6, '0'));
 
             byte[] sendbuf;
 
