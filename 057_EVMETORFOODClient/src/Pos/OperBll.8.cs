@@ -157,6 +157,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
                 if (!lstItemNo.Contains(modelSale.item_no))
                 {
+                    lstItemNo.Add(modelSale.item_no);
                     model = modelSale.Clone() as t_rm_saleflow;
                     lstCusItemSubt.Add(model);
                 }
@@ -425,6 +426,8 @@ namespace EVMETOR.FOOD.Client.Pos
                     {
                         // The printer is opened for this receipt only and closed after the cut.
                         GDevice.PosPrinter.OpenPrinter(GDevice.PrinterName, GDevice.PrintPortInfo, GDevice.PrinterPort);
+                        try
+                        {
 
                         PrintPaper posPaper = new PrintPaper(GDevice.PosPrinter);
 
@@ -449,7 +452,11 @@ namespace EVMETOR.FOOD.Client.Pos
                         }
                         GDevice.PosPrinter.PrintOut(listPrint);
                         GDevice.PosPrinter.PrintCut();
+                        }
+                        finally
+                        {
                         GDevice.PosPrinter.ClosePrinter();
+                        }
                     }
                 }
             }
