@@ -23,7 +23,7 @@ namespace EVMETOR.FOOD.Client.Pos
         /// <summary>
         /// Registers the current sale as a delivery order: it asks for customer details, stores the
         /// order with the courier's change as a negative payment, prints the slip and resets the
-        /// sale. It returns false only when the dialog is cancelled.
+        /// sale. It returns false when the dialog is cancelled or the delivery record is not stored.
         /// </summary>
         private bool SaveWsData()
         {
@@ -83,6 +83,7 @@ namespace EVMETOR.FOOD.Client.Pos
             #region 零钞信息
 
             t_rm_payflow payflow = new t_rm_payflow();
+            payflow.flow_no = FlowNo;
             payflow.flow_id = 1;
             payflow.sale_amount = TotalAmt;
             payflow.branch_no = GSale.StoreNo;
@@ -125,11 +126,17 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 string strSuccess = string.Empty;
                 // The change payment is saved only after the delivery record has been inserted. If
-                // the insert returns false, no payment is written, but the slip is still printed
-                // below.
+                // the insert returns false, no payment is written, nothing is printed and the sale
+                // is kept.
                 if (_SalecustSendBll.CusSend_Insert(aSaleCust))
                 {
                     payupBll.SaveData(ref strSuccess);
+                }
+                else
+                {
+                    frmPay.Close();
+                    _frmMain.ShowMessage("外送单保存失败！");
+                    return false;
                 }
             }
             catch (Exception ex)
@@ -537,16 +544,16 @@ namespace EVMETOR.FOOD.Client.Pos
                 {
                     bll.SavePosBill(true, null, payflowList, dbTransaction);
                     dbTransaction.Commit();
-
-                    //更新标志
-                    aSaleCust.pay_flag = "1";
-                    _SalecustSendBll.CusSend_Update(aSaleCust);
                 }
                 catch (Exception ex)
                 {
                     dbTransaction.Rollback();
                     throw ex;
                 }
+
+                //更新标志
+                aSaleCust.pay_flag = "1";
+                _SalecustSendBll.CusSend_Update(aSaleCust);
 
                 // Reconciliation is written separately. Its failure is only logged, because the
                 // bill is already committed.
@@ -615,16 +622,16 @@ namespace EVMETOR.FOOD.Client.Pos
                 {
                     bll.SavePosBill(true, saleflowList, payflowList, dbTransaction);
                     dbTransaction.Commit();
-
-                    //更新标志
-                    aSaleCust.pay_flag = "1";
-                    _SalecustSendBll.CusSend_Update(aSaleCust);
                 }
                 catch (Exception ex)
                 {
                     dbTransaction.Rollback();
                     throw ex;
                 }
+
+                //更新标志
+                aSaleCust.pay_flag = "1";
+                _SalecustSendBll.CusSend_Update(aSaleCust);
 
                 try
                 {

@@ -116,11 +116,17 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
             {
                 string errorMsg = string.Empty;
                 // The change payment is saved only when the delivery record insert succeeds; if
-                // the insert returns false nothing is paid out but the method still continues and
-                // prints.
+                // the insert returns false nothing is paid out, nothing is printed and the sale is
+                // kept.
                 if (_SalecustSendBll.CusSend_Insert(saleCust))
                 {
                     payOper.SaveData(ref errorMsg);
+                }
+                else
+                {
+                    frmPay.Close();
+                    _frmMain.ShowMessage("外送单保存失败！");
+                    return false;
                 }
             }
             catch (Exception ex)
@@ -265,11 +271,6 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                     // only after commit, so a failed save leaves the order unsettled.
                     saleBillBll.SavePosBill(true, null, listPayFlow, conn);
                     conn.Commit();
-
-                    saleCust.pay_flag = "1";
-                    // This update runs outside the transaction; if it throws after commit the
-                    // payment stays saved while the flag stays unchanged.
-                    _SalecustSendBll.CusSend_Update(saleCust);
                 }
                 catch (Exception ex)
                 {
@@ -285,6 +286,11 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                         conn.Connection.Dispose();
                     }
                 }
+
+                saleCust.pay_flag = "1";
+                // This update runs outside the transaction; if it throws after commit the
+                // payment stays saved while the flag stays unchanged.
+                _SalecustSendBll.CusSend_Update(saleCust);
                 // 保存对账信息
                 try
                 {
@@ -340,10 +346,6 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                 {
                     saleBillBll.SavePosBill(true, saleFlowList, payFlowList, conn);
                     conn.Commit();
-
-                    // Flag "2" marks the order cancelled, as "1" marks it settled.
-                    saleCust.pay_flag = "2";
-                    _SalecustSendBll.CusSend_Update(saleCust);
                 }
                 catch (Exception ex)
                 {
@@ -358,6 +360,10 @@ namespace EVMETOR.Renbenor.Client.POS.Bll
                         conn.Connection.Dispose();
                     }
                 }
+
+                // Flag "2" marks the order cancelled, as "1" marks it settled.
+                saleCust.pay_flag = "2";
+                _SalecustSendBll.CusSend_Update(saleCust);
                 // 保存对账信息
                 try
                 {
