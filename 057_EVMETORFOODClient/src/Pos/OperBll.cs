@@ -95,14 +95,16 @@ namespace EVMETOR.FOOD.Client.Pos
             if (isShowWindow)
             {
                 // 界面输入数量
-                FrmInputNum windows = new FrmInputNum();
-                windows.ShowDialog();
-                if (windows.IsCancel)
+                using (FrmInputNum windows = new FrmInputNum())
                 {
-                    _frmMain.ShowMessage("取消数量输入！");
-                    return false;
+                    windows.ShowDialog();
+                    if (windows.IsCancel)
+                    {
+                        _frmMain.ShowMessage("取消数量输入！");
+                        return false;
+                    }
+                    _frmMain.InputText = windows.RetNum.ToString();
                 }
-                _frmMain.InputText = windows.RetNum.ToString();
             }
             decimal retNum = SIString.TryDec(_frmMain.InputText);
             // 退货处理
@@ -147,7 +149,7 @@ namespace EVMETOR.FOOD.Client.Pos
                 // 增加敞开销售整数控制
                 if (GParam.IsIntQuantity == true)
                 {
-                    if (retNum - Math.Truncate(retNum) > 0)
+                    if (retNum - Math.Truncate(retNum) != 0)
                     {
                         _frmMain.ShowMessage("禁止输入带小数数量，前台POS设置中的[收银参数]可停止本功能！");
                         _frmMain.DefaultItemQnty = 1;
@@ -231,7 +233,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     {
                         //检查输入数量是否超过原销售的商品数量
                         decimal sourceSaleNum = 0;//原销售数量
-                        decimal retSaleNum = itemSale.sale_qnty;//退货数量
+                        decimal retSaleNum = retNum - itemSale.sale_qnty;//退货数量
 
                         foreach (DataRow rt in ret)
                         {
@@ -348,12 +350,12 @@ namespace EVMETOR.FOOD.Client.Pos
                         {
                             price = price.Substring(price.Length - 14, 14);
                         }
-                        price = "Price:" + price.PadLeft(14 - price.Length, ' ');
+                        price = "Price:" + price.PadLeft(14, ' ');
                         if (total.Length > 14)
                         {
                             total = total.Substring(total.Length - 14, 14);
                         }
-                        total = "Total:" + total.PadLeft(14 - total.Length, ' ');
+                        total = "Total:" + total.PadLeft(14, ' ');
                         DIGI5800.ShowDisplayText(1, 1, 0, price);
                         DIGI5800.ShowDisplayText(1, 2, 0, total);
                     }
@@ -381,7 +383,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     ACS_L.DisplayText(tare, itemSale.sale_qnty, itemSale.sale_price, itemSale.sale_money, ref ret);
                     break;
                 case PCScalesTypeEnum.ACOM:
-                    if (GDevice.PosDisplay.CustDispName.Equals("中科英泰WIN3000(CD110)")
+                    if (GDevice.PosDisplay != null && GDevice.PosDisplay.CustDispName.Equals("中科英泰WIN3000(CD110)")
                         && GDevice.PosDisplay.IsOpen)
                     {
                         if (!GDevice.PosDisplay.MoneyDispWay)
@@ -501,20 +503,22 @@ namespace EVMETOR.FOOD.Client.Pos
                 // 0.8 × 50.00 = 40.00.
                 minPrice = oper.limit_discount.Value * itemSale.sale_price;
                 // 界面输入价格
-                FrmInputPrc windows = new FrmInputPrc();
-                windows.ShowDialog();
-                if (windows.IsRetType == -1)
+                using (FrmInputPrc windows = new FrmInputPrc())
                 {
-                    _frmMain.ShowMessage("议价取消！");
-                    return false;
-                }
-                inputPrice = windows.IsRetValue;
-                if (windows.IsRetType == 1)
-                {
-                    // Return type 1 means a line total was entered, so it is turned into a unit
-                    // price. For example, 100 over a quantity of -4 gives 25. The absolute value
-                    // keeps return lines positive.
-                    inputPrice = inputPrice / (Math.Abs(itemSale.sale_qnty));
+                    windows.ShowDialog();
+                    if (windows.IsRetType == -1)
+                    {
+                        _frmMain.ShowMessage("议价取消！");
+                        return false;
+                    }
+                    inputPrice = windows.IsRetValue;
+                    if (windows.IsRetType == 1)
+                    {
+                        // Return type 1 means a line total was entered, so it is turned into a unit
+                        // price. For example, 100 over a quantity of -4 gives 25. The absolute value
+                        // keeps return lines positive.
+                        inputPrice = inputPrice / (Math.Abs(itemSale.sale_qnty));
+                    }
                 }
                 if (minPrice <= inputPrice)
                 {
@@ -631,16 +635,19 @@ namespace EVMETOR.FOOD.Client.Pos
                 return false;
             }
 
-            FrmGetOrder frm = new FrmGetOrder("DJ", _frmMain.VipInfo);
-            frm.ShowDialog();
-            if (frm.IsCancel)
+            t_rm_salespe_info saleflow;
+            using (FrmGetOrder frm = new FrmGetOrder("DJ", _frmMain.VipInfo))
             {
-                _frmMain.ShowMessage("取消订金收取操作！");
-                _frmMain.ClearInput();
-                return false;
-            }
+                frm.ShowDialog();
+                if (frm.IsCancel)
+                {
+                    _frmMain.ShowMessage("取消订金收取操作！");
+                    _frmMain.ClearInput();
+                    return false;
+                }
 
-            t_rm_salespe_info saleflow = frm.RetSaleflow;
+                saleflow = frm.RetSaleflow;
+            }
             // 产生收款机交易记录
             string flowNo = GFunc.GetFlowNo();
 
