@@ -99,7 +99,7 @@ namespace EVMETOR.Renbenor.Client.POS
             }
 
                     //输入的折扣比率大于最大可折扣比率
-            if (Math.Abs((frm.IsRetValue*new decimal(0.01))) < Math.Abs((curOperator.limit_discount.Value)))
+            if (Math.Abs((frm.IsRetType == 0 ? frm.IsRetValue*new decimal(0.01) : frm.IsRetValue/discountAmtAll)) < Math.Abs((curOperator.limit_discount.Value)))
             {
                 if (MsgBox.ShowYesNo("当前收银员折扣度不足，是否选择其它收银员！") == DialogResult.No)
                 {
