@@ -90,6 +90,7 @@ namespace EVMETOR.FOOD.Client.Pos
             frmInputPrice.ShowDialog();
             if (frmInputPrice.IsCancel)
             {
+                frmInputPrice.Dispose();
                 _frmPay.ShowMessage("整单议价取消!");
                 return false;
             }
@@ -100,6 +101,7 @@ namespace EVMETOR.FOOD.Client.Pos
             {
                 inputPrc = 0 - frmInputPrice.RetPrice;
             }
+            frmInputPrice.Dispose();
 
             //不可议价商品的金额
             curDefaultPrc = payAmount - priceSum;
@@ -171,6 +173,8 @@ namespace EVMETOR.FOOD.Client.Pos
             decimal sumReal = 0;
             foreach (t_rm_saleflow dt in _frmMain.ListSaleFlow)
             {
+                if (dt.sell_way == "C")     //找柜台代收或代付
+                    continue;
                 sumReal += dt.sale_money;
             }
             decimal diffReal = inputPrc - sumReal;
