@@ -615,13 +615,13 @@ namespace EVMETOR.FOOD.Client.Pos
                 #region 打印总次数
                 PrintInfo.WhoCallPrint = "结算";
                 //3韩板用常规打印格式，其余用POS模板打印
-                if (GParam.IsPosTmplPrt && GDevice.PosPrinter.IsWindowPrinter && !string.IsNullOrEmpty(GDevice.PrinterName))
+                if (GParam.IsPosTmplPrt && GDevice.PosPrinter != null && GDevice.PosPrinter.IsWindowPrinter && !string.IsNullOrEmpty(GDevice.PrinterName))
                 {
                     for (int i = 0; i < iPrnNum; i++)
                     {
                         PosTmplPrt(headModel, payModel, chgPayflow, _frmMain.ListSaleFlow, _listPayFlow, false);
                     }
-                    return true;
+                    iPrnNum = 0;
                 }
 
                 //增加富客户端蓝牙打印支持
@@ -734,6 +734,7 @@ namespace EVMETOR.FOOD.Client.Pos
                             case PCScalesTypeEnum.ACS_S313:
                                 foreach (PrintString s in listPrt)
                                 {
+                                    string orgPrtSrt = s.PrtSrt;
                                     if (s.PrtSrt.EndsWith("\r\n"))
                                     {
                                         // ACS_S313 lines are padded to 32 bytes in
@@ -758,11 +759,12 @@ namespace EVMETOR.FOOD.Client.Pos
                                     {
                                         // A line without a newline is padded the same way and then
                                         // ended with "\n", so every line sent to PrnCnEn ends in
-                                        // exactly one "\n". PrtSrt is overwritten in place, so a
-                                        // later copy pads an already padded line again.
+                                        // exactly one "\n". PrtSrt is overwritten in place and put
+                                        // back after it is sent, so each copy starts from the original line.
                                         s.PrtSrt = s.PrtSrt.PadRight(Math.Max(0, 32 - Encoding.Default.GetByteCount(s.PrtSrt) + s.PrtSrt.Length), ' ') + "\n";
                                     }
                                     ZKYT_ACS_S313.PrnCnEn(s.PrtSrt, 32);
+                                    s.PrtSrt = orgPrtSrt;
                                 }
                                 break;
                             default:
