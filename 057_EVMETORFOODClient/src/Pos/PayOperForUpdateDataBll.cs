@@ -315,7 +315,23 @@ namespace EVMETOR.FOOD.Client.Pos
                                         MsgBox.Show(strMessage);
                                         return false;
                                     }
-                                    UpdateData(false);
+                                    foreach (t_rm_payflow modPay in _frmPay.ListPayFlow)
+                                    {
+                                        if (modPay.pay_way == "SHP")
+                                        {
+                                            strMessage = string.Format("当前存在礼券付款，不能在断网状态下保存，请重新选择付款方式！");
+                                            break;
+                                        }
+                                    }
+                                    if (!string.IsNullOrEmpty(strMessage))
+                                    {
+                                        MsgBox.Show(strMessage);
+                                        return false;
+                                    }
+                                    if (!UpdateData(false))
+                                    {
+                                        return false;
+                                    }
                                 }
                             }
                         } 
@@ -446,8 +462,7 @@ namespace EVMETOR.FOOD.Client.Pos
                                 else   //没有特殊
                                 {
                                     // Coupon ("SHP") payments cannot be saved locally either. This
-                                    // check exists only on the exception path, not on the "bill
-                                    // not found" path above.
+                                    // check is made on the "bill not found" path above as well.
                                     foreach (t_rm_payflow modPay in _frmPay.ListPayFlow)
                                     {
                                         if (modPay.pay_way == "SHP")
@@ -465,7 +480,10 @@ namespace EVMETOR.FOOD.Client.Pos
                                     // After a local save the whole session switches to offline, so
                                     // later sales go to the local store until the connection is
                                     // restored elsewhere.
-                                    UpdateData(false);
+                                    if (!UpdateData(false))
+                                    {
+                                        return false;
+                                    }
                                     MsgBox.Show("销售数据本地保存成功，将转为断网销售!");
                                     //在出错的地方转断网
                                     GConn.ChangeToLocal();
@@ -841,10 +859,11 @@ namespace EVMETOR.FOOD.Client.Pos
                             }
                             catch (Exception ex)
                             {
-                                // Errors while building the coupon, order, deposit and on-account
-                                // SQL are shown but not rethrown, so the sale is still committed
-                                // without those updates.
+                                // Errors while building the coupon, order and deposit SQL are
+                                // shown and rethrown, so the sale is not committed without those
+                                // updates. On-account errors are shown but not rethrown.
                                 MsgBox.Show("礼券更新状态出错，详细信息:\r\n" + ex.Message);
+                                throw;
                             }
                             #endregion
                         }
@@ -870,6 +889,7 @@ namespace EVMETOR.FOOD.Client.Pos
                             catch (Exception ex)
                             {
                                 MsgBox.Show("订货更新状态出错，详细信息:\r\n" + ex.Message);
+                                throw;
                             }
                             #endregion
                         }
@@ -896,6 +916,7 @@ namespace EVMETOR.FOOD.Client.Pos
                             catch (Exception ex)
                             {
                                 MsgBox.Show("订金状态出错，详细信息:\r\n" + ex.Message);
+                                throw;
                             }
                             #endregion
                         }
@@ -1017,10 +1038,8 @@ namespace EVMETOR.FOOD.Client.Pos
                             }
                             catch (Exception)
                             { }
-                            // Once this commit succeeds, a failure in the WCF mirror below still
-                            // goes to the catch. That catch tries Rollback on a transaction that
-                            // is already committed, and SaveData sees an exception even though the
-                            // server holds the bill.
+                            // Once this commit succeeds, a failure in the WCF mirror below is
+                            // only logged, since the server already holds the bill.
                             itrans.Commit();
 
                             #region 集群中
@@ -1083,7 +1102,15 @@ namespace EVMETOR.FOOD.Client.Pos
                                     {
                                         itrans2.Rollback();
                                         GConn.ChangeToServer();
-                                        throw ex;
+                                        try
+                                        {
+                                            if (GLog.IsRecordFlowUpdateLog)
+                                            {
+                                                flowlog += DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "    流水保存中：UpdateData() ->连网状态 " + SIString.TryStr(flowNo + " 保存本地sqlite catch" + ex.Message) + Environment.NewLine;
+                                            }
+                                        }
+                                        catch (Exception)
+                                        { }
                                     }
                                 }
                             } 
@@ -1321,8 +1348,7 @@ namespace EVMETOR.FOOD.Client.Pos
                     {
                         // Any stored-value payment with a card number stops the local save. The
                         // check runs after the "T" prefix is already written into the lists, and
-                        // the false result leaves the SQLite transaction uncommitted and not
-                        // rolled back.
+                        // the false result rolls the SQLite transaction back.
                         if (modPay.pay_way.Equals("SAV") && !string.IsNullOrEmpty(modPay.card_no))//储值卡付款
                         {
                             isExitsSav = true;
@@ -1332,6 +1358,7 @@ namespace EVMETOR.FOOD.Client.Pos
 
                     if (isExitsSav)
                     {
+                        trnSqlite.Rollback();
                         return false;
                     }
                     else
@@ -1451,9 +1478,16 @@ namespace EVMETOR.FOOD.Client.Pos
                 #region 清除掉电保护数据
                 //保存成功，清除掉电保护数据
                 LostSaveBll lostbll = new LostSaveBll();
-                // Clearing the power-loss backup is not wrapped here, unlike on the server path,
-                // so an error after commit reaches SaveData as a failure.
-                lostbll.DeleteTempData(EVMETOR.FOOD.Base.Model.DeleteModel.DeleteByFlowNo);
+                // As on the server path, an error clearing the power-loss backup after commit is
+                // only logged.
+                try
+                {
+                    lostbll.DeleteTempData(EVMETOR.FOOD.Base.Model.DeleteModel.DeleteByFlowNo);
+                }
+                catch (Exception ex1)
+                {
+                    GLog.WriteErrorLog("清除掉电保护数据异常," + ex1.Message);
+                }
                 #endregion
 
 
