@@ -501,9 +501,11 @@ namespace EVMETOR.Renbenor.Client.POS
                     }
                 }
             }
-            // Unlike the loop above, this assumes the total key function exists; a null result
-            // would throw.
-            btnSaleForTot.MyUpText = GetKeyFunc(btnSaleForTot.Tag.ToString()).pos_key;
+            var totFunc = GetKeyFunc(btnSaleForTot.Tag.ToString());
+            if (totFunc != null)
+            {
+                btnSaleForTot.MyUpText = totFunc.pos_key;
+            }
         }
 
         private void ResetRowSize()
@@ -533,9 +535,12 @@ namespace EVMETOR.Renbenor.Client.POS
         {
             if (GParam.IsStudyFlag)
             {
-                int count = (GvSaleFlow.Height / Properties.Resources.sale_study_bac.Height) + 1;
-                for (int i = 0; i < count; i++)
-                    e.Graphics.DrawImage(Properties.Resources.sale_study_bac, new Point(0, i * Properties.Resources.sale_study_bac.Height));
+                using (var bac = Properties.Resources.sale_study_bac)
+                {
+                    int count = (GvSaleFlow.Height / bac.Height) + 1;
+                    for (int i = 0; i < count; i++)
+                        e.Graphics.DrawImage(bac, new Point(0, i * bac.Height));
+                }
             }
         }
 

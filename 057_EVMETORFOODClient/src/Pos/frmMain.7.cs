@@ -554,9 +554,11 @@ namespace EVMETOR.FOOD.Client.Pos
 					bp.MyUpText = tmpFunc.pos_key;
 			}
 
-			// Unlike the loops above, there is no null check here: the Tag must be set and
-			// GetKeyFunc must find it.
-			this.btnSaleForTot.MyUpText = GetKeyFunc(this.btnSaleForTot.Tag.ToString()).pos_key;
+			// Unlike the loops above, the Tag must be set here; the key text is only set when
+			// GetKeyFunc finds it.
+			tmpFunc = GetKeyFunc(this.btnSaleForTot.Tag.ToString());
+			if (tmpFunc != null)
+				this.btnSaleForTot.MyUpText = tmpFunc.pos_key;
 		}
 
 		private void ResetRowSize()
@@ -579,13 +581,16 @@ namespace EVMETOR.FOOD.Client.Pos
 				// Training mode tiles the practice background image down the grid; k is one more
 				// than the whole tiles that fit, so a partly covered last strip still gets drawn.
 				// For example, a 330 px grid with 100 px tiles draws 4 tiles.
-				int j = EVMETOR.FOOD.Client.Properties.Resources.sale_study_bac.Height;
-				int k = this.GvSaleFlow.Height / j + 1;
-				for (int i = 0; i < k; i++)
+				using (var bac = EVMETOR.FOOD.Client.Properties.Resources.sale_study_bac)
 				{
-					e.Graphics.DrawImage(EVMETOR.FOOD.Client.Properties.Resources.sale_study_bac
-					  , new Point(0,
-						 i * (EVMETOR.FOOD.Client.Properties.Resources.sale_study_bac.Height)));
+					int j = bac.Height;
+					int k = this.GvSaleFlow.Height / j + 1;
+					for (int i = 0; i < k; i++)
+					{
+						e.Graphics.DrawImage(bac
+						  , new Point(0,
+							 i * j));
+					}
 				}
 			}
 		}
