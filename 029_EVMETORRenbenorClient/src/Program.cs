@@ -62,9 +62,7 @@ namespace EVMETOR.Renbenor.Client
                     str = string.Format("应用程序线程错误:{0}", ex);
                 }
                 GLogger.WriteTxtLog(str);
-                // TargetSite can be null for some exceptions, in which case building this form
-                // throws inside the handler.
-                FrmError fe = new FrmError(ex.Message, ex.TargetSite.ReflectedType.Name, ex.TargetSite.Name, ex.StackTrace, str);
+                FrmError fe = new FrmError(ex.Message, (ex.TargetSite != null && ex.TargetSite.ReflectedType != null) ? ex.TargetSite.ReflectedType.Name : "", ex.TargetSite != null ? ex.TargetSite.Name : "", ex.StackTrace, str);
                 if (System.Windows.Forms.Application.OpenForms.Count > 0)
                 {
                     fe.ShowDialog(GetBackForm());
@@ -149,14 +147,14 @@ namespace EVMETOR.Renbenor.Client
 
             if (System.Windows.Forms.Application.OpenForms.Count > 0)
             {
-                FrmError fe = new FrmError(error.Message, error.TargetSite.ReflectedType.Name,
-                    error.TargetSite.Name, error.StackTrace, str);
+                FrmError fe = new FrmError(error.Message, (error.TargetSite != null && error.TargetSite.ReflectedType != null) ? error.TargetSite.ReflectedType.Name : "",
+                    error.TargetSite != null ? error.TargetSite.Name : "", error.StackTrace, str);
                 fe.ShowDialog(GetBackForm());
             }
             else
             {
-                FrmError fe = new FrmError(error.Message, error.TargetSite.ReflectedType.Name,
-                error.TargetSite.Name, error.StackTrace, str);
+                FrmError fe = new FrmError(error.Message, (error.TargetSite != null && error.TargetSite.ReflectedType != null) ? error.TargetSite.ReflectedType.Name : "",
+                error.TargetSite != null ? error.TargetSite.Name : "", error.StackTrace, str);
                 fe.ShowDialog();
                 
             }
@@ -190,7 +188,7 @@ namespace EVMETOR.Renbenor.Client
             GLogger.WriteTxtLog(str);
 
             //这里未处理好的时候，让它继续启动，用户就能继续操作，而不需要关闭
-            FrmError fe = new FrmError(error.Message, error.TargetSite.ReflectedType.Name, error.TargetSite.Name, error.StackTrace, str);
+            FrmError fe = new FrmError(error.Message, (error.TargetSite != null && error.TargetSite.ReflectedType != null) ? error.TargetSite.ReflectedType.Name : "", error.TargetSite != null ? error.TargetSite.Name : "", error.StackTrace, str);
 
             if (System.Windows.Forms.Application.OpenForms.Count > 0)
             {

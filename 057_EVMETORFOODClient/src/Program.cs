@@ -66,7 +66,7 @@ namespace EVMETOR.FOOD.Client
                     //写到日志文本里
                     GLogger.WriteTxtLog(strDateInfo);
                     // Reads ex.TargetSite.ReflectedType, which can be null for some exceptions.
-                    FrmError fm = new FrmError(ex.Message, ex.TargetSite.ReflectedType.Name, ex.TargetSite.Name, ex.StackTrace, strDateInfo);
+                    FrmError fm = new FrmError(ex.Message, (ex.TargetSite != null && ex.TargetSite.ReflectedType != null) ? ex.TargetSite.ReflectedType.Name : "", ex.TargetSite != null ? ex.TargetSite.Name : "", ex.StackTrace, strDateInfo);
                     if (Application.OpenForms.Count > 0)
                         fm.ShowDialog(GetBackForm());
                     else
@@ -135,7 +135,7 @@ namespace EVMETOR.FOOD.Client
                                     if (!Directory.Exists(GSys.SheetDataFile))
                                         Directory.CreateDirectory(GSys.SheetDataFile);
                                 }
-                                catch (Exception NotExist) { ex = NotExist; break; }
+                                catch (Exception NotExist) { ex = NotExist; GLogger.WriteTxtLog(msg + NotExist.ToString()); break; }
 
                                 List<string> labCob = null;
                                 RemForm.RememberForm(f, labCob, xmlFile);
@@ -167,7 +167,7 @@ namespace EVMETOR.FOOD.Client
                 return;
             }
 
-            FrmError fm = new FrmError(ex.Message, ex.TargetSite.ReflectedType.Name, ex.TargetSite.Name, ex.StackTrace, strDateInfo);
+            FrmError fm = new FrmError(ex.Message, (ex.TargetSite != null && ex.TargetSite.ReflectedType != null) ? ex.TargetSite.ReflectedType.Name : "", ex.TargetSite != null ? ex.TargetSite.Name : "", ex.StackTrace, strDateInfo);
             if (Application.OpenForms.Count > 0)
                 fm.ShowDialog(GetBackForm());
             else
@@ -197,7 +197,7 @@ namespace EVMETOR.FOOD.Client
             GLogger.WriteTxtLog(strDateInfo);
             // ex is null when the thrown object is not an Exception, and these member reads would
             // then throw inside the handler.
-            FrmError fm = new FrmError(ex.Message, ex.TargetSite.ReflectedType.Name, ex.TargetSite.Name, ex.StackTrace, strDateInfo);
+            FrmError fm = new FrmError(ex.Message, (ex.TargetSite != null && ex.TargetSite.ReflectedType != null) ? ex.TargetSite.ReflectedType.Name : "", ex.TargetSite != null ? ex.TargetSite.Name : "", ex.StackTrace, strDateInfo);
             if (Application.OpenForms.Count > 0)
                 fm.ShowDialog(GetBackForm());
             else
