@@ -244,6 +244,7 @@ namespace EVMETOR.Renbenor.Client.UControls
                     this.ds(sender, e);
                 }
             }
+            selectPage.Dispose();
         }
         /// <summary>
         /// 触发文本框值改变后的事件

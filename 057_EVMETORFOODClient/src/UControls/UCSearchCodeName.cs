@@ -182,6 +182,7 @@ namespace EVMETOR.FOOD.Client.UControls
                 }
                 
             }
+            frmSearchCode.Dispose();
         }
         /// <summary>
         /// 文本框Enter事件
