@@ -93,14 +93,14 @@ namespace EVMETOR.Renbenor.Client
 				_macAddr = "";
 				//取本机名下的IP地址，可取得多个
                 IPAddress[] AddressList = System.Net.Dns.GetHostAddresses(_computerName);
-                // If no address passes the length test, MachineIP stays null.
+                // If no IPv4 address is found, MachineIP stays null.
                 string strIP = "";
                 int i = -1;
                 while ((++i) < AddressList.Length)
 				{
                     strIP = AddressList[i].ToString();
 					//判断是否是合法IP
-                    if (strIP.Length > 0 && strIP.Length <= 15)
+                    if (AddressList[i].AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
 					{
                         _machineIP = strIP;
 						break;

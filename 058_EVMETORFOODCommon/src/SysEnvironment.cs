@@ -107,8 +107,8 @@ namespace EVMETOR.FOOD.Common
                 while(++index < myHostAddresses.Length)
                 {
                     tmpAddr = myHostAddresses[index].ToString();
-                    //排除加入ipv6的情况，但有时短IP长度19--dell-服务器外网卡
-                    if (tmpAddr.Length > 0 && tmpAddr.Length <= 15)
+                    //排除加入ipv6的情况，只取ipv4地址
+                    if (myHostAddresses[index].AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
                     {
                         _machineIP = tmpAddr;
                         break;

@@ -22,9 +22,8 @@ namespace EVMETOR.Renbenor.Util
                 foreach (IPAddress address in Dns.GetHostAddresses(hostNameOrAddress))
                 {
                     string sIP = address.ToString();
-                    // Up to 15 characters fits only dotted IPv4 text, so IPv6 addresses are
-                    // skipped; returns empty on failure or if none match.
-                    if ((sIP.Length > 0) && (sIP.Length <= 15))
+                    // Only IPv4 addresses are taken; returns empty on failure or if none match.
+                    if (address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
                     {
                         ipaddr = sIP;
                         break;
