@@ -230,6 +230,7 @@ namespace EVMETOR.FOOD.Base
         public bool SaveSystemData(DataTable dt)
         {
             IDbTransaction trans = DBHelper.BeginSQLTrans();
+            IDbConnection connection = trans.Connection;
             try
             {
                 foreach (DataRow row in dt.Rows)
@@ -259,9 +260,9 @@ namespace EVMETOR.FOOD.Base
             }
             finally
             {
-                if (trans.Connection != null && trans.Connection.State != ConnectionState.Closed)
+                if (connection != null && connection.State != ConnectionState.Closed)
                 {
-                    trans.Connection.Close();
+                    connection.Close();
                 }
             }
         }

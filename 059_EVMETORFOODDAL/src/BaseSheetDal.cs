@@ -344,6 +344,7 @@ namespace EVMETOR.FOOD.DAL
             // back.
             IBaseDal masterDal = GetMasterSheetDal(transNo);
             IDbTransaction transaction = DBHelper.BeginSQLTrans();
+            IDbConnection connection = transaction.Connection;
             try
             {
                 string masterSql = masterDal.GetInsertSql();
@@ -418,9 +419,9 @@ namespace EVMETOR.FOOD.DAL
             {
                 // The finally block closes the connection that the transaction owns, whether or
                 // not the commit succeeded.
-                if (transaction.Connection != null && transaction.Connection.State != ConnectionState.Closed)
+                if (connection != null && connection.State != ConnectionState.Closed)
                 {
-                    transaction.Connection.Close();
+                    connection.Close();
                 }
             }
 
@@ -443,6 +444,7 @@ namespace EVMETOR.FOOD.DAL
             // GetDetailSheetDal always returns null, so detailDal is never used in this method.
             IBaseDal detailDal = GetDetailSheetDal(transNo);
             IDbTransaction transaction = DBHelper.BeginSQLTrans();
+            IDbConnection connection = transaction.Connection;
             try
             {
                 // This has the same batching and ordering as InsertSheet. The only difference is
@@ -502,9 +504,9 @@ namespace EVMETOR.FOOD.DAL
             }
             finally
             {
-                if (transaction.Connection != null && transaction.Connection.State != ConnectionState.Closed)
+                if (connection != null && connection.State != ConnectionState.Closed)
                 {
-                    transaction.Connection.Close();
+                    connection.Close();
                 }
             }
 
@@ -523,6 +525,7 @@ namespace EVMETOR.FOOD.DAL
             string strSheetNo = GCommonDal.GetEntityFieldValue(entity, "sheet_no");
             StringBuilder sbSql = new StringBuilder();
             IDbTransaction transaction = DBHelper.BeginSQLTrans();
+            IDbConnection connection = transaction.Connection;
             try
             {
                 // All statements run as one batch with one @sheet_no. Detail rows are deleted
@@ -560,9 +563,9 @@ namespace EVMETOR.FOOD.DAL
             }
             finally
             {
-                if (transaction.Connection != null && transaction.Connection.State != ConnectionState.Closed)
+                if (connection != null && connection.State != ConnectionState.Closed)
                 {
-                    transaction.Connection.Close();
+                    connection.Close();
                 }
             }
         }

@@ -140,6 +140,7 @@ namespace EVMETOR.FOOD.DAL.Common
         public static bool ReplaceRows(string deleteSql, SqlParameter[] deleteParms, IEnumerable<IEntity> entities)
         {
             IDbTransaction trans = DBHelper.BeginSQLTrans();
+            IDbConnection connection = trans.Connection;
             try
             {
                 if (!string.IsNullOrEmpty(deleteSql))
@@ -160,9 +161,9 @@ namespace EVMETOR.FOOD.DAL.Common
             }
             finally
             {
-                if (trans.Connection != null && trans.Connection.State != ConnectionState.Closed)
+                if (connection != null && connection.State != ConnectionState.Closed)
                 {
-                    trans.Connection.Close();
+                    connection.Close();
                 }
             }
         }

@@ -322,6 +322,7 @@ namespace EVMETOR.FOOD.DAL.Plan
             // All four inserts run in this one transaction, so a failure in any table leaves no
             // partial plan behind.
             IDbTransaction tran = DBHelper.BeginSQLTrans();
+            IDbConnection connection = tran.Connection;
             try
             {
                 string masterSql = GetInsertPlanMasterSql();
@@ -395,9 +396,9 @@ namespace EVMETOR.FOOD.DAL.Plan
             {
                 // The connection is closed here because it belongs to the transaction started
                 // above; this runs after both commit and rollback.
-                if (tran.Connection != null && tran.Connection.State != ConnectionState.Closed)
+                if (connection != null && connection.State != ConnectionState.Closed)
                 {
-                    tran.Connection.Close();
+                    connection.Close();
                 }
 
             }
@@ -709,6 +710,7 @@ namespace EVMETOR.FOOD.DAL.Plan
             // model, inside one transaction. Rows left out of the model are therefore removed, and
             // row data is never merged with what was stored.
             IDbTransaction tran = DBHelper.BeginSQLTrans();
+            IDbConnection connection = tran.Connection;
             try
             {
 
@@ -798,9 +800,9 @@ namespace EVMETOR.FOOD.DAL.Plan
             }
             finally
             {
-                if (tran.Connection != null && tran.Connection.State != ConnectionState.Closed)
+                if (connection != null && connection.State != ConnectionState.Closed)
                 {
-                    tran.Connection.Close();
+                    connection.Close();
                 }
 
             }
@@ -824,6 +826,7 @@ namespace EVMETOR.FOOD.DAL.Plan
             // The four deletes commit or roll back together, so a plan is never left partly
             // removed.
             IDbTransaction tran = DBHelper.BeginSQLTrans();
+            IDbConnection connection = tran.Connection;
             try
             {
                 if (!string.IsNullOrEmpty(deletePlanMasterSql))
@@ -852,9 +855,9 @@ namespace EVMETOR.FOOD.DAL.Plan
             }
             finally
             {
-                if (tran.Connection != null && tran.Connection.State != ConnectionState.Closed)
+                if (connection != null && connection.State != ConnectionState.Closed)
                 {
-                    tran.Connection.Close();
+                    connection.Close();
                 }
 
             }

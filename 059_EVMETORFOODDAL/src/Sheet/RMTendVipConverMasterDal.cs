@@ -61,6 +61,7 @@ namespace EVMETOR.FOOD.DAL
         public void BatchSave(DataTable dt, string card_id, string card_no)
         {
             IDbTransaction trans = DBHelper.BeginSQLTrans();
+            IDbConnection connection = trans.Connection;
             try
             {
                 DBHelper.ExecuteSql("delete from t_rm_tend_vip_info where card_id = @card_id",
@@ -94,9 +95,9 @@ namespace EVMETOR.FOOD.DAL
             }
             finally
             {
-                if (trans.Connection != null && trans.Connection.State != ConnectionState.Closed)
+                if (connection != null && connection.State != ConnectionState.Closed)
                 {
-                    trans.Connection.Close();
+                    connection.Close();
                 }
             }
         }

@@ -39,6 +39,7 @@ namespace EVMETOR.FOOD.DAL
         public bool SaveSystemData(DataTable dt)
         {
             IDbTransaction trans = DBHelper.BeginSQLTrans();
+            IDbConnection connection = trans.Connection;
             try
             {
                 foreach (DataRow row in dt.Rows)
@@ -70,9 +71,9 @@ namespace EVMETOR.FOOD.DAL
             }
             finally
             {
-                if (trans.Connection != null && trans.Connection.State != ConnectionState.Closed)
+                if (connection != null && connection.State != ConnectionState.Closed)
                 {
-                    trans.Connection.Close();
+                    connection.Close();
                 }
             }
         }
@@ -107,6 +108,7 @@ namespace EVMETOR.FOOD.DAL
         public bool ModifyPaperSize(t_sys_sheet_paper_size model, string paper_name)
         {
             IDbTransaction trans = DBHelper.BeginSQLTrans();
+            IDbConnection connection = trans.Connection;
             try
             {
                 DBHelper.ExecuteSql("delete from t_sys_sheet_paper_size where frm_id = @frm_id and paper_name = @old_paper_name",
@@ -123,9 +125,9 @@ namespace EVMETOR.FOOD.DAL
             }
             finally
             {
-                if (trans.Connection != null && trans.Connection.State != ConnectionState.Closed)
+                if (connection != null && connection.State != ConnectionState.Closed)
                 {
-                    trans.Connection.Close();
+                    connection.Close();
                 }
             }
         }
