@@ -240,7 +240,7 @@ namespace EVMETOR.FOOD.DAL.Common
                 strSql.Append(where);
                 if (match[0].Value.Equals("%%%"))
                 {
-                    strSql.Append(" and pay_name='人民币现金' or pay_flag='2'");
+                    strSql.Append(" and (pay_name='人民币现金' or pay_flag='2')");
                 }
                 else if (match[0].Value.Equals("%RMB%%"))
                 {
