@@ -353,10 +353,21 @@ namespace EVMETOR.FOOD.DAL.Plan
                 index = 1;
                 string flowSql = "";
                 List<SqlParameter> flowParams = new List<SqlParameter>();
+                List<string> flowSqlBatches = new List<string>();
+                List<List<SqlParameter>> flowParamBatches = new List<List<SqlParameter>>();
                 foreach (t_rm_plan_flow item in model.PlanFlow)
                 {
+                    SqlParameter[] itemParams = GetInsertPlanFlowParams(item, index);
+                    // A new batch starts before one command would pass 2100 parameters.
+                    if (flowParams.Count + itemParams.Length > 2100)
+                    {
+                        flowSqlBatches.Add(flowSql);
+                        flowParamBatches.Add(flowParams);
+                        flowSql = "";
+                        flowParams = new List<SqlParameter>();
+                    }
                     flowSql += GetInsertPlanFlowSQL(index) + "\r\n";
-                    foreach (SqlParameter param in GetInsertPlanFlowParams(item, index))
+                    foreach (SqlParameter param in itemParams)
                     {
                         flowParams.Add(param);
                     }
@@ -377,6 +388,10 @@ namespace EVMETOR.FOOD.DAL.Plan
                 if (!string.IsNullOrEmpty(detailSql))
                 {
                     DBHelper.ExecuteSqlEx(detailSql, detailParams, tran);
+                }
+                for (int i = 0; i < flowSqlBatches.Count; i++)
+                {
+                    DBHelper.ExecuteSqlEx(flowSqlBatches[i], flowParamBatches[i], tran);
                 }
                 if (!string.IsNullOrEmpty(flowSql))
                 {
@@ -742,10 +757,21 @@ namespace EVMETOR.FOOD.DAL.Plan
                 index = 1;
                 string flowSql = "";
                 List<SqlParameter> flowParams = new List<SqlParameter>();
+                List<string> flowSqlBatches = new List<string>();
+                List<List<SqlParameter>> flowParamBatches = new List<List<SqlParameter>>();
                 foreach (t_rm_plan_flow item in model.PlanFlow)
                 {
+                    SqlParameter[] itemParams = GetInsertPlanFlowParams(item, index);
+                    // A new batch starts before one command would pass 2100 parameters.
+                    if (flowParams.Count + itemParams.Length > 2100)
+                    {
+                        flowSqlBatches.Add(flowSql);
+                        flowParamBatches.Add(flowParams);
+                        flowSql = "";
+                        flowParams = new List<SqlParameter>();
+                    }
                     flowSql += GetInsertPlanFlowSQL(index) + "\r\n";
-                    foreach (SqlParameter param in GetInsertPlanFlowParams(item, index))
+                    foreach (SqlParameter param in itemParams)
                     {
                         flowParams.Add(param);
                     }
@@ -785,6 +811,10 @@ namespace EVMETOR.FOOD.DAL.Plan
                 if (!string.IsNullOrEmpty(deletePlanFlowSql))
                 {
                     DBHelper.ExecuteSql(deletePlanFlowSql, CreatePlanNoParams(model.Plan_no), tran);
+                }
+                for (int i = 0; i < flowSqlBatches.Count; i++)
+                {
+                    DBHelper.ExecuteSqlEx(flowSqlBatches[i], flowParamBatches[i], tran);
                 }
                 if (!string.IsNullOrEmpty(flowSql))
                 {
