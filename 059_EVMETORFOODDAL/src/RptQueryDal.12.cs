@@ -27,7 +27,7 @@ namespace EVMETOR.FOOD.DAL
 SELECT t_da_jxc_daysum.branch_no,   
          t_da_jxc_daysum.oper_date,
          sum(t_da_jxc_daysum.so_amt + pos_amt + pos_ret_amt ) as sale_amt,
-         sum(avg_cost_amt ) as avg_costamt,   
+         sum((so_qty + pos_qty + pos_ret_qty + pos_send_qty) * t_da_jxc_daysum.cost_price) as avg_costamt,   
 sum(t_da_jxc_daysum.so_amt + pos_amt + pos_ret_amt ) - (sum((so_qty + pos_qty + pos_ret_qty + pos_send_qty) * t_da_jxc_daysum.cost_price)) as avg_profitamt,
          	CASE sum(t_da_jxc_daysum.so_amt + pos_amt + pos_ret_amt ) WHEN 0 THEN 0 ELSE	(sum(t_da_jxc_daysum.so_amt + pos_amt + pos_ret_amt ) - (sum((so_qty + pos_qty + pos_ret_qty + pos_send_qty) * t_da_jxc_daysum.cost_price)))/sum(t_da_jxc_daysum.so_amt + pos_amt + pos_ret_amt ) END as profit_rate,
 
