@@ -553,7 +553,7 @@ namespace EVMETOR.FOOD.DAL
                              (select isnull(sum(stock_qty),0) from t_im_branch_stock where item_no=t_rm_tend_vip_info.item_no and branch_no like @branchNo ) as stock_qty,
                              (case t_rm_tend_vip_info.item_no when '0000' then '储值卡' else t_bd_item_info.item_name end) as item_name
                         FROM t_rm_tend_vip_info left join t_bd_item_info on (t_rm_tend_vip_info.item_no = t_bd_item_info.item_no )
-                       WHERE  t_rm_tend_vip_info.item_no = t_bd_item_info.item_no  and 
+                       WHERE  
 			                  t_rm_tend_vip_info.card_id like @cardid and limit_qty>0 ";
                 //根据不同的报表类型增加不同的权限判断
                 strSql += GetGrantSQL(null, "t_bd_item_info", "t_bd_item_info", model);
