@@ -301,7 +301,7 @@ namespace EVMETOR.FOOD.DAL
                              t_bd_item_info.item_clsno like @item_clsno and 
                              t_rm_vip_acclist.oper_id like @oper_id and
 			                    t_vip_sheet_detail.item_no like @item_no and   
-			                    t_rm_vip_acclist.flow_no = (select top 1 a.flow_no from t_rm_vip_acclist a where a.flow_no = t_rm_vip_acclist.flow_no order by a.flow_id)  and  
+			                    t_rm_vip_acclist.flow_id = (select top 1 a.flow_id from t_rm_vip_acclist a where a.flow_no = t_rm_vip_acclist.flow_no order by a.flow_id)  and  
 			                    ( t_rm_vip_acclist.oper_type = '0' or t_rm_vip_acclist.oper_type = 'F' )  ";
             // Applies the item-rights filter to the member-sheet branch, again placed between the
             // WHERE conditions and its GROUP BY.
