@@ -426,8 +426,8 @@ namespace EVMETOR.FOOD.DAL
             {
                 // The WHERE clause tests t_wm_sheet_master and t_bd_item_info columns, so detail
                 // rows without a matching master or item are dropped even though those tables are
-                // left-joined. Unlike the other two sales summaries, notax_amt here counts only SO
-                // and RI rows, while tax_amt also counts CO rows by voucher prefix. A null
+                // left-joined. As in the other two sales summaries, notax_amt and tax_amt both
+                // count CO rows by voucher prefix. A null
                 // order_man or a missing operator becomes '' so those rows group together.
                 string sql = @"  
               SELECT isnull(t_wm_sheet_master.order_man,'') order_man,   
@@ -447,6 +447,8 @@ namespace EVMETOR.FOOD.DAL
         sum(case t_wm_sheet_master.trans_no when 'SO' then t_wm_sheet_detail.real_qty * valid_price else (-1)*(t_wm_sheet_detail.real_qty * valid_price) end) as sub_amt, 
 			sum(case when t_wm_sheet_master.trans_no ='SO' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax)
 						when t_wm_sheet_master.trans_no ='RI' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax) * -1
+						when t_wm_sheet_master.trans_no ='CO' and left(t_wm_sheet_master.voucher_no,2)='SO' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax)
+						when t_wm_sheet_master.trans_no ='CO' and left(t_wm_sheet_master.voucher_no,2)='RI' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax) * -1
 						else 0 end) as notax_amt,
         sum((case when t_wm_sheet_master.trans_no ='SO' then t_wm_sheet_detail.real_qty * (t_wm_sheet_detail.valid_price-t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax))
 						when t_wm_sheet_master.trans_no ='RI' then t_wm_sheet_detail.real_qty * (t_wm_sheet_detail.valid_price- t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax)) * -1
