@@ -281,10 +281,9 @@ namespace EVMETOR.FOOD.DAL
                 // Sales rows are signed by trans_no: RI rows are negated and CO rows take the sign
                 // of their voucher_no prefix (SO or RI). The tax split treats b.tax as a fraction:
                 // qty 10 at valid_price 11.3 with tax 0.13 gives notax_amt 10*11.3/1.13 = 100 and
-                // tax_amt 113 - 100 = 13. sub_qty and sub_amt negate every non-SO row, so CO rows
-                // are subtracted there whatever their voucher prefix. a.region_no is compared
-                // without isnull, so customers with a null region never match, even for a "%"
-                // filter.
+                // tax_amt 113 - 100 = 13. sub_qty and sub_amt sign CO rows the same way.
+                // a.region_no is compared without isnull, so customers with a null region never
+                // match, even for a "%" filter.
                 string sql = @"  
               SELECT c.supcust_no,   
          a.sup_name,
@@ -294,8 +293,8 @@ namespace EVMETOR.FOOD.DAL
          sum(case c.trans_no when 'SO' then isnull(b.send_qty * valid_price,0) when 'RI' then - isnull(b.send_qty * valid_price,0) else 0 end ) as send_amt, 
          sum(case c.trans_no when 'SO' then b.real_qty * valid_price else 0 end ) as real_amt,  
          sum(case c.trans_no when 'RI' then b.real_qty * valid_price else 0 end )*-1 as return_amt  ,
-        sum(case c.trans_no when 'SO' then b.real_qty + isnull(b.send_qty,0) else (-1)*(b.real_qty + isnull(b.send_qty,0)) end) as sub_qty, 
-        sum(case c.trans_no when 'SO' then b.real_qty * valid_price else (-1)*(b.real_qty * valid_price) end) as sub_amt, 
+        sum(case when c.trans_no = 'SO' or (c.trans_no = 'CO' and left(c.voucher_no,2)='SO') then b.real_qty + isnull(b.send_qty,0) else (-1)*(b.real_qty + isnull(b.send_qty,0)) end) as sub_qty, 
+        sum(case when c.trans_no = 'SO' or (c.trans_no = 'CO' and left(c.voucher_no,2)='SO') then b.real_qty * valid_price else (-1)*(b.real_qty * valid_price) end) as sub_amt, 
 			sum(case when c.trans_no ='SO' then b.real_qty * b.valid_price / (1 + b.tax)
 						when c.trans_no ='RI' then b.real_qty * b.valid_price / (1 + b.tax) * -1
 						when c.trans_no ='CO' and left(c.voucher_no,2)='SO' then b.real_qty * b.valid_price / (1 + b.tax)
@@ -364,8 +363,8 @@ namespace EVMETOR.FOOD.DAL
          sum(case c.trans_no when 'SO' then isnull(b.send_qty * valid_price,0) when 'RI' then - isnull(b.send_qty * valid_price,0) else 0 end ) as send_amt, 
          sum(case c.trans_no when 'SO' then b.real_qty * valid_price else 0 end ) as real_amt,  
          sum(case c.trans_no when 'RI' then b.real_qty * valid_price else 0 end )*-1 as return_amt  ,
-        sum(case c.trans_no when 'SO' then b.real_qty + isnull(b.send_qty,0) else (-1)*(b.real_qty + isnull(b.send_qty,0)) end) as sub_qty, 
-        sum(case c.trans_no when 'SO' then b.real_qty * valid_price else (-1)*(b.real_qty * valid_price) end) as sub_amt, 
+        sum(case when c.trans_no = 'SO' or (c.trans_no = 'CO' and left(c.voucher_no,2)='SO') then b.real_qty + isnull(b.send_qty,0) else (-1)*(b.real_qty + isnull(b.send_qty,0)) end) as sub_qty, 
+        sum(case when c.trans_no = 'SO' or (c.trans_no = 'CO' and left(c.voucher_no,2)='SO') then b.real_qty * valid_price else (-1)*(b.real_qty * valid_price) end) as sub_amt, 
 			sum(case when c.trans_no ='SO' then b.real_qty * b.valid_price / (1 + b.tax)
 						when c.trans_no ='RI' then b.real_qty * b.valid_price / (1 + b.tax) * -1
 						when c.trans_no ='CO' and left(c.voucher_no,2)='SO' then b.real_qty * b.valid_price / (1 + b.tax)
@@ -443,8 +442,8 @@ namespace EVMETOR.FOOD.DAL
          sum(case t_wm_sheet_master.trans_no when 'SO' then t_wm_sheet_detail.real_qty * valid_price else 0 end ) as real_amt,  
          sum(case t_wm_sheet_master.trans_no when 'RI' then t_wm_sheet_detail.real_qty * valid_price else 0 end )*-1 as return_amt  ,
         
-		sum(case t_wm_sheet_master.trans_no when 'SO' then t_wm_sheet_detail.real_qty + isnull(t_wm_sheet_detail.send_qty,0) else (-1)*(t_wm_sheet_detail.real_qty + isnull(t_wm_sheet_detail.send_qty,0)) end) as sub_qty, 
-        sum(case t_wm_sheet_master.trans_no when 'SO' then t_wm_sheet_detail.real_qty * valid_price else (-1)*(t_wm_sheet_detail.real_qty * valid_price) end) as sub_amt, 
+		sum(case when t_wm_sheet_master.trans_no = 'SO' or (t_wm_sheet_master.trans_no = 'CO' and left(t_wm_sheet_master.voucher_no,2)='SO') then t_wm_sheet_detail.real_qty + isnull(t_wm_sheet_detail.send_qty,0) else (-1)*(t_wm_sheet_detail.real_qty + isnull(t_wm_sheet_detail.send_qty,0)) end) as sub_qty, 
+        sum(case when t_wm_sheet_master.trans_no = 'SO' or (t_wm_sheet_master.trans_no = 'CO' and left(t_wm_sheet_master.voucher_no,2)='SO') then t_wm_sheet_detail.real_qty * valid_price else (-1)*(t_wm_sheet_detail.real_qty * valid_price) end) as sub_amt, 
 			sum(case when t_wm_sheet_master.trans_no ='SO' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax)
 						when t_wm_sheet_master.trans_no ='RI' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax) * -1
 						when t_wm_sheet_master.trans_no ='CO' and left(t_wm_sheet_master.voucher_no,2)='SO' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax)

@@ -256,8 +256,8 @@ large_qty=(case trans_no when 'RI' then -t_wm_sheet_detail.large_qty else t_wm_s
          sum(case c.trans_no when 'SO' then isnull(b.send_qty * valid_price,0) when 'RI' then - isnull(b.send_qty * valid_price,0) else 0 end ) as send_amt, 
          sum(case c.trans_no when 'SO' then b.real_qty * valid_price else 0 end ) as real_amt,  
          sum(case c.trans_no when 'RI' then b.real_qty * valid_price else 0 end )*-1 as return_amt  ,
-        sum(case c.trans_no when 'SO' then b.real_qty + isnull(b.send_qty,0) else (-1)*(b.real_qty + isnull(b.send_qty,0)) end) as sub_qty, 
-        sum(case c.trans_no when 'SO' then b.real_qty * valid_price else (-1)*(b.real_qty * valid_price) end) as sub_amt, 
+        sum(case when c.trans_no = 'SO' or (c.trans_no = 'CO' and left(c.voucher_no,2)='SO') then b.real_qty + isnull(b.send_qty,0) else (-1)*(b.real_qty + isnull(b.send_qty,0)) end) as sub_qty, 
+        sum(case when c.trans_no = 'SO' or (c.trans_no = 'CO' and left(c.voucher_no,2)='SO') then b.real_qty * valid_price else (-1)*(b.real_qty * valid_price) end) as sub_amt, 
 			sum(case when c.trans_no ='SO' then b.real_qty * b.valid_price / (1 + b.tax)
 						when c.trans_no ='RI' then b.real_qty * b.valid_price / (1 + b.tax) * -1
 						when c.trans_no ='CO' and left(c.voucher_no,2)='SO' then b.real_qty * b.valid_price / (1 + b.tax)

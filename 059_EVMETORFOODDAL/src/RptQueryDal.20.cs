@@ -20,9 +20,8 @@ namespace EVMETOR.FOOD.DAL
                 // The CASE branches carry the sign rules. real_qty and real_amt count only 'SO'
                 // rows. return_qty and return_amt sum 'RI' rows and then multiply by -1. send_qty
                 // and send_amt treat a null send_qty as zero, adding it for 'SO' and subtracting
-                // it for 'RI'. In sub_qty and sub_amt, every row that is not 'SO' falls into the
-                // negated ELSE branch. Only notax_amt and tax_amt look at 'CO' rows, and they take
-                // the sign from the first two characters of voucher_no. Tax is split out of the
+                // it for 'RI'. sub_qty, sub_amt, notax_amt and tax_amt count 'CO' rows with the
+                // sign from the first two characters of voucher_no. Tax is split out of the
                 // tax-inclusive price: with valid_price 11.3 and tax 0.13, one unit gives notax 10
                 // and tax 1.3. A tax of -1 would divide by zero.
                 string strSQL = @"  
@@ -40,8 +39,8 @@ namespace EVMETOR.FOOD.DAL
          sum(case t_wm_sheet_master.trans_no when 'SO' then isnull(t_wm_sheet_detail.send_qty * valid_price,0) when 'RI' then - isnull(t_wm_sheet_detail.send_qty * valid_price,0) else 0 end ) as send_amt, 
          sum(case t_wm_sheet_master.trans_no when 'SO' then t_wm_sheet_detail.real_qty * valid_price else 0 end ) as real_amt,  
          sum(case t_wm_sheet_master.trans_no when 'RI' then t_wm_sheet_detail.real_qty * valid_price else 0 end )*-1 as return_amt  ,
-        sum(case t_wm_sheet_master.trans_no when 'SO' then t_wm_sheet_detail.real_qty + isnull(t_wm_sheet_detail.send_qty,0) else (-1)*(t_wm_sheet_detail.real_qty + isnull(t_wm_sheet_detail.send_qty,0)) end) as sub_qty, 
-        sum(case t_wm_sheet_master.trans_no when 'SO' then t_wm_sheet_detail.real_qty * valid_price else (-1)*(t_wm_sheet_detail.real_qty * valid_price) end) as sub_amt, 
+        sum(case when t_wm_sheet_master.trans_no = 'SO' or (t_wm_sheet_master.trans_no = 'CO' and left(t_wm_sheet_master.voucher_no,2)='SO') then t_wm_sheet_detail.real_qty + isnull(t_wm_sheet_detail.send_qty,0) else (-1)*(t_wm_sheet_detail.real_qty + isnull(t_wm_sheet_detail.send_qty,0)) end) as sub_qty, 
+        sum(case when t_wm_sheet_master.trans_no = 'SO' or (t_wm_sheet_master.trans_no = 'CO' and left(t_wm_sheet_master.voucher_no,2)='SO') then t_wm_sheet_detail.real_qty * valid_price else (-1)*(t_wm_sheet_detail.real_qty * valid_price) end) as sub_amt, 
 			sum(case when t_wm_sheet_master.trans_no ='SO' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax)
 						when t_wm_sheet_master.trans_no ='RI' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax) * -1
 						when t_wm_sheet_master.trans_no ='CO' and left(t_wm_sheet_master.voucher_no,2)='SO' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax)
@@ -124,8 +123,8 @@ namespace EVMETOR.FOOD.DAL
          sum(case t_wm_sheet_master.trans_no when 'SO' then isnull(t_wm_sheet_detail.send_qty * valid_price,0) when 'RI' then - isnull(t_wm_sheet_detail.send_qty * valid_price,0) else 0 end ) as send_amt, 
          sum(case t_wm_sheet_master.trans_no when 'SO' then t_wm_sheet_detail.real_qty * valid_price else 0 end ) as real_amt,  
          sum(case t_wm_sheet_master.trans_no when 'RI' then t_wm_sheet_detail.real_qty * valid_price else 0 end )*-1 as return_amt  ,
-        sum(case t_wm_sheet_master.trans_no when 'SO' then t_wm_sheet_detail.real_qty + isnull(t_wm_sheet_detail.send_qty,0) else (-1)*(t_wm_sheet_detail.real_qty + isnull(t_wm_sheet_detail.send_qty,0)) end) as sub_qty, 
-        sum(case t_wm_sheet_master.trans_no when 'SO' then t_wm_sheet_detail.real_qty * valid_price else (-1)*(t_wm_sheet_detail.real_qty * valid_price) end) as sub_amt, 
+        sum(case when t_wm_sheet_master.trans_no = 'SO' or (t_wm_sheet_master.trans_no = 'CO' and left(t_wm_sheet_master.voucher_no,2)='SO') then t_wm_sheet_detail.real_qty + isnull(t_wm_sheet_detail.send_qty,0) else (-1)*(t_wm_sheet_detail.real_qty + isnull(t_wm_sheet_detail.send_qty,0)) end) as sub_qty, 
+        sum(case when t_wm_sheet_master.trans_no = 'SO' or (t_wm_sheet_master.trans_no = 'CO' and left(t_wm_sheet_master.voucher_no,2)='SO') then t_wm_sheet_detail.real_qty * valid_price else (-1)*(t_wm_sheet_detail.real_qty * valid_price) end) as sub_amt, 
 			sum(case when t_wm_sheet_master.trans_no ='SO' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax)
 						when t_wm_sheet_master.trans_no ='RI' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax) * -1
 						when t_wm_sheet_master.trans_no ='CO' and left(t_wm_sheet_master.voucher_no,2)='SO' then t_wm_sheet_detail.real_qty * t_wm_sheet_detail.valid_price / (1 + t_wm_sheet_detail.tax)
