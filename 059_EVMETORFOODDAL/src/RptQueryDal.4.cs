@@ -293,15 +293,14 @@ namespace EVMETOR.FOOD.DAL
 			                        sum(case m.trans_no 
 					                        when 'DI' then d.real_qty * d.valid_price / (1 + d.tax)
 					                        else 0 end)  as notax_mi_amt
-                            FROM t_bd_item_info i,
-                                 t_bd_item_cls c,   
+                            FROM t_bd_item_info i
+                                 left join t_bd_item_cls c on ( substring(i.item_clsno, 1, 2) = c.item_clsno ),   
                                  t_im_sheet_master m,
 			                        t_im_sheet_detail d
                            WHERE ( m.trans_no = 'DO' or  m.trans_no = 'DI') AND
 			                        ( m.approve_flag = '1' ) AND
 			                        ( m.sheet_no = d.sheet_no ) AND
 			                        ( d.item_no = i.item_no ) and  
-                                 ( substring(i.item_clsno, 1, 2) *= c.item_clsno ) and
 		                            ( m.work_date between @begionDate and @endDate ) and
                                  ( m.branch_no like @branch_no ) and
                                  ( m.d_branch_no like @d_branch_no  ) and  
