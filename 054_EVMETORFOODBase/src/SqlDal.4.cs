@@ -234,9 +234,9 @@ namespace EVMETOR.FOOD.Base
          t_rm_tend_vip_info.comments, 
 		   t_rm_tend_vip_info.real_operdate,   
          (case t_rm_tend_vip_info.item_no when '0000' then '储值卡' else t_bd_item_info.item_name end) as item_name
-    FROM t_rm_tend_vip_info,   
-         t_bd_item_info  
-   WHERE ( t_rm_tend_vip_info.item_no *= t_bd_item_info.item_no ) and  
+    FROM t_rm_tend_vip_info left outer join  
+         t_bd_item_info on ( t_rm_tend_vip_info.item_no = t_bd_item_info.item_no )  
+   WHERE  
          ( ( t_rm_tend_vip_info.card_id = '{0}' ) )     ", EscapeSqlText(cardId));
 
             return DBHelper.GetData(strSql.ToString());

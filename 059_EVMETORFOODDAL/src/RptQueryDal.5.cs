@@ -70,9 +70,9 @@ namespace EVMETOR.FOOD.DAL
          t_rm_tend_vip_info.comments, 
 		   t_rm_tend_vip_info.real_operdate,   
          (case t_rm_tend_vip_info.item_no when '0000' then '储值卡' else t_bd_item_info.item_name end) as item_name
-    FROM t_rm_tend_vip_info,   
-         t_bd_item_info  
-   WHERE ( t_rm_tend_vip_info.item_no *= t_bd_item_info.item_no ) and  
+    FROM t_rm_tend_vip_info left outer join  
+         t_bd_item_info on ( t_rm_tend_vip_info.item_no = t_bd_item_info.item_no )  
+   WHERE  
          ( ( t_rm_tend_vip_info.card_id = @cardId ) )     ");
             // A null card id is sent as an empty string, which matches no card rather than failing
             // on a null parameter.
@@ -142,7 +142,7 @@ namespace EVMETOR.FOOD.DAL
                         and isnull(t_bd_item_info.main_supcust,'')  like @supcustNo
                         and isnull(t_rm_saleflow.branch_no,'') like @branchNo 
                         and isnull(t_bd_item_info.item_subno,'')  like @item_subno
-                        and ((t_rm_saleflow.sell_way = 'A' and t_rm_payflow.memo = '外送零钱') or (t_rm_saleflow.sell_way = 'B' and t_rm_payflow.memo='外送退单') or (t_rm_payflow.memo != '外送退单' and t_rm_payflow.memo != '外送零钱'))
+                        and ((t_rm_saleflow.sell_way = 'A' and t_rm_payflow.memo = '外送零钱') or (t_rm_saleflow.sell_way = 'B' and t_rm_payflow.memo='外送退单') or (isnull(t_rm_payflow.memo,'') != '外送退单' and isnull(t_rm_payflow.memo,'') != '外送零钱'))
 			                ";
 
                 // This appends the user's data-rights condition on the item table. It must come
@@ -217,10 +217,10 @@ namespace EVMETOR.FOOD.DAL
                 and           ( t_rm_payflow.oper_id = t_rm_saleflow.oper_id ))
                  and t_rm_payflow.oper_date between @beginDate and @endDate
                  and t_rm_saleflow.oper_id like @operId
-                and t_rm_saleflow.sale_man  like @saleman 
+                and isnull(t_rm_saleflow.sale_man,'')  like @saleman 
                 and (t_rm_saleflow.item_no  like @itemNo) 
                 and t_rm_saleflow.flow_no like @posno 
-                and t_rm_payflow.card_no like @cardid
+                and isnull(t_rm_payflow.card_no,'') like @cardid
                 and t_rm_saleflow.sell_way like @transNo 
                 and isnull(vip_no, '') like @vipNo
                 and t_rm_saleflow.flow_no like @flowno
