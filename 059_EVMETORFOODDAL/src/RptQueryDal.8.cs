@@ -34,7 +34,7 @@ namespace EVMETOR.FOOD.DAL
 		                            a.sale_id as sale_id,  
                                      d.card_id,
                                      d.card_no, 
-                                     sale_name = isnull((select sale_name from t_rm_saleman where sale_id = a.sale_id ),'默认营业员') ,	         
+                                     sale_name = isnull((select top 1 sale_name from t_rm_saleman where sale_id = a.sale_id ),'默认营业员') ,	         
                                      sum( case c.dpfm_type 
                                        when '1' then (CASE d.sale_money WHEN 0 THEN 0 ELSE d.sale_qnty END) * isnull(c.return_rate,0)                        
                                        when '0' then (d.sale_money) * isnull(a.sale_rate,0)                        
@@ -69,7 +69,7 @@ namespace EVMETOR.FOOD.DAL
 			                            a.sale_id as sale_id,  
                                      d.card_id,
                                      d.card_no, 
-                                     sale_name = isnull((select sale_name from t_rm_saleman where sale_id = a.sale_id),'默认营业员' ),	         
+                                     sale_name = isnull((select top 1 sale_name from t_rm_saleman where sale_id = a.sale_id),'默认营业员' ),	         
                                       sum( case c.dpfm_type 
                                        when '1' then (CASE d.sale_money WHEN 0 THEN 0 ELSE d.sale_qnty END) * isnull(c.return_rate,0)                        
                                        when '0' then (d.sale_money) * isnull(a.sale_rate,0)                        
