@@ -130,7 +130,7 @@ FROM    ( SELECT    payflow.branch_no ,
                                     oper_date = CONVERT(CHAR(10), a.selldate, 121) ,
                                     b.casher_id ,
                                     b.pay_way ,
-                                    pay_amt = SUM(b.par_value * b.rate)
+                                    pay_amt = SUM(b.amount * b.par_value * b.rate)
                           FROM      t_rm_payin_master a ,
                                     t_rm_payin_detail b ,
                                     ( SELECT    branch_no ,
@@ -455,7 +455,7 @@ WHERE   ISNULL(t1.pay_way, t2.pay_way) = t3.pay_way";
                                    from t_rm_plan_master left join t_rm_plan_branch on(t_rm_plan_master.plan_no = t_rm_plan_branch.plan_no)
                                    where (t_rm_plan_branch.branch_no like @branchNo) 
                                      and (t_rm_plan_branch.plan_no like @FlowNo)
-                                     and (t_rm_plan_master.begin_date > @beginDate or t_rm_plan_master.end_date < @endDate )
+                                     and (t_rm_plan_master.begin_date <= @endDate and t_rm_plan_master.end_date >= @beginDate )
                                      and (t_rm_plan_master.approve_flag like @approveFlag)
                                      and (t_rm_plan_master.rule_no like @transNo )
                                      and (t_rm_plan_master.range_flag like @vipType ) ";
