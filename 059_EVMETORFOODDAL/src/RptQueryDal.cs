@@ -338,7 +338,7 @@ namespace EVMETOR.FOOD.DAL
                                  left join t_bd_item_brand on ( t_bd_item_info.item_brand = t_bd_item_brand.item_brandno )
                            WHERE ( t_im_flow.oper_date between @begindate and @enddate ) and
                                  ( t_im_flow.branch_no like @branchNo ) and  
-                                 (t_im_flow.item_no like @itemNo or exists(select item_brandno from t_bd_item_brand where t_bd_item_brand.item_brandno = t_bd_item_brand.item_brandno and t_bd_item_brand.item_brandno like @itemNo)) and
+                                 (t_im_flow.item_no like @itemNo or exists(select item_brandno from t_bd_item_brand where t_bd_item_brand.item_brandno = t_bd_item_info.item_brand and t_bd_item_brand.item_brandno like @itemNo)) and
                                  t_bd_item_info.item_clsno like @ItemClsNo and
                                  t_bd_item_info.main_supcust like @supcustNo and
                                  t_bd_item_info.item_subno like @itemsubno and
