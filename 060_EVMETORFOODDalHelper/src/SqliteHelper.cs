@@ -30,13 +30,15 @@ namespace EVMETOR.FOOD.DalHelper
 
         public static bool TestLite(string strConn)
         {
-            SQLiteConnection conn=new SQLiteConnection(strConn);
-            conn.Open();
-            if (conn.State != ConnectionState.Open)
+            using (SQLiteConnection conn=new SQLiteConnection(strConn))
             {
-                return false;
+                conn.Open();
+                if (conn.State != ConnectionState.Open)
+                {
+                    return false;
+                }
+                return true;
             }
-            return true;
         }
 
         #region 基类
