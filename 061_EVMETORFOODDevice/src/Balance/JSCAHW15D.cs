@@ -75,6 +75,7 @@ namespace EVMETOR.FOOD.Device.Balance
         {
             var durableFlag = true; 
             this.ListenData(ref decValue, ref retmsg, ref durableFlag );
+            success = durableFlag;
             return success;
         }
     }
