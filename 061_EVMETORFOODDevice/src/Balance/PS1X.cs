@@ -70,7 +70,11 @@ namespace EVMETOR.FOOD.Device.Balance
                 retmsg = "未知重量！";
                 return false;
             }
-            decimal.TryParse(wt, out decValue);
+            if (!decimal.TryParse(wt, out decValue))
+            {
+                retmsg = "未知重量！";
+                return false;
+            }
             return true;
 
             
