@@ -85,10 +85,10 @@ namespace EVMETOR.FOOD.Device.Balance
             return Peelskin();
         }
         /// <summary>
-        /// The unescaped "." matches any character, so "1x234" also matches. Non-numeric text like
-        /// that then fails TryParse below.
+        /// The escaped "." matches only a decimal point, so "1x234" or "12345" does not match.
+        /// Text without a match then fails TryParse below.
         /// </summary>
-        System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"\d{1,3}.\d{3}");
+        System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"\d{1,3}\.\d{3}");
         public override bool GetData(ref decimal decValue, ref string retmsg)
         {
             if (Isps1xdCom)

@@ -188,7 +188,7 @@ namespace EVMETOR.Hardware.Balance
         /// Takes the first unsigned number with three decimals. No match yields "", which fails the
         /// parse.
         /// </summary>
-        static Regex reg = new Regex(@"\d{1,3}.\d{3}");
+        static Regex reg = new Regex(@"\d{1,3}\.\d{3}");
         /// <summary>
         /// Reads the managed port after a 100 ms wait. A failed parse restores decValue to its
         /// value on entry, and only the magnitude is returned.
