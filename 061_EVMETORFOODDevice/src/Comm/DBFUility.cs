@@ -24,7 +24,7 @@ namespace EVMETOR.FOOD.Device.Comm
         {
             string tablename = defFileName.Substring(defFileName.LastIndexOf("\\") + 1).Replace(".dbf","");
             string FilePath = defFileName.Substring(0, defFileName.LastIndexOf("\\"));
-            using (Stream fs = System.IO.File.Open(defFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite))
+            using (Stream fs = System.IO.File.Open(defFileName, FileMode.Create, FileAccess.ReadWrite))
             {
                 using (DBFWriter dbfWriter = new DBFWriter())
                 {

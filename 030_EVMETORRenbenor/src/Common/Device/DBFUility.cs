@@ -29,7 +29,7 @@ namespace EVMETOR.Renbenor.Common.Device
             // makes Substring(0, -1) throw ArgumentOutOfRangeException.
             string fileName = defFileName.Substring(defFileName.LastIndexOf("\\") + 1).Replace(".dbf", "");
             string directory = defFileName.Substring(0, defFileName.LastIndexOf("\\"));
-            using (Stream fs = File.Open(defFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite))
+            using (Stream fs = File.Open(defFileName, FileMode.Create, FileAccess.ReadWrite))
             {
                 using (DBFWriter dw = new DBFWriter())
                 {
