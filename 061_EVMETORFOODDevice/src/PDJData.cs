@@ -75,7 +75,7 @@ namespace EVMETOR.FOOD.Device
             int sissli_port1 = 0;
             // The port digit is made zero-based here ("COM3" gives 2); if it does not parse, the
             // value stays 0.
-            if (int.TryParse(sissli_port.Substring(sissli_port.Length - 1), out sissli_port1))
+            if (int.TryParse(sissli_port.Substring(sissli_port.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length), out sissli_port1))
             {
                 sissli_port1--;
             }
@@ -173,7 +173,7 @@ namespace EVMETOR.FOOD.Device
         public static bool trans_pdj(string strCommandType, string sissli_port, long sissll_baud, int sissgi_pdj_sn, int trans_type, string pdjType)
         {
             int sissli_port1 = 1;
-            if (!int.TryParse(sissli_port.Substring(sissli_port.Length - 1), out sissli_port1))
+            if (!int.TryParse(sissli_port.Substring(sissli_port.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length), out sissli_port1))
             {
                 sissli_port1 = 1;
             }

@@ -80,7 +80,7 @@ namespace EVMETOR.Renbenor.Common
             int rc;
             // The port digit is made zero-based (COM1 becomes 0) for ExFPut and ExFGet; if parsing
             // fails, port stays 0 from TryParse's out value.
-            if (int.TryParse(sissli_port.Substring(sissli_port.Length - 1), out port))
+            if (int.TryParse(sissli_port.Substring(sissli_port.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length), out port))
             {
                 port = port - 1;
             }
@@ -180,7 +180,7 @@ namespace EVMETOR.Renbenor.Common
             // Unlike the overload above, this port number stays one-based (COM1 is 1), and a name
             // that does not end in a digit falls back to 1.
             int port = 1;
-            if (!int.TryParse(sissli_port.Substring(sissli_port.Length - 1), out port))
+            if (!int.TryParse(sissli_port.Substring(sissli_port.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length), out port))
             {
                 port = 1;
             }
