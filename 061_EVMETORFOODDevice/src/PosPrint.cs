@@ -229,9 +229,10 @@ namespace EVMETOR.FOOD.Device
         /// <returns></returns>
         public Boolean OpenPrinter(string printerName, t_sys_pos_printer printer, string portName)
         {
+            ClosePrinter();
             _printerName = printerName;
 
-            // The Windows-driver path neither closes an open port nor reloads the init,
+            // The Windows-driver path does not reload the init,
             // double-width and cut commands. Those keep their earlier values.
             if (IsWindowPrinter)//windows下驱动的打印机
             {
@@ -247,8 +248,8 @@ namespace EVMETOR.FOOD.Device
             }
             else
             {
-                // With no printer or port configured this returns success straight away. It does
-                // not close the current port, and it keeps the previously loaded commands.
+                // With no printer or port configured this returns success straight away. The current
+                // port is already closed above, and the previously loaded commands are kept.
                 if (string.IsNullOrEmpty(printerName) || printerName.Equals("NONE", StringComparison.InvariantCultureIgnoreCase) ||
                     string.IsNullOrEmpty(portName) || portName.Equals("NONE", StringComparison.InvariantCultureIgnoreCase))
                 {

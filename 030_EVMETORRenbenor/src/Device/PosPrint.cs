@@ -142,6 +142,7 @@ namespace EVMETOR.Renbenor.Device
 
         public bool OpenPrinter(string printerName,t_sys_pos_printer printer, string portName)
         {
+            ClosePrinter();
             _printerName = printerName;
             if (_printerName == "寺冈DIGI-RM5800")
             {
