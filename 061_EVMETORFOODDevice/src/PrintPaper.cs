@@ -155,7 +155,7 @@ namespace EVMETOR.FOOD.Device
                 // This is set after the row is formatted, so the next row is compared with this
                 // row's clerk. It is trimmed to match the trimmed comparison in
                 // PrintAtOnceSaleRow.
-                prtSaleMan = item.sale_man.Trim();
+                prtSaleMan = SIString.TryStr(item.sale_man).Trim();
             }
 
             // A negative PrtLen is clamped to 0 here, because PadLeft throws on a negative width.
@@ -483,9 +483,8 @@ namespace EVMETOR.FOOD.Device
                             }
                         }
 
-                        // This measures strPrtText, which still holds the centred quantity, not
-                        // the item number.
-                        if (PrintInfo.ItemLen < Encoding.Default.GetByteCount(strPrtText))
+                        // A number widened by the gift marker is refitted to ItemLen.
+                        if (PrintInfo.ItemLen < Encoding.Default.GetByteCount(strItemNo))
                         {
                             strItemNo = PrintString.PrintStrAlign(strItemNo
                                                               , PrintInfo.ItemLen
@@ -564,10 +563,8 @@ namespace EVMETOR.FOOD.Device
                             && PrintInfo.AutoNewLine)
                         {
 
-                            // The overflow is found from the length of rsList[0]. That equals the
-                            // first text line only when no clerk line was added at the top of
-                            // rsList.
-                            strNewLine = strPrtText.Substring(rsList[0].PrtSrt.Length);
+                            // The overflow is found from the length of the text line just added.
+                            strNewLine = strPrtText.Substring(rsList[rsList.Count - 1].PrtSrt.Length);
 
                             if (!string.IsNullOrEmpty(strNewLine))
                             {
@@ -1508,8 +1505,7 @@ namespace EVMETOR.FOOD.Device
             {
                 return addStr;
             }
-            // The fit test trims curString but the padding is computed from the untrimmed string,
-            // so a trailing space in curString can leave the line one byte short of PrtLen.
+            // The fit test and the padding both use the trimmed curString.
             if (PrintInfo.PrtLen < Encoding.Default.GetByteCount(curString.Trim() + " " + addStr))
             {
                 listStr.Add(new PrintString(curString));
@@ -1517,8 +1513,8 @@ namespace EVMETOR.FOOD.Device
             }
             else
             {
-                listStr.Add(new PrintString(curString + " ".
-                    PadLeft(PrintInfo.PrtLen - Encoding.Default.GetByteCount(curString + " " + addStr))
+                listStr.Add(new PrintString(curString.Trim() + " ".
+                    PadLeft(PrintInfo.PrtLen - Encoding.Default.GetByteCount(curString.Trim() + " " + addStr))
                     + addStr));
                 return string.Empty;
             }

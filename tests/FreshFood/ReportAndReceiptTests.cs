@@ -79,5 +79,25 @@ namespace Enterprise.Tests.FreshFood
             Assert.Contains("2.00", amounts);
             Assert.DoesNotContain("24.00", amounts);
         }
+
+        [Fact]
+        public void ASaleLineWithNoClerkIsPrintedInTheDetail()
+        {
+            PrintInfo.PrtLen = 32;
+            PrintInfo.ItemLen = 12;
+            PrintInfo.PrcLen = 6;
+            PrintInfo.QtyLen = 6;
+            PrintInfo.CntLen = 8;
+            PrintInfo.PrtItemType = "1";
+            PrintInfo.PrtCnLineFlag = true;
+            var line = new EVMETOR.FOOD.Base.t_rm_saleflow
+            {
+                item_no = "100002", item_name = "面包", sale_qnty = 2, sale_price = 4.5m, source_price = 4.5m, sale_money = 9, sell_way = "A", sale_man = null
+            };
+
+            List<string> printed = new PrintPaper(null).PrintDetail(new List<EVMETOR.FOOD.Base.t_rm_saleflow> { line }, true).Select(p => p.PrtSrt).ToList();
+
+            Assert.Contains(printed, p => p.Contains("9.00"));
+        }
     }
 }

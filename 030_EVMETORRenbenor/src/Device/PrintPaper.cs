@@ -501,7 +501,7 @@ namespace EVMETOR.Renbenor.Device
                     }
                     // Passes this row's clerk to the next row so that consecutive rows by the same
                     // clerk share one clerk line.
-                    strMan = item.sale_man.Trim();  //避免单品说明来自同一人
+                    strMan = SIString.TryStr(item.sale_man).Trim();  //避免单品说明来自同一人
 
                     if (item.serials_no != "" && item.serials_no != null)
                     {
@@ -525,7 +525,7 @@ namespace EVMETOR.Renbenor.Device
                     {
                         result.Add(ls);
                     }
-                    strMan = item.sale_man.Trim();  //避免单品说明来自同一人
+                    strMan = SIString.TryStr(item.sale_man).Trim();  //避免单品说明来自同一人
 
                     if (item.serials_no != "" && item.serials_no != null)
                     {
@@ -1467,8 +1467,7 @@ namespace EVMETOR.Renbenor.Device
             {
                 return addStr;
             }
-            // The fit check trims curString, but the padding below uses the untrimmed string. A
-            // pending value with trailing spaces can therefore fit here yet get less padding.
+            // The fit check and the padding below both use the trimmed curString.
             if (PrintInfo.PrtLen < Encoding.Default.GetByteCount(curString.Trim() + " " + addStr))
             {
                 listStr.Add(new PrintString(curString));
@@ -1478,7 +1477,7 @@ namespace EVMETOR.Renbenor.Device
             }
             // Two fields share one line, with the gap computed in bytes. Returning empty tells the
             // caller the pair has been written and the next field starts a new pair.
-            listStr.Add(new PrintString(curString + " ".PadLeft(PrintInfo.PrtLen - Encoding.Default.GetByteCount(curString + " " + addStr)) + addStr));
+            listStr.Add(new PrintString(curString.Trim() + " ".PadLeft(PrintInfo.PrtLen - Encoding.Default.GetByteCount(curString.Trim() + " " + addStr)) + addStr));
             return string.Empty;
         }
 
