@@ -46,6 +46,8 @@ namespace EVMETOR.FOOD.Device
                         _prtSrt = PrintStrAlign(strPrt, (int)(intLen / 1.23), align);
                     else if (isHzPrinter)
                         _prtSrt = PrintStrAlign(strPrt, (int)(intLen / 1.8), align);
+                    else
+                        _prtSrt = PrintStrAlign(strPrt, (int)(intLen / 1.26), align);
                 }
                 else
                     _prtSrt = PrintStrAlign(strPrt, (int)(intLen / 1.26), align);
