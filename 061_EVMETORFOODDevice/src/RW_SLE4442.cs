@@ -51,7 +51,7 @@ namespace EVMETOR.FOOD.Device
                             [MarshalAs(UnmanagedType.LPArray)] Byte[] p_string);
 
         [DllImport("Mwic_32.dll", EntryPoint = "asc_hex", CharSet = CharSet.Ansi, SetLastError = true, ExactSpelling = true, CallingConvention = CallingConvention.StdCall)]
-        public static extern Int16 asc_hex(StringBuilder asc, StringBuilder hex, long le);
+        public static extern Int16 asc_hex(StringBuilder asc, StringBuilder hex, int le);
 
         [DllImport("Mwic_32.dll", EntryPoint = "rsct_4442", CharSet = CharSet.Ansi, SetLastError = true, ExactSpelling = true, CallingConvention = CallingConvention.StdCall)]
         public extern static int rsct_4442(Int32 icdev, out Int32 counter);
@@ -167,7 +167,7 @@ namespace EVMETOR.FOOD.Device
             // Opens the reader and also runs of_check_icrw_pass, which may convert an old card or
             // verify the operation code.
             int icdev = getcardInfo();
-            StringBuilder _s = new StringBuilder();
+            StringBuilder _s = new StringBuilder(32);
             if (srd_4442(icdev, 0x20, 32, _s) != 0)
             {
                 dv_beep(icdev, 20);
@@ -267,8 +267,8 @@ namespace EVMETOR.FOOD.Device
                     ic_exit(icdev);
                     return false;
                 }
-                // On success the conversion closes the reader with ic_exit, yet getcardInfo
-                // returns the same icdev to its caller.
+                // On success the conversion leaves the reader open, and getcardInfo returns the
+                // same icdev to its caller.
                 return of_convert_icrw_pass(icdev);
             }
             //检查操作密码尝试次数...
@@ -342,7 +342,7 @@ namespace EVMETOR.FOOD.Device
         public string GetCardPass()
         {
             int icdev = getcardInfo();
-            StringBuilder _s = new StringBuilder();
+            StringBuilder _s = new StringBuilder(32);
             if (srd_4442(icdev, 0x40, 32, _s) != 0)
             {
                 dv_beep(icdev, 20);
@@ -377,7 +377,7 @@ namespace EVMETOR.FOOD.Device
             try
             {
                 //检查读卡号
-                StringBuilder _s = new StringBuilder();
+                StringBuilder _s = new StringBuilder(32);
                 // Reads the number back from the card and requires it to match cardId before
                 // writing. This stops a password being written to a card that was swapped in the
                 // meantime.
@@ -441,7 +441,7 @@ namespace EVMETOR.FOOD.Device
         public decimal GetCardAmt()
         {
             int icdev = getcardInfo();
-            StringBuilder _s = new StringBuilder();
+            StringBuilder _s = new StringBuilder(32);
             // The (Int16) cast is harmless here, because srd_4442 already declares its first
             // parameter as int.
             if (srd_4442((Int16)icdev, 0x60, 32, _s) != 0) //将卡中数据读到 buffer
@@ -495,7 +495,7 @@ namespace EVMETOR.FOOD.Device
                 ic_exit(icdev); return;
             }
             //检查读卡号
-            StringBuilder _s = new StringBuilder();
+            StringBuilder _s = new StringBuilder(32);
             if (srd_4442(icdev, 0x20, 32, _s) != 0)
             {
                 dv_beep(icdev, 20);
@@ -531,12 +531,12 @@ namespace EVMETOR.FOOD.Device
             _amount = RW_X86_MW_RF35LT_M1.Encrypt(_amount);
             Byte[] _BufferAmount;
             _BufferAmount = System.Text.Encoding.Default.GetBytes(_amount);
-            // A failed balance write beeps and returns without throwing, so callers cannot tell it
-            // apart from success.
+            // A failed balance write beeps, releases the reader and throws.
             if (swr_4442(icdev, 0x60, 32, _BufferAmount) != 0)//写余额
             {
                 dv_beep(icdev, 20);
-                ic_exit(icdev); return;
+                ic_exit(icdev);
+                throw new ApplicationException("写余额失败!");
             }
             ic_exit(icdev);
         }
@@ -634,14 +634,13 @@ namespace EVMETOR.FOOD.Device
             //写卡
             s_cardId.Remove(0, s_cardId.Length);
             s_cardId.Append("CYDEVO");
-            Byte[] _writeB = System.Text.Encoding.Default.GetBytes(s_cardId.ToString());
-            // Writes only the first 7 bytes of the marker, length 7.
+            Byte[] _writeB = System.Text.Encoding.Default.GetBytes(s_cardId.ToString() + "\0");
+            // Writes the marker followed by a NUL, length 7.
             if (swr_4442(icdev, 0x80, 7, _writeB) != 0)
             {
                 ic_exit(icdev);
                 throw new ApplicationException("写卡失败!");              
             }
-            ic_exit(icdev);
             return true;
            
         }
@@ -733,7 +732,7 @@ namespace EVMETOR.FOOD.Device
                 }
                 _s.Remove(0, _s.Length);
                 _s.Append("CYDEVO");
-                Byte[] _BufferCardId = System.Text.Encoding.Default.GetBytes(_s.ToString());
+                Byte[] _BufferCardId = System.Text.Encoding.Default.GetBytes(_s.ToString() + "\0");
                 if (swr_4442(icdev, 0x80, 7, _BufferCardId) != 0)
                 {
                     throw new ApplicationException("写卡失败!");
@@ -780,7 +779,7 @@ namespace EVMETOR.FOOD.Device
                     ic_exit(icdev); return false;
                 }
                 //检查读卡号
-                StringBuilder _s = new StringBuilder();
+                StringBuilder _s = new StringBuilder(32);
                 if (srd_4442(icdev, 0x20, 32, _s) != 0)
                 {
                     throw new ApplicationException("读卡号失败!不能写卡!");

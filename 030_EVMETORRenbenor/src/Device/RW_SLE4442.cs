@@ -40,7 +40,7 @@ namespace EVMETOR.Renbenor.Device
         public static extern short csc_4442(int icdev, int len, [MarshalAs(UnmanagedType.LPArray)] byte[] p_string);
 
         [DllImport("Libraries\\Mwic_32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Ansi, EntryPoint="asc_hex", ExactSpelling=true, SetLastError=true)]
-        public static extern short asc_hex(StringBuilder asc, StringBuilder hex, long le);
+        public static extern short asc_hex(StringBuilder asc, StringBuilder hex, int le);
 
         [DllImport("Libraries\\Mwic_32.dll", EntryPoint="rsct_4442", CharSet=CharSet.Ansi, ExactSpelling=true, CallingConvention=CallingConvention.StdCall, SetLastError=true)]
         public static extern int rsct_4442(int icdev, out int counter);
@@ -102,7 +102,7 @@ namespace EVMETOR.Renbenor.Device
         {
             string str;
             int icdev = this.getcardInfo();
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(32);
             if (srd_4442(icdev, 0x20, 0x20, r_string) != 0)
             {
                 dv_beep(icdev, 20);
@@ -203,7 +203,7 @@ namespace EVMETOR.Renbenor.Device
             r_string = new StringBuilder();
             r_string.Append("362438");
             StringBuilder hex = new StringBuilder();
-            asc_hex(r_string, hex, 3L);
+            asc_hex(r_string, hex, 3);
             byte[] p_string = Encoding.Default.GetBytes(hex.ToString());
             short num5 = csc_4442(icdev, 3, p_string);
             if (num5 != 0)
@@ -234,7 +234,7 @@ namespace EVMETOR.Renbenor.Device
         public string GetCardPass()
         {
             int icdev = this.getcardInfo();
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(32);
             if (srd_4442(icdev, 0x40, 0x20, r_string) != 0)
             {
                 dv_beep(icdev, 20);
@@ -268,7 +268,7 @@ namespace EVMETOR.Renbenor.Device
             {
                 string str;
                 string message;
-                StringBuilder r_string = new StringBuilder();
+                StringBuilder r_string = new StringBuilder(32);
                 if (srd_4442(icdev, 0x20, 0x20, r_string) != 0)
                 {
                     dv_beep(icdev, 20);
@@ -324,7 +324,7 @@ namespace EVMETOR.Renbenor.Device
         {
             string str;
             int icdev = this.getcardInfo();
-            StringBuilder r_string = new StringBuilder();
+            StringBuilder r_string = new StringBuilder(32);
             if (srd_4442(icdev, 0x60, 0x20, r_string) != 0)
             {
                 dv_beep(icdev, 20);
@@ -377,7 +377,7 @@ namespace EVMETOR.Renbenor.Device
             }
             else
             {
-                StringBuilder r_string = new StringBuilder();
+                StringBuilder r_string = new StringBuilder(32);
                 if (srd_4442(icdev, 0x20, 0x20, r_string) != 0)
                 {
                     dv_beep(icdev, 20);
@@ -413,6 +413,7 @@ namespace EVMETOR.Renbenor.Device
                 {
                     dv_beep(icdev, 20);
                     ic_exit(icdev);
+                    throw new ApplicationException("写余额失败!");
                 }
                 else
                 {
@@ -483,7 +484,7 @@ namespace EVMETOR.Renbenor.Device
             r_string = new StringBuilder();
             r_string.Append("FFFFFF");
             StringBuilder hex = new StringBuilder();
-            asc_hex(r_string, hex, 3L);
+            asc_hex(r_string, hex, 3);
             byte[] p_string = Encoding.Default.GetBytes(hex.ToString());
             short num5 = csc_4442(icdev, 3, p_string);
             if (num5 != 0)
@@ -494,7 +495,7 @@ namespace EVMETOR.Renbenor.Device
             r_string.Remove(0, r_string.Length);
             r_string.Append("362438");
             hex.Remove(0, hex.Length);
-            asc_hex(r_string, hex, 3L);
+            asc_hex(r_string, hex, 3);
             byte[] w_string = Encoding.Default.GetBytes(hex.ToString());
             int num6 = wsc_4442(icdev, 3, w_string);
             if (num6 != 0)
@@ -504,13 +505,12 @@ namespace EVMETOR.Renbenor.Device
             }
             r_string.Remove(0, r_string.Length);
             r_string.Append("CYDEVO");
-            byte[] data = Encoding.Default.GetBytes(r_string.ToString());
+            byte[] data = Encoding.Default.GetBytes(r_string.ToString() + "\0");
             if (swr_4442(icdev, 0x80, 7, data) != 0)
             {
                 ic_exit(icdev);
                 throw new ApplicationException("写卡失败!");
             }
-            ic_exit(icdev);
             return true;
         }
 
@@ -574,7 +574,7 @@ namespace EVMETOR.Renbenor.Device
                 r_string = new StringBuilder();
                 r_string.Append(oldpass);
                 StringBuilder hex = new StringBuilder();
-                asc_hex(r_string, hex, 3L);
+                asc_hex(r_string, hex, 3);
                 byte[] p_string = Encoding.Default.GetBytes(hex.ToString());
                 short num5 = csc_4442(icdev, 3, p_string);
                 if (num5 != 0)
@@ -584,7 +584,7 @@ namespace EVMETOR.Renbenor.Device
                 r_string.Remove(0, r_string.Length);
                 r_string.Append("362438");
                 hex.Remove(0, hex.Length);
-                asc_hex(r_string, hex, 3L);
+                asc_hex(r_string, hex, 3);
                 byte[] w_string = Encoding.Default.GetBytes(hex.ToString());
                 int num6 = wsc_4442(icdev, 3, w_string);
                 if (num6 != 0)
@@ -593,7 +593,7 @@ namespace EVMETOR.Renbenor.Device
                 }
                 r_string.Remove(0, r_string.Length);
                 r_string.Append("CYDEVO");
-                byte[] data = Encoding.Default.GetBytes(r_string.ToString());
+                byte[] data = Encoding.Default.GetBytes(r_string.ToString() + "\0");
                 if (swr_4442(icdev, 0x80, 7, data) != 0)
                 {
                     throw new ApplicationException("写卡失败!");
@@ -633,7 +633,7 @@ namespace EVMETOR.Renbenor.Device
                 }
                 else
                 {
-                    StringBuilder r_string = new StringBuilder();
+                    StringBuilder r_string = new StringBuilder(32);
                     if (srd_4442(counter, 0x20, 0x20, r_string) != 0)
                     {
                         throw new ApplicationException("读卡号失败!不能写卡!");

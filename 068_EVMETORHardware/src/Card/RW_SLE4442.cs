@@ -35,7 +35,7 @@ namespace EVMETOR.Hardware.Card
         public static extern short csc_4442(int icdev, int len, [MarshalAs(UnmanagedType.LPArray)]
             byte[] p_string);
         [DllImport(@"Libraries\Mwic_32.dll", EntryPoint = "asc_hex", ExactSpelling = true, CharSet = System.Runtime.InteropServices.CharSet.Ansi, SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-        public static extern short asc_hex(StringBuilder asc, StringBuilder hex, Int64 le);
+        public static extern short asc_hex(StringBuilder asc, StringBuilder hex, Int32 le);
         [DllImport(@"Libraries\Mwic_32.dll", EntryPoint = "rsct_4442", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
         public static extern Int32 rsct_4442(Int32 icdev, out Int32 counter);
 
@@ -126,7 +126,7 @@ namespace EVMETOR.Hardware.Card
             Int32 icdev;
             icdev = getcardInfo();
 
-            StringBuilder cardid = new StringBuilder();
+            StringBuilder cardid = new StringBuilder(32);
             Int32 ln_ret = srd_4442(icdev, 32, 32, cardid);
             if (ln_ret != 0)
             {
@@ -300,7 +300,7 @@ namespace EVMETOR.Hardware.Card
             Int32 icdev;
             icdev = getcardInfo();
             // 读取物理卡
-            StringBuilder cardid = new StringBuilder();
+            StringBuilder cardid = new StringBuilder(32);
             int ln_ret = srd_4442(icdev, 64, 32, cardid);
             if (ln_ret != 0)
             {
@@ -336,7 +336,7 @@ namespace EVMETOR.Hardware.Card
             try
             {
                 //读取并校验IC卡中的物理卡号及面值
-                StringBuilder cardid = new StringBuilder();
+                StringBuilder cardid = new StringBuilder(32);
                 Int32 ln_ret = srd_4442(icdev, 32, 32, cardid);    //逻辑卡号保存在此处
                 if (ln_ret != 0)
                 {
@@ -398,7 +398,7 @@ namespace EVMETOR.Hardware.Card
             icdev = getcardInfo();
 
             //读取面值 
-            StringBuilder cardid = new StringBuilder();
+            StringBuilder cardid = new StringBuilder(32);
             int ln_ret = srd_4442((short)icdev, 96, 32, cardid);
             if (ln_ret != 0)
             {
@@ -457,7 +457,7 @@ namespace EVMETOR.Hardware.Card
             }
 
             //读取并校验IC卡中的物理卡号及面值
-            StringBuilder cardid = new StringBuilder();
+            StringBuilder cardid = new StringBuilder(32);
             Int32 ln_ret = srd_4442(icdev, 32, 32, cardid);
             if (ln_ret != 0)
             {
@@ -497,7 +497,7 @@ namespace EVMETOR.Hardware.Card
             {
                 dv_beep(icdev, 20);
                 ic_exit(icdev);
-                return ;
+                throw new ApplicationException("写余额失败!");
             }
             ic_exit(icdev);
         }
@@ -595,7 +595,7 @@ namespace EVMETOR.Hardware.Card
 
             cardid.Remove(0, cardid.Length);
             cardid.Append("CYDEVO");
-            byte[] _WCardPass = Encoding.Default.GetBytes(cardid.ToString());
+            byte[] _WCardPass = Encoding.Default.GetBytes(cardid.ToString() + "\0");
             ln_ret = swr_4442(icdev, 128, 7, _WCardPass);
             if (ln_ret != 0)
             {
@@ -603,7 +603,6 @@ namespace EVMETOR.Hardware.Card
                 throw new ApplicationException("写卡失败!");
             }
 
-            ic_exit(icdev);
             return true;
         }
 
@@ -707,7 +706,7 @@ namespace EVMETOR.Hardware.Card
 
                     cardid.Remove(0, cardid.Length);
                     cardid.Append("CYDEVO");
-                    byte[] _WCardPass = Encoding.Default.GetBytes(cardid.ToString());
+                    byte[] _WCardPass = Encoding.Default.GetBytes(cardid.ToString() + "\0");
                     ln_ret = swr_4442(icdev, 128, 7, _WCardPass);
                     if (ln_ret != 0)
                     {
@@ -752,7 +751,7 @@ namespace EVMETOR.Hardware.Card
                 }
 
                 //读取并校验IC卡中的物理卡号及面值
-                StringBuilder cardid = new StringBuilder();
+                StringBuilder cardid = new StringBuilder(32);
                 Int32 ln_ret = srd_4442(icdev, 32, 32, cardid);
                 if (ln_ret != 0)
                 {

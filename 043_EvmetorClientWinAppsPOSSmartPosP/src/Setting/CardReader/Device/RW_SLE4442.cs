@@ -38,7 +38,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
         public static extern short csc_4442(int icdev, int len, [MarshalAs(UnmanagedType.LPArray)] byte[] p_string);
 
         [DllImport("Mwic_32_0607", EntryPoint = "asc_hex", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-        public static extern short asc_hex(StringBuilder asc, StringBuilder hex, long le);//将ASC码转为HEX      
+        public static extern short asc_hex(StringBuilder asc, StringBuilder hex, int le);//将ASC码转为HEX      
         [DllImport("Mwic_32_0607", EntryPoint = "rsct_4442", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
         public static extern int rsct_4442(int icdev, out int counter);
         [DllImport("Mwic_32_0607", EntryPoint = "wsc_4442", ExactSpelling = true, CharSet = CharSet.Auto, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
@@ -123,7 +123,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             int icdev;//端口标号
             icdev = getcardInfo();
 
-            StringBuilder p_data = new StringBuilder();
+            StringBuilder p_data = new StringBuilder(32);
             if (srd_4442(icdev, 32, 32, p_data) != 0)
             {
                 dv_beep(icdev, 20);
@@ -187,7 +187,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
         {
             int icdev;//端口标号
             icdev = getcardInfo();
-            StringBuilder p_data = new StringBuilder();
+            StringBuilder p_data = new StringBuilder(32);
             if (srd_4442(icdev, 64, 32, p_data) != 0)
             {
                 dv_beep(icdev, 20);
@@ -222,7 +222,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             try
             {
                 //** 检查卡上的卡号是否正确 
-                StringBuilder p_data = new StringBuilder();
+                StringBuilder p_data = new StringBuilder(32);
                 if (srd_4442(icdev, 32, 32, p_data) != 0)
                 {
                     dv_beep(icdev, 20);
@@ -278,7 +278,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
         {
             int icdev;//端口标号
             icdev = getcardInfo();
-            StringBuilder amt = new StringBuilder();
+            StringBuilder amt = new StringBuilder(32);
             if (srd_4442((short)icdev, 96, 32, amt) != 0)
             {
                 dv_beep(icdev, 20);
@@ -327,7 +327,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 return;
             }
             //** 检查卡上的卡号是否正确 
-            StringBuilder p_data = new StringBuilder();
+            StringBuilder p_data = new StringBuilder(32);
             if (srd_4442(icdev, 32, 32, p_data) != 0)
             {
                 dv_beep(icdev, 20);
@@ -358,7 +358,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             {
                 dv_beep(icdev, 20);
                 ic_exit(icdev);
-                return;
+                throw new ApplicationException("写余额失败!");
             }
             ic_exit(icdev);
         }
@@ -469,7 +469,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 }
                 //** 检查卡上的卡号是否正确 
 
-                StringBuilder p_data = new StringBuilder();
+                StringBuilder p_data = new StringBuilder(32);
                 if (srd_4442(icdev, 32, 32, p_data) != 0)
                 {
                     throw new ApplicationException("读卡号失败!不能写卡!");
@@ -635,7 +635,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             if (swr_4442(icdev, 128, 7, bResetBuffer) != 0)
             { ic_exit(icdev); throw new ApplicationException("写卡失败!"); }
 
-            ic_exit(icdev);
             return true;
         }
 
