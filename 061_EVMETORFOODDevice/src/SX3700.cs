@@ -34,10 +34,12 @@ namespace EVMETOR.FOOD.Device
             argments.Append("-d:");
             argments.Append(startupPath);
             argments.Append("\\epos.txt");
-            Process ps = Process.Start(startupPath + progName, argments.ToString());
-            // The calling thread waits for the helper to exit, so a form that calls this stays
-            // unresponsive until then.
-            ps.WaitForExit();
+            using (Process ps = Process.Start(startupPath + progName, argments.ToString()))
+            {
+                // The calling thread waits for the helper to exit, so a form that calls this stays
+                // unresponsive until then.
+                ps.WaitForExit();
+            }
         }
         public static void Write_Data_To_SX3700(string startupPath, string serverName, string dbName, string dbLoginID, string dbLoginPwd, string serverPort, string branchNo, string sheetNo)
         {
@@ -61,8 +63,10 @@ namespace EVMETOR.FOOD.Device
             argments.Append("-");
             argments.Append(startupPath);
             argments.Append("\\epos.txt");
-            Process ps = Process.Start(startupPath + progName, argments.ToString());
-            ps.WaitForExit();
+            using (Process ps = Process.Start(startupPath + progName, argments.ToString()))
+            {
+                ps.WaitForExit();
+            }
         }
         public static void Read_Data_From_SX3700(string startupPath, string serverName, string dbName, string dbLoginID, string dbLoginPwd, string serverPort, string branchNo, string sheetType)
         {
@@ -86,8 +90,10 @@ namespace EVMETOR.FOOD.Device
             argments.Append("-");
             argments.Append(startupPath);
             argments.Append("\\epos.txt");
-            Process ps = Process.Start(startupPath + progName, argments.ToString());
-            ps.WaitForExit();
+            using (Process ps = Process.Start(startupPath + progName, argments.ToString()))
+            {
+                ps.WaitForExit();
+            }
         }
 
         /// <summary>

@@ -45,8 +45,10 @@ namespace EVMETOR.Renbenor.Common
             sbArg.Append(startupPath);
             sbArg.Append("\\epos.txt");//输出输入文件
             
-            Process proc = Process.Start(startupPath + progName, sbArg.ToString());
-            proc.WaitForExit();
+            using (Process proc = Process.Start(startupPath + progName, sbArg.ToString()))
+            {
+                proc.WaitForExit();
+            }
         }
 
         /// <summary>
@@ -81,8 +83,10 @@ namespace EVMETOR.Renbenor.Common
             sbArg.Append(startupPath);
             sbArg.Append("\\epos.txt");//输出输入文件
 
-            Process proc = Process.Start(startupPath + progName, sbArg.ToString());
-            proc.WaitForExit();
+            using (Process proc = Process.Start(startupPath + progName, sbArg.ToString()))
+            {
+                proc.WaitForExit();
+            }
         }
 
         /// <summary>
@@ -117,8 +121,10 @@ namespace EVMETOR.Renbenor.Common
             sbArg.Append(startupPath);
             sbArg.Append("\\epos.txt");//输出输入文件
 
-            Process proc = Process.Start(startupPath + progName, sbArg.ToString());
-            proc.WaitForExit();
+            using (Process proc = Process.Start(startupPath + progName, sbArg.ToString()))
+            {
+                proc.WaitForExit();
+            }
         }
     }
 }
