@@ -159,12 +159,12 @@ namespace EVMETOR.FOOD.Device
 
         public void MakCard(string cardId)
         {
+            PrepareRwCard(_KeyPassNull);
             byte[] data = new byte[7];
             data[0] = 0x02;//改密码块
             Array.Copy(_DevRwPass, 0, data, 1, _DevRwPass.Length);
             int psResult = -1;
 
-            PrepareRwCard(_KeyPassNull);
             if (WriteFlie(filePath, data))
             {
                 psResult = TaxComm("RF_MODIFY_PWD_EX", 0, 0);
@@ -289,7 +289,7 @@ namespace EVMETOR.FOOD.Device
             {
                 PassLen = bPass.Length;
             }
-            if (password.Length > 16) { cardId = cardId.Substring(0, 16); }
+            if (cardId.Length > 16) { cardId = cardId.Substring(0, 16); }
             byte[] data = new byte[2 + 16];
             data[0] = 0x02;//写密码块
             data[1] = 0x02;

@@ -202,13 +202,12 @@ namespace EVMETOR.Hardware.Card
 
         public void MakCard(string cardId)
         {
+            PrepareRwCard(_KeyPassNull);
             var buffer = new byte[7];
             buffer[0] = 0x02;
             Array.Copy(_DevRwPass, 0, buffer, 1, _DevRwPass.Length);
 
             int iRtn = -1;
-
-            PrepareRwCard(_KeyPassNull);
 
             if (WriteFlie(filePath, buffer))
             {
