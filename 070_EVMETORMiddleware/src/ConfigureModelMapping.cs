@@ -24,10 +24,9 @@ namespace EVMETOR.Middleware
         #region Methods
 
         /// <summary>
-        /// Runs the entity-mapping constructors on the calling thread, then queues the AutoMapper
-        /// registration and returns without waiting. When Configure returns, the table mappings
-        /// exist but the type maps may not yet. Code that calls Mapper.Map must not run before that
-        /// task has finished. Each call to Configure repeats both steps.
+        /// Runs the entity-mapping constructors and then the AutoMapper registration on the calling
+        /// thread, so both the table mappings and the type maps exist when Configure returns. Each
+        /// call to Configure repeats both steps.
         /// </summary>
         public static void Configure()
         {
@@ -35,14 +34,14 @@ namespace EVMETOR.Middleware
             // The created instances are not kept, so whatever a configuration does has to happen
             // in its constructor. Activator.CreateInstance needs a public parameterless
             // constructor. A missing constructor, or one that throws, ends the loop with an
-            // exception. That leaves the later types uncreated and means the AutoMapper task below
-            // is never started.
+            // exception. That leaves the later types uncreated and means the AutoMapper registration
+            // below never runs.
             foreach (var eventGenerateMapperType in moduleEventGenerateTypes)
                 Activator.CreateInstance(eventGenerateMapperType);
 
-            // Runs on a thread-pool thread. Nothing waits on or inspects the returned task, so a
-            // failure inside ConfigureAutoMapper is not reported to the caller of Configure.
-            Task.Factory.StartNew(() => ConfigureAutoMapper());
+            // Runs on the calling thread, so the type maps are complete when Configure returns and
+            // a failure inside ConfigureAutoMapper reaches the caller of Configure.
+            ConfigureAutoMapper();
         }
 
         /// <summary>

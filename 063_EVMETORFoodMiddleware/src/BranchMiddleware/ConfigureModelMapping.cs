@@ -40,15 +40,14 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware {
                 // The instance is created only for what its constructor does; the reference is
                 // never used. Each type needs a public parameterless constructor, or Activator
                 // throws MissingMethodException. Any exception here ends Configure before the
-                // AutoMapper task is started.
+                // AutoMapper maps are registered.
                 dynamic instance = Activator.CreateInstance(typeMap);
             }
 
-            // AutoMapper maps are registered on a thread-pool thread, and Configure returns
-            // without waiting. A Mapper.Map call made before the task finishes can fail for lack
-            // of a map. The returned Task is not kept, so an exception inside ConfigureAutoMapper
-            // does not reach the caller of Configure.
-            Task.Factory.StartNew(ConfigureAutoMapper);
+            // AutoMapper maps are registered on the calling thread, so they are complete before
+            // Configure returns. An exception inside ConfigureAutoMapper reaches the caller of
+            // Configure.
+            ConfigureAutoMapper();
         }
 
         /// <summary>
