@@ -27,7 +27,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Pos
             this.Property(entity => entity.Operid).HasColumnName("ch_operid").HasMaxLength(6).HasRequired(true);
             this.Property(entity => entity.Operdate).HasColumnName("dt_operdate").HasMaxLength(8).HasRequired(true);
             this.Property(entity => entity.Audit).HasColumnName("ch_audit").HasMaxLength(6).HasRequired(true);
-            this.Property(entity => entity.AuditDate).HasColumnName("dt_audit").HasMaxLength(8).HasRequired(true);
+            this.Property(entity => entity.AuditDate).HasColumnName("dt_audit").HasMaxLength(8).HasRequired(false);
             this.Property(entity => entity.State).HasColumnName("ch_state").HasMaxLength(1).HasRequired(true);
 
             // Registers the mapping once every column is configured; properties declared after
