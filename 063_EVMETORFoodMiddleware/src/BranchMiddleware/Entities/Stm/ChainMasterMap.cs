@@ -40,7 +40,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Stm
             //审核人
             this.Property(entity => entity.AuditorId).HasColumnName("vch_auditing").HasMaxLength(6).IsRequired().IsCsvData().AddToEntityMapping();
             //审核日期
-            this.Property(entity => entity.AuditDate).HasColumnName("dt_audit").IsRequired().IsCsvData().AddToEntityMapping();
+            this.Property(entity => entity.AuditDate).HasColumnName("dt_audit").IsCsvData().AddToEntityMapping();
             //备注 
             this.Property(entity => entity.Memo).HasColumnName("vch_memo").HasMaxLength(400).IsRequired().IsCsvData().AddToEntityMapping();
             //状态
@@ -52,9 +52,9 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Stm
             //送药标志
             this.Property(entity => entity.Send).HasColumnName("ch_send").HasMaxLength(1).IsRequired().IsCsvData().AddToEntityMapping();
             //预计成本 
-            this.Property(entity => entity.CostPlan).HasColumnName("num_cost_plan").IsRequired().IsCsvData().AddToEntityMapping();
+            this.Property(entity => entity.CostPlan).HasColumnName("num_cost_plan").IsCsvData().AddToEntityMapping();
             //月份
-            this.Property(entity => entity.Month).HasColumnName("dt_month").IsRequired().IsCsvData().AddToEntityMapping();
+            this.Property(entity => entity.Month).HasColumnName("dt_month").IsCsvData().AddToEntityMapping();
             //分店负责人1
             this.Property(entity => entity.Principal1).HasColumnName("vch_principal1").HasMaxLength(6).IsRequired().IsCsvData().AddToEntityMapping();
             //分店负责人2
@@ -64,19 +64,19 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Stm
             //审核人2
             this.Property(entity => entity.Auditing2).HasColumnName("vch_auditing2").HasMaxLength(6).IsRequired().IsCsvData().AddToEntityMapping();
             //审核日期1
-            this.Property(entity => entity.Audit1).HasColumnName("dt_audit1").IsRequired().IsCsvData().AddToEntityMapping();
+            this.Property(entity => entity.Audit1).HasColumnName("dt_audit1").IsCsvData().AddToEntityMapping();
             //审核日期2 
-            this.Property(entity => entity.Audit2).HasColumnName("dt_audit2").IsRequired().IsCsvData().AddToEntityMapping();
+            this.Property(entity => entity.Audit2).HasColumnName("dt_audit2").IsCsvData().AddToEntityMapping();
             //备注1 
             this.Property(entity => entity.Memo1).HasColumnName("vch_memo1").HasMaxLength(60).IsRequired().IsCsvData().AddToEntityMapping();
             //备注2 
             this.Property(entity => entity.Memo2).HasColumnName("vch_memo2").HasMaxLength(60).IsRequired().IsCsvData().AddToEntityMapping();
             //发货截至日期
-            this.Property(entity => entity.Month1).HasColumnName("dt_month1").IsRequired().IsCsvData().AddToEntityMapping();
+            this.Property(entity => entity.Month1).HasColumnName("dt_month1").IsCsvData().AddToEntityMapping();
             //收货截至日期
-            this.Property(entity => entity.Month2).HasColumnName("dt_month2").IsRequired().IsCsvData().AddToEntityMapping();
+            this.Property(entity => entity.Month2).HasColumnName("dt_month2").IsCsvData().AddToEntityMapping();
             //配送截至日期
-            this.Property(entity => entity.Month3).HasColumnName("dt_month3").IsRequired().IsCsvData().AddToEntityMapping();
+            this.Property(entity => entity.Month3).HasColumnName("dt_month3").IsCsvData().AddToEntityMapping();
             //默认0未处理1处理中2处理完毕
             this.Property(entity => entity.Process).HasColumnName("ch_process").HasMaxLength(1).IsRequired().IsCsvData().AddToEntityMapping();
             //付款标志
@@ -84,10 +84,9 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Stm
 
             // Maps ChainMaster to t_st_chain_master with SheetNo and BranchNo as the composite
             // key, the same pair ChainDetail uses, so header and lines stay aligned per branch.
-            // Every column here, including the nullable date and cost properties such as
-            // AuditDate, Month, Audit1, Audit2, Month1 to Month3 and CostPlan, is marked required
-            // even though the entity allows null, so a record written before audit or before the
-            // deadlines are known can carry nulls into required columns. Person fields like
+            // Every column here is marked required except the nullable date and cost properties
+            // AuditDate, Month, Audit1, Audit2, Month1 to Month3 and CostPlan, so a record written
+            // before audit or before the deadlines are known can leave them null. Person fields like
             // Principal, OperId, AuditorId and the numbered principals and auditors are limited to
             // six characters, and the codes State, Send, Process and Payflag to one. Memo allows
             // four hundred characters but Memo1 and Memo2 only sixty, so text moved between them
