@@ -5,9 +5,9 @@ using EVMETOR.Core.Data.Mapping;
 namespace EVMETOR.Middleware.Entities.Stm
 {
     /// <summary>
-    /// One stock-take line, keyed by branch and check number and written to t_st_pd_detail through
-    /// PdDetailMap; the counted, booked and movement quantities are all nullable, so arithmetic on
-    /// them must handle null.
+    /// One stock-take line, keyed by branch, check number and material and written to
+    /// t_st_pd_detail through PdDetailMap; the counted, booked and movement quantities are all
+    /// nullable, so arithmetic on them must handle null.
     /// </summary>
     [Serializable]
     public class PdDetail : BaseEntity
@@ -165,13 +165,11 @@ namespace EVMETOR.Middleware.Entities.Stm
             // header through those two columns.
             this.Table("t_st_pd_detail");
 
-            // The key is branch plus check number only; Materialno is not part of it, so two rows
-            // with the same pair collide as one key.
+            // The key is branch, check number and Materialno, so each material of a check sheet is
+            // its own row.
             this.Property(entity => entity.Branchno).HasColumnName("ch_branchno").HasMaxLength(4).HasPrimaryKey().AddToEntityMapping();
             this.Property(entity => entity.Checkno).HasColumnName("ch_checkno").HasMaxLength(12).HasPrimaryKey().AddToEntityMapping();
-            // Material code is mapped without HasRequired, so its nullability is left to the
-            // mapping default rather than stated here.
-            this.Property(entity => entity.Materialno).HasColumnName("ch_materialno").HasMaxLength(7).AddToEntityMapping();
+            this.Property(entity => entity.Materialno).HasColumnName("ch_materialno").HasMaxLength(7).HasPrimaryKey().AddToEntityMapping();
             // Quantity and price columns set no length or scale here; precision is whatever the
             // table column defines.
             this.Property(entity => entity.SysNum).HasColumnName("num_sys_num").HasRequired(false).AddToEntityMapping();

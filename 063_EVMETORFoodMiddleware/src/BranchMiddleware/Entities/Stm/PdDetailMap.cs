@@ -18,11 +18,11 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Stm
 			this.Property(entity => entity.Branchno).HasColumnName("ch_branchno").HasMaxLength(4).HasPrimaryKey().AddToEntityMapping();
 			// Together with ch_branchno this forms a composite key, so a check number only needs
 			// to be unique within one branch; the same check number can hold many detail rows only
-			// if the table key allows it, since this map marks just these two columns as the key.
+			// if the table key allows it, so the material number below is also part of the key.
 			this.Property(entity => entity.Checkno).HasColumnName("ch_checkno").HasMaxLength(12).HasPrimaryKey().AddToEntityMapping();
-			// Unlike the header map, the material number is not set as required here, so a detail
-			// row may be saved without one.
-			this.Property(entity => entity.Materialno).HasColumnName("ch_materialno").HasMaxLength(7).AddToEntityMapping();
+			// The material number completes the composite key, so each material in a check sheet
+			// is kept as its own detail row.
+			this.Property(entity => entity.Materialno).HasColumnName("ch_materialno").HasMaxLength(7).HasPrimaryKey().AddToEntityMapping();
 			// The quantity and cost columns below are all optional and carry no length limit, so
 			// null is a valid value for each of them.
 			this.Property(entity => entity.SysNum).HasColumnName("num_sys_num").HasRequired(false).AddToEntityMapping();
