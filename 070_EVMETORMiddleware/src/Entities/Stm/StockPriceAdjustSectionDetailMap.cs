@@ -10,12 +10,12 @@ namespace EVMETOR.Middleware.Entities.Stm
        public StockPriceAdjustSectionDetailMap()
        {
            Table("StockPriceAdjustSection_Detail");
-           // The key is made of sheet number and branch number together. The material number is
-           // not part of it, so a sheet can hold only one row per branch.
+           // The key is made of sheet number, branch number and material number together, so a
+           // sheet holds one row per material and branch.
            Property(entity => entity.SheetNO).HasColumnName("ch_sheetno").HasMaxLength(12).HasPrimaryKey().AddToEntityMapping();
            Property(entity => entity.BranchNO).HasColumnName("ch_branchno").HasMaxLength(4).HasPrimaryKey().AddToEntityMapping();
            // The material number is required and allows up to seven characters.
-           Property(entity => entity.materialNO).HasColumnName("ch_materialno").HasRequired(true).HasMaxLength(7).AddToEntityMapping();
+           Property(entity => entity.materialNO).HasColumnName("ch_materialno").HasRequired(true).HasMaxLength(7).HasPrimaryKey().AddToEntityMapping();
            Property(entity => entity.stockNum).HasColumnName("stock_num").HasRequired(false).AddToEntityMapping();
            // The column name "stock_Price" keeps its capital P, and that spelling must be kept as
            // it is.

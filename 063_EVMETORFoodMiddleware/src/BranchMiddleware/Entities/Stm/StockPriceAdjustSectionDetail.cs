@@ -79,13 +79,13 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Stm
             // header on sheet number and branch.
             this.Table("StockPriceAdjustSection_Detail");
 
-            // Together with BranchNO this forms the composite key. The sheet number may be at most
+            // Together with BranchNO and materialNO this forms the composite key. The sheet number may be at most
             // 12 characters and the branch at most 4.
             this.Property(entity => entity.SheetNO).HasColumnName("ch_sheetno").HasMaxLength(12).HasPrimaryKey().AddToEntityMapping();//ch_sheetno
             this.Property(entity => entity.BranchNO).HasColumnName("ch_branchno").HasMaxLength(4).HasPrimaryKey().AddToEntityMapping();//ch_branchno
-            // The material number is required and limited to 7 characters. It is not part of the
+            // The material number is required and limited to 7 characters. It is part of the
             // key.
-            this.Property(entity => entity.materialNO).HasColumnName("ch_materialno").HasMaxLength(7).HasRequired(true).AddToEntityMapping();//ch_materialno
+            this.Property(entity => entity.materialNO).HasColumnName("ch_materialno").HasMaxLength(7).HasPrimaryKey().AddToEntityMapping();//ch_materialno
             // The quantity, price and rate columns have no length or required flag. Their nullable
             // decimals are stored as NULL when left unset.
             this.Property(entity => entity.stockNum).HasColumnName("stock_num").HasRequired(false).AddToEntityMapping();//stock_num
