@@ -146,11 +146,11 @@ namespace EVMETOR.Middleware.Entities.Stm
             this.Table("t_hq_st_voucher_detail");
 
             this.Property(entity => entity.Brno).HasColumnName("ch_brno").HasMaxLength(4).HasPrimaryKey().AddToEntityMapping();
-            // The key is branch plus voucher number only; int_id is not marked as key, so several
-            // lines on one voucher share the mapped key.
+            // The key is branch, voucher number and int_id, so each line of one voucher has its own
+            // key.
             this.Property(entity => entity.Voucherno).HasColumnName("ch_voucherno").HasMaxLength(12).HasPrimaryKey().AddToEntityMapping();
             // Id is a non-nullable int, so an unset line maps as 0 rather than null.
-            this.Property(entity => entity.Id).HasColumnName("int_id").HasMaxLength(10).AddToEntityMapping();
+            this.Property(entity => entity.Id).HasColumnName("int_id").HasMaxLength(10).HasPrimaryKey().AddToEntityMapping();
             this.Property(entity => entity.Materialno).HasColumnName("ch_materialno").HasRequired(true).HasMaxLength(7).AddToEntityMapping();
             this.Property(entity => entity.Num).HasColumnName("num_num").HasRequired(false).AddToEntityMapping();
             // Price is a non-nullable decimal and required, so an unset line saves 0.

@@ -12,13 +12,13 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Stm
 		public VoucherDetailMap()
 		{
 			Table("t_hq_st_voucher_detail");
-			// Brno and Voucherno together form the key, so one voucher's lines share a key unless
-			// Id is also used to tell them apart.
+			// Brno, Voucherno and Id together form the key, so each line of one voucher has its
+			// own key.
 			this.Property(entity => entity.Brno).HasColumnName("ch_brno").HasMaxLength(4).HasPrimaryKey().AddToEntityMapping();
             this.Property(entity => entity.Voucherno).HasColumnName("ch_voucherno").HasMaxLength(12).HasPrimaryKey().AddToEntityMapping();
-            // Id is not marked as a key, so two lines of one voucher are not distinguished by this
+            // Id is marked as a key, so two lines of one voucher are distinguished by this
             // mapping.
-            this.Property(entity => entity.Id).HasColumnName("int_id").HasMaxLength(10).AddToEntityMapping();
+            this.Property(entity => entity.Id).HasColumnName("int_id").HasMaxLength(10).HasPrimaryKey().AddToEntityMapping();
             this.Property(entity => entity.Materialno).HasColumnName("ch_materialno").HasRequired(true).HasMaxLength(7).AddToEntityMapping();
             this.Property(entity => entity.Num).HasColumnName("num_num").HasRequired(false).AddToEntityMapping();
             // Price and TaxRate are marked required to match their non-nullable decimal
