@@ -32,11 +32,11 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Sys
 
             this.Property(entity => entity.ChTypeno).HasColumnName("ch_typeno").HasRequired(false).HasMaxLength(2).AddToEntityMapping(); ;
             this.Property(entity => entity.ChPriceId).HasColumnName("ch_priceId").HasRequired(false).HasMaxLength(3).AddToEntityMapping(); ;
-            // Floor area, table count and seat count are declared required without a length limit,
-            // so they must carry a value.
-            this.Property(entity => entity.NumAcreage).HasColumnName("num_acreage").HasRequired().AddToEntityMapping(); ;
-            this.Property(entity => entity.IntTablenum).HasColumnName("int_tablenum").HasRequired().AddToEntityMapping(); ;
-            this.Property(entity => entity.IntSeatnum).HasColumnName("int_seatnum").HasRequired().AddToEntityMapping(); ;
+            // Floor area, table count and seat count are declared optional without a length limit,
+            // so they may be left empty.
+            this.Property(entity => entity.NumAcreage).HasColumnName("num_acreage").HasRequired(false).AddToEntityMapping(); ;
+            this.Property(entity => entity.IntTablenum).HasColumnName("int_tablenum").HasRequired(false).AddToEntityMapping(); ;
+            this.Property(entity => entity.IntSeatnum).HasColumnName("int_seatnum").HasRequired(false).AddToEntityMapping(); ;
             this.Property(entity => entity.VchEmail).HasColumnName("vch_email").HasRequired(false).HasMaxLength(40).AddToEntityMapping(); ;
             this.Property(entity => entity.ChStopflag).HasColumnName("ch_stopflag").HasRequired(false).HasMaxLength(1).AddToEntityMapping(); ;
 
