@@ -69,7 +69,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Entities.Vip
             // Table & Column Mappings
             this.Table("t_m_member_ticket_master");
             //主键
-            this.Property(d => d.TicketNo).HasColumnName(@"ch_ticketno").HasMaxLength(12).HasPrimaryKey().HasIdentity().AddToEntityMapping();
+            this.Property(d => d.TicketNo).HasColumnName(@"ch_ticketno").HasMaxLength(12).HasPrimaryKey().AddToEntityMapping();
             this.Property(d => d.TicketName).HasColumnName(@"vch_ticketname").HasRequired(false).HasMaxLength(40).AddToEntityMapping();
             this.Property(d => d.OperId).HasColumnName(@"vch_operid").HasRequired(false).HasMaxLength(6).AddToEntityMapping();
             this.Property(d => d.OperDate).HasColumnName(@"dt_operdate").HasRequired(false).HasMaxLength(8).AddToEntityMapping();
