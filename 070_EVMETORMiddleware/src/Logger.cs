@@ -123,6 +123,7 @@ namespace EVMETOR.Middleware
 
         public static void RecordString(String str)
         {
+            lock (_lock_log)
             try
             {
                 // The Log folder is not created here; if it does not exist, File.Open throws and
@@ -169,6 +170,7 @@ namespace EVMETOR.Middleware
 
         public static void LockInfo(String str)
         {
+            lock (_lock_log)
             try
             {
                 // This file lives in the application base folder, not in Log, and nothing here
@@ -211,6 +213,7 @@ namespace EVMETOR.Middleware
         /// <param name="str"></param>
         public static void Debug(String str)
         {
+            lock (_lock_log)
             try
             {
                 string file = AppDomain.CurrentDomain.BaseDirectory + "\\\\Log\\\\debug.Log";
@@ -262,6 +265,7 @@ namespace EVMETOR.Middleware
                 System.IO.StreamWriter CurrentSW = null;
 
                 msg = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "   " + msg;
+                if (ex != null) msg = msg + "\r\n" + ex.ToString();
                 try //写入内容
                 {
                     using (CurrentSW = new System.IO.StreamWriter(filePath, true, System.Text.Encoding.UTF8))
@@ -294,12 +298,12 @@ namespace EVMETOR.Middleware
 
         public static void WriteDaDaLog(String str, Exception ex = null)
         {
-            LogBase(str, dic: "DaDaLog", name: "DaDaLog", count: 60);
+            LogBase(str, dic: "DaDaLog", name: "DaDaLog", count: 60, ex: ex);
         }
 
         public static void WriteUnionPayLog(String str, Exception ex = null)
         {
-            LogBase(str, dic: "UnionPayLog", name: "UnionPayLog", count: 60);
+            LogBase(str, dic: "UnionPayLog", name: "UnionPayLog", count: 60, ex: ex);
         }
 
         public static void WriteKitchenPrintLogs(String msg)
@@ -368,7 +372,7 @@ namespace EVMETOR.Middleware
 
         public static void WriteMobileShopLog(String str, Exception ex = null)
         {
-            LogBase(str, dic: "MobileShop", name: "MobileShop", count: 150);
+            LogBase(str, dic: "MobileShop", name: "MobileShop", count: 150, ex: ex);
         }
 
         public static void Log(string str)
@@ -608,7 +612,7 @@ namespace EVMETOR.Middleware
         {
             // One lock covers every subject and also WriteWCT3WMLog and
             // WriteKitchenPrintDataDictionaryLogs, so writes, rollovers and pruning in any of them
-            // never run at the same time; RecordString, LockInfo and Debug do not take it.
+            // never run at the same time; RecordString, LockInfo and Debug take it too.
             lock (_lock_log)
             {
                 try

@@ -29,8 +29,8 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware
         public static string CurrentLoginedUser { get; set; } = "unknown";
 
         /// <summary>
-        /// Single lock shared by LogBase, WriteWCT3WMLog and WriteKitchenPrintDataDictionaryLogs;
-        /// RecordString, LockInfo and Debug write without it.
+        /// Single lock shared by LogBase, WriteWCT3WMLog, WriteKitchenPrintDataDictionaryLogs,
+        /// RecordString, LockInfo and Debug.
         /// </summary>
         static object _lock_log = new object();
 
@@ -43,7 +43,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware
                 bool bIsService = AppDomain.CurrentDomain.SetupInformation.ApplicationName.Equals("EVMETOR.Host.exe", StringComparison.CurrentCultureIgnoreCase);
                 if (isRecordSystem && bIsService)
                 {
-                    EventLog.WriteEntry(AppDomain.CurrentDomain.SetupInformation.ApplicationName, "发生未处理异常:" + ex.ToString(), EventLogEntryType.Error);
+                    try { EventLog.WriteEntry(AppDomain.CurrentDomain.SetupInformation.ApplicationName, "发生未处理异常:" + ex.ToString(), EventLogEntryType.Error); } catch { }
                 }
                 // Any exception, including from the event log write, is swallowed so logging can
                 // never throw into the caller.
@@ -103,6 +103,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware
         /// </summary>
         public static void RecordString(string str)
         {
+            lock (_lock_log)
             try
             {
                 // Single undated file; once it reaches 5 MB it is copied to a minute-stamped name
@@ -160,6 +161,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware
         /// </summary>
         public static void LockInfo(string str)
         {
+            lock (_lock_log)
             try
             {
                 // Lives in the base directory, not under Log, and is never pruned, so
@@ -204,6 +206,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware
 
         public static void Debug(string str)
         {
+            lock (_lock_log)
             try
             {                                                
                 string path = AppDomain.CurrentDomain.BaseDirectory + "\\\\Log\\\\debug.Log";
@@ -261,6 +264,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware
 
                 StreamWriter file = null;
                 msg = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "   " + msg;
+                if (ex != null) msg = msg + "\r\n" + ex.ToString();
                 try
                 {
                     using (file = new StreamWriter(filename, true, Encoding.UTF8))
@@ -300,7 +304,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware
         /// </summary>
         public static void WriteDaDaLog(string str, System.Exception ex = null)
         {
-            LogBase(str, "DaDaLog", "DaDaLog", 15,null);
+            LogBase(str, "DaDaLog", "DaDaLog", 15, ex);
         }
 
         /// <summary>
@@ -308,7 +312,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware
         /// </summary>
         public static void WriteUnionPayLog(string str, System.Exception ex = null)
         {
-            LogBase(str, "UnionPayLog", "UnionPayLog", 15,null);
+            LogBase(str, "UnionPayLog", "UnionPayLog", 15, ex);
         }
 
         /// <summary>
@@ -391,7 +395,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware
         /// </summary>
         public static void WriteMobileShopLog(string str, System.Exception ex = null)
         {
-            LogBase(str, "MobileShop", "MobileShop", 15);
+            LogBase(str, "MobileShop", "MobileShop", 15, ex);
         }
 
         /// <summary>
