@@ -56,7 +56,7 @@ namespace EVMETOR.Middleware.Models.BaseData
         /// <summary>
         /// 非负整数
         /// </summary>
-        public static readonly string NonnegativeInt = @"^[1-9]\d*|0$";
+        public static readonly string NonnegativeInt = @"^(?:[1-9]\d*|0)$";
 
         /// <summary>
         /// 密码格式：1-8个字符，字符包括大小写英文字符、数字

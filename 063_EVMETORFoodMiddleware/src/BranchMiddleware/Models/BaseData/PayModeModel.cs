@@ -225,7 +225,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.BaseData
         /// <summary>
         /// 非负整数
         /// </summary>
-        public readonly static string NonnegativeInt = @"^[1-9]\d*|0$";
+        public readonly static string NonnegativeInt = @"^(?:[1-9]\d*|0)$";
         /// <summary>
         /// 密码
         /// </summary>
