@@ -53,8 +53,8 @@ namespace EVMETOR.Middleware.Models
     }
 
     /// <summary>
-    /// Copy of a failed checkout that is given its own Key. The new Key hides the base Key, so
-    /// OperDate still reads the base one.
+    /// Copy of a failed checkout that is given its own Key. The Key reads and writes the base Key,
+    /// which OperDate reads.
     /// </summary>
     public class CheckOutSumFailModelWithKey : CheckOutSumFailModel
     {
@@ -86,6 +86,6 @@ namespace EVMETOR.Middleware.Models
             num_payrealamount = model.num_payrealamount;
         }
 
-        public string Key { get; set; }
+        public new string Key { get { return base.Key; } set { base.Key = value; } }
     }
 }

@@ -127,9 +127,8 @@ namespace MobileShop.Model
         }
 
         /// <summary>
-        /// This Key hides the base Key, so the two are separate values. OperDate reads only the
-        /// base Key.
+        /// This Key reads and writes the inherited Key, which OperDate reads.
         /// </summary>
-        public new string Key { get; set; }
+        public new string Key { get { return base.Key; } set { base.Key = value; } }
     }
 }

@@ -30,9 +30,8 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Models
             this.num_payrealamount = model.num_payrealamount;
         }
         /// <summary>
-        /// This Key is separate from the inherited Key. OperDate reads the inherited one, which
-        /// this constructor leaves unset.
+        /// This Key reads and writes the inherited Key, which OperDate reads.
         /// </summary>
-        public string Key { get; set; }
+        public new string Key { get { return base.Key; } set { base.Key = value; } }
     }
 }
