@@ -93,7 +93,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.MobileShop
                 {
                     return "2";
                 }
-                else if (!string.IsNullOrEmpty(IsAndroid) && IsAndroid.Equals("N") && RegFlag.Equals("Y"))
+                else if (!string.IsNullOrEmpty(IsAndroid) && IsAndroid.Equals("N") && "Y".Equals(RegFlag))
                 {
                     if (!string.IsNullOrWhiteSpace(IsBranchBind) && IsBranchBind == "1")
                     {
