@@ -75,6 +75,7 @@ namespace Enterprise.Tests.Middleware
             Assert.Equal(0.07M, checkout.CalcuateBloot(123.47M, 123.47M, new CashierSettingModel { MlType = 0, MlSet = 1 }));
             Assert.Equal(3.47M, checkout.CalcuateBloot(123.47M, 123.47M, new CashierSettingModel { MlType = 0, MlSet = 3 }));
             Assert.Equal(-0.85M, checkout.CalcuateBloot(123.15M, 123.15M, new CashierSettingModel { MlType = 2, Fracion = 2 }));
+            Assert.Equal(-0.95M, checkout.CalcuateBloot(123.05M, 123.05M, new CashierSettingModel { MlType = 2, Fracion = 2 }));
         }
 
         // A dish's discount covers its own price and its priced memos at the dish's rate.

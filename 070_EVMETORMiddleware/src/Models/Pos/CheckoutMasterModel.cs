@@ -410,9 +410,9 @@ namespace EVMETOR.Middleware.Models.Pos
                 //3抹一块
                 if (setting.Fracion == 2)
                 {
-                    // Only the first decimal place is checked: 123.05 truncates to 123.0, so no
-                    // yuan is added and the wipe is 0.05; 123.15 gives 124 and a wipe of −0.85.
-                    CostAmount = ((CostAmount.TruncateDec(0) + ((CostAmount.TruncateDec(1) * 1000 - Math.Truncate(CostAmount) * 1000) > 0.0M ? 1M : 0.0M)));
+                    // Any fraction carries to the next yuan: 123.05 gives 124 and a wipe of
+                    // −0.95; 123.15 gives 124 and a wipe of −0.85.
+                    CostAmount = ((CostAmount.TruncateDec(0) + ((CostAmount - Math.Truncate(CostAmount)) > 0.0M ? 1M : 0.0M)));
                     decimal wipeMoney = (DuAmount - CostAmount);
                     return wipeMoney;
                 }
@@ -420,9 +420,9 @@ namespace EVMETOR.Middleware.Models.Pos
                 //4抹十块
                 if (setting.Fracion == 3)
                 {
-                    // The first decimal of Cost/10 decides a carry to the next ten: 123 → 12.3 →
-                    // 130, a wipe of −7; 120.9 → 12.09 → 12.0, so no carry and the wipe is 0.9.
-                    CostAmount = (((CostAmount / 10).TruncateDec(0)) * 10 + (((CostAmount / 10).TruncateDec(1) * 1000 - Math.Truncate(CostAmount / 10) * 1000) > 0 ? 10 : 0));
+                    // Any fraction of Cost/10 carries to the next ten: 123 → 12.3 → 130, a wipe
+                    // of −7; 120.9 → 12.09 → 130, a wipe of −9.1.
+                    CostAmount = (((CostAmount / 10).TruncateDec(0)) * 10 + (((CostAmount / 10) - Math.Truncate(CostAmount / 10)) > 0 ? 10 : 0));
                     decimal wipeMoney = (DuAmount - CostAmount);
                     return wipeMoney;
                 }
