@@ -113,10 +113,8 @@ namespace EVMETOR.Middleware.Models.Pos
                             OrderDishModel po = null;
                             for (int i = orderDishes.Count() - 1; i >= 0; i--)
                             {
-                                // Unlike CalcuateCostAmount, ChSuitno is not null-guarded here. A
-                                // suit row with a null ChSuitno throws, and the whole sum becomes
-                                // zero.
-                                if (orderDishes.ToList()[i].ChDishno.Trim().Equals(o.ChSuitno.Trim()) &&
+                                // As in CalcuateCostAmount, a null ChSuitno is matched as empty.
+                                if (orderDishes.ToList()[i].ChDishno.Trim().Equals((o.ChSuitno ?? "").Trim()) &&
                                     orderDishes.ToList()[i].ChSuitflag.Equals("P"))
                                 {
                                     po = orderDishes.ToList()[i];
@@ -262,8 +260,8 @@ namespace EVMETOR.Middleware.Models.Pos
                                 break;
                             }
                         }
-                        // If no parent row is found, po is null and this throws. The catch then
-                        // zeroes the whole present total, not just this row.
+                        // A row whose parent is not found adds nothing.
+                        if (po == null) return 0.00M;
                         return (po.NumNum - po.NumBack) * o.NumPrice * o.IntDiscount * 0.01M + o.NumPriceAdd;
                     }
                     else
@@ -291,10 +289,9 @@ namespace EVMETOR.Middleware.Models.Pos
                 if (orderDishes == null) return decimal.Zero;
                 return orderDishes.Where(d => d.ChPresentflag.IsTrue()).Sum(o =>
                 {
-                    // Reads o.Dish.TypeModel without null checks, so a present row with no Dish or
-                    // TypeModel makes the total zero. A null DzqFlag counts as included because it
-                    // is not "N".
-                    if (o.Dish.TypeModel.DzqFlag != "N")
+                    // A present row with no Dish or TypeModel adds nothing. A null DzqFlag counts as
+                    // included because it is not "N".
+                    if (o.Dish != null && o.Dish.TypeModel != null && o.Dish.TypeModel.DzqFlag != "N")
                     {
                         if (o.ChSuitflag.IsTrue())
                         {
@@ -336,7 +333,7 @@ namespace EVMETOR.Middleware.Models.Pos
                 if (orderDishes == null) return decimal.Zero;
                 return orderDishes.Where(d => d.ChPresentflag.IsTrue()).Sum(o =>
                 {
-                    if (o.Dish.TypeModel.MPFlag != "N")
+                    if (o.Dish != null && o.Dish.TypeModel != null && o.Dish.TypeModel.MPFlag != "N")
                     {
                         if (o.ChSuitflag.IsTrue())
                         {

@@ -119,23 +119,24 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.Pos
                             OrderDishModel pre = null;
                             for (var i = orderDishes.Count() - 1; i >= 0; i--)
                             {
-                                // Unlike CalcuateCostAmount, there is no null guard on ChSuitno
-                                // and no check that the parent was found. A child without a parent
-                                // throws, and the catch turns the whole total into 0.
-                                if (orderDishes.ToList()[i].ChDishno.Trim().Equals(o.ChSuitno.Trim()) && orderDishes.ToList()[i].ChSuitflag.Equals("P"))
+                                // As in CalcuateCostAmount, a null or blank ChSuitno is matched
+                                // against the empty string, and a child without a parent counts as 0.
+                                if (orderDishes.ToList()[i].ChDishno.Trim() == (string.IsNullOrWhiteSpace(o.ChSuitno) ? "" : o.ChSuitno.Trim()) && orderDishes.ToList()[i].ChSuitflag.Equals("P"))
                                 {
                                     pre = orderDishes.ToList()[i];
                                     break;
                                 }
                             }
+                            if (pre == null)
+                                return 0.00M;
 
                             //与收银机计算方式一致，先计算折前四舍五入再打折*结帐折扣再四舍五入
-                            ret = Math.Round((pre.NumNum - pre.NumBack) * o.NumPrice + o.NumPriceAdd, 2) * o.IntDiscount * 0.01M;
+                            ret = Math.Round(Math.Round((pre.NumNum - pre.NumBack) * o.NumPrice + o.NumPriceAdd, 2) * o.IntDiscount * 0.01M, 2);
                         }
                         else
                         {
                             //与收银机计算方式一致，先计算折前四舍五入再打折*结帐折扣再四舍五入
-                            ret = Math.Round((o.NumNum - o.NumBack) * o.NumPrice + o.NumPriceAdd, 2) * o.IntDiscount * 0.01M;
+                            ret = Math.Round(Math.Round((o.NumNum - o.NumBack) * o.NumPrice + o.NumPriceAdd, 2) * o.IntDiscount * 0.01M, 2);
                         }
                         return ret;
                     }
@@ -219,8 +220,9 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.Pos
                                 break;
                             }
                         }
-                        // pre is not null-checked; a missing parent throws and the total becomes
-                        // 0.
+                        // A child with no matching parent line contributes nothing.
+                        if (pre == null)
+                            return 0.00M;
                         return (pre.NumNum - pre.NumBack) * o.NumPrice * o.IntDiscount * 0.01M + o.NumPriceAdd;
                     }
                     else
@@ -251,9 +253,9 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.Pos
                 return orderDishes.Where(d => d.ChPresentflag.IsTrue()).Sum(o =>
                 {
                     var m = o.Dish;//主菜菜品
-                    // o.Dish and TypeModel are dereferenced without null checks. A null DzqFlag
+                    // A line with no Dish or TypeModel counts as 0. A null DzqFlag
                     // also passes this test, unlike CalcuateCostAmountDzq.
-                    if (m.TypeModel.DzqFlag != "N")// 打折
+                    if (m != null && m.TypeModel != null && m.TypeModel.DzqFlag != "N")// 打折
                     {
                         if (o.ChSuitflag.IsTrue())
                         {
@@ -302,9 +304,9 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.Pos
                 {
                     var m = o.Dish;//主菜菜品
 
-                    // Same unguarded dereference as the Dzq variant; a null MPFlag counts as
-                    // member-priced.
-                    if (m.TypeModel.MPFlag != "N")// 打折
+                    // As in the Dzq variant, a line with no Dish or TypeModel counts as 0; a null
+                    // MPFlag counts as member-priced.
+                    if (m != null && m.TypeModel != null && m.TypeModel.MPFlag != "N")// 打折
                     {
                         if (o.ChSuitflag.IsTrue())
                         {
