@@ -342,10 +342,10 @@ namespace EVMETOR.Middleware.Models.Pos
                             {
                                 if (excludes.Count > 0)
                                 {
-                                    // Dish is not null here, since a null Dish takes the first
-                                    // branch whenever fav is set; with fav off every line reaches
-                                    // this point.
-                                    if (excludes.Contains(orderDish.Dish.ChTypeno.Trim()))
+                                    // Dish can be null here only with fav off, since a null Dish
+                                    // takes the first branch whenever fav is set; with fav off every
+                                    // line reaches this point, and a line without Dish is kept.
+                                    if (orderDish.Dish != null && excludes.Contains(orderDish.Dish.ChTypeno.Trim()))
                                     {
                                         continue;
                                     }
