@@ -225,11 +225,10 @@ namespace EVMETOR.Middleware.Models.Stm
         /// </summary>
         public string StatusText
         {
-            // Calls ToLower with no null check, so State must not be null. The constructor's "N"
-            // covers new instances, but an explicit null assignment does not.
+            // A null State is treated as an empty code and gives an empty string.
             get
             {
-                switch (State.ToLower())
+                switch ((State ?? string.Empty).ToLower())
                 {
                     case "y":
                         return "已审核";
