@@ -22,6 +22,7 @@ namespace EVMETOR.Food.Middleware.Models.Pur
         /// Option lists for the edit form's dropdowns. They are typed as Object, so any list shape
         /// can be bound.
         /// </summary>
+        [Serializable]
         public class ScopeData
         {
             public virtual Object BranchLst { get; set; }

@@ -198,6 +198,7 @@ namespace EVMETOR.Food.Middleware.Models.Pur
         /// <summary>
         /// 用来进行查询汉化的操作
         /// </summary>
+        [Serializable]
         public class ScopeData
         {
             /// <summary>

@@ -98,6 +98,7 @@ namespace EVMETOR.Middleware.Models.Stm
         /// Holds the choice lists a form needs. They are typed as object so each list can be any
         /// shape the view binds to.
         /// </summary>
+        [Serializable]
         public class ScopeData
         {
             /// <summary>
