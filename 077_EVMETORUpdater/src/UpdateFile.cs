@@ -60,7 +60,7 @@ namespace EVMETOR.Updater
 
             // Strips one leading separator, else Path.Combine would treat it as rooted and drop
             // the base.
-            if (RelativePath.StartsWith(Path.DirectorySeparatorChar.ToString()))
+            if (RelativePath.StartsWith(Path.DirectorySeparatorChar.ToString()) || RelativePath.StartsWith("/"))
             {
                 RelativePath = RelativePath.Substring(1);
             }

@@ -50,7 +50,7 @@ namespace EVMETOR.Middleware.Models
             }
             // A single leading separator is stripped. Without this, Path.Combine would treat
             // RelativePath as rooted and drop the base path.
-            if (RelativePath.StartsWith(Path.DirectorySeparatorChar.ToString()))
+            if (RelativePath.StartsWith(Path.DirectorySeparatorChar.ToString()) || RelativePath.StartsWith("/"))
             {
                 // This changes RelativePath on the object itself, so later DownloadFileName calls
                 // see the stripped value.

@@ -72,7 +72,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Models
             {
                 // A leading separator is stripped, because Path.Combine would treat "\bin" as
                 // rooted and drop the base directory.
-                if (RelativePath.StartsWith(Path.DirectorySeparatorChar.ToString()))
+                if (RelativePath.StartsWith(Path.DirectorySeparatorChar.ToString()) || RelativePath.StartsWith("/"))
                 {
                     // Only one leading separator is removed. This assignment also changes
                     // RelativePath on the object itself.
