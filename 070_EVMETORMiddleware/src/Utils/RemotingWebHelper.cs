@@ -81,15 +81,10 @@ namespace EVMETOR.Middleware.Utils
                 string resultStr = Encoding.UTF8.GetString(mStream.ToArray(), 0, (int)mStream.Length);
 
                 MatchEvaluator matchEvaluator = new MatchEvaluator(GetDatetimeString2);
-                // This matches only a non-negative millisecond count with no offset suffix; any
-                // other date text is left as it is.
-                Regex rep = new Regex(@"\\/Date\(\d+\)\\/");
+                // This matches a non-negative millisecond count with an optional +hhmm or -hhmm
+                // offset; any other date text is left as it is.
+                Regex rep = new Regex(@"\\/Date\((\d+)([+-]\d{4})?\)\\/");
                 resultStr = rep.Replace(resultStr, matchEvaluator);
-
-                // This strips every backslash, including escaped quotes inside strings, so it must
-                // run after the date replace, because the pattern looks for the escaped \/Date(
-                // form.
-                resultStr = resultStr.Replace("\\", "");
 
                 return resultStr;
             }
@@ -100,15 +95,15 @@ namespace EVMETOR.Middleware.Utils
             string res = "";
             try
             {
-                string result = m.Groups[0].Value;
-                result = result.Replace("\\/Date(", "");
-                result = result.Replace(")\\/", "");
-                // The Unspecified-kind epoch is treated as local time by ToUniversalTime, so the
-                // text moves by the machine's UTC offset; 0 on a UTC+8 machine gives 1969-12-31
-                // 16:00:00.
-                DateTime time = new DateTime(1970, 1, 1);
+                string result = m.Groups[1].Value;
+                // The count is milliseconds from the UTC epoch. A token with an offset came from a
+                // local or unspecified-kind value, so it is shown in the machine's local time.
+                DateTime time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
                 time = time.AddMilliseconds(long.Parse(result));
-                time = time.ToUniversalTime();
+                if (m.Groups[2].Success)
+                {
+                    time = time.ToLocalTime();
+                }
                 res = time.ToString("yyyy-MM-dd HH:mm:ss");
             }
             catch
@@ -176,9 +171,11 @@ namespace EVMETOR.Middleware.Utils
                 {
                     responseText = streamReader.ReadToEnd();
                 }
-                // This unwraps a reply that is a JSON string: "{\"a\":1}" becomes {"a":1}. Only
-                // one quote is cut from each end.
-                responseText = responseText.Replace("\\", "");
+                // This unwraps a reply that is a JSON string: "{\"a\":1}" becomes {"a":1}.
+                if (responseText.Length > 1 && responseText.StartsWith("\"") && responseText.EndsWith("\""))
+                {
+                    responseText = JsonConvert.DeserializeObject<string>(responseText);
+                }
                 if (responseText.StartsWith("\""))
                 {
                     responseText = responseText.Substring(1);
@@ -230,7 +227,10 @@ namespace EVMETOR.Middleware.Utils
                 {
                     responseText = streamReader.ReadToEnd();
                 }
-                responseText = responseText.Replace("\\", "");
+                if (responseText.Length > 1 && responseText.StartsWith("\"") && responseText.EndsWith("\""))
+                {
+                    responseText = JsonConvert.DeserializeObject<string>(responseText);
+                }
                 if (responseText.StartsWith("\""))
                 {
                     responseText = responseText.Substring(1);

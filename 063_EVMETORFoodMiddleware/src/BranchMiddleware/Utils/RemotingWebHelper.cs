@@ -87,14 +87,13 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Utils
                 MatchEvaluator evaluator1 = new MatchEvaluator(RemotingWebHelper.GetDatetimeString2);
 
                 // Matches the escaped text \/Date(digits)\/ as DataContractJsonSerializer writes
-                // it. Only the digits-only form matches, so any other text inside Date( ) is left
-                // unconverted.
-                string pattern = "\\\\/Date\\(\\d+\\)\\\\/";
+                // it, with an optional +hhmm or -hhmm offset after the digits. Any other text
+                // inside Date( ) is left unconverted.
+                string pattern = "\\\\/Date\\((\\d+)([+-]\\d{4})?\\)\\\\/";
                 Regex regex1 = new Regex(pattern);
                 str1 = regex1.Replace(str1, evaluator1);
-                // Removes every remaining backslash in the whole text, not only those from date
-                // tokens.
-                return str1.Replace("\\", "");
+                // Other escapes in the text are kept as written by the serializer.
+                return str1;
             }
         }
         /// <summary>
@@ -107,17 +106,19 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Utils
             string s = "";
             try
             {
-                string str2 = m.Groups[0].Value;
+                string str2 = m.Groups[1].Value;
                 str2 = str2.Replace("\\/Date(", "");
                 str2 = str2.Replace(")\\/", "");
                 // The digits are milliseconds from 1970-01-01. For example, Date(0) gives
                 // 1970-01-01 00:00:00 before the next step.
-                DateTime time1 = new DateTime(1970, 1, 1);
+                DateTime time1 = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
                 time1 = time1.AddMilliseconds((double) long.Parse(str2));
-                // ToUniversalTime treats this unspecified-kind value as local time and shifts it
-                // by the machine's UTC offset. On a UTC+8 machine, Date(0) becomes 1969-12-31
-                // 16:00:00.
-                time1 = time1.ToUniversalTime();
+                // A token with an offset came from a local or unspecified-kind value, so it is
+                // shown in the machine's local time. A token without an offset stays in UTC.
+                if (m.Groups[2].Success)
+                {
+                    time1 = time1.ToLocalTime();
+                }
                 s = time1.ToString("yyyy-MM-dd HH:mm:ss");
             }
             catch
@@ -189,9 +190,12 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Utils
                 {
                     str2 = reader1.ReadToEnd();
                 }
-                // This unwraps a string-encoded reply. The raw body "{\"a\":1}" loses its
-                // backslashes and then one leading and one trailing quote, which leaves {"a":1}.
-                str2 = str2.Replace("\\", "");
+                // This unwraps a string-encoded reply. The raw body "{\"a\":1}" is decoded as a
+                // JSON string, which leaves {"a":1}.
+                if (str2.Length > 1 && str2.StartsWith("\"") && str2.EndsWith("\""))
+                {
+                    str2 = Newtonsoft.Json.JsonConvert.DeserializeObject<string>(str2);
+                }
                 if (str2.StartsWith("\""))
                 {
                     str2 = str2.Substring(1);
@@ -256,7 +260,10 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Utils
                 {
                     str2 = reader1.ReadToEnd();
                 }
-                str2 = str2.Replace("\\", "");
+                if (str2.Length > 1 && str2.StartsWith("\"") && str2.EndsWith("\""))
+                {
+                    str2 = Newtonsoft.Json.JsonConvert.DeserializeObject<string>(str2);
+                }
                 if (str2.StartsWith("\""))
                 {
                     str2 = str2.Substring(1);
