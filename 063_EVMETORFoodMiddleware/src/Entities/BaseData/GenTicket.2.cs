@@ -109,7 +109,7 @@ namespace EVMETOR.Food.Middleware.Entities.BaseData
             Property(entity => entity.Operid).HasColumnName("ch_operid").HasRequired().HasMaxLength(6);
             Property(entity => entity.Operdate).HasColumnName("dt_operdate").HasRequired().HasMaxLength(8);
             Property(entity => entity.Audit).HasColumnName("ch_audit").HasRequired().HasMaxLength(6);
-            Property(entity => entity.AuditDate).HasColumnName("dt_audit").HasRequired().HasMaxLength(8);
+            Property(entity => entity.AuditDate).HasColumnName("dt_audit").HasRequired(false).HasMaxLength(8);
             Property(entity => entity.State).HasColumnName("ch_state").HasRequired().HasMaxLength(1);
             this.AddToEntityMapping();
         }

@@ -53,7 +53,7 @@ namespace EVMETOR.Middleware.Entities.Pos
 
             this.Property(entity => entity.Audit).HasColumnName("ch_audit").HasRequired(true).HasMaxLength(6).AddToEntityMapping();
 
-            this.Property(entity => entity.AuditDate).HasColumnName("dt_audit").HasRequired(true).HasMaxLength(8).AddToEntityMapping();
+            this.Property(entity => entity.AuditDate).HasColumnName("dt_audit").HasRequired(false).HasMaxLength(8).AddToEntityMapping();
 
             this.Property(entity => entity.State).HasColumnName("ch_state").HasRequired(true).HasMaxLength(1).AddToEntityMapping();
             base.AddToEntityMapping();
