@@ -28,8 +28,8 @@ namespace EVMETOR.Food.Middleware.Entities.BaseData
         {
             this.Table("t_member_type_relation");
             this.Property(entity => entity.Typeno).HasColumnName("ch_material_unitno").HasMaxLength(2).HasPrimaryKey();
-            this.Property(entity => entity.Z7Typeno).HasColumnName("vch_material_unitname").HasRequired().HasMaxLength(20);
-            this.Property(entity => entity.Z7TypeName).HasColumnName("vch_material_unitname").HasRequired().HasMaxLength(50);
+            this.Property(entity => entity.Z7Typeno).HasColumnName("vch_z7_typeno").HasRequired().HasMaxLength(20);
+            this.Property(entity => entity.Z7TypeName).HasColumnName("vch_z7_typename").HasRequired().HasMaxLength(50);
             this.AddToEntityMapping();
         }
     }
