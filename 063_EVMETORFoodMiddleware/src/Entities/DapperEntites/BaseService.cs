@@ -64,8 +64,7 @@ namespace EVMETOR.Food.Middleware.Entities.DapperEntites
                 if (!string.IsNullOrWhiteSpace(userID)) builder.UserID = userID;
                 if (!string.IsNullOrWhiteSpace(PWD)) builder.Password = PWD;
                 newConnectStr = builder.ConnectionString;
-                // Storing the result here means ConnectionFactory only works once GetDbConnection
-                // has run.
+                // Storing the result here lets later calls reuse it.
                 DESDecryptConStr = newConnectStr;
             }
             // Returns a new, unopened connection on every call. The caller opens and disposes it.
@@ -74,8 +73,8 @@ namespace EVMETOR.Food.Middleware.Entities.DapperEntites
         }
         protected IDbConnection ConnectionFactory()
         {
-            // Uses the cached string as it is. It stays empty until GetDbConnection has filled it.
-            return new SqlConnection(DESDecryptConStr);
+            // Fills the cached string on first use, then returns a new, unopened connection.
+            return GetDbConnection();
         }
         protected readonly IDbConnection db = null;
         protected readonly IDbConnection db_local = null;
