@@ -19,7 +19,7 @@ namespace EVMETOR.Food.Middleware.Entities.DistributionCenter
 			this.Property(entity => entity.SheetAmt).HasColumnName("num_sheetamount").HasRequired(true).HasMaxLength(18).AddToEntityMapping();
 			this.Property(entity => entity.PayAmount).HasColumnName("num_payamount").HasRequired(true).HasMaxLength(18).AddToEntityMapping();
 			// LessAmt is the only optional amount here. The sheet and paid amounts are required.
-			this.Property(entity => entity.LessAmt).HasColumnName("num_lessamt").HasRequired(false).HasMaxLength(2).AddToEntityMapping();
+			this.Property(entity => entity.LessAmt).HasColumnName("num_lessamt").HasRequired(false).HasMaxLength(18).AddToEntityMapping();
 			this.Property(entity => entity.VoucherNo).HasColumnName("ch_voucherno").HasRequired(false).HasMaxLength(24).AddToEntityMapping();
 			this.Property(entity => entity.Memo).HasColumnName("vch_memo").HasRequired(false).HasMaxLength(60).AddToEntityMapping();
 
