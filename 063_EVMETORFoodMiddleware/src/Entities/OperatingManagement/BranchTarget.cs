@@ -17,8 +17,8 @@ namespace EVMETOR.Food.Middleware.Entities.OperatingManagement
         /// </summary>
         public string year { get; set; }
         /// <summary>
-        /// Only year is marked as key, so the mapping identifies one row per year; the branch
-        /// number does not take part in the key.
+        /// Year and branch number are both marked as key, so the mapping identifies one row per
+        /// branch and year.
         /// </summary>
         public string ch_branchno { get; set; }
         /// <summary>
@@ -52,7 +52,7 @@ namespace EVMETOR.Food.Middleware.Entities.OperatingManagement
         {
             this.Table("t_da_branch_target");
             this.Property(entity => entity.year).HasColumnName("year").HasMaxLength(4).HasPrimaryKey().AddToEntityMapping();
-            this.Property(entity => entity.ch_branchno).HasColumnName("ch_branchno").HasMaxLength(4).AddToEntityMapping();
+            this.Property(entity => entity.ch_branchno).HasColumnName("ch_branchno").HasMaxLength(4).HasPrimaryKey().AddToEntityMapping();
             this.Property(entity => entity.jan_amt).HasColumnName("jan_amt").HasMaxLength(9).AddToEntityMapping();
             this.Property(entity => entity.feb_amt).HasColumnName("feb_amt").HasMaxLength(9).AddToEntityMapping();
             this.Property(entity => entity.mar_amt).HasColumnName("mar_amt").HasMaxLength(9).AddToEntityMapping();
