@@ -93,9 +93,9 @@ namespace EVMETOR.Food.Middleware.Entities.OperatingManagement
             // Target is required and four characters long, the same width as branch numbers, so it
             // holds either a branch number or the template code described on the property.
             Property(entity => entity.Target).HasColumnName("ch_target").HasRequired().HasMaxLength(4).AddToEntityMapping();
-            // Flag is required and limited to one character, so a source code longer than one
-            // character is rejected by the column length.
-            Property(entity => entity.Flag).HasColumnName("ch_flag").HasRequired().HasMaxLength(1).AddToEntityMapping();
+            // Flag is required and six characters long, wide enough for every source code
+            // described on the property.
+            Property(entity => entity.Flag).HasColumnName("ch_flag").HasRequired().HasMaxLength(6).AddToEntityMapping();
             // EffectDate is required; the sheet always has a start time.
             Property(entity => entity.EffectDate).HasColumnName("dt_effect").HasRequired().HasMaxLength(8).AddToEntityMapping();
             Property(entity => entity.EffectFlag).HasColumnName("ch_effect").HasRequired(false).HasMaxLength(1).AddToEntityMapping();
