@@ -170,9 +170,9 @@ namespace EVMETOR.Food.Middleware.Entities.Stock
 
             this.Property(entity => entity.Reason).HasColumnName("vch_reason").HasRequired(false).HasMaxLength(100).AddToEntityMapping();
 
-            // DayCheckFlag is declared required, yet its comment says NULL means a monthly count.
+            // DayCheckFlag is declared optional, as its comment says NULL means a monthly count.
             // Inserts must still satisfy whatever the column actually allows.
-            this.Property(entity => entity.DayCheckFlag).HasColumnName("ch_daycheck").HasRequired(true).HasMaxLength(1).AddToEntityMapping();
+            this.Property(entity => entity.DayCheckFlag).HasColumnName("ch_daycheck").HasRequired(false).HasMaxLength(1).AddToEntityMapping();
 
             // UUID comes from BaseEntity. It is mapped as a required 16-length column on the count
             // tables, but it is not part of the key.
