@@ -78,9 +78,8 @@ namespace EVMETOR.Food.Middleware.Entities.Vip
             this.Property(entity => entity.State).HasColumnName("ch_state").HasRequired(false).HasMaxLength(1).AddToEntityMapping();
 
             this.Property(entity => entity.Memo).HasColumnName("vch_memo").HasRequired(false).HasMaxLength(60).AddToEntityMapping();
-            // This line maps the Memo property, not the Month property, to dt_month, so Month has
-            // no column of its own in this map.
-            this.Property(entity => entity.Memo).HasColumnName("dt_month").HasRequired(false).HasMaxLength(9).AddToEntityMapping();
+            // This line maps the Month property to dt_month.
+            this.Property(entity => entity.Month).HasColumnName("dt_month").HasRequired(false).HasMaxLength(9).AddToEntityMapping();
 
             this.AddToEntityMapping();
         }
