@@ -499,7 +499,7 @@ namespace EVMETOR.Food.Middleware.Models.BaseData
         /// <summary>
         /// 可用额度
         /// </summary>
-        public decimal UseableAmount { get { return LimitAmount - (DepositAmount - HangIn); } }
+        public decimal UseableAmount { get { return LimitAmount + (DepositAmount - HangIn); } }
 
         /// <summary>
         /// id and text are lower-case to match the field names a select-list widget expects: id is
