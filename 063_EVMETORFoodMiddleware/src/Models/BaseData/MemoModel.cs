@@ -102,8 +102,10 @@ namespace EVMETOR.Food.Middleware.Models.BaseData
         {
             get
             {
-                // Qtyflag has no default in this class, so a new MemoModel throws here until
-                // Qtyflag is set.
+                // Qtyflag has no default in this class, so a new MemoModel shows the "unknown"
+                // label until Qtyflag is set.
+                if (string.IsNullOrEmpty(Qtyflag))
+                    return "未知";
                 return GetQtyName((QtyFlagEnum)Enum.Parse(typeof(QtyFlagEnum), Qtyflag, true));
             }
             set { }
