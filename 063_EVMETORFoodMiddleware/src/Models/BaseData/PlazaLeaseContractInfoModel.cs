@@ -142,20 +142,20 @@ namespace EVMETOR.Food.Middleware.Models.BaseData
         public string Status { get; set; }
 
         /// <summary>
-        /// Reading this property changes Status: a contract whose ExpirationDate has passed is set
-        /// to "3" as a side effect, even if it was void or unreviewed. Anything that saves the
-        /// model afterwards stores that change.
+        /// A contract whose ExpirationDate has passed is shown as "3" (expired). Reading this
+        /// property does not change Status.
         /// </summary>
         public string StatusTxt {
             get
             {
                 string typeTxt = "";
+                string status = Status;
                 // Compares against local time, with the time of day included.
                 if(ExpirationDate.CompareTo(System.DateTime.Now)<0)
                 {
-                    Status = "3";
+                    status = "3";
                 }
-                switch (Status)
+                switch (status)
                 {
                     case "0":
                         typeTxt = "未审核";
