@@ -141,9 +141,9 @@ namespace EVMETOR.Food.Middleware.Models
         {
             ExportDataToModelDto exportDataToModelDto = null;
 
-            // Unlike ToDataGridModel, GroupField and GroupTitleField are used whole, not split at
+            // Unlike ToDataGridModel, GroupTitleField is used whole, not split at
             // commas, and the footer row is always required.
-            var subtotalRow = Subtotal.Select(string.Format("{0}='{1}'", (GroupFields != null && GroupFields.Count > 0) ? GroupFields[0] : GroupField, "合计")).FirstOrDefault();
+            var subtotalRow = Subtotal.Select(string.Format("{0}='{1}'", (GroupFields != null && GroupFields.Count > 0) ? GroupFields[0] : GroupField.Split(',')[0], "合计")).FirstOrDefault();
             if (subtotalRow != null)
             {
                 JObject objFooter = new JObject();
