@@ -66,17 +66,17 @@ namespace EVMETOR.Food.Middleware.Models
         /// <summary>
         /// 手机号码
         /// </summary>
-        public static readonly string MobilePhoneFormat = @"^(1[3,4,5,6,7,8,9]\d{9})$";
+        public static readonly string MobilePhoneFormat = @"^(1[3456789]\d{9})$";
 
         /// <summary>
         ///  12位手机[B]
         /// </summary>
-        public static readonly string MobilePhoneLengthFormat = @"^(1[1,2,3,4,5,6,7,8,9]\d{9})$";
+        public static readonly string MobilePhoneLengthFormat = @"^(1[123456789]\d{9})$";
 
         /// <summary>
         /// 固定号和12位手机号
         /// </summary>
-        public static readonly string PhoneNumFormat = @"(^(\d{3,4}-)?\d{7,8})$|(1[0-9]{10})$";
+        public static readonly string PhoneNumFormat = @"(^(\d{3,4}-)?\d{7,8})$|^(1[0-9]{10})$";
 
         /// <summary>
         /// 纯字母和数字组合
@@ -96,11 +96,11 @@ namespace EVMETOR.Food.Middleware.Models
         /// <summary>
         /// 正的浮点数包括小数
         /// </summary>
-        public static readonly string PositiveFloatFormat = @"^[1-9]\d*\.\d*|0\.\d*[1-9]\d*|0?\.0+|0$";
+        public static readonly string PositiveFloatFormat = @"^([1-9]\d*\.\d*|0\.\d*[1-9]\d*|0?\.0+|0)$";
         /// <summary>
         /// 正的浮点数和整数包括小数
         /// </summary>
-        public static readonly string PositiveFloatOrIntFormat = @"^[1-9]\d*$|[1-9]\d*\.\d*$|0\.\d*[1-9]\d*$|0?\.0+|0$";
+        public static readonly string PositiveFloatOrIntFormat = @"^([1-9]\d*|[1-9]\d*\.\d*|0\.\d*[1-9]\d*|0?\.0+|0)$";
         /// <summary>
         /// 身份证
         /// </summary>
@@ -109,7 +109,7 @@ namespace EVMETOR.Food.Middleware.Models
         /// <summary>
         /// 非负整数
         /// </summary>
-        public static readonly string NonnegativeInt = @"^[1-9]\d*|0$";
+        public static readonly string NonnegativeInt = @"^([1-9]\d*|0)$";
 
         /// <summary>
         /// 密码

@@ -29,11 +29,11 @@ namespace EVMETOR.Middleware.Models.BaseData
         /// 移动电话号码
         /// 
         /// </summary>
-        public static readonly string MobilePhoneFormat = @"^(1[3,4,5,6,7,8,9]\d{9})$";
+        public static readonly string MobilePhoneFormat = @"^(1[3456789]\d{9})$";
         /// <summary>
         ///  固定电话
         /// </summary>
-        public static readonly string PhoneNumFormat = "(^(\\d{3,4}-)?\\d{7,8})$|(1[0-9]{10})$";
+        public static readonly string PhoneNumFormat = "(^(\\d{3,4}-)?\\d{7,8})$|^(1[0-9]{10})$";
         /// <summary>
         /// 正数
         /// </summary>
@@ -46,7 +46,7 @@ namespace EVMETOR.Middleware.Models.BaseData
         /// <summary>
         /// 正浮点数
         /// </summary>
-        public static readonly string PositiveFloatFormat = @"^[1-9]\d*\.\d*|0\.\d*[1-9]\d*|0?\.0+|0$";
+        public static readonly string PositiveFloatFormat = @"^([1-9]\d*\.\d*|0\.\d*[1-9]\d*|0?\.0+|0)$";
 
         /// <summary>
         /// 身份证号码格式
@@ -56,7 +56,7 @@ namespace EVMETOR.Middleware.Models.BaseData
         /// <summary>
         /// 非负整数
         /// </summary>
-        public static readonly string NonnegativeInt = @"^(?:[1-9]\d*|0)$";
+        public static readonly string NonnegativeInt = @"^([1-9]\d*|0)$";
 
         /// <summary>
         /// 密码格式：1-8个字符，字符包括大小写英文字符、数字

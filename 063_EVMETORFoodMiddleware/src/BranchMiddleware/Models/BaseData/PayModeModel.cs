@@ -201,11 +201,11 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.BaseData
         /// <summary>
         /// 手机号码
         /// </summary>
-        public readonly static string MobilePhoneFormat = "^(1[3,4,5,6,7,8,9]\\d{9})$";
+        public readonly static string MobilePhoneFormat = "^(1[3456789]\\d{9})$";
         /// <summary>
         /// 座机号码
         /// </summary>
-        public readonly static string PhoneNumFormat = @"(^(\d{3,4}-)?\d{7,8})$|(1[0-9]{10})$";
+        public readonly static string PhoneNumFormat = @"(^(\d{3,4}-)?\d{7,8})$|^(1[0-9]{10})$";
         /// <summary>
         /// 数字
         /// </summary>
@@ -217,7 +217,7 @@ namespace EVMETOR.Food.Middleware.BranchMiddleware.Models.BaseData
         /// <summary>
         /// 正浮点数
         /// </summary>
-        public readonly static string PositiveFloatFormat = @"^[1-9]\d*\.\d*|0\.\d*[1-9]\d*|0?\.0+|0$";
+        public readonly static string PositiveFloatFormat = @"^(?:[1-9]\d*\.\d*|0\.\d*[1-9]\d*|0?\.0+|0)$";
         /// <summary>
         /// 身份证号
         /// </summary>
