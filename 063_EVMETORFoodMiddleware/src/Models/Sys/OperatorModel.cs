@@ -29,7 +29,7 @@ namespace EVMETOR.Food.Middleware.Models.Sys
 
 
         //订单上显示截取的操作员名称
-        public virtual string subOperatorName { get { if (OperatorName.Length > 8) { return OperatorName.Substring(0, 8); } else { return OperatorName; } } }
+        public virtual string subOperatorName { get { if (OperatorName != null && OperatorName.Length > 8) { return OperatorName.Substring(0, 8); } else { return OperatorName; } } }
         /// <summary>
         /// 加密后的密码
         /// </summary>
