@@ -105,8 +105,8 @@ namespace EVMETOR.Food.Middleware.Models.Vip
         {
             get
             {
-                // Only codes 1 to 5 have names; codes 6, 7 and 8 from the Areaflag summary, and
-                // "0", null or unknown values, all fall to "不积分".
+                // Codes 1 to 8 have names taken from the Areaflag summary; "0", null or unknown
+                // values all fall to "不积分".
                 switch (Areaflag)
                 {
                     case "1":
@@ -119,6 +119,12 @@ namespace EVMETOR.Food.Middleware.Models.Vip
                         return "按消费次数积分";
                     case "5":
                         return "按品项小类积分";
+                    case "6":
+                        return "交易数量";
+                    case "7":
+                        return "付款笔数";
+                    case "8":
+                        return "时段积分";
                     default:
                         return "不积分";
                 }
