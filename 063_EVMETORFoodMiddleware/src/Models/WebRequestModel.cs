@@ -57,9 +57,9 @@ namespace EVMETOR.Food.Middleware.Models
                 int pageIndex = 1;
                 var context = HttpContext.Current;
                 if (context == null) return pageIndex;
-                // TryParse sets pageIndex to 0 when "page" is missing or not a number, so the
-                // default of 1 only applies without a context.
-                int.TryParse(context.Request["page"], out pageIndex);
+                // A missing or non-numeric "page" falls back to the default of 1.
+                if (!int.TryParse(context.Request["page"], out pageIndex))
+                    pageIndex = 1;
                 return pageIndex;
             }
         }
@@ -73,8 +73,9 @@ namespace EVMETOR.Food.Middleware.Models
                 int pageContextSize = 20;
                 var context = HttpContext.Current;
                 if (context == null) return pageContextSize;
-                // Likewise a missing or invalid "rows" gives 0, not 20.
-                int.TryParse(context.Request["rows"], out pageContextSize);
+                // Likewise a missing or invalid "rows" falls back to 20.
+                if (!int.TryParse(context.Request["rows"], out pageContextSize))
+                    pageContextSize = 20;
                 return pageContextSize;
             }
         }
@@ -313,7 +314,8 @@ namespace EVMETOR.Food.Middleware.Models
             {
                 JToken token;
                 var json2=data2.TryGetValue(key, out token);
-                // Throws when the key is absent from jsonEntity.
+                // Returns the default when the key is absent from jsonEntity.
+                if (!json2) return default(T);
                 var kj = data2[key].ToString();
                 if (typeof(T) == typeof(string))
                 {
