@@ -359,7 +359,7 @@ namespace EVMETOR.Food.Middleware.Models
 
                 // The value is embedded as a literal with single quotes doubled, so O'Neil becomes
                 // 'O''Neil'. A null value becomes ''.
-                query = (query.ToString() + " " + QuoteField(rule.Field) + " " + compareOperator + " " + string.Format("'{0}'", (rule.Value ?? string.Empty).Replace("'", "''")) + " ").AsCPQuery(true);
+                query = (query.ToString() + " " + QuoteField(rule.Field) + " " + compareOperator + " " + string.Format("'{0}'", (rule.Value ?? string.Empty).Replace("'", "''")) + " ").AsCPQuery(query.QueryParameters, true);
                 index++;
             }
 
