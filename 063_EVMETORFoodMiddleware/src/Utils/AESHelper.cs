@@ -18,19 +18,23 @@ namespace EVMETOR.Food.Middleware.Utils
         /// <returns></returns>
         public static string EncodeAES(string text, string key, string iv) //Encryption
         {
-            RijndaelManaged rijndaelCipher = new RijndaelManaged();
-            rijndaelCipher.Mode = CipherMode.CBC;
-            rijndaelCipher.Padding = PaddingMode.PKCS7;
-            rijndaelCipher.KeySize = 128;
-            rijndaelCipher.BlockSize = 128;
-            byte[] pwdBytes = System.Text.Encoding.UTF8.GetBytes(key);
-            rijndaelCipher.Key = pwdBytes;
-            var tempIv = System.Text.Encoding.UTF8.GetBytes(iv);
-            rijndaelCipher.IV = tempIv;
-            ICryptoTransform transform = rijndaelCipher.CreateEncryptor();
-            byte[] plainText = Encoding.UTF8.GetBytes(text);
-            byte[] cipherBytes = transform.TransformFinalBlock(plainText, 0, plainText.Length);
-            return Convert.ToBase64String(cipherBytes);
+            using (RijndaelManaged rijndaelCipher = new RijndaelManaged())
+            {
+                rijndaelCipher.Mode = CipherMode.CBC;
+                rijndaelCipher.Padding = PaddingMode.PKCS7;
+                rijndaelCipher.KeySize = 128;
+                rijndaelCipher.BlockSize = 128;
+                byte[] pwdBytes = System.Text.Encoding.UTF8.GetBytes(key);
+                rijndaelCipher.Key = pwdBytes;
+                var tempIv = System.Text.Encoding.UTF8.GetBytes(iv);
+                rijndaelCipher.IV = tempIv;
+                using (ICryptoTransform transform = rijndaelCipher.CreateEncryptor())
+                {
+                    byte[] plainText = Encoding.UTF8.GetBytes(text);
+                    byte[] cipherBytes = transform.TransformFinalBlock(plainText, 0, plainText.Length);
+                    return Convert.ToBase64String(cipherBytes);
+                }
+            }
         }
 
         /// <summary>
@@ -58,11 +62,12 @@ namespace EVMETOR.Food.Middleware.Utils
                 aesAlg.Mode = System.Security.Cryptography.CipherMode.CBC;
                 aesAlg.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
                 aesAlg.IV = Encoding.UTF8.GetBytes(iv);
-                ICryptoTransform trans = aesAlg.CreateEncryptor();
-
-                byte[] result = trans.TransformFinalBlock(bText, 0, bText.Length);
-                string outstr = Convert.ToBase64String(result, 0, result.Length);
-                return outstr;
+                using (ICryptoTransform trans = aesAlg.CreateEncryptor())
+                {
+                    byte[] result = trans.TransformFinalBlock(bText, 0, bText.Length);
+                    string outstr = Convert.ToBase64String(result, 0, result.Length);
+                    return outstr;
+                }
             }
         }
 
@@ -91,11 +96,12 @@ namespace EVMETOR.Food.Middleware.Utils
                 aesAlg.Mode = System.Security.Cryptography.CipherMode.CBC;
                 aesAlg.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
                 aesAlg.IV = Encoding.UTF8.GetBytes(iv);
-                ICryptoTransform trans = aesAlg.CreateDecryptor();
-
-                byte[] result = trans.TransformFinalBlock(bText, 0, bText.Length);
-                string outstr = Encoding.UTF8.GetString(result);
-                return outstr;
+                using (ICryptoTransform trans = aesAlg.CreateDecryptor())
+                {
+                    byte[] result = trans.TransformFinalBlock(bText, 0, bText.Length);
+                    string outstr = Encoding.UTF8.GetString(result);
+                    return outstr;
+                }
             }
         }
     }   // class
