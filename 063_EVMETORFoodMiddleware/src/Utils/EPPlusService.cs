@@ -21,10 +21,12 @@ namespace EVMETOR.Food.Middleware.Utils
         public void GenerateExcelXLSX(DataTable data, string file, string sheetName = "Sheet1")
         {
             FileInfo newFile = new FileInfo(file);
-            // If the file already exists, the package opens it, and adding a sheet whose name is
-            // already there throws.
+            // If the file already exists, the package opens it, and a sheet whose name is
+            // already there is replaced.
             using (ExcelPackage package = new ExcelPackage(newFile))//创建ExcelPackage对象并创建Excel                
             {
+                if (package.Workbook.Worksheets[sheetName] != null)
+                    package.Workbook.Worksheets.Delete(sheetName);
                 ExcelWorksheet worksheet = package.Workbook.Worksheets.Add(sheetName);//添加worksheet                
 
                 // Above 30000 rows the table is written in blocks of at most 10000 rows, each
