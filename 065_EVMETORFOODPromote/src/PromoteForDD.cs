@@ -34,14 +34,14 @@ namespace EVMETOR.FOOD.Promote
 
                 // A line of 4 units gets 3 cloned rows of 1 unit inserted after it, and the
                 // original is cut to 1, giving 4 rows of 1 unit. A fractional quantity such as 2.5
-                // gives 2 clones, so 3 rows of 1 and the 0.5 is dropped.
+                // gives 2 clones, and the original keeps the 0.5.
                 decimal qnty = saleflow.sale_qnty - 1;
                 for (int j = 0; j < qnty; j++) {
                     t_rm_saleflow newSaleflow =(saleflow.Clone() as t_rm_saleflow);
                     newSaleflow.sale_qnty = 1;
                     listSaleFlow.Insert(++i, newSaleflow);
                 }
-                saleflow.sale_qnty = 1;
+                saleflow.sale_qnty -= Math.Ceiling(qnty);
             }
         }
         /// <summary>
@@ -87,18 +87,18 @@ namespace EVMETOR.FOOD.Promote
 
                 //满足这个条件的一定代表至少有一个调价方案执行了
                 foreach (t_rm_plan_master plan in lstPlan_1) {
-                    // count runs over every row in the cart, including excluded rows, before the
-                    // exclusion check. With Buy_Qty_Money 3, rows one and two are skipped and
-                    // pricing starts at the third row.
+                    // count advances only for rows that pass the exclusion check. With
+                    // Buy_Qty_Money 3, the first two eligible rows are skipped and pricing starts
+                    // at the third eligible row.
                     int count = 1;
                     foreach (t_rm_saleflow s in listSaleFlow) {
+                        if (s.sell_way == "C" || s.sell_way == "B" || s.promote_flag.Equals("N")) {
+                            continue;
+                        }
                         if (isNsNz) {
                             if (count++ < plan.Buy_Qty_Money) {
                                 continue;
                             }
-                        }
-                        if (s.sell_way == "C" || s.sell_way == "B" || s.promote_flag.Equals("N")) {
-                            continue;
                         }
                         // Result_Price is a multiplier on source_price: source 10.00 with
                         // Result_Price 0.8 gives 8.00. The lower price is kept only when it beats

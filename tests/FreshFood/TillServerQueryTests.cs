@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using EVMETOR.FOOD.Base;
 using Enterprise.Tests.SqlServer;
 using EVMETOR.Renbenor.DAL;
@@ -182,6 +184,18 @@ namespace Enterprise.Tests.FreshFood
             {
                 GConn.ChangeToLocal();
             }
+        }
+
+        [Fact]
+        public void AnOrderPlanSplitsTwoAndAHalfUnitsWithoutChangingTheQuantity()
+        {
+            // DQ at 0.8 from the first unit, split into single units: 2.5 at 10 is 2.5 at 8
+            var line = new t_rm_saleflow { item_no = "P1", sale_qnty = 2.5m, source_price = 10, sale_price = 10, sale_money = 25 };
+            var cart = new List<t_rm_saleflow> { line };
+            var plan = new t_rm_plan_master { plan_no = "DQ01", range_flag = "A", Buy_Qty_Money = 1, Result_Price = 0.8m };
+            Assert.True(EVMETOR.FOOD.Promote.PromotionHelper.ExecResultOfPLU(cart, new List<t_rm_plan_master> { plan }, "DQ", line, true, ""));
+            Assert.Equal(2.5m, cart.Sum(s => s.sale_qnty));
+            Assert.Equal(20m, cart.Sum(s => s.sale_money));
         }
     }
 }
