@@ -54,6 +54,7 @@ namespace EVMETOR.FOOD.Promote
                 return false;
 
             decimal sum_Totalback_fr = 0; //特价后处理金额
+            List<EVMETOR.FOOD.Base.t_rm_saleflow> discountedFR = new List<EVMETOR.FOOD.Base.t_rm_saleflow>();
 
             foreach (EVMETOR.FOOD.Base.t_rm_saleflow saleFlow in listSaleFlow)
             {
@@ -148,6 +149,7 @@ namespace EVMETOR.FOOD.Promote
                 PromotionHelper.SetResultToSaleflow(saleFlow, specPrice, master.plan_no);
                 // Marks the line as priced by this rule.
                 saleFlow.IsSpecFlagFR = true;
+                discountedFR.Add(saleFlow);
 
                 decimal afterPromotionMoney = saleFlow.sale_money;//促销后的金额
 
@@ -169,7 +171,7 @@ namespace EVMETOR.FOOD.Promote
                         continue;
 
                     //如果为TRUE，则是所有商品都能享受特价优惠；如果为FALSE，则特价商品原价购买且不记入满额
-                    if (EVMETOR.FOOD.Promote.GPromote.IsSpePriceJoinFull == false && saleFlow.sale_price < saleFlow.source_price)
+                    if (EVMETOR.FOOD.Promote.GPromote.IsSpePriceJoinFull == false && saleFlow.sale_price < saleFlow.source_price && !discountedFR.Contains(saleFlow))
                         continue;
 
                     if (saleFlow.promote_flag.Equals("N"))
