@@ -126,7 +126,7 @@ namespace EVMETOR.FOOD.Device.Balance
 
                 string data = _portCom.ReadExisting();
                 byte[] a = new byte[] { 0x0A, 0x0D };
-                if (data.Length >= 7 && data.IndexOf(System.Text.Encoding.ASCII.GetString(a)) >= 0 && data.IndexOf(System.Text.Encoding.ASCII.GetString(a)) <= data.Length - 3)
+                if (data.Length >= 7 && data.IndexOf(System.Text.Encoding.ASCII.GetString(a)) >= 0 && data.IndexOf(System.Text.Encoding.ASCII.GetString(a)) <= data.Length - 7)
                 {
                     data = data.Substring(data.IndexOf(System.Text.Encoding.ASCII.GetString(a)) + 2, 5);
 
