@@ -59,8 +59,7 @@ namespace EVMETOR.FOOD.Device.Balance
 
         private void _portCom_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            // After one chunk is rejected, all later data is ignored until the next GetData clears
-            // the flag.
+            // A rejected chunk does not stop later chunks from being read during the same call.
             if (isbusy) return;
 
             string text = _portCom.ReadExisting();
@@ -81,7 +80,7 @@ namespace EVMETOR.FOOD.Device.Balance
             }
             else
             {
-                isbusy = true;
+                isbusy = false;
                 retmsgs = "超时,未取到数据！";
             }
         }

@@ -85,9 +85,8 @@ namespace EVMETOR.Hardware.Balance
                 isgetdate = true;
                 return;
             }
-            // Once isbusy is set, this handler ignores every later event until GetData resets the
-            // flag.
-            isbusy = true;
+            // A rejected chunk does not stop later chunks from being read during the same call.
+            isbusy = false;
             retmsgs = "超时,未取到数据！";
         }
 

@@ -86,7 +86,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.PricingScale.Scale
             }
             else
             {
-                isbusy = true;
+                isbusy = false;
                 retmsgs = "超时,未取到数据！";
             }
         }

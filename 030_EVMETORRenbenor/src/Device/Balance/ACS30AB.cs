@@ -82,7 +82,7 @@ namespace EVMETOR.Renbenor.Device.Balance
             }
             else
             {
-               isbusy = true;
+               isbusy = false;
                 retmsgs = "超时,未取到数据！";
             }
 

@@ -89,9 +89,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
                         isgetdate = true;
                         return;
                     }
-                    // Any short or unmatched chunk stops further parsing until the next GetData
-                    // call.
-                    isbusy = true;
+                    // A short or unmatched chunk does not stop later chunks from being parsed.
+                    isbusy = false;
                     retmsgs = "超时,未取到数据！";
                 }
             }
