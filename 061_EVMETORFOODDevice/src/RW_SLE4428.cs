@@ -56,12 +56,12 @@ namespace EVMETOR.FOOD.Device
         [DllImport("MWIC_32.dll", EntryPoint = "swr_4428", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
         public static extern int swr_4428(int icdev, int offset, int len, byte[] data);
 
-        [DllImport("MWIC_32.dll", EntryPoint = "csc_4428", ExactSpelling = true, CharSet = CharSet.Auto, SetLastError = true)]
+        [DllImport("MWIC_32.dll", EntryPoint = "csc_4428", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern short csc_4428(int icdev, int len, StringBuilder p_string);
 
         //ASCII转换成Hex
         [DllImport("MWIC_32.dll", EntryPoint = "asc_hex", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-        public static extern short asc_hex(StringBuilder asc, StringBuilder hex, long le);
+        public static extern short asc_hex(StringBuilder asc, StringBuilder hex, int le);
 
         //读SLE4428密码计数器
         [DllImport("MWIC_32.dll", EntryPoint = "rsct_4428", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
@@ -83,7 +83,7 @@ namespace EVMETOR.FOOD.Device
         //write 4428 IC interface
         [DllImport("MWIC_32.dll", EntryPoint = "swr_4428")]
         public static extern int swr_4428(
-         long icdev,     //连接描述符
+         int icdev,     //连接描述符
          int offset, //起始地址为0
          int len,    //写入长度
          StringBuilder w_string
@@ -137,13 +137,14 @@ namespace EVMETOR.FOOD.Device
 
                 this._BaudRate = baudrate;
 
-                // The buffer is 4 bytes while the loop allows up to 6 characters, so a reader
-                // password of 5 or more characters throws IndexOutOfRange, which the catch reports
-                // as an init failure.
+                // The buffer starts at 4 bytes and grows to hold a reader password of up to 6
+                // characters.
                 this._DevRwPass = new byte[] { 0xff, 0xff, 0xff, 0xff };
                 if (!string.IsNullOrEmpty(devRwPass))
                 {
                     char[] chs = devRwPass.ToCharArray();
+                    if (chs.Length > this._DevRwPass.Length)
+                        Array.Resize(ref this._DevRwPass, Math.Min(chs.Length, 6));
                     for (int i = 0; i < chs.Length && i < 6; i++)
                     {
                         this._DevRwPass[i] = (byte)chs[i];
@@ -259,9 +260,8 @@ namespace EVMETOR.FOOD.Device
             string temp = r_string.ToString();
             if (temp.Length > 0)
             {
-                // Drops the last character of the read; after that a correctly marked card no
-                // longer compares equal to "ISSSOFT" here.
-                temp = temp.Remove(temp.Length - 1).Trim();
+                // Trims the read so a correctly marked card compares equal to "ISSSOFT" here.
+                temp = temp.Trim();
             }
 
             // A card without the mark triggers the convert prompt when a callback is set; with no
@@ -279,15 +279,6 @@ namespace EVMETOR.FOOD.Device
 
                     return this.of_convert_icrw_pass(icdev);
                 }
-            }
-
-
-            // Compares the full untrimmed read with "ISSSOFT" and throws when they match, so this
-            // path continues only for cards whose raw read is not exactly the mark.
-            if (r_string.ToString().Trim() == "ISSSOFT") //已经发过卡
-            {
-                ic_exit(icdev);
-                throw new ApplicationException("读密码计数器失败!");
             }
 
             int counter = 0;
@@ -665,8 +656,8 @@ namespace EVMETOR.FOOD.Device
                 throw new ApplicationException(strErrMsg);
             }
 
-            // Opens the reader a second time; the handle from the first auto_init call is replaced
-            // without being released.
+            // Releases the handle from the first auto_init call and opens the reader a second time.
+            ic_exit(icdev);
             icdev = auto_init(this._PortNum, this._BaudRate);
             try
             {
@@ -809,7 +800,7 @@ namespace EVMETOR.FOOD.Device
                 devCardId = RW_X86_MW_RF35LT_M1.Decrypt(devCardId).Trim();
                 if (devCardId.Length > 0)
                 {
-                    devCardId = devCardId.Remove(devCardId.Length - 1);
+                    devCardId = devCardId.Remove(devCardId.Length - 1).Trim();
                 }
 
                 if (devCardId != cardId)
@@ -831,7 +822,7 @@ namespace EVMETOR.FOOD.Device
             }
             catch (Exception)
             {
-
+                throw;
             }
             finally
             {

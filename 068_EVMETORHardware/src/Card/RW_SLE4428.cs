@@ -71,7 +71,7 @@ namespace EVMETOR.Hardware.Card
         [DllImport("Libraries\\MWIC_32.dll", ExactSpelling = true, CharSet = CharSet.Auto, SetLastError = true)]
         public static extern short csc_4428(int icdev, int len, [MarshalAs(UnmanagedType.LPArray)] byte[] p_string);
         [DllImport("Libraries\\MWIC_32.dll", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-        public static extern short asc_hex(StringBuilder asc, StringBuilder hex, Int64 le);
+        public static extern short asc_hex(StringBuilder asc, StringBuilder hex, Int32 le);
         [DllImport("Libraries\\MWIC_32.dll", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
         public static extern int rsct_4428(int icdev, out int counter);
         /// <summary>
@@ -828,9 +828,9 @@ namespace EVMETOR.Hardware.Card
                     return false;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string errstr = e.Message;
+                throw;
             }
             finally
             {

@@ -58,7 +58,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Proxy.Setting.CardReader.Device
         private static extern Int16 csc_4428(int icdev, int len, [MarshalAs(UnmanagedType.LPArray)]byte[] p_string);
 
         [DllImport("Mwic_32_0607", CallingConvention = CallingConvention.StdCall, SetLastError = true, CharSet = CharSet.Ansi, ExactSpelling = true)]
-        private static extern Int16 asc_hex(StringBuilder asc, StringBuilder hex, Int64 le);
+        private static extern Int16 asc_hex(StringBuilder asc, StringBuilder hex, Int32 le);
 
         [DllImport("Mwic_32_0607", CallingConvention = CallingConvention.StdCall, SetLastError = true, CharSet = CharSet.Ansi, ExactSpelling = true)]
         private static extern int rsct_4428(int icdev, out int counter);

@@ -724,6 +724,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
@@ -767,7 +768,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
         private static extern Int16 csc_4428(Int32 icdev, Int32 len, [MarshalAs(UnmanagedType.LPArray)] byte[] p_string);
 
         [DllImport("Mwic_32_0607", CallingConvention = CallingConvention.StdCall, SetLastError = true, CharSet = CharSet.Ansi, ExactSpelling = true, EntryPoint = "asc_hex")]
-        private static extern Int16 asc_hex(StringBuilder asc, StringBuilder hex, Int64 le);
+        private static extern Int16 asc_hex(StringBuilder asc, StringBuilder hex, Int32 le);
 
         [DllImport("Mwic_32_0607", CallingConvention = CallingConvention.StdCall, SetLastError = true, CharSet = CharSet.Ansi, ExactSpelling = true, EntryPoint = "rsct_4428")]
         private static extern Int32 rsct_4428(Int32 icdev, out int counter);
