@@ -287,7 +287,6 @@ namespace EVMETOR.FOOD.Client.Pos
                         }
                         else
                         {
-                            // PosDisplay is checked for null before it is read.
                             if (GDevice.PosDisplay != null && GDevice.PosDisplay.CustDispName.Equals("中科英泰WIN3000(CD110)") && GDevice.PosDisplay.IsOpen)
                             {
                                 if (!GDevice.PosDisplay.MoneyDispWay)
