@@ -59,6 +59,7 @@ namespace EVMETOR.FOOD.Promote
                     }
                     if (IsProgContrinue == false)
                     {
+                        dPromotQty = 0;
                         break;
                     }
                   

@@ -197,5 +197,19 @@ namespace Enterprise.Tests.FreshFood
             Assert.Equal(2.5m, cart.Sum(s => s.sale_qnty));
             Assert.Equal(20m, cart.Sum(s => s.sale_money));
         }
+
+        [Fact]
+        public void AGroupPlanWithAnItemThatTakesNoPromotionLeavesTheOtherItemsPrice()
+        {
+            // group P1 + P2 at 5 each; P2's line takes no promotion (promote_flag N), so the group does not apply
+            var p1 = new t_rm_saleflow { item_no = "P1", sale_qnty = 1, source_price = 10, sale_price = 10, sale_money = 10 };
+            var p2 = new t_rm_saleflow { item_no = "P2", sale_qnty = 1, source_price = 8, sale_price = 8, sale_money = 8, promote_flag = "N" };
+            var group = new t_rm_promotion_gp();
+            group.LstPromoteItem.Add(new t_rm_plan_master { plan_no = "PG01", Buy_Item = "P1", Buy_Qty_Money = 1, Result_Price = 5 });
+            group.LstPromoteItem.Add(new t_rm_plan_master { plan_no = "PG01", Buy_Item = "P2", Buy_Qty_Money = 1, Result_Price = 5 });
+            EVMETOR.FOOD.Promote.PromotionHelper.ExecResultOfPG(new List<t_rm_saleflow> { p1, p2 }, new List<t_rm_promotion_gp> { group });
+            Assert.Equal(10m, p1.sale_money);
+            Assert.Equal(8m, p2.sale_money);
+        }
     }
 }
