@@ -2277,7 +2277,8 @@ create table t_sys_customer (
 )
 go
 create table t_sys_gift_item_cls (
-    posid varchar(50)
+    flow_id int,
+    item_clsno varchar(20)
 )
 go
 create table t_sys_mailmsg_info (

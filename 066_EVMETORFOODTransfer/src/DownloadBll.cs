@@ -118,9 +118,9 @@ namespace EVMETOR.FOOD.Transfer
                         {
                             rowCount += dtResult.Rows.Count;
                             str = new StringBuilder();
-                            // The leading '0' keeps the IN list well formed. It also means a local
-                            // row with key '0' is removed on every batch.
-                            str.AppendFormat("'0'");
+                            // The leading NULL keeps the IN list well formed. It matches no local
+                            // row.
+                            str.AppendFormat("NULL");
                             foreach (DataRow dr in dtResult.Rows)
                             {
                                 str.AppendFormat(",'{0}'", EscapeSql(SIString.TryStr(dr["tempNo"]).Trim()));
@@ -3292,9 +3292,9 @@ namespace EVMETOR.FOOD.Transfer
                     strSql.AppendFormat("select top {1} * from t_rm_salecls_info where 1=1 and pos_id='{0}' ", EscapeSql(posId), downCount);
                     if (!string.IsNullOrEmpty(startNo))
                     {
-                        strSql.AppendFormat(" and pos_id>'{0}' ", EscapeSql(startNo));
+                        strSql.AppendFormat(" and big_cls>'{0}' ", EscapeSql(startNo));
                     }
-                    strSql.Append(" order by pos_id ");
+                    strSql.Append(" order by big_cls ");
                     dtResult = DBHelper.GetData(strSql.ToString());
                     if (dtResult != null && dtResult.Rows.Count > 0)
                     {
@@ -3303,7 +3303,7 @@ namespace EVMETOR.FOOD.Transfer
                         {
                             SQLiteParameter[] param = this.GetSqliteParam(dr, cols);
                             _sqliteHelper.ExecuteSql(strInsertPos.ToString(), param, _sqliteTrans);
-                            startNo = SIString.TryStr(dr["pos_id"]);
+                            startNo = SIString.TryStr(dr["big_cls"]);
                         }
                     }
                     if (dtResult == null || dtResult.Rows.Count < downCount)
@@ -3377,12 +3377,18 @@ namespace EVMETOR.FOOD.Transfer
             {
                 // Always a full reload of gift-voucher item classes.
                 _sqliteHelper.ExecuteSql("delete from t_sys_gift_item_cls ", null, _sqliteTrans);
+                string startNo = string.Empty;
                 while (true)
                 {
                     strSql = new StringBuilder();
-                    // This query carries no key bound, so each pass of the loop asks for the same
-                    // first downCount rows.
+                    // Keyset paging on flow_id: each pass asks for rows after the last flow_id
+                    // stored.
                     strSql.AppendFormat("select top {0} * from t_sys_gift_item_cls where 1=1 ", downCount);
+                    if (!string.IsNullOrEmpty(startNo))
+                    {
+                        strSql.AppendFormat(" and flow_id>'{0}' ", EscapeSql(startNo));
+                    }
+                    strSql.Append(" order by flow_id ");
                     dtResult = DBHelper.GetData(strSql.ToString());
                     if (dtResult != null && dtResult.Rows.Count > 0)
                     {
@@ -3391,6 +3397,7 @@ namespace EVMETOR.FOOD.Transfer
                         {
                             SQLiteParameter[] param = this.GetSqliteParam(dr, cols);
                             _sqliteHelper.ExecuteSql(strInsertPos.ToString(), param, _sqliteTrans);
+                            startNo = SIString.TryStr(dr["flow_id"]);
                         }
                     }
                     if (dtResult == null || dtResult.Rows.Count < downCount)

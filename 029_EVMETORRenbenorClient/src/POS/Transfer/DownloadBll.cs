@@ -199,9 +199,9 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
                             rowCount += tableData.Rows.Count;
 
                             StringBuilder sbData = new StringBuilder();
-                            // The leading '0' keeps the IN list from being empty, so the delete
-                            // statement stays valid SQL.
-                            sbData.AppendFormat("'0'");
+                            // The leading NULL keeps the IN list from being empty, so the delete
+                            // statement stays valid SQL. It matches no local row.
+                            sbData.AppendFormat("NULL");
                             foreach (DataRow row in tableData.Rows)
                             {
                                 sbData.AppendFormat(",'{0}'", SqlEscape(SIString.TryStr(row["tempNo"]).Trim()));
