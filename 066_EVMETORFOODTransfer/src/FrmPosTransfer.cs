@@ -126,6 +126,7 @@ namespace EVMETOR.FOOD.Transfer
             // argument selects the mode: "0" uploads, "1" downloads, "2" does both, upload first.
             _thread = new Thread(new ParameterizedThreadStart(TransData));
             _thread.IsBackground = true;
+            Refersh(new object[] { false, false });
             _thread.Start("0");
         }
 
@@ -171,6 +172,7 @@ namespace EVMETOR.FOOD.Transfer
             txtInfo.Text = string.Empty;
             _thread = new Thread(new ParameterizedThreadStart(TransData));
             _thread.IsBackground = true;
+            Refersh(new object[] { false, false });
             _thread.Start("1");
         }
 
@@ -184,6 +186,7 @@ namespace EVMETOR.FOOD.Transfer
             txtInfo.Text = string.Empty;
             _thread = new Thread(new ParameterizedThreadStart(TransData));
             _thread.IsBackground = true;
+            Refersh(new object[] { false, false });
             _thread.Start("2");
         }
         #endregion
