@@ -209,6 +209,7 @@ namespace EVMETOR.FOOD.Transfer
         public int ExecuteUpload(List<SqlServerParam> lstSqlServerParam, List<string> lstPrimaryKey)
         {
             SqlTransaction srtTran = null;
+            SqlConnection srtConn = null;
             string showText = "正在上传数据......";
             int totalCount = lstSqlServerParam.Count;
             int processCount = 0;
@@ -218,6 +219,7 @@ namespace EVMETOR.FOOD.Transfer
                 // covers this one run only.
                 lstPrimaryKey = new List<string>();
                 srtTran = DBHelper.BeginSQLTrans();
+                srtConn = srtTran.Connection;
                 using (SqlCommand sqlCmd = new SqlCommand())
                 {
                     sqlCmd.Connection = srtTran.Connection;
@@ -324,9 +326,9 @@ namespace EVMETOR.FOOD.Transfer
                 }
                 // The connection is closed here on every path, including success, failure and
                 // cancel.
-                if (srtTran != null && srtTran.Connection != null && srtTran.Connection.State != ConnectionState.Closed)
+                if (srtConn != null && srtConn.State != ConnectionState.Closed)
                 {
-                    srtTran.Connection.Close();
+                    srtConn.Close();
                 }
             }
         }

@@ -213,6 +213,7 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
         public int ExecuteUpload(List<SqlServerParam> lstSqlServerParam, List<string> lstPrimaryKey)
         {
             SqlTransaction trans = null;
+            SqlConnection conn = null;
             string strMsg = "正在上传数据......";
             int maxCount = lstSqlServerParam.Count;
             int minCount = 0;
@@ -224,7 +225,7 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
                 using (SqlTransaction tr = trans = DBHelper.BeginSQLTrans())
                 using (SqlCommand cmd = new SqlCommand())
                 {
-                    cmd.Connection = trans.Connection;
+                    cmd.Connection = conn = trans.Connection;
                     if (trans.Connection.State != ConnectionState.Open)
                     {
                         trans.Connection.Open();
@@ -319,10 +320,10 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
                     this.Invoke(new DisplayProcessDelegate(DisplayProcess), new object[] { new object[] { "", maxCount, 0 } });
                     this.Invoke(new ReferReshForm(ReferResh));
                 }
-                if (trans != null && trans.Connection != null && trans.Connection.State != ConnectionState.Closed)
+                if (conn != null && conn.State != ConnectionState.Closed)
                 {
-                    trans.Connection.Dispose();
-                    trans.Connection.Close();
+                    conn.Dispose();
+                    conn.Close();
                 }
             }
             // The return value is 1 whether the run was committed or cancelled.
