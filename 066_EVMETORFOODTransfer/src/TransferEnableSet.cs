@@ -103,10 +103,13 @@ namespace EVMETOR.FOOD.Transfer
                 {
                     foreach (string filePath in fileNames)
                     {
-                        // File names must be yyyyMMdd_sale.zip; a zip named any other way throws
-                        // here and the shared catch stops the cleanup loop, leaving later old
-                        // files in place.
-                        DateTime createTime = DateTime.ParseExact(Path.GetFileNameWithoutExtension(filePath).Replace("_sale",""),"yyyyMMdd", DateTimeFormatInfo.CurrentInfo);
+                        // File names must be yyyyMMdd_sale.zip; a zip named any other way is
+                        // skipped and left in place.
+                        DateTime createTime;
+                        if (!DateTime.TryParseExact(Path.GetFileNameWithoutExtension(filePath).Replace("_sale",""),"yyyyMMdd", DateTimeFormatInfo.CurrentInfo, DateTimeStyles.None, out createTime))
+                        {
+                            continue;
+                        }
                         // Backups older than 30 days, counted from now, are deleted, whatever the
                         // purge day setting is.
                         if (createTime < DateTime.Now.AddDays(-30))
