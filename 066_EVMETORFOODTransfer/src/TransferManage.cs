@@ -33,8 +33,10 @@ namespace EVMETOR.FOOD.Transfer
             {
                 // ShowDialog blocks, so the steps below run only after the transfer dialog is
                 // closed.
-                FrmTransfer fTrans = new FrmTransfer(_model.ItemConnectStr, _model.SaleConnectStr, _model.Type, _model.BranchNo, _model.StoreNo, _model.PosId);
-                fTrans.ShowDialog();
+                using (FrmTransfer fTrans = new FrmTransfer(_model.ItemConnectStr, _model.SaleConnectStr, _model.Type, _model.BranchNo, _model.StoreNo, _model.PosId))
+                {
+                    fTrans.ShowDialog();
+                }
 
             }
             catch(Exception ex)

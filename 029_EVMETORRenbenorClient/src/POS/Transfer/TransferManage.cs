@@ -16,8 +16,10 @@ namespace EVMETOR.Renbenor.Client.POS.Transfer
         {
             try
             {
-                FrmTransfer frmTransfer = new FrmTransfer(_model.ItemConnectStr, _model.ItemDbPath, _model.Type, _model.BranchNo, _model.StoreNo, _model.PosId);
-                frmTransfer.ShowDialog();
+                using (FrmTransfer frmTransfer = new FrmTransfer(_model.ItemConnectStr, _model.ItemDbPath, _model.Type, _model.BranchNo, _model.StoreNo, _model.PosId))
+                {
+                    frmTransfer.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
