@@ -109,8 +109,8 @@ namespace EVMETOR.FOOD.Transfer
             {
                 sql = "select count(distinct giftcert_no) from t_rm_gift_certificate  ";
                 totalCount = SIString.TryInt(this._sqliteHelper.GetSingle(sql));
-                // Any number of distinct voucher numbers is reported as a single pass.
-                rowCount = totalCount > 0 ? 1 : 0;
+                // Each distinct voucher number is reported as one pass.
+                rowCount = totalCount;
             }
             return rowCount;
         }
@@ -498,9 +498,8 @@ namespace EVMETOR.FOOD.Transfer
                 try
                 {
                     _bll.SavePosBill(true, saleList, payList, dbTran);
-                    // The member record is inserted only when the first sale line carries a card
-                    // id and a member row was read.
-                    if (saleList.Count > 0 && saleList[0].card_id.Trim() != string.Empty && model_vip != null)
+                    // The member record is inserted whenever a member row was read.
+                    if (model_vip != null)
                     {
                         //新增会员消费记录
                         VipRalvibexBll vipBll = new VipRalvibexBll(true);
@@ -548,7 +547,7 @@ namespace EVMETOR.FOOD.Transfer
         /// </summary>
         public bool UploadDataForLog()
         {
-            string sql = " select * from t_rm_operator_log  order by oper_date asc  limit 100";
+            string sql = " select * from t_rm_operator_log  order by oper_date asc, rowid asc  limit 100";
             DataTable dt = this._sqliteHelper.GetData(sql);
 
             string sqlTmp = string.Empty;
@@ -591,11 +590,11 @@ namespace EVMETOR.FOOD.Transfer
                 throw ex;
             }
             // The local delete runs only after the remote commit succeeded. It reselects the
-            // oldest 100 rows by oper_date and matches them by sheet_no, so every row sharing one
-            // of those sheet numbers is removed.
+            // oldest 100 rows by oper_date and matches them by rowid, so exactly the rows that
+            // were sent are removed.
             if (dt != null && dt.Rows.Count > 0)
             {
-                string sqlDelete = "delete from t_rm_operator_log where sheet_no in (select sheet_no from t_rm_operator_log order by oper_date asc limit 100 )";
+                string sqlDelete = "delete from t_rm_operator_log where rowid in (select rowid from t_rm_operator_log order by oper_date asc, rowid asc limit 100 )";
                 this._sqliteHelper.ExecuteSql(sqlDelete);
             }
 
