@@ -79,6 +79,11 @@ namespace EVMETOR.FOOD.VIP
 							this.Close();
 							return;
 						}
+						else
+						{
+							FrmInputVip_KeyDown(sender, new KeyEventArgs(Keys.Return));
+							return;
+						}
 					}
 					else
 					{
@@ -121,12 +126,14 @@ namespace EVMETOR.FOOD.VIP
 
 				if (dtRet.Rows.Count > 1)
 				{
-					FrmVipList frmVipList = new FrmVipList(strCardID);
-					frmVipList.IsInputVip = true;
-					frmVipList.ShowDialog();
-					if (frmVipList.SelectRow == null)
-						return;
-					strCardID = SIString.TryStr(frmVipList.SelectRow.Cells["card_id"].Value);
+					using (FrmVipList frmVipList = new FrmVipList(strCardID))
+					{
+						frmVipList.IsInputVip = true;
+						frmVipList.ShowDialog();
+						if (frmVipList.SelectRow == null)
+							return;
+						strCardID = SIString.TryStr(frmVipList.SelectRow.Cells["card_id"].Value);
+					}
 					_retVipInfo = _vipBll.GetVipInfo(strCardID);
 					string strMsgInfo = string.Empty;
 					if (!_vipBll.CheckVipValid(_retVipInfo, ref strMsgInfo))

@@ -142,11 +142,13 @@ namespace EVMETOR.Renbenor.Client.POS.Vip
                 if (dt.Rows.Count > 1)
                 {
                     //会员列表
-                    FrmVipList fVip = new FrmVipList(cardId);
-                    fVip.IsInputVip = true;
-                    fVip.ShowDialog();
-                    if (fVip.SelectRow == null) return;
-                    cardId = SIString.TryStr(fVip.SelectRow.Cells["card_id"].Value).Trim();
+                    using (FrmVipList fVip = new FrmVipList(cardId))
+                    {
+                        fVip.IsInputVip = true;
+                        fVip.ShowDialog();
+                        if (fVip.SelectRow == null) return;
+                        cardId = SIString.TryStr(fVip.SelectRow.Cells["card_id"].Value).Trim();
+                    }
                     this._retVipInfo = _vipBll.GetVipInfo(cardId);
                     string msgStr = string.Empty;
                     if (!_vipBll.CheckVipValid(this._retVipInfo, ref msgStr, Global.GVip.vip_used_range, this._branchNo))
