@@ -126,7 +126,7 @@ namespace EVMETOR.FOOD.VIP
                 this.btnGetIC.Enabled = false;
             }
             //获取充值卡
-            this.btnGetIC.Enabled = GVip.VipSavCardType == 1;
+            this.btnGetIC.Enabled = this.txtCardId.Enabled && GVip.VipSavCardType == 1;
 
             if (_vipInfo != null)
             {
@@ -651,20 +651,22 @@ namespace EVMETOR.FOOD.VIP
                 return false;
             }
 
-            FrmSavItemList frm = new FrmSavItemList(dt);
-            frm.ShowDialog();
-
-            if (frm.IsCancel)
+            using (FrmSavItemList frm = new FrmSavItemList(dt))
             {
-                _isFrmCancel = true;
-                return false;
-            }
+                frm.ShowDialog();
 
-            _retListTend = new List<t_rm_tend_vip_info>();
-            foreach (DataRow row in frm.RetDt.Rows)
-            {
-                var vipTendInfo = _vipBll.DataRowToIEntity(row);
-                _retListTend.Add(vipTendInfo);
+                if (frm.IsCancel)
+                {
+                    _isFrmCancel = true;
+                    return false;
+                }
+
+                _retListTend = new List<t_rm_tend_vip_info>();
+                foreach (DataRow row in frm.RetDt.Rows)
+                {
+                    var vipTendInfo = _vipBll.DataRowToIEntity(row);
+                    _retListTend.Add(vipTendInfo);
+                }
             }
 
             if (_retListTend.Count <= 0)
