@@ -151,9 +151,10 @@ namespace EVMETOR.FOOD.VIP
 				}
 
 				//新加入解决多分店问题
-				if (!string.IsNullOrEmpty(GPAR2.wx_shopid))
+				string wxShopid = string.IsNullOrEmpty(GPAR2.wx_shopid)?GCommonBll.GetSysParm("000","wx_shopid",""):GPAR2.wx_shopid;
+				if (!string.IsNullOrEmpty(wxShopid))
 				{
-					strUrl += "&shopid=" + GPAR2.wx_shopid;
+					strUrl += "&shopid=" + wxShopid;
 				}
 
 				string data = "{\"code\":\"" + qr_code + "\"}";
@@ -206,9 +207,10 @@ namespace EVMETOR.FOOD.VIP
 				}
 
 				//新加入解决多分店问题
-				if (!string.IsNullOrEmpty(GPAR2.wx_shopid))
+				string wxShopid = string.IsNullOrEmpty(GPAR2.wx_shopid)?GCommonBll.GetSysParm("000","wx_shopid",""):GPAR2.wx_shopid;
+				if (!string.IsNullOrEmpty(wxShopid))
 				{
-					strUrl += "&shopid=" + GPAR2.wx_shopid;
+					strUrl += "&shopid=" + wxShopid;
 				}
 
 				string data = "{\"code\":\"" + qr_code + "\"}";
