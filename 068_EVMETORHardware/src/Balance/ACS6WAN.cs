@@ -46,6 +46,15 @@ namespace EVMETOR.Hardware.Balance
         public Thread threadReceive = null;
 
         private decimal _CurWeight;
+        private readonly object _CurWeightLock = new object();
+
+        private void SetCurWeight(decimal value)
+        {
+            lock (_CurWeightLock)
+            {
+                _CurWeight = value;
+            }
+        }
 
         public override string GetName()
         {
@@ -70,7 +79,10 @@ namespace EVMETOR.Hardware.Balance
         /// </summary>
         public override decimal GetCurWeight()
         {
-            return _CurWeight;
+            lock (_CurWeightLock)
+            {
+                return _CurWeight;
+            }
         }
         /// <summary>
         /// 连接数据端口并接受称信息
@@ -80,7 +92,7 @@ namespace EVMETOR.Hardware.Balance
         {
             try
             {
-                _CurWeight = 0;
+                SetCurWeight(0);
                 _IpAddress = ipAddress;
                 _Port = port;
                 _CommunicationMode = communicationMode;
@@ -104,7 +116,7 @@ namespace EVMETOR.Hardware.Balance
 
                             ReConect("C");
 
-                            return false;
+                            return socketSend != null && IsSocketContected();
                         }
                         BalanceFatory.WriteBalanceLog("1.连接服务端成功！");
                         ReConectCnt = 1;
@@ -219,7 +231,7 @@ namespace EVMETOR.Hardware.Balance
                 {
                     if (socketSend == null || !IsSocketContected())
                     {
-                        _CurWeight = 0;
+                        SetCurWeight(0);
                         isConnect = false;
                         break;
                     }
@@ -232,9 +244,9 @@ namespace EVMETOR.Hardware.Balance
                     int bytes = 0;
                     try
                     {
-                        // Poll takes microseconds, so this waits 3 ms, not 3 seconds. A timeout
-                        // clears the weight and tries again.
-                        if (socketSend.Poll(3000, SelectMode.SelectRead) == true)
+                        // Poll takes microseconds, so the receive timeout is converted and this
+                        // waits 3 seconds. A timeout clears the weight and tries again.
+                        if (socketSend.Poll(socketSend.ReceiveTimeout * 1000, SelectMode.SelectRead) == true)
                         {
                             bytes = socketSend.Receive(recvBytes);
                             isConnect = true;
@@ -242,7 +254,7 @@ namespace EVMETOR.Hardware.Balance
                         else
                         {
                             isConnect = false;
-                            _CurWeight = 0;
+                            SetCurWeight(0);
                             continue;
                         }
                     }
@@ -253,7 +265,7 @@ namespace EVMETOR.Hardware.Balance
                         if (e.ErrorCode == 10060)
                         {
                             isConnect = false;
-                            _CurWeight = 0;
+                            SetCurWeight(0);
                             continue;
                         }
                     }
@@ -264,8 +276,9 @@ namespace EVMETOR.Hardware.Balance
                     }
                     if (bytes == 0)
                     {
-                        _CurWeight = 0;
-                        continue;
+                        SetCurWeight(0);
+                        isConnect = false;
+                        break;
                     }
                     StatusFlag = "1";
                     string recvStr = Encoding.Default.GetString(recvBytes, 0, bytes);
@@ -292,14 +305,14 @@ namespace EVMETOR.Hardware.Balance
                             {
                                 string t = s.Trim().Substring(0, 4);
                                 t = t.Insert(1, ".");
-                                _CurWeight = t.TryDec();
+                                SetCurWeight(t.TryDec());
                                 break;
                             }
                             //添加一个 一合一模块中 自动获取 的 截取长度
                             if (s.Trim().Length == 4)
                             {
                                 string t = s.Trim().Insert(1, ".");
-                                _CurWeight = t.TryDec();
+                                SetCurWeight(t.TryDec());
                                 break;
                             }
                         }
@@ -314,7 +327,7 @@ namespace EVMETOR.Hardware.Balance
                         if (recvStr.Contains(StartStr) == false && recvStr.Contains("KG") == false)
                         {
                             StatusFlag = "2";
-                            _CurWeight = 0;
+                            SetCurWeight(0);
                             continue;
                         }
                         else
@@ -322,7 +335,7 @@ namespace EVMETOR.Hardware.Balance
                             // Strips STX and any trailing 'K' or 'G' characters, then parses what
                             // is left as kilograms.
                             string t = recvStr.Trim().TrimStart(StartStr.ToCharArray()).TrimEnd("KG".ToCharArray()).Trim();
-                            _CurWeight = t.TryDec();
+                            SetCurWeight(t.TryDec());
                         }
                     }
                     ReRecieveCnt = 1;
@@ -386,8 +399,8 @@ namespace EVMETOR.Hardware.Balance
                 {
                     try
                     {
-                        socketSend.Dispose();
                         socketSend.Shutdown(SocketShutdown.Both);
+                        socketSend.Dispose();
                         socketSend.Close();
                     }
                     catch (Exception)
