@@ -80,9 +80,9 @@ namespace EVMETOR.Hardware.Balance
                 recvbuf += _portCom.ReadExisting();
                 string str = recvbuf;
                 byte[] sendhz = new byte[2] { 0x0a, 0x0d };
-                // If LF CR is missing, IndexOf is -1, so parsing starts at index 1. The catch
-                // handles a substring that runs past the end.
-                if (str.Length >= 7 && str.IndexOf(System.Text.Encoding.ASCII.GetString(sendhz)) <= str.Length - 3)
+                // The buffer must contain LF CR. The catch handles a substring that runs past the
+                // end.
+                if (str.Length >= 7 && str.IndexOf(System.Text.Encoding.ASCII.GetString(sendhz)) >= 0 && str.IndexOf(System.Text.Encoding.ASCII.GetString(sendhz)) <= str.Length - 3)
                 {
                     // This is not trimmed, so the 5 characters must be digits. For example "01500"
                     // becomes 1.500 kg.

@@ -73,9 +73,9 @@ namespace EVMETOR.Hardware.Balance
 
                 string str = _portCom.ReadExisting();
                 byte[] sendhz = new byte[2] { 0x0a, 0x0d };
-                // There is no check that LF CR is present. When it is missing, IndexOf returns -1,
-                // so the substring starts at index 1 and the catch below handles any error.
-                if (str.Length >= 7 && str.IndexOf(System.Text.Encoding.ASCII.GetString(sendhz)) <= str.Length - 3)
+                // The chunk must contain LF CR; a chunk without it is treated as a failed frame,
+                // and the catch below handles any error.
+                if (str.Length >= 7 && str.IndexOf(System.Text.Encoding.ASCII.GetString(sendhz)) >= 0 && str.IndexOf(System.Text.Encoding.ASCII.GetString(sendhz)) <= str.Length - 3)
                 {
                     // Takes 5 characters of whole grams after LF CR. For example "30000" becomes
                     // 30.000 kg.
