@@ -33,6 +33,8 @@ namespace EVMETOR.Hardware.Balance
                 SendData(bytes);
 
                 // 接收数据
+                decValue = 0;
+                retmsg = "超时,未取到数据！";
                 ListenData(ref decValue, ref retmsg);
 
                 return true;
