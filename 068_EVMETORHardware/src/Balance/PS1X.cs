@@ -14,8 +14,7 @@ namespace EVMETOR.Hardware.Balance
     {
         /// <summary>
         /// "1" means Open ran and "2" means Close ran, so repeated calls do nothing. The flag is
-        /// set before the port work, so after a failed Open later Open calls return true until
-        /// Close runs.
+        /// set before the port work and reset to "0" when Open fails, so a later Open tries again.
         /// </summary>
         private string _comPortStatus = "0";
 
@@ -75,10 +74,16 @@ namespace EVMETOR.Hardware.Balance
                 this._portCom.Close();
 
                 CreateComm();          
-                return openport(printerPort, BaudRate);
+                bool opened = openport(printerPort, BaudRate);
+                if (!opened)
+                {
+                    _comPortStatus = "0";
+                }
+                return opened;
             }
             catch (Exception ex)
             {
+                _comPortStatus = "0";
                 BalanceFatory.WriteBalanceLog(String.Format("【#1】[{0}] 打开Com口异常：{1}", GetName(), ex.ToString()));
                 return false;
             }
