@@ -11,8 +11,8 @@ namespace EVMETOR.Hardware.Balance
     public class PS1XD : BalanceBase
     {
         /// <summary>
-        /// "1" means Open ran and "2" means Close ran. The flag is set before the port work, so
-        /// after a failed Open later Open calls return true until Close runs.
+        /// "1" means Open succeeded and "2" means Close ran. The flag is set only after the port
+        /// opens, so a failed Open lets later Open calls try again.
         /// </summary>
         private string _comPortStatus = "0";
 
@@ -59,8 +59,6 @@ namespace EVMETOR.Hardware.Balance
                     return true;
                 }
 
-                _comPortStatus = "1";
-
                 this._portCom = new System.IO.Ports.SerialPort(printerPort, BaudRate);
                 this._portCom.DtrEnable = true;
                 this._portCom.RtsEnable = true;
@@ -70,7 +68,12 @@ namespace EVMETOR.Hardware.Balance
                 this._portCom.Close();
  
                 CreateComm();
-                return openport(printerPort, BaudRate);
+                bool opened = openport(printerPort, BaudRate);
+                if (opened)
+                {
+                    _comPortStatus = "1";
+                }
+                return opened;
             }
             catch (Exception ex)
             {
