@@ -90,11 +90,11 @@ namespace EVMETOR.Hardware.Card
                 _DevRwPass = Encoding.Default.GetBytes("FFFFFF");
                 if (!string.IsNullOrEmpty(devRwPass))
                 {
-                    if (Config.CardPassWord.Length > 6)
+                    if (devRwPass.Length > 6)
                     {
                         _DevRwPass = ToDigitsBytes(devRwPass);
                     }
-                    else if (Config.CardPassWord.Length == 6)
+                    else if (devRwPass.Length == 6)
                     {
                         _DevRwPass = Encoding.Default.GetBytes(devRwPass);
                     }
@@ -201,13 +201,14 @@ namespace EVMETOR.Hardware.Card
                     if (_rwpass.Length == 12)
                     {
                         int ii = 0;
+                        byte[] keyBytes = new byte[_DevRwPass.Length];
                         for (int i = 0; i < _DevRwPass.Length; i++)
                         {
                             Byte r = Convert.ToByte(Convert.ToInt64(_rwpass.Substring(ii, 2), 16));
-                            _DevRwPass[i] = r;
+                            keyBytes[i] = r;
                             ii = ii + 2;
                         }
-                        _KeyPass = _DevRwPass;
+                        _KeyPass = keyBytes;
                     }
                     else
                     {
@@ -225,6 +226,8 @@ namespace EVMETOR.Hardware.Card
                 }
                 lf_beep(_hDev, 10);
 
+                lf_exit(_hDev);
+                _hDev = INVALID_HANDLE_VALUE;
                 PrepareRwCard();
                 //把卡号写卡卡中
                 byte[] SndBuff = new byte[16];
@@ -309,7 +312,10 @@ namespace EVMETOR.Hardware.Card
             }
             finally
             {
-                lf_exit(_hDev);
+                if (_hDev.ToInt32() >= 0)
+                {
+                    lf_exit(_hDev);
+                }
                 _hDev = INVALID_HANDLE_VALUE;
             }
         }
@@ -369,6 +375,7 @@ namespace EVMETOR.Hardware.Card
                 int index = szSnr.IndexOf('\0');
                 if (index > 0) szSnr = szSnr.Substring(0, index);
                 szSnr = szSnr.TrimEnd('\0');
+                szSnr = SIEncrypt.pbDecrypt(szSnr);
 
                 if (!szSnr.Equals(cardId.Trim(), StringComparison.InvariantCultureIgnoreCase))
                 {
@@ -464,6 +471,7 @@ namespace EVMETOR.Hardware.Card
                 int index = szSnr.IndexOf('\0');
                 if (index > 0) szSnr = szSnr.Substring(0, index);
                 szSnr = szSnr.TrimEnd('\0');
+                szSnr = SIEncrypt.pbDecrypt(szSnr);
 
                 if (!szSnr.Equals(cardId.Trim(), StringComparison.InvariantCultureIgnoreCase))
                 {
@@ -471,7 +479,7 @@ namespace EVMETOR.Hardware.Card
                 }
 
                 int x = (int)(amount * 10000);
-                szSnr = SIEncrypt.pbDecrypt(x.ToString());
+                szSnr = SIEncrypt.pbEncrypt(x.ToString());
                 snrbuff = new byte[16];
 
                 Byte[] bt = Encoding.Default.GetBytes(szSnr);
@@ -521,6 +529,7 @@ namespace EVMETOR.Hardware.Card
                 int index = szSnr.IndexOf('\0');
                 if (index > 0) szSnr = szSnr.Substring(0, index);
                 szSnr = szSnr.TrimEnd('\0');
+                szSnr = SIEncrypt.pbDecrypt(szSnr);
 
                 if (!szSnr.Equals(cardId.Trim(), StringComparison.InvariantCultureIgnoreCase))
                 {
@@ -535,9 +544,13 @@ namespace EVMETOR.Hardware.Card
                 }
 
                 snrbuff = new byte[16];
-                lf_write(_hDev, 8, snrbuff);
-                lf_write(_hDev, 9, snrbuff);
-                lf_write(_hDev, 10, snrbuff);
+                st = lf_write(_hDev, 8, snrbuff);
+                if (st == 0) st = lf_write(_hDev, 9, snrbuff);
+                if (st == 0) st = lf_write(_hDev, 10, snrbuff);
+                if (st != 0)
+                {
+                    throw new ApplicationException("清除卡数据失败");
+                }
 
                 lf_beep(_hDev, 10);
             }
