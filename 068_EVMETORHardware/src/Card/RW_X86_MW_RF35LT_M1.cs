@@ -460,7 +460,7 @@ namespace EVMETOR.Hardware.Card
                 short nNum = rf_read(_hDev, 8, buffer);
                 if (nNum != 0)
                 {
-                    return;
+                    throw new ApplicationException("读卡号失败!");
                 }
                 cardNumber = Encoding.Default.GetString(buffer);
                 int dotIndex = cardNumber.IndexOf('\0');
@@ -473,7 +473,7 @@ namespace EVMETOR.Hardware.Card
                 if (!cardNumber.Equals(cardId.Trim(), StringComparison.InvariantCultureIgnoreCase))
                 {
                     //读出的卡号和当前卡不一样，准备写的卡号退出
-                    return;
+                    throw new ApplicationException("卡号不一致!");
                 }
                 cardNumber = SIEncrypt.pbEncrypt(amount.ToString());
                 buffer = new byte[16];
@@ -490,14 +490,18 @@ namespace EVMETOR.Hardware.Card
                 nNum = rf_write(_hDev, 9, buffer);
                 if (nNum != 0)
                 {
-                    return;
+                    throw new ApplicationException("写卡金额失败!");
                 }
 
                 //验证写金额
-                rf_check_write(_hDev, nSnr, _LoadMode, 9, buffer);
+                if (rf_check_write(_hDev, nSnr, _LoadMode, 9, buffer) != 0)
+                {
+                    throw new ApplicationException("验证写金额失败!");
+                }
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
@@ -547,6 +551,7 @@ namespace EVMETOR.Hardware.Card
 
         public string GetZ7MemberNo(string defautpass = "")
         {
+            var savedPass = _rwpass;
             try
             {
                 //z7卡的系统区密码
@@ -567,13 +572,14 @@ namespace EVMETOR.Hardware.Card
                     if (_rwpass.Length == 12)
                     {
                         int index = 0;
-                        for (int i = 0; i < _DevRwPass.Length; i++)
+                        var z7Pass = new byte[6];
+                        for (int i = 0; i < z7Pass.Length; i++)
                         {
                             byte b = Convert.ToByte(_rwpass.Substring(index, 2), 16);
-                            _DevRwPass[i] = b;
+                            z7Pass[i] = b;
                             index += 2;
                         }
-                        PrepareRwCard(_DevRwPass);
+                        PrepareRwCard(z7Pass);
                     }
                     else
                     {
@@ -618,6 +624,7 @@ namespace EVMETOR.Hardware.Card
             }
             finally
             {
+                _rwpass = savedPass;
                 rf_reset(_hDev, 10);
                 rf_exit(_hDev);
                 _hDev = INVALID_HANDLE_VALUE;
