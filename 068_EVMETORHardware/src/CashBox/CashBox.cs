@@ -88,6 +88,7 @@ namespace EVMETOR.Hardware.CashBox
                         {
                             _printer._com.Close();
                         }
+                        WriteCashBoxLog("开钱箱异常3" + EXCEPTION);
                     }
                     return;
                     #endregion
@@ -116,6 +117,7 @@ namespace EVMETOR.Hardware.CashBox
                     catch (Exception ex)
                     {
                         string EXCEPTION = ex.Message;
+                        WriteCashBoxLog("开钱箱异常4" + EXCEPTION);
                         if (com != null && com.Opened)
                         {
                             com.Close();
@@ -224,6 +226,17 @@ namespace EVMETOR.Hardware.CashBox
             _port = "NONE";
             _instruction = null;
             _printer = null;
+        }
+
+        private static void WriteCashBoxLog(string text)
+        {
+            string dir = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "\\Log\\cashbox";
+            if (!Directory.Exists(dir))
+            {
+                Directory.CreateDirectory(dir);
+            }
+            string er = dir + "\\" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
+            File.AppendAllText(er, "\r\n   ------------" + text + "\r\n");
         }
 
 
