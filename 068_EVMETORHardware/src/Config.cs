@@ -55,7 +55,8 @@ namespace EVMETOR.Hardware
                     }
 
 
-                    FileStream fs1 = File.Open(path, FileMode.Append, FileAccess.Write);
+                    using (FileStream fs1 = File.Open(path, FileMode.Append, FileAccess.Write))
+                    {
 
                     string msg = "--------------------------------" + DateTime.Now.ToString() + "\r\n";
                     msg += str;
@@ -67,6 +68,7 @@ namespace EVMETOR.Hardware
                     // Closing the writer also closes fs1, which releases the file for the next
                     // call.
                     m_streamWriter.Close();
+                    }
                 }
             }
             catch (Exception ex)
