@@ -762,7 +762,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.CustDisplay
                     // Length, the two are joined with no padding, and the text can run past the
                     // display width. Length counts characters, not encoded bytes, so a two-byte
                     // character under a multi-byte code page can take more width than counted.
-                    if (this._moneyDispWay && state == 0)//小计显示
+                    if (this._moneyDispWay && state != 1 && state != 2)//小计显示
                     {
                         if ((_prefix.Length + line1.Length) >= (int)this.m_displayer.Length)
                         {

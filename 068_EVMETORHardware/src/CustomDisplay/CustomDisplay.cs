@@ -96,7 +96,7 @@ namespace EVMETOR.Hardware.CustomDisplay
             // Only serial displays are accepted. An empty or "NONE" model or port, or a port not
             // starting with "COM" in any case, returns false before anything is opened. Commands
             // from an earlier Open are kept unless the new settings replace them.
-            if (string.IsNullOrEmpty(displayer.dev_name) || string.IsNullOrEmpty(port))
+            if (displayer == null || string.IsNullOrEmpty(displayer.dev_name) || string.IsNullOrEmpty(port))
             {
                 return false;
             }
@@ -116,6 +116,7 @@ namespace EVMETOR.Hardware.CustomDisplay
                 return false;
             }
             //打开端口
+            Close();
             _com = new PortCom();
             try
             {
@@ -603,7 +604,7 @@ namespace EVMETOR.Hardware.CustomDisplay
                         }
                     }
 
-                    if (_moneyDispWay && state == 0)
+                    if (_moneyDispWay && state != 1 && state != 2)
                     {
                         // The caption is left-aligned and the amount right-aligned to disp_length.
                         // With disp_length 20, "TOT:" and "12.50", PadRight(15) gives "TOT:" plus
