@@ -18,10 +18,11 @@ namespace EVMETOR.Hardware.Device
         }
 
         /// <summary>
-        /// Opened is set only on success; on failure it keeps its earlier value.
+        /// Any port already open is closed first; Opened is set only on success.
         /// </summary>
         public bool Open(int PortNum, int BaudRate, char cParity, int ByteSize, int StopBits)
         {
+            this.Close();
             this.hComm = ServerUtils.CommOpen(PortNum, BaudRate, cParity, ByteSize, StopBits);
             if (this.hComm == INVALID_HANDLE_VALUE)
             {
@@ -49,6 +50,7 @@ namespace EVMETOR.Hardware.Device
             if (this.hComm != INVALID_HANDLE_VALUE)
             {
                 ServerUtils.CommClose(this.hComm);
+                this.hComm = INVALID_HANDLE_VALUE;
                 this.Opened = false;
             }
         }
