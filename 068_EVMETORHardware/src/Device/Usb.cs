@@ -77,6 +77,7 @@ namespace EVMETOR.Hardware.Device
         public bool Close()
         {
             bool r = CloseHandle(iHandle);
+            iHandle = -1;
             return r;
         }
 
