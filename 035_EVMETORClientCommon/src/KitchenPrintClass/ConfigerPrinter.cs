@@ -80,8 +80,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 case "1":
                     par3string = "One"; break;
                 case "2":
-                    // Stop-bit code "2" maps to the text "SeventBits".
-                    par3string = "SeventBits"; break;
+                    par3string = "OnePointFive"; break;
                 case "3":
                     par3string = "Two"; break;
                 default: par3string = "One";
@@ -199,7 +198,7 @@ namespace EVMETOR.Client.Common.KitchenPrintClass
                 case "1":
                     par3string = "One"; break;
                 case "2":
-                    par3string = "SeventBits"; break;
+                    par3string = "OnePointFive"; break;
                 case "3":
                     par3string = "Two"; break;
                 // An unknown stop-bit code gives "None" here but "One" in the DataRow version.

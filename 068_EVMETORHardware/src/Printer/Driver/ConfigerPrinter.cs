@@ -88,7 +88,7 @@ namespace EVMETOR.Hardware.Printer.Driver
                     StopBit = "One";
                     break;
                 case "2":
-                    StopBit = "SeventBits";
+                    StopBit = "OnePointFive";
                     break;
                 case "3":
                     StopBit = "Two";
