@@ -421,7 +421,7 @@ namespace EVMETOR.FOOD.Device
             {
 
                 case DevPortType.COM:
-                    if (_printerName.ToUpper().Equals("天宝TBOX"))
+                    if (sPort != null && sPort.IsOpen)
                     {
                         try
                         {
@@ -431,7 +431,7 @@ namespace EVMETOR.FOOD.Device
                         {
                         }
                     }
-                    else
+                    else if (_com != null)
                     {
                         _com.Close();
                     }

@@ -58,5 +58,18 @@ namespace Enterprise.Tests.Core
                 listener.Stop();
             }
         }
+
+        [Fact]
+        public void UsbPrinterWithShortPortNameClosesAndReopens()
+        {
+            var setting = new t_sys_pos_printer { PrinterCut = "29,86,1" };
+            var printer = new PosPrint();
+            string err = null;
+            Assert.True(printer.OpenPrinter("EPSON", setting, "USB001", ref err), err);
+
+            printer.ClosePrinter();
+            Assert.True(printer.OpenPrinter("EPSON", setting, "USB001", ref err), err);
+            printer.ClosePrinter();
+        }
     }
 }

@@ -715,7 +715,7 @@ namespace EVMETOR.Hardware.Printer
                 switch (this._devPortType)
                 {
                     case PosPrint.DevPortType.COM:
-                        if (this._printerName.ToUpper().Equals("天宝TBOX"))
+                        if (this.sPort != null && this.sPort.IsOpen)
                         {
                             try
                             {
@@ -725,7 +725,7 @@ namespace EVMETOR.Hardware.Printer
                             {
                             }
                         }
-                        else
+                        else if (this._com != null)
                         {
                             this._com.Close();
                         }
@@ -734,7 +734,8 @@ namespace EVMETOR.Hardware.Printer
                         this._lpt.Close();
                         break;
                     case PosPrint.DevPortType.USB:
-                        this._usb.Close();
+                        if (this._usb != null)
+                            this._usb.Close();
                         _usb = null;
                         break;
                     case PosPrint.DevPortType.TCP:
@@ -832,10 +833,14 @@ namespace EVMETOR.Hardware.Printer
             }
             else
             {
-                // The NEC model prints nothing through this path, yet still reports success and
-                // skips the cleanup at the end.
+                // The NEC model prints nothing through this path, yet still reports success after
+                // the same cleanup as at the end.
                 if (_printerName.ToUpper().Equals("NEC-PWPX441B01"))
                 {
+                    this.IsPrint = false;
+                    IsPrnInvoive = false;
+                    QRInvoiveCodePath = "";
+                    QRInvoiveCodeDesc = "";
                     return true;
                 }
 
@@ -1207,6 +1212,7 @@ namespace EVMETOR.Hardware.Printer
             this._lpt.Write("\r\n");
             this._lpt.Write("\r\n");
             this._lpt.Write("\r\n");
+            myBitmap.Dispose();
         }
         /// <summary>
         /// 供SPORT调用
@@ -1303,6 +1309,10 @@ namespace EVMETOR.Hardware.Printer
             {
                 if (_printerName.ToUpper().Equals("NEC-PWPX441B01"))
                 {
+                    this.IsPrint = false;
+                    this.IsPrnInvoive = false;
+                    this.QRInvoiveCodePath = "";
+                    this.QRInvoiveCodeDesc = "";
                     return true;
                 }
                 bool _isCutPrint = true;
