@@ -468,7 +468,7 @@ namespace EVMETOR.Hardware.Printer
             for (int i = index; i < strs.Length - 1; i++)
             { 
                 tmpStr += strs[i];
-                if (Encoding.Default.GetByteCount(tmpStr) <= intLen)
+                if (Encoding.Default.GetByteCount(tmpStr) <= intLen || i == index)
                 {
                     tmpStr2 += strs[i];
                     if (i == strs.Length - 2)
@@ -480,6 +480,7 @@ namespace EVMETOR.Hardware.Printer
                 }
                 listOut.Add(new PrintString(tmpStr2));
                 PrintStrBreak(strs, i, intLen, listOut);
+                return;
             }
             // The last array element is always added on its own line, left-padded to 32
             // characters, apart from the grouped lines above it.
@@ -654,7 +655,7 @@ namespace EVMETOR.Hardware.Printer
                             }
                             else
                             {
-                                tmp += c.ToString();
+                                tmp = c.ToString() + tmp;
                             }
                         }
 
