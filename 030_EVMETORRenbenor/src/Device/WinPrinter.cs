@@ -45,10 +45,10 @@ namespace EVMETOR.Renbenor.Device
                 if (PrintInfo.IsPrnHeadLogo && !string.IsNullOrEmpty(PrintInfo.HeadLogoPath) && System.IO.File.Exists(PrintInfo.HeadLogoPath))
                 {
                     string imgPath = PrintInfo.HeadLogoPath;
-                    // The image is never disposed, so the file stays locked until it is collected.
                     Image image = Image.FromFile(imgPath);
                     gr.DrawImage(image, x, y);
                     _lineTop = y + image.Height + 4;
+                    image.Dispose();
                 }
             }
             #endregion
@@ -77,6 +77,7 @@ namespace EVMETOR.Renbenor.Device
                     string imgPath = PrintInfo.FootLogoPath;
                     Image image = Image.FromFile(imgPath);
                     gr.DrawImage(image, x, _lineTop);
+                    image.Dispose();
                 }
                 // One-shot flag: a second draw, such as a reprint or a page re-render, gets no
                 // logos unless the caller sets it again.

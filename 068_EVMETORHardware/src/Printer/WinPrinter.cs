@@ -267,6 +267,9 @@ namespace EVMETOR.Hardware.Printer
                 foreach (t_pos_printer_out one in listPrint)
                 {
                     i++;
+                    // Clears any medium-font squeeze left by the previous row before images and
+                    // barcodes are drawn.
+                    gr.ResetTransform();
                     // Only the final item gets this treatment.
                     if (i == listPrint.Count)
                     {
@@ -295,7 +298,8 @@ namespace EVMETOR.Hardware.Printer
                         {
                             // Image.FromFile keeps the file open for as long as the Image object
                             // lives.
-                            Image img = Image.FromFile(strPath);
+                            Image srcImg = Image.FromFile(strPath);
+                            Image img = srcImg;
 
                             //每张图片都要处理下是否超过标准尺寸大小（58的纸张用180，80的纸张用200
                             
@@ -326,6 +330,7 @@ namespace EVMETOR.Hardware.Printer
 
                                     //打印完要给一定间距避免二维码图片挤在一起
                                     pos = pos + y + imgNew.Height + 24;
+                                    imgNew.Dispose();
                                 }
                                 else if (PrintPaperWidth == 58)
                                 {
@@ -348,6 +353,7 @@ namespace EVMETOR.Hardware.Printer
 
                                         //打印完要给一定间距避免二维码图片挤在一起
                                         pos = pos + y + imgNew.Height + 24;
+                                        imgNew.Dispose();
                                     }
                                     else
                                     {
@@ -384,12 +390,14 @@ namespace EVMETOR.Hardware.Printer
                                                 pos = pos - 10;
                                                 // This replaces the 200 resize above. The customised
                                                 // sizes are always taken from the original image.
+                                                imgNew.Dispose();
                                                 imgNew = resizeImage(img, new Size(175, 175));
                                                 posOffset = 18;
                                             }
                                             else
                                             {
                                                 // Other customised branch types use 160x160.
+                                                imgNew.Dispose();
                                                 imgNew = resizeImage(img, new Size(160, 160));
                                             }
                                         }
@@ -404,6 +412,7 @@ namespace EVMETOR.Hardware.Printer
 
                                         //打印完要给一定间距避免二维码图片挤在一起
                                         pos = pos + y + imgNew.Height + posOffset;
+                                        imgNew.Dispose();
                                     }
                                     else
                                     {
@@ -458,6 +467,7 @@ namespace EVMETOR.Hardware.Printer
                                 }
                                 gr.DrawImage(imgNew, posx, pos);
                                 pos = pos + y + imgNew.Height + 24;
+                                imgNew.Dispose();
                             }
                             else
                             {
@@ -491,6 +501,7 @@ namespace EVMETOR.Hardware.Printer
 
                                     //打印完要给一定间距避免二维码图片挤在一起
                                     pos = pos + y + imgNew.Height + posOffset;
+                                    imgNew.Dispose();
                                 }
                                 else
                                 {
@@ -508,6 +519,11 @@ namespace EVMETOR.Hardware.Printer
                                     pos = pos + y + img.Height + posOffset;
                                 }
                             }
+                            if (img != srcImg)
+                            {
+                                img.Dispose();
+                            }
+                            srcImg.Dispose();
                         }
                     }
                     else if (one.nType == MESSAGE_TYPE.BARCODE)
@@ -620,6 +636,8 @@ namespace EVMETOR.Hardware.Printer
                                     /*根据当前行需要*/
                                     if (child.nType == MESSAGE_TYPE.BIGFONT)// 大字体
                                     {
+                                        // Each segment starts from the identity transform.
+                                        gr.ResetTransform();
                                         // Scale 1x1 leaves the current transform unchanged.
                                         gr.ScaleTransform(1f, 1f);
 
@@ -631,6 +649,7 @@ namespace EVMETOR.Hardware.Printer
                                         gr.DrawString(child.Text, big, Brushes.Black, csX, (float)pos);
                                         //行绘制完计算下一行的起始位置
                                         SizeF amx = gr.MeasureString(child.Text, big, 0, stringformat1);
+                                        big.Dispose();
                                         // The next segment starts where this one's measured width
                                         // ends, including trailing spaces.
                                         csX += amx.Width;
@@ -643,17 +662,19 @@ namespace EVMETOR.Hardware.Printer
                                     else if (child.nType == MESSAGE_TYPE.MIDLLEFONT)//中字体
                                     {
                                         // A horizontal factor of 0.5 makes medium text 18 pt high
-                                        // at half width. Because the scale compounds, csX also
-                                        // lands in the scaled coordinates.
+                                        // at half width. csX stays in unscaled coordinates, so it
+                                        // is doubled for drawing and the measured width is halved.
+                                        gr.ResetTransform();
                                         gr.ScaleTransform(0.5f, 1f);
 
                                         Font big = new Font("宋体", 18.0F, child.FontStyle, GraphicsUnit.Point);
 
                                         //此处计算宽度时宽度和高度刚好相反
-                                        gr.DrawString(child.Text, big, Brushes.Black, csX, (float)pos);
+                                        gr.DrawString(child.Text, big, Brushes.Black, csX / 0.5f, (float)pos);
                                         //行绘制完计算下一行的起始位置
                                         SizeF amx = gr.MeasureString(child.Text, big, 0, stringformat1);
-                                        csX += amx.Width;
+                                        big.Dispose();
+                                        csX += amx.Width * 0.5f;
                                         if (amx.Height > mxHeight)
                                         {
                                             mxHeight = amx.Height;
@@ -661,6 +682,7 @@ namespace EVMETOR.Hardware.Printer
                                     }
                                     else
                                     {
+                                        gr.ResetTransform();
                                         gr.ScaleTransform(1f, 1f);
 
                                         Font small = new Font("宋体", fontSize, child.FontStyle, GraphicsUnit.Point);
@@ -678,6 +700,7 @@ namespace EVMETOR.Hardware.Printer
 
                                         //行绘制完计算下一行的起始位置
                                         SizeF amx = gr.MeasureString(child.Text, small, 0, stringformat1);
+                                        small.Dispose();
                                         csX += amx.Width;
                                         if (amx.Height > mxHeight)
                                         {
@@ -703,6 +726,7 @@ namespace EVMETOR.Hardware.Printer
                                     SizeF amx = gr.MeasureString("x", big, 0, stringformat1);
                                     Config.Log("驱动打印明细大字体DrawString:"+one.Text);
                                     gr.DrawString(one.Text, big, Brushes.Black, x, (float)pos);
+                                    big.Dispose();
                                     rectangle1.Height = amx.Height;
                                 }
                                 else if (one.nType == MESSAGE_TYPE.MIDLLEFONT)
@@ -714,6 +738,7 @@ namespace EVMETOR.Hardware.Printer
                                     SizeF amx = gr.MeasureString("x", big, 0, stringformat1);
                                     Config.Log("驱动打印明细中字体DrawString:" + one.Text);
                                     gr.DrawString(one.Text, big, Brushes.Black, x, (float)pos);
+                                    big.Dispose();
                                     rectangle1.Height = amx.Height;
                                 }
                                 else
@@ -739,6 +764,7 @@ namespace EVMETOR.Hardware.Printer
                                     // advanced by one line height, so blank lines keep their
                                     // spacing.
                                     rectangle1.Height = gr.MeasureString("x", small, 0, stringformat1).Height;
+                                    small.Dispose();
                                 }
                                 // PrintSplitHeight is the extra spacing per line. PrintOut limits
                                 // it to 0..50.
@@ -774,6 +800,8 @@ namespace EVMETOR.Hardware.Printer
             int dpi = GetDeviceCaps(hdc, 4);
             int dh = GetDeviceCaps(hdc, 8);
             g.ReleaseHdc(hdc);
+            g.Dispose();
+            panel.Dispose();
             // Pixels per millimetre times the length. For example, 1920 px over 508 mm is about
             // 3.78 px/mm, so 80 mm gives about 302.
             return (double)dh / (double)dpi * (double)length;
@@ -1346,10 +1374,13 @@ namespace EVMETOR.Hardware.Printer
                 bytcommand = new byte[strSplitcommand.Length];
                 for (int n = 0; n < strSplitcommand.Length; n++)
                 {
-                    // Each value is parsed as a decimal Int16 and then narrowed. Values above 255
-                    // or below 0 throw OverflowException, and non-numeric values throw
-                    // FormatException.
-                    bytcommand[n] = Convert.ToByte(Convert.ToInt16(strSplitcommand[n].Trim()));
+                    // Values with a 0x prefix are parsed as hexadecimal; others are parsed as a
+                    // decimal Int16 and then narrowed. Values above 255 or below 0 throw
+                    // OverflowException, and non-numeric values throw FormatException.
+                    string strValue = strSplitcommand[n].Trim();
+                    bytcommand[n] = strValue.StartsWith("0x", StringComparison.OrdinalIgnoreCase)
+                        ? Convert.ToByte(strValue, 16)
+                        : Convert.ToByte(Convert.ToInt16(strValue));
                 }
             }
             return bytcommand;

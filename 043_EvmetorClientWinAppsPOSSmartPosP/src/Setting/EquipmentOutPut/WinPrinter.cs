@@ -76,6 +76,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.EquipmentOutPut
                     // drawn.
                     Image img1 = Image.FromFile(item.Text);
                     e.Graphics.DrawImage(img1, r1);
+                    img1.Dispose();
                     top = top + m;
                 }
                 else
