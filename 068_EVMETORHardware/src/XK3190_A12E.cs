@@ -35,18 +35,18 @@ namespace EVMETOR.Hardware
             retmsgs = "";
             isgetdate = false;
             isbusy = false;
+            recvbuf = "";
             decValue = 0;
             retmsg = "";
-            // Sends the one-byte request to the scale, then waits 900 ms before listening for the
-            // reply.
+            // Listens for the reply, then sends the one-byte request to the scale and waits 900 ms.
             byte[] cmd56 = { 0x52 };
-            _portCom.Write(cmd56, 0, cmd56.Length);
-            Thread.Sleep(900);
             // The handler is attached only for this call and removed in finally, so repeated calls
             // never stack handlers.
             _portCom.DataReceived += _portCom_DataReceived;
             try
             {
+                _portCom.Write(cmd56, 0, cmd56.Length);
+                Thread.Sleep(900);
                 DateTime date1 = DateTime.Now;
                 // Busy-polls for up to 5 seconds. On timeout the handler's last message is
                 // returned (underload, overload, unknown data or timeout), or an empty string if
@@ -78,6 +78,7 @@ namespace EVMETOR.Hardware
         private bool isgetdate;
         private decimal decValues;
         private bool isbusy;
+        private string recvbuf = "";
 
         void _portCom_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
@@ -88,7 +89,8 @@ namespace EVMETOR.Hardware
             {
                 return;
             }
-            string str = _portCom.ReadExisting();
+            recvbuf += _portCom.ReadExisting();
+            string str = recvbuf;
 
             byte[] cmd570 = { 0x0A };
             // Only a buffer of at least 12 characters that contains a line feed is parsed.
@@ -131,8 +133,13 @@ namespace EVMETOR.Hardware
                 }
 
             }
-            // This is reached when the buffer is too short, has no line feed or has no weight
-            // pattern.
+            else
+            {
+                // Wait for the rest of the reply in later events.
+                retmsgs = "超时,未取到数据！";
+                return;
+            }
+            // This is reached when a complete buffer has no weight pattern.
             isbusy = true;
             retmsgs = "超时,未取到数据！";
 
