@@ -492,7 +492,8 @@ FROM selrofen_bt_table a
         {
             try
             {
-                PGSqlHelper sqlHelper = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings);
+                using (PGSqlHelper sqlHelper = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
+                {
 
                 //结账成功且结账信息表中存在该订单的信息的订单状态需要上传给客至
                 DataTable dt = sqlHelper.ExecuteQueryAsDataTable($@"select 
@@ -527,6 +528,7 @@ FROM selrofen_bt_table a
                     {
                         sqlHelper.ExecuteNonQuery(sqlsDict);
                     }
+                }
                 }
 
             }
@@ -578,7 +580,7 @@ FROM selrofen_bt_table a
                 // given.
                 itemPayDetail.Face = item.Fee;
                 itemPayDetail.Payno = _checkout.Payno;
-                itemPayDetail.FlowID = _checkout.Details.Count + 1;
+                itemPayDetail.FlowID = _checkout.Details.Count + checkOutPayDetailList.Count + 1;
                 itemPayDetail.OperID = operId;
                 itemPayDetail.PayMode = pay;
                 itemPayDetail.Payamount = item.Fee;
