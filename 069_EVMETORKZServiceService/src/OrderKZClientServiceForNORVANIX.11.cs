@@ -80,7 +80,7 @@ namespace EVMETOR.KZService.Service
 				var posno=OrderFileSegment(OrderMainInfo.Posno);
 				var table=OrderFileSegment(OrderMainInfo.Tableno);
 				var serve=OrderMainInfo.Credate.GetValueOrDefault().ToString("yyyyMMdd");
-				var dateNow = DateTime.Now.ToString("yyyyMMddHHmmssDDD");
+				var dateNow = DateTime.Now.ToString("yyyyMMddHHmmssfff");
 				// Each Payno, Posno and Tableno segment passes OrderFileSegment first, so a value
 				// with path separators or equal to "." or ".." throws before any write. Each save
 				// gets its own timestamped folder, so repeated saves never overwrite.
