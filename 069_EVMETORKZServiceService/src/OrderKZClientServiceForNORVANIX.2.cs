@@ -66,12 +66,14 @@ namespace EVMETOR.KZService.Service
             // A bill and payment pair that was already settled is recognised by the key
             // "billno-payno" and returns early with State true. No member lookup, payment or
             // printing runs again for it.
-            if (Business.Wct3BusinessService.ExsitWCTPush(billno + "-" + payno, "CheckOutSumForKZ", ref json))
+            if (Business.Wct3BusinessService.ExsitWCTPush(billno + "-" + payno, "CheckOutSum", ref json))
             {
                 try
                 {                    
-                    Logger.KZLog(string.Format("存在推送数据：" + billno + "-" + payno + "," + json));
-                    return new APIResult() { State = true,};
+                    Logger.KZLog("存在推送数据：" + billno + "-" + payno + "," + json);
+                    var stored = JsonConvert.DeserializeObject<APIResult>(json);
+                    if (stored == null || stored.State)
+                        return stored ?? new APIResult() { State = true,};
                 }
                 catch (Exception ex)
                 {
@@ -151,16 +153,21 @@ namespace EVMETOR.KZService.Service
                     OrderMasterModel orderter = orderService.GetOrderMasterModelByBillNo(orderM.Billno);
                     CheckoutMasterModel ckm = orderService.GetCheckOutMaster(checkoutmExt.Payno);
                     // IsPrintMultBill is a shared setting that stays true only while the total
-                    // slip prints. If PrintData throws, it is never reset, because no finally
-                    // block resets it.
+                    // slip prints. A finally block resets it even if printing throws.
                     ClientConfig.Current.IsPrintMultBill = true;
-                    // orderter.Tables[0] assumes the stored order has at least one table. An empty
-                    // list throws here.
-                    if (GPosDevice.InitPrinter(false, true, false, orderter.Tables[0].TableNo, "1", "", 0F))
+                    try
                     {
-                        GPosDevice.PrintData(orderter, ckm, "结账总单", null, null);
+                        // orderter.Tables[0] assumes the stored order has at least one table. An empty
+                        // list throws here.
+                        if (GPosDevice.InitPrinter(false, true, false, orderter.Tables[0].TableNo, "1", "", 0F))
+                        {
+                            GPosDevice.PrintData(orderter, ckm, "结账总单", null, null);
+                        }
                     }
-                    ClientConfig.Current.IsPrintMultBill = false;
+                    finally
+                    {
+                        ClientConfig.Current.IsPrintMultBill = false;
+                    }
                 }
             }
 

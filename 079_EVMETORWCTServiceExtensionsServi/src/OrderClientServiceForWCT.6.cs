@@ -103,14 +103,16 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     Logger.WriteWCT3Log($"【CheckOutSum #002】结账加锁，超时时间15秒，KEY：{devol_key}");
                     string errorInfo = string.Empty;
                     // This is the de-duplication check. The same billno-payno pair sent again, for
-                    // example as a retry, is answered as success because the first result was
-                    // already saved further down.
+                    // example as a retry, is answered with the result saved further down when it
+                    // succeeded; a saved failure is settled again.
                     if (Wct3BusinessService.ExsitWCTPush(billno + "-" + payno, "CheckOutSum", ref errorInfo))
                     {
                         try
                         {
                             Logger.WriteWCT3Log($"【CheckOutSum #003】存在推送数据：{billno}-{payno},{errorInfo}");
-                            return new APIResult() { State = true };
+                            var stored = JsonConvert.DeserializeObject<APIResult>(errorInfo);
+                            if (stored == null || stored.State)
+                                return stored ?? new APIResult() { State = true };
                         }
                         catch (Exception ex)
                         {
@@ -300,19 +302,24 @@ namespace EVMETOR.WCTServiceExtensions.Service
                                     var _orderMaster = _orderMasterService.GetOrderMasterModelByBillNo(_order_mast.Billno);
                                     var _checkOutMaster = _orderMasterService.GetCheckOutMaster(_checkou_mast.Payno);
                                     // IsPrintMultBill is a shared setting that stays set only for
-                                    // the length of this extra total print. If PrintData throws,
-                                    // it is not reset, because the reset line is skipped and the
-                                    // catch only logs.
+                                    // the length of this extra total print. A finally block resets
+                                    // it even if printing throws.
                                     ClientConfig.Current.IsPrintMultBill = true;
-                                    if (GPosDevice.InitPrinter(false, true, false, _orderMaster.Tables[0].TableNo, "1", "", 0))
+                                    try
                                     {
-                                        // The table number is cleared on the printed total slip
-                                        // only. The printer was already set up with the order's
-                                        // first table.
-                                        _checkOutMaster.Tableno = string.Empty;
-                                        GPosDevice.PrintData(_orderMaster, _checkOutMaster, "结账总单");
+                                        if (GPosDevice.InitPrinter(false, true, false, _orderMaster.Tables[0].TableNo, "1", "", 0))
+                                        {
+                                            // The table number is cleared on the printed total slip
+                                            // only. The printer was already set up with the order's
+                                            // first table.
+                                            _checkOutMaster.Tableno = string.Empty;
+                                            GPosDevice.PrintData(_orderMaster, _checkOutMaster, "结账总单");
+                                        }
                                     }
-                                    ClientConfig.Current.IsPrintMultBill = false;
+                                    finally
+                                    {
+                                        ClientConfig.Current.IsPrintMultBill = false;
+                                    }
                                 }
                             }
                             catch (Exception x)

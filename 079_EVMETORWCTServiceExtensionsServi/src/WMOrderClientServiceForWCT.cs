@@ -204,9 +204,9 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 Logger.WriteWCT3WMLog($"收到一条微餐厅3外卖订单结账 保留两位小数后 cost:{cost}");
 
                 var tempreturnResult = string.Empty;
-                // Duplicate guard keyed on "billno-payno" with the tag "CheckOutSum". If a result
-                // was saved earlier, success is returned at once, so nothing is paid, printed or
-                // uploaded twice. The saved text is only logged.
+                // Duplicate guard keyed on "billno-payno" with the tag "CheckOutSum". If a successful
+                // result was saved earlier, it is returned at once, so nothing is paid, printed or
+                // uploaded twice. A saved failure is settled again.
                 bool exsitWCTPush = Wct3BusinessService.ExsitWCTPush($"{billno}-{payno}", "CheckOutSum", ref tempreturnResult);
 
                 if (exsitWCTPush == true)
@@ -214,10 +214,9 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     try
                     {
                         Logger.WriteWCT3WMLog($"存在推送数据：{billno}-{payno},{tempreturnResult}");
-                        return new APIResult
-                        {
-                            State = true
-                        };
+                        var stored = JsonConvert.DeserializeObject<APIResult>(tempreturnResult);
+                        if (stored == null || stored.State)
+                            return stored ?? new APIResult { State = true };
                     }
                     catch (Exception ex)
                     {
@@ -342,8 +341,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 }
 
                 // Runs whether resp.State is true or false, so a failed result is stored under the
-                // same key as a success. The guard above reads only whether a stored push exists,
-                // so a later call with the same key returns success without trying to pay again.
+                // same key as a success. The guard above returns a stored success and settles a
+                // stored failure again.
                 Task.Factory.StartNew(() =>
                 {
                     Wct3BusinessService.SaveWCTPush($"{billno}-{payno}", "CheckOutSum", JsonConvert.SerializeObject(resp));

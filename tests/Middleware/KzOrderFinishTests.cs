@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using EVMETOR.Client.Common;
+using EVMETOR.Client.Common.Business;
 using EVMETOR.KZService.Service;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
 using EVMETOR.Middleware.Models.Pos;
 using EVMETOR.PGSQLServer;
 using EVMETOR.PGSwitch.Preparation;
+using JalviNo.Dinner.KZSocketMiddleware.Model;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace Enterprise.Tests.Middleware
@@ -63,6 +66,23 @@ namespace Enterprise.Tests.Middleware
                 Assert.Equal("KZ0001", db.ExecuteScalar<string>("select kzorderno from selrofen_kz_order_bill where ch_billno = '" + bill + "'"));
                 Assert.Equal(bill, db.ExecuteScalar<string>("select trim(ch_billno) from selrofen_bt_table where ch_tableno = 'A1'"));
             }
+        }
+
+        // The KZ cloud sends a settlement again for a bill and payment already settled: the stored
+        // result is answered and nothing is paid again; a stored failure is settled again.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void CheckOutSumSentAgainAnswersTheStoredSettlement(bool settled)
+        {
+            const string bill = "B261213002", pay = "P261213002";
+            Wct3BusinessService.SaveWCTPush(bill + "-" + pay, "CheckOutSum", JsonConvert.SerializeObject(new APIResult { State = settled, Msg = "stored" }));
+
+            var result = new OrderKZClientServiceForNORVANIX().CheckOutSum(bill, pay, "A1", "1", 10m, 0m, 0m, 0m, "", "", "", "",
+                new List<PayMethodInfo>(), 0m, 0m, 1, 0m, "", 0m, "", "", "0");
+
+            Assert.Equal(settled, result.State);
+            Assert.Equal(settled, result.Msg == "stored");
         }
     }
 }

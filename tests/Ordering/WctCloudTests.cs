@@ -4,11 +4,13 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using EVMETOR.Client.Common;
+using EVMETOR.Client.Common.Business;
 using EVMETOR.Middleware;
 using EVMETOR.Middleware.Data;
 using EVMETOR.PGSQLServer;
 using EVMETOR.PGSwitch.Preparation;
 using EVMETOR.WCTServiceExtensions;
+using EVMETOR.WCTServiceExtensions.Service;
 using Enterprise.Tests.Middleware;
 using JALVINO.Client;
 using JalviNo.Dinner.SocketMiddleware;
@@ -18,6 +20,7 @@ using JalviNo.Dinner.WCT3.ClientService.ServiceContainer;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare;
 using JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility;
 using EVMETOR.KZService;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using KzServiceContainer = JalviNo.Dinner.WCT3.KZClientService.ServiceContainer.ClientServiceContainer;
 using WCT3CloudStandIn;
@@ -302,6 +305,23 @@ namespace Enterprise.Tests.Ordering
                     WctAppContextTests.ResetServiceContainer();
                 }
             }
+        }
+
+        // The cloud sends a takeaway checkout again for a bill and payment already handled: a stored
+        // success is answered as stored and nothing is paid again; a stored failure is settled again.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void TakeawayCheckOutSumSentAgainAnswersTheStoredSettlement(bool settled)
+        {
+            PrepareBranchDatabase("W1");
+            const string bill = "W261218001", pay = "P261218001";
+            Wct3BusinessService.SaveWCTPush(bill + "-" + pay, "CheckOutSum", JsonConvert.SerializeObject(new APIResult { State = settled, Msg = "stored" }));
+
+            var result = new WMOrderClientServiceForWCT().CheckOutSum(bill, pay, "W1", "1", 16m, 0m, 0m, "", "T0001", "", "", "WX", 0m, 0m, 1, 0m, "", 0m, 16m);
+
+            Assert.Equal(settled, result.State);
+            Assert.Equal(settled, result.Msg == "stored");
         }
 
         /// <summary>The till's branch database with the branch's row and one free table.</summary>
