@@ -429,7 +429,7 @@ VALUES
                                 // 自取
                                 currentOrder.fEatModel = fEatModel;
                                 string[] arryScheduledTime = fScheduledTime.Split('^');
-                                string stF_Diningtime = arryScheduledTime.Length > 0 ? arryScheduledTime[0] : DateTime.Now.GetGeneralTimeString("yyyy-MM-dd HH:mm:ss");
+                                string stF_Diningtime = arryScheduledTime.Length > 0 && !string.IsNullOrWhiteSpace(arryScheduledTime[0]) ? arryScheduledTime[0] : DateTime.Now.GetGeneralTimeString("yyyy-MM-dd HH:mm:ss");
                                 string stF_Bill_Name = arryScheduledTime.Length > 1 ? arryScheduledTime[1] : "";
                                 string stF_Bill_phone = arryScheduledTime.Length > 2 ? arryScheduledTime[2] : "";
 
