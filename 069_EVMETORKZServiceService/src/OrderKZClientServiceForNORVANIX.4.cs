@@ -357,7 +357,7 @@ namespace EVMETOR.KZService.Service
                            System.Data.CommandType.Text, null);
                         var _tempextorderno = helper.ExecuteQueryAsSingle(
                            string.Format(@"select count(1) from selrofen_u_checkout_master a 
-left join selrofen_u_checkout_detail b on a.ch_payno = b.ch_payno and coalesce(b.vch_computer,'') like '餐易%' and coalesce(b.vch_memo) != ''
+inner join selrofen_u_checkout_detail b on a.ch_payno = b.ch_payno and coalesce(b.vch_computer,'') like '餐易%' and coalesce(b.vch_memo) != ''
 where a.ch_billno = '{0}' ", SqlLiteral(billno)),
                    System.Data.CommandType.Text, null);
 
