@@ -69,8 +69,8 @@ namespace EVMETOR.KZService.Service
             //遍历生成点菜明细
             var alldish = ServiceProxy.Create<IDishService>().GetAllDishes(false, false);  //系统菜品
 
-            // Dishes are read in the order of listDish; the parent lookup below depends on that
-            // order, since it matches the first "N" dish with a lower id.
+            // Dishes are read in the order of listDish; the parent lookup below matches the
+            // "N" dish with the highest id lower than the current one.
             foreach (selrofen_u_tmp_orderdish tmpdish in listDish)
             {
                 var chConsult = "0";
@@ -147,10 +147,8 @@ namespace EVMETOR.KZService.Service
                 //2019-1-3 如果套餐下点菜，则对套内明细设置父级菜品
                 if (orderdish.ChSpecialflag != "N")
                 {
-                    // Find returns the first match in list order, not the nearest lower id, so
-                    // with several "N" dishes before this one the earliest listed is taken as
-                    // parent.
-                    var tpmMasterDish = listDish.Find(x => x.id < tmpdish.id && x.special == "N");  //根据当前菜品FLOWID查找父级菜品（分割前的套餐）
+                    // The nearest "N" dish with a lower id is taken as parent.
+                    var tpmMasterDish = listDish.Where(x => x.id < tmpdish.id && x.special == "N").OrderByDescending(x => x.id).FirstOrDefault();  //根据当前菜品FLOWID查找父级菜品（分割前的套餐）
                     if (tpmMasterDish != null)
                     {
                         orderdish.ParentFlowid = tpmMasterDish.id;
