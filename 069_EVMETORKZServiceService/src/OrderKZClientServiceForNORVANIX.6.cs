@@ -134,7 +134,7 @@ namespace EVMETOR.KZService.Service
                             if ("Y".Equals(d.ChSpecialflag))
                             {
                                 //当原特价大于会员价
-                                if (d.NumMPrice > d.NumPrice)
+                                if (d.NumMPrice <= 0 || d.NumMPrice > d.NumPrice)
                                 {
                                     d.NumPrice = d.NumPrice;
                                     d.ChSpecialflag = "Y";
@@ -361,7 +361,7 @@ namespace EVMETOR.KZService.Service
 			                        date_createdate, --记录时间
 			                        date_operdate, --处理时间/上传时间
 			                        vch_payno,--线下付款单号
-			                        int_cnt = coalesce(int_cnt,0),----拉取次数
+			                        coalesce(int_cnt,0) as int_cnt,----拉取次数
 			                        vch_memo----拉取失败后的日志
 	                        from kz_orderlist
 	                        where  vch_state = '0' and coalesce(int_cnt,0) < 5 and  date_createdate >= '{0}' ";

@@ -479,8 +479,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         if (@"Y".Equals(d.ChSpecialflag))
                         {
                             // A dish already on special keeps its special price unless the member
-                            // price is strictly lower.
-                            if (d.NumMPrice >= d.NumPrice)
+                            // price is set and strictly lower.
+                            if (d.NumMPrice <= 0 || d.NumMPrice >= d.NumPrice)
                             {
                                 d.NumPriceOrg = d.NumPrice;
                                 d.NumPrice = d.NumPrice;

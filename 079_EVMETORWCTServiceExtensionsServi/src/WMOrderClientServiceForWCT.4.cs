@@ -346,8 +346,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                             if ("Y".Equals(d.ChSpecialflag) && (string.IsNullOrEmpty(d.ChSpecialflagM) || d.ChSpecialflagM == "N")) //已经是特价了，不处理
                             {
                                 // When the dish is already a special price, the member price
-                                // replaces it only if it is strictly lower.
-                                if (d.NumMPrice >= d.NumPrice)
+                                // replaces it only if it is set and strictly lower.
+                                if (d.NumMPrice <= 0 || d.NumMPrice >= d.NumPrice)
                                 {
                                     d.NumPrice = d.NumPrice;
                                     d.ChSpecialflag = "Y";

@@ -454,10 +454,10 @@ namespace EVMETOR.AutoOrder.UCControl
 
 
                             // A special dish switches to the member price only when that price is
-                            // strictly lower. Equal prices keep the special price.
+                            // set and strictly lower. Equal prices keep the special price.
                             if ("Y".Equals(d.ChSpecialflag))
                             {
-                                if (d.NumMPrice >= d.NumPrice)
+                                if (d.NumMPrice <= 0 || d.NumMPrice >= d.NumPrice)
                                 {
                                     d.NumPrice = d.NumPrice;
                                     d.ChSpecialflag = "Y";

@@ -644,11 +644,12 @@ namespace EVMETOR.MobileShop.Service
                     }
                 }
 
-                // For dishes already at a special price, the lower of the special and member price
-                // wins. A tie keeps the special price and marks the dish as not member-priced.
+                // For dishes already at a special price, the lower of the special and a set member
+                // price wins. A tie or no member price (0) keeps the special price and marks the
+                // dish as not member-priced.
                 if (d.ChSpecialflag == "Y")
                 {
-                    if (d.NumMPrice >= d.NumPrice)
+                    if (d.NumMPrice <= 0 || d.NumMPrice >= d.NumPrice)
                     {
                         d.NumPrice = d.NumPrice;
                         d.ChSpecialflag = "Y";

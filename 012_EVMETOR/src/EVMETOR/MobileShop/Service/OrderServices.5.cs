@@ -98,11 +98,11 @@ namespace EVMETOR.MobileShop.Service
 									}
 
 									// A special-price dish keeps its current price unless the
-									// member price is strictly lower; when it is not lower the
+									// member price is set and strictly lower; when it is not lower the
 									// member flag is cleared so a later pass may still price it.
 									if ("Y".Equals(d.ChSpecialflag))
 									{//特价菜，判断规格大小，取大规格
-										if (d.NumMPrice >= d.NumPrice)
+										if (d.NumMPrice <= 0 || d.NumMPrice >= d.NumPrice)
 										{
 											d.NumPrice = d.NumPrice;
 											d.ChSpecialflag = "Y";
@@ -210,7 +210,7 @@ namespace EVMETOR.MobileShop.Service
 
 									if ("Y".Equals(d.ChSpecialflag))
 									{//特价菜，判断规格大小，取大规格
-										if (d.NumMPrice >= d.NumPrice)
+										if (d.NumMPrice <= 0 || d.NumMPrice >= d.NumPrice)
 										{
 											d.NumPrice = d.NumPrice;
 											d.ChSpecialflag = "Y";
@@ -359,7 +359,7 @@ namespace EVMETOR.MobileShop.Service
 							if ("Y".Equals(d.ChSpecialflag))
 							{
 								//特价菜，判断规格大小，取大规格
-								if (d.NumMPrice >= d.NumPrice)
+								if (d.NumMPrice <= 0 || d.NumMPrice >= d.NumPrice)
 								{
 									d.NumPrice = d.NumPrice;
 									d.ChSpecialflag = "Y";
@@ -444,7 +444,7 @@ namespace EVMETOR.MobileShop.Service
 								}
 								if ("Y".Equals(d.ChSpecialflag))
 								{//特价菜，判断规格大小，取大规格
-									if (d.NumMPrice >= d.NumPrice)
+									if (d.NumMPrice <= 0 || d.NumMPrice >= d.NumPrice)
 									{
 										d.NumPrice = d.NumPrice;
 										d.ChSpecialflag = "Y";
@@ -516,7 +516,7 @@ namespace EVMETOR.MobileShop.Service
 									}
 									if ("Y".Equals(d.ChSpecialflag))
 									{//特价菜，判断规格大小，取大规格
-										if (d.NumMPrice >= d.NumPrice)
+										if (d.NumMPrice <= 0 || d.NumMPrice >= d.NumPrice)
 										{
 											d.NumPrice = d.NumPrice;
 											d.ChSpecialflag = "Y";
