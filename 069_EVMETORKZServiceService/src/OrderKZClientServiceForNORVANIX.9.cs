@@ -262,9 +262,9 @@ SELECT
         public APIResult GetDaysSumTotal(string date)
         {
             APIResult rel = new APIResult() { State = true, Data = new List<KZDaysSumTotal>() };
-            // A non-empty date is parsed here, before the try block. An unparseable date therefore
-            // throws to the caller instead of returning State false.
-            Logger.KZLog(string.Format("GetDaysSumTotal开始 date:{0}", string.IsNullOrEmpty(date) ? "空" : DateTime.Parse(date).ToString("yyyy-MM-dd HH:mm:ss")));
+            // A non-empty date is logged as given here. It is parsed inside the try block, so an
+            // unparseable date returns State false.
+            Logger.KZLog(string.Format("GetDaysSumTotal开始 date:{0}", string.IsNullOrEmpty(date) ? "空" : date));
             using (PGSqlHelper postgresqlDbHelper = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
             {
                 try
