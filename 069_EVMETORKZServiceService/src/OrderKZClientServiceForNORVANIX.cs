@@ -216,7 +216,7 @@ namespace EVMETOR.KZService.Service
                 {
                     sqlHelper.BeginTransaction();
                     ClientConfigModel cm = new ClientConfigModel();
-                    string sql = @"select vch_value from selrofen_sys_parameter  where vch_parameter = 'zalreno_id' limit 1";
+                    string sql = @"select vch_value from selrofen_sys_parameter  where lower(vch_parameter) = 'zalreno_id' limit 1";
                     string spid = sqlHelper.ExecuteScalar<string>(sql);
                     cm.ZalreNoMerchantCode = spid;
                     sqlHelper.CompleteTransaction();
@@ -258,10 +258,10 @@ namespace EVMETOR.KZService.Service
                     string shopmode = sqlHelper.ExecuteScalar<string>(sql);
                     cm.ShopMode = shopmode ?? "0";
 
-                    // This key is written in a different case from the one GetHQConfig reads;
-                    // whether both find the same row depends on how the database compares text.
+                    // The key is compared in lower case, as in GetHQConfig, so both find the same
+                    // row whatever casing it was stored with.
                     sql = @"Select COALESCE(vch_value,'') from selrofen_sys_parameter 
-	where vch_parameter = 'ZalreNo_ID'";
+	where lower(vch_parameter) = 'zalreno_id'";
                     string spid = sqlHelper.ExecuteScalar<string>(sql);
                     cm.ZalreNoMerchantCode = spid ?? "";
 
@@ -364,7 +364,8 @@ namespace EVMETOR.KZService.Service
             APIResult ar = new APIResult() { State = false };
             try
             {
-                EVMETOR.Middleware.Data.PGSqlHelper sqlHelper = new EVMETOR.Middleware.Data.PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings);
+                using (EVMETOR.Middleware.Data.PGSqlHelper sqlHelper = new EVMETOR.Middleware.Data.PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
+                {
                 string billno = "";
                 //是快餐模式点单
                 string fastmode = shopmode == "0" ? "0" : "1";
@@ -432,6 +433,7 @@ WHERE a.ch_tableno ='{0}' limit 1", EscapeSql(tableno)));
                 
                 Logger.KZLog(string.Format("GetBillNo返回 :  billno :{0}", billno));
                 return new APIResult() { State = true, Data = billno };
+                }
             }
             catch (Exception ex)
             {
@@ -593,7 +595,14 @@ WHERE a.ch_tableno ='{0}' limit 1", EscapeSql(tableno)));
                             Logger.KZLog("落单后查询点菜情况出错：" + ex.ToString());
                         }
                         //打印
-                        Print(order);
+                        try
+                        {
+                            Print(order);
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.KZLog("Print异常", ex);
+                        }
                     }
                     else
                     {

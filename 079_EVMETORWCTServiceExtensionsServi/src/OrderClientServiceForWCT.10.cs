@@ -120,7 +120,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 {
                     helper.BeginTransaction();
                     JalviNo.Dinner.SocketMiddleware.Model.ClientConfigModel clientconfig = new ClientConfigModel();
-                    string sqlgethqsiss = "select vch_value from selrofen_sys_parameter  where vch_parameter = 'zalreno_id' limit 1";
+                    string sqlgethqsiss = "select vch_value from selrofen_sys_parameter  where lower(vch_parameter) = 'zalreno_id' limit 1";
                     string hqsissno = helper.ExecuteScalar<string>(sqlgethqsiss);
                     clientconfig.ZalreNoMerchantCode = hqsissno;
 
