@@ -25,6 +25,7 @@ namespace EVMETOR.KZService.Service
     public class UploadDataServiceForKZ : BaseService, JalviNo.Dinner.KZSocketMiddleware.Interface.IUploadDataService
     {
         private DateTime nowDate = DateTime.Now;
+        private string warnCheckpoint;
         /// <summary>
         /// 获取菜品信息
         /// </summary>
@@ -602,6 +603,7 @@ SELECT substr(CAST (int_flowID AS varchar), 1,16) SheetNo ,
             try
             {
                 string dt = ClientConfig.Current.GetSetting("UpLoad_KZDishWarnData");
+                warnCheckpoint = dt;
                 // With no checkpoint saved, or one from an earlier day, every limit still active
                 // today is sent; a checkpoint from today sends only rows updated after it.
                 if (string.IsNullOrEmpty(dt) || DateTime.Parse(dt).Date != DateTime.Now.Date)
@@ -747,8 +749,8 @@ SELECT substr(CAST (int_flowID AS varchar), 1,16) SheetNo ,
                 using (PGSqlHelper pos = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
                 {
                     pos.ExecuteNonQuery(sql, CommandType.Text);
-                    // The checkpoint is saved after each marked row, so it moves forward even when
-                    // only part of the batch was accepted.
+                    // The checkpoint is saved after each marked row; UploadData puts back the
+                    // earlier one when any batch is not accepted.
                     ClientConfig.Current.SaveSetting("UpLoad_KZDishWarnData", nowDate.ToString("yyyy-MM-dd HH:mm:ss"));
                 }
             }
@@ -773,9 +775,9 @@ SELECT substr(CAST (int_flowID AS varchar), 1,16) SheetNo ,
                 nowDate = DateTime.Now;
                 var result = this.GetItemWarn();
                 string url = JalviNoEnv.Wct_Url.TrimEnd('/') + "/api/uploaddata/";
-                // The count passed in is the list size, and UploadData adds each batch size on
-                // top, so the logged figure is twice the rows when every batch goes through.
-                int t = UploadData<Model.ItemWarn>(url + "UploadItemWarn", 150, result.Count(), result, nowDate);
+                // The count passed in starts at zero, and UploadData adds each batch size, so the
+                // logged figure is the rows taken.
+                int t = UploadData<Model.ItemWarn>(url + "UploadItemWarn", 150, 0, result, nowDate);
                 Logger.KZLog("上传估清数量：" + t);
             });
             thread.IsBackground = true;
@@ -793,10 +795,10 @@ SELECT substr(CAST (int_flowID AS varchar), 1,16) SheetNo ,
                 return uploadCount;
             }
             int i = 0;
-            // Loop runs while the start offset i*uploadSize is not past the end, so when Count is
-            // an exact multiple of uploadSize a final empty batch is also built and posted; e.g.
-            // 300 rows at size 150 gives batches of 150, 150 and 0.
-            while (i * uploadSize <= list.Count)
+            bool failed = false;
+            // Loop runs while the start offset i*uploadSize is before the end, so every batch
+            // has at least one row; e.g. 300 rows at size 150 gives batches of 150 and 150.
+            while (i * uploadSize < list.Count)
             {
                 // Skip/Take over the same list each pass; batch i covers rows i*uploadSize to
                 // i*uploadSize+uploadSize-1, and the last batch may be shorter.
@@ -821,6 +823,7 @@ SELECT substr(CAST (int_flowID AS varchar), 1,16) SheetNo ,
                     if (!response.State)
                     {
                         Logger.KZLog(string.Format("url:{0}||data:{1}", url, json));
+                        failed = true;
                         continue;
                     }
                     // The server answers with the flow ids it accepted; only those rows are
@@ -834,7 +837,12 @@ SELECT substr(CAST (int_flowID AS varchar), 1,16) SheetNo ,
                 catch (Exception ex)
                 {
                     Logger.KZLog(string.Format("url:{0}||data:{1}  \r\n异常：", url, json) + ex);
+                    failed = true;
                 }
+            }
+            if (failed)
+            {
+                ClientConfig.Current.SaveSetting("UpLoad_KZDishWarnData", warnCheckpoint ?? "");
             }
             return uploadCount;
         }

@@ -1072,7 +1072,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     // Trimming the trailing slash first keeps the URL free of a double slash
                     // whether or not the configured base ends with one.
                     string uploadHost = JalviNoEnv.Wct_Url.TrimEnd('/') + "/api/uploaddata/";
-                    int localuploadCount = UploadData(uploadHost + "UploadItemWarn", 150, list.Count(), list, nowDate);
+                    int localuploadCount = UploadData(uploadHost + "UploadItemWarn", 150, 0, list, nowDate);
                     Logger.WriteWCT3Log("上传估清数量：" + localuploadCount.ToString());
                  }
                 catch (Exception ex)
