@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Text.RegularExpressions;
 using EVMETOR.Food.Branch.Core.Data.Mapping;
 using EVMETOR.Core.Data;
 
@@ -114,7 +115,7 @@ namespace EVMETOR.Food.Branch.Core.Data
                 queryParms.ToList().ForEach(a =>
                 {
                     var dest = string.Format("{0}_{1}", a, index.ToString());
-                    insert = insert.Replace(a, dest);
+                    insert = Regex.Replace(insert, Regex.Escape(a) + @"(?!\w)", m => dest);
                 });
                 #region 新的数据
                 var parameters = GetParametersFromEntity(item, eMapping.InsertSql);

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SQLite;
 using System.Linq;
+using System.Text.RegularExpressions;
 using EVMETOR.Core;
 using EVMETOR.Core.Data;
 using EVMETOR.Core.Data.Mapping;
@@ -84,9 +85,8 @@ namespace EVMETOR.Middleware.Data
                 }
                 else
                 {
-                    // On PostgreSQL the id is taken as the largest int_flowid, so the table must
-                    // have that column.
-                    sqlstr += ";select max(int_flowid) from " + mapping.TableName;
+                    // On PostgreSQL the id is the last sequence value drawn by this session's insert.
+                    sqlstr += ";select lastval()";
                 }
                 int id = Convert.ToInt32(_helper.ExecuteQueryAsSingle(sqlstr, CommandType.Text, parameters));
                 // An id of zero or less counts as failure and leaves the entity's key untouched.
@@ -129,7 +129,7 @@ namespace EVMETOR.Middleware.Data
                         paraName.ToList().ForEach((a) =>
                         {
                             var newone = string.Format("{0}_{1}", a, index.ToString());
-                            insert = insert.Replace(a, newone);
+                            insert = Regex.Replace(insert, Regex.Escape(a) + @"(?!\w)", m => newone);
                         });
 
                         // Parameters are read from the untouched InsertSql, then renamed to match
@@ -152,7 +152,10 @@ namespace EVMETOR.Middleware.Data
                     }
                 }
 
-                (_helper as PGSqlHelper).CompleteTransaction();
+                if (_helper is PGSqlHelper)
+                    (_helper as PGSqlHelper).CompleteTransaction();
+                else
+                    transaction.Commit();
                 return true;
             }
             catch (Exception e)
@@ -160,7 +163,10 @@ namespace EVMETOR.Middleware.Data
                 // Any failure logs, rolls back and returns false rather than throwing.
                 Logger.Error(e, true);
 
-                (_helper as PGSqlHelper).AbortTransaction();
+                if (_helper is PGSqlHelper)
+                    (_helper as PGSqlHelper).AbortTransaction();
+                else
+                    transaction.Rollback();
                 return false;
             }
         }
