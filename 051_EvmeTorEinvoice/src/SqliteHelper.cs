@@ -143,9 +143,8 @@ namespace EvmeTor.Einvoice
                     }
                     var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExecuteNonQueryException.txt");
                     File.AppendAllText(path, "\r\n   ------------" + DateTime.Now + "\r\n" + command.CommandText + " /// " + ps + "\r\n异常：" + ex.ToString());
-                    // Rethrowing this way resets the stack trace to this method, so the full trace
-                    // is only in the logger entry and the text file written above.
-                    throw ex;
+                    // Rethrowing keeps the original stack trace.
+                    throw;
                 }
             }
             // This line is reached only after Commit, because every failure rethrows, so the
@@ -266,7 +265,10 @@ namespace EvmeTor.Einvoice
                 // created later is found on the next call.
                 if (tableColumns != null && tableColumns.Rows.Count > 0)
                 {
-                    _cachedTableColumns.Add(tableName, tableColumns);
+                    lock (_cachedTableColumns.SyncRoot)
+                    {
+                        _cachedTableColumns[tableName] = tableColumns;
+                    }
                 }
             }
 

@@ -156,7 +156,7 @@ namespace EVMETOR.Middleware.Data
                     #endregion
                     // The exception is rethrown after logging, so a failure never returns false to
                     // the caller.
-                    throw ex;
+                    throw;
                 }
             }
             return ret;
@@ -257,7 +257,10 @@ namespace EVMETOR.Middleware.Data
                 columns = this.ExecuteQueryAsDataTable(cmdText);
                 if (columns != null && columns.Rows.Count > 0)
                 {
-                    _cachedTableColumns.Add(tableName, columns);
+                    lock (_cachedTableColumns.SyncRoot)
+                    {
+                        _cachedTableColumns[tableName] = columns;
+                    }
                 }
             }
             // Column names are compared ignoring case.
@@ -361,13 +364,19 @@ namespace EVMETOR.Middleware.Data
                 {
                     return flag;
                 }
-                conn.Open();
-                conn.ChangePassword(pwd);
-
-                if (isEntered)
+                try
                 {
-                    Monitor.Exit(_locker);
+                    conn.Open();
+                    conn.ChangePassword(pwd);
                 }
+                finally
+                {
+                    if (isEntered)
+                    {
+                        Monitor.Exit(_locker);
+                    }
+                }
+                this.ConnectionString = new SQLiteConnectionStringBuilder(this.ConnectionString) { Password = pwd }.ConnectionString;
                 conn.Close();
                 conn.Dispose();
             }
