@@ -7,7 +7,7 @@ namespace EVMETOR.Middleware.Entities.Pos
     public class DishWarnMap : EntityMappingConfiguration<DishWarn>
     {
         /// <summary>
-        /// Maps dish sales warnings; the key, dish number and two timestamps are the only columns
+        /// Maps dish sales warnings; the key, dish number and operation timestamp are the only columns
         /// marked required.
         /// </summary>
         public DishWarnMap()
@@ -35,9 +35,9 @@ namespace EVMETOR.Middleware.Entities.Pos
             this.Property(t => t.ChTypeflag).HasColumnName("ch_typeflag").HasRequired(false).HasMaxLength(1).AddToEntityMapping();
             this.Property(t => t.VchMemo).HasColumnName("vch_memo").HasRequired(false).HasMaxLength(200).AddToEntityMapping();
             this.Property(t => t.NumAwoke).HasColumnName("num_awoke").HasRequired(false).AddToEntityMapping();
-            // DtUpdate is nullable in the entity but required here, so a warning saved with no
-            // update time can be refused by this mapping.
-            this.Property(t => t.DtUpdate).HasColumnName("dt_update").HasRequired(true).HasMaxLength(8).AddToEntityMapping();
+            // DtUpdate is nullable in the entity and optional here, so a warning saved with no
+            // update time is accepted by this mapping.
+            this.Property(t => t.DtUpdate).HasColumnName("dt_update").HasRequired(false).HasMaxLength(8).AddToEntityMapping();
             // The last three columns exist only in this mapping; WarnType and BusTypeName are not
             // virtual in the entity, unlike the other properties.
             this.Property(t => t.WarnType).HasColumnName("ch_warnType").HasRequired(false).HasMaxLength(30).AddToEntityMapping();
