@@ -206,12 +206,12 @@ namespace EVMETOR.Middleware.Entities.Pos
             // so it can hold more than one number.
             this.Property(entity => entity.VchTel).HasColumnName("vch_tel").HasRequired(false).HasMaxLength(200);
             this.Property(entity => entity.VchOperID).HasColumnName("vch_operID").HasRequired(false).HasMaxLength(6);
-            // The four date columns from here are marked required even though their properties are
-            // nullable.
-            this.Property(entity => entity.DtOperdate).HasColumnName("dt_operdate").HasRequired();
-            this.Property(entity => entity.DtOrderDate).HasColumnName("dt_OrderDate").HasRequired();
-            this.Property(entity => entity.DtDeliver).HasColumnName("dt_deliver").HasRequired();
-            this.Property(entity => entity.Diningtime).HasColumnName("dt_diningtime").HasRequired();
+            // The four date columns from here are optional, matching their nullable
+            // properties.
+            this.Property(entity => entity.DtOperdate).HasColumnName("dt_operdate").HasRequired(false);
+            this.Property(entity => entity.DtOrderDate).HasColumnName("dt_OrderDate").HasRequired(false);
+            this.Property(entity => entity.DtDeliver).HasColumnName("dt_deliver").HasRequired(false);
+            this.Property(entity => entity.Diningtime).HasColumnName("dt_diningtime").HasRequired(false);
             // A single character fits the documented codes P (prepaid) and V (on account).
             this.Property(entity => entity.ChPayflag).HasColumnName("ch_payflag").HasRequired(false).HasMaxLength(1);
             this.Property(entity => entity.ChPayno).HasColumnName("ch_payno").HasRequired(false).HasMaxLength(15);
