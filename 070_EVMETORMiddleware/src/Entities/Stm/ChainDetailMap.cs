@@ -13,19 +13,19 @@ namespace EVMETOR.Middleware.Entities.Stm
         {
 			this.Table("t_st_chain_detail");
             
-			// SheetNo and BranchNo together form the composite key, so a sheet number can repeat
-			// across branches but not within one.
+			// SheetNo, BranchNo and MaterialNo together form the composite key, so a sheet can hold
+			// several line items for the same branch, one per material.
 			this.Property(entity => entity.SheetNo).HasColumnName("ch_sheetno").HasPrimaryKey().HasMaxLength(12)
                 .AddToEntityMapping();
 			
-			// Because the key has only these two columns, each sheet-and-branch pair maps to one
-			// row; the line number Id is not part of the key.
+			// Because the key also includes MaterialNo, each sheet-and-branch pair can map to
+			// several rows; the line number Id is not part of the key.
 			this.Property(entity => entity.BranchNo).HasColumnName("ch_branchno").HasPrimaryKey().HasMaxLength(4)
                 .AddToEntityMapping();
 			
 			// MaterialNo is limited to 7 characters, matching the 4-character category plus
 			// 3-character sequence described on the entity.
-			this.Property(entity => entity.MaterialNo).HasColumnName("ch_materialno").HasMaxLength(7)
+			this.Property(entity => entity.MaterialNo).HasColumnName("ch_materialno").HasMaxLength(7).HasPrimaryKey()
                 .AddToEntityMapping();
 			
 			// Id is mapped as not required, although the property is a non-nullable int, so a zero
