@@ -44,10 +44,10 @@ namespace EVMETOR.Middleware.Entities.Sys
 		public CpAreaDetailMap()
 		{
 			this.Table("selrofen_cp_area_detail");
-			// int_areaid alone is the key, so each area number can appear in only one row and
-			// therefore hold only one table ID.
+			// int_areaid and ch_areano together form the key, so an area scheme can hold one row for
+			// each table area.
 			this.Property(entity => entity.IntAreaid).HasColumnName("int_areaid").HasPrimaryKey().AddToEntityMapping();
-			this.Property(entity => entity.AreaNo).HasColumnName("ch_areano").HasMaxLength(2).HasRequired(false).AddToEntityMapping();
+			this.Property(entity => entity.AreaNo).HasColumnName("ch_areano").HasMaxLength(2).HasPrimaryKey().AddToEntityMapping();
 			// IntId is a non-nullable int but is mapped as optional, so a null column value cannot
 			// be loaded into it.
 			this.Property(entity => entity.IntId).HasColumnName("int_id").HasRequired(false).AddToEntityMapping();
