@@ -84,6 +84,9 @@ namespace EVMETOR.Middleware.Models
             ticketno = model.ticketno;
             ticketamt = model.ticketamt;
             num_payrealamount = model.num_payrealamount;
+            memamt = model.memamt;
+            memamtuse = model.memamtuse;
+            base.Key = model.Key;
         }
 
         public new string Key { get { return base.Key; } set { base.Key = value; } }

@@ -100,7 +100,7 @@ namespace MobileShop.Model
     public class CheckOutSumFailModelWithKey : CheckOutSumFailModel
     {
         /// <summary>
-        /// Copies every payment field from the source model but no Key value.
+        /// Copies every payment field and the Key from the source model.
         /// </summary>
         public CheckOutSumFailModelWithKey(CheckOutSumFailModel model)
         {
@@ -124,6 +124,7 @@ namespace MobileShop.Model
             this.ticketno = model.ticketno;
             this.ticketamt = model.ticketamt;
             this.num_payrealamount = model.num_payrealamount;
+            this.Key = model.Key;
         }
 
         /// <summary>
