@@ -96,7 +96,7 @@ namespace EVMETOR.Middleware.Models.MobileShop
                 {
                     return "2";
                 }
-                else if (!string.IsNullOrEmpty(IsAndroid) && IsAndroid.Equals("N") && RegFlag.Equals("Y"))
+                else if (!string.IsNullOrEmpty(IsAndroid) && IsAndroid.Equals("N") && RegFlag == "Y")
                 {
                     if (!string.IsNullOrWhiteSpace(IsBranchBind) && IsBranchBind == "1")
                     {
