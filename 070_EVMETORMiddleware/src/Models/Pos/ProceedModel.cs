@@ -210,10 +210,10 @@ namespace EVMETOR.Middleware.Models.Pos
         {
             get
             {
-                // Cost minus the order amount and every reduction. For example, 200 - 150 - 10 - 5
-                // - 0.5 - 4.5 = 30. If any operand is null, the result is null. The setter
+                // Order amount minus every reduction. For example, 150 - 10 - 5
+                // - 0.5 - 4.5 = 130. If any operand is null, the result is null. The setter
                 // discards the value.
-                return this.Cost - this.OrderAmt - this.Discount - this.Present - this.Blotout - this.Allowance;
+                return this.OrderAmt - this.Discount - this.Present - this.Blotout - this.Allowance;
             }
             set { }
 
