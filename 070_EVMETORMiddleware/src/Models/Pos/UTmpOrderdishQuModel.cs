@@ -531,10 +531,9 @@ namespace EVMETOR.Middleware.Models.Pos
         {
             get
             {
-                // The first two characters of the bill number mark the channel. A non-null Billno
-                // shorter than two characters makes Substring throw, so bill numbers must have at
-                // least two characters.
-                return Billno == null ? "" : Billno.Substring(0, 2);
+                // The first two characters of the bill number mark the channel. A Billno shorter
+                // than two characters gives an empty origin.
+                return Billno == null || Billno.Length < 2 ? "" : Billno.Substring(0, 2);
             }
         }
 
