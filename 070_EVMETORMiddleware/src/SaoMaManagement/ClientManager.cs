@@ -110,7 +110,7 @@ namespace EVMETOR.Middleware.SaoMaManagement
                     var client = _clients.FirstOrDefault(c => c.Key == currentOc.SessionId);
                     if (default(KeyValuePair<string, string>).Equals(client) == false)
                     {
-                        if (client.Value != null && client.Value.CurrentUser != null)
+                        if (client.Value != null && client.Value.CurrentUser != null && user != null)
                         {
                             client.Value.CurrentUser = user;
                         }
