@@ -80,6 +80,8 @@ namespace EVMETOR.Middleware
                     invocation.ReturnValue = decimal.Zero;
                 else if (invocation.Method.ReturnType == typeof(string))
                     invocation.ReturnValue = "";
+                else if (invocation.Method.ReturnType.IsValueType && invocation.Method.ReturnType != typeof(void))
+                    invocation.ReturnValue = Activator.CreateInstance(invocation.Method.ReturnType);
                 return;
             }
 
@@ -115,6 +117,7 @@ namespace EVMETOR.Middleware
                 catch (Exception ex)
                 {
                     Logger.LogBSApiInfo(string.Format("SetReturnValue Error:invocation:{0} \r\r result:{1} \r\n responseDataType:{2} \r\n error:{3}", JsonConvert.SerializeObject(invocation), result, responResultType.FullName, ex.ToString()));
+                    throw;
                 }
             }
             else
