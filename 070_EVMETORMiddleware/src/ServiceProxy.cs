@@ -40,14 +40,12 @@ namespace EVMETOR.Middleware
                 XmlNode node = doc.SelectSingleNode("//basicHttpBinding/binding[@name='basicbind']");
                 if (node != null)
                 {
-                    DateTime dt = DateTime.Now;
                     //初始值
                     if (node.Attributes["openTimeout"] != null)
                     {
                         try
                         {
-                            DateTime.TryParse(node.Attributes["openTimeout"].Value.ToString(), out dt);
-                            OpenTime = new TimeSpan(dt.Hour, dt.Minute, dt.Second);
+                            OpenTime = TimeSpan.Parse(node.Attributes["openTimeout"].Value.ToString());
                         }
                         catch
                         {
@@ -58,8 +56,7 @@ namespace EVMETOR.Middleware
                     {
                         try
                         {
-                            DateTime.TryParse(node.Attributes["sendTimeout"].Value.ToString(), out dt);
-                            SendTime = new TimeSpan(dt.Hour, dt.Minute, dt.Second);
+                            SendTime = TimeSpan.Parse(node.Attributes["sendTimeout"].Value.ToString());
                         }
                         catch
                         {
@@ -70,8 +67,7 @@ namespace EVMETOR.Middleware
                     {
                         try
                         {
-                            DateTime.TryParse(node.Attributes["receiveTimeout"].Value.ToString(), out dt);
-                            ReceiveTime = new TimeSpan(dt.Hour, dt.Minute, dt.Second);
+                            ReceiveTime = TimeSpan.Parse(node.Attributes["receiveTimeout"].Value.ToString());
                         }
                         catch
                         {
@@ -82,8 +78,7 @@ namespace EVMETOR.Middleware
                     {
                         try
                         {
-                            DateTime.TryParse(node.Attributes["closeTimeout"].Value.ToString(), out dt);
-                            CloseTime = new TimeSpan(dt.Hour, dt.Minute, dt.Second);
+                            CloseTime = TimeSpan.Parse(node.Attributes["closeTimeout"].Value.ToString());
                         }
                         catch
                         {
