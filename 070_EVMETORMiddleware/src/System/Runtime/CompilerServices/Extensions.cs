@@ -296,6 +296,8 @@ namespace EVMETOR.Middleware.Utils
             string attachDir = fileDir;//同名目录问题
             //指定解压要压缩文件. 
             ICSharpCode.SharpZipLib.Zip.ZipInputStream s = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(File.OpenRead(targetFile.Trim()));
+            try
+            {
             // An empty or null password leaves the stream unencrypted, so that archives without a
             // password open as well.
             if (!string.IsNullOrEmpty(pwd))
@@ -324,9 +326,9 @@ namespace EVMETOR.Middleware.Utils
                 // reached.
                 if (Dir1 != " ") //指定文件夹
                 {
-                    if (!Directory.Exists(fileDir + "\\" + Dir1))
+                    path = fileDir + "\\" + Dir1;
+                    if (!Directory.Exists(path))
                     {
-                        path = fileDir + "\\" + Dir1;
                         Directory.CreateDirectory(path);
                     }
                 }
@@ -349,6 +351,8 @@ namespace EVMETOR.Middleware.Utils
                 if (pathToZip1 != string.Empty && IsInsideDirectory(fileDir, path + "\\" + pathToZip1))
                 {
                     FileStream streamWriter = File.Create(path + "\\" + pathToZip1);
+                    try
+                    {
                     int size = 2048;
                     byte[] data = new byte[2048];
                     while (true)
@@ -365,10 +369,18 @@ namespace EVMETOR.Middleware.Utils
                             break;
                         }
                     }
-                    streamWriter.Close();
+                    }
+                    finally
+                    {
+                        streamWriter.Close();
+                    }
                 }
             }
-            s.Close();
+            }
+            finally
+            {
+                s.Close();
+            }
             return true;
         }
 
