@@ -24,7 +24,7 @@ namespace EVMETOR.Mobile.Common.Business
 
         public ReturnModel TableCheckout(TableManageTable table)
         {
-            var dttable = _dbHelper.ExecuteQueryAsDataTable(string.Format("select ch_tableno,ch_temp,int_id,vch_tablename,ch_typeno,ch_areano,int_person,ch_billno,ch_lockflag,ch_state,dt_opertime,ch_kind,ch_wayno,ch_lockman,int_person from selrofen_bt_table where trim(ch_tableno) = '{0}' AND ch_temp = 'N'", table.TableNo.Trim()), CommandType.Text);
+            var dttable = _dbHelper.ExecuteQueryAsDataTable(string.Format("select ch_tableno,ch_temp,int_id,vch_tablename,ch_typeno,ch_areano,int_person,ch_billno,ch_lockflag,ch_state,dt_opertime,ch_kind,ch_wayno,ch_lockman,int_person from selrofen_bt_table where trim(ch_tableno) = '{0}' AND ch_temp = 'N'", table.TableNo.Trim().Replace("'", "''")), CommandType.Text);
             if (dttable == null || dttable.Rows.Count <= 0)
             {
                 return new ReturnModel()
@@ -106,7 +106,7 @@ namespace EVMETOR.Mobile.Common.Business
 
         public ReturnModel Checkout(CashCheckModel model)
         {
-            var dttable = _dbHelper.ExecuteQueryAsDataTable(string.Format("select ch_tableno,ch_temp,int_id,vch_tablename,ch_typeno,ch_areano,int_person,ch_billno,ch_lockflag,ch_state,dt_opertime,ch_kind,ch_wayno,ch_lockman,int_person from selrofen_bt_table where trim(ch_tableno) = '{0}' AND ch_temp = 'N'", model.TableNo.Trim()), CommandType.Text);
+            var dttable = _dbHelper.ExecuteQueryAsDataTable(string.Format("select ch_tableno,ch_temp,int_id,vch_tablename,ch_typeno,ch_areano,int_person,ch_billno,ch_lockflag,ch_state,dt_opertime,ch_kind,ch_wayno,ch_lockman,int_person from selrofen_bt_table where trim(ch_tableno) = '{0}' AND ch_temp = 'N'", model.TableNo.Trim().Replace("'", "''")), CommandType.Text);
             if (dttable == null || dttable.Rows.Count <= 0)
             {
                 return new ReturnModel()
@@ -184,9 +184,10 @@ namespace EVMETOR.Mobile.Common.Business
             using (var tran = _dbHelper.BeginTransaction())
             {
                 var command = tran.Connection.CreateCommand();
+                var committed = false;
                 try
                 {
-                    var dttable = _dbHelper.ExecuteQueryAsDataTable(string.Format("select ch_tableno,ch_temp,int_id,vch_tablename,ch_typeno,ch_areano,int_person,ch_billno,ch_lockflag,ch_state,dt_opertime,ch_kind,ch_wayno,ch_lockman,int_person from selrofen_bt_table where trim(ch_tableno) = '{0}' AND ch_temp = 'N'", model.TableNo.Trim()), CommandType.Text);
+                    var dttable = _dbHelper.ExecuteQueryAsDataTable(string.Format("select ch_tableno,ch_temp,int_id,vch_tablename,ch_typeno,ch_areano,int_person,ch_billno,ch_lockflag,ch_state,dt_opertime,ch_kind,ch_wayno,ch_lockman,int_person from selrofen_bt_table where trim(ch_tableno) = '{0}' AND ch_temp = 'N'", model.TableNo.Trim().Replace("'", "''")), CommandType.Text);
                     if (dttable == null || dttable.Rows.Count <= 0)
                     {
                         tran.Rollback();
@@ -229,7 +230,7 @@ namespace EVMETOR.Mobile.Common.Business
                     }
                     if (!string.IsNullOrEmpty(model.DiscountsType))
                     {
-                        command.CommandText = $"	SELECT p.vch_projectname  from selrofen_bt_project p inner join selrofen_bt_project_detail d on p.ch_projectno = d.ch_projectno where p.dcb_project_no = '{model.DiscountsType}'";
+                        command.CommandText = $"	SELECT p.vch_projectname  from selrofen_bt_project p inner join selrofen_bt_project_detail d on p.ch_projectno = d.ch_projectno where p.dcb_project_no = '{model.DiscountsType.Replace("'", "''")}'";
                         var projectname = command.ExecuteScalar();
                         if (projectname == null)
                         {
@@ -243,7 +244,7 @@ namespace EVMETOR.Mobile.Common.Business
 
                         if (model.OperId != "0000")
                         {
-                            command.CommandText = $"Select min(d.int_discount) from selrofen_bt_project p inner join selrofen_bt_project_detail d on p.ch_projectno = d.ch_projectno where p.dcb_project_no = '{model.DiscountsType}'";
+                            command.CommandText = $"Select min(d.int_discount) from selrofen_bt_project p inner join selrofen_bt_project_detail d on p.ch_projectno = d.ch_projectno where p.dcb_project_no = '{model.DiscountsType.Replace("'", "''")}'";
                             var MinDiscount = command.ExecuteScalar();
                             if (MinDiscount == null)
                             {
@@ -254,7 +255,7 @@ namespace EVMETOR.Mobile.Common.Business
                                     Datas = GetErrorResponse("折扣方案不存在！")
                                 };
                             }
-                            command.CommandText = $"Select int_discount from selrofen_sys_operator where vch_operID ='{model.OperId}'";
+                            command.CommandText = $"Select int_discount from selrofen_sys_operator where vch_operID ='{model.OperId?.Replace("'", "''")}'";
                             var OperDiscount = command.ExecuteScalar();
                             if (OperDiscount == null)
                             {
@@ -297,7 +298,7 @@ namespace EVMETOR.Mobile.Common.Business
                             .Where(orderDish => !orderDish.ChCurflag.IsTrue())
                             .Where(orderDish => orderDishes.Count(d => !d.ChSuitflag.IsTrue() && d.ParentFlowid == orderDish.IntId) == 0)
                             .ToList();
-                        var cybrbtproject = _dbHelper.ExecuteQueryAsDataTable(string.Format("select d.ch_projectno,d.ch_typeno,d.int_discount from selrofen_bt_project p inner join selrofen_bt_project_detail d on p.ch_projectno = d.ch_projectno where p.dcb_project_no = '{0}'", model.DiscountsType), CommandType.Text);
+                        var cybrbtproject = _dbHelper.ExecuteQueryAsDataTable(string.Format("select d.ch_projectno,d.ch_typeno,d.int_discount from selrofen_bt_project p inner join selrofen_bt_project_detail d on p.ch_projectno = d.ch_projectno where p.dcb_project_no = '{0}'", model.DiscountsType.Replace("'", "''")), CommandType.Text);
 
                         foreach (var orderdish in orderDishes)
                         {
@@ -307,21 +308,22 @@ namespace EVMETOR.Mobile.Common.Business
                             {
                                 discount = discks["int_discount"].TryStr();
                             }
-                            command.CommandText = string.Format("update selrofen_u_tmp_orderdish set int_discount = '{0}' where ch_billno = '{1}' and ch_tableno = '{2}' and ch_dishno = '{3}'"
+                            command.CommandText = string.Format("update selrofen_u_tmp_orderdish set int_discount = '{0}' where ch_billno = '{1}' and ch_tableno = '{2}' and ch_dishno = '{3}' and int_flowID = {4}"
                                 , discount
                                 , orderdish.ChBillno
                                 , orderdish.ChTableno
-                                , orderdish.ChDishno);
+                                , orderdish.ChDishno
+                                , orderdish.IntFlowID);
                             command.ExecuteNonQuery();
                         }
-                        command.CommandText = $@" InSert Into t_sys_journal(vch_module, vch_function, vch_description, vch_billtype, vch_billno, vch_operid, vch_powerid, dt_operdate, vch_computer) Values ('结算折扣', '结算', '使用方案折扣，方案名称为：{projectname}', '结算', '{billNo}', '{model.OperId}', '', '{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}', 'DCB')";
+                        command.CommandText = $@" InSert Into t_sys_journal(vch_module, vch_function, vch_description, vch_billtype, vch_billno, vch_operid, vch_powerid, dt_operdate, vch_computer) Values ('结算折扣', '结算', '使用方案折扣，方案名称为：{projectname}', '结算', '{billNo}', '{model.OperId?.Replace("'", "''")}', '', '{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}', 'DCB')";
                         command.ExecuteNonQuery();
                         decimal CostAmount = 0;
                         command.CommandText = $@"select sum( ((num_num - num_back) * num_price + num_price_add) * int_discount * 0.01 )
 	                                                            from selrofen_u_tmp_orderdish
 	                                                            where trim(ch_billno) ='{billNo}' and trim(ch_tableno) ='{model.TableNo}' and ch_presentflag='N'";
                         var OrderCostAmount = command.ExecuteScalar();
-                        if (OrderCostAmount != null)
+                        if (OrderCostAmount != null && OrderCostAmount != DBNull.Value)
                         {
                             CostAmount = Convert.ToDecimal(OrderCostAmount);
                         }
@@ -331,6 +333,7 @@ namespace EVMETOR.Mobile.Common.Business
                         command.CommandText = $@"update selrofen_u_master set vch_disproject = '{discountProject}' where trim(ch_billno) = '{billNo}'";
                         command.ExecuteNonQuery();
                         tran.Commit();
+                        committed = true;
                     }
                     var amount = _dbHelper.ExecuteQueryAsSingle(string.Format(
                     "select num_cost from selrofen_u_tmp_table  where ch_tableno = '{0}' and ch_billno = '{1}' and ch_state = '1'"
@@ -346,7 +349,7 @@ namespace EVMETOR.Mobile.Common.Business
                     {
                         Index = 1,
                         Data = BitConverter.GetBytes(((amount) * 100).TryConvert<int>()),
-                        Length = list.Count
+                        Length = sizeof(int)
                     });
                     return new ReturnModel()
                     {
@@ -356,7 +359,10 @@ namespace EVMETOR.Mobile.Common.Business
                 }
                 catch (Exception)
                 {
-                    tran.Rollback();
+                    if (!committed)
+                    {
+                        tran.Rollback();
+                    }
                     return new ReturnModel()
                     {
                         Code = 0,

@@ -37,6 +37,7 @@ namespace EVMETOR.Mobile.Common.Business
             using (var dbTransaction = _dbHelper.BeginTransaction())
             {
                 var dbCommand = dbTransaction.Connection.CreateCommand();
+                var committed = false;
                 try
                 {
                     var sql = string.Format("select ch_tableno,ch_temp,int_id,vch_tablename,ch_typeno,ch_areano,int_person,ch_billno,ch_lockflag,ch_state,dt_opertime,ch_kind,ch_wayno,ch_lockman,int_person from selrofen_bt_table where trim(ch_tableno) = '{0}' AND ch_temp = 'N'", EscapeSql(pay.TableNo.Trim()));
@@ -201,7 +202,7 @@ namespace EVMETOR.Mobile.Common.Business
 	                                                            from selrofen_u_tmp_orderdish
 	                                                            where trim(ch_billno) ='{0}' and trim(ch_tableno) ='{1}' and ch_presentflag='N'", ch_billno, EscapeSql(pay.TableNo));
                         var value = dbCommand.ExecuteScalar();
-                        if (value != null)
+                        if (value != null && value != DBNull.Value)
                         {
                             num_cost = Convert.ToDecimal(value);
                         }
@@ -214,6 +215,7 @@ namespace EVMETOR.Mobile.Common.Business
                         dbCommand.ExecuteNonQuery();
 
                         dbTransaction.Commit();
+                        committed = true;
                     }
 
                     var Amount = _dbHelper.ExecuteQueryAsSingle(string.Format("select num_cost from selrofen_u_tmp_table  where ch_tableno = '{0}' and ch_billno = '{1}' and ch_state = '1'", EscapeSql(pay.TableNo), ch_billno), CommandType.Text).TryDec();
@@ -269,7 +271,10 @@ namespace EVMETOR.Mobile.Common.Business
                 }
                 catch (Exception ex)
                 {
-                    dbTransaction.Rollback();
+                    if (!committed)
+                    {
+                        dbTransaction.Rollback();
+                    }
                     return new ReturnModel
                     {
                         Code = 0,
@@ -286,6 +291,7 @@ namespace EVMETOR.Mobile.Common.Business
             using (var dbTransaction = _dbHelper.BeginTransaction())
             {
                 var dbCommand = dbTransaction.Connection.CreateCommand();
+                var committed = false;
                 try
                 {
                     var sql = string.Format("select ch_tableno,ch_temp,int_id,vch_tablename,ch_typeno,ch_areano,int_person,ch_billno,ch_lockflag,ch_state,dt_opertime,ch_kind,ch_wayno,ch_lockman,int_person from selrofen_bt_table where trim(ch_tableno) = '{0}' AND ch_temp = 'N'", EscapeSql(pay.TableNo.Trim()));
@@ -450,7 +456,7 @@ namespace EVMETOR.Mobile.Common.Business
 	                                                            from selrofen_u_tmp_orderdish
 	                                                            where trim(ch_billno) ='{0}' and trim(ch_tableno) ='{1}' and ch_presentflag='N'", ch_billno, EscapeSql(pay.TableNo));
                         var value = dbCommand.ExecuteScalar();
-                        if (value != null)
+                        if (value != null && value != DBNull.Value)
                         {
                             num_cost = Convert.ToDecimal(value);
                         }
@@ -463,6 +469,7 @@ namespace EVMETOR.Mobile.Common.Business
                         dbCommand.ExecuteNonQuery();
 
                         dbTransaction.Commit();
+                        committed = true;
                     }
 
                     var Amount = _dbHelper.ExecuteQueryAsSingle(string.Format("select num_cost from selrofen_u_tmp_table  where ch_tableno = '{0}' and ch_billno = '{1}' and ch_state = '1'", EscapeSql(pay.TableNo), ch_billno), CommandType.Text).TryDec();
@@ -518,7 +525,10 @@ namespace EVMETOR.Mobile.Common.Business
                 }
                 catch (Exception ex)
                 {
-                    dbTransaction.Rollback();
+                    if (!committed)
+                    {
+                        dbTransaction.Rollback();
+                    }
                     return new ReturnModel
                     {
                         Code = 0,
