@@ -40,6 +40,18 @@ namespace Enterprise.Tests.Ordering
             }
         }
 
+        // One port for the class: the middleware keeps the address of its first Init.
+        private static readonly int Port = FreePort();
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
         private static byte[] Text(string value, int size)
         {
             var bytes = new byte[size];
@@ -71,10 +83,7 @@ namespace Enterprise.Tests.Ordering
         [Fact]
         public void HandheldOpensATableAndOrdersTwoDishes()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = Port;
             using (EVMETOR.Host.Program.Start("http://127.0.0.1:" + port + "/"))
             {
                 EVMETOR.Host.Program.StartDCBOrderService();
@@ -115,6 +124,24 @@ namespace Enterprise.Tests.Ordering
                 Assert.Equal(1m, db.ExecuteScalar<decimal>("select num_num from selrofen_u_tmp_orderdish where ch_billno = @0 and ch_dishno = 'D1'", billNo));
                 Assert.Equal(2m, db.ExecuteScalar<decimal>("select num_num from selrofen_u_tmp_orderdish where ch_billno = @0 and ch_dishno = 'D2'", billNo));
                 Assert.Equal(8m, db.ExecuteScalar<decimal>("select num_price from selrofen_u_tmp_orderdish where ch_billno = @0 and ch_dishno = 'D2'", billNo));
+            }
+        }
+
+        // An operator without the cancel-table right (0707) cannot cancel an opened table; the
+        // administrator 0000 can.
+        [Fact]
+        public void CancellingATableNeedsTheRight()
+        {
+            using (EVMETOR.Host.Program.Start("http://127.0.0.1:" + Port + "/"))
+            {
+                EVMETOR.Host.Program.StartDCBOrderService();
+                var station = new DCBMiddlerWareManager();
+                station.Init("127.0.0.1", Port.ToString());
+                byte[] opening = Text("A1", 4).Concat(Text("3", 2)).Concat(Text("", 4)).Concat(Text("window", 12)).Concat(Text("0001", 4)).ToArray();
+                Assert.Equal("\0开台成功！", Call(station, "OpenTable", opening));
+
+                Assert.Equal("\u0001撤台失败，没有撤台权限！", Call(station, "CancelOpenedTable", Text("A1", 4).Concat(Text("0002", 4)).ToArray()));
+                Assert.Equal("\0撤台成功！", Call(station, "CancelOpenedTable", Text("A1", 4).Concat(Text("0000", 4)).ToArray()));
             }
         }
 

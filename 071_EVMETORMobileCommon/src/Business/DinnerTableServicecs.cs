@@ -42,7 +42,13 @@ namespace EVMETOR.Mobile.Common.Business
             }
 
 
-            if (Convert.ToInt32(table.PersonCount) > 9999)
+            int personCount;
+            if (!int.TryParse(table.PersonCount, out personCount))
+            {
+                return new ReturnModel { Code = SystemCode.Successful, Datas = GetErrorResponse("人数格式不正确！") };
+            }
+
+            if (personCount > 9999)
             {
                 return new ReturnModel { Code = SystemCode.Successful, Datas = GetErrorResponse("人数不能大于9999！") };
             }
@@ -390,9 +396,9 @@ namespace EVMETOR.Mobile.Common.Business
            
             var ho = _dbHelper.ExecuteQueryAsSingle(string.Format(@"Select coalesce(count(*),0)  from selrofen_sys_oper_purview where vch_operID = '{0}' and ch_purviewno = '0707' and ch_detailflag = 'Y'", EscapeSql(table.OperId.Trim())));
 
-            if (ho != null)
+            if (!table.OperId.Trim().Equals("0000") && (ho == null || Convert.ToInt32(ho) <= 0))
             {
-                var lc = Convert.ToInt32(ho);
+                return new ReturnModel { Code = SystemCode.Successful, Datas = GetErrorResponse("撤台失败，没有撤台权限！") };
             }
 
             var cz = _dbHelper.ExecuteQueryAsDataTable(string.Format(@"Select trim(a.ch_billno) as ch_billno, b.ch_lockflag as ch_lockflag from selrofen_u_tmp_table a, selrofen_bt_table b 

@@ -242,6 +242,14 @@ namespace EVMETOR.MobileShop.Service
             string sqlstr = string.Format("Select coalesce(count(*),0)  from selrofen_sys_oper_purview where vch_operID = '{0}' and ch_purviewno = '0707' and ch_detailflag = 'Y'", EscapeSql(operId.Trim()));
             object objCount = _dbHelper.ExecuteQueryAsSingle(sqlstr, CommandType.Text);
             int iCount = objCount == null ? 0 : Convert.ToInt32(objCount);
+            if (iCount <= 0 && !operId.Trim().Equals("0000"))
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult()
+                {
+                    State = false,
+                    Msg = ("消台失败，登录操作员无消台权限！")
+                };
+            }
 
             //判断该桌位是否开台
             sqlstr = string.Format(@"Select trim(a.ch_billno) as ch_billno, b.ch_lockflag as ch_lockflag from selrofen_u_tmp_table a, selrofen_bt_table b 
