@@ -145,6 +145,35 @@ namespace Enterprise.Tests.Ordering
             }
         }
 
+        // A whole-bill discount leaves a gift line of the same dish undiscounted.
+        [Fact]
+        public void WholeDiscountLeavesTheGiftLineOfTheSameDish()
+        {
+            using (EVMETOR.Host.Program.Start("http://127.0.0.1:" + Port + "/"))
+            {
+                EVMETOR.Host.Program.StartDCBOrderService();
+                var station = new DCBMiddlerWareManager();
+                station.Init("127.0.0.1", Port.ToString());
+                byte[] opening = Text("A1", 4).Concat(Text("3", 2)).Concat(Text("", 4)).Concat(Text("window", 12)).Concat(Text("0001", 4)).ToArray();
+                Assert.Equal("\0开台成功！", Call(station, "OpenTable", opening));
+                byte[] head = Text("A1", 4).Concat(Text("0001", 4)).Concat(Text("", 14)).Concat(BitConverter.GetBytes(0)).Concat(new byte[] { 0 })
+                    .Concat(new byte[4]).Concat(Text("H1", 4)).Concat(new byte[] { 2 }).Concat(BitConverter.GetBytes(2000)).ToArray();
+                byte[] gift = Dish(2, "101", "rice", 1, 2000);
+                gift[53] = 1;
+                Assert.Equal("\0落单成功！", Call(station, "ConfirmOrder", head.Concat(Dish(1, "101", "rice", 1, 2000)).Concat(gift).ToArray()));
+
+                byte[] discount = Text("A1", 4).Concat(new byte[] { 0 }).Concat(Text("80", 2)).Concat(Text("", 3)).Concat(Text("0000", 4)).ToArray();
+                Assert.Equal("\0折扣成功！", Call(station, "Discount", discount));
+            }
+
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                string billNo = db.ExecuteScalar<string>("select ch_billno from selrofen_bt_table where ch_tableno = 'A1'");
+                Assert.Equal(80, db.ExecuteScalar<int>("select int_discount from selrofen_u_tmp_orderdish where ch_billno = @0 and ch_presentflag = 'N'", billNo));
+                Assert.Equal(100, db.ExecuteScalar<int>("select int_discount from selrofen_u_tmp_orderdish where ch_billno = @0 and ch_presentflag = 'Y'", billNo));
+            }
+        }
+
         // A dish line of the order record (57 bytes): line, dish, name, unit, spec, quantities
         // (float), price in cents, flags.
         private static byte[] Dish(byte line, string dishNo, string name, float num, int cents)

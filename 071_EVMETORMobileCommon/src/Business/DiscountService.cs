@@ -146,7 +146,7 @@ namespace EVMETOR.Mobile.Common.Business
 
                 foreach (var item in orderDishes)
                 {
-                    msg = string.Format("update selrofen_u_tmp_orderdish set int_discount = '{0}' where ch_billno = '{1}' and ch_tableno = '{2}' and ch_dishno = '{3}'", SqlText(discount.DiscountRatio), item.ChBillno, item.ChTableno, item.ChDishno);
+                    msg = string.Format("update selrofen_u_tmp_orderdish set int_discount = '{0}' where ch_billno = '{1}' and ch_tableno = '{2}' and ch_dishno = '{3}' and int_flowID = '{4}'", SqlText(discount.DiscountRatio), item.ChBillno, item.ChTableno, item.ChDishno, item.IntFlowID);
                     _dbHelper.Execute(msg);
                 }
 
@@ -248,7 +248,7 @@ namespace EVMETOR.Mobile.Common.Business
                 {
                     msg = string.Format("Select min(d.int_discount) from selrofen_bt_project p inner join selrofen_bt_project_detail d on trim(p.ch_projectno) = trim(d.ch_projectno) where p.dcb_project_no = '{0}'", SqlText(discount.DiscountPlan));
                     decimal projDis = _dbHelper.ExecuteScalar<decimal>(msg);//取方案折扣率
-                    msg = string.Format("Select int_discount from selrofen_sys_operator where vch_operID ='{0}'", SqlText(discount.OperId));
+                    msg = string.Format("Select coalesce(int_discount,100) from selrofen_sys_operator where vch_operID ='{0}'", SqlText(discount.OperId));
                     decimal operDis = _dbHelper.ExecuteScalar<decimal>(msg);//取操作人折扣
                     if (System.Convert.ToDecimal(operDis) > System.Convert.ToDecimal(projDis))
                     {
@@ -299,7 +299,7 @@ namespace EVMETOR.Mobile.Common.Business
                     {
                         proportion = dbRow["int_discount"].TryStr();
                     }
-                    msg = string.Format("update selrofen_u_tmp_orderdish set int_discount = '{0}' where ch_billno = '{1}' and ch_tableno = '{2}' and ch_dishno = '{3}'", proportion, item.ChBillno, item.ChTableno, item.ChDishno);
+                    msg = string.Format("update selrofen_u_tmp_orderdish set int_discount = '{0}' where ch_billno = '{1}' and ch_tableno = '{2}' and ch_dishno = '{3}' and int_flowID = '{4}'", proportion, item.ChBillno, item.ChTableno, item.ChDishno, item.IntFlowID);
                     _dbHelper.Execute(msg);
                 }
 
