@@ -51,7 +51,7 @@ namespace EVMETOR.Mobile.Common.Business
                         // The SQL gives 17 (0x11) for flag 'Y', which means the quantity can
                         // change and the price is added per quantity. It gives 32 (0x20) for 'B',
                         // where the option quantity follows the dish. Anything else gives 0.
-                        bytes.AddRange(StringToByteArray(row["iFunValue"].ToString(), 1));
+                        bytes.Add(Convert.ToByte(row["iFunValue"].ToString()));
 
                         // The price is scaled to whole cents before it is packed as a 4-byte int
                         // in machine byte order, so 12.50 is sent as 1250. Fractions below one
