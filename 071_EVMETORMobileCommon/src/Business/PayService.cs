@@ -185,8 +185,8 @@ namespace EVMETOR.Mobile.Common.Business
                             }
 
                             dbCommand.CommandText = string.Format(@"update selrofen_u_tmp_orderdish set int_discount = '{0}' 
-                                    where ch_billno = '{1}' and ch_tableno = '{2}' and ch_dishno = '{3}'",
-                                                                                EscapeSql(dicount), EscapeSql(orderDish.ChBillno), EscapeSql(orderDish.ChTableno), EscapeSql(orderDish.ChDishno));
+                                    where ch_billno = '{1}' and ch_tableno = '{2}' and int_flowID = '{3}'",
+                                                                                EscapeSql(dicount), EscapeSql(orderDish.ChBillno), EscapeSql(orderDish.ChTableno), orderDish.IntFlowID);
                             dbCommand.ExecuteNonQuery();
                         }
 
@@ -439,8 +439,8 @@ namespace EVMETOR.Mobile.Common.Business
                             }
 
                             dbCommand.CommandText = string.Format(@"update selrofen_u_tmp_orderdish set int_discount = '{0}' 
-                                    where ch_billno = '{1}' and ch_tableno = '{2}' and ch_dishno = '{3}'",
-                                                                                EscapeSql(dicount), EscapeSql(orderDish.ChBillno), EscapeSql(orderDish.ChTableno), EscapeSql(orderDish.ChDishno));
+                                    where ch_billno = '{1}' and ch_tableno = '{2}' and int_flowID = '{3}'",
+                                                                                EscapeSql(dicount), EscapeSql(orderDish.ChBillno), EscapeSql(orderDish.ChTableno), orderDish.IntFlowID);
                             dbCommand.ExecuteNonQuery();
                         }
 
