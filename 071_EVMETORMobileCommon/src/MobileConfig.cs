@@ -140,11 +140,11 @@ namespace EVMETOR.Mobile.Common
             }
             Configuration appconfig = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
             keyName = keyName.Trim();
-            // The match trims stored keys, but the indexer below looks up the exact trimmed name,
-            // so a stored key with spaces makes it return null.
-            if (appconfig.AppSettings.Settings.AllKeys.Any(x => x.Trim().Equals(keyName)))
+            // The match trims stored keys, and the indexer below uses the stored key as found.
+            string storedKey = appconfig.AppSettings.Settings.AllKeys.FirstOrDefault(x => x.Trim().Equals(keyName));
+            if (storedKey != null)
             {
-                appconfig.AppSettings.Settings[keyName].Value = value;
+                appconfig.AppSettings.Settings[storedKey].Value = value;
             }
             else
             {
@@ -169,13 +169,14 @@ namespace EVMETOR.Mobile.Common
             }
             Configuration appconfig = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
             keyName = keyName.Trim();
-            if (!appconfig.AppSettings.Settings.AllKeys.Any(x => x.Trim().Equals(keyName)))
+            string storedKey = appconfig.AppSettings.Settings.AllKeys.FirstOrDefault(x => x.Trim().Equals(keyName));
+            if (storedKey == null)
             {
                 return defaultValue;
             }
             // Empty config value still goes through TryConvert; the default applies only when the
             // key is absent.
-            return appconfig.AppSettings.Settings[keyName].Value.TryConvert<T>();
+            return appconfig.AppSettings.Settings[storedKey].Value.TryConvert<T>();
         }
     }
 }

@@ -46,11 +46,12 @@ namespace EVMETOR.WCTServiceExtensions.Service
             }
             System.Configuration.Configuration configuration = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
             keyName = keyName.Trim();
-            if (!configuration.AppSettings.Settings.AllKeys.Any(x => x.Trim().Equals(keyName)))
+            string storedKey = configuration.AppSettings.Settings.AllKeys.FirstOrDefault(x => x.Trim().Equals(keyName));
+            if (storedKey == null)
             {
                 return defaultValue;
             }
-            return configuration.AppSettings.Settings[keyName].Value.TryConvert<T>();
+            return configuration.AppSettings.Settings[storedKey].Value.TryConvert<T>();
         }
 
         public APIResult CheckOutTicket(string payno, string memberno, string ticketno, decimal amt, string ch_branchno)
