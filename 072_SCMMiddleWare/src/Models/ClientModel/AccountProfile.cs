@@ -36,8 +36,9 @@ namespace SCM.MiddleWare.Models.ClientModel
             {
                 if (!string.IsNullOrEmpty(Address))
                 {
-                    var len = Address.LastIndexOf(":") - Address.IndexOf(":") - 3;
-                    return Address.Substring(Address.IndexOf(":") + 3, len);
+                    var start = Address.IndexOf("://") < 0 ? 0 : Address.IndexOf("://") + 3;
+                    var end = Address.LastIndexOf(":") < start ? Address.Length : Address.LastIndexOf(":");
+                    return Address.Substring(start, end - start);
                 }
 
                 return string.Empty;              
