@@ -119,12 +119,13 @@ namespace SCM.MiddleWare.Models
         {
             get
             {
-                this._privateCode = Guid.NewGuid().ToString("N");
+                if (string.IsNullOrEmpty(this._privateCode))
+                    this._privateCode = Guid.NewGuid().ToString("N");
                 return this._privateCode;
             }
             set
             {
-
+                this._privateCode = value;
             }
         }
 
