@@ -47,6 +47,8 @@ namespace EVMETOR.SelviRio
         {
             FileStream objFileStream = null;
             StreamWriter objStreamWriter = null;
+            lock (_lock_log)
+            {
             try
             {
                 string filepath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "\\Log";
@@ -86,6 +88,7 @@ namespace EVMETOR.SelviRio
             {
                 if (objStreamWriter != null) objStreamWriter.Close();
                 if (objFileStream != null) objFileStream.Close();
+            }
             }
         }
         private static object _lock_log = new object();
