@@ -8,9 +8,11 @@ namespace EVMETOR.SelviRio
 {
     public class SelviRioManager
     {
+        private static readonly string baseUrlTemplate = Globle.BaseURL;
+
         public SelviRioManager(string ipAddress, string port, string operId, string key)
         {
-            Globle.BaseURL = string.Format(Globle.BaseURL, ipAddress, port, operId);
+            Globle.BaseURL = string.Format(baseUrlTemplate, ipAddress, port, operId);
             Globle.Key = key;
             Globle.OperId = operId;
         }
