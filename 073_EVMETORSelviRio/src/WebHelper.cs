@@ -88,7 +88,7 @@ namespace EVMETOR.SelviRio
             catch (Exception e)
             {
                 Logger.WriteLog("url:" + url + " 远程连接报错:" + e.ToString());
-                return String.Empty;
+                throw;
             }
         }
     }
