@@ -485,11 +485,11 @@ namespace EVMETOR.UnionPay
             Encoding gb = Encoding.GetEncoding("GB2312");
             byte[] bs = gb.GetBytes(ls_str_out);
             // This success check takes the first two bytes, and field 8 holds the bank's own code.
-            // Field 8 is read before the check, so a failed reply with fewer than nine '|' fields
-            // throws here.
+            // Field 8 is read before the check and is left empty when the reply has fewer than
+            // nine '|' fields.
             string respCode = gb.GetString(bs, 0, 2);   //返回码   
             string[] arr = ls_str_out.Split('|');
-            string ls_abcrespCode = arr[8];
+            string ls_abcrespCode = arr.Length > 8 ? arr[8] : "";
             if (respCode == "00")
             {
                 if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")

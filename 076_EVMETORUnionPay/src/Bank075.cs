@@ -169,9 +169,8 @@ namespace EVMETOR.UnionPay {
 
             string[] returnStr = s_print.Split('|');//交易结果
 
-            // The reply must have at least 9 '|' fields, or this throws before the code is
-            // checked.
-            string Value1 = returnStr[8];//交易结果详情
+            // Field 8 is left empty when the reply has fewer than 9 '|' fields.
+            string Value1 = returnStr.Length > 8 ? returnStr[8] : "";//交易结果详情
 
 
             // 返回00则表示成功

@@ -200,9 +200,9 @@ namespace EVMETOR.UnionPay
             byte[] gb2312flow = resEncode.GetBytes(s_commout);
             var pCode = resEncode.GetString(gb2312flow, 0, 2);
             var rspCode_tmp = s_commout.Split('|');
-            // Field 8 is read before the success check, so a reply with fewer than nine '|' fields
-            // throws here, outside the try block.
-            string rspCode = rspCode_tmp[8];
+            // Field 8 is read before the success check and is left empty when the reply has fewer
+            // than nine '|' fields.
+            string rspCode = rspCode_tmp.Length > 8 ? rspCode_tmp[8] : "";
             if (pCode == "00")
             {
                 if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")
