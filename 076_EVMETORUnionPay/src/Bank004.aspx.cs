@@ -165,6 +165,10 @@ public class Bank004 : BankBase
             {
                 File.Delete("C:\\bmp\\print.txt");
             }
+            if (File.Exists("C:\\BMP\\PFACE.TXT"))
+            {
+                File.Delete("C:\\BMP\\PFACE.TXT");
+            }
             #endregion
 
             // BANKMIS.EXE runs in C:\BMP and this call blocks until it exits. Its response is read
@@ -173,8 +177,10 @@ public class Bank004 : BankBase
             info.FileName = "BANKMIS.EXE";
             info.Arguments = str;
             info.WorkingDirectory = @"C:\BMP\";
-            Process pro = System.Diagnostics.Process.Start(info);
-            pro.WaitForExit();
+            using (Process pro = System.Diagnostics.Process.Start(info))
+            {
+                pro.WaitForExit();
+            }
 
 
         }
