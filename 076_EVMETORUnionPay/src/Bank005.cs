@@ -206,7 +206,9 @@ namespace EVMETOR.UnionPay
                     // requested type.
                     FrmDR trans = new FrmDR(BankName);
                     trans.ShowDialog();
-                    if (trans.Result == TransType.Cancel)
+                    bool isCancel = trans.Result == TransType.Cancel;
+                    trans.Dispose();
+                    if (isCancel)
                     {
                         output.TransType = TransType.Cancel;
                         inPOSSTR.txn_type = "3";
@@ -246,6 +248,7 @@ namespace EVMETOR.UnionPay
                         FrmDate wui = new FrmDate(BankName, oldDate);
                         wui.ShowDialog();
                         oldDate = wui.Result;
+                        wui.Dispose();
                         // Sends only the month and day as MMdd, for example 0315, which leaves the
                         // year out.
                         inPOSSTR.txn_date = oldDate.Month.ToString().PadLeft(2, '0') + oldDate.Day.ToString().PadLeft(2, '0');
