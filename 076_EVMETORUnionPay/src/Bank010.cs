@@ -138,7 +138,9 @@ namespace EVMETOR.UnionPay
                     // including closing the dialog, is treated as a refund.
                     FrmDR frmdr = new FrmDR(BankName);
                     frmdr.ShowDialog();
-                    if (frmdr.Result == TransType.Cancel)
+                    bool isCancel = frmdr.Result == TransType.Cancel;
+                    frmdr.Dispose();
+                    if (isCancel)
                     {
                         // A void must reverse the whole original sale, so the amount has to match
                         // exactly; for example 99.00 against an original 100.00 is refused here
@@ -639,7 +641,7 @@ namespace EVMETOR.UnionPay
                         d = 0;
                     }
 
-                    return d;
+                    return d / 100;
                 }
 
             }
