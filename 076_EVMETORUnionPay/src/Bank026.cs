@@ -176,7 +176,7 @@ namespace EVMETOR.UnionPay
 
                         // A return takes the original reference number from ReferenceNo, not from
                         // Memo. It must be 12 characters to keep the layout.
-                        pos_str.old_reference = input.ReferenceNo;
+                        pos_str.old_reference = input.ReferenceNo.PadRight(12);
                         pos_str.old_date = ls_transDate;
                     }
                     break;
@@ -238,12 +238,12 @@ namespace EVMETOR.UnionPay
             if (File.Exists(Application.StartupPath + "\\returnbank.txt"))
             {
                 File.Delete(Application.StartupPath + "\\returnbank.txt");
-                File.WriteAllText(Application.StartupPath + "\\returnbank.txt", szMysTemp + "LANDICCBMISPOS测试日志");
+                File.WriteAllText(Application.StartupPath + "\\returnbank.txt", MaskReply(szMysTemp) + "LANDICCBMISPOS测试日志");
             }
             else
             {
 
-                File.WriteAllText(Application.StartupPath + "\\returnbank.txt", szMysTemp + "LANDICCBMISPOS测试日志");
+                File.WriteAllText(Application.StartupPath + "\\returnbank.txt", MaskReply(szMysTemp) + "LANDICCBMISPOS测试日志");
             }
             if (ls_response == "00")
             {
@@ -317,6 +317,16 @@ namespace EVMETOR.UnionPay
         {
             string strSpace = string.Empty.PadLeft(count, ' ');
             return strSpace;
+        }
+
+        /// <summary>
+        /// Returns the reply with characters 6–25 (the card number) replaced by '*'.
+        /// </summary>
+        private string MaskReply(string reply)
+        {
+            if (reply.Length <= 6) return reply;
+            int len = Math.Min(20, reply.Length - 6);
+            return reply.Substring(0, 6) + new string('*', len) + reply.Substring(6 + len);
         }
 
     }

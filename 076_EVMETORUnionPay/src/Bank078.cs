@@ -214,7 +214,7 @@ namespace EVMETOR.UnionPay
                             ret = ls_amount.PadLeft(12, '0');
                             misData.amount = ret;
                             misData.trans = "02";
-                            misData.old_reference = input.ReferenceNo;
+                            misData.old_reference = input.ReferenceNo.PadRight(12);
                             misData.old_date = ls_datetime;
                         }
                         break;
