@@ -446,7 +446,7 @@ namespace EVMETOR.UnionPay
                         output.Response = 1;
                         output.CardNo = ls_cardno;                          //卡号
                         output.Amount = tranAmount;                  //金额
-                        output.ReferenceNo = travoProof;            //凭证号
+                        output.ReferenceNo = ls_batchno;            //凭证号
                         output.PrintFile = ls_PrientFile;          //打印记录文件
                         output.OperID = input.OperID;               //操作员 
                         output.OperName = input.OperName;

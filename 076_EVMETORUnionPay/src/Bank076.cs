@@ -511,7 +511,7 @@ namespace EVMETOR.UnionPay
                     bret.Response = 1;
                     bret.CardNo = ls_cardNo;
                     bret.Amount = ldc_amt;
-                    bret.ReferenceNo = ls_refno;
+                    bret.ReferenceNo = ls_trace;
                     bret.PrintFile = ls_file;
                     bret.OperID = input.OperID;
                     bret.OperName = input.OperName;

@@ -310,7 +310,7 @@ namespace EVMETOR.UnionPay
                         {
                             bp.TransType = TransType.Cancel;
                             // A same-day void identifies the sale by the first 6 characters of
-                            // ReferenceNo, which on success is set to the sequence number.
+                            // ReferenceNo, which on success is set to the trace number.
                             // ReferenceNo must therefore be at least 6 characters long.
                             str_input.szTraceNo = fun(7,input.ReferenceNo.Substring(0, 6));
                             str_input.szPackType = fun(3, "01");
@@ -537,7 +537,7 @@ namespace EVMETOR.UnionPay
                     bp.Response = 1;
                     bp.CardNo = card_no;
                     bp.Amount = z_je;
-                    bp.ReferenceNo = trans_seqno;
+                    bp.ReferenceNo = trace_no;
                     bp.PrintFile = fileName;
                     bp.OperID = input.OperID;
                     bp.OperName = input.OperName;
