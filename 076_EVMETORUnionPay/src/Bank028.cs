@@ -232,6 +232,11 @@ namespace EVMETOR.UnionPay
                     {
                         output.TransType = TransType.Cancel;
                         //撤销
+                        if (input.ReferenceNo == null || input.ReferenceNo.Length < 6)
+                        {
+                            output.MessageText = "请确认您是否输入有误!";
+                            return output;
+                        }
                         str_input.oldPostrace = fun(7, input.ReferenceNo.Substring(0, 6));
                         str_input.transType = fun(3, "S2");
                         str_input.transAmount = fun(13, tranAMT);
@@ -243,7 +248,7 @@ namespace EVMETOR.UnionPay
                         // Memo is the remark "posTrace/hostTrace/yyyyMMdd" built below. Field 1 is
                         // the bank reference number and field 2 is the date, which needs at least
                         // 8 characters.
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length > 2 && input.Memo.Split('/')[2].Length >= 8)
                         {
                             string[] strs = input.Memo.Split('/');
                             //退货
@@ -278,7 +283,7 @@ namespace EVMETOR.UnionPay
                     // transaction.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        str_input.oldPostrace = fun(7, input.ReferenceNo.Substring(0, 6));
+                        str_input.oldPostrace = fun(7, input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length)));
                     }
                     else
                     {
