@@ -258,9 +258,11 @@ namespace EVMETOR.UnionPay
                 proc.Arguments = ls_in_string;
                 proc.WorkingDirectory = @"C:\gmc\";
 
-                System.Diagnostics.Process pro = System.Diagnostics.Process.Start(proc);
-                // Waits with no timeout, so the checkout stays blocked until gmc.exe exits.
-                pro.WaitForExit();
+                using (System.Diagnostics.Process pro = System.Diagnostics.Process.Start(proc))
+                {
+                    // Waits with no timeout, so the checkout stays blocked until gmc.exe exits.
+                    pro.WaitForExit();
+                }
             }
             catch (Exception ex)
             {
