@@ -64,8 +64,8 @@ namespace EVMETOR.UnionPay
             result.Response = (int)TransResult.Unknown;
             string ls_amt = string.Empty;
 
-            string no = input.PosID.Trim() + Space(8 - input.PosID.Trim().Length);//POS机编号
-            string sn = input.OperID.Trim() + Space(8 - input.OperID.Trim().Length);//操作员编号
+            string no = input.PosID.Trim().PadRight(8);//POS机编号
+            string sn = input.OperID.Trim().PadRight(8);//操作员编号
             string printfile = @"toprint.txt";
 
             // Sized to 3, 128 and 940 characters. The native side must not write more than this.
