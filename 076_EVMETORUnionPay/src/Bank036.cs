@@ -159,7 +159,7 @@ namespace EVMETOR.UnionPay
                             Ref_BankParm.TransType = TransType.Return;
                             String ty = "09";      //交易类型
                             // 业务数据//                   T29        T1        T6     T6        T6         T20        T6                T6         T12         T1        T76            T76            T4    T156
-                            strData = ty + amount + Space(6) + posid + operid + tmpphiref + Space(6) + sn + "H" + input.FlowNo.PadRight(76, ' ') + Space(76) + Space(76) + Space(4) + Space(156);
+                            strData = ty + amount + Space(6) + posid + operid + tmpphiref + Space(6) + sn + Space(21) + "H" + input.FlowNo.PadRight(76, ' ') + Space(76) + Space(76) + Space(4) + Space(156);
                         }
                     }
                     else
@@ -176,7 +176,7 @@ namespace EVMETOR.UnionPay
                             Ref_BankParm.TransType = TransType.Return;
                             String ty = "09";       //交易类型
                             // 业务数据//                  T29       T1        T6     T6       T6        T20       T6                T6         T12        T1        T76            T76           T4    T156
-                            strData = ty + amount + Space(6) + posid + operid + tmpphiref + Space(6) + sn + "H" + input.FlowNo.PadRight(76, ' ') + Space(76) + Space(76) + Space(4) + Space(156);
+                            strData = ty + amount + Space(6) + posid + operid + tmpphiref + Space(6) + sn + Space(21) + "H" + input.FlowNo.PadRight(76, ' ') + Space(76) + Space(76) + Space(4) + Space(156);
                         }
                     }
                     break;
@@ -229,10 +229,10 @@ namespace EVMETOR.UnionPay
             try
             {
                 retValue = "";
-                // receiptFile has no leading backslash, so joining it to StartupPath gives a path
-                // like "...\Appbank\Receipt.txt", not the folder below StartupPath.
-                if (File.Exists(Application.StartupPath + receiptFile))
-                    File.Delete(Application.StartupPath + receiptFile);
+                // receiptFile has no leading backslash, so it is joined to StartupPath with a
+                // separator to reach the folder below StartupPath.
+                if (File.Exists(Path.Combine(Application.StartupPath, receiptFile)))
+                    File.Delete(Path.Combine(Application.StartupPath, receiptFile));
                 GLog.WriteLog("请求" + strData.ToString());
                 CardTrans(strData, sb);
                 GLog.WriteLog("返回" + sb.ToString());
