@@ -339,13 +339,12 @@ namespace EVMETOR.UnionPay
                     if (ls_transType == "C")
                     {
                         // Only for a sale is the payment tag taken from the card number. An empty
-                        // type stops the sale result with an error message, even though the
-                        // terminal already reported success.
+                        // type keeps the default tag, because the terminal already reported
+                        // success.
                         string type = Util.confirmPayType(ls_PanNO);
                         if (string.IsNullOrEmpty(type) || type == "")
                         {
-                            bankParm.MessageText = "只支持微信支付宝银联二维码！";
-                            return bankParm;
+                            GLog.WriteLog("只支持微信支付宝银联二维码！" + ls_PanNO);
                         }
 
                         // Tags stored in the memo are "02/" for Alipay, "01/" for WeChat and "00/"
