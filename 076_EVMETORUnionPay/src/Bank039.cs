@@ -418,11 +418,13 @@ namespace EVMETOR.UnionPay
                     break;
                 case "L":
                     output.TransType = TransType.lvup;
-                    // The update call runs here, and the code then still goes on to misposTrans
-                    // below with an unset transType.
+                    // The update call runs here, and the code returns without calling misposTrans.
                     mispostms();
-
-                    break;
+                    output.Response = 1;
+                    output.OperID = input.OperID;
+                    output.OperName = input.OperName;
+                    output.MessageText = "";
+                    return output;
 
                 default:
                     output.MessageText = "没有此交易类型";
