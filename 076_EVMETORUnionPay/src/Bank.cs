@@ -459,6 +459,8 @@ namespace EVMETOR.UnionPay
                 Abmcs(ls_str_in, outStr);
                 ls_str_out = outStr.ToString();
                 GLog.WriteLog(ls_str_out.ToString());
+                try
+                {
                 if (File.Exists(Application.StartupPath + "\\returnbank.txt"))
                 {
                     //如果存在返回日志文件时，则删除重新写
@@ -468,6 +470,11 @@ namespace EVMETOR.UnionPay
                 else
                 {
                     File.WriteAllText(Application.StartupPath + "\\returnbank.txt", ls_str_out + "MISPOS测试日志");
+                }
+                }
+                catch (Exception logEx)
+                {
+                    GLog.WriteLog(logEx.Message);
                 }
             }
             catch (Exception ex)

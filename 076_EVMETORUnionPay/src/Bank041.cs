@@ -183,6 +183,8 @@ namespace EVMETOR.UnionPay
                  ls_Output = obj_output.ToString();
                GLog.WriteLog(ls_Output.ToString());
                 //将交易的返回结果写到运行目录下returnbank.txt文件中
+                try
+                {
                 if (System.IO.File.Exists(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt"))
                 {
                     System.IO.File.Delete(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt");  //如果文件存在则就删除，然后再添加
@@ -191,6 +193,11 @@ namespace EVMETOR.UnionPay
                 else
                 {
                     System.IO.File.WriteAllText(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt", ls_Output + "MISPOS测试日志");
+                }
+                }
+                catch (Exception logEx)
+                {
+                    GLog.WriteLog(logEx.Message);
                 }
 
             }

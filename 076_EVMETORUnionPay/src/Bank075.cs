@@ -144,11 +144,15 @@ namespace EVMETOR.UnionPay {
                 Abmcs(ls_trans, ss_print);
                 s_print = ss_print.ToString();
                 GLog.WriteLog(s_print.ToString());
+                try {
                 if (System.IO.File.Exists(Application.StartupPath + "\\returnbank.txt")) {
                     System.IO.File.Delete(Application.StartupPath + "\\returnbank.txt");
                     System.IO.File.WriteAllText(Application.StartupPath + "\\returnbank.txt", s_print + "MISPOS测试日志");
                 } else {
                     System.IO.File.WriteAllText(Application.StartupPath + "\\returnbank.txt", s_print + "MISPOS测试日志");
+                }
+                } catch (System.Exception logEx) {
+                    GLog.WriteLog(logEx.Message);
                 }
             } catch (System.Exception ex) {
                 string ss = "连接银联pos失败:" + ex.Message;
