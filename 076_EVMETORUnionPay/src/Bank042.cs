@@ -143,6 +143,7 @@ namespace EVMETOR.UnionPay
                     FrmBankchoose029 fm042 = new FrmBankchoose029();
                     fm042.ShowDialog();
                     bankNo = fm042.bankNo;
+                    fm042.Dispose();
                     // If the dialog is closed without a choice, the method returns with Response 0
                     // and nothing is sent to the terminal.
                     if (string.IsNullOrEmpty(bankNo) == true)
@@ -244,15 +245,15 @@ namespace EVMETOR.UnionPay
                     // twelve zeros are sent in its place.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        MIS.ref_no = input.ReferenceNo;
+                        MIS.ref_no = input.ReferenceNo.PadLeft(12, '0');
                         MIS.txn_type = "04";
 
-                        sendMsg = MIS.pos_client_no + MIS.oper_no + MIS.txn_type + getValue + Space(20) + MIS.ref_no + Space(44);
+                        sendMsg = MIS.pos_client_no + MIS.oper_no + MIS.txn_type + "000000000000" + Space(20) + MIS.ref_no + Space(44);
                     }
                     else
                     {
                         MIS.txn_type = "04";
-                        sendMsg = MIS.pos_client_no + MIS.oper_no + MIS.txn_type + getValue + Space(20) + "000000000000" + Space(44);
+                        sendMsg = MIS.pos_client_no + MIS.oper_no + MIS.txn_type + "000000000000" + Space(20) + "000000000000" + Space(44);
                     }
                     break;
                 case "A":
