@@ -309,13 +309,13 @@ namespace EVMETOR.UnionPay
                     retparm.TransType = TransType.PrintLast;
                     ls_type = "12";
                     // Reprint needs a 6-character number. An empty one becomes "000000".
-                    // Substring(0, 6) throws for 1 to 5 characters, and a null ReferenceNo throws
+                    // Shorter numbers are padded with '0', and a null ReferenceNo throws
                     // on Length.
                     if (input.ReferenceNo.Length <= 0)
                     {
                         input.ReferenceNo = "000000";
                     }
-                    ls_str_in = ls_type.PadRight(2) + Space(12) + input.ReferenceNo.Substring(0, 6).PadRight(6, '0') + ls_str_cno + ls_str_oper + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
+                    ls_str_in = ls_type.PadRight(2) + Space(12) + input.ReferenceNo.PadRight(6, '0').Substring(0, 6) + ls_str_cno + ls_str_oper + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
                     break;
                 case "A":
                     retparm.TransType = TransType.SignIn;
