@@ -310,6 +310,8 @@ namespace EVMETOR.UnionPay
                // The return code is ignored; success is read only from the reply text.
                uint ls_retcode = bankall(str_in, ls_str_out);
                ls_str_out1 = ls_str_out.ToString();
+               try
+               {
                if (File.Exists(Application.StartupPath + "\\returnbank.txt"))
                {
                    File.Delete(Application.StartupPath + "\\returnbank.txt");
@@ -318,6 +320,11 @@ namespace EVMETOR.UnionPay
                else
                {
                    File.WriteAllText(Application.StartupPath + "\\returnbank.txt" ,ls_str_out1+ "TComPos-ERP测试日志");
+               }
+               }
+               catch (Exception)
+               {
+                   // The log file is optional; the reply is still parsed below.
                }
             }
             catch (Exception ero) 
