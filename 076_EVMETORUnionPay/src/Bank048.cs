@@ -302,11 +302,11 @@ namespace EVMETOR.UnionPay
                 if (File.Exists(Application.StartupPath + "\\returnbank.txt"))
                 {
                     File.Delete(Application.StartupPath + "\\returnbank.txt");
-                    File.WriteAllText(Application.StartupPath + "\\returnbank.txt", result + "mispos测试日志");
+                    File.WriteAllText(Application.StartupPath + "\\returnbank.txt", MaskCardNo(result) + "mispos测试日志");
                 }
                 else
                 {
-                    File.WriteAllText(Application.StartupPath + "\\returnbank.txt", result + "mispos测试日志");
+                    File.WriteAllText(Application.StartupPath + "\\returnbank.txt", MaskCardNo(result) + "mispos测试日志");
                 }
                 
             }
@@ -407,6 +407,19 @@ namespace EVMETOR.UnionPay
         {
             string outRes = string.Empty.PadLeft(count, ' ');
             return outRes;
+        }
+        /// <summary>
+        /// Replaces the card number field (GB2312 bytes 6-25) of a reply with '*'.
+        /// </summary>
+        private string MaskCardNo(string reply)
+        {
+            Encoding gb = Encoding.GetEncoding("GB2312");
+            byte[] bytes = gb.GetBytes(reply);
+            for (int i = 6; i < 26 && i < bytes.Length; i++)
+            {
+                bytes[i] = (byte)'*';
+            }
+            return gb.GetString(bytes);
         }
     }
 }
