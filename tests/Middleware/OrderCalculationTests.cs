@@ -65,6 +65,28 @@ namespace Enterprise.Tests.Middleware
             Assert.Equal(48.00M, checkout.DueDzq);
         }
 
+        // A gift set item whose set row is not on the bill adds nothing to the voucher gift total,
+        // and the bill's other gifts still count.
+        [Fact]
+        public void VoucherGiftTotalSkipsSetItemWithoutItsSet()
+        {
+            var present = Dish(1, 10M, voucherFlag: "Y");
+            present.ChPresentflag = "Y";
+            var setItem = Dish(1, 6M, voucherFlag: "Y");
+            setItem.ChPresentflag = "Y";
+            setItem.ChSuitflag = "Y";
+            setItem.ChSuitno = "S01";
+            var order = new OrderMasterModel
+            {
+                Tables = new List<OrderTableModel> { new OrderTableModel { TableNo = "A01", OrderDishes = new List<OrderDishModel> { present, setItem } } }
+            };
+            var checkout = new CheckoutMasterModel();
+
+            checkout.Calcuate(order, new CashierSettingModel { MlType = 0, MlSet = 2 });
+
+            Assert.Equal(10M, checkout.PresentDzq);
+        }
+
         // The wipe rules that truncate: keep one decimal, wipe below ten yuan, and the tail rule
         // that rounds up to the next yuan (a negative wipe).
         [Fact]

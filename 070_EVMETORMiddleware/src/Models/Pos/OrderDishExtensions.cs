@@ -305,6 +305,7 @@ namespace EVMETOR.Middleware.Models.Pos
                                     break;
                                 }
                             }
+                            if (po == null) return 0.00M;
                             return (po.NumNum - po.NumBack) * o.NumPrice * o.IntDiscount * 0.01M + o.NumPriceAdd;
                         }
                         else
@@ -347,6 +348,7 @@ namespace EVMETOR.Middleware.Models.Pos
                                     break;
                                 }
                             }
+                            if (po == null) return 0.00M;
                             return (po.NumNum - po.NumBack) * o.NumPrice * o.IntDiscount * 0.01M + o.NumPriceAdd;
                         }
                         else
