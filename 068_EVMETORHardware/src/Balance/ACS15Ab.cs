@@ -43,10 +43,10 @@ namespace EVMETOR.Hardware.Balance
             // The handler is attached before the request is written, so a quick reply is not
             // missed.
             _portCom.DataReceived += new SerialDataReceivedEventHandler(_portCom_DataReceived);
-            _portCom.Write(sendhz, 0, 1);
-            Thread.Sleep(900);
             try
             {
+                _portCom.Write(sendhz, 0, 1);
+                Thread.Sleep(900);
                 var d = DateTime.Now;
                 while ((DateTime.Now - d).TotalSeconds < 5)
                 {

@@ -34,11 +34,11 @@ namespace EVMETOR.Hardware.Balance
             // The handler is attached before the poll byte is sent, so the reply cannot arrive
             // before anything is listening.
             _portCom.DataReceived += new SerialDataReceivedEventHandler(_portCom_DataReceived);
-            byte[] sendhz = new byte[1] { 0x50 };
-            _portCom.Write(sendhz, 0, 1);
-            Thread.Sleep(900);
             try
             {
+                byte[] sendhz = new byte[1] { 0x50 };
+                _portCom.Write(sendhz, 0, 1);
+                Thread.Sleep(900);
                 var d = DateTime.Now;
                 while ((DateTime.Now - d).TotalSeconds < 5)
                 {
@@ -108,6 +108,7 @@ namespace EVMETOR.Hardware.Balance
             {
                 decValues = 0;
                 isgetdate = false;
+                retmsgs = "称重过程中出现异常：" + ex.Message;
                 BalanceFatory.WriteBalanceLog(string.Format("【#3】称重过程中出现异常，异常原因：{0}", ex.Message));
             }
         }

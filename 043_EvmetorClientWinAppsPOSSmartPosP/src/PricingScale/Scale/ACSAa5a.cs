@@ -144,9 +144,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.PricingScale.Scale
             // Here the handler is attached before the request is written, so the reply cannot
             // arrive unobserved.
             _portCom.DataReceived += _dataReceivedHandler;
-            _portCom.Write(outbyte, 0, 1);
             try
             {
+                _portCom.Write(outbyte, 0, 1);
                 var _lasttime = DateTime.Now;
                 while ((DateTime.Now - _lasttime).TotalSeconds < 5)
                 {
