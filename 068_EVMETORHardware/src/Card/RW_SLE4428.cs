@@ -487,9 +487,9 @@ namespace EVMETOR.Hardware.Card
 
 
             password = password.PadRight(31) + "/";
-            password = SIEncrypt.pbDecrypt(password);            
-            //写用户卡号=密码[15]
-            byte[] encPassword=Encoding.Default.GetBytes(cardId.Trim()); 
+            password = SIEncrypt.pbEncrypt(password);            
+            //写用户密码[15]
+            byte[] encPassword=Encoding.Default.GetBytes(password); 
             int rph = swr_4428(icdev, 64,32, encPassword);
             if (rph != 0)
             {
@@ -612,7 +612,7 @@ namespace EVMETOR.Hardware.Card
 
             _Amts = _Amt.ToString();
             _Amts = _Amts.PadRight(31) + "/";
-            _Amts = SIEncrypt.pbDecrypt(_Amts);
+            _Amts = SIEncrypt.pbEncrypt(_Amts);
             byte[] _SendDate = Encoding.Default.GetBytes(_Amts);
             int _State = swr_4428(icdev, 96, 32, _SendDate);
             if (_State != 0)
@@ -820,7 +820,7 @@ namespace EVMETOR.Hardware.Card
 
                 _Nums = cardNum.ToString();
                 _Nums = _Nums.PadRight(31) + "/";
-                _Nums = SIEncrypt.pbDecrypt(_Nums);
+                _Nums = SIEncrypt.pbEncrypt(_Nums);
                 byte[] _SendDate = Encoding.Default.GetBytes(_Nums);
                 int _State = swr_4428(icdev, 135, 32, _SendDate);
                 if (_State != 0)
