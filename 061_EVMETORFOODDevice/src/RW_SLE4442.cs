@@ -478,8 +478,7 @@ namespace EVMETOR.FOOD.Device
         {
             decimal Amount = amount;
             string cardId1 = cardId;
-            // Throws ArgumentNullException if Init never assigned _DevRwPass.
-            string Pass = Encoding.Default.GetString(_DevRwPass);
+            string Pass = Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
 
             if (_PortNum < 0) throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
             int icdev = auto_init(_PortNum, _BaudRate); //初始化，返回负值表示失败，正值为卡设备标识符，表示成功
@@ -743,9 +742,7 @@ namespace EVMETOR.FOOD.Device
             catch (Exception err)
             {
                 dv_beep(icdev, 20);
-                ic_exit(icdev);
-                // `throw err` resets the stack trace. ic_exit also runs twice here, once in this
-                // catch and again in finally.
+                // `throw err` resets the stack trace.
                 throw err;
             }
             finally

@@ -359,7 +359,7 @@ namespace EVMETOR.Renbenor.Device
             string message;
             string old = amount.ToString();
             string str = cardId;
-            Encoding.Default.GetString(this._DevRwPass);
+            Encoding.Default.GetString(this._DevRwPass ?? new byte[0]);
             if (this._PortNum < 0)
             {
                 throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
@@ -603,7 +603,6 @@ namespace EVMETOR.Renbenor.Device
             catch (Exception exception)
             {
                 dv_beep(icdev, 20);
-                ic_exit(icdev);
                 throw exception;
             }
             finally

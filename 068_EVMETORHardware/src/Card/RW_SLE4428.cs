@@ -555,7 +555,7 @@ namespace EVMETOR.Hardware.Card
             string _Amts;
 
             //密钥
-            string _DevRwStrPass = Encoding.Default.GetString(_DevRwPass);
+            string _DevRwStrPass = Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
             if (_PortNum < 0)
             {
                 throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
@@ -740,7 +740,6 @@ namespace EVMETOR.Hardware.Card
             catch (Exception ex)
             {
                 dv_beep(icdev, 20);
-                ic_exit(icdev);
                 throw ex;
             }
             finally

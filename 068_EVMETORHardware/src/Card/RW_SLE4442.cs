@@ -434,7 +434,7 @@ namespace EVMETOR.Hardware.Card
 
             string strCardIDPlain = cardId;
             decimal curAmt = amount;
-            string strOldPass = System.Text.Encoding.Default.GetString(_DevRwPass);
+            string strOldPass = System.Text.Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
             if (_PortNum < 0)
             {
                 throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");
@@ -718,7 +718,6 @@ namespace EVMETOR.Hardware.Card
             {
                 dv_beep(icdev, 20);
 
-                ic_exit(icdev);
                 throw ex;
             }
             finally

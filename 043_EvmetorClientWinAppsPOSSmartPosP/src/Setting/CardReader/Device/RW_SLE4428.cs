@@ -288,7 +288,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
         {
             decimal writeAmt = amount;
             string writeCardid = cardId;
-            string currentRwPass = System.Text.Encoding.Default.GetString(_DevRwPass);
+            string currentRwPass = System.Text.Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
 
             if (_PortNum < 0)
                 throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!");

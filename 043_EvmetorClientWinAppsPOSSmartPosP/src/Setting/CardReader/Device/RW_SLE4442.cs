@@ -312,7 +312,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
             string icId;
             decimal amt = amount;
             icId = cardId;
-            string icrwpasswd = System.Text.Encoding.Default.GetString(_DevRwPass);
+            string icrwpasswd = System.Text.Encoding.Default.GetString(_DevRwPass ?? new byte[0]);
             if (_PortNum < 0) { throw new ApplicationException("读写器参数不正确,请先设置读卡器的接口数据!"); }
             int icdev;//端口标号
             icdev = auto_init(_PortNum, _BaudRate);  //初始读写头
@@ -435,7 +435,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.Setting.CardReader.Device
                 if (swr_4442(icdev, 128, 7, bResetBuffer) != 0)
                 { throw new ApplicationException("写卡失败!"); }
             }
-            catch (Exception exp) { dv_beep(icdev, 20); ic_exit(icdev); throw exp; }
+            catch (Exception exp) { dv_beep(icdev, 20); throw exp; }
             finally { ic_exit(icdev); }
             return true;
         }
