@@ -58,12 +58,18 @@ namespace EVMETOR.UnionPay
             string ls_num = string.Empty;
 
             // Padded to 8 characters, but neither ID is sent in any request here. A trimmed ID
-            // longer than 8 still makes Space throw.
-            string posid = input.PosID.Trim() + Space(8 - input.PosID.Trim().Length);//终端机ID
-            string operid = input.OperID.Trim() + Space(8 - input.OperID.Trim().Length);//柜台柜员ID
+            // longer than 8 is kept as it is.
+            string posid = input.PosID.Trim() + Space(Math.Max(0, 8 - input.PosID.Trim().Length));//终端机ID
+            string operid = input.OperID.Trim() + Space(Math.Max(0, 8 - input.OperID.Trim().Length));//柜台柜员ID
 
             //打印结果文件路径
             string tempPrintPath = @"toprint.txt";
+            // Removes the previous receipt file before the call so PrintFile refers to this
+            // transaction's output.
+            if (File.Exists(tempPrintPath))
+            {
+                File.Delete(tempPrintPath);
+            }
 
 
             string result = "";
@@ -134,12 +140,6 @@ namespace EVMETOR.UnionPay
             try
             {
                 tempdata = "";
-                // Removes the previous receipt file so PrintFile refers to this transaction's
-                // output.
-                if (File.Exists(tempPrintPath))
-                {
-                    File.Delete(tempPrintPath);
-                }
                 result = outstr.ToString();
                 // Keeps only the latest raw reply, with a marker text appended.
                 if (File.Exists(Application.StartupPath + "\\returnbank.txt"))
