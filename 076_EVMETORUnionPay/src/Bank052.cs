@@ -216,6 +216,7 @@ namespace EVMETOR.UnionPay
                     break;
                 default:
                     bp.MessageText = "没有此交易类型";
+                    PosProxyUninit2(hand);
                     return bp;
             }
             #region 银联操作
@@ -242,6 +243,7 @@ namespace EVMETOR.UnionPay
             {
                 var mes = "连接银联pos失败:" + ex.Message;
                 bp.MessageText = mes;
+                PosProxyUninit2(hand);
                 return bp;
             }
 
@@ -249,6 +251,7 @@ namespace EVMETOR.UnionPay
             if (strInput.Length < 1)
             {
                 bp.MessageText = "返回的长度为0";
+                PosProxyUninit2(hand);
                 return bp;
             }
 
@@ -325,6 +328,7 @@ namespace EVMETOR.UnionPay
                     catch (Exception ex)
                     {
                         bp.MessageText = "转换截取失败：" + ex.Message;
+                        PosProxyUninit2(hand);
                         return bp;
 
                     }
@@ -362,7 +366,7 @@ namespace EVMETOR.UnionPay
             }
             #endregion
 
-            // Returns earlier in this method do not reach this call.
+            // Returns earlier in this method release the handle before leaving.
             PosProxyUninit2(hand);
 
             return bp;
