@@ -148,11 +148,11 @@ namespace EVMETOR.UnionPay
                     {
                         bp.TransType = TransType.Cancel;
                         tradeInputInfo.txn_type = "02";
-                        // Memo must hold "ticket/reference" with at least one '/', otherwise index
+                        // Memo must hold "reference/ticket" with at least one '/', otherwise index
                         // 1 throws outside any try; a sale stores this shape in Memo further down.
                         string[] ly_array = input.Memo.Split('/');
-                        tradeInputInfo.mis_trade_number = ly_array[0].ToString();
-                        tradeInputInfo.ref_no = ly_array[1].ToString();
+                        tradeInputInfo.mis_trade_number = ly_array[1].ToString();
+                        tradeInputInfo.ref_no = ly_array[0].ToString();
                         //发送数据
                         outStr = tradeInputInfo.tr_amount + "|" + tradeInputInfo.mis_trade_number + "||||||||";
                     }
@@ -163,8 +163,8 @@ namespace EVMETOR.UnionPay
 
                         string[] ly_array = input.Memo.Split('/');
 
-                        tradeInputInfo.mis_trade_number = ly_array[0].ToString();
-                        tradeInputInfo.ref_no = ly_array[1].ToString();
+                        tradeInputInfo.mis_trade_number = ly_array[1].ToString();
+                        tradeInputInfo.ref_no = ly_array[0].ToString();
                         //发送数据
                         outStr = tradeInputInfo.tr_amount + "||" + tradeInputInfo.ref_no + "|" + oldDate + "||||||";
                     }
@@ -223,16 +223,22 @@ namespace EVMETOR.UnionPay
                 // read and only the text in strOut is parsed.
                 umsTraditionalPay("01", tradeInputInfo.txn_type, tmp, strOut);
                 strInput = strOut.ToString();
-                // The log is written inside the try, so a file error is also reported as a
-                // connection failure.
-                if (File.Exists(Application.StartupPath + "\\returnbank.txt"))
+                // The log is written in its own try, so a file error does not change the
+                // trade result.
+                try
                 {
-                    File.Delete(Application.StartupPath + "\\returnbank.txt");
-                    File.WriteAllText(Application.StartupPath + "\\returnbank.txt", strInput + "银联商务MISPOS测试日志");
+                    if (File.Exists(Application.StartupPath + "\\returnbank.txt"))
+                    {
+                        File.Delete(Application.StartupPath + "\\returnbank.txt");
+                        File.WriteAllText(Application.StartupPath + "\\returnbank.txt", strInput + "银联商务MISPOS测试日志");
+                    }
+                    else
+                    {
+                        File.WriteAllText(Application.StartupPath + "\\returnbank.txt", strInput + "银联商务MISPOS测试日志");
+                    }
                 }
-                else
+                catch (Exception)
                 {
-                    File.WriteAllText(Application.StartupPath + "\\returnbank.txt", strInput + "银联商务MISPOS测试日志");
                 }
             }
             catch (Exception ex)
@@ -289,7 +295,7 @@ namespace EVMETOR.UnionPay
                     }
 
                     // Stored as "reference/coupon"; a later void or refund splits it on '/' and
-                    // takes index 0 as the ticket number and index 1 as the reference.
+                    // takes index 0 as the reference and index 1 as the ticket number.
                     string memo = ReferenceNo + "/" + Coupon;
 
                     bp.Response = 1;

@@ -268,8 +268,8 @@ namespace EVMETOR.UnionPay
                         // Memo must contain at least one '/', or indexing str[1] throws outside
                         // the try block.
                         string[] str = input.Memo.Split('/');
-                        MIS_POS.mis_trade_number = str[0].ToString();
-                        MIS_POS.ref_no = str[1].ToString();
+                        MIS_POS.mis_trade_number = str[1].ToString();
+                        MIS_POS.ref_no = str[0].ToString();
                         txn_data_in = MIS_POS.tr_amount + "|" + MIS_POS.mis_trade_number + "||||||||";
                     }
                     else
@@ -277,8 +277,8 @@ namespace EVMETOR.UnionPay
                         Result.TransType = TransType.Return;
                         MIS_POS.txn_code = "06";
                         string[] str = input.Memo.Split('/');
-                        MIS_POS.mis_trade_number = str[0].ToString();
-                        MIS_POS.ref_no = str[1].ToString();
+                        MIS_POS.mis_trade_number = str[1].ToString();
+                        MIS_POS.ref_no = str[0].ToString();
                         txn_data_in = MIS_POS.tr_amount + "||" + MIS_POS.ref_no + "|" + dd + "||||||";
                     }
                     break;
@@ -337,15 +337,22 @@ namespace EVMETOR.UnionPay
 
                 returnStr = txn_data_out.ToString();
                 // The raw reply is written to returnbank.txt on every call, replacing any earlier
-                // one.
-                if (File.Exists(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt"))
+                // one. The log is written in its own try, so a file error does not change the
+                // trade result.
+                try
                 {
-                    File.Delete(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt");
-                    File.WriteAllText(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt", returnStr + "银联商务MISPOS测试日志");
+                    if (File.Exists(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt"))
+                    {
+                        File.Delete(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt");
+                        File.WriteAllText(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt", returnStr + "银联商务MISPOS测试日志");
+                    }
+                    else
+                    {
+                        File.WriteAllText(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt", returnStr + "银联商务MISPOS测试日志");
+                    }
                 }
-                else
+                catch (Exception)
                 {
-                    File.WriteAllText(System.Windows.Forms.Application.StartupPath + "\\returnbank.txt", returnStr + "银联商务MISPOS测试日志");
                 }
 
                 #endregion
@@ -484,8 +491,8 @@ namespace EVMETOR.UnionPay
                         Result.MessageText = "转换截取失败：" + ex.Message;
                         return Result;
                     }
-                    // This Memo is read back on void/return. The first part becomes the trade
-                    // number, the second the reference, and the last two characters the channel.
+                    // This Memo is read back on void/return. The first part becomes the reference,
+                    // the second the trade number, and the last two characters the channel.
                     string mamros = refno + "/" + ticketNo + "/" + vouhtype;
 
                     Result.Response = 1;
