@@ -311,10 +311,10 @@ namespace EVMETOR.UnionPay
                     #region 打印交易
                     parm.TransType = TransType.PrintLast;
                     misposInfo.trans = "04";
-                    // A non-empty ReferenceNo replaces the transaction code itself, so a reprint
-                    // by reference sends that value instead of "04".
+                    // A non-empty ReferenceNo is sent in the original trace field, the same
+                    // field a void uses for the stored reference, so the terminal reprints that transaction.
                     if(input.ReferenceNo.Length>0)
-                        misposInfo.trans = input.ReferenceNo;
+                        misposInfo.old_trace = input.ReferenceNo.PadRight(6, ' ');
                    
                     #endregion
                     break;
