@@ -144,6 +144,7 @@ namespace EVMETOR.UnionPay
                 dotNetPOS.FrmBankchoose059 frm = new dotNetPOS.FrmBankchoose059();
                 frm.ShowDialog();
                 string ls_Bank = frm.bankNo;
+                frm.Dispose();
                 if (string.IsNullOrEmpty(ls_Bank))
                 {
                     System.Windows.Forms.MessageBox.Show("未选择交易方式！");
@@ -219,8 +220,8 @@ namespace EVMETOR.UnionPay
                       string hd = s[2].ToString();
                       ls_paymethod = hd;
                         // A transaction from today (days is 0) goes out as a same-day void that
-                        // needs only the trace. Anything older goes out as a refund, which also
-                        // carries the original date and reference.
+                        // needs only the original reference. Anything older goes out as a refund,
+                        // which also carries the original date.
                         if (days >= 0 && days < 1)
                         {
                             Output.TransType = TransType.Cancel;
@@ -235,7 +236,7 @@ namespace EVMETOR.UnionPay
                         {
                             mis.trans = "09";//撤销
                         }
-                            mis.old_trace = input.ReferenceNo;
+                            mis.old_reference = input.ReferenceNo;
                         break;
                     }
                     else
