@@ -113,8 +113,8 @@ namespace EVMETOR.UnionPay
             if (ls_transType == "D" || ls_transType == "R")
             {
                 // The last three characters of a Memo such as "123456/000000000001/01" are "/01",
-                // which maps back to "01". "…/100" yields "100". A Memo ending "/00" yields "/00"
-                // as it stands.
+                // which maps back to "01". "…/100" yields "100". A Memo ending "/00" yields "00"
+                // once the separator is trimmed.
                 string localreturnTraceNo = GetLastStr(input.Memo, 3);
                 if (localreturnTraceNo == "/01")
                 {
@@ -122,7 +122,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    ls_CardType = localreturnTraceNo;
+                    ls_CardType = localreturnTraceNo.TrimStart('/');
                 }
             }
             else if (payType == "银行卡")
