@@ -212,13 +212,15 @@ namespace EVMETOR.UnionPay
                     ls_tr_amount = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
                     FrmDR frm = new FrmDR(BankName);
                     frm.ShowDialog();
+                    var frmResult = frm.Result;
+                    frm.Dispose();
 
-                    if (frm.Result == TransType.Cancel)
+                    if (frmResult == TransType.Cancel)
                     {
                         result.TransType = TransType.Cancel;
                         //"撤销"/:" +  TradeNO + ","+ ProcessCode+ "," +TradeAmount  
                         //  sTR = “000037”+“000000000005” 格式，例：TradeNO=000037，ProcessCode=-000000000005（12数字；交易金额含小数点）
-                        in_str.systrace = input.ReferenceNo.Substring(0, 6);
+                        in_str.systrace = input.ReferenceNo.PadLeft(6, '0').Substring(0, 6);
                        
                         in_str.txn_type = "3";
                         in_str.tr_amount = ls_tr_amount;
@@ -230,11 +232,11 @@ namespace EVMETOR.UnionPay
                         in_str.txn_type = "4";
                         in_str.tr_amount = ls_tr_amount;
                         // A refund needs Memo in the "systrace/ref_no" form that this method
-                        // writes on success. The length check only rejects obviously short values,
-                        // and Memo must contain a '/' or lsMemo[1] throws.
-                        if (input.Memo.Length > 13)
+                        // writes on success. The checks reject obviously short values and values
+                        // without a '/'.
+                        string[] lsMemo = input.Memo.Split('/');
+                        if (input.Memo.Length > 13 && lsMemo.Length > 1)
                         {
-                            string[] lsMemo = input.Memo.Split('/');
                             in_str.txn_date = txn_date;
                             in_str.ref_no = lsMemo[1].ToString();
                         }
@@ -258,9 +260,9 @@ namespace EVMETOR.UnionPay
                     result.TransType = TransType.PrintLast;
                     in_str.txn_type = "7";
                     // Reprint uses the first 6 characters of ReferenceNo, or "000000" when it is
-                    // empty. A value of 1 to 5 characters throws in Substring.
+                    // empty. A value of 1 to 5 characters is padded with leading zeros.
                     if (input.ReferenceNo.Length > 0)
-                        in_str.systrace = input.ReferenceNo.Substring(0, 6);
+                        in_str.systrace = input.ReferenceNo.PadLeft(6, '0').Substring(0, 6);
                     else
                         in_str.systrace = "000000";
                     break;

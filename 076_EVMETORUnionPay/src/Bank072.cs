@@ -230,9 +230,9 @@ namespace EVMETOR.UnionPay
                     if (dlg1.Result == TransType.Cancel)
                     {
                         OutData.TransType = TransType.Cancel;
-                        // ReferenceNo must be at least 6 characters. Its first 6 are the host
+                        // Its first 6 characters, or all of a shorter ReferenceNo, are the host
                         // trace saved as ReferenceNo on the original sale.
-                        str_input.szTraceNo = fun(7, input.ReferenceNo.Substring(0, 6));
+                        str_input.szTraceNo = fun(7, input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length)));
                         str_input.szTradeType = fun(50, "3");
                         str_input.szTradeAmt = fun(13, handleAm);
                     }
@@ -244,9 +244,9 @@ namespace EVMETOR.UnionPay
                 
                         // Memo is "trace/refNo" as written on success. Field 1 is the original
                         // reference number the refund needs.
-                        if(input.Memo.Length > 13)
+                        string[] payTyp = input.Memo.Split('/');
+                        if(input.Memo.Length > 13 && payTyp.Length > 1)
                         {
-                            string[] payTyp = input.Memo.Split('/');
                             str_input.szTradeDate = fun(5, billdate);
                             str_input.szRefNo = fun(13, payTyp[1].ToString());
                         }
