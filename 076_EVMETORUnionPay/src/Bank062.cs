@@ -110,7 +110,7 @@ namespace EVMETOR.UnionPay
             string ls_operid = input.OperID.Trim() + Space(4 - input.OperID.Trim().Length);   
 
 
-            string printFile = "toprint.txt";
+            string printFile = Application.StartupPath + "\\toprint.txt";
 
 
             string str1 = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0');
@@ -449,7 +449,7 @@ namespace EVMETOR.UnionPay
 
                
                 getStr = encGB.GetString(outDatas, 0, 2); 
-                sline = "交易类型:" + (getStr == "00" ? "消费" : "退货");
+                sline = "交易类型:" + (getStr == "00" ? "消费" : getStr == "02" ? "撤销" : "退货");
                 sw.WriteLine(sline);
 
 
