@@ -192,7 +192,7 @@ namespace EVMETOR.UnionPay
 
             Output.Response = 0;
             string ls_TransAmount = string.Empty;  //字符串形金额
-            string ls_posno = input.PosID.Trim() + Space(4 - input.PosID.Trim().Length);
+            string ls_posno = input.PosID.Trim() + Space(Math.Max(0, 4 - input.PosID.Trim().Length));
             string ls_userno = input.OperID.Trim() + Space(20 - input.OperID.Trim().Length);
 
             str_input.transType = fun(3, "");
@@ -323,7 +323,7 @@ namespace EVMETOR.UnionPay
                     str_input.transType = fun(3, "21");
                     if (input.ReferenceNo.Length > 0)
                     {
-                        str_input.oldpostrace = fun(7, input.ReferenceNo.Substring(0, 6));
+                        str_input.oldpostrace = fun(7, input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length)));
                     }
                     else
                     {
