@@ -104,13 +104,13 @@ namespace EVMETOR.UnionPay
             output.Response = 0;
 
             string tr_amount = String.Empty;
-            string pos_client_no = input.PosID.Trim() + Space(8 - input.PosID.Trim().Length);
-            // The operator id is padded to 10 here, matching szID. A longer id makes Space throw.
-            string oper_no = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+            string pos_client_no = input.PosID.Trim().PadRight(8).Substring(0, 8);
+            // The operator id is padded or cut to 10 here, matching szID.
+            string oper_no = input.OperID.Trim().PadRight(10).Substring(0, 10);
 
             // The checkout flow number is zero-padded on the left to the 24-character szHisNo
             // field.
-            string flownofrombank = input.FlowNo.Trim().PadLeft(24, '0');
+            string flownofrombank = GetLastStr(input.FlowNo.Trim(), 24).PadLeft(24, '0');
             POSStr.szID = oper_no;
             POSStr.szRes = Space(100);
             POSStr.szOldTrace = Space(6);
@@ -270,14 +270,20 @@ namespace EVMETOR.UnionPay
             // offsets below shift if the reply starts with blanks.
             sRecStr = encoding.GetString(getByte, 0, 216).Replace('\0', ' ').Trim();// 取打印信息
 
-            if (File.Exists(Application.StartupPath + "\\returnbank.txt"))
+            try
             {
-                File.Delete(Application.StartupPath + "\\returnbank.txt");
-                File.WriteAllText(Application.StartupPath + "\\returnbank.txt", sRecStr + "快钱支付测试日志");
+                if (File.Exists(Application.StartupPath + "\\returnbank.txt"))
+                {
+                    File.Delete(Application.StartupPath + "\\returnbank.txt");
+                    File.WriteAllText(Application.StartupPath + "\\returnbank.txt", sRecStr + "快钱支付测试日志");
+                }
+                else
+                {
+                    File.WriteAllText(Application.StartupPath + "\\returnbank.txt", sRecStr + "快钱支付测试日志");
+                }
             }
-            else
+            catch (Exception)
             {
-                File.WriteAllText(Application.StartupPath + "\\returnbank.txt", sRecStr + "快钱支付测试日志");
             }
 
             // The result code is read from raw bytes 2 to 3, after the 2-byte echoed transaction

@@ -112,5 +112,16 @@ namespace Enterprise.Tests.Payments
             Assert.Equal(0, result.Response);
             Assert.Contains("未设置银行接口", result.MessageText);
         }
+
+        [Fact]
+        public void Adapter_065_sends_a_refund_for_ids_longer_than_their_fields()
+        {
+            new BankSetting { BankCode = "065" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.Return, Amount = 5m, PosID = "POS000001", OperID = "OPERATOR001", OperDate = DateTime.Now.AddDays(-1), Memo = "@/123456789012/01", FlowNo = "F001" });
+
+            Assert.Equal(0, result.Response);
+            Assert.StartsWith("连接银联pos失败", result.MessageText);
+        }
     }
 }
