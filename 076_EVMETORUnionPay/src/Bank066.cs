@@ -82,8 +82,8 @@ namespace EVMETOR.UnionPay
             Output.Response = 0;
             string ls_TransAmount = string.Empty;  //字符串形金额
 
-            string ls_posno = input.PosID.Trim() + Space(8 - input.PosID.Trim().Length);
-            string ls_userno = input.OperID.Trim() + Space(8 - input.OperID.Trim().Length);
+            string ls_posno = input.PosID.Trim().Length > 8 ? input.PosID.Trim().Substring(0, 8) : input.PosID.Trim() + Space(8 - input.PosID.Trim().Length);
+            string ls_userno = input.OperID.Trim().Length > 8 ? input.OperID.Trim().Substring(0, 8) : input.OperID.Trim() + Space(8 - input.OperID.Trim().Length);
             string ls_voucher = input.FlowNo.Trim() + Space(16 - input.FlowNo.Trim().Length);
 
             str.pos_client_no = ls_posno;
