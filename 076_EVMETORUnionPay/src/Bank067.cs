@@ -160,6 +160,7 @@ namespace EVMETOR.UnionPay
                 dotNetPOS.FrmBankchoose064 choosebank = new dotNetPOS.FrmBankchoose064();
                 choosebank.ShowDialog();
                 string bankNo = choosebank.bankNo;
+                choosebank.Dispose();
                 if (String.IsNullOrEmpty(bankNo))
                 {
                     MessageBox.Show("未选择交易方式！");
