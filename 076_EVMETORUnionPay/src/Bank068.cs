@@ -232,6 +232,7 @@ namespace EVMETOR.UnionPay
             }
 
 
+            ls_IN_STR = ls_ret_str.ToString();
             if (System.IO.File.Exists(Application.StartupPath + "\\returnbank.txt"))
           {
               System.IO.File.Delete(Application.StartupPath + "\\returnbank.txt");
