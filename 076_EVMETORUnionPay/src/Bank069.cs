@@ -124,7 +124,7 @@ namespace EVMETOR.UnionPay
                     decimal Amt = Math.Round((Convert.ToDecimal(strRec.Substring(26, 12)) / 100), 2);
 
                     result.Response = 1; //0 成功，1 成功且自动冲正，－1 失败但明确，－2 产生IC卡脚本通知报文, －9 系统出错。
-                    result.CardNo = strRec.Substring(2, 19);		//银行卡号
+                    result.CardNo = strRec.Substring(76, 19);		//银行卡号
                     result.Amount = Amt;			//交易金额
                     result.ReferenceNo = strRec.Substring(50, 12);		//系统参照号,
                     result.PrintFile = "";
@@ -198,7 +198,7 @@ namespace EVMETOR.UnionPay
             strSlipStyle = strSlipStyle + "　　" + strPrint.Substring(62, 14) + "\r\n";
             strSlipStyle = strSlipStyle + "金额(AMOUNT)：\r\n";
             // Same fen field as in CallMeth, shown with grouping: 123456 fen prints as "1,234.56".
-            strSlipStyle = strSlipStyle + "　　" + (Convert.ToInt64(strPrint.Substring(26, 12)) / 100m).ToString("0,0.00") + "\r\n";
+            strSlipStyle = strSlipStyle + "　　" + (Convert.ToInt64(strPrint.Substring(26, 12)) / 100m).ToString("#,0.00") + "\r\n";
             strSlipStyle = strSlipStyle + "备注(REFERENCE)\r\n";
             strSlipStyle = strSlipStyle + "\r\n";
             strSlipStyle = strSlipStyle + "------------------------------\r\n";
