@@ -59,10 +59,10 @@ namespace EVMETOR.UnionPay
             BankParm result = new BankParm();
             result.Response = 0;
             string strOut = string.Empty, strPosID = string.Empty, strRetail = string.Empty, ls_msg = string.Empty;
-            // Pads the POS id to 4 and the operator to 20 characters; a longer value makes
-            // PadRight throw because of the negative width.
-            strPosID = input.PosID.Trim() + "".PadRight(4 - input.PosID.Trim().Length, ' ');
-            strRetail = input.OperID.Trim() + "".PadRight(20 - input.OperID.Trim().Length, ' ');
+            // Pads the POS id to 4 and the operator to 20 characters; a longer value is kept
+            // as it is.
+            strPosID = input.PosID.Trim().PadRight(4, ' ');
+            strRetail = input.OperID.Trim().PadRight(20, ' ');
             #region 文件
             string config = @"c:\gmc\config.ini";
             // The flow number is padded to 20 digits but never put into a request; the printed
