@@ -227,7 +227,9 @@ namespace EVMETOR.UnionPay
                     //选择撤销或退货
                     FrmDR dlg1 =new FrmDR(BankName);
                     dlg1.ShowDialog();
-                    if (dlg1.Result == TransType.Cancel)
+                    var dlgResult = dlg1.Result;
+                    dlg1.Dispose();
+                    if (dlgResult == TransType.Cancel)
                     {
                         OutData.TransType = TransType.Cancel;
                         // Its first 6 characters, or all of a shorter ReferenceNo, are the host
@@ -276,7 +278,7 @@ namespace EVMETOR.UnionPay
                     if (input.ReferenceNo.Length > 0)
                     {
                         // Without a reference number, the trace "000000" is sent.
-                        str_input.szTraceNo = fun(7, input.ReferenceNo.Substring(0, 6));
+                        str_input.szTraceNo = fun(7, input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length)));
                     }
                     else
                     {
