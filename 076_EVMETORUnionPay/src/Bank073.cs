@@ -255,6 +255,7 @@ namespace EVMETOR.UnionPay
                     // cashier instead.
                     if (retinformations[0].ToString().Trim() == "222222")
                     {
+                        if (retinformations.Length < 4) Array.Resize(ref retinformations, 4);
                         if (barCodeType == "2" || barCodeType == "3")
                         {
                             FrmBankchooseretinput057 retinput = new FrmBankchooseretinput057();
@@ -814,6 +815,10 @@ namespace EVMETOR.UnionPay
                           
                     }//end while
                 }//end try
+                catch (Exception)
+                {
+                    return;
+                }
                 finally
                 {
                     Listening = false;//我用完了，ui可以关闭串口了。
