@@ -328,11 +328,11 @@ namespace EVMETOR.UnionPay
                     output.TransType = TransType.PrintLast;
                     str_input.szPackType = fun(3, "15");
                     str_input.szAmount = fun(13, "000000000000");
-                    // A non-empty ReferenceNo selects a voucher to reprint, and it needs at least
-                    // 6 characters. All zeros asks for the previous transaction.
+                    // A non-empty ReferenceNo selects a voucher to reprint; its first 6
+                    // characters are sent. All zeros asks for the previous transaction.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        str_input.szTraceNo = fun(7, input.ReferenceNo.Substring(0, 6));
+                        str_input.szTraceNo = fun(7, input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length)));
                     }
                     else
                     {

@@ -240,6 +240,7 @@ namespace EVMETOR.UnionPay
                 dotNetPOS.FrmBankchoose073 x_frm = new dotNetPOS.FrmBankchoose073();
                 x_frm.ShowDialog();
                 string Pay_mode = x_frm.bankNo;
+                x_frm.Dispose();
                 if (string.IsNullOrEmpty(Pay_mode))
                 {
                     System.Windows.Forms.MessageBox.Show("未选择交易方式！");
@@ -410,7 +411,7 @@ namespace EVMETOR.UnionPay
                     str_input.szAmount = fun(13, "000000000000");
                     if (input.ReferenceNo.Length > 0)
                     {
-                        str_input.szTraceNo = fun(7, input.ReferenceNo.Substring(0, 6));
+                        str_input.szTraceNo = fun(7, input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length)));
                     }
                     else
                         str_input.szTraceNo = fun(7, "000000");
