@@ -122,6 +122,7 @@ namespace EVMETOR.UnionPay
 
                 FrmBankchoose064.ShowDialog();
                 string bankNo = FrmBankchoose064.bankNo;
+                FrmBankchoose064.Dispose();
                 // If the dialog is closed without a choice, nothing is sent and the caller gets
                 // Response 0.
                 if (string.IsNullOrEmpty(bankNo))
