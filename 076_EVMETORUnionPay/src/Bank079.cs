@@ -241,6 +241,10 @@ namespace EVMETOR.UnionPay
                 //清空日志
                 fs_resdata = "";
                 //判断文件是否存在，存在则删除
+                if (CardType == "01" || ls_transType == "0")
+                {
+                    Printfile = @"c:\ricom_icbc\toprint.txt";
+                }
                 if (File.Exists(Printfile))
                 {
                     File.Delete(Printfile);
