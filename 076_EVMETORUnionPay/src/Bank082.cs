@@ -219,7 +219,7 @@ namespace EVMETOR.UnionPay
 
                     //解析memo
                     //0 银行卡号; 1 票据号; 2 终端号;
-                    if (s.Length > 0)
+                    if (s.Length > 2)
                     {
                         cardnoold = s[0].ToString();
                         ls_refrence = s[2].ToString();
