@@ -135,6 +135,7 @@ namespace EVMETOR.UnionPay
                 dotNetPOS.FrmBankchoose029 XFchange = new dotNetPOS.FrmBankchoose029();
                 XFchange.ShowDialog();
                 string banknote = XFchange.bankNo;
+                XFchange.Dispose();
                 // An empty bankNo means nothing was chosen. "普通支付01" is the card path. Any other
                 // choice must contain '/', and the part after it goes to szRsv.
                 if (string.IsNullOrEmpty(banknote))
