@@ -135,6 +135,7 @@ namespace EVMETOR.UnionPay
                     FrmBankSelect060 frmbankselect = new FrmBankSelect060();
                     frmbankselect.ShowDialog(); //选择交易方式：银行卡或者二维码
                     string bankNo = frmbankselect.bankNo;
+                    frmbankselect.Dispose();
 
                     if (string.IsNullOrEmpty(bankNo))
                     {
@@ -251,6 +252,8 @@ namespace EVMETOR.UnionPay
                     break;
                 case "P":       //打印最近一笔
                     ret.TransType = TransType.PrintLast;
+                    amount = "000000000000";
+                    mis_pos_str.txn_type = "04";
                     // When a reference number is given, asks the terminal to reprint that
                     // transaction using type "04".
                     if (input.ReferenceNo.Length > 0)//失败流水号存在
