@@ -411,6 +411,7 @@ namespace EVMETOR.UnionPay
                         if (result.Length > 0)
                         {
 
+                            outtxtstr2 = result;
                             GLog.WriteLog("接收服务消息：" + outtxtstr2);
                             data_1_catched = true;
                             break;
@@ -438,6 +439,10 @@ namespace EVMETOR.UnionPay
                     GLog.WriteLog("连接服务失败");
                     ret.MessageText = "连接服务失败";
                     return ret;
+                }
+                finally
+                {
+                    data_2_catched = true;
                 }
                 // Either condition means no reply arrived within the timeout.
                 if (ll == this.timeout || !data_1_catched)//超时退出
