@@ -156,6 +156,7 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose073 dialog = new FrmBankchoose073();
                 dialog.ShowDialog();
                 string bankNo = dialog.bankNo;
+                dialog.Dispose();
                 if (string.IsNullOrEmpty(bankNo))
                 {
                     MessageBox.Show("未选择交易方式！");
@@ -335,9 +336,8 @@ namespace EVMETOR.UnionPay
                 if(checktype =="2" || checktype =="3")
                 {
                     pos.transType = "29";
-                    // TransTime is a 6-wide field but gets the 8-digit date, so later fields move
-                    // by 2.
-                    pos.TransTime = loadtime;
+                    // The 8-digit date goes in the 8-wide TransDate field.
+                    pos.TransDate = loadtime;
                     com_str = pos.transType + pos.transAmount + pos.transAmount1 + pos.cashierNum + pos.cashPcNum + pos.orderTrace + pos.orderTrace1
                     + pos.retcode + pos.retmessage + pos.TransDate + pos.TransTime + pos.printfile + pos.card + pos.pcTrace + pos.MisTrace + pos.ckTrace
                     + pos.txm + pos.ptddcard + pos.ptTrace + pos.itemid + pos.itemname + pos.itemnum + pos.yhgz + pos.yhcs + pos.byzd;
