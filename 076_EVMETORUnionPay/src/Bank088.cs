@@ -100,10 +100,10 @@ namespace EVMETOR.UnionPay
             String amount = String.Empty;
             // 返回结果集
             ret.Response = 0;
-            // Pads to the 8-character field. An ID longer than 8 gives a negative count, and
-            // PadLeft then throws ArgumentOutOfRangeException.
-            string pos_client_no = input.PosID.Trim() + Space(8 - input.PosID.Trim().Length);
-            string oper_no = input.OperID.Trim() + Space(8 - input.OperID.Trim().Length);
+            // Pads to the 8-character field. An ID longer than 8 is cut to its first 8
+            // characters.
+            string pos_client_no = input.PosID.Trim().PadRight(8).Substring(0, 8);
+            string oper_no = input.OperID.Trim().PadRight(8).Substring(0, 8);
             string ref_no = input.FlowNo.Trim() + Space(16 - input.FlowNo.Trim().Length);
 
             mis_pos_str.pos_client_no = pos_client_no;

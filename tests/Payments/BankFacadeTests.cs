@@ -32,6 +32,21 @@ namespace Enterprise.Tests.Payments
             return bank.ParseInput(bank.Request(bank.ParseOutput(parm)));
         }
 
+        private static string SendAndReadLog(BankParm parm)
+        {
+            string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", "UnionPay_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
+            long start = File.Exists(log) ? new FileInfo(log).Length : 0;
+
+            Send(parm);
+
+            using (FileStream fs = new FileStream(log, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite))
+            using (StreamReader reader = new StreamReader(fs))
+            {
+                fs.Seek(start, SeekOrigin.Begin);
+                return reader.ReadToEnd();
+            }
+        }
+
         [Fact]
         public void Payment_is_declined_by_the_terminal_and_the_reply_is_parsed()
         {
@@ -122,6 +137,16 @@ namespace Enterprise.Tests.Payments
 
             Assert.Equal(0, result.Response);
             Assert.StartsWith("连接银联pos失败", result.MessageText);
+        }
+
+        [Fact]
+        public void Adapter_088_cuts_a_long_till_id_to_its_eight_character_field()
+        {
+            new BankSetting { BankCode = "088" }.Save();
+
+            string written = SendAndReadLog(new BankParm { TransType = TransType.Query, Amount = 0m, PosID = "POS-000123", OperID = "1001" });
+
+            Assert.Contains("请求06000000000000POS-0001" + "1001".PadRight(8), written);
         }
     }
 }
