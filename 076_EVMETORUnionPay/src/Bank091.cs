@@ -366,7 +366,7 @@ namespace EVMETOR.UnionPay
             try
             {
                 ls_str_out = "";
-                if (payType == "01")
+                if (payType == "0200")
                 {
                     ReceiptPath = "c:\\fenmetro\\pos\\receipt.txt";
                 }
