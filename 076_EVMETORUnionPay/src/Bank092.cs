@@ -382,7 +382,7 @@ namespace EVMETOR.UnionPay
                     bankOutput.TransType = TransType.PrintLast;
                     mptSend.TransType = fun(3, "61");
                     if (input.ReferenceNo.Length > 0)
-                        mptSend.OldPostrace = fun(7, input.ReferenceNo.Substring(0, 6));
+                        mptSend.OldPostrace = fun(7, input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length)));
                     else
                         mptSend.OldPostrace = fun(7, "");
                     break;

@@ -357,11 +357,10 @@ namespace EVMETOR.UnionPay
                     strPos_Input.TransType = fun(3, "61");
                     if (input.ReferenceNo.Length > 0)
                     {
-                        // Only the first 6 characters of ReferenceNo go into the 7-byte field,
-                        // with the last byte left as NUL. A ReferenceNo of 1 to 5 characters
-                        // throws in Substring, and a null ReferenceNo throws before the length
-                        // test.
-                        strPos_Input.OldPostrace = fun(7, input.ReferenceNo.Substring(0, 6));///<summary>原POS流水号(原POS流水号)参数10=参数16(交易时的流水号) 7</summary>
+                        // At most the first 6 characters of ReferenceNo go into the 7-byte field,
+                        // with the last byte left as NUL. A null ReferenceNo throws before the
+                        // length test.
+                        strPos_Input.OldPostrace = fun(7, input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length)));///<summary>原POS流水号(原POS流水号)参数10=参数16(交易时的流水号) 7</summary>
                     }
                     else
                     {
