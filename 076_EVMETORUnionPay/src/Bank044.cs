@@ -166,7 +166,7 @@ namespace EVMETOR.UnionPay
             s = ls_str_out.ToString();
             // The first two characters are the result code. Only "00" counts as success; any other
             // code returns the raw response as the message.
-            string str19 = s.Substring(0, 2);
+            string str19 = s.Length < 2 ? s : s.Substring(0, 2);
             // The raw response is written to this log file on every call, replacing the previous
             // content.
             if (File.Exists(Application.StartupPath + @"\returnbank1.txt"))

@@ -224,7 +224,7 @@ namespace EVMETOR.UnionPay
             outString = t.ToString();
             // The first two chars are the response code; "00" is success and anything else returns
             // the raw reply as the message.
-            string l_resp = outString.Substring(0, 2);
+            string l_resp = outString.Length < 2 ? outString : outString.Substring(0, 2);
             GLog.WriteLog(outString.ToString());
             if (outString.Length < 1)
             {
