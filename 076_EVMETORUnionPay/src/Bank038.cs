@@ -172,7 +172,7 @@ namespace EVMETOR.UnionPay
                         // slash already take 18 characters, so a memo of 18 characters or less
                         // cannot hold the needed parts and is rejected before calling the
                         // terminal.
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
                         {
                             string[] memo = input.Memo.Split('/');
                             // Split fields are not trimmed or cut here. They are passed into
@@ -195,7 +195,7 @@ namespace EVMETOR.UnionPay
                         stcinput.transAmount = fun(12, amount);
                         // Unlike the same-day path, the refund also needs the original terminal id
                         // from the third memo field.
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
                         {
                             string[] memo = input.Memo.Split('/');
                             stcinput.ReferNo = fun(8, memo[0].ToString());   //交易参考号

@@ -348,10 +348,10 @@ namespace EVMETOR.UnionPay
                     {
                         output.TransType = TransType.Cancel;
                         pmisposstr.transAmount = fun(12, amt);
-                        // The check is on total Memo length, not on the number of parts. An
+                        // The check is on total Memo length and on the number of parts. An
                         // 8-digit reference plus an 8-digit date plus two slashes is exactly 18
                         // characters.
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
                         {
                             pmisposstr.ReferNo = fun(8, abstr1[0].ToString());
                             pmisposstr.TransDate = fun(8, abstr1[1].ToString());
@@ -373,7 +373,7 @@ namespace EVMETOR.UnionPay
 
 
                         pmisposstr.transAmount = fun(12, amt);
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
                         {
                             pmisposstr.ReferNo = fun(8, abstr1[0].ToString());
                             pmisposstr.TransDate = fun(8, abstr1[1].ToString());

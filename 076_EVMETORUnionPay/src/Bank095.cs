@@ -248,10 +248,10 @@ namespace EVMETOR.UnionPay
                             inStr.transAmount = fun(12, ls_amt);
                             // The Memo must be longer than 18 characters. An 8-character
                             // reference, an 8-character date and their separator make 17, so at
-                            // least one more character past the date is needed. If only two parts
-                            // are present, a refund reads ls_memo[2] and throws
-                            // IndexOutOfRangeException.
-                            if (input.Memo.Length > 18)
+                            // least one more character past the date is needed. A refund also
+                            // needs the third part, and a Memo with too few parts returns the
+                            // error message.
+                            if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
                             {
                                 string[] ls_memo = input.Memo.Split('/');
                                 inStr.ReferNo = fun(8, ls_memo[0].ToString());//检索参考号
@@ -271,7 +271,7 @@ namespace EVMETOR.UnionPay
                             // back to the checkout.
                             inStr.transType = fun(2, "04");
                             inStr.transAmount = fun(12, ls_amt);
-                            if (input.Memo.Length > 18)
+                            if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
                             {
                                 string[] ls_memo = input.Memo.Split('/');
                                 inStr.ReferNo = fun(8, ls_memo[0].ToString());//检索参考号

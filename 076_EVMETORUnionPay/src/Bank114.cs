@@ -306,7 +306,7 @@ namespace EVMETOR.UnionPay
                         // Memo must hold the "ReferNo/TransDate/..." text that a successful sale
                         // stored (see ss below). Split needs at least 2 parts here, or indexing
                         // throws outside the try block.
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
                         {
                             string[] param = input.Memo.Split('/');
                             stInput.ReferNo = fun(8, param[0].ToString());
@@ -326,7 +326,7 @@ namespace EVMETOR.UnionPay
                         stInput.transAmount = fun(12, sAmount);
                         // The memo here must have at least 3 slash-separated parts: reference no,
                         // date and terminal id.
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
                         {
                             string[] param = input.Memo.Split('/');
                             stInput.ReferNo = fun(8, param[0].ToString());

@@ -327,7 +327,7 @@ namespace EVMETOR.UnionPay
                             str_input.transAmount = fun(12, strAmt);
                             // A Memo of 18 chars or fewer is rejected as mistyped input, and the
                             // terminal is not called.
-                            if (input.Memo.Length > 18)
+                            if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
                             {
                                 str_input.ReferNo = fun(8, uu[0].ToString());
                                 str_input.TransDate = fun(8, uu[1].ToString());
@@ -343,7 +343,7 @@ namespace EVMETOR.UnionPay
                         {
                             output.TransType = TransType.Return;
                             str_input.transAmount = fun(12, strAmt);
-                            if (input.Memo.Length > 18)
+                            if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
                             {
                                 str_input.ReferNo = fun(8, uu[0].ToString());
                                 str_input.TransDate = fun(8, uu[1].ToString());

@@ -187,7 +187,7 @@ namespace EVMETOR.UnionPay
                         str_input.transAmount = fun(12, transAmount);//撤销金额
                         // A Memo of 18 characters or fewer is rejected as too short to hold the
                         // reference and date parts.
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
                         {
                             str_input.ReferNo = fun(8, pay_info[0].ToString());//银行卡参考号
                             str_input.TransDate = fun(8, pay_info[1].ToString());
@@ -202,7 +202,7 @@ namespace EVMETOR.UnionPay
                     {
                         rspJson.TransType = TransType.Return;
                         str_input.transAmount = fun(12, transAmount);
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
                         {
                             str_input.ReferNo = fun(8, pay_info[0].ToString());
                             str_input.TransDate = fun(8, pay_info[1].ToString());

@@ -607,7 +607,7 @@ namespace EVMETOR.UnionPay
                         // A Memo of 18 characters or fewer is taken as invalid input, and nothing
                         // is sent. A same-day void sends the reference and date. A refund also
                         // sends the original terminal id.
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
                         {
                             str_input.ReferNo = fun(8, memo[0].ToString());
                             str_input.TransDate = fun(8, memo[1].ToString());
@@ -622,7 +622,7 @@ namespace EVMETOR.UnionPay
                     {
                         outBank.TransType = TransType.Return;
                         str_input.TransAmount = fun(12, ls_amount);
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
                         {
                             str_input.ReferNo = fun(8, memo[0].ToString());
                             str_input.TransDate = fun(8, memo[1].ToString());

@@ -465,7 +465,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         // method builds in Memo on success, e.g.
                         // "00001234/20240101/xxxxxxxxxxxxxxx". A length over 18 is the only format
                         // check before splitting on '/'.
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
                         {
                             memoParts = input.Memo.Split('/');
                             misin.ReferNo = fun(8, memoParts[0]);
@@ -484,7 +484,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         bank.TransType = TransType.Return;
                         misin.transType = fun(2, "04");
                         misin.transAmount = fun(12, Amount);
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
                         {
                             memoParts = input.Memo.Split('/');
                             misin.ReferNo = fun(8, memoParts[0]);

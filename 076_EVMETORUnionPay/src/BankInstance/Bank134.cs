@@ -349,7 +349,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         posin.transAmount = fun(12, amt_str);
                         //返回参考号+交易日期
 
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
                         {
                             string[] strArr = input.Memo.Split(new char[] { '/' });
                             posin.ReferNo = fun(8, strArr[0].ToString());
@@ -370,7 +370,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         posin.transType = fun(2, "04");
                         posin.transAmount = fun(12, amt_str);
 
-                        if (input.Memo.Length > 18)
+                        if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
                         {
                             string[] strArr = input.Memo.Split(new char[] { '/' });
                             posin.ReferNo = fun(8, strArr[0].ToString());

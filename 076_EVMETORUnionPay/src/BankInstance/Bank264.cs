@@ -202,7 +202,7 @@ namespace EVMETOR.UnionPay.BankInstance
 								str_input.transAmount = fun(12, payTime);
 								// A memo of 18 chars or fewer cannot hold an 8-char reference, an
 								// 8-char date and the separators, so it is rejected.
-								if (input.Memo.Length > 18)
+								if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
 								{
 									str_input.ReferNo = fun(8, str4[0].ToString());
 									str_input.TransDate = fun(8, str4[1].ToString());
@@ -217,7 +217,7 @@ namespace EVMETOR.UnionPay.BankInstance
 							{
 								request.TransType = TransType.Return;
 								str_input.transAmount = fun(12, payTime);
-								if (input.Memo.Length > 18)
+								if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
 								{
 									str_input.ReferNo = fun(8, str4[0].ToString());
 									str_input.TransDate = fun(8, str4[1].ToString());

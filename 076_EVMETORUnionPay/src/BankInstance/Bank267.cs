@@ -263,7 +263,7 @@ namespace EVMETOR.UnionPay.BankInstance
 
                             // More than 18 chars is taken as proof that Memo holds the reference
                             // and date parts. A shorter value stops with a message.
-                            if (input.Memo.Length > 18)
+                            if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
                             {
                                 transdata.ReferNo = fun(8, ss1[0].ToString());
                                 transdata.TransDate = fun(8, ss1[1].ToString());
@@ -281,7 +281,7 @@ namespace EVMETOR.UnionPay.BankInstance
                             output.TransType = TransType.Return;
                             transdata.transAmount = fun(12, ls_amount);
 
-                            if (input.Memo.Length > 18)
+                            if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
                             {
                                 transdata.ReferNo = fun(8, ss1[0].ToString());
                                 transdata.TransDate = fun(8, ss1[1].ToString());

@@ -350,7 +350,7 @@ namespace EVMETOR.UnionPay.BankInstance
                             // The reference number (8) plus "/", then the date (8) plus "/", is 18
                             // characters. A memo of 18 or fewer characters cannot hold the fields
                             // read below, so it is rejected.
-                            if (input.Memo.Length > 18)
+                            if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
                             {
                                 tmpMisIn.ReferNo = fun(8, sSplit[0].ToString());
                                 tmpMisIn.TransDate = fun(8, sSplit[1].ToString());
@@ -366,7 +366,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         {
                             output.TransType = TransType.Return;
                             tmpMisIn.transAmount = fun(12, m02);
-                            if (input.Memo.Length > 18)
+                            if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 3)
                             {
                                 tmpMisIn.ReferNo = fun(8, sSplit[0].ToString());
                                 tmpMisIn.TransDate = fun(8, sSplit[1].ToString());
