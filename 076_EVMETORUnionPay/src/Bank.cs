@@ -50,8 +50,8 @@ namespace EVMETOR.UnionPay
         }
 
         /// <summary>
-        /// Query, sign-in, reprint and settlement all map to type "0", which this terminal treats
-        /// as settlement.
+        /// Query, sign-in and reprint have no terminal code; only settlement goes to the terminal
+        /// as type "0".
         /// </summary>
         public override BankParm Request(BankParm input)
         {
@@ -60,10 +60,10 @@ namespace EVMETOR.UnionPay
                 case TransType.Pay: return CallMeth(input, "C");//消费
                 case TransType.Cancel: return CallMeth(input, "D");//撤销
                 case TransType.Return: return CallMeth(input, "R");//退货
-                case TransType.Query: return CallMeth(input, "0");//查询
-                case TransType.SignIn: return CallMeth(input, "0");//签到
-                case TransType.PrintLast: return CallMeth(input, "0");//打印上一笔
-                case TransType.PrintTheTrans: return CallMeth(input, "0");//打印指定交易
+                case TransType.Query: return new BankParm { MessageText = "没有此接口" };//查询
+                case TransType.SignIn: return new BankParm { MessageText = "没有此接口" };//签到
+                case TransType.PrintLast: return new BankParm { MessageText = "没有此接口" };//打印上一笔
+                case TransType.PrintTheTrans: return new BankParm { MessageText = "没有此接口" };//打印指定交易
                 case TransType.Settle: return CallMeth(input, "0");//结算打印
                 default: return new BankParm { MessageText = "没有此接口" };
             }

@@ -33,15 +33,15 @@ namespace EVMETOR.UnionPay
                 case TransType.Return:
                     return CallMeth(input, "R");
                 case TransType.Query:
-                    // Query, sign-in, both print requests and settlement all go to the terminal as
-                    // settlement "0".
-                    return CallMeth(input, "0");
+                    // Query, sign-in and both print requests have no terminal code; only settlement
+                    // goes to the terminal as "0".
+                    return new BankParm() { MessageText = "没有此接口" };
                 case TransType.SignIn:
-                    return CallMeth(input, "0");
+                    return new BankParm() { MessageText = "没有此接口" };
                 case TransType.PrintLast:
-                    return CallMeth(input, "0");
+                    return new BankParm() { MessageText = "没有此接口" };
                 case TransType.PrintTheTrans:
-                    return CallMeth(input, "0");
+                    return new BankParm() { MessageText = "没有此接口" };
                 case TransType.Settle:
                     return CallMeth(input, "0");
                 default:
