@@ -158,6 +158,7 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose100 ti = new FrmBankchoose100();
                 ti.ShowDialog();
                 string ls_trantype=ti.bankNo;
+                ti.Dispose();
                 if(string.IsNullOrEmpty(ls_trantype))
                 {
                     MessageBox.Show("未选择交易方式！", "提示");
@@ -212,6 +213,7 @@ namespace EVMETOR.UnionPay
                     // Every choice except card ("01") is classified through Util.confirmPayType
                     // using the name after "/". For 77 and 78 that name is still empty. Any
                     // exception in the lookup is swallowed and leaves payType at YL1.
+                    payType = UnionPayType.YL1;
                     if (ls_hjq_transtype_cancel != "01")
                     {
                         string types= Util.confirmPayType(ls_hjq_bankname);
@@ -755,9 +757,9 @@ namespace EVMETOR.UnionPay
                 }
                 #endregion
                 #region 发送交易
-                byte[] lscfg_configfile = Encoding.ASCII.GetBytes(lscfg_cfgpath);
-                // The config path is passed as ASCII bytes, with no explicit terminator beyond
-                // what GetBytes produces. puc_pse must stay large enough for the proxy's whole
+                byte[] lscfg_configfile = Encoding.ASCII.GetBytes(lscfg_cfgpath + "\0");
+                // The config path is passed as ASCII bytes ending in a zero terminator.
+                // puc_pse must stay large enough for the proxy's whole
                 // reply, because the proxy writes into it directly.
                 int li_ret = ccbDoTradeSingle(lscfg_configfile, puc_pa, puc_pse);
 
