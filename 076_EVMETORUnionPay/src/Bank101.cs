@@ -220,9 +220,6 @@ namespace EVMETOR.UnionPay
                         refno = GBK.GetString(bytes_out, 32, 12);
                         posflush = GBK.GetString(bytes_out, (26), 6);
                         idno = GBK.GetString(bytes_out, 123, 12);
-                        // Parsing the amount field only validates it as numeric. The result is
-                        // discarded, and the amount returned is the requested one.
-                        decimal ldec_cardno = Math.Round(Convert.ToDecimal(refno) / 100, 2);
                     }
                     catch (Exception ex)
                     {

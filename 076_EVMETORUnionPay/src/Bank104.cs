@@ -218,9 +218,6 @@ namespace EVMETOR.UnionPay
                         refno = GBK.GetString(bytes_out, 32, 12);
                         posflush = GBK.GetString(bytes_out, (26), 6);
                         idno = GBK.GetString(bytes_out, 123, 12);
-                        // Only checks that the amount field is numeric; a failure aborts with a
-                        // slicing error even though the terminal approved.
-                        decimal ldec_cardno = Math.Round(Convert.ToDecimal(refno) / 100, 2);
                     }
                     catch (Exception ex)
                     {
