@@ -265,17 +265,17 @@ namespace EVMETOR.UnionPay
                 #region
                 case "P": // 打印交易单不平账
                     {
-                        output.TransType = TransType.PrintLast;
+                        output.TransType = TransType.PrintTheTrans;
                         stru_mis_pos.tratype = "2";
                         stru_mis_pos.pinflag = "2";
 
-                        // With an empty ReferenceNo no request is built, and an empty buffer is
-                        // sent to RePrintReportzh.
-                        if (input.ReferenceNo.Length > 0)
+                        // Without a ReferenceNo of at least 6 characters no request is built,
+                        // and a failure message is returned.
+                        if (input.ReferenceNo.Length >= 6)
                         {
 
                             // Only the first 6 characters of the reference are used as the
-                            // original trace. A shorter reference throws.
+                            // original trace.
                             stru_mis_pos.orgno = input.ReferenceNo.Substring(0, 6);
                             inputdata = stru_mis_pos.tratype + stru_mis_pos.pinflag +
                             Space(149) +
@@ -287,6 +287,11 @@ namespace EVMETOR.UnionPay
                             null +
                             null +
                             Space(77);
+                        }
+                        else
+                        {
+                            output.MessageText = "参考号无效";
+                            return output;
                         }
                         break;
                     }

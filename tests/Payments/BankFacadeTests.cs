@@ -148,5 +148,17 @@ namespace Enterprise.Tests.Payments
 
             Assert.Contains("请求06000000000000POS-0001" + "1001".PadRight(8), written);
         }
+
+        [Fact]
+        public void Adapter_110_refuses_to_reprint_a_reference_shorter_than_six_characters()
+        {
+            new BankSetting { BankCode = "110" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.PrintTheTrans, Amount = 0m, PosID = "01", OperID = "1001", ReferenceNo = "123" });
+
+            Assert.Equal(TransType.PrintTheTrans, result.TransType);
+            Assert.Equal(0, result.Response);
+            Assert.Equal("参考号无效", result.MessageText);
+        }
     }
 }
