@@ -167,9 +167,8 @@ namespace EVMETOR.UnionPay
                     //从server查询支付类型
                     string payy = Util.confirmPayType(ls_QRCodeType);
                     // The server must map the type to one of three known kinds. Any other
-                    // non-empty value leaves ls_QRCodeStr at "000/", so a later void would go down
-                    // the card path.
-                    if(string.IsNullOrEmpty(payy) || payy == ""){
+                    // value, empty or not, is rejected before the sale is sent.
+                    if(payy != "支付宝" && payy != "微信" && payy != "银联码"){
                         output.MessageText = "只支持微信支付宝银联二维码！";
                         return output;
                     }
