@@ -170,6 +170,7 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose064 frm = new FrmBankchoose064();
                 frm.ShowDialog();
                 string szchoice = frm.bankNo;
+                frm.Dispose();
                 if (string.IsNullOrEmpty(szchoice))
                 {
                     MessageBox.Show("未选择交易方式！");
@@ -317,7 +318,7 @@ namespace EVMETOR.UnionPay
                     // reprints the last receipt.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        p_MIS_POS_STR.old_trace = input.ReferenceNo;
+                        p_MIS_POS_STR.old_trace = input.ReferenceNo.PadRight(6, ' ').Substring(0, 6);
                     }
                     break;
                 case "A":
