@@ -92,8 +92,8 @@ namespace EVMETOR.UnionPay
             string ls_clx = string.Empty;
             pr.Response = 0;
             string ls_rec = string.Empty;
-            string strPosId = input.PosID.Trim() + Space(8 - input.PosID.Trim().Length);
-            string strOperId = input.OperID.Trim() + Space(8 - input.OperID.Trim().Length);
+            string strPosId = input.PosID.Trim().PadRight(8);
+            string strOperId = input.OperID.Trim().PadRight(8);
             string _printFile = @"c:\gmc\P_TackSingle.txt";
             string str_tmp = Util.Space(1024);//暂时放在这
             // Reply buffer of 2048 characters; the library writes into it, so a reply larger than
@@ -106,12 +106,12 @@ namespace EVMETOR.UnionPay
             string ls_customname_eng = "";//自定义英文
 
             // Port, baud and timeout must be whole numbers in the ini file; a blank or non-numeric
-            // value makes int.Parse throw instead of showing the warning below.
+            // value is taken as zero and shows the warning below.
             if (System.IO.File.Exists(Application.StartupPath +"\\"+"banksetinfos.ini"))
             {
-                ls_port = int.Parse(IniReadValue("COM", "port", Application.StartupPath + "\\" + "banksetinfos.ini"));
-                ls_baud = int.Parse(IniReadValue("COM", "baud", Application.StartupPath + "\\" + "banksetinfos.ini"));
-                ls_timeout = int.Parse(IniReadValue("COM", "timeout", Application.StartupPath + "\\" + "banksetinfos.ini"));
+                int.TryParse(IniReadValue("COM", "port", Application.StartupPath + "\\" + "banksetinfos.ini"), out ls_port);
+                int.TryParse(IniReadValue("COM", "baud", Application.StartupPath + "\\" + "banksetinfos.ini"), out ls_baud);
+                int.TryParse(IniReadValue("COM", "timeout", Application.StartupPath + "\\" + "banksetinfos.ini"), out ls_timeout);
                 ls_customname_chn = IniReadValue("COM", "customname_chn", Application.StartupPath + "\\" + "banksetinfos.ini");
                 ls_customname_eng = IniReadValue("COM", "customname_eng", Application.StartupPath + "\\" + "banksetinfos.ini");
             }
