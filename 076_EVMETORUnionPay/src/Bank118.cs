@@ -481,11 +481,11 @@ namespace EVMETOR.UnionPay
                 case "P":
                     output.TransType = TransType.PrintLast;
                     str_input.TransType = fun(3, "61");//交易类型打印上一笔交易签购单
-                    // At least six characters are needed here, or Substring throws. An empty
+                    // At most six characters are passed on. An empty
                     // reference asks for the last receipt.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        str_input.OldPostrace = fun(7, input.ReferenceNo.Substring(0, 6));
+                        str_input.OldPostrace = fun(7, input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length)));
                     }
                     else
                     {
