@@ -81,6 +81,7 @@ namespace EVMETOR.UnionPay
 
 
                         fvp1.ShowDialog();
+                        fvp1.Dispose();
                         break;
                     }
                 case "D":
@@ -90,7 +91,7 @@ namespace EVMETOR.UnionPay
                         DateTime OperDate = input.OperDate.Date;
 
                         // Memo is expected as "type/orderno/refundno". The branch below reads
-                        // s1[2], so a Memo with exactly two parts throws IndexOutOfRangeException.
+                        // s1[2] only when Memo has at least three parts.
                         // A null Memo throws at Split.
                         var orderDate = OperDate.Year + OperDate.Month.ToString().PadLeft(2, '0') + OperDate.Day.ToString().PadLeft(2, '0');
                         //退货日期小于等于当天日期
@@ -107,7 +108,7 @@ namespace EVMETOR.UnionPay
                         // same-day refund and "2" for any other day, including a future OperDate
                         // that gives negative days.
                         BankIniFileHelper.SetLocalSysParam("info", "refundtype", "0", _inipath);
-                        if (s1.Length >= 2)
+                        if (s1.Length >= 3)
                         {
                             BankIniFileHelper.SetLocalSysParam("info", "refundno", s1[2], _inipath);
                             if (days >= 0 && days < 1)
@@ -150,7 +151,7 @@ namespace EVMETOR.UnionPay
 
                         string[] s1 = input.Memo.Split('/');
                         BankIniFileHelper.SetLocalSysParam("info", "refundtype", "0", _inipath);
-                        if (s1.Length >= 2)
+                        if (s1.Length >= 3)
                         {
                             BankIniFileHelper.SetLocalSysParam("info", "refundno", s1[2], _inipath);
                             if (days >= 0 && days < 1)
