@@ -131,6 +131,7 @@ namespace EVMETOR.UnionPay
                 dotNetPOS.FrmBankchoose064 frm=new dotNetPOS.FrmBankchoose064();
                 frm.ShowDialog();
                 string bank=frm.bankNo;
+                frm.Dispose();
                 if(string.IsNullOrEmpty(bank))
                     {
                         output.MessageText="未选择交易方式！";
@@ -139,6 +140,7 @@ namespace EVMETOR.UnionPay
                 else if(bank=="银行卡01")
                     {
                         in_str.cardtype="00";
+                        payWay=String.Empty;
                     }
                 else if(bank.Substring(0,3)=="POS")
                 {
@@ -207,9 +209,9 @@ namespace EVMETOR.UnionPay
 						in_str.reference1=memo_string[3].ToString().Trim()+Util.Space2(50-memo_string[3].ToString().Trim().Length);
                         in_str.cardtype=memo_string[4].ToString();
                         LogWriter.WriteLog("凭证号："+in_str.mis_trade_number+" |参考号："+in_str.ref_no+" |银商订单号："+in_str.reference1+" |应用类型："+in_str.cardtype,false);
-                        // Card type "01" takes the card branch using voucher or reference numbers.
+                        // Card type "00" takes the card branch using voucher or reference numbers.
                         // Any other type uses the merchant order number stored in memo part 3.
-                        if(in_str.cardtype=="01")
+                        if(in_str.cardtype=="00")
                         {
                             TimeSpan day=today-oper_date;
 							int days=day.Days;
