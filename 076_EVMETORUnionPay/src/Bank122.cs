@@ -353,7 +353,7 @@ namespace EVMETOR.UnionPay
 						in_str.szTradeType = fun(2,"7");
 						in_str.szPayType   =  fun(3,"00");
 						//input.ReferenceNo是快边传入现在都是空格或null
-						if (!string.IsNullOrEmpty(input.ReferenceNo.Trim()))
+						if (input.ReferenceNo != null && !string.IsNullOrEmpty(input.ReferenceNo.Trim()))
 						{
 							output.TransType = TransType.PrintTheTrans;
 							// The trace number is at most 6 characters. "000000" asks for the last
