@@ -126,6 +126,7 @@ namespace EVMETOR.UnionPay
                     FrmBankchoose064 frmBankchoose064 = new FrmBankchoose064();
                     frmBankchoose064.ShowDialog();
                     string bankNo = frmBankchoose064.bankNo;
+                    frmBankchoose064.Dispose();
                     if (string.IsNullOrEmpty(bankNo))
                     {
                         BankInfo.MessageText = "未选择交易方式！";
@@ -232,8 +233,8 @@ namespace EVMETOR.UnionPay
 
                             // Memo must be the six-part string built on payment success:
                             // flag/auth/trace/seq/payNo/datetime. Fewer than six parts throws, and
-                            // the catch reports it. Index 3 is the trace number, used here as the
-                            // ticket number.
+                            // the catch reports it. Index 3, the seq number, is used here as the
+                            // ticket number of a same-day void.
                             string[] strArr = input.Memo.Split('/');		// 1014为主扫支付方式
                             string strPayFlag = strArr[0].ToString().Trim();    //交易方式
                             string strPayMem = strArr[1].ToString().Trim();    //授权号
