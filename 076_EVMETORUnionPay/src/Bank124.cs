@@ -161,6 +161,8 @@ namespace EVMETOR.UnionPay
                 // cashier cancelled. "银行卡" clears PayCode so the card branch below applies.
                 frmbankchoose.ShowDialog();
                 banknote = frmbankchoose.bankNo;
+                string qrCode = frmbankchoose.QrCode;
+                frmbankchoose.Dispose();
                 if (string.IsNullOrEmpty(banknote))
                 {
                     bpresult.MessageText = "收银员取消交易!";
@@ -173,7 +175,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    input.PayCode = frmbankchoose.QrCode;
+                    input.PayCode = qrCode;
                     strfenqi = "02";
                 }
             }
@@ -239,6 +241,7 @@ namespace EVMETOR.UnionPay
                     FormVerification form = new FormVerification();
                     form.ShowDialog();
                     string strstep = form.retinfo;
+                    form.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + strstep);
                     if (string.IsNullOrEmpty(strstep))
                     {
@@ -418,7 +421,7 @@ namespace EVMETOR.UnionPay
                     }
                     break;
                 case "A"://签到
-                    bpresult.TransType = TransType.Query;
+                    bpresult.TransType = TransType.SignIn;
                     MIS_POS_Send.trans = this.fun(2, "09");
                     break;
                 default:
