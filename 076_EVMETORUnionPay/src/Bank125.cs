@@ -128,9 +128,9 @@ namespace EVMETOR.UnionPay
                         Control.CheckForIllegalCrossThreadCalls = false;
                         string[] strArr = input.Memo.Split('/');		//获取退款方式
                         this.IniWriteValue("info", "refundtype", "0");//默认
-                        // A Memo with exactly two parts passes this check, but strArr[2] then
-                        // throws; there is no catch in this method.
-                        if (strArr.Length >= 2)
+                        // The merchant order number at index 2 of the Memo is sent as the refund
+                        // reference; a Memo with fewer than three parts leaves refundtype at 0.
+                        if (strArr.Length >= 3)
                         {
                             this.IniWriteValue("info", "refundno", strArr[2]);
                             if (ref_date >= 0 && ref_date < 1)
@@ -217,8 +217,8 @@ namespace EVMETOR.UnionPay
                     {
                         type = "云闪付";
                     }
-                    // The Memo is wallet/order/999. Refunds read index 2 as the refund reference,
-                    // so this refund sends 999 as refundno, not the order number.
+                    // The Memo is wallet/order/999, where order is the form's "platform/merchant"
+                    // order pair, so refunds read index 2, the merchant order number.
                     BankInfo.Memo = type + "/" + orderno + "/" + 999;
                     BankInfo.MessageText = "";
                     if (WritePrintFiles(input, BankInfo.Memo))
