@@ -102,9 +102,9 @@ namespace EVMETOR.UnionPay
                 case "C":
                     {
                         string[] strArr = input.Memo.Split('/');		//获取退款方式
-                        // The check allows two parts, but strArr[2] below needs three; two parts
-                        // throws, and there is no catch here.
-                        if (strArr.Length > 1)
+                        // The check requires three parts, because strArr[2] is read below and
+                        // there is no catch here.
+                        if (strArr.Length > 2)
                         {
                             //退款备注 返回码/orderid/queryid
                             //交易时间判断
@@ -232,13 +232,15 @@ namespace EVMETOR.UnionPay
             bool boolPrint = true;
             try
             {
-                FileStream fs = System.IO.File.Open("BankPrint.txt", FileMode.Create);
+                using (FileStream fs = System.IO.File.Open("BankPrint.txt", FileMode.Create))
+                {
                 Encoding gb = Encoding.GetEncoding("GB2312");
                 byte[] bufferData = gb.GetBytes(printdata.ToString());
                 fs.Write(bufferData, 0, bufferData.Length);
                 fs.Flush();
                 fs.Close();
                 fs.Dispose();
+                }
             }
             catch (Exception)
             {
