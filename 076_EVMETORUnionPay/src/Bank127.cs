@@ -237,7 +237,8 @@ namespace EVMETOR.UnionPay
             str.Append("\r\n");
             try
             {
-                FileStream fs = File.Open("Print.txt", FileMode.Create);
+                using (FileStream fs = File.Open("Print.txt", FileMode.Create))
+                {
                 // GB2312 so the Chinese labels print correctly on the receipt printer.
                 byte[] info = Encoding.GetEncoding("GB2312").GetBytes(str.ToString());
                 fs.Write(info, 0, info.Length);
@@ -247,6 +248,7 @@ namespace EVMETOR.UnionPay
                 fs.Close();
                 //销毁流
                 fs.Dispose();
+                }
             }
             catch (Exception)
             {
