@@ -198,6 +198,7 @@ namespace EVMETOR.UnionPay
                         bankNo = ffrm.bankNo;
                         if (string.IsNullOrEmpty(bankNo))
                         {
+                            ffrm.Dispose();
                             reData.MessageText = "收银员取消交易";
                             return reData;
                         }
@@ -270,14 +271,17 @@ namespace EVMETOR.UnionPay
 
                 case "P":
                     {
-                        // Reprint always sends "61" (reprint the last receipt). When a ReferenceNo
-                        // is given it goes into OldPostrace, left-padded with zeros to 7.
+                        // Reprint sends "61" (reprint the last receipt), or "22" for a specific
+                        // transaction. When a ReferenceNo is given it goes into OldPostrace,
+                        // left-padded with zeros to 7.
                         inMisPos.TransType = Util.fun(3, "61", ' ', false);
                         inMisPos.CashPcNum = Util.fun(16, input.PosID, ' ', false);
                         inMisPos.CashierNum = Util.fun(16, input.OperID, ' ', false);
                         if (input.ReferenceNo.Length > 0)
                         {
                             inMisPos.OldPostrace = Util.fun(7, input.ReferenceNo, '0', true);
+                            if (input.TransType == TransType.PrintTheTrans)
+                                inMisPos.TransType = Util.fun(3, "22", ' ', false);
                         }
                         else
                         {
@@ -311,9 +315,11 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
+                    ffrm.Dispose();
                     reData.MessageText = "未知交易方式";
                     return reData;
                 }
+                ffrm.Dispose();
 
                 // Cents left-padded with zeros to 13 characters, e.g. 12.34 becomes
                 // "0000000001234".
@@ -399,11 +405,15 @@ namespace EVMETOR.UnionPay
                     string ls_RefNum = outMisPos.HostTrace.Trim((char)0);
                     string ipostraceno = outMisPos.PosTraceNum.Trim((char)0);
                     string qrinfo = outMisPos.QrType.Trim((char)0);
-                    // A QrType outside "1" to "3" leaves qrinfo as the raw code, and payway and
+                    // An empty QrType (bank card) sets qrinfo to "银联".
+                    // A non-empty QrType outside "1" to "3" leaves qrinfo as the raw code, and payway and
                     // payname are left unset. The Memo then starts with that raw code. A later
                     // void treats it as a QR payment because it isn't "银联".
                     switch (qrinfo)
                     {
+                        case "":
+                            qrinfo = "银联";
+                            break;
                         case "1":
                             qrinfo = "微信";
                             reData.payway = UnionPayType.YL3;

@@ -172,6 +172,8 @@ namespace EVMETOR.UnionPay
                     if (input.ReferenceNo.Length > 0)
                     {
                         mis_in.OldPostrace = Util.fun(7, input.ReferenceNo, '0');
+                        if (input.TransType == TransType.PrintTheTrans)
+                            mis_in.TransType = Util.fun(3, "22", ' ', false);
                     }
                     else
                     {

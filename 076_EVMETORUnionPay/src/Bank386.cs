@@ -480,6 +480,8 @@ namespace EVMETOR.UnionPay
                         {
                             temp.TransType = TransType.PrintTheTrans;
                             In.OldPostrace = Util.fun(7, input.ReferenceNo, '0', true);
+                            if (input.TransType == TransType.PrintTheTrans)
+                                In.TransType = Util.fun(3, "22", ' ', false);
                         }
                         else
                         {
