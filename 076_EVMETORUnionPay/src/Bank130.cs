@@ -153,7 +153,9 @@ namespace EVMETOR.UnionPay {
                     FrmBankchoose130 frm1 = new FrmBankchoose130();
                     frm1.ShowDialog();
                     QrCode = frm1.QrCode;//QR码
-                    switch (frm1.bankNo) {
+                    string chosenBankNo = frm1.bankNo;
+                    frm1.Dispose();
+                    switch (chosenBankNo) {
                         case "0"://银联
                             CardType = "01";
                             break;
