@@ -216,13 +216,21 @@ namespace EVMETOR.UnionPay
                                         byte[] readBuff = new byte[1024];
                                         //最大等待时间10S
                                         readStr.ReadTimeout = 1000 * 10;
-                                        // A single read of at most 1024 bytes is taken as the
-                                        // whole reply; a longer or split reply would fail to parse
-                                        // and be reported as an exception.
-                                        int readLen = readStr.Read(readBuff, 0, 1024);//读取响应的数据
+                                        // Reads continue until the closing </TX> tag has arrived
+                                        // or the server closes the connection.
+                                        MemoryStream readAll = new MemoryStream();
+                                        int readLen;
+                                        while ((readLen = readStr.Read(readBuff, 0, readBuff.Length)) > 0)//读取响应的数据
+                                        {
+                                            readAll.Write(readBuff, 0, readLen);
+                                            if (Encoding.GetEncoding("GB2312").GetString(readAll.ToArray()).Contains("</TX>"))
+                                            {
+                                                break;
+                                            }
+                                        }
                                         client.Close();
                                         //得到读取的数据
-                                        string read_Mess = Encoding.GetEncoding("GB2312").GetString(readBuff, 0, readLen);
+                                        string read_Mess = Encoding.GetEncoding("GB2312").GetString(readAll.ToArray());
                                         GLog.WriteLog("服务响应数据：" + read_Mess);
                                         XmlDocument docTmp = new XmlDocument();
                                         // With no resolver set, the reply cannot pull in external
@@ -265,7 +273,7 @@ namespace EVMETOR.UnionPay
                                     }
                                     catch (Exception ee)
                                     {
-                                        if (client.Connected)
+                                        if (client != null)
                                         {
                                             client.Close();
                                         }
@@ -387,6 +395,7 @@ namespace EVMETOR.UnionPay
                                 // Blocks the till until the wallet helper exits. The helper
                                 // reports its result only through bankinfos.ini.
                                 process.WaitForExit();
+                                process.Dispose();
                                 string resultcode = BankIniFileHelper.GetLocalSysParam("info", "jg", "", Application.StartupPath + "\\bankinfos.ini");
                                 string orderno = BankIniFileHelper.GetLocalSysParam("info", "orderno", "", Application.StartupPath + "\\bankinfos.ini");
                                 string ordertype = BankIniFileHelper.GetLocalSysParam("info", "type", "", Application.StartupPath + "\\bankinfos.ini");
@@ -587,9 +596,16 @@ namespace EVMETOR.UnionPay
         /// </summary>
         public bool WritePrintFiles(BankParm input, string strPrint)
         {
-            if (File.Exists("BankPrint.txt"))
+            try
             {
-                File.Delete("BankPrint.txt");
+                if (File.Exists("BankPrint.txt"))
+                {
+                    File.Delete("BankPrint.txt");
+                }
+            }
+            catch (Exception)
+            {
+                return false;
             }
             string toprint = "\r\n\r\n";
             string[] mstrArray = strPrint.Split('/');
@@ -625,12 +641,14 @@ namespace EVMETOR.UnionPay
             toprint += "------------------------------\r\n";
             try
             {
-                FileStream fs = File.Open("BankPrint.txt", FileMode.Create);
-                byte[] buffer = Encoding.GetEncoding("GB2312").GetBytes(toprint);
-                fs.Write(buffer, 0, buffer.Length);
-                fs.Flush();
-                fs.Close();
-                fs.Dispose();
+                using (FileStream fs = File.Open("BankPrint.txt", FileMode.Create))
+                {
+                    byte[] buffer = Encoding.GetEncoding("GB2312").GetBytes(toprint);
+                    fs.Write(buffer, 0, buffer.Length);
+                    fs.Flush();
+                    fs.Close();
+                    fs.Dispose();
+                }
             }
             catch (Exception)
             {
