@@ -135,7 +135,7 @@ namespace EVMETOR.UnionPay
                         break;
                     case "L":
                         {
-                            BParm.TransType = TransType.Query;
+                            BParm.TransType = TransType.QueryLast;
                             ls_out = Invoke("DoSearchLastTrans", null);
                         }
                         break;

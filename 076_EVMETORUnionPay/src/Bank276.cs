@@ -111,7 +111,7 @@ namespace EVMETOR.UnionPay
                         rtnTranType = DoSignIn(allRet);
                         break;
                     case "L"://查询最近一笔成功的交易
-                        ret.TransType = TransType.Query;
+                        ret.TransType = TransType.QueryLast;
                         rtnTranType = DoSearchLastTrans(allRet);
                         break;
                     default:
