@@ -525,12 +525,14 @@ namespace EVMETOR.UnionPay
             {
                 // FileMode.Create overwrites any earlier receipt. Any I/O failure is logged and
                 // reported as false rather than thrown.
-                FileStream stream = File.Open(@"D:\BankPrint.txt", FileMode.Create);
+                using (FileStream stream = File.Open(@"D:\BankPrint.txt", FileMode.Create))
+                {
                 byte[] bytes = Encoding.GetEncoding("GB2312").GetBytes(str);
                 stream.Write(bytes, 0, bytes.Length);
                 stream.Flush();
                 stream.Close();
                 stream.Dispose();
+                }
             }
             catch (Exception)
             {

@@ -620,12 +620,14 @@ namespace EVMETOR.UnionPay
 
             try
             {
-                FileStream fs = File.Open("D:\\BankPrint.txt", System.IO.FileMode.Create);
+                using (FileStream fs = File.Open("D:\\BankPrint.txt", System.IO.FileMode.Create))
+                {
                 byte[] data = Encoding.GetEncoding("GB2312").GetBytes(content);
                 fs.Write(data, 0, data.Length);
                 fs.Flush();
                 fs.Close();
                 fs.Dispose();
+                }
             }
             catch (Exception)
             {
