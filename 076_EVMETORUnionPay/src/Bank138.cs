@@ -133,10 +133,10 @@ namespace EVMETOR.UnionPay
                                     bankType = input.payway == UnionPayType.MBZ ? "支付宝" : "微信";
                                     str_input.transType = "47".ToCharArray();
                                     str_input.QRCardNo = new char[50];
-                                    // Only four characters are sent here, left-padded with '0'. A
-                                    // CardNo longer than four characters is passed to Util.fun
-                                    // unchanged in length, so the result can exceed four.
-                                    str_input.QRCardNo = fun(input.CardNo, 4, '0', true);
+                                    // Only the last four characters of CardNo are sent, left-padded
+                                    // with '0', then right-padded with spaces to the 50-character
+                                    // native field.
+                                    str_input.QRCardNo = fun(Util.fun(input.CardNo, 4, '0', true), 50, ' ', false);
                                     str_input.QROrderNo = new char[50];
                                     // Part [1] of the memo is the QR order number stored at line
                                     // 278. It is right-padded with spaces to the 50-character
@@ -166,7 +166,7 @@ namespace EVMETOR.UnionPay
                                     bankType = input.payway == UnionPayType.YL2 ? "支付宝" : "微信";
                                     str_input.transType = "47".ToCharArray();
                                     str_input.QRCardNo = new char[50];
-                                    str_input.QRCardNo = fun(input.CardNo, 4, '0', true);
+                                    str_input.QRCardNo = fun(Util.fun(input.CardNo, 4, '0', true), 50, ' ', false);
                                     str_input.QROrderNo = new char[50];
                                     str_input.QROrderNo = fun(tempStr[1], 50, ' ', false);
                                 }
@@ -196,13 +196,14 @@ namespace EVMETOR.UnionPay
                                     bankType = input.payway == UnionPayType.MBZ ? "支付宝" : "微信";
                                     str_input.transType = "47".ToCharArray();
                                     str_input.QRCardNo = new char[50];
-                                    str_input.QRCardNo = fun(input.CardNo, 4, '0', true);
+                                    str_input.QRCardNo = fun(Util.fun(input.CardNo, 4, '0', true), 50, ' ', false);
                                     str_input.QROrderNo = new char[50];
                                     str_input.QROrderNo = fun(returnTempStr[1], 50, ' ', false);
                                 }
                                 else if (input.payway == UnionPayType.MBC)
                                 {
                                     bankType = "银联";
+                                    str_input.transType = "04".ToCharArray();
                                     str_input.TransDate = new char[8];
                                     str_input.TransDate = fun(returnTempStr[2], 8, ' ', true);
                                     str_input.TerminalId = new char[15];
@@ -223,7 +224,7 @@ namespace EVMETOR.UnionPay
                                     bankType = input.payway == UnionPayType.YL2 ? "支付宝" : "微信";
                                     str_input.transType = "47".ToCharArray();
                                     str_input.QRCardNo = new char[50];
-                                    str_input.QRCardNo = fun(input.CardNo, 4, '0', true);
+                                    str_input.QRCardNo = fun(Util.fun(input.CardNo, 4, '0', true), 50, ' ', false);
                                     str_input.QROrderNo = new char[50];
                                     str_input.QROrderNo = fun(returnTempStr[1], 50, ' ', false);
                                 }
@@ -273,7 +274,7 @@ namespace EVMETOR.UnionPay
                     }
                     break;
                 case "A":
-                    output.TransType = TransType.Query;
+                    output.TransType = TransType.SignIn;
                     str_input.transType = "09".ToCharArray();
                     break;
                 default:
