@@ -41,6 +41,8 @@ namespace EVMETOR.UnionPay
             switch (ls_transType)
             {
                 case "C":       //消费
+                    FrmWJConfirm fw1 = null;
+                    FrmSelneRelPay fw2 = null;
                     try
                     {
                         tr.TransType = TransType.Pay;
@@ -48,7 +50,7 @@ namespace EVMETOR.UnionPay
                         // Settings from the properties file are passed to both dialogs.
                         map = Util.loadCfg("Settings.properties");
 
-                        FrmWJConfirm fw1 = new FrmWJConfirm(input,map);
+                        fw1 = new FrmWJConfirm(input,map);
                         fw1.ShowDialog();
 
                         // The first dialog must succeed before the payment dialog opens; its
@@ -62,7 +64,7 @@ namespace EVMETOR.UnionPay
 
                         WJSearchParm1<WJSearchParm2> oo = fw1.SearchParm;
 
-                        FrmSelneRelPay fw2 = new FrmSelneRelPay(oo, input, map);
+                        fw2 = new FrmSelneRelPay(oo, input, map);
                         fw2.ShowDialog();
                         // The card and reference numbers are fixed placeholder values, and Memo
                         // "SelneRelPay" marks the payment as a store-card payment.
@@ -91,6 +93,11 @@ namespace EVMETOR.UnionPay
                         tr.Response = 0;
                         tr.MessageText = "异常:" + ex.Message;
                         return tr;
+                    }
+                    finally
+                    {
+                        if (fw1 != null) fw1.Dispose();
+                        if (fw2 != null) fw2.Dispose();
                     }
                 default:
                     return tr;
