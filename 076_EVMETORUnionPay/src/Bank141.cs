@@ -201,6 +201,7 @@ namespace EVMETOR.UnionPay
                         }
                         else if (ls_bankNo == "扫码支付")
                         {
+                            output.TransType = ls_transType == "D" ? TransType.Cancel : TransType.Return;
                             mis.TransCode = "A1";
                             mis.TransType = "1";//扫码支付
                             // For a QR sale the trace is the third part of the Memo, after the
@@ -259,7 +260,12 @@ namespace EVMETOR.UnionPay
                 if (File.Exists(lstrFile)) { File.Delete(lstrFile); }
                 GLog.WriteLog("传入参数:" + strMIS);
                 CARD_COMM("c:\\landi\\", strMIS, DownString);
-                GLog.WriteLog("传出参数:" + DownString.ToString().Trim());
+                string ls_down = DownString.ToString();
+                if (ls_down.Length > 78)
+                {
+                    ls_down = ls_down.Substring(0, 78) + new string('*', Math.Min(40, ls_down.Length - 78)) + (ls_down.Length > 118 ? ls_down.Substring(118) : "");
+                }
+                GLog.WriteLog("传出参数:" + ls_down.Trim());
 
             }
             catch (Exception ex)
@@ -337,6 +343,7 @@ namespace EVMETOR.UnionPay
                         output.MessageText = "";
                     }
 
+                    output.OperDate = DateTime.Now;
                     //判断打印小票文件是否生成，若未生成，则由银行POS写打印文件
                     if (WritePrintFiles(output, lstrReceiptNo, input.FlowNo))
                     {

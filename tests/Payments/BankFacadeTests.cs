@@ -160,5 +160,16 @@ namespace Enterprise.Tests.Payments
             Assert.Equal(0, result.Response);
             Assert.Equal("参考号无效", result.MessageText);
         }
+
+        [Fact]
+        public void Adapter_141_labels_a_scan_code_refund_as_a_refund()
+        {
+            new BankSetting { BankCode = "141" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.Return, Amount = 5m, PosID = "01", OperID = "1001", OperDate = DateTime.Now.AddDays(-1), Memo = "扫码支付/134567890123456789/000123" });
+
+            Assert.Equal(TransType.Return, result.TransType);
+            Assert.Equal(0, result.Response);
+        }
     }
 }
