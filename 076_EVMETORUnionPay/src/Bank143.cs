@@ -163,9 +163,9 @@ namespace EVMETOR.UnionPay
                             {
                                 misposstr.txn_type = "41";
                                 misposstr.mis_trade_number = Util.fun(splits[2] + splits[1], 12, '0', true);
-                                // This call passes its arguments in a different order from the
+                                // This call passes its arguments in the same order as the
                                 // Util.fun(value, width, ...) calls around it.
-                                misposstr.reference = Util.fun(44, splits[4], ' ', false);
+                                misposstr.reference = Util.fun(splits[4], 44, ' ', false);
                             }
                         }
                         else
