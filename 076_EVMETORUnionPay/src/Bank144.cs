@@ -202,7 +202,7 @@ namespace EVMETOR.UnionPay
             {
                 outPut.Response = 0;
                 // The error text is read from field 8 of the reply.
-                outPut.MessageText = "返回码:" + aa[0].Trim() + ",详细信息如下:\r\n" + aa[8].Trim();
+                outPut.MessageText = "返回码:" + aa[0].Trim() + ",详细信息如下:\r\n" + (aa.Length > 8 ? aa[8].Trim() : "");
             }
             return outPut;
         }

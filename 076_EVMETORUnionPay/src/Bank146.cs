@@ -320,7 +320,7 @@ namespace EVMETOR.UnionPay
                 pBankParm.Response = 0;
                 // The error text is at field 8 for card and field 9 for QR, one position later
                 // like the return code.
-                pBankParm.MessageText = "返回码:" + strRecode + ",详细信息如下:\r\n" + (ls_bankNo == "银行卡" ? list[8].Trim() : list[9].Trim());
+                pBankParm.MessageText = "返回码:" + strRecode + ",详细信息如下:\r\n" + (ls_bankNo == "银行卡" ? (list.Length > 8 ? list[8].Trim() : "") : (list.Length > 9 ? list[9].Trim() : ""));
             }
             #endregion
 
