@@ -81,6 +81,7 @@ namespace EVMETOR.UnionPay
                     if (string.IsNullOrEmpty(ls_bankNo))
                     {
                         pBankParm.MessageText = "收银员取消交易!";
+                        frm.Dispose();
                         return pBankParm;
                     }
                     // All branches build requests with the same layout after the type code. Only
@@ -114,8 +115,10 @@ namespace EVMETOR.UnionPay
                             break;
                         default:
                             pBankParm.MessageText = "未知交易方式!";
+                            frm.Dispose();
                             return pBankParm;
                     }
+                    frm.Dispose();
                     break;
                 case "D"://退货
                 case "R"://退货
