@@ -61,6 +61,7 @@ namespace EVMETOR.UnionPay
                 if (string.IsNullOrEmpty(ls_bankNo))
                 {
                     pBankParm.MessageText = "收银员取消交易!";
+                    frm.Dispose();
                     return pBankParm;
                 }
                 if (ls_bankNo == "扫码支付")
@@ -70,6 +71,7 @@ namespace EVMETOR.UnionPay
                     //获取门店号和收银机
                     payKind = BankIniFileHelper.GetLocalSysParam("BMP", "StoreNo", "0000000000", Application.StartupPath + "\\bmp.ini");
                 }
+                frm.Dispose();
             }
             #endregion
 
@@ -137,6 +139,7 @@ namespace EVMETOR.UnionPay
                         else  //扫码支付
                         {
                             ls_bankNo = "扫码支付";
+                            payKind = BankIniFileHelper.GetLocalSysParam("BMP", "StoreNo", "0000000000", Application.StartupPath + "\\bmp.ini");
                             pBankParm.TransType = TransType.Return;
                             ls_Com = "5|" + ls_amount + "|" + ls_operID + "||" + Util.fun(memoArr[1], 40, ' ', false)
                                 + "|" + ls_Chase + "|" + Util.fun(payKind, 10, '0', true) + "||";
