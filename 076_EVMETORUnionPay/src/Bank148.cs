@@ -320,8 +320,8 @@ namespace EVMETOR.UnionPay
                     break;
                 //签到
                 case "A":
-                    // Sign-in is reported back as Query, not SignIn.
-                    output.TransType = TransType.Query;
+                    // Sign-in is reported back as SignIn.
+                    output.TransType = TransType.SignIn;
                     struIn.transType = "09".ToCharArray ();
                     break;
                 default:

@@ -321,8 +321,8 @@ namespace EVMETOR.UnionPay
             }
             else if (ls_transType == "A")
             {
-                // Sign-in is reported back as Query, the same as a balance query.
-                ret.TransType = TransType.Query;
+                // Sign-in is reported back as SignIn.
+                ret.TransType = TransType.SignIn;
                 str_input.transType = "09".ToCharArray();                       // 签到	
             }
             else if (ls_transType == "Q")
