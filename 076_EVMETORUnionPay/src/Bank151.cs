@@ -253,9 +253,9 @@ namespace EVMETOR.UnionPay
                     mis.trans = "04";
                     if (input.ReferenceNo.Length > 0)
                     {
-                        // Sent as is, without padding. A value that is not exactly 6 characters
-                        // shifts every later field.
-                        mis.old_trace = input.ReferenceNo;
+                        // Left-padded with '0' or cut to the 6-character field width so later
+                        // fields keep their positions.
+                        mis.old_trace = Util.fun(input.ReferenceNo, 6, '0', true);
                     }
                     break;
                 case "A":

@@ -292,7 +292,7 @@ namespace EVMETOR.UnionPay
                     nFrm.trans = "04";
                     if (input.ReferenceNo.Length > 0)//打印指定笔
                     {
-                        nFrm.old_trace = input.ReferenceNo;
+                        nFrm.old_trace = Util.fun(input.ReferenceNo, 6, '0', true);
                     }
                     else//打印上一笔
                     {

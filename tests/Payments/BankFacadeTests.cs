@@ -171,5 +171,15 @@ namespace Enterprise.Tests.Payments
             Assert.Equal(TransType.Return, result.TransType);
             Assert.Equal(0, result.Response);
         }
+
+        [Fact]
+        public void Adapter_151_sends_a_short_reprint_reference_at_its_field_width()
+        {
+            new BankSetting { BankCode = "151" }.Save();
+
+            string written = SendAndReadLog(new BankParm { TransType = TransType.PrintTheTrans, Amount = 0m, PosID = "01", OperID = "1001", ReferenceNo = "123" });
+
+            Assert.Contains("01".PadRight(8) + "1001".PadRight(8) + "04" + new string(' ', 32) + "000123" + new string(' ', 6), written);
+        }
     }
 }
