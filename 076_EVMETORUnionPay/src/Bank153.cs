@@ -145,6 +145,7 @@ namespace EVMETOR.UnionPay
                 EVMETOR.UnionPay.FrmBankchoose153 fms = new EVMETOR.UnionPay.FrmBankchoose153();
                 fms.ShowDialog();
                 string bankNo = fms.bankNo;
+                fms.Dispose();
                 if (string.IsNullOrEmpty(bankNo)) { MessageBox.Show("未选择交易方式！"); return ret; }
                 // The selection string starts with a two-digit kind and, for most kinds, carries a
                 // value after a slash that goes into szRsv or szPrefer.
@@ -166,6 +167,7 @@ namespace EVMETOR.UnionPay
                     FrmBankchoose153new fnew = new EVMETOR.UnionPay.FrmBankchoose153new();
                     fnew.ShowDialog();
                     string bankNo2 = fnew.bankNo;
+                    fnew.Dispose();
                     if (string.IsNullOrEmpty(bankNo2)) { MessageBox.Show("未选择交易方式！"); return ret; }
                     string[] ll2s = bankNo2.Split('/');
                     str = ll2s[1];
@@ -353,6 +355,7 @@ namespace EVMETOR.UnionPay
                     dotNetPOS.FrmBankSelectquery0981 fms = new dotNetPOS.FrmBankSelectquery0981();
                     fms.ShowDialog();
                     string bankNo = fms.bankNo;
+                    fms.Dispose();
                     if (bankNo == "否") { ret.MessageText = "操作员人工取消交易查询结果,实际交易结果以机器为准！"; GLog.WriteLog(ret.MessageText); MessageBox.Show("银行卡类取消交易,实际交易结果以机器为准！"); return ret; }
                     if (bankNo == "是")
                     {
@@ -385,9 +388,9 @@ namespace EVMETOR.UnionPay
                 }
             }
             // The reply offsets are byte positions, so the text is re-encoded in GB2312 before
-            // slicing. A reply shorter than the offsets used makes GetString throw.
+            // slicing. A reply shorter than the offsets used is padded with spaces first.
             Encoding gbk = Encoding.GetEncoding("GB2312");//定义一个Encoding编码对象，编码格式为GBK
-            byte[] iChar = gbk.GetBytes(ls_szBuffOut);//转字符数组
+            byte[] iChar = gbk.GetBytes(ls_szBuffOut.PadRight(227, ' '));//转字符数组
             stC = gbk.GetString(iChar, 0, 2).Trim();
             // Bytes 127 to 176 hold the message text appended to a failure code.
             string szTemp = gbk.GetString(iChar, 127, 50).Trim();
