@@ -276,6 +276,7 @@ namespace EVMETOR.UnionPay
                 // call where the token or its date is blank.
                 if (string.IsNullOrEmpty(ls_token) || string.IsNullOrEmpty(ls_tokentime) || ls_tokentime!=ls_vd)
                 {
+                    ls_token = "";
                     HttpWebRequest request2 = WebRequest.Create(ls_host_url2) as HttpWebRequest;
                     request2.Method = "POST";
                     request2.KeepAlive = true;
@@ -283,8 +284,7 @@ namespace EVMETOR.UnionPay
                     StringBuilder reqContent2 = new StringBuilder();
                     int count2 = 0;
                     Dictionary<String, String> prop2 = new Dictionary<String, String>();
-                    // Pairs are joined as key=value with '&' and no URL encoding, so a value
-                    // containing '&', '=' or '+' changes what the server reads.
+                    // Pairs are joined as key=value with '&', and each value is URL encoded.
                     prop2.Add("appKey", ls_host_url1);
                     prop2.Add("appSecret", ls_appsecret);
                     
@@ -294,7 +294,7 @@ namespace EVMETOR.UnionPay
                         {
                             reqContent2.Append("&");
                         }
-                        reqContent2.AppendFormat("{0}={1}", pair.Key, pair.Value);
+                        reqContent2.AppendFormat("{0}={1}", pair.Key, Uri.EscapeDataString(pair.Value ?? ""));
                         count2++;
                     }
                     byte[] requestBytes2 = System.Text.Encoding.UTF8.GetBytes(reqContent2.ToString());
@@ -360,6 +360,7 @@ namespace EVMETOR.UnionPay
                             dotNetPOS.FrmBankchoose155 frm = new dotNetPOS.FrmBankchoose155();
                             frm.ShowDialog();
                             string bankno = frm.bankNo;
+                            frm.Dispose();
                             if (string.IsNullOrEmpty(bankno))
                             {
                                 System.Windows.Forms.MessageBox.Show("已取消交易！");
@@ -367,13 +368,17 @@ namespace EVMETOR.UnionPay
                             }
                             string str_paycode = "";
                             // Only input starting with "POS" is split on '/', and its second field
-                            // becomes the pay code. For any other input the pay code stays empty
-                            // and the Substring(0, 2) below throws. Input shorter than three
-                            // characters throws here.
-                            if (bankno.Substring(0, 3) == "POS")
+                            // becomes the pay code. For any other input, or a pay code shorter
+                            // than two characters, the sale ends with a message.
+                            if (bankno.StartsWith("POS", StringComparison.Ordinal))
                             {
                                 string[] strvalue = bankno.Split('/');
                                 str_paycode = strvalue[1];
+                            }
+                            if (str_paycode.Length < 2)
+                            {
+                                System.Windows.Forms.MessageBox.Show("付款码无效！");
+                                return bpOut;
                             }
                             string str_paytype = "";
                             // The first two digits of the scanned code pick the wallet: 10–15 give
@@ -440,7 +445,7 @@ namespace EVMETOR.UnionPay
                                     {
                                         reqContent.Append("&");
                                     }
-                                    reqContent.AppendFormat("{0}={1}", pair.Key, pair.Value);
+                                    reqContent.AppendFormat("{0}={1}", pair.Key, Uri.EscapeDataString(pair.Value ?? ""));
                                     count++;
                                 }
                                 byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(reqContent.ToString());
@@ -651,7 +656,7 @@ namespace EVMETOR.UnionPay
                                     {
                                         reqContent.Append("&");
                                     }
-                                    reqContent.AppendFormat("{0}={1}", pair.Key, pair.Value);
+                                    reqContent.AppendFormat("{0}={1}", pair.Key, Uri.EscapeDataString(pair.Value ?? ""));
                                     count++;
                                 }
                                 byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(reqContent.ToString());
