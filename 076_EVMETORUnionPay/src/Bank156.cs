@@ -585,6 +585,7 @@ namespace EVMETOR.UnionPay
                 ls_c.ShowDialog();
                 string bankNostr = ls_c.bankNo;
                 string QrCodestr = ls_c.QrCode;
+                ls_c.Dispose();
                 if (string.IsNullOrEmpty(bankNostr))
                 {
                     rsp.MessageText = "收银员取消交易!";
