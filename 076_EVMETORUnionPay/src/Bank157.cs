@@ -179,7 +179,7 @@ namespace EVMETOR.UnionPay
                     }
                     else if (ls_transType=="0")
                     {
-                        output.TransType = TransType.SignIn;
+                        output.TransType = TransType.Settle;
                         parameters.txn_type = "06";
                         ls_str_in = parameters.cardtype + Util.Space2(16) + parameters.txn_type + Util.Space2(223);
                     }

@@ -290,9 +290,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         break;
                     case "0":                  //签退
 
-                        // Sign-out is labelled SignIn in the result, because no separate sign-out
-                        // type is used here.
-                        vrs.TransType = TransType.SignIn;
+                        vrs.TransType = TransType.Settle;
                         req.txn_type = "06";
                         ls_pos_req = req.cardtype + Util.Space2(16) + req.txn_type + Util.Space2(223);
                         break;

@@ -285,8 +285,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         ls_in_str = misPos.cardtype + Util.Space2(16) + misPos.txn_type + Util.Space2(223);
                         break;
                     case "0":
-                        // Settlement sends txn "06" but reports itself as SignIn.
-                        output.TransType = TransType.SignIn;
+                        output.TransType = TransType.Settle;
                         misPos.txn_type = "06";
                         ls_in_str = misPos.cardtype + Util.Space2(16) + misPos.txn_type + Util.Space2(223);
                         break;

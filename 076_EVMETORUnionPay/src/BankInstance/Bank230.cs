@@ -350,7 +350,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         break;
 
                     case "0":
-                        bank230Out.TransType = TransType.SignIn;
+                        bank230Out.TransType = TransType.Settle;
                         bank230.txn_type = "06";
                         str_in = bank230.cardtype + Util.Space2(16) + bank230.txn_type + Util.Space2(223);
                         break;

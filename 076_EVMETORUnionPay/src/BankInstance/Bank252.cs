@@ -379,8 +379,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         ls_in = pstr.cardtype + Util.Space2(16) + pstr.txn_type + Util.Space2(223);
                         break;
                     case "0": //结算
-                        // Settlement is reported to the caller as TransType.SignIn, not Settle.
-                        output.TransType = TransType.SignIn;
+                        output.TransType = TransType.Settle;
                         pstr.txn_type = "06";
                         ls_in = pstr.cardtype + Util.Space2(16) + pstr.txn_type + Util.Space2(223);
                         break;

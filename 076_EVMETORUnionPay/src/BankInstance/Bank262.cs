@@ -280,8 +280,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         FStr_bufremit = majiposnet.cardtype + Util.Space2(16) + majiposnet.txn_type + Util.Space2(223);
                         break;
                     case "0"://结算
-                        // Settlement sends type 06 but records the result as SignIn.
-                        parm.TransType = TransType.SignIn;
+                        parm.TransType = TransType.Settle;
                         majiposnet.txn_type = "06";
                         FStr_bufremit = majiposnet.cardtype + Util.Space2(16) + majiposnet.txn_type + Util.Space2(223);
                         break;

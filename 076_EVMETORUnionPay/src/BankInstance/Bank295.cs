@@ -339,7 +339,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     //结算
                     case "0":
                         {
-                            output.TransType = TransType.SignIn;
+                            output.TransType = TransType.Settle;
                             r.cardtype = "00";
                             r.txn_type = "06";
                             aa = r.cardtype + Util.Space2(16) + r.txn_type + Util.Space2(523);

@@ -289,7 +289,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         intvar = misPosStr.cardtype + Util.Space2(16) + misPosStr.txn_type + Util.Space2(223);
                         break;
                     case "0":
-                        ret.TransType = TransType.SignIn;
+                        ret.TransType = TransType.Settle;
                         misPosStr.txn_type = "06";
                         intvar = misPosStr.cardtype + Util.Space2(16) + misPosStr.txn_type + Util.Space2(223);
                         break;
