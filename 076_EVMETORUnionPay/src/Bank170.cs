@@ -228,6 +228,7 @@ namespace EVMETOR.UnionPay
             string ls_Amt = Convert.ToInt32(input.Amount * 100).ToString();         // 米思送的金额是分为单位,2位小数点精度
 
             string ls_payType = string.Empty;
+            string ls_qrCode = string.Empty;
             FrmBankchoose146 frm = null;
             if (ls_transType == "C")
             {
@@ -236,6 +237,8 @@ namespace EVMETOR.UnionPay
                 frm = new FrmBankchoose146(ls_transType == "C");   // 只有消费交易有选择!!!
                 frm.ShowDialog();
                 ls_payType = frm.bankNo;
+                ls_qrCode = frm.QrCode;
+                frm.Dispose();
 
                 if (string.IsNullOrEmpty(ls_payType))
                 {
@@ -356,9 +359,9 @@ namespace EVMETOR.UnionPay
                 {
                     str_input.transType = "46".ToCharArray();                                     // 微信\支付宝\云闪付\信银联\翼支付
                     str_input.transAmount = Util.funChar(ls_Amt, 12, '0', true);                  // 金额处理
-                    // frm is non-null here because this branch only runs for "C", which always
-                    // creates the chooser.
-                    str_input.QRCardNo = Util.funChar(frm.QrCode, 50, ' ');                       // 付款码                      
+                    // ls_qrCode was read from the chooser, which this branch always shows because
+                    // it only runs for "C".
+                    str_input.QRCardNo = Util.funChar(ls_qrCode, 50, ' ');                        // 付款码                      
                 }
                 else
                 {
