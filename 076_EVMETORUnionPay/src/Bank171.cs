@@ -243,7 +243,7 @@ namespace EVMETOR.UnionPay
             {
                 // FileMode.Create overwrites any earlier slip at this path. The text is
                 // GB2312-encoded so the Chinese labels print on the slip printer's code page.
-                System.IO.FileStream fs = System.IO.File.Open(@"D:\BankPrint.txt", System.IO.FileMode.Create);
+                System.IO.FileStream fs = System.IO.File.Open("BankPrint.txt", System.IO.FileMode.Create);
                 byte[] data = System.Text.Encoding.GetEncoding("GB2312").GetBytes(wrtControl);
                 fs.Write(data, 0, data.Length);
                 fs.Flush();
