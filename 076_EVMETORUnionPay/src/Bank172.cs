@@ -283,7 +283,7 @@ namespace EVMETOR.UnionPay
                             Util.Invoke(thisRequest, "PutValue", new object[] { "TransType", "15" });
                             break;
                         case "S"://结算
-                            bp.TransType = TransType.Reset;
+                            bp.TransType = TransType.Settle;
                             Util.Invoke(thisRequest, "PutValue", new object[] { "TransType", "14" });
                             break;
                         case "P":
@@ -497,7 +497,7 @@ namespace EVMETOR.UnionPay
                         }
                     }
                     bp.Memo = result.trxidNo + "/" + result.orderNo_SX + "/" + s_payAmount + "/" + s_bankNo;
-                    bp.MessageText = bp.TransType == TransType.Pay ? "付款成功！" : "退款成功！";
+                    bp.MessageText = bp.TransType == TransType.Pay ? "付款成功！" : (bp.TransType == TransType.QueryLast ? "查询成功！" : "退款成功！");
                     // PrintFile stays on D:\BankPrint.txt either way; writing the receipt only
                     // fails softly.
                     if (WritePrintFiles(input, result))

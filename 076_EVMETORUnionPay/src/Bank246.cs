@@ -307,8 +307,7 @@ namespace EVMETOR.UnionPay
                             }
                         case "S":
                             {
-                                // Settle is recorded as TransType.Reset in the result.
-                                result.TransType = TransType.Reset;
+                                result.TransType = TransType.Settle;
                                 misPosType.InvokeMember("PutValue", BindingFlags.InvokeMethod, null, request, new object[]
                                 {
                                     "TransType",
