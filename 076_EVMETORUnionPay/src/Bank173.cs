@@ -97,6 +97,8 @@ namespace EVMETOR.UnionPay
                     FrmBankchoose173 ff = new FrmBankchoose173();
                     ff.ShowDialog();
                     type = ff.bankNo;
+                    string qrCode = ff.QrCode;
+                    ff.Dispose();
                     if (string.IsNullOrEmpty(type))
                     {
 
@@ -107,17 +109,17 @@ namespace EVMETOR.UnionPay
                     if (type == "云闪付")
                     {
                         mis_pos.txn_type = "36";
-                        mis_pos.qrcode = Util.fun(ff.QrCode, 35, ' ', false);
+                        mis_pos.qrcode = Util.fun(qrCode, 35, ' ', false);
                     }
                     else if (type == "微信")
                     {
                         mis_pos.txn_type = "32";
-                        mis_pos.qrcode = Util.fun(ff.QrCode, 35, ' ', false);
+                        mis_pos.qrcode = Util.fun(qrCode, 35, ' ', false);
                     }
                     else if (type == "支付宝")
                     {
                         mis_pos.txn_type = "28";
-                        mis_pos.qrcode = Util.fun(ff.QrCode, 35, ' ', false);
+                        mis_pos.qrcode = Util.fun(qrCode, 35, ' ', false);
                     }
                     else if (type == "银行卡")
                     {
@@ -248,6 +250,7 @@ namespace EVMETOR.UnionPay
                 bp.Response = 0;
                 bp.MessageText = "银联接口异常" + exception.Message;
                 GLog.WriteLog("银联接口异常:" + exception.Message);
+                return bp;
 
             }
 

@@ -181,5 +181,16 @@ namespace Enterprise.Tests.Payments
 
             Assert.Contains("01".PadRight(8) + "1001".PadRight(8) + "04" + new string(' ', 32) + "000123" + new string(' ', 6), written);
         }
+
+        [Fact]
+        public void Adapter_173_reports_the_failure_of_its_terminal_library()
+        {
+            new BankSetting { BankCode = "173" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.SignIn, Amount = 0m, PosID = "01", OperID = "1001" });
+
+            Assert.Equal(0, result.Response);
+            Assert.StartsWith("银联接口异常", result.MessageText);
+        }
     }
 }
