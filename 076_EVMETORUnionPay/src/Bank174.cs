@@ -226,6 +226,8 @@ namespace EVMETOR.UnionPay
                         FrmBankchoose146 frmBank = new FrmBankchoose146(true);
                         frmBank.ShowDialog();
                         ce_transType = frmBank.bankNo;
+                        string qrCode = frmBank.QrCode;
+                        frmBank.Dispose();
                         if (string.IsNullOrEmpty(ce_transType))
                         {
                             result.MessageText = "收银员取消交易!";
@@ -234,8 +236,8 @@ namespace EVMETOR.UnionPay
 
                         if (ce_transType == "扫码支付")
                         {
-                            GLog.WriteLog("扫码支付：" + amount + "，二维码：" + frmBank.QrCode.Trim());
-                            zw_trans(appkey, amount, frmBank.QrCode.Trim(), rsp_data);
+                            GLog.WriteLog("扫码支付：" + amount + "，二维码：" + qrCode.Trim());
+                            zw_trans(appkey, amount, qrCode.Trim(), rsp_data);
                         }
                         else if (ce_transType == "银行卡")
                         {
@@ -400,7 +402,7 @@ namespace EVMETOR.UnionPay
                         result.ReferenceNo = voucherNo;
                         result.TerminalNo = GetValueByTag(returnData, "#8");//十个字节的pos机号
                         result.MerchantNo = GetValueByTag(returnData, "#M");//商户编码(预留)
-                        result.PrintFile = tmpFileName;//打印文件名
+                        result.PrintFile = "";//打印文件名
                         result.OperID = input.OperID;//操作员（收银员）工号                 
                         result.OperName = input.OperName;//操作员姓名
                         // This memo is later split on '/' by the void/refund path and by
@@ -457,9 +459,9 @@ namespace EVMETOR.UnionPay
             // and the method returns an empty string. Callers therefore treat empty as absent.
             try
             {
-                // When the tag is absent, n is -1 and the substring starts at offset 1, so the
-                // length read may be garbage. The catch or a wrong value then results.
+                // When the tag is absent, n is -1 and an empty string is returned.
                 int n = data.IndexOf(tag, 0);
+                if (n < 0) return ret;
                 int m = Convert.ToInt32(data.Substring(n + 2, 2));
                 ret = data.Substring(n + 4, m).Trim();
             }
