@@ -108,6 +108,8 @@ namespace EVMETOR.UnionPay
                     FrmBankchoose175 frmBank = new FrmBankchoose175();
                     frmBank.ShowDialog();
                     ce_transType = frmBank.bankNo;
+                    string qrCode = frmBank.QrCode;
+                    frmBank.Dispose();
                     if (string.IsNullOrEmpty(ce_transType))
                     {
                         result.MessageText = "收银员取消交易!";
@@ -116,7 +118,7 @@ namespace EVMETOR.UnionPay
                     if (ce_transType == "银联码" || ce_transType == "微信" || ce_transType == "支付宝" || ce_transType == "其它")
                     {
                         misPosStr.txn_type = "00";
-                        misPosStr.qrcode = Util.fun(frmBank.QrCode, 50, ' ', false);
+                        misPosStr.qrcode = Util.fun(qrCode, 50, ' ', false);
                     }
                     else
                     {
@@ -207,6 +209,7 @@ namespace EVMETOR.UnionPay
                 result.Response = 0;
                 result.MessageText = "银联接口异常" + excp.Message;
                 GLog.WriteLog("银联接口异常:" + excp.Message);
+                return result;
             }
 
             #region 解析返回数据
