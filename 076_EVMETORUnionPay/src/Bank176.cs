@@ -94,6 +94,7 @@ namespace EVMETOR.UnionPay
                     if (string.IsNullOrEmpty(bankNo))
                     {
                         returnData.MessageText = "收银员取消交易!";
+                        frmbank.Dispose();
                         return returnData;
                     }
                     break;
@@ -201,7 +202,7 @@ namespace EVMETOR.UnionPay
                         struct_input.TransType = Util.funEOC("01", 3, (char)0, false);//交易类型
                         break;
                     case "立减聚合支付":
-                        struct_input.TransType = Util.funEOC("05)", 3, (char)0, false);//交易类型
+                        struct_input.TransType = Util.funEOC("05", 3, (char)0, false);//交易类型
                         struct_input.LongQRPay = Util.funEOC(frmbank.QrCode, 38, ' ', false);//长码二维码
                         struct_input.CouponNum = Util.funEOC(frmbank.Prefer, 38, ' ', false);//优惠券号
                         struct_input.PlatID = Util.funEOC(input.PosID.Trim(), 5, ' ', false);//平台标识
@@ -210,8 +211,10 @@ namespace EVMETOR.UnionPay
                         break;
                     default:
                         returnData.MessageText = "未知交易方式!";
+                        frmbank.Dispose();
                         return returnData;
                 }
+                frmbank.Dispose();
             }
             // Memo holds "method/orderCode" for QR methods and "method/posTrace/hostTrace" for
             // card methods, as written at the end of a successful sale. Memos shorter than 6
