@@ -127,6 +127,7 @@ namespace EVMETOR.UnionPay
                     FrmBankchoose180 frm =new FrmBankchoose180();
                     frm.ShowDialog();                    
                     str_bank_code = frm.bankNo;
+                    frm.Dispose();
 
                     if (string.IsNullOrEmpty(str_bank_code))
                     {
@@ -298,8 +299,8 @@ namespace EVMETOR.UnionPay
 
                     result.TransType = TransType.PrintLast;
                     str_bank_code = "12";   //重打印
-                    // ReferenceNo must be empty or at least 6 characters long, because
-                    // Substring(0,6) throws for 1 to 5 characters; a null value throws too.
+                    // A ReferenceNo shorter than 6 characters is padded with '0' before
+                    // Substring(0,6) takes the first 6; a null value throws.
                     if(input.ReferenceNo.Length>0)
                     { 
                     
@@ -308,7 +309,7 @@ namespace EVMETOR.UnionPay
                     {
                         input.ReferenceNo = "000000";
                     }
-                    ls_input = str_bank_code + Space(12) + input.ReferenceNo.Substring(0,6).PadRight(6,'0')  + UPOSCashier +
+                    ls_input = str_bank_code + Space(12) + input.ReferenceNo.PadRight(6,'0').Substring(0,6)  + UPOSCashier +
                                UPOSPassword + Space(29) + "H" + DateTime.Now.ToString("yyyyMMddHHmmssffff").PadRight(76, ' ') + Space(256);
                     break;
 
@@ -329,9 +330,9 @@ namespace EVMETOR.UnionPay
             {
 
                 ls_output = "";
-                if(File.Exists(Application.StartupPath+LS_PrintFile))
+                if(File.Exists(Path.Combine(Application.StartupPath, LS_PrintFile)))
                 {
-                    File.Delete(Application.StartupPath + LS_PrintFile);
+                    File.Delete(Path.Combine(Application.StartupPath, LS_PrintFile));
                 }
                 GLog.WriteLog("输入参数:" + ls_input.ToString());
                 CardTrans(ls_input, ls_str_output);
