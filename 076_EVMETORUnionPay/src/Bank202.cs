@@ -302,8 +302,8 @@ namespace EVMETOR.UnionPay
                             PosStr.amount = ls_str_amount;
                             PosStr.trans = "02";
                             PosStr.old_reference = memos[1].ToString();
-                            // memos[2] must hold at least 8 characters, or Substring throws.
-                            PosStr.old_date = memos[2].ToString().Substring(0, 8);
+                            // The original date is taken from the sale's OperDate as yyyyMMdd.
+                            PosStr.old_date = strDate;
                         }
                         break;
                     }
@@ -483,8 +483,7 @@ namespace EVMETOR.UnionPay
                             decimal amt = Math.Round(Convert.ToDecimal(ls_str_amount) / 100m, 2);
 
                             // This gives the card memo layout trace/reference/auth/fenqi/subtype.
-                            // A same-day void reads memos[0], and a refund reads memos[1] and the
-                            // first 8 characters of memos[2].
+                            // A same-day void reads memos[0], and a refund reads memos[1].
                             string memo = szTrace + "/" + szReference + "/" + szAuthno + "/" + szFenqiInfo + "/" + s_subType;
                             output.Response = 1;
                             output.CardNo = szCardNo;
@@ -612,13 +611,15 @@ namespace EVMETOR.UnionPay
             {
                 // FileMode.Create overwrites any existing receipt. The text is written as GB2312
                 // bytes so the Chinese lines print correctly.
-                FileStream fs = File.Open(@"D:\BankPrint.txt", FileMode.Create);
-                Encoding GB2312 = Encoding.GetEncoding("GB2312");
-                byte[] bytes = GB2312.GetBytes(strSignTxt);
-                fs.Write(bytes, 0, bytes.Length);
-                fs.Flush();
-                fs.Close();
-                fs.Dispose();
+                using (FileStream fs = File.Open(@"D:\BankPrint.txt", FileMode.Create))
+                {
+                    Encoding GB2312 = Encoding.GetEncoding("GB2312");
+                    byte[] bytes = GB2312.GetBytes(strSignTxt);
+                    fs.Write(bytes, 0, bytes.Length);
+                    fs.Flush();
+                    fs.Close();
+                    fs.Dispose();
+                }
             }
             catch (Exception)
             {
