@@ -213,9 +213,14 @@ namespace EVMETOR.UnionPay
 
                         }
 
-                        // The QR refund input must be "card/order". Index 1 is read without a
-                        // check, so input with no '/' throws.
+                        // The QR refund input must be "card/order". Input with no '/' is rejected
+                        // with a message.
                         String[] qrstr1 = qrstr.Split('/');
+                        if (qrstr1.Length < 2)
+                        {
+                            MessageBox.Show("请确认您是否输入有误!");
+                            return outputParm;
+                        }
 
                         str_input.transType = fun(2, "47");
                         str_input.QRCardNo = fun(50, qrstr1[0]);
@@ -378,7 +383,7 @@ namespace EVMETOR.UnionPay
                 GLog.WriteLog(
                     " 参数1：" + Response_Code +
                     " 参数2：" + RETURN_MESSAGE +
-                    " 参数3：" + ls_cardNo +
+                    " 参数3：" + GetLastStr(ls_cardNo, 4) +
                     " 参数4：" + ls_amount1 +
                     " 参数5：" + ls_referenceNo +
                     " 参数6：" + ls_date +
@@ -414,7 +419,7 @@ namespace EVMETOR.UnionPay
                 GLog.WriteLog(
                     " 参数1：" + Response_Code +
                     " 参数2：" + RETURN_MESSAGE +
-                    " 参数3：" + ls_cardNo +
+                    " 参数3：" + GetLastStr(ls_cardNo, 4) +
                     " 参数4：" + ls_amount1 +
                     " 参数5：" + ls_referenceNo +
                     " 参数6：" + ls_date +

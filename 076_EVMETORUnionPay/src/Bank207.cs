@@ -415,8 +415,8 @@ namespace EVMETOR.UnionPay
 				string[] array = memo.Split('/');
 				string bankType = array[3].Trim();
 				// Scanned-wallet sales (Type 02, 03 or 04) need the cashier to re-enter
-				// "code/order" for a QR refund (type 47). Card sales use type 04 instead. The
-				// retinfo split needs at least one slash.
+				// "code/order" for a QR refund (type 47). Card sales use type 04 instead. Input
+				// with no slash is rejected with a message.
 				if (bankType == "02" || bankType == "03" || bankType == "04")
 				{
 					FrmBankchooseretinput029 fmretinput = new FrmBankchooseretinput029();
@@ -429,6 +429,11 @@ namespace EVMETOR.UnionPay
 					}
 
 					string[] retinfoattay = retinfo.Split('/');
+					if (retinfoattay.Length < 2)
+					{
+						MessageBox.Show("请确认您是否输入有误!");
+						return msg;
+					}
 
 					str.transType = fun(2, "47");
 					str.QRCardNo = fun(50, retinfoattay[0]);
@@ -520,7 +525,7 @@ namespace EVMETOR.UnionPay
 				// Only the last four characters of the QR code are kept for the log.
 				string QRCardNo = GetLastStr((new string(restr.QRCardNo)).TrimEnd('\0'), 4);
 				string QROrderNo = (new string(restr.QROrderNo)).TrimEnd('\0').Trim();
-                GLog.WriteLog(" 参数1：" + RspCode + " 参数2：" + ResMsg + " 参数3：" + CardNo + " 参数4：" + amount + " 参数5：" + ReferNo + " 参数6：" + transdate + " 参数7：" + TerminalId + " 参数8：" + QRCardNo + " 参数9：" + QROrderNo);
+                GLog.WriteLog(" 参数1：" + RspCode + " 参数2：" + ResMsg + " 参数3：" + GetLastStr(CardNo, 4) + " 参数4：" + amount + " 参数5：" + ReferNo + " 参数6：" + transdate + " 参数7：" + TerminalId + " 参数8：" + QRCardNo + " 参数9：" + QROrderNo);
 
 			}
 			else
@@ -533,7 +538,7 @@ namespace EVMETOR.UnionPay
 				string TerminalId = (new string(restr.TerminalId)).TrimEnd('\0').Trim();
 				string QRCardNo = GetLastStr((new string(restr.QRCardNo)).TrimEnd('\0'), 4);
 				string QROrderNo = (new string(restr.QROrderNo)).TrimEnd('\0').Trim();
-                GLog.WriteLog(" 参数1：" + RspCode + " 参数2：" + ResMsg + " 参数3：" + CardNo + " 参数4：" + amount + " 参数5：" + ReferNo + " 参数6：" + transdate + " 参数7：" + TerminalId + " 参数8：" + QRCardNo + " 参数9：" + QROrderNo);
+                GLog.WriteLog(" 参数1：" + RspCode + " 参数2：" + ResMsg + " 参数3：" + GetLastStr(CardNo, 4) + " 参数4：" + amount + " 参数5：" + ReferNo + " 参数6：" + transdate + " 参数7：" + TerminalId + " 参数8：" + QRCardNo + " 参数9：" + QROrderNo);
 
 			}
 

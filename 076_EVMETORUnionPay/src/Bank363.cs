@@ -298,7 +298,8 @@ namespace EVMETOR.UnionPay
 
                         // For QR refunds the operator enters the original details in a modal
                         // dialog. Its text is split on '/', and it must contain at least two
-                        // parts: the QR card number, then the order number.
+                        // parts: the QR card number, then the order number. Input with no '/' is
+                        // rejected with a message.
                         dotNetPOS.FrmBankchooseretinput029 ff = new dotNetPOS.FrmBankchooseretinput029();
                         ff.ShowDialog();
 
@@ -311,6 +312,11 @@ namespace EVMETOR.UnionPay
                             return output;
                         }
                         string[] hh = retinfo.Split(new char[] { '/' });
+                        if (hh.Length < 2)
+                        {
+                            System.Windows.Forms.MessageBox.Show("请确认您是否输入有误!");
+                            return output;
+                        }
                         str_input.transType = fun(2, "47");
 
                         str_input.QRCardNo = fun(50, hh[0]);

@@ -168,8 +168,12 @@ namespace EVMETOR.UnionPay
                             MessageBox.Show("二维码信息为空,不能退货！");
                             return rspJson;
                         }
-                        // If the cashier's entry has no '/', bankRetArr[1] throws.
+                        // A cashier's entry with no '/' is rejected with a message.
                         String[] bankRetArr = bankRet.Split('/');
+                        if (bankRetArr.Length < 2) {
+                            MessageBox.Show("请确认您是否输入有误!");
+                            return rspJson;
+                        }
                         str_input.transType = fun(2, "47");
                         str_input.QRCardNo = fun(50, bankRetArr[0]);//卡号
                         str_input.QROrderNo = fun(50, bankRetArr[1]);//原二维码的订单号                       

@@ -588,8 +588,13 @@ namespace EVMETOR.UnionPay
                             MessageBox.Show("二维码信息为空,不能退货！");
                             return outBank;
                         }
-                        // The dialog text must be "code/order". Without a '/', strlist[1] throws.
+                        // The dialog text must be "code/order". Input without a '/' is rejected.
                         string[] strlist = str.Split('/');
+                        if (strlist.Length < 2)
+                        {
+                            MessageBox.Show("请确认您是否输入有误!");
+                            return outBank;
+                        }
                         str_input.TransType = fun(2, "47");//二维码撤销 
                         str_input.QRCardNO = fun(50, strlist[0]);
                         str_input.QROrderNo = fun(50, strlist[1]);

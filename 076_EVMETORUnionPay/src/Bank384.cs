@@ -465,6 +465,11 @@ namespace EVMETOR.UnionPay
                                 return parm;
                             }
                             string[] strArray3 = retinfo.Split(new char[] { '/' });
+                            if (strArray3.Length < 2)
+                            {
+                                MessageBox.Show("请确认您是否输入有误!");
+                                return parm;
+                            }
                             mis_pos_str.transType = this.fun(2, "47");
                             mis_pos_str.QRCardNo = this.fun(50, strArray3[0]);
                             mis_pos_str.QROrderNo = this.fun(50, strArray3[1]);

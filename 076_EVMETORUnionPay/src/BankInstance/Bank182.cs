@@ -216,6 +216,11 @@ namespace EVMETOR.UnionPay.BankInstance
                             // The re-entered text must hold two '/'-separated parts: the QR card
                             // number first, then the QR order number.
                             string[] retParts = retinfo.Split(separator2);
+                            if (retParts.Length < 2)
+                            {
+                                MessageBox.Show("请确认您是否输入有误!");
+                                return result;
+                            }
                             str.transType = this.fun(2, "47");
                             // fun pads without trimming, so any spaces typed around the '/' are
                             // sent as entered.

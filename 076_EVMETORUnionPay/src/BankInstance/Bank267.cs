@@ -245,6 +245,11 @@ namespace EVMETOR.UnionPay.BankInstance
                             return output;
                         }
                         string[] qrInfo = retinfo.Split('/');
+                        if (qrInfo.Length < 2)
+                        {
+                            MessageBox.Show("请确认您是否输入有误!");
+                            return output;
+                        }
                         transdata.transType = fun(2, "47");
                         transdata.QRCardNo = fun(50, qrInfo[0]);
                         transdata.QROrderNo = fun(50, qrInfo[1]);

@@ -331,6 +331,11 @@ namespace EVMETOR.UnionPay.BankInstance
                         // The refund dialog is expected to return "qrCardNo/qrOrderNo"; index 0
                         // and index 1 fill the two QR fields.
                         string[] sSplit8 = ls_retinfo.Split('/');
+                        if (sSplit8.Length < 2)
+                        {
+                            MessageBox.Show("请确认您是否输入有误!");
+                            return output;
+                        }
                         tmpMisIn.transType = fun(2, "47");
                         tmpMisIn.QRCardNo = fun(50, sSplit8[0]);
                         tmpMisIn.QROrderNo = fun(50, sSplit8[1]);
