@@ -110,6 +110,7 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose204 payway = new FrmBankchoose204();
                 payway.ShowDialog();
                 string strbankseqno = payway.bankNo;
+                payway.Dispose();
                 if (string.IsNullOrEmpty(strbankseqno))
                 {
                     MessageBox.Show("未选择交易方式！");
@@ -312,7 +313,7 @@ namespace EVMETOR.UnionPay
                     // empty one sends "000000".
                     if (input.ReferenceNo.Length > 0)
                     {
-                        MIS_POS_st.old_trace = input.ReferenceNo;
+                        MIS_POS_st.old_trace = input.ReferenceNo.PadLeft(6, '0');
                     }
                     else
                     {
