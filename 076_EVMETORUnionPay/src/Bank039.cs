@@ -326,9 +326,14 @@ namespace EVMETOR.UnionPay
                     amt = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
 
                     // Memo is the string built at the end of a successful sale:
-                    // reference/date/terminal/fycode. Fewer than four parts makes abstr1[3] throw
-                    // IndexOutOfRangeException.
+                    // reference/date/terminal/fycode. A memo with fewer than four parts is
+                    // rejected with an error message.
                     string[] abstr1 = input.Memo.Split('/');
+                    if (abstr1.Length < 4)
+                    {
+                        output.MessageText = "请确认您是否输入有误!";
+                        return output;
+                    }
 
                     // Fourth part "02" marks a scan-code sale, which needs the scan-code void type
                     // instead of the card one.

@@ -192,8 +192,14 @@ namespace EVMETOR.UnionPay
                     ls_amount = amountsvalue.ToString().PadLeft(12, '0');
 
                     // Memo is the reference/date/terminal/pay string produced by a successful
-                    // payment at line 424. Index 3 is read before the length test at line 209.
+                    // payment at line 424. A memo with fewer than four parts is rejected with an
+                    // error message.
                     String[] strqr22 = input.Memo.Split('/');
+                    if (strqr22.Length < 4)
+                    {
+                        outputParm.MessageText = "请确认您是否输入有误!";
+                        return outputParm;
+                    }
                     object biaoshi = strqr22[3].Trim();
                     // The fourth slash-separated part of Memo is the payment code written at line
                     // 424. 02, 03 and 04 are the QR codes set at lines 145 to 156, so only QR

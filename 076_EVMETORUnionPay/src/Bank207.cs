@@ -398,8 +398,8 @@ namespace EVMETOR.UnionPay
 
 			#region 退货退款
 			// Voids and refunds read the memo written by an earlier successful sale, in the form
-			// "ReferNo/date/TerminalId/Type/999". Split('/')[3] throws if the memo has fewer than
-			// four parts.
+			// "ReferNo/date/TerminalId/Type/999". A memo with fewer than four parts is rejected
+			// with an error message.
 			if (ls_transType == "D" || ls_transType == "R")
 			{
 				msg.TransType = TransType.Cancel;
@@ -413,6 +413,11 @@ namespace EVMETOR.UnionPay
 				ls_jine = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
 				string memo = input.Memo;
 				string[] array = memo.Split('/');
+				if (array.Length < 4)
+				{
+					msg.MessageText = "请确认您是否输入有误!";
+					return msg;
+				}
 				string bankType = array[3].Trim();
 				// Scanned-wallet sales (Type 02, 03 or 04) need the cashier to re-enter
 				// "code/order" for a QR refund (type 47). Card sales use type 04 instead. Input

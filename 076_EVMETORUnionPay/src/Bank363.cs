@@ -285,11 +285,16 @@ namespace EVMETOR.UnionPay
 
 
                     string memo = input.Memo;
-                    // Memo must hold at least four '/'-separated parts, or uu[3] throws. The
+                    // A Memo with fewer than four '/'-separated parts is rejected. The
                     // layout is the one written at the end of a successful sale: part 0 and part 1
                     // go to ReferNo and TransDate, part 2 to TerminalId, and part 3 is the
                     // subtype.
                     string[] uu = memo.Split(new char[] { '/' });
+                    if (uu.Length < 4)
+                    {
+                        output.MessageText = "请确认您是否输入有误!";
+                        return output;
+                    }
                     string tktype = uu[3].Trim();
                     subtype = tktype;
                     if (tktype == "02" || tktype == "03" || tktype == "04" || tktype == "05")

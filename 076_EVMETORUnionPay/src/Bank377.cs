@@ -153,6 +153,11 @@ namespace EVMETOR.UnionPay
                     transAmount = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
                     //退货不知道什么通道==>查询处理 参考号/交易日期/(终端号:工行退货时需要输入)/pay_code
                     String[] pay_info = input.Memo.Split('/');
+                    if (pay_info.Length < 4)
+                    {
+                        rspJson.MessageText = "请确认您是否输入有误!";
+                        return rspJson;
+                    }
                     String pay_flag = pay_info[3].Trim();
                     flag = pay_flag;
 

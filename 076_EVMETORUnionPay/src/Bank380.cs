@@ -571,9 +571,14 @@ namespace EVMETOR.UnionPay
                    
                     ls_amount = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
                     // Memo must hold at least four '/'-separated parts, in the layout this method
-                    // writes on success: reference/date/terminal/autoFlag/999. Fewer parts make
-                    // the index access throw.
+                    // writes on success: reference/date/terminal/autoFlag/999. A memo with fewer
+                    // parts is rejected with an error message.
                     string[] memo = input.Memo.Split('/');
+                    if (memo.Length < 4)
+                    {
+                        outBank.MessageText = "请确认您是否输入有误!";
+                        return outBank;
+                    }
                     orderNo = memo[3].Trim();
                     // Slot 3 holds the autoFlag from the original sale. Codes 02 to 05 mark a QR
                     // payment, so the void or refund goes out as QR type 47. Anything else goes

@@ -429,8 +429,8 @@ namespace EVMETOR.UnionPay
                     case "D":
                     case "R":
                         // The Memo of a card sale is "order/date/terminal/channel", as written at
-                        // the end of the success path below. Index [3] holds the channel code, so
-                        // a Memo with fewer than four fields throws here.
+                        // the end of the success path below. Index [3] holds the channel code; a
+                        // Memo with fewer than four fields is rejected with an error message.
                         parm.TransType = TransType.Cancel;
 
                         DateTime nowTime = DateTime.Now.Date;
@@ -446,6 +446,11 @@ namespace EVMETOR.UnionPay
                         num = Convert.ToInt32(input.Amount * 100M);
                         str12 = num.ToString().PadLeft(12, '0');
                         string[] strArray6 = input.Memo.Split(new char[] { '/' });
+                        if (strArray6.Length < 4)
+                        {
+                            parm.MessageText = "请确认您是否输入有误!";
+                            return parm;
+                        }
                         var _Paytype = strArray6[3].Trim();
                        
                         str2 = _Paytype;

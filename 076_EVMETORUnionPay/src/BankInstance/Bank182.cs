@@ -192,8 +192,13 @@ namespace EVMETOR.UnionPay.BankInstance
                         };
                         // Memo must be the string built when the sale succeeded:
                         // referNo/transDate/terminalId/payMode/999. A memo with fewer than four
-                        // '/'-separated parts throws here, before any check on its length.
+                        // '/'-separated parts is rejected with an error message.
                         string[] memoParts = memo.Split(separator);
+                        if (memoParts.Length < 4)
+                        {
+                            result.MessageText = "请确认您是否输入有误!";
+                            return result;
+                        }
                         // The fourth field is the payMode saved at sale time. "02", "03" and "04"
                         // mark a QR sale, which needs the QR refund code "47" and the QR data
                         // re-entered. Any other value goes back as a card transaction "04".

@@ -227,6 +227,11 @@ namespace EVMETOR.UnionPay.BankInstance
                     ls_amount = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
                     //处理memo字段
                     string[] ss1 = input.Memo.Split('/');
+                    if (ss1.Length < 4)
+                    {
+                        output.MessageText = "请确认您是否输入有误!";
+                        return output;
+                    }
                     //银联二维码
                     string QRSource = ss1[3].Trim();
                     ls_payType = QRSource;

@@ -308,6 +308,11 @@ namespace EVMETOR.UnionPay.BankInstance
                     m02 = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
                 string[] stringSeparators3 = new string[] { "/" };
                 string[] sSplit = input.Memo.Split(stringSeparators3,StringSplitOptions.None);
+                if (sSplit.Length < 4)
+                {
+                    output.MessageText = "请确认您是否输入有误!";
+                    return output;
+                }
                     // The fourth memo field is the source code written at payment time. "02" to
                     // "05" mark QR-code payments and take the QR refund path; any other value is
                     // treated as a card transaction.
