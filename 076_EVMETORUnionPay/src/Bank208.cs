@@ -209,7 +209,7 @@ namespace EVMETOR.UnionPay
                 str_content += "          银联签购单           \r\n";
                 str_content += "------------------------------\r\n";
                 str_content += "商户编号(TERMINAL NAME)：\r\n";
-                str_content += "\u3000\u3000" + d_re["mch_id"].ToString().Trim() + "\r\n";
+                str_content += "\u3000\u3000" + (d_re.ContainsKey("mch_id") ? d_re["mch_id"].ToString().Trim() : string.Empty) + "\r\n";
                 str_content += "操作员号(OPERATOR NO)：\r\n";
                 str_content += "\u3000\u3000" + input.OperID + "\r\n";
                 str_content += "交易类型(TRANS TYPE)：\r\n";
