@@ -102,6 +102,8 @@ namespace EVMETOR.UnionPay
             }
             else if(ls_transType=="M") //查询
             {
+                QROrPOS = "01";
+                pr_transfiles = @"C:\QrCode\QrPay.txt";//打印小票文件
             }
             else//签到   小票重印   结算
             {
@@ -111,6 +113,7 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose064 pswForm = new FrmBankchoose064();
                 pswForm.ShowDialog();
                 string bankno = pswForm.bankNo;
+                pswForm.Dispose();
                 if (string.IsNullOrEmpty(bankno))
                 {
                     MessageBox.Show("未选择交易方式！");
@@ -315,10 +318,10 @@ namespace EVMETOR.UnionPay
                     {
                         result.TransType = TransType.PrintLast;
                         misIn.transType = "13".ToCharArray();//交易类型
-                        // The reference number is passed only when one is given. Substring(0,8)
-                        // needs at least eight characters.
+                        // The reference number is passed only when one is given. It is padded to
+                        // eight characters before Substring(0,8) takes them.
                         if(input.ReferenceNo.Length>0)
-                            misIn.ReferNo = input.ReferenceNo.Substring(0,8).PadRight(8, ' ').ToCharArray();//原交易参考号
+                            misIn.ReferNo = input.ReferenceNo.PadRight(8, ' ').Substring(0,8).ToCharArray();//原交易参考号
                     }
                     break;
                 case "A":
