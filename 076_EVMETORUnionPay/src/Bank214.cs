@@ -128,6 +128,7 @@ namespace EVMETOR.UnionPay
                 dotNetPOS.FrmBankchoose064 choose = new dotNetPOS.FrmBankchoose064();
                 choose.ShowDialog();
                 string payType = choose.bankNo;
+                choose.Dispose();
                 if (string.IsNullOrEmpty(payType))
                 {
                     System.Windows.Forms.MessageBox.Show("未选择交易方式！");
