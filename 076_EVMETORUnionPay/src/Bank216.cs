@@ -126,6 +126,7 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose064 frmBch = new FrmBankchoose064();
                 frmBch.ShowDialog();
                 string choiseBank = frmBch.bankNo;
+                frmBch.Dispose();
                 if (string.IsNullOrEmpty(choiseBank))
                 {
                     MessageBox.Show("未选择交易方式！");
@@ -386,8 +387,8 @@ namespace EVMETOR.UnionPay
                 System.Text.Encoding aaa = System.Text.Encoding.GetEncoding("GB2312");
                 byte[] bb2 = aaa.GetBytes(tmp);
                 // Reply fields are positional. The QR reply is shifted one field right of the card
-                // reply, e.g. the code is field 1 rather than 0. A short reply throws
-                // IndexOutOfRange here, outside the try.
+                // reply, e.g. the code is field 1 rather than 0. A short reply is reported as a
+                // failure.
                 string[] aa = tmp.Split('|');
 
                 //响应码
@@ -398,6 +399,11 @@ namespace EVMETOR.UnionPay
                 string ls_retrefnum = string.Empty;
                 if (ls_transMode == "02" || ls_transMode == "03" || ls_transMode == "04")
                 {
+                    if (aa.Length < 10)
+                    {
+                        output.MessageText = "返回数据格式错误";
+                        return output;
+                    }
                     ls_txnRet = aa[1];
                     ls_CardPan = aa[3];
                     ls_Amount = aa[4];
@@ -406,6 +412,11 @@ namespace EVMETOR.UnionPay
                 }
                 else if (ls_transMode == "00")
                 {
+                    if (aa.Length < 9)
+                    {
+                        output.MessageText = "返回数据格式错误";
+                        return output;
+                    }
                     ls_txnRet = aa[0];
                     ls_CardPan = aa[2];
                     ls_Amount = aa[3];
