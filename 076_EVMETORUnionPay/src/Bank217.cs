@@ -299,7 +299,7 @@ namespace EVMETOR.UnionPay
                 output.MessageText = msg1;
                 return output;
             }
-            if (tmp.Length < 1)
+            if (tmp.Trim().Length < 1)
             {
                 output.MessageText = "返回的长度为0";
             }
@@ -308,12 +308,17 @@ namespace EVMETOR.UnionPay
                 System.Text.Encoding aaa = System.Text.Encoding.GetEncoding("GB2312");
                 byte[] bb2 = aaa.GetBytes(tmp);
                 // The reply code is field 1. Field 3 is the merchant ID, 5 the card, 6 the
-                // reference, 8 the auth code and 10 the reference number. A reply with fewer than
-                // 11 fields throws, outside the try.
+                // reference, 8 the auth code and 10 the reference number. A reply too short for
+                // the fields it needs is reported as a failure.
                 string[] arrData = tmp.Split('|');
 
                 string ls_txnRet = string.Empty;
 
+                if (arrData.Length < 2)
+                {
+                    output.MessageText = "返回数据不完整";
+                    return output;
+                }
                 ls_txnRet = arrData[1];
                 string ls_returnparm = string.Empty;
 
@@ -325,6 +330,11 @@ namespace EVMETOR.UnionPay
                         string ls_retrefnum1 = string.Empty;
                         string ls_txnRefCode = string.Empty;
                         string ls_txnAuthCode = string.Empty;
+                        if (arrData.Length < 11)
+                        {
+                            output.MessageText = "返回数据不完整";
+                            return output;
+                        }
                         ls_CardPan1 = arrData[5];
                         string ls_mch_id = arrData[3];
                         if (ls_CardPan1.Trim().Length == 0)
