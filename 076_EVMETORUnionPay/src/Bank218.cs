@@ -92,10 +92,9 @@ namespace EVMETOR.UnionPay
            
             output.Response = 0;
             string response = string.Empty;
-            // Pads to 20 characters. An ID longer than 20 makes the count negative, and PadLeft
-            // then throws.
-            string merchantNo = input.PosID.Trim() + Space(20 - input.PosID.Trim().Length);
-            string opId = input.OperID.Trim() + Space(20 - input.OperID.Trim().Length);
+            // Pads to 20 characters. An ID longer than 20 gets no padding.
+            string merchantNo = input.PosID.Trim() + Space(Math.Max(0, 20 - input.PosID.Trim().Length));
+            string opId = input.OperID.Trim() + Space(Math.Max(0, 20 - input.OperID.Trim().Length));
             string PrintFile = "BankPrint.txt";
             string jg = "";         
             string orderno = "";           
@@ -152,7 +151,7 @@ namespace EVMETOR.UnionPay
                         //把退款的参考号写到配置文件
                         IniWriteValue("info", "refundtype", "0");
 
-                        if (memolist.Length >= 2)
+                        if (memolist.Length >= 3)
                         {
                             // Memo is expected in the form type/orderno/extra, as written by this
                             // class when a sale succeeds, so index 2 is read here.
