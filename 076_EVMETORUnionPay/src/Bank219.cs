@@ -94,11 +94,10 @@ namespace EVMETOR.UnionPay
             //保存交易类型
             output.Response = 0;
             string response = string.Empty;
-            // Pads to 8 characters. An ID longer than 8 makes the count negative, and PadLeft then
-            // throws.
-            string merchantNo = input.PosID.Trim() + Space(8 - input.PosID.Trim().Length);
+            // Pads to 8 characters. An ID of 8 or more characters gets no padding.
+            string merchantNo = input.PosID.Trim() + Space(Math.Max(0, 8 - input.PosID.Trim().Length));
 
-            string opId = input.OperID.Trim() + Space(8 - input.OperID.Trim().Length);
+            string opId = input.OperID.Trim() + Space(Math.Max(0, 8 - input.OperID.Trim().Length));
             string PrintFile = @"c:\gmc\bank\receipt.txt";
             string date;
             string transType = "".PadRight(12,'0');
