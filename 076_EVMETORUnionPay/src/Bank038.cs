@@ -222,10 +222,10 @@ namespace EVMETOR.UnionPay
                 case "P": //打印小票
                     bankParm.TransType = TransType.PrintLast;
                     stcinput.transType = fun(2, "13");
-                    // A non-empty ReferenceNo must have at least 8 characters, because
-                    // Substring(0, 8) throws on anything shorter.
+                    // Only the first 8 characters are sent; a shorter ReferenceNo is sent
+                    // padded with spaces.
                     if (input.ReferenceNo.Length > 0)
-                        stcinput.ReferNo = fun(8, input.ReferenceNo.Substring(0, 8));
+                        stcinput.ReferNo = fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0, 8) : input.ReferenceNo);
 
                     break;
                 // 签到,工行接口必须在签到操作后才能进行结算操作

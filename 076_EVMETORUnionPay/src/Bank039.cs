@@ -407,11 +407,11 @@ namespace EVMETOR.UnionPay
                 case "P":
                     output.TransType = TransType.PrintLast;
                     pmisposstr.transType = fun(2, "13");
-                    // Only the first 8 characters are sent. A non-empty ReferenceNo shorter than 8
-                    // makes Substring throw.
+                    // Only the first 8 characters are sent. A shorter ReferenceNo is sent padded
+                    // with spaces.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        pmisposstr.ReferNo = fun(8, input.ReferenceNo.Substring(0, 8));
+                        pmisposstr.ReferNo = fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0, 8) : input.ReferenceNo);
                     }
 
                     break;

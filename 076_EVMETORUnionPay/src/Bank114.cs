@@ -354,10 +354,10 @@ namespace EVMETOR.UnionPay
                 case "P":
                     result.TransType = TransType.PrintLast;
                     stInput.transType = fun(2, "13");
-                    // Only the first 8 characters of the reference number are sent, so a shorter
-                    // non-empty ReferenceNo makes Substring throw.
+                    // Only the first 8 characters of the reference number are sent; a shorter
+                    // ReferenceNo is sent padded with spaces.
                     if (input.ReferenceNo.Length > 0)
-                        stInput.ReferNo = fun(8, input.ReferenceNo.Substring(0, 8));
+                        stInput.ReferNo = fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0, 8) : input.ReferenceNo);
                     break;
 
                 //签到

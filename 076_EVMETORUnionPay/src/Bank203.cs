@@ -292,8 +292,9 @@ namespace EVMETOR.UnionPay
                     str_input.transType = fun(2, "13");
                     if (input.ReferenceNo.Length > 0)
                     {
-                        // ReferenceNo must be at least 8 characters, or Substring throws.
-                        str_input.ReferNo = fun(8, input.ReferenceNo.Substring(0, 8));
+                        // Only the first 8 characters are sent. A shorter ReferenceNo is sent
+                        // padded with spaces.
+                        str_input.ReferNo = fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0, 8) : input.ReferenceNo);
                     }
                     break;
                 case "A":

@@ -335,9 +335,9 @@ namespace EVMETOR.UnionPay
 					str.transType = fun(2, "13");
 					if (input.ReferenceNo.Length > 0)
 					{
-						// Substring(0, 8) throws when the reference number is shorter than 8
-						// characters, so a non-empty reference must be at least 8 long.
-						str.ReferNo = fun(8, input.ReferenceNo.Substring(0, 8)); //系统流水号
+						// Only the first 8 characters are sent. A shorter reference number is sent
+						// padded with spaces.
+						str.ReferNo = fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0, 8) : input.ReferenceNo); //系统流水号
 					}
 					break;
 				case "A":  //签到

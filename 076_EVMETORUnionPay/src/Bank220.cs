@@ -272,9 +272,14 @@ namespace EVMETOR.UnionPay
                         strAmt = amt.ToString().PadLeft(12, '0');
                         string[] arry;
                         // Memo must be "ReferNo/Date/TerminalId", as built for a successful
-                        // payment further down. It needs at least three parts, or the indexing
-                        // below throws before the try block is reached.
+                        // payment further down. With fewer than three parts an error is returned
+                        // and the terminal is not called.
                         arry = input.Memo.Split('/');
+                        if (arry.Length < 3)
+                        {
+                            ret.MessageText = "原交易信息不完整";
+                            return ret;
+                        }
                         // Same-day cancel and refund both send "04" and both report Cancel.
                         tmpMisIn.TransType = fun(2, "04");      //当日退货
                         tmpMisIn.TransAmount = fun(12,strAmt);          //退货时的消费金额
@@ -303,9 +308,9 @@ namespace EVMETOR.UnionPay
                         tmpMisIn.TransType = fun(2, "13");      //重打最后一笔交易
                         if (input.ReferenceNo.Length > 0)
                         {
-                            // Only the first 8 characters are sent. A non-empty ReferenceNo
-                            // shorter than 8 makes Substring throw.
-                            tmpMisIn.ReferNo = fun(8, input.ReferenceNo.Substring(0, 8)); ;      //参考号 (查询小票号码)
+                            // Only the first 8 characters are sent. A shorter ReferenceNo
+                            // is sent padded with spaces.
+                            tmpMisIn.ReferNo = fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0, 8) : input.ReferenceNo); ;      //参考号 (查询小票号码)
                         }
                         break;
                     }

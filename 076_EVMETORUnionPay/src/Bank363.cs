@@ -379,11 +379,11 @@ namespace EVMETOR.UnionPay
                 case "P":
                     output.TransType = TransType.PrintLast;
                     str_input.transType = fun(2, "13");
-                    // The first 8 chars of ReferenceNo select the receipt to reprint, so a
-                    // non-empty value shorter than 8 throws. An empty value reprints without a
+                    // The first 8 chars of ReferenceNo select the receipt to reprint; a shorter
+                    // value is sent padded with spaces. An empty value reprints without a
                     // reference.
                     if (input.ReferenceNo.Length > 0)
-                        str_input.ReferNo = fun(8, input.ReferenceNo.Substring(0, 8));
+                        str_input.ReferNo = fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0, 8) : input.ReferenceNo);
                     break;
                 case "A":
                     output.TransType = TransType.SignIn;

@@ -237,12 +237,11 @@ namespace EVMETOR.UnionPay
                     rspJson.TransType = TransType.PrintLast;
                     str_input.transType = fun(2, "13");
                     // Reprinting a specific transaction sends the first 8 characters of the
-                    // reference. A reference that is non-empty but shorter than 8 characters makes
-                    // Substring throw.
+                    // reference. A shorter reference is sent padded with spaces.
                     if (input.ReferenceNo.Length > 0)
                     {
 
-                        str_input.ReferNo = fun(8, input.ReferenceNo.Substring(0, 8));
+                        str_input.ReferNo = fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0, 8) : input.ReferenceNo);
                     }
                     break;
                 case "A":

@@ -656,11 +656,11 @@ namespace EVMETOR.UnionPay
                 case "P":
                     outBank.TransType = TransType.PrintLast;
                     str_input.TransType = fun(2, "13");
-                    // A ReferenceNo shorter than 8 characters makes Substring throw. An empty one
-                    // reprints without a reference.
+                    // A ReferenceNo shorter than 8 characters is sent padded with spaces. An empty
+                    // one reprints without a reference.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        str_input.ReferNo = fun(8, input.ReferenceNo.Substring(0, 8));
+                        str_input.ReferNo = fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0, 8) : input.ReferenceNo);
                     }
                     break;
 

@@ -534,9 +534,9 @@ namespace EVMETOR.UnionPay
                         mis_pos_str.transType = this.fun(2, "13");
                         if (input.ReferenceNo.Length > 0)
                         {
-                            // Substring(0, 8) throws when ReferenceNo has between 1 and 7
-                            // characters.
-                            mis_pos_str.ReferNo = this.fun(8, input.ReferenceNo.Substring(0, 8));
+                            // Only the first 8 characters are sent; a shorter ReferenceNo is
+                            // sent padded with spaces.
+                            mis_pos_str.ReferNo = this.fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0, 8) : input.ReferenceNo);
                         }
                         break;
 

@@ -288,9 +288,9 @@ namespace EVMETOR.UnionPay.BankInstance
                     str.transType = this.fun(2, "13");
                     if (input.ReferenceNo.Length > 0)
                     {
-                        // A non-empty ReferenceNo must have at least 8 characters, or Substring
-                        // throws. An empty one leaves ReferNo unset for the reprint.
-                        str.ReferNo = this.fun(8, input.ReferenceNo.Substring(0, 8));
+                        // Only the first 8 characters are sent; a shorter ReferenceNo is sent
+                        // padded with spaces. An empty one leaves ReferNo unset for the reprint.
+                        str.ReferNo = this.fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0, 8) : input.ReferenceNo);
                     }
                     break;
                 case "A":

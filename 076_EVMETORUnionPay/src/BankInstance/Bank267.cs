@@ -318,11 +318,11 @@ namespace EVMETOR.UnionPay.BankInstance
                 case "P": //上笔小票打印
                     output.TransType = TransType.PrintLast;
                     transdata.transType = fun(2, "13");
-                    // Takes the first 8 chars of the reference. A non-empty value shorter than 8
-                    // chars makes Substring throw.
+                    // Takes the first 8 chars of the reference. A shorter value is sent padded
+                    // with spaces.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        transdata.ReferNo = fun(8, input.ReferenceNo.Substring(0, 8));
+                        transdata.ReferNo = fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0, 8) : input.ReferenceNo);
                     }
                     break;
                 case "A": //签到 

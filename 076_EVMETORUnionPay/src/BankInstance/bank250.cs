@@ -403,10 +403,10 @@ namespace EVMETOR.UnionPay.BankInstance
                 case "P":
                     output.TransType = TransType.PrintLast;
                     tmpMisIn.transType = fun(2, "13");
-					// A non-empty ReferenceNo must have at least 8 characters, or Substring
-					// throws. Only its first 8 characters are sent.
+					// Only the first 8 characters are sent; a shorter ReferenceNo is sent
+					// padded with spaces.
 					if (input.ReferenceNo.Length > 0)
-                        tmpMisIn.ReferNo = fun(8, input.ReferenceNo.Substring(0,8));
+                        tmpMisIn.ReferNo = fun(8, input.ReferenceNo.Length > 8 ? input.ReferenceNo.Substring(0,8) : input.ReferenceNo);
                     break;
                 case "A":
                     output.TransType = TransType.SignIn;
