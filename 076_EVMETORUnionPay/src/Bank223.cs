@@ -56,8 +56,8 @@ namespace EVMETOR.UnionPay
 
 
         /// <summary>
-        /// Query, sign-in, both reprints and settlement all go out as type "0", so the terminal
-        /// cannot tell them apart.
+        /// Settlement goes out as type "0"; query, sign-in and both reprints are reported as
+        /// unsupported.
         /// </summary>
         public override BankParm Request(BankParm input)
         {
@@ -70,13 +70,13 @@ namespace EVMETOR.UnionPay
                 case TransType.Return:
                     return CallMeth(input, "R");
                 case TransType.Query:
-                    return CallMeth(input, "0");
+                    return new BankParm { MessageText = "没有此接口" };
                 case TransType.SignIn:
-                    return CallMeth(input, "0");
+                    return new BankParm { MessageText = "没有此接口" };
                 case TransType.PrintLast:
-                    return CallMeth(input, "0");
+                    return new BankParm { MessageText = "没有此接口" };
                 case TransType.PrintTheTrans:
-                    return CallMeth(input, "0");
+                    return new BankParm { MessageText = "没有此接口" };
                 case TransType.Settle:
                     return CallMeth(input, "0");
                 default:
