@@ -361,12 +361,22 @@ namespace EVMETOR.UnionPay
                             Byte[] bytes = new Byte[1024];
                             //从网络流中读取数据
                             stream.ReadTimeout = 10000;
-                            // One Read of at most 1024 bytes with a 10 s timeout. A longer or
-                            // split reply gives partial XML, and LoadXml then throws.
+                            // Reads 1024-byte chunks with a 10 s timeout until the closing </TX>
+                            // arrives or the server closes the connection.
+                            MemoryStream ms = new MemoryStream();
                             int num = stream.Read(bytes, 0, 1024);
+                            while (num > 0)
+                            {
+                                ms.Write(bytes, 0, num);
+                                if (Encoding.GetEncoding("GB2312").GetString(ms.ToArray()).Contains("</TX>"))
+                                {
+                                    break;
+                                }
+                                num = stream.Read(bytes, 0, 1024);
+                            }
                             eclient.Close();
                             //将收到的字节数据转换成String格式
-                            string returnmsg = Encoding.GetEncoding("GB2312").GetString(bytes, 0, num);
+                            string returnmsg = Encoding.GetEncoding("GB2312").GetString(ms.ToArray());
                             GLog.WriteLog("服务响应数据：" + returnmsg);
                             //解析响应信息
                             XmlDocument doc = new XmlDocument();
@@ -405,10 +415,7 @@ namespace EVMETOR.UnionPay
                         }
                         catch (Exception ex)
                         {
-                            if (eclient.Connected == true)
-                            {
-                                eclient.Close();
-                            }
+                            eclient.Close();
                             GLog.WriteLog("退款异常！" +ex.Message);
                             outParm.MessageText = "退款异常！" + ex.Message;
                             GLog.WriteLog("----------外联平台扫码退款结束----------------");
@@ -438,8 +445,7 @@ namespace EVMETOR.UnionPay
                 }
 
                 GLog.WriteLog("输入数据:" + ls_inputdata.ToString());
-                // If the DLL call throws, the code still goes on to parse the blank buffer; the
-                // status check then fails and overwrites the error text.
+                // If the DLL call throws, the error text is returned without parsing the buffer.
                 BankTrans(ls_inputdata, outputdata); //交易
                 GLog.WriteLog("输出数据: " + outputdata.ToString());
             }
@@ -448,6 +454,7 @@ namespace EVMETOR.UnionPay
                 outParm.Response = 0;
                 outParm.MessageText = "向银行发送请求异常：" + e.Message;
                 GLog.WriteLog("向银行发送请求异常：" +  e.Message);
+                return outParm;
             }
 
             Encoding codeConvert = System.Text.Encoding.GetEncoding("GB2312");
