@@ -203,9 +203,9 @@ namespace EVMETOR.UnionPay
                 case "D"://退货
                 case "R":
                    
-                    // Any exception inside the try restarts the whole refund. Each pass rereads
-                    // "no" and takes the next serial, so a retry is sent under a new serial. A
-                    // non-00 reply or a missing setting returns instead of retrying.
+                    // Any exception inside the try ends the refund with an error message. Each
+                    // pass rereads "no" and takes the next serial. A non-00 reply or a missing
+                    // setting also returns.
                     while (true )
                     {
                         IniWriteValue("info", "jg","");
@@ -247,7 +247,7 @@ namespace EVMETOR.UnionPay
                                     // The serial is six digits per day. The stored "no" is
                                     // incremented and refused when it would reach 1000000, so
                                     // 999999 is the last allowed. A non-numeric "no" makes
-                                    // int.Parse throw, which the catch turns into a retry.
+                                    // int.Parse throw, which the catch turns into a failed result.
                                     int iorder = int.Parse(IniReadValue("info", "no", Application.StartupPath + @"\bankinfos.ini")); ;
                                     iorder = iorder + 1;
                                     if (iorder == 1000000)
@@ -393,8 +393,9 @@ namespace EVMETOR.UnionPay
                             receivebuff.CopyTo(SendBufter, SendBufter.Length - receivebuff.Length);
 
                             HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create("https://203.0.113.10:30102");
-                            // A new handler is added on every request, and the added handlers stay
+                            // The handler is removed before it is added, so at most one stays
                             // registered for the whole process.
+                            ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(RemoteCertificateValidate);
                             ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(RemoteCertificateValidate);
 
                             request.Method = "POST";
@@ -432,7 +433,7 @@ namespace EVMETOR.UnionPay
                             GLog.WriteLog("退货接收:\r\n" + Bank225.GetHexOutput(jsonBytes));
                             // The first 15 bytes of the reply are a frame header and are dropped
                             // before ISO parsing. A reply shorter than 15 bytes makes the array
-                            // size negative and throws, which triggers a retry.
+                            // size negative and throws, which ends the refund as failed.
                             int buflen = jsonBytes.Length - 15;
                             byte[] datatemp = new byte[buflen];
                             Array.Copy(jsonBytes, 15, datatemp, 0, buflen);
@@ -463,8 +464,9 @@ namespace EVMETOR.UnionPay
                          
                         catch (Exception ex)
                         {
-                            GLog.WriteLog("处理数据出错："+ex.Message+"重新退款!");
-                            continue;
+                            GLog.WriteLog("处理数据出错："+ex.Message);
+                            result.MessageText = "处理数据出错：" + ex.Message;
+                            return result;
 
                         }
 
@@ -515,6 +517,7 @@ namespace EVMETOR.UnionPay
                         receivebuff.CopyTo(SendBufter, SendBufter.Length - receivebuff.Length);
 
                         HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create("https://203.0.113.10:30102");
+                        ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(RemoteCertificateValidate);
                         ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(RemoteCertificateValidate);
                         request.Method = "POST";
                         request.ContentType = "text/xml";

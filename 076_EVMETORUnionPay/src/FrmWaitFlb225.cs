@@ -251,6 +251,7 @@ namespace EVMETOR.UnionPay
                 buf.CopyTo(sendData, sendData.Length - buf.Length);
 
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://203.0.113.10:30102");
+                ServicePointManager.ServerCertificateValidationCallback -= RemoteCertificateValidate;
                 ServicePointManager.ServerCertificateValidationCallback += RemoteCertificateValidate;
                 request.Method = "POST";
                 request.ContentType = "text/xml";
@@ -598,6 +599,7 @@ namespace EVMETOR.UnionPay
                 buf.CopyTo(sendData, sendData.Length - buf.Length);
 
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://203.0.113.10:30102");
+                ServicePointManager.ServerCertificateValidationCallback -= RemoteCertificateValidate;
                 ServicePointManager.ServerCertificateValidationCallback += RemoteCertificateValidate;
                 request.Method = "POST";
                 request.ContentType = "text/xml";
