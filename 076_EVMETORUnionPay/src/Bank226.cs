@@ -237,6 +237,7 @@ namespace EVMETOR.UnionPay
                 dotNetPOS.FrmBankchoose073 f = new dotNetPOS.FrmBankchoose073();
                 f.ShowDialog();
                 string bankNo = f.bankNo;//返回交易类型
+                f.Dispose();
                 // A closed dialog with nothing chosen ends here before any library call.
                 if (string.IsNullOrEmpty(bankNo))
                 {
@@ -427,7 +428,7 @@ namespace EVMETOR.UnionPay
                     // ReferenceNo is empty, "000000" is sent.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        str_input.szTraceNo = fun(7, input.ReferenceNo.Substring(0, 6));
+                        str_input.szTraceNo = fun(7, input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length)));
                     }
                     else
                     {
