@@ -158,13 +158,14 @@ namespace EVMETOR.UnionPay {
                         Arguments = input.Amount.ToString("0.00")
                     };
 
-                    Process process = new Process {
+                    using (Process process = new Process {
                         StartInfo = startInfo
-                    };
-                    process.Start();
-                    // Blocks the till until the helper exits. The helper reports back only through
-                    // the ini keys read next.
-                    process.WaitForExit();
+                    }) {
+                        process.Start();
+                        // Blocks the till until the helper exits. The helper reports back only through
+                        // the ini keys read next.
+                        process.WaitForExit();
+                    }
                     string payResult = BankIniFileHelper.GetLocalSysParam("info", "jg", "", Application.StartupPath + "\\bankinfos.ini");
                     string orderNo = BankIniFileHelper.GetLocalSysParam("info", "orderno", "", Application.StartupPath + "\\bankinfos.ini");
                     BankIniFileHelper.GetLocalSysParam("info", "type", "", Application.StartupPath + "\\bankinfos.ini");
@@ -258,12 +259,18 @@ namespace EVMETOR.UnionPay {
                             sendStream.Write(requestBytes, 0, requestBytes.Length);
                             byte[] buffer = new byte[1024];
                             receiveStream.ReadTimeout = 10000;
-                            // Reads once, at most 1024 bytes, within 10 seconds. A reply longer
-                            // than that, or one split across packets, arrives truncated and fails
-                            // to parse in the catch below.
-                            int count = receiveStream.Read(buffer, 0, 1024);
+                            // Reads until the closing </TX> tag arrives or the gateway closes the
+                            // connection, waiting up to 10 seconds for each read.
+                            MemoryStream received = new MemoryStream();
+                            int count;
+                            while ((count = receiveStream.Read(buffer, 0, 1024)) > 0) {
+                                received.Write(buffer, 0, count);
+                                if (Encoding.GetEncoding("GB2312").GetString(received.ToArray()).Contains("</TX>")) {
+                                    break;
+                                }
+                            }
                             tcpClient.Close();
-                            string responseText = Encoding.GetEncoding("GB2312").GetString(buffer, 0, count);
+                            string responseText = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
                             GLog.WriteLog("服务响应数据：" + responseText);
                             XmlDocument xmlDocument = new XmlDocument();
                             // With no resolver, LoadXml does not fetch external DTDs or entities
@@ -299,9 +306,7 @@ namespace EVMETOR.UnionPay {
                             }
                             return result;
                         } catch (Exception ex) {
-                            if (tcpClient.Connected) {
-                                tcpClient.Close();
-                            }
+                            tcpClient.Close();
                             GLog.WriteLog("退款异常！" + ex.Message);
                             result.MessageText = "退款异常！" + ex.Message;
                             GLog.WriteLog("----------外联平台扫码退款结束----------------");
