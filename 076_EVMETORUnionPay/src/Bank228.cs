@@ -188,6 +188,7 @@ namespace EVMETOR.UnionPay
                         DateTime olddate = input.OperDate.Date;
                         string[] Memos = input.Memo.Split('/');
                         string CardType = Memos[0].ToString().Trim(); //银行卡类型
+                        szTranFlag = CardType;
                         string Authid = Memos[1].ToString().Trim(); //授权号
                         string oldSeqNo = Memos[2].ToString().Trim(); //原流水号
                         string oldTraceNo = Memos[3].ToString().Trim(); //原刷卡器票据号
@@ -250,8 +251,8 @@ namespace EVMETOR.UnionPay
                                 {
                                     szPackType = "05";
                                     // Only same-day wallet refunds build a packet; on any other
-                                    // day ls_str stays empty and that empty string is still sent
-                                    // to the terminal.
+                                    // day ls_str stays empty and the request is rejected below
+                                    // without calling the terminal.
                                     ls_str = szPackType + szAmount + Util.Space2(23) + oldSeqNo.PadLeft(6, '0') + Util.Space2(32) + szDesktopNo + szOperator + oldTranPayNo + Util.Space2(33 - oldTranPayNo.Length) + Util.Space2(64);
                                 }
                                 break;
@@ -267,6 +268,11 @@ namespace EVMETOR.UnionPay
                             default:
                                 output.MessageText = "交易类型不正确！";
                                 return output;
+                        }
+                        if (string.IsNullOrEmpty(ls_str))
+                        {
+                            output.MessageText = "非当天交易,无法退货！";
+                            return output;
                         }
                         break;
                     //交易状态查询
@@ -402,8 +408,8 @@ namespace EVMETOR.UnionPay
                         // the card type and index 6 the padded amount.
                         output.Memo = szTranFlag + "/" + szAuthId + "/" + szTraceNo + "/" + szSeqNo + "/" + szTranPayNo + "/" + szChargeDateTime + "/" + szAmount;
                         output.MessageText = "";
-                        // Payment type comes from szTranFlag set during the sale, so for a void or
-                        // refund it still holds the flag from the last sale on this object.
+                        // Payment type comes from szTranFlag, set during the sale, or from the
+                        // original card type for a void or refund.
                         if (szTranFlag == "银联卡")
                         {
                             output.payway = UnionPayType.YL1;

@@ -192,5 +192,17 @@ namespace Enterprise.Tests.Payments
             Assert.Equal(0, result.Response);
             Assert.StartsWith("银联接口异常", result.MessageText);
         }
+
+        [Fact]
+        public void Adapter_228_refuses_a_wallet_refund_of_an_earlier_day_before_the_terminal()
+        {
+            new BankSetting { BankCode = "228" }.Save();
+            string memo = "微信/123456/000123/000456/ABCDE1234567890/20240101120000/000000000500";
+
+            BankParm result = Send(new BankParm { TransType = TransType.Return, Amount = 5m, PosID = "01", OperID = "1001", OperDate = DateTime.Now.AddDays(-1), Memo = memo });
+
+            Assert.Equal(0, result.Response);
+            Assert.Equal("非当天交易,无法退货！", result.MessageText);
+        }
     }
 }
