@@ -106,6 +106,8 @@ namespace EVMETOR.UnionPay
                 UnionPayManageKhForm.ShowDialog();
 
                 BankNO = UnionPayManageKhForm.bankNo;
+                string ls_qrcode = UnionPayManageKhForm.QrCode;
+                UnionPayManageKhForm.Dispose();
 
                 if (string.IsNullOrEmpty(BankNO))
                 {
@@ -122,7 +124,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    input.PayCode = UnionPayManageKhForm.QrCode;
+                    input.PayCode = ls_qrcode;
                     ls_wx_ali01 = "02";
                 }
 
@@ -213,6 +215,7 @@ namespace EVMETOR.UnionPay
                     frm.ShowDialog();
 
                     string ret = frm.retinfo;
+                    frm.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + ret);
                     if (string.IsNullOrEmpty(ret))
                     {
@@ -473,7 +476,8 @@ namespace EVMETOR.UnionPay
                     }
                     if (str_s.Trim().Length >= 19)
                     {
-                        str_s = str_s.Replace(" ", "").Substring(0, 19);
+                        str_s = str_s.Replace(" ", "");
+                        str_s = str_s.Substring(0, Math.Min(19, str_s.Length));
 
                     }
           
