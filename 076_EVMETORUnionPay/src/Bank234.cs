@@ -159,6 +159,7 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose064 ofrmSelectBank = new FrmBankchoose064();
                 ofrmSelectBank.ShowDialog();
                 string str = ofrmSelectBank.bankNo;
+                ofrmSelectBank.Dispose();
                 if (string.IsNullOrEmpty(str))
                 {
                     MessageBox.Show("未选择交易方式！");
@@ -393,6 +394,7 @@ namespace EVMETOR.UnionPay
                     FrmBankSelectquery0981 ofrm = new FrmBankSelectquery0981();
                     ofrm.ShowDialog();
                     string returnstr = ofrm.bankNo;
+                    ofrm.Dispose();
                     if (returnstr == "否")
                     {
                         result.MessageText = "操作员人工取消交易查询结果,实际交易结果以机器为准！";
