@@ -126,8 +126,8 @@ namespace EVMETOR.UnionPay
             string ls_amt = string.Empty;
 
 
-            string pos_id = input.PosID.Trim() + Space(8 - input.PosID.Trim().Length);
-            string oper_id = input.OperID.Trim() + Space(8 - input.OperID.Trim().Length);//格式化
+            string pos_id = input.PosID.Trim().PadRight(8);
+            string oper_id = input.OperID.Trim().PadRight(8);//格式化
 
 
 
@@ -168,6 +168,7 @@ namespace EVMETOR.UnionPay
 
                 SelreNorMis.RetParam retParam = new SelreNorMis.RetParam();
                 retParam = p.Ret;
+                p.Dispose();
                 // The wait form reports status "1" for a cashier cancel and "0" with the terminal
                 // reply in Msg. Any other status leaves the reply empty, which is rejected below.
                 if (retParam.status == "1")
