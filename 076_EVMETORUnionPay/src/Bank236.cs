@@ -148,6 +148,7 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose236 bankChoose = new FrmBankchoose236();
                 bankChoose.ShowDialog();
                 string bankNo = bankChoose.bankNo;
+                bankChoose.Dispose();
                 if (string.IsNullOrEmpty(bankNo))
                 {
                     MessageBox.Show("未选择交易方式！", "提示");
@@ -282,6 +283,7 @@ namespace EVMETOR.UnionPay
                         BatchNo = returnDate[1].ToString();
                         TraceNo = returnDate[2].ToString();
                         PosTransTypeStr = returnDate[3].ToString();
+                        mark = PosTransTypeStr;
                         RefundNo = returnDate[4].ToString();
                     }
                     else
@@ -761,8 +763,8 @@ namespace EVMETOR.UnionPay
                     string returnRefNo = arrTransData[18];//原参考号
                     string returnyouEn = arrTransData[16].Substring(0, 8);//日期
                     string returnsure = "";//支付方式
-                    // mark is set only on the sale path. For voids and refunds it stays "00", so
-                    // the label becomes "其他".
+                    // On the sale path mark comes from the chosen method. For voids and refunds it
+                    // is the original payment code read from Memo.
                     switch (mark)
                     {
                         case "01":
