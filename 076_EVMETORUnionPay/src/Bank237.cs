@@ -179,6 +179,7 @@ namespace EVMETOR.UnionPay
                         FrmBankchoose064 choose = new FrmBankchoose064();
                         choose.ShowDialog();
                         sm = choose.bankNo;
+                        choose.Dispose();
                         if (string.IsNullOrEmpty(sm))
                         {
                             MessageBox.Show("未选择交易方式！");
@@ -316,7 +317,7 @@ namespace EVMETOR.UnionPay
                                 }
                                 else if (meth[0] == "其它扫码")
                                 {
-                                    paytype = "银联扫码";
+                                    paytype = "其它扫码";
                                     stin.szTradeType = fun(2, "R"); //退货交易
                                     stin.szPayType = fun(3, "19"); //其它QR
                                     stin.szTxnComments = fun(41, "Union-ELSE Return");
