@@ -139,10 +139,10 @@ namespace EVMETOR.UnionPay
                         mis_pos_str.txn_type = "27";
                         string[] info = memotmp.Split('/');
                         barCode = info[1].Trim();
-                        // The QR field is padded to 35 characters here, in place of the
-                        // 20-character default. This shifts every field that follows it in the
+                        // The QR field is padded to 20 characters here, the same width as the
+                        // default, so every field that follows it keeps its position in the
                         // request.
-                        mis_pos_str.qrcode = Util.fun(barCode, 35, ' ', false);
+                        mis_pos_str.qrcode = Util.fun(barCode, 20, ' ', false);
                     }
                     break;
 
@@ -258,6 +258,7 @@ namespace EVMETOR.UnionPay
                 output.Response = 0;
                 output.MessageText = "银联接口异常" + e.Message;
                 GLog.WriteLog("银联接口异常:" + e.Message);
+                return output;
             }
 
             string ls_out = OUTPUT.ToString();

@@ -111,9 +111,9 @@ namespace EVMETOR.UnionPay
                     {
                         payType = "扫码付";
                         rs.txn_type = "27";
-                        // Here the QR field is padded to 35 characters while its blank default is
-                        // 20, so a scan request is 15 characters longer than a card request.
-                        rs.qrcode = input.PayCode.Trim().fun(35, ' ', false);
+                        // Here the QR field is padded to 20 characters, the same width as its
+                        // blank default, so a scan request is as long as a card request.
+                        rs.qrcode = input.PayCode.Trim().fun(20, ' ', false);
                     }
                     break;
 
@@ -253,6 +253,7 @@ namespace EVMETOR.UnionPay
                 Config.IsCancelPay = true;
                 ret.MessageText = "银联接口异常" + ex.Message;
                 GLog.WriteLog("银联接口异常:" + ex.Message);
+                return ret;
             }
             finally
             {
@@ -260,8 +261,8 @@ namespace EVMETOR.UnionPay
             }
 
             string RetStr = outStr.ToString();
-            // An empty or blank reply, including one left after an exception, is a failure. The
-            // 512-space buffer trims to empty when the DLL writes nothing.
+            // An empty or blank reply is a failure. The 512-space buffer trims to empty when the
+            // DLL writes nothing.
             if (RetStr.Trim().Length < 1)
             {
                 ret.MessageText = "银行返回的长度为0";
