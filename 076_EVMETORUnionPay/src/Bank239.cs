@@ -104,12 +104,11 @@ namespace EVMETOR.UnionPay
             ll_time = systime.Hour.ToString().PadLeft(2, '0') + systime.Minute.ToString().PadLeft(2, '0') + systime.Second.ToString().PadLeft(2, '0');
 
             // Seconds since midnight, zero-padded to 6 digits, so 13:05:09 gives 47109, sent as
-            // "047109". This reads DateTime.Now again instead of systime, so it can differ from
-            // ll_time if the second rolls over between the two reads.
+            // "047109". This reads systime, so it matches ll_time.
             int iTime = 0;
-            iTime += DateTime.Now.Hour * 3600;
-            iTime += DateTime.Now.Minute * 60;
-            iTime += DateTime.Now.Second;
+            iTime += systime.Hour * 3600;
+            iTime += systime.Minute * 60;
+            iTime += systime.Second;
             TransIndex = iTime.ToString().PadLeft(6, '0');
             #endregion
 
@@ -256,7 +255,7 @@ namespace EVMETOR.UnionPay
                     ls_sndpkgtype = "80";   //查询余额、明细
                     break;
                 case "P":
-                    result.TransType = TransType.PrintLast;
+                    result.TransType = TransType.PrintTheTrans;
 
                     ls_sndpkgtype = "70";
                     // The reference must be exactly 6 characters. Both failure branches give the
