@@ -148,6 +148,7 @@ namespace EVMETOR.UnionPay
                 if (string.IsNullOrEmpty(input.PayCode))
                 {
                     payType = "银联卡";
+                    ls_qr_in = "银联卡";
                     outStr = "01";
                 }
                 else
@@ -421,11 +422,11 @@ namespace EVMETOR.UnionPay
                             MISPOSStr.TranType = "15";
                             MISPOSStr.Amount = "000000000000";
                             // Reprint takes the first 6 characters of the reference number as the
-                            // original invoice. A reference shorter than 6 characters throws, and
-                            // an empty one sends "000000".
+                            // original invoice. A reference shorter than 6 characters is left-padded
+                            // with zeros, and an empty one sends "000000".
                             if (input.ReferenceNo.Length > 0)
                             {
-                                MISPOSStr.OgInvoiceNo = input.ReferenceNo.Substring(0, 6); 
+                                MISPOSStr.OgInvoiceNo = input.ReferenceNo.PadLeft(6, '0').Substring(0, 6); 
                             }
                             else
                             {
