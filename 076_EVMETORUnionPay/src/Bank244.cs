@@ -215,11 +215,14 @@ namespace EVMETOR.UnionPay
                 // FileMode.Create overwrites the slip from the last transaction. The text is
                 // written in GB2312 so the Chinese text comes out right for the printer.
                 pOverwriteStream = System.IO.File.Open("BankPrint.txt", FileMode.Create);
-                byte[] pOverwriteBytes = Encoding.GetEncoding("GB2312").GetBytes(PrintWords);
-                pOverwriteStream.Write(pOverwriteBytes, 0, pOverwriteBytes.Length);
-                pOverwriteStream.Flush();
-                pOverwriteStream.Close();
-                pOverwriteStream.Dispose();
+                using (pOverwriteStream)
+                {
+                    byte[] pOverwriteBytes = Encoding.GetEncoding("GB2312").GetBytes(PrintWords);
+                    pOverwriteStream.Write(pOverwriteBytes, 0, pOverwriteBytes.Length);
+                    pOverwriteStream.Flush();
+                    pOverwriteStream.Close();
+                    pOverwriteStream.Dispose();
+                }
             }
             catch (Exception ex)
             {
