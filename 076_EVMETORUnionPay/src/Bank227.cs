@@ -529,7 +529,7 @@ namespace EVMETOR.UnionPay {
                     File.Delete(printFile);
                 }
                 GLog.WriteLog("请求" + Encoding.ASCII.GetString(request).TrimEnd('\0'));
-                byte[] configBytes = Encoding.ASCII.GetBytes(configFile);
+                byte[] configBytes = Encoding.ASCII.GetBytes(configFile + "\0");
                 // The driver fills response in place. The request must be zero after its last
                 // field, and the fresh 2048-byte buffer guarantees that.
                 int retCode = Bank227.ccbDoTradeSingle(configBytes, request, response);

@@ -677,7 +677,7 @@ namespace EVMETOR.UnionPay
 
 
                 GLog.WriteLog("请求信息：" + Util.ToHexString(str_input));
-                byte[] configfile = System.Text.Encoding.ASCII.GetBytes(lpath);
+                byte[] configfile = System.Text.Encoding.ASCII.GetBytes(lpath + "\0");
                 // Any non-zero return is mapped to a fixed message and returned with Response 0.
                 // In that case the reply buffer is never parsed.
                 int n = ccbDoTradeSingle(configfile, str_input, str_output);

@@ -65,11 +65,10 @@ namespace EVMETOR.UnionPay
            output.Response = 0;
            string amount = string.Empty;
            // Pads the terminal id to 4 characters. A PosID longer than 4 characters after trimming
-           // gives Space a negative count, and PadLeft then throws.
-           string terminalID = input.PosID.Trim() + Space(4 - input.PosID.Trim().Length);
-           // Pads the operator id to 20 characters, with the same rule as PosID: more than 20
-           // characters throws.
-           string operatorID = input.OperID.Trim() + Space(20 - input.OperID.Trim().Length);
+           // is kept as it is, with no padding added.
+           string terminalID = input.PosID.Trim() + Space(Math.Max(0, 4 - input.PosID.Trim().Length));
+           // Pads the operator id to 20 characters, with the same rule as PosID.
+           string operatorID = input.OperID.Trim() + Space(Math.Max(0, 20 - input.OperID.Trim().Length));
            string config_file = @"c:\gmc\config.ini";
            string strprintFile = @"c:\gmc\template_print.txt";
            // Left-pads the flow number with zeros to 20 characters, so "123" becomes 17 zeros
@@ -370,8 +369,8 @@ namespace EVMETOR.UnionPay
                    File.Delete(strprintFile);
                }
 
-               // The config path is passed as raw ASCII bytes.
-               byte[] Config_File = Encoding.ASCII.GetBytes(config_file);
+               // The config path is passed as zero-terminated ASCII bytes.
+               byte[] Config_File = Encoding.ASCII.GetBytes(config_file + "\0");
                int result = ccbDoTradeSingle(Config_File, input_buffer, output_buffer);
 
                // A non-zero return means the library failed before or while talking to the

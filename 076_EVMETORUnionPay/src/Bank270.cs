@@ -619,7 +619,7 @@ namespace EVMETOR.UnionPay
                     File.Delete(printfile);
                 }
                 GLog.WriteLog("请求信息：" + Util.ToHexString(input_data));
-                byte[] byEnv = Encoding.ASCII.GetBytes(env_file);
+                byte[] byEnv = Encoding.ASCII.GetBytes(env_file + "\0");
                 // The native call gets the ASCII path of the terminal config file, the request
                 // buffer and a 2048-byte reply buffer; only a return of 0 goes on to decode the
                 // reply, and any other value ends here with an error text.

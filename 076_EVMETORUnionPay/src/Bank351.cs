@@ -518,7 +518,7 @@ namespace EVMETOR.UnionPay
                 // The driver takes the config path as ANSI bytes. The request and reply are fixed
                 // 2048-byte buffers. Any return value other than 0 is mapped to a message and ends
                 // the call without reading the reply.
-                result = ccbDoTradeSingle(Encoding.ASCII.GetBytes(filename), sendPoint, desPoint);
+                result = ccbDoTradeSingle(Encoding.ASCII.GetBytes(filename + "\0"), sendPoint, desPoint);
                 if (result != 0)
                 {
                     string result_msg;

@@ -204,5 +204,16 @@ namespace Enterprise.Tests.Payments
             Assert.Equal(0, result.Response);
             Assert.Equal("非当天交易,无法退货！", result.MessageText);
         }
+
+        [Fact]
+        public void Adapter_245_pays_with_a_terminal_id_longer_than_four_characters()
+        {
+            new BankSetting { BankCode = "245" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.Pay, Amount = 12.34m, PosID = "POS00001", OperID = "1001", FlowNo = "000001" });
+
+            Assert.Equal(0, result.Response);
+            Assert.Contains("Proxydll", result.MessageText);
+        }
     }
 }

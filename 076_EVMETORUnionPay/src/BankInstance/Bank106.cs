@@ -732,7 +732,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // on success refers only to what this transaction printed.
                     if (File.Exists(printfile))
                         File.Delete(printfile);//删除文件
-                    byte[] configfilebyte = Encoding.ASCII.GetBytes(configfile);
+                    byte[] configfilebyte = Encoding.ASCII.GetBytes(configfile + "\0");
                     // Blocks until the terminal finishes. The dialogs above have already closed,
                     // and nothing below runs until this call returns.
                     Int32 ret1 = ccbDoTradeSingle(configfilebyte, input_str, str_output);
