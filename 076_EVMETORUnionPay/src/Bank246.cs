@@ -597,7 +597,7 @@ namespace EVMETOR.UnionPay
                     "/",
                     payCode
                 });
-                result.MessageText = ((result.TransType == TransType.Pay) ? "付款成功！" : "退款成功！");
+                result.MessageText = ((result.TransType == TransType.Pay) ? "付款成功！" : ((result.TransType == TransType.QueryLast) ? "查询成功！" : "退款成功！"));
             }
             else
             {
