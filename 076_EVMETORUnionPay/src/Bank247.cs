@@ -109,6 +109,7 @@ namespace EVMETOR.UnionPay
                     dotNetPOS.FrmBankchoose064 ban = new dotNetPOS.FrmBankchoose064();
                     ban.ShowDialog();
                     string bankNo = ban.bankNo;
+                    ban.Dispose();
 
                     if (string.IsNullOrEmpty(bankNo))
                     {
