@@ -172,11 +172,11 @@ namespace EVMETOR.UnionPay
                                     output.TransType = TransType.Cancel;
                                     if (type == "分期付款")
                                     {
-                                        ls_in = "25" + strAmt + arry[1] + posno + operno + Space(15) + Util.fun(arry[3], 6, ' ', false) + Space(8) + "H" + orderno.PadRight(76, ' ') + Space(256);
+                                        ls_in = "25" + strAmt + Util.fun(arry[1], 6, ' ', false) + posno + operno + Space(15) + Util.fun(arry[3], 6, ' ', false) + Space(8) + "H" + orderno.PadRight(76, ' ') + Space(256);
                                     }
                                     else
                                     {
-                                        ls_in = "02" + strAmt + arry[1] + posno + operno + Space(29) + "H" + orderno.PadRight(76, ' ') + Space(256);
+                                        ls_in = "02" + strAmt + Util.fun(arry[1], 6, ' ', false) + posno + operno + Space(29) + "H" + orderno.PadRight(76, ' ') + Space(256);
                                     }
                                 }
                                 else
@@ -242,7 +242,7 @@ namespace EVMETOR.UnionPay
                             input.ReferenceNo = "000000";
                             output.TransType = TransType.PrintLast;
                         }
-                        ls_in = "12" + Space(12) + Util.fun(input.ReferenceNo, 6, '0', false) + posno + operno + Space(29) + "H" + orderno.PadRight(76, ' ') + Space(256);
+                        ls_in = "12" + Space(12) + Util.fun(input.ReferenceNo, 6, '0', true) + posno + operno + Space(29) + "H" + orderno.PadRight(76, ' ') + Space(256);
                     }
                     break;
 

@@ -219,7 +219,7 @@ namespace EVMETOR.UnionPay
                         input.ReferenceNo = "000000";
                         pm.TransType = TransType.PrintLast;
                     }
-                    reqMsg = "12" + Space(12) + Util.fun(input.ReferenceNo, 6, '0', false) + posid + bankUserNo + Space(29) + "H" + orderNo.PadRight(76, ' ')  + Space(256);
+                    reqMsg = "12" + Space(12) + Util.fun(input.ReferenceNo, 6, '0', true) + posid + bankUserNo + Space(29) + "H" + orderNo.PadRight(76, ' ')  + Space(256);
                     break;
                 case "F":
                     pm.TransType = TransType.lookup;

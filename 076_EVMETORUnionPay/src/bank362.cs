@@ -220,7 +220,7 @@ namespace EVMETOR.UnionPay
                     }
 
                     #region 查询参考号
-                    sendStr = "12" + Space(12) + Util.fun(input.ReferenceNo, 6, '0', false) + ls_posId + ls_operId + Space(29) + "H" + wsnm.PadRight(76, ' ') + Space(256);
+                    sendStr = "12" + Space(12) + Util.fun(input.ReferenceNo, 6, '0', true) + ls_posId + ls_operId + Space(29) + "H" + wsnm.PadRight(76, ' ') + Space(256);
                     #endregion
                     break;
                 case "I": // 查询

@@ -215,5 +215,15 @@ namespace Enterprise.Tests.Payments
             Assert.Equal(0, result.Response);
             Assert.Contains("Proxydll", result.MessageText);
         }
+
+        [Fact]
+        public void Adapter_253_reprints_a_short_voucher_number_padded_with_leading_zeros()
+        {
+            new BankSetting { BankCode = "253" }.Save();
+
+            string written = SendAndReadLog(new BankParm { TransType = TransType.PrintTheTrans, PosID = "01", OperID = "1001", ReferenceNo = "123" });
+
+            Assert.Contains("传入参数：12" + new string(' ', 12) + "000123" + "01".PadRight(10) + "1001".PadRight(10), written);
+        }
     }
 }
