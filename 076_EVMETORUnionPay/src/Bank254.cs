@@ -230,7 +230,7 @@ namespace EVMETOR.UnionPay {
                     Struct_In.TranType = "05 ";
                     break;
                 case "L":
-                    ret.TransType = TransType.SignIn;
+                    ret.TransType = TransType.QueryLast;
                     Struct_In.TranType = "10 ";
                     break;
                 default:
