@@ -16,7 +16,7 @@ namespace EVMETOR.UnionPay {
         [DllImport("MisPos.dll",
         SetLastError = true, CharSet = CharSet.Ansi,
         CallingConvention = CallingConvention.Cdecl)]
-        public static extern StringBuilder MyMisPos([MarshalAs(UnmanagedType.LPStr)] StringBuilder sappname
+        public static extern IntPtr MyMisPos([MarshalAs(UnmanagedType.LPStr)] StringBuilder sappname
             , [MarshalAs(UnmanagedType.LPStr)] StringBuilder stransid
             , [MarshalAs(UnmanagedType.LPStr)] StringBuilder samt
             , [MarshalAs(UnmanagedType.LPStr)] StringBuilder sorgtraceno
@@ -65,10 +65,9 @@ namespace EVMETOR.UnionPay {
         public BankParm CallMeth(BankParm input, string ls_transType) {
             BankParm ret = new BankParm(); //返回对象
             ret.Response = 0; //默认返回未执行
-            // The ID is padded to 16 characters; an ID longer than 16 makes the count negative,
-            // and PadLeft then throws, outside any try block.
-            string ls_inAppName = string.Concat(input.PosID.Trim(), Space(16 - input.PosID.Trim().Length));  //APP号 ＋ 空格补全
-            string ls_opercode = string.Concat(input.OperID.Trim(), Space(16 - input.OperID.Trim().Length));  //操作员 ＋ 空格补全
+            // The ID is padded to 16 characters; an ID longer than 16 is kept as is.
+            string ls_inAppName = string.Concat(input.PosID.Trim(), Space(Math.Max(0, 16 - input.PosID.Trim().Length)));  //APP号 ＋ 空格补全
+            string ls_opercode = string.Concat(input.OperID.Trim(), Space(Math.Max(0, 16 - input.OperID.Trim().Length)));  //操作员 ＋ 空格补全
             string ls_printname = "print.txt"; //打印文件名称
             string ls_str = "";//传入参数
             string ls_str_ret = Space(1024);
@@ -99,6 +98,7 @@ namespace EVMETOR.UnionPay {
                     FrmBankchoose141 fb = new FrmBankchoose141();
                     fb.ShowDialog();
                     string bankNo = fb.bankNo;
+                    fb.Dispose();
                     if (string.IsNullOrEmpty(bankNo)) {
                         ret.MessageText = "收银员取消交易!";
                         return ret;
@@ -124,6 +124,7 @@ namespace EVMETOR.UnionPay {
                     FrmBankchoose141 fm = new FrmBankchoose141();
                     fm.ShowDialog();
                     string bankno = fm.bankNo;
+                    fm.Dispose();
                     if (string.IsNullOrEmpty(bankno)) {
                         ret.MessageText = "收银员取消交易!";
                         return ret;
@@ -238,7 +239,7 @@ namespace EVMETOR.UnionPay {
                 GLog.WriteLog("入参：" + ls_str);
                 // The DLL returns a pipe-separated string whose first field is the response code
                 // and second the message.
-                ls_str_out = MyMisPos(s1, s2, s3, s4, s5, s6, s7); ////返回值
+                ls_str_out = new StringBuilder(Marshal.PtrToStringAnsi(MyMisPos(s1, s2, s3, s4, s5, s6, s7)) ?? string.Empty); ////返回值
                 GLog.WriteLog("出参：" + ls_str_out.ToString());
                 ls_str_ret = ls_str_out.ToString();
             } catch (Exception ex) {

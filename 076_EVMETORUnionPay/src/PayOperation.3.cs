@@ -18,7 +18,7 @@ namespace EVMETOR.UnionPay
     {
         #region 惠然支付接口
         [DllImport("MisPos.dll", EntryPoint = "MyMisPos", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern StringBuilder MyMisPos(
+        public static extern IntPtr MyMisPos(
         [MarshalAs(UnmanagedType.LPStr)] StringBuilder sappname,    //应用名字，免密password支付，填写password即可，扫码支付填写“扫一扫”
         [MarshalAs(UnmanagedType.LPStr)] StringBuilder stransid,    //交易类型：消费 填D，打印最期交易填P，只允许消费交易
         [MarshalAs(UnmanagedType.LPStr)] StringBuilder samt,        //交易金额（单位分，如付2.00填200）
@@ -301,9 +301,9 @@ namespace EVMETOR.UnionPay
                         sstr6.Append(srefno);
                         StringBuilder sstr7 = new StringBuilder();
                         sstr7.Append(merorderno);
-                        // The reply is the StringBuilder returned by the native function, and it
+                        // The reply is the string returned by the native function, and it
                         // replaces the preallocated buffer.
-                        str_output = MyMisPos(sstr1, sstr2, sstr3, sstr4, sstr5, sstr6, sstr7);
+                        str_output = new StringBuilder(Marshal.PtrToStringAnsi(MyMisPos(sstr1, sstr2, sstr3, sstr4, sstr5, sstr6, sstr7)) ?? string.Empty);
                         ret = str_output.ToString();
 
                     }
