@@ -248,6 +248,7 @@ namespace EVMETOR.UnionPay
                 dotNetPOS.FrmBankchoose029 f = new dotNetPOS.FrmBankchoose029();
                 f.ShowDialog();
                 string bankch = f.bankNo;
+                f.Dispose();
                 if (string.IsNullOrEmpty(bankch))
                 {
                     MessageBox.Show("未选择交易方式！");
@@ -340,8 +341,8 @@ namespace EVMETOR.UnionPay
                         {
                             if ((dtdis >= 0) && (dtdis < 1))
                             {
-                                // Same-day card refund with a different amount leaves ReqJson
-                                // empty, and an empty request is still sent to the terminal.
+                                // Same-day card refund with a different amount is rejected
+                                // without calling the terminal.
                                 if (input.Amount == Convert.ToDecimal(mispaycode))
                                 {
                                     ret.TransType = TransType.Return;
@@ -358,6 +359,11 @@ namespace EVMETOR.UnionPay
                                     refund.orgVoucherNo = mainargs[2];
                                     jsoninfo.requestData = refund;
                                     ReqJson = HttpClient.SerializeObject_check(jsoninfo);
+                                }
+                                else
+                                {
+                                    ret.MessageText = "当日银联卡退货只能整笔退款.";
+                                    return ret;
                                 }
                             }
                             else {
