@@ -177,11 +177,11 @@ namespace EVMETOR.UnionPay
                         int dtdis = (nowdate - olddatetime).Days;
 
                         string[] mainargs = input.Memo.Split('/');
-                        // Same-day transactions whose memo amount differs are sent as "D", all
+                        // Same-day transactions whose memo amount matches are sent as "D", all
                         // others as "R"; a memo without a '/' throws here.
-                        if ((dtdis >= 0) && (dtdis < 1) && (mainargs[1] != amt))
+                        if ((dtdis >= 0) && (dtdis < 1) && (mainargs[1] == amt))
                         {
-                            ret.TransType = TransType.Return;
+                            ret.TransType = TransType.Cancel;
                             mis.txn_type = "D";
                             mis.tr_amount = amt;
                             ls_json = mis.pos_client_no + mis.oper_no + mis.txn_type + mis.tr_amount + mis.mis_zffs + Space(160);
