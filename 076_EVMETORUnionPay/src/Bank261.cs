@@ -117,6 +117,8 @@ namespace EVMETOR.UnionPay
                     FrmBankchoose175 frm = new FrmBankchoose175();
                     frm.ShowDialog();
                     ls_bankno = frm.bankNo;
+                    string ls_frmQr = frm.QrCode;
+                    frm.Dispose();
                     // An empty bankNo means the cashier closed the chooser without picking, so
                     // nothing is sent to the terminal.
                     if ((ls_bankno == null) || (ls_bankno == ""))
@@ -126,7 +128,7 @@ namespace EVMETOR.UnionPay
                     }
                     if ((ls_bankno == "银联码") || (ls_bankno == "微信") || (ls_bankno == "支付宝") || (ls_bankno == "其它"))
                     {
-                        ls_Qrflag = frm.QrCode;
+                        ls_Qrflag = ls_frmQr;
                     }
                     else
                     {
@@ -256,6 +258,11 @@ namespace EVMETOR.UnionPay
             //操作员号|银行卡号|日期时间|交易参考号|伙伴机构标识码|服务器清算日期|原确认号/外部卡单号/AID应用标识|支付方式/AID应用名称|输入方式|响应码  | |交易金额 | | 
 
             string[] Retarr = FStr_bufremit.Split('|');
+            if (Retarr.Length < 9)
+            {
+                parm.MessageText = "交易失败，响应码：" + Retarr[0];
+                return parm;
+            }
 
             string RetStatue = string.Empty;
             string Retrefrefnum = string.Empty;
