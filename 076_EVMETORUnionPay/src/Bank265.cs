@@ -214,12 +214,14 @@ namespace EVMETOR.UnionPay
             sb.Append("\r\n");
             try
             {
-                FileStream fs = File.Open("BankPrint.txt", FileMode.Create);
-                Byte[] data = Encoding.GetEncoding("GB2312").GetBytes(sb.ToString());
-                fs.Write(data, 0, data.Length);
-                fs.Flush();
-                fs.Close();
-                fs.Dispose();
+                using (FileStream fs = File.Open("BankPrint.txt", FileMode.Create))
+                {
+                    Byte[] data = Encoding.GetEncoding("GB2312").GetBytes(sb.ToString());
+                    fs.Write(data, 0, data.Length);
+                    fs.Flush();
+                    fs.Close();
+                    fs.Dispose();
+                }
             }
             catch (Exception) { return false; }
 
