@@ -715,7 +715,7 @@ namespace EVMETOR.UnionPay
 					File.Delete(ls_PrintFile);
 				}
 				GLog.WriteLog("请求信息：" + Util.ToHexString(_strReqVar));
-				byte[] bytes2 = Encoding.ASCII.GetBytes(ls_dir);
+				byte[] bytes2 = Encoding.ASCII.GetBytes(ls_dir + "\0");
 				// A non-zero return means the library failed before a reply was produced, and the
 				// reply buffer is not parsed. A 0 return only means the exchange ran; the
 				// transaction result is the first reply field.

@@ -794,7 +794,7 @@ namespace EVMETOR.UnionPay
                 }
                 // This logs the array type name, not the request bytes.
                 GLog.WriteLog("请求" + inpdata.ToString());
-                byte[] bb = System.Text.Encoding.ASCII.GetBytes(ConfigFile);
+                byte[] bb = System.Text.Encoding.ASCII.GetBytes(ConfigFile + "\0");
                 // The DLL reads its settings from the given config path. A non-zero return is
                 // mapped to a message below and ends the call.
                 int result = ccbDoTradeSingle(bb, inpdata, outdata);

@@ -842,7 +842,7 @@ namespace EVMETOR.UnionPay
 
                 GLog.WriteLog("请求" + buffer.ToString());
 
-                byte[] buff = Encoding.ASCII.GetBytes(configletpath);//配置文件的路径
+                byte[] buff = Encoding.ASCII.GetBytes(configletpath + "\0");//配置文件的路径
 
                 // The terminal call fills bufferreturn in place; a zero return code means the call
                 // itself worked, and the terminal's own answer code is then read from the first
