@@ -77,7 +77,8 @@ namespace EVMETOR.UnionPay
 			case "C":
 				{
 					bankParm.TransType = TransType.Pay;
-					FrmBankchoose273 frmBankchoose = new FrmBankchoose273();
+					using (FrmBankchoose273 frmBankchoose = new FrmBankchoose273())
+					{
 					frmBankchoose.ShowDialog();
 					text3 = frmBankchoose.bankNo;
 					// An empty choice means the cashier closed the dialog; nothing is sent to the
@@ -118,6 +119,7 @@ namespace EVMETOR.UnionPay
 					default:
 						bankParm.MessageText = "未知交易方式!";
 						return bankParm;
+					}
 					}
 					break;
 				}
@@ -208,7 +210,7 @@ namespace EVMETOR.UnionPay
 					input.ReferenceNo = "000000";
 					bankParm.TransType = TransType.PrintLast;
 				}
-				text2 = "12" + this.Space(12) + Util.fun(input.ReferenceNo, 6, '0', false) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
+				text2 = "12" + this.Space(12) + Util.fun(input.ReferenceNo, 6, '0', true) + str2 + str3 + this.Space(29) + "H" + str5.PadRight(76, ' ') + this.Space(256);
 				break;
 			case "F":
 				if (input.ReferenceNo.Length == 0)

@@ -178,7 +178,7 @@ namespace EVMETOR.UnionPay
 					input.ReferenceNo = "000000";
 					bankParm.TransType = TransType.PrintLast;
 				}
-				text2 = "12" + this.Space(12) + Util.fun(input.ReferenceNo, 6, '0', false) + str2 + str3 + this.Space(29) + "H" + text6.PadRight(76, ' ') + this.Space(256);
+				text2 = "12" + this.Space(12) + Util.fun(input.ReferenceNo, 6, '0', true) + str2 + str3 + this.Space(29) + "H" + text6.PadRight(76, ' ') + this.Space(256);
 				break;
 			case "F":
 				bankParm.TransType = TransType.lookup;
