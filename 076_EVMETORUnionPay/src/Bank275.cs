@@ -289,7 +289,14 @@ namespace EVMETOR.UnionPay
                         StringBuilder sb2 = new StringBuilder();//定义StringBuilder
                         sb2.Append(ls_buff);//Append方法
                         GLog.WriteLog("补录信息" + data.ToString());
-                        MenuApp(data, sb2);
+                        try
+                        {
+                            MenuApp(data, sb2);
+                        }
+                        catch (Exception ex)
+                        {
+                            GLog.WriteLog("银联接口异常:" + ex.Message);
+                        }
                         readHorData = sb2.ToString();
                         GLog.WriteLog("补录结果：" + readHorData.ToString());
                         // Checked without Trim, so a reply of only spaces is treated as a result
@@ -316,7 +323,8 @@ namespace EVMETOR.UnionPay
             }
             if (readHorData.Trim().Length < 1)
             {
-                result.MessageText = "银行返回的长度为0";
+                if (string.IsNullOrEmpty(result.MessageText))
+                    result.MessageText = "银行返回的长度为0";
                 return result;
             }
             Encoding utf8 = Encoding.GetEncoding("GB2312");
