@@ -55,7 +55,7 @@ namespace EVMETOR.UnionPay
             ret.Response = 0;
             int rtnTranType = 0;
             StringBuilder chAmt = new StringBuilder();
-            StringBuilder allRet = new StringBuilder();
+            StringBuilder allRet = new StringBuilder(4096);
             StringBuilder chComOrderNO = new StringBuilder();
             string chComOrderNOString = string.Empty;
             string chkBankName = string.Empty;
