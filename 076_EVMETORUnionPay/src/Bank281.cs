@@ -110,11 +110,12 @@ namespace EVMETOR.UnionPay
 					if (text3 == "银行卡" || text3 == "立减银行卡" || text3 == "分期付款" || text3 == "立减银行卡挥卡")
 					{
 						bankParm.TransType = TransType.Return;
-						string text13 = array[3];
-						string text14 = array[4];
-						// The stored amount and a replacement field (array[4]) are used only when
-						// the refund amount equals the original. This works only because Memo
-						// keeps the amount as the same 12-digit padded string.
+						string text13 = (text3 == "分期付款") ? array[4] : array[3];
+						string text14 = (text3 == "分期付款") ? array[5] : array[4];
+						// The stored amount and a replacement field (array[4], or array[5] for
+						// installments) are used only when the refund amount equals the original.
+						// This works only because Memo keeps the amount as the same 12-digit
+						// padded string.
 						if (str == text13 && !string.IsNullOrEmpty(text14))
 						{
 							if (text3 == "分期付款")
@@ -234,7 +235,12 @@ namespace EVMETOR.UnionPay
 			{
 				Config.IsCancelPay = true;
 			}
-			// A reply shorter than 6 characters throws here, outside the try block.
+			// A reply shorter than 6 characters is returned as an error.
+			if (str_output.ToString().Length < 6)
+			{
+				bankParm.MessageText = "银联接口异常：" + str_output.ToString().Trim();
+				return bankParm;
+			}
 			string text9 = str_output.ToString().Substring(0, 6);
 			string text11 = "是";
 			// When a QR payment returns no success and a code other than P000X9, the order number
@@ -311,8 +317,8 @@ namespace EVMETOR.UnionPay
 					}
 					string text16 = "";
 					// The 12 bytes at offset 183 are stored as the last part of the Memo; the
-					// refund code above reads them as array[4] for card payments or array[3] for
-					// QR payments.
+					// refund code above reads them as array[4] for card payments (array[5] for
+					// installments) or array[3] for QR payments.
 					string text17 = encoding.GetString(bytes, 183, 12).Trim();
 					string text18 = encoding.GetString(bytes, 46, 6).Trim();
 					string text19 = encoding.GetString(bytes, 89, 12).Trim();

@@ -280,7 +280,13 @@ namespace EVMETOR.UnionPay
             {
                 Config.IsCancelPay = true;
             }
-            // The first six characters of the reply are the return code.
+            // The first six characters of the reply are the return code. A shorter reply is
+            // returned as an error.
+            if (sb.ToString().Length < 6)
+            {
+                pm.MessageText = "银联接口异常：" + sb.ToString().Trim();
+                return pm;
+            }
             var returnCode = sb.ToString().Substring(0, 6);
             var confirms = "是";
             // Unresolved QR results are queried again by order number. Card payments, code
