@@ -142,6 +142,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in form = new FrmManager_in(input);
                     form.ShowDialog();
                     commonRetParam = form.Ret;
+                    form.Dispose();
                    
                     // Only status "02" counts as success; any other status, including a closed
                     // dialog, is reported as a failure with the returned message.
@@ -181,6 +182,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in form1 = new FrmManager_in(input);
                         form1.ShowDialog();
                         commonRetParam = form1.Ret;
+                        form1.Dispose();
                         if (commonRetParam.status == "02")
                         {
                             String formatStr = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
@@ -217,6 +219,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in form2 = new FrmManager_in(input);
                     form2.ShowDialog();
                     commonRetParam = form2.Ret;
+                    form2.Dispose();
                     if (commonRetParam.status == "02")
                     {
                         String formatStr = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
