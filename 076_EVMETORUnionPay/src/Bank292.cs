@@ -137,9 +137,9 @@ namespace EVMETOR.UnionPay
                 string s1 = string.Empty;
 
                 // Pads the POS and operator IDs to a width of 10. An ID longer than 10 characters
-                // after trimming gives a negative count, and PadLeft then throws.
-                string value = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                string value2 = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                // after trimming is kept as is, without padding.
+                string value = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string value2 = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
 
                 switch (ls_transType)
                 {
