@@ -144,8 +144,8 @@ namespace EVMETOR.UnionPay
                 string strRet = string.Empty;
                 // The dialog branch pads to 10 characters instead of 20; these padded values are
                 // not passed to the dialog.
-                string terminalNo = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                string operID = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                string terminalNo = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string operID = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
                 switch (ls_transType)
                 {
                     case "C":
@@ -205,7 +205,7 @@ namespace EVMETOR.UnionPay
                     parm.PrintFile = s_file;
                     parm.OperName = input.OperName;
                     parm.Memo = paycode + "/" + rp.orderNo_SX + "/" + am;
-                    parm.MessageText = parm.TransType == TransType.Pay ? "付款成功！" : "退款成功！";
+                    parm.MessageText = parm.TransType == TransType.Return ? "退款成功！" : "付款成功！";
                 }
                 else
                 {
