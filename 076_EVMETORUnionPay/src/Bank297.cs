@@ -399,6 +399,12 @@ namespace EVMETOR.UnionPay
                         // above.
                         strin.MerOrderID = Util.funEOC(input.ReferenceNo, 31, '0');//商户订单号
                     }
+                    else
+                    {
+                        oBank.TransType = TransType.QueryLast;
+                        oBank.MessageText = "商户订单号为空，请确认!";
+                        return oBank;
+                    }
                     break;
                 default:
                     oBank.MessageText = "不支持此交易类型";
