@@ -66,7 +66,7 @@ namespace EVMETOR.UnionPay
             ret.Response = 0;
             string file = "";
             //场景类型
-            string locationtype = "";
+            string locationtype = "01";
             string bankStr = string.Empty;
             string strCode = string.Empty;
             // Makes ten random digits. Next(9) returns 0 to 8, so the digit 9 never appears.
@@ -306,7 +306,7 @@ namespace EVMETOR.UnionPay
                     // Only pay, cancel and refund wait for an uncertain result. Each round waits
                     // one second and then asks the cashier. "否" stops with Response 0 even though
                     // the terminal may have completed the transaction. Any other reply re-queries,
-                    // and the loop runs until the code is "02".
+                    // and the loop runs while the code stays "03".
                     while (check)
                     {
                         Thread.Sleep(500);
@@ -326,7 +326,7 @@ namespace EVMETOR.UnionPay
                         GLog.WriteLog("补录结果：" + repCode.ToString() + repMsg.ToString());
                         repCd = repCode.ToString().Trim();
                         if (repCd == "02") check = false;
-                        else check = true;
+                        else check = (repCd == "03");
                     }
                 }
 
@@ -540,7 +540,7 @@ namespace EVMETOR.UnionPay
                         GLog.WriteLog("补录结果：" + repCode.ToString() + repMsg.ToString());
                         repCd = repCode.ToString().Trim();
                         if (repCd == "02") check = false;
-                        else check = true;
+                        else check = (repCd == "03");
                     }
                 }
 

@@ -225,5 +225,17 @@ namespace Enterprise.Tests.Payments
 
             Assert.Contains("传入参数：12" + new string(' ', 12) + "000123" + "01".PadRight(10) + "1001".PadRight(10), written);
         }
+
+        [Fact]
+        public void Adapter_299_sends_a_sign_in_to_its_terminal()
+        {
+            new BankSetting { BankCode = "299" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.SignIn, Amount = 0m, PosID = "01", OperID = "1001" });
+
+            Assert.Equal(TransType.SignIn, result.TransType);
+            Assert.Equal(0, result.Response);
+            Assert.Contains("未连接银联终端", result.MessageText);
+        }
     }
 }
