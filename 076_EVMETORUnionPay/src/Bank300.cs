@@ -152,22 +152,22 @@ namespace EVMETOR.UnionPay
                 GLog.WriteLog(String.Format("初始化接口时银联配置文件不存在{0}", configPath));
             }
             // int.TryParse sets its out value to 0 when parsing fails. An unparsable field
-            // therefore reaches SetCommParam as 0, not as the default.
+            // therefore falls back to its default before reaching SetCommParam.
             int port = 1;
             int bps = 115200;
             int timeout = 120;
             //将参数从字符串转为整形
             if (!String.IsNullOrEmpty(com_port))
             {
-                int.TryParse(com_port, out port);
+                if (!int.TryParse(com_port, out port)) port = 1;
             }
             if (!String.IsNullOrEmpty(nBps))
             {
-                int.TryParse(nBps, out bps);
+                if (!int.TryParse(nBps, out bps)) bps = 115200;
             }
             if (!String.IsNullOrEmpty(nTimeout))
             {
-                int.TryParse(nTimeout, out timeout);
+                if (!int.TryParse(nTimeout, out timeout)) timeout = 120;
             }
             GLog.WriteLog(String.Format("初始化接口，传递的参数为有com_port:{0},nBps:{1},nTimeout:{2}", port, bps, timeout));
             // The return code from SetCommParam is only logged. A failed setup does not stop the
@@ -306,7 +306,7 @@ namespace EVMETOR.UnionPay
                         var mems = memo.Split('/');
                         ut_memoinfo = mems[0].ToString();
 
-                        MessageBox.Show(ut_memMsg + " " + ut_memoinfo);
+                        GLog.WriteLog(ut_memMsg + " " + ut_memoinfo);
 
                         UnionPayBit.consumeType = "paymentVoid";
                         UnionPayBit.operatorNo = ut_rsvdtxt.Trim();
@@ -423,10 +423,20 @@ namespace EVMETOR.UnionPay
 
             // Keeps text up to the last '}' so trailing bytes after the JSON are dropped. If there
             // is no '}', LastIndexOf gives -1 and Substring(0, 0) yields "", and JObject.Parse of
-            // that throws outside any try.
+            // that throws, which is returned as an error result.
             output = output.Substring(0, output.LastIndexOf("}") + 1);
             GLog.WriteLog("返回的参数,处理过后:" + output);
-            Newtonsoft.Json.Linq.JObject json = Newtonsoft.Json.Linq.JObject.Parse(output);
+            Newtonsoft.Json.Linq.JObject json;
+            try
+            {
+                json = Newtonsoft.Json.Linq.JObject.Parse(output);
+            }
+            catch (Exception e)
+            {
+                GLog.WriteLog("银行返回数据解析异常：" + e.Message);
+                temp.MessageText = "银行返回数据解析异常：" + e.Message;
+                return temp;
+            }
             if (json.Property("responseCode") == null)
             {
                 GLog.WriteLog("异常处理：未接受到银联返回的交易状态！");
