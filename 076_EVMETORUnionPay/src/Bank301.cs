@@ -75,6 +75,7 @@ namespace EVMETOR.UnionPay
                         FrmBankchoose301 frmc = new FrmBankchoose301();
                         frmc.ShowDialog();
                         setType = frmc.bankNo;
+                        frmc.Dispose();
                         if (string.IsNullOrEmpty(setType))
                         {
                             GLog.WriteLog("未选择交易方式！");
