@@ -294,6 +294,7 @@ namespace EVMETOR.UnionPay
                     dotNetPOS.FrmBankchoose029 frmBankchoose = new dotNetPOS.FrmBankchoose029();
                     frmBankchoose.ShowDialog();
                     string retinput029 = frmBankchoose.bankNo;
+                    frmBankchoose.Dispose();
                     if (string.IsNullOrEmpty(retinput029))
                     {
                         MessageBox.Show("未选择交易方式！");
@@ -328,6 +329,7 @@ namespace EVMETOR.UnionPay
                         dotNetPOS.FrmBankchooseretinput029 frmBankchooseretinput029 = new dotNetPOS.FrmBankchooseretinput029();
                         frmBankchooseretinput029.ShowDialog();
                         string retinfoText = frmBankchooseretinput029.retinfo;
+                        frmBankchooseretinput029.Dispose();
                         if (string.IsNullOrEmpty(retinfoText))
                         {
                             MessageBox.Show("二维码信息为空,不能退货！");
