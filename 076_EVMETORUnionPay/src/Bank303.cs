@@ -207,7 +207,7 @@ namespace EVMETOR.UnionPay
                             // The external program passes its result back through this ini file.
                             if (System.IO.File.Exists(System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini") == false)
                             {
-                                System.IO.File.Create(System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
+                                System.IO.File.Create(System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini").Close();
                             }
                             // Clears the previous result first. A run that writes nothing then
                             // reads as failure instead of repeating the last sale.
@@ -324,9 +324,9 @@ namespace EVMETOR.UnionPay
                     if (input.Memo.Length > 0)
                     {
                            string[] arrMemo = input.Memo.Split('/');
-                        // Part 0 of the Memo decides whether the void or refund goes to the
-                        // terminal or to the online platform.
-                        banktype = arrMemo[0].Trim();
+                        // A three-part Memo comes from a card sale and goes to the terminal;
+                        // otherwise part 0 decides whether it goes to the online platform.
+                        banktype = arrMemo.Length == 3 ? "银联卡" : arrMemo[0].Trim();
                     if (banktype == "银联卡" || banktype == "银联" || banktype == "立减银行卡" || banktype == "立减二维码")
                     {
                         #region  统一退款
@@ -531,15 +531,23 @@ namespace EVMETOR.UnionPay
 
                             //接收服务器响应
                             Byte[] outbyte = new Byte[1024];
-                            // A single Read of up to 1024 bytes, waiting at most 10 s. A reply
-                            // longer than that, or one split across packets, is cut off, and the
-                            // XML parse then fails into the catch.
+                            // Reads chunks of up to 1024 bytes, each waiting at most 10 s, until
+                            // the reply ends with </TX> or the server closes the connection.
                             ns1.ReadTimeout = 10000;
-                            int z1 = ns1.Read(outbyte, 0, 1024);
+                            MemoryStream respStream = new MemoryStream();
+                            int z1;
+                            while ((z1 = ns1.Read(outbyte, 0, 1024)) > 0)
+                            {
+                                respStream.Write(outbyte, 0, z1);
+                                if (System.Text.Encoding.GetEncoding("GB2312").GetString(respStream.ToArray()).TrimEnd().EndsWith("</TX>", StringComparison.Ordinal))
+                                {
+                                    break;
+                                }
+                            }
                             client.Close();
 
                             //响应数据必须为GBK编码
-                            string msg = System.Text.Encoding.GetEncoding("GB2312").GetString(outbyte, 0, z1);
+                            string msg = System.Text.Encoding.GetEncoding("GB2312").GetString(respStream.ToArray());
                             GLog.WriteLog("服务响应数据：" + msg);
 
                             XmlDocument doc = new XmlDocument();
@@ -582,7 +590,7 @@ namespace EVMETOR.UnionPay
                         }
                         catch (Exception oe)
                         {
-                            if (client.Connected)
+                            if (client != null)
                             {
                                 client.Close();
                             }
@@ -831,9 +839,10 @@ namespace EVMETOR.UnionPay
             }
             catch (Exception ioe)
             {
-                // An exception here is only logged. The response is still parsed from whatever
-                // outdata holds, and success still requires its first field to be "00".
+                // An exception here is logged and reported, and the response is not parsed.
                 GLog.WriteLog("交易异常，信息:" + ioe.Message);              
+                ret.MessageText = "交易异常，信息:" + ioe.Message;
+                return ret;
             }
 
 

@@ -624,7 +624,7 @@ namespace EVMETOR.UnionPay
                             }
                             catch (Exception e)
                             {
-                                if (client.Connected)
+                                if (client != null)
                                 {
                                     client.Close();
                                 }
