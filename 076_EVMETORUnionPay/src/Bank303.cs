@@ -800,8 +800,7 @@ namespace EVMETOR.UnionPay
                 {
                     File.Delete(toPrint);
                 }
-                // This logs the array type name, not the request bytes.
-                GLog.WriteLog("请求" + inpdata.ToString());
+                GLog.WriteLog("请求" + Encoding.ASCII.GetString(inpdata).TrimEnd('\0'));
                 byte[] bb = System.Text.Encoding.ASCII.GetBytes(ConfigFile + "\0");
                 // The DLL reads its settings from the given config path. A non-zero return is
                 // mapped to a message below and ends the call.

@@ -229,7 +229,7 @@ namespace EVMETOR.UnionPay
 
                         if (!File.Exists(System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini"))
                         {
-                            File.Create(System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
+                            File.Create(System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini").Close();
                         }
                         // The four result keys are cleared before the wallet program starts.
                         // Otherwise a result left by an earlier run could be read back as this
@@ -355,13 +355,13 @@ namespace EVMETOR.UnionPay
                 case "R"://撤销退货
                     #region 退货
                     // The memo written at payment time decides which channel handles the reversal.
-                    // Its first '/' part is either a card pay type name or a wallet name, and it
-                    // picks the path below.
+                    // Its first '/' part is a wallet name for wallet trades, while card trades store
+                    // three '/' parts (trace/order/terminal), and this picks the path below.
                     if (input.Memo.Length > 0)
                     {                        
                         string[] cc = input.Memo.Split('/');
                         payType = cc[0].Trim();
-                        if (payType == "银联卡" || payType == "银联" || payType == "立减银行卡" || payType == "立减二维码")
+                        if (payType == "银联卡" || payType == "银联" || payType == "立减银行卡" || payType == "立减二维码" || cc.Length > 2)
                         {
 
                             result.TransType = TransType.Cancel;
@@ -564,14 +564,23 @@ namespace EVMETOR.UnionPay
                                 ss.Write(tr, 0, tr.Length);
                                 byte[] bytes1 = new byte[1024]; //返回响应数据
 
-                                // At most 1024 bytes are read in one call, waiting up to 10
-                                // seconds. The reply is parsed from what that single read returns.
+                                // Up to 1024 bytes are read per call, each waiting up to 10
+                                // seconds, until the closing </TX> tag arrives or the gateway closes.
                                 ss1.ReadTimeout = 10000;
-                                int i1 = ss1.Read(bytes1, 0, 1024);
+                                MemoryStream ms1 = new MemoryStream();
+                                String str1 = String.Empty;
+                                int i1;
+                                while ((i1 = ss1.Read(bytes1, 0, 1024)) > 0)
+                                {
+                                    ms1.Write(bytes1, 0, i1);
+                                    str1 = Encoding.GetEncoding("GB2312").GetString(ms1.ToArray());
+                                    if (str1.Contains("</TX>"))
+                                    {
+                                        break;
+                                    }
+                                }
 
                                 client.Close();
-
-                                String str1 = Encoding.GetEncoding("GB2312").GetString(bytes1, 0, i1);
 
                                 GLog.WriteLog("服务响应数据：" + str1);
 
@@ -840,7 +849,7 @@ namespace EVMETOR.UnionPay
                 // holds the slip for this trade.
                 if (File.Exists(brushpath)) { File.Delete(brushpath); }//先删掉打印文件
 
-                GLog.WriteLog("请求" + buffer.ToString());
+                GLog.WriteLog("请求" + Encoding.ASCII.GetString(buffer).TrimEnd('\0'));
 
                 byte[] buff = Encoding.ASCII.GetBytes(configletpath + "\0");//配置文件的路径
 
@@ -881,6 +890,8 @@ namespace EVMETOR.UnionPay
             catch (Exception ex)
             {
                 GLog.WriteLog("交易异常，信息:" + ex.Message);
+                result.MessageText = "交易异常，信息:" + ex.Message;
+                return result;
             }
 
 
