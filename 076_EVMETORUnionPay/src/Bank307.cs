@@ -568,12 +568,16 @@ namespace EVMETOR.UnionPay
             request.Timeout = 20000;
             byte[] bytes = Encoding.UTF8.GetBytes(body);
             request.ContentLength = bytes.Length;
-            Stream requestStream = request.GetRequestStream();
-            requestStream.Write(bytes, 0, bytes.Length);
-            HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-            StreamReader sr = new StreamReader(response.GetResponseStream());
-            string repXml = sr.ReadToEnd();
-            return repXml;
+            using (Stream requestStream = request.GetRequestStream())
+            {
+                requestStream.Write(bytes, 0, bytes.Length);
+            }
+            using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
+            using (StreamReader sr = new StreamReader(response.GetResponseStream()))
+            {
+                string repXml = sr.ReadToEnd();
+                return repXml;
+            }
         }
 
         /// <summary>
@@ -865,7 +869,7 @@ namespace EVMETOR.UnionPay
         /// <summary>
         /// 江苏银行内部订单号
         /// </summary>
-        public decimal orderNo { get; set; }
+        public string orderNo { get; set; }
 
         /// <summary>
         /// 江苏银行内部退款订单号
