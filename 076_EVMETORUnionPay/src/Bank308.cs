@@ -177,6 +177,8 @@ namespace EVMETOR.UnionPay
 
                         frm.ShowDialog();
                         trade_code = frm.bankNo;         //返回 01、72
+                        string frmQrCode = frm.QrCode;
+                        frm.Dispose();
 
                         if (string.IsNullOrEmpty(trade_code))
                         {
@@ -188,7 +190,7 @@ namespace EVMETOR.UnionPay
                         if (trade_code == "72")
                         {
                             //二维码支付
-                            string qr_code = frm.QrCode;
+                            string qr_code = frmQrCode;
                             if (string.IsNullOrEmpty(qr_code))
                             {
                                 res.MessageText = "支付条码为空，请重新扫码!";
@@ -288,7 +290,7 @@ namespace EVMETOR.UnionPay
                     {
                         res.TransType = TransType.PrintLast;
                         // Reprint reads the original POS flow number from Memo field 3.
-                        stPosItem.pos_flow = infos[3];               //原交易POS流水号
+                        stPosItem.pos_flow = infos.Length > 3 ? infos[3] : "";               //原交易POS流水号
 
                         stPosItem.trade_code = "12";
                         break;
@@ -351,7 +353,7 @@ namespace EVMETOR.UnionPay
                         string card_no = stPosItem2.card_no;
                         // A blank card number, as with QR trades, is replaced by a fixed
                         // placeholder so later records always have a card field.
-                        if (card_no.Length == 0 || String.IsNullOrEmpty(card_no))
+                        if (card_no == null || card_no.Trim().Length == 0)
                         {
                             card_no = "7777777777777777777";
                         }
