@@ -162,9 +162,9 @@ namespace EVMETOR.UnionPay
                         data.txnOrderBody = (string.IsNullOrEmpty(input.Memo.Trim())) ? input.FlowNo.Trim() : input.Memo.Trim();
 
                         transType = data.txnType;
-                        string inStr = GetInStr(data);
                         try
                         {
+                            string inStr = GetInStr(data);
                             string backStr = HttpHelper.Post(url, inStr);
                             dataOut = JsonConvert.DeserializeObject<StrOutput>(backStr);
                             reCode = dataOut.respCode;
@@ -203,9 +203,9 @@ namespace EVMETOR.UnionPay
                             dataR.origRespTxnTime = readSer[2].Trim();
                             dataR.origTxnOrderId = readSer[3].Trim();
                             transType = dataR.txnType;
-                            string inStrR = GetInStr(dataR);
                             try
                             {
+                                string inStrR = GetInStr(dataR);
                                 string backStrR = HttpHelper.Post(url, inStrR);
                                 dataROut = JsonConvert.DeserializeObject<StrOutputR>(backStrR);
                                 reCode = dataROut.respCode;
@@ -281,9 +281,9 @@ namespace EVMETOR.UnionPay
             }
             else if (reCode == "0009")
             {
-                string outTradeNo = dataOut.respTxnSsn.Trim();
-                string respTxnTime = dataOut.respTxnTime.Trim();
-                string txnOrderId = dataOut.txnOrderId.Trim();
+                string outTradeNo = (ls_transType == "C" ? dataOut.respTxnSsn : dataROut.respTxnSsn).Trim();
+                string respTxnTime = (ls_transType == "C" ? dataOut.respTxnTime : dataROut.respTxnTime).Trim();
+                string txnOrderId = (ls_transType == "C" ? dataOut.txnOrderId : dataR.txnOrderId).Trim();
 
                 string Memo = transType + "/" + outTradeNo + "/" + respTxnTime + "/" + txnOrderId;
                 while (true)
@@ -302,7 +302,15 @@ namespace EVMETOR.UnionPay
                     dataQ.origTxnOrderId = txnOrderId;
                     string asciiStrQ = GetAsciiStr(dataQ);
                     java.io.FileInputStream fileInputStreamQ = new java.io.FileInputStream(pfxPath);
-                    cn.com.infosec.netsigninterface.ServerKeyStore certKeyStoreQ = cn.com.infosec.netsigninterface.ServerKeyStoreFactory.generatePKCS12ServerKeyStore(fileInputStreamQ, pfxPass.ToCharArray());
+                    cn.com.infosec.netsigninterface.ServerKeyStore certKeyStoreQ;
+                    try
+                    {
+                        certKeyStoreQ = cn.com.infosec.netsigninterface.ServerKeyStoreFactory.generatePKCS12ServerKeyStore(fileInputStreamQ, pfxPass.ToCharArray());
+                    }
+                    finally
+                    {
+                        fileInputStreamQ.close();
+                    }
                     cn.com.infosec.netsigninterface.NetSignImpl singImplQ = new cn.com.infosec.netsigninterface.NetSignImpl();
                     byte[] tempByteQ = Encoding.UTF8.GetBytes(Convert.ToBase64String(singImplQ.GenerateSingleSignedMsg(Encoding.UTF8.GetBytes(asciiStrQ), certKeyStoreQ, true)));
                     dataQ.signAture = Encoding.UTF8.GetString(tempByteQ);
@@ -403,7 +411,15 @@ namespace EVMETOR.UnionPay
                 java.io.FileInputStream fileInputStream = new java.io.FileInputStream(pfxPath);
 
                 GLog.WriteLog("path:" + pfxPath);
-                cn.com.infosec.netsigninterface.ServerKeyStore certKeyStore = cn.com.infosec.netsigninterface.ServerKeyStoreFactory.generatePKCS12ServerKeyStore(fileInputStream, pfxPass.ToCharArray());
+                cn.com.infosec.netsigninterface.ServerKeyStore certKeyStore;
+                try
+                {
+                    certKeyStore = cn.com.infosec.netsigninterface.ServerKeyStoreFactory.generatePKCS12ServerKeyStore(fileInputStream, pfxPass.ToCharArray());
+                }
+                finally
+                {
+                    fileInputStream.close();
+                }
                 cn.com.infosec.netsigninterface.NetSignImpl singImpl = new cn.com.infosec.netsigninterface.NetSignImpl();
                 byte[] tempByte = Encoding.UTF8.GetBytes(Convert.ToBase64String(singImpl.GenerateSingleSignedMsg(Encoding.UTF8.GetBytes(str), certKeyStore, true)));
                 obj.signAture = Encoding.UTF8.GetString(tempByte);
@@ -416,6 +432,7 @@ namespace EVMETOR.UnionPay
                 GLog.WriteLog("获取传输字符串报错：" + (ex.InnerException != null ? ex.InnerException.ToString() : ""));
                 GLog.WriteLog("获取传输字符串报错：" + ex.ToString());
                 GLog.WriteLog("获取传输字符串报错：" + ex.Message);
+                throw;
             }
             return str;
         }
@@ -438,7 +455,15 @@ namespace EVMETOR.UnionPay
                 java.io.FileInputStream fileInputStream = new java.io.FileInputStream(pfxPath);
 
                 GLog.WriteLog("path:" + pfxPath);
-                cn.com.infosec.netsigninterface.ServerKeyStore certKeyStore = cn.com.infosec.netsigninterface.ServerKeyStoreFactory.generatePKCS12ServerKeyStore(fileInputStream, pfxPass.ToCharArray());
+                cn.com.infosec.netsigninterface.ServerKeyStore certKeyStore;
+                try
+                {
+                    certKeyStore = cn.com.infosec.netsigninterface.ServerKeyStoreFactory.generatePKCS12ServerKeyStore(fileInputStream, pfxPass.ToCharArray());
+                }
+                finally
+                {
+                    fileInputStream.close();
+                }
                 cn.com.infosec.netsigninterface.NetSignImpl singImpl = new cn.com.infosec.netsigninterface.NetSignImpl();
                 byte[] tempByte = Encoding.UTF8.GetBytes(Convert.ToBase64String(singImpl.GenerateSingleSignedMsg(Encoding.UTF8.GetBytes(str), certKeyStore, true)));
                 obj.signAture = Encoding.UTF8.GetString(tempByte);
@@ -451,6 +476,7 @@ namespace EVMETOR.UnionPay
                 GLog.WriteLog("获取传输字符串报错：" + (ex.InnerException != null ? ex.InnerException.ToString() : ""));
                 GLog.WriteLog("获取传输字符串报错：" + ex.ToString());
                 GLog.WriteLog("获取传输字符串报错：" + ex.Message);
+                throw;
             }
             return str;
         }
