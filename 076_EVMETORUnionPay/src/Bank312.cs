@@ -268,7 +268,7 @@ namespace EVMETOR.UnionPay
                     aa_str_input.old_reference = fun(8, input.ReferenceNo.ToString().PadLeft(8, '0'));
                     break;
                 case "A":
-                    bp_ret.TransType = TransType.Query;
+                    bp_ret.TransType = TransType.SignIn;
                     aa_str_input.trans = fun(2, "09");
                     break;
                 default:
