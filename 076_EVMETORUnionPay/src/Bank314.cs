@@ -220,7 +220,7 @@ namespace EVMETOR.UnionPay
                         // QR refunds are always sent as a QR void, keyed by the business number
                         // stored at index 4.
                         mms.trans = "21";  //银行二维码撤销
-                        mms.bussinessno = Outorderno[4].ToString();
+                        mms.bussinessno = Outorderno[4].ToString().PadRight(50, ' ');
                     }
                     break;
 
@@ -292,7 +292,7 @@ namespace EVMETOR.UnionPay
             string errcode = "";
             bool flag = false;
             // An empty reply or a reply code other than "00" marks failure.
-            if (ls_output.Trim().Length < 1)
+            if (ls_output.Trim().Length < 2)
             {
                 flag = true;
             }
@@ -421,7 +421,7 @@ namespace EVMETOR.UnionPay
             {
                 output.Response = 0;
 
-                string lsErrMsg = encoding.GetString(sbt, 151, 40).Trim().Replace(" ", "");
+                string lsErrMsg = sbt.Length >= 191 ? encoding.GetString(sbt, 151, 40).Trim().Replace(" ", "") : "";
 
                 output.MessageText = "交易失败，返回码:" + errcode + lsErrMsg;
                 return output;

@@ -237,5 +237,15 @@ namespace Enterprise.Tests.Payments
             Assert.Equal(0, result.Response);
             Assert.Contains("未连接银联终端", result.MessageText);
         }
+
+        [Fact]
+        public void Adapter_314_pads_the_business_number_of_a_qr_refund_to_its_field()
+        {
+            new BankSetting { BankCode = "314" }.Save();
+
+            string written = SendAndReadLog(new BankParm { TransType = TransType.Return, Amount = 5m, PosID = "01", OperID = "1001", OperDate = DateTime.Now, Memo = "微信/000123/123456789012/5.00/4200000001" });
+
+            Assert.Contains("21000000000500" + new string(' ', 26) + "4200000001".PadRight(50) + new string(' ', 52), written);
+        }
     }
 }
