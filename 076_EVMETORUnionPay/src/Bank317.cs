@@ -96,8 +96,8 @@ namespace EVMETOR.UnionPay
                 case "D":
                 case "R":
                     rt.TransType = TransType.Cancel;
-                    // Memo from a payment here is type/reference/amount. Only length 2 is checked,
-                    // but [2] is read on the cancel path, so a two-field Memo throws there.
+                    // Memo from a payment here is type/reference/amount. Only length 2 is checked;
+                    // the cancel path reads [2] only when it is present.
                     string[] arrData = input.Memo.Split('/');
                     if (arrData.Length < 2)
                     {
@@ -108,10 +108,12 @@ namespace EVMETOR.UnionPay
                     string colrefer = arrData[1];
                     FrmDR ObjfrmDRchoose = new FrmDR(this.BankName);
                     ObjfrmDRchoose.ShowDialog();
+                    var drResult = ObjfrmDRchoose.Result;
+                    ObjfrmDRchoose.Dispose();
                     // The cashier chooses void or refund. Choosing void still turns into a
                     // referenced refund ("4") unless the sale is from today and for the full
                     // original amount.
-                    if (ObjfrmDRchoose.Result == TransType.Cancel)
+                    if (drResult == TransType.Cancel)
                     {
                         DateTime dtNow = DateTime.Now.Date;
                         DateTime dtOld = input.OperDate.Date;
@@ -119,8 +121,8 @@ namespace EVMETOR.UnionPay
                         int day = ObjTimeSpan.Days;
                         int amtTemp2 = Convert.ToInt32(input.Amount * 100);
                         amt = amtTemp2.ToString().PadLeft(12, '0');
-                        string trade_date = arrData[2].ToString();
-                        if (day >= 0 && day < 1 && input.Amount == Convert.ToDecimal(trade_date))
+                        string trade_date = arrData.Length > 2 ? arrData[2].ToString() : string.Empty;
+                        if (day >= 0 && day < 1 && arrData.Length > 2 && input.Amount == Convert.ToDecimal(trade_date))
                         {
                             GLog.WriteLog("调用撤销接口");
                             request_string = "5" + "|" + amt + "|" + operid + "|" + "|" + colrefer + "|" + id + "|" + "|" + "|";
@@ -201,9 +203,9 @@ namespace EVMETOR.UnionPay
             // The response code is the first two bytes of the GB2312 encoding of the reply.
             string strResponseCode = ObjE.GetString(ObjByte, 0, 2);
             string[] arrayData = mydata.Split('|');
-            // Message text is taken from field 8. A reply with fewer than 9 '|' fields throws
-            // here, even on success.
-            string fgfg = arrayData[8];
+            // Message text is taken from field 8. A reply with fewer than 9 '|' fields gives an
+            // empty message text.
+            string fgfg = arrayData.Length > 8 ? arrayData[8] : string.Empty;
             if (strResponseCode == "00")
             {
                
