@@ -196,11 +196,12 @@ namespace EVMETOR.UnionPay
                         // else branch.
                         if (result >= 0 & result < 1)
                         {
-                            // On a same-day card sale a partial amount leaves json empty and skips
-                            // the request; only a full-amount match is sent, as a refund.
+                            // On a same-day card sale a partial amount is refused before any
+                            // request; only a full-amount match is sent, as a refund.
                             if (input.Amount != Convert.ToDecimal(orgAmount))
                             {
-                                break;
+                                output.MessageText = "当日银行卡交易不支持部分退款，只能整笔退款.";
+                                return output;
                             }
                             output.TransType = TransType.Return;
                             jsonrefundinfo refundReq = new jsonrefundinfo
