@@ -551,8 +551,8 @@ namespace EVMETOR.UnionPay
             encoding.GetBytes(tmp);
 
             // The QR reply has one extra leading field, so every index is shifted by one. A reply
-            // with fewer than 9 or 10 fields throws here.
-            string[] ss1 = tmp.Split('|');
+            // with fewer than 9 or 10 fields reads the missing ones as empty.
+            string[] ss1 = (tmp + "||||||||||").Split('|');
             string pcRespCode = string.Empty;
             string pcCardNo = string.Empty;
             string pcBatchNo = string.Empty;
@@ -618,11 +618,14 @@ namespace EVMETOR.UnionPay
                                     exFlag =  true;
                                 }
                                 else {
-                                    // The query reply is read from its first two characters,
-                                    // unlike the split at index 1 used above. A reply shorter than
-                                    // 2 characters throws. Card number and reference keep their
-                                    // values from the failed reply.
-                                    pcRespCode = tmp.Substring(0, 2);
+                                    // The query reply is split the same way as the QR reply
+                                    // above, and its fields replace those of the failed reply.
+                                    ss1 = (tmp + "||||||||||").Split('|');
+                                    pcRespCode = ss1[1];
+                                    pcCardNo = ss1[3];
+                                    pcBatchNo = ss1[4];
+                                    pcRetRef = ss1[5];
+                                    pcVoidRefNo = ss1[9];
                                     if (pcRespCode == "00") {
                                         exFlag = false;
                                     }
@@ -640,7 +643,7 @@ namespace EVMETOR.UnionPay
 
             if (pcRespCode == "00")
             {
-                if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")
+                if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R" || ls_transType == "M")
                 {
                     // An empty card number, as with scanned payments, is replaced by twenty 9s.
                     // Longer numbers are cut to 19 characters.
