@@ -382,14 +382,16 @@ namespace EVMETOR.UnionPay
             sbFiles.Append("\r\n");
             try
             {
-                // FileMode.Create truncates any file that already exists. The stream is not closed
-                // if Write throws.
-                FileStream fs = File.Open("BankPrint.txt", FileMode.Create);
+                // FileMode.Create truncates any file that already exists. The stream is closed
+                // even if Write throws.
+                using (FileStream fs = File.Open("BankPrint.txt", FileMode.Create))
+                {
                 byte[] data = Encoding.GetEncoding("GB2312").GetBytes(sbFiles.ToString());
                 fs.Write(data, 0, data.Length);
                 fs.Flush();
                 fs.Close();
                 fs.Dispose();
+                }
 
             }
             catch (Exception)
