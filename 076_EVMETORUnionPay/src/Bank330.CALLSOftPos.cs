@@ -63,9 +63,9 @@ namespace EVMETOR.UnionPay
             string filename1 = "toprint.txt";
             OutPut.Response = 0;
             string str_money = string.Empty;
-            // Pads the operator ID to 10 characters. An ID longer than 10 after trimming gives a
-            // negative count, and PadLeft throws.
-            string cashier = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+            // Pads the operator ID to 10 characters. An ID longer than 10 after trimming is cut to
+            // its first 10 characters.
+            string cashier = input.OperID.Trim().PadRight(10).Substring(0, 10);
             string str_inFile = "";
             string str_outFile = Util.Space(1024);
 
@@ -222,7 +222,7 @@ namespace EVMETOR.UnionPay
                     //卡号
                     string BankCard = "99999999999999999999";
                     //银行参考号
-                    string BankNo = gbEncoding.GetString(byteArray, 161, 38);
+                    string BankNo = gbEncoding.GetString(byteArray, 161, 38).Trim();
                     string BankStr = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
                     // Memo is "type/reference/amount", for example "银联卡/123456789012/12.34". Void
                     // and refund later split it on '/' to find the reference.
