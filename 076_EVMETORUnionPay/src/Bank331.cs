@@ -121,9 +121,11 @@ namespace EVMETOR.UnionPay
                     string BankLS = arrList[1];
                     FrmDR choose = new FrmDR(BankName);
                     choose.ShowDialog();
+                    bool isCancel = choose.Result == TransType.Cancel;
+                    choose.Dispose();
                     // A void is sent only for a same-day sale whose full original amount is being
                     // returned. Otherwise it falls back to a refund.
-                    if (choose.Result == TransType.Cancel)
+                    if (isCancel)
                     {
                         int days = (nowDate - lastDate).Days;
                         Int32 temp2 = Convert.ToInt32(input.Amount * 100);
@@ -155,9 +157,12 @@ namespace EVMETOR.UnionPay
                         OutPut.TransType = TransType.Return;
                         Int32 temp3 = Convert.ToInt32(input.Amount * 100);
                         str_money = temp3.ToString().PadLeft(12, '0');
-                        // When the cashier picks refund, the request is always sent on channel
-                        // "002", even for card sales.
-                        str_inFile = "R|002|" + str_money + "|" + softposid + "|" + cashier + "|||||" + BankLS + "|";
+                        // When the cashier picks refund, the request is sent on the channel of
+                        // the original sale.
+                        if (TparmBankNo == "银联卡")
+                            str_inFile = "R|001|" + str_money + "|" + softposid + "|" + cashier + "|||||" + BankLS + "|";
+                        else
+                            str_inFile = "R|002|" + str_money + "|" + softposid + "|" + cashier + "|||||" + BankLS + "|";
                     }
 
                     break;
