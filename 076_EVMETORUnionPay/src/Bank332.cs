@@ -79,6 +79,7 @@ namespace EVMETOR.UnionPay
             string ls_oper_cc = string.Empty;    //收银员号
             string tran_CC = string.Empty;
             bool isBarCode = false;
+            bool isCardRefund = false;
             string Resopne = string.Empty;
             string tCardNo = string.Empty;
             string tAppvCode = string.Empty;
@@ -172,6 +173,7 @@ namespace EVMETOR.UnionPay
                             // throws and ends in the outer catch.
                             string[] temp = input.Memo.Split('/');
                             string fullTransType = temp[0].ToString().Trim();
+                            isCardRefund = fullTransType == "银联卡";
                             string transType = temp[1].ToString().Trim();
                             string appvCode = temp[2].ToString().Trim();
                             string tranSeqCC = temp[3].ToString().Trim();
@@ -344,7 +346,7 @@ namespace EVMETOR.UnionPay
                 // Response code A4 on a QR payment, refund or cancel leaves the result unsettled.
                 // The loop below keeps asking for the voucher number until the terminal answers
                 // "00" or the cashier gives up. Bank-card transactions never enter the loop.
-                if (ls_ch_cc == "A4" && Resopne != "银联卡")
+                if (ls_ch_cc == "A4" && Resopne != "银联卡" && !isCardRefund)
                 {
                     if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")
                     {
@@ -363,6 +365,7 @@ namespace EVMETOR.UnionPay
                         selectForm.ShowDialog(); 
 
                         string selectBankNo = selectForm.bankNo;
+                        selectForm.Dispose();
                         // Escape or an empty entry is the only way out of the loop without a "00"
                         // reply. Response stays 0, and the cashier is told to trust the terminal's
                         // own result.
@@ -374,7 +377,7 @@ namespace EVMETOR.UnionPay
                             return tOutput;
                         }
                         
-                        tOutput.TransType = TransType.Settle;
+                        tOutput.TransType = ls_transType == "C" ? TransType.Pay : TransType.Cancel;
                         // Function "58" resends the amount with the entered voucher number in the
                         // 33-character field after the cashier number.
                         ls_ch_cc = "58";                     // 功能码
