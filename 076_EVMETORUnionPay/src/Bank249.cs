@@ -396,8 +396,8 @@ namespace EVMETOR.UnionPay
                         ls1 = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(15, '0');
                         string[] ls_memo_value = input.Memo.Split('/');
                         // In the scan branch all voids and refunds are sent as refunds (positive
-                        // "0") regardless of age, using the stored transaction id (field1) and
-                        // request serial (field2) padded to 32.
+                        // "0") regardless of age, using the stored request serial (field1) and
+                        // transaction id (field2) padded to 32.
                         ls_s.old_trace = ls_memo_value[1].ToString();
                         
                             u.TransType = TransType.Return;
@@ -405,8 +405,8 @@ namespace EVMETOR.UnionPay
                             ls_scan.trxamt = ls1;
                             ls_scan.paytype = "002";
                             ls_scan.authcode = Space(32);
-                            ls_scan.oldreqsn = ls_memo_value[2].ToString().Trim() + Space(32 - ls_memo_value[2].ToString().Trim().Length); ;
-                            ls_scan.oldtrxid = ls_memo_value[1].ToString().Trim() + Space(32 - ls_memo_value[1].ToString().Trim().Length); ;
+                            ls_scan.oldreqsn = ls_memo_value[1].ToString().Trim() + Space(32 - ls_memo_value[1].ToString().Trim().Length); ;
+                            ls_scan.oldtrxid = ls_memo_value[2].ToString().Trim() + Space(32 - ls_memo_value[2].ToString().Trim().Length); ;
                             ls_scan.positive = "0";
                         
                         break;

@@ -437,10 +437,10 @@ namespace EVMETOR.UnionPay
                         // "0", whatever wallet made the original payment.
                         mStr1.paytype = "002";
                         mStr1.authcode = Space(32);
-                        // Memo parts m[2] and m[1] are padded to 32 to fill the oldreqsn and
+                        // Memo parts m[1] and m[2] are padded to 32 to fill the oldreqsn and
                         // oldtrxid fields.
-                        mStr1.oldreqsn = m[2].ToString().Trim() + Space(32 - m[2].ToString().Trim().Length);//商户原支付请求流水号
-                        mStr1.oldtrxid = m[1].ToString().Trim() + Space(32 - m[1].ToString().Trim().Length); //银联原支付流水号 
+                        mStr1.oldreqsn = m[1].ToString().Trim() + Space(32 - m[1].ToString().Trim().Length);//商户原支付请求流水号
+                        mStr1.oldtrxid = m[2].ToString().Trim() + Space(32 - m[2].ToString().Trim().Length); //银联原支付流水号 
                         mStr1.positive = "0";
                         break;
                     default:
