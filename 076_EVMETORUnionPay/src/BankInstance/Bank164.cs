@@ -227,7 +227,7 @@ namespace EVMETOR.UnionPay.BankInstance
 
             string[] respInfo = STR_OUT.Split('|');
             //resCode  respineNo  cardNo  amount  referenceNo  
-            string respMsg = respInfo[8];
+            string respMsg = respInfo.Length > 8 ? respInfo[8] : "";
 
             if (bankCode == "00")
             {
