@@ -212,7 +212,7 @@ namespace EVMETOR.UnionPay
                     ls_tr_amount = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
                     FrmDR frm = new FrmDR(BankName);
                     frm.ShowDialog();
-                    var frmResult = frm.Result;
+                    TransType frmResult = frm.Result;
                     frm.Dispose();
 
                     if (frmResult == TransType.Cancel)

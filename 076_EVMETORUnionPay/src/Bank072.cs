@@ -227,7 +227,7 @@ namespace EVMETOR.UnionPay
                     //选择撤销或退货
                     FrmDR dlg1 =new FrmDR(BankName);
                     dlg1.ShowDialog();
-                    var dlgResult = dlg1.Result;
+                    TransType dlgResult = dlg1.Result;
                     dlg1.Dispose();
                     if (dlgResult == TransType.Cancel)
                     {

@@ -108,7 +108,7 @@ namespace EVMETOR.UnionPay
                     string colrefer = arrData[1];
                     FrmDR ObjfrmDRchoose = new FrmDR(this.BankName);
                     ObjfrmDRchoose.ShowDialog();
-                    var drResult = ObjfrmDRchoose.Result;
+                    TransType drResult = ObjfrmDRchoose.Result;
                     ObjfrmDRchoose.Dispose();
                     // The cashier chooses void or refund. Choosing void still turns into a
                     // referenced refund ("4") unless the sale is from today and for the full
