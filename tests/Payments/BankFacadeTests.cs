@@ -87,19 +87,10 @@ namespace Enterprise.Tests.Payments
         public void Adapter_036_sends_a_refund_request_of_the_full_layout()
         {
             new BankSetting { BankCode = "036" }.Save();
-            string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", "UnionPay_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
-            long start = File.Exists(log) ? new FileInfo(log).Length : 0;
             DateTime sold = DateTime.Now.AddDays(-1);
 
-            Send(new BankParm { TransType = TransType.Return, Amount = 5m, PosID = "01", OperID = "1001", OperDate = sold, Memo = "000123/123456789012", FlowNo = "F001" });
+            string written = SendAndReadLog(new BankParm { TransType = TransType.Return, Amount = 5m, PosID = "01", OperID = "1001", OperDate = sold, Memo = "000123/123456789012", FlowNo = "F001" });
 
-            string written;
-            using (FileStream fs = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            using (StreamReader reader = new StreamReader(fs))
-            {
-                fs.Seek(start, SeekOrigin.Begin);
-                written = reader.ReadToEnd();
-            }
             string request = "09000000000500" + new string(' ', 6) + "01".PadRight(10) + "1001".PadRight(10) + "123456789012000"
                 + new string(' ', 6) + sold.ToString("yyyyMMdd") + new string(' ', 21) + "H" + "F001".PadRight(76);
             Assert.Contains("请求" + request, written);
