@@ -127,8 +127,8 @@ namespace EVMETOR.UnionPay
                 commonRetParam tmpRet = new commonRetParam();
                 string mchID = string.Empty;
                 result.Response = 0;
-                string PosID = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                string OperID = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                string PosID = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string OperID = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
                 switch (ls_transType)
                 {
                     

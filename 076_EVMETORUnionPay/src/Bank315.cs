@@ -128,10 +128,9 @@ namespace EVMETOR.UnionPay
                 bp_ret.Response = 0;
                 string ls_DealMoney = string.Empty;
 
-                // Space throws for a negative count, so IDs longer than 10 characters after
-                // trimming raise here.
-                string str_PosID = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                string str_OperID = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                // IDs longer than 10 characters after trimming get no padding.
+                string str_PosID = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string str_OperID = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
 
                 switch (ls_transType)
                 {

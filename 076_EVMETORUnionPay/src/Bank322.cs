@@ -175,10 +175,9 @@ namespace EVMETOR.UnionPay
 
             result.Response = 0;
             string pass = string.Empty;
-            // Pads PosID and OperID to 10 characters. An id longer than 10 gives a negative count,
-            // and PadLeft throws on it.
-            string appID = string.Concat(input.PosID.Trim(), Space(10 - input.PosID.Trim().Length));
-            string userNo = string.Concat(input.OperID.Trim(), Space(10 - input.OperID.Trim().Length));
+            // Pads PosID and OperID to 10 characters. An id longer than 10 gets no padding.
+            string appID = string.Concat(input.PosID.Trim(), Space(Math.Max(0, 10 - input.PosID.Trim().Length)));
+            string userNo = string.Concat(input.OperID.Trim(), Space(Math.Max(0, 10 - input.OperID.Trim().Length)));
             string retStrArr = string.Empty;
             switch (ls_transType)
             {

@@ -467,8 +467,8 @@ namespace EVMETOR.UnionPay
                 output.Response = 0;
                 //终端号
 
-                string termno = string.Concat(input.PosID.Trim(),Space(10 - input.PosID.Trim().Length));
-                string operatid = string.Concat(input.OperID.Trim(), Space(10 - input.OperID.Trim().Length));
+                string termno = string.Concat(input.PosID.Trim(),Space(Math.Max(0, 10 - input.PosID.Trim().Length)));
+                string operatid = string.Concat(input.OperID.Trim(), Space(Math.Max(0, 10 - input.OperID.Trim().Length)));
                 //回参.
                 string memo = string.Empty;
                 string printfile_qrcode = "";

@@ -79,6 +79,7 @@ namespace EVMETOR.UnionPay
                 if (string.IsNullOrEmpty(bankNo))
                 {
                     Output.MessageText = "收银员取消交易!";
+                    FrmBankchoose146.Dispose();
                     return Output;
                 }
                 if (bankNo == "银行卡")
@@ -91,6 +92,7 @@ namespace EVMETOR.UnionPay
                 {
                     input.PayCode = FrmBankchoose146.QrCode;
                 }
+                FrmBankchoose146.Dispose();
 
 
             }
@@ -114,6 +116,7 @@ namespace EVMETOR.UnionPay
                     FormVerification.ShowDialog();
 
                     string retinfo = FormVerification.retinfo;//选中的order号
+                    FormVerification.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + retinfo); ;
                     if (string.IsNullOrEmpty(retinfo))
                     {
@@ -192,10 +195,10 @@ namespace EVMETOR.UnionPay
                 Output.Response = 0;
                 string strError = string.Empty;
 
-                // PadLeft throws ArgumentOutOfRangeException on a negative count, so a trimmed
-                // PosID or OperID longer than 10 characters throws here.
-                string posid = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                string operid = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                // The padding count is kept at zero or above, so a trimmed PosID or OperID longer
+                // than 10 characters is used without padding.
+                string posid = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string operid = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
                 switch (ls_transType)
                 {
                     case "C":
@@ -204,6 +207,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in mybanks = new FrmManager_in(input);
                         mybanks.ShowDialog();
                         FinincRet = mybanks.Ret;
+                        mybanks.Dispose();
                         break;
                     case "D":
                     case "R":
@@ -232,6 +236,7 @@ namespace EVMETOR.UnionPay
                             FrmManager_in mybanks1 = new FrmManager_in(input);
                             mybanks1.ShowDialog();
                             FinincRet = mybanks1.Ret;
+                            mybanks1.Dispose();
 
                             FinincRet.orderNo_SX = orderNo_sx;
                         }
@@ -244,6 +249,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in mybanks2 = new FrmManager_in(input);
                         mybanks2.ShowDialog();
                         FinincRet = mybanks2.Ret;
+                        mybanks2.Dispose();
                         break;
                     default:
                         Output.MessageText = "没有此交易类型";

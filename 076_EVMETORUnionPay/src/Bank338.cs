@@ -188,10 +188,9 @@ namespace EVMETOR.UnionPay
                 Output.Response = 0;
                 string strError = string.Empty;
 
-                // PadLeft throws on a negative count, so IDs longer than 10 characters after
-                // trimming throw.
-                string posid = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                string operid = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                // IDs longer than 10 characters after trimming get no padding.
+                string posid = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string operid = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
                 switch (ls_transType)
                 {
                     case "C":

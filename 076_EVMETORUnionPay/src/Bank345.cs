@@ -138,8 +138,8 @@ namespace EVMETOR.UnionPay
                 bankParm.Response = 0;
                 string ls_response = string.Empty;
 
-                string ls_NO = string.Concat(input.PosID.Trim(), Space(10 - input.PosID.Trim().Length));
-                string ls_op = string.Concat(input.OperID.Trim(), Space(10 - input.OperID.Trim().Length));
+                string ls_NO = string.Concat(input.PosID.Trim(), Space(Math.Max(0, 10 - input.PosID.Trim().Length)));
+                string ls_op = string.Concat(input.OperID.Trim(), Space(Math.Max(0, 10 - input.OperID.Trim().Length)));
 
                 string orderNo = string.Empty;
 

@@ -141,10 +141,9 @@ namespace EVMETOR.UnionPay
                 commonRetParam retVal = new commonRetParam();
                 parm.Response = 0;
                 string msginfo = string.Empty;
-                // Pads the till id to 10 characters; an id longer than 10 gives a negative count
-                // and PadLeft throws.
-                string manual = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                string autoflag = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                // Pads the till id to 10 characters; an id longer than 10 gets no padding.
+                string manual = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string autoflag = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
                 switch (ls_transType)
                 {
                     case "C": //支付 

@@ -498,8 +498,8 @@ namespace EVMETOR.UnionPay
                 Output.Response = 0;
                 string strError = string.Empty;
 
-                // PadLeft throws if the trimmed PosID is longer than 10 characters.
-                string posid = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
+                // A trimmed PosID longer than 10 characters gets no padding.
+                string posid = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
                 string strPrintFilename = "BankPrint.txt";
                 switch (ls_transType)
                 {

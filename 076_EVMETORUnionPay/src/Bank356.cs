@@ -108,8 +108,8 @@ namespace EVMETOR.UnionPay {
                         && (ls_transType == "C" || ls_transType == "M") || (ls_transType == "D" || ls_transType == "R"))) {
                 commonRetParam ret = new commonRetParam();
                 output.Response = 0;
-                string tid = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                string oid = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                string tid = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string oid = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
                 switch (ls_transType) {
                     case "C":
                         //消费
@@ -196,8 +196,8 @@ namespace EVMETOR.UnionPay {
         }
 
         /// <summary>
-        /// Returns count spaces. A negative count throws, so an id longer than 10 fails at the
-        /// padding above.
+        /// Returns count spaces. A negative count throws, so the padding above keeps it at zero or
+        /// more.
         /// </summary>
         protected string Space(int count) {
             string ls_rtn = String.Empty.PadLeft(count, ' ');

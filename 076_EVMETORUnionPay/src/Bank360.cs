@@ -510,10 +510,9 @@ namespace EVMETOR.UnionPay
                     string return_str = string.Empty;
                     ret.Response = 0;
                     string ResultButton = string.Empty;
-                    // This branch pads IDs to 10 characters. An ID longer than 10 would throw, as
-                    // in the card branch.
-                    string strDeviceNo = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                    string stroperid = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                    // This branch pads IDs to 10 characters. An ID longer than 10 gets no padding.
+                    string strDeviceNo = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                    string stroperid = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
 
                     switch (ls_transType)
                     {

@@ -184,8 +184,8 @@ namespace EVMETOR.UnionPay
                 string return_str = string.Empty;
                 ret.Response = 0;
                 string ResultMessage = string.Empty;
-                string strDeviceNo = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                string stroperid = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                string strDeviceNo = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string stroperid = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
                 ResultMessage = string.Empty;
                 switch (ls_transType)
                 {

@@ -131,10 +131,10 @@ namespace EVMETOR.UnionPay
             {
                 commonRetParam fuyout = new commonRetParam();
                 bpOut.Response = 0;
-                // The POS and operator IDs are padded to 10 characters. An ID longer than 10 makes
-                // the Space count negative, and PadLeft then throws.
-                string pos = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                string opId = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                // The POS and operator IDs are padded to 10 characters. An ID longer than 10 gets
+                // no padding.
+                string pos = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string opId = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
                 string respCode = string.Empty;
                 switch (ls_transType)
                 {

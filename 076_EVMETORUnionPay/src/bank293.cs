@@ -237,10 +237,9 @@ namespace EVMETOR.UnionPay
 
                 ret.Response = 0;
 
-                // Pads to 10 characters. An ID longer than 10 after trimming makes Space receive a
-                // negative count and throw.
-                string sPOSID = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                string szOperatorNo = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                // Pads to 10 characters. An ID longer than 10 after trimming gets no padding.
+                string sPOSID = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string szOperatorNo = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
                 string ls_str = string.Empty;
                 switch (ls_transType)
                 {
