@@ -260,7 +260,8 @@ namespace EVMETOR.UnionPay
                         int timDiff = (nowTime - optTime).Days;
                         ls_amt = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
                         // The memo needs at least four '/' segments, or indexing throws: [0] bank
-                        // name, [1] reference number, [2] auth code, [3] amount with two decimals.
+                        // name, [1] ticket number, [2] original reference number, [3] amount with
+                        // two decimals.
                         var memoArr = input.Memo.Split('/');
                         MIS.mis_trade_number = memoArr[1].ToString();
                         MIS.ref_no = memoArr[2].ToString();
@@ -276,9 +277,8 @@ namespace EVMETOR.UnionPay
                             result.TransType = TransType.Cancel;
                             MIS.txn_type = "001";
                             // These assignments replace the ones just above: the ticket field
-                            // carries segment [0], the bank name, and ref_no carries the reference
-                            // number.
-                            MIS.mis_trade_number = memoArr[0].ToString();
+                            // carries segment [1], and ref_no is not sent in the void layout.
+                            MIS.mis_trade_number = memoArr[1].ToString();
                             MIS.ref_no = memoArr[1].ToString();
                             MIS.tr_amount = ls_amt;
                             // Void layout: blank date and reference, with mis_trade_number in the
@@ -292,7 +292,7 @@ namespace EVMETOR.UnionPay
                             result.TransType = TransType.Return;
                             MIS.txn_type = "002";
                             MIS.mis_trade_number = memoArr[0].ToString();
-                            MIS.ref_no = memoArr[1].ToString();
+                            MIS.ref_no = memoArr[2].ToString().PadRight(15);
                             MIS.tr_amount = ls_amt;
                             // Refund layout: original date and ref_no fill the date and reference
                             // slots, while the ticket slot stays blank.
