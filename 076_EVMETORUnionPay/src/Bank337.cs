@@ -50,6 +50,7 @@ namespace EVMETOR.UnionPay
                 dotNetPOS.FrmBankNOchoose frm = new dotNetPOS.FrmBankNOchoose();
                 frm.ShowDialog();
                 string bankCode = frm.bankNo ;
+                frm.Dispose();
                 if (string.IsNullOrEmpty(bankCode))
                 {
                     System.Windows.Forms.MessageBox.Show("未选择交易方式！");
@@ -147,6 +148,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in dlg_SHQrPay = new FrmManager_in(input);
                         dlg_SHQrPay.ShowDialog();
                         tmpRet = dlg_SHQrPay.Ret;
+                        dlg_SHQrPay.Dispose();
                         break;
                     case "M":
                         result.TransType = TransType.Query;
@@ -154,6 +156,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in dlg_SHQrQuery = new FrmManager_in(input);
                         dlg_SHQrQuery.ShowDialog();
                         tmpRet = dlg_SHQrQuery.Ret;
+                        dlg_SHQrQuery.Dispose();
 
                         break;
                     default:
@@ -208,7 +211,7 @@ namespace EVMETOR.UnionPay
         /// <returns></returns>
         protected string Space(int count)
         {
-            String s = String.Empty.PadLeft(count, ' ');
+            String s = String.Empty.PadLeft(Math.Max(count, 0), ' ');
             return s;
         }
         #endregion
