@@ -59,6 +59,8 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose146 frmBank = new FrmBankchoose146((ls_transType == "C"));
                 frmBank.ShowDialog();
                 showAuthCodeType = frmBank.bankNo;
+                string qrCode = frmBank.QrCode;
+                frmBank.Dispose();
                 if (String.IsNullOrEmpty(showAuthCodeType))
                 {
                     Ret.MessageText = "收银员取消交易!";
@@ -75,7 +77,7 @@ namespace EVMETOR.UnionPay
                 {
                     // For a QR choice, the code scanned in the dialog replaces any PayCode passed
                     // in, so the later checks run on the dialog's value.
-                    input.PayCode = frmBank.QrCode;
+                    input.PayCode = qrCode;
                 }
             }
 
@@ -270,9 +272,10 @@ namespace EVMETOR.UnionPay
                             return Ret;
                         }
                         payinfo.refund_amount = input.Amount.ToString("0.00");
-                        // This overwrites the trade time just read from the memo with the local
-                        // operation date.
-                        payinfo.OrgTradeTime = input.OperDate.ToString("yyyy-MM-dd HH:mm:ss");
+                        // When the memo holds no trade time, the local operation date is used
+                        // instead.
+                        if (String.IsNullOrEmpty(payinfo.OrgTradeTime))
+                            payinfo.OrgTradeTime = input.OperDate.ToString("yyyy-MM-dd HH:mm:ss");
                         //支付方式---ALI：支付宝 ，WX：微信 ，UNIONPAY：银联
                         if (walletType == "支付宝")
                         {
