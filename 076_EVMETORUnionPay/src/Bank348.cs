@@ -49,6 +49,7 @@ namespace EVMETOR.UnionPay
                 if (string.IsNullOrEmpty(fbank))
                 {
                     parm.MessageText = "收银员取消交易!";
+                    ls_bankNo.Dispose();
                     return parm;
                 }
                 //选择银行卡 将赛网的payCode置空 
@@ -61,6 +62,7 @@ namespace EVMETOR.UnionPay
                 {
                     input.PayCode = ls_bankNo.QrCode;
                 }
+                ls_bankNo.Dispose();
             }
 
             //异常订单查询
@@ -77,6 +79,7 @@ namespace EVMETOR.UnionPay
                     FormVerification fv = new FormVerification();
                     fv.ShowDialog();
                     var res = fv.retinfo;
+                    fv.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + res);
                     if (string.IsNullOrEmpty(res))
                     {
@@ -151,6 +154,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in f = new FrmManager_in(input);
                         f.ShowDialog();
                         retVal = f.Ret;
+                        f.Dispose();
                         msginfo = retVal.Msg;
                         break;
                     case "R"://退款
@@ -172,6 +176,7 @@ namespace EVMETOR.UnionPay
                             FrmManager_in frm = new FrmManager_in(input);
                             frm.ShowDialog();
                             retVal = frm.Ret;
+                            frm.Dispose();
                         }
                         else
                         {
@@ -185,6 +190,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frm_i = new FrmManager_in(input);
                         frm_i.ShowDialog();
                         retVal = frm_i.Ret;
+                        frm_i.Dispose();
                         msginfo = retVal.Msg;
                         break;
                     default:
