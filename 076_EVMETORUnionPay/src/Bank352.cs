@@ -307,6 +307,7 @@ namespace EVMETOR.UnionPay
                     input.TransType = TransType.Query;
                     ret352Pay.transId = "聚合支付异常订单查询";
                     ret352Pay.lsOrderNo = input.Memo;
+                    paymethod = Util.confirmPayType(input.PayCode);
                     break;
                 default: ret.MessageText = "没有此交易类型"; return ret;
             }
@@ -471,7 +472,7 @@ namespace EVMETOR.UnionPay
                     }
                     else
                     {
-                        refString = lsOrderNo;
+                        refString = ls_transType == "M" ? input.Memo : lsOrderNo;
                         QRcodeinfo = paymethod + "/" + refString + "/" + resString_SX;
                     }
                     ret.Response = 1;
