@@ -53,6 +53,7 @@ namespace EVMETOR.UnionPay
                     if (string.IsNullOrEmpty(bankChoose))
                     {
                         ret.MessageText = "收银员取消交易!";
+                        f.Dispose();
                         return ret;
                     }
                     else if (bankChoose == "银行卡")
@@ -63,6 +64,7 @@ namespace EVMETOR.UnionPay
                     {
                         input.PayCode = f.QrCode;
                     }
+                    f.Dispose();
 
                 }
             }
@@ -79,6 +81,7 @@ namespace EVMETOR.UnionPay
                     FormVerification fv = new FormVerification();
                     fv.ShowDialog();
                     string retinfo = fv.retinfo;
+                    fv.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + retinfo);
                     if (string.IsNullOrEmpty(retinfo))
                     {
@@ -135,10 +138,10 @@ namespace EVMETOR.UnionPay
 
                 ret.Response = 0;
 
-                // Pads to 10 characters. An ID longer than 10 characters after trimming makes
-                // PadLeft throw on the negative count.
-                string posID_old = input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);
-                string posOperID_old = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);
+                // Pads to 10 characters. An ID longer than 10 characters after trimming gets
+                // no padding.
+                string posID_old = input.PosID.Trim() + Space(Math.Max(0, 10 - input.PosID.Trim().Length));
+                string posOperID_old = input.OperID.Trim() + Space(Math.Max(0, 10 - input.OperID.Trim().Length));
                 string pos_returnString = string.Empty;
 
                 switch (ls_transType)
@@ -150,6 +153,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in fP = new FrmManager_in(input);
                         fP.ShowDialog();
                         Ret = fP.Ret;
+                        fP.Dispose();
                         pos_returnString = Ret.Msg;
                         break;
                     case "D":
@@ -167,6 +171,7 @@ namespace EVMETOR.UnionPay
                             FrmManager_in Frm_input = new FrmManager_in(input);
                             Frm_input.ShowDialog();
                             Ret = Frm_input.Ret;
+                            Frm_input.Dispose();
                             pos_returnString = Ret.Msg;
                         }
                         else
@@ -181,6 +186,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in Frm_input_query = new FrmManager_in(input);
                         Frm_input_query.ShowDialog();
                         Ret = Frm_input_query.Ret;
+                        Frm_input_query.Dispose();
                         pos_returnString = Ret.Msg;
                         break;
                     default: ret.MessageText = "没有此交易类型"; return ret;
