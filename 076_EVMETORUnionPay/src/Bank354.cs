@@ -271,8 +271,9 @@ namespace EVMETOR.UnionPay
                         int amount2 = Convert.ToInt32((((decimal)(input.Amount)) * ((decimal)(100))));
                         String stramount2 = amount2.ToString().PadLeft(12, '0');
 
-                        // A card memo has four '/' fields: payment type, reference, time and
-                        // amount. Index 3 is the original amount, and a shorter memo throws.
+                        // A card memo has four '/' fields: payment type, ticket number, original
+                        // reference number and amount. Index 3 is the original amount, and a
+                        // shorter memo throws.
                         String[] arrays = input.Memo.Split('/');
                         pos_in.mis_trade_number = arrays[1].ToString();
                         pos_in.ref_no = arrays[2].ToString();
@@ -287,7 +288,7 @@ namespace EVMETOR.UnionPay
                             GLog.WriteLog("当天整单退款调用撤销接口");
                             Output.TransType = TransType.Cancel;
                             pos_in.txn_type = "001";
-                            pos_in.mis_trade_number = arrays[0].ToString();
+                            pos_in.mis_trade_number = arrays[1].ToString();
                             pos_in.ref_no = arrays[1].ToString();
                             pos_in.tr_amount = stramount2;
                             tempbankstr = pos_in.pos_client_no
@@ -308,7 +309,7 @@ namespace EVMETOR.UnionPay
                             Output.TransType = TransType.Return;
                             pos_in.txn_type = "002";
                             pos_in.mis_trade_number = arrays[0].ToString();
-                            pos_in.ref_no = arrays[1].ToString();//系统参考号，退货要带
+                            pos_in.ref_no = arrays[2].ToString().PadRight(15);//系统参考号，退货要带
                             pos_in.tr_amount = stramount2;
                             tempbankstr = pos_in.pos_client_no
                                           + pos_in.oper_no
@@ -442,9 +443,9 @@ namespace EVMETOR.UnionPay
                 {
                     if ((ls_transType == "C") || (ls_transType == "D") || (ls_transType == "R"))
                     {
-                        // Card number is bytes 6 to 25, reference bytes 26 to 31, and time bytes
-                        // 123 to 137. The reply must therefore be at least 138 bytes long, or
-                        // GetString throws.
+                        // Card number is bytes 6 to 25, ticket number bytes 26 to 31, and original
+                        // reference number bytes 123 to 137. The reply must therefore be at least
+                        // 138 bytes long, or GetString throws.
                         string card = gb.GetString(buf, 6, 20).Trim();
                         if (card.Length == 0)
                         {
