@@ -287,11 +287,11 @@ namespace EVMETOR.UnionPay
                         packdata.oriTransTime = inputvoucher[4].ToString();//原交易时间
                         DateTime refTime = DateTime.ParseExact(packdata.oriTransTime, "yyyyMMddHHmmss",
                           System.Globalization.CultureInfo.CurrentCulture);
-                        // Days truncates toward zero and "now" is today's midnight. For example,
-                        // an original at 20:00 yesterday gives -4 hours, so 0 days, and 10:00
-                        // today also gives 0. Any value of 0 is voided and all others are
+                        // Days is counted from the original's calendar date to today's midnight.
+                        // For example, an original at 20:00 yesterday gives 1 day, and 10:00
+                        // today gives 0. Any value of 0 is voided and all others are
                         // refunded.
-                        int dateCount = (now - refTime).Days;
+                        int dateCount = (now - refTime.Date).Days;
 
                         if (referenceno == "银联刷卡")
                         {
@@ -487,7 +487,7 @@ namespace EVMETOR.UnionPay
 
                         StringBuilder ls_result1 = new StringBuilder(1024);
                         packdata.consumeType = "queryOrder";
-                        packdata.oriOutOrderNo = ls_outOrderNo;
+                        packdata.oriOutOrderNo = ls_transType == "M" ? input.Memo : ls_outOrderNo;
                         querty_buf1.Append(uniform_stretegy_part);
                         querty_buf1.Append(packdata.consumeType);
                         querty_buf1.Append("?oriOutOrderNo=" + packdata.oriOutOrderNo);
@@ -560,8 +560,10 @@ namespace EVMETOR.UnionPay
                         {
                             // Only card payments return a card number. Other channels get the
                             // placeholder below.
-                            if (ls_transType == "C")
+                            if (ls_transType == "C" || ls_transType == "M")
                             {
+                                if (ls_transType == "M" && !string.IsNullOrEmpty(input.PayCode))
+                                    referenceno = Util.confirmPayType(input.PayCode);
                                 referecnceNo = jsonMessage["referenceNo"].ToString().Trim();
                                 voucherNo = jsonMessage["voucherNo"].ToString().Trim();
                                 transTime = jsonMessage["transTime"].ToString().Trim();
