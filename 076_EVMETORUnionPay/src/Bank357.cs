@@ -139,8 +139,8 @@ namespace EVMETOR.UnionPay
                 }
                 String regExpressionCard = "[A-Z0-9]";
                 // A code starting with "02" gets a second dialog where the cashier confirms it as
-                // a 丰收互联码 payment. Substring(0, 2) throws on a one-character code.
-                if (string.IsNullOrEmpty(input.PayCode) || input.PayCode.Substring(0, 2) == "02")
+                // a 丰收互联码 payment.
+                if (string.IsNullOrEmpty(input.PayCode) || input.PayCode.StartsWith("02", StringComparison.Ordinal))
                 {
                     FrmBankchoose408 frmBankchoose408 = new FrmBankchoose408(true);
                     frmBankchoose408.ShowDialog();
@@ -175,7 +175,7 @@ namespace EVMETOR.UnionPay
                     // Codes that confirmPayType does not know are accepted only as 丰收互联码, which
                     // needs the "02" prefix. The regex only asks for one capital letter or digit
                     // anywhere in the code.
-                    if (System.Text.RegularExpressions.Regex.IsMatch(input.PayCode, regExpressionCard) && input.PayCode.Substring(0, 2) == "02")
+                    if (System.Text.RegularExpressions.Regex.IsMatch(input.PayCode, regExpressionCard) && input.PayCode.StartsWith("02", StringComparison.Ordinal))
                     {
                         ls_payq = "丰收互联码";
                     }

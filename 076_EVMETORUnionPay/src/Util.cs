@@ -334,10 +334,10 @@ namespace EVMETOR.UnionPay
             string convertStr = string.Empty;
             if ((!string.IsNullOrEmpty(payCode))&&(!(payCode == "")))
             {
-                // Classifies a payment code by its first two digits; a one-character code makes
-                // Substring throw. Prefixes 25–30, 10–19, 62 and 01 map to four schemes, and
-                // anything else maps to an empty string.
-                string prefix = payCode.Substring(0, 2);
+                // Classifies a payment code by its first two digits; a one-character code matches
+                // no prefix. Prefixes 25–30, 10–19, 62 and 01 map to four schemes, and anything
+                // else maps to an empty string.
+                string prefix = payCode.Length < 2 ? payCode : payCode.Substring(0, 2);
                 if (prefix == "25" || prefix == "26" || prefix == "27" || prefix == "28" || prefix == "29" || prefix == "30")
                 {
                     convertStr = "支付宝";

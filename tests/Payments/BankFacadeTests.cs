@@ -238,5 +238,16 @@ namespace Enterprise.Tests.Payments
 
             Assert.Contains("21000000000500" + new string(' ', 26) + "4200000001".PadRight(50) + new string(' ', 52), written);
         }
+
+        [Fact]
+        public void Adapter_339_refuses_a_one_character_pay_code()
+        {
+            new BankSetting { BankCode = "339" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.Pay, Amount = 12.34m, PosID = "01", OperID = "1001", PayCode = "1" });
+
+            Assert.Equal(0, result.Response);
+            Assert.Equal("只支持微信支付宝银联二维码！", result.MessageText);
+        }
     }
 }
