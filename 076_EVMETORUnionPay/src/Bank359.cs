@@ -25,7 +25,7 @@ namespace EVMETOR.UnionPay
                 case TransType.Pay: //交易
                     return CallMeth(input, "C");
                 case TransType.Query: //查询
-                    return CallMeth(input, "Q");
+                    return CallMeth(input, "M");
 
                 case TransType.Return://退款
                     return CallMeth(input, "R");
@@ -60,6 +60,7 @@ namespace EVMETOR.UnionPay
                 if (String.IsNullOrEmpty(payChannel))
                 {
                     result.MessageText = "收银员取消交易!";
+                    frm.Dispose();
                     return result;
                 }
                 if (payChannel == "银行卡")
@@ -71,6 +72,7 @@ namespace EVMETOR.UnionPay
                 {
                     input.PayCode = frm.QrCode;
                 }
+                frm.Dispose();
             }
             // PayCode "11" starts the same history recovery as in Bank322. On success the call
             // becomes a query ("M") for the chosen order.
@@ -88,6 +90,7 @@ namespace EVMETOR.UnionPay
                     SICHUANSCANPAY.SubForm.FormVerification frmorder = new SICHUANSCANPAY.SubForm.FormVerification();
                     frmorder.ShowDialog();
                     string checkstr = frmorder.retinfo;
+                    frmorder.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + checkstr);
                     if (String.IsNullOrEmpty(checkstr))
                     {
@@ -144,6 +147,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in fromHScvvip = new FrmManager_in(input);
                     fromHScvvip.ShowDialog();
                     commmonret = fromHScvvip.Ret;
+                    fromHScvvip.Dispose();
                     if (commmonret.status == "02")
                     {
                         String moneys = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
@@ -183,6 +187,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in fromHScvvip1 = new FrmManager_in(input);
                         fromHScvvip1.ShowDialog();
                         commmonret = fromHScvvip1.Ret;
+                        fromHScvvip1.Dispose();
 
                         if (commmonret.status == "02")
                         {
@@ -218,6 +223,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in fromHScvvip2 = new FrmManager_in(input);
                     fromHScvvip2.ShowDialog();
                     commmonret = fromHScvvip2.Ret;
+                    fromHScvvip2.Dispose();
 
                     if (commmonret.status == "02")
                     {
@@ -306,12 +312,14 @@ namespace EVMETOR.UnionPay
 
                 // Relative path, so the file lands in the current working directory. It is encoded
                 // as GB2312, as in Bank322.
-                FileStream fs = File.Open("BankPrint.txt", FileMode.Create);
-                byte[] b = Encoding.GetEncoding("GB2312").GetBytes(printcontent.ToString());
-                fs.Write(b, 0, b.Length);
-                fs.Flush();
-                fs.Close();
-                fs.Dispose();
+                using (FileStream fs = File.Open("BankPrint.txt", FileMode.Create))
+                {
+                    byte[] b = Encoding.GetEncoding("GB2312").GetBytes(printcontent.ToString());
+                    fs.Write(b, 0, b.Length);
+                    fs.Flush();
+                    fs.Close();
+                    fs.Dispose();
+                }
 
             }
             catch (Exception ex)
