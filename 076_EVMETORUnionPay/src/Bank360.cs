@@ -238,7 +238,7 @@ namespace EVMETOR.UnionPay
                 // refunded through the terminal, and everything else goes through the QR dialog.
                 string[] jkv = input.Memo.Split(new char[] { '/' });
                 PayTypeName = jkv[0];
-                if (jkv[0] == "银联卡" || jkv[0] == "银联卡退货")
+                if (jkv[0] == "银联卡" || jkv[0] == "银联卡支付" || jkv[0] == "银联卡退货")
                 {
                     PayTypeNo = "01";  //标识银联卡退款
                 }
@@ -320,7 +320,7 @@ namespace EVMETOR.UnionPay
                             // A refund on the same calendar day as the original sale is sent as a
                             // void (trans "01") keyed on the original trace number in Memo[1].
                             // Older sales fall through to a return (trans "02") keyed on the
-                            // reference number in Memo[2] and the original date.
+                            // reference number in Memo[1] and the original date.
                             if (day >= 0 && day < 1) //退货
                             {
                                 ret.TransType = TransType.Cancel;
@@ -338,7 +338,7 @@ namespace EVMETOR.UnionPay
                             MisPosStruct.trans = "02";
                             MisPosStruct.posid = deviceNo;
                             MisPosStruct.operid = operid;
-                            MisPosStruct.old_reference = okvz[2].ToString();//交易参考号，就是原交易返回中的交易参考号
+                            MisPosStruct.old_reference = okvz[1].ToString().PadRight(12, ' ');//交易参考号，就是原交易返回中的交易参考号
                             MisPosStruct.old_date = ids;//02 = 退 货 , 2 月 1 日 线 下 退 货 ， 退 货 是 不 需 要 输 入 卡 号 和 密 码 的
                             break;
                         }
