@@ -79,6 +79,7 @@ namespace EVMETOR.UnionPay
                 if (string.IsNullOrEmpty(bankType))
                 {
                     ret.MessageText = "收银员取消交易!";
+                    f1.Dispose();
                     return ret;
                 }
                 if (bankType == "银行卡")
@@ -90,6 +91,7 @@ namespace EVMETOR.UnionPay
                 {
                     input.PayCode = f1.QrCode;
                 }
+                f1.Dispose();
 
             }
             // A pay code of exactly "11" does not pay. It opens recovery of an earlier order from
@@ -110,6 +112,7 @@ namespace EVMETOR.UnionPay
                     FormVerification myform = new FormVerification();
                     myform.ShowDialog();
                     string selctedorder = myform.retinfo;
+                    myform.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + selctedorder);
                     if (string.IsNullOrEmpty(selctedorder))
                     {
@@ -156,7 +159,7 @@ namespace EVMETOR.UnionPay
                 payType = Util.confirmPayType(input.PayCode);
                 if (String.IsNullOrEmpty(payType) || payType == "")
                 {
-                    if (input.PayCode.Substring(0, 2) == "78")
+                    if (input.PayCode.StartsWith("78", StringComparison.Ordinal))
                     {
                         payType = "芝米钱包付款码";
                     }
@@ -181,6 +184,7 @@ namespace EVMETOR.UnionPay
                         f1.ShowDialog();
 
                         _optMsg = f1.Ret;
+                        f1.Dispose();
                         if (_optMsg.status == "02")
                         {
                             var s1 = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
@@ -217,6 +221,7 @@ namespace EVMETOR.UnionPay
                             var f1 = new FrmManager_in(input);
                             f1.ShowDialog();
                             _optMsg = f1.Ret;
+                            f1.Dispose();
                             if (_optMsg.status == "02")
                             {
                                 var s1 = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
@@ -252,6 +257,7 @@ namespace EVMETOR.UnionPay
                         var f1 = new FrmManager_in(input);
                         f1.ShowDialog();
                         _optMsg = f1.Ret;
+                        f1.Dispose();
                         if (_optMsg.status == "02")
                         {
                             var s1 = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
