@@ -218,16 +218,16 @@ namespace EVMETOR.UnionPay
                             return bankParm;
                         }
 
-                        // Partial refunds are refused only on the sale day itself (Days == 0). A
-                        // later-day refund with a different amount is not caught here.
+                        // Partial refunds are refused on the sale day itself (Days == 0). A
+                        // later-day refund is refused by the check below.
                         if (Convert.ToDouble(input.Amount) != Convert.ToDouble(frs_amount) && date.Days >= 0 && date.Days < 1)
                         {
                             bankParm.MessageText = "不支持部分退款";
                             return bankParm;
                         }
-                        // A refund exactly one calendar day after the sale (Days == 1) passes both
-                        // checks. Only two or more days back is refused.
-                        if (date.Days > 1)
+                        // A refund one or more calendar days after the sale (Days >= 1) is refused
+                        // here.
+                        if (date.Days >= 1)
                         {
                             bankParm.MessageText = "不支持跨天退款";
                             return bankParm;
