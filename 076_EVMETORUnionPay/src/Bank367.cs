@@ -353,14 +353,16 @@ namespace EVMETOR.UnionPay
 
             try
             {
-                // Close, and with it the file handle, is only reached if Write succeeds. An
-                // exception during Write leaves the stream open until it is finalized.
-                System.IO.FileStream fs = System.IO.File.Open("BankPrint.txt", System.IO.FileMode.Create);
-                byte[] myByte = System.Text.Encoding.GetEncoding("GB2312").GetBytes(msd.ToString());
-                fs.Write(myByte, 0, myByte.Length);
-                fs.Flush();
-                fs.Close();
-                fs.Dispose();
+                // The using block closes the stream, and with it the file handle, even when
+                // Write throws.
+                using (System.IO.FileStream fs = System.IO.File.Open("BankPrint.txt", System.IO.FileMode.Create))
+                {
+                    byte[] myByte = System.Text.Encoding.GetEncoding("GB2312").GetBytes(msd.ToString());
+                    fs.Write(myByte, 0, myByte.Length);
+                    fs.Flush();
+                    fs.Close();
+                    fs.Dispose();
+                }
             }
             catch (Exception)
             {
