@@ -291,7 +291,7 @@ namespace EVMETOR.UnionPay
             var confirms = "是";
             // Unresolved QR results are queried again by order number. Card payments, code
             // "P000X9", and requests without a MerchantNo skip this step and are decoded directly.
-            if (returnCode != "000000" && merchantNo != "银联|刷卡" && returnCode != "P000X9" && !string.IsNullOrEmpty(input.MerchantNo))
+            if (returnCode != "000000" && merchantNo != "银联|刷卡" && returnCode != "P000X9" && !string.IsNullOrEmpty(input.MerchantNo) && !string.IsNullOrEmpty(merchantNo))
             {
                 #region 联网查询
                 bool flag = true;
@@ -338,6 +338,7 @@ namespace EVMETOR.UnionPay
                     FrmBankSelectquery0981 jh = new FrmBankSelectquery0981();
                     jh.ShowDialog();
                     confirms = jh.bankNo;
+                    jh.Dispose();
                     if (confirms == "否")
                     {
                         pm.MessageText = @"操作员人工取消交易查询结果,实际交易结果以机器为准！";
