@@ -73,6 +73,7 @@ namespace EVMETOR.UnionPay
                 if (string.IsNullOrEmpty(bankType))
                 {
                     retparam.MessageText = "收银员取消交易!";
+                    f1.Dispose();
                     return retparam;
                 }
                 if (bankType == "银行卡")
@@ -84,6 +85,7 @@ namespace EVMETOR.UnionPay
                 {
                     input.PayCode = f1.QrCode;
                 }
+                f1.Dispose();
 
             }
 
@@ -103,6 +105,7 @@ namespace EVMETOR.UnionPay
                     FormVerification myform = new FormVerification();
                     myform.ShowDialog();
                     string selctedorder = myform.retinfo;
+                    myform.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + selctedorder);
                     if (string.IsNullOrEmpty(selctedorder))
                     {
@@ -140,7 +143,7 @@ namespace EVMETOR.UnionPay
                 }
                 // Only codes starting with "51" are accepted here. A recovered order must also
                 // carry such a code.
-                if (input.PayCode.Substring(0, 2) != "51")
+                if (!input.PayCode.StartsWith("51", StringComparison.Ordinal))
                 {
                     retparam.MessageText = "只支持翼支付二维码！";
                     return retparam;
@@ -159,6 +162,7 @@ namespace EVMETOR.UnionPay
                         f1.ShowDialog();
 
                         _optMsg = f1.Ret;
+                        f1.Dispose();
                         if (_optMsg.status == "02")
                         {
                             var s1 = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
@@ -193,6 +197,7 @@ namespace EVMETOR.UnionPay
                             var f1 = new FrmManager_in(input);
                             f1.ShowDialog();
                             _optMsg = f1.Ret;
+                            f1.Dispose();
                             if (_optMsg.status == "02")
                             {
                                 var s1 = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
@@ -229,6 +234,7 @@ namespace EVMETOR.UnionPay
                         var f1 = new FrmManager_in(input);
                         f1.ShowDialog();
                         _optMsg = f1.Ret;
+                        f1.Dispose();
                         if (_optMsg.status == "02")
                         {
                             var s1 = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
