@@ -131,6 +131,8 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose bankForm = new FrmBankchoose(ls_transType == "C");
                 bankForm.ShowDialog();
                 bankNo = bankForm.bankNo;
+                string qrCode = bankForm.QrCode;
+                bankForm.Dispose();
                 if (string.IsNullOrEmpty(bankNo))
                 {
                     ret.MessageText = "收银员取消交易!";
@@ -143,7 +145,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    input.PayCode = bankForm.QrCode;
+                    input.PayCode = qrCode;
                     payType = "02";
                 }
             }
