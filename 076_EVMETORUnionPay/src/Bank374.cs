@@ -77,6 +77,7 @@ namespace EVMETOR.UnionPay
                 if (string.IsNullOrEmpty(OV_BCH))
                 {
                     ret.MessageText = "收银员取消交易!";
+                    bankchoose.Dispose();
                     return ret;
                 }
                 else if (OV_BCH == "银行卡")
@@ -86,6 +87,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                     input.PayCode = bankchoose.QrCode;
+                bankchoose.Dispose();
             }
 
             #region "更改方式，预防中通后台亲送无法退款"
@@ -103,6 +105,7 @@ namespace EVMETOR.UnionPay
                     FormVerification fv = new FormVerification();
                     fv.ShowDialog();
                     string retinfo = fv.retinfo;
+                    fv.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + retinfo);
                     if (string.IsNullOrEmpty(retinfo))
                     {
@@ -195,6 +198,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frmin = new FrmManager_in(input);
                         frmin.ShowDialog();
                         crp = frmin.Ret;
+                        frmin.Dispose();
                         ResultMessage = crp.Msg;
                         break;
                     #endregion
@@ -205,10 +209,8 @@ namespace EVMETOR.UnionPay
                         ret.TransType = TransType.Return;
                         string[] memoinfo = input.Memo.Split(new char[] { '/' });
                         string netPayType = string.Empty, netOldOrderNo = string.Empty, netReason = string.Empty, netRefundNY = string.Empty;
-                        // The guard only checks for three parts, yet index [5] is read, so Memo
-                        // needs at least six slash-separated parts or the read throws
-                        // IndexOutOfRangeException.
-                        if (memoinfo.Length >= 3)
+                        // Index [5] is read, so Memo needs at least six slash-separated parts.
+                        if (memoinfo.Length >= 6)
                         {
                             ResultMessage = memoinfo[0];
                             netOldOrderNo = memoinfo[1];
@@ -223,6 +225,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frmin1 = new FrmManager_in(input);
                         frmin1.ShowDialog();
                         crp = frmin1.Ret;
+                        frmin1.Dispose();
                         break;
                     #endregion
                     case "M":
@@ -231,6 +234,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frmin2 = new FrmManager_in(input);
                         frmin2.ShowDialog();
                         crp = frmin2.Ret;
+                        frmin2.Dispose();
                         ResultMessage = crp.Msg;
                         break;
                     default:
