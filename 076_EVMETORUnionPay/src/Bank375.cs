@@ -466,6 +466,7 @@ namespace EVMETOR.UnionPay
                         FrmBankSelectquery0981 frmbank = new FrmBankSelectquery0981();
                         frmbank.ShowDialog();
                         string isQuery = frmbank.bankNo;
+                        frmbank.Dispose();
                         // Cancelling only stops the till waiting. The terminal may still have
                         // charged the card, so the cashier is told to check the machine.
                         if (isQuery == "否" || isQuery == "")
@@ -532,7 +533,7 @@ namespace EVMETOR.UnionPay
                     }
                 }
                 //解析响应报文
-                rspMsg = jpar.ToString().Trim();
+                rspMsg = rspMsg.Trim();
                 if (rspMsg.Length < 1)
                 {
                     GLog.WriteLog_error_new(input.FlowNo, input.PayCode, appOrderNo, input.Amount.ToString("F2"));
@@ -767,6 +768,7 @@ namespace EVMETOR.UnionPay
                         FrmBankSelectquery0981 frmbank = new FrmBankSelectquery0981();
                         frmbank.ShowDialog();
                         string isQuery = frmbank.bankNo;
+                        frmbank.Dispose();
                         if (isQuery == "否" || isQuery == "")
                         {
                             GLog.WriteLog_error_new(input.FlowNo, input.PayCode, appOrderNo, input.Amount.ToString("F2"));
