@@ -508,6 +508,7 @@ namespace EVMETOR.UnionPay
                         //如果payType为空说明没有选择交易类型
                         if (string.IsNullOrEmpty(payType))
                         {
+                            frm.Dispose();
                             outBank.MessageText = "收银员取消交易!";
                             return outBank;
                         }
@@ -520,6 +521,7 @@ namespace EVMETOR.UnionPay
                         {
                             input.PayCode = frm.QrCode;
                         }
+                        frm.Dispose();
                     }
 
                     // An empty PayCode means a card sale, type 05. Otherwise the code is sent as a
@@ -588,6 +590,7 @@ namespace EVMETOR.UnionPay
                         dotNetPOS.FrmBankchooseretinput029 frmban = new FrmBankchooseretinput029();
                         frmban.ShowDialog();
                         string str = frmban.retinfo;
+                        frmban.Dispose();
                         if (string.IsNullOrEmpty(str))
                         {
                             MessageBox.Show("二维码信息为空,不能退货！");
