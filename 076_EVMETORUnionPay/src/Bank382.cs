@@ -299,9 +299,10 @@ namespace EVMETOR.UnionPay
                             reqStr.Append(("".PadRight(60, ' ')));
                             break;
                         }
+                    case "D":
                     case "R":
                         {
-                            // Case "R" reaches here only on the card channel. The memo must split
+                            // Cases "D" and "R" reach here only on the card channel. The memo must split
                             // into exactly five parts, with part 2 a decimal amount and part 3 a
                             // date, as written by a successful sale.
                             bankParm.TransType = TransType.Cancel;
@@ -424,7 +425,7 @@ namespace EVMETOR.UnionPay
                 if (retState == "00")
                 {
                     #region 返回成功
-                    if (ls_transType == "C" || ls_transType == "R")
+                    if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")
                     {
                         #region 成功
                         // Card number is read from bytes 57-75. An empty value is replaced by the
