@@ -178,6 +178,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in pay = new FrmManager_in(input);
                         pay.ShowDialog();
                         commRet = pay.Ret;
+                        pay.Dispose();
                         ls_batchNo = commRet.Msg;
                         break;
 
@@ -203,6 +204,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in tui = new FrmManager_in(input);
                         tui.ShowDialog();
                         commRet = tui.Ret;
+                        tui.Dispose();
                         break;
 
                     case "M":           //扫一扫查询
@@ -211,6 +213,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in pye = new FrmManager_in(input);
                         pye.ShowDialog();
                         commRet=pye.Ret;
+                        pye.Dispose();
                         ls_batchNo = commRet.Msg;
                         break;
                     default:
