@@ -248,6 +248,8 @@ namespace EVMETOR.UnionPay
                 var form4 = new FrmBankchoose146(ls_transType == "C");
                 form4.ShowDialog();
                 smsName = form4.bankNo;
+                var qrCode = form4.QrCode;
+                form4.Dispose();
                 if (string.IsNullOrEmpty(smsName))
                 {
                     parm.MessageText = "收银员取消交易!";
@@ -260,7 +262,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    input.PayCode = form4.QrCode;
+                    input.PayCode = qrCode;
                     str2 = "02";
                 }
             }
@@ -323,6 +325,7 @@ namespace EVMETOR.UnionPay
                     var form2 = new FormVerification();
                     form2.ShowDialog();
                     string retinfo = form2.retinfo;
+                    form2.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + retinfo);
                     if (string.IsNullOrEmpty(retinfo))
                     {
@@ -428,7 +431,7 @@ namespace EVMETOR.UnionPay
 
                     case "D":
                     case "R":
-                        // The Memo of a card sale is "order/date/terminal/channel", as written at
+                        // The Memo of a card sale is "reference/date/terminal/channel", as written at
                         // the end of the success path below. Index [3] holds the channel code; a
                         // Memo with fewer than four fields is rejected with an error message.
                         parm.TransType = TransType.Cancel;
@@ -464,6 +467,7 @@ namespace EVMETOR.UnionPay
                             var form = new FrmBankchooseretinput029();
                             form.ShowDialog();
                             string retinfo = form.retinfo;
+                            form.Dispose();
                             if (string.IsNullOrEmpty(retinfo))
                             {
                                 MessageBox.Show("二维码信息为空,不能退货！");
@@ -611,7 +615,7 @@ namespace EVMETOR.UnionPay
                             // operations.
                             str21 = "9999999999999999999";
                         }
-                        str22 = new string(mis_Pos_Restr.QROrderNo).TrimEnd(new char[] { '\0' }).Trim();
+                        str22 = new string(str2 == "01" ? mis_Pos_Restr.ReferNo : mis_Pos_Restr.QROrderNo).TrimEnd(new char[] { '\0' }).Trim();
                         str23 = new string(mis_Pos_Restr.TransDate).TrimEnd(new char[] { '\0' }).Trim();
                         str24 = new string(mis_Pos_Restr.TerminalId).TrimEnd(new char[] { '\0' }).Trim();
                         string source = new string(mis_pos_str.transAmount).TrimEnd(new char[] { '\0' }).Trim();
@@ -628,7 +632,7 @@ namespace EVMETOR.UnionPay
                         parm.OperName = input.OperName;
 
                         // This Memo is the exact input that the void and refund path later splits
-                        // on "/": order/date/terminal/channel.
+                        // on "/": reference (order for a scanned code)/date/terminal/channel.
                         parm.Memo = str22 + "/" + str23 + "/" + str24 + "/" + str2;
                         parm.MessageText = "";
                     }
@@ -769,7 +773,7 @@ namespace EVMETOR.UnionPay
                 // them, so Trim on return_code assumes the client always writes it.
                 if (qrcode_out.return_code.Trim() == "00")
                 {
-                    if ((ls_transType == "C") || (ls_transType == "R"))
+                    if ((ls_transType == "C") || (ls_transType == "R") || (ls_transType == "M"))
                     {
                         string str32 = qrcode_out.card_no;
                         if (str32.Trim().Length == 0)

@@ -272,6 +272,8 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose146 FBC = new FrmBankchoose146(ls_transType == "C" ? true : false);
                 FBC.ShowDialog();
                 string cardtype = FBC.bankNo;//银行卡是空
+                string qrCode = FBC.QrCode;
+                FBC.Dispose();
                 if (string.IsNullOrEmpty(cardtype))
                 {
                     ret.MessageText = "收银员取消交易!";
@@ -284,7 +286,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    input.PayCode = FBC.QrCode;
+                    input.PayCode = qrCode;
                     autoFlag = "02";
                 }
             }
@@ -356,6 +358,7 @@ namespace EVMETOR.UnionPay
                     FormVerification FV = new FormVerification();
                     FV.ShowDialog();
                     string resultx = FV.retinfo;
+                    FV.Dispose();
 
 
                     GLog.WriteLog("银联接口查询结果,选中:" + resultx);
@@ -747,7 +750,7 @@ namespace EVMETOR.UnionPay
                 // no polling.
                 if (qRCODE_OUT.return_code.Trim() == "00")
                 {
-                    if (ls_transType == "C" || ls_transType == "R")
+                    if (ls_transType == "C" || ls_transType == "R" || ls_transType == "M")
                     {
                         string cardno = qRCODE_OUT.card_no;//取卡号
                         if (cardno.Trim().Length == 0)
@@ -802,8 +805,8 @@ namespace EVMETOR.UnionPay
                     }
                     else
                     {
-                        // A successful query or void carries no amount or card, so placeholders
-                        // are returned.
+                        // A successful void carries no amount or card, so placeholders are
+                        // returned.
                         ret.Response = 1;
                         ret.CardNo = "9999999999999999999";
                         ret.Amount = 0;
