@@ -214,6 +214,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frmP = new FrmManager_in(input);
                         frmP.ShowDialog();
                         ret = frmP.Ret;
+                        frmP.Dispose();
                         if (ret.status == "02")
                         {
                             output.Response = 1;
@@ -252,6 +253,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frmR = new FrmManager_in(input);
                         frmR.ShowDialog();
                         ret = frmR.Ret;
+                        frmR.Dispose();
                         if (ret.status == "02")
                         {
                             output.Response = 1;
@@ -276,6 +278,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frmQ = new FrmManager_in(input);
                         frmQ.ShowDialog();
                         ret = frmQ.Ret;
+                        frmQ.Dispose();
                         if (ret.status == "02")
                         {
                             output.Response = 1;
