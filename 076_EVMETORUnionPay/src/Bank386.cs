@@ -260,6 +260,8 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose146 frm = new FrmBankchoose146(ls_transType == "C"? true: false);
                 frm.ShowDialog();
                string k = frm.bankNo;
+                string qr = frm.QrCode;
+                frm.Dispose();
                 if (string.IsNullOrEmpty(k))
                 {
                     temp.MessageText = "收银员取消交易!";
@@ -273,7 +275,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    input.PayCode = frm.QrCode;
+                    input.PayCode = qr;
                     PayType = "02";
                 }
 
@@ -339,6 +341,7 @@ namespace EVMETOR.UnionPay
                     FormVerification fm = new FormVerification();
                     fm.ShowDialog();
                     string aa = fm.retinfo;
+                    fm.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + aa);
                     if (string.IsNullOrEmpty(aa))
                     {
