@@ -224,9 +224,8 @@ namespace EVMETOR.UnionPay
             InitUnionPayByPort();
             temp.Response = 0;
             string str_amt = "";
-            // Space(8 - length) throws ArgumentOutOfRangeException when the trimmed PosID is
-            // longer than 8 characters, because PadLeft rejects a negative width.
-            string ut_posid = string.Concat(input.PosID.Trim(), Space(8 - input.PosID.Trim().Length));
+            // The POS ID is right-padded to 8 characters. An ID longer than 8 is kept as it is.
+            string ut_posid = string.Concat(input.PosID.Trim(), Space(Math.Max(0, 8 - input.PosID.Trim().Length)));
 
             string ut_rsvdtxt = input.OperID.Trim();
             string ut_memMsg = "";
@@ -362,9 +361,8 @@ namespace EVMETOR.UnionPay
                     postr.Append("?oriOutOrderNo=" + UnionPayBit.oriOutOrderNo);
                     break;
                 case "A":
-                    // Login reports its type as Query. channelId is never set on this path, so it
-                    // is appended with an empty value.
-                    temp.TransType = TransType.Query;
+                    // channelId is never set on this path, so it is appended with an empty value.
+                    temp.TransType = TransType.SignIn;
                     UnionPayBit.consumeType = "login";
                     UnionPayBit.operatorNo = ut_rsvdtxt.Trim();
                     postr.Append(prefix);

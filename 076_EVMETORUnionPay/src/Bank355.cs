@@ -128,7 +128,7 @@ namespace EVMETOR.UnionPay
 
             #region -----公共输入参数填充-----
 
-            string posid = input.PosID.Trim() + Space(8 - input.PosID.Trim().Length);
+            string posid = input.PosID.Trim() + Space(Math.Max(0, 8 - input.PosID.Trim().Length));
             string oper = input.OperID.Trim();
 
             StringBuilder ls_in_data = new StringBuilder();
@@ -400,8 +400,7 @@ namespace EVMETOR.UnionPay
                         }
 
                     case "A":
-                        // Sign-in is reported as Query, not as SignIn.
-                        output.TransType = TransType.Query;
+                        output.TransType = TransType.SignIn;
                         packdata.consumeType = "login";
                         packdata.operatorNo = oper.Trim();
                         packdata.channelId = "acquire";

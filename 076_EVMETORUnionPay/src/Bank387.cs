@@ -159,6 +159,8 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose146 frmBankchoose = new FrmBankchoose146(ls_transType == "C");
                 frmBankchoose.ShowDialog();
                 wxtype = frmBankchoose.bankNo;
+                var qrCode = frmBankchoose.QrCode;
+                frmBankchoose.Dispose();
                 if (string.IsNullOrEmpty(wxtype))
                 {
                     ret.MessageText = "收银员取消交易!";
@@ -177,7 +179,7 @@ namespace EVMETOR.UnionPay
                     {
                         // The scanned code from the dialog replaces any code passed in and is
                         // checked below like a typed code.
-                        input.PayCode = frmBankchoose.QrCode;
+                        input.PayCode = qrCode;
                     }
                 }
             }
@@ -205,6 +207,7 @@ namespace EVMETOR.UnionPay
                     FormVerification frmchange = new FormVerification();
                     frmchange.ShowDialog();
                     string retstr = frmchange.retinfo;
+                    frmchange.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + retstr);
                     if (string.IsNullOrEmpty(retstr))
                     {
@@ -278,12 +281,12 @@ namespace EVMETOR.UnionPay
             #region 退款字符串处理
             if (ls_transType == "D" || ls_transType == "R")
             {
-                // Memo field 0 decides the route. Only the labels "银联卡" or "银联卡退货" take the card
-                // path and any other value goes to the wallet path. A Memo without '/' still
-                // yields field 0.
+                // A two-part Memo ("referenceNo/voucherNo") or the labels "银联卡" or "银联卡退货" in
+                // field 0 take the card path and any other value goes to the wallet path. A Memo
+                // without '/' still yields field 0.
                 string[] retmemo = input.Memo.Split('/');
                 Display = retmemo[0];
-                if (retmemo[0] == "银联卡" || retmemo[0] == "银联卡退货")
+                if (retmemo.Length == 2 || retmemo[0] == "银联卡" || retmemo[0] == "银联卡退货")
                 {
                     BizType = "01";
                 }
@@ -303,9 +306,9 @@ namespace EVMETOR.UnionPay
                 InitUnionPayByPort();
                 ret.Response = 0;
                 string Ramt = string.Empty;
-                // The POS ID is right-padded to 8 characters. An ID longer than 8 gives Space a
-                // negative count, and PadLeft throws.
-                string posID = input.PosID.Trim() + Space(8 - input.PosID.Trim().Length);
+                // The POS ID is right-padded to 8 characters. An ID longer than 8 is kept as it
+                // is.
+                string posID = input.PosID.Trim() + Space(Math.Max(0, 8 - input.PosID.Trim().Length));
                 string operid = input.OperID.Trim();
                 PrintFile = "toprint.txt";
                 string amount = "";
@@ -452,7 +455,7 @@ namespace EVMETOR.UnionPay
                         break;
                     case "A":
                         {
-                            ret.TransType = TransType.Query;  //签到
+                            ret.TransType = TransType.SignIn;  //签到
                             mis_pos_str.consumeType = "login";//业务类型
                             mis_pos_str.operatorNo = operid.Trim();
                             requestBuilder.Append(url);
@@ -660,6 +663,7 @@ namespace EVMETOR.UnionPay
                             FrmManager_in frmPay = new FrmManager_in(input);
                             frmPay.ShowDialog();
                             retParam = frmPay.Ret;
+                            frmPay.Dispose();
                             break;
                         case "D":
                         case "R":
@@ -676,6 +680,7 @@ namespace EVMETOR.UnionPay
                                 FrmManager_in frmReturn = new FrmManager_in(input);
                                 frmReturn.ShowDialog();
                                 retParam = frmReturn.Ret;
+                                frmReturn.Dispose();
                                 // The original channel order number from Memo is attached after
                                 // the dialog returns, overwriting anything the dialog set.
                                 retParam.orderNo_SX = reoptn;
@@ -693,6 +698,7 @@ namespace EVMETOR.UnionPay
                                 FrmManager_in frmquery = new FrmManager_in(input);
                                 frmquery.ShowDialog();
                                 retParam = frmquery.Ret;
+                                frmquery.Dispose();
                             }
                             break;
                         default:
