@@ -392,7 +392,7 @@ namespace EVMETOR.UnionPay
                             break;
                         case "S":
                             //结算交易
-                            ret.TransType = TransType.Reset;
+                            ret.TransType = TransType.Settle;
                             objAllInPayPosCtrlType.InvokeMember("PutValue", BindingFlags.InvokeMethod, null, objAllInPayRequest, new object[] { "TransType", "14" });
                             break;
 

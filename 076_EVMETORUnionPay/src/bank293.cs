@@ -425,7 +425,7 @@ namespace EVMETOR.UnionPay
                             break;
 
                         case "S":
-                            ret.TransType = TransType.Reset;
+                            ret.TransType = TransType.Settle;
                             objTypeServ.InvokeMember("PutValue", BindingFlags.InvokeMethod, null, obj, new object[] { "TransType", "14" }); //交易类型
                             break;
 
