@@ -141,6 +141,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in pay = new FrmManager_in(input);
                     pay.ShowDialog();
                     commret = pay.Ret;
+                    pay.Dispose();
                     if (commret.status=="02")
                     {
                         ret.Response = 1;
@@ -185,6 +186,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in tui = new FrmManager_in(input);
                     tui.ShowDialog();
                     commret = tui.Ret;
+                    tui.Dispose();
                     if (commret.status == "02")
                     {
                         ret.Response = 1;
@@ -202,12 +204,14 @@ namespace EVMETOR.UnionPay
                         ret.MessageText = commret.Msg;
                     }
                     return ret;
+                case "Q":
                 case "M":
                     ret.TransType = TransType.Query;
                     input.TransType = TransType.Query;
                     FrmManager_in pye = new FrmManager_in(input);
                     pye.ShowDialog();
                     commret = pye.Ret;
+                    pye.Dispose();
                     if (commret.status == "02")
                     {
                         ret.Response = 1;
