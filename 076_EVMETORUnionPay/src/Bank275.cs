@@ -270,6 +270,7 @@ namespace EVMETOR.UnionPay
                         FrmBankSelectquery305 FrmQuery = new FrmBankSelectquery305();
                         FrmQuery.ShowDialog();
                         string selValue = FrmQuery.bankNo;
+                        FrmQuery.Dispose();
                         if (selValue == "否")
                         {
                             result.MessageText = "银行卡类取消交易";

@@ -275,6 +275,7 @@ namespace EVMETOR.UnionPay
                     FrmBankSelectquery305 frmBankSelectquery = new FrmBankSelectquery305();
                     frmBankSelectquery.ShowDialog();
                     string bankType = frmBankSelectquery.bankNo;
+                    frmBankSelectquery.Dispose();
                     if (bankType == "否")
                     {
                         ret.MessageText = "银联卡类取消交易";
@@ -310,7 +311,7 @@ namespace EVMETOR.UnionPay
 
             if (sRet.Trim().Length < 1)
             {
-                ret.MessageText = "银行返回的长度为0";
+                if (string.IsNullOrEmpty(ret.MessageText)) ret.MessageText = "银行返回的长度为0";
                 return ret;
             }
 
