@@ -170,8 +170,8 @@ namespace EVMETOR.UnionPay
                 bp.Response = 0;
 
                 string ls_orgNo = string.Empty;
-                // Terminal and operator IDs are right-padded with spaces to 10 characters. Space
-                // throws on a negative count, so IDs longer than 10 characters fail here.
+                // Terminal and operator IDs are right-padded with spaces to 10 characters. IDs
+                // longer than 10 characters are kept as they are, without padding.
                 string ls_pos_id =  input.PosID.Trim() + Space(10 - input.PosID.Trim().Length);//终端号 80系统8位终端号 8583报文用  不满补空格 
                 string ls_oper_id = input.OperID.Trim() + Space(10 - input.OperID.Trim().Length);//操作员号 非签到要 10位不满补 空格
                 string ls_flowNo = string.Empty;
@@ -183,6 +183,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frm_zf = new FrmManager_in(input);
                         frm_zf.ShowDialog();
                         ret = frm_zf.Ret;
+                        frm_zf.Dispose();
                         var info = ret.Msg;
                         break;
                     case "D":
@@ -208,6 +209,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frm_tk = new FrmManager_in(input);
                         frm_tk.ShowDialog();
                         ret = frm_tk.Ret;
+                        frm_tk.Dispose();
                         break;
 
                     case "M":
@@ -216,6 +218,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frm_cx = new FrmManager_in(input);
                         frm_cx.ShowDialog();
                         ret = frm_cx.Ret;
+                        frm_cx.Dispose();
                         var info1 = ret.Msg;
                         break;
 
@@ -269,7 +272,7 @@ namespace EVMETOR.UnionPay
 
         protected string Space(int count)
         {
-            string result = string.Empty.PadLeft(count, ' ');
+            string result = string.Empty.PadLeft(Math.Max(count, 0), ' ');
             return result;
         }
     }
