@@ -231,11 +231,11 @@ namespace EVMETOR.UnionPay
                         tosendstr.AppendFormat("商户编号: {0}\n", ls_mer);
                         tosendstr.AppendLine("--------------------------------");
                         tosendstr.AppendFormat("银行订单号: {0}\n", ls_ref);
-                        // The total and actual amounts are divided by 100 to give yuan. The points
-                        // and e-coupon amounts are printed as returned, without that division.
+                        // The total, points, e-coupon and actual amounts are divided by 100 to give
+                        // yuan.
                         tosendstr.AppendFormat("交易金额: RMB {0:F2}\n", ConvertAsStr(mis_pos_restr.total_amt, 0) / 100.00M);
-                        tosendstr.AppendFormat("积分抵扣: RMB {0:F2}\n", ConvertAsStr(mis_pos_restr.point_amt, 0));
-                        tosendstr.AppendFormat("电 子 券: RMB {0:F2}\n", ConvertAsStr(mis_pos_restr.ecoupon_amt, 0));
+                        tosendstr.AppendFormat("积分抵扣: RMB {0:F2}\n", ConvertAsStr(mis_pos_restr.point_amt, 0) / 100.00M);
+                        tosendstr.AppendFormat("电 子 券: RMB {0:F2}\n", ConvertAsStr(mis_pos_restr.ecoupon_amt, 0) / 100.00M);
                         tosendstr.AppendFormat("实际金额: RMB {0:F2}\n", ConvertAsStr(mis_pos_restr.payment_amt, 0) / 100.00M);
                         tosendstr.AppendFormat("日期/时间: {0}\n\r", ConvertAsDatetime(mis_pos_restr.pay_time));
                         tosendstr.AppendLine("* * * * * * * * * * * * * * * *");
