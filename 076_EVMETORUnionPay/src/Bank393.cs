@@ -66,6 +66,7 @@ namespace EVMETOR.UnionPay
                 if (string.IsNullOrEmpty(bankType))
                 {
                     serverInput.MessageText = @"收银员取消交易!";
+                    frmBankchoose146.Dispose();
                     return serverInput;
                 }
                 // Choosing bank card clears PayCode, so this pay then stops at the scan check
@@ -79,6 +80,7 @@ namespace EVMETOR.UnionPay
                 {
                     input.PayCode = frmBankchoose146.QrCode;
                 }
+                frmBankchoose146.Dispose();
             }
 
             //合约银行新增异常订单验证
@@ -101,6 +103,7 @@ namespace EVMETOR.UnionPay
                     FormVerification formVerification = new FormVerification();
                     formVerification.ShowDialog();
                     string retinfo = formVerification.retinfo;
+                    formVerification.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + retinfo);
                     if (string.IsNullOrEmpty(retinfo))
                     {
@@ -162,6 +165,7 @@ namespace EVMETOR.UnionPay
                     // Ret is read after the modal dialog closes. Status "02" is the only value
                     // treated as success.
                     RET = localFrmManager_inA.Ret;
+                    localFrmManager_inA.Dispose();
                     if (RET.status == "02")
                     {
                         serverInput.Response = 1;
@@ -203,6 +207,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in localFrmManager_inB = new FrmManager_in(input);
                         localFrmManager_inB.ShowDialog();
                         RET = localFrmManager_inB.Ret;
+                        localFrmManager_inB.Dispose();
                         if (RET.status == "02")
                         {
                             SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
@@ -229,6 +234,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in localFrmManager_in = new FrmManager_in(input);
                     localFrmManager_in.ShowDialog();
                     RET = localFrmManager_in.Ret;
+                    localFrmManager_in.Dispose();
                     if (RET.status == "02")
                     {
                         serverInput.Response = 1;
