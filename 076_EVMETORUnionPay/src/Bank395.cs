@@ -162,6 +162,7 @@ namespace EVMETOR.UnionPay
                     // Ret is read after the modal dialog closes. Status "02" is the only value
                     // treated as success.
                     RET = localFrmManager_inA.Ret;
+                    localFrmManager_inA.Dispose();
                     if (RET.status == "02")
                     {
                         serverInput.Response = 1;
@@ -203,6 +204,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in localFrmManager_inB = new FrmManager_in(input);
                         localFrmManager_inB.ShowDialog();
                         RET = localFrmManager_inB.Ret;
+                        localFrmManager_inB.Dispose();
                         if (RET.status == "02")
                         {
                             SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
@@ -229,6 +231,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in localFrmManager_in = new FrmManager_in(input);
                     localFrmManager_in.ShowDialog();
                     RET = localFrmManager_in.Ret;
+                    localFrmManager_in.Dispose();
                     if (RET.status == "02")
                     {
                         serverInput.Response = 1;
