@@ -52,6 +52,8 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose146 chooseFrm = new FrmBankchoose146(("C" == ls_transType));
                 chooseFrm.ShowDialog();
                 paycode = chooseFrm.bankNo;
+                string qrCode = chooseFrm.QrCode;
+                chooseFrm.Dispose();
                 // An empty choice means the cashier closed the dialog, so the sale stops here with
                 // Response still 0.
                 if (string.IsNullOrEmpty(paycode)) { ret.MessageText = "收银员取消交易!"; return ret; }
@@ -63,7 +65,7 @@ namespace EVMETOR.UnionPay
                     input.PayCode = "";
                 }
                 else {
-                    input.PayCode = chooseFrm.QrCode;
+                    input.PayCode = qrCode;
                 }                
             }
             //交易分类 
@@ -142,6 +144,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in frmManager_in = new FrmManager_in(input);
                     frmManager_in.ShowDialog();
                     m_comret = frmManager_in.Ret;
+                    frmManager_in.Dispose();
                     if (m_comret.status == "02")
                     {
                         ret.Response = 1;
@@ -178,6 +181,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frmReturn = new FrmManager_in(input);
                         frmReturn.ShowDialog();
                         m_comret = frmReturn.Ret;
+                        frmReturn.Dispose();
                         if (m_comret.status == "02")
                         {
                             ret.Response = 1;
