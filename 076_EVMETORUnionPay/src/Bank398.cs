@@ -88,6 +88,8 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose146 ofrm146 = new FrmBankchoose146(ls_transType == "C" ? true : false);
                 ofrm146.ShowDialog();
                 QRCodeBank = ofrm146.bankNo;
+                string qrCode146 = ofrm146.QrCode;
+                ofrm146.Dispose();
                 if (string.IsNullOrEmpty(QRCodeBank))
                 {
                     bankParam.MessageText = "收银员取消交易!";
@@ -101,7 +103,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    input.PayCode = ofrm146.QrCode;
+                    input.PayCode = qrCode146;
                     ls_payType = "02";
                 }
 
@@ -132,9 +134,14 @@ namespace EVMETOR.UnionPay
             if (ls_transType == "D" || ls_transType == "R")
             {
                 // Index 2 of either Memo layout decides card or QR: 银联卡 or 银行卡 means card,
-                // anything else means QR. This throws if Memo is null or has fewer than three '/'
-                // parts.
+                // anything else means QR. A Memo with fewer than three '/' parts is rejected; a
+                // null Memo throws.
                 string[] sStr = input.Memo.Split('/');
+                if (sStr.Length < 3)
+                {
+                    bankParam.MessageText = "Memo信息有误";
+                    return bankParam;
+                }
                 p_tran_type = sStr[2];
                 if (p_tran_type == "银联卡" || p_tran_type == "银行卡")
                 {
@@ -169,6 +176,7 @@ namespace EVMETOR.UnionPay
                     FormVerification FormVerificationframe = new FormVerification();
                     FormVerificationframe.ShowDialog();
                     string retinfo = FormVerificationframe.retinfo;
+                    FormVerificationframe.Dispose();
 
                     GLog.WriteLog("银联接口查询结果,选中:" + retinfo);
                     if (string.IsNullOrEmpty(retinfo))
@@ -492,6 +500,7 @@ namespace EVMETOR.UnionPay
                                 FrmBankchooseretinput029 FrmBankchooseretinputframe = new FrmBankchooseretinput029();
                                 FrmBankchooseretinputframe.ShowDialog();
                                 string retinfo = FrmBankchooseretinputframe.retinfo;
+                                FrmBankchooseretinputframe.Dispose();
                                 if (string.IsNullOrEmpty(retinfo))
                                 {
                                     MessageBox.Show("二维码信息为空,不能退货！");
