@@ -310,8 +310,10 @@ namespace EVMETOR.UnionPay
                 // gmc.exe must run from C:\gmc so it can find its DLLs and configuration, and
                 // because it reads request.txt there.
                 proc.WorkingDirectory = "C:\\gmc\\"; //必须要设置目录，因为exe依赖相关目录下的dll及配置文件！
-                var p = System.Diagnostics.Process.Start(proc);
-                p.WaitForExit();
+                using (var p = System.Diagnostics.Process.Start(proc))
+                {
+                    p.WaitForExit();
+                }
             }
             catch (Exception ex)
             {
