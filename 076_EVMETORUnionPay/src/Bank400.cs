@@ -154,6 +154,8 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose146 frm = new FrmBankchoose146(ls_transType == "C");
                 frm.ShowDialog();
                 qrtype = frm.bankNo;
+                string qrCode = frm.QrCode;
+                frm.Dispose();
                 if (string.IsNullOrEmpty(qrtype))
                 {
                     result.MessageText = "收银员取消交易!";
@@ -168,7 +170,7 @@ namespace EVMETOR.UnionPay
                     }
                     else
                     {
-                        input.PayCode = frm.QrCode;
+                        input.PayCode = qrCode;
                     }
                 }
             }
@@ -192,6 +194,7 @@ namespace EVMETOR.UnionPay
                     FormVerification verif = new FormVerification();
                     verif.ShowDialog();
                     string sstt = verif.retinfo;
+                    verif.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + sstt);
                     if (string.IsNullOrEmpty(sstt))
                     {
@@ -204,8 +207,8 @@ namespace EVMETOR.UnionPay
                     if (input.Amount.ToString("F2") == arr_sstt[1])
                     {
                         // "M" takes the route of a query and sends payCheck with the original
-                        // order's pay type. The request still gets a fresh msgID and has no
-                        // outTradeNo set.
+                        // order's pay type. The request reuses the original order's stored msgID
+                        // and has no outTradeNo set.
                         ls_transType = "M";//异常订单查询
                         input.Memo = arr_sstt[0];
                         input.PayCode = arr_sstt[3];
@@ -280,6 +283,7 @@ namespace EVMETOR.UnionPay
                     string memo = input.Memo;
                     string[] memo11 = memo.Split('/');
                     payType = memo11[0];
+                    p.msgID = memo11[1];
                     p.totalFee = input.Amount.ToString("0.00");
                     break;
                 default:
@@ -338,9 +342,9 @@ namespace EVMETOR.UnionPay
             {
                 p.service = "payRefund";
                 p.totalFee = input.Amount.ToString("0.00");
-                // Refunds and rechecks map the stored pay type the same way, but anything
-                // unrecognised, including "数字人民币", is sent as "1".
-                if (payType == "银联码")
+                // Refunds and rechecks map the stored pay type alike, except that a refund sends
+                // "数字人民币" as "4"; anything unrecognised is sent as "1".
+                if (payType == "银联码" || payType == "数字人民币")
                     p.tradeType = "4";
                 else if (payType == "支付宝")
                     p.tradeType = "3";

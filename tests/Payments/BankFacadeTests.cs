@@ -249,5 +249,15 @@ namespace Enterprise.Tests.Payments
             Assert.Equal(0, result.Response);
             Assert.Equal("只支持微信支付宝银联二维码！", result.MessageText);
         }
+
+        [Fact]
+        public void Adapter_400_refunds_a_digital_yuan_payment_on_the_trade_type_it_was_paid_with()
+        {
+            new BankSetting { BankCode = "400" }.Save();
+
+            string written = SendAndReadLog(new BankParm { TransType = TransType.Return, Amount = 5m, PosID = "01", OperID = "1001", OperDate = DateTime.Now.AddDays(-1), Memo = "数字人民币/ORDER0001/5.00" });
+
+            Assert.Contains("\"tradeType\":\"4\"", written);
+        }
     }
 }
