@@ -287,13 +287,14 @@ namespace EVMETOR.UnionPay
                     }
                 }
             }
-            // The channel of a void or refund is inferred from the first "/" field of the original
-            // sale's Memo. A QR sale stores its channel name there, as built further down, so
-            // those four names route the request to the QR path. This line throws if Memo is null.
+            // The channel of a void or refund is inferred from the original sale's Memo. A QR sale
+            // stores its channel name in the first "/" field and "扫码" in the last, as built
+            // further down, so those four names, or a last field "扫码" when the channel came back
+            // empty or unknown, route the request to the QR path. This line throws if Memo is null.
             if ((ls_transType == "D") || (ls_transType == "R"))
             {             
                 string[] strArray = input.Memo.Split(new char[] { '/' });
-                if ((((strArray[0] == "微信") || (strArray[0] == "支付宝")) || (strArray[0] == "银联二维码")) || (strArray[0] == "工银二维码"))
+                if ((((strArray[0] == "微信") || (strArray[0] == "支付宝")) || (strArray[0] == "银联二维码")) || (strArray[0] == "工银二维码") || (strArray[strArray.Length - 1] == "扫码"))
                 {
                     str2 = "02";
                 }
@@ -791,8 +792,9 @@ namespace EVMETOR.UnionPay
                         string str34 = qrcode_out.order_id.Trim();
                         string str35 = qrcode_out.out_trade_no.Trim();
                         // Channel codes are turned into the wallet names that the void and refund
-                        // routing above checks for. An unknown code is stored as the raw code, and
-                        // a later refund of that sale is then routed to the card terminal.
+                        // routing above checks for. An unknown code is stored as the raw code; the
+                        // last Memo field "扫码" still routes a later refund of that sale to the QR
+                        // path.
                         string str36 = qrcode_out.channel.Trim();
                         switch (str36)
                         {

@@ -511,7 +511,7 @@ namespace EVMETOR.UnionPay
                         {
 
                             ret.TransType = TransType.PrintTheTrans;
-                            i2 = "I1=" + fun(input.ReferenceNo, 8, '0', true);
+                            i2 = "I1=" + new string(fun(input.ReferenceNo, 8, '0', true));
                         }
                         else
                         {
@@ -889,9 +889,12 @@ namespace EVMETOR.UnionPay
                                             chanel = "工银二维码";
                                             break;
                                     }
-                                    // Unlike the first-call path, an empty channel stays empty
-                                    // here, so the first Memo part is blank and a later void
-                                    // routes to the card terminal.
+                                    // As in the first-call path, an empty channel is stored as
+                                    // "扫码" so that a later void or refund uses the QR code DLL.
+                                    if (string.IsNullOrEmpty(chanel))
+                                    {
+                                        chanel = "扫码";
+                                    }
                                     string refcode = chanel + "/" + out_trade_no.Trim() + "/" + "扫码";
                                     ret.Response = 1;
                                     ret.CardNo = cardno.Trim();
