@@ -197,6 +197,7 @@ namespace EVMETOR.UnionPay
                     BankIniFileHelper.SetLocalSysParam("info", "sKey", newSkey, Application.StartupPath + "\\bankinfos402.ini");
                     BankIniFileHelper.SetLocalSysParam("info", "sdate", newDate, Application.StartupPath + "\\bankinfos402.ini");
                     sKey = newSkey;
+                    key_date = newDate;
                 }
                 else
                 {
@@ -226,6 +227,7 @@ namespace EVMETOR.UnionPay
                         BankIniFileHelper.SetLocalSysParam("info", "sKey", skeyNew, Application.StartupPath + "\\bankinfos402.ini");
                         BankIniFileHelper.SetLocalSysParam("info", "sdate", datee, Application.StartupPath + "\\bankinfos402.ini");
                         sKey = skeyNew;
+                        key_date = datee;
                     }
                 }
 
@@ -382,6 +384,7 @@ namespace EVMETOR.UnionPay
                         string sqrorderno = "";
                         type = memos[0];
                         sqrorderno = memos[1].ToString();
+                        CCSN = sqrorderno;
                         paycode = memos[2].ToString();
                         guid = DateTime.Now.ToString("yyyyMMddHHmmssfff");
                         ls_str_in = "POSJHZF05";
@@ -699,7 +702,7 @@ namespace EVMETOR.UnionPay
                 }
             }
             else{
-                output.MessageText = "交易失败，响应码：" + errmsg;
+                output.MessageText = "交易失败，响应码：" + errcode + errmsg;
             }
             return output;
         }
@@ -784,7 +787,7 @@ namespace EVMETOR.UnionPay
         /// success; otherwise it returns the bank's desc or an error message.
         /// </summary>
         public string DownloadOrUpdateKey(string pTransId, string code,ref string skey,ref string sdate) {
-            StringBuilder s_pOutput = new StringBuilder(Space(2048));
+            StringBuilder s_pOutput = new StringBuilder(Space(4096));
             StringBuilder s_pPublicKey = new StringBuilder(PubKey);
             StringBuilder fsTransID = new StringBuilder(pTransId);
             StringBuilder fsMchtNo = new StringBuilder(MERCHANT_CODE);
