@@ -334,7 +334,7 @@ namespace EVMETOR.UnionPay
                         Ppay404para.call_pos = "1";
                         if (datediff >= 0 && datediff < 1)//撤销
                         {
-                            if (amt != array_info[2].ToString())
+                            if (SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2)) != array_info[2].ToString())
                             {
                                 ls_return.Response = 0;
                                 ls_return.MessageText = "银行卡支付不支持部分撤销";
@@ -458,7 +458,7 @@ namespace EVMETOR.UnionPay
                 else
                     requestPara2.v = "3";////4.1.1 商户主扫交易
                 requestPara2.tradetype = "3";////交易类型 1支付 2退款 3查询
-                pay404para2.out_no = transid;///订单号
+                pay404para2.out_no = Ppay404para.out_no;///订单号
                 requestPara2.data = pay404para2;
 
                 string paraJson2 = HttpClient.SerializeObject_check(requestPara2);
@@ -466,7 +466,7 @@ namespace EVMETOR.UnionPay
                 GLog.WriteLog("银联接口404传入参数：" + paraJson2.ToString());
                 StringBuilder inbuffer = new StringBuilder(paraJson2);
 
-                // Pending orders are polled by transid every 2 seconds. The sleep comes before
+                // Pending orders are polled by order number every 2 seconds. The sleep comes before
                 // each try, and the 16th pass gives up, so there are at most 15 queries, about 30
                 // seconds.
                 while (true)
@@ -527,13 +527,13 @@ namespace EVMETOR.UnionPay
             if (vsp_result == "1")//200
             {
                 // Memo built here is what a later refund or void splits on '/', so its field order
-                // must stay payway/transid/amount.
+                // must stay payway/orderNo/amount.
                 if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R" || ls_transType == "M")//消费
                 {
                     string suuid = "";
                     string this_card = "99999999999999999999";
                     string this_amt = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
-                    string this_memo = payway + "/" + transid + "/" + this_amt;
+                    string this_memo = payway + "/" + (ls_transType == "M" ? Ppay404para.out_no : transid) + "/" + this_amt;
                     ls_return.Response = 1;
                     ls_return.CardNo = this_card;
                     ls_return.Amount = input.Amount;

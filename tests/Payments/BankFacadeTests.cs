@@ -259,5 +259,15 @@ namespace Enterprise.Tests.Payments
 
             Assert.Contains("\"tradeType\":\"4\"", written);
         }
+
+        [Fact]
+        public void Adapter_404_sends_a_same_day_void_of_a_whole_card_payment()
+        {
+            new BankSetting { BankCode = "404" }.Save();
+
+            string written = SendAndReadLog(new BankParm { TransType = TransType.Cancel, Amount = 12.50m, PosID = "01", OperID = "1001", OperDate = DateTime.Now, Memo = "银联卡/20240101120000123/12.50" });
+
+            Assert.Contains("\"out_no\":\"20240101120000123\"", written);
+        }
     }
 }
