@@ -139,6 +139,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in webBrowserForm = new FrmManager_in(input);
                     webBrowserForm.ShowDialog();
                     retparam = webBrowserForm.Ret;
+                    webBrowserForm.Dispose();
                     // The window reports "02" as success. Any other status fails with the window's
                     // message.
                     if (retparam.status == "02")
@@ -180,6 +181,7 @@ namespace EVMETOR.UnionPay
                         webBrowserForm = new FrmManager_in(input);
                         webBrowserForm.ShowDialog();
                         retparam = webBrowserForm.Ret;
+                        webBrowserForm.Dispose();
                         if (retparam.status == "02")
                         {
                             ls_return.Response = 1;
@@ -206,6 +208,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in webBrowserForm2 = new FrmManager_in(input);
                     webBrowserForm2.ShowDialog();
                     retparam = webBrowserForm2.Ret;
+                    webBrowserForm2.Dispose();
                     if (retparam.status == "02")
                     {
                         ls_return.Response = 1;
