@@ -366,6 +366,7 @@ namespace EVMETOR.UnionPay
                         dotNetPOS.FrmBankSelectquery305 con = new dotNetPOS.FrmBankSelectquery305();
                         con.ShowDialog();
                         string bankNo = con.bankNo;
+                        con.Dispose();
                         if (bankNo == "否")
                         {
                             bpOut.MessageText = "银联卡类取消交易";
