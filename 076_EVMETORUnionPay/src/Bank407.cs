@@ -279,6 +279,7 @@ namespace EVMETOR.UnionPay
                         else
                         {
                             pos.pstransid = "94";
+                            pos.orderNo = orderNo;
                             pos.orgRefNo = orgRefNo;
                             pos.orgTransDate = orgTransDate.Substring(4, 4);
                             pos.orgOrderNo = pos_ln_syspost_no;
@@ -422,7 +423,7 @@ namespace EVMETOR.UnionPay
           
             // A failed QR payment or refund is checked again with a "95" query by the local order
             // number after 2 seconds, because the terminal may have finished it anyway. For a
-            // refund, that number is newly generated and not the order being refunded.
+            // refund, that number is newly generated and sent with the refund request.
             if (ret_ln_appr_code == "0")   //如果交易失败再重新查询
             {
                 if (ls_transType == "C" || ls_transType == "R")
@@ -549,7 +550,7 @@ namespace EVMETOR.UnionPay
         public string UnicodeToString(string unicode)
         {
             string str = "";
-            Regex reg = new Regex(@"(?i)//u([0-9a-f]{4})");
+            Regex reg = new Regex(@"(?i)\\u([0-9a-f]{4})");
             str = reg.Replace(unicode, delegate (Match m1)
             {
                 return ((char)Convert.ToInt32(m1.Groups[1].Value, 16)).ToString();
