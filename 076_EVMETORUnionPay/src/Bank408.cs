@@ -129,10 +129,10 @@ namespace EVMETOR.UnionPay
             }
             if (ls_transType == "C" || ls_transType == "M")
             {
-                // Substring(0, 2) throws on a one-character pay code, because string.IsNullOrEmpty
-                // catches only an empty one. A code that is empty or starts with "02" opens the
+                // A pay code shorter than two characters does not start with "02" and goes on to
+                // the type check below. A code that is empty or starts with "02" opens the
                 // 408 dialog, and only the "丰收互联码支付" choice with a scanned code goes on.
-                if (string.IsNullOrEmpty(input.PayCode) || input.PayCode.Substring(0, 2) == "02")
+                if (string.IsNullOrEmpty(input.PayCode) || input.PayCode.StartsWith("02", StringComparison.Ordinal))
                 {
                     FrmBankchoose408 choose = new FrmBankchoose408(true);
                     choose.ShowDialog();
@@ -166,7 +166,7 @@ namespace EVMETOR.UnionPay
                 if (string.IsNullOrEmpty(payTypeimg) || payTypeimg == "")
                 {
                     
-                    if (System.Text.RegularExpressions.Regex.IsMatch(input.PayCode, regstr) && input.PayCode.Substring(0, 2) == "02")
+                    if (System.Text.RegularExpressions.Regex.IsMatch(input.PayCode, regstr) && input.PayCode.StartsWith("02", StringComparison.Ordinal))
                     {
                         payTypeimg = "丰收互联码";
                     }
