@@ -594,15 +594,15 @@ namespace EVMETOR.UnionPay
                 GLog.WriteLog("返回:" + code.GetString(cedeBytes));
 
                 // Reply fields are pipe-separated: [0] response code and [1] message. A reply
-                // without a pipe throws here, outside any try.
+                // without a pipe leaves the message empty and is reported as a failure.
                 string[] rArrdata = (code.GetString(cedeBytes)).Split('|');
                 string rCode = rArrdata[0];
-                string rMage = rArrdata[1];
+                string rMage = rArrdata.Length > 1 ? rArrdata[1] : "";
                 bool bz_show_settlePrint  = true;
                 // A communication error on a QR call (txn_type 10) leaves the outcome unknown. The
                 // loop asks the cashier to query again until the result is "00" or the cashier
                 // gives up.
-                if (rArrdata[1].Contains("通讯链接错误") && mis_pos.txn_type == "10")
+                if (rMage.Contains("通讯链接错误") && mis_pos.txn_type == "10")
                 {
              
                     while (bz_show_settlePrint)
@@ -627,7 +627,7 @@ namespace EVMETOR.UnionPay
                                 StringBuilder callRetstr = new StringBuilder(cali_str);
                                 string stres = Util.Space(2048);
                                 StringBuilder resultInss = new StringBuilder();
-                                resultInss.Append(payType);
+                                resultInss.Append(stres);
                                 mis_pos.txn_code = "99";
                                 GLog.WriteLog("查询请求:方式" + mis_pos.txn_type + "类型" + mis_pos.txn_code + "串" + cali_str.ToString());
                                 umsTraditionalPay(mis_pos.txn_type, mis_pos.txn_code, callRetstr, resultInss);

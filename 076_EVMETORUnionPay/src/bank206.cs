@@ -376,17 +376,17 @@ namespace EVMETOR.UnionPay
             }
             // The reply is round-tripped through GB2312. Characters that GB2312 cannot encode turn
             // into '?'. Field 0 is the response code and field 1 the message; a reply with no '|'
-            // throws at s[1] outside any try.
+            // leaves the message empty and is reported as a failure.
             Encoding myDEFAULT_ENCODING = System.Text.Encoding.GetEncoding("GB2312");
             byte[] test = myDEFAULT_ENCODING.GetBytes(returnStr);
             GLog.WriteLog("返回:" + myDEFAULT_ENCODING.GetString(test));
             string[] s = myDEFAULT_ENCODING.GetString(test).Split('|');
             string code = s[0];
-            string msg = s[1];
+            string msg = s.Length > 1 ? s[1] : "";
             // Only QR payments are rechecked after a link error, because the wallet side may
             // already have charged. The query by flow_no repeats until it returns "00" or the
             // cashier answers "否".
-            if (s[1].Contains("通讯链接错误") && MIS_POS.txn_type == "10")
+            if (msg.Contains("通讯链接错误") && MIS_POS.txn_type == "10")
             {
                 bool query = true;
                 while (query)
