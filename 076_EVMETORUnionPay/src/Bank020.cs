@@ -137,10 +137,15 @@ namespace EVMETOR.UnionPay
                     result.TransType = TransType.PrintLast;
                     str_input.txn_type = "B0";
                     // If ReferenceNo is given, that transaction is reprinted, using its first 6
-                    // characters. ReferenceNo must therefore be non-null, and if it is not empty
-                    // it must have at least 6 characters.
+                    // characters. ReferenceNo must therefore be non-null, and a shorter one is
+                    // refused.
                     if (input.ReferenceNo.Length > 0)
                     {
+                        if (input.ReferenceNo.Length < 6)
+                        {
+                            result.MessageText = "参考号无效";
+                            return result;
+                        }
                         str_input.txn_type = "B1";
                         str_input.TvValue = "801" + input.ReferenceNo.Substring(0, 6) + "|";
                     }
@@ -189,17 +194,16 @@ namespace EVMETOR.UnionPay
                     ls_OutputTvValue = str_output.TvValue1.ToString();
 
                     // Tags are found by their "|nnn" markers and read with fixed lengths: 011
-                    // gives 6, 012 gives 6, 002 gives 16, and 037 gives 12. A missing tag gives
-                    // index -1, so the read starts near the beginning; text that is too short
-                    // throws.
+                    // gives 6, 012 gives 6, 002 gives 16, and 037 gives 12. A missing tag leaves
+                    // its field empty; text that is too short throws.
                     int i011 = ls_OutputTvValue.IndexOf("|011");
-                    old_date = ls_OutputTvValue.Substring(i011 + 4, 6);
+                    old_date = i011 < 0 ? "" : ls_OutputTvValue.Substring(i011 + 4, 6);
                     int i012 = ls_OutputTvValue.IndexOf("|012");
-                    ls_tag012 = ls_OutputTvValue.Substring(i012 + 4, 6);
+                    ls_tag012 = i012 < 0 ? "" : ls_OutputTvValue.Substring(i012 + 4, 6);
                     int i002 = ls_OutputTvValue.IndexOf("|002");
-                    ls_tag002 = ls_OutputTvValue.Substring(i002 + 4, 16);
+                    ls_tag002 = i002 < 0 ? "" : ls_OutputTvValue.Substring(i002 + 4, 16);
                     int i037 = ls_OutputTvValue.IndexOf("|037");
-                    ls_tag037 = ls_OutputTvValue.Substring(i037 + 4, 12);
+                    ls_tag037 = i037 < 0 ? "" : ls_OutputTvValue.Substring(i037 + 4, 12);
 
                     // A blank card number is replaced with 20 nines, so CardNo is never left
                     // empty.

@@ -396,9 +396,14 @@ namespace EVMETOR.UnionPay
                     str_input.TransType = "B0";
                     filePath = ".\\printbill\\receiptB0.fmt";
                     // A non-empty reference number selects a reprint of that transaction; only its
-                    // first 6 characters are sent, so anything shorter throws.
+                    // first 6 characters are sent, so anything shorter is refused.
                     if (input.ReferenceNo.Length > 0)
                     {
+                        if (input.ReferenceNo.Length < 6)
+                        {
+                            output.MessageText = "参考号无效";
+                            return output;
+                        }
                         output.TransType = TransType.PrintTheTrans;
                         filePath = ".\\printbill\\receiptB1.fmt";
                         str_input.TransType = "B1";
@@ -467,17 +472,17 @@ namespace EVMETOR.UnionPay
                 {
 
                     // Reads fixed-width fields after each tag marker: 011 trace (6), 012 time (6),
-                    // 002 card number (16), 037 reference (12). A missing tag makes IndexOf return
-                    // -1, so the substring starts at offset 3.
+                    // 002 card number (16), 037 reference (12). A missing tag leaves its field
+                    // empty.
                     string Retmsg = str_output.TvValue.ToString();
                     int index1 = Retmsg.IndexOf("|011");
-                    string mTraceNo = Retmsg.Substring(index1 + 4, 6);
+                    string mTraceNo = index1 < 0 ? "" : Retmsg.Substring(index1 + 4, 6);
                     int index2 = Retmsg.IndexOf("|012");
-                    string mTraceTime = Retmsg.Substring(index2 + 4, 6);
+                    string mTraceTime = index2 < 0 ? "" : Retmsg.Substring(index2 + 4, 6);
                     int index3 = Retmsg.IndexOf("|002");
-                    string mPAN = Retmsg.Substring(index3 + 4, 16);
+                    string mPAN = index3 < 0 ? "" : Retmsg.Substring(index3 + 4, 16);
                     int index4 = Retmsg.IndexOf("|037");
-                    string mSysRef = Retmsg.Substring(index4 + 4, 12);
+                    string mSysRef = index4 < 0 ? "" : Retmsg.Substring(index4 + 4, 12);
                     string tempAmount = amount;
                     if (tempAmount.Trim() == "")
                         tempAmount = "000000000000";

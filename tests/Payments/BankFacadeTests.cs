@@ -269,5 +269,16 @@ namespace Enterprise.Tests.Payments
 
             Assert.Contains("\"out_no\":\"20240101120000123\"", written);
         }
+
+        [Fact]
+        public void Adapter_020_refuses_to_reprint_a_reference_shorter_than_six_characters()
+        {
+            new BankSetting { BankCode = "020" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.PrintTheTrans, Amount = 0m, PosID = "01", OperID = "1001", ReferenceNo = "123" });
+
+            Assert.Equal(0, result.Response);
+            Assert.Equal("参考号无效", result.MessageText);
+        }
     }
 }
