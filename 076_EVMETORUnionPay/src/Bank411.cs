@@ -79,6 +79,8 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose146 ffrm = new FrmBankchoose146(ls_transType == "C");
                 ffrm.ShowDialog();
                 bankNo = ffrm.bankNo; //付款类型
+                var qrCode = ffrm.QrCode;
+                ffrm.Dispose();
                 if (String.IsNullOrEmpty(bankNo))
                 {
                     ret.MessageText = "收银员取消交易!";
@@ -93,7 +95,7 @@ namespace EVMETOR.UnionPay
                     }
                     else
                     {
-                        input.PayCode = ffrm.QrCode;
+                        input.PayCode = qrCode;
                         transCode = "02"; //扫码交易
                     }
                 }
@@ -175,6 +177,7 @@ namespace EVMETOR.UnionPay
                     FormVerification f3 = new FormVerification();
                     f3.ShowDialog();
                     string lastanswer = f3.retinfo;
+                    f3.Dispose();
 
                     GLog.WriteLog("银联接口查询结果,选中:" + lastanswer);
 
@@ -409,7 +412,20 @@ namespace EVMETOR.UnionPay
                 }
                 // The terminal reply must be a JSON object with RESULT. On "0", payment, void and
                 // refund also read PAN, REF_NO and TERM_NO. Otherwise DESCRIPTION is read.
-                retJson = (JObject)JsonConvert.DeserializeObject(responseString.ToString());
+                try
+                {
+                    retJson = (JObject)JsonConvert.DeserializeObject(responseString.ToString());
+                }
+                catch (Exception ex)
+                {
+                    GLog.WriteLog("银联pos返回数据解析失败:" + ex.Message);
+                    retJson = null;
+                }
+                if (retJson == null)
+                {
+                    ret.MessageText = "银联pos返回数据无效";
+                    return ret;
+                }
                 var result = retJson["RESULT"].ToString();
                 if (result == "0")
                 {
@@ -484,6 +500,7 @@ namespace EVMETOR.UnionPay
                     case "C": //消费，撤销，冲正，脱机退货(TC上送),退货，充值
                         FrmManager_in fm = new FrmManager_in(input); fm.ShowDialog();
                         Ret = fm.Ret;
+                        fm.Dispose();
                         // Only status "02" from the QR dialog counts as success. Any other status
                         // passes the dialog's message back to the cashier.
                         if (Ret.status == "02")
@@ -519,6 +536,7 @@ namespace EVMETOR.UnionPay
                             FrmManager_in fmm = new FrmManager_in(input);
                             fmm.ShowDialog();
                             Ret = fmm.Ret;
+                            fmm.Dispose();
                             if (Ret.status == "02")
                             {
                                 ret.Response = 1;
@@ -551,6 +569,7 @@ namespace EVMETOR.UnionPay
                         input.TransType = TransType.Query;
                         FrmManager_in fmmm = new FrmManager_in(input); fmmm.ShowDialog();
                         Ret = fmmm.Ret;
+                        fmmm.Dispose();
                         if (Ret.status == "02")
                         {
                             ret.Response = 1;
