@@ -157,6 +157,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in fm = new FrmManager_in(input);
                     fm.ShowDialog();
                     ret = fm.Ret;
+                    fm.Dispose();
                     // Only status "02" counts as success; CardNo and ReferenceNo are fixed values.
                     if (ret.status == "02")
                     {
@@ -190,6 +191,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in fm1 = new FrmManager_in(input);
                         fm1.ShowDialog();
                         ret = fm1.Ret;
+                        fm1.Dispose();
                         if (ret.status == "02")
                         {
                             decimal newamt = Math.Round(input.Amount.TryDec(), 2);
@@ -224,6 +226,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in fm2 = new FrmManager_in(input);
                     fm2.ShowDialog();
                     ret = fm2.Ret;
+                    fm2.Dispose();
                     if (ret.status == "02")
                     {
                         output.Response = 1;
