@@ -23,8 +23,8 @@ namespace EVMETOR.UnionPay
 
 
         /// <summary>
-        /// Only C, D, R and M, plus Q where it is turned into M, reach the payment dialog in
-        /// CallMeth. The other codes pass through CallMeth untouched and come back with Response 0.
+        /// Only C, D, R and M reach the payment dialog in CallMeth. Q and the other codes pass
+        /// through CallMeth untouched and come back with Response 0.
         /// </summary>
         public override BankParm Request(BankParm input)
         {
@@ -79,6 +79,8 @@ namespace EVMETOR.UnionPay
                     FrmBankchoose146 frmbankchoose = new FrmBankchoose146(ls_transType == "C");
                     frmbankchoose.ShowDialog();
                     typestr = frmbankchoose.bankNo;
+                    string qrCode = frmbankchoose.QrCode;
+                    frmbankchoose.Dispose();
                     if (String.IsNullOrEmpty(typestr))
                     {
                         bankParm.MessageText = "收银员取消交易!";
@@ -93,7 +95,7 @@ namespace EVMETOR.UnionPay
                     }
                     else
                     {
-                        input.PayCode = frmbankchoose.QrCode;
+                        input.PayCode = qrCode;
                     }
                 }
             }
@@ -202,6 +204,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in pay = new FrmManager_in(input);
                         pay.ShowDialog();
                         paramssss = pay.Ret;
+                        pay.Dispose();
                         bz_ok = paramssss.Msg;
 
                         break;
@@ -234,6 +237,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in cancelMethod = new FrmManager_in(input);
                         cancelMethod.ShowDialog();
                         paramssss = cancelMethod.Ret;
+                        cancelMethod.Dispose();
                         break;
 
                     case "M":
@@ -242,6 +246,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in queryOrderInfo = new FrmManager_in(input);
                         queryOrderInfo.ShowDialog();
                         paramssss = queryOrderInfo.Ret;
+                        queryOrderInfo.Dispose();
                         bz_ok = paramssss.Msg;
                         break;
 
