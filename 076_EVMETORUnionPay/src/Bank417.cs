@@ -372,11 +372,10 @@ namespace EVMETOR.UnionPay
                     break;
                 case "D":
                 case "R":
-                    if (input.Memo.Length >= 4)
+                    if (input.Memo.Split('/').Length >= (paytype == "02" ? 6 : 4))
                     {
-                        // The split indexes up to psz[5], so the memo must have at least six
-                        // '/'-separated parts. The length check above only counts characters, not
-                        // parts.
+                        // A QR refund reads up to psz[5] and a card one up to psz[3], so the check
+                        // above asks for six or four '/'-separated parts.
                         var psz = input.Memo.Split('/');
                         var refAmount = psz[3].ToString();
                         if (paytype == "02")
