@@ -132,6 +132,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in fmIn = new FrmManager_in(input);
                     fmIn.ShowDialog();
                     var ret = fmIn.Ret;
+                    fmIn.Dispose();
 
                     if (ret.status == "02")//交易成功
                     {
@@ -175,6 +176,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in fmIn1 = new FrmManager_in(input);
                     fmIn1.ShowDialog();
                     var ret1 = fmIn1.Ret;
+                    fmIn1.Dispose();
                     if (ret1.status == "02")//交易成功
                     {
                         string tranamount = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
@@ -203,6 +205,7 @@ namespace EVMETOR.UnionPay
                     FrmManager_in fmIn2 = new FrmManager_in(input);
                     fmIn2.ShowDialog();
                     var ret2 = fmIn2.Ret;
+                    fmIn2.Dispose();
                     if (ret2.status == "02")//交易成功
                     {
                         bpOut.Response = 1;
