@@ -140,10 +140,9 @@ namespace EVMETOR.UnionPay
                 }
 
             }
-            // "I" is never produced by Request. Query arrives as "Q", which sets no pay type here
-            // and so only reaches the card branch because pay type is still empty or was set
-            // earlier.
-            if (ls_transType == "I" || ls_transType == "0" || ls_transType == "P" || ls_transType == "A")//查询 打印交易,结算,签到
+            // "I" is never produced by Request. Query arrives as "Q" and print-last as "L", and
+            // both are sent to the card branch here.
+            if (ls_transType == "I" || ls_transType == "Q" || ls_transType == "L" || ls_transType == "0" || ls_transType == "P" || ls_transType == "A")//查询 打印交易,结算,签到
             {
                 ls_pay_type = "01";
             }
@@ -222,6 +221,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frmmanager = new FrmManager_in(input);
                         frmmanager.ShowDialog();
                         ret = frmmanager.Ret;
+                        frmmanager.Dispose();
                         if (ret.status == "02")
                         {
                             bi.Response = 1;
@@ -262,6 +262,7 @@ namespace EVMETOR.UnionPay
                             frmmanager = new FrmManager_in(input);
                             frmmanager.ShowDialog();
                             ret = frmmanager.Ret;
+                            frmmanager.Dispose();
                             if (ret.status == "02")
                             {
                                 string ls_amount = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
@@ -287,6 +288,7 @@ namespace EVMETOR.UnionPay
                         frmmanager = new FrmManager_in(input);
                         frmmanager.ShowDialog();
                         ret = frmmanager.Ret;
+                        frmmanager.Dispose();
                         if (ret.status == "02")
                         {
                             bi.Response = 1;
