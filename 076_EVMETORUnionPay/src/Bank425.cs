@@ -152,6 +152,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in inDlg = new FrmManager_in(input);
                         inDlg.ShowDialog();
                         result = inDlg.Ret;
+                        inDlg.Dispose();
                         if (result.status == "02")
                         {
                             ret.Response = 1;
@@ -186,6 +187,7 @@ namespace EVMETOR.UnionPay
                             FrmManager_in rfDlg = new FrmManager_in(input);
                             rfDlg.ShowDialog();
                             result = rfDlg.Ret;
+                            rfDlg.Dispose();
                             if (result.status == "02")
                             {
                                 string dotAmt = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
@@ -221,6 +223,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in refundDlg = new FrmManager_in(input);
                         refundDlg.ShowDialog();
                         result = refundDlg.Ret;
+                        refundDlg.Dispose();
                         if (result.status == "02")
                         {
                             ret.Response = 1;
