@@ -323,13 +323,16 @@ namespace EVMETOR.UnionPay
             rStr.Append("\r\n");
             try
             {
-                FileStream fs = File.Open("BankPrint.txt", FileMode.Create);
-                // GB2312 keeps the Chinese labels readable on printers that expect that code page.
-                byte[] rBytes = Encoding.GetEncoding("GB2312").GetBytes(rStr.ToString());
-                fs.Write(rBytes, 0, rBytes.Length);
-                fs.Flush();
-                fs.Close();
-                fs.Dispose();
+                using (FileStream fs = File.Open("BankPrint.txt", FileMode.Create))
+                {
+                    // GB2312 keeps the Chinese labels readable on printers that expect that code
+                    // page.
+                    byte[] rBytes = Encoding.GetEncoding("GB2312").GetBytes(rStr.ToString());
+                    fs.Write(rBytes, 0, rBytes.Length);
+                    fs.Flush();
+                    fs.Close();
+                    fs.Dispose();
+                }
             }
             catch (Exception)
             {
