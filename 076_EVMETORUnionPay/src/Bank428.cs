@@ -67,6 +67,7 @@ namespace EVMETOR.UnionPay
                 ls_bankNo = fbc.bankNo;
                 if (string.IsNullOrEmpty(ls_bankNo))
                 {
+                    fbc.Dispose();
                     ret.MessageText = "收银员取消交易!";
                     return ret;
                 }
@@ -79,6 +80,7 @@ namespace EVMETOR.UnionPay
                 {
                     input.PayCode = fbc.QrCode;
                 }
+                fbc.Dispose();
             }
             // Entering "11" as the code starts recovery of an uncertain order from today's history
             // file.
@@ -96,6 +98,7 @@ namespace EVMETOR.UnionPay
                     FormVerification dialog = new FormVerification();
                     dialog.ShowDialog();
                     string ls_retinfo = dialog.retinfo;
+                    dialog.Dispose();
                     GLog.WriteLog("银联接口查询结果,选中:" + ls_retinfo);
                     if (string.IsNullOrEmpty(ls_retinfo))
                     {
@@ -154,6 +157,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in inDlg = new FrmManager_in(input);
                         inDlg.ShowDialog();
                         result = inDlg.Ret;
+                        inDlg.Dispose();
                         if (result.status == "02")
                         {
                             ret.Response = 1;
@@ -188,6 +192,7 @@ namespace EVMETOR.UnionPay
                             FrmManager_in rfDlg = new FrmManager_in(input);
                             rfDlg.ShowDialog();
                             result = rfDlg.Ret;
+                            rfDlg.Dispose();
                             if (result.status == "02")
                             {
                                 string dotAmt = SISString.TryStr(Math.Round(SISString.TryDec(input.Amount), 2));
@@ -223,6 +228,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in refundDlg = new FrmManager_in(input);
                         refundDlg.ShowDialog();
                         result = refundDlg.Ret;
+                        refundDlg.Dispose();
                         if (result.status == "02")
                         {
                             ret.Response = 1;
