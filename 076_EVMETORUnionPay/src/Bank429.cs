@@ -76,6 +76,8 @@ namespace EVMETOR.UnionPay
                 FrmBankchoose146 BankChoose = new FrmBankchoose146(ls_transType == "C");
                 BankChoose.ShowDialog();
                 bankNo = BankChoose.bankNo;
+                string qrCode = BankChoose.QrCode;
+                BankChoose.Dispose();
                 if (string.IsNullOrEmpty(bankNo))
                 {
                     result.MessageText = "收银员取消交易!";
@@ -89,7 +91,7 @@ namespace EVMETOR.UnionPay
                 }
                 else
                 {
-                    input.PayCode = BankChoose.QrCode;
+                    input.PayCode = qrCode;
                 }
 
             }
@@ -120,6 +122,7 @@ namespace EVMETOR.UnionPay
                     FormVerification formVerification = new FormVerification();
                     formVerification.ShowDialog();
                     string retinfo = formVerification.retinfo;
+                    formVerification.Dispose();
 
                     GLog.WriteLog($"银联接口查询结果,选中:{retinfo}");
                     if (string.IsNullOrEmpty(retinfo))
@@ -188,6 +191,7 @@ namespace EVMETOR.UnionPay
                             FrmManager_in manager_in = new FrmManager_in(input);
                             manager_in.ShowDialog();
                             res = manager_in.Ret;
+                            manager_in.Dispose();
                             break;
                         }
                     case "D":
@@ -209,6 +213,7 @@ namespace EVMETOR.UnionPay
                                 FrmManager_in manager_in = new FrmManager_in(input);
                                 manager_in.ShowDialog();
                                 res = manager_in.Ret;
+                                manager_in.Dispose();
                                 res.orderNo_SX = OrderNo;
                             }
                             else
@@ -227,6 +232,7 @@ namespace EVMETOR.UnionPay
                             FrmManager_in manager_in = new FrmManager_in(input);
                             manager_in.ShowDialog();
                             res = manager_in.Ret;
+                            manager_in.Dispose();
 
                             break;
                         }
