@@ -153,8 +153,7 @@ namespace EVMETOR.UnionPay
             }
             try
             {
-                // Cleared before the call, so the log files below receive only the marker text,
-                // not the reply.
+                // Cleared before the call; it takes the reply from outBuffer once the call returns.
                 ls_str_out = "";
                 if (File.Exists(path))
                 {
@@ -168,6 +167,8 @@ namespace EVMETOR.UnionPay
             {
                 throw exception;
             }
+            // The reply is read only after the native call has filled outBuffer.
+            ls_str_out = outBuffer.ToString();
             if (File.Exists(Application.StartupPath + @"\returnbank1.txt"))
             {
                 File.Delete(Application.StartupPath + @"\returnbank1.txt");
@@ -177,8 +178,6 @@ namespace EVMETOR.UnionPay
             {
                 File.WriteAllText(Application.StartupPath + @"\returnbankgh1.txt", ls_str_out + "SOFTPOS测试日志");
             }
-            // The reply is read only after the native call has filled outBuffer.
-            ls_str_out = outBuffer.ToString();
             string retCode = ls_str_out.Substring(0, 2);
             if (retCode == "00")
             {

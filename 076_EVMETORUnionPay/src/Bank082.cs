@@ -298,9 +298,7 @@ namespace EVMETOR.UnionPay
                         req_mispos.pos_client_no  = ls_posid; //POSID
                         req_mispos.oper_no = ls_operId;
                         req_mispos.txn_type  = "04";
-                        // str_Amt is still empty on reprint, so the amount field is absent and
-                        // every field after txn_type moves 12 characters left.
-                        input_flowID = req_mispos.pos_client_no + req_mispos.oper_no + req_mispos.txn_type + str_Amt + Space(20) + req_mispos.ref_no + Space(44);
+                        input_flowID = req_mispos.pos_client_no + req_mispos.oper_no + req_mispos.txn_type + "000000000000" + Space(20) + req_mispos.ref_no + Space(44);
                     }
                         else
                     {

@@ -312,8 +312,7 @@ namespace EVMETOR.UnionPay
                     ls_printfile = "c:\\gmc\\gmc_wx\\toprint.txt";
                 }
 
-                // Cleared now, so the log file written after the call gets only the marker text
-                // and not the 1024-space buffer.
+                // Cleared now; it takes the reply from s once the call returns.
                 ssqq = "";//置空
                 // The old receipt file is removed before the call, so any file found at this path
                 // afterwards was written by this transaction.
@@ -334,6 +333,7 @@ namespace EVMETOR.UnionPay
                 return bp;
             }
 
+            ssqq = s.ToString();
             if (System.IO.File.Exists((System.Windows.Forms.Application.StartupPath + @"\" + "returnbank.txt")) == true)
             {
                 System.IO.File.Delete((System.Windows.Forms.Application.StartupPath + @"\" + "returnbank.txt"));
@@ -344,7 +344,6 @@ namespace EVMETOR.UnionPay
                 System.IO.File.WriteAllText(System.Windows.Forms.Application.StartupPath + @"\" + "returnbank.txt", ssqq + "SOFTPOS测试日志");
             }
 
-            ssqq = s.ToString();
             GLog.WriteLog(ssqq.ToString());
 
 

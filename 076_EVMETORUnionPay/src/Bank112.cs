@@ -162,10 +162,8 @@ namespace EVMETOR.UnionPay
                 return output;
             }
             if (System.IO.File.Exists(Application.StartupPath + "\\returnbank.txt")) System.IO.File.Delete(Application.StartupPath + "\\returnbank.txt");
-            // This line runs before the reply is copied out of the builder, so le_ConsumeSum is
-            // still empty here and the file holds only the fixed label.
-            System.IO.File.WriteAllText(Application.StartupPath + "\\returnbank.txt", le_ConsumeSum + "SOFTPOS测试日志");
             le_ConsumeSum = le_ConsumeSumSBuilder.ToString();
+            System.IO.File.WriteAllText(Application.StartupPath + "\\returnbank.txt", le_ConsumeSum + "SOFTPOS测试日志");
             GLog.WriteLog(le_ConsumeSum.ToString());
             System.Text.Encoding GB2312 = System.Text.Encoding.GetEncoding("GB2312");
             byte[] by = GB2312.GetBytes(le_ConsumeSum);

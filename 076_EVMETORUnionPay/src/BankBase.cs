@@ -137,6 +137,7 @@ namespace EVMETOR.UnionPay
                     if (string.IsNullOrEmpty(frmBank.bankNo))
                     {
                         MessageBox.Show("未选择交易方式！");
+                        frmBank.Dispose();
                         return returnParm;
                     }
 
@@ -169,6 +170,7 @@ namespace EVMETOR.UnionPay
                     MIS_POS_STRStr.pos_client_no = ls_pos_client_no;
                     MIS_POS_STRStr.oper_no = ls_oper_no;
                     MIS_POS_STRStr.mis_trade_number = "000000";
+                    frmBank.Dispose();
 
                     break;
                 case "D":                           //取消 D2消费情况
@@ -261,7 +263,7 @@ namespace EVMETOR.UnionPay
                     {
                         MIS_POS_STRStr.ref_no = input.ReferenceNo;
                         MIS_POS_STRStr.txn_type = "04";
-                        ls_transStr = ls_pos_client_no + ls_oper_no + MIS_POS_STRStr.txn_type + ls_tr_amount + Space(20) + MIS_POS_STRStr.ref_no + Space(44); 
+                        ls_transStr = ls_pos_client_no + ls_oper_no + MIS_POS_STRStr.txn_type + "000000000000" + Space(20) + MIS_POS_STRStr.ref_no + Space(44); 
                     }
                     else//目前不提供打印最后一笔交易
                     {
@@ -533,6 +535,7 @@ namespace EVMETOR.UnionPay
                         // This blocks until the helper exits. Its result comes only from
                         // bankinfos.ini, never from the exit code.
                         p.WaitForExit();
+                        p.Dispose();
 
                         break;
                     }
@@ -926,8 +929,8 @@ namespace EVMETOR.UnionPay
             }
 
 
-            // This runs before ResponseData is read from the buffer, so the log file gets only the
-            // suffix text and not the reply.
+            ResponseData = ls_return2.ToString();
+            // The log file gets the reply followed by the suffix text.
             if (File.Exists(Application.StartupPath + "\\returnbank.txt"))
             {
                 File.Delete(Application.StartupPath + "\\returnbank.txt");
@@ -939,7 +942,6 @@ namespace EVMETOR.UnionPay
             }
 
 
-            ResponseData = ls_return2.ToString();
             GLog.WriteLog(ResponseData.ToString());
 
             if (ResponseData.Length < 1)

@@ -231,8 +231,7 @@ namespace EVMETOR.UnionPay.BankInstance {
 
 		    //*	根据不同的类型调用银行DLL接口
             try {
-                // pp_str_in is cleared here, so the returnbank.txt written below holds only the
-                // log suffix.
+                // pp_str_in is cleared here; it takes the reply once the call returns.
                 pp_str_in = "";
                 if (File.Exists(str)) {
                     File.Delete(str);
@@ -247,6 +246,9 @@ namespace EVMETOR.UnionPay.BankInstance {
 			    return rs;
             }
 
+            // The reply is read from the buffer pre-filled with 1024 spaces. An all-space reply
+            // passes the length check and then fails with a non-"00" code.
+            pp_str_in = pp_str_out.ToString();
             if (File.Exists(Application.StartupPath + @"\returnbank.txt")) {
                 File.Delete(Application.StartupPath + @"\returnbank.txt");
                 File.WriteAllText(Application.StartupPath + @"\returnbank.txt", pp_str_in + "SOFTPOS测试日志");
@@ -255,9 +257,6 @@ namespace EVMETOR.UnionPay.BankInstance {
                 File.WriteAllText(Application.StartupPath + @"\returnbank.txt", pp_str_in + "SOFTPOS测试日志");
             }
 
-            // The reply is read from the buffer pre-filled with 1024 spaces. An all-space reply
-            // passes the length check and then fails with a non-"00" code.
-            pp_str_in = pp_str_out.ToString();
             GLog.WriteLog("传出参数：" + pp_str_in.ToString());
             if (pp_str_in.Length < 1) {
                 rs.MessageText = "返回的长度为0";

@@ -236,8 +236,9 @@ namespace EVMETOR.UnionPay.BankInstance
                 return vrs;
             }
 
-            // Always leaves a returnbank.txt in the start-up folder, holding only ls_str_in (empty
-            // by now) and the marker text.
+            // Always leaves a returnbank.txt in the start-up folder, holding the reply and the
+            // marker text.
+            ls_str_in = ls_str_out.ToString();
             if (System.IO.File.Exists(Application.StartupPath + @"\returnbank.txt"))
             {
                 System.IO.File.Delete(Application.StartupPath + @"\returnbank.txt");
@@ -249,7 +250,6 @@ namespace EVMETOR.UnionPay.BankInstance
 
             }
 
-            ls_str_in = ls_str_out.ToString();
             GLog.WriteLog("传出参数：" + ls_str_in.ToString());
             if (ls_str_in.Length < 1)
             {
