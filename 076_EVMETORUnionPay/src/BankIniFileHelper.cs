@@ -66,15 +66,16 @@ public static class BankIniFileHelper
     public static string Read(string path)
     {
 
-        StreamReader sr = new StreamReader(path, Encoding.Default);
-
-        String line;
-        string result = "";
-        while ((line = sr.ReadLine()) != null)
+        using (StreamReader sr = new StreamReader(path, Encoding.Default))
         {
-            result = result + line.ToString();
+            String line;
+            string result = "";
+            while ((line = sr.ReadLine()) != null)
+            {
+                result = result + line.ToString();
+            }
+            return result;
         }
-        return result;
     }
     #endregion
 }
