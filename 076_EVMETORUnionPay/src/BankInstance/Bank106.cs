@@ -282,6 +282,7 @@ namespace EVMETOR.UnionPay.BankInstance
                             {
                                 //支付宝扫码交易
                                 Array.Copy(byteData12, 0, input_str, 30, byteData12.Length);
+                                Array.Copy(b4, 0, input_str, 30 + byteData12.Length, 1);
                                 Array.Copy(b4, 0, input_str, 30 + byteData12.Length + 1, 1);
                             }
                             else if (ls_transTypenew == "81" || ls_transTypenew == "83" || ls_transTypenew == "84" || ls_transTypenew == "87")
@@ -451,7 +452,7 @@ namespace EVMETOR.UnionPay.BankInstance
                                     Array.Copy(b4, 0, input_str, 48, 1);
                                     Array.Copy(b4, 0, input_str, 49, 1);
                                     Array.Copy(byteData25, 0, input_str, 50, byteData25.Length);
-                                    Array.Copy(b4, 0, input_str, 50 + byteData25.Length + 1, 1);
+                                    Array.Copy(b4, 0, input_str, 50 + byteData25.Length, 1);
                                 }
                                 else
                                 {
@@ -559,7 +560,7 @@ namespace EVMETOR.UnionPay.BankInstance
                                         Array.Copy(b4, 0, input_str, 48, 1);
                                         Array.Copy(b4, 0, input_str, 49, 1);
                                         Array.Copy(byteData25, 0, input_str, 50, byteData25.Length);
-                                        Array.Copy(b4, 0, input_str, 50 + byteData25.Length + 1, 1);
+                                        Array.Copy(b4, 0, input_str, 50 + byteData25.Length, 1);
                                     }
                                     else
                                     {
