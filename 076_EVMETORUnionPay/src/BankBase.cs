@@ -496,6 +496,7 @@ namespace EVMETOR.UnionPay
             string ls_retCode = "";
             string refNo = "";
             string retMsg = "";
+            string payChannel = "";
 
             // The result keys are cleared before the helper runs. This stops a reply left from an
             // earlier run being read as this payment's result.
@@ -561,7 +562,7 @@ namespace EVMETOR.UnionPay
             {
                 ls_retCode = IniReadValue("info", "jg", Application.StartupPath + "\\bankinfos.ini");
                 refNo = IniReadValue("info", "orderno", Application.StartupPath + "\\bankinfos.ini");
-                string payChannel = IniReadValue("info", "type", Application.StartupPath + "\\bankinfos.ini");
+                payChannel = IniReadValue("info", "type", Application.StartupPath + "\\bankinfos.ini");
                 retMsg = IniReadValue("info", "returnmsg", Application.StartupPath + "\\bankinfos.ini");
             }
 
@@ -585,12 +586,12 @@ namespace EVMETOR.UnionPay
                     returnParm.PrintFile = fileName;
                     returnParm.OperID = input.OperID;
                     returnParm.OperName = input.OperName;
-                    // The appended "999" becomes ss[1] in WritePrintFiles, which matches none of
-                    // the channel codes, so the remark line is printed empty.
+                    // Memo keeps the "999" suffix; the receipt names the channel from the
+                    // helper's type key.
                     returnParm.Memo = refNo + "/" + "999";
                     returnParm.MessageText = "";
 
-                    bool ls_flag = WritePrintFiles(input, returnParm.Memo);
+                    bool ls_flag = WritePrintFiles(input, refNo + "/" + payChannel);
                     if (ls_flag)
                     {
                         returnParm.PrintFile = "BankPrint.txt";

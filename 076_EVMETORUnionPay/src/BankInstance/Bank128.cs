@@ -165,12 +165,17 @@ namespace EVMETOR.UnionPay.BankInstance
                                 string responseData = String.Empty;
                                 byte[] responseBytes = new byte[1024];//定义接收Byte数组
                                 ns2.ReadTimeout = 10000;
-                                // A single read of at most 1024 bytes with a 10 s timeout. A reply
-                                // longer than that, or split across packets, reaches LoadXml
-                                // incomplete and fails to parse.
-                                int bytesRead = ns2.Read(responseBytes, 0, 1024);
+                                // Reads in chunks of at most 1024 bytes, each with a 10 s timeout,
+                                // until the closing </TX> arrives or the connection closes.
+                                MemoryStream msResp = new MemoryStream();
+                                int bytesRead;
+                                while ((bytesRead = ns2.Read(responseBytes, 0, 1024)) > 0)
+                                {
+                                    msResp.Write(responseBytes, 0, bytesRead);
+                                    if (Encoding.GetEncoding("GB2312").GetString(msResp.ToArray()).TrimEnd().EndsWith("</TX>")) break;
+                                }
                                 tclient.Close();
-                                responseData = Encoding.GetEncoding("GB2312").GetString(responseBytes, 0, bytesRead);
+                                responseData = Encoding.GetEncoding("GB2312").GetString(msResp.ToArray());
 
                                 GLog.WriteLog("服务响应数据：" + responseData);
                                 XmlDocument xml = new XmlDocument();
@@ -233,6 +238,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // Blocks until the helper exits, because its result is only available in
                     // bankinfos.ini afterwards.
                     p.WaitForExit();
+                    p.Dispose();
                 }
                 #endregion
 
@@ -310,7 +316,9 @@ namespace EVMETOR.UnionPay.BankInstance
                         output.OperName = input.OperName;
                         output.Memo = orderno + "/" + 999;
                         output.MessageText = "";//交易成功
-                        if (WritePrintFiles(input, output.Memo))
+                        // The receipt names the channel from the helper's type key; Memo keeps
+                        // the "999" suffix.
+                        if (WritePrintFiles(input, orderno + "/" + type))
                         {
                             output.PrintFile = "BankPrint.txt";
                         }
