@@ -80,6 +80,7 @@ namespace EVMETOR.UnionPay.BankInstance
                 case TransType.Return:
                 case TransType.Cancel:
                     {
+                        output.TransType = input.TransType;
                         if (string.IsNullOrEmpty(input.Memo))
                         {
                             output.MessageText = "系统调用参数有误，请联系软件供应商！";
@@ -139,11 +140,12 @@ namespace EVMETOR.UnionPay.BankInstance
                         {
                             objInput.TerminalId = terminalNo;
                         }
+                        frm.Dispose();
                         // Return and Cancel both send code "04". The original date comes from the
-                        // Memo, and the reference number from input.ReferenceNo.
+                        // Memo, and so does the reference number.
                         objInput.TransType = "04";
                         objInput.Amount = input.Amount;
-                        objInput.ReferNo = input.ReferenceNo;
+                        objInput.ReferNo = param[0].Trim();
                         objInput.TransDate = oldDate;
                         objInput.platId = input.PosID;
                         objInput.operId = input.OperID;
@@ -669,7 +671,7 @@ namespace EVMETOR.UnionPay.BankInstance
             {
                 get
                 {
-                    return Encoding.GetEncoding("GB2312").GetString(_baseData, 1347, 100).Replace('\0', ' ').Trim();
+                    return Encoding.GetEncoding("GB2312").GetString(_baseData, 1347, 300).Replace('\0', ' ').Trim();
                 }
             }
             /// <summary>
@@ -890,7 +892,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     if (!string.IsNullOrEmpty(value))
                     {
                         byte[] tmpData = Encoding.ASCII.GetBytes(value);
-                        Array.Copy(tmpData, 0, _baseData, 104, tmpData.Length > 104 ? 104 : tmpData.Length);
+                        Array.Copy(tmpData, 0, _baseData, 112, tmpData.Length > 104 ? 104 : tmpData.Length);
                     }
                 }
             }
