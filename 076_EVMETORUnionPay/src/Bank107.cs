@@ -450,8 +450,8 @@ namespace EVMETOR.UnionPay
 
             // For QR payments a failed or unknown result is not final. The cashier is asked for a
             // code and a "050" make-up query is sent, repeating until it succeeds or the cashier
-            // escapes.
-            if (accessway == "01" || accessway == "02" || accessway == "03")
+            // escapes. A void or refund is not re-entered.
+            if (ls_transType == "C" && (accessway == "01" || accessway == "02" || accessway == "03"))
             {
                 while (true)
                 {

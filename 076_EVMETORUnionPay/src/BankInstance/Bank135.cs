@@ -414,8 +414,8 @@ namespace EVMETOR.UnionPay.BankInstance
 
             bool flag = false;
             string returncode = "";
-            // An empty reply or any code other than "00" counts as failure. For QR payments, a
-            // failure starts the re-entry loop below.
+            // An empty reply or any code other than "00" counts as failure. For a QR payment, a
+            // failure starts the re-entry loop below; a void or refund is not re-entered.
             if (ls_str_out.Trim().Length < 1)
             {
                 flag = true;
@@ -430,7 +430,7 @@ namespace EVMETOR.UnionPay.BankInstance
             }
 
             //补录
-            while ((payType == "01" || payType == "02" || payType == "03") && flag)
+            while (ls_transType == "C" && (payType == "01" || payType == "02" || payType == "03") && flag)
             {
                 FrmBankSelectquery107 frmSelect = new FrmBankSelectquery107();
                 frmSelect.ShowDialog();

@@ -359,7 +359,7 @@ namespace EVMETOR.UnionPay.BankInstance
             else
             {
                 // Result code is the first two characters of the reply; anything other than "00"
-                // counts as unanswered and, for QR and UnionPay code channels, enters the re-entry
+                // counts as unanswered and, for a QR or UnionPay code payment, enters the re-entry
                 // loop below.
                 Result_Flag = ylzd.Substring(0, 2);
                 if (Result_Flag != "00")
@@ -368,7 +368,7 @@ namespace EVMETOR.UnionPay.BankInstance
                 }
             }
 
-            if (payChannel == "01" || payChannel == "02" || payChannel == "03")
+            if (ls_transType == "C" && (payChannel == "01" || payChannel == "02" || payChannel == "03"))
             {
                 //银联卡 和 微信支付宝 会在这开启长轮 拿到返回吗 交易已接通会50补录
                 while (isNo01)
