@@ -280,5 +280,16 @@ namespace Enterprise.Tests.Payments
             Assert.Equal(0, result.Response);
             Assert.Equal("参考号无效", result.MessageText);
         }
+
+        [Fact]
+        public void Adapter_142_refunds_a_payment_of_an_unlisted_channel_by_its_barcode()
+        {
+            new BankSetting { BankCode = "142" }.Save();
+
+            string written = SendAndReadLog(new BankParm { TransType = TransType.Return, Amount = 5m, PosID = "01", OperID = "1001", OperDate = DateTime.Now.AddDays(-1), Memo = "聚合支付/123456789012/000123/20240101000123" });
+
+            Assert.Contains("\"TransType\":\"94\"", written);
+            Assert.Contains("\"BarCode\":\"20240101000123\"", written);
+        }
     }
 }

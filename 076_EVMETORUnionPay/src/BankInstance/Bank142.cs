@@ -124,6 +124,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     if (string.IsNullOrEmpty(ls_bankNo))
                     {
                         outPut.MessageText = "收银员取消交易!";
+                        cho.Dispose();
                         return outPut;
                     }
                     // Each method the cashier picks maps to a terminal transaction code; the QR
@@ -162,8 +163,10 @@ namespace EVMETOR.UnionPay.BankInstance
                             break;
                         default:
                             outPut.MessageText = "未知交易方式!";
+                            cho.Dispose();
                             return outPut;
                     }
+                    cho.Dispose();
                     break;
                 case "D":
                 case "R":
@@ -199,19 +202,19 @@ namespace EVMETOR.UnionPay.BankInstance
                         {
                             outPut.TransType = TransType.Return;
                             pInput.TransType = "94";                //交易类型
-                            pInput.BarCode = ls_parm[1].Trim();     //原交易授权码
+                            pInput.BarCode = (ls_parm.Length > 3 ? ls_parm[3] : ls_parm[1]).Trim();     //原交易授权码
                         }
                         else if (ls_bankNo == "银联钱包")
                         {
                             outPut.TransType = TransType.Return;
                             pInput.TransType = "75";                //交易类型
-                            pInput.BarCode = ls_parm[1].Trim();     //原交易授权码
+                            pInput.BarCode = (ls_parm.Length > 3 ? ls_parm[3] : ls_parm[1]).Trim();     //原交易授权码
                         }
                         else if (ls_bankNo == "立减微信支付宝" || ls_bankNo == "微信支付宝")
                         {
                             outPut.TransType = TransType.Return;
                             pInput.TransType = "76";                //交易类型
-                            pInput.BarCode = ls_parm[1].Trim();     //原交易授权码
+                            pInput.BarCode = (ls_parm.Length > 3 ? ls_parm[3] : ls_parm[1]).Trim();     //原交易授权码
                         }
                         else
                         {
@@ -277,6 +280,8 @@ namespace EVMETOR.UnionPay.BankInstance
             // The buffer is pre-filled to 1042 characters so the native call has room to write its
             // JSON reply.
             StringBuilder DownString = new StringBuilder(Util.Space(1042));
+            JObject jsonObj;
+            string responseCode;
             try
             {
                 if (File.Exists(lstrFile)) { File.Delete(lstrFile); }
@@ -285,6 +290,13 @@ namespace EVMETOR.UnionPay.BankInstance
                 GLog.WriteLog("输入参数:\r\n" + strMIS);
                 DoTransJson(strMIS, DownString, null);
                 GLog.WriteLog("输出参数:\r\n" + DownString.ToString());
+                jsonObj = JsonConvert.DeserializeObject<JObject>(DownString.ToString());
+                if (jsonObj == null || jsonObj["RspCode"] == null)
+                {
+                    outPut.MessageText = "银联接口异常：" + DownString.ToString().Trim();
+                    return outPut;
+                }
+                responseCode = jsonObj["RspCode"].ToString().Trim();
             }
             catch (Exception ex)
             {
@@ -293,10 +305,7 @@ namespace EVMETOR.UnionPay.BankInstance
                 return outPut;
             }
 
-            // A reply that is not JSON, or has no RspCode, throws here, outside the try block
-            // above.
-            JObject jsonObj = JsonConvert.DeserializeObject<JObject>(DownString.ToString());
-            string responseCode = jsonObj["RspCode"].ToString().Trim();
+            // A reply that is not JSON, or has no RspCode, is reported by the try block above.
             if (responseCode == "00")
             {
                 if (ls_transType == "C" || ls_transType == "D" || ls_transType == "R")
