@@ -207,12 +207,14 @@ namespace EVMETOR.UnionPay.BankInstance
 
             try
             {
-                System.IO.FileStream a = System.IO.File.Open(@"D:\BankPrint.txt", System.IO.FileMode.Create);
-                byte[] B = System.Text.Encoding.GetEncoding("GB2312").GetBytes(strPrint);
-                a.Write(B, 0, B.Length);
-                a.Flush();
-                a.Close();
-                a.Dispose();
+                using (System.IO.FileStream a = System.IO.File.Open(@"D:\BankPrint.txt", System.IO.FileMode.Create))
+                {
+                    byte[] B = System.Text.Encoding.GetEncoding("GB2312").GetBytes(strPrint);
+                    a.Write(B, 0, B.Length);
+                    a.Flush();
+                    a.Close();
+                    a.Dispose();
+                }
             }
             catch (Exception)
             {
