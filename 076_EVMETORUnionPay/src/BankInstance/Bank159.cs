@@ -61,8 +61,7 @@ namespace EVMETOR.UnionPay.BankInstance {
 
         /// <summary>
         /// type is an instance field that selects the card path ("01") or the aggregated path
-        /// ("02"). It keeps its value between calls, so I, 0 and P use whatever channel the
-        /// previous call chose.
+        /// ("02"). It keeps its value between calls; I, 0 and P always set the card path.
         /// </summary>
         public string type ="01";
         public BankParm CallMeth(BankParm input, string ls_transType) {
@@ -239,12 +238,14 @@ namespace EVMETOR.UnionPay.BankInstance {
    
                 case "I":
                     result.TransType = TransType.Query;
+                    type = "01";
 
                     string lsTransCode3 = "03";
                     lsBankCardNop = lsTransCode3 + Space(12) + Space(6) + lspos + lsoper + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
                     break;
                 case "0":
                     result.TransType = TransType.Settle;
+                    type = "01";
 
                     string lsTransCode4 = "14";
                     lsBankCardNop = lsTransCode4 + Space(12) + Space(6) + lspos + lsoper + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
@@ -252,6 +253,7 @@ namespace EVMETOR.UnionPay.BankInstance {
                     break;
                 case "P":
                     result.TransType = TransType.PrintLast;
+                    type = "01";
 
                     string lsTransCode5 = "12";
                     // A reprint with no reference asks for "000000". Otherwise the reference is
