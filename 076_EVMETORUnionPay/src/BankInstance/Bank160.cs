@@ -154,6 +154,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // The dialog returns "01" for a card, "03" for the other fixed mode, or any
                     // other value as "x/info". A value without '/' makes modeInfo[1] throw.
                     string mode = frm.bankNo;
+                    frm.Dispose();
                     if (string.IsNullOrEmpty(mode))
                     {
                         MessageBox.Show("未选择交易方式！");
