@@ -122,7 +122,9 @@ namespace EVMETOR.UnionPay {
                 frmCom.ShowDialog();//选择
                 if (frmCom.DialogResult == DialogResult.OK) {
                     PosCom = frmCom.com;
+                    frmCom.Dispose();
                 } else {
+                    frmCom.Dispose();
                     output.MessageText = "获取金融POS机的COM口失败,请联系IT管理人员！";
                     return output;
                 }

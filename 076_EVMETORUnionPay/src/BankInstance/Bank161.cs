@@ -160,9 +160,11 @@ namespace EVMETOR.UnionPay.BankInstance
                 if (frmCom.DialogResult == DialogResult.OK)
                 {
                     com = frmCom.com;
+                    frmCom.Dispose();
                 }
                 else
                 {
+                    frmCom.Dispose();
                     output.MessageText = "获取POS机的COM口失败,请联系IT管理人员！";
                     return output;
                 }
@@ -296,7 +298,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     trans_up.TransType = "10";
 
                     output.TransType = TransType.PrintLast;
-                    trans_up.OriginTraceNo = input.ReferenceNo;
+                    trans_up.OriginTraceNo = fun(input.ReferenceNo, 6, '0');
 
                     break;
                 default:
@@ -304,7 +306,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     return output;
             }
             // The request is the fields in this exact order. OriginTraceNo for reprint is
-            // ReferenceNo unpadded, so its length changes the layout.
+            // ReferenceNo fitted to 6 characters, so the layout stays fixed.
             string errInfo = trans_up.OperateType + trans_up.TransType + trans_up.CardType +
                                trans_up.CashRegNo + trans_up.CasherNo + trans_up.Amount +
                                trans_up.CashTraceNo + trans_up.OriginTraceNo + trans_up.Reserved;//发送数据
