@@ -252,16 +252,18 @@ namespace EVMETOR.UnionPay.BankInstance
                                 }
                                 if (bankno == "02")
                                 {
-                                    // The refund prefixes do not match the payment prefixes: "02"
-                                    // gets "LYM" here but "HDQ" on payment, and "05" gets no
-                                    // prefix.
-                                    bankrefno = "LYM" + bankrefno;
+                                    // The refund prefixes match the prefixes used on payment.
+                                    bankrefno = "HDQ" + bankrefno;
                                 }
                                 if (bankno == "03")
                                 {
                                     bankrefno = "HDQ" + bankrefno;
                                 }
                                 if (bankno == "04")
+                                {
+                                    bankrefno = "YLM" + bankrefno;
+                                }
+                                if (bankno == "05")
                                 {
                                     bankrefno = "LZF" + bankrefno;
                                 }
