@@ -215,9 +215,8 @@ namespace EVMETOR.UnionPay
 
                     if (input.ReferenceNo.Length > 0)
                     {
-                        // A non-empty ReferenceNo is copied into old_trace unpadded, so it should
-                        // be exactly 6 characters.
-                        MIS_POS_STR.old_trace = input.ReferenceNo;
+                        // A non-empty ReferenceNo is fitted to the 6-character old_trace.
+                        MIS_POS_STR.old_trace = Util.fun(input.ReferenceNo, 6, '0', true);
                     }
                     break;
                 case "A"://签到

@@ -211,7 +211,7 @@ namespace EVMETOR.UnionPay
                         if (pay_type == "YLK/")
                         {
                             mis.trans = "01";
-                            mis.old_trace = yl[0].ToString();
+                            mis.old_trace = yl[0].ToString().PadRight(6, ' ');
                         }
                         else
                         {

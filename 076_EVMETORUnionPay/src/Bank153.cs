@@ -253,7 +253,7 @@ namespace EVMETOR.UnionPay
                             nFrm.trans = "01";
                             // Memo layout is trace/reference/time/original-order/transSelect, as
                             // built on success below.
-                            nFrm.old_trace = memoArray2[0].ToString();
+                            nFrm.old_trace = memoArray2[0].ToString().PadRight(6, ' ');
                         }
                         else
                         {

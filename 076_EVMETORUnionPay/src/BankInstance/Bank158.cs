@@ -225,7 +225,7 @@ namespace EVMETOR.UnionPay.BankInstance
                             parameters.trans = "01";
                             // Memo part 0 is the original trace number written at the success
                             // branch below.
-                            parameters.old_trace = arrInput[0].ToString();
+                            parameters.old_trace = arrInput[0].ToString().PadRight(6, ' ');
                         }
                         else if (ePayWay == "60")   //绿色通道
                         {
@@ -272,7 +272,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     parameters.trans = "04";
                     // An empty ReferenceNo asks for trace "000000".
                     if (input.ReferenceNo.Length > 0)
-                        parameters.old_trace = input.ReferenceNo;
+                        parameters.old_trace = Util.fun(input.ReferenceNo, 6, '0', true);
                     else
                         parameters.old_trace = "000000";
 

@@ -140,8 +140,8 @@ namespace EVMETOR.UnionPay.BankInstance
                         string[] memo = input.Memo.Split('/');
                         mis_pos.trans = "01";
                         // The void sends memo[0], the first part stored by the success path, which
-                        // is ref1 (reply offset 52). Its length is not padded to 6.
-                        mis_pos.old_trace = memo[0].ToString();
+                        // is ref1 (reply offset 52). Its length is padded to 6.
+                        mis_pos.old_trace = memo[0].ToString().Trim().PadRight(6, ' ');
                     }
                     else //退货
                     {
@@ -176,7 +176,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // old_trace stays blank.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        mis_pos.old_trace = input.ReferenceNo;
+                        mis_pos.old_trace = GetLastStr(input.ReferenceNo.Trim(), 6).PadRight(6, ' ');
                     }
                     break;
 

@@ -177,9 +177,8 @@ namespace EVMETOR.UnionPay.BankInstance
                         string[] s = input.Memo.Split('/');
 
                         mis_pos.trans = "01";
-                        // Part 0 is copied without padding, so it must already be 6 characters to
-                        // keep the later fields in place.
-                        mis_pos.old_trace = s[0].ToString();
+                        // Part 0 is padded to 6 characters to keep the later fields in place.
+                        mis_pos.old_trace = s[0].ToString().PadRight(6, ' ');
                     }
                     else
                     {

@@ -320,7 +320,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         if (str_yt_trans_type == "00")
                         {
                             input2.trans = "01"; //撤销                         
-                            input2.old_trace = bank_arry[0].ToString();//07原跟踪号
+                            input2.old_trace = bank_arry[0].ToString().PadRight(6, ' ');//07原跟踪号
                         }
                         else
                         {
@@ -369,7 +369,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // transaction.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        input2.old_trace = input.ReferenceNo;
+                        input2.old_trace = Util.fun(input.ReferenceNo, 6, '0', true);
                     }
                     else
                     {

@@ -260,7 +260,7 @@ namespace EVMETOR.UnionPay.BankInstance
                             // A reprint uses the given reference as the old trace. "000000" is
                             // sent when no reference is given.
                             if (input.ReferenceNo.Length > 0)
-                                mis_input.old_trace = input.ReferenceNo;
+                                mis_input.old_trace = Util.fun(input.ReferenceNo, 6, '0', true);
                             else
                                 mis_input.old_trace = "000000";
                             break;

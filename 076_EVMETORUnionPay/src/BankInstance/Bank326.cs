@@ -166,7 +166,7 @@ namespace EVMETOR.UnionPay.BankInstance
                             GLog.WriteLog("调用银行撤销接口");
                             output.TransType = TransType.Cancel;
                             tran_str.trans = "01";
-                            tran_str.old_trace = retmemo_ret[1].ToString();
+                            tran_str.old_trace = retmemo_ret[1].ToString().PadRight(6, ' ');
                         }
                         else
                         {
@@ -208,7 +208,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // "000000" instead.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        tran_str.old_trace = input.ReferenceNo;
+                        tran_str.old_trace = Util.fun(input.ReferenceNo, 6, '0', true);
                     }
                     else
                     {
