@@ -222,9 +222,9 @@ namespace EVMETOR.UnionPay.BankInstance
                 ls_output = "";
                 // The receipt file is deleted before the call, so the one left afterwards belongs
                 // to this transaction.
-                if (File.Exists(Application.StartupPath + ls_fileName))     //返回数据文件
+                if (File.Exists(Path.Combine(Application.StartupPath, ls_fileName)))     //返回数据文件
                 {
-                    File.Delete(Application.StartupPath + ls_fileName);
+                    File.Delete(Path.Combine(Application.StartupPath, ls_fileName));
                 }
                 CardTrans(ls_input, str_output);
             }
