@@ -229,7 +229,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // empty value sends "000000", which requests the last transaction.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        RefNo = input.ReferenceNo.Substring(0, 6);
+                        RefNo = input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length));
                     }
                     else
                     {

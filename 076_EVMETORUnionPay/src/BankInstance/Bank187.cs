@@ -285,7 +285,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // Without one, "90" reprints the last receipt with trace "000000".
                     if (input.ReferenceNo.Length > 0) //打印当前交易
                     {
-                        ls_voucher = input.ReferenceNo.Substring(0, 6);
+                        ls_voucher = input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length));
                         stPosMessage.szTransType = "91";
                     }
                     else
