@@ -291,5 +291,16 @@ namespace Enterprise.Tests.Payments
             Assert.Contains("\"TransType\":\"94\"", written);
             Assert.Contains("\"BarCode\":\"20240101000123\"", written);
         }
+
+        [Fact]
+        public void Adapter_168_labels_a_refund_of_an_earlier_day_as_a_refund()
+        {
+            new BankSetting { BankCode = "168" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.Return, Amount = 5m, PosID = "01", OperID = "1001", OperDate = DateTime.Now.AddDays(-1), Memo = "123456/000123/000456/20240101120000" });
+
+            Assert.Equal(TransType.Return, result.TransType);
+            Assert.Equal(0, result.Response);
+        }
     }
 }

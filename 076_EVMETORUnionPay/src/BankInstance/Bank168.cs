@@ -117,7 +117,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         string ls_seqNo = sms[2].ToString().Trim();
                         string ls_cjDateTime = sms[3].ToString().Trim();
                         LogWriter.WriteLog("交易方式：" + ls_authId + " |授权号：" + ls_authId + " |流水号：" + ls_traceNo
-                                                    + " |票据号：" + szSeqNo + " |付款凭证号 |交易日期" + ls_cjDateTime, false);
+                                                    + " |票据号：" + ls_seqNo + " |付款凭证号 |交易日期" + ls_cjDateTime, false);
 
                         szPackType = "01";
                         szAmount = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
@@ -136,10 +136,11 @@ namespace EVMETOR.UnionPay.BankInstance
                         }
                         else
                         {
+                            bankParm.TransType = TransType.Return;
                             szPackType = "05";
                             // The charge date-time must be at least 14 characters: 8 for the date,
                             // then 6 for the time.
-                            ls_in = szPackType + szAmount + Util.Space2(23) + ls_traceNo.PadLeft(6, '0') + ls_authId + Util.Space2(12)
+                            ls_in = szPackType + szAmount + Util.Space2(23) + ls_traceNo.PadLeft(6, '0') + ls_authId.PadRight(6) + Util.Space2(12)
                                     + ls_cjDateTime.Substring(0, 8) + ls_cjDateTime.Substring(8, 6)
                                     + szDesktopNo + szOperator + Util.Space2(109);
                         }
