@@ -210,7 +210,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // sent to the terminal.
                     if (input.ReferenceNo.Length > 0)
                     {
-                        mis_pos.old_trace = input.ReferenceNo;
+                        mis_pos.old_trace = GetLastStr(input.ReferenceNo.PadLeft(6, '0'), 6);
                     }
                     else
                     {
