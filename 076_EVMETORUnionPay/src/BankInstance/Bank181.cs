@@ -102,6 +102,7 @@ namespace EVMETOR.UnionPay.BankInstance
                 StreamReader sr = new StreamReader("c:\\gmc\\mis.txt", Encoding.Default);
 
                 ls_as_com = sr.ReadLine();
+                sr.Close();
             }
             else
             {
@@ -133,12 +134,12 @@ namespace EVMETOR.UnionPay.BankInstance
 
             String ls_inTrace;
 
-            if (input.FlowNo.Length >= 14)
+            if (input.FlowNo.Trim().Length >= 14)
             {
                 // The 12 characters after the first two of FlowNo become the cashier trace, which
                 // fills the 12-character szCashTraceNo width. For example, "AB123456789012" gives
-                // "123456789012". The length test runs before Trim, so padded input still counts
-                // toward the 14.
+                // "123456789012". The length test uses the trimmed value, so padding does not
+                // count toward the 14.
                 ls_inTrace = input.FlowNo.Trim().Substring(2, 12);
             }
             else
@@ -241,7 +242,7 @@ namespace EVMETOR.UnionPay.BankInstance
 
                     ls_double = System.Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
 
-                    if (input.Memo.Length == 0)
+                    if (input.Memo.Split('/').Length < 3)
                     {
                         CParm.MessageText="请确认您是否输入有误!";
 
@@ -262,13 +263,13 @@ namespace EVMETOR.UnionPay.BankInstance
                         {
                             // A same-day cancel sends code "04". It is built from the amount, the
                             // new trace, Memo fields 1 and 2 (the terminal trace and reference
-                            // stored by an earlier success as trace/traceno/refno/zffs), and blank
-                            // padding. A Memo with fewer than three '/' parts throws here.
-                            ls_str_in = "04" + POS.szAmount + ls_inTrace + splitstr[1].ToString() + splitstr[2].ToString() + Space(8) + Space(30) + Space(255);
+                            // stored by an earlier success as trace/traceno/refno/zffs, padded back to
+                            // their 6 and 30 characters), and blank padding.
+                            ls_str_in = "04" + POS.szAmount + ls_inTrace + splitstr[1].ToString().PadRight(6) + splitstr[2].ToString().PadRight(30) + Space(8) + Space(30) + Space(255);
                         }
                         else if (ls_zffs == "02")
                         {
-                            ls_str_in = "05" + POS.szAmount + ls_inTrace + splitstr[1].ToString() + splitstr[2].ToString() + ls_curdate + Space(285);
+                            ls_str_in = "05" + POS.szAmount + ls_inTrace + splitstr[1].ToString().PadRight(6) + splitstr[2].ToString().PadRight(30) + ls_curdate + Space(285);
                         }                        
                     }
                     else
@@ -278,7 +279,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         // A return made on a later day always uses code "05". It also carries the
                         // original operation date in yyyyMMdd form, taken from OperDate and not
                         // from today.
-                        ls_str_in = "05" + POS.szAmount + ls_inTrace + splitstr[1].ToString() + splitstr[2].ToString() + ls_curdate + Space(285);
+                        ls_str_in = "05" + POS.szAmount + ls_inTrace + splitstr[1].ToString().PadRight(6) + splitstr[2].ToString().PadRight(30) + ls_curdate + Space(285);
                     }
 
                     #endregion
@@ -397,6 +398,10 @@ namespace EVMETOR.UnionPay.BankInstance
                     // The re-query sends code "10" with the original trace and the first six
                     // digits of the card the cashier typed. The typed card number must be at least
                     // 6 characters long.
+                    if (string.IsNullOrEmpty(bankcardno) || bankcardno.Length < 6)
+                    {
+                        continue;
+                    }
                     ls_str_in = "10000000000000" + ls_inTrace + bankcardno.Substring(0, 6) + Space(68) + Space(255);
 
                     string ps_err_buff = Util.Space(1024);
