@@ -233,7 +233,7 @@ public class Bank003:BankBase
 
         // The receipt file is deleted first so that a receipt left by an earlier call is not
         // printed for this one.
-        string ls_print_file = Path.Combine(System.Windows.Forms.Application.StartupPath , "print.txt");
+        string ls_print_file = Path.Combine(System.Windows.Forms.Application.StartupPath , "toprint.txt");
 
         if (File.Exists(ls_print_file))
             File.Delete(ls_print_file);
@@ -283,7 +283,7 @@ public class Bank003:BankBase
             {
                 // Receipt data follows from byte 88, beginning with "VOU", as '|'-separated
                 // fields. Fields 11, 12 and 14 are read only when there are more than 14 fields.
-                string ls_Mark = m_encode.GetString(byte_historgram, 88, 3);//VOU
+                string ls_Mark = byte_historgram.Length >= 91 ? m_encode.GetString(byte_historgram, 88, 3) : string.Empty;//VOU
                 if (ls_Mark == "VOU")
                 {
                     li_voulen = byte_historgram.Length - 88;

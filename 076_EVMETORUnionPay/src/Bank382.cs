@@ -442,7 +442,7 @@ namespace EVMETOR.UnionPay
                         // Only a "VOU" or "NVL" tag at byte 88 means a '|'-separated tail follows.
                         // Any other tag leaves the bill number empty, so the reference number
                         // falls back to "123456".
-                        string dicType = ec.GetString(gg, 88, 3);
+                        string dicType = gg.Length >= 91 ? ec.GetString(gg, 88, 3) : string.Empty;
                         if (dicType == "VOU" || dicType == "NVL")
                         {
                             int len = gg.Length - 88;

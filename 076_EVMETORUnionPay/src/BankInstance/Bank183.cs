@@ -181,7 +181,9 @@ namespace EVMETOR.UnionPay.BankInstance
                     // return ("R01").
                     FrmDR f = new FrmDR(BankName);
                     f.ShowDialog();
-                    if (f.Result == TransType.Cancel)
+                    TransType drResult = f.Result;
+                    f.Dispose();
+                    if (drResult == TransType.Cancel)
                     {
                         // A void only goes through for the full original amount. A partial refund
                         // has to take the return path.
@@ -218,7 +220,7 @@ namespace EVMETOR.UnionPay.BankInstance
             }
             // A print file left over from a previous call is removed, so an old slip cannot be
             // printed for this transaction.
-            string sPrintFile = Path.Combine(Application.StartupPath, "print.txt");
+            string sPrintFile = Path.Combine(Application.StartupPath, "toprint.txt");
             if (File.Exists(sPrintFile))
             {
                 File.Delete(sPrintFile);
@@ -257,7 +259,7 @@ namespace EVMETOR.UnionPay.BankInstance
             DateTime paydtime = DateTime.Now;
             if (respcode == "00")
             {
-                string cardOrg = gbEncoding.GetString(reBytes, 88, 3);
+                string cardOrg = reBytes.Length >= 91 ? gbEncoding.GetString(reBytes, 88, 3) : string.Empty;
                 // Only replies whose byte 88 starts with "VOU" or "NVL" carry a '|'-separated
                 // tail. At least 15 fields are needed to read index 14.
                 if (cardOrg == "VOU" || cardOrg == "NVL")

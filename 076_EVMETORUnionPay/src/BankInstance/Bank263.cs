@@ -240,7 +240,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         Retcardnumber = Retcardnumber.Substring(0, 20).Trim();
                     }
                     //第 2 个字符为 V 则代表交易为银行卡光票类交易，反之则代表交易为随行拿或银行卡带票交易
-                    string optFlag = StrEncode.GetString(bytes_in, 88, 3);
+                    string optFlag = bytes_in.Length >= 91 ? StrEncode.GetString(bytes_in, 88, 3) : string.Empty;
                     // For these flags the rest of the reply, from byte 88, is '|'-separated. Field
                     // 11 is the reference, field 12 is MMddHHmmss without a year, and field 14 is
                     // the bank number.

@@ -362,7 +362,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     {
                         ls_CardNO = ls_CardNO.Substring(0, 20).Trim();
                     }
-                    string ls_operator = encoding.GetString(bt_str_out, 88, 3);
+                    string ls_operator = bt_str_out.Length >= 91 ? encoding.GetString(bt_str_out, 88, 3) : string.Empty;
                     // A reply with VOU or NVL at byte 88 carries a '|'-separated tail. Index 11 of
                     // that tail is the reference, 12 is MMddHHmmss and 14 is the trace id.
                     if (ls_operator == "VOU" || ls_operator == "NVL")
