@@ -55,9 +55,11 @@ namespace EVMETOR.UnionPay.BankInstance
                 {
                     case "C":
                         result.TransType = TransType.Pay;
-                        EVMETOR.UnionPay.YouHuiPay.FrmYouHuiPayInit fri = new YouHuiPay.FrmYouHuiPayInit(input);
-                        fri.ShowDialog();
-                        ret = fri.RetInfo;//支付成功返回
+                        using (EVMETOR.UnionPay.YouHuiPay.FrmYouHuiPayInit fri = new YouHuiPay.FrmYouHuiPayInit(input))
+                        {
+                            fri.ShowDialog();
+                            ret = fri.RetInfo;//支付成功返回
+                        }
                         break;
                     case "R":
                         result.TransType = TransType.Return;
@@ -81,9 +83,11 @@ namespace EVMETOR.UnionPay.BankInstance
                             result.MessageText = "退款信息有误!";
                             return result;
                         }
-                        YouHuiPay.FrmYouHuiPayManager m = new YouHuiPay.FrmYouHuiPayManager(input, string.Empty);
-                        m.ShowDialog();
-                        ret = m.Ret;
+                        using (YouHuiPay.FrmYouHuiPayManager m = new YouHuiPay.FrmYouHuiPayManager(input, string.Empty))
+                        {
+                            m.ShowDialog();
+                            ret = m.Ret;
+                        }
                         // The original order details from Memo replace whatever the manager dialog
                         // put in these fields. orderNo stays empty because Memo has no part for
                         // it.
