@@ -81,6 +81,7 @@ namespace EVMETOR.UnionPay.BankInstance
                    p.Start();
                    // Blocks until the helper exits. The result file is only complete after that.
                    p.WaitForExit();
+                   p.Dispose();
                    str_result = BankIniFileHelper.GetLocalSysParam("info", "jg", "", path+"\\bankinfos.ini");
                    str_orderno = BankIniFileHelper.GetLocalSysParam("info", "orderno", "", path + "\\bankinfos.ini");
                    str_type = BankIniFileHelper.GetLocalSysParam("info", "type", "", path + "\\bankinfos.ini");
@@ -177,11 +178,21 @@ namespace EVMETOR.UnionPay.BankInstance
                         
                           byte[] bytesFrom = new byte[1024];
                           netstream.ReadTimeout = 10000;
-                          // A single read of up to 1024 bytes is taken as the whole reply. A
-                          // longer or split reply would parse incompletely.
-                          int dataIn = netstream.Read(bytesFrom, 0, 1024);
+                          // Reads are repeated until the closing </TX> tag has arrived or the
+                          // server closes the connection.
+                          MemoryStream received = new MemoryStream();
+                          string returnMsg = "";
+                          int dataIn;
+                          while ((dataIn = netstream.Read(bytesFrom, 0, 1024)) > 0)
+                          {
+                              received.Write(bytesFrom, 0, dataIn);
+                              returnMsg = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
+                              if (returnMsg.Contains("</TX>"))
+                              {
+                                  break;
+                              }
+                          }
                           tcpClient.Close();
-                          string returnMsg = Encoding.GetEncoding("GB2312").GetString(bytesFrom, 0, dataIn);
                           GLog.WriteLog("服务响应数据：" + returnMsg);
 
                           //解析返回值

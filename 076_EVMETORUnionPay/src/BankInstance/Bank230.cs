@@ -193,12 +193,22 @@ namespace EVMETOR.UnionPay.BankInstance
 
                                 Byte[] bytes = new Byte[1024];
                                 r_nets.ReadTimeout = 10000;
-                                // Only one Read is made, into 1024 bytes. The reply must arrive
-                                // whole in that read, or LoadXml throws and the catch reports it.
-                                int recv = r_nets.Read(bytes, 0, bytes.Length);
+                                // Reads are repeated until the closing </TX> tag has arrived or
+                                // the server closes the connection.
+                                MemoryStream received = new MemoryStream();
+                                string strmsg = "";
+                                int recv;
+                                while ((recv = r_nets.Read(bytes, 0, bytes.Length)) > 0)
+                                {
+                                    received.Write(bytes, 0, recv);
+                                    strmsg = Encoding.GetEncoding("GB2312").GetString(received.ToArray());
+                                    if (strmsg.Contains("</TX>"))
+                                    {
+                                        break;
+                                    }
+                                }
                                 client.Close();
 
-                                string strmsg = Encoding.GetEncoding("GB2312").GetString(bytes, 0, recv);
                                 GLog.WriteLog("服务响应数据：" + strmsg);
                                 XmlDocument doc = new XmlDocument();
                                 // With a null resolver the XmlDocument does not fetch external
