@@ -302,5 +302,15 @@ namespace Enterprise.Tests.Payments
             Assert.Equal(TransType.Return, result.TransType);
             Assert.Equal(0, result.Response);
         }
+
+        [Fact]
+        public void Adapter_186_reprints_a_short_reference_padded_with_leading_zeros()
+        {
+            new BankSetting { BankCode = "186" }.Save();
+
+            string written = SendAndReadLog(new BankParm { TransType = TransType.PrintTheTrans, Amount = 0m, PosID = "01", OperID = "1001", ReferenceNo = "123" });
+
+            Assert.Contains("传入参数：" + "1001".PadRight(10) + "P000000000000" + new string(' ', 12) + new string(' ', 32) + "000123", written);
+        }
     }
 }

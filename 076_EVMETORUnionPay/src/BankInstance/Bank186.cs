@@ -165,7 +165,7 @@ namespace EVMETOR.UnionPay.BankInstance
                 // Memo is expected in the form written by a successful pay: six-character trace
                 // number, "/", 38-character retrieval reference. Both parts are needed to refund.
                 string[] ls_Text_Array = input.Memo.Split('/');
-                if (ls_Text_Array.Length > 0)
+                if (ls_Text_Array.Length > 1)
                 {
                     ls_refer = ls_Text_Array[0].ToString();
                     ls_retriId = ls_Text_Array[1].ToString();
@@ -211,7 +211,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         // The amount is sent in cents, left-padded to 12 digits. For example,
                         // 12.34 becomes "000000001234".
                         ls_amount = Convert.ToInt32(input.Amount * 100).ToString().PadLeft(12, '0');
-                        if (ls_refer.Length > 0)
+                        if (ls_refer.Trim().Length > 0)
                         {
                             ls_result.TransType = TransType.Return;
                             ls_Input.szTransType = "R";
@@ -236,12 +236,12 @@ namespace EVMETOR.UnionPay.BankInstance
                         //打印 判断是重印最近一笔还是重印某一笔交易
 
                         ls_result.TransType = TransType.PrintLast;
-                        // A specific reprint needs ReferenceNo to be at least 6 characters, or
-                        // Substring throws. Without a reference, code T asks for the last receipt
+                        // A specific reprint uses the first 6 characters of ReferenceNo, or all
+                        // of a shorter one. Without a reference, code T asks for the last receipt
                         // with trace "000000".
                         if (input.ReferenceNo.Length > 0)
                         {
-                            ls_refer = input.ReferenceNo.Substring(0, 6);
+                            ls_refer = input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length));
                             ls_Input.szTransType = "P";
                         }
                         else
