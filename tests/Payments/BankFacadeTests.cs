@@ -312,5 +312,16 @@ namespace Enterprise.Tests.Payments
 
             Assert.Contains("传入参数：" + "1001".PadRight(10) + "P000000000000" + new string(' ', 12) + new string(' ', 32) + "000123", written);
         }
+
+        [Fact]
+        public void Adapter_187_sends_a_next_day_card_refund_with_a_four_character_original_date()
+        {
+            new BankSetting { BankCode = "187" }.Save();
+            string memo = "000123/123456789012/20240101/0/01";
+
+            string written = SendAndReadLog(new BankParm { TransType = TransType.Return, Amount = 5m, PosID = "01", OperID = "1001", OperDate = DateTime.Now.AddDays(-1), Memo = memo });
+
+            Assert.Contains("传入参数：1211000000000500" + "0101" + "000123" + "123456789012" + new string(' ', 6) + "01".PadRight(8) + "1001".PadRight(8) + new string(' ', 50), written);
+        }
     }
 }

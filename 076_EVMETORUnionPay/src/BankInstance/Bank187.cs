@@ -14,8 +14,8 @@ namespace EVMETOR.UnionPay.BankInstance
     public class Bank187:BankBase
     {
         /// <summary>
-        /// Scan-code or card path chosen by the last Pay. Refunds and other calls do not assign it,
-        /// so the branch taken after the switch follows whatever value the previous call left here.
+        /// Scan-code or card path for the current call. CallMeth resets it to "01" on entry; a
+        /// scan-code Pay or scan-code refund sets "02".
         /// "01" runs the terminal library; any other value uses the dialog result.
         /// </summary>
         public string type = "01";
@@ -78,6 +78,7 @@ namespace EVMETOR.UnionPay.BankInstance
 
             BankParm ParmOut = new BankParm();
             ParmOut.Response = 0;
+            type = "01";
 
             pReq stPosMessage = new pReq();  //交易请求结构体  
 
@@ -229,9 +230,8 @@ namespace EVMETOR.UnionPay.BankInstance
                             stPosMessage.cPrintType = "1";
                             stPosMessage.szAmount = ls_amt;
                             // The refund takes the original date from the third memo segment.
-                            // PadRight only widens, so a longer value makes the request longer
-                            // than 110 characters.
-                            stPosMessage.szOriTransDate = ls_odatetime.PadRight(4, ' ');
+                            // A longer value keeps only its last four characters.
+                            stPosMessage.szOriTransDate = ls_odatetime.Length > 4 ? ls_odatetime.Substring(ls_odatetime.Length - 4) : ls_odatetime.PadRight(4, ' ');
                             // Throws if the first memo segment is shorter than six characters.
                             stPosMessage.szOriTraceNo = ls_voucher.Substring(0, 6);
                             stPosMessage.szOriSysNo = ls_refno.PadRight(12, ' ');
@@ -269,6 +269,7 @@ namespace EVMETOR.UnionPay.BankInstance
                             return ParmOut;
                         }
 
+                        type = "02";
                         FrmWaitFlb187 fw = new FrmWaitFlb187(input, "");
                         fw.ShowDialog();
                         retModel = fw.Ret;
@@ -334,7 +335,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     stPosMessage.szRsv = "".PadRight(50, ' ');
                     break;
                 case "Q": //签到检查
-                    ParmOut.TransType = TransType.CheckLink;
+                    ParmOut.TransType = TransType.Query;
                     stPosMessage.szTransType = "04";
                     stPosMessage.szPosAppType = "1";
                     stPosMessage.cPrintType = "1";
@@ -471,10 +472,10 @@ namespace EVMETOR.UnionPay.BankInstance
                         {
                             cardNo = "99999999999999999999";
                         }
-                        String traceNo = gb2312.GetString(encoded, 106, 6);
-                        String sysNo = gb2312.GetString(encoded, 195, 12);
-                        String transDate = gb2312.GetString(encoded, 183, 8);
-                        String cardType = gb2312.GetString(encoded, 18, 2);
+                        String traceNo = gb2312.GetString(encoded, 112, 6);
+                        String sysNo = gb2312.GetString(encoded, 207, 12);
+                        String transDate = gb2312.GetString(encoded, 187, 8);
+                        String cardType = gb2312.GetString(encoded, 101, 1);
                         ParmOut.Response = 1;
                         ParmOut.CardNo = cardNo;
                         ParmOut.Amount = input.Amount;

@@ -518,7 +518,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     break;
                 case "Q":
                     //查询
-                    output.TransType = TransType.CheckLink;
+                    output.TransType = TransType.Query;
                     pReq.szTransType = "04"; //交易类型
                     pReq.szPosAppType = "1";
                     pReq.cPrintType = "1";
@@ -682,11 +682,11 @@ namespace EVMETOR.UnionPay.BankInstance
                         // first 6 characters of ReferenceNo as the original trace number, so this
                         // slice and that Substring(0, 6) must stay in step.
                         oid = glEncoder.GetString(bytes, 106, 6);
-                        nbvalue = glEncoder.GetString(bytes, 195, 12);//交易金额
-                        ls_date = glEncoder.GetString(bytes, 183, 8);//交易日期
+                        nbvalue = glEncoder.GetString(bytes, 207, 12);//系统参考号
+                        ls_date = glEncoder.GetString(bytes, 187, 8);//交易日期
                         // The memo is split on '/' when the same sale is voided or refunded, so
-                        // its field order (pay kind, trace, amount, date) is part of that
-                        // contract.
+                        // its field order (pay kind, trace, system reference, date) is part of
+                        // that contract.
                         memo = payInfo + "/" + oid + "/" + nbvalue + "/" + ls_date;
                         output.Response = 1;
                         output.CardNo = pid;
