@@ -291,6 +291,7 @@ namespace EVMETOR.UnionPay
                     bp.TransType = TransType.Settle;
                     misPost.txn_type = "0";//交易类型为结算
                     misPost.tr_amount = "000000000000";//交易金额
+                    misPost.mis_zffs = Space(3);
                     // Settlement sends 82 spaces in place of discount, message and reserved (12 +
                     // 64 + 6), keeping the same 118-character length.
                     amount = misPost.pos_client_no + misPost.oper_no + misPost.txn_type + misPost.tr_amount + misPost.mis_zffs + Space(82);

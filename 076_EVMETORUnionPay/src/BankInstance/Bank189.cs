@@ -120,6 +120,7 @@ namespace EVMETOR.UnionPay.BankInstance {
 			    FrmBankchoose064 fo = new FrmBankchoose064();
 			    fo.ShowDialog();
 			    string bankNo = fo.bankNo;
+			    fo.Dispose();
 			    if (string.IsNullOrEmpty(bankNo)) {
 				    MessageBox.Show("未选择交易方式！");
 				    return rs;
@@ -218,6 +219,7 @@ namespace EVMETOR.UnionPay.BankInstance {
 
 					mis_pos_str.txn_type	  = "0";
 					mis_pos_str.tr_amount	  = "000000000000";
+					mis_pos_str.mis_zffs	  = Space(3);
                     // The 82 blanks equal 12+64+6, which keeps this request at the same
                     // 118-character length.
                     ls_str_in = mis_pos_str.pos_client_no + mis_pos_str.oper_no + mis_pos_str.txn_type + mis_pos_str.tr_amount + mis_pos_str.mis_zffs + Space(82);
@@ -290,19 +292,20 @@ namespace EVMETOR.UnionPay.BankInstance {
                         GLog.WriteLog("2");
 						payqrcodeway = gb.GetString(gb2312Bytes, 228, 64).Trim();
                         GLog.WriteLog("3");
-						sRtrFp = gb.GetString(gb2312Bytes, 40, 4);
+						sRtrFp = gb.GetString(gb2312Bytes, 40, 4).Trim().TrimStart('0');
                         GLog.WriteLog("4");
 						string cardType = string.Empty;
-                        // sRtrFp is 4 bytes, so it equals the 3-character codes only if the reply
-                        // holds no padding there. Anything else is treated as a bank card.
+                        // sRtrFp is read from 4 bytes, trimmed and stripped of leading zeros, so
+                        // "0906" and "906 " both match the 3-character codes. Anything else is
+                        // treated as a bank card.
                         if (sRtrFp == "906") {
-					        ip = "02/";
+					        ip = "03/";
 					        cardType = "支付宝";
                             rs.payway = UnionPayType.YL2;
                             rs.payname = "银联|支付宝";
 			            }
 			            else if (sRtrFp == "907") {
-						    ip = "03/";
+						    ip = "04/";
 						    cardType = "微信";
                             rs.payway = UnionPayType.YL3;
                             rs.payname = "银联|微信";
