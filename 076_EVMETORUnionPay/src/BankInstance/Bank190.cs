@@ -94,6 +94,7 @@ namespace EVMETOR.UnionPay.BankInstance {
 			    FrmBankchoose064 fo = new FrmBankchoose064();
 			    fo.ShowDialog();
 			    string bankNo = fo.bankNo;
+			    fo.Dispose();
 			    if (string.IsNullOrEmpty(bankNo)) {
 				    MessageBox.Show("未选择交易方式！");
 				    return rs;
@@ -200,6 +201,7 @@ namespace EVMETOR.UnionPay.BankInstance {
 				rs.Response= 0;
                 rs.MessageText = "银联接口异常" + ex.Message;
                 GLog.WriteLog("银联接口异常:" +ex.Message);
+                return rs;
 			}
 
 			ls_out = pp_str_out.ToString();
