@@ -177,8 +177,9 @@ namespace EVMETOR.UnionPay
                     output.TransType = TransType.Settle;
                     m_str.txn_type = "0";                                  //交易类型0结算
                     m_str.tr_amount = "000000000000";                      //金额
-                    // In this path mis_zffs is never set and is still null, so the 3-character
-                    // method slot contributes nothing; Space(82) pads the remainder.
+                    m_str.mis_zffs = "000";
+                    // mis_zffs is set as for a sale, so the request keeps the 118-character
+                    // length; Space(82) pads the remainder.
                     ls_str_condition = m_str.pos_client_no + m_str.oper_no + m_str.txn_type + m_str.tr_amount + m_str.mis_zffs + Space(82);
                     break;
                 default:

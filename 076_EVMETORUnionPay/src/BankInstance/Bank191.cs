@@ -168,9 +168,9 @@ namespace EVMETOR.UnionPay.BankInstance
                     // IndexOutOfRangeException, and this is not caught.
                     string[] memoParts = input.Memo.Split('/');
 
-                    // Same-day partial returns of card payments would be refused here, but v is
-                    // still "00/" at this point, so this test never passes.
-                    if ((dayDiff >= 0 && dayDiff < 1) && (memoParts[3] != ls_amt) && v == "01/")
+                    // Same-day partial returns of card payments are refused here. The payment kind
+                    // is read from the end of the original memo.
+                    if ((dayDiff >= 0 && dayDiff < 1) && (memoParts[3] != ls_amt) && input.Memo.EndsWith("/01/"))
                     {
                         vrs.MessageText = "当天退货只支持按单全退";
                         return vrs;
@@ -206,8 +206,9 @@ namespace EVMETOR.UnionPay.BankInstance
                     vrs.TransType = TransType.PrintLast;
                     req.txn_type = "0";
                     req.tr_amount = "000000000000";
-                    // mis_zffs is never set on this path, so a null string is joined in and adds
-                    // nothing. The request is then 10 + 10 + 1 + 12 + 82 = 115 characters.
+                    req.mis_zffs = "000";
+                    // mis_zffs is set as for a sale, so the request is
+                    // 10 + 10 + 1 + 12 + 3 + 82 = 118 characters.
                     ls_pos_req = req.pos_client_no + req.oper_no + req.txn_type + req.tr_amount + req.mis_zffs + Space(82);
                     break;
 
@@ -275,9 +276,9 @@ namespace EVMETOR.UnionPay.BankInstance
                     string ls_str_ref_no = encoding.GetString(iskyBytes, 34, 6);
                     string mis_trade_number = encoding.GetString(iskyBytes, 44, 12);
                     string ls_str_bank_memo = encoding.GetString(iskyBytes, 225, 64).Trim();
-                    // The 4-byte app id is compared with 3-character codes. It only matches if the
-                    // terminal returns 3 bytes followed by no padding, such as a NUL.
-                    string ls_str_appid = encoding.GetString(iskyBytes, 40, 4);
+                    // The 4-byte app id has its blank or NUL padding and leading zeros removed, so
+                    // "0906" and "906 " both match the 3-character codes.
+                    string ls_str_appid = encoding.GetString(iskyBytes, 40, 4).Trim(' ', '\0').TrimStart('0');
                     string payway = "";
                     //银联|银联卡/银联二维码
                     if (ls_str_appid == "906")
