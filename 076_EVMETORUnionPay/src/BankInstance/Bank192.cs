@@ -13,8 +13,8 @@ namespace EVMETOR.UnionPay.BankInstance
     public class Bank192:BankBase
     {
         /// <summary>
-        /// Kept on the instance between calls. A sale with cardtype "00" does not reset it, so it
-        /// can carry the previous wallet name into the memo.
+        /// Kept on the instance between calls. A sale with cardtype "00" clears it, so the memo
+        /// does not carry the previous wallet name.
         /// </summary>
         string payWay = string.Empty;
         public Bank192()
@@ -131,6 +131,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     dotNetPOS.FrmBankchoose064 frmbank = new FrmBankchoose064();
                     frmbank.ShowDialog();
                     string mis_bankno = frmbank.bankNo;
+                    frmbank.Dispose();
                     if (string.IsNullOrEmpty(mis_bankno))
                     {
                         vrs.MessageText = "未选择交易方式！";
@@ -145,6 +146,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         if (mis_bankno == "银行卡01")
                         {
                             req.cardtype = "00";
+                            payWay = string.Empty;
                         }
                         else if (mis_bankno.Substring(0, 3) == "POS")
                         {
@@ -210,15 +212,14 @@ namespace EVMETOR.UnionPay.BankInstance
                         payWay = str[0].ToString();
                         req.mis_trade_number = str[1].ToString();
                         req.ref_no = str[2].ToString();
-                        // Pads part [3] using the length of part [2]. The order number is only 50
-                        // characters wide when those two lengths happen to match.
-                        req.reference1 = str[3].ToString().Trim() + Util.Space2(50 - str[2].ToString().Trim().Length);
+                        // Pads part [3] to the 50-character width of the order number field.
+                        req.reference1 = str[3].ToString().Trim() + Util.Space2(50 - str[3].ToString().Trim().Length);
                         req.cardtype = str[4].ToString();
                         LogWriter.WriteLog("凭证号：" + req.mis_trade_number + " |参考号：" + req.ref_no + " |银商订单号：" + req.reference1 + " |应用类型：" + req.cardtype, false);
-                        // Card type "01" uses the trace number (void) or the date plus reference
+                        // Card type "00" uses the trace number (void) or the date plus reference
                         // (refund). Every other type sends the order number in both cases; only
                         // the transaction code differs.
-                        if (req.cardtype == "01")
+                        if (req.cardtype == "00")
                         {
                             TimeSpan span = (TimeSpan)(today - operDay);
                             int dayDiff = span.Days;

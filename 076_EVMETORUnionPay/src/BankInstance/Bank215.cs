@@ -131,6 +131,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     FrmBankchoose181 choose = new FrmBankchoose181();
                     choose.ShowDialog();
                     string payType = choose.bankNo;
+                    choose.Dispose();
                     if (string.IsNullOrEmpty(payType))
                     {
                         MessageBox.Show("未选择交易方式！");
@@ -150,6 +151,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     FrmBankchoose064 choose = new FrmBankchoose064();
                     choose.ShowDialog();
                     string payType = choose.bankNo;
+                    choose.Dispose();
                     if (string.IsNullOrEmpty(payType))
                     {
                         output.MessageText = "未选择交易方式！";
@@ -216,9 +218,8 @@ namespace EVMETOR.UnionPay.BankInstance
                             this.payWay = arrayTemp[0].ToString();
                             misPos.mis_trade_number = arrayTemp[1].ToString();
                             misPos.ref_no = arrayTemp[2].ToString();
-                            // The padding width is computed from part 2's length, not from part 3
-                            // whose value it pads.
-                            misPos.reference1 = arrayTemp[3].ToString().Trim() + Util.Space2(50 - arrayTemp[2].ToString().Trim().Length);
+                            // Part 3 is padded to the 50-character width of the order number field.
+                            misPos.reference1 = arrayTemp[3].ToString().Trim() + Util.Space2(50 - arrayTemp[3].ToString().Trim().Length);
                             misPos.cardtype = arrayTemp[4].ToString();
                             LogWriter.WriteLog("凭证号：" + misPos.mis_trade_number + " |参考号：" + misPos.ref_no + " |银商订单号：" + misPos.reference1 + " |应用类型：" + misPos.cardtype, false);
                             if (misPos.cardtype == "00")

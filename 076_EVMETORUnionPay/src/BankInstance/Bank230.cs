@@ -126,6 +126,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         FrmBankchoose141 bankchoose = new FrmBankchoose141();
                         bankchoose.ShowDialog();
                         bankno = bankchoose.bankNo;
+                        bankchoose.Dispose();
                         if (String.IsNullOrEmpty(bankno))
                         {
                             bank230Out.MessageText = "收银员取消交易!";
@@ -277,7 +278,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         payWay = StrMemos[0].ToString();
                         bank230.mis_trade_number = StrMemos[1].ToString();
                         bank230.ref_no = StrMemos[2].ToString();
-                        bank230.reference1 = StrMemos[3].ToString().Trim() + Util.Space2(50 - StrMemos[2].ToString().Trim().Length);
+                        bank230.reference1 = StrMemos[3].ToString().Trim() + Util.Space2(50 - StrMemos[3].ToString().Trim().Length);
                         bank230.cardtype = StrMemos[4].ToString();
                         LogWriter.WriteLog("凭证号：" + bank230.mis_trade_number + " |参考号：" + bank230.ref_no
                             + " |银商订单号：" + bank230.reference1 + " |应用类型：" + bank230.cardtype, false);

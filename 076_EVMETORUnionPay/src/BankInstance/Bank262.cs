@@ -149,6 +149,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     else if (ls_type == "银行卡01")
                     {
                         majiposnet.cardtype = "00";
+                        payWay = String.Empty;
                     }
                     else if (ls_type.Substring(0, 3) == "POS")
                     {
@@ -209,10 +210,8 @@ namespace EVMETOR.UnionPay.BankInstance
                         payWay = arr1[0];
                         majiposnet.mis_trade_number = arr1[1];
                         majiposnet.ref_no = arr1[2];
-                        // The padding length is computed from arr1[2] while the text is taken from
-                        // arr1[3], so the field is 50 characters only when the two have equal
-                        // length.
-                        majiposnet.reference1=((arr1[3].Trim()) + Util.Space2(50 - (arr1[2].Trim()).Length));
+                        // arr1[3] is padded to the 50-character width of the order number field.
+                        majiposnet.reference1=((arr1[3].Trim()) + Util.Space2(50 - (arr1[3].Trim()).Length));
                         majiposnet.cardtype = arr1[4];
                         LogWriter.WriteLog("凭证号：" + majiposnet.mis_trade_number + " |参考号：" + majiposnet.ref_no + " |银商订单号：" + majiposnet.reference1 + " |应用类型："+ majiposnet.cardtype , false);
                         if (majiposnet.cardtype == "00")

@@ -244,7 +244,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         payWay = str[0].ToString();
                         misPosStr.mis_trade_number = str[1].ToString();
                         misPosStr.ref_no = str[2].ToString();
-                        misPosStr.reference1 = str[3].ToString().Trim() + Util.Space2(50 - str[2].ToString().Trim().Length);
+                        misPosStr.reference1 = str[3].ToString().Trim() + Util.Space2(50 - str[3].ToString().Trim().Length);
                         misPosStr.cardtype = str[4].ToString();
                         GLog.WriteLog("凭证号：" + misPosStr.mis_trade_number+
                             " |参考号：" + misPosStr.ref_no + " |银商订单号：" + misPosStr.reference1+ " |应用类型：" + misPosStr.cardtype);
