@@ -140,6 +140,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // An empty choice (the dialog was closed) returns with Response 0 before
                     // anything is sent.
                     string bankchoose = fc.bankNo; ;
+                    fc.Dispose();
                     if (string.IsNullOrEmpty(bankchoose))
                     {
                         System.Windows.Forms.MessageBox.Show("未选择交易方式！");
@@ -245,6 +246,7 @@ namespace EVMETOR.UnionPay.BankInstance
                                 dotNetPOS.FrmBankchooseretinput092 frmret = new dotNetPOS.FrmBankchooseretinput092();
                                 frmret.ShowDialog();
                                 bankrefno = frmret.retinfo;
+                                frmret.Dispose();
                                 if (string.IsNullOrEmpty(bankrefno))
                                 {
                                     System.Windows.Forms.MessageBox.Show("二维码信息为空,不能退货！");

@@ -102,6 +102,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     FrmBankchoose064 frmbankchoose = new FrmBankchoose064();
                     frmbankchoose.ShowDialog();
                     string payType = frmbankchoose.bankNo;
+                    frmbankchoose.Dispose();
                     if (string.IsNullOrEmpty(payType))
                     {
                         MessageBox.Show("未选择交易方式！");
@@ -193,6 +194,7 @@ namespace EVMETOR.UnionPay.BankInstance
                             FrmBankchooseretinput092 frmRetInput = new FrmBankchooseretinput092();
                             frmRetInput.ShowDialog();
                             no = frmRetInput.retinfo;
+                            frmRetInput.Dispose();
                             if (string.IsNullOrEmpty(no))
                             {
                                 MessageBox.Show("二维码信息为空,不能退货！");
