@@ -86,6 +86,7 @@ namespace EVMETOR.UnionPay.BankInstance
                 dotNetPOS.FrmBankNOchoose frm = new dotNetPOS.FrmBankNOchoose();
                 frm.ShowDialog();
                 string isT = frm.bankNo;
+                frm.Dispose();
                 if (string.IsNullOrEmpty(isT))
                 {
                     MessageBox.Show("未选择交易方式！");
@@ -304,12 +305,12 @@ namespace EVMETOR.UnionPay.BankInstance
                             result.Response = Convert.ToInt16(1);
                             result.CardNo = "88888888";
                             result.Amount = input.Amount;
-                            result.ReferenceNo = ReferenceNo;
+                            result.ReferenceNo = input.Memo;
                             result.OperID = input.OperID;
                             result.OperName = input.OperName;
                             // Memo is saved as "orderNo/payType"; the refund path splits on '/'
                             // and relies on this layout.
-                            result.Memo = ReferenceNo + "/" + ls_payType;
+                            result.Memo = input.Memo + "/" + ls_payType;
                             result.MessageText = "";
                             result.OperDate = DateTime.Now;
                             return result;
@@ -519,6 +520,7 @@ namespace EVMETOR.UnionPay.BankInstance
                 FrmBankSelectquery0981 frm = new FrmBankSelectquery0981();
                 frm.ShowDialog();
                 ls_payType2 = frm.bankNo;
+                frm.Dispose();
                 if (ls_payType2 == "否")
                 {
                     result.MessageText = "操作员取消交易,实际交易结果以手机显示为准！" ;
