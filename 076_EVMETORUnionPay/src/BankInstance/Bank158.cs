@@ -396,9 +396,9 @@ namespace EVMETOR.UnionPay.BankInstance
             }
 
             System.Text.Encoding encoding2 = System.Text.Encoding.GetEncoding("GB2312");
-            // Offsets below count GB2312 bytes. A reply shorter than 227 bytes makes GetString
-            // throw, and that exception is not caught here.
-            byte[] bytes = encoding2.GetBytes(result);
+            // Offsets below count GB2312 bytes. A shorter reply is padded with blanks to the 227
+            // bytes they read.
+            byte[] bytes = encoding2.GetBytes(result.PadRight(227, ' '));
           
 
             ret = encoding2.GetString(bytes, 0, 2).Trim();

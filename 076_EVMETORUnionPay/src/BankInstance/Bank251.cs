@@ -472,7 +472,7 @@ namespace EVMETOR.UnionPay.BankInstance
             }
 
             Encoding encoding = Encoding.GetEncoding("GB2312");
-            byte[] gs = encoding.GetBytes(ls_result);
+            byte[] gs = encoding.GetBytes(ls_result.PadRight(227, ' '));
 
             is_want_print = encoding.GetString(gs, 0, 2).Trim();
             string Colo50 = encoding.GetString(gs, 127, 50).Trim();
