@@ -617,13 +617,13 @@ namespace EVMETOR.UnionPay.BankInstance
             //打印
             try
             {
-                FileStream fs;
-                fs = File.Open("BankPrint.txt", FileMode.Create);//创建文件 
-                byte[] data = System.Text.Encoding.GetEncoding("GB2312").GetBytes(strHead);
-                fs.Write(data, 0, data.Length);
-                fs.Flush();
-                fs.Close();
-                fs.Dispose();
+                using (FileStream fs = File.Open("BankPrint.txt", FileMode.Create))//创建文件 
+                {
+                    byte[] data = System.Text.Encoding.GetEncoding("GB2312").GetBytes(strHead);
+                    fs.Write(data, 0, data.Length);
+                    fs.Flush();
+                    fs.Close();
+                }
             }
             catch (Exception)
             {

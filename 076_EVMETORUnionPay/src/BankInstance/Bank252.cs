@@ -624,12 +624,13 @@ namespace EVMETOR.UnionPay.BankInstance
             {
                 // The file is written in GB2312 so the Chinese text prints correctly. Any I/O
                 // error returns false.
-                System.IO.FileStream fs = System.IO.File.Open("BankPrint.txt", System.IO.FileMode.Create);
-                byte[] data = System.Text.Encoding.GetEncoding("GB2312").GetBytes(cont);
-                fs.Write(data, 0, data.Length);
-                fs.Flush();
-                fs.Close();
-                fs.Dispose();
+                using (System.IO.FileStream fs = System.IO.File.Open("BankPrint.txt", System.IO.FileMode.Create))
+                {
+                    byte[] data = System.Text.Encoding.GetEncoding("GB2312").GetBytes(cont);
+                    fs.Write(data, 0, data.Length);
+                    fs.Flush();
+                    fs.Close();
+                }
             }
             catch (Exception ex)
             {
