@@ -63,15 +63,14 @@ namespace EVMETOR.UnionPay.BankInstance {
                         string orderNo_SX = string.Empty;//订单编号（商户传入)
                         string amount = string.Empty;   //金额
                         string transType = string.Empty; //当前交易类型（支付宝/微信/点卡）
-                        // Index 4 is read although only four parts are required, so a memo with
-                        // exactly four parts throws IndexOutOfRange, which is caught below as an
-                        // interface error; the payment memo written below has five parts, with the
-                        // marker at index 4.
+                        // The marker is read from the last part, so both the five-part payment memo
+                        // (marker at index 4) and the four-part refund memo (marker at index 3)
+                        // written below are accepted.
                         if (arrMemo.Length >= 4) {
                             parCode = arrMemo[0].ToString();                                                   
                             orderNo_SX = arrMemo[1];
                             amount = arrMemo[2];
-                            transType = arrMemo[4];
+                            transType = arrMemo[arrMemo.Length - 1];
                             // The marker confirms the memo came from this scan-pay flow rather
                             // than another bank's format.
                             if (transType != "NOCARDPayRetInfo") {
