@@ -110,12 +110,12 @@ namespace EVMETOR.UnionPay.BankInstance
                             Dictionary<string, string> dictInfo = new Dictionary<string, string>();
                             try
                             {
-                                // Memo is expected as "order/x/payType"; fewer than three
+                                // Memo is expected as "order/payTypeCode/payTypeName"; fewer than two
                                 // slash-separated parts throws and is reported as a refund
                                 // exception.
                                 string[] strOldit = input.Memo.Split('/');
                                 OldOrderID = strOldit[0].ToString().Trim();
-                                sPayType = strOldit[2].ToString().Trim();
+                                sPayType = strOldit[1].ToString().Trim();
 
                                 GLog.WriteLog("退款原订单号：" + OldOrderID);
                                 // Settings.properties must hold ip, port, CUST_ID, USER_ID and
@@ -173,14 +173,23 @@ namespace EVMETOR.UnionPay.BankInstance
                                 string responseStr = string.Empty;
                                 byte[] responseStream = new byte[1024];
                                 ns2.ReadTimeout = 10000;//设置超时时间为10秒
-                                // A single read of at most 1024 bytes; a longer or split response
-                                // leaves the XML incomplete and LoadXml throws.
-                                int responseLength = ns2.Read(responseStream, 0, 1024);
+                                // Reads until the closing </TX> arrives or the peer closes the
+                                // connection, so longer or split responses are assembled whole.
+                                MemoryStream responseBuffer = new MemoryStream();
+                                int responseLength;
+                                while ((responseLength = ns2.Read(responseStream, 0, 1024)) > 0)
+                                {
+                                    responseBuffer.Write(responseStream, 0, responseLength);
+                                    if (System.Text.Encoding.GetEncoding("GB2312").GetString(responseBuffer.ToArray()).TrimEnd().EndsWith("</TX>"))
+                                    {
+                                        break;
+                                    }
+                                }
 
                                 // The connection is closed as soon as the reply is read, before
                                 // parsing, so a parse error leaves nothing open.
                                 tclient.Close();
-                                responseStr = System.Text.Encoding.GetEncoding("GB2312").GetString(responseStream, 0, responseLength);
+                                responseStr = System.Text.Encoding.GetEncoding("GB2312").GetString(responseBuffer.ToArray());
                                 GLog.WriteLog("服务响应数据：" + responseStr);
 
                                 System.Xml.XmlDocument doc = new System.Xml.XmlDocument();

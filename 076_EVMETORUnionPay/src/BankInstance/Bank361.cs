@@ -539,18 +539,24 @@ namespace EVMETOR.UnionPay.BankInstance
                                     GLog.WriteLog("向服务发送消息：" + Regex.Replace(sb1.ToString(), "<PASSWORD>.*?</PASSWORD>", "<PASSWORD>***</PASSWORD>"));
 
                                     Byte[] wBuff1 = Encoding.GetEncoding("GB2312").GetBytes(sb1.ToString());
-                                    // The send times out after 1 s and the read after 10 s. The
-                                    // reply is taken from a single Read of at most 1024 bytes, so
-                                    // it must arrive in one piece and fit that size to parse as
-                                    // XML.
+                                    // The send times out after 1 s and each read after 10 s. The
+                                    // reply is read until the closing </TX> arrives or the
+                                    // connection closes, so a long or split reply is read whole.
                                     client.SendTimeout = 1000;
                                     s1.Write(wBuff1, 0, wBuff1.Length);
 
                                     Byte[] rBuff = new Byte[1024];
                                     s2.ReadTimeout = 10000;
-                                    int nBytesRead = s2.Read(rBuff, 0, 1024);
+                                    MemoryStream msReply = new MemoryStream();
+                                    int nBytesRead;
+                                    while ((nBytesRead = s2.Read(rBuff, 0, 1024)) > 0)
+                                    {
+                                        msReply.Write(rBuff, 0, nBytesRead);
+                                        if (Encoding.GetEncoding("GB2312").GetString(msReply.ToArray()).TrimEnd().EndsWith("</TX>"))
+                                            break;
+                                    }
                                     client.Close();
-                                    string sReadMsg = Encoding.GetEncoding("GB2312").GetString(rBuff, 0, nBytesRead);
+                                    string sReadMsg = Encoding.GetEncoding("GB2312").GetString(msReply.ToArray());
                                     GLog.WriteLog("服务响应数据：" + sReadMsg);
 
                                     XmlDocument xml = new XmlDocument();
