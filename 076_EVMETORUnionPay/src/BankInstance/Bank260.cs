@@ -230,7 +230,7 @@ namespace EVMETOR.UnionPay.BankInstance
                                 mis_input.amount = strPay;
                                 string[] ls_yuanlaigouma = input.Memo.Split('/');
                                 mis_input.trans = "01";
-                                mis_input.old_trace = ls_yuanlaigouma[1].ToString();
+                                mis_input.old_trace = ls_yuanlaigouma[1].ToString().PadRight(6);
                                 break;
                             }
                             else//需要调用原退货接口
@@ -439,11 +439,11 @@ namespace EVMETOR.UnionPay.BankInstance
                             try
                             {
                                 // The QR Memo has the form order/typecode/typename, built at the
-                                // sale below. Segment 0 is the order sent for refund, and segment
-                                // 2 is the payment type name carried into the new Memo.
+                                // sale below. Segment 0 is the order sent for refund, and segments
+                                // 1 and 2 are the payment type code and name carried into the new Memo.
                                 string[] ls_yuanlaigouma = input.Memo.Split('/');
                                 strPrint = ls_yuanlaigouma[0].ToString().Trim();
-                                type = ls_yuanlaigouma[2].ToString().Trim();
+                                type = ls_yuanlaigouma[1].ToString().Trim() + "/" + ls_yuanlaigouma[2].ToString().Trim();
                                 GLog.WriteLog("退款原订单号：" + strPrint);
                                 dict = Util.loadCfg("Settings.properties");
                                 tclient = new TcpClient();
@@ -483,12 +483,19 @@ namespace EVMETOR.UnionPay.BankInstance
                                 string xmlstr = string.Empty;
                                 Byte[] readBytes = new byte[1024];
                                 ns2.ReadTimeout = 10000;//设置读超时为10秒
-                                // Only one read of up to 1024 bytes is made. A reply longer than
-                                // that, or one split across packets, reaches LoadXml incomplete.
-                                // The read waits up to 10 seconds.
-                                int size = ns2.Read(readBytes, 0, 1024);
+                                // Reads are repeated until the closing </TX> arrives or the
+                                // connection closes. Each read waits up to 10 seconds.
+                                MemoryStream msReply = new MemoryStream();
+                                int size;
+                                while ((size = ns2.Read(readBytes, 0, 1024)) > 0)
+                                {
+                                    msReply.Write(readBytes, 0, size);
+                                    xmlstr = System.Text.Encoding.GetEncoding("GB2312").GetString(msReply.ToArray());
+                                    if (xmlstr.TrimEnd().EndsWith("</TX>"))
+                                        break;
+                                }
                                 tclient.Close();
-                                xmlstr = System.Text.Encoding.GetEncoding("GB2312").GetString(readBytes, 0, size);
+                                xmlstr = System.Text.Encoding.GetEncoding("GB2312").GetString(msReply.ToArray());
                                 GLog.WriteLog("服务响应数据：" + xmlstr);
                                 XmlDocument xmlDoc = new XmlDocument();
                                 // With no resolver set, the reply cannot pull in external entities

@@ -427,8 +427,8 @@ namespace EVMETOR.UnionPay.BankInstance
                             string[] oldsn = input.Memo.Split('/');
                             POSData.trans = "01";                                //电调等于撤销方法
                             // Memo segment 1 is the 6-byte field stored from offset 52 of the sale
-                            // response.
-                            POSData.old_trace = oldsn[1].ToString();             //撤销或退货都应取交易流水号,得到此流水号后才可继续操作
+                            // response, trimmed; it is padded back to 6.
+                            POSData.old_trace = oldsn[1].ToString().PadRight(6);             //撤销或退货都应取交易流水号,得到此流水号后才可继续操作
 
                         }
                         else
@@ -725,12 +725,18 @@ namespace EVMETOR.UnionPay.BankInstance
                                     Byte[] readBytes = new Byte[1024];
 
                                     readStream.ReadTimeout = 10000;
-                                    // Only one read of at most 1024 bytes is taken. A reply that
-                                    // does not arrive in that read fails to parse and ends in the
-                                    // catch.
-                                    int readLength = readStream.Read(readBytes, 0, 1024);
+                                    // Reads are repeated until the closing </TX> arrives or the
+                                    // connection closes. Each read waits up to 10 seconds.
+                                    MemoryStream readBuffer = new MemoryStream();
+                                    int readLength;
+                                    while ((readLength = readStream.Read(readBytes, 0, 1024)) > 0)
+                                    {
+                                        readBuffer.Write(readBytes, 0, readLength);
+                                        if (Encoding.GetEncoding("GB2312").GetString(readBuffer.ToArray()).TrimEnd().EndsWith("</TX>"))
+                                            break;
+                                    }
                                     client.Close();
-                                    String readStr = Encoding.GetEncoding("GB2312").GetString(readBytes, 0, readLength);
+                                    String readStr = Encoding.GetEncoding("GB2312").GetString(readBuffer.ToArray());
 
                                     GLog.WriteLog("服务响应数据：" + readStr);
                                     System.Xml.XmlDocument xmlDoc = new XmlDocument();
