@@ -191,6 +191,7 @@ public class Bank003:BankBase
                 // The operator chooses here between voiding the payment and refunding it.
                 FrmDR frmDR = new FrmDR(BankName);
                 frmDR.ShowDialog();
+                frmDR.Dispose();
 
                 if (frmDR.Result == TransType.Cancel)
                 {

@@ -331,6 +331,7 @@ namespace EVMETOR.UnionPay
                                     {
                                         FrmDR f = new FrmDR(this.BankName);
                                         f.ShowDialog();
+                                        f.Dispose();
                                         if (f.Result == TransType.Cancel)
                                         {
                                             // A void, as opposed to a refund, must be for the full
@@ -431,7 +432,7 @@ namespace EVMETOR.UnionPay
                         // Card number is read from bytes 57-75. An empty value is replaced by the
                         // all-nines placeholder, which is also used for QR payments.
                         string cardNo = ec.GetString(gg, 57, 19).Trim();
-                        if (cardNo.Length == 0 || cardNo == "FFFFFFFFFFFFFFFFFFFFFFFFFFFFFF")
+                        if (cardNo.Length == 0 || cardNo.Trim('F').Length == 0)
                         {
                             cardNo = "9999999999999999999";
                         }

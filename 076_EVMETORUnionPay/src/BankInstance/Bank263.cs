@@ -165,8 +165,10 @@ namespace EVMETOR.UnionPay.BankInstance
                      
                     FrmDR frmTrans = new FrmDR(this.BankName);
                     frmTrans.ShowDialog();
+                    bool isVoid = frmTrans.Result == TransType.Cancel;
+                    frmTrans.Dispose();
 
-                    if (frmTrans.Result == TransType.Cancel)
+                    if (isVoid)
                     {
                         // A void must cover the full original amount, so partial amounts are only
                         // allowed through the R01 return.
@@ -228,10 +230,10 @@ namespace EVMETOR.UnionPay.BankInstance
             {
                 if (ls_transType == "S01" || ls_transType == "V01")
                 {  
-                    // The card number is bytes 57–75. The 30-F comparison can never match a
-                    // 19-byte trimmed value.
+                    // The card number is bytes 57–75. An empty or all-F value is treated as a
+                    // placeholder.
                     string Retcardnumber = StrEncode.GetString(bytes_in, 57, 19).Trim();
-                    if (Retcardnumber.Length == 0 || Retcardnumber == "FFFFFFFFFFFFFFFFFFFFFFFFFFFFFF")
+                    if (Retcardnumber.Length == 0 || Retcardnumber.Trim('F').Length == 0)
                     {
                         Retcardnumber = "9999999999999999999";
                     }

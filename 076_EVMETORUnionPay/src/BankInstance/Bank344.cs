@@ -237,6 +237,7 @@ namespace EVMETOR.UnionPay.BankInstance
 
                                         FrmDR frmDR = new FrmDR(BankName);
                                         frmDR.ShowDialog();//交易类型 退款 撤销
+                                        frmDR.Dispose();
                                         // A void must be for the full original amount. A partial
                                         // amount has to go through the R01 refund path.
                                         if (frmDR.Result == TransType.Cancel)
