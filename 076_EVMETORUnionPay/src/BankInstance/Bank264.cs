@@ -114,6 +114,7 @@ namespace EVMETOR.UnionPay.BankInstance
 					// terminal, and any other non-empty choice goes through the scan-to-pay form.
 					bankFrm.ShowDialog ();
 					string aa = bankFrm.bankNo;
+					bankFrm.Dispose ();
 					if (string.IsNullOrEmpty (aa)) {
 						MessageBox.Show ("未选择交易方式！");
 						// Returning here leaves Response at 0, so the checkout treats a closed
@@ -128,6 +129,7 @@ namespace EVMETOR.UnionPay.BankInstance
 						var iCBCPayInit = new FrmICBCPayInit (input);
 						iCBCPayInit.ShowDialog ();
 						icbcRet = iCBCPayInit.RetInfo;
+						iCBCPayInit.Dispose ();
 					}
                     break;
                 case "D":
