@@ -389,7 +389,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     {
                         ls_type = "银联二维码";
                     }
-                    else if (ls_channel2 == "4")
+                    else if (ls_channel2 == "4" && ls_payType != "02")
                     {
                         ls_type = "微信支付";
                     }
