@@ -427,9 +427,22 @@ namespace EVMETOR.UnionPay.BankInstance
                 ret.MessageText = ls_msg;
                 return ret;
             }
-            PUSIPayRetData retData = HttpClient.DeserializeObject<PUSIPayRetData>(LP_OUTPUT_XML);
+            PUSIPayRetData retData = null;
+            try
+            {
+                retData = HttpClient.DeserializeObject<PUSIPayRetData>(LP_OUTPUT_XML);
+            }
+            catch (Exception ex)
+            {
+                LogWriter.WriteErrLog("执行[PayOperation.PUSIPay]解析返回数据时出错", ex);
+            }
+            if (retData == null || retData.rspCode == null)
+            {
+                ret.MessageText = "交易失败！返回的数据无效";
+                return ret;
+            }
             string rspCode = retData.rspCode.Trim();
-            string message = retData.rspMsg.Trim();
+            string message = (retData.rspMsg ?? string.Empty).Trim();
 
             // A successful non-payment command carries no card, amount or memo. Only the receipt
             // path is returned.
