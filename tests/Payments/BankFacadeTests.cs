@@ -323,5 +323,16 @@ namespace Enterprise.Tests.Payments
 
             Assert.Contains("传入参数：1211000000000500" + "0101" + "000123" + "123456789012" + new string(' ', 6) + "01".PadRight(8) + "1001".PadRight(8) + new string(' ', 50), written);
         }
+
+        [Fact]
+        public void Adapter_274_refuses_a_refund_whose_memo_has_too_few_parts()
+        {
+            new BankSetting { BankCode = "274" }.Save();
+
+            BankParm result = Send(new BankParm { TransType = TransType.Return, Amount = 5m, PosID = "01", OperID = "1001", OperDate = DateTime.Now.AddDays(-1), Memo = "6212000000000001/20240101" });
+
+            Assert.Equal(0, result.Response);
+            Assert.Equal("退款信息有误!", result.MessageText);
+        }
     }
 }

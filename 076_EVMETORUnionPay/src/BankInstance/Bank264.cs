@@ -146,9 +146,14 @@ namespace EVMETOR.UnionPay.BankInstance
 					payAmount = Convert.ToInt32(input.Amount * 100);
                     payTime = payAmount.ToString().PadLeft(12, '0');
 					// Memo is the string this class stored on the original payment:
-					// ref/date/terminal/tradeType/channel. Index 3 throws if the memo has fewer
-					// than four parts.
+					// ref/date/terminal/tradeType/channel. A memo with fewer than four parts
+					// returns the refund-information error.
 					string[] str4 = input.Memo.Split('/');
+					if (str4.Length < 4)
+					{
+						request.MessageText = "退款信息有误!";
+						return request;
+					}
 					// The original trade type decides the route: "02" refunds through the
 					// scan-to-pay manager form, and anything else goes to the terminal.
 					tradeType = str4[3].Trim();
@@ -181,6 +186,7 @@ namespace EVMETOR.UnionPay.BankInstance
 								var frmICBCPayManager = new FrmICBCPayManager(input, "");
 								frmICBCPayManager.ShowDialog();
 								icbcRet = frmICBCPayManager.Ret;
+								frmICBCPayManager.Dispose();
 								icbcRet.parCode = batchNo;
 								// ticket is never assigned in this method, so orderNo is always
 								// empty here.

@@ -66,6 +66,7 @@ namespace EVMETOR.UnionPay.BankInstance
 					FrmICBCPayInit iCBCPayInit = new FrmICBCPayInit(input);
 					iCBCPayInit.ShowDialog();
 					iCBCPayRetParam = iCBCPayInit.RetInfo;
+					iCBCPayInit.Dispose();
 					break;
 				}
 			case "D":
@@ -78,7 +79,12 @@ namespace EVMETOR.UnionPay.BankInstance
 					});
 					// array[3] is the "02" that this class writes into the sale Memo; any other
 					// Memo returns a failure with no message. A Memo with fewer than four parts
-					// throws here.
+					// returns the refund-information error.
+					if (array.Length < 4)
+					{
+						bankParm.MessageText = "退款信息有误!";
+						return bankParm;
+					}
 					text2 = array[3].Trim();
 					if (!(text2 == "02"))
 					{
@@ -110,6 +116,7 @@ namespace EVMETOR.UnionPay.BankInstance
 					FrmICBCPayManager iCBCPayManager = new FrmICBCPayManager(input, "");
 					iCBCPayManager.ShowDialog();
 					iCBCPayRetParam = iCBCPayManager.Ret;
+					iCBCPayManager.Dispose();
 					iCBCPayRetParam.parCode = str2;
 					iCBCPayRetParam.orderNo = text3;
 					iCBCPayRetParam.orderNo_SX = text4;
