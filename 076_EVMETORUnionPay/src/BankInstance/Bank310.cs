@@ -859,6 +859,9 @@ namespace EVMETOR.UnionPay.BankInstance
                                             GLog.WriteLog(bp.MessageText);
                                             return bp;
                                         }
+                                        bp.MessageText = "退款失败！";
+                                        GLog.WriteLog(bp.MessageText);
+                                        return bp;
                                     }
                                 }
                                 catch (Exception ex)
