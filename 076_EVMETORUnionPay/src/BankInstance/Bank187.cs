@@ -282,11 +282,12 @@ namespace EVMETOR.UnionPay.BankInstance
                     break;
                 case "P":
                     ParmOut.TransType = TransType.PrintLast;
-                    // With a reference, its first six characters select a specific receipt ("91").
-                    // Without one, "90" reprints the last receipt with trace "000000".
+                    // With a reference, its first six characters, left-padded with zeros when
+                    // shorter, select a specific receipt ("91"). Without one, "90" reprints the
+                    // last receipt with trace "000000".
                     if (input.ReferenceNo.Length > 0) //打印当前交易
                     {
-                        ls_voucher = input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length));
+                        ls_voucher = input.ReferenceNo.PadLeft(6, '0').Substring(0, 6);
                         stPosMessage.szTransType = "91";
                     }
                     else

@@ -192,6 +192,7 @@ namespace EVMETOR.UnionPay.BankInstance
             commonRetParam commonRetObj = new commonRetParam();
             BankParm output = new BankParm();
             output.Response = 0;
+            type = "01";
             pReq pReq = new pReq();
             string i;
             System.Text.StringBuilder ls_str_out = new System.Text.StringBuilder();
@@ -415,8 +416,9 @@ namespace EVMETOR.UnionPay.BankInstance
                                 pReq.cPrintType = "1";
                                 pReq.szAmount = i;// 
                                 // A refund rebuilds the original date and reference from the memo
-                                // segments, padded to the 4- and 12-character field widths.
-                                pReq.szOriTransDate = crdIndex.PadRight(4, ' ');//原交易日期
+                                // segments: the MMdd of the stored yyyyMMdd date fills the
+                                // 4-character field, and the reference is padded to 12.
+                                pReq.szOriTransDate = crdIndex.PadRight(8, ' ').Substring(4, 4);//原交易日期
                                 pReq.szOriTraceNo = transNo.Substring(0, 6);//原交易凭证号，上送交易小票上的原交易凭证号（本地流水）
                                 pReq.szOriSysNo = rsv.PadRight(12, ' ');//原交易系统参考号
                                 pReq.szOriAuthNo = "".PadLeft(6, ' ');
@@ -465,9 +467,8 @@ namespace EVMETOR.UnionPay.BankInstance
                     // transaction is reprinted ("90").
                     if (input.ReferenceNo.Length > 0)
                     {
-                        // Substring(0, 6) throws when ReferenceNo is between 1 and 5 characters
-                        // long.
-                        transNo = input.ReferenceNo.Substring(0, 6);
+                        // A ReferenceNo shorter than 6 characters is left-padded with zeros first.
+                        transNo = input.ReferenceNo.PadLeft(6, '0').Substring(0, 6);
                         pReq.szTransType = "91"; //交易类型
                     }
                     else
@@ -678,10 +679,10 @@ namespace EVMETOR.UnionPay.BankInstance
                         {
                             pid = "99999999999999999999";
                         }
-                        // The 6 bytes at 106 are stored as ReferenceNo; a later void sends the
+                        // The 6 bytes at 112 are stored as ReferenceNo; a later void sends the
                         // first 6 characters of ReferenceNo as the original trace number, so this
                         // slice and that Substring(0, 6) must stay in step.
-                        oid = glEncoder.GetString(bytes, 106, 6);
+                        oid = glEncoder.GetString(bytes, 112, 6);
                         nbvalue = glEncoder.GetString(bytes, 207, 12);//系统参考号
                         ls_date = glEncoder.GetString(bytes, 187, 8);//交易日期
                         // The memo is split on '/' when the same sale is voided or refunded, so
