@@ -102,7 +102,7 @@ namespace EVMETOR.UnionPay.BankInstance
                 case TransType.Cancel:
                     return CallMeth(input,  "R");
                 case TransType.Query://查询
-                    return CallMeth(input,  "I");
+                    return CallMeth(input,  "Q");
                 case TransType.SignIn:
                     return CallMeth(input,  "A");
                 case TransType.PrintLast:
@@ -499,8 +499,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         Array.Copy(dilimiter, 0, br_Input, 23, 1);
                         Array.Copy(dilimiter, 0, br_Input, 24, 1);
                         break;
-                    // Request sends Query as "I", so this "Q" branch is reached only when CallMeth
-                    // is called directly.
+                    // Request sends Query as "Q", which is handled by this branch.
                     case "Q":
                         bankParm.TransType = TransType.Query;
                         shanghum = "04";
