@@ -245,6 +245,7 @@ namespace EVMETOR.UnionPay.BankInstance
             {
                 output.MessageText = "银联接口异常" + e.Message;
                 GLog.WriteLog("银联接口异常:" + e.Message);
+                return output;
             }
             //读返回数据
             tempStr = rtnData.ToString();
@@ -276,6 +277,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     FrmBankSelectquery0981 frm = new FrmBankSelectquery0981();
                     frm.ShowDialog();
                     string bankinfo = frm.bankNo;
+                    frm.Dispose();
                     if (bankinfo == "否")
                     {
                         output.MessageText = "操作员人工取消交易查询结果,实际交易结果以机器为准！";
