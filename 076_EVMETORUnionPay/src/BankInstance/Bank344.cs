@@ -261,10 +261,10 @@ namespace EVMETOR.UnionPay.BankInstance
                                             buff.Append("R01"); //退款
                                             buff.Append(ls_Amount);
                                             buff.Append(tracelist.PadRight(12, ' '));
-                                            // PadRight with '0' adds the zero after the number, so
-                                            // month 3 becomes "30", not "03".
-                                            buff.Append(orgDate.Month.ToString().PadRight(2, '0'));
-                                            buff.Append(orgDate.Day.ToString().PadRight(2, '0'));
+                                            // PadLeft with '0' adds the zero before the number, so
+                                            // month 3 becomes "03".
+                                            buff.Append(orgDate.Month.ToString().PadLeft(2, '0'));
+                                            buff.Append(orgDate.Day.ToString().PadLeft(2, '0'));
                                         }
                                         buff.Append(input.PosID.Trim().PadRight(10, ' '));
                                         buff.Append(input.OperID.Trim().PadRight(6, ' '));
@@ -355,7 +355,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     string ls_CardNO = encoding.GetString(bt_str_out, 57, 19).Trim();
                     // An empty or all-F card number is replaced with a 19-digit placeholder so
                     // that callers always get a non-empty card number.
-                    if (ls_CardNO.Length == 0 || ls_CardNO == "FFFFFFFFFFFFFFFFFFFFFFFFFFFFFF")
+                    if (ls_CardNO.Length == 0 || ls_CardNO == new string('F', 19))
                     {
                         ls_CardNO = "9999999999999999999";
                     }
