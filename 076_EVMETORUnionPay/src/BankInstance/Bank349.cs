@@ -164,11 +164,11 @@ namespace EVMETOR.UnionPay.BankInstance
 			misPosStr.tran_type = Space(2).ToString(); 
 			misPosStr.pos_trade_id = Space(20).ToString();
             // A generated id is a 17-digit timestamp plus Random.Next(999), which gives 0 to 998,
-            // so it is 18 to 20 characters long and is not padded to 20.
+            // so it is 18 to 20 characters long and is padded to 20.
             if (string.IsNullOrEmpty(input.FlowNo)) 
             {
                 Random tmpRandom = new Random(); 
-                misPosStr.pos_trade_id = string.Format("{0}{1}", DateTime.Now.ToString("yyyyMMddHHmmssfff"), tmpRandom.Next(999));
+                misPosStr.pos_trade_id = string.Format("{0}{1}", DateTime.Now.ToString("yyyyMMddHHmmssfff"), tmpRandom.Next(999)).PadRight(20, ' ');
             }
             else if (input.FlowNo.Length >= 20)
             {
@@ -200,6 +200,8 @@ namespace EVMETOR.UnionPay.BankInstance
                 FrmBankchoose146 choose = new FrmBankchoose146(ls_transType=="C");
                 choose.ShowDialog();
                 bankNo = choose.bankNo;
+                string chosenQrCode = choose.QrCode;
+                choose.Dispose();
                 //没有选择任何银行则退出
                 if (string.IsNullOrEmpty(bankNo))
                 {
@@ -215,7 +217,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     }
                     else
                     {
-                        input.PayCode = choose.QrCode;
+                        input.PayCode = chosenQrCode;
                     }
                 }
             }
@@ -469,15 +471,15 @@ namespace EVMETOR.UnionPay.BankInstance
 				else  //返回码不为00失败
 				{
 					// On failure, bytes 2 to 101 hold the error text; a reply shorter than 102
-					// bytes throws here and is reported through the catch block.
-					string RError = myEncoding.GetString(myBytes, 2, 100).Trim(); //错误信息
+					// bytes gives whatever text it holds.
+					string RError = myEncoding.GetString(myBytes, 2, Math.Min(100, myBytes.Length - 2)).Trim(); //错误信息
 					result.MessageText = "交易失败，响应码：" + respCode + RError;
 				}
 				return result;
 			}
 			catch (Exception ex)
 			{
-				if (tcpClient.Connected == true)
+				if (tcpClient != null)
 				{
 					tcpClient.Close();
 				}
