@@ -312,6 +312,7 @@ namespace EVMETOR.UnionPay
 					// terminal.
 					fb.ShowDialog();
 					ss = fb.bankNo;
+					fb.Dispose();
 					if (string.IsNullOrEmpty(ss))
 					{
 						MessageBox.Show("未选择交易方式！");

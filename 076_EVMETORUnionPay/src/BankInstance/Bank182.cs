@@ -107,6 +107,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         FrmBankchoose029 bankChoose = new FrmBankchoose029();
                         bankChoose.ShowDialog();
                         string choice = bankChoose.bankNo;
+                        bankChoose.Dispose();
                         if (string.IsNullOrEmpty(choice))
                         {
                             MessageBox.Show("未选择交易方式！");

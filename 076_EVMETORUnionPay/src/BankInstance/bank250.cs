@@ -241,6 +241,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     FrmBankchoose029 form02 = new FrmBankchoose029();
                     form02.ShowDialog();
                     String s030 = form02.bankNo;
+                    form02.Dispose();
                     // Closing the selection dialog without a choice returns with Response 0 and no
                     // terminal call.
                     if (string.IsNullOrEmpty(s030))
