@@ -119,15 +119,17 @@ namespace EVMETOR.UnionPay
                         MessageBox.Show("请输入分期期数!", "银联接口");
                         this.txtPrefer.Focus();
                         this.txtPrefer.Select();
+                        this.DialogResult = DialogResult.None;
                         return;
                     }
                     int payPrefer = 0;
-                    if (!int.TryParse(this.Prefer, out payPrefer))
+                    if (!int.TryParse(this.Prefer, out payPrefer) || payPrefer <= 0)
                     {
                         MessageBox.Show("分期期数是整数,请按规范输入!", "银联接口");
 
                         this.txtPrefer.Focus();
                         this.txtPrefer.Select();
+                        this.DialogResult = DialogResult.None;
                         return;
                     }
                     // Stores the count in normalised form, e.g. " 012 " is trimmed to "012",
@@ -677,6 +679,7 @@ namespace EVMETOR.UnionPay
                         MessageBox.Show("请扫支付二维码!", "银联接口");
                         this.txtQRCode.Focus();
                         this.txtQRCode.Select();
+                        this.DialogResult = DialogResult.None;
                         return;
                     }
                     this.Close();
