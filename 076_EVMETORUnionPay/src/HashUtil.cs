@@ -77,15 +77,35 @@ namespace EVMETOR.UnionPay
             tmpJson.Append("{");
             foreach (var item in dic)
             {
-                // Keys and values are inserted without escaping, so a quote or backslash in a
-                // value makes the output invalid JSON.
-                tmpJson.AppendFormat("\"{0}\":\"{1}\",", item.Key, item.Value);
+                tmpJson.AppendFormat("\"{0}\":\"{1}\",", JsonEscape(item.Key), JsonEscape(item.Value));
             }
             string json = tmpJson.ToString();
             // Trimming the trailing comma means an empty dictionary yields "{}".
             json = json.TrimEnd(',');
             json += "}";
             return json;
+        }
+
+        private static string JsonEscape(string s)
+        {
+            if (s == null) return s;
+            StringBuilder sb = new StringBuilder(s.Length);
+            foreach (char c in s)
+            {
+                switch (c)
+                {
+                    case '"': sb.Append("\\\""); break;
+                    case '\\': sb.Append("\\\\"); break;
+                    case '\n': sb.Append("\\n"); break;
+                    case '\r': sb.Append("\\r"); break;
+                    case '\t': sb.Append("\\t"); break;
+                    default:
+                        if (c < ' ') sb.AppendFormat("\\u{0:x4}", (int)c);
+                        else sb.Append(c);
+                        break;
+                }
+            }
+            return sb.ToString();
         }
         /// <summary>
         /// 按照ASCII码从小到大排序

@@ -79,12 +79,34 @@ namespace CommonUtils
             json.Append("{");
             foreach (var item in dic)
             {
-                json.AppendFormat("\"{0}\":\"{1}\",", item.Key, item.Value);
+                json.AppendFormat("\"{0}\":\"{1}\",", JsonEscape(item.Key), JsonEscape(item.Value));
             }
             var jsonString = json.ToString();
             jsonString = jsonString.TrimEnd(',');
             jsonString += "}";
             return jsonString;
+        }
+
+        private static string JsonEscape(string s)
+        {
+            if (s == null) return s;
+            StringBuilder sb = new StringBuilder(s.Length);
+            foreach (char c in s)
+            {
+                switch (c)
+                {
+                    case '"': sb.Append("\\\""); break;
+                    case '\\': sb.Append("\\\\"); break;
+                    case '\n': sb.Append("\\n"); break;
+                    case '\r': sb.Append("\\r"); break;
+                    case '\t': sb.Append("\\t"); break;
+                    default:
+                        if (c < ' ') sb.AppendFormat("\\u{0:x4}", (int)c);
+                        else sb.Append(c);
+                        break;
+                }
+            }
+            return sb.ToString();
         }
 
 
