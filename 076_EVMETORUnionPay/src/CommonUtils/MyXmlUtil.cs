@@ -27,7 +27,7 @@ namespace CommonUtils
                 {
                     if (value != null && !string.IsNullOrEmpty(value.ToString()))
                     {
-                        sbuff.AppendFormat("<{0}>{1}</{0}>", name, value.ToString());
+                        sbuff.AppendFormat("<{0}>{1}</{0}>", name, System.Security.SecurityElement.Escape(value.ToString()));
                     }
                 }
             }
@@ -74,7 +74,7 @@ namespace CommonUtils
                         {
                             if (model.Name == item.Name)
                             {
-                                model.SetValue(a, item.InnerText, null);
+                                model.SetValue(a, System.ComponentModel.TypeDescriptor.GetConverter(model.PropertyType).ConvertFromString(item.InnerText), null);
                             }
                         }
                     }
