@@ -37,11 +37,12 @@ namespace EVMETOR.UnionPay
                     resultStr = tempDataInfo.Split('|');
                     errOrderList.Add(resultStr);
                 }
+                dReader.Close();
                 // Newest failures come first, so the most likely order sits on top.
                 errOrderList = errOrderList.OrderByDescending(x => DateTime.Parse(x[2])).ToList();
                 foreach (string[] strItem in errOrderList)
                 {
-                    dataGridView1.Rows.Add(strItem[0], strItem[1], strItem[2]);
+                    dataGridView1.Rows.Add(strItem[0], strItem[1], strItem[2], strItem.Length > 3 ? strItem[3] : null);
                 }
 
                 dReader.Close();
@@ -59,7 +60,7 @@ namespace EVMETOR.UnionPay
             if (dataGridView1.SelectedRows.Count > 0)
             {
                 DataGridViewRow currentRow = dataGridView1.SelectedRows[0];
-                retinfo = currentRow.Cells["info"].Value.ToString() + "|" + currentRow.Cells["amount"].Value.ToString() + "|" + currentRow.Cells["time"].Value.ToString() + "|" + currentRow.Cells["info2"].Value.ToString();
+                retinfo = currentRow.Cells["info"].Value.ToString() + "|" + currentRow.Cells["amount"].Value.ToString() + "|" + currentRow.Cells["time"].Value.ToString() + "|" + Convert.ToString(currentRow.Cells["info2"].Value);
             }
             this.Close();
         }
