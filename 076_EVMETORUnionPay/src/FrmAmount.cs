@@ -39,7 +39,7 @@ namespace EVMETOR.UnionPay
 			if (string.IsNullOrEmpty(BankName))
 			{
 				MessageBox.Show("请先设置银联接口！");
-				base.Close();
+				base.Load += delegate { this.Close(); };
 				return;
 			}
 			this.Text += string.Format("[{0}]", BankName);
