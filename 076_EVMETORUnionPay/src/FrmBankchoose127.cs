@@ -1,5 +1,6 @@
 using EVMETOR.UnionPay.WinCome;
 using System;
+using System.Collections.Generic;
 using System.IO.Ports;
 using System.Text;
 using System.Windows.Forms;
@@ -21,6 +22,7 @@ namespace EVMETOR.UnionPay
         /// </summary>
         private bool isCousme = true;
         SerialPort serialPort;
+        private readonly List<byte> cardBuffer = new List<byte>();
 
         public FrmBankchoose127()
         {
@@ -212,33 +214,43 @@ namespace EVMETOR.UnionPay
             int n = serialPort.BytesToRead;
             byte[] buf = new byte[n];
 
-            // Stops at the first 0x00 terminator. Bytes after it stay unread in the port, and
-            // unfilled slots in buf stay zero.
+            // Bytes are collected across events until the first 0x00 terminator. Bytes after it
+            // stay unread in the port.
+            bool ended = false;
             for (int i = 0; i < n; i++)
             {
                 byte AInt = (byte)serialPort.ReadByte();
                 //结束是以终止符
                 if (AInt == 0x00)
                 {
+                    ended = true;
                     break;
                 }
                 buf[i] = AInt;
+                cardBuffer.Add(AInt);
             }
+            if (!ended)
+                return;
+            buf = cardBuffer.ToArray();
+            cardBuffer.Clear();
 
-            if (buf != null)
+            this.BeginInvoke(new Action(() =>
             {
-                txtCardNo.Text = System.Text.Encoding.GetEncoding("GB2312").GetString(buf);
-                // A non-blank read submits the dialog exactly as if Enter had been pressed, and
-                // goes through the same guard.
-                if (!string.IsNullOrEmpty(txtCardNo.Text.Trim()))
-                    FrmBankSelect_KeyDown(null, new KeyEventArgs(Keys.Return));
-            }
-            else
-            {
-                AddMessage("等待读入卡号...");
-                txtCardNo.Focus();
-                txtCardNo.SelectAll();
-            }
+                if (buf != null)
+                {
+                    txtCardNo.Text = System.Text.Encoding.GetEncoding("GB2312").GetString(buf);
+                    // A non-blank read submits the dialog exactly as if Enter had been pressed, and
+                    // goes through the same guard.
+                    if (!string.IsNullOrEmpty(txtCardNo.Text.Trim()))
+                        FrmBankSelect_KeyDown(null, new KeyEventArgs(Keys.Return));
+                }
+                else
+                {
+                    AddMessage("等待读入卡号...");
+                    txtCardNo.Focus();
+                    txtCardNo.SelectAll();
+                }
+            }));
         }
     }
 }
