@@ -187,8 +187,12 @@ namespace EVMETOR.UnionPay
 		private void btnEnter_Click(object sender, EventArgs e)
 		{
 			// The handler ignores sender, so null is passed; the button's DialogResult, OK or
-			// Cancel, is applied to the form as well.
+			// Cancel, is applied to the form as well, unless no method was chosen.
 			FrmBankSelect_KeyDown(null, new KeyEventArgs(Keys.Enter));
+			if (string.IsNullOrEmpty(bankNo))
+			{
+				this.DialogResult = DialogResult.None;
+			}
 		}
 
 		/// <summary>
