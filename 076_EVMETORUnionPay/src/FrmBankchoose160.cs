@@ -58,7 +58,7 @@ namespace EVMETOR.UnionPay
         private void FrmBankchoose160_KeyDown(object sender, KeyEventArgs e)
         {
             // On Enter, the box's text decides the choice, not the F1/F2 ticks: any text means
-            // scan payment, empty means bank card.
+            // scan payment, empty means bank card unless F3 has picked the third mode.
             if (e.KeyCode==Keys.Enter)
             {
                 if (!string.IsNullOrEmpty(txtPayCode.Text))
@@ -68,7 +68,7 @@ namespace EVMETOR.UnionPay
                     ckbbank01.Checked=false;
                     ckbbank02.Checked=true;
                 }
-                else
+                else if (!ckbbank03.Checked)
                 {
                     ckbbank01.Checked = true;
                     ckbbank02.Checked = false;
@@ -87,7 +87,7 @@ namespace EVMETOR.UnionPay
                     bankNo = "02/" + txtPayCode.Text;
 
                 }
-                if (string.IsNullOrEmpty(bankNo))
+                if (string.IsNullOrEmpty(bankNo) && !ckbbank03.Checked)
                 {
                     MessageBox.Show("请选择交易方式！");
                     return;
