@@ -44,6 +44,7 @@ namespace EVMETOR.UnionPay
 				QrCode = txtQRCode.Text.Trim();
 				if (string.IsNullOrEmpty(QrCode))
 				{
+                    this.DialogResult = DialogResult.None;
                     MessageBox.Show("请扫支付二维码!", "银联接口");
 					txtQRCode.Focus();
 					txtQRCode.Select();
