@@ -19,6 +19,7 @@ namespace EVMETOR.UnionPay
         private int countDown;
         private decimal _payAmt;
         private string _paycode;
+        private volatile bool cancelled;
 
         public decimal PayAmt
         {
@@ -418,6 +419,10 @@ namespace EVMETOR.UnionPay
                                 // and advances kk. It runs on the worker thread, so the wait does
                                 // not stop the elapsed-time display.
                                 System.Threading.Thread.Sleep(2500);
+                                if (cancelled)
+                                {
+                                    return;
+                                }
                                 lblLoading.Text = "交易查询中,请等待";
                                 InovkeQuery(aa, lstradeno);
                             }
@@ -476,6 +481,7 @@ namespace EVMETOR.UnionPay
             btnExit.Enabled = false;
             lblLoading.Text = "正在关闭交易，请稍等……";
 
+            cancelled = true;
             LabelReturnMsg = "操作员手动取消了查询。";
             this.IniWriteValue("info", "returnmsg", LabelReturnMsg);
             GLog.WriteLog("操作员手动取消了查询。");
@@ -576,7 +582,7 @@ namespace EVMETOR.UnionPay
                     // from the prefix.
                     lspayurl = lspayurl + "v1/barcode/wkpay";
                 }
-                else if (lstype == "wxpay")
+                else if (lstype == "wxpay" || lstype == "mcpay")
                 {
                     lspayurl = lspayurl + "v1/barcode/wxpay";
                 }
