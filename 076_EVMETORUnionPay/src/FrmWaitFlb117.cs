@@ -1173,6 +1173,7 @@ namespace EVMETOR.UnionPay
                 request.ContentType = "application/json";
                 // ServerCertificateValidationCallback is process-wide, so this handler applies to
                 // every HTTPS connection made in the process, not only this request.
+                ServicePointManager.ServerCertificateValidationCallback -= RemoteCertificateValidate;
                 ServicePointManager.ServerCertificateValidationCallback += RemoteCertificateValidate;
                 // Timeout (30 s) limits getting the request stream and the response.
                 // ReadWriteTimeout (60 s) limits each read or write on those streams.
@@ -1272,6 +1273,14 @@ namespace EVMETOR.UnionPay
                         // as a failure.
                         if (backPaystr.errCode == "00" && !string.IsNullOrEmpty(backPaystr.orderId))
                         {
+                            // The operator has already cancelled and reversed this order.
+                            if (!timer1.Enabled)
+                            {
+                                if (response != null)
+                                    response.Close();
+                                return;
+                            }
+
                             lblLoading.Text = "交易成功";
 
                             str_output.rescode = "00";
@@ -1484,6 +1493,7 @@ namespace EVMETOR.UnionPay
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ls_cancelurl);
                 request.Method = "POST";
                 request.ContentType = "application/json";
+                ServicePointManager.ServerCertificateValidationCallback -= RemoteCertificateValidate;
                 ServicePointManager.ServerCertificateValidationCallback += RemoteCertificateValidate;
                 request.Timeout = 30000;
                 request.ReadWriteTimeout = 60000;
@@ -1749,6 +1759,7 @@ namespace EVMETOR.UnionPay
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ls_refundurl);
                 request.Method = "POST";
                 request.ContentType = "application/json";
+                ServicePointManager.ServerCertificateValidationCallback -= RemoteCertificateValidate;
                 ServicePointManager.ServerCertificateValidationCallback += RemoteCertificateValidate;
                 request.Timeout = 30000;
                 request.ReadWriteTimeout = 60000;
@@ -1901,6 +1912,7 @@ namespace EVMETOR.UnionPay
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(lsqueryurl);
             request.Method = "POST";
             request.ContentType = "application/json";
+            ServicePointManager.ServerCertificateValidationCallback -= RemoteCertificateValidate;
             ServicePointManager.ServerCertificateValidationCallback += RemoteCertificateValidate;
             request.Timeout = 30000;
             request.ReadWriteTimeout = 60000;
@@ -1976,6 +1988,14 @@ namespace EVMETOR.UnionPay
                         // other queryResCode is reported as a failed query and closes the window.
                         if (backquerystr.queryResCode == "0")
                         {
+                            // The operator has already cancelled and reversed this order.
+                            if (!timer1.Enabled)
+                            {
+                                if (response != null)
+                                    response.Close();
+                                return;
+                            }
+
                             lblLoading.Text = "交易成功";
 
                             str_output.rescode = "00";
@@ -2035,6 +2055,21 @@ namespace EVMETOR.UnionPay
                         return;
                     }
 
+                }
+                else
+                {
+                    LabelReturnMsg = "查询失败,错误代码：无返回信息!";
+                    GLog.WriteLog(LabelReturnMsg);
+                    str_output.returnmsg = LabelReturnMsg;
+                    timer1.Enabled = false;
+
+                    if (response != null)
+                        response.Close();
+                    if (request != null)
+                        request.Abort();
+
+                    CloseWithInvoke();
+                    return;
                 }
 
             }
@@ -2177,6 +2212,7 @@ namespace EVMETOR.UnionPay
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(lsreverseurl);
                 request.Method = "POST";
                 request.ContentType = "application/json";
+                ServicePointManager.ServerCertificateValidationCallback -= RemoteCertificateValidate;
                 ServicePointManager.ServerCertificateValidationCallback += RemoteCertificateValidate;
                 // Flbreverse is called from btnExit_Click on the UI thread, so the window is
                 // unresponsive while this request runs. The 5-second Timeout bounds getting the

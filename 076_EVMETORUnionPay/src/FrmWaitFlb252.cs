@@ -599,9 +599,10 @@ namespace EVMETOR.UnionPay
                 HttpWebRequest requestExpress = (HttpWebRequest)HttpWebRequest.Create(lspayurl);
                 requestExpress.Method = "POST";
                 requestExpress.ContentType = "application/json";
-                // The callback is process-wide on ServicePointManager and is added again on every
-                // request. All copies are the same method, so the outcome is the same: only
-                // certificates with no policy errors are accepted.
+                // The callback is process-wide on ServicePointManager. It is removed before it is
+                // added, so it is registered only once: only certificates with no policy errors
+                // are accepted.
+                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
                 // Timeout limits GetRequestStream and GetResponse to 30 seconds. ReadWriteTimeout
                 // limits each read or write on the streams to 60 seconds.
@@ -717,6 +718,15 @@ namespace EVMETOR.UnionPay
                         /// OK ,一切正常！
                         if ((retpayinfoExpress.errCode == "00") && (string.IsNullOrEmpty(retpayinfoExpress.orderId) == false))
                         {
+                            // The operator has already cancelled and reversed this order.
+                            if (!timer1.Enabled)
+                            {
+                                if (responseFirst != null)
+                                {
+                                    responseFirst.Close();
+                                }
+                                return;
+                            }
                             lblLoading.Text = "交易成功";
                             str_output.rescode = "00";
                             str_output.orderno = retpayinfoExpress.orderId;
@@ -906,6 +916,7 @@ namespace EVMETOR.UnionPay
                 HttpWebRequest requestExpress = (HttpWebRequest)HttpWebRequest.Create(lsCancelpayurl);
                 requestExpress.Method = "POST";
                 requestExpress.ContentType = "application/json";
+                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
                 requestExpress.Timeout = 30000;
                 requestExpress.ReadWriteTimeout = 60000;
@@ -1154,6 +1165,7 @@ namespace EVMETOR.UnionPay
                 HttpWebRequest requestExpress = (HttpWebRequest)HttpWebRequest.Create(lsrefundUrl);
                 requestExpress.Method = "POST";
                 requestExpress.ContentType = "application/json";
+                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
                 requestExpress.Timeout = 30000;
                 requestExpress.ReadWriteTimeout = 60000;
@@ -1306,6 +1318,7 @@ namespace EVMETOR.UnionPay
             HttpWebRequest requestGet = (HttpWebRequest)HttpWebRequest.Create(lsqueryurl);
             requestGet.Method = "POST";
             requestGet.ContentType = "application/json";
+            ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
             ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
             requestGet.Timeout = 30000;
             requestGet.ReadWriteTimeout = 60000;
@@ -1377,6 +1390,15 @@ namespace EVMETOR.UnionPay
                         // is a final failure. All three require errCode "00" first.
                         if (retpayinfoExpress.queryResCode == "0")
                         {
+                            // The operator has already cancelled and reversed this order.
+                            if (!timer1.Enabled)
+                            {
+                                if (responseSecond != null)
+                                {
+                                    responseSecond.Close();
+                                }
+                                return;
+                            }
                             lblLoading.Text = "交易成功";
                             str_output.rescode = "00";
                             str_output.orderno = retpayinfoExpress.orderId;
@@ -1444,6 +1466,23 @@ namespace EVMETOR.UnionPay
                         CloseWithInvoke();
                         return;
                     }
+                }
+                else
+                {
+                    LabelReturnMsg = "查询失败,错误代码：无返回信息!";
+                    GLog.WriteLog(LabelReturnMsg);
+                    str_output.returnmsg = LabelReturnMsg;
+                    timer1.Enabled = false;
+                    if (responseSecond != null)
+                    {
+                        responseSecond.Close();
+                    }
+                    if (requestGet != null)
+                    {
+                        requestGet.Abort();
+                    }
+                    CloseWithInvoke();
+                    return;
                 }
            }
             catch (WebException webEx)
@@ -1572,6 +1611,7 @@ namespace EVMETOR.UnionPay
                 HttpWebRequest requestExpress1 = (HttpWebRequest)HttpWebRequest.Create(lsreverseurl);
                 requestExpress1.Method = "POST";
                 requestExpress1.ContentType = "application/json";
+                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
                 // The 5 second limit on connecting and waiting for the response bounds how long
                 // the UI thread stays blocked.
