@@ -101,6 +101,7 @@ namespace EVMETOR.UnionPay
 
         public void InovkeQuery(string aa,string lstradeno)
         {
+        retryQuery:
             inifilepath = Application.StartupPath + "\\bankinfos.ini";
             inifilepath = inifilepath.Replace("oper\\", "");
             IniWriteValue("info", "jg", ""); 
@@ -242,14 +243,14 @@ namespace EVMETOR.UnionPay
                                     lblLoading.Text = "查询第" + Convert.ToString(kk) + "次未查明结果,(等待支付后自动查询))!";
 
                                     System.Threading.Thread.Sleep(3000);
-                                    InovkeQuery(aa, lstradeno);
+                                    goto retryQuery;
 
 
                                 }
                                 else
                                 {
                                     System.Threading.Thread.Sleep(3000);
-                                    InovkeQuery(aa, lstradeno);
+                                    goto retryQuery;
                                 }
                             }
 
@@ -277,14 +278,14 @@ namespace EVMETOR.UnionPay
                                     lblLoading.Text = "查询第" + Convert.ToString(kk) + "次未查明结果,(等待支付后自动查询))!";
 
                                     System.Threading.Thread.Sleep(3000);
-                                    InovkeQuery(aa,lstradeno);
+                                    goto retryQuery;
 
 
                                 }
                                 else
                                 {
                                     System.Threading.Thread.Sleep(3000);
-                                    InovkeQuery(aa, lstradeno);
+                                    goto retryQuery;
                                 }
                             }
                             else
@@ -307,7 +308,8 @@ namespace EVMETOR.UnionPay
                 IniWriteValue("info", "returnmsg", LabelReturnMsg);
                 GLog.WriteLog(LabelReturnMsg);
 
-                InovkeQuery(aa, lstradeno);
+                System.Threading.Thread.Sleep(3000);
+                goto retryQuery;
                 timer1.Enabled = false;
                 Close();
                 return;
@@ -329,6 +331,7 @@ namespace EVMETOR.UnionPay
 
         public void InovkeQuery1(string aa, string lstradeno)
         {
+        retryQuery1:
             inifilepath = Application.StartupPath + "\\bankinfos.ini";
             inifilepath = inifilepath.Replace("oper\\", "");
             IniWriteValue("info", "jg", "");
@@ -536,7 +539,8 @@ namespace EVMETOR.UnionPay
                 lblLoading.Text = LabelReturnMsg + "交易异常,转入查询!";
 
 
-                InovkeQuery1(aa,  lstradeno);
+                System.Threading.Thread.Sleep(3000);
+                goto retryQuery1;
                 timer1.Enabled = false;
                 Close();
                 return;
@@ -844,6 +848,7 @@ namespace EVMETOR.UnionPay
                     LabelReturnMsg = "接口配置文件bankinfos.ini未配置商户编号sysid!";
                     timer1.Enabled = false;
                     GLog.WriteLog(LabelReturnMsg);
+                    Close();
                     return;
                 }
                 else if (string.IsNullOrEmpty(key))
@@ -851,6 +856,7 @@ namespace EVMETOR.UnionPay
                     LabelReturnMsg = "接口配置文件bankinfos.ini未配置商户密钥key!";
                     timer1.Enabled = false;
                     GLog.WriteLog(LabelReturnMsg);
+                    Close();
                     return;
                 }
                 else if (string.IsNullOrEmpty(cancelurl))
@@ -858,6 +864,7 @@ namespace EVMETOR.UnionPay
                     LabelReturnMsg = "接口配置文件bankinfos.ini未配置撤销网络地址cancelurl!";
                     timer1.Enabled = false;
                     GLog.WriteLog(LabelReturnMsg);
+                    Close();
                     return;
                 }
             }
@@ -866,6 +873,7 @@ namespace EVMETOR.UnionPay
                 LabelReturnMsg = "无接口配置文件bankinfos.ini!";
                 timer1.Enabled = false;
                 GLog.WriteLog(LabelReturnMsg);
+                Close();
                 return;
             }
 
@@ -1005,6 +1013,7 @@ namespace EVMETOR.UnionPay
                     LabelReturnMsg = "接口配置文件bankinfos.ini未配置商户编号sysid!";
                     timer1.Enabled = false;
                     GLog.WriteLog(LabelReturnMsg);
+                    Close();
                     return;
                 }
                 else if (string.IsNullOrEmpty(key))
@@ -1012,6 +1021,7 @@ namespace EVMETOR.UnionPay
                     LabelReturnMsg = "接口配置文件bankinfos.ini未配置商户密钥key!";
                     timer1.Enabled = false;
                     GLog.WriteLog(LabelReturnMsg);
+                    Close();
                     return;
                 }
                 else if (string.IsNullOrEmpty(refundurl))
@@ -1019,6 +1029,7 @@ namespace EVMETOR.UnionPay
                     LabelReturnMsg = "接口配置文件bankinfos.ini未配置退货网络地址refundurl!";
                     timer1.Enabled = false;
                     GLog.WriteLog(LabelReturnMsg);
+                    Close();
                     return;
                 }
             }
@@ -1027,6 +1038,7 @@ namespace EVMETOR.UnionPay
                 LabelReturnMsg = "无接口配置文件bankinfos.ini!";
                 timer1.Enabled = false;
                 GLog.WriteLog(LabelReturnMsg);
+                Close();
                 return;
             }
 
