@@ -379,6 +379,7 @@ namespace EVMETOR.UnionPay
     public class PayStatusRetInfo
     {
         public string pmt_name { get; set; }
+        [JsonProperty("pmt_tag")]
         public string omt_tag { get; set; }
         public int ord_mct_id { get; set; }
         public int ord_shop_id { get; set; }

@@ -170,6 +170,7 @@ namespace EVMETOR.UnionPay.nxPay
     {
 
         public string pmt_name { get; set; }
+        [Newtonsoft.Json.JsonProperty("pmt_tag")]
         public string omt_tag { get; set; }
         public string ord_mct_id { get; set; }
         public string ord_shop_id { get; set; }
