@@ -268,6 +268,11 @@ namespace EVMETOR.UnionPay
                                 callBackAction.Invoke(3, "交易失败!" + rik.errmsg);
                                 return;
                             }
+                            else
+                            {
+                                callBackAction.Invoke(3, "交易失败!" + rik.errmsg);
+                                return;
+                            }
                         }
                     }
                     else
@@ -373,16 +378,17 @@ namespace EVMETOR.UnionPay
                                         callBackAction.Invoke(1, "交易成功！");
                                         return;
                                     case "3045":
-                                        callBackAction.Invoke(0, "交易超时!");
-                                        break;
+                                        callBackAction.Invoke(3, "交易超时!");
+                                        return;
                                     case "3008":
-                                        callBackAction.Invoke(0, "待支付!");
-                                        break;
+                                        callBackAction.Invoke(3, "待支付!");
+                                        return;
                                     case "3999":
                                         callBackAction.Invoke(3, "交易失败!" + rik.errmsg);
                                         return;
                                     default:
-                                        break;
+                                        callBackAction.Invoke(3, "交易失败!" + rik.errmsg);
+                                        return;
                                 }
                             }
                             else
