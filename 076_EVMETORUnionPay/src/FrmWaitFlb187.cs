@@ -211,8 +211,22 @@ namespace EVMETOR.UnionPay
                             pd.sign = getSignData(paramsMap, key);
                             jsonPD = EVMETOR.UnionPay.HttpClient.SerializeObject(pd);
                             EVMETOR.UnionPay.GLog.WriteLog("查询接口传入数据：" + jsonPD);
-                            jsonRet = EVMETOR.UnionPay.HttpClient.SendData_Ex(apiurl + "?Content-Type=application/json?t=" + UnixStamp(), jsonPD, null, "application/json", "application/json", true, 30000, 60000);
-                            retData = EVMETOR.UnionPay.HttpClient.DeserializeObject<RetDate>(jsonRet);
+                            try
+                            {
+                                jsonRet = EVMETOR.UnionPay.HttpClient.SendData_Ex(apiurl + "?Content-Type=application/json?t=" + UnixStamp(), jsonPD, null, "application/json", "application/json", true, 30000, 60000);
+                                retData = EVMETOR.UnionPay.HttpClient.DeserializeObject<RetDate>(jsonRet);
+                            }
+                            catch (Exception qex)
+                            {
+                                EVMETOR.UnionPay.GLog.WriteLog("查询接口异常：" + qex.Message);
+                                if (i >= 11)
+                                {
+                                    EVMETOR.UnionPay.GLog.WriteLog("查询多次异常无结果,取消交易!");
+                                    callBackAction(2, "查询多次异常无结果,取消交易!");
+                                    return;
+                                }
+                                continue;
+                            }
                             EVMETOR.UnionPay.GLog.WriteLog("查询接口传出参数" + jsonRet);
                             EVMETOR.UnionPay.GLog.WriteLog("返回码：" + retData.code + ",返回码说明：" + retData.msg);
                             if (retData.code == "00")

@@ -321,9 +321,17 @@ namespace EVMETOR.UnionPay
 
                             GLog.WriteLog("查询接口传入数据：" + jsonData);
 
-                            strResult = HttpClient.SendData_Ex(url + "?Content-Type=application/json?t=" + IcbcSignature.UnixStamp(), jsonData, null, "application/json", "application/json", true, 30000, 60000);
+                            try
+                            {
+                                strResult = HttpClient.SendData_Ex(url + "?Content-Type=application/json?t=" + IcbcSignature.UnixStamp(), jsonData, null, "application/json", "application/json", true, 30000, 60000);
 
-                            payRet = HttpClient.DeserializeObject<jiujiangYHRetDate>(strResult);
+                                payRet = HttpClient.DeserializeObject<jiujiangYHRetDate>(strResult);
+                            }
+                            catch (Exception qex)
+                            {
+                                GLog.WriteLog("查询接口异常：" + qex.Message);
+                                continue;
+                            }
                             GLog.WriteLog("查询接口传出参数" + strResult);
                             GLog.WriteLog("返回码：" + payRet.code + ",返回码说明：" + payRet.msg);
 
