@@ -448,8 +448,9 @@ namespace EVMETOR.UnionPay
                     string orderid = new string(str_output.QROrderNo);
                     string retorderid = orderid.TrimEnd('\0').Trim();
 
-                    // The Memo built below joins order id, this TransDate value, terminal id and
-                    // subtype with '/'. A later void or refund splits it in that order.
+                    // The Memo built below joins order id (the reference number for card sales),
+                    // this TransDate value, terminal id and subtype with '/'. A later void or
+                    // refund splits it in that order.
                     string referNo = new string(str_output.TransDate);
                     string retreferNo = referNo.TrimEnd('\0').Trim();
 
@@ -479,7 +480,7 @@ namespace EVMETOR.UnionPay
 
                     output.OperID = input.OperID;
                     output.OperName = input.OperName;
-                    output.Memo = retorderid + "/" + retreferNo + "/" + retterNo + "/" + subtype;
+                    output.Memo = (retorderid.Length > 0 ? retorderid : output.ReferenceNo) + "/" + retreferNo + "/" + retterNo + "/" + subtype;
                     output.MessageText = "";
                 }
                 else if (ls_transType == "P" || ls_transType == "0")
