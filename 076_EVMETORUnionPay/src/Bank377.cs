@@ -319,6 +319,8 @@ namespace EVMETOR.UnionPay
                     }
                     String ref_num, tradeDate, termid, amt_out;
                     ref_num = new string(strResOut.QROrderNo).TrimEnd('\0').Trim();
+                    if (ref_num.Length == 0)
+                        ref_num = new string(strResOut.ReferNo).TrimEnd('\0').Trim();
                     tradeDate = new string(strResOut.TransDate).TrimEnd('\0').Trim();
                     termid = new string(strResOut.TerminalId).TrimEnd('\0').Trim();
                     // The reported amount is the request amount as sent, not the terminal's
@@ -335,7 +337,7 @@ namespace EVMETOR.UnionPay
                     rspJson.OperID = input.OperID;
                     rspJson.OperName = input.OperName;
                     // Memo is stored in the same four-part layout that the void/refund branch
-                    // parses later. The first part is QROrderNo, while ReferenceNo holds ReferNo.
+                    // parses later. The first part is QROrderNo, or ReferNo when that is empty.
                     rspJson.Memo = ref_num + "/" + tradeDate + "/" + termid + "/" + flag;
                     rspJson.MessageText = "";
                 }
