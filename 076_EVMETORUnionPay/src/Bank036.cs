@@ -210,7 +210,7 @@ namespace EVMETOR.UnionPay
                         // exactly 6 characters.
                         input.ReferenceNo = "000000";
                     }
-                    strData = TyP + Space(12) + input.ReferenceNo.PadRight(6, '0').Substring(0, 6) + posid + operid + Space(6) + Space(20) + Space(6) + Space(6) + Space(12) + "H" + input.FlowNo.PadRight(76, ' ') + Space(76) + Space(76) + Space(4) + Space(156);
+                    strData = TyP + Space(12) + input.ReferenceNo.PadLeft(6, '0').Substring(0, 6) + posid + operid + Space(6) + Space(20) + Space(6) + Space(6) + Space(12) + "H" + input.FlowNo.PadRight(76, ' ') + Space(76) + Space(76) + Space(4) + Space(156);
                     break;
 
                 case "A":  //签到

@@ -315,7 +315,7 @@ namespace EVMETOR.UnionPay
                     {
                         input.ReferenceNo = "000000";
                     }
-                    ls_str_in = ls_type.PadRight(2) + Space(12) + input.ReferenceNo.PadRight(6, '0').Substring(0, 6) + ls_str_cno + ls_str_oper + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
+                    ls_str_in = ls_type.PadRight(2) + Space(12) + input.ReferenceNo.PadLeft(6, '0').Substring(0, 6) + ls_str_cno + ls_str_oper + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
                     break;
                 case "A":
                     retparm.TransType = TransType.SignIn;

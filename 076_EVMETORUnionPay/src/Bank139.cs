@@ -274,7 +274,7 @@ namespace EVMETOR.UnionPay
                     }
                     // The voucher field is always exactly 6 characters: a short number is padded
                     // with '0' and a long one is cut.
-                    str_input = ls_tranCode + Space(12) + input.ReferenceNo.PadRight(6, '0').Substring(0, 6) + LS_Client_ID + LS_User_ID + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
+                    str_input = ls_tranCode + Space(12) + input.ReferenceNo.PadLeft(6, '0').Substring(0, 6) + LS_Client_ID + LS_User_ID + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
                     break;
                 default:
                     tr.MessageText = "没有此交易类型";

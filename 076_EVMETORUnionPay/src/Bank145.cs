@@ -205,7 +205,7 @@ namespace EVMETOR.UnionPay
                         input.ReferenceNo = "000000";
                         pBankParm.TransType = TransType.PrintLast;
                     }
-                    ls_Com = "12" + Space(12) + Util.fun(input.ReferenceNo, 6, '0', false) + ls_PosID + ls_OperID + Space(29) + "H" + DateTime.Now.ToString("yyyyMMddHHmmssffff").PadRight(76, ' ') + Space(256);
+                    ls_Com = "12" + Space(12) + Util.fun(input.ReferenceNo, 6, '0', true) + ls_PosID + ls_OperID + Space(29) + "H" + DateTime.Now.ToString("yyyyMMddHHmmssffff").PadRight(76, ' ') + Space(256);
                     break;
                 case "F": //通讯查询 
                     if (input.ReferenceNo.Length == 0)

@@ -275,7 +275,7 @@ namespace EVMETOR.UnionPay
                     {
                         input.ReferenceNo = "000000";
                     }
-                    str_input = lsTranCode + Space(12) + input.ReferenceNo.PadRight(6, '0').Substring(0, 6) + lsPosId + lsOperId + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
+                    str_input = lsTranCode + Space(12) + input.ReferenceNo.PadLeft(6, '0').Substring(0, 6) + lsPosId + lsOperId + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
                     break;
                 case "F":
                     result.TransType = TransType.Query;

@@ -309,7 +309,7 @@ namespace EVMETOR.UnionPay
                     {
                         input.ReferenceNo = "000000";
                     }
-                    ls_input = str_bank_code + Space(12) + input.ReferenceNo.PadRight(6,'0').Substring(0,6)  + UPOSCashier +
+                    ls_input = str_bank_code + Space(12) + input.ReferenceNo.PadLeft(6,'0').Substring(0,6)  + UPOSCashier +
                                UPOSPassword + Space(29) + "H" + DateTime.Now.ToString("yyyyMMddHHmmssffff").PadRight(76, ' ') + Space(256);
                     break;
 

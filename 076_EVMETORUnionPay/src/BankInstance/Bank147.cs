@@ -71,7 +71,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     break;
                 case "D"://退货
                 case "R"://退货
-                    if (input.Memo.Length > 4)   //className nowFlowId memo
+                    if (input.Memo.Split('/').Length > 4)   //className nowFlowId memo
                     {
                         // Parts 3 and 4 are the padded amount sent at sale time and the amount the
                         // terminal returned, so memos must have at least five parts.

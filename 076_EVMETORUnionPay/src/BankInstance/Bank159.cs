@@ -264,7 +264,7 @@ namespace EVMETOR.UnionPay.BankInstance {
                     }
                     // Reprint uses code 12, with the reference in the six-character field that a
                     // purchase leaves blank.
-                    lsBankCardNop = lsTransCode5 + Space(12) + input.ReferenceNo.PadRight(6, '0').Substring(0, 6) + lspos + lsoper + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
+                    lsBankCardNop = lsTransCode5 + Space(12) + input.ReferenceNo.PadLeft(6, '0').Substring(0, 6) + lspos + lsoper + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
 
                     break;
                 // Sign-in maps to "A" in Request, but this method rejects it.

@@ -381,8 +381,8 @@ namespace EVMETOR.UnionPay.BankInstance
                     strInput = "12";//交易代码
                     strInput = strInput + Space(12); ;//金额
                     // Voucher number is the last 6 characters of ReferenceNo, or left-padded with
-                    // '0' if shorter (Util.fun is called with false).
-                    strInput = strInput + Util.fun(input.ReferenceNo, 6, '0', false);//交易凭证号
+                    // '0' if shorter.
+                    strInput = strInput + Util.fun(input.ReferenceNo, 6, '0', true);//交易凭证号
                     strInput = strInput + posId;//收银机号
                     strInput = strInput + cashierId;//操作员
                     strInput = strInput + Space(29);//参考号

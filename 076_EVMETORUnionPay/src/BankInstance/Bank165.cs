@@ -167,9 +167,9 @@ namespace EVMETOR.UnionPay.BankInstance
                     rep = "12";
                     if (input.ReferenceNo.Length <= 0)
                         input.ReferenceNo = "000000";
-                    // ReferenceNo must be empty or at least 6 characters long. Empty becomes
-                    // "000000"; 1 to 5 characters make Substring throw.
-                    ls_input = rep + Space(12) + input.ReferenceNo.Substring(0, 6).PadRight(6, '0') + ls_posID + ls_operid + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
+                    // Empty ReferenceNo becomes "000000"; a shorter one is left-padded with '0',
+                    // a longer one cut to its first 6 characters.
+                    ls_input = rep + Space(12) + input.ReferenceNo.PadLeft(6, '0').Substring(0, 6) + ls_posID + ls_operid + Space(29) + "H" + input.FlowNo.PadRight(76, ' ') + Space(256);
                     break;
 
                 //批结算

@@ -346,7 +346,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     bankParm.TransType = TransType.PrintLast;
                     ls_transType = "12";
                     // An empty reference is replaced with "000000"; the field below takes at most
-                    // the first 6 characters and right-pads shorter values with '0'.
+                    // the first 6 characters and left-pads shorter values with '0'.
                     if (input.ReferenceNo.Length <= 0)
                     {
                         input.ReferenceNo = "000000";
@@ -354,7 +354,7 @@ namespace EVMETOR.UnionPay.BankInstance
 
                     ls_in = ls_transType    // 交易类型
                             + Space(12)     // 交易金额 		12
-                            + input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length)).PadRight(6, '0') //原受卡方系统流水号 6	
+                            + input.ReferenceNo.Substring(0, Math.Min(6, input.ReferenceNo.Length)).PadLeft(6, '0') //原受卡方系统流水号 6	
                             + ls_Posid      // 设备编号 10
                             + ls_OperId     // 操作员号 10
                             + Space(29)     // 原电话号码 12 ; 原POS凭证号 6 ; 原交易日期 12  ； 原批次号 3

@@ -157,7 +157,7 @@ namespace EVMETOR.UnionPay.BankInstance
                         input.ReferenceNo = "000000";
                     }
                     // The reprint trace is padded with zeros and cut to exactly 6 characters.
-                    s_in = "12" + Space(12) + input.ReferenceNo.PadRight(6, '0').Substring(0, 6) + ls_posid + ls_operid + Space(29) + "H" + DateTime.Now.ToString("yyyyMMddHHmmssffff").PadRight(76, ' ') + Space(256);
+                    s_in = "12" + Space(12) + input.ReferenceNo.PadLeft(6, '0').Substring(0, 6) + ls_posid + ls_operid + Space(29) + "H" + DateTime.Now.ToString("yyyyMMddHHmmssffff").PadRight(76, ' ') + Space(256);
                     break;
                 case "A":           //签到
                     // Sign-in leaves both the amount and trace positions as 18 spaces.
