@@ -93,6 +93,7 @@ namespace EVMETOR.UnionPay {
                             BP.TransType = TransType.Return;
                             ls_trans = "4|" + ls_string_amount + "|" + p_noper + "||" + s_serialno + "|" + ls_pos_client_no + "|";
                         }
+                        frm.Dispose();
                     } else {
                         BP.MessageText = "系统调用参数有误，请联系软件供应商！";
                         return BP;

@@ -106,6 +106,7 @@ namespace EVMETOR.UnionPay
                             ret.TransType = TransType.Return;
                             lsCommIn = "4|" + s_Amount + "|" + s_workid + "||" + refNo + "|" + s_firmid + "|";    //进入退货界面
                         }
+                        frmDr.Dispose();
                         break;
                     }
                     ret.MessageText = "系统调用参数有误，请联系软件供应商！";

@@ -127,6 +127,7 @@ namespace EVMETOR.UnionPay.BankInstance
                             trans_flag = ("4");
                             STR_IN = trans_flag + "|" + ls_amount + "|" + ls_operid + "||" + trace + "|" + ls_posid + "|";
                         }
+                        frm.Dispose();
                     }
                     else
                     {
