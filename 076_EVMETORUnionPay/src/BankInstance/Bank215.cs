@@ -160,6 +160,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     if (payType == "银行卡01")
                     {
                         misPos.cardtype = "00";
+                        this.payWay = string.Empty;
                     }
                     else if (payType.Substring(0, 3) == "POS")
                     {
