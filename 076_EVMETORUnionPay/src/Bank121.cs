@@ -282,8 +282,7 @@ namespace EVMETOR.UnionPay
                         break;
 
                     case "0":   //结算
-                        // Settlement reports SignIn as its TransType.
-                        output.TransType=TransType.SignIn;
+                        output.TransType=TransType.Settle;
                         in_str.txn_type="06";
                         add = in_str.cardtype+Util.Space2(16)+in_str.txn_type+Util.Space2(223);
                         break;

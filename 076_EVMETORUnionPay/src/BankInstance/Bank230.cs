@@ -114,6 +114,7 @@ namespace EVMETOR.UnionPay.BankInstance
                 {
                     case "C":
                         bank230Out.TransType = TransType.Pay;
+                        payWay = string.Empty;
                         bank230.txn_type = "00";
                         // Amount in cents as 12 zero-padded digits, e.g. 12.34 gives
                         // "000000001234". Convert.ToInt32 rounds half to even, and a total above
@@ -439,6 +440,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // Blocks the calling thread until the helper program exits. The results are
                     // read from bankinfos.ini only after that.
                     process.WaitForExit();
+                    process.Dispose();
 
                     string code = BankIniFileHelper.GetLocalSysParam("info", "jg", "", Application.StartupPath + "\\bankinfos.ini");
                     string orderno = BankIniFileHelper.GetLocalSysParam("info", "orderno", "", Application.StartupPath + "\\bankinfos.ini");
