@@ -120,6 +120,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     frm.ShowDialog();
 
                     string ls_bankno = frm.bankNo;
+                    frm.Dispose();
                     if (string.IsNullOrEmpty(ls_bankno))
                     {
                         MessageBox.Show("未选择交易方式！");
@@ -141,6 +142,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     dotNetPOS.FrmBankchoose064 frmbank = new dotNetPOS.FrmBankchoose064();
                     frmbank.ShowDialog();
                     string ls_type = frmbank.bankNo;
+                    frmbank.Dispose();
                     if (string.IsNullOrEmpty(ls_type))
                     {
                         parm.MessageText = "未选择交易方式！";

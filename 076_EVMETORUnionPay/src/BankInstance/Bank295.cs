@@ -135,6 +135,7 @@ namespace EVMETOR.UnionPay.BankInstance
                 FrmBankchoose146 frm = new FrmBankchoose146(ls_transType == "C");
                 frm.ShowDialog();
                 payWay = frm.bankNo;
+                frm.Dispose();
                 if (string.IsNullOrEmpty(payWay))
                 {
                     output.MessageText = "收银员取消交易!";
