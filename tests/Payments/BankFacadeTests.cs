@@ -334,5 +334,16 @@ namespace Enterprise.Tests.Payments
             Assert.Equal(0, result.Response);
             Assert.Equal("退款信息有误!", result.MessageText);
         }
+
+        [Fact]
+        public void Adapter_295_sends_a_card_refund_request_of_the_full_layout()
+        {
+            new BankSetting { BankCode = "295" }.Save();
+            DateTime sold = DateTime.Now.AddDays(-1);
+
+            string written = SendAndReadLog(new BankParm { TransType = TransType.Return, Amount = 5m, PosID = "01", OperID = "1001", OperDate = sold, Memo = "银联卡/000123/123456789012/ORDER001/5.00/00" });
+
+            Assert.Contains("银联接口请求参数:00" + new string(' ', 16) + "02000000000500" + sold.ToString("yyyyMMdd") + "123456789012" + new string(' ', 491), written);
+        }
     }
 }

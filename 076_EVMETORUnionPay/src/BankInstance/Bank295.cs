@@ -307,7 +307,7 @@ namespace EVMETOR.UnionPay.BankInstance
                                 // instead send the 50-character order number at the same column
                                 // used by queries.
                                 aa = r.cardtype + Util.Space2(16) + r.txn_type + r.tr_amount + olddate + r.ref_no
-                                    + Util.Space2(191);
+                                    + Util.Space2(491);
                             }
                             else
                             {
