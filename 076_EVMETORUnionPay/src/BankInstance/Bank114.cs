@@ -463,8 +463,8 @@ namespace EVMETOR.UnionPay.BankInstance
                         misin.transAmount = fun(12, Amount);
                         // Memo is expected as "reference/date/terminal", the same layout this
                         // method builds in Memo on success, e.g.
-                        // "00001234/20240101/xxxxxxxxxxxxxxx". A length over 18 is the only format
-                        // check before splitting on '/'.
+                        // "00001234/20240101/xxxxxxxxxxxxxxx". A length over 18 and at least two
+                        // '/'-separated parts are required before the parts are read.
                         if (input.Memo.Length > 18 && input.Memo.Split('/').Length >= 2)
                         {
                             memoParts = input.Memo.Split('/');
@@ -516,6 +516,7 @@ namespace EVMETOR.UnionPay.BankInstance
                     // The dialog amount overwrites input.Amount before the OK check, so the
                     // caller's object is changed even when the dialog is cancelled.
                     input.Amount = (decimal)(double)frmAmount.Amount;
+                    frmAmount.Dispose();
                     if (result != DialogResult.OK)
                     {
                         MessageBox.Show("未输入正确的金额！");
