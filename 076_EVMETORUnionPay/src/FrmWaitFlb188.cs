@@ -310,6 +310,7 @@ namespace EVMETOR.UnionPay
                                     return;
                                 }
                             }
+                            callBackAction(2, "支付超时！" + ret1.retmsg);
                         }
                         else if (ret1.trxstatus == "0000")
                         {
@@ -440,6 +441,7 @@ namespace EVMETOR.UnionPay
                             return;
                         }
                     }
+                    callBackAction(2, "查询超时！");
                 }
                 catch (Exception ex)
                 {
@@ -533,7 +535,7 @@ namespace EVMETOR.UnionPay
                                 break;
                             case "2000":
                             case "2008":
-                                callBackAction(0, "待支付!" + ret1.retmsg);
+                                callBackAction(2, "退款处理中，请稍后查询！" + ret1.retmsg);
                                 break;
                             default:
                                 callBackAction(2, "退款失败！" + ret1.retmsg);
@@ -643,7 +645,7 @@ namespace EVMETOR.UnionPay
                                 break;
                             case "2000":
                             case "2008":
-                                callBackAction(0, "待支付!" + ret1.retmsg);
+                                callBackAction(2, "退款处理中，请稍后查询！" + ret1.retmsg);
                                 break;
                             default:
                                 callBackAction(2, "退款失败！" + ret1.retmsg);
