@@ -674,12 +674,11 @@ namespace EVMETOR.UnionPay
                             // reads as 5. A whole frame is len + 5 bytes and its XOR byte sits at
                             // index len + 4.
                             int len = z2 * 256 + z3;  //帧长度的计算
-                            // A length of 3 marks an ACK. Only the leading 02 is removed here; the
-                            // rest of that frame is dropped byte by byte on later passes until the
-                            // next 02.
+                            // A length of 3 marks an ACK. The whole eight-byte ACK frame is
+                            // removed here, and any following frame is handled on a later pass.
                             if (len == 3)//ACK帧数据处理
                             {
-                                buffer.RemoveAt(0);//去掉帧头
+                                buffer.RemoveRange(0, len + 5);//去掉整个ACK帧
                                 break;
                             }
                             if (buffer.Count < len + 5)
