@@ -129,9 +129,13 @@ namespace EVMETOR.UnionPay
             {
                 COMPORT = IniReadValue("COM", "COMPORT", Application.StartupPath + "\\bank235.ini");
                 BAUDRATE = IniReadValue("COM", "BAUDRATE", Application.StartupPath + "\\bank235.ini");
-                // TIMEOUT1 must be an integer. A missing key returns the empty default and
-                // int.Parse throws.
-                timeout1 = int.Parse(IniReadValue("COM", "TIMEOUT1", Application.StartupPath + "\\bank235.ini"));
+                // A missing key gives an empty string from IniReadValue, and then the current
+                // value is kept.
+                int parsedTimeout;
+                if (int.TryParse(IniReadValue("COM", "TIMEOUT1", Application.StartupPath + "\\bank235.ini"), out parsedTimeout))
+                {
+                    timeout1 = parsedTimeout;
+                }
             }
             else
             {

@@ -149,10 +149,18 @@ namespace EVMETOR.UnionPay
             {
                 portName = IniReadValue("COM", "COMPORT", Application.StartupPath + @"\bank426.ini");
                 baudRate = IniReadValue("COM", "BAUDRATE", Application.StartupPath + @"\bank426.ini");
-                // int.Parse and long.Parse throw on a missing key, because IniReadValue then
-                // returns an empty string.
-                this.timeout1 = int.Parse(IniReadValue("COM", "TIMEOUT1", Application.StartupPath + @"\bank426.ini"));
-                this.k = long.Parse(IniReadValue("COM", "SERIALNUMBER", Application.StartupPath + @"\bank426.ini"));
+                // A missing key gives an empty string from IniReadValue, and then the current
+                // value is kept.
+                int parsedTimeout;
+                if (int.TryParse(IniReadValue("COM", "TIMEOUT1", Application.StartupPath + @"\bank426.ini"), out parsedTimeout))
+                {
+                    this.timeout1 = parsedTimeout;
+                }
+                long parsedSerial;
+                if (long.TryParse(IniReadValue("COM", "SERIALNUMBER", Application.StartupPath + @"\bank426.ini"), out parsedSerial))
+                {
+                    this.k = parsedSerial;
+                }
                 // The counter on disk is left one ahead of the value this run uses, and it wraps
                 // from 0xFFFF to 0.
                 if (this.k < 0xffffL)
@@ -172,9 +180,10 @@ namespace EVMETOR.UnionPay
                     this.Closing = true;
                     this.comm.Close();
                 }
-                // Close does not return from this method, so the port setup and the payment
-                // request below still run.
+                // Close does not return from this method, so it returns here before the port
+                // setup and the payment request below.
                 base.Close();
+                return;
             }
             this.comm.PortName = portName;
             this.comm.BaudRate = int.Parse(baudRate);
@@ -196,6 +205,7 @@ namespace EVMETOR.UnionPay
                     }
                     MessageBox.Show(exception.Message);
                     base.Close();
+                    return;
                 }
             }
             else
@@ -213,6 +223,7 @@ namespace EVMETOR.UnionPay
                     }
                     MessageBox.Show(openException.Message);
                     base.Close();
+                    return;
                 }
             }
             this.timer1.Enabled = true;
@@ -542,7 +553,7 @@ namespace EVMETOR.UnionPay
                                 this.buffer.RemoveAt(0);
                                 break;
                             }
-                            if (this.buffer.Count < (length + 7))
+                            if (this.buffer.Count < (length + 8))
                             {
                                 break;
                             }
