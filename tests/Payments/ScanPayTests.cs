@@ -301,5 +301,30 @@ namespace Enterprise.Tests.Payments
                 File.Delete(ini);
             }
         }
+
+        [Fact]
+        public void Adapter_265_keeps_refusing_payments_while_its_settings_file_is_missing()
+        {
+            string ini = Application.StartupPath + "\\bankinfos.ini";
+            string saved = File.Exists(ini) ? File.ReadAllText(ini) : null;
+            File.Delete(ini);
+            try
+            {
+                BankParm first = Send("265", new BankParm { TransType = TransType.Pay, Amount = 8m, PosID = "01", OperID = "1001" }, "6212345678901234567");
+                BankParm second = Send("265", new BankParm { TransType = TransType.Pay, Amount = 8m, PosID = "01", OperID = "1001" }, "6212345678901234567");
+
+                Assert.Equal(0, first.Response);
+                Assert.Equal("无接口配置文件bankinfos.ini!", first.MessageText);
+                Assert.Equal(0, second.Response);
+                Assert.Equal("无接口配置文件bankinfos.ini!", second.MessageText);
+            }
+            finally
+            {
+                if (saved == null)
+                    File.Delete(ini);
+                else
+                    File.WriteAllText(ini, saved);
+            }
+        }
     }
 }

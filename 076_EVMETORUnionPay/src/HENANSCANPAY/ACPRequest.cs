@@ -62,10 +62,11 @@ namespace EVMETOR.UnionPay.HENANSCANPAY {
                     OrderTitle = BankIniFileHelper.GetLocalSysParam("info", "OrderTitle", "sale", Application.StartupPath + "\\" + "bankinfos.ini");
                 }
                 else {
-                    // When the file is absent, the caller gets no callback at all. The only trace
-                    // is this message, stored under [info] returnmsg at the same path.
+                    // When the file is absent, the caller gets status 2 with this message, which
+                    // is also logged.
                     returnmsg = "无接口配置文件bankinfos.ini!";
-                    BankIniFileHelper.SetLocalSysParam("info", "returnmsg", returnmsg, Application.StartupPath + "\\" + "bankinfos.ini");
+                    GLog.WriteLog(returnmsg);
+                    callBackAction.Invoke(2, returnmsg);
                     return;
                 }
                 string sTransDate = DateTime.Now.ToString("yyMMdd");
@@ -154,10 +155,14 @@ namespace EVMETOR.UnionPay.HENANSCANPAY {
                 }
 
                 payloadinfo payinfo = Newtonsoft.Json.JsonConvert.DeserializeObject<payloadinfo>(res.payload.ToString());
-                // Only TransStatus "0" counts as paid. Every other value, including "3" (failed),
-                // falls through to polling.
+                // Only TransStatus "0" counts as paid and "3" (failed) ends with status 2. Every
+                // other value falls through to polling.
                 if (payinfo.TransStatus == "0") {
                     callBackAction.Invoke(1, sequenceId);
+                    return;
+                }
+                if (payinfo.TransStatus == "3") {
+                    callBackAction.Invoke(2, "交易失败");
                     return;
                 }
                 //这个交易仍然处于付款状态，需要轮询查询付款状态
@@ -226,6 +231,9 @@ namespace EVMETOR.UnionPay.HENANSCANPAY {
                         if (payinfo2.TransStatus == "0") {
                             callBackAction.Invoke(1, sequenceId);
                             return;
+                        } else if (payinfo2.TransStatus == "3") {
+                            callBackAction.Invoke(2, "交易失败");
+                            return;
                         } else {
                             callBackAction.Invoke(0, "正在等待用户输入密码...");
                         }
@@ -276,7 +284,8 @@ namespace EVMETOR.UnionPay.HENANSCANPAY {
                 }
                 else {
                     returnmsg = "无接口配置文件bankinfos.ini!";
-                    BankIniFileHelper.SetLocalSysParam("info", "returnmsg", returnmsg, Application.StartupPath + "\\" + "bankinfos.ini");
+                    GLog.WriteLog(returnmsg);
+                    callBackAction.Invoke(2, returnmsg);
                     return;
                 }
                 string sTransDate = DateTime.Now.ToString("yyMMdd");
@@ -356,9 +365,14 @@ namespace EVMETOR.UnionPay.HENANSCANPAY {
                 }
 
                 payloadinfo payinfo = Newtonsoft.Json.JsonConvert.DeserializeObject<payloadinfo>(res.payload.ToString());
-                // Only "0" ends the refund at once. Any other status starts polling.
+                // Only "0" ends the refund at once and "3" (failed) ends with status 2. Any other
+                // status starts polling.
                 if (payinfo.TransStatus == "0") {
                     callBackAction.Invoke(1, sequenceId);
+                    return;
+                }
+                if (payinfo.TransStatus == "3") {
+                    callBackAction.Invoke(2, "交易失败");
                     return;
                 }
                 //退款仍在处理中，需要轮询查询退款状态
@@ -422,6 +436,9 @@ namespace EVMETOR.UnionPay.HENANSCANPAY {
                         payloadinfo payinfo2 = Newtonsoft.Json.JsonConvert.DeserializeObject<payloadinfo>(res2.payload.ToString());
                         if (payinfo2.TransStatus == "0") {
                             callBackAction.Invoke(1, sequenceId);
+                            return;
+                        } else if (payinfo2.TransStatus == "3") {
+                            callBackAction.Invoke(2, "交易失败");
                             return;
                         } else {
                             callBackAction.Invoke(0, "正在等待退款交易完成...");

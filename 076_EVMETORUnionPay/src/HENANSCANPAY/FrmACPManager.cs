@@ -8,7 +8,7 @@ namespace EVMETOR.UnionPay.HENANSCANPAY
     /// <summary>
     /// 河南农信扫码付的交易等待窗口：同 UPACP.FrmACPManager，经本行 ACPRequest 发起消费或退款
     /// （退款的原单取自 Memo "扫码|消费/订单号/金额" 与原交易时间）；取消即停止本行的状态轮询。
-    /// 请求未回调就结束时（如缺 bankinfos.ini），以 ACPRequest 记在 bankinfos.ini [info] returnmsg 的信息作失败。
+    /// 请求未回调就结束时，以 bankinfos.ini [info] returnmsg 的信息（缺省“交易失败”）作失败。
     /// </summary>
     public class FrmACPManager : UPACP.FrmACPManager
     {
