@@ -27,12 +27,17 @@ namespace EVMETOR.UnionPay
                 httpWebRequest.ContentType = "application/x-www-form-urlencoded";
                 byte[] byteData = UTF8Encoding.UTF8.GetBytes(data);
                 httpWebRequest.ContentLength = byteData.Length;
-                httpWebRequest.GetRequestStream().Write(byteData, 0, byteData.Length);
-                HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-                Stream responseStream = httpWebResponse.GetResponseStream();
-                StreamReader streamReader = new StreamReader(responseStream, UTF8Encoding.UTF8);
-                string result = streamReader.ReadToEnd();
-                return result;
+                using (Stream requestStream = httpWebRequest.GetRequestStream())
+                {
+                    requestStream.Write(byteData, 0, byteData.Length);
+                }
+                using (HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse())
+                using (Stream responseStream = httpWebResponse.GetResponseStream())
+                using (StreamReader streamReader = new StreamReader(responseStream, UTF8Encoding.UTF8))
+                {
+                    string result = streamReader.ReadToEnd();
+                    return result;
+                }
             }
             catch
             {
@@ -47,19 +52,20 @@ namespace EVMETOR.UnionPay
             httpWebRequest.ContentType = "application/json";
             httpWebRequest.Timeout = 90000;
             httpWebRequest.Headers.Set("Pragma", "no-cache");
-            HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-            Stream responseStream = httpWebResponse.GetResponseStream();
-
-            StreamReader streamReader = new StreamReader(responseStream, UTF8Encoding.UTF8);
-            string result = streamReader.ReadToEnd();
-            return result;
+            using (HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse())
+            using (Stream responseStream = httpWebResponse.GetResponseStream())
+            using (StreamReader streamReader = new StreamReader(responseStream, UTF8Encoding.UTF8))
+            {
+                string result = streamReader.ReadToEnd();
+                return result;
+            }
         }
 
         public static bool IsRequestSuccess(string text)
         {
             if (string.IsNullOrEmpty(text))
             {
-                return true;
+                return false;
             }
 
             if (text == "404" || text == "500")
