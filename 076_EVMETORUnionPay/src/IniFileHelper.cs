@@ -13,7 +13,7 @@ namespace EVMETOR.UnionPay
         #region  dll的API函数
         /// 写入ini文件
         [DllImport("kernel32")]
-        private static extern long WritePrivateProfileString(string strSection,
+        private static extern int WritePrivateProfileString(string strSection,
           string strKey, string strVal, string strFilePath);
         /// 读取ini文件
         [DllImport("kernel32")]
