@@ -334,6 +334,7 @@ namespace EVMETOR.UnionPay
                     p_Request.ContentType = "application/x-www-form-urlencoded";
                     p_Request.Timeout = 60000;
                     p_Request.ReadWriteTimeout = 60000;
+                    ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(RemoteCertificateValidate);
                     ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(RemoteCertificateValidate);
 
                     DateTime d = DateTime.Now;
@@ -394,7 +395,7 @@ namespace EVMETOR.UnionPay
                                     GLog.WriteLog("交易返回:" + logintext.ToString());
 
                                 }
-                                if (logintext.TrimStart(new char[] { }).Substring(0, 9) == "<!DOCTYPE")
+                                if (logintext.TrimStart(new char[] { }).StartsWith("<!DOCTYPE"))
                                 {
                                     LabelReturnMsg = "交易失败：验签失败,请联系思迅研发!";
                                     BankIniFileHelper.SetLocalSysParam("info", "returnmsg", LabelReturnMsg, System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
@@ -431,6 +432,7 @@ namespace EVMETOR.UnionPay
                                                     p_Request1.ContentType = "application/x-www-form-urlencoded";
                                                     p_Request1.Timeout = 60000;
                                                     p_Request1.ReadWriteTimeout = 60000;
+                                                    ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(RemoteCertificateValidate);
                                                     ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(RemoteCertificateValidate);
 
                                                     DateTime d1 = DateTime.Now;
@@ -491,7 +493,7 @@ namespace EVMETOR.UnionPay
                                                                 logintext1 = myStreamReader1.ReadToEnd();
                                                                 GLog.WriteLog("交易返回:" + logintext1.ToString());
                                                             }
-                                                            if (logintext1.TrimStart(new char[] { }).Substring(0, 9) == "<!DOCTYPE")
+                                                            if (logintext1.TrimStart(new char[] { }).StartsWith("<!DOCTYPE"))
                                                             {
                                                                 LabelReturnMsg = "交易失败：验签失败,请联系思迅研发!";
                                                                 this.timer1.Enabled = false;
@@ -562,7 +564,12 @@ namespace EVMETOR.UnionPay
                                                                     return;
                                                                 }
                                                             }
-                                                            break;
+                                                            LabelReturnMsg = "交易失败：无返回信息!";
+                                                            this.timer1.Enabled = false;
+                                                            LabelReturnMsg = "错误代码：" + LabelReturnMsg;
+                                                            BankIniFileHelper.SetLocalSysParam("info", "returnmsg", LabelReturnMsg, System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
+                                                            Close();
+                                                            return;
                                                         }
                                                     }
                                                 }
@@ -596,8 +603,8 @@ namespace EVMETOR.UnionPay
 
                                         // 将交易信息保存至bankinfos文件中...
                                         BankIniFileHelper.SetLocalSysParam("info", "jg", "00", System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
-                                        BankIniFileHelper.SetLocalSysParam("info", "orderno", rpinfo.ORDERID + "/" + rpinfo.QRCODETYPE, System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
-                                        BankIniFileHelper.SetLocalSysParam("info", "type", rpinfo.QRCODETYPE, System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
+                                        BankIniFileHelper.SetLocalSysParam("info", "orderno", rpinfo.ORDERID + "/" + type, System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
+                                        BankIniFileHelper.SetLocalSysParam("info", "type", type, System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
                                         Close();
                                         return;
                                     }

@@ -326,5 +326,28 @@ namespace Enterprise.Tests.Payments
                     File.WriteAllText(ini, saved);
             }
         }
+
+        [Fact]
+        public void Adapter_259_keeps_the_pay_type_of_the_scanned_code_when_the_bank_names_none()
+        {
+            HttpListener http;
+            string url;
+            Task<string> posted = Gateway("{\"RESULT\":\"Y\",\"ORDERID\":\"CCB0001\"}", out http, out url);
+            string ini = Application.StartupPath + "\\bankinfos.ini";
+            File.WriteAllText(ini, "[info]\r\nsysid=105000000000001\r\nkey=12345678\r\npayurl=" + url + "\r\nposid=000001\r\nbankcode=110000000\r\n");
+            try
+            {
+                BankParm result = Send("259", new BankParm { TransType = TransType.Pay, Amount = 8m, PosID = "01", OperID = "1001" }, "284567890123456789");
+
+                Assert.True(posted.Wait(5000));
+                Assert.Equal(1, result.Response);
+                Assert.Equal("CCB0001/3/支付宝", result.Memo);
+            }
+            finally
+            {
+                http.Close();
+                File.Delete(ini);
+            }
+        }
     }
 }

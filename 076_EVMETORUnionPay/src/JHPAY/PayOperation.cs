@@ -252,6 +252,7 @@ namespace EVMETOR.UnionPay.JHPAY
                     Req.ContentType = "application/x-www-form-urlencoded";
                     Req.Timeout = 15000;
                     Req.ReadWriteTimeout = 30000;
+                    ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(RemoteCertificateValidate);
                     ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(RemoteCertificateValidate);
                     string Instr = "";
                     string timeStr = DateTime.Now.Year.ToString().Substring(2, 2) + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0');
@@ -315,7 +316,7 @@ namespace EVMETOR.UnionPay.JHPAY
                                 Instr = reader.ReadToEnd();
                                 GLog.WriteLog("交易返回:" + Instr.ToString());
                             }
-                            if (Instr.TrimStart().Substring(0, 9) == "<!DOCTYPE")
+                            if (Instr.TrimStart().StartsWith("<!DOCTYPE"))
                             {
                                 returnmsg = "交易失败：验签失败,请联系星河研发!";
                                 BankIniFileHelper.SetLocalSysParam("info", "returnmsg", returnmsg.ToString(), System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
@@ -346,6 +347,7 @@ namespace EVMETOR.UnionPay.JHPAY
                                                 query.ContentType = "application/x-www-form-urlencoded";
                                                 query.Timeout = 15000;
                                                 query.ReadWriteTimeout = 30000;
+                                                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(RemoteCertificateValidate);
                                                 ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(RemoteCertificateValidate);
 
                                                 StringBuilder sXml1 = new StringBuilder();
@@ -398,7 +400,7 @@ namespace EVMETOR.UnionPay.JHPAY
                                                         GLog.WriteLog("交易返回:" + result.ToString());
                                                     }
 
-                                                    if (result.TrimStart().Substring(0, 9) == "<!DOCTYPE")
+                                                    if (result.TrimStart().StartsWith("<!DOCTYPE"))
                                                     {
                                                         returnmsg = "交易失败：验签失败,请联系星河研发!";
                                                         BankIniFileHelper.SetLocalSysParam("info", "returnmsg", returnmsg.ToString(), System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
@@ -438,6 +440,8 @@ namespace EVMETOR.UnionPay.JHPAY
                                                         }
                                                     }
                                                 }
+                                                returnmsg = "交易失败：无返回信息!";
+                                                BankIniFileHelper.SetLocalSysParam("info", "returnmsg", returnmsg.ToString(), System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
                                                 return;
                                             }
                                             catch (Exception ex)
@@ -458,8 +462,8 @@ namespace EVMETOR.UnionPay.JHPAY
                                 if (appinfo.RESULT == "Y")
                                 {
                                     BankIniFileHelper.SetLocalSysParam("info", "jg", "00", System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
-                                    BankIniFileHelper.SetLocalSysParam("info", "orderno", appinfo.ORDERID + "/" + appinfo.QRCODETYPE, System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
-                                    BankIniFileHelper.SetLocalSysParam("info", "type", appinfo.QRCODETYPE, System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
+                                    BankIniFileHelper.SetLocalSysParam("info", "orderno", appinfo.ORDERID + "/" + type, System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
+                                    BankIniFileHelper.SetLocalSysParam("info", "type", type, System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
                                     return;
                                 }
                             }
