@@ -38,8 +38,8 @@ namespace EVMETOR.UnionPay
         {
             pToEncrypt = pToEncrypt.Replace(',', '+');
             byte[] b64Byte = Convert.FromBase64String(pToEncrypt);
-            Encoding encoding = Encoding.GetEncoding("UTF-16");
-            byte[] bKey = UTF8Encoding.UTF8.GetBytes(key);
+            Encoding encoding = Encoding.GetEncoding("utf-16BE");
+            byte[] bKey = Encoding.GetEncoding("ISO-8859-1").GetBytes(key);
             byte[] bString = null;
 
             //DES解密
