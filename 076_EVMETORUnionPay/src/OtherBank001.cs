@@ -150,12 +150,14 @@ namespace EVMETOR.UnionPay
 
             try
             {
-                FileStream fs = System.IO.File.Open("BankPrint.txt", FileMode.Create);
-                byte[] bs = Encoding.GetEncoding("GB2312").GetBytes(buf.ToString());
-                fs.Write(bs, 0, bs.Length);
-                fs.Flush();
-                fs.Close();
-                fs.Dispose();
+                using (FileStream fs = System.IO.File.Open("BankPrint.txt", FileMode.Create))
+                {
+                    byte[] bs = Encoding.GetEncoding("GB2312").GetBytes(buf.ToString());
+                    fs.Write(bs, 0, bs.Length);
+                    fs.Flush();
+                    fs.Close();
+                    fs.Dispose();
+                }
             }
             catch (Exception)
             {
