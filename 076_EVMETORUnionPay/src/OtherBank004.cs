@@ -82,7 +82,7 @@ namespace EVMETOR.UnionPay
                     //传payway参数
                     try
                     {
-                        if (this.outParam.AutoParam != null || !string.IsNullOrEmpty(this.outParam.AutoParam.Trim()))
+                        if (this.outParam.AutoParam != null && !string.IsNullOrEmpty(this.outParam.AutoParam.Trim()))
                         {
                             string paytypename = Util.confirmPayType(this.outParam.AutoParam);
 
