@@ -12,8 +12,8 @@ namespace EVMETOR.UnionPay
         private AutoQRAct2 CallBackHandle;
         private BankParm outParam = new BankParm();
         /// <summary>
-        /// Name of the QR channel detected in Request_Ex, kept for the result memo; it stays from
-        /// an earlier request when the new one has no pay code.
+        /// Name of the QR channel detected in Request_Ex, kept for the result memo; it is empty
+        /// when the request has no pay code.
         /// </summary>
         string payWay = string.Empty;
         public OtherBank009()
@@ -34,6 +34,7 @@ namespace EVMETOR.UnionPay
         {
             // The QR code arrives in AutoParam and is copied to PayCode before the type check.
             input.PayCode = input.AutoParam;
+            payWay = string.Empty;
 
             if (!string.IsNullOrEmpty(input.PayCode))
             {

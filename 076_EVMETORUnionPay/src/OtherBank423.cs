@@ -29,6 +29,7 @@ namespace EVMETOR.UnionPay
         public override void Request_Ex(BankParm input, AutoQRAct2 act)
         {
             input.PayCode = input.AutoParam;
+            payWay = string.Empty;
 
             if (!string.IsNullOrEmpty(input.PayCode))
             {
