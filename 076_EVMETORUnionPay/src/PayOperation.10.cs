@@ -310,10 +310,8 @@ namespace EVMETOR.UnionPay
 
                     Dictionary<string, string> dic = new Dictionary<string, string>();
                     dic.Add("merchatNo", pay.merchatNo);
-                    // The signed dictionary puts merchatNo under accountNo, while the payload
-                    // carries the value configured in pay.accountNo. These match only when
-                    // accountNo equals cusid.
-                    dic.Add("accountNo", pay.merchatNo);
+                    // The signed dictionary carries the same accountNo value as the payload.
+                    dic.Add("accountNo", pay.accountNo);
                     dic.Add("merchatOrderNo", pay.merchatOrderNo);
                     dic.Add("scene", "1");
                     dic.Add("authCode", pay.authCode);
