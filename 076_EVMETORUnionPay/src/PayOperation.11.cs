@@ -423,11 +423,15 @@ namespace EVMETOR.UnionPay
                     if (StatusCode == 200)
                     {
                         Stream stream = webResponse.GetResponseStream();
-                        StreamReader reader = new StreamReader(stream);
-                        responseData = reader.ReadToEnd();
+                        using (StreamReader reader = new StreamReader(stream))
+                        {
+                            responseData = reader.ReadToEnd();
+                        }
+                        webResponse.Close();
                     }
                     else
                     {
+                        webResponse.Close();
                         GLog.WriteLog("response status code is not valid. status code: " + StatusCode);
                         callBackAction(2, "失败" + "response status code is not valid. status code: " + StatusCode);
                         return;
@@ -490,11 +494,15 @@ namespace EVMETOR.UnionPay
                                 if (StatusCode1 == 200)
                                 {
                                     Stream stream1 = webResponse1.GetResponseStream();
-                                    StreamReader reader1 = new StreamReader(stream1);
-                                    responseData1 = reader1.ReadToEnd();
+                                    using (StreamReader reader1 = new StreamReader(stream1))
+                                    {
+                                        responseData1 = reader1.ReadToEnd();
+                                    }
+                                    webResponse1.Close();
                                 }
                                 else
                                 {
+                                    webResponse1.Close();
                                     GLog.WriteLog("response status code is not valid. status code: " + StatusCode1);
                                     callBackAction(2, "失败" + "response status code is not valid. status code: " + StatusCode1);
                                     return;
