@@ -197,9 +197,17 @@ namespace EVMETOR.UnionPay
                                     #endregion 查询请求
 
                                     GLog.WriteLog("查询请求数据：" + param.ToString());
-                                    string qret = HttpClient.Post(payQurl, param.ToString());
-                                    GLog.WriteLog("查询响应报文：" + qret);
-                                    YZF1ReturnQueryInfo1 qobj = JsonConvert.DeserializeObject<YZF1ReturnQueryInfo1>(qret);
+                                    YZF1ReturnQueryInfo1 qobj = null;
+                                    try
+                                    {
+                                        string qret = HttpClient.Post(payQurl, param.ToString());
+                                        GLog.WriteLog("查询响应报文：" + qret);
+                                        qobj = JsonConvert.DeserializeObject<YZF1ReturnQueryInfo1>(qret);
+                                    }
+                                    catch (Exception qex)
+                                    {
+                                        GLog.WriteLog("查询出错：" + qex.Message);
+                                    }
                                     if (qobj != null)
                                     {
                                         //判断请求后台返回的结果：SUCCESS 请求成功，
@@ -367,7 +375,7 @@ namespace EVMETOR.UnionPay
                 catch (Exception ex)
                 {
                     // Any exception, including a failed HTTP call, ends the run with code 2. If it
-                    // happens after the payment was placed, no reversal is attempted.
+                    // happens after the payment was placed, outside a status query, no reversal is attempted.
                     callBackAction(2, "付款失败！" + ex.Message);
                     GLog.WriteLog("执行[FrmWaitFlb370.Pay]时出错" + ex.Message);
                 }
