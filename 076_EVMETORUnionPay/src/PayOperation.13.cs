@@ -544,9 +544,9 @@ namespace EVMETOR.UnionPay
                             {
                                 callBackAction(0, "退款中，正在查询退款状态....");
                                 GLog.WriteLog("开始组装退款状态查询接口数据！");
-                                // This loop has no query cap and does not check the cancel flag.
-                                // It ends only on status 3 or 4, on an unexpected status, on an
-                                // empty response or on an exception.
+                                // This loop has no query cap. It ends on status 3 or 4, on an
+                                // unexpected status, on an empty response, on an exception or
+                                // when the operator cancels before a later query.
                                 long queryCount = 0L;
                                 string queryCode;
                                 string queryMsg;
@@ -557,6 +557,12 @@ namespace EVMETOR.UnionPay
                                     if (queryCount != 0)
                                     {
                                         Thread.Sleep(10000);
+                                        if (Config.IsCancelPay)
+                                        {
+                                            GLog.WriteLog("操作员取消退款状态查询.");
+                                            callBackAction(2, "操作员取消了退款状态查询，请稍后再查询退款结果！");
+                                            return;
+                                        }
                                     }
                                     GLog.WriteLog("需要进行第" + (queryCount + 1).ToString() + "次轮询，开始组装退款状态查询接口数据");
                                     queryCount++;
