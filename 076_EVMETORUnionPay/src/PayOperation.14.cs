@@ -709,8 +709,13 @@ namespace EVMETOR.UnionPay
                                     payresDic = HttpClient.HttpReqJson(reqUrl, reqjsonstr, 20);
                                     GLog.WriteLog("退款查询传出参数" + payresDic);
                                     bank374ret queryRet = HttpClient.DeserializeObject<bank374ret>(payresDic);
-                                    // Only a SUCCESS code is handled inside this loop. Any other
-                                    // code sends no callback and the loop polls again.
+                                    // A non-SUCCESS code is treated as final and ends the flow
+                                    // with status 2. A SUCCESS code is handled below.
+                                    if (queryRet.code != "SUCCESS")
+                                    {
+                                        callBackAction(2, "退款失败," + queryRet.message);
+                                        return;
+                                    }
                                     if (queryRet.code == "SUCCESS")
                                     {
                                         if (queryRet.trade_state == "SUCCESS")
@@ -869,6 +874,11 @@ namespace EVMETOR.UnionPay
                                     payresDic = HttpClient.HttpReqJson(reqUrl, reqjsonstr, 20);
                                     GLog.WriteLog("退款查询传出参数" + payresDic);
                                     bank374ret queryRet = HttpClient.DeserializeObject<bank374ret>(payresDic);
+                                    if (queryRet.code != "SUCCESS")
+                                    {
+                                        callBackAction(2, "退款失败," + queryRet.message);
+                                        return;
+                                    }
                                     if (queryRet.code == "SUCCESS")
                                     {
                                         if (queryRet.trade_state == "SUCCESS")
