@@ -132,7 +132,7 @@ namespace EVMETOR.UnionPay
                             }
                             if (!string.IsNullOrEmpty(terminalId))
                             {
-                                biz_content["qrCodeInfo"] = terminalId;
+                                biz_content["terminalId"] = terminalId;
                             }
                             string biz_contentStr = HttpClient.SerializeObject_check(biz_content);
                             GLog.WriteLog("交易body：" + biz_contentStr);
@@ -357,6 +357,7 @@ namespace EVMETOR.UnionPay
                                         }
                                         else
                                         {
+                                            callBackAction.Invoke(2, "支付失败！");
                                             return;
                                         }
                                     }
@@ -427,6 +428,7 @@ namespace EVMETOR.UnionPay
                             }
                             else
                             {
+                                callBackAction.Invoke(2, "获取token失败！");
                                 return;
                             }
                         }
