@@ -370,7 +370,7 @@ namespace EVMETOR.UnionPay
                         //响应报文
                         Encoding encode = Encoding.GetEncoding("GBK");
                         // Requests and responses use GBK with a 60-second timeout. A timeout
-                        // throws and is reported as a failure, not polled.
+                        // throws, and a transport error of that kind goes to the status query.
                         JsonRecv = HttpClient.HttpReqJson(url, JsonSend, 60, encode);
                         GLog.WriteLog("响应报文：" + JsonRecv);
                         string ret_code = "1";
@@ -594,6 +594,13 @@ namespace EVMETOR.UnionPay
                     }
                     catch (Exception ex)
                     {
+                        if (HttpClient.ContainsSpecMsg(ex.Message))
+                        {
+                            GLog.WriteLog("执行[PayOperation.BOCPay]时出错," + ex.Message + "转入异常查询！");
+                            input.Memo = input.FlowNo + "/" + whichpost + "/" + TranId + "/" + Convert.ToInt32(input.Amount * 100).ToString();
+                            BOCQPay(input, callBackAction);
+                            return;
+                        }
                         callBackAction(2, "付款失败！" + ex.Message);
                         GLog.WriteLog("执行[PayOperation.BOCPay]时出错," + ex.Message);
                     }
