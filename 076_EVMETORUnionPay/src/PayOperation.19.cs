@@ -144,10 +144,10 @@ namespace EVMETOR.UnionPay
                     {
                         callBackAction.Invoke(0, "退款交易超时,进行相应查询...");
                         int i = 0;
-                        // This loop ends only on a definite result or an exception. It has no
-                        // retry limit and no check of Config.IsCancelPay, so a gateway that keeps
-                        // answering with a timeout code keeps it polling every 3 seconds.
-                        while (true) //退款查询
+                        // This loop ends on a definite result, an exception or Config.IsCancelPay.
+                        // It has no retry limit, so a gateway that keeps answering with a timeout
+                        // code keeps it polling every 3 seconds until the operator cancels.
+                        while (!Config.IsCancelPay) //退款查询
                         {
                             GLog.WriteLog("第" + (i + 1) + "次轮询传入数据:");
                             //2.3 退款查询请求报文
@@ -211,6 +211,10 @@ namespace EVMETOR.UnionPay
                             i++;
 
                         } //退款查询结束
+                        callBackAction.Invoke(0, "操作员取消了退款查询,请和顾客核实是否退款成功！");
+                        GLog.WriteLog("操作员取消退款查询.");
+                        callBackAction.Invoke(2, "操作员取消了退款查询,请和顾客核实是否退款成功！");
+                        return;
 
                         
 
