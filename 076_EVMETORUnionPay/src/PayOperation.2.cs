@@ -101,9 +101,11 @@ namespace EVMETOR.UnionPay
                         Stream respStream = httpResp.GetResponseStream();
                         StreamReader streamReader = new StreamReader(respStream);
                         result = streamReader.ReadToEnd();
+                        httpResp.Close();
                     }
                     else
                     {
+                        httpResp.Close();
                         GLog.WriteLog("response status code is not valid. status code: " + statusCode);
                         callBackAction.Invoke(2, "失败response status code is not valid. status code: " + statusCode);
                         return;
@@ -186,9 +188,11 @@ namespace EVMETOR.UnionPay
                                     Stream respStream2 = httpResp2.GetResponseStream();
                                     StreamReader streamReader2 = new StreamReader(respStream2);
                                     result2 = streamReader2.ReadToEnd();
+                                    httpResp2.Close();
                                 }
                                 else
                                 {
+                                    httpResp2.Close();
                                     GLog.WriteLog("response status code is not valid. status code: " + statusCode2);
                                     callBackAction.Invoke(2, "失败response status code is not valid. status code: " + statusCode2);
                                     return;
@@ -348,9 +352,11 @@ namespace EVMETOR.UnionPay
                             Stream respStream2 = httpResp2.GetResponseStream();
                             StreamReader streamReader2 = new StreamReader(respStream2);
                             result2 = streamReader2.ReadToEnd();
+                            httpResp2.Close();
                         }
                         else
                         {
+                            httpResp2.Close();
                             GLog.WriteLog("response status code is not valid. status code: " + statusCode2);
                             callBackAction.Invoke(2, "失败response status code is not valid. status code: " + statusCode2);
                             return;
@@ -495,9 +501,11 @@ namespace EVMETOR.UnionPay
                         Stream respStream = httpResp.GetResponseStream();
                         StreamReader streamReader = new StreamReader(respStream);
                         result = streamReader.ReadToEnd();
+                        httpResp.Close();
                     }
                     else
                     {
+                        httpResp.Close();
                         GLog.WriteLog("response status code is not valid. status code: " + statusCode);
                         callBackAction.Invoke(2, "失败response status code is not valid. status code: " + statusCode);
                         return;
