@@ -149,6 +149,10 @@ namespace EVMETOR.UnionPay
                             qrcode = sResponseData[3];//二维码信息
                             GLog.WriteLog("银联付款订单查询");
                             break;
+                        default:
+                            GLog.WriteLog("原支付订单信息有误！" + input.Memo);
+                            callBackAction(2, "原支付订单信息有误！");
+                            return;
                     }
 
                     // UnionPay requests carry their own channel code from channelcode_yl instead

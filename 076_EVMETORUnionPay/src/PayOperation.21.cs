@@ -157,6 +157,12 @@ namespace EVMETOR.UnionPay
                             oldmerchantorigdate = plod[3];
                             GLog.WriteLog("银联付款订单退款");
                         }
+                        else
+                        {
+                            GLog.WriteLog("原支付订单信息有误！" + input.Memo);
+                            callBackAction(2, "原支付订单信息有误！");
+                            return;
+                        }
 
                         // UnionPay has its own channel code. Because strChannelcode itself is
                         // overwritten, the later UnionPay status queries also carry the UnionPay
