@@ -44,7 +44,7 @@ namespace EVMETOR.UnionPay
                     string apimerchant_id = BankIniFileHelper.GetLocalSysParam("info", "merchant_id", "", Application.StartupPath + @"\Upay409.ini");
                     string apiterminal_id = BankIniFileHelper.GetLocalSysParam("info", "terminal_id", "", Application.StartupPath + @"\Upay409.ini");
                     string apiMD5key = BankIniFileHelper.GetLocalSysParam("info", "MD5key", "", Application.StartupPath + @"\Upay409.ini");
-                    string apivalidateCode = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                    string apivalidateCode = DateTime.Now.ToString("yyyyMMddHHmmss");
                     #endregion
                     GLog.WriteLog("开始组装退款接口数据！");
                     #region 退款接口信息组装
@@ -183,7 +183,7 @@ namespace EVMETOR.UnionPay
                                 // Each query is a new request with its own request_id. Reusing the
                                 // refund's FlowNo here would repeat the id of the original refund
                                 // request.
-                                string aa_validateCode = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                                string aa_validateCode = DateTime.Now.ToString("yyyyMMddHHmmss");
 
                                 string randomCode = string.Empty;
                                 // Each step appends one digit from 0 to 8, so the loop makes
@@ -282,10 +282,10 @@ namespace EVMETOR.UnionPay
                                         {
                                             JObject resultQ = (JObject)Newtonsoft.Json.JsonConvert.DeserializeObject(outbiz_content.ToString());
                                             string trade_status = resultQ["trade_status"].ToString();//trade_status	an..64 	交易状态TRADE_FINISHED：交易完成（交易成功） TRADE_CANCELED：交易关闭（交易失败）TRADE_RETRY：订单重试WAIT_PAY：订单待支付
-                                            // Only TRADE_FINISHED and TRADE_CANCELED end the poll
+                                            // Only TRADE_FINISHED ends the poll
                                             // as reported success. Every other trade_status ends
                                             // it as failure without further queries.
-                                            if (trade_status == "TRADE_CANCELED" || trade_status == "TRADE_FINISHED")
+                                            if (trade_status == "TRADE_FINISHED")
                                             {
                                                 GLog.WriteLog("退款成功！");
                                                 callBackAction.Invoke(1, "退款成功！");
