@@ -11,6 +11,30 @@ namespace EVMETOR.UnionPay
 {
 	public partial class PayOperation
 	{
+		private static string ReadJsonReply(NetworkStream stream)
+		{
+			byte[] buffer = new byte[1024];
+			System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
+			while (true)
+			{
+				int count = stream.Read(buffer, 0, buffer.Length);
+				if (count <= 0)
+				{
+					break;
+				}
+				memoryStream.Write(buffer, 0, count);
+				string text = Encoding.GetEncoding("UTF-8").GetString(memoryStream.ToArray());
+				try
+				{
+					JToken.Parse(text);
+					return text;
+				}
+				catch (JsonException)
+				{
+				}
+			}
+			return Encoding.GetEncoding("UTF-8").GetString(memoryStream.ToArray());
+		}
 		public static void CMBJPPay(BankParm input, Act callBackAction)
 		{
 			if (callBackAction == null)
@@ -436,7 +460,7 @@ namespace EVMETOR.UnionPay
 			{
 				try
 				{
-					string paramValue = BankIniFileHelper.GetLocalSysParam("info", "URL", "http://203.0.113.10", Application.StartupPath + "\\bankinfo423.ini");
+					string paramValue = BankIniFileHelper.GetLocalSysParam("info", "URL", "", Application.StartupPath + "\\bankinfo423.ini");
 					string paramValue2 = BankIniFileHelper.GetLocalSysParam("info", "PORT", "", Application.StartupPath + "\\bankinfo423.ini");
 					string paramValue3 = BankIniFileHelper.GetLocalSysParam("info", "MCHTID", "", Application.StartupPath + "\\bankinfo423.ini");
 					string paramValue4 = BankIniFileHelper.GetLocalSysParam("info", "POSID", "", Application.StartupPath + "\\bankinfo423.ini");
@@ -514,16 +538,14 @@ namespace EVMETOR.UnionPay
 							tcpClient.SendTimeout = 30000;
 							networkStream.Write(bytes, 0, bytes.Length);
 							GLog.WriteLog("向服务发送消息：" + requestContent.ToString());
-							byte[] array = new byte[1024];
 							networkStream.ReadTimeout = 30000;
-							int count = networkStream.Read(array, 0, 1024);
+							text4 = ReadJsonReply(networkStream);
 							tcpClient.Close();
-							text4 = Encoding.GetEncoding("UTF-8").GetString(array, 0, count);
 							GLog.WriteLog("服务响应数据：" + text4);
 						}
 						catch (Exception ex)
 						{
-							if (tcpClient.Connected)
+							if (tcpClient != null)
 							{
 								tcpClient.Close();
 							}
@@ -593,16 +615,14 @@ namespace EVMETOR.UnionPay
 										tcpClient.SendTimeout = 30000;
 										networkStream.Write(bytes2, 0, bytes2.Length);
 										GLog.WriteLog("向服务发送消息：" + requestContent.ToString());
-										byte[] array2 = new byte[1024];
 										networkStream.ReadTimeout = 30000;
-										int count2 = networkStream.Read(array2, 0, 1024);
+										text4 = ReadJsonReply(networkStream);
 										tcpClient.Close();
-										text4 = Encoding.GetEncoding("UTF-8").GetString(array2, 0, count2);
 										GLog.WriteLog("服务响应数据：" + text4);
 									}
 									catch (Exception ex2)
 									{
-										if (tcpClient.Connected)
+										if (tcpClient != null)
 										{
 											tcpClient.Close();
 										}

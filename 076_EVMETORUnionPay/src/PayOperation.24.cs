@@ -52,7 +52,7 @@ namespace EVMETOR.UnionPay
 
                 try
                 {
-                    string url = BankIniFileHelper.GetLocalSysParam("info", "URL", "http://203.0.113.10", fullpath);
+                    string url = BankIniFileHelper.GetLocalSysParam("info", "URL", "", fullpath);
                     string port = BankIniFileHelper.GetLocalSysParam("info", "PORT", "", fullpath);
                     string mchtid = BankIniFileHelper.GetLocalSysParam("info", "MCHTID", "", fullpath);
                     string posid = BankIniFileHelper.GetLocalSysParam("info", "POSID", "", fullpath);
@@ -576,7 +576,7 @@ namespace EVMETOR.UnionPay
                 GLog.WriteLog_ydpos("配置文件：" + fullpath);
                 try
                 {
-                    string url = BankIniFileHelper.GetLocalSysParam("info", "URL", "http://203.0.113.10", fullpath);
+                    string url = BankIniFileHelper.GetLocalSysParam("info", "URL", "", fullpath);
                     string port = BankIniFileHelper.GetLocalSysParam("info", "PORT", "", fullpath);
                     string mchtid = BankIniFileHelper.GetLocalSysParam("info", "MCHTID", "", fullpath);
                     string posid = BankIniFileHelper.GetLocalSysParam("info", "POSID", "", fullpath);
