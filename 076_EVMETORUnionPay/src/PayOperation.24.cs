@@ -153,21 +153,16 @@ namespace EVMETOR.UnionPay
                         GLog.WriteLog_ydpos("向服务发送消息：" + contentStr.ToString());
 
                         //响应数据
-                        byte[] keyReceive = new byte[1024];
                         stream.ReadTimeout = 30000;
-                        int receive = stream.Read(keyReceive, 0, 1024);
+                        returnStr = ReadJsonReply(stream);
 
                         sender.Close();
-                        returnStr = Encoding.GetEncoding("UTF-8").GetString(keyReceive, 0, receive);
                         GLog.WriteLog_ydpos("服务响应数据：" + returnStr);
 
                     }
                     catch (Exception ex)
                     {
-                        if (sender.Connected)
-                        {
-                            sender.Close();
-                        }
+                        sender.Close();
 
                         GLog.WriteLog_ydpos("支付异常！" + ex.Message);
                         callBackAction.Invoke(2, ex.Message);
@@ -255,21 +250,16 @@ namespace EVMETOR.UnionPay
                                 GLog.WriteLog_ydpos("向服务发送消息：" + contentStr.ToString());
 
                                 //响应数据
-                                byte[] keyReceive = new byte[1024];
                                 stream.ReadTimeout = 30000;
-                                int receive = stream.Read(keyReceive, 0, 1024);
+                                returnStr = ReadJsonReply(stream);
 
                                 sender.Close();
-                                returnStr = Encoding.GetEncoding("UTF-8").GetString(keyReceive, 0, receive);
                                 GLog.WriteLog_ydpos("服务响应数据：" + returnStr);
 
                             }
                             catch (Exception ex)
                             {
-                                if (sender.Connected)
-                                {
-                                    sender.Close();
-                                }
+                                sender.Close();
 
                                 GLog.WriteLog_ydpos("支付查询异常！" + ex.Message);
                                 callBackAction.Invoke(2, ex.Message);
@@ -455,21 +445,16 @@ namespace EVMETOR.UnionPay
                             GLog.WriteLog("向服务发送消息：" + contentStr.ToString());
 
                             //响应数据
-                            byte[] keyReceive = new byte[1024];
                             stream.ReadTimeout = 30000;
-                            int receive = stream.Read(keyReceive, 0, 1024);
+                            returnStr = ReadJsonReply(stream);
 
                             sender.Close();
-                            returnStr = Encoding.GetEncoding("UTF-8").GetString(keyReceive, 0, receive);
                             GLog.WriteLog("服务响应数据：" + returnStr);
 
                         }
                         catch (Exception ex)
                         {
-                            if (sender.Connected)
-                            {
-                                sender.Close();
-                            }
+                            sender.Close();
 
                             GLog.WriteLog("支付查询异常！" + ex.Message);
                             callBackAction.Invoke(2, ex.Message);
@@ -657,21 +642,16 @@ namespace EVMETOR.UnionPay
                             GLog.WriteLog_ydpos("向服务发送消息：" + contentStr.ToString());
 
                             //响应数据
-                            byte[] keyReceive = new byte[1024];
                             stream.ReadTimeout = 30000;
-                            int receive = stream.Read(keyReceive, 0, 1024);
+                            returnStr = ReadJsonReply(stream);
 
                             sender.Close();
-                            returnStr = Encoding.GetEncoding("UTF-8").GetString(keyReceive, 0, receive);
                             GLog.WriteLog_ydpos("服务响应数据：" + returnStr);
 
                         }
                         catch (Exception ex)
                         {
-                            if (sender.Connected)
-                            {
-                                sender.Close();
-                            }
+                            sender.Close();
 
                             GLog.WriteLog_ydpos("支付查询异常！" + ex.Message);
                             callBackAction.Invoke(2, ex.Message);
@@ -824,21 +804,16 @@ namespace EVMETOR.UnionPay
                         GLog.WriteLog("向服务发送消息：" + contentStr.ToString());
 
                         //响应数据
-                        byte[] keyReceive = new byte[1024];
                         stream.ReadTimeout = 30000;
-                        int receive = stream.Read(keyReceive, 0, 1024);
+                        returnStr = ReadJsonReply(stream);
 
                         sender.Close();
-                        returnStr = Encoding.GetEncoding("UTF-8").GetString(keyReceive, 0, receive);
                         GLog.WriteLog("服务响应数据：" + returnStr);
 
                     }
                     catch (Exception ex)
                     {
-                        if (sender.Connected)
-                        {
-                            sender.Close();
-                        }
+                        sender.Close();
 
                         GLog.WriteLog("退款异常！" + ex.Message);
                         callBackAction.Invoke(2, ex.Message);
