@@ -255,11 +255,14 @@ namespace EVMETOR.UnionPay
                     string Md5Str = strTemp.ToString();
                     GLog.WriteLog("RSASignMD5加签串：" + Md5Str.Substring(0, Md5Str.Length - (md5key ?? "").Length) + "***");
                     // The private key is parsed from the ini text on every refund, as PKCS1.
-                    RSACryptoServiceProvider PrivateKey = RsaUtil.LoadPrivateKey(PriKey, "PKCS1", "RSA");
-                    byte[] dataByte = Encoding.UTF8.GetBytes(strTemp);
-                    // This is an RSA signature over an MD5 digest of the UTF-8 bytes, sent as
-                    // Base64.
-                    byte[] signData = PrivateKey.SignData(dataByte, "MD5");
+                    byte[] signData;
+                    using (RSACryptoServiceProvider PrivateKey = RsaUtil.LoadPrivateKey(PriKey, "PKCS1", "RSA"))
+                    {
+                        byte[] dataByte = Encoding.UTF8.GetBytes(strTemp);
+                        // This is an RSA signature over an MD5 digest of the UTF-8 bytes, sent as
+                        // Base64.
+                        signData = PrivateKey.SignData(dataByte, "MD5");
+                    }
                     string sign1 = Convert.ToBase64String(signData);
 
                     _param.Add("sign", sign1);
@@ -534,7 +537,7 @@ namespace EVMETOR.UnionPay
                                     {
                                         System.Threading.Thread.Sleep(3 * 1000);
                                     }
-                                    else if (ic >= 10)
+                                    if (ic >= 10)
                                     {
                                         GLog.WriteLog("查询超时");
                                         callBackAction.Invoke(2, "查询超时");
@@ -719,7 +722,7 @@ namespace EVMETOR.UnionPay
                                     {
                                         System.Threading.Thread.Sleep(3 * 1000);
                                     }
-                                    else if (ic >= 10)
+                                    if (ic >= 10)
                                     {
                                         GLog.WriteLog("查询超时");
                                         callBackAction.Invoke(2, "查询超时");
