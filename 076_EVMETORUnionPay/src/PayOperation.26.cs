@@ -451,6 +451,7 @@ namespace EVMETOR.UnionPay
                             BankIniFileHelper.SetLocalSysParam("info", "sdate", reqDate1, Application.StartupPath + "\\bankinfos427.ini");
 
                             sKey = newKey;
+                            sdate = reqDate1;
                             GLog.WriteLog("首次下载密钥成功");
                         }
                         else
@@ -596,10 +597,9 @@ namespace EVMETOR.UnionPay
                     string respJsonStr = HttpClient.HttpReqJson(url, reqBody, 60);
                     GLog.WriteLog("响应报文：" + respJsonStr);
 
-                    // This condition is never true: an empty or null string cannot also differ
-                    // from "". A null response goes on to deserialization, and an empty one falls
-                    // through the later check without any callback.
-                    if (string.IsNullOrEmpty(respJsonStr) && respJsonStr != "")
+                    // An empty or null response is reported as no response before any
+                    // deserialization is attempted.
+                    if (string.IsNullOrEmpty(respJsonStr))
                     {
                         GLog.WriteLog("付款失败！银行接口没有响应信息");
                         callBackAction(2, "付款失败！银行接口没有响应信息");
