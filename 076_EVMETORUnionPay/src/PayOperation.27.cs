@@ -106,7 +106,7 @@ namespace EVMETOR.UnionPay
                     string strInput_ack1 = HttpClient.HttpReqJson(strUrl, strData_ack1, 60);
                     GLog.WriteLog("响应报文：" + strInput_ack1);
 
-                    if (string.IsNullOrEmpty(strInput_ack1) && strInput_ack1 != "")
+                    if (string.IsNullOrEmpty(strInput_ack1))
                     {
                         GLog.WriteLog("付款失败！银行接口没有响应信息");
                         callBackAction.Invoke(2, "付款失败！银行接口没有响应信息");
@@ -407,10 +407,11 @@ namespace EVMETOR.UnionPay
             ret = CCBMisSdk_KeyDecrypt(jsonRspBody.key, privKey, pOutput, 256);
             if (ret != 0)
             {
-
+                Marshal.FreeHGlobal(pOutput);
                 return null;
             }
             string sk = Marshal.PtrToStringAnsi(pOutput);
+            Marshal.FreeHGlobal(pOutput);
             return sk;
         }
 
@@ -497,9 +498,11 @@ namespace EVMETOR.UnionPay
             if (ret != 0)
             {
                 GLog.WriteLog(string.Format("CCBMisSdk_KeyDecrypt error {0}", ret));
+                Marshal.FreeHGlobal(pOutput);
                 return null;
             }
             string new_sk = Marshal.PtrToStringAnsi(pOutput);
+            Marshal.FreeHGlobal(pOutput);
             return new_sk;
         }
 
@@ -658,7 +661,7 @@ namespace EVMETOR.UnionPay
 
                     JSONObject bodyObj = new JSONObject();
                     bodyObj.Add("combine_out_trade_no", mem[0]);
-                    bodyObj.Add("mch_id", mchid);
+                    bodyObj.Add("mch_id", payMchId);
 
                     string bodyString = JsonConvert.SerializeObject(bodyObj);
 
@@ -698,14 +701,9 @@ namespace EVMETOR.UnionPay
 
                     string errorCode = strInput_json_new["errorCode"].ToString();
                     string message = strInput_json_new["message"].ToString();
-                    string data = strInput_json_new["data"].ToString();
+                    string data = strInput_json_new["data"] == null ? "" : strInput_json_new["data"].ToString();
 
                     GLog.WriteLog("res data明文：" + data);
-                    JObject strInput_json = JObject.Parse(data);
-
-                    string payOrderId = strInput_json["payOrderId"].ToString();
-
-                    GLog.WriteLog("payOrderId：" + payOrderId);
                     GLog.WriteLog("请求响应：" + errorCode + message);
 
 
@@ -725,6 +723,11 @@ namespace EVMETOR.UnionPay
                     }
                     else
                     {
+                        JObject strInput_json = JObject.Parse(data);
+
+                        string payOrderId = strInput_json["payOrderId"].ToString();
+
+                        GLog.WriteLog("payOrderId：" + payOrderId);
                         callBackAction.Invoke(1, mem[0] + "/" + payOrderId);
                         GLog.WriteLog("付款成功：" + mem[0] + "/" + payOrderId);
                     }
@@ -805,7 +808,7 @@ namespace EVMETOR.UnionPay
 
                     JSONObject bodyObj = new JSONObject();
                     bodyObj.Add("combine_out_trade_no", mem[0]);
-                    bodyObj.Add("mch_id", mchid);
+                    bodyObj.Add("mch_id", payMchId);
 
                     string bodyString = JsonConvert.SerializeObject(bodyObj);
 
@@ -843,14 +846,9 @@ namespace EVMETOR.UnionPay
 
                     string errorCode = strInput_json_new["errorCode"].ToString();
                     string message = strInput_json_new["message"].ToString();
-                    string data = strInput_json_new["data"].ToString();
+                    string data = strInput_json_new["data"] == null ? "" : strInput_json_new["data"].ToString();
 
                     GLog.WriteLog_ydpos("res data明文：" + data);
-                    JObject strInput_json = JObject.Parse(data);
-
-                    string payOrderId = strInput_json["payOrderId"].ToString();
-
-                    GLog.WriteLog_ydpos("payOrderId：" + payOrderId);
                     GLog.WriteLog_ydpos("请求响应：" + errorCode + message);
 
 
@@ -870,6 +868,11 @@ namespace EVMETOR.UnionPay
                     }
                     else
                     {
+                        JObject strInput_json = JObject.Parse(data);
+
+                        string payOrderId = strInput_json["payOrderId"].ToString();
+
+                        GLog.WriteLog_ydpos("payOrderId：" + payOrderId);
                         callBackAction.Invoke(1, mem[0] + "/" + payOrderId);
                         GLog.WriteLog_ydpos("付款成功：" + mem[0] + "/" + payOrderId);
                     }
