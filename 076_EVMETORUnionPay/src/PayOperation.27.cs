@@ -1026,9 +1026,7 @@ namespace EVMETOR.UnionPay
 
                         if (string.IsNullOrEmpty(strInput))
                         {
-                            callBackAction.Invoke(2, "支付查询接口返回信息为空，付款失败");
-                            GLog.WriteLog("支付查询接口返回信息为空，付款失败");
-                            return;
+                            GLog.WriteLog("支付查询接口返回信息为空，继续查询");
                         }
                         else
                         {
@@ -1223,9 +1221,7 @@ namespace EVMETOR.UnionPay
 
                         if (string.IsNullOrEmpty(strInput))
                         {
-                            callBackAction.Invoke(2, "支付查询接口返回信息为空，付款失败");
-                            GLog.WriteLog_ydpos("支付查询接口返回信息为空，付款失败");
-                            return;
+                            GLog.WriteLog_ydpos("支付查询接口返回信息为空，继续查询");
                         }
                         else
                         {

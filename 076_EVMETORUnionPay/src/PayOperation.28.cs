@@ -362,10 +362,8 @@ namespace EVMETOR.UnionPay
                                 GLog.WriteLog("响应报文：" + hh2);
                                 if (string.IsNullOrEmpty(hh2))
                                 {
-                                    //异常情况
-                                    callBackAction(SendKey.ActWhat.STOP, "支付查询接口返回信息为空，付款失败");
-                                    GLog.WriteLog("支付查询接口返回信息为空，付款失败");
-                                    return;
+                                    GLog.WriteLog("支付查询接口返回信息为空，继续查询");
+                                    continue;
                                 }
                                 JObject jo2 = (JObject)JsonConvert.DeserializeObject(hh2.ToString());
                                 string errorCode2 = jo2["errorCode"].ToString();

@@ -490,9 +490,7 @@ namespace EVMETOR.UnionPay
 
                             if (string.IsNullOrEmpty(ret2))        //应答为空
                             {
-                                callBackAction(PayResult.Fail, "支付查询接口返回信息为空，付款失败");
-                                GLog.WriteLog_ydpos("支付查询接口返回信息为空，付款失败");
-                                return;
+                                GLog.WriteLog_ydpos("支付查询接口返回信息为空，继续查询");
                             }
                             else                   //读取应答信息，转换Json格式，取出需要字段进行判断
                             {
