@@ -158,6 +158,7 @@ namespace EVMETOR.UnionPay
                     {
                         callBackAction.Invoke(2, "退款失败！" + ex.Message);
                         GLog.WriteLog("执行[PayOperation.PUSIPay]时出错," + ex.Message);
+                        return;
                     }
                     GLog.WriteLog("接口返回" + ret);
                     // Trim is needed because the buffer starts as spaces. An untouched buffer
@@ -211,6 +212,7 @@ namespace EVMETOR.UnionPay
                         {
                             callBackAction.Invoke(2, "退款失败！" + ex.Message);
                             GLog.WriteLog("执行[PayOperation.PUSIPay]异常查询时出错," + ex.Message);
+                            return;
                         }
                         GLog.WriteLog("退款异常查询返回" + ret);
                         if (ret.Trim().Length < 1)
@@ -311,6 +313,7 @@ namespace EVMETOR.UnionPay
                     {
                         callBackAction.Invoke(2, "付款失败！" + ex.Message);
                         GLog.WriteLog("执行[PayOperation.MIS256PAY]时出错," + ex.Message);
+                        return;
                     }
                     GLog.WriteLog("支付接口返回结果" + ret);
                     if (ret.Length < 1)
@@ -396,9 +399,10 @@ namespace EVMETOR.UnionPay
                     }
                     else
                     {
-                        // On this path the callback is never invoked. The only record is the
-                        // returnmsg key written to the ini file.
+                        // On this path the failure is reported through the callback and also
+                        // recorded in the returnmsg key written to the ini file.
                         errstr = "无接口配置文件bankinfos.ini!";
+                        callBackAction.Invoke(2, errstr);
                         BankIniFileHelper.SetLocalSysParam("info", "returnmsg", errstr, Application.StartupPath + "\\bankinfos.ini");
                         return;
                     }
@@ -684,6 +688,7 @@ namespace EVMETOR.UnionPay
                     {
                         errstr = "无接口配置文件bankinfos.ini!";
                         BankIniFileHelper.SetLocalSysParam("info", "returnmsg", errstr, Application.StartupPath + "\\bankinfos.ini");
+                        callBackAction.Invoke(2, errstr);
                         return;
                     }
 
