@@ -181,7 +181,7 @@ namespace EVMETOR.UnionPay
                     else
                     {
                         string[] sotdid = new string[2];
-                        if (branchid == "2" && queryfstorderid.Contains("/"))
+                        if (branchid == "2")
                         {
                             sotdid = queryfstorderid.Split(new Char[] { '/' });
                             if (sotdid.Length != 2)
