@@ -399,11 +399,9 @@ namespace EVMETOR.UnionPay
                     }
                     else
                     {
-                        // On this path the failure is reported through the callback and also
-                        // recorded in the returnmsg key written to the ini file.
+                        // On this path the failure is reported through the callback.
                         errstr = "无接口配置文件bankinfos.ini!";
                         callBackAction.Invoke(2, errstr);
-                        BankIniFileHelper.SetLocalSysParam("info", "returnmsg", errstr, Application.StartupPath + "\\bankinfos.ini");
                         return;
                     }
 
@@ -687,7 +685,6 @@ namespace EVMETOR.UnionPay
                     else
                     {
                         errstr = "无接口配置文件bankinfos.ini!";
-                        BankIniFileHelper.SetLocalSysParam("info", "returnmsg", errstr, Application.StartupPath + "\\bankinfos.ini");
                         callBackAction.Invoke(2, errstr);
                         return;
                     }

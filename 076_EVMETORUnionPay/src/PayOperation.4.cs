@@ -41,8 +41,8 @@ namespace EVMETOR.UnionPay
                     string mchtNo = "";
 
                     // All gateway settings come from bankinfos.ini in the startup folder. If the
-                    // file is missing, the message is written back into that path and the method
-                    // returns without calling the callback, so the caller gets no reply at all.
+                    // file is missing, the message is reported to the callback as state 2 and the
+                    // method returns.
                     if (System.IO.File.Exists(System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini"))
                     {
                         payurl = BankIniFileHelper.GetLocalSysParam("info", "payurl", "",
@@ -66,8 +66,7 @@ namespace EVMETOR.UnionPay
                     else
                     {
                         returnmsg = "无接口配置文件bankinfos.ini!";
-                        BankIniFileHelper.SetLocalSysParam("info", "returnmsg", returnmsg,
-                            System.Windows.Forms.Application.StartupPath + "\\bankinfos.ini");
+                        callBackAction.Invoke(2, returnmsg);
                         return;
                     }
                     string reqSsn = "";
@@ -723,7 +722,7 @@ namespace EVMETOR.UnionPay
                     }
                     else
                     {
-                        // Unlike ConsumptionRefund, a missing settings file is reported to the
+                        // As in ConsumptionRefund, a missing settings file is reported to the
                         // callback as state 2.
                         returnmsg = "无接口配置文件bankinfos.ini!";
                         callBackAction.Invoke(2, returnmsg);
