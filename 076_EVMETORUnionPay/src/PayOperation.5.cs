@@ -50,11 +50,10 @@ namespace EVMETOR.UnionPay
                     }
                     else
                     {
-                        // Without the ini file the method records the message under "returnmsg"
-                        // and returns without calling the callback, so the caller gets no final
-                        // status.
+                        // Without the ini file the method reports the message to the callback as
+                        // a failure (code 2) and returns.
                         msg = "无接口配置文件bankinfos.ini!";
-                        BankIniFileHelper.SetLocalSysParam("info", "returnmsg", msg, Application.StartupPath + "\\bankinfos.ini");
+                        callBackAction(2, msg);
                         return;
                     }
                     // pollCount starts at 1 so the first query goes out with no delay. Every later
@@ -183,7 +182,7 @@ namespace EVMETOR.UnionPay
                     else
                     {
                         msg = "无接口配置文件bankinfos.ini!";
-                        BankIniFileHelper.SetLocalSysParam("info", "returnmsg", msg, Application.StartupPath + "\\bankinfos.ini");
+                        callBackAction(2, msg);
                         return;
                     }
                     // Memo must hold at least three '/'-separated parts. Part 1 is the original
@@ -723,8 +722,8 @@ namespace EVMETOR.UnionPay
 					// notify_url is part of the signed fields, so it must be sent exactly as it is
 					// signed.
 					dictionary.Add("notify_url", "http://baidu.com");
-					// The key is added before signing so that it is covered by the MD5 sign. In
-					// this variant it is also sent in the body.
+					// The key is added before signing so that it is covered by the MD5 sign. It is
+					// not sent in the body.
 					dictionary.Add("key", key);
 					bank284Param.sign = MD5Util.createSign(dictionary);
 					dictionary.Add("sign", bank284Param.sign);
@@ -741,7 +740,6 @@ namespace EVMETOR.UnionPay
 					stringBuilder.Append("&authcode=").Append(bank284Param.authcode);
 					stringBuilder.Append("&subbranch=").Append(subbranch);
 					stringBuilder.Append("&notify_url=").Append("http://baidu.com");
-					stringBuilder.Append("&key=").Append(key);
 					stringBuilder.Append("&sign=").Append(bank284Param.sign);
 					string requestUrl = baseUrl + "/pay";
 					GLog.WriteLog("调用的接口地址：" + requestUrl);
