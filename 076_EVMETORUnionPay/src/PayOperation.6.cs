@@ -147,6 +147,13 @@ namespace EVMETOR.UnionPay
 				 }
 				 catch (Exception ex)
 				 {
+					 if (HttpClient.ContainsSpecMsg(ex.Message) && !Config.IsCancelPay)
+					 {
+						 GLog.WriteLog("执行[FrmWaitFlb293.query]时出错!" + ex.Message + "继续异常查询！");
+						 Thread.Sleep(3 * 1000);
+						 allinpayquery(input, callBackAction);
+						 return;
+					 }
 					 GLog.WriteLog("付款失败！" + ex.Message);
 					 callBackAction(2, "失败！" + ex.Message);
 					 GLog.WriteLog("执行[FrmWaitFlb293.query]时出错" + ex.Message);
