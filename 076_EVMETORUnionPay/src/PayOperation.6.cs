@@ -597,7 +597,7 @@ namespace EVMETOR.UnionPay
 					}
 					GLog.WriteLog("交易返回内容:" + resultHttp.ToString());
 					//系统升级中，请用建行app手动扫码
-					if (resultHttp.TrimStart().Substring(0, 9) == "<!DOCTYPE")
+					if (resultHttp.TrimStart().StartsWith("<!DOCTYPE", StringComparison.Ordinal))
 					{
 						result = "交易失败：验签失败,请联系示例研发!";
 						GLog.WriteLog(result);
@@ -684,7 +684,7 @@ namespace EVMETOR.UnionPay
 									}
 									GLog.WriteLog("查询返回内容:" + resultHttpquery.ToString());
 									//系统升级中，请用建行app手动扫码
-									if (resultHttpquery.TrimStart().Substring(0, 9) == "<!DOCTYPE")
+									if (resultHttpquery.TrimStart().StartsWith("<!DOCTYPE", StringComparison.Ordinal))
 									{
 										result = "交易失败：验签失败,请联系示例研发!";
 										GLog.WriteLog(result);

@@ -160,7 +160,7 @@ namespace EVMETOR.UnionPay
 
                         GLog.WriteLog("查询返回内容:" + netbackstring.ToString());
 
-                        if (netbackstring.TrimStart().Substring(0, 9) == "<!DOCTYPE")
+                        if (netbackstring.TrimStart().StartsWith("<!DOCTYPE", StringComparison.Ordinal))
                         {
                             Msg = "交易失败：验签失败,请联系星辰研发!";
                             GLog.WriteLog(Msg);
@@ -672,7 +672,7 @@ namespace EVMETOR.UnionPay
                                     continue;
                                 }
                             }
-                            if (queryResult.GetValue("err_code").ToString() == "ORDERNOTEXIST")
+                            if (queryResult.IsSet("err_code") && queryResult.GetValue("err_code").ToString() == "ORDERNOTEXIST")
                             {
                                 GLog.WriteLog("微信支付失败: " + queryResult.ToXml());
                                 callBackAction.Invoke(2, "支付失败,此交易订单号不存在ORDERNOTEXIST");
@@ -768,7 +768,7 @@ namespace EVMETOR.UnionPay
                                 continue;
                             }
                         }
-                        if (queryResult.GetValue("err_code").ToString() == "ORDERNOTEXIST")
+                        if (queryResult.IsSet("err_code") && queryResult.GetValue("err_code").ToString() == "ORDERNOTEXIST")
                         {
                             GLog.WriteLog("微信支付失败：" + queryResult.ToXml());
                             callBackAction.Invoke(2, "支付失败,此交易订单号不存在ORDERNOTEXIST");
