@@ -248,8 +248,6 @@ namespace EVMETOR.UnionPay
                     if (EVMETOR.UnionPay.SwiftPass.HttpClient.ContainsSpecMsg(ex.Message) && !isOperAbnormal)//特定字词不异常查询
                     {
                         GLog.WriteLog("执行[FrmWaitFlb337.QPay]时出错!" + ex.Message + "转入异常查询！");
-                        // Memo is overwritten with the bare order number before the retry.
-                        input.Memo = flowNo;
                         Thread.Sleep(2000);
                         ZLWXqueryPAY_S(input, callBackAction);
                     }
@@ -475,6 +473,11 @@ namespace EVMETOR.UnionPay
                                 callBackAction(2, "支付失败," + queryObj.msg);
                                 return;
                             }
+                            else
+                            {
+                                callBackAction(2, "支付失败," + obj.msg);
+                                return;
+                            }
                         }
                         else if (obj.code == "200")
                         {
@@ -625,6 +628,12 @@ namespace EVMETOR.UnionPay
                         // repeats.
                         input.Memo = input.FlowNo;
                         Thread.Sleep(2000);
+                        if (WinHelper.Config.IsCancelPay)
+                        {
+                            GLog.WriteLog("操作员取消交易.");
+                            callBackAction(2, "操作员取消了付款,请让顾客取消付款！");
+                            return;
+                        }
                         YOUYOUQPay(input, callBackAction);
                     }
                     else
@@ -728,6 +737,7 @@ namespace EVMETOR.UnionPay
                 catch (Exception ex)
                 {
                     GLog.WriteLog("退款失败！" + ex.Message);
+                    callBackAction(2, "退款失败！" + ex.Message);
                 }
             };
             worker.BeginInvoke("", null, null);
