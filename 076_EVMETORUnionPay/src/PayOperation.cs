@@ -50,9 +50,10 @@ namespace EVMETOR.UnionPay
 
                     // The timestamp is built as yyyy-MM-dd HH:mm:ss from local time, with each
                     // part padded to two digits; for example, 5 March 2024 at 9:07:03 becomes
-                    // 2024-03-05 09:07:03. DateTime.Now is read separately for each part, so a
-                    // value taken across a second or midnight boundary can mix two moments.
-                    string timestamp = DateTime.Now.Year.ToString() + '-' + DateTime.Now.Month.ToString().PadLeft(2, '0') + '-' + DateTime.Now.Day.ToString().PadLeft(2, '0') + " " + DateTime.Now.Hour.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                    // 2024-03-05 09:07:03. DateTime.Now is read once, so every part comes from
+                    // the same moment.
+                    DateTime now = DateTime.Now;
+                    string timestamp = now.Year.ToString() + '-' + now.Month.ToString().PadLeft(2, '0') + '-' + now.Day.ToString().PadLeft(2, '0') + " " + now.Hour.ToString().PadLeft(2, '0') + ":" + now.Minute.ToString().PadLeft(2, '0') + ":" + now.Second.ToString().PadLeft(2, '0');
                     #endregion
 
                     GLog.WriteLog("交易开始:");
@@ -160,7 +161,8 @@ namespace EVMETOR.UnionPay
                                 #region 循环查询交易
                                 //交易未结束，查询逻辑
                                 count = count + 1;
-                                timestamp_1 = DateTime.Now.Year.ToString() + '-' + DateTime.Now.Month.ToString().PadLeft(2, '0') + '-' + DateTime.Now.Day.ToString().PadLeft(2, '0') + " " + DateTime.Now.Hour.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                                now = DateTime.Now;
+                                timestamp_1 = now.Year.ToString() + '-' + now.Month.ToString().PadLeft(2, '0') + '-' + now.Day.ToString().PadLeft(2, '0') + " " + now.Hour.ToString().PadLeft(2, '0') + ":" + now.Minute.ToString().PadLeft(2, '0') + ":" + now.Second.ToString().PadLeft(2, '0');
                                 Dictionary<string, string> sPara_1 = new Dictionary<string, string>();
 
                                 sPara_1["app_no"] = app_no;
@@ -266,6 +268,11 @@ namespace EVMETOR.UnionPay
                             return;
                         }
                     }
+                    else
+                    {
+                        GLog.WriteLog("交易返回为空");
+                        callback(2, "付款失败！交易返回为空");
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -344,7 +351,8 @@ namespace EVMETOR.UnionPay
                     string strPriKey = BankIniFileHelper.GetLocalSysParam("Info", "strPriKey", "YOUR_PRIVATE_KEY", Application.StartupPath + "\\gznxqny.ini");
                     string strPublicKey = BankIniFileHelper.GetLocalSysParam("Info", "strPublicKey", "YOUR_PUBLIC_KEY", Application.StartupPath + "\\gznxqny.ini");
 
-                    string timestamp = DateTime.Now.Year.ToString() + '-' + DateTime.Now.Month.ToString().PadLeft(2, '0') + '-' + DateTime.Now.Day.ToString().PadLeft(2, '0') + " " + DateTime.Now.Hour.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                    DateTime now = DateTime.Now;
+                    string timestamp = now.Year.ToString() + '-' + now.Month.ToString().PadLeft(2, '0') + '-' + now.Day.ToString().PadLeft(2, '0') + " " + now.Hour.ToString().PadLeft(2, '0') + ":" + now.Minute.ToString().PadLeft(2, '0') + ":" + now.Second.ToString().PadLeft(2, '0');
                     #endregion
 
                     GLog.WriteLog("退款交易开始:");
@@ -430,7 +438,8 @@ namespace EVMETOR.UnionPay
                                 #region 循环查询交易
                                 //交易未结束，查询逻辑
                                 count = count + 1;
-                                timestamp_1 = DateTime.Now.Year.ToString() + '-' + DateTime.Now.Month.ToString().PadLeft(2, '0') + '-' + DateTime.Now.Day.ToString().PadLeft(2, '0') + " " + DateTime.Now.Hour.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                                now = DateTime.Now;
+                                timestamp_1 = now.Year.ToString() + '-' + now.Month.ToString().PadLeft(2, '0') + '-' + now.Day.ToString().PadLeft(2, '0') + " " + now.Hour.ToString().PadLeft(2, '0') + ":" + now.Minute.ToString().PadLeft(2, '0') + ":" + now.Second.ToString().PadLeft(2, '0');
                                 Dictionary<string, string> sPara_1 = new Dictionary<string, string>();
 
                                 sPara_1["app_no"] = app_no;
@@ -521,6 +530,11 @@ namespace EVMETOR.UnionPay
                             callback(2, "付款失败！交易返回:" + retCode);
                             return;
                         }
+                    }
+                    else
+                    {
+                        GLog.WriteLog("交易返回为空");
+                        callback(2, "付款失败！交易返回为空");
                     }
                 }
                 catch (Exception ex)

@@ -349,5 +349,33 @@ namespace Enterprise.Tests.Payments
                 File.Delete(ini);
             }
         }
+
+        [Fact]
+        public void Adapter_244_reports_an_empty_gateway_reply_as_not_paid()
+        {
+            HttpListener http;
+            string url;
+            Task<string> posted = Gateway("", out http, out url);
+            RSAParameters pub;
+            string ini = WriteIni("gznxqny.ini", "payurl=" + url + "pay\r\n", "strPriKey", "strPublicKey", out pub);
+            // Closes the wait window if no result ever ends it.
+            Timer closer = new Timer { Interval = 5000 };
+            closer.Tick += (s, e) => Application.OpenForms.OfType<EVMETOR.UnionPay.gznxqny.FrmgznxqnyManager>().FirstOrDefault()?.Close();
+            closer.Start();
+            try
+            {
+                BankParm result = Send("244", new BankParm { TransType = TransType.Pay, Amount = 8m, PosID = "01", OperID = "1001", FlowNo = "F0004" }, "6212345678901234567");
+
+                Assert.True(posted.Wait(5000));
+                Assert.Equal(0, result.Response);
+                Assert.Equal("付款失败！交易返回为空", result.MessageText);
+            }
+            finally
+            {
+                closer.Dispose();
+                http.Close();
+                File.Delete(ini);
+            }
+        }
     }
 }
