@@ -109,12 +109,12 @@ namespace EVMETOR.UnionPay
                     }
                     string str_suiji = string.Empty;
                     Random ro = new Random();
-                    // This builds four digits, each 0 to 2, because Next(3) never returns 3, e.g.
-                    // "2010". Appended to the 14-digit timestamp below, it gives an 18-character
+                    // This builds four digits, each 0 to 9, e.g.
+                    // "2017". Appended to the 14-digit timestamp below, it gives an 18-character
                     // value, used as nonce_str and goods_id in the "微信" request.
                     while (str_suiji.Length < 4)
                     {
-                        str_suiji = str_suiji + ro.Next(3).ToString();
+                        str_suiji = str_suiji + ro.Next(10).ToString();
                     }
                     string str_time_day = DateTime.Now.ToString("yyyyMMddHHmmss");//组装时间
                     string str_channelseq5 = str_time_day + str_suiji;
