@@ -95,13 +95,11 @@ namespace EVMETOR.UnionPay
                         GLog.WriteLog("请求报文：" + reqjson);
                         string stResult = HttpClient.HttpReqJson(Queryrurl, reqjson, 20);
                         GLog.WriteLog("响应报文：" + stResult);
-                        // An empty response ends the whole poll as a failure. It is not retried in
-                        // the next round.
+                        // An empty response is retried in the next round.
                         if (string.IsNullOrEmpty(stResult))
                         {
-                            callBackAction.Invoke(2, "支付查询接口返回信息为空，付款失败");
-                            GLog.WriteLog("支付查询接口返回信息为空，付款失败");
-                            return;
+                            GLog.WriteLog("支付查询接口返回信息为空，继续查询");
+                            continue;
                         }
                         JObject jsonresult = (JObject)JsonConvert.DeserializeObject(stResult.ToString());
                         // A missing "return_code" gives a null token, and ToString on it throws.
@@ -136,31 +134,31 @@ namespace EVMETOR.UnionPay
                             else if (order_state == "FAILD")
                             {
                                 callBackAction.Invoke(2, "付款失败,银行接口返回：" + order_state);
-                                GLog.WriteLog("付款失败,银行接口返回：" + resultcode);
+                                GLog.WriteLog("付款失败,银行接口返回：" + order_state);
                                 return;
                             }
                             else if (order_state == "REFUNDED")
                             {
                                 callBackAction.Invoke(2, "付款失败,银行接口返回：" + order_state);
-                                GLog.WriteLog("付款失败,银行接口返回：" + resultcode);
+                                GLog.WriteLog("付款失败,银行接口返回：" + order_state);
                                 return;
                             }
                             else if (order_state == "REFUNDING")
                             {
                                 callBackAction.Invoke(2, "付款失败,银行接口返回：" + order_state);
-                                GLog.WriteLog("付款失败,银行接口返回：" + resultcode);
+                                GLog.WriteLog("付款失败,银行接口返回：" + order_state);
                                 return;
                             }
                             else if (order_state == "PORTIONREFUNDED")
                             {
                                 callBackAction.Invoke(2, "付款失败,银行接口返回：" + order_state);
-                                GLog.WriteLog("付款失败,银行接口返回：" + resultcode);
+                                GLog.WriteLog("付款失败,银行接口返回：" + order_state);
                                 return;
                             }
                             else
                             {
                                 callBackAction.Invoke(2, "付款失败,银行接口返回：" + order_state);
-                                GLog.WriteLog("付款失败,银行接口返回：" + resultcode);
+                                GLog.WriteLog("付款失败,银行接口返回：" + order_state);
                                 return;
                             }
 

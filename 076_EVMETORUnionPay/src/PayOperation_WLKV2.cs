@@ -333,7 +333,7 @@ namespace EVMETOR.UnionPay
 
                         long checkTime = 0;
                         // The loop has no attempt limit. It ends only on SUCCESS, any other final
-                        // state, an empty or non-"00000" reply, an exception, or a cashier cancel.
+                        // state, a non-"00000" reply, an exception, or a cashier cancel.
                         while (true)
                         {
                             //不能立即查询
@@ -370,9 +370,12 @@ namespace EVMETOR.UnionPay
                             GLog.WriteLog("响应报文：" + value0);
                             if (string.IsNullOrEmpty(value0))
                             {
+                                GLog.WriteLog("支付查询接口返回信息为空，继续查询");
+                                if (!Config.IsCancelPay)
+                                    continue;
                                 if (callBackAction != null)
-                                    callBackAction(2, "支付查询接口返回信息为空，付款失败");
-                                GLog.WriteLog("支付查询接口返回信息为空，付款失败");
+                                    callBackAction(2, "操作员取消了付款,请让顾客取消付款！");
+                                GLog.WriteLog("操作员取消交易.");
                                 return;
                             }
 
@@ -438,35 +441,35 @@ namespace EVMETOR.UnionPay
                     {
                         if (callBackAction != null)
                             callBackAction(2, "付款失败,银行接口返回：" + order_state);
-                        GLog.WriteLog("付款失败,银行接口返回：" + return_code);
+                        GLog.WriteLog("付款失败,银行接口返回：" + order_state);
                         return;
                     }
                     else if (order_state == "REFUNDED")
                     {
                         if (callBackAction != null)
                             callBackAction(2, "付款失败,银行接口返回：" + order_state);
-                        GLog.WriteLog("付款失败,银行接口返回：" + return_code);
+                        GLog.WriteLog("付款失败,银行接口返回：" + order_state);
                         return;
                     }
                     else if (order_state == "REFUNDING")
                     {
                         if (callBackAction != null)
                             callBackAction(2, "付款失败,银行接口返回：" + order_state);
-                        GLog.WriteLog("付款失败,银行接口返回：" + return_code);
+                        GLog.WriteLog("付款失败,银行接口返回：" + order_state);
                         return;
                     }
                     else if (order_state == "PORTIONREFUNDED")
                     {
                         if (callBackAction != null)
                             callBackAction(2, "付款失败,银行接口返回：" + order_state);
-                        GLog.WriteLog("付款失败,银行接口返回：" + return_code);
+                        GLog.WriteLog("付款失败,银行接口返回：" + order_state);
                         return;
                     }
                     else
                     {
                         if (callBackAction != null)
                             callBackAction(2, "付款失败,银行接口返回：" + order_state);
-                        GLog.WriteLog("付款失败,银行接口返回：" + return_code);
+                        GLog.WriteLog("付款失败,银行接口返回：" + order_state);
                         return;
                     }
                 }
