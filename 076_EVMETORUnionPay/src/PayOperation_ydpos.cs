@@ -63,9 +63,10 @@ namespace EVMETOR.UnionPay
                 }
                 GLog.WriteLog_ydpos("配置文件：" + iniDic);
                 string seqno = "";
+                bool successNotified = false;
                 try
                 {
-                    string url = BankIniFileHelper.GetLocalSysParam("info", "URL", "http://203.0.113.10", iniDic);
+                    string url = BankIniFileHelper.GetLocalSysParam("info", "URL", "203.0.113.10", iniDic);
                     string port = BankIniFileHelper.GetLocalSysParam("info", "PORT", "", iniDic);
                     string MCHTID = BankIniFileHelper.GetLocalSysParam("info", "MCHTID", "", iniDic);
                     string POSID = BankIniFileHelper.GetLocalSysParam("info", "POSID", "", iniDic);
@@ -146,10 +147,7 @@ namespace EVMETOR.UnionPay
                     }
                     catch (System.Exception ex)
                     {
-                        if (client.Connected)
-                        {
-                            client.Close();
-                        }
+                        client.Close();
                         GLog.WriteLog_ydpos("退款异常！" + ex.Message);
                         if (callBackAction != null)
                             callBackAction(2, ex.Message);
@@ -174,6 +172,7 @@ namespace EVMETOR.UnionPay
                     if (return_code == "00")
                     {
                         GLog.WriteLog_ydpos("退款成功！");
+                        successNotified = true;
                         if (callBackAction != null)
                             callBackAction(1, "退款成功！");
                     }
@@ -197,10 +196,10 @@ namespace EVMETOR.UnionPay
                 }
                 catch (Exception ex)
                 {
-                    // This catch also covers exceptions thrown by the callback itself, so a caller
-                    // may get a failure after a success call.
+                    // This catch also covers exceptions thrown by the callback itself; after a
+                    // success call no failure is reported to the caller.
                     GLog.WriteLog_ydpos("退款失败！执行[CCBRefund_ydpos]时出错" + ex.Message);
-                    if (callBackAction != null)
+                    if (callBackAction != null && !successNotified)
                         callBackAction(2, "退款失败！" + ex.Message);
                 }
             }).BeginInvoke("", null, null);
