@@ -690,8 +690,8 @@ namespace EVMETOR.UnionPay
                         if (responseobj.data.refund_status == 0)
                         {
                             long i = 0;
-                            // This loop never checks Config.IsCancelPay. It ends only on a final
-                            // refund status, a non-"000000" code or an exception.
+                            // This loop ends only on a final refund status, a non-"000000" code,
+                            // an exception or the cancel flag.
                             while (true)
                             {
                                 //等待3秒
@@ -739,6 +739,13 @@ namespace EVMETOR.UnionPay
                                     {
                                        
                                         callBackAction(0, "正在等待退款...");
+                                        if (Config.IsCancelPay)
+                                        {
+                                            callBackAction(0, "操作员取消了退款，请核实顾客是否退款成功！");
+                                            GLog.WriteLog("操作员取消退款，请核实顾客是否退款成功！");
+                                            callBackAction(2, "操作员取消了退款，请核实顾客是否退款成功！");
+                                            return;
+                                        }
                                         // The continue skips nothing, because the loop body ends
                                         // here anyway. It makes clear that status 0 goes round for
                                         // another query after the 3-second wait.
