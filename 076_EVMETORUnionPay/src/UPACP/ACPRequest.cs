@@ -120,7 +120,7 @@ namespace EVMETOR.UnionPay.UPACP
                 param["bizType"] = "000000";
                 param["accessType"] = "0";
                 param["channelType"] = "07";
-                param["merId"] = SDKConfig.MerId;
+                param["merId"] = SDKConfig.MerId.PadLeft(15, '0');
                 // Looks the transaction up by queryId (subtype 02), or else by order id plus send
                 // time (subtype 00).
                 if (string.IsNullOrEmpty(para.queryId))
