@@ -103,17 +103,24 @@ namespace EVMETOR.UnionPay
             int i = System.Text.Encoding.Default.GetBytes(str).Length;
             if (isLeft)
             {
-                // This substring uses the byte count as a character index, so it is valid only
-                // when byte and character counts agree.
+                // Characters are dropped from the start until the text fits in len-1 bytes.
                 if (i >= len - 1)
-                    tmp = str.Substring(i - len  + 1, len - 1);
+                {
+                    tmp = str;
+                    while (System.Text.Encoding.Default.GetByteCount(tmp) > len - 1)
+                        tmp = tmp.Substring(1);
+                }
                 else
                     tmp = str.PadLeft(len - 1 - i + str.Length, ch);
             }
             else
             {
                 if (i >= len - 1)
-                    tmp = str.Substring(0, len - 1);
+                {
+                    tmp = str;
+                    while (System.Text.Encoding.Default.GetByteCount(tmp) > len - 1)
+                        tmp = tmp.Substring(0, tmp.Length - 1);
+                }
                 else
                     tmp = str.PadRight(len - 1 - i + str.Length, ch);
             }
