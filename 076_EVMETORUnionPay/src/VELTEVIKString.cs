@@ -373,12 +373,13 @@ namespace EVMETOR.UnionPay
                 return defInt;
             }
             obj = obj.ToString().Replace("￥", "").Replace("$", "");
-            // Text containing a dot goes through float first, so "3.7" becomes 3.7f and then its
-            // string "3.7", which int.TryParse still rejects, so the default is returned.
-            // float.Parse throws on text like "1.2.3" instead of falling back to the default.
-            if (obj.ToString().Contains("."))
+            // Text containing a dot is read as a decimal first, so "5.0" becomes "5"; "3.7" keeps
+            // its fraction, which int.TryParse still rejects, so the default is returned.
+            // Text like "1.2.3" that cannot be read is left as it is and also gives the default.
+            decimal rsDec;
+            if (obj.ToString().Contains(".") && decimal.TryParse(obj.ToString(), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, null, out rsDec) && rsDec == decimal.Truncate(rsDec))
             {
-                obj = float.Parse(obj.ToString());
+                obj = decimal.Truncate(rsDec);
             }
             if (int.TryParse(obj.ToString(), out rsInt))
             {
@@ -435,11 +436,12 @@ namespace EVMETOR.UnionPay
                 return defInt;
             }
             obj = obj.ToString().Replace("￥", "").Replace("$", "");
-            // Dotted text is reparsed as float, as in TryInt; float.Parse throws on input it
-            // cannot read.
-            if (obj.ToString().Contains("."))
+            // Dotted text is reparsed as decimal, as in TryInt; input it cannot read is left as
+            // it is.
+            decimal rsDec;
+            if (obj.ToString().Contains(".") && decimal.TryParse(obj.ToString(), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, null, out rsDec) && rsDec == decimal.Truncate(rsDec))
             {
-                obj = float.Parse(obj.ToString());
+                obj = decimal.Truncate(rsDec);
             }
             if (long.TryParse(obj.ToString(), out rsInt))
             {
