@@ -46,7 +46,7 @@ namespace VallaTec
             System.IO.MemoryStream stream = new System.IO.MemoryStream();
 
             //utf-8编码 
-            XmlTextWriter xmlWriter = new XmlTextWriter(stream, Encoding.UTF8);
+            XmlTextWriter xmlWriter = new XmlTextWriter(stream, new UTF8Encoding(false));
 
             //作用：消除 xml对象xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance" xmlns:xsd="http://www.w3.org/2001/XMLSchema"
             XmlSerializerNamespaces namespaces = new XmlSerializerNamespaces();
