@@ -266,10 +266,10 @@ namespace EVMETOR.UnionPay {
 
             if (System.IO.File.Exists(Application.StartupPath + "\\returnbank1.txt")) {
                 System.IO.File.Delete(Application.StartupPath + "\\returnbank1.txt");
-                System.IO.File.WriteAllText(Application.StartupPath + "\\returnbank1.txt", s_get + "营销联盟MISPOS测试日志");
+                System.IO.File.WriteAllText(Application.StartupPath + "\\returnbank1.txt", ls_recCode + "营销联盟MISPOS测试日志");
             }
             else {
-                System.IO.File.WriteAllText(Application.StartupPath + "\\returnbank1.txt", s_get + "营销联盟MISPOS测试日志");
+                System.IO.File.WriteAllText(Application.StartupPath + "\\returnbank1.txt", ls_recCode + "营销联盟MISPOS测试日志");
             }
 
 
