@@ -211,6 +211,7 @@ namespace EVMETOR.UnionPay
                 IniWriteValue("info", "date", today);
                 IniWriteValue("info", "no", "000001");
                 value = "000001";
+                str_input.MisTrace = Util.funEOC(value, 7, '0', true);
             }
             else
             {
@@ -426,6 +427,7 @@ namespace EVMETOR.UnionPay
                     var frm = new FrmBankSelectquery305();
                     frm.ShowDialog();
                     var chioice = frm.bankNo;
+                    frm.Dispose();
                     // "否" returns with Response still 0. The cashier is told that the terminal's
                     // own result decides the outcome.
                     if (chioice == "否")
