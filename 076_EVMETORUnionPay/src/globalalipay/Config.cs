@@ -94,7 +94,7 @@ namespace EVMETOR.UnionPay.globalalipay
             partner = BankIniFileHelper.GetLocalSysParam("info", "partner", "YOUR_PARTNER_ID", configFile);
             key = BankIniFileHelper.GetLocalSysParam("info", "key", "YOUR_SECRET_KEY", configFile);
 
-            moneytype = BankIniFileHelper.GetLocalSysParam("info", "moneytype", "YOUR_SECRET_KEY", configFile);
+            moneytype = BankIniFileHelper.GetLocalSysParam("info", "moneytype", "", configFile);
 
             input_charset = BankIniFileHelper.GetLocalSysParam("info", "input_charset", "utf-8", configFile);
 
