@@ -47,8 +47,8 @@ namespace EVMETOR.UnionPay
 
         public static string SignSHA1WithRSA(string content, string privatekey)
         {
-            SignerSymbol = "SHA1WithRSA";
-            ISigner signer = SignerUtilities.GetSigner(SignerSymbol);
+            string symbol = "SHA1WithRSA";
+            ISigner signer = SignerUtilities.GetSigner(symbol);
 
             signer.Init(true, CreateKEY(true, privatekey)); //SIGN
             byte[] bytes = encoding.GetBytes(content);
