@@ -84,6 +84,7 @@ namespace EVMETOR.UnionPay.nxPay
             // Replaces the local result with the manager's. That result starts as "03" and only
             // changes through its callback.
             retInfo = frmPay.Ret;
+            frmPay.Dispose();
             //支付成功
             if ( retInfo.status == "02")
             {
