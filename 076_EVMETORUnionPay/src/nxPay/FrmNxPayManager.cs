@@ -56,7 +56,7 @@ namespace EVMETOR.UnionPay.nxPay
                     Random Rnd = new Random();
                     while (orderNo.Length < 10)
                     {
-                        orderNo += Rnd.Next(9).ToString();
+                        orderNo += Rnd.Next(10).ToString();
                     }
 
                     string TimePart = DateTime.Now.ToString("yyyyMMddHHmmss");
@@ -94,7 +94,7 @@ namespace EVMETOR.UnionPay.nxPay
                     Random Rnd2 = new Random();
                     while (orderNo2.Length < 10)
                     {
-                        orderNo2 += Rnd2.Next(9).ToString();
+                        orderNo2 += Rnd2.Next(10).ToString();
                     }
 
                     string TimePart2 = DateTime.Now.ToString("yyyyMMddHHmmss");
