@@ -102,9 +102,9 @@ namespace EVMETOR.UnionPay
                 result = result.Replace("-", "");
                 return result;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex.Message;
+                throw;
             }
         }
 
