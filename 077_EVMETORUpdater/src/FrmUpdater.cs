@@ -197,13 +197,18 @@ namespace EVMETOR.Updater
         {
             try
             {
-                Environment.Exit(0);
                 var psInfo = new ProcessStartInfo(_targetFile);
 
                 var process = Process.Start(psInfo);
+                Environment.Exit(0);
                 process.WaitForExit();
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                Program.Log(ex.ToString());
+                MessageBox.Show("启动程序失败：" + ex.Message);
+                Environment.Exit(0);
+            }
         }
 
         #endregion
