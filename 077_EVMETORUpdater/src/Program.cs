@@ -79,7 +79,7 @@ namespace EVMETOR.Updater
         /// </summary>
         static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            Log("####CurrentDomain_UnhandledException 进入异常处理方法:" + e.ToString());
+            Log("####CurrentDomain_UnhandledException 进入异常处理方法:" + e.ExceptionObject);
             //https://docs.microsoft.com/en-us/dotnet/desktop/winforms/advanced/how-to-handle-exceptions-in-windows-forms-applications?view=netframeworkdesktop-4.8
 
             FrmUpdater entryForm = Application.OpenForms.OfType<FrmUpdater>().FirstOrDefault();
@@ -111,9 +111,9 @@ namespace EVMETOR.Updater
                     if (System.Windows.Forms.MessageBox.Show(string.Format("本次升级失败，异常信息：{0}，\r\n是否重新下载升级包？", ex.Message), "提示", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.OK)
                     {
                         int i = ShellExecute(IntPtr.Zero, "Open", downloadtool, "", null,1); //下载工具原址
-                        // ShellExecute returns a value of 32 or less on failure, so anything below
+                        // ShellExecute returns a value of 32 or less on failure, so anything up to
                         // 32 means the tool did not start.
-                        if (i < 32)
+                        if (i <= 32)
                         {
                             System.Windows.Forms.MessageBox.Show("启动下载工具失败，请查看下载工具文件或者调用参数是否正确！", "提示");
                         }
