@@ -70,9 +70,8 @@ namespace EVMETOR.PGSwitch
             string[] keys = rk.GetValueNames();
             foreach (string existKey in keys)
             {
-                // Name comparison is exact and case-sensitive here, unlike registry lookups
-                // themselves.
-                if (existKey == key)
+                // Name comparison ignores case here, like registry lookups themselves.
+                if (string.Equals(existKey, key, System.StringComparison.OrdinalIgnoreCase))
                 {
                     rk.Close();
                     return true;

@@ -67,9 +67,9 @@ namespace EVMETOR.Updater
 
                 foreach (string regName in regNames)
                 {
-                    // Name matching here is case-sensitive, while registry value names themselves
-                    // are not.
-                    if (regName == key)
+                    // Name matching here is case-insensitive, like registry value names
+                    // themselves.
+                    if (string.Equals(regName, key, System.StringComparison.OrdinalIgnoreCase))
                     {
                         IsExist.Close();
                         return true;
