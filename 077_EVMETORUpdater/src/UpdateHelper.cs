@@ -196,7 +196,7 @@ namespace EVMETOR.Updater
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
 
         }
@@ -227,7 +227,14 @@ namespace EVMETOR.Updater
                 foreach (Process p in Process.GetProcessesByName(Path.GetFileNameWithoutExtension(TargetFile)))
                 {
                     this._refreshUI("关闭：" + p.ProcessName, _per);
-                    p.Kill();
+                    try
+                    {
+                        p.Kill();
+                    }
+                    catch (Exception ex)
+                    {
+                        Log("关闭进程失败:" + ex.ToString());
+                    }
                     System.Threading.Thread.Sleep(1000);
                 }
             }
@@ -653,6 +660,8 @@ namespace EVMETOR.Updater
                     catch (Exception ex)
                     {
                         Program.Log($"文件[{file.TargetFile.ToString()}]覆盖出错:{ex.ToString()}");
+                        msg = String.Format("文件[{0}]覆盖出错:{1}", file.TargetFile, ex.Message);
+                        continue;
                     }
                     if (string.IsNullOrEmpty(file.RelativePath) || file.RelativePath.Equals("\\") || file.RelativePath.Equals("/"))
                     {
@@ -744,6 +753,7 @@ namespace EVMETOR.Updater
                         catch (Exception ex)
                         {
                             Program.Log($"文件[{file.TargetFile.ToString()}]覆盖出错:{ex.ToString()}");
+                            continue;
                         }
                         if (string.IsNullOrEmpty(file.RelativePath) || file.RelativePath.Equals("\\") || file.RelativePath.Equals("/"))
                         {
@@ -820,9 +830,10 @@ namespace EVMETOR.Updater
                 System.Diagnostics.Process.Start(new ProcessStartInfo(TargetFile)).WaitForExit();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Log("启动门店程序失败:" + ex.ToString());
+                MessageBox.Show("启动门店程序失败:" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
         public void Log(string str)
