@@ -40,13 +40,17 @@ namespace EVMETOR.WCTQueuingNumServices
                     File.Copy(path, renbenorPath, true);
                     File.Delete(path);
                 }
-                FileStream fr = File.Open(path, System.IO.FileMode.Append, System.IO.FileAccess.Write);
-                string data = "--------------------------------" + DateTime.Now.ToString() + "\r\n";
-                data += str;
-                StreamWriter sw = new StreamWriter(fr);
-                sw.Write(data + "\r\n");
-                sw.Flush();
-                sw.Close();
+                using (FileStream fr = File.Open(path, System.IO.FileMode.Append, System.IO.FileAccess.Write))
+                {
+                    string data = "--------------------------------" + DateTime.Now.ToString() + "\r\n";
+                    data += str;
+                    using (StreamWriter sw = new StreamWriter(fr))
+                    {
+                        sw.Write(data + "\r\n");
+                        sw.Flush();
+                        sw.Close();
+                    }
+                }
             }
         }
         /// <summary>
