@@ -101,6 +101,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
             catch (Exception ex)
             {
                 ClientLogger.Error("pr_wct_add_t_mhq_point", ex);
+                throw;
             }
 
         }
@@ -110,6 +111,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
             Conn.Close();
             Conn.Open();
             IDbTransaction trans = Conn.BeginTransaction();
+            IDataReader reader = null;
             try
             {
                 var as_hqflag = "Y";
@@ -121,7 +123,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 param.Add("@as_type", "2");
                 param.Add("@as_branchno", branchno);
                 param.Add("@ldec_amt", amount);//发送买单的总金额（抵了代金）
-                var reader = base.Conn.ExecuteReader("pr_wct_m_checkout_point", param, trans, null, System.Data.CommandType.StoredProcedure);
+                reader = base.Conn.ExecuteReader("pr_wct_m_checkout_point", param, trans, null, System.Data.CommandType.StoredProcedure);
                 string retcode = "";
                 string message = "";
                 while (reader.Read())
@@ -144,6 +146,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
             }
             catch (Exception ex)
             {
+                reader?.Close();
                 trans.Rollback();
                 ClientLogger.Error("pr_wct_m_checkout_point", ex);
                 return new APIResult() { State = false, Msg = ex.Message };
@@ -352,7 +355,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 return new APIResult()
                 {
                     Data = 0,
-                    State = true,
+                    State = false,
+                    Msg = ex.Message,
                 };
             }
         }
@@ -390,7 +394,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 return new APIResult()
                 {
                     Data = 0,
-                    State = true,
+                    State = false,
+                    Msg = ex.Message,
                 };
             }
         }
@@ -618,7 +623,10 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 if (res == null)//代表没有会员 进行开卡
                 {
                     //注册会员
-                    Regist(loginViewModel);
+                    if (!Regist(loginViewModel))
+                    {
+                        return new APIResult() { State = false, Msg = "注册会员失败" };
+                    }
                     //注册完再查询返回会员
                     res = GetMember(loginViewModel.SXId, loginViewModel.PhoneNo, "");
                 }

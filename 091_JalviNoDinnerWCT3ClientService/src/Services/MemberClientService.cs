@@ -204,6 +204,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
             catch (Exception ex)
             {
                 ClientLogger.Error("pr_wct_add_t_mhq_point", ex);
+                throw;
             }
         }
 
@@ -266,6 +267,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
             catch (Exception ex)
             {
                 ClientLogger.Error("f_wct_clear_point_calc", ex);
+                return new APIResult { State = false, Data = 0m, Msg = ex.Message };
             }
             return new APIResult { State = true, Data = point };
         }
@@ -292,6 +294,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
             catch (Exception ex)
             {
                 ClientLogger.Error("f_wct_clear_point_calc_type", ex);
+                return new APIResult { State = false, Data = 0m, Msg = ex.Message };
             }
             return new APIResult { State = true, Data = point };
         }
