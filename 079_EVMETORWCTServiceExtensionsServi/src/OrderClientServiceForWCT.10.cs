@@ -322,11 +322,12 @@ namespace EVMETOR.WCTServiceExtensions.Service
         /// </summary>
         public APIResult Confirm(string midDishDetailJson, string midMemosJson, int int_people, string empno, string uid, string memberno, string sxid)
         {
-            APIResult res = new APIResult() { State = true };
+            APIResult res = new APIResult() { State = false, Msg = "当前请求过多，请稍后重试！" };
             string str_tableno = JsonConvert.DeserializeObject<List<JalviNo.Dinner.SocketMiddleware.Model.selrofen_u_tmp_orderdish>>(midDishDetailJson).First().tableno;
-            // The outer lock only guards adding to and removing from _wctlocks. The per-table
+            // The outer lock only guards adding to and reading from _wctlocks. The per-table
             // string created here is the object that Monitor waits on, so orders for different
             // tables do not block each other.
+            object tableLock;
             lock (_wctlocks)
             {
                 if (!_wctlocks.ContainsKey(str_tableno))
@@ -336,6 +337,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     // code would hold.
                     _wctlocks.Add(str_tableno, Guid.NewGuid().ToString());
                 }
+                tableLock = _wctlocks[str_tableno];
             }
 
             var lockTaken = false;
@@ -343,8 +345,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
             {
                 // Waits up to 15000 ms (15 seconds) for the same table. If the lock is not taken
                 // in that time, none of the ordering below runs and res keeps its initial State =
-                // true.
-                Monitor.TryEnter(_wctlocks[str_tableno], 15000, ref lockTaken);
+                // false.
+                Monitor.TryEnter(tableLock, 15000, ref lockTaken);
                 if (lockTaken)
                 {
                     EVMETOR.Middleware.Logger.WriteWCT3Log(string.Format("【C002】Confirm落单，加锁，超时时间15秒，餐桌号：{0}", str_tableno));
@@ -405,13 +407,12 @@ namespace EVMETOR.WCTServiceExtensions.Service
             }
             finally
             {
-                // Exit and Remove run only for the thread that holds the table lock. Removing the
-                // entry means the next Confirm for this table starts with a new lock object.
+                // Exit runs only for the thread that holds the table lock. The entry is kept, so
+                // every Confirm for this table waits on the same lock object.
                 if (lockTaken)
                 {
                     EVMETOR.Middleware.Logger.WriteWCT3Log(string.Format("【C004】Confirm落单执行完成，解锁，餐桌号：{0}", str_tableno));
-                    Monitor.Exit(_wctlocks[str_tableno]);
-                    _wctlocks.Remove(str_tableno);
+                    Monitor.Exit(tableLock);
                 }
             }
 
@@ -551,9 +552,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         // This sum gives the discounted price of each line, with gifted lines
                         // ('Y') counted as 0. For example, 2 items at 10 with int_discount 20 give
                         // a gross of 20 and a discounted price of 20 * 0.8 = 16, so the result is
-                        // 4. Here num_back has no COALESCE, so a null makes that line null, and
-                        // SUM leaves it out.
-                        sql = "SELECT  sum ( case when ch_presentflag = 'Y' then 0 else( ( num_num - num_back ) *  num_price + num_price_add ) * ( 1 - int_discount * 0.01) end)" +
+                        // 4. A null num_back counts as 0 here as well.
+                        sql = "SELECT  sum ( case when ch_presentflag = 'Y' then 0 else( ( num_num - COALESCE( num_back,0) ) *  num_price + num_price_add ) * ( 1 - int_discount * 0.01) end)" +
                             "\r\n\t\t            FROM selrofen_u_tmp_orderdish WHERE ch_billno =  @billno AND ch_tableno =  @tableno ";
                         present = EVMETOR.Core.Extensions.TryDec(helper.ExecuteQueryAsSingle(sql, CommandType.Text, new NpgsqlParameter("@billno", billno ?? ""), new NpgsqlParameter("@tableno", tableno ?? "")).ToStr());
                     }
@@ -563,7 +563,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                                "\r\n\t\t                  FROM selrofen_u_tmp_orderdish WHERE ch_billno = @billno AND ch_tableno = @tableno AND COALESCE( ch_payno,'') = '' ";
 
                         totalAmt = EVMETOR.Core.Extensions.TryDec(helper.ExecuteQueryAsSingle(sql, CommandType.Text, new NpgsqlParameter("@billno", billno ?? ""), new NpgsqlParameter("@tableno", tableno ?? "")).ToStr());
-                        sql = "SELECT  sum ( case when ch_presentflag = 'Y' then 0 else( ( num_num - num_back ) *  num_price + num_price_add ) * ( 1 - int_discount * 0.01) end)" +
+                        sql = "SELECT  sum ( case when ch_presentflag = 'Y' then 0 else( ( num_num - COALESCE( num_back,0) ) *  num_price + num_price_add ) * ( 1 - int_discount * 0.01) end)" +
                             "\r\n\t\t            FROM selrofen_u_tmp_orderdish WHERE ch_billno =  @billno AND ch_tableno =  @tableno AND COALESCE( ch_payno,'') = '' ";
                         present = EVMETOR.Core.Extensions.TryDec(helper.ExecuteQueryAsSingle(sql, CommandType.Text, new NpgsqlParameter("@billno", billno ?? ""), new NpgsqlParameter("@tableno", tableno ?? "")).ToStr());
                     }
@@ -571,9 +571,10 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     decimal numdigitsanddecimals = new decimal(0, 0, 0, false, 2);
                     amt = totalAmt - present - numdigitsanddecimals;
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    EVMETOR.Middleware.Logger.WriteWCT3Log("GetOrderCostAmt", ex);
+                    throw;
                 }
             }
             return amt;
