@@ -296,7 +296,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 {
                     // Only the requested table is filled in. Other tables on the same bill are
                     // left out of the result.
-                    if (order.TableNo.Trim() == table.Tableno.Trim())
+                    if (order.TableNo.Trim() == table.Tableno?.Trim())
                     {
                         DiningTableModel t2 = tables.Find(x => x.Tableno == order.TableNo.Trim());
                         if (t2 != null)
