@@ -155,9 +155,9 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 string str = m.MonthMD;
                 //获取当前日期几号
                 int today = Convert.ToInt16(DateTime.Now.ToString("dd"));
-                // Today's day number, for example 5 on the 5th, is searched as text anywhere in
-                // MonthMD.
-                if (str.IndexOf(today.ToString()) != -1)
+                // Today's day number, for example 5 on the 5th, must equal one whole number in
+                // MonthMD, split on its non-digit characters.
+                if (str.Split(str.Where(c => !char.IsDigit(c)).Distinct().ToArray()).Any(s => s.Length > 0 && s.TrimStart('0') == today.ToString()))
                 {
                     return true;
                 }

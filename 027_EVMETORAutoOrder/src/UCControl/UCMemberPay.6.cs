@@ -54,10 +54,10 @@ namespace EVMETOR.AutoOrder.UCControl
             else if (m.MemberDayType == "M")
             {
                 string monthmd = m.MonthMD;
-                // The day of the month without its leading zero, so "05" becomes 5, is searched
-                // for as text in MonthMD.
+                // The day of the month without its leading zero, so "05" becomes 5, must equal
+                // one whole number in MonthMD, split on its non-digit characters.
                 int d = Convert.ToInt16(DateTime.Now.ToString("dd"));
-                if (monthmd.IndexOf(d.ToString())!=-1)
+                if (monthmd.Split(monthmd.Where(c => !char.IsDigit(c)).Distinct().ToArray()).Any(s => s.Length > 0 && s.TrimStart('0') == d.ToString()))
                 {
                     return true;
                 }

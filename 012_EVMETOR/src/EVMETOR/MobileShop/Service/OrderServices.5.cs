@@ -702,9 +702,9 @@ namespace EVMETOR.MobileShop.Service
 				string monthW = m.MonthMD;
 				string day = DateTime.Now.ToString("dd");
 				Int16 dayi = Convert.ToInt16(day);
-				// This is a substring match on the day number, so day 1 also matches "11" or "21"
-				// in MonthMD, e.g. "11,21" makes the 1st and 2nd a member day.
-				if (monthW.IndexOf(dayi.ToString()) != -1)
+				// The day number must equal one whole number in MonthMD, split on its non-digit
+				// characters, e.g. "11,21" makes only the 11th and 21st a member day.
+				if (monthW.Split(monthW.Where(c => !char.IsDigit(c)).Distinct().ToArray()).Any(s => s.Length > 0 && s.TrimStart('0') == dayi.ToString()))
 				{
 					return true;
 				}
