@@ -426,6 +426,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                                 Logger.WriteWCT3Log("#602 正餐结账：退项编辑失败！原因：" + refund_error);
                                 result.State = false;
                                 result.Msg = refund_error;
+                                list.Clear();
                                 list.Add(new ReturnOrderDetailInfo
                                 {
                                     ch_billno = billno,
