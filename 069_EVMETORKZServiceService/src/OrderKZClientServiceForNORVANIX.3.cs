@@ -318,7 +318,7 @@ namespace EVMETOR.KZService.Service
                             int _unitCount = 0;
                             foreach (var item in seriesList)
                             {
-                                var _tempDishList = currentOrder.Tables[0].OrderDishes.ToList().FindAll(x => x.ChPresentflag != "Y" && x.Dish.ChTypeno.Trim() == item.ChSeriesno.Trim());
+                                var _tempDishList = currentOrder.Tables[0].OrderDishes.ToList().FindAll(x => x.ChPresentflag != "Y" && x.Dish != null && x.Dish.ChTypeno.Trim() == item.ChSeriesno.Trim());
                                 if (_tempDishList != null && _tempDishList.Count > 0)
                                 {
                                     var _tempTotalAmt = _tempDishList.Sum(x => (x.NumPrice * (x.NumNum - x.NumBack) * Convert.ToDecimal(x.IntDiscount * 0.01)));

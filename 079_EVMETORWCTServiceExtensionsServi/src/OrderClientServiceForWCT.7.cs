@@ -1348,7 +1348,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     int giftUnits = 0;
                     foreach (var item in giftSeries)
                     {
-                        var seriesDishes = currentOrder.Tables[0].OrderDishes.ToList().FindAll(x => x.ChPresentflag != "Y" && x.Dish.ChTypeno.Trim() == item.ChSeriesno.Trim());
+                        var seriesDishes = currentOrder.Tables[0].OrderDishes.ToList().FindAll(x => x.ChPresentflag != "Y" && x.Dish != null && x.Dish.ChTypeno.Trim() == item.ChSeriesno.Trim());
                         if (seriesDishes != null && seriesDishes.Count > 0)
                         {
                             // Series amount = price × (quantity - returned) × discount percent /
