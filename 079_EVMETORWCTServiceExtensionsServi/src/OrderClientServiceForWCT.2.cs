@@ -533,7 +533,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
             sw.Start();
 
             string msg1 = string.Empty;
-            MemberInfo memInfo = JsonConvert.DeserializeObject<MemberInfo>(memberJson);
+            MemberInfo memInfo = string.IsNullOrWhiteSpace(memberJson) ? null : JsonConvert.DeserializeObject<MemberInfo>(memberJson);
             if (memInfo == null)
             {
                 res.State = true;

@@ -167,7 +167,14 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         if (flg)
                         {
                             sqlHelper.CompleteTransaction();
-                            Print(input);                           
+                            try
+                            {
+                                Print(input);
+                            }
+                            catch (Exception exPrint)
+                            {
+                                Logger.ErrorLog("正餐落单 ConfirmNewFinish 【#006】：落单成功，小票打印发生异常！", exPrint);
+                            }
                         }
                         else
                         {
@@ -338,7 +345,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
             try
             {
                 Logger.WriteWCT3Log($"CheckTableState : tableno:{tableno}  kind :{kind}");
-                PGSqlHelper sqlHelper = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings);
+                using (PGSqlHelper sqlHelper = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
+                {
                 //扫码点餐模式,线下非闪结模式线上不允许结账
                 string VchValue = sqlHelper.ExecuteQueryAsSingle($"Select COALESCE(vch_value,'0') from selrofen_sys_parameter where vch_parameter = 'wct_shopmode'", System.Data.CommandType.Text).ToStr("0");
                 if (VchValue == "1")
@@ -374,6 +382,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
 
                 }
                 return rev;
+                }
             }
             catch (Exception ex)
             {
@@ -410,7 +419,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 result = GetBillNoForGetOrder(tableno, kind);
                 // When no bill number is found, an empty string is passed on instead of null.
                 string billno = result.Data == null ? "" : result.Data.ToString();
-                MemberInfo memberInfo = JsonConvert.DeserializeObject<MemberInfo>(memberJson);
+                MemberInfo memberInfo = string.IsNullOrWhiteSpace(memberJson) ? null : JsonConvert.DeserializeObject<MemberInfo>(memberJson);
                 // If memberJson deserializes to null, an empty MemberInfo is used so ReturnOrder
                 // always receives an instance.
                 if (memberInfo == null)
@@ -522,10 +531,10 @@ namespace EVMETOR.WCTServiceExtensions.Service
 
                     sql = "SELECT COALESCE(vch_value,'')   from  selrofen_sys_parameter\tWHERE vch_parameter = 'sys_MealboxSuit' ";//餐盒套餐
                     var sys_mealboxsuit = sqlHelper.ExecuteScalar<string>(sql);
-                    // An empty value reaches Convert.ToBoolean here. Any exception from these
+                    // An empty value is read as false. Any exception from these
                     // reads aborts the transaction and returns State false instead of partial
                     // settings.
-                    rev.cbx_mealbox_suit = Convert.ToBoolean(sys_mealboxsuit) ? 1 : 0;
+                    rev.cbx_mealbox_suit = (!string.IsNullOrEmpty(sys_mealboxsuit) && Convert.ToBoolean(sys_mealboxsuit)) ? 1 : 0;
 
                     sql = "SELECT COALESCE(vch_value,'')   from  selrofen_sys_parameter\tWHERE vch_parameter = 'wct3_diancan_kexuan_subType' ";//菜品子类型
                     var wct3_diancan_kexuan_subtype = sqlHelper.ExecuteScalar<string>(sql);

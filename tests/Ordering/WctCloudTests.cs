@@ -350,5 +350,25 @@ namespace Enterprise.Tests.Ordering
         {
             typeof(APIUtil).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
+
+        // The cloud reads the till's self-ordering settings (GetConfig) where the 餐盒套餐 setting
+        // row holds an empty value: the settings are answered, with the meal-box set off.
+        [Fact]
+        public void SelfOrderingSettingsAreAnsweredWithAnEmptyMealBoxSetting()
+        {
+            PrepareBranchDatabase("A4");
+            // GetConfig also reads through the service's shared helper: it opens this database.
+            typeof(CommonService).GetField("_staticDbHelper", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute("delete from selrofen_sys_parameter where vch_parameter = 'sys_MealboxSuit'");
+                db.Execute("insert into selrofen_sys_parameter (vch_parameter, vch_value) values ('sys_MealboxSuit', '')");
+            }
+
+            var config = new OrderClientServiceForWCT().GetConfig();
+
+            Assert.True(config.State, config.Msg);
+            Assert.Equal(0, ((ClientConfigModel)config.Data).cbx_mealbox_suit);
+        }
     }
 }
