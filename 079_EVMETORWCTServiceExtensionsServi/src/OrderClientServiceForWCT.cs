@@ -283,6 +283,11 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         billno = "T" + billno.Substring(1);
                     }
                 }
+                else
+                {
+                    Logger.WriteWCT3Log($"GetBillNo加锁超时");
+                    return new APIResult { State = false, Msg = "当前请求过多，请稍后重试！" };
+                }
             }
             catch (Exception ex)
             {
@@ -357,6 +362,11 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     {
                         billno = "T" + billno.Substring(1);
                     }
+                }
+                else
+                {
+                    Logger.WriteWCT3Log($"GetBillNoForGetOrder加锁超时");
+                    return new APIResult { State = false, Msg = "当前请求过多，请稍后重试！" };
                 }
             }
             catch (Exception ex)
