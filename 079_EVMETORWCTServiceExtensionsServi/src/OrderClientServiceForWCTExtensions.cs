@@ -396,9 +396,9 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 {
                     Logger.WriteWCT3Log($"单号[{item.billno}] 点菜序号[{item.int_id}]的菜不存在  ");
 
-                    // A missing dish line returns State true, so the caller sees success even
-                    // though this entry and the ones after it were not applied.
-                    return new APIResult { State = true, Msg = $"单号[{item.billno}] 点菜序号[{item.int_id}]的菜不存在，请退出后重试！" };
+                    // A missing dish line returns State false, so the caller knows this entry
+                    // and the ones after it were not applied.
+                    return new APIResult { State = false, Msg = $"单号[{item.billno}] 点菜序号[{item.int_id}]的菜不存在，请退出后重试！" };
                 }
 
                 // Voucher numbers are matched exactly, and the first match wins when a number
@@ -506,7 +506,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         {
                             m.NumNum = m.NumNum / orderdish.NumNum;
                         });
-                        _orderTempMasterModel.Tables[0].OrderDishes.Add(od);
+                        if (orderdish.NumNum > 1)
+                            _orderTempMasterModel.Tables[0].OrderDishes.Add(od);
 
                         tk.TicketState = TicketState.Utilized;
 
@@ -516,7 +517,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
 
                         // With more than one unit, one unit is split off as an upgraded line. With
                         // a single unit the line is upgraded in place, and the clone built above
-                        // is still added, so both lines stay on the bill.
+                        // is not added.
                         if (orderdish.NumNum > 1)
                         {
                             orderdish.Memo.ToList().ForEach(m =>

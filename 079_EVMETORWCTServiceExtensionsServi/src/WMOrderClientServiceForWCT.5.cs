@@ -68,9 +68,10 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 if (_OrderDish == null)
                 {
                     Logger.WriteWCT3WMLog(string.Format("单号[{0}] 点菜序号[{1}]的菜不存在  ", item.billno, item.int_id));
-                    // A missing line or ticket still reports State true. Processing stops there
-                    // and nothing is saved, including changes made to earlier items.
-                    return new APIResult() { State = true, Msg = string.Format("单号[{0}] 点菜序号[{1}]的菜不存在  ", item.billno, item.int_id) };
+                    // A missing line reports State false; a missing ticket still reports State
+                    // true. Processing stops there and nothing is saved, including changes made
+                    // to earlier items.
+                    return new APIResult() { State = false, Msg = string.Format("单号[{0}] 点菜序号[{1}]的菜不存在  ", item.billno, item.int_id) };
                 }
 
                 var _DishTicket = _TicketList.Find(x => x.DishfavNo == item.ch_dishfavno);
