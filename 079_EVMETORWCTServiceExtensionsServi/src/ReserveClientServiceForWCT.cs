@@ -167,7 +167,9 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     
                 }
                 // The customer notice is sent after the connection is disposed. If the push
-                // throws, the catch returns State false even though the row is already inserted.
+                // throws, the error is logged and the stored reservation still reports success.
+                try
+                {
                 CommonService.PushReserveOrderMessage(
                     new WctMessageSendModel
                     {
@@ -181,6 +183,11 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         Keyword4 = string.Format("{0} {1}", tableInfo.ReserveDateTime, tableInfo.ReserveTime),
                         Remark = tableInfo.Remarks
                     });
+                }
+                catch (Exception pushEx)
+                {
+                    ClientLogger.Error("微餐厅3预订获取失败", pushEx);
+                }
                 return new APIResult { State = true, Msg = "操作成功" };
             }
             catch (Exception ex)
@@ -270,7 +277,14 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     }
                     wctMessageSendModel.Keyword4 = reserveDate;
                     wctMessageSendModel.Remark = allResveOrderWct.Rows[0]["remarks"] == null ? "" : allResveOrderWct.Rows[0]["remarks"].ToString();
-                    CommonService.PushReserveOrderMessage(wctMessageSendModel);
+                    try
+                    {
+                        CommonService.PushReserveOrderMessage(wctMessageSendModel);
+                    }
+                    catch (Exception pushEx)
+                    {
+                        ClientLogger.Error("微餐厅3预订获取失败", pushEx);
+                    }
                 }
                 return new APIResult { State = true, Msg = "操作成功" , Data = "操作成功" };
             }
@@ -508,16 +522,11 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     // Finish.
                     var master = GetMasterModel(helper, billno, tableno, midDishDetailJson, midMemosJson, ope.VchOperID);//预点菜写入线下
                     #endregion
-                    // Finish uses its own connection and transaction and commits there. Aborting
-                    // this outer transaction afterwards does not undo what Finish saved.
-                    var finish = Finish(master);
-                    // The bill number must be linked to the reservation id, because ReturnOrder
-                    // finds dishes through wct_reserveorder.ch_billno.
-                    if (!commonService.SaveBillNOReserveID(billno, uid))
-                    {
-                        helper.AbortTransaction();
-                        return new APIResult { State = false, Msg = "预点菜信息保存失败" };
-                    }
+                    // The temp order is saved inside this transaction, so aborting it below also
+                    // undoes the saved temp order.
+                    string saveMsg = string.Empty;
+                    var finish = new APIResult { State = Wct3BusinessService.SaveTmpOrder(helper, master, ref saveMsg) };
+                    finish.Msg = saveMsg;
 
                     Logger.WriteWCT3Log("finish" + finish.State.ToString() + " " + finish.Msg);
 
@@ -529,6 +538,13 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     }
                     else
                     {
+                        // The bill number must be linked to the reservation id, because ReturnOrder
+                        // finds dishes through wct_reserveorder.ch_billno.
+                        if (!commonService.SaveBillNOReserveID(billno, uid))
+                        {
+                            helper.AbortTransaction();
+                            return new APIResult { State = false, Msg = "预点菜信息保存失败" };
+                        }
                         helper.CompleteTransaction();
                         //微餐厅3前台 上传数据到总部
                         var ser = new UploadDataServiceForWCT();
