@@ -35,6 +35,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
     /// </summary>
     public class ShopServicecsForWCT : BaseService, IShopConfigService
     {
+        private static readonly object _paiHaoLock = new object();
        
         /// <summary>
         /// 排号取号接口
@@ -141,18 +142,21 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         // day; other states do not block a new ticket.
                         return new APIResult() { State = false, Msg = "该手机号已排队取号" };
                     }
-                    // Must run before the insert, since the number is derived from today's row
-                    // count for this type.
-                    string foodNo = GetFoodNo(foodNoStar, typeno);
-                    string dtNow = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                    string dtExpiration = DateTime.Now.AddMinutes(Convert.ToDouble(exceptTime)).ToString("yyyy-MM-dd HH:mm:ss");
-                    string insText = string.Format("insert into t_bt_wct_queuing_num(ch_mobile,num_preson,ch_tableType,ch_getfoodno,ch_state,dt_operdate,is_vip,ExpirationTime)" +
-                        "values(@mobile,'{1}',@typeno,'{3}','{4}','{5}','{6}','{7}')", moblie, persernum, typeno, foodNo, "0", dtNow, "Y", dtExpiration);
-                    // Every ticket is written with state '0' and is_vip 'Y'; expiry is now plus
-                    // exceptTime minutes.
-                    helper.ExecuteNonQuery(insText, CommandType.Text, new DbParameter[] { new NpgsqlParameter("@mobile", moblie ?? string.Empty), new NpgsqlParameter("@typeno", typeno) });
+                    lock (_paiHaoLock)
+                    {
+                        // Must run before the insert, since the number is derived from today's row
+                        // count for this type.
+                        string foodNo = GetFoodNo(foodNoStar, typeno);
+                        string dtNow = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                        string dtExpiration = DateTime.Now.AddMinutes(Convert.ToDouble(exceptTime)).ToString("yyyy-MM-dd HH:mm:ss");
+                        string insText = string.Format("insert into t_bt_wct_queuing_num(ch_mobile,num_preson,ch_tableType,ch_getfoodno,ch_state,dt_operdate,is_vip,ExpirationTime)" +
+                            "values(@mobile,'{1}',@typeno,'{3}','{4}','{5}','{6}','{7}')", moblie, persernum, typeno, foodNo, "0", dtNow, "Y", dtExpiration);
+                        // Every ticket is written with state '0' and is_vip 'Y'; expiry is now plus
+                        // exceptTime minutes.
+                        helper.ExecuteNonQuery(insText, CommandType.Text, new DbParameter[] { new NpgsqlParameter("@mobile", moblie ?? string.Empty), new NpgsqlParameter("@typeno", typeno) });
 
-                    return new APIResult() { State = true, Data = foodNo };
+                        return new APIResult() { State = true, Data = foodNo };
+                    }
                 }
             }
             catch (Exception ex)
@@ -261,8 +265,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                                 typename = table.Rows[i]["typename"].ToString(),
                                 int_person1 = table.Rows[i]["int_person1"].TryInt().ToString(),
                                 int_person2 = table.Rows[i]["int_person2"].TryInt().ToString(),
-                                int_numerber_call = table.Rows[i]["int_numerber_call"] == null ? "暂无" : table.Rows[i]["int_numerber_call"].ToString(),
-                                int_numerber_max = table.Rows[i]["int_numerber_max"] == null ? "暂无" : table.Rows[i]["int_numerber_max"].ToString(),
+                                int_numerber_call = table.Rows[i]["int_numerber_call"] == null || table.Rows[i]["int_numerber_call"] == DBNull.Value ? "暂无" : table.Rows[i]["int_numerber_call"].ToString(),
+                                int_numerber_max = table.Rows[i]["int_numerber_max"] == null || table.Rows[i]["int_numerber_max"] == DBNull.Value ? "暂无" : table.Rows[i]["int_numerber_max"].ToString(),
                                 is_send = table.Rows[i]["is_send"].ToString(),
                             });
                         }
@@ -334,8 +338,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
             using (PGSqlHelper helper = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
             {
                 // Counts every state for today, so numbers keep rising after tickets are called or
-                // expire; count-then-insert is not atomic, so simultaneous calls can produce the
-                // same number.
+                // expire; PaiHao serialises count-then-insert within this process so simultaneous
+                // calls get distinct numbers.
                 string sql = string.Format("select count(1) From t_bt_wct_queuing_num where dt_operdate>='{0} 00:00:00' and ch_tabletype=@typeno::bpchar",
                     DateTime.Now.ToString("yyyy-MM-dd"));
                 decimal count = Convert.ToDecimal(helper.ExecuteQueryAsSingle(sql, CommandType.Text, new DbParameter[] { new NpgsqlParameter("@typeno", tableType ?? string.Empty) }).ToString());
