@@ -469,6 +469,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 {
                     errMsg = $"餐桌[{_checkout.Tableno}]结账未查询到收银方式[{modeno}]，请问询服务员！";
                     Logger.WriteWCT3WMLog($"FinishPay #005 {errMsg}");
+                    if (dishFavList != null && dishFavList.Count > 0)
+                        RollBackDishFav(dishFavList.ToList(), currentOrder);
                     result.Msg = errMsg;
                     return result;
                 }
@@ -512,6 +514,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         result.Msg = $"餐桌[{_checkout.Tableno}]结账未查询到收银方式[{"DY"}]，请问询服务员！";
                         result.State = false;
                         Logger.WriteWCT3WMLog($"FinishPay #007 {result.Msg}");
+                        if (dishFavList != null && dishFavList.Count > 0)
+                            RollBackDishFav(dishFavList.ToList(), currentOrder);
                         return result;
                     }
                     // The TikTok info is '^'-separated and needs at least 8 fields. Field 1 is the
@@ -523,6 +527,8 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         result.State = false;
                         result.Msg = "抖音团购券的核销信息不完整，无法结账！";
                         Logger.WriteWCT3WMLog($"FinishPay #008 {result.Msg}");
+                        if (dishFavList != null && dishFavList.Count > 0)
+                            RollBackDishFav(dishFavList.ToList(), currentOrder);
                         return result;
                     }
                     var dyTicketNo = dydishInfo[1];
