@@ -423,7 +423,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         ChWxpayno = "",
                         Allowance = 0,
                         WsFlag = "Y",
-                        DaySeq = "",
+                        DaySeq = dayseq,
                         ChOrigin="WS"
                     };
 
@@ -476,7 +476,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     // Free lines count only toward num_present. All other lines count toward cost
                     // and discount, and lines that already have a payno are excluded.
                     chkSql = @"   SELECT  SUM(CASE WHEN ch_presentflag = 'Y' THEN 0
-                                                             ELSE ( ( num_num - num_back ) * num_price + num_price_add )
+                                                             ELSE ( ( num_num - COALESCE(num_back, 0) ) * num_price + num_price_add )
                                                                         * ( 1 - int_discount * 0.01 )
                                                                 END) AS num_discount ,
                                                             SUM(CASE WHEN ch_presentflag = 'Y' THEN 0
@@ -638,7 +638,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
 
 
                     string sql = @"  SELECT max(int_id) FROM v_u_orderdish
-	                                        WHERE ch_billno =  @billno AND ch_tableno = @tableno";
+	                                        WHERE ch_billno =  @billno AND ch_tableno IS NOT DISTINCT FROM @tableno";
 
 
                     // A null table number is sent as DBNull.

@@ -98,9 +98,9 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                 parm.Add("@dt_deliver", dt_deliver);
                 parm.Add("@payno", payno);
                 parm.Add("@ch_wxpayno", ch_wxpayno);
-                // vch_wbillno and dayseq are always sent empty, whatever values the caller passes.
+                // vch_wbillno is always sent empty, whatever value the caller passes.
                 parm.Add("@vch_wbillno","");
-                parm.Add("@dayseq", "");
+                parm.Add("@dayseq", dayseq);
                 parm.Add("@vch_memo", vch_memo);
                 //增加boothid
                 if (ClientContext.Current.Isplazav5)
