@@ -121,19 +121,14 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                Logger.WriteWCT3WMLog($"GetOrderState:{orderno}, 结果:【retCode：{"N"},retMess：{"没有找到外卖单"},retState：{"0"}】", null);
+                Logger.WriteWCT3WMLog($"GetOrderState:{orderno}, 异常", ex);
                 return new APIResult()
                 {
-                    State = true,
-                    Data = new
-                    {
-                        retCode = "N",
-                        billno = orderno,
-                        retMess = "没有找到外卖单",
-                        retState = "0"
-                    }
+                    State = false,
+                    Data = "",
+                    Msg = ex.Message
                 };
             }
         }
