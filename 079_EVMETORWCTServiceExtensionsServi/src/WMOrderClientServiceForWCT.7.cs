@@ -476,9 +476,10 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     m.IsEmpCheck = ((value ?? "") == "1" ? 1 : 0) != 0;
 
                     value = vs.ExecuteScalar<string>("SELECT COALESCE(vch_value,'')   from  selrofen_sys_parameter\tWHERE vch_parameter = 'sys_MealboxSuit'");
-                    // Convert.ToBoolean accepts null as false but throws on an empty or
-                    // non-boolean string. That exception aborts the whole read.
-                    m.cbx_mealbox_suit =  Convert.ToBoolean(value) ? 1 : 0; 
+                    // A stored "1" or a boolean true turns it on; anything else, including NULL
+                    // or empty, counts as off.
+                    bool mealboxSuit;
+                    m.cbx_mealbox_suit = ((value ?? "").Trim() == "1" || (bool.TryParse(value, out mealboxSuit) && mealboxSuit)) ? 1 : 0; 
 
                     value = vs.ExecuteScalar<string>("SELECT COALESCE(vch_value,'')   from  selrofen_sys_parameter\tWHERE vch_parameter = 'wct3wm_diancan_kexuan_subType' ");
                     // WMUnneceType keeps the model's default unless a non-empty value is stored.
