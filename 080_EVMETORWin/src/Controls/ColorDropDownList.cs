@@ -39,6 +39,8 @@ namespace EVMETOR.Win.Controls
 
         void ColorDropDownList_DrawItem(object sender, DrawItemEventArgs e)
         {
+            e.DrawBackground();
+
             var colorName = (String)Items[e.Index];
 
             var color = Color.FromName(colorName);
@@ -54,7 +56,7 @@ namespace EVMETOR.Win.Controls
 
             Brush brush = new SolidBrush(color);
 
-            e.Graphics.DrawRectangle(new Pen(Color.Black), rect);
+            e.Graphics.DrawRectangle(Pens.Black, rect);
 
             // Move the fill inside the one-pixel outline so the black border stays visible.
             rect.X += 1;
@@ -67,9 +69,13 @@ namespace EVMETOR.Win.Controls
 
             e.Graphics.FillRectangle(brush, rect);
 
+            brush.Dispose();
+
             rect.Offset(rect.Width + 4, 0);
 
             e.Graphics.DrawString(colorName, e.Font, Brushes.Black, rect.Location);
+
+            e.DrawFocusRectangle();
         }
 
 
