@@ -204,6 +204,7 @@ namespace EVMETOR.Win.Controls {
 
             }
 
+            cboEdit.SelectedIndexChanged -= cboEdit_SelectedIndexChanged;
             cboEdit.SelectedIndexChanged += cboEdit_SelectedIndexChanged;
         }
 

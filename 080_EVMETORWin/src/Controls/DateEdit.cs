@@ -192,6 +192,7 @@ namespace EVMETOR.Win.Controls
 
             dtpEdit.DataBindings.Add("Value", model, BindingName);
 
+            this.dtpEdit.ValueChanged -= dtpEdit_ValueChanged;
             this.dtpEdit.ValueChanged += dtpEdit_ValueChanged;
         }
 
