@@ -63,6 +63,10 @@ namespace EVMETOR.Renbenor.ExControls.ComplexCombox
             {
                 //弹出面板关闭后发生的事件
                 _isPopupOpened = false;
+                if (mf != null)
+                {
+                    Application.RemoveMessageFilter(mf);
+                }
             };
             this.btnShow.Click += new EventHandler(btnShow_Click);
 

@@ -389,7 +389,7 @@ namespace EVMETOR.Win.Controls.ComplexCombox
             this.Leave += this_Leave;//注册文本编辑框的失去焦点的方法
             // However the popup closes, this resets the flag, so the next ShowPopup opens it
             // again.
-            _normoalHost.Closed += (s, e) => { _isPopupOpened = false; };
+            _normoalHost.Closed += (s, e) => { _isPopupOpened = false; if (mf != null) Application.RemoveMessageFilter(mf); };
             btnShow.Click += btnShow_Click;
             _lookupContext.CloseHandler += lookupContext_CloseHandler;
             _lookupContext.ClearHandler += lookupContext_ClearHandler;
@@ -678,6 +678,7 @@ namespace EVMETOR.Win.Controls.ComplexCombox
             Text = string.Empty;
             Target = null;
             DataSource = null;
+            Source = null;
             // Clears the dictionary in place, so any other holder of the same Mapping instance
             // sees it emptied.
             Mapping.Clear();
@@ -691,7 +692,7 @@ namespace EVMETOR.Win.Controls.ComplexCombox
         {
             get
             {
-                return txtEdit.ReadOnly;
+                return !btnShow.Enabled;
             }
             set
             {
