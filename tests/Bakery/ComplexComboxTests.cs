@@ -105,5 +105,21 @@ namespace Enterprise.Tests.Bakery
                 host.Dispose();
             }
         }
+
+        [Fact]
+        public void ASpaceTypedInTheSearchTextStays()
+        {
+            using (var form = new Form())
+            {
+                ComplexCombox combo = NewCombo(form);
+                TextBox box = combo.Controls.OfType<TextBox>().Single();
+
+                box.Text = "To";
+                box.Text = "To ";
+
+                Assert.Equal("To ", combo.Text);
+                Key(box, Keys.Escape);
+            }
+        }
     }
 }

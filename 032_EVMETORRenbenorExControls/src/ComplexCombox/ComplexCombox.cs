@@ -296,10 +296,9 @@ namespace EVMETOR.Renbenor.ExControls.ComplexCombox
 
             if (CanOpenPopupPanel)
             {
-                // Writing the trimmed condition back raises TextChanged once more. That calls
-                // ShowPopup with the same condition and then stops, because the text no longer
-                // changes.
-                Text = string.IsNullOrEmpty(condition) ? Text : condition;
+                // Text that already trims to the condition is kept, so typed spaces and the caret
+                // stay; any other condition is written into the box.
+                Text = string.IsNullOrEmpty(condition) || condition == Text.Trim() ? Text : condition;
                 // Host settings are applied and a message filter is registered only when the panel
                 // is not already open. _isPopupOpened is cleared by the host's Closed event and by
                 // CloseHost.

@@ -637,7 +637,7 @@ namespace EVMETOR.Win.Controls.ComplexCombox
 
             if (CanOpenPopupPanel)
             {
-                if (!string.IsNullOrEmpty(condition))
+                if (!string.IsNullOrEmpty(condition) && condition != Text.Trim())
                 {
                     Text = condition;
                 }

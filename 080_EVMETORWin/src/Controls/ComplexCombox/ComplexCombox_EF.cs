@@ -78,7 +78,7 @@ namespace EVMETOR.Win.Controls.ComplexCombox
                     if (this._target != null)
                     {
                         object oldValue = values.GetValue(this._target, null);
-                        if (!Value.Equals(oldValue))
+                        if (!object.Equals(values.GetValue(value, null), oldValue))
                         {
                             this.SetModified(true);
                         }
@@ -557,7 +557,7 @@ namespace EVMETOR.Win.Controls.ComplexCombox
             if (this.CanOpenPopupPanel)
             {
                 // An empty condition keeps the current text as the search text.
-                this.Text = string.IsNullOrEmpty(condition) ? this.Text : condition;
+                this.Text = string.IsNullOrEmpty(condition) || condition == this.Text.Trim() ? this.Text : condition;
                 // The host is opened only once while open; later calls only refresh the data
                 // query.
                 if (!_isPopupOpened)
@@ -572,6 +572,8 @@ namespace EVMETOR.Win.Controls.ComplexCombox
                     // click outside it, focus loss, leaving the control, or a selection.
                     this._normoalHost.AutoClose = false;
                     //注册全局鼠标事件
+                    if (mf != null)
+                        Application.RemoveMessageFilter(mf);
                     mf = new MessageFilter();
                     mf.MouseClickEvent = new MouseEvent(CloseHost);
                     Application.AddMessageFilter(mf);
