@@ -111,6 +111,7 @@ namespace EVMETOR.Win.Controls.DataGrid
 
             //根据传进来的参数进行赋值操作
             newRow.CreateCells(ParentGridView, values);
+            newRow.Visible = IsExpanded;
             //将行添加到datagridview里面
             ParentGridView.Rows.Add(newRow);
 
@@ -171,6 +172,8 @@ namespace EVMETOR.Win.Controls.DataGrid
             graphics.DrawString(Title, noticeFont, System.Drawing.Brushes.Black,
                 rowBounds.Left - ParentGridView.HorizontalScrollingOffset + 20,
                 rowBounds.Top + rowBounds.Height / 2, format);
+            noticeFont.Dispose();
+            format.Dispose();
 
             //绘制组行的开关按钮
             //计算出按钮离左边表格的距离
@@ -213,22 +216,22 @@ namespace EVMETOR.Win.Controls.DataGrid
                 int buttonWidth = 8;
 
                 //绘制按钮的边框 初始化画笔有基本的颜色
-                graphics.DrawRectangle(new Pen(SystemBrushes.ControlDark), buttonX, buttonY,
+                graphics.DrawRectangle(SystemPens.ControlDark, buttonX, buttonY,
                     buttonWidth, buttonHeight);
 
                 //绘制一个框填充为白色
-                graphics.FillRectangle(new SolidBrush(Color.White), buttonX + 1, buttonY + 1,
+                graphics.FillRectangle(System.Drawing.Brushes.White, buttonX + 1, buttonY + 1,
                     buttonWidth - 1, buttonHeight - 1);
 
                 //绘制一根黑线
-                graphics.DrawLine(new Pen(new SolidBrush(Color.Black)), buttonX + 2,
+                graphics.DrawLine(Pens.Black, buttonX + 2,
                     buttonY + 4, buttonX + buttonWidth - 2, buttonY + 4);
 
                 //如果IsExpanded属性说组行不是展开的状态的话
                 if (!IsExpanded)
                 {
                     //那么在绘制一条线，这条线是竖直的
-                    graphics.DrawLine(new Pen(new SolidBrush(Color.Black)),
+                    graphics.DrawLine(Pens.Black,
                         buttonX + 4, buttonY + 2, buttonX + 4, buttonY + buttonHeight - 2);
                 }
             }
