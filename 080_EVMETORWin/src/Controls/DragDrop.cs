@@ -11,6 +11,7 @@ namespace EVMETOR.Win.Controls
     {
         private bool _enable;
         private bool _mouseDown;
+        private readonly object _startLock = new object();
 
         private int _startX;
         private int _startY;
@@ -63,10 +64,14 @@ namespace EVMETOR.Win.Controls
         public void Start(bool enable = true)
         {
             // Does nothing until both controls are assigned.
+            lock (_startLock)
             if (SourceControl != null && TargetControl != null)
             {
                 if (enable)
                 {
+                    SourceControl.MouseDown -= SourceControlOnMouseDown;
+                    SourceControl.MouseMove -= SourceControlOnMouseMove;
+                    SourceControl.MouseUp -= SourceControlOnMouseUp;
                     SourceControl.MouseDown += SourceControlOnMouseDown;
                     SourceControl.MouseMove += SourceControlOnMouseMove;
                     SourceControl.MouseUp += SourceControlOnMouseUp;
