@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -30,6 +31,8 @@ namespace EVMETOR.Win.Controls
             }
         }
 
+        private readonly List<SubWindow> m_SubWindows = new List<SubWindow>();
+
         #region 构造
 
         public TableLayoutContainer()
@@ -40,10 +43,11 @@ namespace EVMETOR.Win.Controls
         #region 自定义函数
         public void SetScrollBar(IntPtr p_ControlHandle, int p_Horz, int p_Show)
         {
-            // The instance is not kept in a field; it stays attached to the handle through
-            // AssignHandle.
+            // The instance is kept in a field so it stays alive while attached to the handle
+            // through AssignHandle.
             SubWindow w_SB = new SubWindow(p_Horz, p_Show);
             w_SB.AssignHandle(p_ControlHandle);
+            this.m_SubWindows.Add(w_SB);
         }
         public void GoTop()
         {
