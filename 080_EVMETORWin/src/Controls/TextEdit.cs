@@ -14,6 +14,7 @@ namespace EVMETOR.Win.Controls
     public partial class TextEdit : UserControl, IBindingControl
     {
         private int _captionWidth = 0;
+        private EventHandler _bindingLeaveHandler;
         /// <summary>
         /// 获得或设置控件的边框颜色
         /// </summary>
@@ -274,10 +275,11 @@ namespace EVMETOR.Win.Controls
         /// </summary>
         public void AdjustmentSize()
         {
-            this.txtEdit.Location = new Point(this.lblCaption.Location.X + this.lblCaption.Width + 5, this.txtEdit.Location.Y);
+            var captionWidth = Math.Max(_captionWidth, this.lblCaption.Width);
+            this.txtEdit.Location = new Point(this.lblCaption.Location.X + captionWidth + 5, this.txtEdit.Location.Y);
             // With the default sizes, a label 59 wide at X 3 in a 195-wide control puts the box at
             // X 67 and makes it 195 - 59 - 10 = 126 wide.
-            this.txtEdit.Width = this.Width - lblCaption.Width - 10;
+            this.txtEdit.Width = this.Width - captionWidth - 10;
         }
 
         public void DataBinding(object model)
@@ -288,6 +290,11 @@ namespace EVMETOR.Win.Controls
             }
             var modelType = model.GetType();
             this.txtEdit.DataBindings.Clear();
+            if (_bindingLeaveHandler != null)
+            {
+                this.txtEdit.Leave -= _bindingLeaveHandler;
+                _bindingLeaveHandler = null;
+            }
             // The match ignores case under the current culture and needs a readable and writable
             // property. SingleOrDefault throws if two properties differ only by case.
             var bindingProperty = modelType.GetProperties().Where(prop => prop.Name.Equals(this.BindingName, StringComparison.CurrentCultureIgnoreCase)
@@ -318,7 +325,7 @@ namespace EVMETOR.Win.Controls
             // form is flagged only when both values are non-null, they differ and the box is
             // editable. So 5 to 6 flags it, while filling a null value or clearing one to null
             // never does.
-            this.txtEdit.Leave += (s, e) =>
+            _bindingLeaveHandler = (s, e) =>
             {
                 var oldVal = bindingProperty.GetValue(dataBinding.DataSource, null);
                 dataBinding.WriteValue();
@@ -328,6 +335,7 @@ namespace EVMETOR.Win.Controls
                     this.SetModified(true);
                 }
             };
+            this.txtEdit.Leave += _bindingLeaveHandler;
         }
     }
 }
