@@ -58,6 +58,7 @@ namespace EVMETOR.Win
                 {
                     e.Graphics.DrawString(index.ToString(), dgv.DefaultCellStyle.Font, solidBrush, e.RowBounds.Location.X + 10, e.RowBounds.Location.Y + 4);
                 }
+                solidBrush.Dispose();
                 return;
             }
 
@@ -68,6 +69,7 @@ namespace EVMETOR.Win
             float h = size.Height * max;  // 显示最大高度
             float y = e.RowBounds.Location.Y + e.RowBounds.Height / 2f - h / 2;
             e.Graphics.DrawString((e.RowIndex + 1).ToString(), dgv.DefaultCellStyle.Font, solidBrush, e.RowBounds.Location.X + 10, y);
+            solidBrush.Dispose();
         }
 
         /// <summary>
@@ -80,10 +82,10 @@ namespace EVMETOR.Win
             // No box is added for an empty grid.
             if (dgv.Rows.Count < 1) return;
             CheckBox cbSelect = new CheckBox();
-            // The box is placed on the header of column 1, whatever columnIndex is. A grid with
-            // fewer than two columns throws here.
-            var headerRect = dgv.GetCellDisplayRectangle(1, -1, true);
-            cbSelect.Size = new Size(dgv.Columns[1].Width - 12, 12);
+            // The box is placed on the header of column columnIndex. An index outside the grid's
+            // columns throws here.
+            var headerRect = dgv.GetCellDisplayRectangle(columnIndex, -1, true);
+            cbSelect.Size = new Size(dgv.Columns[columnIndex].Width - 12, 12);
             var p = new Point(
                     headerRect.X + 10, //向左向右偏移值 
                     headerRect.Y + 3  // 向上下偏移值 
@@ -141,9 +143,9 @@ namespace EVMETOR.Win
         /// <returns></returns>
         public static bool Exists(this DataGridViewColumnCollection columns, string propertyName)
         {
-            // SingleOrDefault throws if two columns share the property name (case-insensitive),
-            // and a column with a null DataPropertyName throws on Equals.
-            return columns.OfType<DataGridViewColumn>().ToList().SingleOrDefault(c => c.DataPropertyName.Equals(propertyName, StringComparison.CurrentCultureIgnoreCase)) != null;
+            // The property name is matched case-insensitively, and a column with a null
+            // DataPropertyName throws on Equals.
+            return columns.OfType<DataGridViewColumn>().ToList().FirstOrDefault(c => c.DataPropertyName.Equals(propertyName, StringComparison.CurrentCultureIgnoreCase)) != null;
         }
 
         /// <summary>
@@ -385,12 +387,9 @@ namespace EVMETOR.Win
                             if (tempSize.Width > xInner - item.Margin.Left)
                             {
                                 g.DrawString(txtTemp, item.Font, item.FontBrush, cellRect, item.Format);
-                                // No new line is started when the overflow happens on the last
-                                // character. The final draw below then overwrites the same line.
-                                if (index != item.Text.Length - 1)
-                                {
-                                    y = y + subRowHeight;
-                                }
+                                // A new line is started on every overflow, including on the last
+                                // character, so the final draw below goes on its own line.
+                                y = y + subRowHeight;
                                 cellRect = new RectangleF(baseCell.X + item.Margin.Left, baseCell.Y + (int)y - scrollOffset, xInner - item.Margin.Left, subRowHeight);
                                 txtTemp = innerStr.ToString();
                             }
@@ -632,10 +631,7 @@ namespace EVMETOR.Win
                             if (tempSize.Width > xInner - item.Margin.Left)
                             {
                                 g.DrawString(txtTemp, item.Font, item.FontBrush, cellRect, item.Format);
-                                if (index != item.Text.Length - 1)
-                                {
-                                    y = y + subRowHeight;
-                                }
+                                y = y + subRowHeight;
                                 cellRect = new RectangleF(baseCell.X + item.Margin.Left, baseCell.Y + (int)y, xInner - item.Margin.Left, subRowHeight);
                                 txtTemp = innerStr.ToString();
                             }
@@ -769,6 +765,7 @@ namespace EVMETOR.Win
                             var tempSpace = height - x - specialMoving;
                             specialMoving += txtSize.Width + tempSpace + 2;
                         }
+                        sfont.Dispose();
 
                         // The text gets only the width left after the badges.
                         preferWidth -= specialTextWidth;
@@ -812,6 +809,7 @@ namespace EVMETOR.Win
                             System.Windows.Forms.TextRenderer.DrawText(g, item.Text, sfont, rect, Color.White, System.Windows.Forms.TextFormatFlags.Right | System.Windows.Forms.TextFormatFlags.PreserveGraphicsClipping
                      | System.Windows.Forms.TextFormatFlags.VerticalCenter
                      | System.Windows.Forms.TextFormatFlags.LeftAndRightPadding);
+                            sfont.Dispose();
                             // The Tag keeps only the last such rectangle drawn for this row.
                             dgv.Rows[row.Index].HeaderCell.Tag = rect;
                         }
@@ -849,6 +847,7 @@ namespace EVMETOR.Win
                             System.Windows.Forms.TextRenderer.DrawText(g, item.Text, sfont, rect, Color.White, System.Windows.Forms.TextFormatFlags.Right | System.Windows.Forms.TextFormatFlags.PreserveGraphicsClipping
                      | System.Windows.Forms.TextFormatFlags.VerticalCenter
                      | System.Windows.Forms.TextFormatFlags.LeftAndRightPadding);
+                            sfont.Dispose();
                             dgv.Rows[row.Index].HeaderCell.Tag = rect;
                         }
                         else
@@ -931,10 +930,7 @@ namespace EVMETOR.Win
                                 if (tempSize.Width > xInner - item.Margin.Left)
                                 {
                                     g.DrawString(txtTemp, item.Font, item.FontBrush, cellRect, item.Format);
-                                    if (index != item.Text.Length - 1)
-                                    {
-                                        y = y + subRowHeight;
-                                    }
+                                    y = y + subRowHeight;
                                     cellRect = new RectangleF(baseCell.X + item.Margin.Left, baseCell.Y + (int)y, xInner - item.Margin.Left, subRowHeight);
                                     txtTemp = innerStr.ToString();
                                 }
@@ -1009,15 +1005,15 @@ namespace EVMETOR.Win
         }
 
         /// <summary>
-        /// Marks the hosting edit form. The " *" suffix is added at most once, even when
-        /// hasModified is false.
+        /// Marks the hosting edit form. The " *" suffix is added at most once, and only when
+        /// hasModified is true.
         /// </summary>
         public static void SetModified(this Control ctl, bool hasModified = true)
         {
             var frmEdit = ctl.FindForm() as FrmEdit;
             if (frmEdit == null) return;
             frmEdit.HasModified = hasModified;
-            if (!frmEdit.Text.EndsWith(" *"))
+            if (hasModified && !frmEdit.Text.EndsWith(" *"))
             {
                 frmEdit.Text = frmEdit.Text + " *";
             }
