@@ -116,9 +116,9 @@ namespace EVMETOR.Win
             }
             catch (Exception ex)
             {
-                // On failure the caller gets an empty string, not defaultval.
+                // On failure the caller gets defaultval.
                 LoggerWin.LogError(ex.ToString());
-                return "";
+                return defaultval;
             }
         }
 
@@ -241,7 +241,7 @@ namespace EVMETOR.Win
                         title = "消息";
                     }
                     // One FrmMsg instance is reused across calls; later calls only reset its text,
-                    // timeout and title before showing it again modally.
+                    // timeout and title before showing it again modally unless it is already open.
                     if (_frm == null)
                     {
                         _frm = new FrmMsg(msg, time, title);
@@ -250,7 +250,10 @@ namespace EVMETOR.Win
                     {
                         _frm.ShowMessge(msg, time, title);
                     }
-                    _frm.ShowDialog();
+                    if (!_frm.Visible)
+                    {
+                        _frm.ShowDialog();
+                    }
                 });
             }
             else
@@ -267,7 +270,10 @@ namespace EVMETOR.Win
                 {
                     _frm.ShowMessge(msg, time, title);
                 }
-                _frm.ShowDialog();
+                if (!_frm.Visible)
+                {
+                    _frm.ShowDialog();
+                }
             }
         }
     }
