@@ -89,8 +89,8 @@ namespace ObneNex
             }
             this.Height = 0x85;
             this.StartPosition = FormStartPosition.Manual;
-            this.Left = int.Parse((((decimal) (Screen.PrimaryScreen.WorkingArea.Width - base.Width)) / 2M).ToString("N0"));
-            this.Top = int.Parse((((decimal) (Screen.PrimaryScreen.WorkingArea.Height - base.Height)) / 2M).ToString("N0"));
+            this.Left = int.Parse((((decimal) (Screen.PrimaryScreen.WorkingArea.Width - base.Width)) / 2M).ToString("F0"));
+            this.Top = int.Parse((((decimal) (Screen.PrimaryScreen.WorkingArea.Height - base.Height)) / 2M).ToString("F0"));
             base.Left += 150;
         }
 
@@ -633,8 +633,8 @@ namespace ObneNex
                     this.WindowState = FormWindowState.Maximized;
                     int width = base.Width;
                     int height = base.Height;
-                    int x = int.Parse((((decimal) (width - this.pnlMain.Width)) / 2M).ToString("N0"));
-                    int y = int.Parse((((decimal) (height - this.pnlMain.Height)) / 2M).ToString("N0"));
+                    int x = int.Parse((((decimal) (width - this.pnlMain.Width)) / 2M).ToString("F0"));
+                    int y = int.Parse((((decimal) (height - this.pnlMain.Height)) / 2M).ToString("F0"));
                     this.pnlMain.Location = new Point(x, y);
                 }
                 base.TopMost = true;
@@ -1219,7 +1219,7 @@ namespace ObneNex
             string ipv4str = this.payinfo.server_ip;
             string strRst = string.Empty;
             GLog.WLog("开始close");
-            strRst = MU.HttpReq("http://" + ipv4str + ":18911/PayServer/AlipayV2close", request_data);
+            strRst = MU.HttpReq("http://" + ipv4str + ":" + GParam.serverPort + "/PayServer/AlipayV2close", request_data);
             GLog.WLog("close结束，结果：" + strRst);
             AlipayV2CloseResult result = JsonConvert.DeserializeObject<AlipayV2CloseResult>(strRst);
             if ((result != null) && (result.alipay_trade_close_response != null))
@@ -1249,7 +1249,7 @@ namespace ObneNex
             string ipv4str = this.payinfo.server_ip;
             string strRst = string.Empty;
             GLog.WLog("开始RefundNoUI");
-            strRst = MU.HttpReq("http://" + ipv4str + ":18911/PayServer/AlipayV2refund", request_data);
+            strRst = MU.HttpReq("http://" + ipv4str + ":" + GParam.serverPort + "/PayServer/AlipayV2refund", request_data);
             GLog.WLog("RefundNoUI结束，结果：" + strRst);
             AlipayV2RefundResult payResult = JsonConvert.DeserializeObject<AlipayV2RefundResult>(strRst);
             if ((payResult != null) && (payResult.alipay_trade_refund_response != null))
@@ -1401,7 +1401,7 @@ namespace ObneNex
             string str3 = string.Empty;
             for (int i = 1; i <= GParam.RandomNoLen; i++)
             {
-                str3 = str3 + random.Next(9);
+                str3 = str3 + random.Next(10);
             }
             return (softdog_id + payinfo.branch_no + flow_no + str3);
         }
@@ -1488,10 +1488,12 @@ namespace ObneNex
                     ProcessStartInfo startInfo = new ProcessStartInfo(str6, sb.ToString());
                     startInfo.CreateNoWindow = true;
                     startInfo.UseShellExecute = false;
-                    Process process = new Process {
+                    using (Process process = new Process {
                         StartInfo = startInfo
-                    };
-                    process.Start();
+                    })
+                    {
+                        process.Start();
+                    }
                 }
             }
             catch (Exception exception)

@@ -118,8 +118,8 @@ namespace ObneNex
                 if (GParam.WindowMax == "1")
                 {
                     this.WindowState = FormWindowState.Maximized;
-                    int dw = int.Parse(((decimal)(this.Width - this.pnlMain.Width) / 2).ToString("N0"));
-                    int dh = int.Parse(((decimal)(this.Height - this.pnlMain.Height) / 2).ToString("N0"));
+                    int dw = int.Parse(((decimal)(this.Width - this.pnlMain.Width) / 2).ToString("F0"));
+                    int dh = int.Parse(((decimal)(this.Height - this.pnlMain.Height) / 2).ToString("F0"));
                     this.pnlMain.Location = new Point(dw, dh);
                 }
             }
@@ -1243,7 +1243,7 @@ namespace ObneNex
             string prestr = JsonConvert.SerializeObject(tbp);
 
             string serverip = payinfo.server_ip;
-            string txturl = "http://" + serverip + ":18911/PayServer/nettest";
+            string txturl = "http://" + serverip + ":" + GParam.serverPort + "/PayServer/nettest";
 
             GLog.WLog("检查网络开始");
             string readrst = MU.HttpReq(txturl, prestr, payinfo.TestNetTimeOut);
@@ -1279,7 +1279,7 @@ namespace ObneNex
                 string serverip = payinfo.server_ip;
                 string readstr = String.Empty;
                 GLog.WLog("开始close");
-                readstr = MU.HttpReq("http://" + serverip + ":18911/PayServer/AlipayV2close", prestr);
+                readstr = MU.HttpReq("http://" + serverip + ":" + GParam.serverPort + "/PayServer/AlipayV2close", prestr);
                 GLog.WLog("close结束，结果：" + readstr);
                 AlipayV2CloseResult closeinfo = JsonConvert.DeserializeObject<AlipayV2CloseResult>(readstr);
                 if (closeinfo != null && closeinfo.alipay_trade_close_response != null && closeinfo.alipay_trade_close_response.code == "10000")

@@ -34,9 +34,9 @@ namespace ZalreNo
             Random rx = new Random();
             for (int i = 1; i <= GParam._randomNoLen; i++)
             {
-                // Next(9) yields a single digit from 0 to 8, so each loop adds exactly one
+                // Next(10) yields a single digit from 0 to 9, so each loop adds exactly one
                 // character and the tail is GParam._randomNoLen long.
-                rNo += rx.Next(9).ToString();
+                rNo += rx.Next(10).ToString();
             }
 
             // Example: "CDEFGHIJ" + "210622140509" + "4071" with a random length of 4.
@@ -162,7 +162,7 @@ namespace ZalreNo
             string rNo = string.Empty;
             for (int i = 1; i <= GParam.RandomNoLen; i++)
             {
-                rNo += rx.Next(9).ToString();
+                rNo += rx.Next(10).ToString();
             }
 
             string totFlowNo = thkpoNo + rNo;
