@@ -325,7 +325,7 @@ namespace ObneNex
         /// <returns></returns>
         public AlipayV2QueryResult QueryCore(int httpTimeOut)
         {
-            this.QueryRst = String.Empty;
+            string queryRst = String.Empty;
             JsonSerializerSettings st = new JsonSerializerSettings();
             st.DefaultValueHandling = DefaultValueHandling.Ignore;
 
@@ -355,16 +355,16 @@ namespace ObneNex
 
             GLog.WLog("查询交易开始");
             System.DateTime dt = DateTime.Now;
-            this.QueryRst = MU.HttpReq(url, jsonstr, httpTimeOut);
+            queryRst = MU.HttpReq(url, jsonstr, httpTimeOut);
             double sec = (DateTime.Now - dt).TotalSeconds;
             string prLogStr = " 耗时：" + sec.ToString("N2") + "秒";
-            GLog.WLog("查询交易结束：" + prLogStr + " 。" + this.QueryRst);
+            GLog.WLog("查询交易结束：" + prLogStr + " 。" + queryRst);
             if (sec >= 6)
             {
                 GLog.WLog("通讯耗时超过6秒" + prLogStr);
             }
 
-            return JsonConvert.DeserializeObject<AlipayV2QueryResult>(this.QueryRst);
+            return JsonConvert.DeserializeObject<AlipayV2QueryResult>(queryRst);
 
 
         }
@@ -387,6 +387,7 @@ namespace ObneNex
             }
         }
         private Exception _exTradePay = null;
+        private AlipayV2PayResult _payRes = null;
         /// <summary>
         /// 处理支付结果
         /// </summary>
@@ -447,7 +448,7 @@ namespace ObneNex
             AlipayV2PayResult payres = null;
             try
             {
-                payres = JsonConvert.DeserializeObject<AlipayV2PayResult>(this.strRst);
+                payres = this._payRes ?? JsonConvert.DeserializeObject<AlipayV2PayResult>(this.strRst);
             }
             catch (Exception ex)
             {
@@ -620,6 +621,7 @@ namespace ObneNex
 
             AlipayV2PayResult payres = null;
             payres = JsonConvert.DeserializeObject<AlipayV2PayResult>(strRst);
+            this._payRes = payres;
 
             if (payres != null && payres.alipay_trade_pay_response != null)
             {
@@ -1023,6 +1025,7 @@ namespace ObneNex
                         pre += " " + ret.sub_msg;
                     }
 
+                    this.LabelReturnMsg = pre;
                     MU.ShowOK_top(pre);
                 }
                 else
