@@ -30,7 +30,7 @@ namespace GalriNex
             PayReturnToProduct rt = new PayReturnToProduct();
             try
             {
-                if (payinfo.is_web == 1)
+                if (payinfo != null && payinfo.is_web == 1)
                 {
                     GLog._isWeb = true;
                 }
@@ -288,8 +288,10 @@ namespace GalriNex
                  
                 Application.EnableVisualStyles();
 
-                FrmMain frm = new FrmMain(payinfo, rt);                
-                frm.ShowDialog();
+                using (FrmMain frm = new FrmMain(payinfo, rt))
+                {
+                    frm.ShowDialog();
+                }
 
 
             }
@@ -313,7 +315,7 @@ namespace GalriNex
         {
 
             bool is_web = false;
-            if (payinfo.is_web == 1)
+            if (payinfo != null && payinfo.is_web == 1)
             {
                 is_web = true;
             }
@@ -1985,8 +1987,10 @@ namespace GalriNex
                 try
                 {
 
-                    FrmVerification frmverifi = new FrmVerification(payinfo, rt);
-                    frmverifi.ShowDialog();
+                    using (FrmVerification frmverifi = new FrmVerification(payinfo, rt))
+                    {
+                        frmverifi.ShowDialog();
+                    }
                 }
                 catch (Exception exPrecrReq)
                 {

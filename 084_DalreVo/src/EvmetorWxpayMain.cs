@@ -30,7 +30,7 @@ namespace DalreVo
             {
                 // Only the exact string "1" switches web mode on, and the flag is set on the
                 // shared GLog before any log line is written.
-                if (payinfo.is_web == "1")
+                if (payinfo != null && payinfo.is_web == "1")
                 {
                     GLog._isWeb = true;
                 }
@@ -241,6 +241,7 @@ namespace DalreVo
                 if (payinfo.interface_type == 0)
                 {
                     main.ShowDialog();
+                    main.Dispose();
                 }
                 else if (payinfo.interface_type == 2)
                 {

@@ -26,7 +26,7 @@ namespace RenmeTo
             try
             {
                 //动态库版本是通过参数payinfo.is_web=1指定的
-                if (payinfo.is_web == 1)
+                if (payinfo != null && payinfo.is_web == 1)
                 {
                     GLog._isWeb = true;
                 }
@@ -268,8 +268,10 @@ namespace RenmeTo
                 }
 
                 Application.EnableVisualStyles();
-                FrmMain fFrmMain = new FrmMain(payinfo, rt);
-                fFrmMain.ShowDialog();
+                using (FrmMain fFrmMain = new FrmMain(payinfo, rt))
+                {
+                    fFrmMain.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
@@ -287,7 +289,7 @@ namespace RenmeTo
         private bool ValidParam(ZalreNoInfo payinfo, PayReturnToProduct rt)
         {
             bool isweb = false;
-            if (payinfo.is_web == 1)
+            if (payinfo != null && payinfo.is_web == 1)
             {
                 isweb = true;
             }
@@ -1639,8 +1641,10 @@ namespace RenmeTo
                 rt.code = ZalreNoReturnCode.FAIL.ToString();
                 try
                 {
-                    FrmVerification ff = new FrmVerification(payinfo, rt);
-                    ff.ShowDialog();
+                    using (FrmVerification ff = new FrmVerification(payinfo, rt))
+                    {
+                        ff.ShowDialog();
+                    }
 
                 }
                 catch (Exception ex1)
