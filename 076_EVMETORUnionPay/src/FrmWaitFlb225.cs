@@ -351,7 +351,7 @@ namespace EVMETOR.UnionPay
                                     // A 3-second pause separates pending queries. The timeout
                                     // branch below retries without one.
                                     System.Threading.Thread.Sleep(3000);
-                                    InovkeQuery(yw, var);
+                                    return InovkeQuery(yw, var);
                                 }
                                 else
                                 {
@@ -365,7 +365,7 @@ namespace EVMETOR.UnionPay
                             else
                             {
                                 System.Threading.Thread.Sleep(3000);
-                                InovkeQuery(yw, var);
+                                return InovkeQuery(yw, var);
                             }
                         }
                         else
@@ -373,19 +373,19 @@ namespace EVMETOR.UnionPay
                             timer1.Enabled = false;
                             LabelReturnMsg = "错误代码：" + respInfo;
                             Close();
-                            return result;
+                            return respInfo;
                         }
                     }
                     else
                     {
                         System.Threading.Thread.Sleep(3000);
-                        InovkeQuery(yw, var);
+                        return InovkeQuery(yw, var);
                     }
                 }
                 catch (WebException wex)
                 {
-                    // Only timeouts lead to another query. Other WebExceptions fall through to the
-                    // final return.
+                    // Only timeouts lead to another query. Other WebExceptions return their
+                    // message.
                     if (wex.Status == WebExceptionStatus.Timeout)
                     {
                         if (kk >= 11)
@@ -397,7 +397,7 @@ namespace EVMETOR.UnionPay
                             if (choice == "是")
                             {
                                 GLog.WriteLog("人工判断为(等待支付后查询)!");
-                                InovkeQuery(yw, var);
+                                return InovkeQuery(yw, var);
                             }
                             else
                             {
@@ -410,8 +410,12 @@ namespace EVMETOR.UnionPay
                         }
                         else
                         {
-                            InovkeQuery(yw, var);
+                            return InovkeQuery(yw, var);
                         }
+                    }
+                    else
+                    {
+                        return wex.Message;
                     }
                 }
             }
@@ -675,11 +679,15 @@ namespace EVMETOR.UnionPay
                 }
                 catch (WebException wex)
                 {
-                    // Only a timeout starts querying. Any other WebException leaves payResult
-                    // empty, which ends as an error with an empty code.
+                    // Only a timeout starts querying. Any other WebException ends as an error
+                    // carrying its message.
                     if (wex.Status == WebExceptionStatus.Timeout)
                     {
                         payResult = InovkeQuery(payType, sysTrace);
+                    }
+                    else
+                    {
+                        payResult = wex.Message;
                     }
                 }
             }
