@@ -249,6 +249,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frmM = new FrmManager_in(input);
                         frmM.ShowDialog();
                         apiret = frmM.Ret;
+                        frmM.Dispose();
                         ls_str = apiret.Msg;
                         break;
 
@@ -273,6 +274,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frmR = new FrmManager_in(input);
                         frmR.ShowDialog();
                         apiret = frmR.Ret;
+                        frmR.Dispose();
                         break;
                     case "M": //异常查询
                         ret.TransType = TransType.Query;
@@ -280,6 +282,7 @@ namespace EVMETOR.UnionPay
                         FrmManager_in frmQ = new FrmManager_in(input);
                         frmQ.ShowDialog();
                         apiret = frmQ.Ret;
+                        frmQ.Dispose();
                         var qr = apiret.Msg;
                         ls_str = qr;
                         break;
