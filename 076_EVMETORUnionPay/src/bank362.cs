@@ -364,6 +364,7 @@ namespace EVMETOR.UnionPay
                     FrmBankSelectquery0981 frmTime = new FrmBankSelectquery0981();
                     frmTime.ShowDialog();
                     isQuery = frmTime.bankNo;
+                    frmTime.Dispose();
                     if (isQuery == "否")
                     {
                         output.MessageText = "操作员人工取消交易查询结果,实际交易结果以机器为准！";
