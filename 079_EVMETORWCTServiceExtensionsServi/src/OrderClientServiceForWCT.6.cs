@@ -84,6 +84,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
             // The dictionary holds one GUID string per key, and that string is the object Monitor
             // locks on. Adding is done under the dictionary's own lock so two threads never create
             // two lock objects for the same key.
+            object __lockObj;
             lock (_wct_checkout_locks)
             {
                 if (!_wct_checkout_locks.ContainsKey(devol_key))
@@ -91,13 +92,14 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     Logger.WriteWCT3Log($"【CheckOutSum #001】 KEY：{devol_key}");
                     _wct_checkout_locks.Add(devol_key, Guid.NewGuid().ToString());
                 }
+                __lockObj = _wct_checkout_locks[devol_key];
             }
             bool __isLock = false;
             try
             {
                 // The wait is at most 15 seconds. If it times out, __isLock stays false, nothing
                 // is processed and the State false result is returned with no message.
-                Monitor.TryEnter(_wct_checkout_locks[devol_key], 15000, ref __isLock);
+                Monitor.TryEnter(__lockObj, 15000, ref __isLock);
                 if (__isLock)
                 {
                     Logger.WriteWCT3Log($"【CheckOutSum #002】结账加锁，超时时间15秒，KEY：{devol_key}");
@@ -219,11 +221,11 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         }
                         else
                         {
-                            Logger.WriteWCT3Log($"【CheckOutSum #009】未能找到对应的会员：{memberno}");
+                            Logger.WriteWCT3Log($"【CheckOutSum #009】未能找到对应的会员：{secmember.memberNo}");
                             return new APIResult()
                             {
                                 State = false,
-                                Msg = $"未能找到对应的会员：{memberno}",
+                                Msg = $"未能找到对应的会员：{secmember.memberNo}",
                             };
                         }
                     }
@@ -345,14 +347,12 @@ namespace EVMETOR.WCTServiceExtensions.Service
             }
             finally
             {
-                // The key is removed after the unlock. A caller already waiting on the old lock
-                // object can then run at the same time as a new caller that creates a fresh object
-                // for the key. The push-record check is what stops a double payment in that case.
+                // The key is kept after the unlock, so every checkout for the same key waits on
+                // the same lock object.
                 if (__isLock)
                 {
                     Logger.WriteWCT3Log($"【CheckOutSum #016】结账执行完成，解锁，KEY：{devol_key}");
-                    Monitor.Exit(_wct_checkout_locks[devol_key]);
-                    _wct_checkout_locks.Remove(devol_key);
+                    Monitor.Exit(__lockObj);
                 }
 
             }
