@@ -246,7 +246,7 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         {
                             retList.ForEach(item =>
                             {
-                                var p = di.Where(s => s.DishNO.Trim().Equals(item.item_no.Trim())).Where(s => s.Spec.Trim().Equals(item.item_spec.Trim())).FirstOrDefault();
+                                var p = di.Where(s => s.DishNO.Trim().Equals(item.item_no.Trim())).Where(s => (s.Spec ?? "").Trim().Equals((item.item_spec ?? "").Trim())).FirstOrDefault();
                                 if (p != null)
                                 {
                                     item.plus_price = p.SpecialPrice;

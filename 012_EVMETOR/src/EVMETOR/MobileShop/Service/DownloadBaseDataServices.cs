@@ -1930,7 +1930,7 @@ namespace EVMETOR.MobileShop.Service
                         {
                             dishList.ForEach(item =>
                             {
-                                var currModel = PMSpeProject.Where(s => s.DishNO.Trim().Equals(item.item_no.Trim())).Where(s => s.Spec.Trim().Equals(item.item_spec.Trim())).FirstOrDefault();
+                                var currModel = PMSpeProject.Where(s => s.DishNO.Trim().Equals(item.item_no.Trim())).Where(s => (s.Spec ?? "").Trim().Equals((item.item_spec ?? "").Trim())).FirstOrDefault();
                                 if (currModel != null)
                                 {
                                     item.plus_price = currModel.SpecialPrice;
