@@ -216,12 +216,12 @@ namespace EVMETOR.WCTServiceExtensions.Service
                         Logger.WriteWCT3WMLog($"存在推送数据：{billno}-{payno},{tempreturnResult}");
                         var stored = JsonConvert.DeserializeObject<APIResult>(tempreturnResult);
                         if (stored == null || stored.State)
-                            return stored ?? new APIResult { State = true };
+                            return resp = stored ?? new APIResult { State = true };
                     }
                     catch (Exception ex)
                     {
                         Logger.WriteWCT3WMLog($"CheckOutSum转换模型失败：{tempreturnResult}\r\n{ex.ToStr()}");
-                        return new APIResult
+                        return resp = new APIResult
                         {
                             State = true,
                             Msg = tempreturnResult
@@ -349,11 +349,18 @@ namespace EVMETOR.WCTServiceExtensions.Service
                 });
 
                 // Sold-out data is uploaded synchronously after every successful or failed payment
-                // that passes the duplicate guard. An exception here is caught below and turns the
-                // response into a failure, which triggers the togo cleanup.
-                var service = new UploadDataServiceForWCT();
-                service.UploadWran();
-                Logger.WriteWCT3WMLog($"上传估清数据完成");
+                // that passes the duplicate guard. An exception here is only logged and does not
+                // change the response.
+                try
+                {
+                    var service = new UploadDataServiceForWCT();
+                    service.UploadWran();
+                    Logger.WriteWCT3WMLog($"上传估清数据完成");
+                }
+                catch (Exception uploadEx)
+                {
+                    Logger.ErrorLog("微餐厅外卖：上传估清数据出错", uploadEx);
+                }
                 return resp;
             }
             catch (Exception ex)

@@ -370,5 +370,27 @@ namespace Enterprise.Tests.Ordering
             Assert.True(config.State, config.Msg);
             Assert.Equal(0, ((ClientConfigModel)config.Data).cbx_mealbox_suit);
         }
+
+        // The cloud sends a takeaway checkout again for a bill already settled: the stored success
+        // is answered and the bill's takeaway record stays.
+        [Fact]
+        public void TakeawayCheckOutSumSentAgainKeepsTheSettledTakeawayRecord()
+        {
+            PrepareBranchDatabase("W1");
+            const string bill = "W261218002", pay = "P261218002";
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute("delete from selrofen_u_togo where ch_billno = @0", bill);
+                db.Execute("insert into selrofen_u_togo (ch_billno, ch_payno, ch_payflag, uuid) values (@0, @1, 'Y', '00000000-0000-0000-0000-000000000002')", bill, pay);
+            }
+            Wct3BusinessService.SaveWCTPush(bill + "-" + pay, "CheckOutSum", JsonConvert.SerializeObject(new APIResult { State = true, Msg = "stored" }));
+
+            Assert.True(new WMOrderClientServiceForWCT().CheckOutSum(bill, pay, "W1", "1", 16m, 0m, 0m, "", "T0001", "", "", "WX", 0m, 0m, 1, 0m, "", 0m, 16m).State);
+
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                Assert.Equal(1, db.ExecuteScalar<int>("select count(*) from selrofen_u_togo where ch_billno = @0", bill));
+            }
+        }
     }
 }
