@@ -46,6 +46,7 @@ namespace EVMETOR.Win.Controls
             set
             {
                 _radius = value;
+                if (_radius <= 0) this.Region = null;
                 // Invalidate leads to WM_PAINT, where WndProc rebuilds the rounded Region with the
                 // new value.
                 this.Invalidate();
@@ -173,6 +174,7 @@ namespace EVMETOR.Win.Controls
                 g.CompositingQuality = CompositingQuality.HighQuality;
                 g.DrawPath(pen, path);
             }
+            path.Dispose();
         }
         #endregion
 
