@@ -157,7 +157,7 @@ namespace EVMETOR.Renbenor.ExControls
                     NodeContent CurNC = new NodeContent() { ColumNo = columNo, ColumName = columName };
 
                     //只拿末级节点
-                    if (columNo.Length % ClsLen == 0)
+                    if (columNo.Length > 0 && columNo.Length % ClsLen == 0)
                     {
                         SetNodeMultiLevel(PreNC, CurNC);
 

@@ -156,7 +156,7 @@ namespace EVMETOR.ExControls
                     CurrNC.ColumName = Name;
                     // Codes whose length is not a multiple of ClsLen are dropped; with ClsLen 2,
                     // "01" and "0102" are kept and "010" is skipped.
-                    if (No.Length % ClsLen == 0)
+                    if (No.Length > 0 && No.Length % ClsLen == 0)
                     {
                         SetNodeMultiLevel(root, CurrNC);
                         // The just-placed row becomes the reference point for the next row.

@@ -283,5 +283,29 @@ namespace Enterprise.Tests.WinControls
                 Assert.Empty(tree.Root.Nodes);
             }
         }
+
+        [Fact]
+        public void TreeFillByLevelLengthLeavesOutARowWithoutACode()
+        {
+            using (Form form = new Form())
+            {
+                EVMETOR.Win.Controls.TreeViewEx tree = new EVMETOR.Win.Controls.TreeViewEx { DispalyNo = false };
+                form.Controls.Add(tree);
+                form.Show();
+                tree.newRoot();
+                System.Data.DataTable table = new System.Data.DataTable();
+                table.Columns.Add("cls_no");
+                table.Columns.Add("cls_name");
+                table.Rows.Add("01", "面包");
+                table.Rows.Add("0101", "吐司");
+                table.Rows.Add("", "未分类");
+                table.Rows.Add("02", "蛋糕");
+
+                tree.TreeNodeFill(table, "商品类别", "cls_no", "cls_name", 2);
+
+                Assert.Equal(new[] { "面包", "蛋糕" }, tree.Root.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                Assert.Equal("吐司", tree.Root.Nodes[0].Nodes[0].Text);
+            }
+        }
     }
 }

@@ -95,10 +95,9 @@ namespace EVMETOR.Win.Controls
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 var row = dt.Rows[i];
-                // Column 0 supplies the tag and column 1 the display text, whatever the passed
-                // column names are.
-                TreeNode newNode = new TreeNode(row[1].ToString());
-                newNode.Tag = row[0].ToString();
+                // The ColumNo column supplies the tag and the ColumName column the display text.
+                TreeNode newNode = new TreeNode(row[ColumName].ToString());
+                newNode.Tag = row[ColumNo].ToString();
                 newNode.ImageIndex = 1;
                 newNode.SelectedImageIndex = 2;
 
@@ -265,11 +264,11 @@ namespace EVMETOR.Win.Controls
                     NodeContent CurNC = new NodeContent();
                     CurNC.ColumNo = columNo;
                     CurNC.ColumName = columName;
-                    // Only rows whose code length is a whole multiple of ClsLen are placed. With
-                    // ClsLen 2, "1101" is kept and "110" is skipped. Rows must come in tree order,
-                    // each child after its parent, because placement depends only on the
-                    // previously placed row.
-                    if (columNo.Length % ClsLen == 0) //24,24,12,8,每级级别长度
+                    // Only rows with a non-empty code whose length is a whole multiple of ClsLen
+                    // are placed. With ClsLen 2, "1101" is kept and "110" is skipped. Rows must come
+                    // in tree order, each child after its parent, because placement depends only on
+                    // the previously placed row.
+                    if (columNo.Length > 0 && columNo.Length % ClsLen == 0) //24,24,12,8,每级级别长度
                     {
                         SetNodeMultiLevel(PreNC, CurNC);
                         PreNC = CurNC;
