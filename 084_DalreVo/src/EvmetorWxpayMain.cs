@@ -241,7 +241,6 @@ namespace DalreVo
                 if (payinfo.interface_type == 0)
                 {
                     main.ShowDialog();
-                    main.Dispose();
                 }
                 else if (payinfo.interface_type == 2)
                 {
@@ -308,6 +307,7 @@ namespace DalreVo
                 {
                     this.FacePayQuery(payinfo, rt);
                 }
+                main.Dispose();
             }
             catch (Exception ex)
             {
