@@ -78,7 +78,7 @@ namespace JalviNo.Dinner.KZClient
                     toDaySaleDataWaitSecond = Convert.ToInt32(strToDaySaleDataWaitSecond);
                 }
 
-                //推送客至订单消息，递归方式不断执行
+                //推送客至订单消息，逐轮不断执行
                 Task tPushOrderNotice = new Task(PushOrderNotice, token);//创建任务，第二个参数可将CancellationToken令牌传递给任务
                 tPushOrderNotice.Start();
 
@@ -102,6 +102,7 @@ namespace JalviNo.Dinner.KZClient
             catch
             {
                 ClientContext.Current.IsCreateWorkJob = false;
+                return;
             }
 
             ClientContext.Current.IsCreateWorkJob = true;
@@ -129,8 +130,8 @@ namespace JalviNo.Dinner.KZClient
                 //线程暂停秒
                 Thread.Sleep((noticeWaitSecond * 1000));
 
-                //递归方式
-                PushOrderNotice();
+                //启动下一轮任务
+                new Task(PushOrderNotice, token).Start();
             }
         }
 
@@ -154,8 +155,8 @@ namespace JalviNo.Dinner.KZClient
                 //线程暂停一天
                 Thread.Sleep(TimeSpan.FromDays(1));
 
-                //递归方式
-                GetDaysSumTotal();
+                //启动下一轮任务
+                new Task(GetDaysSumTotal, token).Start();
             }
         }
 
@@ -183,8 +184,8 @@ namespace JalviNo.Dinner.KZClient
                 //线程暂停秒
                 Thread.Sleep(uploadData * 1000);
 
-                //递归方式
-                UploadData();
+                //启动下一轮任务
+                new Task(UploadData, token).Start();
             }
         }
 
@@ -213,8 +214,8 @@ namespace JalviNo.Dinner.KZClient
                 //线程暂停秒
                 Thread.Sleep(dishWarnWaitSecond * 1000);
 
-                //递归方式
-                PushDishWarnNotice();
+                //启动下一轮任务
+                new Task(PushDishWarnNotice, token).Start();
             }
         }
 
@@ -237,8 +238,8 @@ namespace JalviNo.Dinner.KZClient
                 //线程暂停秒
                 Thread.Sleep(toDaySaleDataWaitSecond * 1000);
 
-                //递归方式
-                PushToDaySaleDataNotice();
+                //启动下一轮任务
+                new Task(PushToDaySaleDataNotice, token).Start();
             }
         }
 
