@@ -45,6 +45,8 @@ namespace JalviNo.Dinner.MobileShop.ClientHost
         public override void OnActionExecuted(HttpActionExecutedContext actionExecutedContext)
         {
             base.OnActionExecuted(actionExecutedContext);
+            if (actionExecutedContext.Response == null)
+                return;
 
             //表示允许跨域请求的域名，*代表允许任何域
             actionExecutedContext.Response.Headers.Add("Access-Control-Allow-Origin", "*");
