@@ -24,7 +24,8 @@ namespace JalviNo.Dinner.MobileShop.ClientHost
 
         private void button2_Click(object sender, EventArgs e)
         {
-            bgWorker4Localhost.RunWorkerAsync();
+            if (!bgWorker4Localhost.IsBusy)
+                bgWorker4Localhost.RunWorkerAsync();
         }
 
         private void bgWorker4Localhost_DoWork(object sender, DoWorkEventArgs e)
