@@ -30,6 +30,11 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
        /// </summary>
        private IDownloadBaseData _downloadService = null;
 
+       /// <summary>
+       /// 上传状态锁
+       /// </summary>
+       private static readonly object _uploadLock = new object();
+
        #endregion
 
        #region 构造函数
@@ -460,7 +465,7 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
                        {
                            // For these products the client ID is read as an 8-character tenant
                            // code followed by a branch number. The ID must have at least 8
-                           // characters, or Substring throws and the layout step is only logged.
+                           // characters, or Substring throws and the download reports failure.
                            // Example: a 11-character ID "ABCDEFGH012" gives tenant "ABCDEFGH" and
                            // branch "012"; an ID of exactly 8 characters gives branch "888".
                            tenantCode = clientId.Substring(0, 8);
@@ -641,6 +646,8 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
                    catch (Exception ex)
                    {
                        ClientLogger.Info("GetBaseCategoryMenuSettingDataForPad error", ex);
+                       result.State = false;
+                       result.Msg = ex.Message;
                    }
                };
            }
@@ -816,22 +823,25 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
         {
             APIResult result = new APIResult() { State = true, Msg= "已通知门店上传数据" };
 
+            bool ownsUpload = false;
             try {
                 // Only one upload runs at a time. A second request gets the current progress text
-                // instead of starting another run. The check and the set below are two separate
-                // steps, so two requests arriving together can both pass the check.
-                if (GlobalSettings.IsUploadingDataFromShop) {
-                    result.State = false;
-                    if (!string.IsNullOrWhiteSpace(GlobalSettings.UploadingDataProcess)) {
-                        result.Msg = GlobalSettings.UploadingDataProcess;
-                    } else {
-                        result.Msg = "基础数据上传中，请稍后...";
+                // instead of starting another run. The check and the set below run under one lock.
+                lock (_uploadLock) {
+                    if (GlobalSettings.IsUploadingDataFromShop) {
+                        result.State = false;
+                        if (!string.IsNullOrWhiteSpace(GlobalSettings.UploadingDataProcess)) {
+                            result.Msg = GlobalSettings.UploadingDataProcess;
+                        } else {
+                            result.Msg = "基础数据上传中，请稍后...";
+                        }
+                        return result;
                     }
-                    return result;
+                    // The finally block clears this flag and the progress text for the request
+                    // that set it, including on early returns and exceptions.
+                    GlobalSettings.IsUploadingDataFromShop = true;
+                    ownsUpload = true;
                 }
-                // The finally block always clears this flag and the progress text, including on
-                // early returns and exceptions.
-                GlobalSettings.IsUploadingDataFromShop = true;
                 Request<DefaultRequest> param = new Request<DefaultRequest>();
                 // An empty request is used here, so the list of data types does not depend on the
                 // calling device.
@@ -945,8 +955,10 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
                 result.State = false;
                 result.Msg = ex.Message;
             } finally {
-                GlobalSettings.IsUploadingDataFromShop = false;
-                GlobalSettings.UploadingDataProcess = "";
+                if (ownsUpload) {
+                    GlobalSettings.IsUploadingDataFromShop = false;
+                    GlobalSettings.UploadingDataProcess = "";
+                }
             }
             return result;
         }
