@@ -236,5 +236,35 @@ namespace Enterprise.Tests.Middleware
             Assert.Equal("T1", (string)type["TypeNo"]);
             Assert.Equal("hot", (string)type["seriesname"]);
         }
+
+        // A pad orders a dish with the same behaviour twice (the host's Confirm): each behaviour
+        // is a memo line of its own and the order is saved.
+        [Fact]
+        public void PadOrderWithTheSameBehaviourTwiceIsSaved()
+        {
+            GlobalConfig.Current.ClientType = "1";
+            ClientConfig.Current.ClientType = "1";
+            ClientConfig.Current.PosNo = "01";
+            ClientConfig.Current.OwnerBranch = new EVMETOR.Middleware.Models.Sys.SysCompanyModel { ChBranchno = "0001" };
+            ConfigureModelMapping.Configure();
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute("delete from selrofen_bt_dish; delete from selrofen_u_tmp_orderdish_memo");
+                db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1) values ('D2', 'tea', 'T1', 8)");
+                db.Execute("insert into selrofen_bt_table (ch_tableno, ch_temp, int_id, vch_tablename, ch_lockflag, ch_kind) values ('A2', 'N', 2, 'A2', 'N', '0')");
+            }
+            OrderService();
+            var dish = new JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.ScanCodeOrderDetailModel { itemno = "D2", item_name = "tea", ordernum = 1, saleprice = 8, behaviors = "M1^ice^1^1^N|M1^ice^1^1^N" };
+            var order = new JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.ScanCodeOrderMasterModel { operId = "7001", Details = new System.Collections.Generic.List<JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.ScanCodeOrderDetailModel> { dish } };
+
+            var placed = new JalviNo.Dinner.MobileShop.ClientService.ClientController.OrderController().Confirm(
+                new RequestBase<JalviNo.Dinner.MobileShop.NetworkMiddleware.Model.ScanCodeOrderMasterModel> { Data = order, evmetor_tno = "A2", evmetor_uuid = "pad-1" });
+
+            Assert.True(placed.State, placed.Msg);
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                Assert.Equal(2, db.ExecuteScalar<int>("select count(*) from selrofen_u_tmp_orderdish_memo where ch_tableno = 'A2' and vch_print_memo = 'ice'"));
+            }
+        }
     }
 }

@@ -100,7 +100,7 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
         [AcceptVerbs("Get", "Post")]
         public APIResult RequestOfflineData(RequestBase<ScanCodeOrderMasterModel> param)
         {
-            if (param == null)
+            if (param == null || param.Data == null)
             {
                 ClientLogger.Info("【###】RequestOfflineData接口的参数为空");
                 return new APIResult { State = false, Msg = "【RequestOfflineData】下单失败，可能原因是您的内部网络不稳定，请重试！" };
@@ -136,7 +136,7 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
             var result = orderService.GetBillNo(tableno, "0", "");
             if (result == null || !result.State)
             {
-                var strMsg = result.Msg;
+                var strMsg = result?.Msg;
                 if (string.IsNullOrWhiteSpace(strMsg))
                 {
                     strMsg = "获取线下开单号失败";
@@ -153,7 +153,7 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
             var ret = orderService.GetOrderIntId(billno, tableno);
             if (ret == null || !ret.State)
             {
-                var strMsg = ret.Msg;
+                var strMsg = ret?.Msg;
                 if (string.IsNullOrWhiteSpace(strMsg))
                 {
                     strMsg = "获取线下菜品IntId失败";
@@ -338,6 +338,8 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
         public APIResult ConfirmPreOrdering(RequestBase<ScanCodeOrderMasterModel> param)
         {
             #region Model转换
+            if (param == null || param.Data == null)
+                return new APIResult { State = false, Msg = "【ConfirmPreOrdering】下单失败，可能原因是您的内部网络不稳定，请重试！" };
             ScanCodeOrderMasterModel order = param.Data;
             string sxid = param.sxid;
             string phoneno = param.phoneno;
@@ -391,6 +393,8 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
                 order.empno = "0000";
             }
             var result = orderService.Confirm(param.evmetor_uuid, jsonDishMemo, jsonMemos, order.personnum ?? 1, order.empno, order.UID, order.operId, "0");
+            if (result == null)
+                return new APIResult { State = false, Msg = "[IOrderServices：Confirm]接口报错" };
             if (result.State == false)
             {
                 MobileCofingContext.Current.WriteLog(string.Format("Confirm 下单失败{0}_{1}_{2}_{3}:{4}", resultValue, memberno, tableno, billno, result.Msg), null);
@@ -735,9 +739,10 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
                         {
                             var behaviorList = JsonConvert.DeserializeObject<List<DishBehavior>>(item.behaviors);
                             string temp_print = "";
+                            int pos = 0;
                             foreach (var behavior in behaviorList)
                             {
-                                int index = behaviorList.IndexOf(behavior) + 1;
+                                int index = ++pos;
                                 if (behavior.QtyFlag == "B")
                                 {
                                     memos.Add(new selrofen_u_orderdish_memo()
@@ -808,12 +813,14 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
                         {
                             List<string> behaviorList = item.behaviors.Split('|').ToList();
                             string temp_print = "";
+                            int pos = 0;
                             foreach (string behavior in behaviorList)
                             {
                                 string[] behaviors = behavior.Split('^');
+                                pos++;
                                 if (behaviors.Length == 5)
                                 {
-                                    int index = behaviorList.IndexOf(behavior) + 1;
+                                    int index = pos;
                                     int int_qty = int.Parse(behaviors[2]);
 
                                     decimal price = 0;
@@ -892,6 +899,7 @@ namespace JalviNo.Dinner.MobileShop.ClientService.ClientController
                 catch (Exception ex)
                 {
                     ClientLogger.Info("item.behaviors Parse Error：" + item.behaviors);   
+                    throw;
                 }
                 model.amt_add = add_price + model.amt_change;
                 list.Add(model);
