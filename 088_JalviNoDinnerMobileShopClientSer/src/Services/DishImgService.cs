@@ -72,7 +72,7 @@ namespace JalviNo.Dinner.MobileShop.ClientService.Services
                     FileStream fileStream = new FileStream(dishImgPath, FileMode.Open, System.IO.FileAccess.Read);
                     result.StatusCode = HttpStatusCode.OK;
                     result.Content = new StreamContent(fileStream);
-                    result.Content.Headers.ContentType = new MediaTypeHeaderValue("image/jpeg");
+                    result.Content.Headers.ContentType = new MediaTypeHeaderValue(dishImgPath.EndsWith(".png", StringComparison.Ordinal) ? "image/png" : dishImgPath.EndsWith(".gif", StringComparison.Ordinal) ? "image/gif" : "image/jpeg");
                     return result;
                 }
             }
