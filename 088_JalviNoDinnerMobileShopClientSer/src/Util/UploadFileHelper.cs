@@ -18,8 +18,7 @@ namespace JalviNo.Dinner.MobileShop.ClientService.Util
             try
             {
                 WebClient webClient = new WebClient();
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3
-                    | SecurityProtocolType.Tls
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls
                     | SecurityProtocolType.Tls11
                     | SecurityProtocolType.Tls12;  //Type of encryption
                 byte[] bytes = webClient.UploadFile("https://img2.imagehost.example/wct3/api/Upload/File", "POST", fileName);
