@@ -81,6 +81,8 @@ namespace JalviNo.Dinner.WCT3.Client
 		/// </summary>
 		static void ScanPushMessage()
         {
+			while (!tokenSource.Token.IsCancellationRequested)
+			{
 			try
 			{
 				tokenSource.Token.ThrowIfCancellationRequested();
@@ -93,11 +95,10 @@ namespace JalviNo.Dinner.WCT3.Client
 			finally
 			{
 				// Because the sleep is in finally, a failed pass is logged and retried after the
-				// same 60 seconds as a successful one. The loop continues by the method calling
-				// itself.
+				// same 60 seconds as a successful one. The loop repeats until the worker is
+				// cancelled.
 				Thread.Sleep(1000 * 60);
-				//递归
-				ScanPushMessage();
+			}
 			}
 		}
 
@@ -106,6 +107,8 @@ namespace JalviNo.Dinner.WCT3.Client
         /// </summary>
         static void ScanRedPack()
         {
+			while (!tokenSource.Token.IsCancellationRequested)
+			{
 			try
 			{
 				tokenSource.Token.ThrowIfCancellationRequested();
@@ -120,8 +123,7 @@ namespace JalviNo.Dinner.WCT3.Client
 			finally
 			{
 				Thread.Sleep(1000 * 60);
-				//递归
-				ScanRedPack();
+			}
 			}
 		}
         /// <summary>
@@ -151,6 +153,8 @@ namespace JalviNo.Dinner.WCT3.Client
         /// </summary>
         public static void ScanItemWarn()
         {
+			while (!tokenSource.Token.IsCancellationRequested)
+			{
 			try
 			{
 				tokenSource.Token.ThrowIfCancellationRequested();
@@ -171,7 +175,7 @@ namespace JalviNo.Dinner.WCT3.Client
                     time = Convert.ToInt32(timeStr);
                 }
                 Thread.Sleep(time);
-                ScanItemWarn();
+			}
 			}
 		}
         /// <summary>
@@ -179,6 +183,8 @@ namespace JalviNo.Dinner.WCT3.Client
         /// </summary>
         public static void ScanUpload()
         {
+            while (!tokenSource.Token.IsCancellationRequested)
+            {
             try
             {
                 tokenSource.Token.ThrowIfCancellationRequested();
@@ -198,7 +204,7 @@ namespace JalviNo.Dinner.WCT3.Client
                     interval = Convert.ToInt32(intervalStr);
                 }
                 Thread.Sleep(TimeSpan.FromMinutes(interval));
-                ScanUpload();
+            }
             }
         }
         /// <summary>
