@@ -92,7 +92,7 @@ namespace JalviNo.Dinner.WCT3.Client
                 //计算当前桌台md5值
                 MD5 md5Hash = MD5.Create();
                 //生成当前MD5值  
-                string json = JsonConvert.SerializeObject(list);
+                string json = string.Join("|", strCode, ClientContext.Current.ShopId, ClientContext.Current.RealBranchNo, JsonConvert.SerializeObject(list));
                 //先将字符串转化为字节数组  
                 Byte[] bytes = Encoding.UTF8.GetBytes(json);
                 byte[] retVal = md5Hash.ComputeHash(bytes);
@@ -101,10 +101,11 @@ namespace JalviNo.Dinner.WCT3.Client
                 {
                     sb.Append(retVal[i].ToString("X2"));
                 }
-                // The hash covers the JSON of the whole table list, as 32 uppercase hex
+                // The hash covers the base code address, shop id, branch number and the JSON of the
+                // whole table list, as 32 uppercase hex
                 // characters. Any change in number, name, count or order regenerates every image,
                 // and an unchanged list keeps the existing folder.
-                if (savedMD5 == sb.ToString())
+                if (savedMD5 == sb.ToString() && Directory.Exists(path))
                 {
                     return;
                 }
@@ -147,6 +148,7 @@ namespace JalviNo.Dinner.WCT3.Client
             catch (Exception ex)
             {
                 ClientLogger.Error("二维码生成失败", ex);
+                throw;
             }
 
         }
@@ -176,14 +178,15 @@ namespace JalviNo.Dinner.WCT3.Client
         /// <param name="e"></param>
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (!Directory.Exists(path))
+            if (e.Error != null || !Directory.Exists(path))
             {
                 MessageBox.Show("二维码生成失败，请重新生成");
+                this.Close();
             }
             else
             {
                 // This opens the folder in the shell and closes the dialog. If the folder is
-                // missing, the dialog stays open behind the message.
+                // missing, the dialog closes after the message.
                 Process.Start(path);
                 this.Close();
             }
