@@ -280,9 +280,9 @@ namespace JalviNo.Dinner.WCT3.Client
                                     DialogResult result = MessageBox.Show(string.Format("已经存在商户编号{0}，是否确定更新商户编号为{1}？", wctCfg.ShopId, loginRet.Data.Shopid), "提示", msgButtons);
                                     if (result == DialogResult.OK)
                                     {
+                                        config1.ShopId = loginRet.Data.Shopid;
                                         if (ClientContext.Current.FracnchNo == "00")
                                         {
-                                            config1.ShopId = loginRet.Data.Shopid;
                                             wctConfigService.SaveWctConfigToDB(config1);
                                             wctConfigService.SaveHelperAccount(wctCfg.PhoneNo, wctCfg.PassWord, config1.ShopId);
                                         }
@@ -339,7 +339,7 @@ namespace JalviNo.Dinner.WCT3.Client
                                 if (!string.IsNullOrEmpty(wctCfg.PhoneNo) && !string.IsNullOrEmpty(wctCfg.PassWord))
                                 {
                                     APIResult<EvmetorMember> loginRetPool = APIUtil.Instance.UserLogin(wctCfg.PhoneNo, wctCfg.PassWord);
-                                    if (loginRetPool != null && loginRetPool.State)
+                                    if (loginRetPool != null)
                                     {
                                         if (loginRetPool != null && loginRetPool.State)
                                         {
@@ -376,11 +376,6 @@ namespace JalviNo.Dinner.WCT3.Client
 
                                             wctConfigService.SaveWctConfigToDB(config1);
                                             wctConfigService.SaveHelperAccount(wctCfg.PhoneNo, wctCfg.PassWord, config1.ShopId);
-                                            // The shop number is set back to the previously stored
-                                            // value after saving; the context's ShopId was already
-                                            // set from the server, but it is overwritten later
-                                            // from config1.
-                                            config1.ShopId = wctCfg.ShopId;
                                             waitDlg.Close();
                                             waitDlg.Dispose();
                                             break;
