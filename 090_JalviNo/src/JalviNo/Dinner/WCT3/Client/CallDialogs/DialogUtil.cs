@@ -22,6 +22,8 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
 
         public static  void OpenFormFromAPICall(Type formType)
         {
+            lock (LOCK_ITEM)
+            {
             if (!openlist.ContainsKey(formType))
                 lock (LOCK_ITEM)
                 {
@@ -42,7 +44,8 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
                             MainForm.OpenForm(formType);
                             // Cleared only after OpenForm returns on the UI thread, so later
                             // requests for this type are accepted again.
-                            openlist[formType] = false;
+                            lock (LOCK_ITEM)
+                                openlist[formType] = false;
                         }));
                     }
                     else
@@ -53,6 +56,7 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
             else
             {
                 ClientLogger.Error("请不要重复开启窗口：" + formType.FullName, null);
+            }
             }
             
         }
