@@ -13,6 +13,18 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
 
         private static Dictionary<Type, bool> openlist = new Dictionary<Type, bool>();
 
+        private static bool IsListed(Type formType)
+        {
+            lock (LOCK_ITEM)
+                return openlist.ContainsKey(formType);
+        }
+
+        private static bool IsOpen(Type formType)
+        {
+            lock (LOCK_ITEM)
+                return openlist[formType];
+        }
+
         public static MainCentetForm2 MainForm
         {
             get;
@@ -21,13 +33,13 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
 
         public static void OpenFormFromAPICall(Type formType)
         {
-            if (!openlist.ContainsKey(formType))
+            if (!IsListed(formType))
                 lock (LOCK_ITEM)
                 {
                     if (!openlist.ContainsKey(formType))
                         openlist.Add(formType, false);
                 }
-            if (!openlist[formType])
+            if (!IsOpen(formType))
             {
                 lock (LOCK_ITEM)
                 {
@@ -41,7 +53,8 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
                             MainForm.OpenForm(formType);
                             // Reset after OpenForm returns, allowing this type to be requested
                             // again.
-                            openlist[formType] = false;
+                            lock (LOCK_ITEM)
+                                openlist[formType] = false;
                         }));
                     }
                     else
