@@ -48,6 +48,8 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
 
         private bool onupload = false;
 
+        private bool uploadFailed = false;
+
 
 
         private void UploadDialog_Load(object sender, EventArgs e)
@@ -87,15 +89,17 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
                         if (!result.State)
                         {
                             ClientLogger.Error(string.Format("url:{0}||data:{1}", url, str), null);
+                            uploadFailed = true;
                             AddListLog(string.Format("上传数据失败,原因：{0}", result.Msg));
                         }
                         else
                         {
                             // The reply's Data is read as the number of rows the service stored
-                            // for this batch. A mismatch is only written to the log.
+                            // for this batch. A mismatch is logged and marks the upload as failed.
                             if (send.Count != Convert.ToInt32(result.Data))
                             {
                                 AddListLog(string.Format("上传数据失败，本次上传条数{0}，线上接收到数据条数{1}", send.Count, result.Data));
+                                uploadFailed = true;
                             }
                         }
 
@@ -107,6 +111,7 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
                     // Exceptions from the post are logged with the batch's JSON and the next batch
                     // still runs.
                     ClientLogger.Error(string.Format("url:{0}||data:{1}", url, str), ex);
+                    uploadFailed = true;
                 }
 
                 // Progress counts rows sent, including rows of batches that failed or were
@@ -148,6 +153,7 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
             AddListLog("开始上传");
             labWarm.Visible = true;
             btnUpload.Enabled = false;
+            uploadFailed = false;
             // The three modes are compared separately. "1" uploads only points-shop goods, "2"
             // uploads the dishes and related data, and "3" uploads both.
             if (ClientContext.Current.HelperMode == "1")
@@ -220,16 +226,19 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
             content.Headers.Add("secretSign", secretSign);
             // Blocks the calling thread for up to the 3-minute timeout. Any status other than 200
             // returns null, so callers must check for null.
-            var httpclientres = httpclient.PostAsync(apiurl, content).Result;
-            if (httpclientres.StatusCode == HttpStatusCode.OK)
+            using (httpclient)
+            using (var httpclientres = httpclient.PostAsync(apiurl, content).Result)
             {
-                var strcontent = httpclientres.Content.ReadAsStringAsync().Result;
-                T result = null;
-                result = JsonConvert.DeserializeObject<T>(strcontent);
+                if (httpclientres.StatusCode == HttpStatusCode.OK)
+                {
+                    var strcontent = httpclientres.Content.ReadAsStringAsync().Result;
+                    T result = null;
+                    result = JsonConvert.DeserializeObject<T>(strcontent);
 
-                return result;
+                    return result;
+                }
+                return null;
             }
-            return null;
         }
 
         /// <summary>
@@ -353,9 +362,19 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
                 AddListLog(string.Format("数据上传完成"));
                 progressBar1.Value = count;
 
-                // This must come after every Temp batch, since it names the same uploadid. Batches
-                // that failed above are not resent before it.
+                // This must come after every Temp batch, since it names the same uploadid. If any
+                // batch failed above, nothing is applied.
+                if (uploadFailed)
+                {
+                    MessageBox.Show("部分数据上传失败，本次上传未生效，请重新上传");
+                    return;
+                }
                 var response = Utils.Post<APIResult>(apiurl + string.Format("UploadAllData?id={0}&shopid={1}&branchno={2}", uploadid, ClientContext.Current.ShopId, ClientContext.Current.RealBranchNo), "", true);
+                if (response == null || !response.State)
+                {
+                    MessageBox.Show(string.Format("上传数据失败,原因：{0}", response == null ? "" : response.Msg));
+                    return;
+                }
                 UpLoadDataMgr.lastUploadTime = DateTime.Now;
                 MessageBox.Show("上传完成，成功上传" + count + "条数据");
                 APIUtil.Instance.ClearBranchDKCache();
@@ -416,7 +435,17 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
                 AddListLog(string.Format("积分商城数据上传完成"));
                 progressBar1.Value = count;
 
+                if (uploadFailed)
+                {
+                    MessageBox.Show("部分数据上传失败，本次上传未生效，请重新上传");
+                    return;
+                }
                 var response = Utils.Post<APIResult>(apiurl + string.Format("UploadAllData1?id={0}&shopid={1}", uploadid, ClientContext.Current.ShopId), "", true);
+                if (response == null || !response.State)
+                {
+                    MessageBox.Show(string.Format("上传数据失败,原因：{0}", response == null ? "" : response.Msg));
+                    return;
+                }
 
                 MessageBox.Show("上传完成，成功上传" + count + "条数据");
             }
@@ -560,7 +589,17 @@ namespace JalviNo.Dinner.WCT3.Client.CallDialogs
                 AddListLog(string.Format("数据上传完成"));
                 progressBar1.Value = count;
 
+                if (uploadFailed)
+                {
+                    MessageBox.Show("部分数据上传失败，本次上传未生效，请重新上传");
+                    return;
+                }
                 var response = Utils.Post<APIResult>(apiurl + string.Format("UploadAllData2?id={0}&shopid={1}&branchno={2}", uploadid, ClientContext.Current.ShopId, ClientContext.Current.RealBranchNo), "", true);
+                if (response == null || !response.State)
+                {
+                    MessageBox.Show(string.Format("上传数据失败,原因：{0}", response == null ? "" : response.Msg));
+                    return;
+                }
                 UpLoadDataMgr.lastUploadTime = DateTime.Now;
                 MessageBox.Show("上传完成，成功上传" + count + "条数据");
                 APIUtil.Instance.ClearBranchDKCache();
