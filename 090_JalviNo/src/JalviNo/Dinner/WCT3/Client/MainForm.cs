@@ -136,6 +136,9 @@ namespace JalviNo.Dinner.WCT3.Client
         [DllImportAttribute("user32.dll")]
         public static extern int GetWindowText(IntPtr hWnd, ref string strBuffer, int nSize);
 
+        [DllImportAttribute("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
 
         /// <summary>
         /// 聚焦面板
@@ -355,10 +358,15 @@ namespace JalviNo.Dinner.WCT3.Client
         private Icon ConvertBitmap2Ico(Bitmap bitmap)
         {
             // The image is scaled to 32×32 before becoming the tray icon.
-            Bitmap bt = new Bitmap(bitmap, new Size(32, 32));
-            IntPtr Hicon = bt.GetHicon();
-            Icon icon = Icon.FromHandle(Hicon);
-            return icon;
+            using (Bitmap bt = new Bitmap(bitmap, new Size(32, 32)))
+            {
+                IntPtr Hicon = bt.GetHicon();
+                Icon icon = (Icon)Icon.FromHandle(Hicon).Clone();
+                // user32 stands only on Windows; elsewhere the call would throw.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    DestroyIcon(Hicon);
+                return icon;
+            }
         }
         /// <summary>
         /// 被服务器通知下线事件
@@ -602,8 +610,15 @@ namespace JalviNo.Dinner.WCT3.Client
             server = new HttpSelfHostServer(host);
 
             // Wait blocks this worker thread until the listener is open. Any failure while opening
-            // ends the worker with that exception.
-            server.OpenAsync().Wait();
+            // is logged.
+            try
+            {
+                server.OpenAsync().Wait();
+            }
+            catch (Exception ex)
+            {
+                ClientLogger.Error("本地HTTP服务启动失败:" + ex.GetBaseException().Message, null);
+            }
         }
         private void btnConfig_Click(object sender, EventArgs e)
         {
@@ -682,7 +697,8 @@ namespace JalviNo.Dinner.WCT3.Client
         private void notifyIcon1_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             // This restores the window state and the taskbar entry after pic_min_Click minimized
-            // it to the tray.
+            // it to the tray, and shows the window again after it was hidden.
+            this.Show();
             this.WindowState = FormWindowState.Normal;
             this.ShowInTaskbar = true;
         }
