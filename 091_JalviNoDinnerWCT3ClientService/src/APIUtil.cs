@@ -90,7 +90,7 @@ namespace JalviNo.Dinner.WCT3.ClientService
         /// <returns></returns>
         public APIResult<EvmetorMember> UserLogin(string userid, string password)
         {
-            var url = apiRoot + string.Format("api/account/login/{0}/{1}", userid.Trim(), Base64Helper.Base64Encode(password.Trim()));
+            var url = apiRoot + string.Format("api/account/login/{0}/{1}", Uri.EscapeDataString(userid.Trim()), Uri.EscapeDataString(Base64Helper.Base64Encode(password.Trim())));
             var response = GetRequest(url, false);
             if (string.IsNullOrEmpty(response))
             {
@@ -124,11 +124,13 @@ namespace JalviNo.Dinner.WCT3.ClientService
             try
             {
 
-                WebClient client = new WebClient();
-                client.Encoding = Encoding.UTF8;
+                using (WebClient client = new WebClient())
+                {
+                    client.Encoding = Encoding.UTF8;
 
 
-                str = client.DownloadString(url);
+                    str = client.DownloadString(url);
+                }
             }
             catch (Exception ex)
             {
@@ -145,11 +147,13 @@ namespace JalviNo.Dinner.WCT3.ClientService
             try
             {
 
-                WebClient client = new WebClient();
-                client.Encoding = Encoding.UTF8;
+                using (WebClient client = new WebClient())
+                {
+                    client.Encoding = Encoding.UTF8;
 
 
-                str = client.DownloadString(url);
+                    str = client.DownloadString(url);
+                }
             }
             catch (Exception ex)
             {
@@ -203,7 +207,7 @@ namespace JalviNo.Dinner.WCT3.ClientService
         {
             if (list.Count == 0) return uploadCount;
             int loopCount = 0;
-            while (loopCount * uploadSize <= list.Count)
+            while (loopCount * uploadSize < list.Count)
             {
                 List<T> jsonlist = list.Skip(loopCount * uploadSize).Take(uploadSize).ToList();
 
