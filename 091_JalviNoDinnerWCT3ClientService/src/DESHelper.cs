@@ -151,9 +151,10 @@ namespace JalviNo.Dinner.WCT3.ClientService
                     throw new Exception("未支持的产品类型");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return "";
+                ClientService.ClientLogger.Error("加解密失败", ex);
+                throw new Exception("加解密失败", ex);
             }
         }
 

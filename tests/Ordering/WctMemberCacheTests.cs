@@ -66,5 +66,21 @@ namespace Enterprise.Tests.Ordering
                 cmd.ExecuteNonQuery();
             }
         }
+
+        [Fact]
+        public void BalanceThatCannotBeEncryptedFailsInsteadOfGivingAnEmptyAmount()
+        {
+            ClientLogger.Init();
+            string savedProduct = ClientContext.Current.ProductCode;
+            ClientContext.Current.ProductCode = "issposv1"; // a product the helper has no fee algorithm for
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => DESHelper.MemAmountEncrypt(150m));
+            }
+            finally
+            {
+                ClientContext.Current.ProductCode = savedProduct;
+            }
+        }
     }
 }
