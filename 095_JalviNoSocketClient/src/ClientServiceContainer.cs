@@ -257,7 +257,14 @@ namespace JalviNo.SocketClient
 
                     JalviNoContext.SetIsWWW(true);
 
-                    result = method.Invoke(server, parames.ToArray());
+                    try
+                    {
+                        result = method.Invoke(server, parames.ToArray());
+                    }
+                    catch (TargetInvocationException tex) when (tex.InnerException is ClientBusinessException)
+                    {
+                        throw tex.InnerException;
+                    }
                     if (result == null)
                         return "[CR_NULL]";
 

@@ -169,14 +169,15 @@ namespace EVMETOR.DeliveryService.Socket
                             }
                         }
 
-                        // Reflection wraps exceptions thrown by the method in
-                        // TargetInvocationException, so a ClientBusinessException raised inside
-                        // reaches the general catch.
                         return mi.Invoke(obj, argList.ToArray());
                     }
                     catch (ClientBusinessException e)
                     {
                         return $"[MSG:]{e.Message}";
+                    }
+                    catch (TargetInvocationException e) when (e.InnerException is ClientBusinessException)
+                    {
+                        return $"[MSG:]{e.InnerException.Message}";
                     }
                     catch (Exception e)
                     {

@@ -197,6 +197,11 @@ namespace JalviNo.Dinner.WCT3.ClientService.ServiceContainer
                         ClientLogger.Error($@"[MSG:]线上调用接口{interfaceName} {methodName}失败 错误信息：{ex.Message}");
                         return $@"[MSG:]{ex.Message}";
                     }
+                    catch (TargetInvocationException ex) when (ex.InnerException is ClientBusinessException)
+                    {
+                        ClientLogger.Error($@"[MSG:]线上调用接口{interfaceName} {methodName}失败 错误信息：{ex.InnerException.Message}");
+                        return $@"[MSG:]{ex.InnerException.Message}";
+                    }
 
                     catch (Exception ex)
                     {
