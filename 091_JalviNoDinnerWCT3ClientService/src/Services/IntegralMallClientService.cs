@@ -99,9 +99,10 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                 // Calls the procedure as a stored procedure with bound parameters, so the debug
                 // text logged above has no effect on what runs. A parameter that is added with a
                 // null value is bound as NULL rather than being dropped.
-                var reader = Conn.ExecuteReader($"pr_wct_push_wx_sim_order", pa, null, null, CommandType.StoredProcedure);
                 string retcode = "";
                 string retmess = "";
+                using (var reader = Conn.ExecuteReader($"pr_wct_push_wx_sim_order", pa, null, null, CommandType.StoredProcedure))
+                {
                 // If the procedure returns several rows, only the last row's code and message are
                 // kept. If it returns no rows, retcode stays "" and the call is reported as a
                 // success.
@@ -113,6 +114,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                     retmess = reader.GetString(1);
                 }
                 reader.Close();
+                }
                 ClientLogger.Info($"pr_wct_push_wx_sim_order retcode:{retcode}" + " retmess:" + retmess + "");
                 // Only the exact code "N" counts as a rejection. Any other value, including an
                 // empty code, returns State = true.
@@ -317,15 +319,17 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                 // The operation type "0" is passed as a string. The meaning of its values lives in
                 // the procedure.
                 pa2.Add("@opertype", "0");
-                var reader = Conn.ExecuteReader($"pr_wct_push_wx_sim_order_prod", pa2, null, null, CommandType.StoredProcedure);
                 string retcode = "";
                 string retmess = "";
+                using (var reader = Conn.ExecuteReader($"pr_wct_push_wx_sim_order_prod", pa2, null, null, CommandType.StoredProcedure))
+                {
                 while (reader.Read())
                 {
                     retcode = reader.GetString(0);
                     retmess = reader.GetString(1);
                 }
                 reader.Close();
+                }
                 ClientLogger.Info($"pr_wct_push_wx_sim_order_prod retcode '{order.master.order_sn}','0' retcode:{retcode}" + " retmess:" + retmess + "");
                 // As in CreateOrderNoPay, only "N" counts as failure. When the procedure returns
                 // no rows, the result is treated as success.
