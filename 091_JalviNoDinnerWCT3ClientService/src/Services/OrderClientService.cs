@@ -1194,10 +1194,15 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services {
                     return result3;
                 }
             }
-            // The result of this points-deduction line is not checked. A failure here does not
-            // roll back the checkout.
+            // A failure of this points-deduction line rolls back the checkout like the others.
             if(intducpoint>0 && intducamt > 0) {
                 var result3 = CheckOutDetail(payno, "Z3", intducamt, 0, "", memberno, "", membername,  cardno, card_remain, card_point, 0, vch_tel, billno, 0, trans, wx_sub_openid,intducpoint);
+                if (!result3.State) {
+                    trans.Rollback();
+                    Conn.Close();
+                    this.CheckOutBalanceError(billno, payno, tableno, allamt, result3.Msg);
+                    return result3;
+                }
             }
             // Any nonzero rounding amount, positive or negative, is recorded as an "XX" line.
             if (mlje != 0) {
@@ -1656,7 +1661,8 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services {
             if (isDiscount) {
                 var ress = CheckPay(billno, tableno, kind);
                 if (!ress.State) return ress;
-                TableWaitBalacnce(billno, tableno);
+                var wres = TableWaitBalacnce(billno, tableno);
+                if (!wres.State) return wres;
                 var res = OrderDishDis(billno, memberJson, disfav_memo);
                 if (!res.State) return res;
             }
