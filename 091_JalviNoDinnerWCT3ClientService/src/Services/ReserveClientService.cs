@@ -91,8 +91,8 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                 // reported as failed.
                 while (reader.Read())
                 {
-                    issuccess = reader.GetString(0);
-                    message = reader.GetString(1);
+                    issuccess = reader.IsDBNull(0) ? "" : reader.GetString(0);
+                    message = reader.IsDBNull(1) ? "" : reader.GetString(1);
                 }
                 reader.Close();
                 ClientLogger.Info(string.Format("pr_wct_book_save 执行结果：{0}，message：{1}", issuccess, message));
@@ -143,8 +143,8 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                 string message = "";
                 while (reader.Read())
                 {
-                    issuccess = reader.GetString(0);
-                    message = reader.GetString(1);
+                    issuccess = reader.IsDBNull(0) ? "" : reader.GetString(0);
+                    message = reader.IsDBNull(1) ? "" : reader.GetString(1);
                 }
                 reader.Close();
                 ClientLogger.Info(string.Format("pr_wct_book_save 执行结果：{0}，message：{1}", issuccess, message));
@@ -258,9 +258,8 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
             IDbTransaction transaction = Conn.BeginTransaction();
             try
             {
-                // DeleteDish catches and only logs its own exceptions, so a failed delete does not
-                // roll back; the inserts then run against whatever dishes are still stored for
-                // this booking.
+                // DeleteDish logs and rethrows its own exceptions, so a failed delete rolls back
+                // the transaction before any insert runs.
                 DeleteDish(ReserveId, transaction);
                 // Each insert throws straight into the catch below, so the first failing dish or
                 // memo rolls back the delete and every row written before it.
@@ -305,8 +304,8 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                     // This procedure returns the message in column 0 and the flag in column 1, the
                     // reverse of the booking procedures, and the result is only logged, never
                     // checked.
-                    message = reader.GetString(0);
-                    issuccess = reader.GetString(1);
+                    message = reader.IsDBNull(0) ? "" : reader.GetString(0);
+                    issuccess = reader.IsDBNull(1) ? "" : reader.GetString(1);
                 }
                 reader.Close();
                 ClientLogger.Info(string.Format("pr_wct_orderdish_delete_forbook '{0}' 结果：{1}:message:{2}", ReserveId, message, issuccess));
@@ -314,6 +313,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
             catch (Exception ex)
             {
                 ClientLogger.Error("pr_wct_orderdish_delete_forbook", ex);
+                throw;
             }
         }
 
