@@ -42,10 +42,10 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                         // filled it.
                         if (string.IsNullOrEmpty(clientVersion))
                         {
-                            // The field is built by appending below, so it must start empty. If
+                            // The value is built by appending below, so it must start empty. If
                             // the procedure returns no rows it stays empty and the next call
                             // queries again.
-                            clientVersion = "";
+                            string version = "";
                             DynamicParameters paramerter = new DynamicParameters();
                             ClientLogger.Info($"call " +
                                 $"pr_wxsf_get_prod_ver");
@@ -55,11 +55,12 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                             // "A@BC@D".
                             while (reader.Read())
                             {
-                                clientVersion += reader.GetString(3);
-                                clientVersion += "@";
-                                clientVersion += reader.GetString(2);
+                                version += reader.GetString(3);
+                                version += "@";
+                                version += reader.GetString(2);
                             }
                             reader.Close();
+                            clientVersion = version;
                         }
                     }
 
