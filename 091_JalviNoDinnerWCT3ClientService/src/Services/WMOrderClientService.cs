@@ -51,16 +51,14 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                 billno = dishes.First().billno;
                 tableno = dishes.First().tableno;
 
-                // Finnish opens its own connection and transaction. Its State decides whether this
-                // transaction commits.
+                // Finnish opens its own connection and transaction, so the dish lines are
+                // committed before it runs.
+                transaction.Commit();
                 result = Finnish(billno, vch_address, vch_person, vch_tel, dt_deliver, payno, ch_wxpayno, vch_wbillno, dayseq, vch_memo);
                 if (!result.State)
                 {
-                    transaction.Rollback();
                     return result;
                 }
-
-                transaction.Commit();
             }
 
             catch (Exception ex)
@@ -1269,7 +1267,13 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                 var retDetail = CheckOutDetail(payno, "Z3", intducamt,
                        decimal.Zero, "", memberno, "", membername, cardno,
                        card_remain, card_point, decimal.Zero, vch_tel, billno, decimal.Zero, transaction, wx_sub_openid, intducpoint);
-
+                if (!retDetail.State)
+                {
+                    transaction.Rollback();
+                    Conn.Close();
+                    CheckOutBalanceError(billno, payno, tableno, checkAmt, retDetail.Msg, addRessType);
+                    return retDetail;
+                }
             }
 
             // A negative MJJE is booked as a positive "YY" member-discount row. For example, -5
@@ -1526,8 +1530,6 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                 parm.Add("@balance_type", isRetry ? "1" : "0");
                 ClientLogger.Info(string.Format("pr_wct_checkout_balance '{0}','{1}',{2},'{4}','{3}'", payno, kind,
                             personnum, isRetry ? "1" : "0", type));
-                var reader = Conn.ExecuteReader("pr_wct_checkout_balance", parm, commandType: CommandType.StoredProcedure, transaction: transaction);
-
                 string retcode = "";
                 string retmess = "";
                 string billno = "";
@@ -1535,23 +1537,26 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                 string getfoodno = "";
                 string cost = "";
                 string plusdiscount = "";
-                while (reader.Read())
+                using (var reader = Conn.ExecuteReader("pr_wct_checkout_balance", parm, commandType: CommandType.StoredProcedure, transaction: transaction))
                 {
-                    retcode = reader.GetString(0);
-                    retmess = reader.GetString(1);
-                    billno = reader.GetString(2);
-                    tableno = reader.GetString(3);
-                    // payno is reassigned from column 4. That value is used only in the log line
-                    // below, because the parameter was already sent.
-                    payno = reader.GetString(4);
-                    getfoodno = reader.GetValue(5).ToStr("");
-                    if (ClientContext.Current.Isissrestv8)
+                    while (reader.Read())
                     {
-                        cost = reader.GetValue(6).ToStr("");
-                        plusdiscount = reader.GetValue(7).ToStr("");
+                        retcode = reader.GetString(0);
+                        retmess = reader.GetString(1);
+                        billno = reader.GetString(2);
+                        tableno = reader.GetString(3);
+                        // payno is reassigned from column 4. That value is used only in the log line
+                        // below, because the parameter was already sent.
+                        payno = reader.GetString(4);
+                        getfoodno = reader.GetValue(5).ToStr("");
+                        if (ClientContext.Current.Isissrestv8)
+                        {
+                            cost = reader.GetValue(6).ToStr("");
+                            plusdiscount = reader.GetValue(7).ToStr("");
+                        }
                     }
+                    reader.Close();
                 }
-                reader.Close();
                 var logsql = string.Format("pr_wct_checkout_balance 返回值 retcode:{0},retmess:{1}:billno:{2},tableno:{3},payno:{4},getfoodno:{5}", retcode, retmess, billno, tableno, payno, getfoodno);
                 var retval = getfoodno;
                 if (ClientContext.Current.Isissrestv8)
@@ -1633,15 +1638,16 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                     parm.Add("plus_id", plusid);
                 }
 
-                var reader = Conn.ExecuteReader("pr_wct_checkout", parm, commandType: CommandType.StoredProcedure, transaction: transaction);
-
                 string retcode = "", retmess = "";
-                while (reader.Read())
+                using (var reader = Conn.ExecuteReader("pr_wct_checkout", parm, commandType: CommandType.StoredProcedure, transaction: transaction))
                 {
-                    retcode = reader.GetString(0);
-                    retmess = reader.GetString(1);
+                    while (reader.Read())
+                    {
+                        retcode = reader.GetString(0);
+                        retmess = reader.GetString(1);
+                    }
+                    reader.Close();
                 }
-                reader.Close();
 
                 var logsql = string.Format("pr_wct_checkout '{0}','{1}','{2}','{3}',{4},{5},{6},{7},'{8}','{9}','{10}','{11}','{12}','{13}','{14}','{15}','{16}'",
                     billno, payno, tableno, kind,
@@ -1662,9 +1668,11 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                         retcode, retmess);
 
                 ClientLogger.Info(logsql);
-                // This returns State true whenever the procedure call does not throw. retcode and
-                // retmess only reach the log, so CheckOutSum goes on to the detail rows even when
-                // pr_wct_checkout answers "N".
+                // Only "N" counts as failure, and its message is returned to CheckOutSum.
+                if (retcode == "N")
+                {
+                    return new APIResult { State = false, Msg = retmess };
+                }
                 return new APIResult { State = true };
             }
             catch (Exception ex)
@@ -1754,16 +1762,17 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
 
                 parm.Add("@wx_sub_openid", wx_sub_openid);
                 parm.Add("@num_point_change", intducpoint);
-                var reader = Conn.ExecuteReader("pr_wct_checkout_detail", parm, commandType: CommandType.StoredProcedure, transaction: transaction);
-
                 string retcode = "";
                 string retmess = "";
-                while (reader.Read())
+                using (var reader = Conn.ExecuteReader("pr_wct_checkout_detail", parm, commandType: CommandType.StoredProcedure, transaction: transaction))
                 {
-                    retcode = reader.GetString(0);
-                    retmess = reader.GetString(1);
+                    while (reader.Read())
+                    {
+                        retcode = reader.GetString(0);
+                        retmess = reader.GetString(1);
+                    }
+                    reader.Close();
                 }
-                reader.Close();
 
                 ClientLogger.Info(string.Format("pr_wct_checkout_detail '{0}','{1}',{2},{3},'{4}','{5}',{6},{7},'{8}','{9}',{12},'{13}','{14}','{15}','{16}','{17}','{18}','{19}','{20}','{21}' 结果：retcode:{10}:message:{11}",
                     payno, paymodeno, payamount, change, voucherno, cardno, card_remain, card_point, hqflag, 0, retcode, retmess, payrealamount, memberno, membername, ch_trade_no, num_buyprice, vch_tel, billno, ClientContext.Current.RealBranchNo, wx_sub_openid, intducpoint));
