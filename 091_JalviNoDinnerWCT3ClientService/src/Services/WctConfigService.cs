@@ -22,8 +22,10 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
             if (str.Trim() == "") return 0;
             if (ClientContext.Current.Iscyms3)
             {
-                LibRequest cSprint_com = new LibRequest();
-                return cSprint_com.of_amt_decrypt(str);
+                using (LibRequest cSprint_com = new LibRequest())
+                {
+                    return cSprint_com.of_amt_decrypt(str);
+                }
             }
             else
             {
@@ -46,8 +48,10 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
         {
             if (ClientContext.Current.Iscyms3)
             {
-                LibRequest cSprint_com = new LibRequest();
-                return cSprint_com.of_amt_encrypt(amt);
+                using (LibRequest cSprint_com = new LibRequest())
+                {
+                    return cSprint_com.of_amt_encrypt(amt);
+                }
             }
             return IssO2O.AmountEncrypt(amt);
         }
@@ -104,7 +108,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
                 parameter.Add("wctShopID", shopid);
                 parameter.Add("wctUserName", phoneno);
                 parameter.Add("wctPassWord", password);
-                parameter.Add("wctPhoneNo ", phoneno);
+                parameter.Add("wctPhoneNo", phoneno);
                 parameter.Add("franchiseesNo", franchiseesNo);
                 ClientLogger.Info($"pr_wct_bind_FranchiseesInfo '{shopid}','{phoneno}','***','{phoneno}','{franchiseesNo}'");
                 Conn.Execute("pr_wct_bind_FranchiseesInfo", parameter, commandType: CommandType.StoredProcedure);
@@ -112,6 +116,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
             catch (Exception e)
             {
                 ClientLogger.Error("pr_wct_bind_FranchiseesInfo", e);
+                throw;
             }
         }
 
@@ -126,8 +131,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
             else
             {
                 string sql = "delete from wct_helper_cfg";
-                Conn.Execute(sql);
-                sql = "insert into wct_helper_cfg (ShopId,UserName,PassWord,PhoneNo) values (@ShopId,@UserName,@PassWord,@PhoneNo) ";
+                sql = "set xact_abort on; begin tran; " + sql + "; insert into wct_helper_cfg (ShopId,UserName,PassWord,PhoneNo) values (@ShopId,@UserName,@PassWord,@PhoneNo); commit tran; ";
                 Conn.Execute(sql, new { cfg.ShopId, cfg.UserName, cfg.PassWord, cfg.PhoneNo });
             }
         }
@@ -146,6 +150,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Services
             catch (Exception e)
             {
                 ClientLogger.Error("pr_wct_savehelperaccount", e);
+                throw;
             }
         }
         public void ClearHelperAccount()
