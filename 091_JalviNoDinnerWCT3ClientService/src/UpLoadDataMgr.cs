@@ -78,6 +78,8 @@ namespace JalviNo.Dinner.WCT3.ClientService
                     if (TempUploadTime < lastUploadTime.Value)
                     {
                         ClientLogger.Info("自动上传被延后等待期间手动点过上传，当前上传取消!");
+                        isWaitingUpload = false;
+                        return;
                     }
                 }
             }
@@ -97,6 +99,8 @@ namespace JalviNo.Dinner.WCT3.ClientService
                     if (TempUploadTime < lastUploadTime.Value)
                     {
                         ClientLogger.Info("自动上传被延后等待期间手动点过上传，当前上传取消!");
+                        isWaitingUpload = false;
+                        return;
                     }
                 }
             }
@@ -110,9 +114,11 @@ namespace JalviNo.Dinner.WCT3.ClientService
                     // For every product code except the two listed, the run continues only when an
                     // effective price scheme exists. When it does not, the run returns here.
                     var result = uploadData.GetHavePriceEffect();
-                    isWaitingUpload = false;
                     if (!result)
+                    {
+                        isWaitingUpload = false;
                         return;
+                    }
                 }
                 
                 ClientLogger.Info("开始自动上传");
@@ -237,8 +243,13 @@ namespace JalviNo.Dinner.WCT3.ClientService
 
                 AddListLog("数据上传完成");
                 // This commit is sent only after every staging call above has returned. A failed
-                // batch is logged and does not stop the commit.
-                Utils.Post<APIResult>(APi_Url + string.Format("UploadAllData?id={0}&shopid={1}&branchno={2}", uploadId, ClientContext.Current.ShopId, ClientContext.Current.RealBranchNo), "", true);
+                // batch is logged and stops the run before the commit.
+                var commitResult = Utils.Post<APIResult>(APi_Url + string.Format("UploadAllData?id={0}&shopid={1}&branchno={2}", uploadId, ClientContext.Current.ShopId, ClientContext.Current.RealBranchNo), "", true);
+                if (commitResult == null || !commitResult.State)
+                {
+                    ClientLogger.Error(string.Format("上传数据失败,原因：{0}", commitResult == null ? "" : commitResult.Msg));
+                    return;
+                }
 
                 ClientLogger.Info("上传完成，成功上传" + uploadCount + "条数据");
                 // This is set only when the whole try block completes. A run that fails or returns
@@ -300,23 +311,25 @@ namespace JalviNo.Dinner.WCT3.ClientService
                 {
                     var APIResult = Utils.Post<APIResult>(url, tmp2, true);
                     // The server reports failure through State and reports the number of rows it
-                    // received in Data. Both failure cases are only logged, and the loop moves on
-                    // to the next chunk.
+                    // received in Data. Both failure cases are logged and then stop the upload.
                     if (!APIResult.State)
                     {
                         ClientLogger.Error(string.Format("url:{0}||data:{1}", url, tmp2));
                         AddListLog(string.Format("上传数据失败,原因：{0}", APIResult.Msg));
+                        throw new Exception(string.Format("上传数据失败,原因：{0}", APIResult.Msg));
                     }
                     else if (tempinfo.Count != Convert.ToInt32(APIResult.Data))
                     {
                         AddListLog(string.Format("上传数据失败，本次上传条数{0}，线上接收到数据条数{1}", tempinfo.Count, APIResult.Data));
+                        throw new Exception(string.Format("上传数据失败，本次上传条数{0}，线上接收到数据条数{1}", tempinfo.Count, APIResult.Data));
                     }
                 }
                 catch (Exception ex)
                 {
-                    // An exception from the post is caught for each chunk, so one bad chunk does
-                    // not abort the remaining chunks or tables.
+                    // An exception for a chunk is logged and passed on, so a bad chunk aborts the
+                    // remaining chunks and tables.
                     ClientLogger.Error(string.Format("url:{0}||data:{1}", url, tmp2), ex);
+                    throw;
                 }
             }
             return uploadCount;
@@ -356,7 +369,11 @@ namespace JalviNo.Dinner.WCT3.ClientService
                 AddListLog("数据上传完成");
                 // The points-shop data is committed through UploadAllData1, which takes no branch
                 // number.
-                Utils.Post<APIResult>(APi_Url + string.Format("UploadAllData1?id={0}&shopid={1}", uploadId, ClientContext.Current.ShopId), "", true);
+                var commitResult = Utils.Post<APIResult>(APi_Url + string.Format("UploadAllData1?id={0}&shopid={1}", uploadId, ClientContext.Current.ShopId), "", true);
+                if (commitResult == null || !commitResult.State)
+                {
+                    ClientLogger.Error(string.Format("上传数据失败,原因：{0}", commitResult == null ? "" : commitResult.Msg));
+                }
             }
             catch (Exception ex)
             {
@@ -479,7 +496,12 @@ namespace JalviNo.Dinner.WCT3.ClientService
 
                 AddListLog("数据上传完成");
                 // The commit uses the same endpoint and parameters as the automatic upload.
-                Utils.Post<APIResult>(APi_Url + string.Format("UploadAllData?id={0}&shopid={1}&branchno={2}", uploadId, ClientContext.Current.ShopId, ClientContext.Current.RealBranchNo), "", true);
+                var commitResult = Utils.Post<APIResult>(APi_Url + string.Format("UploadAllData?id={0}&shopid={1}&branchno={2}", uploadId, ClientContext.Current.ShopId, ClientContext.Current.RealBranchNo), "", true);
+                if (commitResult == null || !commitResult.State)
+                {
+                    ClientLogger.Error(string.Format("上传数据失败,原因：{0}", commitResult == null ? "" : commitResult.Msg));
+                    return;
+                }
 
                 ClientLogger.Info("上传完成，成功上传" + uploadCount + "条数据");
                 APIUtil.Instance.ClearBranchDKCache();
@@ -488,10 +510,6 @@ namespace JalviNo.Dinner.WCT3.ClientService
             catch (Exception ex)
             {
                 ClientLogger.Error("上传数据错误", ex);
-            }
-            finally
-            {
-                isWaitingUpload = false;
             }
         }
         #endregion
