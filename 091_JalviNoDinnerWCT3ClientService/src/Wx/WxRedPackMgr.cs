@@ -288,7 +288,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Wx
 
                 // MachineKeySet keeps the private key in the machine store rather than in the
                 // profile of the account running the service.
-                var cert = new X509Certificate2(certPath, certPassword, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.PersistKeySet);//指定密钥集为机器密钥集
+                var cert = new X509Certificate2(certPath, certPassword, X509KeyStorageFlags.MachineKeySet);//指定密钥集为机器密钥集
 
                 XmlDocument res = new XmlDocument_XxeFixed();
 
@@ -307,10 +307,13 @@ namespace JalviNo.Dinner.WCT3.ClientService.Wx
                 outstream.Write(postdata, 0, postdata.Length);
                 outstream.Close();
 
-                var httpResponse = (HttpWebResponse)request.GetResponse();
-                var responseStream = new StreamReader(httpResponse.GetResponseStream());
-                var responseJson = responseStream.ReadToEnd();
-                res.LoadXml(responseJson);
+                using (var httpResponse = (HttpWebResponse)request.GetResponse())
+                using (var responseStream = new StreamReader(httpResponse.GetResponseStream()))
+                {
+                    var responseJson = responseStream.ReadToEnd();
+                    res.LoadXml(responseJson);
+                }
+                cert.Reset();
 
                 //返回结果
                 var result_pay = new NormalRedPackResult() { err_code = "", err_code_des = "" };
@@ -559,7 +562,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.Wx
             var certPassword = mchId;//密码就是商户号
 
             //设置密钥
-            var cert = new X509Certificate2(certPath, certPassword, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.PersistKeySet);//指定密钥集为机器密钥集
+            var cert = new X509Certificate2(certPath, certPassword, X509KeyStorageFlags.MachineKeySet);//指定密钥集为机器密钥集
 
             XmlDocument res = new XmlDocument_XxeFixed();
 
@@ -576,10 +579,13 @@ namespace JalviNo.Dinner.WCT3.ClientService.Wx
             outstream.Write(postdata, 0, postdata.Length);
             outstream.Close();
 
-            var httpResponse = (HttpWebResponse)request.GetResponse();
-            var responseStream = new StreamReader(httpResponse.GetResponseStream());
-            var responseJson = responseStream.ReadToEnd();
-            res.LoadXml(responseJson);
+            using (var httpResponse = (HttpWebResponse)request.GetResponse())
+            using (var responseStream = new StreamReader(httpResponse.GetResponseStream()))
+            {
+                var responseJson = responseStream.ReadToEnd();
+                res.LoadXml(responseJson);
+            }
+            cert.Reset();
 
             //返回结果
             var result = new NormalRedPackResult() { err_code = "", err_code_des = "" };
