@@ -68,6 +68,8 @@ namespace JalviNo.Dinner.WCT3.ClientService.Wx
         }
         static void SendNext(Queue<WxSendMessage> queue, string shopId)
         {
+            while (true)
+            {
             WxSendMessage item = null;
             // Workers share one queue, so the count is checked again under the lock before
             // dequeuing. Without that check, two workers could both see one remaining item.
@@ -138,9 +140,8 @@ namespace JalviNo.Dinner.WCT3.ClientService.Wx
             // The item is flagged whatever the outcome of the three attempts, so a failed message
             // is not picked up again.
             service.SendMessageFlag(item.int_id);
-            // Each worker recurses once per item until the queue is empty, so the stack depth
-            // grows with the number of items one worker handles.
-            SendNext(queue, shopId);
+            // Each worker loops once per item until the queue is empty.
+            }
         }
 
         //发送模板消息
@@ -149,11 +150,13 @@ namespace JalviNo.Dinner.WCT3.ClientService.Wx
             var url = ClientContext.Current.APIUrl + $"api/wx/SendMessage";
             try
             {
-                var httpClient = new HttpClient();
+                using (var httpClient = new HttpClient())
+                {
                 HttpContent content = new StringContent(JsonConvert.SerializeObject(template));
                 content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                 content.Headers.ContentType.CharSet = "utf-8";
-                var response = httpClient.PostAsync(url, content).Result;
+                using (var response = httpClient.PostAsync(url, content).Result)
+                {
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     var jsonString = response.Content.ReadAsStringAsync().Result;
@@ -163,6 +166,8 @@ namespace JalviNo.Dinner.WCT3.ClientService.Wx
                 else
                 {
                     return null;
+                }
+                }
                 }
             }
             catch (Exception ex)
