@@ -37,6 +37,7 @@ namespace JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility
             //如：微店客服务器超时不是一个http标准的情况下，返回504
             var pipe = Policy
                 .Handle<HttpRequestException>()
+                .Or<AggregateException>(e => e.Flatten().InnerExceptions.Any(ie => ie is HttpRequestException))
                 .OrResult<T>(r => {
                     // A result may be either response type; any other result type is never retried
                     // on status, only on HttpRequestException.
