@@ -11,8 +11,8 @@ using Newtonsoft.Json;
 namespace JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility
 {
     /// <summary>
-    /// Shares one token and token client across all calls; nothing locks them, so concurrent first
-    /// calls may each request a token.
+    /// Shares one token and token client across all calls; token requests run one at a time, but
+    /// concurrent first calls may each request a token.
     /// </summary>
     public class Utils
     {
@@ -23,6 +23,7 @@ namespace JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility
 
         private static HttpClient _oauthClient;
         private static OauthToken _oauthToken;
+        private static readonly object _tokenLock = new object();
 
      
         /// <summary>
@@ -70,6 +71,10 @@ namespace JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility
                         // The nested call passes isretry, so this recursion stops after one level.
                         GetToken("password", null, true);
                     }
+                    else
+                    {
+                        _oauthToken = null;
+                    }
                    
                 }
             }
@@ -103,13 +108,13 @@ namespace JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility
 
             if (_oauthToken == null)
             {
-                GetToken("password");
+                lock (_tokenLock) GetToken("password");
             }
             else if (_oauthToken != null && _oauthToken.expires_state == true)
             {
-                // If the refresh fails without an exception, _oauthToken keeps the expired token
-                // and the check below passes.
-                GetToken("refresh_token", _oauthToken.refresh_token);
+                // If the refresh fails without an exception, _oauthToken is cleared
+                // and the check below throws.
+                lock (_tokenLock) GetToken("refresh_token", _oauthToken.refresh_token);
             }
 
             // A non-success reply other than 403 or 400 leaves the token null, which is caught
@@ -130,7 +135,7 @@ namespace JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility
         {
             var _client = new HttpClient();
             _client.Timeout = TimeSpan.FromMinutes(3);
-            return AuthActionDo(() =>
+            using (_client) return AuthActionDo(() =>
             {
                 if (withIdentity)
                 {
@@ -158,13 +163,13 @@ namespace JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility
             _client.Timeout = TimeSpan.FromMinutes(3);
             // apiUrl is resolved against Wct_Url.
             _client.BaseAddress = new Uri(JalviNoEnv.Wct_Url);
-            return AuthActionDo(() =>
+            using (_client) return AuthActionDo(() =>
             {
                 if (withIdentity)
                 {
                     _client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", _oauthToken.access_token);
                 }
-                var mResult = _client.GetAsync(apiUrl).Result;
+                using (var mResult = _client.GetAsync(apiUrl).Result)
                 if (mResult.StatusCode == HttpStatusCode.OK)
                 {
                     T root = JsonConvert.DeserializeObject<T>(mResult.Content.ReadAsStringAsync().Result);
@@ -183,7 +188,7 @@ namespace JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility
             _client.Timeout = TimeSpan.FromMinutes(3);
             _client.BaseAddress = new Uri(JalviNoEnv.Wct_Url);
            
-            return AuthActionDo(() =>
+            using (_client) return AuthActionDo(() =>
             {
                 if (withIdentity)
                 {
@@ -222,7 +227,7 @@ namespace JalviNo.Dinner.WCT3.KZClientMiddleWare.Utility
             var _client = new HttpClient();
             _client.Timeout = TimeSpan.FromMinutes(3);
                            
-            return AuthActionDo(() =>
+            using (_client) return AuthActionDo(() =>
             {
                 if (withIdentity)
                 {
