@@ -83,7 +83,7 @@ namespace JalviNo.Dinner.WCT3.KZClientService
         public APIResult<EvmetorMember> UserLogin(string userid, string password)
         {
 
-            var url = apiRoot + string.Format("api/account/login/{0}/{1}", userid, password);
+            var url = apiRoot + string.Format("api/account/login/{0}/{1}", Uri.EscapeDataString(userid), Uri.EscapeDataString(password));
 
             var result = this.GetRequest(url);
 
@@ -117,9 +117,11 @@ namespace JalviNo.Dinner.WCT3.KZClientService
             string result = null;
             try
             {
-                WebClient wc = new WebClient();
-                wc.Encoding = Encoding.UTF8;
-                result = wc.DownloadString(url);
+                using (WebClient wc = new WebClient())
+                {
+                    wc.Encoding = Encoding.UTF8;
+                    result = wc.DownloadString(url);
+                }
             }
             catch (Exception)
             {
