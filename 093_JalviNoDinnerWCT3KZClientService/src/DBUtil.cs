@@ -93,7 +93,7 @@ namespace JalviNo.Dinner.WCT3.KZClientService
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
             }
         }
