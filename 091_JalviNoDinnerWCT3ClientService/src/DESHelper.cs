@@ -97,7 +97,8 @@ namespace JalviNo.Dinner.WCT3.ClientService
             }
             catch
             {
-                return "";
+                ClientService.ClientLogger.Error("DES解密失败");
+                throw;
             }
         }
 

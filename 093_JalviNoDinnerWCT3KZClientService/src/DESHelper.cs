@@ -107,8 +107,11 @@ namespace JalviNo.Dinner.WCT3.KZClientService
                 cs.Close();
                 return Encoding.UTF8.GetString(ms.ToArray());
             }
-            catch { }
-            return "";
+            catch
+            {
+                ClientLogger.Error("DES解密失败");
+                throw;
+            }
         }
 
         /// <summary>
