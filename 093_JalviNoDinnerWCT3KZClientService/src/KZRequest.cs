@@ -57,10 +57,12 @@ namespace JalviNo.Dinner.WCT3.KZClientService
         public  T PostRetry<T>(string apiurl, string json, ref int retryTimes) where T : class
         {
             var result = string.Empty;
+            HttpClient client = null;
+            HttpResponseMessage res = null;
             try
             {
 
-                var client = new HttpClient();
+                client = new HttpClient();
                 client.Timeout = TimeSpan.FromMinutes(3);
 
 
@@ -101,7 +103,7 @@ namespace JalviNo.Dinner.WCT3.KZClientService
                 content.Headers.Add("resource", resource);
                 content.Headers.Add("appkey", appkey);
                 content.Headers.Add("secretSign", sign);
-                var res = client.PostAsync(apiurl, content).Result;
+                res = client.PostAsync(apiurl, content).Result;
 
                 if (res.StatusCode == System.Net.HttpStatusCode.OK)
                 {
@@ -146,6 +148,11 @@ namespace JalviNo.Dinner.WCT3.KZClientService
                 {
                     return null;
                 }
+            }
+            finally
+            {
+                if (res != null) res.Dispose();
+                if (client != null) client.Dispose();
             }
         }
     }
