@@ -97,8 +97,8 @@ namespace JalviNo.Dinner.WCT3.KZClientService.Notice
                             model.fGoodsPrice = Convert.ToInt32(Math.Round(p.num_price2, 2, MidpointRounding.AwayFromZero) * 100);
                             // This is the per-unit add-on in cents. The rounded add-on total is
                             // divided by the quantity before multiplying by 100. For example,
-                            // 10.00 over 3 gives 333.33, sent as 333. A zero quantity throws.
-                            model.fGoodsAddPrice = Convert.ToInt32(Math.Round(p.num_price_add, 2, MidpointRounding.AwayFromZero) / p.num_num * 100);//菜品做法金额，口味金额
+                            // 10.00 over 3 gives 333.33, sent as 333. A zero quantity gives 0.
+                            model.fGoodsAddPrice = p.num_num == 0 ? 0 : Convert.ToInt32(Math.Round(p.num_price_add, 2, MidpointRounding.AwayFromZero) / p.num_num * 100);//菜品做法金额，口味金额
                             model.fGoodsType = 4;
                             model.fSizeName = (p.vch_spec == null) ? "" : p.vch_spec.Trim();
 
