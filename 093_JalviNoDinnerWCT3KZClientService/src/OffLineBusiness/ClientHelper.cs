@@ -161,10 +161,10 @@ namespace JalviNo.Dinner.WCT3.KZClientService.OffLineBusiness
                 }
                 urlPath = ret.InnerText;
             }
-            catch (FileNotFoundException ex)
+            catch (Exception ex)
             {
                 ClientLogger.Info("初始化配置失败：" + ex.ToString());
-                urlPath = "";
+                return "";
             }
             if (!urlPath.EndsWith(@"/"))
             {
@@ -197,7 +197,7 @@ namespace JalviNo.Dinner.WCT3.KZClientService.OffLineBusiness
             var kzApiUrl2 = GetConfigElement(configPath, "ShopAddress");
             ClientContext.Current.KZAPIUrl2 = string.IsNullOrEmpty(kzApiUrl2) ? "http://203.0.113.20:8087/" : kzApiUrl2;
             var kzApiUrl3 = GetConfigElement(configPath, "OrderAddress");
-            ClientContext.Current.KZAPIUrl3 = string.IsNullOrEmpty(kzApiUrl3) ? "http://203.0.113.20:8087/" : kzApiUrl3;
+            ClientContext.Current.KZAPIUrl3 = string.IsNullOrEmpty(kzApiUrl3) ? "http://203.0.113.20:8085/" : kzApiUrl3;
 
             ClientLogger.Info(string.Format("配置初始化 KZAPIUrl2: New:  {0}  ", ClientContext.Current.KZAPIUrl2));
             ClientLogger.Info(string.Format("配置初始化 KZAPIUrl3: New:  {0}  ", ClientContext.Current.KZAPIUrl3));
