@@ -465,7 +465,7 @@ namespace JalviNo.Dinner.WCT3.KZClientService.OffLineBusiness
                 {
                     retResult = new PayResultInfo
                     {
-                        resultCode = result.State ? "200" : "0",
+                        resultCode = result != null && result.State ? "200" : "0",
                         resultMsg = result == null ? "" : result.Msg
                     };
                     ClientLogger.Info($".net StartPay 查询订单信息异常 :{JsonConvert.SerializeObject(retResult)} ");
@@ -522,6 +522,15 @@ namespace JalviNo.Dinner.WCT3.KZClientService.OffLineBusiness
             }
             KeZhiOrderPushBody requestBody =
                 JsonConvert.DeserializeObject<KeZhiOrderPushBody>(result.Data == null ? "" : result.Data.ToString());
+            if (requestBody == null)
+            {
+                retResult = new PayResultInfo
+                {
+                    resultCode = "0",
+                    resultMsg = "查询结帐信息失败"
+                };
+                return retResult;
+            }
             if (model.fBusinessModel == "2")
             {
                 requestBody.fSettlementMode = "1";
