@@ -23,6 +23,7 @@ namespace JalviNo.Dinner.WCT3.ClientService.ServiceContainer
 
         private bool isDebug;
         private static ClientServiceContainer container;
+        private static readonly object containerLock = new object();
         public static Assembly ServiceAssembly
         {
             get;set;
@@ -251,7 +252,13 @@ namespace JalviNo.Dinner.WCT3.ClientService.ServiceContainer
             get
             {
                 if (container == null)
-                    container = new ClientServiceContainer();
+                {
+                    lock (containerLock)
+                    {
+                        if (container == null)
+                            container = new ClientServiceContainer();
+                    }
+                }
                 return container;
             }
         }

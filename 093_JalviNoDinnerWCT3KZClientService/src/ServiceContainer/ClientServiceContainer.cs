@@ -38,12 +38,19 @@ namespace JalviNo.Dinner.WCT3.KZClientService.ServiceContainer
 
         //单例
         private static ClientServiceContainer container;
+        private static readonly object containerLock = new object();
         public static ClientServiceContainer Instance
         {
             get
             {
                 if (container == null)
-                    container = new ClientServiceContainer();
+                {
+                    lock (containerLock)
+                    {
+                        if (container == null)
+                            container = new ClientServiceContainer();
+                    }
+                }
                 return container;
             }
         }
@@ -117,7 +124,16 @@ namespace JalviNo.Dinner.WCT3.KZClientService.ServiceContainer
                             args.Add(pars[i].ToObject(methodPars[i].ParameterType));
                         }
                     }
-                    return method.Invoke(service, args.ToArray());
+                    try
+                    {
+                        return method.Invoke(service, args.ToArray());
+                    }
+                    catch (TargetInvocationException tex)
+                    {
+                        if (tex.InnerException is ClientBusinessException)
+                            throw tex.InnerException;
+                        throw;
+                    }
                 }
                 catch (ClientBusinessException bex)
                 {
