@@ -340,7 +340,7 @@ namespace JalviNo.Dinner.WCT3.KZClientService.Services
                                 return new APIResult { State = false, Msg = "清除抹零金额失败" + (updateRes == null ? string.Empty : updateRes.Msg) };
                             }
                         }
-                        return new APIResult { State = true };
+                        return this.KezhiPushOrderCommon(data);
                     // Type "7" reopens the bill through KzBackBill.
                     case "7":
                         var fanResult = orderCLientService.KzBackBill(data.fOrderNumber, data.fRemark);
@@ -381,8 +381,8 @@ namespace JalviNo.Dinner.WCT3.KZClientService.Services
             string extOrderNo = data.fOrderNumber;
 
             var orderCLientService = ServiceContainer.ClientServiceContainer.Instance.GetService<IOrderClientService>();
-            // When this is reached through KezhiPushOrderData, "6" has its own case there, so this
-            // flag is false.
+            // When this is reached through KezhiPushOrderData for "6", the old lines have already
+            // been deleted there, and this flag is true.
             var apiResult = orderCLientService.GetBillNo(tableNum, isCheckFlag, data.fOrderOperType == "6", isThird, data.fExtOrderNumber);
             /* 与网厅的区别*/
             if (apiResult == null || apiResult.State == false)
