@@ -804,16 +804,6 @@ SELECT substr(CAST (int_flowID AS varchar), 1,16) SheetNo ,
                 // i*uploadSize+uploadSize-1, and the last batch may be shorter.
                 var subList = list.Skip(i * uploadSize).Take(uploadSize).ToList(); //每次取N条
                 i++;
-                // The running total grows by the rows actually taken, not by the batch size, so a
-                // short last batch counts only its own rows.
-                if (subList.Count < uploadSize)
-                {
-                    uploadCount += subList.Count;
-                }
-                else
-                {
-                    uploadCount += uploadSize;
-                }
                 string json = JsonConvert.SerializeObject(subList);
                 try
                 {
@@ -825,6 +815,16 @@ SELECT substr(CAST (int_flowID AS varchar), 1,16) SheetNo ,
                         Logger.KZLog(string.Format("url:{0}||data:{1}", url, json));
                         failed = true;
                         continue;
+                    }
+                    // The running total grows by the rows actually taken, not by the batch size, so a
+                    // short last batch counts only its own rows.
+                    if (subList.Count < uploadSize)
+                    {
+                        uploadCount += subList.Count;
+                    }
+                    else
+                    {
+                        uploadCount += uploadSize;
                     }
                     // The server answers with the flow ids it accepted; only those rows are
                     // stamped as sent, one update per id.

@@ -1101,20 +1101,12 @@ namespace EVMETOR.WCTServiceExtensions.Service
             }
             int count = 0;
             // The list is sent in slices of uploadSize. For example, 320 items with size 150 go
-            // out as 150, 150 and 20, and uploadCount grows by 320 whether or not each post
-            // succeeds.
+            // out as 150, 150 and 20, and uploadCount grows only by the rows of batches
+            // the server accepted.
             while (count * uploadSize < list.Count)
             {
                 List<T> itemList = list.Skip(count * uploadSize).Take(uploadSize).ToList();
                 count++;
-                if (itemList.Count < uploadSize)
-                {
-                    uploadCount += itemList.Count;
-                }
-                else
-                {
-                    uploadCount += uploadSize;
-                }
                 string data = JsonConvert.SerializeObject(itemList);
                 try
                 {
@@ -1128,6 +1120,14 @@ namespace EVMETOR.WCTServiceExtensions.Service
                     }
                     else
                     {
+                        if (itemList.Count < uploadSize)
+                        {
+                            uploadCount += itemList.Count;
+                        }
+                        else
+                        {
+                            uploadCount += uploadSize;
+                        }
                         // A successful response carries the flow ids the platform accepted. Each
                         // is marked as uploaded locally.
                         JsonConvert.DeserializeObject<List<int>>(result.Data.ToString()).ForEach(i =>

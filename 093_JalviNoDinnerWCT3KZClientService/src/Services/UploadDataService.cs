@@ -99,7 +99,10 @@ namespace JalviNo.Dinner.WCT3.KZClientService.Services
         {
           
             var datas = Conn.Query<BranchInfo>(@"exec pr_wct_get_branch_info").FirstOrDefault();
-            datas.shopid = this.ShopId;
+            if (datas != null)
+            {
+                datas.shopid = this.ShopId;
+            }
             return datas;
         }
 
@@ -279,14 +282,6 @@ namespace JalviNo.Dinner.WCT3.KZClientService.Services
             {
                 var datas = list.Skip(i * uploadSize).Take(uploadSize).ToList();
                 i++;
-                if (datas.Count < uploadSize)
-                {
-                    uploadCount += datas.Count;
-                }
-                else
-                {
-                    uploadCount += uploadSize;
-                }
                 var uploadJson = JsonConvert.SerializeObject(datas);
                 try
                 {
@@ -297,6 +292,14 @@ namespace JalviNo.Dinner.WCT3.KZClientService.Services
                     }
                     else
                     {
+                        if (datas.Count < uploadSize)
+                        {
+                            uploadCount += datas.Count;
+                        }
+                        else
+                        {
+                            uploadCount += uploadSize;
+                        }
                         var ids = JsonConvert.DeserializeObject<List<int>>(rev.Data.ToString());
                         ids.ForEach(p => {
                             SetItemWarnState(p);
