@@ -199,5 +199,22 @@ namespace Enterprise.Tests.SqlServer
             new Upgrade("1.0.0.7", "insert into no_such_table values (1)").Update();
             Assert.Equal(new Version("1.0.0.6"), SqlUpgradeStart.GetLastWebVersion());
         }
+
+        [Fact]
+        public void KZ_database_upgrade_that_fails_keeps_none_of_its_scripts()
+        {
+            using (var conn = new Upgrade("0").Conn)
+            {
+                conn.Execute("if not exists(select 1 from sysobjects where id = OBJECT_ID('selrofen_wx_parameter')) " +
+                    "create table selrofen_wx_parameter (vch_parameter varchar(50) primary key, vch_value varchar(200), vch_explain varchar(200))");
+                conn.Execute("create table kz_upgrade_items (item_no varchar(20))");
+                Version before = SqlUpgradeStart.GetLastWebVersion();
+
+                new Upgrade("9.0.0.1", "insert into kz_upgrade_items (item_no) values ('0001')", "insert into no_such_table values (1)").Update();
+
+                Assert.Equal(0, conn.ExecuteScalar<int>("select count(*) from kz_upgrade_items"));
+                Assert.Equal(before, SqlUpgradeStart.GetLastWebVersion());
+            }
+        }
     }
 }

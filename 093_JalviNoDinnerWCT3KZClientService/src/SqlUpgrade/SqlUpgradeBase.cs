@@ -43,19 +43,26 @@ namespace JalviNo.Dinner.WCT3.KZClientService.SqlUpgrade
                 return;
             }
 
-            foreach (string sql in Sqls)
+            try
             {
-                try
+                using (SqlConnection conn = Conn)
                 {
-                    Conn.Execute(sql);
+                    conn.Open();
+                    using (SqlTransaction tran = conn.BeginTransaction())
+                    {
+                        foreach (string sql in Sqls)
+                        {
+                            conn.Execute(sql, transaction: tran);
+                        }
+                        tran.Commit();
+                    }
                 }
-                catch (Exception ex)
-                {
-                    ClientLogger.Error("数据库升级失败version：" + Version, ex);
-                    // Stops at the first failing script, so the remaining scripts and the version
-                    // stamp are skipped and this version runs again on the next start.
-                    return;
-                }
+            }
+            catch (Exception ex)
+            {
+                ClientLogger.Error("数据库升级失败version：" + Version, ex);
+                // Stops at the first failing script and rolls back the earlier ones, so the version
+                // stamp is skipped and this version runs again on the next start.
             }
         }
 
