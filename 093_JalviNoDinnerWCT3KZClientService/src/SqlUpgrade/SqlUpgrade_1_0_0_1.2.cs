@@ -239,7 +239,7 @@ BEGIN
 	RETURN
 	
 	deal_fail:
-	SELECT 'retcode' = 'Y','retmess' = @ls_errtext
+	SELECT 'retcode' = 'N','retmess' = @ls_errtext
 END
 ");
             // Drops the post-payment checkout procedure before it is recreated.
@@ -380,7 +380,7 @@ BEGIN
 				 set @ls_getfoodno =substring(@ls_foodno ,9,len(@ls_foodno))
 		   end
 
-			IF NOT EXISTS (SELECT 1 FROM selrofen_u_get_self WHERE ch_payno = @billno)
+			IF NOT EXISTS (SELECT 1 FROM selrofen_u_get_self WHERE ch_payno = @payno)
 			begin
 				INSERT INTO selrofen_u_get_self(ch_billno,ch_payno,ch_selfno,orderno,Ch_payflag,ch_origin,ch_state,Dt_operdate,Dt_selfdate,ch_print
 				,contact,memberno,Vch_tel,Num_cost,vch_operid)
@@ -1226,6 +1226,11 @@ BEGIN
 		set @operid_fix = '0000'
 	end	
 	
+	select @ls_pricekind = b.ch_pricekind from  selrofen_bt_table a,selrofen_bt_table_type b
+	where a.ch_tableno = @tableno and a.ch_typeno = b.ch_typeno
+	
+	if @ls_pricekind is null set @ls_pricekind = '1'
+	
 	if @ls_pricekind <> '2' and @ls_pricekind <> '3'
 	begin
 		set @ls_pricekind = '1'
@@ -1882,6 +1887,7 @@ BEGIN
 		goto deal_fail
 	end
 		
+	set @billNo = null
 	select top 1 @billNo = ch_billno, @lockflag = ch_lockflag,@tablestate = ch_status,@pricekind = ch_price
 	from selrofen_u_tmp_table
 	where ch_tableno = @tableNo and ch_state = '1' and isnull( ch_remove,'0') = '0' 
@@ -2509,7 +2515,7 @@ BEGIN
 						and a.dt_operdate <= @dt_curr and a.dt_end >= @dt_curr and a.ch_state = '1';
 				if @@rowcount <> 0 
 				Begin
-					if @num_sale - @num_back < 0  
+					if @num_sale - @ldec_present + @ldec_present_now < 0  
 						set @num_sale = 0
 					else
 						set @num_sale = @num_sale - @ldec_present + @ldec_present_now
@@ -2660,6 +2666,12 @@ BEGIN
 	
 	
 	deal_fail:
+	if cursor_status('global','cur_back_memo_1') >= 0 close cur_back_memo_1
+	if cursor_status('global','cur_back_memo_1') >= -1 deallocate cur_back_memo_1
+	if cursor_status('global','cur_back_memo_3') >= 0 close cur_back_memo_3
+	if cursor_status('global','cur_back_memo_3') >= -1 deallocate cur_back_memo_3
+	if cursor_status('global','cur_back_1') >= 0 close cur_back_1
+	if cursor_status('global','cur_back_1') >= -1 deallocate cur_back_1
 	SELECT 'retcode' = 'N','retmess' = @ls_errtext
 END
 ");
@@ -2994,7 +3006,7 @@ begin
 
 	set @ll_exist = 0
 	select @ll_exist = count(1)  from selrofen_u_checkout_master 
-	where ch_payno = @payno and dt_operdate <= ( select  top 1 isnull(dt_end,'2000-01-01 00:00:01') from selrofen_u_day_sumup order by dt_end )
+	where ch_payno = @payno and dt_operdate <= ( select  top 1 isnull(dt_end,'2000-01-01 00:00:01') from selrofen_u_day_sumup order by dt_end desc )
 	if @ll_exist > 0
 	begin
 		set  @err_msg= '指定结算单已经日结，不能退单!'
@@ -3280,7 +3292,7 @@ begin
 	
 	--点菜、服务提成信息删除,推销提成信息删除
 	delete from selrofen_u_orderdish_log  
-	where exists (	select 1 from selrofen_u_tmp_orderdish
+	where exists (	select 1 from selrofen_u_orderdish
 						where ch_payno = @payno and 
 								selrofen_u_orderdish_log.ch_billno = ch_billno and 
 								selrofen_u_orderdish_log.int_id = int_id and 

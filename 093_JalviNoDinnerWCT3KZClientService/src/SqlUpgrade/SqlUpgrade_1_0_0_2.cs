@@ -384,7 +384,7 @@ BEGIN
 		   --end
 
 			set @ls_getfoodno = @getfoodno
-			IF NOT EXISTS (SELECT 1 FROM selrofen_u_get_self WHERE ch_payno = @billno)
+			IF NOT EXISTS (SELECT 1 FROM selrofen_u_get_self WHERE ch_payno = @payno)
 			begin
 				INSERT INTO selrofen_u_get_self(ch_billno,ch_payno,ch_selfno,orderno,Ch_payflag,ch_origin,ch_state,Dt_operdate,Dt_selfdate,ch_print,
 				contact,memberno,Vch_tel,Num_cost,vch_operid)
