@@ -28,8 +28,8 @@ namespace WCT3.PBWebBrowser
                 string result = webClient.DownloadString(url);
                 ret = JsonDataContractJsonSerializer.Instance.DeserializeObject<APIResult>(result);
                 // Data arrives as a nested JSON string and is parsed a second time into the order
-                // model. A null Data here throws, and the catch turns that into an error Msg.
-                if (ret.State && !string.IsNullOrEmpty(ret.Data.ToString()))
+                // model. A null Data means no cached order and is returned as it is.
+                if (ret.State && ret.Data != null && !string.IsNullOrEmpty(ret.Data.ToString()))
                 {
                     var model = JsonDataContractJsonSerializer.Instance.DeserializeObject<ScanCodeOrderMasterModel>(ret.Data.ToString());
                     ret.Data = model;
@@ -112,9 +112,11 @@ namespace WCT3.PBWebBrowser
                 // through an API call, so the result carries no State or Data.
                 string url = baseUrl +
                     string.Format("Areas/UI/View/index.html?mno={0}&sno={1}&tno={2}&pc=1&tname=&phone=&sxid=&token=&empno={3}#/", tenantId, branchId, tableName,operaCode);
-                Form1 form1 = new Form1();
-                form1.OpenUrl(url);
-                form1.ShowDialog();
+                using (Form1 form1 = new Form1())
+                {
+                    form1.OpenUrl(url);
+                    form1.ShowDialog();
+                }
             }
             catch (Exception ex)
             {

@@ -78,5 +78,38 @@ namespace Enterprise.Tests.SharedLibs
                 http.Stop();
             }
         }
+
+        [Fact]
+        public void BridgeReportsATableWithoutAPendingOrderWithoutAnError()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string prefix = "http://127.0.0.1:" + port + "/";
+            HttpListener http = new HttpListener();
+            http.Prefixes.Add(prefix);
+            http.Start();
+            Task server = Task.Run(() =>
+            {
+                HttpListenerContext ctx = http.GetContext();
+                byte[] bytes = Encoding.UTF8.GetBytes("{\"State\":true,\"Code\":0,\"Msg\":\"\",\"Data\":null}");
+                ctx.Response.ContentType = "application/json";
+                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                ctx.Response.Close();
+            });
+            try
+            {
+                APIResult result = new PBWebBrowserProxy().GetCacheConfimOrder(prefix, 60006318, 101, "0102");
+                Assert.True(server.Wait(5000));
+                Assert.True(result.State);
+                Assert.True(string.IsNullOrEmpty(result.Msg));
+                Assert.Null(result.Data);
+            }
+            finally
+            {
+                http.Stop();
+            }
+        }
     }
 }

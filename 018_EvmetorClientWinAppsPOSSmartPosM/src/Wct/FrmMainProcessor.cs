@@ -256,11 +256,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct
                 // "...index.html?mno=1&sno=2&tno=A01&pc=1&tname=&phone=&sxid=&token=&empno=9#/".
                 // tname, phone, sxid and token are always sent empty.
                 string url = baseUrl + string.Format("Areas/UI/View/index.html?mno={0}&sno={1}&tno={2}&pc=1&tname=&phone=&sxid=&token=&empno={3}#/", tenantId, branchId, tableName, operaCode);
-                FrmEdit frm = new FrmEdit();
-                frm.OpenUrl(url);
-                // Closing the window leaves Msg empty, so a closed edit counts as success. Only an
-                // exception sets an error.
-                frm.ShowDialog();
+                using (FrmEdit frm = new FrmEdit())
+                {
+                    frm.OpenUrl(url);
+                    // Closing the window leaves Msg empty, so a closed edit counts as success. Only an
+                    // exception sets an error.
+                    frm.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
