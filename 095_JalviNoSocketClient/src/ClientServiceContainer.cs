@@ -78,9 +78,10 @@ namespace JalviNo.SocketClient
                     }
                 }
             } 
-            catch (Exception)
+            catch (Exception ex)
             {
                 SocketLogger.Info("Socket服务初始化失败：" + ServiceAssembly.FullName);
+                SocketLogger.Info(ex.ToString());
             }
         }
         /// <summary>
