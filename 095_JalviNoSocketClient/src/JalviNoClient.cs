@@ -180,6 +180,7 @@ namespace JalviNo.SocketClient
         /// <returns></returns>
         public bool Connect(IPAddress ip, int port, int waitsecond = 0)
         {
+            retryConnect:
             if (waitsecond > 0)
             {
                 Thread.Sleep(waitsecond * 1000);
@@ -329,7 +330,7 @@ namespace JalviNo.SocketClient
                 this.isClosed = false;
 
                 //启动心跳线程
-                if (heartBeatThread == null)
+                if (heartBeatThread == null || !heartBeatThread.IsAlive)
                 {
                     //启动心跳线程
                     heartBeatThread = new Thread(new ThreadStart(this.RollHeartBeat));
@@ -363,7 +364,7 @@ namespace JalviNo.SocketClient
                 }
 
                 SocketLogger.Info("Socket客户端" + waitsecond.ToString() + "秒后执行连接重试 ");
-                return this.Connect(ip, port, waitsecond);
+                goto retryConnect;
        
 
             }
