@@ -104,24 +104,27 @@ namespace JalviNo.SocketClient
                 //控制器+方法
                 string key = string.Format("{0}_{1}",controllerName, actionName);
 
-                var current = CheckAndGetCurrent();
-                lock (CHECK_ITEM)
+                lock (LOCK_ITEM)
                 {
-                    if (!current.Records.ContainsKey(key))
+                    var current = CheckAndGetCurrent();
+                    lock (CHECK_ITEM)
                     {
-                        current.Records.TryAdd(key, new FunOperRecord()
+                        if (!current.Records.ContainsKey(key))
                         {
-                            Controller = controllerName,
-                            Action = actionName
-                        });
+                            current.Records.TryAdd(key, new FunOperRecord()
+                            {
+                                Controller = controllerName,
+                                Action = actionName
+                            });
+                        }
                     }
-                }
-                var funRecord=current.Records[key];
+                    var funRecord=current.Records[key];
 
-                if (!isError)
-                    funRecord.AddOne();
-                else
-                    funRecord.AddOneError();
+                    if (!isError)
+                        funRecord.AddOne();
+                    else
+                        funRecord.AddOneError();
+                }
 
                 CheckBackThread();
             });
@@ -134,14 +137,16 @@ namespace JalviNo.SocketClient
             {
                 byte[] requestData=Encoding.UTF8.GetBytes(data);
 
-                WebClient client = new WebClient();
-                client.Headers.Add("Content-Type", "application/json");
+                using (WebClient client = new WebClient())
+                {
+                    client.Headers.Add("Content-Type", "application/json");
 
-                client.Headers.Add("ContentLength", requestData.Length.ToString());
+                    client.Headers.Add("ContentLength", requestData.Length.ToString());
 
 
-                byte[] bResp = client.UploadData(url, "POST", requestData);
-                result = Encoding.UTF8.GetString(bResp);
+                    byte[] bResp = client.UploadData(url, "POST", requestData);
+                    result = Encoding.UTF8.GetString(bResp);
+                }
             }
             catch(Exception ex)
             {
