@@ -283,7 +283,7 @@ namespace AliV2CR
 			var jss=new JsonSerializerSettings();
 			jss.DefaultValueHandling=DefaultValueHandling.Ignore;
 			//===================================
-			QueryRst = String.Empty;
+			string QueryRst = String.Empty;
 			
             string ad = GParam.ApiSchema;
             string uri="/zalreno/V3TradeQuery";
