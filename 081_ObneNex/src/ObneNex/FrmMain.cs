@@ -370,10 +370,11 @@ namespace ObneNex
                 catch
                 {
                 }
-                FileStream stream = new FileStream(str4, FileMode.OpenOrCreate, FileAccess.Write);
-                image.Save(stream, ImageFormat.Jpeg);
-                stream.Close();
-                image.Dispose();
+                using (image)
+                using (FileStream stream = new FileStream(str4, FileMode.OpenOrCreate, FileAccess.Write))
+                {
+                    image.Save(stream, ImageFormat.Jpeg);
+                }
             }
         }
 
@@ -1387,7 +1388,7 @@ namespace ObneNex
 
         public string MakeOutTradeNo(AlipayV2PayInfo payinfo)
         {
-            Random random = new Random();
+            Random random = new Random(Guid.NewGuid().GetHashCode());
             string softdog_id = payinfo.softdog_id;
             if (string.IsNullOrEmpty(softdog_id) || string.IsNullOrEmpty(softdog_id.Trim()))
             {

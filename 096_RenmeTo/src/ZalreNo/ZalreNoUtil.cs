@@ -31,7 +31,7 @@ namespace ZalreNo
             // Two calls in the same second differ only by the random tail.
             string s1 = System.DateTime.Now.ToString("yyMMddHHmmss");
             string rNo = string.Empty;
-            Random rx = new Random();
+            Random rx = new Random(Guid.NewGuid().GetHashCode());
             for (int i = 1; i <= GParam._randomNoLen; i++)
             {
                 // Next(10) yields a single digit from 0 to 9, so each loop adds exactly one
@@ -142,7 +142,7 @@ namespace ZalreNo
         #endregion
         public static string MakeOutTradeNo(GalriNex.ZalreNoInfo payinfo)
         {
-            Random rx = new Random();
+            Random rx = new Random(Guid.NewGuid().GetHashCode());
             string sid = payinfo.softdog_id;
             // A blank or whitespace-only dongle id becomes eight zeros.
             if (string.IsNullOrEmpty(sid) || string.IsNullOrEmpty(sid.Trim()))
@@ -218,7 +218,8 @@ namespace ZalreNo
                 fileFullName = fFullName;
                 GLog.WLog("fFullName;" + fFullName);
 
-                using (FileStream fs = new FileStream(fFullName, FileMode.OpenOrCreate, FileAccess.Write))
+                using (qrcode)
+                using (FileStream fs = new FileStream(fFullName, FileMode.Create, FileAccess.Write))
                 {
                     qrcode.Save(fs, ImageFormat.Jpeg);
                     fs.Close();
@@ -596,13 +597,14 @@ namespace ZalreNo
             var rsa_data_bytes = System.Text.Encoding.UTF8.GetBytes(sign_content);
             byte[] rsa_sign_bytes = System.Convert.FromBase64String(result);
             //check
-            var rsaEncrypt = new System.Security.Cryptography.RSACryptoServiceProvider() { PersistKeyInCsp = false };
+            using (var rsaEncrypt = new System.Security.Cryptography.RSACryptoServiceProvider() { PersistKeyInCsp = false })
+            {
+                Aop.Api.Util.RSACryptoServiceProviderExtension.LoadPublicKeyPEM(rsaEncrypt, sign_pem);
 
-            Aop.Api.Util.RSACryptoServiceProviderExtension.LoadPublicKeyPEM(rsaEncrypt, sign_pem);
-
-            // The check uses the hash named in _halg, so changing that field changes the algorithm
-            // expected from the sender.
-            return rsaEncrypt.VerifyData(rsa_data_bytes, _halg, rsa_sign_bytes);
+                // The check uses the hash named in _halg, so changing that field changes the algorithm
+                // expected from the sender.
+                return rsaEncrypt.VerifyData(rsa_data_bytes, _halg, rsa_sign_bytes);
+            }
         }
         public static string _halg = "SHA1";
     }
