@@ -164,7 +164,8 @@ namespace ViceDisplay
                                 _frmSetting.Show();
                             }
                         }
-                        _frmSetting.BringToFront();
+                        if (_frmSetting != null)
+                            _frmSetting.BringToFront();
                     }
                     else if (kv.Key == "exit")
                     {//退出程序
