@@ -1324,9 +1324,8 @@ namespace ViceDisplay
             tmpParamValueList = new List<string>();
             // The flag is written as "1" or "0".
             tmpParamValueList.Add(sParam.IsFullScreenPlay ? "1" : "0");
-            // This flag is written under "double_FullScreen", while the loader reads
-            // "double_fullscreen".
-            paramValueDict.Add("double_FullScreen", tmpParamValueList);
+            // The XML name is "double_fullscreen", as in the loader.
+            paramValueDict.Add("double_fullscreen", tmpParamValueList);
 
             //display_item_pic
             tmpParamValueList = new List<string>();
@@ -1437,9 +1436,8 @@ namespace ViceDisplay
             tmpParamValueList = new List<string>();
             // The flag is written as "1" or "0".
             tmpParamValueList.Add(sParam.IsFullScreenPlay ? "1" : "0");
-            // This flag is written under "double_FullScreen", while the loader reads
-            // "double_fullscreen".
-            paramValueDict.Add("double_FullScreen", tmpParamValueList);
+            // The XML name is "double_fullscreen", as in the loader.
+            paramValueDict.Add("double_fullscreen", tmpParamValueList);
 
             //display_item_pic
             tmpParamValueList = new List<string>();
@@ -1569,9 +1567,8 @@ namespace ViceDisplay
             tmpParamValueList = new List<string>();
             // The flag is written as "1" or "0".
             tmpParamValueList.Add(sParam.IsFullScreenPlay ? "1" : "0");
-            // This flag is written under "double_FullScreen", while the loader reads
-            // "double_fullscreen".
-            paramValueDict.Add("double_FullScreen", tmpParamValueList);
+            // The XML name is "double_fullscreen", as in the loader.
+            paramValueDict.Add("double_fullscreen", tmpParamValueList);
 
             //display_item_pic
             tmpParamValueList = new List<string>();
