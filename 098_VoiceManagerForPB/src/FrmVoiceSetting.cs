@@ -69,7 +69,7 @@ namespace VoiceManagerForPB
                             case "HKEY_LOCAL_MACHINE":
                                 key = Registry.LocalMachine.OpenSubKey(sid1);
                                 break;
-                            case "HKEY_CLASS_ROOT":
+                            case "HKEY_CLASSES_ROOT":
                                 key = Registry.ClassesRoot.OpenSubKey(sid1);
                                 break;
                             case "HKEY_CURRENT_USER":
@@ -85,7 +85,11 @@ namespace VoiceManagerForPB
                                 key = Registry.LocalMachine.OpenSubKey(sid1);
                                 break;
                         }
-                        string val = key.GetValue("").ToString();    //默认值就是描述字符串
+                        string val;
+                        using (key)
+                        {
+                            val = key.GetValue("").ToString();    //默认值就是描述字符串
+                        }
                         cbbTTSType.Items.Add(i + ":" + val);                    
 
                     }
