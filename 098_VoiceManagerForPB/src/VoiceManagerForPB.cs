@@ -63,6 +63,7 @@ namespace VoiceManagerForPB
             // Stops further ticks while the queue is spoken. Without this, a long Speak call would
             // let a second callback run at the same time on the same SpVoice.
             _jobTimer.Change(-1, -1);
+            bool itemTaken = false;
             try
             {
                 string soundStr = string.Empty;
@@ -72,6 +73,7 @@ namespace VoiceManagerForPB
                     // reloaded.
                     if (autoSoundQueue.TryPeek(out soundStr))
                     {
+                        itemTaken = false;
                         #region 更新语音配置文件
                         Dictionary<string, List<string>> dicParam = null;
                         List<string> noteName = new List<string>();
@@ -104,6 +106,7 @@ namespace VoiceManagerForPB
 
                         #region 播放音频
                         autoSoundQueue.TryDequeue(out soundStr);
+                        itemTaken = true;
                         if (vo == null)
                         {
                             vo = new SpVoice();
@@ -140,6 +143,12 @@ namespace VoiceManagerForPB
             }
             catch (Exception ex)
             {
+                LogWriter.WriteErrLog("朗读文本异常#1", ex);
+                if (!itemTaken)
+                {
+                    string skipped;
+                    autoSoundQueue.TryDequeue(out skipped);
+                }
             }
             // Always rearms the timer, because every exception from the loop is caught above.
             _jobTimer.Change(1000, 1000);
