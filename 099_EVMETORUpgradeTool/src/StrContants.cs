@@ -105,7 +105,7 @@ namespace EVMETOR.UpgradeTool
         public const string UPGRADE_FINISH_MSG = "升级完成!当前版本为:{0}";
 
         //数据库升级兼容性设置sql
-        public const string DB_COMPATIBLE_SETTING_SQL = @"DECLARE @DB_NAME VARCHAR(30),@SQL VARCHAR(200)
+        public const string DB_COMPATIBLE_SETTING_SQL = @"DECLARE @DB_NAME SYSNAME,@SQL NVARCHAR(300)
                             SELECT @DB_NAME = db_name()
                             IF (SELECT CONVERT(INT,compatibility_level) FROM sys.databases WHERE name = @DB_NAME) < 90
                             BEGIN

@@ -2054,7 +2054,7 @@ namespace EVMETOR.UpgradeTool
                             // ProductVersion takes the major version: "10.50.1600.1" gives 10, so
                             // level 100 is used. "9.00.5000.00" gives "9.", which converts to 9,
                             // so level 90 is used.
-                            cmd.CommandText = @"DECLARE @DB_NAME VARCHAR(30),@SQL VARCHAR(200)
+                            cmd.CommandText = @"DECLARE @DB_NAME SYSNAME,@SQL NVARCHAR(300)
                             SELECT @DB_NAME = db_name()
                             IF (SELECT CONVERT(INT,compatibility_level) FROM sys.databases WHERE name = @DB_NAME) < 90
                             BEGIN
