@@ -214,7 +214,7 @@ namespace EVMETOR.UpgradeTool
                                 result = false;
                                 conLocal.Close();
                                 ProtectorUtil.Log("处理数据库连接信息【" + HidePassword(bInfo.connectionString) + "】失败,请检查网站web.config中的连接字符串是否正确：" + Ex.ToString());
-                                MessageBox.Show("处理数据库连接信息【" + bInfo.connectionString + "】失败，请检查网站web.config中的连接字符串是否正确！" + Ex.Message);
+                                MessageBox.Show("处理数据库连接信息【" + HidePassword(bInfo.connectionString) + "】失败，请检查网站web.config中的连接字符串是否正确！" + Ex.Message);
                             }
                         }
                     }
@@ -232,8 +232,9 @@ namespace EVMETOR.UpgradeTool
             }
             catch (Exception Ex)
             {
-                ProtectorUtil.Log("处理数据库连接信息【" + HidePassword(bInfo.connectionString) + "】失败,请检查网站web.config中的连接字符串是否正确：" + Ex.ToString());
-                MessageBox.Show("处理数据库连接信息【" + bInfo.connectionString + "】失败，请检查网站web.config中的连接字符串是否正确！" + Ex.Message);
+                string connStr = bInfo == null ? string.Empty : bInfo.connectionString;
+                ProtectorUtil.Log("处理数据库连接信息【" + HidePassword(connStr) + "】失败,请检查网站web.config中的连接字符串是否正确：" + Ex.ToString());
+                MessageBox.Show("处理数据库连接信息【" + HidePassword(connStr) + "】失败，请检查网站web.config中的连接字符串是否正确！" + Ex.Message);
                 return;
             }
 
@@ -391,7 +392,7 @@ namespace EVMETOR.UpgradeTool
                     // index 3, then 4, then "shop1", so the path is
                     // D:\web\EVMETOR.Takeaway\shop1.
                     idx = Path.GetFileNameWithoutExtension(txtInstalledPath.Text.Trim()).IndexOf("_");
-                    if (idx > 0) idx ++;
+                    if (idx > 0) idx ++; else if (idx < 0) idx = 0;
                     takeawaypath = flag == 1 ? Path.Combine(Directory.GetParent(txtInstalledPath.Text.Trim()).FullName, "EVMETOR.Takeaway", Path.GetFileNameWithoutExtension(txtInstalledPath.Text.Trim()).Substring(idx)) : this.txttakeoutPath.Text.Trim();
 
                     if (File.Exists(Path.Combine(takeawaypath, "EVMETOR.ConfigAction.exe")))
