@@ -31,6 +31,7 @@ namespace EVMETOR.UpgradeTool
         private  static Dictionary<string, bool> isRestart = new Dictionary<string, bool>();//判断哪些服务要执行的
         private  BackgroundWorker Bworker = null;//多站点升级的后台服务
         private SiteConfigInfo _currentSite = null;
+        private bool _upgradeCancelled = false;//用户在准备阶段取消了升级
         /// <summary>
         /// Holds entry names already reported during extraction. ExtractProgress fires several
         /// times per entry, and this list keeps each name to one log line.
@@ -86,6 +87,7 @@ namespace EVMETOR.UpgradeTool
                             , "提醒", MessageBoxButtons.RetryCancel, MessageBoxIcon.Information) == System.Windows.Forms.DialogResult.Cancel)
                         {
                             ReportLogger("用户取消升级");
+                            _upgradeCancelled = true;
                             return;
                         }
                     }
@@ -116,6 +118,7 @@ namespace EVMETOR.UpgradeTool
                             , "提醒", MessageBoxButtons.RetryCancel, MessageBoxIcon.Information) == System.Windows.Forms.DialogResult.Cancel)
                         {
                             ReportLogger("用户取消升级");
+                            _upgradeCancelled = true;
                             return;
                         }
                     }
@@ -159,6 +162,7 @@ namespace EVMETOR.UpgradeTool
                                 , "提醒", MessageBoxButtons.RetryCancel, MessageBoxIcon.Information) == System.Windows.Forms.DialogResult.Cancel)
                             {
                                 ReportLogger("用户取消升级");
+                                _upgradeCancelled = true;
                                 return;
                             }
                         }
@@ -207,12 +211,12 @@ namespace EVMETOR.UpgradeTool
                                     mgmt.Get();
                                     string strPath = mgmt["PathName"].ToString();
 
-                                    // Takes the text up to the first space as the executable path,
-                                    // so "C:\Host\EVMETOR.Host.exe -s" gives
-                                    // "C:\Host\EVMETOR.Host.exe". A quoted path, or one
-                                    // containing spaces, does not name an existing file, so that
-                                    // service is passed over.
-                                    string realPath = strPath.Split(' ')[0];
+                                    // Takes the text up to the end of ".exe", without quotes, as
+                                    // the executable path, so "C:\Host\EVMETOR.Host.exe -s" gives
+                                    // "C:\Host\EVMETOR.Host.exe". Without ".exe" the text up to
+                                    // the first space is used.
+                                    int exeIdx = strPath.IndexOf(".exe", StringComparison.OrdinalIgnoreCase);
+                                    string realPath = exeIdx >= 0 ? strPath.Substring(0, exeIdx + 4).Trim('"') : strPath.Split(' ')[0];
 
                                     if (File.Exists(realPath))
                                     {
@@ -282,6 +286,7 @@ namespace EVMETOR.UpgradeTool
                              , "提醒", MessageBoxButtons.RetryCancel, MessageBoxIcon.Information) == System.Windows.Forms.DialogResult.Cancel)
                         {
                             ReportLogger("用户取消升级");
+                            _upgradeCancelled = true;
                             return;
                         }
                     }
@@ -319,6 +324,7 @@ namespace EVMETOR.UpgradeTool
                                 , "提醒", MessageBoxButtons.RetryCancel, MessageBoxIcon.Information) == System.Windows.Forms.DialogResult.Cancel)
                         {
                             ReportLogger("用户取消升级");
+                            _upgradeCancelled = true;
                             return;
                         }
                     }
@@ -497,10 +503,11 @@ namespace EVMETOR.UpgradeTool
                     if (isRestart.ContainsKey(userPath))
                     {
                         // 将程序，写入注册表启动项
-                        Run.SetValue("wct3Helper_" + Global.DbName, Path.Combine(Global.bsPath, rootPath, "JalviNo.Dinner.WCT3.Client.exe"));
+                        var entrySuffix = userPath.Equals("Wct3Helper", StringComparison.OrdinalIgnoreCase) ? "" : "_" + userPath;
+                        Run.SetValue("wct3Helper_" + Global.DbName + entrySuffix, Path.Combine(Global.bsPath, rootPath, "JalviNo.Dinner.WCT3.Client.exe"));
                         ReportLogger("添加开机启动总部微餐厅3助手成功...");
                         //在桌面创建快捷方式
-                        CreateAutoMessageShortCut(Path.Combine(Global.bsPath, rootPath, "JalviNo.Dinner.WCT3.Client.exe"), "汇食客微餐厅3助手_" + Global.DbName);
+                        CreateAutoMessageShortCut(Path.Combine(Global.bsPath, rootPath, "JalviNo.Dinner.WCT3.Client.exe"), "汇食客微餐厅3助手_" + Global.DbName + entrySuffix);
                         ReportLogger("添加总部微餐厅3助手快捷方式成功...");
                     }
 
@@ -651,7 +658,7 @@ namespace EVMETOR.UpgradeTool
                         MyProcess = Process.GetProcesses();
                         try
                         {
-                            for (int i = 1; i <= MyProcess.Length - 1; i++)
+                            for (int i = 0; i <= MyProcess.Length - 1; i++)
                             {
                                 if (MyProcess[i].ProcessName == "ServiceConfig")
                                 {
@@ -768,6 +775,15 @@ namespace EVMETOR.UpgradeTool
                         else
                         {
                             BeforeUpgradeSystem();
+                            if (_upgradeCancelled)
+                            {
+                                lblCompleted.Text = "升级已取消";
+                                ReportStatus("升级已取消！");
+                                lblTips.Visible = false;
+                                btnCompleted.Enabled = true;
+                                btnCompleted.Focus();
+                                return;
+                            }
                             Bworker = new BackgroundWorker();
                             Bworker.DoWork += new DoWorkEventHandler(UpgradeSingleSite);
                             Bworker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Bworker_RunWorkerCompleted);
@@ -1555,7 +1571,7 @@ namespace EVMETOR.UpgradeTool
             // regInfo follows the field order built in GetBoss3RegInfo, so str2[5] is
             // "hostid_guid" and str3 splits it into hostid and guid.
             string[] str2 = regInfo.Split(',');
-            string[] str3 = str2[5].Split('_');
+            string[] str3 = str2.Length > 5 ? str2[5].Split('_') : null;
 
             string iniFilePath = Path.Combine(StrContants.BOSS3_Install_ROOT, "autoreg.ini");//配置配置文件路径
 
@@ -1964,8 +1980,7 @@ namespace EVMETOR.UpgradeTool
         private void RunService(string servicesName)
         {
             // Start is requested only from Stopped, so a service that is still stopping is left
-            // alone. Errors are swallowed, so callers' catch blocks are not reached by service
-            // errors.
+            // alone. Errors are passed on to the callers' catch blocks.
             try
             {
                 ServiceController sc = new ServiceController(servicesName);
@@ -1976,7 +1991,7 @@ namespace EVMETOR.UpgradeTool
                 }
             }
             catch
-            { }
+            { throw; }
         }
         #endregion
 
@@ -2098,9 +2113,8 @@ namespace EVMETOR.UpgradeTool
                         var sqlFilesArray = from f in sqlFiles orderby f.Name select f;
                         foreach (FileInfo f in sqlFilesArray)
                         {
-                            // An error from one file is shown in a message box, and the loop goes
-                            // on with the next file. It does not reach the rollback below, so the
-                            // transaction is still committed at the end.
+                            // An error from one file is shown in a message box and then passed to
+                            // the rollback below, so no later file runs and nothing is committed.
                             try
                             {
                                 if (f.Extension.ToLower().Equals(".sql"))
@@ -2147,6 +2161,7 @@ namespace EVMETOR.UpgradeTool
                             catch (Exception err)
                             {
                                 MessageBox.Show(err.Message);
+                                throw;
                             }
                         }
                     }
@@ -2231,7 +2246,7 @@ namespace EVMETOR.UpgradeTool
                 for (int i = 0; i < ArrDir.Length; i++)
                 {
                     var sub_directoryInfo = ArrDir[i];
-                    GetAllUpgradeSQL(sortedDictionary, sub_directoryInfo, level++);
+                    GetAllUpgradeSQL(sortedDictionary, sub_directoryInfo, level + 1);
                 }
             }
             return sortedDictionary;
