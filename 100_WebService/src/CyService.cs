@@ -52,7 +52,7 @@ namespace WebService
                     PrintType printType = request.PrintType;
                     SaleOrderData data = Newtonsoft.Json.JsonConvert.DeserializeObject<SaleOrderData>(request.SaleOrderData);
                     List<SaleItemData> its=new List<SaleItemData>();
-                    if (request.ItemDatas != null)
+                    if (request.ItemDatas != null && data != null)
                     {
                         its = Newtonsoft.Json.JsonConvert.DeserializeObject<List<SaleItemData>>(request.ItemDatas);
                         data.ItemList = its;
