@@ -94,7 +94,7 @@ namespace RenmeTo
                     GParam.RandomNoLen = payinfo.RandomNoLen;
                 }
 
-                if (payinfo.server_ip.Trim().ToLower() != "api.gateway.example")
+                if (!string.IsNullOrEmpty(payinfo.server_ip) && payinfo.server_ip.Trim().ToLower() != "api.gateway.example")
                 {
                     GLog.WLog("传入的server_ip:" + payinfo.server_ip);
                 }
