@@ -534,13 +534,18 @@ namespace Microsoft.WinControls.Default.CheckBoxList
             // The item is repainted before AfterChecked, so handlers see the item already drawn in
             // its new state.
             chk.Refresh();
-            if (AfterChecked != null) 
-            { 
-                AfterChecked(chk, e); 
+            try
+            {
+                if (AfterChecked != null) 
+                { 
+                    AfterChecked(chk, e); 
+                }
             }
-            // The guard is only released on this path. If a handler throws, IsProcessing stays
-            // true and later clicks are ignored.
-            IsProcessing = false;
+            finally
+            {
+                // The guard is released even if a handler throws, so later clicks are still handled.
+                IsProcessing = false;
+            }
         }
         /// <summary>
         /// 选择框选择事件
@@ -601,10 +606,10 @@ namespace Microsoft.WinControls.Default.CheckBoxList
             }
             // IsProcessing is held while items are built, so setting chk.Checked from the bound
             // status in CreateCheckBox does not run chk_checked or write status back to the data.
-            // The empty-source path below returns without releasing this flag or restoring
-            // Visible.
+            // The empty-source path below also releases this flag and restores Visible.
             this.IsProcessing = true;
             this.Visible = false;
+            for (int c = this.Controls.Count - 1; c >= 0; c--) this.Controls[c].Dispose();
             this.Controls.Clear();
             this.m_items = new List<CheckBoxEx>();
             if(this.StatusTrueValue==null)this.StatusTrueValue="1";
@@ -614,6 +619,8 @@ namespace Microsoft.WinControls.Default.CheckBoxList
             if (this.DataSource == null || string.IsNullOrEmpty(this.DisplayMember))
             {
                 CreateEmptyPromptText();
+                this.IsProcessing = false;
+                this.Visible = true;
                 return;
             }
             Object obj = this.DataSource;
@@ -915,8 +922,7 @@ namespace Microsoft.WinControls.Default.CheckBoxList
                 if (obj != null)
                 {
                     string val = Entity.GetValue<string>(obj, ValueMember);
-                    // val comes from a member lookup. If it is null for any item, Equals is called
-                    // on null.
+                    // val comes from a member lookup, which reads a null member as an empty string.
                     if (val.Equals(_itemId)) chk.Enabled = _value;
                 }
             }
@@ -1078,7 +1084,7 @@ namespace Microsoft.WinControls.Default.CheckBoxList
             chk.Enabled = !isDisable;
             chk.Cursor = this.ItemCursor;
             chk.Data = _data;
-            chk.DisplayMember = this.DisabledMember;
+            chk.DisplayMember = this.DisplayMember;
             chk.CheckedChanged += new EventHandler(chk_checked);
             chk.AreaClick = this.AreaClick;
             chk.Click += new EventHandler(chk_click);

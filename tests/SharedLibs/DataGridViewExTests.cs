@@ -189,6 +189,19 @@ namespace Enterprise.Tests.SharedLibs
         }
 
         [Fact]
+        public void CheckBoxListWithoutDataStaysVisible()
+        {
+            using (Form form = new Form())
+            {
+                CheckBoxListEx list = new CheckBoxListEx { Size = new Size(300, 60), DisplayMember = "Name" };
+                form.Controls.Add(list);
+                form.Show();
+                list.Create();
+                Assert.True(list.Visible);
+            }
+        }
+
+        [Fact]
         public void PickerCalendarReturnsTheClickedDay()
         {
             using (Form form = new Form())
