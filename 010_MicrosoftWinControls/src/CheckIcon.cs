@@ -65,6 +65,12 @@ namespace Microsoft.WinControls
             }
         }
 
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            RefreshFace();
+        }
+
         private void radioIcon_click(object sender, EventArgs e)
         {
             this.Value = !this.Value;

@@ -31,6 +31,11 @@ namespace Microsoft.WinControls.Default {
         }
 
 
+        protected override void OnEnabledChanged(EventArgs e) {
+            base.OnEnabledChanged(e);
+            this.RefreshFace();
+        }
+
         #region private function
 
         private void RefreshFace() {
