@@ -33,6 +33,7 @@ namespace Microsoft.WinControls
 
         public ComboBoxEx()
         {
+            InitializeComponent();
             // Double buffering plus AllPaintingInWmPaint cut flicker, because the arrow is painted
             // again after every native paint.
             this.SetStyle(ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
@@ -127,7 +128,6 @@ namespace Microsoft.WinControls
             if(m.Msg!=20 && m.Msg!=512 && m.Msg!=675 && m.Msg!=673)
             {
                 base.WndProc(ref m);
-                Graphics g=this.CreateGraphics();
             }
 
                    // WM_PAINT (15) is still handled by base first, so the custom arrow is drawn on
@@ -173,7 +173,9 @@ namespace Microsoft.WinControls
             if(!this.Enabled)
                 cr = Color.Silver;
 
-            e.Graphics.DrawString(os.Text, e.Font, new SolidBrush(cr), e.Bounds, format);
+            using (format)
+            using (SolidBrush itemBrush = new SolidBrush(cr))
+                e.Graphics.DrawString(os.Text, e.Font, itemBrush, e.Bounds, format);
 
             e.DrawFocusRectangle();
         }
@@ -217,13 +219,15 @@ namespace Microsoft.WinControls
             // below the top border.
             if (y < 0) y = 1;
             int high = this.Height;
-            Graphics g = this.CreateGraphics();
             Color backColor = this.Enabled ? this.BackColor : System.Drawing.SystemColors.Control;
-            SolidBrush brush = new SolidBrush(backColor);
-            // The rectangle starts 1 px to the left and stays 1 px inside the top and bottom
-            // edges, so the silver border is left intact.
-            g.FillRectangle(brush, x - 1, 1, w, high - 2);
-            g.DrawImage(newImage, x, y);
+            using (Graphics g = this.CreateGraphics())
+            using (SolidBrush brush = new SolidBrush(backColor))
+            {
+                // The rectangle starts 1 px to the left and stays 1 px inside the top and bottom
+                // edges, so the silver border is left intact.
+                g.FillRectangle(brush, x - 1, 1, w, high - 2);
+                g.DrawImage(newImage, x, y);
+            }
         }
 
         /// <summary>
@@ -234,11 +238,11 @@ namespace Microsoft.WinControls
             // Uses the same fixed 20 px strip as the minimum arrow width in DrawIcon.
             int x = 20;
             int high = this.Height;
-            Graphics g = this.CreateGraphics();
             Color backColor = this.Enabled ? this.BackColor : System.Drawing.SystemColors.Control;
 
-            SolidBrush brush = new SolidBrush(backColor);
-            g.FillRectangle(brush, this.Width - x, 1, x, high - 2);
+            using (Graphics g = this.CreateGraphics())
+            using (SolidBrush brush = new SolidBrush(backColor))
+                g.FillRectangle(brush, this.Width - x, 1, x, high - 2);
         }
         #endregion
 

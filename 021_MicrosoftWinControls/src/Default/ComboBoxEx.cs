@@ -22,6 +22,7 @@ namespace Microsoft.WinControls.Default {
         /// </summary>
         ArrowStyle m_arrowStyle;
         public ComboBoxEx() {
+            InitializeComponent();
             this.SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
         }
 
@@ -82,7 +83,6 @@ namespace Microsoft.WinControls.Default {
             // mouse hover and mouse leave.
             if (m.Msg != 0x14 && m.Msg != 0x200 && m.Msg != 0x2A3 && m.Msg != 0x2A1) {
                 base.WndProc(ref m);
-                this.CreateGraphics();
             }
 
             // After every WM_PAINT (0xF) the native arrow is painted over with the custom icon.
@@ -122,6 +122,7 @@ namespace Microsoft.WinControls.Default {
             if (!this.Enabled) {
                 fontColor = Color.Silver;
             }
+            using (sf)
             using (SolidBrush fontBrush = new SolidBrush(fontColor)) {
                 e.Graphics.DrawString(opt.Text, e.Font, fontBrush, e.Bounds,
                     sf);
@@ -167,6 +168,7 @@ namespace Microsoft.WinControls.Default {
                 g.FillRectangle(backBrush, iconLeft - 1, 1, iconWidth, iconHeight - 2);
             }
             g.DrawImage(icon, iconLeft, iconTop);
+            g.Dispose();
         }
 
         /// <summary>
@@ -175,7 +177,7 @@ namespace Microsoft.WinControls.Default {
         private void ClearIcon() {
             int iconWidth = 20,
              iconHeight = this.Height;
-            Graphics g = this.CreateGraphics();
+            using (Graphics g = this.CreateGraphics())
             using (SolidBrush backBrush = new SolidBrush(this.Enabled ? this.BackColor : SystemColors.Control)) {
                 g.FillRectangle(backBrush, this.Width - iconWidth, 1, iconWidth, iconHeight - 2);
             }
