@@ -17,12 +17,13 @@ namespace Microsoft.WinControls.Common {
         public static Image DrawBackGroupLine(int _width, int _height, Color _color) {
             // The caller owns the returned bitmap and must dispose it.
             Bitmap _b = new Bitmap(_width, _height);
-            Graphics _gb = Graphics.FromImage(_b);
-            Pen _pb = new Pen(new SolidBrush(_color), 1.0f);
-            // Draws one line along the bottom pixel row; row height minus one is the last row that
-            // lies inside the bitmap.
-            _gb.DrawLine(_pb, 0, _height - 1, _width, _height - 1);
-            _gb.Dispose();
+            using (Graphics _gb = Graphics.FromImage(_b))
+            using (SolidBrush _sb = new SolidBrush(_color))
+            using (Pen _pb = new Pen(_sb, 1.0f)) {
+                // Draws one line along the bottom pixel row; row height minus one is the last row that
+                // lies inside the bitmap.
+                _gb.DrawLine(_pb, 0, _height - 1, _width, _height - 1);
+            }
             return _b;
         }
 
@@ -44,6 +45,8 @@ namespace Microsoft.WinControls.Common {
             GraphicsPath _path = GetArcBorderPath(_r, _agrs);
             Pen _pen = new Pen(_color, _width);
             _g.DrawPath(_pen, _path);
+            _pen.Dispose();
+            _path.Dispose();
             // Smoothing is restored so the caller's later drawing keeps its own mode.
             _g.SmoothingMode = _mode;
         }
@@ -67,6 +70,8 @@ namespace Microsoft.WinControls.Common {
             GraphicsPath _path = GetArcBorderPath(_r, _args);
             Pen _pen = new Pen(_color);
             _g.DrawPath(_pen, _path);
+            _pen.Dispose();
+            _path.Dispose();
             _g.SmoothingMode = _mode;
         }
 
@@ -146,11 +151,16 @@ namespace Microsoft.WinControls.Common {
             _g.SmoothingMode = SmoothingMode.HighQuality;
             // The whole rectangle is first painted in the parent colour so the corners outside the
             // curve match what lies behind.
-            _g.FillRegion(new SolidBrush(_parentColor), new Region(_rect));
+            using (SolidBrush _parentBrush = new SolidBrush(_parentColor))
+            using (Region _rectRegion = new Region(_rect)) {
+                _g.FillRegion(_parentBrush, _rectRegion);
+            }
             ArcArgsData _arcArgs = new ArcArgsData(_radius);
-            GraphicsPath _path = GetArcBorderPath(_rect, _arcArgs);
-            Region _region = new Region(_path);
-            _g.FillRegion(new SolidBrush(_color), _region);
+            using (GraphicsPath _path = GetArcBorderPath(_rect, _arcArgs))
+            using (Region _region = new Region(_path))
+            using (SolidBrush _fillBrush = new SolidBrush(_color)) {
+                _g.FillRegion(_fillBrush, _region);
+            }
             _g.SmoothingMode = _mode;
         }
 
@@ -172,10 +182,15 @@ namespace Microsoft.WinControls.Common {
             // The rectangle is painted twice in the parent colour; the second fill changes nothing
             // visible for an opaque colour, but a translucent colour darkens further.
             _g.FillRectangle(_brush, _rect);
-            _g.FillRegion(_brush, new Region(_rect ));
-            GraphicsPath _path = GetArcBorderPath(_rect, _args);
-            Region _region = new Region(_path);
-            _g.FillRegion(new SolidBrush(_color), _region);
+            using (Region _rectRegion = new Region(_rect )) {
+                _g.FillRegion(_brush, _rectRegion);
+            }
+            _brush.Dispose();
+            using (GraphicsPath _path = GetArcBorderPath(_rect, _args))
+            using (Region _region = new Region(_path))
+            using (SolidBrush _fillBrush = new SolidBrush(_color)) {
+                _g.FillRegion(_fillBrush, _region);
+            }
             _g.SmoothingMode = _mode;
         }
 
@@ -272,6 +287,8 @@ namespace Microsoft.WinControls.Common {
                 Color _scolor = Color.FromArgb((int)(100 / (Math.Pow(1.5, i))), _shadowColor.R, _shadowColor.G, _shadowColor.B);
                 Pen _spen = new Pen(_scolor);
                 _g.DrawLine(_spen, _p1, _p2);
+                _bgPen.Dispose();
+                _spen.Dispose();
             }
         }
 
@@ -290,6 +307,7 @@ namespace Microsoft.WinControls.Common {
             Point[] _points = { _p1, _p2, _p3 };
             SolidBrush _brush = new SolidBrush(_arrowColor);
             _g.FillPolygon(_brush, _points);
+            _brush.Dispose();
             // The two base points shift left by one before the shadow loop, so the outline starts
             // next to the filled arrow.
             _p1.X = _p1.X - 1;
@@ -311,11 +329,13 @@ namespace Microsoft.WinControls.Common {
                     Pen _cPen = new Pen(_clearColor);
                     _g.DrawLine(_cPen, _p1, _p2);
                     _g.DrawLine(_cPen, _p2, _p3);
+                    _cPen.Dispose();
                 }
                 Color _scolor = Color.FromArgb((int)(100 / (Math.Pow(1.5, i))), _shadowColor.R, _shadowColor.G, _shadowColor.B);
                 Pen _spen = new Pen(_scolor);
                 _g.DrawLine(_spen, _p1, _p2);
                 _g.DrawLine(_spen, _p2, _p3);
+                _spen.Dispose();
             }
         }
 
@@ -358,8 +378,7 @@ namespace Microsoft.WinControls.Common {
             }
             if (_arrowArgs != null) {
                 // The body is shrunk on the arrow side so the arrow tip stays inside the given
-                // rectangle. For a right arrow the width shrinks by the arrow width, while the
-                // other sides use its height.
+                // rectangle. Every side shrinks by the arrow height.
                 switch (_arrowArgs.DockStyle) {
                     case ArrowDockStyle.Top:
                         _rect = new Rectangle(_rect.Left, _rect.Top + _arrowArgs.Height, _rect.Width, _rect.Height - _arrowArgs.Height);
@@ -374,7 +393,7 @@ namespace Microsoft.WinControls.Common {
                         break;
 
                     case ArrowDockStyle.Right:
-                        _rect = new Rectangle(_rect.Left, _rect.Top, _rect.Width - _arrowArgs.Width, _rect.Height);
+                        _rect = new Rectangle(_rect.Left, _rect.Top, _rect.Width - _arrowArgs.Height, _rect.Height);
                         break;
 
                     default:

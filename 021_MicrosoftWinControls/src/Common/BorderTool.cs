@@ -54,7 +54,7 @@ namespace Microsoft.WinControls.Common
             ArcArgsData data = new ArcArgsData(_radius);
             // Width and height shrink by one so a one-pixel pen stays inside the control; for a
             // 100x40 rect the path spans 99x39.
-            GraphicsPath framePath = GetArcBorderPath(new Rectangle(_rect.Left, _rect.Top, _rect.Width - 1, _rect.Height - 1), data);
+            using (GraphicsPath framePath = GetArcBorderPath(new Rectangle(_rect.Left, _rect.Top, _rect.Width - 1, _rect.Height - 1), data))
             using (Pen pen = new Pen(_color, (float)_width))
             {
                 _g.DrawPath(pen, framePath);
@@ -81,7 +81,7 @@ namespace Microsoft.WinControls.Common
                 // Graphics keeps the anti-aliased hint.
                 _g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
             }
-            GraphicsPath framePath = GetArcBorderPath(new Rectangle(_rect.Left, _rect.Top, _rect.Width - 1, _rect.Height - 1), _args);
+            using (GraphicsPath framePath = GetArcBorderPath(new Rectangle(_rect.Left, _rect.Top, _rect.Width - 1, _rect.Height - 1), _args))
             using (Pen pen = new Pen(_color))
             {
                 _g.DrawPath(pen, framePath);
@@ -173,16 +173,17 @@ namespace Microsoft.WinControls.Common
             SmoothingMode oldSmoothMode = _g.SmoothingMode;
             _g.SmoothingMode = SmoothingMode.HighQuality;
             using (SolidBrush brush = new SolidBrush(_parentColor))
+            using (Region rectRegion = new Region(_rect))
             {
                 // The whole rectangle is first painted with the parent colour so the corners
                 // outside the rounded path show the parent background.
-                _g.FillRegion(brush, new Region(_rect));
+                _g.FillRegion(brush, rectRegion);
             }
             ArcArgsData data = new ArcArgsData(_radius);
             // Unlike DrawArcBorder, the rectangle is not shrunk by one here, so the filled area is
             // one pixel wider and taller than the drawn border.
-            GraphicsPath framePath = GetArcBorderPath(_rect, data);
-            Region region = new Region(framePath);
+            using (GraphicsPath framePath = GetArcBorderPath(_rect, data))
+            using (Region region = new Region(framePath))
             using (SolidBrush brush = new SolidBrush(_color))
             {
                 _g.FillRegion(brush, region);
@@ -207,12 +208,14 @@ namespace Microsoft.WinControls.Common
                 _g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
             }
             using (SolidBrush brush = new SolidBrush(_parentColor))
+            using (Region rectRegion = new Region(_rect))
             {
                 // FillRectangle and FillRegion paint the same rectangle with the same brush.
                 _g.FillRectangle(brush, _rect);
-                _g.FillRegion(brush, new Region(_rect));
+                _g.FillRegion(brush, rectRegion);
             }
-            Region region = new Region(GetArcBorderPath(_rect, _args));
+            using (GraphicsPath framePath = GetArcBorderPath(_rect, _args))
+            using (Region region = new Region(framePath))
             using (SolidBrush brush = new SolidBrush(_color))
             {
                 _g.FillRegion(brush, region);
@@ -446,7 +449,7 @@ namespace Microsoft.WinControls.Common
                 {
                     case ArrowDockStyle.Top:
                         // The rectangle is shrunk on the docked side to leave room for the arrow;
-                        // Right shrinks by Width while the other docks shrink by Height.
+                        // every dock shrinks by the arrow Height.
                         _rect = new Rectangle(_rect.Left, _rect.Top + _arrowArgs.Height, _rect.Width, _rect.Height - _arrowArgs.Height);
                         break;
                     case ArrowDockStyle.Bottom:
@@ -456,7 +459,7 @@ namespace Microsoft.WinControls.Common
                         _rect = new Rectangle(_rect.Left + _arrowArgs.Height, _rect.Top, _rect.Width - _arrowArgs.Height, _rect.Height);
                         break;
                     case ArrowDockStyle.Right:
-                        _rect = new Rectangle(_rect.Left, _rect.Top, _rect.Width - _arrowArgs.Width, _rect.Height);
+                        _rect = new Rectangle(_rect.Left, _rect.Top, _rect.Width - _arrowArgs.Height, _rect.Height);
                         break;
                     default:
                         break;
