@@ -71,9 +71,13 @@ namespace Microsoft.WinControls.Common
                 if (tmpList == null)
                     continue;
 
-                // Children are cast with "as", so a child list that is not List<T> becomes null
-                // here.
-                GetTreeViewList<T>(tmpList as List<T>, _rsList, _cfg, tmpData);
+                // A child list that is not List<T> is copied into one; any other value is skipped.
+                List<T> childList = tmpList as List<T>;
+                if (childList == null && tmpList is IEnumerable<T>)
+                    childList = new List<T>((IEnumerable<T>)tmpList);
+                if (childList == null)
+                    continue;
+                GetTreeViewList<T>(childList, _rsList, _cfg, tmpData);
             }
 
         }
