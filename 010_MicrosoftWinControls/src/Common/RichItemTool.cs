@@ -41,7 +41,7 @@ namespace Microsoft.WinControls.Common
 
             // dr holds the bounds of the last drawn item. Items that draw nothing leave it at the
             // previous item's value or at Rectangle.Empty.
-            Rectangle dr = iccRect;
+            Rectangle dr = Rectangle.Empty;
 
             //HotArea Array
             List<HotArea> hotAreas = new List<HotArea>();
@@ -101,7 +101,7 @@ namespace Microsoft.WinControls.Common
                         if (_checked)
                         {
                             string displayText = item.LabelType == RichLabelType.CircleAdd ? "+" : "-";
-                            dr = GetRichElementBounts(iccRect, item, dx + ox + item.OffsetX, dy + oy + item.OffsetY, item.Width, item.Height, 0, 0);
+                            dr = GetRichElementBounts(iccRect, item, dx + ox, dy + oy, item.Width, item.Height, 0, 0);
 
                             NumericSpinnerData args = CreateNumericSpinnerConfig(item);
                             IconProvider.DrawSpinnerChar(_g, dr, args, displayText, Color.Empty);
@@ -140,7 +140,7 @@ namespace Microsoft.WinControls.Common
                     case RichLabelType.BottomLine:
                         Point start = new Point(iccRect.Left + item.OffsetX, iccRect.Bottom + item.OffsetY);
                         Point end = new Point(iccRect.Right + rim, start.Y);
-                        _g.DrawLine(new Pen(item.BorderColor, item.BorderWidth), start, end);
+                        using (Pen linePen = new Pen(item.BorderColor, item.BorderWidth)) _g.DrawLine(linePen, start, end);
                         break;
                     #endregion
                 }
@@ -386,12 +386,12 @@ namespace Microsoft.WinControls.Common
                     {
                         // The border is drawn as a full filled rectangle first; the back colour is
                         // painted over it.
-                        _g.FillRectangle(new SolidBrush(setBorderColor), rtf);
+                        using (SolidBrush borderBrush = new SolidBrush(setBorderColor)) _g.FillRectangle(borderBrush, rtf);
                     }
                     if (setBackColor != Color.Empty)
                     {
                         Rectangle paintRect = new Rectangle(rtf.Left + _item.BorderWidth, rtf.Top + _item.BorderWidth, rtf.Width - 2 * _item.BorderWidth, rtf.Height - 2 * _item.BorderWidth);
-                        _g.FillRectangle(new SolidBrush(setBackColor), rtf);
+                        using (SolidBrush backBrush = new SolidBrush(setBackColor)) _g.FillRectangle(backBrush, paintRect);
                     }
                 }
                 else
@@ -436,7 +436,7 @@ namespace Microsoft.WinControls.Common
                 if (!_item.Enabled) setForeColor = Color.Silver;
                 SolidBrush brush = new SolidBrush(setForeColor);
 
-                // x and y are rebuilt from rtf. The right-aligned case keeps x at 0 and relies on
+                // x and y are rebuilt from rtf. The right-aligned case starts x at rtf.Left and relies on
                 // StringFormat.Far within the width w.
                 x = 0;
                 y = 0;
@@ -451,6 +451,7 @@ namespace Microsoft.WinControls.Common
                         alignment = StringAlignment.Center;
                         break;
                     case TextHorizontalAlign.Right:
+                        x = rtf.Left;
                         alignment = StringAlignment.Far;
                         break;
                     default:
@@ -488,6 +489,8 @@ namespace Microsoft.WinControls.Common
                 StringFormat format = new StringFormat() { Alignment = alignment };
                 Rectangle rtf2 = new Rectangle(x + _item.TextOffsetX, y + _item.TextOffsetY, w, rtf.Height);
                 _g.DrawString(text, _item.Font, brush, rtf2, format);
+                brush.Dispose();
+                format.Dispose();
     
                 _g.SmoothingMode = tmpSmoothingMode;
                 _g.TextRenderingHint = hint;
@@ -542,6 +545,9 @@ namespace Microsoft.WinControls.Common
                 float y = rect.Top + (_irect.Height - size.Height) / 2;
                 _g.DrawString(data.RightButtonText, data.ButtonFont, br, x, y);
             }
+            brush.Dispose();
+            pen.Dispose();
+            br.Dispose();
             #endregion
         }
         /// <summary>
@@ -560,6 +566,7 @@ namespace Microsoft.WinControls.Common
             }
             // With no image, a blank bitmap of the item size is drawn, 16×16 when the size is 0,
             // so layout still takes space.
+            bool isBlank = image == null;
             if (image == null)
             {
                 image = new Bitmap(_item.Width == 0 ? 16 : _item.Width, _item.Height == 0 ? 16 : _item.Height);
@@ -574,6 +581,7 @@ namespace Microsoft.WinControls.Common
 
             // The drawn bounds are kept in the image's Tag.
             image.Tag = rt;
+            if (isBlank) image.Dispose();
 
             return rt;
         }
