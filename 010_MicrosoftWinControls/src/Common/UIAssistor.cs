@@ -237,8 +237,8 @@ namespace Microsoft.WinControls.Common
         }
 
         /// <summary>
-        /// Places the popup one pixel below _ctl, in screen coordinates. The bounds checks use only
-        /// the first screen's working-area width and height as limits, not its origin. If the popup
+        /// Places the popup one pixel below _ctl, in screen coordinates. The horizontal check uses the
+        /// right edge of the control's screen; the vertical check uses only the first screen's height. If the popup
         /// would run past the right edge, it is shifted so its right edge lines up with the
         /// control's right edge. If it would run past the bottom, it is moved above the control.
         /// Both results are clamped at 0.
@@ -253,7 +253,7 @@ namespace Microsoft.WinControls.Common
             // The control's Left and Top are relative to its parent, so the parent converts the
             // point to screen coordinates. This throws if _ctl has no parent.
             Point pos = _ctl.Parent.PointToScreen(new Point(l, t + h + 1));
-            if (pos.X + sz.Width > Screen.AllScreens[0].WorkingArea.Width)
+            if (pos.X + sz.Width > Screen.FromControl(_ctl).WorkingArea.Right)
             {
                 pos.X -= (sz.Width - w);
                 if (pos.X < 0)
@@ -316,7 +316,7 @@ namespace Microsoft.WinControls.Common
             // runs.
             if (!_isIgnoerLocationOverflow)
             {
-                if (pos.X + sz.Width > Screen.AllScreens[0].WorkingArea.Width)
+                if (pos.X + sz.Width > Screen.FromControl(_ctl).WorkingArea.Right)
                 {
                     pos.X -= (sz.Width - w);
                     // A shifted X of exactly 0 is reported as Left, because the condition is
@@ -420,15 +420,18 @@ namespace Microsoft.WinControls.Common
 
         /// <summary>
         /// Returns the height the control's text needs to wrap within its current width, but never
-        /// less than _minHeight. The Graphics object created here is not disposed.
+        /// less than _minHeight. The Graphics object created here is disposed before returning.
         /// </summary>
         public static int GetControlAutoHeight(Control _control, int _minHeight)
         {
-            System.Drawing.Graphics g = _control.CreateGraphics();
-            string text = _control.Text;
-            System.Drawing.Font font = _control.Font;
-            int width = _control.Width;
-            int height = GraphicsTool.GetStringHeight(g, text, font, width);
+            int height;
+            using (System.Drawing.Graphics g = _control.CreateGraphics())
+            {
+                string text = _control.Text;
+                System.Drawing.Font font = _control.Font;
+                int width = _control.Width;
+                height = GraphicsTool.GetStringHeight(g, text, font, width);
+            }
             if (height <= _minHeight)
             {
                 return _minHeight;
@@ -473,7 +476,7 @@ namespace Microsoft.WinControls.Common
             }
             foreach (Control ctl in _container.Controls)
             {
-                if (!(ctl is Panel))
+                if (!(ctl is Panel) && ctl != _tipControl)
                 {
                     ctl.Enabled = _value;
                 }
@@ -640,8 +643,8 @@ namespace Microsoft.WinControls.Common
             int y = 0;
             switch (_dockStyle)
             {
-                // For Left and Right, the x and y values computed here are not used. The location
-                // is taken from the mask's top-left plus the offsets.
+                // For Left, the x and y values computed here are not used. The location is taken
+                // from the mask's top-left plus the offsets. Right places the form at the computed x.
                 case Microsoft.WinControls.Base.PanelDockStyle.Left:
                     x = _ox;
                     y = _oy + 1;
@@ -659,7 +662,7 @@ namespace Microsoft.WinControls.Common
                 case Microsoft.WinControls.Base.PanelDockStyle.Right:
                     x = _maskForm.Width - _form.Width + _ox;
                     y = _oy + 1;
-                    _form.Location = new Point(_maskForm.Left + _ox, _maskForm.Top + _oy);
+                    _form.Location = new Point(_maskForm.Left + x, _maskForm.Top + _oy);
                     // For Right, the form is stretched to one pixel less than the mask's height.
                     _form.Height = _maskForm.Height - 1;
                     break;
@@ -697,10 +700,10 @@ namespace Microsoft.WinControls.Common
         /// <returns></returns>
         public static object GetDataSourceItem(object _dataSource, int _rowIndex)
         {
-            // Chooses the source kind by its type name without case, so classes derived from
-            // DataTable or DataView fall through to the IList branch. An index at or past the row
+            // Chooses the source kind by type, so classes derived from DataTable or DataView
+            // use their own branches. An index at or past the row
             // count returns null. A negative index is not checked.
-            string dsType = _dataSource.GetType().Name.ToLower();
+            string dsType = _dataSource is DataTable ? "datatable" : _dataSource is DataView ? "dataview" : _dataSource.GetType().Name.ToLower();
             object o = null;
             switch (dsType)
             {
@@ -717,10 +720,10 @@ namespace Microsoft.WinControls.Common
                 default:
                     IList ls;
                     // For a BindingSource, the underlying DataSource is read, not the
-                    // BindingSource's own filtered or sorted view. A non-list source makes ls null
-                    // and throws.
+                    // BindingSource's own filtered or sorted view. A DataSource that is not a list, such
+                    // as a DataTable or DataSet, is read through the BindingSource's List.
                     if (_dataSource is System.Windows.Forms.BindingSource)
-                        ls = (_dataSource as System.Windows.Forms.BindingSource).DataSource as IList;
+                        ls = (_dataSource as System.Windows.Forms.BindingSource).DataSource as IList ?? (_dataSource as System.Windows.Forms.BindingSource).List;
                     else ls = _dataSource as IList;
 
                     if (ls.Count > _rowIndex)
@@ -814,13 +817,14 @@ namespace Microsoft.WinControls.Common
         {
             // Builds a sort key with the Y value first, then the X value, each five digits long,
             // so that ordering by number sorts by row and then by column. This assumes
-            // ConvertToCode pads to a fixed width. Two children at the same location produce the
-            // same key, and Add then throws.
+            // ConvertToCode pads to a fixed width. A key already taken by a child at the same
+            // location is raised by one until it is free.
             Dictionary<long, Control> dic = new Dictionary<long, Control>();
             List<long> ls = new List<long>();
             foreach (Control c in _parent.Controls)
             {
                 long key = long.Parse(Tool.ConvertToCode(c.Location.Y, 5) + Tool.ConvertToCode(c.Location.X, 5));
+                while (dic.ContainsKey(key)) key++;
                 dic.Add(key, c);
                 ls.Add(key);
             }
