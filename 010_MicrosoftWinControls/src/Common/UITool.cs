@@ -139,8 +139,8 @@ namespace Microsoft.WinControls.Common
 
                 _listView.Items.Add(lvi);
                 // Items are checked only when a filter column is given and its trimmed text equals
-                // the trimmed filter value; a null filter value throws here.
-                if (_filterColName != null && _filterColName != "")
+                // the trimmed filter value; a null filter value checks no item.
+                if (_filterColName != null && _filterColName != "" && _filterColValue != null)
                 {
                     if (_dataView[i][_filterColName].ToString().Trim() == _filterColValue.ToString().Trim())
                     {
@@ -170,9 +170,9 @@ namespace Microsoft.WinControls.Common
                 string _keyString = string.Format("<add key=\"{0}\"", _key);
                 if (_line.Trim().IndexOf(_keyString) == 0)
                 {
-                    // The replacement line is rebuilt with two tabs and no escaping, so a value
-                    // holding quotes or angle brackets produces malformed XML.
-                    _origContent += string.Format("\t\t<add key=\"{0}\" value=\"{1}\"/>", _key, _value) + "\r\n";
+                    // The replacement line is rebuilt with two tabs, and the value is XML-escaped
+                    // so quotes or angle brackets keep the file well formed.
+                    _origContent += string.Format("\t\t<add key=\"{0}\" value=\"{1}\"/>", _key, System.Security.SecurityElement.Escape(_value)) + "\r\n";
                 }
                 else
                 {
