@@ -26,9 +26,9 @@ namespace Microsoft.WinControls
             get { return base.CellTemplate; }
             set
             {
-                // Only a WinSelectCell or a base type of it passes this test; a null template is
+                // Only a WinSelectCell or a subclass of it passes this test; a null template is
                 // let through to the base class.
-                if (value != null && !value.GetType().IsAssignableFrom(typeof(WinSelectCell)))
+                if (value != null && !typeof(WinSelectCell).IsAssignableFrom(value.GetType()))
                 {
                     throw new System.InvalidCastException("Must be WinSelectCell");
                 }

@@ -51,9 +51,9 @@ namespace Microsoft.WinControls
             }
             set
             {
-                // Rejects any template whose runtime type is not assignable from
-                // CheckBoxListCellExCell. Null is passed to the base.
-                if ((value != null) && !value.GetType().IsAssignableFrom(typeof(CheckBoxListCellExCell)))
+                // Rejects any template that is not a CheckBoxListCellExCell or a subclass of it.
+                // Null is passed to the base.
+                if ((value != null) && !typeof(CheckBoxListCellExCell).IsAssignableFrom(value.GetType()))
                 {
                     throw new InvalidCastException("Must be CheckBoxListCellExCell");
                 }

@@ -48,7 +48,7 @@ namespace Microsoft.WinControls.Default.DataGrid
             {
                 // A null template skips the type check and goes straight to the base setter; any
                 // other value is checked against RichLabelExCell.
-                if (value != null && !value.GetType().IsAssignableFrom(typeof(RichLabelExCell)))
+                if (value != null && !typeof(RichLabelExCell).IsAssignableFrom(value.GetType()))
                 {
                     throw new InvalidCastException("Must be TextBoxExCell");
                 }
