@@ -19,7 +19,7 @@ namespace Microsoft.WinControls
             {
                 // Ensure that the cell used for the template is a TextBoxExCell.
                 if (value != null &&
-                    !value.GetType().IsAssignableFrom(typeof(TextBoxExCell)))
+                    !typeof(TextBoxExCell).IsAssignableFrom(value.GetType()))
                 {
                     throw new InvalidCastException("Must be TextBoxExCell");
                 }
