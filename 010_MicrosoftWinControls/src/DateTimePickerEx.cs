@@ -72,7 +72,7 @@ namespace Microsoft.WinControls
             set { m_radius = value; }
         }
 
-        string m_format = "yyyy-MM-dd hh:mm:ss";
+        string m_format = "yyyy-MM-dd HH:mm:ss";
         [Description("Custom")]
         public string Format
         {
@@ -254,16 +254,18 @@ namespace Microsoft.WinControls
             string date = Value.ToString(Format);
 
             SizeF size = g.MeasureString(date, Font);
+            g.Dispose();
             // One text line high plus 10. For example, a 12 px line gives a 22 px icon.
             int iconWidth = (int)size.Height + 10;
 
             var con = container;
             // Runs after the padding may have changed, so the container uses the new inset.
             ResetContainerSize();
+            con.MouseDown -= dtpCtl_mouseDown;
             con.MouseDown += dtpCtl_mouseDown;
             CreateDateTimePicker(size);
             CreateDropIcon(size, iconWidth);
-            dtp.Value = Value;
+            if (dtp != null) dtp.Value = Value;
         }
 
         private void ResetContainerSize()
@@ -272,6 +274,7 @@ namespace Microsoft.WinControls
             string date = Value.ToString(Format);
 
             SizeF dtSize = g.MeasureString(date, Font);
+            g.Dispose();
 
             var width = (int)dtSize.Width;
             var height = (int)dtSize.Height;

@@ -224,5 +224,19 @@ namespace Enterprise.Tests.SharedLibs
                 calendar.Dispose();
             }
         }
+
+        [Fact]
+        public void ReadOnlyPickerShowsItsValueOnTheTwentyFourHourClock()
+        {
+            using (Form form = new Form())
+            {
+                DateTimePickerEx picker = new DateTimePickerEx { ReadOnly = true, Size = new Size(200, 28), Value = new DateTime(2026, 3, 10, 15, 30, 0) };
+                form.Controls.Add(picker);
+                form.Show();
+                picker.InitFace();
+                TextBox box = picker.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<TextBox>().Single();
+                Assert.Equal("2026-03-10 15:30:00", box.Text);
+            }
+        }
     }
 }

@@ -63,7 +63,7 @@ namespace Microsoft.WinControls.Default {
         /// <summary>
         /// 格式
         /// </summary>
-        string m_format = "yyyy-MM-dd hh:mm:ss";
+        string m_format = "yyyy-MM-dd HH:mm:ss";
         /// <summary>
         /// 时间
         /// </summary>
@@ -343,20 +343,22 @@ namespace Microsoft.WinControls.Default {
             Graphics g = this.CreateGraphics();
             string dateFormat = Value.ToString(Format);
             SizeF sizeF = g.MeasureString(dateFormat, this.Font);
+            g.Dispose();
             // The icon is square to the text: measured line height plus 10 pixels, e.g. a 12px
             // line gives a 22px-wide icon.
             int iconWidth = (int)sizeF.Height + 10;
 
             Panel contai = this.container;
             ResetContainerSize();
-            // Adds another handler on each call, so calling InitFace twice makes one click toggle
-            // the calendar twice.
+            // The handler is removed before it is added, so calling InitFace twice still toggles
+            // the calendar once per click.
+            contai.MouseDown -= new MouseEventHandler(this.dtpCtl_mouseDown);
             contai.MouseDown += new MouseEventHandler(this.dtpCtl_mouseDown);
 
             CreateDateTimePicker(sizeF);
             CreateDropIcon(sizeF, iconWidth);
-            // Reads dtp, which exists only when ReadOnly was false at creation.
-            dtp.Value = Value;
+            // dtp exists only when ReadOnly was false at creation.
+            if (dtp != null) dtp.Value = Value;
         }
 
         /// <summary>
@@ -366,6 +368,7 @@ namespace Microsoft.WinControls.Default {
             Graphics g = this.CreateGraphics();
             string dateFormat = Value.ToString(Format);
             SizeF sizeF = g.MeasureString(dateFormat, this.Font);
+            g.Dispose();
 
             int dateWidth = (int)sizeF.Width,
                 dateHeight = (int)sizeF.Height;
