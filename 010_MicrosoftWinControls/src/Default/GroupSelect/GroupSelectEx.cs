@@ -62,6 +62,7 @@ namespace Microsoft.WinControls.Default.GroupSelect
             // The control stays hidden while groups are rebuilt and sized, and is shown again only
             // once every header width has been set.
             this.Visible = false;
+            foreach (Group group in m_groupList) group.Dispose();
             this.Controls.Clear();
             m_groupList.Clear();
             this.Top = 0;
@@ -121,6 +122,7 @@ namespace Microsoft.WinControls.Default.GroupSelect
 
         public void ClearData()
         {
+            foreach (Group group in m_groupList) group.Dispose();
             this.Controls.Clear();
             m_groupList.Clear();
             GC.Collect();
@@ -247,8 +249,8 @@ namespace Microsoft.WinControls.Default.GroupSelect
 
             // A width only ever grows to the widest text seen so far. For example, text 100 wide
             // with title padding 4 and 4 gives 100 + 4 + 4 + 6 = 114.
-            if (liWidth + 6 > _para.TitleWidth) _para.TitleWidth = liWidth + _cfg.HeaderStyle.TitlePadding.Left + _cfg.HeaderStyle.TitlePadding.Right + 6;
-            if (twWidth + 6 > _para.TailWidth) _para.TailWidth = twWidth + _cfg.HeaderStyle.TailPadding.Left + _cfg.HeaderStyle.TailPadding.Right + 6;
+            if (liWidth + _cfg.HeaderStyle.TitlePadding.Left + _cfg.HeaderStyle.TitlePadding.Right + 6 > _para.TitleWidth) _para.TitleWidth = liWidth + _cfg.HeaderStyle.TitlePadding.Left + _cfg.HeaderStyle.TitlePadding.Right + 6;
+            if (twWidth + _cfg.HeaderStyle.TailPadding.Left + _cfg.HeaderStyle.TailPadding.Right + 6 > _para.TailWidth) _para.TailWidth = twWidth + _cfg.HeaderStyle.TailPadding.Left + _cfg.HeaderStyle.TailPadding.Right + 6;
         }
 
         private int GetPreviousPageTop()
