@@ -305,9 +305,9 @@ namespace Microsoft.WinControls.Default.KeyBoard
             }
             if (string.IsNullOrEmpty(_code))
             {
-                // The row span is cleared before the Panel leaves the table, unlike the style
+                // The row span is reset to 1 before the Panel leaves the table, unlike the style
                 // overload.
-                tbls.SetRowSpan(_key.Parent, 0);
+                tbls.SetRowSpan(_key.Parent, 1);
                 _key.Parent.Parent.Controls.Remove(_key.Parent);
                 _key.Parent.Visible = false;
             }
@@ -592,9 +592,9 @@ namespace Microsoft.WinControls.Default.KeyBoard
                 key.ForeColor = tag.ForeColor;
             }
             int x = this.KeyBorderIndent;
-            // The face is the clip rectangle inset by KeyBorderIndent on each side: a 60x40 clip
+            // The face is the key's client rectangle inset by KeyBorderIndent on each side: a 60x40 key
             // with indent 3 gives 54x34 at (3,3).
-            Rectangle rec = new Rectangle(e.ClipRectangle.Left + x, e.ClipRectangle.Top + x, e.ClipRectangle.Width - 2 * x, e.ClipRectangle.Height - 2 * x);
+            Rectangle rec = new Rectangle(key.ClientRectangle.Left + x, key.ClientRectangle.Top + x, key.ClientRectangle.Width - 2 * x, key.ClientRectangle.Height - 2 * x);
             //填充
             if (style == KeyBoardStyle.None && bgColor != Color.Empty)
             {
@@ -609,7 +609,10 @@ namespace Microsoft.WinControls.Default.KeyBoard
                     // Text and image are centred on the Panel's size, not on the inset face.
                     float clx = (kcc.Width - sizef.Width) / 2;
                     float cly = (kcc.Height - sizef.Height) / 2;
-                    g.DrawString(key.Text, key.Font, new SolidBrush(key.ForeColor), new PointF(clx, cly));
+                    using (SolidBrush brush = new SolidBrush(key.ForeColor))
+                    {
+                        g.DrawString(key.Text, key.Font, brush, new PointF(clx, cly));
+                    }
                 }
                 else if (key.Image != null)
                 {

@@ -296,9 +296,9 @@ namespace Microsoft.WinControls.Default.KeyBoard
 
             if (string.IsNullOrEmpty(_code))
             {
-                // The row span is cleared while the panel is still in the table, before it is
+                // The row span is reset to 1 while the panel is still in the table, before it is
                 // removed.
-                tbl.SetRowSpan(_key.Parent, 0);
+                tbl.SetRowSpan(_key.Parent, 1);
                 _key.Parent.Parent.Controls.Remove(_key.Parent);
                 _key.Parent.Visible = false;
             }
@@ -724,9 +724,9 @@ namespace Microsoft.WinControls.Default.KeyBoard
 
             int borderit = this.KeyBorderIndent;
 
-            // The drawing area is the clip rectangle shrunk by KeyBorderIndent on every side. For
-            // example, a 60x40 clip with indent 3 gives a 54x34 rectangle at (3,3).
-            Rectangle rect = new Rectangle(e.ClipRectangle.Left + borderit, e.ClipRectangle.Top + borderit, e.ClipRectangle.Width - 2 * borderit, e.ClipRectangle.Height - 2 * borderit);
+            // The drawing area is the key's client rectangle shrunk by KeyBorderIndent on every side. For
+            // example, a 60x40 key with indent 3 gives a 54x34 rectangle at (3,3).
+            Rectangle rect = new Rectangle(lbl.ClientRectangle.Left + borderit, lbl.ClientRectangle.Top + borderit, lbl.ClientRectangle.Width - 2 * borderit, lbl.ClientRectangle.Height - 2 * borderit);
 
             // Custom colours and centred text are painted only for keys set to style None with a
             // background colour. Image styles rely on the panel's background image instead.
@@ -746,7 +746,10 @@ namespace Microsoft.WinControls.Default.KeyBoard
                     // 80 wide with text 20 wide gives x = 30.
                     float x = (panel.Width - sf.Width) / 2;
                     float y = (panel.Height - sf.Height) / 2;
-                    g.DrawString(lbl.Text, lbl.Font, new SolidBrush(lbl.ForeColor), new PointF(x, y));
+                    using (SolidBrush brush = new SolidBrush(lbl.ForeColor))
+                    {
+                        g.DrawString(lbl.Text, lbl.Font, brush, new PointF(x, y));
+                    }
                 }
                 else if (lbl.Image != null)
                 {
