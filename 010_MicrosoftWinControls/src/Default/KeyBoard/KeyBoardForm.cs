@@ -79,7 +79,12 @@ namespace Microsoft.WinControls.Default.KeyBoard
         public Color KeyBoardBackColor
         {
             get { return _KeyBoardBackColor; }
-            set { _KeyBoardBackColor = value; }
+            set
+            {
+                _KeyBoardBackColor = value;
+                if (m_isInitedKeyboard && this.KeyBoard != null)
+                    this.KeyBoard.BackColor = value;
+            }
         }
         //弹出按钮
         private KeyBoardIcon _KeyIcon;
@@ -152,8 +157,8 @@ namespace Microsoft.WinControls.Default.KeyBoard
 
             this.KeyBoard.Dock = DockStyle.Fill;
             this.contentPanel.Controls.Add(KeyBoard);
-            // KeyBoardBackColor is read only once, here. Setting it after the first InitFace does
-            // not reach the keyboard, and while unset it is Color.Empty.
+            // KeyBoardBackColor is applied here, and later settings are passed on by its setter.
+            // While unset it is Color.Empty.
             this.KeyBoard.BackColor = KeyBoardBackColor;
             m_isInitedKeyboard = true;
         }
