@@ -97,12 +97,12 @@ namespace Microsoft.WinControls.Default.KeyBoard
             get { return m_linkControl; }
             set
             {
-                // The TextBoxUC check runs on the control held before this assignment.
+                // The TextBoxUC check runs on the newly assigned control.
+                m_linkControl = value;
                 if (m_linkControl is TextBoxUC)
                 {
                     (m_linkControl as TextBoxUC).KeyBoardIcon = this;
                 }
-                m_linkControl = value;
             }
         }
 
@@ -367,9 +367,9 @@ namespace Microsoft.WinControls.Default.KeyBoard
         protected override void OnMouseDown(MouseEventArgs e)
         {
             // A left click toggles the keyboard. It is shown when hidden and hidden when shown.
+            base.OnMouseDown(e);
             if (e.Button == MouseButtons.Left)
             {
-                base.OnMouseDown(e);
                 CreateKeyboardForm();
                 if (!m_form.Visible)
                 {
@@ -388,7 +388,7 @@ namespace Microsoft.WinControls.Default.KeyBoard
                 {
                     // The link control's select-on-enter flag is turned off so that focusing it
                     // here does not select its text. DelayLostFocus later sets the flag again from
-                    // IsSelectTextWhenEnter.
+                    // the value saved here.
                     m_isSelectTextWhenEnter = m_linkControl.GetValue<bool>("IsSelectTextWhenEnter");
                     m_linkControl.SetProperty("IsSelectTextWhenEnter", false);
                     m_linkControl.Focus();
@@ -634,7 +634,7 @@ namespace Microsoft.WinControls.Default.KeyBoard
             if (IsFocused) return;
             if (m_linkControl != null)
             {
-                m_linkControl.SetProperty("IsSelectTextWhenEnter", IsSelectTextWhenEnter);
+                m_linkControl.SetProperty("IsSelectTextWhenEnter", m_isSelectTextWhenEnter);
             }
             if (m_form != null)
             {
