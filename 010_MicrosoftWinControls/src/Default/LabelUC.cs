@@ -256,7 +256,7 @@ namespace Microsoft.WinControls.Default {
         protected override void OnSizeChanged(EventArgs e) {
             // The resize is handled here and the repaint runs 50 ms later, so a burst of size
             // changes does not repaint the control on each step.
-            base.OnResize(e);
+            base.OnSizeChanged(e);
             UIAssistor.AsyncCall(this, "Refresh", null, 50);
         }
 
@@ -273,6 +273,7 @@ namespace Microsoft.WinControls.Default {
         /// </summary>
         protected override void OnPaint(PaintEventArgs e) {
             DrawFace(e.Graphics);
+            base.OnPaint(e);
         }
         #endregion
         #region 类内方法定义
@@ -288,9 +289,9 @@ namespace Microsoft.WinControls.Default {
             }
             
             SolidBrush brush = new SolidBrush(BackColor);
-            // this.Bounds is in parent coordinates, so the fill starts at Location rather than at
-            // 0,0.
-            _g.FillRectangle(brush, this.Bounds);
+            // ClientRectangle is in control coordinates, so the fill starts at 0,0.
+            _g.FillRectangle(brush, this.ClientRectangle);
+            brush.Dispose();
             DrawParameters da = GetParameters(_g);
             // Applying the measured size here changes Width and Height during painting.
             if (AutoSize) {
@@ -305,6 +306,7 @@ namespace Microsoft.WinControls.Default {
                 Font font = PrefixFont != null ? PrefixFont : Font;
                 SolidBrush b1 = new SolidBrush(ForeColor);
                 _g.DrawString(Prefix, font, b1, x, y);
+                b1.Dispose();
             }
             if (!string.IsNullOrEmpty(Text)) {
                 // The main text starts right after the measured prefix width; PrefixOffsetX moves
@@ -314,6 +316,7 @@ namespace Microsoft.WinControls.Default {
                 Font font = Font;
                 SolidBrush b1 = new SolidBrush(ForeColor);
                 _g.DrawString(Text, font, b1, x, y);
+                b1.Dispose();
             }
             if (!string.IsNullOrEmpty(Tail)) {
                 float x = da.X +da.PrefixSize.Width+da.TextSize.Width+TailOffsetX;
@@ -321,6 +324,7 @@ namespace Microsoft.WinControls.Default {
                 Font font = TailFont != null ? TailFont : Font;
                 SolidBrush b1 = new SolidBrush(ForeColor);
                 _g.DrawString(Tail, font, b1, x, y);
+                b1.Dispose();
             }
         }
         /// <summary>
@@ -381,6 +385,7 @@ namespace Microsoft.WinControls.Default {
             // width of the three parts whether or not AutoSize is on, and leaves Height unchanged.
             Graphics g = CreateGraphics();
             DrawParameters p = GetParameters(g);
+            g.Dispose();
             Width = (int)p.Size.Width;
         }
 
