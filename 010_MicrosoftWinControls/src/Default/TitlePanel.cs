@@ -79,9 +79,9 @@ namespace Microsoft.WinControls.Default
                 ParentForm.Top += y;
                 ParentForm.Left += x;
             }
-            // IsInCloseButton already ensures m_closeImage is non-null, so the inner test repeats
-            // the same bounds and always takes the Hand branch.
-            if (IsInCloseButton(e))
+            // Once the close image is known, the inner test shows the Hand cursor over it and
+            // the default cursor elsewhere on the panel.
+            if (m_closeImage != null)
             {
                 Size size = m_closeImage.Size;
                 if (e.X >= (this.Width - size.Width) && e.X <= (this.Width) && e.Y >= 0 && e.Y <= (size.Height))
