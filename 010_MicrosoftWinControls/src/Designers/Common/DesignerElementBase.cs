@@ -166,10 +166,9 @@ namespace Microsoft.WinControls.Designers.Common
             string focusAnchors = FocusAnchors;
             if (string.IsNullOrEmpty(focusAnchors)) return false;
 
-            // Substring matching: with FocusAnchors "lt,rb", the key "t" matches through "t,"
-            // inside "lt,". So a single-letter key can be found whenever a corner code that
-            // contains it is listed.
-            if (focusAnchors.IndexOf(_key + ",") < 0 && focusAnchors.IndexOf("," + _key) < 0 && !focusAnchors.Equals(_key))
+            // Whole-code matching: with FocusAnchors "lt,rb", the key "t" is not found, since
+            // only complete comma-separated codes are compared.
+            if (!focusAnchors.Split(',').Contains(_key))
             {
                 return false;
             }
@@ -223,7 +222,9 @@ namespace Microsoft.WinControls.Designers.Common
             foreach (Control item in m_anchors.Values)
             {
                 item.Parent.Controls.Remove(item);
+                item.Dispose();
             }
+            m_anchors.Clear();
         }
 
         public virtual object GetContent()
