@@ -209,7 +209,7 @@ namespace Microsoft.WinControls.Designers.Common
                     }
                 default:
                     {
-                        _cfg.Image = Microsoft.WinControls.Properties.Resources.empty;
+                        if (_cfg.Image == null) _cfg.Image = Microsoft.WinControls.Properties.Resources.empty;
                         break;
                     }
 
