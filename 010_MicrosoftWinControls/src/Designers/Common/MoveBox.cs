@@ -36,14 +36,15 @@ namespace Microsoft.WinControls.Designers.Common
 
             // The size is reduced by one pixel because DrawRectangle covers Width+1 by Height+1
             // pixels. Without it the right and bottom edges would fall outside.
-            Rectangle rect = new Rectangle(0, 0, e.ClipRectangle.Width - 1, e.ClipRectangle.Height - 1);
+            Rectangle rect = new Rectangle(0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1);
             Pen pen = new Pen(BorderColor);
             // This pattern gives a dotted line: one pixel on, one pixel off.
             pen.DashPattern = new float[] { 1, 1 };
             e.Graphics.DrawRectangle(pen, rect);
+            pen.Dispose();
             if (Text != "")
             {
-                e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(Color.Red), 1, 1);
+                e.Graphics.DrawString(this.Text, this.Font, Brushes.Red, 1, 1);
             }
         }
 
