@@ -304,6 +304,7 @@ namespace Microsoft.WinControls.Designers.Common
             Graphics g = e.Graphics;
             var brush = new SolidBrush(BackColor);
             g.FillRectangle(brush, e.ClipRectangle);
+            brush.Dispose();
 
             if (PaperConfig.Background.Image == null) return;
 
@@ -312,6 +313,7 @@ namespace Microsoft.WinControls.Designers.Common
             var image = GetBackgroundImage();
 
             g.DrawImage(image, left, top);
+            if (image != PaperConfig.Background.Image) image.Dispose();
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -337,6 +339,7 @@ namespace Microsoft.WinControls.Designers.Common
                 g.DrawLine(pen, p1.X, p1.Y, p2.X, p1.Y);
                 g.DrawLine(pen, p2.X, p2.Y, p1.X, p2.Y);
                 g.DrawLine(pen, p2.X, p2.Y, p2.X, p1.Y);
+                pen.Dispose();
             }
         }
 
