@@ -59,6 +59,7 @@ namespace Microsoft.WinControls.Designers.Common
             PaintEventArgs _rulePaintEvent = new PaintEventArgs(_gfx, _rect);
             DrawHorizontalRule(_rulePaintEvent);
             DrawVerticalRule(_rulePaintEvent);
+            _gfx.Dispose();
 
             // The image becomes the background; the ruler itself paints nothing.
             Designer.BackgroundImage = _bmp;
@@ -127,6 +128,8 @@ namespace Microsoft.WinControls.Designers.Common
 
                 ++C;
             }
+            _pen.Dispose();
+            _brush.Dispose();
         }
 
         public void DrawVerticalRule(PaintEventArgs e)
@@ -184,6 +187,8 @@ namespace Microsoft.WinControls.Designers.Common
                 }
                 ++C;
             }
+            _pen.Dispose();
+            _brush.Dispose();
         }
     }
 }
