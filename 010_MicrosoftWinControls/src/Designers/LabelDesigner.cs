@@ -206,7 +206,9 @@ namespace Microsoft.WinControls.Designers {
             var g = this.workcc.CreateGraphics();
             var erasePen = new Pen(Color.FromArgb(0, 0, 0));
             var clearRect = new Rectangle(0, 0, this.workcc.Bounds.Width, this.workcc.Bounds.Height);
-            g.FillRectangle(new SolidBrush(this.workcc.BackColor), clearRect);
+            using(var clearBrush = new SolidBrush(this.workcc.BackColor)) {
+                g.FillRectangle(clearBrush, clearRect);
+            }
 
             // Subtracting 1 puts the right and bottom border lines on the last visible column and
             // row; for a 942x690 area they fall at x=941 and y=689.
@@ -231,6 +233,8 @@ namespace Microsoft.WinControls.Designers {
             lineStart = new Point(x + 1, y + height);
             lineEnd = new Point(x + width + 1, y + height);
             BorderTool.DrawShadowLine(g, lineStart, lineEnd, Color.Empty, Color.Black, 4, SplitShadowType.Line_Shadow, 1);
+            erasePen.Dispose();
+            g.Dispose();
         }
 
         protected override void OnLoad(EventArgs e) {
@@ -241,6 +245,7 @@ namespace Microsoft.WinControls.Designers {
             // base.Padding is used because the public Padding is shadowed; it reserves the ruler
             // width, 22 pixels, on the top and left.
             base.Padding = new Padding(this.m_ruleWidth, this.m_ruleWidth, 0, 0);
+            base.OnLoad(e);
         }
         protected override void OnSizeChanged(EventArgs e) {
             base.OnSizeChanged(e);
@@ -570,8 +575,8 @@ namespace Microsoft.WinControls.Designers {
         /// </summary>
         /// <param name="_screenPoint"></param>
         internal void SetMouseDownPosition(Point _screenPoint) {
-            // The position is stored in work-area client coordinates.
-            this.m_mouseDownPosition = this.workcc.PointToClient(_screenPoint);
+            // The position is stored in screen coordinates, as drag events report them.
+            this.m_mouseDownPosition = _screenPoint;
         }
         /// <summary>
         /// Every drag field is reset, and the -1,-1 position lets the next drag-enter record a
@@ -705,10 +710,10 @@ namespace Microsoft.WinControls.Designers {
         /// <returns></returns>
         private bool IsInPaper(DragEventArgs e) {
             var p = new Point(e.X, e.Y);
-            var p1 = this.paper.Parent.PointToScreen(new Point(0, 0));
+            var p1 = this.paper.Parent.PointToScreen(this.paper.Location);
             // Subtracting 2 and using strict comparisons leaves a border band. A 300x200 paper at
             // screen (100,50) accepts x from 101 to 397 and y from 51 to 247.
-            var p2 = this.paper.Parent.PointToScreen(new Point(this.paper.Width - 2, this.paper.Height - 2));
+            var p2 = this.paper.Parent.PointToScreen(new Point(this.paper.Left + this.paper.Width - 2, this.paper.Top + this.paper.Height - 2));
             if(p.X > p1.X && p.X < p2.X && p.Y > p1.Y && p.Y < p2.Y) {
                 return true;
             } else return false;
