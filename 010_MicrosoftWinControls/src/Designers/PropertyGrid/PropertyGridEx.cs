@@ -126,13 +126,14 @@ namespace Microsoft.WinControls.Designers.PropertyGrid
         /// </summary>
         private void SortCategories()
         {
-            if (this.SelectedObject == null) return;
+            if (this.SelectedObject == null) { RestoreSort(); return; }
             // The member is read by name. Without a "Categorys" value, or with a value that is not
-            // a List<string>, the default order stays or the ordering step cannot use the list.
+            // a List<string>, the default order stays and the old sort mode is put back.
             object cos = this.SelectedObject.GetValue<object>("Categorys");
-            if (cos == null) return;
+            if (cos == null) { RestoreSort(); return; }
 
             List<string> list = cos as List<string>;
+            if (list == null) { RestoreSort(); return; }
             // Entries are collapsed before the collection is swapped and expanded after it, so the
             // rows are rebuilt in the new order.
             this.CollapseAllGridItems();
@@ -154,6 +155,12 @@ namespace Microsoft.WinControls.Designers.PropertyGrid
             this.ExpandAllGridItems();
             this.PropertySort = m_oldSort;
 
+            m_isSorted = true;
+        }
+
+        private void RestoreSort()
+        {
+            this.PropertySort = m_oldSort;
             m_isSorted = true;
         }
 
@@ -287,8 +294,8 @@ namespace Microsoft.WinControls.Designers.PropertyGrid
         }
 
         /// <summary>
-        /// Climbs only one level. An item that is last at both its own level and its parent's level
-        /// gets null, so the selection stays where it is.
+        /// Climbs level by level until a following sibling is found. An item that is last at every
+        /// level gets null, so the selection stays where it is.
         /// </summary>
         private GridItem GetNextSiblingItem(GridItem _item)
         {
@@ -314,8 +321,8 @@ namespace Microsoft.WinControls.Designers.PropertyGrid
                 return subItems[index + 1];
             }
             else
-            {//否则没有
-                return null;
+            {//否则为父节点的下个节点
+                return GetNextSiblingItem(parentItem);
             }
         }
         //控制分组属性的(不可编辑)输入框的Tab操作-----------------end
