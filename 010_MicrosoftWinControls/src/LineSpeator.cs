@@ -111,6 +111,7 @@ namespace Microsoft.WinControls
             set
             {
                 this.m_shadowType = value;
+                RefreshFace();
             }
         }
 
@@ -161,7 +162,7 @@ namespace Microsoft.WinControls
 
         private void lineSpeator_Paint(object sender, PaintEventArgs e)
         {
-            Graphics grfx = this.CreateGraphics();
+            Graphics grfx = e.Graphics;
 
             Pen pen;
             if (this.Direction == SplitLineDirection.Horizontal)
@@ -177,12 +178,14 @@ namespace Microsoft.WinControls
                 // The end x subtracts both paddings and OffsetLength from Width. Width 100,
                 // padding 5 on each side and offset 10 give a line from 5 to 80.
                 grfx.DrawLine(pen, new Point(Padding.Left, top - 1), new Point(Width - Padding.Left - Padding.Right - OffsetLength, top - 1));
+                pen.Dispose();
 
                 pen = new Pen(m_lineColorB, 1f);
                 pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 
                 if (LinePattern != null) pen.DashPattern = LinePattern;
                 grfx.DrawLine(pen, new Point(Padding.Left, top), new Point(Width - Padding.Left - Padding.Right - OffsetLength, top));
+                pen.Dispose();
 
                 var a = new Point(Padding.Left, top - 1);
                 var b = new Point(Width - Padding.Left - Padding.Right - OffsetLength, top - 1);
@@ -197,12 +200,14 @@ namespace Microsoft.WinControls
 
                 if (this.LinePattern != null) pen.DashPattern = LinePattern;
                 grfx.DrawLine(pen, new Point(left - 1, Padding.Top), new Point(left - 1, Height - Padding.Top - Padding.Bottom - OffsetLength));
+                pen.Dispose();
 
                 pen = new Pen(m_lineColorB, 1f);
                 pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 
                 if (LinePattern != null) pen.DashPattern = LinePattern;
                 grfx.DrawLine(pen, new Point(left, Padding.Top), new Point(left, Height - Padding.Top - Padding.Bottom - OffsetLength));
+                pen.Dispose();
 
                 // The vertical shadow spans the full height minus OffsetLength and ignores the
                 // padding used for the lines.
