@@ -262,6 +262,38 @@ namespace Enterprise.Tests.WinControls
         }
 
         [Fact]
+        public void ListItemShowsAQuantityOutsideItsRangeAtTheBoundNearestZero()
+        {
+            string raised = string.Empty;
+            System.Threading.ThreadExceptionEventHandler onError = (s, e) => raised += e.Exception + " ";
+            Application.ThreadException += onError;
+            try
+            {
+                using (Form form = new Form())
+                {
+                    Microsoft.WinControls.Default.ListView.DefaultViewItem item = new Microsoft.WinControls.Default.ListView.DefaultViewItem { Size = new Size(300, 60) };
+                    item.ItemConfig.ContentItems.Add(new Microsoft.WinControls.Default.ListView.ContentItemConfig
+                    {
+                        ItemType = Microsoft.WinControls.Default.ListView.ContentItemType.Numeric_Add_Sub,
+                        DisplayMember = "Qty",
+                        Width = 120,
+                        Height = 35,
+                        NumericConfig = new Microsoft.WinControls.Default.ListView.NumericConfig { MinValue = 1, MaxValue = 10 },
+                    });
+                    item.Data = new CartLine { Qty = 15 };
+                    form.Controls.Add(item);
+                    form.Show();
+                    item.Refresh();
+                    Application.DoEvents();
+
+                    Assert.Equal(string.Empty, raised);
+                    Assert.Equal(1m, ((NumericUpDownUC)item.Controls.Find("numeric0", false).Single()).Value);
+                }
+            }
+            finally { Application.ThreadException -= onError; }
+        }
+
+        [Fact]
         public void TreeSimpleModelShowsEveryChildOfTheRootOnTop()
         {
             using (Form form = new Form())

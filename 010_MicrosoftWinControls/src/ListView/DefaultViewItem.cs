@@ -206,7 +206,7 @@ namespace Microsoft.WinControls.Default.ListView
         /// <summary>
         /// 自动保存
         /// </summary>
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         public  bool IsAutoSaveValue
         {
             get
@@ -503,6 +503,7 @@ namespace Microsoft.WinControls.Default.ListView
             Color clr = Checked ? cfg.CheckedBackColor : cfg.BackColor;
             SolidBrush sb = new SolidBrush(clr);
             g.FillRectangle(sb, rt);
+            sb.Dispose();
         }
 
         /// <summary>
@@ -523,8 +524,10 @@ namespace Microsoft.WinControls.Default.ListView
             Graphics g = e.Graphics;
             DefaultViewItemConfig cfg = ItemConfig;
             Color clr = Checked ? cfg.CheckedBackColor : cfg.BackColor;
-            g.FillRectangle(new SolidBrush(WorkAreaColor), e.ClipRectangle);
-            g.FillRectangle(new SolidBrush(clr), icc);
+            using (SolidBrush wb = new SolidBrush(WorkAreaColor))
+                g.FillRectangle(wb, e.ClipRectangle);
+            using (SolidBrush cb = new SolidBrush(clr))
+                g.FillRectangle(cb, icc);
             DrawItems(g);
             DrawBorder(g);
         }
@@ -536,6 +539,7 @@ namespace Microsoft.WinControls.Default.ListView
         {
             // Mouse down raises Click as well as ItemClick, so hosts see a click on press rather
             // than on release.
+            base.OnMouseDown(e);
             base.OnClick(e);
             if (ItemClick != null)
             {
@@ -678,7 +682,7 @@ namespace Microsoft.WinControls.Default.ListView
                 if (OX == 0 && _ccfg.IsShowNo)
                 {
                     Font ft = _ccfg.Font == null ? this.Font : _ccfg.Font;
-                    Indent = (int)_g.MeasureString(Index.ToString(), ft).Width;
+                    Indent = (int)_g.MeasureString((Index + 1) + ".", ft).Width;
                 }
             //顶部图像
              if (_ccfg.IconAlign == IconAlign.Head)
@@ -799,9 +803,9 @@ namespace Microsoft.WinControls.Default.ListView
                 // numeric makes decimal.Parse throw.
                 if (string.IsNullOrEmpty(dValue)) dValue = _ccfg.NumericConfig.DefaultValue.ToString();
                 decimal dNum = decimal.Parse(dValue);
-                // Values outside Minimum to Maximum are replaced by 0 rather than clamped. For
-                // example, with a range of 1 to 10, a stored 15 is shown as 0.
-                if (dNum > num.NumericBox.Maximum || dNum < num.NumericBox.Minimum) dNum = 0;
+                // Values outside Minimum to Maximum are replaced by 0, or by the nearest bound when
+                // 0 is itself out of range. For example, with a range of 1 to 10, a stored 15 is shown as 1.
+                if (dNum > num.NumericBox.Maximum || dNum < num.NumericBox.Minimum) dNum = Math.Max(num.NumericBox.Minimum, Math.Min(0m, num.NumericBox.Maximum));
                 num.NumericBox.Value = dNum;
             }
             if (BeforeDrawContent != null)
@@ -834,6 +838,7 @@ namespace Microsoft.WinControls.Default.ListView
             Rectangle area = new Rectangle(icc.Left - 1, rect.Top - 1, rect.Width, rect.Height);
           
             _g.DrawRectangle(pen, area);
+            pen.Dispose();
         }
 
 
@@ -980,13 +985,14 @@ namespace Microsoft.WinControls.Default.ListView
                 // background (alpha 160) behind the text.
                 brush = new SolidBrush(Color.FromArgb(160,bk.R,bk.G, bk.B));
                 _g.FillRectangle(brush, _rect);
+                brush.Dispose();
             }
             Font ft = _ccfg.Font == null ? this.Font : _ccfg.Font;
             SolidBrush sbr = new SolidBrush(_ccfg.Color);
             Rectangle rect = _rect;
             if (_ccfg.TextVerticalAlign == TextVerticalAlign.Middle)
             {
-                rect.Y = GetTextMiddleY(_g, _rect, ft, _text);
+                rect.Y = _rect.Top + GetTextMiddleY(_g, _rect, ft, _text);
                 rect.X = _rect.Left;
                 rect.Width = _rect.Width;
                 rect.Height = _rect.Height;
@@ -1018,6 +1024,7 @@ namespace Microsoft.WinControls.Default.ListView
             {
                 _g.DrawString(_text, ft, sbr, rect, format);
             }
+            sbr.Dispose();
         }
 
         /// <summary>
