@@ -273,6 +273,7 @@ namespace Microsoft.WinControls
             Rectangle rect = new Rectangle(0, 0, this.Width, this.Height);
             PaintEventArgs pe = new PaintEventArgs(g, rect);
             this.OnPaint(pe);
+            g.Dispose();
         }
 
         public PanelEx()
@@ -333,6 +334,7 @@ namespace Microsoft.WinControls
             {
                 DrawBorder(e);
             }
+            base.OnPaint(e);
         }
 
         /// <summary>
@@ -380,6 +382,9 @@ namespace Microsoft.WinControls
                 buffer,
                 new Point(0,0)
                 );
+            areaData.BorderPath.Dispose();
+            g.Dispose();
+            buffer.Dispose();
         }
 
         /// <summary>
@@ -389,7 +394,8 @@ namespace Microsoft.WinControls
         {
             // Starts at -1 and is 1 px larger so the edge pixels are covered after antialiasing.
             Rectangle rect = new Rectangle(-1, -1, this.Width + 1, this.Height + 1);
-            _g.FillRectangle(new SolidBrush(this.Parent.BackColor), rect);
+            using (SolidBrush brush = new SolidBrush(this.Parent.BackColor))
+                _g.FillRectangle(brush, rect);
         }
 
         /// <summary>
@@ -437,6 +443,8 @@ namespace Microsoft.WinControls
 
                 GraphicsPath path = BorderTool.GetArcArrowBorderPath(offsetRect, arcArgs, arrowData);
                 _g.FillPath(brush, path);
+                brush.Dispose();
+                path.Dispose();
             }
         }
 
@@ -459,7 +467,7 @@ namespace Microsoft.WinControls
                 allowArrow = false;
             }else if (ArrowDockStyle == ArrowDockStyle.Left)
             {
-                rect.X = ArrowHeight; 
+                rect.X = rect.X + ArrowHeight; 
                 rect.Width = rect.Width - ArrowHeight;
             }
 
@@ -481,6 +489,8 @@ namespace Microsoft.WinControls
             
             SolidBrush brush = new SolidBrush(HeaderBackColor);
             _g.FillPath(brush, path);
+            brush.Dispose();
+            path.Dispose();
             
         }
 
@@ -496,6 +506,7 @@ namespace Microsoft.WinControls
             GraphicsPath path = _areas.BorderPath;
 
             _g.FillPath(brush, path);
+            brush.Dispose();
         }
 
         /// <summary>
@@ -514,6 +525,7 @@ namespace Microsoft.WinControls
 
             GraphicsPath path = _areas.BorderPath;
             _g.DrawPath(pen, path);
+            pen.Dispose();
         }
         
 
@@ -537,12 +549,12 @@ namespace Microsoft.WinControls
 
             data.WorkArea = workAreaRect;
 
-            // The indents come off WorkArea a second time here. Example: width 200, indents 5 and
-            // 5, shadow 4 gives WorkArea width 189 and BorderArea width 189 - 8 - 10 = 171.
+            // BorderArea is WorkArea less the shadow on every side. Example: width 200, indents 5
+            // and 5, shadow 4 gives WorkArea width 189 and BorderArea width 189 - 8 = 181.
             Rectangle borderAreaRect = new Rectangle(
                 this.ShadowWidth + this.LeftBorderIndent,
                 this.ShadowWidth,
-                workAreaRect.Width - 2 * this.ShadowWidth - indentWidth,
+                workAreaRect.Width - 2 * this.ShadowWidth,
                 workAreaRect.Height - 2 * this.ShadowWidth
                 );
 

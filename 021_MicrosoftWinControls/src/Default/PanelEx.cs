@@ -262,11 +262,12 @@ namespace Microsoft.WinControls.Default
         {
             this.ArrowOffset = _arrowOffsetValue;
             // Paints straight through a Graphics from CreateGraphics, outside the normal WM_PAINT
-            // cycle, so the new arrow position shows at once. The Graphics is not disposed here.
+            // cycle, so the new arrow position shows at once.
             Graphics g = this.CreateGraphics();
             Rectangle r = new Rectangle(0, 0, this.Width, this.Height);
             PaintEventArgs pe = new PaintEventArgs(g, r);
             this.OnPaint(pe);
+            g.Dispose();
         }
         #endregion
 
@@ -334,6 +335,7 @@ namespace Microsoft.WinControls.Default
                     e.Graphics.DrawLine(p, new Point(this.Width - 1, 0), new Point(this.Width - 1, 1));
                 }
             }
+            base.OnPaint(e);
         }
 
         protected override CreateParams CreateParams
@@ -366,8 +368,6 @@ namespace Microsoft.WinControls.Default
         #region private method
         private void DrawBorder(PaintEventArgs _esrc)
         {
-            // The bitmap and its Graphics are created on every border paint and are not disposed
-            // here.
             Bitmap m_TempMap = new Bitmap(Width, Height);
             Graphics g = Graphics.FromImage(m_TempMap);
             g.SmoothingMode = SmoothingMode.HighSpeed;  //普通模式
@@ -391,6 +391,9 @@ namespace Microsoft.WinControls.Default
             // The whole face is drawn into an off-screen bitmap first and copied in one call, so
             // the window never shows half-drawn layers.
             _esrc.Graphics.DrawImage(m_TempMap, 0, 0);
+            areas.BorderPath.Dispose();
+            g.Dispose();
+            m_TempMap.Dispose();
         }
 
         private void ClearBack(Graphics _g)
@@ -402,7 +405,7 @@ namespace Microsoft.WinControls.Default
             // a parent.
             using (SolidBrush backBrush = new SolidBrush(this.Parent.BackColor))
             {
-                _g.FillRectangle(new SolidBrush(this.Parent.BackColor), rect);
+                _g.FillRectangle(backBrush, rect);
             }
         }
 
@@ -444,6 +447,7 @@ namespace Microsoft.WinControls.Default
                     {
                         _g.FillPath(brush, borderPath);
                     }
+                    borderPath.Dispose();
                 }
             }
             else
@@ -472,6 +476,7 @@ namespace Microsoft.WinControls.Default
                     {
                         _g.FillPath(brush, borderPath);
                     }
+                    borderPath.Dispose();
                 }
             }
         }
@@ -490,12 +495,12 @@ namespace Microsoft.WinControls.Default
             {
                 // A non-zero HeaderWidth overrides the width, and X moves right by ArrowHeight
                 // whatever side the arrow is on.
-                rect.X = this.ArrowHeight;
+                rect.X = rect.X + this.ArrowHeight;
                 rect.Width = this.HeaderWidth;
             }
             else if (this.ArrowDockStyle == ArrowDockStyle.Left)
             {
-                rect.X = this.ArrowHeight;
+                rect.X = rect.X + this.ArrowHeight;
                 rect.Width = rect.Width - this.ArrowHeight;
             }
             //根据圆角枚举和箭头方向，调整标题栏圆角
@@ -533,6 +538,7 @@ namespace Microsoft.WinControls.Default
                         x + width, y);
                 }
             }
+            borderPath.Dispose();
         }
         private void FillInner(Graphics _g, PanelAreasData _areas)
         {
@@ -565,10 +571,9 @@ namespace Microsoft.WinControls.Default
             // which is Width by Height pixels.
             Rectangle workRect = new Rectangle(this.LeftBorderIndent, 0, this.Width - reduceWidth - 1, this.Height - this.BottomBorderIndent - 1);
             areas.WorkArea = workRect;
-            // The border rectangle is the work area shrunk by ShadowWidth on every side, and the
-            // indents are subtracted again. Example: Width 200, indents 0, ShadowWidth 4: work
-            // width 199, border X 4, width 191.
-            Rectangle borderRect = new Rectangle(this.ShadowWidth + this.LeftBorderIndent, this.ShadowWidth, workRect.Width - 2 * this.ShadowWidth - reduceWidth, workRect.Height - 2 * this.ShadowWidth);
+            // The border rectangle is the work area shrunk by ShadowWidth on every side. Example:
+            // Width 200, indents 0, ShadowWidth 4: work width 199, border X 4, width 191.
+            Rectangle borderRect = new Rectangle(this.ShadowWidth + this.LeftBorderIndent, this.ShadowWidth, workRect.Width - 2 * this.ShadowWidth, workRect.Height - 2 * this.ShadowWidth);
             areas.BorderArea = borderRect;
             areas.BorderPath = this.GetPath(borderRect, this.ArcAnchor);
 
