@@ -168,6 +168,8 @@ namespace Microsoft.WinControls.Default.PictureBrowser
             // Centred within the picture area below the margin, then raised by one pixel.
             y = y + (int)(height - sizeF.Height) / 2 - 1;
             gh.DrawString("+", font, fcb, x, y);
+            font.Dispose();
+            fcb.Dispose();
         }
         private void item_click(object sender, EventArgs e)
         {
@@ -191,7 +193,11 @@ namespace Microsoft.WinControls.Default.PictureBrowser
             // With no DataSource or ImageMember, no items are built.
             if (DataSource == null
                 || string.IsNullOrEmpty(ImageMember))
+            {
+                this.ResumeLayout();
+                icc.Visible = true;
                 return;
+            }
             Graphics gh = this.CreateGraphics();
             object dataSource = this.DataSource;
             // Chosen by type name. A DataTable is read row by row; any other source goes through a
@@ -220,6 +226,7 @@ namespace Microsoft.WinControls.Default.PictureBrowser
                     CreateItem(data);
                 }
             }
+            gh.Dispose();
             this.ResumeLayout();
             icc.Visible = true;
         }
@@ -233,6 +240,7 @@ namespace Microsoft.WinControls.Default.PictureBrowser
                 if (control.Name != "btnAdd")
                 {
                     icc.Controls.Remove(control);
+                    control.Dispose();
                     i--;
                 }
             }
@@ -280,7 +288,7 @@ namespace Microsoft.WinControls.Default.PictureBrowser
             // Example: an 80x80 picture with footer 0 gives a 92x92 item.
             _item.Width = this.PictureWidth + margin;
             _item.Height = this.PictureHeight + this.FooterHeight + margin;
-            _item.PictureHeight = this.PictureWidth;
+            _item.PictureWidth = this.PictureWidth;
             _item.PictureHeight = this.PictureHeight;
             _item.FooterHeight = this.FooterHeight;
             _item.ZoomMargin = m_zoomMargin;
