@@ -376,6 +376,7 @@ namespace Microsoft.WinControls.Default.PictureBrowser
                 if (b < 0) b = 0;
 
                 g.DrawString(img.ErrMessage, this.Font, br, x + a, y + b);
+                br.Dispose();
             }
 
             if (this.IsShowFooter == true)
@@ -390,6 +391,7 @@ namespace Microsoft.WinControls.Default.PictureBrowser
                 if (ys < 0) ys = 0;
                 var br = new SolidBrush(ItemForeColor);
                 g.DrawString(targetString, this.Font, br, xs, ys);
+                br.Dispose();
             }
         }
 
