@@ -99,6 +99,7 @@ namespace Microsoft.WinControls.PrintBrowser
             // Reserves room for the top and left rulers. For example, with a rule width of 22 the
             // docked occ panel starts at (22, 22).
             base.Padding = new Padding(m_ruleWidth, m_ruleWidth, 0, 0);
+            base.OnLoad(e);
         }
 
         protected override void OnSizeChanged(EventArgs e)
