@@ -63,8 +63,8 @@ namespace Microsoft.WinControls.PrintBrowser
         {
             Graphics g = e.Graphics;
             //blank color
-            SolidBrush blankBrush = new SolidBrush(BackColor);
-            g.FillRectangle(blankBrush, e.ClipRectangle);
+            using (SolidBrush blankBrush = new SolidBrush(BackColor))
+                g.FillRectangle(blankBrush, e.ClipRectangle);
         }
 
         protected override void OnPaint(PaintEventArgs e)
