@@ -293,7 +293,8 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
             base.OnPaintBackground(e);
             Graphics g = e.Graphics;
             Rectangle rect = new Rectangle(0, 0, this.Width - 1, this.Height - 1);
-            g.DrawRectangle(new Pen(this.BorderColor), rect);
+            using (Pen pen = new Pen(this.BorderColor))
+                g.DrawRectangle(pen, rect);
         }
 
         #region 公共方法
@@ -343,6 +344,8 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
                 }
             }
 
+            g.Dispose();
+
             SetBtnDropdownVisible();
             // "init" makes GetFirstDisplayItem return 0, so the first page is laid out from the
             // first item.
@@ -374,6 +377,7 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
                 _binder.ValueMemeber = this.ValueMember;
             }
 
+            if (m_popupForm == null) SetPopupVisible(false);
             ScrollNavigatorChildForm popupForm = m_popupForm;
             popupForm.Show();
             popupForm.BringToFront();
@@ -675,7 +679,7 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
                 item.Visible = false;
             }
 
-            if (_action == "previous") 
+            if (_action == "previous" || _action == "next") 
             {
                 SetVisible_Previous(_sixn);
             }
@@ -758,6 +762,11 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
             while(!_isExceed)
             {
                 _six++;
+                if (_six > m_items.Count - 1)
+                {
+                    _six = m_items.Count - 1;
+                    break;
+                }
                 // verify
                 _width = 0;
                 i = _six;
@@ -1054,6 +1063,7 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
 
                         // With no DisabledImageColor set, disabled images use the fixed value 60.
                         // Otherwise they use the chosen colour.
+                        Image oldPrevious = btnPrevious.Image, oldNext = btnNext.Image;
                         if (DisabledImageColor == Color.Empty)
                         {
                             Bitmap originalImage = Resources.arrowLargeLeft;
@@ -1070,6 +1080,8 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
                             originalImage = Resources.arrowLargeRight;
                             btnNext.Image = (btnNext.Enabled ? GraphicsTool.GetTransparentBackgroundImage(originalImage) : GraphicsTool.GetDisableImage(originalImage, true, DisabledImageColor));
                         }
+                        if (oldPrevious != null && oldPrevious != btnPrevious.Image) oldPrevious.Dispose();
+                        if (oldNext != null && oldNext != btnNext.Image) oldNext.Dispose();
                     }
                     break;
 

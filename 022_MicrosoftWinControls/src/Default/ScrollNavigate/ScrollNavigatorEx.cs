@@ -347,6 +347,7 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
                 this.icc.Controls.AddRange(this.m_items.ToArray());
             }
 
+            g.Dispose();
             this.SetBtnDropdownVisible();
 
             this.icc.Visible = true;
@@ -1151,6 +1152,7 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
 
             this.icc.BackColor = this.btnNext.BackColor = this.btnPrevious.BackColor = this.btnDropDown.BackColor = this.BackColor;
 
+            Image oldPrevious = this.btnPrevious.Image, oldNext = this.btnNext.Image;
             switch (this.ArrowStyle)
             {
                 case NavigateScrollArrowStyle.LargeArrow:
@@ -1202,6 +1204,8 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
                     this.btnNext.Image = null;
                     break;
             }
+            if (oldPrevious != null && oldPrevious != this.btnPrevious.Image) oldPrevious.Dispose();
+            if (oldNext != null && oldNext != this.btnNext.Image) oldNext.Dispose();
 
             this.SetDisplayStyle();
 
