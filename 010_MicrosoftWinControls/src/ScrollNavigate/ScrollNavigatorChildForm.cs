@@ -142,6 +142,8 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
             // Each call replaces every item, so calling again reflects a changed source.
             contentPanel.Refresh();
             icc.Visible = false;
+            foreach (SysLabel oldItem in m_items)
+                oldItem.Dispose();
             icc.Controls.Clear();
             m_items = new List<SysLabel>();
             // Nothing is shown without a source or a display member; the item list is still
@@ -175,6 +177,7 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
 
             }
            
+            graphics.Dispose();
             icc.Visible = true;
         }
 
