@@ -371,7 +371,7 @@ namespace Microsoft.WinControls.Default.SelectControl
                         if (this.Binder != null && !string.IsNullOrEmpty(Binder.TailMemeber))
                         {
                             string tailText = Entity.GetProperty<string>(this.Data, Binder.TailMemeber);
-                            tmpText = "(" + tailText + ")";
+                            tmpText += "(" + tailText + ")";
                         }
 
                        
@@ -430,7 +430,7 @@ namespace Microsoft.WinControls.Default.SelectControl
             }
             set
             {
-                PreviousValue = value;
+                PreviousValue = TextBox.Tag;
                 // 设置当前(值选项)值
                 if (this.Data != null && this.Binder != null && string.IsNullOrEmpty(this.Binder.ListName) && !string.IsNullOrEmpty(Binder.ValueMemeber))
                 {
@@ -635,6 +635,9 @@ namespace Microsoft.WinControls.Default.SelectControl
             set
             {
                 m_isFocused = value;
+                // Focus sits on the inner TextBox, so the focus colours follow this flag.
+                RefreshFace_Status();
+                this.Invalidate();
             }
         }
         /// <summary>
@@ -1215,7 +1218,7 @@ namespace Microsoft.WinControls.Default.SelectControl
         {
             base.OnBackColorChanged(e);
 
-            Color clr = Focused ? FocusBackColor : this.BackColor;
+            Color clr = IsFocused ? FocusBackColor : this.BackColor;
             if (!this.Enabled) clr = DisabledBackColor;
             TextBox.BackColor = clr;
         }
@@ -1276,7 +1279,7 @@ namespace Microsoft.WinControls.Default.SelectControl
             gp.FillRectangle(brush, e.ClipRectangle);
             // Colour order: disabled wins over focused, and focused wins over the normal back
             // colour. The border below uses the same order.
-            Color backClr = this.Focused ? FocusBackColor : this.BackColor;
+            Color backClr = this.IsFocused ? FocusBackColor : this.BackColor;
             if (!this.Enabled) backClr = DisabledBackColor;
 
             ArcArgsData arcArgs = GraphicsTool.ConvertToArcArguments(AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right, this.Radius);
@@ -1291,11 +1294,14 @@ namespace Microsoft.WinControls.Default.SelectControl
                 gp, rect,
                 backClr, Parent.BackColor, arcArgs, true);
             BorderTool.ClipBorder(gp, e.ClipRectangle, backClr, this.Radius);
-            Color clr = this.Focused ? FocusBorderColor : this.BorderColor;
+            Color clr = this.IsFocused ? FocusBorderColor : this.BorderColor;
             if (!this.Enabled) clr = DisabledBorderColor;
             BorderTool.DrawArcBorder(gp, e.ClipRectangle, clr, this.Radius, 1);
 
             _esrc.Graphics.DrawImage(img, 0, 0);
+            brush.Dispose();
+            gp.Dispose();
+            img.Dispose();
 
             // The initialised flag is set back to true 200 ms after painting, not at once, so
             // repaints that a resize sets off still see it as false.
@@ -1347,8 +1353,8 @@ namespace Microsoft.WinControls.Default.SelectControl
         {
             // Later assignments override earlier ones, so disabled beats read-only and read-only
             // beats focused.
-            TextBox.ForeColor = this.Focused ? FocusForeColor : this.ForeColor;
-            TextBox.BackColor = this.Focused ? FocusBackColor : this.BackColor;
+            TextBox.ForeColor = this.IsFocused ? FocusForeColor : this.ForeColor;
+            TextBox.BackColor = this.IsFocused ? FocusBackColor : this.BackColor;
             this.button.BackColor = TextBox.BackColor;
             TextBox.ReadOnly = this.ReadOnly;
             if (this.ReadOnly)
