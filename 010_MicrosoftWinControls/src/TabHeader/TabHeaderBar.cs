@@ -280,8 +280,9 @@ namespace Microsoft.WinControls.Default.TabHeader
             if (IsEnd || IsFirst)
             {
                 //先刷一下父对象的背景色
+                using (SolidBrush parentBrush = new SolidBrush(this.Parent.BackColor))
                 g.FillRectangle(
-                    new SolidBrush(this.Parent.BackColor),
+                    parentBrush,
                     e.ClipRectangle);        
 
 
@@ -289,14 +290,16 @@ namespace Microsoft.WinControls.Default.TabHeader
                 // last item and the arc used by the badge.
                 if (Status)//选中高亮
                 {
-                    GraphicsPath path = BorderTool.GetArcBorderPath(e.ClipRectangle, 8);
-                    g.FillPath(new SolidBrush(SelectedBackColor), path);                
+                    GraphicsPath path = BorderTool.GetArcBorderPath(this.lblText.ClientRectangle, 8);
+                    using (SolidBrush selectedBrush = new SolidBrush(SelectedBackColor))
+                        g.FillPath(selectedBrush, path);
+                    path.Dispose();
 
-                    BorderTool.DrawArcBorder(e.Graphics, e.ClipRectangle, SelectedBackColor, 8, 1);
+                    BorderTool.DrawArcBorder(e.Graphics, this.lblText.ClientRectangle, SelectedBackColor, 8, 1);
                 }
                 else
                 {
-                    BorderTool.DrawArcBorder(g, e.ClipRectangle, SelectedBackColor, 8, 1);
+                    BorderTool.DrawArcBorder(g, this.lblText.ClientRectangle, SelectedBackColor, 8, 1);
                 }
 
                 // Refills the inside over the parent colour, leaving the rounded corner free: a
@@ -357,6 +360,11 @@ namespace Microsoft.WinControls.Default.TabHeader
 
              
             g.DrawString(this.lblText.Text, this.Font, whiteBrush, x1, y1);
+
+            whiteBrush.Dispose();
+            stringFormat.Dispose();
+            pen.Dispose();
+            brush.Dispose();
         }
 
         /// <summary>绘制标签角标
@@ -367,14 +375,14 @@ namespace Microsoft.WinControls.Default.TabHeader
         /// <param name="_bgColor"></param>
         private void DrawMark(Graphics _g, PaintEventArgs _e, Color _bgColor)
         {
-            // Badge is a box IndentX by IndentY at the top right of the clip rectangle, so it
+            // Badge is a box IndentX by IndentY at the top right of the item area, so it
             // stays in the corner for any item width.
             TabHeaderControl tabControl = TabHeaderControl;
             TabHeaderMarkData markData = TabHeaderControl.MarkData;
 
-            int indentX = _e.ClipRectangle.Width - markData.IndentX;
-            int indentY = _e.ClipRectangle.Top;
-            int areaWidth = _e.ClipRectangle.Width;
+            int indentX = this.lblText.ClientRectangle.Width - markData.IndentX;
+            int indentY = this.lblText.ClientRectangle.Top;
+            int areaWidth = this.lblText.ClientRectangle.Width;
             int areaHeight = indentY + markData.IndentY;
 
             Rectangle markRect = new Rectangle(indentX, indentY,markData.IndentX, markData.IndentY);
@@ -390,10 +398,11 @@ namespace Microsoft.WinControls.Default.TabHeader
             BorderTool.FillArcArea(_g,markRect, markData.BackColor, _bgColor, arcArgs, true);
             BorderTool.DrawArcBorder(_g,markRect, markData.BackColor, arcArgs, true);
 
+            using (SolidBrush markBrush = new SolidBrush(markData.ForeColor))
             _g.DrawString(
                 this.MarkTip,
                 markData.Font,
-                new SolidBrush(markData.ForeColor),
+                markBrush,
                 new Point(indentX + markData.TextOffsetX, indentY + markData.TextOffsetY)
                 );
 

@@ -222,16 +222,16 @@ namespace Microsoft.WinControls.Default.TabHeader
 
                 if (Status)
                 {
-                    GraphicsPath path = BorderTool.GetArcBorderPath(e.ClipRectangle, 8); 
+                    GraphicsPath path = BorderTool.GetArcBorderPath(this.lblText.ClientRectangle, 8); 
                     using (SolidBrush backB = new SolidBrush(SelectedBackColor))
                     {
                         g.FillPath(backB, path);
                     }
-                    BorderTool.DrawArcBorder(e.Graphics, e.ClipRectangle, BarBodrerColor, 8, 1);
+                    BorderTool.DrawArcBorder(e.Graphics, this.lblText.ClientRectangle, BarBodrerColor, 8, 1);
                 }
                 else
                 {
-                    BorderTool.DrawArcBorder(g, e.ClipRectangle, BarBodrerColor, 8, 1);
+                    BorderTool.DrawArcBorder(g, this.lblText.ClientRectangle, BarBodrerColor, 8, 1);
                 }
 
                 using (SolidBrush backB = new SolidBrush(curColor))
@@ -293,7 +293,7 @@ namespace Microsoft.WinControls.Default.TabHeader
                 {
                     TabHeaderMarkData markData = this.TabHeaderControl.MarkData;
                     {
-                        Rectangle rect = e.ClipRectangle;
+                        Rectangle rect = this.lblText.ClientRectangle;
                         // Places the circle at the top right: with Right 100, Raduis 10 and no
                         // offsets, x = 79, so the 20-pixel square spans 79 to 98.
                         int x = rect.Right - 2 * markData.Raduis + markData.OffsetX - 1;
@@ -340,8 +340,8 @@ namespace Microsoft.WinControls.Default.TabHeader
             // The triangle badge takes an IndentX by IndentY area at the top right; with width 100
             // and IndentX 30 it starts at x = 70.
             TabHeaderMarkData theMarkData = this.TabHeaderControl.MarkData;
-            int x = e.ClipRectangle.Width - theMarkData.IndentX;
-            int y = e.ClipRectangle.Top;
+            int x = this.lblText.ClientRectangle.Width - theMarkData.IndentX;
+            int y = this.lblText.ClientRectangle.Top;
 
             Rectangle markRect = new Rectangle(x, y, theMarkData.IndentX, theMarkData.IndentY);
 
