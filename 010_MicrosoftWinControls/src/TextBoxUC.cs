@@ -386,6 +386,9 @@ namespace Microsoft.WinControls.Default
             set
             {
                 m_isShowClearButton = value;
+                if (!value) m_hotArea = null;
+                ResetFace();
+                this.Invalidate();
             }
         }
 
@@ -755,14 +758,20 @@ namespace Microsoft.WinControls.Default
 
             // Fills the corners outside the rounded border with the parent's colour so they look
             // transparent. This needs a Parent.
-            e.Graphics.FillRectangle(new SolidBrush(this.Parent.BackColor), e.ClipRectangle);
+            using (SolidBrush parentBrush = new SolidBrush(this.Parent.BackColor))
+            {
+                e.Graphics.FillRectangle(parentBrush, e.ClipRectangle);
+            }
 
             ///灰化
             Color c2 = this.Enabled ? this.BackColor : SystemColors.Control;
 
-            System.Drawing.Drawing2D.GraphicsPath p = BorderTool.GetArcBorderPath(e.ClipRectangle, Radius);
-            e.Graphics.FillPath(new SolidBrush(c2), p);
-            BorderTool.DrawArcBorder(e.Graphics, e.ClipRectangle, this.BorderColor, Radius, 1);
+            using (System.Drawing.Drawing2D.GraphicsPath p = BorderTool.GetArcBorderPath(this.ClientRectangle, Radius))
+            using (SolidBrush fillBrush = new SolidBrush(c2))
+            {
+                e.Graphics.FillPath(fillBrush, p);
+            }
+            BorderTool.DrawArcBorder(e.Graphics, this.ClientRectangle, this.BorderColor, Radius, 1);
         }
 
         /// <summary>
@@ -806,7 +815,11 @@ namespace Microsoft.WinControls.Default
             {
                 // The suffix is placed just after the measured text. For example, left padding 3
                 // and text width 40 give x = 3+40-6 = 37, plus TailOffsetX.
-                SizeF size = this.CreateGraphics().MeasureString(Text, this.Font);
+                SizeF size;
+                using (Graphics mg = this.CreateGraphics())
+                {
+                    size = mg.MeasureString(Text, this.Font);
+                }
 
                 //尾部
                 float x = this.Padding.Left + size.Width - 6;
