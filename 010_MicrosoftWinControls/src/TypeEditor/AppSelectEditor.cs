@@ -36,18 +36,19 @@ namespace Microsoft.WinControls.TypeEditor
             
             if (iewfes != null)
             {
-                OpenFileDialog ofd = new OpenFileDialog();
-                ofd.Filter = "可执行程序 (*.exe)|*.exe";
-                ofd.Multiselect = false;                
-                // Cancelling the dialog returns an empty string, which clears the property rather
-                // than keeping the old path.
-                if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                using (OpenFileDialog ofd = new OpenFileDialog())
                 {
-                    return ofd.FileName;
-                }
-                else
-                {
-                    return string.Empty;
+                    ofd.Filter = "可执行程序 (*.exe)|*.exe";
+                    ofd.Multiselect = false;                
+                    // Cancelling the dialog returns the incoming value, which keeps the old path.
+                    if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    {
+                        return ofd.FileName;
+                    }
+                    else
+                    {
+                        return value;
+                    }
                 }
             }
 
