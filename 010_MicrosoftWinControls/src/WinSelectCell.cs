@@ -131,9 +131,9 @@ namespace Microsoft.WinControls
             winSelect.RefreshData();
             if (null != view.AfterShowCellEditControl)
                 view.AfterShowCellEditControl(this, _e);
-            // The editing control is reused between cells, so the handler is attached only once;
-            // it stays bound to the first cell that set it.
-            if (null == winSelect.ValueChanged)
+            // The editing control is reused between cells, so a handler left by a cell is rebound to
+            // the cell now editing; one set by the host in AfterShowCellEditControl is kept.
+            if (null == winSelect.ValueChanged || winSelect.ValueChanged.Target is WinSelectCell)
                 winSelect.ValueChanged = new SelectControlDataChangedHandler(col_selectControlDataChanged);
 
         }
