@@ -20,9 +20,9 @@ namespace Microsoft.AjaxJsonEx {
 
             foreach (Object hKey in _hash.Keys) {
                 var json = JsonTool.Serialize(_hash[hKey]);
-                // Keys are written through their ToString() with no quotes or escaping, so a key
-                // "a" gives {a:...}; only the values go through Serialize.
-                bd.AppendFormat("{0}:{1}", hKey, json);
+                // Keys are written through their ToString() and then Serialize, so a key
+                // "a" gives {"a":...}; the values go through Serialize as well.
+                bd.AppendFormat("{0}:{1}", JsonTool.Serialize(hKey.ToString()), json);
                 // The comma goes after every entry except the last, so an empty table gives "{}".
                 if (index < _hash.Keys.Count - 1) {
                     bd.Append(",");
