@@ -216,6 +216,20 @@ namespace Enterprise.Tests.Middleware
             Assert.Equal(95, MobileCofingContext.Current.DisCacheList.Single(d => d.BillNo == "B1").DiscountVaule);
         }
 
+        // A whole-bill discount refused for want of rights leaves the one given before.
+        [Fact]
+        public void RefusedWholeDiscountKeepsTheOneBefore()
+        {
+            MobileConfig.Current.SetupProduct = ProductCodes.EvmetorDinner;
+            var service = ServiceFactory.CreateService<IDisCountsService>();
+            MobileCofingContext.Current.DisCacheList.Clear();
+
+            Assert.True(service.Whole("pad-1", "B1", "A1", 95, "", "7001", "").State);
+            Assert.False(service.Whole("pad-1", "B1", "A1", 80, "", "7001", "").State);
+
+            Assert.Equal(95, MobileCofingContext.Current.DisCacheList.Single(d => d.BillNo == "B1").DiscountVaule);
+        }
+
         // The pads download the dish types with their series.
         [Fact]
         public void DishTypesAreDownloadedWithTheirSeries()

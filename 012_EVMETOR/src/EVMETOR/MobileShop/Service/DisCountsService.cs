@@ -70,7 +70,7 @@ namespace EVMETOR.MobileShop.Service
                     PlanDiscount discount = new PlanDiscount();
                     discount.master = item;
                     // 查询方案下面详细
-                    strSql = @" Select  ch_projectno=@projectno,	-- 方案代码
+                    strSql = @" Select  @projectno as ch_projectno,	-- 方案代码
  	                                         	t.ch_typeno,		-- 菜品小类编码
  	                                         	t.vch_typename,		-- 小类名称
  	                                         	t.ch_seriesno,		-- 大类编码
@@ -119,9 +119,16 @@ namespace EVMETOR.MobileShop.Service
 	                                                   AND a.ch_tableno = @tableno and a.ch_state = '1' and  a.ch_billno = @billno";
 
                     DataTable tmpTb = helper.ExecuteQueryAsDataTable(strSql, CommandType.Text, TextParameter("@tableno", tableno), TextParameter("@billno", billno));
-                    if (tmpTb.Rows.Count > 0)
+                    if (tmpTb.Rows.Count == 0)
                     {
-                        string ch_payno = tmpTb.Rows[0]["ch_payno"].ToString();//是否已经结账了
+                        helper.AbortTransaction();
+                        return new APIResult { State = false, Msg = string.Format("餐桌：{0} 未开台或者不存在!", tableno) };
+                    }
+                    string ch_payno = tmpTb.Rows[0]["ch_payno"].ToString();//是否已经结账了
+                    if (!string.IsNullOrWhiteSpace(ch_payno))
+                    {
+                        helper.AbortTransaction();
+                        return new APIResult { State = false, Msg = "该单已结账" };
                     }
                     // 判断方案是否存在
                     strSql = @"	SELECT vch_projectname  FROM selrofen_bt_project WHERE ch_projectno = @projectno";
@@ -136,7 +143,7 @@ namespace EVMETOR.MobileShop.Service
                     {
                         strSql = "Select min(int_discount) from selrofen_bt_project_detail where ch_projectno = @projectno";
                         object adec_amt = QueryScalar(helper, strSql, TextParameter("@projectno", projectno));
-                        if (adec_amt == null)
+                        if (adec_amt == null || adec_amt == DBNull.Value)
                         {
                             helper.AbortTransaction();
                             return new APIResult { State = false, Msg = "折扣方案不存在" };
@@ -144,7 +151,7 @@ namespace EVMETOR.MobileShop.Service
 
                         strSql = "Select int_discount from selrofen_sys_operator where vch_operID = @operId";
                         object dec_limit = QueryScalar(helper, strSql, TextParameter("@operId", operId));
-                        if (dec_limit == null)
+                        if (dec_limit == null || dec_limit == DBNull.Value)
                             dec_limit = 100;
 
                         if (Convert.ToDecimal(adec_amt) < Convert.ToDecimal(dec_limit))
@@ -276,8 +283,6 @@ namespace EVMETOR.MobileShop.Service
                         string ch_payno = tmpTb.Rows[0]["ch_payno"].ToString().Trim();//是否已经结账了
                     }
 
-                    MobileShopApplictionContext.Current.ClearDiscountCacheInfo(billno);
-
                     if (int_discount != 100)
                     {
                         if (operId != "0000")
@@ -298,6 +303,7 @@ namespace EVMETOR.MobileShop.Service
                             }
 
                         }
+                        MobileShopApplictionContext.Current.ClearDiscountCacheInfo(billno);
                         var disCount = new EVMETOR.MobileShop.Model.DiscountCacheModel
                         {
                             BillNo = billno,
@@ -310,6 +316,10 @@ namespace EVMETOR.MobileShop.Service
                         };
 
                         MobileShopApplictionContext.Current.DisCacheList.Add(disCount);
+                    }
+                    else
+                    {
+                        MobileShopApplictionContext.Current.ClearDiscountCacheInfo(billno);
                     }
 
                     return new APIResult { State = true, Msg = "折扣成功" };
@@ -367,7 +377,7 @@ namespace EVMETOR.MobileShop.Service
                         {
                             //时间
                             cmd.CommandText = "Select dt_end from selrofen_u_day_sumup";
-                            string timeEnd = cmd.ExecuteScalar().ToString();
+                            string timeEnd = Convert.ToString(cmd.ExecuteScalar());
                             cmd.CommandText =
                             @"Select sum(b.num_realamount) as ldec_free  from selrofen_u_checkout_master a,selrofen_u_checkout_detail b
 			                                        where b.ch_paymodeno in ( select ch_paymodeno from selrofen_bt_paymode where ch_ctrl = 'Y' and ch_type = '5' )
@@ -380,8 +390,8 @@ namespace EVMETOR.MobileShop.Service
                     case "3":
                         {
                             cmd.CommandText = "Select dt_end from selrofen_u_day_sumup";
-                            string timeEnd = cmd.ExecuteScalar().ToString();
-                            if (string.IsNullOrWhiteSpace(timeEnd))
+                            string timeEnd = Convert.ToString(cmd.ExecuteScalar());
+                            if (!string.IsNullOrWhiteSpace(timeEnd))
                             {
                                 timeEnd = timeEnd.Substring(0, 7);
                             }
@@ -547,7 +557,11 @@ namespace EVMETOR.MobileShop.Service
                 }
                 var dishDetail = orderRetModel.Tables[0].OrderDishes;
                 if (dishDetail.Any(d => !((d.IntDiscount == 100 || "12".IndexOf(d.ChConsult) >= 0) && d.IfMemberPrice == false && (d.ChAllowanceno == null || !d.ChAllowanceno.Contains("满减分摊")) && string.IsNullOrWhiteSpace(d.VchMemberno))))
-                    Whole(uuid, billno, tableno, 100, "清除折扣还原", operId, "");
+                {
+                    APIResult wholeResult = Whole(uuid, billno, tableno, 100, "清除折扣还原", operId, "");
+                    if (!wholeResult.State)
+                        return wholeResult;
+                }
                 return new APIResult { State = true, Msg = "" };
             }
             catch (Exception ex)
@@ -577,6 +591,10 @@ namespace EVMETOR.MobileShop.Service
                 return false;
             }
 
+            if (beginTime.CompareTo(endTime) > 0)
+            {
+                return beginTime.CompareTo(md) <= 0 || endTime.CompareTo(md) >= 0;
+            }
             if (beginTime.CompareTo(md) <= 0 && endTime.CompareTo(md) >= 0)
             {
                 return true;
@@ -716,15 +734,15 @@ namespace EVMETOR.MobileShop.Service
                     genTicketNo = string.Empty;
                     if (string.IsNullOrEmpty(genTicketModel.NumLength))
                     {
-                        genTicketNo = genTicketModel.PrefixCode.Trim() + long.Parse(tempTicketNo).ToString().Trim();
+                        genTicketNo = (genTicketModel.PrefixCode ?? "").Trim() + long.Parse(tempTicketNo).ToString().Trim();
                     }
                     else
                     {
-                        genTicketNo = genTicketModel.PrefixCode.Trim() + tempTicketNo.ToString().Trim().PadLeft(Convert.ToInt32(genTicketModel.NumLength), '0');
+                        genTicketNo = (genTicketModel.PrefixCode ?? "").Trim() + tempTicketNo.ToString().Trim().PadLeft(Convert.ToInt32(genTicketModel.NumLength), '0');
                     }
 
                 }
-                if (service.Exist(genTicketModel.PrefixCode.Trim(), genTicketNo, ClientConfig.Current.BranchNo, genTicketModel.Genticketno))
+                if (service.Exist((genTicketModel.PrefixCode ?? "").Trim(), genTicketNo, ClientConfig.Current.BranchNo, genTicketModel.Genticketno))
                 {
                     errorMsg = "券名为[" + genTicketModel.TicketName + "]，券号为[" + genTicketNo + "]的代金券已被占用！";
                     return false;
