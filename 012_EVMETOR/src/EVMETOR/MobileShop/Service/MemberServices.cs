@@ -708,6 +708,10 @@ namespace EVMETOR.MobileShop.Service
                 {
                     var lstplan = vipService.GetMarketingPlan(memberNo, ClientConfig.Current.BranchNo);
                     planModel = lstplan.ToList().FirstOrDefault(o => o.BasicPlanNo == planid && o.RechargeAmount >= rechargeAmount.TryInt());
+                    if (planModel == null)
+                    {
+                        return new APIResult { State = false, Msg = "未找到对应的充值方案，充值失败！" };
+                    }
 
                     amount = planModel.RechargeAmount;
                     realAmount = planModel.RechargeAmount;
@@ -1122,37 +1126,47 @@ namespace EVMETOR.MobileShop.Service
                 string shouldAmount = "";
                 string ShiJiAmount = "";
 
-                detial.ForEach(item =>
+                foreach (var item in detial)
                 {
                     if (item.TakeNum > 0) //找存酒详细信息
                     {
                         canNum = (item.SaveWineNum - item.AlreadyWineNum).ToString();
                         getNum = item.TakeNum.ToString();
-                        shouldAmount = item.ShouldFee.ToString();
-                        ShiJiAmount = item.ActualFee.ToString();
-                        intId = item.IntId.ToString();
+
+                        if (Convert.ToDecimal(canNum) == 0)
+                        {
+                            return new APIResult { State = false, Msg = "可取数量为零不能取酒" };
+                        }
+                        if (Convert.ToDecimal(getNum) > Convert.ToDecimal(canNum))
+                        {
+                            return new APIResult { State = false, Msg = "取酒数量不能大于可取酒的数量" };
+                        }
+                        if (Convert.ToDecimal(getNum) < 0)
+                        {
+                            return new APIResult { State = false, Msg = "取酒数量不能为负数" };
+                        }
                     }
-                });
-
-                if (Convert.ToDecimal(canNum) == 0)
-                {
-                    return new APIResult { State = false, Msg = "可取数量为零不能取酒" };
-                }
-                if (Convert.ToDecimal(getNum) > Convert.ToDecimal(canNum))
-                {
-                    return new APIResult { State = false, Msg = "取酒数量不能大于可取酒的数量" };
-                }
-                if (Convert.ToDecimal(getNum) < 0)
-                {
-                    return new APIResult { State = false, Msg = "取酒数量不能为负数" };
                 }
 
-                var result = _storingWineService.GetWine(productNo, intId, getNum, ShiJiAmount, operId);
-                if (result == "sucess")
+                if (string.IsNullOrEmpty(canNum))
                 {
-                    return new APIResult { State = true, Msg = "操作成功" };
+                    return new APIResult { State = false, Msg = "取酒数量不能为零" };
                 }
-                return new APIResult { State = false, Msg = result };
+
+                foreach (var item in detial.Where(o => o.TakeNum > 0))
+                {
+                    getNum = item.TakeNum.ToString();
+                    shouldAmount = item.ShouldFee.ToString();
+                    ShiJiAmount = item.ActualFee.ToString();
+                    intId = item.IntId.ToString();
+
+                    var result = _storingWineService.GetWine(productNo, intId, getNum, ShiJiAmount, operId);
+                    if (result != "sucess")
+                    {
+                        return new APIResult { State = false, Msg = result };
+                    }
+                }
+                return new APIResult { State = true, Msg = "操作成功" };
 
 
             }
