@@ -373,7 +373,7 @@ namespace EVMETOR.MobileShop.Service
                         // total times (1 - int_discount/100); e.g. 2 x 30 + 5 at int_discount 80
                         // gives 65 * 0.2 = 13. numAmounts minus this sum is the discount amount
                         // the caller sees as unpaid.
-                        sql = @"SELECT  sum ( case when ch_presentflag = 'Y' then 0 else( ( num_num - num_back ) *  num_price + num_price_add ) * ( 1 - int_discount * 0.01) end)
+                        sql = @"SELECT  sum ( case when ch_presentflag = 'Y' then 0 else( ( num_num - COALESCE( num_back,0) ) *  num_price + num_price_add ) * ( 1 - int_discount * 0.01) end)
 		            FROM selrofen_u_tmp_orderdish WHERE ch_billno =  :billno AND ch_tableno =  :tableno ";
                         var amount = posPgHelper.ExecuteQueryAsSingle(sql, CommandType.Text, billParams()).ToStr();
                         discountAmount = EVMETOR.Core.Extensions.TryDec(amount);
@@ -384,7 +384,7 @@ namespace EVMETOR.MobileShop.Service
 		                  FROM selrofen_u_tmp_orderdish WHERE ch_billno = :billno AND ch_tableno = :tableno AND COALESCE( ch_payno,'') = '' ";
                         var amounts = posPgHelper.ExecuteQueryAsSingle(sql, CommandType.Text, billParams()).ToStr();
                         numAmounts = EVMETOR.Core.Extensions.TryDec(amounts);
-                        sql = @"SELECT  sum ( case when ch_presentflag = 'Y' then 0 else( ( num_num - num_back ) *  num_price + num_price_add ) * ( 1 - int_discount * 0.01) end)
+                        sql = @"SELECT  sum ( case when ch_presentflag = 'Y' then 0 else( ( num_num - COALESCE( num_back,0) ) *  num_price + num_price_add ) * ( 1 - int_discount * 0.01) end)
 		            FROM selrofen_u_tmp_orderdish WHERE ch_billno =  :billno AND ch_tableno =  :tableno AND COALESCE( ch_payno,'') = '' ";
                         var amount = posPgHelper.ExecuteQueryAsSingle(sql, CommandType.Text, billParams()).ToStr();
                         discountAmount = EVMETOR.Core.Extensions.TryDec(amount);
