@@ -226,7 +226,8 @@ namespace EVMETOR.MobileShop.Service
 
                     var je = order.operdate.ToString("yyyy-MM-dd HH:mm");
 
-                    string Memo = order.Details.Where(p => p.ch_type != "1").FirstOrDefault().ch_dishname + order.Details.First().num_num + "份等";
+                    var firstDish = order.Details.Where(p => p.ch_type != "1").FirstOrDefault();
+                    string Memo = firstDish == null ? "" : firstDish.ch_dishname + firstDish.num_num + "份等";
                     string plus_id = "";
                     if (member != null)
                     {
