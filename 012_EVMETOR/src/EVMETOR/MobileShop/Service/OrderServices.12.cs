@@ -89,7 +89,7 @@ namespace EVMETOR.MobileShop.Service
 				}
 				string sqlBillNo = text.Replace("'", "''");
 				cmdText = string.Format("\tselect COUNT(1)\tfrom selrofen_u_tmp_table where trim(ch_tableno) ='{0}' and trim(ch_billno)='{1}' and ch_state = '1' " + " and coalesce( ch_payno,'') = '' ", sqlTableNo, sqlBillNo);
-				if (this._dbHelper.ExecuteQueryAsSingle(cmdText, CommandType.Text, null) == null)
+				if (Convert.ToInt32(this._dbHelper.ExecuteQueryAsSingle(cmdText, CommandType.Text, null)) == 0)
 				{
 					return new APIResult
 					{
@@ -172,7 +172,7 @@ namespace EVMETOR.MobileShop.Service
 				sqlSpec
 			});
 					obj = this._dbHelper.ExecuteQueryAsSingle(cmdText, CommandType.Text, null);
-					if (obj != null)
+					if (obj != null && !(obj is DBNull))
 					{
 						d4 = Convert.ToDecimal(obj);
 					}
