@@ -125,6 +125,24 @@ namespace Enterprise.Tests.Middleware
             }
         }
 
+        // An operator whose gift mode is 5 gives a dish within the limit.
+        [Fact]
+        public void GiftInModeFiveWithinTheLimitIsGiven()
+        {
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute("delete from selrofen_bt_dish");
+                db.Execute("insert into selrofen_bt_dish (ch_dishno, vch_dishname, ch_typeno, num_price1) values ('D1', 'rice', 'T1', 20)");
+                db.Execute("update selrofen_u_tmp_orderdish set ch_suitflag = 'N', ch_presentflag = 'N', ch_specialflag = 'N', ch_consult = '0', num_price_add = 0, int_discount = 100");
+                db.Execute("update selrofen_sys_operator set num_present = 50, ch_present_mode = '5' where vch_operID = '7001'");
+                db.Execute("insert into selrofen_sys_oper_purview (vch_operID, ch_purviewno, ch_detailflag) values ('7001', '0715', 'Y')");
+            }
+
+            var result = OrderService().PresentDish("pad-1", "A1", "1", "D1", "Y", "", "7001");
+
+            Assert.True(result.State, result.Msg);
+        }
+
         // A dish returned from a shared bill is handed to the till with that bill and its way.
         [Fact]
         public void SharedReturnDishHandsTheTillThatBill()

@@ -338,7 +338,7 @@ namespace EVMETOR.MobileShop.Service
                             {
                                 if (reader.Read())
                                 {
-                                    decpresent = Convert.ToInt32(reader["ldec_present"]);
+                                    decpresent = Convert.ToDecimal(reader["ldec_present"]);
                                     ls_present_mode = reader["as_mode"].ToString();
                                 }
                             }
@@ -381,6 +381,10 @@ namespace EVMETOR.MobileShop.Service
 				                                        Select min(dt_begin) from selrofen_u_day_sumup
 				                                        where strftime('%Y-%m',dt_date,'localtime') = strftime('%Y-%m',(select  date(MAX(dt_date),'start of day','1 days') from selrofen_u_day_sumup),'localtime') )" +
                                       "and b.vch_impower = @operId and b.ch_type = '3';";
+                                    break;
+                                // Mode 5 counts only this gift, so no earlier gifts are summed.
+                                case "5":
+                                    cmd.CommandText = "select 0";
                                     break;
 
 
@@ -538,6 +542,11 @@ namespace EVMETOR.MobileShop.Service
                     Object couOage = cmd.ExecuteScalar();
                     if (Convert.ToInt32(couOage) > 0)
                     {
+                        trans.Rollback();
+                        if (_dbHelper is EVMETOR.Middleware.Data.PGSqlHelper)
+                        {
+                            ((EVMETOR.Middleware.Data.PGSqlHelper)_dbHelper).CloseSharedConnection();
+                        }
                         return new APIResult
                         {
                             State = false,
