@@ -348,16 +348,16 @@ namespace EVMETOR.MobileShop.Service
                     // Without NumLength, leading zeros are dropped. With NumLength, the number is
                     // left-padded with zeros. Example with prefix "A" and NumLength 6: "123"
                     // becomes "A000123".
-                    nextTicketNo = genTicketModel.PrefixCode.Trim() + long.Parse(tempTicketNo).ToString().Trim();
+                    nextTicketNo = (genTicketModel.PrefixCode ?? "").Trim() + long.Parse(tempTicketNo).ToString().Trim();
                 }
                 else
                 {
-                    nextTicketNo = genTicketModel.PrefixCode.Trim() + tempTicketNo.ToString().Trim().PadLeft(Convert.ToInt32(genTicketModel.NumLength), '0');
+                    nextTicketNo = (genTicketModel.PrefixCode ?? "").Trim() + tempTicketNo.ToString().Trim().PadLeft(Convert.ToInt32(genTicketModel.NumLength), '0');
                 }
                 #endregion
                 // The server check rejects a voucher number already recorded for this branch and
                 // template.
-                if (genTicketService.Exist(genTicketModel.PrefixCode.Trim(), nextTicketNo, ClientConfig.Current.BranchNo, genTicketModel.Genticketno))
+                if (genTicketService.Exist((genTicketModel.PrefixCode ?? "").Trim(), nextTicketNo, ClientConfig.Current.BranchNo, genTicketModel.Genticketno))
                 {
                     errorMsg = ("券名为[" + genTicketModel.TicketName + "]，券号为[" + nextTicketNo + "]的代金券已被占用！");
                     return false;
@@ -578,10 +578,10 @@ namespace EVMETOR.MobileShop.Service
                     Cost        = acCost.ToString(",##0.00"),
                     Paid        = paid.ToString(",##0.00"),
                     Rece        = rece.ToString(",##0.00"),
-                    Discount    = present,
-                    Wipe        = allowance,
-                    Present     = discount,
-                    Allowance   = wipe,
+                    Discount    = discount,
+                    Wipe        = wipe,
+                    Present     = present,
+                    Allowance   = allowance,
                     receList    = ReceivedList
                 }
             };
