@@ -155,7 +155,7 @@ namespace EVMETOR.MobileShop.Service
                 int Int_OrderNum = (from x in order.OrderDishes where x.ChKitchen != "1000" select x.NumNum).Sum();
                 TableInfoModel tableInfo = BasicSystem.ServiceAPI.GetTableInfoModel(CurrentLoginToken, out error, SysShopID, order.ChTableno);
                 // When the residual covers the quantity, the order is dine-in (0).
-                if (tableInfo.IntResidual >= Int_OrderNum)
+                if (tableInfo != null && tableInfo.IntResidual >= Int_OrderNum)
                 {
                     order.IntInorout = 0;
                 }
