@@ -97,6 +97,10 @@ namespace EVMETOR.MobileShop.Service
                 {
                     //使用用餐模式进行点餐，需在获取订单之前创建账单表、账单明细表信息
                     result = GetBillNo(tableno, kind);
+                    if (!result.State)
+                    {
+                        return result;
+                    }
                     // In dine-in mode the bill is created here and its number replaces the one
                     // passed in; a null Data leaves billno empty for every later step.
                     billno = result.Data == null ? "" : result.Data.ToString();
