@@ -205,10 +205,13 @@ namespace EVMETOR.MobileShop.Service
                 }
                 if (present == "Y")
                 {
-                    // dishModel is used here without a null check, so a gift dish must have a
-                    // catalogue entry. The gift line takes the catalogue price 1 rather than the
-                    // zero price sent by the device, and it is never treated as a special.
-                    item.NumPrice = dishModel.NumPrice1;
+                    // A gift dish with a catalogue entry takes the catalogue price 1 rather than
+                    // the zero price sent by the device. Without an entry it keeps the sent price.
+                    // The gift line is never treated as a special.
+                    if (dishModel != null)
+                    {
+                        item.NumPrice = dishModel.NumPrice1;
+                    }
                     item.ChSpecialflag = "N";
                 }
                 item.Dish = dishModel;
@@ -431,7 +434,7 @@ namespace EVMETOR.MobileShop.Service
             string errMsg = string.Empty;
             // Null JSON, or a body that deserializes to null, counts as "no member" and succeeds
             // without applying any discount.
-            MemberInfo memberInfo = Newtonsoft.Json.JsonConvert.DeserializeObject<MemberInfo>(memberJson);
+            MemberInfo memberInfo = memberJson == null ? null : Newtonsoft.Json.JsonConvert.DeserializeObject<MemberInfo>(memberJson);
             if (memberInfo == null)
             {
                 apiResult.State = true;
