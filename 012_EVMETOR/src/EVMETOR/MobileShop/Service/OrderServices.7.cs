@@ -215,13 +215,13 @@ namespace EVMETOR.MobileShop.Service
                 if (checkoutDetail != null){
                     if(paymode == "wxali")
                     {
-                        if (out_trade_no.Substring(0, 2) == "13")
+                        if (new[] { "10", "11", "12", "13", "14", "15" }.Contains(out_trade_no.Substring(0, 2)))
                             NORVANIXHelper.ReturnWPCheckout(cost, checkoutDetail.Memo);
-                        else if (out_trade_no.Substring(0, 2) == "28")
+                        else if (new[] { "25", "26", "27", "28", "29", "30" }.Contains(out_trade_no.Substring(0, 2)))
                             NORVANIXHelper.ReturnAliPayCheckout(cost, checkoutDetail.Memo);
                         
                     }
-                    else if(paymode=="sxpay")
+                    else if(paymode=="sxpay" || paymode == "ZU")
                     {
                         string fromType = string.Empty;
                         if (checkoutDetail.PayModeNo.Trim().ToUpper() == "ZA")
