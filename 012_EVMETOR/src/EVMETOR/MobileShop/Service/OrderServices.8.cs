@@ -54,6 +54,7 @@ namespace EVMETOR.MobileShop.Service
             aPIResult.State = false;
             string text = string.Empty;
             string oldBillno = currentOrder.Billno;
+            bool dishNoMoved = false;
 
             var dbHelper = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings);
             // Dish coupons are read under the bill number from before any T-to-B rename, so the
@@ -546,6 +547,10 @@ namespace EVMETOR.MobileShop.Service
                 {
                     // The separate voucher ticket returns failure outright when UseVoucher gives
                     // no detail.
+                    if (dishFavList != null && dishFavList.Count > 0)
+                    {
+                        this.RollBackDishFav(dishFavList.ToList(), currentOrder);
+                    }
                     return new APIResult { State = false, Msg = "代金券使用失败!" };
                 }
                 _checkout.Details.Add(voucherDetailModel);
@@ -775,7 +780,7 @@ namespace EVMETOR.MobileShop.Service
                 }
                 // Gift is rounded down to whole multiples of the minimum amount. Example: minimum
                 // 10 and 25 units gives 20.
-                gift = (Math.Truncate(Convert.ToDecimal(giftUnit / cashierSetting.Gift_Minamount))) * Math.Truncate(cashierSetting.Gift_Minamount);
+                gift = cashierSetting.Gift_Minamount == 0 ? 0 : (Math.Truncate(Convert.ToDecimal(giftUnit / cashierSetting.Gift_Minamount))) * Math.Truncate(cashierSetting.Gift_Minamount);
             }
             if (gift > 0)
             {
@@ -795,6 +800,10 @@ namespace EVMETOR.MobileShop.Service
                 {
                     text = string.Format("餐桌[{0}]结账移动餐厅结账金额[{1}]与实际应收金额[{2}]不一致，请问询服务员！", _checkout.Tableno, cost, telephonePayAmount);
                     Logger.WriteMobileShopLog(text);
+                    if (dishFavList != null && dishFavList.Count > 0)
+                    {
+                        this.RollBackDishFav(dishFavList.ToList(), currentOrder);
+                    }
                     aPIResult.Msg = text;
                     aPIResult.State = false;
                     return aPIResult;
@@ -841,6 +850,7 @@ namespace EVMETOR.MobileShop.Service
                     }
                     // Dish numbering is moved from the old bill number to the new one.
                     // RollBackDishNo reverses this if saving fails.
+                    dishNoMoved = true;
                     UpdateOrderdishNo(oldBillno, billno, currentOrder.Tables[0].TableNo);
                 }
 
@@ -933,6 +943,10 @@ namespace EVMETOR.MobileShop.Service
         catch (Exception ex)
         {
             // A thrown exception returns used coupons in the same way.
+            if (dishNoMoved)
+            {
+                this.RollBackDishNo(oldBillno, currentOrder.Tables[0].Billno, currentOrder.Tables[0].TableNo);
+            }
             if (dishFavList != null && dishFavList.Count > 0)
             {
                 this.RollBackDishFav(dishFavList.ToList(), currentOrder);
