@@ -291,6 +291,11 @@ namespace EVMETOR.MobileShop.Service
 
             var order = orderService.GetWCTOrderTempByBillNo(billno);
 
+            if (order == null || order.Tables == null || order.Tables.Count == 0 || order.Tables[0].OrderDishes == null || order.Tables[0].OrderDishes.Count == 0)
+            {
+                return new APIResult { State = false, Msg = "线下未查询点菜数据" };
+            }
+
 
 
 
@@ -406,12 +411,10 @@ namespace EVMETOR.MobileShop.Service
                         if (orderdish.NumNum > 1)//拆分
                         {
                             orderdish.NumNum--;
-                            // Here the IntId is changed before DeepClone, so the clone also gets
-                            // the new maximum plus one. The untouched leftover quantity stays on
-                            // that id too. This order is the reverse of the free-dish branch.
-                            orderdish.IntId = (order.Tables[0].OrderDishes.ToList().Max(a => a.IntId)) + 1;
-
                             var clone = orderdish.DeepClone();
+                            // As in the free-dish branch, the clone keeps the original IntId and
+                            // the leftover quantity takes the new maximum plus one.
+                            orderdish.IntId = (order.Tables[0].OrderDishes.ToList().Max(a => a.IntId)) + 1;
 
                             clone.DishTicketNo = dishticket.TicketNo;
                             clone.DishfavNo = dishticket.DishfavNo;
@@ -480,12 +483,10 @@ namespace EVMETOR.MobileShop.Service
                     {
                         orderdish.NumNum--;
 
-                        // As in the upgrade branch, the id is bumped before cloning, so the clone
-                        // and the leftover line share the new IntId.
-                        orderdish.IntId = (order.Tables[0].OrderDishes.ToList().Max(a => a.IntId)) + 1;
-
-
                         var clone = orderdish.DeepClone();
+                        // As in the upgrade branch, the clone keeps the original IntId and the
+                        // leftover line takes the new maximum plus one.
+                        orderdish.IntId = (order.Tables[0].OrderDishes.ToList().Max(a => a.IntId)) + 1;
                         clone.DishTicketNo = dishticket.TicketNo;
                         clone.DishfavNo = dishticket.DishfavNo;
                         clone.VchMemo = $"菜品券：{dishticket.DishfavNo}";
