@@ -277,8 +277,9 @@ WHERE a.ch_tableno ='{0}' limit 1", (tableno ?? string.Empty).Replace("'", "''")
                         // problem in one reply instead of only the first.
                         if (!string.IsNullOrWhiteSpace(warnMessage.ToString()))
                         {
-                            // This return leaves without rolling back the transaction opened at
-                            // the start, unlike the other failure paths.
+                            // This return rolls back the transaction opened at the start, like
+                            // the other failure paths.
+                            transaction.Rollback();
                             return new APIResult()
                             {
                                 State = false,
