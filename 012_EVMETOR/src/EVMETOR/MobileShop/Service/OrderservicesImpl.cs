@@ -156,7 +156,8 @@ namespace EVMETOR.MobileShop.Service
                     decimal ticket_discount = sorder.Details.Where(p => p.ch_dishno == "MMCX" && p.ch_type == "1").Sum(p => p.num_amt);
                     var i_time = sorder.operdate.ToString("yyyy-MM-dd HH:mm");
 
-                    var vmodelcode = sorder.Details.Where(p => p.ch_type != "1").FirstOrDefault().ch_dishname + sorder.Details.First().num_num + "份等";
+                    var firstDish = sorder.Details.Where(p => p.ch_type != "1").FirstOrDefault();
+                    var vmodelcode = firstDish == null ? "" : firstDish.ch_dishname + firstDish.num_num + "份等";
                     var vvmodelcode = "";
 
                     return CheckOutAll(sorder.openid, afterPay, total_cost, sorder.ticketno, sorder.ticketamt, sorder.payno, sorder.personnum,
