@@ -287,6 +287,12 @@ namespace EVMETOR.MobileShop.Service
             {
                 var sql = string.Format(@"select expirationtime,ch_state from t_bt_wct_queuing_num where int_flowid='{0}'", SqlText(cellNo));
                 var dt = _dbHelper.ExecuteQueryAsDataTable(sql);
+                if (dt == null || dt.Rows.Count == 0)
+                {
+                    ret.State = false;
+                    ret.Msg = "此排号不存在";
+                    return ret;
+                }
                 var exTime = dt.Rows[0]["expirationtime"].ToString();
                 var curState = dt.Rows[0]["ch_state"].ToString();
 
@@ -606,9 +612,9 @@ namespace EVMETOR.MobileShop.Service
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    WCTQueuingNumServices.LoggerHelper.ErrorLog("WebCell发生异常", ex);
                 }
             });
 
@@ -660,21 +666,16 @@ namespace EVMETOR.MobileShop.Service
                     WCTQueuingNumServices.WctQueApplictionContext.Current.Config.Wct3ShopId = WctQueServices.Current.GetWct3ShopId();
                     if (!string.IsNullOrEmpty(WCTQueuingNumServices.WctQueApplictionContext.Current.Config.Wct3ShopId))
                     {
-                        StringBuilder sb = new StringBuilder();
-                        for (int i = 0; i < 3; i++)
-                        {
-                            Guid g = Guid.NewGuid();
-                            Random random = new Random(g.GetHashCode());
-                            sb.Append(random.Next(0, 10));
-                        }
                         var url = string.Format(MobileShopContext.Current.IsTest ? "https://test.queue-api.example/wct3/api/Wx/GetPaiHaoQrCode?evmetor_mno={0}&evmetor_sno={1}&number={2}&typeno={3}&flowid={4}"
                             : "https://queue-api.example/api/Wx/GetPaiHaoQrCode?evmetor_mno={0}&evmetor_sno={1}&number={2}&typeno={3}&flowid={4}",
-                            WCTQueuingNumServices.WctQueApplictionContext.Current.Config.Wct3ShopId, ClientConfig.Current.BranchNo, quequeno, dt.Rows[0]["vch_queuename"].ToString(), sb.ToString());
+                            WCTQueuingNumServices.WctQueApplictionContext.Current.Config.Wct3ShopId, ClientConfig.Current.BranchNo, dt.Rows[0]["ch_getfoodNo"].ToString(), dt.Rows[0]["ch_queue"].ToString(), quequeno);
                         WCTQueuingNumServices.LoggerHelper.LogInfo("二维码地址：" + url);
                         var strPrintCodeCyclm = WebHelper.InovkeQuery("", url, "get");
-                        var imgcode = ImageHelper.UrlToImage(strPrintCodeCyclm);
-                        Bitmap bmpcode = new Bitmap(imgcode);
-                        intArr = ImageHelper.draw2PxPoint(bmpcode);
+                        using (var imgcode = ImageHelper.UrlToImage(strPrintCodeCyclm))
+                        using (Bitmap bmpcode = new Bitmap(imgcode))
+                        {
+                            intArr = ImageHelper.draw2PxPoint(bmpcode);
+                        }
                     }
 
                     var data = new
