@@ -496,17 +496,25 @@ namespace EVMETOR.MobileShop.Service
 				                ORDER by dt_begin desc limit 1";
                 // Despite the name, this is the begin time of the latest meal period that has
                 // already started today (its dt_begin put on today's date and before now). If no
-                // meal period has started yet today, the query returns nothing and the method
-                // fails with the setup message below.
+                // meal period has started yet today, the latest one put on yesterday's date is used.
                 var yesterdayLastDinnerTime = _dbHelper.ExecuteQueryAsSingle(sql, CommandType.Text).TryDateTime();
                 sql = @"SELECT to_timestamp(to_char(now(),'yyyy-MM-dd ')|| to_char(dt_begin,'HH24:MI:SS'),'YYYY-mm-dd HH24:MI:SS')
 				        FROM selrofen_bt_bustype
 				        WHERE to_timestamp( to_char(now(),'yyyy-MM-dd ')|| to_char(dt_begin, 'HH24:MI:SS'),'YYYY-mm-dd HH24:MI:SS')>now()
 				        ORDER by dt_begin asc limit 1";
                 var ensuingDinnerTime = _dbHelper.ExecuteQueryAsSingle(sql, CommandType.Text).TryDateTime();
+                if (!yesterdayLastDinnerTime.HasValue)
+                {
+                    sql = @"SELECT to_timestamp(to_char(now() - interval '1 day','yyyy-MM-dd ')|| to_char(dt_begin,'HH24:MI:SS'),'YYYY-mm-dd HH24:MI:SS') FROM selrofen_bt_bustype ORDER by dt_begin desc limit 1";
+                    yesterdayLastDinnerTime = _dbHelper.ExecuteQueryAsSingle(sql, CommandType.Text).TryDateTime();
+                }
+                if (!ensuingDinnerTime.HasValue)
+                {
+                    sql = @"SELECT to_timestamp(to_char(now() + interval '1 day','yyyy-MM-dd ')|| to_char(dt_begin,'HH24:MI:SS'),'YYYY-mm-dd HH24:MI:SS') FROM selrofen_bt_bustype ORDER by dt_begin asc limit 1";
+                    ensuingDinnerTime = _dbHelper.ExecuteQueryAsSingle(sql, CommandType.Text).TryDateTime();
+                }
                 // Both meal-period bounds are required. After the last period of the day has
-                // started, there is no later start today, so opening from a booking fails with the
-                // setup message.
+                // started, the first period start put on tomorrow's date is used as the next start.
                 if (!yesterdayLastDinnerTime.HasValue || !ensuingDinnerTime.HasValue)
                 {
                     return new APIResult() { State = false, Msg = "无法获取当前时间所属市别，请检查【总部系统--基础资料--市别设置】是否完成设置！" };
@@ -632,7 +640,10 @@ namespace EVMETOR.MobileShop.Service
                 if (flag)
                 {
                     //重新同步微餐厅3预订单的数量统计
-                    NORVANIXHelper.GetWctReserveOrderCount();
+                    if (NORVANIXHelper.GetWctReserveOrderCount != null)
+                    {
+                        NORVANIXHelper.GetWctReserveOrderCount();
+                    }
                     //更新微餐厅3预订单按钮
                     if (NORVANIXHelper.ShoWctReserveOrderMessage != null)
                     {
