@@ -501,8 +501,9 @@ namespace EVMETOR.MobileShop.Service
                 }
                 return dt;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                EVMETOR.Middleware.Logger.WriteMobileShopLog("获取支付方式", ex);
                 return new DataTable();
             }
         }
@@ -532,7 +533,7 @@ namespace EVMETOR.MobileShop.Service
         /// </summary>
         private void TranfserPayModeData()
         {
-            DataTable dt = _dbHelper.ExecuteQueryAsDataTable("select *from selrofen_bt_mobilePos_paymode where trim(ch_validflag_pos)='Y' and trim(ch_validflag)='Y'", CommandType.Text, null);
+            DataTable dt = _dbHelper.ExecuteQueryAsDataTable("select *from selrofen_bt_mobilePos_paymode where (trim(ch_validflag_pos)='Y' and trim(ch_validflag)='Y') or trim(ch_validflag_pos)='N'", CommandType.Text, null);
             _dbHelper.ExecuteNonQuery("delete from selrofen_bt_mobilePos_paymode", CommandType.Text, null);
             string sql = string.Format(@"insert into selrofen_bt_mobilePos_paymode(ch_paymodeno,vch_paymode, ch_type, num_rate,ch_shortcut,num_maxface,ch_pointflag,ch_check,ch_ticketno,ch_validflag,
                                        ch_hang,ch_member,ch_bus,ch_incomeflag ,ch_ctrl,ch_free , ch_receivedflag ,ch_validflag_pos)
@@ -542,7 +543,7 @@ namespace EVMETOR.MobileShop.Service
             _dbHelper.ExecuteNonQuery(sql, CommandType.Text, null);
             foreach (DataRow row in dt.Rows)
             {
-                UpdateMobilePosPayModeSate(row["ch_paymodeno"].ToString().Trim(),"Y");
+                UpdateMobilePosPayModeSate(row["ch_paymodeno"].ToString().Trim(), row["ch_validflag_pos"].ToString().Trim());
             }
            
         }
