@@ -60,10 +60,9 @@ namespace EVMETOR.MobileShop.Service
                 {
                     cancelBillNos += p.Billnoold + ",";
                 });
-                // Matching is a substring test against one comma-joined string, so any bill number
-                // contained inside a cancelled old bill number (or spanning a comma) also counts
-                // as a match; only orders in the queried list can be pushed.
-                List<UTogoModel> cancelOrderList = results.Where(p => cancelBillNos.Trim(',').Contains(p.ChBillno)).ToList<UTogoModel>();
+                // Matching is an exact test against each cancelled old bill number in the
+                // comma-joined string; only orders in the queried list can be pushed.
+                List<UTogoModel> cancelOrderList = results.Where(p => cancelBillNos.Trim(',').Split(',').Contains(p.ChBillno)).ToList<UTogoModel>();
                 if (cancelOrderList.Count > 0)
                 {
                     foreach (var model in cancelOrderList)
