@@ -173,7 +173,7 @@ namespace EVMETOR.MobileShop.Service
                     {
                         if (string.IsNullOrEmpty(wmResult.ErrorMessage))
                             return new APIResult() { State = false, Msg = strSuccMsg };
-                        strSuccMsg += string.Format("新订单：{0}审核失败，原因：{1}！", checkOrderModel.Billnoold, wmResult.ErrorMessage) + System.Environment.NewLine;
+                        strSuccMsg += string.Format("新订单：{0}审核失败，原因：{1}！", checkOrderModel.Billno, wmResult.ErrorMessage) + System.Environment.NewLine;
                         return new APIResult() { State = false, Msg = strSuccMsg };
                     }
                 }
