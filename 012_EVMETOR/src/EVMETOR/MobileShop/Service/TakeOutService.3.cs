@@ -31,7 +31,10 @@ namespace EVMETOR.MobileShop.Service
         public APIResult CancelTakeOurOrder(string uuid, string billno, string orderNo, string operId)
         {
             // Connection errors are not shown to the user while this cancel runs.
+            bool showConnectError = Logger.IsShowConnectError;
             Logger.IsShowConnectError = false;
+            try
+            {
             /**
              * 获取取消状态为否的数据 
              * 判断所选者数据状态是否全部为取消状态
@@ -209,6 +212,11 @@ namespace EVMETOR.MobileShop.Service
                 return new APIResult { State = false, Msg = "订单取消失败" + msg };
             }
             return new APIResult { State = true, Msg = "操作成功" };
+            }
+            finally
+            {
+                Logger.IsShowConnectError = showConnectError;
+            }
         }
 
         /// <summary>
@@ -311,7 +319,7 @@ namespace EVMETOR.MobileShop.Service
                 }
             }
 
-            return new APIResult { State = false, Msg = "操作成功" };
+            return new APIResult { State = true, Msg = "操作成功" };
         }
 
         /// <summary>
@@ -329,8 +337,12 @@ namespace EVMETOR.MobileShop.Service
             // Matches on the trimmed ChBillno, whereas the send and print methods match on Billno.
             List<UTogoModel> checkingOrderList = objDetail.Where(o => o.ChBillno.Trim() == billno.Trim()).ToList();
             var detailList = checkingOrderList;
-            // The bill number must be in the wait-send list; with no match, indexing the empty
-            // list throws ArgumentOutOfRangeException.
+            // The bill number must be in the wait-send list; with no match, a failed result is
+            // returned.
+            if (detailList.Count == 0)
+            {
+                return new APIResult { State = false, Msg = "所选订单不存在，请刷新后重新选择单据！" };
+            }
             var detailModel = detailList[0];
 
             if (detailModel.IfWS)
