@@ -53,7 +53,7 @@ namespace EVMETOR.MobileShop.Service
                 var list = _dishService.GetOrderDishByBillNo(togoModel.ChBillno);
                 // An order is skipped if any of its dishes has no local dish record. Its message
                 // is collected, and after the loop any such message makes the whole call return
-                // false, even when other orders were sent.
+                // false when no order was sent.
                 var model = list.ToList().Find(x => x.Dish == null);
                 if (model != null)
                 {
@@ -71,9 +71,9 @@ namespace EVMETOR.MobileShop.Service
                     n++;
                 }
             }
-            // This stops before any logging or printing when any order was skipped for missing
-            // dishes.
-            if (!string.IsNullOrEmpty(errorMsg) || errorMsg != "")
+            // This stops before any logging or printing when an order was skipped for missing
+            // dishes and no order was sent.
+            if ((!string.IsNullOrEmpty(errorMsg) || errorMsg != "") && n == 0)
             {
                 return false;
             }
@@ -199,12 +199,12 @@ namespace EVMETOR.MobileShop.Service
                                 checkOut.Due = checkOut.Cost - checkOut.WMDiscount; //实付金额
                             }
                         }
-                    // An order with no dishes ends the whole call with false. Orders already
-                    // queued for printing earlier in the loop still print.
+                    // An order with no dishes is not printed, and the loop goes on to the next
+                    // order. Orders already queued for printing earlier in the loop still print.
                     if (orderDishs == null || orderDishs.Count < 1)
                     {
                         errorMsg = "外送失败";
-                        return false;
+                        continue;
                     }
 
                     //外卖单异步打印
@@ -287,7 +287,7 @@ namespace EVMETOR.MobileShop.Service
                 }
             }
 
-            // True means every order in the list passed the dish check and at least one was sent.
+            // True means at least one order was sent.
             return true;
         }
 
@@ -317,7 +317,7 @@ namespace EVMETOR.MobileShop.Service
                 bool result = false;
                 // KB orders check for a pending refund through CommonService. All other origins
                 // use the takeout check for this branch.
-                if (_tokModel.ChOrigin.ToUpper().Equals("KB"))
+                if (String.Compare("KB", _tokModel.ChOrigin, true) == 0)
                 {
                     result = new CommonService().IsWaitReturnForOnlineKb(_tokModel.ChBillno);
                 }
