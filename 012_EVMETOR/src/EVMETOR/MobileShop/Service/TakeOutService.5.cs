@@ -103,7 +103,7 @@ namespace EVMETOR.MobileShop.Service
             }
             //退款后回写状态
 
-            if (!togoModel.ChOrigin.Equals("BD") && !togoModel.ChOrigin.Equals("MT") && !togoModel.ChOrigin.Equals("EL"))
+            if (!"BD".Equals(togoModel.ChOrigin) && !"MT".Equals(togoModel.ChOrigin) && !"EL".Equals(togoModel.ChOrigin))
             {
                 #region 步骤一思迅Pay退相应的现金流水
                 if (checkOutMasterModel.Details != null)
