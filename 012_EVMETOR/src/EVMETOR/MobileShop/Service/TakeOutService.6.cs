@@ -28,6 +28,11 @@ namespace EVMETOR.MobileShop.Service
 
             SysSettingModel.GeneralSettingModel setting = SysSettingModel.GeneralSettingModel.GetGeneralSetting(ClientConfig.Current.PosNo);
 
+            if (string.IsNullOrEmpty(oldBillno))
+            {
+                return new APIResult { State = false, Msg = "付款数据获取失败,请退出重新进入！" };
+            }
+
             //5.获取订单对象
             OrderMasterModel order = _orderMasterService.GetOrderMasterModelByPayNo(oldBillno.Trim(), operModel.Payno.Trim());
 
@@ -68,11 +73,6 @@ namespace EVMETOR.MobileShop.Service
                 return new APIResult { State = false, Msg = "指定结算单已经日结，不能" + billname + "！" };
             }
             #endregion
-
-            if (string.IsNullOrEmpty(oldBillno))
-            {
-                return new APIResult { State = false, Msg = "付款数据获取失败,请退出重新进入！" };
-            }
 
             #region 判断客至，进行退单处理
             if (ClientConfig.Current.IsOpenKZ)
