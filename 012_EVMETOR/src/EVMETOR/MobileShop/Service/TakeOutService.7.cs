@@ -48,11 +48,11 @@ namespace EVMETOR.MobileShop.Service
                     
                     table.OrderDishes = odList;
                     orderMaster.Tables.Add(table);
-                    // This is a return, not a continue, so an order with no dish lines ends the
-                    // whole loop. Orders after it in sendList get no tickets.
+                    // An order with no dish lines gets no tickets; the orders after it in sendList
+                    // still do.
                     if (odList == null || odList.Count < 1)
                     {
-                        return;
+                        continue;
                     }
 
                     // The line with dish number DIS0000 supplies the fee, quantity times price.
@@ -459,13 +459,15 @@ namespace EVMETOR.MobileShop.Service
                     IList<OrderDishModel> odList = _dishService.GetOrderDishByBillNo(togo.ChBillno);
                     // For KB orders, the checkout and order are replaced by records read from the
                     // order master service. A payment whose name contains "免单" sets WMDiscount.
-                    // Any failure there is swallowed and the locally built objects stay in use.
+                    // Any failure there is logged and the locally built objects stay in use.
+                    bool isCloudOrder = false;
                     if (togo.ChOrigin.Trim().ToUpper().Equals("KB"))
                     {
                         try
                         {// KB订单的订单信息在云平台上，需要从云平台上拉取数据
-                            checkout = _orderMasterService.GetAllCheckOutMaster(togo.ChBillno).FirstOrDefault();
+                            checkout = _orderMasterService.GetAllCheckOutMaster(togo.ChBillno).FirstOrDefault() ?? checkout;
                             orderMaster = _orderMasterService.GetOrderMasterModelByBillNo(togo.ChBillno);
+                            isCloudOrder = true;
                             if (checkout != null && checkout.Details != null)
                             {
                                 foreach (var cd in checkout.Details)
@@ -478,10 +480,13 @@ namespace EVMETOR.MobileShop.Service
                                 }
                             }
                         }
-                        catch { }
+                        catch (Exception ex)
+                        {
+                            Logger.RecordString(string.Format("单号：{0} 云平台订单获取失败， 原因：{1}", togo.ChBillno, ex.ToString()));
+                        }
                     }
                     // KB订单不且需要这段更新了
-                    if (!togo.ChOrigin.Trim().ToUpper().Equals("KB"))
+                    if (!isCloudOrder)
                     {
                         orderMaster.Tables.Add(new OrderTableModel
                         {
