@@ -133,7 +133,7 @@ namespace EVMETOR.MobileShop.Service
                     object obj = new
                     {
                         billno = o.Billnoold,
-                        orderNo = !string.IsNullOrWhiteSpace(o.BillType) && o.BillType.Equals("KB") ? "0" : o.Orderno,
+                        orderNo = !string.IsNullOrWhiteSpace(o.BillType) && o.BillType.Trim().Equals("KB") ? "0" : o.Orderno,
                         fullOrderNo = !string.IsNullOrWhiteSpace(o.BillType) && o.BillType.Trim().Equals("KB") ? o.FullOrderno : o.Orderno,
                         takeOut = (object)null,
                         operDate = o.Operdate,
@@ -226,7 +226,7 @@ namespace EVMETOR.MobileShop.Service
             UTmpOrderdishQuModel orderModel = null;
             // KB orders are looked up by their local bill number. All other orders are looked up
             // by their online bill number.
-            if (orderStatus.ChOrigin.Trim().Equals("KB"))
+            if (!string.IsNullOrWhiteSpace(orderStatus.ChOrigin) && orderStatus.ChOrigin.Trim().Equals("KB"))
             {
                 orderModel = commService.GetKbUTmpOrderdishQuByOldBillNo(orderStatus.ChBillno.Trim());
             }
@@ -279,7 +279,7 @@ namespace EVMETOR.MobileShop.Service
             if (!string.IsNullOrWhiteSpace(orderStatus.ApplyType)
                 && orderStatus.ApplyType.Equals("Part", StringComparison.CurrentCultureIgnoreCase))
             {
-                // The agree status is set to "1" before the new records are built. If PartRefund
+                // The agree status is set to "1" before the new records are built. If a later step
                 // fails below, it is set back to "0".
                 bool updateReturnStatus = _uTmpOrderdishQuService.UpdateAgreeReturnStatusForPartRefund(orderModel.Orderno, ClientConfig.Current.BranchNo, "1", orderModel.Reason);
                 if (!updateReturnStatus)
@@ -294,6 +294,7 @@ namespace EVMETOR.MobileShop.Service
                 if (string.IsNullOrEmpty(newOrderNo))
                 {
                     Logger.LogSystem("WaitReturnAgreeOperation：退单生成新的开单单号失败！");
+                    _uTmpOrderdishQuService.UpdateAgreeReturnStatusForPartRefund(orderModel.Orderno, ClientConfig.Current.BranchNo, "0", orderModel.Reason);
                     return new APIResult { State = false, Msg = "WaitReturnAgreeOperation：退单生成新的开单单号失败！" };
                 }
 
@@ -306,6 +307,7 @@ namespace EVMETOR.MobileShop.Service
                 if (string.IsNullOrEmpty(newPayNo))
                 {
                     Logger.LogSystem("WaitReturnAgreeOperation：退单生成新的结算单号失败！");
+                    _uTmpOrderdishQuService.UpdateAgreeReturnStatusForPartRefund(orderModel.Orderno, ClientConfig.Current.BranchNo, "0", orderModel.Reason);
                     return new APIResult { State = false, Msg = "WaitReturnAgreeOperation：退单生成新的结算单号失败！" };
                 }
 
@@ -314,6 +316,11 @@ namespace EVMETOR.MobileShop.Service
                 #endregion
 
                 bool writeBackRes = _uTmpOrderdishQuService.WriteBackPartRefundInfo(orderModel, ClientConfig.Current.BranchNo);
+                if (!writeBackRes)
+                {
+                    _uTmpOrderdishQuService.UpdateAgreeReturnStatusForPartRefund(orderModel.Orderno, ClientConfig.Current.BranchNo, "0", orderModel.Reason);
+                    return new APIResult { State = false, Msg = "待退单：同意退单失败！" };
+                }
 
                 if (writeBackRes)
                 {
@@ -550,7 +557,7 @@ namespace EVMETOR.MobileShop.Service
             if (orderStatus.OrderCancelStatus.Equals("用户申请退单"))//用户申请退单才进行拒绝退单
             {
                 UTmpOrderdishQuModel orderModel = null;
-                if (orderStatus.ChOrigin.Trim().Equals("KB"))
+                if (!string.IsNullOrWhiteSpace(orderStatus.ChOrigin) && orderStatus.ChOrigin.Trim().Equals("KB"))
                 {
                     orderModel = commService.GetKbUTmpOrderdishQuByOldBillNo(orderStatus.ChBillno.Trim());
                 }
