@@ -221,7 +221,7 @@ namespace EVMETOR.MobileShop.Service
             string operStr = "退单";
             string normalLinkMemo = string.Empty;
             SysSettingModel.GeneralSettingModel.GetGeneralSetting(ClientConfig.Current.PosNo);
-            OrderMasterModel om = _orderMasterService.GetOrderMasterModelByPayNo(billno.Trim(),operModel.Payno.Trim());
+            OrderMasterModel om = string.IsNullOrEmpty(billno) ? null : _orderMasterService.GetOrderMasterModelByPayNo(billno.Trim(),operModel.Payno.Trim());
             CheckoutMasterModel cm3 = _orderMasterService.GetCheckOutMaster(operModel.Payno.Trim());
             if (om == null || cm3 == null)
             {
