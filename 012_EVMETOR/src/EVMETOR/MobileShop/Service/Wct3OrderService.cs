@@ -524,7 +524,7 @@ namespace EVMETOR.MobileShop.Service
                 string msg = string.Empty;
                 string url = string.Empty;
                 #region 微餐厅3.0
-                url = "http://wct3.cloud-dinner.example/wct3/api/order/GetCacheConfimOrder?evmetor_mno={0}&evmetor_sno={1}&evmetor_tno={2}";
+                url = "http://wct3.cloud-dinner.example/api/order/GetCacheConfimOrder?evmetor_mno={0}&evmetor_sno={1}&evmetor_tno={2}";
                 if (MobileShopContext.Current.IsTest)
                 {
                     url = "http://cy.test-dinner.example/wct3/api/order/GetCacheConfimOrder?evmetor_mno={0}&evmetor_sno={1}&evmetor_tno={2}";
@@ -594,7 +594,7 @@ namespace EVMETOR.MobileShop.Service
                 else
                 {
                     tradeOutNo = out_trade_no.Trim();
-                    if (out_trade_no.Trim().ToUpper() == "ZA")
+                    if (out_trade_no.Trim().ToUpper().StartsWith("ZA"))
                     {
                         pay_way = "ALI";
                     }
