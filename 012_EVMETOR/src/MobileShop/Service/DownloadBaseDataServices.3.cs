@@ -306,12 +306,14 @@ namespace MobileShop.Service
                         _data.IsHideMemberTab = string.IsNullOrWhiteSpace(MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.IsHideMemberTab) ? "0" : MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.IsHideMemberTab;
                         _data.IsHideReportTab = string.IsNullOrWhiteSpace(MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.IsHideReportTab) ? "0" : MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.IsHideReportTab;
                         _data.IsAllowUpdatePriceForConfirmWeigh = string.IsNullOrWhiteSpace(MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.IsAllowUpdatePriceForConfirmWeigh) ? "0" : MobileShopApplictionContext.Current.MobileConfig.DownloadSetting.IsAllowUpdatePriceForConfirmWeigh;
+                        bool deviceModeApplied = false;
                         if (mobileConfig.DriveInfoList != null && mobileConfig.DriveInfoList.Count > 0)
                         {
                             // A device-specific mode, matched by DeviceId, is applied first.
                             var info = mobileConfig.DriveInfoList.FirstOrDefault(o => o.DeviceId == param.DeviceId);
                             if (info != null && info.SettingModel != null)
                             {
+                                deviceModeApplied = true;
                                 switch (info.SettingModel.BunessMode)
                                 {
                                     case BunessMode.高级餐饮模式:
@@ -349,10 +351,8 @@ namespace MobileShop.Service
                            
                         }
                         // ScanCodeShowType is always empty at this point, so the shop-wide mode
-                        // always runs. It overwrites ShopMode and ScanCodePayWay set by the device
-                        // match above. A fast-food device can also keep ScanCodeFastFoodMode when
-                        // the shop mode does not set it.
-                        if (string.IsNullOrEmpty(_data.ScanCodeShowType))
+                        // runs whenever no device match set the mode above.
+                        if (string.IsNullOrEmpty(_data.ScanCodeShowType) && !deviceModeApplied)
                         {
                             switch (mobileConfig.DownloadSetting.BunessMode)
                             {
