@@ -328,23 +328,25 @@ namespace MobileShop.Service
                 sellOffData.ForEach(p =>
                 {
                     // An item is sold out when its summed RemainQuantity is zero or below. The
-                    // dictionary is keyed by ItemId only and serves as a set; its values are never
+                    // dictionary is keyed by ItemId and SpecId and serves as a set; its values are never
                     // read.
                     if (p.RemainQuantity <= 0)
                     {
-                        if (!dict.ContainsKey(p.ItemId.ToString().Trim()))
-                            dict.Add(p.ItemId.ToString().Trim(), "1");
+                        var sellOffKey = p.ItemId.ToString().Trim() + "|" + p.SpecId.ToString().Trim();
+                        if (!dict.ContainsKey(sellOffKey))
+                            dict.Add(sellOffKey, "1");
                     }
                 });
                 resultDishList.ForEach(dish =>
                 {
                     var dishid = dish.ID;
+                    var specId = string.IsNullOrEmpty(dish.PropertyItemId) ? "0" : dish.PropertyItemId.Trim();
                     if (!string.IsNullOrEmpty(dish.DishSpec))
                     {
                     }
-                    // Since the key has no spec, every spec row of a sold-out item gets SaleOut =
-                    // 1.
-                    if (dict.ContainsKey(dishid))
+                    // A row gets SaleOut = 1 when its own spec, or the item as a whole (SpecId 0),
+                    // is sold out.
+                    if (dict.ContainsKey(dishid + "|" + specId) || dict.ContainsKey(dishid + "|0"))
                         dish.SaleOut = 1;
                     return;
                 });
