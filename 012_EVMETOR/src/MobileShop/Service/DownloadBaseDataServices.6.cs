@@ -468,7 +468,7 @@ namespace MobileShop.Service
           //删除之前已经把该菜放进组合的推荐
           comRecommend = comRecommend.Where(x => recommendItemIds.Contains(x.ID)).ToList();
 
-          recommendItemIds = recommendItemIds.Where(x => !idList.Contains(x)).ToList();
+          recommendItemIds = recommendItemIds.Where(x => !resultDishListNew.Any(d => d.ID == x)).ToList();
           ///处理剩下的未处理的
           var recommend_list = itemRecommendData.Where(f => f.CategoryId == type.CategoryId).ToList();
           var recommendIds = recommend_list.Select(f => f.ItemId.ToString()).ToList();
