@@ -154,7 +154,7 @@ namespace MobileShop.Service
             else
             {
                 // The message joins every error field that is present on the result.
-                return resp.SetErrorMsg(resultModel?.Msg + resultModel?.Comment + resultModel?.ErrorMessage + resultModel?.ErrorException ?? "获取门店台桌失败");
+                return resp.SetErrorMsg(string.IsNullOrEmpty(resultModel?.Msg + resultModel?.Comment + resultModel?.ErrorMessage + resultModel?.ErrorException) ? "获取门店台桌失败" : resultModel.Msg + resultModel.Comment + resultModel.ErrorMessage + resultModel.ErrorException);
             }
             SmartLog.Recoder.Write("返回了很多数据3333" + dataList.Count);
             return resp.SetResult(dataList);
@@ -176,6 +176,7 @@ namespace MobileShop.Service
             if (resultModel != null && resultModel.CodeType == 0 && resultModel.Data != null)
             {
                 var halftPrice = resultModel.Data.Top5PromotionItems;
+                var promoActions = new List<Action>();
 
                 // 读取特价菜
                 var priceList = halftPrice.Where(p => p.PromoCategoryCode == "specialPrice").ToList();
@@ -220,11 +221,11 @@ namespace MobileShop.Service
 
                         if (blCan)
                         {
-                            resultDishList.Where(item => Convert.ToInt32(item.ID) == p.ItemId).Where(item => (string.IsNullOrEmpty(item.PropertyItemId) ? "0" : item.PropertyItemId.Trim()) == (string.IsNullOrEmpty(p.SpecId.ToString()) ? "" : p.SpecId.ToString().Trim())).ToList().ForEach(item =>
+                            promoActions.Add(() => resultDishList.Where(item => Convert.ToInt32(item.ID) == p.ItemId).Where(item => (string.IsNullOrEmpty(item.PropertyItemId) ? "0" : item.PropertyItemId.Trim()) == (string.IsNullOrEmpty(p.SpecId.ToString()) ? "" : p.SpecId.ToString().Trim())).ToList().ForEach(item =>
                             {
                                 item.Price = p.SpecialPrice;
                                 item.DiscountInfo = "特价";
-                            });
+                            }));
                         }
                     }
                 }
@@ -263,11 +264,11 @@ namespace MobileShop.Service
 
                         if (blCan)
                         {
-                            resultDishList.Where(item => Convert.ToInt32(item.ID) == p.ItemId).Where(item => (string.IsNullOrEmpty(item.PropertyItemId) ? "0" : item.PropertyItemId.Trim()) == (string.IsNullOrEmpty(p.SpecId.ToString()) ? "" : p.SpecId.ToString().Trim())).ToList().ForEach(item =>
+                            promoActions.Add(() => resultDishList.Where(item => Convert.ToInt32(item.ID) == p.ItemId).Where(item => (string.IsNullOrEmpty(item.PropertyItemId) ? "0" : item.PropertyItemId.Trim()) == (string.IsNullOrEmpty(p.SpecId.ToString()) ? "" : p.SpecId.ToString().Trim())).ToList().ForEach(item =>
                             {
                                 item.Price = Math.Round(item.Price * (decimal)p.Discount / 100, 2);
                                 item.DiscountInfo = "折扣";
-                            });
+                            }));
                         }
                     }
                 }
@@ -432,12 +433,14 @@ namespace MobileShop.Service
                     }
                 }
 
+                promoActions.ForEach(a => a());
+
                 //套餐的子菜也要下载
                 if (true)
                 {
                     // This second download asks only for sell-off data plus the item list in its
                     // default form; every other section is switched off.
-                    var data = GlobalProxy.Business.Front.DownloadBaseData("10013", new Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.DownloadBaseDataParameter()
+                    var data = GlobalProxy.Business.Front.DownloadBaseData(corpId, new Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.DownloadBaseDataParameter()
                     {
                         IncludeSellOff = true,
                         DownloadItem = false,
@@ -460,10 +463,10 @@ namespace MobileShop.Service
                         DownloadPromotion = false
                     });
 
-                    // A CodeType of 1 aborts the whole dish list, including the rows already
+                    // A failed download aborts the whole dish list, including the rows already
                     // built.
-                    if (data.CodeType == 1)
-                        return resp.SetErrorMsg(data.Msg);
+                    if (data == null || data.CodeType != 0 || data.Data == null || data.Data.ItemList == null)
+                        return resp.SetErrorMsg(data?.Msg);
                     var resultModelSub = data.Data;
                     // The downloaded items are saved in one transaction before the per-item
                     // lookups below run.
@@ -631,7 +634,7 @@ namespace MobileShop.Service
             }
             else
             {
-                return resp.SetErrorMsg(resultModel?.Msg + resultModel?.Comment + resultModel?.ErrorMessage + resultModel?.ErrorException ?? "获取门店台桌失败");
+                return resp.SetErrorMsg(string.IsNullOrEmpty(resultModel?.Msg + resultModel?.Comment + resultModel?.ErrorMessage + resultModel?.ErrorException) ? "获取门店台桌失败" : resultModel.Msg + resultModel.Comment + resultModel.ErrorMessage + resultModel.ErrorException);
             }
             return resp.SetResult(resultDishList);
         }
