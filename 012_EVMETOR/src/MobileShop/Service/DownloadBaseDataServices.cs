@@ -22,7 +22,7 @@ namespace MobileShop.Service
     ///  下载基础资料
     /// </summary>
     [ProductFlag(ProductCodes.Dinner)]
-    public class DownloadBaseDataServices : IDownloadBaseData
+    public partial class DownloadBaseDataServices : IDownloadBaseData
     {
         WebDownloadBaseDataProxy m_dinnerTableProxy = new WebDownloadBaseDataProxy();
         WebSystemConfigSettingProxy m_webSystemConfigSettingProxy = new WebSystemConfigSettingProxy();
@@ -85,7 +85,7 @@ namespace MobileShop.Service
 
                 List<object> list = new List<object>();
 
-                if (tables != null)
+                if (tables != null && tables.Data != null)
                 {
                     // Holds the last name added; it starts empty, so the first table is always
                     // added unless its own name is also empty.
