@@ -392,7 +392,6 @@ namespace MobileShop.Service
                         return result;
                     }
                     result.State = true;
-                    rst.Data.total_cost = 35;
                     result.Data = rst.Data;
                     GLog.WriteLocalOperLog("获取线下点菜明细GetOrder返回:Data:" + JsonConvert.SerializeObject(rst.Data) + " ");
                     return result;
