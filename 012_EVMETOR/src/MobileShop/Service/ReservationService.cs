@@ -31,11 +31,15 @@ namespace MobileShop.Service
             {
                 //取消订单
                 SQLResult<bool> resultData = m_webReservationProxy.CancelReservation(uuid, reservaNo, operId, reson);
-                // Only ErrMessage decides the outcome, so a false Data with no message still
-                // counts as a successful cancel.
+                // An error message is checked first; a false Data with no message then gets a
+                // fixed failure text.
                 if (!string.IsNullOrEmpty(resultData.ErrMessage))
                 {
                     return new APIResult { State = false, Msg = resultData.ErrMessage };
+                }
+                else if (!resultData.Data)
+                {
+                    return new APIResult { State = false, Msg = "取消订单失败" };
                 }
                 else
                 {
