@@ -322,8 +322,16 @@ namespace MobileShop.Service
                 {
                     seriesno = data1.ToString().Trim();
                 }
-                // This branch always returns an empty list, whatever value was read.
-                return new List<DishSeriesModel>();
+                // The saved single-store choice, when present, is returned as the chosen entry.
+                if (!string.IsNullOrEmpty(seriesno))
+                {
+                    dataList.Add(new DishSeriesModel
+                    {
+                        No = seriesno,
+                        Choosed = true
+                    });
+                }
+                return dataList.ToList();
             }
 
             return dataList.ToList();
