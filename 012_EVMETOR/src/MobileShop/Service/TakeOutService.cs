@@ -91,22 +91,24 @@ namespace MobileShop.Service
                 if(states == "3" || states == "2")
                 {
                      var result = m_takeOutProxy.NewTakeOutOrder(OrderPayState.Normal, "finished", "");
+                     if (!string.IsNullOrEmpty(result.ErrMessage))
+                         throw new WebNormalException(result.ErrMessage);
+
                      switch(states)
                      {
-                         // The filter replaces Data in place before the error message is checked.
+                         // The filter replaces Data in place after the error message is checked.
                          case "3" :  result.Data = result.Data.Where((d) => { return d.State == OrderState.Returned || d.State == OrderState.Cancel; } ).ToList(); break;
                          case "5" :  result.Data = result.Data.Where((d) => { return d.State == OrderState.Reject || d.State == OrderState.RejectCancel; } ).ToList(); break;
                          case "2" :  result.Data = new List<SaleOrderData>(); break;
                      }
-
-                     if (!string.IsNullOrEmpty(result.ErrMessage))
-                         throw new WebNormalException(result.ErrMessage);
 
                      return this.ConvertSaleOrderData(result.Data, "N");
                 }
                 else
                 {
                     var result = m_takeOutProxy.AllTakeOutOrder(OrderPayState.Normal, "finished", "");
+                    if (!string.IsNullOrEmpty(result.ErrMessage))
+                        throw new WebNormalException(result.ErrMessage);
 
                     return this.ConvertSaleOrderData(result.Data, "N");
                 }
@@ -400,7 +402,7 @@ namespace MobileShop.Service
         /// </summary>
         string GetArriveNote(SaleOrderData order)
         {
-            string arriveNote = order.OrderDeliverType == OrderDeliverType.SendOrder ? "现在下单" : "尽快送达";
+            string arriveNote = order.OrderDeliverType == OrderDeliverType.SendOrder ? "尽快送达" : "现在下单";
             if(order.CustomerInfo == null || string.IsNullOrWhiteSpace(order.CustomerInfo.ArriveNote) || order.CustomerInfo.ArriveNote.StartsWith("1900"))
                 return arriveNote;
 
