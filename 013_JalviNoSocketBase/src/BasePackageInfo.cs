@@ -93,7 +93,7 @@ namespace JalviNo.SocketBase
 
             #region 读取数据
             byte[] data = new byte[4];
-            int length = stream.Read(data, 0, 4);
+            int length = ReadFull(stream, data, 0, 4);
             if (length != 4)
             {
                 throw new PackageSplitException("DataLength 解析异常");
@@ -118,7 +118,7 @@ namespace JalviNo.SocketBase
 
             #region 读取结尾字节 23 6
             byte[] end = new byte[2];
-            if (stream.Read(end, 0, 2) != 2)
+            if (ReadFull(stream, end, 0, 2) != 2)
             {
                 throw new PackageSplitException("结尾分隔符解析异常，长度不够");
             }
@@ -220,7 +220,7 @@ namespace JalviNo.SocketBase
             while (remaining > 0)
             {
                 int count = remaining < block.Length ? remaining : block.Length;
-                if (stream.Read(block, 0, count) != count)
+                if (ReadFull(stream, block, 0, count) != count)
                 {
                     throw new PackageSplitException("数据解析异常，读取数据长度不够");
                 }
@@ -228,6 +228,21 @@ namespace JalviNo.SocketBase
                 remaining -= count;
             }
             return body.ToArray();
+        }
+
+        /// <summary>
+        /// 循环读取直到读满指定长度或流结束，返回实际读取的字节数
+        /// </summary>
+        private static int ReadFull(Stream stream, byte[] buffer, int offset, int count)
+        {
+            int total = 0;
+            while (total < count)
+            {
+                int n = stream.Read(buffer, offset + total, count - total);
+                if (n <= 0) break;
+                total += n;
+            }
+            return total;
         }
 
         #region 基础类型转换扩展

@@ -26,5 +26,26 @@ namespace Enterprise.Tests.SocketBase
 
             Assert.Equal(CallMethod.Default, received.CallType);
         }
+
+        private class OneByteAReadStream : MemoryStream
+        {
+            public OneByteAReadStream(byte[] bytes) : base(bytes) { }
+
+            public override int Read(byte[] buffer, int offset, int count)
+            {
+                return base.Read(buffer, offset, System.Math.Min(count, 1));
+            }
+        }
+
+        // A network stream may hand a packet over in several segments.
+        [Fact]
+        public void PacketArrivingInSmallSegmentsIsReadWhole()
+        {
+            var sent = new BasePackageInfo(CallMethod.CallServer, "{\"table\":\"A12\"}");
+
+            var received = new BasePackageInfo(new OneByteAReadStream(sent.GetByteData()));
+
+            Assert.Equal(sent.Data, received.Data);
+        }
     }
 }
