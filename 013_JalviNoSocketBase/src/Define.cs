@@ -64,7 +64,7 @@ namespace JalviNo.SocketBase
 
         private void Decode(string str)
         {
-            var arr = str.Split(new char[] { DataSeperator }, StringSplitOptions.RemoveEmptyEntries);
+            var arr = str.Split(new char[] { DataSeperator }, StringSplitOptions.None);
             for (int i = 0; i < arr.Length; i++)
             {
                 if (i == 0)

@@ -47,5 +47,14 @@ namespace Enterprise.Tests.SocketBase
 
             Assert.Equal(sent.Data, received.Data);
         }
+
+        [Fact]
+        public void CallWithAnEmptyValueKeepsItsValuesInPlace()
+        {
+            var call = new CallServerData(new CallServerData("GetBillNo", "", "1").Encode());
+
+            Assert.Equal("GetBillNo", call.Method);
+            Assert.Equal(new[] { "", "1" }, call.Data);
+        }
     }
 }
