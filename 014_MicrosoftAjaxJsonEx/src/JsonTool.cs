@@ -36,9 +36,9 @@ namespace Microsoft.AjaxJsonEx
             foreach (object e in _hash.Keys)
             {
                 o = Serialize(_hash[e]);
-                ch.AppendFormat("{0}:{1}",e, o);
-                // Each key is written with its ToString text as is, with no quotes or escaping
-                // added; only the value goes through Serialize.
+                ch.AppendFormat("{0}:{1}", Serialize(e.ToString()), o);
+                // Each key is written as its ToString text, quoted and escaped by Serialize;
+                // the value goes through Serialize as well.
                 if (ex < _hash.Keys.Count - 1)
                     ch.Append(",");
                 ex = ex + 1;
