@@ -283,7 +283,7 @@ namespace Microsoft.AjaxJsonEx
         {
             string v_value = GetJsonValue(_jsPath, _isThrowException);
             bool v_ret = false;
-            if (v_value.ToString().Trim()
+            if (v_value != null && v_value.ToString().Trim()
                 == _trueValue.ToString().Trim())
             {
                 v_ret = true;
@@ -313,7 +313,7 @@ namespace Microsoft.AjaxJsonEx
         /// <returns>该属性值数组</returns>
         public ArrayList GetArray(string _jsPath, bool _isThrowException)
         {
-            int v_count = GetInt(_jsPath + ".length");
+            int v_count = GetInt(_jsPath + ".length", _isThrowException);
             ArrayList v_value = new ArrayList();
             for (int v_idx = 0; v_idx < v_count; v_idx++)
             {
@@ -583,8 +583,8 @@ namespace Microsoft.AjaxJsonEx
         /// <param name="_isnotProcessList">if not process list.</param>
         public List<T> GetList<T>(string _jsPath, List<JsonMappingData> _mappingList, bool _isThrowException, bool _isnotProcessList) where T : class,new()
         {
-            // A missing list reads as length 0, which gives an empty list instead of null.
-            int v_length = GetInt(_jsPath + ".length");
+            // With exceptions off, a missing list reads as length 0, which gives an empty list instead of null.
+            int v_length = GetInt(_jsPath + ".length", _isThrowException);
             List<T> v_ret = new List<T>();
             for (int v_idx = 0; v_idx < v_length; v_idx++)
             {
@@ -1161,7 +1161,7 @@ namespace Microsoft.AjaxJsonEx
                             v_col = new DataColumn(v_column, typeof(Boolean));
                             break;
                         default:
-                            if (v_colNode.ChildNodes[0].InnerText.ToLower().IndexOf("dateTime") >= 0)
+                            if (v_colNode.ChildNodes[0].InnerText.ToLower().IndexOf("datetime") >= 0)
                             {
                                 v_col = new DataColumn(v_column, typeof(DateTime));
                             }
@@ -1213,6 +1213,7 @@ namespace Microsoft.AjaxJsonEx
                     XmlNodeList v_cellNodeList = null;
                     foreach (JsonMappingData v_json in _mappingList)
                     {
+                        if (string.IsNullOrEmpty(v_json.Fields)) continue;
                         v_arr = v_json.Fields.Split(m_sp1);
                         v_cellNodeList = v_rowNode.SelectNodes(string.Format("./property[@name='{0}']", v_json.SourcePath));
                         foreach (string v_tmp in v_arr)
@@ -1286,6 +1287,7 @@ namespace Microsoft.AjaxJsonEx
             DataColumn v_col;
             foreach (JsonMappingData v_json in _mappingList)
             {
+                if (string.IsNullOrEmpty(v_json.Fields)) continue;
                 v_arr = v_json.Fields.Split(m_sp1);
                 foreach (string v_item in v_arr)
                 {
@@ -1411,9 +1413,9 @@ namespace Microsoft.AjaxJsonEx
             T[] v_ret = new T[_list.Count];
             for (int v_idx = 0; v_idx < _list.Count; v_idx++)
             {
-                // This is a direct cast with no conversion, so it only succeeds when the stored
-                // items are already of type T. The items from GetArray are strings.
-                v_ret[v_idx] = (T)_list[v_idx];
+                // Each item is converted to T with Convert.ChangeType. The items from GetArray
+                // are strings.
+                v_ret[v_idx] = (T)Convert.ChangeType(_list[v_idx], typeof(T));
             }
             return v_ret;
         }
@@ -1425,11 +1427,11 @@ namespace Microsoft.AjaxJsonEx
         {
             if (_item != null && _item.ToString() != "")
             {
-                if (_itemType.Name.ToLower().IndexOf("int") == 0 || _itemType.Name.ToLower().IndexOf("int32") == 0)
+                if (_itemType.Name.ToLower().Equals("int32"))
                 {
                     _item = Convert.ToInt32(_item.ToString());
                 }
-                else if (_itemType.Name.ToLower().Equals("long") || _itemType.Name.ToLower().IndexOf("int") == 0)
+                else if (_itemType.Name.ToLower().Equals("long") || _itemType.Name.ToLower().Equals("int64"))
                 {
                     _item = Convert.ToInt64(_item.ToString());
                 }
