@@ -268,9 +268,9 @@ namespace EVMETOR.DaDaServices
                     fee = deliverModel.deliverFee;
                     using (var pgHelper = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
                     {
-                        string cmdText = string.Format("select count(1) From t_bt_dada_deliver_master where ch_billno='{0}' ", EscapeSql(origin_id));
+                        string cmdText = string.Format("select count(1) From t_bt_dada_deliver_master where ch_billno='{0}' and ch_state<>'-1' ", EscapeSql(origin_id));
                         int a = Convert.ToInt32(pgHelper.ExecuteQueryAsSingle(cmdText, System.Data.CommandType.Text));
-                        // Any existing row for this bill, in any state or from any courier type,
+                        // Any existing row for this bill that has not failed, from any courier type,
                         // blocks a new quote. The method then returns 0 with a message, so a bill
                         // is dispatched at most once through this path.
                         if (a > 0)
@@ -281,16 +281,16 @@ namespace EVMETOR.DaDaServices
                         }
                         else
                         {
-                            // This check only runs when the count above was 0. A row with the same
-                            // bill number can never exist here, so this branch never deletes
-                            // anything.
-                            cmdText = string.Format("select count(1) From t_bt_dada_deliver_master where ch_billno='{0}' and ch_deliveryNo='{1}'", EscapeSql(origin_id), EscapeSql(deliverModel.deliveryNo));
+                            // This check only runs when the count above was 0. Only failed rows
+                            // (state '-1') for this bill can exist here, and they are removed
+                            // before the new row is written.
+                            cmdText = string.Format("select count(1) From t_bt_dada_deliver_master where ch_billno='{0}' and (ch_deliveryNo='{1}' or ch_state='-1')", EscapeSql(origin_id), EscapeSql(deliverModel.deliveryNo));
                             int count = Convert.ToInt32(pgHelper.ExecuteQueryAsSingle(cmdText, System.Data.CommandType.Text));
                             if (count > 0)
                             {
                                 strErrorMssage = returnResponse.msg;
                                 //说明已经查询过配送费，则先更新
-                                pgHelper.ExecuteQueryAsSingle(string.Format("delete From t_bt_dada_deliver_master where ch_billno='{0}' and ch_deliveryNo='{1}'", EscapeSql(origin_id), EscapeSql(deliverModel.deliveryNo)), System.Data.CommandType.Text);
+                                pgHelper.ExecuteQueryAsSingle(string.Format("delete From t_bt_dada_deliver_master where ch_billno='{0}' and (ch_deliveryNo='{1}' or ch_state='-1')", EscapeSql(origin_id), EscapeSql(deliverModel.deliveryNo)), System.Data.CommandType.Text);
                             }
                             // A successful quote is stored as state '0' with type 'DD'. The number
                             // columns take fee and deliverModel.fee straight from decimal
@@ -318,9 +318,8 @@ namespace EVMETOR.DaDaServices
                             //说明已经查询过配送费，则先更新
                             pgHelper.ExecuteQueryAsSingle(string.Format("delete From t_bt_dada_deliver_master where ch_billno='{0}'", EscapeSql(origin_id)), System.Data.CommandType.Text);
                         }
-                        // The failure row stores fee 0 and an empty delivery number. Because this
-                        // row now exists for the bill, the next quote attempt for the same bill
-                        // hits the "already dispatched" check above.
+                        // The failure row stores fee 0 and an empty delivery number. It does not
+                        // block a later quote for the same bill, which replaces it.
                         cmdText = string.Format("insert into t_bt_dada_deliver_master(ch_billno,ch_payno,num_deliverFee,num_fee,ch_deliveryNo,ch_state,dt_operdate,ch_errorMessage,num_orderamount,ch_receiver_name, ch_receiver_address, ch_receiver_phone,ch_upflag,ch_branchNo,ch_orderType)values('{0}','{1}',{2},{3},'{4}','{5}','{6}','{7}',{8},'{9}','{10}','{11}','N','{12}','DD')",
                                                 EscapeSql(origin_id), "", fee, 0, "", "-1",
                                                 DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), EscapeSql(returnResponse.msg), cargo_price, EscapeSql(receiver_name), EscapeSql(receiver_address), EscapeSql(receiver_phone), ClientConfig.Current.BranchNo);
@@ -352,10 +351,10 @@ namespace EVMETOR.DaDaServices
             {
                 using (var pgHelper = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
                 {
-                    string cmdText = string.Format("select count(1) From t_bt_dada_deliver_master where ch_billno='{0}' ", EscapeSql(origin_id));
+                    string cmdText = string.Format("select count(1) From t_bt_dada_deliver_master where ch_billno='{0}' and ch_state<>'-1' ", EscapeSql(origin_id));
                     int a = Convert.ToInt32(pgHelper.ExecuteQueryAsSingle(cmdText, System.Data.CommandType.Text));
-                    // Same once-per-bill rule as QueryDeliverFee: a row of any type or state for
-                    // this bill stops the submission before anything is sent.
+                    // Same once-per-bill rule as QueryDeliverFee: a row of any type that has not
+                    // failed for this bill stops the submission before anything is sent.
                     if (a > 0)
                     {
                         errorMessage = "已经进行了物流配送,不需要再次配送";
@@ -402,6 +401,7 @@ namespace EVMETOR.DaDaServices
                             ch_orderType,ch_extOrderId)values('{0}','{1}',{2},{3},'{4}','{5}','{6}','{7}',{8},'{9}','{10}','{11}','N','{12}','CD','{13}')",
                                                  EscapeSql(origin_id), "", 0, 0, "", "0",
                                                  DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), EscapeSql(result.ErrorMessage), cargo_price, EscapeSql(receiver_name), EscapeSql(receiver_address), EscapeSql(receiver_phone), ClientConfig.Current.BranchNo, EscapeSql(result.Result));
+                                pgHelper.Execute(string.Format("delete From t_bt_dada_deliver_master where ch_billno='{0}' and ch_state='-1'", EscapeSql(origin_id)), System.Data.CommandType.Text, null);
                                 pgHelper.Execute(cmdText, System.Data.CommandType.Text, null);
                                 errorMessage = "操作成功";
                                 return true;
@@ -604,7 +604,7 @@ namespace EVMETOR.DaDaServices
             DataTable dt = new DataTable();
             try
             {
-                // endDate is accepted but never used; all three queries only bound the start date.
+                // All three queries bound both the start date and the end date.
                 string cmdText = string.Format(@"select dm.ch_billno,
                                                     ch_deliveryno,
                                                     num_deliverFee,
@@ -624,7 +624,7 @@ namespace EVMETOR.DaDaServices
                                                     dm.ch_extOrderId
                                                 From t_bt_dada_deliver_master dm
                                                      inner join selrofen_u_togo as  tt on dm.ch_billno=tt.ch_billno
-                                                where dm.ch_state='{1}' and dm.dt_operdate>='{0}'", EscapeSql(beginDate), EscapeSql(status));
+                                                where dm.ch_state='{1}' and dm.dt_operdate>='{0}' and dm.dt_operdate::date<='{2}'::date", EscapeSql(beginDate), EscapeSql(status), EscapeSql(endDate));
                 // The three queries share the same column list. A change to one should be made to
                 // all three, and to GetDeliverDataByBillNo, or screens that switch between them
                 // will see different columns.
@@ -650,7 +650,7 @@ namespace EVMETOR.DaDaServices
                                                     dm.ch_extOrderId
                                             From t_bt_dada_deliver_master dm
                                                  inner join selrofen_u_togo as  tt on dm.ch_billno=tt.ch_billno
-                                            where dm.ch_state in('0','1','-1') and dm.dt_operdate>='{0}'", EscapeSql(beginDate));
+                                            where dm.ch_state in('0','1','-1') and dm.dt_operdate>='{0}' and dm.dt_operdate::date<='{1}'::date", EscapeSql(beginDate), EscapeSql(endDate));
                     // The filter only applies when status is empty. With a specific status, the
                     // filter is ignored. EscapeSql handles quotes, but % and _ in the filter still
                     // act as LIKE wildcards.
@@ -678,7 +678,8 @@ namespace EVMETOR.DaDaServices
                                                  inner join selrofen_u_togo as  tt on dm.ch_billno=tt.ch_billno
                                             where dm.ch_state in('0','1','-1') 
                                                   and dm.dt_operdate>='{0}' 
-                                                  and (ch_deliveryno like '%{1}%' or dm.ch_receiver_phone like '%{1}%')", EscapeSql(beginDate), EscapeSql(filter));
+                                                  and dm.dt_operdate::date<='{2}'::date
+                                                  and (ch_deliveryno like '%{1}%' or dm.ch_receiver_phone like '%{1}%')", EscapeSql(beginDate), EscapeSql(filter), EscapeSql(endDate));
                     }
                 }
                 using (var pgHelper = new PGSqlHelper(PgConfig.Current.PGSQLConnectionStrings))
