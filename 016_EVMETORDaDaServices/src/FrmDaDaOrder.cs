@@ -79,9 +79,9 @@ namespace EVMETOR.DaDaServices
                     this.dgOrder.DataSource = dt;
                 }
             }
-            catch 
+            catch (Exception ex)
             { 
-            
+                MessageBox.Show("查询配送数据失败：" + ex.Message);
             }
         }
 
