@@ -180,9 +180,14 @@ namespace EVMETOR.DaDaServices.Socket
                             }
                         }
                         // Exceptions thrown inside the invoked method reach these catches wrapped
-                        // in TargetInvocationException, so the outer exception's message is
-                        // returned.
+                        // in TargetInvocationException, so business exceptions are unwrapped
+                        // from it.
                         return meth.Invoke(obj, p.ToArray());
+                    }
+                    catch (TargetInvocationException tie) when (tie.InnerException is ClientBusinessException)
+                    {
+                        //返回业务性异常信息
+                        return string.Format("[MSG:]{0}", tie.InnerException.Message);
                     }
                     catch (ClientBusinessException ce)
                     {
