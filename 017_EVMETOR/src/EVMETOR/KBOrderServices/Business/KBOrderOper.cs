@@ -122,7 +122,7 @@ namespace EVMETOR.KBOrderServices.Business
             }
             catch
             {
-
+                return false;
             }
             return true;
         }
