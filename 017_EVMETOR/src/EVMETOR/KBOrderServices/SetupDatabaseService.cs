@@ -71,7 +71,7 @@ namespace EVMETOR.KBOrderServices
 	                          kb_dictionary_id varchar(50) NOT NULL,
 	                          syn_time datetime NOT NULL)", null);
 
-                    // vch_spec is part of the create here, but unlike the other branch nothing
+                    // vch_spec is part of the create here, and the column check after the batch
                     // adds it to an older kb_dish_sku that lacks it.
                     dic_sql.Add(@"CREATE TABLE if not exists kb_dish_sku(
 	                          	out_dish_id varchar(50) NOT NULL,
@@ -188,6 +188,14 @@ namespace EVMETOR.KBOrderServices
                     // All the creates are sent in one batched call, so how the helper handles a
                     // failing statement decides whether the later ones still run.
                     dbHelper.ExecuteNonQuery(dic_sql);
+
+                    //增加vch_spec
+                    if (!dbHelper.HasColumnExists("kb_dish_sku", "vch_spec"))
+                    {
+                        dic_sql.Clear();
+                        dic_sql.Add(@"ALTER TABLE kb_dish_sku ADD vch_spec varchar(50) null ", null);
+                        dbHelper.ExecuteNonQuery(dic_sql);
+                    }
                 }
                 else
                 {
