@@ -22,8 +22,6 @@ namespace JalviNo.Dinner.KB.ClientService.Services
         IDatabaseHelper _dbHelper;
 
 
-        DateTime nowDate = DateTime.Now;
-
         public BasicData()
         {
             _dbHelper = DataProviderFactory.CreateDataProvider();
@@ -73,7 +71,7 @@ namespace JalviNo.Dinner.KB.ClientService.Services
             // Lists spec names, from dishes and from extra specs, that are not yet in
             // kb_dish_spec. A blank or null spec counts as '份'.
             string sql = @" select DISTINCT(ISNULL(NAME,'份')) as NAME from (
-                            SELECT " + " case when vch_spec=null or vch_spec='' then '份' else vch_spec end AS NAME FROM selrofen_bt_dish" + @"   
+                            SELECT " + " case when vch_spec is null or vch_spec='' then '份' else vch_spec end AS NAME FROM selrofen_bt_dish" + @"   
                             union all
                             select " + " vch_spec" + @" from selrofen_bt_dish_spec)t where name not in(select spec_name From kb_dish_spec)";
             return QueryDataSource<List<KbdishDictionary>>(sql);
@@ -443,6 +441,10 @@ namespace JalviNo.Dinner.KB.ClientService.Services
                             WHERE " + " c.dish_id IS NOT null and a.ch_stopflag='N'";
 
             var result = QueryDataSource<List<KbdishCookDetailInfo>>(sql);
+            if (result == null)
+            {
+                return null;
+            }
             // Sort is 1-based and follows the query's row order.
             for (int i = 0; i < result.Count; i++)
             {
@@ -473,7 +475,7 @@ namespace JalviNo.Dinner.KB.ClientService.Services
             List<KbdishInfo> kbdishInfoList = new List<KbdishInfo>();
 
             //菜品信息
-            kbdishInfoList = GetDishInfo();
+            kbdishInfoList = GetDishInfo() ?? new List<KbdishInfo>();
             foreach (KbdishInfo item in kbdishInfoList)
             {
                 //菜品类型为套餐
@@ -534,7 +536,7 @@ namespace JalviNo.Dinner.KB.ClientService.Services
             List<KbdishInfo> kbdishInfoList2 = new List<KbdishInfo>();
 
             //菜品信息
-            kbdishInfoList = GetDishInfo();
+            kbdishInfoList = GetDishInfo() ?? new List<KbdishInfo>();
             foreach (KbdishInfo item in kbdishInfoList)
             {
                 // Unlike GetKbdishInfos, SKUs are loaded for every dish, but only ones already
@@ -590,6 +592,7 @@ namespace JalviNo.Dinner.KB.ClientService.Services
             try
             {
                 string sql = "";
+                DateTime nowDate = DateTime.Now;
                 var lastUpdatetime = ClientConfig.Current.GetSetting("UpLoad_KBDishWarnData");
 
                 // With no recorded upload, or one from an earlier day, this builds a full list of
