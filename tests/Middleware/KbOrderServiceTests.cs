@@ -37,6 +37,24 @@ namespace Enterprise.Tests.Middleware
             }
         }
 
+        // A dish with two SKUs gets the cooking id on both, and the save is reported as done.
+        [Fact]
+        public void CookIdOnADishWithTwoSkusIsReportedSaved()
+        {
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute(@"insert into kb_dish_sku (out_dish_id, dish_id, goods_sku_id, member_price, sell_price, sku_id, sku_sort, spec_code_01, syn_time)
+                    values ('D02', 'KB3', 'G1', 10, 12, 'S1', '1', '01', now()), ('D02', 'KB3', 'G2', 15, 18, 'S2', '2', '02', now())");
+            }
+
+            Assert.True(new SyncService().UpdateKbCookSkuPrice("C1", "KB3"));
+
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                Assert.Equal(2, db.ExecuteScalar<int>("select count(*) from kb_dish_sku where cook_id = 'C1'"));
+            }
+        }
+
         [Fact]
         public void RejectedOrderKeepsItsStateWhenTheCloudFails()
         {

@@ -429,8 +429,8 @@ namespace JalviNo.Dinner.KB.ClientService.Services
         {
             try
             {
-                // Sets cook_id on every SKU of the dish. A dish with several SKUs returns false
-                // even though all of them were updated.
+                // Sets cook_id on every SKU of the dish. Success is reported when at least one
+                // SKU row was updated.
                 var querySql = "Update kb_dish_sku SET cook_id=@cook_id where dish_id=@dish_id";
                 int execute = _dbHelper.ExecuteNonQuery(querySql, CommandType.Text, new DbParameter[]
                 {
@@ -439,7 +439,7 @@ namespace JalviNo.Dinner.KB.ClientService.Services
 
                 });
 
-                if (execute == 1)
+                if (execute > 0)
                 {
                     return true;
                 }
@@ -691,7 +691,7 @@ namespace JalviNo.Dinner.KB.ClientService.Services
                                  _dbHelper.CreateParameter("@orderTime", datetime, ParameterDirection.Input, null),
                                 _dbHelper.CreateParameter("@phone", mobile, ParameterDirection.Input, null),
                                 _dbHelper.CreateParameter("@memo", memo, ParameterDirection.Input, null),
-                                _dbHelper.CreateParameter("@name", string.IsNullOrEmpty(name) ? "堂食" : name, ParameterDirection.Input, null),
+                                _dbHelper.CreateParameter("@name", string.IsNullOrEmpty(name) ? orderModel.DinnerType.Equals("TO_GO") ? "外带" : "堂食" : name, ParameterDirection.Input, null),
                                  _dbHelper.CreateParameter("@diningtime", maketime, ParameterDirection.Input, null),
                                  _dbHelper.CreateParameter("@address","", ParameterDirection.Input, null),
                                 _dbHelper.CreateParameter("@payflag", "Y", ParameterDirection.Input, null),
