@@ -942,15 +942,17 @@ namespace Evmetor.Client.WinApps.POS.SmartPos
                 {
                     return;
                 }
-                WebClient webClient = new WebClient();
-                webClient.Encoding = Encoding.UTF8;
-                webClient.Headers.Add("Content-Type", "application/json");
-                // 定时刷新连接
-                string url = string.Format("http://{0}:{4}/cy/ConnectServer?" +
-                    "TenantCode={1}&" +
-                    "BranchCode={2}&" +
-                    "ClientCode={3}", m_sQLiteSyncSaleProxy.RemoteServerIp.Trim(), SysEnvironment.LoginData.OperatorData.TenantCode, SysEnvironment.LoginData.OperatorData.BranchCode, SysEnvironment.LoginData.OperatorData.ClientCode, m_syncSaleProxy.LocalServerPort);
-                string result = webClient.DownloadString(url);
+                using (WebClient webClient = new WebClient())
+                {
+                    webClient.Encoding = Encoding.UTF8;
+                    webClient.Headers.Add("Content-Type", "application/json");
+                    // 定时刷新连接
+                    string url = string.Format("http://{0}:{4}/cy/ConnectServer?" +
+                        "TenantCode={1}&" +
+                        "BranchCode={2}&" +
+                        "ClientCode={3}", m_sQLiteSyncSaleProxy.RemoteServerIp.Trim(), SysEnvironment.LoginData.OperatorData.TenantCode, SysEnvironment.LoginData.OperatorData.BranchCode, SysEnvironment.LoginData.OperatorData.ClientCode, m_syncSaleProxy.LocalServerPort);
+                    string result = webClient.DownloadString(url);
+                }
 
                 if (!GLog.Instance.WebServiceLog)
                 {
