@@ -73,9 +73,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Index.Controls.AccountSummary
             {
                 System.Diagnostics.Process.Start(loginProxy.GetWebURL());
             }
-            catch (Exception)
+            catch (System.ComponentModel.Win32Exception)
             {
                 SysUIAssistor.ShowPrompt(string.Format("由于您的计算机未指定默认浏览器！\r\n请运行IE浏览器访问网址：{0}", SysConfig.WebLoginHost));
+            }
+            catch (Exception ex)
+            {
+                SysUIAssistor.ShowPrompt(ex.Message);
             }
             this.DialogResult = DialogResult.OK;
             this.Close();

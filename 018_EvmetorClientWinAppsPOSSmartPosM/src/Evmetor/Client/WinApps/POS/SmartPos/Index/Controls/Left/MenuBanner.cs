@@ -277,10 +277,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Index.Controls.Left
 
                 Process.Start(loginUrl);
             }
-            catch
+            catch (System.ComponentModel.Win32Exception)
             {
                 SysUIAssistor.ShowConfirmWithOffset("由于您的计算机未指定默认浏览器！\r\n请运行IE浏览器访问网址：" + SysEnvironment.TenantData.PassportUrl,
                     "", 0, new Font("微软雅黑", 12f, FontStyle.Regular), true);
+            }
+            catch (Exception ex)
+            {
+                SysUIAssistor.ShowPromptWithOffset("进入后台提示", ex.Message);
             }
         }
 
