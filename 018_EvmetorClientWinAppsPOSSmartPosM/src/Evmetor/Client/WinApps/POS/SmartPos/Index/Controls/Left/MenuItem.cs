@@ -76,12 +76,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Index.Controls.Left
             Color c2 = Color.FromArgb(200, 255, 50, 50);
             Font font = new Font("微软雅黑", 10.0f, FontStyle.Bold);
 
+            Image oldImage = tip.Image;
             tip.Image = IconProvider.GetCircleTip(11, 2, 
                   c1,
                   color,
                   c2,
                   font,
                    _tip);
+            font.Dispose();
+            if (oldImage != null && oldImage != tip.Image)
+            {
+                oldImage.Dispose();
+            }
         }
 
         //获取图标
