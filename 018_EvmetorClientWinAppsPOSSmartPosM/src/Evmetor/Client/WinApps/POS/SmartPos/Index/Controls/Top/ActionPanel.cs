@@ -59,6 +59,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Index.Controls.Top {
                         if (Screen.PrimaryScreen.WorkingArea.Width <= 1024) break;
                         (ParentForm).Width = Screen.PrimaryScreen.WorkingArea.Width;
                         (ParentForm).Height = Screen.PrimaryScreen.WorkingArea.Height;
+                        (ParentForm).Location = Screen.PrimaryScreen.WorkingArea.Location;
                         (ParentForm).StartPosition = FormStartPosition.CenterScreen;
                         // Max and Restore swap visibility so only one of them shows at a time.
                         this.btnMax.Visible = false;
