@@ -136,6 +136,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Weigh
         protected override bool ProcessCmdKey(ref Message _msg, Keys _keyData)
         {
             IntPtr dc = WinApi.GetWindowDC(_msg.HWnd);
+            WinApi.ReleaseDC(_msg.HWnd, dc);
             bool handled = false;
             switch (_keyData)
             {

@@ -132,6 +132,7 @@ namespace Evmetor.Client.WinApps.POS.SysBase.ComDialogs
         protected override bool ProcessCmdKey(ref Message _msg, Keys _keyData)
         {
             IntPtr hDC = WinApi.GetWindowDC(_msg.HWnd);
+            WinApi.ReleaseDC(_msg.HWnd, hDC);
 
             bool blFlag = false;
 
