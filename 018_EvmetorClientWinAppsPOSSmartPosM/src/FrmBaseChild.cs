@@ -74,7 +74,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules {
                 }
 
                 //其余跟随系统
-                return base.CreateParams;
+                return parm;
             }
         }
 
@@ -161,6 +161,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules {
                         Microsoft.WinControls.Base.WinApi.ReleaseDC( _msg.HWnd, hDc );
                         return true;
                     }
+                    Microsoft.WinControls.Base.WinApi.ReleaseDC( _msg.HWnd, hDc );
                 }
 
                 // Shortcuts fire only on key-down; WM_SYSKEYDOWN (260) covers Alt combinations,
