@@ -91,5 +91,40 @@ namespace Enterprise.Tests.Middleware
                 Assert.Equal("Y", db.ExecuteScalar<string>("select ch_hungflag from selrofen_u_tmp_orderdish where int_id = 2"));
             }
         }
+
+        // Locking an open, unlocked table from the pad locks it.
+        [Fact]
+        public void TableLockLocksTheOpenTable()
+        {
+            var service = ServiceFactory.CreateService<IDinnerTableService>();
+
+            Assert.True(service.TableLock("pad-1", "A1", "B1").State);
+
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                Assert.Equal("Y", db.ExecuteScalar<string>("select ch_lockflag from selrofen_bt_table where ch_tableno = 'A1'"));
+            }
+        }
+
+        // A waiter whose code has letters is taken when the opened table is modified.
+        [Fact]
+        public void ModifyOpenedTableTakesAWaiterCodeWithLetters()
+        {
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                db.Execute("delete from selrofen_sys_emp; delete from selrofen_sys_oper_branchyg");
+                db.Execute("insert into selrofen_sys_emp (vch_empno, vch_empname, ch_markflag) values ('W01', '张三', 'N')");
+                db.Execute("insert into selrofen_sys_oper_branchyg (vch_operID, ch_branchno, Type) values ('W01', '0001', '1')");
+            }
+            var service = ServiceFactory.CreateService<IDinnerTableService>();
+
+            var result = service.ModifyOpenedTable("pad-1", "A1", 4, "", "7001", "", "W01", "");
+
+            Assert.True(result.State, result.Msg);
+            using (var db = new PGSqlHelper(fixture.ConnectionString))
+            {
+                Assert.Equal("W01", db.ExecuteScalar<string>("select trim(vch_waiter) from selrofen_u_tmp_table where ch_billno = 'B1'"));
+            }
+        }
     }
 }

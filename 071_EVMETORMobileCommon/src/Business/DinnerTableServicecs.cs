@@ -165,7 +165,7 @@ namespace EVMETOR.Mobile.Common.Business
 
             var i = _dbHelper.ExecuteNonQuery(string.Format(@"update selrofen_u_tmp_table set int_person = {0}, vch_memo = '{1}', ch_workno= '{2}' 
                             where trim(ch_tableno) = '{3}' and trim(ch_billno) = '{4}'"
-                , table.PersonCount.TryInt(), EscapeSql(table.Memo.Trim()), EscapeSql(table.WaiterOrWorkNo.Trim()), EscapeSql(table.TableNo.Trim()), EscapeSql(billno)));
+                , table.PersonCount.TryInt(), EscapeSql(table.Memo.Trim()), EscapeSql((table.WaiterOrWorkNo ?? string.Empty).Trim()), EscapeSql(table.TableNo.Trim()), EscapeSql(billno)));
 
             if (i <= 0)
             {
@@ -189,9 +189,9 @@ namespace EVMETOR.Mobile.Common.Business
 
             var ho = _dbHelper.ExecuteQueryAsSingle(string.Format(@"Select coalesce(count(*),0)  from selrofen_sys_oper_purview where vch_operID = '{0}' and ch_purviewno = '0704' and ch_detailflag = 'Y'", EscapeSql(table.OperId.Trim())));
 
-            if (ho != null)
+            if (!table.OperId.Trim().Equals("0000") && (ho == null || Convert.ToInt32(ho) <= 0))
             {
-                var lc = Convert.ToInt32(ho);
+                return new ReturnModel { Code = SystemCode.Successful, Datas = GetErrorResponse("转台失败，没有转台权限！") };
             }
 
             var tableData =

@@ -351,6 +351,14 @@ namespace EVMETOR.MobileShop.Service
             string sqlstr = string.Format("Select coalesce(count(*),0)  from selrofen_sys_oper_purview where vch_operID = '{0}' and ch_purviewno = '0704' and ch_detailflag = 'Y'", EscapeSql(operId.Trim()));
             object objCount = _dbHelper.ExecuteQueryAsSingle(sqlstr, CommandType.Text);
             int iCount = objCount == null ? 0 : Convert.ToInt32(objCount);
+            if (iCount <= 0 && !operId.Trim().Equals("0000"))
+            {
+                return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult()
+                {
+                    State = false,
+                    Msg = ("转台失败，登录操作员无转台权限！")
+                };
+            }
 
             //判断原桌位是否开台
             sqlstr = string.Format(@"Select a.int_id as int_id, trim(b.ch_billno) as ch_billno,  trim(ch_typeno) as ch_typeno ,vch_tablename,
@@ -452,10 +460,10 @@ namespace EVMETOR.MobileShop.Service
                     LEFT JOIN selrofen_bt_table_type c ON a.ch_typeno = c.ch_typeno
 		            LEFT JOIN selrofen_u_tmp_master d ON  a.ch_billno = d.ch_billno 
 		            LEFT JOIN selrofen_u_tmp_table e ON e.ch_billno = a.ch_billno  AND a.ch_tableno = e.ch_tableno AND  coalesce(e.ch_wayno ,'') = '' 
-            WHERE trim(a.ch_tableno) IN( '{0}', '{1}')", EscapeSql(originalTableNo), EscapeSql(newTableNo.Trim()));
+            WHERE trim(a.ch_tableno) IN( '{0}', '{1}')", EscapeSql(originalTableNo.Trim()), EscapeSql(newTableNo.Trim()));
             DataTable dt_tables = _dbHelper.ExecuteQueryAsDataTable(sqlstr, CommandType.Text);
-            DataTable from = (from o in dt_tables.Select(string.Format("Tableno='{0}'", originalTableNo.Trim())) select o).CopyToDataTable();
-            DataTable to = (from o in dt_tables.Select(string.Format("Tableno='{0}'", newTableNo.Trim())) select o).CopyToDataTable();
+            DataTable from = (from o in dt_tables.AsEnumerable() where Convert.ToString(o["Tableno"]).Trim() == originalTableNo.Trim() select o).CopyToDataTable();
+            DataTable to = (from o in dt_tables.AsEnumerable() where Convert.ToString(o["Tableno"]).Trim() == newTableNo.Trim() select o).CopyToDataTable();
             JObject jsonParams = new Newtonsoft.Json.Linq.JObject();
             jsonParams.Add("From", JToken.FromObject(from));
             jsonParams.Add("To", JToken.FromObject(to));
@@ -636,7 +644,7 @@ namespace EVMETOR.MobileShop.Service
                                         selrofen_sys_oper_branchyg b   
                                         WHERE RTRIM(a.vch_empno)=RTRIM(b.vch_operID) and trim(vch_empno) = '{0}'", EscapeSql(waiter));
                 Object objOper = _dbHelper.ExecuteQueryAsSingle(sqlstr, CommandType.Text);
-                if (objOper == null || Convert.ToInt32(objOper) <= 0)
+                if (objOper == null || string.IsNullOrWhiteSpace(objOper.ToString()))
                 {
                     return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult()
                     {
@@ -653,7 +661,7 @@ namespace EVMETOR.MobileShop.Service
                                         selrofen_sys_oper_branchyg b   
                                         WHERE RTRIM(a.vch_empno)=RTRIM(b.vch_operID) and a.ch_markflag='Y' and trim(vch_empno) = '{0}'", EscapeSql(markid));
                 Object objMarket = _dbHelper.ExecuteQueryAsSingle(sqlstr, CommandType.Text);
-                if (objMarket == null || Convert.ToInt32(objMarket) <= 0)
+                if (objMarket == null || string.IsNullOrWhiteSpace(objMarket.ToString()))
                 {
                     return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult()
                     {
@@ -664,7 +672,7 @@ namespace EVMETOR.MobileShop.Service
             }
             //修改开台
             string billNo = dtSql.Rows[0]["ch_billno"].ToString().Trim();
-            int result = _dbHelper.ExecuteNonQuery(string.Format("update selrofen_u_tmp_table set int_person = {0}, vch_memo = '{1}', vch_waiter= '{2}',vch_markid= '{5}' where trim(ch_tableno) = '{3}' and trim(ch_billno) = '{4}'", preson.ToString(), EscapeSql(memo.Trim()), EscapeSql(waiter.Trim()), EscapeSql(tableNo.Trim()), billNo, EscapeSql(markid)), CommandType.Text);
+            int result = _dbHelper.ExecuteNonQuery(string.Format("update selrofen_u_tmp_table set int_person = {0}, vch_memo = '{1}', vch_waiter= '{2}',vch_markid= '{5}' where trim(ch_tableno) = '{3}' and trim(ch_billno) = '{4}'", preson.ToString(), EscapeSql(memo.Trim()), EscapeSql((waiter ?? string.Empty).Trim()), EscapeSql(tableNo.Trim()), billNo, EscapeSql(markid)), CommandType.Text);
             if (result > 0)
             {
                 return new JalviNo.Dinner.MobileShop.NetworkMiddleware.APIResult()
@@ -788,6 +796,7 @@ namespace EVMETOR.MobileShop.Service
                 };
 
             }
+            lockFlag = Convert.ToString(dtLockFlag.Rows[0]["ch_lockflag"]).Trim().ToUpper().Equals("Y") ? "1" : "0";
             if (lockFlag.Equals("0"))
             {
                 if (dtLockFlag.Rows[0].Field<string>("ch_lockflag").Equals("Y"))
