@@ -72,9 +72,8 @@ namespace EVMETOR.MobileShop.Service
         }
 
         #region 静态变量，用于分页
-        static private List<PageDishModel> pageDish;
+        static private Dictionary<string, List<PageDishModel>> pageDishByDevice = new Dictionary<string, List<PageDishModel>>();
         static private int rowsCount = 0;
-        static private int rowsTotal = 0;
 
         static private List<object> pageMaterial;
         static private int rowsCountM = 0;
@@ -148,19 +147,23 @@ namespace EVMETOR.MobileShop.Service
                 int startIndex = 1;
                 int endIndex = 1;
 
-                // Pages after the first are sliced from the static pageDish built by the last
-                // page-1 request, so page 1 must be requested first, and all devices share that
-                // one cached list.
+                // Pages after the first are sliced from the list built by this device's last
+                // page-1 request, so page 1 must be requested first; each device keeps its own
+                // cached list.
                 if (param.PageIndex != 1) // 非第一页直接从已生成的数据中分页
                 {
                     // With rowsCount 50, page 3 covers IntOrder 51*... that is 101 through 150.
                     startIndex = (param.PageIndex - 1) * rowsCount + 1;
                     endIndex = param.PageIndex * rowsCount;
-                    result.Data = pageDish.Where(a => a.IntOrder >= startIndex && a.IntOrder <= endIndex).ToList();
-                    // "notend" tells the device more pages follow; with rowsTotal one past the
-                    // last row, a page ending exactly at the last row still reports "notend" and
-                    // the next page comes back empty.
-                    if (endIndex < rowsTotal)
+                    List<PageDishModel> cachedPageDish;
+                    lock (pageDishByDevice)
+                    {
+                        pageDishByDevice.TryGetValue(param.DeviceId ?? "", out cachedPageDish);
+                    }
+                    result.Data = cachedPageDish.Where(a => a.IntOrder >= startIndex && a.IntOrder <= endIndex).ToList();
+                    // "notend" tells the device more pages follow; a page ending exactly at the
+                    // last row does not report it.
+                    if (endIndex < cachedPageDish.Count)
                     {
                         result.Code = "notend";
                     }
@@ -556,21 +559,21 @@ namespace EVMETOR.MobileShop.Service
                 // Rows are re-sorted by ID after the tree is built, so series, types and dishes
                 // interleave by code rather than by the series/type/dish order they were added in;
                 // "topDiscount" sorts among them by its ID, not at the head where it was inserted.
-                pageDish = resultDishListNew.OrderBy(p => p.ID).ToList();
+                var builtPageDish = resultDishListNew.OrderBy(p => p.ID).ToList();
 
                 //维护行号
                 int rowIndex = 1;
                 // IntOrder is renumbered 1..n over the sorted list, and every later page is cut by
                 // these numbers, so any change to the sort changes what each page holds.
-                foreach (var p in pageDish)
+                foreach (var p in builtPageDish)
                 {
                     p.IntOrder = rowIndex;
                     rowIndex++;
                 }
-                // Post-decrement assigns the count before decrementing, so rowsTotal is one past
-                // the last IntOrder; with 120 rows it is 121, and the decrement itself has no
-                // further effect.
-                rowsTotal = rowIndex--;
+                lock (pageDishByDevice)
+                {
+                    pageDishByDevice[param.DeviceId ?? ""] = builtPageDish;
+                }
                 // Page size comes from the local ini file with a default of 50 and is read only
                 // when page 1 is built; later pages reuse the value stored here.
                 rowsCount = Convert.ToInt32(IniFileHelper.GetLocalSysParam("para", "rowsCount", "50", System.Windows.Forms.Application.StartupPath + @"\Data\HidePara.ini"));
@@ -579,8 +582,8 @@ namespace EVMETOR.MobileShop.Service
                 #region 分页查询
                 startIndex = (param.PageIndex - 1) * rowsCount + 1;
                 endIndex = param.PageIndex * rowsCount;
-                result.Data = pageDish.Where(a => a.IntOrder >= startIndex && a.IntOrder <= endIndex).ToList();
-                if (endIndex < rowsTotal)
+                result.Data = builtPageDish.Where(a => a.IntOrder >= startIndex && a.IntOrder <= endIndex).ToList();
+                if (endIndex < builtPageDish.Count)
                 {
                     result.Code = "notend";
                 }
@@ -1211,8 +1214,11 @@ namespace EVMETOR.MobileShop.Service
                     });
                 }
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                Logger.WriteMobileShopLog("下载市别数据", ex);
+                return new APIResult() { State = false, Code = "ShiBie", Msg = ex.Message };
+            }
             return new APIResult() { State = true, Code = "ShiBie", Data = datas };
         }
 
@@ -1233,8 +1239,11 @@ namespace EVMETOR.MobileShop.Service
                 }
 
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                Logger.WriteMobileShopLog("下载桌台类型数据", ex);
+                return new APIResult() { State = false, Code = "TableType", Msg = ex.Message };
+            }
             return new APIResult() { State = true, Code = "TableType", Data = datas };
         }
 
@@ -1253,8 +1262,11 @@ namespace EVMETOR.MobileShop.Service
                     });
                 }
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                Logger.WriteMobileShopLog("下载排号类型数据", ex);
+                return new APIResult() { State = false, Code = "GetPaihaoTypes", Msg = ex.Message };
+            }
             return new APIResult() { State = true, Code = "GetPaihaoTypes", Data = datas };
         }
 
@@ -1605,14 +1617,17 @@ namespace EVMETOR.MobileShop.Service
                 }
                 #endregion
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                Logger.WriteMobileShopLog("下载原料数据", ex);
+                return new APIResult { State = false, Code = "MaterialSeries", Msg = ex.Message };
+            }
 
-            // This runs even after an exception, so a failure leaves whatever rows were built
-            // before it as the cached page source.
+            // This runs only when the list was built without error, replacing the cached page
+            // source.
             pageMaterial = smallType;
-            // As with dishes, rowsTotalM is one past the last IntOrder.
-            rowsTotalM = rownum--;
+            // As with dishes, rowsTotalM equals the last IntOrder.
+            rowsTotalM = --rownum;
             rowsCountM = Convert.ToInt32(IniFileHelper.GetLocalSysParam("para", "rowsCount", "50", System.Windows.Forms.Application.StartupPath + @"\Data\HidePara.ini"));
 
             #region 分页查询
