@@ -1315,7 +1315,7 @@ from information_schema.tables order by TABLE_SCHEMA, TABLE_NAME", _conn).Table;
             }
 
             string sqlInsert = string.Format("INSERT INTO {0} ({1}) Values ({2}) ", _row.Table.TableName, fieldNames.ToString().Substring(1), fieldParms.ToString().Substring(1));
-            if (!string.IsNullOrEmpty(sqlInsert))
+            if (!string.IsNullOrEmpty(pkName))
             {
                 // RETURNING makes the insert yield the generated key, which ExecuteScalar then
                 // reads.
