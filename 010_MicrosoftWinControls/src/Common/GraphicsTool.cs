@@ -5,6 +5,7 @@ using System.IO;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
+using System.Runtime.InteropServices;
 using Microsoft.Common;
 using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Default.ListView;
@@ -48,8 +49,16 @@ namespace Microsoft.WinControls.Common
             Icon icon = Icon.FromHandle(ip);
             Graphics g = _form.CreateGraphics();
             g.DrawIconUnstretched(icon, _form.ClientRectangle);
-            return icon;
+            Icon result = (Icon)icon.Clone();
+            g.Dispose();
+            icon.Dispose();
+            DestroyIcon(ip);
+            bmp.Dispose();
+            return result;
         }
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
 
 
@@ -180,7 +189,7 @@ namespace Microsoft.WinControls.Common
                     Color pixel = _img.GetPixel(i, j);
                     if (pixel == oldColor)
                     {
-                        _img.SetPixel(i, j, oldColor);
+                        _img.SetPixel(i, j, Color.FromArgb(0, 255, 255, 255));
                     }
                 }
             }
@@ -343,6 +352,8 @@ namespace Microsoft.WinControls.Common
             //处理图片
             MemoryStream ms = new MemoryStream();
             _srcImg.Save(ms, ImageFormat.Png);
+            ms.Dispose();
+            g.Dispose();
 
             return _srcImg;
         }
@@ -575,6 +586,7 @@ namespace Microsoft.WinControls.Common
             
             SolidBrush backBrush = new SolidBrush(_backColor);
             _g.FillEllipse(backBrush, _rect);
+            backBrush.Dispose();
 
             #region 绘制夹层边框
 
@@ -585,6 +597,7 @@ namespace Microsoft.WinControls.Common
             Color borderColor = Color.FromArgb(alpha, _backColor.R, _backColor.G, _backColor.B);
             Pen pen = new Pen(borderColor,2);
             _g.DrawEllipse(pen, _rect);
+            pen.Dispose();
 
             #endregion
 
@@ -597,6 +610,7 @@ namespace Microsoft.WinControls.Common
             float y2 = _rect.Y + (_rect.Height - size.Height) / 2;
             backBrush = new SolidBrush(_foreColor);
             _g.DrawString(val, _font, backBrush, x2, y2);
+            backBrush.Dispose();
             
             #endregion
 
