@@ -52,6 +52,9 @@ namespace Microsoft.WinControls.Base
         [DllImport("user32.dll", EntryPoint = "MoveWindow", CharSet = CharSet.Auto)]
         public static extern int MoveWindow(IntPtr hWnd, int x, int y, int nWidth, int nHeight, bool BRePaint);
 
+        [DllImport("user32.dll", EntryPoint = "DestroyIcon")]
+        public static extern bool DestroyIcon(IntPtr hIcon);
+
      
     }
 }

@@ -5,7 +5,6 @@ using System.IO;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
-using System.Runtime.InteropServices;
 using Microsoft.Common;
 using Microsoft.WinControls.Base;
 using Microsoft.WinControls.Default.ListView;
@@ -52,13 +51,10 @@ namespace Microsoft.WinControls.Common
             Icon result = (Icon)icon.Clone();
             g.Dispose();
             icon.Dispose();
-            DestroyIcon(ip);
+            WinApi.DestroyIcon(ip);
             bmp.Dispose();
             return result;
         }
-
-        [DllImport("user32.dll")]
-        private static extern bool DestroyIcon(IntPtr hIcon);
 
 
 
