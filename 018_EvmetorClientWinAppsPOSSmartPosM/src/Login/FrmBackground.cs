@@ -128,7 +128,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
                 bool installvc = SysNpgsqlInit.Instance.InstallVCEnviroument();
                 if (!installvc)
                 {
-                    while (SysBase.Com.SysUIAssistor.ShowConfirm("环境文件安装失败，点击确定将继续安装收银系统，点击取消将继续安装系统文件") == System.Windows.Forms.DialogResult.Cancel)
+                    while (!installvc && SysBase.Com.SysUIAssistor.ShowConfirm("环境文件安装失败，点击确定将继续安装收银系统，点击取消将继续安装系统文件") == System.Windows.Forms.DialogResult.Cancel)
                     {
                         if (installvc)
                             break;
@@ -421,7 +421,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
                 Thread.Sleep(2000);
             }
 
-            if ((srvController = ServiceController.GetServices().Where(s => s.ServiceName.Equals(SysNpgsqlInit.RegisterServerName)).SingleOrDefault()).Status != ServiceControllerStatus.Running
+            if ((srvController = ServiceController.GetServices().Where(s => s.ServiceName.Equals(SysNpgsqlInit.RegisterServerName)).SingleOrDefault()) != null
+                && srvController.Status != ServiceControllerStatus.Running
                 && srvController.Status != ServiceControllerStatus.StartPending)
             {
                 try
@@ -572,11 +573,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
             Microsoft.Win32.RegistryKey subKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(subKeyName);
             if (subKey != null)
             {
-                string inProc32Value = subKey.OpenSubKey("InprocServer32").GetValue("").ToString().Trim();
-                string iptip = Environment.CurrentDirectory + "\\etfHandProj1.ocx";
-                if (inProc32Value.Equals(iptip))
+                using (subKey)
+                using (Microsoft.Win32.RegistryKey inProcKey = subKey.OpenSubKey("InprocServer32"))
                 {
-                    result = true;
+                    string inProc32Value = inProcKey.GetValue("").ToString().Trim();
+                    string iptip = Environment.CurrentDirectory + "\\etfHandProj1.ocx";
+                    if (inProc32Value.Equals(iptip))
+                    {
+                        result = true;
+                    }
                 }
             }
             return result;
@@ -601,7 +606,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
 
             var _currentUser = Environment.UserDomainName.ToString() + "\\" + Environment.UserName.ToString();
             // 获取文件夹对象
-            dInfo.GetAccessControl().SetAccessRule(new FileSystemAccessRule(_currentUser, FileSystemRights.Modify, AccessControlType.Allow));
+            DirectorySecurity dSecurity = dInfo.GetAccessControl();
+            dSecurity.SetAccessRule(new FileSystemAccessRule(_currentUser, FileSystemRights.Modify, AccessControlType.Allow));
+            dInfo.SetAccessControl(dSecurity);
 
             FileInfo[] allFileInfo = dInfo.GetFiles();
 
@@ -609,7 +616,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
             {
                 foreach (FileInfo fi in allFileInfo)
                 {
-                    fi.GetAccessControl().SetAccessRule(new FileSystemAccessRule(_currentUser, FileSystemRights.Modify, AccessControlType.Allow));
+                    FileSecurity fiSecurity = fi.GetAccessControl();
+                    fiSecurity.SetAccessRule(new FileSystemAccessRule(_currentUser, FileSystemRights.Modify, AccessControlType.Allow));
+                    fi.SetAccessControl(fiSecurity);
 
                     fi.Attributes = FileAttributes.Normal;
                 }
