@@ -525,7 +525,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
             this.label10.Size = new System.Drawing.Size(89, 21);
             this.label10.TabIndex = 8;
             this.label10.Text = "主收银IP：";
-            this.label4.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.label10.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // FrmDataSynchronization
             // 
