@@ -81,12 +81,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Login
             picBoxWaiting1.Visible = true;
             picBoxWaiting2.Visible = true;
             bool finished = false;
-            // Save runs on a worker task while this loop keeps the window painting and the waiting
-            // images animated, checking every 100 ms. The task sets saveResult before finished, so
+            // A worker task hands Save to the UI thread, where it runs while this loop pumps messages,
+            // checking every 100 ms. The task sets saveResult before finished, so
             // saveResult is read only after the loop ends.
             Task.Factory.StartNew(() =>
             {
-                saveResult = Save();
+                saveResult = (bool)Invoke(new Func<bool>(Save));
                 finished = true;
             });
             while (!finished)
