@@ -35,8 +35,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon
                 {
                     if (SysUIAssistor.ShowPrompt("无网络", "请检查网线是否插好！") != DialogResult.OK)
                     {
+                        SysUIAssistor.HideMessage(Face);
                         return;
                     }
+                    SysUIAssistor.HideMessage(Face);
+                    return;
                 }
                 else 
                 {
@@ -44,6 +47,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Coupon
                     // querying the server.
                     if (member.CouponList != null)
                     {
+                        SysUIAssistor.HideMessage(Face);
                         ShowData(member.CouponList);
                         return;
                     }
