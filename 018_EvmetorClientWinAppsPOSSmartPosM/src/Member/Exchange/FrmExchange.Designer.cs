@@ -203,7 +203,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member.Exchange
             this.txtNewMemberCode.Radius = 16;
             this.txtNewMemberCode.Size = new System.Drawing.Size(320, 60);
             this.txtNewMemberCode.TabIndex = 180;
-            this.txtNewMemberCode.Tail = "%";
+            this.txtNewMemberCode.Tail = "";
             this.txtNewMemberCode.TailOffsetX = 0;
             this.txtNewMemberCode.TailOffsetY = 0;
             this.txtNewMemberCode.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
