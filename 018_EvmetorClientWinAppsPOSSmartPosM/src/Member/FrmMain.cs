@@ -489,7 +489,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
                 SysUIAssistor.ShowPrompt("退款异常", "未查找到该会员的相关充值记录");
                 return;
             }
-            if (_dataResult.Data.TransType == 5)
+            if (_dataResult.Data.TransType == 5 || _dataResult.Data.RefundState == SmartPosPro.LocalMode.BizCom.RefundState.Refunded)
             {
                 SysUIAssistor.ShowPrompt("退款失败", "充值已退款, 不能再退款");
                 return;
@@ -719,8 +719,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
             }
 
             // Any text other than "解冻" sets status 1. The status is written to the loaded member
-            // before the call and is not put back if the call fails. The reload runs only on
+            // before the call and is put back if the call fails. The reload runs only on
             // success.
+            var _oldStatus = processor.Bean.MemberData.Stauts;
             processor.Bean.MemberData.Stauts = 1;
             if (_action.Equals("解冻"))
             {
@@ -729,6 +730,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
             SQLResult<Boolean> _result = this.processor.Proxy.ReportLoss(processor.Bean.MemberData);
             if (!String.IsNullOrEmpty(_result.ErrMessage))
             {
+                processor.Bean.MemberData.Stauts = _oldStatus;
                 SysUIAssistor.ShowPrompt(String.Format("{0}失败", _action), _result.ErrMessage);
                 return;
             }
@@ -876,6 +878,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Member
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && m_inputTimer != null)
+            {
+                m_inputTimer.Stop();
+                m_inputTimer.Dispose();
+                m_inputTimer = null;
             }
             base.Dispose(disposing);
         }
