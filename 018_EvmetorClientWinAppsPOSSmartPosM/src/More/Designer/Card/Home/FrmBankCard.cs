@@ -171,9 +171,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.Card.Home
             }
             catch (Exception ex)
             {
-                // Any exception, including from the dialog or printing, is only logged, and no
-                // message is shown.
+                // Any exception, including from the dialog or printing, is logged and shown.
                 GLog.Instance.WriteLog(ex.Message, GLogEnum.Error);
+                Evmetor.Client.WinApps.POS.SysBase.Com.SysUIAssistor.ShowErrorMessage(ex.Message);
             }
         }
 
