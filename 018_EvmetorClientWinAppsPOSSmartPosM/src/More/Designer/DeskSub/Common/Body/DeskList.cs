@@ -97,7 +97,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Comm
                 int fix_w = 536;
                 int fix_col_count = 3;
                 int item_w = fix_w / fix_col_count;
-                int zoom = this.dg.Width / item_w + m_zoomScale;
+                int zoom = Math.Max(1, this.dg.Width / item_w + m_zoomScale);
                 return this.dg.Width / zoom;
             }
         }
@@ -117,7 +117,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Comm
                 int fix_h = 594;
                 int fix_row_count = 5;
                 int item_h = fix_h / fix_row_count;
-                int zoom = this.dg.Height / item_h + m_zoomScale;
+                int zoom = Math.Max(1, this.dg.Height / item_h + m_zoomScale);
                 return this.dg.Height / zoom;
             }
         }
@@ -813,6 +813,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Comm
             var currentData = dg.CurrentCell != null && dg.CurrentCell.Value != null ? dg.CurrentCell.Value as DeskData : null;
             var areaData = this.areaList.CurrentAreaData;
             var deskData = _cellData as DeskData;
+            if (deskData == null)
+                return null;
             // A desk merged under a master, with no order of its own, takes the master's state. A
             // master desk, or any desk with its own order, keeps its own state.
             DeskState deskState = deskData.UseState;
@@ -1068,12 +1070,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Comm
         /// <param name="autoRefresh">是否自动刷新</param>
         public void SelectData(bool _isStartTimer = false,string subdate="", string _searchText = "",bool autoRefresh=false)
         {
+            // m_isLoading prevents re-entry. A call made while a load is running is dropped,
+            // not queued.
+            if (m_isLoading)
+                return;
             try
             {
-                // m_isLoading prevents re-entry. A call made while a load is running is dropped,
-                // not queued.
-                if (m_isLoading)
-                    return;
                 this.m_isLoading = true;
                 // The timer stays stopped during the load. It restarts only when the load reaches
                 // the end and _isStartTimer is true. An early return for an empty page size or a
