@@ -36,6 +36,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Comm
         /// 统计状态面板
         /// </summary>
         private SubStatePanel subStatePanel;
+        /// <summary>
+        /// 最近一次查询文本
+        /// </summary>
+        private string lastQueryText = "";
+        /// <summary>
+        /// 最近一次查询状态
+        /// </summary>
+        private string lastState = "";
 
         public SubList(FrmDeskSub_Subscribe _mainform)
         {
@@ -135,6 +143,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Comm
             // ScrollPage changes PageIndex on this same object before calling here, so the query
             // asks for the page it has just moved to.
             int pageIndex = m_pageData.PageIndex;
+            lastQueryText = queryText;
+            lastState = state;
             // Rows that fit in the grid, by integer division: a 435-pixel grid with 35-pixel rows
             // asks for 12 per page. MinRowHeight is 0 until SetGridStyle sets it, so calling this
             // before OnLoad divides by zero.
@@ -420,7 +430,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Comm
             DataGridViewColumn curColumn = dg.Columns[e.ColumnIndex];
 
             DeskSubData data = dg.Rows[e.RowIndex].DataBoundItem as DeskSubData;
-            int pageSize = dg.Height / dg.MinRowHeight - 1;
+            int pageSize = dg.Height / dg.MinRowHeight;
 
             if (data == null) return;
 
@@ -482,7 +492,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Comm
             }
             if (refreshFlag)
             { 
-                SelectData();
+                SelectHandler(lastQueryText, lastState);
             }
             // Buttons are refreshed and focus returns to the grid even when the page did not
             // change.
