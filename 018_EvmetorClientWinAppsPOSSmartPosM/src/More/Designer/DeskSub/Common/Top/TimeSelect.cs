@@ -148,10 +148,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.More.Designer.DeskSub.Comm
         {
             string date = dtpTo.Value.ToString("yyyy/MM/dd");
             // Days before today are pushed back to today, so the picker never holds a past meal
-            // date. The string in date was taken before this reset.
+            // date. The string in date is taken again after this reset.
             if (dtpTo.Value.Date < DateTime.Now.Date)
             {
                 dtpTo.Value = DateTime.Now.Date;
+                date = dtpTo.Value.ToString("yyyy/MM/dd");
             }
             // Strip keys and date both use the "yyyy/MM/dd" format, so plain string equality
             // matches a day. This handler does not refresh anything itself; it only moves the
