@@ -102,10 +102,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.FrmRpt_Web
             // This hides the sidebar, the top menu and the export button, and clears the top
             // padding the menu had reserved. Each statement acts only on the first element with
             // that class.
-            this.blinkBrowser1.InvokeJSW(@"document.getElementsByClassName('sidebar-menu')[0].style.display='none';
-                                        document.getElementsByClassName('horizontal-menu')[0].style.display='none';
-                                        document.getElementsByClassName('page-body')[0].style.paddingTop='0';
-                                        document.getElementsByClassName('btn-export')[0].style.display='none';");
+            this.blinkBrowser1.InvokeJSW(@"(document.getElementsByClassName('sidebar-menu')[0]||{style:{}}).style.display='none';
+                                        (document.getElementsByClassName('horizontal-menu')[0]||{style:{}}).style.display='none';
+                                        (document.getElementsByClassName('page-body')[0]||{style:{}}).style.paddingTop='0';
+                                        (document.getElementsByClassName('btn-export')[0]||{style:{}}).style.display='none';");
         }
     }
 }
