@@ -36,6 +36,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
         /// </summary>
         private PaginationResult<List<SaleOrderData>> m_pageResult = new PaginationResult<List<SaleOrderData>>();
         private FrmMainProcessor processor;
+        private Font m_payModeFont;
+        private Font m_iconFont;
+        private Font m_tipBoldFont;
+        private Font m_tipRegularFont;
 
         public FrmMain()
         {
@@ -188,7 +192,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
                     if (_payMode.Length > 10)
                     {
                         _payMode = _payMode.Substring(0, 10) + "\r\n" + _payMode.Substring(10);
-                        e.CellStyle.Font = new Font(e.CellStyle.Font.Name, 10);
+                        if (m_payModeFont == null)
+                            m_payModeFont = new Font(e.CellStyle.Font.Name, 10);
+                        e.CellStyle.Font = m_payModeFont;
                     }
                     e.Value = _payMode;
                     break;
@@ -578,7 +584,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
         /// </summary>
         private void SetCellIcon(string _colName, DataGridViewCell _cell, SaleOrderData _data)
         {
-            Font _f = new Font("微软雅黑", 12, FontStyle.Bold);
+            if (m_iconFont == null)
+                m_iconFont = new Font("微软雅黑", 12, FontStyle.Bold);
+            Font _f = m_iconFont;
             Image _img = null;
 
             switch (_colName)
@@ -597,7 +605,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
 
                     if (_data.UploadStatus == UploadState.NotUploaded)
                     {
-                        info.Font = new Font(dg.Font.FontFamily, 10, FontStyle.Bold);
+                        if (m_tipBoldFont == null)
+                            m_tipBoldFont = new Font(dg.Font.FontFamily, 10, FontStyle.Bold);
+                        info.Font = m_tipBoldFont;
 
                         info.BorderColor = Color.FromArgb(255, 102, 0);
                         info.ForeColor = Color.White;
@@ -606,7 +616,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
                     }
                     else
                     {
-                        info.Font = new Font(dg.Font.FontFamily, 10, FontStyle.Regular);
+                        if (m_tipRegularFont == null)
+                            m_tipRegularFont = new Font(dg.Font.FontFamily, 10, FontStyle.Regular);
+                        info.Font = m_tipRegularFont;
                         info.BorderColor = Color.Silver;
                         info.ForeColor = Color.Gray;
                         info.BackColor = Color.FromArgb(225, 225, 225);
@@ -651,7 +663,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
             this.cmbOrderType.comboBox.SelectedIndex = 0;
 
             this.dtpFrom.Value = DateTime.Now;
-            this.dtpTo.Value =DateTime.Now.AddDays(1);
+            this.dtpTo.Value =DateTime.Now;
             this.txtOrderNo.Text = "";
 
             // Reset itself runs the query with the cleared filters; buttons_click only resets
@@ -725,6 +737,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                if (m_payModeFont != null) m_payModeFont.Dispose();
+                if (m_iconFont != null) m_iconFont.Dispose();
+                if (m_tipBoldFont != null) m_tipBoldFont.Dispose();
+                if (m_tipRegularFont != null) m_tipRegularFont.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -1130,6 +1149,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
             this.btnSearch.Tip.OffseX = 0;
             this.btnSearch.Tip.Radius = 8;
             this.btnSearch.UseVisualStyleBackColor = false;
+            this.btnSearch.Click += new System.EventHandler(this.buttons_click);
             // 
             // lblOrderState
             // 
@@ -1223,6 +1243,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
             this.btnReset.Tip.OffseX = 0;
             this.btnReset.Tip.Radius = 8;
             this.btnReset.UseVisualStyleBackColor = false;
+            this.btnReset.Click += new System.EventHandler(this.buttons_click);
             // 
             // lblPayMode
             // 
