@@ -120,6 +120,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
                     result = this.Proxy.SelectOffline(query);
                     if (!string.IsNullOrEmpty(result.ErrMessage))
                     { //判断为没数据
+                        SysUIAssistor.HideMessage(Face);
                         SysUIAssistor.ShowPrompt("查询异常", result.ErrMessage);
                         return;
                     }
@@ -142,6 +143,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Report.Designer.TestReport
                         result = this.Proxy.SelectOffline(offQuery);
                         if (!string.IsNullOrEmpty(result.ErrMessage))
                         { //判断为没数据
+                            SysUIAssistor.HideMessage(Face);
                             SysUIAssistor.ShowPrompt("查询异常", result.ErrMessage);
                             return;
                         }
