@@ -1382,10 +1382,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.BrowserCart
                         }
                         else if (currentRowData.DiscountType == DiscountType.Reward)
                         {
+                            _item.Enabled = true;
                             _item.Text = "撤赠";
                         }
                         else
                         {
+                            _item.Enabled = true;
                             _item.Text = "赠送";
                         }
                     }
