@@ -30,6 +30,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.FrmPackage
         private Font m_titleFont = new Font("微软雅黑", 12, FontStyle.Bold);
         private Font m_tailFont = new Font("微软雅黑", 11, FontStyle.Regular);
         private Font m_smallFont = new Font("微软雅黑", 10, FontStyle.Regular);
+        private Font m_indexFont = new Font("微软雅黑", 10, FontStyle.Bold);
+        private Font m_priceFont;
+        private Font m_countFont;
         private string m_lastGroupTitle = string.Empty;
         #endregion
 
@@ -326,7 +329,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.FrmPackage
 
                 indexLabel.MouseOverForeColor = Color.FromArgb(200, Color.Red.R, Color.Red.G, Color.Red.B);
                 indexLabel.DisplayMember = "SelectedQuantity";
-                indexLabel.Font = new System.Drawing.Font("微软雅黑", 10, FontStyle.Bold);
+                indexLabel.Font = m_indexFont;
                 indexLabel.Text = "清";
                 indexLabel.Width = num;
                 indexLabel.Height = num;
@@ -370,7 +373,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.FrmPackage
             valueLabel.Dock = ContentItemDockStyle.Down;
             valueLabel.LabelType = RichLabelType.Label;
 
-            valueLabel.Font = new System.Drawing.Font(gs.Font.FontFamily, 9);
+            valueLabel.Font = m_priceFont ?? (m_priceFont = new System.Drawing.Font(gs.Font.FontFamily, 9));
             valueLabel.ForeColor = Color.FromArgb(100, 100, 100);
             valueLabel.SelectedForeColor = Color.FromArgb(255, 100, 89); ;
             valueLabel.DisplayMember = "PackageAddPrice";
@@ -393,7 +396,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.FrmPackage
                 valueLabel.Dock = ContentItemDockStyle.RightTop;
                 valueLabel.LabelType = RichLabelType.Ellipse;
                 //内存值
-                valueLabel.Font = new System.Drawing.Font(gs.Font.FontFamily, 10, FontStyle.Bold);
+                valueLabel.Font = m_countFont ?? (m_countFont = new System.Drawing.Font(gs.Font.FontFamily, 10, FontStyle.Bold));
                 valueLabel.ForeColor = Color.White;
                 valueLabel.BackColor = Color.Red;
                 valueLabel.DisplayMember = "SelectedQuantity";
