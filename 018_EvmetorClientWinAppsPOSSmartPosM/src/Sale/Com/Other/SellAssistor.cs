@@ -155,9 +155,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
                         // The checked quantity covers the whole order and all tables: lines
                         // already on the order for this component plus the package share of the
                         // new set meals, times the table count. For example, 2 on the order plus
-                        // package quantity 3 × 1 meal, at 2 tables, checks (2 + 3) × 2 = 10. With
-                        // the default _tableNum of 0 the checked quantity is 0.
-                        NewQuantity = (NewQuantity + item.PackageQuantity * _sellQuantity) * _tableNum;
+                        // package quantity 3 × 1 meal, at 2 tables, checks (2 + 3) × 2 = 10. A
+                        // _tableNum of 0 counts as one table.
+                        NewQuantity = (NewQuantity + ListsQuantity + item.PackageQuantity * _sellQuantity) * Math.Max(_tableNum, 1);
 
                         SQLResult<SaleState> ret1 = proxy.SelectSaleStatus(item, NewQuantity, _isIgnoreSaleState);
 
@@ -204,9 +204,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
                 }
 
                 // The quantity checked is the plain order lines for this item plus the new
-                // quantity. For example, 3 on the order plus 2 new checks 5. This line replaces
+                // quantity. For example, 3 on the order plus 2 new checks 5. This line adds to
                 // the set-meal total summed in the loop above.
-                Qty = ratesaleQty + _sellQuantity;
+                Qty += ratesaleQty + _sellQuantity;
 
                 SQLResult<SaleState> ret2 = proxy.SelectSaleStatus(_itemData, Qty, _isIgnoreSaleState);
 
@@ -291,9 +291,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
                                 }
                             }
                             // Uses the same whole-order formula as SelectSaleNewStatus: (quantity
-                            // on the order + package quantity × meals) × table count, so 0 tables
-                            // gives 0.
-                            NewQuantity = (NewQuantity + item.PackageQuantity * _sellQuantity) * _tableNum;
+                            // on the order + package quantity × meals) × table count, with 0 tables
+                            // counted as one.
+                            NewQuantity = (NewQuantity + ListsQuantity + item.PackageQuantity * _sellQuantity) * Math.Max(_tableNum, 1);
 
                             // Checks against the first sell-off record in the list that was passed
                             // in, without asking the proxy. If the list holds several records for
@@ -343,7 +343,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
                     }
                 }
 
-                QttyN1 = QttyN + _sellQuantity;
+                QttyN1 += QttyN + _sellQuantity;
 
                 SaleState state2 = proxy.GetSaleState(data[0], QttyN1);
 
@@ -394,9 +394,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
                 {
                     foreach (ItemData item in _itemData.ChildItems)
                     {
-                        // The package quantity is cut to a whole number before it is multiplied,
-                        // so 1.5 per meal × 2 meals deducts 1 × 2 = 2, not 3.
-                        ret2 = proxy.UpdateQuantityBySaleQuantity(item, (int)item.PackageQuantity * _sellQuantity);
+                        // The package quantity is multiplied as it is, so 1.5 per meal × 2 meals
+                        // deducts 3.
+                        ret2 = proxy.UpdateQuantityBySaleQuantity(item, item.PackageQuantity * _sellQuantity);
                         if (!string.IsNullOrEmpty(ret2.ErrMessage))
                         {
                             MessageBox.Show(ret2.ErrMessage, "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -408,6 +408,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
             }
             catch (Exception ex)
             {
+                ret.Data = false;
                 GLog.Instance.WriteLog(string.Format("SellAssistor2:[{0}]", ex.Message), GLogEnum.Error);
                 MessageBox.Show("SellAssistor2:" + ex.Message, "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -434,6 +435,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.Other
             }
             catch (Exception ex)
             {
+                ret.Data = false;
+                ret.ErrMessage = ex.Message;
                 GLog.Instance.WriteLog(string.Format("SellAssistor2:[{0}]", ex.Message), GLogEnum.Error);
                 MessageBox.Show("SellAssistor2:" + ex.Message, "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
