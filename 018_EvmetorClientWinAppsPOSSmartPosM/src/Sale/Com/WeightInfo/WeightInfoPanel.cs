@@ -21,6 +21,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.WeightInfo
         private decimal m_NetWeight = 0;
         private decimal m_TareWeight = 0;
         private decimal m_Amount = 0;
+        private readonly object m_SyncRoot = new object();
         private const string _format = "f3";
         /// <summary>
         /// System.Timers.Timer raises Elapsed on a thread-pool thread, so GetWeighValue runs off
@@ -179,9 +180,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.WeightInfo
 
             // "f3" gives three decimals, for example 11.5 becomes "11.500". Amount is shown with
             // the same format.
-            lblWeighingNetWeightValue.Text = NetWeight.ToString(_format);
-            lblWeighingTareValue.Text = TareWeight.ToString(_format);
-            lblWeighingAmountValue.Text = Amount.ToString(_format);
+            lock (m_SyncRoot)
+            {
+                lblWeighingNetWeightValue.Text = NetWeight.ToString(_format);
+                lblWeighingTareValue.Text = TareWeight.ToString(_format);
+                lblWeighingAmountValue.Text = Amount.ToString(_format);
+            }
         }
 
         public void InitInfo()
@@ -242,29 +246,35 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.WeightInfo
                 #region 称重模块
                 // The shared reference is read once, so all fields below come from the same
                 // reading.
-                BalanceData balanceData = BalanceOper.BalanceInfo;
-                NetWeight = balanceData.Net;
-                IsWeighingStable = balanceData.IsWD;
-                TareWeight = balanceData.Trae;
-                IsZeroPosition = balanceData.IsLW;
-                HasTareWeight = balanceData.IsPZ;
-                // The amount is written straight into the field. The converted weight is not used
-                // here.
-                SetItemData(NetWeight, out m_Amount);
+                lock (m_SyncRoot)
+                {
+                    BalanceData balanceData = BalanceOper.BalanceInfo;
+                    NetWeight = balanceData.Net;
+                    IsWeighingStable = balanceData.IsWD;
+                    TareWeight = balanceData.Trae;
+                    IsZeroPosition = balanceData.IsLW;
+                    HasTareWeight = balanceData.IsPZ;
+                    // The amount is written straight into the field. The converted weight is not used
+                    // here.
+                    SetItemData(NetWeight, out m_Amount);
+                }
                 #endregion
             }
             catch (Exception ex)
             {
                 GLog.Instance.WriteLog(ex.Message, GLogEnum.Error);
                 // A failure shows red for stability and zeroes for weight and amount.
-                IsWeighingStable = false;
-                NetWeight = 0;
-                Amount = 0;
+                lock (m_SyncRoot)
+                {
+                    IsWeighingStable = false;
+                    NetWeight = 0;
+                    Amount = 0;
+                }
             }
             finally
             {
-                // This skips the UI update once the control is disposed.
-                if (!IsDisposed)
+                // This skips the UI update once the control is disposed or before its handle exists.
+                if (!IsDisposed && IsHandleCreated)
                 {
                     ControlRefreshCallInvoke(() =>
                     {
@@ -284,10 +294,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.Com.WeightInfo
             decimal _amt;
             decimal WeightValue;
             // This item becomes the current one, so later timer ticks compute the amount for it.
-            saleItemData = _itemData;
+            lock (m_SyncRoot)
+            {
+                saleItemData = _itemData;
 
-            // This uses the net weight from the last timer tick, not a fresh reading.
-            WeightValue = SetItemData(NetWeight, out _amt);
+                // This uses the net weight from the last timer tick, not a fresh reading.
+                WeightValue = SetItemData(NetWeight, out _amt);
+            }
 
             return WeightValue;
 
