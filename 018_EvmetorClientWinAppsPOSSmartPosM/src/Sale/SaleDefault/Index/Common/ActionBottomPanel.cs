@@ -91,8 +91,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             // selected.
             this.btnPay.Text = cart.IsReturnStatus ? "退款" : "结账";
 
-            // This method only ever sets Enabled to true; with no selected line or in return mode,
-            // every button keeps its current state.
+            // The pay-mode buttons start disabled; with no selected line or in return mode they stay
+            // so, and btnPay is enabled only for a refund.
+            btnJalviNoPay.Enabled = false;
+            btnWeiXinPay.Enabled = false;
+            btnAliPay.Enabled = false;
+            btnPay.Enabled = cart.IsReturnStatus;
             if (row == null || cart.IsReturnStatus)
             {
                 return;
@@ -188,8 +192,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             this.tblOrder.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 21F));
             this.tblOrder.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 34F));
             this.tblOrder.Controls.Add(this.btnPay, 3, 0);
-            this.tblOrder.Controls.Add(this.btnWeiXinPay, 0, 0);
-            this.tblOrder.Controls.Add(this.btnAliPay, 1, 0);
+            this.tblOrder.Controls.Add(this.btnWeiXinPay, 1, 0);
+            this.tblOrder.Controls.Add(this.btnAliPay, 2, 0);
             this.tblOrder.Controls.Add(this.btnJalviNoPay, 0, 0);
             this.tblOrder.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.tblOrder.Location = new System.Drawing.Point(5, 1);
