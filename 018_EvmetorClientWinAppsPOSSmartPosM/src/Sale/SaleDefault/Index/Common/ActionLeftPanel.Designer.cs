@@ -110,7 +110,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                     case "btnReturn":
                         var dg = cart.cartList.dg;
                         if (dg == null) { return; }
-                        var chooseListVisible = view.chooseList == null ? true : view.chooseList == null ? false : true;
+                        var chooseListVisible = view.chooseList == null ? true : !view.chooseList.Visible ? false : true;
                         if (dg.Rows.Count != 0 || !chooseListVisible)
                             return;
                         cart.Return(); break;
