@@ -108,10 +108,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             else
             {
                 // With no desk, the card number takes the desk slot.
-                txtDesk.Text = order.CardNo;
+                txtDesk.Text = order != null ? order.CardNo : string.Empty;
             }
             //订单号
-            txtOrderNo.Text = order.OrderNo;
+            txtOrderNo.Text = order != null ? order.OrderNo : string.Empty;
 
             //会员信息
             string memberInfo = string.Empty;
