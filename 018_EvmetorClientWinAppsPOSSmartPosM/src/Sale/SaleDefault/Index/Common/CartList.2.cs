@@ -138,8 +138,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                     // first toward the threshold.
                     _SaleItemDataList = mainForm.Bean.SaleProOrder.ItemList.Where(x => x.DiscountType != DiscountType.TaskwareExchange && x.DiscountType != DiscountType.Topup && x.DiscountType != DiscountType.Exchange && x.DiscountType != DiscountType.StockExchange && x.DiscountType != DiscountType.Group
                     && x.Memo != "Premium" && x.ChildItems.Count <= 0 &&
-                    SystemParm.SystemParmProxy.regularDataList.Exists(f => f.SheetNo == _reEntity.SheetNo &&
-                    (_reEntity.ApplyType == ApplyType.All || (f.ItemApplyMode == PromotionItemApplyMode.ApplyToDisabled && (_reEntity.ApplyType == ApplyType.Disabled && x.ItemCategoryId != f.CategoryId || _reEntity.ApplyType == ApplyType.Enabled && x.ItemCategoryId == f.CategoryId)))))
+                    (_reEntity.ApplyType == ApplyType.All ||
+                    (_reEntity.ApplyType == ApplyType.Disabled && !SystemParm.SystemParmProxy.regularDataList.Exists(f => f.SheetNo == _reEntity.SheetNo && f.ItemApplyMode == PromotionItemApplyMode.ApplyToDisabled && x.ItemId == f.ItemId && x.SpecId == f.SpecId)) ||
+                    (_reEntity.ApplyType == ApplyType.Enabled && SystemParm.SystemParmProxy.regularDataList.Exists(f => f.SheetNo == _reEntity.SheetNo && f.ItemApplyMode == PromotionItemApplyMode.ApplyToDisabled && x.ItemId == f.ItemId && x.SpecId == f.SpecId))))
                     .OrderBy(aa => aa.SalePrice).ThenBy(y => y.RecNo).ToList();
 
 
@@ -167,8 +168,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                 {
                     _SaleItemDataList = mainForm.Bean.SaleProOrder.ItemList.Where(x => x.DiscountType != DiscountType.TaskwareExchange && x.DiscountType != DiscountType.Topup && x.DiscountType != DiscountType.Exchange && x.DiscountType != DiscountType.StockExchange && x.DiscountType != DiscountType.Group
                     && x.Memo != "Premium" && x.ChildItems.Count <= 0 &&
-                    SystemParm.SystemParmProxy.regularDataList.Exists(f => f.SheetNo == _reEntity.SheetNo &&
-                    (_reEntity.ApplyType == ApplyType.All || (f.ItemApplyMode == PromotionItemApplyMode.ApplyToDisabled && (_reEntity.ApplyType == ApplyType.Disabled && x.ItemId != f.ItemId && x.SpecId != f.SpecId || _reEntity.ApplyType == ApplyType.Enabled && x.ItemId == f.ItemId && x.SpecId == f.SpecId)))))
+                    (_reEntity.ApplyType == ApplyType.All ||
+                    (_reEntity.ApplyType == ApplyType.Disabled && !SystemParm.SystemParmProxy.regularDataList.Exists(f => f.SheetNo == _reEntity.SheetNo && f.ItemApplyMode == PromotionItemApplyMode.ApplyToDisabled && x.ItemCategoryId == f.CategoryId)) ||
+                    (_reEntity.ApplyType == ApplyType.Enabled && SystemParm.SystemParmProxy.regularDataList.Exists(f => f.SheetNo == _reEntity.SheetNo && f.ItemApplyMode == PromotionItemApplyMode.ApplyToDisabled && x.ItemCategoryId == f.CategoryId))))
                     .OrderBy(aa => aa.SalePrice).ThenBy(y => y.RecNo).ToList();
                     if (_reEntity.DiscountType == DiscountType.FullDiscount || _reEntity.FullReductionType == FullReductionType.Reduction || _reEntity.FullReductionType == FullReductionType.Percent)
                     {
