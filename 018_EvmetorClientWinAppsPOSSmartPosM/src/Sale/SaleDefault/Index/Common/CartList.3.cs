@@ -123,7 +123,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
                         // ReduceAmount is the number of units the AddPrice covers, so the unit
                         // price is AddPrice / ReduceAmount. For example, 10 / 2 = 5.
                         saleItemData2.SalePrice = _regularData.AddPrice / _regularData.ReduceAmount;
-                        saleItemData2.DiscountRate = 100 - _regularData.AddPrice * addNumber / (saleItemData2.OriginalRealAmount + saleItemData2.OriginalSpecPrice) * 100;
+                        saleItemData2.DiscountRate = saleItemData2.SalePrice / (saleItemData2.OriginalPrice + saleItemData2.OriginalSpecPrice) * 100;
                     }
                     else
                     {
@@ -158,7 +158,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
                     {
 
                         //计算满足金额倍数
-                        int s = (int)(totalQuantity / fullAmount);
+                        int s = (int)(totalAmount / fullAmount);
                         minusPrice = _regularData.ReduceAmount * s;
                     }
                 }
@@ -169,7 +169,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
                     {
 
                         //计算满足金额倍数
-                        int s = (int)(totalQuantity / fullAmount);
+                        int s = (int)(totalAmount / fullAmount);
                         minusPrice = _regularData.ReduceAmount * s;
                     }
                     // For this type the reduction becomes the selected total less the computed
@@ -189,7 +189,7 @@ using Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.SystemParm;
                     if (checkedItemData.OriginalSpecPrice + checkedItemData.OriginalPrice == 0)
                         continue;
                     //each item`s percent of total Amount
-                    decimal thisItemPercent = (checkedItemData.OriginalRealAmount + checkedItemData.SpecAmount) / totalAmount *
+                    decimal thisItemPercent = (checkedItemData.OriginalRealAmount + checkedItemData.OriginalSpecAmount) / totalAmount *
                                               100;
 
                     // Every row but the last gets a share of minusPrice in proportion to its part
