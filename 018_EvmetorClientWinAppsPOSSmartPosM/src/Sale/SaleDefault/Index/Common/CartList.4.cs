@@ -52,6 +52,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                     foreach (RegularData data2 in param)
                     {
                         ItemData item = SystemParmProxy.itemDataList.Find(x => x.ItemId == data2.ItemId);
+                        if (item == null)
+                        {
+                            break;
+                        }
                         dataView.ItemId = item.ItemId;
                         dataView.ItemCode = item.ItemCode;
                         dataView.ItemName = item.ItemName;
@@ -366,6 +370,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             _data.OriginalAmount = 0M;
             _data.SaleAmount = 0M;
 
+            // Each child moves by its per-package quantity in the parent's direction. This happens
+            // before the automatic promotion copy and the order refresh, so both use the new child
+            // quantities. ChildItems must not be null here.
+            foreach (SaleItemData data in _data.ChildItems)
+            {
+                data.OriginalAmount = 0M;
+                data.SaleAmount = 0M;
+
+                decimal quantity = data.SaleQuantity;
+                data.SaleQuantity = this.cart.IsReturnStatus ? quantity - data.ItemData.PackageQuantity : quantity + data.ItemData.PackageQuantity;
+            }
+
             #region -------------购物车货品先删除自动促销,再重新计算----------------
 
             if (otherSettingProxy.GetSelfRegu())
@@ -377,17 +393,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             }
 
             this.RefreshOrderAndNotifyPrint(true, "add");
-
-            // Each child grows by its per-package quantity. This happens after the order refresh,
-            // so the refresh uses the old child quantities. ChildItems must not be null here.
-            foreach (SaleItemData data in _data.ChildItems)
-            {
-                data.OriginalAmount = 0M;
-                data.SaleAmount = 0M;
-
-                decimal quantity = data.SaleQuantity;
-                data.SaleQuantity = quantity + data.ItemData.PackageQuantity;
-            }
             this.mainForm.chooseView.chooseList.RefreshData(true, "", _data, 0);
             this.dg.Refresh();
             #endregion
@@ -434,7 +439,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                     foreach (SaleItemData data in _data.ChildItems)
                     {
                         decimal quantity = data.SaleQuantity;
-                        data.SaleQuantity = quantity + _data.ItemData.PackageQuantity;
+                        data.SaleQuantity = quantity + data.ItemData.PackageQuantity;
                     }
                     this.RefreshOrderAndNotifyPrint(false, "add");
                 }
