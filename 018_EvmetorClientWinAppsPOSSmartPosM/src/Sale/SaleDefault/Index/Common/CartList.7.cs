@@ -330,11 +330,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             if (display < 0) return; //不启用客显
             //如果数据为空,则发送当前点菜单数据
             SaleItemData _saleItem = Serial.Copy(_saleItemData) as SaleItemData;
+            // The order is copied on the calling thread, before the background task starts.
+            SaleOrderData saleOrderData = Serial.Copy(mainForm.Bean.SaleOrder) as SaleOrderData;
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
-                SaleOrderData saleOrderData;
-                // The order is copied inside the background task, not before it starts.
-                saleOrderData = Serial.Copy(mainForm.Bean.SaleOrder) as SaleOrderData;
 
                 {  //云端推送
 
