@@ -431,7 +431,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             if (theResult.ErrMessage.HasValue())
             {
                 MessageBox.Show(theResult.ErrMessage, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return true;
+                return false;
             }
             var theItem = SetSpec(theResult.Data);
             if (theItem == null)
