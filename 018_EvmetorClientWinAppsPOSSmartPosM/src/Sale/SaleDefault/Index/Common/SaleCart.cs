@@ -409,10 +409,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
             // id (0). Otherwise nothing is moved or saved.
             if (_master.DeskId == _frmOpenDesk.ResultOrder.DeskId || _frmOpenDesk.ResultOrder.DeskId == 0)
             {
-                // This moves the items rather than copying them; after this step the source
-                // order's item list is empty.
+                // This moves the items rather than copying them; the source order's item list is
+                // emptied once the new order is saved.
                 _frmOpenDesk.ResultOrder.ItemList.AddRange(saleOrderData.ItemList);
-                saleOrderData.ItemList.Clear();
                 try
                 {
                     SaleOrderData _order = _frmOpenDesk.ResultOrder;
@@ -441,6 +440,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                         SysUIAssistor.ShowErrorMessage(this, result.ErrMessage, result);
                         return;
                     }
+                    saleOrderData.ItemList.Clear();
                     _order.AuxData.Action = string.Empty;
                     SysUIAssistor.ShowPrompt("转桌台成功", string.Format("订单[{0}]在桌台[{1}]生成新订单[{2}]", saleOrderData.OrderNo, deskData.DeskName, _order.OrderNo));
                     // A panel built with null arguments is used here only to reach PrintOrder for
@@ -581,6 +581,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Com
                 if (mainForm.Bean.SaleOrder.SaleAmount == 0)
                 {
                     SysUIAssistor.ShowPrompt("应付金额为0,不能使用在线支付！");
+                    ClearRoundAmount();
                     return;
                 }
                 PaymentTool.MobilePay(mainForm.Bean.SaleOrder, _payModeCode, SysEnvironment.MaskForm, _parameters, CodePaytxt);
