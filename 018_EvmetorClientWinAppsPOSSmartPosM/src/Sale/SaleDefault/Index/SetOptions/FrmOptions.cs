@@ -327,7 +327,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
             // image stays.
             if (File.Exists(this.SaleItemData.ItemData.PictureData.FileName))
             {
-                this.picdish.BackgroundImage = System.Drawing.Image.FromFile(this.SaleItemData.ItemData.PictureData.FileName);
+                Image _oldImage = this.picdish.BackgroundImage;
+                using (Image _fileImage = System.Drawing.Image.FromFile(this.SaleItemData.ItemData.PictureData.FileName))
+                {
+                    this.picdish.BackgroundImage = new Bitmap(_fileImage);
+                }
+                if (_oldImage != null)
+                {
+                    _oldImage.Dispose();
+                }
             }
 
             this.lbName.Text = this.SaleItemData.ItemName;
@@ -355,9 +363,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
         public void InitSaleData(SaleItemData _saleItemData)
         {
             this.m_PropertyItemData = GetAllItems(_saleItemData); ;
-            // The order line's AttachPropertyItemList must not be null here, because it is
+            // A null AttachPropertyItemList on the order line is treated as empty, because it is
             // iterated for every item.
-            List<AttachPropertyItemData> _TempAttachPropertyItemList = _saleItemData.AttachPropertyItemList;
+            List<AttachPropertyItemData> _TempAttachPropertyItemList = _saleItemData.AttachPropertyItemList ?? new List<AttachPropertyItemData>();
             foreach (AttachPropertyItemData itemData in m_PropertyItemData)
             {
                 itemData.Checked = "0";
@@ -523,6 +531,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
             this.SpecView();
             TasteView();
             MaterialView();
+            ShowData();
         }
         #endregion
 
@@ -686,15 +695,22 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
         /// <param name="e"></param>
         private void frm_keyDown(object sender, KeyEventArgs e)
         {
-            // Enter saves just like the confirm button. Escape sets DialogResult.Cancel whatever
-            // the OpenWay.
+            // Enter saves just like the confirm button. Escape closes the form just like the
+            // close button.
             switch (e.KeyCode)
             {
                 case Keys.Enter:
                     Save();
                     break;
                 case Keys.Escape:
-                    this.DialogResult = DialogResult.Cancel;
+                    if (OpenWay == 0)
+                    {
+                        this.DialogResult = DialogResult.Cancel;
+                    }
+                    else
+                    {
+                        this.Visible = false;
+                    }
                     break;
             }
 
@@ -1185,7 +1201,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
             AttachPropertyData _currentTaste = Entity.GetProperty(sender, "Tag", (AttachPropertyData)null);
             // Choosing the category already shown does nothing, which keeps the current page. A
             // new category restarts at page 1.
-            if (_currentTaste != null && _currentTaste.PropertyId == m_lastTasteId) return;
+            if (_currentTaste == null || _currentTaste.PropertyId == m_lastTasteId) return;
             m_lastTasteId = _currentTaste.PropertyId;
             this.m_pageTastData.PageIndex = 1;
             if (_currentTaste.PropertyId == 0 && _currentTaste.ItemId == 0 && _currentTaste.PropertyCode == "taste" && _currentTaste.PropertyName == "全部")
@@ -1268,7 +1284,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
             {
                 // The first page has no "<" tile, so it shows one extra record: PageSize + 1. With
                 // PageSize 10, page 1 shows tastes 1..11 and then ">".
-                minIndex = ((m_pageTastData.PageIndex - 1) * (m_pageTastData.PageSize)) + 1;
+                minIndex = ((m_pageTastData.PageIndex - 1) * (m_pageTastData.PageSize)) + (m_pageTastData.PageIndex > 1 ? 2 : 1);
                 maxIndex = minIndex + m_pageTastData.PageSize - 1;
                 if (1 == m_pageTastData.PageIndex) maxIndex += 1;
                 if (maxIndex > recordCount) maxIndex = recordCount;
@@ -1726,7 +1742,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
             // Choosing the condiment category already shown does nothing, which keeps the current
             // page.
             AttachPropertyData _currentMaterial = Entity.GetProperty(sender, "Tag", (AttachPropertyData)null);
-            if (_currentMaterial != null && _currentMaterial.PropertyId == m_lastMaterialId) return;
+            if (_currentMaterial == null || _currentMaterial.PropertyId == m_lastMaterialId) return;
             m_lastMaterialId = _currentMaterial.PropertyId;
             this.m_pageMaterialData.PageIndex = 1;
             if (_currentMaterial.PropertyId == 0 && _currentMaterial.ItemId == 0 && _currentMaterial.PropertyCode == "condiments" && _currentMaterial.PropertyName == "全部")
@@ -1800,7 +1816,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
             }
             else
             {
-                minIndex = ((m_pageMaterialData.PageIndex - 1) * (m_pageMaterialData.PageSize)) + 1;
+                minIndex = ((m_pageMaterialData.PageIndex - 1) * (m_pageMaterialData.PageSize)) + (m_pageMaterialData.PageIndex > 1 ? 2 : 1);
                 maxIndex = minIndex + m_pageMaterialData.PageSize - 1;
                 if (1 == m_pageMaterialData.PageIndex) maxIndex += 1;
                 if (maxIndex > recordCount) maxIndex = recordCount;
