@@ -267,7 +267,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
             // (0 to 2), so a request for page 3 is pulled back to page 2 without redrawing.
             if (m_page >= Math.Ceiling(count / 25))
             {
-                m_page = Convert.ToInt16(Math.Ceiling(count / 25) - 1);
+                m_page = Convert.ToInt16(Math.Max(Math.Ceiling(count / 25) - 1, 0));
                 return;
             }
 
@@ -368,7 +368,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Set
 
             // 设置当前分类
             m_lastCategoryId = m_currentCategory.PropertyId;
-            data.Properties[0].PropertyName = saveCategory;
+            if (data.Properties.Count > 0)
+            {
+                data.Properties[0].PropertyName = saveCategory;
+            }
         }
 
         private GroupConfig GetPropertyConfig(object _data)
