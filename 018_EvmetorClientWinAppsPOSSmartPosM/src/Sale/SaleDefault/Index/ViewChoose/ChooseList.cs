@@ -1032,8 +1032,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Vie
 
         private int GetRowCount()
         {
-            // Rows are counted against the whole control height, e.g. 520 / 135 = 3.
-            int result = this.Height / (this.ItemHeight == 0 ? 1 : this.ItemHeight);
+            // Rows are counted against the grid height, e.g. 406 / 135 = 3.
+            int result = this.dg.Height / (this.ItemHeight == 0 ? 1 : this.ItemHeight);
             return result;
         }
 
@@ -1583,6 +1583,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Index.Vie
             }
             catch (Exception ex)
             {
+                result.ErrMessage = ex.Message;
                 GLog.Instance.WriteLog(string.Format("ChooseList3:[{0}]", ex.Message), GLogEnum.Exception);
                 MessageBox.Show("ChooseList3:" + ex.Message, "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
