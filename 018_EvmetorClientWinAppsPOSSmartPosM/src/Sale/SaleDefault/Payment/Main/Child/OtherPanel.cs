@@ -80,7 +80,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
             {
                 Text = "需要打包",
                 Value = "IsPackage",
-                Checked = "0",
+                Checked = mainForm.Bean.SaleOrder.IsPackage ? "1" : "0",
             };
             list.Add(item);
             this.ckList.DataSource = list;
