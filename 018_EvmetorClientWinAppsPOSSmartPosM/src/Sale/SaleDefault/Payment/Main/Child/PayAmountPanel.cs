@@ -52,11 +52,15 @@ protected override void OnSizeChanged(EventArgs e)
         public void RefreshData()
         {
           List<PayItemData>  payList = mainForm.Bean.SaleOrder.PayList;
-            // With no payments the label is cleared, and this returns before the second screen is
-            // refreshed.
+            // With no payments the label is cleared, and the second screen is refreshed before
+            // returning.
             if (payList == null || payList.Count == 0)
             {
                 this.lblContent.Text = "";
+                if (FrmSecondScreen.Frm != null)    //刷新双屏
+                {
+                    FrmSecondScreen.Frm.RefreshUI(mainForm.Bean.SaleOrder, false);
+                }
                 return ;
             }
             StringBuilder txt = new StringBuilder();
@@ -66,13 +70,12 @@ protected override void OnSizeChanged(EventArgs e)
                 if (item.PayMode != null)
                 {
                     string itemString = string.Format("{0}:¥{1}", item.PayMode.PayModeName.Trim(), item.PayAmount);
-                    txt.Append(itemString);
-                    // The separator is skipped by comparing against the last list entry by
-                    // reference.
-                    if (payList.Count > 1 && item != payList[payList.Count - 1])
+                    // The separator is placed before every shown item except the first.
+                    if (txt.Length > 0)
                     {
                         txt.Append("，");
                     }
+                    txt.Append(itemString);
                 }
             }
 
