@@ -36,9 +36,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Payment.M
 
         private void InitFace()
         {
-            // Checked before the enabled flag, so a time under one second closes the form during
-            // load even when auto-close is off.
-            if (m_OtherProxy.ClosePay.ClosePayTime < 1)
+            // With auto-close on, a time under one second closes the form during load.
+            if (m_OtherProxy.ClosePay.IsClosePayViewEnabled && m_OtherProxy.ClosePay.ClosePayTime < 1)
             {
                 this.Close();
                 return;
