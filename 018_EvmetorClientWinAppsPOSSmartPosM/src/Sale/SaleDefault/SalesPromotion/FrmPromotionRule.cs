@@ -143,11 +143,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                 this.txtDate.Text = Convert.ToDateTime(this.m_regularData.FromDate).ToString("yyyy-MM-dd") + "至" + Convert.ToDateTime(this.m_regularData.ToDate).ToString("yyyy-MM-dd");
 
                 // Left-pads the stored time to six digits and keeps the last six, so "93000"
-                // becomes "093000" and is shown as 09:30:00. A null value becomes "000000", which
-                // is 00:00:00. The padded value is written back into m_regularData, so the
+                // becomes "093000" and is shown as 09:30:00. A null start time becomes "000000",
+                // which is 00:00:00. A null end time stays null and is shown as 23:59:59. The
+                // padded value is written back into m_regularData, so the
                 // caller's object is changed as well.
                 this.m_regularData.FromTime = ("000000" + this.m_regularData.FromTime).Substring(("000000" + this.m_regularData.FromTime).Length - 6, 6);
-                this.m_regularData.ToTime = ("000000" + this.m_regularData.ToTime).Substring(("000000" + this.m_regularData.ToTime).Length - 6, 6);
+                this.m_regularData.ToTime = this.m_regularData.ToTime == null ? null : ("000000" + this.m_regularData.ToTime).Substring(("000000" + this.m_regularData.ToTime).Length - 6, 6);
                 // Slices the six-digit HHmmss string into HH:mm:ss for both ends of the time
                 // range, joined by "至".
                 this.txtTime.Text = (this.m_regularData.FromTime == null ? "00:00:00" : this.m_regularData.FromTime.Substring(0, 2) + ":" + this.m_regularData.FromTime.Substring(2, 2) + ":" + this.m_regularData.FromTime.Substring(4, 2)) + "至" + (this.m_regularData.ToTime == null ? "23:59:59" : this.m_regularData.ToTime.Substring(0, 2) + ":" + this.m_regularData.ToTime.Substring(2, 2) + ":" + this.m_regularData.ToTime.Substring(4, 2));
