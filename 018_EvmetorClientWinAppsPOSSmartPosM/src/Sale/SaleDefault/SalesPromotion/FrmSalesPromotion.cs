@@ -949,6 +949,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                 MemberInfo = MemberInfo
             };
             ruleCheck.ShowDialog();            
+            ruleCheck.Dispose();
         }
                 
         #endregion
@@ -1440,7 +1441,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                                 Qty = listItem.SaleQuantity.ToString()
                             });
                         }
-                        for (int i = e.RowIndex + 1; i < dgleft.RowCount; i++)
+                        for (int i = e.RowIndex + 1; i < SaleOrder.ItemList.Count; i++)
                         {
                             SaleItemData listItem = dgleft.Rows[i].DataBoundItem as SaleItemData;
                             if (listItem.PromotionID != item.PromotionID || listItem.DiscountReason != DiscountReason.MenuPuls)
@@ -1746,6 +1747,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
             {
                 return false;
             }
+            // Lines present before the join; gift lines added by it are the new ticked ones.
+            List<SaleItemData> _itemsBefore = new List<SaleItemData>(m_saleOrder.ItemList);
 
             //满量折扣，满量赠送
             if (regularData.DiscountType == DiscountType.OrderAmtPromotion ||
@@ -1791,13 +1794,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
             i_pro.LimitQuantity = -1;
             i_pro.AttachPropertyList = new List<SmartPosPro.LocalMode.BaseInfo.AttachProperty.AttachPropertyData>();
             
-            // If CreateSaleItem reports an error, the method returns before m_saleOrder is
-            // swapped. Prices already changed by JionNumber or JionAmount remain in place.
+            // If CreateSaleItem reports an error, the method returns before the item list is
+            // rebuilt. Gift lines just added are removed, and prices already changed by JionNumber or
+            // JionAmount are reset by initLeftData.
             Microsoft.Common.SQLResult<SaleItemData> resu =  orderProxy.CreateSaleItem(m_saleOrder, i_pro);
             //添加临时菜
             if (!string.IsNullOrEmpty(resu.ErrMessage))
             {
                 MessageBox.Show(resu.ErrMessage, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                m_saleOrder.ItemList.RemoveAll(x => x.ischeck == "1" && !_itemsBefore.Contains(x));
+                initLeftData();
                 return false;
             }
              SaleItemData tempItem = resu.Data;
@@ -1864,7 +1870,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                 // promotion header line, then the joined dishes directly below it. Rendering and
                 // cancellation depend on this order, because they scan downward from the header
                 // until the PromotionID changes or another header (ItemId -1) appears.
-                m_saleOrder = older;
+                m_saleOrder.ItemList.Clear();
+                m_saleOrder.ItemList.AddRange(older.ItemList);
 
                 return true;
         }
@@ -1999,7 +2006,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
 
                 frm.sparameter += new PrmPresentItem.Sparameter(frm_sparameter);
                 SetEnabled(false);
-                if (frm.ShowDialog() != DialogResult.OK)
+                DialogResult presentResult = frm.ShowDialog();
+                frm.Dispose();
+                if (presentResult != DialogResult.OK)
                 {
                     SetEnabled(true);
                     return false;
@@ -2069,7 +2078,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                     decimal percent = ((nitems[i].OriginalRealAmount + nitems[i].SpecAmount) / _amount) * 100;
                     if (i < nitems.Count - 1)
                     {
-                        nitems[i].DiscountRate = 100 - (((nitems[i].OriginalSpecPrice + nitems[i].OriginalPrice) - ((amount * percent) / nitems[i].SaleQuantity)) / (nitems[i].OriginalSpecPrice + nitems[i].OriginalPrice)) * 100;
+                        nitems[i].DiscountRate = 100 - ((amount * percent) / nitems[i].SaleQuantity / 100) / (nitems[i].OriginalSpecPrice + nitems[i].OriginalPrice) * 100;
                         // Non-last dishes are floored to the cent, so their shares can fall
                         // slightly short. MiddleRecoven records what was actually taken off, and
                         // the last dish absorbs the remainder. Example: reduce 10 over 3 dishes of
@@ -2156,7 +2165,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                     int percent = (int)(((nitems[i].OriginalRealAmount + nitems[i].SpecAmount) / _amount) * 100);
                     if (i < nitems.Count - 1)
                     {
-                        nitems[i].DiscountRate = 100 - (((nitems[i].OriginalSpecPrice + nitems[i].OriginalPrice) - ((amount * percent) / nitems[i].SaleQuantity)) / (nitems[i].OriginalSpecPrice + nitems[i].OriginalPrice)) * 100;
+                        nitems[i].DiscountRate = 100 - ((amount * percent) / nitems[i].SaleQuantity / 100) / (nitems[i].OriginalSpecPrice + nitems[i].OriginalPrice) * 100;
                         nitems[i].SalePrice = nitems[i].OriginalSpecPrice + nitems[i].OriginalPrice - ((amount * percent) / nitems[i].SaleQuantity / 100);
                     }
                     else
@@ -2230,7 +2239,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                 }
                 startRowIndex = i;
             }
-            for (int i = m_CurRow + 1; i < dgleft.RowCount; i++)
+            for (int i = m_CurRow + 1; i < m_saleOrder.ItemList.Count; i++)
             {
                 SaleItemData listItem = dgleft.Rows[i].DataBoundItem as SaleItemData;
                 if (listItem.PromotionID != tempItem.PromotionID || listItem.DiscountReason != DiscountReason.MenuPuls)
