@@ -496,7 +496,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                     presentQty = Convert.ToInt32(m_regularData.ReduceAmount);
                     // The multiple is how many whole thresholds the ticked order quantity reaches.
                     // For example, 7 items with a FullAmount of 3 give 2.
-                    mulriple = (int)(qty / m_regularData.FullAmount);
+                    mulriple = Math.Max(1, (int)(qty / m_regularData.FullAmount));
                     // If no threshold is reached, the allowance is still one round of ReduceAmount
                     // and is never zero.
                     presentQty *= mulriple == 0 ? 1 : mulriple;
@@ -507,7 +507,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                     // (real amount plus spec amount) instead of quantity.
                     decimal money = this.frmSales.m_saleOrder.ItemList.Where(x => x.ischeck == "1").Sum(y => y.OriginalRealAmount + y.OriginalSpecAmount);
                     presentQty = Convert.ToInt32(m_regularData.ReduceAmount);
-                    mulriple = (int)(money / m_regularData.FullAmount);
+                    mulriple = Math.Max(1, (int)(money / m_regularData.FullAmount));
                     presentQty *= mulriple == 0 ? 1 : mulriple;
                 }
             }
@@ -575,7 +575,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SalesProm
                         // SalePrice of 3.
                         if (i < items.Count - 1)
                         {
-                            item.DiscountRate = (item.OriginalSpecPrice + item.OriginalPrice - addprice * prop) / (item.OriginalSpecPrice + item.OriginalPrice) * 100;
+                            item.DiscountRate = (item.OriginalSpecPrice + item.OriginalPrice - addprice * prop / item.SaleQuantity / 100) / (item.OriginalSpecPrice + item.OriginalPrice) * 100;
                             item.SalePrice = addprice * prop / item.SaleQuantity / 100;
                         }
                         else
