@@ -86,7 +86,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SetCard
             }
             else if (proxy.CardNoTip.CardNoTip)
             {
-                var fm = new FrmSetCard();
+                using (var fm = new FrmSetCard())
+                {
                 fm.CardNo = _order.CardNo;
                 // The dialog never starts with zero guests; an unset count is shown as 1.
                 fm.ConsumerCount = _order.ConsumerCount == 0 ? 1 : _order.ConsumerCount;
@@ -95,6 +96,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.SetCard
                 if (fm.ShowDialog() != System.Windows.Forms.DialogResult.OK) return false;
                 _order.CardNo = fm.CardNo;
                 _order.ConsumerCount = fm.ConsumerCount;
+                }
             }
 
             // With neither auto numbering nor the prompt enabled, the card number stays empty and
