@@ -226,6 +226,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook
     private void InitFace()
     {
       KeyPreview = true;
+      this.KeyDown -= new KeyEventHandler(frm_keyDown);
       this.KeyDown += new KeyEventHandler(frm_keyDown);
       // The inner screen is built only once. Later openings reuse it through RefreshData.
       if (this.bannerWork.Controls.Count > 0)
@@ -360,10 +361,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook
           }
 
           #region 促销检查
-          CalculateFace.Calculate(_orderData, "add");
-          if (!string.IsNullOrEmpty(m_result.ErrMessage))
+          var _calcResult = CalculateFace.Calculate(_orderData, "add");
+          if (!string.IsNullOrEmpty(_calcResult.ErrMessage))
           {
-            SysUIAssistor.ShowTopErrorMessage(m_result.ErrMessage);
+            SysUIAssistor.ShowTopErrorMessage(_calcResult.ErrMessage);
             return;
           }
           #endregion
@@ -416,10 +417,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook
         {
           GLog.Instance.WriteLog(string.Format("FrmCookBook:[{0}]", ex.Message), GLogEnum.Exception);
           MessageBox.Show("FrmCookBook:" + ex.Message, "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+          return;
         }
       }
-      // This is reached only when no order returned early. It is also reached after an exception,
-      // because the catch does not return.
+      // This is reached only when no order returned early or threw an exception.
       innerForm.chooseView.cart.cartList.dg.DataSource = null;
     }
 
@@ -448,6 +449,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.CookBook
       {
         m_Result.Data = false;
         m_Result.ErrMessage = _sellOffList.ErrMessage;
+        SysUIAssistor.ShowErrorMessage(m_Result.ErrMessage);
         return m_Result;
       }
 
