@@ -199,7 +199,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                 {
                     SysUIAssistor.ShowErrorMessage(areaResult.ErrMessage);
                 }
-                ShowAreas(areaResult.Data);
+                ShowAreas(areaResult.Data ?? new List<DeskAreaData>());
             }
             catch (Exception ex)
             {
