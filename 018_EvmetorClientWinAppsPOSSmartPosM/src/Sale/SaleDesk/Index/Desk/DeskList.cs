@@ -331,16 +331,20 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             else if (!m_isSaveUnReceiveOrder)
             {
                 //带出微餐厅朝桌台扔的未接单订单
+                // Set before the task starts and reset in finally. Clicks that see it set skip
+                // the lookup, and an exception does not leave it set.
+                m_isSaveUnReceiveOrder = true;
                 Task.Factory.StartNew(() =>
                 {
                     try
                     {
-                        // Set inside the task and reset in finally. Clicks that see it set skip
-                        // the lookup, and an exception does not leave it set.
-                        m_isSaveUnReceiveOrder = true;
-                        // Runs the same lookup as a double click, with null event args, which
-                        // dg_cellDouble does not read.
-                        dg_cellDouble(sender, null);
+                        // Runs the same lookup as dg_cellDouble for the desk read on the UI
+                        // thread; a failure is only logged.
+                        SQLResult<object> result = SaveUnReceiveOrder(deskData);
+                        if (!string.IsNullOrEmpty(result.ErrMessage))
+                        {
+                            GLog.Instance.WriteLog(string.Format("双击桌位获取未接单订单失败：{0}", result.ErrMessage), GLogEnum.Error);
+                        }
                     }
                     finally
                     {
@@ -369,8 +373,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
         /// </summary>
         private void dg_cellDouble(object sender, DataGridViewCellMouseEventArgs e)
         {
-            // No grid event calls this in the designer; the click handler calls it from a
-            // background task.
+            // No grid event calls this in the designer; the click handler runs the same lookup
+            // in a background task.
             mainForm.CurDg = "1";
             if (dg.CurrentCell == null || dg.CurrentCell.Value == null || m_isProcessing) { return; }
             if (!DataSyncProxy.TryConnect())
@@ -470,6 +474,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             // is unfocused triggers no reload.
             if (wsSearch.TextBox.Focused || !string.IsNullOrEmpty(searchtext))
             {
+                m_pageData.PageIndex = 0;
                 SelectData(true, searchtext);
             }
         }
@@ -1020,6 +1025,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
                 ? null
                 : dgex.CurrentCell.Value as DeskData;
             DeskData cellData = _cellData as DeskData;
+            if (cellData == null) { return null; }
             // The order open in the detail cart supplies the selected desk's time, so a change
             // there shows before the next reload.
             SaleOrderData currentOrder = view.detail.cartList.CurrentOrder;
@@ -1476,7 +1482,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
             // Clearing m_isInited makes ShowData rebuild the grid style and columns from the
             // current size. Every timer reload and the refresh button go through here.
             m_isInited = false;
-            SelectData(true);
+            SelectData(true, wsSearch.Text.Trim());
         }
 
         /// <summary>
@@ -1744,7 +1750,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
         /// </summary>
         public void PreRow()
         {
-            if (dg.CurrentCell.RowIndex != 0)
+            if (dg.CurrentCell != null && dg.CurrentCell.RowIndex != 0)
             {
                 int startColumnIndex = dg.CurrentCell.ColumnIndex;
                 // Clamps the column to the cell count of the row above.
@@ -1762,7 +1768,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
         {
             int count = 0;
             int startColumnIndex = 0;
-            if (dg.CurrentCell.RowIndex < dg.Rows.Count - 1)
+            if (dg.CurrentCell != null && dg.CurrentCell.RowIndex < dg.Rows.Count - 1)
             {
                 //获取下一行单元格的数量
                 for (int i = 0; i < dg.Rows[dg.CurrentCell.RowIndex + 1].Cells.Count; i++)
@@ -1790,6 +1796,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
         {
             int count = 0;
             int columnIndex = 0;
+            if (dg.CurrentCell == null) { return; }
             columnIndex = dg.CurrentCell.ColumnIndex;
             //获取当前行单元格的数量
             for (int i = 0; i < dg.CurrentRow.Cells.Count; i++)
@@ -1810,6 +1817,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Desk
         public void LeftRow()
         {
             int columnIndex = 0;
+            if (dg.CurrentCell == null) { return; }
             columnIndex = dg.CurrentCell.ColumnIndex;
             //已选行的单元格列数
             if (columnIndex - 1 >= 0)
