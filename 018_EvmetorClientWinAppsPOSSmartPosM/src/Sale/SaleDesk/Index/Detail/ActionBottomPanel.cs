@@ -556,7 +556,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
             {
                 _order = mainForm.Bean.GetCurrentOrder();//当前单号
                 // An order without a number cannot take dishes, so ordering is not opened.
-                if (String.IsNullOrEmpty(_order.OrderNo))
+                if (_order == null || String.IsNullOrEmpty(_order.OrderNo))
                 {
                     return;
                 }
@@ -570,6 +570,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
                     || mainBean.DeskData.OrderData.DeskList.Count > 1)
                 {
                     orderList = GetAccountOrdersForBind();
+                    if (orderList == null)
+                    {
+                        return;
+                    }
                 }
             }
             else  // 当前点选中的桌台
@@ -738,6 +742,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
                 }
                 int _master = selectDeskData.MasterDesk != null ? selectDeskData.MasterDesk.DeskId : selectDeskData.DeskId;
                 orderList = SelectMasterOrders(_master);
+                if (orderList == null)
+                {
+                    return null;
+                }
                 foreach (DeskData data in allDeskList)
                 {
                     // A linked desk with no order gets a blank one, attached both to the desk and
@@ -858,8 +866,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
                                 foreach (var childitem in sellItem.ChildItems)
                                 {
                                     decimal _dec = 1;
-                                    if (sellItem.SaleQuantity != 0)
-                                        _dec = sellItem.SaleQuantity;
+                                    if (_oldsalequantity != 0)
+                                        _dec = _oldsalequantity;
                                         childitem.SaleQuantity = childitem.SaleQuantity * sellItem.SaleQuantity / _dec;
                                 }
 
@@ -943,7 +951,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
             {
                 SysUIAssistor.ShowErrorMessage(res.ErrMessage);
                 var _oddpay = new PayModeData();
-                _oddpay.PayModeCode = "OOD";
+                _oddpay.PayModeCode = "ODD";
                 _oddpay.PayModeName = "抹零";
                 return _oddpay;
             }
