@@ -150,8 +150,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
         {
             if (mainForm.Bean.DeskData != null && _isRefreshHeader)
             {
-                // The header is always redrawn at order index 0, not at the order currently shown.
-                this.header.ShowData(mainForm.Bean.DeskData, 0);
+                // The header is redrawn at the order index currently shown.
+                this.header.ShowData(mainForm.Bean.DeskData, this.header.m_curOrderIndex);
             }
 
             this.cartList.ShowData(mainForm.Bean.OrderData);
