@@ -95,7 +95,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
         private void buttons_click(object sender, MouseEventArgs e)
         {
             // 写入日志
-            GLog.Instance.WriteLog(String.Format("点击[{0}]按钮[{1}]", "", (sender as Control).Name, (sender as Control).Text), GLogEnum.Click);
+            GLog.Instance.WriteLog(String.Format("点击[{0}]按钮[{1}]", (sender as Control).Name, (sender as Control).Text), GLogEnum.Click);
             string strName = (sender as Control).Name;
             switch (strName)
             {
@@ -280,12 +280,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
             if (frmInput.Value <= 0) return;
             // Any fractional part is dropped, so 2.7 becomes 2. The count is set on the order
             // before the update, so the proxy receives the new value.
+            int oldConsumerCount = order.ConsumerCount;
             order.ConsumerCount = (int)frmInput.Value;
             // 修改订单用餐人数
             SQLResult<SaleOrderData> sqlResult = this.orderProxy.UpdateConsumerCount(order);
             // On an error the label and the desk list keep their previous display.
             if (!String.IsNullOrEmpty(sqlResult.ErrMessage))
             {
+                order.ConsumerCount = oldConsumerCount;
                 MessageBox.Show(sqlResult.ErrMessage, "系统提示",
                      MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -309,6 +311,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index.Detail
             if (deskData == null)
             {
                 btnSwitchOrder.Visible = false;
+                btnConsumerCount.Visible = lblConsumerCount.Visible = false;
                 return;
             }
 
