@@ -106,9 +106,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index
             SaleOrderData _order = this.OrderData;
             if (_order == null)
             {
-                // CreateInitOrder returns null on failure, so the Add calls below would then fail
-                // on a null order.
+                // CreateInitOrder returns null on failure, and then null is returned before
+                // linking.
                 _order = CreateInitOrder();
+                if (_order == null)
+                {
+                    return null;
+                }
                 // The order and the desk are linked both ways so either side can reach the other
                 // later.
                 this.DeskData.OrderList.Add(_order);
@@ -391,23 +395,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.Index
                     {
                         return false;
                     }
-                    // Passing an empty name force-unlocks the current DeskData, not _deskData, so
-                    // when a desk name was given, a different desk is unlocked.
-                    UnLocked("");
+                    // Force-unlocks the desk being locked, whether named or the current DeskData.
+                    UnLocked(_deskData.DeskName);
                 }
 
                 // The order is fetched again before locking so this terminal works on what other
-                // terminals last saved; m_orderData is overwritten even when the fetch reports an
-                // error.
+                // terminals last saved; m_orderData is kept when the fetch reports an error.
                 if (m_orderData != null && m_isReTakeOrder)
                 {
                      SQLResult<SaleOrderData> _retake= m_orderProxy.ReTakeOrder(m_orderData);
-                    m_orderData = _retake.Data;
                     if (!string.IsNullOrEmpty(_retake.ErrMessage))
                     {
                         SysUIAssistor.ShowErrorMessage(_retake.ErrMessage);
                         return false;
                     }
+                    m_orderData = _retake.Data;
                 }
                 
                 // Lock is taken only after any stale lock is handled and the order is refreshed;
