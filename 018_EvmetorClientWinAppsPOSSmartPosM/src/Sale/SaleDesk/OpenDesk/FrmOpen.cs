@@ -316,12 +316,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.OpenDesk
             }
 
             Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk.DeskProxy _deskProxy = new Evmetor.Client.WinApps.POS.SmartPosPro.Proxy.BaseInfo.Desk.DeskProxy();
-            _deskProxy.UpdataState(order.DeskList, DeskState.Open, DateTime.Now.ToShortDateString());
+            var _stateResult = _deskProxy.UpdataState(order.DeskList, DeskState.Open, DateTime.Now.ToShortDateString());
 
-            if (!String.IsNullOrEmpty(_result.ErrMessage))
+            if (!String.IsNullOrEmpty(_stateResult.ErrMessage))
             {
-                GLog.Instance.WriteLog(String.Format("FrmOpen->3:[{0}]", _result.ErrMessage), GLogEnum.ERROR);
-                MessageBox.Show("FrmOpen->3:" + _result.ErrMessage, "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                GLog.Instance.WriteLog(String.Format("FrmOpen->3:[{0}]", _stateResult.ErrMessage), GLogEnum.ERROR);
+                MessageBox.Show("FrmOpen->3:" + _stateResult.ErrMessage, "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
@@ -525,6 +525,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.OpenDesk
                         {
                             _order.DeskList[0].IsMaster = "1";
                             SQLResult<SaleOrderData> _result = proxy.Update(_order);
+                            if (!string.IsNullOrEmpty(_result.ErrMessage))
+                            {
+                                SysUIAssistor.ShowErrorMessage(this, _result.ErrMessage, _result);
+                                continue;
+                            }
                             refreshOrder(_result.Data);
                         }
                     }
