@@ -128,7 +128,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk
                 this.lblSelectedDesk.Text = value;
                 // The width is the measured text plus 15 px, so text measuring 60 px gives a 75 px
                 // label.
-                this.lblSelectedDesk.Width = (int)this.CreateGraphics().MeasureString(value, this.lblSelectedDesk.Font).Width + 15;
+                using (Graphics g = this.CreateGraphics())
+                {
+                    this.lblSelectedDesk.Width = (int)g.MeasureString(value, this.lblSelectedDesk.Font).Width + 15;
+                }
             }
         }
         /// <summary>
@@ -143,7 +146,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk
             set
             {
                 this.lblSourceOrder.Text = value;
-                this.lblSourceOrder.Width = (int)this.CreateGraphics().MeasureString(value, this.lblSourceOrder.Font).Width + 15;
+                using (Graphics g = this.CreateGraphics())
+                {
+                    this.lblSourceOrder.Width = (int)g.MeasureString(value, this.lblSourceOrder.Font).Width + 15;
+                }
             }
         }
         /// <summary>
@@ -158,7 +164,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk
             set
             {
                 this.lblSelectedOrder.Text = value;
-                this.lblSelectedOrder.Width = (int)this.CreateGraphics().MeasureString(value, this.lblSelectedOrder.Font).Width + 15;
+                using (Graphics g = this.CreateGraphics())
+                {
+                    this.lblSelectedOrder.Width = (int)g.MeasureString(value, this.lblSelectedOrder.Font).Width + 15;
+                }
             }
         }
         /// <summary>
@@ -392,6 +401,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk
             // Desks are collected first because GetDeskOrder reads ResultDeskList.
             ResultDeskList = deskList.GetData();
             ResultOrder = this.GetDeskOrder();
+            if (ResultOrder == null && ResultDeskList.Count > 0)
+            {
+                return;
+            }
 
             this.DialogResult = DialogResult.OK;
             return;
