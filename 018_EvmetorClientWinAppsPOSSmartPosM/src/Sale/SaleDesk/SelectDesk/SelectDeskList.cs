@@ -192,11 +192,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk
         MealTimeModel mealTimeModel = new MealTimeModel();
         private void dg_cellClick(object sender, DataGridViewCellEventArgs e)
         {
-            // This runs before the row check, on any click in this mode. The click then still goes
-            // on to the selection toggle below.
+            // This runs before the row check, on any click in this mode. The click then ends here
+            // and does not reach the selection toggle below.
             if (mainForm.SelectMode == SelecteMode.DeskList && mainForm.Action.Equals("transfer-item"))
             {
-                TransferItem();
+                if (this.dg.CurrentCell != null && this.dg.CurrentCell.Value is DeskData)
+                {
+                    TransferItem();
+                }
+                return;
             }
 
             if (e.RowIndex < 0)
@@ -699,6 +703,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk
             string displayMember = _defaultData == null ? "" : _defaultData.ToString();
             object refer = _defaultData;
             DeskData _deskData = _cellData as DeskData;
+            if (_deskData == null) { return null; }
             DeskState curState = _deskData.UseState;
             // A master, or any desk with its own order, shows its own state. A merged child
             // without an order shows its master's state.
@@ -995,6 +1000,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectDesk
             {
                 // Otherwise the moved items are appended to the target's existing order, which is
                 // marked as an update.
+                if (toOrder == null)
+                {
+                    SysUIAssistor.ShowPromptWithOffset("该桌台当前无法转入！", "", 30, null, true);
+                    return;
+                }
                 toOrder.AuxState.ModifyStatus = "update";
                 toOrder.UpdateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 toOrder.ItemList.AddRange(selectItemData);
