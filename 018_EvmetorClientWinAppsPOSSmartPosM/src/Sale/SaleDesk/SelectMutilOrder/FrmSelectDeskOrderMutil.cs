@@ -105,6 +105,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDesk.SelectMutilO
         private void dg_cellClick(object sender, DataGridViewCellEventArgs e)
         {
             var data = dg.CurrentCell.Value as SaleOrderData;
+            // Cells holding no order are ignored.
+            if (data == null) return;
 
             // Flips the tick: "1" becomes "0", and any other value, including "0", becomes "1".
             // Only "1" counts as selected elsewhere in the form.
