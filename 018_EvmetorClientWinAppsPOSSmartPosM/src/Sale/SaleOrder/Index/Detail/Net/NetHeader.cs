@@ -144,7 +144,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
                 if (!string.IsNullOrEmpty(this.txtOrderNo.Text))
                 {
                     System.Windows.Forms.Clipboard.SetDataObject(this.txtOrderNo.Text);
-                    SysUIAssistor.ShowPrompt(string.Format("成功复制{0}[{1}]", this.lblOrderNo.Text.Replace(";", ""), this.txtOrderNo.Text), "", 0, 0, 0, null, false);
+                    SysUIAssistor.ShowPrompt(string.Format("成功复制{0}[{1}]", this.lblOrderNo.Text.Replace(":", "").Trim(), this.txtOrderNo.Text), "", 0, 0, 0, null, false);
                     new DataExchangeProxy().UploadData(true);
                 }
             }
