@@ -307,7 +307,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
                     }
                     break;
                 case "AttachItems":
-                    foreach (AttachPropertyItemData attachItemData in itemData.AttachPropertyItemList)
+                    foreach (AttachPropertyItemData attachItemData in itemData.AttachPropertyItemList ?? new List<AttachPropertyItemData>())
                     {
                         string newString = "";
                         // An option's price is shown only when it is above zero.
@@ -377,7 +377,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
                 {
                     // Only the option lists of child dishes are counted, one extra row each.
                     // Options on top-level dishes are not counted.
-                    attachCnt += childItem.AttachPropertyItemList.Count;
+                    attachCnt += childItem.AttachPropertyItemList == null ? 0 : childItem.AttachPropertyItemList.Count;
                 }
             }
             // For example, 3 rows with 2 child options at a row height of 30 give (3 + 2 + 2) * 30
