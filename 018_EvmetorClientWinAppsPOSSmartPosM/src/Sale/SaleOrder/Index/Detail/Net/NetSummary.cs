@@ -115,6 +115,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
                 txtMemo.Visible = false;
                 lblMemo.Text = string.Format("平台服务:");
                 txtMemo.Text = string.Format("{0}元", 0);
+                txtPlatformExpense.Text = string.Format("{0}元", 0);
                 txtAmount.Text = string.Format("{0}元", 0);
             }
             //自动高度
