@@ -498,6 +498,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
             SaleOrderData _saleOrderData = mainForm.Bean.OrderData;
             if (_saleOrderData == null) return;
             _saleOrderData.OperatorData = SysEnvironment.LoginData.OperatorData;
+            this.m_conn_receive = true;
             // The platform call runs on a pool thread. The refresh at the end goes back to the UI
             // thread through Invoke, which waits until the refresh finishes.
             Task.Factory.StartNew(() =>
@@ -742,16 +743,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
                 // Parent lines with children are reversed together with every child.
                 if (_saleItem.ChildItems.Count > 0)//套餐
                 {
-                    _saleItem.SaleQuantity = -1;
+                    _saleItem.SaleQuantity = 0 - _saleItem.ReturnAbleQty;
                     _saleItem.ActionType = SeleItemActionType.退菜;//1 退菜
                     _saleItem.ChildItems.ForEach(f =>
                     {
                         f.ActionType = SeleItemActionType.退菜;//1退菜
                         f.ReturnAbleQty = f.SaleQuantity;
-                        // A child's quantity becomes the negative of its quantity per parent unit.
-                        // For example, a child with 4 under a parent with 2 gets -2, while the
-                        // parent itself is set to -1.
-                        f.SaleQuantity = 0 - (f.ReturnAbleQty / _saleItem.ReturnAbleQty);
+                        // A child's whole sold quantity is reversed, like its parent's.
+                        // For example, a child with 4 under a parent with 2 gets -4, while the
+                        // parent itself is set to -2.
+                        f.SaleQuantity = 0 - f.ReturnAbleQty;
 
                         #region 如果是实收的则需要把原价也反过来
                         // Amounts are negated only on lines with a positive real amount. Lines
@@ -883,7 +884,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
                                     }
                                     else if (retryResult == DialogResult.No)
                                     {
-                                        FullRefund(_data);
+                                        return FullRefund(_data);
                                     }
                                     else if (retryResult == DialogResult.Cancel)
                                     {
