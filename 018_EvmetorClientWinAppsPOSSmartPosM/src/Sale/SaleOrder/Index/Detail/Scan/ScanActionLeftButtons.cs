@@ -474,7 +474,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
                     {
                         SysUIAssistor.ShowPromptWithOffset(sResult.ErrMessage);
                     }
-                });
+                }).ContinueWith(t =>
+                {
+                    Exception ex = t.Exception.GetBaseException();
+                    GLog.Instance.WriteLog(string.Format("重新打印订单[{0}]失败:{1}", _order.OrderNo, ex.Message), GLogEnum.Error);
+                    SysUIAssistor.ShowPrompt("重新打印订单异常", ex.Message);
+                }, TaskContinuationOptions.OnlyOnFaulted);
             }
             catch (Exception ex)
             {
@@ -605,10 +610,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Detai
                     return;
                 }
 
-                proxy.Save(_order);
-                if (!string.IsNullOrEmpty(result.ErrMessage))
+                var saveResult = proxy.Save(_order);
+                if (!string.IsNullOrEmpty(saveResult.ErrMessage))
                 {
-                    SysUIAssistor.ShowErrorMessage(string.Format("订单[{0}]下传到本地失败,原因:{1}", _order.OrderNo, result.ErrMessage));
+                    SysUIAssistor.ShowErrorMessage(string.Format("订单[{0}]下传到本地失败,原因:{1}", _order.OrderNo, saveResult.ErrMessage));
                     return;
                 }
 
