@@ -24,6 +24,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
 
         private JObject m_config = null;
 
+        private bool m_lastCallOk = true;
+
         public FldSetting()
         {
             InitializeComponent();
@@ -204,9 +206,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
             {
                 bool isOpened = chkAutoConfirm.Value;
                 AutoConfirm(isOpened);
-                // The local setting is saved even when the platform reported an error, because
-                // AutoConfirm only shows errors and never throws.
-                MeituanHelper.SaveAutoConfirm(chkAutoConfirm.Value);
+                // The local setting is saved only when the platform accepted the change. AutoConfirm
+                // shows errors itself and never throws.
+                if (m_lastCallOk)
+                {
+                    MeituanHelper.SaveAutoConfirm(chkAutoConfirm.Value);
+                }
             }
             catch (Exception ex)
             {
@@ -237,10 +242,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
                 string[] _timeArr = SplitTimeSring(time);
                 if (ValidateTime(_timeArr))
                 {
-                    // The label is refreshed after the update call even when that call reported an
-                    // error, because UpdateOpenTime shows the error itself and does not throw.
+                    // The label is refreshed only when the update call succeeded. UpdateOpenTime
+                    // shows the error itself and does not throw.
                     UpdateOpenTime(time);
-                    RefreshWorkTime(_timeArr);
+                    if (m_lastCallOk)
+                    {
+                        RefreshWorkTime(_timeArr);
+                    }
                 }
             }
             catch (Exception ex)
@@ -532,6 +540,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
         public void AutoConfirm(bool _isOpened)
         {
             TakeawayProxy _proxy = new TakeawayProxy();
+            m_lastCallOk = false;
             try
             {
                 var _result = _proxy.PoiUpdateAtuoConfirm(m_fromType, _isOpened);
@@ -539,6 +548,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
                 {
                     SysUIAssistor.ShowErrorMessage(_result.ErrMessage);
                 }
+                m_lastCallOk = string.IsNullOrEmpty(_result.ErrMessage);
             }
             catch (Exception ex)
             {
@@ -553,6 +563,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
         public void UpdateOpenTime(string time)
         {
             TakeawayProxy _proxy = new TakeawayProxy();
+            m_lastCallOk = false;
             try
             {
                 var _result = _proxy.UpdateOpenTime(m_fromType, time);
@@ -560,6 +571,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
                 {
                     SysUIAssistor.ShowErrorMessage(_result.ErrMessage);
                 }
+                m_lastCallOk = string.IsNullOrEmpty(_result.ErrMessage);
             }
             catch (Exception ex)
             {
