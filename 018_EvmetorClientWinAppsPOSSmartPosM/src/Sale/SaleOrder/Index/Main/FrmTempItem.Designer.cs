@@ -612,7 +612,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
         private void InitcmbItemPrint()
         {
             var item = new SmartPosPro.Proxy.Setting.KitchenPrint.KitchenPrintProxy().GetKitchenPrintSchemes();
-            if (item != null && item.Count > 0)
+            if (item != null)
             {
                 item.Add(new SmartPosPro.LocalMode.PrintKitchen.KitPrintSchemesData() { KitPrintSchemeNo = "0", KitPrintSchemeName = "不打印" });
             }
@@ -791,9 +791,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
         {
             SysUIAssistor.ShowErrorMessage(messgae);
             text.Focus();
-            if (text.Text.Length > 1)
+            if (text.Text.Length > 20)
             {
-                text.Text = text.Text.Substring(0, text.Text.Length - 2);
+                text.Text = text.Text.Substring(0, 20);
             }
         }
 
