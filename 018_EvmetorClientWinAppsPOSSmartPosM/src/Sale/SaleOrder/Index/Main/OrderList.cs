@@ -302,7 +302,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
 
         private void dg_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (statusPanel.CurrentData.Name != "selfTake" && sourceList.CurrentData.OrderSourceCode != "WTA")
+            if (statusPanel.CurrentData.Name != "selfTake" || sourceList.CurrentData.OrderSourceCode != "WTA")
                 return;
 
             //表头处理、或空数据导致行列索引超出范围时
