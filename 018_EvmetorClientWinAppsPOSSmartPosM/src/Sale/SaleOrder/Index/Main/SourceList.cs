@@ -105,7 +105,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
         {
             // The 5000 ms timer never queries on its own. It only acts when another part of the
             // program raises this flag, and it clears the flag after SelectCount.
-            if (LocalDALCacheData.Instance.IsReFreshSourceList)
+            if (LocalDALCacheData.Instance.IsReFreshSourceList && !m_isProcessing)
             {
                 this.SelectCount();
                 LocalDALCacheData.Instance.IsReFreshSourceList = false;
@@ -348,7 +348,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
 
             Dictionary<string, int> dict = m_dictSourceUnReiveCount = new Dictionary<string, int>();
             int allCount = 0;
-            foreach (var item in _list)
+            foreach (var item in _list ?? new List<SaleOrderData>())
             {
                 // FromType.ToString() must equal OrderSourceCode, or the tab loop below never
                 // finds the count.
@@ -439,6 +439,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main
                        GLogEnum.NORMAL);
                     MessageBox.Show("SourceList->1:" + q.ErrMessage, "系统错误",
                                MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
                 this.ShowSource(q.Data);
 
