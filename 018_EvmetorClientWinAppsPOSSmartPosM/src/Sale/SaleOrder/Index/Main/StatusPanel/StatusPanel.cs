@@ -651,8 +651,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.
         /// <returns></returns>
         public void SelectCount_All()
         {
-            // This guard skips the call when one is already running. It is cleared only at the end
-            // of this method.
+            // This guard skips the call when one is already running. It is cleared whenever this
+            // method returns.
             if (m_isProcessing)
             {
                 return;
@@ -662,7 +662,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.
             {
                 SaleOrderQuery query = new SaleOrderQuery();
                 query.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
-                query.FromType = (OrderFromType)Enum.Parse(typeof(OrderFromType), orderList.SourceCode);
+                if (!String.IsNullOrEmpty(orderList.SourceCode))
+                {
+                    query.FromType = (OrderFromType)Enum.Parse(typeof(OrderFromType), orderList.SourceCode);
+                }
                 query.FromDate = orderList.searchPanel.FromDate;
                 query.ToDate = orderList.searchPanel.ToDate;
 
@@ -674,6 +677,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleOrder.Index.Main.
                         "系统错误",
                      MessageBoxButtons.OK,
                       MessageBoxIcon.Error);
+                    m_isProcessing = false;
                     return;
                 }
                 RefreshDictionary(result.Data);
