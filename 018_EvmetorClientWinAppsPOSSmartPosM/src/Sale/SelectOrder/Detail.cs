@@ -20,6 +20,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
     {
         private FrmSelectOrder mainForm;
         private SaleOrderData m_orderData;
+        private Font m_recNoParentFont;
+        private Font m_recNoChildFont;
 
         /// <summary>
         /// The host form is kept because the order list, Confirm and Close are all reached through
@@ -74,12 +76,20 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
                     if (item.Owner == null)
                     {
                         e.CellStyle.ForeColor = Color.Black;
-                        e.CellStyle.Font = new Font(dgItem.Font.FontFamily, 10F, FontStyle.Bold);
+                        if (m_recNoParentFont == null)
+                        {
+                            m_recNoParentFont = new Font(dgItem.Font.FontFamily, 10F, FontStyle.Bold);
+                        }
+                        e.CellStyle.Font = m_recNoParentFont;
                         e.CellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     }
                     else
                     {
-                        e.CellStyle.Font = new Font(dgItem.Font.FontFamily, 9F, FontStyle.Regular);
+                        if (m_recNoChildFont == null)
+                        {
+                            m_recNoChildFont = new Font(dgItem.Font.FontFamily, 9F, FontStyle.Regular);
+                        }
+                        e.CellStyle.Font = m_recNoChildFont;
                         e.CellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                     }
                     break;
@@ -402,7 +412,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
             // SetCellItems.
             pNameCol.DataPropertyName = "";
             pNameCol.ReadOnly = true;
-            col.SetOffset(0, 0);
+            pNameCol.SetOffset(0, 0);
             SetCellItems(pNameCol);
             gridView.CrossColumns.Add(pNameCol);
             #endregion
