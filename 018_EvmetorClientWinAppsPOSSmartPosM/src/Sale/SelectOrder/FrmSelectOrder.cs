@@ -125,6 +125,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
         {
             DataGridViewEx dg = orderList.dg;
             var orderData = dg.CurrentCell != null ? dg.CurrentCell.OwningRow.DataBoundItem as SaleOrderData : null;
+            if (orderData == null)
+            {
+                return;
+            }
 
             //防止预解锁的单据
             orderData.State = Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.BizCom.OrderState.LockCheckOut;
