@@ -392,10 +392,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SelectOrder
                 SaleOrderData delData = (mainForm.orderList.dg.CurrentCell.OwningRow.DataBoundItem as SaleOrderData);
 
                 // The stored order must be deleted before quantities or the grid change. When the
-                // proxy returns an error message, the method returns without showing it, and the
+                // proxy returns an error message, the method logs and shows it and returns, and the
                 // grid and quantities are left as they were.
-                if (!string.IsNullOrEmpty(mainForm.SaleOrderProxy.Delete(delData).ErrMessage))
+                var delResult = mainForm.SaleOrderProxy.Delete(delData);
+                if (!string.IsNullOrEmpty(delResult.ErrMessage))
                 {
+                    SmartLog.GLog.Instance.WriteLog(string.Format("OrderList:[{0}]", delResult.ErrMessage), GLogEnum.Error);
+                    SysUIAssistor.ShowConfirm("删除错误：" + delResult.ErrMessage);
                     return;
                 }
 
