@@ -123,23 +123,26 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.Common
 
             // Each entry is deleted on its own. The return inside the lambda ends only the current
             // entry, so a failed delete shows its error and the loop goes on to the next one.
+            List<SellOffData> failedList = new List<SellOffData>();
             sellOffList.ForEach(f =>
             {
                 SQLResult<SellOffData> result = proxy.Delete(f);
 
                 if (!string.IsNullOrEmpty(result.ErrMessage))
                 {
+                    failedList.Add(f);
                     SysUIAssistor.ShowErrorMessage(this.ParentForm, result.ErrMessage, result);
                     return;
                 }
             });
+            sellOffList.RemoveAll(f => failedList.Contains(f));
 
-            // Receives the whole filtered list, whatever the individual deletes returned.
+            // Receives only the entries whose delete succeeded.
             proxy.CancelClearItem(sellOffList);
 
-            // Keeps only the entries skipped above. For example, with 5 entries, 2 of them marked
-            // "1", 3 are cancelled and the list shrinks to those 2.
-            mainForm.Bean.SellOffList = mainForm.Bean.SellOffList.Where(f => f.IsDisabled == "1").ToList();
+            // Keeps only the entries skipped above and those whose delete failed. For example, with
+            // 5 entries, 2 of them marked "1", 3 are cancelled and the list shrinks to those 2.
+            mainForm.Bean.SellOffList = mainForm.Bean.SellOffList.Where(f => f.IsDisabled == "1" || failedList.Contains(f)).ToList();
 
             // Reloads both the cart and the dish list, so neither still shows the cancelled marks.
             view.RefreshData();
