@@ -493,6 +493,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.Common
                 case "RemainQuantity":
                     // The stopped state is checked first, so a stopped dish shows as stopped
                     // whatever its count.
+                    _item.ForeColor = Color.FromArgb(122, 125, 136);
                     if (_data.IsDisabled=="1")
                     {
                         _value = "已停售";
@@ -636,6 +637,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.Common
             }
             List<SellOffData> _list = new List<SellOffData>() { _sellOffData };
             var ress=sellOffProxy.PreSaleVolume(_list);
+            if (!string.IsNullOrEmpty(ress.ErrMessage))
+            {
+                SysUIAssistor.ShowErrorMessage(this.ParentForm, ress.ErrMessage, ress);
+                return;
+            }
             SQLResult<SellOffData> _sqlResult = sellOffProxy.Update(_sellOffData);
             if (!string.IsNullOrEmpty(_sqlResult.ErrMessage))
             {
@@ -689,6 +695,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.Common
             //将沽清表下的当前菜品停售
             List<SellOffData> _list = new List<SellOffData>() { _sellOffData };
             var ress = sellOffProxy.StopSale(_list);
+            if (!string.IsNullOrEmpty(ress.ErrMessage))
+            {
+                SysUIAssistor.ShowErrorMessage(this.ParentForm, ress.ErrMessage, ress);
+                return;
+            }
 
             //将沽清表数据清空
             _sellOffData.RemainQuantity = 0;
@@ -717,6 +728,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.Common
 
             List<SellOffData> _list = new List<SellOffData>() { _sellOffData };
             var ress = sellOffProxy.CancelClearItem(_list);
+            if (!string.IsNullOrEmpty(ress.ErrMessage))
+            {
+                SysUIAssistor.ShowErrorMessage(this.ParentForm, ress.ErrMessage, ress);
+                return;
+            }
             var _res = sellOffProxy.Delete(_sellOffData);
             if (!string.IsNullOrEmpty(_res.ErrMessage))
             {
