@@ -35,7 +35,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.Common
         /// </summary>
         public void InitFace()
         {
-            // Each call builds new children; CreateLayout clears hd and bd before adding them.
+            // Each call builds new children; CreateLayout clears hd, bd and bannerFooter before adding them.
             this.header = new CartHeader(mainForm, view, this);
             this.cartList = new CartList(mainForm, view, this);
             this.bottomPanel = new ActionBottomPanel(mainForm, view, this);
@@ -116,13 +116,24 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.Common
             // Hidden while the children are swapped so the half-built layout is not painted;
             // DoEvents then lets pending paint and layout messages run before returning.
             this.Visible = false;
-            this.hd.Controls.Clear();
-            this.bd.Controls.Clear();
+            ClearAndDispose(this.hd.Controls);
+            ClearAndDispose(this.bd.Controls);
+            ClearAndDispose(this.bannerFooter.Controls);
 
             this.CreateLayout_Choose();
             this.Visible = true;
 
             Application.DoEvents();
+        }
+
+        private static void ClearAndDispose(Control.ControlCollection controls)
+        {
+            for (int i = controls.Count - 1; i >= 0; i--)
+            {
+                Control c = controls[i];
+                controls.RemoveAt(i);
+                c.Dispose();
+            }
         }
 
         /// <summary>
