@@ -136,15 +136,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index
 
             result.Data.ForEach(item =>
             {
-                _list.ForEach(s =>
+                _list.RemoveAll(s =>
                 {
                     // An entry matching on both ItemId and TenantId is dropped before the disabled
                     // item is appended, so that dish is not listed twice.
-                    if (s.ItemId.Equals(item.ItemId))
-                        if (s.TenantId.Equals(item.TenantId))
-                        {
-                            _list.RemoveAt(_list.IndexOf(s));
-                        }
+                    return s.ItemId.Equals(item.ItemId) && s.TenantId.Equals(item.TenantId);
                 });
                 // Items taken from the disabled query are given a remaining quantity of 0.
                 _list.Add(new SellOffData()
