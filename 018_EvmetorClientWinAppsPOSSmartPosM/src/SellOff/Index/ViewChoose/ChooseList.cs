@@ -277,7 +277,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
             // The mark is cleared after the handler has run, and SetEnabled then re-marks the item
             // if it is still on the sell-off list. The check mark ends up showing the list as it
             // stands after the click.
-            data.AuxState.Checked = "0";
+            if (data != null)
+            {
+                data.AuxState.Checked = "0";
+            }
+
             this.SetEnabled();
         }
 
@@ -682,7 +686,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
                 case "RemainQuantity":
                     // An empty string shows nothing for items not on the sell-off list. A
                     // remaining quantity of 3 shows "剩余:3份".
-                    var itemdata = this.mainForm.Bean.SellOffList.FirstOrDefault(f => f.ItemId == data.ItemId);
+                    var itemdata = data == null ? null : this.mainForm.Bean.SellOffList.FirstOrDefault(f => f.ItemId == data.ItemId);
                     if (itemdata == null)
                     {
                         result = "";
@@ -694,7 +698,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
                     break;
                 case "Checked":
                     // The check image is shown only for "1". Any other value draws no image.
-                    result = data.AuxState.Checked == "1" ? Resources.corn_checked1 : null;
+                    result = data != null && data.AuxState.Checked == "1" ? Resources.corn_checked1 : null;
                     break;
             }
 
@@ -825,8 +829,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
         /// </summary>
         public void ResetView()
         {
-            // The page size must be set before SelectItems, because the handler refuses page sizes
-            // under 20. The grid style must be rebuilt before items are shown, because ShowItems
+            // The page size must be set before SelectItems, because the handler refuses a page size
+            // of zero. The grid style must be rebuilt before items are shown, because ShowItems
             // uses the column count.
             this.m_pageData.PageSize = this.GetPageSize();
             // On first load the current category is still null, so no items are loaded here.
@@ -918,7 +922,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
             this.btnPrevious.Enabled = pageData.PageIndex > 0;
             this.btnNext.Enabled = pageData.PageIndex < pageData.PageCount - 1;
 
-            if (this.dg.CurrentCell != null)
+            if (this.dg.CurrentCell != null && this.dg.CurrentCell.Value is ItemData)
             {
                 // The enable and stop buttons are the reverse of each other: enable is on only for
                 // items on sale normally.
@@ -935,7 +939,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
             }
             else
             {
-                this.btnDisabled.Enabled = false;
+                this.btnEnable.Enabled = false;
                 this.btnDisabled.Enabled = false;
             }
 
@@ -1001,12 +1005,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
                 // lowest SortNo.
                 query.OrderBy = " a.SortNo,a.Id  ";
                 result = this.categoryProxy.Select(query);
-                // After an error is reported, execution continues with result.Data as returned.
+                // After an error is reported, nothing is built from the result.
                 if (!string.IsNullOrEmpty(result.ErrMessage))
                 {
                     GLog.Instance.WriteLog(string.Format("selloff->ChooseList->1:[{0}]", result.ErrMessage), GLogEnum.error);
                     MessageBox.Show("selloff->ChooseList->1:" + result.ErrMessage,
                   "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
 
                 // Only the summary load builds the bar and stores the list that LoadCategories
@@ -1062,9 +1067,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.Index.ViewChoose
                     pageData.PageIndex = 0;
                 }
 
-                // A page size below 20 loads nothing, and the grid keeps whatever it showed
+                // A page size of zero loads nothing, and the grid keeps whatever it showed
                 // before.
-                if (pageData.PageSize < 20)
+                if (pageData.PageSize <= 0)
                 {
                     return;
                 }
