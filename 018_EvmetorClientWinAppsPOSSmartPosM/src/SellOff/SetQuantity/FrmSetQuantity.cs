@@ -111,7 +111,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.SellOff.SetQuantity
         private void txtRemainQuantity_textChanged(object sender, EventArgs e)
         {
             //文本框自适应
-            SizeF sf = this.CreateGraphics().MeasureString(this.txtRemainQuantity.Text, this.txtRemainQuantity.Font);
+            SizeF sf;
+            using (Graphics g = this.CreateGraphics())
+            {
+                sf = g.MeasureString(this.txtRemainQuantity.Text, this.txtRemainQuantity.Font);
+            }
             // The box is as wide as its text, and the unit label overlaps its right edge by 5 px:
             // Left 167 and width 40 put the label at 202.
             this.txtRemainQuantity.Width = (int)sf.Width;
