@@ -64,7 +64,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
             // The QR image is loaded only if the file exists. Otherwise the previous image stays.
             if (!string.IsNullOrEmpty(_doubleScreenProxy.TwoDimeCodePath)&&System.IO.File.Exists(_doubleScreenProxy.TwoDimeCodePath))
             {
-                pitBoxTwoDimeCode.Image = Image.FromFile(_doubleScreenProxy.TwoDimeCodePath);
+                Image oldQr = pitBoxTwoDimeCode.Image;
+                using (Image qr = Image.FromFile(_doubleScreenProxy.TwoDimeCodePath))
+                {
+                    pitBoxTwoDimeCode.Image = new Bitmap(qr);
+                }
+                if (oldQr != null) oldQr.Dispose();
             }
            
             if (_doubleScreenProxy.Model == DoubleScreenModel.只有菜品)
@@ -440,6 +445,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
                     string amountInfoText = "余额:";
                     string consumeText = "";
                     string scoreStr = "可用积分:";
+                    var shownScore = orderData.MemberInfo.RemainScore;
 
                     if (!string.IsNullOrEmpty(orderData.MemberInfo.MemberCode))
                     {
@@ -475,15 +481,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
 
                     if (orderData.MemberInfo.MemberTypeData != null && orderData.MemberInfo.CurrentConsumeInfoData != null && orderData.MemberInfo.CurrentConsumeInfoData.ConsumeScore != 0)
                     {
-                        // This writes into the order's own member data, not a local, so the
-                        // adjusted points carry into any later refresh of the same order.
-                        orderData.MemberInfo.RemainScore = orderData.MemberInfo.RemainScore - orderData.MemberInfo.CurrentConsumeInfoData.ConsumeScore;
+                        // This works on a local copy, so the order's own member data is left as it is.
+                        shownScore = shownScore - orderData.MemberInfo.CurrentConsumeInfoData.ConsumeScore;
                         consumeText ="本次消费积分:" + orderData.MemberInfo.CurrentConsumeInfoData.ConsumeScore;
                     }
 
                     // Points are recomputed only while the balance after this order's deduction is
                     // above zero.
-                    if (orderData.MemberInfo.MemberTypeData != null && orderData.MemberInfo.RemainScore > 0)
+                    if (orderData.MemberInfo.MemberTypeData != null && shownScore > 0)
                     {
                         int addScore = 0;
                         decimal remainscore;
@@ -554,8 +559,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
                         {
                             // For takeaway orders addScore stays 0, so only the current balance is
                             // shown.
-                            orderData.MemberInfo.RemainScore = orderData.MemberInfo.RemainScore + addScore;
-                            scoreStr = "可用积分：" + orderData.MemberInfo.RemainScore;
+                            shownScore = shownScore + addScore;
+                            scoreStr = "可用积分：" + shownScore;
                         }
                     }
 
@@ -645,14 +650,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
                     }
                     while (dg.FirstVisibleRowIndex > RowIndex);
                 }
-                else if (dg.GetLastVisibleRowIndex() > RowIndex)
+                else if (dg.GetLastVisibleRowIndex() < RowIndex)
                 {
                     //表格向上滚动
+                    int lastFirst;
                     do
                     {
+                        lastFirst = dg.FirstVisibleRowIndex;
                         dg.SkipDown(this.panelItemPict.Height);
                     }
-                    while (dg.GetLastVisibleRowIndex() > RowIndex);
+                    while (dg.GetLastVisibleRowIndex() < RowIndex && dg.FirstVisibleRowIndex != lastFirst);
                 }
             }
         }
@@ -665,6 +672,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
         public void CheckOut(decimal payMoney, decimal changeMoney)
         {
             _delay = true;
+            _delayOrderData = null;
             lblPay.Text = payMoney.ToString();
             lblChange.Text = changeMoney.ToString();
             ucPicPlay.Visible = true;
@@ -696,7 +704,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
                         splitContainer.SplitterDistance = splitContainer.Width - 420;
                     }
                     // Replays the last order parked during the pause. If none arrived, this is
-                    // whatever was parked earlier, or null, which resets the totals to 0.00.
+                    // null, which resets the totals to 0.00.
                     RefreshUI(_delayOrderData);
                 }));
             });
@@ -729,7 +737,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
                     ucPicPlay.Visible = false;
                     try
                     {
+                        Image oldPict = panelItemPict.BackgroundImage;
                         panelItemPict.BackgroundImage = Image.FromFile(newpicpath);
+                        if (oldPict != null) oldPict.Dispose();
                     }
                     catch
                     {
