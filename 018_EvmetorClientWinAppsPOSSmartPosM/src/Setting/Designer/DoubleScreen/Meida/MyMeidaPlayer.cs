@@ -11,9 +11,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
     {
         private WMPLib.IWMPPlaylist videoList;//默认的
         /// <summary>
-        /// IfLoop is read only by videoPlayList, for the playlist loop mode.
+        /// IfLoop is read by videoPlayList, for the playlist loop mode, and by the StatusChange handler.
         /// </summary>
         private bool ifLoop = true;
+        private bool stoppedByCaller;
 
         public MyMeidaPlayer()
         {
@@ -30,9 +31,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
             // With autoStart set, assigning currentMedia already starts playback, so the later
             // play call repeats it.
             this.axWindowsMediaPlayer.settings.autoStart = true;//设置是否自动开始
-            // The handler restarts playback whenever the state becomes stopped. A single file
-            // therefore loops regardless of IfLoop, and videoStop is followed by an automatic
-            // play.
+            // The handler restarts playback when the state becomes stopped, but only while IfLoop
+            // is set and the stop did not come from videoStop.
             axWindowsMediaPlayer.StatusChange += new EventHandler(axWindowsMediaPlayer_StatusChange);
         }
 
@@ -71,6 +71,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
         /// </summary>
         public void videoStart()
         {
+            this.stoppedByCaller = false;
             this.axWindowsMediaPlayer.Ctlcontrols.play();
 
         }
@@ -82,6 +83,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
         {
 
             this.videoPlayList();//创建播放列表
+            this.stoppedByCaller = false;
             this.axWindowsMediaPlayer.Ctlcontrols.play();
         }
 
@@ -117,6 +119,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
         /// </summary>
         public void videoStop()
         {
+            this.stoppedByCaller = true;
             this.axWindowsMediaPlayer.Ctlcontrols.stop();
         }
 
@@ -223,7 +226,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
 
         void axWindowsMediaPlayer_StatusChange(object sender, EventArgs e)
         {
-            if (this.axWindowsMediaPlayer.playState == WMPLib.WMPPlayState.wmppsStopped)
+            if (this.axWindowsMediaPlayer.playState == WMPLib.WMPPlayState.wmppsStopped && ifLoop && !stoppedByCaller)
             {
                 this.axWindowsMediaPlayer.Ctlcontrols.play();
             }
