@@ -189,11 +189,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
             int i = 0;
             while (true)
             {
-                if (_picPathList == null || _picPathList.Count < 1)
+                List<string> picPathList = _picPathList;
+                if (picPathList == null || picPathList.Count < 1)
                 {
                     break;
                 }
-                if (i >= _picPathList.Count)
+                if (i >= picPathList.Count)
                 {
                     i = 0;
                 }
@@ -203,7 +204,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
                     // before the i++ below.
                     this.Invoke(new Action(() =>
                     {
-                        picBoxAutoPlay.Image = Image.FromFile(_picPathList[i]);
+                        Image oldImage = picBoxAutoPlay.Image;
+                        picBoxAutoPlay.Image = Image.FromFile(picPathList[i]);
+                        if (oldImage != null)
+                        {
+                            oldImage.Dispose();
+                        }
                         ucPicNum.Focus(i);
                     }));
                 }
@@ -223,6 +229,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
 
         private void DisPlayMedia(string path)
         {
+            HideMedia();
             string MediaType = m_doubleScreenProxy.MediaType;
             if (MediaType == "headSystem")
             {
@@ -260,9 +267,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
                 {
                     m_myMeidaPlayer.Visible = false;
                 }
+                if (mp_elementHost != null)
+                {
+                    mp_elementHost.Visible = false;
+                    mp_mediaPlayer.Visibility = System.Windows.Visibility.Hidden;
+                }
             }
             else
             {
+                if (m_myMeidaPlayer != null)
+                {
+                    m_myMeidaPlayer.Visible = false;
+                }
                 if (mp_elementHost != null)
                 {
                     mp_elementHost.Visible = false;
@@ -290,7 +306,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
                 _picPathList = null;
                 return;
             }
-            _picPathList = new List<string>();
+            List<string> picPathList = new List<string>();
             // On Windows the patterns match case-insensitively. Files are grouped by extension,
             // not sorted by name.
             string[] PIC_EXT = new string[] { "*.JPG", "*.PNG", "*.BMP", "*.JPEG" };
@@ -298,9 +314,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.DoubleScr
             {
                 foreach (string ext in PIC_EXT)
                 {
-                    _picPathList.AddRange(Directory.GetFiles(ImgPath, ext));
+                    picPathList.AddRange(Directory.GetFiles(ImgPath, ext));
                 }
             }
+            _picPathList = picPathList;
             // For a missing or empty folder only the dots are cleared. The list stays empty, so
             // the task exits at its next check.
             if (_picPathList.Count < 1)
