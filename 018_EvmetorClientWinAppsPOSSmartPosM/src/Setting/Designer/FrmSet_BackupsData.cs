@@ -99,7 +99,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 if (SysUIAssistor.ShowInputDescription("请输入备份名称", ref title) == DialogResult.OK)
                 {
                     //执行备份
-                    m_backupProxy.SubmitData(title, null);
+                    var result = m_backupProxy.SubmitData(title, null);
+                    if (!String.IsNullOrEmpty(result.ErrMessage))
+                    {
+                        SysUIAssistor.ShowPrompt("备份失败！", result.ErrMessage);
+                        return;
+                    }
                     SysUIAssistor.ShowPromptWithOffset("备份成功", "", 30, null, true);
                     InitializeData();
                 }
@@ -148,6 +153,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             }
             // Clearing also removes the "no backup" panel, so it is added back when the list is
             // empty.
+            for (int i = this.flpList.Controls.Count - 1; i >= 0; i--)
+            {
+                var ctl = this.flpList.Controls[i];
+                if (ctl is BackupRow)
+                    ctl.Dispose();
+            }
             this.flpList.Controls.Clear();
             if (data.Data.Count == 0)
             {
