@@ -646,8 +646,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 
             this.chkWeightCode.Checked = this.BarScaleProxy.IsWeightCode;
 
-            this.cboFreshAmt.SelectedIndex = Convert.ToInt32(this.BarScaleProxy.AccuracyAmt);
-            this.cboWeight.SelectedIndex = Convert.ToInt32(this.BarScaleProxy.AccuracyWeight);
+            if (Convert.ToInt32(this.BarScaleProxy.AccuracyAmt) < this.cboFreshAmt.Items.Count) this.cboFreshAmt.SelectedIndex = Convert.ToInt32(this.BarScaleProxy.AccuracyAmt);
+            if (Convert.ToInt32(this.BarScaleProxy.AccuracyWeight) < this.cboWeight.Items.Count) this.cboWeight.SelectedIndex = Convert.ToInt32(this.BarScaleProxy.AccuracyWeight);
             this.lblFreshNo.Text = this.BarScaleProxy.BarCodePrefix;
         }
         #endregion
@@ -774,7 +774,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             }
             finally
             {
-                string[] column = new string[_shortStr.Length + 1];
+                string[] column = new string[_shortStr.Length];
                 
                 for (int i = 0; i < _shortStr.Length; i++)
                 {
@@ -809,7 +809,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             }
             finally
             {
-                string[] column = new string[_shortStr.Length + 1];
+                string[] column = new string[_shortStr.Length];
 
                 for (int i = 0; i < _shortStr.Length; i++)
                 {
