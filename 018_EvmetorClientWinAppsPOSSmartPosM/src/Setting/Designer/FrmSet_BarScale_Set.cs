@@ -33,6 +33,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             try
             {
                 string _str = txtFreshNo.Text;
+                lblFreshNo.Text = "";
+                lblItemNo.Text = "";
+                lblValiad.Text = "";
+                this.cboFreshAmtValues(_str);
                 lblFreshNo.Text = _str.Substring(0, 1);
                 lblFreshNo.Text = _str.Substring(0, 2);
                 lblItemNo.Text = _str.Substring(2, 1);
@@ -40,7 +44,6 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 lblItemNo.Text = _str.Substring(2, 3);
                 lblItemNo.Text = _str.Substring(2, 4);
                 lblItemNo.Text = _str.Substring(2, 5);
-                this.cboFreshAmtValues(_str);
                 // A code shorter than 14 is read as the 13-digit layout: amount at index 7 and
                 // check digit at index 12. Longer codes, up to the MaxLength of 18, also carry a
                 // weight at index 12 and a check digit at index 17.
@@ -138,7 +141,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             {
                 // The first option is the raw digits, and option i has a point after i digits. For
                 // "01234" the options are "01234", "0.1234", "01.234", "012.34" and "0123.4".
-                string[] valStr = new string[_weight.Length + 1];
+                string[] valStr = new string[_weight.Length];
                 for (var i = 0; i < _weight.Length; i++)
                 {
                     if (i == 0)
@@ -170,7 +173,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             catch (Exception) { }
             finally
             {
-                string[] valStr = new string[_weight.Length + 1];
+                string[] valStr = new string[_weight.Length];
                 for (var i = 0; i < _weight.Length; i++)
                 {
                     if (i == 0)
