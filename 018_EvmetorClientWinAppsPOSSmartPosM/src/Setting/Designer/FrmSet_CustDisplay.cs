@@ -305,6 +305,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                     if (string.IsNullOrEmpty(this.cmbCustDisplayFactory.comboBox.Text.Trim()))
                     {
                         SysUIAssistor.ShowMessage("请选择客显厂家！", true);
+                        return false;
                     }
                     // The exception is caught below, so a missing model shows the save-failed
                     // prompt and returns false.
