@@ -108,6 +108,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 }
                 e.Graphics.DrawString(tabControl1.TabPages[i].Text, font, titleForeBrush, tabimg, f);
             }
+            tabRenbenorImg.Dispose();
+            f.Dispose();
+            titleBackBrush.Dispose();
+            titleForeBrush.Dispose();
+            pen.Dispose();
+            focusColor.Dispose();
         }
 
         #region 同步操作数值
@@ -517,6 +523,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             Rectangle gbRectangle = new Rectangle(0, 0, returnImg.Width, returnImg.Height);
             g.FillRectangle(brush, gbRectangle);
             g.DrawImage(returnImg, gbRectangle, 0, 0, returnImg.Width, returnImg.Height, GraphicsUnit.Pixel);
+            g.Dispose();
+            brush.Dispose();
             //返回一个背景Image
             return returnImg;
         }
