@@ -246,7 +246,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
 
                     default:
                         SysUIAssistor.ShowPrompt("测试", "程序异常，获取POS值转换无法找到对应");
-                        break;
+                        return;
                 }
                 SysUIAssistor.ShowPrompt("测试", msg);
             }
