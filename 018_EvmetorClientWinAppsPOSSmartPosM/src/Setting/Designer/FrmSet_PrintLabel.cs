@@ -732,8 +732,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 for (int j = 0, max = allList.Count; j < max; j++)
                 {
                     var row = allList[j];
-                    if (!row.Check) continue;
-                    switch (row.Name)
+                    if (!row.Check && (j < max - 1 || string.IsNullOrEmpty(tempString))) continue;
+                    switch (row.Check ? row.Name : string.Empty)
                     {
                         case "名称":
                             {
@@ -856,7 +856,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                     // Text builds up across rows until a checked row with Wrap set and non-empty
                     // text, or the last row, flushes it. Fields in rows without Wrap therefore
                     // join onto the same printed line as the next field. An unchecked row hits the
-                    // continue above and never reaches this check.
+                    // continue above, unless it is the last row with text still pending, and it adds
+                    // no text of its own.
                     if (j >= max - 1 ||
                         (!string.IsNullOrEmpty(tempString) && row.Wrap))
                     {
@@ -881,6 +882,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                         // (int)(20 / 400 * 200) = 10 characters per chunk. The zero-width guard
                         // keeps the division finite.
                         var checkLength = (int)(tempString_1.Length / fontWidth * rowWidth);
+                        if (checkLength < 1)
+                            checkLength = 1;
 
                         #region for写入
                         do
