@@ -148,7 +148,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                     _data = new SelectItemData()
                     {
                         Text = "会员名称",
-                        Value = "4",
+                        Value = "5",
                     };
                     _source.Add(_data);
                     break;
