@@ -661,15 +661,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             int fontSize = 9;//基本和小标题文本
             if (baseInfo.thcReceiptTitleFontSize.CurBar.Text == "大")
                 fontSize = 12;
-            e.Graphics.DrawString(printDriver.TextLayout(headAndTail.txtReceiptHeadTitle.Text, headAndTail.ckbIsBillHeadDblWidth.Checked ? 2 : 1, 32, 0), new Font("宋体", fontSize), new SolidBrush(Color.Black), new PointF(0, offSet += 20));
+            Font titleFont = new Font("宋体", fontSize);
+            Font font9 = new Font("宋体", 9);
+            Font font12 = new Font("宋体", 12);
+            SolidBrush blackBrush = new SolidBrush(Color.Black);
+            try
+            {
+            e.Graphics.DrawString(printDriver.TextLayout(headAndTail.txtReceiptHeadTitle.Text, headAndTail.ckbIsBillHeadDblWidth.Checked ? 2 : 1, 32, 0), titleFont, blackBrush, new PointF(0, offSet += 20));
 
-            e.Graphics.DrawString(printDriver.TextLayout("牌号:101", headAndTail.ckbIsBillHeadDblWidth.Checked ? 2 : 1, 32, -1), new Font("宋体", 9), new SolidBrush(Color.Black), new PointF(0, offSet += 15));
-            e.Graphics.DrawString(printDriver.TextLayout("单号:MB888001901010000000001", headAndTail.ckbIsBillHeadDblWidth.Checked ? 2 : 1, 32, -1), new Font("宋体", 9), new SolidBrush(Color.Black), new PointF(0, offSet += 15));
-            e.Graphics.DrawString(printDriver.TextLayout("收银:1001 2019-01-01 00:00:00", headAndTail.ckbIsBillHeadDblWidth.Checked ? 2 : 1, 32, -1), new Font("宋体", 9), new SolidBrush(Color.Black), new PointF(0, offSet += 15));
+            e.Graphics.DrawString(printDriver.TextLayout("牌号:101", headAndTail.ckbIsBillHeadDblWidth.Checked ? 2 : 1, 32, -1), font9, blackBrush, new PointF(0, offSet += 15));
+            e.Graphics.DrawString(printDriver.TextLayout("单号:MB888001901010000000001", headAndTail.ckbIsBillHeadDblWidth.Checked ? 2 : 1, 32, -1), font9, blackBrush, new PointF(0, offSet += 15));
+            e.Graphics.DrawString(printDriver.TextLayout("收银:1001 2019-01-01 00:00:00", headAndTail.ckbIsBillHeadDblWidth.Checked ? 2 : 1, 32, -1), font9, blackBrush, new PointF(0, offSet += 15));
 
-            e.Graphics.DrawString(printDriver.ToDivisionString(), new Font("宋体", 12), new SolidBrush(Color.Black), new PointF(0, offSet += 12));
-            e.Graphics.DrawString(sbLine.ToString(), new Font("宋体", 9), new SolidBrush(Color.Black), new PointF(0, offSet += 12));
-            e.Graphics.DrawString(printDriver.ToDivisionString(), new Font("宋体", 12), new SolidBrush(Color.Black), new PointF(0, offSet += 12));
+            e.Graphics.DrawString(printDriver.ToDivisionString(), font12, blackBrush, new PointF(0, offSet += 12));
+            e.Graphics.DrawString(sbLine.ToString(), font9, blackBrush, new PointF(0, offSet += 12));
+            e.Graphics.DrawString(printDriver.ToDivisionString(), font12, blackBrush, new PointF(0, offSet += 12));
             sbLine = new StringBuilder();
             sbLine.Append(printDriver.TextLayout("香菇回锅肉", 1, headDetail.nudReceiptItemName.Value, -1));
             if (headDetail.ckbReceiptQty.Checked)
@@ -678,11 +684,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 sbLine.Append(printDriver.TextLayout("15.00", 1, headDetail.nudReceiptSalePrice.Value, 1));
             if (headDetail.ckbReceiptCnt.Checked)
                 sbLine.Append(printDriver.TextLayout("15.00", 1, headDetail.nudReceiptCnt.Value, 0));
-            e.Graphics.DrawString(sbLine.ToString(), new Font("宋体", 9), new SolidBrush(Color.Black), new PointF(0, offSet += 12));
+            e.Graphics.DrawString(sbLine.ToString(), font9, blackBrush, new PointF(0, offSet += 12));
 
             sbLine = new StringBuilder();
             sbLine.Append(printDriver.TextLayout("香辣排骨鸡腿咕噜套餐饭", 1, headDetail.nudReceiptItemName.Value, -1));
-            e.Graphics.DrawString(sbLine.ToString(), new Font("宋体", 9), new SolidBrush(Color.Black), new PointF(0, offSet += 12));
+            e.Graphics.DrawString(sbLine.ToString(), font9, blackBrush, new PointF(0, offSet += 12));
             sbLine = new StringBuilder();
             sbLine.Append(printDriver.TextLayout("", 1, headDetail.nudReceiptItemName.Value, -1));
             if (headDetail.ckbReceiptQty.Checked)
@@ -691,7 +697,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 sbLine.Append(printDriver.TextLayout("20.00", 1, headDetail.nudReceiptSalePrice.Value, 1));
             if (headDetail.ckbReceiptCnt.Checked)
                 sbLine.Append(printDriver.TextLayout("20.00", 1, headDetail.nudReceiptCnt.Value, 0));
-            e.Graphics.DrawString(sbLine.ToString(), new Font("宋体", 9), new SolidBrush(Color.Black), new PointF(0, offSet += 12));
+            e.Graphics.DrawString(sbLine.ToString(), font9, blackBrush, new PointF(0, offSet += 12));
 
             sbLine = new StringBuilder();
             sbLine.Append(printDriver.TextLayout("招牌奶茶", 1, headDetail.nudReceiptItemName.Value, -1));
@@ -701,18 +707,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 sbLine.Append(printDriver.TextLayout("1.00", 1, headDetail.nudReceiptSalePrice.Value, 1));
             if (headDetail.ckbReceiptCnt.Checked)
                 sbLine.Append(printDriver.TextLayout("2.00", 1, headDetail.nudReceiptCnt.Value, 0));
-            e.Graphics.DrawString(sbLine.ToString(), new Font("宋体", 9), new SolidBrush(Color.Black), new PointF(0, offSet += 12));
+            e.Graphics.DrawString(sbLine.ToString(), font9, blackBrush, new PointF(0, offSet += 12));
 
-            e.Graphics.DrawString(printDriver.ToDivisionString(), new Font("宋体", 12), new SolidBrush(Color.Black), new PointF(0, offSet += 12));
+            e.Graphics.DrawString(printDriver.ToDivisionString(), font12, blackBrush, new PointF(0, offSet += 12));
             sbLine = new StringBuilder();
             sbLine.Append(printDriver.TextLayout("合计金额:", 1, headDetail.nudReceiptItemName.Value, -1));
             if (headDetail.ckbReceiptQty.Checked)//增加判断，提高明细列数的显示精度
                 sbLine.Append(printDriver.TextLayout("", 1, headDetail.nudReceiptQty.Value, -1));
             if (headDetail.ckbReceiptSalePrice.Checked)//增加判断，提高明细列数的显示精度
                 sbLine.Append(printDriver.TextLayout("", 1, headDetail.nudReceiptSalePrice.Value, 1));
-            if (headDetail.ckbReceiptQty.Checked)//增加判断，提高明细列数的显示精度
+            if (headDetail.ckbReceiptCnt.Checked)//增加判断，提高明细列数的显示精度
                 sbLine.Append(printDriver.TextLayout("1.00", 1, headDetail.nudReceiptCnt.Value, 1));
-            e.Graphics.DrawString(sbLine.ToString(), new Font("宋体", 9), new SolidBrush(Color.Black), new PointF(0, offSet += 12));
+            e.Graphics.DrawString(sbLine.ToString(), font9, blackBrush, new PointF(0, offSet += 12));
 
             sbLine = new StringBuilder();
             sbLine.Append(printDriver.TextLayout("折扣金额:", 1, headDetail.nudReceiptItemName.Value, -1));
@@ -720,9 +726,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 sbLine.Append(printDriver.TextLayout("", 1, headDetail.nudReceiptQty.Value, -1));
             if (headDetail.ckbReceiptSalePrice.Checked)//增加判断，提高明细列数的显示精度
                 sbLine.Append(printDriver.TextLayout("", 1, headDetail.nudReceiptSalePrice.Value, 1));
-            if (headDetail.ckbReceiptQty.Checked)//增加判断，提高明细列数的显示精度
+            if (headDetail.ckbReceiptCnt.Checked)//增加判断，提高明细列数的显示精度
                 sbLine.Append(printDriver.TextLayout("1.00", 1, headDetail.nudReceiptCnt.Value, 1));
-            e.Graphics.DrawString(sbLine.ToString(), new Font("宋体", 9), new SolidBrush(Color.Black), new PointF(0, offSet += 12));
+            e.Graphics.DrawString(sbLine.ToString(), font9, blackBrush, new PointF(0, offSet += 12));
 
             sbLine = new StringBuilder();
             sbLine.Append(printDriver.TextLayout("应付金额:", 1, headDetail.nudReceiptItemName.Value, -1));
@@ -731,11 +737,21 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             if (headDetail.ckbReceiptSalePrice.Checked)//增加判断，提高明细列数的显示精度
                 sbLine.Append(printDriver.TextLayout("", 1, headDetail.nudReceiptSalePrice.Value, 1));
             sbLine.Append(printDriver.TextLayout("1.00", 1, headDetail.nudReceiptCnt.Value, 0));
-            e.Graphics.DrawString(sbLine.ToString(), new Font("宋体", 9), new SolidBrush(Color.Black), new PointF(0, offSet += 12));
+            e.Graphics.DrawString(sbLine.ToString(), font9, blackBrush, new PointF(0, offSet += 12));
 
             //支付
-            e.Graphics.DrawString(printDriver.ToDivisionString(), new Font("宋体", 12), new SolidBrush(Color.Black), new PointF(0, offSet += 12));
+            e.Graphics.DrawString(printDriver.ToDivisionString(), font12, blackBrush, new PointF(0, offSet += 12));
+            sbLine = new StringBuilder();
             sbLine.Append(printDriver.TextLayout("现金￥1.00", 1, headDetail.nudReceiptItemName.Value, 1));
+            e.Graphics.DrawString(sbLine.ToString(), font9, blackBrush, new PointF(0, offSet += 12));
+            }
+            finally
+            {
+                titleFont.Dispose();
+                font9.Dispose();
+                font12.Dispose();
+                blackBrush.Dispose();
+            }
             #endregion
 
         }
@@ -772,7 +788,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
         private void lsbBillViewMain_DrawItem(object sender, DrawItemEventArgs e)
         {
             Graphics g = e.Graphics;
-            Font ft = new Font("宋体", 9);  //指定字体
+            Font defaultFont = new Font("宋体", 9);
+            Font ft = defaultFont;  //指定字体
+            try
+            {
             // Plain strings are drawn in the default 9 pt font and never add height.
             // PrintTicketTool items carry their own font and may add height.
             if (lsbBillViewMain.Items[e.Index] is PrintTicketTool)
@@ -802,7 +821,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                     int tool_height = (int)g.MeasureString(printTicketTool.Value, ft).Height;
                     // The same text is measured again in the default 9 pt font. The difference
                     // between the two heights is the extra space this row needs.
-                    int default_height = (int)g.MeasureString(printTicketTool.Value, new Font("宋体", 9)).Height;//取默认高度来作为界面字符间距计算
+                    int default_height = (int)g.MeasureString(printTicketTool.Value, defaultFont).Height;//取默认高度来作为界面字符间距计算
                     // Rows are drawn in fixed slots of ItemHeight. A row in a larger font would
                     // overlap the next one, so every row is pushed down by the extra height that
                     // earlier taller rows have built up in lsbReceiptViewHeight.
@@ -830,6 +849,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             {
                 lsbReceiptViewHeight = 0;
             }
+            }
+            finally
+            {
+                if (ft != defaultFont)
+                    ft.Dispose();
+                defaultFont.Dispose();
+            }
         }
 
         /// <summary>
@@ -840,6 +866,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             // The preview is built only from the values held in printTicketProxy, never from the
             // tab controls, so edits show up here only after SaveData has copied them into the
             // proxy and called PreViewPrint again.
+            bool updating = false;
             try
             {
                 Evmetor.Client.WinApps.POS.SmartPosPro.LocalMode.Sale.SaleOrder.SaleOrderData _saleOrderData = TestSaleOrderData();
@@ -867,6 +894,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 // BeginUpdate stops the list from repainting while it is cleared and refilled;
                 // EndUpdate below lets it repaint once.
                 lsbBillViewMain.BeginUpdate();
+                updating = true;
                 lsbBillViewMain.Items.Clear();
                 // One "-" line is added per unit of BillHeadLine; zero or less adds none. The
                 // footer adds empty lines in the same way.
@@ -1054,11 +1082,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 #endregion
 
                 lsbBillViewMain.EndUpdate();
+                updating = false;
             }
             catch (Exception ex)
             {
-                // Any exception is only logged, so the list keeps whatever rows were added before
-                // the failure.
+                // Any exception is logged and painting is turned back on, so the list keeps
+                // whatever rows were added before the failure.
+                if (updating)
+                    lsbBillViewMain.EndUpdate();
                 Evmetor.Client.WinApps.POS.SmartLog.GLog.Instance.WriteLog("error from FrmSet_PrintTicket.RePrintView():" + ex.Message, GLogEnum.ErrorLog);
             }
         }
