@@ -308,7 +308,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
                 }
                 catch (Exception ex)
                 {
-                    System.Windows.Forms.MessageBox.Show("取重失败", ex.Message);
+                    System.Windows.Forms.MessageBox.Show(ex.Message, "取重失败");
                 }
             }
 		}
