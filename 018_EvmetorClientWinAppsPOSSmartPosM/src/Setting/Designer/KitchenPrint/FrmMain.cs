@@ -55,9 +55,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             _kitchenPrintProxy.GetTemplate(0);
             _isPrint = _kitchenPrintProxy.Enable;
             // Setting chkTotalDish.Checked raises CheckedChanged, which is wired to btn_Click.
-            // When the stored value differs from the designer default, the master-POS check and
-            // RefreshUI run during binding.
+            // The handler is detached while the stored value is bound, so the master-POS check
+            // and RefreshUI do not run during binding.
+            this.chkTotalDish.CheckedChanged -= this.btn_Click;
             this.chkTotalDish.Checked = _kitchenPrintProxy.IsPrintTotalDishBill;
+            this.chkTotalDish.CheckedChanged += this.btn_Click;
             this.chkPrintAmount.Checked = _kitchenPrintProxy.IsPrintAmount;
             this.chkMergeSameItemKit.Checked = _kitchenPrintProxy.IsMergeSameItemKit;
             this.chkItemKit.Checked = _kitchenPrintProxy.IsSameItemKit;
@@ -794,6 +796,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
             if (kitPrintSchemesData == null) {
                 return;
             }
+            if (!this.m_sQLiteSyncSaleProxy.IsMasterPos) {
+                SysUIAssistor.ShowPrompt("副收银禁止厨打设置", string.Empty);
+                return;
+            }
             // The test print goes through Save first. Invalid address or port input, or a
             // BatchUpdate error, stops it before anything is printed.
             if (!this.Save()) {
@@ -848,9 +854,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.KitchenPr
 
             FrmDetail frmDetail = new FrmDetail(this._kitchenPrintProxy);
             frmDetail.Caption = "厨打单";
-            frmDetail.BringToFront();
 
             this.Controls.Add(frmDetail);
+            frmDetail.BringToFront();
             frmDetail.Show();
         }
         /// <summary>
