@@ -71,6 +71,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer
             // 设置父控件为picMian
             picCancel.Parent = picMian;
             picCancel.MouseEnter += new EventHandler(this.picCancel_MouseEnter);
+            picCancel.MouseLeave += new EventHandler(this.picMian_MouseLeave);
             picCancel.Click += new EventHandler(this.picCancel_Click);
         }
 
