@@ -354,9 +354,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTick
             if (_byteLength < bytesOriString.Length)
             {
                 byte[] bytesNewString = new byte[_byteLength];
-                Array.Copy(bytesOriString, (bytesOriString.Length - _byteLength - 1), bytesNewString, 0, _byteLength);
+                Array.Copy(bytesOriString, (bytesOriString.Length - _byteLength), bytesNewString, 0, _byteLength);
                 string sNewString = _encoding.GetString(bytesNewString);
-                sNewString = sNewString.Substring(0, (sNewString.Length - 1));
+                sNewString = sNewString.Substring(1);
                 sb.Append(sNewString);
             }
             else
@@ -561,6 +561,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTick
             SizeF newTextWith = g.MeasureString(encoding, newFont);//获取指定汉字和字体的宽度
 
             float chinesedis = textwith.Width - newTextWith.Width;//获取加粗的宽度
+            newFont.Dispose();
+            g.Dispose();
             // The pad count is the free bytes minus each byte's extra width in millimetres over
             // the 9pt font. For a 30-byte column, text of 10 bytes and a font 0.3 mm wider, that
             // is (int)(30 - 10 - 3 + 0.5) = 17.
@@ -663,15 +665,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.PrintTick
                     byte[] mybytes = new byte[mlen];
                     if (_encoding.GetByteCount(s1) > mlen)
                     {
-                        Array.Copy(bytes, i * mlen, mybytes, 0, mlen);
+                        Array.Copy(_encoding.GetBytes(s1), 0, mybytes, 0, mlen);
                         linestr = _encoding.GetString(mybytes);
                         //判断是否出现乱字符 就是中文
                         if (linestr.Substring(linestr.Length - 1) == "?")
                         {
                             // A trailing "?" marks a two-byte character cut in half. The half is
-                            // dropped and one character from the text is appended in its place.
+                            // dropped and one character from the remaining text is appended in its place.
                             linestr = linestr.Substring(0, linestr.Length - 1);
-                            linestr += text.Substring(linestr.Length, 1);
+                            linestr += s1.Substring(linestr.Length, 1);
                         }
                         s1 = s1.Substring(linestr.Length, (s1.Length - linestr.Length));
                         sb.Append(linestr + "\r\n");
