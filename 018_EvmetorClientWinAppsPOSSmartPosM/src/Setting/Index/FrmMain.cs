@@ -110,6 +110,11 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Index
                     return;
                 }
             }
+            if (frmHome != null)
+            {
+                this.Controls.Remove(frmHome);
+                frmHome.Dispose();
+            }
             InitFace();
         }
         /// <summary>
