@@ -49,6 +49,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
         {
             base.OnLoad(e);
             InitData();
+            if (this.DialogResult == DialogResult.Cancel)
+            {
+                return;
+            }
             InitFace();
         }
 
@@ -180,6 +184,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.CookBook
             if (!string.IsNullOrEmpty(_orderResult.ErrMessage))
             {
                 SysUIAssistor.ShowPrompt("初始化订单数据失败", _orderResult.ErrMessage);
+                this.DialogResult = DialogResult.Cancel;
                 return;
             }
             _orderResult.Data.FromType = SaleOrder.FromType;
