@@ -23,6 +23,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.ReturnI
         SummaryPanel summary;
 
         /// <summary>
+        /// 单元格字体（只创建一次）
+        /// </summary>
+        Font m_operFont;
+        Font m_moneyFont;
+
+        /// <summary>
         /// 是否退菜估清模式
         /// </summary>
         bool m_isRefundMode = false;
@@ -98,14 +104,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.ReturnI
             switch (column.Name)
             {
                 case "OperDate":
-                case "OperName":
-                    e.CellStyle.Font = new Font(e.CellStyle.Font.FontFamily, 10);
+                case "OperCode":
+                    if (m_operFont == null) m_operFont = new Font(e.CellStyle.Font.FontFamily, 10);
+                    e.CellStyle.Font = m_operFont;
                     break;
                 case "SaleMoney":
                     // Selection colour is set as well, so the amount keeps its colour when the row
                     // is selected.
                     e.CellStyle.ForeColor = e.CellStyle.SelectionForeColor = Color.FromArgb(255, 100, 89);
-                    e.CellStyle.Font = new Font(e.CellStyle.Font.FontFamily, 11, FontStyle.Bold);
+                    if (m_moneyFont == null) m_moneyFont = new Font(e.CellStyle.Font.FontFamily, 11, FontStyle.Bold);
+                    e.CellStyle.Font = m_moneyFont;
                     break;
             }
         }
