@@ -277,9 +277,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.SaleInf
                 _dataItem.ReturnAbleQty = _returnAblenQty;
                 foreach (SaleItemData _child in _dataItem.ChildItems)
                 {
-                    // Children grow by PackageQuantity per package. Example: 3 packages with
-                    // PackageQuantity 2 adds 6.
-                    _child.ReturnAbleQty += _child.ItemData.PackageQuantity * _returnAblenQty;
+                    // Children are set to PackageQuantity per package. Example: 3 packages with
+                    // PackageQuantity 2 gives 6.
+                    _child.ReturnAbleQty = _child.ItemData.PackageQuantity * _returnAblenQty;
                 }
             }
         }
@@ -594,7 +594,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.SaleInf
                     break;
                 case "ItemName":
                     _returnStr = _defaultData.ToString();
-                    AttachPropertyItemData _spec = rowData.AttachPropertyItemList.Find(f => f.PropertyCode == "spec");
+                    AttachPropertyItemData _spec = attachProperty ? rowData.AttachPropertyItemList.Find(f => f.PropertyCode == "spec") : null;
                     if (_spec != null && !string.IsNullOrEmpty(_returnStr))
                     {
                         _returnStr += "(" + _spec.PropertyItemName + ")";
@@ -709,7 +709,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.SaleInf
             // banner, less 18. Example: a grid of 100 plus a banner of 126 gives 208.
             int getHeight = this.dg.GetFitHeight(0) + this.bannerBottom.Height;
             this.dg.Parent.Height = this.dg.GetFitHeight(1);
-            this.Parent.Height = getHeight < 160 ? 160 : getHeight - 18;
+            this.Parent.Height = getHeight - 18 < 160 ? 160 : getHeight - 18;
         }
 
         /// <summary>
