@@ -107,8 +107,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.SaleInf
             this.txtPayAmount.Text = payAmount.ToString("0.##");
             txtPayAmount.Tag = payAmount;
 
-            // A summary of exactly 28 characters also gets "...". An empty summary leaves the
-            // label's text unchanged.
+            // A summary of exactly 28 characters also gets "...". An empty summary clears the
+            // label's text.
             if (paySummary.Length >= 28)
             {
                 paySummary = paySummary.Substring(0, 28) + "...";
@@ -116,6 +116,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.SaleInf
             if (!string.IsNullOrEmpty(paySummary))
             {
                 this.lblPaySummary.Text = "(" + paySummary + ")";
+            }
+            else
+            {
+                this.lblPaySummary.Text = "";
             }
 
             this.ResetHeight();
@@ -151,6 +155,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.Child.SaleInf
 
             if (this.txtDiscountAmount.Tag != null && decimal.Parse(txtDiscountAmount.Tag.ToString()) != 0)
             {
+                height += 30;
                 this.trDiscount.Visible = true;
                 this.trDiscount.BringToFront();
             }
