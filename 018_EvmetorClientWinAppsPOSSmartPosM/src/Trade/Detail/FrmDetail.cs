@@ -144,7 +144,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
         /// </summary>
         public void PrintOrder()
         {
-            SaleOrderData _order = processor.Bean.OrderData;
+            SaleOrderData _order = Serial.Copy(processor.Bean.OrderData) as SaleOrderData;
 
             try
             {
@@ -684,7 +684,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
             {
                 GLog.Instance.WriteLog(_localRet2.ErrMessage, GLogEnum.System);
 
-                if (!_result)
+                if (_result)
                 {
                     SysUIAssistor.ShowPromptWithOffset("退菜数据保存在本地失败,");
                 }
@@ -741,7 +741,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
 
 
             //记录整单或者部分退
-            if (processor.Bean.OrderData.ItemList.Count == _returnOrder.ItemList.Count && _leftQuantity - _returnQuantity == 0 || _isPart == false)//整单退
+            if (processor.Bean.OrderData.ItemList.Count == _returnOrder.ItemList.Count && _leftQuantity + _returnQuantity == 0 || _isPart == false)//整单退
             {
                 // SaleAmount is negative on a return, so it is negated to log a positive figure.
                 // The "#.##" format prints an empty string for zero.
@@ -852,8 +852,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                                 else if (_result1 == DialogResult.No)
                                 {
                                     // The retry reruns every pay line from the start with
-                                    // _returnPayByRmb false. Lines already processed in the
-                                    // earlier pass have had their amounts negated in place.
+                                    // _returnPayByRmb false. Offset lines processed in the
+                                    // earlier pass are restored first; refund lines stay negated.
+                                    RestoreOffsetPays(_data, _payitemsres);
                                     return FullRefund(_data, false); //再试一次
                                 }
                                 else if (_result1 == DialogResult.Cancel)
@@ -871,6 +872,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                             if (!string.IsNullOrEmpty(result.ErrMessage))
                             {
                                 SysUIAssistor.ShowPrompt(returnname + "退款失败", result.ErrMessage, 0, 0, 0, null, false);
+                                return false;
                             }
 
                             if (result.Data.DialogResult == DialogResult.Cancel)
@@ -884,6 +886,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                                 }
                                 else if (_result1 == DialogResult.No)
                                 {
+                                    RestoreOffsetPays(_data, _payitemsres);
                                     return FullRefund(_data, false);//再试一次
                                 }
                                 else if (_result1 == DialogResult.Cancel)
@@ -916,6 +919,18 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
             _data.PayList = _payitemsres;
 
             return true;
+        }
+
+        /// <summary>
+        /// Puts already reversed offset lines back to their original sign and amount.
+        /// </summary>
+        private void RestoreOffsetPays(SaleOrderData _data, List<PayItemData> _payitems)
+        {
+            foreach (PayItemData _offset in _payitems.Where(p => p.PayAction == PayAction.pay))
+            {
+                _offset.PayAmount = -_offset.PayAmount;
+                _data.SaleAmount -= _offset.PayAmount;
+            }
         }
 
         /// <summary>
@@ -973,14 +988,16 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                 // plus 3 now against 5 sold gives a match.
                 if (_data.ReturnInfoList.Sum(y => Math.Abs(y.Quantity)) + _data.ItemList.Sum(y => Math.Abs(y.ReturnAbleQty)) == _data1.ItemList.Sum(y => Math.Abs(y.SaleQuantity)))
                 {
-                    _data.SaleAmount += offsetPay.FirstOrDefault().PayAmount;
-                    var sourceOffset = offsetPay.FirstOrDefault();
+                    foreach (var sourceOffset in offsetPay)
+                    {
+                        _data.SaleAmount += sourceOffset.PayAmount;
 
-                    sourceOffset.PayAmount = -sourceOffset.PayAmount;
-                    sourceOffset.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
-                    sourceOffset.BranchId = SysEnvironment.LoginData.OperatorData.BranchId;
-                    sourceOffset.PayMode.PayModeId = sourceOffset.PayId;
-                    _payitemsres.Add(sourceOffset);
+                        sourceOffset.PayAmount = -sourceOffset.PayAmount;
+                        sourceOffset.TenantId = SysEnvironment.LoginData.OperatorData.TenantId;
+                        sourceOffset.BranchId = SysEnvironment.LoginData.OperatorData.BranchId;
+                        sourceOffset.PayMode.PayModeId = sourceOffset.PayId;
+                        _payitemsres.Add(sourceOffset);
+                    }
                 }
             }
             #endregion
@@ -1017,7 +1034,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail
                     else if (_result1 == DialogResult.No)
                     {
                         // The retry calls PartialRefund again on the same data. Offsets reversed
-                        // in this pass are not restored before it runs.
+                        // in this pass are restored before it runs.
+                        RestoreOffsetPays(_data, _payitemsres);
                         return this.PartialRefund(_data);
                     }
                     else if (_result1 == DialogResult.Cancel)
