@@ -25,13 +25,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.ReturnCause
         private void textBox_textChanged(object sender, EventArgs e)
         {
             int length = this.txtDescription.TextBox.Text.Length;
-            // Reaching 50 cuts the text to 49 characters and moves the caret to the end; setting
+            // Exceeding 50 cuts the text to 50 characters and moves the caret to the end; setting
             // Text re-enters this handler.
-            if (length >= 50)
+            if (length > 50)
             {
                 txtLeftWorkCount.ForeColor = Color.Red;
-                this.txtDescription.TextBox.Text = this.txtDescription.TextBox.Text.Substring(0, 49);
-                this.txtDescription.TextBox.Select(49, length - 1);
+                this.txtDescription.TextBox.Text = this.txtDescription.TextBox.Text.Substring(0, 50);
+                this.txtDescription.TextBox.Select(50, length - 1);
+                length = this.txtDescription.TextBox.Text.Length;
             }
             else if (length > 40)
             {
@@ -56,8 +57,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade.Detail.ReturnCause
         {
             if (sender is CSharpCustomPanelControl.CustomPanel)
             {
-                // A chip that makes the total exactly 50 is still appended, and the text-changed
-                // handler then cuts it to 49.
+                // A chip that makes the total exactly 50 is still appended.
                 if(this.txtDescription.Text.Length + (sender as CSharpCustomPanelControl.CustomPanel).MyText.Length > 50)
                 {
                     return;
