@@ -41,6 +41,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
         private PaginationResult<List<SaleOrderData>> m_pageResult = new PaginationResult<List<SaleOrderData>>();
 
         FrmMainProcessor processor = null;
+        private Font m_smallFont = null;
+        private Font m_iconFont = null;
+        private Font m_tipBoldFont = null;
+        private Font m_tipRegularFont = null;
 
         public FrmMain()
         {
@@ -51,6 +55,13 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
             // Created after InitializeComponent, so the processor receives a form whose controls
             // already exist.
             this.processor = new FrmMainProcessor(this);
+            this.Disposed += (s, ev) =>
+            {
+                if (m_smallFont != null) m_smallFont.Dispose();
+                if (m_iconFont != null) m_iconFont.Dispose();
+                if (m_tipBoldFont != null) m_tipBoldFont.Dispose();
+                if (m_tipRegularFont != null) m_tipRegularFont.Dispose();
+            };
         }
 
         #region 属性
@@ -206,7 +217,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
                         payMode = payMode.Substring(0, 10) + "\r\n" + payMode.Substring(10);
                         // Keeps the family name of the cell font but builds a regular-style font
                         // at size 10 for the two-line text.
-                        e.CellStyle.Font = new Font(e.CellStyle.Font.Name, 10);//缩小字体
+                        e.CellStyle.Font = m_smallFont ?? (m_smallFont = new Font(e.CellStyle.Font.Name, 10));//缩小字体
                     }
                     e.Value = payMode;
                     break;
@@ -597,7 +608,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
 
         private void SetCellIcon(string _colName, DataGridViewCell _cell, SaleOrderData _data)
         {
-            var font = new Font("微软雅黑", 12, FontStyle.Bold);
+            var font = m_iconFont ?? (m_iconFont = new Font("微软雅黑", 12, FontStyle.Bold));
             Image img = null;
             switch (_colName)
             {
@@ -616,7 +627,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
                     // status gets the gray "已传" badge.
                     if (_data.UploadStatus == UploadState.NoUpload)
                     {
-                        item.Font = new Font(this.dg.Font.FontFamily, 10, FontStyle.Bold);
+                        item.Font = m_tipBoldFont ?? (m_tipBoldFont = new Font(this.dg.Font.FontFamily, 10, FontStyle.Bold));
                         item.BorderColor = Color.FromArgb(255, 102, 0);
                         item.ForeColor = Color.White;
                         item.BackColor = Color.FromArgb(255, 102, 0);
@@ -624,7 +635,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
                     }
                     else
                     {
-                        item.Font = new Font(this.dg.Font.FontFamily, 10, FontStyle.Regular);
+                        item.Font = m_tipRegularFont ?? (m_tipRegularFont = new Font(this.dg.Font.FontFamily, 10, FontStyle.Regular));
                         item.BorderColor = Color.Silver;
                         item.ForeColor = Color.Gray;
                         item.BackColor = Color.FromArgb(225, 225, 225);
