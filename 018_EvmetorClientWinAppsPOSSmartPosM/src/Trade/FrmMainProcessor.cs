@@ -134,6 +134,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
                         result = this.Proxy.SelectOffline(offlineQuery);
                         if (!string.IsNullOrEmpty(result.ErrMessage))
                         {
+                            SysUIAssistor.HideMessage(this.Face, true);
                             SysUIAssistor.ShowPrompt("查询异常", result.ErrMessage);
                             return;
                         }
@@ -154,11 +155,12 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
                     result = this.Proxy.SelectOffline(offlineQuery);
                     if (!string.IsNullOrEmpty(result.ErrMessage))
                     {
+                        SysUIAssistor.HideMessage(this.Face, true);
                         SysUIAssistor.ShowPrompt("查询异常", result.ErrMessage);
                         return;
                     }
                 }
-                // Reached only on success; the early returns above leave the busy message shown.
+                // Reached only on success; the early returns above hide the busy message themselves.
                 SysUIAssistor.HideMessage(this.Face, true);
                 var _mergerOrders = mergerResult?.Data;
                 List<SaleOrderData> _orders = OrdersToFilter(result.Data, _mergerOrders);
@@ -278,8 +280,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
             }
             if (!string.IsNullOrEmpty(this.Face.txtSeachContent.Text))
             {
-                // This reads SelectedValue, while GetParameters reads SelectedText, so the two
-                // queries can choose the table or bill field differently for the same input.
+                // This reads SelectedValue, as GetParameters does, so both queries choose the
+                // table or bill field the same way for the same input.
                 if ((this.Face.cmbSeachType.comboBox as ComboBox).SelectedValue.Equals("按桌牌号"))
                 {
                     query.CardNo = this.Face.txtSeachContent.Text;
@@ -327,7 +329,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Trade
             {
                 // Unlike the offline query, which fills BillNo, the search text goes to OrderNo
                 // here.
-                if ((this.Face.cmbSeachType.comboBox as ComboBox).SelectedText.Equals("按桌牌号"))
+                if ((this.Face.cmbSeachType.comboBox as ComboBox).SelectedValue.Equals("按桌牌号"))
                 {
                     query.CardNo = this.Face.txtSeachContent.Text;
                 }
