@@ -60,10 +60,15 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Bottom
             {
                 SystemParmProxy.SetValue("ckICateSalePrintOpen", "Y");
             }
+            if (SystemParmProxy.GetValue("ckICategoryPrintOpen") == null)
+            {
+                SystemParmProxy.SetValue("ckICategoryPrintOpen", "Y");
+            }
             
                 
             cklHandoverPrint.Checked = SystemParmProxy.GetValue("cklHandoverPrintOpen").KeyValue == "Y";
             ckICateSalePrint.Checked = SystemParmProxy.GetValue("ckICateSalePrintOpen").KeyValue == "Y";
+            ckICategoryPrint.Checked = SystemParmProxy.GetValue("ckICategoryPrintOpen").KeyValue == "Y";
 
         }
 
