@@ -226,7 +226,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift
                         // exception returns before this point, so the handover can be repeated.
                         // The format written here is what DateTime.Parse and Convert.ToDateTime
                         // read back.
-                        SystemParmProxy.SetValue("TransferShiftTime_" + SysEnvironment.LoginData.OperatorData.UserId, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                        SystemParmProxy.SetValue("TransferShiftTime_" + SysEnvironment.LoginData.OperatorData.UserId, (header.ToDate < DateTime.Now ? header.ToDate : DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss"));
                         SysUIAssistor.ShowPromptWithOffset("交班成功！");
                         // Handover stays disabled until ReloadData; only reprint is offered
                         // meanwhile.
