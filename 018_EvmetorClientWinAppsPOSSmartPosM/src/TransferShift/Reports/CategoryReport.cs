@@ -433,6 +433,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
                     // give "3|12".
                     m_defaultPrintItems = String.Join("|", checkids);
                 }
+                else
+                {
+                    m_defaultPrintItems = "none";
+                }
             }
             dg.Refresh();
 
