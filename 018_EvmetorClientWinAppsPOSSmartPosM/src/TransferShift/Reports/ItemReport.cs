@@ -375,6 +375,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.TransferShift.Reports
                     // '|'.
                     m_defaultPrintItems = string.Join("|", printedItems);
                 }
+                else
+                {
+                    m_defaultPrintItems = "none";
+                }
             }
             dg.Refresh();
         }
