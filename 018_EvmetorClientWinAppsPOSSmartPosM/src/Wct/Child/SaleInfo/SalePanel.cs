@@ -139,7 +139,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.Child.SaleInfo
                 SaleItemData _saleItem = row.DataBoundItem as SaleItemData;
                 // Only top-level rows with something to return are taken; child rows reach the
                 // order through their parent's ChildItems, not as entries of their own.
-                if (_saleItem.ReturnAbleQty > 0 && _saleItem.Owner == null)
+                if (_saleItem != null && _saleItem.ReturnAbleQty > 0 && _saleItem.Owner == null)
                 {
                     // A parent with children goes in once per returned unit, each entry worth -1.
                     // The same object is added each time, so every entry shares one quantity and
@@ -427,7 +427,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.Child.SaleInfo
             // gives 282. This needs the panel to already sit inside a parent.
             int h1 = dg.GetFitHeight(0);
             this.dg.Parent.Height = dg.GetFitHeight(1);
-            this.Parent.Height = h1 < 160 ? 160 : h1 - 18;
+            this.Parent.Height = h1 - 18 < 160 ? 160 : h1 - 18;
         }
 
         void AddQuantity()
@@ -440,7 +440,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.Child.SaleInfo
             SaleItemData _rowData = dg.CurrentRow.DataBoundItem as SaleItemData;
             // Stops when nothing is left after earlier returns, meaning SaleQuantity equals
             // ReturnQuantity.
-            if (_rowData.ReturnQuantity - _rowData.SaleQuantity == 0)
+            if (_rowData == null || _rowData.ReturnQuantity - _rowData.SaleQuantity == 0)
             {
                 return;
             }
@@ -471,7 +471,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.Child.SaleInfo
 
             // The count floors at zero. Children drop by the same package step so they stay in
             // proportion to the parent.
-            if (_rowData.ReturnAbleQty > 0)
+            if (_rowData != null && _rowData.ReturnAbleQty > 0)
             {
                 _rowData.ReturnAbleQty -= 1;
                 foreach (SaleItemData item in _rowData.ChildItems)
