@@ -33,8 +33,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Wct.ComfirmOrder.EditBrows
             // offset recorded on mouse down.
             if (e.Button == MouseButtons.Left)
             {
-                this.Top = MousePosition.Y - mousePoint.Y + 13;
-                this.Left = MousePosition.X - mousePoint.X + 13;
+                this.Top = MousePosition.Y - mousePoint.Y;
+                this.Left = MousePosition.X - mousePoint.X;
             }
         }
 
