@@ -52,7 +52,8 @@ namespace MellaFen.Client.PrintDriver.Channel
             m_listPrint = JsonConvert.DeserializeObject<List<PrintOutContentLable>>(JsonConvert.SerializeObject(listPrint));
             try
             {
-                PrintDocument docPrint = new PrintDocument();
+                using (PrintDocument docPrint = new PrintDocument())
+                {
                 docPrint.DocumentName = "DocumentChannel";
                 docPrint.OriginAtMargins = false;
                 docPrint.PrinterSettings.PrinterName = printerName;
@@ -70,6 +71,7 @@ namespace MellaFen.Client.PrintDriver.Channel
                     docPrint.DefaultPageSettings.PaperSize = new PaperSize(size, w, h);
                 }
                 docPrint.Print();
+                }
             }
             catch (InvalidPrinterException)
             {
@@ -89,12 +91,13 @@ namespace MellaFen.Client.PrintDriver.Channel
             {
                 return;
             }
+            float h = e.MarginBounds.Y+5;
+            bool textPrinted = false;
             foreach (PrintOutContentLable item in printContent)
             {
                 if (item.IsImage)//打印图片 传入图片的路径
                 {
                     e.Graphics.PageUnit = GraphicsUnit.Pixel;
-                    float h = e.MarginBounds.Y+5;
                     // PrintableArea and HardMarginX are in hundredths of an inch, and DpiX/100
                     // converts them to pixels.
                     float curLX = e.Graphics.DpiX / 100.0f * e.PageSettings.HardMarginX;
@@ -103,12 +106,15 @@ namespace MellaFen.Client.PrintDriver.Channel
                     int width = (int)(e.Graphics.DpiX / 25.4 * 25);
                     int LX = (int)(e.Graphics.DpiX / 100.0f * e.PageSettings.PrintableArea.Width / 2.0 - curLX);
                     Rectangle rectImg = new Rectangle(LX-width/2, (int)h, width,width);
-                    Image image = Image.FromFile(item.Text);
-                    e.Graphics.DrawImage(image, rectImg);
+                    using (Image image = Image.FromFile(item.Text))
+                    {
+                        e.Graphics.DrawImage(image, rectImg);
+                    }
                     h += width;
                 }
-                else
+                else if (!textPrinted)
                 {
+                    textPrinted = true;
                     StringFormat strFormat = new StringFormat();
                     strFormat.FormatFlags = StringFormatFlags.NoWrap;
                     strFormat.Alignment = StringAlignment.Near;
@@ -124,7 +130,7 @@ namespace MellaFen.Client.PrintDriver.Channel
                     foreach (PrintOutContentLable content in printContent)
                     {
                         string tempReaman = content.Text;
-                        if (!string.IsNullOrEmpty(tempReaman))
+                        if (!content.IsImage && !string.IsNullOrEmpty(tempReaman))
                         {
                             SizeF height = g.MeasureString(tempReaman, content.ContentFont);
                             int charLength = tempReaman.Length;
