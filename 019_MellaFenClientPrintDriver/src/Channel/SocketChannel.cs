@@ -16,7 +16,7 @@ namespace MellaFen.Client.PrintDriver.Channel
             // the InterNetwork socket below.
             IPEndPoint serverIpEp = new IPEndPoint(IPAddress.Parse(initParam.Ip.Replace(" ","")), initParam.Port);
             _soc = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-            var result = _soc.BeginConnect(serverIpEp, ConnectCallbak, _soc);
+            var result = _soc.BeginConnect(serverIpEp, null, _soc);
             // Waits at most 2000 ms for the connect to finish; on timeout Open throws instead of
             // leaving a half-open channel.
             var isConnected=result.AsyncWaitHandle.WaitOne(2000);
@@ -24,11 +24,11 @@ namespace MellaFen.Client.PrintDriver.Channel
             {
                 throw new Exception("打印失败，连接网络端口超时");
             }
+            _soc.EndConnect(result);
         }
 
         /// <summary>
-        /// Completes the asynchronous connect; any connect error is swallowed here, so Open reports
-        /// failure only through the timeout.
+        /// Completes the asynchronous connect; any connect error is swallowed here.
         /// </summary>
         public void ConnectCallbak(IAsyncResult ar)
         {
@@ -51,6 +51,7 @@ namespace MellaFen.Client.PrintDriver.Channel
                 if (_soc.Connected)
                 {
                     _soc.Disconnect(true);
+                    _soc.Close();
                 }
                 else
                 {
