@@ -13,15 +13,11 @@ namespace MellaFen.Client.PrintDriver.Channel
 
         public void Close()
         {
-            // Page, document and printer are ended in reverse order of Open; each step runs only
-            // if the previous one succeeded, so a failed EndPagePrinter leaves the handle open.
-            if (PrinterHelper.EndPagePrinter(_hPrinter))
-            {
-                if (PrinterHelper.EndDocPrinter(_hPrinter))
-                {
-                    PrinterHelper.ClosePrinter(_hPrinter);
-                }
-            }
+            // Page, document and printer are ended in reverse order of Open; the printer is
+            // closed even if ending the page or document fails.
+            PrinterHelper.EndPagePrinter(_hPrinter);
+            PrinterHelper.EndDocPrinter(_hPrinter);
+            PrinterHelper.ClosePrinter(_hPrinter);
         }
 
         
@@ -41,10 +37,15 @@ namespace MellaFen.Client.PrintDriver.Channel
             }
             if (!PrinterHelper.StartDocPrinter(_hPrinter, 1, diDocInfo))
             {
+                PrinterHelper.ClosePrinter(_hPrinter);
+                _hPrinter = IntPtr.Zero;
                 throw new Exception("启动文档打印失败");
             }
             if (!PrinterHelper.StartPagePrinter(_hPrinter))
             {
+                PrinterHelper.EndDocPrinter(_hPrinter);
+                PrinterHelper.ClosePrinter(_hPrinter);
+                _hPrinter = IntPtr.Zero;
                 throw new Exception("开启打印失败");
             }
         }
@@ -55,8 +56,12 @@ namespace MellaFen.Client.PrintDriver.Channel
             // WritePrinter needs unmanaged memory, so the bytes are copied into an HGlobal block
             // that is freed right after the write.
             IntPtr pBytes = ArrayToIntptr(byteSend);
-            PrinterHelper.WritePrinter(_hPrinter, pBytes, byteSend.Length, out iWritten);
+            bool written = PrinterHelper.WritePrinter(_hPrinter, pBytes, byteSend.Length, out iWritten);
             Marshal.FreeHGlobal(pBytes);
+            if (!written || iWritten != byteSend.Length)
+            {
+                throw new Exception("写入打印数据失败");
+            }
         }
 
         /// <summary>
