@@ -107,7 +107,7 @@ namespace MellaFen.Client.PrintDriver
                 byte[] sendData = _encoding.GetBytes(printStr);
                 if (printStr == text)
                 {
-                    _bytesOfLeft -= sendData.Length;
+                    _bytesOfLeft -= sendData.Length * fontWith;
                     // Font commands wrap only the text bytes, so a newline appended after them is
                     // outside the size and bold commands.
                     sendData = TextFont(sendData, fontWith, fontHeigh, isBold);
@@ -156,6 +156,7 @@ namespace MellaFen.Client.PrintDriver
                 sendData = TextFont(sendData, fontWith, fontHeigh, isBold);
                 sendData = BytesAddBytes(sendData, _printCmdParam.NewLine);
                 _printChannel.Write(sendData);
+                _bytesOfLeft = _bytesOfLine;
 
                 if (printStr == text)
                 {
@@ -698,7 +699,10 @@ namespace MellaFen.Client.PrintDriver
                     byte[] outByte = new byte[_byteLength];
                     Array.Copy(buffer, outByte, _byteLength);
                     string outString = _encoding.GetString(outByte);
-                    outString = outString.Substring(0, outString.Length - 1);
+                    if (!_oriString.StartsWith(outString))
+                    {
+                        outString = outString.Substring(0, outString.Length - 1);
+                    }
                     builder.Append(outString);
                 }
                 else
@@ -730,9 +734,12 @@ namespace MellaFen.Client.PrintDriver
                 if (_byteLength <= buffer.Length)
                 {
                     byte[] outByte = new byte[_byteLength];
-                    Array.Copy(buffer, buffer.Length - _byteLength - 1, outByte, 0, _byteLength);
+                    Array.Copy(buffer, buffer.Length - _byteLength, outByte, 0, _byteLength);
                     string outString = _encoding.GetString(outByte);
-                    outString = outString.Substring(0, outString.Length - 1);
+                    if (!_oriString.EndsWith(outString))
+                    {
+                        outString = outString.Substring(1);
+                    }
                     builder.Append(outString);
                 }
                 else
@@ -771,7 +778,6 @@ namespace MellaFen.Client.PrintDriver
                 else if (_byteLength < buffer.Length)
                 {
                     int subLength = (buffer.Length - _byteLength) / 2;
-                    builder.Append(_oriString.Substring(subLength, _byteLength + subLength - 1));
                     byte[] outByte = new byte[_byteLength];
                     Array.Copy(buffer, subLength, outByte, 0, _byteLength);
                     string outString = _encoding.GetString(outByte);
