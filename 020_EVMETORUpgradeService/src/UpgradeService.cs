@@ -153,7 +153,9 @@ namespace EVMETOR.UpgradeService
 
                 }
                 // 取出包括版本号的字符串数组，开始降序排序
-                var ff = files.Select(f => Path.GetFileNameWithoutExtension(f).ToLower().Replace(product, "")).OrderByDescending(v => v).ToArray();
+                var ff = files.Where(f => File.Exists(f)).Select(f => Path.GetFileNameWithoutExtension(f).ToLower().Replace(product, "")).ToArray();
+                Array.Sort(ff, CompareVersionText);
+                Array.Reverse(ff);
                 try
                 {
 
@@ -462,6 +464,10 @@ namespace EVMETOR.UpgradeService
             }
 
             string workingDirVersion = Path.Combine(this._baseDir, product);
+            if (!IsUnderDirectory(Path.Combine(workingDirVersion, version), this._baseDir))
+            {
+                return Response("获取升级包内容失败");
+            }
             if (!Directory.Exists(workingDirVersion))
             {
                 Directory.CreateDirectory(workingDirVersion);
@@ -531,7 +537,7 @@ namespace EVMETOR.UpgradeService
                     string versionPath = Path.Combine(updaterNewDir, "issFoodClient", fileName);
                     if (product.Equals("client_patch", StringComparison.CurrentCultureIgnoreCase))
                     {
-                        versionPath = Path.Combine(path, "Patch");
+                        versionPath = Path.Combine(path, "Patch", fileName);
                     }
 
                     UpgradeServiceController.Default.Log(string.Format("获取文件[{0}]", versionPath));
@@ -649,7 +655,7 @@ namespace EVMETOR.UpgradeService
             try
             {
                 string url = "UpgradeService/DownloadFile?fileName={0}&product={1}&version={2}";
-                var urlPath = string.Format(url, fileName, product, version);
+                var urlPath = string.Format(url, Uri.EscapeDataString(fileName), Uri.EscapeDataString(product), Uri.EscapeDataString(version));
                 Uri baseUri = new Uri(UpgradeServiceController.Default.UpdateBaseAddress);
                 Uri uri = new Uri(baseUri, urlPath);
                 UpgradeServiceController.Default.Log("下载地址:" + UpgradeServiceController.Default.UpdateBaseAddress + " " + urlPath);
@@ -706,6 +712,13 @@ namespace EVMETOR.UpgradeService
             bool ret = zipHelper.UnZipFile(packageName, extractTargetDir, "");
             if (ret == false)
             {
+                try
+                {
+                    Directory.Delete(extractTargetDir, true);
+                }
+                catch
+                {
+                }
                 errMsg = "获取升级包内容失败";
                 return false;
             }
@@ -727,6 +740,24 @@ namespace EVMETOR.UpgradeService
         private Stream Response(string text)
         {
             return new MemoryStream(Encoding.UTF8.GetBytes(text));
+        }
+
+        private static int CompareVersionText(string a, string b)
+        {
+            string[] pa = a.Split('.');
+            string[] pb = b.Split('.');
+            for (int i = 0; i < Math.Min(pa.Length, pb.Length); i++)
+            {
+                long na, nb;
+                int c;
+                if (long.TryParse(pa[i], out na) && long.TryParse(pb[i], out nb))
+                    c = na.CompareTo(nb);
+                else
+                    c = string.CompareOrdinal(pa[i], pb[i]);
+                if (c != 0)
+                    return c;
+            }
+            return pa.Length.CompareTo(pb.Length);
         }
 
         private static bool IsUnderDirectory(string path, string baseDir)
