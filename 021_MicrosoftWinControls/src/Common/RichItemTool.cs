@@ -88,7 +88,7 @@ namespace Microsoft.WinControls.Common
 					if (_checked)
 					{
 						string text = ((item.LabelType == RichLabelType.CircleAdd) ? "+" : "-");
-						srect = GetRichElementBounds(rectangle, item, x + num + item.OffsetX, y + num2 + item.OffsetY, item.Width, item.Height, 0);
+						srect = GetRichElementBounds(rectangle, item, x + num, y + num2, item.Width, item.Height, 0);
 						NumericSpinnerData config = CreateNumericSpinnerConfig(item);
 						IconProvider.DrawSpinnerChar(_g, srect, config, text);
 						action = ((text == "+") ? "add" : "sub");
@@ -124,7 +124,7 @@ namespace Microsoft.WinControls.Common
 				case RichLabelType.BottomLine:
 				{
 					Point point = new Point(rectangle.Left + item.OffsetX, rectangle.Bottom + item.OffsetY);
-					Point point2 = new Point(rectangle.Right + num4, point.Y);
+					Point point2 = new Point(rectangle.Right - num4, point.Y);
 					{
 						using (Pen pen = new Pen(item.BorderColor))
 						{
@@ -215,6 +215,7 @@ namespace Microsoft.WinControls.Common
 				_hotAreas.Add(hotArea2);
 				rectangle = new Rectangle(hotArea.Bounds.Left + richSpinnerData.ButtonWidth, hotArea.Bounds.Top, hotArea.Bounds.Width - 2 * richSpinnerData.ButtonWidth, hotArea.Bounds.Height);
 				hotArea2 = GetHotArea(_item, rectangle);
+				hotArea2.Bounds = rectangle;
 				hotArea2.Action = richSpinnerData.TextBoxName;
 				_hotAreas.Add(hotArea2);
 				rectangle = new Rectangle(hotArea.Bounds.Right - richSpinnerData.ButtonWidth, hotArea.Bounds.Top, richSpinnerData.ButtonWidth, hotArea.Bounds.Height);
@@ -383,8 +384,8 @@ namespace Microsoft.WinControls.Common
 			{
 				color3 = Color.Silver;
 			}
-			// For Right alignment, left stays 0, so the layout box starts at the cell origin and
-			// StringAlignment.Far does the aligning.
+			// For every alignment, the layout box starts at the element's left edge and
+			// StringAlignment does the aligning.
 			left = 0;
 			top = 0;
 			sizeF2 = _g.MeasureString(text2, _item.Font, richElementBounds.Width);
@@ -400,6 +401,7 @@ namespace Microsoft.WinControls.Common
 				alignment = StringAlignment.Center;
 				break;
 			case TextHorizontalAlign.Right:
+				left = richElementBounds.Left;
 				alignment = StringAlignment.Far;
 				break;
 			default:
@@ -441,6 +443,7 @@ namespace Microsoft.WinControls.Common
 			{
 				_g.DrawString(text2, _item.Font, brush3, layoutRectangle, format);
 			}
+			format.Dispose();
 			_g.SmoothingMode = smoothingMode;
 			_g.TextRenderingHint = textRenderingHint;
 			// When IsDrawWhenEmpty is on, the background is painted but Empty is still returned,
@@ -517,6 +520,7 @@ namespace Microsoft.WinControls.Common
 			}
 			// With no image, a blank bitmap (16x16 unless Width or Height is set) still takes up
 			// layout space.
+			bool blank = image == null;
 			if (image == null)
 			{
 				image = new Bitmap((_item.Width == 0) ? 16 : _item.Width, (_item.Height == 0) ? 16 : _item.Height);
@@ -529,6 +533,10 @@ namespace Microsoft.WinControls.Common
 			_g.DrawImage(image, richElementBounds);
 			// The drawn bounds are kept on the image's Tag.
 			image.Tag = richElementBounds;
+			if (blank)
+			{
+				image.Dispose();
+			}
 			return richElementBounds;
 		}
 		private static Rectangle DrawTip(Graphics _g, Rectangle _srect, int _sx, int _sy, int _ox, int _oy, RichLabelItem _item, object _data, RichItemGetContentHandlerConfig _args, bool _checked)
