@@ -20,6 +20,7 @@ namespace Microsoft.WinControls.Default {
 
         Color m_borderColor = Color.Silver;
         int m_radius = 12;
+        Color m_enabledBackColor = Color.Empty;
         
 
         /// <summary>
@@ -27,14 +28,14 @@ namespace Microsoft.WinControls.Default {
         /// </summary>
         public Color BorderColor {
             get { return m_borderColor; }
-            set { this.m_borderColor = value; }
+            set { this.m_borderColor = value; this.Invalidate(); }
         }
         /// <summary>
         /// 圆头弧度
         /// </summary>
         public int Radius {
             get { return this.m_radius; }
-            set { this.m_radius = value; }
+            set { this.m_radius = value; this.Invalidate(); }
         }
         /// <summary>
         /// 箭头样式
@@ -72,9 +73,13 @@ namespace Microsoft.WinControls.Default {
             base.OnEnabledChanged(e);
 
             if (!this.Enabled) {
-                // Disabling greys the back colour, but enabling again does not restore the earlier
+                // Disabling greys the back colour; enabling again restores the earlier
                 // colour.
+                m_enabledBackColor = this.BackColor;
                 this.BackColor = SystemColors.Control;
+            } else if (!m_enabledBackColor.IsEmpty) {
+                this.BackColor = m_enabledBackColor;
+                m_enabledBackColor = Color.Empty;
             }
         }
 
