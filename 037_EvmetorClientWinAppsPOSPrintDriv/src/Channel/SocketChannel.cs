@@ -41,11 +41,13 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
             _soc = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
             //使用异步进行连接（解决端口连接超时问题）
-            if (!_soc.BeginConnect(point, ConnectCallbak, null).AsyncWaitHandle.WaitOne(5000))
+            var result = _soc.BeginConnect(point, null, null);
+            if (!result.AsyncWaitHandle.WaitOne(5000))
             {
                 // Thrown when the connection has not completed within 5000 ms.
                 throw new Exception("连接网络端口超时");
             }
+            _soc.EndConnect(result);
         }
 
         public void Close()
@@ -54,9 +56,9 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
 			{
                 if (_soc.Connected)
                 {
-                    // Disconnect(true) lets the socket be reused; only a socket that is not
-                    // connected is closed outright.
+                    // A connected socket is disconnected first; both paths close it.
                     _soc.Disconnect(true);
+                    _soc.Close();
                 }
                 else
                 {
