@@ -42,10 +42,15 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
             // Level 1 means di is read as a DOC_INFO_1 structure.
             if (!PrinterHelper.StartDocPrinter(_hPrinter, 1, di))
             {
+                PrinterHelper.ClosePrinter(_hPrinter);
+                _hPrinter = IntPtr.Zero;
                 throw new Exception("启动文档打印失败");
             }
             if (!PrinterHelper.StartPagePrinter(_hPrinter))
             {
+                PrinterHelper.EndDocPrinter(_hPrinter);
+                PrinterHelper.ClosePrinter(_hPrinter);
+                _hPrinter = IntPtr.Zero;
                 throw new Exception("开启打印失败");
             }                        
         }
@@ -55,15 +60,9 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
         /// </summary>
         public void Close()
         {                        
-            // If ending the page or the document fails, the printer handle stays open.
-            if (!PrinterHelper.EndPagePrinter(_hPrinter))
-            {
-                return;
-            }
-            if (!PrinterHelper.EndDocPrinter(_hPrinter))
-            {
-                return;
-            }
+            // The printer is closed even if ending the page or the document fails.
+            PrinterHelper.EndPagePrinter(_hPrinter);
+            PrinterHelper.EndDocPrinter(_hPrinter);
             PrinterHelper.ClosePrinter(_hPrinter);                           
         }
 
@@ -77,8 +76,12 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
             // The bytes are copied to unmanaged memory and freed right after the write, so the
             // buffer is only valid for this call.
             IntPtr buffer = ArrayToIntptr(byteSend);
-            PrinterHelper.WritePrinter(_hPrinter, buffer, byteSend.Length, out written);
+            bool ok = PrinterHelper.WritePrinter(_hPrinter, buffer, byteSend.Length, out written);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(buffer);
+            if (!ok || written != byteSend.Length)
+            {
+                throw new Exception("写入打印数据失败");
+            }
         }
 
         public int Write(byte[] byteSend, ref byte[] receiveData)
