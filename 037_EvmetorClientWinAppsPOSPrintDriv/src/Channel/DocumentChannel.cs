@@ -58,11 +58,12 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
                 // The JSON round trip builds new label objects, so the page handler draws from its
                 // own list and later changes to the caller's labels do not reach it.
                 m_listPrint = JsonConvert.DeserializeObject<List<PrintOutContentLable>>(JsonConvert.SerializeObject(listPrint));
-                PrintDocument pdoc = new PrintDocument
+                using (PrintDocument pdoc = new PrintDocument
                 {
                     DocumentName = "DocumentChannel",
                     OriginAtMargins = false
-                };
+                })
+                {
                 pdoc.PrinterSettings.PrinterName = printerName;
                 // StandardPrintController sends the pages without showing the default print
                 // progress dialog.
@@ -78,6 +79,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
                     pdoc.DefaultPageSettings.PaperSize = new PaperSize(size, width, height);
                 }
                 pdoc.Print();
+                }
             }
             catch (InvalidPrinterException ex)
             {
@@ -100,13 +102,14 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
                 return;
             }
 
+            float imageTop = (float)(e.MarginBounds.Y + 5);
+            bool textPrinted = false;
             foreach (PrintOutContentLable printout in m_listPrint)
             {
                 if (printout.IsImage)
                 {
                     // Pixel units, so the image box below is in device pixels.
                     e.Graphics.PageUnit = GraphicsUnit.Pixel;
-                    float linesPerTop = (float)(e.MarginBounds.Y + 5);
                     float topMargin = e.Graphics.DpiX / 100 * e.PageSettings.HardMarginX;
                     int left = (int)((e.Graphics.DpiX / 100 * e.PageSettings.PrintableArea.Width / 2) - topMargin);
                     Image image = Image.FromFile(printout.Text);
@@ -118,13 +121,14 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
                     int imageHeight = waresWidth * image.Height / image.Width * printout.ImageHeightRate / 100;
                     // Centres the image on the visible width.
                     left = (waresWidth - imageWidth) / 2;
-                    Rectangle rect = new Rectangle(left, (int)linesPerTop, imageWidth, imageHeight);
+                    Rectangle rect = new Rectangle(left, (int)imageTop, imageWidth, imageHeight);
                     e.Graphics.DrawImage(image, rect);
-                    linesPerTop += rect.Height;
+                    imageTop += rect.Height;
                     image.Dispose();
                 }
-                else
+                else if (!textPrinted)
                 {
+                    textPrinted = true;
                     StringFormat sf = new StringFormat();
                     sf.FormatFlags = StringFormatFlags.NoWrap;
                     sf.Alignment = StringAlignment.Near;
@@ -145,7 +149,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Channel
                     {
                         string laText = label.Text;
                         // Empty labels draw nothing and take no vertical space.
-                        if (string.IsNullOrEmpty(laText))
+                        if (label.IsImage || string.IsNullOrEmpty(laText))
                         {
                             continue;
                         }
