@@ -905,14 +905,17 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
 
             try
             {
-                // Truncation keeps the first _byteLength bytes and then always drops the last
-                // decoded char, even when no character was split.
+                // Truncation keeps the first _byteLength bytes and drops the last decoded char
+                // only when the cut split a character.
                 if (_byteLength <= ByteArray.Length) //取左边
                 {
                     var Destination = new byte[_byteLength];
                     Array.Copy(ByteArray, Destination, _byteLength);
                     string TempString = _encoding.GetString(Destination);
-                    TempString = TempString.Substring(0, TempString.Length - 1); //去掉非法字符
+                    if (!_oriString.StartsWith(TempString))
+                    {
+                        TempString = TempString.Substring(0, TempString.Length - 1); //去掉非法字符
+                    }
                     strTemp.Append(TempString);
                 }
                 else //填补
@@ -945,9 +948,12 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
                 if (_byteLength <= ByteArray.Length) //取右边
                 {
                     var Destination = new byte[_byteLength];
-                    Array.Copy(ByteArray, ByteArray.Length - _byteLength - 1, Destination, 0, _byteLength);
+                    Array.Copy(ByteArray, ByteArray.Length - _byteLength, Destination, 0, _byteLength);
                     string TempString = _encoding.GetString(Destination);
-                    TempString = TempString.Substring(0, TempString.Length - 1); //去掉非法字符
+                    if (!_oriString.EndsWith(TempString))
+                    {
+                        TempString = TempString.Substring(1); //去掉非法字符
+                    }
                     strTemp.Append(TempString);
                 }
                 else //填补
@@ -984,7 +990,6 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
                 else if (_byteLength < ByteArray.Length) //取中间
                 {
                     int plus = (ByteArray.Length - _byteLength) / 2;
-                    strTemp.Append(_oriString.Substring(plus, _byteLength + plus - 1));
 
                     var Destination = new byte[_byteLength];
                     Array.Copy(ByteArray, plus, Destination, 0, _byteLength);
