@@ -514,7 +514,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
                     // The last piece stays on the current line, so the next Print continues after
                     // it. For example, with a 32-byte line and 32 free, 40 bytes of single-width
                     // text send 32 bytes plus a newline, then 8 bytes, which leaves 24 free.
-                    _bytesOfLeft -= sendData.Length;
+                    _bytesOfLeft -= sendData.Length * fontWith;
                     sendData = TextFont(sendData, fontWith, fontHeigh, isBold);
                     if (newLine)
                     {
@@ -561,7 +561,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
                 byte[] sendData = _encoding.GetBytes(textLine);
                 if (textLine == text)
                 {
-                    _bytesOfLeft -= sendData.Length;
+                    _bytesOfLeft -= sendData.Length * fontWith;
                     sendData = TextFont(sendData, fontWith, fontHeigh, isBold);
                     if (newLine)
                     {
