@@ -110,7 +110,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
                     byte[] sendData = _encoding.GetBytes(subStr);
                     if (subStr == text)
                     {
-                        _bytesOfLeft -= sendData.Length;
+                        _bytesOfLeft -= sendData.Length * fontWith;
                         sendData = TextFont(sendData, fontWith, fontHeigh, isBold);
                         if (newLine)
                         {
@@ -150,7 +150,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
                     byte[] sendData = _encoding.GetBytes(subStr);
                     if (subStr == text)
                     {
-                        _bytesOfLeft -= sendData.Length;
+                        _bytesOfLeft -= sendData.Length * fontWith;
                         sendData = TextFont(sendData, fontWith, fontHeigh, isBold);
                         if (newLine)
                         {
@@ -249,6 +249,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
                     sendData = TextFont(sendData, fontWith, fontHeigh, isBold);
                     sendData = BytesAddBytes(sendData, this._printCmdParam.NewLine);
                     channelWrite(sendData, fontWith, fontHeigh, isBold);
+                    _bytesOfLeft = _bytesOfLine;
                     // The line break is sent before this check, so even the final piece ends its
                     // line, and the budget is reset to a full line after the loop.
                     if (subStr == text)
@@ -280,6 +281,7 @@ namespace Evmetor.Client.WinApps.POS.PrintDriver.Driver
                     sendData = TextFont(sendData, fontWith, fontHeigh, isBold);
                     sendData = BytesAddBytes(sendData, this._printCmdParam.NewLine);
                     channelWriteForDiyFont(sendData, diyFont, fontWith, fontHeigh, isBold);
+                    _bytesOfLeft = _bytesOfLine;
                     if (subStr == text)
                     {
                         break;
