@@ -229,7 +229,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Sale.SaleDefault.Weigh
         /// </summary>
         private void SetItemData(decimal value)
         {
-            Value = m_decwgt;
+            Value = value;
             lbhint.Visible = false;
             if (ItemData == null)
                 return;
