@@ -557,10 +557,10 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.BarScale
                         StringBuilder ip = new StringBuilder();
                         tempfilename.Append(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "lfzk.dat");
                         // The config path is first built from the chosen directory. If that file
-                        // exists, it is replaced by the copy in the application folder and the
+                        // is missing, it is replaced by the copy in the application folder and the
                         // user is warned about garbled names.
                         djbinpath.Append(string.Format("{0}\\system.cfg", txtDirectory.Text.TrimEnd('\\')));
-                        if (File.Exists(djbinpath.ToString()))
+                        if (!File.Exists(djbinpath.ToString()))
                         {
                             djbinpath.Remove(0, djbinpath.Length);
                             djbinpath.Append(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "system.cfg");
@@ -1168,7 +1168,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.BarScale
                                         }
                                         double v = BarScaleProtocol.scSendPluAstra(text, model.ScalesIp.ToString().Trim(), p);
 
-                                        djbin.Append("下传到秤" + model.ScalesIp.ToString().Trim() + "的数据失败.");
+                                        if (v < 0)
+                                            djbin.Append("下传到秤" + model.ScalesIp.ToString().Trim() + "的数据失败.");
                                     }
                                     if (djbin.Length > 0)
                                     {
@@ -1288,7 +1289,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.Modules.Setting.Designer.BarScale
                             }
                             else
                             {
-                                if (ret == "")
+                                if (ret != "")
                                 {
                                     MessageBox.Show("数据下传到以下电子秤时失败：\r\n" + ret);
                                 }
