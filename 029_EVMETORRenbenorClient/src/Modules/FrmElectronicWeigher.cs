@@ -320,11 +320,11 @@ namespace EVMETOR.Renbenor.Client.Modules
                     StringBuilder msgtext = new StringBuilder();
 
                     plufilename.Append(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"lfzk.dat");
-                    // The message file from the configured bin directory is used only if it does
-                    // not exist there. When it does exist, the copy in the application folder is
-                    // used instead and a warning is shown.
+                    // The message file from the configured bin directory is used when it exists
+                    // there. When it does not, the copy in the application folder is used instead
+                    // and a warning is shown.
                     msgfilename.Append(this.textBox1.Text.TrimEnd(new char[] { '\\' }) + @"\system.cfg");
-                    if (File.Exists(msgfilename.ToString()))
+                    if (!File.Exists(msgfilename.ToString()))
                     {
                         msgfilename.Remove(0, msgfilename.Length);
                         msgfilename.Append(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"system.cfg");
@@ -1431,10 +1431,10 @@ namespace EVMETOR.Renbenor.Client.Modules
                             MsgBox.Show("下传失败！\r\n缺少基本通讯库comml.dll");
                             break;
                         case "":
-                            MsgBox.Show("数据下传到以下电子秤时失败：\r\n" + sendresult);
+                            MsgBox.Show("数据下传失败!");
                             break;
                         default:
-                            MsgBox.Show("数据下传失败!");
+                            MsgBox.Show("数据下传到以下电子秤时失败：\r\n" + sendresult);
                             break;
                     }
                 }

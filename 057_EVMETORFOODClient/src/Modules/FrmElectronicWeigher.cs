@@ -686,11 +686,11 @@ namespace EVMETOR.FOOD.Client.Modules
 
                     DBFFile.Append(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "lfzk.dat");
                     // The default configuration path is system.cfg under the directory typed in
-                    // textBox1, with trailing backslashes stripped. When that file exists, the
+                    // textBox1, with trailing backslashes stripped. When that file is missing, the
                     // path is replaced by the system.cfg in the application directory and the
                     // operator is shown the garbled-name notice.
                     ConfigFile.Append(textBox1.Text.TrimEnd('\\') + "\\system.cfg");
-                    if (System.IO.File.Exists(ConfigFile.ToString()))
+                    if (!System.IO.File.Exists(ConfigFile.ToString()))
                     {
                         ConfigFile.Remove(0, ConfigFile.Length);
                         ConfigFile.Append(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "system.cfg");
@@ -2172,10 +2172,10 @@ namespace EVMETOR.FOOD.Client.Modules
                             MsgBox.Show("下传失败！\r\n缺少基本通讯库comml.dll");
                             break;
                         case "":
-                            MsgBox.Show("数据下传到以下电子秤时失败：\r\n" + result);
+                            MsgBox.Show("数据下传失败!");
                             break;
                         default:
-                            MsgBox.Show("数据下传失败!");
+                            MsgBox.Show("数据下传到以下电子秤时失败：\r\n" + result);
                             break;
                     }
                 }
