@@ -139,7 +139,7 @@ namespace Microsoft.WinControls.Common
                         break;
                     case RichLabelType.BottomLine:
                         Point start = new Point(iccRect.Left + item.OffsetX, iccRect.Bottom + item.OffsetY);
-                        Point end = new Point(iccRect.Right + rim, start.Y);
+                        Point end = new Point(iccRect.Right - rim, start.Y);
                         using (Pen linePen = new Pen(item.BorderColor, item.BorderWidth)) _g.DrawLine(linePen, start, end);
                         break;
                     #endregion
@@ -227,10 +227,10 @@ namespace Microsoft.WinControls.Common
                     tempArea.Action = data.LetButtonName;
                     _hotAreas.Add(tempArea);
 
-                    // The middle area comes from GetHotArea, so it also gets the click padding.
-                    // The two button areas have their bounds reset to the exact rectangles.
+                    // All three areas have their bounds reset to the exact rectangles.
                     setRect = new Rectangle(area.Bounds.Left + data.ButtonWidth, area.Bounds.Top, area.Bounds.Width - 2 * data.ButtonWidth, area.Bounds.Height);
                     tempArea = GetHotArea(_item, setRect);
+                    tempArea.Bounds = setRect;
                     tempArea.Action = data.TextBoxName;
                     _hotAreas.Add(tempArea);
 
