@@ -21,7 +21,7 @@ namespace Microsoft.WinControls
         public Color BorderColor
         {
             get { return this.m_borderColor; }
-            set { this.m_borderColor = value; }
+            set { this.m_borderColor = value; this.Invalidate(); }
         }
         
         /// <summary>
@@ -30,7 +30,7 @@ namespace Microsoft.WinControls
         public int Radius
         {
             get { return this.m_radius;  }
-            set { this.m_radius = value; }
+            set { this.m_radius = value; this.Invalidate(); }
         }
 
 
@@ -50,6 +50,7 @@ namespace Microsoft.WinControls
         private Color m_borderColor = Color.Silver;
         private int m_radius = 12;
         private int m_offsetY = 0;
+        private Color m_enabledBackColor = Color.Empty;
 
 
         protected override void OnResize(EventArgs e)
@@ -76,10 +77,17 @@ namespace Microsoft.WinControls
         protected override void OnEnabledChanged(EventArgs e)
         {
             base.OnEnabledChanged(e);
-            // Only the disabled state forces a colour. Enabling again does not restore the earlier
-            // BackColor.
+            // Disabling greys the back colour; enabling again restores the earlier BackColor.
             if (!this.Enabled)
+            {
+                m_enabledBackColor = this.BackColor;
                 this.BackColor = SystemColors.Control;
+            }
+            else if (!m_enabledBackColor.IsEmpty)
+            {
+                this.BackColor = m_enabledBackColor;
+                m_enabledBackColor = Color.Empty;
+            }
         }
 
         protected override void OnPaint(PaintEventArgs e)
