@@ -45,5 +45,36 @@ namespace Enterprise.Tests.Pos
             finally { timer.Dispose(); }
             Assert.Contains("牛肉面数量不足", prompt);
         }
+
+        [Fact]
+        public void SetMealsAlreadyOnTheOrderCountAgainstTheirComponents()
+        {
+            var meal = new ItemData() { ItemId = 100, ItemName = "牛肉套餐" };
+            meal.ChildItems.Add(new ItemData() { ItemId = 7, ItemName = "牛肉面", PackageQuantity = 1m });
+            var stock = new List<SellOffData>() { new SellOffData() { ItemId = 7, RemainQuantity = 2m } };
+            // Two meals on the order already hold both bowls left.
+            var onOrder = new List<SaleItemData>() { new SaleItemData() { ItemId = 100, SaleQuantity = 2m,
+                ChildItems = new List<SaleItemData>() { new SaleItemData() { ItemId = 7, SaleQuantity = 1m } } } };
+
+            string prompt = null;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                FrmPrompt dialog = Application.OpenForms.OfType<FrmPrompt>().FirstOrDefault(f => f.Visible);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    prompt = dialog.lblPrompt.Text;
+                    dialog.btnConfirm.PerformClick();
+                }
+            };
+            timer.Start();
+            try
+            {
+                Assert.False(SellAssistor.SelectAllNewStatus(meal, onOrder, stock, 1m, 1).Data);
+            }
+            finally { timer.Dispose(); }
+            Assert.Contains("牛肉面数量不足", prompt);
+        }
     }
 }
