@@ -105,6 +105,16 @@ namespace Enterprise.Tests.SharedLibs
         }
 
         [Fact]
+        public void DoubleWidthTextTakesTwiceItsBytesOfTheLine()
+        {
+            // "ABC" at double width fills 6 of 8 bytes, so only "DE" still fits on that line.
+            byte[] data = PrintToListener(d => { d.Print("ABC", fontWith: 2); d.Print("DEF"); }, 8);
+            string text = Encoding.ASCII.GetString(data);
+            Assert.Contains("DE", text);
+            Assert.DoesNotContain("DEF", text);
+        }
+
+        [Fact]
         public void ZmqRequestDeliversAMessageToTheListeningProcess()
         {
             int port;
