@@ -153,9 +153,7 @@ namespace EVMETOR.UpgradeService
 
                 }
                 // 取出包括版本号的字符串数组，开始降序排序
-                var ff = files.Where(f => File.Exists(f)).Select(f => Path.GetFileNameWithoutExtension(f).ToLower().Replace(product, "")).ToArray();
-                Array.Sort(ff, CompareVersionText);
-                Array.Reverse(ff);
+                var ff = files.Where(f => File.Exists(f)).Select(f => Path.GetFileNameWithoutExtension(f).ToLower().Replace(product, "")).OrderByDescending(v => AppVersion.TryParse(v, false)).ToArray();
                 try
                 {
 
@@ -740,24 +738,6 @@ namespace EVMETOR.UpgradeService
         private Stream Response(string text)
         {
             return new MemoryStream(Encoding.UTF8.GetBytes(text));
-        }
-
-        private static int CompareVersionText(string a, string b)
-        {
-            string[] pa = a.Split('.');
-            string[] pb = b.Split('.');
-            for (int i = 0; i < Math.Min(pa.Length, pb.Length); i++)
-            {
-                long na, nb;
-                int c;
-                if (long.TryParse(pa[i], out na) && long.TryParse(pb[i], out nb))
-                    c = na.CompareTo(nb);
-                else
-                    c = string.CompareOrdinal(pa[i], pb[i]);
-                if (c != 0)
-                    return c;
-            }
-            return pa.Length.CompareTo(pb.Length);
         }
 
         private static bool IsUnderDirectory(string path, string baseDir)
