@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -16,15 +17,9 @@ namespace Enterprise.Tests.Pos
     /// </summary>
     public class SellAssistorTests
     {
-        [Fact]
-        public void AddingMoreThanTheRemainderIsRefused()
+        /// <summary>Runs the check, which must refuse, and returns the prompt the till showed (its 确定 clicked).</summary>
+        private static string Refused(Func<bool> _check)
         {
-            var item = new ItemData() { ItemId = 7, ItemName = "牛肉面" };
-            var stock = new List<SellOffData>() { new SellOffData() { ItemId = 7, RemainQuantity = 3m } };
-            var onOrder = new List<SaleItemData>() { new SaleItemData() { ItemId = 7, SaleQuantity = 2m } };
-
-            Assert.True(SellAssistor.SelectAllNewStatus(item, onOrder, stock, 1m).Data);
-
             string prompt = null;
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -40,10 +35,22 @@ namespace Enterprise.Tests.Pos
             timer.Start();
             try
             {
-                Assert.False(SellAssistor.SelectAllNewStatus(item, onOrder, stock, 2m).Data);
+                Assert.False(_check());
             }
             finally { timer.Dispose(); }
-            Assert.Contains("牛肉面数量不足", prompt);
+            return prompt;
+        }
+
+        [Fact]
+        public void AddingMoreThanTheRemainderIsRefused()
+        {
+            var item = new ItemData() { ItemId = 7, ItemName = "牛肉面" };
+            var stock = new List<SellOffData>() { new SellOffData() { ItemId = 7, RemainQuantity = 3m } };
+            var onOrder = new List<SaleItemData>() { new SaleItemData() { ItemId = 7, SaleQuantity = 2m } };
+
+            Assert.True(SellAssistor.SelectAllNewStatus(item, onOrder, stock, 1m).Data);
+
+            Assert.Contains("牛肉面数量不足", Refused(() => SellAssistor.SelectAllNewStatus(item, onOrder, stock, 2m).Data));
         }
 
         [Fact]
@@ -56,25 +63,7 @@ namespace Enterprise.Tests.Pos
             var onOrder = new List<SaleItemData>() { new SaleItemData() { ItemId = 100, SaleQuantity = 2m,
                 ChildItems = new List<SaleItemData>() { new SaleItemData() { ItemId = 7, SaleQuantity = 1m } } } };
 
-            string prompt = null;
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                FrmPrompt dialog = Application.OpenForms.OfType<FrmPrompt>().FirstOrDefault(f => f.Visible);
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    prompt = dialog.lblPrompt.Text;
-                    dialog.btnConfirm.PerformClick();
-                }
-            };
-            timer.Start();
-            try
-            {
-                Assert.False(SellAssistor.SelectAllNewStatus(meal, onOrder, stock, 1m, 1).Data);
-            }
-            finally { timer.Dispose(); }
-            Assert.Contains("牛肉面数量不足", prompt);
+            Assert.Contains("牛肉面数量不足", Refused(() => SellAssistor.SelectAllNewStatus(meal, onOrder, stock, 1m, 1).Data));
         }
     }
 }
