@@ -162,7 +162,7 @@ namespace Microsoft.WinControls.Designers.PrintPraser
             if (this.m_backgroundImage == null)
                 this.m_backgroundImage = CreateBackground();
             //创建打印列表
-            m_printList = ConvertToPrintList();
+            m_printList = string.IsNullOrEmpty(ValidateData()) ? ConvertToPrintList() : new List<object>();
             // Both counters must restart here so that a second print or preview pass begins again
             // at the first label and the first page.
             this.m_currentPageIndex = 0;
@@ -599,7 +599,7 @@ namespace Microsoft.WinControls.Designers.PrintPraser
                 text.IsNumeric(true) &&
                 _e.DecimalPlace > 0)
             {
-                text = decimal.Parse(text).Format(2);
+                text = decimal.Parse(text).Format(_e.DecimalPlace);
                 if (_e.DecimalFontSize != _e.Font.Size)
                     suffix = text.ToString().Substring(text.IndexOf(".") + 1);
             }
@@ -653,6 +653,7 @@ namespace Microsoft.WinControls.Designers.PrintPraser
                     _g.DrawString(suffix,
                         deciFont,
                            brush, point);
+                    deciFont.Dispose();
                 }
             }
 
@@ -694,6 +695,7 @@ namespace Microsoft.WinControls.Designers.PrintPraser
             // ApplyBarCodeFormat 0 means CODE_128. Any other value is cast directly to a ZXing
             // BarcodeFormat.
             BarcodeFormat fomat = _e.ApplyBarCodeFormat == 0 ? BarcodeFormat.CODE_128 : (BarcodeFormat)_e.ApplyBarCodeFormat;
+            Matrix savedTransform = _g.Transform;
 
             try
             {
@@ -732,6 +734,7 @@ namespace Microsoft.WinControls.Designers.PrintPraser
             }
             catch (Exception ex)
             {
+                _g.Transform = savedTransform;
                 Font nfont = new Font("宋体", 8);
                 // Encoder failures are shown as red text at the page origin instead of ending the
                 // print job. An element too small for its bars gets its own message.
@@ -746,6 +749,10 @@ namespace Microsoft.WinControls.Designers.PrintPraser
                         _g.DrawString("条码编码有错，请纠正格式!", nfont, nbrush, new PointF(0, 0));
 
                 }
+            }
+            finally
+            {
+                font.Dispose();
             }
         }
         /// <summary>
@@ -774,15 +781,17 @@ namespace Microsoft.WinControls.Designers.PrintPraser
             eo.Margin = 0;
             Font font = new System.Drawing.Font("Arial", _e.Font.Size);
 
-            Image img = Microsoft.WinControls.Common.BarCodeTool.CreateQRCode(eo, BarcodeFormat.EAN_13, barCode);
-            img = Microsoft.WinControls.Common.GraphicsTool.TrimSpace(img as Bitmap);
+            Image rawImg = Microsoft.WinControls.Common.BarCodeTool.CreateQRCode(eo, BarcodeFormat.EAN_13, barCode);
+            Image img = Microsoft.WinControls.Common.GraphicsTool.TrimSpace(rawImg as Bitmap);
             //做了trim处理，去掉首尾空白，要用最小宽度与最小高度来画
-            int width = ConvertCoordValue_Pixel(_e.Width) - m_offsetX;
+            int width = ConvertCoordValue_Pixel(_e.Width);
             int height = ConvertCoordValue_Pixel(_e.Height);
-            int x = _bounds.X + ConvertCoordValue_Pixel(_e.Left);
+            int x = _bounds.X + ConvertCoordValue_Pixel(_e.Left) - m_offsetX;
             int y = _bounds.Y + ConvertCoordValue_Pixel(_e.Top);
             Rectangle rect = new Rectangle(x, y, width, height);
             _g.DrawImage(img, rect);
+            img.Dispose();
+            rawImg.Dispose();
         }
         #endregion
 
