@@ -329,14 +329,11 @@ namespace Microsoft.WinControls.Default.KeyBoard
                     break;
                 case ("back"):
                     control.Text = "";
-                    break;
+                    return;
                 case ("enter"):
                 case ("confirm"):
-                    if (this.KeyBoardIcon != null)
-                    {
-                        this.ParentForm.Visible = false;
-                    }
-                    break;
+                    ProcessLinkControlEnter();
+                    return;
                 
             }
 
