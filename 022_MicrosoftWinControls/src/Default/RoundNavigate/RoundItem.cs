@@ -84,7 +84,7 @@ namespace Microsoft.WinControls.Default.RoundNavigate
             }
             Graphics g = e.Graphics;
             NumericTipData data = this.TipData;
-            Rectangle rect = e.ClipRectangle;
+            Rectangle rect = this.Label.ClientRectangle;
             
             string value = Microsoft.Common.Entity.GetValue<string>(this.Tag, data.DisplayMember);
             // Skip the badge when the bound value is empty or equals the ignored value.
@@ -94,7 +94,7 @@ namespace Microsoft.WinControls.Default.RoundNavigate
             {
                 return;
             }
-            // Place the badge against the right edge of the clip rectangle, shifted by the
+            // Place the badge against the right edge of the label bounds, shifted by the
             // offsets. For example, Right 200, Raduis 8 and OffsetX 0 give left = 200 - 16 + 0 - 1
             // = 183.
             int left = rect.Right - 2 * data.Raduis + data.OffsetX - 1;
