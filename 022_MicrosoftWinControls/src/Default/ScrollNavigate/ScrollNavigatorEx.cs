@@ -296,6 +296,11 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
             // source is bound.
             this.icc.Visible = false;
             this.icc.Controls.Clear();
+            foreach (ScrollItemBase oldItem in this.m_items)
+            {
+                oldItem.Dispose();
+            }
+            this.m_curItem = null;
             this.m_items = new List<ScrollItemBase>();
             // This is an assignment, not +=, so repeated Create calls never stack click handlers.
             this.btnDropDown.CustomClick = btnDropdown_click;
@@ -331,6 +336,8 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
 
                     this.CreateItem(g, data, _six, _text);
                 }
+
+                this.icc.Controls.AddRange(this.m_items.ToArray());
             }
             else
             {
@@ -357,6 +364,7 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
             if (_isLayout)
             {
                 this.ScrollPage("init");
+                this.SetBtnDropdownVisible();
             }
         }
 
@@ -391,6 +399,8 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
 
                 item.Refresh();
             }
+
+            g.Dispose();
 
             this.Refresh();
         }
@@ -429,6 +439,10 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
             }
 
             // The popup exists only after SetPopupVisible has run once; ShowData runs after Show.
+            if (this.m_popupForm == null)
+            {
+                this.SetPopupVisible(false);
+            }
             ScrollNavigatorChildForm popupForm = this.m_popupForm; ;
             popupForm.Show();
             popupForm.BringToFront();
@@ -765,7 +779,7 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
                     six = 0;
                 }
 
-                if (six < 1)
+                if (this.GetFirstVisibleIndex() < 1)
                 {
                     return;
                 }
@@ -792,7 +806,7 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
                 item.Visible = false;
             }
 
-            if (_action == "previous")
+            if (_action == "previous" && six > 0)
             {
                 this.SetVisible_Previous(six);
             }
@@ -1290,6 +1304,12 @@ namespace Microsoft.WinControls.Default.ScrollNavigate
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+
+            if (disposing && this.m_popupForm != null)
+            {
+                this.m_popupForm.Dispose();
+                this.m_popupForm = null;
             }
 
             base.Dispose(disposing);
