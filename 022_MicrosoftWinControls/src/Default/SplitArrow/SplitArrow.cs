@@ -118,8 +118,8 @@ namespace Microsoft.WinControls.Default.SplitArrow
             }
             set
             {
-                RefreshArrow();
                 this.m_arrowVisible = value;
+                this.Refresh();
             }
         }
 
@@ -151,8 +151,8 @@ namespace Microsoft.WinControls.Default.SplitArrow
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             base.OnPaintBackground(e);
-            // During background painting only the horizontal arrow is drawn.
-            if (this.ArrowDirection != ArrowDirection.Vertical)
+            // During background painting the arrow is drawn when it is visible.
+            if (this.ArrowVisible)
             {
                 DrawArrow(e.Graphics);
             }
@@ -161,9 +161,15 @@ namespace Microsoft.WinControls.Default.SplitArrow
 
         private void DrawArrow(Graphics _g)
         {
+            if (!this.ArrowVisible)
+            {
+                return;
+            }
+            bool ownsGraphics = false;
             if (_g == null)
             {
                 _g = this.CreateGraphics();
+                ownsGraphics = true;
             }
             _g.SmoothingMode = SmoothingMode.HighQuality;
             _g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
@@ -186,8 +192,8 @@ namespace Microsoft.WinControls.Default.SplitArrow
             }
             else
             {
-                line1P1 = new Point(x, height);
-                line1P2 = new Point(x + width/2, 0);
+                line1P1 = new Point(x, y + height);
+                line1P2 = new Point(x + width/2, y);
                 line1P3 = new Point(x + width, y + height);
             }
 
@@ -200,6 +206,11 @@ namespace Microsoft.WinControls.Default.SplitArrow
             using (SolidBrush b = new SolidBrush(this.ArrowColor))
             {
                 _g.FillPath(b, arrowPath);
+            }
+            arrowPath.Dispose();
+            if (ownsGraphics)
+            {
+                _g.Dispose();
             }
 
         }
