@@ -355,10 +355,17 @@ namespace Microsoft.WinControls.Default.TabHeader
             // built.
             barcc.Visible = false;
             m_bars.Clear();
-            Graphics g = this.CreateGraphics();
-            foreach (TabHeaderData item in Items)
+            for (int i = icc.Controls.Count - 1; i >= 0; i--)
             {
-                CreateItem(item, g);
+                if (icc.Controls[i] is TabHeaderBar)
+                    icc.Controls[i].Dispose();
+            }
+            using (Graphics g = this.CreateGraphics())
+            {
+                foreach (TabHeaderData item in Items)
+                {
+                    CreateItem(item, g);
+                }
             }
             RefreshFace();
             barcc.Visible = true;
@@ -374,7 +381,11 @@ namespace Microsoft.WinControls.Default.TabHeader
             // Items must hold the new data before CreateItem, which marks a bar as last when the
             // bar count reaches Items.Count.
             Items.Add(_tabHeaderData);
-            CreateItem(_tabHeaderData, this.CreateGraphics());
+            using (Graphics g = this.CreateGraphics())
+            {
+                CreateItem(_tabHeaderData, g);
+            }
+            RefreshFace();
             ResetItems();
             // Only raises ItemClick, passing the data rather than a bar; the selected bar is left
             // as it is.
@@ -454,7 +465,7 @@ namespace Microsoft.WinControls.Default.TabHeader
             this.Refresh();
             if (_isTriggerClick && this.ItemClick != null)
             {
-                if (_index < this.m_bars.Count)
+                if (_index >= 0 && _index < this.m_bars.Count)
                     ItemClick(this.m_bars[_index], null);
             }
         }
@@ -531,6 +542,11 @@ namespace Microsoft.WinControls.Default.TabHeader
             // over in Fill mode.
             if (m_bars.Count == Items.Count)
             {
+                if (m_bars.Count > 1)
+                {
+                    m_bars[m_bars.Count - 2].IsEnd = false;
+                    m_bars[m_bars.Count - 2].Dock = DockStyle.Left;
+                }
                 item.IsEnd = true;
                 item.Dock = DockStyle.Fill;
                 item.BringToFront();
@@ -546,6 +562,7 @@ namespace Microsoft.WinControls.Default.TabHeader
             icc.Controls.Remove(_curBar);
             m_bars.Remove(_curBar);
             Items.Remove(_curBar.Data);
+            _curBar.Dispose();
             m_lastIndex = -100;
             if (i == m_bars.Count)
             {
@@ -597,11 +614,13 @@ namespace Microsoft.WinControls.Default.TabHeader
             // Nothing to size before the bars exist.
             if (m_bars.Count == 0)
                 return;
-            Graphics g = this.CreateGraphics();
-            foreach (TabHeaderBar item in m_bars)
+            using (Graphics g = this.CreateGraphics())
             {
-                RefreshItem(g,  item);
-                item.Refresh();
+                foreach (TabHeaderBar item in m_bars)
+                {
+                    RefreshItem(g,  item);
+                    item.Refresh();
+                }
             }
         }
 
@@ -613,7 +632,7 @@ namespace Microsoft.WinControls.Default.TabHeader
             {
                 // Fill mode splits the inner width evenly: width 522 with padding 1 on each side
                 // and 4 items gives 520 / 4 = 130.
-                _bar.Width = (this.Width - Padding.Left - Padding.Right) / Items.Count;
+                _bar.Width = (this.Width - Padding.Left - Padding.Right) / Math.Max(1, Items.Count);
             }
             else
             {
