@@ -72,7 +72,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk
 
             //当前使用只会有1个订单，故使用第一个订单值即可
             SaleOrderData _orderData= _deskData.OrderList[0];
-            // Order states that are not listed below, such as Confirmed or UserCancel, leave the
+            // Order states that are not listed below, such as Advance or UserCancel, leave the
             // desk Free in this overload.
             DeskState _deskState = DeskState.Free;
             switch (_orderData.State)
@@ -84,9 +84,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk
                 case OrderState.Received:
                 case OrderState.Using:
                 case OrderState.Place:
-                // Here UnReceive and Advance count as Using, but the OrderState overload below
-                // does not list them, so the two overloads can disagree for the same order.
-                case OrderState.Advance:
+                // Here UnReceive counts as Using, but the OrderState overload below
+                // does not list it, so the two overloads can disagree for the same order.
+                case OrderState.Confirmed:
                     _deskState = DeskState.Using;
                     break;
                 case OrderState.Pay:
@@ -114,7 +114,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk
                 case OrderState.Received:
                 case OrderState.Using:
                 case OrderState.Place:
-                // Confirmed counts as Using here, unlike the DeskData overload above.
+                // Confirmed counts as Using here, as in the DeskData overload above.
                 case OrderState.Confirmed:
                     _deskState = DeskState.Using;
                     break;
@@ -146,9 +146,9 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.LocalMode.BaseInfo.Desk
                     _orderStateValue = string.Concat((int)OrderState.PrePay);
                     break;
                 case DeskState.UnClean:
-                    // UnClean is looked up by the UnReceive code, while GetState maps Pay to
-                    // UnClean, so the two directions are not inverses.
-                    _orderStateValue = string.Concat((int)OrderState.UnReceive);
+                    // UnClean is looked up by the Pay code, matching GetState, which maps Pay to
+                    // UnClean.
+                    _orderStateValue = string.Concat((int)OrderState.Pay);
                     break;
                 case DeskState.Using:
                     _orderStateValue = string.Concat((int)OrderState.Received, ",",
