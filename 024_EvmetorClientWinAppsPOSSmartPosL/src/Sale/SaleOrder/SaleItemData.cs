@@ -387,14 +387,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder
                 decimal f = 0;
                 foreach (AttachPropertyItemData cData in AttachPropertyItemList)
                 {
-                    // Zero quantities are rewritten to 1 on the shared list item, so reading this
-                    // amount changes the data; the Original*, Taste and Condiments amounts skip
-                    // zero-quantity entries and will count them after this runs.
-                    if (cData.Quantity == 0)
+                    // Zero quantities count as 1 here without changing the shared list item; the
+                    // Original*, Taste and Condiments amounts skip zero-quantity entries.
+                    decimal qty = cData.Quantity;
+                    if (qty == 0)
                     {
-                        cData.Quantity = 1;
+                        qty = 1;
                     }
-                    decimal amount = cData.Price * cData.Quantity * SaleQuantity;
+                    decimal amount = cData.Price * qty * SaleQuantity;
 
                     //附加属性，如果是规格,如果有折扣
                     if (cData.PropertyCode == "spec"
@@ -440,8 +440,7 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder
                         {
                             // Child extras scale by both the parent and the child quantity, e.g.
                             // price 2, qty 1, parent 3, child 2 gives 12, and spec entries also by
-                            // the parent's rate. Zero quantities are rewritten to 1 here as in
-                            // AttachAmount.
+                            // the parent's rate. Zero quantities are rewritten to 1 here.
                             f += cData.Price * cData.Quantity * SaleQuantity * cSale.SaleQuantity *  DiscountRate / 100;
                         }
                         else
