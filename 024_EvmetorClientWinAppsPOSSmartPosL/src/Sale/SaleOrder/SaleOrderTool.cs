@@ -430,6 +430,8 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder
                         else
                         {
                             _saleItemData.DiscountReason = DiscountReason.None;
+                            _saleItemData.DiscountRate = _value;
+                            _saleItemData.DiscountType = DiscountType.None;
                         }
                         break;
                     case DiscountMode.Amount:
@@ -612,10 +614,14 @@ namespace Evmetor.Client.WinApps.POS.SmartPos.LocalMode.Sale.SaleOrder
                 SetSaleOrderDiscount_Items(_orderData, _orderData.DiscountRate);
                 //设置后再次计算太昂贵
                 decimal sale_Amount = 0;
-                // Unlike CalculateOrderSaleAmount, this sum includes returned lines.
+                // Like CalculateOrderSaleAmount, this sum leaves out returned lines.
                 foreach (var item in _orderData.ItemList)
                 {
-                    sale_Amount += item.SaleAmount + item.AttachAmount + item.ChildAttachAmount;
+                    if (item.ProgressState != SaleItemProgressStatus.Return
+                        && item.ProgressState != SaleItemProgressStatus.ReturnPrinted)
+                    {
+                        sale_Amount += item.SaleAmount + item.AttachAmount + item.ChildAttachAmount;
+                    }
                 }
                 _orderData.SaleAmount = sale_Amount;
             }
