@@ -224,7 +224,7 @@ namespace EVMETOR.Assistant.DCBManager.Business
             model.TableNo = Encoding.Default.GetString(tabNo).Replace("\0", "");
 
             tabNo = new byte[4];
-            Array.ConstrainedCopy(data, 0, tabNo, 0, 4);
+            Array.ConstrainedCopy(data, 4, tabNo, 0, 4);
             model.OperId = Encoding.Default.GetString(tabNo).Replace("\0", "");
 
             return JsonHelper.ObjectToJsonString(tableService.SearchFreeTableByTable(model));
@@ -279,7 +279,7 @@ namespace EVMETOR.Assistant.DCBManager.Business
             model.TableTypeNo = Encoding.Default.GetString(table).Replace("\0", "");
 
             table = new byte[4];
-            Array.ConstrainedCopy(data, 0, table, 0, 4);
+            Array.ConstrainedCopy(data, 2, table, 0, 4);
             model.OperId = Encoding.Default.GetString(table).Replace("\0", "");
 
             return JsonHelper.ObjectToJsonString(tableService.SearchFreeTablesByType(model));
