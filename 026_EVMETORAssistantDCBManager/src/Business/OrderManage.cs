@@ -347,7 +347,10 @@ namespace EVMETOR.Assistant.DCBManager.Business
                         cashCheckModel.OperId = actionConfirmOrder.OperId;
                         response=  checkoutService.TableCheckout(cashCheckModel);
 
-                        response.Datas = new ServiceBase().GetSuccessResponse("结账成功！");
+                        if (response == null)
+                            response = new ReturnModel() { Code = 0, Datas = GetErrorResponse("结账失败！") };
+                        else if (Encoding.Default.GetString(response.Datas[1].Data).Contains("结账成功"))
+                            response.Datas = new ServiceBase().GetSuccessResponse("结账成功！");
                     }
                 }
 
