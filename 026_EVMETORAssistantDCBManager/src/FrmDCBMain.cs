@@ -24,6 +24,7 @@ namespace EVMETOR.Assistant.DCBManager
             process.StartInfo = p2;
             // Each form load starts another copy without waiting on it.
             process.Start();
+            process.Dispose();
         }
 
 
@@ -33,24 +34,28 @@ namespace EVMETOR.Assistant.DCBManager
             FrmPSWSetting frmPswSetting = new FrmPSWSetting();
             // Modal, so this panel stays blocked until the dialog closes.
             frmPswSetting.ShowDialog();
+            frmPswSetting.Dispose();
         }
 
         private void btnCommonSetting_Click(object sender, EventArgs e)
         {
             FrmGeneralSetting frmGs = new FrmGeneralSetting();
             frmGs.ShowDialog();
+            frmGs.Dispose();
         }
 
         private void btnTempSetting_Click(object sender, EventArgs e)
         {
             var form = new FrmTmpDishSetting();
             form.ShowDialog();
+            form.Dispose();
         }
 
         private void btnSeriesSetting_Click(object sender, EventArgs e)
         {
             FrmChooseType frmType = new FrmChooseType();
             frmType.ShowDialog();
+            frmType.Dispose();
         }
     }
 }
