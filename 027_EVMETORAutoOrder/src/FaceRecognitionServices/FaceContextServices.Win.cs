@@ -36,6 +36,8 @@ namespace EVMETOR.AutoOrder.FaceRecognitionServices
         /// </summary>
         public bool WinHasInit { get; set; }
 
+        private static readonly Random _flowNoRandom = new Random();
+
         /// <summary>
         /// 组装人脸支付提交对象
         /// payType 支付类型 
@@ -87,13 +89,16 @@ namespace EVMETOR.AutoOrder.FaceRecognitionServices
 
                 #region 计算参数
                 //流水号
-                Random rd = new Random();
+                Random rd = _flowNoRandom;
                 string orderServiceNo = string.Empty;
                 // Builds a 14-digit random flow number. It is not checked for uniqueness.
-                do
+                lock (rd)
                 {
-                    orderServiceNo += rd.Next(9).ToString();
-                } while (orderServiceNo.Length < 14);
+                    do
+                    {
+                        orderServiceNo += rd.Next(10).ToString();
+                    } while (orderServiceNo.Length < 14);
+                }
                 faceParam.flow_no = orderServiceNo;
 
                 decimal goodCountNum = 0;
