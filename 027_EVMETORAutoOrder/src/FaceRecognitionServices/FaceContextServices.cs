@@ -112,7 +112,7 @@ namespace EVMETOR.AutoOrder.FaceRecognitionServices
                     // A file that is not valid Base64 makes FromBase64String throw. The catch
                     // below handles it.
                     string setting = Base64Decode(Encoding.UTF8, jsonSetting);
-                    FaceSettingDic = JsonConvert.DeserializeObject<Dictionary<string, string>>(setting);
+                    FaceSettingDic = JsonConvert.DeserializeObject<Dictionary<string, string>>(setting) ?? new Dictionary<string, string>();
                     if (FaceSettingDic != null && FaceSettingDic.Count > 0)
                     {
                         string DeviceType = "";
@@ -207,7 +207,7 @@ namespace EVMETOR.AutoOrder.FaceRecognitionServices
 
                         // FaceDeviceStart becomes true only here. A failed start leaves it false,
                         // and later device calls are skipped.
-                        if (result.status)
+                        if (result != null && result.status)
                         {
                             FaceDeviceStart = true;
                         }
@@ -244,6 +244,7 @@ namespace EVMETOR.AutoOrder.FaceRecognitionServices
                 if (this.frmFaceLodding != null)
                 {
                     this.frmFaceLodding.Close();
+                    this.frmFaceLodding.Dispose();
 
                 }
                 this.frmFaceLodding = new FrmFaceLodding();
@@ -301,11 +302,11 @@ namespace EVMETOR.AutoOrder.FaceRecognitionServices
                         return;
                     }
                     // The device is cleared before the new member and sale are sent, so old data
-                    // does not stay on screen. ClearVipData and ClearListData start their own
-                    // tasks and may still be running.
+                    // does not stay on screen. The member and list clears run on this task, so
+                    // they finish before the new data is sent.
                     ClearSaleData();
-                    ClearVipData();
-                    ClearListData();
+                    try { _faceManagerBase.ClearVipData(); } catch (Exception ex) { Logger.LogFaceManager(ex.ToString()); }
+                    try { _faceManagerBase.ClearListData(); } catch { }
                     VipCommitModel vipCommitModel = new VipCommitModel();
                     vipCommitModel.vip_no = _member.Memberno;
                     vipCommitModel.vip_name = _member.Member;
@@ -893,9 +894,10 @@ namespace EVMETOR.AutoOrder.FaceRecognitionServices
                     mainRefMsg = JsonConvert.DeserializeObject<MainRefMsg<string>>(JsonConvert.SerializeObject(result));
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                Logger.LogFaceManager(ex.ToString());
+                mainRefMsg.MsgData = ex.Message;
             }
 
             return mainRefMsg;
