@@ -193,6 +193,7 @@ namespace EVMETOR.AutoOrder.Forms
             tlpContainer.RowStyles[rowIndex] = new RowStyle { Height = (tlpContainer.Height / 6) * 2, SizeType = SizeType.Absolute };
             //根据已选择做法工作区列数与做法工作区相同
             tlpSelectedPractice.ColumnCount = tlpPractices.ColumnCount;
+            tlpSelectedPractice.ColumnStyles.Clear();
             for (int i = 0; i < tlpSelectedPractice.ColumnCount; i++)
             {
                 ColumnStyle cs = new ColumnStyle { SizeType = SizeType.Absolute, Width = _buttonWidth };
@@ -836,7 +837,7 @@ namespace EVMETOR.AutoOrder.Forms
                 // The memo must still exist in _allMemos. If it is not found there, nothing is
                 // removed. The match uses the trimmed ChNo, unlike the untrimmed lookup in
                 // btnMemo_Click.
-                CpMemoModel memo = this._allMemos.Where(m => m.ChNo.Trim().Equals(no) && m.IsMemo == isMemo).SingleOrDefault();
+                CpMemoModel memo = this._allMemos.Where(m => m.ChNo.Trim().Equals(no.Trim()) && m.IsMemo == isMemo).SingleOrDefault();
                 if (memo == null)
                 {
                     return;
@@ -1060,16 +1061,18 @@ namespace EVMETOR.AutoOrder.Forms
             }
             else
             {
-                var txf = new FrmQtyInput();
-                txf.SetCurrentQty(memo.NumNum);
-                txf.ShowDialog();
-                if (txf.DialogResult == DialogResult.Yes)
+                using (var txf = new FrmQtyInput())
                 {
-                    // Only NumNum changes; NumBack is kept. The label is updated in place with the
-                    // same format as CreateSelectedMemoButtons, so the row is not rebuilt and the
-                    // selection stays.
-                    memo.NumNum = txf.InputQty;
-                    btn.MyUpText = Math.Abs(memo.NumNum - memo.NumBack).ToString("0") + (memo.NumPriceAdd == 0 ? "" : "*") + (memo.NumPriceAdd == 0 ? "" : memo.NumPriceAdd.ToString("0.00"));
+                    txf.SetCurrentQty(memo.NumNum);
+                    txf.ShowDialog();
+                    if (txf.DialogResult == DialogResult.Yes)
+                    {
+                        // Only NumNum changes; NumBack is kept. The label is updated in place with the
+                        // same format as CreateSelectedMemoButtons, so the row is not rebuilt and the
+                        // selection stays.
+                        memo.NumNum = txf.InputQty;
+                        btn.MyUpText = Math.Abs(memo.NumNum - memo.NumBack).ToString("0") + (memo.NumPriceAdd == 0 ? "" : "*") + (memo.NumPriceAdd == 0 ? "" : memo.NumPriceAdd.ToString("0.00"));
+                    }
                 }
             }
         }
@@ -1096,6 +1099,11 @@ namespace EVMETOR.AutoOrder.Forms
                 components.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing)
+            {
+                _MyFont.Dispose();
+                _NextFont.Dispose();
+            }
         }
 
         #region Windows 窗体设计器生成的代码
