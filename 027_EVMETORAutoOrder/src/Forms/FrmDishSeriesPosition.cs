@@ -194,7 +194,15 @@ namespace EVMETOR.AutoOrder.Forms
         {
             Color color = Color.FromArgb(251, 215, 129);
 
+            Control[] oldButtons = new Control[this.flowPanel.Controls.Count];
+            this.flowPanel.Controls.CopyTo(oldButtons, 0);
             this.flowPanel.Controls.Clear();
+            // The clicked button may be among the removed ones, so they are released after its
+            // click has finished.
+            if (oldButtons.Length > 0 && this.IsHandleCreated)
+            {
+                this.BeginInvoke(new Action(() => DisposeButtons(oldButtons)));
+            }
             // Items already shown on earlier pages are 29 per page, so this is how many remain
             // from this page onward. More than 30 left means this page takes 29 plus the next
             // button.
@@ -316,6 +324,27 @@ namespace EVMETOR.AutoOrder.Forms
                     btn.Margin = new Padding(2);
                     btn.Click += new EventHandler(this.btnSeries_Click);
                     this.flowPanel.Controls.Add(btn);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 释放已移除的按钮及其字体
+        /// </summary>
+        private static void DisposeButtons(Control[] buttons)
+        {
+            foreach (Control control in buttons)
+            {
+                ButtonForPos button = control as ButtonForPos;
+                Font font = null;
+                if (button != null)
+                {
+                    font = button.Tag != null ? button.UpFont : (button.Name == "btnNextPage" ? button.MyFont : null);
+                }
+                control.Dispose();
+                if (font != null)
+                {
+                    font.Dispose();
                 }
             }
         }
