@@ -56,7 +56,10 @@ namespace EVMETOR.AutoOrder.Forms
 
             pnlBottom.Paint += new PaintEventHandler((s, arg) =>
             {
-                arg.Graphics.DrawLine(new Pen(Color.FromArgb(160, 160, 160)), new Point(pnlBottom.Location.X, 0), new Point(pnlBottom.Location.X + pnlBottom.Width - 3, 0));
+                using (var pen = new Pen(Color.FromArgb(160, 160, 160)))
+                {
+                    arg.Graphics.DrawLine(pen, new Point(pnlBottom.Location.X, 0), new Point(pnlBottom.Location.X + pnlBottom.Width - 3, 0));
+                }
             });
 
             var margin = this.Width / 7 - 4;
