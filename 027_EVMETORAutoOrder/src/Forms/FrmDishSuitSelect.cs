@@ -385,7 +385,7 @@ namespace EVMETOR.AutoOrder.Forms
             // The limit check counts button states, not model flags. Buttons and models must
             // therefore be toggled together, as below.
             int isSelectedCount = 0;
-            tlpSuitItem.Controls.OfType<UCDishItem>().ToList().FindAll(x => x.Tag != null && x.Tag.ToString().StartsWith("btn_" + suitNo + "_" + itemIndex.ToString())).ForEach(x => {
+            tlpSuitItem.Controls.OfType<UCDishItem>().ToList().FindAll(x => x.Tag != null && x.Tag.ToString().StartsWith("btn_" + suitNo + "_" + itemIndex.ToString() + "_")).ForEach(x => {
                 if(x.IsSelected)
                     isSelectedCount++;
             });
@@ -398,7 +398,7 @@ namespace EVMETOR.AutoOrder.Forms
                 // button. Clicking the selected item itself clears it and then selects it again.
                 if (changeNum == 1 && isSelectedCount == changeNum) //说明该组只能单选
                 {
-                    tlpSuitItem.Controls.OfType<UCDishItem>().ToList().FindAll(x => x.Tag != null && x.Tag.ToString().StartsWith("btn_" + suitNo + "_" + itemIndex.ToString())).ForEach(x => {
+                    tlpSuitItem.Controls.OfType<UCDishItem>().ToList().FindAll(x => x.Tag != null && x.Tag.ToString().StartsWith("btn_" + suitNo + "_" + itemIndex.ToString() + "_")).ForEach(x => {
                         if (x.IsSelected)
                         {
                             x.IsSelected = false;
@@ -416,7 +416,7 @@ namespace EVMETOR.AutoOrder.Forms
                     // Clicking any other item only shows the warning, and selection does not
                     // change.
                     bool isShowTip = false;
-                    tlpSuitItem.Controls.OfType<UCDishItem>().ToList().FindAll(x => x.Tag != null && x.Tag.ToString().StartsWith("btn_" + suitNo + "_" + itemIndex.ToString())).ForEach(x =>
+                    tlpSuitItem.Controls.OfType<UCDishItem>().ToList().FindAll(x => x.Tag != null && x.Tag.ToString().StartsWith("btn_" + suitNo + "_" + itemIndex.ToString() + "_")).ForEach(x =>
                     {
                         if (x.Name == btn.Name && x.IsSelected)
                         {
@@ -449,7 +449,7 @@ namespace EVMETOR.AutoOrder.Forms
                 }
             }
 
-            tlpSuitItem.Controls.OfType<UCDishItem>().ToList().FindAll(x => x.Tag != null && x.Tag.ToString().StartsWith("btn_" + suitNo + "_" + itemIndex.ToString())).ForEach(x => {
+            tlpSuitItem.Controls.OfType<UCDishItem>().ToList().FindAll(x => x.Tag != null && x.Tag.ToString().StartsWith("btn_" + suitNo + "_" + itemIndex.ToString() + "_")).ForEach(x => {
                 if (x.Name == btn.Name)
                 {
                     x.IsSelected = !x.IsSelected;
@@ -618,6 +618,11 @@ namespace EVMETOR.AutoOrder.Forms
             {
                 if (_DishPageIndex == 0)
                 {
+                    while (_DishPageIndex < _DishPageCount - 2 && !dirCount.ContainsKey(_DishPageCount - 1))
+                    {
+                        _DishPageIndex++;
+                        LoadGroup();
+                    }
                     _DishPageIndex = _DishPageCount - 1;
                 }
                 else
