@@ -102,10 +102,13 @@ namespace EVMETOR.AutoOrder.Forms
 
                         string strpicName = _outTradeNo + ".jpg";
                         string strpicPath = Path.Combine(picpath, strpicName);
-                        // Image.FromFile keeps the file open while the image is alive, so the
-                        // folder delete above can fail on a later run; the empty catch lets
+                        // The image is copied and the file released at once, so the folder
+                        // delete above is not blocked by it on a later run; the empty catch lets
                         // generation go ahead regardless.
-                        picBarCode.Image = Image.FromFile(strpicPath);
+                        using (Image img = Image.FromFile(strpicPath))
+                        {
+                            picBarCode.Image = new Bitmap(img);
+                        }
 
                         _trade_status = TradeStatusEnum.WAIT_BUYER_PAY;
                         lblLoading.Visible = true;
@@ -309,7 +312,10 @@ namespace EVMETOR.AutoOrder.Forms
                     lblLoading.Refresh();
                 }
                 confirmBarCode();
-                timpayZfb.Enabled = true;
+                if (!this.IsDisposed && this.Visible)
+                {
+                    timpayZfb.Enabled = true;
+                }
             }
             catch (Exception)
             {
