@@ -100,6 +100,20 @@ namespace EVMETOR.AutoOrder.Forms
                 // 33.33% each.
                 switch (openPays.Count)
                 {
+                    case 6:
+                        {
+                            this.Size = new Size(850, this.Size.Height);
+                            this.tlpPay.Location = new Point(30, 105);
+                        }
+                        {
+                            this.tlpPay.ColumnCount = 6;
+                            for (int i = 0; i < 6; i++)
+                            {
+                                tlpPay.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F / 6));
+                                tlpPay.Controls.Add(openPays[i], i, 0);
+                            }
+                        }
+                        break;
                     case 5:
                         {
                             this.Size = new Size(750, this.Size.Height);
@@ -191,12 +205,14 @@ namespace EVMETOR.AutoOrder.Forms
         {
             try
             {
-                var frmCard = new FrmSelectMobilePayYHType();
-                if (frmCard.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+                using (var frmCard = new FrmSelectMobilePayYHType())
                 {
-                    return "";
+                    if (frmCard.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+                    {
+                        return "";
+                    }
+                    return frmCard.ZFB_YHType;
                 }
-                return frmCard.ZFB_YHType;
             }
             catch (Exception ep)
             {
