@@ -353,7 +353,7 @@ namespace EVMETOR.AutoOrder.Forms
                 if (str != "0")
                 {
                     int.TryParse(str, out iIPVal);
-                    if (iIPVal == 0)
+                    if (iIPVal <= 0 || iIPVal > 255)
                     {
                         MessageBoxEX.Show("请输入正确的数字形式的IP地址，如：192.168.10.10");
                         return false;
