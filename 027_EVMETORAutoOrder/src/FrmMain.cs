@@ -162,6 +162,7 @@ namespace EVMETOR.AutoOrder
         private void RefreshPic()
         {
             // Both lists are cleared first, so repeated calls do not accumulate images.
+            var oldImages = _picImage.ToList();
             _picImage.Clear();
             _PicList.Clear();
             var str = AutoAppContext._autoSetting.AdvertPictureFileName ?? "";
@@ -180,10 +181,18 @@ namespace EVMETOR.AutoOrder
                         // empty.
                         if (File.Exists(item))
                         {
-                            FileStream fany = new FileStream(item, FileMode.Open, FileAccess.Read);
-                            _picImage.Add(Image.FromStream(fany));
-                            fany.Close();
-                            fany.Dispose();
+                            try
+                            {
+                                using (FileStream fany = new FileStream(item, FileMode.Open, FileAccess.Read))
+                                using (Image loaded = Image.FromStream(fany))
+                                {
+                                    _picImage.Add(new Bitmap(loaded));
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                Logger.ErrorLog("加载广告图片发生异常！" + item, ex);
+                            }
                         }
                     }
                 }
@@ -193,6 +202,21 @@ namespace EVMETOR.AutoOrder
                 // The banner is reset only when no path is configured. If every path is missing,
                 // the current image stays.
                 picTitle.Image = Properties.Resources.evmetor_banner;
+            }
+            foreach (var old in oldImages)
+            {
+                if (old == picTitle.Image)
+                {
+                    if (_picImage.Count > 0)
+                    {
+                        picTitle.Image = _picImage[0];
+                    }
+                    else
+                    {
+                        continue;
+                    }
+                }
+                old.Dispose();
             }
         }
 
@@ -443,6 +467,7 @@ namespace EVMETOR.AutoOrder
                         // above stays unless the image list is empty.
                         RefreshPic();
                     }
+                    FrmSetting.Dispose();
                     return true;
                 case Keys.Escape:
                     // Escape on the ordering page goes back to the home page; anywhere else it
