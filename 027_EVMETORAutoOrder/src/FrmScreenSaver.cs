@@ -229,8 +229,13 @@ namespace EVMETOR.AutoOrder
                     string loginInfo = SIEncrypt.PriradexEncrypt(string.Format("{0};{1}", u, p));
                     ClientConfig.Current.SaveSetting("AutoLoginInfo", loginInfo);
 
-                    FrmMain frm = new FrmMain();
-                    frm.ShowDialog();
+                    using (FrmMain frm = new FrmMain())
+                    {
+                        frm.ShowDialog();
+                        // The shared overlay _f is shown owned by this form; it is released first so
+                        // that disposing the form does not dispose the overlay the next login reuses.
+                        if (ClientConfig.Current._f != null) ClientConfig.Current._f.Owner = null;
+                    }
                 }
                 catch (Exception ex)
                 {
