@@ -59,7 +59,7 @@ namespace EVMETOR.AutoOrder.UCControl
                 if (File.Exists(_picPath))
                 {
                     FileStream fs = new FileStream(_picPath, FileMode.Open, FileAccess.Read);
-                    picDish.Image = Image.FromStream(fs);
+                    using (Image img = Image.FromStream(fs)) { picDish.Image = new Bitmap(img); }
                     fs.Close();
                     fs.Dispose();
                 }
