@@ -80,6 +80,7 @@ namespace EVMETOR.AutoOrder.UCControl
                             {
                                 Console.WriteLine(ex.Message);
                             }
+                            fs.Position = 0;
 
                             // GDI+ needs the source stream to stay open for a Bitmap built from
                             // it. Drawing into a new bitmap lets the file stream be disposed while
