@@ -279,8 +279,8 @@ namespace EVMETOR.AutoOrder.UCControl
                 TimeSpan nsTime = nowTime.TimeOfDay;
                 // Only the time of day is compared, and both ends are exclusive. Example: for
                 // 11:00 to 14:00, exactly 11:00:00 fails. A range whose begin is later than its
-                // end never passes.
-                if (nsTime > bTime && nsTime < eTime)
+                // end runs across midnight.
+                if (bTime <= eTime ? (nsTime > bTime && nsTime < eTime) : (nsTime > bTime || nsTime < eTime))
                 {
                     return true;
                 }
@@ -308,11 +308,11 @@ namespace EVMETOR.AutoOrder.UCControl
                 }
                 else
                 {
-                    // Example: 46 tickets give 2 pages and 47 give 3. A list of 22 or fewer,
-                    // including an empty one, gives 1 page.
-                    _pageDZQCount = _memberTicketModelList.Count % 23 == 0
-                        ? _memberTicketModelList.Count / 23
-                        : (_memberTicketModelList.Count / 23) + 1;
+                    // Pages are counted by the same page size that LoadElecItem uses. A list of
+                    // 22 or fewer, including an empty one, gives 1 page.
+                    _pageDZQCount = _memberTicketModelList.Count % _pageDZSize == 0
+                        ? _memberTicketModelList.Count / _pageDZSize
+                        : (_memberTicketModelList.Count / _pageDZSize) + 1;
                 }
                 LoadElecItem(1);
             }
@@ -544,7 +544,7 @@ namespace EVMETOR.AutoOrder.UCControl
                     }
                     else
                     {
-                        IEnumerable<OrderDishModel> pageDataNew = _dishTicketDishes.Skip(_pageTicketDishSize * (pageTicketDishIndex - 1)).Take(_pageTicketDishSize);
+                        IEnumerable<OrderDishModel> pageDataNew = _hasUseTicketDishes.Skip(_pageTicketDishSize * (pageTicketDishIndex - 1)).Take(_pageTicketDishSize);
                         if (pageDataNew != null && pageDataNew.Count() > 0)
                         {
                             IList<OrderDishModel> listPageData = pageDataNew.ToList();
