@@ -305,8 +305,9 @@ namespace EVMETOR.AutoOrder.UCControl
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Logger.LogCheckout("微餐厅获取卡信息异常：" + ex.ToString());
                 return "error";
             }
 
