@@ -317,7 +317,10 @@ namespace EVMETOR.AutoOrder.UCControl
                             // reduction line apart from one entered by other means.
                             limitDetail.FlagIsManE = true;
                             //添加结算明细
-                            checkoutMaster.Details.Add(limitDetail);
+                            if (!checkoutMaster.Details.Contains(limitDetail))
+                            {
+                                checkoutMaster.Details.Add(limitDetail);
+                            }
                         }
                     }
                 }
