@@ -52,7 +52,7 @@ namespace EVMETOR.AutoOrder.UCControl
         private OperatorModel _oper;
         private OrderMasterModel _currentOrder = new OrderMasterModel();
         private CheckoutMasterModel _checkout = new CheckoutMasterModel();
-        private List<OrderDishModel> _hasUseTicketDishes;
+        private List<OrderDishModel> _hasUseTicketDishes = new List<OrderDishModel>();
         private PayModeModel _dzqPaymode;
         private IVipMember _vipMember;
         private Middleware.Models.Sys.SysSettingModel.CashierSettingModel _cashSetting;
@@ -138,8 +138,8 @@ namespace EVMETOR.AutoOrder.UCControl
         }
 
         /// <summary>
-        /// Order of steps: member lookup, order fetch, dish tickets (only while Due is above zero),
-        /// promotion, checkout build, then electronic tickets.
+        /// Order of steps: member lookup, order fetch, checkout build, dish tickets (only while Due
+        /// is above zero), promotion, checkout rebuild, then electronic tickets.
         /// </summary>
         private void UCMemberPay_Load(object sender, EventArgs e)
         {
@@ -167,14 +167,18 @@ namespace EVMETOR.AutoOrder.UCControl
 
                     //初始化折扣、赠菜、特价菜等信息
                     InitSaleInfo();
+                    // Built on a copy so the order is not yet stamped with the member's kind.
+                    this._checkout = ConvertOrderToSale.ConvertOrderToCheckout(this._currentOrder.ToJson().FromJson<OrderMasterModel>(), true, _cashSetting);
 
                     //小于0的订单不做菜品券的处理
                     if (_checkout.Due > decimal.Zero)
                     {
                         //菜品券
+                        if (!string.IsNullOrWhiteSpace(InputMember.CustomerNo))
+                            this._allVipDishTicketList = this._vipMemberCalcService.GetAllVipDishTicket(InputMember.CustomerNo);
                         this._dishTicketDishes = this.CalcDishTicketInfo();
                         this.InitCalcDishTicketUseInfo();
-                        this.LoadTicketDish();
+                        if (this._dishTicketDishes != null) this.LoadTicketDish();
                     }
 
                     this.CaculatePromotion(this._checkout, this._currentOrder);
@@ -463,6 +467,7 @@ namespace EVMETOR.AutoOrder.UCControl
             lblCost.Text = _checkout.Cost.ToString(_format.AmountFormat);
             lblYH.Text = _checkout.Discount.ToString(_format.AmountFormat);
             lblDue.Text = _checkout.Due.ToString(_format.AmountFormat);
+            _dueNotUseTicket = _checkout.Due;
 
             CaculateDiffOrder(_checkout, _currentOrder);
         }
@@ -626,6 +631,7 @@ namespace EVMETOR.AutoOrder.UCControl
                         model2.VouZDRate = item.VipDishTicket.VouZDRate;
                         model2.byDetail = item.VipDishTicket.byDetail;
                         model2.DishNoAndSpecsAndZRdetial = item.VipDishTicket.DishNoAndSpecsAndZRdetial;
+                        order.VipDishTicket = model2;
                     }
                     Items.Add(order);
                 }
@@ -731,6 +737,11 @@ namespace EVMETOR.AutoOrder.UCControl
         private void ReLoadElecTicket(int pageIndex)
         {
             _CurPageShowDZQCnt = 0;
+            foreach (var old in this.tlpElecItems.Controls.OfType<TabelLayoutButton>().Where(c => c.TagModel is VipMemberTicketModel).ToList())
+            {
+                this.tlpElecItems.Controls.Remove(old);
+                old.Dispose();
+            }
 
             // pageIndex is zero-based here: page 2 of 45 tickets starts at item 42 and shows the
             // remaining 3 with the page-up image. Positions restart at 1, so the buttons take the
@@ -959,10 +970,10 @@ namespace EVMETOR.AutoOrder.UCControl
                 decimal dValue = Convert.ToDecimal(_dueNotUseTicket) / result;
                 //取小数点前面的整数部分
                 int iValue = Convert.ToInt32(Math.Truncate(dValue));
-                // Points count as short when they are below the due rounded up to a whole number;
-                // e.g. a due of 12.30 needs 13 points. Then only Point × value is offered, e.g. 8
-                // × 0.5 = 4.00.
-                if (Convert.ToInt32(Math.Ceiling(_dueNotUseTicket)) > InputMember.Point)
+                // Points count as short when they are below the points needed (due ÷ value) rounded
+                // up to a whole number; e.g. a due of 12.30 at 0.5 per point needs 25 points. Then
+                // only Point × value is offered, e.g. 8 × 0.5 = 4.00.
+                if (Convert.ToInt32(Math.Ceiling(dValue)) > InputMember.Point)
                 {
                     decimal changeAmt = InputMember.Point * result;
                     if (DialogResult.OK == MessageBoxEX.Show("当前会员积分不足，本次最大可抵" + changeAmt + "元，是否要抵消？",
@@ -1048,10 +1059,10 @@ namespace EVMETOR.AutoOrder.UCControl
                 if (remind <= Decimal.Zero) return;
 
                 button.IsHand = true;
-                SetBackColor(button, remind);
+                SetBackColor(button, _dueNotUseTicket <= remind ? _dueNotUseTicket : remind);
 
-                // Deducts the ticket's whole remaining value, Remaind.
-                RefreshDue(remind);
+                // Deducts the ticket's remaining value, Remaind, up to the due.
+                RefreshDue(_dueNotUseTicket <= remind ? _dueNotUseTicket : remind);
                 return;
             }
 
@@ -1094,15 +1105,15 @@ namespace EVMETOR.AutoOrder.UCControl
 
                 if (_dishTicketYHAmount > 0)
                 {
-                    result = Decimal.Subtract(_dueNotUseTicket, this._dishTicketYHAmount);
-                    if (result <= 0)
+                    var rest = Decimal.Subtract(_dueNotUseTicket, this._dishTicketYHAmount);
+                    if (rest <= 0)
                     {
                         MessageBoxEX.Show("该活动类型和【菜品券优惠】使用有冲突，请确认！");
                         return;
                     }
 
                     // An AmountMin of zero or less means no minimum.
-                    if (amountMin > 0 && result < amountMin)
+                    if (amountMin > 0 && rest < amountMin)
                     {
                         MessageBoxEX.Show("该活动类型和【菜品券优惠】使用有冲突(最小金额限制)，请确认！");
                         return;
@@ -1115,7 +1126,6 @@ namespace EVMETOR.AutoOrder.UCControl
                         MessageBoxEX.Show("该活动类型和【菜品券优惠】使用有冲突(最小金额限制)，请确认！");
                         return;
                     }
-                    result = _dueNotUseTicket;
                 }
 
                 SetBackColor(button, result);
@@ -1167,7 +1177,7 @@ namespace EVMETOR.AutoOrder.UCControl
             lbl1.Text = "抵额";
             lbl2.Text = amt.ToString(_format.AmountFormat);
             lbl3.Text = "剩值";
-            lbl4.Text = @"0" + _format.AmountFormat;
+            lbl4.Text = Decimal.Zero.ToString(_format.AmountFormat);
 
             tlp.Controls.Add(lbl1, 0, 0);
             tlp.Controls.Add(lbl2, 1, 0);
@@ -1312,7 +1322,7 @@ namespace EVMETOR.AutoOrder.UCControl
 
             //先修改应收金额，再修改tlpDishTicketItems.Controls的结账按钮
             //再去拼接ListCurrentOrderDish的菜品实体字段值，最后重绘
-            this._checkout.Due -= ticketDish.VipDishTicketYHAmount;
+            this._dueNotUseTicket -= ticketDish.VipDishTicketYHAmount;
 
             //将未使用菜品券菜品的按钮全部设不可点击
             foreach (var btn in this.tlpDishTicketItems.Controls)
@@ -1356,11 +1366,11 @@ namespace EVMETOR.AutoOrder.UCControl
                 _pageDZQCount = pCount;
             }
 
-            // The index runs from 1 up to the page count, then wraps to 0, which ReLoadElecTicket
-            // reads as the first page. E.g. with 45 tickets: 1 → 2 → 3 → 0.
+            // The index runs from 1 up to the page count, then wraps to 1; ReLoadElecTicket gets
+            // it less one as a zero-based page. E.g. with 45 tickets: 1 → 2 → 3 → 1.
             if (_pageDZQIndex == _pageDZQCount)
             {
-                _pageDZQIndex = 0;
+                _pageDZQIndex = 1;
             }
             else if (_pageDZQIndex < _pageDZQCount)
             {
@@ -1369,7 +1379,7 @@ namespace EVMETOR.AutoOrder.UCControl
                     this.btnTicket12.ImageRenbenor = Properties.Resources.btnPageUp;
             }
 
-            ReLoadElecTicket(_pageDZQIndex);
+            ReLoadElecTicket(_pageDZQIndex - 1);
         }
 
         private void btnTicketDishTurnPage_Click(object sender, EventArgs e)
