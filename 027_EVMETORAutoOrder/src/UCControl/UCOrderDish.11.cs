@@ -225,7 +225,7 @@ namespace EVMETOR.AutoOrder.UCControl
                 payinfo1.body = "条码支付-" + (ClientConfig.Current.OwnerBranch == null ? ClientConfig.Current.BranchNo : ClientConfig.Current.OwnerBranch.VchCompany);
                 // The amount is sent in fen as an encrypted string. It is rounded half away from
                 // zero to 2 places, then multiplied by 100. For example, 38.505 becomes 38.51,
-                // then 3851. Math.Abs turns a negative remainder into a positive charge.
+                // then 3851. A negative remainder is refused below before any charge is sent.
                 payinfo1.total_fee_enc = RsaEncryptStr("DalreVo", Convert.ToInt32(Math.Round(Math.Abs(_dCurAmt), 2, MidpointRounding.AwayFromZero) * 100).ToString());   //金额需要加密传输
                 payinfo1.out_trade_no = string.Empty;  //交易号
                 payinfo1.refund_fee = 0;   //退款需要退款
@@ -237,7 +237,7 @@ namespace EVMETOR.AutoOrder.UCControl
 
                 // This uses the same conversion as the encrypted amount. A remainder of 0.004
                 // rounds to 0 and is rejected here.
-                if (Convert.ToInt32(Math.Round(Math.Abs(_dCurAmt), 2, MidpointRounding.AwayFromZero) * 100) == 0)
+                if (_dCurAmt < 0 || Convert.ToInt32(Math.Round(Math.Abs(_dCurAmt), 2, MidpointRounding.AwayFromZero) * 100) == 0)
                 {
                     MessageBoxEX.Show("支付金额为0，请使用其它支付方式！");
                     this.ClearDiscount(_checkout, _currentOrder);
