@@ -569,7 +569,8 @@ namespace EVMETOR.AutoOrder.UCControl
                         // The zero-reduction branch above only removes "YY" lines that carry this
                         // flag.
                         payd2.FlagIsManE = true;
-                        checkoutMaster.Details.Add(payd2);
+                        if (!checkoutMaster.Details.Contains(payd2))
+                            checkoutMaster.Details.Add(payd2);
                     }
 
                 }
