@@ -301,7 +301,7 @@ namespace EVMETOR.AutoOrder.UCControl
 				if (string.IsNullOrEmpty(code))
 				{
 					MessageBoxEX.Show("扫码获取会员卡号失败，未获取到付款码！");
-					return true;
+					return false;
 				}
 				string memberNoStr = string.Empty;
 				// Only codes starting with "695" are looked up; others are rejected without a
