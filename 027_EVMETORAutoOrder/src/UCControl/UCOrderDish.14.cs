@@ -232,6 +232,7 @@ namespace EVMETOR.AutoOrder.UCControl
             catch (Exception error)
             {
                 Logger.AutoOrderLog(string.Format("自助点餐结算：{0}", error.ToString()));
+                MessageBoxEX.Show(string.Format("结账失败：" + error.Message));//自助机界面特殊处理，窗体集成到内部控件的中间，并且无背景
             }
         }
         private void MemberPayExitAction(UCMemberPay ucMemberPay)
@@ -269,7 +270,10 @@ namespace EVMETOR.AutoOrder.UCControl
                             OrderDishes = _ListCurrentOrderDish,
                             Cost = _ListCurrentOrderDish.Sum(o => (o.NumNum - o.NumBack) * o.NumPrice + o.NumPriceAdd)
                         });
-                        _currentOrder.Tables.AddRange(tableList);
+                        if (_currentOrder.Tables == null)
+                            _currentOrder.Tables = tableList;
+                        else
+                            _currentOrder.Tables.AddRange(tableList);
                     }
                 }
             }
