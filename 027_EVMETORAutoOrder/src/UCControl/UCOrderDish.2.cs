@@ -128,10 +128,10 @@ namespace EVMETOR.AutoOrder.UCControl
         {
             if (!(sender is Button))
                 return;
-            // The click is read as mouse input. The right half moves to the next page and wraps
+            // A keyboard click, which has no position, moves forward. The right half moves to the next page and wraps
             // from the last page to the first. The left half moves back and does nothing on the
             // first page.
-            if (((MouseEventArgs)e).Location.X > (_SelfDefinePageUpDownBtn.Width/2)) //下翻                   
+            if (!(e is MouseEventArgs) || ((MouseEventArgs)e).Location.X > (_SelfDefinePageUpDownBtn.Width/2)) //下翻                   
             {
                 if (_DishPageIndex == this._DishPageCount - 1)
                 {
@@ -258,7 +258,7 @@ namespace EVMETOR.AutoOrder.UCControl
             // position. "btnNextSelectDish" only moves forward and wraps to the first page.
             if (btn.Name.ToString() == "btnDishNext")
             {
-                if (((MouseEventArgs)e).Location.X > (_NextDishBtn.Width / 2)) //下翻                   
+                if (!(e is MouseEventArgs) || ((MouseEventArgs)e).Location.X > (_NextDishBtn.Width / 2)) //下翻                   
                 {
                     if (_DishPageIndex == this._DishPageCount - 1)
                     {
@@ -408,7 +408,7 @@ namespace EVMETOR.AutoOrder.UCControl
             }
             else if (_autoSetting.DishPosition == 1)
             {
-                // DishPosition 1 shows categories with a non-null ParentNo, optionally limited by
+                // DishPosition 1 shows categories with a non-empty ParentNo, optionally limited by
                 // BusinessType.DishTypePoint, plus "9999".
                 string typeProperty = ClientConfig.Current.GetSetting("BusinessType.DishTypePoint");
                 string[] settingType = new string[] { };
@@ -418,12 +418,12 @@ namespace EVMETOR.AutoOrder.UCControl
                 }
                 if (settingType.Length > 0)
                 {
-                    _AllDishSeries = _AllDishSeries.Where(s => (s.ParentNo != null || !string.IsNullOrEmpty(s.ParentNo)) && settingType.Contains(s.ChSeriesno.Trim())
+                    _AllDishSeries = _AllDishSeries.Where(s => (s.ParentNo != null && !string.IsNullOrEmpty(s.ParentNo)) && settingType.Contains(s.ChSeriesno.Trim())
                         || s.ChSeriesno.Equals("9999")).ToList();
                 }
                 else
                 {
-                    _AllDishSeries = _AllDishSeries.Where(s => (s.ParentNo != null || !string.IsNullOrEmpty(s.ParentNo)) || s.ChSeriesno.Equals("9999")).ToList();
+                    _AllDishSeries = _AllDishSeries.Where(s => (s.ParentNo != null && !string.IsNullOrEmpty(s.ParentNo)) || s.ChSeriesno.Equals("9999")).ToList();
                 }
 
             }
@@ -606,9 +606,8 @@ namespace EVMETOR.AutoOrder.UCControl
 
         private void btnClass_Paint(object sender, PaintEventArgs e)
         {
-            // Uses the clip rectangle of this paint pass, so the line follows the area being
-            // repainted.
-            DrawSpilt(e.ClipRectangle, e.Graphics, 20);
+            // Uses the client rectangle of the button, so the line stays at its bottom edge.
+            DrawSpilt(((Control)sender).ClientRectangle, e.Graphics, 20);
         }
         /// <summary>
         /// 画分割线
