@@ -52,9 +52,10 @@ namespace EVMETOR.AutoOrder.UCControl
                     }
                 }
 
-                // dishSpec is never assigned before the initializer, so every price field here
-                // takes the dish's own prices. Spec prices are applied later in CheckDishSpecs.
-                EVMETOR.Middleware.Models.BaseData.DishSpecModel dishSpec = null;
+                // dishSpec is the dish's spec matching the passed spec name, if any. Without one,
+                // every price field here takes the dish's own prices. A spec is applied later in
+                // CheckDishSpecs when none was passed.
+                EVMETOR.Middleware.Models.BaseData.DishSpecModel dishSpec = string.IsNullOrWhiteSpace(spec) || dish.DishSpecs == null ? null : dish.DishSpecs.Where(s => s.VchSpec != null && s.VchSpec.Trim().Equals(spec.Trim())).FirstOrDefault();
                 OrderDishModel dishOrder = new OrderDishModel()
                 {
                     ChDishno = dishNo.Trim(),
