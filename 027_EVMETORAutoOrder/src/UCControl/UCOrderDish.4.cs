@@ -126,7 +126,8 @@ namespace EVMETOR.AutoOrder.UCControl
             {
                 return;
             }
-            DishPresentModel rule = rules.Where(r => r.PresentFlag == "Y").ToList()[0];
+            DishPresentModel rule = rules.Where(r => r.PresentFlag == "Y").FirstOrDefault();
+            if (rule == null) return;
             DishModel dish = AllDishes.Where(d => d.ChDishno.Trim().Equals(rule.PresentNo.Trim())
                                                && (string.IsNullOrEmpty(rule.PreSpec)
                                               ||
@@ -138,7 +139,7 @@ namespace EVMETOR.AutoOrder.UCControl
             }
             // This writes the spec prices into the shared AllDishes entry, so later uses of that
             // dish object carry these prices.
-            if (dish.DishSpecs != null && dish.DishSpecs.Count > 1)
+            if (dish.DishSpecs != null && dish.DishSpecs.Count > 1 && rule.PreSpec != null)
             {
                 var specMdoel = dish.DishSpecs.Where(P => P.VchSpec.Trim().Equals(rule.PreSpec.Trim())).FirstOrDefault();
                 if (specMdoel != null && !string.IsNullOrEmpty(specMdoel.VchSpec))
@@ -175,7 +176,7 @@ namespace EVMETOR.AutoOrder.UCControl
             {
                 // Each existing gift uses up its rule's Base of ordered quantity. For example, two
                 // gifts with Base 3 give 6.
-                givedNum = givedNum + rules.Where(a => ((a.PresentNo.Equals(i.ChDishno)) && (a.PreSpec.Equals(i.VchSpec)))).FirstOrDefault().Base;
+                givedNum = givedNum + (rules.Where(a => ((a.PresentNo.Equals(i.ChDishno)) && ((a.PreSpec ?? "").Equals(i.VchSpec)))).FirstOrDefault()?.Base ?? rule.Base);
             }
 
             if (givedNum > baseNum)
@@ -235,6 +236,7 @@ namespace EVMETOR.AutoOrder.UCControl
                         dish = AllDishes.Where(d => d.ChDishno.Trim().Equals(ucDishPresentDetail._CurrentPresent.ch_dishno.Trim())
                                                  && (string.IsNullOrEmpty(ucDishPresentDetail._CurrentPresent.vch_spec) ||
                                                 d.DishSpecs.Any(s => s.VchSpec.Trim().Equals(ucDishPresentDetail._CurrentPresent.vch_spec.Trim())))).SingleOrDefault();
+                        if (dish == null) return;
                         currentPresent.num_qty = ucDishPresentDetail._CurrentPresent.num_qty;
                         currentPresent.vch_spec = ucDishPresentDetail._CurrentPresent.vch_spec;
                         currentPresent.ch_dishno = ucDishPresentDetail._CurrentPresent.ch_dishno;
