@@ -46,11 +46,11 @@ namespace EVMETOR.AutoOrder.UCControl
                 // are counted.
                 if (ClientConfig.Current.SaleMode == null || ClientConfig.Current.SaleMode == "Pos")
                 {
-                    tmpNum = list.Where(x => x.ChDishno.Trim().Equals(dishModel.ChDishno.Trim()) && x.VchSpec.Trim().Equals(dishModel.VchSpec.Trim())).Sum(x => x.NumNum - x.NumBack);
+                    tmpNum = list.Where(x => x.ChDishno.Trim().Equals(dishModel.ChDishno.Trim()) && x.VchSpec.Trim().Equals((dishModel.VchSpec ?? "").Trim())).Sum(x => x.NumNum - x.NumBack);
                 }
                 else
                 {
-                    tmpNum = list.Where(x => x.ChDishno.Trim().Equals(dishModel.ChDishno.Trim()) && x.VchSpec.Trim().Equals(dishModel.VchSpec.Trim()) && x.ChSaveflag == "0").Sum(x => x.NumNum - x.NumBack);
+                    tmpNum = list.Where(x => x.ChDishno.Trim().Equals(dishModel.ChDishno.Trim()) && x.VchSpec.Trim().Equals((dishModel.VchSpec ?? "").Trim()) && x.ChSaveflag == "0").Sum(x => x.NumNum - x.NumBack);
                 }
                 //如果是修改上次点的菜，就不能再把上次的加上
                 if (qtyUpdate)
@@ -455,6 +455,7 @@ namespace EVMETOR.AutoOrder.UCControl
             ClientConfig.Current._f.Show(this.FindForm());
             frm._pForm = ClientConfig.Current._f;
             frm.ShowDialog(ClientConfig.Current._f);
+            frm.Dispose();
             this.Focus();
         }
 
@@ -565,7 +566,7 @@ namespace EVMETOR.AutoOrder.UCControl
 
             }
             //只有点菜点 的加菜 才会处理 赠送份数
-            if (orderDishItem.ChSpecialflag.Equals("N", StringComparison.CurrentCultureIgnoreCase))
+            if ("N".Equals(string.IsNullOrEmpty(orderDishItem.ChSpecialflag) ? "N" : orderDishItem.ChSpecialflag, StringComparison.CurrentCultureIgnoreCase))
             {
                 GivePresent(orderDishItem, false);
             }
@@ -639,7 +640,7 @@ namespace EVMETOR.AutoOrder.UCControl
 
             SynchronousDetailsQty(orderDishItem);
             //只有点菜点 的加菜 才会处理 赠送份数
-            if (orderDishItem.ChSpecialflag.Equals("N", StringComparison.CurrentCultureIgnoreCase))
+            if ("N".Equals(string.IsNullOrEmpty(orderDishItem.ChSpecialflag) ? "N" : orderDishItem.ChSpecialflag, StringComparison.CurrentCultureIgnoreCase))
             {
                 GivePresent(orderDishItem, true);
             }
