@@ -378,10 +378,10 @@ namespace EVMETOR.AutoOrder.UCControl
                 List<OrderDishModel> currentList = _ListCurrentOrderDish;
                 //取得当前已点的原价菜品数量--没有积点折不用积点折  没有其他更改特价的操作
                 //这里不需要折扣
-                dishCnt = currentList.Where(x => "N".Equals(x.ChSpecialflag)).Where(x => "N".Equals(x.ChAllowanceflag)).Where(x => "N".Equals(x.ChPresentflag)).Where(x => x.IntDiscount == 100).Where(x => "12".IndexOf(x.ChConsult) < 0).Where(x => !x.ChFaviurable.IsTrue()).Where(x => !x.ChSuitflag.IsTrue()).Where(x => x.ChDishno.Trim().Equals(dishModel.ChDishno)).Where(x => x.VchSpec.Trim().Equals(dishModel.VchSpec.Trim())).Sum(x => { return (x.NumNum - x.NumBack); });
+                dishCnt = currentList.Where(x => "N".Equals(x.ChSpecialflag)).Where(x => "N".Equals(x.ChAllowanceflag)).Where(x => "N".Equals(x.ChPresentflag)).Where(x => x.IntDiscount == 100).Where(x => "12".IndexOf(x.ChConsult) < 0).Where(x => !x.ChFaviurable.IsTrue()).Where(x => !x.ChSuitflag.IsTrue()).Where(x => x.ChDishno.Trim().Equals(dishModel.ChDishno.Trim())).Where(x => x.VchSpec.Trim().Equals(dishModel.VchSpec.Trim())).Sum(x => { return (x.NumNum - x.NumBack); });
                 //取得当前已点的半价菜品数量
                 //这里不需要折扣
-                halfPriceDishCnt = currentList.Where(x => x.ChSpecialflag.Equals("H", StringComparison.CurrentCultureIgnoreCase)).Where(x => x.ChDishno.Trim().Equals(dishModel.ChDishno)).Where(x => x.VchSpec.Trim().Equals(dishModel.VchSpec.Trim())).Sum(x => { return (x.NumNum - x.NumBack); });
+                halfPriceDishCnt = currentList.Where(x => x.ChSpecialflag.Equals("H", StringComparison.CurrentCultureIgnoreCase)).Where(x => x.ChDishno.Trim().Equals(dishModel.ChDishno.Trim())).Where(x => x.VchSpec.Trim().Equals(dishModel.VchSpec.Trim())).Sum(x => { return (x.NumNum - x.NumBack); });
                 //需要进行赠送半价的赠送的量--只有偶数份半价需要更改赠送
                 decimal presentCnt = 0;
                 //判断是否只有半价赠送的情况下需要获取赠送期数
