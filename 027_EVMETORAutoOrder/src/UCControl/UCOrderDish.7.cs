@@ -84,6 +84,8 @@ namespace EVMETOR.AutoOrder.UCControl
                 {
                     if (_currentOrder.Tables == null || _currentOrder.Tables.Count == 0)
                     {
+                        if (_currentOrder.Tables == null)
+                            _currentOrder.Tables = new List<OrderTableModel>();
                         // Cost per line is (ordered minus returned) times price, plus the add-on
                         // price once. For 3 ordered, 1 returned, price 10, add-on 2: (3-1)*10+2 =
                         // 22.
@@ -242,17 +244,17 @@ namespace EVMETOR.AutoOrder.UCControl
                 return;
             }
 
+            // Modal dialogs below keep pumping messages, so a second tap can arrive while this
+            // click is still inside ShowDialog. The validation returns above run before the
+            // flag is set, so they never leave it stuck.
+            if (_isDoingPay)
+            {
+                Logger.AutoOrderLog("【UCOrderDish #401】支付过程中，防止重复点击处理！");
+                return;
+            }
+
             try
             {
-                // Modal dialogs below keep pumping messages, so a second tap can arrive while this
-                // click is still inside ShowDialog. The validation returns above run before the
-                // flag is set, so they never leave it stuck.
-                if (_isDoingPay)
-                {
-                    Logger.AutoOrderLog("【UCOrderDish #401】支付过程中，防止重复点击处理！");
-                    return;
-                }
-
                 _isDoingPay = true;
 
                 _isZalreNo = true;
@@ -389,11 +391,13 @@ namespace EVMETOR.AutoOrder.UCControl
                             if (Form.DialogResult != DialogResult.Yes)
                             {
                                 _CurrentTradeStatus = TradeStatusEnum.NO_TRADE;
+                                Form.Dispose();
                                 return;
                             }
                             _mobliePaySetting.alipay_dis_mode = Form.Alipay_Dis_Mode;
                             fk = Form.Alipay_Dis_Mode;
                             _SelectPayMode = Form._SelectPayMode;
+                            Form.Dispose();
                         }
                         else if (_SelectPayMode == 1)
                         {
@@ -405,6 +409,7 @@ namespace EVMETOR.AutoOrder.UCControl
                                     FrmSelectMobilePayYHType frmzfb = new FrmSelectMobilePayYHType();
                                     if (frmzfb.ShowDialog() == DialogResult.Cancel)
                                     {
+                                        _CurrentTradeStatus = TradeStatusEnum.NO_TRADE;
                                         return;
                                     }
                                     fk = frmzfb.ZFB_YHType;
@@ -459,11 +464,13 @@ namespace EVMETOR.AutoOrder.UCControl
                         if (Form.DialogResult != DialogResult.Yes)
                         {
                             _CurrentTradeStatus = TradeStatusEnum.NO_TRADE;
+                            Form.Dispose();
                             return;
                         }
                         _mobliePaySetting.alipay_dis_mode = Form.Alipay_Dis_Mode;
                         fk = Form.Alipay_Dis_Mode;
                         _SelectPayMode = Form._SelectPayMode;
+                        Form.Dispose();
                     }
                     else if (_SelectPayMode == 1 || _SelectPayMode == 10)
                     {
@@ -475,6 +482,7 @@ namespace EVMETOR.AutoOrder.UCControl
                                 FrmSelectMobilePayYHType frmzfb = new FrmSelectMobilePayYHType();
                                 if (frmzfb.ShowDialog() == DialogResult.Cancel)
                                 {
+                                    _CurrentTradeStatus = TradeStatusEnum.NO_TRADE;
                                     return;
                                 }
                                 // Here the picked discount type is only used for the check below;
