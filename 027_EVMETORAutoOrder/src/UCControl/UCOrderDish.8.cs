@@ -555,6 +555,7 @@ namespace EVMETOR.AutoOrder.UCControl
             if (frmPayShow.DialogResult != DialogResult.OK)
             {
                 _CurrentTradeStatus = TradeStatusEnum.NO_TRADE;
+                frmPayShow.Dispose();
                 return;
             }
             #endregion
@@ -563,6 +564,7 @@ namespace EVMETOR.AutoOrder.UCControl
             _CurrentTradeStatus = TradeStatusEnum.TRADE_SUCCESS;
 
             GalriNex.PayReturnToProduct resultPay = frmPayShow._rt;
+            frmPayShow.Dispose();
             // The channel maps WX to ZW, ALI to ZA and anything else to ZN. The result is null if
             // that mode is not configured.
             if (resultPay.mobile_pay_way == "WX")
