@@ -268,9 +268,12 @@ namespace EVMETOR.AutoOrder.UCControl
             if (pFM.DialogResult != DialogResult.OK)
             {
                 _CurrentTradeStatus = TradeStatusEnum.NO_TRADE;
+                ClearDiscount(_checkout, _currentOrder);
+                pFM.Dispose();
                 return;
             }
             ObneNex.Ali2ReturnToProduct rt = pFM._alirtn;
+            pFM.Dispose();
 
             lbPayMsg.Text = "付款成功";
             AliPaySubmit(rt, this._dCurAmt, this._allPayMode.ToList(), this._checkout, this._currentOrder, this._zfbPayWay, _ListCurrentOrderDish.ToList());
