@@ -209,7 +209,7 @@ namespace EVMETOR.AutoOrder.UCControl
             try
             {
                 var t = _dishWarnService.GetDishWarnForDishes(null); 
-                if (t != null && t.Count > 0 && AllDishes != null && AllDishes.Count > 0)
+                if (t != null && AllDishes != null && AllDishes.Count > 0)
                 {
                     foreach (var dish in AllDishes)
                     {
@@ -358,7 +358,7 @@ namespace EVMETOR.AutoOrder.UCControl
                     OrderDishes = this._ListCurrentOrderDish,
                     Cost = _ListCurrentOrderDish.Sum(o => (o.NumNum - o.NumBack) * o.NumPrice + o.NumPriceAdd),
                 });
-            });
+            }).ContinueWith(tk => Logger.ErrorLog("UCDish_Load:加载点餐设置时发生异常！", tk.Exception), TaskContinuationOptions.OnlyOnFaulted);
             _mobliePaySetting = MobilePaySettingModel.GetMobilePaySetting(ClientConfig.Current.ServerAddress, ClientConfig.Current.PosNo);
             if (_mobliePaySetting != null)
             {
@@ -398,26 +398,26 @@ namespace EVMETOR.AutoOrder.UCControl
                 }
             }
             List<string> btnList = new List<string>();
-            if (this._autoSetting.IsOpenZfbPay)
+            if (this._autoSetting != null && this._autoSetting.IsOpenZfbPay)
             {
                 btnList.Add("支付宝");
             }
-            if (this._autoSetting.IsOpenWxPay)
+            if (this._autoSetting != null && this._autoSetting.IsOpenWxPay)
             {
                 btnList.Add("微信");
             }
-            if (this._autoSetting.IsOpenVipPay)
+            if (this._autoSetting != null && this._autoSetting.IsOpenVipPay)
             {
                 btnList.Add("微会员");
             }
-            if (this._autoSetting.IsOpenCardPay)
+            if (this._autoSetting != null && this._autoSetting.IsOpenCardPay)
             {
                 btnList.Add("实体卡会员");
             }
-            string faceRecongtionStr = _autoSetting.WinFaceDeviceName;
+            string faceRecongtionStr = _autoSetting != null ? _autoSetting.WinFaceDeviceName : null;
             // Face payment is offered only when PayType is 0 and the device name is neither blank
             // nor "无". In every other case WinDeviceType is reset to "无".
-            if (this._autoSetting.PayType == 0 && !string.IsNullOrWhiteSpace(faceRecongtionStr) && !faceRecongtionStr.Equals("无"))
+            if (this._autoSetting != null && this._autoSetting.PayType == 0 && !string.IsNullOrWhiteSpace(faceRecongtionStr) && !faceRecongtionStr.Equals("无"))
             {
                 FaceContextServices.Current.WinDeviceType = faceRecongtionStr;
                 if (faceRecongtionStr == "微信")
