@@ -216,6 +216,7 @@ namespace EVMETOR.AutoOrder.UCControl
             {//取付款方式 其他扫码
                 this._zalreNoWay = this._allPayMode.Where(p => p.Paymodeno.Equals("ZN")).SingleOrDefault();
             }
+            if (this._zalreNoWay == null) { this._zalreNoWay = this._allPayMode.Where(p => p.Paymodeno.Equals("ZU")).SingleOrDefault(); }
             // payflag starts from tradeflag, and a "SUCCESS" code forces "1". Below, only "0"
             // counts as failure; any other value is handled as success.
             string payflag = rt.tradeflag.ToString();
@@ -319,7 +320,7 @@ namespace EVMETOR.AutoOrder.UCControl
             PayModeModel zalreNoWay,
             List<OrderDishModel> SaleList)
         {
-            if (!PaySubmitCheck(currentOrder, SaleList)) { return; }
+            if (!PaySubmitCheck(currentOrder, SaleList)) { MobliePayDataAction(rt.out_trade_no, zalreNoWay.Paymodeno, rt.total_amount); return; }
             string out_trade_no = rt.out_trade_no;///微信的单号最多支持32位长度 可以用用来支付成功后 主动查单功能和退货  三月三十号开发
 
             decimal total_amount = rt.total_amount; //本次实际支付金额 
@@ -348,7 +349,7 @@ namespace EVMETOR.AutoOrder.UCControl
                         itemWipe.PayMode = paym;
                         itemWipe.Payamount = _dCurAmt - total_amount;
                         itemWipe.RealAmount = _dCurAmt - total_amount;
-                        itemWipe.PayModeNo = zalreNoWay.Paymodeno;
+                        itemWipe.PayModeNo = paym.Paymodeno;
                         itemWipe.Rate = paym.Rate;
                         itemWipe.Upflag = "N";
                         itemWipe.Kind = "D";
