@@ -397,10 +397,10 @@ namespace EVMETOR.Renbenor.BLL
                 // arguments changes what every caller reads.
                 return string.Format("{0}{1}{2}{3}{4}{5}{6}{7}", SIString.TryStr(rows[0]["grant0"],"0").Trim(),
                                                                  SIString.TryStr(rows[0]["grant3"],"0").Trim(),
-                                                                 SIString.TryStr(rows[0]["grant3"],"0").Trim(),
-                                                                 SIString.TryStr(rows[0]["grant2"],"0").Trim(),
-                                                                 SIString.TryStr(rows[0]["grant6"],"0").Trim(),
+                                                                 SIString.TryStr(rows[0]["grant7"],"0").Trim(),
                                                                  SIString.TryStr(rows[0]["grant1"],"0").Trim(),
+                                                                 SIString.TryStr(rows[0]["grant6"],"0").Trim(),
+                                                                 SIString.TryStr(rows[0]["grant2"],"0").Trim(),
                                                                  SIString.TryStr(rows[0]["grant4"],"0").Trim(),
                                                                  SIString.TryStr(rows[0]["grant5"],"0").Trim());
             }
