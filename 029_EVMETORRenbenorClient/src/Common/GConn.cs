@@ -79,14 +79,16 @@ namespace EVMETOR.Renbenor.Client.Common
         public static void InitLocalDal(string dbPath, string salePath)
         {
             //商品数据文件
-            _itemSqliteHelper = InitLocalHelper(dbPath);
+            SqliteHelper itemHelper = InitLocalHelper(dbPath);
 
             //销售数据文件
-            _saleSqliteHelper = InitLocalHelper(salePath);
+            SqliteHelper saleHelper = InitLocalHelper(salePath);
 
-            // If the sale file fails above, the item helper is already replaced but _localDal
-            // still holds the previous DAL.
-            _localDal = new SqliteDal(_itemSqliteHelper, _saleSqliteHelper);
+            // If either file fails above, the helpers and _localDal all keep their previous
+            // values.
+            _localDal = new SqliteDal(itemHelper, saleHelper);
+            _itemSqliteHelper = itemHelper;
+            _saleSqliteHelper = saleHelper;
         }
 
         public static void SetLocalDal(SqliteDal localDal)
