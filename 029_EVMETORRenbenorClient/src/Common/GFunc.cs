@@ -286,6 +286,8 @@ namespace EVMETOR.Renbenor.Client.Common
                         {
                             fs.Close();
                         }
+
+                        throw new Exception("读取随机码文件失败！\r\n" + emsg);
                     }
 
                     //如果第一行不等于指定日期，则删掉重新生成
