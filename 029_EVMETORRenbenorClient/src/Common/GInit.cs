@@ -1302,7 +1302,7 @@ namespace EVMETOR.Renbenor.Client.Common
             if (GetPosValue("", "xp_pay_print", "1") == "1")
             {
                 str = GetPosValue("", "xp_pay_len", "10");
-                PrintInfo.PayAmtLen = SIString.TryInt(str, 12);
+                PrintInfo.PayAmtLen = SIString.TryInt(str, 10);
             }
             else
             {
