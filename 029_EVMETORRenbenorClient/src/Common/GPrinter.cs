@@ -165,14 +165,20 @@ namespace EVMETOR.Renbenor.Client.Common
         {
             // Every print opens the port, writes the lines and closes it again, so the port is
             // held only during one print.
-            if (_posPrinter != null)
+            if (_posPrinter != null && (_isWindowPrinter || _model != null))
             {
                 // The flag must be set before OpenPrinter, since it chooses the Windows or the
                 // receipt path.
                 _posPrinter.IsWindowPrinter = _isWindowPrinter;
                 _posPrinter.OpenPrinter(_printerName, _model, _printerPort);
-                _posPrinter.PrintOut(listPrtStr);
-                _posPrinter.ClosePrinter();
+                try
+                {
+                    _posPrinter.PrintOut(listPrtStr);
+                }
+                finally
+                {
+                    _posPrinter.ClosePrinter();
+                }
 
                 return true;
             }
