@@ -78,7 +78,7 @@ namespace EVMETOR.Renbenor.Client.Common
         public static bool InitCard(ref string messText)
         {
             // Returns false with a message when the POS id or reader type is missing. An
-            // unrecognised port prefix returns false without setting messText.
+            // unrecognised port prefix returns false with a message too.
             string protType, portName;
             UInt32 baudRate;
 
@@ -178,8 +178,9 @@ namespace EVMETOR.Renbenor.Client.Common
                     mw = GCommonBll.GetSysParm("000", "M1", "");
                     _devReadWirter = new X3_U110LM_M1();
                     messText = "读卡器端口选择错误，请重新选择！";
-                    // This branch creates a reader but never initialises it, yet the field keeps
-                    // that object. Later calls that only check for null will use it uninitialised.
+                    // This branch creates a reader but never initialises it, so the field is
+                    // cleared again and later calls will initialise anew.
+                    _devReadWirter = null;
                     return false;
                 }
 
@@ -189,6 +190,7 @@ namespace EVMETOR.Renbenor.Client.Common
             }
             else
             {
+                messText = "读卡器端口选择错误，请重新选择！";
                 return false;
             }
         }
@@ -225,11 +227,15 @@ namespace EVMETOR.Renbenor.Client.Common
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                // SQL errors that are not recognised as a lost connection are swallowed without a
-                // message, and an empty card id is returned.
+                // SQL errors that are not recognised as a lost connection are shown as reader
+                // errors, and an empty card id is returned.
                 if (ex.Number == 2 || ex.Number == 233 || ex.Message.IndexOf("error: 0") > 0 || ex.Message.IndexOf("error: 40") > 0)
                 {
                     MsgBox.Show(@"与服务器的连接已断开，请检查连接!");
+                }
+                else
+                {
+                    MsgBox.Show("读卡器异常：\r\n" + ex.Message);
                 }
             }
             catch (Exception ex)
