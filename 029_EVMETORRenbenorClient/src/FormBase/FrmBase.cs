@@ -186,6 +186,11 @@ namespace EVMETOR.Renbenor.Client.FormBase
 			string[] colName = dtSetData.Rows[0]["col_name"].ToString().Split(',');
 			string[] colId = dtSetData.Rows[0]["col_id"].ToString().Split(',');
 			string[] colWith = dtSetData.Rows[0]["col_width"].ToString().Split(',');
+			if (showFlag.Length < colId.Length || printFlag.Length < colId.Length ||
+				colName.Length < colId.Length || colWith.Length < colId.Length)
+			{
+				return;
+			}
 			int i = 0;
 			List<DataColumnParm> listsortcolumn = new List<DataColumnParm>();
 
@@ -415,7 +420,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
             
             foreach (Control c in control.Controls)
             {
-                BindControl(c, dataSource);
+                BindControl(c, dataSource, afterBinding);
             }
         }
 
