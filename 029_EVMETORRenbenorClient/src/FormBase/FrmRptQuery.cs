@@ -650,6 +650,14 @@ namespace EVMETOR.Renbenor.Client.FormBase
                 if (!GCommonBll.CheckDbConnect())
                 {
                     MsgBox.Show("无法连接到服务器，请检查连接后重试。");
+                    if (dgvSearch.InvokeRequired)
+                    {
+                        this.Invoke(INS_ThdErrProcUI);
+                    }
+                    else
+                    {
+                        ThdErrProcUI();
+                    }
                     return;
                 }
                 DataTable dt = null;
@@ -752,9 +760,9 @@ namespace EVMETOR.Renbenor.Client.FormBase
             }
             catch (Exception ex)
             {
-                // Only exceptions with an inner exception are reported; reflection wraps failures
-                // from the invoked query method in TargetInvocationException, so the real SQL
-                // error is the inner one.
+                // Every exception but an abort is reported; reflection wraps failures from the
+                // invoked query method in TargetInvocationException, so the real SQL error is the
+                // inner one.
                 if (ex.InnerException != null)
                 {
                     // Clearing the thread reference makes a late RefreshStatus skip binding,
@@ -785,6 +793,18 @@ namespace EVMETOR.Renbenor.Client.FormBase
                     }
                     // This runs on the worker thread, so restoring the buttons and grid must be
                     // marshalled to the UI thread.
+                    if (dgvSearch.InvokeRequired)
+                    {
+                        this.Invoke(INS_ThdErrProcUI);
+                    }
+                    else
+                    {
+                        ThdErrProcUI();
+                    }
+                }
+                else if (!(ex is ThreadAbortException))
+                {
+                    MsgBox.Show("查询异常" + ex.Message);
                     if (dgvSearch.InvokeRequired)
                     {
                         this.Invoke(INS_ThdErrProcUI);
@@ -849,14 +869,14 @@ namespace EVMETOR.Renbenor.Client.FormBase
             }
             if (_thread != null)
             {
-                dgvSearch.DataSource = model.DtSource;
-                SetPagingDataModelAfterExecute(model.DataModel, dgvSearch);
-                // If the form was disposed while the query ran, the remaining control updates are
+                // If the form was disposed while the query ran, the control updates are
                 // skipped.
                 if (_isDispose)
                 {
                     return;
                 }
+                dgvSearch.DataSource = model.DtSource;
+                SetPagingDataModelAfterExecute(model.DataModel, dgvSearch);
                 if (dgvSearch.RowCount > 0)
                 {
                     dgvSearch.Rows[0].Selected = true;
