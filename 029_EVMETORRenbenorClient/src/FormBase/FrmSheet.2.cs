@@ -210,6 +210,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
                                     selectItemFrom.SelectItemsCallback += new FrmItemSelect.SelectItemsCallbackHandler(tlDetailList_SelectItemsCallback);
                                     dgvDetail.CurrentCell.Value = "";
                                     selectItemFrom.ShowDialog();
+                                    selectItemFrom.Dispose();
                                 }
                             }
                             else
