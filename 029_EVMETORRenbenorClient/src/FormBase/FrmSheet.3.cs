@@ -50,7 +50,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
                         if (row.Cells[col.key].Value == null)
                             rtList.Add(string.Format("第{0}行，{1}不能为空", index, SIString.TryStr(col.name)));
                         decimal intTemp;
-                        if (!decimal.TryParse(row.Cells[col.key].Value.ToString(), out intTemp))
+                        if (row.Cells[col.key].Value != null && !decimal.TryParse(row.Cells[col.key].Value.ToString(), out intTemp))
                             rtList.Add(string.Format("第{0}行，{1}格式应为数值，\"{2}\"", index, SIString.TryStr(col.name), row.Cells[col.key].Value));
                     });
 
@@ -162,7 +162,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
                 DataTable tblNow = this.dgvDetail.DataSource as DataTable;
                 // The filter expression needs a real_qty column in the table. It matches zero and
                 // negative quantities, although the prompt mentions only zero.
-                DataRow[] drDelList = tblNow.Select("real_qty <= 0");
+                DataRow[] drDelList = tblNow.Columns.Contains("real_qty") ? tblNow.Select("real_qty <= 0") : new DataRow[0];
                 if ((drDelList.Length > 0) && (MsgBox.ShowYesNo("存在数量为0的行，是否全部删除？") == DialogResult.Yes))
                 {
                     foreach (DataRow drDel in drDelList)
