@@ -60,9 +60,9 @@ namespace EVMETOR.Renbenor.Client.FormBase
 
             if (null != Details) //创建页面已经产生明细列表，并且当前供应商有组合项
             {
-                // Select projects to booleans, so this count is the row count, not the non-empty
-                // count; any non-empty list triggers the replace prompt.
-                if (Details.Select(x => !string.IsNullOrEmpty(x.item_no))
+                // Only lines with an item number are counted, so a list of blank lines does not
+                // trigger the replace prompt.
+                if (Details.Where(x => !string.IsNullOrEmpty(x.item_no))
                     .Count() > 0) //是否有一行明细非空
                 {
                     // Answering No keeps the current lines, and BOM items already present are then
@@ -76,9 +76,9 @@ namespace EVMETOR.Renbenor.Client.FormBase
 
             foreach (DataRow row in ItemBomDS.Rows)
             {
-                // Runs even when Details is null (no list-typed data source), and SingleOrDefault
-                // throws when more than one existing line already holds this item number.
-                var eRow = Details.SingleOrDefault(a => a.item_no != null && a.item_no.Equals(row["item_no"].ToString().Trim()));
+                // With no list-typed data source there is nothing to compare against; otherwise the
+                // first existing line holding this item number counts as a match.
+                var eRow = Details == null ? null : Details.FirstOrDefault(a => a.item_no != null && a.item_no.Equals(row["item_no"].ToString().Trim()));
 
                 if (eRow != null)
                 {
@@ -198,7 +198,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
         {
             // Walks from the last row to the first so that deleting row i never shifts the indexes
             // still to be visited.
-            var n = dgvDetail.DtSource.Rows.Count - 1;
+            var n = dgvDetail.DtSource.DefaultView.Count - 1;
             for (int i = n; i >= 0; i--)
             {
                 var itemNo = dgvDetail.DtSource.DefaultView[i]["item_no"].ToString().Trim();
