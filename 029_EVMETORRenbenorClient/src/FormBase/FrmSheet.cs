@@ -289,12 +289,11 @@ namespace EVMETOR.Renbenor.Client.FormBase
                 }
                 else
                 {
-                    // SingleOrDefault returns null when no sheet matches this number, and the next
-                    // line then throws on Approve_flag; more than one match throws here. The state
-                    // is Approved only when the flag is exactly "1"; any other value, including
-                    // null-free blanks, counts as Created.
-                    _sheetData = _sheetRepository.Table.Where(sheet => sheet.sheet_no == _sheetNo).SingleOrDefault();
-                    _sheetState = _sheetData.Approve_flag.Equals("1") ? SheetState.Approved : SheetState.Created;
+                    // When no sheet matches this number an empty header is used instead; more than
+                    // one match throws here. The state is Approved only when the flag is exactly
+                    // "1"; any other value, including null or blanks, counts as Created.
+                    _sheetData = _sheetRepository.Table.Where(sheet => sheet.sheet_no == _sheetNo).SingleOrDefault() ?? new t_ms_sheet_master();
+                    _sheetState = "1".Equals(_sheetData.Approve_flag) ? SheetState.Approved : SheetState.Created;
                 }
                 AutoControlBinding(_sheetData);//实现控件和实体属性的双向绑定
                 // Cleared after the first binding so later bindings can tell they are not the
@@ -476,13 +475,13 @@ namespace EVMETOR.Renbenor.Client.FormBase
 	                    HeadText = "零售价",
 	                    Width = 80,
 	                    Direction = AlignmentMethod.Right,
-	                    IsSum= true,
+	                    IsSum= false,
 	                    GlobalFormat = GlobalFormatType.Price2,
 	                    PriceGrant = PriceGrantType.Purprice,
 	                    IsVisiable = true,
 	                    IsReadonly = true,
 	                    IsNewColumn = true,
-	                    CalculateType = "valid_price*real_qty",
+	                    CalculateType = "",
 	                    IsPrint = true
 	                });
 	                list.Add(new DataColumnParm
