@@ -521,7 +521,7 @@ namespace EVMETOR.Renbenor.Client.FormBase
             }
 
             //判断是否具有删除权限
-            if (!this.MenuModel.GrantDelete)
+            if (this.MenuModel != null && !this.MenuModel.GrantDelete)
             {
                 this.tlMain.Items["tliDelete"].Enabled = false;
             }
