@@ -573,9 +573,10 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                     else
                     {
                         //选择
-                        Confirm();
+                        bool bCancel = Confirm();
                         //结束此操作
-                        this.Close();
+                        if (!bCancel)
+                            this.Close();
                     }
                     return;
                 case Keys.Down:
@@ -630,9 +631,10 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                 else
                 {
                     //选择
-                    Confirm();
+                    bool bCancel = Confirm();
                     //结束此操作
-                    this.Close();
+                    if (!bCancel)
+                        this.Close();
                 }
             }
             if (e.KeyCode == Keys.Escape)
