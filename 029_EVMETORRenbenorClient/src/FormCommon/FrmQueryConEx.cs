@@ -103,6 +103,24 @@ namespace EVMETOR.Renbenor.Client.FormCommon
         {            
             try
             {
+                // The DataPropertyName values of the grid's columns (col_des, colOper,
+                // colValue, colRela, col_name, colType) must match these column names, or the
+                // bound cells stay empty.
+                this.dgvCondition.DataSource = new DataTable
+                {
+                    Columns =
+                    {
+                        new DataColumn(){ColumnName="col_des"},
+                        new DataColumn(){ColumnName="colOper"},
+                        new DataColumn(){ColumnName="colValue"},
+                        new DataColumn(){ColumnName="colRela"},
+                        new DataColumn(){ColumnName="col_name"},
+                        new DataColumn(){ColumnName="colType"},
+                        new DataColumn(){ColumnName="tableName"},
+                        new DataColumn(){ColumnName="colQuerySql"}
+                    }
+                };
+
                 if (ExtensionWhereColumns != null && ExtensionWhereColumns.Count > 0)
                 {
                     DataTable dt = new DataTable();
@@ -111,24 +129,6 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                                 new DataColumn(){ColumnName="col_Type"},
                                 new DataColumn(){ColumnName="col_name"}
                         });
-
-                    // The DataPropertyName values of the grid's columns (col_des, colOper,
-                    // colValue, colRela, col_name, colType) must match these column names, or the
-                    // bound cells stay empty.
-                    this.dgvCondition.DataSource = new DataTable
-                    {
-                        Columns =
-                        {
-                            new DataColumn(){ColumnName="col_des"},
-                            new DataColumn(){ColumnName="colOper"},
-                            new DataColumn(){ColumnName="colValue"},
-                            new DataColumn(){ColumnName="colRela"},
-                            new DataColumn(){ColumnName="col_name"},
-                            new DataColumn(){ColumnName="colType"},
-                            new DataColumn(){ColumnName="tableName"},
-                            new DataColumn(){ColumnName="colQuerySql"}
-                        }
-                    };
 
                     // Sum columns and added columns are left out, so they cannot be picked as
                     // conditions.
@@ -209,8 +209,7 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             this.dTimePicker.Visible = false;
         }
         /// <summary>
-        /// Assumes dgvCondition is bound to a DataTable. That is true only when SetConColList built
-        /// one; otherwise dt is null here.
+        /// Assumes dgvCondition is bound to a DataTable. SetConColList always builds one.
         /// </summary>
         private void AddSelectCol(DataGridViewRow row)
         {
@@ -231,18 +230,19 @@ namespace EVMETOR.Renbenor.Client.FormCommon
         /// </summary>
         private void AddPreConditionRow(DataRow row)
         {
-            // Rows.Add() on the grid assumes the grid is not bound to a table. SetConColList binds
-            // it only when ExtensionWhereColumns is given, so the two constructors lead to
-            // different grid states.
-            int index = this.dgvCondition.Rows.Add();
-            this.dgvCondition.Rows[index].Cells["colOper"].Value = row["colOper"].ToString();
-            this.dgvCondition.Rows[index].Cells["colRela"].Value = row["colRela"].ToString();
-            this.dgvCondition.Rows[index].Cells["colDes"].Value = row["colDes"].ToString();
-            this.dgvCondition.Rows[index].Cells["colName"].Value = row["colName"].ToString();
-            this.dgvCondition.Rows[index].Cells["tableName"].Value = row["tableName"].ToString();
-            this.dgvCondition.Rows[index].Cells["colType"].Value = row["colType"].ToString();
-            this.dgvCondition.Rows[index].Cells["colQuerySql"].Value = row["colQuerySql"].ToString();
-            this.dgvCondition.Rows[index].Cells["colValue"].Value = row["colValue"].ToString();
+            // The grid is bound to the table built by SetConColList, so rows are added to that
+            // table.
+            var dt = this.dgvCondition.DataSource as DataTable;
+            DataRow newDr = dt.NewRow();
+            newDr["colOper"] = row["colOper"].ToString();
+            newDr["colRela"] = row["colRela"].ToString();
+            newDr["col_des"] = row["colDes"].ToString();
+            newDr["col_name"] = row["colName"].ToString();
+            newDr["tableName"] = row["tableName"].ToString();
+            newDr["colType"] = row["colType"].ToString();
+            newDr["colQuerySql"] = row["colQuerySql"].ToString();
+            newDr["colValue"] = row["colValue"].ToString();
+            dt.Rows.Add(newDr);
             this.dgvCondition.ClearSelection();
         }
         private void dgvCondition_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
@@ -261,7 +261,12 @@ namespace EVMETOR.Renbenor.Client.FormCommon
             {
                 return;
             }
-            this._strCondition = this.GenCondition();
+            string strCondition = this.GenCondition();
+            if (strCondition == null)
+            {
+                return;
+            }
+            this._strCondition = strCondition;
             this._dtEx = this.GenConDataTable();
             this.Close();
         }
@@ -410,13 +415,14 @@ namespace EVMETOR.Renbenor.Client.FormCommon
                 // whole clause in parentheses. colRela holds the link of the last row that had
                 // data, so its length is what gets cut. For example, "a = '1' and b = '2' or "
                 // becomes "(a = '1' and b = '2')". If no row has data, strCondition is empty and
-                // Substring throws. The empty catch below then returns the empty string, so the
-                // caller gets "" and not "()".
+                // Substring throws. The catch below then reports the error and returns null, so
+                // the caller keeps its previous condition.
                 strCondition = "(" + strCondition.Substring(0, strCondition.Length - colRela.Length) + ")";
             }
             catch(Exception ex)
             {
-                
+                MessageBox.Show(ex.Message, AppInfo.AppName);
+                return null;
             }
             return strCondition;
         }
