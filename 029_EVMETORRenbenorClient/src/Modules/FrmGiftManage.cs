@@ -369,7 +369,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 
             //不能dgvMaster.Rows[e.RowIndex].Cells[dgvColR.Name].Value 替代inrowView[dgvColR.Name],dgvMaster.Rows[e.RowIndex].Cells[dgvColR.Name].Value 会引起CellBeginEdit的二次引发。
 
-            if (this.dgvMaster.CurrentCell.Value.ToString() != _backUpData.ToString() && this.dgvMaster.CurrentRow.Cells["vg_branch_no"].Value.ToString() != GVar.BranchNo && this.dgvMaster.CurrentRow.Cells["vg_branch_no"].Value.ToString() != "")
+            if (Convert.ToString(this.dgvMaster.CurrentCell.Value) != Convert.ToString(_backUpData) && this.dgvMaster.CurrentRow.Cells["vg_branch_no"].Value.ToString() != GVar.BranchNo && this.dgvMaster.CurrentRow.Cells["vg_branch_no"].Value.ToString() != "")
             {
                 this.dgvMaster.CurrentCell.Value = _backUpData;
                 MsgBox.Show("不能修改非本分店的礼品！");
@@ -545,7 +545,8 @@ namespace EVMETOR.Renbenor.Client.Modules
                     DataRowView rowView = null;
                     // Each row is compared only with later rows that have the same vg_no, so every
                     // pair is checked once. The pair is rejected when the later row's start or end
-                    // date falls inside this row's range. For example, this row runs from the 1st
+                    // date falls inside this row's range, or when its range encloses this row's
+                    // range. For example, this row runs from the 1st
                     // to the 10th and a later row runs from the 5th to the 20th; the later start
                     // is inside, so the save is refused.
                     while (true)
@@ -561,7 +562,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                         DateTime tempStartDate = rowView["vg_bdate"].TryDateTime(DateTime.Now);
                         DateTime tempEndDate = rowView["vg_edate"].TryDateTime(DateTime.Now);
 
-                        if ((tempStartDate >= startDate && tempStartDate <= endDate) || (tempEndDate >= startDate && tempEndDate <= endDate))
+                        if ((tempStartDate >= startDate && tempStartDate <= endDate) || (tempEndDate >= startDate && tempEndDate <= endDate) || (tempStartDate <= startDate && tempEndDate >= endDate))
                         {
                             intDelRow = -2;
                             retMsg = string.Format("第{0}行商品[{1}]与第{2}行商品[{1}]日期重叠，无法保存，请检查！", i + 1, vg_no, checkRow + 1);
