@@ -413,7 +413,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 txtVipPrice5.Text = SIString.TryStr(dt.Rows[0]["vip_price5"]).Trim();  //会员价5
             }
             //加载商品扩展属性
-            if (dt.Rows.Count > 0)
+            if (dt != null && dt.Rows.Count > 0)
             {
                 LoadProcode("item_pro_code6", SIString.TryStr(dt.Rows[0]["pro_code6"]).Trim());
                 LoadProcode("item_pro_code5", SIString.TryStr(dt.Rows[0]["pro_code5"]).Trim());
@@ -520,6 +520,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             _strOldMsg = GetFormMsg(this);
             //修改为新增状态
             _editType = EditMode.Add;
+            _itemNo = string.Empty;
             //刷新界面数据
             LoadData();
             _strOldMsg = GetFormMsg(this);
