@@ -396,11 +396,12 @@ namespace EVMETOR.Renbenor.Client.Modules
   
 				// The row at the same index is reselected after the reload. If the data changed,
 				// that index may now hold a different member.
-				if ( rowIndex >= 0 )
+				if ( rowIndex >= 0 && rowIndex < this.dgvList.Rows.Count )
 				{
 					this.dgvList.Rows[ rowIndex ].Selected = true;
 				}
 			}
+			frm.Dispose( );
 		}
 
 		/// <summary>
@@ -576,7 +577,7 @@ namespace EVMETOR.Renbenor.Client.Modules
 			{
 				this.trvList_AfterSelect( null, new TreeViewEventArgs( this.trvList.SelectedNode ) );
 
-				if ( rowIndex >= 0 )
+				if ( rowIndex >= 0 && rowIndex < this.dgvList.Rows.Count )
 				{
 					this.dgvList.Rows[ rowIndex ].Selected = true;
 				}
@@ -796,6 +797,7 @@ namespace EVMETOR.Renbenor.Client.Modules
             }
 
             listParam.Add("card_id", ComparOperators.StartWith, ParamDataType.String, filter, LogicalOperator.AND, BracketPart.左括号);
+			listParam.Add("card_no", ComparOperators.StartWith, ParamDataType.String, filter, LogicalOperator.OR);
 			listParam.Add("vip_name", ComparOperators.StartWith, ParamDataType.String, filter, LogicalOperator.OR);
 			listParam.Add("oper_id", ComparOperators.StartWith, ParamDataType.String, filter, LogicalOperator.OR);
 			listParam.Add("mobile", ComparOperators.StartWith, ParamDataType.String, filter, LogicalOperator.OR);
@@ -807,6 +809,10 @@ namespace EVMETOR.Renbenor.Client.Modules
             t_bd_branch_info branchModel = _branchBill.GetEntityByBranchNo(GVar.BranchNo);
             // The same own-branch restriction as LoadData applies, so the printout cannot show
             // members the list would hide.
+            if (branchModel == null)
+            {
+                return null;
+            }
             if (branchModel.query_self == "1")
             {
                 listParam.Add("branch_no", ComparOperators.Equal, ParamDataType.String, GVar.BranchNo);
