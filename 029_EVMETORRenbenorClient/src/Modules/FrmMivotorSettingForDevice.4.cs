@@ -220,10 +220,9 @@ namespace EVMETOR.Renbenor.Client.Modules
                     int curid = dgItem.DtSource.Rows.IndexOf(row);
                     for (int i = curid + 1; i < dgItem.DtSource.Rows.Count; i++)
                     {
-                        // This reads the id from the grid row at the same index as the table row,
-                        // so it relies on the grid showing table rows in table order, unsorted and
-                        // unfiltered.
-                        string tmpID = dgItem.Rows[i].Cells["id"].Value.ToString();
+                        // This reads the id from the table row at this index, so grid sorting does
+                        // not affect the comparison.
+                        string tmpID = dgItem.DtSource.Rows[i]["id"].ToString();
                         if (!string.IsNullOrEmpty(row["id"].ToString()) && tmpID == row["id"].ToString().Trim())
                         {
                             MsgBox.Show("第 " + (curid + 1).ToString() + " 行与第 " + (i + 1).ToString() + " 行快捷键相同！");
@@ -427,8 +426,9 @@ namespace EVMETOR.Renbenor.Client.Modules
             }
             catch (Exception ex)
             {
-                // Errors are swallowed, so a failed clear shows nothing to the user.
+                // Errors are shown to the user, so a failed clear is reported.
                 string f = ex.Message;
+                MsgBox.Show("清除失败！" + f);
             }
         }
 
