@@ -247,6 +247,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                 sfrm_exists.ExistsItemSubno = this._DtExistsItemSubno;
                 sfrm_exists.LabelName = "已启用盘点使用自编码功能，下传到盘点机不允许自编码重复，请修改后再下传";
                 sfrm_exists.ShowDialog();
+                sfrm_exists.Dispose();
                 // True means duplicates were found and the caller must not export.
                 return true;
             }
@@ -356,9 +357,13 @@ namespace EVMETOR.Renbenor.Client.Modules
 
         private void cbBBarscale_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The scale type is the first character of the selected text; an empty selection would
-            // throw here, unlike the tab handler below which checks first.
-            string barCodeScaleType = cbBBarscale.Text.Trim().Substring(0, 1);
+            // The scale type is the first character of the selected text; an empty selection
+            // leaves it empty, as in the tab handler below.
+            string barCodeScaleType = "";
+            if (!string.IsNullOrEmpty(cbBBarscale.Text.Trim()))
+            {
+                barCodeScaleType = cbBBarscale.Text.Trim().Substring(0, 1);
+            }
             buttonEx9.Visible = Array.IndexOf(strarry, barCodeScaleType) < 0;
 
             // For type K the PLU option is forced off and locked, and the flag is set; every other
