@@ -596,9 +596,9 @@ namespace EVMETOR.Renbenor.Client.Modules
                     int s;
                     if (Int32.TryParse(_strValue, out s))
                     {
-                        // Only zero is rejected. The text goes through Int32.TryParse, so a
-                        // negative number typed into the combo is still accepted as a width.
-                        if (s == 0)
+                        // Zero and negative numbers are rejected, because the width must be
+                        // greater than zero.
+                        if (s <= 0)
                         {
                             MsgBox.Show("小票打印纸行长必须大于零个字符,请重新录入！");
                             combPrtWidth.Focus();
@@ -1005,7 +1005,7 @@ namespace EVMETOR.Renbenor.Client.Modules
                     int s;
                     if (Int32.TryParse(_strValue, out s))
                     {
-                        if (s == 0)
+                        if (s <= 0)
                         {
                             MsgBox.Show("小票打印纸行长必须大于零个字符,请重新录入！");
                             combPrtWidth.Focus();
